@@ -1,0 +1,399 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+using BriroDor.Application;
+using BriroDor.Application.ResourceCatalog;
+
+using BriroDor.InstInterfaces;
+using BriroDor.GPSA;
+using BriroDor.MAC;
+using BriroDor.Physics;
+using BriroDor.Types;
+using BriroDor.Vsa.Assets;
+using BriroDor.Dsp;
+
+using BriroDor.Graph.DrawEngine;
+using BriroDor.Graph.DrawEngine.Interfaces;
+using BriroDor.Graph.DrawEngine.Elements.PublicDrawableElements;
+
+using Keysight.SA.Data;
+using Keysight.SA.Graph.Common;
+using Keysight.SA.InstConfInterfaces;
+using DataVisualizerWindows;
+using System.Security.Cryptography;
+using BriroDor.Instrument.Shared.Traces;
+using BriroDor.Instrument.Shared;
+using BriroDor.Instrument.Shared.Utils;
+using Keysight.SA.Hooks.LTE;
+using System.Runtime.CompilerServices;
+using BriroDor.Instrument.Shared.DataVisualization;
+using System.Linq;
+using BriroDor.Instrument.Shared.TMFrameworkInternal.CaplibIO;
+
+using Keysight.Dca.Hooks;
+
+namespace BriroDor.Measurements.ADemod
+{
+    public partial class ADemodMeasurement : MeasurementBase, IDemodMeasInfoProvider
+    {
+        #region IMeasurement Members
+
+        protected override void OnAcquisition()
+        {
+            _macMeas.Execute();		// results will be processed in OnProcessResults()
+        }
+
+        protected override void OnProcessResults()
+        {
+            try
+            {
+                lock (_stateLock)
+                {
+                    // An abort can race with a result that is already in flight. Checking under
+                    // the state lock drops that result so it does not overwrite the state the
+                    // abort left behind.
+                    if (_isAborted)
+                    {
+                        /* this is a new result and we need to get out since this measurement was aborted. */
+                        return;
+                    }
+
+                    // Every read of the MAC measurement happens under its lock, so all values used
+                    // in one pass come from the same result.
+                    lock (_macMeas)
+                    {
+                        _results.Metrics.CenterFrequency = _macMeas.CenterFrequency;
+
+                        // The center frequency of wideband FM could be changed, in this case the demod meas center freqeuncy should be adjusted accordingly.
+                        // This case is handled here for safety
+                        // when the carrier power changes by more than the allowed margin
+                        if (Double.IsNaN(_carrierPowerPrevious)) _carrierPowerPrevious = _macMeas.CarrierPower;
+                        else if (Math.Abs(_macMeas.CarrierPower - _carrierPowerPrevious) > _carrierPowerMargin.Value)
+                        {
+                            _listen.IsEnforced = true;
+                            _listen.Execute();
+                        }
+                        _carrierPowerPrevious = _macMeas.CarrierPower;
+
+                        _results.Metrics.CarrierPower = _macMeas.CarrierPower;
+
+                        // FM stereo has its own result path. Carrier frequency and power are set
+                        // above for every demod type.
+                        if (this._demodType != DemodType.FMStereo)
+                        {
+                            GetMeasResults();
+                        }
+                        else
+                        {
+                            GetMeasResults_FMStereo();
+                        }
+
+                        // after results are generated, update peak/trough/threshold related marker amplitude from trace data
+
+                        for (int i = 0; i < 12; i++)
+                        {
+                            if ((MarkerMode)_markerMode[i].Value == MarkerMode.Peak ||
+                                (MarkerMode)_markerMode[i].Value == MarkerMode.Trough)
+                            {
+                                UpdateMarkerYFromTrace(i);
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                // these two flags needs to be set to false regardless of errors
+                _dirtyMarker.Value = false;
+                _results.Dirty = false;
+            }
+
+            #region Processing Critical Flags
+
+            // The settings-alert bit is only set or cleared when the state changes, so repeated
+            // truncated results do not post it again.
+            if (_macMeas.ParameterValidity == ParamsValidity.Truncated || _macMeas.ResultValidity == Validity.Truncated)
+            {
+                // AF/RF BW too large, or demodulation time too short
+                if (!_settingsAlert)
+                {
+                    _messageService.SetStatusBit(StatusQuestionableIntegrity.SettingsAlert, "Acquisition truncated");
+                    _settingsAlert = true;
+                }
+            }
+            else if (_settingsAlert)
+            {
+                _messageService.ClearStatusBit(StatusQuestionableIntegrity.SettingsAlert);
+                _settingsAlert = false;
+            }
+
+            #region HW status bits
+
+            // See also MacIQMeasBase.InitializeStatusBits()
+            // MacIQMeasBase have already been adding these status bits, but we will check and mutate
+            // them here in our own way so that they are more consistent with other measurements
+            // For example, we want to make sure they are marked "cumulative".
+
+            if (_macMeas.ResultValidity == Validity.NoMod)
+            {
+                StatusBit key = StatusQuestionableIntegrity.InsufficientData;
+                if (!_statusBits.ContainsKey(key))
+                {
+                    _statusBits.Add(key, "Periodic signal not found within demod time");
+                }
+            }
+            else
+            {
+                StatusBit key = StatusQuestionableIntegrity.InsufficientData;
+                if (_statusBits.ContainsKey(key))
+                {
+                    _statusBits.Remove(key);
+                }
+            }
+
+            if (_macMeas.ParameterValidity == ParamsValidity.Modified || _macMeas.ResultValidity == Validity.FilterNotApplied)
+            {
+                StatusBit key = StatusQuestionableIntegrity.SettingModified;
+                if (!_statusBits.ContainsKey(key))
+                {
+                    _statusBits.Add(key, "Filter not applied");
+                }
+            }
+            else
+            {
+                StatusBit key = StatusQuestionableIntegrity.SettingModified;
+                if (_statusBits.ContainsKey(key))
+                {
+                    _statusBits.Remove(key);
+                }
+            }
+
+            if (_macMeas.ResultValidity == Validity.InsufficientData)
+            {
+                // The advisory text depends on the license. The clear call must use exactly the
+                // same string as the post call, so the two branches have to stay paired.
+                if (LicenseUtils.IsOptionAFPLicensed)
+                {
+                    _messageService.PostAdvisoryMsg("SINAD BW too large or Demod Time too short!");
+                }
+                else
+                {
+                    _messageService.PostAdvisoryMsg("Demod Time too short!");
+                }
+            }
+            else
+            {
+                if (LicenseUtils.IsOptionAFPLicensed)
+                {
+                    _messageService.ClearAdvisoryMsg("SINAD BW too large or Demod Time too short!");
+                }
+                else
+                {
+                    _messageService.ClearAdvisoryMsg("Demod Time too short!");
+                }
+
+            }
+            #endregion
+
+            #region Maintenance
+
+            Hashtable hwStateBits = _macMeas.StatusBits;
+
+            // combine our "cumulative" status bits and "custom messages" and MAC "cumulative" bits
+            _combinedStatusBits.Clear();
+            foreach (Object statusBit in _statusBits.Keys)
+            {
+                StatusBit bit = statusBit as StatusBit;
+                if (bit != null) 	// not bothering with exceptions if we are not given correct keys
+                {
+                    _combinedStatusBits.Add(bit, _statusBits[bit]);
+                }
+            }
+            foreach (Object statusBit in hwStateBits.Keys)
+            {
+                StatusBit bit = statusBit as StatusBit;
+                // avoid overriding
+                if (bit != null && !_statusBits.ContainsKey(bit)) 	// not bothering with exceptions if we are not given correct keys
+                {
+                    // A null message makes the status bit manager use the default text from the
+                    // hardware layer.
+                    _combinedStatusBits.Add(bit, null);		// pass in null to use the message provided by the HW class (i.e. message service)
+                }
+            }
+
+            // post the on-scream status bits from the HW layer.  Note that here we are not clearing the
+            // already-posted status bits; they are managed by HW layer.
+            _statusBitsManager.SetStatusBitsWithCustomMessage(_combinedStatusBits);
+
+            #endregion
+
+            #endregion Processing Critical Flags
+        }
+
+        #endregion
+
+        #region Results Methods
+
+        // refactored to its own method just to keep the code modular
+        private void GetMeasResults()
+        {
+            _sampleInterval_PreDemod.Value = _macMeas.SampleInterval_PreDemod;
+            int preDemodSampleCount = _macMeas.IqRawDataSegment.Length / 2;            // because iq data contains I and Q components which interleave in the raw data
+            _numberOfSamples_PreDemod.Value = preDemodSampleCount;
+            _iqRawDataTrace.Value = ListValueUtil.CopyAndGetSAListValue<float, float>(_macMeas.IqRawDataSegment, _results.IqRawDataTrace_Copy);
+
+
+            _sampleInterval_PostDemod.Value = _macMeas.SampleInterval_PostDemod;
+            int postDemodRawSampleCount = _macMeas.DemodRawDataSegment.Length;
+            // Only the first DemodTime / SampleInterval_PostDemod samples count, rounded down. For
+            // example, 0.1 s / 20 µs gives 5000, so a 5120-sample segment reports 5000 and a
+            // 4096-sample segment reports 4096.
+            int postDemodMaxSampleCount = (int)Math.Floor(_macMeas.DemodTime / _macMeas.SampleInterval_PostDemod);
+            int postDemodSampleCount = Math.Min(postDemodRawSampleCount, postDemodMaxSampleCount);
+            _numberOfSamples_PostDemod.Value = postDemodSampleCount;
+
+            if (_results.Metrics.ModulationRateState)
+            {
+                _results.Metrics.ModulationRate = _macMeas.ModulationRate;
+            }
+
+            if (_results.Metrics.DistortionState)
+            {
+                _results.Metrics.SINAD = _macMeas.SINAD;
+                _results.Metrics.DistortionOverTotalPower = _macMeas.DistOverTotalPower;
+                _results.Metrics.THD = _macMeas.THD;
+                _results.Metrics.SNR = _macMeas.SNR;
+            }
+
+            if (this._demodType == DemodType.AM)
+            {
+                // AM reports no carrier frequency error, so the metric is forced to zero instead
+                // of keeping a value from an earlier FM or PM run.
+                _results.Metrics.CarrierFreqError = 0;
+                _results.Metrics.RMS = _macMeas.DepthRMS;
+                if (_averageState.Value)
+                {
+                    _results.Metrics.PosPeak = _macMeas.DepthPosPeakAvg;
+                    _results.Metrics.NegPeak = _macMeas.DepthNegPeakAvg;
+                    // Max-hold is kept only while averaging is on. NaN means no value yet, so the
+                    // first result always seeds the hold. The negative peak holds the smallest
+                    // value, which is why its comparison is reversed.
+                    if (Double.IsNaN(_results.Metrics.PosPeakMaxhold) || _results.Metrics.PosPeakMaxhold < _macMeas.DepthPosPeak)
+                        _results.Metrics.PosPeakMaxhold = _macMeas.DepthPosPeak;
+                    if (Double.IsNaN(_results.Metrics.NegPeakMaxhold) || _results.Metrics.NegPeakMaxhold > _macMeas.DepthNegPeak)
+                        _results.Metrics.NegPeakMaxhold = _macMeas.DepthNegPeak;
+                    if (Double.IsNaN(_results.Metrics.RMSMaxhold) || _results.Metrics.RMSMaxhold < _macMeas.DepthRMS)
+                        _results.Metrics.RMSMaxhold = _macMeas.DepthRMS;
+                    // The RMS ratio hold compares against the ratio already stored in Metrics. It
+                    // is not taken from the MAC result.
+                    if (Double.IsNaN(_results.Metrics.RMSRatioMaxHold) || _results.Metrics.RMSRatioMaxHold < _results.Metrics.RMSRatio)
+                        _results.Metrics.RMSRatioMaxHold = _results.Metrics.RMSRatio;
+                }
+                else
+                {
+                    // Turning averaging off discards every hold by setting it to NaN. The next
+                    // averaged run then starts fresh instead of comparing against stale values.
+                    _results.Metrics.PosPeak = _macMeas.DepthPosPeak;
+                    _results.Metrics.NegPeak = _macMeas.DepthNegPeak;
+                    _results.Metrics.PosPeakMaxhold = double.NaN;
+                    _results.Metrics.NegPeakMaxhold = double.NaN;
+                    _results.Metrics.RMSMaxhold = double.NaN;
+                    _results.Metrics.RMSRatioMaxHold = double.NaN;
+                }
+            }
+            else // FM / PM
+            {
+                // FM/PM AF BW may need to be updated only in this mode
+                if (this._demodType == DemodType.FM)
+                {
+                    // Only FM reads back the IF bandwidth the MAC actually used, and only FM fills
+                    // the RF envelope trace.
+                    _dataDictionary.SafeGet<IFrequencyParameter>("ActualInfoBandwidth").Value = _macMeas.ActualIFBw;
+
+                    // calculate RF envelope trace
+                    int alignedSampleCount = _macMeas.AlignedIqDataSegment.Length / 2;       // because iq data contains I and Q components which interleave in the raw data
+                    int postDemodMaxSampleCount2 = (int)Math.Floor(_macMeas.DemodTime / _macMeas.SampleInterval_PostDemod);
+                    // The RF envelope uses the same cap as the post-demod count, so the envelope
+                    // covers only the demod time and lines up with the demodulated trace.
+                    int alignedSampleCount2 = Math.Min(alignedSampleCount, postDemodMaxSampleCount2);				// make sure that raw IQ samples is aligned with "DemodTime"
+                    // RfEnvelopeTrace_Copy serves only as a buffer here. It is refilled each
+                    // result and then wrapped for the trace parameter.
+                    GenerateRFEnvelopeTrace(_macMeas.AlignedIqDataSegment, _results.RfEnvelopeTrace_Copy,
+                                            alignedSampleCount2, _averageState.Value, _averageCounter.Value);   // reuse RfEnvelopeTrace_Copy, just need space
+
+                    _rfEnvelopeTrace.Value = ListValueUtil.GetSAListValue<float>(_results.RfEnvelopeTrace_Copy);	//_rfEnvelopeTrace value is set to _results.RfEnvelopeTrace_Copy here
+                }
+
+                _results.Metrics.CarrierFreqError = _macMeas.CarrierFreqError;
+                _results.Metrics.RMS = _macMeas.DeviationRMS;
+                if (_averageState.Value)
+                {
+                    _results.Metrics.PosPeak = _macMeas.DeviationPosPeakAvg;
+                    _results.Metrics.NegPeak = _macMeas.DeviationNegPeakAvg;
+                    // The same hold rules as for AM depth apply to deviation. NaN seeds the hold,
+                    // the positive and RMS holds keep the largest value, and the negative hold
+                    // keeps the smallest.
+                    if (Double.IsNaN(_results.Metrics.PosPeakMaxhold) || _results.Metrics.PosPeakMaxhold < _macMeas.DeviationPosPeak)
+                        _results.Metrics.PosPeakMaxhold = _macMeas.DeviationPosPeak;
+                    if (Double.IsNaN(_results.Metrics.NegPeakMaxhold) || _results.Metrics.NegPeakMaxhold > _macMeas.DeviationNegPeak)
+                        _results.Metrics.NegPeakMaxhold = _macMeas.DeviationNegPeak;
+                    if (Double.IsNaN(_results.Metrics.RMSMaxhold) || _results.Metrics.RMSMaxhold < _macMeas.DeviationRMS)
+                        _results.Metrics.RMSMaxhold = _macMeas.DeviationRMS;
+                    if (Double.IsNaN(_results.Metrics.RMSRatioMaxHold) || _results.Metrics.RMSRatioMaxHold < _results.Metrics.RMSRatio)
+                        _results.Metrics.RMSRatioMaxHold = _results.Metrics.RMSRatio;
+                }
+                else
+                {
+                    _results.Metrics.PosPeak = _macMeas.DeviationPosPeak;
+                    _results.Metrics.NegPeak = _macMeas.DeviationNegPeak;
+                    _results.Metrics.PosPeakMaxhold = double.NaN;
+                    _results.Metrics.NegPeakMaxhold = double.NaN;
+                    _results.Metrics.RMSMaxhold = double.NaN;
+                    _results.Metrics.RMSRatioMaxHold = double.NaN;
+                }
+            }
+
+            // PM uses its own averaging routine, which also fills the degree-unit traces that are
+            // published below for PM only.
+            if (this._demodType == DemodType.PM)
+            {
+                DoTraceAverage_PM();
+            }
+            else
+            {
+                DoTraceAverage();	// Calculate Avg, Peak and Trough traces
+            }
+
+            // traces within ADemodResults
+            _rfSpectrumX.Value = ListValueUtil.GetSAListValue<double>(_results.RFSpectrumX);
+            // Each Y trace is copied from double into its float buffer before it is wrapped. The X
+            // axes are wrapped directly without conversion.
+            _rfSpectrumY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.RFSpectrumY, _results.RFSpectrumY_Float);
+            _afSpectrumX.Value = ListValueUtil.GetSAListValue<double>(_results.AFSpectrumX);
+            _afSpectrumY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.AFSpectrumY, _results.AFSpectrumY_Float);
+            _demodTraceX.Value = ListValueUtil.GetSAListValue<double>(_results.DemodTraceX);
+            _demodTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodTraceY, _results.DemodTraceY_Float);
+            _demodMaxTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodMaxTraceY, _results.DemodMaxTraceY_Float);
+            _demodMinTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodMinTraceY, _results.DemodMinTraceY_Float);
+            _demodAvgTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodAvgTraceY, _results.DemodAvgTraceY_Float);
+            if (this._demodType == DemodType.AM)
+            {
+                _afSpectrumYInDbcPerHz.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.AFSpectrumYInDbcPerHz, _results.AFSpectrumYInDbcPerHz_Float);
+            }
+            if (this._demodType == DemodType.PM)
+            {
+                _afSpectrumYInDeg.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.AFSpectrumYInDeg, _results.AFSpectrumYInDeg_Float);
+                _demodTraceYInDeg.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodTraceYInDeg, _results.DemodTraceYInDeg_Float);
+                _demodMaxTraceYInDeg.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodMaxTraceYInDeg, _results.DemodMaxTraceYInDeg_Float);
+                _demodMinTraceYInDeg.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodMinTraceYInDeg, _results.DemodMinTraceYInDeg_Float);
+                _demodAvgTraceYInDeg.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodAvgTraceYInDeg, _results.DemodAvgTraceYInDeg_Float);
+            }
+
+            // Group delay runs last, after every trace has been averaged and published.
+            CalculateGroupDelay(_results);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,68 @@
+using Common.DR;
+using BriroDor.Serialize;
+using Common.DR.Parameters;
+using BriroDor.Types;
+using BriroDor.Data;
+using BriroDor.Graph.Rectilinear;
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements.ADemod
+{
+    public class DemodMinTraceVisibleDepInfo : DataObjDepInfo
+    {
+        private IBooleanParameter _demodMinTraceVisible;
+        private IBooleanParameter _avgState;
+        private string _measName;
+
+        static string[] _sups = { "Average State" };
+
+        public DemodMinTraceVisibleDepInfo(IDataDictionary dict)
+            : base(dict.SafeGet<IParameter>(ADemodNameStrings.DemodMinTraceVisible), _sups)
+        {
+            _avgState = dict.SafeGet<IBooleanParameter>("Average State");
+            _demodMinTraceVisible = dict.SafeGet<IBooleanParameter>(ADemodNameStrings.DemodMinTraceVisible);
+            _measName = (dict as ISaveRecallable).Name;
+        }
+
+        /// <summary>
+        /// When the measurement starts, a visible Min trace is turned off with a warning if
+        /// averaging is off, because that trace only exists while averaging is on.
+        /// </summary>
+        public override void FirstChange()
+        {
+            if (_measName == "AM" || _measName == "FM" || _measName == "PM")
+            {
+                if ((_demodMinTraceVisible.Value == true) && (_avgState.Value == false))
+                {
+                    IMessageService msgSvc = InstrumentServiceProvider.GetService<IMessageService>();
+                    msgSvc.PostWarningMsg(ScpiStatusNumber.Warning_QueueEmptyWarning, " Demod Min trace only available when averaging is On.");
+                    _demodMinTraceVisible.Value = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// When averaging changes, the Min trace visibility follows it. Turning averaging on shows
+        /// the trace even if the user had hidden it before.
+        /// </summary>
+        public override void Adjust()
+        {
+            if (_measName == "AM" || _measName == "FM" || _measName == "PM")
+            {
+                if (_dependencyResolver.Instigator == null)
+                {
+                    return;
+                }
+            
+                // The string must match the supplier name "Average State" exactly.
+                if (_dependencyResolver.Instigator.Name == "Average State")
+                {
+                    bool bAverageOn = _avgState.Value;
+                    _demodMinTraceVisible.Value = bAverageOn;
+                }
+            }
+        }
+    }
+
+}

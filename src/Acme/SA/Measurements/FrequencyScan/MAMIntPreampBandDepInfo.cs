@@ -1,0 +1,21 @@
+using System;
+
+using Common.DR;
+
+using Keysight.SA.Data;
+using Acme.SA.Application;
+using Acme.SA.Names;
+
+namespace Acme.SA.Measurements.FrequencyScan
+{
+	/// <summary>
+	/// Registers the MAM internal preamp band with no superiors. Nothing is set from here.
+	/// </summary>
+	public class MAMIntPreampBandDepInfo : DataObjDepInfo
+	{
+		public MAMIntPreampBandDepInfo(IDataDictionary data) :
+			base((IParameter)data.SafeGet<IEnumParameter>(NameStrings.MAMIntPreampBand), m_superiors) { }
+
+		static Type[] m_superiors = new Type[] { };
+	}
+}

@@ -1,0 +1,22 @@
+using BriroDor.InstInterfaces;
+using BriroDor.Instrument.Classes.ArbDemodAnalysis;
+using BriroDor.Instrument.Shared.Advn;
+using BriroDor.Instrument.Shared.Advn.Interfaces;
+using BriroDor.Instrument.Shared.Instrumentation;
+using BriroDor.Serialize;
+using BriroDor.Services;
+using Common.DR;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements.AcpMeasurement 
+{
+    /// <summary>
+    /// Registers Average State with the dependency resolver and uses only the base class behaviour.
+    /// </summary>
+    public class AverageStateDepInfo : DataObjDepInfo
+    {
+		public AverageStateDepInfo(IDataDictionary dd)
+            : base((IParameter)dd["Average State"], dd)
+		{ }
+    }
+}

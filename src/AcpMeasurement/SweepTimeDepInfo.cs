@@ -1,0 +1,22 @@
+using BriroDor.InstInterfaces;
+using BriroDor.Instrument.Classes.ArbDemodAnalysis;
+using BriroDor.Instrument.Shared.Advn;
+using BriroDor.Instrument.Shared.Advn.Interfaces;
+using BriroDor.Instrument.Shared.Instrumentation;
+using BriroDor.Serialize;
+using BriroDor.Services;
+using Common.DR;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements.AcpMeasurement 
+{
+    /// <summary>
+    /// Built without the dictionary or suppliers; it only registers Sweep Time.
+    /// </summary>
+    public class SweepTimeDepInfo : DataObjDepInfo
+    {
+		public SweepTimeDepInfo(IDataDictionary dd)
+            : base((IParameter)dd["Sweep Time"])
+		{ }
+    }
+}

@@ -1,0 +1,23 @@
+using BriroDor.InstInterfaces;
+using BriroDor.Instrument.Classes.ArbDemodAnalysis;
+using BriroDor.Instrument.Shared.Advn;
+using BriroDor.Instrument.Shared.Advn.Interfaces;
+using BriroDor.Instrument.Shared.Instrumentation;
+using BriroDor.Serialize;
+using BriroDor.Services;
+using Common.DR;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements.AcpMeasurement 
+{
+    /// <summary>
+    /// Registers Sweep Time so that dependants such as CenterOfAcquisition can list it as a
+    /// supplier.
+    /// </summary>
+    public class SweepTimeRestartDepInfo : DataObjDepInfo
+    {
+		public SweepTimeRestartDepInfo(IDataDictionary dd)
+            : base((IParameter)dd["Sweep Time"], dd)
+		{ }
+    }
+}

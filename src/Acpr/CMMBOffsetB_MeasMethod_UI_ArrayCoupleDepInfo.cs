@@ -1,0 +1,110 @@
+using System;
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+using Common.DR;
+
+namespace BriroDor.Measurements.Acpr
+{
+    /// <summary>
+    /// Keeps the UI measurement method of offsets B, C and D equal when B is edited. It then
+    /// rebuilds the boolean method flags from the UI array.
+    /// </summary>
+    public class CMMBOffsetB_MeasMethod_UI_ArrayCoupleDepInfo : DataObjDepInfo
+    {
+        /// <summary>
+        /// Bandwidth and device type are resolved first, because both gate this coupling.
+        /// </summary>
+        static Type[] m_superiors = new Type[] { typeof(CMMBAcprRadioBandwidthDepInfo), typeof(CMMBAcprDeviceTypeDepInfo) };
+
+        private IEnumParameter m_cmmbRaidoBW;
+        private IEnumParameter m_cmmbDeviceType;
+        private IEnumParameter m_selectedOffset;
+        private IEnumParameterArray m_offsetMeasMethod_UI_Array;
+
+        public CMMBOffsetB_MeasMethod_UI_ArrayCoupleDepInfo(Keysight.SA.Data.IEnumParameter OffsetB_MeasMethod_UI, IDataDictionary data)
+            : base(OffsetB_MeasMethod_UI, data, m_superiors)
+        {
+            // The UI enum array and the boolean flag array are separate parameters. Only the UI
+            // array is held as a field, and the flag array is fetched on each change.
+            m_cmmbRaidoBW = data.SafeGet<Keysight.SA.Data.IEnumParameter>("Radio BW");
+            m_cmmbDeviceType = data.SafeGet<Keysight.SA.Data.IEnumParameter>("Device Type");
+            m_selectedOffset = data.SafeGet<Keysight.SA.Data.IEnumParameter>("AcpSelectedOffset");
+            m_offsetMeasMethod_UI_Array = data.SafeGet<Keysight.SA.Data.IEnumParameterArray>("AcpOffsetMethodArrayBS_UI");
+        }
+
+        public override void FirstChange() // user changed the meas method, adjust the other values to the same one.
+        {
+            // Neither the copy nor the flag refresh happens outside base station at 8 MHz.
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            {                            //only for Base Station and BW = 8 M, not visible in other cases
+
+                // In this class only the OffsetB case copies. Selecting C or D here leaves the UI
+                // methods unchanged.
+                switch ((Offset)m_selectedOffset.Value)
+                {
+                    case Offset.OffsetA:
+                        break;
+                    case Offset.OffsetB:
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB + 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value;
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB + 2]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value;
+                        break;
+                    case Offset.OffsetC:
+                        break;
+                    case Offset.OffsetD:
+                        break;
+                    case Offset.OffsetE:
+                        break;
+                    case Offset.OffsetF:
+                        break;
+                    default:
+                        break;
+                }
+
+                // The flag array is looked up by name each time. If it is missing or of another
+                // type, the refresh is skipped without error.
+                var offsetMeasMethodArrayBS = _data.SafeGet("AcpOffsetMethodArrayBS") as IBooleanParameterArray;
+                if (offsetMeasMethodArrayBS != null)
+                {
+                    // Each flag is true only when that offset's UI method is RRC. Every other
+                    // method gives false.
+                    if((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value == OffsetMethod.RRC)
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = true;
+                    }
+                    else
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = false;
+                    }
+
+                    // All three flags are recomputed, not just the selected one, so they always
+                    // match the UI array after a change.
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC]).Value == OffsetMethod.RRC)
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = true;
+                    }
+                    else
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = false;
+                    }
+
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value == OffsetMethod.RRC)
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = true;
+                    }
+                    else
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = false;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adjust reads the instigator and does nothing else.
+        /// </summary>
+        public override void Adjust()
+        {
+            DependencyInfo instigator = this._dependencyResolver.Instigator;
+        }
+    }
+}

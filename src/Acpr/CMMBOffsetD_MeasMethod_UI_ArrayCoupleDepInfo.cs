@@ -1,0 +1,106 @@
+using System;
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+using Common.DR;
+
+namespace BriroDor.Measurements.Acpr
+{
+    /// <summary>
+    /// Keeps the UI measurement method of offsets B, C and D equal when D is edited, then refreshes
+    /// the boolean flags.
+    /// </summary>
+    public class CMMBOffsetD_MeasMethod_UI_ArrayCoupleDepInfo : DataObjDepInfo
+    {
+        /// <summary>
+        /// Bandwidth and device type are resolved first, because the gate reads both.
+        /// </summary>
+        static Type[] m_superiors = new Type[] { typeof(CMMBAcprRadioBandwidthDepInfo), typeof(CMMBAcprDeviceTypeDepInfo) };
+
+        private IEnumParameter m_cmmbRaidoBW;
+        private IEnumParameter m_cmmbDeviceType;
+        private IEnumParameter m_selectedOffset;
+        private IEnumParameterArray m_offsetMeasMethod_UI_Array;
+
+        public CMMBOffsetD_MeasMethod_UI_ArrayCoupleDepInfo(Keysight.SA.Data.IEnumParameter OffsetD_MeasMethod_UI, IDataDictionary data)
+            : base(OffsetD_MeasMethod_UI, data, m_superiors)
+        {
+            // Parameters are bound by name once, at construction. The flag array is fetched on
+            // each change.
+            m_cmmbRaidoBW = data.SafeGet<Keysight.SA.Data.IEnumParameter>("Radio BW");
+            m_cmmbDeviceType = data.SafeGet<Keysight.SA.Data.IEnumParameter>("Device Type");
+            m_selectedOffset = data.SafeGet<Keysight.SA.Data.IEnumParameter>("AcpSelectedOffset");
+            m_offsetMeasMethod_UI_Array = data.SafeGet<Keysight.SA.Data.IEnumParameterArray>("AcpOffsetMethodArrayBS_UI");
+        }
+
+        public override void FirstChange() // user changed the meas method, adjust the other values to the same one.
+        {
+            // The copy and the flag refresh run only for a base station at 8 MHz.
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            {                            //only for Base Station and BW = 8 M, not visible in other cases
+
+                // Only the OffsetD case copies. Other selections leave the UI methods as they are.
+                switch ((Offset)m_selectedOffset.Value)
+                {
+                    case Offset.OffsetA:
+                        break;
+                    case Offset.OffsetB:
+                        break;
+                    case Offset.OffsetC:
+                        break;
+                    case Offset.OffsetD:
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD - 2]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value;
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD - 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value;
+                        break;
+                    case Offset.OffsetE:
+                        break;
+                    case Offset.OffsetF:
+                        break;
+                    default:
+                        break;
+                }
+
+                // A missing or non-boolean flag array silently skips the refresh.
+                var offsetMeasMethodArrayBS = _data.SafeGet("AcpOffsetMethodArrayBS") as IBooleanParameterArray;
+                if (offsetMeasMethodArrayBS != null)
+                {
+                    // A flag is true only for RRC, and the flags of B, C and D are all recomputed
+                    // from the UI array.
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value == OffsetMethod.RRC)
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = true;
+                    }
+                    else
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = false;
+                    }
+
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC]).Value == OffsetMethod.RRC)
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = true;
+                    }
+                    else
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = false;
+                    }
+
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value == OffsetMethod.RRC)
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = true;
+                    }
+                    else
+                    {
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = false;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adjust reads the instigator and writes nothing.
+        /// </summary>
+        public override void Adjust()
+        {
+            DependencyInfo instigator = this._dependencyResolver.Instigator;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BriroDor.Measurements.Acpr
+{
+    /// <summary>
+    /// For LTE and WCDMA ACP Util functions.
+    /// </summary>
+    internal class CommonAcpMacUtil : AcpMacUtil
+    {
+    }
+}

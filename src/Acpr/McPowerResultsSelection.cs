@@ -1,0 +1,24 @@
+using Keysight.Ccl.Api.UI;
+
+namespace BriroDor.Measurements.Acpr
+{
+    /// <summary>
+    /// Power Results Selection
+    /// </summary>
+    public enum McPowerResultsSelection
+    {
+        /// <summary>
+        /// Power results selection Outer
+        /// </summary>
+        [ScpiName("OUTer")]
+        [GuiName("Outer")]
+        Outer = 0,
+
+        /// <summary>
+        /// Power results selection Outer and Inner
+        /// </summary>        
+        [ScpiName("OINNer")]
+        [GuiName("Outer && Inner")]
+        OuterAndInner
+    }
+}

@@ -1,0 +1,98 @@
+using BriroDor.Application;
+using BriroDor.Application.StateFactoryUtilities;
+using BriroDor.Data;
+using BriroDor.Graph.Rti;
+using BriroDor.GpsaTypes;
+using BriroDor.Physics;
+using BriroDor.Types;
+using Keysight.SA.Data;
+using Keysight.Ccl.Api.UI;
+using Keysight.Ccl.Api.UI.Handling.Json;
+using Parameter = Keysight.SA.Data.Parameter;
+using Enum_BOOL = Keysight.SA.Data.Enum_BOOL;
+using RltvAmpl = Keysight.SA.Data.RltvAmpl;
+
+namespace BriroDor.GPSA
+{
+    ///<summary>
+    /// Holds the display line, peak search limit, phase noise, harmonics and marker noise line parameters.
+    ///</summary>
+    [System.ComponentModel.DesignerCategory("")]
+    public class DisplayLinesStateFactory : BriroDor.Application.StateFactoryBase
+    {
+        #region Properties
+
+        #region Display Lines
+        /// <summary>
+        /// Master switch for the display line feature.
+        /// </summary>
+        private IBooleanParameter _displayLinesEnabled;
+
+        /// <summary>
+        /// The amplitude, frequency and time line groups each pair a value array with a matching
+        /// on/off state array and an index of the selected line.
+        /// </summary>
+        private IAmplitudeParameterArray _dLinesArray;
+
+        private IBooleanParameterArray _dLinesStateArray;
+
+        private IIntParameter _dLinesSelection;
+
+        private IFrequencyParameterArray _fLinesArray;
+
+        private IBooleanParameterArray _fLinesStateArray;
+
+        private IIntParameter _fLinesSelection;
+
+        private ITimeParameterArray _tLinesArray;
+
+        private IBooleanParameterArray _tLinesStateArray;
+
+        private IIntParameter _tLinesSelection;
+        #endregion
+
+        #region Peak Search
+        private IBooleanParameter _peakSearchLimitState;
+
+        /// <summary>
+        /// The left and right bounds confine peak search when the limit state is on; they hold time
+        /// or frequency values.
+        /// </summary>
+        private ITimeFreqParameter _peakSearchLimitLeft;
+
+        private ITimeFreqParameter _peakSearchLimitRight;
+        #endregion
+
+        #region Phase Noise
+        private IFrequencyParameter _pnoiseVertLine;
+
+        private IAmplitudeParameter _pnoiseHorzLine;
+
+        private IBooleanParameterArray _pnoiseHorzVertStateArray;
+        #endregion
+
+        #region Harmonics
+        /// <summary>
+        /// Harmonics vertical line positions are plain doubles, each with a matching on/off array
+        /// for the main and sub channels.
+        /// </summary>
+        private IDoubleParameterArray _mainChVertDLFreqsArray;
+
+        private IBooleanParameterArray _mainChVertDLStatesArray;
+
+        private IDoubleParameterArray _subChVertDLFreqsArray;
+
+        private IBooleanParameterArray _subChVertDLStatesArray;
+        #endregion
+        #region Marker Noise
+        /// <summary>
+        /// Single display line used with marker noise, with its own on/off state.
+        /// </summary>
+        private IAmplitudeParameter _displayLineVal;
+
+        private IBooleanParameter _displayLineState;
+        #endregion
+
+        #endregion
+    }
+}

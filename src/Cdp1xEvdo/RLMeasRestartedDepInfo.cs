@@ -1,0 +1,33 @@
+#region Using Directives
+
+using System;
+using System.Windows.Forms;
+using System.Drawing.Printing;
+using Common.DR;
+using Common;
+using Keysight.SA.Data;
+using BriroDor.Dsp;
+using Keysight.Ccl.Api.UI;
+using Agilent.Physics;
+using BriroDor.InstInterfaces;
+using BriroDor.Vsa.Interfaces;
+using Common.Physics;
+using BriroDor.GpsaTypes;
+
+#endregion
+
+namespace BriroDor.Measurements.Cdp1xEvdo
+{
+    /// <summary>
+    /// Marks a restart of the RL measurement, so anything depending on this object is notified.
+    /// </summary>
+    public class RLMeasRestartedDepInfo : DependencyInfo
+    {
+        public RLMeasRestartedDepInfo(CdpRL1xEvdoMeasurement cdpMeas)
+        {
+            // The RL measurement's restart event drives OnChanged. The subscription keeps this
+            // object reachable for as long as the measurement lives.
+            cdpMeas.RestartedDepInfoOnChangedEvent += new EventHandler(OnChanged);
+        }
+    }
+}

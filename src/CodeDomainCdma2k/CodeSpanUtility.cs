@@ -1,0 +1,45 @@
+using BriroDor.Types;
+
+namespace BriroDor.Measurements.CodeDomainCdma2k
+{
+    public class CodeSpanUtility
+    {
+        public const int BASE_CODE_LENGTH_DOWNLINK = 64;
+        public const int BASE_CODE_LENGTH_UPLINK = 32;
+        public const int DEFAULT_CODE_RANGE = 64;
+        
+        /// <summary>
+        /// Uplink maps to 32 codes; every other RadioDevice value maps to 64.
+        /// </summary>
+        public static int GetBaseCodeLength(RadioDevice deviceSelection)
+        {
+            int baseCodeLength = deviceSelection == RadioDevice.Uplink ? BASE_CODE_LENGTH_UPLINK : BASE_CODE_LENGTH_DOWNLINK;
+            return baseCodeLength;
+        }
+
+        /// <summary>
+        /// Pulls the start and stop code numbers back into 0..baseCodeLength - 1 using a fixed
+        /// 64-code window. Only the first rule that matches is applied.
+        /// </summary>
+        public static void AdjustStartStopCodeNumberInRange(ref int startCodeNumber, ref int stopCodeNumber,
+            int baseCodeLength)
+        {
+            // A negative start resets the window to 0..63 whatever the stop value was.
+            if (startCodeNumber < 0)
+            {
+                startCodeNumber = 0;
+                stopCodeNumber = 63;
+                return;
+            }
+
+            // Example: with baseCodeLength 64 and stop 70, the window becomes 0..63.
+            if (stopCodeNumber > baseCodeLength - 1)
+            {
+                startCodeNumber = baseCodeLength - 64;
+                stopCodeNumber = baseCodeLength - 1;
+                return;
+            }
+            
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Agilent.TMFramework.InstrumentIO;
+
+namespace BriroDor.Measurements.CodeDomainWcdma
+{
+    /// <summary>
+    /// DemodExecutionModeType
+    /// </summary>
+    public enum DemodExecutionModeType
+    {
+        /// <summary>restart demod</summary>
+        DEMOD_RESTARTING = 0,
+        /// <summary>post process only</summary>
+        DEMOD_POSTPROCESS_ONLY = 1
+    }
+}

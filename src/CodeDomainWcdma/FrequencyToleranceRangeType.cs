@@ -1,0 +1,19 @@
+using Agilent.TMFramework.InstrumentIO;
+
+using Keysight.Ccl.Api.UI;
+
+namespace BriroDor.Measurements.CodeDomainWcdma
+{
+    /// <summary>
+    /// Frequency tolerance range type
+    /// </summary>
+    public enum FrequencyToleranceRangeType
+    {
+        /// <summary>Wide range</summary>
+        [ScpiName("WIDE")]
+        WIDE = 0,
+        /// <summary>Normal range</summary>
+        [ScpiName("NORMal")]
+        NORMAL = 1
+    }
+}

@@ -1,0 +1,17 @@
+using Keysight.Ccl.Api.UI;
+
+namespace BriroDor.Measurements.CodeDomainWcdma
+{
+    /// <summary>
+    /// IF gain state
+    /// </summary>
+    internal enum IfGainStateType
+    {
+        /// <summary>Low</summary>
+        [ScpiName("LOW")]
+        Low = 0,
+        /// <summary>High</summary>
+        [ScpiName("HIGH")]
+        High = 1
+    }
+}

@@ -1,0 +1,29 @@
+namespace BriroDor.Measurements.ComplexSpectrum
+{
+    /// <summary>
+    /// Constant parameters for SA
+    /// </summary>
+    public class Limits
+    {
+        public const int MAX_FFT_POINTS = 524288;   // max fft points in meas
+        /// <summary>
+        /// Pre-FFT bandwidth is this ratio times the span in GetIFBwFromSpan.
+        /// </summary>
+        public const double IFBW_TO_SPAN_RATIO = 1.0;
+        public const double MIN_SPAN = 10.0;            // in Hz
+        public const double MIN_WIDE_BAND_SPAN = 10000000.0;  // minimum span for wide band e.g.10MHz for L/R, 10Mhz for M3602A
+        public const double MAX_SAMPLE_RATE = 300000000.0; // 300MHz
+    }
+
+    public class Defaults
+    {
+        public const double DEFAULT_CENTERFREQ = 1e9;
+        public const double RFINPUT2_CENTERFREQ = 50e9;
+        public const double DEFAULT_SPAN = 8.0e6;
+        public const double DEFAULT_WIDE_BAND_SPAN = 1.85e9;
+        public const double DEFAULT_IFBW = 8.0e6;  // Average between the max and min
+                                                     // about this many FFT bins across a
+                                                     // 3dB-BW resolution bandwidth
+        public const double SPAN_TO_RESBW_RATIO = 50.0;
+    }
+}

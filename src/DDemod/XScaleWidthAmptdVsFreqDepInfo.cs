@@ -1,0 +1,81 @@
+using System;
+using Keysight.SA.Data;
+using BriroDor.InstInterfaces;
+using Common.DR;
+
+namespace BriroDor.Measurements.DDemod
+{
+   /// <summary>
+   /// Derives the X width for channel frequency response traces shown as LogMag, and copies it to
+   /// those windows.
+   /// </summary>
+   public class XScaleWidthAmptdVsFreqDepInfo : DataObjDepInfo
+    {
+       private static string[] _superiors = new String[] {
+                                                                "XScaleAutoAmptdVsFreq",
+                                                                "Center Frequency",
+                                                                "SymbolRate",
+                                                                "PointsPerSymbol",
+                                                                "ResDemodBandwidth"
+                                                            };
+
+        private IDoubleParameter _xScaleWidth;
+       private IBooleanParameter _xAutoScaling;
+       private string _traceCf = string.Empty;
+       private string _traceBw = string.Empty;
+       private IEnumParameterArray _winTraceData;
+       private IEnumParameterArray _winTraceFormat;
+       private IDoubleParameterArray _xWidthValues;
+
+       public XScaleWidthAmptdVsFreqDepInfo(IDataDictionary data,
+            string xScaleWidth,
+            string xAutoScale,
+            string traceCf,
+            string traceBw)
+           : base((IParameter)data.SafeGet<IDoubleParameter>(xScaleWidth), data, _superiors, xScaleWidth)
+        {
+            _xScaleWidth = data.SafeGet<IDoubleParameter>(xScaleWidth);
+            _xAutoScaling = data.SafeGet<IBooleanParameter>(xAutoScale);
+           _traceCf = traceCf;
+           _traceBw = traceBw;
+
+           _winTraceData = data.SafeGet<IEnumParameterArray>("WindowResultSelection");
+           _winTraceFormat = data.SafeGet<IEnumParameterArray>("WindowResultFormat");
+           _xWidthValues = data.SafeGet<IDoubleParameterArray>("XWidth");
+        }
+
+        public override void FirstChange()
+        {
+            base.FirstChange();
+            for (int i = 0; i < 6; i++)
+            {
+                // Both the data type and the LogMag format must match, so other formats of
+                // ChFreqResponse are not changed.
+                if ((TraceDataType)((IDataObject)_winTraceData[i]).Value == TraceDataType.ChFreqResponse &&
+                    (TraceFormatType)((IDataObject)_winTraceFormat[i]).Value == TraceFormatType.LogMag)
+                {
+                    _xWidthValues[i].Value = _xScaleWidth.Value;
+                }
+            }
+        }
+        public override void Adjust()
+        {
+            if (_xAutoScaling.Value)
+            {
+                double xMax, xMin, xMid;
+                XScaleUtil.GetMaxMinMidValues(_data, _traceCf, _traceBw, out xMax, out xMin, out xMid);
+                // The width is max minus min. For example, a range of 9 to 11 MHz gives 2 MHz.
+                _xScaleWidth.Value = xMax - xMin;
+            }
+            // The copy runs even in manual mode.
+            for (int i = 0; i < 6; i++)
+            {
+                if ((TraceDataType)((IDataObject)_winTraceData[i]).Value == TraceDataType.ChFreqResponse &&
+                    (TraceFormatType)((IDataObject)_winTraceFormat[i]).Value == TraceFormatType.LogMag)
+                {
+                    _xWidthValues[i].Value = _xScaleWidth.Value;
+                }
+            }
+        }
+    }
+}

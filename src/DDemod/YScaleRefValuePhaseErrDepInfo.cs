@@ -1,0 +1,86 @@
+using BriroDor.InstInterfaces;
+using Common.DR;
+using Keysight.SA.Data;
+using BriroDor.Types;
+
+namespace BriroDor.Measurements.DDemod
+{
+    /// <summary>
+    /// Reference value of the phase-error trace. When auto-scale is on, it is derived from the data
+    /// range and the reference position.
+    /// </summary>
+    public class YScaleRefValuePhaseErrDepInfo : DataObjDepInfo
+    {
+        private IDoubleParameter _yScaleRefValue;
+        private IEnumParameter _yScaleRefPos;
+        private IBooleanParameter _yAutoScaling;
+        private IEnumParameterArray _winTraceData;
+        private IDoubleParameterArray _yRefValues;
+
+        public YScaleRefValuePhaseErrDepInfo(IDataDictionary data, string yRefValue, string yScaleRefPos, string yAutoScale) : base(data.SafeGet<IDoubleParameter>(yRefValue), data, _superiors)
+        {
+            _yScaleRefValue = data.SafeGet<IDoubleParameter>(yRefValue);
+            _yScaleRefPos = data.SafeGet<IEnumParameter>(yScaleRefPos);
+            _yAutoScaling = data.SafeGet<IBooleanParameter>(yAutoScale);
+            _winTraceData = data.SafeGet<IEnumParameterArray>("WindowResultSelection");
+            _yRefValues = data.SafeGet<IDoubleParameterArray>("YRefLevel");
+        }
+
+        /// <summary>
+        /// Reference position and auto-scale come first, so the value computed here sees their
+        /// latest state.
+        /// </summary>
+        static private System.Type[] _superiors = new System.Type[]
+        {
+                typeof(YScaleRefPosPhaseErrDepInfo),
+                typeof(YScaleAutoPhaseErrDepInfo),
+        };
+
+        public override void FirstChange()
+        {
+            base.FirstChange();
+            // Only windows showing the phase-error trace receive the shared reference value.
+            for (int i = 0; i < 6; i++)
+            {
+                if ((TraceDataType)_winTraceData[i].Value == TraceDataType.IqPhaseError)
+                {
+                    _yRefValues[i].Value = _yScaleRefValue.Value;
+                }
+            }
+        }
+
+        public override void Adjust()
+        {
+            // With no instigator the stored value is left unchanged, even when auto-scale is on.
+            if (_dependencyResolver.Instigator == null)
+                return;
+
+            string instigatorName = _dependencyResolver.Instigator.Name;
+
+            if (_yAutoScaling.Value)
+            {
+                double max, min, mid;
+                // Range example: max 10, min -10, mid 0.
+                YScaleUtil.GetMaxMinMidValues(_data, out max, out min, out mid);
+                int refPos = (int)_yScaleRefPos.Value;
+                double scaleRefVal = 0;
+                // Top puts the reference at max, Center at mid, Bottom at min. Any other position
+                // value falls back to min, like Bottom.
+                switch ((YRefPosition)_yScaleRefPos.Value)
+                {
+                    case YRefPosition.Top:
+                        scaleRefVal = max;
+                        break;
+                    case YRefPosition.Center:
+                        scaleRefVal = mid;
+                        break;
+                    case YRefPosition.Bottom:
+                    default:
+                        scaleRefVal = min;
+                        break;
+                }
+                _yScaleRefValue.Value = scaleRefVal;
+            }
+        }
+    }
+}

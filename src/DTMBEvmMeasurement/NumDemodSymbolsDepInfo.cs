@@ -1,0 +1,33 @@
+using BriroDor.InstInterfaces;
+using BriroDor.Utils;
+using Common.DR;
+using Keysight.SA.Data;
+using Keysight.SA.GpsaEngine;
+using SignalInputPortDriver;
+using ADC = BriroDor.InstInterfaces.IADCEngine;
+
+namespace BriroDor.Measurements.DTMBEvmMeasurement
+{
+    /// <summary>
+    /// Dependency support for Num Demod Symbols
+    /// </summary>
+    public class NumDemodSymbolsDepInfo : DataObjDepInfo
+    {
+        /// <summary>
+        /// <para><b>Constructor.</b></para>
+        /// <remarks>
+        /// <para>Make all data member assigments there since they will be needed for every method.</para>
+        /// </remarks>
+        /// </summary>
+        /// <param name="data"></param>
+        public NumDemodSymbolsDepInfo(IDataDictionary data)
+            : base(
+                data.SafeGet<IIntParameter>("NumDemodSymbols"),
+                data)
+        {
+        }
+
+
+
+    }
+}

@@ -1,0 +1,19 @@
+using Common.DR;
+using Keysight.SA.Data;
+using BriroDor.InstInterfaces;
+
+namespace BriroDor.Measurements.FlexibleCaptureMeasurement
+{
+    /// <summary>
+    /// The data entry must be an SAListParameterArray of bool, or the cast throws during
+    /// construction.
+    /// </summary>
+    class EdgeLberSpecialPatternBitsDepInfo : ParameterArrayDepInfo
+    {
+        public EdgeLberSpecialPatternBitsDepInfo(IDataDictionary data)
+            : base((IParameterArray)(SAListParameterArray<bool>)data["Edge LBER Pattern Bits"])
+        {
+
+        }
+    }
+}

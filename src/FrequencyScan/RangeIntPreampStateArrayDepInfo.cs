@@ -1,0 +1,19 @@
+using BriroDor.Application;
+using BriroDor.Common.PlatformServices;
+using BriroDor.InstInterfaces;
+using Common.DR;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements.FrequencyScan
+{
+    /// <summary>
+    /// Registers the preamp state array; the mode array depends on it.
+    /// </summary>
+    public class RangeIntPreampStateArrayDepInfo : ParameterArrayDepInfo
+    {
+        public RangeIntPreampStateArrayDepInfo(IDataDictionary info)
+            : base((IParameterArray)info[NameStrings.RangeIntPreampState])
+        {
+        }
+    }
+}

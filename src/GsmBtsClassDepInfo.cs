@@ -1,0 +1,16 @@
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements
+{
+    /// <summary>
+    /// Registers BtsClass with no dependencies.
+    /// </summary>
+    public class GsmBtsClassDepInfo : Common.DR.DataObjDepInfo
+    {
+        public GsmBtsClassDepInfo(IDataDictionary dict)
+            : base(dict.SafeGet<IEnumParameter>("BtsClass"))
+        {
+        }
+    }
+}

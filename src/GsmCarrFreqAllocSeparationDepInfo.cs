@@ -1,0 +1,18 @@
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+using BriroDor.Measurements;
+using Agilent.TMFramework;
+
+namespace BriroDor.Measurements
+{
+    /// <summary>
+    /// Registers CarrierFreqAllocSeparation with no dependencies.
+    /// </summary>
+    public class GsmCarrFreqAllocSeparationDepInfo : Common.DR.DataObjDepInfo
+    {
+       public GsmCarrFreqAllocSeparationDepInfo(IDataDictionary dict)
+            : base(dict.SafeGet<IFrequencyParameter>("CarrierFreqAllocSeparation"))
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Runtime.Remoting.Messaging;
+using BriroDor.Common.SAModels.GSM;
+using Common.DR;
+using BriroDor.Core.Shared.Contracts;
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements
+{
+    /// <summary>
+    /// Owns the MCBtsClass parameter with only base behaviour.
+    /// </summary>
+    public class GsmMCBtsClassDepInfo : DataObjDepInfo
+    {
+        public GsmMCBtsClassDepInfo(IDataDictionary dict)
+            : base(dict.SafeGet<IEnumParameter>("MCBtsClass"))
+        {
+        }
+    }
+}

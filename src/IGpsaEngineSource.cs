@@ -1,0 +1,17 @@
+using BriroDor.GPSA;
+
+ 
+
+namespace BriroDor.Measurements
+{
+    /// <summary>
+    /// Provides access to a Gpsa engine.
+    /// </summary>
+    public interface IGpsaEngineSource
+    {
+        /// <summary>
+        /// Gets the Gpsa Engine instance
+        /// </summary>
+        GpsaEngine Engine{get;} 
+    }
+}

@@ -1,0 +1,19 @@
+using BriroDor.InstInterfaces;
+using DRCL = Common.DR;
+using DRWPF = Common.DR.WPF;
+
+namespace BriroDor.Measurements.ListPowerStep
+{
+    /// <summary>
+    /// Exposes Average Mode to the resolver, so restart and invalid-data handling can react to it.
+    /// </summary>
+    public class AvgModeDepInfo : DRCL.DataObjDepInfo
+    {
+        public AvgModeDepInfo(IDataDictionary data)
+            : base(
+            data.SafeGet<IEnumParameter>("Average Mode"),
+            data)
+        {
+        }
+    }
+}

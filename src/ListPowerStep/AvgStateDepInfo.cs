@@ -1,0 +1,19 @@
+using BriroDor.InstInterfaces;
+using DRCL = Common.DR;
+using DRWPF = Common.DR.WPF;
+
+namespace BriroDor.Measurements.ListPowerStep
+{
+    /// <summary>
+    /// Exposes Average State to the resolver, so restart and invalid-data handling can react to it.
+    /// </summary>
+    public class AvgStateDepInfo : DRCL.DataObjDepInfo
+    {
+        public AvgStateDepInfo(IDataDictionary data)
+            : base(
+            data.SafeGet<IBooleanParameter>("Average State"),
+            data)
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using BriroDor.InstInterfaces;
+using DRCL = Common.DR;
+using DRWPF = Common.DR.WPF;
+
+namespace BriroDor.Measurements.ListPowerStep
+{
+    /// <summary>
+    /// Exposes the Detector setting to the resolver, so a change to it marks results invalid and
+    /// restarts the measurement.
+    /// </summary>
+    public class DetectorDepInfo : DRCL.DataObjDepInfo
+    {
+        public DetectorDepInfo(IDataDictionary data)
+            : base(
+            data.SafeGet<IEnumParameter>("Detector"),
+            data)
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using BriroDor.InstInterfaces;
+using DRCL = Common.DR;
+using DRWPF = Common.DR.WPF;
+
+namespace BriroDor.Measurements.ListPowerStep
+{
+    /// <summary>
+    /// Exposes the gate holdoff time to the resolver, so a change to it marks results invalid and
+    /// restarts the measurement.
+    /// </summary>
+    public class GateHoldoffDepInfo : DRCL.DataObjDepInfo
+    {
+        public GateHoldoffDepInfo(IDataDictionary data)
+            : base(
+            data.SafeGet<ITimeParameter>("LpstGateHoldoff"),
+            data)
+        {
+        }
+    }
+}

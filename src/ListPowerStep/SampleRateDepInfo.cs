@@ -1,0 +1,19 @@
+using BriroDor.InstInterfaces;
+using DRCL = Common.DR;
+using DRWPF = Common.DR.WPF;
+
+namespace BriroDor.Measurements.ListPowerStep
+{
+    /// <summary>
+    /// A change to the sample rate alone is ignored by the restart dependency.
+    /// </summary>
+    public class SampleRateDepInfo : DRCL.DataObjDepInfo
+    {
+        public SampleRateDepInfo(IDataDictionary data)
+            : base(
+            data.SafeGet<IDoubleParameter>("LPS_SampleRate"),
+            data)
+        {
+        }
+    }
+}

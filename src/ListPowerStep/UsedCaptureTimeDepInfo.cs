@@ -1,0 +1,19 @@
+using BriroDor.InstInterfaces;
+using DRCL = Common.DR;
+using DRWPF = Common.DR.WPF;
+
+namespace BriroDor.Measurements.ListPowerStep
+{
+    /// <summary>
+    /// Binds LPS_Used_CaptureTime into the resolver; this type lists no superiors of its own.
+    /// </summary>
+    public class UsedCaptureTimeDepInfo : DRCL.DataObjDepInfo
+    {
+        public UsedCaptureTimeDepInfo(IDataDictionary data)
+            : base(
+            data.SafeGet<ITimeParameter>("LPS_Used_CaptureTime"),
+            data)
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+using BriroDor.UI;
+using BriroDor.UI.Graph;
+using BriroDor.UI.ParamView;
+using BriroDor.Vsa;
+using BriroDor.Vsa.Interfaces;
+using BriroDor.Drawing;
+using Agilent.Physics;
+using BriroDor.Vsa.Assets;
+
+namespace BriroDor.Measurements.Lte.TddScp.LteTdd2Advanced
+{
+	/// <summary>
+	/// User-defined PDCCH transmission. Its payload is the Data string.
+	/// </summary>
+	public class Ch_USERDEF_PDCCH_Tx
+	{
+		#region Public Properties
+		public bool State { get; set; }
+		public string Data { get; set; }
+		public PdcchAggregationLevel AggLevel { get; set; }
+		public int Candidate { get; set; }
+		public int CCEOffset { get; set; }
+		#endregion
+	}
+}

@@ -1,0 +1,58 @@
+using System.Xml.Serialization;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using BriroDor.Drawing;
+using BriroDor.Vsa;
+using BriroDor.Vsa.Interfaces;
+using BriroDor.Vsa.UI;
+using BriroDor.Dsp;
+using BriroDor.Dsp.GMath;
+using BriroDor.UI;
+using BriroDor.UI.Graph;
+using BriroDor.UI.ParamView;
+using BriroDor.HelpTopic;
+using BriroDor.Vsa.ADCProvider;
+using BriroDor.Vsa.Assets;
+using BriroDor.Vsa.ProcessManager;
+using BriroDor.Vsa.Shared.DataAnalyzer;
+using Keysight.SA.Vsa.UI.Scpi;
+using BriroDor.Types;
+using BriroDor.Vsa.Hooks;
+using BriroDor.Vsa.MeasureView;
+using Keysight.SA.Vsa.UI;
+using Keysight.Ccl;
+using Keysight.Ccl.Api.Scpi.LowLevelInterface;
+using Keysight.SA.App;
+using Keysight.SA.Data;
+using Keysight.SA.Graph;
+
+namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Advanced
+{
+	/// <summary>
+	/// PDCCH transmission for a downlink DCI. SCID is a public field, not a property, but
+	/// XmlSerializer still writes it.
+	/// </summary>
+	public class Ch_DLSCH_PDCCH_Tx
+	{
+		/// <summary>
+		/// Serialised like the properties below it, despite being a plain field.
+		/// </summary>
+		public int SCID;
+
+		#region Public Properties
+
+		/// <summary>
+		/// This property controls whether the PDCCH is generated.
+		/// </summary>
+		public bool State { get; set; }
+		public PucchTpc PucchTpc { get; set; }
+		public int DAI { get; set; }
+		public PMIConfirm PMIConfirm { get; set; }
+		public DLPowerOffset DLPowerOffset { get; set; }
+		public bool CodewordSwap { get; set; }
+		public PdcchAggregationLevel AggLevel { get; set; }
+		public int Candidate { get; set; }
+		public int CCEOffset { get; set; }
+		#endregion
+	}
+}

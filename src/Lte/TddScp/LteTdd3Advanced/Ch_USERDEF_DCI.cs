@@ -1,0 +1,50 @@
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using BriroDor.Drawing;
+using BriroDor.Vsa;
+using BriroDor.Vsa.Interfaces;
+using BriroDor.Vsa.UI;
+using BriroDor.Dsp;
+using BriroDor.Dsp.GMath;
+using BriroDor.UI;
+using BriroDor.UI.Graph;
+using BriroDor.UI.ParamView;
+using BriroDor.HelpTopic;
+using BriroDor.Vsa.ADCProvider;
+using BriroDor.Vsa.Assets;
+using BriroDor.Vsa.ProcessManager;
+using BriroDor.Vsa.Shared.DataAnalyzer;
+using Keysight.SA.Vsa.UI.Scpi;
+using BriroDor.Types;
+using BriroDor.Vsa.Hooks;
+using BriroDor.Vsa.MeasureView;
+using Keysight.SA.Vsa.UI;
+using Keysight.Ccl;
+using Keysight.Ccl.Api.Scpi.LowLevelInterface;
+using Keysight.SA.App;
+using Keysight.SA.Data;
+using Keysight.SA.Graph;
+
+namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Advanced
+{
+	/// <summary>
+	/// User-defined DCI entry. TxParam holds one entry per transmission, and each entry carries its
+	/// own Data, aggregation level and CCE placement.
+	/// </summary>
+	public class Ch_USERDEF_DCI
+	{
+		#region Public Properties
+		public bool State { get; set; }
+		public DciFormat Format { get; set; }
+		public int DataInfoSize { get; set; }
+		public int DataPaddingSize { get; set; }
+		public int RNTI { get; set; }
+		public PdcchUETxAntenna UETxAntenna { get; set; }
+		public PdcchSearchSpace SearchSpace { get; set; }
+		/// <summary>
+		/// An empty or null array means this DCI has no transmissions to place.
+		/// </summary>
+		public Ch_USERDEF_PDCCH_Tx[] TxParam { get; set; }
+		#endregion
+	}
+}

@@ -1,0 +1,58 @@
+using BriroDor.MAC.LteAdvEvmMac;
+using System;
+
+namespace BriroDor.Measurements.LteAdvEvm
+{
+    /// <summary>
+    /// This class indicates which 
+    /// cc we need to init or reset when we aren't on the pulse dsp thread already
+    /// </summary>
+    public class RecomputationRequest
+    {
+        private LteAdvActiveCarrier _ccNumber = LteAdvActiveCarrier.CC0;
+
+        private RecomputationType _operation = RecomputationType.SubCcAnalysis;
+
+        public RecomputationRequest() { }
+
+        /// <summary>
+        /// CC number, CC0, CC1 etc.
+        /// </summary>
+        public LteAdvActiveCarrier CCNumber
+        {
+            set
+            {
+                _ccNumber = value;
+            }
+
+            get
+            {
+                return _ccNumber;
+            }
+        }
+
+        /// <summary>
+        /// Convert CCNumber to the index 
+        /// </summary>
+        public int CCIndex
+        {
+            get
+            {
+                return (int)Math.Log((int)CCNumber, 2);
+            }
+        }
+
+        public RecomputationType Operation
+        {
+            set
+            {
+                _operation = value;
+            }
+
+            get
+            {
+                return _operation;
+            }
+        }
+    }
+}

@@ -1,0 +1,117 @@
+namespace BriroDor.Measurements
+{
+	/// <summary>
+	/// Specifies a SA/PXA measurement mode. Each mode is implemented by a <see cref="CommonModeClass"/> object
+	/// </summary>
+	public enum MeasMode
+	{
+		/// <summary>
+		/// The SAMS measurement mode
+		/// </summary>
+		SAMS,
+		/// <summary>
+		/// The BASIC measurement mode
+		/// </summary>
+		BASIC,
+		/// <summary>
+		/// The Wideband CDMA measurement mode
+		/// </summary>
+		WCDMA,
+		/// <summary>
+		/// The WiMAX OFDMA measurement mode
+		/// </summary>
+		WiMAXOFDMA,
+		/// <summary>
+		/// The GMSK measurement mode
+		/// </summary>
+		GMSK,
+		/// <summary>
+		/// The EDGE measurement mode
+		/// </summary>
+		EDGE,
+		/// <summary>
+		/// The CDMA 2000 measurement mode
+		/// </summary>
+		CDMA2K,
+		/// <summary>
+		/// The TD-SCDMA measurement mode
+		/// </summary>
+		TDSCDMA,
+		/// <summary>
+		/// The Digital Video measurement mode
+		/// </summary>
+		DigitalVideo,
+		/// <summary>
+		/// The DTMB measurement mode
+		/// </summary>
+		DTMB,
+		/// <summary>
+		/// The ISDB-T measurement mode
+		/// </summary>
+		ISDBT,
+		/// <summary>
+		/// The CMMB measurement mode
+		/// </summary>
+		CMMB,
+		/// <summary>
+		/// The CDMA 1xEV-DO measurement mode
+		/// </summary>
+		CDMA1XEVDO,
+		/// <summary>
+		/// The LTE FDD measurement mode
+		/// </summary>
+		FDDLTE,
+		/// <summary>
+		/// The LTE TDD measurement mode
+		/// </summary>
+		TDDLTE,
+		/// <summary>
+		/// The Bluetooth measurement mode
+		/// </summary>
+		BLUETOOTH,
+		/// <summary>
+		/// The Phase Noise measurement mode
+		/// </summary>
+		PhaseNoise,
+		/// <summary>
+		/// The DigitalCATV measurement mode
+		/// </summary>
+		DigitalCATV,
+		/// <summary>
+		/// The AnalogCATV measurement mode
+		/// </summary>
+		AnalogCATV,
+		/// <summary>
+		/// The WLAN measurement mode
+		/// </summary>
+		WLAN,
+		/// <summary>
+		/// The Demodulation for MSR signal
+		/// </summary>
+		MSR,
+		/// <summary>
+		/// The Demodulation for FDD LTE Adv
+		/// </summary>
+		FDDLTEADV,
+		/// <summary>
+		/// The Demodulation for TDD LTE Adv
+		/// </summary>
+		TDDLTEADV,
+		/// <summary>
+		/// The Analog Demodulation
+		/// </summary>
+		AnalogDemod,
+        /// <summary>
+        /// The ZIGBEE measurement mode
+        /// </summary>
+        ZigBee,
+		/// <summary>
+		/// The Vector Modulation Analysis mode
+		/// </summary>
+		Vma,
+		/// <summary>
+		/// The New Radio (5G)
+		/// </summary>
+		NR5G,
+	}
+}

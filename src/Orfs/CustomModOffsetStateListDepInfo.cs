@@ -1,0 +1,43 @@
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using System.Resources;
+using System.Windows.Forms;
+using Common;
+using Common.DR;
+using Keysight.SA.Data;
+using BriroDor.FPGA;
+using BriroDor.GpsaEngine;
+using BriroDor.GpsaTypes;
+using BriroDor.HAL;
+using BriroDor.InstInterfaces;
+using BriroDor.Ifd;
+using BriroDor.MAC;
+using BriroDor.MAC.Orfs;
+using BriroDor.MAC.GSM;
+using BriroDor.MAC.Wcdma;
+using BriroDor.PlatformDatabase;
+using BriroDor.Demod;
+using BriroDor.Dsp;
+using BriroDor.Clr;
+using BriroDor.XmlSerializer;
+using BriroDor.Resource;
+using BriroDor.FpgaShared;
+using BriroDor.InternalSource.Transform;
+using BriroDor.Graph.DrawEngine.Wpf;
+using BriroDor.InternalSource;
+
+namespace BriroDor.Measurements.Orfs
+{
+	/// <summary>
+	/// State list with only the length check and no backing array, so nothing is copied after an
+	/// edit.
+	/// </summary>
+	public class CustomModOffsetStateListDepInfo:ListParameterDepInfo
+	{
+		public CustomModOffsetStateListDepInfo(IListParameter list, int arrayLength, IDataDictionary dic, string depInfoName, IMessageService messageService)
+			: base(list, arrayLength, dic, depInfoName, messageService, false)
+		{
+		
+		}
+	}
+}

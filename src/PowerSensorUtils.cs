@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using BriroDor.Measurements;
+using BriroDor.Instrument;
+using BriroDor.Application;
+using BriroDor.GPSA;
+using BriroDor.Renderer;
+using BriroDor.Data;
+using BriroDor.GpsaTypes;
+using BriroDor.GpsaEngine;
+using BriroDor.InstInterfaces;
+using BriroDor.InstrumentAccess;
+using Keysight.Ccl.Api.UI;
+using Keysight.SA.Data;
+using Agilent.Physics;
+using BriroDor.Spectrogram;
+using BriroDor.Graph;
+using BriroDor.ApplicationCommon;
+using BriroDor.GpsaMath;
+using MeasCoreCommon;
+using BriroDor.Vsa;
+using BriroDor.Vsa.Interfaces;
+using BriroDor.Vsa.Assets;
+using BriroDor.Vsa.Common;
+using BriroDor.Vsa.Measurement;
+using BriroDor.Vsa.Utils;
+using BriroDor.Vsa.HardwareExtensions.Interfaces;
+#if WITH_VSA
+using BriroDor.Vsa.Hardware;
+#endif
+using BriroDor.Measurements.VsaCommon;
+using BriroDor.Common;
+using BriroDor.Physics;
+using BriroDor.Vsa.LTE;
+using BriroDor.Vsa.ReportGeneration;
+using BriroDor.Vsa.ReportGeneration.Interfaces;
+using BriroDor.Vsa.VsaCommon;
+using BriroDor.ApplicationCommon.ReportGeneration;
+using BriroDor.Vsa.WidebandTpcMeasurement;
+using BriroDor.GpsaTypes.Interfaces;
+using BriroDor.Measurements.WidebandTpcWcdmaFdd;
+using BriroDor.Vsa.WlanMeasurement.WlanCommon;
+using BriroDor.InstrumentAccess.IqDataCapture;
+using BriroDor.Measurements.Thermal;
+using BriroDor.Common.Logging;
+using BriroDor.Types;
+using BriroDor.Vsa.DataLib;
+using BriroDor.Vsa.Trace;
+using BriroDor.Dsp;
+using BriroDor.GpsaMath.XTest;
+using BriroDor.Vsa.Display;
+
+namespace BriroDor.Measurements
+{
+    public static class PowerSensorUtils
+    {
+        public static void ClearPowerSensorData(IDataDictionary data)
+        {
+            StringParameter modelParameter = data.SafeGet<StringParameter>("PowerSensorModelNumber");
+            StringParameter optionParameter = data.SafeGet<StringParameter>("PowerSensorOption");
+            StringParameter serialParameter = data.SafeGet<StringParameter>("PowerSensorSerialNumber");
+            IntParameter calDateTimeParameter = data.SafeGet<IntParameter>("PowerSensorCalDate");
+            DoubleParameter cfData = data.SafeGet<DoubleParameter>("PowerSensorRefCf");
+            ListParameter cfFreqParameter = data.SafeGet<ListParameter>("PowerSensorCfFreq");
+            ListParameter cfDataParameter = data.SafeGet<ListParameter>("PowerSensorCfData");
+            modelParameter.Value = modelParameter.DefaultValue;
+            optionParameter.Value = optionParameter.DefaultValue;
+            serialParameter.Value = serialParameter.DefaultValue;
+            calDateTimeParameter.Value = calDateTimeParameter.DefaultValue;
+            cfData.Value = cfData.DefaultValue;
+            cfFreqParameter.Value = new ListValue(new double[0]);
+            cfDataParameter.Value = new ListValue(new double[0]);
+        }
+        public static void ClearCalFactor(IDataDictionary data)
+        {
+            ListParameter cfFreqParameter = data.SafeGet<ListParameter>("PowerSensorCfFreq");
+            ListParameter cfDataParameter = data.SafeGet<ListParameter>("PowerSensorCfData");
+            cfFreqParameter.Value = new ListValue(new double[0]);
+            cfDataParameter.Value = new ListValue(new double[0]);
+        }
+        public static void AppendCalFactor(IDataDictionary data, ListValue list)
+        {
+            ListParameter cfFreqParameter = data.SafeGet<ListParameter>("PowerSensorCfFreq");
+            ListParameter cfDataParameter = data.SafeGet<ListParameter>("PowerSensorCfData");
+            int oldCnt = Math.Min(cfFreqParameter.Value.Length, cfDataParameter.Value.Length);
+            int newCnt = (int)(Math.Floor((double)list.Length / 2) * 2) / 2;
+            int totalCnt = oldCnt + newCnt;
+            double[] array1 = new double[totalCnt];
+            double[] array2 = new double[totalCnt];
+            for (int i = 0; i < totalCnt; i++)
+            {
+                if (i < oldCnt)
+                {
+                    array1[i] = (double)(cfFreqParameter.Value[i]);
+                    array2[i] = (double)(cfDataParameter.Value[i]);
+                }
+                else
+                {
+                    int idx = i - oldCnt;
+                    array1[i] = (double)(list[idx * 2]);
+                    array2[i] = (double)(list[idx * 2 + 1]);
+                }
+            }
+            cfFreqParameter.Value = new ListValue(array1);
+            cfDataParameter.Value = new ListValue(array2);
+        }
+        public static void ReplaceCalFactor(IDataDictionary data, ListValue list)
+        {
+            ListParameter cfFreqParameter = data.SafeGet<ListParameter>("PowerSensorCfFreq");
+            ListParameter cfDataParameter = data.SafeGet<ListParameter>("PowerSensorCfData");
+            int newCnt = (int)(Math.Floor((double)list.Length / 2) * 2) / 2;
+            double[] array1 = new double[newCnt];
+            double[] array2 = new double[newCnt];
+            for (int i = 0; i < newCnt; i++)
+            {
+                array1[i] = (double)(list[i * 2]);
+                array2[i] = (double)(list[i * 2 + 1]);
+            }
+            cfFreqParameter.Value = new ListValue(array1);
+            cfDataParameter.Value = new ListValue(array2);
+        }
+    }
+
+}

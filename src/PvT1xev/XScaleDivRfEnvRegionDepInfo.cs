@@ -1,0 +1,30 @@
+using BriroDor.InstInterfaces;
+using Common.DR;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements.PvT1xev
+{
+    /// <summary>
+    /// Setting the region scale per division by hand turns off region auto-scale, so the entered
+    /// value is not overwritten.
+    /// </summary>
+    public class XScaleDivRfEnvRegionDepInfo : DataObjDepInfo
+    {
+        public XScaleDivRfEnvRegionDepInfo(IDataDictionary data) : base(PickExternalObject(data), data)
+        {
+        }
+
+        private static IDoubleParameter PickExternalObject(IDataDictionary data)
+        {
+            var par = data.SafeGet<IDoubleParameter>("PVT_XScalePerDiv_RfEnvRegion");
+            return par;
+        }
+
+        public override void FirstChange()
+        {
+            var par = _data.SafeGet<IBooleanParameter>("PVT_XAutoScale_RfEnvRegion");
+            if (par != null)
+                par.Value = false;
+        }
+    }
+}

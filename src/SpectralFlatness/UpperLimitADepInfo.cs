@@ -1,0 +1,52 @@
+using System;
+using BriroDor.Common;
+using BriroDor.Vsa;
+using BriroDor.Vsa.Measurement;
+using BriroDor.Vsa.Measurement.WLAN;
+using BriroDor.Utils;
+using BriroDor.Measurements.Wlan;
+using BriroDor.UI;
+using BriroDor.Vsa.Steps;
+using BriroDor.Measurements.IQWBMeas;
+using Agilent.UX;
+using BriroDor.InstInterfaces;
+using BriroDor.PlatformDatabase;
+using BriroDor.Measurements.LTE;
+using BriroDor.Measurements.LTE.Tdd;
+using BriroDor.Dsp;
+using BriroDor.Dsp.Loggers;
+using BriroDor.Types;
+using Common.DR;
+using Keysight.SA.Data;
+using Keysight.CCL.Instrument;
+
+namespace BriroDor.Measurements.SpectralFlatness
+{
+    /// <summary>
+    /// UpperLimitA dependency information class.
+    /// </summary>
+    public class UpperLimitADepInfo : DataObjDepInfo
+    {
+        private IEnumParameter m_RadioStd;
+
+        /// <summary>
+        /// The radio standard is the superior, so this limit is reset to its default whenever the
+        /// standard changes.
+        /// </summary>
+        static Type[] m_superiors = new Type[] { typeof(WlanModeSetupRadioStdDepInfo),};
+
+        public UpperLimitADepInfo(IDataDictionary data) :
+            base(data.SafeGet<IRelativeAmplitudeParameter>(NameStrings.UpperLimitA), data, m_superiors)
+        {
+            m_RadioStd = _data.SafeGet<IEnumParameter>("WLANRadioStd");
+        }
+
+        public override void Adjust()
+        {
+            base.Adjust();
+            // Upper limit A is always 4.0 after Adjust, whatever the standard; m_RadioStd is read
+            // by nothing here.
+            _externalObj.Value = 4.0;
+        }
+    }
+}

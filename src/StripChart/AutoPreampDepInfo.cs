@@ -1,0 +1,19 @@
+using Keysight.SA.Data;
+using Keysight.SA.Names;
+
+using Names = BriroDor.Names;
+
+namespace BriroDor.Measurements.StripChart
+{
+    public class AutoPreampDepInfo : Common.DR.DataObjDepInfo
+    {
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public AutoPreampDepInfo(BriroDor.InstInterfaces.IDataDictionary data) 
+            :
+            base(data.SafeGet<IBooleanParameter>(Names.AutoPreamp))
+        {
+        }
+    }
+}

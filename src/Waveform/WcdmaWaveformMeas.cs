@@ -1,0 +1,65 @@
+using BriroDor.Application;
+using BriroDor.Measurements.Misc;
+using BriroDor.Types;
+using MT = Agilent.TMFrameworkInternal.Types.MeasurementTypes;
+
+using BriroDor.InstInterfaces;
+using Xsa.Measurement.Core;
+
+namespace BriroDor.Measurements.Waveform
+{
+    /// <summary>
+    /// Waveform WCDMA measurement.
+    /// </summary>
+    public partial class WcdmaWaveformMeas : BriroDor.Measurements.Waveform.WaveformMeas
+    {
+        /// <summary>
+        /// Create an instance of WcdmaWaveformMeas class
+        /// </summary>
+        /// <param name="app"></param>
+        /// <param name="measConfig"></param>
+        public WcdmaWaveformMeas(IApplication app, WaveformMeasConfig measConfig)
+            : base(app, measConfig)
+        {
+            // Data collection is skipped for this measurement from the moment it is built.
+            SkipDataCollect = true;
+        }
+
+        protected override void CreateTriggerParams(StateFactoryManager factoryManager)
+        {
+            // As in the phase noise measurement, the supported source list holds one
+            // default-valued entry.
+            factoryManager.Add(
+                new TriggerParamFactory(
+                    DataDictionary,
+                    ScpiName,
+                    gateDelay: true,
+                    trigOut: true,
+                    supportBbIq: MeasConfig.SupportBBIQ,
+                    supportedTriggerSources: new TriggerSource[1],
+                    periodTrigSyncSource: PeriodTrigSyncSource.None,
+                    singleFrameTrigger: false,
+                    trigPointState: true,
+                    syncOutput: false),
+                true);
+
+            _triggerParamEvents = new TriggerParamEvents(DataDictionary, EventsManager);
+
+            // External3 stays visible in the interface but cannot be selected, which is unlike a
+            // source that is removed outright.
+            TriggerUtils.SetMeasurementSupportsTriggerSource(DataDictionary, TriggerSource.External3,
+                TriggerUtils.MeasurementSupportLevel.DisabledButVisible);
+        }
+
+        protected override void AddTriggerDependencyInfo()
+        {
+            TriggerDepFactory.AddDeps(
+                DependencyResolver,
+                DataDictionary,
+                checkTrigDelayTime: true,
+                trigOutWidth: true,
+                setGateLengthDelay: true,
+                setTrigOutWidth: true);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Common.DR;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements.WcdmaRho
+{
+    /// <summary>
+    /// Symbol Power 3 Tab
+    /// This class is to handle the logic when XscaleAutoSymbolPower3DepInfo needs to be changed.
+    /// It derives from AutoSwitchDepInfo which is like 1 to many relation where multiple 
+    /// dependers will depend on one dependee
+    /// </summary>
+    public class XScaleAutoSymbolPower3DepInfo : AutoSwitchDepInfo
+    {
+        /// <summary>
+        /// Constructor
+        /// Instantiate all member variables
+        /// </summary>
+        /// <param name="xScaleAuto">Represents the Dependee</param>
+        public XScaleAutoSymbolPower3DepInfo(IBooleanParameter xScaleAuto)
+            : base(xScaleAuto, typeof(XScaleDivSymbolPower3DepInfo), typeof(XScaleRefSymbolPower3DepInfo))
+        {
+            // There is not adjustment for the Depedency
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Common.DR;
+using Keysight.SA.Data;
+
+namespace BriroDor.Measurements.WcdmaRho
+{
+    /// <summary>
+    /// Phase Error Tab
+    /// This class is to handle the logic when XscaleRefPosPhaseErrorDepInfo needs to be changed.
+    /// It derives from DataObjDepInfo which is a simple Dependency case where the Dependee 
+    /// and Depender are one to one
+    /// </summary>
+    public class XScaleRefPosPhaseErrorDepInfo : DataObjDepInfo
+    {
+        /// <summary>
+        /// Constructor
+        /// Instantiate all member variables
+        /// </summary>
+        /// <param name="xScaleRefPos">Represents the Dependee</param>
+        public XScaleRefPosPhaseErrorDepInfo(IEnumParameter xScaleRefPos)
+            : base(xScaleRefPos)
+        {
+            // There is not adjustment for the Depedency
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using Common.DR;
+
+namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
+{
+    public class DepInfoMapUpdating:DR.DependencyInfo
+    {
+        /// <summary>
+        /// Fires whenever the measurement raises OfdmaMapUpdating, so dependents can react before
+        /// the map is rebuilt.
+        /// </summary>
+        public DepInfoMapUpdating(WimaxOfdmaModAnalysisMeasurement meas, Type[] superiors) : base(superiors)
+        {
+            meas.OfdmaMapUpdating += OnChanged;                      
+        }
+    }
+
+}

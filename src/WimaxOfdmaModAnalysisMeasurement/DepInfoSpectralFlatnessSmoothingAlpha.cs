@@ -1,0 +1,17 @@
+using Common.DR;
+
+namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
+{
+    /// <summary>
+    /// Depends on the equalizer smoothing alpha value, looked up by indexer rather than through
+    /// SafeGet.
+    /// </summary>
+    public class DepInfoSpectralFlatnessSmoothingAlpha : DR.DataObjDepInfo
+    {    
+        public DepInfoSpectralFlatnessSmoothingAlpha(BriroDor.InstInterfaces.IDataDictionary dic)
+            : base(dic["SetupEqSmoothingAlpha"], dic)
+        {
+        }        
+    }
+
+}

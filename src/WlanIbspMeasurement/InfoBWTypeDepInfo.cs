@@ -1,0 +1,19 @@
+namespace BriroDor.Measurements.WlanIbspMeasurement
+{
+    using BriroDor.Data.Extensions;
+    using BriroDor.InstInterfaces;
+    using Common.DR;
+    using Common.Tools.Log;
+    using Keysight.SA.Data;
+
+    /// <summary>
+    /// Dependency node for the filter shape enum, listed as a superior by InfoBWDepInfo and by
+    /// RestartDepInfo.
+    /// </summary>
+    public class InfoBWTypeDepInfo : DataObjDepInfo
+    {
+        public InfoBWTypeDepInfo(IDataDictionary data) : base(data.SafeGet<IEnumParameter>("Resolution Bandwidth Shape"), data)
+        {
+        }
+    }
+}
