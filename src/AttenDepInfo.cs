@@ -713,7 +713,7 @@ namespace BriroDor.Measurements
     }
   }
 
-  public class CenterFreqDepInfo : DataObjDepInfo
+  public partial class CenterFreqDepInfo : DataObjDepInfo
   {
     public CenterFreqDepInfo(IDataDictionary dic)
       : this(dic, new Type[] { typeof(SpanDepInfo) })

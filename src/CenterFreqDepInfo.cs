@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
 	/// <summary>
 	/// Dependency info tied to the centre-frequency parameter given to the base class.
 	/// </summary>
-	public class CenterFreqDepInfo : DataObjDepInfo
+	public partial class CenterFreqDepInfo : DataObjDepInfo
 	{
 		public CenterFreqDepInfo(IFrequencyParameter cf) : base(cf)
 		{

@@ -193,8 +193,6 @@ namespace BriroDor.Measurements
         private Hashtable _rlbcOpersHT;
         protected bool _configureSweep = true;
         private string _strCurMeasName = "";
-        private HashSet<Assembly> checkedAssemb = new HashSet<Assembly>();
-        private Dictionary<string, List<string>> names = new Dictionary<string, List<string>>();
 
         public event EventHandler SweepStartEvent;
         public event EventHandler ProcessResultsEvent;

@@ -7,7 +7,6 @@ using Keysight.SA.InstConfInterfaces;
 
 namespace BriroDor.Measurements
 { 
-    [System.ComponentModel.DesignerCategory("")]
 	public partial class LteCevmSetupStateFactory : BriroDor.Application.StateFactoryBase
 	{
         private static FixedAccuracy m_FixedAccuracy3 = AccuracyFactory.Fixed(3);

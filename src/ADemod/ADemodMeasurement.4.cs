@@ -25,7 +25,7 @@ namespace BriroDor.Measurements.ADemod
     /// <summary>
     /// AM Demod Measurement class
     /// </summary>
-    public class ADemodMeasurement : MeasurementBase, IDemodMeasInfoProvider
+    public partial class ADemodMeasurement : MeasurementBase, IDemodMeasInfoProvider
     {
         protected override void Initialize()
         {

@@ -209,7 +209,6 @@ namespace BriroDor.Measurements.Acpr
                 return MeasurementMode != MeasMode.MSR;
             }
         }
-        public AcprOffsetDepInfoAddHelper AcprOffsetDepInfoAddHelper { get { return _acprOffsetDepInfoAddHelper; } }
 
         /// <summary>
         /// Created on first read, so callers never get null unless a setter stored null.

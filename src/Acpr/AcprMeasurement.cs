@@ -248,7 +248,6 @@ namespace BriroDor.Measurements.Acpr
         #endregion NewParams
 
         #region ResultTraces
-        public static readonly int TRACE_NUM;
 
         protected Agilent.Common.MemoryManager.ArraySegmentEx<float>[] m_traceArraySegment = new ArraySegmentEx<float>[TRACE_NUM];
         protected Agilent.Common.MemoryManager.ArraySegmentEx<float> m_zeroSpanTraceSegment = new ArraySegmentEx<float>();
@@ -303,13 +302,8 @@ namespace BriroDor.Measurements.Acpr
 
         private ILicenseUtilWrapper _licenseUtil;
         private AcprOffsetCenterFrequencyCalculator _offsetFrequencyCalculator;
-        /// <summary>
-        /// Created on first use, so the constructor's licence check builds it.
-        /// </summary>
-        private ILicenseUtilWrapper LicenseUtil => _licenseUtil ?? (_licenseUtil = new LicenseUtilWrapper(this));
         private AcpOffsetChannelParameterSetter _acpOffsetChannelParameterSetter;
 
-        public MeasMode MeasurementMode { get; }
 
         public AcprMeasurement(IApplication parent, IMeasConfig measConfig, MeasMode measMode, int numberOfCarriers = c_MaxNumberOfCarriers12)
             : base("ACP", parent, measConfig)

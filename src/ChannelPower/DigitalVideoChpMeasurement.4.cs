@@ -38,10 +38,8 @@ namespace BriroDor.Measurements.ChannelPower
     /// bandwidth and filter settings for each DVB-T/H display view, saving them on leaving a view
     /// and restoring them on entering one.
     /// </summary>
-    public class DigitalVideoChpMeasurement : ChpMeasurement
+    public partial class DigitalVideoChpMeasurement : ChpMeasurement
     {
-        private IEnumParameter m_DVBTHCurrentView;
-
         /// <summary>
         /// Runs when the DVB-T/H view selection changes: saves the outgoing view's settings,
         /// restores the incoming view's, then enforces the mask span floor.

@@ -45,8 +45,6 @@ namespace BriroDor.Measurements.DDemod
         /// </summary>
         private const double Sqrt2 = 1.41421;
 
-        public MeasMode CurrentMeasMode { get; set; }
-
         public const int MaxNumberOfSyncPatternBits = 320;
         /// <summary>
         /// Upper bound on points in one acquisition; buffers sized from it must hold this many I/Q

@@ -14,11 +14,6 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 	/// </summary>
 	public partial class FlexibleCaptureMeasurement : MeasurementBase, ISAMMeasurement, IFlexCaptureMeasurement, IDataContainer
 	{
-		private ResourceManager m_ResourceManager;
-		private SAMManager m_SAMManager;
-		private Keysight.SA.Data.IBooleanParameter m_TrueParameter;
-		private Keysight.SA.Data.IBooleanParameter m_FalseParameter;
-
 		/// <summary>
 		/// Registers every 1xEV-DO modulation accuracy result of one acquisition and analysis step
 		/// with the SAM manager, all under one category. The two indexes are zero-based. Calling it

@@ -110,6 +110,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             None = 0,
             AbortRestartAllowed = 1,
             AbortRestartNotAllowed = 2,
+            Disarmed = 0,    // meas is just set to single, waiting SA see first capture done
+                             // or recomputation is not completed.
+            Armed            // meas already finish first recomputation, it will only do SA 
+                             // operation from there on.
         }
 
         /// <summary>

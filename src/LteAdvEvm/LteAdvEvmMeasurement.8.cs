@@ -32,10 +32,6 @@ namespace BriroDor.Measurements.LteAdvEvm
 {
     public abstract partial class LteAdvEvmMeasurement : VsaMeasurementBaseEx, ISAMMeasurement, ILteAdvEvmCommon, ILteaMeasurementDisplay, ILteAdvUserMappingGetter, ILteAdvUserDataProviders, ILteAdvActionHandlers
     {
-        private delegate string QueryDictUIActionDelegate(int ccIndex, string sPar);
-        private delegate string QueryRecompUIActionDelegate();
-        private delegate void CommandSetDebugUIActionDelegate(int i);
-
         protected override void ConnectStartStop()
         {
             var startFreqInfo = new FreqStartStopDepInfo(this.DataDictionary, NameStringNewMeas.StartFrequency);

@@ -428,14 +428,6 @@ namespace BriroDor.Measurements.LteAdvEvm
         private bool _parameterChanged = true;
         private bool _enabledUpdateTrace = true; // enable trace update after recomputation
 
-        enum SingleMeasState
-        {
-            Disarmed = 0,    // meas is just set to single, waiting SA see first capture done
-                             // or recomputation is not completed.
-            Armed            // meas already finish first recomputation, it will only do SA 
-                             // operation from there on.
-        };
-
         private SingleMeasState _inSingleMeas = SingleMeasState.Disarmed;  // Keep track of when meas is in single mode.
         private List<string> _recomputeOnlyUpdatePars = new List<string>();  // these cotain the list of parameters that should bypass the setup phase of the steps.
         #endregion - local variables -

@@ -28,35 +28,6 @@ using Keysight.SA.Measurements.VSA.UI;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {
-    public enum DigDemodLTEPdcchDciFormat
-    {
-        DigDemodLTEPdcchDciFormat0 = 0,
-        DigDemodLTEPdcchDciFormat1 = 1,
-        DigDemodLTEPdcchDciFormat1a = 2,
-        DigDemodLTEPdcchDciFormat1aRaInit = 3,
-        DigDemodLTEPdcchDciFormat1b = 4,
-        DigDemodLTEPdcchDciFormat1c = 5,
-        DigDemodLTEPdcchDciFormat1d = 6,
-        DigDemodLTEPdcchDciFormat2 = 7,
-        DigDemodLTEPdcchDciFormat2a = 8,
-        DigDemodLTEPdcchDciFormat2b = 9,
-        DigDemodLTEPdcchDciFormat2c = 12,
-        DigDemodLTEPdcchDciFormat3 = 10,
-        DigDemodLTEPdcchDciFormat3a = 11,
-        DigDemodLTEPdcchDciFormat4 = 13,
-    };
-
-    public enum DigDemodLTERbAssignType
-    {
-        DigDemodLTERbAssignTypePuschHoppingOff = 0,
-        DigDemodLTERbAssignTypePuschHoppingOn = 1,
-        DigDemodLTERbAssignTypePdschType0 = 2,
-        DigDemodLTERbAssignTypePdschType1 = 3,
-        DigDemodLTERbAssignTypePdschLocalized = 4,
-        DigDemodLTERbAssignTypePdschDistributedNgap1 = 5,
-        DigDemodLTERbAssignTypePdschDistributedNgap2 = 6,
-    };
-    
     public partial class TraceDataHelper
     {
         /// <summary>

@@ -10,15 +10,6 @@ using System.ComponentModel;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {
-	// Main Screen (default, one carrier and three traces), Carrier Information (Active carrier info and up to six lines indicating the other carriers info)
-	public enum McViewSelection : int
-	{
-		[Browsable(false)]
-		ResultTrace,        
-		[Browsable(false)]
-		CarrierInformation
-	};
-
 	/// <summary>
 	/// Syncs the view enum from the view number; non-2 numbers map to ResultTrace.
 	/// </summary>
@@ -71,8 +62,8 @@ namespace BriroDor.Measurements.MonitorSpectrum
 			IEnumParameter viewSelection = _data.SafeGet<IEnumParameter>("McMonitorSpecViewSelection");
 			IIntParameter viewNumSelection = _data.SafeGet<IIntParameter>("McMonitorSpecViewNumSelection");
 
-			// Relies on enum values 0 and 1 while the number range is 1..2, so the raw cast is one
-			// lower than the matching view number.
+			// The enum values 1 and 2 are the view numbers 1..2, so the raw cast gives the matching
+			// view number.
 			viewNumSelection.Value = (int)viewSelection.Value;
 		}
 	}

@@ -7,15 +7,6 @@ namespace BriroDor.Measurements.NoiseFigure
         BandInfo[] Table { get; }
     }
 
-    public interface IFreqResolveRule
-    {
-        /// <summary>
-        /// Turns an input frequency into a resolved frequency using a fixed frequency and
-        /// rule-specific parameters.
-        /// </summary>
-        double Resolve(double inputFreq, double fixedFreq, object[] parameters);
-    }
-
     public interface IInstrumentNoiseFigureData
     {
         double GetInstMatch(double freq);

@@ -1254,21 +1254,6 @@ namespace BriroDor.Measurements.Orfs
         /// </summary>
         private BriroDor.MAC.Orfs.BandInfo[] m_bandInfoList;
 
-        /// <summary>
-        /// Pairs two carrier centre frequencies with an exception mode, so one entry describes the
-        /// band between a lower and a higher carrier.
-        /// </summary>
-        private struct BandExcepModeStruct
-        {
-            public double lowCarrFreq;  // Center freq of the lower carrier (Hz)
-            public double highCarrFreq; // Center freq of the higher carrier (Hz)
-            /// <summary>
-            /// Uses the same codes as the exception band list: 0 exceptCenter, 1 exceptSqDn, 2
-            /// exceptSqUp, 3 notUsed.
-            /// </summary>
-            public int modeType;
-        }
-
 
         //  Array of frequency ranges where exceptions 
         //  and special limits occur.

@@ -13,8 +13,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
 	/// An empty designer category keeps the Windows Forms designer from opening this class as a
 	/// designable component.
 	/// </summary>
-	[DesignerCategory("")]
-	public class ResultStateFactory : StateFactoryBase
+	public partial class ResultStateFactory : StateFactoryBase
 	{
 		/// <summary>
 		/// Each value is an index into m_traceTypeInfo and into the MeasReadFetchResults list, so

@@ -89,29 +89,6 @@ namespace BriroDor.Measurements.Lte.FddScp
 		EightPorts = 8
 	}
 
-	/// <summary>
-	/// The value equals the antenna's 1-based position.
-	/// </summary>
-	public enum AntennaNumber
-    {
-        /// <summary>
-        /// AT1
-        /// </summary>
-        Antenna1 = 1,
-        /// <summary>
-        /// AT2
-        /// </summary>
-        Antenna2,
-        /// <summary>
-        /// AT3
-        /// </summary>
-        Antenna3,
-        /// <summary>
-        /// AT4
-        /// </summary>
-        Antenna4
-    }
-
     /// <summary>
     /// Together with the cell ID group this gives the physical cell identity, so only three sectors
     /// are allowed.

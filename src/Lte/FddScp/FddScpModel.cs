@@ -34,37 +34,12 @@ namespace BriroDor.Measurements.Lte.FddScp
     }
 
     /// <summary>
-    /// Values start at 2, so 0 and 1 are not defined. default(CyclicPrefix) is not a named prefix.
-    /// </summary>
-    public enum CyclicPrefix
-    {
-        Normal = 2,
-        Extended = 3,
-    }
-
-    /// <summary>
-    /// Off is 0 and is therefore the default(T) value.
-    /// </summary>
-    public enum HoppingType
-    {
-        Off = 0,
-        GroupHopping = 1,
-        SequenceHopping = 2,
-    }
-
-    /// <summary>
     /// Internal contract shared by the downlink and uplink model interfaces below.
     /// </summary>
     internal interface IModel
     {
         decimal FreqOffset { get; set; }
         decimal Power { get; set; }
-    }
-
-    public interface IParam
-    {
-        decimal Power { get; set; }
-        bool State { get; set; }
     }
 
     /// <summary>

@@ -18,11 +18,6 @@ namespace BriroDor.Measurements.Lte.FddScp
         AntennaNumber Antenna { get; set; }
     }
 
-    public interface IPhyChParam : IParam
-    {
-        string Name { get; set; }
-    }
-
     /// <summary>
     /// A resource block group entry; the group, frame and slot are held as strings rather than
     /// parsed numbers.

@@ -18,37 +18,11 @@ namespace BriroDor.Measurements.Lte.TddScp
         PRB_3 = 1
     }
 
-    /// <summary>
-    /// Numbering starts at 1, so a default (zero) value of this enum names no member.
-    /// </summary>
-    public enum PhichAllocation
-    {
-        Alloc1_6 = 1,
-        Alloc1_2 = 2,
-        Alloc1 = 3,
-        Alloc2 = 4
-    }
-
-    /// <summary>
-    /// Starts at 1, so a zero-initialised field holds no valid duration.
-    /// </summary>
-    public enum PhichDuration
-    {
-        Normal = 1,
-        Extended = 2
-    }
-
     public enum PhichHiType
     {
         ACK = 0,
         NACK = 1,
         DTX = 2
-    }
-
-    public enum PhichMiDefinition
-    {
-        STD = 0,
-        ETM = 1
     }
 
     public enum PhichModulationType
@@ -90,23 +64,6 @@ namespace BriroDor.Measurements.Lte.TddScp
     }
 
     /// <summary>
-    /// Members step by 0.1 us per unit: T0_3US is 3, which stands for 0.3 us.
-    /// </summary>
-    public enum PreambleTimeOffset
-    {
-        T0US = 0,
-        T0_1US = 1,
-        T0_2US = 2,
-        T0_3US = 3,
-        T0_4US = 4,
-        T0_5US = 5,
-        T0_6US = 6,
-        T0_7US = 7,
-        T0_8US = 8,
-        T0_9US = 9
-    }
-
-    /// <summary>
     /// Starts at 1, so zero is not a valid method.
     /// </summary>
     public enum PrecodingMethod
@@ -123,21 +80,6 @@ namespace BriroDor.Measurements.Lte.TddScp
         SR = 2,
         CQI_HARQ_ACK_1BIT = 3,
         CQI_HARQ_ACK_2BITS = 4
-    }
-
-    /// <summary>
-    /// Values start at 1 and run in order up to Format_3 at 7, so a value is not the format number
-    /// itself.
-    /// </summary>
-    public enum PucchFormat
-    {
-        Format_1 = 1,
-        Format_1a = 2,
-        Format_1b = 3,
-        Format_2 = 4,
-        Format_2a = 5,
-        Format_2b = 6,
-        Format_3 = 7
     }
 
     public enum PucchModulationType
@@ -214,18 +156,6 @@ namespace BriroDor.Measurements.Lte.TddScp
     {
         OneBit = 0,
         TwoBits = 1
-    }
-
-    /// <summary>
-    /// Each port's value is its port number plus one, so Port0 is 1 and AllPorts is 5.
-    /// </summary>
-    public enum SSTransmitAntennaPort
-    {
-        Port0 = 1,
-        Port1 = 2,
-        Port2 = 3,
-        Port3 = 4,
-        AllPorts = 5
     }
 
     /// <summary>
@@ -319,19 +249,6 @@ namespace BriroDor.Measurements.Lte.TddScp
         E_TM3_2 = 4,
         E_TM3_3 = 5,
         None = 6
-    }
-
-    /// <summary>
-    /// Starts at 1, and only the first member's name carries no resource block count.
-    /// </summary>
-    public enum TransmissionBandwidth
-    {
-        F1_4MHz = 1,
-        F3MHz_15RB = 2,
-        F5MHz_25RB = 3,
-        F10MHz_50RB = 4,
-        F15MHz_75RB = 5,
-        F20MHz_100RB = 6
     }
 
     public enum TransmissionMode
