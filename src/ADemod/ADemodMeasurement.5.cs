@@ -365,25 +365,6 @@ namespace BriroDor.Measurements.ADemod
             }
         }
 
-        enum AfSpectrumUnitAM
-        {
-            Percent,
-            DbAm
-        }
-        enum AfSpectrumUnitFM
-        {
-            Hertz,
-            DbHz
-        }
-
-        enum AfSpectrumUnitPM
-        {
-            radian,
-            degree,
-            radRms,
-            degRms
-        }
-
         /// <summary>
         /// Construct the relationship with MAC.
         /// Warning： MUST call it after CreateAssets in local mode and call it when the PlatFormManager is created in the remote mode.

@@ -873,28 +873,5 @@ namespace BriroDor.Measurements.RhoCdma1xev
 
         #endregion Local members copied from Measurement Class
 
-        /// This struct is to hold the code information depends on different type.
-        /// CI: Code Index
-        /// CL: Code Level
-        private struct CdpResult
-        {
-            public double CdpVal;
-            public int CodeIndex;
-            public int CodeLevel;
-            public int CodeAxis;
-
-            /// <summary>
-            /// default(CdpResult) sets all four fields to zero. This constructor lets a caller
-            /// start an accumulator from chosen empty values instead.
-            /// </summary>
-            public CdpResult(double emptyCdpVal, int emptyCodeIndex, int emptyCodeLevel, int emptycodeAxis)
-            {
-                this.CdpVal = emptyCdpVal;
-                this.CodeIndex = emptyCodeIndex;
-                this.CodeLevel = emptyCodeLevel;
-                this.CodeAxis = emptycodeAxis;
-            }
-        }
-
     }
 }

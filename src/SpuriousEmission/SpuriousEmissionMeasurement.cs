@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.SpuriousEmission {
 	/// <summary>
 	/// SEM.
 	/// </summary>
-	public class SpuriousEmissionMeasurement : MeasurementBase, IResultRecords {
+	public partial class SpuriousEmissionMeasurement : MeasurementBase, IResultRecords {
 		/// <summary>
 		/// The zero span trace and the merged trace both use this fixed length of 2001 points.
 		/// </summary>
@@ -186,14 +186,6 @@ namespace BriroDor.Measurements.SpuriousEmission {
 		protected BriroDor.MAC.IMacSyncEngine m_commonIQAcq;
 		protected BriroDor.MAC.IMacSyncEngine m_commonSweepAcq;
 
-		//Store spurious emission result keys
-		private static string[] MeasResultKeys = {
-            SpuriousEmissionNameStrings.spuriousEmissionMeasResults,
-			SpuriousEmissionNameStrings.initMeasResults,
-			SpuriousEmissionNameStrings.exitMeasResults,
-			StatisticsMeasurement.PreparedAvgNameString,
-			StatisticsMeasurement.PreparedAveragesNameString
-		};
 		/// <summary>
 		/// A mutable copy of the static key list, so a derived measurement can add result keys
 		/// without changing the shared array.

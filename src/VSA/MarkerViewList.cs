@@ -3,26 +3,6 @@ using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine;
 
 namespace BriroDor.Measurements.VSA {
-    #region IMarkerViewList
-    public interface IMarkerViewList {
-        void ConnectEvents();
-        void DisconnectEvents();
-        bool IsAllOffMarkers { get; }
-        IMarkerView this[int inx] { get; }
-        int Length { get; }
-        bool IsCouple { get; }
-        bool IsZeroDelta { get; }
-
-        void RestoreIfValueChange();
-        void RefreshMarkerPosition();
-        void CoupleSave();
-        void CountUpdate();
-        void CoupleUpdate(int iMkrChg, bool forceRefresh = false);
-        void UpdateMarkerPosition(int iTrace1);
-        void UpdateUnits(int trcIdx1);
-    }
-    #endregion // IMarkerViewList
-
     #region MarkerViewListBase
     /// <summary>
     /// Shared logic for the marker list of one measurement: event wiring, coupling markers across

@@ -18,23 +18,8 @@ namespace BriroDor.Measurements.WlanEvm
     // Holds common code for generating Wlan 11ac results (should not be directly
     // instantiated).
     // ---------------------------------------------------------------------------
-    public class ResultsGenerator
+    public partial class ResultsGenerator
     {
-        protected const int SEM_OFFSET_NUMBER_TWO80M = 18;
-        private IIntParameter m_totalSubCarrierNum = null;
-
-        // used by stream
-        protected SAListParameter<double> m_axActualDataRate;
-        protected IEnumParameter m_Ofdm11acStdMode;
-        protected bool[] rsmEvmFailStatus;
-
-        protected double[] _axUserPowerMax;
-        protected double[] _axUserPowerMin;
-
-        protected IBooleanParameter m_carrIQ = null;
-        protected SAListParameter<float> m_ofdm11acUserInfoV;
-        protected ArraySegmentEx<float> m_ofdm11acUserInfoVCopy;
-
         protected virtual void ReArrangeUserInfo()
         {
             #region update user info add RSM failed status

@@ -27,11 +27,6 @@ namespace BriroDor.Measurements.WlanEvm
         /// </summary>
         protected const int SEM_OFFSET_NUMBER_TWO80M = 18;
 
-        protected IDataDictionary m_data = null;
-        protected WlanEvmMac      m_macMeas = null; //main MAC interface 
-        protected WlanFftSemMac   m_fftSemMac = null;
-        protected IMeasurement    m_meas  = null; // physics/core interface
-        protected ArrayManagerObserver m_arrManObserver;
 
         protected IIntParameter      m_averageNumber;
         protected IIntParameter      m_averageCounter;
@@ -478,11 +473,6 @@ namespace BriroDor.Measurements.WlanEvm
         public bool ClimitsFail
         {
             get { return this.m_climitsFail; }
-        }
-
-        protected ArrayManagerObserver ArrayManagerObserver
-        {
-            get { return m_arrManObserver; }
         }
 
         /// <summary>
