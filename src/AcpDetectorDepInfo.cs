@@ -1,13 +1,11 @@
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Application.ResourceCatalog.files.MeasCore;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.AclrEnum;
 using BriroDor.Types;
-using Agilent.SAPhysics.Interfaces5;
 using Agilent.SAPhysics.Interfaces17;
 using Common.DR;
 using Keysight.SA.Data;

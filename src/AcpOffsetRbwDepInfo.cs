@@ -11,7 +11,7 @@ namespace BriroDor.Measurements
     /// the display format and the entry step table consistent with the filter type and bandwidth
     /// definition.
     /// </summary>
-    public class AcpOffsetRbwDepInfo : Common.DR.DataObjDepInfo
+    public class AcpOffsetRbwDepInfo : global::Common.DR.DataObjDepInfo
     {
         public AcpOffsetRbwDepInfo(string name, IFrequencyParameter offsetRbwUI, IFrequencyParameter offsetRbwHW, IBooleanParameter offsetRbwMode, IEnumParameter offsetFilterType, IEnumParameter offsetFilterBw, IFrequencyParameter rbwUI, IFrequencyParameter rbwHW, Hashtable platformDatabase, string[] superiors)
             :
@@ -163,14 +163,14 @@ namespace BriroDor.Measurements
 
     #region AcpOffsetRbwModerDataDependency
 
-    public class OffsetRbwModeArrayDepInfo_BS : Common.DR.ParameterArrayDepInfo
+    public class OffsetRbwModeArrayDepInfo_BS : global::Common.DR.ParameterArrayDepInfo
     {
         public OffsetRbwModeArrayDepInfo_BS(IDataDictionary dictionary)
             : base(dictionary.SafeGet<IBooleanParameterArray>("AcpOffsetResolutionBandwidthModeArrayBS"), dictionary)
         { }
     }
 
-    public class OffsetRbwModeArrayDepInfo_MS : Common.DR.ParameterArrayDepInfo
+    public class OffsetRbwModeArrayDepInfo_MS : global::Common.DR.ParameterArrayDepInfo
     {
         public OffsetRbwModeArrayDepInfo_MS(IDataDictionary dictionary)
             : base(dictionary.SafeGet<IBooleanParameterArray>("AcpOffsetResolutionBandwidthModeArrayMS"), dictionary)
@@ -180,7 +180,7 @@ namespace BriroDor.Measurements
     /// Keeps the combined mode list array (index 0 for BS, index 1 for MS) in step with the two
     /// per-device boolean arrays of six offsets.
     /// </summary>
-    public class OffsetRbwModeListArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class OffsetRbwModeListArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public OffsetRbwModeListArrayDepInfo(IDataDictionary dict)
             : base(dict.SafeGet<IListParameterArray>("AcpOffsetResolutionBandwidthModeListArray"), dict, m_superiors)
@@ -289,14 +289,14 @@ namespace BriroDor.Measurements
     }
 
 
-    public class InnerOffsetRbwModeArrayDepInfo_BS : Common.DR.ParameterArrayDepInfo
+    public class InnerOffsetRbwModeArrayDepInfo_BS : global::Common.DR.ParameterArrayDepInfo
     {
         public InnerOffsetRbwModeArrayDepInfo_BS(IDataDictionary dictionary)
             : base(dictionary.SafeGet<IBooleanParameterArray>("AcpInnerOffsetResolutionBandwidthModeArrayBS"), dictionary)
         { }
     }
 
-    public class InnerOffsetRbwModeArrayDepInfo_MS : Common.DR.ParameterArrayDepInfo
+    public class InnerOffsetRbwModeArrayDepInfo_MS : global::Common.DR.ParameterArrayDepInfo
     {
         public InnerOffsetRbwModeArrayDepInfo_MS(IDataDictionary dictionary)
             : base(dictionary.SafeGet<IBooleanParameterArray>("AcpInnerOffsetResolutionBandwidthModeArrayMS"), dictionary)

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Offset VBW follows the main VBW while its state flag is on.
     /// </summary>
-    public class AcpOffsetVbwDepInfo : Common.DR.DataObjDepInfo
+    public class AcpOffsetVbwDepInfo : global::Common.DR.DataObjDepInfo
     {
         public AcpOffsetVbwDepInfo(string name, IFrequencyParameter offsetVbw, IBooleanParameter offsetVbwState, IFrequencyParameter vbw, string[] superiors)
             :
@@ -40,7 +40,7 @@ namespace BriroDor.Measurements
     #endregion
 
     #region AcpOffsetVbwStateDependency
-    public class AcpOffsetVbwStateDepInfo : Common.DR.DataObjDepInfo
+    public class AcpOffsetVbwStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         public AcpOffsetVbwStateDepInfo(string name, IBooleanParameter offsetVbwState)
             : base(offsetVbwState, new string[0], name)

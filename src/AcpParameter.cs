@@ -8,25 +8,15 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements.Acpr;
-using BriroDor.Measurements.ParamLimits;
-using BriroDor.Plots;
-using BriroDor.RuntimeServices;
-using BriroDor.SH15Dll;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.SAPhysics.Interfaces5;
 using Common;
 using Common.DR;
-using Common.UI.RunControl;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using Keysight.SA.InstConfInterfaces.Mso;
-using Keysight.SA.Mso.PgPlot;
-using Keysight.SA.Utils;
 using System.ComponentModel.Design;
-using BriroDor.Mso.ACP;
 
 namespace BriroDor.Measurements
 {

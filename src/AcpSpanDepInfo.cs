@@ -11,7 +11,6 @@ using BriroDor.Measurements.Acpr;
 using System.Collections;
 using BriroDor.Types;
 using BriroDor.InternalSource;
-using BriroDor.Application.ResourceCatalog.files.Meas.Acpr;
 using BriroDor.Application;
 using BriroDor.Utilities;
 using BriroDor.InstConfInterfaces;

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Registers AlphaOfAlphaQpsk with no dependencies.
     /// </summary>
-    public class AlphaOfAlphaQpskDepInfo : Common.DR.DataObjDepInfo
+    public class AlphaOfAlphaQpskDepInfo : global::Common.DR.DataObjDepInfo
     {
         public AlphaOfAlphaQpskDepInfo(IDataDictionary dict)
             : base(dict.SafeGet<IDoubleParameter>("AlphaOfAlphaQpsk"))

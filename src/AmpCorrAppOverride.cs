@@ -1,7 +1,6 @@
 using Keysight.SA.Data;
 
 using Common.DR;
-using Common.DR.Shims;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 

@@ -3,7 +3,6 @@ using BriroDor.GPSA;
 using BriroDor.InstConfiguration;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using Keysight.SA.Data.ModeSite;
 
 namespace BriroDor.Measurements
 {

@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Application.Application_Resource;
 using BriroDor.Application.Controls;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;

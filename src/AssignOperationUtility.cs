@@ -1,7 +1,6 @@
 using BriroDor.GPSA;
 using BriroDor.GPSA.Rules;
 using BriroDor.MAC;
-using BriroDor.MAC.Interfaces;
 using BriroDor.Measurements;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;

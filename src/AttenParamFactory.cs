@@ -5,7 +5,6 @@ using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.MeasurementsInternal;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Utils;

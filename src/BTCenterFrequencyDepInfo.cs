@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.P2Bt.PhyLib;
 using BriroDor.Measurements;
 using BriroDor.Utils;
 

@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.MAC;
-using BriroDor.MAC.P2Bt.PhyLib;
 using Common.DR;
 using Keysight.SA.Data;
 

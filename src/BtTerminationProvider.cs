@@ -1,8 +1,6 @@
 using System.Collections;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.Graph.UI;
-using Keysight.Ccl.Api.Graph2.UI;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements

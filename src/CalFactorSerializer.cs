@@ -8,7 +8,6 @@ using System.Xml;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Measurements.MeasResults;
 using BriroDor.Physics;
 using BriroDor.Serialize;
 using Keysight.Ccl.Api;

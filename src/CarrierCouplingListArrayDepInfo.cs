@@ -11,7 +11,7 @@ namespace BriroDor.Measurements
     /// Mirrors the per-device coupling booleans into a two-entry list parameter. Entry 0 is BTS and
     /// entry 1 is MS, and each list is trimmed to that device's carrier count.
     /// </summary>
-    public class CarrierCouplingListArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class CarrierCouplingListArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         private static Type[] m_superiors = {typeof(CarrierCouplingArrayDepInfo_BS),
                                             typeof(CarrierCouplingArrayDepInfo_MS),

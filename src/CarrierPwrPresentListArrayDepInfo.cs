@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BriroDor.Application.ResourceCatalog.files.Acp;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;

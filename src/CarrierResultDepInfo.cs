@@ -11,7 +11,7 @@ namespace BriroDor.Measurements
     /// Keeps the maximum of the carrier-result index equal to the carrier count of the active radio
     /// device. It runs after any change to the device or to either carrier count.
     /// </summary>
-    public class CarrierResultDepInfo : Common.DR.DataObjDepInfo
+    public class CarrierResultDepInfo : global::Common.DR.DataObjDepInfo
     {
         private AcprMeasurement m_acpMeasurement;
         private static Type[] m_superiors = {typeof(DeviceSelectionDepInfo),
@@ -76,7 +76,7 @@ namespace BriroDor.Measurements
     /// Tracks the base-station entry of the carrier-count array, so the dependents listing this
     /// type react only to BTS count changes.
     /// </summary>
-    public class NumberOfCarriersDepInfo_BS : Common.DR.DataObjDepInfo
+    public class NumberOfCarriersDepInfo_BS : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_numOfCarriersChangedFlag;
 
@@ -116,7 +116,7 @@ namespace BriroDor.Measurements
     /// Tracks the mobile-station entry of the carrier-count array. Otherwise it mirrors
     /// NumberOfCarriersDepInfo_BS.
     /// </summary>
-    public class NumberOfCarriersDepInfo_MS : Common.DR.DataObjDepInfo
+    public class NumberOfCarriersDepInfo_MS : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_numOfCarriersChangedFlag;
 

@@ -1,5 +1,4 @@
 using System;
-using Agilent.Physics.Units;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 

@@ -2,7 +2,6 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using Common.Util;
 
 using IObject = Keysight.SA.Data.IObject;
 

@@ -1,10 +1,8 @@
 using System;
 using BriroDor.InstInterfaces;
-using Common.Utilities;
 using Common.DR;
 using BriroDor.Vsa.Interfaces;
 using Keysight.SA.Data;
-using BriroDor.Vsa.Mxg.Types;
 using BriroDor.Types;
 using BriroDor.Measurements.SpuriousEmission;
 

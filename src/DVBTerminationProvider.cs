@@ -1,10 +1,8 @@
 using Agilent.Physics;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Preferences;
 using BriroDor.InstInterfaces;
 using MeasScience;
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.Math;
 
 
 namespace BriroDor.Measurements

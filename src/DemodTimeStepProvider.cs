@@ -2,11 +2,7 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.Data;
 using BriroDor.Instrument;
 using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.Shared.UI;
-using BriroDor.Instrument.Shared.UIComponent;
 using BriroDor.Measurements;
-using BriroDor.Trace.Shared;
-using BriroDor.GeneratorInstrument.Shared;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 

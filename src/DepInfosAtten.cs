@@ -4,7 +4,6 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.SpuriousEmission;
 using Keysight.SA.Data;
-using BriroDor.Physics.Dsp.Ram;
 using System.Collections.Generic;
 
 namespace BriroDor.Measurements

@@ -3,18 +3,11 @@ using System.Collections;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 
-using Agilent.CommonUtilities.SystemModel;
 using Agilent.Physics;
-using BriroDor.DataRepository;
 using BriroDor.InstInterfaces;
-using BriroDor.Metadata.PresentationGroupsFramework;
-using BriroDor.Metadata.UIService;
-using BriroDor.MetaData;
 using BriroDor.Types;
 using BriroDor.UI;
 using BriroDor.Utils;
-using Agilent.SAPhysics.Interfaces11;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.SweptBuckets;
 using Common.DR;
 using BriroDor.Application;
@@ -23,11 +16,8 @@ using Agilent.SAPhysics;
 using Common;
 using Keysight.SA.Data;
 using IDataContainer = BriroDor.InstInterfaces.IDataContainer;
-using BriroDor.InstInterfaces.Naming;
 using Keysight.SA.Hooks;
 using BriroDor.Serialize;
-using BriroDor.Reflection;
-using BriroDor.Measurements.MeasUtilities;
 
 namespace BriroDor.Measurements
 {

@@ -4,9 +4,7 @@ using BriroDor.Types;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.FrequencyScan;
-using BriroDor.Application.BackusBase;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Measurements.FrequencyScan.SADataCore;
 
 namespace BriroDor.Measurements
 {

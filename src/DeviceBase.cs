@@ -2,8 +2,6 @@ using System;
 using BriroDor.Application;
 using Agilent.TMFrameworkInternal.InstrumentIO;
 using Keysight.SA.Data;
-using BriroDor.Graph.DataObjects;
-using BriroDor.HAL.Interfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.NoiseFigure;

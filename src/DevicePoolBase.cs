@@ -6,7 +6,6 @@ using BriroDor.Utils;
 using Keysight.Ccl.Api;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.Graph.DataObjects;
 
 namespace BriroDor.Measurements
 {

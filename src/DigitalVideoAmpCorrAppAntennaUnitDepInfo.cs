@@ -3,15 +3,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.Interfaces;
-using BriroDor.Interfaces.Entity;
-using BriroDor.Measurement;
-using BriroDor.Measurement.Interfaces;
-using BriroDor.Measurement.Library.VSA;
 using BriroDor.PlatformDatabase;
-using BriroDor.Shared;
-using BriroDor.Toolkit.Licensing;
-using BriroDor.Measurement.Library.Utilities;
-using BriroDor.Interfaces.Application;
 using BriroDor.Types;
 
 using DR = Common.DR;

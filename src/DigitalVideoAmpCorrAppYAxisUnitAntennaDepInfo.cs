@@ -3,7 +3,6 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using Common.Util;
 using BriroDor.Types;
 using Agilent.Physics;
 using Common;

@@ -3,18 +3,13 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 
-using Common.Application;
-using Common.Configure;
 using Common.DR;
-using Common.Support.xml;
 using Microsoft.Win32;
 
 using BriroDor.Application;
 using BriroDor.Instrument.Shared;
 using BriroDor.Types;
-using BriroDor.Types.Names;
 using BriroDor.Measurements;
-using Agilent.TM.Common;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using Keysight.Dca.Hooks;

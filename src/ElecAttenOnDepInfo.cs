@@ -6,12 +6,10 @@ using Common.DR;
 using BriroDor.GpsaEngine;
 using BriroDor.Platform;
 using BriroDor.Types;
-using BriroDor.Steps.SpectrumAnalysis;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Agilent.TMFramework;
 using Keysight.Ccl.Api.UI.Scpi;
-using MEdia.CCL.Core;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 

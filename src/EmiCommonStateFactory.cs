@@ -1,7 +1,6 @@
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.MeasurementApplication;
 
 namespace BriroDor.Measurements
 {

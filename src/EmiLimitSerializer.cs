@@ -6,7 +6,6 @@ using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Types;
 using BriroDor.Dsp;
-using Agilent.Vsa.DataLib.Interop;
 using Keysight.Ccl.Api.UI;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.MMA.Framework;
-using Agilent.MMA.Framework.Interface;
-using Agilent.MMA.Framework.Interface.Presentation;
-using Agilent.MMA.ObjectModel;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;
-using FrameworkPresentation.Interface;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -1,8 +1,6 @@
 using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Software.EMC.DataModel;
-using BriroDor.Types.UI;
 using System.ComponentModel;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;

@@ -3,7 +3,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Types;
-using BriroDor.InstrumentControl;
 using BriroDor.Measurements;
 using Keysight.SA.Hooks;
 using BriroDor.Measurements.FrequencyScan;

@@ -15,7 +15,6 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using BriroDor.Measurements;
 using System.Text.RegularExpressions;
-using BriroDor.Application.TraceStorage;
 using Keysight.Ccl.Api.UI;
 
 

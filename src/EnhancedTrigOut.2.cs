@@ -6,7 +6,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements
 {
-	public class PxiAnaTrigOutDepInfo : Common.DR.DataObjDepInfo
+	public class PxiAnaTrigOutDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[0];
 		public PxiAnaTrigOutDepInfo(IDataDictionary dict)
@@ -30,7 +30,7 @@ namespace BriroDor.Measurements
 		}
 	}
 
-	public class PxiAnaTrigOutPolarityDepInfo : Common.DR.DataObjDepInfo
+	public class PxiAnaTrigOutPolarityDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[0];
 		public PxiAnaTrigOutPolarityDepInfo(IDataDictionary dict)
@@ -42,7 +42,7 @@ namespace BriroDor.Measurements
 	/// Keeps the analyzer trigger-out line from sharing the backplane line that an active PXI
 	/// trigger input is using.
 	/// </summary>
-	public class PxiAnaTrigOutLineDepInfo : Common.DR.DataObjDepInfo
+	public class PxiAnaTrigOutLineDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Depending on the output mode means turning the output on re-checks the line clash.
@@ -124,7 +124,7 @@ namespace BriroDor.Measurements
 		}
 	}
 
-	public class PxiSrcTrigOutDepInfo : Common.DR.DataObjDepInfo
+	public class PxiSrcTrigOutDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[0];
 		public PxiSrcTrigOutDepInfo(IDataDictionary dict)
@@ -145,7 +145,7 @@ namespace BriroDor.Measurements
 		}
 	}
 
-	public class PxiSrcTrigOutPolarityDepInfo : Common.DR.DataObjDepInfo
+	public class PxiSrcTrigOutPolarityDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[0];
 		public PxiSrcTrigOutPolarityDepInfo(IDataDictionary dict)
@@ -153,7 +153,7 @@ namespace BriroDor.Measurements
 		{ }
 	}
 
-	public class PxiSrcTrigOutLineDepInfo : Common.DR.DataObjDepInfo
+	public class PxiSrcTrigOutLineDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[] { typeof(PxiSrcTrigOutDepInfo) };
 		public PxiSrcTrigOutLineDepInfo(IDataDictionary dict)

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
 	/// When source tracking is on with an external source whose trigger is SourceTrigOut2, this
 	/// output is forced to Trigger mode so the source receives a trigger pulse.
 	/// </summary>
-	public class Trig2OutDepInfo : Common.DR.DataObjDepInfo
+	public class Trig2OutDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Listing the tracking-enabled dependency as a superior makes Adjust run again whenever
@@ -37,14 +37,14 @@ namespace BriroDor.Measurements
 		}
 	}
 
-	public class TrigOutPolarityDepInfo : Common.DR.DataObjDepInfo
+	public class TrigOutPolarityDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[0];
 		public TrigOutPolarityDepInfo(IDataDictionary dict)
 			: base(dict["Trig1OutPolarity"], dict, m_sups, null)
 		{ }
 	}
-	public class Trig2OutPolarityDepInfo : Common.DR.DataObjDepInfo
+	public class Trig2OutPolarityDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[0];
 		public Trig2OutPolarityDepInfo(IDataDictionary dict)
@@ -52,7 +52,7 @@ namespace BriroDor.Measurements
 		{ }
 	}
 
-	public class Trig3OutDepInfo : Common.DR.DataObjDepInfo
+	public class Trig3OutDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[] { typeof(EscTrackingEnabledDepInfo) };
 		private IBooleanParameter m_escTrackingEnabled;
@@ -77,7 +77,7 @@ namespace BriroDor.Measurements
 	/// Same forcing rule as the other outputs, but keyed on SourceTrigOut4 while bound to the
 	/// "Trig2Out" entry of the dictionary.
 	/// </summary>
-	public class Trig4OutDepInfo : Common.DR.DataObjDepInfo
+	public class Trig4OutDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[] { typeof(EscTrackingEnabledDepInfo) };
 		private IBooleanParameter m_escTrackingEnabled;
@@ -98,14 +98,14 @@ namespace BriroDor.Measurements
 		}
 	}
 
-	public class Trig3OutPolarityDepInfo : Common.DR.DataObjDepInfo
+	public class Trig3OutPolarityDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[0];
 		public Trig3OutPolarityDepInfo(IDataDictionary dict)
 			: base(dict["Trig3OutPolarity"], dict, m_sups, null)
 		{ }
 	}
-	public class Trig4OutPolarityDepInfo : Common.DR.DataObjDepInfo
+	public class Trig4OutPolarityDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[0];
 		public Trig4OutPolarityDepInfo(IDataDictionary dict)

@@ -6,14 +6,9 @@ using BriroDor.Application;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Measurements;
-using Calculations.DR;
-using ComplexTypes;
 using System.Collections;
-using BriroDor.Measurements.ControlStates;
-using Agilent.SAPhysics.Interfaces5.Control;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;
-using Registrations;
 
 namespace BriroDor.Measurements
 {

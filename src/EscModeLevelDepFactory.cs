@@ -11,11 +11,9 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
 using BriroDor.Physics;
-using BriroDor.Instrument.ChannelLib;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Application.ResourceCatalog.files.FrequencyScan;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 
 

@@ -1,7 +1,6 @@
 using System;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.SA.BlockData.Definition.PropertyClasses.Param;
 using System.Globalization;
 using Keysight.SA.Data.CdfExtensions;
 using System.ComponentModel;

@@ -3,8 +3,6 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using BriroDor.Serialize;
-using Keysight.SA.Licensing;
-using BriroDor.InstCommon;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
 using Keysight.Ccl.Api;

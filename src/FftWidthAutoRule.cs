@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using BriroDor.GPSA;
 using BriroDor.Types;
-using Keysight.SCPI;
 
 namespace BriroDor.Measurements
 {

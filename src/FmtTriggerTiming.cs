@@ -155,7 +155,7 @@ namespace BriroDor.Measurements
 	// * Code Specific to FMT Triggering: FmtTQTCriteria, FmtTQTTime1, FmtTQTTime2
 	// *******************************************************************************
 
-	public class TQTFmtCriteriaDepInfo : Common.DR.DataObjDepInfo
+	public class TQTFmtCriteriaDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static string[] m_sups = { "FmtTriggerCriteriaDepInfo", "FmtTriggerMaskDepInfo" };
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.ComponentModel;
-using Agilent.Physics.Units;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application;

@@ -10,11 +10,8 @@ using System.Collections;
 using BriroDor.GPSA;
 using BriroDor.GPSA.Deps;
 using BriroDor.GPSA.Rules;
-using BriroDor.GPSA.Rules.CfgCommands;
 using BriroDor.Application;
-using BriroDor.Application.MeasurementBase;
 using StateMachine = BriroDor.StateMachine.MeasStateMachine;
-using BriroDor.Application.Measurement;
 using BriroDor.StateMachine;
 using BriroDor.Utils;
 using BriroDor.Instrument.Shared;
@@ -22,7 +19,6 @@ using BriroDor.MAC;
 using Agilent.SAPhysics.NoiseSource;
 using BriroDor.Types;
 using BriroDor.Measurements.StateFactories;
-using BriroDor.ChannelView;
 using BriroDor.SystemInternal;
 using SAUI = BriroDor.GPSA.UI; // Namespace for Specan User Interface handlers
 using Agilent.Physics;
@@ -30,13 +26,7 @@ using Agilent.Physics;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Application.UI;
-using BriroDor.Application.UI.Functionality;
-using BriroDor.Application.UI.Functionality.PhaseNoise;
-using BriroDor.Types.Trace;
 using BriroDor.InstInterfaces;
-using BriroDor.SystemInternal.BERT;
-using BriroDor.Application.UI.Functionality.Demodulation;
 using Keysight.SA.Data;
 namespace BriroDor.Measurements
 {

@@ -8,18 +8,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using Agilent.Physics;
 using BriroDor.Application;
-using BriroDor.Application.Logging.Publisher;
 using BriroDor.Application.ResourceCatalog.files;
-using BriroDor.Application.States;
-using BriroDor.Application.Traces;
-using BriroDor.Application.UI;
 using BriroDor.GPSA;
 using BriroDor.GPSA.Deps;
 using BriroDor.InstInterfaces;
-using BriroDor.Instrument.Shared.ExceptionTypes;
-using BriroDor.JitterAnalysis.SystemInternal;
-using BriroDor.Measurements.Timing;
-using BriroDor.MSIDisplay;
 using BriroDor.Serialize;
 using BriroDor.SystemInternal;
 using BriroDor.Types;
@@ -27,13 +19,9 @@ using BriroDor.Utils;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Traces;
-using Keysight.SAPhysics.Interfaces.CalArray;
 using BriroDor.Graph.DrawEngine;
-using Keysight.SA.AdvDsp;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
-using Keysight.SA.Measurements.Demod.ErrorVector;
 
 namespace BriroDor.Measurements {
     /// <summary>

@@ -3,13 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-using Agilent.Ccl;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.DataLib;
 using Keysight.SA.Data;
 using BriroDor.Hooks;
 using BriroDor.InstInterfaces;

@@ -4,7 +4,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Presentation;
 
 namespace BriroDor.Measurements
 {

@@ -1,11 +1,7 @@
 using Common.DR;
-using BriroDor.Core.Shared.Contracts;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
-using BriroDor.GPSA.Requests;
-using BriroDor.GPSA.Responses;
 using BriroDor.GPSA;
-using BriroDor.Converters;
 using Agilent.SAPhysics;
 using Keysight.SA.Data;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 using Common.DR;
-using BriroDor.Core.Shared.Contracts;
-using BriroDor.Converters;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
 using Agilent.SAPhysics;

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Registers BtsClass with no dependencies.
     /// </summary>
-    public class GsmBtsClassDepInfo : Common.DR.DataObjDepInfo
+    public class GsmBtsClassDepInfo : global::Common.DR.DataObjDepInfo
     {
         public GsmBtsClassDepInfo(IDataDictionary dict)
             : base(dict.SafeGet<IEnumParameter>("BtsClass"))

@@ -1,5 +1,4 @@
 using Common.DR;
-using BriroDor.Core.Shared.Contracts;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
 using BriroDor.Types;

@@ -1,8 +1,6 @@
 using Common.DR;
-using BriroDor.Core.Shared.Contracts;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
-using BriroDor.Instruments.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Types;
 using Keysight.Ccl.Api;

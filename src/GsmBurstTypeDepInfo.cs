@@ -1,5 +1,4 @@
 using Common.DR;
-using BriroDor.Core.Shared.Contracts;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
     /// Keeps the break point at or below NumOfCarriers - 1. Example: with 3 carriers, a value of 5
     /// becomes 2.
     /// </summary>
-    public class GsmCarrFreqAllocBreakPointDepInfo : Common.DR.DataObjDepInfo
+    public class GsmCarrFreqAllocBreakPointDepInfo : global::Common.DR.DataObjDepInfo
     {
          
         IIntParameter m_numOfCarriers;
@@ -33,7 +33,7 @@ namespace BriroDor.Measurements
         
         public override void Adjust()
         {
-            if (_dependencyResolver.Instigator as Common.DR.DataObjDepInfo != null)
+            if (_dependencyResolver.Instigator as global::Common.DR.DataObjDepInfo != null)
             {        
                 ClipCarrFreqAllocBreakPintIfNeeded();
             }

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Registers CarrierFreqAllocSeparation with no dependencies.
     /// </summary>
-    public class GsmCarrFreqAllocSeparationDepInfo : Common.DR.DataObjDepInfo
+    public class GsmCarrFreqAllocSeparationDepInfo : global::Common.DR.DataObjDepInfo
     {
        public GsmCarrFreqAllocSeparationDepInfo(IDataDictionary dict)
             : base(dict.SafeGet<IFrequencyParameter>("CarrierFreqAllocSeparation"))

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Dependency for the per-cell coupling flags.
     /// </summary>
-    public class GsmCarrierCouplingArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class GsmCarrierCouplingArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         IDataDictionary _dic;
         public GsmCarrierCouplingArrayDepInfo(IDataDictionary dict)

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Bridges the CarrierCouplingList UI/SCPI list and CarrierCouplingArray.
     /// </summary>
-    public class GsmCarrierCouplingListDepInfo : Common.DR.DataObjDepInfo
+    public class GsmCarrierCouplingListDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDataDictionary _dic;
         public GsmCarrierCouplingListDepInfo(IDataDictionary dict)

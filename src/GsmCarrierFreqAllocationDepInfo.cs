@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Registers CarrierFreqAllocation for dependency resolution with no dependencies.
     /// </summary>
-    public class GsmCarrierFreqAllocationDepInfo : Common.DR.DataObjDepInfo
+    public class GsmCarrierFreqAllocationDepInfo : global::Common.DR.DataObjDepInfo
     {
                 
         public GsmCarrierFreqAllocationDepInfo(IDataDictionary dict)

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements
     /// Pushes edits of single array cells into the list and mirrors the first interval to coupled
     /// cells.
     /// </summary>
-    public class GsmCarrierIntervalArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class GsmCarrierIntervalArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         IDataDictionary _dic;
         public GsmCarrierIntervalArrayDepInfo(IDataDictionary dict)

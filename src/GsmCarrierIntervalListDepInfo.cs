@@ -9,7 +9,7 @@ namespace BriroDor.Measurements
     /// Keeps the user-facing CarrierIntervalList and the per-carrier CarrierIntervalArray in step.
     /// The list holds NumOfCarriers - 1 intervals, one per gap between carriers.
     /// </summary>
-    public class GsmCarrierIntervalListDepInfo : Common.DR.DataObjDepInfo
+    public class GsmCarrierIntervalListDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDataDictionary _dic;
         public GsmCarrierIntervalListDepInfo(IDataDictionary dict)

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Enforces that at least one carrier is always present and that coupled cells follow cell 0.
     /// </summary>
-    public class GsmCarrierPwrPresentArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class GsmCarrierPwrPresentArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         private IDataDictionary _dic;
         public GsmCarrierPwrPresentArrayDepInfo(IDataDictionary dict)

@@ -10,7 +10,7 @@ namespace BriroDor.Measurements
     /// Bridges CarrierPwrPresentList and its array, and rejects a list in which no carrier is
     /// present.
     /// </summary>
-    public class GsmCarrierPwrPresentListDepInfo : Common.DR.DataObjDepInfo
+    public class GsmCarrierPwrPresentListDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDataDictionary _dic;
         public GsmCarrierPwrPresentListDepInfo(IDataDictionary dict)

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.VSA.Types;
 using BriroDor.LogicalLicenseInterfaces;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfHooks;

@@ -1,7 +1,5 @@
 using System.Runtime.Remoting.Messaging;
-using BriroDor.Common.SAModels.GSM;
 using Common.DR;
-using BriroDor.Core.Shared.Contracts;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

@@ -11,7 +11,7 @@ namespace BriroDor.Measurements
     /// Dependency for NumOfCarriers; it enforces that a count above one needs the EdgeEvoLicense
     /// flag in the platform database.
     /// </summary>
-    public class GsmNumOfCarriersDepInfo : Common.DR.DataObjDepInfo
+    public class GsmNumOfCarriersDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDataDictionary _dic;        
 

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Clips RefCarrier to NumOfCarriers.
     /// </summary>
-    public class GsmRefCarrierDepInfo : Common.DR.DataObjDepInfo
+    public class GsmRefCarrierDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter m_numOfCarriers;
         private IIntParameter m_refCarrier;
@@ -33,7 +33,7 @@ namespace BriroDor.Measurements
         public override void Adjust()
         {
             // Clips only when another data-object dependency triggered the resolution.
-            if (_dependencyResolver.Instigator as Common.DR.DataObjDepInfo != null)
+            if (_dependencyResolver.Instigator as global::Common.DR.DataObjDepInfo != null)
             {
                 ClippedRefCarrierToNumOfCarriersIfNeeded();
             }

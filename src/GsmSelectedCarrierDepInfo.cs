@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Keeps SelectedCarrier within 1..NumOfCarriers as the count shrinks.
     /// </summary>
-    public class GsmSelectedCarrierDepInfo : Common.DR.DataObjDepInfo
+    public class GsmSelectedCarrierDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDataDictionary _dic;
         public GsmSelectedCarrierDepInfo(IDataDictionary dict)

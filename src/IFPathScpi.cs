@@ -6,7 +6,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
-using MeasurementManager;
 
 namespace BriroDor.Measurements
 {

@@ -6,7 +6,6 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using Keysight.SA.Data;
-using BriroDor.IoLibrary;
 using BriroDor.Application;
 using BriroDor.PlatformDatabase;
 using Keysight.Ccl.Api;

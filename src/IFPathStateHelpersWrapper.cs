@@ -3,8 +3,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Utils.Properties;
-using BriroDor.Utils.Logging;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements

@@ -1,6 +1,5 @@
 using System;
 using BriroDor.InstInterfaces;
-using BriroDor.IOLib;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements;
 using BriroDor.Types;

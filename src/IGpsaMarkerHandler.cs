@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using BriroDor.Markers;
 
 namespace BriroDor.Measurements
 {

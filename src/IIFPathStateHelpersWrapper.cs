@@ -9,22 +9,13 @@ using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Instrument.Shared;
 
-using Agilent.Common.ExceptionHandling;
 using Common.DR;
 using DecayTime = BriroDor.Types.Decay<BriroDor.Types.Time_switched, BriroDor.Types.Time_switched>;
-using BriroDor.SM.Hardware;
-using BriroDor.SY.Hardware;
 using BriroDor.Application;
-using Keysight.Ccl.Basic;
 
 namespace BriroDor.Measurements
 {
-    using ApplicationHardware;
     using Dependencies;
-    using IFASupport_H1;
-    using DDR;
-    using Device.SA.AbsSource.Types;
-    using COAHardware.enums;
 
     /// <summary>
     /// Queries and actions that decide which IF path a measurement may use, and the shared error

@@ -8,7 +8,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI.Scpi;
 using ResourceCatalog = BriroDor.Application.ResourceCatalog;
-using BriroDor.Measurements.Res;
 using BriroDor.PlatformDatabase;
 
 

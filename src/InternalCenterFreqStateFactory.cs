@@ -1,10 +1,6 @@
 using BriroDor.Application;
-using BriroDor.FPX.CaInfo;
-using BriroDor.FPX.InstCaFramework;
-using BriroDor.FPX.PresInfo;
 using BriroDor.InstInterfaces;
 using BriroDor.InternalSource;
-using BriroDor.Measurements.HardwareCmds;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using System.Collections;

@@ -1,10 +1,5 @@
 using BriroDor.InstInterfaces;
-using BriroDor.FPX.CaInfo;
-using BriroDor.FPX.InstCaFramework;
-using BriroDor.FPX.PresInfo;
 using BriroDor.Types;
-using Keysight.CommonServices.Core;
-using Keysight.CommonServices.Interfaces;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using System.Collections;

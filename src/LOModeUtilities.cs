@@ -1,9 +1,7 @@
 using System.Collections;
-using BriroDor.DeviceDrivers;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.Neouart;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;

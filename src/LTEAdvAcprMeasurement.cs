@@ -2,33 +2,20 @@ using System;
 using BriroDor.Vsa;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Wlan;
 using BriroDor.BackusDsp;
-using BriroDor.FPGADownload;
 using BriroDor.Dsp;
-using BriroDor.Tasks;
 using BriroDor.Types;
-using BriroDor.Helpers;
-using BriroDor.Measurements.Spectrum;
 using System.Collections;
-using Agilent.TMFramework.InstrumentIOLib;
-using BriroDor.Measurement;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.Acpr;
 using BriroDor.GpsaEngine;
-using BriroDor.Background;
 using BriroDor.MAC;
-using BriroDor.Services;
 using Keysight.Ccl.Api.UI.Scpi;
-using Agilent.CommandCommon.MATLAB;
-using Keysight.NativeMemory.Block;
-using Keysight.NativeMemory.Float;
-using BriroDor.Assets;
 using BriroDor.Utils;
 
 namespace BriroDor.Measurements
 {
-    internal class AutoScaleDepInfo : Common.DR.DataObjDepInfo
+    internal class AutoScaleDepInfo : global::Common.DR.DataObjDepInfo
     {
         AcprMeasurement m_meas;
 
@@ -86,7 +73,7 @@ namespace BriroDor.Measurements
         }
     }
 
-    public abstract class AdcDitherAutoDepInfoBase : Common.DR.DataObjDepInfo
+    public abstract class AdcDitherAutoDepInfoBase : global::Common.DR.DataObjDepInfo
     {
         public AdcDitherAutoDepInfoBase(Keysight.SA.Data.IParameter param, InstInterfaces.IDataDictionary dict, Type[] superiors)
             : base(param, dict, superiors)
@@ -105,7 +92,7 @@ namespace BriroDor.Measurements
         }
     }
 
-    public abstract class AdcDitherStateDepInfoBase : Common.DR.DataObjDepInfo
+    public abstract class AdcDitherStateDepInfoBase : global::Common.DR.DataObjDepInfo
     {
         //This virtual class can process 2 different types of IfGainStates, Boolean and Enum.
         //Constructor is here to distinguish the arguments are Boolean or Enum type.
@@ -230,7 +217,7 @@ namespace BriroDor.Measurements
         }
     }
 
-    public class ExtGainDbDepInfo : Common.DR.DataObjDepInfo
+    public class ExtGainDbDepInfo : global::Common.DR.DataObjDepInfo
     {
         public ExtGainDbDepInfo(InstInterfaces.IDataDictionary dict) : 
             base(dict.SafeGet<Keysight.SA.Data.IRelativeAmplitudeParameter>("ExtGainDb"), dict, null, "ExtGainDbDepInfo")
@@ -239,7 +226,7 @@ namespace BriroDor.Measurements
     }
 
 
-    public class ExtGainEnumDepInfo : Common.DR.DataObjDepInfo
+    public class ExtGainEnumDepInfo : global::Common.DR.DataObjDepInfo
     {
         public ExtGainEnumDepInfo(InstInterfaces.IDataDictionary data, System.Type[] superiors) : 
             base(data.SafeGet<Keysight.SA.Data.IEnumParameter>("ExtGainEnum"), data, superiors)
@@ -273,7 +260,7 @@ namespace BriroDor.Measurements
         }
     }
 
-    public class RadioDeviceDepInfo : Common.DR.DataObjDepInfo
+    public class RadioDeviceDepInfo : global::Common.DR.DataObjDepInfo
     {
         public RadioDeviceDepInfo(InstInterfaces.IDataDictionary dict) :
             base(dict.SafeGet<Keysight.SA.Data.IEnumParameter<Types.RadioDevice>>("Radio Device"), dict, null, "RadioDeviceDepInfo")
@@ -281,7 +268,7 @@ namespace BriroDor.Measurements
         }
     }
 
-    public class MechAttenBypassDepInfo : Common.DR.DataObjDepInfo
+    public class MechAttenBypassDepInfo : global::Common.DR.DataObjDepInfo
     {
         Keysight.SA.Data.IBooleanParameter m_mechAttenBypass;
         Keysight.SA.Data.IEnumParameter m_microwavePathControl;
@@ -289,7 +276,7 @@ namespace BriroDor.Measurements
 
         public MechAttenBypassDepInfo(InstInterfaces.IDataDictionary info, Type[] superiors) :
             base(info.SafeGet<Keysight.SA.Data.IBooleanParameter>("Mechanical Atten Bypass"), info,
-            Common.DR.DependencyInfo.GenerateMergedSuperiors(m_superiors, superiors))
+            global::Common.DR.DependencyInfo.GenerateMergedSuperiors(m_superiors, superiors))
         {
             m_mechAttenBypass = (Keysight.SA.Data.IBooleanParameter)_externalObj;
             m_microwavePathControl = info.SafeGet<Keysight.SA.Data.IEnumParameter>("Microwave Path Control");
@@ -389,7 +376,7 @@ namespace BriroDor.Measurements
 
         //Constructor for derived types.
         public LowBandSwitchBypassDepInfo(InstInterfaces.IDataDictionary dataDictionary, Type[] superiors) :
-            base(dataDictionary, Common.DR.DependencyInfo.GenerateMergedSuperiors(m_superiors, superiors))
+            base(dataDictionary, global::Common.DR.DependencyInfo.GenerateMergedSuperiors(m_superiors, superiors))
         {
             InitializeCustomDataObjects(dataDictionary);
         }
@@ -403,7 +390,7 @@ namespace BriroDor.Measurements
 
         //Constructor for derived types with a given center frequency.
         public LowBandSwitchBypassDepInfo(InstInterfaces.IDataDictionary dataDictionary, Keysight.SA.Data.IFrequencyParameter cf, Type[] superiors) :
-            base(dataDictionary, Common.DR.DependencyInfo.GenerateMergedSuperiors(m_superiors, superiors))
+            base(dataDictionary, global::Common.DR.DependencyInfo.GenerateMergedSuperiors(m_superiors, superiors))
         {
             // Uses the given centre-frequency parameter instead of looking up "Center Frequency"
             // in the dictionary.
@@ -486,18 +473,18 @@ namespace BriroDor.Measurements
         }
     }
 
-    public class BaseLowBandSwitchBypassDepInfo : Common.DR.DataObjDepInfo
+    public class BaseLowBandSwitchBypassDepInfo : global::Common.DR.DataObjDepInfo
     {
         public BaseLowBandSwitchBypassDepInfo(InstInterfaces.IDataDictionary dataDictionary, Type[] superiors) :
             base(dataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("LowBand Switch Bypass"), dataDictionary,
-            Common.DR.DependencyInfo.GenerateMergedSuperiors(_superiors, superiors))
+            global::Common.DR.DependencyInfo.GenerateMergedSuperiors(_superiors, superiors))
         {
             Constructor(dataDictionary);
         }
 
         public BaseLowBandSwitchBypassDepInfo(InstInterfaces.IDataDictionary dataDictionary, string[] superiors) :
             base(dataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("LowBand Switch Bypass"), dataDictionary,
-            Common.DR.DependencyInfo.GenerateMergedSuperiors(_stringSuperiors, superiors), typeof(BaseLowBandSwitchBypassDepInfo).Name)
+            global::Common.DR.DependencyInfo.GenerateMergedSuperiors(_stringSuperiors, superiors), typeof(BaseLowBandSwitchBypassDepInfo).Name)
         {
             Constructor(dataDictionary);
         }
@@ -596,7 +583,7 @@ namespace BriroDor.Measurements
         }
     }
 
-    public class MicrowavePreselectorBypassBWCDepInfo : Common.DR.DataObjDepInfo
+    public class MicrowavePreselectorBypassBWCDepInfo : global::Common.DR.DataObjDepInfo
     {
         Keysight.SA.Data.IBooleanParameter m_microwavePreselectorBypassBWC;
         Keysight.SA.Data.IEnumParameter m_microwavePathControl;

@@ -3,13 +3,11 @@ using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
 
-using Agilent.Ccl;
 using Agilent.Physics;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 
 using BriroDor.Application;
-using BriroDor.DataLib;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
@@ -18,7 +16,6 @@ using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.SmiTools;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.InstConf.DataStructures;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements

@@ -1,21 +1,14 @@
 using System.ComponentModel;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.FPX.PresInfo;
 using BriroDor.InstInterfaces;
-using BriroDor.InstrumentControl;
 using BriroDor.InternalSource;
-using BriroDor.Physics.SemiPhysicalDsp;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Application.DisplaySettings;
-using Keysight.SA.Application.MeasurementFramework;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.Rflib;
-using Keysight.SA.Utils;
 
 namespace BriroDor.Measurements
 {

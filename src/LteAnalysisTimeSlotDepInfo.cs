@@ -2,10 +2,8 @@ using System;
 using System.Windows.Media.TextFormatting;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Misc;
 using BriroDor.Types;
 using Common.DR;
-using BriroDor.FFT;
 using Array = System.Array;
 
 namespace BriroDor.Measurements

@@ -1,13 +1,8 @@
-using Agilent.TMFramework.OLE.Server;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Meas;
 using BriroDor.Measurements;
-using BriroDor.MeasurementSupport;
-using BriroDor.Meas.LteFdd;
-using BriroDor.Scpi;
 using Agilent.SAPhysics.Interfaces17;
 using Agilent.TMFramework;
 using SCPI = Keysight.Ccl.Api.UI.Scpi;

@@ -1,13 +1,10 @@
 using System;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Services;
-using Keysight.Ccl.Api.Data;
 using Keysight.SA.Data;
 using BriroDor.Application;
 
 using BriroDor.Measurements;
-using BriroDor.Vsa.LTE.ObjectModel;
 
 namespace BriroDor.Measurements
 {

@@ -3,16 +3,12 @@ using BriroDor.Instrument.Shared;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Application;
-using BriroDor.Measurements.LteDataLayer;
 using BriroDor.Measurements.Lte;
-using BriroDor.Measurements.Lte.CustomMeasDataLayers;
 using Agilent.Vsa.Assets.Interop;
-using Agilent.Vsa.Display.Interop;
 using Agilent.Vsa.Measurement.Interop;
 using Agilent.Vsa.Steps.Interop;
 using Agilent.Vsa.Trace.Interop;
 using BriroDor.Dsp;
-using BriroDor.Measurements.LteDataLayer.OfdmaModBase;
 using IntConstants = BriroDor.Types.IntConstants;
 
 namespace BriroDor.Measurements

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Vsa.LTE.UI.ObjectModel.CellInfo;
 
 namespace BriroDor.Measurements
 {

@@ -9,7 +9,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.AppCommon;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using Keysight.SA.PlatformDatabase;
 
 namespace BriroDor.Measurements
 {

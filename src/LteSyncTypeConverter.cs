@@ -7,9 +7,6 @@ using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;
 
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Vsa.LTE.UI.ObjectModel.CellInfo;
-using BriroDor.Vsa.LTE.UI.ObjectModel.DL;
-using BriroDor.Vsa.LTE.UI.ObjectModel.UL;
 
 using BandwidthType = BriroDor.Measurements.Lte.BandwidthType;
 using TraceData = BriroDor.Vsa.Assets.TraceData;

@@ -4,7 +4,6 @@ using BriroDor.Data;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Modularity;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

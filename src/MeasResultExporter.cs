@@ -8,7 +8,6 @@ using BriroDor.InternalSource;
 using BriroDor.PlatformDatabase;
 using BriroDor.Trace;
 using BriroDor.Serialize;
-using BriroDor.Trace.Shared;
 using BriroDor.Dsp;
 using BriroDor.Types;
 using Agilent.Physics;

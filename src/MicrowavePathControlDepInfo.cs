@@ -3,11 +3,9 @@ using System;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using Agilent.TMFramework.ErrorReportingInterface;
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Serialize;
-using BriroDor.Data.Scpi;
 using BriroDor.InstConfInterfaces;
 
 

@@ -9,7 +9,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.AppCommon;
 using BriroDor.Utils;
-using Keysight.SA.Components;
 
 #endregion
 

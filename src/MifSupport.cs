@@ -6,7 +6,6 @@ namespace BriroDor.Measurements
 	using BriroDor.Types;
 	using BriroDor.Application;
 	using BriroDor.Application.ResourceCatalog.files;
-	using Agilent.Physics.Radio;
 	using BriroDor.InstInterfaces;
 	using Keysight.SA.Data;
 	using Keysight.SA.AppCommon;

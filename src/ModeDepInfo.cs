@@ -1,4 +1,3 @@
-using DR;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
@@ -8,19 +7,14 @@ using BriroDor.Types;
 using BriroDor.Dsp;
 using BriroDor.BackusDsp;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Vsa.CommonData.Visa;
 using BriroDor.MacUtilities;
-using BriroDor.AgilentVsa;
-using BriroDor.Common.Data;
 using BriroDor.GpsaTypes;
 using BriroDor.GpsaEngine;
-using BriroDor.CommonHooks;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InternalSource;
 using Keysight.Dca.Hooks;
 using Common.DR;
 using Keysight.SAPhysics.Interfaces30;
-using Agilent.SAPhysics.Interfaces19;
 
 namespace BriroDor.Measurements
 {

@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.GpsaEngine;
-using BriroDor.MAC.ParameterBlocks;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements;
 using Keysight.SA.Data;

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Graph.DrawEngine.AgDrawingObjects;
 
 namespace BriroDor.Measurements
 {

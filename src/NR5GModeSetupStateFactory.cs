@@ -4,7 +4,6 @@ using BriroDor.Application;
 using BriroDor.Measurements;
 using BriroDor.Measurements.NR5GCommon;
 using BriroDor.Measurements.Lte;
-using BriroDor.Measurements.MeasCommon;
 using BriroDor.Types;
 using Agilent.Vsa.Measurement;
 using System;

@@ -1,5 +1,4 @@
 using System;
-using BriroDor.Dsp.BlockData;
 
 namespace BriroDor.Measurements
 {

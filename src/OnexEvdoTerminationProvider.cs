@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using Common.SA;
 
 namespace BriroDor.Measurements
 {

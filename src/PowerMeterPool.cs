@@ -1,8 +1,6 @@
 using System;
 using Keysight.SA.Data;
-using BriroDor.Graph.DataObjects;
 using BriroDor.InstInterfaces;
-using BriroDor.Instrument.Shared.Graph;
 using BriroDor.Measurements;
 using BriroDor.SAApplicationInterfaces;
 using BriroDor.Utils;

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// When the acpPowerReferenceArray is changed, the corresponding PowerReferenceMode has to be set to false.
     /// </summary>
-    public class PowerReferenceDepInfo : Common.DR.ParameterArrayDepInfo
+    public class PowerReferenceDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public PowerReferenceDepInfo(IDataDictionary dict)
             : base(dict.SafeGet<IAmplitudeParameterArray>("AcpPowerReferenceArray"), dict, new Type[] { })

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// When the AcpPsdReferenceArray is changed, the corresponding PowerReferenceMode has to be set to false.
     /// </summary>
-    public class PsdReferenceDepInfo : Common.DR.ParameterArrayDepInfo
+    public class PsdReferenceDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public PsdReferenceDepInfo(IDataDictionary dict)
             : base(dict.SafeGet<IDoubleParameterArray>("AcpPsdReferenceArray"), dict, new Type[] { })

@@ -1,6 +1,5 @@
 using System;
 using Agilent.Common.MemoryManager;
-using Keysight.SA.Data.ModeSite;
 using BriroDor.Physics;
 using BriroDor.MAC;
 

@@ -4,7 +4,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.DemodMeasUtil;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.WcdmaFdd;
 using BriroDor.Measurements.WcdmaRho;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;

@@ -7,7 +7,6 @@ namespace BriroDor.Measurements
     using BriroDor.Types;
     using BriroDor.Utils;
     using Agilent.SAPhysics.SweptBuckets;
-    using GfDataUtilities.SCPI;
     using Keysight.SA.Data;
     using System;
 

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Dependency Infomration for SCPI Gate View Switch
     /// </summary>
-    public class ScpiViewSwitchDepInfo : Common.DR.DataObjDepInfo
+    public class ScpiViewSwitchDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ScpiViewSwitchDepInfo"/> class.

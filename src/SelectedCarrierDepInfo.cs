@@ -10,7 +10,7 @@ namespace BriroDor.Measurements
     /// Keeps the selected carrier within 1..count for the active radio device whenever the device
     /// or a carrier count changes.
     /// </summary>
-    public class SelectedCarrierDepInfo : Common.DR.DataObjDepInfo
+    public class SelectedCarrierDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static Type[] m_superiors = {typeof(DeviceSelectionDepInfo),
                                             typeof(NumberOfCarriersDepInfo_BS),

@@ -5,16 +5,13 @@ using System.Collections.Generic;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
-using BriroDor.Exceptions;
 using BriroDor.GPSA;
 using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.Shared.DataAcquisition;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MacUtilities;
 using BriroDor.Plugin;
 using BriroDor.Types;
-using Keysight.SAPhysics.Interfaces;
 
 namespace BriroDor.Measurements
 {

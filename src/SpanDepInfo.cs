@@ -5,7 +5,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Utils.ConfigFile;
 
 using Common.DR;
 

@@ -4,7 +4,6 @@ using System.Globalization;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
-using BriroDor.GPSA.Spectrogram;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 

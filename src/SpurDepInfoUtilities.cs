@@ -1,14 +1,10 @@
 using System;
-using FrameworkCore;
 using Keysight.SA.Data;
-using Keysight.CommonSupport.Parameters;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Vsa;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
-using BriroDor.Vsa.HardwareExtensions.UserInterface.ObjectModel;
-using Keysight.SA.Data.Utilities;
 
 namespace BriroDor.Measurements
 {

@@ -1,10 +1,8 @@
 using System.Collections;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.SOApplicationCommon;
 using BriroDor.Measurements.SpuriousEmission;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
-using BriroDor.Vsa.Measurement.Commons;
 using Agilent.SAPhysics.SweptBuckets;
 using Keysight.SA.Data;
 

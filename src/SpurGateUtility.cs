@@ -1,15 +1,11 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using BriroDor.Measurements.SOApplicationCommon;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.SpuriousEmission;
-using Agilent.TMFramework.MeasInterfaces;
-using Agilent.TMFramework.MeasApplication.MeasurementServer;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Agilent.Physics;
-using BriroDor.Vsa.Measurement.Commons;
 using Agilent.SAPhysics.SweptBuckets;
 using BriroDor.GpsaEngine;
 using Keysight.SA.Data;

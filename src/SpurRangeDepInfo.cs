@@ -3,7 +3,6 @@ using System.Collections;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
-using BriroDor.Measurements.SOApplicationCommon;
 using BriroDor.Measurements.SpuriousEmission;
 using BriroDor.Types;
 using BriroDor.Vsa.UI;

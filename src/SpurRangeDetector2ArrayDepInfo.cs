@@ -1,4 +1,3 @@
-using BriroDor.Data.Common;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;

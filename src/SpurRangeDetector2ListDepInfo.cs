@@ -1,4 +1,3 @@
-using BriroDor.Data.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.SpuriousEmission;
 using Common.DR;

@@ -1,7 +1,5 @@
 using System;
 using Keysight.SA.Data;
-using FrameworkCore;
-using Keysight.CommonSupport.Parameters;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
 using System.Collections.Generic;

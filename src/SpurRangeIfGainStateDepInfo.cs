@@ -1,5 +1,4 @@
 using Keysight.SA.Data;
-using FrameworkCore;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Hooks;       

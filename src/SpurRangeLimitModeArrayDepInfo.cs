@@ -1,6 +1,4 @@
 using Keysight.SA.Data;
-using FrameworkCore;
-using Keysight.CommonSupport.Parameters;
 using Common.DR;
 using BriroDor.Vsa;
 using BriroDor.InstInterfaces;

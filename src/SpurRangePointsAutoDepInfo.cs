@@ -1,9 +1,7 @@
 using Keysight.SA.Data;
 using Common.DR;
-using FrameworkCore;
 using BriroDor.Measurements.SpuriousEmission;
 using BriroDor.InstInterfaces;
-using Keysight.CommonSupport.Parameters;
 
 namespace BriroDor.Measurements 
 {

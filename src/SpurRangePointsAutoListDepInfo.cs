@@ -2,7 +2,6 @@ using System;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Common.DR;
-using FrameworkCore;
 using System.Collections.Generic;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa;

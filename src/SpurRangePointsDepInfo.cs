@@ -1,7 +1,6 @@
 using System;
 using Keysight.SA.Data;
 using Common.DR;
-using FrameworkCore;
 using BriroDor.Measurements.SpuriousEmission;
 using BriroDor.InstInterfaces;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Rbw;
 using Keysight.SA.Data;
 using BriroDor.Measurements.SpuriousEmission;
 using BriroDor.Types;

@@ -1,9 +1,7 @@
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Rbw;
 using BriroDor.Measurements.SpuriousEmission;
 using BriroDor.Physics;
 using BriroDor.Types;
-using Agilent.SAPhysics.Measurements;
 using Keysight.SA.Data;
 using Common.DR;
 

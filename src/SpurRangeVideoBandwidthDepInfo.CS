@@ -4,12 +4,10 @@ using BriroDor.Types;
 using BriroDor.Graph;
 using Agilent.Vsa.Measurement;
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.Dsp.Ram;
 using BriroDor.Measurements;
 using BriroDor.Measurements.SpuriousEmission;
 
 using Common.DR;
-using Common.CRA;
 
 
 using Keysight.Ccl.Api.UI;

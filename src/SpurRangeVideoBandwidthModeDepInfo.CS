@@ -3,7 +3,6 @@ using BriroDor.Types;
 using BriroDor.Graph;
 using Agilent.Vsa.Measurement;
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.Dsp.Ram;
 using BriroDor.Measurements;
 using BriroDor.Measurements.SpuriousEmission;
 using BriroDor.MAC.SpuriousEmissionEngine;
@@ -11,7 +10,6 @@ using Agilent.SAPhysics.Interfaces17;
 
 
 using Common.DR;
-using Common.CRA;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

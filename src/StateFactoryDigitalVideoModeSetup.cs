@@ -2,8 +2,6 @@ using System;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using Keysight.SA.Hooks.MeasurementApplication;
-using MeasScience.Frequency;
 using BriroDor.Application.ResourceCatalog;
 
 namespace BriroDor.Measurements

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Common.DR;
 using Agilent.Physics;
-using Agilent.Physics.DataSource;
 using BriroDor.Application;
 using BriroDor.Dsp;
 using BriroDor.GPSA;

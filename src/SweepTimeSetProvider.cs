@@ -3,14 +3,8 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.Data;
 using BriroDor.Instrument;
 using BriroDor.Graph;
-using Keysight.SA.Instrument.Shared;
-using Keysight.SA.Instrument.Shared.UI;
-using Keysight.SA.Instrument.Shared.UIComponent;
 using Keysight.SA.Measurements;
-using Keysight.SA.Trace.Shared;
 using Keysight.SA.Data;
-using Keysight.SA.Graph;
-using BriroDor.DataVisualizationLib.DataVisualization;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements

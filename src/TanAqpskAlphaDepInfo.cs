@@ -20,7 +20,7 @@ namespace BriroDor.Measurements
 
         public override void Adjust()
         {
-            if (_dependencyResolver.Instigator as Common.DR.DataObjDepInfo != null)
+            if (_dependencyResolver.Instigator as global::Common.DR.DataObjDepInfo != null)
             {
                 // Converts dB to a linear ratio, 10^(dB/20). Example: 6.02 dB gives about 2.0.
                 ExternalObject.Value = System.Math.Pow(10, _scpir.Value / 20);

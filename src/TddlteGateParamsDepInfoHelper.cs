@@ -2,7 +2,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using System.Security.Permissions;
-using BriroDor.Data.Scpi;
 using Common.DR;
 using BriroDor.Measurements.TddLteUtilities;
 using BriroDor.Types;

@@ -2,7 +2,6 @@ using System;
 using Keysight.SA.Data;
 
 using Common.DR;
-using Common.DR.Shims;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;

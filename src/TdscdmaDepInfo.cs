@@ -11,7 +11,7 @@ namespace BriroDor.Measurements
 	/// <summary>
 	/// TDSCDMA HsdpaModSchemeAbortAndRestart dependency info.
 	/// </summary>
-	public class TdscdmaHsdpaModSchemeAbortAndRestartDepInfo : Common.DR.DependencyInfo
+	public class TdscdmaHsdpaModSchemeAbortAndRestartDepInfo : global::Common.DR.DependencyInfo
 	{
 		private BriroDor.Application.IMeasurement m_theMeas;
 
@@ -40,7 +40,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Select All Code Channels dependency info.
     /// </summary>
-    public class TdscdmaSelectAllCodeChannelsDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaSelectAllCodeChannelsDepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaSelectAllCodeChannelsDepInfo(BriroDor.InstInterfaces.IDataDictionary info)
             : base(info["Select All Code Channels"], info, new Type[0])
@@ -51,7 +51,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Code Channel State dependency info.
     /// </summary>
-    public class TdscdmaCodeChannelStateDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaCodeChannelStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_selectAllCodeChannels = null;
         private IEnumParameter m_codeChannelState = null;
@@ -106,7 +106,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Analysis TimeSlot dependency info.
     /// </summary>
-    public class TdscdmaAnalysisTimeSlotDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaAnalysisTimeSlotDepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaAnalysisTimeSlotDepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<IEnumParameter>("Analysis TimeSlot"), data)
@@ -116,7 +116,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Max User TS0 dependency info.
     /// </summary>
-    public class TdscdmaMaxUserTS0DepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaMaxUserTS0DepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaMaxUserTS0DepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<IIntParameter>("TS 0"), data)
@@ -126,7 +126,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Max User TS1 dependency info.
     /// </summary>
-    public class TdscdmaMaxUserTS1DepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaMaxUserTS1DepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaMaxUserTS1DepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<IIntParameter>("TS 1"), data)
@@ -136,7 +136,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Max User TS2 dependency info.
     /// </summary>
-    public class TdscdmaMaxUserTS2DepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaMaxUserTS2DepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaMaxUserTS2DepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<IIntParameter>("TS 2"), data)
@@ -146,7 +146,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Max User TS3 dependency info.
     /// </summary>
-    public class TdscdmaMaxUserTS3DepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaMaxUserTS3DepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaMaxUserTS3DepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<IIntParameter>("TS 3"), data)
@@ -156,7 +156,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Max User TS4 dependency info.
     /// </summary>
-    public class TdscdmaMaxUserTS4DepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaMaxUserTS4DepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaMaxUserTS4DepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<IIntParameter>("TS 4"), data)
@@ -166,7 +166,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Max User TS5 dependency info.
     /// </summary>
-    public class TdscdmaMaxUserTS5DepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaMaxUserTS5DepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaMaxUserTS5DepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<IIntParameter>("TS 5"), data)
@@ -176,7 +176,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Max User TS6 dependency info.
     /// </summary>
-    public class TdscdmaMaxUserTS6DepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaMaxUserTS6DepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaMaxUserTS6DepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<IIntParameter>("TS 6"), data)
@@ -186,7 +186,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Radio Device dependency info.
     /// </summary>
-    public class TdscdmaRadioDeviceDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaRadioDeviceDepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdscdmaRadioDeviceDepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base((IEnumParameter<RadioDevice>)data["Radio Device"], data)
@@ -196,7 +196,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Gate Source dependency info.
     /// </summary>
-    public class TdscdmaGateSourceDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaGateSourceDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Radio Device is a superior, so the gate source is reselected whenever the device
@@ -258,7 +258,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Class TdscdmaPeriodicTimerSyncHoldoffStateDepInfo
     /// </summary>
-    public class TdscdmaPeriodicTimerSyncHoldoffStateDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaPeriodicTimerSyncHoldoffStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_holdOffState;
         private IEnumParameter m_gateSrc;
@@ -287,7 +287,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Class TdscdmaFrameTrigPeriodDepInfo
     /// </summary>
-    public class TdscdmaFrameTrigPeriodDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaFrameTrigPeriodDepInfo : global::Common.DR.DataObjDepInfo
     {
         private ITimeParameter m_frameTrigPeriod;
         private IEnumParameter m_gateSrc;
@@ -315,7 +315,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Class TdscdmaPeriodicTimerSyncHoldoffDepInfo
     /// </summary>
-    public class TdscdmaPeriodicTimerSyncHoldoffDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaPeriodicTimerSyncHoldoffDepInfo : global::Common.DR.DataObjDepInfo
     {
         private ITimeParameter m_holdOff;
         private IEnumParameter m_gateSrc;
@@ -344,7 +344,7 @@ namespace BriroDor.Measurements
     /// <summary>
     /// Class TdscdmaPeriodicTimerSyncSourceDepInfo
     /// </summary>
-    public class TdscdmaPeriodicTimerSyncSourceDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaPeriodicTimerSyncSourceDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter m_periodicTimerSyncSource;
         private IEnumParameter<RadioDevice> m_radioDevice;

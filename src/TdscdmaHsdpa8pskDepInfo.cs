@@ -3,7 +3,6 @@ using System.Collections;
 
 using BriroDor.Application;
 using Common.DR;
-using BriroDor.Scpi;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

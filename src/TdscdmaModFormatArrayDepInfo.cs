@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
 	/// <summary>
 	/// TDSCDMA ModFormatArray dependency info.
 	/// </summary>
-	public class TdscdmaModFormatArrayDepInfo : Common.DR.ParameterArrayDepInfo
+	public class TdscdmaModFormatArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
 		/// <summary>
 		/// Only HSDPA/8PSK is a superior; Mod Format is written back from the array and must not

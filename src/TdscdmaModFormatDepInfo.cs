@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
 	/// <summary>
 	/// TDSCDMA ModFormat dependency info.
 	/// </summary>
-	public class TdscdmaModFormatDepInfo : Common.DR.DataObjDepInfo
+	public class TdscdmaModFormatDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Only HSDPA/8PSK drives this object; Spread Code Length and Code Channel are read but are

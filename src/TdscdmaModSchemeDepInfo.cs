@@ -6,7 +6,7 @@ namespace BriroDor.Measurements
 	/// <summary>
 	/// TDSCDMA ModScheme dependency info.
 	/// </summary>
-	public class TdscdmaModSchemeDepInfo : Common.DR.DataObjDepInfo
+	public class TdscdmaModSchemeDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Superiors are adjusted before this one, so HSDPA/8PSK and the analysis time slot already

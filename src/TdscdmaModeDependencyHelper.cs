@@ -6,7 +6,6 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Application;
-using BriroDor.Cxa.Global.SignalDefines;
 
 using Keysight.SA.Data;
 

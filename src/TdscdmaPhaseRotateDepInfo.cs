@@ -2,7 +2,6 @@ using System;
 
 using BriroDor.Application;
 using Common.DR;
-using BriroDor.Scpi;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

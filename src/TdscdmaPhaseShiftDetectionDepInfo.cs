@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using Common.DR;
-using BriroDor.Scpi;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

@@ -1,5 +1,4 @@
 using Common.DR;
-using Common.DR.Shims;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 

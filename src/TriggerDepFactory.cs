@@ -2,13 +2,9 @@ using System.Collections.Generic;
 
 using BriroDor.Utils;
 using BriroDor.Platform;
-using BriroDor.DataObjects;
 using BriroDor.Plugins.Dependencies;
-using BriroDor.Platform.Traces;
 using Keysight.SA.Data;
 using System;
-using BriroDor.Graphics.DrawEngines.Wpf;
-using Agilent.Demand;
 using Agilent.TMFrameworkInternal;
 using BriroDor.Types;
 using BriroDor.Measurements;

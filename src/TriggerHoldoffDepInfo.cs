@@ -6,7 +6,6 @@ namespace BriroDor.Measurements {
 	using BriroDor.Application.ResourceCatalog.files.Common;
 	using BriroDor.InstInterfaces;
 	using Keysight.SA.Data;
-	using BriroDor.ApplicationConfiguration;
 	using BriroDor.MAC;
 	using BriroDor.Measurements.Misc;
 	using BriroDor.Types;

@@ -4,7 +4,6 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Vsa;
-using BriroDor.SCPI.ProcTable.SenseDepScpi;
 using Keysight.SA.Data;
 
 

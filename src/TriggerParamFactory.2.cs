@@ -3,7 +3,6 @@ using System.Linq;
 
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Spectrum;
 using BriroDor.Measurements.Misc;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Utils;

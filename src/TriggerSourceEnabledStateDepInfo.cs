@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BriroDor.InstInterfaces;
-using BriroDor.IOLib;
 using BriroDor.Measurements.Misc;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
-using BriroDor.Measurements.Common.VM;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using Keysight.Ccl.Api;

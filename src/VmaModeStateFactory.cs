@@ -2,17 +2,12 @@ using System.Collections.Generic;
 using BriroDor.Application;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
-using Keysight.SA.Data.BaseInterfaces;
-using BriroDor.Application.Dialogs;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.ResourceCatalog;
 using Names = BriroDor.Names;
-using BriroDor.MWA.Data;
 using BriroDor.Types;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Utils;
 using Keysight.SA.Data;
-using BriroDor.Data.Setup;
 
 namespace BriroDor.Measurements {
     /// <summary>

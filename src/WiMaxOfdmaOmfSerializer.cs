@@ -11,10 +11,8 @@ using BriroDor.MacUtilities;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Modulation;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.Measurements;
 using BriroDor.Measurements;
 using BriroDor.Hooks;
 

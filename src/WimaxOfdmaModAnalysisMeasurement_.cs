@@ -7,9 +7,7 @@ using Agilent.Common.MemoryManager;
 using Agilent.Physics;
 using BriroDor.Application;
 using BriroDor.Common;
-using BriroDor.CR2751;
 using BriroDor.Data;
-using BriroDor.Data.Common;
 using BriroDor.Graph;
 
 
@@ -21,46 +19,16 @@ using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
 using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.MeasurementOperation.AutoAttenuator;
-using BriroDor.Measurements.MeasurementOperation.Auto_RangeAdjust;
 using BriroDor.Serialize;
-using BriroDor.SPAnalysis;
 using BriroDor.Types;
-using BriroDor.UI.Common;
-using BriroDor.UI.GlobalPreferences;
-using BriroDor.Vsa.Receiver;
-using BriroDor.Vsa.WaveformConductor;
-using BriroDor.Vsa.WiMax;
-using BriroDor.Vsa.SpecAn;
-using BriroDor.Vsa.TraceConductor;
 
 
 using Grid = BriroDor.Data.Grid;
-using BriroDor.Vsa.TransformEngine;
 
 
-using BriroDor.Vsa.SpectrumFft;
 using BriroDor.GpsaEngine;
-using Agilent.Settings;
-using Agilent.VSA.Interfaces.WiMax;
 
-using BriroDor.Gpsa.Shared;
-using BriroDor.Measurements.MeasurementOperation.AutoRanging;
 using BriroDor.PlatformDatabase;
-using BriroDor.UI.Common.Configuration;
-using BriroDor.UI.Common.Configuration.Model;
-using BriroDor.UI.Common.Configuration.View;
-using BriroDor.UI.Common.Configuration.WimaxOfdmaModAnalysis;
-using BriroDor.UI.Common.Data;
-using BriroDor.UI.Common.ScpiParamlib;
-using BriroDor.UI.Common.Views.Recommendation;
-using BriroDor.UI.Instrument.NativeTable;
-using BriroDor.Vsa.Interop;
-using BriroDor.Vsa.TransformEngine.Internals;
-using BriroDor.Vsa.Analysis;
-using BriroDor.Vsa.BufferManager;
-using BriroDor.Vsa.Hooks;
-using Agilent.TM.MessagingFramework;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 

@@ -6,8 +6,6 @@ using Keysight.Ccl.Api.UI;
 
 using Agilent.Physics;
 using BriroDor.MAC.Common;
-using BriroDor.Measurements.LTE.Parameteric;
-using BriroDor.Measurements.WLAN.Parameteric;
 using BriroDor.Measurements.Msr;
 using BriroDor.Types;
 using Common.DR;

@@ -1,9 +1,7 @@
 using System;
 using Common.DR;
-using BriroDor.Log;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.Shared;
 using BriroDor.Utils;
 using BriroDor.Measurements.WLANMeasUtil;
 using BriroDor.Graph.DrawEngine;

@@ -1,14 +1,11 @@
 using System;
-using Agilent.TMFramework.DataAnalysisServer;
 using Agilent.Common.MemoryManager;
-using BriroDor.CommonMemory;
 using BriroDor.Dsp;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
 using Agilent.SAPhysics;
 
 using BriroDor.Application;
-using BriroDor.Render;
 using BriroDor.Types;
 using Keysight.Ccl.Api;
 

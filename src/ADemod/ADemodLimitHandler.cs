@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 
-using Agilent.TMFramework.DataAnalysisServer;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using BriroDor.GPSA;

@@ -12,15 +12,9 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MacUtilities;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.Common.Limits;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces1;
-using Agilent.SAPhysics.Interfaces3;
-using Agilent.SAPhysics.Interfaces5;
-using Agilent.SAPhysics.Interfaces11;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 
 using Keysight.Ccl.Api.UI.Scpi;

@@ -1,19 +1,13 @@
 using System.Collections;
 using BriroDor.Measurements.Common;
 using BriroDor.Vsa;
-using Agilent.Metrics;
-using BriroDor.DemodMeasurements.Common;
 using Keysight.SA.Data;
 using BriroDor.Instrument.Shared.Utils;
 using Keysight.Ccl.Api.UI;
 using System.Diagnostics;
-using BriroDor.MeasurementLibrary;
-using BriroDor.Hardware;
 using BriroDor.GPSA;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Types;
-using BriroDor.Instrument.Shared.TraceManagement;
-using BriroDor.Instrument.Shared.Metrics;
 using Metrics = BriroDor.Instrument.Shared.Metrics;
 using MeasType = BriroDor.Types.ADemodFunctions;
 using M2k12Compat = BriroDor.Instrument.Shared.Resource.MessageCompatibility.M2k12BackwardsCompatibility;
@@ -21,7 +15,6 @@ using MeasUnits = BriroDor.Instrument.Shared.Resource.Units.MeasUnits;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Application;
-using BriroDor.StepApplicationFramework;
 using BriroDor.MacUtilities;
 using Agilent.Common.MemoryManager;
 

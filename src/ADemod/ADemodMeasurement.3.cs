@@ -1,22 +1,14 @@
 using System;
 using Keysight.SA.Data;
-using BriroDor.DataLibrary;
-using BriroDor.Graph.DrawEngine.Interfaces;
 using BriroDor.Hooks;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Application;
-using BriroDor.Hooks.UI;
 using Agilent.TMFrameworkInternal.DataVisualization;
-using InstConfigInternal;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
-using Keysight.SAPhysics.Interfaces;
-using BriroDor.DataLibrary.Internal;
 using BriroDor.MacUtilities;
-using BriroDor.Hooks.Automation;
 using BriroDor.Dsp;
-using BriroDor.Vsa.Compliance.Interfaces;
 using Keysight.SAPhysics;
 
 namespace BriroDor.Measurements.ADemod

@@ -2,8 +2,6 @@ namespace BriroDor.Measurements.ADemod
 {
     using System;
     using BriroDor.Application;
-    using BriroDor.Application.Physics;
-    using BriroDor.Ccl.Api.UI;
     using BriroDor.Data;
     using BriroDor.Instrument;
     using BriroDor.Measurements.Misc;
@@ -13,14 +11,11 @@ namespace BriroDor.Measurements.ADemod
     using BriroDor.Vsa;
     using BriroDor.Utils;
     using BriroDor.Dsp;
-    using BriroDor.Vsa.TDSpectrogram;
-    using BriroDor.Backus;
     using Port = BriroDor.Instrument.Port;
     using Keysight.SA.Data;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Application;
     using ScpiCommandSet = Keysight.SA.Application.ScpiCommandSet;
-    using Keysight.SA.Vsa.Assets;
 
     /// <summary>
     /// AM Demod Measurement class

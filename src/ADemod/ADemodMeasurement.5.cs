@@ -4,21 +4,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 
-using Agilent.Uxd.ComponentFramework;
-using Agilent.Uxd.CommandFramework;
-using Agilent.Uxd.SystemFramework;
-using Agilent.Uxd.StatusReporting;
-using Agilent.Uxd.Graphics;
 
 using BriroDor.Application;
-using BriroDor.Application.GlobalSettings;
-using BriroDor.Application.MeasurementBuilding;
-using BriroDor.Application.MeasurementBuilding.DictionaryUpdate;
-using BriroDor.Application.MeasurementBuilding.DisplayUpdate;
-using BriroDor.Application.MeasurementBuilding.PlotConverter;
-using BriroDor.Application.MeasurementBuilding.TraceUpdate;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Application.Utility.ParameterIsSettable;
 
 
 using BriroDor.Common;
@@ -29,39 +17,23 @@ using BriroDor.GPSA;
 
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.Manager;
 using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Utils;
 
 using BriroDor.Physics;
 
-using BriroDor.SAGUI;
 
-using BriroDor.Scpi;
 
 using BriroDor.Types;
 using System.Linq;
-using BriroDor.Physics.Classes;
-using BriroDor.Physics.Interfaces;
 
 using BriroDor.Graph;
-using BriroDor.Graph.Display;
-using BriroDor.Graph.Utils;
 
-using BriroDor.Common.AmplitudeAccuracyCalculator;
 
 using ProductFeatureNames = BriroDor.InstConfiguration.ProductFeatureNames;
 using Common.DR;
-using BriroDor.Application.MeasurementBuilding.AnnotationUpdate;
-using BriroDor.InstLib;
-using BriroDor.Measurements.EDemod;
-using Keysight.SA.UI.Plots.SpectrumTraces;
-using Keysight.SA.Application.MeasurementBuilding;
-using Keysight.SAPhysics.Interfaces;
-using Keysight.SA.Common;
 using Keysight.SA.Data;
-using Keysight.SA.Measurements.EDemod;
 
 namespace BriroDor.Measurements.ADemod
 {

@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.CommonGUI;
 using BriroDor.Dsp;
 using BriroDor.GPSA;
 using BriroDor.GpsaEngine;
@@ -8,9 +7,7 @@ using BriroDor.InternalSource;
 using BriroDor.MacUtilities;
 using BriroDor.PlatformDatabase;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Vsa.LTE.UI.ObjectModel.Measurements;
 using BriroDor.MAC;
-using BriroDor.MAC.AnalogDemod;
 using BriroDor.Vsa;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

@@ -1,24 +1,15 @@
 using System;
 
 using BriroDor.Application;
-using BriroDor.Application.Experts.Rules;
-using BriroDor.Application.Experts.Rules.Conversion;
-using BriroDor.ClientServices.Interface;
 using BriroDor.GPSA.Rules;
-using BriroDor.GPSA.Rules.Conversion;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.Misc;
-using BriroDor.PowerSensor;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.Vsa.Assets.Interop;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Internal;
-using Keysight.SA.Internal.DisplayEngine.Interface;
 
-using BriroDor.Measurements.UI.Helpers;
-using Keysight.SA.Utils;
 
 
 namespace BriroDor.Measurements.ADemod

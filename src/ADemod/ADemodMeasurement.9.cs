@@ -3,44 +3,33 @@ using System.Collections.Generic;
 using System.Web;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
-using BriroDor.Data.Utils;
 using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
-using BriroDor.Measurement.DrawEngine.Wpf.Graph.TraceViewer;
 using BriroDor.Measurements;
-using BriroDor.MeasurementUI;
-using BriroDor.SPECANAppResourceManager;
 using BriroDor.UI;
 using BriroDor.Utility.HelperClasses;
 using BriroDor.Vsa.Interfaces;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.Instrument.Shared;
-using Keysight.SA.Instrument.Shared.Utils;
 using Keysight.SA.UI.Tabbed;
 using BriroDor.Graph.DrawEngine;
 using Microsoft.Win32;
-using Keysight.SA.Dca.Hooks;
 using BriroDor.MacUtilities;
 using BriroDor.Dsp;
 using BriroDor.GPSA;
-using BriroDor.SATypeExtensions;
 using BriroDor.GpsaTypes;
-using BriroDor.Vsa.Analog;
 using Keysight.SA.Hooks;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Types;
-using BriroDor.NativeTypes;
 using StatusBar = BriroDor.Utility.HelperClasses.StatusBar;
 // ReSharper disable RedundantNameQualifier
 
 namespace BriroDor.Measurements.ADemod
 {
-    using BriroDor.Vsa.Interfaces.Measurements;
 
     /// <summary>
     /// Represents the ADemod Measurement class

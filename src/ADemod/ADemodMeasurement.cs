@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Agilent.Common.UI;
 using BriroDor.Common;
-using BriroDor.Common.BWSkirt;
 using BriroDor.GPSA;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
@@ -15,17 +13,12 @@ using System.Windows.Forms;
 using BriroDor.InstInterfaces;
 using TraceMode = BriroDor.InstInterfaces.TraceMode;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Dca.Core;
 using Keysight.SA.Hooks;
-using BriroDor.Measurements.MeasurementBase;
 using BriroDor.Measurements.MeasurementOperation;
 using FunctionType = BriroDor.Types.FunctionType;
 using SweepType = BriroDor.Measurements.SweepType;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Utils;
-using BriroDor.Physics.InstTypes;
 using MeasurementState = BriroDor.Types.MeasurementState;
-using BriroDor.Measurements.DemodHd;
 using BriroDor.Types;
 using BriroDor.Utils;
 

@@ -5,7 +5,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
-using Agilent.SAPhysics.Control;
 using BriroDor.Graph.DrawEngine;
 using Agilent.Common.MemoryManager;
 using Keysight.SA.Data;

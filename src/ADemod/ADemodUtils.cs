@@ -3,14 +3,10 @@ using System.Windows.Forms;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.Measurements.ADemod.Properties;
-using BriroDor.Vsa.MeasProperties;
-using BriroDor.Vsa.GpsaDataSourceProperties;
 using BriroDor.MAC;
 using BriroDor.GPSA;
 using Agilent.Physics;
 using Agilent.Common.MemoryManager;
-using BriroDor.Measurements.Analog;
 using BriroDor.GpsaTypes;
 using System.Diagnostics;
 

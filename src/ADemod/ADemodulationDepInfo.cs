@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using System;
 using System.Collections.Generic;
 using BriroDor.Types;
-using Licenses;
 
 
 namespace BriroDor.Measurements.ADemod
@@ -14,7 +13,7 @@ namespace BriroDor.Measurements.ADemod
     /// Restarts the measurement whenever any listed superior changes, and marks the results dirty
     /// first so stale data is not shown as current.
     /// </summary>
-    public class RestartDepInfo : Common.DR.DataObjDepInfo
+    public class RestartDepInfo : global::Common.DR.DataObjDepInfo
     {
         #region Constructor
         /// <summary>
@@ -189,7 +188,7 @@ namespace BriroDor.Measurements.ADemod
     ///<summary>
     /// Demod Time auto depends on sweep time, offset time and metric states
     ///</summary>
-    public class DemodTimeDepInfo : Common.DR.DataObjDepInfo
+    public class DemodTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         #region Constructor
 
@@ -277,7 +276,7 @@ namespace BriroDor.Measurements.ADemod
     /// Keeps Sweep Time (the demod waveform time) plus offset within Demod Time when the waveform
     /// time is edited, by shrinking the waveform time.
     /// </summary>
-    public class DemodWaveformTimeDepInfo : Common.DR.DataObjDepInfo
+    public class DemodWaveformTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         #region Constructor
 
@@ -360,7 +359,7 @@ namespace BriroDor.Measurements.ADemod
     /// Same rule as the waveform time handler, but an edit to the offset is clamped by shrinking
     /// the offset and leaving the waveform time as it is.
     /// </summary>
-    public class DemodWaveformOffsetTimeDepInfo : Common.DR.DataObjDepInfo
+    public class DemodWaveformOffsetTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         #region Constructor
 
@@ -435,7 +434,7 @@ namespace BriroDor.Measurements.ADemod
         }
     }
 
-    public class DemodWaveformPointsDepInfo : Common.DR.DataObjDepInfo
+    public class DemodWaveformPointsDepInfo : global::Common.DR.DataObjDepInfo
     {
         #region Constructor
 
@@ -453,7 +452,7 @@ namespace BriroDor.Measurements.ADemod
     /// <summary>
     /// DetectorMetricState dependency
     /// </summary>
-    public class DetectorMetricStateDepInfo : Common.DR.DataObjDepInfo
+    public class DetectorMetricStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Raises the touched event so a set to the same value still reaches dependents;
@@ -468,7 +467,7 @@ namespace BriroDor.Measurements.ADemod
     /// <summary>
     /// PM YAxisUnit dependency
     /// </summary>
-    public class YAxisUnitPMDepInfo : Common.DR.DataObjDepInfo
+    public class YAxisUnitPMDepInfo : global::Common.DR.DataObjDepInfo
     {
         public YAxisUnitPMDepInfo(IDataDictionary data)
             : base(data.SafeGet<IEnumParameter>("YAxisUnit"))
@@ -478,7 +477,7 @@ namespace BriroDor.Measurements.ADemod
     /// <summary>
     /// PM DemodWfmTrcUnitPm dependency
     /// </summary>
-    public class DemodWfmTraceUnitPmDepInfo : Common.DR.DataObjDepInfo
+    public class DemodWfmTraceUnitPmDepInfo : global::Common.DR.DataObjDepInfo
     {
         public DemodWfmTraceUnitPmDepInfo(IDataDictionary data)
             : base(data.SafeGet<IEnumParameter>("DemodWaveformUnitPM"))

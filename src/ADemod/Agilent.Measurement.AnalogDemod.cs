@@ -14,22 +14,14 @@ using BriroDor.Vsa.Assets;
 using BriroDor.Dsp;
 
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Graph.DrawEngine.Interfaces;
-using BriroDor.Graph.DrawEngine.Elements.PublicDrawableElements;
 
 using Keysight.SA.Data;
-using Keysight.SA.Graph.Common;
 using Keysight.SA.InstConfInterfaces;
-using DataVisualizerWindows;
 using System.Security.Cryptography;
-using BriroDor.Instrument.Shared.Traces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
-using Keysight.SA.Hooks.LTE;
 using System.Runtime.CompilerServices;
-using BriroDor.Instrument.Shared.DataVisualization;
 using System.Linq;
-using BriroDor.Instrument.Shared.TMFrameworkInternal.CaplibIO;
 
 using Keysight.Dca.Hooks;
 

@@ -1,10 +1,6 @@
 using System;
 
 using BriroDor.Application;
-using BriroDor.IO;
-using BriroDor.Plugin.Ccl;
-using BriroDor.Plugin.Ccl.Adapters;
-using BriroDor.Scpi;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.TMFramework.DataAnalysis;

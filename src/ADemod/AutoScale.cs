@@ -5,7 +5,6 @@ using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
-using BriroDor.Measurements.ADemod.Properties;
 using BriroDor.SystemInternal;
 using BriroDor.Types;
 using Keysight.Ccl.Api;

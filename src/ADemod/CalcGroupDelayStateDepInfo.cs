@@ -1,13 +1,10 @@
 using System;
-using DepItemFramework;
 using Common.DR;
-using Common.DR.Parameters;
 using BriroDor.Data;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Dsp;
-using BriroDor.Graph.Rectilinear;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.ADemod

@@ -1,9 +1,7 @@
 using Common.DR;
 using BriroDor.Serialize;
-using Common.DR.Parameters;
 using BriroDor.Types;
 using BriroDor.Data;
-using BriroDor.Graph.Rectilinear;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

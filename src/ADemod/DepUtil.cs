@@ -1,5 +1,4 @@
 using BriroDor.InstInterfaces;
-using Agilent.SAPhysics.Interfaces13;
 using Common.DR;
 using Agilent.SAPhysics;
 using Keysight.SA.Data;

@@ -1,5 +1,4 @@
 using System;
-using BriroDor.FrameworkUI;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;

@@ -6,15 +6,10 @@ using BriroDor.Hooks;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
-using BriroDor.Shared.Instrument;
-using BriroDor.SysControl.EventLog;
 using BriroDor.Types;
-using BriroDor.UI.Control;
-using Keysight.SA.Hooks.FFTProvider;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Inst.CoreServices.Frontap;
 
 using Keysight.SA.InstConfInterfaces;
 

@@ -1,6 +1,5 @@
 using System;
 using Keysight.SA.Data;
-using BriroDor.Util;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;

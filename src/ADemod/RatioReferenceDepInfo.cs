@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.ADemod
     /// Dependency info class for the RatioReferenceValue. In PM it converts the value
     /// between degrees and radians when the unit changes.
     /// </summary>
-    public class RatioReferenceValueDepInfo : Common.DR.DataObjDepInfo
+    public class RatioReferenceValueDepInfo : global::Common.DR.DataObjDepInfo
     {
         // Measurement
         ADemodMeasurement _measurement;
@@ -101,7 +101,7 @@ namespace BriroDor.Measurements.ADemod
     /// <summary>
     /// Dependency info class for the RatioReferenceState
     /// </summary>
-    public class RatioReferenceStateDepInfo : Common.DR.DataObjDepInfo
+    public class RatioReferenceStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         // List of superior dependency infos
         private static System.Type[] superiors = new Type[] { };
@@ -115,7 +115,7 @@ namespace BriroDor.Measurements.ADemod
     /// <summary>
     /// Dependency info class for RatioReference
     /// </summary>
-    public class RatioReferenceDepInfo : Common.DR.DataObjDepInfo
+    public class RatioReferenceDepInfo : global::Common.DR.DataObjDepInfo
     {
         // List of superior dependency infos
         private static System.Type[] superiors = new Type[] { typeof(SetRatioReferenceDepInfo) };
@@ -129,7 +129,7 @@ namespace BriroDor.Measurements.ADemod
     /// <summary>
     /// Dependency info class for SetRatioReference
     /// </summary>
-    public class SetRatioReferenceDepInfo : Common.DR.DataObjDepInfo
+    public class SetRatioReferenceDepInfo : global::Common.DR.DataObjDepInfo
     {
         // Measurement
         private ADemodMeasurement _measurement;
@@ -197,7 +197,7 @@ namespace BriroDor.Measurements.ADemod
     /// <summary>
     /// Dependency info class for SetRatioReference in FMStereo
     /// </summary>
-    public class FMStereoSetRatioReferenceDepInfo : Common.DR.DataObjDepInfo
+    public class FMStereoSetRatioReferenceDepInfo : global::Common.DR.DataObjDepInfo
     {
         // Measurement
         private ADemodMeasurement _measurement;

@@ -1,10 +1,8 @@
 using System;
 using Common.DR;
 using BriroDor.Serialize;
-using Common.DR.Parameters;
 using BriroDor.Types;
 using BriroDor.Data;
-using BriroDor.Graph.Rectilinear;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

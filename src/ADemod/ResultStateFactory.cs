@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Application.Builders;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using System;

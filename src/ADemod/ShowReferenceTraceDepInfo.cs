@@ -4,7 +4,6 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Data;
 using BriroDor.Dsp;
-using BriroDor.Graph.Rectilinear;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;

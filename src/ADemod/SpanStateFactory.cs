@@ -3,8 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Linq;
 using BriroDor.Application;
-using BriroDor.Application.Builders;
-using BriroDor.Application.Customer;
 using BriroDor.MacUtilities;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;

@@ -4,7 +4,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.ADemod
 {
-    public class ViewSwitchDepInfo : Common.DR.DataObjDepInfo
+    public class ViewSwitchDepInfo : global::Common.DR.DataObjDepInfo
     {
         // Measurement
         private BriroDor.Application.IMeasurement _theMeas;

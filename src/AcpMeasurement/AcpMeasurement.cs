@@ -8,24 +8,18 @@ namespace BriroDor.Measurements.AcpMeasurement
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Reflection;
-    using BriroDor.MarkerPlatform;
     using BriroDor.Application;
-    using BriroDor.Application.StateMachine;
-    using BriroDor.Application.StateMachine.MeasurementStates;
     using BriroDor.InstInterfaces;
-    using BriroDor.IOTcp;
     using BriroDor.Instrument;
     using BriroDor.Instrument.Shared;
     using BriroDor.InternalSource;
     using BriroDor.Licensing;
-    using BriroDor.MMBrowser;
     using BriroDor.Serialize;
     using BriroDor.MAC;
     using Agilent.SAPhysics;
     using BriroDor.PlatformDatabase;
     using BriroDor.StateMachine;
     using BriroDor.Types;
-    using BriroDor.Types.Devices;
     using BriroDor.SystemInternal;
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.SA.Data;
@@ -38,7 +32,6 @@ namespace BriroDor.Measurements.AcpMeasurement
     using BriroDor.Measurements.MeasurementOperation;
     using BriroDor.Measurements.Misc;
     using BriroDor.Measurements.BluetoothEnums;
-    using BriroDor.Measurements.ScpiMethods;
 
     using global::Common.DR;
 

@@ -1,7 +1,6 @@
 using System;
 using Agilent.Common.MemoryManager;
 using BriroDor.InstInterfaces;
-using BriroDor.Instrument.Shared.Instrumentation;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Measurements.Misc;

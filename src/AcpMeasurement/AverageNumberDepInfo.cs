@@ -7,7 +7,7 @@ using BriroDor.Measurements.BluetoothEnums;
 namespace BriroDor.Measurements.AcpMeasurement
 {
     //----------------------------------------------------------------------
-    public class AverageNumberDepInfo : Common.DR.DataObjDepInfo
+    public class AverageNumberDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_averagestate;
         private IIntParameter m_averageNumber;

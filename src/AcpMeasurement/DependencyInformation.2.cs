@@ -4,21 +4,18 @@ using BriroDor.InstInterfaces;
 using BriroDor.Hooks;
 using BriroDor.Instrument.Shared;
 using Keysight.SA.Data;
-using BriroDor.Utils.MessageFiltering;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Measurements.AcpMeasurement;
 using BriroDor.Measurements.BluetoothEnums;
 using BriroDor.Utils;
 using BriroDor.Types;
 using BriroDor.MAC;
-using Agilent.SAPhysics.MacrosPPD;
-using MeasCommon;
 
 
 namespace BriroDor.Measurements.AcpMeasurement
 {
     //---------------------------------------------
-    class RestartDepInfo : Common.DR.DependencyInfo
+    class RestartDepInfo : global::Common.DR.DependencyInfo
     {
         private IMeasurement m_theMeas;
         private IDataDictionary m_data;
@@ -113,7 +110,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
     //---------------------------------
 
-    public class ViewEnumDepInfo : Common.DR.DataObjDepInfo
+    public class ViewEnumDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter m_ViewSwitchNum = null;
         private IEnumParameter m_ViewSwitch = null;
@@ -147,7 +144,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //---------------------------------
-    public class ViewNumDepInfo : Common.DR.DataObjDepInfo
+    public class ViewNumDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter m_ViewSwitchNum = null;
         private IEnumParameter m_ViewSwitch = null;
@@ -177,7 +174,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class XScaleRefLevelRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefLevelRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly IDoubleParameter m_xScaleRefLevel = null;
         private readonly IEnumParameter m_xScaleRefPos = null;
@@ -238,7 +235,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //-----------------------------------------------------------------------
-    public class XScaleDivRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly IDoubleParameter m_xScaleDiv = null;
         private readonly IBooleanParameter m_xAutoScaling = null;
@@ -274,7 +271,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //-----------------------------------------------------------------------
-    public class XScaleRefPosRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefPosRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         //-----------------------------------------------------------------------
         public XScaleRefPosRfEnvDepInfo(IDataDictionary data) :
@@ -284,7 +281,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //-----------------------------------------------------------------------
-    public class XAutoScalingRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XAutoScalingRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_XAutoScaleRfEnv = null;
         private ITimeParameter m_ActualAcqTime = null;
@@ -332,7 +329,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //-----------------------------------------------------------------------
-    public class DisplayTimeDepInfo : Common.DR.DataObjDepInfo
+    public class DisplayTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         public DisplayTimeDepInfo(IDataDictionary data)
             : base(data.SafeGet<IParameter>("DisplayTime"))

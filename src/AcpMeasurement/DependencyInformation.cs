@@ -5,20 +5,17 @@ using BriroDor.InstInterfaces;
 using BriroDor.Hooks;
 using BriroDor.Instrument.Shared;
 using Keysight.SA.Data;
-using BriroDor.Utils.MessageFiltering;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Measurements.AcpMeasurement;
 using BriroDor.Measurements.BluetoothEnums;
 using BriroDor.Utils;
 using BriroDor.Types;
 using BriroDor.MAC;
-using Agilent.SAPhysics.MacrosPPD;
-using MeasCommon;
 
 namespace BriroDor.Measurements.AcpMeasurement
 {
     //----------------------------------------------------------------------
-    public class FarLimitDepInfo : Common.DR.DataObjDepInfo
+    public class FarLimitDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public FarLimitDepInfo(IDataDictionary dd)
@@ -30,7 +27,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class NearLimitDepInfo : Common.DR.DataObjDepInfo
+    public class NearLimitDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public NearLimitDepInfo(IDataDictionary dd)
@@ -42,7 +39,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class RelativeLimitDepInfo : Common.DR.DataObjDepInfo
+    public class RelativeLimitDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public RelativeLimitDepInfo(IDataDictionary dd) :
@@ -54,7 +51,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class PreSelectDepInfo : Common.DR.DataObjDepInfo
+    public class PreSelectDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public PreSelectDepInfo(IDataDictionary dd)
@@ -66,7 +63,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class MaskPositionAutoDepInfo : Common.DR.DataObjDepInfo
+    public class MaskPositionAutoDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public MaskPositionAutoDepInfo(IDataDictionary dd)
@@ -78,7 +75,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class MaskPositionTypeDepInfo : Common.DR.DataObjDepInfo
+    public class MaskPositionTypeDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public MaskPositionTypeDepInfo(IDataDictionary dd)
@@ -90,7 +87,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class RbwFilterShapeDepInfo : Common.DR.DataObjDepInfo
+    public class RbwFilterShapeDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public RbwFilterShapeDepInfo(IDataDictionary dd)
@@ -102,7 +99,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class DetectTypeDepInfo : Common.DR.DataObjDepInfo
+    public class DetectTypeDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public DetectTypeDepInfo(IDataDictionary dd)
@@ -114,7 +111,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class FftOverlapDepInfo : Common.DR.DataObjDepInfo
+    public class FftOverlapDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public FftOverlapDepInfo(IDataDictionary dd)
@@ -126,7 +123,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class DetectorRestartDepInfo : Common.DR.DataObjDepInfo
+    public class DetectorRestartDepInfo : global::Common.DR.DataObjDepInfo
     {
 
         //----------------------------------------------------------------------
@@ -139,7 +136,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class DetectorAutoRestartDepInfo : Common.DR.DataObjDepInfo
+    public class DetectorAutoRestartDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public DetectorAutoRestartDepInfo(IDataDictionary dd)
@@ -151,7 +148,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class TraceTypeDepInfo : Common.DR.DataObjDepInfo
+    public class TraceTypeDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public TraceTypeDepInfo(IDataDictionary dd)
@@ -163,7 +160,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class MeasMethodDepInfo : Common.DR.DataObjDepInfo
+    public class MeasMethodDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public MeasMethodDepInfo(IDataDictionary dd)
@@ -175,7 +172,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class RbwRestartDepInfo : Common.DR.DataObjDepInfo
+    public class RbwRestartDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public RbwRestartDepInfo(IDataDictionary dd)
@@ -187,7 +184,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class VbwRestartDepInfo : Common.DR.DataObjDepInfo
+    public class VbwRestartDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public VbwRestartDepInfo(IDataDictionary dd)
@@ -199,7 +196,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class LimitTestStateDepInfo : Common.DR.DataObjDepInfo
+    public class LimitTestStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public LimitTestStateDepInfo(IDataDictionary dd)
@@ -211,7 +208,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class SweepNumDepInfo : Common.DR.DataObjDepInfo
+    public class SweepNumDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public SweepNumDepInfo(IDataDictionary dd)
@@ -221,7 +218,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class External1TriggerZeroSpanDelayCompDepInfo : Common.DR.DataObjDepInfo
+    public class External1TriggerZeroSpanDelayCompDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public External1TriggerZeroSpanDelayCompDepInfo(IDataDictionary dd)
@@ -231,7 +228,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class External2TriggerZeroSpanDelayCompDepInfo : Common.DR.DataObjDepInfo
+    public class External2TriggerZeroSpanDelayCompDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public External2TriggerZeroSpanDelayCompDepInfo(IDataDictionary dd)
@@ -241,7 +238,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class RFBurstTriggerZeroSpanDelayCompDepInfo : Common.DR.DataObjDepInfo
+    public class RFBurstTriggerZeroSpanDelayCompDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public RFBurstTriggerZeroSpanDelayCompDepInfo(IDataDictionary dd)
@@ -251,7 +248,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class InfoBWTypeDepInfo : Common.DR.DataObjDepInfo
+    public class InfoBWTypeDepInfo : global::Common.DR.DataObjDepInfo
     {
         //----------------------------------------------------------------------
         public InfoBWTypeDepInfo(IDataDictionary data)
@@ -261,7 +258,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     }
 
     //----------------------------------------------------------------------
-    public class InfoBWDepInfo : Common.DR.DataObjDepInfo
+    public class InfoBWDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Changes to the filter shape, the input port, the baseband IQ input or the IF path all
@@ -403,7 +400,7 @@ namespace BriroDor.Measurements.AcpMeasurement
         }
     }
     //----------------------------------------------------------------------
-    public class PreAdcFilterOnOffDepInfo : Common.DR.DataObjDepInfo
+    public class PreAdcFilterOnOffDepInfo : global::Common.DR.DataObjDepInfo
     {
         public PreAdcFilterOnOffDepInfo(IDataDictionary data)
             : base((IParameter)data.SafeGet<IBooleanParameter>("PreAdcFilterBwOnOff"), data)
@@ -412,7 +409,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 
     }
     //----------------------------------------------------------------------
-    public class PreAdcFilterBwDepInfo : Common.DR.DataObjDepInfo
+    public class PreAdcFilterBwDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Reruns whenever the info bandwidth or the pre-ADC filter switch changes, since its value

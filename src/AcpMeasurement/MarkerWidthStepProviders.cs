@@ -2,7 +2,6 @@ using Keysight.SA.Data;
 using System;
 using System.Linq;
 using BriroDor.Measurements.BluetoothEnums;
-using BriroDor.Data.ParameterMath;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
@@ -10,7 +9,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using System.Security.Permissions;
 using System.ComponentModel;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.Common.CommonEnums;
 using BriroDor.Measurements.AcpMeasurement;
 
 namespace BriroDor.Measurements.AcpMeasurement

@@ -12,7 +12,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 	/// Recomputes the RF-envelope reference level when auto-scaling applies; rerun when the
 	/// reference position, auto-scale flag or auto-scale request changes.
 	/// </summary>
-	public class YScaleRefLevelRfEnvDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleRefLevelRfEnvDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		IDoubleParameter m_YScaleRefLevel;
 		IEnumParameter m_YScaleRefPos;
@@ -82,7 +82,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 	/// Forces 10 per division on the RF-envelope trace when auto-scaling is applied, using the same
 	/// trigger rules as the reference level.
 	/// </summary>
-	public class YScaleDivRfEnvDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleDivRfEnvDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		static private Type[] m_superiors = new Type[] { typeof(YAutoScalingRfEnvDepInfo), typeof(DoYAutoScaleDepInfo) };
 
@@ -114,7 +114,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 			}
 		}
 	}
-	public class YScaleRefPosRfEnvDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleRefPosRfEnvDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleRefPosRfEnvDepInfo(IDataDictionary data) : base(data.SafeGet<IEnumParameter>("YRefPosition_RF"), data)
 		{
@@ -125,7 +125,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 	/// Turns auto-scale off when the user edits scale per division or reference level; these are
 	/// also its superiors, so an edit reaches this adjustment.
 	/// </summary>
-	public class YAutoScalingRfEnvDepInfo : Common.DR.DataObjDepInfo
+	public class YAutoScalingRfEnvDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		IBooleanParameter m_YAutoScaleRfEnv;
 		static private Type[] m_superiors = new Type[] { typeof(YScaleDivRfEnvDepInfo), typeof(YScaleRefLevelRfEnvDepInfo) };
@@ -148,7 +148,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 	/// <summary>
 	/// Carries the explicit auto-scale request flag so dependents rerun when it changes.
 	/// </summary>
-	public class DoYAutoScaleDepInfo : Common.DR.DataObjDepInfo
+	public class DoYAutoScaleDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public DoYAutoScaleDepInfo(IDataDictionary data) : base(data.SafeGet<IBooleanParameter>("DoYAutoScale_RF"), data)
 		{

@@ -12,7 +12,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 	/// This class checks YRefValue parameter.
 	/// If YAutoScale is set to On, this class updates YRefValue parameter by evaluating DetectedPeakPowerLevelRFBurstRel parameter.
 	/// </summary>
-	internal class YScaleRefLevelRfFFTDepInfo : Common.DR.DataObjDepInfo
+	internal class YScaleRefLevelRfFFTDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private IDoubleParameter m_YScaleRefLevel;
 		private IEnumParameter m_YScaleRefPos;
@@ -87,7 +87,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 	/// Forces 10 per division on the spectrum trace when auto-scaling is applied, following the
 	/// same trigger rules as the reference level.
 	/// </summary>
-	public class YScaleDivRfFFTDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleDivRfFFTDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		static private Type[] m_superiors = new Type[] { typeof(YAutoScalingRfFFTDepInfo), typeof(DoYAutoScaleRfFFTDepInfo) };
 		IRelativeAmplitudeParameter m_YScaleDiv;
@@ -118,7 +118,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 			}
 		}
 	}
-	public class YScaleRefPosRfFFTDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleRefPosRfFFTDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleRefPosRfFFTDepInfo(IDataDictionary data) : base(data.SafeGet<IEnumParameter>("YRefPosition"), data)
 		{
@@ -128,7 +128,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 	/// Clears spectrum auto-scale when the user edits scale per division or reference level, which
 	/// are listed as its superiors.
 	/// </summary>
-	public class YAutoScalingRfFFTDepInfo : Common.DR.DataObjDepInfo
+	public class YAutoScalingRfFFTDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		IBooleanParameter m_YAutoScaleRfFFT;
 		static private Type[] m_superiors = new Type[] { typeof(YScaleDivRfFFTDepInfo), typeof(YScaleRefLevelRfFFTDepInfo) };
@@ -151,7 +151,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 	/// <summary>
 	/// Holds the explicit spectrum auto-scale request that the scale and level dependencies watch.
 	/// </summary>
-	public class DoYAutoScaleRfFFTDepInfo : Common.DR.DataObjDepInfo
+	public class DoYAutoScaleRfFFTDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public DoYAutoScaleRfFFTDepInfo(IDataDictionary data) : base(data.SafeGet<IBooleanParameter>("DoYAutoScale_FFT"), data)
 		{

@@ -6,35 +6,26 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using BriroDor.Application;
-using BriroDor.Application.RemoteCommand;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Controls;
-using BriroDor.Controls.Presentation;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.InstConfiguration;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.Measurement;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.MacUtilities;
 using Keysight.SA.Physics;
 using Keysight.SA.InstInterfaces;
-using Keysight.SA.Measurements.BluetoothBBIQ;
 using BriroDor.Measurements.BluetoothEnums;
 using Agilent.SAPhysics;
-using BriroDor.Measurements.BluetoothEDR;
 using AgilentPhysics = Agilent.Physics;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Reflection;
 using System.Runtime.CompilerServices;
 using Keysight.SA.Application;
 using Keysight.SA.Data;
-using Keysight.SA.PlatformDatabase.DataProviders.Mapping;
-using Keysight.SA.Measurements.BluetoothBase;
 
 namespace BriroDor.Measurements.AcpMeasurement
    

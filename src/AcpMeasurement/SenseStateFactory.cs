@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 
 using BriroDor.Application;
-using BriroDor.DataController;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using ScpiStrings = BriroDor.Application.ScpiStrings;

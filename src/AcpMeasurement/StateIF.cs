@@ -3,7 +3,6 @@ using System.Threading;
 using BriroDor.Application;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
-using BriroDor.Licenses;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;

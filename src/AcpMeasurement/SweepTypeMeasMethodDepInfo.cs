@@ -1,11 +1,6 @@
 using System;
 using BriroDor.InstInterfaces;
-using BriroDor.Instrument.Classes.ArbDemodAnalysis;
-using BriroDor.Instrument.Shared.Advn;
-using BriroDor.Instrument.Shared.Advn.Interfaces;
-using BriroDor.Instrument.Shared.Instrumentation;
 using BriroDor.Serialize;
-using BriroDor.Services;
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Measurements.BluetoothEnums;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using BriroDor.Measurements.PowerRefTypeStateFactory;
 using BriroDor.MAC;
 using BriroDor.MAC.AcpReferencePowerKeeper;
 using BriroDor.Utils;

@@ -1,6 +1,5 @@
 using BriroDor.Types;
 using BriroDor.Measurements.Msr;
-using Agilent.SAPhysics.Interfaces.KeyTypes;
 namespace BriroDor.Measurements.Acpr
 {
     /// <summary>

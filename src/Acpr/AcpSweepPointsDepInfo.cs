@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.Acpr
 {
 	// (SEAM) ACLR_CARRIER
 	// Old comment from: Dependency manager function.
-	public class AcpSweepPointsDepInfo : Common.DR.DataObjDepInfo
+	public class AcpSweepPointsDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private IEnumParameter _measurementMethod;
 		private readonly bool _isBtsOnly;

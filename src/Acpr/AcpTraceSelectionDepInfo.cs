@@ -4,10 +4,8 @@ using BriroDor.MAC;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using SRI.Common.SCPI;
 using BriroDor.Types;
 using BriroDor.Measurements;
-using BriroDor.Application.ResourceCatalog.files.Meas.Acpr;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -5,8 +5,6 @@ namespace BriroDor.Measurements.Acpr
     using BriroDor.Application;
     using BriroDor.InstInterfaces;
     using Keysight.SA.Data;
-    using BriroDor.Vsa.Measurements.Acpr21;
-    using BriroDor.Vsa.Measurements.Acpr21.HwService.Ui;
 
     public class AcprDataAccessUtils
     {

@@ -1,7 +1,4 @@
-using BriroDor.Graph.Rti;
 using BriroDor.GpsaEngine;
-using BriroDor.InstInterfaces.MeasAcpr;
-using BriroDor.InstInterfaces.MeasCommon;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Common;
 using BriroDor.Physics;

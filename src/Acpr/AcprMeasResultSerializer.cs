@@ -1,13 +1,10 @@
 using System;
 using BriroDor.Application;
-using BriroDor.Application.RemoteInterface;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Foundation;
 using System.Globalization;
 
 using Keysight.SA.Data;
-using BriroDor.Application.Core1;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -5,14 +5,8 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using Agilent.Physics;
-using Agilent.Physics.Units;
-using BriroDor.Application.Common;
-using BriroDor.Application.Graph;
-using BriroDor.Application.Instrument;
-using BriroDor.InstInterfacesWrappers;
 using BriroDor.Infrastructure;
 using BriroDor.MAC;
-using agcfLoggingLib;
 using Agilent.SAPhysics;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
@@ -20,18 +14,13 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Measurements.Common;
 using Keysight.SA.Data;
-using BriroDor.Measurements.Common.PanelController;
-using BriroDor.Common.PowerCompensation;
 using BriroDor.Common;
 using Keysight.SA;
 using BriroDor.Graph.DrawEngine;
-using Keysight.SA.FastServo;
-using Keysight.SA.Vsa.Infrastructure;
 using BriroDor.Measurements.Misc;
 using System.Web;
 
 #if RELFLAG_DEBUG && DEBUG
-using DbgSupport;
 #endif
 
 namespace BriroDor.Measurements.Acpr

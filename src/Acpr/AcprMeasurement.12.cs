@@ -5,28 +5,18 @@ namespace BriroDor.Measurements.Acpr
     using System;
     using System.Collections;
     using System.Diagnostics.CodeAnalysis;
-    using Agilent.Common.FlexArray.Shared;
-    using Agilent.Common.InstrumentNet.ComponentModel.Model.InstrumentDefinition;
     using Agilent.Common.MemoryManager;
-    using Agilent.Dca.Secure;
     using BriroDor.Application;
-    using BriroDor.Application.ApplicationDisplayElements;
-    using BriroDor.ApplicationFramework;
-    using BriroDor.ApplicationFramework.RemoteControl;
     using BriroDor.BackusDsp;
     using BriroDor.GpsaTypes;
     using BriroDor.Instrument.Shared;
     using BriroDor.Instrument.Shared.Utils;
     using BriroDor.Measurements;
-    using BriroDor.Measurements.AnalysisUtilities;
-    using BriroDor.MeasurementTypes;
     using BriroDor.Types;
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.SA.Data;
     using Keysight.SA.InstConfInterfaces;
-    using Keysight.SA.InstConfInterfaces.DataObjects;
-    using Keysight.SA.Instrument.Shared.Attenuator;
     using Math = System.Math;
 
     /// <summary>

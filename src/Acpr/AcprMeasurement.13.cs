@@ -5,30 +5,14 @@ using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Utils;
 using BriroDor.Platform;
-using BriroDor.PlatformDatabase.Interfaces;
 using BriroDor.MAC;
-using MathNet.Numerics.Distributions;
-using BlockMemoryManager;
-using MathNet.Numerics;
-using MathNet.Numerics.Statistics;
-using BriroDor.MathNet;
 using BriroDor.Types;
 using BriroDor.Dsp;
-using BriroDor.Platform.Database;
 using System.Collections;
-using BriroDor.Vsa.TableDataView;
-using BriroDor.Vsa.Trace;
 using BriroDor.Vsa.LTE;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Measurements.Acpr.Model;
-using Keysight.CommandScanner.Metadata;
 using Keysight.SA.InstConfInterfaces;
-using BriroDor.Utils.Filters;
-using BriroDor.Measurements.Acpr.Utils;
-using BriroDor.Common.Trace;
-using BriroDor.Common.Trace.Wcdma;
-using Keysight.SA.HistoryChartInterface;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -3,26 +3,18 @@ using System.Collections;
 using System.Diagnostics;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.Data.DataDictionary;
 using BriroDor.Dsp;
 using BriroDor.MAC;
 using BriroDor.MAC.AclrEnum;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.DataDictionary;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.Modulation;
 using BriroDor.MacUtilities;
 using BriroDor.Physics;
 using BriroDor.PlatformDatabase;
-using BriroDor.Shared.Licensing;
 using BriroDor.Types;
 using BriroDor.UI;
 using BriroDor.Utils;
-using BriroDor.View;
-using Agilent.TMFramework.Utilities;
-using BriroDor.Vsa.HardwareExtensions.Interop;
 using BriroDor.InternalSource;
-using BriroDor.View.ContextMenu;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Acpr

@@ -4,18 +4,13 @@ namespace BriroDor.Measurements.Acpr
     using System.Collections;
     using System.Collections.Generic;
     using BriroDor.Physics;
-    using Agilent.SAPhysics.Interfaces1;
-    using Agilent.SAPhysics.Interfaces3;
     using Agilent.SAPhysics.ResourceLock;
     using Application;
     using Data;
     using Keysight.SA.Data;
-    using Scpi;
     using Serialize;
     using Types;
     using Utilities.Validation;
-    using VSA.HardwareExtensions.Interfaces;
-    using BriroDor.Measurements.DataSink;
     
     public partial class AcprMeasurement : MeasurementBase, IAcprSpanCalculation, IAcpOuterOffsetSetupValueProvider, IAcpTraceAndNumericResults
     {

@@ -10,16 +10,13 @@ namespace BriroDor.Measurements.Acpr
     using BriroDor.Instrument.Shared;
     using BriroDor.Measurements;
     using BriroDor.Measurements.Misc;
-    using BriroDor.MeasurementUI.Acpr;
     using BriroDor.Types;
     using BriroDor.GpsaEngine.Scpi;
-    using BriroDor.GpsaEngine.Scpi.QueryCommands;
     using Agilent.TMFrameworkInternal.InstrumentIO;
     using PreselAlgo = BriroDor.Types.PreselAlgo;
     using BriroDor.Vsa.Interfaces;
     using BriroDor.Utils;
     using NamedGateSource = BriroDor.GpsaEngine.Scpi.NamedGateSource;
-    using BriroDor.Utils.Rf;
     using BriroDor.Application.ResourceCatalog;
     using BriroDor.Vsa.Assets;
 

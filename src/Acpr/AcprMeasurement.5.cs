@@ -6,22 +6,8 @@ using Common.DR;
 using BriroDor.Application;
 using BriroDor.Data;
 using Keysight.SA.Data;
-using BriroDor.App.CDMA1XEVDO.Acp.Uids;
 using BriroDor.Application.CDMA1XEVDO;
-using BriroDor.Application.CDMA1xEVDO;
-using BriroDor.Application.LTE.Uids;
-using BriroDor.Application.WCDMA;
-using BriroDor.Measurements.Adjacent;
-using BriroDor.Measurements.Eutra;
-using BriroDor.Analyzers.SpectrumAnalyzer.Uids;
-using BriroDor.Analyzers.SpectrumAnalyzer;
-using BriroDor.Util.Constants;
 using BriroDor.Utils;
-using Adjacent;
-using BriroDor.Measurements.SoApps;
-using BriroDor.Application.CDMA1XEVDO.Acp.Uids;
-using BriroDor.DependencyRules;
-using BriroDor.ImageProtect;
 
 namespace BriroDor.Measurements.Acpr
 {

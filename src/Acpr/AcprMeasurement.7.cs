@@ -1,41 +1,17 @@
-using Keysight.SA.Instrument.Shared.FrequencySource;
-using Keysight.SA.Settings;
 
 namespace BriroDor.Measurements.Acpr
 {
 	using BriroDor.Application;
-	using BriroDor.Application.Simple;
-	using BriroDor.CclUiSupport;
 	using BriroDor.Data;
-	using BriroDor.Drawing;
-	using BriroDor.FPGA;
-	using BriroDor.FPGA.BRx.FrameworkExtensions;
-	using BriroDor.Inst;
 	using BriroDor.InstConfInterfaces;
 	using BriroDor.Measurements;
-	using BriroDor.MmdUtilsUi;
-	using BriroDor.MmdUtilsUi.Uk;
-	using BriroDor.MmdUtilsUi.Us;
-	using BriroDor.MmdUtilsUi.UseCases;
-    using BriroDor.MmdUtilsUi.UseCases.Factory;
     using BriroDor.PlatformDatabase;
-	using BriroDor.Vsa.UI.ObjectModel;
     using Keysight.SA.Data;
-    using Keysight.SA.FPGA.Srf;
 	using Keysight.SA.Hooks;
     using Keysight.SA.InstConfInterfaces;
-	using Keysight.SA.SystemDatastore;
-	using Keysight.SA.Types.Definitions;
-	using Keysight.SA.Types;
 	using BriroDor.Vsa;
     using Keysight.SA.Application;
     using Keysight.SAPhysics;
-    using Keysight.SAPhysics.Interfaces.AcprPowerMeasurement.Acp;
-    using Keysight.SAPhysics.Interfaces.AcprPowerMeasurement.Acp.Parameters;
-    using Keysight.SAPhysics.Interfaces.SpectrumMeasurement.Trace;
-	using Keysight.SAPhysics.Interfaces.SpectrumMeasurement.Trace.Parameters;
-	using Keysight.SAPhysics.Interfaces.SpectrumMeasurement.Trace.Results;
-	using Keysight.SAPhysics.Interfaces.SystemTypes;
 	using KeysightPlotModel = Keysight.SA.Drawing.PlotModel;
 	
 	/// <summary>

@@ -13,12 +13,9 @@ using BriroDor.MAC;
 using BriroDor.MAC.Aclr;
 using BriroDor.GPSA.Rules;
 using BriroDor.Measurements;
-using BriroDor.DataProcessing;
 using BriroDor.UIElementsAndTheirInfo;
-using BriroDor.InstrumentConfigurationInterfaces;
 using BriroDor.Vsa.UI;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Vsa.Rules;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Keysight.SA.Data;
-using BriroDor.Configurations;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements;

@@ -5,9 +5,6 @@ namespace BriroDor.Measurements.Acpr
 
     using BriroDor.Application;
     using BriroDor.InstInterfaces;
-    using BriroDor.Vsa.Measurements.Acpr21;
-    using BriroDor.Vsa.Measurements.Acpr21.HwService.Ui;
-    using BriroDor.Vsa.Measurements.Acpr21.Interfaces;
 
     public class AcprUtil
     {

@@ -6,7 +6,6 @@ namespace BriroDor.Measurements.Acpr
     using BriroDor.InstInterfaces;
     using Common.DR;
     using Keysight.SA.Data;
-    using BriroDor.Vsa.Measurements.Acpr21;
 
     /// <summary>
     /// Aborts and restarts the measurement when any of the listed CDMA 1xEV-DO dependencies

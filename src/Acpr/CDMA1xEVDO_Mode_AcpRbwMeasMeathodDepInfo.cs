@@ -1,20 +1,13 @@
 namespace BriroDor.Measurements.Acpr
 {
     using System;
-    using BriroDor.Action;
     using BriroDor.Application;
     using BriroDor.Application.CDMA1XEVDO;
-    using BriroDor.Application.NR5G;
-    using BriroDor.CommandSequence;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
-    using BriroDor.MeasCommands;
-    using Common.CommandManagement;
     using Common.DR;
-    using Keysight.Application.Common.AppState;
     using Keysight.SA.Data;
     using Keysight.Ccl.Api;
-    using BriroDor.Vsa.Measurements.Acpr21.Interfaces;
 
     /// <summary>
     /// Copies the generic ACP measurement method into the mode-specific enum by its integer value,

@@ -1,18 +1,11 @@
 namespace BriroDor.Measurements.Acpr
 {
-    using BriroDor.Action;
     using BriroDor.Application;
     using BriroDor.Application.CDMA1XEVDO;
-    using BriroDor.Application.NR5G;
-    using BriroDor.CommandSequence;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
-    using BriroDor.MeasCommands;
-    using Common.CommandManagement;
     using Common.DR;
     using Keysight.SA.Data;
-    using BriroDor.Vsa.Measurements.Acpr21;
-    using BriroDor.Vsa.Measurements.Acpr21.Interfaces;
 
     /// <summary>
     /// Driven by the reset flag; re-applies bandwidths and gate delay for the current method after

@@ -1,17 +1,12 @@
 using BriroDor.Application;
 using BriroDor.Measurements;
 using BriroDor.Serialize;
-using BriroDor.Telecom;
 using Agilent.TMFramework;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using System;
 using System.Collections.Generic;
 using BriroDor.Graph;
-using Agilent.TMFramework.DataAnalysis.Measurements;
-using BriroDor.Vsa.Display;
-using BriroDor.Vsa.Common;
-using Agilent.TMFramework.DataAnalysis.Graph;
 
 namespace BriroDor.Measurements.Acpr
 {

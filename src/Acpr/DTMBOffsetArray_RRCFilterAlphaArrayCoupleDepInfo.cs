@@ -1,7 +1,6 @@
 using System;
 using BriroDor.Infrastructure;
 using BriroDor.Data;
-using BriroDor.Adaptation;
 using BriroDor.Measurements;
 using Common.DR;
 using Keysight.SA.Data;

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Keysight.SA.Data;
-using Keysight.SA.ScpiExt;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.Acpr

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Keysight.SA.Data;
-using Keysight.SA.ScpiExt;
 using Keysight.Ccl.Api;
 using DvbAcprNameStrings = BriroDor.Measurements.Acpr.DVBAcprNameStrings;
 

@@ -3,7 +3,6 @@ using System;
 using BriroDor.Dsp;
 using BriroDor.Graph;
 
-using BriroDor.Measurements.DataProcess;
 
 using Keysight.SA.Data;
 

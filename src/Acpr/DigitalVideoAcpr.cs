@@ -1,8 +1,5 @@
 using System;
-using BriroDor.FrameInterfaces.Application;
-using Keysight.SA.Parameter;
 using BriroDor.Utilities;
-using Keysight.SA.Utility;
 using BriroDor.Application;
 using BriroDor.Instrument;
 using BriroDor.Serialize;

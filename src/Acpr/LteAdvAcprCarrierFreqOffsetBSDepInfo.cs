@@ -23,7 +23,7 @@ namespace BriroDor.Measurements.Acpr
         };
     }
 
-    public class McAcprCarrierFreqOffsetDepInfoBase : Common.DR.ParameterArrayDepInfo
+    public class McAcprCarrierFreqOffsetDepInfoBase : global::Common.DR.ParameterArrayDepInfo
     {
         protected IIntParameter _modeNumOfCarriers;
         protected IMcAcpCarrierInfoCollection _carrierInfoCollection;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BriroDor.Application;
-using BriroDor.Instrument.Common;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;

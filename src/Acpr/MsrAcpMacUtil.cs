@@ -1,5 +1,4 @@
 using BriroDor.Measurements.Msr;
-using BriroDor.Grm;
 
 namespace BriroDor.Measurements.Acpr
 {

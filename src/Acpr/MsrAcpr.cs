@@ -11,15 +11,10 @@ using BriroDor.Msr;
 using System;
 using System.Collections;
 using System.Linq;
-using BriroDor.Graph.Data.Wrappers;
 using BriroDor.MAC;
 using Common.DR;
-using Keysight.Ccl.Api.Core;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.SA.Msr;
-using Keysight.SA.Msr.Common.Msr;
 using Keysight.SA.Data;
-using Keysight.SAPhysics.Interfaces.Common;
 
 
 namespace BriroDor.Measurements.Acpr {

@@ -3,20 +3,15 @@ using System.Linq;
 using System.Collections.Generic;
 
 using Xsa.Measurement.Core;
-using Xsa.Measurement.Core.Data;
 
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Graph;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using BriroDor.Application.Commands;
-using BriroDor.Application.StateUI;
-using BriroDor.Measurements.Mass;
 using BriroDor.Measurements.MultiCarrier;
 using BriroDor.MacUtilities;
 using BriroDor.PlatformDatabase;
-using BriroDor.Instrument.Dsp;
 using BriroDor.NR5G;
 using BriroDor.Measurements.NR5GCommon;
 using BriroDor.Measurements.LteAdvCommon.Tdd;
@@ -26,7 +21,6 @@ using Common.DR;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
-using Keysight.SA.Physics.MeasurementDefinitions;
 using Keysight.SA.InstConfInterfaces;
 
 namespace BriroDor.Measurements.Acpr

@@ -10,7 +10,6 @@ using BriroDor.MAC;
 using BriroDor.MAC.Aclr;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.Measurements.Acpr.Properties;
 using BriroDor.Measurements.Misc;
 using BriroDor.StateMachine;
 using BriroDor.Types;
@@ -20,9 +19,6 @@ using Keysight.SA.Data;
 using Xsa.Measurement.Core;
 using MeasMode = BriroDor.Measurements.MeasMode;
 using TriggerSource = BriroDor.Types.TriggerSource;
-using BriroDor.GPSA.Ampcor;
-using BriroDor.GPSA.MPAdapter;
-using Keysight.SA.Measurements.Instrument.Interfaces;
 
 namespace BriroDor.Measurements.Acpr
 {

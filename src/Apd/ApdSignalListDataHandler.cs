@@ -9,15 +9,10 @@ using BriroDor.Measurements.Apd;
 using MeasScience = BriroDor.Measurements.MeasurementLib.Science;
 using BriroDor.UI;
 using BriroDor.Utility;
-using BriroDor.Vsa.UI.Utilities;
-using BriroDor.Science;
-using BriroDor.Measurements.EMIConfig;
 using BriroDor.InstConfiguration;
 using InstConfigConst = BriroDor.InstConfiguration.Constants;
 using BriroDor.MAC;
 using MeasConst = BriroDor.Measurements.Constants;
-using BriroDor.Utility.DataTransformations;
-using BriroDor.InstInterfaces.EMC;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -3,7 +3,6 @@ using BriroDor.GPSA;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Control.Query;
 using System.Collections;
 
 namespace BriroDor.Measurements.Apd
@@ -121,7 +120,7 @@ namespace BriroDor.Measurements.Apd
 
 		public override void Adjust()
 		{
-			Common.DR.DependencyInfo instigator = _dependencyResolver.Instigator;
+			global::Common.DR.DependencyInfo instigator = _dependencyResolver.Instigator;
 			// A preset resets the filter type to Digital before the standard rules apply, so an
 			// active standard still overrides it.
 			if (instigator != null && instigator is PresetEventDepInfo)

@@ -1,5 +1,4 @@
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.MarkerInterfaces;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

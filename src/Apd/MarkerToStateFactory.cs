@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.FPGA;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using Keysight.Ccl.Api;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
-using Agilent.Physics.Units;
 
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
@@ -14,17 +13,12 @@ using BriroDor.Serialize;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.UI.Controls;
 using BriroDor.Types;
 using BriroDor.Instrument.Shared;
-using Keysight.Ccl.Api.UI.Styles;
-using Keysight.SA.Data.DataStore;
 using BriroDor.MacUtilities;
 using System.Collections.Generic;
-using BriroDor.Vsa.Steps;
 using Agilent.SAPhysics;
 using Keysight.Ccl.Api.UI.UIAdapters;
-using BriroDor.Vsa.LTE.FileFormats;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.Apd
     /// <summary>
     /// Summary description for MecAttenDepInfo.
     /// </summary>
-    public class MecAttenDepInfo : Common.DR.DataObjDepInfo
+    public class MecAttenDepInfo : global::Common.DR.DataObjDepInfo
     {
         IBooleanParameter m_autorangeMinAten;
         IRelativeAmplitudeParameter m_atten;
@@ -34,7 +34,7 @@ namespace BriroDor.Measurements.Apd
     /// <summary>
     /// Summary description for ApdAbortAndRestartDepInfo.
     /// </summary>
-    public class ApdAbortAndRestartDepInfo : Common.DR.GeneralAbortAndRestartDepInfo
+    public class ApdAbortAndRestartDepInfo : global::Common.DR.GeneralAbortAndRestartDepInfo
     {
         IBooleanParameter m_continuousMode;
         ApdMeasurement m_apdMeas;
@@ -51,7 +51,7 @@ namespace BriroDor.Measurements.Apd
         {
             // The instigator is the dependency that started this resolution pass. When it is null,
             // the general abort-and-restart handling runs.
-            Common.DR.DependencyInfo dir = _dependencyResolver.Instigator;
+            global::Common.DR.DependencyInfo dir = _dependencyResolver.Instigator;
             if (dir != null)
             {
                 // When Continuous Mode is the instigator, base.Adjust never runs. Switching to
@@ -80,7 +80,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// Summary description for Limit1DisplayDepInfo.
         /// </summary>
-    public class Limit1DisplayDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1DisplayDepInfo : global::Common.DR.DataObjDepInfo
     {
         IBooleanParameter m_limitDisplayLimit1;
         IBooleanParameterArray m_limitDisplay;
@@ -112,7 +112,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// Summary description for APDLimit1.
         /// </summary>
-    public class Limit1APDMethodDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1APDMethodDepInfo : global::Common.DR.DataObjDepInfo
     {
         IEnumParameter m_apdMethodLimit1;
 		    IEnumParameterArray m_apdMethod;
@@ -138,7 +138,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// LevelDist Limit
         /// </summary>
-    public class Limit1DistLevelAtPrbltyDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1DistLevelAtPrbltyDepInfo : global::Common.DR.DataObjDepInfo
     {
         IEnumParameter m_distLevelAtPrbltyLimit1;
         IEnumParameterArray m_distLevelAtPrblty;
@@ -164,7 +164,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// Probabilty Limit
         /// </summary>
-    public class Limit1PrbltyAtDistLevelDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1PrbltyAtDistLevelDepInfo : global::Common.DR.DataObjDepInfo
     {
         IAmplitudeParameter m_prbltyAtDistLevelLimit1;
 		    IAmplitudeParameterArray m_prbltyAtDistLevel;
@@ -187,7 +187,7 @@ namespace BriroDor.Measurements.Apd
             m_prbltyAtDistLevelLimit1.Value = m_prbltyAtDistLevel[0].Value;
         }
     }
-    public class Limit1LimitXDistLevelDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1LimitXDistLevelDepInfo : global::Common.DR.DataObjDepInfo
     {
         IListParameter m_limitXDistLevelLimit1;
         IListParameterArray m_limitXDistLevel;
@@ -210,7 +210,7 @@ namespace BriroDor.Measurements.Apd
             m_limitXDistLevelLimit1.Value = m_limitXDistLevel[0].Value;
         }
     }
-    public class Limit1LimitXPrbltyDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1LimitXPrbltyDepInfo : global::Common.DR.DataObjDepInfo
     {
         IListParameter m_limitXPrbltyLimit1;
         IListParameterArray m_limitXPrblty;
@@ -229,7 +229,7 @@ namespace BriroDor.Measurements.Apd
             m_limitXPrbltyLimit1.Value = m_limitXPrblty[0].Value;
         }
     }
-    public class Limit1LimitYDistLevelDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1LimitYDistLevelDepInfo : global::Common.DR.DataObjDepInfo
     {
         IListParameter m_limitYDistLevelLimit1;
         IListParameterArray m_limitYDistLevel;
@@ -248,7 +248,7 @@ namespace BriroDor.Measurements.Apd
             m_limitYDistLevelLimit1.Value = m_limitYDistLevel[0].Value;
         }
     }
-    public class Limit1LimitYPrbltyDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1LimitYPrbltyDepInfo : global::Common.DR.DataObjDepInfo
     {
         IListParameter m_limitYPrbltyLimit1;
         IListParameterArray m_limitYPrblty;
@@ -270,7 +270,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// Trace
         /// </summary>
-    public class Limit1TraceDepInfo : Common.DR.DataObjDepInfo
+    public class Limit1TraceDepInfo : global::Common.DR.DataObjDepInfo
     {
         IEnumParameter m_limitTraceLimit1;
         IEnumParameterArray m_limitTrace;
@@ -293,7 +293,7 @@ namespace BriroDor.Measurements.Apd
             m_limitTraceLimit1.Value = m_limitTrace[0].Value;
         }
     }
-    public class LimitDisplayArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class LimitDisplayArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         IBooleanParameterArray m_limitDisplay;
         IDataDictionary m_info;
@@ -333,35 +333,35 @@ namespace BriroDor.Measurements.Apd
             PerMHzUtilities.SwapApdLimitsIfNeeded(_data);
         }
     }
-    public class APDMethodArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class APDMethodArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public APDMethodArrayDepInfo(IDataDictionary info) : base((IParameterArray)(info["APD Method"])){}
     }
-    public class DistLevelAtPrbltyArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class DistLevelAtPrbltyArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public DistLevelAtPrbltyArrayDepInfo(IDataDictionary info) : base((IParameterArray)(info["Dist Level At Prblty"])) { }
     }
-    public class PrbltyAtDistLevelArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class PrbltyAtDistLevelArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public PrbltyAtDistLevelArrayDepInfo(IDataDictionary info) : base((IParameterArray)(info["Prblty At Dist Level"])) { }
     }
-    public class LimitXDistLevelArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class LimitXDistLevelArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public LimitXDistLevelArrayDepInfo(IDataDictionary info) : base((IParameterArray)(info["Limit X Dist Level"])) { }
     }
-    public class LimitXPrbltyArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class LimitXPrbltyArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public LimitXPrbltyArrayDepInfo(IDataDictionary info) : base((IParameterArray)(info["Limit X Prblty"])) { }
     }
-    public class LimitYDistLevelArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class LimitYDistLevelArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public LimitYDistLevelArrayDepInfo(IDataDictionary info) : base((IParameterArray)(info["Limit Y Dist Level"])) { }
     }
-    public class LimitYPrbltyArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class LimitYPrbltyArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public LimitYPrbltyArrayDepInfo(IDataDictionary info) : base((IParameterArray)(info["Limit Y Prblty"])) { }
     }
-    public class LimitTraceArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class LimitTraceArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public LimitTraceArrayDepInfo(IDataDictionary info) : base((IParameterArray)(info["Limit Trace Type"])) { }
     }
@@ -369,7 +369,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// When array changes display array
         /// </summary>
-    public class DistLvlAtPrbltyEnumDepInfo : Common.DR.ParameterArrayDepInfo
+    public class DistLvlAtPrbltyEnumDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         IEnumParameterArray m_distLevelAtPrblty;
         IDoubleParameterArray m_distLevelAtPrbltyVal;
@@ -412,7 +412,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// When Level changes
         /// </summary>
-    public class DistLvlAtPrbltyValueDepInfo : Common.DR.ParameterArrayDepInfo
+    public class DistLvlAtPrbltyValueDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         IEnumParameterArray m_distLevelAtPrblty;
         IDoubleParameterArray m_distLevelAtPrbltyVal;
@@ -445,7 +445,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// When sort signal by changes adjust
         /// </summary>
-    public class SortSignalByDepInfo : Common.DR.DataObjDepInfo
+    public class SortSignalByDepInfo : global::Common.DR.DataObjDepInfo
     {
         public SortSignalByDepInfo(IDataDictionary info) : base((IParameter)info["Sort Signal By"], info)
         {
@@ -457,7 +457,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// When order changes adjust
         /// </summary>
-    public class SortOrderDepInfo : Common.DR.DataObjDepInfo
+    public class SortOrderDepInfo : global::Common.DR.DataObjDepInfo
     {
         public SortOrderDepInfo(IDataDictionary info) : base((IParameter)info["Sort Order"], info)
         {
@@ -468,7 +468,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// When auto sort changes adjust
         /// </summary>
-    public class AutoSortDepInfo : Common.DR.DataObjDepInfo
+    public class AutoSortDepInfo : global::Common.DR.DataObjDepInfo
     {
         static Type[] m_superiors = new Type[]{typeof(SortSignalByDepInfo),typeof(SortOrderDepInfo)};
         IBooleanParameter m_autoSort;
@@ -575,7 +575,7 @@ namespace BriroDor.Measurements.Apd
     /// <summary>
     /// A dependency just to get events from the app.
     /// </summary>
-    public class PresetEventDepInfo : Common.DR.DependencyInfo
+    public class PresetEventDepInfo : global::Common.DR.DependencyInfo
     {
         public PresetEventDepInfo(MeasurementBase meas, EventConnectionManager eventsManager)
         {
@@ -591,7 +591,7 @@ namespace BriroDor.Measurements.Apd
         /// <summary>
         /// TraceDisplayDepInfo to update Max Hold if trace display is turned on
         /// </summary>
-    public class TraceDisplayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class TraceDisplayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         IBooleanParameterArray m_traceDisplay;
         ImmediateAction m_resetExceededLimit;
@@ -619,7 +619,7 @@ namespace BriroDor.Measurements.Apd
     /// <summary>
     /// TraceUpdateDepInfo
     /// </summary>
-    public class TraceUpdateDepInfo : Common.DR.ParameterArrayDepInfo
+    public class TraceUpdateDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         IBooleanParameterArray m_traceDisplay;
         IBooleanParameterArray m_traceUpdate;

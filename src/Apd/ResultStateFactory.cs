@@ -1,6 +1,5 @@
 using System;
 
-using Agilent.Common.Physics;
 using Agilent.Common.MemoryManager;
 
 using BriroDor.Application;

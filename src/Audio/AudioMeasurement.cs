@@ -6,7 +6,6 @@ namespace BriroDor.Measurements.Audio
     using System.Threading;
 
     using Agilent.Physics;
-    using Agilent.Physics.DataSource;
     using BriroDor.Application;
     using BriroDor.Data;
     using BriroDor.Instrument.Shared;

@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.Serialize;
-using Agilent.TMFrameworkInternal.InterfacesPrvt;
 using Keysight.SA.Data;
 
 namespace BriroDor

@@ -14,20 +14,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Measurements.Dvb;
 
-using BriroDor.Vsa.Interfaces.Shadow.BbiqValidators;
-using BriroDor.Vsa.Interfaces.Shadow.AttenValidators;
-using BriroDor.Vsa.Interfaces.Shadow.AdcDitherValidators;
-using BriroDor.Vsa.Interfaces.Shadow.SlwValidators;
-using BriroDor.Vsa.Interfaces.Shadow.UsePreselectorValidators;
-using BriroDor.Vsa.Interfaces.Shadow.DvbValidators;
-using BriroDor.Vsa.Interfaces.Shadow.IqCalValidators;
-using BriroDor.Vsa.Interfaces.Shadow.IfValidators;
-using BriroDor.Vsa.Interfaces.Shadow.IfPathValidators;
-using BriroDor.Vsa.Interfaces.Shadow.IfBwValidators;
-using BriroDor.Vsa.Interfaces.Shadow.ExternalSourceAmpyValidators;
-using BriroDor.Vsa.Interfaces.Shadow.IqSquelchValidators;
 
 using MeasurementHardware = BriroDor.Application.MeasurementHardware;
 using MemoryManager = Agilent.Common.MemoryManager;

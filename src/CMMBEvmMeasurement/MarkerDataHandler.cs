@@ -4,8 +4,6 @@ using BriroDor.Measurements.MarkerDepInfos;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.InstInterfaces;
-using Keysight.SA.Infrastructure.Measurements;
-using Keysight.SA.Utilities.Data;
 using static Keysight.SA.MeasSiteAPI.Utilities;
 using System.Windows.Forms;
 

@@ -20,7 +20,6 @@ namespace BriroDor.Measurements.Ccdf
     using BriroDor.Application.CDMA1XEVDO;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
-    using Keysight.SA.Hooks.Contracts;
     using System;
     using System.Collections;
     using System.Collections.Generic;

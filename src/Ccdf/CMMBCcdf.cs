@@ -5,8 +5,6 @@ using BriroDor.Application;
 using BriroDor.Types;
 using Xsa.Measurement.Core;
 using Keysight.SA.Data;
-using Xsa.Measurement.Core.SignalPath;
-using BriroDor.Measurements.NxClockProgram;
 
 namespace BriroDor.Measurements.Ccdf
 {

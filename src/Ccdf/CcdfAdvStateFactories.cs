@@ -1,9 +1,7 @@
 using System;
 using Common.DR;
 using BriroDor.Application;
-using BriroDor.Customization;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.IfNames;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.StateFactories;
 using BriroDor.Types;

@@ -1,4 +1,3 @@
-using Agilent.Ccl.Data.Numeric;
 using BriroDor.Application;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;

@@ -1,7 +1,5 @@
 using Keysight.SA.Data;
 using BriroDor.Application;
-using BriroDor.Application.ResourceCatalogImpl;
-using Agilent.Uxd.ActiveScope;
 using BriroDor.Application.StateFactories;
 
 namespace BriroDor.Measurements.Ccdf

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.GpsaTypes;
-using MeasCommon.States;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

@@ -7,8 +7,6 @@ using BriroDor.Types;
 using BriroDor.SystemInternal;
 using Xsa.Measurement.Core;
 using Keysight.SA.Data;
-using Xsa.Measurement.Core.SignalPath;
-using BriroDor.Measurements.NxClockProgram;
 
 namespace BriroDor.Measurements.Ccdf
 {

@@ -4,8 +4,6 @@ using BriroDor.Application;
 using BriroDor.Types;
 using Xsa.Measurement.Core;
 using Keysight.SA.Data;
-using Xsa.Measurement.Core.SignalPath;
-using BriroDor.Measurements.NxClockProgram;
 
 
 

@@ -2,9 +2,7 @@ using Common.DR;
 
 using Keysight.SA.Data;
 using BriroDor.Types;
-using Keysight.SA.Ccl.Api;
 
-using BriroDor.Measurements.Fundamental;
 using BriroDor.Measurements.Misc;
 using BriroDor.Serialize;
 

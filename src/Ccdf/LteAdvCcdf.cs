@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Keysight.SA.Data;
 using BriroDor.Application;
-using BriroDor.Application.ResourceCatalogImpl;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Types;

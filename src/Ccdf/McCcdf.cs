@@ -5,7 +5,6 @@ using BriroDor.Application;
 using Xsa.Measurement.Core;
 using BriroDor.Utils;
 using BriroDor.Instrument.Shared;
-using BriroDor.Application.ResourceCatalogImpl;
 using BriroDor.MAC;
 using TM = Agilent.TMFramework.Utils;
 using Agilent.Physics;

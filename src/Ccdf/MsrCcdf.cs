@@ -1,11 +1,8 @@
 using System.Collections;
 using Common.DR;
-using BriroDor.ColorPreference;
-using BriroDor.Customization;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.IfNames;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Application;
@@ -16,7 +13,6 @@ using BriroDor.Trace;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.Interfaces;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.Ccdf

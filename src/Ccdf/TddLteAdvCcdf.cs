@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Keysight.SA.Data;
 using BriroDor.Application;
-using BriroDor.Application.ResourceCatalogImpl;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Types;
@@ -15,7 +14,6 @@ using Misc = BriroDor.Vsa.Misc;
 using ArrayUtil = Agilent.Common.Data.ArrayUtil;
 using MathFunctions = Agilent.Common.Misc.Numerics.MathFunctions;
 using Common.DR;
-using Agilent.Uxd.ActiveScope;
 using System.Collections.Generic;
 
 namespace BriroDor.Measurements.Ccdf

@@ -5,15 +5,10 @@ using Keysight.SA.Data;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.Interfaces;
-using BriroDor.IO;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.MacUtilities;
-using BriroDor.MacUtilities.Enums;
-using BriroDor.Measurement.Core;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.ExternalSource;
-using BriroDor.Measurements.Fundamental;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using BriroDor.Utils;
@@ -32,7 +27,7 @@ namespace BriroDor.Measurements.Ccdf
     /// Caps the slot count by trigger source: burst and baseband IQ triggers allow only one slot,
     /// all other sources allow nine.
     /// </summary>
-    public class TdscdmaMeasTimesDepInfo : Common.DR.DataObjDepInfo
+    public class TdscdmaMeasTimesDepInfo : global::Common.DR.DataObjDepInfo
     {
         // Using slot number as primary dependency
         private readonly IIntParameter _slotNum;

@@ -12,8 +12,6 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.Ccdf;
 using Keysight.SA.Hooks;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
-using Agilent.Vsa.WaveView30;
-using Agilent.Uxd.ActiveScope;
 using BriroDor.Graph.DrawEngine;
 
 

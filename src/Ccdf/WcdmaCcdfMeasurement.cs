@@ -1,10 +1,8 @@
-using CBCBackgroundMacInterface;
 using Common.DR;
 
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.Fundamental;
 using BriroDor.Measurements.Misc;
 using BriroDor.Serialize;
 using BriroDor.Types;

@@ -4,7 +4,6 @@ using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.Fundamental;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.WLAN;
 using BriroDor.Types;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using BriroDor.BackusDsp;
 using BriroDor.Types;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Presentation;
 using BriroDor.Vsa;
 using BriroDor.Graph;
 using BriroDor.Graph.DrawEngine;
@@ -12,7 +11,6 @@ using BriroDor.Common;
 using BriroDor.Utils;
 using BriroDor.Dsp;
 using BriroDor.Data;
-using BriroDor.Application.Graph;
 
 namespace BriroDor.Measurements.Cdma2kRho
 {

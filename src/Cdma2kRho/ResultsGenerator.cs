@@ -11,22 +11,14 @@ using BriroDor.Instrument.Shared.DataParameter;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Dsp;
 using BriroDor.MAC;
-using BriroDor.MAC.CalcResultsCdpCdma2k;
-using BriroDor.MAC.Cdma2kDemodCommon;
 using BriroDor.Measurements.CodeDomainCdma2k;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Measurements.IS95Demod;
 using BriroDor.Measurements.DemodMeasUtil;
 using BriroDor.Measurements.QpskEvm;
 using BriroDor.Types;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Lib.Common;
-using Keysight.Ccl.Internal.Dsp.LibWrapper;
-using Keysight.Ccl.Internal.Dsp.Api;
-using Keysight.Ccl.Internal.Dsp.Api.StatusCode;
-using Keysight.Ccl.InnerCell.Common;
 using Keysight.SA.Data;
 
 

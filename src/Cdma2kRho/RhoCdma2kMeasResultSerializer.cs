@@ -2,7 +2,6 @@ using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Graph;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Presentation;
 using BriroDor.Vsa;
 using BriroDor.Types;
 using Agilent.Physics;

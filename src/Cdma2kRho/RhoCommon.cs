@@ -1,5 +1,3 @@
-using MeasurementInformationModel; 
-using MeasurementInformationModel.UserInterface; 
 using System;
 using Common.DR;
 using Keysight.SA.Data;

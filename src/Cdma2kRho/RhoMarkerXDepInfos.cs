@@ -1,4 +1,3 @@
-using Agilent.Common.UserInterface;
 using System;
 using BriroDor.Utils;
 using BriroDor.Measurements;
@@ -6,9 +5,7 @@ using BriroDor.Data;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.UI;
 using BriroDor.Types;
-using Agilent.TM.DataAnalysis.Markers;
 using BriroDor.InstInterfaces;
-using MeasurementInformationModel;
 using Common.DR;
 using Agilent.Physics;
 using Keysight.Ccl.Api.UI;

@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     /// cascade dependency relationships between measInterval and iqChips
     /// </summary>
     public class IqChipsDepInfo :
-        Common.DR.DataObjDepInfo
+        global::Common.DR.DataObjDepInfo
     {
 
         private Keysight.SA.Data.IIntParameter _measInterval;
@@ -51,7 +51,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     /// max value of chip offset is: measInterval - iqChips
     /// </summary>
     public class ChipOffsetDepInfo :
-        Common.DR.DataObjDepInfo
+        global::Common.DR.DataObjDepInfo
     {
 
         private Keysight.SA.Data.IIntParameter _measInterval;

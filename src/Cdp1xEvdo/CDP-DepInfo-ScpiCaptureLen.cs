@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 using BriroDor.Measurements.DemodMeasUtil;
 using BriroDor.Application;
 using BriroDor.Types;
-using Keysight.SA.Measurements.DemodMeasUtil;
 
 
 namespace BriroDor.Measurements.Cdp1xEvdo
@@ -15,7 +14,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     /// cascade dependency relationships between captureInterval and meas offset and meas interval
     /// </summary>
     public class RLCaptureIntervalScpiDepInfo :
-        Common.DR.DataObjDepInfo
+        global::Common.DR.DataObjDepInfo
     {
 
         /// <summary>
@@ -119,7 +118,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     /// max value of meas interval is: captureInterval - measOffset
     /// </summary>
     public class RLMeasIntervalDepInfo :
-        Common.DR.DataObjDepInfo
+        global::Common.DR.DataObjDepInfo
     {
 
         public const int NUM_SLOTS_IN_FRAME = 15;
@@ -168,7 +167,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     /// max value of meas offset is: captureInterval - measInterval
     /// </summary>
     public class RLMeasOffsetDepInfo :
-        Common.DR.DataObjDepInfo
+        global::Common.DR.DataObjDepInfo
     {
 
         public const int NUM_SLOTS_IN_FRAME = 15;
@@ -208,7 +207,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     }
 
     public class RLDataSourceDepInfo :
-            Common.DR.DataObjDepInfo
+            global::Common.DR.DataObjDepInfo
     {
         public RLDataSourceDepInfo(Keysight.SA.Data.IEnumParameter dataSource)
             : base(dataSource)

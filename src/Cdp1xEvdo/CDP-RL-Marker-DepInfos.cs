@@ -5,9 +5,7 @@ using Common;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
 using BriroDor.PlatformDatabase;
-using Agilent.SAPhysics.Chart.Interface;
 using BriroDor.Dsp;
-using BriroDor.Vsa.Measurement.MarkerInstance;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Cdp1xEvdo

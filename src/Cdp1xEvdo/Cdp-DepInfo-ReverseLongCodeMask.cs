@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 {
     // cascade dependency relationship between Reverse Long Code Mask (Integer) and 
     // Reverse Long Code Mask (Hex)    
-    public class RLIHexStrDepInfo : Common.DR.DataObjDepInfo
+    public class RLIHexStrDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IStringParameter _iHexStr;
         private IDoubleParameter _iLongCodeMask;
@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
             base.Adjust();
         }
     }
-    public class RLILongCodeMaskDepInfo : Common.DR.DataObjDepInfo
+    public class RLILongCodeMaskDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static Type[] _superiors = new Type[0];
         private IDoubleParameter _iLongCodeMask;
@@ -44,7 +44,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 
     // cascade dependency relationship Reverse  Long Code Mask (Int) and 
     // Reverse Long Code Mask (Hex)
-    public class RLQHexStrDepInfo : Common.DR.DataObjDepInfo
+    public class RLQHexStrDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IStringParameter _qHexStr;
         private IDoubleParameter _qLongCodeMask;
@@ -62,7 +62,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
         }
     }
 
-    public class RLQLongCodeMaskDepInfo : Common.DR.DataObjDepInfo
+    public class RLQLongCodeMaskDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static Type[] _superiors = new Type[0];
         private IDoubleParameter _qLongCodeMask;

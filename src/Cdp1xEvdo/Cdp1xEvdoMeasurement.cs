@@ -18,7 +18,6 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 	using BriroDor.MAC.EVDO;
 	using BriroDor.MAC.MiscEnums;
 	using BriroDor.MAC.PhysicsEnums;
-	using BriroDor.SAMisc;
 	using BriroDor.Serialize;
 	using BriroDor.StateMachine;
 	using BriroDor.Trace;

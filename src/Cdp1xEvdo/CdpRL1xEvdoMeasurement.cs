@@ -18,7 +18,6 @@ using BriroDor.Measurements.Misc;
 using BriroDor.MAC;
 using BriroDor.MAC.EVDO;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.Utility;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Types;
@@ -28,20 +27,15 @@ using Agilent.TMFramework.DataAnalysis;
 using Xsa.Measurement.Core;
 
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Common;
 using Agilent.SAPhysics.Interfaces17;
 using BriroDor.Measurements;
 using Agilent.TMFrameworkInternal;
-using Agilent.SAPhysics.Interfaces5;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using Agilent.SAPhysics.Interfaces13;
 using BriroDor.Instrument.Shared;
-using BriroDor.Application.ResourceCatalog.files.CdmaLib;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.BackusDsp;
 
 using Agilent.Common.MemoryManager;
-using Keysight.SA.Dca.Hooks;
 
 using BriroDor.Measurements.WLAN;
 

@@ -2,17 +2,12 @@ using System.Collections;
 using System.ComponentModel;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using Keysight.SA.Application.ResourceCatalog;
 using BriroDor.Application;
-using BriroDor.FrequencyManager.Plugins;
 using BriroDor.Graph;
-using BriroDor.Configuration;
 using BriroDor.Data;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.ExtendedPrivates.Interfaces;
-using BriroDor.SimpleControls;
 using BriroDor.Utils;
 
 namespace BriroDor.Measurements.Cdp1xEvdo

@@ -5,11 +5,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     using BriroDor.Data;
     using Keysight.Ccl.Api;
     using BriroDor.Utilities;
-    using BriroDor.Vsa.HardwareResources;
     using Keysight.SA.Data;
-    using Agilent.SAPhysics.Interfaces1;
-    using BriroDor.Utilities.UI;
-    using BriroDor.Utilities.UI.Scpi;
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;
     using BriroDor.Measurements;

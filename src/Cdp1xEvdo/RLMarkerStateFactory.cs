@@ -6,7 +6,6 @@ using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using System;
-using BlkMemManag;
 
 namespace BriroDor.Measurements.Cdp1xEvdo
 {

@@ -11,7 +11,6 @@ using Keysight.Ccl.Api.UI;
 using Agilent.Physics;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa.Interfaces;
-using Common.Physics;
 using BriroDor.GpsaTypes;
 
 #endregion

@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     /// Handle the dependency relationships between WalshCodeLength
     /// </summary>
     public class WalshCodeLengthDepInfo :
-        Common.DR.DataObjDepInfo
+        global::Common.DR.DataObjDepInfo
     {
         IIntParameter _walshCodeLength;
         IEnumParameter _subType;

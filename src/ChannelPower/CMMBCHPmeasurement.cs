@@ -1,6 +1,5 @@
 using System;
 
-using BriroDor.Measurements.StateFactories.CMMB;
 using BriroDor.Vsa;
 
 namespace BriroDor.Measurements.ChannelPower

@@ -5,7 +5,6 @@ using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Measurements.Common;
 using BriroDor.Application;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Vsa.Display.Data;
 using Keysight.SA.Application;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Measurements.ChannelPower;

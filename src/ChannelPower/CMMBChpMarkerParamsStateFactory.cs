@@ -5,14 +5,8 @@ using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.InstrumentIO;
-using Keysight.SA.IO;
-using BriroDor.Algorithm.Interfaces;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Instrument.Shared;
-using BriroDor.Application.VsaShared;
-using BriroDor.Application.VsaShared.InstAPI;
-using BriroDor.Application.Shared;
 
 namespace BriroDor.Measurements.ChannelPower
 {

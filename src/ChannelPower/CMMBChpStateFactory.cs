@@ -2,8 +2,6 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
-using Xsa.Measurement.Core.Interface;
-using Keysight.SA.SystemInternal.PlatformDatabase;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.ChannelPower

@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.ChannelPower
     using BriroDor.InstInterfaces;
     using BriroDor.Measurements;
     using BriroDor.Measurements.MeasurementOperation;
-    using BriroDor.MeasurementSM.Plugin;
     using BriroDor.Serialize;
     using BriroDor.SmiTools;
     using BriroDor.Types;

@@ -3,7 +3,6 @@ using BriroDor.Measurements;
 using System;
 using System.Linq;
 using Keysight.SA.Data;
-using BriroDor.InstInterfaces.SAN;
 
 namespace BriroDor.Measurements.ChannelPower
 {

@@ -1,4 +1,3 @@
-using BriroDor.Measurements.DTMBModeParamStateFactory;
 using Common.DR;
 using Keysight.SA.Data;
 

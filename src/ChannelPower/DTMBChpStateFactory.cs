@@ -3,7 +3,6 @@ using BriroDor.Measurements;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.UI.Shared;
 using Keysight.SA.Data;
 using BriroDor.Application;
 

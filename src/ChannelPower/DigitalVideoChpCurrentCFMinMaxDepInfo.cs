@@ -4,7 +4,6 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using System.Collections;
-using BriroDor.SystemInternal.PlatformDatabase;
 using BriroDor.Instrument;
 using BriroDor.SystemInternal;
 

@@ -2,7 +2,6 @@ using System;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using BriroDor.Application;
-using BriroDor.Shared;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Measurements;

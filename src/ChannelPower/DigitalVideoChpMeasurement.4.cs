@@ -2,31 +2,14 @@
 
 using System;
 using BriroDor;
-using BriroDor.ApplicationFramework;
-using BriroDor.DataManage;
-using BriroDor.FPControls;
 using BriroDor.Hooks;
 using BriroDor.Instrument;
-using BriroDor.Licenses;
 using BriroDor.Measurements.ChannelPower;
-using BriroDor.MemManage;
-using BriroDor.Physics.Vxa;
-using BriroDor.UserInterface;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Guid;
 using BriroDor.Vsa.Interfaces;
-using Agilent.SAPhysics.Vxa.Dynamic.Chp;
 using Keysight.SA;
-using Keysight.SA.ApplicationFramework;
 using Keysight.SA.Data;
-using Keysight.SA.Graphing;
 using Keysight.SA.Hooks;
-using Keysight.SA.Licenses;
-using Keysight.SA.Physics.Vxa;
-using Keysight.SA.Vsa.Guid;
-using Keysight.SA.Vsa.Interfaces;
-using Keysight.SAPhysics.Vxa.Dynamic.Chp;
-using Keysight.SAPhysics.Vxa.Types;
 using Keysight.SA.UI;
 
 #endregion Using Directives

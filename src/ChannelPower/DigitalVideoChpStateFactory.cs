@@ -3,7 +3,6 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using FrameworkCore;
 
 namespace BriroDor.Measurements.ChannelPower
 {

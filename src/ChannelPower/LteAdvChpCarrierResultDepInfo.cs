@@ -1,5 +1,4 @@
 using System;
-using Agilent.TMF.DeviceDependencyResolver;
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Types;
@@ -8,7 +7,6 @@ using BriroDor.Measurements;//MeasMode, InsertVsaParameters
 using BriroDor.Graph;
 using Agilent.SAPhysics;
 using BriroDor.InstInterfaces;
-using BriroDor.CoreMeasurements;
 
 
 namespace BriroDor.Measurements.ChannelPower

@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.CoreMeasurements;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;

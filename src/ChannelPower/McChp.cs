@@ -1,26 +1,15 @@
 using System;
 using System.ComponentModel;
-using Agilent.Metrology.Result;
 using BriroDor.Application;
-using BriroDor.CoreGraph;
-using BriroDor.CoreMeasurements;
 using Keysight.SA.Data;
 using BriroDor.Graph;
-using BriroDor.Graphics;
 using BriroDor.InstInterfaces;
 using BriroDor.InternalSource;
 using BriroDor.Measurements.Interfaces.MultiCarrier;
-using BriroDor.Options;
-using BriroDor.Options.Interfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;
-using Agilent.TMFramework.DataAnalysisInternal;
-using Agilent.TMFramework.DataAnalysisInternal.Markers;
 using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.InstrumentIO.DataPortal;
 using Xsa.Measurement.Core;
-using Xsa.Measurement.Core.Multicarrier;
-using BriroDor.Ofdm;
 
 
 namespace BriroDor.Measurements.ChannelPower

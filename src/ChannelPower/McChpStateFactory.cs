@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using BriroDor.Application;
-using BriroDor.CoreMeasurements;
 using Keysight.SA.Data;
 using BriroDor.Measurements.Interfaces.MultiCarrier;
-using BriroDor.Measurements.Pdw;
 
 namespace BriroDor.Measurements.ChannelPower
 {

@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Dsp.Test;
 using BriroDor.Graph;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
@@ -11,7 +10,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.SAPhysics;
 using Agilent.TMFrameworkInternal;
-using Common.Memory;
 using global::Common.DR;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;

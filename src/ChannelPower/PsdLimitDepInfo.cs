@@ -1,7 +1,6 @@
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.ChannelPowerBase;
 using BriroDor.Names;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -1,10 +1,6 @@
-using BriroDor.Applications;
 using System;
 using System.Collections;
 using BriroDor.Vsa;
-using BriroDor.Applications.FrameworkMenuSupport;
-using Keysight.Ccl.Api.UI.Scpi.Menu.Advanced;
-using Keysight.Ccl.Api.UI.Scpi.Menu;
 using Keysight.Ccl.Api.UI.Scpi;
 
 namespace BriroDor.Measurements.ChannelPower

@@ -1,4 +1,3 @@
-using Keysight.SA.Application.StateMachines;
 using Keysight.SA.Data;
 using Keysight.SA.EventManagement.Common;
 

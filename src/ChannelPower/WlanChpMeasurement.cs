@@ -2,27 +2,18 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BriroDor.Application;
-using BriroDor.Application.Statemachine;
-using BriroDor.Application.StateMachine;
-using BriroDor.Data.Configuration;
-using BriroDor.Database;
-using BriroDor.Drivers;
-using BriroDor.Drivers.AcqSourceList;
 using BriroDor.Instrument;
 using BriroDor.InstInterfaces;
 using BriroDor.Licensing;
 using BriroDor.MAC;
 using BriroDor.MAC.ChannelPower;
-using BriroDor.Measurement;
 using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Tasks;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.MeasUtilities;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.ChannelPower

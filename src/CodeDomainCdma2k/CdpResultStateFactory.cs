@@ -4,8 +4,6 @@ using System.Drawing;
 
 using BriroDor.Data;
 using BriroDor.Application;
-using BriroDor.UI.Utilities;
-using BriroDor.Application.Window;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 

@@ -1,7 +1,6 @@
 using System;
 using Agilent.Common.MemoryManager;
 using Agilent.Common;
-using Agilent.Common.Interface;
 using Keysight.SA.Data;
 using BriroDor.Measurements.DemodMeasUtil;
 

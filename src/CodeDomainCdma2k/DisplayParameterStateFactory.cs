@@ -3,26 +3,17 @@ using System.Collections;	// for 'Hashtable'
 using System.ComponentModel;
 
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.CommonUI;
-using Keysight.Ccl.Api.Data;
-using Keysight.Ccl.Api.Physics;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Util;
-using Keysight.Util.Units;
 using Keysight.SA.Data;
 
 // Instantiate this namespace so that we do not have to use 'BriroDor' as a prefix...
 using BriroDor;
 using BriroDor.Application;
 using BriroDor.Graph;
-using BriroDor.Graph.Data.Logging;
-using BriroDor.Gpsa;
 using BriroDor.Instrument;
 using BriroDor.Measurements;
 using BriroDor.Trace;
-using BriroDor.Util;
-using Keysight.DCA.Hooks;
 
 namespace BriroDor.Measurements.CodeDomainCdma2k {
     /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using Keysight.SA.Data;
-using Keysight.Ccl.Api.UI.Commands;
-using Ccl.Dpt;
 
 namespace BriroDor.Measurements.CodeDomainCdma2k
 {
@@ -104,14 +102,14 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
 
     }
 
-    public class ElecAttenAvailableDepInfo : Common.DR.DataObjDepInfo
+    public class ElecAttenAvailableDepInfo : global::Common.DR.DataObjDepInfo
     {
         public ElecAttenAvailableDepInfo(IBooleanParameter elecAttenAvailable)
             : base(elecAttenAvailable)
         {
         }
     }
-    public class ElecAttenEnableDepInfo : Common.DR.DataObjDepInfo
+    public class ElecAttenEnableDepInfo : global::Common.DR.DataObjDepInfo
     {
         IBooleanParameter _elecAttenOn;
         IBooleanParameter _elecAttenAvailable;
@@ -141,7 +139,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
             }
         }
     }
-    public class PreAdjustAttenDepInfo : Common.DR.DataObjDepInfo
+    public class PreAdjustAttenDepInfo : global::Common.DR.DataObjDepInfo
     {
         IBooleanParameter _elecAttenOn;
         IEnumParameter m_PreAdjustAtten;
@@ -175,7 +173,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
     // Every pole has the same auto-forced-off behavior. To reduce the number of
     // classes, they are defined here once, with the poles each appear in coming
     // more or less alphabetically as they occur in the wsp file.
-    public class BafParameterAutoDepInfo : Common.DR.DataObjDepInfo
+    public class BafParameterAutoDepInfo : global::Common.DR.DataObjDepInfo
     {
         IBooleanParameter _isAuto;
         Type _superior;
@@ -219,7 +217,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
     }
 
 
-    public class ActiveSetThresholdBafDepInfo : Common.DR.DataObjDepInfo
+    public class ActiveSetThresholdBafDepInfo : global::Common.DR.DataObjDepInfo
     {
         public ActiveSetThresholdBafDepInfo(IDoubleParameter activeSetThreshold)
             : base(activeSetThreshold)
@@ -227,7 +225,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class PresetThresholdDepInfo : Common.DR.DataObjDepInfo
+    public class PresetThresholdDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter _presetThreshold;
 
@@ -257,7 +255,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
     }
 
     // BaseCodeLength
-    public class BaseCodeLengthFpDepInfo : Common.DR.DataObjDepInfo
+    public class BaseCodeLengthFpDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter _baseCodeLengthFp;
         private IIntParameter _baseCodeLength;
@@ -284,7 +282,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class BaseCodeLengthDepInfo : Common.DR.DataObjDepInfo
+    public class BaseCodeLengthDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter _baseCodeLengthFp;
         private IIntParameter _baseCodeLength;
@@ -330,7 +328,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class SubstituteRangeValueDepInfo : Common.DR.DataObjDepInfo
+    public class SubstituteRangeValueDepInfo : global::Common.DR.DataObjDepInfo
     {
         IEnumParameter _autoCalcRange, _iRange, _qRange;
         IOnOffParameter _rangeAuto;
@@ -368,14 +366,14 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class BbiqC2kAbortAndRestartDepInfo : Common.DR.GeneralAbortAndRestartDepInfo
+    public class BbiqC2kAbortAndRestartDepInfo : global::Common.DR.GeneralAbortAndRestartDepInfo
     {
         public BbiqC2kAbortAndRestartDepInfo(BriroDor.Application.IMeasurement meas, Type[] superiors) : base(meas, superiors) { }
         public BbiqC2kAbortAndRestartDepInfo(BriroDor.Application.IMeasurement meas, string[] superiors) : base(meas, superiors) { }
 
         public override void Adjust()
         {
-            Common.DR.DependencyInfo instigator = _dependencyResolver.Instigator;
+            global::Common.DR.DependencyInfo instigator = _dependencyResolver.Instigator;
 
             // Range changes started by SubstituteRangeValueDepInfo skip the base abort-and-restart
             // handling. Every other instigator goes through it.
@@ -402,7 +400,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class IfBwDepInfo : Common.DR.DataObjDepInfo
+    public class IfBwDepInfo : global::Common.DR.DataObjDepInfo
     {
         static Type[] _superiors = new Type[] { typeof(SignalInputPortDepInfo), typeof(BbiqSignalInputDepInfo) };
         IFrequencyParameter _ifBW;
@@ -427,7 +425,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class CaptureIntervalDepInfo : Common.DR.DataObjDepInfo
+    public class CaptureIntervalDepInfo : global::Common.DR.DataObjDepInfo
     {
         IIntParameter _captureInterval;
         IIntParameter _measInterval;
@@ -522,7 +520,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class MeasIntervalDepInfo : Common.DR.DataObjDepInfo
+    public class MeasIntervalDepInfo : global::Common.DR.DataObjDepInfo
     {
         IIntParameter _captureInterval;
         IIntParameter _measInterval;
@@ -561,7 +559,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class MeasOffsetDepInfo : Common.DR.DataObjDepInfo
+    public class MeasOffsetDepInfo : global::Common.DR.DataObjDepInfo
     {
         IIntParameter _captureInterval;
         IIntParameter _measInterval;
@@ -600,7 +598,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class DataSourceDepInfo : Common.DR.DataObjDepInfo
+    public class DataSourceDepInfo : global::Common.DR.DataObjDepInfo
     {
         public DataSourceDepInfo(IEnumParameter dataSource)
             : base(dataSource)
@@ -608,7 +606,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class CaptureBufferDepInfo : Common.DR.DependencyInfo
+    public class CaptureBufferDepInfo : global::Common.DR.DependencyInfo
     {
         public CaptureBufferDepInfo(CdpCdma2kMeasurement cdpMeas)
         {
@@ -630,7 +628,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
     }
 
     // CodeLength
-    public class CodeLengthDepInfo : Common.DR.DataObjDepInfo
+    public class CodeLengthDepInfo : global::Common.DR.DataObjDepInfo
     {
         IIntParameter _codeLength;
 
@@ -681,7 +679,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
     }
 
-    public class CodeNumberDepInfo : Common.DR.DataObjDepInfo
+    public class CodeNumberDepInfo : global::Common.DR.DataObjDepInfo
     {
         IIntParameter _codeNumber;
         IIntParameter _codeLength;

@@ -1,5 +1,4 @@
 using Agilent.Common.MemoryManager;
-using Agilent.Common.Measurement;
 using Common.DR;
 using Keysight.SA.Data;
 

@@ -3,7 +3,6 @@ namespace BriroDor.Measurements.CodeDomainWcdma
   using System;
   using BriroDor.Application;
   using BriroDor.Data;
-  using BriroDor.Helpers;
   using BriroDor.Types;
   using BriroDor.Utils;
   using Keysight.SA.Data;

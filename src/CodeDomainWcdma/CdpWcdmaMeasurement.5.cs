@@ -1,19 +1,13 @@
 using System;
 using Keysight.NativeMemory.Arrays;
-using Keysight.NativeMemory.Supporting;
 
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Dsp;
-using BriroDor.HclApi;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.CdmaWlanCommonTestModels;
 using BriroDor.Measurements.DemodMeasUtil;
-using BriroDor.Measurements.HardwareControlLayer;
-using BriroDor.Scpi.Semantic;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.TMFramework.MeasFramework;
 using Keysight.Ccl.Api.UI.Scpi;
 using MeasCoreCommon;
 

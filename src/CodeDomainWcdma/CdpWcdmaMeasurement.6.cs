@@ -30,9 +30,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 
 using WcdmaEnums = BriroDor.Measurements.WcdmaEnums;
 
-using BriroDor.Measurements.WcdmaConstants;
 using BriroDor.Measurements.TestModel;
-using BriroDor.Measurements.MeasResults;
 
 using SavedSetOutOfRangeException = BriroDor.Measurements.WcdmaExceptions.SavedSetOutOfRangeException;
 using Keysight.NativeMemory.Arrays;

@@ -1,28 +1,17 @@
 using System;
 using Keysight.Ccl.Api.UI;
 using System.Diagnostics.CodeAnalysis;
-using Agilent.OmniAccess.Fx;
-using Agilent.TMFramework.Analysis.Data;
 using Agilent.TMFramework.InstrumentIO;
 using Agilent.Common.MemoryManager;
 using BriroDor;
 using BriroDor.Application;
-using BriroDor.Application.TaskEngine;
 using BriroDor.Data;
-using BriroDor.DataViews;
-using BriroDor.FP.Data;
 using BriroDor.Instrument;
-using BriroDor.Instrument.Shared.IO;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
 using BriroDor.PlatformDatabase;
-using BriroDor.PluginSupport;
-using BriroDor.Instrument.PerChannel;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.ResidualOptions;
-using BriroDor.Measurements.Spectrum;
-using BriroDor.MeasurementOperation;
 using BriroDor.Measurements.MeasurementOperation;
 using Env = Agilent.TMFramework.InstrumentIO.TmEnvironment;
 using TmOutputReady = Agilent.TMFramework.InstrumentIO.OutputReadyEventArgs;
@@ -33,9 +22,7 @@ using BriroDor.Trace;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.Vsa.Steps.Interop;
-using BriroDor.PhysicsObjectLibrary;
 using Keysight.SA.Data;
-using Keysight.SA.InjectionHelper;
 using System.Xml.Serialization;
 
 

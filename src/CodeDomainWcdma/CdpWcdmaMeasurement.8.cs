@@ -13,7 +13,6 @@ using BriroDor.Measurements.DemodMeasUtil;
 using BriroDor.Measurements.TestModel;
 using BriroDor.MacUtilities;
 using BriroDor.MAC.CaptureBufferEnums;
-using BriroDor.GpsaTypes.PersistenceServices;
 using BriroDor.Measurements.WcdmaEnums;
 using BriroDor.Types;
 using BriroDor.Utils;

@@ -1,47 +1,24 @@
 using System;
 using System.Collections;
 using Agilent.TMFramework.DataVisualization;
-using Agilent.TMFramework.DataVisualization.FrameworkPresentation;
 using System.Threading;
-using Keysight.Ccl.Api.Events;
-using Keysight.Ccl.Api.Scpi;
-using Keysight.SA.Ccl.Api.Scpi;
 using Keysight.Ccl.Api.UI;
-using Agilent.Licensing;
-using BriroDor.GRAMSupport.DrawEngineSupport;
-using BriroDor.GRAMSupport;
-using BriroDor.Acquisitions;
 using Keysight.SA.Application;
 using Keysight.SA.Data;
 using BriroDor.Data;
-using BriroDor.Applications.Wcdma.ResourceCatalog;
 using BriroDor.Graph;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.GraphicsEngineSupport;
 using BriroDor.Application;
 using BriroDor.Hooks;
-using BriroDor.Hooks.Wcdma;
 using static BriroDor.MAC.WcdmaDemodCommon;
-using BriroDor.Measurement;
-using BriroDor.Measurement.Main;
 using BriroDor.Measurements;
-using BriroDor.Measurements.CodeDomainWcdma.Properties;
-using BriroDor.MeasurementUtilities;
 using BriroDor.Physics;
-using BriroDor.MacUtilities.WcdmaDemodCommon;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.PlatformDatabase;
-using BriroDor.Services;
 using BriroDor.Types;
 using BriroDor.UI;
-using BriroDor.Measurements.CellCommUtilities.Scpi;
-using BriroDor.MeasurementUtilities.CellComm;
-using BriroDor.MeasurementUtilities.CellComm.Graph.DrawTimePlot;
-using BriroDor.Measurements.CellCommUtilities;
 using BriroDor.Utils;
-using Agilent.Licensing.ComponentIds;
 using Agilent.SAPhysics;
-using BriroDor.Measurements.MeasCommon;
 
 namespace BriroDor.Measurements.CodeDomainWcdma
 {

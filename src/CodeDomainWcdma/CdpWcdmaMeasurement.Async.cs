@@ -5,20 +5,11 @@ using System.Linq;
 
 using Agilent.Common.MemoryManager;
 using BriroDor.MAC;
-using Agilent.Common.Locks;
-using BriroDor.IQFileUtilities;
 
 using Keysight.SA.Data;
-using Keysight.SA.Data.Timing;
-using Keysight.SA.FrameworkCore;
-using Keysight.SA.FrameworkUI;
-using Keysight.SA.FrameworkPresentation;
-using Keysight.SA.FrameworkAFL7201;
-using Keysight.SA.FrameworkSettings.Parameters;
 
 using BriroDor.Application;
 using BriroDor.Measurements.DemodMeasUtil;
-using BriroDor.Database;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Dsp;

@@ -5,7 +5,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.TestModel;
 using BriroDor.Measurements.WcdmaEnums;
-using BriroDor.MAC.WcdmaDemodMON;
 using BriroDor.MAC.WcdmaDemodCommon;
 using BriroDor.MacUtilities;
 using BriroDor.Utils;

@@ -6,7 +6,6 @@ namespace BriroDor.Measurements.CodeDomainWcdma {
     using BriroDor.Physics;
     using DataLib = Agilent.Vsa.DataLib;
     using DataSet = BriroDor.Measurements.VSA.DataSet;
-    using Keysight.ACPMeasurements.Interfaces;
     using MeasCoreCommon = BriroDor.MeasurementsCommon.MeasurementsCommon;
     using Measurements = Agilent.Vsa.Measurement.Interop;
     using static BriroDor.Measurements.VSA.ResultNames.Scalar;
@@ -28,7 +27,6 @@ namespace BriroDor.Measurements.CodeDomainWcdma {
     using X2value = BriroDor.Measurements.VSA.ConfigValues.X2value;
     using Bvalue = BriroDor.Measurements.VSA.ConfigValues.Bvalue;
     using LTEvalue = BriroDor.Measurements.VSA.ConfigValues.LTEvalue;
-    using Physics.Common;
     using BriroDor.InternalSource;
 
     public partial class CdpWcdmaMeasurement : MeasurementBase, IIQCaptureMeasurement {

@@ -4,8 +4,6 @@ using BriroDor.Types;
 using BriroDor.Utility;
 using BriroDor.Measurements;
 using BriroDor.Measurements.WcdmaEnums;
-using BriroDor.Measurements.UI;
-using BriroDor.Measurements.CodeDomainWcdma.Properties;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 

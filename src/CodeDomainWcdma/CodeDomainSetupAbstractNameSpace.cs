@@ -3,21 +3,14 @@ using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
 using BriroDor.Measurements.CodeDomainWcdma;
-using BriroDor.Helpers;
-using BriroDor.FunctionsManagement;
-using BriroDor.ApplicationFramework;
-using BriroDor.Utilities.Lists;
 using BriroDor.InstInterfaces; 
 using BriroDor.Measurements;    
 using BriroDor.Data;
-using BriroDor.Logging;
 using BriroDor.MAC;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.MacUtilities;
 using BriroDor.Utility;
-using BriroDor.Utility.PresFramework;
-using BriroDor.Utilities.Interfaces;
 
 
 namespace BriroDor.Measurements.CodeDomainWcdma
@@ -615,7 +608,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
     /// The availability of the electronic attenuator is a root of the attenuator chain; enable and
     /// pre-adjust both follow from it.
     /// </summary>
-    public class ElecAttenAvailableDepInfo : Common.DR.DataObjDepInfo
+    public class ElecAttenAvailableDepInfo : global::Common.DR.DataObjDepInfo
     {
         public ElecAttenAvailableDepInfo(IBooleanParameter elecAttenAvailable) :
             base(elecAttenAvailable)
@@ -624,7 +617,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 
     }
 
-    public class ElecAttenEnableDepInfo : Common.DR.DataObjDepInfo
+    public class ElecAttenEnableDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter _elecAttenOn;
         private IBooleanParameter _elecAttenAvailable;
@@ -652,7 +645,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 
     }
 
-    public class PreAdjustAttenDepInfo : Common.DR.DataObjDepInfo
+    public class PreAdjustAttenDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter _elecAttenOn;
         private IEnumParameter _preAdjustAtten;
@@ -688,7 +681,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
     /// This is the base for auto flags that must drop to manual when their paired value is entered
     /// directly.
     /// </summary>
-    public class BafParameterAutoDepInfo : Common.DR.DataObjDepInfo
+    public class BafParameterAutoDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_isAuto;
         private Type m_superior;
@@ -730,7 +723,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         }
     }
 
-    public class ActiveSetThresholdBafDepInfo : Common.DR.DataObjDepInfo
+    public class ActiveSetThresholdBafDepInfo : global::Common.DR.DataObjDepInfo
     {
 
         public ActiveSetThresholdBafDepInfo(IDoubleParameter activeSetThreshold) :
@@ -750,7 +743,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
     /// <summary>
     /// This keeps tDPCH tied to the measured result while auto is off.
     /// </summary>
-    public class TDpchBafDepInfo : Common.DR.DataObjDepInfo
+    public class TDpchBafDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter m_tDpch;
         private IBooleanParameter m_tDpchAuto;
@@ -776,7 +769,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
     /// <summary>
     /// This Class defines a DataObjDepInfo for ifBw.
     /// </summary>
-    public class IfbwMaxAndStepDepInfo : Common.DR.DataObjDepInfo
+    public class IfbwMaxAndStepDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// The IF bandwidth ceiling is recomputed whenever the signal input port or the baseband IQ
@@ -812,7 +805,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
     /// <summary>
     /// This bounds meas offset and meas interval by the number of slots in the capture.
     /// </summary>
-    public class CaptureIntervalScpiDepInfo : Common.DR.DataObjDepInfo
+    public class CaptureIntervalScpiDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Number of slots in one W-CDMA frame. CaptureIntervalScpiDepInfo, MeasIntervalDepInfo and
@@ -878,7 +871,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
     /// This switches the capture length when the view enters or leaves the long-capture demod-bits
     /// mode.
     /// </summary>
-    public class CaptureIntervalAndViewEnumDepInfo : Common.DR.DataObjDepInfo
+    public class CaptureIntervalAndViewEnumDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IDoubleParameter _captureIntervalScpi;
         private IEnumParameter _viewSwitchData;
@@ -906,7 +899,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         }
     }
 
-    public class MeasIntervalDepInfo : Common.DR.DataObjDepInfo
+    public class MeasIntervalDepInfo : global::Common.DR.DataObjDepInfo
     {
         public const int NUM_SLOTS_IN_FRAME = 15;
         private IDoubleParameter _captureIntervalScpi;
@@ -924,7 +917,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         {
             // When the capture interval started this pass, its own rule has already clamped both
             // values, so the sum check is skipped.
-            Common.DR.DependencyInfo dependency = _dependencyResolver.Instigator;
+            global::Common.DR.DependencyInfo dependency = _dependencyResolver.Instigator;
 
             //correct meas interval and meas offset, if need
             if (!(dependency is CaptureIntervalScpiDepInfo))
@@ -943,7 +936,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         }
     }
 
-    public class MeasOffsetDepInfo : Common.DR.DataObjDepInfo
+    public class MeasOffsetDepInfo : global::Common.DR.DataObjDepInfo
     {		
     	public const int NUM_SLOTS_IN_FRAME = 15;
         private IDoubleParameter _captureIntervalScpi;
@@ -977,7 +970,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         }
     }
 
-    public class SyncTypeBsDepInfo : Common.DR.DataObjDepInfo
+    public class SyncTypeBsDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IDoubleParameter _captureIntervalScpi;
         private IEnumParameter _syncTypeBs;
@@ -1004,7 +997,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         }
     }
 
-    public class ChipPowerCompositeDepInfo : Common.DR.DataObjDepInfo
+    public class ChipPowerCompositeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IDoubleParameter _captureIntervalScpi;
         private IBooleanParameter _chipPowerComposite;
@@ -1027,7 +1020,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         }
     }
 
-    public class DataSourceDepInfo : Common.DR.DataObjDepInfo
+    public class DataSourceDepInfo : global::Common.DR.DataObjDepInfo
     {
         public DataSourceDepInfo (IEnumParameter dataSource) :
             base(dataSource)
@@ -1038,7 +1031,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
     /// <summary>
     /// This Class defines a BAF DataObject for Symbol Rate.
     /// </summary>
-    public class SymbolRateDepInfo : Common.DR.DataObjDepInfo
+    public class SymbolRateDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Parameter for deviceSelection
@@ -1108,7 +1101,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
     /// <summary>
     /// This Class defines a BAF DataObject for Code Number.
     /// </summary>
-    public class CodeNumberDepInfo : Common.DR.DataObjDepInfo
+    public class CodeNumberDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Parameter for symbolRate

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.Common.SimpleUI;
 using System.Diagnostics.CodeAnalysis;
 
 

@@ -4,10 +4,8 @@ namespace BriroDor.Measurements.CombinedFixWimax
 
 	using Common.DR;
 
-	using BriroDor.FPRoot;
 	using BriroDor.Measurements.CombinedFixWimax;
 	using BriroDor.Vsa;
-	using BriroDor.Vsa.Meas;
 
     using BriroDor.InstInterfaces;
 

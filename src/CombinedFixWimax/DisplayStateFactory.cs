@@ -1,6 +1,5 @@
 using System;
 using BriroDor.Application;
-using BriroDor.Application.Instruments.Remote;
 using BriroDor.InstConfInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Types;

@@ -1,6 +1,5 @@
 using System.Collections;
 using BriroDor.Application;
-using BriroDor.Application.Instruments.Remote;
 using BriroDor.BackusDsp;
 using BriroDor.InstConfInterfaces;
 using BriroDor.Types;

@@ -1,8 +1,5 @@
 using BriroDor.Application;
-using BriroDor.Application.Instruments;
-using BriroDor.Application.Instruments.Remote;
 using BriroDor.InstConfInterfaces;
-using BriroDor.RemoteLanguage.SAModeInterfaceNameSpace;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.CombinedFixWimax

@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Measurements.Vnd.Util;
 using BriroDor.Measurements.Misc;
 using BriroDor.Hooks;
-using BriroDor.Hooks.Data;
 
 using Keysight.SA.Data;
 using Keysight.SA.Physics;

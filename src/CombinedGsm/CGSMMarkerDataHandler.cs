@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using BriroDor.Calculation;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MarkerDepInfos;

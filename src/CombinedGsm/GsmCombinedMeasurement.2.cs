@@ -10,17 +10,14 @@ using BriroDor.PlatformDatabase;
 using BriroDor.Instrument.Shared;
 using BriroDor.Vsa;
 using BriroDor.MAC;
-using BriroDor.MAC.Gsm;
 using BriroDor.MAC.ListInfo;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.ParameterCoercer;
 using BriroDor.Measurements.PvT;
 using BriroDor.Types;
 using Agilent.TMFramework.InstrumentIO;
 using BriroDor.Dsp;
-using BriroDor.DspDll;
 using BriroDor.InstInterfaces;
 
 using BriroDor.Vsa.HardwareExtensions;

@@ -3,7 +3,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Drawing;
 using BriroDor.Application;
-using BriroDor.Application.Commands;
 using BriroDor.Hooks;
 using BriroDor.Measurements.CombinedGsm;
 

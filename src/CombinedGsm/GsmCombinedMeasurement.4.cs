@@ -5,11 +5,8 @@ using System.Runtime.InteropServices;
 
 using BriroDor.Application;
 using BriroDor.Vsa;
-using BriroDor.Vsa.ErrorManagement;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.Vsa.Specifics.Utilities;
-using Keysight.CCL.Api.UI;
 
 
 namespace BriroDor.Measurements.CombinedGsm

@@ -4,7 +4,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MacUtilities;
-using BriroDor.Measurements.Utility;
 using BriroDor.Physics;
 using BriroDor.Serialize;
 using BriroDor.Types;

@@ -4,7 +4,6 @@ using System.IO;
 using BriroDor.Vsa;
 using BriroDor.Measurements;
 using BriroDor.InstInterfaces;
-using BriroDor.Vsa.LTE.Mac;
 using BriroDor.Application;
 using BriroDor.MAC;
 

@@ -7,22 +7,17 @@ using BriroDor.Data;
 
 using Keysight.SA.Data;
 
-using Agilent.TMFramework.TMUtility;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.McpData;
-using BriroDor.Measurements.MemUtil;
-using BriroDor.Measurements.MeasMgrIf;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using BriroDor.MAC.InstanceManager;
 using BriroDor.MAC.PhysicsEnums;
 using System.Diagnostics;
-using BriroDor.Framework.TestMeasurement;
 using BriroDor.SystemInternal;
 using System.Linq;
-using BriroDor.Measurements.CombinedGsm.Model;
 using Keysight.Ccl.Api.UI.Scpi;
 
 namespace BriroDor.Measurements.CombinedGsm

@@ -1,6 +1,5 @@
 using Keysight.SA.Data;
 using BriroDor.Application;
-using BriroDor.Measurements.CombinedGsm.Facade;
 
 namespace BriroDor.Measurements.CombinedGsm
 {

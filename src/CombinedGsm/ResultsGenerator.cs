@@ -19,7 +19,6 @@ using SAApp = BriroDor.App;
 using Agilent.Common.MemoryManager;
 
 using Keysight.SA.InstConfInterfaces;
-using BriroDor.Scpi;
 
 namespace BriroDor.Measurements.CombinedGsm
 {

@@ -11,7 +11,6 @@ namespace BriroDor.Measurements.CombinedWcdma
     using Keysight.SA.Data;
     using BriroDor.Measurements.CombinedWcdma;
     using BriroDor.MAC.CombinedWcdma;
-    using BriroDor.MACInterfaces;
 
     /// <summary>
     /// ACP has no exclusion rule, so it can run alongside Rho or QPSK EVM.

@@ -5,7 +5,6 @@ namespace BriroDor.Measurements.CombinedWcdma
    
     using Keysight.Ccl.Api;
     using Keysight.SA.Data;
-    using Keysight.SA.Data.ScpiFactory;
 
     [System.ComponentModel.DesignerCategory("")]
     public class CalcStateFactory : StateFactoryBase

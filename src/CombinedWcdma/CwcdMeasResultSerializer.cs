@@ -1,5 +1,4 @@
 using BriroDor.InstInterfaces;
-using BriroDor.MACUtilities;
 using BriroDor.Application;
 using IListParameter = Keysight.SA.Data.IListParameter;
 using ISpectrumParameter = Keysight.SA.Data.ISpectrumParameter;

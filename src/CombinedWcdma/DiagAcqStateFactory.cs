@@ -4,12 +4,10 @@ namespace BriroDor.Measurements.CombinedWcdma
 
     using BriroDor.Application;
     using BriroDor.Data;
-    using BriroDor.Data.ScpiFactory;
     using BriroDor.MAC.PhysicsEnums;
 
     using Keysight.Ccl.Api;
     using Keysight.SA.Data;
-    using Keysight.SA.Data.ScpiFactory;
     using BriroDor.Instrument.Shared;
     using BriroDor.InstInterfaces;
 

@@ -11,7 +11,6 @@ namespace BriroDor.Measurements.CombinedWcdma
     using Keysight.SA.Data;
     using BriroDor.Measurements.CombinedWcdma;
     using BriroDor.MAC.CombinedWcdma;
-    using BriroDor.MACInterfaces;
 
 
     internal class EvmqEnableDepInfo : DataObjDepInfo

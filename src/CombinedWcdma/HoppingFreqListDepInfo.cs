@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using Agilent.SAPhysics;
-using MdsMeasNotify;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.CombinedWcdma

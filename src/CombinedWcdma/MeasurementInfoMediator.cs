@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Agilent.TMFramework.DataVisualization.PresentationLayer;
 using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 using IParameter = Keysight.SA.Data.IParameter;
 using Keysight.Ccl.Api.UI;

@@ -11,12 +11,10 @@ using Agilent.Common;
 using Keysight.SA.Data;
 using BriroDor.Physics;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Backus;
 using BriroDor.Dsp;
 using Keysight.SA.InstConfInterfaces;
 
 using BriroDor.Graph.DrawEngine;               // Defines ILineTraceEnvelope. 
-using Agilent.Common.GraphHostSupport;
 using BriroDor.Graph.DrawEngine.Wpf;           // Defines MarkerArrowDropLineStyle
 using Agilent.TMFramework.DataAnalysis;
 using BriroDor.MAC.PhysicsEnums;
@@ -33,7 +31,6 @@ using Mcda = BriroDor.MeasCoreDAClient;
 
 using ImPreview = BriroDor.ImagePreview;
 using Agilent.TMFrameworkInternal.DataVisualization;
-using BriroDor.MAC.Hooks;
 
 
 namespace BriroDor.Measurements.CombinedWcdma

@@ -6,7 +6,6 @@ using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.ListInfo;
-using BriroDor.Measurements.AcquisitionOperator;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.TestModel;
 using BriroDor.PlatformDatabase;

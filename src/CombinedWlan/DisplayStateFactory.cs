@@ -3,7 +3,6 @@ using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.CombinedWlan;
-using BriroDor.Physics.Shared;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

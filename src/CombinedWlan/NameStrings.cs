@@ -1,4 +1,3 @@
-using BriroDor.Measurements.CombinedWlan.UI;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;

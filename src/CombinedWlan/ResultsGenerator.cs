@@ -7,8 +7,6 @@ using BriroDor.MAC;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.Misc;
 using BriroDor.InstInterfaces;
-using BriroDor.Freq;
-using BriroDor.Instrument.Shared.Wlan;
 
 namespace BriroDor.Measurements.CombinedWlan
 {

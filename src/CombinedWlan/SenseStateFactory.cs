@@ -2,7 +2,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Application;
-using BriroDor.Application.Errors.Category;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using System;

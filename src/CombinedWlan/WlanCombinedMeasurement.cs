@@ -11,8 +11,6 @@ namespace BriroDor.Measurements.CombinedWlan
     using BriroDor.Dsp;
     using BriroDor.GpsaTypes;
     using BriroDor.InstInterfaces;
-    using BriroDor.Instrument.REF;
-    using BriroDor.Instrument.SA;
     using BriroDor.MAC;
     using BriroDor.Measurements;
     using BriroDor.Measurements.MeasurementOperation;

@@ -2,26 +2,11 @@ using System;
 using System.Resources;
 
 
-using BriroDor.Measurements.CommonTypes;
 
 using BriroDor.Vsa;
-using BriroDor.Vsa.OutputTypes;
-using BriroDor.Vsa.Graphics.Interfaces;
-using BriroDor.Physics.Common;
-using BriroDor.Physics.SignalAnalysis;
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.Communication;
-using BriroDor.Measurements.CommonTypes.UI;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.CommonUserInterface;
-using BriroDor.Physics.Common.Accessories;
 
-using BriroDor.Measurements.MeasScience;
-using BriroDor.Measurements.MeasCore;
-using BriroDor.Vsa.Main;
-using BriroDor.Vsa.Configuration;
-using BriroDor.Vsa.Main.MsvHost;
-using Common.ML;
 
 using BriroDor.PlatformDatabase;
 using System.Windows.Forms;

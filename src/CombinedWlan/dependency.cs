@@ -1,7 +1,6 @@
 using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using MeasurementModel;
 using Common.DR;
 
 namespace BriroDor.Measurements.CombinedWlan

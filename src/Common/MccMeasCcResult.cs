@@ -3,7 +3,6 @@ using BriroDor.MAC;
 using BriroDor.Data;
 using Agilent.Common.MemoryManager;
 using BriroDor.InstInterfaces;
-using BriroDor.Utils.Loggers;
 using System.Windows.Forms;
 
 namespace BriroDor.Measurements.Common

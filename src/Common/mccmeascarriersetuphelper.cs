@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
 using BriroDor.MAC;
-using BriroDor.Utils.Loggers;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.PlatformDatabase;
 using BriroDor.MAC.Msr;
 using Keysight.SA.FrameworkCommon;
-using BriroDor.MAC.MccDemod;
 
 namespace BriroDor.Measurements.Common
 {

@@ -1,15 +1,11 @@
 using System;
 using BriroDor.MAC;
 using BriroDor.Application;
-using BriroDor.Utils.Loggers;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SAPhysics.Interfaces19;
-using BriroDor.MAC.Datta;
 using Keysight.SA.Data;
 using Agilent.TMFramework.DataAnalysis;
-using Agilent.SAPhysics.Interfaces5;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Common

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BriroDor.MAC;
 using Keysight.SA.Data;
-using BriroDor.MAC.MccDemod;
 namespace BriroDor.Measurements.Common
 {
     /// <summary>

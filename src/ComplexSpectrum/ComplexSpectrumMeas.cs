@@ -23,16 +23,12 @@ using BriroDor.SystemInternal;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.ResourceLock;
 using Agilent.TMFrameworkInternal.DataVisualization;
 using Xsa.Measurement.Core;
 using System.Xml.Serialization;
-using BriroDor.DynamicArrayManager;
 using Common.DR;
-using Agilent.SAPhysics.Interfaces1;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Application.Events;
 using BriroDor.Instrument;
 using Keysight.SA.Hooks;
 

@@ -4,21 +4,15 @@ using Common.DR;
 
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.Domain;
-using BriroDor.Graphics;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Misc;
 using BriroDor.Serialize;
-using BriroDor.Serialize.Common;
-using BriroDor.Shared;
-using BriroDor.Smc2;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
-using Keysight.SA.PlatformDatabase;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

@@ -1,7 +1,5 @@
 using System;
 using Common.DR;
-using BriroDor.Utils.LogUtilities;
-using BriroDor.Measurements.Spectrum;
 using BriroDor.Application;
 using BriroDor.Serialize;
 using Keysight.SA.Data;

@@ -1,6 +1,5 @@
 using System;
 using Keysight.SA.Data;
-using Keysight.SA.Data.ScpiFactory;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;

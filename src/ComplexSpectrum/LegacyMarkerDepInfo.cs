@@ -44,7 +44,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
         /// </summary>
         /// <param name="data">An object which contains some data used in this class.</param>
         /// <param name="theDR">A <see cref="Common.DR.DependencyResolver"/> object is contained in this class only.</param>
-        public MarkerSelectedDepInfo(IDataDictionary data, Common.DR.DependencyResolver theDR)
+        public MarkerSelectedDepInfo(IDataDictionary data, global::Common.DR.DependencyResolver theDR)
             : base(data.SafeGet<IIntParameter>("SPEC_SelectedMarker"), data, _superiors)
         {
             this._MarkerSelected = data.SafeGet<IIntParameter>("SPEC_SelectedMarker");
@@ -216,7 +216,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
         /// </summary>
         private int GetIndex(MarkerIndexBaseDepInfo depInfo)
         {
-            Common.DR.DependencyInfo instigator = this._dependencyResolver.Instigator;
+            global::Common.DR.DependencyInfo instigator = this._dependencyResolver.Instigator;
             int index = 0;
             if (instigator != null)
             {
@@ -267,7 +267,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
         /// <param name="app"> An object which is the root interface to the complex spectrum application.
         /// This object used to report whether application is presetting or not.</param>
         /// <param name="theDR">A <see cref="Common.DR.DependencyResolver"/> object which is contained in this class only.</param> 
-        public MarkerStateDepInfo(IDataDictionary data, IApplication app, Common.DR.DependencyResolver theDR)
+        public MarkerStateDepInfo(IDataDictionary data, IApplication app, global::Common.DR.DependencyResolver theDR)
             : base(data.SafeGet<IBooleanParameterArray>("SPEC_MarkerState"), data, _superiors, app, theDR)
         {
             this._MarkerState = data.SafeGet<IBooleanParameterArray>("SPEC_MarkerState");
@@ -433,7 +433,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
         /// <param name="app"> An object which is the root interface to the complex spectrum application.
         /// This object used to report whether application is presetting or not.</param>
         /// <param name="theDR">A <see cref="Common.DR.DependencyResolver"/> object which is contained in this class only.</param> 
-        public MarkerTraceDepInfo(IDataDictionary data, IApplication app, Common.DR.DependencyResolver theDR)
+        public MarkerTraceDepInfo(IDataDictionary data, IApplication app, global::Common.DR.DependencyResolver theDR)
             : base(data.SafeGet<IEnumParameterArray>("SPEC_MarkerTrace"), data, _superiors, app, theDR)
         {
             this._MarkerTrace = data.SafeGet<IEnumParameterArray>("SPEC_MarkerTrace");
@@ -733,7 +733,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
     /// <summary>
     /// This class reports that the marker configuration has been resolved in <see cref="MarkerCoreMeas"/> class.
     /// </summary>
-    public class MarkerConfigResolvedDepInfo : Common.DR.DataObjDepInfo
+    public class MarkerConfigResolvedDepInfo : global::Common.DR.DataObjDepInfo
     {
         #region Public Events
         /// <summary>
@@ -952,7 +952,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
 
 
         #region Construct Functions
-        public MarkerRelativeToDepInfo(IDataDictionary data, IApplication app, Common.DR.DependencyResolver theDR)
+        public MarkerRelativeToDepInfo(IDataDictionary data, IApplication app, global::Common.DR.DependencyResolver theDR)
             : base(data.SafeGet<IIntParameterArray>("SPEC_RelativeTo"),
                     data,
                     _superiors,

@@ -4,20 +4,10 @@ namespace BriroDor.Measurements.ComplexSpectrum
 	using BriroDor.Data;
 	using BriroDor.Infrastructure;
 	using BriroDor.InstInterfaces;
-	using BriroDor.ProgressTracker;
 	using BriroDor.Utils;
-	using org.SillyDragon.PropEvent;
 	using Keysight.SA.Hooks;
-	using Agilent.TMFramework.UserAssistance.AppLauncher;
 	using Agilent.TMFramework.InstrumentIO;
-	using Keysight.Ccl.Npm;
 	using Keysight.SA.Data;
-	using Keysight.SA.Data.PersonaBridge;
-	using Keysight.SA.Physics.Attributes;
-	using Keysight.SA.Utils;
-	using Keysight.SA.Graph.DrawEngine;
-	using Keysight.SA.Graph.DrawEngine.Wpf;
-	using Agilent.TMFramework.UserAssistance.HelpSystem;
 
 	/// <summary>
 	/// Registers the marker and peak-search state factories and wires the marker dependency

@@ -4,13 +4,8 @@ using BriroDor.Application;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Measurement.Spec;
 using BriroDor.Utils;
 using BriroDor.Display;
-using BriroDor.Measurements.Spectrum;
-using BriroDor.Base.DisplayAPI.Graph;
-using BriroDor.Base.DisplayAPI;
-using BriroDor.Base.DisplayAPI.Trace;
 
 
 namespace BriroDor.Measurements.ComplexSpectrum

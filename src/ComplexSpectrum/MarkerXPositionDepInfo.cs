@@ -3,10 +3,8 @@ using BriroDor.Application;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Measurement.Spec;
 using BriroDor.Utils;
 using BriroDor.Display;
-using BriroDor.Measurements.Spectrum;
 
 
 namespace BriroDor.Measurements.ComplexSpectrum

@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.ComplexSpectrum
 
 	using BriroDor.Data;
 	using BriroDor.InstInterfaces;
-	using BriroDor.MeasApp.ComplexSpectrum;
 
 	/// <summary>
 	/// Keys under which the data-capture values sit in the data dictionary. Renaming a value breaks

@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 
-using BriroDor.Graph.DataModel;
 using BriroDor.Vsa;
-using BriroDor.Graph.DataModel.Vsa.TimeTrace;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
@@ -12,8 +10,6 @@ using BriroDor.Dsp.FourierTransform;
 using BriroDor.Physics;
 using BriroDor.Application;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Parameters.Factories;
-using BriroDor.Vsa.Measurements;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.ComplexSpectrum

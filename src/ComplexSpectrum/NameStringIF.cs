@@ -8,7 +8,6 @@ using BriroDor.Instrument;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.Vsa.Assets;
-using BriroDor.MacUtilities.MacIF;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Utils;
 

@@ -1,6 +1,4 @@
 using Common.DR;
-using FrameworkCore.Measurements.ComplexSpectrum;
-using FrameworkCore.Utils;
 using Keysight.SA.Data;
 using System;
 

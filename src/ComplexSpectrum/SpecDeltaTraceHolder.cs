@@ -1,6 +1,5 @@
 using BriroDor.Utils;
 using BriroDor.Hooks;
-using BriroDor.UI.DataConsumer;
 using Agilent.TMFramework;
 using Agilent.Common.MemoryManager;
 using Keysight.NativeMemory.Arrays;

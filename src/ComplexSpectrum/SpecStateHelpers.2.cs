@@ -7,17 +7,10 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Types;
-using Keysight.SA.Framework.DataMgmt;
 using DoListHelpers = MeasCoreCommon.Framework.DataMgmt.DoListHelpers;
-using Keysight.SA.Framework.Platform;
-using Keysight.SA.Framework.SpecSynchronization;
-using Keysight.SA.Framework.Results;
-using Keysight.SA.Framework.SpecModels;
-using Keysight.SA.Instrument.Shared;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.InstInterfaces;
 using Agilent.SAPhysics.IQPairs;
-using Keysight.SA.Application.ResourceCatalog;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

@@ -5,7 +5,6 @@ using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Infrastructure;
 using BriroDor.InstInterfaces;
-using BriroDor.ProgressTracker;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.ComplexSpectrum

@@ -7,8 +7,6 @@ using Keysight.SA.Data;
 using BriroDor.Dsp;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurement.MeasurementEngine.ResultData;
-using BriroDor.Measurements.MeasCommon;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;

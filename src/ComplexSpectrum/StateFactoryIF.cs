@@ -1,7 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Common.Presentation;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;

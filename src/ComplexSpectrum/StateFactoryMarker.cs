@@ -6,12 +6,8 @@ using BriroDor.Data;
 using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Data.Types;
-using BriroDor.Measurements.MeasScience;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
-using Keysight.SA.PhysicsApi;
-using BriroDor.Vsa.MeasCommonUtilities;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

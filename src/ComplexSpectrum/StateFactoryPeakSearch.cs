@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Application;
-using BriroDor.Application.StateConfig;
 using Keysight.SA.AppCommon;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Common;

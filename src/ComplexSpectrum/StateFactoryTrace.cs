@@ -2,7 +2,6 @@ using BriroDor.InstInterfaces;
 using System.ComponentModel;
 using Keysight.SA.Data;
 using BriroDor.Application;
-using BriroDor.Application.StateConfig;
 using BriroDor.Common;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api;

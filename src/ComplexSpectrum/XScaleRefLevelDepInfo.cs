@@ -1,5 +1,4 @@
 using Common.DR;
-using FrameworkCore.Measurements.ComplexSpectrum;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using System;

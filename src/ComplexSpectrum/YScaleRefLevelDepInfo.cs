@@ -1,5 +1,4 @@
 using Common.DR;
-using FrameworkCore.Measurements.ComplexSpectrum;
 using System;
 using BriroDor.InstInterfaces;
 

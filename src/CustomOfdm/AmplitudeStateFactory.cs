@@ -3,10 +3,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
-using BriroDor.Instrument.Shared.PresentationUtils;
-using BriroDor.Metrology.FwkAddressable.InstrumentAttribs;
-using BriroDor.Physics.Interfaces.DataAnalysis;
-using BriroDor.Physics.PhysicsUtils;
 using BriroDor.Utils;
 using BriroDor.Types;
 

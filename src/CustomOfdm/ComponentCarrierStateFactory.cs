@@ -2,11 +2,7 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
-using BriroDor.Application.BBIQ;
-using BriroDor.Instrument.Shared.PresentationUtils;
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.Interfaces.DataAnalysis;
-using BriroDor.Physics.PhysicsUtils;
 using System.Collections;
 
 namespace BriroDor.Measurements.CustomOfdm

@@ -6,11 +6,7 @@ using BriroDor.Types;
 using BriroDor.Measurements.Common;
 using BriroDor.MAC;
 using BriroDor.MAC.Msr;
-using Agilent.SATypes;
-using BriroDor.MAC.DemodSettingsBase;
 using BriroDor.Application;
-using BriroDor.Measurements.PlatformDatabase;
-using BriroDor.Auditors;
 
 namespace BriroDor.Measurements.CustomOfdm
 {

@@ -3,7 +3,6 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Utils;
-using BriroDor.MAC.DemodSettingsBase;
 using BriroDor.MAC;
 using BriroDor.Measurements.Common;
 

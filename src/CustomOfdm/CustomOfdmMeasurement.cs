@@ -15,7 +15,6 @@ using Keysight.SA.Data;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 using BriroDor.StateMachine;
 using System.Threading;
-using Keysight.SA.ScpiServices;
 using BriroDor.Types;
 using BriroDor.Serialize;
 using MarkersGroup = BriroDor.Utils.MarkersGroup;

@@ -1,14 +1,11 @@
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.InternalServices;
 using BriroDor.Types;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using OFDMAnalyzerLibrary;
 using Keysight.SA.Data;
-using Keysight.SA.Graph.Definitions.Interfaces;
 
 namespace BriroDor.Measurements.CustomOfdm
 {

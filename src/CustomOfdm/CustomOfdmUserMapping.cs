@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using OFDMAnalyzerLibrary;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

@@ -1,9 +1,5 @@
-using BriroDor.Application.LevelMgmt;
-using BriroDor.Application.SpectrumMeas;
 using BriroDor.Data;
-using Agilent.TMFramework.UserPreferences;
 using BriroDor.Vsa;
-using BriroDor.DataAnalysis;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;

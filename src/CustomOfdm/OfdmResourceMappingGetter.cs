@@ -1,6 +1,4 @@
 using Agilent.Vsa.Assets.Interop;
-using Agilent.Vsa.DataLib.Interop;
-using Agilent.Vsa.Display.Interop;
 using Agilent.Vsa.Measurement.Interop;
 using Agilent.Vsa.Steps.Interop;
 using Agilent.Vsa.Trace.Interop;

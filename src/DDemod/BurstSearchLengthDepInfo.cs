@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.DDemod
     /// 2) MeasInterval or SymbolRate changes while burst or sync search is on and
     ///    the BurstSearchLength falls below that minimum.
     /// </summary>
-    public class BurstSearchLengthDepInfo : Common.DR.DataObjDepInfo
+    public class BurstSearchLengthDepInfo : global::Common.DR.DataObjDepInfo
     {
         static private string[] _sups = new string[] { "MeasInterval", "SymbolRate" };
 

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.DDemod
     /// <summary>
     /// Constellation normalization follows the EVM normalization reference.
     /// </summary>
-    public class ConstlnNormalizeTypeDepInfo : Common.DR.DataObjDepInfo
+    public class ConstlnNormalizeTypeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static string[] _sups = new string[] { "EvmNormalizationReference" };
         private IEnumParameter _evmNormalizationRef;

@@ -9,24 +9,18 @@ namespace BriroDor.Measurements.DDemod
     using BriroDor.Application;
     using BriroDor.Dsp;
     using BriroDor.Data;
-    using BriroDor.DataTransfer;
     using BriroDor.Graph;
     using BriroDor.Instrument.Shared;
     using BriroDor.Instrument.Shared.Utils;
-    using BriroDor.Misc;
     using BriroDor.MAC;
     using BriroDor.Measurements.Misc;
     using BriroDor.Physics;
-    using BriroDor.FileFormat;
-    using BriroDor.Estimation;
     using BriroDor.BackusDsp;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
-    using Xsa.Common.MemoryManager;
     using BriroDor.Application.ResourceCatalog;
     using BriroDor.Types;
     using Xsa.Measurement.Core;
-    using Keysight.SA.PhysicsInterop.Unsafe;
 
     #endregion //using
 

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.DDemod
     /// <summary>
     /// Any change among the given superiors marks markers dirty and restarts the measurement.
     /// </summary>
-    public class DDemodAbortAndRestartDepInfo : Common.DR.DependencyInfo
+    public class DDemodAbortAndRestartDepInfo : global::Common.DR.DependencyInfo
     {
         IMeasurement _theMeas = null;
         IDataDictionary _data = null;
@@ -210,12 +210,12 @@ namespace BriroDor.Measurements.DDemod
     /// <summary>
     /// Lets the envelope trace length act as a superior of the x-scale rules.
     /// </summary>
-    public class RawMainTimeTraceLengthDepInfo : Common.DR.DataObjDepInfo
+    public class RawMainTimeTraceLengthDepInfo : global::Common.DR.DataObjDepInfo
     {
         public RawMainTimeTraceLengthDepInfo(IDataDictionary data, string traceLength) : base(data.SafeGet<ITimeParameter>(traceLength))
         { }
     }
-    public class RawMainTimeTraceOffsetDepInfo : Common.DR.DataObjDepInfo
+    public class RawMainTimeTraceOffsetDepInfo : global::Common.DR.DataObjDepInfo
     {
         public RawMainTimeTraceOffsetDepInfo(IDataDictionary data, string traceOffset) : base(data.SafeGet<ITimeParameter>(traceOffset))
         { }
@@ -225,7 +225,7 @@ namespace BriroDor.Measurements.DDemod
     /// Sets the envelope trace x reference from the trace extent when auto-scaling, then copies it
     /// to every window showing raw data.
     /// </summary>
-    public class XScaleRefValueRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefValueRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IDoubleParameter _xScaleRefValue;
         private IEnumParameter _xScaleRefPos;
@@ -311,7 +311,7 @@ namespace BriroDor.Measurements.DDemod
     /// Sets the envelope trace x width from its extent when auto-scaling, then copies it to raw
     /// windows.
     /// </summary>
-    public class XScaleWidthRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleWidthRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IDoubleParameter _xScaleWidth;
         private IBooleanParameter _xAutoScaling;
@@ -370,7 +370,7 @@ namespace BriroDor.Measurements.DDemod
     /// <summary>
     /// Copies the reference position to every window showing raw data.
     /// </summary>
-    public class XScaleRefPosRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefPosRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter _xRefPos;
         private IEnumParameterArray _winTraceData;
@@ -398,7 +398,7 @@ namespace BriroDor.Measurements.DDemod
     /// <summary>
     /// Turns auto-scaling off when the user edits the reference value or width by hand.
     /// </summary>
-    public class XScaleAutoRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleAutoRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
 
         private IBooleanParameter _xAutoScale;

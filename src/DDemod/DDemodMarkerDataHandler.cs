@@ -9,7 +9,6 @@ using BriroDor.Serialize;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 
-using Agilent.Vsa.DataLib.Interop;
 using Agilent.Vsa.Trace.Interop;
 using Agilent.Vsa.Assets.Interop;
 
@@ -17,7 +16,6 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 
 using Keysight.NativeMemory.Arrays;
-using BriroDor.DataService;
 
 
 namespace BriroDor.Measurements.DDemod

@@ -7,7 +7,6 @@ using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
-using BriroDor.SAFramework.Plugins;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api;

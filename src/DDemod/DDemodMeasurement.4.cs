@@ -9,84 +9,36 @@ using System.Collections.Concurrent;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
-using BriroDor.Gpsa;
-using BriroDor.Gpsa.BasicOperations;
-using BriroDor.Gpsa.BasicOperations.Interop;
-using BriroDor.Gpsa.FilterUtils.Interop;
-using BriroDor.Gpsa.GaussianMoments.Interop;
-using BriroDor.Gpsa.OneDRealFFT.Interop;
-using BriroDor.Gpsa.VectorAlignment.Interop;
 
 using BriroDor.Data;
-using BriroDor.App.Utilities;
 using BriroDor.Application;
 using BriroDor.Graph;
-using BriroDor.Graph.Config;
-using BriroDor.GraphInterface;
-using BriroDor.GraphInterface.Config;
 using BriroDor.Instrument;
 using BriroDor.Measurements;
-using BriroDor.Measurements.MeasUtilities;
-using BriroDor.Measurements.GsmMeasCommon.Gpsa;
-using BriroDor.Measurements.VsaMeasCommon;
 using BriroDor.Utils;
-using BriroDor.Utils.MathUtilities;
-using BriroDor.Vsa.UI.ObjectModel;
 
 using Common.DR;
-using Common.Utils.Platform;
-using Common.Runtime;
-using Common.Utils.Runtime;
-using Agilent.RMM.PlatformManagement;
 
 using Keysight.SA.Application;
 using Keysight.SA.Data;
 
 using BriroDor;
-using BriroDor.Ccl;
-using BriroDor.Baseband.Test;
-using BriroDor.DataFile;
-using BriroDor.Dsp.DataInterfaces;
-using BriroDor.FirmwareQual;
-using BriroDor.FirmwareQual.BasicOperations;
-using BriroDor.FirmwareQual.BasicOperations.Interop;
-using BriroDor.Health.Interfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.MemoryAlloc;
-using BriroDor.Meas;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.MeasCore;
 using BriroDor.PlatformDatabase;
-using BriroDor.Trace.Interop;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Configurations;
 
-using Agilent.TM.DataVisualization;
 
-using Keysight.SA.Meas;
-using Keysight.SA.Meas.Common;
-using Keysight.SA.Meas.Configs;
-using Keysight.SA.Meas.UI;
-using Keysight.SA.Meas.UI.Tests;
-using Keysight.SA.Meas.Wavelet;
-using Keysight.SA.MeasCommon;
 
-using Keysight.Vxa.BasicOperations;
-using Keysight.Vxa.BasicOperations.Interop;
 
 #if (!WORKSHOP)
-using Keysight.CMF.UI;
-using Keysight.CMF.UI.Datasources;
-using Keysight.CMF.UI.Interop;
 
 using Keysight.SA.Controls;
 #endif
 
 using Keysight.Ccl.Api.UI.Scpi;
 
-using BriroDor.App.Win;
 #if (!WORKSHOP)
-using BriroDor.Meas.Spectrogram;
 #endif //WORKSHOP
 #endregion
 
@@ -94,8 +46,6 @@ using BriroDor.Meas.Spectrogram;
 #if ((FWTESTBUILD) || DDEMOD_TEST_FW_TST)
 using System.Linq;
 
-using BriroDor.Controls;
-using BriroDor.Meas;
 using BriroDor.PlatformDatabase;
 using BriroDor.Utils;
 #endif

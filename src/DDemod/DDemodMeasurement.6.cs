@@ -1,16 +1,9 @@
-using Agilent.Common.CommandFramework;
 using Agilent.Common.MemoryManager;
-using Agilent.Common.UI.Scpi;
-using Agilent.Common.UISupport.DataInterfaces;
-using Agilent.MD.UI.ObjectModel;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.Shared.DataGateways;
-using BriroDor.LTE.Gui.ObjectModel;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.StatusReports;
 using BriroDor.PlatformDatabase;
 using BriroDor.StateMachine;
 using BriroDor.Types;

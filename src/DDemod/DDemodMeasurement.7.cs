@@ -8,18 +8,14 @@ using BriroDor.MAC;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.AppFramework;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Measurements.Misc;
 using BriroDor.MAC.CaptureBufferEnums;
-using BriroDor.MAC.MacEnums;
 using BriroDor.MAC.PhysicsEnums;
-using Keysight.DCA.Hooks;
 using Keysight.SA.Hooks;
-using BriroDor.Measurements.Misc.NoiseCal;
 
 namespace BriroDor.Measurements.DDemod
 {

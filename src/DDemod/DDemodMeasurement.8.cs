@@ -5,7 +5,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Types;
-using BriroDor.Types.MeasDefinitions;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using System;

@@ -12,8 +12,6 @@ namespace BriroDor.Measurements.DDemod
     using BriroDor.MAC;
     using BriroDor.Types;
     using BriroDor.Vsa;
-    using BriroDor.Vsa.DataComposition;
-    using BriroDor.Vsa.DataComposition.DataCompositionPhase1;
     using Keysight.SA.Data;
     using Math = System.Math;
 

@@ -1,14 +1,8 @@
 using Keysight.SA.Data;
-using BriroDor.Task;
-using Agilent.TMFramework.MeasurementPlugins;
-using Agilent.TMFramework.MeasurementPlugins.Tasklist;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.MMem;
 using BriroDor.Types;
-using BriroDor.Util;
 using Agilent.TMFramework;
 using BriroDor.Hooks;
-using Keysight.CVA.Hooks;
 using Names = BriroDor.Names;
 using MCNames = BriroDor.Applications.Names;
 using static Agilent.TMFrameworkInternal.EventFeedback.TPErrorHandeling;

@@ -6,9 +6,6 @@ namespace BriroDor.Measurements.DDemod
     using Keysight.Ccl.Api.UI;
 
     using BriroDor.Application;
-    using BriroDor.Gpsa.Engine;
-    using BriroDor.Gpsa.Types;
-    using BriroDor.Inst;
     using BriroDor.InstInterfaces;
     using BriroDor.Instrument.Shared;
     using BriroDor.MAC;

@@ -1,35 +1,20 @@
-using Agilent.Common.CodeUtils;
-using Agilent.Common.Licensing;
 using Agilent.Common.MemoryManager;
-using Agilent.CommonUtilities.UI;
-using Agilent.Metrology.MeasurementFramework;
-using Agilent.Metrology.PhysicsLibrary;
 using BriroDor.Application;
-using BriroDor.DataCollect;
 using BriroDor.Dsp;
 using BriroDor.Hooks;
-using BriroDor.Integration;
 using BriroDor.Platform;
 using System.Collections;
-using BriroDor.PhysicsLayer;
 using BriroDor.Physics;
 using BriroDor.Instrument.Shared;
 using BriroDor.Graph;
-using BriroDor.LibraryUtilities;
 using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using InstConfBlackBox = Keysight.SA.InstConfiguration.BlackBox;
-using Agilent.Common.ExceptionLogger;
-using Agilent.Common.Xsa;
 using BriroDor.Utils;
 using BriroDor.Types;
-using Agilent.Vsa.Display.ObjectModel;
-using Agilent.Vsa.Display.ObjectModel.Axes;
-using Keysight.SA.Spa.ObjectModel;
-using Agilent.Vsa.Assets.Graph.Layers;
 using Agilent.Vsa.Assets;
 
 namespace BriroDor.Measurements.DDemod

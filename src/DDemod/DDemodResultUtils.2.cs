@@ -1,5 +1,4 @@
 using System;
-using Keysight.SA.MemUtilities;
 using BriroDor.Utils;
 using BriroDor.MAC;
 using System.Linq;

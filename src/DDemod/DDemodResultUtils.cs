@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Utils;
-using Keysight.SA.Utilities.Coupling;
 
 namespace BriroDor.Measurements.DDemod
 {

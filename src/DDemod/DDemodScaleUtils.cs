@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Keysight.SA.Data;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.NBW;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.DDemod

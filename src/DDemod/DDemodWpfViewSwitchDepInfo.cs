@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.SpecialFunctions;
-using BriroDor.SpecialFunctions.Interfaces;
 using BriroDor.MacUtilities;
 using BriroDor.UI;
 using BriroDor.Vsa.UI;
 using BriroDor.GpsaTypes;
 using BriroDor.Measurements;
 
-using BriroDor.Measurements.Wlan;
-using BriroDor.Vsa.Wlan;
 
 namespace BriroDor.Measurements.DDemod
 {

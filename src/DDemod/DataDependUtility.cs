@@ -1,6 +1,4 @@
-using BriroDor.Data.IQAnalysis;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Core;
 using Common.DR;
 using Keysight.SA.Data;
 using System;

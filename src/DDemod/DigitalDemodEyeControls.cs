@@ -5,10 +5,8 @@ namespace BriroDor.Measurements.DDemod
     using System.Windows.Forms;
 
     using BriroDor.Dsp;
-    using BriroDor.Physics.Shared;
     using BriroDor.UI;
     using BriroDor.Vsa;
-    using BriroDor.Vsa.ShellCommands;
     using Agilent.TMFramework.InstrumentIO;
 
     using Keysight.Ccl.Api.UI;

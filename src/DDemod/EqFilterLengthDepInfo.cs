@@ -3,7 +3,7 @@ namespace BriroDor.Measurements.DDemod
     /// <summary>
     /// Equalizer length uses the default dependency behaviour with no extra rules.
     /// </summary>
-    public class EqFilterLengthDepInfo : Common.DR.DataObjDepInfo
+    public class EqFilterLengthDepInfo : global::Common.DR.DataObjDepInfo
     {
         public EqFilterLengthDepInfo(BriroDor.InstInterfaces.IDataDictionary data)
             : base(data.SafeGet<Keysight.SA.Data.IIntParameter>("EqualizerLength"),

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.DDemod
     /// Resets the equalizer coefficients whenever any setting that shapes the equalized signal
     /// changes.
     /// </summary>
-    public class EqFilterResetDepInfo : Common.DR.DataObjDepInfo
+    public class EqFilterResetDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static string[] _sups = new string[8] { "SymbolRate", "PointsPerSymbol", "MeasFilterType",
                 "RefFilterType", "FilterAlpha", "FilterBT", "ClockAdjustInSymbol", "EqualizerLength" };

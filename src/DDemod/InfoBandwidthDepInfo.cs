@@ -3,7 +3,7 @@ namespace BriroDor.Measurements.DDemod
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
 
-    using DataDepInfo = Common.DR.DataObjDepInfo;
+    using DataDepInfo = global::Common.DR.DataObjDepInfo;
 
     using Util = BriroDor.Measurements.Vsa.DigDemodMeasurementUtil;
 

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.DDemod
     /// Guards MeasFilterType against pairings with the reference filter that mix cosine and
     /// Gaussian families.
     /// </summary>
-    public class MeasFilterTypeDepInfo : Common.DR.DataObjDepInfo
+    public class MeasFilterTypeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static string[] _sups = new string[] { };
         private IEnumParameter _measFilter;

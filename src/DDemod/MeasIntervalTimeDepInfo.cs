@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.DDemod
     /// <summary>
     /// Derives the interval duration from its symbol count and the symbol rate.
     /// </summary>
-    public class MeasIntervalTimeDepInfo : Common.DR.DataObjDepInfo
+    public class MeasIntervalTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IFrequencyParameter _symbolRate;
         private IIntParameter _measInterval;

@@ -3,7 +3,6 @@ using BriroDor.Application;
 using BriroDor.Data;
 using Keysight.SA.Data;
 
-using BriroDor.Server;
 using BriroDor.Types;
 using BriroDor.Utils;
 

@@ -4,8 +4,6 @@ namespace BriroDor.Measurements.DDemod
     using System.Collections;
     using System.ComponentModel;
     using System.Collections.Generic;
-    using BriroDor.Application.UI;
-    using BriroDor.ApplicationUI;
     using BriroDor.InstInterfaces;
     using BriroDor.Licensing;
     using BriroDor.Utils;

@@ -12,7 +12,6 @@ using BriroDor.Types;
 using InstConfig = BriroDor.Instrument.InstrumentConfiguration;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa.HardwareExtensions;
-using Keysight.SA.Instrument.Interfaces.Enums;
 using Keysight.Ccl.Api.UI.Scpi;
 
 namespace BriroDor.Measurements.DDemod

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.DDemod
     /// Keeps MinBurstLengthInSymbol tied to MeasInterval while burst search is on, so a burst is
     /// never required to be shorter than the interval.
     /// </summary>
-    public class MinBurstLengthDepInfo : Common.DR.DataObjDepInfo
+    public class MinBurstLengthDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter _measInterval;
         private IIntParameter _minBurstLength;

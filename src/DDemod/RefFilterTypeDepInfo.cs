@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.DDemod
     /// Mirror of MeasFilterTypeDepInfo for the reference filter, plus a default alpha when half
     /// sine is chosen.
     /// </summary>
-    public class RefFilterTypeDepInfo : Common.DR.DataObjDepInfo
+    public class RefFilterTypeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static string[] _sups = new string[] { };
         private IEnumParameter _measFilter;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Measurements.MeasCommon.StateFactoriesAndInterfaces;
 
 namespace BriroDor.Measurements.DDemod
 {

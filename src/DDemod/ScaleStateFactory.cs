@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using Common = BriroDor.Measurements.Common;
 using System.Collections;
 using BriroDor.Application;
-using BriroDor.Application.Exceptions;
 using BriroDor.UI;
 
 namespace BriroDor.Measurements.DDemod

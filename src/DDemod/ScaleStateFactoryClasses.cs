@@ -5,30 +5,18 @@ using BriroDor.AppCommon;
 using BriroDor.BackusDsp;
 using BriroDor.Data;
 using BriroDor.Dsp;
-using BriroDor.Gpsa.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.MultiAcp.TraceTypes;
 using BriroDor.Physics;
-using BriroDor.Physics.Gpsa;
-using BriroDor.Physics.Gpsa.Measurements.DDemod;
-using BriroDor.PlatformDatabase.Graph;
 using BriroDor.Types;
-using Agilent.SAPhysics.Interfaces13;
 using Keysight.SA.Data;
 
-using Agilent.TMFramework.InstrumentIO.HardDataTypesInternal;
 using Agilent.TMFramework.InstrumentIO;
 using Keysight.Ccl.Api.UI;
 using BriroDor.MacUtilities;
-using Agilent.TMFramework.TraceUtilities;
-using LibInstConf;
 using BriroDor.InternalSource;
-using BriroDor.InternalSource.SiggenUI;
 
 // Disable 'ambigious reference' warnings since the Graph.DrawEngine assemblies have fundamentally ambigious references(xyAlignment, xyGridRange)
 #pragma warning disable 0104
-using BriroDor.GraphWpf;
-using BriroDor.Graph.DrawEngineWpf;
 
 
 namespace BriroDor.Measurements.DDemod

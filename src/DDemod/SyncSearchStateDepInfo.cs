@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.DDemod
     /// Sync search follows the decode state: turning decoding on or off turns sync search on or off
     /// with it.
     /// </summary>
-    public class SyncSearchStateDepInfo : Common.DR.DataObjDepInfo
+    public class SyncSearchStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static string[] _sups = new string[1] { "DecodeState" };
         private IBooleanParameter _syncSearchState;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 
 using Keysight.SA.Data;
-using BriroDor.UIControls;
 using BriroDor.Utils;
 using Ccl = Keysight.Ccl.Api.UI;
 using Scpi = Keysight.Ccl.Api.UI.Scpi;

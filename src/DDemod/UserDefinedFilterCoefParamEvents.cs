@@ -7,11 +7,8 @@ using BriroDor.Application;
 using BriroDor.AppCommon;
 using BriroDor.Dsp;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Physics.Gpsa.Measurements.DDemod;
 using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.InstrumentIO.HardDataTypesInternal;
 
-using modVsaAppUtilities;
 using BriroDor.MacUtilities;
 using Keysight.Ccl.Api.UI.Scpi; //For ScpiTree, ScpiCommand, ScpiQuery, etc.
 

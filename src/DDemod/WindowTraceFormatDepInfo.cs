@@ -1,12 +1,8 @@
 using BriroDor.InstInterfaces;
-using BriroDor.UIInterfaces;
 using Common;
 using Common.DR;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.DdConstants;
-using Keysight.Ccl.Api.DdParameters;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Internal;
 using System;
 using System.Collections.Generic;
 

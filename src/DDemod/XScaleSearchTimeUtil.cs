@@ -1,8 +1,6 @@
 using System;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Helpers.Scaling;
-using BriroDor.Instrument.DataStructures;
 using Common.DR;
 
 

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.DDemod
     /// Copies a window's automatic Y scaling flag onto the auto-scale parameter of that window's
     /// current trace data and format, so the two stay in step.
     /// </summary>
-    public class YScaleAutoDepInfo : Common.DR.ParameterArrayDepInfo
+    public class YScaleAutoDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         private IBooleanParameterArray _yScaleAuto;
         private IEnumParameterArray _winTraceData;

@@ -2,8 +2,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
-using Keysight.SA.GpsaEngine;
-using SignalInputPortDriver;
 using ADC = BriroDor.InstInterfaces.IADCEngine;
 
 namespace BriroDor.Measurements.DTMBEvmMeasurement

@@ -1,8 +1,5 @@
 using System.Linq;
 using Agilent.Vsa.Trace.Interop;
-using Agilent.Vsa.Display.Interop;
-using BriroDor.Data.DataViewService.Services;
-using BriroDor.Data.DataViewService.Views;
 using BriroDor.Vsa;
 using BriroDor.UI;
 using BriroDor.Application;
@@ -10,7 +7,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Data;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Physics;
-using BriroDor.VSA.VSA80601B.Measurement;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.DTMBEvmMeasurement

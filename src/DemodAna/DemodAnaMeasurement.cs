@@ -8,24 +8,16 @@ using BriroDor.Graph.DrawEngine;
 using System;
 using System.ComponentModel;
 
-using BriroDor.Vsa.ConfigRules.DML;
-using BriroDor.Vsa.ConfigRules;
-using BriroDor.Vsa.MeasDisplaySteps;
 
 using BriroDor.Vsa.DemodSettings;
 using VsaDemod = BriroDor.Vsa.DemodSettings.VsaDemod;
 
-using Agilent.SAPhysics.VsaSpec;
-using Agilent.SAPhysics.VsaSpec.ZoomApi;
 
 using ttm = BriroDor.Types.TraceMath;
 using Agilent.TMFramework.DataVisualization;
-using BriroDor.Physics.VectorDemod.Interfaces;
-using BriroDor.Measurements.VSA.Remote;
 
 using tt = BriroDor.Types;
 using Keysight.SA.Data;
-using Keysight.ScpiSource;
 using Keysight.Ccl.Api.UI.Scpi;
 using Xsa.Measurement.Core;
 

@@ -5,10 +5,8 @@ using System.ComponentModel;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Reflection;
-using BriroDor.IO;
 using BriroDor.Measurements.VSA;
 using BriroDor.Serialize;
-using FrameworkCore.FrameInterfaces;
 
 
 namespace BriroDor.Measurements.DemodDig

@@ -1,6 +1,5 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
-using Keysight.SA.Data.Extensions;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.DemodDig

@@ -1,37 +1,24 @@
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Agilent.Airliner.Shared.Misc;
 using Agilent.Physics;
 using Common.DR;
 using Xsa.Measurement.Core;
 
 using Keysight.SA.Data;
-using Keysight.SA.Layout;
 using Keysight.SA.Hooks;
 
 using BriroDor.Application;
 using BriroDor.Application.Controls;
-using BriroDor.Application.ModeSetup;
 using BriroDor.Application.StateFactories;
-using BriroDor.Application.UtilityClasses;
-using BriroDor.Click;
-using BriroDor.DataLink;
 using BriroDor.Dsp;
-using BriroDor.Engines;
-using BriroDor.FPGA;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
-using BriroDor.ProtoBuf.Message;
-using BriroDor.ProtoBuf.MessageDefinitions;
-using BriroDor.ProtoBuf.StateManagement;
 using BriroDor.Serialize;
 using BriroDor.Trace;
-using BriroDor.Annotations;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.VSA;
-using Xsa.Measurement.Core.Internal;
 
 
 namespace BriroDor.Measurements.DemodDig

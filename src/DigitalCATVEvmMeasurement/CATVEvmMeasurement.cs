@@ -5,18 +5,13 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using System.Windows.Forms;
 using Keysight.NativeMemory.Arrays;
 using Agilent.TMFramework.DataVisualization;
-using BriroDor.ApplicationFramework;
-using BriroDor.Control;
-using BriroDor.Control.Types;
 using BriroDor.Data;
 using BriroDor.Display;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Vsa;
-using Common.Props;
 using BriroDor.Types;
 using BriroDor.Application;
-using BriroDor.ObjectModel.Iq;
 using Keysight.Dca.Hooks;
 using BriroDor.Measurements;
 using BriroDor.Physics;
@@ -29,7 +24,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     /// <summary>
     /// LowSNRStateDepInfo class
     /// </summary>    
-    public class LowSNRStateDepInfo : Common.DR.DataObjDepInfo
+    public class LowSNRStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Looked up by the same key passed to the base, so the field and the watched parameter are
@@ -47,7 +42,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     /// Turning X auto scaling on or off re-runs the division and reference dependencies named here
     /// so the axis is recomputed at once.
     /// </summary>
-    public class XAutoScalingDepInfo : Common.DR.AutoSwitchDepInfo
+    public class XAutoScalingDepInfo : global::Common.DR.AutoSwitchDepInfo
     {
         public XAutoScalingDepInfo(IBooleanParameter xAutoScaling)
             : base(xAutoScaling, new Type[] { typeof(XScaleDivDepInfo), typeof(XScaleRefDepInfo) })
@@ -59,21 +54,21 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     /// Same as the plain X auto switch but tied to the magnitude error versus symbol trace
     /// dependencies, keeping each trace's scaling independent.
     /// </summary>
-    public class XAutoScalingMagErrorVsSymbolDepInfo : Common.DR.AutoSwitchDepInfo
+    public class XAutoScalingMagErrorVsSymbolDepInfo : global::Common.DR.AutoSwitchDepInfo
     {
         public XAutoScalingMagErrorVsSymbolDepInfo(IBooleanParameter xAutoScaling)
             : base(xAutoScaling, new Type[] { typeof(XScaleDivMagErrorVsSymbolDepInfo), typeof(XScaleRefMagErrorVsSymbolDepInfo) })
         {
         }
     }
-    public class XAutoScalingPhaseErrorVsSymbolDepInfo : Common.DR.AutoSwitchDepInfo
+    public class XAutoScalingPhaseErrorVsSymbolDepInfo : global::Common.DR.AutoSwitchDepInfo
     {
         public XAutoScalingPhaseErrorVsSymbolDepInfo(IBooleanParameter xAutoScaling)
             : base(xAutoScaling, new Type[] { typeof(XScaleDivPhaseErrorVsSymbolDepInfo), typeof(XScaleRefPhaseErrorVsSymbolDepInfo) })
         {
         }
     }
-    public class XAutoScalingEvmVsSymbolDepInfo : Common.DR.AutoSwitchDepInfo
+    public class XAutoScalingEvmVsSymbolDepInfo : global::Common.DR.AutoSwitchDepInfo
     {
         public XAutoScalingEvmVsSymbolDepInfo(IBooleanParameter xAutoScaling)
             : base(xAutoScaling, new Type[] { typeof(XScaleDivEvmVsSymbolDepInfo), typeof(XScaleRefEvmVsSymbolDepInfo) })
@@ -84,7 +79,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     /// Recomputes X division width when auto scaling or the measured interval changes, as listed in
     /// the trigger types.
     /// </summary>
-    public class XScaleDivDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IIntParameter m_xScaleDiv;
         readonly IBooleanParameter m_xAutoScaling;
@@ -123,7 +118,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             }
         }
     }
-    public class XScaleDivMagErrorVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivMagErrorVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IIntParameter m_xScaleDiv;
         readonly IBooleanParameter m_xAutoScaling;
@@ -143,7 +138,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             XScaleDivDepInfo.SetScaleDivValue(m_xAutoScaling, m_MeasInterval, m_xScaleDiv);
         }
     }
-    public class XScaleDivPhaseErrorVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivPhaseErrorVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IIntParameter m_xScaleDiv;
         readonly IBooleanParameter m_xAutoScaling;
@@ -164,7 +159,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         }
     }
 
-    public class XScaleDivEvmVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivEvmVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IIntParameter m_xScaleDiv;
         readonly IBooleanParameter m_xAutoScaling;
@@ -189,7 +184,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     /// Recomputes X reference value when the reference position, auto scaling or measured interval
     /// changes.
     /// </summary>
-    public class XScaleRefDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IIntParameter m_xScaleRef;
         readonly IEnumParameter m_xScaleRefPos;
@@ -231,7 +226,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             }
         }
     }
-    public class XScaleRefMagErrorVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefMagErrorVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IIntParameter m_xScaleRef;
         readonly IEnumParameter m_xScaleRefPos;
@@ -253,7 +248,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             XScaleRefDepInfo.SetScaleRefValue(m_xAutoScaling, m_MeasInterval, m_xScaleRefPos, m_xScaleRef);
         }
     }
-    public class XScaleRefPhaseErrorVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefPhaseErrorVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IIntParameter m_xScaleRef;
         readonly IEnumParameter m_xScaleRefPos;
@@ -276,7 +271,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         }
     }
 
-    public class XScaleRefEvmVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefEvmVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IIntParameter m_xScaleRef;
         readonly IEnumParameter m_xScaleRefPos;
@@ -302,7 +297,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     /// Carries no adjust logic; it exists so the reference dependency can name it as a trigger
     /// type.
     /// </summary>
-    public class XScaleRefPosDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefPosDepInfo : global::Common.DR.DataObjDepInfo
     {
         public XScaleRefPosDepInfo(IEnumParameter xScaleRefPos)
             : base(xScaleRefPos)
@@ -340,7 +335,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     /// Y reference and division dependencies have no triggers; their only role is to switch auto
     /// scaling off on a manual edit.
     /// </summary>
-    public class YRefValueEvmVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class YRefValueEvmVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDoubleParameter m_refValue;
         IBooleanParameter m_autoScaling;
@@ -362,7 +357,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     }
 
 
-    public class YScaleDivEvmVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivEvmVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDoubleParameter m_scaleDiv;
         IBooleanParameter m_autoScaling;
@@ -382,7 +377,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         }
     }
 
-    public class YRefValueMerVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class YRefValueMerVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDoubleParameter m_refValue;
         IBooleanParameter m_autoScaling;
@@ -399,7 +394,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         }
     }
 
-    public class YScaleDivMerVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivMerVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDoubleParameter m_scaleDiv;
         IBooleanParameter m_autoScaling;
@@ -416,7 +411,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         }
     }
 
-    public class YRefValueMagVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class YRefValueMagVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDoubleParameter m_refValue;
         IBooleanParameter m_autoScaling;
@@ -433,7 +428,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         }
     }
 
-    public class YScaleDivMagVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivMagVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDoubleParameter m_scaleDiv;
         IBooleanParameter m_autoScaling;
@@ -450,7 +445,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         }
     }
 
-    public class YRefValuePhaseVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class YRefValuePhaseVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDoubleParameter m_refValue;
         IBooleanParameter m_autoScaling;
@@ -468,7 +463,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     }
 
 
-    public class YScaleDivPhaseVsSymbolDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivPhaseVsSymbolDepInfo : global::Common.DR.DataObjDepInfo
     {
         IDoubleParameter m_scaleDiv;
         IBooleanParameter m_autoScaling;

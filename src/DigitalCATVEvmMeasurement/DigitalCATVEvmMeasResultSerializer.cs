@@ -3,7 +3,6 @@ using System.Linq;
 using BriroDor.Serialize;
 using BriroDor.Data;
 using BriroDor.Application;
-using BriroDor.Control;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement

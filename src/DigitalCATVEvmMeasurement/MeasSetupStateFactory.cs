@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Resources;
-using BriroDor.Measurements.DigitalCATVEvmMeasurement.Resources;
 using BriroDor.Types;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
@@ -12,14 +11,10 @@ using BriroDor.PlatformDatabase;
 using Agilent.SAPhysics.Interfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Agilent.SAPhysics.Interfaces3;
 using BriroDor.Graph.DrawEngine;
-using Agilent.SAPhysics.Interfaces11;
-using Agilent.Vsa.DataLib.Interop;
 using Agilent.Vsa.Steps.Interop;
 using Agilent.Vsa.Trace.Interop;
 using Agilent.Vsa.Measurement.Interop;
-using Agilent.Vsa.Display.Interop;
 using mmArrayInterop = Agilent.Vsa.Measurement.Interop.gpvArrayTypes;
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement

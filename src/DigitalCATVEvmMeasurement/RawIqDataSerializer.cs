@@ -7,14 +7,11 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Application;
-using BriroDor.Control;
-using BriroDor.Control.ScpiControllers;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.ObjectModel.Iq;
 
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement

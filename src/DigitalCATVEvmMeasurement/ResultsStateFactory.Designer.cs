@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Keysight.SA.Data;
-using Agilent.Vsa.DataLib.Interop;
-using BriroDor.Data.DirectProcessing;
 using BriroDor.Utilities;
 #pragma warning disable 1587
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement

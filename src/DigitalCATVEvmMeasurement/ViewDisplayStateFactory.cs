@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.MacUtilities;
-using BriroDor.MXA.InstInterfaces;
 using BriroDor.Vsa;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

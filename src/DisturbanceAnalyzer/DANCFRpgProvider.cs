@@ -4,7 +4,6 @@ using A = BriroDor;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Application;
-using BriroDor.MacUtilities.UI2005;
 using Keysight.SA.Data;
 using Keysight.SAPhysics;
 

@@ -3,42 +3,19 @@ using System.Collections;
 using Common.DR;
 
 using Agilent.Physics;
-using BriroDor.AppFramework;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Data;
-using BriroDor.FrameworkInterfaces.Devices;
-using BriroDor.FrameworkInterfaces.FileHandling.LicensePlugins;
-using BriroDor.FrameworkInterfaces.Graphics;
 using BriroDor.InstInterfaces;
 using BriroDor.InternalSource;
-using BriroDor.LibraryInterfaces;
-using BriroDor.Measurements.Emi.Channel;
-using BriroDor.Physics.Interfaces;
-using BriroDor.Physics.Interfaces.Enums;
-using BriroDor.Physics.Interfaces.Emi;
-using BriroDor.Physics.OptionsHelpers;
-using BriroDor.Physics.TransformEngine.Interfaces;
-using BriroDor.TestSuite;
 using BriroDor.Types;
 using BriroDor.Utilities;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Acquisition;
-using BriroDor.Vsa.Assets.IFrequencyParameterExtension;
-using BriroDor.Vsa.CallBacks;
-using BriroDor.Vsa.Common;
-using BriroDor.Vsa.Library;
-using BriroDor.Vsa.UserOptions;
-using BriroDor.Vsa.Trace;
-using Agilent.VSA.TraceDispControl.Interfaces;
-using BriroDor.Vsa.Interfaces.DataObjectConfigurations;
-using BriroDor.Vsa.LicensePlugins;
 using Keysight.Ccl.Api;
 #if KS_CODE
 using Keysight.SA.Data;
 using ScpiCommand = Keysight.SA.Data.DeprecatedScpiAttribute;
 #else
-using BriroDor.Scpi;
 #endif
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer

@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MacUtilities;
 using BriroDor.Dsp;
 using BriroDor.Measurements.MarkerDepInfos;
-using Agilent.SAPhysics.Interfaces19;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

@@ -14,13 +14,11 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
     using Agilent.Common.MemoryManager;
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog.files.Common;
-    using BriroDor.AutoAlign;
     using BriroDor.GPSA;
     using BriroDor.Instrument.Shared;
     using BriroDor.Instrument.Shared.Utils;
     using BriroDor.MAC;
     using BriroDor.Measurements;
-    using BriroDor.Measurements.Emi.Data;
     using BriroDor.Measurements.Misc;
     using BriroDor.StateMachine;
     using BriroDor.Types;

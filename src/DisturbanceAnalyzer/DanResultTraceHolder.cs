@@ -1,14 +1,8 @@
 using Agilent.Common.MemoryManager;
-using BriroDor.AppFramework;
-using BriroDor.FrameworkInterfaces.Graphics;
-using Agilent.SAPhysics.Interfaces.Device;
-using Agilent.SAPhysics.TraceMath;
-using BriroDor.Graph.Interfaces.Options;
 using BriroDor.Graph.DrawEngine;
 #if KS_CODE
 using Keysight.SA.Data;
 #else
-using BriroDor.Scpi;
 #endif
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer

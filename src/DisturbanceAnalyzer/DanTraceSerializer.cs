@@ -5,15 +5,11 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
-using Agilent.TMFramework.MeasUI.Api;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.UI.Host;
 using BriroDor.UI;
 using Agilent.Common.MemoryManager;
 using Keysight.SA.Data;
-using Agilent.Common.Diagnostics;
-using Keysight.SA.Utilities;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Utils;

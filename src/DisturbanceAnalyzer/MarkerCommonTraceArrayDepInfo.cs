@@ -1,7 +1,6 @@
 using Keysight.SA.Data;
 using Common.DR;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.MarkerDepInfos.ArrayDepInfos;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

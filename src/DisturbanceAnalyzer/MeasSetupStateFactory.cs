@@ -6,9 +6,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
     using BriroDor.Common;
     using BriroDor.Data;
     using BriroDor.Instrument;
-    using BriroDor.MeasBuilder;
     using BriroDor.Utils;
-    using BriroDor.Utils.Xml;
     using Keysight.Ccl.Api.UI;
 	using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.SA.Data;

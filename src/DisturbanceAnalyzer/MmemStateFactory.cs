@@ -1,7 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
-using BriroDor.MacUtilities.UI2005;
 using BriroDor.Serialize;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;

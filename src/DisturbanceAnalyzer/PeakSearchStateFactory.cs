@@ -6,14 +6,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Application.UI2005;
 using Keysight.SA.AppCommon;
-using BriroDor.UIEngine;
-using BriroDor.Vsa.Hooks;
-using BriroDor.Graph.Vsa.Wpf;
-using BriroDor.App.FormalResourceCatalog;
-using BriroDor.MacUtilities.UI2005;
-using BriroDor.InstrumentDriver;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

@@ -4,25 +4,16 @@ using System.Collections;
 using System.Windows.Forms;
 using Keysight.SA.Data;
 using BriroDor.Types;
-using Agilent.Common.DataRecord;
-using Agilent.Common.MeasurementAPI;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.DisplayInterfaces;
-using Agilent.SPA.FR.Formats.TracePoints;
-using Agilent.SPA.FR.Formats.Trace;
 using BriroDor.BackusDsp;
-using BriroDor.InstInterfaces.Atoms;
 using Agilent.Common.MemoryManager;
 
 
 
-using BriroDor.MeasurementLogic;
-using BriroDor.Files;
 using BriroDor.MAC;
 using BriroDor.Dsp;
-using BriroDor.Instrument.Shared.SignalData;
 using BriroDor.MacUtilities;
 using BriroDor.Instrument.Interfaces;
 

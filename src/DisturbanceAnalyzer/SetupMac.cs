@@ -7,7 +7,6 @@ using BriroDor.MAC;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using Keysight.SA.Utilities;
 using InstConfiguration;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer

@@ -3,8 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.SpecAnalyzer.Instrument.Emi;
-using BriroDor.App.FormalResourceCatalog;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

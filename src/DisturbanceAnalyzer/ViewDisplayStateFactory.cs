@@ -1,10 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Keysight.SA.Data;
 using Keysight.SA.AppCommon;
-using BriroDor.UIEngine;
-using BriroDor.Graph.Vsa.Wpf;
 using BriroDor.Application;
-using BriroDor.Application.Data2005;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

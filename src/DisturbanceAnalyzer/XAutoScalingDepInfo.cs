@@ -1,7 +1,6 @@
 using System;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.DisturbanceAnalyzer.InstShared;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

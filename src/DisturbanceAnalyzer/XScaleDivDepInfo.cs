@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.DisturbanceAnalyzer.InstShared;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

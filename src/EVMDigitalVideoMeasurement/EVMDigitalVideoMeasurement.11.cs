@@ -1,30 +1,15 @@
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 {
-    using Agilent.Common.CommandStructures;
     using Agilent.Common.MemoryManager;
-    using Agilent.Common.ParameterVariables;
-    using Agilent.Common.Physics.Radar.Parameters;
-    using Agilent.Common.Physics.VSARadar;
-    using Agilent.Common.Physics.VSARadar.AnalysisLib;
     using BriroDor.Application;
-    using BriroDor.CUSTOMANA;
     using BriroDor.Dsp;
-    using BriroDor.Instrument.Dsa.DataDictionaryEntries;
     using BriroDor.Instrument.Shared.Utils;
     using BriroDor.MacUtilities;
-    using BriroDor.Measurement.MeasCommon.UtilitiesLib;
-    using BriroDor.Measurement.SignalAnalyzer;
-    using BriroDor.Measurement.Utilities;
     using BriroDor.Physics;
     using BriroDor.PlatformDatabase;
     using BriroDor.Serialize;
     using BriroDor.Types;
     using BriroDor.Utilities;
-    using BriroDor.Utilities.Units;
-    using BriroDor.Utilities.Xaml;
-    using BriroDor.PhysicsComponent;
-    using Keysight.CCL.UI.Scpi;
-    using Keysight.DMP;
     using Keysight.SA.Data;
     using Microsoft.Win32;
     using System;
@@ -33,7 +18,6 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
     using System.IO;
     using System.Windows;
 
-    using Keysight.SA.UI.Common;
 
     public partial class EVMDigitalVideoMeasurement : MeasurementBase, IIQCaptureMeasurement
     {

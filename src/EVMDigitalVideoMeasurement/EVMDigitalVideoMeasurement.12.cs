@@ -8,16 +8,13 @@ using Agilent.Common.MemoryManager;
 using Agilent.TMFrameworkInternal;
 using BriroDor.Application;
 using BriroDor.Utils;
-using BriroDor.General;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Types;
 using BriroDor.Vsa;
 using BriroDor.Utility;
-using BriroDor.VsaAppletInterface;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Data;      // for SAList
-using MeasureHardware.Diagnostic.PostProcessing;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 

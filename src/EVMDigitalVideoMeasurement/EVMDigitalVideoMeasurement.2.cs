@@ -4,8 +4,6 @@ using System.Linq;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using BriroDor.Measurements.Csmtu.UserControls;
-using BriroDor.Shared;
 using BriroDor.Physics;
 using BriroDor.Types;
 
@@ -16,21 +14,10 @@ using System.Timers;
 using BriroDor.Dsp;
 using Common.DR;
 
-using FrameworkCore;
-using FrameworkPresentation;
 
-using Agilent.Vsa.DataLib.Interop;
 using Agilent.Vsa.Trace.Interop;
 using Agilent.Vsa.Assets.Interop;
-using Agilent.Vsa.DataLib.Interop.Arrays;
-using Agilent.Vsa.DataLib.Interop.Factories;
-using Agilent.Vsa.DataLib.Interop.Containers;
 using Agilent.Vsa.Steps.Interop;
-using Agilent.Graph.DrawEngine.Wpf;
-using Agilent.Vsa.Display.Interop;
-using Agilent.Vsa.Display.Interop.Enums;
-using Agilent.Vsa.Display.Interop.Containers;
-using Agilent.Vsa.Display.Interop.Factories;
 using System.Windows;
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement

@@ -5,21 +5,12 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
     using Keysight.SA.Data;
     using BriroDor.Dsp;
     using BriroDor.FrameworkPresentation;
-    using BriroDor.FrameworkPresentation.Graphs;
     using BriroDor.GpsaEngine;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
     using BriroDor.Measurements.MeasurementOperation;
-    using BriroDor.Measurements.MeasurementOperation.AmplitudeCorrection;
-    using BriroDor.Measurements.MeasurementOperation.LicenseManagement;
-    using BriroDor.Measurements.MeasurementOperation.Signatures.Views;
-    using BriroDor.Measurements.MeasurementOperation.Utility;
-    using BriroDor.Measurements.MeasurementOperation.Validation;
     using BriroDor.Physics;
     using BriroDor.Serialize;
-    using BriroDor.Serialize.Factory;
-    using BriroDor.ServerMac;
-    using BriroDor.ServerMac.Registry;
     using System;
     using System.Timers;
 

@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SA.InstConf;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.Vsa.LTE.UI.ObjectModel;
 
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
@@ -23,15 +22,10 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
     using BriroDor.Licensing;
     using BriroDor.Utils;
     using BriroDor.PlatformDatabase;
-    using BriroDor.Graph.DataVisualization;
     using BriroDor.Graph.DrawEngine;
     using BriroDor.Application;
     using Agilent.SAPhysics.Interfaces;
-    using Agilent.SAPhysics.Interfaces5;
-    using BriroDor.InstInterfaces.Mappers;
-    using BriroDor.Measurements.EVMDigitalVideoMeasurement.Properties;
     using Keysight.SA.InstConfInterfaces;
-    using Keysight.SA.SCPI;
     using Keysight.SA.Hooks;
 
     public partial class EVMDigitalVideoMeasurement : MeasurementBase, IIQCaptureMeasurement

@@ -3,10 +3,8 @@ using BriroDor.Data;
 using BriroDor.FrameworkCore;
 using BriroDor.FrameworkPresentation;
 using BriroDor.Licensing;
-using BriroDor.Util;
 using BriroDor.Hooks;
 using Keysight.SA.Data;
-using Keysight.SA.FrameworkCore;
 using Keysight.SA.Scpi;
 using GpibDrv = Keysight.SA.Scpi.GpibDrv;
 using System;
@@ -16,7 +14,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using BriroDor.InstInterfaces;
 using BriroDor.GpsaTypes;
-using MACDOTNET;
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 {

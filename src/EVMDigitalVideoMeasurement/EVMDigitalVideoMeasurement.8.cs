@@ -3,17 +3,13 @@ using System.Windows.Forms;
 
 
 using BriroDor.Application;
-using BriroDor.IO.Common;
-using BriroDor.FPGA;
 using BriroDor.Graph;
 using BriroDor.Physics;
 using BriroDor.Vsa;
-using Agilent.Vsa.AssetsInterop;
 using TpsUsage = BriroDor.Physics.IQ.Tps.TpsUsage;
 using IPlatformResources = BriroDor.Common.Resources.IPlatformResources;
 using ITextResources = BriroDor.Common.Resources.ITextResources;
 using MeasCommonAutoParts = BriroDor.Measurement.Common.MeasCommonAutoParts;
-using BriroDor.IQHeaderParser;
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 {

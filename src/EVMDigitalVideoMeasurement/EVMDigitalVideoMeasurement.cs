@@ -1,27 +1,20 @@
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Data;
-using BriroDor.DataTransforms;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.InternalSource;
-using BriroDor.Measurements.LteEvMeasurement;
 using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.MeasurementShared;
 using BriroDor.Physics;
 using BriroDor.PlatformDatabase;
-using BriroDor.TMFramework.DiskIO;
 using BriroDor.Types;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.Dsp;
-using BriroDor.Vsa.Hardware;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
-using BriroDor.Vsa.InstrumentConfig;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Dsp = BriroDor.Dsp;
@@ -29,7 +22,6 @@ using Agilent.Common.MemoryManager;
 using Agilent.TMFrameworkInternal;
 using Agilent.TMFrameworkInternal.DataVisualization;
 using Agilent.TMFrameworkInternal.InstrumentIO;
-using FrameworkCore;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Dca.Hooks;
 using Keysight.SA.Data;
@@ -45,7 +37,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.Vsa.LTE.UI.ObjectModel;
 
 
 //*******************************************************************

@@ -1,14 +1,10 @@
 using System;
 using BriroDor.Application;
-using BriroDor.Ccl.Scpi;
 using Keysight.SA.Data;
-using Agilent.Common.LibSys;
 using Agilent.Common.MemoryManager;
 using BriroDor.GpsaTypes;
 using BriroDor.GpsaEngine;
 using BriroDor.Instrument.Shared;		// for ILoCapturePlan
-using BriroDor.InstInterfaces.netcf;
-using BriroDor.Application.MathUtilities;
 using BriroDor.PlatformDatabase;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.MacUtilities;
@@ -16,8 +12,6 @@ using BriroDor.Types;
 using BriroDor.Physics;
 using BriroDor.InstConfInterfaces;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.ResourceManager;
-using BriroDor.HardwareExtensions.Interfaces;
 
 
 using BriroDor.Vsa;

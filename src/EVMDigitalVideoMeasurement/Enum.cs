@@ -1,10 +1,7 @@
 using System;
-using BriroDor.Plugin.Vsa;
 using Keysight.Ccl.Api.UI;
 using Keysight.Hooks;
 using BriroDor.Physics;
-using BriroDor.Physics.Export;
-using BriroDor.Remote;
 using BriroDor.Types;
 using BriroDor.BackusDsp;
 using BriroDor.Dsp;

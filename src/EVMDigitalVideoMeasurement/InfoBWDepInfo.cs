@@ -1,11 +1,7 @@
 using System;
 using Common.DR;
-using Common.DR.Presentation;
 using BriroDor.Data;
-using BriroDor.PresentationInterfaces;
-using BriroDor.PresentationObjModel;
 using Keysight.SA.Data;
-using BriroDor.Vsa.Display.ObjectModel;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Application;

@@ -1,8 +1,6 @@
 using System;
 using Common.DR;
-using Common.DR.Presentation;
 using BriroDor.Data;
-using BriroDor.PresentationInterfaces;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;

@@ -5,14 +5,10 @@ using System.Collections;
 using Common.DR;
 using System.ComponentModel;
 using BriroDor.Graph;
-using BriroDor.Vsa.Graph;
 using BriroDor.InstInterfaces;
-using BriroDor.DAL;
-using BriroDor.Internal;
 using BriroDor.MacUtilities;
 using BriroDor.SystemInternal;
 using BriroDor.Types;
-using BriroDor.Vxt;
 
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
@@ -84,7 +80,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
     /// Keeps the maximum of the info bandwidth ("SetupInfoBw") in step with the platform whenever
     /// an input-port dependency changes.
     /// </summary>
-    public class IfBwDepInfo : Common.DR.DataObjDepInfo
+    public class IfBwDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IFrequencyParameter m_IFBW;
         private double m_MaxIFBW;
@@ -142,7 +138,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 
     #region GIDepInfo
 
-    public class GIDepInfo : Common.DR.DataObjDepInfo
+    public class GIDepInfo : global::Common.DR.DataObjDepInfo
     {
         public GIDepInfo(IDataDictionary data)
             : base(data.SafeGet<IEnumParameter>("Guard Interval"), data)
@@ -158,7 +154,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
     /// Restricts the FFT size to what the radio standard allows and is re-evaluated after the radio
     /// standard changes.
     /// </summary>
-    public class FFTSizeDepInfo : Common.DR.DataObjDepInfo
+    public class FFTSizeDepInfo : global::Common.DR.DataObjDepInfo
     {
         IEnumParameter m_RadioStd;
         IEnumParameter m_FFTSize;

@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 using BriroDor.Measurements.Common;
 using BriroDor.Data;
 using BriroDor.Dsp;
-using Keysight.SA.MTMeasCommon.FrameworkCommonPresentation;
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 {

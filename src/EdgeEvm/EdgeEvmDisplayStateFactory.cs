@@ -1,4 +1,3 @@
-using BriroDor.Vsa.ExtensionFramework;
 using Keysight.Ccl.Api.UI;
 using Keysight.EDGEMeasurement;
 using System.ComponentModel;

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using BriroDor.Data;
-using BriroDor.Data.Proxies;
-using BriroDor.Hooks.Data;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;

@@ -1,23 +1,14 @@
 using BriroDor.Dsp;
-using BriroDor.Dsp.EdgeEvm;
-using BriroDor.Dsp.EdgeGuiValidation;
-using BriroDor.Dsp.General;
 using BriroDor.Graph;
 using BriroDor.PlatformDatabase;
 using Keysight.SA.Data;
 using BriroDor.Instrument;
-using BriroDor.Port;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
-using Keysight.Ccl.Api.UI.Visualization;
 using Keysight.NativeMemory.Arrays;
-using Keysight.SA.Hooks.Measurement;
-using Keysight.SA.InputCondition;
-using Keysight.SA.InternalGpsaEngine;
 using BriroDor.Application;
-using Keysight.SA.PDLegacy;
 
 namespace BriroDor.Measurements.EdgeEvm {
     public partial class EdgeEvmMeasurement : MeasurementBase {

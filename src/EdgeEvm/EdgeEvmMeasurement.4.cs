@@ -5,23 +5,16 @@ using BriroDor.Application;
 using BriroDor.Dsp;
 using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
-using BriroDor.InstInterfaces.Members;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.Power;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
-using BriroDor.Ui;
 using BriroDor.Vsa;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using Agilent.TMFramework.InstConfiguration;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Dca.Hooks;
-using Keysight.SA.BBIControl.BBIQSource;
 using Keysight.SA.Data;
-using Keysight.SA.InstConfInterfaces.Members;
-using Licensing;
 using mk = BriroDor.Types.ExtensionMethods;
 
 namespace BriroDor.Measurements.EdgeEvm

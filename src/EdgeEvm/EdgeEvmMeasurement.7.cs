@@ -5,43 +5,26 @@ using Agilent.Physics;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Instrument.ShareSrc.Measure;
-using BriroDor.Measurements.DemodBase;
 using BriroDor.Measurements.EdgeEvm;
-using BriroDor.Measurements.EdgeEvm.Data;
-using BriroDor.Measurements.MeasurementOperation.MeasurementProperty;
-using BriroDor.Measurements.Properties;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Vsa;
-using BriroDor.Vsa.LTE.Analysis;
-using BriroDor.Vsa.LTE.Demodulator;
-using BriroDor.Vsa.LTE.UI.ObjectModel.Resources;
-using BriroDor.Vsa.UI.PlotEngine;
 using BriroDor.GpsaTypes;
 
 using BriroDor.Common;
 using Agilent.SAPhysics;
-using BriroDor.Dsp.Measurements;
 using System.Security.Cryptography;
 using BriroDor.MAC;
-using Agilent.SAPhysics.PhysicsObjects;
 using BriroDor.Application.ResourceCatalog;
 using ViewModel = BriroDor.Vsa.DisplaySystem.ViewModel;
 using DisplaySys = BriroDor.Vsa.DisplaySystem;
-using Keysight.SA.Measurements.CommonVector.Utils;
 using MATH_NAMESPACE = BriroDor.Measurements.UL.Math;
-using BriroDor.Vsa.Steps;
 using System.Runtime.Serialization.Json;
 using BriroDor.MAC.DIMacGeneratedData;
 using Data = BriroDor.MAC.DIMacGeneratedData;
-using BriroDor.Common.Measurement;
 using GsmDemodSchemeType = BriroDor.MAC.DIMacGeneratedData.SchemeTypeWrapper.GsmDemodSchemeType;
-using BriroDor.Measurements.EdgeEvm.Analysis;
-using BriroDor.Measurements.Edge.Shared;
 using Keysight.SA.Hooks;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Graph.DrawEngine.DrawEngine2D.Geometry;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

@@ -1,14 +1,11 @@
 using Keysight.SA.Data;
 using BriroDor.Data;
 using BriroDor.Application;
-using BriroDor.Application.Reports;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Dsp;
-using BriroDor.InstInterfaces.Gsm;
 using Agilent.SAPhysics;
 using BriroDor.MAC;
-using Licensing;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

@@ -9,14 +9,9 @@ using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.MacUtilities;
 using BriroDor.GpsaTypes;
 using BriroDor.Display;
-using BriroDor.Jobs;
-using Agilent.TMFrameworkInternal.DataVisualization.Data;
 using Agilent.TMFrameworkInternal.DataVisualization;
-using Agilent.TMFrameworkInternal.DataVisualization.DataHandlers;
-using BriroDor.Measurements.EgprEvm;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements;
-using BriroDor.PlatformDatabase.Values;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

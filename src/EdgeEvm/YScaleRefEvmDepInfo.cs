@@ -3,7 +3,6 @@ using Common.DR;
 using BriroDor.Types;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Util;
 using Keysight.SA.Data;
 
 
@@ -13,7 +12,7 @@ namespace BriroDor.Measurements.EdgeEvm
     /// Recomputes the Y reference level from the scale per division and trace data while auto
     /// scaling is on.
     /// </summary>
-    public class YScaleRefEvmDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefEvmDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly IDoubleParameter m_yScaleRef;
         private readonly IEnumParameter m_yScaleRefPos;
@@ -81,7 +80,7 @@ namespace BriroDor.Measurements.EdgeEvm
 
     }
 
-    public class YScaleRefPosEvmDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefPosEvmDepInfo : global::Common.DR.DataObjDepInfo
     {
         public YScaleRefPosEvmDepInfo(IEnumParameter yScaleRefPos):base(yScaleRefPos)
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BriroDor.GpsaEngine;
 using BriroDor.Vsa;
-using BriroDor.Domain;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;

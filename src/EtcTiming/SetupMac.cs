@@ -1,7 +1,6 @@
 using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using Keysight.SA.Application.InputOutput;
 using BriroDor.Application;
 using BriroDor.Measurements;
 using BriroDor.Measurements.EtcTiming.Enums;

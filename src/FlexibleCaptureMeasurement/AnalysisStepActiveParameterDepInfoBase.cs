@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     /// <summary>
     /// Handles DD for Analysis Step Active parameter, which depends on active acq and active analysis step.
     /// </summary>
-    class AnalysisStepActiveParameterDepInfoBase : Common.DR.DataObjDepInfo
+    class AnalysisStepActiveParameterDepInfoBase : global::Common.DR.DataObjDepInfo
     {
         protected IIntParameter m_AcqActive;
         protected IIntParameter m_AnalysisStepActive;

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     /// <summary>
     /// Handles DD for Analysis Step array parameters, which depends on analysis step active arrays.
     /// </summary>
-    class AnalysisStepParameterArrayDepInfoBase : Common.DR.ParameterArrayDepInfo
+    class AnalysisStepParameterArrayDepInfoBase : global::Common.DR.ParameterArrayDepInfo
     {
         protected IIntParameter m_AcqActive;
         protected IIntParameter m_AnalysisStepActive;

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     /// <summary>
     /// Class that resolves the dependency info of Basic Phase Frequency Meas State.
     /// </summary>
-    class BasicPhaseFreqErrorStateDepInfo : Common.DR.DataObjDepInfo
+    class BasicPhaseFreqErrorStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Never assigned, so null is passed to the base and this state has no suppliers of its

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     /// <summary>
     /// Class that resolves the dependency info of Basic Transmit Power Meas State.
     /// </summary>
-    class BasicTransmitPowerStateDepInfo : Common.DR.DataObjDepInfo
+    class BasicTransmitPowerStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Never assigned, so null is passed to the base and this state has no suppliers of its

@@ -4,7 +4,6 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using System.Collections;
-using CommonFramework;
 using BriroDor.Types;
 using BriroDor.InternalSource;
 using BriroDor.Application.ResourceCatalog.files;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Collections;
 
-using BriroDor.FCCommon;
 
 using Keysight.SA.Data;
 using Keysight.SA.FrameworkCommon;

@@ -1,9 +1,7 @@
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Localization;
 using BriroDor.Utils;
 using BriroDor.MAC.Sequencer;
-using BriroDor.MAC.Ieee80211.Measurements;
 using Keysight.SA.Data;
 using BriroDor.Types;
 

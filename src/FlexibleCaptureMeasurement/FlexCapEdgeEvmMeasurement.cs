@@ -1,26 +1,17 @@
 using System.Collections;
 
 using BriroDor.Common;
-using BriroDor.Controls;
 using BriroDor.Physics;
-using BriroDor.Physics.GPSA;
-using BriroDor.View;
 using BriroDor.Vsa;
 using BriroDor.Measurements;
 using BriroDor.Measurements.FlexibleCaptureMeasurement;
-using BriroDor.Operation.Common;
-using BriroDor.Operation.Measurements.Common;
-using BriroDor.Operation.Common.FlexibleCaptureMeasurement;
 
 using BriroDor.MAC.Sequencer;
 using Keysight.SA.Data;
-using MachSDR;
 using BriroDor.GpsaTypes;
 
-using BriroDor.Physics.Common;
 using BriroDor.Types;
 using BriroDor.Measurements.Common;
-using BriroDor.Operation.Measurements.FlexibleCaptureMeasurement;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     /// <summary>

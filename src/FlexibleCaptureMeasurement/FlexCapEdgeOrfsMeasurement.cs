@@ -1,10 +1,7 @@
 using BriroDor.MAC.Sequencer;
 using BriroDor.Utils;
 using Keysight.SA.Data;
-using BriroDor.Measurement.StandardizedData;
-using BriroDor.GPDataSource;
 using BriroDor.GpsaTypes;
-using BriroDor.AlogCore;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -5,7 +5,6 @@ using BriroDor.Measurements.RLRhoCdma1xev;
 using BriroDor.Application.CDMA1XEVDO;
 using Keysight.SA.Data;
 using BriroDor.MAC.Sequencer;
-using BriroDor.Util;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -3,7 +3,6 @@ using BriroDor.Utils;
 using BriroDor.MAC.Sequencer;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.MAC;
-using BriroDor.Localization;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

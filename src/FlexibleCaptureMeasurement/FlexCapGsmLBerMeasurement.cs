@@ -1,7 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Utils;
 using BriroDor.MAC.Sequencer;
-using BriroDor.Localization;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.GpsaTypes;
 using BriroDor.Types;

@@ -8,7 +8,6 @@ using BriroDor.FrameworkCommon;
 using BriroDor.Hooks;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
-using BriroDor.UtilsCommon;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

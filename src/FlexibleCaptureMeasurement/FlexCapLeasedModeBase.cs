@@ -2,14 +2,11 @@ using System.Collections;
 using System.Collections.Generic;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Localization;
 using BriroDor.Utils;
 using BriroDor.MAC.Sequencer;
-using BriroDor.MAC.Ieee80211.Measurements;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.GpsaTypes;
-using BriroDor.Vector.Tools;
 using BriroDor.Vsa;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

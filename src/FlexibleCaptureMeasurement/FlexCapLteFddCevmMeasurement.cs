@@ -1,10 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using BriroDor.Measurements;
 using BriroDor.MAC;
-using BriroDor.MAC.LteCevmMac;
 using BriroDor.MAC.Sequencer;
-using BriroDor.Measurements.Backus;
-using BriroDor.Measurements.LteCevmMeasurement;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;

@@ -1,7 +1,6 @@
 using BriroDor.MAC.Sequencer;
 using Keysight.SA.Data;
 using BriroDor.Dsp;
-using BriroDor.Dsp.Lte;
 using BriroDor.Types;
 using BriroDor.Utils;
 

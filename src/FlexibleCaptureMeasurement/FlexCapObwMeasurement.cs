@@ -2,12 +2,8 @@ using System;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Measurements.TestModel;
 using BriroDor.Utils;
-using Agilent.TMFramework.DataDictionary.DataDictionaryPlugIn;
-using Agilent.TMFramework.MeasApps.Interface;
 using Keysight.SA.Data;
 using BriroDor.Types;
-using Agilent.TMFramework.DataDictionary;
-using BriroDor.ScpiHelper;
 
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

@@ -6,24 +6,13 @@ using BriroDor.Data;
 using BriroDor.Dsp;
 using BriroDor.Hooks;
 using BriroDor.InstInterfaces;
-using BriroDor.InstrConfSharedLib;
-using BriroDor.Instrument.Calibration;
 using BriroDor.InternalSource;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Hardware;
 using BriroDor.Vsa.HardwareExtensions;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces1;
-using Agilent.SAPhysics.Interfaces11;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
-using Agilent.SAPhysics.Interfaces19;
-using Agilent.SAPhysics.Interfaces3;
-using Agilent.SAPhysics.Interfaces5;
 
 using BriroDor.Types;
-using Agilent.SAPhysics.Interfaces30;
-using Agilent.SAPhysics.SA;
 using Keysight.SA.Hooks;
 
 

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BriroDor.New.Measurement;
-using BriroDor.Measurements.LTE;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using Agilent.Common.MemoryManager;

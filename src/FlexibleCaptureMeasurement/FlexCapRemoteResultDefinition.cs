@@ -4,10 +4,8 @@ using BriroDor.Measurements.FlexibleCaptureMeasurement;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Visualization;
-using BriroDor.Plugin.VSA;
 using System.Reflection;
 using BriroDor.MAC;
-using BriroDor.Vsa.Resources;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

@@ -4,7 +4,6 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.FlexibleCaptureMeasurement;
-using BriroDor.Measurements.FlexibleCaptureMeasurement.ACP;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

@@ -2,8 +2,6 @@ using System;
 
 using BriroDor.Vsa;
 using Keysight.SA.Data;
-using BriroDor.Device;
-using BriroDor.Measure;
 using BriroDor.Trace;
 using BriroDor.Hooks;
 using BriroDor.MAC;

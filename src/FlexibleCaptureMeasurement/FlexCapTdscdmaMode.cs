@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using BriroDor.FrameworkCommon;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
-using BriroDor.UtilsCommon;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

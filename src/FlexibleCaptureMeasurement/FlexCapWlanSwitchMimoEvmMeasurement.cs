@@ -3,22 +3,11 @@ using Keysight.SA.Application;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 
-using Agilent.TMFrameworkInternal.Configuration;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 
 using BriroDor.Application;
-using BriroDor.Application.Measurement;
-using BriroDor.Application.Dispatch;
-using BriroDor.Automation;
-using BriroDor.GraphBase;
-using BriroDor.GraphicDataClasses;
 using Agilent.SAPhysics.Interfaces;
-using Agilent.SAPhysics.Interfaces2;
-using Agilent.SAPhysics.Interfaces3;
 using Agilent.TMFrameworkInternal.DataAnalysis;
-using BriroDor.Vsa.Display;
-using BriroDor.DataController.GraphicData;
-using BriroDor.DataController.Controller;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -1,11 +1,6 @@
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.Hooks.SAFlex.ObjectModel;
-using BriroDor.Hooks.UI.ObjectModel;
-using BriroDor.Hooks.Vsa;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.FlexibleCaptureMeasurement.Factories;
-using BriroDor.Measurements.FlexibleCaptureMeasurement.ResultManager;
 using BriroDor.Dsp;
 using BriroDor.Graph;
 

@@ -3,36 +3,27 @@
 using System;
 using BriroDor.Application;
 using BriroDor.Common;
-using BriroDor.CommonUI;
 using BriroDor.Physics;
-using BriroDor.Drivers;
 using System.Diagnostics;
-using BriroDor.DataLib;
 using BriroDor.Instrument;
 using BriroDor.Types;
-using BriroDor.SignalSource;
 using BriroDor.Dsp;
 using BriroDor.BackusDsp;
 using BriroDor.GpsaTypes;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces1;
 using Agilent.SAPhysics.Interfaces17;
 using BaseAPI = BriroDor.Application;
 using SASupportLib = BriroDor.Physics.SASupportLib;
 using BriroDor.MAC;
 using BriroDor.MAC.Sequencer;
 using BriroDor.GpsaEngine;
-using BriroDor.Remote.SCPI;
-using BriroDor.Remote.IO;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.Scpi;
 using NonBlockingIOManager = Agilent.TMFramework.InstrumentIO.InternalIO.NonBlockingIOManager;
 using static BriroDor.Application.ApplicationBaseEx;
 using static Keysight.Ccl.Api.UI.Scpi.Tree;
 using System.Windows.Forms;
-using Keysight.SA.Vsa.Threading;
 using BriroDor.Instrument.Shared;
-using BriroDor.SignalSource.Shared;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

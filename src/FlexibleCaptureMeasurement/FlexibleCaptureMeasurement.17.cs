@@ -3,24 +3,10 @@ using System.Resources;
 using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.MAC;
-using BriroDor.DSP;
 using Agilent.Physics;
 using Keysight.SA.Data;
-using Keysight.SA.Graph;
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstSettings;
-using Keysight.SA.ArrayTypes;
-using Keysight.SA.Measurements.OFDMSettings;
-using Keysight.SA.Measurements.FlexCommonSettings;
-using Keysight.SA.Measurements.SharedClasses;
-using Keysight.SA.Measurements.FlexibleCaptureMeasurementViews;
-using Keysight.SA.RemoteInterfaces;
-using Keysight.SA.InstrumentConfigurationSettings;
-using Keysight.SA.PersistencyManager;
-using Keysight.SA.OperatingSystem;
-using BriroDor.MAC.Formatters;
 using BriroDor.PlatformDatabase;
-using Keysight.SA.Measurements.FlexCommonDataContainer;
 using Keysight.NativeMemory.Arrays;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

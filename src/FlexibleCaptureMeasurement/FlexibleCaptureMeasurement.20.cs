@@ -10,14 +10,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 	using System.Windows.Forms;
 	using System.Xml.Serialization;
 
-	using Agilent.CommonUtilities.TestDescription;
 	using BriroDor.Vsa.Assets;
-	using BriroDor.Vsa.Steps;
-	using Agilent.TMFramework.DataAccessLayer;
-	using Agilent.TMFramework.DataManagement;
 	using Agilent.TMFramework.InstrumentIO;
-	using Agilent.TMFramework.InstrumentInterfaces;
-	using Agilent.TMFramework.MeasurementProcessing;
 	using BriroDor.Application;
 	using BriroDor.BackusDsp;
 	using BriroDor.Dsp;
@@ -29,12 +23,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 	using Agilent.TMFrameworkInternal.DataAnalysis;
 	using Agilent.TMFrameworkInternal.DataVisualization;
 	using Agilent.TMFrameworkInternal.InstrumentIO;
-	using Agilent.Physics.Util;
-	using BlockMemoryManager;
 	using Keysight.SA.Data;
 	using Keysight.Ccl.Api.UI.Scpi;
-	using Keysight.SAPhysics.Interfaces;
-	using Keysight.SAPhysics.Interfaces.Vsa;
 	using BaseParameter = Keysight.SA.Data.BaseParameter;
 	using SAInstConfInterfaces = Keysight.SA.InstConfInterfaces;
 	using Keysight.SA.InstConfInterfaces;

@@ -10,7 +10,6 @@ using System.Resources;
 using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.Reporting;
 using BriroDor.MAC;
 using BriroDor.MAC.Orfs;
 
@@ -25,7 +24,6 @@ using Keysight.Dca.Hooks;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.Reporting;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

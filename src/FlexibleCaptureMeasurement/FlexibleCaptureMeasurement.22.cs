@@ -1,27 +1,14 @@
 using System;
-using Agilent.Common.Shared.Memory;
-using Agilent.CommonUtilities.SMARTMC;
-using Agilent.MAC.Physics.InstDefinitions;
-using Agilent.MAC.Physics.InstSetup;
-using Agilent.MAC.Physics.InstSetup.Measurement;
 using BriroDor;
 using BriroDor.Application;
 using BriroDor.Common;
 using BriroDor.Data;
-using BriroDor.DigitalDemodulation;
-using BriroDor.DigitalDemodulation.ChannelListDefinition;
 using BriroDor.InstInterfaces;
 using BriroDor.InternalSource;
 using BriroDor.MAC;
 using BriroDor.MAC.Sequencer;
-using BriroDor.MacPhysics;
-using BriroDor.OTA;
-using BriroDor.Physics.Parm;
-using BriroDor.PlatformDb;
-using BriroDor.SpecMath;
 using BriroDor.Types;
 using BriroDor.UI;
-using BriroDor.UI.Hooks;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -4,16 +4,12 @@ using System.Resources;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.Management;
 
-using BriroDor.Shared;
 using Agilent.SAPhysics;
 
 using Agilent.TMFramework;
 using Agilent.TMFramework.DataAnalysis;
-using Agilent.TMFramework.Interfaces;
 using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.ApplicationInterfaces;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

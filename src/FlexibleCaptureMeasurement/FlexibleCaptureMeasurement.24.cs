@@ -1,26 +1,14 @@
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
-	using Agilent.TMFramework.MeasurementFramework;
 	using BriroDor.MAC;
 	using BriroDor.GpsaTypes;
 	using BriroDor.Hooks;
 	using BriroDor.MacUtilities;
-	using BriroDor.MeasurementInjection.YFactor;
 	using Keysight.SA.InstConfInterfaces;
 	using BriroDor.InstInterfaces;
-	using BriroDor.Data.NarrowbandSpectrum;
-	using BriroDor.Data.Waveform;
-	using BriroDor.Data.BasebandPower;
-	using BriroDor.Data.Measurement;
 	using BriroDor.Application;
-	using BriroDor.Application.ResultController;
 	using BriroDor.Types;
-	using BriroDor.MathFunctions;
 	using BriroDor.Vsa;
-	using BriroDor.Vsa.CallFlow.UI.UiObjectModel;
-	using Keysight.SA.Data.Numerics;
-	using Keysight.SA.Data.Structures;
-	using SpecAn.FormatConfiguration.UiObjectModel;
 
 	public partial class FlexibleCaptureMeasurement : MeasurementBase, ISAMMeasurement, IFlexCaptureMeasurement, IDataContainer
 	{

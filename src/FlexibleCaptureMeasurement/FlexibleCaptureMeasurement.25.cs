@@ -8,7 +8,6 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.InstInterfaces.Internal;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -1,32 +1,21 @@
 using BriroDor.Application;
 using Keysight.NativeMemory.Arrays;
-using BriroDor.DataControlBlocks;
 using Agilent.TMFrameworkInternal;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using Agilent.TMFrameworkInternal.DataVisualization;
-using Agilent.TMFrameworkInternal.InteropUtilities;
 using Agilent.TMFramework;
-using Keysight.Licensing;
 using Keysight.SA.Data;
-using LicenseInterfaces;
 using Agilent.TMFrameworkInternal.InstrumentIO;
 using System.Windows.Forms;
-using BriroDor.PluginEngines;
 using BriroDor.PlatformDatabase;
-using Agilent.SAKernelMeasPlugin;
 using BriroDor.Dsp;
-using Agilent.SAInstInterfaces;
 using BriroDor.InstInterfaces;
-using BriroDor.Vsa.Assets.Shared;
-using BriroDor.ResultCommon;
-using BriroDor.ResultRemote;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Constants;
 using Keysight.SA.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Types;
 using Keysight.SA.Hooks;
-using Keysight.SA.Application.ResourceCatalog;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

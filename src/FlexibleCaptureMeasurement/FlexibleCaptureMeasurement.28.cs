@@ -7,25 +7,17 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     using System.Xml;   // FRAMEWORK CLASSES NEEDED TO CREATE A MEASUREMENT
     using BriroDor.InstInterfaces;
     using BriroDor.Application;
-    using BriroDor.Calibrators;
     using BriroDor.Instrument;
     using BriroDor.Types;
     using BriroDor.MAC;
     using Agilent.TMFramework;
 
-    using BriroDor.OptionConfigurationEngine;
     using Error = Agilent.TMFramework.ErrorLog.Error;
     using MeasurementError = BriroDor.Application.ErrorLog.MeasurementError;
     using Agilent.TMFramework.DataVisualization;
     using System.Runtime.CompilerServices;
-    using BriroDor.ACPOpt;
-    using BriroDor.Instrument.Common;
 
     using BriroDor.Graph;
-    using BriroDor.GraphMath;
-    using BriroDor.GraphMath.Data;
-    using BriroDor.ScpiVisual.Services;
-    using BriroDor.Instrument.Data;
     using BriroDor.Interop;
     using BriroDor.Vsa.Assets;
     using BriroDor.Vsa.Interfaces;

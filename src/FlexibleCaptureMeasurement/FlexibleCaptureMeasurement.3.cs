@@ -4,38 +4,18 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     using System.Collections.Generic;
     using System.Linq;
     using BriroDor.Application;
-    using BriroDor.ApplicationBuilding;
     using BriroDor.Common;
-    using BriroDor.Common.Definitions;
     using BriroDor.InstInterfaces;
-    using BriroDor.Instrument.GpsaInstInterfaces;
     using BriroDor.Instrument.Shared;
-    using BriroDor.Internal.Graph.DrawEngineWrapper;
     using BriroDor.PlatformDatabase;
     using BriroDor.Physics;
-    using BriroDor.Physics.Common;
-    using BriroDor.Presentation;
-    using BriroDor.Presentation.GraphWrapper;
-    using BriroDor.Presentation.InstrumentWrapper;
     using BriroDor.Types;
-    using Agilent.Ccl.Meas.GpsaTypes;
     using Agilent.TMFramework;
-    using Agilent.TMFramework.GpsaMeasExec;
-    using Agilent.TMFramework.GpsaMeasExec.FlexCapture;
-    using Agilent.TMFramework.TriggerManager;
-    using HardwarePlugin;
     using Keysight.Ccl;
     using Keysight.Ccl.Api;
     using Keysight.Ccl.Api.UI;
-    using Keysight.Ccl.Api.UI.Graphics;
     using Keysight.Ccl.Api.UI.Scpi;
-    using Keysight.Ccl.Meas;
-    using Keysight.Ccl.Meas.GsmUpOutOfRxBandTrace;
-    using Keysight.Ccl.SA.Flexibleinstrumentcontrol;
-    using Keysight.Ccl.Tm;
     using Keysight.NativeMemory.Arrays;
-    using Keysight.NativeMemory.Collections;
-    using Keysight.NativeMemory.EnhancedUnsafe;
     using Keysight.SA.InstConfInterfaces;
     using FactoryPowerUnit = BriroDor.Physics.PowerUnits.PowerUnitFactory;
     using FactoryFreqUnit = BriroDor.Physics.FrequencyUnits.FrequencyUnitFactory;
@@ -47,7 +27,6 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     using GpsaTimeUnit = BriroDor.Physics.TimeUnits.TimeUnitBase;
     using GpsaAmplitudeUnit = BriroDor.Physics.AmplitudeUnits.AmplitudeUnit;
     using GpsaAngleUnit = BriroDor.Physics.AngleUnits.AngleUnitBase;
-    using Keysight.SA.Sa.Sequencer.Analytics.Definitions;
 
     public partial class FlexibleCaptureMeasurement : MeasurementBase, ISAMMeasurement, IFlexCaptureMeasurement, IDataContainer
     {

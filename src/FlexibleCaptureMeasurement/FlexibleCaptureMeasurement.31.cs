@@ -12,17 +12,13 @@ using BriroDor.Application;
 
 using BriroDor.Graph;
 
-using BriroDor.Measurement;
 
-using BriroDor.Infra;
 
 using BriroDor.PlatformDatabase;
 
 using BriroDor.Data;
 
-using BriroDor.Hw;
 
-using BriroDor.Host;
 
 using BriroDor.Interfaces;
 
@@ -36,11 +32,9 @@ using BriroDor.MAC;
 
 using BriroDor.Physics;
 
-using BriroDor.Physics.Interfaces;
 
 using BriroDor.InstInterfaces;
 
-using BriroDor.InstrumentIO;
 
 
 

@@ -2,14 +2,9 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using System;
     using System.Drawing;
-    using SA.MAC.Sequencer;
-    using SA.Types;
     using Keysight.SA.Data;
-    using SA.Application;
     using Keysight.Ccl.Api;
     using Keysight.Ccl.Api.UI;
-    using Agilent.TMFramework.Errors;
-    using Agilent.TMFramework.Instrument.Messages;
 
     public partial class FlexibleCaptureMeasurement : MeasurementBase,
         ISAMMeasurement,

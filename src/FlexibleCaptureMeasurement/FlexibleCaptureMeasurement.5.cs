@@ -3,12 +3,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     using Keysight.SA.Data;
     using Keysight.Ccl.Api;
     using Keysight.Ccl.Api.UI;
-    using Keysight.Ccl.Api.AttributeType;
-    using Keysight.Ccl.Api.Tmf;
-    using Keysight.Ccl.Api.Instrument;
     using BriroDor.Types;
     using BriroDor.Application;
-    using BriroDor.Application.Acquisition;
     using BriroDor.InstCache;
     using BriroDor.Instrument;
     using BriroDor.InstInterfaces;

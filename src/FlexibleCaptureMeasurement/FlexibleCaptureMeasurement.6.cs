@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Collections.Concurrent;
 
 using Agilent.Common.MemoryManager;
-using Agilent.Common.UserApplicationServices;
 using Agilent.Physics;
 using BriroDor.Application;
 
@@ -15,9 +14,7 @@ using BriroDor.GpsaTypes;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.MacUtilities;
-using BriroDor.Physics.TableAlias;
 using BriroDor.PlatformDatabase;
-using BriroDor.Raw;
 using BriroDor.Types;
 
 using Keysight.Ccl.Api;
@@ -36,11 +33,7 @@ using TOL = BriroDor.Vsa.Interfaces.ToleranceLibrary;
 using BriroDor.Licensing;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 
-using BriroDor.VXistd;
-using Agilent.SAPhysics.Graphics.SADataViewingExtensions;
-using BriroDor.Vsa.InternalLib;
 
-using KSFlexLibrary;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     public partial class FlexibleCaptureMeasurement : MeasurementBase, ISAMMeasurement, IFlexCaptureMeasurement, IDataContainer

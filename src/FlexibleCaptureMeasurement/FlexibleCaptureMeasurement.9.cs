@@ -8,11 +8,7 @@ using BriroDor.Utils;
 
 using System.Collections.Generic;
 
-using BriroDor.Acquisition;
 using BriroDor.MAC;
-using BriroDor.MAC.Contracts;
-using BriroDor.MAC.Measurements;
-using BriroDor.MAC.Results;
 using BriroDor.MAC.Sequencer;
 
 using BriroDor.Vsa.Interfaces;

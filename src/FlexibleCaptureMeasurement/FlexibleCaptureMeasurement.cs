@@ -4,26 +4,18 @@ using System.IO;
 using System.Windows.Forms;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using BriroDor.Resources;
-using Agilent.CCL.API;
-using Agilent.Common.ScpiParser;
 using Agilent.Common.MemoryManager;
 using BriroDor.Hooks;
 using BriroDor.Utils;
 using BriroDor.Vsa;
 using BriroDor.Data;
 using BriroDor.Display;
-using BriroDor.GlobalDefinitions;
 using BriroDor.Measurements;
 using System.Diagnostics;
 using System.Drawing;
 
-using GlobalDefinitions;
 using Keysight.SA.InstConfInterfaces;
 
-using BriroDor.InstApplication;
-using Keysight.SA.Band;
-using Agilent.Vsa.DataLib.Interop_Ex;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -13,7 +13,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     /// Class to define general dependency info of Analysis Step Active Meas Bit Map
     /// and each measurement state.
     /// </summary>
-    class GeneralAnalysisStepActiveMeasBitMapDepInfo : Common.DR.DependencyInfo
+    class GeneralAnalysisStepActiveMeasBitMapDepInfo : global::Common.DR.DependencyInfo
     {
         IIntParameter m_AnalysisStepActiveMeasBitMap;
         IEnumParameter m_BasicTransmitPowerState;
@@ -96,7 +96,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             base.Adjust();
             // Only the instigating state's bit is touched; every other bit keeps its value from
             // the current bit map.
-            Common.DR.DataObjDepInfo sup = this._dependencyResolver.Instigator as Common.DR.DataObjDepInfo;
+            global::Common.DR.DataObjDepInfo sup = this._dependencyResolver.Instigator as global::Common.DR.DataObjDepInfo;
             // Starts from the current map so setting or clearing one bit keeps the rest; for
             // example map 0b101 with Obw turned off (say bit 0b100) gives 0b001.
             int newVal = this.m_AnalysisStepActiveMeasBitMap.Value;

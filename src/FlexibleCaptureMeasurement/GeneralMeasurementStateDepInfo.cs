@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     /// Class to define general dependency info of Meas Analysis Step Active Meas Bit Map
     /// and each measurement state.
     /// </summary>
-    class GeneralMeasurementStateDepInfo : Common.DR.DependencyInfo
+    class GeneralMeasurementStateDepInfo : global::Common.DR.DependencyInfo
     {
         IIntParameter m_AnalysisStepActiveMeasBitMap;
         /// <summary>

@@ -26,7 +26,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             base.FirstChange();
             // The instigating array dependency info reports which element changed; the check below
             // applies only to that element.
-            Common.DR.ParameterArrayDepInfo sup = _dependencyResolver.Instigator as Common.DR.ParameterArrayDepInfo;
+            global::Common.DR.ParameterArrayDepInfo sup = _dependencyResolver.Instigator as global::Common.DR.ParameterArrayDepInfo;
             int index = sup.ChangedIndex;
             // The delta is checked, not the new value; for example 5 to 3 gives minus 2, which
             // only frees steps.

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
-using BriroDor.ApplicationCore;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;

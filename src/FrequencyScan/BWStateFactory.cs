@@ -7,10 +7,7 @@ using Common.DR;
 using MeasScience;
 using Keysight.SA.Data;
 
-using Agilent.TMFramework.Presentation;
-using BriroDor.Presentation;
 
-using Keysight.CM.Graphics;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -11,7 +11,7 @@ using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.FrequencyScan
 {
-    public class DetectorDepInfo : Common.DR.ParameterArrayDepInfo
+    public class DetectorDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         private IEnumParameterArray<Detector> m_det;
         private IBooleanParameterArray m_traceUpdate;

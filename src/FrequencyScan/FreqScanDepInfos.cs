@@ -6,7 +6,6 @@ using BriroDor.Data;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Graph;
-using BriroDor.Presentation;
 using BriroDor.GpsaEngine;
 using Keysight.SA.Data;
 

@@ -6,8 +6,6 @@ using Agilent.Common.MemoryManager;
 using BriroDor.GPSA;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
-using BriroDor.Measurements.FrequencyScan.Interfaces;
-using BriroDor.MAC.FreqScan;
 using BriroDor.Application;
 
 using Keysight.SA.Data;

@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Serialize.Serializers;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -7,7 +7,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Types;
-using BriroDor.Types.SATraceHolders;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 

@@ -6,8 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Vsa.ApplicationInterfaces;
-using Keysight.SA.Extensions.Standards;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;

@@ -2,12 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Keysight.CCL.Wrapper;
 using Keysight.SA.Data;
-using Agilent.Common.HardwareControl;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
-using BriroDor.Controls;
 using BriroDor.DataDictionary;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
@@ -15,13 +12,9 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Measurements.Misc;
 using BriroDor.StateMachine;
-using BriroDor.Util;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Windows.Forms;
-using BriroDor.Windows.Forms.Keyboards;
 using BriroDor.Types;
-using BriroDor.Controls.GpsaTracePanel;
 using MeasScience;
 
 namespace BriroDor.Measurements.FrequencyScan

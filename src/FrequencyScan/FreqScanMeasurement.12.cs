@@ -1,11 +1,8 @@
-using Agilent.Vsa.DataLib.Interop;
 namespace BriroDor.Measurements.FrequencyScan
 {
     using System;
     using System.Windows.Forms;
     using System.Linq;
-    using Agilent.Common.Interop;
-    using Agilent.Common.InternalInterfaces;
     using Agilent.Common.MemoryManager;
     using BriroDor.Application;
     using BriroDor.BackusDsp;
@@ -14,35 +11,18 @@ namespace BriroDor.Measurements.FrequencyScan
     using BriroDor.Graph;
     using BriroDor.GPSA;
     using BriroDor.InstConfInterfaces;
-    using BriroDor.Instrument.Shared.Devices;
-    using BriroDor.Instrument.Shared.Interfaces;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
-    using BriroDor.Measurements.Emi;
-    using BriroDor.NativeMemory;
     using BriroDor.Physics;
     using BriroDor.PlatformDatabase;
     using BriroDor.Serialize;
     using BriroDor.Types;
     using Agilent.TMFramework.DataAnalysis;
     using Agilent.TMFramework.InstrumentIO;
-    using Agilent.UXD.Interface.Internals;
-    using Agilent.UXD.StateChart;
-    using Agilent.UXD.StateChartInterface;
-    using Agilent.UXD.Framework;
-    using Agilent.UXD.Framework.Management;
-    using Agilent.UXD.Framework.View.BaseClasses;
-    using Agilent.UXD.Data;
     using Keysight.SA.Data;
     using Keysight.SA.InstConfInterfaces;
-    using KeysightSAPhysics;
-    using Keysight.SA.MAC.Physics.LTE;
-    using KeysightSAPhysics.SA;
-    using BriroDor.Keysight.Timing;
-    using BriroDor.TMFrameworkInternal;
     using Keysight.SA.Hooks;
 
-    using KeysightSAPhysics.Common;
 
     public partial class FreqScanMeasurement : MeasurementBase, IBWCC, IEMIMeasurement
     {

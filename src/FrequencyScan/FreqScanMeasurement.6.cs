@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using BriroDor.Trace;
 using BriroDor.Application;
 using BriroDor.Serialize;
-using BriroDor.Display.NativeDraw;
 using BriroDor.UI;
 using BriroDor.Utils;
 using BriroDor.Dsp;
@@ -24,7 +23,6 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 
 using Common.DR;
-using Common.SPA;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using Keysight;
 using Keysight.SA.InstConfInterfaces;
-using BriroDor.Measurements.CallImplementationAttribute;
 using BriroDor.MAC;
 using System.Linq;
 using Keysight.Ccl.Api;

@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using BriroDor.MAC;
 using Dsp = BriroDor.Dsp;
-using BriroDor.Resources;
 using BriroDor.GpsaEngine;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;

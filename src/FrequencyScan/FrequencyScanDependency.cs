@@ -50,7 +50,7 @@ namespace BriroDor.Measurements.FrequencyScan
             // restart.
             if (BriroDor.Utils.LicenseUtil.InstrumentProductFamily == Keysight.SA.InstConfInterfaces.ProductFamilyEnum.MXE_Receiver)
             {
-                Common.DR.DependencyInfo instigator = _dependencyResolver.Instigator;
+                global::Common.DR.DependencyInfo instigator = _dependencyResolver.Instigator;
                 // On MXE with no instigator, nothing is done at all, not even the base restart.
                 if (instigator != null)
                 {

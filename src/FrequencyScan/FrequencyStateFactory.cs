@@ -7,7 +7,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 
 using Keysight.SA.Data;
-using BriroDor.InstInterfaces.Agt;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.FrequencyScan

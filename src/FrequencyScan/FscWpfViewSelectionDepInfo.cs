@@ -1,5 +1,4 @@
 using System;
-using BriroDor.Server.Core;
 using BriroDor.Types;
 using Common.DR;
 using BriroDor.InstInterfaces;

@@ -12,7 +12,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 
-using BriroDor.Application.ResourceCatalog.files.SCPI;
 using BriroDor.Instrument.Shared.Utils;
 
 

@@ -16,7 +16,6 @@ using BriroDor.Instrument.Shared;
 
 using BriroDor.Types;
 using BriroDor.Measurements.FrequencyScan;
-using BriroDor.Measurements.FrequencyScan.MarkerDepPlugins;
 using BriroDor.Measurements.MarkerDepInfos;
 
 #endregion

@@ -3,13 +3,10 @@ using System.Collections;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Instrument.Shared.Utilities;
 using BriroDor.LicenseHandlerInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Application;
-using BriroDor.Gpsa;
 using BriroDor.Types;
-using BriroDor.Speca;
 namespace BriroDor.Measurements.FrequencyScan
 {
     /// <summary>

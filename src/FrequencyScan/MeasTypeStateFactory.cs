@@ -3,13 +3,10 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.Shared.Utilities;
 using BriroDor.PlatformDatabase;
 using BriroDor.Application;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Speca;
 
-using BriroDor.Communication.Services;
 using BriroDor.Types;
 using BriroDor.GpsaTypes;
 using BriroDor.InternalSource;

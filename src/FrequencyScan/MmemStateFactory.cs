@@ -11,11 +11,9 @@ using BriroDor.Serialize;
 using Keysight.SA.InstInterfaces;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Data;
-using Agilent.SAPhysics.FrequencyScan;
 using BriroDor.Utils;
 using System.IO;
 using Agilent.TMFrameworkInternal;
-using Agilent.Measurements.Language;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -6,13 +6,10 @@ using Visa = BriroDor.Vsa;
 using Limits = BriroDor.Limits;
 using Measurement = BriroDor.Application.IMeasurement;
 using BriroDor.InstInterfaces;
-using BriroDor.Application.MsgInterfaces;
 using BriroDor.Vsa;
-using BriroDor.Vsa.GraphConfig;
 using Agilent.Common.MemoryManager;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Data;
-using BriroDor.Utility.Tools;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.FrequencyScan

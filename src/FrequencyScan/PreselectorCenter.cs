@@ -1,8 +1,6 @@
 using System;
 using Measurement = BriroDor.Application.IMeasurement;
 using BriroDor.Vsa;
-using BriroDor.Vsa.GraphConfig;
-using BriroDor.Utility.Tools;
 using BriroDor.GpsaEngine;
 using Agilent.Physics;
 using BriroDor.Hooks;

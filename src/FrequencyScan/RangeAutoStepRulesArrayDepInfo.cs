@@ -1,14 +1,9 @@
 using System;
 using BriroDor.Application;
-using BriroDor.Common.PlatformServices;
-using BriroDor.Corrections;
-using BriroDor.Corrections.Cables;
-using BriroDor.Corrections.General;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MacUtilities;
 using BriroDor.PlatformDatabase;
-using BriroDor.Services;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;

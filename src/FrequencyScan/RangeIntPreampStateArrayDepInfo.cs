@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Common.PlatformServices;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;

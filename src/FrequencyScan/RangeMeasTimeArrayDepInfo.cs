@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Common.PlatformServices;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;

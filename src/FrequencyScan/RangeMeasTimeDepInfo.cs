@@ -11,7 +11,6 @@ using BriroDor.Types;
 using Agilent.Physics;
 using Keysight.Ccl.Api;
 using Keysight.Physics;
-using Agilent.Physics.DataSource;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

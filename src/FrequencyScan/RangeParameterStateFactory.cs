@@ -12,10 +12,8 @@ using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Application.ResourceCatalog.files.Common.EmiReceiver;
 using BriroDor.Instrument.Shared;
 using Keysight.Ccl.Api.UI.Scpi;
-using BriroDor.WindowsAPI;
 using BriroDor.Instrument.Shared.Utils;
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -1,6 +1,5 @@
 using System;
 using BriroDor.Application;
-using BriroDor.Common.PlatformServices;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;

@@ -1,12 +1,7 @@
 using BriroDor.Application;
-using BriroDor.Common.PlatformServices;
-using BriroDor.Corrections;
-using BriroDor.Corrections.Cables;
-using BriroDor.Corrections.General;
 using BriroDor.InstInterfaces;
 using BriroDor.MacUtilities;
 using BriroDor.PlatformDatabase;
-using BriroDor.Services;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;

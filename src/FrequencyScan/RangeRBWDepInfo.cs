@@ -9,15 +9,12 @@ using BriroDor.Common;
 using BriroDor.Measurements;
 using BriroDor.Application;
 using BriroDor.Hooks;
-using BriroDor.Hooks.Utility;
-using BriroDor.Vsa.Utility;
 using BriroDor.Utils;
 using Common.DR;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.Sa.UI3.Api;
 
 
 namespace BriroDor.Measurements.FrequencyScan

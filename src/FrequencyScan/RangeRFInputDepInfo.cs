@@ -6,9 +6,6 @@ using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.GPSA;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Exceptions;
-using Agilent.SAPhysics.ScanPlanManagement;
-using Agilent.SAPhysics.ScanPlanService.Enums;
 using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -9,14 +9,10 @@ using BriroDor.Vsa.Interfaces;
 using Keysight.SA.Data;
 
 using BriroDor.GPSA.DistributedMeasurement;
-using BriroDor.GPSA.Configuration;
-using BriroDor.Resources;
 using BriroDor.GPSA.Rules;
 using Rules = BriroDor.GPSA.Rules;
 using BriroDor.Strings;
 using ExecutionVsaMessageableStates = BriroDor.GPSA.DistributedMeasurement.ExecutionVsaMessageableStates;
-using BriroDor.GPSA.MeasurementConfigMessages;
-using BriroDor.GPSA.HardwareMessages;
 using InstProperties = BriroDor.GPSA.Instrument.InstProperties;
 
 using Keysight.Ccl.Api.UI;

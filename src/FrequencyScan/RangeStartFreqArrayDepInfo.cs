@@ -7,7 +7,6 @@ using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Display;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.ScanPlanManagement;
 
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -1,7 +1,5 @@
 using System.Collections;
 using BriroDor.Application;
-using BriroDor.Common.PlatformServices;
-using BriroDor.FPGACommon;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.FrequencyScan
     /// Ties a range's scan-points mode to its step mode, so that when the step mode changes, the
     /// same range's scan-points mode takes the same value.
     /// </summary>
-    public class RangeStepModeDepInfo : Common.DR.DataObjDepInfo
+    public class RangeStepModeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_rangeScanPointsMode, m_rangeStepMode;
         private int _index;

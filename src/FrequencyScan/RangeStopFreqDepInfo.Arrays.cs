@@ -2,12 +2,10 @@ using System;
 using System.Collections;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Services;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
-using Keysight.SA.Data.DataAttribs;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

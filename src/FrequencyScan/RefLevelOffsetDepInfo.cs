@@ -3,7 +3,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Types;
-using BriroDor.GUITools;
 using System.Windows.Forms;
 using Common.DR;
 

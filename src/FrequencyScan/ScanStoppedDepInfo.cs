@@ -6,7 +6,6 @@ using Keysight.SA.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Application.TraceView;
 using BriroDor.Types;
 using Common.DR;
 

@@ -6,11 +6,9 @@ using System.Collections;
 using BriroDor.GPSA.Rules;
 using BriroDor.Utils;
 using Keysight.SA.Data;
-using BriroDor.Utils.Log;
 using System.Collections.Specialized;
 using Agilent.SAPhysics;
 using BriroDor.Dsp;
-using BriroDor.MSA.Interfaces;
 using BriroDor.Physics;
 using MAC = BriroDor.MAC;
 namespace BriroDor.Measurements.FrequencyScan

@@ -1,5 +1,4 @@
 using System;
-using BriroDor.Annotations;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;

@@ -5,10 +5,7 @@ using IO = BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;
 using System.Collections;
-using BriroDor.Shared.ResultsInterfaces;
-using BriroDor.Application.Resources;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.FrequencyScan.Shared;
 using BriroDor.Application;
 
 namespace BriroDor.Measurements.FrequencyScan

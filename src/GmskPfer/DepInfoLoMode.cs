@@ -1,21 +1,16 @@
 using BriroDor;
-using BriroDor.DataLib;
-using BriroDor.Device;
 using BriroDor.Dsp;
 using BriroDor.GpsaEngine;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.NativeIOExtensions;
 using BriroDor.Physics;
 using Agilent.TMFramework;
 using Common.DR;
-using Keysight.SA.Instrument.Shared;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Hooks;
 using BriroDor.Graph;
-using Keysight.SA.InstHardwareInterfaces;
 
 namespace BriroDor.Measurements.GmskPfer
 {

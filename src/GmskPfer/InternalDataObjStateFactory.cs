@@ -4,8 +4,6 @@ using BriroDor.Application;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.Physics.I13;
-using BriroDor.Physics.I19;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Agilent.Physics;

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using BriroDor.Measurements.Definition.Common;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 

@@ -2,17 +2,11 @@ using System;
 using System.Linq;
 using BriroDor.Common;
 using BriroDor.Data;
-using BriroDor.Client.VSInterface;
-using BriroDor.Client;
-using Keysight.Ccl.Api.GraphComponent.Interface;
-using BriroDor.Application.VSInterface;
 using Keysight.Ccl.Api.UI;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.MAC;
-using BriroDor.DataFormats.MarkerLib;
-using BriroDor.Measurements.MeasResultDef;
 using BriroDor.Measurements.DemodMeasUtil;
 using BriroDor.Dsp;
 

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using BriroDor.Application;
-using BriroDor.Measurements.GmskCore;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.GmskPfer

@@ -5,7 +5,6 @@ using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.I19;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;

@@ -1,7 +1,5 @@
 using BriroDor.InstInterfaces;
 using Common.DR;
-using BriroDor.NativeIOExtensions;
-using Keysight.SA.Instrument.Shared;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Types;

@@ -5,7 +5,6 @@ using BriroDor.Types;
 using Common.DR;
 using BriroDor.Physics;
 using Agilent.SAPhysics;
-using BriroDor.NativeIOExtensions;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
@@ -240,7 +239,7 @@ namespace BriroDor.Measurements.GmskPfer
     /// <summary>
     /// Wraps the restart flag so the auto scaling dependencies can name it by type as a dependency.
     /// </summary>
-    public class RestartAutoScaleDepInfo : Common.DR.DataObjDepInfo
+    public class RestartAutoScaleDepInfo : global::Common.DR.DataObjDepInfo
     {
         //Depinfo for restart auto scale
         public RestartAutoScaleDepInfo(IBooleanParameter needRestartAutoScaling) :

@@ -4,14 +4,11 @@ using System.ComponentModel;
 using System.Web;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Instr11713;
 using BriroDor.MacUtilities;
 using BriroDor.Vsa;
-using BriroDor.Vsa.LTE.ObjectModel;
 using Agilent.TMFramework.InstrumentIO;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.Hooks;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.Ccl.Api.UI.Scpi;
 
@@ -265,7 +262,6 @@ namespace BriroDor.Measurements.Harmonics
     namespace Dependencies
     {
         using BriroDor.Graph;
-        using BriroDor.MeasSciConfig;
         using BriroDor.Vsa;
         using Common.DR;
         using Keysight.SA.Data;

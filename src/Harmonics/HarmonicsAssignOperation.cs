@@ -1,7 +1,5 @@
 using System;
 using Keysight.SA.Data;
-using BriroDor.MeasurementServer.Engine;
-using BriroDor.Vsa.Common;
 using BriroDor.Application;
 using BriroDor.Types;
 

@@ -21,20 +21,14 @@ using BriroDor.Dsp;
 using BriroDor.GpsaTypes;
 
 using Agilent.SAPhysics.ResourceLock;
-using Agilent.Vsa.Display;
 
-using BriroDor.MAC.PhysicsGeneratedAPI;
 
-using BriroDor.MAC.App;
-using BriroDor.MAC.Misc;
 
 using System.Xml.Serialization;
-using BriroDor.Measurements.Util;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Utils;
 
-using BriroDor.Application.ResourcesCatalog;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -7,7 +7,6 @@ using BriroDor.Utils;
 using System.ComponentModel;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.InstConfInterfaces;
-using BriroDor.Vsa.CommonUserInterface;
 
 namespace BriroDor.Measurements.Harmonics
 {

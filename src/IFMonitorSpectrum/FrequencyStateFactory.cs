@@ -5,7 +5,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Messaging.ResourceCatalog;
 using Agilent.Physics;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Dsp;

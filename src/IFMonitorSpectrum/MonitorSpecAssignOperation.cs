@@ -4,10 +4,6 @@ using System.Linq;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa;
 using Keysight.SA.Data;
-using Agilent.TMFramework.MeasApplications;
-using BriroDor.FPGAExtsa;
-using Agilent.TMFramework.MeasGraphIntPres;
-using BriroDor.Vsa.ResultUI;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum

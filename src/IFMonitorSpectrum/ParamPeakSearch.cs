@@ -1,7 +1,6 @@
 using Keysight.SA.Data;
 using System;
 using System.Linq;
-using BriroDor.InstInterfaces.Algorithm;
 using Keysight.SA.Data;
 using System.Windows;
 using System.Windows.Controls;

@@ -7,7 +7,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Scpi.Extensions;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

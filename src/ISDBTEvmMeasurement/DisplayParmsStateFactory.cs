@@ -1,24 +1,14 @@
 using System;
 using System.Windows.Forms;
-using Keysight.NativeMemory.Base;
 using Agilent.TMFramework.DataAnalysis;
-using Agilent.TMFramework.UIEnvironment;
-using Agilent.TMFramework.MeasApplications.MeasEnvironment;
-using Agilent.TMFramework.MeasurementNotification;
-using Agilent.TMFramework.AppServices;
 using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.InstrumentManagement;
 using Keysight.NativeMemory.Arrays;
-using Agilent.TMFramework.MeasApplications.UIControls.Measurements;
-using Agilent.TMFramework.MarkerTable;
-using Agilent.TMFramework.MeasPanelExtensibility;
 using BriroDor.Measurements.ISDBTEvmMeasurement;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Application;
-using Keysight.SA.CommonMeasUI;
 using System.IO.Ports;
 using System.ComponentModel;
 

@@ -1,10 +1,6 @@
 using System;
 using System.Windows;
-using Agilent.CommonUtilities.Graphing;
 using BriroDor.Application;
-using BriroDor.Application.AcpMeasurement;
-using BriroDor.Application.AcpMeasurement.UI;
-using BriroDor.Application.MeasurementCommon;
 using BriroDor.BackusDsp;
 using BriroDor.Data;
 using BriroDor.Dsp;
@@ -12,7 +8,6 @@ using BriroDor.Instrument;
 using BriroDor.Interfaces;
 using BriroDor.Types;
 using BriroDor.Vsa;
-using BriroDor.Vsa.AnalogDemod;
 using Agilent.TMFramework.DataVisualization;
 
 

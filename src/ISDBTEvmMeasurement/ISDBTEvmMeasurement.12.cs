@@ -2,12 +2,9 @@ using System;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Measurements.ISDBTEvmMeasurement.Properties;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.Vsa.Assets.Interfaces;
 using BriroDor.Vsa.Assets;
-using Agilent.SAPhysics.Interfaces13;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement {
     public partial class ISDBTEvmMeasurement : MeasurementBase, IIQCaptureMeasurement {

@@ -3,26 +3,16 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 using Agilent.Common.MemoryManager;
-using Agilent.Common.Trace.Controls.DataManagement;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Data;
-using BriroDor.Dsp.DataClasses;
-using BriroDor.Dsp.Modulation;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Measurements.ClrDspLib;
-using BriroDor.Measurements.MeasCore;
-using BriroDor.Measurements.MeasCoreCommon;
-using BriroDor.Measurements.WirelessLib;
 using Agilent.SAPhysics;
-using Agilent.Vsa.Display;
 using MeasScience;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
-using BriroDor.Application.Threading;
 using Keysight.SA.Data;
-using Keysight.SAPhysics.Interfaces;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement
 {

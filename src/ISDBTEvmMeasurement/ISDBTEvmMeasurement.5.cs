@@ -1,20 +1,16 @@
 using System;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.DSP;
 using BriroDor.GpsaTypes ;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MacUtilities;
-using BriroDor.Measurements.ConditioningOperations;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
-using BriroDor.OperationStatus;
 using BriroDor.Types;
 using Agilent.SAPhysics;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Serialize;
-using BriroDor.Measurements.MeasStateAction;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement
 {

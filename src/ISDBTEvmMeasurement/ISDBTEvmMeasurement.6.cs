@@ -9,10 +9,6 @@ using BriroDor.MAC;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Framework.Core.Win32;
-using Keysight.NativeMemory.Arrays.Factory;
-using Keysight.SA.ExposureApi;
-using Keysight.SA.Vsa.HardwareExtensions.Interfaces;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement

@@ -7,16 +7,12 @@ using BriroDor.MAC;
 using BriroDor.MacUtilities;
 using BriroDor.Measurements;
 using BriroDor.Physics;
-using BriroDor.Physics.Twr;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
-using Keysight.SA.ACLR;
 using Keysight.SA.Data;
-using Keysight.SA.Data.ExpRepeatParameter;
-using Keysight.SA.Data.TwoPointsParameter;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement
 {

@@ -5,13 +5,8 @@ using System;
 
 using Keysight.SA.Data;
 
-using BriroDor.ComplexDataHelper;
 using BriroDor.GpsaDspTypes;
-using CommonMeasurementInterface;
-using Keysight.SA.Graph.DrawEngine.Wpf;
-using Keysight.SA.Graph.DrawEngine;
 
-using BriroDor.SignalCharacterization.Interfaces;
 
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement

@@ -11,86 +11,31 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
     using BriroDor.Vsa.LTE.UI.ObjectModel;
     using System.Xml.Serialization;
     using Agilent.TMFramework.InstrumentIO;
-    using Agilent.TMFramework.DataVisualization.Enumerations.DataSignalSettings;
-    using Agilent.TMFramework.DataVisualization.Enumerations;
-    using Agilent.TMFramework.DataVisualization.XmlSettings.Enumerations;
     using Agilent.TMFramework.DataVisualization;
-    using Agilent.TMFramework.DataAnalysis.Shared.DataModels;
-    using Agilent.TMFramework.DataAnalysis.Shared.Arguments;
-    using Agilent.TMFramework.DataAnalysis.Shared.Attributes;
-    using Agilent.TMFramework.DataAnalysis.Shared.Descriptions;
-    using Agilent.TMFramework.DataAnalysis.Shared.Enumerations;
-    using Agilent.TMFramework.DataAnalysis.Shared.Expressions;
-    using Agilent.TMFramework.DataAnalysis.Shared.GraphicalData;
-    using Agilent.TMFramework.DataAnalysis.Shared.Limits;
-    using Agilent.TMFramework.DataAnalysis.Shared.RelatedMeasurement;
-    using Agilent.TMFramework.DataAnalysis.Shared.ReportSettings;
-    using Agilent.TMFramework.DataAnalysis.Shared.ResultParameters;
-    using Agilent.TMFramework.DataAnalysis.Shared.UserControls;
-    using Agilent.TMFramework.InstrumentIO.Configuration;
-    using Agilent.TMFramework.InstrumentIO.Configuration.DataModels;
-    using Agilent.TMFramework.InstrumentIO.DataAccess;
-    using Agilent.TMFramework.InstrumentIO.DataModels;
-    using Agilent.TMFramework.InstrumentIO.Definition.DataModels;
-    using Agilent.TMFramework.InstrumentIO.Enumerations;
-    using Agilent.TMFramework.Measurements.Shared.DataModels;
-    using Agilent.TMFramework.Measurements.Shared.DataModels.Limits;
-    using Agilent.TMFramework.Measurements.Shared.DataModels.ModularSpecification;
-    using Agilent.TMFramework.Measurements.Shared.DataModels.RelatedMeasurement;
-    using Agilent.TMFramework.Measurements.Shared.Enumerations.Correction;
-    using Agilent.TMFramework.Measurements.Shared.Enumerations.InstrumentProperty;
-    using Agilent.TMWinUIFramework.Shared.UICommon.FileManager;
     using DataModels = Agilent.TMFramework.DataAnalysis.Shared.DataModels;
     using PlottingDataModel = Agilent.TMFramework.DataVisualization.PlottingDataModel;
 
-    using Agilent.Dca.Hooks;
-    using Agilent.Dca.Hooks.Interfaces;
 
-    using BriroDor.AppSupport.Utils;
-    using BriroDor.AppSupport.Model;
     using BriroDor.Application;
-    using BriroDor.Application.Context;
-    using BriroDor.Application.Measurement;
-    using BriroDor.Application.Measurement.Context;
-    using BriroDor.Application.Measurement.NodeElements;
-    using BriroDor.Application.Measurement.Setup;
     using BriroDor.Application.ResourceCatalog;
     using BriroDor.Data;
-    using BriroDor.Detector;
     using BriroDor.Dsp;
     using BriroDor.FrameworkCore;
     using BriroDor.FrameworkPresentation;
-    using BriroDor.FrameworkPresentationCommon;
-    using BriroDor.FrameworkPresentationCommon.CommonControls;
     using BriroDor.InstConfiguration;
     using BriroDor.InstConfInterfaces;
     using BriroDor.Instrument.Shared;
-    using BriroDor.Instrument.Shared.IQ;
-    using BriroDor.Instrument.Shared.IQ.Interfaces;
-    using BriroDor.Instrument.Shared.Settings;
     using BriroDor.Instrument.Shared.Utils;
-    using BriroDor.Instrument.Shared.InstrStd.UUTDevice;
-    using BriroDor.Instrument.Shared.View;
     using BriroDor.InternalSource;
-    using BriroDor.Licenses;
     using BriroDor.MacUtilities;
-    using BriroDor.MacUtilities.Definitions.CollectedData;
-    using BriroDor.MacUtilities.Enumerations;
     using BriroDor.Measurements;
     using BriroDor.Physics;
-    using BriroDor.Physics.Interfaces;
-    using BriroDor.Scpi.Server;
-    using BriroDor.Vsa.LTE.MeasurementEngines;
 
     using Keysight.Dca.Hooks;
 
     using Keysight.SA.Data;
-    using Keysight.SA.GpsaEngine;
-    using Keysight.SA.GpsaTypes;
     using Keysight.SA.Hooks;
-    using Keysight.SA.Hooks.Interfaces;
 
-    using Keysight.SA.Physics.Interfaces;
 
     public partial class ISDBTEvmMeasurement : MeasurementBase, IIQCaptureMeasurement
     {

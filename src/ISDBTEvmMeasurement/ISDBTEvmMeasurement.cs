@@ -1,26 +1,18 @@
 using System;
 using System.Collections;
 using Keysight.SA.Data;
-using BriroDor.Physics.Wrapper;
-using BriroDor.Physics.Ddsp;
-using Agilent.Physics.IqDataPhysics;
 using BriroDor.Physics;
-using BriroDor.Physics.Common;
 using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.IqDataAcqOptions;
 using System.Reflection;
 using System.Windows.Forms;
 using BriroDor.Application;
-using BriroDor.Measurements.Digital;
 using BriroDor.Instrument.Shared;
-using BriroDor.Physics.IFace;
 using BriroDor.InternalSource;
 using System.Diagnostics;
 using Agilent.Common.MemoryManager;
 using Signal = Keysight.SA.Data.ExpressionSignal;
-using Keysight.SA.Data.Units;
 
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement

@@ -5,7 +5,6 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
     using BriroDor.Measurements.MarkerDepInfos;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
-    using Keysight.SA.Data.ParameterExtensions;
 
     /// <summary>
     /// Processes and handles all instructions for markers.

@@ -2,7 +2,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using System.ComponentModel;
-using BriroDor.Application.Events;
 using BriroDor.PlatformDatabase;
 using System.Collections;
 using Keysight.Ccl.Api.UI;

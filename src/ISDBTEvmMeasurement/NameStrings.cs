@@ -1,11 +1,7 @@
 using System;
 using System.Drawing.Drawing2D;
 
-using Agilent.MP.Datalog;
 using BriroDor.BackusDsp;
-using BriroDor.DataLib;
-using BriroDor.Vsa.Fundamental;
-using BriroDor.Shared.HardwareExtensions;
 using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 

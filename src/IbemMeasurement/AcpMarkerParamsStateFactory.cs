@@ -8,19 +8,14 @@ using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.BluetoothEnums;
-using BriroDor.Meas.Peaks.UI;
 using BriroDor.Trace;
 
 using BriroDor.Utils;
 using Keysight.NativeMemory.Arrays;
-using BriroDor.XPhysics.SA_70;
-using BriroDor.XPhysics.SA_70.Mark;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Shared.NumericalValue;
 using Keysight.SA.Application;
 using Keysight.SA.Data;
-using Keysight.SA.Utils;
 
 namespace BriroDor.Measurements.IbemMeasurement
 {

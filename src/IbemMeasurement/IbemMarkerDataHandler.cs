@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using BriroDor.Vsa.Display;
 using Keysight.Ccl.Api.Utility;
 using Keysight.SA.Data;
-using Keysight.SA.InstInterfaces.Hooks;
 using ParameterStateFactory;
 using MarkerType = BriroDor.Measurements.MarkerDepInfos.MarkerType;
 

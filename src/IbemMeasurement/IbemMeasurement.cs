@@ -23,11 +23,8 @@ using BriroDor.MAC.BTAcpEnums;
 using BriroDor.Types;
 using Common;
 using Common.DR;
-using Common.MUI;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.SA.FrameworkPresentation;
-using Keysight.SA.Measurements.Misc;
 using MeasureMethod = BriroDor.Measurements.BluetoothEnums.MeasureMethod;
 
 namespace BriroDor.Measurements.IbemMeasurement

@@ -1,18 +1,12 @@
 using System;
 using Agilent.Physics;
 using BriroDor.Utils;
-using BriroDor.Measurements.Bluetooth;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.DataAcquisition;
-using BriroDor.Services;
 using BriroDor.Types;
-using BriroDor.Measurements.AnalysisResult;
 using BriroDor.Measurements.BluetoothEnums;
 using Keysight.SA.Data;
-using BriroDor.Measurements.WidebandIQZone;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Measurements.Framework;
 using BriroDor.GpsaEngine;
 using Common.DR;
 

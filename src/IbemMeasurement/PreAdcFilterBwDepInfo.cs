@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
-using BriroDor.Measurements.Framework;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.BluetoothEnums;
-using BriroDor.Measurements.WidebandIQZone;
 using Keysight.SA.Data;
 using BriroDor.MAC;
 using Common.DR;

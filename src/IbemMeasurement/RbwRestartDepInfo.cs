@@ -1,6 +1,5 @@
 using Common.DR;
 using Keysight.SA.Data;
-using Keysight.SA.SpectrumAnalysis;
 
 namespace BriroDor.Measurements.IbemMeasurement {
     /// <summary>

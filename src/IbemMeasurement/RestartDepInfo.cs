@@ -2,7 +2,6 @@ using System;
 using BriroDor.Application;
 using BriroDor.Utils;
 using BriroDor.InstInterfaces;
-using BriroDor.EventCatalog.Framework;
 using Keysight.SA.Data;
 using Common.DR;
 

@@ -2,7 +2,6 @@ using System;
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Measurements.BluetoothEnums;
-using BriroDor.Measurements.Ibem;
 using BriroDor.Graph.DrawEngine;
 
 namespace BriroDor.Measurements.IbemMeasurement {

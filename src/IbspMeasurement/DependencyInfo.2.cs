@@ -2,18 +2,13 @@ namespace BriroDor.Measurements.IbspMeasurement
 {
     using System;
     using System.Collections;
-    using Agilent.MXA.PhysicsInterfaces;
     using BriroDor.Application;
-    using BriroDor.GraphInterfaces;
     using BriroDor.Hooks;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
-    using BriroDor.NGA;
     using BriroDor.Physics;
-    using BriroDor.Presentation;
     using BriroDor.Types;
     using BriroDor.Utils;
-    using Agilent.TM.DataAccess.Types;
 
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;

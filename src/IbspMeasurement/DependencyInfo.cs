@@ -1,8 +1,6 @@
 using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using Agilent.TM.Visualization;
-using Agilent.TM.Visualization.InstInterfaces;
 using Common.DR;
 using BriroDor.Instrument;
 

@@ -1,6 +1,5 @@
 using System;
 
-using Agilent.Common.Math;
 using BriroDor.Data;
 using Keysight.SA.Data;
 using Common.DR;

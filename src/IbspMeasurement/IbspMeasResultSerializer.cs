@@ -1,14 +1,11 @@
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Physics;
-using BriroDor.Gpsa;
 using BriroDor.GpsaTypes;
 using BriroDor.Application;
 using Keysight.SA.Hooks;
 using BriroDor.Trace;
 using Agilent.TMFramework;
-using Keysight.Ccl.Api.Platform;
-using Keysight.Ccl.Api.Platform.Scpi;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Measurements;

@@ -10,30 +10,21 @@ using System.Runtime.CompilerServices;
 
 using BriroDor.SystemInternal;
 using BriroDor.Application;
-using BriroDor.Controls;
 using Keysight.SA.Data;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.InstInterfaces;
-using BriroDor.Common.AnaMarker;
 using BriroDor.Measurements;
 using BriroDor.Measurements.BluetoothEnums;
 using BriroDor.Measurements.IbspMeasurement;
-using Agilent.CommandControl.Api.Interfaces;
-using Agilent.CommandControl.Api.Interfaces.UI;
 using Physics = Agilent.Physics;
 using PhysicyEnums = BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
-using BriroDor.Vsa.Interfaces.Analysis;
 using Xsa.Measurement.Core;
 using BriroDor.MAC;
 using BriroDor.MAC.Ibsp;
 using Agilent.SAPhysics;
 using MMath = System.Math;
-using BriroDor.Vsa.Interfaces.UI;
-using BriroDor.Common.IOUtil;
-using BriroDor.InstConfigurations;
-using BriroDor.Data.Utils;
 using BriroDor.Utils;
 using BriroDor.Measurements.Misc;
 using BriroDor.MAC.PhysicsEnums;
@@ -42,14 +33,9 @@ using BriroDor.Measurements.MeasurementOperation;
 using AmpModifiedEnum = BriroDor.Measurements.MeasurementOperation.AutoAttenuator.AmpModifiedEnum;
 using AttenRangeType = BriroDor.Measurements.MeasurementOperation.AttenRangeType;
 using AutoRangeResults = BriroDor.Measurements.MeasurementOperation.AutoAttenuator.AttenAndMaxPowerValueResult;
-using BriroDor.Common.Graphics.Base.View;
-using BriroDor.Measurements.Bluetooth;
-using BriroDor.Dataflow.Hooks;
 using Agilent.SAPhysics.Interfaces;
-using BriroDor.Dsp.Physics;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.GPSA.Rules;
-using Agilent.Vsa.DataLib.Interop;
 #endregion
 
 namespace BriroDor.Measurements.IbspMeasurement

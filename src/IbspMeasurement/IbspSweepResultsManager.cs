@@ -1,12 +1,10 @@
 using System;
 using BriroDor.MAC.Ibsp;
 using Agilent.Common.MemoryManager;
-using BriroDor.Analysis.ErrorVectorMagnitude;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.MAC;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Analysis;
 using BriroDor.Measurements.Misc;
 using BriroDor.Utils;
 

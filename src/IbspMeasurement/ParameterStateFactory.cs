@@ -8,7 +8,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
-using BriroDor.DataVisualization;
 using BriroDor.Utils;
 using BriroDor.BackusDsp;
 using BriroDor.Application.ResourceCatalog;

@@ -11,7 +11,6 @@ using BriroDor.Measurements.BluetoothEnums;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.SAPhysics.Interfaces30;
-using Keysight.SAPhysics.Interfaces30.Transmitter;
 
 namespace BriroDor.Measurements.IbspMeasurement
 {

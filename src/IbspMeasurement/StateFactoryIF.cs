@@ -11,7 +11,6 @@ using BriroDor.InstInterfaces;
 
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.CCL.UI.CoreControls;
 using Math = System.Math;
 
 namespace BriroDor.Measurements.IbspMeasurement

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// <summary>
     /// Sums the times of the enabled sweeps into the capture time and counts them into NumOfSweep.
     /// </summary>
-    public class CaptureTimeDepInfo : Common.DR.DataObjDepInfo
+    public class CaptureTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         ITimeParameter m_CaptureTime;
         ITimeParameterArray m_SweepTimeArray;

@@ -1,5 +1,3 @@
-using BriroDor.Markers;
-using BriroDor.Window;
 
 namespace BriroDor.Measurements.ListPowerStep
 {

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// Sets the view selection from LPS_ViewTypeNum, which is a one-based index of the enum member
 	/// order.
 	/// </summary>
-	public class DepInfoViewType : Common.DR.DataObjDepInfo
+	public class DepInfoViewType : global::Common.DR.DataObjDepInfo
 	{
 		public DepInfoViewType( IDataDictionary dic )
 			: base( (IParameter)dic[SAMParameterNameString.ViewSelect], dic, new Type[] { typeof(DepInfoViewTypeNum) } )

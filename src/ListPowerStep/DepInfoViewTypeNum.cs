@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// The reverse of DepInfoViewType: it writes the one-based order of the selected view; the two
 	/// are each other's superiors.
 	/// </summary>
-	public class DepInfoViewTypeNum : Common.DR.DataObjDepInfo
+	public class DepInfoViewTypeNum : global::Common.DR.DataObjDepInfo
 	{
 
 		public DepInfoViewTypeNum( IDataDictionary dic )

@@ -1,35 +1,20 @@
 using System.Collections.Generic;
-using BriroDor.Analysis;
 using BriroDor.Application;
-using BriroDor.ControlLibrary;
 using BriroDor.DisplayCore;
-using BriroDor.DisplayCore.Toolbar;
 using DRCL = Common.DR;
 using DRWPF = Common.DR.WPF;
 using DRControls = Common.DR.Controls;
 using BriroDor.Graph;
-using BriroDor.HelpTopics;
 using BriroDor.InstInterfaces;
-using BriroDor.Markers;
-using BriroDor.Periphery;
-using BriroDor.ResultMgmt;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Window;
 using BriroDor.Measurements.Common;
-using BriroDor.DisplayCore.Common;
 using AgilentCG = BriroDor.DisplayCore.ColorGroup;
-using BriroDor.Graph.UI;
 using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Common.UI;
-using Agilent.Physics.Waveform;
-using Agilent.Physics.Waveform.Arrays;
 using SAGraph = BriroDor.Measurements.Common.Graph;
 using VsaGraph = VSA.Results.Graph;
 using SAContext = BriroDor.Application.IApplication;
-using BriroDor.Common.Log;
-using BriroDor.Vsa.LTE.UI.FlexiblePanel;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.ListPowerStep

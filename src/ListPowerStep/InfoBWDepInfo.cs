@@ -15,7 +15,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// Keeps the information bandwidth step table in line with the IF filter type; its only
     /// superior is InfoBWTypeDepInfo.
     /// </summary>
-    public class InfoBWDepInfo : Common.DR.DataObjDepInfo
+    public class InfoBWDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter m_IFBwType;
 

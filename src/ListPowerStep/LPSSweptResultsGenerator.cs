@@ -6,10 +6,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
-using BriroDor.Measurement.ListPowerStep;
-using BriroDor.Measurement.Shared;
 using BriroDor.Types;
-using Keysight.SA.Core;
 using System.Windows.Forms;
 using Agilent.Common.MemoryManager;
 

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// <summary>
 	/// Registers the sweep electronic attenuation array with the resolver; no adjust logic.
 	/// </summary>
-	public class ListSweepEattDepInfo : Common.DR.ParameterArrayDepInfo
+	public class ListSweepEattDepInfo : global::Common.DR.ParameterArrayDepInfo
 	{
 		IDoubleParameterArray m_ListSweepEattArray;
 

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// Copies the center frequency into the first sweep entry whenever the center frequency
 	/// changes.
 	/// </summary>
-	public class ListSweepFreqDepInfo : Common.DR.ParameterArrayDepInfo
+	public class ListSweepFreqDepInfo : global::Common.DR.ParameterArrayDepInfo
 	{
 		IFrequencyParameterArray m_ListSweepFreqArray;
 		IFrequencyParameter m_CenterFrequency;

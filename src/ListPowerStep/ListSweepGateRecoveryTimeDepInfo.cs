@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// Registers the sweep gate recovery time array with the resolver; it does no adjusting of its
 	/// own.
 	/// </summary>
-	public class ListSweepGateRecoveryTimeDepInfo : Common.DR.ParameterArrayDepInfo
+	public class ListSweepGateRecoveryTimeDepInfo : global::Common.DR.ParameterArrayDepInfo
 	{
 		ITimeParameterArray m_ListSweepGateRecoveryTimeArray;
 		

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// <summary>
 	/// Registers the sweep gate source array with the resolver; it does no adjusting of its own.
 	/// </summary>
-	public class ListSweepGateSourceDepInfo : Common.DR.ParameterArrayDepInfo
+	public class ListSweepGateSourceDepInfo : global::Common.DR.ParameterArrayDepInfo
 	{
 		IEnumParameterArray m_ListSweepGateSourceArray;
 

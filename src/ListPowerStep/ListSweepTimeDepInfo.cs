@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// <summary>
 	/// Registers the per-sweep time array so that CaptureTimeDepInfo can total it.
 	/// </summary>
-	public class ListSweepTimeDepInfo : Common.DR.ParameterArrayDepInfo
+	public class ListSweepTimeDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         public ListSweepTimeDepInfo(IDataDictionary data)
                : base(data.SafeGet<IParameterArray>("SweepTimeArray"), data)

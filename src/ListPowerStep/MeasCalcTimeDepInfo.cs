@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// The counterpart of MeasStepTimeDepInfo: it clamps the calculation time down to the step
     /// time, so calc time never exceeds step time.
     /// </summary>
-    public class MeasCalcTimeDepInfo : Common.DR.DataObjDepInfo
+    public class MeasCalcTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private ITimeParameter m_MeasCalcTime;
         private ITimeParameter m_MeasStepTime;

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// <summary>
     /// Keeps the step time at least as long as the calculation time by raising the step time.
     /// </summary>
-    public class MeasStepTimeDepInfo : Common.DR.DataObjDepInfo
+    public class MeasStepTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private ITimeParameter m_MeasStepTime;
         private ITimeParameter m_MeasCalcTime;

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// Links the step count to the sweep time: more steps lengthen the sweep time, and a shorter
 	/// sweep time caps the step count.
 	/// </summary>
-	public class NumOfStepAtomicDepInfo : Common.DR.DataObjDepInfo
+	public class NumOfStepAtomicDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		ITimeParameter m_SweepTime;
 		ITimeParameter m_MeasStepTime;

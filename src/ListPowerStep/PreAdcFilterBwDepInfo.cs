@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// Derives the pre-ADC filter width from the information bandwidth, the filter type and the
     /// on/off switch.
     /// </summary>
-    public class PreAdcFilterBwDepInfo : Common.DR.DataObjDepInfo
+    public class PreAdcFilterBwDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IFrequencyParameter m_IFBW;
         private IEnumParameter m_IFBWType;

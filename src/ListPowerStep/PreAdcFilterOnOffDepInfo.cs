@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// <summary>
     /// Registers the pre-ADC filter on/off switch so that PreAdcFilterBwDepInfo can follow it.
     /// </summary>
-    public class PreAdcFilterOnOffDepInfo : Common.DR.DataObjDepInfo
+    public class PreAdcFilterOnOffDepInfo : global::Common.DR.DataObjDepInfo
     {
         public PreAdcFilterOnOffDepInfo(IDataDictionary data)
             : base(data.SafeGet<IBooleanParameter>("LPS_PreAdcFilterBwOnOff"), data )

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel; // DesignerCategoryAttribute
 using Keysight.SA.Data;
-using Keysight.SA.Core;
 using BriroDor.Application;
 
 namespace BriroDor.Measurements.ListPowerStep

@@ -4,23 +4,16 @@ using System.Windows.Forms.Design;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using Keysight.SA.Data;
-using Keysight.Ccl.Ccb;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.BackusDsp;
-using BriroDor.Application.LicenseBase;
 using BriroDor.Hooks;
 using BriroDor.Types;
 using Agilent.TMFrameworkInternal;
 
 using BriroDor.InstInterfaces;
 using Keysight.SA.Hooks;
-using Keysight.MeasCore.MeasCoreCommon;
-using BriroDor.Measurements.Core.Common;
 using System;
-using Keysight.SAPhysics.PhysicsGlobal.Physics;
-using Keysight.Ccl.Ccb.Commands.CommandBar;
-using Keysight.SA.InstConfInterfaces.Instance;
 
 
 namespace BriroDor.Measurements.ListPowerStep

@@ -8,7 +8,6 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.MAC.PhysicsEnums;
 using System.Resources;
 using BriroDor.MAC.MiscEnums;
-using BriroDor.MAC.DataEnums;
 
 namespace BriroDor.Measurements.ListPowerStep {
     #region StateFactoryIF

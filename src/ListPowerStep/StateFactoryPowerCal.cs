@@ -11,12 +11,10 @@ namespace BriroDor.Measurements.ListPowerStep
 	using Keysight.Ccl.Api.UI;
 	using Keysight.SA.Data;
 	using BriroDor.GpsaEngine;
-	using BriroDor.GpsaEngineStrategy;
 	using BriroDor.Graph.DrawEngine;
 	using BriroDor.Physics;
 	using BriroDor.Types;
 	using Agilent.Physics;
-	using Agilent.Physics.Licensing;
 	using BriroDor.PlatformDatabase;
 
 	/// <summary>

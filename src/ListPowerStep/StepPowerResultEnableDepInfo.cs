@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// <summary>
 	/// Enables the power result for the first NumOfStep steps and disables the rest.
 	/// </summary>
-	public class StepPowerResultEnableDepInfo : Common.DR.ParameterArrayDepInfo
+	public class StepPowerResultEnableDepInfo : global::Common.DR.ParameterArrayDepInfo
 	{
 		IIntParameter m_NumOfStep;
 

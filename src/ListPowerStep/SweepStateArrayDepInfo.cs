@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// Keeps the first sweep always enabled and forces the other sweeps off when only one sweep is
     /// allowed.
     /// </summary>
-    public class SweepStateArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class SweepStateArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
 		IBooleanParameterArray m_SweepStateArray;
         readonly IIntParameter m_NumOfSweep;

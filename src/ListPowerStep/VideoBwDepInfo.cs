@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// Registers the video bandwidth parameter with the resolver; it has no linked settings of its
     /// own.
     /// </summary>
-    public class VideoBwDepInfo : Common.DR.DataObjDepInfo
+    public class VideoBwDepInfo : global::Common.DR.DataObjDepInfo
     {
         public VideoBwDepInfo(IDataDictionary data)
             : base(data.SafeGet<IFrequencyParameter>("Video Bandwidth"), data )

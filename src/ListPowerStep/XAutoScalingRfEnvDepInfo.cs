@@ -1,7 +1,6 @@
 using System;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Measurements.RfEnvelopeTimeMeasCommon;
 
 namespace BriroDor.Measurements.ListPowerStep
 {
@@ -9,7 +8,7 @@ namespace BriroDor.Measurements.ListPowerStep
 	/// Turns auto scaling off when the user sets scale or reference by hand, and back on when the
 	/// used capture time changes.
 	/// </summary>
-	public class XAutoScalingRfEnvDepInfo : Common.DR.DataObjDepInfo
+	public class XAutoScalingRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
 		IBooleanParameter m_XAutoScaleRfEnv;
 		ITimeParameter m_UsedCaptureTime;

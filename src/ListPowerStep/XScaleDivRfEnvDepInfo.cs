@@ -1,13 +1,12 @@
 using System;
 using Keysight.SA.Data;
-using BriroDor.Measurements.RfEnvelopeTimeMeasCommon;
 
 namespace BriroDor.Measurements.ListPowerStep
 {
     /// <summary>
     /// With auto scaling on, spreads the used capture time over 10 divisions.
     /// </summary>
-    public class XScaleDivRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IDoubleParameter m_xScaleDiv;
         readonly IBooleanParameter m_xAutoScaling;

@@ -1,6 +1,5 @@
 using System;
 using Keysight.SA.Data;
-using BriroDor.Measurements.RfEnvelopeTimeMeasCommon;
 
 namespace BriroDor.Measurements.ListPowerStep
 {
@@ -8,7 +7,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// With auto scaling on, places the time-axis reference at the left, center or right of the
     /// used capture time.
     /// </summary>
-    public class XScaleRefLevelRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefLevelRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         readonly IDoubleParameter m_xScaleRefLevel;
         readonly IEnumParameter m_xScaleRefPos;

@@ -1,6 +1,5 @@
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Measurements.RfEnvelopeTimeMeasCommon;
 
 
 namespace BriroDor.Measurements.ListPowerStep
@@ -8,7 +7,7 @@ namespace BriroDor.Measurements.ListPowerStep
     /// <summary>
     /// Registers the reference position so the reference level can follow it; no adjust logic.
     /// </summary>
-    public class XScaleRefPosRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefPosRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         public XScaleRefPosRfEnvDepInfo(IDataDictionary data)
             : base(data.SafeGet<IEnumParameter>("LPS_XRefPosition_RfEnv"), data)

@@ -7,21 +7,11 @@ using System.ComponentModel;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.GPSA;
-using BriroDor.Phy.Protocol.Dsp80ChannelBs;
-using BriroDor.Phy.Protocol.Dsp80ChannelMs;
-using BriroDor.Scpi;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Visualization;
-using BriroDor.Visualization.Data;
-using BriroDor.Visualization.UI.ObjectModel;
-using BriroDor.Visualization.UI.ObjectModel.ViewGroups;
-using BriroDor.Visualization.UI.ObjectModel.Views;
-using FileSystemAccess;
-using BriroDor.GPSA.Core.Instrument;
 using BriroDor.InstInterfaces;
 using IBaseFactory = BriroDor.Instrument.IBaseFactory;
-using BriroDor.UI.ObjectModel;
 
 namespace BriroDor.Measurements.ListSweep
 {

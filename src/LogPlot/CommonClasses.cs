@@ -5,11 +5,8 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using Keysight.SA.Types;
 using EE = Common.ExceptionExtension;
-using BriroDor.Cae.Dsp;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Vsa.Resources;
 using BriroDor.BackusDsp;
 
 namespace BriroDor.Measurements.LogPlot

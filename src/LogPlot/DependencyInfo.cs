@@ -2,7 +2,6 @@ using System;
 using Common.DR;
 using BriroDor.Data;
 using Agilent.Physics;
-using BriroDor.Vsa.Resources;
 using BriroDor.Types;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
@@ -11,15 +10,8 @@ using BriroDor.Application.ResourceCatalog;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Utilities;
-using Keysight.SA.Types;
 using Keysight.SA.Hooks;
 using Keysight.SAPhysics;
-using Keysight.SAPhysics.Constants;
-using Keysight.SAPhysics.DSP;
-using Keysight.SAPhysics.DSP.Analysis.Spur;
-using Keysight.SAPhysics.Interfaces;
-using Keysight.SAPhysics.Interfaces.Constants;
 
 namespace BriroDor.Measurements.LogPlot
 {

@@ -3,7 +3,6 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
 using BriroDor.Graph;
-using BriroDor.GraphShared;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.PhaseNoiseUtils;
 using BriroDor.Types;

@@ -1,17 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Agilent.Measurements;
-using Agilent.Measurements.Data;
-using Agilent.Measurements.Layout;
-using Agilent.Measurements.CustomData;
-using BriroDor.Internal.Physics;
-using BriroDor.ApplicationFramework;
-using BriroDor.MathUtils;
 using BriroDor.Types;
 using BriroDor.Measurements;
 using Keysight.SA.Data;
-using Keysight.SCPI.Arrays;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.LogPlot

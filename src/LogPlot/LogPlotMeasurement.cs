@@ -10,7 +10,6 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.PhaseNoiseUtils;
 using BriroDor.Measurements.StateFactories;
 
-using BriroDor.MeasScience;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;

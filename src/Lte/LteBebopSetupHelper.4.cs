@@ -5,12 +5,10 @@ using Agilent.Physics;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Lte;
-using BriroDor.MeasurementSolution;
 using BriroDor.Vsa.Assets;
 using Keysight.SA.Data;
 using Agilent.TMFrameworkInternal;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.UserDefinedData.Data;
 
 namespace BriroDor.Measurements.Lte
 {

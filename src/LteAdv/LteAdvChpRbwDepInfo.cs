@@ -2,7 +2,6 @@ using System.Linq;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.ChannelPower;
-using BriroDor.Measurements.ChannelPowerBase;
 using BriroDor.Measurements.LteAdvCommon;
 using Keysight.SA.Data;
 

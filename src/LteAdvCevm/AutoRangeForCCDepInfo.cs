@@ -8,7 +8,6 @@ using System;
 using BriroDor.PlatformDatabase;
 #endregion
 #region <using productID="Inserted">
-using Keysight.SA.DataObject;
 #endregion
 
 namespace BriroDor.Measurements.LteAdvCevm

@@ -1,8 +1,6 @@
 using System;
 using BriroDor.Application;
-using BriroDor.Dsp.DspLibrary;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Graph.DrawEngine.Pages;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.LteAdvEvm;
@@ -11,7 +9,6 @@ using BriroDor.MAC;
 using BriroDor.MAC.Msr;
 using BriroDor.Measurements.Misc;
 using Keysight.SA.Data;
-using SAMeasurements.LteAdvEvmCommon;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.LteAdvCevm

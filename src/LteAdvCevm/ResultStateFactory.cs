@@ -5,24 +5,18 @@ using Common.DR;
 using System.ComponentModel;
 using BriroDor.Measurements.LteAdvEvmCommon;
 using BriroDor.Graph;
-using BriroDor.Vsa.Graph;
 using BriroDor.InstInterfaces;
-using BriroDor.DAL;
 using BriroDor.Utils;
 using BriroDor.Types;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.MacUtilities;
-using BriroDor.Gpsa;
-using BriroDor.Internal;
 
 using BriroDor.Physics;
 
 using BriroDor.Vsa.Measurement;
 using BriroDor.Measurements.LteAdvCommon;
 
-using BriroDor.ResultUtil;
 
-using BriroDor.Vxt;
 
 namespace BriroDor.Measurements.LteAdvCevm
 {

@@ -4,8 +4,6 @@ using BriroDor.Application;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.LteAdvEvmCommon;
-using Agilent.SAPhysics.Interfaces1;
-using Agilent.SAPhysics.Interfaces3;
 using Agilent.SAPhysics.Interfaces17;
 using BriroDor.Physics;
 using BriroDor.InstInterfaces;
@@ -16,10 +14,8 @@ using Common.DR;
 
 using BriroDor.MacUtilities;
 using BriroDor.Physics;
-using BriroDor.Gpsa;
 using BriroDor.PlatformDatabase;
 
-using BriroDor.Vxt;
 
 
 namespace BriroDor.Measurements.LteAdvCevm

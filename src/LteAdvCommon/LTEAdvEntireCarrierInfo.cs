@@ -7,8 +7,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.Types;
 using Common.DR;
-using Common.UDM;
-using Common.VarUnit;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.LteAdvCommon

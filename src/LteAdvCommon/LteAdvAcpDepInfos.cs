@@ -1,6 +1,3 @@
-using BriroDor.Measurements.LteFdd.AcpApp;
-using BriroDor.Measurements.LteFdd.SemApp;
-using BriroDor.Measurements.LteFdd.ChpApp;
 using BriroDor.InstInterfaces;
 using BriroDor.LteAdv;
 using Common.DR;

@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.Application.Sa9020a;
-using BriroDor.Application.SCPI.Param;
 
 namespace BriroDor.Measurements.LteAdvCommon
 {

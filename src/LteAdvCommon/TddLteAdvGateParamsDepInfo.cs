@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using BriroDor.Vsa.Assets;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.FPoint;
 using BriroDor.Vsa.Interfaces;
 using LteMeasureCommon;
 

@@ -3,7 +3,6 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Vsa.Assets;
 using BriroDor.Types;
-using BriroDor.FPoint;
 using LteMeasureCommon;
 using BriroDor.Utils;
 using BriroDor.Vsa.Interfaces;

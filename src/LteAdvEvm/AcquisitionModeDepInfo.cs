@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.LteAdvEvm
     /// Exposes the acquisition mode so dependents such as the aggregated bandwidth logic re-run
     /// when it changes.
     /// </summary>
-    public class AcquisitionModeDepInfo : Common.DR.DataObjDepInfo
+    public class AcquisitionModeDepInfo : global::Common.DR.DataObjDepInfo
     {
         public AcquisitionModeDepInfo(IDataDictionary data)
             : base(data.SafeGet<IParameter>("LteAdvAcquisitionMode"), data)

@@ -1,6 +1,5 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.LteAdvCommon;
-using Base.Dependency;
 using Common.DR;
 using Keysight.SA.Data;
 

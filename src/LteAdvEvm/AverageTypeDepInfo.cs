@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.VSA;
-using Base.Dependency;
 using Common.DR;
 using Keysight.SA.Data;
 

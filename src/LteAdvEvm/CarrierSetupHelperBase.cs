@@ -14,10 +14,7 @@ using BriroDor.MAC;
 using MsrLte = BriroDor.MAC.Lte;
 using MsrLteAdv = BriroDor.MAC.LteAdv;
 using MsrCore = BriroDor.MAC.Msr;
-using Keysight.SA.Foundation;
 using Keysight.SA.Application;
-using Keysight.SA.External.Framework;
-using BriroDor.FrameworkInterface;
 
 #endregion
 

@@ -8,8 +8,6 @@ namespace BriroDor.Measurements.LteAdvEvm
 	using BriroDor.Application;
 	using BriroDor.Measurements.VSA;
 	using BriroDor.Utils;
-	using BriroDor.Utils.Logging;
-	using BriroDor.Utils.Validation;
 	using BriroDor.Types;
 	using Keysight.SA.Data;
 	using BriroDor.Instrument;

@@ -1,7 +1,5 @@
-using BriroDor.Physics.Interfaces;
 using System.Collections;
 using Keysight.SA.Data;
-using BriroDor.DataUtils;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.PlatformDatabase;

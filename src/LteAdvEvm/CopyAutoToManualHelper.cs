@@ -4,7 +4,6 @@ using Agilent.Vsa.Util;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Lte;
-using BriroDor.Measurements.LteSaFrameScpi;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

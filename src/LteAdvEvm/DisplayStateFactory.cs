@@ -1,27 +1,11 @@
-using BriroDor.Text;
 using Keysight.SA.Data;
-using BriroDor.Util;
-using BriroDor.Visa;
-using BriroDor.Visa.Util;
 using Agilent.TMFramework;
 using Keysight.SA.Application;
-using BriroDor.Graph.ComponentModel;
-using BriroDor.Graph.DataModel;
-using BriroDor.Application.UILayout;
 using BriroDor.MAC;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Measurement;
 using BriroDor.InstInterfaces;
-using BriroDor.Application.UILayout.ColorMap;
-using BriroDor.Application.UILayout.UISaveRecall;
 using BriroDor.Measurements.VSA;
-using Keysight.SA.Foundation;
-using Keysight.SA.External.Framework;
-using Keysight.SA.Application.Trace;
-using BriroDor.FrameworkInterface;
 using BriroDor.Physics;
-using Keysight.SA.Interop.Limits;
-using BriroDor.GraphicsEngine.Wrapper.DataModel;
 using System.ComponentModel;
 
 namespace BriroDor.Measurements.LteAdvEvm

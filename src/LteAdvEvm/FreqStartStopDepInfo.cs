@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.LteAdvEvm
     /// Recomputes center frequency and span from start/stop after either edge changes, keeping the
     /// span inside the span parameter's limits.
     /// </summary>
-    public class FreqStartStopDepInfo : Common.DR.DataObjDepInfo
+    public class FreqStartStopDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IFrequencyParameter centerFreqOffsetParam; // "CenterFreqOffset" offset from CF, in Hz.
         private IBooleanParameter centerFreqAutoParam; // Center Frequency Auto keyword.

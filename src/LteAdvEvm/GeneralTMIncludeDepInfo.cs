@@ -8,7 +8,7 @@ using BriroDor.Measurements.Lte;
 namespace BriroDor.Measurements.LteAdvEvm
 {
 	// TransmissionModeIncludeBitMaskDepInfo
-	public class TransmissionModeIncludeBitMaskDepInfo : Common.DR.DataObjDepInfo
+	public class TransmissionModeIncludeBitMaskDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Wraps the transmission-mode bitmask so that mask changes can drive the per-mode include
@@ -21,7 +21,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 		}
 	}
 	// GeneralTMIncludeDepInfo
-	public class GeneralTMIncludeDepInfo : Common.DR.SADepInfo
+	public class GeneralTMIncludeDepInfo : global::Common.DR.SADepInfo
 	{
 		IIntParameter m_TransmissionModeBitMask;
 		IEnumParameter m_TM1Include;

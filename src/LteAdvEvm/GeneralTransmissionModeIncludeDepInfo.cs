@@ -7,7 +7,7 @@ using BriroDor.Measurements.Lte;
 namespace BriroDor.Measurements.LteAdvEvm
 {
 	// GeneralTransmissionModeIncludeDepInfo
-	public class GeneralTransmissionModeIncludeDepInfo : Common.DR.DataObjDepInfo
+	public class GeneralTransmissionModeIncludeDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		IIntParameter m_TransmissionModeBitMask;
 		IEnumParameter m_TM1Include;

@@ -4,7 +4,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {
-    public class LteAdvEvmAggregatedBWModeDepInfo : Common.DR.DataObjDepInfo
+    public class LteAdvEvmAggregatedBWModeDepInfo : global::Common.DR.DataObjDepInfo
     {
         public LteAdvEvmAggregatedBWModeDepInfo(IDataDictionary data)
             : base(data.SafeGet<IParameter>("LteAdvEvmAggregatedBWMode"), data)
@@ -16,7 +16,7 @@ namespace BriroDor.Measurements.LteAdvEvm
     /// Sets the aggregated acquisition bandwidth, limiting it to the maximum IF bandwidth of the
     /// active hardware path.
     /// </summary>
-    public class LteAdvEvmAggregatedBWDepInfo : Common.DR.DataObjDepInfo
+    public class LteAdvEvmAggregatedBWDepInfo : global::Common.DR.DataObjDepInfo
     {
         public LteAdvEvmAggregatedBWDepInfo(IDataDictionary dict)
             : base(dict.SafeGet<IFrequencyParameter>("LteAdvEvmAggregatedBW"), dict, _superiors)

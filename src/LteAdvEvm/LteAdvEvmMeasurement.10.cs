@@ -10,32 +10,19 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using BriroDor.Dsp;
-using BriroDor.Dsp.Utility;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Graph.DrawEngine.TraceStrings;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
 using BriroDor.Measurements.LteAdvEvmCommon;
 using BriroDor.StateMachine;
-using BriroDor.StateMachine.StateItem;
 using BriroDor.Types;
-using Agilent.TM.FrameworkPresentationCommon;
-using Agilent.TM.Limits;
-using Agilent.TM.PresentationFramework;
-using Agilent.TmFramework.InstrumentIO;
 using Agilent.Vsa.Steps;
 using AgtVsaDataLib;
 using AgtVsaStepsLib;
 using Keysight.Ccl.Api.UI.Scpi;
 
 using Keysight.SA.Data;
-using Agilent.VSA.RemoteStrings.Namespace;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.LicenseInterfaces;
-using Keysight.SA.Application.TMLimits;
-using Keysight.SA.JFrameworkPresentationCommon;
-using Keysight.SA.Graph.DrawEngine.Enums;
-using Keysight.SA.Graph.DrawEngine.Traces.CaEvm;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

@@ -9,24 +9,15 @@ using System.Text.RegularExpressions;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Hooks;
-using BriroDor.Hooks.Data;
 using BriroDor.Types;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.Waveform;
-using BriroDor.Vsa.Waveform.DigitalDemod;
-using BriroDor.Vsa.Waveform.DigitalDemod.Matlab;
-using BriroDor.Vsa.Waveform.Evm;
-using BriroDor.Vsa.Waveform.VSA;
 
 using BriroDor.Measurements.Lte;
-using BriroDor.Measurements.LteCommon;
 using BriroDor.Measurements.VSA;
-using BriroDor.Measurements.VsaEvm;
 using BriroDor.Measurements.LteAdvEvmCommon;
 
 using BriroDor.Plugins;
 using Keysight.SA.InstConfInterfaces;
-using BriroDor.Vsa.Common;
 using BriroDor.Vsa;
 using Keysight.SA.Hooks;
 	

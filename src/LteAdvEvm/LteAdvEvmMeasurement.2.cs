@@ -1,10 +1,6 @@
-using BriroDor.Vsa.Controls.Presentation;
 
 using BriroDor.Instrument.Interfaces.Vsa;
 using BriroDor.InstInterfaces;
-using BriroDor.InstInterfaces.Vsa;
-using BriroDor.InstInterfaces.Vsa.Analysis;
-using BriroDor.InstInterfaces.Vsa.Dsp;
 using BriroDor.Instrument.Interfaces;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.VSA;
@@ -15,24 +11,8 @@ using System.Threading;
 using System.Windows.Media.Animation;
 using InstConfiguration = BriroDor.InternalSource.InstConfiguration;
 using IInstConfiguration = BriroDor.InternalSource.Instrument.Interfaces.IInstConfiguration;
-using BriroDor.Measurements.LteAdvEvm.UserInterface;
 using BriroDor.Vsa.LTE;
-using BriroDor.Dsp.Vsa.Viewport;
-using BriroDor.Measurements.Lte.UserInterface;
-using BriroDor.Instrument.Interfaces.Sa;
-using BriroDor.Vsa.Controls.Presentation.Graph.Axes;
 using LTE = BriroDor.Instrument.Interfaces.Vsa.LteAdvEvm;
-using BriroDor.Dsp.Common.InstrumentAssets;
-using BriroDor.Dsp.Common.Platform;
-using BriroDor.Dsp.Common.Platform.OpenCLBasedPlatform;
-using BriroDor.Instrument.Interfaces.Dsp.Analysis.Lte;
-using BriroDor.Measurements.PowerLib;
-using BriroDor.Vsa.Controls.Presentation.Graph;
-using BriroDor.Instrument.Interfaces.Dsp.Analysis.PvtCommon;
-using BriroDor.Measurements.LteAdvEvm.ConstellationTrace;
-using Agilent.Vsa.Dsp.SaLteAdvEvm;
-using BriroDor.Measurements.Lte.UserInterface.Command;
-using BriroDor.Measurements.LteAdvEvmCommon.Factories;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

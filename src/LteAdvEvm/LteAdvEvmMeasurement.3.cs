@@ -1,11 +1,6 @@
 using BriroDor.Measurements.LteAdvEvmCommon;
 using BriroDor.Measurements.VSA;
-using Agilent.SAPhysics.Cellular.LTE;
 using System.Collections;
-using Agilent.Vsa.DataLib.FrameLib;
-using Keysight.SA.Measurements.LteAdv.Command;
-using Keysight.SA.Measurements.LteAdv.Runtime;
-using Keysight.SA.Measurements.LteAdv.Types;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

@@ -11,31 +11,20 @@ using BriroDor.Graph.DrawEngine;
 using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.GpsaTypes;
 using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.SignalCaptureManagerInterface;
-using BriroDor.Instrument.SignalCaptureManager;
 using BriroDor.MAC;
 using BriroDor.Measurements.LteAdvEvmCommon;
 using BriroDor.Measurements.VSA;
-using BriroDor.Measurements.VSA.Recomputation;
-using BriroDor.MeasFramework;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.Widget.Trace.ListTraceUtils;
-using Agilent.SAMacro;
 using Agilent.SAPhysics.Interfaces17;
-using Agilent.TMFramework.DataUtilities;
 using Agilent.TMFramework.InstrumentIO;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.InstConf;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Keysight.SA.Data;
-using Keysight.SA.Data.D;
-using Keysight.Ccl.Trace;
 using BriroDor.MacUtilities;
-using Agilent.Vsa.DataLib;
 using Agilent.Vsa.Trace;
-using Agilent.TMFramework.SharedListeners;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

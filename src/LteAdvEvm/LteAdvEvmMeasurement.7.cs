@@ -13,20 +13,12 @@ using BriroDor.Utils;
 using BriroDor.Vsa.Measurement;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.LteAdvEvmCommon;
-using BriroDor.Measurements.LteAdvCommon.UI.ViewModel;
 using INumericParameter = Keysight.SA.Data.INumericParameter;
-using BriroDor.Vsa.Measurement.Results;
 using static BriroDor.Measurements.LteAdvCommon.LteAdvControlResultsHelper;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using Agilent.TMFrameworkInternal.InstrumentIO;
-using BriroDor.Vsa.Hooks;
-using BriroDor.InstConfiguration.UI.ViewModel;
-using BriroDor.InstConfigurationCommon;
 using BriroDor.Physics;
 using BriroDor.GpsaTypes;
-using BriroDor.Custom;
-using BriroDor.Custom.Utils;
-using BriroDor.Measurements.LteAdvCommon.UI;
 using Common.DR;
 
 namespace BriroDor.Measurements.LteAdvEvm

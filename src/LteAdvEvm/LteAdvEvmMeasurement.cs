@@ -9,28 +9,20 @@ using System.Linq.Expressions;
 using System.Xml.Serialization;
 
 using BriroDor.AppCommon;
-using BriroDor.Arb.ArbInterfaces;
 using BriroDor.Application;
-using BriroDor.Arb;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.Shared.VsaHardware;
 using BriroDor.MAC;
 using BriroDor.Measurements.LteAdvEvmCommon;
-using BriroDor.Measurements.LteAdvEvm.Shr;
 using BriroDor.Measurements.VSA;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Vsa.Interfaces;
-using Keysight.CCL.Api.UI.Scpi;
 using Keysight.SA.AppCommon;
-using Keysight.SA.Arb;
 using Keysight.SA.Data;
-using Keysight.SA.Graph.DrawEngine.Wpf;
 using Keysight.SA.Measurements.MeasurementOperation;
-using Keysight.SA.Measurements.UI;
 using AgilentPhysics = BriroDor.Physics;
 
 namespace BriroDor.Measurements.LteAdvEvm

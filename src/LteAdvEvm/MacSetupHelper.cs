@@ -6,25 +6,20 @@ using System.Windows.Forms;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.MAC;
-using BriroDor.MAC.TD;
 using BriroDor.MAC.LteAdv;
 using BriroDor.MAC.Msr;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Instrument.Shared;
-using BriroDor.Measurements.ListModeExcluded;
 using BriroDor.Measurements.LteAdvEvmCommon;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Graph;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.Assets.LteAdv;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Vsa.Triggering;
 using Agilent.SAPhysics;
 using BriroDor.Measurements.Misc;
-using BriroDor.Applications.LteAdvancedEvm.Common;
 
 
 namespace BriroDor.Measurements.LteAdvEvm

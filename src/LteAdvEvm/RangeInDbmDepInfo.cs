@@ -2,14 +2,11 @@ using System;
 
 using Keysight.SA.Data;
 using BriroDor.Vsa;
-using BriroDor.Util;
 using BriroDor.Measurements;
 using BriroDor.Measurements.VSA;
 using Agilent.TMFramework.DataVisualization;
 using Agilent.Vsa.Measurement;
-using Agilent.Vsa.MeasCommon;
 using BriroDor.Instrument.Shared;
-using Base.Dependency;
 using Common.DR;
 using BriroDor.InstInterfaces;
 

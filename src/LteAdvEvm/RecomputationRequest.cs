@@ -1,4 +1,3 @@
-using BriroDor.MAC.LteAdvEvmMac;
 using System;
 
 namespace BriroDor.Measurements.LteAdvEvm

@@ -11,7 +11,6 @@ using Agilent.TMFrameworkInternal;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using System;
-using BriroDor.Measurements.LteAdv.CarrierAggregation.ObjectModel;
 
 namespace BriroDor.Measurements.LteAdvEvm {
     public class SenseStateFactory : StateFactoryBase {

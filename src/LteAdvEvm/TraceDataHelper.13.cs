@@ -8,23 +8,17 @@ using BriroDor.Interfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.VSA;
 using BriroDor.Measurements.Lte;
-using BriroDor.DataVisualization;
 using BriroDor.Trace;
 using BriroDor.Types;
 using Agilent.Vsa.Assets;
 using Agilent.Vsa.Util;
-using BriroDor.Vsa.FrameworkInterfacesLib;
 using Agilent.Common.MemoryManager;
-using BriroDor.Domains;
 using BriroDor.Instrument;
 using BriroDor.InstInterfaces;
-using BriroDor.Persona;
 using BriroDor.Infrastructure;
 using AgtVsaDataLib;
 
 using Keysight.SA.Data;
-using Keysight.SA.Measurements.VSA;
-using Keysight.SA.Measurements.VSA.UI;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

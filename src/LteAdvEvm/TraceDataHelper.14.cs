@@ -2,14 +2,11 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Text;
-using Agilent.TMFramework.DataAnalysis.GraphDraw;
-using Agilent.TMFramework.DataAnalysis.GraphDraw.Interface;
 using Agilent.TMFramework.InstrumentIO;
 using BriroDor.InstInterfaces;
 using AgtVsaDataLib;
 using System.Collections;
 
-using BriroDor.GpsaTypes.DataAccess.Traces;
 
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Measurements.VSA;

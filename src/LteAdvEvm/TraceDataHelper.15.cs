@@ -6,7 +6,6 @@ using System.Linq;
 using Agilent.Common.MemoryManager;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.VSA;
-using BriroDor.Measurements.VSA.UI;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;

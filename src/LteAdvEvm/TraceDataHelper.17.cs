@@ -5,9 +5,7 @@ using System.Linq;
 using Agilent.Common.MemoryManager;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
-using BriroDor.WCDMA.FDD.UE.MeasCore;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Implementation;
 using SP = BriroDor.Measurements.LteAdvEvm.TraceStateParamMap;
 
 namespace BriroDor.Measurements.LteAdvEvm

@@ -3,8 +3,6 @@ namespace BriroDor.Measurements.LteAdvEvm
     using Agilent.Common.MemoryManager;
     using Agilent.CommonControls;
     using BriroDor.InstInterfaces;
-    using BriroDor.Measurements.Local;
-    using BriroDor.Measurements.Local.InbandEmissions;
     using BriroDor.Measurements.Lte;
     using BriroDor.Measurements.VSA;
     using BriroDor.Types;

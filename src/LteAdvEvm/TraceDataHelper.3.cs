@@ -7,9 +7,6 @@ using BriroDor.Measurements.VSA;
 using BriroDor.MAC;
 
 using Agilent.Vsa.Util;
-using Agilent.Vsa.Bebop;
-using Agilent.Vsa.DataLib;
-using Agilent.Vsa.Comment;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.LteAdvEvm

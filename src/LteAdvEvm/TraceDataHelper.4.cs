@@ -4,15 +4,9 @@ using System.Runtime.InteropServices;
 using System.Collections.Generic;
 
 using Agilent.Physics;
-using BriroDor.Physics.LTE;
-using BriroDor.Physics.NBIoT;
-using BriroDor.Physics.LTE.Utilities;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
-using BriroDor.Physics.OFDM;
-using BriroDor.Physics.OFDM.Shared;
-using Agilent.Vsa.DataLib.Interop;
 using Agilent.Vsa.Util;
 using BriroDor.Types;
 using BriroDor.BackusDsp;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using AgtVsaDataLib;
 using Agilent.Common.MemoryManager;
-using Agilent.Vsa.Traces;
 using Agilent.Vsa.Util;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
@@ -12,8 +11,6 @@ using BriroDor.Measurements.VSA;
 using BriroDor.Measurements.LteAdvEvmCommon;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Configuration;
-using BriroDor.Environment;
 using Keysight.SA.InstConfInterfaces;
 
 namespace BriroDor.Measurements.LteAdvEvm {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
-using BriroDor.Measurements.VSA.DataSinks;
 using BriroDor.Measurements.Lte;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;

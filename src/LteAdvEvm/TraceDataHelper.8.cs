@@ -5,7 +5,6 @@ using BriroDor.Measurements.VSA;
 using BriroDor.InstInterfaces;
 using AgtVsaDataLib;
 using Agilent.Common.MemoryManager;
-using BriroDor.Physics.Wlan;
 using BriroDor.InstConfInterfaces;
 using BriroDor.Physics;
 using BriroDor.PlatformDatabase;

@@ -1,17 +1,12 @@
 using Agilent.Common.MemoryManager;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Data.Iq;
 using BriroDor.Hooks;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
 using BriroDor.PlatformDatabase;
-using BriroDor.Vsa.Types;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
-using Agilent.SAPhysics.Interfaces3;
-using Agilent.SAPhysics.Interfaces5;
 using System;
 using System.Collections;
 using System.Collections.Generic;

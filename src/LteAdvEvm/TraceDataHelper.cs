@@ -6,15 +6,11 @@ using System.Collections.Generic;
 
 using Keysight.SA.Data;
 using BriroDor.Measurements.VSA;
-using BriroDor.Measurements.SAMath;
 using BriroDor.InstInterfaces;
-using BriroDor.Gpsa;
-using BriroDor.Vsa.Physics;
 using BriroDor.PlatformDatabase;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using AgtVsaDataLib;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Vsa.Physics.Lte;
 
 using static BriroDor.Measurements.LteAdvEvm.LteAdvEvmMeasurement;
 using static BriroDor.Measurements.VSA.DataBlkDemodBitsDisplay;

@@ -6,7 +6,6 @@ namespace BriroDor.Measurements.LteAdvEvm
     using BriroDor.Utilities;
     using BriroDor.Vsa;
     using BriroDor.Measurements.VSA;
-    using BriroDor.Measurements.Lte.ObjectModel;
     using Keysight.SA.Data;
     using BriroDor.InstConfiguration;
 

@@ -4,11 +4,9 @@ namespace BriroDor.Measurements.LteAdvEvm
     using System.Collections;
     using System.Runtime.InteropServices;
     using Agilent.Common.MemoryManager;
-    using BriroDor.Measurements.Lte.Utilities.TraceHelpers;
     using BriroDor.Utilities;
     using BriroDor.Vsa;
     using BriroDor.Measurements.VSA;
-    using BriroDor.Measurements.Lte.ObjectModel;
     using Keysight.SA.Data;
     using BriroDor.InstConfiguration;
 

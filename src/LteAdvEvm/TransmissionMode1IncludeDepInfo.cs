@@ -8,7 +8,7 @@ using Common.DR;
 namespace BriroDor.Measurements.LteAdvEvm
 {
 	// TransmissionMode1IncludeDepInfo
-	public class TransmissionMode1IncludeDepInfo : Common.DR.DataObjDepInfo
+	public class TransmissionMode1IncludeDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Holds the TM1 include switch, which has no conflicting modes; changes reach the bitmask

@@ -9,7 +9,7 @@ using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.LteAdvEvm
 {
 	// TransmissionMode2IncludeDepInfo
-	public class TransmissionMode2IncludeDepInfo : Common.DR.DataObjDepInfo
+	public class TransmissionMode2IncludeDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Holds the TM2 include switch. No conflict rule applies, so the base class behaviour is

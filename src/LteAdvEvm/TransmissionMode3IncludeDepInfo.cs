@@ -8,7 +8,7 @@ using BriroDor.Measurements.Lte;
 namespace BriroDor.Measurements.LteAdvEvm
 {
 	// TransmissionMode3IncludeDepInfo
-	public class TransmissionMode3IncludeDepInfo : Common.DR.DataObjDepInfo
+	public class TransmissionMode3IncludeDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// TM3 conflicts with TM8 and TM9, so changes to either of those re-run this Adjust.

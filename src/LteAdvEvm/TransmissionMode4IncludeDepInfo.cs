@@ -7,7 +7,7 @@ using Common.DR;
 namespace BriroDor.Measurements.LteAdvEvm
 {
 	// TransmissionMode4IncludeDepInfo
-	public class TransmissionMode4IncludeDepInfo : Common.DR.DataObjDepInfo
+	public class TransmissionMode4IncludeDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Holds the TM4 include switch. It has no conflicting modes and relies only on the general

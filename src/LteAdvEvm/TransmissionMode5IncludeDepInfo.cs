@@ -8,7 +8,7 @@ using BriroDor.Measurements.Lte;
 namespace BriroDor.Measurements.LteAdvEvm
 {
     // TransmissionMode5IncludeDepInfo
-    public class TransmissionMode5IncludeDepInfo : Common.DR.DataObjDepInfo
+    public class TransmissionMode5IncludeDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// TM5 and TM6 are mutually exclusive, so a TM6 change re-runs this check.

@@ -8,7 +8,7 @@ using BriroDor.Measurements.Lte;
 namespace BriroDor.Measurements.LteAdvEvm
 {
     // TransmissionMode6IncludeDepInfo
-    public class TransmissionMode6IncludeDepInfo : Common.DR.DataObjDepInfo
+    public class TransmissionMode6IncludeDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// TM6 and TM5 are mutually exclusive, so a TM5 change re-runs this check.

@@ -7,7 +7,7 @@ using Common.DR;
 namespace BriroDor.Measurements.LteAdvEvm
 {
     // TransmissionMode7IncludeDepInfo
-    public class TransmissionMode7IncludeDepInfo : Common.DR.DataObjDepInfo
+    public class TransmissionMode7IncludeDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Holds the TM7 include switch. It has no conflicting modes, and its changes reach the

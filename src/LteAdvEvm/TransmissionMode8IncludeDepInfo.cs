@@ -8,7 +8,7 @@ using BriroDor.Measurements.Lte;
 namespace BriroDor.Measurements.LteAdvEvm
 {
     // TransmissionMode8IncludeDepInfo
-    public class TransmissionMode8IncludeDepInfo : Common.DR.DataObjDepInfo
+    public class TransmissionMode8IncludeDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// TM8 conflicts with TM3, so a TM3 change re-runs this check.

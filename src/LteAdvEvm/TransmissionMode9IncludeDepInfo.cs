@@ -8,7 +8,7 @@ using BriroDor.Measurements.Lte;
 namespace BriroDor.Measurements.LteAdvEvm
 {
     // TransmissionMode9IncludeDepInfo
-    public class TransmissionMode9IncludeDepInfo : Common.DR.DataObjDepInfo
+    public class TransmissionMode9IncludeDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// TM9 conflicts with TM3. It lists no superiors here, so only the resolver's own

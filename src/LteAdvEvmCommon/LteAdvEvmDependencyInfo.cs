@@ -1,26 +1,18 @@
 using System;
 using BriroDor.InstInterfaces;
-using Common.CommonStrings;
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Measurements.Lte;
 using Keysight.Ccl.Api.UI;
-using Agilent.HybridDsp.Core.Compiler;
-using BriroDor.InstCustomization;
 using BriroDor.Types;
-using Keysight.Ccl.Api.Scpi.Helpers;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.SA.Data.ParameterMonitoring;
 using BriroDor.GpsaEngine;
 using BriroDor.Measurements.LteAdv;
 using System.ComponentModel;
 using BriroDor.Vsa.Interfaces;
-using Common.Services;
 using BriroDor.Measurements.LteAdvEvm;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Vsa.Errors;
 using Agilent.Common.Data;
-using Common.Companions.Interfaces;
 using BriroDor.Measurements.VSA;
 using BriroDor.Application;
 

@@ -1,33 +1,18 @@
 using System.Collections;
 using System.Xml.XPath;
 using BriroDor.Application;
-using BriroDor.Application.Settings;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Lte;
-using BriroDor.RDA;
 using BriroDor.Types;
-using Agilent.SAI.Instrumentation;
-using BriroDor.Application.CommonLibs;
 using System.Collections.Generic;
 using BriroDor.Measurements.VSA;
 using BriroDor.Measurements.Vsa;
 using BriroDor.Physics;
 using Keysight.Ccl.Api.UI.Scpi;
-using BriroDor.Types.Reflection;
 
-using Keysight.SA.Api00;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
-using Keysight.SA.OneX;
-using Keysight.SA.OneX.Skins;
-using Keysight.SA.PersonaPlatformXP;
 using Rd = BriroDor.Measurements.MeasCore2;
-using Keysight.Lte.Misc.Diagnostics;
-using Keysight.SA.Application.Persistence;
-using Keysight.SA.ApplicationUI;
-using Keysight.SA.Diagnostics;
-using Keysight.SA.Measurements.MeasCore;
 
 
 

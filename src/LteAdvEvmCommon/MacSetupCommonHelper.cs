@@ -1,7 +1,6 @@
 using System;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Lte;
-using BriroDor.Measurements.Nb_IOT;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

@@ -16,7 +16,6 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
     using BriroDor.Measurements.LteAdv;
     using BriroDor.Measurements.LteAdvCommon;
     using BriroDor.Measurements.LteAdvEvm;
-    using BriroDor.PlatformDatabaseInterfaces;
     using BriroDor.Serialize;
     using BriroDor.Types;
     using Keysight.Ccl.Api.UI;

@@ -4,7 +4,6 @@ using BriroDor.Utils;
 using Common.DR;
 using BriroDor.MeasUI;
 using BriroDor.Types;
-using BriroDor.MeasUI.Defines;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 

@@ -12,7 +12,6 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
 
 using Common.DR;
-using BriroDor.Data.Quantity;
 using BriroDor.Measurements.LteAdvCommon;
 
 namespace BriroDor.Measurements.LtePvT

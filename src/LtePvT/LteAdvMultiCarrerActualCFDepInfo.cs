@@ -12,7 +12,7 @@ namespace BriroDor.Measurements.LtePvT
    /// Derives "Actual RF Center Frequency" from the carrier table; every carrier input is a
    /// superior so any edit recomputes it.
    /// </summary>
-   public class LteAdvMultiCarrerActualCFDepInfo : Common.DR.DataObjDepInfo
+   public class LteAdvMultiCarrerActualCFDepInfo : global::Common.DR.DataObjDepInfo
    {
         #region Constructor
 

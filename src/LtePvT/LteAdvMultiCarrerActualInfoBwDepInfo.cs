@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.LtePvT
     /// Keeps "IQCommon_InfoBw" equal to the carrier span while the auto flag "PvT_IbwAutoMan" is
     /// on.
     /// </summary>
-    public class LteAdvMultiCarrerActualInfoBwDepInfo : Common.DR.DataObjDepInfo
+    public class LteAdvMultiCarrerActualInfoBwDepInfo : global::Common.DR.DataObjDepInfo
     {
         #region Constructor
 

@@ -9,11 +9,9 @@ namespace BriroDor.Measurements.LtePvT
 	using BriroDor.Measurements.LteAdvCommon;
 	using BriroDor.Measurements.Misc;
 	using BriroDor.MAC;
-	using BriroDor.SASVC1CallModel;
 	using BriroDor.Types;
 	using BriroDor.Utils;
 	using Common.DR;
-	using DataAnalysis;
 	using Keysight.SA.Data;
 	using Keysight.SA.Hooks;
 	using Keysight.SA.InstConfInterfaces;

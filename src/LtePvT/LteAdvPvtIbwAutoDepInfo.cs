@@ -1,4 +1,3 @@
-using BriroDor.CommonDependencyInfo;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Types;
 using BriroDor.Utils;

@@ -8,8 +8,6 @@ namespace BriroDor.Measurements.LtePvT
     using BriroDor.Dsp;
     using GpsaEngine = BriroDor.GpsaEngine;
     using BriroDor.Application.ResourceCatalog;
-    using BriroDor.Application.ResourceCatalog.UIDescriptors;
-    using BriroDor.Application.ResourceCatalog.Models;
     using System.Drawing.Printing;
     using Keysight.SA.Data;
     using Keysight.SA.Hooks;

@@ -2,7 +2,6 @@ using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.MacUtilities.Meas;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using System.Linq;

@@ -13,7 +13,7 @@ namespace BriroDor.Measurements.LtePvT
     /// Aborts and restarts the measurement when any listed setting changes, except during preset or
     /// when the change comes from the sample rate.
     /// </summary>
-    public class PvTRestartDepInfo : Common.DR.DependencyInfo
+    public class PvTRestartDepInfo : global::Common.DR.DependencyInfo
     {
         #region Constructors
 

@@ -9,20 +9,13 @@ using BriroDor.GpsaTypes;
 using BriroDor.GpsaEngine;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.MAC.MiscEnums;
-using BriroDor.WinFormUI.Controls;
 using BriroDor.Vsa;
-using BriroDor.VectorSignalAnalysis;
 using BriroDor.InstInterfaces;
-using BriroDor.MxA.Application;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Measurements.Hooks;
 using BriroDor.Measurements.TddLteUtilities;
-using BriroDor.Hooks.Interfaces;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.VectorSignalAnalysis.LTE.ObjectModel;
-using BriroDor.VectorSignalAnalysis.LTE.UI.ObjectModel;
 
 namespace BriroDor.Measurements.LtePvT
 {

@@ -5,7 +5,6 @@ using Keysight.Ccl.Api.UI;
 namespace BriroDor.Measurements.LtePvT
 {
     using BriroDor.Application;
-    using Agilent.Vsa.Conversion;
     using System.ComponentModel;
 
     [DesignerCategory("")]

@@ -9,8 +9,6 @@ namespace BriroDor.Measurements.LtePvT
     using GpsaEngine = BriroDor.GpsaEngine;
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog;
-    using BriroDor.Application.ResourceCatalog.UIDescriptors;
-    using BriroDor.Application.ResourceCatalog.Models;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC.MiscEnums;
     using BriroDor.MAC.PhysicsEnums;

@@ -2,7 +2,6 @@ namespace BriroDor.Measurements.LtePvT
 {
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog;
-    using BriroDor.Application.ResourceCatalog.Models;
     using BriroDor.InstInterfaces;
     using BriroDor.Utils;
     using System;

@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.Measurements;
-using Agilent.Vsa.Measurements;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using System;

@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.Action;
 using BriroDor.Vsa;
 using BriroDor.Vsa.LTE;
 using BriroDor.Application;

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
     /// Same resolution as MarkerRelAbsResolveDepInfo, except that it declares
     /// ApdMarkerRelXArrayDepInfo as its dependency.
     /// </summary>
-    public class ApdMarkerRelAbsResolveDepInfo : Common.DR.ParameterArrayDepInfo
+    public class ApdMarkerRelAbsResolveDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         protected IDoubleParameterArray _markerAbsXArray;
         protected IDoubleParameterArray _markerXArray;
@@ -28,7 +28,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
 
         public override void Adjust()
         {
-            Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as Common.DR.ParameterArrayDepInfo;
+            global::Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as global::Common.DR.ParameterArrayDepInfo;
             if (paramInfo == null)
             {
                 return;

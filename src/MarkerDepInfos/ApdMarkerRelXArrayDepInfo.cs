@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
     /// Keeps a marker's relative X value in step with the absolute X values. A REL marker holds its
     /// distance from the marker it refers to, and any other marker holds its absolute X.
     /// </summary>
-    public class ApdMarkerRelXArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class ApdMarkerRelXArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         protected IDoubleParameterArray _markerXArray;
         protected IDoubleParameterArray _markerXArrayRel;
@@ -54,7 +54,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
         /// </summary>
         public override void Adjust()
         {
-            Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as Common.DR.ParameterArrayDepInfo;
+            global::Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as global::Common.DR.ParameterArrayDepInfo;
             if (paramInfo == null)
             {
                 return;

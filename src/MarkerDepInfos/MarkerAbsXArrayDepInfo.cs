@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
     /// <summary>
     /// Summary description for MarkerAbsXArrayDepInfo.
     /// </summary>
-    public class MarkerAbsXArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class MarkerAbsXArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         /// <summary>
         /// Works out a marker's absolute X from its point index on its trace, across the span
@@ -46,7 +46,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
 
         public override void Adjust()
         {
-            Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as Common.DR.ParameterArrayDepInfo;
+            global::Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as global::Common.DR.ParameterArrayDepInfo;
             // Changes that come from the result trace are skipped here. The point index is what
             // gets recalculated for those.
             if (paramInfo == null || paramInfo.Name == typeof(ResultTraceDepInfo).Name)

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
     /// Works in the opposite direction to the relative-X resolver: it rebuilds the absolute X from
     /// the marker's X value, then refreshes every REL marker that refers to this one.
     /// </summary>
-    public class MarkerRelAbsResolveDepInfo : Common.DR.ParameterArrayDepInfo
+    public class MarkerRelAbsResolveDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         protected IDoubleParameterArray _markerAbsXArray;
         protected IDoubleParameterArray _markerXArray;
@@ -28,7 +28,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
 
         public override void Adjust()
         {
-            Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as Common.DR.ParameterArrayDepInfo;
+            global::Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as global::Common.DR.ParameterArrayDepInfo;
             if (paramInfo == null)
             {
                 return;

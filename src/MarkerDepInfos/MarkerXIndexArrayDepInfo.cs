@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
     /// <summary>
     /// Summary description for MarkerXIndexArrayDepInfo.
     /// </summary>
-    public class MarkerXIndexArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class MarkerXIndexArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
 
         public override void Adjust()
         {
-            Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as Common.DR.ParameterArrayDepInfo;
+            global::Common.DR.ParameterArrayDepInfo paramInfo = _dependencyResolver.Instigator as global::Common.DR.ParameterArrayDepInfo;
             if (paramInfo == null)
             {
                 return;

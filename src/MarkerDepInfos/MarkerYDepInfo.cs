@@ -1,7 +1,6 @@
 namespace BriroDor.Measurements.MarkerDepInfos
 {
     using Keysight.SA.Data;
-    using BriroDor.Measurements.Statistics;
     using System;
     using Common.DR;
     using Ccl = Keysight.Ccl;

@@ -2,25 +2,16 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using BriroDor.Application;
-using BriroDor.DependencyResolution;
-using BriroDor.Drawing;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.Measurements.States;
-using BriroDor.MeasurementUI;
 using BriroDor.Physics;
-using BriroDor.Psa;
-using BriroDor.PsaBase;
-using BriroDor.PsaUIResources;
 using BriroDor.SystemInternal;
-using Agilent.TMF.DataAnalysis.Markers;
 using Common.DR;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using Keysight.SA.Math;
 
 namespace BriroDor.Measurements.MarkerDepInfos
 {

@@ -1,11 +1,7 @@
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.CommonRes;
 using BriroDor.Application.ResourceCatalog;
-using Keysight.POD;
-using DotNum;
-using SA.Application;
 
 namespace BriroDor.Measurements.MarkerDepInfos
 {

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
     /// <summary>
     /// Summary description for TDResultTraceDepInfo.
     /// </summary>
-    public class TDResultTraceDepInfo : Common.DR.ParameterArrayDepInfo
+    public class TDResultTraceDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         /// <summary>
         /// Declares no dependencies of its own. It only registers the result trace array with the

@@ -12,9 +12,7 @@ using Agilent.SAPhysics.RFAutoRanging;
 using BriroDor.Dsp;
 using BriroDor.Measurements.Msr;
 using BriroDor.Measurements.WCDMA;
-using BriroDor.Measurements.WiMAXOFDMA;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Measurements.LTE;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

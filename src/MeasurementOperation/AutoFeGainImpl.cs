@@ -1,6 +1,5 @@
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.Scpi.Service;
 using BriroDor.Types;
 using BriroDor.Utils;
 

@@ -9,7 +9,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Logging;
 using BriroDor.Measurements;
 using Agilent.Vsa.Util;
 

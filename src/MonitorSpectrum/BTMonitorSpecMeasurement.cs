@@ -4,7 +4,6 @@ using BriroDor.Graph.DrawEngine;
 using Keysight.SA.Data;
 using Common.DR;
 using BriroDor.Application;
-using BriroDor.Environment;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using Agilent.Vsa.Measurement.Interop;
@@ -12,13 +11,11 @@ using BriroDor.Types;
 using BriroDor.GPSA;
 using BriroDor.GPSA.Rules;
 using BriroDor.Hooks;
-using Keysight.PhysicsDataTypes;
 using Keysight.SA.Hooks;
 using Util = BriroDor.Measurements.MeasUtil;
 using MarkerItem = BriroDor.InstInterfaces.MarkerItem;
 using TraceItem = BriroDor.InstInterfaces.TraceItem;
 using BriroDor.Vsa;
-using BriroDor.Analysis.Misc;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.MonitorSpectrum

@@ -5,9 +5,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Application;
 using BriroDor.Types;
-using BriroDor.MeasInterfaces;
 using BriroDor.PlatformDatabase;
-using Keysight.PhysicsDataTypes;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.Measurements.DTMB.ModeLineParamStateFactory;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

@@ -3,8 +3,6 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.Measurements.DVB_TH;
-using BriroDor.Measurements.DVB_TH.ModeParamStateFactory;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

@@ -2,9 +2,7 @@ using System;
 using BriroDor.Application;
 using BriroDor.Serialize;
 using Keysight.SA.Data;
-using BriroDor.Application.CommonDefs;
 using BriroDor.InstInterfaces;
-using BriroDor.HardwareInterface;
 
 using BriroDor.Measurements.MonitorSpectrum;
 using BriroDor.Measurements;

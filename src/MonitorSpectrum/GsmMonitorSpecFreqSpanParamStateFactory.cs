@@ -1,7 +1,5 @@
 using BriroDor.Application;
-using Agilent.TMFramework.Measurement;
 using Keysight.SA.Data;
-using BriroDor.Application.CommonDefs;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.MonitorSpectrum

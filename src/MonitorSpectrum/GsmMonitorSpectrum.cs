@@ -1,6 +1,5 @@
 using System.Collections;
 using BriroDor.Application;
-using BriroDor.Measurements.DR;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Xsa.Measurement.Core;

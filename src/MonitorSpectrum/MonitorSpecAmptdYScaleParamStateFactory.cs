@@ -1,5 +1,3 @@
-using BriroDor.Application.DisplayCatalog;
-using BriroDor.Application.MeasStructure;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;

@@ -1,21 +1,11 @@
 using System;
 using BriroDor.Measurements;
 
-using BriroDor.Application.DisplayCatalog;
-using BriroDor.Application.InstrumentProfiles;
-using BriroDor.Application.SoftPanelState;
-using BriroDor.Application.ZoomModel;
-using BriroDor.Application.ToolsCatalog;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Application.SystemsCatalog;
-using BriroDor.Application.MeasStructure;
-using BriroDor.Application.MeasStructure.MeasurementCatalog;
 using Agilent.Physics;
-using BriroDor.Vsa.Physics;
 using BriroDor.Utils;
 
 using Agilent.TMFramework;
-using BriroDor.DataLib;
 using BriroDor.GpsaTypes;
 using BriroDor.GpsaEngine;
 

@@ -10,7 +10,6 @@ using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Application;
-using BriroDor.Measurements.Spectrum;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

@@ -7,7 +7,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Measurements;
 using BriroDor.Types;
-using BriroDor.Util;
 using BriroDor.PlatformDatabase;
 using BriroDor.MAC;
 using Agilent.Physics;

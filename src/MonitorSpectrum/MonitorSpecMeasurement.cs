@@ -6,10 +6,8 @@ using System.Drawing;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Indicators;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SAPhysics.Interfaces25;
 
 using Agilent.Common.MemoryManager;
 
@@ -24,14 +22,11 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Licensing;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MacReadFetch;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Utility;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Types;
-using BriroDor.Measurements.Basic;
-using BriroDor.Measurements.MarkerFunc;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
 

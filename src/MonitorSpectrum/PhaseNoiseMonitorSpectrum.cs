@@ -3,13 +3,10 @@ using System.Collections;
 using BriroDor.Application;
 using BriroDor.Instrument;
 using BriroDor.MeasCore.Common;
-using BriroDor.Measurements.Core.Measurement;
-using BriroDor.Measurements.DR;
 using BriroDor.Measurements.PhaseNoiseUtils;
 using BriroDor.Types;
 using Common;
 using Common.DR;
-using Common.PE;
 using Keysight.SA.Data;
 using Xsa.Measurement.Core;
 

@@ -4,7 +4,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 
 using BriroDor.Measurements;
-using BriroDor.Application.Hooks;
 using Keysight.SA.Hooks;
 
 namespace BriroDor.Measurements.MonitorSpectrum

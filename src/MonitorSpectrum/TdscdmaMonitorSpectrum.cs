@@ -1,9 +1,6 @@
 using System.Collections;
 using BriroDor.Application;
-using BriroDor.Instrument.Dispatcher;
 using BriroDor.MeasCore.Common;
-using BriroDor.Measurements.DR;
-using BriroDor.Measurements.DR.RbwInfo;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MonitorSpectrum;
 using Xsa.Measurement.Core;
-using BriroDor.Measurements.Vma.MonitorSpectrum;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

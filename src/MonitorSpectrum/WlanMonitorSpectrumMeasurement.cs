@@ -4,7 +4,6 @@ using BriroDor.Types;
 using BriroDor.Application;
 using BriroDor.Utils;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Spectrum;
 namespace BriroDor.Measurements.MonitorSpectrum
 {
 	/// <summary>

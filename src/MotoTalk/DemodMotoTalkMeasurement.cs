@@ -6,16 +6,9 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
 using System.Diagnostics;
 
-using BriroDor.Vsa.ConfigRules;
-using BriroDor.Vsa.ConfigRules.DML;
 using BriroDor.Vsa.DemodSettings;
-using BriroDor.Vsa.MeasDisplaySteps;
-using Agilent.SAPhysics.VsaSpec;
-using Agilent.SAPhysics.VsaSpec.ZoomApi;
 
 using Agilent.Physics;
-using BriroDor.Physics.VectorDemod.Interfaces;
-using BriroDor.Measurements.VSA.Remote;
 using Keysight.SA.Data;
 using Xsa.Measurement.Core;
 using BriroDor.Graph.DrawEngine;

@@ -1,12 +1,10 @@
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.InstOptions;
 using Keysight.Ccl.Api;
 using BriroDor.Msr;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Msr.Analysis;
 
 
 namespace BriroDor.Measurements.Msr

@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Types;
-using BriroDor.Logging;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Msr;
 using BriroDor.Msr;

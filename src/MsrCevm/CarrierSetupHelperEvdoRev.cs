@@ -4,7 +4,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.Msr;
 using BriroDor.Measurements.EvdoEnums;
-using BriroDor.Measurements.M1x.Enums;
 using BriroDor.Measurements.Msr;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;

@@ -2,18 +2,14 @@ using System;
 using System.Collections;
 
 using BriroDor.Hooks;
-using BriroDor.Hooks.Measurement;
 using BriroDor.MAC;
 using BriroDor.MAC.Msr;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.Msr;
 using BriroDor.PlatformDatabase;
-using BriroDor.ResourceManager;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Measurements.Cevm.Calc;
-using BriroDor.Measurements.Cevm.Calc.LteCommon;
 
 namespace BriroDor.Measurements.MsrCevm
 {

@@ -5,7 +5,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC.WcdmaDemodCommon;
 using Keysight.SA.Data;
 using BriroDor.Measurements.Msr;
-using BriroDor.Measurements.MsrCev;
 using BriroDor.Measurements.TestModel;
 using BriroDor.Measurements.DemodMeasUtil;
 using BriroDor.PlatformDatabase;

@@ -1,7 +1,6 @@
 using System;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.GpsaEngine.Lte;
 using BriroDor.Measurements.Lte;
 using Keysight.SA.Data;
 using Common.DR;

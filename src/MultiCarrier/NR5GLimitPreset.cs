@@ -6,13 +6,10 @@ namespace BriroDor.Measurements.MultiCarrier
     using BriroDor.BackusDsp;
     using BriroDor.Dsp;
     using BriroDor.InstInterfaces;
-    using BriroDor.Internal.Application;
-    using BriroDor.Internal.MultiCarrier;
     using BriroDor.MacUtilities;
     using BriroDor.Measurements;
     using BriroDor.Measurements.Acpr;
     using BriroDor.Measurements.LteAdvCommon;
-    using BriroDor.MeasScience;
     using BriroDor.Types;
 
     using Keysight.SA.Data;

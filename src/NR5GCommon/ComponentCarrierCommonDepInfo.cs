@@ -1,19 +1,8 @@
 using System;
 using System.Collections;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.DataAccess;
-using BriroDor.Measurements.BerUI.Common.FrontPanel;
-using BriroDor.Measurements.BerUI.Common.FrontPanel.Ber;
-using BriroDor.Measurements.CBlk;
-using BriroDor.Measurements.LteAdvCommon.Data.GenericDataAccess;
-using BriroDor.Measurements.NR5G.Data;
-using BriroDor.Measurements.NR5G.UICommon;
 using BriroDor.GpsaTypes;
-using BriroDor.Physics.SourceData;
-using BriroDor.Physics.UserMarker;
 using BriroDor.Types;
-using Agilent.SAPhysics.Interfaces11;
-using Agilent.TMFramework.DataType;
 using Agilent.TMFrameworkInternal;
 using Common.DR;
 using Keysight.Ccl.Api;                           //requires reference to CCl API Framework assembly

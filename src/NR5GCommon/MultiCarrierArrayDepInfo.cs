@@ -1,8 +1,6 @@
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;
-using NR5G.Shared;
-using NR5G.Shared.NR5GMeasurement;
 
 namespace BriroDor.Measurements.NR5GCommon
 {

@@ -2,8 +2,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using NR5G.Shared;
-using NR5G.Shared.NR5GMeasurement;
 using System.Collections;
 using System.Collections.Generic;
 

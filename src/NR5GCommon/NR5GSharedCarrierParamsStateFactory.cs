@@ -1,14 +1,9 @@
-using Agilent.MeasurementSuite.AppFramework.Parameters;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.TDD;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Errors;
-using Keysight.SA.UI.Controls.FrmlTextBox;
-using NR5G.Shared;
 using System.ComponentModel;
 
 namespace BriroDor.Measurements.NR5GCommon

@@ -1,5 +1,4 @@
 using BriroDor.InstConfInterfaces;
-using BriroDor.Instrument.Physics.AnalogControl;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.Msr;

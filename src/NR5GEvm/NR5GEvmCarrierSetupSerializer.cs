@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BriroDor.Application;
-using BriroDor.BackusDsp.Serialization;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;

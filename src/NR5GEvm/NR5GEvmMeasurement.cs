@@ -10,7 +10,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Serialize;
-using BriroDor.Serialize.DataModel;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;

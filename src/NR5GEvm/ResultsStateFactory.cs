@@ -2,9 +2,7 @@ using System;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.LTEEvm;
 using Keysight.SA.Hooks;
-using Keysight.SA.Hooks.HooksInterfaces;
 
 namespace BriroDor.Measurements.NR5GEvm
 {

@@ -12,7 +12,7 @@ namespace BriroDor.Measurements.NoiseFigure
     /// Keeps mechanical attenuation on the step grid and ties it to the signal-path preset when the
     /// instrument supports one.
     /// </summary>
-    internal class AttenuationDepInfo : Common.DR.DataObjDepInfo
+    internal class AttenuationDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter m_AttenStepSize;
         private IDoubleParameter m_Attenuation;

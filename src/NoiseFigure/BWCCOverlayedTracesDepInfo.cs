@@ -1,6 +1,4 @@
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstLib.Configurable;
-using BriroDor.Measurements.NoiseFigure.Common.External;
 using System;
 
 namespace BriroDor.Measurements.NoiseFigure

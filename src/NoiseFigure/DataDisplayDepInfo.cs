@@ -1,6 +1,5 @@
 using System;
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstLib.Configurable;
 
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -1,8 +1,6 @@
 using BriroDor.InstInterfaces;
-using Agilent.TMFramework.HAL;
 using Agilent.TMFrameworkInternal;
 using Agilent.TMFrameworkInternal.InstrumentIO;
-using Keysight.SA.InstLib.Configurable;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 

@@ -1,6 +1,5 @@
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstLib.Configurable;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

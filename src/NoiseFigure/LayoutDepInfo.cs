@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstLib.Configurable;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

@@ -28,7 +28,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
             base.Adjust();
 
-            Common.DR.DependencyInfo dependencyInfo = base._dependencyResolver.Instigator;
+            global::Common.DR.DependencyInfo dependencyInfo = base._dependencyResolver.Instigator;
             double span = Math.Abs( m_Span.Value );
             NoiseFigureEnums.FreqMode freqMode = (NoiseFigureEnums.FreqMode)m_FrequencyMode.Value;
 

@@ -3,13 +3,10 @@ using System;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.Meas.Data;
 
 using BriroDor.Application;
-using BriroDor.Graphics;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
-using BriroDor.Measurements.FrameworkPresentation;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.BackusDsp;
@@ -17,11 +14,7 @@ using BriroDor.Dsp;
 using BriroDor.GpsaTypes;
 using BriroDor.Vsa.Assets;
 
-using Agilent.TM.GraphicsFW;
-using Agilent.TM.Range;
 
-using BriroDor.Measurements.FrameworkPresentation;
-using BriroDor.Vsa.Application;
 using BriroDor.PlatformDatabase;
 using Keysight.SA.AppCommon;
 using BriroDor.Graph.DrawEngine;

@@ -3,7 +3,6 @@ using System.Linq;
 using BriroDor.Types;
 using Agilent.TMFrameworkInternal;
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstLib.Configurable;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

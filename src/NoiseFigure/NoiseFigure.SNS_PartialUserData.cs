@@ -4,31 +4,22 @@ using System.Diagnostics;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.SA.Meas.Data;
 using Keysight.SA.Data;
 
 using BriroDor.Application;
 using BriroDor.Utils;
-using BriroDor.Graphics;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
 using BriroDor.Types;
-using BriroDor.Measurements.Shared;
-using BriroDor.Measurements.FrameworkPresentation;
 using BriroDor.SystemInternal;
 
-using Agilent.TM.GraphicsFW;
-using Agilent.TM.Range;
 using Agilent.TMFramework;
 
-using Agilent.TM.GraphicsFramework;
 using BriroDor.BackusDsp;
 using BriroDor.Dsp;
 using BriroDor.GpsaTypes;
 using BriroDor.Vsa.Assets;
-using Agilent.TM.SystemCore;
 using BriroDor.PlatformDatabase;
-using Keysight.SA.Measurement.Data;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

@@ -4,27 +4,19 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 
 using Keysight.SA.Data;
-using Keysight.SA.Meas.Data;
 
 using BriroDor.Application;
 using BriroDor.Utils;
-using BriroDor.Graphics;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
 using BriroDor.Types;
-using BriroDor.Measurements.Shared;
-using BriroDor.Measurements.FrameworkPresentation;
 
-using Agilent.TM.GraphicsFW;
-using Agilent.TM.Range;
 using Agilent.TMFramework;
 
-using Agilent.TM.GraphicsFramework;
 using BriroDor.BackusDsp;
 using BriroDor.Dsp;
 using BriroDor.GpsaTypes;
 using BriroDor.Vsa.Assets;
-using Agilent.TM.SystemCore;
 using BriroDor.PlatformDatabase;
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -7,16 +7,10 @@ using Keysight.SA.Data;
 
 using BriroDor.Application;
 using BriroDor.Utils;
-using BriroDor.Graphics;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
 using BriroDor.Types;
-using BriroDor.Measurements.Shared;
 
-using Agilent.TM.GraphicsFW;
-using Agilent.TM.Range;
-using BriroDor.Measurements.FrameworkPresentation;
-using Keysight.SA.Measurement.Data;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

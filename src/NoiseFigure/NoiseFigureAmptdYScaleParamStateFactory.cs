@@ -13,8 +13,6 @@ using BriroDor.Application;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Utils;
 using Keysight.SA.InstConfInterfaces;
-using BlockMemMgmt;
-using BriroDor.Gpsa.Implementation;
 using BriroDor.Dsp;
 
 

@@ -5,25 +5,12 @@ using System.Collections;
 using Agilent.Physics;
 using BriroDor.Common;
 using BriroDor.Common.Resources;
-using BriroDor.Measurements.CommonMeasurements;
-using BriroDor.Measurements.RawAnalysis;
-using BriroDor.Measurements.Spectrum;
 using BriroDor.MeasurementsCommon;
-using BriroDor.MeasurementsCommon.GUIModel;
 using BriroDor.Serialize;
 using Keysight.SA.Data;
-using Keysight.SA.Data.ExtensionMethods;
-using BriroDor.Vsa.MathEngine;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.Resources;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Vsa2.Trace;
-using BriroDor.Graph.DrawEngine.Enums;
-using BriroDor.Graph.Gui.Shared;
-using BriroDor.MeasurementsCommon.MarkerFunction;
-using BriroDor.MeasurementsCommon.ResultLists;
 using BriroDor.Plugin;
-using Keysight.SA.Data.ScpiTree;
 
 #endregion
 

@@ -3,13 +3,10 @@
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.Measurements.Noise;
 using BriroDor.Names;
 using BriroDor.Types;
-using BriroDor.Util;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using Keysight.CCL.FrameworkPresentationCommon;
 using Keysight.SA.Data;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,6 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Names;
 
-using Keysight.CCL.FrameworkPresentation;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 

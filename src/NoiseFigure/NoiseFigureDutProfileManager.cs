@@ -7,17 +7,11 @@ using System.Linq;
 using System.Resources;
 using BriroDor.Common;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.RawAnalysis;
-using BriroDor.MeasurementsCommon.IO;
 using Keysight.SA.Data;
 using Agilent.TMFrameworkInternal.DataVisualization;
 using BriroDor.Application;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Vsa.Application;
-using BriroDor.Vsa.Application.Instrument;
-using BriroDor.Vsa.LTE.Common;
-using BriroDor.Vsa.Names;
 using BriroDor.Hooks;
 using BriroDor.Utils;
 #endregion

@@ -1,4 +1,3 @@
-using BriroDor.UI.Components;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

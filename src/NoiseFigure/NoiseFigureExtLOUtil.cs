@@ -4,10 +4,8 @@ using System.Collections.Specialized;
 using System.Globalization;
 using System.Net;
 using BriroDor.InstInterfaces;
-using Agilent.TMFramework.UtilityServices;
 using Agilent.TMFrameworkInternal;
 using Agilent.TMFrameworkInternal.InstrumentIO;
-using Keysight.SA.InstLib.Configurable;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 

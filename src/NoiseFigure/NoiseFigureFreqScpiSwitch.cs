@@ -4,7 +4,6 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
-using Keysight.Ccl.ExtensionInterface;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Utils;
 

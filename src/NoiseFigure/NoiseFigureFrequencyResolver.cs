@@ -1,6 +1,5 @@
 using Keysight.SA.Data;
 using BriroDor.Types;
-using InstConfiguration.Data;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Diagnostics;
 
-using Common.Core;
 using Common.DR;
 
 using BriroDor.Types;

@@ -10,7 +10,6 @@ namespace BriroDor.Measurements.NoiseFigure
     using BriroDor.StateMachine;
     using BriroDor.Types;
     using BriroDor.Utils;
-    using Agilent.SAPhysics.Interfaces.NoiseSource;
     using Keysight.SA.Data;
     using CCLApi = Keysight.Ccl.Api;
     

@@ -7,13 +7,11 @@ using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Serialize;
 using BriroDor.Dsp;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Application.MultiThread;
 using BriroDor.InstInterfaces;
 using BriroDor.Graph;
 using BriroDor.Vsa.UI;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Graph.DrawEngine.Wpf;
-using BriroDor.Metadata;
 using Scpi = Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.PlatformDatabase;
 using System.Collections.Generic;
@@ -23,9 +21,7 @@ using Keysight.SA.Hooks;
 using BriroDor.Hooks;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Physics;
-using BriroDor.GpsaEngine.DeepFrequencyResolutionMeasurementHardwareTypes;
 using InstConfiguration;
-using Keysight.SA.ConfigEx;
 
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -1,13 +1,10 @@
 using System;
 using BriroDor.Application;
-using BriroDor.InstrumentInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.NoiseFigureMac;
 using BriroDor.Messaging;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.SAPhysics.Interfaces1.Enums;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;

@@ -8,25 +8,15 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
-using Keysight.Ccl.Api.UI.Windows;
 
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.AsyncHw;
 using BriroDor.BackusDsp;
-using BriroDor.Dsp.Ddc;
-using BriroDor.Instrument.ResourceManagement;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
-using BriroDor.InstrumentConfiguration;
-using Agilent.SAE.Browser;
-using BriroDor.Measurements.NoiseFigure.Scpi;
-using BriroDor.Measurements.NoiseFigure.UI;
-using Agilent.TMFrameworkInternal.Serialize;
 using BriroDor.Types;
 using BriroDor.Trace;
-using BriroDor.UIServices;
 using BriroDor.Serialize;
 using BriroDor.Utils;
 
@@ -35,7 +25,6 @@ using ArrayList = System.Collections.Generic.List<Keysight.SA.Data.ITraceData>;
 
 
 using Container = Keysight.SA.Data.IContainer;
-using BriroDor.Application.ApplicationHelpers;
 using BriroDor.PlatformDatabase;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 

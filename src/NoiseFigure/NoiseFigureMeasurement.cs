@@ -7,30 +7,23 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Collections;
 using Xsa.Measurement.Core;
-using BriroDor.UIData;
 using BriroDor.InstConfiguration;
 using BriroDor.MAC;
 using BriroDor.Dsp;
 using BriroDor.Types;
-using BriroDor.Shared.Utility;
 using BriroDor.Application;
 using BriroDor.Application.ScpiListQuery;
 using BriroDor.BackusDsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.PlatformDatabase;
-using BriroDor.Shared;
-using BriroDor.Shared.Scpi;
-using BriroDor.Shared.License;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using BriroDor.UI.D.LTE.ObjectModel;
 
 using Keysight.SA.Hooks;
 
 using Keysight.Dca.Hooks;
 using BriroDor.Utilities;
-using Keysight.SA.Hooks.DataAccess;
 
 #endregion
 

@@ -3,21 +3,12 @@ using System.Drawing;
 using System.Drawing.Design;
 using Keysight.SA.Data;
 using Keysight.SA.Dsp;
-using BriroDor.DSP;
-using BriroDor.FPGeneral.Common;
-using BriroDor.FPGeneral.Measurements;
 using BriroDor.GpsaTypes;
 using BriroDor.GpsaEngine;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Vsa.Interfaces.Strategies;
-using MeasApplications.Common;
 using BriroDor.Application;
-using BriroDor.PlatformData;
-using BriroDor.Scpi;
-using BriroDor.Structs.Channel;
-using BriroDor.Vsa.HardwareExtensions.Interfaces.Strategies;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.NoiseFigure

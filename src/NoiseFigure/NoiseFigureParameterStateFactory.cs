@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Platform.InstrumentConfiguration;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Keysight.SA.Data;

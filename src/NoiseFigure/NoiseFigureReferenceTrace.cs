@@ -8,7 +8,6 @@ using System;
 using BriroDor.InstInterfaces;
 using System.Windows;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Dsp.BtnMath;
 using Microsoft.Win32;
 using System.Collections.Generic;
 

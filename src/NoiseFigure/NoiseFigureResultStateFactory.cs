@@ -3,12 +3,6 @@ using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
-using Keysight.SA.UICommon.Settings;
-using Agilent.TM.DataAnalysis.CCLDataAnalysis;
-using Agilent.TM.DataAnalysis.CCLDataAnalysis.CompositeTypes;
-using Agilent.TM.DataAnalysis.CCLDataAnalysis.Enums;
-using Agilent.TM.DataAnalysis.CCLDataAnalysis.PrimitiveTypes;
-using Agilent.TM.DataAnalysis.NoiseFigure;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Platform.InstrumentConfiguration;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;

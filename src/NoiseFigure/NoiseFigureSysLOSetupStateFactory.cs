@@ -4,9 +4,7 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Agilent.TMFramework;
 using Keysight.SA.Data;
-using BriroDor.Graph.General;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Gpsa;
 using Agilent.TMFrameworkInternal;
 #if APP_INSTRUMENTCONFIG_INTERNAL
 using Keysight.SA.Hooks;

@@ -1,13 +1,10 @@
 using BriroDor.Application;
 using BriroDor.Vsa;
 using Keysight.SA.Data;
-using BriroDor.Measurements.NoiseFigure.Resource;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.Ccl.Api.UI.Scpi;
-using BriroDor.Application.Resources.Catalog;
-using Keysight.SA.Application.Resource;
 namespace BriroDor.Measurements.NoiseFigure
 {
     /// <summary>

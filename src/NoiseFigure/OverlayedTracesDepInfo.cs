@@ -1,9 +1,7 @@
 using System;
-using BriroDor.Measurements.NoiseFigure.Common.External;
 using System.Linq;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using Keysight.SA.InstLib.Configurable;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

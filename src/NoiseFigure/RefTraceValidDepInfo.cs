@@ -1,5 +1,4 @@
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstLib.Configurable;
 
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -1,12 +1,5 @@
 using Agilent.Common.Data;
-using Agilent.Common.Shared;
-using Agilent.TMFramework.ConfigServices.Interface;
-using Agilent.TMFramework.DataAccess.Interface;
-using Agilent.TMFramework.MeasurementEngine;
-using Agilent.TMFramework.MeasurementEngine.Interface;
-using Agilent.TMFramework.MeasurementEngine.MeasurementSupport;
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstLib.Configurable;
 
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -5,7 +5,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using System;
-using Keysight.Ccl.Api.UI.CodeGeneration;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

@@ -5,10 +5,8 @@ using BriroDor.Application;
 using BriroDor.Hooks;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.MeasurementManager;
 using BriroDor.Types;
 using Xsa.Measurement.Core;
-using Xsa.Service.MeasurementEngine;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 

@@ -6,16 +6,8 @@ using BriroDor.GpsaTypes;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
-using BriroDor.Udf.ScpiServerIO;
-using Keysight.SA.Graph;
 using Xsa.Measurement.Core;
-using Keysight.SA.TMFramework.ScpiBlock;
-using Keysight.SA.TMFramework.ScpiCommand.StringBuilder;
-using Keysight.SA.MacUtilities;
-using Keysight.SA.Equipment.Scpi.StringBuilders;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.DigitalVideo;
-using Keysight.SA.DigitalVideoChannelPower;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

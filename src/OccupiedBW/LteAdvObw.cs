@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using BriroDor.MAC;
-using BriroDor.MAC.Obw;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Types;
 using Keysight.SA.Data;

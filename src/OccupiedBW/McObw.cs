@@ -3,19 +3,12 @@ using System.Collections.Generic;
 using Common.DR;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Application;
-using BriroDor.Device;
 using BriroDor.GPSA.Rules;
-using BriroDor.HardwareExtensions;
 using BriroDor.MAC;
-using BriroDor.MAC.Chp;
-using BriroDor.MAC.Obw;
 using BriroDor.Measurements.ChannelPower;
 using BriroDor.Measurements.Interfaces.MultiCarrier;
 using BriroDor.Common;
 using Keysight.SA.Data;
-using BriroDor.Acpr.Physics;
-using Agilent.SAPhysics.Panel.Datatypes;
-using Agilent.SAPhysics.Panel.Datatypes.PanelTypeSafe;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.OccupiedBW

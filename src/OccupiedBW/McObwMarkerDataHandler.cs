@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using Keysight.SA.Data;
 using BriroDor.Application;
-using BriroDor.GatedAnalysis;
 using BriroDor.Measurements.ChannelPower;
-using BriroDor.MAC.Chp;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 

@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements.ChannelPower;
-using BriroDor.Measurements.CustomerRequest;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

@@ -3,16 +3,12 @@ using System.Collections;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using Agilent.CommonUI.DataAnalysis;
 using BriroDor.Measurements;
-using BriroDor.Measurements.ACPR;
 using BriroDor.Measurements.ChannelPower;
 using BriroDor.Vsa;
 using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Types;
 using BriroDor.GpsaEngine;
-using BriroDor.InternalSource.SaApp.Hw;
-using BriroDor.Shared.Capabilities;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

@@ -1,6 +1,5 @@
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
-using BriroDor.Common.APInfrastructure;
 using BriroDor.Data;
 using BriroDor.GPSA;
 using BriroDor.GPSA.Rules;
@@ -10,9 +9,7 @@ using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.ChannelPower;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.ModeSetup;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.NoiseFigureEstimation;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Utils;
@@ -30,9 +27,7 @@ using System.Windows.Forms;
 using BriroDor.Vsa;
 using BriroDor.InstInterfaces;
 using BriroDor.GpsaEngine;
-using BriroDor.Specan.Common.MPAdapterMode;
 using BriroDor.Types;
-using Keysight.SA.CoreUtilities;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.OccupiedBW

@@ -1,7 +1,5 @@
 using Keysight.SA.Data;
-using BriroDor.FPGA;
 using BriroDor.Instrument.Shared.GenericProxy;
-using BriroDor.InstState;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

@@ -8,14 +8,9 @@ using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Dsp;
-using Xsa.Graph;
-using Xsa.Physics;
-using Generic_AgC;
-using BriroDor.Services.DataPipeline;
 using Xsa.Measurement.Core;
 using BriroDor.Measurements.LteAdvCommon.Tdd;
 using BriroDor.LteAdv;
-using BriroDor.TRACE;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

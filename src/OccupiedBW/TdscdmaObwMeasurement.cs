@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using BriroDor.Application;
-using BriroDor.FPowerTrigger;
 using BriroDor.GPSA;
-using BriroDor.Gsm.Server.Utilities;
-using BriroDor.Measurements.AmplitudeCorrection;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
-using BriroDor.Udf.ScpiServerIO;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

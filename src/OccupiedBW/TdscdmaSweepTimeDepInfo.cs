@@ -1,5 +1,4 @@
 using Keysight.SA.Data;
-using Xsa.Physics;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Common;
@@ -7,7 +6,6 @@ using BriroDor.Physics;
 using BriroDor.Instrument.Shared;
 using BriroDor.MacUtilities;
 using Agilent.SAPhysics;
-using BriroDor.Common.Measurement;
 using BriroDor.Types;
 using BriroDor.GPSA;
 using Common.DR;

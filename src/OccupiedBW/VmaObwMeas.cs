@@ -3,14 +3,10 @@ using System;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.ChannelPower;
-using BriroDor.Udf.ScpiServerIO;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.MacUtilities;
-using Keysight.SA.PlatformDatabase;
 using BriroDor.Types;
 using Xsa.Measurement.Core;
-using Keysight.SA.GpsaTypes;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

@@ -5,12 +5,10 @@ using BriroDor.Application;
 using BriroDor.Common;
 using BriroDor.Physics;
 using Keysight.SA.Data;
-using Generic_AgC;
 using BriroDor.InstInterfaces;
 using BriroDor.Graph;
 using BriroDor.Types;
 using Keysight.SA.InstConfInterfaces;
-using Xsa.Graph;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.OccupiedBW

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BriroDor.InstInterfaces;
-using Common.Math;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 

@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 using BriroDor.MAC;
 using BriroDor.Types;
-using BriroDor.Types.ResultsDisplay.DataViewModel;
-using BriroDor.UI.ModelObjects;
-using Agilent.TMFramework.UI.DataModelObjects;
 using BriroDor.InstInterfaces;
 using BriroDor.Data;
-using BriroDor.Data.BundleData;
 using Keysight.SA.Data;
-using BriroDor.MAC.SaMeasureHelper;
-using BriroDor.Table;
 using BriroDor.MAC.Orfs;
-using BriroDor.Frameworks.ResultsDisplay.DataViewModel.Graphs;
 using BriroDor.Utilities;
 
 namespace BriroDor.Measurements.Orfs

@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
-using BriroDor.UCDCommon;
 using System;
 using System.Collections.Generic;
 #region Keysight Using directives
@@ -11,7 +10,6 @@ using Keysight.SA.Data;
 using Keysight.Dca.Hooks;
 
 #region Agilent Using directives
-using BriroDor.Error;
 #endregion
 using BriroDor.Application;
 

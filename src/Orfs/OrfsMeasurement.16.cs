@@ -11,12 +11,9 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Types;
 using BriroDor.MAC;
-using SA.Commands;
 using S = Keysight.Ccl.Api.UI.DataName;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
-using Agilent.TMFramework.UI;
-using RFMeasLib;
 using Keysight.SAPhysics.Interfaces30;
 using BriroDor.Dsp;
 using Common.Acquire.Hardware;
@@ -24,11 +21,6 @@ using System.Drawing;
 using HwFilter = Common.Acquire.Hardware.BlockFilter;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using BriroDor.Vsa.HardwareExtensions;
-using Keysight.Measurement;
-using BriroDor.Application.Cal;
-using BriroDor.Applications.Common;
-using SA.Commands.Cal;
-using BriroDor.TraceMathFramework;
 
 
 

@@ -7,7 +7,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.MAC;
-using BriroDor.MemMgr;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;

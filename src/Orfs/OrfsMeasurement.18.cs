@@ -1,5 +1,4 @@
 using BriroDor.Graph.DrawEngine;
-using Agilent.Vsa.DataLib.Interop;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.Orfs;
-using BriroDor.SASE;
 using BriroDor.Types;
 using System;
 using System.Collections.Generic;

@@ -3,29 +3,16 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using BriroDor.Application;
-using BriroDor.Licenses;
 using BriroDor.MAC;
 using BriroDor.MAC.Orfs;
 using BriroDor.Measurements.Misc;
-using BriroDor.View.Application.Tools.AcqInfo;
-using Agilent.TMFramework.MeasApplications;
-using Keysight.CCL.Wireless;
 using Keysight.SA.Data;
-using Agilent.TMFramework.MeasApplications.DownLoad;
 using Agilent.TMFramework.DataAnalysis;
-using Agilent.TMFramework.GraphicalAnalysis;
 using Agilent.TMFramework.InstrumentIO;
 using BriroDor.Dsp;
-using BriroDor.Dsp.Internal;
-using Agilent.DigitalRadio.Pdw;
-using Keysight.Fusion.Ccl.Api.UI.Scpi;
-using Agilent.TMFramework.ApplicationFramework;
-using BriroDor.Application.RemoteMeasFramework.DisplayFormats;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Keysight.Physics.InstrumentSource;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.InstConfigurator;
 
 namespace BriroDor.Measurements.Orfs
 {

@@ -1,20 +1,14 @@
 using System;
 using BriroDor.MAC;
-using BriroDor.MAC.FirmwareCommands;
 using BriroDor.Types;
 using BriroDor.UI;
 using Keysight.SA.Data;
 using Agilent.Common.MemoryManager;
-using Agilent.Setup.Common.Parameters;
 using BriroDor.Dsp;
 using BriroDor.Application;
-using BriroDor.AppProgram;
 using BriroDor.Graph;
-using BriroDor.Graph.IntersectType;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Hooks;
-using Agilent.TechnicalMarket.Resources.XmlResource;
-using Agilent.TechnicalMarket.Resources;
 using System.Resources;
 using System.Windows.Forms;
 

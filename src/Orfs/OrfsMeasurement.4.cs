@@ -1,42 +1,27 @@
 using System;
 
 using BriroDor.Application;
-using BriroDor.Controls;
-using BriroDor.Tmas;
-using BriroDor.SaResources;
 using BriroDor.Utils;
-using BriroDor.DataDictionary.Common;
 using BriroDor.DataDictionary;
-using BriroDor.BamManager;
-using BriroDor.EventManagerService;
 using BriroDor.Dsp;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Hooks;
-using Keysight.SA.InstConfigInterfaces;
 using Keysight.SA.Data;
 
 using PushCountdownMessageEventArgs = Keysight.SA.Hooks.PushCountdownMessageEventArgs;
-using Keysight.SA.InstConfigInterfaces;
 using Keysight.NativeMemory.Arrays;
 
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.PlatformDatabase;
 using BriroDor.MAC;
-using BriroDor.MAC.PhysicsData;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.BebopServer;
-using BriroDor.InstConf;
-using BriroDor.Vsa.Tracing;
 using BriroDor.Vsa.FrameworkSupport;
 using StackHelpers = BriroDor.Vsa.FrameworkSupport.StackHelpers;
-using BriroDor.Dsp.Graph;
 
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Graph.DrawEngine.TraceControls;
 using GraphDict = BriroDor.Application.CommonDataDictionaries.GraphDict;
-using BriroDor.Dsp.Backus;
 using MeasurementName = BriroDor.Application.MeasurementName;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI;

@@ -8,10 +8,8 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Misc;
 using BriroDor.MAC;
-using BriroDor.MeasurementCommon;
 using BriroDor.Measurements.Orfs;
 using BriroDor.InternalSource;
-using BriroDor.InternalSource.ResourceCatalog;
 using BriroDor.Utils;
 
 using BriroDor.Graph.DrawEngine;

@@ -2,7 +2,6 @@ namespace BriroDor.Measurements.Orfs
 {
   using BriroDor.Application;
   using BriroDor.Data;
-  using BriroDor.DsaDefs;
   using BriroDor.Hooks;
   using BriroDor.MAC;
   using BriroDor.Vsa;

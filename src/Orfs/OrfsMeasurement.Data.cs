@@ -2,16 +2,13 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor;
 using BriroDor.Application;
-using BriroDor.External;
 using BriroDor.Instrument;
 using BriroDor.MAC;
 using BriroDor.MAC.Orfs;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using MeasCore;
-using IXVEVO.Meas;
 using Agilent.TMFrameworkInternal;
-using Agilent.TMFrameworkInternal.DataVisualization.ApplicationDataViewer;
 
 namespace BriroDor.Measurements.Orfs
 {

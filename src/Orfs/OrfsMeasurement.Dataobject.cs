@@ -2,8 +2,6 @@ namespace BriroDor.Measurements.Orfs
 {
     using System;
     using BriroDor.Application;
-    using BriroDor.Application.Automation;
-    using BriroDor.BackusDsp.BlockInterface;
     using BriroDor.Dsp;
     using BriroDor.InternalSource;
     using BriroDor.MacUtilities;

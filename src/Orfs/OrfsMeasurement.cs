@@ -1,9 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Blocks.Cal;
-using BriroDor.Blocks.Classifier;
-using BriroDor.Blocks.Demod;
-using BriroDor.Blocks.Evaluators;
-using BriroDor.Blocks.Meas;
 using BriroDor.Dsp;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
@@ -12,8 +7,6 @@ using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
 using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.State;
-using BriroDor.NetConstraint;
 using BriroDor.Physics;
 using BriroDor.Types;
 using Keysight.SA.Data;
@@ -25,9 +18,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using Agilent.TMFrameworkInternal.DataAnalysis.Tests;
-using BriroDor.Instrument.MAC.LowerLevel.Interfaces;
-using BriroDor.Instrument.MAC.HighLevel.Interfaces;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using BriroDor.Measurements.Orfs;
 

@@ -2,7 +2,6 @@ namespace BriroDor.Measurements.Orfs
 {
     using System;
 
-    using BriroDor.DataAccess;
     using BriroDor.InstInterfaces;
 
     using Common.DR;

@@ -3,7 +3,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs
 {
-  public class SelectModulationMethodDepInfo : Common.DR.DataObjDepInfo
+  public class SelectModulationMethodDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SelectModulationMethodDepInfo(string name, IEnumParameter measType, IEnumParameter measMethod, 
       IEnumParameter modMethod, string[] superiors)

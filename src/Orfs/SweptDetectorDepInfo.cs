@@ -12,7 +12,7 @@ namespace BriroDor.Measurements.Orfs
   /// Forces the detector for each measurement type. There is no auto flag, so any user choice is
   /// replaced on the next Adjust.
   /// </summary>
-  public class SweptDetectorDepInfo : Common.DR.DataObjDepInfo
+  public class SweptDetectorDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SweptDetectorDepInfo
     (

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.Orfs
   /// Registers the resolution bandwidth auto flag with the dependency resolver. It adds no rules of
   /// its own.
   /// </summary>
-  public class SweptRbwAutoDepInfo : Common.DR.DataObjDepInfo
+  public class SweptRbwAutoDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SweptRbwAutoDepInfo(IBooleanParameter resBwAuto, string[] superiors, string name) : base(resBwAuto, superiors, name)
     {

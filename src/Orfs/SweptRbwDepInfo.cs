@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.Orfs
   /// <summary>
   /// Derives the swept resolution bandwidth from the measurement type when the auto setting is on.
   /// </summary>
-  public class SweptRbwDepInfo : Common.DR.DataObjDepInfo
+  public class SweptRbwDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SweptRbwDepInfo
     (

@@ -13,7 +13,7 @@ namespace BriroDor.Measurements.Orfs
   /// Computes the swept span and the swept start frequency together from the carrier layout and the
   /// measurement type.
   /// </summary>
-  public class SweptSpanDepInfo : Common.DR.DataObjDepInfo
+  public class SweptSpanDepInfo : global::Common.DR.DataObjDepInfo
   {
     #region Constructors
     /// <summary>

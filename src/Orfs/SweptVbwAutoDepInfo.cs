@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.Orfs
   /// Registers the video bandwidth auto flag with the dependency resolver. It adds no rules of its
   /// own.
   /// </summary>
-  public class SweptVbwAutoDepInfo : Common.DR.DataObjDepInfo
+  public class SweptVbwAutoDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SweptVbwAutoDepInfo(IBooleanParameter videoBwAuto, string[] superiors, string name) : base(videoBwAuto, superiors, name)
     {

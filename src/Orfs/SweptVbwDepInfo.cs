@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.Orfs
   /// <summary>
   /// Tracks the video bandwidth as resolution bandwidth times the ratio while auto is on.
   /// </summary>
-  public class SweptVbwDepInfo : Common.DR.DataObjDepInfo
+  public class SweptVbwDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SweptVbwDepInfo(string name, IDoubleParameter resBw, IDoubleParameter videoBw,
                      IBooleanParameter videoBwAuto, IDoubleParameter vbwRbwRatio, string[] superiors)

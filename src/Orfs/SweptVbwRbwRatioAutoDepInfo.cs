@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.Orfs
   /// <summary>
   /// Registers the ratio auto flag with the dependency resolver. It adds no rules of its own.
   /// </summary>
-  public class SweptVbwRbwRatioAutoDepInfo : Common.DR.DataObjDepInfo
+  public class SweptVbwRbwRatioAutoDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SweptVbwRbwRatioAutoDepInfo(IBooleanParameter vbwRbwRatioAuto, string[] superiors, string name) : base(vbwRbwRatioAuto, superiors, name)
     {

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.Orfs
   /// <summary>
   /// Picks the video-to-resolution bandwidth ratio from the measurement type while auto is on.
   /// </summary>
-  public class SweptVbwRbwRatioDepInfo : Common.DR.DataObjDepInfo
+  public class SweptVbwRbwRatioDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SweptVbwRbwRatioDepInfo(string name, IDoubleParameter vbwRbwRatio,
                      IBooleanParameter vbwRbwRatioAuto, IEnumParameter measType, string[] superiors)

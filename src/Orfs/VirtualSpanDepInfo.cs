@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.Orfs
 	/// <summary>
 	/// Virtual span is the swept span widened by the center frequency offset on both sides.
 	/// </summary>
-	public class VirtualSpanDepInfo : Common.DR.DataObjDepInfo
+	public class VirtualSpanDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public VirtualSpanDepInfo(string name,
               IFrequencyParameter virtualSpan,

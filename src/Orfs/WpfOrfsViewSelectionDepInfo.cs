@@ -1,6 +1,5 @@
 using BriroDor.InstInterfaces;
 using BriroDor.MAC.Orfs;
-using BriroDor.Measurements.Equalization;
 using BriroDor.Measurements.Orfs;
 using Keysight.SA.Data;
 

@@ -2,7 +2,6 @@ using BriroDor.Instrument;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.Orfs;
 using BriroDor.MAC;
-using BriroDor.UIComponents;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs
@@ -10,7 +9,7 @@ namespace BriroDor.Measurements.Orfs
 	/// <summary>
 	/// Turning X auto scaling on requests an X reference update.
 	/// </summary>
-	public class XAutoScalingDepInfo : Common.DR.AutoSwitchDepInfo
+	public class XAutoScalingDepInfo : global::Common.DR.AutoSwitchDepInfo
 	{
 		public XAutoScalingDepInfo(string name, IBooleanParameter xRefUpdate, IBooleanParameter xAutoScaling,
               string[] superiors) : base(xAutoScaling, superiors, name)

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.Orfs
   /// <summary>
   /// Resets the X scale per division to its default, driven by the X auto scaling flag.
   /// </summary>
-  public class XScalePerDivDepInfo : Common.DR.SetDoubleDefaultDepInfo
+  public class XScalePerDivDepInfo : global::Common.DR.SetDoubleDefaultDepInfo
   {
     public XScalePerDivDepInfo(string name, IBooleanParameter xAutoScaling, IDoubleParameter xScaleDiv, string[] superiors)
       : base(xAutoScaling, xScaleDiv, xScaleDiv.DefaultValue, superiors, name)
@@ -18,7 +18,7 @@ namespace BriroDor.Measurements.Orfs
   /// <summary>
   /// Registers the single offset X scale per division with no superiors, so nothing drives it.
   /// </summary>
-  public class SingleOffsetXScalePerDivDepInfo : Common.DR.DataObjDepInfo
+  public class SingleOffsetXScalePerDivDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SingleOffsetXScalePerDivDepInfo(string name, IDoubleParameter xScaleDiv)
       : base(xScaleDiv, null, name)
@@ -27,7 +27,7 @@ namespace BriroDor.Measurements.Orfs
   /// <summary>
   /// Registers the swept X scale per division with no superiors, so nothing drives it.
   /// </summary>
-  public class SweptXScalePerDivDepInfo : Common.DR.DataObjDepInfo
+  public class SweptXScalePerDivDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SweptXScalePerDivDepInfo(string name, IDoubleParameter xScaleDiv)
       : base(xScaleDiv, null, name)

@@ -1,4 +1,3 @@
-using BriroDor.SCPIService;
 
 namespace BriroDor.Measurements.PowerStep
 {

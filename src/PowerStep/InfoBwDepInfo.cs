@@ -4,7 +4,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Common.DR;
 using BriroDor.MAC;
-using FrameworkCore.CoreDataObjects;
 
 namespace BriroDor.Measurements.PowerStep
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Keysight.SA.Data;
-using Agilent.CommonMeas.CDR;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI;
 using BriroDor.MAC;

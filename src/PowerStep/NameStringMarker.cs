@@ -1,16 +1,10 @@
 using System;
 using System.Windows.Forms;
 using BriroDor.AppCommon;
-using BriroDor.ApplicationFramework;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Data;
 using BriroDor.Dsp;
-using BriroDor.Graph.DrawEngine.Trace;
-using BriroDor.Graph.DrawEngine.Wpf.Calc;
-using BriroDor.Graph.DrawEngine.Wpf.Channel;
-using BriroDor.Graph.DrawEngine.Wpf.Elements;
 using BriroDor.Graph.DrawEngine.Wpf;
-using BriroDor.Graph.DrawEngine.Wpf.Enums;
 using BriroDor.Hooks;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
@@ -23,16 +17,11 @@ using BriroDor.Utils;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;
-using Agilent.TM.DisplayElements.DataVisualization.Interfaces;
-using Keysight.Ccl.Api.SmiDisplay;
 using Keysight.Ccl.Api.UI;
 
 using BriroDor;
-using BriroDor.InstInterfaces.MuUid;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.Measurement.World;
 using Keysight.Ccl.Api.UI.Scpi;
-using Agilent.Cello.IUAs.GUI;
 using Agilent.Vsa.Trace.Interop;
 
 

@@ -7,7 +7,6 @@ namespace BriroDor.Measurements.PowerStep
     using BriroDor.SmiTools;
     using Common.DR;
     using Keysight.SA.Data;
-    using Keysight.SA.FrameworkPresentation.Utility.MarkerUtility;
     using System;
     using System.Collections.Generic;
 

@@ -1,20 +1,12 @@
 using BriroDor.Infrastructure;
-using BriroDor.Infrastructure.Context;
-using BriroDor.Infrastructure.DataProviders;
-using BriroDor.Infrastructure.ResourceViewModel;
-using BriroDor.Infrastructure.ViewModel.Controls;
 using Keysight.SA.Data;
-using BriroDor.SCPIService;
 using Keysight.SA.AppCommon;
 
 using Keysight.Ccl.Api.UI;
 
-using BriroDor.Measurements.SpecificMeasBase;
 using BriroDor.SmiTools;
-using Keysight.SA.Xml;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.Controller;
 
 using BriroDor.Measurements.PowerStep;
 

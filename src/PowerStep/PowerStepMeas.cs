@@ -15,7 +15,6 @@ using BriroDor.StateMachine;
 using BriroDor.Instrument.Shared.Utils;
 
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Reflection;
 using BriroDor.SystemInternal;
 using BriroDor.Utils;
 using BriroDor.Measurements.Misc;

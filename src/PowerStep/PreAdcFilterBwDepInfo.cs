@@ -1,6 +1,5 @@
 using Common.DR;
 using Keysight.SA.Data;
-using FrameworkCore.CoreDataObjects;
 using System;
 using System.Collections;
 using BriroDor.InstInterfaces;

@@ -1,7 +1,6 @@
 using Common.DR;
 
 using Keysight.SA.Data;
-using FrameworkCore.CoreDataObjects;
 using Keysight.Ccl.Api.UI;
 using BriroDor.GpsaTypes;
 

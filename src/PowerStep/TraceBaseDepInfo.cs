@@ -1,5 +1,4 @@
 using Common.DR;
-using FrameworkCore.CoreDataObjects;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.PowerStep

@@ -1,7 +1,5 @@
 using Common.DR;
 using Keysight.SA.Data;
-using InstConfInterfaces;
-using FrameworkCore.CoreDataObjects;
 using Agilent.TMFramework;
 
 

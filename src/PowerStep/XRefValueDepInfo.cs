@@ -1,8 +1,6 @@
 using Keysight.SA.Data;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
-using InstConfInterfaces;
-using FrameworkCore.CoreDataObjects;
 using Agilent.TMFramework;
 using BriroDor.MAC;
 

@@ -1,8 +1,6 @@
 using System;
 using Common.DR;
 using Keysight.SA.Data;
-using InstConfInterfaces;
-using FrameworkCore.CoreDataObjects;
 using Agilent.TMFramework;
 
 namespace BriroDor.Measurements.PowerStep

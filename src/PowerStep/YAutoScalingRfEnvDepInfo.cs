@@ -2,8 +2,6 @@ using System;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.MAC;
-using InstConfInterfaces;
-using FrameworkCore.CoreDataObjects;
 using Common.DR;
 
 namespace BriroDor.Measurements.PowerStep

@@ -1,7 +1,4 @@
-using CDR;
 using Keysight.SA.Data;
-using InstConfInterfaces;
-using FrameworkCore.CoreDataObjects;
 using Agilent.TMFramework;
 using Common.DR;
 

@@ -1,8 +1,5 @@
-using CDR;
 using Keysight.SA.Data;
 
-using InstConfInterfaces;
-using FrameworkCore.CoreDataObjects;
 using Agilent.TMFramework;
 using Common.DR;
 

@@ -1,8 +1,6 @@
 using Keysight.SA.Data;
 using Common.DR;
 using System;
-using InstConfInterfaces;
-using FrameworkCore.CoreDataObjects;
 
 
 namespace BriroDor.Measurements.PowerStep

@@ -4,8 +4,6 @@ using System.Collections;
 
 using Common;
 using Common.DR;
-using Common.Mutl;
-using Common.Utl;
 
 using BriroDor.Types;
 using BriroDor.Utils;

@@ -1,7 +1,5 @@
 using BriroDor.InstInterfaces;
-using BriroDor.InstInterfaces.Resources;
 using Common.DR;
-using BriroDor.InstConfiguration.ArtfMetricData;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Pulse

@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.InstConfiguration.ArtfMetricData;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Pulse

@@ -4,7 +4,6 @@ using System.Linq;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.Pulse.Utility;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using XRefPositionIQ = BriroDor.Types.XRefPositionIQ;

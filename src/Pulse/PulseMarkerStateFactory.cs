@@ -1,6 +1,5 @@
 using System;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.Pulse.Utility;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 

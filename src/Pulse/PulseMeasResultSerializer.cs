@@ -2,17 +2,11 @@ using System;
 using System.Collections.Generic;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.Data.SerializationHandlers;
 using BriroDor.Graph;
-using BriroDor.Graph.UI.Annotations;
-using BriroDor.Graph.UI.Grammars;
 using BriroDor.InstInterfaces;
-using BriroDor.InstInterfaces.Instrument;
-using BriroDor.ResultGrid;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Vsa;
-using BriroDor.Vsa.ResultSerialization;
 
 namespace BriroDor.Measurements.Pulse
 {

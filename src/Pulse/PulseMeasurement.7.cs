@@ -5,14 +5,12 @@ using System.IO;
 using Agilent.Common.MemoryManager;
 using BriroDor.MAC;
 using BriroDor.Measurements;
-using BriroDor.Measurements.TableGroup;
 using BriroDor.Application;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 
-using BriroDor.Measurements.Units;
 using BriroDor.BackusDsp;
 using BriroDor.MacUtilities;
 using BriroDor.LogicalLicenseInterfaces;

@@ -4,8 +4,6 @@ using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Demod.MeasurementSupport;
-using Keysight.Ccl.Api.Framework.Structures;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using System;

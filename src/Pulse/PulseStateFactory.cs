@@ -8,7 +8,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Measurements.Shared2;
 using Keysight.Ccl.Api.UI;
 using Agilent.SAPhysics;
 using BriroDor.Measurements.Pulse;

@@ -10,7 +10,6 @@ using Keysight.SA.Data;
 using BriroDor.Dsp;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.VSA.ComUtil;
 using BriroDor.MAC;
 using BriroDor.Serialize;
 using BriroDor.SystemInternal;

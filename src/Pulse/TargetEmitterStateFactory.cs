@@ -1,7 +1,6 @@
 using System.Linq;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.InstConfiguration.ArtfMetricData;
 using Keysight.SA.Data;
 using Xsa.InstConfiguration;
 using BriroDor.InstConfiguration;

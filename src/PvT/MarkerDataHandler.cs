@@ -1,7 +1,5 @@
 using System;
 using Keysight.SA.Data;
-using Keysight.Ccl.Base;
-using Agilent.Common.Licensing;
 
 using BriroDor.Application;
 using BriroDor.InstInterfaces;

@@ -2,10 +2,7 @@ using System.ComponentModel;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Utils;
 using Keysight.SA.Data;
-using MasterGraph;
-using GraphCustomization.ControlTypes;
 using BriroDor.MAC.PhysicsEnums;
-using Agilent.TMFramework.Data;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.PvT

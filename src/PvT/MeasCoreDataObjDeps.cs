@@ -1,5 +1,4 @@
 using System;
-using Keysight.SA.Kernel;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 
@@ -7,7 +6,7 @@ using BriroDor.InstInterfaces;
 namespace BriroDor.Measurements.PvT
 {
 	// trace
-	public class MaxHoldTraceDepInfo : Common.DR.DataObjDepInfo
+	public class MaxHoldTraceDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		SAListParameter<float> m_MaxHoldTrace;
 		IBooleanParameter m_MaxHoldState;
@@ -42,7 +41,7 @@ namespace BriroDor.Measurements.PvT
 			}
 		}
 	}
-	public class MinHoldTraceDepInfo : Common.DR.DataObjDepInfo
+	public class MinHoldTraceDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		SAListParameter<float> m_MinHoldTrace;
 		IBooleanParameter m_MinHoldState;
@@ -72,7 +71,7 @@ namespace BriroDor.Measurements.PvT
 	}
     
 	// View Selection
-	public class ViewSelectEnumDepInfo : Common.DR.DataObjDepInfo
+	public class ViewSelectEnumDepInfo : global::Common.DR.DataObjDepInfo
 	{
         /// <summary>
         /// Pairs with ViewSelectNumberDepInfo, and each names the other in its base call. Whichever
@@ -95,7 +94,7 @@ namespace BriroDor.Measurements.PvT
 			m_viewSelEnum.Value = (ViewSelect)m_viewSelNum.Value;
 		}
 	}
-	public class ViewSelectNumberDepInfo : Common.DR.DataObjDepInfo
+	public class ViewSelectNumberDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		IIntParameter m_viewSelNum;
 		IEnumParameter m_viewSelEnum;
@@ -114,7 +113,7 @@ namespace BriroDor.Measurements.PvT
 	}
 
 	// Y Auto Scale
-	public abstract class YAutoScaleDepInfo : Common.DR.DataObjDepInfo
+	public abstract class YAutoScaleDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Fixed when the object is built, so the mode-specific auto-scaling follows the mode
@@ -324,7 +323,7 @@ namespace BriroDor.Measurements.PvT
 	/// Once the user changes the reference level, auto-scaling for that view is switched off. The
 	/// same pattern repeats below for each view's reference level and scale per division.
 	/// </summary>
-	public class YScaleRefLevelRfEnvDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleRefLevelRfEnvDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleRefLevelRfEnvDepInfo(IDataDictionary data)
 			: base(PickExternalObject(data), data)
@@ -346,7 +345,7 @@ namespace BriroDor.Measurements.PvT
 			}
 		}
 	}
-	public class YScaleDivRfEnvDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleDivRfEnvDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleDivRfEnvDepInfo(IDataDictionary data)
 			: base(PickExternalObject(data), data)
@@ -370,7 +369,7 @@ namespace BriroDor.Measurements.PvT
 		}
 	}
 
-	public class YScaleRefLevelRiseDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleRefLevelRiseDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleRefLevelRiseDepInfo(IDataDictionary data)
 			: base(PickExternalObject(data), data)
@@ -392,7 +391,7 @@ namespace BriroDor.Measurements.PvT
 			}
 		}
 	}
-	public class YScaleDivRiseDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleDivRiseDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleDivRiseDepInfo(IDataDictionary data)
 			: base(PickExternalObject(data), data)
@@ -415,7 +414,7 @@ namespace BriroDor.Measurements.PvT
 		}
 	}
 
-	public class YScaleRefLevelFallDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleRefLevelFallDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleRefLevelFallDepInfo(IDataDictionary data)
 			: base(PickExternalObject(data), data)
@@ -437,7 +436,7 @@ namespace BriroDor.Measurements.PvT
 			}
 		}
 	}
-	public class YScaleDivFallDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleDivFallDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleDivFallDepInfo(IDataDictionary data)
 			: base(PickExternalObject(data), data)
@@ -460,7 +459,7 @@ namespace BriroDor.Measurements.PvT
 		}
 	}
 
-	public class YScaleRefLevelMultiDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleRefLevelMultiDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleRefLevelMultiDepInfo(IDataDictionary data)
 			: base(PickExternalObject(data), data)
@@ -482,7 +481,7 @@ namespace BriroDor.Measurements.PvT
 			}
 		}
 	}
-	public class YScaleDivMultiDepInfo : Common.DR.DataObjDepInfo
+	public class YScaleDivMultiDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		public YScaleDivMultiDepInfo(IDataDictionary data)
 			: base(PickExternalObject(data), data)

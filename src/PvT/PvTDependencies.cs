@@ -1,15 +1,10 @@
 using System;
 using System.Collections;
-using BriroDor.Instrument.Shared.Signals.Digitize.DataAcquisition;
-using BriroDor.Physics.Internal;
 using BriroDor.Instrument.Shared;
 using MeasCore;
-using BriroDor.Instrument.Shared.Framework;
-using BriroDor.Shared.MeasCore.Traces.UI;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
-using Keysight.Registration;
 
 namespace BriroDor.Measurements.PvT
 {

@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using Keysight.SA.Data;
-using Agilent.TMFramework.MeasInterface;
 using InstConfiguration;
 using MemoryManager = Agilent.Common.MemoryManager;
 

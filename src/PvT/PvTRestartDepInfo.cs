@@ -1,14 +1,11 @@
 using System;
 using BriroDor.Application;
-using FSP.Framework;
 using Common.DR;
 using MeasScience;
-using PvTRF.View.Zoom;
 using BriroDor.Types;
 using Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
-using Agilent.TMFramework.FrameworkInfra;
 using Keysight.SA.Data;
 
 

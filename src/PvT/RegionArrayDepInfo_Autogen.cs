@@ -9,7 +9,6 @@
 using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Utility;
 using BriroDor.Physics;
 using BriroDor.Types;
 namespace BriroDor.Measurements.PvT

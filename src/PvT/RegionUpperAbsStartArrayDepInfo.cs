@@ -1,5 +1,4 @@
 using BriroDor.InstInterfaces;
-using BriroDor.HAL;
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using global::Common.DR;

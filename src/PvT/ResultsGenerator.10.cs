@@ -4,8 +4,6 @@ using Agilent.Common.MemoryManager;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Types;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces3;
-using Agilent.SAPhysics.Interfaces5;
 
 using Keysight.SA.Data;
 

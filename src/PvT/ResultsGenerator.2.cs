@@ -8,7 +8,6 @@ using BriroDor.Types;
 
 using Agilent.TMFrameworkInternal;
 using Keysight.Dca.Hooks;
-using FMAGT2377.PvT;
 using Keysight.Ccl.Api.UI.Scpi;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Types;
-using BriroDor.UI.Adapters;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 

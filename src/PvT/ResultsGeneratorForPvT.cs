@@ -1,4 +1,3 @@
-using BriroDor.Measurements.PvT.Setup;
 
 namespace BriroDor.Measurements.PvT
 {

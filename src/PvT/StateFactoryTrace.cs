@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using BriroDor.DataVisualization;
 using Keysight.SA.Data;
-using BriroDor.DataVisualization.DataElement;
 
 namespace BriroDor.Measurements.PvT
 {

@@ -1,5 +1,3 @@
-using FSP.Framework;
-using PvTRF.View.Zoom;
 using BriroDor.InstInterfaces;
 using MeasCore;
 

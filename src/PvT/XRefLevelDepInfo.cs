@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.PvT
 
     using Agilent.Physics;
     using BriroDor.InstInterfaces;
-    using Common.DF;
     using Common.DR;
     using Keysight.SA.Data;
     using Keysight.Ccl.Api;

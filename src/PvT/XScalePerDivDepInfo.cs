@@ -3,7 +3,6 @@ namespace BriroDor.Measurements.PvT
     using System;
 
     using BriroDor.InstInterfaces;
-    using Common.DF;
     using Common.DR;
     using Keysight.SA.Data;
     using Keysight.Ccl.Api;

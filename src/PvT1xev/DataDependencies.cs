@@ -5,10 +5,7 @@ using Keysight.Ccl.Api.UI;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Graph;
-using BriroDor.Graph.Plugins.ObjectModel;
 using BriroDor.MAC;
-using BriroDor.ObjModGraph;
-using Agilent.SAApp.Menus;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Instrument.Shared;
 

@@ -1,21 +1,13 @@
 using System;
 using System.Collections;
 
-using BriroDor.Measurements.Utils;
 using Common.DR;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using Keysight.SA.InstConfInterfaces.PlatformDatabase;
-using BriroDor.Measurements.Utils.BaseProperties;
-using BriroDor.MAC.PvT1xev;
 using BriroDor.MAC.PhysicsEnums;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.InstConfInterfaces.LiveProperties.RF.Filter;
-using BriroDor.Acp;
-using BriroDor.Measurements.Utils.Properties;
-using BriroDor.Acp.Interfaces;
 using BriroDor.Instrument;
 
 namespace BriroDor.Measurements.PvT1xev

@@ -4,7 +4,6 @@ using BriroDor.Common;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.MeasurementData;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Common;

@@ -2,7 +2,6 @@ using System;
 using Keysight.SA.Data;
 using BriroDor.MacUtilities;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Application.UI;
 using BriroDor.InstInterfaces;
 using BriroDor.Hooks;
 using BriroDor.Measurements.MarkerDepInfos;

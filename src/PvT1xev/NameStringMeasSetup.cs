@@ -1,7 +1,6 @@
 using BriroDor.Utilities;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.Graphical.MeasurementDisplay;
 using System.ComponentModel;
 
 namespace BriroDor.Measurements.PvT1xev

@@ -3,7 +3,6 @@ using BriroDor.Application;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.MeasurementData;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Common;

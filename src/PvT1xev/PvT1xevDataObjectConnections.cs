@@ -1,20 +1,14 @@
-using BriroDor.Measurements.EBase;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Vsa;
-using Common.Support;
 using Agilent.SAPhysics;
 using BriroDor.Dsp;
-using BriroDor.Graph.Draw.DrawInterfaces;
 using BriroDor.Data;
 using Keysight.SA.Data;
-using BriroDor.MAC.PvT1xev;
 using BriroDor.GpsaEngine;
 using BriroDor.MacUtilities;
-using BriroDor.ChirpSA.LicenseInterface;
 using BriroDor.InstConfInterfaces;
 using Keysight.SA.InstConfInterfaces;
-using BriroDor.MAC.PvT1xev.Common;
 
 
 

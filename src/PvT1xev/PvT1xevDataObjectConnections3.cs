@@ -1,14 +1,10 @@
-using BriroDor.Measurements.EBase;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Vsa;
-using Common.Support;
 using Agilent.SAPhysics;
 using BriroDor.Dsp;
-using BriroDor.Graph.Draw.DrawInterfaces;
 using BriroDor.Data;
 using Keysight.SA.Data;
-using BriroDor.MAC.PvT1xev;
 
 namespace BriroDor.Measurements.PvT1xev
 {

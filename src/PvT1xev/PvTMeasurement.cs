@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Collections;
 
 
-using Agilent.SignalAnalyzer.Graph.Utilities;
 
 using BriroDor.Application;
 using BriroDor.BackusDsp;
@@ -21,15 +20,10 @@ using BriroDor.Serialize;
 using BriroDor.SystemInternal;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Vsa.Assets.JexGateway;
 
-using Agilent.TM.FrameworkInternal.DataVisualization;
-using Agilent.TM.FrameworkInternal.InstrumentIO.InstrumentIOCore2;
-using Agilent.TM.GeneralUtilities;
 
 using Agilent.Vsa.Steps.Interop;
 
-using Common.Parameters;
 
 using MarkerDep = BriroDor.Measurements.MarkerDepInfos;
 using SAInstr = BriroDor.Instrument.Shared.SpecificInstrument;

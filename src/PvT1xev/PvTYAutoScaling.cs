@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Keysight.SA.Data;
-using Keysight.SA.Application.UI;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.PvT1xev {

@@ -1,6 +1,5 @@
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.MAC.PvT1xev;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.PvT1xev

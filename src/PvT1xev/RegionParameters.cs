@@ -10,7 +10,6 @@ using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.Dsp;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
-using Agilent.Vsa.Display.Interop;
 using Agilent.Vsa.Measurement.Interop;
 #endregion
 

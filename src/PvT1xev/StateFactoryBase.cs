@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.StaticCalc;
 // Suppress CS1591 - Missing IDE_XML_Comment
 #pragma warning disable 1591
 #pragma warning disable 168, 414

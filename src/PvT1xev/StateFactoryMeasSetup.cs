@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BriroDor.Application.Base;
 using BriroDor.Application;
-using BriroDor.MAC.PvT1xev;
-using Agilent.TMFramework.Interfaces;
-using BriroDor.Measurements.MeasShared;
-using BriroDor.Application.MeasShared;
-using BriroDor.Measurements.Shared;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.Ccl.Api.UI;

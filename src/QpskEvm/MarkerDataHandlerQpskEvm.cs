@@ -3,9 +3,7 @@ using System.Diagnostics;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.CommonAntlr;
 using Keysight.SA.Data;
-using Keysight.SA.Vsa.Interfaces;
 using BriroDor.Types;
 using Type=BriroDor.Measurements.MarkerDepInfos.MarkerType;
 

@@ -16,22 +16,17 @@ using Keysight.SA.Data;
 using BriroDor.Measurements.Misc;
 using BriroDor.Serialize;
 using SaClientUtils = BriroDor.Instrument.Shared.Utils;
-using BriroDor.Measurements.Measurements.QpskEvm;
 using BriroDor.MAC;
-using BriroDor.MAC.QpskEvmEnum;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.StateMachine;
 using Agilent.TMFrameworkInternal;
 using BriroDor.Application.CDMA1XEVDO;
-using BriroDor.Vsa.BasicViewDisplay;
 using BriroDor.Types;
-using BriroDor.Vsa.SpectrumAnalysis;
 using BriroDor.Utils;
 using Common.DR;
 using Complex = Agilent.TMFrameworkInternal.Complex;
 using Xsa.Measurement.Core;
-using SaConnectionCore.BaseViewModels;
 
 namespace BriroDor.Measurements.QpskEvm
 {

@@ -9,7 +9,6 @@ using BriroDor.Types;
 using Agilent.TMFrameworkInternal;
 using BriroDor.Utils;
 using BriroDor.Application.ResourceCatalog.files;
-using BriroDor.Measurements.SoftpanelControls;
 using BriroDor.Application.ResourceCatalog;
 
 

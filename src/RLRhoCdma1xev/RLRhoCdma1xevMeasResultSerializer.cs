@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.Physics.ReverseLink;
 
 
 namespace BriroDor.Measurements.RLRhoCdma1xev

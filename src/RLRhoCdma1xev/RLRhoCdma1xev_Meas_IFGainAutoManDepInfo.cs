@@ -1,5 +1,4 @@
 using System;
-using Agilent.TMFramework.Application.Data;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.GpsaTypes;
@@ -7,10 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Sys.Data;
-using Keysight.SA.Sys.Exceptions;
-using Keysight.SA.Sys.IO;
-using Keysight.SA.Application.Exceptions;
 using Keysight.SA.Data;
 using Keysight.SA.Application;
 namespace BriroDor.Measurements.RLRhoCdma1xev

@@ -2,9 +2,7 @@ using Keysight.SA.Data;
 using BriroDor.GpsaTypes;
 using BriroDor.MAC;
 using BriroDor.Physics;
-using BriroDor.Vsa.RLRhoCdma1xev;
 
-using Keysight.SA.InstInterfaces.SignalInterfaces;
 
 using OperationMode = BriroDor.Measurements.RLRhoCdma1xev.RLRhoCdma1xevConstants.OperationMode;
 

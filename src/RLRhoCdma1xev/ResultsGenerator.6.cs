@@ -2,9 +2,7 @@ using System;
 
 using Keysight.SA.Data;
 
-using BriroDor.Limit;
 using BriroDor.MacUtilities;
-using BriroDor.CDMA1xEV;
 using BriroDor.Plugin;
 using BriroDor.Types;
 using BriroDor.Utils;

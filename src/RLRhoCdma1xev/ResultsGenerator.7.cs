@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using FrameworkCore;
 using Keysight.SA.Data;
 using BriroDor.Dsp;
 using BriroDor.Instrument.Shared;
@@ -9,9 +8,7 @@ using BriroDor.MAC;
 using BriroDor.MAC.EVDO;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
-using BriroDor.Vsa.BackusDSP;
 using Agilent.Common.MemoryManager;
-using BriroDor.Utils.Graph;
 
 namespace BriroDor.Measurements.RLRhoCdma1xev
 {

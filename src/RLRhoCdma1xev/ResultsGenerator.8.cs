@@ -4,8 +4,6 @@ using BriroDor.Physics1xEvDo.Chan;
 using BriroDor.Physics1xEvDo.Sync;
 using Agilent.Common.MemoryManager;
 using RangeFlt = System.Collections.Generic.IList<float>;
-using BriroDor.Physics.ReverseLink;
-using BriroDor.Physics.External.EvDo;
 using ChannelDescriptor = BriroDor.Physics1xEvDo.Chan.ChannelDescriptor;
 using ForwardLinkSyncWords = BriroDor.Physics1xEvDo.Sync.ForwardLinkSyncWords;
 

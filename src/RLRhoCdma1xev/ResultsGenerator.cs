@@ -4,25 +4,10 @@ using System.Windows;
 using System.Windows.Controls;
 using Agilent.Common;
 using Agilent.Common.MemoryManager;
-using Agilent.Common.Physics;
-using Agilent.HWIC.Common;
 using BriroDor.Data;
-using BriroDor.FileSystem;
-using BriroDor.FPGA.Interface;
-using BriroDor.FPGA.LOIFHal;
-using BriroDor.FPGA.RUNIFHal;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MeasurementComposition;
 using BriroDor.Physics;
-using BriroDor.Scpi;
-using Keysight.SA.Application.MeasurementComposition;
-using Keysight.SA.Application.MeasurementComposition.Registration;
-using Keysight.SA.Application.MeasurementComposition.MetaData;
-using Agilent.MeasurementSupport;
-using BriroDor.Internal.Data.LoUtilities;
-using Agilent.CCL.Foundation;
-using BriroDor.PlotMgr.Shared;
 using BriroDor.BackusDsp;
 
 namespace BriroDor.Measurements.RLRhoCdma1xev

@@ -3,9 +3,6 @@ using BriroDor.Data;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.Interfaces;
-using BriroDor.ResultChart;
-using Agilent.SamBase.DrawEngine;
-using BriroDor.AppManager.SCPI.Register;
 using BriroDor.UI;
 
 using Common.DR;

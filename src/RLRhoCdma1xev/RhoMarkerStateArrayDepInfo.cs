@@ -1,13 +1,10 @@
 using System;
 using BriroDor.Application;
-using Agilent.SamBase.DrawEngine;
-using BriroDor.ResultChart;
 using BriroDor.Data;
 using BriroDor.GpsaTypes;
 using BriroDor.UI;
 using BriroDor.InstInterfaces;
 using BriroDor.Interfaces;
-using BriroDor.AppManager.SCPI.Register;
 
 using Common.DR;
 using Keysight.SA.Data;

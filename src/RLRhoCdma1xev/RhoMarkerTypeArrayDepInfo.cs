@@ -1,6 +1,4 @@
 using System;
-using Agilent.SamBase.DrawEngine;
-using BriroDor.InternalData;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;

@@ -10,13 +10,8 @@ namespace BriroDor.Measurements.RLRhoCdma1xev {
 	using Keysight.Ccl.Api.UI;
 	using Keysight.Ccl.Api.UI.Scpi;
 	using Keysight.Ccl;
-	using Keysight.Ccl.Datalib.UI;
-	using Keysight.Ccl.Datalib;
-	using Keysight.Metrology;
 
-	using BriroDor.ApplicationHost;
 	using BriroDor.Application;
-	using BriroDor.Graphs.Wpf;
 	using BriroDor.GpsaTypes;
 	using BriroDor.InstInterfaces;
 	using BriroDor.Licensing;
@@ -24,38 +19,16 @@ namespace BriroDor.Measurements.RLRhoCdma1xev {
 	using BriroDor.Utils;
 	using Keysight.SA.Data;
 	using Keysight.SA.Hooks;
-	using Keysight.SA.Hooks.Input;
-	using Keysight.SA.Hooks.FrontEnd;
-	using Keysight.SA.Hooks.Processing;
-	using Keysight.SA.Hooks.Psf;
-	using Keysight.SA.Hooks.Time;
-	using Keysight.SA.Hooks.Triggers;
-	using Keysight.SA.Hooks.Cal;
-	using Keysight.SA.Hooks.Preselector;
-	using Keysight.SA.Hooks.RFPower;
 	using Keysight.NativeMemory.Arrays;
-	using Keysight.NativeMemory.Collections;
-	using Keysight.SA.Tmf;
-	using Keysight.SA.Core;
 	
 	using Keysight.SA.Application;
 
-	using BriroDor.Measurements.MeasCommon;
-	using Keysight.SA.Hooks.LatencyReduction;
-	using Keysight.TMFramework.Data;
-	using Keysight.TMFramework.DataAnalysisViews;
 	using Keysight.Dca.Hooks;
-	using Keysight.Dca.Hooks.Common;
-	using Keysight.TMFramework.Markers;
-	using Keysight.TMFramework.Trace;
 	#pragma warning restore 429, 162, 164
 	//End Automatic Code
 
 	using BriroDor.InstInterfaces;
-	using BriroDor.ApplicationHost;
-	using BriroDor.Graphs.Wpf;
 	using BriroDor.Application;
-	using BriroDor.ControlUtility;
 	using BriroDor.Graph.DrawEngine.Wpf;
 
 	/// <summary>

@@ -5,10 +5,8 @@ using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Data;
-using BriroDor.ResultChart;
 
 using Common.DR;
-using Keysight.SA.Application.Exceptions;
 using Keysight.SA.Data;
 using Keysight.SA.Application;
 #endregion

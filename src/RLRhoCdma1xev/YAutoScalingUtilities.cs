@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using BriroDor.Vsa;
 using Keysight.SA.Data;
-using Common.Display;
-using Common.Display.XAxis.ScaleWidth;
 
 using Keysight.Ccl.Api.UI;
 

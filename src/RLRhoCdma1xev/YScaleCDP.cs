@@ -1,7 +1,6 @@
 using System;
 using Keysight.SA.Data;
 using BriroDor.Measurements.Interfaces;
-using BriroDor.Measurements.Cdpd;
 using Common;
 using Common.DR;
 /**

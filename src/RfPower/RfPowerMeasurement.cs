@@ -8,8 +8,6 @@ using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.Hooks;
 using BriroDor.Instrument.Shared;
-using RfPowerWidgetExtension;
-using Keysight.SA.Data.ConstantsAndEnums;
 using BriroDor.Types;
 using BriroDor.StateMachine;
 using Keysight.Ccl.Api.UI;

@@ -2,22 +2,15 @@ using System;
 using System.Windows.Forms;
 using System.Text; // StringBuilder
 
-using Keysight.SA.FrameworkCore;
-using Keysight.SA.FrameworkCore.Presentation;
 using Keysight.SA.Data;
 using Common.DR;
-using BriroDor.BlockMemoryManager;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Measurements.MeasurementIfc;
-using BriroDor.Measurements.Utilities;
 using BriroDor.MacUtilities;
 using BriroDor.Dsp;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.Types;
 using BriroDor.Application.CDMA1XEVDO;
-using BriroDor.Application.IQCommon;
-using BriroDor.CommonUtilities.Instrument.Factory;
 
 // Internal Source Program
 using BriroDor.InternalSource;

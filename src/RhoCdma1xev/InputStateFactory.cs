@@ -1,25 +1,17 @@
 using System.Collections;
 
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.TestParameters;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Unit;
 
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Types;
-using BriroDor.Measurements.VsPower;
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.Interfaces16;
-using BriroDor.Physics.Interfaces9;
 using BriroDor.Utils;
 
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using BriroDor.InternalSource.InternalSourceSwitch;
-using BriroDor.Measurement.Interop;
-using BriroDor.Measurements.EvdCommon;
 
 namespace BriroDor.Measurements.RhoCdma1xev
 {

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Auto switch for the EVM X axis. It names the division and reference infos that auto scaling
     /// on this axis governs.
     /// </summary>
-    public class XAutoScalingEvmDepInfo : Common.DR.AutoSwitchDepInfo
+    public class XAutoScalingEvmDepInfo : global::Common.DR.AutoSwitchDepInfo
     {
         public XAutoScalingEvmDepInfo(Keysight.SA.Data.IBooleanParameter xAutoScaling)
             : base(xAutoScaling, new System.Type[] { typeof(XScaleDivEvmDepInfo), typeof(XScaleRefEvmDepInfo) })
@@ -18,7 +18,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Auto switch for the IQ waveform-error X axis. It names the division and reference infos that
     /// auto scaling on this axis governs.
     /// </summary>
-    public class XAutoScalingIQWFErrorDepInfo : Common.DR.AutoSwitchDepInfo
+    public class XAutoScalingIQWFErrorDepInfo : global::Common.DR.AutoSwitchDepInfo
     {
         public XAutoScalingIQWFErrorDepInfo(Keysight.SA.Data.IBooleanParameter xAutoScaling)
             : base(xAutoScaling, new System.Type[] { typeof(XScaleDivIQWFErrorDepInfo), typeof(XScaleRefIQWFErrorDepInfo) })
@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Auto switch for the chip-power X axis. It names the division and reference infos that auto
     /// scaling on this axis governs.
     /// </summary>
-    public class XAutoScalingChipPowerDepInfo : Common.DR.AutoSwitchDepInfo
+    public class XAutoScalingChipPowerDepInfo : global::Common.DR.AutoSwitchDepInfo
     {
         public XAutoScalingChipPowerDepInfo(Keysight.SA.Data.IBooleanParameter xAutoScaling)
             : base(xAutoScaling, new System.Type[] { typeof(XScaleDivChipPowerDepInfo), typeof(XScaleRefChipPowerDepInfo) })
@@ -38,7 +38,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
         }
     }
 
-    public class XScaleDivDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleDiv;
         private readonly Keysight.SA.Data.IBooleanParameter m_xAutoScaling;
@@ -87,7 +87,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Same division rule as XScaleDivDepInfo, but bound to the magnitude-error auto-scaling type.
     /// Each display's auto switch affects only its own axis.
     /// </summary>
-    public class XScaleDivMagErrorDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivMagErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleDiv;
         private readonly Keysight.SA.Data.IBooleanParameter m_xAutoScaling;
@@ -110,7 +110,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// <summary>
     /// Same division rule, bound to the phase-error auto-scaling type.
     /// </summary>
-    public class XScaleDivPhaseErrorDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivPhaseErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleDiv;
         private readonly Keysight.SA.Data.IBooleanParameter m_xAutoScaling;
@@ -133,7 +133,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// <summary>
     /// Same division rule, bound to the EVM auto-scaling type.
     /// </summary>
-    public class XScaleDivEvmDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivEvmDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleDiv;
         private readonly Keysight.SA.Data.IBooleanParameter m_xAutoScaling;
@@ -156,7 +156,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// <summary>
     /// Same division rule, bound to the IQ waveform-error auto-scaling type.
     /// </summary>
-    public class XScaleDivIQWFErrorDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivIQWFErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleDiv;
         private readonly Keysight.SA.Data.IBooleanParameter m_xAutoScaling;
@@ -179,7 +179,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// <summary>
     /// Same division rule, bound to the chip-power auto-scaling type.
     /// </summary>
-    public class XScaleDivChipPowerDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivChipPowerDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleDiv;
         private readonly Keysight.SA.Data.IBooleanParameter m_xAutoScaling;
@@ -203,7 +203,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// The CDP division is an int parameter with no auto-scaling rule. It keeps its default and
     /// acts only as a superior of the CDP reference.
     /// </summary>
-    public class XScaleDivCDPDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivCDPDepInfo : global::Common.DR.DataObjDepInfo
     {
         public XScaleDivCDPDepInfo(Keysight.SA.Data.IIntParameter xScaleDiv)
             : base(xScaleDiv)
@@ -212,7 +212,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
         }
     }
 
-    public class XScaleRefDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleRef;
         private readonly Keysight.SA.Data.IEnumParameter m_xScaleRefPos;
@@ -289,7 +289,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Same reference rule as XScaleRefDepInfo, bound to the magnitude-error position and
     /// auto-scaling types.
     /// </summary>
-    public class XScaleRefMagErrorDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefMagErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleRef;
         private readonly Keysight.SA.Data.IEnumParameter m_xScaleRefPos;
@@ -315,7 +315,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// <summary>
     /// Same reference rule, bound to the phase-error position and auto-scaling types.
     /// </summary>
-    public class XScaleRefPhaseErrorDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefPhaseErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleRef;
         private readonly Keysight.SA.Data.IEnumParameter m_xScaleRefPos;
@@ -340,7 +340,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// <summary>
     /// Same reference rule, bound to the EVM position and auto-scaling types.
     /// </summary>
-    public class XScaleRefEvmDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefEvmDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleRef;
         private readonly Keysight.SA.Data.IEnumParameter m_xScaleRefPos;
@@ -365,7 +365,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// <summary>
     /// Same reference rule, bound to the IQ waveform-error position and auto-scaling types.
     /// </summary>
-    public class XScaleRefIQWFErrorDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefIQWFErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleRef;
         private readonly Keysight.SA.Data.IEnumParameter m_xScaleRefPos;
@@ -390,7 +390,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// <summary>
     /// Same reference rule, bound to the chip-power position and auto-scaling types.
     /// </summary>
-    public class XScaleRefChipPowerDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefChipPowerDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IDoubleParameter m_xScaleRef;
         private readonly Keysight.SA.Data.IEnumParameter m_xScaleRefPos;
@@ -412,7 +412,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
         }
     }
 
-    public class XScaleRefCDPDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefCDPDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly Keysight.SA.Data.IIntParameter m_xScaleRef;
         private readonly Keysight.SA.Data.IEnumParameter m_xScaleRefPos;
@@ -442,7 +442,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Has no rule of its own. The per-display subclasses give each display a distinct type to list
     /// as a superior.
     /// </summary>
-    public class XScaleRefPosDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefPosDepInfo : global::Common.DR.DataObjDepInfo
     {
         public XScaleRefPosDepInfo(Keysight.SA.Data.IEnumParameter xScaleRefPos)
             : base(xScaleRefPos)
@@ -509,7 +509,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Has no rule of its own. It is listed as a superior by every X division and reference info
     /// that follows the interval.
     /// </summary>
-    public class MeasIntervalDepInfo : Common.DR.DataObjDepInfo
+    public class MeasIntervalDepInfo : global::Common.DR.DataObjDepInfo
     {
 		public MeasIntervalDepInfo(Keysight.SA.Data.IIntParameter measInterval)
             : base(measInterval)
@@ -522,7 +522,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's Y-scaling special cases.
     /// @since A.12.03
     /// </summary>
-    public class RhoYAutoScaleDepInfoBase : Common.DR.DataObjDepInfo
+    public class RhoYAutoScaleDepInfoBase : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Acts as a one-pass guard. When false, the next counted Adjust leaves auto scaling on and
@@ -711,7 +711,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleDivMagError Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleDivMagErrorDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivMagErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleDivMagErrorDepInfo
@@ -728,7 +728,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleDivPhaseError Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleDivPhaseErrorDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivPhaseErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleDivPhaseErrorDepInfo
@@ -745,7 +745,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleDivEvm Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleDivEvmDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivEvmDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleDivEvmDepInfo
@@ -762,7 +762,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleDivIqwfError Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleDivIqwfErrorDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivIqwfErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleDivIqwfErrorDepInfo
@@ -779,7 +779,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleDivChipPower Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleDivChipPowerDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivChipPowerDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleDivChipPowerDepInfo
@@ -796,7 +796,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleRefMagError Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleRefMagErrorDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefMagErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleRefMagErrorDepInfo
@@ -813,7 +813,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleRefPhaseError Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleRefPhaseErrorDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefPhaseErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleRefPhaseErrorDepInfo
@@ -830,7 +830,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleRefEvm Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleRefEvmDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefEvmDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleRefEvmDepInfo
@@ -847,7 +847,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleRefIqwfError Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleRefIqwfErrorDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefIqwfErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleRefIqwfErrorDepInfo
@@ -864,7 +864,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleRefChipPower Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleRefChipPowerDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefChipPowerDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleRefChipPowerDepInfo
@@ -906,7 +906,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleDivCDP Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleDivCDPDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivCDPDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleDivCDPDepInfo
@@ -923,7 +923,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScaleRefCDP Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleRefCDPDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefCDPDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleRefCDPDepInfo
@@ -940,7 +940,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     /// Rho's YScale RefPos Special Cases.
     /// @since A.12.03
     /// </summary>
-    public class YScaleRefPosCDPDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefPosCDPDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor for YScaleRefPosCDPDepInfo

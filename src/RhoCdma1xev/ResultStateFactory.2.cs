@@ -1,8 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.UI;
-using BriroDor.UI.ScpiCommands;
-using Agilent.TMFramework.FrameworkPresentation;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.RhoCdma1xev

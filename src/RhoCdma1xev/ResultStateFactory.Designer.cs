@@ -6,10 +6,7 @@ using BriroDor.Common;
 using Keysight.SA.Data;
 using System.Collections;
 
-using BriroDor.Measurements.RhoCdma1xev.GenOfflineCodeStates;
-using BriroDor.Measurements.RhoCdma1xev.Cdp;
 
-using Keysight.SA.BlockMemory.Blocks;
 
 namespace BriroDor.Measurements.RhoCdma1xev {
 	[System.ComponentModel.DesignerCategory("")]

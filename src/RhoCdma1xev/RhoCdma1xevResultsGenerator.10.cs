@@ -3,16 +3,12 @@ using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 
-using BriroDor.Measurements.RhoCdma1xev.Keysight.SA.InstrumentsHelper;
 
-using Keysight.SA.InstrumentsHelper;
 
-using BriroDor.Vsa.Interfaces.Util;
 
 using BriroDor.MAC;
 
 
-using BriroDor.Measurements.RhoCdma1xev.Keysight.SA.MACUtil;
 
 
 using RhoCdmaResultsNoResult = System.Double;

@@ -2,12 +2,9 @@ using System;
 using System.Diagnostics;
 
 using Agilent.Common.MemoryManager;
-using BriroDor.Measurements.Services.Lib;
 using BriroDor.Data;
 
-using BriroDor.Application.Graphing;
 using BriroDor.GpsaEngine;
-using BriroDor.Measurements.Services;
 
 using BriroDor.Types;
 using Trace = BriroDor.GpsaEngine.Trace;

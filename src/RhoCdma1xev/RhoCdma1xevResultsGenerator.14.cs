@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Agilent.Common.MemoryManager;
-using Agilent.Common.Utilities;
 using BriroDor.Dsp;
 using BriroDor.FrameworkPresentation;
 using BriroDor.Instrument;
 using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.Shared.Display;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.MAC.BriroDor.MAC.Modulation;
-using BriroDor.MAC.ModulationAnalysis;
-using BriroDor.MAC.Modulation;
-using BriroDor.PlatformScienceComponent.BriroDor.PlatformScienceComponent.ModulationDataViewer;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;

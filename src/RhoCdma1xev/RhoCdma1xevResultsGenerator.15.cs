@@ -2,34 +2,12 @@ using System.Timers;
 using System.Windows.Forms;
 using Keysight.SA.Data;
 using Agilent.TMFramework;
-using Agilent.TMFramework.Common;
-using Agilent.TMFramework.MeasStructureInterfaces;
 using Agilent.TMFramework.DataAnalysis;
-using Agilent.TMFramework.InstrConfigStructureInterfaces;
 using BriroDor.Types;
-using BriroDor.Measurements.RhoCdma1xev.UI;
-using BriroDor.Measurements.RhoCdma1xev.Step;
-using BriroDor.Measurements.RhoCdma1xev.Data;
 using BriroDor.Measurements.Common;
-using BriroDor.Vsa.MeasFwk.Metadata;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.Assets.MeasUI;
-using BriroDor.Vsa.Result;
-using BriroDor.Vsa.ErrorTerms;
 using BriroDor.Vsa;
 using BriroDor.Vsa.HardwareExtensions;
-using BriroDor.Vsa.HardwareExtensions.Devices;
-using BriroDor.Vsa.HardwareExtensions.Tss.SpnMeasureDevice;
-using BriroDor.Vsa.DrawTrace;
-using BriroDor.Vsa.DrawTrace.GpuPath;
-using BriroDor.Vsa.DataModel.BlockData;
-using BriroDor.Vsa.DataModel.Services;
-using BriroDor.Vsa.ApplicationResult;
-using BriroDor.Physics4;
-using Agilent.Vsa.BlockAlgo;
-using Agilent.Vsa.DataLib;
-using BriroDor.Vsa.Interfaces.AmpCorr;
-using BriroDor.Vsa.Interfaces.AmpCorr.AmpCorr;
 
 namespace BriroDor.Measurements.RhoCdma1xev
 {

@@ -2,21 +2,14 @@ using System;
 
 using Agilent.Physics;
 using BriroDor.Data;
-using BriroDor.Dsp.Cdma;
-using BriroDor.Dsp.Complex;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.InstInterfaces;
 using BriroDor.Licensing;
-using BriroDor.Toolkit.Common;
 using BriroDor.Types;
 using BriroDor.MacUtilities;
-using BriroDor.Vsa.CdmaEvdo;
-using Agilent.SAP.Interfaces.Rho;
-using Agilent.SAP.LinkModels;
-using BriroDor.App.BlockMemoryManager;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.RhoCdma1xev

@@ -5,13 +5,8 @@ using BriroDor.Dsp;
 using BriroDor.MAC;
 using BriroDor.Utils;
 using BriroDor.Vsa;
-using BriroDor.MeasCommon.Cdma.R1xev;
-using BriroDor.MeasUtilities;
 
-using BriroDor.Plot;
-using BriroDor.Data.CommonResults;
 using Keysight.SA.Data;
-using Keysight.SA.Infrastructure.Framework;
 
 namespace BriroDor.Measurements.RhoCdma1xev
 {

@@ -2,14 +2,9 @@ using System;
 using BriroDor.Common;
 using BriroDor.Data;
 using BriroDor.Dsp;
-using BriroDor.Measurement;
 using BriroDor.Measurements.RhoCdma1xev;
-using BriroDor.SharedTypes.DataObjectsNative;
-using BriroDor.Vsa.Applications.OneMeasNativePiece;
 using BriroDor.Vsa.Data;
-using BriroDor.Vsa.Hardware.Data.NativeMemory.ArrayProvider;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.PowerMeas;
 using Keysight.SA.Data;
 
 

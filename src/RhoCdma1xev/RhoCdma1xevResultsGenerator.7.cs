@@ -1,4 +1,3 @@
-using BriroDor.Measurements.RhoCdma1xev.UserInterface;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.RhoCdma1xev

@@ -3,27 +3,14 @@ namespace BriroDor.Measurements.RhoCdma1xev
     using System;
     using System.ComponentModel.Design;
     using System.Runtime;
-    using BriroDor.Application.Frontend;
     using BriroDor.Data;
-    using BriroDor.Dsp.RhoCdma1xEv;
     using BriroDor.Graph;
-    using BriroDor.Graph.Formatters;
     using BriroDor.Hooks;
     using BriroDor.InstInterfaces;
-    using BriroDor.Instrument.Block;
     using BriroDor.MAC;
-    using BriroDor.MAC.Shared;
     using BriroDor.Measurements;
-    using BriroDor.MessageHandler;
-    using BriroDor.MessageHandler.MessageLogLogic;
     using BriroDor.Physics;
-    using BriroDor.Shared;
     using BriroDor.Spectrum;
-    using BriroDor.Spectrum.Measurements;
-    using BriroDor.Spectrum.Shared;
-    using BriroDor.Spectrum.Shared.MeasTypes;
-    using BriroDor.Spectrum.TraceFormatter;
-    using BriroDor.Tools;
     using BriroDor.Types;
 
     public partial class RhoCdma1xevResultsGenerator

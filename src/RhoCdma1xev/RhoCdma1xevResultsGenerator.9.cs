@@ -1,13 +1,10 @@
 using System;
 
-using BriroDor.ExceptionServices;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Vsa;
 using BriroDor.MAC;
 using BriroDor.MAC.Utilities;
-using BriroDor.MAC.Parameters;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Base;
 
 namespace BriroDor.Measurements.RhoCdma1xev
 {

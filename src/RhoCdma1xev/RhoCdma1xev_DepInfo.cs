@@ -2,29 +2,20 @@ using System;
 using System.Collections;
 
 using Common.DR;
-using Keysight.SA.FrameworkCore;
-using Keysight.SA.FrameworkCore.Presentation;
 using Keysight.SA.Data;
-using BriroDor.BlockMemoryManager;
 using BriroDor.Dsp;
 using BriroDor.GpsaEngine; 
 using BriroDor.GpsaTypes;  
 using BriroDor.MacUtilities;  
 using BriroDor.Measurements.DemodMeasUtil;
-using BriroDor.Measurements.MeasurementIfc;
-using BriroDor.Measurements.Utilities;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Application.CDMA1XEVDO;
-using BriroDor.Application.IQCommon;
-using BriroDor.CommonUtilities.Instrument;
-using BriroDor.CommonUtilities.Instrument.Factory;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Utils;
 using BriroDor.InstConfiguration;
-using BriroDor.InstConfiguration.Info;
 
 namespace BriroDor.Measurements.RhoCdma1xev
 {

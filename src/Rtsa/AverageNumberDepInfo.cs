@@ -1,18 +1,15 @@
 namespace BriroDor.Measurements.Rtsa
 {
     using System;
-    using BriroDor.Application.RtSpecAn.UiModel;
     using BriroDor.Data;
-    using BriroDor.GPSA.UI.Dialogs;
     using BriroDor.InstInterfaces;
-    using BriroDor.NetDataDictionary;
     using Keysight.SA.Data;
     using System.Collections;
 
     /// <summary>
     /// Limits average number to data storage size
     /// </summary>
-    public class AverageNumberDepInfo : Common.DR.DataObjDepInfo
+    public class AverageNumberDepInfo : global::Common.DR.DataObjDepInfo
     {
         #region Fields
 

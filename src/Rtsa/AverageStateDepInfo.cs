@@ -1,7 +1,6 @@
 namespace BriroDor.Measurements.Rtsa
 {
     using BriroDor.Data;
-    using BriroDor.GPSA.Meas;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
     using Keysight.SA.Data;

@@ -18,7 +18,7 @@ namespace BriroDor.Measurements.Rtsa
     /// Keeps the real-time spectrum detector and the per-trace Detector array in step, in both
     /// directions.
     /// </summary>
-    internal class RtsDetectorDepInfo : Common.DR.DataObjDepInfo
+    internal class RtsDetectorDepInfo : global::Common.DR.DataObjDepInfo
     {
         IEnumParameter m_rtsDetector;
         IBooleanParameter m_rtsDetectorAuto;
@@ -80,7 +80,7 @@ namespace BriroDor.Measurements.Rtsa
         };
     }
 
-    internal class RtsDetectorAutoDepInfo : Common.DR.DataObjDepInfo
+    internal class RtsDetectorAutoDepInfo : global::Common.DR.DataObjDepInfo
     {
         IBooleanParameter m_rtsDetectorAuto;
         IEnumParameter m_rtsDetector;
@@ -130,7 +130,7 @@ namespace BriroDor.Measurements.Rtsa
         };
     }
 
-    internal class PvtDetectorDepInfo : Common.DR.DataObjDepInfo
+    internal class PvtDetectorDepInfo : global::Common.DR.DataObjDepInfo
     {
         IEnumParameter m_pvtDetector;
         IBooleanParameter m_pvtDetectorAuto;
@@ -179,7 +179,7 @@ namespace BriroDor.Measurements.Rtsa
                 }
                 else if (dep_name == typeof(MarkerFuncDepInfo).Name)
                 {
-                    Common.DR.ParameterArrayDepInfo dep = (Common.DR.ParameterArrayDepInfo)_dependencyResolver.Instigator;
+                    global::Common.DR.ParameterArrayDepInfo dep = (global::Common.DR.ParameterArrayDepInfo)_dependencyResolver.Instigator;
                     int dep_index = dep.ChangedIndex;
                     int traceNum = m_markerTraceNum[dep_index].Value;
                     // MarkerTraceNum is one-based, so it is shifted to match the trace indices.
@@ -214,7 +214,7 @@ namespace BriroDor.Measurements.Rtsa
         };
     }
 
-    internal class PvtDetectorAutoDepInfo : Common.DR.DataObjDepInfo
+    internal class PvtDetectorAutoDepInfo : global::Common.DR.DataObjDepInfo
     {
         IBooleanParameter m_pvtDetectorAuto;
         IEnumParameter m_pvtDetector;
@@ -249,7 +249,7 @@ namespace BriroDor.Measurements.Rtsa
 
     #region RtsaDetectionDepInfo
 
-    class RtsaDetectorDepInfo : Common.DR.ParameterArrayDepInfo
+    class RtsaDetectorDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         IEnumParameterArray m_detector;
         IBooleanParameterArray m_detectorAuto;
@@ -336,13 +336,13 @@ namespace BriroDor.Measurements.Rtsa
     #endregion RtsaDetectionDepInfo
 
     #region XScaleDepInfo
-    public class XScaleRefPosDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefPosDepInfo : global::Common.DR.DataObjDepInfo
     {
         public XScaleRefPosDepInfo(IDataDictionary dataDictionary)
             : base(dataDictionary.SafeGet<IEnumParameter>("PvtXRefPosition"), dataDictionary)
         { }
     }
-    public class XScaleDivDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly ITimeParameter _xScalePerDivParam;
         private readonly IBooleanParameter _xAutoScaleParam;
@@ -381,7 +381,7 @@ namespace BriroDor.Measurements.Rtsa
         }
     }
 
-    public class XScaleRefLevelDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefLevelDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly ITimeParameter _xRefLevelParam;
         private readonly IEnumParameter _XRefPositionIQParam;
@@ -437,7 +437,7 @@ namespace BriroDor.Measurements.Rtsa
         }
     }
 
-    public class XAutoScaleDepInfo : Common.DR.DataObjDepInfo
+    public class XAutoScaleDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter _xAutoScaleParam;
 
@@ -474,7 +474,7 @@ namespace BriroDor.Measurements.Rtsa
         }
     }
 
-    public class PvtYscaleDivDepInfo : Common.DR.DataObjDepInfo
+    public class PvtYscaleDivDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IRelativeAmplitudeParameter _pvtYscaleDiv;
         private IEnumParameter _yScaleType;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using BriroDor.GPSA.Deps;
-using BriroDor.Traits;
 using Common.DR;
 using BriroDor.InstInterfaces;
 

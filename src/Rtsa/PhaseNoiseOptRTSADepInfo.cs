@@ -1,13 +1,9 @@
 using BriroDor.GPSA;
 using Common.DR;
-using BriroDor.Exceptions;
 using BriroDor.Application;
 using Agilent.SAPhysics;
 using Agilent.SAPhysics.Interfaces;
 using BriroDor.Physics;
-using BriroDor.Physics.Rtsa;
-using BriroDor.Vsa.Engine.Physics;
-using BriroDor.Vsa.Engine.Physics.Optimizers;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// Depinfo for PowergramBottomHue
     /// </summary>
-    public class PowergramBottomHueDepInfo : Common.DR.DataObjDepInfo
+    public class PowergramBottomHueDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter _refHue;
         private IIntParameter _bottomHue;

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.Rtsa
     /// Keeps the reference hue at least the minimum delta above the bottom hue, and resets it when
     /// the Y scale type changes.
     /// </summary>
-    public class PowergramRefHueDepInfo : Common.DR.DataObjDepInfo
+    public class PowergramRefHueDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IIntParameter _refHue;
         private IIntParameter _bottomHue;

@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// This class control the PVT sweep time dependency.
     /// </summary>
-    public class PvtSweepTimeDepInfo : Common.DR.DataObjDepInfo
+    public class PvtSweepTimeDepInfo : global::Common.DR.DataObjDepInfo
     {
         private ITimeParameter m_PvtSweepTime;
         private IBooleanParameter m_PvtSweepTimeAuto;

@@ -3,13 +3,12 @@ namespace BriroDor.Measurements.Rtsa
     using BriroDor.Data;
     using BriroDor.InstInterfaces;
     using BriroDor.Utils;
-    using Agilent.TMFramework.Visualization.Common.CalculatedDataColumn.AcqInfo;
     using Keysight.SA.Data;
 
     /// <summary>
     /// Computes Rbw value to populate core Rbw.
     /// </summary>
-    internal class RbwDepInfo : Common.DR.DataObjDepInfo
+    internal class RbwDepInfo : global::Common.DR.DataObjDepInfo
     {
         static string[] m_superiors = { "SpanRbwRatioDepInfo", "SpanDepInfo", "FftPerSpanDepInfo", "FftWidthDepInfo", "SweepPointsDepInfo" };
         IFrequencyParameter m_rbw;

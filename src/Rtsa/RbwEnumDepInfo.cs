@@ -4,9 +4,7 @@ namespace BriroDor.Measurements.Rtsa
     using System.Collections;
 
     using BriroDor.Data;
-    using BriroDor.GPSA.RTSA.UIModel;
     using BriroDor.GPSA.Rules;
-    using BriroDor.GPSA.Simulation;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
     using BriroDor.Utils;
@@ -19,7 +17,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// Determines RBW Enum and Shape options which are available based on physics table
     /// </summary>
-    public class RbwEnumDepInfo : Common.DR.DataObjDepInfo
+    public class RbwEnumDepInfo : global::Common.DR.DataObjDepInfo
     {
         private EnumMemberInfo m_rbw6info;
         private EnumMemberInfo m_rbw5info;

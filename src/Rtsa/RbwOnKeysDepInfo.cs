@@ -4,13 +4,12 @@ namespace BriroDor.Measurements.Rtsa
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
     using BriroDor.Utils;
-    using Agilent.TMFramework.Visualization.Common.CalculatedDataColumn.AcqInfo;
     using Keysight.SA.Data;
 
     /// <summary>
     /// Sets rbwOnKeys values for rbw parameters (RBW1-RBW3X) based on max span rbw ratio
     /// </summary>
-    internal class RbwOnKeysDepInfo : Common.DR.DataObjDepInfo
+    internal class RbwOnKeysDepInfo : global::Common.DR.DataObjDepInfo
     {
         static string[] m_superiors = { "SpanRbwRatioDepInfo", "SpanDepInfo", "FftPerSpanDepInfo", "SweepPointsDepInfo" };
         IFrequencyParameter m_rbwOnKeys1;

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// This class will enable the trace update and display of trace 4 when the RT Powergram view is switched on
     /// </summary>
-    public class RtPowergramViewDepInfo : Common.DR.DataObjDepInfo
+    public class RtPowergramViewDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static Type[] _sups = new Type[] { typeof(ViewTypeDepInfo) };
         private IBooleanParameter _rtPowergramViewOn;

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// This class will enable the trace update and display of trace 3 when the RT Spectrogram view is switched on
     /// </summary>
-    public class RtSpectrogramViewDepInfo : Common.DR.DataObjDepInfo
+    public class RtSpectrogramViewDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static Type[] _sups = new Type[] { typeof(ViewTypeDepInfo) };
         private IBooleanParameter _rtSpectrogramViewOn;

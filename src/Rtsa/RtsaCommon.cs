@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.Rtsa
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
     using BriroDor.DataDefinition;
-    using BriroDor.MeasUI.Rtsa;
     using Keysight.SA.Data;
     using Agilent.SAPhysics.RealTimeSA;
     using BriroDor.ScpiUI;
@@ -12,12 +11,9 @@ namespace BriroDor.Measurements.Rtsa
     using System.Collections;
     using BriroDor.GPSA.Rules;
     using BriroDor.MeasUI.RealTime;
-    using BriroDor.DataDisplay;
-    using BriroDor.Dsp.Utils;
     using BriroDor.Data;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using MeasCore.PostRunAnalysis;
     using BriroDor.GPSA;
 
     /// <summary>

@@ -6,9 +6,7 @@ using BriroDor.Measurements;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Application;
 using Keysight.SA.Data;
-using Keysight.SA.Vsa.Interfaces;
 
 namespace BriroDor.Measurements.Rtsa
 {

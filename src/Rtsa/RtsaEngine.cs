@@ -1,11 +1,7 @@
 using System.Collections;
 using BriroDor.GPSA;
-using BriroDor.Instr.PXA;
 using BriroDor.MAC;
 using BriroDor.Physics;
-using BriroDor.Physics.Grey.Ifp;
-using BriroDor.Physics.Rtsa;
-using BriroDor.Physics.PXA.Waveform;
 using PhysicsObject = Agilent.Physics.PhysicsObject;
 using Agilent.Physics;
 using BriroDor.InstInterfaces;

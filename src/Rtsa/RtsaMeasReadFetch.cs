@@ -2,28 +2,17 @@ using BriroDor.Application;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.InstInterfaces;
 using BriroDor.GPSA;
-using BriroDor.Vsa.Interfaces.Acquisition2;
-using BriroDor.Vsa.Interfaces.Data;
-using BriroDor.Vsa.Interfaces.Execution;
-using BriroDor.Vsa.Interfaces.Measurement;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.MacUtilities;
-using BriroDor.Vsa.Interfaces.Configuration;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Application.ResourceCatalog.files.Common;
 
-using BriroDor.Measurements.Utils.Conversion.SAmplitudeAdapter;
 
 using BriroDor.GPSA.Rules;
-using BriroDor.Vsa.Assets.Application;
-using BriroDor.Types.Exceptions;
 using BriroDor.Utils;
-using BriroDor.Vsa.Interfaces.Util;
-using Agilent.Vsa.DataLib.Interop;
 using Agilent.Vsa.Trace.Interop;
-using Agilent.SAPhysics.Common;
 
 namespace BriroDor.Measurements.Rtsa
 {

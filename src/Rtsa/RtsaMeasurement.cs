@@ -22,8 +22,6 @@ namespace BriroDor.Measurements.Rtsa
     using Agilent.Physics;
     using Agilent.SAPhysics;
     using Agilent.SAPhysics.RealTimeSA;
-    using Agilent.TMFramework.DataPresentation;
-    using Agilent.TMFramework.GUI.ViewCaptions;
     using Common.DR;
     using Keysight.SA.Data;
     using System;

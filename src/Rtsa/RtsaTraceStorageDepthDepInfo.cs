@@ -9,7 +9,6 @@ using BriroDor.GPSA.Deps;
 using BriroDor.GPSA;
 using BriroDor.Vsa;
 using BriroDor.Types;
-using BriroDor.GPSAVsaUtil;
 
 namespace BriroDor.Measurements.Rtsa
 {

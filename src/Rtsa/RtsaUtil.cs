@@ -5,7 +5,6 @@ using System.Linq;
 using Agilent.Common.MemoryManager;
 using BriroDor.Utils;
 using Agilent.SAPhysics.Interfaces;
-using Agilent.SAPhysics.Common;
 using BriroDor.Types;
 using Agilent.SAPhysics.RealTimeSA;
 using Agilent.SAPhysics;

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// This class is to make that SampleRate match SampleInterval. And they change according to SweepTime (AcqLen)
     /// </summary>
-    public class SampleRateDepInfo : Common.DR.DataObjDepInfo
+    public class SampleRateDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// The sample interval from physics is the only superior, so the rate follows its changes.

@@ -5,7 +5,6 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.GPSA.Deps;
 using BriroDor.InstInterfaces;
-using BriroDor.Service.Platform;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.Rtsa

@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.Rtsa
     using System.Collections;
 
     using BriroDor.Data;
-    using BriroDor.GPSA.RTSA.UIModel;
     using BriroDor.GPSA.Rules;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
@@ -15,7 +14,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// Sets the span rbw ratio based on the chosen Rbw bandwidth
     /// </summary>
-    public class SpanRbwRatioDepInfo : Common.DR.DataObjDepInfo
+    public class SpanRbwRatioDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IDoubleParameter m_spanRbwRatio;
         private IEnumParameter m_rbwEnum;

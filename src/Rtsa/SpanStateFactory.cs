@@ -4,9 +4,7 @@ using System.ComponentModel;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
-using BriroDor.GPSA.SpanGroup;
 using BriroDor.MeasCommon;
-using BriroDor.Util;
 
 namespace BriroDor.Measurements.Rtsa
 {

@@ -4,7 +4,6 @@ using Common.DR;
 
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Service.Platform;
 using BriroDor.Types;
 using Agilent.SAPhysics.RealTimeSA;
 using BriroDor.Utils;

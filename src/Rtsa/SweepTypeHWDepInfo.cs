@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// Dependency class for the hardware SweepType
     /// </summary>
-    class SweepTypeHWDepInfo : Common.DR.DataObjDepInfo
+    class SweepTypeHWDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// With no superiors and empty overrides, this object only registers the "Sweep Type"

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.Rtsa
     /// <summary>
     /// Dependency class for SweepType UI menu
     /// </summary>
-    class SweepTypeUIDepInfo : Common.DR.DataObjDepInfo
+    class SweepTypeUIDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// With no superiors, this object changes only when its own parameter is set directly.

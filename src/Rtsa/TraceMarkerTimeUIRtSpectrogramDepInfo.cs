@@ -1,7 +1,6 @@
 using System;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Rtsa.Data;
 using Keysight.SA.Data;
 using BriroDor.Types;
 

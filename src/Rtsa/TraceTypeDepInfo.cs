@@ -12,7 +12,6 @@ using BriroDor.GPSA.Deps;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Vsa;
-using BriroDor.Vsa.RadarMode;
 using Keysight.SA.Data;
 
 using DR = Common.DR;

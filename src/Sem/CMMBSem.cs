@@ -2,9 +2,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using Agilent.TM.FrameworkInternal;
 using Keysight.SA.Data;
-using Xsa.Measurement.Vsa.DigitalVideo.Sem.CMMB;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -1,4 +1,3 @@
-using prototype;
 using BriroDor.InstInterfaces;
 using BriroDor.SystemInternal;
 using BriroDor.Types;

@@ -3,7 +3,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
-using BriroDor.Util;
 using Keysight.SA.Data;
 using System;
 using BriroDor.Types;

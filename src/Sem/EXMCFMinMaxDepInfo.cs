@@ -1,4 +1,3 @@
-using prototype;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;

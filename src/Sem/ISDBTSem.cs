@@ -5,14 +5,11 @@ using BriroDor.Vsa.Measurement;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.MAC.Sem;
 using Keysight.SA.Data;
-using BriroDor.DataExport;
 using BriroDor.Serialize;
 using Xsa.Measurement.Core;
 using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Application;
-using BriroDor.Vsa.HardwareExtensions.Enums;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Vsa.Exceptions;
 
 namespace BriroDor.Measurements.Sem
 {

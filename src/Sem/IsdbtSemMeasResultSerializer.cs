@@ -1,7 +1,6 @@
 using System;
 using BriroDor.Application;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.AnalysisUI;
 using Keysight.SA.Data;
 using BriroDor.Types;
 

@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 using BriroDor.Utils;
 using System.Collections;
 using BriroDor.BackusDsp;
-using BriroDor.Physics.Measurements;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Physics;
 
@@ -16,7 +15,7 @@ namespace BriroDor.Measurements.Sem
   /// Keeps the carrier reference frequency in line with the RF bandwidth centre, reapplied when the
   /// centre frequency or total span dependencies change.
   /// </summary>
-  class LteAdvSemCarrierRefFreqDepInfo : Common.DR.DataObjDepInfo
+  class LteAdvSemCarrierRefFreqDepInfo : global::Common.DR.DataObjDepInfo
   {
     static string[] ConstructSuperiors()
     {

@@ -11,17 +11,12 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.Dsp;
     using BriroDor.MAC.Sem;
     using BriroDor.Measurements.Interfaces.MultiCarrier;
-    using BriroDor.Measurements.General;
     using BriroDor.Measurements.Msr;
     using BriroDor.Serialize;
     using BriroDor.Types;
     using BriroDor.UI;
     using Keysight.Ccl.Api.UI;
-    using Keysight.Ccl.Api.SystemFw;
     using Keysight.SA.Data;
-    using BriroDor.SystemInterfaces;
-    using BriroDor.Physics.Measurements.Interfaces.MultiCarrier;
-    using BriroDor.Measurements.SaCommon.MultiCarrier;
     using BriroDor.Utils;
     #endregion Using directives
 

@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.Application;
     using Keysight.SA.Data;
     using BriroDor.Measurements.Msr;
-    using BriroDor.Measurements.Sem.SemGroupPresentation;
 
     /// <summary>
     /// Builds and registers every SEM multi-carrier setting once in the constructor; keys must stay

@@ -5,23 +5,15 @@ using System.Diagnostics.CodeAnalysis;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.Vsa;
-using BriroDor.UI.MeasUI;
 using Agilent.TMFramework;
-using Agilent.TMFramework.MeasMath.LimitEval;
 using Common.DR;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using Keysight.SA.MacUtilities;
 using Keysight.SA.Physics;
-using Keysight.SA.Physics.Common;
-using Keysight.SA.Physics.Common.Interfaces;
 using Keysight.SAPhysics;
-using Keysight.SAPhysics.Interfaces17;
 using Keysight.SAPhysics.Interfaces30;
-using Keysight.SATypes;
-using Keysight.SATypes.Physics;
 
 using MeasScience;
 using Keysight.Ccl.Api;

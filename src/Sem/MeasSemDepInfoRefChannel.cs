@@ -16,7 +16,7 @@ namespace BriroDor.Measurements.Sem
   /// reference type and the carrier and sub-block settings; rerun whenever a superior named by the
   /// subclass changes.
   /// </summary>
-  public class LteAdvSemRefChannelSweepPointsDepInfo : Common.DR.DataObjDepInfo
+  public class LteAdvSemRefChannelSweepPointsDepInfo : global::Common.DR.DataObjDepInfo
   {
     private readonly int _deviceIndex;
 
@@ -299,7 +299,7 @@ namespace BriroDor.Measurements.Sem
   /// Works out the reference channel sweep time and LO mode for one radio device from the same
   /// power reference cases that set the sweep points.
   /// </summary>
-  public class LteAdvSemRefChannelSweepTimeDepInfo : Common.DR.DataObjDepInfo
+  public class LteAdvSemRefChannelSweepTimeDepInfo : global::Common.DR.DataObjDepInfo
   {
     readonly int m_radioDeviceIndex;
     readonly ISweepTimeRule _sweepTimeRule;

@@ -8,7 +8,6 @@ namespace BriroDor.Measurements.Sem
 
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog.files.Common;
-    using BriroDor.Dsp.Prefilter;
     using BriroDor.GPSA.Rules;
     using BriroDor.MAC.Sem;
     using BriroDor.Measurements.Msr;

@@ -1,4 +1,3 @@
-using Agilent.Measurement.Infrastructure;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 

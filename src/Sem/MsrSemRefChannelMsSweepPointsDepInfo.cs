@@ -5,7 +5,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
-using MeasCore.Utilities;
 
 namespace BriroDor.Measurements.Sem
 {

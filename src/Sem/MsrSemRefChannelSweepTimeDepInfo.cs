@@ -10,7 +10,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
-using MeasCore.Utilities;
 using ServiceLoModeType = BriroDor.Types.ServiceLoModeType;
 
 namespace BriroDor.Measurements.Sem

@@ -1,13 +1,10 @@
 using BriroDor.Application;
-using BriroDor.Data.Datastore;
 using BriroDor.Data;
 using BriroDor.Types;
-using Agilent.Measurement.Infrastructure;
 using BriroDor.Utils;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Msr;
-using BriroDor.Application.Resources;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem

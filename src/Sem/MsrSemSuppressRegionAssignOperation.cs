@@ -3,9 +3,6 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.MeasCommon;
 using BriroDor.Types;
-using BriroDor.Util;
-using Agilent.TM.Software.SharedComponents.MeasCore;
-using Agilent.TM.Software.SharedComponents.FrameworkCore;
 using BriroDor.GPSA;
 
 namespace BriroDor.Measurements.Sem

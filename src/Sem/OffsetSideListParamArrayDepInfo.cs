@@ -2,7 +2,6 @@ namespace BriroDor.Measurements.Sem {
     using BriroDor.MAC.Sem;
     using Keysight.Ccl.Api.UI;
     using Common.DR;
-    using Keysight.SA.Measurement.Shared;
     using Keysight.SA.Data;
     using BriroDor.MAC;
     using BriroDor.InstInterfaces;

@@ -1,5 +1,4 @@
 using BriroDor.InstInterfaces;
-using BriroDor.Application.ResourceCatalog.files.MeasSem;
 using BriroDor.MAC.Sem;
 using BriroDor.Application;
 using BriroDor.Types;

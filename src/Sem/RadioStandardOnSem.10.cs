@@ -1,19 +1,14 @@
 #region Using Directives
 
 using System.Xml.Serialization;
-using BriroDor.Drivers.Instrument;
 using BriroDor.GpsaEngine;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.MAC.Sem;
 using BriroDor.MacUtilities;
 using BriroDor.Measurements.Common;
-using BriroDor.Physics.Common;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
-using Agilent.TMF.DataAnalysis.Results;
-using Agilent.TMF.DataVisualization;
-using Agilent.TMF.Physics.Common.Sem;
 
 #endregion
 

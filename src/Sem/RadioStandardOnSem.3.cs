@@ -1,16 +1,9 @@
 using System;
 using BriroDor.Vsa;
-using BriroDor.Vsa.RadioStandards;
 using BriroDor.MAC;
 using BriroDor.MAC.Sem;
-using BriroDor.MAC.Acp;
-using BriroDor.Vsa.Acp;
 using BriroDor.Common;
-using BriroDor.Vsa.Common;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Vsa.Sem;
-using GpibY1212;
-using BriroDor.MAC.Resource;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -3,7 +3,6 @@ using System;
 using BriroDor.Vsa;
 using BriroDor.MAC.Sem;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.Measurements.Framework;
 using BriroDor.Measurements.Sem;
 
 

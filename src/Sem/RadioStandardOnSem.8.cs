@@ -6,12 +6,9 @@ using BriroDor.MAC.Sem;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.MarkerUI;
 using BriroDor.GpsaTypes;
-using BriroDor.Application.MeasView;
 using BriroDor.Vsa.Interfaces;
 using Agilent.TMFrameworkInternal;
-using Agilent.TMFrameworkInternal.DataAnalysis.Internal;
 using BriroDor.Measurements.Common;
 
 #endregion

@@ -1,15 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Keysight.TMFramework.Trace;
-using Keysight.TMFramework.Data;
-using Keysight.TMFramework.DataAnalysis;
-using Keysight.TMFramework.DataVisualization;
 using BriroDor.GpsaTypes;
 using BriroDor.GpsaEngine;
 using BriroDor.MAC.Sem;
-using Keysight.TMFramework.JobManagement.Data.Parameters;
-using Keysight.TMFramework.AppFramework.Instrument;
-using Keysight.TMFramework.JobManagement;
 
 namespace BriroDor.Measurements.Sem
 {

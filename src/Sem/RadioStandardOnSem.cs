@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using BriroDor.Types;
 using BriroDor.Dsp;
 using MeasCore;
-using MeasCore.Hardware;
-using SA.Support;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -1,7 +1,6 @@
 using System;
 using BriroDor.MAC;
 using BriroDor.MAC.Global;
-using BlockMemoryManager;
 using System.Linq;
 using BriroDor.MAC.PhysicsEnums;
 using Keysight.Ccl.Api.UI.Scpi;
@@ -10,9 +9,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC.Sem;
 using BriroDor.Types;
-using BriroDor.MAC.Model;
-using BriroDor.MAC.Program;
-using Keysight.Ccl.Api.UI.None;
 using Global = BriroDor.MAC.Global;
 using MacPrefTable = BriroDor.MAC.Global.MacPref.MacPrefTable;
 

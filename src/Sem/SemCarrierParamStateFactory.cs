@@ -1,15 +1,12 @@
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Sem.Common;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.SAPhysics.Interfaces19;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
-using BriroDor.Types.Helper;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.Sem

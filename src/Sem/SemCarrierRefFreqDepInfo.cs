@@ -2,29 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-using Keysight.Ccl.External.Api.Scpi.Library;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Enums;
 
-using Agilent.TMFramework.DataStructures;
 using global::Common.DR;
-using Agilent.TMFramework.TypeInformation;
 
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
-using BriroDor.Utils.IEEE_754_R;
 using Keysight.SA.Data;
 using BriroDor.Measurements.Common;
 using BriroDor.Measurements.Msr;
 using BriroDor.Types;
-using Keysight.SA.Licensing;
 using BriroDor.GPSA.Rules;
-using Keysight.SA.Physics.Defs;
-using Keysight.SA.Data.Defs;
 using System.Windows;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.Graph.Model;
 using Keysight.SA.Controls;
 namespace BriroDor.Measurements.Sem
 {

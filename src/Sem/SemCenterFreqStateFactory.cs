@@ -9,7 +9,6 @@ using Keysight.SA.Hooks;
 using System.Collections;
 using Keysight.Ccl.Api.UI.Scpi;
 using System.ComponentModel;
-using Keysight.SA.InstConfInterfaces.ExternalSource;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -1,4 +1,3 @@
-using BriroDor.Vsa.DataVisual;
 using Common.DR;
 using Keysight.SA.Data;
 using System;

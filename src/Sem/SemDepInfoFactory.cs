@@ -1,5 +1,4 @@
 using BriroDor.Common;
-using BriroDor.Frameworks;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Sem

@@ -5,14 +5,10 @@ using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Measurements.LteCommon;
 using BriroDor.Measurements.Msr;
-using BriroDor.Measurements.Nr5g;
 using BriroDor.MAC.Sem;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Keysight.Ccl.Api.Common.MAC.Lte;
-using Keysight.Ccl.Api.Common.MAC.Lte.Request;
 using Keysight.SA.Data;
 using System.Collections.Generic;
 

@@ -3,8 +3,6 @@ namespace BriroDor.Measurements.Sem {
     using Keysight.Ccl.Api.UI;
     using System.Linq;
     using Common.DR;
-    using Keysight.SA.Measurement.Shared;
-    using MeasCore.Sem;
     using Keysight.SA.Data;
     using BriroDor.MAC;
     using BriroDor.InstInterfaces;

@@ -1,6 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Arrays;
-using BriroDor.Envelope;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using Agilent.TMFramework;
@@ -9,11 +7,9 @@ using BriroDor.Types;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.InstConfInterfaces;
 using Keysight.SA.Hooks;
-using Keysight.SA.Instrument;
 using Keysight.NativeMemory.Arrays;
 using Keysight.Ccl.Api.UI.Scpi;
 using System.ComponentModel;
-using Keysight.SA.InstConfInterfaces.ExternalSourceV3;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -4,55 +4,29 @@ using System.Collections.Generic;
 using System.Linq;
 
 using BriroDor.Application;
-using BriroDor.Applications.BSA;
-using BriroDor.Applications.LTE;
-using BriroDor.Applications.NR5G;
-using BriroDor.Applications.Sem.DisplayTrace;
 using BriroDor.BackusDsp;
-using BriroDor.Utils.DataProcessing.Filter;
 using Agilent.SAPhysics;
 using BriroDor.Data;
-using BriroDor.Drivers;
 using BriroDor.Dsp;
-using BriroDor.FFT;
 using BriroDor.GPSA;
 using BriroDor.GPSA.Rules;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.GraphDataObject;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
-using BriroDor.Json;
 using BriroDor.PlatformDatabase;
-using BriroDor.Routing;
 using BriroDor.Utils;
-using BriroDor.Utils.DR;
-using BriroDor.Utils.EMI;
-using BriroDor.Utils.Instrument;
-using BriroDor.Utils.Platform;
-using BriroDor.Utils.Rule;
-using BriroDor.Utils.UI;
-using BriroDor.WcdmaForwardLink;
-using Agilent.SAPhysics.Interfaces11;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
-using Agilent.SAPhysics.Interfaces19;
-using Agilent.SAPhysics.Interfaces3;
-using Agilent.SAPhysics.Interfaces5;
 
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Common.Plugin;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SAPhysics.Interfaces30;
 
-using Agilent.Vsa.DataLib.Interop;
 using Agilent.Vsa.Trace.Interop;
 
 using Common;
 using Common.DR;
-using Common.DXP;
-using Common.META;
 namespace BriroDor.Measurements.Sem {
   public partial class SemMeasurement : BriroDor.Application.MeasurementBase {
 

@@ -5,15 +5,7 @@ using System.Windows.Forms;
 
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.DataContainers;
-using BriroDor.Limit;
-using BriroDor.Measurement;
-using BriroDor.Mac.Sem;
-using BriroDor.Mac.Quartet;
 using BriroDor.MAC.Sem;
-using BriroDor.Scpi;
-using BriroDor.Scpi.Server;
-using BriroDor.Scpi.Server.Alias;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

@@ -8,31 +8,18 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.GpsaAdapter;
 using BriroDor.Vsa;
-using BriroDor.GraphMarker;
 using BriroDor.Graph;
 using BriroDor.Physics;
-using BriroDor.MeasScience;
 
 
-using BriroDor.Dsp.Internal;
-using BriroDor.Assets.ScienceDSPChain;
-using Keysight.CCL.ScienceCalcServer.Containers;
-using BriroDor.VSA.Interfaces;
 using BriroDor.Vsa.Assets;
 using BriroDor.Dsp;
-using BriroDor.Measurements.MeasurementResults;
-using Agilent.TMFramework.Graph.DrawEngine;
-using BriroDor.Measurements.MeasurementPtStatsEngine;
 using BriroDor.Measurements.Sem;
 
-using BriroDor.Vsa.Defines;
 using BriroDor.Measurements.Misc;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
-using BriroDor.Vsa.HardwareExtensions.Interfaces.Care;
 using BriroDor.Measurements.MeasurementOperation;
-using Agilent.Vsa.Markers.Interop;
 using BriroDor.UI;
 using BriroDor.Serialize;
 using Agilent.SAPhysics.ResourceLock;

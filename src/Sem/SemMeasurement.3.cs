@@ -1,36 +1,19 @@
 using System.Linq.Expressions;
-using Agilent.Metrology.ScpiModel;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.Data.PhysicsData;
-using BriroDor.Data.TraceDataParameter;
 using BriroDor.Graph;
-using BriroDor.Graph.Utilities;
 using BriroDor.Instrument;
-using BriroDor.Instrument.SpecAn;
-using BriroDor.Measurement;
 using BriroDor.Physics;
 using BriroDor.PlatformDatabase;
-using BriroDor.Swig.Gpsa;
-using BriroDor.Tma.TraceData;
-using BriroDor.Tma.TracePhysics;
 using BriroDor.Types;
 using Agilent.TMFramework;
-using Keysight.Metrology.Physics.Common.TimeMath;
 using BriroDor.Vsa;
-using Keysight.Metrology.Physics.SpecAnStatus;
-using Keysight.Metrology.Physics.TraceData;
-using Keysight.Dsa.TraceData;
-using Agilent.Vsa.DataLib.Interop;
-using Agilent.TMFramework.Infrastructure.Trace.RawTrace;
 using BriroDor.Dsp;
 using BriroDor.Hooks;
 
 
 
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Vsa.Steps.RawSemApplication;
-using BriroDor.Vsa.Steps.RawSemInterface;
 using BriroDor.InstInterfaces;
 
 

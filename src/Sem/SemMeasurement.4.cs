@@ -3,24 +3,14 @@ using System.ComponentModel;
 using System.Linq;
 
 using BriroDor.Application;
-using BriroDor.DataVisualization;
-using BriroDor.CommonData;
-using BriroDor.CommonData.Shared;
-using BriroDor.Dsp.UI;
 using BriroDor.GpsaTypes;
-using BriroDor.GpsaTypes.Compatibility;
 using BriroDor.Instrument.Shared;
 using BriroDor.Licensing;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.MAC.Sem;
-using BriroDor.Persistence;
 using BriroDor.Physics;
-using BriroDor.Physics.InstrumentUi.ObjectModel;
-using BriroDor.Physics.Sem;
 using BriroDor.Plugin;
-using BriroDor.Plugin.UpgradeComponent;
-using BriroDor.Physics.Sem.Control;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 
@@ -28,10 +18,7 @@ using Mac = BriroDor.MAC;
 using Physics = BriroDor.Physics;
 using Presentation = BriroDor.FrameworkPresentation.Presentation;
 using Environment = BriroDor.Licensing.Environment;
-using BriroDor.Licensing.v09_00.Customer;
 using BriroDor.Types;
-using BriroDor.Types.Time;
-using BriroDor.Physics.InstConfiguration;
 namespace BriroDor.Measurements.Sem
 {
 public partial class SemMeasurement : MeasurementBase

@@ -6,7 +6,6 @@ using BriroDor.Graph;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.InstInterfaces;
-using BriroDor.Logging;
 using BriroDor.MAC;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Physics;
@@ -25,7 +24,6 @@ using IService = BriroDor.Application.IService;
 using SmiLoggingUtilities = Agilent.TMFrameworkInternal.DataAnalysis.SmiLoggingUtilities;
 using System.Linq;
 using BriroDor.Utilities;
-using Keysight.SA.Hooks.Spectrum;
 
 using BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.Sem

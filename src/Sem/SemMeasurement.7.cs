@@ -7,14 +7,11 @@ using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Hooks;
-using BriroDor.HwModules;
-using BriroDor.InstType;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.MAC.Sem;
 using BriroDor.SmiTools;
 using BriroDor.Types;
-using BriroDor.Util;
 
 namespace BriroDor.Measurements.Sem
 {

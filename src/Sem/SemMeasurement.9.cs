@@ -4,25 +4,16 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Agilent.Physics;
-using Agilent.Physics.DataSource;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.Drawing;
-using BriroDor.Execution2;
 using BriroDor.GPSA;
 using BriroDor.GPSA.Rules;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Acp;
-using BriroDor.MAC.SaCommon;
 using BriroDor.MAC.Sem;
-using BriroDor.Measure;
-using BriroDor.Physics.Observations;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
-using BriroDor.Execution;
-using Agilent.Vsa.DataLib;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -8,16 +8,13 @@ using BriroDor.InstConfiguration;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Ism.Routine;
 using BriroDor.Measurements.Msr;
 using BriroDor.MAC;
 using BriroDor.MAC.Sem;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Temp;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.DataSink.SCPI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 

@@ -1,4 +1,3 @@
-using Agilent.FrameworkPresentation.Common;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem

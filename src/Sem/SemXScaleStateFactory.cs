@@ -1,19 +1,10 @@
 using System;
 using System.ComponentModel;
-using Agilent.TMFramework.StateConfiguration;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using Keysight.SA.Graph.DrawEngine;
-using Keysight.Graph.Model;
 using Keysight.Ccl.Api.UI;
-using Keysight.Restricted.ObjectModel;
 using Keysight.SA.Controls;
-using Keysight.SA.Physics.Defs;
-using Keysight.SA.Physics.Measures;
-using Keysight.SA.Graph.Model;
-using Keysight.SA.Utils.IEEE_754_R;
-using BriroDor.VSADisplayEngineAdapters;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -6,7 +6,6 @@ using BriroDor.LteAdv;
 using BriroDor.MAC;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.LteAdvCommon.Tdd;
-using BriroDor.UIFramework;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.Sem

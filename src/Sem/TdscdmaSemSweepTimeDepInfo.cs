@@ -1,4 +1,3 @@
-using BriroDor.Controls;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem

@@ -3,7 +3,6 @@ using System.Collections;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
-using BriroDor.Util;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem

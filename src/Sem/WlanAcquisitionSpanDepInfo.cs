@@ -1,7 +1,6 @@
 using System;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Application.ResourceCatalog.files.MeasSem;
 using BriroDor.MAC.Sem;
 using BriroDor.Application;
 using BriroDor.Types;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriroDor.InstInterfaces;
-using BriroDor.Application.ResourceCatalog.files.MeasSem;
 using BriroDor.MAC.Sem;
 using BriroDor.Application;
 using Keysight.SA.Data;

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Application.ResourceCatalog.files.MeasSem;
 using BriroDor.MAC.Sem;
 using BriroDor.Application;
 using BriroDor.Types;

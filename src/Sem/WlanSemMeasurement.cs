@@ -17,7 +17,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Utils;
 using BriroDor.Types;
-using Agilent.SAPhysics.FbusUtil;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -1,5 +1,4 @@
 using System;
-using BriroDor.Measurements.MeasurementCommon.UIStrings;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
@@ -10,7 +9,7 @@ namespace BriroDor.Measurements.SpectralFlatness
 	/// DependencyInfo for parameters that need to have the measurement
     /// to abort and then restart.
 	/// </summary>
-    class AbortRestartDepInfo : Common.DR.DependencyInfo
+    class AbortRestartDepInfo : global::Common.DR.DependencyInfo
     {
         private IMeasurement m_theMeas;
         private IDataDictionary m_data;

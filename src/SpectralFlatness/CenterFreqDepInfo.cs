@@ -2,7 +2,6 @@ using System;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;
-using BriroDor.CommonInstrument.UIStrings;
 
 namespace BriroDor.Measurements.SpectralFlatness
 

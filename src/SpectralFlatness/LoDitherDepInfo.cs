@@ -1,17 +1,14 @@
 using System;
 using BriroDor.Common;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Measurement.WLAN;
 using BriroDor.Vsa.Measurement;
 using BriroDor.Dsp;
 using System.Collections;
-using BriroDor.Measurements.Wlan;
 using BriroDor.InstInterfaces;
 using BriroDor.UI;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Application;
-using BriroDor.ApplicationFramework;
 using BriroDor.PlatformDatabase;
 using Common.DR;
 using Keysight.SA.Data;

@@ -9,17 +9,12 @@ using CommonResources = BriroDor.Application.ResourceCatalog.files.Common.Common
 using resbundle = BriroDor.Application.ResourceCatalog.SoftpanelResources;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Common;
 using BriroDor.Utils;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
-using Agilent.Vsa.DataLib;
 using Agilent.Vsa.Steps;
-using BriroDor.Vsa.Hardware;
-using BriroDor.Vsa.Hardware.SourceEx.Model;
 using BriroDor.Vsa;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
-using BriroDor.Measurements.Common.VSA;
 
 
 namespace BriroDor.Measurements.SpectralFlatness

@@ -3,10 +3,8 @@ using System.ComponentModel;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa;
 using BriroDor.Application;
-using BriroDor.Vsa.Hardware.SourceEx.Model;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Common;
 using BriroDor.Measurements.MarkerDepInfos;
 
 namespace BriroDor.Measurements.SpectralFlatness

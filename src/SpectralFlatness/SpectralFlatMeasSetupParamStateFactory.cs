@@ -6,8 +6,6 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC.SpectralFlatnessBebopHandler;
 using BriroDor.PlatformDatabase;
-using BriroDor.Ui.Shared;
-using BriroDor.Ui.Shared.Indexed;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using SATypes = BriroDor.Application.CCL.SATypes;

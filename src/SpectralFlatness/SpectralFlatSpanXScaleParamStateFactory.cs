@@ -1,12 +1,7 @@
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.IO;
 using BriroDor.InstInterfaces;
 using System.ComponentModel;
-using BriroDor.ApplicationFramework.DataMappingSource;
-using BriroDor.ApplicationFramework;
-using BriroDor.Services;
-using BriroDor.ExtApps.Infrastructure;
 using MeasCore;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application.ResourceCatalog;

@@ -6,20 +6,11 @@ using BriroDor.Application;
 using SoftpanelResources = BriroDor.Application.ResourceCatalog.SoftpanelResources;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Common;
-using BriroDor.Measurements.Common.Parameters;
 using BriroDor.Vsa;
 using BriroDor.Types;
-using BriroDor.Vsa.Hardware;
-using BriroDor.Vsa.Steps;
-using BriroDor.Vsa.Trace;
-using BriroDor.Vsa.Hardware.SourceEx.Model;
-using BriroDor.Vsa.ApplicationEx;
-using BriroDor.Measurements.Common.VSA;
 using BriroDor.Utils;
 using System.Resources;
 using BriroDor.Vsa.Assets;
-using BriroDor.Plugin.Xml;
 using BriroDor.Common;
 
 namespace BriroDor.Measurements.SpectralFlatness

@@ -1,5 +1,4 @@
 using System;
-using Keysight.SA.UIInterfaces;
 using BriroDor.Application;
 using Keysight.SA.Data;
 

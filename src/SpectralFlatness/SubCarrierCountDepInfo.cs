@@ -1,9 +1,6 @@
-using Keysight.SA.Common;
 using BriroDor.Vsa;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Wlan;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.Measurement.WLAN;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;

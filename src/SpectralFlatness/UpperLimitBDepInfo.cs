@@ -2,23 +2,14 @@ using System;
 using BriroDor.Common;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.Measurement.WLAN;
 using BriroDor.Utils;
-using BriroDor.Measurements.Wlan;
 using BriroDor.UI;
-using BriroDor.Vsa.Steps;
-using BriroDor.Measurements.IQWBMeas;
-using Agilent.UX;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
-using BriroDor.Measurements.LTE;
-using BriroDor.Measurements.LTE.Tdd;
 using BriroDor.Dsp;
-using BriroDor.Dsp.Loggers;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;
-using Keysight.CCL.Instrument;
 
 namespace BriroDor.Measurements.SpectralFlatness
 {

@@ -1,7 +1,6 @@
 using BriroDor.Measurements;
 using BriroDor.Measurements.Msr;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Options;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.Vsa.LTE;

@@ -1,5 +1,4 @@
 using Keysight.SA.Data;
-using BriroDor.DataElements;
 
 
 

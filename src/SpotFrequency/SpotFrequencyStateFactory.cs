@@ -2,8 +2,6 @@ namespace BriroDor.Measurements.SpotFrequency
 {
     using BriroDor.Application;
     using BriroDor.Framework.MarkerControl;
-    using BriroDor.Framework.MarkerControl.UI;
-    using BriroDor.Framework.Sweeps.Control.Data;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
     using Keysight.Ccl.Api.UI;

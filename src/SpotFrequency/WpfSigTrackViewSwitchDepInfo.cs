@@ -4,7 +4,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MacUtilities;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.DependencyResolverFx;
 using Common.DR;
 
 namespace BriroDor.Measurements.SpotFrequency

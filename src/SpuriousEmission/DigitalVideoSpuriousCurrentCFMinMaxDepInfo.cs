@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using BriroDor.DependencyResolving;
 using BriroDor.InstInterfaces;
 using BriroDor.SystemInternal;
 using BriroDor.Types;

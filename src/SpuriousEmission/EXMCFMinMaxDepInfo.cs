@@ -3,7 +3,6 @@ using BriroDor.InstInterfaces;
 using ScpiOut = Keysight.Ccl.Api.UI.Scpi;
 using SdfData = Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine.Wpf;        
-using BriroDor.Graph.DrawEngine.Wpf.Visualizer;
 using LegacyActiveProperty = Keysight.SA.Data.LegacyActiveProperty;
 using ActiveDatabase = Keysight.SA.Data.ActiveDatabase;
 using System.Runtime.ExceptionServices;

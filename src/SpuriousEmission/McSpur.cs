@@ -9,8 +9,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using StringParam = Keysight.Ccl.Api.UI.StringParameter;
 using Keysight.Ccl.Api.UI.Scpi;
-using BriroDor.Measurements.ModeUtilityFunctions;
-using BriroDor.Customization;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

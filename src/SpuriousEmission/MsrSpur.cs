@@ -3,25 +3,18 @@ using System.Collections;
 using System.Collections.Generic;
 
 using BriroDor.Data;
-using BriroDor.Measurements.Triggering;
-using BriroDor.Measurements.UnifiedQuantities;
 using BriroDor.Msr;
 using BriroDor.Serialize;
 using BriroDor.Types;
 
-using Longitude.Dsp;
-using Longitude.Dsp.Blocks.Parameters;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.ProgrammingInterface;
 using Keysight.SA.Data;
 
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Graph.Interface;
 using BriroDor.Measurements.SpuriousEmission;
-using BriroDor.Vsa.Extensibility;
 
 using System.Collections.Generic;
 using BriroDor.Application;
@@ -31,51 +24,34 @@ using BriroDor.Data;
 using BriroDor.GpsaTypes;
 
 using BriroDor.GpsaEngine;
-using BriroDor.GpsaEngine.DataSeries;
 
 using BriroDor.Measurements;
 
 using Common.DR;
-using BriroDor.Measurements.UnifiedQuantities;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Triggering;
 using BriroDor.Legacy;
 
-using BriroDor.Vsa.Framework;
-using BriroDor.SpectrumMeasurements.Markers;
 using BriroDor.GpsaEngine;
-using BriroDor.Measurements.CarrierConfiguration;
 
 using BriroDor.Msr;
 
-using Longitude.Dsp;
-using Longitude.Dsp.Blocks.Parameters;
-using Longitude.Dsp.Blocks.Averaging;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.ProgrammingInterface;
 
-using BriroDor.Vsa.Extensibility;
 
 using BriroDor.Application;
 
 using BriroDor.Msr;
 
 using Agilent.TMFramework.InstrumentIO;
-using BriroDor.Vsa.Framework;
 using BriroDor.Measurements.SpuriousEmission;
 using BriroDor.Measurements;
 using Agilent.SAPhysics;
 
 using BriroDor.Types;
-using BriroDor.Measurements.UnifiedQuantities;
-using BriroDor.Vsa.Framework;
 using BriroDor.GpsaEngine;
-using BriroDor.GpsaEngine.DataSeries;
-using Longitude.Dsp;
-using Longitude.Dsp.Blocks.Parameters;
 using BriroDor.Physics;
 
 using BriroDor.Application;
@@ -88,7 +64,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 
 using ScpiMessageUtility = BriroDor.Measurements.ScpiNodeUtility;
 using ScpiCmdList = Keysight.Ccl.Api.UI.ListValue;
-using BriroDor.Vsa.Extensibility;
 
 using System;
 using System.Diagnostics;
@@ -101,29 +76,15 @@ using BriroDor.Physics;
 using BriroDor.Data;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
-using BriroDor.Graph.Interface;
-using BriroDor.Graph.Interface.DataSeriesPainters;
 using BriroDor.GpsaEngine;
-using BriroDor.GpsaEngine.DataSeries;
 using Agilent.TMFramework.InstrumentIO;
 using BriroDor.GpsaTypes;
 using Agilent.TMFrameworkInternal.DataVisualization;
-using Agilent.TMFrameworkInternal.DataVisualization.TraceData;
 using BriroDor.Msr;
-using VsaMsrFramework;
-using BriroDor.Graph.Primitives;
-using BriroDor.Paint;
-using BriroDor.SharedModes;
-using BriroDor.Dsp.Serialization;
-using BriroDor.Vsa.Framework;
-using BriroDor.Common.ComChannelManager;
-using BriroDor.BackusDSP;
 using BriroDor.Types;
-using BriroDor.Vsa.Extensibility;
 
 using Agilent.SAPhysics;
 using BriroDor.Physics;
-using BriroDor.Ccl.Common;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

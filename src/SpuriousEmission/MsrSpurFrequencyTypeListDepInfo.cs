@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Spurious;
-using BriroDor.Measurements.Options;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Measurements.Msr;
@@ -13,7 +11,7 @@ namespace BriroDor.Measurements.SpuriousEmission
     /// Bridges the per-range frequency type array and the single list parameter used by the SCPI
     /// FREQuency:TYPE command.
     /// </summary>
-    public class MsrSpurFrequencyTypeListDepInfo : Common.DR.DataObjDepInfo
+    public class MsrSpurFrequencyTypeListDepInfo : global::Common.DR.DataObjDepInfo
     {
         public override void FirstChange()
         {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Spurious;
-using BriroDor.Measurements.Options;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
@@ -15,7 +13,7 @@ namespace BriroDor.Measurements.SpuriousEmission
     /// Bridges the per-range offset side array and the list parameter used by the SCPI OFFSet:SIDE
     /// command.
     /// </summary>
-    public class MsrSpurOffsetSideListDepInfo : Common.DR.DataObjDepInfo
+    public class MsrSpurOffsetSideListDepInfo : global::Common.DR.DataObjDepInfo
     {
         public override void FirstChange()
         {

@@ -3,8 +3,6 @@ using BriroDor.Measurements;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
-using BriroDor.Measurements.Options;
-using BriroDor.Measurements.Spurious;
 using BriroDor.Application;
 
 

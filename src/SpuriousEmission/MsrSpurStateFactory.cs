@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Ccl = Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Measurements.Options;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.SpuriousEmission

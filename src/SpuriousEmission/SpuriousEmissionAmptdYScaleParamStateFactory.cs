@@ -10,7 +10,6 @@ namespace BriroDor.Measurements.SpuriousEmission
     using BriroDor.Utils;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
-    using Keysight.SA.Data.Execution.Scpi;
 
     /// <summary>
     /// Y scale amplitude parameter state factory

@@ -1,16 +1,12 @@
 using System;
 using BriroDor.Data;
-using BriroDor.Data.Display;
-using BriroDor.Font;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
-using BriroDor.ScpiCommandEngine.Parameter;
 using BriroDor.Trace;
 using SdfData = Keysight.SA.Data;
 
 using BriroDor.MAC;
 using util = BriroDor.Utilities.UtilityFunctions;
-using BriroDor.MAC.SpuriousEmission;
 using BriroDor.Utilities;
 
 

@@ -2,7 +2,6 @@ namespace BriroDor.Measurements.SpuriousEmission
 {
     using System.ComponentModel;
     using System.Diagnostics.CodeAnalysis;
-    using BriroDor.Instrument.Shared.StateFramework;
     using BriroDor.InstInterfaces;
     using Keysight.SA.Data;
 

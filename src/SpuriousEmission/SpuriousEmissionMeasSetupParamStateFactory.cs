@@ -2,9 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.Measurement;
-using BriroDor.Reporting;
-using BriroDor.Types.Native;
 using BriroDor.Types;
 using BriroDor.Utils;
 

@@ -2,35 +2,19 @@ using System;
 using System.Collections.Generic;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.DataArray;
-using BriroDor.DataArray.Arrays;
-using BriroDor.DataArray.Traces;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.Common.HwSettingManagers;
-using BriroDor.Measurements.Common.Markers;
-using BriroDor.Measurements.Common.PlotManagers;
-using BriroDor.Measurements.Common.Utilities;
 using BriroDor.Physics;
-using BriroDor.Shared;
-using BriroDor.Shared.Gui;
-using BriroDor.Shared.Properties;
-using BriroDor.Shared.UtilityInterfaces;
 using BriroDor.Types;
 using BriroDor.Utility;
 using Agilent.SAPhysics.ResourceLock;
-using Agilent.SAPhysics.Utilities;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Common.ResultViews;
-using Agilent.SAPhysics.SharedObjects;
 
 using BriroDor.MAC.SpuriousEmissionEngine;
 
-using MeasCore.ViewComponents;
 using System.Xml.XPath;
 using BriroDor.Vsa.Interfaces;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using BriroDor.ComponentLicensing;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

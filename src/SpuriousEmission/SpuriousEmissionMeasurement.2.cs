@@ -4,24 +4,16 @@ using System.Collections.Generic;
 using System.Linq;
 
 using BriroDor.Application;
-using BriroDor.CommonUtilities;
-using BriroDor.Errors;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
-using BriroDor.Limits;
 using BriroDor.MAC;
-using BriroDor.Measurements.MeasurementData;
 using BriroDor.Messaging;
 using BriroDor.Serialize;
-using BriroDor.Traces;
 using BriroDor.Utils;
-using Agilent.TMFramework.FreqRef;
-using Agilent.VisualTest.AppConfig;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using Keysight.SA.Types;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

@@ -15,7 +15,6 @@ namespace BriroDor.Measurements.SpuriousEmission
     using Keysight.NativeMemory.Arrays;
     using Keysight.SA.Data;
     using Keysight.SAPhysics.Interfaces30;
-    using LicenseInterfaces;
 
     /// <summary>
     /// Measurement class for the Spurious Emissions measurement.

@@ -15,7 +15,6 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.FrameworkCore;
 using BriroDor.InstInterfaces;
-using BriroDor.Presentation.Common.LicenseControl;
 using Common.DR;
 using P = BriroDor.Utils.Parameters;
 

@@ -6,24 +6,15 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SAPhysics;
-using Common.UtilityLib;
 
 using BriroDor.Measurements;
 using BriroDor.Application;
 using Common.DR;
 using Agilent.Common.MemoryManager;
-using BriroDor.Common.DataModel;
 using BriroDor.MAC;
-using BriroDor.Common.CommonUI;
-using BriroDor.Vsa.Frontend.Concierge.ObjectModel;
 using BriroDor.InstInterfaces;
-using BriroDor.Vsa.Common.Widgets;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.Ccl.Api.Scpi;
 using BriroDor.GpsaTypes;
-using BriroDor.Common.Utility;
-using Keysight.SA.Application.Hist;
-using Keysight.Misc.Model;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

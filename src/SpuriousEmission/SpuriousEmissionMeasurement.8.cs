@@ -4,43 +4,28 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Collections;
 using BriroDor.Application;
-using BriroDor.Application.ResultsInfo;
-using BriroDor.ErrorHandling;
 using BriroDor.GPSA;
-using BriroDor.GPSA.Configuration;
 using BriroDor.GPSA.Rules;
-using BriroDor.GPSA.Sweep;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 
-using BriroDor.Application.ResultsInfo.Common;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Constraint;
 
 using BriroDor.GPSA.Types;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.SpuriousEmission;
 using BriroDor.MAC.Utilities;
 using BriroDor.Utils;
 using BriroDor.Types;
 
-using BriroDor.Application.Definitions;
-using BriroDor.Application.Interfaces;
-using BriroDor.Application.Traces;
-using BriroDor.Application.Frequency;
-using BriroDor.Application.Utilities;
 using BriroDor.MAC;
 
 using BriroDor.GpsaTypes;
 
 using Agilent.Common.MemoryManager;
-using BriroDor.Application.XmlUtils;
 using BriroDor.Dsp;
-using BriroDor.Dsp.Data;
 
 using Agilent.Physics;
 using BriroDor.Data;
-using Keysight.SA.Instrument.Shared;
 using GateControl = BriroDor.MAC.PhysicsEnums.GateControl;
 using GatePolarity = BriroDor.MAC.PhysicsEnums.GatePolarity;
 using GateSource = BriroDor.MAC.PhysicsEnums.GateSource;

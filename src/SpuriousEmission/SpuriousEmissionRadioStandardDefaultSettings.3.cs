@@ -2,10 +2,8 @@ using System;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using Keysight.Ccl.Api.Scpi;
 using Keysight.Ccl.Api.UI.Scpi;
 
-using SA.MeasMonitor;
 using BriroDor.BackusDsp;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Physics;
@@ -15,14 +13,10 @@ using BriroDor.Measurements;
 using BriroDor.InstInterfaces;
 using BriroDor.Display.Text;
 using BriroDor.Data;
-using BriroDor.Display.LimitLine;
 using BriroDor.GpsaEngine;
-using BriroDor.Types.Extensions;
 using BriroDor.Instrument.Shared;
-using Agilent.TMFramework.InstConfiguration;
 using Agilent.TMFramework.DataAnalysis;
 using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.ErrLogging;
 
 using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Data;

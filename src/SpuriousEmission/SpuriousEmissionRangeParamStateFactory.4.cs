@@ -1,27 +1,16 @@
 using BriroDor.Common;
-using BriroDor.JobServer;
-using BriroDor.Modeling;
 using BriroDor.Utils;
 using BriroDor.Data;
 using System;
 using System.Collections.Generic;
 using BriroDor.Application;
-using BriroDor.Application.StateManagement;
 using BriroDor.Dsp;
 using BriroDor.GpsaTypes;
 using BriroDor.Instrument;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurement;
-using BriroDor.MeasWin;
 using BriroDor.Physics;
-using BriroDor.PreSelector;
-using BriroDor.TraceMath;
 using BriroDor.Measurements;
-using BriroDor.MeasScience;
-using BriroDor.MeasTypes;
-using BriroDor.UILib.ViewModel;
 using Agilent.TMFramework.InstrumentIO;
-using BriroDor.Measurement.CountUntilEventHandling;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

@@ -3,14 +3,9 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BriroDor.Application;
-using BriroDor.Application.Results;
-using BriroDor.Application.StateMachine;
-using BriroDor.Non_LTE_Meas_Common;
 using Keysight.SA.Data;
 using BriroDor.Vsa.Assets;
-using BriroDor.DataViewSystem.LtePreference;
 using BriroDor.GpsaTypes;
-using BriroDor.Application.ResultsStates;
 using BriroDor.BackusDsp;
 using BriroDor.MacUtilities;
 using BriroDor.PlatformDatabase;
@@ -18,11 +13,7 @@ using BriroDor.Dsp;
 using BriroDor.Instrument.Shared;
 using Keysight.NativeMemory;
 using BriroDor.Measurements;
-using BriroDor.Application.Metadata;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Physics;
-using BriroDor.NonLteVsaUi.UIPhysics;
-using BriroDor.GlobalSrqParameters;
 using Database = BriroDor.PlatformDatabase.Database;
 
 namespace BriroDor.Measurements.SpuriousEmission

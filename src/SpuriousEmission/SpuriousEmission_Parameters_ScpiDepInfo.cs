@@ -1,8 +1,6 @@
 using BriroDor.Application;
-using BriroDor.Common.Logging;
 using BriroDor.Data;
 using BriroDor.Hooks;
-using BriroDor.Hooks.Kernel;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using Common.DR;

@@ -7,7 +7,6 @@ using BriroDor.Graph;
 using BriroDor.Graph.DrawEngine;
 using Agilent.Vsa.Measurement.Interop;
 using Agilent.Vsa.Trace.Interop;
-using BriroDor.Assets;
 using BriroDor.Dsp;
 using BriroDor.Instrument;
 using Agilent.TMFrameworkInternal.DataVisualization;

@@ -5,7 +5,6 @@ using BriroDor.Graph;
 using BriroDor.GPSA;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.Graph.Scalar;
 using Keysight.SA.Data;
 using SAType=BriroDor.Types;
 #endregion

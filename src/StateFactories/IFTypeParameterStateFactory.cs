@@ -1,10 +1,7 @@
-using BriroDor.ColorPreference;
-using BriroDor.Customization;
 using Common.DR;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.IfNames;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Application;
@@ -15,7 +12,6 @@ using BriroDor.Trace;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.Interfaces;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.StateFactories

@@ -8,11 +8,9 @@ using BriroDor.Application;
 using Common;
 using Common.DR;
 
-using BlockMemoryManager;
 using Keysight.SA.Hooks;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 using Names = BriroDor.Names;
 

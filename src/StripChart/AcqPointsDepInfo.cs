@@ -9,7 +9,6 @@ using Common;
 using Common.DR;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 using Names = BriroDor.Names;
 

@@ -11,7 +11,6 @@ using BriroDor.PlatformDatabase;
 using BriroDor.Utils;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 using Names = BriroDor.Names;
 

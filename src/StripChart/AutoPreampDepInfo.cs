@@ -1,11 +1,10 @@
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 using Names = BriroDor.Names;
 
 namespace BriroDor.Measurements.StripChart
 {
-    public class AutoPreampDepInfo : Common.DR.DataObjDepInfo
+    public class AutoPreampDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
         /// Constructor.

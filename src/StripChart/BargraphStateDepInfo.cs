@@ -9,7 +9,6 @@ using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.PlatformDatabase;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 using Names = BriroDor.Names;
 

@@ -11,7 +11,6 @@ using Common;
 using Common.DR;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 using Names = BriroDor.Names;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using BriroDor.Controllers.ScpiControllers;
 using BriroDor.InstInterfaces;
 using Common.DR;
-using Keysight.SA.Instrument.Shared;
 using BriroDor.Graph;
 using Keysight.SA.Data;
 

@@ -3,7 +3,6 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 namespace BriroDor.Measurements.StripChart
 {

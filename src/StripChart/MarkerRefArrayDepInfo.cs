@@ -10,7 +10,6 @@ using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.PlatformDatabase;
 using BriroDor.Utils;
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 using Names = BriroDor.Names;
 

@@ -8,7 +8,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.StripChart.MarkerDepInfos;
 using Agilent.TMFramework.DataAnalysis;
 using System.Collections.Generic;
 using BriroDor.InstInterfaces;

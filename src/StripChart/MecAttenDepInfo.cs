@@ -1,7 +1,6 @@
 using Keysight.SA.Hooks;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 
 using Names = BriroDor.Names;
 
@@ -10,7 +9,7 @@ namespace BriroDor.Measurements.StripChart
     /// <summary>
     /// Dependency for the mechanical atten parameter
     /// </summary>
-    public class MecAttenDepInfo : Common.DR.DataObjDepInfo
+    public class MecAttenDepInfo : global::Common.DR.DataObjDepInfo
     {
         IBooleanParameter m_autorangeMinAten;
         IRelativeAmplitudeParameter m_atten;

@@ -10,10 +10,8 @@ using BriroDor.Application;
 using Common;
 using Common.DR;
 
-using BlockMemoryManager;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
 using Keysight.SA.Hooks;
 
 using Names = BriroDor.Names;

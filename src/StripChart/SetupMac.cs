@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
-using Agilent.SAPhysics.Interfaces3;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using BriroDor.Measurements.Misc;

@@ -8,7 +8,6 @@ using BriroDor.Types;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.Application.CommandProcessor;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements.MarkerDepInfos;
 

@@ -9,13 +9,9 @@ namespace BriroDor.Measurements.StripChart
     using System.Windows.Forms;
     using System.Diagnostics.CodeAnalysis;
 
-    using BriroDor.Measurements.Common.Registers;
     using BriroDor.Measurements.MarkerDepInfos;
     using Agilent.TMFramework;
-    using BriroDor.Localization;
     using BriroDor.Measurements.Common;
-    using BriroDor.Measurements.EMIMeasurements;
-    using BriroDor.Measurements.EspMeasurement;
     using global::Common.DR;
 
     using BriroDor.Application;
@@ -32,13 +28,11 @@ namespace BriroDor.Measurements.StripChart
     using BriroDor.GPSA;
     using BriroDor.GPSA.Rules;
     using BriroDor.MAC;
-    using BriroDor.Registers.Common;
     using BriroDor.Application.ResourceCatalog.files.Common;
     using BriroDor.Vsa;
     using YAxisConversion = BriroDor.Measurements.Common.YAxisConversion;
     using System.Xml.Serialization;
     using System.IO;
-    using BriroDor.Control;
     using BriroDor.Types;
 
     // Ignore variable name spelling error for BWCC

@@ -18,7 +18,6 @@ using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
-using BriroDor.Vsa.Measurement.BargraphMeasurement;
 using Keysight.Ccl.Api.UI;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;

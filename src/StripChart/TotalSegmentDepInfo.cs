@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 
-using Keysight.SA.Names;
 using Keysight.SA.Data;
 
 using Names = BriroDor.Names;

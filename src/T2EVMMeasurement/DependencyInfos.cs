@@ -6,7 +6,6 @@ using BriroDor.Types;
 using Common.DR;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Hooks.Vsa.Application;
 
 namespace BriroDor.Measurements.T2EVMMeasurement
 {

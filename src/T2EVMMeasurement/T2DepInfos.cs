@@ -1,6 +1,4 @@
 using System;
-using Agilent.TMFramework.DataVisualization.DataReadiness.DataAccess;
-using Agilent.TMFramework.DataVisualization.DataReadiness.Dependencies;
 using Common.DR;
 using Keysight.SA.Data;
 using System.Collections;
@@ -9,7 +7,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.SystemInternal;
 using Common;
-using Keysight.SA.Definitions;
 
 namespace BriroDor.Measurements.T2EVMMeasurement
 {

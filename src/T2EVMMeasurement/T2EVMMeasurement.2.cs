@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 // Scpi
-using Agilent.TM.CommandBuilders;
-using Agilent.TM.CommandBuilders.SCPI;
 using Keysight.Ccl.Api.UI.Scpi;
 
 // TM architecutures and Dev Tools
@@ -20,8 +18,6 @@ using Agilent.TMFramework.DataVisualization;
 using Keysight.Instrument;
 using Keysight.SA.Data;
 using BriroDor.Types;
-using Keysight.DevTools.Algorithms;
-using BriroDor.ServiceToolkit;												 
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.PlatformDatabase;
@@ -30,13 +26,9 @@ using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using BriroDor.Measurements; // Used for SCPI catalog namespace.
 using BriroDor.InstConfiguration;
-using BriroDor.RemoteServerAgent;
-using BriroDor.FrontEndArchitecture;
 using BriroDor.Physics;
-using BriroDor.Hardware;
 using BriroDor.MAC;
 using BriroDor.GpsaTypes;
-using BriroDor.PhysicsInterfacesBaseClass;
 
 
 //Measurement Analysis Components

@@ -3,26 +3,17 @@ using System.Windows.Forms;
 using BriroDor.Vsa;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.Drawing;
 using BriroDor.UI;
-using BriroDor.Shared;
 using BriroDor.InstInterfaces;
-using BriroDor.Server;
-using BriroDor.Command.Scpi;
 using BriroDor.MAC;
 using BriroDor.Dsp;
 using BriroDor.Serialize;
 using BriroDor.DigitalDemod;
 using BriroDor.Measurements;
-using BriroDor.Measurements.CommonAppTypes;
-using BriroDor.Measurements.CommonDialogs;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.Controls;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.ResultMath;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using SerializationServices;
 
 //BK--- This region IS automatically generated. Do not modify or remove the comments --
 #region measureSetupFactory generated code  //

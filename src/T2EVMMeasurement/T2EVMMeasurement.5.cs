@@ -7,7 +7,6 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.BackusDsp;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
-using BriroDor.InstrumentPanel;
 using BriroDor.MAC;
 using BriroDor.MAC.CaptureBufferEnums;
 using BriroDor.Messaging;
@@ -20,13 +19,7 @@ using Agilent.TMFramework.DataVisualization;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Data.BASE.UI;
-using Keysight.SA.Data.UI;
-using Keysight.SA.Data.UI.Services;
-using Keysight.SA.UI.Visuals;
-using Keysight.SA.UI.Visuals.Editor;
 
-using VSA.SystemInterface;
 
 #endregion
 

@@ -6,20 +6,13 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Instrument.Shared;
-using Keysight.SA.NativeMemory.Arrays;
 using BriroDor.Types;
 using BriroDor.Physics;
-using BriroDor.Physics.Utility;
 using BriroDor.PlatformDatabase;
 using BriroDor.Application;
 using BriroDor.Interfaces;
 using BriroDor.StateMachine;
-using BriroDor.Atoms;
-using Agilent.SAPhysics.Interfaces5;
-using Agilent.Touchstone.SPar;
-using BriroDor.InputChannel;
 using InstrConfig = BriroDor.InstConfInterfaces;
-using BriroDor.Resources;
 
 namespace BriroDor.Measurements.T2EVMMeasurement
 {

@@ -11,12 +11,8 @@ using DataWindow = BriroDor.FrameworkPresentation.DataWindow;
 using NEWDSA = Agilent.Dsa.PluginFramework.SAInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Dsp;
-using BriroDor.SALicenses;
-using Agilent.TMFramework.DataVisualization.WinFormControls;
-using Agilent.TMFramework.DataVisualization.WinFormControls.Graph;
 using BriroDor.MAC;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.Display;
 using System.Numerics;
 
 using IDataObject = Keysight.SA.Data.IDataObject;

@@ -22,7 +22,6 @@ using BriroDor.Data;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
-using BriroDor.Data.UI;
 using Keysight.SA.Data;
 using Keysight.NativeMemory.Arrays;
 

@@ -1,15 +1,10 @@
 using System;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
-using BriroDor.Data.Arrays;
-using BriroDor.Data.Validation;
 using BriroDor.Instrument.Shared.Data;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
-using BriroDor.Measurements.Application;
-using BriroDor.TMBridge;
 using BriroDor.Types;
-using Agilent.TMFramework.Internal;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using MeasScience;

@@ -6,15 +6,10 @@ using BriroDor.Graph.DrawEngine;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using Keysight.SA.InstInterfaces;
-using Keysight.SA.Vsa.Assets;
-using Keysight.SA.Vsa.ALC;
 using BriroDor.MAC;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 using Keysight.SA.Hooks;
-using Keysight.SA.Hooks.Ral.Meas;
-using Keysight.SA.Hooks.Ral.Sa;
-using Keysight.SA.Hooks.Ral.Common;
 namespace BriroDor.Measurements.T2EVMMeasurement
 {
     public partial class T2EVMMeasurement : MeasurementBase, IIQCaptureMeasurement

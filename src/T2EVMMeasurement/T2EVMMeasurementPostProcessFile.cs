@@ -1,16 +1,12 @@
 using System;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Application.ResultDataMgr;
 using Keysight.SA.Data;
 using BriroDor.MAC;
-using BriroDor.Measurements.BasicSaMeasurement;
-using BriroDor.Measurements.MipiCommon.SurfaceCreators;
 using BriroDor.Measurements.Misc;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utility;
-using Keysight.SA.FrameworkCommon.MathEx;
 using Agilent.SAPhysics;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.InstConfInterfaces;

@@ -5,21 +5,13 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Agilent.Common.UI.Core;
 using BriroDor.Application;
 using BriroDor.BackusDsp;
 using Keysight.SA.Data;
-using BriroDor.Diagnostics;
 using BriroDor.Dsp;
-using BriroDor.Manager;
 using BriroDor.Measurements;
-using BriroDor.Render;
-using BriroDor.Scpi;
-using BriroDor.Scpi.Native;
 using BriroDor.Serialize;
-using BriroDor.LTE;
 using BriroDor.Types;
-using BriroDor.Measurements.MeasCoreCommon;
 
 namespace BriroDor.Measurements.T2EVMMeasurement
 {

@@ -2,15 +2,10 @@ using System.Collections;
 using System.ComponentModel;
 using BriroDor.Application;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Public.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Types;
 using BriroDor.Vsa.UI;
-using Agilent.TMFramework.MeasPresentation.UI;
-using Agilent.Vsa.Display.Interop;
 using Agilent.Vsa.Measurement.Interop;
-using AvtMeasCoreCommon;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Rpc;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 

@@ -1,27 +1,19 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
-using Agilent.Physics.Math;
 using BriroDor.Application;
 using BriroDor.Hooks;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Agilent.TMFramework.DataAnalysis;
-using Agilent.TMFramework.Licenses;
 using Keysight.Ccl.Api.UI;
-using Keysight.RFPlugin.HardwareExtensions;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using System.Windows.Forms;
 using BriroDor.InternalSource;
-using Keysight.SA.LTE.UI.ObjectModel;
-using Keysight.SA.Physics.EvmMeasurements;
-using Keysight.SA.Physics.TdEvmUtils;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Vsa.Interfaces;
-using Keysight.SA.Traces;
-using Keysight.SA.InternalSource;
 
 namespace BriroDor.Measurements.TdEvm
 {

@@ -1,16 +1,9 @@
 using System;
 using System.Collections;
 using BriroDor.Application;
-using BriroDor.Gpsa;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
-using BriroDor.Signal;
-using BriroDor.Physics.LTE;
-using MeasurementScience;
-using MeasurementScience.Signals;
-using MeasurementScience.TestSignalGeneration;
-using MeasurementScience.Results;
 
 namespace BriroDor.Measurements.TdEvm
 {

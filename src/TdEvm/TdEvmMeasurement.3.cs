@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using BriroDor.Serialize;
 using BriroDor.Dsp;
 using BriroDor.Application;
-using BriroDor.Application.Plot;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Types;

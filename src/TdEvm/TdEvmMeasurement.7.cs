@@ -1,9 +1,6 @@
 using System;
 
-using BriroDor.Data.Blocking;
-using BriroDor.Data.Util;
 using BriroDor.Physics;
-using BriroDor.Signal;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.MacUtilities;
 using Common = BriroDor.Measurements.Common;
@@ -13,14 +10,8 @@ using Agilent.TMFramework.InstrumentIO;
 using Keysight.SA.Data;
 using BriroDor.MAC;
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.Common.Layout.Traces.InstLimits;
-using BriroDor.Scpi;
 using BriroDor.Application;
-using BriroDor.Scpi.Dispatcher;
-using BriroDor.Scpi.Tokens;
-using BriroDor.DataVisualization;
 
-using BriroDor.Physics.Measurements;
 using BriroDor.Utils;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.GpsaEngine;

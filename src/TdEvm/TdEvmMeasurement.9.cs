@@ -1,27 +1,19 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Agilent.FS.Measurement.Utility;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.NRBS.UI.ObjectModel;
-using BriroDor.PXB;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using Keysight.SA.AppCommon;
 using BriroDor.Vsa;
 using Keysight.SA.Data;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Vsa.NB_IoT.UI.ObjectModel;
-using BriroDor.Vsa.NbIoT.UI.ObjectModel;
-using BriroDor.Vsa.ProtocolTesting.UI.ObjectModels;
 using Keysight.Ccl.Api.UI;
 using Common.DR;
-using Common.UI;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Hooks;
-using SA.LTEBurstVsa.ObjectModel;
 
 namespace BriroDor.Measurements.TdEvm
 {

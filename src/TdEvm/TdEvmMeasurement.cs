@@ -6,7 +6,6 @@ using BriroDor.Application;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.Measurements.FrameworkExtension;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Serialize;
 using BriroDor.Types;

@@ -1,18 +1,13 @@
 using System;
 using BriroDor.Application;
-using BriroDor.Application.MarkerDisplay;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Application.ChartsControls;
-using BriroDor.Application.ChartDisplay;
 using System.ComponentModel;
 using BriroDor.Measurements;
 using BriroDor.Measurements.MarkerDepInfos;
-using SA.Framework.DataclassImplementation;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 
-using BriroDor.Data.SafeReflection;
 
 namespace BriroDor.Measurements.TdEvm
 {

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.TdPvT
     /// Dependency node for the "Average State" parameter; it listens for changes and adds no rules
     /// of its own.
     /// </summary>
-    public class AvgStateDepInfo : Common.DR.DataObjDepInfo
+    public class AvgStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         public AvgStateDepInfo(IDataDictionary data) : base((IParameter)data.SafeGet<IBooleanParameter>("Average State"), data) { }
     }

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Keeps the center frequency step size in line with the "Center Frequency Step" value.
     /// </summary>
-    public class CenterFrequencyDepInfo : Common.DR.DataObjDepInfo
+    public class CenterFrequencyDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IFrequencyParameter m_centerFrequency;
         private IFrequencyParameter m_cfStep;

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Dependency node for the IF filter type.
     /// </summary>
-    public class InfoBwTypeDepInfo : Common.DR.DataObjDepInfo
+    public class InfoBwTypeDepInfo : global::Common.DR.DataObjDepInfo
     {
         public InfoBwTypeDepInfo(IDataDictionary data) : base((IParameter)data.SafeGet<IEnumParameter>("PVT_IFFilterType"), data)
         { }
@@ -16,7 +16,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Dependency node for the information bandwidth, a superior of the pre-ADC filter bandwidth.
     /// </summary>
-    public class InfoBWDepInfo : Common.DR.DataObjDepInfo
+    public class InfoBWDepInfo : global::Common.DR.DataObjDepInfo
     {
         public InfoBWDepInfo(IDataDictionary data) :
             base((IParameter)data.SafeGet<IFrequencyParameter>("PVT_InfoBw"), data, new System.Type[0])

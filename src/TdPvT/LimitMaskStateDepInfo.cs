@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.TdPvT
     /// When the limit mask is turned off, markers on either mask trace are switched off and moved
     /// to the RF envelope trace.
     /// </summary>
-    public class LimitMaskStateDepInfo : Common.DR.DataObjDepInfo
+    public class LimitMaskStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         public LimitMaskStateDepInfo(IDataDictionary data) : base((IParameter)data.SafeGet<IBooleanParameter>("PVT_LimitMaskState"), data) { }
 

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.TdPvT
     /// When max hold is turned off, markers on the max hold trace are switched off and moved to the
     /// RF envelope trace.
     /// </summary>
-    public class MaxHoldStateDepInfo : Common.DR.DataObjDepInfo
+    public class MaxHoldStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         public MaxHoldStateDepInfo(IDataDictionary data) : base((IParameter)data.SafeGet<IBooleanParameter>("PVT_MaxHoldState"), data) { }
 

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Empties the max hold trace while max hold is off, so stale data is not shown or accumulated.
     /// </summary>
-    public class MaxHoldTraceDepInfo : Common.DR.DataObjDepInfo
+    public class MaxHoldTraceDepInfo : global::Common.DR.DataObjDepInfo
     {
         SAListParameter<double> m_maxHoldTrace;
         IBooleanParameter m_maxHoldState;

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Empties the min hold trace while min hold is off, so stale data is not shown or accumulated.
     /// </summary>
-    public class MinHoldTraceDepInfo : Common.DR.DataObjDepInfo
+    public class MinHoldTraceDepInfo : global::Common.DR.DataObjDepInfo
     {
         SAListParameter<double> m_minHoldTrace;
         IBooleanParameter m_minHoldState;

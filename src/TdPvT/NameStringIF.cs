@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Keysight.SA.Data;
 using BriroDor.Application;
-using BriroDor.ViewsAndOverlays;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.TdPvT

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Dependency node for the noise floor setting.
     /// </summary>
-    public class NoiseFloorDepInfo : Common.DR.DataObjDepInfo
+    public class NoiseFloorDepInfo : global::Common.DR.DataObjDepInfo
     {
         public NoiseFloorDepInfo(IDataDictionary data) : base((IParameter)data.SafeGet<IAmplitudeParameter>("PvT_NoiseFloor"), data) { }
     }

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Dependency node for the number of points in the result trace.
     /// </summary>
-    public class PointsInResultTraceDepInfo : Common.DR.DataObjDepInfo
+    public class PointsInResultTraceDepInfo : global::Common.DR.DataObjDepInfo
     {
         public PointsInResultTraceDepInfo(IDataDictionary data) : base((IParameter)data.SafeGet<IIntParameter>("PVT_PointsInResultTrace"), data) { }
     }

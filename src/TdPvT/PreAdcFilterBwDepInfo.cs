@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.TdPvT
     /// Derives the pre-ADC filter bandwidth from the switch, the filter type and the information
     /// bandwidth.
     /// </summary>
-    public class PreAdcFilterBwDepInfo : Common.DR.DataObjDepInfo
+    public class PreAdcFilterBwDepInfo : global::Common.DR.DataObjDepInfo
     {
         IFrequencyParameter m_ifbw;
         IEnumParameter m_ifbwType;

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Dependency node for the pre-ADC filter on/off switch.
     /// </summary>
-    public class PreAdcFilterOnOffDepInfo : Common.DR.DataObjDepInfo
+    public class PreAdcFilterOnOffDepInfo : global::Common.DR.DataObjDepInfo
     {
         public PreAdcFilterOnOffDepInfo(IDataDictionary data) :
             base((IParameter)data.SafeGet<IBooleanParameter>("PVT_PreAdcFilterBwOnOff"), data)

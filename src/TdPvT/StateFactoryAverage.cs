@@ -1,7 +1,6 @@
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using Keysight.SA.Infrastructure.DataDictionary.MacObjects.MacViews;
 using System.ComponentModel;
 
 namespace BriroDor.Measurements.TdPvT

@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Keysight.SA.Infrastructure.DataDictionary.MacObjects.MacViews;
 using System.ComponentModel;
 
 namespace BriroDor.Measurements.TdPvT

@@ -4,17 +4,9 @@ using System.Collections;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.SerialHost;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.FPGA;
-using BriroDor.ViewsAndOverlays;
 using BriroDor.BackusDsp;
 using BriroDor.Dsp;
-using Keysight.SA.Data.EventContext;
-using BriroDor.Vsa.PvT;
-using Keysight.Designer;
-using Keysight.SA.KernelProxy;
-using BriroDor.Logging;
 using BriroDor.MAC;
 namespace BriroDor.Measurements.TdPvT
 {

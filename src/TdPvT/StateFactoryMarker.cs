@@ -1,11 +1,7 @@
 using System.ComponentModel;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.Indexing;
-using Keysight.SA.Dynamic.Data;
 using System.Collections;
-using BriroDor.Vsa.PvT;
-using BriroDor.ViewsAndOverlays;
 using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI;

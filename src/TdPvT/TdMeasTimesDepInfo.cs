@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.TdPvT
     /// Limits the slot count to 1 for ModIQ or RfBurst triggers and to 9 for any other trigger
     /// source.
     /// </summary>
-    public class TdMeasTimesDepInfo : Common.DR.DataObjDepInfo
+    public class TdMeasTimesDepInfo : global::Common.DR.DataObjDepInfo
     {
         IIntParameter m_slotNum;
         IEnumParameter m_triggerSource;

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.TdPvT
     /// Dependency node for the trigger source. The slot-count limit and measurement restart depend
     /// on it.
     /// </summary>
-    public class TdTriggerSourceDepInfo : Common.DR.DataObjDepInfo
+    public class TdTriggerSourceDepInfo : global::Common.DR.DataObjDepInfo
     {
         public TdTriggerSourceDepInfo(IDataDictionary data) : base((IParameter)data.SafeGet<IEnumParameter>("TriggerSource"), data, m_superiors)
         {

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.TdPvT
     /// Turns X autoscale off when the user sets the X scale by hand, and back on when the slot
     /// count changes.
     /// </summary>
-    public class XAutoScalingRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XAutoScalingRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly IBooleanParameter m_xAutoScaleRfEnv;
 

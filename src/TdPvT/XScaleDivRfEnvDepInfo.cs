@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.TdPvT
     /// With X autoscale on, spreads the whole capture time over 10 divisions. For example, a 10 ms
     /// capture gives 1 ms per division.
     /// </summary>
-    public class XScaleDivRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleDivRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly IDoubleParameter m_xScaleDiv;
         private readonly IBooleanParameter m_xAutoScaling;

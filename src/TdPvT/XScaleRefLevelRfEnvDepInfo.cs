@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.TdPvT
     /// With X autoscale on, sets the time reference level from the capture time and the reference
     /// position.
     /// </summary>
-    public class XScaleRefLevelRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class XScaleRefLevelRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private readonly IDoubleParameter m_xScaleRefLevel;
         private readonly IEnumParameter m_xScaleRefPos;

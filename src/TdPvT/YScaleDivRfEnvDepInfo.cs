@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.TdPvT
     /// Picks the smallest whole dB per division that fits the span from a floor to the peak across
     /// 10 divisions.
     /// </summary>
-    public class YScaleDivRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleDivRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IRelativeAmplitudeParameter m_yScaleDiv;
         private IBooleanParameter m_yAutoScaling;

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.TdPvT
     /// <summary>
     /// Picks a Y reference level on a 10 dB grid just above the peak power of the averaged trace.
     /// </summary>
-    public class YScaleRefLevelRfEnvDepInfo : Common.DR.DataObjDepInfo
+    public class YScaleRefLevelRfEnvDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IDoubleParameter m_yScaleRefLevel;
         private IBooleanParameter m_yAutoScaling;

@@ -1,11 +1,7 @@
 using Keysight.SA.Data;
-using BriroDor.Backus;
 using BriroDor.InstInterfaces;
 using BriroDor.GpsaEngine;
 using BriroDor.Application;
-using BriroDor.Dsp.Engine;
-using BriroDor.Dsp.Core;
-using BriroDor.Dsp.Machine;
 
 namespace BriroDor.Measurements.TestModel
 {

@@ -25,7 +25,6 @@ namespace BriroDor.Measurements.Toi
     using Agilent.SAPhysics;
     using Agilent.SAPhysics.ResourceLock;
     using BriroDor.Measurements.Toi.Dependencies;
-    using BriroDor.Measurements.Toi.States;
 
     public class ToiMeasurement : MeasurementBase
     {

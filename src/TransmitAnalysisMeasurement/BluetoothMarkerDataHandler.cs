@@ -3,7 +3,6 @@ using System.Collections;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Types;
-using BriroDor.Utilities.MathUtils;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using ParameterStateFactory;

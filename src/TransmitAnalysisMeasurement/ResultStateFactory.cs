@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using BriroDor.Application;
-using BriroDor.CoreMap;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.InstInterfaces;

@@ -1,16 +1,12 @@
 using BriroDor.Application;
-using BriroDor.Application.Control;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.InstInterfaces;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.MAC;
-using BriroDor.Measurements.BT;
-using BriroDor.Measurements.Control;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
-using BriroDor.MeasRunner;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;

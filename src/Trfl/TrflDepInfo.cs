@@ -1,18 +1,12 @@
 using BriroDor.Application;
-using BriroDor.Dsp.Interop;
-using BriroDor.Dsp.Interop.Span;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.NoiseFigure;
-using Common.Info;
-using Common.Info.General;
-using Common.Graph.VsaGraph;
 using Common.DR;
 using System;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.PlatformDatabase;
 using System.Collections;
-using Common.SA;
 
 
 namespace BriroDor.Measurements.Trfl

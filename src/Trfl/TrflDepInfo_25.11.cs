@@ -4,7 +4,6 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using Agilent.TMFramework;
-using Agilent.TMFramework.Framework_Exceptions;
 using System;
 using BriroDor.Measurements.NoiseFigure;
 using BriroDor.Application.ResourceCatalog.files.Common;

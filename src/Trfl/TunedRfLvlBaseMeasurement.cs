@@ -7,21 +7,15 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
-using Keysight.SA.Physics.Interfaces;
 using BriroDor.Measurements;
 using Xsa.Measurement.Core;
 using Common.DR;
-using Keysight.SA.Hooks.SharedDataObjects;
-using Keysight.SA.Physics.Interfaces30;
 
 
 
 using BriroDor.Application;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
-using BriroDor.IO;
-using BriroDor.Physics.Interfaces;
-using BriroDor.Scpi;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Utils;

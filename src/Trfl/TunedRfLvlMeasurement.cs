@@ -7,12 +7,9 @@ using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.DataElements;
-using Keysight.Ccl.Api.UI.Network.Ccl;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
-using Xsa.Instrument.Shared;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.Trfl

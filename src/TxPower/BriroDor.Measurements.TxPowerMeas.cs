@@ -17,8 +17,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.Logging;
-using Keysight.Ccl.Api.ScpiCommand;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Hooks;
@@ -1164,7 +1162,7 @@ namespace BriroDor.Measurements.TxPower
                 case MeasMode.EDGE:
                     var restartDeps = new string[] { typeof(GsmRadioDeviceDepInfo).Name,}; 
                     restartDeps = DepInfoUtility.ConcatStringArrays(restartDeps, GsmModeParamFactory.GsmRestartDepInfoNameList);
-                    _dependencyResolver.Add(new Common.DR.GeneralAbortAndRestartDepInfo(this, restartDeps));
+                    _dependencyResolver.Add(new global::Common.DR.GeneralAbortAndRestartDepInfo(this, restartDeps));
                     break;
                 default:
                     _dependencyResolver.Add(new RadioDeviceDepInfo(DataDictionary));

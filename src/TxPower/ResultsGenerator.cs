@@ -8,11 +8,9 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Utils;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.DataObjects;
 using Agilent.Common.MemoryManager;
 using BriroDor.Dsp;
 using System.ComponentModel;
-using Agilent.TMFramework.InstrumentIO.Interfaces;
 using IFramework = Agilent.TMFramework.InstrumentIO.Interfaces;
 
 

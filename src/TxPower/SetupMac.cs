@@ -7,7 +7,6 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Keysight.SA.Application.General;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.TxPower

@@ -9,7 +9,6 @@ using BriroDor.GpsaEngine;
 using BriroDor.Dsp;
 using BriroDor.Vsa.Interfaces;
 
-using BriroDor.Mimo;
 using BriroDor.Utils;
 
 namespace BriroDor.Measurements.TxPower

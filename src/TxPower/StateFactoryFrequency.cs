@@ -11,7 +11,6 @@ using BriroDor.MacUtilities;
 using BriroDor.InstInterfaces;
 
 using BriroDor.GpsaEngine;
-using BriroDor.Mimo;
 
 
 namespace BriroDor.Measurements.TxPower

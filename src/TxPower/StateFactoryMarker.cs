@@ -1,14 +1,7 @@
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.InstInterfaces;
-using BriroDor.ScpiLib.Node;
-using BriroDor.ScpiLib.Parameters;
-using BriroDor.ScpiLib.State;
-using BriroDor.Transforms;
-using BriroDor.Transforms.Enums;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces.Extensions;
-using Agilent.SAPhysics.StateMachines;
 using BriroDor.MAC;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;

@@ -5,7 +5,6 @@ using BriroDor.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;            
 using Keysight.SA.Physics;
-using Keysight.Metrology;
 
 
 namespace BriroDor.Measurements.TxPower

@@ -11,7 +11,6 @@ using ADS = Keysight.SA.Data;
 using TXP = BriroDor.Measurements.TxPower;
 using BriroDor.Utils;
 using System.Collections;
-using Keysight.SA.Hooks.UtilHooks;
 
 #endregion
 

@@ -6,7 +6,6 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Persistence;
 using ADS = Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Measurements.TxPower;

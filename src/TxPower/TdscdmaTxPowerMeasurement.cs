@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using BriroDor.MAC.MiscEnums;
-using BriroDor.MAC.Wcdma;
 using BriroDor.MAC.MacBasis;
 using MacTdscdma = BriroDor.MAC.TdScdma;
 using MacTdScdmaMeasID = BriroDor.MAC.TdScdma.TdScdmaMeasID;
@@ -13,7 +12,6 @@ using Xsa.Measurement.Core;
 using BriroDor.MAC;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.TM.Export;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 

@@ -1,13 +1,11 @@
 using System;
 
-using Agilent.TMFramework.DataProcessing;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Measurements.Misc;
 using Common.DR;
-using Agilent.TMFramework.DataDisplay;
 using BriroDor.Graph.DrawEngine;
 
 using Keysight.SA.Data;

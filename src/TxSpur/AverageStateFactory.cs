@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.Device;
 using Keysight.SA.Data;
 using System.ComponentModel;
 

@@ -1,14 +1,10 @@
 using System.ComponentModel;
-using BriroDor.Device;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.Device.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.Logging;
-using Keysight.SA.Measurements.Types;
 using Keysight.Ccl.Api.UI;
 
 

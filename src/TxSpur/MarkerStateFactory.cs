@@ -1,10 +1,7 @@
 using System.ComponentModel;
-using Agilent.Physics.Units.PointTypes;
-using BriroDor.Device;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Spectrum;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Agilent.Common.MemoryManager;
-using BriroDor.GraphDataInterface;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 
@@ -11,7 +10,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.Instrument;
 using RelAmp = Keysight.SA.Data.IRelativeAmplitudeParameter;
 using Keysight.Dca.Hooks;
 

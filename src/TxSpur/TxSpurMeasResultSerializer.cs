@@ -1,10 +1,8 @@
 using BriroDor.Application;
-using BriroDor.DataDisplay;
 using BriroDor.GpsaEngine;
 using IDataTrace = BriroDor.Data.IDataTrace;
 using IParameterArray = BriroDor.Data.IParameterArray;
 using BriroDor.Measurements;
-using Traces;
 using Keysight.SA.Data;
 
 

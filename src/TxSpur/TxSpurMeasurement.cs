@@ -6,7 +6,6 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.InternalSource;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.MAC;
-using BriroDor.PlatformDB;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
@@ -14,20 +13,11 @@ using Common.DR;
 using InstConfiguration;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Dca.Hooks.EventHooks;
-using Keysight.SA.Common;
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.EventSupport;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.StateMachine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using _SA.Instrument.Application.RadioStandards._3GPP_TDD;
-using _SA.Measurements.CategoryInterfaces.ChannelPowerCategory;
-using _SA.Measurements.CategoryInterfaces.OccupiedBandwidthCategory;
-using _SA.Measurements.LTE.TDD;
-using _SA.Measurements.Tnm.SignalGenerator;
 
 namespace BriroDor.Measurements.TxSpur
 {

@@ -5,7 +5,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 
 using Keysight.SA.Data;
-using Keysight.SA.InstrumentConfiguration;
 
 
 namespace BriroDor.Measurements.VSA

@@ -3,16 +3,10 @@ using System.Diagnostics.CodeAnalysis;
 using BriroDor.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using BriroDor.MeasInterface;
 using BriroDor.InstInterfaces;
-using BriroDor.Application.CoreMeasApp;
-using BriroDor.OptionManager;
-using BriroDor.MeasResults;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Measurements;
 using BriroDor.Measurements.VSA;
-using Agilent.Vsa.Interop;
-using Agilent.Vsa.Tm;
 using Keysight.SA.Data.CdfExtensions;
 
 namespace BriroDor.Measurements.VSA

@@ -12,10 +12,7 @@ using Keysight.SA.Data;
 using BriroDor.Vsa;
 using Keysight.SA;
 using Keysight.SA.Data.CdfExtensions;
-using BriroDor.InstInterfaces.InstConfig;
-using Keysight.SA.Logging;
 using Keysight.SA.Measurements;
-using Keysight.SA.InstrumentIO.Base;
 
 
 namespace BriroDor.Measurements.VSA

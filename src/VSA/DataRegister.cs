@@ -3,21 +3,13 @@ using System.Collections.Generic;
 using System.Text;
 //
 using BriroDor.Application;
-using BriroDor.Application.UI;
 using Keysight.SA.Data;
 using BriroDor.Vsa.Interfaces;
 //
-using TallalorScpiUiLib;
-using TallalorBlockLib;
 using TallalorVsaDataLib;
 using TallalorVsaObjectLib;
 using TallalorVsaAssetsLib;
-using VsmPowerLib;
-using TallalorVsaStepsLib;
 using System.IO;
-using TallalorVsaMemoryLib;
-using Agilent.SAPhysics.TypeConvertor;
-using TallalorSpecAn;
 using BriroDor.Vsa.Assets;
 using BriroDor.Application.ResourceCatalog;
 

@@ -3,7 +3,6 @@ using System.Resources;
 using BriroDor.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Io;
 
 namespace BriroDor.Measurements.VSA
 {

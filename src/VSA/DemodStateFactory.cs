@@ -4,8 +4,6 @@ using System.ComponentModel;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Data.NativeBlockGenerator;
-using Keysight.SA.Data.NativeBlockGenerator.SupportTypes.Channel;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
 using BriroDor.Types;
-using BriroDor.ValueConverters;
 using Common.DR;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;

@@ -3,10 +3,8 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 
 using BriroDor.Application;
-using BriroDor.Application.FileFormat;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.VSA.ObjectModel;
 using Agilent.SAPhysics;
 
 using Keysight.Ccl.Api;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using AgtVsaAssetsLib;
-using AgtVsaMeasurementLib;
 using Keysight.SA.Data;
 
 /*

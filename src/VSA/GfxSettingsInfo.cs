@@ -1,10 +1,6 @@
 using System;
-using BriroDor.Application.ISA;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.Application.UI.Command;
-using Keysight.SA.Hooks.Application.UI.State;
-using Keysight.SA.Utility.Extension;
 
 namespace BriroDor.Measurements.VSA
 {
@@ -225,7 +221,7 @@ namespace BriroDor.Measurements.VSA
 		}
 	}
 
-	public class AvgTypeNoTimeDepInfo : Common.DR.DataObjDepInfo
+	public class AvgTypeNoTimeDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private IEnumParameter _avgType;
 		public AvgTypeNoTimeDepInfo(IParameter targetVal)

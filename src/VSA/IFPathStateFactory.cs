@@ -2,7 +2,6 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 
 using BriroDor.Application;
-using BriroDor.Application.FileFormat.PlatformDB;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;

@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 
 using AgtVsaDisplayLib;
 using AgtVsaStepsLib;
-using MeasCommon;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -4,16 +4,11 @@ using Keysight.SA.Data;
 using BriroDor.Display;
 using System.Windows.Forms;
 using System.Diagnostics;
-using Keysight.SA.Common;
-using BriroDor.Display.Wpf;
 using BriroDor.Common;
 using BriroDor.Plugin;
 
 using Color = System.Windows.Media.Color;
-using tmLib;
-using FenbeBexMeasLib;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Wpf;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Application;
 using System.Diagnostics;
-using BriroDor.Framework.Measurement;
 using BriroDor.Utils;
 using BriroDor.Types;
 

@@ -1,8 +1,6 @@
 using System;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.CommandInterface;
-using BriroDor.Gpsa;
 using BriroDor.Utils;
 using BriroDor.Vsa;
 using System.ComponentModel;

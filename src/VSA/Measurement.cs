@@ -1,12 +1,10 @@
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.InstrumentIO;
 using BriroDor.PlatformInterface;
 using BriroDor.SystemInternal;
 using BriroDor.Types;
 using BriroDor.Vsa;
 using BriroDor.VsaInternal;
-using Agilent.SAPhysics.Interfaces1;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,15 +13,10 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
-using BriroDor.Measurements.BlockMemoryManager;
-using BriroDor.Measurements.MeasurementApp;
 
 using AgtVsaDataLib;
 using AgtVsaDspLib;
-using AgtVsaMeasLib;
 using AgtVsaStepsLib;
-using AgtVsaVisLib;
-using FrameworkConfiguration;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
-using Keysight.SA.Hooks.DataAnalysis;
 using BriroDor.GpsaEngine;
 
 namespace BriroDor.Measurements.VSA

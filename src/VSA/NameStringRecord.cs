@@ -1,7 +1,6 @@
 using System.ComponentModel;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Win;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.NativeMemory.Arrays;
 

@@ -8,7 +8,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.MAC;
 using AgtVsaAssetsLib;
-using AgtVsaAssetsLib.Interop;
 
 namespace BriroDor.Measurements.VSA
 {

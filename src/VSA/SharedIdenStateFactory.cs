@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Win;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.NativeMemory.Arrays;
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Scpi;
 using BriroDor.Application;
 using BriroDor.Serialize;
 namespace BriroDor.Measurements.VSA

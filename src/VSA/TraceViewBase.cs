@@ -3,7 +3,6 @@ using System.Drawing;
 using TallalorTrace;
 using TallalorVsaDataLib;
 using TallalorVsaDisplayLib;
-using TallalorVsaStepsLib;
 using TallalorVsaAssetsLib;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;

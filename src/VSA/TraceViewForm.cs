@@ -16,7 +16,6 @@ using Keysight.SA.Data;
 namespace BriroDor.Measurements.VSA
 {
 	using TallalorTrace;
-	using TallalorVsaStepsLib;
 	using TallalorVsaDataLib;
 	using TallalorVsaDisplayLib;
 

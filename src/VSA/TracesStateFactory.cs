@@ -1,17 +1,13 @@
 using BriroDor.Infrastructure;
 using BriroDor.InstInterfaces;
-using BriroDor.Frequency;
 using BriroDor.Trace;
 using BriroDor.Application;
-using BriroDor.External;
 using BriroDor.Hooks;
-using BriroDor.ScpiParsers;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Vsa.UI;
 using BriroDor.Measurements.VSA;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Traces;
 using MeasScience;
 using BriroDor.Graph.DrawEngine;
 

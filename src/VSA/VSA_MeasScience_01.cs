@@ -1,22 +1,14 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Agilent.Common.UI;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.UI.Win;
 using Keysight.NativeMemory.Arrays;
 
-using Keysight.SA.AnalysisInterfaces;
 using Keysight.SA.Application;
 using Keysight.SA.Data;
 using Keysight.SA.UI;
 
-using FrameworkCore;
-using FrameworkCore.Data;
-using FrameworkCommon;
-using FrameworkPresentation;
-using FrameworkPresentationCommon;
 
 using MeasScience;
 

@@ -7,16 +7,12 @@ using Xml = System.Xml;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
-using BriroDor.Drivers;
 using BriroDor.Dsp;
-using BriroDor.Dsp.Hwel;
 using BriroDor.Types;
 using AgtVsaDataLib;
 using AgtVsaStepsLib;
 using Units = BriroDor.Types.Units;
 using System.Diagnostics.Contracts;
-using Keysight.SA.Dca.Hooks.Blu5gnr;
-using Keysight.SA.Dca.Hooks;
 
 
 namespace BriroDor.Measurements.VSA

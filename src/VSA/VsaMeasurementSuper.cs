@@ -24,11 +24,7 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.MacUtilities;
 
-using BriroDor.Vsa.Hooks;
-using BriroDor.Vsa.Hooks.Dpx;
 
-using ArrayTypes_;
-using GpsaLibrary_;
 using AgtVsaDisplayLib;
 using unit_ = BriroDor.GpsaUtilities.unit_conv;
 

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.Scpi;
 using BriroDor.Types;
 using BriroDor.Application;
 

@@ -10,7 +10,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 
 using Agilent.TMFrameworkInternal;
-using Agilent.TMFrameworkInternal.ImplementationData;
 
 using FrameworkApp = Agilent.TMFrameworkInternal.Application;
 using MSA94200App = BriroDor.App.Application;

@@ -1,13 +1,10 @@
 using System;
-using BriroDor.DynamicAsset;
 using BriroDor.MAC;
-using BriroDor.MAC.Base;
 using BriroDor.MAC.Sem;
 using BriroDor.MAC.Sequencer;
 using Agilent.Vsa.Measurement.Interop;
 using Keysight.Ccl.Api.UI;
 using System.Collections;
-using Keysight.Ccl.Util;
 using Keysight.SA.Data;
 using SemFilterType = BriroDor.MAC.Sem.FilterType;
 

@@ -5,34 +5,19 @@ using System.Collections.Generic;
 using System.Resources;
 using BriroDor.Application;
 using BriroDor.Types;
-using BriroDor.Instrument.MAC;
 using BriroDor.Dsp;
 using BriroDor.Physics;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using Keysight.SA.Data;
-using Keysight.SA.Data.UI;
-using Keysight.SA.Graph.DrawEngine;
-using Keysight.SA.MAC;
-using Keysight.SA.MAC.FormatSpecific;
-using Keysight.SA.Metrology.Common;
 using Keysight.SA.Physics;
-using Keysight.SA.Physics.Interfaces;
 using SAInstConf = InstConfiguration.Instrument.InstConfig;
 using DescData = InstConfiguration.Instrument.InstConfig.DescData;
-using BriroDor.Types.Graph;
 using BriroDor.Common;
-using BriroDor.Application.HardwareExtensions;
-using FrameworkPresentation;
 using Keysight.SA.InstConfInterfaces;
-using FrameworkInterfaces.ScpiSequence;
-using BriroDor.Scpi;
-using MeasurementsCommon.MarkerMeasurementBase;
-using MeasurementsCommon.SAMMarkerControl;
 using System.Text;
 using InstConfiguration.Instrument;
 using System.Windows.Forms;
-using BriroDor.Remote;
 
 namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 {

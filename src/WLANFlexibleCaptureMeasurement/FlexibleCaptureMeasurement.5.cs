@@ -3,20 +3,14 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Utility;
-using Keysight.SA.Data.ArrayDescriptor;
-using BriroDor.BlockMemoryManager;
-using Keysight.SA.Measurement;
 using Agilent.Vsa.Steps.Interop;
 using Agilent.Vsa.Assets.Interop;
 using BriroDor.Vsa.Interfaces;
-using Keysight.SA.Data.Spectrum;
-using Keysight.SA.Data.Arrays.Spectrum;
 using BriroDor.InstConfInterfaces;
 using Keysight.SA.InstConfInterfaces;
 using System.Resources;
 using BriroDor.MAC;
 using Agilent.Vsa.Trace.Interop;
-using Agilent.Vsa.DataLib.Interop;
 
 namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 {

@@ -14,7 +14,6 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
     using Keysight.SA.Data;
     using BriroDor.StateMachine;
     using BriroDor.Application;
-    using BriroDor.Vsa.Control;
 
     using BriroDor.Types;
     using BriroDor.MAC;
@@ -22,7 +21,6 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
     using BriroDor.Application.ResourceCatalog;
     using BriroDor.InternalSource;
     using BriroDor.Vsa.LTE.UI.ObjectModel;
-    using InstrumentConfiguration;
 
     /// <summary>
     /// The Swept SA flexible capture measurement

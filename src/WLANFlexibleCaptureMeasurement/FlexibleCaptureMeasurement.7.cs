@@ -1,27 +1,18 @@
 using System;
-using BriroDor.Measurements.WLANTypes;
 using BriroDor.Graph;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using BriroDor.Application;
-using BriroDor.Application.Results;
-using BriroDor.Application.Principal;
 using BriroDor.Data;
 using BriroDor.StateMachine;
-using Agilent.Ccl.Api;
-using MeasandTrig;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.Safe;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.MAC;
 using BriroDor.MAC.Sequencer;
 using BriroDor.MacUtilities;
 using BriroDor.GpsaEngine;
-using BriroDor.GpsaEngine.ComplexData;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
-using OfflineMode;
-using BriroDor.Instrument.Hardware;
 using siggen = BriroDor.InternalSource; // ErrataSIGHNE00001956
 
 namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement

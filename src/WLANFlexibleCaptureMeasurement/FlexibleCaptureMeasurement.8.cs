@@ -10,12 +10,9 @@ using BriroDor.FrameworkCore;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.Measurement.Shared;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.ScpiService;
 using BriroDor.MAC;
 
-using Agilent.Ccl.SA.Application;
 
 using System.Runtime.ExceptionServices;
 using IMAP = Keysight.Ccl.Api.UI.Scpi;
@@ -25,7 +22,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 
 using System.IO;
-using BriroDor.Measurements.WLANFlexibleCaptureMeasurement.Properties;
 
 namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 {   

@@ -1,5 +1,4 @@
 using Ccl = Keysight.Ccl.Api.UI;
-using Keysight.SAPhysics.Interfaces;
 using Keysight.SA.Data;
 
 

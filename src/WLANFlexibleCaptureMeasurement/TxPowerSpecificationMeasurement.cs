@@ -9,13 +9,10 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Dsp;
 using Agilent.Common.MemoryManager;
-using Agilent.Common.NativeMemory;
-using BriroDor.PlatformDB;
 
 using BriroDor.Physics;
 using Common.DR;
 using BriroDor.MacUtilities;
-using BriroDor.Drawing;
 using Agilent.Common;
 using Agilent.TMFrameworkInternal;
 using Keysight.SA.InstInterfaces;

@@ -2,21 +2,14 @@ using System;
 using BriroDor .Measurements.WlanEvm;
 using BriroDor.Types;
 using BriroDor.LogicalLicenseInterfaces;
-using BriroDor.MAC.MacWlan;
 using BriroDor.MAC.Msr;
-using BriroDor.Instrument.Shared.Source;
-using BriroDor.Utils.Loggers;
 using BriroDor.Utils;
 using BriroDor.Measurements.Misc;
 using Agilent.Common.MemoryManager;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.GpsaEngine;
-using BriroDor.GpsaEngine.Graph;
-using BriroDor.GpsaEngine.Markers;
-using BriroDor.GpsaEngine.Utils;
 using BriroDor.Data;             //SwSaRes : DataObject stuff
-using BriroDor.Platform.PlatformInterfaces;
 using BriroDor.FrameworkPresentation;
 using Keysight.SA .Ccl.Api.UI;
 namespace BriroDor.Measurements.WLANMeasUtil

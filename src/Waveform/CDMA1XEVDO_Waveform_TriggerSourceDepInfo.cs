@@ -2,15 +2,10 @@ using System;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Utils;
-using BriroDor.Vsa.MacUtilities;
-using BriroDor.Vsa.Waveform;
 using BriroDor.Measurements.Misc;
-using BriroDor.PlatformInfo;
-using BriroDor.Vsa.Warp.MacUtilities;
 using BriroDor.Types;
 using BriroDor.Application.CDMA1XEVDO;
 using Keysight.SA.Data;
-using BriroDor.Vsa.ConfigFile;
 
 namespace BriroDor.Measurements.Waveform
 {

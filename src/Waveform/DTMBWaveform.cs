@@ -2,19 +2,12 @@
 
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Misc;
-using BriroDor.PlatformInfo;
-using BriroDor.PlatformInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Vsa.ConfigFile;
-using BriroDor.Vsa.Waveform;
 using BriroDor.InternalSource;
 using BriroDor.Application;
-using BriroDor.DrawingTools;
 using Keysight.SA.Data;
-using BriroDor.Application.CMMB;
-using BriroDor.Application.DTMB_M;
 
 #endregion --- Import directives
 

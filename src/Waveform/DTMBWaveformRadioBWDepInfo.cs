@@ -1,5 +1,4 @@
 using Common.DR;
-using BriroDor.Application.DTMB_M;
 using BriroDor.Measurements.Waveform;
 using Keysight.SA.Data;
 using BriroDor.Application;

@@ -3,28 +3,19 @@ using Common.DR;
 using System;
 
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.Scpi.UI;
 using Common.DR;
 using BriroDor.Application;
-using BriroDor.BLL.AttenLogic;
-using BriroDor.BLL.SystemConfigUtilities;
-using BriroDor.ConfigInterfaces;
 using BriroDor.Data;
 using BriroDor.DataDictionary;
 using BriroDor.InstConfiguration;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
-using BriroDor.Scpi;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Bbadc;
-using Agilent.SAPhysics.Calibration;
-using Agilent.SAPhysics.Platform;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SAPhysics.Bbadc;
 
 namespace BriroDor.Measurements.Waveform
 {

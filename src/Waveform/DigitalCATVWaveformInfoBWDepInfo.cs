@@ -1,10 +1,7 @@
 using System;
-using BriroDor.Common.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.Types;
-using BriroDor.Application.CMMB;
-using BriroDor.Application.DigitalCATV;
 using Common.DR;
 using Keysight.SA.Data;
 

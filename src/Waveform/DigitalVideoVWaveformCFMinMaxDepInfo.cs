@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using BriroDor.InstInterfaces;
-using BriroDor.PlatformInfo;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Measurements.ACP;
 using BriroDor.SystemInternal;
 using BriroDor.Measurements.Misc;
 using Keysight.SA.Data;

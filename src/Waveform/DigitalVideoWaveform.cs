@@ -1,11 +1,8 @@
-using BriroDor.PlatformInfo;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Misc;
-using BriroDor.Application.CMMB;
 using BriroDor.Serialize;
 using Keysight.SA.Data;
-using BriroDor.Vsa.ConfigFile;
 
 
 namespace BriroDor.Measurements.Waveform

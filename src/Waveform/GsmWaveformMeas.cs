@@ -3,17 +3,11 @@
 using System.Collections;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Misc;
-using BriroDor.PlatformInfo;
-using BriroDor.PlatformInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Vsa.ConfigFile;
-using BriroDor.Vsa.Waveform;
-using BriroDor.Application.Gsm;
 using BriroDor.InternalSource;
 using BriroDor.Application;
-using BriroDor.DrawingTools;
 using Keysight.SA.Data;
 
 #endregion --- Import directives

@@ -4,7 +4,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using Common.DR;
 
-using AssetFramework;
 
 
 namespace BriroDor.Measurements.Waveform

@@ -3,7 +3,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using Common.DR;
-using AssetFramework;
 using BriroDor.MacUtilities;
 
 namespace BriroDor.Measurements.Waveform

@@ -2,7 +2,6 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Utils;
-using BriroDor.ApplicationData.MeasLogic;
 
 namespace BriroDor.Measurements.Waveform
 {

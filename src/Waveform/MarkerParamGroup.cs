@@ -5,9 +5,7 @@ namespace BriroDor.Measurements.Waveform {
 	using Keysight.SA.AppCommon;
 	using BriroDor.InstInterfaces;
 	using BriroDor.Application;
-	using BriroDor.Vsa.UI.Process.Backus;
 	using Common.DR;
-    using BriroDor.AppCommon.Equipment.WrapperInterface;
 
 	/// <summary>
 	/// Builds the waveform measurement's marker actions, their remote commands and callbacks, and

@@ -1,10 +1,6 @@
 using System;
-using Keysight.SA.UX.Numeric;
-using BriroDor.UX.Common;
 using BriroDor.Types;
-using BriroDor.UX;
 using BriroDor.Instrument;
-using BriroDor.Layout;
 using BriroDor.Graph;
 using BriroDor.Graph.DrawEngine;
 using Keysight.SA.Data;

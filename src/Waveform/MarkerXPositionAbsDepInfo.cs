@@ -1,7 +1,6 @@
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Ranges;
 using BriroDor.Utils;
 using System;
 
@@ -86,7 +85,7 @@ namespace BriroDor.Measurements.Waveform
         /// <summary>
         /// constructor
         /// </summary>
-        public MarkerXPositionAbsDepInfo(IDataDictionary data, IApplication app, Common.DR.DependencyResolver theDR)
+        public MarkerXPositionAbsDepInfo(IDataDictionary data, IApplication app, global::Common.DR.DependencyResolver theDR)
             : 
             base(data.SafeGet<ITimeParameterArray>("WAV_MarkerXPositionAbs"), data,m_superiors, app, theDR)
         {

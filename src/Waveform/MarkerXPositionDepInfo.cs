@@ -3,7 +3,6 @@ using BriroDor.Utils;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Ranges;
 using MeasScience = BriroDor.MeasScience;
 
 namespace BriroDor.Measurements.Waveform
@@ -40,7 +39,7 @@ namespace BriroDor.Measurements.Waveform
         #endregion
 
         #region constructor
-        public MarkerXPositionDepInfo(IDataDictionary data, IApplication app, Common.DR.DependencyResolver theDR)
+        public MarkerXPositionDepInfo(IDataDictionary data, IApplication app, global::Common.DR.DependencyResolver theDR)
             : 
             base(data.SafeGet<ITimeParameterArray>("WAV_MarkerXPosition"), data, m_superiors, app, theDR)
         {

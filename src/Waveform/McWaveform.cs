@@ -1,7 +1,5 @@
 using BriroDor.Application;
-using BriroDor.ApplicationData;
 using BriroDor.Data;
-using BriroDor.DrawEngine;
 using BriroDor.Graph;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;

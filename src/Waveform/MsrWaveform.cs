@@ -1,4 +1,3 @@
-using BriroDor.Vector.BPortGraph;
 
 using Xsa.Measurement.Core;
 
@@ -7,28 +6,17 @@ using Keysight.SA.Hooks;
 
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Application.UtilityClasses;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
 using BriroDor.Trace;
-using BriroDor.Analysis;
-using BriroDor.SharedData;
 using BriroDor.Types;
-using BriroDor.Licensing.Advanced;
 
 using BriroDor.Msr;
 using System.Windows.Forms;
 using BriroDor.Application.StateFactories;
-using BriroDor.InstInterfaces.Waveform;
-using BriroDor.Application.AppInterfaces;
 using BriroDor.Application.Controls;
-using BriroDor.Application.ModeSetup;
-using BriroDor.Application.StatusBar;
-using BriroDor.Application.PersonaMenu;
 using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.Shared.Scheduler;
-using BriroDor.Application.Events;
 
 namespace BriroDor.Measurements.Waveform
 {

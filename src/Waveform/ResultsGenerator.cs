@@ -7,8 +7,6 @@ using System.Diagnostics;
 using Agilent.Common.MemoryManager;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Vsa.Physics.Interfaces;
-using Xsa.Measurement.Physics.Interfaces;
 using Xsa.Measurement.Core;
 using BriroDor.Utils;
 using Math = System.Math;

@@ -8,8 +8,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.GPSA;
 using BriroDor.MAC;
-using BriroDor.MAC.AverageEnums;
-using BriroDor.MAC.IFGainEnums;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements;

@@ -1,7 +1,5 @@
 using System.Collections;
-using Keysight.CommandModule.UI;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.Parameter;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using BriroDor.Types;

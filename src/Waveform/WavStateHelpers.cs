@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using BriroDor.PlatformInfo;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;

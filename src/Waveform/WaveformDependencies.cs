@@ -1,24 +1,14 @@
-using BriroDor.GpsaDataAccess;
-using BriroDor.GpsaDataAccess.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Licensing;
-using BriroDor.Measurements.Fft;
-using BriroDor.Measurements.Fft.Dependency;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.Spectrum;
-using BriroDor.Measurements.Spectrum.Dependency;
-using BriroDor.Measurements.Swept;
 using BriroDor.Application;
 using BriroDor.Trace;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.LteDemod.Core;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using Keysight.SA.Remoting.Interface;
-using Keysight.SA.Trace;
 using System;
 using System.Collections;
 

@@ -12,7 +12,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 
 using Keysight.SA.Data;
-using Keysight.SA.Graph.DrawEngine;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
@@ -24,7 +23,6 @@ using BriroDor.Types;
 using BriroDor.Dsp;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.Misc.IFSetup;
 using BriroDor.Utils;
 using Common.DR;
 using BriroDor.Serialize;

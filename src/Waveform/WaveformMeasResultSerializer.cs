@@ -2,8 +2,6 @@ using System;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using Xsa.Measurement.Core;
-using Keysight.SA.DrawEngine;
-using BriroDor.ApplicationData;
 
 using Keysight.NativeMemory.Arrays;
 

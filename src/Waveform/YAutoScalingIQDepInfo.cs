@@ -1,7 +1,6 @@
 using System;
 using BriroDor.Instrument;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Utilities;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -1,6 +1,5 @@
 using BriroDor.Instrument;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Utilities;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -4,9 +4,6 @@ using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Vsa.Display;
-using Agilent.TMFramework.Schema.Standard.ResourceCatalog;
-using Agilent.TMFramework.DataAnalysis.MeasResultsLib;
 
 namespace BriroDor.Measurements.WcdmaEnums
 {

@@ -1,6 +1,5 @@
 using System;
 using BriroDor.Application;
-using BriroDor.Application.UIPluginInterface;
 using BriroDor.Measurements.MarkerDepInfos;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

@@ -4,7 +4,6 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Measurements.WcdmaDeps;
 using BriroDor.Measurements.WcdmaEnums;
-using BriroDor.Measurements.WcdmaUtils;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;

@@ -3,8 +3,6 @@ using System.Collections;
 
 using Agilent.Common.MemoryManager;
 using BriroDor.Dsp;
-using BriroDor.Front.ApplConfig;
-using BriroDor.GpsaEngine.Interfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.DemodMeasUtil;

@@ -14,10 +14,6 @@ namespace BriroDor.Measurements.WcdmaRho
     using Keysight.NativeMemory.Arrays;
     using Keysight.SA.Data;
     using Keysight.SAPhysics;
-    using Keysight.SAPhysics.Interfaces11;
-    using Keysight.SAPhysics.Interfaces13;
-    using Keysight.SAPhysics.Interfaces5;
-    using BB;
     using Common.DR;
 
     public class RhoCommon

@@ -13,7 +13,6 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 
 using Keysight.SA.Data;
-using Keysight.SA.PvtEnums;
 using Keysight.NativeMemory.Arrays;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
@@ -27,10 +26,8 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.TestModel;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Measurements.QpskEvm;
-using BriroDor.Measurements.QpskEvm.PvtEnums;
 using BriroDor.Measurements.WcdmaDeps;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.AximTable;
 using BriroDor.Measurements.DemodMeasUtil;
 using BriroDor.Utils;
 using Common.DR;

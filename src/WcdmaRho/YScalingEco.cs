@@ -2,13 +2,10 @@ using System;
 
 using Keysight.Ccl.Api;
 
-using Keysight.Ccl.Uio;
 
 using Keysight.SA.Data;
 
-using Keysight.SA.Trace;
 
-using Keysight.SA.Utilities;
 
 using BriroDor.Measurements.WcdmaEnums;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Uio;
 using Keysight.SA.Data;
-using Keysight.SA.Trace;
-using Keysight.SA.Utilities;
 
 using BriroDor.Measurements.WcdmaEnums;
 

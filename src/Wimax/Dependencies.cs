@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.Trace;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Wimax

@@ -6,7 +6,6 @@ using Common.DR;
 using Keysight.Ccl.Api.UI;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using Measurement;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

@@ -4,7 +4,6 @@ using BriroDor.Types;
 using BriroDor.Vsa.Interfaces;
 using Common.DR;
 using Keysight.SA.Data;
-using MipManualMeasPass;
 using Common;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement

@@ -8,26 +8,12 @@ using BriroDor;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 
-using BriroDor.UnifiedDataModel.AnalogDemod;
-using BriroDor.Application.Main.XGraph;
-using BriroDor.Graphing;
-using BriroDor.Backus.Graph;
 
 using BriroDor.Physics;
-using BriroDor.Instrument.Physics;
-using BriroDor.Instrument.Physics.SourceCorrection;
-using BriroDor.Instrument.Physics.MxBaselineCorrection;
-using BriroDor.UdmPhysics.MxmMeasPhyInterface;
 
 
 using Common.DR;
-using BriroDor.Source;
-using BriroDor.Utility.Conversion;
-using BriroDor.Physics.RangedFrequency;
-using BriroDor.Gpsa.Engine;
-using BriroDor.UnifiedDataModel.PhysicsData.Baseline;
 
-using Keysight.Ccl.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 

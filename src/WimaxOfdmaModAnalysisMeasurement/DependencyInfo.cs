@@ -7,16 +7,12 @@ using BriroDor.Vsa;
 using Keysight.SA.Data;
 using SA = BriroDor;
 using SignalAnalyzer = BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement;
-using Common.MM.DisplayTraces;
-using Agilent.TMFramework.DataVisualization.DataTypes.CommonCplxFormats;
-using Agilent.TMFramework.DataVisualization.DataTypes;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Vsa.AmplitudeCorrection;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
-    public class DepInfoSubchannelGroupBitMaskMui : Common.DR.ParameterArrayDepInfo
+    public class DepInfoSubchannelGroupBitMaskMui : global::Common.DR.ParameterArrayDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoSubchannelGroupBitMaskMui(IDataDictionary dic)
@@ -67,7 +63,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         }
     }
 
-    public class DepInfoEqTraining : Common.DR.DataObjDepInfo
+    public class DepInfoEqTraining : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoEqTraining(IDataDictionary dic)
@@ -96,7 +92,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         }
     }
 
-    public class DepInfoPilotTrkAmp : Common.DR.DataObjDepInfo
+    public class DepInfoPilotTrkAmp : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoPilotTrkAmp(IDataDictionary dic)
@@ -117,7 +113,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         }
     }
 
-    public class DepInfoPilotTrkPhase : Common.DR.DataObjDepInfo
+    public class DepInfoPilotTrkPhase : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoPilotTrkPhase(IDataDictionary dic)
@@ -140,7 +136,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         }
     }
 
-    public class DepInfoPilotTrkTiming : Common.DR.DataObjDepInfo
+    public class DepInfoPilotTrkTiming : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoPilotTrkTiming(IDataDictionary dic)
@@ -165,7 +161,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     /// Sets the default downlink subchannel interval of the current auto or manual map from the FFT
     /// size.
     /// </summary>
-    public class DepInfoDlManualMapDefaultVsFftSize : Common.DR.DependencyInfo
+    public class DepInfoDlManualMapDefaultVsFftSize : global::Common.DR.DependencyInfo
     {
 
         private IDataDictionary m_Data;
@@ -204,7 +200,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     /// Has no dependencies of its own; it exists so other entries can depend on the number of
     /// bursts.
     /// </summary>
-    public class DepInfoNumberOfBursts : Common.DR.DataObjDepInfo
+    public class DepInfoNumberOfBursts : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoNumberOfBursts(IDataDictionary dic) : base(dic["SetupScpiNumberOfBursts"], dic, new Type[] {  })
@@ -212,7 +208,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         }
     }
 
-    public class DepInfoSelectedBurstNumber : Common.DR.DataObjDepInfo
+    public class DepInfoSelectedBurstNumber : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoSelectedBurstNumber(IDataDictionary dic)
@@ -234,7 +230,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         }
     }
 
-    public class DepInfoDataBurstSelect : Common.DR.DataObjDepInfo
+    public class DepInfoDataBurstSelect : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoDataBurstSelect(IDataDictionary dic)
@@ -530,7 +526,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     /// <summary>
     /// Keeps the panel burst index within the number of bursts.
     /// </summary>
-    public class DepInfoPanelDataBurstSelectIndex : Common.DR.DataObjDepInfo
+    public class DepInfoPanelDataBurstSelectIndex : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoPanelDataBurstSelectIndex(IDataDictionary dic)
@@ -556,7 +552,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     /// Refreshes the panel state from the selection for the chosen burst, after the selection or
     /// index changes.
     /// </summary>
-    public class DepInfoPanelDataBurstSelectState : Common.DR.DataObjDepInfo
+    public class DepInfoPanelDataBurstSelectState : global::Common.DR.DataObjDepInfo
     {
         // Do not change the prefix; it is for an easy identification of dependency conditions here.
         public DepInfoPanelDataBurstSelectState(IDataDictionary dic)
@@ -634,7 +630,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     /// <summary>
     /// This is a DependencyInfo is used to make sure MapActive array reflects the burst active parmeters correctly
     /// </summary>
-    public class DepInfoMapActive : Common.DR.DependencyInfo
+    public class DepInfoMapActive : global::Common.DR.DependencyInfo
     {
         private IDataDictionary m_data;
         private WimaxOfdmaModAnalysisMeasurement m_ParentMeas;
@@ -734,7 +730,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     /// Subscribes OnChanged to the six base-station single-burst settings so a change to any of
     /// them is reported; it declares no dependencies.
     /// </summary>
-    public class DepInfoSingleBParamChangedBs : Common.DR.DependencyInfo
+    public class DepInfoSingleBParamChangedBs : global::Common.DR.DependencyInfo
     {
         public DepInfoSingleBParamChangedBs(IDataDictionary dic)
             : base(new String[0])

@@ -1,6 +1,5 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.Vsa.ResourceCatalog;
 using Common.DR;
 using Keysight.SA.Data;
 using System;

@@ -4,39 +4,16 @@ using System.ComponentModel;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using Keysight.CoreLib;
-using Keysight.OS;
 using Keysight.SA.Hooks;
-using Keysight.Platform;
-using Keysight.Platform.Application;
 using Keysight.SA.Data;
-using Keysight.SA.DataAnalysis;
-using Keysight.SA.DataAnalysis.Driver;
-using Keysight.SA.DataAnalysis.Engine.Toolkit;
-using Keysight.SA.DataAnalysis.Test;
-using Keysight.SA.DataVisualization;
 using Keysight.SA.Dsp;
-using Keysight.SA.Graph.DrawEngine;
-using Keysight.SA.Graph.DrawEngine.Wpf;
 using Keysight.SA.InstConfiguration;
-using Keysight.SA.InstConfiguration.Gpsa;
 using Keysight.SA.InstInterfaces;
-using Keysight.SA.InstrumentIO;
-using Keysight.SA.MAC;
-using Keysight.SA.MacUtilities;
 using Keysight.SA.Physics;
-using Keysight.SA.Physics.Common.Source;
-using Keysight.SA.Physics.Util;
 
-using Agilent.PowerTis.LicensingHooks;
-using Agilent.PowerTis.LicensingHooks.LicenseSchema;
-using Agilent.PowerTis.LicensingHooks.Node;
 
-using Agilent.Common.Mathematics.LinearAlgebra;
 using Agilent.Common.MemoryManager;
 
-using Agilent.Mathematics.Signals;
-using Agilent.Dsp;
 
 using BriroDor.Application;
 using BriroDor.BackusDsp;
@@ -46,19 +23,10 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
 using BriroDor.MacUtilities;
-using BriroDor.MacUtilities.MeasAcc;
-using BriroDor.MacUtilities.MeasAcc.WiMax;
 using BriroDor.Physics;
-using BriroDor.Physics.InterfaceControl;
 using BriroDor.Types;
-using BriroDor.Vsa.InstConf;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Application.ResourceCatalog;
-using Keysight.SA.SaCafBase;
-using Keysight.SA.SaCafBase.IBUtilities;
-using Keysight.SA.SaCafBase.SearchElements;
-using Keysight.SA.SaCafBase.SearchElements.Loaders;
-using Keysight.SA.Application.ResourceCatalog.XMLDataStructure;
 
 #pragma warning disable CS1591
 

@@ -6,17 +6,12 @@ using BriroDor.Utils;
 using BriroDor.Types;
 using BriroDor.Physics;
 using BriroDor.Graph;
-using BriroDor.Graph.Wpf;
-using BriroDor.Dsp.Vsa.BaseClasses;
 using BriroDor.BackusDsp;
 using BriroDor.Vsa.Assets;
-using Agilent.TMFrameworkInternal.DataAnalysis.Vsa.OfdmaMod;
 using BriroDor.Serialize;
-using BriroDor.Vsa.Assets.VSASa;
 using BriroDor.MAC;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Data.Collections;
 using Keysight.SA.Data;
 using System.Text.RegularExpressions;
 

@@ -1,25 +1,16 @@
 using System;
 using System.Windows.Forms;
-using Agilent.Common.Util;
 using Agilent.Common.MemoryManager;
 using BriroDor.MAC;
-using BriroDor.DrawEngine;
-using BriroDor.FrameworkCore.Heap;
 using BriroDor.Application;
 using BriroDor.Vsa.Interfaces;
 using Agilent.Vsa.Measurement.Interop;
-using Agilent.TMFramework.InstConfiguration;
 using InstConfiguration;
 using BriroDor.FrameworkPresentation;
 using BriroDor.PlatformDatabase;
-using Keysight.SA.Converter;
 using Keysight.SA.Data;
-using Keysight.SA.Framework.Common;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Vsa.Assets;
-using BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement.Utility;
-using BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement.ViewPresenters;
-using BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement.WidebandTasks;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

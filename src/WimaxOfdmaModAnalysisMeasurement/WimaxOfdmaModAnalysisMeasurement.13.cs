@@ -8,15 +8,10 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Measurements.Scernario;
 using BriroDor.MAC;
-using BriroDor.Measurements.Utils;
 using Agilent.TMFrameworkInternal.InstrumentIO;
-using BriroDor.Measurements.Scenario.Managers;
 using BriroDor.Types;
 using BriroDor.Metric.UI.ObjectModel;
-using BriroDor.Measurements.ScenarioManager;
-using BriroDor.Measurements.Utils.OutputFileTemplate;
 using Agilent.Common.MemoryManager;
 using Agilent.TMFrameworkInternal;
 

@@ -7,7 +7,6 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.WimaxOfdma;
-using Agilent.Vsa.Interop;
 using Agilent.Vsa.Measurement.Interop;
 using MeasScience;
 using Keysight.Ccl.Api;

@@ -10,23 +10,12 @@ using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
-using BriroDor.Measurements.AvsaEvm;
 using BriroDor.Physics;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.AvsaEvmPhysics;
-using Agilent.SAPhysics.Interfaces1;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
-using Agilent.SAPhysics.Interfaces19;
-using Agilent.SAPhysics.Interfaces3;
-using Agilent.SAPhysics.Interfaces30;
-using Agilent.SAPhysics.Interfaces5;
-using Agilent.SAPhysics.Wimax;
 using Keysight.SA.Data;
-using MeasurementApps.MeasurementExperts.HelpTopicExpert;
-using ConfigControl;
 using System.Windows.Forms;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement

@@ -2,9 +2,7 @@
 using System;
 
 using Agilent.Common.MemoryManager;
-using Agilent.Licensing;
 using BriroDor.Application;
-using BriroDor.Common.MeasLimitTest;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
@@ -14,14 +12,11 @@ using BriroDor.Vsa;
 using BriroDor.PlatformDatabase;
 
 using Keysight.SA.Data;
-using Keysight.SA.Data.VsaData;
 
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Measurement;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Vsa.Display;
 using BriroDor.GpsaEngine;
-using BriroDor.Vsa.ResultDisplay.ResultViews;
 
 #endregion
 

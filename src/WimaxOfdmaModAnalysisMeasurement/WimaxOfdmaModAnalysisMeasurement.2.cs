@@ -14,15 +14,10 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     using BriroDor.Measurements.DemodOfdma;
     using BriroDor.Measurements.MeasurementOperation;
     using BriroDor.Measurements.Misc;
-    using BriroDor.Measurements.Parameters;
-    using BriroDor.MeasurementWrappers;
     using BriroDor.MAC;
-    using BriroDor.Resource;
     using BriroDor.Serialize;
     using BriroDor.Types;
     using BriroDor.Utils;
-    using Keysight.SA.GraphicsAccelerator;
-    using Agilent.TMFramework.PerformanceTools;
 
     using Matlab = Agilent.Physics.Matlab;
     using UnitType = BriroDor.Dsp.UnitType;
@@ -30,7 +25,6 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     using System.Linq;    
     using BriroDor.MAC;
     using Keysight.SA.Data;
-    using Keysight.SA.Resource;
     using BurstOptions = BriroDor.Measurements.DemodOfdma.OfdmaOptions.BurstAnalysisOptions;
 
     /// <summary>

@@ -6,18 +6,10 @@ using BriroDor.Application;
 using BriroDor.GpsaEngine;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Vsa.StepConfigurations;
-using BriroDor.Vsa.ResultsConductor;
 using Keysight.SA.Data;
-using BriroDor.DataVisualization;
-using BriroDor.DataVisualization.Measurement.APIData;
 using BriroDor.InstInterfaces;
-using BriroDor.DataVisualization.Measurement.APIData.GraphConfig;
-using BriroDor.Utils.Debug;
 using BriroDor.PlatformDatabase;
 
-using BriroDor.CommonMeasurements;
-using BriroDor.Dsp.CommonOperation;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

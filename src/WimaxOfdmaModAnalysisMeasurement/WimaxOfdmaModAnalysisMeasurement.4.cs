@@ -6,40 +6,28 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
 using Keysight.SA.Data;
 
-using Agilent.TMFramework.Analysis;
 using Agilent.TMFramework.InstrumentIO;
 
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.BackusDsp;
 using BriroDor.Dsp;
-using BriroDor.DataCorrection;
-using BriroDor.DSPMath.Library;
-using BriroDor.FlatnessCorrection;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.InternalSource;
-using BriroDor.IQCorrection;
 using BriroDor.MacUtilities;
 using BriroDor.MAC;
 using BriroDor.Measurements;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
-using BriroDor.Throughput;
-using BriroDor.TrueIQ;
 using BriroDor.Types;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.Assets.MagneticefieldCorrection;
-using BriroDor.Vsa.Assets.SourceRfCorrection;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Dsp.Utility;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Vsa.Modulation;
-using BriroDor.Vsa.Wimax.UI;
 
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement

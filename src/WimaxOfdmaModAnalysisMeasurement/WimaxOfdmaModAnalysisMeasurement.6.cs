@@ -3,22 +3,16 @@ using System.Diagnostics.CodeAnalysis;
 using System.Security.Permissions;
 
 using BriroDor.Application;
-using BriroDor.AutoCompile;
 using BriroDor.BackusDsp;
 
-using Keysight.Ccl.Api.Forms;
 using BriroDor.Dsp;
 
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
-using BriroDor.InstrumentSharedState;
 using BriroDor.MAC;
 using BriroDor.Serialize;
-using BriroDor.Shared;
-using BriroDor.Vsa.Assets.Interfaces;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Measurement;
 using Agilent.Vsa.Steps.Interop;
 using Keysight.SA.Data;
 using Keysight.SAPhysics;

@@ -1,18 +1,13 @@
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
     using System;
-    using Agilent.Common.Customization;
-    using Agilent.Common.Customization.ParameterCategory;
     using Agilent.Physics;
     using BriroDor.Application;
-    using BriroDor.ApplicationContainer;
     using BriroDor.BackusDsp;
     using BriroDor.Common;
-    using BriroDor.Common.EventHandlers;
     using BriroDor.Data;
     using BriroDor.Dsp;
     using BriroDor.GpsaTypes;
-    using BriroDor.Helpers;
     using BriroDor.InstInterfaces;
     using BriroDor.Instrument.Shared.Utils;
     using BriroDor.MAC;
@@ -21,10 +16,8 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     using BriroDor.Types;
     using BriroDor.Utils;
     using Agilent.Common.MemoryManager;
-    using InstConf;
     using Keysight.NativeMemory.Arrays;
     using Keysight.SA.Data;
-    using BriroDor.Measurements.WimaxOfdmaMeasSetup;
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.Ccl.Api.UnitConversions;
 

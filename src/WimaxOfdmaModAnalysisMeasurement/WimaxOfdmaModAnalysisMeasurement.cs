@@ -2,11 +2,9 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
 	using System;
 	using BriroDor.Application;
-	using BriroDor.ComponentLevelService;
 	using BriroDor.Graph;
 	using BriroDor.Hooks;
     using BriroDor.MAC;
-    using BriroDor.MAC.Licensing;
 	using BriroDor.MAC.PhysicsEnums;
 	using BriroDor.Serialize;
 	using BriroDor.Vsa.HardwareExtensions.Interfaces;

@@ -3,11 +3,7 @@ using System;
 using Keysight.SA.Data;
 
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.ScpiCmd;
-using Keysight.Ccl.Api.UI.Control;
 using Keysight.Ccl.Api.UI.Display;
-using Keysight.Ccl.Api.UI.UserData;
-using Keysight.Ccl.Api.UI.Interaction;
 
 using BriroDor.Application;
 using BriroDor.BackusDsp;

@@ -11,9 +11,6 @@ using BriroDor.Utils;
 using Common.DR;
 
 using BriroDor.Measurements.Common;
-using BriroDor.Measurements.Common.Spectrum;
-using BriroDor.Measurements.WimaxMobileModAnalysisMeasurement;
-using BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurementFramework;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

@@ -8,8 +8,6 @@ using System;
 using System.Windows.Forms;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Instrument.Shared;
-using BriroDor.Measurements.Analysis.ModulationAnalysis.Shared.Specifications.DialogSupport;
-using BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement.Resources.States;
 #endregion
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement

@@ -6,8 +6,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.Trace;
-using BriroDor.Library;
 using BriroDor.Measurements.VSA;
 using Agilent.Physics;
 using BriroDor.Trace;

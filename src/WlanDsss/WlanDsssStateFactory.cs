@@ -4,7 +4,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 
 using BriroDor.Measurements.VSA;
-using BriroDor.Measurements.VSA.UI;
 using Agilent.Vsa.Measurement.Interop;
 
 namespace BriroDor.Measurements.WlanDsss

@@ -9,12 +9,10 @@ using System.Runtime.InteropServices;
 
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Utils;
-using BriroDor.Utils.Msg;
 using BriroDor.Licensing;
 
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using Agilent.TMFrameworkInternal.DataVisualization;
-using Agilent.TMFrameworkInternal.DataVisualization.Plugin;
 using Agilent.TMFrameworkInternal.InstrumentIO;
 using Agilent.TMFrameworkInternal;
 using BriroDor.InstInterfaces;
@@ -26,9 +24,7 @@ using BriroDor.MAC;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.IqAnalysisBwns;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.Vsa.Wlan;
 
 using Keysight.SA.Data;
 

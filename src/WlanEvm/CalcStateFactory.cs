@@ -2,25 +2,19 @@ using BriroDor.Application;
 using System.ComponentModel;
 using System.Collections;
 using Keysight.Ccl.Api.UI;
-using Keysight.NativeMemory.Memory;
-using Keysight.NativeMemory.Samples;
 using Keysight.SA.Data;
 
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.Dsp.Data.Block;
 using Keysight.SAPhysics.Interfaces30;
 using BriroDor.PlatformDatabase;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Apps.LTE_UI;
 using BriroDor.GpsaEngine;
 
 using BriroDor.Common;
 using BriroDor.Dsp;
-using BriroDor.MeasController;
 using BriroDor.Measurements.WLANMeasUtil;
-using Agilent.SAPhysics.Interfaces13;
 using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.WlanEvm

@@ -2,11 +2,8 @@ namespace BriroDor.Measurements.WlanEvm
 {
     using BriroDor.Types;
     using Keysight.SA.Data;
-    using BriroDor.Measurements.Shared;
-    using BriroDor.FuncFramework;
     using BriroDor.InstInterfaces;
     using Agilent.TMFramework.InstrumentIO;
-    using BriroDor.Measurements.Common.MeasCore;
     using Common.DR;
     using Keysight.Ccl.Api.UI;
     using Common;

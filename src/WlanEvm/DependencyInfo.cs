@@ -1,10 +1,7 @@
 using System;
 using BriroDor.Utils;
-using BriroDor.Vsa.WlanEngine;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Shared;
-using BriroDor.MeasGui.Demodulation.WlanEvm;
 
 namespace BriroDor.Measurements.WlanEvm
 {
@@ -13,7 +10,7 @@ namespace BriroDor.Measurements.WlanEvm
     /// radio standard, and caps the search length to what one capture can hold. The four length
     /// dependents list this class as a superior, so they see the new limits.
     /// </summary>
-    public class MeasTimeMaxMinDepInfo : Common.DR.DependencyInfo
+    public class MeasTimeMaxMinDepInfo : global::Common.DR.DependencyInfo
     {
         Keysight.SA.Data.ITimeParameter m_searchLength;
         Keysight.SA.Data.IIntParameter m_resultLength, m_resultLengthMax;
@@ -165,7 +162,7 @@ namespace BriroDor.Measurements.WlanEvm
     /// <summary>
     /// Raises the search length so it always spans the result length the analysis will use.
     /// </summary>
-    public class SearchLenDepInfo : Common.DR.DataObjDepInfo
+    public class SearchLenDepInfo : global::Common.DR.DataObjDepInfo
     {
         Keysight.SA.Data.ITimeParameter m_searchLength;
         Keysight.SA.Data.IEnumParameter m_radioStd;
@@ -282,7 +279,7 @@ namespace BriroDor.Measurements.WlanEvm
     /// <summary>
     /// Keeps the measurement interval no longer than the result length.
     /// </summary>
-    public class MeasIntervalDepInfo : Common.DR.DataObjDepInfo
+    public class MeasIntervalDepInfo : global::Common.DR.DataObjDepInfo
     {
         Keysight.SA.Data.IIntParameter m_measInterval;
         Keysight.SA.Data.IIntParameter m_resultLength;
@@ -353,7 +350,7 @@ namespace BriroDor.Measurements.WlanEvm
     /// <summary>
     /// Keeps the measurement offset so the interval still ends inside the result.
     /// </summary>
-    public class MeasOffsetDepInfo : Common.DR.DataObjDepInfo
+    public class MeasOffsetDepInfo : global::Common.DR.DataObjDepInfo
     {
         Keysight.SA.Data.IIntParameter m_measOffset;
         Keysight.SA.Data.IIntParameter m_measInterval;
@@ -421,7 +418,7 @@ namespace BriroDor.Measurements.WlanEvm
 
     }
 
-    public class MaxResultLengthDepInfo : Common.DR.DataObjDepInfo
+    public class MaxResultLengthDepInfo : global::Common.DR.DataObjDepInfo
     {
         Keysight.SA.Data.IIntParameter m_maxResultLength;
 
@@ -442,7 +439,7 @@ namespace BriroDor.Measurements.WlanEvm
         }
     }
 
-    public class ResultLengthInDepInfo : Common.DR.DataObjDepInfo
+    public class ResultLengthInDepInfo : global::Common.DR.DataObjDepInfo
     {
         Keysight.SA.Data.IIntParameter m_resultLengthIn;
 
@@ -460,7 +457,7 @@ namespace BriroDor.Measurements.WlanEvm
         }
     }
 
-    public class ResultLengthInAutoDepInfo : Common.DR.DataObjDepInfo
+    public class ResultLengthInAutoDepInfo : global::Common.DR.DataObjDepInfo
     {
         public ResultLengthInAutoDepInfo(IDataDictionary data) : base(data.SafeGet<Keysight.SA.Data.IParameter>(NameStrings.ResultLengthInAuto), data)
         { }
@@ -470,7 +467,7 @@ namespace BriroDor.Measurements.WlanEvm
     /// Copies the per-standard modulation format into the shared ModFormat parameter. Every
     /// per-standard dependent is a superior, so a change in any of them reaches here.
     /// </summary>
-    public class ModFormatDepInfo : Common.DR.DataObjDepInfo
+    public class ModFormatDepInfo : global::Common.DR.DataObjDepInfo
     {
         static System.Type[] m_superiors = new System.Type[] { typeof(WlanModeSetupRadioStdDepInfo),
                                                                typeof(ModFormat11agDepInfo),
@@ -528,7 +525,7 @@ namespace BriroDor.Measurements.WlanEvm
         }
     }
 
-    public class FftSemWideSpanNonT80DepInfo : Common.DR.DataObjDepInfo
+    public class FftSemWideSpanNonT80DepInfo : global::Common.DR.DataObjDepInfo
     {
         public FftSemWideSpanNonT80DepInfo(IDataDictionary data) : base(data.SafeGet<Keysight.SA.Data.IBooleanParameter>(NameStrings.FftSemWideSpanNonT80), data)
         {

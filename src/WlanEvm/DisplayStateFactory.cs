@@ -2,8 +2,6 @@ namespace BriroDor.Measurements.WlanEvm
 {
     using BriroDor.Application;
     using Keysight.SA.Data;
-    using BriroDor.NativeInterfaces;
-    using BriroDor.Presentation;
     using BriroDor.Types;
     using BriroDor.Vsa;
     using System.ComponentModel;

@@ -1,16 +1,11 @@
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Hooks;
-using BriroDor.Measure;
 using BriroDor.Physics;
 using BriroDor.Types;
 using Agilent.SAPhysics;
 using Agilent.TMFramework.DataAnalysis;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Arch.DataObjectModel;
-using Keysight.Ccl.Scpi.FactoryObjects;
-using Keysight.Nmf.Arrays;
-using Keysight.Nmf.Arrays.ArrayStore;
 using Keysight.SA.Data;
 using System.ComponentModel;
 

@@ -1,15 +1,7 @@
 using System;
 
-using Agilent.TMFramework.MeasInterface;
-using Agilent.TMFramework.MeasurementSystem;
 using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.DataBlocks;
-using Agilent.TMFramework.DataTypes;
-using Agilent.TMFramework.Displays;
-using Agilent.TMFramework.DataAccess;
 using BriroDor.Vsa;
-using Agilent.Meas.VectorAnalysis;
-using Agilent.Mathematics.IOEx;
 
 namespace BriroDor.Measurements.WlanEvm
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using Agilent.CommonUtilities.Interop;
 using Agilent.Common.MemoryManager;
 using Agilent.TMFrameworkInternal;
 
@@ -10,7 +9,6 @@ using Agilent.CommonUtilities;
 using Keysight.Ccl.Api.UI;
 
 using BriroDor.Types;
-using BriroDor.Vsa.WLAN.DataType;
 using SAApp = BriroDor.Application;
 using Utils = BriroDor.Utils;
 using DataPoints = BriroDor.Vsa.DataPoints;

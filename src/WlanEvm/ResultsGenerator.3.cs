@@ -1,4 +1,3 @@
-using BriroDor.Measurements.BlueTooth1;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.WlanEvm

@@ -1,13 +1,10 @@
 using BriroDor.InstInterfaces;
-using BriroDor.Resources;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.TMFramework.DataAnalysis;
 using Agilent.TMFramework.DataVisualization;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
-using MeasurementToolkit.Objects;
-using ObjectModel;
 using System;
 using System.Collections.Generic;
 using BriroDor.MacUtilities;

@@ -2,16 +2,12 @@ using BriroDor.Application;
 using BriroDor.MAC;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.TMFramework2.Application;
 using Agilent.TMFramework.InstrumentIO;
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.Extensions;
-using Keysight.X.DataFlow.Factory;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using BriroDor.InstInterfaces;
-using BriroDor.VSA.HardwareExtensions;
 
 namespace BriroDor.Measurements.WlanEvm
 {

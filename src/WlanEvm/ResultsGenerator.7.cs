@@ -2,22 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Keysight.SA.Data;
-using Keysight.SA.Application.Settings;
 using BriroDor.Types;
-using Keysight.SA.Application.Exceptions;
-using MeasScience.WlanMath;
-using Plugin.WLAN;
-using Keysight.SA.GpsaTypes;
-using Keysight.SA.Data.QueryUtility;
-using Keysight.Physics.PhysicsLib.Common;
-using Keysight.SA.Measurements.Common;
-using BriroDor.Measurements.WlanMeasQuery;
 using BriroDor.Instrument.Shared.Utils;
 using Agilent.Common.MemoryManager;
 using Keysight.NativeMemory.Arrays;
-using MeasCore.WlanMath;
-using Keysight.SA.Measurements.MacUtilities;
-using Keysight.SA.Measurements.Common.Exceptions;
 
 namespace BriroDor.Measurements.WlanEvm
 {

@@ -4,15 +4,11 @@ using Keysight.SA.Data;
 
 using BriroDor.Infrastructure;
 using BriroDor.MAC;
-using BriroDor.MACross;
-using BriroDor.Measurements.MeasSetup;
-using BriroDor.Measurements.InstType;
 using BriroDor.Measurements.Vsa;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Measurements.Vsa.UI.Shared.Layout;
 using Agilent.Common.MemoryManager;
 
 namespace BriroDor.Measurements.WlanEvm

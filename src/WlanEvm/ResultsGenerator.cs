@@ -4,8 +4,6 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.MAC;
-using Agilent.Security.Licensing;
-using Agilent.Security.Licensing.Enforcement;
 
 using Keysight.SA.Data;
 using BriroDor.Vsa.Assets;

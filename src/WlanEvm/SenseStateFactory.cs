@@ -2,8 +2,6 @@ using BriroDor.Application;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.MAC;
-using BriroDor.Vsa.ObjectModel;
-using BriroDor.Vsa.WapmFramework.SainProvisioning.Library;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using System;
@@ -14,7 +12,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.Measurements.WLANMeasUtil;
 using BriroDor.Utils;
-using MAC;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.WlanEvm

@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.WlanEvm
     using System.Collections;
     using BriroDor.Measurements.Misc;
     using BriroDor.Measurements.MeasurementOperation;
-    using BriroDor.Measurements.UI.Utils;
     using BriroDor.Measurements.WLANMeasUtil;
     using BriroDor.MAC;
     using BriroDor.MAC.MiscEnums;

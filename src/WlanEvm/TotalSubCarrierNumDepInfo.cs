@@ -2,7 +2,6 @@ using System;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using Agilent.TMFramework.MacXml;
 
 using Keysight.SA.Data;
 using NameStrings = BriroDor.Measurements.WlanEvm.NameStrings;

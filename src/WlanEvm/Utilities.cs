@@ -7,7 +7,6 @@ namespace BriroDor.Measurements.WlanEvm
   using BriroDor.Measurements.WlanEvmMimo;
   using BriroDor.Types;
   using BriroDor.Utils;
-  using Agilent.SAPhysics.Interfaces13;
   using Keysight.Ccl.Api.UI.Scpi;
   using Keysight.SA.Data;
   using System;

@@ -3,7 +3,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using System.IO;
 using System;
-using MeasCore.Properties;
 using Keysight.Ccl.Api.UI;
 using System.Windows.Forms;
 using BriroDor.Types;

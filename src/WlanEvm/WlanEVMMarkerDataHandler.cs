@@ -1,12 +1,8 @@
 using System;
 using System.Diagnostics;
 using Ccl = Keysight.Ccl.Api.UI;
-using HWDataModelNS;
-using Agilent.TMFramework.MeasApplications.MeasShared;
 using Keysight.SA.Data;
-using Keysight.SA.Errors;
 using BriroDor.Types;
-using Keysight.SA.Utilities;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstConfInterfaces;
 using BriroDor.Measurements.MarkerDepInfos;

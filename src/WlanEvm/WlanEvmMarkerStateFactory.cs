@@ -2,7 +2,6 @@ using System.ComponentModel;
 using BriroDor.Vsa.Interfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Measurements.WlanEvmCommon;
 
 namespace BriroDor.Measurements.WlanEvm
 {

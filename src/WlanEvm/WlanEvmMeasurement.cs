@@ -16,20 +16,17 @@ using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.GPSA;
-using BriroDor.InstCaps;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.WlanEvm.FrameworkPresentation.Results;
 using BriroDor.Measurements.WLANMeasUtil;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Utils;
 using BriroDor.Types;
-using BriroDor.Utils.Extensions;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.WlanEvm

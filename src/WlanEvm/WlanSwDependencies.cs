@@ -1,25 +1,13 @@
 using System;
 
-using Keysight.CCL.UI;
-using Keysight.CCL.UI.MeasApp;
-using Keysight.CCL.UI.Scpi;
-using Keysight.KeysightCore;
 
 
-using Keysight.SA.SA.Instrument;
-using Keysight.SA.FrameworkCore.Utils;
 using Keysight.SA.Data;
-using Keysight.SA.DisplayEngineA.PropertyPanel;
-using Keysight.SA.FrameworkPresentation;
-using Keysight.SA.FrameworkPresentationCommon;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
-using BriroDor.Measurements.WlanGen;
-using BriroDor.Measurements.WlanSource;
 using BriroDor.Types;
 using Hashtable = System.Collections.Hashtable;
 using System.Collections;
-using Keysight.SA.Graph;
 
 namespace BriroDor.Measurements.WlanEvm
 {
@@ -27,7 +15,7 @@ namespace BriroDor.Measurements.WlanEvm
     /// Sets the shared guard interval and its selection mode from the guard interval chosen for the
     /// active radio standard.
     /// </summary>
-    public class GuardIntervalDepInfo : Common.DR.DataObjDepInfo
+    public class GuardIntervalDepInfo : global::Common.DR.DataObjDepInfo
     {
         public GuardIntervalDepInfo(IDataDictionary data) : base(data.SafeGet<IDoubleParameter>(NameStrings.GuardIntervalDouble), data, m_superiors)
         {
@@ -137,7 +125,7 @@ namespace BriroDor.Measurements.WlanEvm
     /// <summary>
     /// Keeps the shared subcarrier spacing equal to the spacing stored for the active standard.
     /// </summary>
-    public class SubCarrSpacingDepInfo : Common.DR.DataObjDepInfo
+    public class SubCarrSpacingDepInfo : global::Common.DR.DataObjDepInfo
     {
         public SubCarrSpacingDepInfo(IDataDictionary data) : base(data.SafeGet<IFrequencyParameter>(NameStrings.SubCarrierSpacing), data, m_superiors)
         {
@@ -192,7 +180,7 @@ namespace BriroDor.Measurements.WlanEvm
         };
     }
 
-    public class HESubCarrSpacingDepInfo : Common.DR.DataObjDepInfo
+    public class HESubCarrSpacingDepInfo : global::Common.DR.DataObjDepInfo
     {
         public HESubCarrSpacingDepInfo(IDataDictionary data) : base(data.SafeGet<IFrequencyParameter>(NameStrings.HESubCarrierSpacing), data, m_superiors)
         {
@@ -226,7 +214,7 @@ namespace BriroDor.Measurements.WlanEvm
         };
     }
 
-    public class LimitFreqErrorDepInfo : Common.DR.DataObjDepInfo
+    public class LimitFreqErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter m_radioStd;
         private IFrequencyParameter m_cf;
@@ -285,7 +273,7 @@ namespace BriroDor.Measurements.WlanEvm
         };
     }
 
-    public class LimitClockErrorDepInfo : Common.DR.DataObjDepInfo
+    public class LimitClockErrorDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter m_radioStd;
         private IFrequencyParameter m_cf;
@@ -342,7 +330,7 @@ namespace BriroDor.Measurements.WlanEvm
         };
     }
 
-    public class IqPolarVDepInfo : Common.DR.DataObjDepInfo
+    public class IqPolarVDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter _radioStd;
         private SAListParameter<float> _iqPolarV;
@@ -373,7 +361,7 @@ namespace BriroDor.Measurements.WlanEvm
         };
     }
 
-    public class LimitIqOffsetDepInfo : Common.DR.DataObjDepInfo
+    public class LimitIqOffsetDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter _radioStd;
         private IDoubleParameter _limitIqOffset;
@@ -448,7 +436,7 @@ namespace BriroDor.Measurements.WlanEvm
     /// Declared with no superiors, so no other parameter change triggers an adjustment of phase
     /// tracking.
     /// </summary>
-    public class TrkPhaseDepInfo : Common.DR.DataObjDepInfo
+    public class TrkPhaseDepInfo : global::Common.DR.DataObjDepInfo
     {
         public TrkPhaseDepInfo(IDataDictionary data) : base(data.SafeGet<IBooleanParameter>(NameStrings.TrkPhase), data)
         {
@@ -460,14 +448,14 @@ namespace BriroDor.Measurements.WlanEvm
     /// Declared with no superiors, so no other parameter change triggers an adjustment of this
     /// flag.
     /// </summary>
-    public class FromHtSigDepInfo : Common.DR.DataObjDepInfo
+    public class FromHtSigDepInfo : global::Common.DR.DataObjDepInfo
     {
         public FromHtSigDepInfo(IDataDictionary data) : base(data.SafeGet<IBooleanParameter>(NameStrings.FromHtSig), data)
         {
         }
     }
 
-    public class IQCompensationDepInfo : Common.DR.DataObjDepInfo
+    public class IQCompensationDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IBooleanParameter m_iqCompensation;
         private IEnumParameter m_radioStd;
@@ -514,7 +502,7 @@ namespace BriroDor.Measurements.WlanEvm
         };
     }
 
-    public class SyncTrainingSeqDepInfo : Common.DR.DataObjDepInfo
+    public class SyncTrainingSeqDepInfo : global::Common.DR.DataObjDepInfo
     {
         private IEnumParameter m_syncTrainingSequence;
         private IEnumParameter m_radioStd;

@@ -1,9 +1,7 @@
 using System;
 using BriroDor.InstInterfaces;
-using BriroDor.InstInterfaces.Intset4;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.Instrument;
 using Common.DR;
 namespace BriroDor.Measurements.WlanEvm
 {

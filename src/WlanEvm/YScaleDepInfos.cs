@@ -3,10 +3,6 @@ using System;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.PlatformDatabase;
-using Agilent.TM.Measurements.Input;
-using Agilent.TM.Measurements.Input.Modulation;
-using BriroDor.Application.Menu;
-using Agilent.TM.Measurements.Input.Modulation;
 
 namespace BriroDor.Measurements.WlanEvm
 {

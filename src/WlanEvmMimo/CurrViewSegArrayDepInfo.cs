@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
     /// radio standard or view selection changes, and keeps the array in step with the frequency
     /// response and equalizer impulse segment arrays.
     /// </summary>
-    public class CurrViewSegArrayDepInfo : Common.DR.ParameterArrayDepInfo
+    public class CurrViewSegArrayDepInfo : global::Common.DR.ParameterArrayDepInfo
     {
         /// <summary>
         /// Supporter types. Adjust checks the Instigator against exactly these types, so a type

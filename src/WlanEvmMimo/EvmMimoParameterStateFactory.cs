@@ -7,7 +7,6 @@ using BriroDor.InstInterfaces;
 using System.ComponentModel;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
-using Keysight.Ccl.Api.Presentation;
 using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.WlanEvmMimo

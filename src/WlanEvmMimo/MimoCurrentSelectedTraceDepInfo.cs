@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
     /// Keeps the selected trace consistent with the selected window, and resets it when the MIMO
     /// type or radio standard changes.
     /// </summary>
-    public class MimoCurrentSelectedTraceDepInfo : Common.DR.DataObjDepInfo
+    public class MimoCurrentSelectedTraceDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static Type[] sups = new[] { typeof (WlanMimoTypeDepInfo), typeof (WlanMimoRadioStdDepInfo), 
                                              typeof (MimoCurrentSelectedWindowDepInfo) };

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
     /// The mirror of MimoCurrentSelectedTraceDepInfo. It derives the window from the trace, and its
     /// supporter is that trace dependency.
     /// </summary>
-    public class MimoCurrentSelectedWindowDepInfo : Common.DR.DataObjDepInfo
+    public class MimoCurrentSelectedWindowDepInfo : global::Common.DR.DataObjDepInfo
     {
         private static Type[] sups = new[] { typeof (MimoCurrentSelectedTraceDepInfo) };
 

@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
     /// Limits the trigger source for MIMO modulation analysis to what the hardware supports,
     /// falling back to Ext1 when a source is refused.
     /// </summary>
-    public class MimoEVMTriggerSourceDepInfo : Common.DR.DataObjDepInfo
+    public class MimoEVMTriggerSourceDepInfo : global::Common.DR.DataObjDepInfo
     {
         IEnumParameter _triggerSource;
         IMessageService _messageService;

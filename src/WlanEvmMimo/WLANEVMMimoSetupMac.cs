@@ -2,7 +2,6 @@ using System.Collections;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.Wlan;
 using BriroDor.Measurements.WlanEvm;
 using BriroDor.SystemInternal;
 using BriroDor.Types;

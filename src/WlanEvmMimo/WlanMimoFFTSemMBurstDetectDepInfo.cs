@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
     /// Multi-burst detection for the FFT spectrum emission mask is allowed only on the B2000 and
     /// RTSA product families.
     /// </summary>
-    public class WlanMimoFFTSemMBurstDetectDepInfo : Common.DR.DataObjDepInfo
+    public class WlanMimoFFTSemMBurstDetectDepInfo : global::Common.DR.DataObjDepInfo
     {
         public WlanMimoFFTSemMBurstDetectDepInfo(IDataDictionary data)
             : base((IParameter)data.SafeGet<IBooleanParameter>(NameStrings.MimoFFTSemMBurstDetect), data)
@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
     /// <summary>
     /// The same product family limit applies to multi-burst detection for EVM.
     /// </summary>
-    public class WlanMimoEvmMBurstDetectDepInfo : Common.DR.DataObjDepInfo
+    public class WlanMimoEvmMBurstDetectDepInfo : global::Common.DR.DataObjDepInfo
     {
         public WlanMimoEvmMBurstDetectDepInfo(IDataDictionary data)
             : base((IParameter)data.SafeGet<IBooleanParameter>(NameStrings.MimoEvmMBurstDetect), data)
@@ -59,7 +59,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         }
     }
 
-    public class WlanMimoEvmAverageStateDepInfo : Common.DR.DataObjDepInfo
+    public class WlanMimoEvmAverageStateDepInfo : global::Common.DR.DataObjDepInfo
     {
         public WlanMimoEvmAverageStateDepInfo( IDataDictionary data)
             : base((IParameter)data.SafeGet<IBooleanParameter>("Average State"), data)
@@ -67,7 +67,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         }
     }
 
-    public class WlanMimoEvmAverageNumberDepInfo : Common.DR.DataObjDepInfo
+    public class WlanMimoEvmAverageNumberDepInfo : global::Common.DR.DataObjDepInfo
     {
         public WlanMimoEvmAverageNumberDepInfo( IDataDictionary data)
             : base((IParameter)data.SafeGet<IIntParameter>("Average Number"), data)
@@ -75,7 +75,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         }
     }
 
-    public class WlanMimoEvmMBurstFilterShortDepInfo : Common.DR.DataObjDepInfo
+    public class WlanMimoEvmMBurstFilterShortDepInfo : global::Common.DR.DataObjDepInfo
     {
         public WlanMimoEvmMBurstFilterShortDepInfo(IDataDictionary data)
             : base((IParameter)data.SafeGet<IBooleanParameter>(NameStrings.MimoEvmMBurstFilterShort), data)

@@ -4,7 +4,6 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using Agilent.SAPhysics;
 using Agilent.Physics;
-using BriroDor.Vsa.DataLibrary;
 using BriroDor.Measurements.WlanEvm;
 using Agilent.SAPhysics.IQPairs;
 

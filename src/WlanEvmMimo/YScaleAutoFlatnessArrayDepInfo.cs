@@ -1,4 +1,3 @@
-using BriroDor.InstReferenceInterfaces;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

@@ -1,8 +1,6 @@
 using System;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using Common.Tools.Log;
-using BriroDor.Data.Extensions;
 using Keysight.SA.Data;
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

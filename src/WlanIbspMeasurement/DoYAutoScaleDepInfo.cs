@@ -1,6 +1,5 @@
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.Data.Extensions;
 using Keysight.SA.Data;
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

@@ -4,10 +4,8 @@ using BriroDor.Instrument.Shared.Utils;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.External.ApplicationServices;
 using Common.DR;
 using BriroDor.Instrument.Shared;
-using BriroDor.ResultsInstInterfaces.WlanIbspInterface;
 using BriroDor.MAC;
 using Agilent.Common.MemoryManager;
 

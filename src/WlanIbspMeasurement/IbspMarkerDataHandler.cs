@@ -5,15 +5,10 @@ using System.ComponentModel;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.GpsaEngine;
-using BriroDor.Plot;
-using BriroDor.Shared;
 using BriroDor.Types;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Graph.DrawEngine;
-using Keysight.Ccl.Api.Measurement;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA.Measure.WlanIBSPMeasurement;
-using Keysight.SA.Measure.WlanIBSPMeasurement.IbspMeasurement.Impl;
 
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

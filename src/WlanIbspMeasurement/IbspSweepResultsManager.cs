@@ -1,6 +1,5 @@
 using System;
 using BriroDor.InstInterfaces;
-using BriroDor.Instrument.Shared.Hardware;
 using ConfigNames = BriroDor.Instrument.Shared.InstrumentConfigNames;
 using DataNames = BriroDor.Instrument.Shared.DataNames;
 using Keysight.SA.Data;
@@ -9,7 +8,6 @@ using BriroDor.Types;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.WlanDsssEvm;
 using Agilent.Common.MemoryManager;
 using BriroDor.Utils;
 

@@ -1,14 +1,12 @@
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {
     using BriroDor.Application;
-    using BriroDor.Data.Extensions;
     using BriroDor.Dsp;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
     using BriroDor.MAC.PhysicsEnums;
     using BriroDor.Utils;
     using Common.DR;
-    using Common.Tools.Log;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
     using System;

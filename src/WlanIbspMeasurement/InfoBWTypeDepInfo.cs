@@ -1,9 +1,7 @@
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {
-    using BriroDor.Data.Extensions;
     using BriroDor.InstInterfaces;
     using Common.DR;
-    using Common.Tools.Log;
     using Keysight.SA.Data;
 
     /// <summary>

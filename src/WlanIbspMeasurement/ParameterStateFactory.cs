@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 
-using BriroDor.InstInterfaces.Bands;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;

@@ -2,8 +2,6 @@ using BriroDor.InstInterfaces;
 using Common.DR;
 using BriroDor.Application;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.Data.Extensions;
-using Common.Tools.Log;
 using BriroDor.MAC;
 using BriroDor.Dsp;
 using Keysight.SA.Data;

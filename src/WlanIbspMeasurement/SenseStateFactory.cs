@@ -11,7 +11,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.Vsa.Measurement;
-using Agilent.SAPhysics.Interfaces3;
 
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

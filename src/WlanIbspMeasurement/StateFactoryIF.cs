@@ -9,10 +9,8 @@ using BriroDor.GpsaEngine;
 using BriroDor.MAC;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.VSA;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.InstInterfaces;
-using Keysight.SA.Utils;
 
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

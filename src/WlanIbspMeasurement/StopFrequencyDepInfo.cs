@@ -3,8 +3,6 @@ using BriroDor.InstInterfaces;
 using Common.DR;
 using BriroDor.Application;
 using BriroDor.Types;
-using BriroDor.Data.Extensions;
-using Common.Tools.Log;
 using BriroDor.Dsp;
 using Keysight.SA.Data;
 namespace BriroDor.Measurements.WlanIbspMeasurement

@@ -1,7 +1,6 @@
 using System;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.Data.Extensions;
 using Keysight.SA.Data;
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

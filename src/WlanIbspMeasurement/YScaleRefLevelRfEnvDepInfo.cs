@@ -2,8 +2,6 @@ using System;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using BriroDor.Data.Extensions;
-using Common.Tools.Log;
 using BriroDor.Dsp;
 using Keysight.SA.Data;
 namespace BriroDor.Measurements.WlanIbspMeasurement

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Agilent.Physics;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Calculation;
 using BriroDor.Measurements.VSA;
 using BriroDor.Measurements.WlanOfdm.StateFactories;
 using BriroDor.Serialize;

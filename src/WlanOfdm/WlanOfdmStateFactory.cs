@@ -5,8 +5,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 
-using Licenses.VSA;
-using Licenses.VSA.Hardware;
 
 namespace BriroDor.Measurements.WlanOfdm
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.General.SupportClasses;
 
 using Common.DR;
 

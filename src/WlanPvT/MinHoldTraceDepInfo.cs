@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Physics.General.SupportClasses;
 
 using Common.DR;
 

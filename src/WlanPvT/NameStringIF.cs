@@ -2,7 +2,6 @@ using BriroDor.Common;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
-using BriroDor.MAC.MessageCenter;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.Utils;

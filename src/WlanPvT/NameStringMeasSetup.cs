@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 
-using BriroDor.FPComponents.MeasSetupLib;
-using BriroDor.MeasurementManagment;
 using BriroDor.Vsa;
 
 namespace BriroDor.Measurements.WlanPvT

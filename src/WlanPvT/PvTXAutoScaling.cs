@@ -3,20 +3,11 @@ using System.Windows.Forms;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
-using BriroDor.Physics.General.SupportClasses;
-using Agilent.SAPhysics.Interfaces.MeasAlgorithms;
-using Agilent.SAPhysics.Interfaces.MeasAlgorithms.Ids;
-using BriroDor.Physics.MacUtilities;
 using Agilent.SAPhysics;
 using Agilent.SAPhysics.Interfaces;
-using Agilent.SAPhysics.Interfaces.Errors;
-using Agilent.SAPhysics.Interfaces.Logging;
-using Agilent.SAPhysics.Interfaces.Results;
 using Common.DR;
 
 using Keysight.SA.Data;
-using KeySight.WLAN.WLANMeasCore;
-using KeySight.WLAN.MeasResult;
 
 namespace BriroDor.Measurements.WlanPvT
 {

@@ -10,7 +10,6 @@ using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Utils;
-using BriroDor.FormatTraces;
 using Application = System.Windows.Forms.Application;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Hooks;

@@ -8,7 +8,6 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Vsa.Dut;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.WlanPvT

@@ -2,10 +2,8 @@ using System;
 using System.ComponentModel;
 
 using BriroDor.Application;
-using BriroDor.Common.Exceptions;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.MessageCenter;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Physics;
 using BriroDor.Utils;
@@ -14,9 +12,7 @@ using BriroDor.Vsa.Interfaces;
 using Agilent.TMFramework;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.Physics.Enums.MiscEnums;
 using Keysight.SA.Data;
-using Keysight.SA.CclAdapter;
 
 using OnOff = BriroDor.MAC.MiscEnums.OnOff;
 

@@ -1,10 +1,8 @@
 using System.ComponentModel;
 
 using BriroDor.Application;
-using BriroDor.Common.Exceptions;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.MessageCenter;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Physics;
 using BriroDor.Utils;
@@ -13,9 +11,7 @@ using BriroDor.Vsa.Interfaces;
 using Agilent.TMFramework;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.Physics.Enums.MiscEnums;
 using Keysight.SA.Data;
-using Keysight.SA.CclAdapter;
 
 namespace BriroDor.Measurements.WlanPvT
 {

@@ -11,10 +11,6 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.Common;
 using BriroDor.FrameworkPresentation;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
-using Keysight.SA.InstConfInterfaces.Scpi;
-using BriroDor.Visual.VisualContent;
-using BriroDor.Visual.VisualParameterBinding;
-using Keysight.SA.UI.Proxy.Generic;
 using BriroDor.GpsaEngine;
 
 namespace BriroDor.Measurements.WlanPvT

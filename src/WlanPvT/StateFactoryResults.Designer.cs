@@ -3,7 +3,6 @@
 using System.ComponentModel;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.MAC.DForm;
 using BriroDor.MAC;
 using BriroDor.Application;
 using BriroDor.MAC.PhysicsEnums;

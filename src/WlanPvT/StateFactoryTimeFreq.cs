@@ -13,7 +13,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Graph.DrawEngine;
 
-using MeasScience.Core;
 
 namespace BriroDor.Measurements.WlanPvT
 {

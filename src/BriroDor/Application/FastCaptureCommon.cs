@@ -1,9 +1,4 @@
 using Keysight.SA.Data;
-using Keysight.SA.Instrument.Shared.Hooks.TM.DataAnalysis.SRS;
-using Keysight.SA.Measurements.Hooks.Common.MiscApis;
-using Keysight.SA.Measurements.Hooks.Common.Plot;
-using Keysight.SA.Measurements.Hooks.Scpi;
-using Keysight.SA.Utilities.PlatformService;
 
 using System;
 using System.Collections;
@@ -13,10 +8,8 @@ using System.Linq;
 using System.Threading;
 using FactorySCPI = Keysight.SA.Data.IScpiFactoryObject;
 
-using Keysight.SA.Utilities.CodeQuality.Markers;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.MAC;
-using Keysight.NI.Instrument;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog.files;
 using BriroDor.Application.ResourceCatalog.files.Common;
@@ -26,7 +19,6 @@ using BriroDor.Utils;
 using BriroDor.Instrument.Shared.Utils;
 using Agilent.SAPhysics.ResourceLock;
 using Agilent.Common.MemoryManager;
-using Keysight.SA.IQBench.Hooks.Common.Data;
 
 namespace BriroDor.Application
 {

@@ -1,10 +1,6 @@
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.Common.MiscApis;
-using Keysight.SA.Utilities.PlatformService;
 using FactorySCPI = Keysight.SA.Data.IScpiFactoryObject;
 
-using Keysight.SA.Utilities.CodeQuality.Markers;
-using Keysight.NI.Instrument;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI.Scpi;
 using ScpiListQueryDelegate = BriroDor.Application.ScpiListQuery.ListQueryDelegate;

@@ -9,7 +9,6 @@ using System.Collections;
 using System.ComponentModel;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using BriroDor.GPSAEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Types;
@@ -17,8 +16,6 @@ using BriroDor.Utils;
 using Keysight.SA.AppCommon;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Instruments.Safe;
-using BriroDor.Types.Manager;
 
 namespace BriroDor.GPSA
 {

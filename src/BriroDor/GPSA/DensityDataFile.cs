@@ -7,7 +7,6 @@ using BriroDor.InstInterfaces;
 using System.Globalization;
 using BriroDor.Measurements;
 using Keysight.SA.Hooks;
-using BriroDor.Application.Plugins;
 using Agilent.Common.MemoryManager;
 
 namespace BriroDor.GPSA

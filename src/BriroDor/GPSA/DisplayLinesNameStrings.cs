@@ -4,9 +4,7 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using Agilent.TMFramework;
 using BriroDor.Instrument;
-using BriroDor.DataAccess;
 using Agilent.TMFramework.InstrumentIO;
-using BriroDor.Measurements.Deps;
 
 namespace BriroDor.GPSA
 {

@@ -1,13 +1,10 @@
 using BriroDor.Application;
-using BriroDor.Application.StateFactoryUtilities;
 using BriroDor.Data;
-using BriroDor.Graph.Rti;
 using BriroDor.GpsaTypes;
 using BriroDor.Physics;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Handling.Json;
 using Parameter = Keysight.SA.Data.Parameter;
 using Enum_BOOL = Keysight.SA.Data.Enum_BOOL;
 using RltvAmpl = Keysight.SA.Data.RltvAmpl;

@@ -2,7 +2,6 @@ using System.Collections;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.GPSA.Source;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Application;
 using Keysight.Ccl.Api.UI;

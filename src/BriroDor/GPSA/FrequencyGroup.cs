@@ -10,7 +10,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
-using Keysight.SA.GPSA.Interface;
 
 namespace BriroDor.GPSA
 {

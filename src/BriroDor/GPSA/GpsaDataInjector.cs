@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Agilent.Physics;
 using BriroDor.InstInterfaces;
-using BriroDor.DSP;
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Types;

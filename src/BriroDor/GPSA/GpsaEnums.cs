@@ -1,8 +1,5 @@
-using BriroDor.Application.PowerCal;
-using BriroDor.FramePresentation;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Handling.Json;
 
 using BriroDor.Types;
 using Keysight.SA.Data;

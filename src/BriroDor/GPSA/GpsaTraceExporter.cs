@@ -1,4 +1,3 @@
-using BriroDor.Application.Plugins;
 using Keysight.SA.Data;
 using BriroDor.Measurements;
 using BriroDor.InstInterfaces;

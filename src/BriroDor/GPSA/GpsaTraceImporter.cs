@@ -1,4 +1,3 @@
-using BriroDor.Application.Plugins;
 using BriroDor.Measurements;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;

@@ -1,5 +1,4 @@
 using System;
-using BriroDor.Application.Plugins;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -1,8 +1,6 @@
 using System;
 using BriroDor.AppCommon;
 using BriroDor.InstInterfaces;
-using BriroDor.Data.CdfExtensions;
-using Keysight.CommonCalPlugin;
 using Keysight.Ccl.Api.UI;
 using BriroDor.SmiTools;
 using BriroDor.Hooks;

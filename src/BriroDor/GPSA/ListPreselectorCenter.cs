@@ -3,9 +3,6 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.InstConfInterfaces;
-using BriroDor.CommandInterfaces;
-using BriroDor.Hardware.BlockDiagram;
-using BriroDor.GPSAEngine;
 using BriroDor.Measurements;
 
 

@@ -10,7 +10,6 @@ using BriroDor.Types;
 using BriroDor.SystemInternal;
 using BriroDor.Vsa.Assets;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.LogicalLicenses.EMC;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.Measurements;
 using Agilent;

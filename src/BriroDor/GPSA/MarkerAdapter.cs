@@ -3,14 +3,10 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Data;
-using BriroDor.Vsa.Display;
-using BriroDor.Vsa.Shared;
-using BriroDor.Vsa.Persistence;
 
 using BriroDor.Types;
 using BriroDor.Physics;
 using BriroDor.GpsaEngine;
-using FrameworkPresentation;
 using System.Linq;
 using System.Xml.Linq;
 

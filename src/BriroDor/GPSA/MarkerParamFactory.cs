@@ -2,18 +2,14 @@ using System.Collections;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Application.Utils;
-using BriroDor.Ccl.UI;
 using BriroDor.InstInterfaces;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using BriroDor.Physics;
-using BriroDor.Physics.Model;
 using BriroDor.Types;
 using BriroDor.Utils;
 using System;
 using BriroDor.Measurements;
-using Agilent.TMFramework.GpsaEngine;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.GPSA

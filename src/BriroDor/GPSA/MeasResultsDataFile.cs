@@ -7,10 +7,8 @@ using System.IO;
 using BriroDor.InstInterfaces;
 using System.Globalization;
 using BriroDor.Measurements;
-using BriroDor.Application.Plugins;
 using Keysight.SA.Data;
 using AgilentSD = BriroDor.ApplicationData;
-using KeysightSA;
 using BriroDor.Application;
 
 namespace BriroDor.GPSA

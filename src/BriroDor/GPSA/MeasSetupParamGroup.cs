@@ -8,7 +8,6 @@ using BriroDor.Types;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using System.ComponentModel;
-using SA.InstConfiguration;
 
 namespace BriroDor.GPSA
 {

@@ -4,7 +4,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
-using BriroDor.Frontend.GeneralCalibration;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Graph.DrawEngine;

@@ -7,7 +7,6 @@ using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 
 using BriroDor.Application;
-using BriroDor.Application.UI;
 using BriroDor.Data;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
@@ -15,11 +14,8 @@ using BriroDor.Instrument.Shared;
 using BriroDor.MacUtilities;
 using BriroDor.Measurements;
 using BriroDor.Physics;
-using BriroDor.Physics.Interfaces;
-using BriroDor.Scpi;
 using BriroDor.Trace;
 using BriroDor.Types;
-using BriroDor.ISourceInterface;
 
 namespace BriroDor.GPSA
 {

@@ -1,7 +1,6 @@
 using BriroDor.Infrastructure;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.Physics.UnitSupport;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;

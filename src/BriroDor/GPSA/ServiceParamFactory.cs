@@ -2,7 +2,6 @@ using System.Collections;
 using System.ComponentModel;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.LicenseCommonInterfaces;
 using BriroDor.LicenseHandlerInterfaces;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;

@@ -3,7 +3,6 @@ using System.Collections;
 using BriroDor.Application;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
-using BriroDor.LicenseCommonInterfaces;
 using BriroDor.LicenseHandlerInterfaces;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;

@@ -4,7 +4,6 @@ namespace BriroDor.GPSA
     using BriroDor.InstInterfaces;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
-    using Keysight.SA.FrameworkCore.DependencyFramework.App;
     using BriroDor.GPSA.Deps;
     using System.Collections;
     using BriroDor.Measurements;

@@ -2,10 +2,7 @@ namespace BriroDor.GPSA
 {
     using System.Collections;
     using BriroDor.AppCommon;
-    using BriroDor.App;
-    using BriroDor.Graph.GraphEngine;
     using BriroDor.InstInterfaces;
-    using BriroDor.Math;
     using BriroDor.Types;
     using Keysight.SA.Data;
 

@@ -3,9 +3,7 @@ namespace BriroDor.GPSA
     using BriroDor.AppCommon;
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog.files.Common;
-    using BriroDor.Graph.GraphEngine;
     using BriroDor.InstInterfaces;
-    using BriroDor.Math;
     using BriroDor.Measurements;
     using BriroDor.Types;
     using BriroDor.Utils;

@@ -7,16 +7,11 @@ using BriroDor.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Data;
 using BriroDor.Dsp;
-using BriroDor.Hooks.InstModelAccessors;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
-using Keysight.SA.Instrument.Shared;
 
-using Keysight.SA.Measurements.Spectrum.InstConditions;
 using BriroDor.Types;
 using BriroDor.Application;
-using Keysight.SA.Application.Scpi;
-using BriroDor.Application.ScpiCommonUtility;
 using Keysight.Ccl.Api;
 
 namespace BriroDor.GPSA

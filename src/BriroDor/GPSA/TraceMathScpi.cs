@@ -6,7 +6,6 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.Application.Plugins;
 
 namespace BriroDor.GPSA
 {

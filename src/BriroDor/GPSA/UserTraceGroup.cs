@@ -3,7 +3,6 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Rtsa;
-using BriroDor.Measurements.YAxisConversion;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api;

@@ -1,5 +1,4 @@
 using System;
-using BriroDor.Measurements.HardwareBoard;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.InstInterfaces;

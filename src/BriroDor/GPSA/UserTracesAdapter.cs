@@ -13,15 +13,12 @@ using BriroDor.Measurements;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.DataTypes;
 using BriroDor.GPSA.Rules;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.NativeMemory;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using Keysight.SA.Serialize;
-using RdPrime.Native.MemoryManager;
 
 namespace BriroDor.GPSA
 {

@@ -1,4 +1,3 @@
-using Agilent.SAPhysics.GenericInterface.GenericSetting;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

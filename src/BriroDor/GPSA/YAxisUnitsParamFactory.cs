@@ -1,10 +1,8 @@
 using System.ComponentModel; 
 using BriroDor.InstInterfaces; 
-using BriroDor.Instrument.Inst;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.Measurements;
-using BriroDor.Measurements.States;
 using BriroDor.Physics;
 using Keysight.Ccl.Api.UI;
 

@@ -4,16 +4,11 @@ using System.Collections.Generic;
 using System.Collections;
 using Keysight.Ccl.Api.UI;
 using BriroDor.InstInterfaces;
-using BriroDor.Instrument.Inst;
 using Keysight.SA.Data;
-using BriroDor.Hardware;
-using BriroDor.Hardware.Instrument;
 using BriroDor.Application;
 using BriroDor.Measurements;
-using BriroDor.Measurements.States;
 using BriroDor.Physics;
 using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.InstrumentIO.Scpi;  
 
 namespace BriroDor.GPSA
 {

@@ -2,7 +2,6 @@ namespace BriroDor.Msr
 {
     using BriroDor.InstInterfaces;
     using Keysight.SA.Data;
-    using SA.Measurements.Msr;
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;

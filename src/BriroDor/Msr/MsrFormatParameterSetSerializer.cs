@@ -8,7 +8,6 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Lte;
-using BriroDor.Measurements.Lte.CommonCode;
 using BriroDor.Measurements.Lte.FddScp;
 using BriroDor.Measurements.Lte.TddScp;
 using BriroDor.Measurements.Msr;

@@ -2,7 +2,6 @@ using System.Collections;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.MeasCore.Common.Parameters;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;

@@ -5,10 +5,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.Dsp;
-using BriroDor.Dsp.Machine;
-using BriroDor.Dsp.Engine;
-using BriroDor.Dsp.Core;
-using BriroDor.Backus;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.EtcTiming.DepInfos

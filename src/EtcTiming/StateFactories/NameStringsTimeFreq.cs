@@ -1,13 +1,10 @@
 using BriroDor.Application;
-using BriroDor.Application.TimeSpectrogram.Presentation;
 using BriroDor.Instrument;
-using BriroDor.Instrument.If;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Vsa;
-using Agilent.Physics.DigitalModulation;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.EtcTiming.StateFactories

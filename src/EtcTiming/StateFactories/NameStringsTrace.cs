@@ -1,12 +1,9 @@
 using BriroDor.Application;
-using BriroDor.Application.Presentation.Extensions;
 using BriroDor.Hooks;
 using BriroDor.Physics;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using Agilent.TMFramework;
-using BriroDor.Application.Traces;
-using BriroDor.Application.Presentation;
 using BriroDor.Instrument;
 
 namespace BriroDor.Measurements.EtcTiming.StateFactories

@@ -1,10 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Hooks;
-using BriroDor.Hooks.Bmm;
-using BriroDor.Hooks.IQDspSpectrumScpiProcessor;
-using BriroDor.Hooks.IQDspSpectrumScpiProcessor.Acquisition;
 using BriroDor.Instrument;
-using BriroDor.Instrument.Shared.InterfaceProviders;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;

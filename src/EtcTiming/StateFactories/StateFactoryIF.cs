@@ -2,7 +2,6 @@ using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.EtcTiming.Enums;
 using BriroDor.MAC.Common;
-using BriroDor.MAC.Impl;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Physics;
 using BriroDor.Types;

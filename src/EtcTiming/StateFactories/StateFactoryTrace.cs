@@ -1,12 +1,8 @@
 using BriroDor.InstInterfaces;
-using BriroDor.Backus;
 using BriroDor.Application;
 using BriroDor.GpsaEngine;
 using BriroDor.Types;
 using BriroDor.Dsp;
-using BriroDor.Dsp.Machine;
-using BriroDor.Dsp.Engine;
-using BriroDor.Dsp.Core;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.EtcTiming.StateFactories

@@ -1,5 +1,4 @@
 using BriroDor.Vsa;
-using BriroDor.Vsa.Hardware;
 using BriroDor.Measurements.Lte.TddScp.LteTdd2Advanced;
 namespace BriroDor.Measurements.Lte.FddScp
 {

@@ -1,4 +1,3 @@
-using BriroDor.DataRepository;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 

@@ -1,7 +1,6 @@
 using System;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Application.ResourceCatalog.files;
-using BriroDor.Application.ResourceCatalog.files.CDMA1XEVDO;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;

@@ -2,7 +2,6 @@ using System;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using BriroDor.Dsp.Svc1;
 using Keysight.SA.Data;
 
 namespace BriroDor.GPSA.Deps

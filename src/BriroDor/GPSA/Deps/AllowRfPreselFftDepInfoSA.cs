@@ -1,5 +1,3 @@
-using BriroDor.JWFramework.Data;
-using BriroDor.Composites;
 using BriroDor.Application;
 using BriroDor.Measurements;
 using Common.DR;

@@ -2,7 +2,6 @@ using System;
 
 using Keysight.SA.Data;
 using Common.DR;
-using BriroDor.GPSA.APB;
 using BriroDor.Measurements.Rtsa;
 
 namespace BriroDor.GPSA.Deps {

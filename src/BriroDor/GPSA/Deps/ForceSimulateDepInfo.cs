@@ -3,7 +3,6 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
-using BriroDor.GPSA.Physics;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -4,10 +4,7 @@ using CFG = BriroDor.Plugin.IF8920_2.InstrumentConfiguration;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.GPSA;
-using BriroDor.GPSA.InternalResources;
 using BriroDor.Graph;
-using BriroDor.Graph.Axis;
-using BriroDor.Graph.Series;
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Types;
@@ -16,9 +13,6 @@ using BriroDor.Utils;
 using Text = BriroDor.Application.ResourceCatalog.files.GPSA.GpsaWaterfallGraphText;
 using BriroDor.Instrument;
 using Agilent.TMFramework.DataAnalysis;
-using BriroDor.Measurement.Shared;
-using BriroDor.Measurement.Shared.MeasurementData;
-using BriroDor.Application.Services;
 using BriroDor.Utilities;
 
 namespace BriroDor.GPSA.Deps

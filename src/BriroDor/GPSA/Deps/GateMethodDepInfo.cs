@@ -6,10 +6,8 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.Scpi.Tm.Data;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Vsa.Atd;
 using Keysight.SA.Data;
 
 namespace BriroDor.GPSA.Deps

@@ -2,7 +2,6 @@ using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Graph.DrawEngine;
-using Common.USSD;
 using Common.DR;
 using Agilent.Vsa.Trace.Interop;
 using BriroDor.Types;

@@ -2,13 +2,9 @@ using System;
 using System.Collections;
 
 using Common;
-using Common.UI;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.InstUI.Framepanestr;
-using BriroDor.MCAD.DR;
 using BriroDor.Types;
-using BriroDor.GPSA.CommonTypes;
 using BriroDor.Measurements;
 using BriroDor.Application;
 using Keysight.SA.Data;

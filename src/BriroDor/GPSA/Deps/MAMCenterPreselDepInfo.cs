@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using Common.DR;
-using Agilent.Common.Scpi.Parsing;
 using BriroDor.InstInterfaces;
-using BriroDor.PlatformDb;
 using Keysight.SA.Data;
 
 namespace BriroDor.GPSA.Deps

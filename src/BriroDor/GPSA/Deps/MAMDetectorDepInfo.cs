@@ -3,10 +3,8 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.GPSA.Traces;
 using BriroDor.Application;
 using Keysight.Ccl.Api;
-using BriroDor.Dsp.Instrument1;
 
 namespace BriroDor.GPSA.Deps
 {

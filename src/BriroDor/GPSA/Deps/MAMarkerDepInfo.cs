@@ -1,8 +1,6 @@
 using System;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.Calc.Mams.Mam1;
-using BriroDor.GPSA.Traces;
 using Keysight.SA.Data;
 
 namespace BriroDor.GPSA.Deps

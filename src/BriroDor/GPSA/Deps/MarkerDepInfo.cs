@@ -1,5 +1,4 @@
 using Common.DR;
-using BriroDor.CloneNotify;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using System;

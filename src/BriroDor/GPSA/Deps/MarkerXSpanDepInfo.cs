@@ -1,7 +1,6 @@
 using System;
 using BriroDor.Types;
 using Common.DR;
-using Common.SA.Measurements.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 

@@ -1,6 +1,5 @@
 using System;
 using Common.DR;
-using Common.SA.Measurements.DR;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 

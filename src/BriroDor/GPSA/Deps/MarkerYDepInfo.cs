@@ -2,7 +2,6 @@ using System;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;
-using Common.SA.Measurements.DR;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;

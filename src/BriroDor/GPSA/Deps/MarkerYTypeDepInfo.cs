@@ -2,7 +2,6 @@ using System;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using Common.DR;
-using Common.SA.Measurements.DR;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.GPSA.Deps

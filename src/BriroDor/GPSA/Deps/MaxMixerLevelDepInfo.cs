@@ -1,6 +1,5 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Options;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;

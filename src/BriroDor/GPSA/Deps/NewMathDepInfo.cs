@@ -1,5 +1,4 @@
 using Common.DR;
-using BriroDor.Dsp.Spectrum;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 

@@ -2,14 +2,10 @@ using Common;
 using Common.DR;
 
 using Agilent.Common;
-using Agilent.Common.Graphing;
-using Agilent.MCAD.Framework2;
-using Agilent.Common.Graphing.Interactive;
 
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Measurements;
-using Keysight.SA.InstUI.Layout;
 using BriroDor.Types;
 
 namespace BriroDor.GPSA.Deps

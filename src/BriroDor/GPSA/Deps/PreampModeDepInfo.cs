@@ -3,8 +3,6 @@ using Common;
 using Common.DR;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.InstUI.Framepanestr;
-using BriroDor.InstUI.ampl;
 using BriroDor.Measurements;
 using Keysight.SA.Data;
 

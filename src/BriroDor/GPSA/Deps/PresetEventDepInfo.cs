@@ -2,8 +2,6 @@ using System;
 using Common.DR;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.InstInterfaces.Persistence;
-using BriroDor.InstUI.Framepanestr;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -1,15 +1,10 @@
 using System;
 using Common.DR;
-using BriroDor.Vsa.AppCommon.Deps;
 using Keysight.SA.Data;
-using BriroDor.ServiceInterface;
 using BriroDor.InstInterfaces;
-using BriroDor.Vsa.LteMeasAppCommon;
-using BriroDor.ServiceImplementations;
 using BriroDor.GpsaTypes;
 using BriroDor.Measurements;
 using BriroDor.Types;
-using BriroDor.Instrument.DX;
 using BriroDor.Utils;
 
 namespace BriroDor.GPSA.Deps

@@ -3,13 +3,9 @@ using System.Collections;
 using Common;
 using Common.DR;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.InstIo;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.InstUI.Framepanestr;
-using BriroDor.InstUI.ampl;
-using BriroDor.InstUI.key;
 using BriroDor.Measurements;
 using Keysight.SA.Data;
 

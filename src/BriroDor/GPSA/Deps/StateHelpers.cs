@@ -2,25 +2,19 @@ using System.Collections;
 using Keysight.Ccl.Api;
 
 using Common.DR;
-using Keysight.SA.AppMgrProxyLib;
 
 using Keysight.SA.Data;
 
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Application.SpecialProgramInfo;
-using BriroDor.Hooks.HookMethodsImplementation;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.Types;
-using BriroDor.Workspaces;
-using Agilent.SAPhysics.Constants;
 using Agilent.Vsa.Assets.Interop;
 using Agilent.Vsa.Measurement.Interop;
 using Agilent.Vsa.Steps.Interop;
 using Agilent.Vsa.Trace.Interop;
-using BriroDor.Core;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -7,9 +7,7 @@ using Common.DR;
 
 using BriroDor.Application;
 
-using BriroDor.Application.NumberAccuracy;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Application.SpecialProgramInfo;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using System.Windows.Forms;

@@ -10,9 +10,6 @@ using Common;
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using Keysight.SA.Hooks.Feature;
-using Keysight.SA.InstUtilities;
-using Keysight.SA.Hooks.Core;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using BriroDor.Application;
-using BriroDor.Graph.Application;
 using BriroDor.Instrument.Shared;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;

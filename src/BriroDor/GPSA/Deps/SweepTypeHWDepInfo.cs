@@ -14,7 +14,6 @@ using BriroDor.Application;
 using CommonResources = BriroDor.Application.ResourceCatalog.files.Common.CommonResources;
 
 using Agilent.Physics;
-using Agilent.Physics.DataSource;
 
 using Agilent.SAPhysics;
 using Agilent.SAPhysics.ExternalMixing;

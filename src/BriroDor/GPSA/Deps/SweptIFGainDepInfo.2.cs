@@ -2,7 +2,6 @@ using System;
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.GPSA.Measurement;
 using Keysight.Ccl.Api;
 
 namespace BriroDor.GPSA.Deps

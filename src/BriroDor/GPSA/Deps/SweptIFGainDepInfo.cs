@@ -1,13 +1,9 @@
 using System;
 using BriroDor.Measurements;
-using BriroDor.Scpi.Tm;
-using BriroDor.Scpi.Tm.Data;
 
 using Common.DR;
 using Keysight.SA.Data;
-using BriroDor.Scpi.Server;
 using BriroDor.Types;
-using BriroDor.Resources;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.GPSA.Deps

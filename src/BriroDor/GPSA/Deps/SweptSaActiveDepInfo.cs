@@ -1,20 +1,16 @@
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.Vsa.DataLib.Interop;
 
 using Common.DR;
 using Agilent.Vsa.Measurement.Interop;
 using Keysight.SA.Data;
 using BriroDor.Vsa.Assets;
 using Agilent.Vsa.Trace.Interop;
-using Agilent.Vsa.DisplayCommon.Interop.VsaDisplayCommon;
-using Agilent.Vsa.Measurement.Interop.VsaMeasurement;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog.files;
 using BriroDor.Application;
-using BriroDor.Scpi.Tm.Data;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 
 using Common;
 using Common.DR;
-using BriroDor.GPSA.APB;
 
 using BriroDor.Types;
 using BriroDor.InstInterfaces;

@@ -1,7 +1,6 @@
 using Keysight.SA.Data;
 
 using Common.DR;
-using BriroDor.GPSA.APB;
 
 namespace BriroDor.GPSA.Deps {
     /// <summary>

@@ -1,6 +1,5 @@
 using Keysight.SA.Data;
 using Common.DR;
-using BriroDor.GPSA.APB;
 
 namespace BriroDor.GPSA.Deps {
     /// <summary>

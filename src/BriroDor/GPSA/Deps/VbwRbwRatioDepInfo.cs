@@ -4,7 +4,6 @@ using BriroDor.GPSA.Deps;
 using BriroDor.GPSA.Rules;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.Util;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;

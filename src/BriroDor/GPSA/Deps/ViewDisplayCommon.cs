@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BriroDor.Hardware.Advanced;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;
-using Keysight.SA.TFCommon.DataAnalysis.Dependencies;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -1,13 +1,11 @@
 using System;
 using Common.DR;
-using BriroDor.Hardware.Advanced;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;
-using Keysight.SA.TFCommon.DataAnalysis.Dependencies;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -1,13 +1,9 @@
 using System;
 using Common.DR;
-using BriroDor.ServiceInterface;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Vsa.LteMeasAppCommon;
 using BriroDor.Types;
-using Instrument.Implementations.Specan;
 using BriroDor.GpsaTypes;
-using BriroDor.ServiceImplementations;
 
 namespace BriroDor.GPSA.Deps
 {

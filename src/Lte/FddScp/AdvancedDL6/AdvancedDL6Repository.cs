@@ -1,8 +1,6 @@
 using System;
-using BriroDor.Application.SCPI.Param;
 using System.Xml.Serialization;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.UI.Scpi.Metadata;
 
 namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL6
 {

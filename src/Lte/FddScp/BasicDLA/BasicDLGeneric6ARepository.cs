@@ -1,6 +1,4 @@
-using BriroDor.Application.SCPI.Param;
 using System.Xml.Serialization;
-using Keysight.Ccl.Api.UI.Scpi.Metadata;
 
 namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
 {

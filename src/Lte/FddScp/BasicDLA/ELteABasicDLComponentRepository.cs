@@ -1,7 +1,5 @@
 using System;
-using BriroDor.Application.SCPI.Param;
 using System.Xml.Serialization;
-using Keysight.Ccl.Api.UI.Scpi.Metadata;
 
 namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
 {

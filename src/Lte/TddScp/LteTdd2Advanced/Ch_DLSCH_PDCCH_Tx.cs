@@ -1,27 +1,11 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using BriroDor.Drawing;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Vsa.UI;
 using BriroDor.Dsp;
-using BriroDor.Dsp.GMath;
 using BriroDor.UI;
-using BriroDor.UI.Graph;
-using BriroDor.UI.ParamView;
-using BriroDor.HelpTopic;
-using BriroDor.Vsa.ADCProvider;
 using BriroDor.Vsa.Assets;
-using BriroDor.Vsa.ProcessManager;
-using BriroDor.Vsa.Shared.DataAnalyzer;
-using Keysight.SA.Vsa.UI.Scpi;
-using Keysight.SA.Data.Abstractions;
-using Keysight.SA.Data.Modulation.Interfaces;
-using Keysight.SA.Data.Source.Interfaces;
-using Keysight.SA.Data.Synthesize;
-using Keysight.SA.Data.Synthesize.Interfaces;
-using Keysight.SA.Data.Tmi.Interfaces;
-using Keysight.SA.Physics.Interfaces;
 
 namespace BriroDor.Measurements.Lte.TddScp.LteTdd2Advanced
 {

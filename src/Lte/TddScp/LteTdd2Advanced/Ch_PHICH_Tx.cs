@@ -1,7 +1,6 @@
 using System;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Vsa.Lte.TddScp;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.Lte.TddScp.LteTdd2Advanced

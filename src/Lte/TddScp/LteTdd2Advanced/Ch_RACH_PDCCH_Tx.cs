@@ -1,8 +1,6 @@
-using BriroDor.Drawing;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.UI;
-using BriroDor.Drawing;
 using Agilent.Physics;
 using BriroDor.Vsa.Assets;
 using BriroDor.Dsp;

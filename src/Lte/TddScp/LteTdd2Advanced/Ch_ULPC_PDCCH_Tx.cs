@@ -1,10 +1,7 @@
 using System.Xml.Serialization;
 using BriroDor.UI;
-using BriroDor.UI.Graph;
-using BriroDor.UI.ParamView;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Drawing;
 using Agilent.Physics;
 using BriroDor.Vsa.Assets;
 

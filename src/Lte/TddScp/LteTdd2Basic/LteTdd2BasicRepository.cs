@@ -3,9 +3,6 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd2Basic
     using System;
     using System.Web;
     using System.Xml.Serialization;
-    using BriroDor.DataLibrary;
-    using BriroDor.MeasurementsCommon.DigitalModulation;
-    using BriroDor.Shared;
     using BriroDor.Vsa;
 
     [Serializable]

@@ -1,11 +1,8 @@
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using BriroDor.UI;
-using BriroDor.UI.Graph;
-using BriroDor.UI.ParamView;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Drawing;
 using Agilent.Physics;
 using BriroDor.Vsa.Assets;
 using BriroDor.Dsp;

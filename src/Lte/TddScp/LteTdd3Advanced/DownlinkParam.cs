@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Vsa.Lte.TddScp;
 using BriroDor.Types;
 using BriroDor.Measurements.Lte.TddScp.LteTdd2Advanced;
 

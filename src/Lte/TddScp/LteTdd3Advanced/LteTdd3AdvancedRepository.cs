@@ -1,8 +1,5 @@
 namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Advanced
 {
-    using BriroDor.DataLibrary;
-    using BriroDor.MeasurementsCommon.DigitalModulation;
-    using BriroDor.Shared;
     using BriroDor.Vsa;
     using BriroDor.Measurements.Lte.TddScp.LteTddAdvanced;
     using System;

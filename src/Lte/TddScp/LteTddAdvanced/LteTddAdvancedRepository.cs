@@ -3,9 +3,6 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddAdvanced
     using System;
     using System.Web;
     using BriroDor.Vsa;
-    using BriroDor.Shared;
-    using BriroDor.MeasurementsCommon.DigitalModulation;
-    using BriroDor.DataLibrary;
     using System.Xml.Serialization;
 
     public class Ch_BCH : IParam

@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Common.DR;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;

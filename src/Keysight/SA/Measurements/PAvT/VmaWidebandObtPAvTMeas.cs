@@ -4,11 +4,9 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements;
-using BriroDor.Measurements.MeasurementOperation.FreqErrorEstimator;
 using BriroDor.Platform.FrameworkPresentation.ExplorerBar.MeasurementControlStrip;
 using Keysight.SA.Data;
 using Xsa.Measurement.Core;
-using Xsa.Measurement.Core.Configuration;
 
 namespace Keysight.SA.Measurements.PAvT
 {

@@ -1,6 +1,5 @@
 using BriroDor.Vsa;
 using BriroDor.Instrument;
-using BriroDor.Measurements.OfdmaMapScp.McArb.Instrument.RSA;
 #pragma warning disable 1591
 
 namespace BriroDor.Measurements.OfdmaMapScp.McArb.Instrument.Model

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.Msr;
+
+public class Constants
+{
+}

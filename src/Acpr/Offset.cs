@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.Acpr;
+
+public class Offset
+{
+}

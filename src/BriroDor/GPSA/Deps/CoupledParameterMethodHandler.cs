@@ -1,0 +1,3 @@
+namespace BriroDor.Measurements;
+
+public delegate void CoupledParameterMethodHandler();

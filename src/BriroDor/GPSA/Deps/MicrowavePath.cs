@@ -1,0 +1,14 @@
+namespace BriroDor.Measurements;
+
+public class MicrowavePath
+{
+    public class LowBandSwitchBypassDepInfo
+    {
+    }
+    public class MicrowavePathControlDepInfo
+    {
+    }
+    public class MicrowavePathStateFactory
+    {
+    }
+}

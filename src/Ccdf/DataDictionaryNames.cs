@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.Ccdf;
+
+public class DataDictionaryNames
+{
+}

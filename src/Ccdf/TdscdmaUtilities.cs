@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.TDSCDMA;
+
+public class TdscdmaUtilities
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.WCDMA;
+
+public class WcdmaUtilities
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.WLAN;
+
+public class WlanUtilities
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.CodeDomainWcdma;
+
+public class CodeDomainWcdmaGlobalStr
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.CombinedGsm;
+
+public class InputOutputUtility
+{
+}

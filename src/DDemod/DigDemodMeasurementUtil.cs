@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.Vsa;
+
+public class DigDemodMeasurementUtil
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements;
+
+public class DVBUtilities
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.DigitalCATVEvmMeasurement;
+
+public enum StmEvmMeasurementEnum
+{
+}

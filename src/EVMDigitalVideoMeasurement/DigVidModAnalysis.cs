@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.EVMDigitalVideoMeasurement;
+
+public class DigVidModAnalysis
+{
+}

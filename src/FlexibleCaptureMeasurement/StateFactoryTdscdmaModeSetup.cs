@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.FlexibleCaptureMeasurement;
+
+public class StateFactoryTdscdmaModeSetup
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.FrequencyScan;
+
+public class CommonSAUtilities
+{
+}

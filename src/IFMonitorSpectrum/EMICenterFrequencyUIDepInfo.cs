@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.IFMonitorSpectrum;
+
+public class EMICenterFrequencyUIDepInfo
+{
+}

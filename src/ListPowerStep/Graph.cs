@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.Common;
+
+public class Graph
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.LteAdvEvmCommon;
+
+public class ApiStrings
+{
+}

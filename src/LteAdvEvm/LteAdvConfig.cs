@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.LteAdvEvm;
+
+public class LteAdvConfig
+{
+}

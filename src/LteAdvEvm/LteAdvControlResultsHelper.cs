@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.LteAdvCommon;
+
+public class LteAdvControlResultsHelper
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.LteAdv;
+
+public class LteAdvUtils
+{
+}

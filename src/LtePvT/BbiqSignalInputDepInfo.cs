@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.LtePvT;
+
+public class BbiqSignalInputDepInfo
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.LteFdd;
+
+public class ValueStringParameters
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.MsrCevm;
+
+public class MsrKeyStrings
+{
+}

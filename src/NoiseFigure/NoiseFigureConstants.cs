@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.NoiseFigure;
+
+public class NoiseFigureConstants
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.Misc;
+
+public class RFInputPowerRangeAssignOperation
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.RLRhoCdma1xev;
+
+public class RLRhoCdma1xevConstants
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.Rtsa;
+
+public class PhaseNoiseOptimization
+{
+}

@@ -1,0 +1,8 @@
+namespace BriroDor.Measurements.Sem;
+
+public class ISDBTModeParamStateFactory
+{
+    public class enumRadioStd
+    {
+    }
+}

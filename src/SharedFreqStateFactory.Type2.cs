@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.StateFactories;
+
+public class SharedFreqStateFactory
+{
+}

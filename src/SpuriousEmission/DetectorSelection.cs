@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.SpuriousEmission;
+
+public enum DetectorSelection
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.TransmitAnalysisMeasurement;
+
+public class BtModeStateFactory
+{
+}

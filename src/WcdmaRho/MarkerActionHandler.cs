@@ -1,0 +1,3 @@
+namespace BriroDor.Measurements.MarkerDepInfos;
+
+public delegate void MarkerActionHandler();

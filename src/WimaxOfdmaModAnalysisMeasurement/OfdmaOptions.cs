@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.DemodOfdma;
+
+public enum OfdmaOptions
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.WlanCommon;
+
+public class FeGainStateFactory
+{
+}

@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.WlanPvT;
+
+public class WlanPeakToMeanRatioDepInfo
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: UserItemIndex (Agilent.Common.Data).
+namespace Agilent.Common.Data
+{
+    public class UserItemIndex
+    {
+    }
+}

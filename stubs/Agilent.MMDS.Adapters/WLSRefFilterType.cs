@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: WLSRefFilterType (Agilent.MMDS.Adapters).
+namespace Agilent.MMDS.Adapters
+{
+    public enum WLSRefFilterType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: AmpCorrGroupAbortAndRestartDepInfo (Agilent.SAMeasurement.Interfaces).
+namespace Agilent.SAMeasurement.Interfaces
+{
+    public class AmpCorrGroupAbortAndRestartDepInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: EventShim (Agilent.SAPhysics.CompatibleSources).
+namespace Agilent.SAPhysics.CompatibleSources
+{
+    public class EventShim
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: SegmentedCaptureTagBuffer (Agilent.SAPhysics.IQPairs).
+namespace Agilent.SAPhysics.IQPairs
+{
+    public class SegmentedCaptureTagBuffer
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: ResourcesToAcquireEnum (Agilent.SAPhysics.ResourceLock).
+namespace Agilent.SAPhysics.ResourceLock
+{
+    public enum ResourcesToAcquireEnum
+    {
+    }
+}

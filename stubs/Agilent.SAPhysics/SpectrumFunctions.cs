@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: SpectrumFunctions (Agilent.SAPhysics).
+namespace Agilent.SAPhysics
+{
+    public class SpectrumFunctions
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Utils (Agilent.TMFramework).
+namespace Agilent.TMFramework
+{
+    public class Utils
+    {
+    }
+}

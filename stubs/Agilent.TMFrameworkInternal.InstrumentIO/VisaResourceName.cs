@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: VisaResourceName (Agilent.TMFrameworkInternal.InstrumentIO).
+namespace Agilent.TMFrameworkInternal.InstrumentIO
+{
+    public class VisaResourceName
+    {
+    }
+}

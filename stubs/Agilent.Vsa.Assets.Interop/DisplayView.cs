@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: DisplayView (Agilent.Vsa.Assets.Interop).
+namespace Agilent.Vsa.Assets.Interop
+{
+    public class DisplayView
+    {
+    }
+}

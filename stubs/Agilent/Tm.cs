@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Tm (Agilent).
+namespace Agilent
+{
+    public class Tm
+    {
+    }
+}

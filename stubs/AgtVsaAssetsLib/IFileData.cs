@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IFileData (AgtVsaAssetsLib).
+namespace AgtVsaAssetsLib
+{
+    public interface IFileData
+    {
+    }
+}

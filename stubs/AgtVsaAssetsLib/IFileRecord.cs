@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IFileRecord (AgtVsaAssetsLib).
+namespace AgtVsaAssetsLib
+{
+    public interface IFileRecord
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IPlayConfigure (AgtVsaAssetsLib).
+namespace AgtVsaAssetsLib
+{
+    public interface IPlayConfigure
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaTimeInputSdfClass (AgtVsaAssetsLib).
+namespace AgtVsaAssetsLib
+{
+    public class VsaTimeInputSdfClass
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IState (AgtVsaDataLib).
+namespace AgtVsaDataLib
+{
+    public interface IState
+    {
+    }
+}

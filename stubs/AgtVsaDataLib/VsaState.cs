@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaState (AgtVsaDataLib).
+namespace AgtVsaDataLib
+{
+    public class VsaState
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: DsPos_Type (AgtVsaDisplayLib).
+namespace AgtVsaDisplayLib
+{
+    public enum DsPos_Type
+    {
+    }
+}

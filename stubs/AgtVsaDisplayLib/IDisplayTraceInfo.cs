@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IDisplayTraceInfo (AgtVsaDisplayLib).
+namespace AgtVsaDisplayLib
+{
+    public interface IDisplayTraceInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: ITraceStep (AgtVsaStepsLib).
+namespace AgtVsaStepsLib
+{
+    public interface ITraceStep
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SaveRecallEntryType (BriroDor.AppCommon).
+namespace BriroDor.AppCommon
+{
+    public enum SaveRecallEntryType
+    {
+    }
+}

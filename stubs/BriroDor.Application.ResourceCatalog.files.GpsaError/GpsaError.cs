@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: GpsaError (BriroDor.Application.ResourceCatalog.files.GpsaError).
+namespace BriroDor.Application.ResourceCatalog.files.GpsaError
+{
+    public class GpsaError
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ActiveId_Type (BriroDor.Application.ResourceCatalog).
+namespace BriroDor.Application.ResourceCatalog
+{
+    public enum ActiveId_Type
+    {
+    }
+}

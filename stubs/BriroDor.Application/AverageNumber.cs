@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: AverageNumber (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public class AverageNumber
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: CommonDataDictionaries (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public class CommonDataDictionaries
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: DataDictionaryProperties (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public class DataDictionaryProperties
+    {
+    }
+}

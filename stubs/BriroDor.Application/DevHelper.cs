@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: DevHelper (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public class DevHelper
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: IMeasurement (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public interface IMeasurement
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: IResultRecords (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public interface IResultRecords
+    {
+    }
+}

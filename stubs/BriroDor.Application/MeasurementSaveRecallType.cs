@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: MeasurementSaveRecallType (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public enum MeasurementSaveRecallType
+    {
+    }
+}

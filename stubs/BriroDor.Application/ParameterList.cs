@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ParameterList (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public class ParameterList
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: UeRefChannelTypeEnum (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public enum UeRefChannelTypeEnum
+    {
+    }
+}

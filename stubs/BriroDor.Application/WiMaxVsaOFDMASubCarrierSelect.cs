@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: WiMaxVsaOFDMASubCarrierSelect (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public class WiMaxVsaOFDMASubCarrierSelect
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: _averageState (BriroDor.Application).
+namespace BriroDor.Application
+{
+    public enum _averageState
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: PowerCalcUtil (BriroDor.Common).
+namespace BriroDor.Common
+{
+    public class PowerCalcUtil
+    {
+    }
+}

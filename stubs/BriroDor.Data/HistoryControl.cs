@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: HistoryControl (BriroDor.Data).
+namespace BriroDor.Data
+{
+    public class HistoryControl
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SettingsValidity (BriroDor.DigitalDemod).
+namespace BriroDor.DigitalDemod
+{
+    public class SettingsValidity
+    {
+    }
+}

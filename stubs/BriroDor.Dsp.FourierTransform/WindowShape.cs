@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: WindowShape (BriroDor.Dsp.FourierTransform).
+namespace BriroDor.Dsp.FourierTransform
+{
+    public class WindowShape
+    {
+    }
+}

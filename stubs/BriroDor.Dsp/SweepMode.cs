@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: SweepMode (BriroDor.Dsp).
+namespace BriroDor.Dsp
+{
+    public enum SweepMode
+    {
+    }
+}

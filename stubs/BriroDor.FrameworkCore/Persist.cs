@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Persist (BriroDor.FrameworkCore).
+namespace BriroDor.FrameworkCore
+{
+    public class Persist
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: RtsaBucketProvider (BriroDor.GPSA.Deps).
+namespace BriroDor.GPSA.Deps
+{
+    public class RtsaBucketProvider
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: WideZSpanCalc (BriroDor.GPSA.Deps).
+namespace BriroDor.GPSA.Deps
+{
+    public class WideZSpanCalc
+    {
+    }
+}

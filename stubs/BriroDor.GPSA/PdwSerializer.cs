@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: PdwSerializer (BriroDor.GPSA).
+namespace BriroDor.GPSA
+{
+    public class PdwSerializer
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: IFPathStateHelpers (BriroDor.Hooks).
+namespace BriroDor.Hooks
+{
+    public class IFPathStateHelpers
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: InstString (BriroDor.InstCache).
+namespace BriroDor.InstCache
+{
+    public class InstString
+    {
+    }
+}

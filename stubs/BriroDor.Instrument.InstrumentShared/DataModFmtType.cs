@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: DataModFmtType (BriroDor.Instrument.InstrumentShared).
+namespace BriroDor.Instrument.InstrumentShared
+{
+    public enum DataModFmtType
+    {
+    }
+}

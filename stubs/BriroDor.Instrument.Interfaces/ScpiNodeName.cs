@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: ScpiNodeName (BriroDor.Instrument.Interfaces).
+namespace BriroDor.Instrument.Interfaces
+{
+    public class ScpiNodeName
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: IUsbPreampService (BriroDor.Interfaces).
+namespace BriroDor.Interfaces
+{
+    public interface IUsbPreampService
+    {
+    }
+}

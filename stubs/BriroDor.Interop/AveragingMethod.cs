@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: AveragingMethod (BriroDor.Interop).
+namespace BriroDor.Interop
+{
+    public enum AveragingMethod
+    {
+    }
+}

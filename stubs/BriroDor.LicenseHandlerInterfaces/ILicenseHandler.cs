@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ILicenseHandler (BriroDor.LicenseHandlerInterfaces).
+namespace BriroDor.LicenseHandlerInterfaces
+{
+    public interface ILicenseHandler
+    {
+    }
+}

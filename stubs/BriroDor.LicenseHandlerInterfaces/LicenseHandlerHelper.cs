@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: LicenseHandlerHelper (BriroDor.LicenseHandlerInterfaces).
+namespace BriroDor.LicenseHandlerInterfaces
+{
+    public class LicenseHandlerHelper
+    {
+    }
+}

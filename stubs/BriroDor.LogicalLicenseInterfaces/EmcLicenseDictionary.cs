@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: EmcLicenseDictionary (BriroDor.LogicalLicenseInterfaces).
+namespace BriroDor.LogicalLicenseInterfaces
+{
+    public class EmcLicenseDictionary
+    {
+    }
+}

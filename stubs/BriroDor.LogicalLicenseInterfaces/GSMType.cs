@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: GSMType (BriroDor.LogicalLicenseInterfaces).
+namespace BriroDor.LogicalLicenseInterfaces
+{
+    public enum GSMType
+    {
+    }
+}

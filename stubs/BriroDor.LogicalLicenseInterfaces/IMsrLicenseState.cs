@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: IMsrLicenseState (BriroDor.LogicalLicenseInterfaces).
+namespace BriroDor.LogicalLicenseInterfaces
+{
+    public interface IMsrLicenseState
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: WLANType (BriroDor.LogicalLicenseInterfaces).
+namespace BriroDor.LogicalLicenseInterfaces
+{
+    public enum WLANType
+    {
+    }
+}

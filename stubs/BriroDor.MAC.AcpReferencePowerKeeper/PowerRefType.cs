@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: PowerRefType (BriroDor.MAC.AcpReferencePowerKeeper).
+namespace BriroDor.MAC.AcpReferencePowerKeeper
+{
+    public enum PowerRefType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: FftMeasureMethod (BriroDor.MAC.BTAcpEnums).
+namespace BriroDor.MAC.BTAcpEnums
+{
+    public class FftMeasureMethod
+    {
+    }
+}

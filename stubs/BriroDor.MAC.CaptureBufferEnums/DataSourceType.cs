@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: DataSourceType (BriroDor.MAC.CaptureBufferEnums).
+namespace BriroDor.MAC.CaptureBufferEnums
+{
+    public enum DataSourceType
+    {
+    }
+}

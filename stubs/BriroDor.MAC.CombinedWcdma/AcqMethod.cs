@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: AcqMethod (BriroDor.MAC.CombinedWcdma).
+namespace BriroDor.MAC.CombinedWcdma
+{
+    public enum AcqMethod
+    {
+    }
+}

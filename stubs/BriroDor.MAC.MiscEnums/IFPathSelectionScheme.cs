@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: IFPathSelectionScheme (BriroDor.MAC.MiscEnums).
+namespace BriroDor.MAC.MiscEnums
+{
+    public enum IFPathSelectionScheme
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: MeasType (BriroDor.MAC.Orfs).
+namespace BriroDor.MAC.Orfs
+{
+    public enum MeasType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: RefType (BriroDor.MAC.Sem).
+namespace BriroDor.MAC.Sem
+{
+    public enum RefType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: WcdmaChannelType (BriroDor.MAC.WcdmaCodeSearch).
+namespace BriroDor.MAC.WcdmaCodeSearch
+{
+    public enum WcdmaChannelType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: SaveRecallFlag (BriroDor.MAC.WcdmaDemodCommon).
+namespace BriroDor.MAC.WcdmaDemodCommon
+{
+    public class SaveRecallFlag
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the host platform's measurement engines and signal processing: QpskEvmEnum (BriroDor.MAC).
+namespace BriroDor.MAC
+{
+    public class QpskEvmEnum
+    {
+        public enum SpectralInversionType
+        {
+        }
+    }
+}

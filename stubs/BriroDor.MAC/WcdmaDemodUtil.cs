@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: WcdmaDemodUtil (BriroDor.MAC).
+namespace BriroDor.MAC
+{
+    public class WcdmaDemodUtil
+    {
+    }
+}

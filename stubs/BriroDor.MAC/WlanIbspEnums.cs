@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: WlanIbspEnums (BriroDor.MAC).
+namespace BriroDor.MAC
+{
+    public enum WlanIbspEnums
+    {
+    }
+}

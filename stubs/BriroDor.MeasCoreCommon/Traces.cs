@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Traces (BriroDor.MeasCoreCommon).
+namespace BriroDor.MeasCoreCommon
+{
+    public class Traces
+    {
+    }
+}

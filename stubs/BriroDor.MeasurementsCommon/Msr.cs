@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Msr (BriroDor.MeasurementsCommon).
+namespace BriroDor.MeasurementsCommon
+{
+    public class Msr
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ScpiConstants (BriroDor.Messaging).
+namespace BriroDor.Messaging
+{
+    public class ScpiConstants
+    {
+    }
+}

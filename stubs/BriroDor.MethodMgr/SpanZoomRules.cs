@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SpanZoomRules (BriroDor.MethodMgr).
+namespace BriroDor.MethodMgr
+{
+    public class SpanZoomRules
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: WiMaxVsaDigDemodFOFDMSubcarSel (BriroDor.Metric.UI.ObjectModel).
+namespace BriroDor.Metric.UI.ObjectModel
+{
+    public class WiMaxVsaDigDemodFOFDMSubcarSel
+    {
+    }
+}

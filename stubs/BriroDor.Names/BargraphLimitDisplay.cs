@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: BargraphLimitDisplay (BriroDor.Names).
+namespace BriroDor.Names
+{
+    public class BargraphLimitDisplay
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: FrequencyErrorResults (BriroDor.Platform.FrameworkPresentation.ExplorerBar.MeasurementControlStrip).
+namespace BriroDor.Platform.FrameworkPresentation.ExplorerBar.MeasurementControlStrip
+{
+    public class FrequencyErrorResults
+    {
+    }
+}

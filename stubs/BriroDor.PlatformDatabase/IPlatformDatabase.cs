@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: IPlatformDatabase (BriroDor.PlatformDatabase).
+namespace BriroDor.PlatformDatabase
+{
+    public interface IPlatformDatabase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: MarkerConst (BriroDor.PlatformDatabase).
+namespace BriroDor.PlatformDatabase
+{
+    public class MarkerConst
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: FileType (BriroDor.Serialize).
+namespace BriroDor.Serialize
+{
+    public enum FileType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: TdMacErrorEventArgs (BriroDor.Serialize).
+namespace BriroDor.Serialize
+{
+    public class TdMacErrorEventArgs : System.EventArgs
+    {
+    }
+}

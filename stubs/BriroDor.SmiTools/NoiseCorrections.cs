@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: NoiseCorrections (BriroDor.SmiTools).
+namespace BriroDor.SmiTools
+{
+    public class NoiseCorrections
+    {
+    }
+}

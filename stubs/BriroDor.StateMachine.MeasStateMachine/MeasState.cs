@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: MeasState (BriroDor.StateMachine.MeasStateMachine).
+namespace BriroDor.StateMachine.MeasStateMachine
+{
+    public enum MeasState
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Suffixes (BriroDor.Strings).
+namespace BriroDor.Strings
+{
+    public class Suffixes
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: MessageLogger (BriroDor.SystemInternal).
+namespace BriroDor.SystemInternal
+{
+    public class MessageLogger
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: DetectorMAM (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public class DetectorMAM
+    {
+    }
+}

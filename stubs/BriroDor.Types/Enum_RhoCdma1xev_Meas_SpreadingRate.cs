@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: Enum_RhoCdma1xev_Meas_SpreadingRate (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public class Enum_RhoCdma1xev_Meas_SpreadingRate
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: Enum_RhoCdma1xev_SubType (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public enum Enum_RhoCdma1xev_SubType
+    {
+    }
+}

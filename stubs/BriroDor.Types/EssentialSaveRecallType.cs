@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: EssentialSaveRecallType (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public enum EssentialSaveRecallType
+    {
+    }
+}

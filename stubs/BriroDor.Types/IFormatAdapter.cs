@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: IFormatAdapter (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public interface IFormatAdapter<T>
+    {
+    }
+}

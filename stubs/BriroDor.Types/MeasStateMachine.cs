@@ -1,0 +1,10 @@
+// Stand-in for the host platform's data model: MeasStateMachine (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public class MeasStateMachine
+    {
+        public enum MeasState
+        {
+        }
+    }
+}

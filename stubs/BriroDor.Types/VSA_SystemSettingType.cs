@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: VSA_SystemSettingType (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public enum VSA_SystemSettingType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: WLAN11bgModFormat (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public enum WLAN11bgModFormat
+    {
+    }
+}

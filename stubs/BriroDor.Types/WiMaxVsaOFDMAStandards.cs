@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: WiMaxVsaOFDMAStandards (BriroDor.Types).
+namespace BriroDor.Types
+{
+    public class WiMaxVsaOFDMAStandards
+    {
+    }
+}

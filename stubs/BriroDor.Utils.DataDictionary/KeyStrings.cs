@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: KeyStrings (BriroDor.Utils.DataDictionary).
+namespace BriroDor.Utils.DataDictionary
+{
+    public class KeyStrings
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: DataKeys (BriroDor.Utils).
+namespace BriroDor.Utils
+{
+    public class DataKeys
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SpecAnGlobalDataNames (BriroDor.Utils).
+namespace BriroDor.Utils
+{
+    public class SpecAnGlobalDataNames
+    {
+    }
+}

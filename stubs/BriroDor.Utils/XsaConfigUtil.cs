@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: XsaConfigUtil (BriroDor.Utils).
+namespace BriroDor.Utils
+{
+    public class XsaConfigUtil
+    {
+    }
+}

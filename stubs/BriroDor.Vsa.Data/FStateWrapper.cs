@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: FStateWrapper (BriroDor.Vsa.Data).
+namespace BriroDor.Vsa.Data
+{
+    public class FStateWrapper
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaDemod (BriroDor.Vsa.DemodSettings).
+namespace BriroDor.Vsa.DemodSettings
+{
+    public class VsaDemod
+    {
+    }
+}

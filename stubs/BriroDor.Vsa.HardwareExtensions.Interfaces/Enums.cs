@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: Enums (BriroDor.Vsa.HardwareExtensions.Interfaces).
+namespace BriroDor.Vsa.HardwareExtensions.Interfaces
+{
+    public enum Enums
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: AmType (BriroDor.Vsa).
+namespace BriroDor.Vsa
+{
+    public enum AmType
+    {
+    }
+}

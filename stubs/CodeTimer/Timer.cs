@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Timer (CodeTimer).
+namespace CodeTimer
+{
+    public class Timer
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: ResultType (Common.DR).
+namespace Common.DR
+{
+    public enum ResultType
+    {
+    }
+}

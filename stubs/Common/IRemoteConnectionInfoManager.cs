@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: IRemoteConnectionInfoManager (Common).
+namespace Common
+{
+    public interface IRemoteConnectionInfoManager
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SavableState (Common).
+namespace Common
+{
+    public enum SavableState
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: eBuiltInTraces (Common).
+namespace Common
+{
+    public class eBuiltInTraces
+    {
+    }
+}

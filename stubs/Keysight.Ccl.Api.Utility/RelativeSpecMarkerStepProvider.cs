@@ -1,0 +1,7 @@
+// Stand-in for the host platform's command (SCPI) and UI layer: RelativeSpecMarkerStepProvider (Keysight.Ccl.Api.Utility).
+namespace Keysight.Ccl.Api.Utility
+{
+    public class RelativeSpecMarkerStepProvider
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: DacKeys (Keysight.Common.InstMetadata).
+namespace Keysight.Common.InstMetadata
+{
+    public class DacKeys
+    {
+    }
+}

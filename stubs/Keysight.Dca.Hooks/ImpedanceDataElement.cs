@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ImpedanceDataElement (Keysight.Dca.Hooks).
+namespace Keysight.Dca.Hooks
+{
+    public class ImpedanceDataElement
+    {
+    }
+}

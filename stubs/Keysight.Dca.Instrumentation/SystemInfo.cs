@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SystemInfo (Keysight.Dca.Instrumentation).
+namespace Keysight.Dca.Instrumentation
+{
+    public class SystemInfo
+    {
+    }
+}

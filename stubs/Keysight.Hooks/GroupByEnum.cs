@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: GroupByEnum (Keysight.Hooks).
+namespace Keysight.Hooks
+{
+    public enum GroupByEnum
+    {
+    }
+}

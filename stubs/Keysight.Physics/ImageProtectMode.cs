@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ImageProtectMode (Keysight.Physics).
+namespace Keysight.Physics
+{
+    public enum ImageProtectMode
+    {
+    }
+}

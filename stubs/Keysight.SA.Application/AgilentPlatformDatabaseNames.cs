@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: AgilentPlatformDatabaseNames (Keysight.SA.Application).
+namespace Keysight.SA.Application
+{
+    public class AgilentPlatformDatabaseNames
+    {
+    }
+}

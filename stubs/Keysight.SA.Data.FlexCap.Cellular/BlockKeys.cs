@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: BlockKeys (Keysight.SA.Data.FlexCap.Cellular).
+namespace Keysight.SA.Data.FlexCap.Cellular
+{
+    public class BlockKeys
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the host platform's data model: ActiveDatabase (Keysight.SA.Data).
+namespace Keysight.SA.Data
+{
+    public class ActiveDatabase
+    {
+        public class ActiveDatabaseEventArgs : System.EventArgs
+        {
+        }
+    }
+}

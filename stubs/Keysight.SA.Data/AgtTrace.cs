@@ -1,0 +1,16 @@
+// Stand-in for the host platform's data model: AgtTrace (Keysight.SA.Data).
+namespace Keysight.SA.Data
+{
+    public class AgtTrace
+    {
+        public class ITraceDraw
+        {
+        }
+        public class ITraceThread
+        {
+        }
+        public class TrcYCoord
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the host platform's data model: WlanModAccuracyBebopHandler (Keysight.SA.Data).
+namespace Keysight.SA.Data
+{
+    public class WlanModAccuracyBebopHandler
+    {
+        public enum DescrType
+        {
+        }
+        public enum MeasFilterType
+        {
+        }
+        public enum RefFilterType
+        {
+        }
+        public enum StdModeEnum
+        {
+        }
+    }
+}

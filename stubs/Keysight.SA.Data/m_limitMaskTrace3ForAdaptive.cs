@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: m_limitMaskTrace3ForAdaptive (Keysight.SA.Data).
+namespace Keysight.SA.Data
+{
+    public class m_limitMaskTrace3ForAdaptive
+    {
+    }
+}

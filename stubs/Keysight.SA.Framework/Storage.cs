@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Storage (Keysight.SA.Framework).
+namespace Keysight.SA.Framework
+{
+    public class Storage
+    {
+    }
+}

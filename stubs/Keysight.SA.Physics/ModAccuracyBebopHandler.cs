@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ModAccuracyBebopHandler (Keysight.SA.Physics).
+namespace Keysight.SA.Physics
+{
+    public class ModAccuracyBebopHandler
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: GpibDrv (Keysight.SA.Scpi).
+namespace Keysight.SA.Scpi
+{
+    public class GpibDrv
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Setting (Keysight.SAPhysics.Interfaces30).
+namespace Keysight.SAPhysics.Interfaces30
+{
+    public class Setting
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Unit (Keysight.SAPhysics).
+namespace Keysight.SAPhysics
+{
+    public class Unit
+    {
+    }
+}

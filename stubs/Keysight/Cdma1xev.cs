@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Cdma1xev (Keysight).
+namespace Keysight
+{
+    public class Cdma1xev
+    {
+    }
+}

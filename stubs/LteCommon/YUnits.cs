@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: YUnits (LteCommon).
+namespace LteCommon
+{
+    public enum YUnits
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: LteAppName (LteMeasureCommon).
+namespace LteMeasureCommon
+{
+    public class LteAppName
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: BebopCalcEngineWcdma (MeasCore).
+namespace MeasCore
+{
+    public class BebopCalcEngineWcdma
+    {
+    }
+}

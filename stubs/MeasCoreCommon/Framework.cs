@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Framework (MeasCoreCommon).
+namespace MeasCoreCommon
+{
+    public class Framework
+    {
+    }
+}

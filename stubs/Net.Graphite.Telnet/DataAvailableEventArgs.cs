@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: DataAvailableEventArgs (Net.Graphite.Telnet).
+namespace Net.Graphite.Telnet
+{
+    public class DataAvailableEventArgs : System.EventArgs
+    {
+    }
+}

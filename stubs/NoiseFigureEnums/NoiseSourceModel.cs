@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: NoiseSourceModel (NoiseFigureEnums).
+namespace NoiseFigureEnums
+{
+    public class NoiseSourceModel
+    {
+    }
+}

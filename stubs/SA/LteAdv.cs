@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: LteAdv (SA).
+namespace SA
+{
+    public class LteAdv
+    {
+    }
+}

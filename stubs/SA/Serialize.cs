@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Serialize (SA).
+namespace SA
+{
+    public class Serialize
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: ITraceDraw2 (TallalorTrace).
+namespace TallalorTrace
+{
+    public interface ITraceDraw2
+    {
+    }
+}

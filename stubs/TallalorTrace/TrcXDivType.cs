@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: TrcXDivType (TallalorTrace).
+namespace TallalorTrace
+{
+    public enum TrcXDivType
+    {
+    }
+}

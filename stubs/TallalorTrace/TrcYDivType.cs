@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: TrcYDivType (TallalorTrace).
+namespace TallalorTrace
+{
+    public enum TrcYDivType
+    {
+    }
+}

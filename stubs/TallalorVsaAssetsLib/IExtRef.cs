@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IExtRef (TallalorVsaAssetsLib).
+namespace TallalorVsaAssetsLib
+{
+    public interface IExtRef
+    {
+    }
+}

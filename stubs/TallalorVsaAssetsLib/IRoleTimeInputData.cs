@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IRoleTimeInputData (TallalorVsaAssetsLib).
+namespace TallalorVsaAssetsLib
+{
+    public interface IRoleTimeInputData
+    {
+    }
+}

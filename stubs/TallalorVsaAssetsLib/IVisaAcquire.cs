@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IVisaAcquire (TallalorVsaAssetsLib).
+namespace TallalorVsaAssetsLib
+{
+    public interface IVisaAcquire
+    {
+    }
+}

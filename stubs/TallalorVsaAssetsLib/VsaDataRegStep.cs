@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaDataRegStep (TallalorVsaAssetsLib).
+namespace TallalorVsaAssetsLib
+{
+    public class VsaDataRegStep
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaExtRefType (TallalorVsaAssetsLib).
+namespace TallalorVsaAssetsLib
+{
+    public enum VsaExtRefType
+    {
+    }
+}

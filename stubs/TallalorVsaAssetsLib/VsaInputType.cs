@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaInputType (TallalorVsaAssetsLib).
+namespace TallalorVsaAssetsLib
+{
+    public enum VsaInputType
+    {
+    }
+}

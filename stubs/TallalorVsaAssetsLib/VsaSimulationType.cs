@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaSimulationType (TallalorVsaAssetsLib).
+namespace TallalorVsaAssetsLib
+{
+    public enum VsaSimulationType
+    {
+    }
+}

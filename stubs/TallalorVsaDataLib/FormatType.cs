@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: FormatType (TallalorVsaDataLib).
+namespace TallalorVsaDataLib
+{
+    public enum FormatType
+    {
+    }
+}

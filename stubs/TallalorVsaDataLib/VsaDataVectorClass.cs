@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaDataVectorClass (TallalorVsaDataLib).
+namespace TallalorVsaDataLib
+{
+    public class VsaDataVectorClass
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: DsTxt_Type (TallalorVsaDisplayLib).
+namespace TallalorVsaDisplayLib
+{
+    public enum DsTxt_Type
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: DataHdrConstants (TallalorVsaObjectLib).
+namespace TallalorVsaObjectLib
+{
+    public class DataHdrConstants
+    {
+    }
+}

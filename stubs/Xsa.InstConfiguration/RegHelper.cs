@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: RegHelper (Xsa.InstConfiguration).
+namespace Xsa.InstConfiguration
+{
+    public class RegHelper
+    {
+    }
+}

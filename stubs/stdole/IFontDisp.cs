@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: IFontDisp (stdole).
+namespace stdole
+{
+    public interface IFontDisp
+    {
+    }
+}
