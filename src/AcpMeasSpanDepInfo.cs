@@ -5,7 +5,6 @@ using BriroDor.Vsa;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.Utilities;
 using System.Collections;
 using BriroDor.Measurements.Acpr;
 using BriroDor.Types;

@@ -12,7 +12,6 @@ using System.Collections;
 using BriroDor.Types;
 using BriroDor.InternalSource;
 using BriroDor.Application;
-using BriroDor.Utilities;
 using BriroDor.InstConfInterfaces;
 
 namespace BriroDor.Measurements

@@ -6,7 +6,6 @@ using BriroDor.Measurements.Acpr;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
-using BriroDor.Utilities;
 using BriroDor.Types;
 using BriroDor.MAC;
 using BriroDor.Measurements;

@@ -10,6 +10,8 @@ using Keysight.SA.Hooks;
 using BriroDor.GPSA;
 using Xsa.Measurement.Core;
 using Common.DR;
+using BriroDor.InstInterfaces;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements
 {

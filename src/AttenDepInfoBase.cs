@@ -5,6 +5,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements
 {

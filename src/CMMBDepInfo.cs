@@ -5,6 +5,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.Interfaces;
+using BriroDor.Measurement;
 using BriroDor.PlatformDatabase;
 
 using DR = Common.DR;

@@ -12,6 +12,8 @@ using Agilent.Physics;
 using BriroDor.SystemInternal;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
+using Agilent.SAPhysics.CompatibleSources;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements
 {
@@ -108,7 +110,7 @@ namespace BriroDor.Measurements
                 {
                     IMessageService _msg = InstrumentServiceProvider.GetService<IMessageService>();
                     _msg.PostErrorMsg((ScpiStatusNumber)(-221),
-                        ApplicationResourceHelper.GetMessage(Common.CommonResources.NotAvailableInCurrentMode));
+                        ApplicationResourceHelper.GetMessage(global::Common.CommonResources.NotAvailableInCurrentMode));
 
                     return;
                 }
@@ -124,7 +126,7 @@ namespace BriroDor.Measurements
             {
                 IMessageService _msg = InstrumentServiceProvider.GetService<IMessageService>();
                 _msg.PostErrorMsg((ScpiStatusNumber)(-221),
-                    ApplicationResourceHelper.GetMessage(Common.CommonResources.NotAvailableWhenSpectrogramOn));
+                    ApplicationResourceHelper.GetMessage(global::Common.CommonResources.NotAvailableWhenSpectrogramOn));
                 return;
             }
 
@@ -132,7 +134,7 @@ namespace BriroDor.Measurements
             if (_powergramOn != null && _powergramOn.Value)
             {
                 IMessageService _msg = InstrumentServiceProvider.GetService<IMessageService>();
-                _msg.PostErrorMsg((ScpiStatusNumber)(-221), ApplicationResourceHelper.GetMessage(Common.CommonResources.NotAvailableWhenSpectrogramOn));
+                _msg.PostErrorMsg((ScpiStatusNumber)(-221), ApplicationResourceHelper.GetMessage(global::Common.CommonResources.NotAvailableWhenSpectrogramOn));
                 return;
             }
 
@@ -163,7 +165,7 @@ namespace BriroDor.Measurements
                         }
                     }
 
-                    string messageString = ApplicationResourceHelper.GetMessage(Common.CommonResources.CenterByHardwareAtTheseFrequencies);
+                    string messageString = ApplicationResourceHelper.GetMessage(global::Common.CommonResources.CenterByHardwareAtTheseFrequencies);
                     _msg.PostAdvisoryMsg(messageString);
                     return;
                 }

@@ -1,7 +1,6 @@
 using Agilent.Physics;
 using BriroDor.Measurements;
 using BriroDor.InstInterfaces;
-using MeasScience;
 using Keysight.SA.Data;
 
 

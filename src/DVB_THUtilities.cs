@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Data;
 using BriroDor.Application;
-using MeasScience;
 using Common.DR;
 using BriroDor.Types;
 using Keysight.NativeMemory.Arrays;

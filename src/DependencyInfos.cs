@@ -8,6 +8,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.UI;
 using BriroDor.Utils;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.SweptBuckets;
 using Common.DR;
 using BriroDor.Application;

@@ -8,6 +8,7 @@ using BriroDor.MacUtilities;
 using BriroDor.Utils;
 using BriroDor.InstInterfaces;
 using System.Web;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements {
     #region Bbiq Trigger

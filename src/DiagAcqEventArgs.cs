@@ -1,5 +1,6 @@
 using System;
 using BriroDor.MAC.PhysicsEnums;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements
 {

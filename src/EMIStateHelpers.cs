@@ -13,6 +13,7 @@ using BriroDor.Measurements;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using Keysight.Dca.Hooks;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {

@@ -10,7 +10,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using MeasScience;
 using System;
 using System.IO;
 using System.Linq;

@@ -6,6 +6,7 @@ using BriroDor.Types;
 using BriroDor.Measurements;
 using Keysight.SA.Hooks;
 using BriroDor.Measurements.FrequencyScan;
+using Agilent.Physics;
 namespace BriroDor.Measurements
 {
     /// <summary>

@@ -16,6 +16,8 @@ using Keysight.SA.Data;
 using BriroDor.Measurements;
 using System.Text.RegularExpressions;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Measurements.VSA;
+using BriroDor.Names;
 
 
 namespace BriroDor.Measurements

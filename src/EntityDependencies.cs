@@ -9,6 +9,7 @@ using BriroDor.Measurements;
 using System.Collections;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {

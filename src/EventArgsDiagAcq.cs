@@ -2,6 +2,7 @@ using System;
 using BriroDor.Application;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements
 {

@@ -11,7 +11,7 @@ namespace BriroDor.Measurements {
 	using BriroDor.MAC;
 	using BriroDor.Types;
 
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// Guards the External2 trigger level: on hardware whose platform database says External2

@@ -11,7 +11,7 @@ namespace BriroDor.Measurements {
    using BriroDor.MAC;
    using BriroDor.Types;
 
-   using Common.DR;
+   using global::Common.DR;
 
    /// <summary>
    /// Guards the External3 trigger level: when the platform database reports External3 trigger

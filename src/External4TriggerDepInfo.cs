@@ -11,7 +11,7 @@ namespace BriroDor.Measurements {
 	using BriroDor.MAC;
 	using BriroDor.Types;
 
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// Guards the External4 trigger level: unavailable hardware gets an error and the previous

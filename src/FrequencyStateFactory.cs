@@ -5,7 +5,6 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using MeasScience;
 using Agilent.Physics;
 using ResCat = BriroDor.Application.ResourceCatalog;
 using BriroDor.Measurements;

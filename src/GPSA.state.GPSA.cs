@@ -11,6 +11,7 @@ using BriroDor.Data;
 using BriroDor.Dsp;
 using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
+using BriroDor.Measurement;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;

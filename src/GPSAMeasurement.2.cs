@@ -20,6 +20,7 @@ using PD_0004_SAInternalSource::Agilent.VSA.InternalSrc;
 using BriroDor.Dsp;
 using Common.DR;
 using System.Linq;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements
 {   /// <summary>

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
+using Agilent.Ccl;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 

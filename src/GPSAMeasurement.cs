@@ -28,6 +28,7 @@ using Microsoft.Win32;
 using Xsa.Measurement.Core;
 using Keysight.SA.AppCommon;
 using Agilent.SAPhysics.Interfaces17;
+using Agilent.SAPhysics.Interfaces1;
 
 using Agilent.SAPhysics.Interfaces;
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements
 {

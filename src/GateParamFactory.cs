@@ -9,6 +9,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using Xsa.Measurement.Core;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements
 {

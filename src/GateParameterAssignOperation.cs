@@ -3,6 +3,7 @@ using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using System.Collections;
+using BriroDor.InstInterfaces;
 using GateControl = BriroDor.Types.GateControl;
 using TriggerSource = BriroDor.Types.TriggerSource;
 using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;

@@ -16,6 +16,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using Keysight.SA.Data;
 using Common.DR;
 using Xsa.InstConfiguration;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements
 {

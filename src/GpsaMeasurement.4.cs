@@ -22,7 +22,9 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.SAPhysics;
 using Agilent.SAPhysics.FrequencyMaskTrigger;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
+using Agilent.SAPhysics.Interfaces1;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using Agilent.TMFrameworkInternal.InstrumentIO;
 using Agilent.Vsa.Trace.Interop;
@@ -38,6 +40,7 @@ using Keysight.SAPhysics.Interfaces30;
 using ChirpMode = Agilent.SAPhysics.ChirpMode;
 using Licenses = BriroDor.Application.Licenses;
 using Microsoft.Win32;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements
 {

@@ -4,9 +4,9 @@ using System;
 using System.Collections;
 using BriroDor.Types;
 using BriroDor.Utils;
+using Agilent.VSA.Types;
 using BriroDor.LogicalLicenseInterfaces;
 using Keysight.SA.Data;
-using Keysight.SA.InstConfHooks;
 
 using Keysight.SA.AppCommon;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -1,5 +1,6 @@
 using Agilent.Physics;
 using BriroDor.MAC;
+using BriroDor.Types;
 
 
 namespace BriroDor.Measurements

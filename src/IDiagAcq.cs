@@ -1,5 +1,6 @@
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
+using BriroDor.Types;
 
 
 namespace BriroDor.Measurements

@@ -3,7 +3,7 @@ using BriroDor.Application;
 
 namespace BriroDor.Measurements
 {
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Static helper that registers every ISDB-T parameter dependency with a measurement's

@@ -6,6 +6,9 @@ using Agilent.SAPhysics.DataMarshalling;
 using Agilent.SAPhysics.ExternalMixing;
 using Agilent.SAPhysics.SweptBuckets;
 using System;
+using Agilent.SAPhysics.CompatibleSources;
+using BriroDor.MAC.PhysicsEnums;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements
 {

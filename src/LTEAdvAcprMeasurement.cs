@@ -6,6 +6,7 @@ using BriroDor.BackusDsp;
 using BriroDor.Dsp;
 using BriroDor.Types;
 using System.Collections;
+using BriroDor.Measurement;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.Acpr;
 using BriroDor.GpsaEngine;

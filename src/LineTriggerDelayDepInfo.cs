@@ -4,6 +4,7 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Spectrum;
 using BriroDor.Types;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements
 {

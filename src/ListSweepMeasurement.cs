@@ -3,6 +3,7 @@ using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
 
+using Agilent.Ccl;
 using Agilent.Physics;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -9,7 +9,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.InternalSource;
 using BriroDor.PlatformDatabase;
-using BriroDor.Trace;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.InternalSource;
 using BriroDor.PlatformDatabase;
-using BriroDor.Trace;
 using BriroDor.Serialize;
 using BriroDor.Dsp;
 using BriroDor.Types;

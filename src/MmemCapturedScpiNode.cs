@@ -7,6 +7,7 @@ using BriroDor.Utils;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using System.IO;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements
 {

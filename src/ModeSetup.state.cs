@@ -7,6 +7,7 @@ using BriroDor.Dsp;
 using BriroDor.GpsaEngine;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
+using BriroDor.Measurement;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;

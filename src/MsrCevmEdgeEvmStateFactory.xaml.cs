@@ -5,6 +5,7 @@ using Keysight.SA.Data;
 using Keysight.SA.AppCommon;
 using System.ComponentModel;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Measurements.EvdoEnums;
 
 namespace BriroDor.Measurements
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BriroDor.Serialize;
 using BriroDor.Utils;
+using BriroDor.InstInterfaces;
 namespace BriroDor.Measurements
 {
     public class OfdmaMapSerializerConstants

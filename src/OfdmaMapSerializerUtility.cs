@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.PlatformDatabase;
-using BriroDor.MeasCommon;
 
 namespace BriroDor.Measurements
 {

@@ -7,6 +7,7 @@ using BriroDor.MAC.PhysicsEnums;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
 using System.IO;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using BriroDor.Serialize;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements
 {

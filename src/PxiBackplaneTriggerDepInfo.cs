@@ -10,7 +10,7 @@ namespace BriroDor.Measurements {
 	using BriroDor.MAC;
 	using BriroDor.Types;
 
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// No data touched event is connected and no rule is added, so slope and delay state changes

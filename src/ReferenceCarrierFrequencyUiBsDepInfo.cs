@@ -1,6 +1,7 @@
 using System;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using Common.DR;
 
 namespace BriroDor.Measurements
 {

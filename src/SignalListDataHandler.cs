@@ -12,6 +12,7 @@ using BriroDor.MAC;
 using BriroDor.MacUtilities;
 using BriroDor.Plugin;
 using BriroDor.Types;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {

@@ -9,6 +9,7 @@ using Agilent.Physics;
 using Agilent.SAPhysics.SweptBuckets;
 using BriroDor.GpsaEngine;
 using Keysight.SA.Data;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements
 {

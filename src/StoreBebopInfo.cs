@@ -2,6 +2,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
 
 
 namespace BriroDor.Measurements

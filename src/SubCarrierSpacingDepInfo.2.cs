@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements
 {
-	using Common.DR;
+	using global::Common.DR;
 	using Keysight.SA.Data;
 	using BriroDor.InstInterfaces;
 

@@ -5,6 +5,7 @@ using BriroDor.Instrument;
 using BriroDor.Graph;
 using Keysight.SA.Measurements;
 using Keysight.SA.Data;
+using Keysight.SA.Graph;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements

@@ -3,6 +3,8 @@ using Agilent.Physics;
 using BriroDor.InstInterfaces;
 using Agilent.SAPhysics;
 using Agilent.SAPhysics.SweptBuckets;
+using BriroDor.MAC.PhysicsEnums;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements
 {

@@ -3,7 +3,7 @@ namespace BriroDor.Measurements
     using Keysight.SA.Data;
     using BriroDor.Types;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     
     /// <summary>
     /// Defines a dependency relationship for <see cref="TddltePredefCpLengthDepInfo"/> on<see cref="IDataDictionary"/>.

@@ -1,6 +1,8 @@
 using System;
 
 using Agilent.Common.MemoryManager;
+using BriroDor.Vsa.Interfaces;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements
 {

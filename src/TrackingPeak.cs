@@ -7,6 +7,8 @@ using Agilent.SAPhysics.Alignment;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using Agilent.Physics;
+using Agilent.SAPhysics.CompatibleSources;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements
 {

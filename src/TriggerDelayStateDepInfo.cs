@@ -5,6 +5,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.SmiTools;
 using BriroDor.Spectrum;
 using BriroDor.Types;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements
 {

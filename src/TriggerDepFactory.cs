@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using BriroDor.Utils;
 using BriroDor.Platform;
-using BriroDor.Plugins.Dependencies;
 using Keysight.SA.Data;
 using System;
 using Agilent.TMFrameworkInternal;
@@ -12,6 +11,7 @@ using Common.DR;
 using Keysight.SA.Hooks;
 using BriroDor.InstInterfaces;
 using System.Collections;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements
 {

@@ -11,7 +11,7 @@ namespace BriroDor.Measurements {
 	using BriroDor.Types;
 	using BriroDor.Utils;
 
-	using Common.DR;
+	using global::Common.DR;
 
 	// "Holdoff" type (Time or Off) (called by Apply Settings and Autopos)
 

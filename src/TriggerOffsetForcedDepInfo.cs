@@ -1,6 +1,8 @@
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
+using Common.DR;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements
 {

@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using Rfa = BriroDor.Types.RealTimeBwUtils;
 using Vsa = BriroDor.Types.RealTimeBwUtilsVSAPlus;
 using Agilent.SAPhysics.FrequencyMaskTrigger;
+using Agilent.Physics;
 using DevHelper = BriroDor.Application.DevHelper;
 
 namespace BriroDor.Measurements

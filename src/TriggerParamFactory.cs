@@ -10,6 +10,7 @@ using Keysight.SA.Data;
 using System;
 using System.Collections;
 using System.ComponentModel;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements
 {

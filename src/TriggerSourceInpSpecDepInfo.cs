@@ -14,7 +14,7 @@ namespace BriroDor.Measurements
 	using Keysight.Ccl.Api;
 	using Keysight.SA.Data;
 
-	using Common.DR;
+	using global::Common.DR;
 	
 	/// <summary>
 	/// Dependency between trigger source parameter. depending on

@@ -2,6 +2,7 @@ using Common.DR;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements
 {

@@ -5,12 +5,12 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 
 using Agilent.Physics;
-using BriroDor.MAC.Common;
 using BriroDor.Measurements.Msr;
 using BriroDor.Types;
 using Common.DR;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements.WlanIbspMeasurement;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements
 {

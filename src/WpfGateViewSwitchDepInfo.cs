@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using Common.DR;
 
 namespace BriroDor.Measurements
 {

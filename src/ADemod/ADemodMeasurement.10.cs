@@ -15,6 +15,8 @@ using BriroDor.Measurements.Common;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 
 using Keysight.Ccl.Api.UI.Scpi;

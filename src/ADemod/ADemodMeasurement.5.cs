@@ -34,6 +34,8 @@ using BriroDor.Graph;
 using ProductFeatureNames = BriroDor.InstConfiguration.ProductFeatureNames;
 using Common.DR;
 using Keysight.SA.Data;
+using Agilent.Physics;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.ADemod
 {

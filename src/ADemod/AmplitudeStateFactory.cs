@@ -14,6 +14,7 @@ using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Data;
 using System.Collections;
 using BriroDor.Application.ResourceCatalog.files;
+using BriroDor.InstInterfaces;
 using CommonResources = BriroDor.Application.ResourceCatalog.files.Common.CommonResources;
 
 namespace BriroDor.Measurements.ADemod

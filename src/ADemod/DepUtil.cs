@@ -1,4 +1,5 @@
 using BriroDor.InstInterfaces;
+using Agilent.SAPhysics.Interfaces13;
 using Common.DR;
 using Agilent.SAPhysics;
 using Keysight.SA.Data;

@@ -12,6 +12,7 @@ using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.InstConfiguration;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
+using BriroDor.Measurement;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Utils;

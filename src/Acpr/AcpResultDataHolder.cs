@@ -1,5 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
+using BriroDor.InstrumentConfigurationInterfaces;
+using BriroDor.Types;
+using BriroDor.UIElementsAndTheirInfo;
+using Keysight.Ccl.Api.UI.Scpi;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Acpr
 {

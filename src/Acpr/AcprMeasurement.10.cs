@@ -19,6 +19,7 @@ using Keysight.SA;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements.Misc;
 using System.Web;
+using BriroDor.Application;
 
 #if RELFLAG_DEBUG && DEBUG
 #endif

@@ -8,6 +8,7 @@ using BriroDor.Platform;
 using BriroDor.MAC;
 using BriroDor.Types;
 using BriroDor.Dsp;
+using BriroDor.Platform.Database;
 using System.Collections;
 using BriroDor.Vsa.LTE;
 using Keysight.SA.Data;

@@ -12,6 +12,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Measurements;
+using BriroDor.Platform.Database;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;

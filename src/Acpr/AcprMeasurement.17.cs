@@ -4,13 +4,13 @@ namespace BriroDor.Measurements.Acpr
     using System.Collections;
     using System.Collections.Generic;
     using BriroDor.Physics;
+    using Agilent.SAPhysics.Interfaces1;
     using Agilent.SAPhysics.ResourceLock;
     using Application;
     using Data;
     using Keysight.SA.Data;
     using Serialize;
     using Types;
-    using Utilities.Validation;
     
     public partial class AcprMeasurement : MeasurementBase, IAcprSpanCalculation, IAcpOuterOffsetSetupValueProvider, IAcpTraceAndNumericResults
     {

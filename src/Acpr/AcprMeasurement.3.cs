@@ -13,6 +13,7 @@ using BriroDor.MacUtilities;
 using BriroDor.Physics;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using Common;
 using AcpLicenseAccess = BriroDor.Measurements.Common.AcpCommon.AcpLicenseAccess;
 namespace BriroDor.Measurements.Acpr
 {

@@ -8,6 +8,7 @@ using BriroDor.Data;
 using Keysight.SA.Data;
 using BriroDor.Application.CDMA1XEVDO;
 using BriroDor.Utils;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.Acpr
 {

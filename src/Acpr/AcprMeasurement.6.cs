@@ -12,7 +12,6 @@ using BriroDor.MAC;
 using BriroDor.Serialize;
 using BriroDor.Utils;
 using Common.DR;
-using MeasScience;
 
 using Keysight.SA.Data;
 

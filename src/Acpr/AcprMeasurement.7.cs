@@ -1,8 +1,10 @@
 
+using BriroDor.Types;
 namespace BriroDor.Measurements.Acpr
 {
 	using BriroDor.Application;
 	using BriroDor.Data;
+	using BriroDor.FPGA;
 	using BriroDor.InstConfInterfaces;
 	using BriroDor.Measurements;
     using BriroDor.PlatformDatabase;

@@ -14,6 +14,7 @@ using BriroDor.MAC.Aclr;
 using BriroDor.GPSA.Rules;
 using BriroDor.Measurements;
 using BriroDor.UIElementsAndTheirInfo;
+using BriroDor.InstrumentConfigurationInterfaces;
 using BriroDor.Vsa.UI;
 using BriroDor.Vsa.Interfaces;
 

@@ -11,6 +11,7 @@ using BriroDor.Data;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using System.Resources;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.Acpr
 
     using BriroDor.Application;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.Acpr
     using BriroDor.Application.CDMA1XEVDO;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using Keysight.Ccl.Api;
 

@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.Acpr
     using BriroDor.Application.CDMA1XEVDO;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using BriroDor.Utilities;
 using BriroDor.Application;
 using BriroDor.Instrument;
 using BriroDor.Serialize;

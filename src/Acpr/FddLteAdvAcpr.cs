@@ -5,7 +5,6 @@ using BriroDor.Types;
 using BriroDor.Common;
 using Xsa;
 using BriroDor.InstInterfaces;
-using BriroDor.Trace;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Data;
 using Agilent.TMFramework;

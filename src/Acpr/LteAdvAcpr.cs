@@ -15,6 +15,7 @@ using Xsa.Measurement.Core;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.Acpr
 {

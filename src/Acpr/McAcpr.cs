@@ -18,6 +18,8 @@ using System.Linq;
 // This is necessary when we don't build within NOVA.
 using DataElement=Keysight.Ccl.Api.UI.DataElement;
 using Keysight.Ccl.Api.UI.Scpi;
+using BriroDor.Types;
+using Xsa.Measurement.Core;
 
 using BaseParameterArray=BriroDor.Data.BaseParameterArray;
 

@@ -22,6 +22,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.InstConfInterfaces;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BriroDor.Types;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Acpr
 {

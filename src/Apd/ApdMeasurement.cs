@@ -40,6 +40,7 @@ using ExtensibilityConstants = BriroDor.Application.Extensibility.ExtConstants;
 using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Licensing;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.Apd
 {

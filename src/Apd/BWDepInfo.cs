@@ -4,6 +4,7 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using System.Collections;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -1,5 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Data;
+using BriroDor.FPGA;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using Keysight.Ccl.Api;

@@ -6,6 +6,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 
 using System.IO;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Apd
 {

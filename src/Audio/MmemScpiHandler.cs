@@ -6,6 +6,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Utils;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Audio
 {

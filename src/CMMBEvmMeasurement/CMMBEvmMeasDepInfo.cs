@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
-    using Common.DR;
+    using global::Common.DR;
     using System.Collections;
     using BriroDor.Utils;
 

@@ -24,7 +24,7 @@ namespace BriroDor.Measurements.Ccdf
     using System.Collections;
     using System.Collections.Generic;
     using Common;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Hooks;
 
     public class CcdfMeasurement : MeasurementBase

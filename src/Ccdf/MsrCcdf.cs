@@ -9,7 +9,6 @@ using BriroDor.Application;
 using BriroDor.Measurements.StateFactories;
 using BriroDor.Msr;
 using BriroDor.Physics;
-using BriroDor.Trace;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;

@@ -7,10 +7,10 @@ using System.Diagnostics.Contracts;
 
 using Agilent.Common.MemoryManager;
 using BriroDor.InstInterfaces;
-using BriroDor.Instrument.Shared.DataParameter;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Dsp;
 using BriroDor.MAC;
+using BriroDor.MAC.Cdma2kDemodCommon;
 using BriroDor.Measurements.CodeDomainCdma2k;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Measurements.DemodMeasUtil;
@@ -19,6 +19,7 @@ using BriroDor.Types;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
+using Keysight.Ccl.Lib.Common;
 using Keysight.SA.Data;
 
 

@@ -14,6 +14,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
+using BriroDor.MAC.Cdma2kDemodCommon;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Interfaces;
 using BriroDor.Measurements.MarkerDepInfos;
@@ -24,6 +25,8 @@ using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
+using Agilent.Common.MemoryManager;
+using Common.DR;
 
 namespace BriroDor.Measurements.Cdma2kRho {
 

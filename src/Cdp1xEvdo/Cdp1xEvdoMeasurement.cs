@@ -20,14 +20,13 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 	using BriroDor.MAC.PhysicsEnums;
 	using BriroDor.Serialize;
 	using BriroDor.StateMachine;
-	using BriroDor.Trace;
 	using BriroDor.Vsa.HardwareExtensions.Interfaces;
 	using BriroDor.Types;
 	using BriroDor.Utils;
 	using Agilent.TMFrameworkInternal;
 	using Agilent.TMFrameworkInternal.DataAnalysis;
 
-	using Common.DR;
+	using global::Common.DR;
 
 	using Keysight.Ccl.Api;
 	using Keysight.Ccl.Api.UI;

@@ -31,6 +31,7 @@ using Agilent.SAPhysics.Interfaces17;
 using BriroDor.Measurements;
 using Agilent.TMFrameworkInternal;
 using BriroDor.Application.ResourceCatalog.files.Common;
+using Agilent.SAPhysics.Interfaces13;
 using BriroDor.Instrument.Shared;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.BackusDsp;
@@ -38,6 +39,7 @@ using BriroDor.BackusDsp;
 using Agilent.Common.MemoryManager;
 
 using BriroDor.Measurements.WLAN;
+using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.Cdp1xEvdo
 {

@@ -4,8 +4,8 @@ namespace BriroDor.Measurements.Cdp1xEvdo
     using BriroDor.Application;
     using BriroDor.Data;
     using Keysight.Ccl.Api;
-    using BriroDor.Utilities;
     using Keysight.SA.Data;
+    using Agilent.SAPhysics.Interfaces1;
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;
     using BriroDor.Measurements;

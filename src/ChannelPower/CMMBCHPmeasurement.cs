@@ -58,8 +58,8 @@ namespace BriroDor.Measurements.ChannelPower
         #endregion CMMB
 
         private CMMBChpMarkerDataHandler m_markerDataHandler;
-        private Common.MemoryManager.ArraySegmentEx<Single> m_lowerSpecArraySegment = new Common.MemoryManager.ArraySegmentEx<Single>();
-        private Common.MemoryManager.ArraySegmentEx<Single> m_upperSpecArraySegment = new Common.MemoryManager.ArraySegmentEx<Single>();
+        private global::Common.MemoryManager.ArraySegmentEx<Single> m_lowerSpecArraySegment = new global::Common.MemoryManager.ArraySegmentEx<Single>();
+        private global::Common.MemoryManager.ArraySegmentEx<Single> m_upperSpecArraySegment = new global::Common.MemoryManager.ArraySegmentEx<Single>();
 
         private Measurements.DigitalVideoChanelPlanSerializer m_ChanPlanSerializer;
         #endregion Member Variables
@@ -606,8 +606,8 @@ namespace BriroDor.Measurements.ChannelPower
 				        // segment.
 				        CalculateShoulderAttenuationForCMMB(m_traceArraySegment, CenterFrequency.Value, Span.Value, m_CMMBUsefulSignalBW.Value, m_CMMBShoulderOffsetFreq.Value, m_spectrumTraceDataObjects[0].Value.Length);
 				        // call the CMMB pass/fail judge method
-				        m_CMMBLeftShoulderTraceDataObjects[0].Value = Instrument.Shared.Utils.ListValueUtil.GetSAListValue<Single>((Common.MemoryManager.IArraySegmentEx<Single>)this.m_lowerSpecArraySegment);
-				        m_CMMBRightShoulderTraceDataObjects[0].Value = Instrument.Shared.Utils.ListValueUtil.GetSAListValue<Single>((Common.MemoryManager.IArraySegmentEx<Single>)this.m_upperSpecArraySegment);
+				        m_CMMBLeftShoulderTraceDataObjects[0].Value = Instrument.Shared.Utils.ListValueUtil.GetSAListValue<Single>((global::Common.MemoryManager.IArraySegmentEx<Single>)this.m_lowerSpecArraySegment);
+				        m_CMMBRightShoulderTraceDataObjects[0].Value = Instrument.Shared.Utils.ListValueUtil.GetSAListValue<Single>((global::Common.MemoryManager.IArraySegmentEx<Single>)this.m_upperSpecArraySegment);
 				        if (m_activatePassFail.Value == true)
 				        {
 					        // Chooses the limit by device type. An exciter must reach -50 dB or
@@ -682,7 +682,7 @@ namespace BriroDor.Measurements.ChannelPower
         /// outside the trace, the method returns before writing anything, and all results keep
         /// their previous values.
         /// </summary>
-        private void CalculateShoulderAttenuationForCMMB(Common.MemoryManager.ArraySegmentEx<Single> signalSpecTraceArray, double centerFreq, double span, double signalBW,
+        private void CalculateShoulderAttenuationForCMMB(global::Common.MemoryManager.ArraySegmentEx<Single> signalSpecTraceArray, double centerFreq, double span, double signalBW,
             double offsetPointFreq, int numDataPoints)
         {
             // span per pixel

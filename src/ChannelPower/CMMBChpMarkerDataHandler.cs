@@ -8,6 +8,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Application;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Measurements.ChannelPower;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.ChannelPower
 {

@@ -35,6 +35,7 @@ using Keysight.Dca.Hooks;
 using Keysight.SA.Data;
 using Keysight.SAPhysics.Interfaces30;
 using Xsa.Measurement.Core;
+using BriroDor.Measurements.VSA;
 using InstConfCommon = InstConfiguration.Common;
 using ListValue = Keysight.Ccl.Api.UI.ListValue;
 using MacFactory = BriroDor.MAC.MacFactory;

@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.ChannelPower
     using BriroDor.Instrument.Shared.Utils;
     using BriroDor.Measurements;
     using BriroDor.Types;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using System;
     using System.Collections;

@@ -7,6 +7,8 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using Keysight.SA.Hooks;
 using Agilent.SAPhysics.Interfaces17;
+using Agilent.SAPhysics.Interfaces13;
+using Agilent.SAPhysics.Interfaces1;
 using BriroDor.Dsp;
 using BriroDor.BackusDsp;
 using BriroDor.MacUtilities;

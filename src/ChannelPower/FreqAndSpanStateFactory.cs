@@ -7,6 +7,7 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.ChannelPower;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.ChannelPower
 {

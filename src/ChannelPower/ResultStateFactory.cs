@@ -1,5 +1,5 @@
+using Keysight.SA.Application.StateMachines;
 using Keysight.SA.Data;
-using Keysight.SA.EventManagement.Common;
 
 namespace BriroDor.Measurements.ChannelPower
 {

@@ -7,6 +7,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Licensing;
 using BriroDor.MAC;
 using BriroDor.MAC.ChannelPower;
+using BriroDor.Measurement;
 using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Types;

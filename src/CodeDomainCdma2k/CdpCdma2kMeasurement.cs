@@ -14,9 +14,9 @@ using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.CaptureBufferEnums;
+using BriroDor.MAC.Cdma2kDemodCommon;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.SenseEnums;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Measurements.Misc;
@@ -25,6 +25,7 @@ using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
+using BriroDor.MAC.WcdmaDemodCommon;
 
 using RelAmptd = System.Double;
 

@@ -13,7 +13,6 @@ using BriroDor.Application;
 using BriroDor.Graph;
 using BriroDor.Instrument;
 using BriroDor.Measurements;
-using BriroDor.Trace;
 
 namespace BriroDor.Measurements.CodeDomainCdma2k {
     /// <summary>

@@ -18,7 +18,6 @@ using TmOutputReady = Agilent.TMFramework.InstrumentIO.OutputReadyEventArgs;
 using TmExceptions = Agilent.TMFramework.TMFrameworkException;
 using EventHandling = Agilent.TMFramework.InstrumentIO.FunctionEventHandling;
 using BriroDor.Measurements.TestModel;
-using BriroDor.Trace;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.Vsa.Steps.Interop;

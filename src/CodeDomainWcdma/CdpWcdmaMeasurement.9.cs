@@ -11,6 +11,7 @@ using BriroDor.Graph.DrawEngine;
 using BriroDor.Application;
 using BriroDor.Hooks;
 using static BriroDor.MAC.WcdmaDemodCommon;
+using BriroDor.Measurement;
 using BriroDor.Measurements;
 using BriroDor.Physics;
 using BriroDor.Application.ResourceCatalog;

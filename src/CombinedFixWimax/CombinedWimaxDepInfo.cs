@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.CombinedFixWimax
 {
 	using System;
 
-	using Common.DR;
+	using global::Common.DR;
 
 	using BriroDor.Measurements.CombinedFixWimax;
 	using BriroDor.Vsa;

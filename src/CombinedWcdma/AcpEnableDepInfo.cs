@@ -4,9 +4,8 @@ using IBooleanParameter = Keysight.SA.Data.IBooleanParameter;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {
-    using Common.DR;
+    using global::Common.DR;
 
-    using BriroDor.FrameworkCommon;
     using Agilent.SAPhysics.Interfaces;
     using Keysight.SA.Data;
     using BriroDor.Measurements.CombinedWcdma;

@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements.CombinedWcdma
 {
-    using Common.DR;
+    using global::Common.DR;
 
     using BriroDor.MAC.CombinedWcdma;
 

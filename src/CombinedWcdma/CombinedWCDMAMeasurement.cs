@@ -26,6 +26,8 @@ using Common.DR;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Hooks;
 using BriroDor.Application.ResourceCatalog.files.Common;
+using BriroDor.Measurements.VSA;
+using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {

@@ -1,3 +1,4 @@
+using Agilent.SAPhysics.Interfaces17;
 namespace BriroDor.Measurements.CombinedWcdma
 {
     using System;

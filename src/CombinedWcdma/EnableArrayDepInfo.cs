@@ -8,7 +8,7 @@ using IParameterArray = Keysight.SA.Data.IParameterArray;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Sets each per-frequency enable to the measurement's global state AND that frequency's

@@ -7,7 +7,7 @@ using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {
-    using Common.DR;
+    using global::Common.DR;
 
     public class FixedLengthListParameterDepInfo : DataObjDepInfo
     {

@@ -8,7 +8,6 @@ namespace BriroDor.Measurements.CombinedWcdma
     using System;
     using System.Collections.Generic;
     using System.Runtime.Remoting;
-    using BriroDor.FrameworkCommon;
     using Agilent.SAPhysics.Interfaces;
     using Keysight.SA.Data;
     using IListParameter = Keysight.SA.Data.IListParameter;

@@ -15,6 +15,7 @@ using BriroDor.Measurements.QpskEvm;
 using BriroDor.Utils;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
+using Common;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {

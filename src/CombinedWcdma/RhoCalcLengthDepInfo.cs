@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements.CombinedWcdma
 {
-    using Common.DR;
+    using global::Common.DR;
 
     using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 

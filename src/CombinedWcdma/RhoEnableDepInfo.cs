@@ -6,7 +6,7 @@ using IListParameter = Keysight.SA.Data.IListParameter;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {
-    using Common.DR;
+    using global::Common.DR;
 
     internal class RhoEnableDepInfo : DataObjDepInfo
     {

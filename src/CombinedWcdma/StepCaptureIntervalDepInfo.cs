@@ -2,7 +2,7 @@ using System;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {
-    using Common.DR;
+    using global::Common.DR;
 
     using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 

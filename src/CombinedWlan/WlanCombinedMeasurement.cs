@@ -1,3 +1,4 @@
+using Common.DR;
 namespace BriroDor.Measurements.CombinedWlan
 {
     using System;

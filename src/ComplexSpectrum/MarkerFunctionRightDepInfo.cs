@@ -2,6 +2,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Data;
 using Common.DR;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

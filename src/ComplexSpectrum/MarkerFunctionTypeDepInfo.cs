@@ -3,6 +3,7 @@ using BriroDor.Application;
 using BriroDor.Data;
 using Common.DR;
 using Keysight.Ccl.Api;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

@@ -8,6 +8,8 @@ namespace BriroDor.Measurements.ComplexSpectrum
 	using Keysight.SA.Hooks;
 	using Agilent.TMFramework.InstrumentIO;
 	using Keysight.SA.Data;
+	using Keysight.SA.Graph.DrawEngine;
+	using Keysight.SA.Graph.DrawEngine.Wpf;
 
 	/// <summary>
 	/// Registers the marker and peak-search state factories and wires the marker dependency

@@ -8,6 +8,7 @@ using Agilent.SAPhysics.IQPairs;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using System.Collections.Generic;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

@@ -8,6 +8,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
+using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

@@ -5,6 +5,7 @@ using Keysight.SA.AppCommon;
 
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.DDemod
 {

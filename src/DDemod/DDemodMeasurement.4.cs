@@ -48,6 +48,7 @@ using System.Linq;
 
 using BriroDor.PlatformDatabase;
 using BriroDor.Utils;
+using BriroDor.Measurements.VSA;
 #endif
 #endregion
 

@@ -8,6 +8,7 @@ using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.Types;
+using Agilent.SAPhysics.Interfaces13;
 using Keysight.SA.Data;
 
 using Agilent.TMFramework.InstrumentIO;

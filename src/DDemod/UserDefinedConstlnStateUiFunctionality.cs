@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 
 using Keysight.SA.Data;
 using BriroDor.Utils;
+using BriroDor.InstInterfaces;
 using Ccl = Keysight.Ccl.Api.UI;
 using Scpi = Keysight.Ccl.Api.UI.Scpi;
 using UI = Keysight.Ccl.Api.UI.UIAdapters;

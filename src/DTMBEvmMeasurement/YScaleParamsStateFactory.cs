@@ -8,6 +8,7 @@ using BriroDor.Data;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Physics;
 using Keysight.Ccl.Api.UI;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.DTMBEvmMeasurement
 {

@@ -12,13 +12,14 @@ using BriroDor.Application;
 using BriroDor.Application.Controls;
 using BriroDor.Application.StateFactories;
 using BriroDor.Dsp;
+using BriroDor.FPGA;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
-using BriroDor.Trace;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.VSA;
+using BriroDor.Graph.DrawEngine.Wpf;
 
 
 namespace BriroDor.Measurements.DemodDig

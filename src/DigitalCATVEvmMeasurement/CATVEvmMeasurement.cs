@@ -17,6 +17,7 @@ using BriroDor.Measurements;
 using BriroDor.Physics;
 using BriroDor.GpsaEngine;
 using BriroDor.Dsp;
+using Keysight.SA.Data;
 
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement

@@ -4,6 +4,7 @@ using BriroDor.Serialize;
 using BriroDor.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
 {

@@ -12,6 +12,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
+using Keysight.SA.Data;
 
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement

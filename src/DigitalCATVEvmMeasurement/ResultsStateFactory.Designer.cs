@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Keysight.SA.Data;
-using BriroDor.Utilities;
 #pragma warning disable 1587
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
 {

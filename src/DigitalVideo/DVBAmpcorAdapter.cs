@@ -5,6 +5,7 @@ using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
+using BriroDor.GPSA;
 
 namespace BriroDor.Measurements.DigitalVideo
 {

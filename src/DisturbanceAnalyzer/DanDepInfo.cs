@@ -9,11 +9,12 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.InternalSource;
 using BriroDor.Types;
-using BriroDor.Utilities;
 using BriroDor.Vsa;
 using Keysight.Ccl.Api;
 #if KS_CODE
 using Keysight.SA.Data;
+using BriroDor.Names;
+using Keysight.Ccl.Api.UI.Scpi;
 using ScpiCommand = Keysight.SA.Data.DeprecatedScpiAttribute;
 #else
 #endif

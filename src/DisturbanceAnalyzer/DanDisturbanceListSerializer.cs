@@ -10,7 +10,6 @@ using BriroDor.Serialize;
 using Keysight.SA.Data;
 using BriroDor.GpsaTypes;
 using Agilent.SAPhysics;
-using BriroDor.Utilities;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;

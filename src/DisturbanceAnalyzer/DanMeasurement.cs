@@ -1,3 +1,5 @@
+using BriroDor.InstInterfaces;
+using BriroDor.Serialize;
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {
     #region Namespaces

@@ -4,6 +4,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

@@ -9,7 +9,6 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
     using BriroDor.PlatformDatabase;
     using BriroDor.Serialize;
     using BriroDor.Types;
-    using BriroDor.Utilities;
     using Keysight.SA.Data;
     using Microsoft.Win32;
     using System;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 
 using BriroDor.Application;
+using BriroDor.FPGA;
 using BriroDor.Graph;
 using BriroDor.Physics;
 using BriroDor.Vsa;

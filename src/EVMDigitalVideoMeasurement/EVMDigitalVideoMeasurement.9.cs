@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces13;
+using Agilent.SAPhysics.Interfaces1;
 using Agilent.SAPhysics.Interfaces17;
 using BriroDor.Data;
 using BriroDor.Application;

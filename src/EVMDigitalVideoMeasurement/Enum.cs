@@ -1,6 +1,5 @@
 using System;
 using Keysight.Ccl.Api.UI;
-using Keysight.Hooks;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.BackusDsp;

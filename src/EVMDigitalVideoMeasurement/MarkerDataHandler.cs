@@ -9,6 +9,7 @@ using Agilent.Vsa.Trace.Interop;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
 using BriroDor.InternalSource;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.InstConfInterfaces;  

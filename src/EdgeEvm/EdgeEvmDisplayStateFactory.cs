@@ -1,5 +1,5 @@
+using BriroDor.Vsa.ExtensionFramework;
 using Keysight.Ccl.Api.UI;
-using Keysight.EDGEMeasurement;
 using System.ComponentModel;
 
 namespace BriroDor.Measurements.EdgeEvm

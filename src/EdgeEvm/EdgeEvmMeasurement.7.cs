@@ -25,6 +25,7 @@ using Data = BriroDor.MAC.DIMacGeneratedData;
 using GsmDemodSchemeType = BriroDor.MAC.DIMacGeneratedData.SchemeTypeWrapper.GsmDemodSchemeType;
 using Keysight.SA.Hooks;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

@@ -20,6 +20,7 @@ using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Vsa;
+using Agilent.SAPhysics.Interfaces13;
 using InstConfiguration;
 using Xsa.Measurement.Core;
 

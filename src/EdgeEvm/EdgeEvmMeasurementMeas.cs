@@ -11,6 +11,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
+using BriroDor.Measurements.EvdoEnums;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

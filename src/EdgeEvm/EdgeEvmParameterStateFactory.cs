@@ -16,9 +16,9 @@ using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.SAPhysics;
-using BriroDor.MathUtilities;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.Measurements.EvdoEnums;
 
 #region - namespace and Class definition -
 namespace BriroDor.Measurements.EdgeEvm

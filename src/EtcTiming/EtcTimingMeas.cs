@@ -15,6 +15,7 @@ using BriroDor.Measurements.EtcTiming.DepInfos;
 using BriroDor.Measurements.EtcTiming.StateFactories;
 using BriroDor.Instrument.Shared;
 using Keysight.SA.Hooks;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.EtcTiming
 {

@@ -1,3 +1,4 @@
+using BriroDor.InstInterfaces;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using Common.DR;

@@ -3,7 +3,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 	using System;
 	using BriroDor.InstInterfaces;
 	using BriroDor.Types;
-	using Common.DR;
+	using global::Common.DR;
 	using Keysight.SA.Data;
 
 	/// <summary>

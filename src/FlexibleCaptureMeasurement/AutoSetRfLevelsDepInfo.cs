@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
-    using Common.DR;
+    using global::Common.DR;
     using BriroDor.InstInterfaces;
     using Keysight.SA.Data;
     using BriroDor.Types;

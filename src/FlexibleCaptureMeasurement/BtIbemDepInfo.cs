@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using System;
-    using Common.DR;
+    using global::Common.DR;
     using BriroDor.InstInterfaces;
     using Keysight.SA.Data;
 

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
 	using System;
 	using InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 	using Keysight.SA.Data;
 
 	/// <summary>

@@ -12,6 +12,7 @@ using BriroDor.GpsaTypes;
 
 using BriroDor.Types;
 using BriroDor.Measurements.Common;
+using BriroDor.Measurements.EvdoEnums;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     /// <summary>

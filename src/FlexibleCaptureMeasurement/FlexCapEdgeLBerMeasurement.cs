@@ -6,6 +6,7 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Utils;
+using BriroDor.Measurements.EvdoEnums;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

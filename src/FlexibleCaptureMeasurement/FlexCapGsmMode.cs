@@ -4,10 +4,10 @@ using System.Collections.Generic;
 // platform includes
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using BriroDor.FrameworkCommon;
 using BriroDor.Hooks;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
+using BriroDor.UtilsCommon;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -5,6 +5,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data.CdfExtensions;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

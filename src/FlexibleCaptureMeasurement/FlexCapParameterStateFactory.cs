@@ -10,10 +10,13 @@ using BriroDor.InternalSource;
 using BriroDor.Vsa;
 using BriroDor.Vsa.HardwareExtensions;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 
 using BriroDor.Types;
 using Keysight.SA.Hooks;
+using Keysight.Ccl.Api.UI;
 
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

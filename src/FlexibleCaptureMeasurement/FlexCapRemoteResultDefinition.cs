@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using BriroDor.Measurements.FlexibleCaptureMeasurement;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Visualization;
+using BriroDor.Plugin.VSA;
 using System.Reflection;
 using BriroDor.MAC;
 using BriroDor.InstInterfaces;

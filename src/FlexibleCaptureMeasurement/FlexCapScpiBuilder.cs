@@ -9,6 +9,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Application;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

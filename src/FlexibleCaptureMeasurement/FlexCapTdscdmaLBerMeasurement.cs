@@ -2,12 +2,12 @@ using System;
 
 using BriroDor.Vsa;
 using Keysight.SA.Data;
-using BriroDor.Trace;
+using BriroDor.Device;
+using BriroDor.Measure;
 using BriroDor.Hooks;
 using BriroDor.MAC;
 using BriroDor.Vsa.Tdscdma;
 using BriroDor.MAC.Sequencer;
-using BriroDor.Vsa.Tdscdma.UI;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -2,9 +2,9 @@ using System;
 
 // platform includes
 using Keysight.SA.Data;
-using BriroDor.FrameworkCommon;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
+using BriroDor.UtilsCommon;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

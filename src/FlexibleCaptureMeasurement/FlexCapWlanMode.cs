@@ -1,5 +1,4 @@
 // platform includes
-using BriroDor.FrameworkCommon;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
 

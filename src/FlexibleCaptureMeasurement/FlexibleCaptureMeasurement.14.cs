@@ -13,6 +13,7 @@ using BriroDor.StateMachine;
 
 using BriroDor.MAC;
 using BriroDor.MAC.Sequencer;
+using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

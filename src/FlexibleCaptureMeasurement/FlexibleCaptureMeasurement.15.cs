@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 
 using BriroDor.Application;
-using BriroDor.Dsp.Unmanaged;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MacUtilities;

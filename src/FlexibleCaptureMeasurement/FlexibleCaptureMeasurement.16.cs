@@ -11,6 +11,7 @@ using BriroDor.Dsp;
 using BriroDor.BackusDsp;
 using BriroDor.GpsaTypes;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
 using Agilent.SAPhysics.Interfaces17;
 using BaseAPI = BriroDor.Application;
 using SASupportLib = BriroDor.Physics.SASupportLib;
@@ -24,6 +25,7 @@ using static BriroDor.Application.ApplicationBaseEx;
 using static Keysight.Ccl.Api.UI.Scpi.Tree;
 using System.Windows.Forms;
 using BriroDor.Instrument.Shared;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -5,6 +5,7 @@ using BriroDor.Types;
 using BriroDor.MAC;
 using Agilent.Physics;
 using Keysight.SA.Data;
+using Keysight.SA.Graph;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using Keysight.NativeMemory.Arrays;

@@ -11,7 +11,6 @@ using BriroDor.PlatformDatabase;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI.Scpi;
-using BriroDor.Constants;
 using Keysight.SA.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Types;

@@ -12,6 +12,7 @@ using BriroDor.Application;
 
 using BriroDor.Graph;
 
+using BriroDor.Measurement;
 
 
 using BriroDor.PlatformDatabase;

@@ -1,8 +1,12 @@
+using BriroDor.Application;
+using BriroDor.MAC.Sequencer;
+using BriroDor.Types;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using System;
     using System.Drawing;
     using Keysight.SA.Data;
+    using SA.Application;
     using Keysight.Ccl.Api;
     using Keysight.Ccl.Api.UI;
 

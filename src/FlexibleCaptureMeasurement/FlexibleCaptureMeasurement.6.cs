@@ -32,6 +32,7 @@ using TOL = BriroDor.Vsa.Interfaces.ToleranceLibrary;
 
 using BriroDor.Licensing;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
+using Keysight.SA.Data;
 
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

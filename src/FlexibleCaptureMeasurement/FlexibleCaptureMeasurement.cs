@@ -15,6 +15,7 @@ using System.Diagnostics;
 using System.Drawing;
 
 using Keysight.SA.InstConfInterfaces;
+using Keysight.SA.Data;
 
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

@@ -6,6 +6,7 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 
 using BriroDor.Types;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

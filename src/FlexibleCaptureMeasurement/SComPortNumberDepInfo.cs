@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 	using Keysight.SA.Data;
 
 	/// <summary>

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
 	using BriroDor.Application;
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 	using Keysight.SA.Data;
 	using System;
 

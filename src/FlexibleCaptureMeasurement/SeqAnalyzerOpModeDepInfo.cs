@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// Exists so that SlowIQStatusDepInfo and SeqAnAbortAndRestartDepInfo can be triggered by a

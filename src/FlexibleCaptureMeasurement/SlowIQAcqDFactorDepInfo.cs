@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// Exposes the per-acquisition slow I/Q decimation factor array as a dependency source.

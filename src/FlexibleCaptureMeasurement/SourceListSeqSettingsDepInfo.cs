@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 	using BriroDor.InstInterfaces;
 	using BriroDor.InternalSource;
 	using BriroDor.Types;
-	using Common.DR;
+	using global::Common.DR;
 	using Keysight.SA.Data;
 	using System;
 

@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 { 
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// Registers the TD-SCDMA CDP pre-frequency-estimation flag so dependents can react when it

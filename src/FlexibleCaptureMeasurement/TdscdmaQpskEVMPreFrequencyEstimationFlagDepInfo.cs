@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 { 
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// Registers the TD-SCDMA QPSK EVM pre-frequency-estimation flag as a dependency source.

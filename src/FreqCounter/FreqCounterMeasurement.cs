@@ -8,6 +8,7 @@ using Xsa.Measurement.Core;
 using BriroDor.MAC;
 using Common.DR;
 using BriroDor.Types;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.FreqCounter
 {

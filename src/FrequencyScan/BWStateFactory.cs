@@ -4,7 +4,6 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;
-using MeasScience;
 using Keysight.SA.Data;
 
 

@@ -1,3 +1,4 @@
+using Agilent.Physics;
 namespace BriroDor.Measurements.FrequencyScan {
     using System.Text;
 

@@ -1,6 +1,7 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -2,6 +2,7 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -1,7 +1,6 @@
 using System;
 using BriroDor.Measurements.FrequencyScan;
 using BriroDor.MAC;
-using BriroDor.Trace;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Agilent.Physics;

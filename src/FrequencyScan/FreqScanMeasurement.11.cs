@@ -5,7 +5,6 @@ using System.Linq;
 using Keysight.SA.Data;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
-using BriroDor.DataDictionary;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
@@ -15,7 +14,7 @@ using BriroDor.StateMachine;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Types;
-using MeasScience;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -24,7 +24,6 @@ using BriroDor.Utils;
 using BriroDor.MacUtilities;
 using BriroDor.GPSA;
 using BriroDor.UI;
-using BriroDor.GPSA.UI;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Keysight.SA.Hooks;
 

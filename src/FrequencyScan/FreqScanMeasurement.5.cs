@@ -11,6 +11,7 @@ using BriroDor.Types;
 using FS.Engine;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
+using Keysight.SA.Graph.DrawEngine;
 using Keysight.SA.Hooks;
 using Keysight.SA.Physics;
 using Microsoft.Win32;

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using BriroDor.Trace;
 using BriroDor.Application;
 using BriroDor.Serialize;
 using BriroDor.UI;
@@ -23,6 +22,8 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 
 using Common.DR;
+using BriroDor.InstInterfaces;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

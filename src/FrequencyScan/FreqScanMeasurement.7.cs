@@ -19,12 +19,14 @@ using Keysight.Dca.Hooks;
 using Keysight.SA.Data;
 using BriroDor.Instrument;
 using BriroDor.VsaAssets;
-using BriroDor.Utilities;
 using Agilent.SAPhysics;
 using Agilent.SAPhysics.Interfaces;
 using BriroDor.Vsa.HardwareExtensions;
+using Agilent.SAPhysics.Interfaces1;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using Common.DR;
+using BriroDor.Measurements.VSA;
 using DRFactories = BriroDor.Application.DRFactories;
 
 

@@ -13,6 +13,7 @@ using Agilent.Common.MemoryManager;
 using BriroDor;
 using BriroDor.Application;
 using BriroDor.Data;
+using BriroDor.Device;
 using BriroDor.FrameworkCore;
 using BriroDor.FrameworkPresentation;
 using BriroDor.GPSA;
@@ -36,6 +37,7 @@ using BriroDor.Common;
 using BriroDor.InstConfInterfaces;
 
 using System.Collections.Concurrent;
+using BriroDor.Names;
 
 
 #endregion

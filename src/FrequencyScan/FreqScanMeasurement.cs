@@ -16,7 +16,6 @@ using BriroDor.Vsa.Assets;
 using Agilent.SAPhysics;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using MeasScience;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.DataDictionary;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
@@ -13,6 +12,7 @@ using Common.DR;
 using InstConfiguration;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.MacUtilities;
+using BriroDor.Names;
 using Valid = Common.Validation.Validation;
 
 namespace BriroDor.Measurements.FrequencyScan

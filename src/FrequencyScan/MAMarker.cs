@@ -1,3 +1,4 @@
+using BriroDor.Names;
 namespace BriroDor.Measurements.FrequencyScan
 {
     using System;

@@ -3,6 +3,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using System;
 using System.ComponentModel;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

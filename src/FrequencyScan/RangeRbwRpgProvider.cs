@@ -8,6 +8,7 @@ using System.Linq;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.GPSA;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -10,6 +10,7 @@ using BriroDor.GPSA;
 using Keysight.SA.Data;
 using Agilent.SAPhysics;
 using BriroDor.Types;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

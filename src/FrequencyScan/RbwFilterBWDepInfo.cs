@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 
 using System;
 using System.Collections;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -8,6 +8,7 @@ using BriroDor.Utils;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Types;
 using Common.DR;
+using Agilent.Physics;
 
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using MeasCoreCommon;
 using Common.DR;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

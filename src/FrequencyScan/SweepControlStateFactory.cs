@@ -1,3 +1,5 @@
+using Agilent.Physics;
+using BriroDor.MAC.SpuriousEmission;
 namespace BriroDor.Measurements.FrequencyScan
 {
 	using System;

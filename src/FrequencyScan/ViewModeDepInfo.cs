@@ -4,6 +4,7 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Application;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -1,4 +1,5 @@
 using BriroDor;
+using BriroDor.Device;
 using BriroDor.Dsp;
 using BriroDor.GpsaEngine;
 using BriroDor.Graph.DrawEngine;

@@ -263,11 +263,10 @@ namespace BriroDor.Measurements.Harmonics
     {
         using BriroDor.Graph;
         using BriroDor.Vsa;
-        using Common.DR;
+        using global::Common.DR;
         using Keysight.SA.Data;
         using BriroDor.Application;
         using BriroDor.InstInterfaces;
-        using MeasScience;
         using BriroDor.MacUtilities;
 
 		// when RBW is changed directly, we need to set RBW Auto

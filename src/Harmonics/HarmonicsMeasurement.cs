@@ -35,6 +35,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 
 using Common.DR;
+using BriroDor.Measurements.VSA;
 
 
 namespace BriroDor.Measurements.Harmonics

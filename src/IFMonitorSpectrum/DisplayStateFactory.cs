@@ -7,7 +7,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using System.Collections.Generic;
 using System.ComponentModel;
-using MeasScience;
 using System.Windows.Forms;
 using BriroDor.Types;
 using MessagingResources = BriroDor.Messaging.ResourceCatalog.Resources;

@@ -3,6 +3,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.GpsaEngine;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

@@ -13,7 +13,6 @@ using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
-using BriroDor.Trace;
 using BriroDor.Types;
 using Agilent.SAPhysics;
 using Common.DR;
@@ -30,6 +29,9 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Diagnostics;
+using Agilent.Physics;
+using BriroDor.Measurements.VSA;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

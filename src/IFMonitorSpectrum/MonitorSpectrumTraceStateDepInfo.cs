@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Keeps the view booleans listed under "ViewList" in the data dictionary mutually exclusive,

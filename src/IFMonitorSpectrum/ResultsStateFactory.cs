@@ -51,7 +51,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
         
         private bool[] m_isNew;
 
-        private ArraySegmentEx<float> m_retrievedTraceData = new Common.MemoryManager.ArraySegmentEx<float>();
+        private ArraySegmentEx<float> m_retrievedTraceData = new global::Common.MemoryManager.ArraySegmentEx<float>();
 
         private IEnumParameter m_formatType;
         private IImpedanceParameter m_impedanceParam;

@@ -12,7 +12,6 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
     using BriroDor.Instrument.Shared.Utils;
     using BriroDor.Physics;
     using BriroDor.PlatformDatabase;
-    using BriroDor.Utilities;
     using BriroDor.Measurements.ISDBTEvmMeasurement;
     using BriroDor.Types;
     using BriroDor.BackusDsp;

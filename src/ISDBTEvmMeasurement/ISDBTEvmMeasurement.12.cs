@@ -5,6 +5,7 @@ using BriroDor.Graph.DrawEngine;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Vsa.Assets;
+using Agilent.SAPhysics.Interfaces13;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement {
     public partial class ISDBTEvmMeasurement : MeasurementBase, IIQCaptureMeasurement {

@@ -8,7 +8,6 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.Data;
 using BriroDor.Instrument.Shared.Utils;
 using Agilent.SAPhysics;
-using MeasScience;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;

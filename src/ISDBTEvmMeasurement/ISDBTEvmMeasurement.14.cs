@@ -1,3 +1,4 @@
+using Keysight.SA.Data;
 namespace BriroDor.Measurements.ISDBTEvmMeasurement {
 	public partial class ISDBTEvmMeasurement : BriroDor.Application.MeasurementBase, BriroDor.Application.IIQCaptureMeasurement {
 		private void ClearAverage() {

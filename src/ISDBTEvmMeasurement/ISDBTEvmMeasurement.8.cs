@@ -5,7 +5,9 @@ using System;
 
 using Keysight.SA.Data;
 
-using BriroDor.GpsaDspTypes;
+using Keysight.SA.Graph.DrawEngine.Wpf;
+using Keysight.SA.Graph.DrawEngine;
+using BriroDor.Application;
 
 
 

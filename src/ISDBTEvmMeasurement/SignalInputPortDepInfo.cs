@@ -1,4 +1,4 @@
-namespace BriroDor.Measurements.LtePvT;
+namespace BriroDor.Measurements.ISDBTEvmMeasurement;
 
 public class SignalInputPortDepInfo
 {

@@ -8,7 +8,6 @@ using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.BluetoothEnums;
-using BriroDor.Trace;
 
 using BriroDor.Utils;
 using Keysight.NativeMemory.Arrays;

@@ -5,6 +5,8 @@ using BriroDor.MAC;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using Agilent.SAPhysics.Interfaces;
 using Keysight.SA.Data;
@@ -43,7 +45,7 @@ namespace BriroDor.Measurements.IbemMeasurement
         }
 
         public IbemSweepResultsManager(IDataDictionary dd, IbemSweep mac, IMessageService messageService,
-            Common.MemoryManager.ArrayManager<float> arrayMgrFloat, Common.MemoryManager.ArrayManager<double> arrayMgrDouble)
+            global::Common.MemoryManager.ArrayManager<float> arrayMgrFloat, global::Common.MemoryManager.ArrayManager<double> arrayMgrDouble)
         {
             m_data = dd;
             m_mac = mac;
@@ -93,13 +95,13 @@ namespace BriroDor.Measurements.IbemMeasurement
         /// envelopes or spectra exceed the allocation.
         /// </summary>
         int m_MaxAcqPoints = 4194304;
-        Common.MemoryManager.ArrayManager<float> m_ArrayManagerFloat;
-        Common.MemoryManager.ArraySegmentEx<float> m_Spec_Data_dBm = new Common.MemoryManager.ArraySegmentEx<float>();
-        Common.MemoryManager.ArrayManager<double> m_ArrayManagerDouble;
-        Common.MemoryManager.ArraySegmentEx<double> m_BandPowersArray = new Common.MemoryManager.ArraySegmentEx<double>();
-        Common.MemoryManager.ArraySegmentEx<float> m_IQ_Data_dBm_Copy = new Common.MemoryManager.ArraySegmentEx<float>();
-        Common.MemoryManager.ArraySegmentEx<float> m_Spec_Data_dBm_Copy = new Common.MemoryManager.ArraySegmentEx<float>();
-        Common.MemoryManager.ArraySegmentEx<double> m_BandPowers_Copy = new Common.MemoryManager.ArraySegmentEx<double>();
+        global::Common.MemoryManager.ArrayManager<float> m_ArrayManagerFloat;
+        global::Common.MemoryManager.ArraySegmentEx<float> m_Spec_Data_dBm = new global::Common.MemoryManager.ArraySegmentEx<float>();
+        global::Common.MemoryManager.ArrayManager<double> m_ArrayManagerDouble;
+        global::Common.MemoryManager.ArraySegmentEx<double> m_BandPowersArray = new global::Common.MemoryManager.ArraySegmentEx<double>();
+        global::Common.MemoryManager.ArraySegmentEx<float> m_IQ_Data_dBm_Copy = new global::Common.MemoryManager.ArraySegmentEx<float>();
+        global::Common.MemoryManager.ArraySegmentEx<float> m_Spec_Data_dBm_Copy = new global::Common.MemoryManager.ArraySegmentEx<float>();
+        global::Common.MemoryManager.ArraySegmentEx<double> m_BandPowers_Copy = new global::Common.MemoryManager.ArraySegmentEx<double>();
 
         public void PrepareResources()
         {
@@ -342,7 +344,7 @@ namespace BriroDor.Measurements.IbemMeasurement
 
         #region Array Converters
 
-        void ConvertMagSqrTodBm(Common.MemoryManager.ArraySegmentEx<float> input, Common.MemoryManager.ArraySegmentEx<float> output)
+        void ConvertMagSqrTodBm(global::Common.MemoryManager.ArraySegmentEx<float> input, global::Common.MemoryManager.ArraySegmentEx<float> output)
         {
             // The volts-squared to dBm offset depends on the present input and is read once per
             // conversion. A zero bin produces negative infinity.

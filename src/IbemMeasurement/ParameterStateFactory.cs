@@ -11,6 +11,8 @@ using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.UI;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using Agilent.TMFramework.InstrumentIO;
 using Agilent.TMFrameworkInternal.DataAnalysis;

@@ -8,7 +8,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.MiscEnums;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Trace;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Graph.DrawEngine.Wpf;

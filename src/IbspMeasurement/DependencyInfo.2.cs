@@ -14,7 +14,7 @@ namespace BriroDor.Measurements.IbspMeasurement
     using Keysight.SA.Data;
 
     using Common;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// This class resolves dependencing between "Info BW" and "Resolution Bandwidth Shape".

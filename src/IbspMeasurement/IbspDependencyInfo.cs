@@ -3,7 +3,7 @@ namespace BriroDor.Measurements.IbspMeasurement
     using System;
     using BriroDor.Application;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
 
     using Keysight.SA.Data;
 

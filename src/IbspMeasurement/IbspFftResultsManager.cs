@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using BriroDor.Data;
 using Keysight.SA.Data;
-using BriroDor.DataDictionary;
 using Agilent.SAPhysics;
 using BriroDor.Utils;
 using BriroDor.MAC;

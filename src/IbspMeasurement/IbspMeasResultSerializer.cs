@@ -4,7 +4,6 @@ using BriroDor.Physics;
 using BriroDor.GpsaTypes;
 using BriroDor.Application;
 using Keysight.SA.Hooks;
-using BriroDor.Trace;
 using Agilent.TMFramework;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;

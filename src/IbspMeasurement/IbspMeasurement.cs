@@ -36,6 +36,7 @@ using AutoRangeResults = BriroDor.Measurements.MeasurementOperation.AutoAttenuat
 using Agilent.SAPhysics.Interfaces;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.GPSA.Rules;
+using Agilent.Common.MemoryManager;
 #endregion
 
 namespace BriroDor.Measurements.IbspMeasurement

@@ -1,6 +1,7 @@
 using System;
 using BriroDor.Utils;
 using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
 using DRCL = Common.DR;
 using DRWPF = Common.DR.WPF;
 

@@ -1,6 +1,7 @@
 using System;
 using DRCL = Common.DR;
 using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.ListPowerStep
 {

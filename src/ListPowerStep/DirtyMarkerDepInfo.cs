@@ -2,6 +2,7 @@ using System;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Types;
+using Keysight.SA.Data;
 using DRCL = Common.DR;
 using DRWPF = Common.DR.WPF;
 

@@ -1,5 +1,6 @@
 using System;
 using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
 using DRCL = Common.DR;
 using DRWPF = Common.DR.WPF;
 

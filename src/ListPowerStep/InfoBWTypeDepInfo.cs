@@ -1,4 +1,5 @@
 using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
 using DRCL = Common.DR;
 using DRWPF = Common.DR.WPF;
 

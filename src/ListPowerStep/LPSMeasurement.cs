@@ -8,6 +8,8 @@ using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using Agilent.TMFrameworkInternal;
 using Common.DR;
@@ -30,6 +32,7 @@ using BriroDor.Application.ResourceCatalog.files;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using System.Windows.Forms;
 using BriroDor.Serialize;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.ListPowerStep
 {

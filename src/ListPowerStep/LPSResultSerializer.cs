@@ -55,8 +55,8 @@ namespace BriroDor.Measurements.ListPowerStep
             // must be set through Initialize before results are added.
             var acqMode = (IEnumParameter)_dataDictionary.SafeGet("DataAcqMode");
 
-            Common.MemoryManager.ArraySegmentEx<double> indexResult;
-            Common.MemoryManager.ArraySegmentEx<float> rfTrace;
+            global::Common.MemoryManager.ArraySegmentEx<double> indexResult;
+            global::Common.MemoryManager.ArraySegmentEx<float> rfTrace;
 
             if (acqMode.Value.Equals(DataAcqMode.IqCapture))
             {

@@ -4,6 +4,7 @@ using BriroDor.MAC.ListInfo;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.Misc;
 using Keysight.SA.Data;
+using BriroDor.MAC.MiscEnums;
 using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;
 using Slope = BriroDor.Types.Slope;
 

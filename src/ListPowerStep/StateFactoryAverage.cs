@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel; // DesignerCategoryAttribute
 using Keysight.SA.Data;
 using BriroDor.Application;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.ListPowerStep
 {

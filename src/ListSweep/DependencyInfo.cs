@@ -9,7 +9,6 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.GPSA;
 using BriroDor.Serialize;
 using BriroDor.Types;
-using BriroDor.Visualization;
 using BriroDor.InstInterfaces;
 using IBaseFactory = BriroDor.Instrument.IBaseFactory;
 

@@ -32,6 +32,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.LogPlot
 {
@@ -236,7 +237,7 @@ namespace BriroDor.Measurements.LogPlot
                 MaxValue = 1,
                 DefaultValue = 1,
                 Value = 1,
-                SaveRecallType = Common.SavableState.None
+                SaveRecallType = global::Common.SavableState.None
             });
 
             ViewAdapter.Add("Decade Table", new IntParameter
@@ -246,7 +247,7 @@ namespace BriroDor.Measurements.LogPlot
                 MaxValue = 2,
                 DefaultValue = 1,
                 Value = 1,
-                SaveRecallType = Common.SavableState.None
+                SaveRecallType = global::Common.SavableState.None
             });
 
             ViewAdapter.Add("Marker Table", new IntParameter
@@ -256,10 +257,10 @@ namespace BriroDor.Measurements.LogPlot
                 MaxValue = 2,
                 DefaultValue = 1,
                 Value = 1,
-                SaveRecallType = Common.SavableState.None
+                SaveRecallType = global::Common.SavableState.None
             });
 
-            AverageState.SaveRecallType = Common.SavableState.RecallOnly;
+            AverageState.SaveRecallType = global::Common.SavableState.RecallOnly;
             ScpiExtender.SetScpiCommand(AverageState, "[:SENSe]:LPLot:AVERage[:STATe]");
             ScpiExtender.SetScpiQuery(AverageState, "[:SENSe]:LPLot:AVERage[:STATe]");
 
@@ -270,12 +271,12 @@ namespace BriroDor.Measurements.LogPlot
             AverageNumber.DefaultValue = 10;
             AverageNumber.MinValue = 1;
             AverageNumber.MaxValue = 1000;
-            AverageNumber.SaveRecallType = Common.SavableState.RecallOnly;
+            AverageNumber.SaveRecallType = global::Common.SavableState.RecallOnly;
             ScpiExtender.SetScpiCommand(AverageNumber, "[:SENSe]:LPLot:AVERage:COUNt");
             ScpiExtender.SetScpiQuery(AverageNumber, "[:SENSe]:LPLot:AVERage:COUNt");
 
             AverageMode.DefaultValue = ExpRepeatParameter.ExpRepeat.Expandable;
-            AverageMode.SaveRecallType = Common.SavableState.RecallOnly;
+            AverageMode.SaveRecallType = global::Common.SavableState.RecallOnly;
             ScpiExtender.SetScpiCommand(AverageMode, "[:SENSe]:LPLot:AVERage:TCONtrol");
             ScpiExtender.SetScpiQuery(AverageMode, "[:SENSe]:LPLot:AVERage:TCONtrol");
 

@@ -9,6 +9,7 @@ using BriroDor.Measurements.LogPlot;
 using BriroDor.Measurements.PhaseNoiseUtils;
 using BriroDor.Types;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using Keysight.SA.Dsp;
 using BriroDor.MacUtilities;

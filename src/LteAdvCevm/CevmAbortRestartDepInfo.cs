@@ -4,6 +4,7 @@ using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.LteAdvEvmCommon;
 using Common;
 using Common.DR;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.LteAdvCevm
 {

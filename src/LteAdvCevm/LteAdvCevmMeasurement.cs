@@ -29,6 +29,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using BriroDor.Instrument.Shared.Utils;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.LteAdvCevm
 {

@@ -4,6 +4,7 @@ using BriroDor.Application;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.LteAdvEvmCommon;
+using Agilent.SAPhysics.Interfaces1;
 using Agilent.SAPhysics.Interfaces17;
 using BriroDor.Physics;
 using BriroDor.InstInterfaces;

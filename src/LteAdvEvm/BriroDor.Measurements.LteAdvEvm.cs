@@ -21,7 +21,6 @@ using BriroDor.Vsa.Interfaces;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using MeasScience;
 #pragma warning disable CS0067, 169, 414, 618
 
 #endregion

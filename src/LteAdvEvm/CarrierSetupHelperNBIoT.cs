@@ -9,6 +9,7 @@ using BriroDor.Measurements.Lte;
 using BriroDor.MAC.LteAdv;
 using BriroDor.MAC.Msr;
 using BriroDor.Measurements.LteAdvEvmCommon;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

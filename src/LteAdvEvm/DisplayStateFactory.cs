@@ -3,10 +3,12 @@ using Agilent.TMFramework;
 using Keysight.SA.Application;
 using BriroDor.MAC;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
+using BriroDor.Measurement;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
 using BriroDor.Physics;
 using System.ComponentModel;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

@@ -23,6 +23,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
+using TallalorVsaDataLib;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

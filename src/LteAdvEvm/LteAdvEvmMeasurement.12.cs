@@ -20,6 +20,7 @@ using BriroDor.Plugins;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Vsa;
 using Keysight.SA.Hooks;
+using Keysight.SA.Data;
 	
 namespace BriroDor.Measurements.LteAdvEvm
 {

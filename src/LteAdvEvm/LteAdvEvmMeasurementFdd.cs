@@ -10,7 +10,6 @@ namespace BriroDor.Measurements.LteAdvEvm
     using BriroDor.Measurements.LteAdvEvmCommon;
     using BriroDor.Measurements.VSA;
     using BriroDor.Serialize;
-    using BriroDor.Trace;
     using Keysight.SA.AppCommon;
     using Keysight.SA.Data;
 

@@ -8,7 +8,6 @@ using BriroDor.Interfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.VSA;
 using BriroDor.Measurements.Lte;
-using BriroDor.Trace;
 using BriroDor.Types;
 using Agilent.Vsa.Assets;
 using Agilent.Vsa.Util;

@@ -8,8 +8,8 @@ namespace BriroDor.Measurements.LteAdvEvm
 	using Agilent.Common.MemoryManager;
 	using Keysight.SA.Data;
 	using BriroDor.InstInterfaces;
+	using BriroDor.Interfaces.Measurements;
 	using Keysight.SA.InstConf.Interfaces.Measurements;
-	using MeasScience;
 	using Agilent.Vsa.Util;
 	using AgtVsaDataLib;
 	using AgtVsaTrace;

@@ -6,6 +6,7 @@ using Agilent.Common.MemoryManager;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
 using Keysight.SA.Data;
+using AgtVsaDataLib;
 using SP = BriroDor.Measurements.LteAdvEvm.TraceStateParamMap;
 
 namespace BriroDor.Measurements.LteAdvEvm

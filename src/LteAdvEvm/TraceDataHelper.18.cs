@@ -16,6 +16,7 @@ using Agilent.SAPhysics.Interfaces;
 using Keysight.SA.Measurements.Application.Resources.Interop;
 using Keysight.SA.Measurements.HardwareEngine.Interop;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
+using Agilent.Common.MemoryManager;
 
 
 namespace BriroDor.Measurements.LteAdvEvm {

@@ -22,7 +22,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Dca.Instrumentation;
 using SystemInfo = Keysight.Ccl.Api.UI.Scpi.SystemInfo;
 using InstrumentSystemInfo = Keysight.Dca.Instrumentation.SystemInfo;
-using Keysight.Hooks;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Data;
 

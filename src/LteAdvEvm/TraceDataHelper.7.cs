@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using Agilent.Vsa.Util;
 using BriroDor.Vsa.Interfaces;
 using TallalorVsaDataLib;
+using AgtVsaDataLib;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

@@ -6,6 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
 using BriroDor.PlatformDatabase;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using System;
 using System.Collections;

@@ -3,7 +3,6 @@ namespace BriroDor.Measurements.LteAdvEvm
     using System;
     using System.Collections;
     using Agilent.Common.MemoryManager;
-    using BriroDor.Utilities;
     using BriroDor.Vsa;
     using BriroDor.Measurements.VSA;
     using Keysight.SA.Data;

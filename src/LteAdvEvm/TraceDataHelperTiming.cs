@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.LteAdvEvm
     using System.Collections;
     using System.Runtime.InteropServices;
     using Agilent.Common.MemoryManager;
-    using BriroDor.Utilities;
     using BriroDor.Vsa;
     using BriroDor.Measurements.VSA;
     using Keysight.SA.Data;

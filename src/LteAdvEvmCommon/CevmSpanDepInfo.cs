@@ -4,6 +4,7 @@ using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.LteAdvEvmCommon
 {

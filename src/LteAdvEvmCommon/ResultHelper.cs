@@ -10,12 +10,12 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
     using BriroDor.LochnessServerConstants;
     using BriroDor.LogicalLicenseInterfaces;
     using BriroDor.LteAdv;
-    using BriroDor.MAC.Common;
     using BriroDor.MAC.Msr;
     using BriroDor.Measurements.Lte;
     using BriroDor.Measurements.LteAdv;
     using BriroDor.Measurements.LteAdvCommon;
     using BriroDor.Measurements.LteAdvEvm;
+    using BriroDor.PlatformDatabaseInterfaces;
     using BriroDor.Serialize;
     using BriroDor.Types;
     using Keysight.Ccl.Api.UI;

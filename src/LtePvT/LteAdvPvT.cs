@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.LtePvT
 	using BriroDor.MAC;
 	using BriroDor.Types;
 	using BriroDor.Utils;
-	using Common.DR;
+	using global::Common.DR;
 	using Keysight.SA.Data;
 	using Keysight.SA.Hooks;
 	using Keysight.SA.InstConfInterfaces;

@@ -25,6 +25,7 @@ using BriroDor.Instrument.Shared;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
+using BriroDor.Measurements.VSA;
 using results = BriroDor.Measurements.Results;
 using resources = BriroDor.Application.ApplicationResourceHelper;
 

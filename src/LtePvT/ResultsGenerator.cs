@@ -8,6 +8,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
+using BriroDor.PlatformDatabaseInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;

@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.MarkerDepInfos
 {
     using Keysight.SA.Data;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Keeps marker type, state, X values and labels consistent when a marker type or state

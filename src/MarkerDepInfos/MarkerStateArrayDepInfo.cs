@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.MarkerDepInfos
 {
     using Keysight.SA.Data;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Keeps the on/off state in step with marker type and clears the displayed values when a

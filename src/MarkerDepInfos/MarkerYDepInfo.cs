@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
 {
     using Keysight.SA.Data;
     using System;
-    using Common.DR;
+    using global::Common.DR;
     using Ccl = Keysight.Ccl;
 
     /// <summary>

@@ -2,6 +2,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
+using SA.Application;
 
 namespace BriroDor.Measurements.MarkerDepInfos
 {

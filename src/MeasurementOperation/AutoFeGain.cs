@@ -13,6 +13,7 @@ using BriroDor.Dsp;
 using BriroDor.Measurements.Msr;
 using BriroDor.Measurements.WCDMA;
 using BriroDor.Measurements.LteAdvCommon;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

@@ -6,6 +6,7 @@ using BriroDor.Utils;
 using BriroDor.Types;
 using System;
 using System.Collections;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

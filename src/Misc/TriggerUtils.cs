@@ -13,6 +13,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Dsp;
 using BriroDor.Application;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 
 namespace BriroDor.Measurements.Misc

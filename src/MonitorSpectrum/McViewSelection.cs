@@ -7,6 +7,7 @@ using BriroDor.InstInterfaces;
 
 using BriroDor.Utils;
 using System.ComponentModel;
+using Common.DR;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

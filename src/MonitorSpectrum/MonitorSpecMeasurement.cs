@@ -33,6 +33,8 @@ using BriroDor.Measurements.Misc;
 using Common.DR;
 
 using Xsa.Measurement.Core;
+using Agilent.Physics;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

@@ -9,6 +9,7 @@ using Common;
 using Common.DR;
 using Keysight.SA.Data;
 using Xsa.Measurement.Core;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

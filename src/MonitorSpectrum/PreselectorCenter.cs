@@ -5,6 +5,8 @@ using Agilent.SAPhysics.Alignment;
 using Agilent.SAPhysics;
 using BriroDor.Measurements.MarkerDepInfos;
 using Keysight.SA.Data;
+using Agilent.SAPhysics.CompatibleSources;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

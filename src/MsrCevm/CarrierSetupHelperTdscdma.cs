@@ -7,6 +7,7 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
+using BriroDor.PlatformDatabase;
 using MsrKeyStrings = BriroDor.Measurements.MsrCevm.MsrKeyStrings;
 using StateFactoryTdscdmaModeSetup = BriroDor.Measurements.MsrCevm.StateFactoryTdscdmaModeSetup;
 

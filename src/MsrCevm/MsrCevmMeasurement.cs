@@ -18,6 +18,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using Xsa.Measurement.Core;
+using BriroDor.Measurements.VSA;
 using DataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 using KDataDictionary = Keysight.SA.Data.DataDictionary;
 

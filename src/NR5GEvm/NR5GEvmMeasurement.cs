@@ -20,6 +20,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SA.InstConfInterfaces;
+using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.NR5GEvm
 {

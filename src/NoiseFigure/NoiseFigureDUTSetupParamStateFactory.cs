@@ -1,9 +1,9 @@
+using Agilent.TMFramework.MeasurementUIModel;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using MeasCore.Data.Backus;
 using System;
 using System.ComponentModel;
 using System.Drawing;

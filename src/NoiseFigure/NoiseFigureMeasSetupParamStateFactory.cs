@@ -9,6 +9,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.TMFrameworkInternal;
+using Keysight.SA.Data;
 
 #endregion
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using BriroDor.Measurements.NoiseFigure;
 using BriroDor.Serialize;
 using BriroDor.Instrument;
-using BriroDor.Trace;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Utils;
@@ -14,6 +13,7 @@ using BriroDor.MAC.PhysicsEnums;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

@@ -23,6 +23,7 @@ using BriroDor.Data;
 using BriroDor.MAC;
 using Keysight.SA.Data;
 
+using Keysight.SA.Graph;
 using Keysight.SA.Scpi;
 
 using IDataObject = Keysight.SA.Data.IDataObject;

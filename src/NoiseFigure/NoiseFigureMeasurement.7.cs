@@ -16,7 +16,6 @@ using BriroDor.Instrument.Shared;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.Trace;
 using BriroDor.Serialize;
 using BriroDor.Utils;
 

@@ -23,7 +23,6 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 
 using Keysight.Dca.Hooks;
-using BriroDor.Utilities;
 
 #endregion
 

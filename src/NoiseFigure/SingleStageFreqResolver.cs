@@ -13,7 +13,7 @@ namespace BriroDor.Measurements.NoiseFigure
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
 
-    using Common.DR;
+    using global::Common.DR;
 
     public class SingleStageFreqResolver : IResolver
     {

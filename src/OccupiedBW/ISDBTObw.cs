@@ -6,6 +6,7 @@ using BriroDor.GpsaTypes;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
+using Keysight.SA.Graph;
 using Xsa.Measurement.Core;
 using Keysight.Ccl.Api.UI;
 

@@ -8,6 +8,7 @@ using Common.DR;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Application;
 using BriroDor.LteAdv;
+using BriroDor.MAC.ChannelPower;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

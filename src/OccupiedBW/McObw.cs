@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Common.DR;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Application;
+using BriroDor.Device;
 using BriroDor.GPSA.Rules;
 using BriroDor.MAC;
 using BriroDor.Measurements.ChannelPower;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Common.DR;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Common;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

@@ -1,5 +1,5 @@
 using Keysight.SA.Data;
-using BriroDor.Instrument.Shared.GenericProxy;
+using BriroDor.FPGA;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

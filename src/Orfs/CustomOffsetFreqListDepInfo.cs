@@ -7,6 +7,7 @@ using Common;
 using Common.DR;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
+using BriroDor.FPGA;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;

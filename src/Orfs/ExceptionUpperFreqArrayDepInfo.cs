@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Data;
 using Keysight.SA.Data;
 using BriroDor.MAC.Orfs;
-using BriroDor.Utilities;
 
 namespace BriroDor.Measurements.Orfs
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Common;
 using Common.DR;
 using Keysight.SA.Data;
+using BriroDor.FPGA;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;

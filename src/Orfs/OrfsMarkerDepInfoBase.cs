@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.Orfs
 {
 	using System;
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 	using Keysight.SA.Data;
 	using BriroDor.Measurements.MarkerDepInfos;
 	using BriroDor.Utils;

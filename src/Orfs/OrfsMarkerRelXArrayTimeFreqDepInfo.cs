@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.Orfs
 {
 	using BriroDor.InstInterfaces;
 	using Keysight.SA.Data;
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// Updates the marker X when the time/frequency marker X changes.

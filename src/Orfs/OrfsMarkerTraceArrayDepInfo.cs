@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.Orfs
 {
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 	using BriroDor.Measurements.MarkerDepInfos;
 	using Keysight.SA.Data;
 

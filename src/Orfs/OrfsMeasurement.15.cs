@@ -33,7 +33,6 @@ using SA_DspPt = BriroDor.Measurements.DspPt;
 using Keysight.SAPhysics.Interfaces30;
 using Keysight.NativeMemory.Arrays;
 using Misc = BriroDor.Utility.Misc;
-using BriroDor.Utilities;
 using Ccl = Keysight.Ccl.Api.UI.Scpi;
 using Agilent.TMFrameworkInternal;
 using FrameworkExtensions = Agilent.TMFramework.ProgramDev.FrameworkExtensions.FrameworkExtensions;

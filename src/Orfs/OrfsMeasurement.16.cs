@@ -21,6 +21,7 @@ using System.Drawing;
 using HwFilter = Common.Acquire.Hardware.BlockFilter;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using BriroDor.Vsa.HardwareExtensions;
+using Keysight.Measurement;
 
 
 

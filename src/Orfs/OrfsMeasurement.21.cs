@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Threading;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
-using BriroDor.DataDictionary;
 using BriroDor.Instrument;
 using BriroDor.MAC;
 using BriroDor.MAC.Orfs;

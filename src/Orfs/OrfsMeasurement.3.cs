@@ -1,7 +1,7 @@
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Interfaces;
-using BriroDor.Trace;
+using BriroDor.Platform.Database;
 using Agilent.TMFramework.InstrumentIO;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;

@@ -2,7 +2,6 @@ using System;
 
 using BriroDor.Application;
 using BriroDor.Utils;
-using BriroDor.DataDictionary;
 using BriroDor.Dsp;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;

@@ -11,7 +11,6 @@ using BriroDor.Physics;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
-using MeasScience;
 using System;
 using System.Collections;
 using System.Collections.Generic;

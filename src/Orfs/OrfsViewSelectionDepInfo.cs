@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.Orfs
 
     using BriroDor.InstInterfaces;
 
-    using Common.DR;
+    using global::Common.DR;
 
     using Keysight.SA.Data;
 

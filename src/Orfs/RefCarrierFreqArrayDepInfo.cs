@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.Orfs
 
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.PowerStep
     using BriroDor.InstInterfaces;
     using BriroDor.Measurements.MarkerDepInfos;
     using BriroDor.SmiTools;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using System;
     using System.Collections.Generic;

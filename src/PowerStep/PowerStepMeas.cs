@@ -30,6 +30,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 
 using Keysight.Ccl.Api.UI.Scpi;
+using Agilent.Common.MemoryManager;
 
 namespace BriroDor.Measurements.PowerStep
 {

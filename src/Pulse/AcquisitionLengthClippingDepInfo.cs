@@ -1,5 +1,5 @@
 namespace BriroDor.Measurements.Pulse {
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.Pulse {
     using BriroDor.InstInterfaces;
     using BriroDor.Measurements;
     using BriroDor.Types;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

@@ -17,6 +17,7 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.Pulse
 {

@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.Pulse {
     using System;
     using BriroDor.Utils;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

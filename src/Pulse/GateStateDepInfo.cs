@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.Pulse {
     using BriroDor.Application;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.Ccl.Api;
 
     /// <summary>

@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.Pulse {
     using System.Linq;
     using BriroDor.InstInterfaces;
     using BriroDor.Utils;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
     using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;

@@ -20,6 +20,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Web;
 using System.Windows.Forms;
+using BriroDor.Measurements.VSA;
 using TraceItem = Agilent.Vsa.Trace.Interop.TraceItems.TraceItem;
 
 namespace BriroDor.Measurements.Pulse

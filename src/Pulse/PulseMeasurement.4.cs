@@ -27,12 +27,12 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Data;
 using BriroDor.Dsp;
 using Keysight.Ccl.Api.UI;
-using MeasScience;
 using BriroDor.MAC.Utilities;
 using BriroDor.Serialize;
 using Keyin = Keysight.SA;
 using Keyigm = Keysight.SA.Controls.Technologies.Shared.Data.GraphObjectModel;
 using Agilent.Common.MemoryManager;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Pulse
 {

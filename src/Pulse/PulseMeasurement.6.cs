@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using BriroDor.Application;
 using BriroDor.Data;
+using BriroDor.FPGA;
 using BriroDor.Graph;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;

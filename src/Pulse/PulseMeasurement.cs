@@ -14,6 +14,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using BriroDor.Instrument.Shared;
+using BriroDor.Measurement;
 using BriroDor.MAC;
 using BriroDor.Measurements;
 using BriroDor.InstInterfaces;

@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements.Pulse {
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Base for the start and stop pulse numbers: keeps them no larger than the number of pulses

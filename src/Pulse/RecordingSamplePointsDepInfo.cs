@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.Pulse {
     using System;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 
     /// <summary>

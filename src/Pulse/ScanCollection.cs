@@ -1,4 +1,5 @@
 using System;
+using BriroDor.LogicalLicenseInterfaces;
 
 namespace BriroDor.Measurements.Pulse {
   /// <summary>

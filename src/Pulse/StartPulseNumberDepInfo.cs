@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements.Pulse {
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Start pulse number: clipped to the pulse count, then kept no greater than the stop pulse

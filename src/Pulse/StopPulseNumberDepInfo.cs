@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements.Pulse {
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Stop pulse number: clipped to the pulse count, then kept no less than the start pulse

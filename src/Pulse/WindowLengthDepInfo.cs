@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.Pulse {
     using BriroDor.InstInterfaces;
     using BriroDor.Utils;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

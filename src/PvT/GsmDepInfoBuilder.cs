@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.PvT
     using System.Collections.Generic;
 
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>GSM PvT에 대한 Dependency Resolver를 생성하는 클래스.</summary>

@@ -1,7 +1,6 @@
 using System;
 using BriroDor.Application;
 using Common.DR;
-using MeasScience;
 using BriroDor.Types;
 using Common;
 using BriroDor.InstInterfaces;

@@ -3,6 +3,7 @@ using System.Collections;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MAC.PvT;
+using BriroDor.Measurement;
 using BriroDor.Utils;
 using BriroDor.Types;
 using BriroDor.Vsa.Assets;

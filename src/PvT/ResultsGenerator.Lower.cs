@@ -5,7 +5,6 @@ namespace BriroDor.Measurements.PvT
     using System.Linq;
 
     using BriroDor.MAC;
-    using BriroDor.MAC.Common;
     using BriroDor.MAC.PvT;
     using BriroDor.Types;
     using BriroDor.Utils;

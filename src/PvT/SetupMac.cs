@@ -12,6 +12,7 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
 using BriroDor.Application;
 using System.Windows.Forms;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.PvT
 {

@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.PvT
 
     using Agilent.Physics;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using Keysight.Ccl.Api;
     using Keysight.Ccl.Api.UI;

@@ -3,7 +3,7 @@ namespace BriroDor.Measurements.PvT
     using System;
 
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using Keysight.Ccl.Api;
     using Keysight.Ccl.Api.UI;

@@ -6,9 +6,11 @@ using BriroDor.Utils;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
+using BriroDor.MAC.PvT1xev;
 using BriroDor.MAC.PhysicsEnums;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Instrument;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.PvT1xev
 {

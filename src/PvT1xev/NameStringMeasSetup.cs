@@ -1,4 +1,3 @@
-using BriroDor.Utilities;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Measurement;
 using System.ComponentModel;

@@ -22,9 +22,9 @@ namespace BriroDor.Measurements.PvT1xev {
 
         protected override void AddResults() {
             double[] scpiindexResult = m_ResultsGenerator.ScpiIndex1Results;
-            Common.MemoryManager.ArraySegmentEx<float> rfEnvelopeAverage = m_ResultsGenerator.IQ_dBm_Avg;
-            Common.MemoryManager.ArraySegmentEx<float> rfEnvelopeMaxhold = m_ResultsGenerator.MaxHoldTrace;
-            Common.MemoryManager.ArraySegmentEx<float> rfEnvelopeMinhold = m_ResultsGenerator.MinHoldTrace;
+            global::Common.MemoryManager.ArraySegmentEx<float> rfEnvelopeAverage = m_ResultsGenerator.IQ_dBm_Avg;
+            global::Common.MemoryManager.ArraySegmentEx<float> rfEnvelopeMaxhold = m_ResultsGenerator.MaxHoldTrace;
+            global::Common.MemoryManager.ArraySegmentEx<float> rfEnvelopeMinhold = m_ResultsGenerator.MinHoldTrace;
 
             AddMeasResult(1, scpiindexResult);
             AddMeasResult(2, rfEnvelopeAverage);

@@ -3,7 +3,7 @@ namespace BriroDor.Measurements.PvT1xev {
 
     using BriroDor.InstInterfaces;
     using Keysight.SA.Data;
-    using Common.DR;
+    using global::Common.DR;
 
     #region YAutoScale
 

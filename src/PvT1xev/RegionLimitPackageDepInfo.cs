@@ -1,5 +1,6 @@
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using BriroDor.MAC.PvT1xev;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.PvT1xev

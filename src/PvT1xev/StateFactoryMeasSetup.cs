@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using BriroDor.Application;
+using BriroDor.MAC.PvT1xev;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.Ccl.Api.UI;
 using BriroDor.MeasCore;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.PvT1xev
 {

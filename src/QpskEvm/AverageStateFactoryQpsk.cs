@@ -1,5 +1,6 @@
 using Keysight.SA.Data;
 using System.ComponentModel;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.QpskEvm
 {

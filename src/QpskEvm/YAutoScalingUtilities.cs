@@ -5,7 +5,7 @@ using System.Linq;
 namespace BriroDor.Measurements.QpskEvm
 {
     using BriroDor.Measurements.WcdmaEnums;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
 

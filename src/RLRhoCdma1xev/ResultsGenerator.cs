@@ -9,6 +9,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Physics;
 using BriroDor.BackusDsp;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.RLRhoCdma1xev
 {

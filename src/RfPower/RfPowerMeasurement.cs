@@ -11,6 +11,7 @@ using BriroDor.Instrument.Shared;
 using BriroDor.Types;
 using BriroDor.StateMachine;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.RfPower
 {

@@ -2,6 +2,7 @@ using System;
 using BriroDor.Common;
 using BriroDor.Data;
 using BriroDor.Dsp;
+using BriroDor.Measurement;
 using BriroDor.Measurements.RhoCdma1xev;
 using BriroDor.Vsa.Data;
 using BriroDor.Vsa.Measurement;

@@ -12,6 +12,8 @@ using BriroDor.MacUtilities;
 using BriroDor.Physics;
 using BriroDor.Types;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces13;
+using Agilent.SAPhysics.Interfaces1;
 using Agilent.SAPhysics.Interfaces17;
 using BriroDor.AppCommon;
 using Keysight.SAPhysics.Interfaces30;

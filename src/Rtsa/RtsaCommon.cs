@@ -1,16 +1,17 @@
+using Agilent.SAPhysics.SweptBuckets;
 namespace BriroDor.Measurements.Rtsa
 {
     using System;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
-    using BriroDor.DataDefinition;
+    using BriroDor.MeasUI.Rtsa;
     using Keysight.SA.Data;
     using Agilent.SAPhysics.RealTimeSA;
-    using BriroDor.ScpiUI;
     using BriroDor.Utils;
     using System.Collections;
     using BriroDor.GPSA.Rules;
     using BriroDor.MeasUI.RealTime;
+    using BriroDor.DataDisplay;
     using BriroDor.Data;
     using System.Windows.Controls;
     using System.Windows.Media;

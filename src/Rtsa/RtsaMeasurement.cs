@@ -1,3 +1,4 @@
+using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.Rtsa
 {
     using Agilent.Common.MemoryManager;
@@ -6,7 +7,6 @@ namespace BriroDor.Measurements.Rtsa
     using BriroDor.GPSA;
     using BriroDor.GPSA.Deps;
     using BriroDor.GPSA.Rules;
-    using BriroDor.GPSA.UI;
     using BriroDor.GpsaEngine;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
@@ -22,6 +22,7 @@ namespace BriroDor.Measurements.Rtsa
     using Agilent.Physics;
     using Agilent.SAPhysics;
     using Agilent.SAPhysics.RealTimeSA;
+    using Agilent.TMFramework.GUI.ViewCaptions;
     using Common.DR;
     using Keysight.SA.Data;
     using System;

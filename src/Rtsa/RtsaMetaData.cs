@@ -6,6 +6,7 @@ using BriroDor.GPSA.Rules;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Rtsa
 {

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
-using BriroDor.MeasCommon;
+using BriroDor.GPSA.SpanGroup;
 
 namespace BriroDor.Measurements.Rtsa
 {

@@ -40,7 +40,7 @@ namespace BriroDor.Measurements.Rtsa
                 int pgTraceId = _displayTraceNumbers[GpsaEnum.RtDisplayTrace.Trace2].Value;
                 // A missing couple-source parameter is treated as the spectrogram being the
                 // source.
-                if (_selectedResult == null || _selectedResult.Value == (int)Common.RtSpecUIRtsaMeasConsts.MarkerSource.Spectrogram)
+                if (_selectedResult == null || _selectedResult.Value == (int)global::Common.RtSpecUIRtsaMeasConsts.MarkerSource.Spectrogram)
                 {
                     // Every copy takes the source value, so the marker, both per-trace marker
                     // entries and both display trace entries all match afterwards.
@@ -48,7 +48,7 @@ namespace BriroDor.Measurements.Rtsa
                     _markerTraces[pgTraceId].Value = _markerTraces[spgTraceId].Value = _spectrogram.Value;
                     _displayTrace[pgTraceId].Value = _displayTrace[spgTraceId].Value = _spectrogram.Value;
                 }
-                else if (_selectedResult.Value == (int)Common.RtSpecUIRtsaMeasConsts.MarkerSource.Powergram)
+                else if (_selectedResult.Value == (int)global::Common.RtSpecUIRtsaMeasConsts.MarkerSource.Powergram)
                 {
                     _spectrogram.Value = _powergram.Value;
                     _markerTraces[spgTraceId].Value = _markerTraces[pgTraceId].Value = _powergram.Value;

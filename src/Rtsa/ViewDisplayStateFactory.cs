@@ -4,10 +4,10 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.Hooks;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Agilent.SAPhysics;
+using SA.Application;
 using Agilent.SAPhysics.RealTimeSA;
 using BriroDor.Physics;
 

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.Sem
 {
     using Keysight.SA.Data;
 
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// The integration bandwidth always mirrors the channel span, whether it is edited directly or

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.InstInterfaces;
     using BriroDor.Measurements.LteAdvCommon;
 
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Keeps the reference-channel acquisition span in step with its auto/manual flag and the RF

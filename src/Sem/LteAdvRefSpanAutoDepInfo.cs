@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.InstInterfaces;
     using BriroDor.Measurements.LteAdvCommon;
 
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Forces the reference span back to auto. The device index is stored but never read.

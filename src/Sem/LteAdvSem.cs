@@ -10,13 +10,15 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.MAC.Sem;
 using BriroDor.GPSA.Rules;
-using BriroDor.Graph.Services;
 using BriroDor.LteAdv;
 using System.Linq;
 using BriroDor.Measurements.LteAdvCommon;
+using BriroDor.Vsa.LTE.UI.ObjectModel.ModeSetup;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Measurements.MultiCarrier;
 using Common.DR;
+using BriroDor.Application;
+using BriroDor.Measurements.VSA;
 using FilterType = BriroDor.MAC.Sem.FilterType;
 
 namespace BriroDor.Measurements.Sem

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.Sem
 {
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Reference-channel VBW for one device. deviceIndex selects the element of each per-device

@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.Measurements.LteAdvCommon;
     using BriroDor.MAC.Sem;
     using BriroDor.Types;
-    using Common.DR;
+    using global::Common.DR;
     using Math = System.Math;
     /// <summary>
     /// Recomputes the total span (the external "Span" parameter), the upper-side span and the

@@ -1,3 +1,4 @@
+using Xsa.Measurement.Core;
 namespace BriroDor.Measurements.Sem
 {
     #region Using directives

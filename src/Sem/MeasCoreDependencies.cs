@@ -15,7 +15,6 @@ using Keysight.SA.Physics;
 using Keysight.SAPhysics;
 using Keysight.SAPhysics.Interfaces30;
 
-using MeasScience;
 using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.Sem

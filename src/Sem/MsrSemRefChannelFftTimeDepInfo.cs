@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.Types;
     using BriroDor.Utils;
 
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

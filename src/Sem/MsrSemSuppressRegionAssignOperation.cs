@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.MeasCommon;
 using BriroDor.Types;
 using BriroDor.GPSA;
 

@@ -1,7 +1,7 @@
 namespace BriroDor.Measurements.Sem {
     using BriroDor.MAC.Sem;
     using Keysight.Ccl.Api.UI;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using BriroDor.MAC;
     using BriroDor.InstInterfaces;

@@ -9,6 +9,7 @@ using BriroDor.MacUtilities;
 using BriroDor.Measurements.Common;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
+using BriroDor.Types;
 
 #endregion
 

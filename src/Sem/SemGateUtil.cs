@@ -11,6 +11,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using System.Collections.Generic;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Sem {
     /// <summary>

@@ -1,5 +1,4 @@
 using BriroDor.Application;
-using BriroDor.Trace;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

@@ -8,7 +8,6 @@ using Common.DR;
 using MeasDSP = BriroDor.BackusDsp.MeasDsp;
 using BriroDor.Application;
 using BriroDor.Graph;
-using BriroDor.Trace;
 using BriroDor.Data;
 using BriroDor.Types;
 using BriroDor.BackusDsp;

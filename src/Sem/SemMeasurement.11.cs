@@ -27,7 +27,7 @@ namespace BriroDor.Measurements.Sem
     using static Constants.ChannelPowerMode;
     using AccessorsHelper = MeasCore.Common.AccessorsHelper;
     using FactoryMethods = MeasCore.Common.FactoryMethods;
-    using Utility = Common.Utility;
+    using Utility = global::Common.Utility;
 
     public partial class SemMeasurement : BriroDor.Application.MeasurementBase
     {

@@ -15,6 +15,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument;
 using BriroDor.PlatformDatabase;
 using BriroDor.Utils;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 
 using Keysight.Ccl.Api.UI.Scpi;

@@ -3,6 +3,7 @@ using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Graph;
 using BriroDor.Instrument;
+using BriroDor.Measurement;
 using BriroDor.Physics;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
@@ -15,6 +16,7 @@ using BriroDor.Hooks;
 
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
 
 
 namespace BriroDor.Measurements.Sem

@@ -23,9 +23,10 @@ using Sem = BriroDor.MAC.Sem;
 using IService = BriroDor.Application.IService;
 using SmiLoggingUtilities = Agilent.TMFrameworkInternal.DataAnalysis.SmiLoggingUtilities;
 using System.Linq;
-using BriroDor.Utilities;
 
 using BriroDor.MAC.PhysicsEnums;
+using Keysight.Ccl.Api.UI;
+using Keysight.SA.Data;
 namespace BriroDor.Measurements.Sem
 {
     public partial class SemMeasurement : MeasurementBase

@@ -16,7 +16,6 @@ using BriroDor.Display;
 using BriroDor.InstInterfaces;
 using BriroDor.Hooks;
 using BriroDor.Types;
-using BriroDor.Utilities;
 using BriroDor.UI;
 using Keysight.Dca.Hooks;
 using BriroDor.Graph.DrawEngine;

@@ -11,9 +11,11 @@ using BriroDor.GPSA.Rules;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC.Sem;
+using BriroDor.Measure;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.Sem
 {

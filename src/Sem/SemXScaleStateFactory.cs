@@ -3,6 +3,7 @@ using System.ComponentModel;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using Keysight.SA.Graph.DrawEngine;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Controls;
 

@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.Sem {
     using BriroDor.StateMachine;
     using BriroDor.Types;
     using BriroDor.Utils;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using System;
     using System.Collections;

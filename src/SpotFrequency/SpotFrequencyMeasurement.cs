@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 using System.Threading;
 using BriroDor.Application;
 using BriroDor.Types;
-using BriroDor.Trace;
 using BriroDor.InstInterfaces;
 using Keysight.NativeMemory;
 using Keysight.NativeMemory.Arrays;
@@ -23,6 +22,7 @@ using Xsa.Measurement.Core;
 using BriroDor.Measurements.Misc;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.Dca.Hooks;
+using BriroDor.MAC;
 
 namespace BriroDor.Measurements.SpotFrequency
 {

@@ -2,6 +2,7 @@ namespace BriroDor.Measurements.SpotFrequency
 {
     using BriroDor.Application;
     using BriroDor.Framework.MarkerControl;
+    using BriroDor.Framework.MarkerControl.UI;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
     using Keysight.Ccl.Api.UI;

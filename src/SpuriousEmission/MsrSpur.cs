@@ -85,6 +85,7 @@ using BriroDor.Types;
 
 using Agilent.SAPhysics;
 using BriroDor.Physics;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

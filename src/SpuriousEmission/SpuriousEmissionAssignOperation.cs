@@ -2,12 +2,11 @@ using System;
 using BriroDor.Data;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
-using BriroDor.Trace;
 using SdfData = Keysight.SA.Data;
 
 using BriroDor.MAC;
 using util = BriroDor.Utilities.UtilityFunctions;
-using BriroDor.Utilities;
+using BriroDor.MAC.SpuriousEmission;
 
 
 namespace BriroDor.Measurements.SpuriousEmission

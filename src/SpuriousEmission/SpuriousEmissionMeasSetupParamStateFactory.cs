@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BriroDor.Application;
 using Keysight.SA.Data;
+using BriroDor.Measurement;
 using BriroDor.Types;
 using BriroDor.Utils;
 

@@ -5,6 +5,7 @@ using BriroDor.Measurements;
 using Common.DR;
 using Keysight.SA.Data;
 using System;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

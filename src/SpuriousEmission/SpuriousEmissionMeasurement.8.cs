@@ -11,8 +11,8 @@ using BriroDor.Instrument.Shared.Utils;
 
 using Keysight.SA.Data;
 
-using BriroDor.GPSA.Types;
 using BriroDor.MAC.PhysicsEnums;
+using BriroDor.MAC.SpuriousEmission;
 using BriroDor.MAC.Utilities;
 using BriroDor.Utils;
 using BriroDor.Types;

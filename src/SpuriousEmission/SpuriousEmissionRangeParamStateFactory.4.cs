@@ -8,6 +8,7 @@ using BriroDor.Dsp;
 using BriroDor.GpsaTypes;
 using BriroDor.Instrument;
 using BriroDor.InstInterfaces;
+using BriroDor.Measurement;
 using BriroDor.Physics;
 using BriroDor.Measurements;
 using Agilent.TMFramework.InstrumentIO;

@@ -16,6 +16,7 @@ using BriroDor.Utils;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
+using Keysight.Ccl.Api.Utils;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 

@@ -12,6 +12,7 @@ using BriroDor.Utils;
 using BriroDor.Types;
 
 using Keysight.SA.Data;
+using BriroDor.Names;
 
 using Names = BriroDor.Names;
 

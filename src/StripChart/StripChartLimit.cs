@@ -3,6 +3,7 @@ using Agilent.Common.MemoryManager;
 using Keysight.SA.Data;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.StripChart
 {

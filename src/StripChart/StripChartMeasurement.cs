@@ -1,3 +1,4 @@
+using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.StripChart
 {
     using System;

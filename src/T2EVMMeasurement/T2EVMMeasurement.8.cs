@@ -16,6 +16,7 @@ using InstConfiguration;
 using System.Diagnostics;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Application;
+using Keysight.SA.Graph.DrawEngine;
 using Keysight.SA.Hooks;
 using Keysight.SAPhysics.Interfaces30;
 

@@ -7,7 +7,6 @@ using BriroDor.MAC;
 using BriroDor.Types;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using MeasScience;
 using InstrumentConfiguration = BriroDor.Instrument.Shared.Data.InstrumentConfiguration;
 
 namespace BriroDor.Measurements.T2EVMMeasurement

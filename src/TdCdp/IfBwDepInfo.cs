@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.TdCdp
 {
 	using Keysight.SA.Data;
 	using BriroDor.InstInterfaces;
-	using Common.DR;
+	using global::Common.DR;
 	using System;
     using System.Collections;
 

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.TdCdp
 {
     using BriroDor.InstInterfaces;
     using BriroDor.Measurements.MarkerDepInfos;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
     using System;

@@ -3,7 +3,7 @@ namespace BriroDor.Measurements.TdCdp
     using System;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
-    using Common.DR;
+    using global::Common.DR;
     using BriroDor.Types;
 
     /// <summary>

@@ -7,7 +7,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
-using BriroDor.Trace;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api;

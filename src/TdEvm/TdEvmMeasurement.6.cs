@@ -12,8 +12,8 @@ using BriroDor.MAC;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Measurements.Misc;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Utilities;
 using BriroDor.Vsa.Assets;
+using Keysight.SA.Data;
 using Tm = Agilent.Tm;
 namespace BriroDor.Measurements.TdEvm
 {

@@ -47,7 +47,7 @@ namespace BriroDor.Measurements.TdEvm
                 // MAC has reported a FAIL
                 m_passFail.Value = verdict;
                 for (int i = 0; i < m_PassFailArray.Length; ++i)
-                    m_PassFailArray[i] = (double)Common.PassFail.Fail;
+                    m_PassFailArray[i] = (double)global::Common.PassFail.Fail;
                 if (m_calcClimitsFailResult != null)
                     m_calcClimitsFailResult.Value = true;
                 // Published as a new list so the vector holds the results of this pass.
@@ -59,13 +59,13 @@ namespace BriroDor.Measurements.TdEvm
             if (m_rmsEvmMax.Value > m_emsEvmArray[radioDevice].Value)
             {
                 // Fail
-                m_PassFailArray[pass] = (double)Common.PassFail.Fail;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Fail;
                 overallVerdict = false;
             }
             else
             {
                 // Pass
-                m_PassFailArray[pass] = (double)Common.PassFail.Pass;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Pass;
             }
             // The pass index must advance after every check so each result lands in its own slot.
             ++pass;
@@ -74,13 +74,13 @@ namespace BriroDor.Measurements.TdEvm
             if (m_peakEvmMax.Value > m_peakEvmArray[radioDevice].Value)
             {
                 // Fail
-                m_PassFailArray[pass] = (double)Common.PassFail.Fail;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Fail;
                 overallVerdict = false;
             }
             else
             {
                 // Pass
-                m_PassFailArray[pass] = (double)Common.PassFail.Pass;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Pass;
             }
             ++pass;
 
@@ -89,13 +89,13 @@ namespace BriroDor.Measurements.TdEvm
                 m_rhoMax.Value < m_rhoArray[radioDevice].Value)
             {
                 // Fail
-                m_PassFailArray[pass] = (double)Common.PassFail.Fail;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Fail;
                 overallVerdict = false;
             }
             else
             {
                 // Pass
-                m_PassFailArray[pass] = (double)Common.PassFail.Pass;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Pass;
             }
             ++pass;
 
@@ -103,13 +103,13 @@ namespace BriroDor.Measurements.TdEvm
             if (m_peakCdeMax.Value > m_peakCdeArray[radioDevice].Value)
             {
                 // Fail
-                m_PassFailArray[pass] = (double)Common.PassFail.Fail;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Fail;
                 overallVerdict = false;
             }
             else
             {
                 // Pass
-                m_PassFailArray[pass] = (double)Common.PassFail.Pass;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Pass;
             }
             ++pass;
 
@@ -122,19 +122,19 @@ namespace BriroDor.Measurements.TdEvm
                 IoUtils.InputPortValue == SignalInput.BBIQ)
             {
                 // Frequency error is not checked on the BBIQ input
-                m_PassFailArray[pass] = (double)Common.PassFail.Pass;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Pass;
             }
             else if (Math.Abs(m_freqErrorAvg.Value) * 1e6 / m_centerFreq.Value > m_freqErrorArray[radioDevice].Value ||
                 Math.Abs(m_freqErrorMax.Value) * 1e6 / m_centerFreq.Value > m_freqErrorArray[radioDevice].Value)
             {
                 // Fail
-                m_PassFailArray[pass] = (double)Common.PassFail.Fail;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Fail;
                 overallVerdict = false;
             }
             else
             {
                 // Pass
-                m_PassFailArray[pass] = (double)Common.PassFail.Pass;
+                m_PassFailArray[pass] = (double)global::Common.PassFail.Pass;
             }
 
             m_passFail.Value = overallVerdict;

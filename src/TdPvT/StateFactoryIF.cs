@@ -5,6 +5,7 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
+using BriroDor.FPGA;
 using BriroDor.BackusDsp;
 using BriroDor.Dsp;
 using BriroDor.MAC;

@@ -3,6 +3,7 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SAPhysics.Interfaces30;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.TdPvT
 {

@@ -2,6 +2,7 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
+using BriroDor.Application.ScpiListQuery;
 
 namespace BriroDor.Measurements.Toi
 {

@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
 

@@ -3,7 +3,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
     using System;
 
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {
     using System;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     /// <summary>
     /// This class handles the y scaling operations for demod display.

@@ -17,6 +17,7 @@ using Common.DR;
 using BriroDor.Vsa.Data;
 
 using BriroDor.InternalSource;
+using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.Trfl
 {
     /// <summary>

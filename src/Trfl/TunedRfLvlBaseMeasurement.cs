@@ -24,6 +24,7 @@ using BriroDor.Types;
 
 using MAC = BriroDor.MAC;
 using BriroDor.MAC;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.Trfl
 {

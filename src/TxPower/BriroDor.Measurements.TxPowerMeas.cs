@@ -20,6 +20,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Hooks;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.TxPower
 {

@@ -24,9 +24,9 @@ namespace BriroDor.Measurements.TxPower
 		protected override void AddResults()
 		{
             double[] originalIQ_rms = m_ResultsGenerator.ScpiIndex1Results; 
-            Common.MemoryManager.ArraySegmentEx<float> originalIQ_dBm_Avg = m_ResultsGenerator.IQ_dBm_Avg;
-            Common.MemoryManager.ArraySegmentEx<float> originalMaxHoldTrace = m_ResultsGenerator.MaxHoldTrace;
-            Common.MemoryManager.ArraySegmentEx<float> originalMinHoldTrace = m_ResultsGenerator.MinHoldTrace;
+            global::Common.MemoryManager.ArraySegmentEx<float> originalIQ_dBm_Avg = m_ResultsGenerator.IQ_dBm_Avg;
+            global::Common.MemoryManager.ArraySegmentEx<float> originalMaxHoldTrace = m_ResultsGenerator.MaxHoldTrace;
+            global::Common.MemoryManager.ArraySegmentEx<float> originalMinHoldTrace = m_ResultsGenerator.MinHoldTrace;
             // Result 1 is the rms array, result 2 the averaged dBm trace, and results 3 and 4 the
             // max and min hold traces. Remote queries depend on this numbering.
             base.AddMeasResult(1, originalIQ_rms);

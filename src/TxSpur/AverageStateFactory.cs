@@ -1,5 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Data;
+using BriroDor.Device;
 using Keysight.SA.Data;
 using System.ComponentModel;
 

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using BriroDor.Device;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;

@@ -1,4 +1,5 @@
 using BriroDor.Application;
+using BriroDor.DataDisplay;
 using BriroDor.GpsaEngine;
 using IDataTrace = BriroDor.Data.IDataTrace;
 using IParameterArray = BriroDor.Data.IParameterArray;

@@ -18,6 +18,7 @@ using Keysight.SA.InstConfInterfaces;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.TxSpur
 {

@@ -8,6 +8,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Measurements;
 using BriroDor.Measurements.VSA;
 using Keysight.SA.Data.CdfExtensions;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.VSA
 {

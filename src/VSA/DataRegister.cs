@@ -9,9 +9,12 @@ using BriroDor.Vsa.Interfaces;
 using TallalorVsaDataLib;
 using TallalorVsaObjectLib;
 using TallalorVsaAssetsLib;
+using TallalorVsaStepsLib;
 using System.IO;
 using BriroDor.Vsa.Assets;
 using BriroDor.Application.ResourceCatalog;
+using AgtVsaAssetsLib;
+using AgtVsaDataLib;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -5,6 +5,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.InstInterfaces;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -1,6 +1,7 @@
 using System;
 using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine;
+using TallalorTrace;
 
 namespace BriroDor.Measurements.VSA {
     #region IMarkerViewList

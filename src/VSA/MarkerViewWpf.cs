@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using AgtVsaStepsLib;
 using AgtVsaDisplayLib;
+using BriroDor.Graph.DrawEngine;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -1,5 +1,6 @@
 using System;
 using BriroDor.Vsa;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.VSA
 {

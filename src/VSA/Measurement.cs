@@ -5,6 +5,7 @@ using BriroDor.SystemInternal;
 using BriroDor.Types;
 using BriroDor.Vsa;
 using BriroDor.VsaInternal;
+using Agilent.SAPhysics.Interfaces1;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,13 +16,13 @@ using System.Runtime.InteropServices;
 using System.Threading;
 
 using AgtVsaDataLib;
-using AgtVsaDspLib;
 using AgtVsaStepsLib;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using AgtVsaDisplayLib;
 using BriroDor.InternalSource;
+using TallalorVsaDataLib;
 
 namespace BriroDor.Measurements.VSA
 {

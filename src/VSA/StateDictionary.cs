@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -3,6 +3,7 @@ using System.Drawing;
 using TallalorTrace;
 using TallalorVsaDataLib;
 using TallalorVsaDisplayLib;
+using TallalorVsaStepsLib;
 using TallalorVsaAssetsLib;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;
@@ -14,6 +15,8 @@ using BriroDor.GpsaPhysics;
 using BriroDor.MacUtilities;
 using BriroDor.Framework;
 using BriroDor.Vsa.Measurement;
+using AgtVsaDataLib;
+using AgtVsaDisplayLib;
 using ComUtil = BriroDor.Vsa.COMUtility;
 
 namespace BriroDor.Measurements.VSA

@@ -12,10 +12,15 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA;
 using Keysight.SA.Data;
+using AgtVsaDataLib;
+using AgtVsaDisplayLib;
+using AgtVsaStepsLib;
+using BriroDor.Graph.DrawEngine.Wpf;
 
 namespace BriroDor.Measurements.VSA
 {
 	using TallalorTrace;
+	using TallalorVsaStepsLib;
 	using TallalorVsaDataLib;
 	using TallalorVsaDisplayLib;
 

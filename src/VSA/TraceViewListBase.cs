@@ -1,3 +1,4 @@
+using TallalorVsaDataLib;
 namespace BriroDor.Measurements.VSA
 {
     using System.Collections.Generic;

@@ -16,6 +16,8 @@ using Agilent.TMFramework.DataAnalysis;
 using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.Vsa.Interfaces;
+using BriroDor.Graph.DrawEngine;
+using BriroDor.Utils;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -1,6 +1,5 @@
 using BriroDor.Infrastructure;
 using BriroDor.InstInterfaces;
-using BriroDor.Trace;
 using BriroDor.Application;
 using BriroDor.Hooks;
 using Keysight.SA.Data;
@@ -8,7 +7,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Vsa.UI;
 using BriroDor.Measurements.VSA;
 using BriroDor.Vsa;
-using MeasScience;
 using BriroDor.Graph.DrawEngine;
 
 namespace BriroDor.Measurements.VSA

@@ -10,7 +10,6 @@ using Keysight.SA.Data;
 using Keysight.SA.UI;
 
 
-using MeasScience;
 
 using BriroDor.Measurements.VSA;
 

@@ -13,6 +13,8 @@ using AgtVsaDataLib;
 using AgtVsaStepsLib;
 using Units = BriroDor.Types.Units;
 using System.Diagnostics.Contracts;
+using Keysight.SA.Data;
+using TallalorVsaDataLib;
 
 
 namespace BriroDor.Measurements.VSA

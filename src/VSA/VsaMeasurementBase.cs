@@ -19,7 +19,6 @@ using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MacUtilities;
-using BriroDor.MeasCommon;
 using BriroDor.PlatformDatabase;
 using BriroDor.Physics;
 using BriroDor.Serialize;
@@ -37,6 +36,7 @@ using BriroDor.Vsa.Interfaces;
 using AgtVsaAssetsLib;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
+using BriroDor.Graph.DrawEngine.Wpf;
 
 namespace BriroDor.Measurements.VSA
 {

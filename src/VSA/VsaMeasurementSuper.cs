@@ -31,6 +31,7 @@ using unit_ = BriroDor.GpsaUtilities.unit_conv;
 using ApplicationResource_ = BriroDor.Application.ApplicationResourceHelper;
 using Common.DR;
 using System.Runtime.InteropServices;
+using Keysight.SA.Data;
 
 
 namespace BriroDor.Measurements.VSA
@@ -1079,37 +1080,37 @@ namespace BriroDor.Measurements.VSA
         {
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "Input Port"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "Input Coupling"));
-            DependencyResolver.Add(new InputCouplingDepInfo(DataDictionary, Common.NameStringMeas.InputCouple,
+            DependencyResolver.Add(new InputCouplingDepInfo(DataDictionary, global::Common.NameStringMeas.InputCouple,
                 new string[] { "Input Coupling", "Input Port"}));
             //1st channel 
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ InputConfig I"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ InputConfig Q"));
-            DependencyResolver.Add(new InputConnectDepInfo(DataDictionary, Common.NameStringMeas.InputConnector,
+            DependencyResolver.Add(new InputConnectDepInfo(DataDictionary, global::Common.NameStringMeas.InputConnector,
                 new string[] { "BBIQ InputConfig I", "Input Port" }));
            
-            DependencyResolver.Add(new InputConnectDepInfo(DataDictionary, Common.NameStringMeas.InputConnector2,
+            DependencyResolver.Add(new InputConnectDepInfo(DataDictionary, global::Common.NameStringMeas.InputConnector2,
                 new string[] { "BBIQ InputConfig Q", "Input Port" }));
 
 
             //1st channel 
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ InputImpedance I"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ InputImpedance Q"));
-            DependencyResolver.Add(new InputImpedanceDepInfo(DataDictionary, Common.NameStringMeas.InputImpedance,
+            DependencyResolver.Add(new InputImpedanceDepInfo(DataDictionary, global::Common.NameStringMeas.InputImpedance,
                 new string[] { "BBIQ InputImpedance I", "Input Port" }));
          
 
-            DependencyResolver.Add(new InputImpedanceDepInfo(DataDictionary, Common.NameStringMeas.InputImpedance2,
+            DependencyResolver.Add(new InputImpedanceDepInfo(DataDictionary, global::Common.NameStringMeas.InputImpedance2,
                 new string[] { "BBIQ InputImpedance Q", "Input Port" }));
          
 
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "InputZCorrection"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ RefImpedance"));
 
-            DependencyResolver.Add(new InputRefImpedanceDepInfo(DataDictionary, Common.NameStringMeas.InputRefImped,
+            DependencyResolver.Add(new InputRefImpedanceDepInfo(DataDictionary, global::Common.NameStringMeas.InputRefImped,
                 new string[] { "InputZCorrection", "BBIQ RefImpedance",             	                          
 							   "Input Port"}));
 
-            DependencyResolver.Add(new InputRefImpedanceDepInfo(DataDictionary, Common.NameStringMeas.InputRefImped2,
+            DependencyResolver.Add(new InputRefImpedanceDepInfo(DataDictionary, global::Common.NameStringMeas.InputRefImped2,
                 new string[] { "InputZCorrection", "BBIQ RefImpedance",             	                          
 							   "Input Port"}));
 
@@ -1120,10 +1121,10 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected void ConnectFixedEQ()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.FixedEQMode ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringMeas.EqualizeInvert ) );
-            DependencyResolver.Add( new FixedEQDepInfo( DataDictionary, Common.NameStringMeas.EqualizeOn, 
-                new string[] { Common.NameStringNewMeas.FixedEQMode, Common.NameStringMeas.EqualizeInvert }) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.FixedEQMode ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.EqualizeInvert ) );
+            DependencyResolver.Add( new FixedEQDepInfo( DataDictionary, global::Common.NameStringMeas.EqualizeOn, 
+                new string[] { global::Common.NameStringNewMeas.FixedEQMode, global::Common.NameStringMeas.EqualizeInvert }) );
         }
 
         /// <summary>
@@ -1131,10 +1132,10 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected virtual void ConnectFreqPoints()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringMeas.InputBlockSize ) );
-            DependencyResolver.Add( new FreqPointsDepInfo( DataDictionary, Common.NameStringNewMeas.FreqPoints, 
-                new string[] { Common.NameStringMeas.InputBlockSize } ) );
-            DependencyResolver.Add( new FreqPointsAutoDepInfo( DataDictionary, Common.NameStringNewMeas.AutoFreqPoints ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.InputBlockSize ) );
+            DependencyResolver.Add( new FreqPointsDepInfo( DataDictionary, global::Common.NameStringNewMeas.FreqPoints, 
+                new string[] { global::Common.NameStringMeas.InputBlockSize } ) );
+            DependencyResolver.Add( new FreqPointsAutoDepInfo( DataDictionary, global::Common.NameStringNewMeas.AutoFreqPoints ) );
         }
 
         /// <summary>
@@ -1147,9 +1148,9 @@ namespace BriroDor.Measurements.VSA
             string[] measSetupValues = new string[] 
             { 
                 "Continuous Mode", 
-                Common.NameStringNewMeas.AvgEnable, 
-                Common.NameStringNewMeas.AvgMode, 
-                Common.NameStringNewMeas.AvgType 
+                global::Common.NameStringNewMeas.AvgEnable, 
+                global::Common.NameStringNewMeas.AvgMode, 
+                global::Common.NameStringNewMeas.AvgType 
             };
 
             foreach ( string key in measSetupValues )
@@ -1157,9 +1158,9 @@ namespace BriroDor.Measurements.VSA
                 DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, key ) );
             }
 
-            DependencyResolver.Add( new GlacierAvgTypeDepInfo( DataDictionary, Common.NameStringMeas.AverageType, measSetupValues ) );
-            DependencyResolver.Add( new GlacierContDepInfo( DataDictionary, Common.NameStringMeas.ContinuousSweep, measSetupValues ) );
-            DependencyResolver.Add( new GlacierRepeatDepInfo( DataDictionary, Common.NameStringMeas.AverageRestart, measSetupValues ) );
+            DependencyResolver.Add( new GlacierAvgTypeDepInfo( DataDictionary, global::Common.NameStringMeas.AverageType, measSetupValues ) );
+            DependencyResolver.Add( new GlacierContDepInfo( DataDictionary, global::Common.NameStringMeas.ContinuousSweep, measSetupValues ) );
+            DependencyResolver.Add( new GlacierRepeatDepInfo( DataDictionary, global::Common.NameStringMeas.AverageRestart, measSetupValues ) );
         }
 
         /// <summary>
@@ -1175,8 +1176,8 @@ namespace BriroDor.Measurements.VSA
             // dual-loop parameter. Otherwise the SCPI parameter stays unconnected.
             if (DataDictionary.Contains(NameStringPhNoiseOptHwParm.PhaseNoiseOptDualLoop))
             {
-                DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, Common.NameStringNewMeas.PhNoiseOptScpi));
-                DependencyResolver.Add(new PhaseNoiseOptHwDepInfo(DataDictionary, NameStringPhNoiseOptHwParm.PhaseNoiseOptDualLoop, Common.NameStringNewMeas.PhNoiseOptScpi));
+                DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, global::Common.NameStringNewMeas.PhNoiseOptScpi));
+                DependencyResolver.Add(new PhaseNoiseOptHwDepInfo(DataDictionary, NameStringPhNoiseOptHwParm.PhaseNoiseOptDualLoop, global::Common.NameStringNewMeas.PhNoiseOptScpi));
             }
             // The amplitude-correction dependencies are added only when the measurement
             // configuration enables them.
@@ -1191,7 +1192,7 @@ namespace BriroDor.Measurements.VSA
             
             // External Freq Ref Lock BW
             DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, "ExtFreqRefLockBW" ) );
-            DependencyResolver.Add( new ExtFreqRefLockBwHwParmDepInfo( DataDictionary, Common.NameStringNewMeas.ExtFreqRefLockBwHw, "ExtFreqRefLockBW" ) );
+            DependencyResolver.Add( new ExtFreqRefLockBwHwParmDepInfo( DataDictionary, global::Common.NameStringNewMeas.ExtFreqRefLockBwHw, "ExtFreqRefLockBW" ) );
         }
 
         /// <summary>
@@ -1201,10 +1202,10 @@ namespace BriroDor.Measurements.VSA
         {
             // SafeGet is used, so these entries are added even if the keyed parameter is missing
             // from the dictionary.
-            DependencyResolver.Add( new FastAvgDepInfo( this, DataDictionary.SafeGet<IParameter>( Common.NameStringMeas.AverageUpdateIsCnt ) ) );
-            DependencyResolver.Add( new FastAvgDepInfo( this, DataDictionary.SafeGet<IParameter>( Common.NameStringMeas.NumberOfAverages ) ) );
-            DependencyResolver.Add( new FastAvgCountDepInfo( this, DataDictionary.SafeGet<IParameter>( Common.NameStringMeas.AverageUpdate ),
-                new string[] {Common.NameStringMeas.AverageUpdateIsCnt, Common.NameStringMeas.NumberOfAverages }) );
+            DependencyResolver.Add( new FastAvgDepInfo( this, DataDictionary.SafeGet<IParameter>( global::Common.NameStringMeas.AverageUpdateIsCnt ) ) );
+            DependencyResolver.Add( new FastAvgDepInfo( this, DataDictionary.SafeGet<IParameter>( global::Common.NameStringMeas.NumberOfAverages ) ) );
+            DependencyResolver.Add( new FastAvgCountDepInfo( this, DataDictionary.SafeGet<IParameter>( global::Common.NameStringMeas.AverageUpdate ),
+                new string[] {global::Common.NameStringMeas.AverageUpdateIsCnt, global::Common.NameStringMeas.NumberOfAverages }) );
         }
 
         /// <summary>
@@ -1216,22 +1217,22 @@ namespace BriroDor.Measurements.VSA
         {
             // One set of marker dependencies is created per marker index, starting from 0. The
             // band-edge entries depend on that marker's X position and band span.
-            int num = (int) DataDictionary[Common.NameStringMarker.NumMarkers];
+            int num = (int) DataDictionary[global::Common.NameStringMarker.NumMarkers];
 
             for ( int i=0; i<num; i++ )
             {
-                DependencyResolver.Add( new DeltaMarkerDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerMode, i ) ) );
-                string index = Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerTraceNum, i );
+                DependencyResolver.Add( new DeltaMarkerDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerMode, i ) ) );
+                string index = global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerTraceNum, i );
                 DependencyResolver.Add( new MarkerTraceDepInfo( DataDictionary, index ) );
-                DependencyResolver.Add( new MarkerRefDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerRef, i ) ) );
-                DependencyResolver.Add( new MarkerCountDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerCount, i ), new string[] { index } ) );
-                DependencyResolver.Add( new MarkerStateDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerState, i ) ) );
-                string keyMarkerX = Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerX, i );
-                string keyMarkerBandSpan = Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerBandSpan, i );
+                DependencyResolver.Add( new MarkerRefDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerRef, i ) ) );
+                DependencyResolver.Add( new MarkerCountDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerCount, i ), new string[] { index } ) );
+                DependencyResolver.Add( new MarkerStateDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerState, i ) ) );
+                string keyMarkerX = global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerX, i );
+                string keyMarkerBandSpan = global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerBandSpan, i );
                 DependencyResolver.Add( new PureSuperiorDepInfo(DataDictionary, keyMarkerX ) );
                 DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, keyMarkerBandSpan));
-                DependencyResolver.Add( new BandPowerDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerBandLeft, i ), new String[] { keyMarkerX, keyMarkerBandSpan } ) );
-                DependencyResolver.Add( new BandPowerDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringMarker.MarkerBandRight, i ), new String[] { keyMarkerX, keyMarkerBandSpan } ) );
+                DependencyResolver.Add( new BandPowerDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerBandLeft, i ), new String[] { keyMarkerX, keyMarkerBandSpan } ) );
+                DependencyResolver.Add( new BandPowerDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringMarker.MarkerBandRight, i ), new String[] { keyMarkerX, keyMarkerBandSpan } ) );
             }
         }
 
@@ -1241,12 +1242,12 @@ namespace BriroDor.Measurements.VSA
         protected void ConnectObw()
         {
             // ObwPercentArray is indexed by trace, so it must hold at least NumTraces entries.
-            int numTraces = (int) DataDictionary[Common.NameStringTrace.NumTraces];
+            int numTraces = (int) DataDictionary[global::Common.NameStringTrace.NumTraces];
 
             for ( int trc=0; trc<numTraces; trc++ )
             {
-                string displayKey = Common.MeasUtil.KeyArray( Common.NameStringTrace.ObwPower, trc );
-                string powerKey = Common.NameStringMeas.ObwPercentArray[trc];
+                string displayKey = global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.ObwPower, trc );
+                string powerKey = global::Common.NameStringMeas.ObwPercentArray[trc];
                 DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, powerKey ) );
                 DependencyResolver.Add(new ObwScaleDepInfo(DataDictionary, displayKey, new string[] { powerKey }));
             }
@@ -1261,13 +1262,13 @@ namespace BriroDor.Measurements.VSA
             // type, gate and time-length dependencies are always connected.
             if(!IsDigitalDemod)
             {
-                DependencyResolver.Add( new ResBwDepInfo( DataDictionary, Common.NameStringMeas.ResBW, Common.NameStringMeas.InputSpan ) );
-                DependencyResolver.Add( new RbwSpanRatioDepInfo( DataDictionary, Common.NameStringMeas.RbwSpanRatio, new string[] { Common.NameStringMeas.ResBW, Common.NameStringMeas.InputSpan } ) );
+                DependencyResolver.Add( new ResBwDepInfo( DataDictionary, global::Common.NameStringMeas.ResBW, global::Common.NameStringMeas.InputSpan ) );
+                DependencyResolver.Add( new RbwSpanRatioDepInfo( DataDictionary, global::Common.NameStringMeas.RbwSpanRatio, new string[] { global::Common.NameStringMeas.ResBW, global::Common.NameStringMeas.InputSpan } ) );
             }
-            DependencyResolver.Add(new ResBwTypeDepInfo(DataDictionary, Common.NameStringMeas.RbwType, Common.NameStringNewMeas.AutoFreqPoints));
+            DependencyResolver.Add(new ResBwTypeDepInfo(DataDictionary, global::Common.NameStringMeas.RbwType, global::Common.NameStringNewMeas.AutoFreqPoints));
             
-            DependencyResolver.Add( new GateEnableDepInfo( DataDictionary, Common.NameStringMeas.GateEnable ) );
-            DependencyResolver.Add( new TimeLenDepInfo( DataDictionary, Common.NameStringMeas.TimeMainLength ) );
+            DependencyResolver.Add( new GateEnableDepInfo( DataDictionary, global::Common.NameStringMeas.GateEnable ) );
+            DependencyResolver.Add( new TimeLenDepInfo( DataDictionary, global::Common.NameStringMeas.TimeMainLength ) );
         }
 
         /// <summary>
@@ -1275,12 +1276,12 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected virtual void ConnectStartStop()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringMeas.InputCenter ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.InputCenter ) );
 
-            string[] startStopDependent = new string[] { Common.NameStringMeas.InputCenter, Common.NameStringMeas.InputSpan };
-            CfSpanDepInfo startInfo = new CfSpanDepInfo( DataDictionary, Common.NameStringNewMeas.StartFrequency, startStopDependent );
+            string[] startStopDependent = new string[] { global::Common.NameStringMeas.InputCenter, global::Common.NameStringMeas.InputSpan };
+            CfSpanDepInfo startInfo = new CfSpanDepInfo( DataDictionary, global::Common.NameStringNewMeas.StartFrequency, startStopDependent );
             DependencyResolver.Add( startInfo );
-            DependencyResolver.Add( new CfSpanDepInfo( DataDictionary, Common.NameStringNewMeas.StopFrequency, startStopDependent ) );
+            DependencyResolver.Add( new CfSpanDepInfo( DataDictionary, global::Common.NameStringNewMeas.StopFrequency, startStopDependent ) );
 
             // Explicitly adjust InputCenter, without triggering full CfSpanDepInfo resolution, so latter an communicate to hardware
             bool isDisabled = DependencyResolver.IsDisabled;
@@ -1293,20 +1294,20 @@ namespace BriroDor.Measurements.VSA
             if ( !isDisabled ) { DependencyResolver.Enable(); }
 
             // InputCenterStepAuto depends on InputCenter & InputSpan
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringMeas.InputCenterStepAuto ) );
-            DependencyResolver.Add( new FreqStepAutoDepInfo( DataDictionary, Common.NameStringMeas.InputCenterStep, new string[] { Common.NameStringMeas.InputCenterStepAuto,Common.NameStringMeas.InputSpan } ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.InputCenterStepAuto ) );
+            DependencyResolver.Add( new FreqStepAutoDepInfo( DataDictionary, global::Common.NameStringMeas.InputCenterStep, new string[] { global::Common.NameStringMeas.InputCenterStepAuto,global::Common.NameStringMeas.InputSpan } ) );
             DependencyResolver.Add( new CurrentCFMinMaxDepInfo( _dataDictionary ) );
             DependencyResolver.Add( new EXMCFMinMaxDepInfo( _dataDictionary ) );
         }
 
         protected void ConnectTrace()
         {
-            int numTraces = (int) DataDictionary[Common.NameStringTrace.NumTraces];
+            int numTraces = (int) DataDictionary[global::Common.NameStringTrace.NumTraces];
 
             for ( int trc=0; trc<numTraces; trc++ )
             {
-                DependencyResolver.Add( new XEyeDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.XEyeLength, trc ) ) );
-                DependencyResolver.Add(new ApertureDepInfo(DataDictionary, Common.MeasUtil.KeyArray(Common.NameStringTrace.Aperture, trc)));
+                DependencyResolver.Add( new XEyeDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XEyeLength, trc ) ) );
+                DependencyResolver.Add(new ApertureDepInfo(DataDictionary, global::Common.MeasUtil.KeyArray(global::Common.NameStringTrace.Aperture, trc)));
             }
 
             // This is null if the dictionary has no DisplayEnable entry or it is not a boolean
@@ -1322,84 +1323,84 @@ namespace BriroDor.Measurements.VSA
             // The platform database must hold both boolean flags read below. A missing key would
             // fail the unboxing cast.
             Hashtable plat = DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringMeas.TriggerType ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerType ) );
             // For things that don't have separate triggerId currently they mean Video trigger
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerVidDelay ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerVidDelayEnable ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerVidHoldoff ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerVidHoldoffEnable ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerVidHoldoffType ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerVidSlope ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidDelay ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidDelayEnable ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidHoldoff ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidHoldoffEnable ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidHoldoffType ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidSlope ) );   
 			
-			DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerProtEventDelay ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerProtEventDelayEn ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerProtChDetDelay ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerProtChDetDelayEn ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerProtFrameDelay ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.TriggerProtFrameDelayEn ) );   
+			DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtEventDelay ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtEventDelayEn ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtChDetDelay ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtChDetDelayEn ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtFrameDelay ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtFrameDelayEn ) );   
                        
 			
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtDelay, 0 ) ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtDelayEnable,0 ) ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtHoldoff,0 ) ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtHoldoffEnable,0 ) ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtSlope,0 ) ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtLevel,0 ) ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtDelay, 0 ) ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtDelayEnable,0 ) ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoff,0 ) ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoffEnable,0 ) ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtSlope,0 ) ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtLevel,0 ) ) );
 		
             // On platforms that limit the external trigger holdoff type, that type follows the
             // external slope. Otherwise it is an independent superior parameter.
             if ((bool)plat["External1 Trigger Holdoff Type Limited"])
             {
-                DependencyResolver.Add( new TriggerExtHoldoffTypeDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtHoldoffType,0 ),
-                                         new string[] {Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtSlope, 0 ) }) ); 
+                DependencyResolver.Add( new TriggerExtHoldoffTypeDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoffType,0 ),
+                                         new string[] {global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtSlope, 0 ) }) ); 
             }
             else
             {
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtHoldoffType,0 ) ) );   
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoffType,0 ) ) );   
             }
 
 
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringRecord.RecTrigDelayMxa ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringRecord.RecTrigHoldoffMxa ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringRecord.RecTrigDelayEnable ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringRecord.RecTrigHoldoffEnable ) );
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringRecord.RecTrigDelayMxa ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringRecord.RecTrigHoldoffMxa ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringRecord.RecTrigDelayEnable ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringRecord.RecTrigHoldoffEnable ) );
 
-            DependencyResolver.Add( new TriggerTimeDepInfo( DataDictionary, Common.NameStringMeas.TriggerDelay, 
-                new string[] { Common.NameStringMeas.TriggerType, Common.NameStringNewMeas.TriggerVidDelay,Common.NameStringNewMeas.TriggerVidDelayEnable,
-                                Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtDelay,0 ), Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtDelayEnable,0 ),Common.NameStringNewMeas.TriggerProtEventDelay,
-                Common.NameStringNewMeas.TriggerProtEventDelayEn,Common.NameStringNewMeas.TriggerProtChDetDelay,Common.NameStringNewMeas.TriggerProtChDetDelayEn,Common.NameStringNewMeas.TriggerProtFrameDelay,Common.NameStringNewMeas.TriggerProtFrameDelayEn } ) );
+            DependencyResolver.Add( new TriggerTimeDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerDelay, 
+                new string[] { global::Common.NameStringMeas.TriggerType, global::Common.NameStringNewMeas.TriggerVidDelay,global::Common.NameStringNewMeas.TriggerVidDelayEnable,
+                                global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtDelay,0 ), global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtDelayEnable,0 ),global::Common.NameStringNewMeas.TriggerProtEventDelay,
+                global::Common.NameStringNewMeas.TriggerProtEventDelayEn,global::Common.NameStringNewMeas.TriggerProtChDetDelay,global::Common.NameStringNewMeas.TriggerProtChDetDelayEn,global::Common.NameStringNewMeas.TriggerProtFrameDelay,global::Common.NameStringNewMeas.TriggerProtFrameDelayEn } ) );
             
             // Trigger holdoff is coupled to its per-source settings only when the platform reports
             // auto-holdoff.
             bool autoArchieco = (bool)plat["Trig Auto-Holdoff Available"];
             if (autoArchieco)
             {
-                DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, Common.NameStringMeas.TriggerHoldoff,
-                    new string[] {  Common.NameStringMeas.TriggerType, Common.NameStringNewMeas.TriggerVidHoldoff,Common.NameStringNewMeas.TriggerVidHoldoffEnable,
-									 Common.MeasUtil.KeyArray(Common.NameStringNewMeas.TriggerExtHoldoff, 0), Common.MeasUtil.KeyArray(Common.NameStringNewMeas.TriggerExtHoldoffEnable, 0)}));
+                DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, global::Common.NameStringMeas.TriggerHoldoff,
+                    new string[] {  global::Common.NameStringMeas.TriggerType, global::Common.NameStringNewMeas.TriggerVidHoldoff,global::Common.NameStringNewMeas.TriggerVidHoldoffEnable,
+									 global::Common.MeasUtil.KeyArray(global::Common.NameStringNewMeas.TriggerExtHoldoff, 0), global::Common.MeasUtil.KeyArray(global::Common.NameStringNewMeas.TriggerExtHoldoffEnable, 0)}));
             }
 			
-            DependencyResolver.Add( new TriggerEnumDepInfo( DataDictionary, Common.NameStringMeas.TriggerHoldoffType,
-                new string[] { Common.NameStringMeas.TriggerType,Common.NameStringNewMeas.TriggerVidHoldoffType, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtHoldoffType,0 ) } ) );
-            DependencyResolver.Add( new TriggerEnumDepInfo( DataDictionary, Common.NameStringMeas.TriggerSlope,
-                new string[] { Common.NameStringMeas.TriggerType,Common.NameStringNewMeas.TriggerVidSlope, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtSlope,0 ) } ) );
-            DependencyResolver.Add( new TriggerExtLevelDepInfo( DataDictionary, Common.NameStringMeas.TriggerExtLevel,
-                new string[] { Common.NameStringMeas.TriggerType, Common.MeasUtil.KeyArray( Common.NameStringNewMeas.TriggerExtLevel,0 ) } ) );
+            DependencyResolver.Add( new TriggerEnumDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerHoldoffType,
+                new string[] { global::Common.NameStringMeas.TriggerType,global::Common.NameStringNewMeas.TriggerVidHoldoffType, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoffType,0 ) } ) );
+            DependencyResolver.Add( new TriggerEnumDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerSlope,
+                new string[] { global::Common.NameStringMeas.TriggerType,global::Common.NameStringNewMeas.TriggerVidSlope, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtSlope,0 ) } ) );
+            DependencyResolver.Add( new TriggerExtLevelDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerExtLevel,
+                new string[] { global::Common.NameStringMeas.TriggerType, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtLevel,0 ) } ) );
            
-            DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, Common.NameStringRecord.RecTrigDelay,
-                new string[] { Common.NameStringRecord.RecTrigType, Common.NameStringRecord.RecTrigDelayMxa, Common.NameStringRecord.RecTrigDelayEnable }));
+            DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, global::Common.NameStringRecord.RecTrigDelay,
+                new string[] { global::Common.NameStringRecord.RecTrigType, global::Common.NameStringRecord.RecTrigDelayMxa, global::Common.NameStringRecord.RecTrigDelayEnable }));
             
-            DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, Common.NameStringRecord.RecTrigHoldoff,
-                new string[] { Common.NameStringRecord.RecTrigType, Common.NameStringRecord.RecTrigHoldoffMxa, Common.NameStringRecord.RecTrigHoldoffEnable }));
+            DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, global::Common.NameStringRecord.RecTrigHoldoff,
+                new string[] { global::Common.NameStringRecord.RecTrigType, global::Common.NameStringRecord.RecTrigHoldoffMxa, global::Common.NameStringRecord.RecTrigHoldoffEnable }));
 
-            int numTraces = (int)DataDictionary[Common.NameStringTrace.NumTraces];
+            int numTraces = (int)DataDictionary[global::Common.NameStringTrace.NumTraces];
             
-            DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, Common.NameStringNewMeas.TriggerRefLine));
+            DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, global::Common.NameStringNewMeas.TriggerRefLine));
             
             for (int trc = 0; trc < numTraces; trc++)
             {
-                DependencyResolver.Add(new TriggerRefLineDepInfo(DataDictionary, Common.MeasUtil.KeyArray(Common.NameStringTrace.TrigRefLineVis, trc),
-                    new string[] { Common.NameStringNewMeas.TriggerRefLine}));
+                DependencyResolver.Add(new TriggerRefLineDepInfo(DataDictionary, global::Common.MeasUtil.KeyArray(global::Common.NameStringTrace.TrigRefLineVis, trc),
+                    new string[] { global::Common.NameStringNewMeas.TriggerRefLine}));
             }
         }
 
@@ -1408,11 +1409,11 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected void ConnectWindowType()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.FftWindowType ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringMeas.GateWindowSameAsMain ) );
-            DependencyResolver.Add( new GateWindowDepInfo( DataDictionary, Common.NameStringNewMeas.GateWindowType, new string[] { Common.NameStringNewMeas.FftWindowType, Common.NameStringMeas.GateWindowSameAsMain } ) );
-            DependencyResolver.Add( new WindowTypeDepInfo( DataDictionary, Common.NameStringMeas.WindowType, Common.NameStringNewMeas.FftWindowType ) );
-            DependencyResolver.Add( new WindowTypeDepInfo( DataDictionary, Common.NameStringMeas.GateWindow, Common.NameStringNewMeas.GateWindowType ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.FftWindowType ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.GateWindowSameAsMain ) );
+            DependencyResolver.Add( new GateWindowDepInfo( DataDictionary, global::Common.NameStringNewMeas.GateWindowType, new string[] { global::Common.NameStringNewMeas.FftWindowType, global::Common.NameStringMeas.GateWindowSameAsMain } ) );
+            DependencyResolver.Add( new WindowTypeDepInfo( DataDictionary, global::Common.NameStringMeas.WindowType, global::Common.NameStringNewMeas.FftWindowType ) );
+            DependencyResolver.Add( new WindowTypeDepInfo( DataDictionary, global::Common.NameStringMeas.GateWindow, global::Common.NameStringNewMeas.GateWindowType ) );
         }
 
         /// <summary>
@@ -1420,28 +1421,28 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected void ConnectXScale()
         {
-            int numTraces = (int) DataDictionary[Common.NameStringTrace.NumTraces];
+            int numTraces = (int) DataDictionary[global::Common.NameStringTrace.NumTraces];
 
             for ( int trc=0; trc<numTraces; trc++ )
             {
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.XLeft, trc ) ) );
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.XRight, trc ) ) );
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.XScaleAuto, trc ) ) );
-                DependencyResolver.Add( new XScaleParameterDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.XRefValue, trc ),
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XLeft, trc ) ) );
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XRight, trc ) ) );
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XScaleAuto, trc ) ) );
+                DependencyResolver.Add( new XScaleParameterDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XRefValue, trc ),
                     new string[] { 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XLeft, trc ), 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XRight, trc ), 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XScaleAuto, trc ) } ) ); 
-                DependencyResolver.Add( new XScaleParameterDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.XWidth, trc ), 
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XLeft, trc ), 
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XRight, trc ), 
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XScaleAuto, trc ) } ) ); 
+                DependencyResolver.Add( new XScaleParameterDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XWidth, trc ), 
                     new string[] { 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XLeft, trc ), 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XRight, trc ), 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XScaleAuto, trc ) } ) ); 
-                DependencyResolver.Add( new XScaleParameterDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.XRefPos, trc ),
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XLeft, trc ), 
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XRight, trc ), 
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XScaleAuto, trc ) } ) ); 
+                DependencyResolver.Add( new XScaleParameterDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XRefPos, trc ),
                     new string[] { 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XLeft, trc ), 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XRight, trc ), 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.XScaleAuto, trc ) } ) );
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XLeft, trc ), 
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XRight, trc ), 
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.XScaleAuto, trc ) } ) );
             }
         }
 
@@ -1450,27 +1451,27 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected virtual void ConnectYScale()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringNewMeas.RangeInDbm ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.RangeInDbm ) );
             DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, "BBIQ I Range" ) );
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ Q Range"));
  
 			// The first range channel depends on RF range and reference impedance. The second
 			// depends only on the port and the Q range.
-			DependencyResolver.Add( new RfBbiqRangeDepInfo( DataDictionary, Common.NameStringMeas.InputRange,  new string[]{ "Input Port", "BBIQ I Range", Common.NameStringNewMeas.RangeInDbm,Common.NameStringMeas.InputRefImped } ) );
-		    DependencyResolver.Add(new RfBbiqRangeDepInfo(DataDictionary, Common.NameStringMeas.InputRange2, new string[] { "Input Port", "BBIQ Q Range" }));
+			DependencyResolver.Add( new RfBbiqRangeDepInfo( DataDictionary, global::Common.NameStringMeas.InputRange,  new string[]{ "Input Port", "BBIQ I Range", global::Common.NameStringNewMeas.RangeInDbm,global::Common.NameStringMeas.InputRefImped } ) );
+		    DependencyResolver.Add(new RfBbiqRangeDepInfo(DataDictionary, global::Common.NameStringMeas.InputRange2, new string[] { "Input Port", "BBIQ Q Range" }));
             
-			int numTraces = (int) DataDictionary[Common.NameStringTrace.NumTraces];
+			int numTraces = (int) DataDictionary[global::Common.NameStringTrace.NumTraces];
 
             for ( int trc=0; trc<numTraces; trc++ )
             {
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.YRefPosEnum, trc ) ) );
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.YRefPosEnum, trc ) ) );
                 DependencyResolver.Add( new YRefPosDepInfo( DataDictionary, 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.YRefPos, trc ), 
-                        new string[] { Common.MeasUtil.KeyArray( Common.NameStringTrace.YRefPosEnum, trc )}, trc ) );
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.MeasUtil.KeyArray( Common.NameStringTrace.YCoordinate, trc ) ) );
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.YRefPos, trc ), 
+                        new string[] { global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.YRefPosEnum, trc )}, trc ) );
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.YCoordinate, trc ) ) );
                 DependencyResolver.Add( new YScaleLogLinDepInfo( DataDictionary, 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.YLogRatio, trc ), 
-                        Common.MeasUtil.KeyArray( Common.NameStringTrace.YCoordinate, trc ) ) );
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.YLogRatio, trc ), 
+                        global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.YCoordinate, trc ) ) );
             }
         }
 
@@ -1485,11 +1486,11 @@ namespace BriroDor.Measurements.VSA
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ QgainCoupled"));
             string[] depUsrCal = new string[] { "ExtGainDb", "Input Port", "BBIQ ExtIGain" };
 
-            DependencyResolver.Add(new UserGainDepInfo(DataDictionary, Common.NameStringMeas.UserGain, depUsrCal));
+            DependencyResolver.Add(new UserGainDepInfo(DataDictionary, global::Common.NameStringMeas.UserGain, depUsrCal));
 
             string[] depUsrCal2 = new string[] { "Input Port", "BBIQ ExtIGain", "BBIQ ExtQGain", "BBIQ QgainCoupled" };
 
-            DependencyResolver.Add(new UserGain2DepInfo(DataDictionary, Common.NameStringMeas.UserGain2, depUsrCal2));
+            DependencyResolver.Add(new UserGain2DepInfo(DataDictionary, global::Common.NameStringMeas.UserGain2, depUsrCal2));
         
         }
 
@@ -1499,9 +1500,9 @@ namespace BriroDor.Measurements.VSA
         protected void ConnectIFPath()
         {
             DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, "IFPathModeAuto" ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringIFPath.IFBwCurrent ) );
-            DependencyResolver.Add( new VsaIFPathModeDepInfo( DataDictionary, Common.NameStringIFPath.VsaIFPathMode, new string[] { Common.NameStringIFPath.IFBwCurrent } ) );
-            DependencyResolver.Add( new VsaIFTypeDepInfo( DataDictionary, Common.NameStringIFPath.IFType, new string[] { "IFPathModeAuto", Common.NameStringIFPath.VsaIFPathMode } ) ); 
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringIFPath.IFBwCurrent ) );
+            DependencyResolver.Add( new VsaIFPathModeDepInfo( DataDictionary, global::Common.NameStringIFPath.VsaIFPathMode, new string[] { global::Common.NameStringIFPath.IFBwCurrent } ) );
+            DependencyResolver.Add( new VsaIFTypeDepInfo( DataDictionary, global::Common.NameStringIFPath.IFType, new string[] { "IFPathModeAuto", global::Common.NameStringIFPath.VsaIFPathMode } ) ); 
 
             ConnectMaxSpan();
         }
@@ -1511,7 +1512,7 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected virtual void ConnectMaxSpan()
         {
-            DependencyResolver.Add( new MaxSpanDepInfo( DataDictionary, Common.NameStringMeas.InputSpan, new string[] { Common.NameStringIFPath.IFType } ) );
+            DependencyResolver.Add( new MaxSpanDepInfo( DataDictionary, global::Common.NameStringMeas.InputSpan, new string[] { global::Common.NameStringIFPath.IFType } ) );
         }
 
         /// <summary>
@@ -1519,11 +1520,11 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected void ConnectFastCapt()
         {
-            DependencyResolver.Add( new HardwareParamDepInfo( DataDictionary, Common.NameStringFastCapt.FastCaptureBitPacking, true ) );
-            DependencyResolver.Add(new FastCapMaxLenDepInfo(DataDictionary, Common.NameStringFastCapt.FastCaptureLength, new string[] { Common.NameStringFastCapt.FastCaptureBitPacking, Common.NameStringIFPath.IFBwCurrent, "Input Port" }));
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, Common.NameStringFastCapt.FastCaptureBlockMax ) );
-            DependencyResolver.Add( new MaxParamDepInfo( DataDictionary, Common.NameStringFastCapt.FastCaptureBlock, new string[] { Common.NameStringFastCapt.FastCaptureLength, Common.NameStringFastCapt.FastCaptureBlockMax } ) );
-            DependencyResolver.Add( new MaxParamDepInfo( DataDictionary, Common.NameStringFastCapt.FastCapturePointer, Common.NameStringFastCapt.FastCaptureLength ) );
+            DependencyResolver.Add( new HardwareParamDepInfo( DataDictionary, global::Common.NameStringFastCapt.FastCaptureBitPacking, true ) );
+            DependencyResolver.Add(new FastCapMaxLenDepInfo(DataDictionary, global::Common.NameStringFastCapt.FastCaptureLength, new string[] { global::Common.NameStringFastCapt.FastCaptureBitPacking, global::Common.NameStringIFPath.IFBwCurrent, "Input Port" }));
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringFastCapt.FastCaptureBlockMax ) );
+            DependencyResolver.Add( new MaxParamDepInfo( DataDictionary, global::Common.NameStringFastCapt.FastCaptureBlock, new string[] { global::Common.NameStringFastCapt.FastCaptureLength, global::Common.NameStringFastCapt.FastCaptureBlockMax } ) );
+            DependencyResolver.Add( new MaxParamDepInfo( DataDictionary, global::Common.NameStringFastCapt.FastCapturePointer, global::Common.NameStringFastCapt.FastCaptureLength ) );
         }
 
         /// <summary>
@@ -1547,16 +1548,16 @@ namespace BriroDor.Measurements.VSA
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "Harmonic"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "LoDoubler"));
 
-            DependencyResolver.Add(new ScaledPairDepInfo(DataDictionary, Common.NameStringExm.InpExmBias, 
+            DependencyResolver.Add(new ScaledPairDepInfo(DataDictionary, global::Common.NameStringExm.InpExmBias, 
                 "ExtMixBias", 0.001)); 
-            DependencyResolver.Add(new BoolDepInfo(DataDictionary, Common.NameStringExm.InpExmBiasEnabled, 
+            DependencyResolver.Add(new BoolDepInfo(DataDictionary, global::Common.NameStringExm.InpExmBiasEnabled, 
                 "ExtMixBiasState", true)); 
-            DependencyResolver.Add(new ScaledPairDepInfo(DataDictionary, Common.NameStringExm.InpExmCableIFLoss, 
+            DependencyResolver.Add(new ScaledPairDepInfo(DataDictionary, global::Common.NameStringExm.InpExmCableIFLoss, 
                 "ExtMixCableIFLoss", 1d)); 
-            DependencyResolver.Add(new ExmSelectionDepInfo(DataDictionary, Common.NameStringExm.InpExmMixerSelection, 
+            DependencyResolver.Add(new ExmSelectionDepInfo(DataDictionary, global::Common.NameStringExm.InpExmMixerSelection, 
                 "ExtMixBand")); 
 
-            DependencyResolver.Add(new ExmCustomDepInfo(DataDictionary, Common.NameStringExm.InpExmSubbandCount, 
+            DependencyResolver.Add(new ExmCustomDepInfo(DataDictionary, global::Common.NameStringExm.InpExmSubbandCount, 
                 new string[] {
                     "ExtMixBand", "HarmonicTableType", "Harmonic", "LoDoubler" }));
         }
@@ -1570,48 +1571,48 @@ namespace BriroDor.Measurements.VSA
         {
             string[] arrays = new string[]
             {
-                Common.NameStringTrace.Aperture,
-                Common.NameStringTrace.ObwPower,
-                Common.NameStringTrace.TrigRefLineVis,
-                Common.NameStringTrace.XLeft,
-                Common.NameStringTrace.XLog,
-                Common.NameStringTrace.XWidth,
-                Common.NameStringTrace.XRefPos,
-                Common.NameStringTrace.XRefValue,
-                Common.NameStringTrace.XRight,
-                Common.NameStringTrace.XScaleAuto,
-                Common.NameStringTrace.YCoordinate,
-                Common.NameStringTrace.YRefPos,
-                Common.NameStringTrace.YLogRatio,
-                Common.NameStringTrace.YPerDiv,
-                Common.NameStringTrace.YRefPosEnum,
-                Common.NameStringTrace.DemodSymbolShape,
-                Common.NameStringTrace.DemodStateShape,
-                Common.NameStringTrace.DemodStateSize,
-                Common.NameStringTrace.DemodTblFormat,
-                Common.NameStringTrace.XEyeLength,				
-                Common.NameStringTrace.DemodTimeUnit,
-                Common.NameStringMarker.MarkerCount,
-                Common.NameStringMarker.MarkerMode,
-                Common.NameStringMarker.MarkerState,
-                Common.NameStringMarker.MarkerRef,
-                Common.NameStringMarker.MarkerTraceNum,
-                Common.NameStringMarker.MarkerX,
-                Common.NameStringMarker.MarkerXScpi,
-                Common.NameStringMarker.MarkerY,
-                Common.NameStringMarker.MarkerYImag,
-                Common.NameStringMarker.MarkerZ,
-                Common.NameStringMarker.MarkerZScpi,
-                Common.NameStringMarker.MarkerBandLeft,
-                Common.NameStringMarker.MarkerBandRight,
-                Common.NameStringMarker.MarkerBandSpan,
-				Common.NameStringNewMeas.TriggerExtLevel,
-                Common.NameStringNewMeas.TriggerExtDelay,
-                Common.NameStringNewMeas.TriggerExtDelayEnable,
-                Common.NameStringNewMeas.TriggerExtHoldoff,
-                Common.NameStringNewMeas.TriggerExtHoldoffEnable,
-                Common.NameStringNewMeas.TriggerExtHoldoffType,
-                Common.NameStringNewMeas.TriggerExtSlope,
+                global::Common.NameStringTrace.Aperture,
+                global::Common.NameStringTrace.ObwPower,
+                global::Common.NameStringTrace.TrigRefLineVis,
+                global::Common.NameStringTrace.XLeft,
+                global::Common.NameStringTrace.XLog,
+                global::Common.NameStringTrace.XWidth,
+                global::Common.NameStringTrace.XRefPos,
+                global::Common.NameStringTrace.XRefValue,
+                global::Common.NameStringTrace.XRight,
+                global::Common.NameStringTrace.XScaleAuto,
+                global::Common.NameStringTrace.YCoordinate,
+                global::Common.NameStringTrace.YRefPos,
+                global::Common.NameStringTrace.YLogRatio,
+                global::Common.NameStringTrace.YPerDiv,
+                global::Common.NameStringTrace.YRefPosEnum,
+                global::Common.NameStringTrace.DemodSymbolShape,
+                global::Common.NameStringTrace.DemodStateShape,
+                global::Common.NameStringTrace.DemodStateSize,
+                global::Common.NameStringTrace.DemodTblFormat,
+                global::Common.NameStringTrace.XEyeLength,				
+                global::Common.NameStringTrace.DemodTimeUnit,
+                global::Common.NameStringMarker.MarkerCount,
+                global::Common.NameStringMarker.MarkerMode,
+                global::Common.NameStringMarker.MarkerState,
+                global::Common.NameStringMarker.MarkerRef,
+                global::Common.NameStringMarker.MarkerTraceNum,
+                global::Common.NameStringMarker.MarkerX,
+                global::Common.NameStringMarker.MarkerXScpi,
+                global::Common.NameStringMarker.MarkerY,
+                global::Common.NameStringMarker.MarkerYImag,
+                global::Common.NameStringMarker.MarkerZ,
+                global::Common.NameStringMarker.MarkerZScpi,
+                global::Common.NameStringMarker.MarkerBandLeft,
+                global::Common.NameStringMarker.MarkerBandRight,
+                global::Common.NameStringMarker.MarkerBandSpan,
+				global::Common.NameStringNewMeas.TriggerExtLevel,
+                global::Common.NameStringNewMeas.TriggerExtDelay,
+                global::Common.NameStringNewMeas.TriggerExtDelayEnable,
+                global::Common.NameStringNewMeas.TriggerExtHoldoff,
+                global::Common.NameStringNewMeas.TriggerExtHoldoffEnable,
+                global::Common.NameStringNewMeas.TriggerExtHoldoffType,
+                global::Common.NameStringNewMeas.TriggerExtSlope,
 
 
 			};
@@ -1686,32 +1687,32 @@ namespace BriroDor.Measurements.VSA
             IDataDictionary dataDic = DataDictionary;
             
             // Automatic Center Step for start/stop
-            int numTraces = (int) DataDictionary[Common.NameStringTrace.NumTraces];
-            if ( dataDic.Contains( Common.NameStringMeas.InputCenterStepAuto ) )
+            int numTraces = (int) DataDictionary[global::Common.NameStringTrace.NumTraces];
+            if ( dataDic.Contains( global::Common.NameStringMeas.InputCenterStepAuto ) )
             {
-                ((IDataObject)(dataDic.SafeGet<IParameter>( Common.NameStringMeas.InputCenterStepAuto ))).Value = coupleMode;
+                ((IDataObject)(dataDic.SafeGet<IParameter>( global::Common.NameStringMeas.InputCenterStepAuto ))).Value = coupleMode;
             }
             // Automatic X scaling
             for ( int trc=1; trc<=numTraces; trc++ )
             {
                 IBooleanParameter xscaleAuto = MeasUtil.StateIndex1( dataDic, 
-                                               Common.NameStringTrace.XScaleAuto, trc ) as IBooleanParameter;
+                                               global::Common.NameStringTrace.XScaleAuto, trc ) as IBooleanParameter;
                 // This assumes every trace has an XScaleAuto boolean parameter. A missing entry
                 // yields null here and throws.
                 xscaleAuto.Value = coupleMode;
                 
                 // Yscale Unit enable/disable offset ofset and user Gain      
                     IEnumParameter ampUnits = MeasUtil.StateIndex1( dataDic, 
-                                                    Common.NameStringTrace.YUnit, trc ) as IEnumParameter;
+                                                    global::Common.NameStringTrace.YUnit, trc ) as IEnumParameter;
                 ((IDataObject)ampUnits).Value = YUnitType.Auto;
             }
             //Automatic AutoFreqPoints
-            if ( !IsDigitalDemod && dataDic.Contains(Common.NameStringNewMeas.AutoFreqPoints))
+            if ( !IsDigitalDemod && dataDic.Contains(global::Common.NameStringNewMeas.AutoFreqPoints))
             {
-                ((IDataObject)dataDic.SafeGet<IParameter>(Common.NameStringNewMeas.AutoFreqPoints)).Value = coupleMode;
+                ((IDataObject)dataDic.SafeGet<IParameter>(global::Common.NameStringNewMeas.AutoFreqPoints)).Value = coupleMode;
             }
 
-            ((IDataObject)dataDic.SafeGet<IParameter>(Common.NameStringMeas.AverageUpdateIsCnt)).Value = coupleMode;
+            ((IDataObject)dataDic.SafeGet<IParameter>(global::Common.NameStringMeas.AverageUpdateIsCnt)).Value = coupleMode;
         }
 
         /// <summary>

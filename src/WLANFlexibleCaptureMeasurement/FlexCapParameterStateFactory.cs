@@ -8,6 +8,7 @@ using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 {

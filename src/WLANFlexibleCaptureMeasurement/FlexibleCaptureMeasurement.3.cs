@@ -22,7 +22,6 @@ using BriroDor.Physics;
 using BriroDor.Common;
 using BriroDor.MAC;
 using BriroDor.MAC.Sequencer;
-using BriroDor.Trace;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;

@@ -10,6 +10,7 @@ using BriroDor.Physics;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using Keysight.SA.Data;
+using Keysight.SA.Graph.DrawEngine;
 using Keysight.SA.Physics;
 using SAInstConf = InstConfiguration.Instrument.InstConfig;
 using DescData = InstConfiguration.Instrument.InstConfig.DescData;

@@ -5,6 +5,7 @@ using BriroDor.Types;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.StateMachine;
+using Agilent.Ccl.Api;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.MAC;
@@ -13,6 +14,7 @@ using BriroDor.MacUtilities;
 using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
+using Keysight.SA.Data;
 using siggen = BriroDor.InternalSource; // ErrataSIGHNE00001956
 
 namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement

@@ -11,6 +11,7 @@ using BriroDor.Application;
 using BriroDor.GpsaEngine;
 using BriroDor.Data;             //SwSaRes : DataObject stuff
 using BriroDor.FrameworkPresentation;
+using Keysight.Ccl.Api.UI;
 using Keysight.SA .Ccl.Api.UI;
 namespace BriroDor.Measurements.WLANMeasUtil
 {

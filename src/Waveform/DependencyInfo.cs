@@ -6,7 +6,6 @@ using Keysight.Ccl.Api;
 using Common.DR;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.DataDictionary;
 using BriroDor.InstConfiguration;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;

@@ -10,6 +10,7 @@ using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Waveform
 {

@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.Waveform {
 	using Keysight.SA.AppCommon;
 	using BriroDor.InstInterfaces;
 	using BriroDor.Application;
-	using Common.DR;
+	using global::Common.DR;
 
 	/// <summary>
 	/// Builds the waveform measurement's marker actions, their remote commands and callbacks, and

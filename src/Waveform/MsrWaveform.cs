@@ -9,7 +9,6 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
-using BriroDor.Trace;
 using BriroDor.Types;
 
 using BriroDor.Msr;

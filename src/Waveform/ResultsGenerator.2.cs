@@ -9,6 +9,8 @@ using BriroDor.Xsb.Annotations;
 using BriroDor.Utils;
 using BriroDor.Types;
 using Common.DR;
+using BriroDor.InstInterfaces;
+using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.Waveform
 {
@@ -93,7 +95,7 @@ namespace BriroDor.Measurements.Waveform
                     ProcessFreqTimeData();
                     ProcessSweepData();
                     // External annotations are only added while the machine is running.
-                    if (m_statusBitsManager.MachineState == Common.MeasurementStateMachineState.RUNNING)
+                    if (m_statusBitsManager.MachineState == global::Common.MeasurementStateMachineState.RUNNING)
                     {
                         GenExternalAnnotations();
                     }

@@ -3,6 +3,7 @@ using BriroDor.Utils;
 using Common.DR;
 using Agilent.SAPhysics.IQPairs;
 using Keysight.SA.Data;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.Waveform
 {

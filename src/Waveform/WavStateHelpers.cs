@@ -7,6 +7,7 @@ using Agilent.SAPhysics.IQPairs;
 using BriroDor.Measurements.Common;
 using BriroDor.Measurements.Misc;
 using Keysight.SA.Data;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.Waveform
 {

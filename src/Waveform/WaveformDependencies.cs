@@ -2,7 +2,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Licensing;
 using BriroDor.Measurements.Misc;
 using BriroDor.Application;
-using BriroDor.Trace;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;

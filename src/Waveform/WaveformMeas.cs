@@ -12,6 +12,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 
 using Keysight.SA.Data;
+using Keysight.SA.Graph.DrawEngine;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;

@@ -14,7 +14,7 @@ namespace BriroDor.Measurements.WcdmaRho
     using Keysight.NativeMemory.Arrays;
     using Keysight.SA.Data;
     using Keysight.SAPhysics;
-    using Common.DR;
+    using global::Common.DR;
 
     public class RhoCommon
     {

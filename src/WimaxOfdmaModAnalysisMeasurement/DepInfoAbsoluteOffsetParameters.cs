@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
 
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Class for step provider of scale div.

@@ -7,6 +7,8 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Hooks;
 using Keysight.SA.Data;
 using Keysight.SA.Dsp;
+using Keysight.SA.Graph.DrawEngine;
+using Keysight.SA.Graph.DrawEngine.Wpf;
 using Keysight.SA.InstConfiguration;
 using Keysight.SA.InstInterfaces;
 using Keysight.SA.Physics;

@@ -11,6 +11,7 @@ using BriroDor.PlatformDatabase;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Vsa.Assets;
+using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

@@ -8,7 +8,6 @@ using BriroDor.Types;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.WimaxOfdma;
 using Agilent.Vsa.Measurement.Interop;
-using MeasScience;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UnitConversions;
 using Keysight.SA.Data;

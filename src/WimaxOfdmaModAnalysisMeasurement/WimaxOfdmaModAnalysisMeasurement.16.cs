@@ -14,6 +14,8 @@ using BriroDor.Physics;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using Keysight.SA.Data;
 using System.Windows.Forms;

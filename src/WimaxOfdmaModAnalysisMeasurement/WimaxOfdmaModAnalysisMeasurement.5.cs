@@ -7,7 +7,6 @@ using Keysight.SA.InstConfInterfaces;
 using BriroDor.Application;
 using BriroDor.MAC;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Trace;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement

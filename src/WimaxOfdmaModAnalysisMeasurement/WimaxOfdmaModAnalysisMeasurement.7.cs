@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements;
 using BriroDor.StateMachine;
-using BriroDor.Trace;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Measurements.MeasurementOperation;
 using System.Windows.Forms;

@@ -1,7 +1,6 @@
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using BriroDor.Common;
-using BriroDor.DataDictionary;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;

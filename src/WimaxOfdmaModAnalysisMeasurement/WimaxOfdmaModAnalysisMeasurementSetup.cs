@@ -23,6 +23,7 @@ using BriroDor.Utils;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;
 using Agilent.SAPhysics;
+using Agilent.SAPhysics.Interfaces1;
 using Agilent.Vsa.Measurement.Interop;
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

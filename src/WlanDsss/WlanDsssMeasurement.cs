@@ -8,7 +8,6 @@ using BriroDor.Serialize;
 using BriroDor.Vsa.Measurement;
 using BriroDor.Measurements.VSA;
 using Agilent.Physics;
-using BriroDor.Trace;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.WlanDsss

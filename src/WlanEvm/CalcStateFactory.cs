@@ -15,6 +15,7 @@ using BriroDor.GpsaEngine;
 using BriroDor.Common;
 using BriroDor.Dsp;
 using BriroDor.Measurements.WLANMeasUtil;
+using Agilent.SAPhysics.Interfaces13;
 using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.WlanEvm

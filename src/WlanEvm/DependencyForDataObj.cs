@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.WlanEvm
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
     using Agilent.TMFramework.InstrumentIO;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.Ccl.Api.UI;
     using Common;
     using System;

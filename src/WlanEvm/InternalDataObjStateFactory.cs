@@ -1,6 +1,7 @@
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Hooks;
+using BriroDor.Measure;
 using BriroDor.Physics;
 using BriroDor.Types;
 using Agilent.SAPhysics;

@@ -9,6 +9,7 @@ using BriroDor.Utils;
 using System;
 using System.Collections;
 using System.Diagnostics;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.WlanEvm
 {

@@ -13,6 +13,7 @@ using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.Measurements.WLANMeasUtil;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.WlanEvm
 {

@@ -3,10 +3,10 @@ namespace BriroDor.Measurements.WlanEvm
   using Keysight.Ccl.Api.UI;
   using BriroDor.Graph;
   using BriroDor.InstInterfaces;
-  using BriroDor.MAC.ModAccuracyBebopHandler;
   using BriroDor.Measurements.WlanEvmMimo;
   using BriroDor.Types;
   using BriroDor.Utils;
+  using Agilent.SAPhysics.Interfaces13;
   using Keysight.Ccl.Api.UI.Scpi;
   using Keysight.SA.Data;
   using System;

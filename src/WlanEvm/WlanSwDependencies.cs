@@ -8,6 +8,7 @@ using BriroDor.Utils;
 using BriroDor.Types;
 using Hashtable = System.Collections.Hashtable;
 using System.Collections;
+using Keysight.SA.Graph;
 
 namespace BriroDor.Measurements.WlanEvm
 {

@@ -6,6 +6,7 @@ using Agilent.SAPhysics;
 using Agilent.Physics;
 using BriroDor.Measurements.WlanEvm;
 using Agilent.SAPhysics.IQPairs;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.WlanEvmMimo
 {

@@ -1,3 +1,4 @@
+using BriroDor.Types;
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {
     using BriroDor.Application;

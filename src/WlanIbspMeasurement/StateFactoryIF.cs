@@ -11,6 +11,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.InstInterfaces;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

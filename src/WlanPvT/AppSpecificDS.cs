@@ -6,6 +6,7 @@ using Common.DR;
 
 using BriroDor.Types;
 using BriroDor.Utils;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.WlanPvT
 {

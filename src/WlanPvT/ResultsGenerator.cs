@@ -15,6 +15,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Hooks;
 using Keysight.SAPhysics;
 using BriroDor.Dsp;
+using BriroDor.Types;
 
 
 namespace BriroDor.Measurements.WlanPvT

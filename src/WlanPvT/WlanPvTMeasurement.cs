@@ -44,6 +44,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA;
 using Keysight.SA.Application;
 using Keysight.SA.Data;
+using Keysight.SA.Graph.DrawEngine;
 using Keysight.SA.Measurements;
 using Task = System.Threading.Tasks.Task;
 using Common.DR;

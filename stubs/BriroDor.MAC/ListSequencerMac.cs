@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class ListSequencerMac
     {
         public delegate void PostLseqSettingsConflictMessageDelegate();
-        public class TxPowerInterface
+        public class WLAN11AC40MInterface
         {
         }
     }

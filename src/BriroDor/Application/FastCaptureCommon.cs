@@ -19,6 +19,7 @@ using BriroDor.Utils;
 using BriroDor.Instrument.Shared.Utils;
 using Agilent.SAPhysics.ResourceLock;
 using Agilent.Common.MemoryManager;
+using BriroDor.Types;
 
 namespace BriroDor.Application
 {

@@ -9,6 +9,7 @@ using BriroDor.MAC;
 using BriroDor.Serialize;
 using System.Collections;
 using BriroDor.Utils;
+using BriroDor.Names;
 
 namespace BriroDor.GPSA
 {

@@ -6,6 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using BriroDor.Names;
 
 namespace BriroDor.GPSA
 {

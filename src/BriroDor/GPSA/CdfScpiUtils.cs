@@ -5,6 +5,7 @@ using BriroDor.Graph;
 
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Application.ResourceCatalog.files.Common;
+using Keysight.SA.Data;
 
 namespace BriroDor.GPSA
 {

@@ -4,6 +4,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Utils;
+using Keysight.SA.Data;
 
 namespace BriroDor.GPSA
 {

@@ -9,6 +9,9 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Types;
 using BriroDor.Measurements;
 using System.Threading;
+using Keysight.SA.AppCommon;
+using Keysight.SA.Data;
+using Keysight.SA.Data.CdfExtensions;
 
 namespace BriroDor.GPSA
 {

@@ -7,6 +7,7 @@ using BriroDor.Measurements;
 using BriroDor.InstInterfaces;
 using BriroDor.Visuals;
 using BriroDor.Types;
+using Keysight.SA.Data;
 
 namespace BriroDor.GPSA
 {

@@ -5,6 +5,7 @@ using BriroDor.Measurements.StateFactories;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa;
 using BriroDor.Visuals;
+using BriroDor.FPGA;
 using BriroDor.Serialize;
 using BriroDor.Application;
 using BriroDor.Application.Controls;

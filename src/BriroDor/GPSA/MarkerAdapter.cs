@@ -12,6 +12,7 @@ using System.Xml.Linq;
 
 using PlatformDatabase = BriroDor.PlatformDatabase;
 using BriroDor.MacUtilities;
+using BriroDor.Graph.DrawEngine;
 
 namespace BriroDor.GPSA
 {

@@ -1,5 +1,6 @@
 using Keysight.SA.Data;
 using BriroDor.Utils;
+using Agilent.Physics;
 
 
 namespace BriroDor.GPSA

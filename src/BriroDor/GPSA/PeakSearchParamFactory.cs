@@ -14,7 +14,6 @@ using BriroDor.Instrument.Shared;
 using BriroDor.MacUtilities;
 using BriroDor.Measurements;
 using BriroDor.Physics;
-using BriroDor.Trace;
 using BriroDor.Types;
 
 namespace BriroDor.GPSA

@@ -2,10 +2,10 @@ using System.Collections;
 using System.ComponentModel;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
+using BriroDor.LicenseCommonInterfaces;
 using BriroDor.LicenseHandlerInterfaces;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
-using Keysight.Hooks;
 
 namespace BriroDor.GPSA
 {

@@ -3,13 +3,13 @@ using System.Collections;
 using BriroDor.Application;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
+using BriroDor.LicenseCommonInterfaces;
 using BriroDor.LicenseHandlerInterfaces;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using Keysight.Hooks;
 
 namespace BriroDor.GPSA
 {

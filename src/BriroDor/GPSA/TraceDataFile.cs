@@ -13,6 +13,7 @@ using BriroDor.GpsaTypes;
 using BriroDor.Types;
 using BriroDor.Application;
 using Keysight.Ccl.Api;
+using Keysight.SA.Data;
 
 namespace BriroDor.GPSA
 {

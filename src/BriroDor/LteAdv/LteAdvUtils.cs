@@ -12,11 +12,14 @@ using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
+using Agilent.SAPhysics.Interfaces1;
+using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using Common.DR;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using Keysight.SAPhysics.Interfaces30;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.LteAdv
 {

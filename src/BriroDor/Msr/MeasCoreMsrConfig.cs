@@ -1,3 +1,4 @@
+using BriroDor.Measurements.Msr;
 namespace BriroDor.Msr
 {
     using BriroDor.InstInterfaces;

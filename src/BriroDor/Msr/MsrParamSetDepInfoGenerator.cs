@@ -6,6 +6,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Msr
 {

@@ -9,6 +9,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Common.DR;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Msr
 {

@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using BriroDor.Measurements;
 using BriroDor.Utils;
 using BriroDor.Application.ResourceCatalog;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.NR5G
 {

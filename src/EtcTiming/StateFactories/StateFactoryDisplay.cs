@@ -1,7 +1,6 @@
 using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.EtcTiming.Enums;
-using BriroDor.MAC.Common;
 using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Application;

@@ -1,7 +1,6 @@
 using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.EtcTiming.Enums;
-using BriroDor.MAC.Common;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Physics;
 using BriroDor.Types;
@@ -11,6 +10,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using System.Collections;
 using System.ComponentModel;
+using BriroDor.MAC.MiscEnums;
 
 
 namespace BriroDor.Measurements.EtcTiming.StateFactories

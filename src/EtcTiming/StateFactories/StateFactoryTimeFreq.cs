@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using System.Xml.Serialization;
 using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Common;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Physics;
 using BriroDor.Types;

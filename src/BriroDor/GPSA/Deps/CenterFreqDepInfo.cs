@@ -3,6 +3,7 @@ using Common.DR;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -10,6 +10,7 @@ using System.Diagnostics;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using Keysight.SA.Data;
+using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

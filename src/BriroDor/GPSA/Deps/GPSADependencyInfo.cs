@@ -13,7 +13,7 @@ using BriroDor.Utils;
 using Text = BriroDor.Application.ResourceCatalog.files.GPSA.GpsaWaterfallGraphText;
 using BriroDor.Instrument;
 using Agilent.TMFramework.DataAnalysis;
-using BriroDor.Utilities;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.GPSA.Deps
 {

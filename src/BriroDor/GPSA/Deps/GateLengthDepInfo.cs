@@ -5,6 +5,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.GPSA.Deps
 {

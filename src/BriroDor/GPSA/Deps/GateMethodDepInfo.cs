@@ -9,6 +9,7 @@ using BriroDor.Measurements;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -7,6 +7,7 @@ using BriroDor.Measurements;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
+using Agilent.Physics;
 
 namespace BriroDor.GPSA.Deps
 {

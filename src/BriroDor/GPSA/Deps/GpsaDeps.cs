@@ -17,7 +17,6 @@ using BriroDor.Data;
 using Keysight.SA.Data;
 using System.IO;
 using BriroDor.InstInterfaces;
-using BriroDor.Trace;
 using Common.DR;
 using BriroDor.Vsa.Data;
 using BriroDor.Application;

@@ -2,7 +2,7 @@ namespace BriroDor.GPSA.Deps
 {
     using BriroDor.InstInterfaces;
     using BriroDor.Application;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using System;
 

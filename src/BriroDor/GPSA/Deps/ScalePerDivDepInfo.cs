@@ -2,7 +2,7 @@ namespace BriroDor.GPSA.Deps
 {
     using System;
     using BriroDor.InstInterfaces;
-    using Common.DR;
+    using global::Common.DR;
 
     /// <summary>
     /// Registers YScalePerDiv with no superiors.

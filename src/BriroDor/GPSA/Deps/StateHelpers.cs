@@ -15,6 +15,7 @@ using Agilent.Vsa.Assets.Interop;
 using Agilent.Vsa.Measurement.Interop;
 using Agilent.Vsa.Steps.Interop;
 using Agilent.Vsa.Trace.Interop;
+using BriroDor.Measurements;
 
 namespace BriroDor.GPSA.Deps
 {

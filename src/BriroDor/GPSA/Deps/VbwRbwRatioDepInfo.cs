@@ -7,6 +7,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;
+using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

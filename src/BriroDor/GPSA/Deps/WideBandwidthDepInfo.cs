@@ -4,6 +4,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.GpsaTypes;
+using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -9,6 +9,7 @@ using BriroDor.Vsa.Assets;
 using BriroDor.Types;
 using Keysight.Ccl;
 using Keysight.SA.Data;
+using Keysight.SA.Graph;
 
 namespace BriroDor.Measurements.Lte.TddScp.LteTdd2Advanced
 {

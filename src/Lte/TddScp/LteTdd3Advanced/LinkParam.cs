@@ -8,6 +8,7 @@ using Keysight.SA.Dsp;
 using Keysight.SA.Data;
 using BriroDor.Vsa.Assets;
 using BriroDor.Types;
+using Keysight.SA.Graph;
 
 namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Advanced
 {

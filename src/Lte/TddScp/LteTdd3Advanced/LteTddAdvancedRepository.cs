@@ -10,6 +10,7 @@ using BriroDor.Vsa.Assets;
 using BriroDor.Types;
 using Keysight.Ccl;
 using Keysight.SA.Data;
+using Keysight.SA.Graph;
 using Agilent.SAPhysics.Interfaces;
 
 namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Advanced

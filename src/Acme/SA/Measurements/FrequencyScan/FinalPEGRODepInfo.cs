@@ -8,6 +8,7 @@ using Common.DR;
 using Common.Debug;
 
 using Acme.SA.Measurements.FrequencyScan;
+using BriroDor.InstInterfaces;
 
 namespace Acme.SA.Measurements.FrequencyScan
 {

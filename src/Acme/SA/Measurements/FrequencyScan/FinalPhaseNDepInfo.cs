@@ -6,6 +6,7 @@ using Acme.SA.Types;
 
 using Common.DR;
 using Common.Debug;
+using BriroDor.InstInterfaces;
 
 
 namespace Acme.SA.Measurements.FrequencyScan

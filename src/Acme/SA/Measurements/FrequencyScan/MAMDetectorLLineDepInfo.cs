@@ -9,6 +9,7 @@ using Acme.SA.Types;
 using Acme.SA.Names;
 
 using Acme.SA.Vsa;
+using BriroDor.InstInterfaces;
 
 namespace Acme.SA.Measurements.FrequencyScan
 {

@@ -11,6 +11,9 @@ using Acme.SA.Names;
 using Acme.SA.InstInterfaces;
 using Acme.SA.Vsa;
 using Keysight.Ccl.Api;
+using BriroDor.Application;
+using BriroDor.InstInterfaces;
+using BriroDor.Types;
 
 namespace Acme.SA.Measurements.FrequencyScan
 {

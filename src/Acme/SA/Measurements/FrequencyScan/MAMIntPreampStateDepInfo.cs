@@ -5,6 +5,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using Acme.SA.Application;
 using Acme.SA.Names;
+using BriroDor.InstInterfaces;
 
 namespace Acme.SA.Measurements.FrequencyScan
 {

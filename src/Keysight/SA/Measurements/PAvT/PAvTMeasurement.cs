@@ -15,6 +15,7 @@ using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Xsa.Measurement.Core;
+using BriroDor.Measurements.VSA;
 
 namespace Keysight.SA.Measurements.PAvT
 {

@@ -3,6 +3,7 @@ using BriroDor.GPSA;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
+using Keysight.SA.Data;
 
 namespace BriroDor.MeasCore.Common.StateFactories.Limit.CommandCreators
 {

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.Msr;
-
-public class Constants
-{
-}

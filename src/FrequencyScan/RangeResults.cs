@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.SpuriousEmission;
-
-public class RangeResults
-{
-}

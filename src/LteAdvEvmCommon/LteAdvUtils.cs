@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.LteAdv;
-
-public class LteAdvUtils
-{
-}

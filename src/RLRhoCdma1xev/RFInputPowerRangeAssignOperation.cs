@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.Misc;
-
-public class RFInputPowerRangeAssignOperation
-{
-}

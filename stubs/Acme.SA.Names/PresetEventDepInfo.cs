@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: PresetEventDepInfo (Acme.SA.Names).
-namespace Acme.SA.Names
-{
-    public class PresetEventDepInfo
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: FreqScanMeasurement (Acme.SA.Types).
+namespace Acme.SA.Types
+{
+    public class FreqScanMeasurement
+    {
+    }
+}

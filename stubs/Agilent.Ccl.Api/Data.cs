@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Data (Agilent.Ccl.Api).
+namespace Agilent.Ccl.Api
+{
+    public interface Data
+    {
+    }
+}

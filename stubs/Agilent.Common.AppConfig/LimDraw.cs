@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: LimDraw (Agilent.Common.AppConfig).
-namespace Agilent.Common.AppConfig
-{
-    public class LimDraw
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: NameStringDict (Agilent.Common.AppConfig).
+namespace Agilent.Common.AppConfig
+{
+    public class NameStringDict
+    {
+    }
+}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: LteCevmBebopSetupHelper (Agilent.Common).
-namespace Agilent.Common
-{
-    public class LteCevmBebopSetupHelper
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: LOMode (Agilent.Physics).
+namespace Agilent.Physics
+{
+    public enum LOMode
+    {
+    }
+}

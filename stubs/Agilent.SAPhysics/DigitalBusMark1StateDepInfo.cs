@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: DigitalBusMark1StateDepInfo (Agilent.SAPhysics).
+namespace Agilent.SAPhysics
+{
+    public class DigitalBusMark1StateDepInfo
+    {
+    }
+}

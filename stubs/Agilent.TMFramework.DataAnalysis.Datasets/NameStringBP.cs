@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: NameStringBP (Agilent.TMFramework.DataAnalysis.Datasets).
+namespace Agilent.TMFramework.DataAnalysis.Datasets
+{
+    public class NameStringBP
+    {
+    }
+}

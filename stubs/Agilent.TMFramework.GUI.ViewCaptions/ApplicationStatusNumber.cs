@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ApplicationStatusNumber (Agilent.TMFramework.GUI.ViewCaptions).
+namespace Agilent.TMFramework.GUI.ViewCaptions
+{
+    public class ApplicationStatusNumber
+    {
+    }
+}

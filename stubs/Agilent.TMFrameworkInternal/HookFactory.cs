@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: HookFactory (Agilent.TMFrameworkInternal).
+namespace Agilent.TMFrameworkInternal
+{
+    public class HookFactory
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: LPS_ViewType (Agilent.TMFrameworkInternal).
+namespace Agilent.TMFrameworkInternal
+{
+    public enum LPS_ViewType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: LteEnumConstants (Agilent.Vsa.Util).
+namespace Agilent.Vsa.Util
+{
+    public class LteEnumConstants
+    {
+    }
+}

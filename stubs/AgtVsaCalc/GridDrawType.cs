@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: GridDrawType (AgtVsaCalc).
+namespace AgtVsaCalc
+{
+    public enum GridDrawType
+    {
+    }
+}

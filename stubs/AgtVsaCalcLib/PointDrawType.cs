@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: PointDrawType (AgtVsaCalcLib).
+namespace AgtVsaCalcLib
+{
+    public enum PointDrawType
+    {
+    }
+}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: Enum_RhoCdma1xev_Disp_DiaplayXAxis (BriroDor.Application.CDMA1XEVDO).
-namespace BriroDor.Application.CDMA1XEVDO
-{
-    public class Enum_RhoCdma1xev_Disp_DiaplayXAxis
-    {
-    }
-}

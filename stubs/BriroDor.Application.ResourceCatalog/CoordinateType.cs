@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: CoordinateType (BriroDor.Application.ResourceCatalog).
+namespace BriroDor.Application.ResourceCatalog
+{
+    public enum CoordinateType
+    {
+    }
+}

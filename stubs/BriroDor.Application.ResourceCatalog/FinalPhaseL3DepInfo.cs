@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: FinalPhaseL3DepInfo (BriroDor.Application.ResourceCatalog).
+namespace BriroDor.Application.ResourceCatalog
+{
+    public class FinalPhaseL3DepInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: AcqPoints (BriroDor.Data).
+namespace BriroDor.Data
+{
+    public class AcqPoints
+    {
+    }
+}

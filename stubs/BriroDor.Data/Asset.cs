@@ -1,7 +1,0 @@
-// Stand-in for the host platform's data model: Asset (BriroDor.Data).
-namespace BriroDor.Data
-{
-    public class Asset
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SaveRecallableTypes (BriroDor.FPGA).
+namespace BriroDor.FPGA
+{
+    public enum SaveRecallableTypes
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Enum_RhoCdma1xev_Meas_Mode (BriroDor.Framework.Internal).
+namespace BriroDor.Framework.Internal
+{
+    public enum Enum_RhoCdma1xev_Meas_Mode
+    {
+    }
+}

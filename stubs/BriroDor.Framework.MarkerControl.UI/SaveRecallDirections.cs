@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SaveRecallDirections (BriroDor.Framework.MarkerControl.UI).
+namespace BriroDor.Framework.MarkerControl.UI
+{
+    public class SaveRecallDirections
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SlotSyncMode (BriroDor.Framework.TestMeasurement).
+namespace BriroDor.Framework.TestMeasurement
+{
+    public enum SlotSyncMode
+    {
+    }
+}

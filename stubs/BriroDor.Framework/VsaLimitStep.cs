@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: VsaLimitStep (BriroDor.Framework).
-namespace BriroDor.Framework
-{
-    public class VsaLimitStep
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: EqualizerResponseLinkType (BriroDor.GpsaTypes).
+namespace BriroDor.GpsaTypes
+{
+    public enum EqualizerResponseLinkType
+    {
+    }
+}

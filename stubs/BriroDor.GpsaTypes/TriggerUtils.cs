@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: TriggerUtils (BriroDor.GpsaTypes).
-namespace BriroDor.GpsaTypes
-{
-    public class TriggerUtils
-    {
-    }
-}

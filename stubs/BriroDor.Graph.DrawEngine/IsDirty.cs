@@ -1,0 +1,7 @@
+// Stand-in for the host platform's graphs and drawing engine: IsDirty (BriroDor.Graph.DrawEngine).
+namespace BriroDor.Graph.DrawEngine
+{
+    public class IsDirty
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's graphs and drawing engine: StartStopInProgress (BriroDor.Graph.DrawEngine).
+namespace BriroDor.Graph.DrawEngine
+{
+    public class StartStopInProgress
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: VsaParserOutputData (BriroDor.InstConfiguration).
+namespace BriroDor.InstConfiguration
+{
+    public class VsaParserOutputData
+    {
+    }
+}

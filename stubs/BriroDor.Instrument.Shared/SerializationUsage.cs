@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: SerializationUsage (BriroDor.Instrument.Shared).
+namespace BriroDor.Instrument.Shared
+{
+    public class SerializationUsage
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's physics and hardware layer: FinalPhaseNDepInfo (BriroDor.InternalSource).
+namespace BriroDor.InternalSource
+{
+    public class FinalPhaseNDepInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: RecallDataKind (BriroDor.Legacy).
+namespace BriroDor.Legacy
+{
+    public enum RecallDataKind
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: WlanSpectrumEmissionMaskMeasurementResult (BriroDor.Licensing).
+namespace BriroDor.Licensing
+{
+    public class WlanSpectrumEmissionMaskMeasurementResult
+    {
+    }
+}

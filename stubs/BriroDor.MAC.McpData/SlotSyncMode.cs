@@ -1,7 +1,0 @@
-// Stand-in for the host platform's measurement engines and signal processing: SlotSyncMode (BriroDor.MAC.McpData).
-namespace BriroDor.MAC.McpData
-{
-    public enum SlotSyncMode
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: TscSyncMode (BriroDor.MAC.McpData).
+namespace BriroDor.MAC.McpData
+{
+    public enum TscSyncMode
+    {
+    }
+}

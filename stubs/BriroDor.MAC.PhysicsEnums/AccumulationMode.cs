@@ -1,7 +1,0 @@
-// Stand-in for the host platform's measurement engines and signal processing: AccumulationMode (BriroDor.MAC.PhysicsEnums).
-namespace BriroDor.MAC.PhysicsEnums
-{
-    public enum AccumulationMode
-    {
-    }
-}

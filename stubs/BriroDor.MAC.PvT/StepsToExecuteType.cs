@@ -1,7 +1,0 @@
-// Stand-in for the host platform's measurement engines and signal processing: StepsToExecuteType (BriroDor.MAC.PvT).
-namespace BriroDor.MAC.PvT
-{
-    public enum StepsToExecuteType
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: StepsToExecuteType (BriroDor.MAC.PvT1xev).
+namespace BriroDor.MAC.PvT1xev
+{
+    public enum StepsToExecuteType
+    {
+    }
+}

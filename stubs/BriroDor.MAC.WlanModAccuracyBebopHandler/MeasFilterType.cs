@@ -1,7 +1,0 @@
-// Stand-in for the host platform's measurement engines and signal processing: MeasFilterType (BriroDor.MAC.WlanModAccuracyBebopHandler).
-namespace BriroDor.MAC.WlanModAccuracyBebopHandler
-{
-    public class MeasFilterType
-    {
-    }
-}

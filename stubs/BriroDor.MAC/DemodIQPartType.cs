@@ -1,0 +1,7 @@
+// Stand-in for the host platform's measurement engines and signal processing: DemodIQPartType (BriroDor.MAC).
+namespace BriroDor.MAC
+{
+    public enum DemodIQPartType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: Constants (BriroDor.Platform.Database).
+namespace BriroDor.Platform.Database
+{
+    public class Constants
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: DataObjectNames (BriroDor.Platform).
+namespace BriroDor.Platform
+{
+    public class DataObjectNames
+    {
+    }
+}

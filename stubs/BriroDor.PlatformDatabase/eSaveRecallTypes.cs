@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: eSaveRecallTypes (BriroDor.PlatformDatabase).
+namespace BriroDor.PlatformDatabase
+{
+    public enum eSaveRecallTypes
+    {
+    }
+}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: Common (BriroDor.ResourceCatalog).
-namespace BriroDor.ResourceCatalog
-{
-    public class Common
-    {
-    }
-}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: EnumDisplayNames (BriroDor.ResourceCatalog).
-namespace BriroDor.ResourceCatalog
-{
-    public class EnumDisplayNames
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: InstrumentFinder (BriroDor.SAApplicationInterfaces).
+namespace BriroDor.SAApplicationInterfaces
+{
+    public class InstrumentFinder
+    {
+    }
+}

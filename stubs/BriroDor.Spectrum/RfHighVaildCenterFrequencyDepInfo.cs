@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: RfHighVaildCenterFrequencyDepInfo (BriroDor.Spectrum).
-namespace BriroDor.Spectrum
-{
-    public class RfHighVaildCenterFrequencyDepInfo
-    {
-    }
-}

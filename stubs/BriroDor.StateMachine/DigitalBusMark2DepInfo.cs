@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: DigitalBusMark2DepInfo (BriroDor.StateMachine).
+namespace BriroDor.StateMachine
+{
+    public class DigitalBusMark2DepInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: FftBucketProviderEmcTime (BriroDor.StateMachine).
+namespace BriroDor.StateMachine
+{
+    public class FftBucketProviderEmcTime
+    {
+    }
+}

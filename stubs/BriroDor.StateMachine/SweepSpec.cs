@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SweepSpec (BriroDor.StateMachine).
+namespace BriroDor.StateMachine
+{
+    public class SweepSpec
+    {
+    }
+}

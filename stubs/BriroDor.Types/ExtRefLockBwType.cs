@@ -1,7 +1,0 @@
-// Stand-in for the host platform's data model: ExtRefLockBwType (BriroDor.Types).
-namespace BriroDor.Types
-{
-    public enum ExtRefLockBwType
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's command (SCPI) and UI layer: IAcpResultBarDataCollectionHolder (BriroDor.UIElementsAndTheirInfo).
+namespace BriroDor.UIElementsAndTheirInfo
+{
+    public interface IAcpResultBarDataCollectionHolder
+    {
+    }
+}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: PowerResolutionBandwidthMode (BriroDor.UIElementsAndTheirInfo).
-namespace BriroDor.UIElementsAndTheirInfo
-{
-    public enum PowerResolutionBandwidthMode
-    {
-    }
-}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: VsaParserOutputData (BriroDor.Utilities).
-namespace BriroDor.Utilities
-{
-    public class VsaParserOutputData
-    {
-    }
-}

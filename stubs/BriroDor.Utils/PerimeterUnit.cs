@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: PerimeterUnit (BriroDor.Utils).
+namespace BriroDor.Utils
+{
+    public enum PerimeterUnit
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SaveRecallLevel (BriroDor.Utils).
+namespace BriroDor.Utils
+{
+    public enum SaveRecallLevel
+    {
+    }
+}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: SpectrumInterface (BriroDor.Visualization).
-namespace BriroDor.Visualization
-{
-    public class SpectrumInterface
-    {
-    }
-}

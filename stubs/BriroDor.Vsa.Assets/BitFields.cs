@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: BitFields (BriroDor.Vsa.Assets).
+namespace BriroDor.Vsa.Assets
+{
+    public class BitFields
+    {
+    }
+}

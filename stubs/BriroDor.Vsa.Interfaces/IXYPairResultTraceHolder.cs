@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: IXYPairResultTraceHolder (BriroDor.Vsa.Interfaces).
+namespace BriroDor.Vsa.Interfaces
+{
+    public class IXYPairResultTraceHolder
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: BooleanParameterNames (BriroDor.Vsa.PdwDataInterfaces).
+namespace BriroDor.Vsa.PdwDataInterfaces
+{
+    public class BooleanParameterNames
+    {
+    }
+}

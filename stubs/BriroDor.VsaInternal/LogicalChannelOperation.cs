@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: LogicalChannelOperation (BriroDor.VsaInternal).
+namespace BriroDor.VsaInternal
+{
+    public class LogicalChannelOperation
+    {
+    }
+}

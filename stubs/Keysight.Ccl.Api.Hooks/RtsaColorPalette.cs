@@ -1,7 +1,0 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: RtsaColorPalette (Keysight.Ccl.Api.Hooks).
-namespace Keysight.Ccl.Api.Hooks
-{
-    public class RtsaColorPalette
-    {
-    }
-}

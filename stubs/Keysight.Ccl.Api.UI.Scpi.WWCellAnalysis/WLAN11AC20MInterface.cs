@@ -1,7 +1,0 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: WLAN11AC20MInterface (Keysight.Ccl.Api.UI.Scpi.WWCellAnalysis).
-namespace Keysight.Ccl.Api.UI.Scpi.WWCellAnalysis
-{
-    public class WLAN11AC20MInterface
-    {
-    }
-}

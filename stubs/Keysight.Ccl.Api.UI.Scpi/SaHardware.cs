@@ -1,7 +1,0 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: SaHardware (Keysight.Ccl.Api.UI.Scpi).
-namespace Keysight.Ccl.Api.UI.Scpi
-{
-    public class SaHardware
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's command (SCPI) and UI layer: ProcCommon (Keysight.Ccl.Lib.Common).
+namespace Keysight.Ccl.Lib.Common
+{
+    public class ProcCommon
+    {
+    }
+}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: GroupByEnum (Keysight.Hooks).
-namespace Keysight.Hooks
-{
-    public enum GroupByEnum
-    {
-    }
-}

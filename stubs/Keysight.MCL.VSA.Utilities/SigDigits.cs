@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: SigDigits (Keysight.MCL.VSA.Utilities).
+namespace Keysight.MCL.VSA.Utilities
+{
+    public class SigDigits
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: ResourceCatalog (Keysight.NativeMemory.Arrays).
+namespace Keysight.NativeMemory.Arrays
+{
+    public class ResourceCatalog
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: XmlSerializationElementTypes (Keysight.SA.Application.StateMachines).
+namespace Keysight.SA.Application.StateMachines
+{
+    public enum XmlSerializationElementTypes
+    {
+    }
+}

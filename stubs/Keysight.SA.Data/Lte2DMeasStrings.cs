@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: Lte2DMeasStrings (Keysight.SA.Data).
+namespace Keysight.SA.Data
+{
+    public class Lte2DMeasStrings
+    {
+    }
+}

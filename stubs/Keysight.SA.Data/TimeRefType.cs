@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: TimeRefType (Keysight.SA.Data).
+namespace Keysight.SA.Data
+{
+    public enum TimeRefType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: TxpGapMode (Keysight.SA.Hooks).
+namespace Keysight.SA.Hooks
+{
+    public enum TxpGapMode
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: LteUtilities (Keysight.SA.Infra.Licensing.Interop).
+namespace Keysight.SA.Infra.Licensing.Interop
+{
+    public class LteUtilities
+    {
+    }
+}

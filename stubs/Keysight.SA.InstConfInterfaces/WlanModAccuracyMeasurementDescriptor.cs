@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: WlanModAccuracyMeasurementDescriptor (Keysight.SA.InstConfInterfaces).
+namespace Keysight.SA.InstConfInterfaces
+{
+    public class WlanModAccuracyMeasurementDescriptor
+    {
+    }
+}

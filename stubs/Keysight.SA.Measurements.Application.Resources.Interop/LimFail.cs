@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: LimFail (Keysight.SA.Measurements.Application.Resources.Interop).
-namespace Keysight.SA.Measurements.Application.Resources.Interop
-{
-    public class LimFail
-    {
-    }
-}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: LimFail (Keysight.SA.Measurements.HardwareEngine.Interop).
+namespace Keysight.SA.Measurements.HardwareEngine.Interop
+{
+    public class LimFail
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: DemodParams (LteCommon).
+namespace LteCommon
+{
+    public class DemodParams
+    {
+    }
+}

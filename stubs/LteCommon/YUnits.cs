@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: YUnits (LteCommon).
-namespace LteCommon
-{
-    public enum YUnits
-    {
-    }
-}

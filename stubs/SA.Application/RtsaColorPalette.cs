@@ -1,0 +1,7 @@
+// Stand-in for the host platform's services: RtsaColorPalette (SA.Application).
+namespace SA.Application
+{
+    public class RtsaColorPalette
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: TrcSymbolDrawType (TallalorTrace).
+namespace TallalorTrace
+{
+    public class TrcSymbolDrawType
+    {
+    }
+}

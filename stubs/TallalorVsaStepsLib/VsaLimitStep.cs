@@ -1,0 +1,7 @@
+// Stand-in for the host platform's VSA engine: VsaLimitStep (TallalorVsaStepsLib).
+namespace TallalorVsaStepsLib
+{
+    public class VsaLimitStep
+    {
+    }
+}

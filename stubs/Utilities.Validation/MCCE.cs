@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: MCCE (Utilities.Validation).
-namespace Utilities.Validation
-{
-    public class MCCE
-    {
-    }
-}
