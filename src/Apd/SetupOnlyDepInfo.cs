@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements;
-
-public class SetupOnlyDepInfo
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.Lte;
-
-public class BandwidthType
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.TDSCDMA;
-
-public class TdscdmaUtilities
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.CombinedGsm;
-
-public class InputOutputUtility
-{
-}

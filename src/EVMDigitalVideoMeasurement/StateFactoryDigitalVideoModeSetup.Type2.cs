@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.EVMDigitalVideoMeasurement;
-
-public class StateFactoryDigitalVideoModeSetup
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.FlexibleCaptureMeasurement;
-
-public class StateFactoryTdscdmaModeSetup
-{
-}

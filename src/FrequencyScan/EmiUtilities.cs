@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.FrequencyScan;
-
-public class EmiUtilities
-{
-}

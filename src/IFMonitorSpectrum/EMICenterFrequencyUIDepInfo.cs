@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.IFMonitorSpectrum;
-
-public class EMICenterFrequencyUIDepInfo
-{
-}

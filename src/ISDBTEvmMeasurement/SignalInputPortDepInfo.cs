@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.ISDBTEvmMeasurement;
-
-public class SignalInputPortDepInfo
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.LtePvT;
-
-public class IFPathSelectionDepInfo
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.MarkerDepInfos;
-
-public enum MarkerType
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.MsrCevm;
-
-public class MsrKeyStrings
-{
-}

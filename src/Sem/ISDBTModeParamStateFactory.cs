@@ -1,8 +1,0 @@
-namespace BriroDor.Measurements.Sem;
-
-public class ISDBTModeParamStateFactory
-{
-    public class enumRadioStd
-    {
-    }
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.StateFactories;
-
-public class SharedFreqStateFactory
-{
-}

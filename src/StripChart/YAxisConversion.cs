@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.Common;
-
-public class YAxisConversion
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.TransmitAnalysisMeasurement;
-
-public class BtModeStateFactory
-{
-}

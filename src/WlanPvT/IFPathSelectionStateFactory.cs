@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.WlanCommon;
-
-public class IFPathSelectionStateFactory
-{
-}

@@ -1,5 +1,0 @@
-namespace BriroDor.Measurements.WlanPvT;
-
-public class WlanPeakToMeanRatioDepInfo
-{
-}
