@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.Lte;
+
+public class BandwidthType
+{
+}

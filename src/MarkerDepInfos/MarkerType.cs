@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.MarkerDepInfos;
+
+public enum MarkerType
+{
+}
