@@ -11,9 +11,7 @@ using BriroDor.Measurements.Acpr;
 using System.Collections;
 using BriroDor.Types;
 using BriroDor.InternalSource;
-using BriroDor.Application.ResourceCatalog.files.Meas.Acpr;
 using BriroDor.Application;
-using BriroDor.Utilities;
 using BriroDor.InstConfInterfaces;
 
 namespace BriroDor.Measurements

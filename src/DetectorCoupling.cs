@@ -4,9 +4,8 @@ using BriroDor.Types;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.FrequencyScan;
-using BriroDor.Application.BackusBase;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Measurements.FrequencyScan.SADataCore;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {

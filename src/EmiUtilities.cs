@@ -15,8 +15,9 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using BriroDor.Measurements;
 using System.Text.RegularExpressions;
-using BriroDor.Application.TraceStorage;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Measurements.VSA;
+using BriroDor.Names;
 
 
 namespace BriroDor.Measurements

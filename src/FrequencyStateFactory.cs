@@ -1,12 +1,10 @@
 using System.Collections;
 using System.ComponentModel;
-using Agilent.Physics.Units;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using MeasScience;
 using Agilent.Physics;
 using ResCat = BriroDor.Application.ResourceCatalog;
 using BriroDor.Measurements;

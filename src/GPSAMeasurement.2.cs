@@ -4,30 +4,23 @@ using BriroDor.Application;
 using BriroDor.GPSA;
 using BriroDor.GPSA.Deps;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.ActBar;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.StateFactories;
-using Agilent.Vsa.DataLib.Interop;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.AppCommon;
 using Keysight.SAPhysics.Interfaces30;
-using Keysight.SA.PsaGpsa.WpfUI.ViewModel;
 using Keysight.NativeMemory.Arrays;
-using Keysight.StatMemory;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using PD_0004_SAInternalSource::Agilent.VSA.InternalSrc;
-using Keysight.SA.Hooks.Application.Setup;
 using BriroDor.Dsp;
-using Keysight.SA.DisplayControl;
 using Common.DR;
-using Keysight.SA.Data.ViewDeps;
-using Keysight.SA.Data.Deps;
 using System.Linq;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements
 {   /// <summary>

@@ -9,7 +9,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.DataLib;
 using Keysight.SA.Data;
 using BriroDor.Hooks;
 using BriroDor.InstInterfaces;

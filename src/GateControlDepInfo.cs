@@ -4,7 +4,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Presentation;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements
 {

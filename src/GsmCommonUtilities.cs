@@ -7,7 +7,6 @@ using BriroDor.Utils;
 using Agilent.VSA.Types;
 using BriroDor.LogicalLicenseInterfaces;
 using Keysight.SA.Data;
-using Keysight.SA.InstConfHooks;
 
 using Keysight.SA.AppCommon;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -1,12 +1,12 @@
 using System;
 using BriroDor.InstInterfaces;
-using BriroDor.IOLib;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements
 {

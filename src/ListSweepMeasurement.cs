@@ -9,7 +9,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 
 using BriroDor.Application;
-using BriroDor.DataLib;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
@@ -18,7 +17,6 @@ using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.SmiTools;
 using Keysight.SA.InstConfInterfaces;
-using Keysight.SA.InstConf.DataStructures;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements

@@ -2,13 +2,8 @@ using System.Collections.Generic;
 
 using BriroDor.Utils;
 using BriroDor.Platform;
-using BriroDor.DataObjects;
-using BriroDor.Plugins.Dependencies;
-using BriroDor.Platform.Traces;
 using Keysight.SA.Data;
 using System;
-using BriroDor.Graphics.DrawEngines.Wpf;
-using Agilent.Demand;
 using Agilent.TMFrameworkInternal;
 using BriroDor.Types;
 using BriroDor.Measurements;
@@ -16,6 +11,7 @@ using Common.DR;
 using Keysight.SA.Hooks;
 using BriroDor.InstInterfaces;
 using System.Collections;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements
 {

@@ -6,13 +6,12 @@ namespace BriroDor.Measurements {
 	using BriroDor.Application.ResourceCatalog.files.Common;
 	using BriroDor.InstInterfaces;
 	using Keysight.SA.Data;
-	using BriroDor.ApplicationConfiguration;
 	using BriroDor.MAC;
 	using BriroDor.Measurements.Misc;
 	using BriroDor.Types;
 	using BriroDor.Utils;
 
-	using Common.DR;
+	using global::Common.DR;
 
 	// "Holdoff" type (Time or Off) (called by Apply Settings and Autopos)
 

@@ -3,7 +3,6 @@ using System.Linq;
 
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.Spectrum;
 using BriroDor.Measurements.Misc;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Utils;
@@ -12,6 +11,7 @@ using Keysight.SA.Data;
 using Rfa = BriroDor.Types.RealTimeBwUtils;
 using Vsa = BriroDor.Types.RealTimeBwUtilsVSAPlus;
 using Agilent.SAPhysics.FrequencyMaskTrigger;
+using Agilent.Physics;
 using DevHelper = BriroDor.Application.DevHelper;
 
 namespace BriroDor.Measurements

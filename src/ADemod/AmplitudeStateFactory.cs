@@ -1,10 +1,6 @@
 using System;
 
 using BriroDor.Application;
-using BriroDor.IO;
-using BriroDor.Plugin.Ccl;
-using BriroDor.Plugin.Ccl.Adapters;
-using BriroDor.Scpi;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.TMFramework.DataAnalysis;
@@ -18,6 +14,7 @@ using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Data;
 using System.Collections;
 using BriroDor.Application.ResourceCatalog.files;
+using BriroDor.InstInterfaces;
 using CommonResources = BriroDor.Application.ResourceCatalog.files.Common.CommonResources;
 
 namespace BriroDor.Measurements.ADemod

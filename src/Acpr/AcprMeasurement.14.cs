@@ -3,8 +3,6 @@ using System.Collections;
 using System.Diagnostics;
 
 using BriroDor.Application;
-using BriroDor.Application.Resource;
-using BriroDor.Application.Graphics;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using BriroDor.Dsp;
@@ -15,9 +13,7 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Measurements;
 using BriroDor.Platform.Database;
-using BriroDor.Platform.Database.Validation;
 using BriroDor.Serialize;
-using BriroDor.SystemCompatibility;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Application.ResourceCatalog;

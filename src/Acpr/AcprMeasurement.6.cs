@@ -7,14 +7,11 @@ using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.QAMShare;
 using BriroDor.BackusDsp;
 using BriroDor.MAC;
-using BriroDor.Naming;
 using BriroDor.Serialize;
 using BriroDor.Utils;
 using Common.DR;
-using MeasScience;
 
 using Keysight.SA.Data;
 

@@ -6,23 +6,12 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using License = Keysight.Ccl.Api.Internal.License;
 using LicenseInterface = Keysight.Ccl.Api.Internal.License.LicenseInterface;
-using BriroDor.Actives;
 using BriroDor.Application;
-using BriroDor.Applets;
-using BriroDor.BlockDiagram;
-using BriroDor.Coms;
-using BriroDor.Corrections;
 using BriroDor.Data;
-using BriroDor.Functions;
-using BriroDor.Graphs;
-using BriroDor.InstConf;
-using BriroDor.Markers;
 using BriroDor.Measurements;
-using BriroDor.Paths;
-using BriroDor.Remotes;
-using BriroDor.Triggers;
 using BriroDor.Types;
 using System.Resources;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -6,9 +6,7 @@ using BriroDor.MAC;
 using System.Collections;
 using System.Collections.Generic;
 using BriroDor.Application;
-using BriroDor.InterFramework;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Measurements.McCommon;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Common.DR;
@@ -17,6 +15,7 @@ using Xsa.Measurement.Core;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.Acpr
 {

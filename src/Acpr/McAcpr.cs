@@ -5,17 +5,12 @@ using System.Collections.Generic;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Graph;
-using BriroDor.GuiControls;
-using BriroDor.InstConfig;
 using BriroDor.MAC;
-using BriroDor.Measurements.Acpr.GUI;
 using BriroDor.Measurements.Interfaces;
 using BriroDor.Measurements.Interfaces.MultiCarrier;
 using BriroDor.Measurements.MultiCarrier;
 using BriroDor.PlatformDatabase;
-using BriroDor.Resources;
 using BriroDor.Utils;
-using CommonErrorLib;
 using Keysight.NativeMemory;
 using Keysight.SA.Data;
 using System.Linq;
@@ -23,6 +18,8 @@ using System.Linq;
 // This is necessary when we don't build within NOVA.
 using DataElement=Keysight.Ccl.Api.UI.DataElement;
 using Keysight.Ccl.Api.UI.Scpi;
+using BriroDor.Types;
+using Xsa.Measurement.Core;
 
 using BaseParameterArray=BriroDor.Data.BaseParameterArray;
 

@@ -1,3 +1,4 @@
+using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.Audio
 {
     using System;
@@ -6,7 +7,6 @@ namespace BriroDor.Measurements.Audio
     using System.Threading;
 
     using Agilent.Physics;
-    using Agilent.Physics.DataSource;
     using BriroDor.Application;
     using BriroDor.Data;
     using BriroDor.Instrument.Shared;

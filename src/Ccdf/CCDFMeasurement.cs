@@ -20,12 +20,11 @@ namespace BriroDor.Measurements.Ccdf
     using BriroDor.Application.CDMA1XEVDO;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
-    using Keysight.SA.Hooks.Contracts;
     using System;
     using System.Collections;
     using System.Collections.Generic;
     using Common;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Hooks;
 
     public class CcdfMeasurement : MeasurementBase

@@ -1,22 +1,17 @@
 using System.Collections;
 using Common.DR;
-using BriroDor.ColorPreference;
-using BriroDor.Customization;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.IfNames;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Application;
 using BriroDor.Measurements.StateFactories;
 using BriroDor.Msr;
 using BriroDor.Physics;
-using BriroDor.Trace;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.Interfaces;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.Ccdf

@@ -6,7 +6,6 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Services;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files;
 using BriroDor.BackusDsp;
@@ -14,7 +13,6 @@ using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Interop.Vsa.Assets;
 using BriroDor.MAC;
 using BriroDor.MAC.Cdma2kDemodCommon;
 using BriroDor.Measurements;
@@ -27,6 +25,8 @@ using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
+using Agilent.Common.MemoryManager;
+using Common.DR;
 
 namespace BriroDor.Measurements.Cdma2kRho {
 

@@ -15,20 +15,17 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MAC.CaptureBufferEnums;
 using BriroDor.MAC.Cdma2kDemodCommon;
-using BriroDor.MAC.Cdma2kCommonEnums;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.SenseEnums;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Measurements.GpsaCore.States;
 using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.MicrawavePath;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
+using BriroDor.MAC.WcdmaDemodCommon;
 
 using RelAmptd = System.Double;
 

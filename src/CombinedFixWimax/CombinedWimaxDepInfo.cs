@@ -2,12 +2,10 @@ namespace BriroDor.Measurements.CombinedFixWimax
 {
 	using System;
 
-	using Common.DR;
+	using global::Common.DR;
 
-	using BriroDor.FPRoot;
 	using BriroDor.Measurements.CombinedFixWimax;
 	using BriroDor.Vsa;
-	using BriroDor.Vsa.Meas;
 
     using BriroDor.InstInterfaces;
 

@@ -4,14 +4,12 @@ using IBooleanParameter = Keysight.SA.Data.IBooleanParameter;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {
-    using Common.DR;
+    using global::Common.DR;
 
-    using BriroDor.FrameworkCommon;
     using Agilent.SAPhysics.Interfaces;
     using Keysight.SA.Data;
     using BriroDor.Measurements.CombinedWcdma;
     using BriroDor.MAC.CombinedWcdma;
-    using BriroDor.MACInterfaces;
 
     /// <summary>
     /// ACP has no exclusion rule, so it can run alongside Rho or QPSK EVM.

@@ -1,3 +1,4 @@
+using Agilent.SAPhysics.Interfaces17;
 namespace BriroDor.Measurements.CombinedWcdma
 {
     using BriroDor.Application;
@@ -5,7 +6,6 @@ namespace BriroDor.Measurements.CombinedWcdma
    
     using Keysight.Ccl.Api;
     using Keysight.SA.Data;
-    using Keysight.SA.Data.ScpiFactory;
 
     [System.ComponentModel.DesignerCategory("")]
     public class CalcStateFactory : StateFactoryBase

@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using Agilent.SAPhysics;
-using MdsMeasNotify;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.CombinedWcdma
@@ -9,7 +8,6 @@ namespace BriroDor.Measurements.CombinedWcdma
     using System;
     using System.Collections.Generic;
     using System.Runtime.Remoting;
-    using BriroDor.FrameworkCommon;
     using Agilent.SAPhysics.Interfaces;
     using Keysight.SA.Data;
     using IListParameter = Keysight.SA.Data.IListParameter;

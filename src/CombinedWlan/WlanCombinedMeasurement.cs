@@ -1,3 +1,4 @@
+using Common.DR;
 namespace BriroDor.Measurements.CombinedWlan
 {
     using System;
@@ -11,8 +12,6 @@ namespace BriroDor.Measurements.CombinedWlan
     using BriroDor.Dsp;
     using BriroDor.GpsaTypes;
     using BriroDor.InstInterfaces;
-    using BriroDor.Instrument.REF;
-    using BriroDor.Instrument.SA;
     using BriroDor.MAC;
     using BriroDor.Measurements;
     using BriroDor.Measurements.MeasurementOperation;

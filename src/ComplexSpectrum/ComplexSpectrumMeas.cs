@@ -28,11 +28,9 @@ using Agilent.SAPhysics.ResourceLock;
 using Agilent.TMFrameworkInternal.DataVisualization;
 using Xsa.Measurement.Core;
 using System.Xml.Serialization;
-using BriroDor.DynamicArrayManager;
 using Common.DR;
 using Agilent.SAPhysics.Interfaces1;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Application.Events;
 using BriroDor.Instrument;
 using Keysight.SA.Hooks;
 

@@ -4,15 +4,11 @@ using Agilent.Physics;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Utils.LogUtilities;
-using Agilent.SAPhysics.AcquisitionCombined;
-using Agilent.SAPhysics.FFT;
-using Agilent.SAPhysics.FilterBW;
 using Agilent.SAPhysics.IQPairs;
-using Keysight.SAPhysics.Interfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using System.Collections.Generic;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

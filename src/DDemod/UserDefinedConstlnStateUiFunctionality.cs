@@ -5,8 +5,8 @@ using System.IO;
 using System.Text.RegularExpressions;
 
 using Keysight.SA.Data;
-using BriroDor.UIControls;
 using BriroDor.Utils;
+using BriroDor.InstInterfaces;
 using Ccl = Keysight.Ccl.Api.UI;
 using Scpi = Keysight.Ccl.Api.UI.Scpi;
 using UI = Keysight.Ccl.Api.UI.UIAdapters;

@@ -3,8 +3,8 @@ using System.Linq;
 using BriroDor.Serialize;
 using BriroDor.Data;
 using BriroDor.Application;
-using BriroDor.Control;
 using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
 {

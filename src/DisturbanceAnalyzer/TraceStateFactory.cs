@@ -3,8 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.SpecAnalyzer.Instrument.Emi;
-using BriroDor.App.FormalResourceCatalog;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

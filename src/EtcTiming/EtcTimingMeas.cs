@@ -3,11 +3,8 @@ using BriroDor.Application;
 using System.Diagnostics;
 using BriroDor.GpsaEngine;
 using BriroDor.MAC;
-using BriroDor.MeasScience.Driver;
 using BriroDor.StateMachine;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Display.UI;
-using BriroDor.Domain;
 using BriroDor.Common ;
 using System.Threading ;
 using Keysight.SA.Data;
@@ -15,10 +12,10 @@ using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.SystemInternal;
 using BriroDor.Measurements.EtcTiming.DepInfos;
-using Keysight.SA.Hooks.Diagnosis;
 using BriroDor.Measurements.EtcTiming.StateFactories;
 using BriroDor.Instrument.Shared;
 using Keysight.SA.Hooks;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.EtcTiming
 {

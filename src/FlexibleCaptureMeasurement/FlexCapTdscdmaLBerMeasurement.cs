@@ -4,12 +4,10 @@ using BriroDor.Vsa;
 using Keysight.SA.Data;
 using BriroDor.Device;
 using BriroDor.Measure;
-using BriroDor.Trace;
 using BriroDor.Hooks;
 using BriroDor.MAC;
 using BriroDor.Vsa.Tdscdma;
 using BriroDor.MAC.Sequencer;
-using BriroDor.Vsa.Tdscdma.UI;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -2,7 +2,6 @@ using System;
 
 // platform includes
 using Keysight.SA.Data;
-using BriroDor.FrameworkCommon;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
 using BriroDor.UtilsCommon;

@@ -6,13 +6,9 @@ using System.IO;
 using System.Linq;
 
 using BriroDor.Application;
-using BriroDor.Dsp.Unmanaged;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MacUtilities;
-using BriroDor.Measurements.FlexibleCaptureMeasurement.Common.Service;
-using BriroDor.Measurements.FlexibleCaptureMeasurement.UI;
-using BriroDor.Mechanism;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Vsa;

@@ -8,7 +8,7 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.InstInterfaces.Internal;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -14,15 +14,12 @@ using BriroDor.Graph;
 
 using BriroDor.Measurement;
 
-using BriroDor.Infra;
 
 using BriroDor.PlatformDatabase;
 
 using BriroDor.Data;
 
-using BriroDor.Hw;
 
-using BriroDor.Host;
 
 using BriroDor.Interfaces;
 
@@ -36,11 +33,9 @@ using BriroDor.MAC;
 
 using BriroDor.Physics;
 
-using BriroDor.Physics.Interfaces;
 
 using BriroDor.InstInterfaces;
 
-using BriroDor.InstrumentIO;
 
 
 

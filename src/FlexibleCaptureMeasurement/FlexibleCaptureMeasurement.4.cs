@@ -1,15 +1,14 @@
+using BriroDor.Application;
+using BriroDor.MAC.Sequencer;
+using BriroDor.Types;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using System;
     using System.Drawing;
-    using SA.MAC.Sequencer;
-    using SA.Types;
     using Keysight.SA.Data;
     using SA.Application;
     using Keysight.Ccl.Api;
     using Keysight.Ccl.Api.UI;
-    using Agilent.TMFramework.Errors;
-    using Agilent.TMFramework.Instrument.Messages;
 
     public partial class FlexibleCaptureMeasurement : MeasurementBase,
         ISAMMeasurement,

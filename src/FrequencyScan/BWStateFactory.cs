@@ -4,13 +4,9 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;
-using MeasScience;
 using Keysight.SA.Data;
 
-using Agilent.TMFramework.Presentation;
-using BriroDor.Presentation;
 
-using Keysight.CM.Graphics;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;

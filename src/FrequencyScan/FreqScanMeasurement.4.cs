@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Collections;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
-using BriroDor.MAC.FreqScan;
 using BriroDor.Types;
-using BriroDor.UTIL;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Instrument.Shared.Utils;
 using System.Drawing;
+using BriroDor.MAC.SpuriousEmission;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -7,10 +7,8 @@ using System.Diagnostics;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using BriroDor.Trace;
 using BriroDor.Application;
 using BriroDor.Serialize;
-using BriroDor.Display.NativeDraw;
 using BriroDor.UI;
 using BriroDor.Utils;
 using BriroDor.Dsp;
@@ -24,7 +22,8 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 
 using Common.DR;
-using Common.SPA;
+using BriroDor.InstInterfaces;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -4,20 +4,15 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.DataDictionary;
 using BriroDor.Dsp;
-using BriroDor.DspDataProcessing;
 using BriroDor.InstInterfaces;
 using BriroDor.Physics;
 using BriroDor.Types;
-using BriroDor.Util;
 using Common.DR;
-using FrameworkCommon.Licenses;
-using MeasMain;
 using InstConfiguration;
-using InstConfiguration.HardwareRequirements;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.MacUtilities;
+using BriroDor.Names;
 using Valid = Common.Validation.Validation;
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -16,8 +16,8 @@ using BriroDor.Instrument.Shared;
 
 using BriroDor.Types;
 using BriroDor.Measurements.FrequencyScan;
-using BriroDor.Measurements.FrequencyScan.MarkerDepPlugins;
 using BriroDor.Measurements.MarkerDepInfos;
+using BriroDor.Names;
 
 #endregion
 

@@ -6,9 +6,9 @@ using Keysight.SA.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
-using BriroDor.Application.TraceView;
 using BriroDor.Types;
 using Common.DR;
+using Agilent.Physics;
 
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -1,3 +1,5 @@
+using Agilent.Physics;
+using BriroDor.MAC.SpuriousEmission;
 namespace BriroDor.Measurements.FrequencyScan
 {
 	using System;
@@ -8,19 +10,14 @@ namespace BriroDor.Measurements.FrequencyScan
     using BriroDor.Application;
     using BriroDor.InstInterfaces;
     using BriroDor.AppCommon;
-    using BriroDor.GCL;
-    using BriroDor.Graph.DrawLibrary;
     using BriroDor.MAC;
-    using BriroDor.MAC.FreqScan;
     using BriroDor.Physics;
     using BriroDor.Types;
     using Agilent.TMFramework.InstrumentIO;
     using BriroDor.Utils;
     using Keysight.SA.AppCommon;
     using Keysight.SA.Data;
-    using Keysight.SA.Graph.DrawLibraryInterface;
     using Keysight.SA.Hooks;
-    using Keysight.SA.Licenses;
     using ScpiNode = Keysight.Ccl.Api.UI.Scpi.ScpiNode;
     using ScpiCommand = Keysight.Ccl.Api.UI.Scpi.ScpiCommand;
     using ScpiQuery = Keysight.Ccl.Api.UI.Scpi.ScpiQuery;

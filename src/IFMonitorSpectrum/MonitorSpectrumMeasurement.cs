@@ -1,6 +1,4 @@
-using Agilent.Common.Sa.Utils;
 using Agilent.Common.MemoryManager;
-using BriroDor.App;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Dsp;
@@ -12,27 +10,17 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Measurements.PerMHz;
-using BriroDor.Measurements.Advisories;
-using BriroDor.Measurements.UI;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
-using BriroDor.Serialize.Recall;
 using BriroDor.StateMachine;
-using BriroDor.Trace;
 using BriroDor.Types;
-using BriroDor.Types.Advisories.Specific;
-using BriroDor.Types.Exceptions;
-using BriroDor.Types.Exceptions.Physics;
 using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces11.Capability;
 using Common.DR;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
-using Keysight.SA.Serialize;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -41,6 +29,9 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Diagnostics;
+using Agilent.Physics;
+using BriroDor.Measurements.VSA;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel; // DesignerCategoryAttribute
 using Keysight.SA.Data;
-using Keysight.SA.Core;
 using BriroDor.Application;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.ListPowerStep
 {

@@ -3,24 +3,19 @@ using Xsa.Measurement.Core;
 using Agilent.Common;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application;
-using BriroDor.Application.ResourceManagement;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MeasDataSerializer;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.LteAdvEvm;
 using BriroDor.Measurements.LteAdvEvmCommon;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.Parameters;
-using BriroDor.Measurements.Parameters.HardBop;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Vsa.Internal;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using Keysight.SA.Data.CdfExtensions;
@@ -34,6 +29,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using BriroDor.Instrument.Shared.Utils;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.LteAdvCevm
 {

@@ -4,12 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriroDor.Data;
-using BriroDor.Dsp.DataTypes;
 using BriroDor.FrameworkCore;
 using BriroDor.FrameworkPresentation;
-using BriroDor.GpsaEngine.DspInterface;
-using BriroDor.GpsaEngine.Windowing;
-using BriroDor.GpsaEngine.WlanHt;
 using BriroDor.GpsaTypes;
 using BriroDor.InstConfiguration;
 using BriroDor.InstConfInterfaces;
@@ -17,25 +13,14 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.InternalSource;
 using BriroDor.Measurements.LteAdvEvmCommon;
-using BriroDor.Measurements.LteEvm.Helpers;
-using BriroDor.Physics.Wlan.HtPhysics;
 using BriroDor.Measurements.VSA;
 using BriroDor.Physics;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Vsa.LongTermEvolution;
-using BriroDor.Vsa.LongTermEvolution.ObjectModel;
-using BriroDor.Vsa.LongTermEvolution.Physics.IEEE80216EmbeddedTesting.LongTermEvolution.Display;
-using BriroDor.Vsa.LongTermEvolution.Physics.IEEE80216EmbeddedTesting.LongTermEvolutionAdvanced.Analysis;
-using BriroDor.Vsa.WlanOfdm.ObjectModel;
-using Agilent.TMFramework.DataVisualization.Legacy;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.InstInterfaces.Common;
-using MeasCommon.NBIOT;
-using MeasScience;
 #pragma warning disable CS0067, 169, 414, 618
 
 #endregion

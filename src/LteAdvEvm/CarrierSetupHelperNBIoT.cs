@@ -1,7 +1,5 @@
-using BriroDor.Physics.Interfaces;
 using System.Collections;
 using Keysight.SA.Data;
-using BriroDor.DataUtils;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.PlatformDatabase;
@@ -11,6 +9,7 @@ using BriroDor.Measurements.Lte;
 using BriroDor.MAC.LteAdv;
 using BriroDor.MAC.Msr;
 using BriroDor.Measurements.LteAdvEvmCommon;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

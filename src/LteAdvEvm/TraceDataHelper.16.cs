@@ -10,7 +10,6 @@ namespace BriroDor.Measurements.LteAdvEvm
 	using BriroDor.InstInterfaces;
 	using BriroDor.Interfaces.Measurements;
 	using Keysight.SA.InstConf.Interfaces.Measurements;
-	using MeasScience;
 	using Agilent.Vsa.Util;
 	using AgtVsaDataLib;
 	using AgtVsaTrace;

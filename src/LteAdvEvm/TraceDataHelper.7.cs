@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
-using BriroDor.Measurements.VSA.DataSinks;
 using BriroDor.Measurements.Lte;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
@@ -12,6 +11,7 @@ using Keysight.SA.Data;
 using Agilent.Vsa.Util;
 using BriroDor.Vsa.Interfaces;
 using TallalorVsaDataLib;
+using AgtVsaDataLib;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

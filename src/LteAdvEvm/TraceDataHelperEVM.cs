@@ -3,10 +3,8 @@ namespace BriroDor.Measurements.LteAdvEvm
     using System;
     using System.Collections;
     using Agilent.Common.MemoryManager;
-    using BriroDor.Utilities;
     using BriroDor.Vsa;
     using BriroDor.Measurements.VSA;
-    using BriroDor.Measurements.Lte.ObjectModel;
     using Keysight.SA.Data;
     using BriroDor.InstConfiguration;
 

@@ -10,7 +10,6 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
     using BriroDor.LochnessServerConstants;
     using BriroDor.LogicalLicenseInterfaces;
     using BriroDor.LteAdv;
-    using BriroDor.MAC.Common;
     using BriroDor.MAC.Msr;
     using BriroDor.Measurements.Lte;
     using BriroDor.Measurements.LteAdv;

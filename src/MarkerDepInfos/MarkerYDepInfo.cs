@@ -1,9 +1,8 @@
 namespace BriroDor.Measurements.MarkerDepInfos
 {
     using Keysight.SA.Data;
-    using BriroDor.Measurements.Statistics;
     using System;
-    using Common.DR;
+    using global::Common.DR;
     using Ccl = Keysight.Ccl;
 
     /// <summary>

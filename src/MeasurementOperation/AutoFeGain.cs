@@ -12,9 +12,8 @@ using Agilent.SAPhysics.RFAutoRanging;
 using BriroDor.Dsp;
 using BriroDor.Measurements.Msr;
 using BriroDor.Measurements.WCDMA;
-using BriroDor.Measurements.WiMAXOFDMA;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Measurements.LTE;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

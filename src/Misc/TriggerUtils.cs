@@ -8,18 +8,12 @@ using BriroDor.Types;
 using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
-using BriroDor.Application.Graph;
-using BriroDor.Graph.DrawingObjects;
-using BriroDor.Measurements.Mac;
-using BriroDor.Measurements.Mac.MeasurementExecution;
-using BriroDor.MAC.Interfaces;
-using BriroDor.Measurements.Mac.MeasurementDefinition;
-using BriroDor.Application.Utility;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Dsp;
 using BriroDor.Application;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 
 namespace BriroDor.Measurements.Misc

@@ -10,7 +10,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
 using BriroDor.Serialize;
-using BriroDor.Serialize.DataModel;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
@@ -21,6 +20,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SA.InstConfInterfaces;
+using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.NR5GEvm
 {

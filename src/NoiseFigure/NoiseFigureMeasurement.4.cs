@@ -1,35 +1,19 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
-using BriroDor.Correctn;
-using BriroDor.Measurements.ExternalLO.Control;
-using BriroDor.Measurements.ExternalLO.FreqPlanning;
-using BriroDor.Measurements.ExternalLO.Plan;
 using BriroDor.Measurements.NoiseFigure;
-using BriroDor.Measurements.NoiseFigure.FreqPlanning;
-using BriroDor.Measurements.NoiseFigure.SweptParameters;
 using BriroDor.Serialize;
 using BriroDor.Instrument;
-using BriroDor.Instrument.IO;
-using BriroDor.Instrument.Note;
-using BriroDor.Trace;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.FileLib;
 using BriroDor.Utils;
 using BriroDor.Types;
 using BriroDor.MAC;
-using BriroDor.MAC.PhysicsGroups;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.ConstantCalcs;
 using BriroDor.InstInterfaces;
-using BriroDor.Mpb;
-using BriroDor.Presentation;
-using BriroDor.Utils.Dataflow;
-using BriroDor.Indicators;
 using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.Scpi;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

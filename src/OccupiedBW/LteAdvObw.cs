@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using BriroDor.MAC;
-using BriroDor.MAC.Obw;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Types;
 using Keysight.SA.Data;
@@ -9,6 +8,7 @@ using Common.DR;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Application;
 using BriroDor.LteAdv;
+using BriroDor.MAC.ChannelPower;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

@@ -2,10 +2,9 @@ namespace BriroDor.Measurements.Orfs
 {
     using System;
 
-    using BriroDor.DataAccess;
     using BriroDor.InstInterfaces;
 
-    using Common.DR;
+    using global::Common.DR;
 
     using Keysight.SA.Data;
 

@@ -5,9 +5,8 @@ namespace BriroDor.Measurements.PowerStep
     using BriroDor.InstInterfaces;
     using BriroDor.Measurements.MarkerDepInfos;
     using BriroDor.SmiTools;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
-    using Keysight.SA.FrameworkPresentation.Utility.MarkerUtility;
     using System;
     using System.Collections.Generic;
 

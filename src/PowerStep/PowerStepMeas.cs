@@ -15,7 +15,6 @@ using BriroDor.StateMachine;
 using BriroDor.Instrument.Shared.Utils;
 
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Reflection;
 using BriroDor.SystemInternal;
 using BriroDor.Utils;
 using BriroDor.Measurements.Misc;
@@ -31,6 +30,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 
 using Keysight.Ccl.Api.UI.Scpi;
+using Agilent.Common.MemoryManager;
 
 namespace BriroDor.Measurements.PowerStep
 {

@@ -4,8 +4,6 @@ using System.Collections;
 
 using Common;
 using Common.DR;
-using Common.Mutl;
-using Common.Utl;
 
 using BriroDor.Types;
 using BriroDor.Utils;
@@ -19,6 +17,7 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.Pulse
 {

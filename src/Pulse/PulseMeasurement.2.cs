@@ -1,23 +1,17 @@
-using Agilent.Physics.Plat;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.FormFactor;
 using BriroDor.Instrument.Shared;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.MacUtilities;
-using BriroDor.Measurements.AstroBaseband;
-using BriroDor.Measurements.InternalSource;
 using BriroDor.Types;
 using BriroDor.Utils;
-using Agilent.Shared.LicenseInterfaces;
 using Agilent.SAPhysics.ResourceLock;
 using Agilent.Vsa.Trace.Interop.TraceItems;
 using Common.DR;
 using Keysight.Ccl.Api;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using Keysight.Sai.Sdk.Measurement;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,6 +20,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Web;
 using System.Windows.Forms;
+using BriroDor.Measurements.VSA;
 using TraceItem = Agilent.Vsa.Trace.Interop.TraceItems.TraceItem;
 
 namespace BriroDor.Measurements.Pulse

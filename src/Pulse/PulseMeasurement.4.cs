@@ -20,27 +20,19 @@ using Agilent.Vsa.Assets.Interop;
 using Agilent.Vsa.Steps.Interop;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
-using Agilent.Vsa.Display.Interop;
 using Agilent.Vsa.Measurement.Interop;
-using Agilent.Vsa.DataLib.Interop;
 using Agilent.Vsa.Trace.Interop;
 using BriroDor.MAC;
-using BriroDor.MAC.Metrics;
 using BriroDor.Measurements.Misc;
 using BriroDor.Data;
-using BriroDor.GraphObjectModel;
 using BriroDor.Dsp;
-using Agilent.TMFramework.DataVisualization.Interfaces;
-using Keysight.SA.OutputData;
-using BlockMemoryManager;
-using BlockMemoryManager.DataStructures;
 using Keysight.Ccl.Api.UI;
-using MeasScience;
 using BriroDor.MAC.Utilities;
 using BriroDor.Serialize;
 using Keyin = Keysight.SA;
 using Keyigm = Keysight.SA.Controls.Technologies.Shared.Data.GraphObjectModel;
 using Agilent.Common.MemoryManager;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Pulse
 {

@@ -7,22 +7,12 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Physics;
 using BriroDor.MAC;
-using BriroDor.MAC.Record;
-using BriroDor.MeasurementSetup;
-using BriroDor.MeasurementSetup.AnalogModulation;
-using BriroDor.Measurements.Setups.Amplitude;
-using BriroDor.Measurements.Setups.Trigger;
-using BriroDor.DataInput;
-using BriroDor.Timing;
-using BriroDor.Graph.Settings;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
-using BriroDor.Utils.Physics;
-using BriroDor.Measurements.Corrections;
-using BriroDor.Measurements.AcqProfileUI;
 using BriroDor.Application;
 using System.Windows.Forms;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.PvT
 {

@@ -8,11 +8,10 @@ using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.Hooks;
 using BriroDor.Instrument.Shared;
-using RfPowerWidgetExtension;
-using Keysight.SA.Data.ConstantsAndEnums;
 using BriroDor.Types;
 using BriroDor.StateMachine;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.RfPower
 {

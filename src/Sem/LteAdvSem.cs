@@ -6,15 +6,10 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Application;
 using Keysight.SA.Data;
-using Keysight.SA.Common;
-using Keysight.SA.GpaEngine;
-using Keysight.SA.Instrument;
-using Keysight.SA.Instrument.OperationMode;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.MAC.Sem;
 using BriroDor.GPSA.Rules;
-using BriroDor.Graph.Services;
 using BriroDor.LteAdv;
 using System.Linq;
 using BriroDor.Measurements.LteAdvCommon;
@@ -22,6 +17,8 @@ using BriroDor.Vsa.LTE.UI.ObjectModel.ModeSetup;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Measurements.MultiCarrier;
 using Common.DR;
+using BriroDor.Application;
+using BriroDor.Measurements.VSA;
 using FilterType = BriroDor.MAC.Sem.FilterType;
 
 namespace BriroDor.Measurements.Sem

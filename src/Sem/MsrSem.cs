@@ -1,3 +1,4 @@
+using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.Sem
 {
     using System;
@@ -8,7 +9,6 @@ namespace BriroDor.Measurements.Sem
 
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog.files.Common;
-    using BriroDor.Dsp.Prefilter;
     using BriroDor.GPSA.Rules;
     using BriroDor.MAC.Sem;
     using BriroDor.Measurements.Msr;

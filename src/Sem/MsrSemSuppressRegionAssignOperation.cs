@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.MeasCommon;
 using BriroDor.Types;
-using BriroDor.Util;
-using Agilent.TM.Software.SharedComponents.MeasCore;
-using Agilent.TM.Software.SharedComponents.FrameworkCore;
 using BriroDor.GPSA;
 
 namespace BriroDor.Measurements.Sem

@@ -1,37 +1,17 @@
 using BriroDor.Application;
 using BriroDor.Application.CDMA1XEVDO;
-using BriroDor.ApplicationPresentation;
 using BriroDor.Data;
 using BriroDor.Utils;
 using BriroDor.Vsa;
-using BriroDor.Vsa.Display;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Vsa.Measurement;
-using BriroDor.Vsa.ProcessingEngines;
-using BriroDor.Vsa.StepClasses;
-using BriroDor.Vsa.Trace;
 using BriroDor.Vsa.UI;
-using BriroDor.Vsa.WaveformDataHandling;
-using BriroDor.Vsa.WaveformMeasurements;
-using Agilent.SAPhysics.Prologix;
 using Agilent.TMFramework.InstrumentIO;
-using Agilent.TMFramework.StepLib;
-using Agilent.TMFrameworkUI;
-using Cleanup;
 using Common.DR;
-using Data.Edd;
-using Data.Raw;
-using Domain;
 using InstConfiguration;
 using Keysight.Dca.Hooks;
 using Keysight.NativeMemory.Arrays;
-using Keysight.SA.Application.Sleuth;
-using Keysight.SA.Application.UI;
-using Keysight.SA.Application.UI.Interfaces;
-using Keysight.SA.Command;
-using Keysight.SA.Command.Interfaces;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Interfaces;
 using Keysight.SA.Hooks;
 using System;
 using System.Collections.Generic;
@@ -42,20 +22,12 @@ using static Keysight.SA.Data.DataParameterFactory;
 
 namespace BriroDor.Measurements.Sem
 {
-    using ApplicationWrappers.Calc.Analysis;
-    using ApplicationWrappers.CorrectionsBuilder;
     using Common;
-    using CopyMsToBts;
     using Display;
-    using MeasCore.Common.DSA;
-    using MeasurementUtilities;
-    using Presentation.GateViewControls;
-    using Presentation.N9080B.Sem;
-    using SemModel.Dependencies;
     using static Constants.ChannelPowerMode;
     using AccessorsHelper = MeasCore.Common.AccessorsHelper;
     using FactoryMethods = MeasCore.Common.FactoryMethods;
-    using Utility = Common.Utility;
+    using Utility = global::Common.Utility;
 
     public partial class SemMeasurement : BriroDor.Application.MeasurementBase
     {

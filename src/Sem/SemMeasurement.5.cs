@@ -6,7 +6,6 @@ using BriroDor.Graph;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.InstInterfaces;
-using BriroDor.Logging;
 using BriroDor.MAC;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Physics;
@@ -24,10 +23,10 @@ using Sem = BriroDor.MAC.Sem;
 using IService = BriroDor.Application.IService;
 using SmiLoggingUtilities = Agilent.TMFrameworkInternal.DataAnalysis.SmiLoggingUtilities;
 using System.Linq;
-using BriroDor.Utilities;
-using Keysight.SA.Hooks.Spectrum;
 
 using BriroDor.MAC.PhysicsEnums;
+using Keysight.Ccl.Api.UI;
+using Keysight.SA.Data;
 namespace BriroDor.Measurements.Sem
 {
     public partial class SemMeasurement : MeasurementBase

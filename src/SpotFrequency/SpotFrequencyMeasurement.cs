@@ -5,10 +5,7 @@ using BriroDor.Serialize;
 using Keysight.SA.Data;
 using System.Threading;
 using BriroDor.Application;
-using BriroDor.Measurements.MarkerDisplay;
-using BriroDor.Measurements.MarkerDepInfo;
 using BriroDor.Types;
-using BriroDor.Trace;
 using BriroDor.InstInterfaces;
 using Keysight.NativeMemory;
 using Keysight.NativeMemory.Arrays;
@@ -16,13 +13,8 @@ using BriroDor.PlatformDatabase;
 using BriroDor.GPSA;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements;
-using Agilent.Vsa.MeasBaseDisplayLib.Interop;
-using BriroDor.DataStore;
 using BriroDor.Measurements.PhaseNoiseUtils;
 using BriroDor.StateMachine;
-using BriroDor.SpectrumBaseBlocks.CmnMeasChan;
-using BriroDor.Measurements.BasicDisplayUtil;
-using BriroDor.Measurements.Limits;
 using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
 using Xsa.InstConfiguration;
@@ -30,6 +22,7 @@ using Xsa.Measurement.Core;
 using BriroDor.Measurements.Misc;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.Dca.Hooks;
+using BriroDor.MAC;
 
 namespace BriroDor.Measurements.SpotFrequency
 {

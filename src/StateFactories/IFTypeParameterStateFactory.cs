@@ -1,22 +1,18 @@
-using BriroDor.ColorPreference;
-using BriroDor.Customization;
 using Common.DR;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.IfNames;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Application;
 using BriroDor.Measurements.StateFactories;
 using BriroDor.Msr;
 using BriroDor.Physics;
-using BriroDor.Trace;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.Interfaces;
 using Xsa.Measurement.Core;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.StateFactories
 {

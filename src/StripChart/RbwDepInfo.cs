@@ -12,7 +12,7 @@ using BriroDor.Utils;
 using BriroDor.Types;
 
 using Keysight.SA.Data;
-using Keysight.SA.Names;
+using BriroDor.Names;
 
 using Names = BriroDor.Names;
 

@@ -9,14 +9,11 @@ using Agilent.Common.MemoryManager;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.MAC;
-using BriroDor.MAC.Tokens.Tdscdma;
-using BriroDor.Measurements.TdEvmCommon;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.BaseClasses;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Utilities;
 using BriroDor.Vsa.Assets;
+using Keysight.SA.Data;
 using Tm = Agilent.Tm;
 namespace BriroDor.Measurements.TdEvm
 {

@@ -1,3 +1,4 @@
+using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.Toi
 {
     using System;
@@ -25,7 +26,6 @@ namespace BriroDor.Measurements.Toi
     using Agilent.SAPhysics;
     using Agilent.SAPhysics.ResourceLock;
     using BriroDor.Measurements.Toi.Dependencies;
-    using BriroDor.Measurements.Toi.States;
 
     public class ToiMeasurement : MeasurementBase
     {

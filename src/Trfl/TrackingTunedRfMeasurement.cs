@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using BriroDor.Application;
-using BriroDor.Concurrency;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
@@ -9,18 +8,16 @@ using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
 using BriroDor.Vsa.Interfaces;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.DataElements;
-using Keysight.Ccl.Api.UI.Network.Ccl;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
-using Xsa.Instrument.Shared;
 using Xsa.Measurement.Core;
 using Common;
 using Common.DR;
 using BriroDor.Vsa.Data;
 
 using BriroDor.InternalSource;
+using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.Trfl
 {
     /// <summary>

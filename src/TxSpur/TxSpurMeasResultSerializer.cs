@@ -4,7 +4,6 @@ using BriroDor.GpsaEngine;
 using IDataTrace = BriroDor.Data.IDataTrace;
 using IParameterArray = BriroDor.Data.IParameterArray;
 using BriroDor.Measurements;
-using Traces;
 using Keysight.SA.Data;
 
 

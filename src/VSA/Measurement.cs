@@ -1,6 +1,5 @@
 using BriroDor.Application;
 using BriroDor.Data;
-using BriroDor.InstrumentIO;
 using BriroDor.PlatformInterface;
 using BriroDor.SystemInternal;
 using BriroDor.Types;
@@ -15,20 +14,15 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
-using BriroDor.Measurements.BlockMemoryManager;
-using BriroDor.Measurements.MeasurementApp;
 
 using AgtVsaDataLib;
-using AgtVsaDspLib;
-using AgtVsaMeasLib;
 using AgtVsaStepsLib;
-using AgtVsaVisLib;
-using FrameworkConfiguration;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using AgtVsaDisplayLib;
 using BriroDor.InternalSource;
+using TallalorVsaDataLib;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -12,6 +12,10 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA;
 using Keysight.SA.Data;
+using AgtVsaDataLib;
+using AgtVsaDisplayLib;
+using AgtVsaStepsLib;
+using BriroDor.Graph.DrawEngine.Wpf;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -12,7 +12,6 @@ using BriroDor.Application;
 using BriroDor.Application.Controls;
 using BriroDor.BackusDsp;
 using BriroDor.Common;
-using BriroDor.DataVisualization;
 using BriroDor.Dsp;
 using BriroDor.GpsaEngine;
 using BriroDor.Graph.DrawEngine;
@@ -20,35 +19,24 @@ using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MacUtilities;
-using BriroDor.Measurements.VSA.VsaDataAcquisition.DiagAcquisitionData;
-using BriroDor.MeasCommon;
 using BriroDor.PlatformDatabase;
-using BriroDor.Measurements.VSA.Bbiq;
-using BriroDor.Measurements.VSA.ExternalMixing;
-using BriroDor.Measurements.VSA.FMDemod;
-using BriroDor.Measurements.VSA.Recording;
-using BriroDor.Measurements.VSA.Triggering;
 using BriroDor.Physics;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.StateMachine;
-using Agilent.TMFramework.DataAnalysis.Windows;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using Agilent.TMFrameworkInternal.DataVisualization;
 using Agilent.TMFrameworkInternal.InstrumentIO;
-using Agilent.Vsa.DataLib.Interop;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
-using BriroDor.Measurements.VSA.VsaDataAcquisition;
-using BriroDor.MeasScience;
 
-using BriroDor.Application.SpectrumMemory;
 using BriroDor.Vsa.Interfaces;
 using AgtVsaAssetsLib;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
+using BriroDor.Graph.DrawEngine.Wpf;
 
 namespace BriroDor.Measurements.VSA
 {

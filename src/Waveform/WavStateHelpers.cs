@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using BriroDor.PlatformInfo;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
@@ -8,6 +7,7 @@ using Agilent.SAPhysics.IQPairs;
 using BriroDor.Measurements.Common;
 using BriroDor.Measurements.Misc;
 using Keysight.SA.Data;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.Waveform
 {

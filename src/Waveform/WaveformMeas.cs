@@ -24,7 +24,6 @@ using BriroDor.Types;
 using BriroDor.Dsp;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
-using BriroDor.Measurements.Misc.IFSetup;
 using BriroDor.Utils;
 using Common.DR;
 using BriroDor.Serialize;

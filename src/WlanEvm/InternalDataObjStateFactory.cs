@@ -7,10 +7,6 @@ using BriroDor.Types;
 using Agilent.SAPhysics;
 using Agilent.TMFramework.DataAnalysis;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Arch.DataObjectModel;
-using Keysight.Ccl.Scpi.FactoryObjects;
-using Keysight.Nmf.Arrays;
-using Keysight.Nmf.Arrays.ArrayStore;
 using Keysight.SA.Data;
 using System.ComponentModel;
 

@@ -2,8 +2,6 @@ using BriroDor.Application;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.MAC;
-using BriroDor.Vsa.ObjectModel;
-using BriroDor.Vsa.WapmFramework.SainProvisioning.Library;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using System;
@@ -14,8 +12,8 @@ using BriroDor.InstInterfaces;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.Measurements.WLANMeasUtil;
 using BriroDor.Utils;
-using MAC;
 using Keysight.SA.Data;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.WlanEvm
 {

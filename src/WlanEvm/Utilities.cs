@@ -3,7 +3,6 @@ namespace BriroDor.Measurements.WlanEvm
   using Keysight.Ccl.Api.UI;
   using BriroDor.Graph;
   using BriroDor.InstInterfaces;
-  using BriroDor.MAC.ModAccuracyBebopHandler;
   using BriroDor.Measurements.WlanEvmMimo;
   using BriroDor.Types;
   using BriroDor.Utils;

@@ -4,9 +4,9 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using Agilent.SAPhysics;
 using Agilent.Physics;
-using BriroDor.Vsa.DataLibrary;
 using BriroDor.Measurements.WlanEvm;
 using Agilent.SAPhysics.IQPairs;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.WlanEvmMimo
 {

@@ -9,10 +9,9 @@ using BriroDor.GpsaEngine;
 using BriroDor.MAC;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.VSA;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.InstInterfaces;
-using Keysight.SA.Utils;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

@@ -1,8 +1,6 @@
 using System;
 using BriroDor.AppCommon;
 using BriroDor.InstInterfaces;
-using BriroDor.Data.CdfExtensions;
-using Keysight.CommonCalPlugin;
 using Keysight.Ccl.Api.UI;
 using BriroDor.SmiTools;
 using BriroDor.Hooks;
@@ -11,6 +9,9 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Types;
 using BriroDor.Measurements;
 using System.Threading;
+using Keysight.SA.AppCommon;
+using Keysight.SA.Data;
+using Keysight.SA.Data.CdfExtensions;
 
 namespace BriroDor.GPSA
 {

@@ -6,7 +6,6 @@ using BriroDor.LicenseCommonInterfaces;
 using BriroDor.LicenseHandlerInterfaces;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
-using Keysight.Hooks;
 
 namespace BriroDor.GPSA
 {

@@ -10,7 +10,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using Keysight.Hooks;
 
 namespace BriroDor.GPSA
 {

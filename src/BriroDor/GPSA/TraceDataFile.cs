@@ -7,17 +7,13 @@ using BriroDor.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Data;
 using BriroDor.Dsp;
-using BriroDor.Hooks.InstModelAccessors;
 using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
-using Keysight.SA.Instrument.Shared;
 
-using Keysight.SA.Measurements.Spectrum.InstConditions;
 using BriroDor.Types;
 using BriroDor.Application;
-using Keysight.SA.Application.Scpi;
-using BriroDor.Application.ScpiCommonUtility;
 using Keysight.Ccl.Api;
+using Keysight.SA.Data;
 
 namespace BriroDor.GPSA
 {

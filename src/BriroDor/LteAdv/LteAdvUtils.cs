@@ -7,25 +7,19 @@ using BriroDor.InstInterfaces;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.MeasCore.Common;
 using BriroDor.Measurements;
-using BriroDor.Measurements.Base;
-using BriroDor.Measurements.GraphCanvas;
 using BriroDor.Msr;
 using BriroDor.Physics;
-using BriroDor.Physics.AdvancedLteDl;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Agilent.SAPhysics.Interfaces1;
-using Agilent.SAPhysics.Interfaces11;
 using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
-using Agilent.SAPhysics.Interfaces19;
-using Agilent.SAPhysics.Interfaces3;
 using Common.DR;
 using Keysight.SA.AppCommon;
-using Keysight.SA.AppCommon.ScpiCommandCreators;
 using Keysight.SA.Data;
 using Keysight.SAPhysics.Interfaces30;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.LteAdv
 {

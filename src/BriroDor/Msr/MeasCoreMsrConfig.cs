@@ -1,8 +1,8 @@
+using BriroDor.Measurements.Msr;
 namespace BriroDor.Msr
 {
     using BriroDor.InstInterfaces;
     using Keysight.SA.Data;
-    using SA.Measurements.Msr;
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;

@@ -6,11 +6,10 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
-using BriroDor.Scpi.Tm.Data;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Vsa.Atd;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -4,16 +4,11 @@ using System.Collections;
 using System.Linq;
 using Common.DR;
 using Keysight.SA.Data;
-using Keysight.SA.Backends.DataRegister.BackusDep;
-using Keysight.SA.Backends.DataRegister.ObjectHub;
-using Keysight.SA.Backends.DataRegister.PhysicsMachine;
-using Keysight.SA.Backends.DataRegister.ParamBase;
-using Keysight.SA.Backends.DataRegister;
 using BriroDor.Measurements;
-using BriroDor.Dsp.SpectrumAnalyzer;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Application;
+using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -4,10 +4,10 @@ using BriroDor.GPSA.Deps;
 using BriroDor.GPSA.Rules;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.Util;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;
+using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {
