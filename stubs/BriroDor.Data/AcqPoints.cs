@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: AcqPoints (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class AcqPoints
+    public enum AcqPoints
     {
+        Point1001,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: AnalogModulation (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class AnalogModulation
+    public enum AnalogModulation
     {
+        AM,
+        FM,
+        PM,
     }
 }

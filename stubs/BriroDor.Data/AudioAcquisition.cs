@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: AudioAcquisition (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class AudioAcquisition
+    public enum AudioAcquisition
     {
+        DataSourceLocationType,
+        DataFormat,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: DataDictionaryKeyName (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class DataDictionaryKeyName
+    public enum DataDictionaryKeyName
     {
+        PlatformDatabase,
+        RFEnvelopeTrace,
+        ResultTraceArray,
     }
 }

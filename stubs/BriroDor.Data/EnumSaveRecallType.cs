@@ -3,5 +3,8 @@ namespace BriroDor.Data
 {
     public enum EnumSaveRecallType
     {
+        None,
+        State,
+        Appl,
     }
 }

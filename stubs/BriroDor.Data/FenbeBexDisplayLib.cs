@@ -5,6 +5,10 @@ namespace BriroDor.Data
     {
         public enum VsaBandPowerType
         {
+            Power,
+            ACPR,
+            DensityStandard,
+            DensityACPR,
         }
     }
 }

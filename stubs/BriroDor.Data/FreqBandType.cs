@@ -3,5 +3,7 @@ namespace BriroDor.Data
 {
     public enum FreqBandType
     {
+        BTS,
+        MS,
     }
 }

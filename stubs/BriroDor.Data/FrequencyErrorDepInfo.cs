@@ -3,5 +3,7 @@ namespace BriroDor.Data
 {
     public class FrequencyErrorDepInfo
     {
+        public FrequencyErrorDepInfo(global::BriroDor.Application._dataDictionary p0) { }
+        public FrequencyErrorDepInfo() { }
     }
 }

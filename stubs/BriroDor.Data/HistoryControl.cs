@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: HistoryControl (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class HistoryControl
+    public enum HistoryControl
     {
+        None,
+        Menu,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: MeasurementLayerBitmap (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class MeasurementLayerBitmap
+    public enum MeasurementLayerBitmap
     {
+        Invalid,
     }
 }

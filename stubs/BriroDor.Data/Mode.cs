@@ -3,5 +3,6 @@ namespace BriroDor.Data
 {
     public enum Mode
     {
+        Spectrum,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Data
 {
     public class NdBPoint
     {
+        public bool Valid { get; set; }
+        public double PulseWidth { get; set; }
+        public double LeftPointX { get; set; }
+        public double RightPointX { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Data
 {
     public enum PhysicsGsmTimeSlotType
     {
+        PHYSICS_GSM_ACCESS_BURST_TSLOT,
+        PHYSICS_GSM_SYNC_BURST_TSLOT,
     }
 }

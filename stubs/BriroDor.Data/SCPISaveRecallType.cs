@@ -3,5 +3,6 @@ namespace BriroDor.Data
 {
     public enum SCPISaveRecallType
     {
+        AsState,
     }
 }

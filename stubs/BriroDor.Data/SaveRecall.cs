@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: SaveRecall (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class SaveRecall
+    public enum SaveRecall
     {
+        NaSaveTypeSet,
+        Ignored,
+        Copy,
+        DoNotSave,
     }
 }

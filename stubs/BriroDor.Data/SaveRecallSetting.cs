@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: SaveRecallSetting (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class SaveRecallSetting
+    public enum SaveRecallSetting
     {
+        State,
+        Ignore,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: ScpiSaveRecallPropertyName (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class ScpiSaveRecallPropertyName
+    public enum ScpiSaveRecallPropertyName
     {
+        NceRecall,
+        MeasParamSetupRecall,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: SweepModeAutoRule (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class SweepModeAutoRule
+    public enum SweepModeAutoRule
     {
+        Best,
     }
 }

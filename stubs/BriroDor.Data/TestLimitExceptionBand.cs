@@ -3,5 +3,8 @@ namespace BriroDor.Data
 {
     public enum TestLimitExceptionBand
     {
+        InTxBand,
+        Upto2MHzFromTheBandEdge,
+        FarFrom2MHzFromTheBandEdge,
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: TraceWAll (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class TraceWAll
+    public enum TraceWAll
     {
+        None,
+        AllT,
+        AllF,
+        Reference,
     }
 }

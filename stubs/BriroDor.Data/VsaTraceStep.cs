@@ -3,5 +3,8 @@ namespace BriroDor.Data
 {
     public class VsaTraceStep
     {
+        public global::Keysight.SA.Data.AgtTrace.ITraceThread IfcTraceThread { get; set; }
+        public bool IsLastStep { get; set; }
+        public object InternalKeys { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Data
 {
     public class WLAN11BGInterface
     {
+        public global::Keysight.Measurement.TxPowerInterface TxPower { get; set; }
+        public global::Keysight.Dac.SpectrumInterface Spectrum { get; set; }
+        public global::BriroDor.MAC.WLANEVMInterface WLANEVM { get; set; }
+        public global::Agilent.Vsa.Measurement.Interop.WLANSemInterface SEM { get; set; }
     }
 }

@@ -3,5 +3,45 @@ namespace BriroDor.Data
 {
     public class WiMaxOfdmaModAccMac
     {
+        public event System.EventHandler Completed;
+        public event System.EventHandler Aborted;
+        public bool Enabled { get; set; }
+        public object Variables { get; set; }
+        public object IFTypeAuto { get; set; }
+        public object IFBW { get; set; }
+        public object TimeCorrections { get; set; }
+        public global::BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public global::BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object MechAttenuation { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public object FeGain { get; set; }
+        public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object Preamp { get; set; }
+        public double ExternalAtten { get; set; }
+        public bool UsePreSelector { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object PhysicsSourceLocationType { get; set; }
+        public string PhysicsSourceLocation { get; set; }
+        public object PhysicsDataSourceSimulationType { get; set; }
+        public object LOMode { get; set; }
+        public int AcquisitionPoints { get; set; }
+        public double SampleTime { get; set; }
+        public static object WiMaxModAccMode { get; set; }
+        public int MaxAcqPoints { get; set; }
+        public object BebopServer { get; set; }
+        public object StatusBits { get; set; }
+        public object MeasV { get; set; }
+        public double NormFactor { get; set; }
+        public object ErrVectV { get; set; }
+        public void Dispose() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Initialize(global::BriroDor.MAC.IQAcqHandler p0) { }
+        public void Setup() { }
+        public void Abort() { }
+        public void Execute() { }
+        public void StoreBebopParams(string p0) { }
+        public void StoreBebopOutputs(string p0) { }
+        public void StoreBebopInputsAscii(string p0) { }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: eScsRecallValue (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class eScsRecallValue
+    public enum eScsRecallValue
     {
+        ArmComparable,
+        RecallIdentical,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's services: IdnModel (BriroDor.Names).
 namespace BriroDor.Names
 {
-    public class IdnModel
+    public enum IdnModel
     {
+        N9038A,
+        Agilent,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Serialize
 {
     public class DataSerializerDictionary
     {
+        public System.Collections.Generic.IEnumerable<object> Values { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Serialize
 {
     public class DigitalVideoChanelPlanSerializer
     {
+        public DigitalVideoChanelPlanSerializer(global::Keysight.SA.Data.DataDictionary p0, object p1) { }
+        public DigitalVideoChanelPlanSerializer() { }
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Serialize
 {
     public enum FileType
     {
+        Binary,
+        CommonStateFile,
+        STaWave,
+        Default,
+        Xml2005,
+        BinaryFile,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Serialize
 {
     public class RecalledEventArgs : System.EventArgs
     {
+        public static object CompareVersionType { get; set; }
+        public object CompareVersion(string p0) { return default; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Serialize
 {
     public class SaveRecallTypeArgs
     {
+        public int Type { get; set; }
     }
 }

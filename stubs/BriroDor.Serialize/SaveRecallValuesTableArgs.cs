@@ -3,5 +3,6 @@ namespace BriroDor.Serialize
 {
     public class SaveRecallValuesTableArgs
     {
+        public global::System.Collections.Hashtable ValuesTable { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Serialize
 {
     public enum SerializerMode
     {
+        Exporting,
+        Importing,
+        SavingMeasResults,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Serialize
 {
     public class TdEvmMeasResultSerializer
     {
+        public TdEvmMeasResultSerializer(object p0, object p1, global::Keysight.SA.Data.DataDictionary p2, object p3, string p4) { }
+        public TdEvmMeasResultSerializer() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Serialize
 {
     public class TdMacErrorEventArgs : System.EventArgs
     {
+        public object Level { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Strings
 {
     public class DefaultFormattedValues
     {
+        public const string TIME = "TIME";
+        public const string POWER = "POWER";
+        public const string POWER2 = "POWER2";
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's services: Suffixes (BriroDor.Strings).
 namespace BriroDor.Strings
 {
-    public class Suffixes
+    public enum Suffixes
     {
+        DB_DIVIDE_US,
     }
 }

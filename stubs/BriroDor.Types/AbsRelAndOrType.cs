@@ -3,5 +3,15 @@ namespace BriroDor.Types
 {
     public enum AbsRelAndOrType
     {
+        Abs,
+        AND,
+        OR,
+        MAX,
+        MIN,
+        Relative,
+        And,
+        Rel,
+        Or,
+        Absolute,
     }
 }

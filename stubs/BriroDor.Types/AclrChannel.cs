@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: AclrChannel (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class AclrChannel
+    public enum AclrChannel
     {
+        Chan1adj,
+        Chan2adj,
+        Chan3adj,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public class AmplitudeCorrections
     {
+        public double GetAmplitudeCorrection(object p0, global::BriroDor.Types.RfInputPort p1) { return default; }
     }
 }

@@ -3,5 +3,23 @@ namespace BriroDor.Types
 {
     public enum AntennaUnit
     {
+        None,
+        Off,
+        Unknown,
+        none,
+        AntennaFactorInUse,
+        V,
+        A,
+        dBm,
+        W,
+        T,
+        dBuVPerM,
+        dBuAPerM,
+        dBPt,
+        dBG,
+        dBuA,
+        AntN,
+        EquivNearFieldCurrent,
+        MagneticField,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum AudioRatioUnit
     {
+        Percentage,
+        dBc,
+        Dbc,
+        Dbno,
     }
 }

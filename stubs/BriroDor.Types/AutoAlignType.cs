@@ -3,5 +3,12 @@ namespace BriroDor.Types
 {
     public enum AutoAlignType
     {
+        None,
+        Off,
+        AutoAlignNone,
+        Standard,
+        NoAlign,
+        AutoOnPresetYorNorm,
+        AutoOff,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public class AutoDetectProgress
     {
+        public void SafeBeginInvoke(System.Action p0) { }
+        public void SetProgressMax(int p0) { }
     }
 }

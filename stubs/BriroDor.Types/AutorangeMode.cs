@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public enum AutorangeMode
     {
+        None,
+        Off,
+        AutoRangeNone,
+        AutorangeOff,
+        Up,
+        Down,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum AverageMode
     {
+        DefaultValue,
+        SaveRecallType,
+        ValueChanged,
     }
 }

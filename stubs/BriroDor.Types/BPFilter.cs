@@ -1,7 +1,23 @@
 // Stand-in for the host platform's data model: BPFilter (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class BPFilter
+    public enum BPFilter
     {
+        Off,
+        OFF,
+        CCITT,
+        ART,
+        ARCH,
+        ARTCompress,
+        ARTExpand,
+        CCITTCompress,
+        CCITTExpand,
+        BpfOff,
+        AWeighting,
+        CWeighting,
+        CMessage,
+        CCIR1K,
+        CCIR2K,
+        CCIRUnweighted,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: BandPassFilter (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class BandPassFilter
+    public enum BandPassFilter
     {
+        None,
+        Off,
+        On,
     }
 }

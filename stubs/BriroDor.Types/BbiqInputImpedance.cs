@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: BbiqInputImpedance (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class BbiqInputImpedance
+    public enum BbiqInputImpedance
     {
+        Single,
+        Diff,
     }
 }

@@ -1,7 +1,12 @@
 // Stand-in for the host platform's data model: BbiqSignalInput (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class BbiqSignalInput
+    public enum BbiqSignalInput
     {
+        FrontPanelBbiqComplex,
+        DsaBbiqChannel1,
+        DsaBbiqChannel2,
+        DsaBbiqChannel3,
+        AuxPath,
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public enum BebopLteBWType
     {
+        BW10,
+        BW1_4,
+        BW3,
+        BW5,
+        BW15,
+        BW20,
     }
 }

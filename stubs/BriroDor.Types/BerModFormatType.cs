@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum BerModFormatType
     {
+        QPSK,
+        QAM16,
+        QAM64,
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.Types
 {
     public class BtAcpInterface
     {
+        public double Span { get; set; }
+        public int TotalChannel { get; set; }
+        public object FftMeasMethod { get; set; }
+        public object TraceAverageType { get; set; }
+        public bool LimitTestState { get; set; }
+        public double FarLimit { get; set; }
+        public double NearLimit { get; set; }
     }
 }

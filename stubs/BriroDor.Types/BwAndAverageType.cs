@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum BwAndAverageType
     {
+        EmiCispr,
+        Both,
+        Standard,
+        Normal,
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public enum ByteOrderType
     {
+        Normal,
+        LowHigh,
+        IEEE,
+        Natural,
+        BigEndian,
+        LittleEndian,
     }
 }

@@ -3,5 +3,16 @@ namespace BriroDor.Types
 {
     public enum CalType
     {
+        UseSelectedCal,
+        Internal,
+        Manual,
+        External,
+        Basic,
+        User,
+        Auto,
+        UserCal,
+        InternalCal,
+        OpenSource,
+        Enr,
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.Types
 {
     public class Cdma2kInterface
     {
+        public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; }
+        public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
+        public global::BriroDor.MAC.Sequencer.ObwInterface Obw { get; set; }
+        public global::BriroDor.MAC.Sequencer.CdmaRhoInterface CdmaRho { get; set; }
+        public global::BriroDor.MAC.Sequencer.EvmQInterface EvmQ { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public class CorrectionStateDepInfo
     {
+        public CorrectionStateDepInfo(global::Keysight.SA.Data.DataDictionary p0) { }
+        public CorrectionStateDepInfo() { }
     }
 }

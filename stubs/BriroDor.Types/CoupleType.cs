@@ -3,5 +3,26 @@ namespace BriroDor.Types
 {
     public enum CoupleType
     {
+        CombAll,
+        Auto,
+        CoupleTypeAll,
+        SingleCouple,
+        All,
+        Couple,
+        AllCoupled,
+        Manual,
+        Normal,
+        On,
+        AUTO,
+        AutoCoupleAll,
+        Partial,
+        Best,
+        SLOW,
+        Resolution,
+        Coupled,
+        CoupleAll,
+        Dynamic,
+        AutoCouple,
+        Meas,
     }
 }

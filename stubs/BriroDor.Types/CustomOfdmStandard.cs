@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum CustomOfdmStandard
     {
+        Undefined,
+        TF5G_xPUSCH_64QAM,
+        TF5G_xPUSCH_QPSK,
     }
 }

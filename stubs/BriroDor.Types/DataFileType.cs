@@ -3,5 +3,19 @@ namespace BriroDor.Types
 {
     public enum DataFileType
     {
+        MeasResult,
+        ASCII,
+        CSV,
+        SA_BINARY,
+        MeasReslt,
+        SpectrumTrace,
+        Limit,
+        LogPlotCsv,
+        CsvFile,
+        HorizontalCsvFile,
+        VerticalCsvFile,
+        EnrTable,
+        FreqList,
+        S1P_DATA,
     }
 }

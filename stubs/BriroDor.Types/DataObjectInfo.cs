@@ -5,6 +5,7 @@ namespace BriroDor.Types
     {
         public enum eSaveRecallType
         {
+            TieToInstrumentSetup,
         }
     }
 }

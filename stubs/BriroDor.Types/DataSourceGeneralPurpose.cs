@@ -1,7 +1,14 @@
 // Stand-in for the host platform's data model: DataSourceGeneralPurpose (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class DataSourceGeneralPurpose
+    public enum DataSourceGeneralPurpose
     {
+        PlaybackMemory,
+        PlaybackFile,
+        Swept,
+        Playback,
+        FromFile,
+        FileData,
+        SoftRecord,
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: Deemphasis (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class Deemphasis
+    public enum Deemphasis
     {
+        None,
+        Off,
+        OFF,
+        DEEMPH750us,
     }
 }

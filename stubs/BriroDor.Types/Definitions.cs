@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: Definitions (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class Definitions
+    public enum Definitions
     {
+        DirtyMarker,
     }
 }

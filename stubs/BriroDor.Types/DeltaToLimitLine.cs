@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: DeltaToLimitLine (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class DeltaToLimitLine
+    public enum DeltaToLimitLine
     {
+        LimLine1,
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public enum DisplayMode
     {
+        Peak,
+        NORMAL,
+        Log,
+        LinearRatiometric,
+        Standard,
+        Ratio,
     }
 }

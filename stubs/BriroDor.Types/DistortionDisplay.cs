@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: DistortionDisplay (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class DistortionDisplay
+    public enum DistortionDisplay
     {
+        dB,
+        Percent,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: EnumFreqTime (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class EnumFreqTime
+    public enum EnumFreqTime
     {
+        Time,
+        TIME,
+        Frequency,
     }
 }

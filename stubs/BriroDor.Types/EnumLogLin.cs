@@ -1,7 +1,12 @@
 // Stand-in for the host platform's data model: EnumLogLin (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class EnumLogLin
+    public enum EnumLogLin
     {
+        Lin,
+        Log,
+        Linear,
+        LogInterp,
+        Logarithmic,
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.Types
 {
     public enum EnumModFormat
     {
+        QPSK,
+        _16QAM,
+        _64QAM,
+        _8PSK,
+        _32APSK,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: Enum_RhoCdma1xev_Meas_SpreadingRate (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class Enum_RhoCdma1xev_Meas_SpreadingRate
+    public enum Enum_RhoCdma1xev_Meas_SpreadingRate
     {
+        SpreadingRate1NR,
+        SpreadingRate3,
+        SpreadingRate1,
     }
 }

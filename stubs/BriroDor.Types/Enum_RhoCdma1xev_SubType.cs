@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public enum Enum_RhoCdma1xev_SubType
     {
+        SostdC,
+        Sostd3xc,
     }
 }

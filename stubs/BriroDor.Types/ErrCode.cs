@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: ErrCode (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class ErrCode
+    public enum ErrCode
     {
+        ERR_SETTING_CONFL,
     }
 }

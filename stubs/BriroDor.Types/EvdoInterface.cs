@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public class EvdoInterface
     {
+        public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; }
+        public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
+        public global::BriroDor.MAC.Sequencer.ObwInterface Obw { get; set; }
+        public global::BriroDor.MAC.Sequencer.EvdoRhoInterface TRho { get; set; }
     }
 }

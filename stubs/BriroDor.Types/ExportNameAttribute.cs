@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public class ExportNameAttribute
     {
+        public string Value { get; set; }
+        public object AliasValues { get; set; }
     }
 }

@@ -3,5 +3,27 @@ namespace BriroDor.Types
 {
     public enum ExtLOMode
     {
+        Off,
+        ExtLOIsFixedRFFreq,
+        External,
+        Fixed,
+        FIXEDLO,
+        OUTPUTLO,
+        OneLO,
+        List,
+        FromInstrument,
+        FromDUT,
+        Tunable,
+        LOFixedFreq,
+        FixedOnly,
+        SweptOnly,
+        Auto,
+        On,
+        Coupled,
+        Internal,
+        BoardMixer,
+        ExternalMixer,
+        LoTo3GHz,
+        SingleFixed,
     }
 }

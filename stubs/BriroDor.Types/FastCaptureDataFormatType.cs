@@ -3,5 +3,14 @@ namespace BriroDor.Types
 {
     public enum FastCaptureDataFormatType
     {
+        kDataFormatAuto,
+        kDataFormatFloat32,
+        kDataFormatInt16,
+        kDataFormatScaledInt16,
+        Float32BitSplitInt16Int16,
+        CaptureIFFastBinary,
+        Auto,
+        Long,
+        Short,
     }
 }

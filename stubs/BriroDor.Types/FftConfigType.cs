@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum FftConfigType
     {
+        ParamAdjEstimator,
+        SaReal64HannExtremeDynamicRange,
+        ChirpSweep,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum FmtAmplitudeType
     {
+        Fft,
+        Absolute,
+        Relative,
     }
 }

@@ -3,5 +3,13 @@ namespace BriroDor.Types
 {
     public enum FreqConversionType
     {
+        Off,
+        HighSide,
+        LowSide,
+        BasicMode,
+        Local,
+        Mixer,
+        Presel,
+        Auto,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: FullAdaptiveOff (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class FullAdaptiveOff
+    public enum FullAdaptiveOff
     {
+        Off,
+        Adaptive,
+        Full,
     }
 }

@@ -1,7 +1,20 @@
 // Stand-in for the host platform's data model: GateControl (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class GateControl
+    public enum GateControl
     {
+        Off,
+        Edge,
+        Level,
+        External,
+        EdgeTrigger,
+        LevelTrigger,
+        NonInverting,
+        Inverting,
+        EDGE,
+        LEVEL,
+        OFF,
+        ON,
+        kNone,
     }
 }

@@ -3,5 +3,14 @@ namespace BriroDor.Types
 {
     public enum GpsaMeasResultType
     {
+        PeakTable,
+        MarkerTable,
+        Spectrogram,
+        Density,
+        SpectroShot,
+        Spectrum,
+        Powergram,
+        Marker,
+        Peaks,
     }
 }

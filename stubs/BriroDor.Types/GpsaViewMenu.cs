@@ -1,7 +1,18 @@
 // Stand-in for the host platform's data model: GpsaViewMenu (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class GpsaViewMenu
+    public enum GpsaViewMenu
     {
+        Advanced,
+        AnalogModulation,
+        ZoneSpan,
+        MeasSetup,
+        NORMAL,
+        TRACE_ZOOM,
+        PMB_ZONE_SPAN,
+        ZONE_SPAN,
+        AMPLITUDE_PROB_DISTR,
+        Normal,
+        Rtsa,
     }
 }

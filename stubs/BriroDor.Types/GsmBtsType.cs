@@ -3,5 +3,13 @@ namespace BriroDor.Types
 {
     public enum GsmBtsType
     {
+        Normal,
+        MicroBts,
+        MicroRrh,
+        MicroBbu,
+        Pico,
+        Micro1,
+        Micro2,
+        Micro3,
     }
 }

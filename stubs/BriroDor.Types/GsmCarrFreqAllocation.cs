@@ -1,7 +1,15 @@
 // Stand-in for the host platform's data model: GsmCarrFreqAllocation (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class GsmCarrFreqAllocation
+    public enum GsmCarrFreqAllocation
     {
+        EqualInterval,
+        NonSymmetrical_200,
+        Contiguous,
+        FREQALLOC_CONTINUOUS,
+        DualBand,
+        NonContiguous,
+        NonEquiSpaced,
+        NonContinous,
     }
 }

@@ -1,7 +1,12 @@
 // Stand-in for the host platform's data model: GsmCarrier (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class GsmCarrier
+    public enum GsmCarrier
     {
+        EdgeBts,
+        NarrowBand,
+        ECCH,
+        Multi,
+        BpskOnly,
     }
 }

@@ -1,7 +1,15 @@
 // Stand-in for the host platform's data model: GsmCarrierBandpassFilter (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class GsmCarrierBandpassFilter
+    public enum GsmCarrierBandpassFilter
     {
+        Off,
+        HiPass,
+        Multicarrier,
+        MultiTolerant2p4MHz,
+        MT_BBPF,
+        MultiCarrier,
+        On,
+        Wide,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: GsmIncludeExclude (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class GsmIncludeExclude
+    public enum GsmIncludeExclude
     {
+        Include,
+        Exclude,
     }
 }

@@ -3,5 +3,13 @@ namespace BriroDor.Types
 {
     public enum GsmManualMethod
     {
+        NotSelective,
+        Selective,
+        Automatic,
+        Manual,
+        SSM,
+        AutoDetect,
+        ModScheme,
+        Test,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: GsmNsrPulseShapeFilter (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class GsmNsrPulseShapeFilter
+    public enum GsmNsrPulseShapeFilter
     {
+        Gaussian,
+        UserDefined,
+        Edge,
     }
 }

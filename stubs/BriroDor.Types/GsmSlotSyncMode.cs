@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum GsmSlotSyncMode
     {
+        NonHopAuto_16BitSync,
+        ManualSlot_16BitSync,
+        NonHopAuto_30BitSync,
+        ManualSlot_30BitSync,
     }
 }

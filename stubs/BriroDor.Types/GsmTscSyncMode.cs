@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public enum GsmTscSyncMode
     {
+        NonHopAuto,
+        ManualSlot,
+        NonTscSync,
+        EdgeOnly,
+        Auto,
+        Set,
     }
 }

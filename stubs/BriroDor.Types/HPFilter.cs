@@ -1,7 +1,15 @@
 // Stand-in for the host platform's data model: HPFilter (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class HPFilter
+    public enum HPFilter
     {
+        Off,
+        OFF,
+        HpfOff,
+        Filter20Hz,
+        Filter50Hz,
+        Filter300Hz,
+        Filter400Hz,
+        Filter10to100kHz,
     }
 }

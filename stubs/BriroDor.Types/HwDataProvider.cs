@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public class HwDataProvider
     {
+        public HwDataProvider(global::Agilent.Physics.PhysicsRequestFactory p0) { }
+        public HwDataProvider() { }
     }
 }

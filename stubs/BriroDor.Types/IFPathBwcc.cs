@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: IFPathBwcc (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class IFPathBwcc
+    public enum IFPathBwcc
     {
+        Max,
+        Custom,
+        MIN,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public interface ILoMappingPathType
     {
+        int WBIF { get; set; }
     }
 }

@@ -3,5 +3,69 @@ namespace BriroDor.Types
 {
     public class IbemSweep
     {
+        public event System.EventHandler Completed;
+        public bool Enabled { get; set; }
+        public object IndexToExecute { get; set; }
+        public object TotalChannel { get; set; }
+        public object StatusBits { get; set; }
+        public object ZeroSpanTrace { get; set; }
+        public object GateViewSweepTime { get; set; }
+        public object TxFrequency { get; set; }
+        public object StartFrequency { get; set; }
+        public int Span { get; set; }
+        public object SweepTime { get; set; }
+        public object DataAmount { get; set; }
+        public object ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public object DetectorMode { get; set; }
+        public object VideoBW { get; set; }
+        public object MaxHoldNum { get; set; }
+        public object AverageType { get; set; }
+        public object LOMode { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double MechanicalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public object FeGain { get; set; }
+        public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object PreAmpMode { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public bool IFGain { get; set; }
+        public object GateView { get; set; }
+        public object GateState { get; set; }
+        public object GateDelay { get; set; }
+        public object GateLength { get; set; }
+        public object GateHoldoff { get; set; }
+        public object GateHoldoffAuto { get; set; }
+        public object GateDelayCompensation { get; set; }
+        public object GateSource { get; set; }
+        public object GateLevel { get; set; }
+        public object FrameTriggerSyncSource { get; set; }
+        public object FrameTriggerPeriod { get; set; }
+        public object FrameTriggerOffsetOnce { get; set; }
+        public object GateControl { get; set; }
+        public object GatePolarity { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public string DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public bool ZeroSpanTrigDelayCompensation { get; set; }
+        public object BandPowers { get; set; }
+        public object IQ_Data_dBm { get; set; }
+        public global::Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
+        public object BandPowersStopFreq { get; set; }
+        public object BandPowersStartFreq { get; set; }
+        public object TxRefPower { get; set; }
+        public object Pos1MHzTxPower { get; set; }
+        public object Neg1MHzTxPower { get; set; }
+        public object TxRefIndex { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public global::BriroDor.MAC.IbemEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
+        public void Dispose() { }
+        public void Abort() { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public void Execute() { }
     }
 }

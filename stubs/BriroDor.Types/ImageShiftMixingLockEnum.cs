@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public enum ImageShiftMixingLockEnum
     {
+        UnlockedMixing,
+        LockedMixing,
+        RunShiftMixingLocked,
+        Auto,
+        Unlocked,
+        Locked,
     }
 }

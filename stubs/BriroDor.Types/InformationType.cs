@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public enum InformationType
     {
+        Error,
+        Warning,
     }
 }

@@ -3,5 +3,26 @@ namespace BriroDor.Types
 {
     public enum InnerOffsetFreqDefineType
     {
+        OneFiveM,
+        AbsoluteFreqToBtsCenter,
+        AbsoluteFreqToRefCarrier,
+        RelativeFreqToCarrierEdge,
+        RelativeFreqToCarrierCenter,
+        DistanceFromCarrierEdge,
+        DistanceFromCarrierCenter,
+        CenterToCarrier,
+        Custom,
+        SegmentToCarrier,
+        DBDC3GPP,
+        SegmentToSegment,
+        SegmentToSegmentMinimalOverlap,
+        EdgeFreqNand,
+        RelToCarrierEdge,
+        Absolute,
+        Rbw3,
+        Rbw4,
+        Rbw,
+        ReferenceSpan,
+        ReferenceSpanAndRbw,
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: InputCoupling (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class InputCoupling
+    public enum InputCoupling
     {
+        DC,
+        AC,
+        Dc,
+        Ac,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: InputImpedance (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class InputImpedance
+    public enum InputImpedance
     {
+        Z50Ohm,
+        Ri50,
     }
 }

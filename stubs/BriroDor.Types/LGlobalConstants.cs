@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public class LGlobalConstants
     {
+        public const string LteBerKernelSelect = "LteBerKernelSelect";
     }
 }

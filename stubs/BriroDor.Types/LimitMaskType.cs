@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public enum LimitMaskType
     {
+        Standard,
+        Custom,
+        AutoDetect,
+        Single,
+        Auto,
+        Origin,
     }
 }

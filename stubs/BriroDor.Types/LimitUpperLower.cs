@@ -1,7 +1,15 @@
 // Stand-in for the host platform's data model: LimitUpperLower (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class LimitUpperLower
+    public enum LimitUpperLower
     {
+        Upper,
+        Lower,
+        UpperLimit,
+        LowerLimit,
+        upper,
+        lower,
+        LOWER,
+        UPPER,
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: ListSequencerAutoRfLevelRules (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class ListSequencerAutoRfLevelRules
+    public enum ListSequencerAutoRfLevelRules
     {
+        PeakPower,
+        OptimizeMPAttenFastCapture,
+        Auto,
+        HighestSignificantPeak,
     }
 }

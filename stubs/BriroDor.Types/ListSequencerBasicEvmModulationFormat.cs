@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum ListSequencerBasicEvmModulationFormat
     {
+        EDGE8PSK,
+        GMSK,
+        Zigbee,
+        Z_wave,
     }
 }

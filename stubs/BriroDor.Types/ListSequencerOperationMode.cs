@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum ListSequencerOperationMode
     {
+        ListSequencer,
+        SLOWIQ,
+        AutoMeasurement,
+        Analyze,
     }
 }

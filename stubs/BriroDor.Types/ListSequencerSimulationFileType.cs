@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public enum ListSequencerSimulationFileType
     {
+        RawData,
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public enum ListSequencerTrigGlitchMaskType
     {
+        None,
+        Off,
+        AbsoluteTime,
+        SQ,
+        FSTate,
+        Auto,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum ListSequencerTrigHoldoffType
     {
+        SQT,
+        FST,
+        Auto,
+        Manual,
     }
 }

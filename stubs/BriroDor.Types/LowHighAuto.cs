@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: LowHighAuto (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class LowHighAuto
+    public enum LowHighAuto
     {
+        AUTO,
+        High,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum LteCevmAnalysisBoundType
     {
+        Frame,
+        HalfFrame,
+        Subframe,
+        Slot,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum LteCevmCpLengthType
     {
+        Normal,
+        Auto,
+        Extended,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: LteCommonMeas (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class LteCommonMeas
+    public enum LteCommonMeas
     {
+        PredefDSGUpConfigKey,
+        PredefGPLengthModeKey,
+        PredefDmrsConfigKey,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: LteIQCommonMeas (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class LteIQCommonMeas
+    public enum LteIQCommonMeas
     {
+        TriggerSourceDataObjKey_IQ,
     }
 }

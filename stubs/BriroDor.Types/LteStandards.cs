@@ -1,7 +1,40 @@
 // Stand-in for the host platform's data model: LteStandards (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class LteStandards
+    public enum LteStandards
     {
+        LteRelease8FddBw1_4MHz,
+        LteRelease8FddBw3MHz,
+        LteRelease8FddBw5MHz,
+        LteRelease8FddBw10MHz,
+        LteRelease8FddBw15MHz,
+        LteRelease8FddBw20MHz,
+        LteRelease8FddBw200kHz,
+        LTE_Std_1_4Mhz,
+        LTE_Std_3Mhz,
+        LTE_Std_5Mhz,
+        LTE_Std_10Mhz,
+        LTE_Std_15Mhz,
+        LTE_Std_20Mhz,
+        NB_IoT,
+        BW1_4MHz,
+        BW3MHz,
+        BW5MHz,
+        BW10MHz,
+        BW15MHz,
+        BW20MHz,
+        BW200kHz,
+        FDD_FR1_SRS,
+        TddLte20,
+        Lte1_4MHz,
+        Lte3MHz,
+        Lte5MHz,
+        Lte10MHz,
+        Lte15MHz,
+        Lte20MHz,
+        Lte200kHz,
+        LteFddUe,
+        LTE_6GHz,
+        TDD_LTE,
     }
 }

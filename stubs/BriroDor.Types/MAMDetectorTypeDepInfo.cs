@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public class MAMDetectorTypeDepInfo
     {
+        public MAMDetectorTypeDepInfo(global::Keysight.SA.Data.DataDictionary p0, global::BriroDor.Application.MeasurementBase p1) { }
+        public MAMDetectorTypeDepInfo() { }
     }
 }

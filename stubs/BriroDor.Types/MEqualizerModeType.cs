@@ -3,5 +3,12 @@ namespace BriroDor.Types
 {
     public enum MEqualizerModeType
     {
+        None,
+        Off,
+        Equalizer,
+        SpecInvAndEuqalizer,
+        Normal,
+        Enabled,
+        EnabledMirrorSpectrum,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: ManualAuto (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class ManualAuto
+    public enum ManualAuto
     {
+        Auto,
+        Automatic,
+        Manual,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: MccMeasComponentCarrier (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class MccMeasComponentCarrier
+    public enum MccMeasComponentCarrier
     {
+        CC0,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public class MeasConstants
     {
+        public const string MeasNode = "MeasNode";
     }
 }

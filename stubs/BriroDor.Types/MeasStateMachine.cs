@@ -5,6 +5,11 @@ namespace BriroDor.Types
     {
         public enum MeasState
         {
+            Measuring,
+            DataInvalid,
+            Paused,
+            Idle,
+            Waiting,
         }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public class Members
     {
+        public static void Add(object p0) { }
     }
 }

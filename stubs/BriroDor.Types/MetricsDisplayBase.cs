@@ -4,5 +4,10 @@ namespace BriroDor.Types
     public class MetricsDisplayBase
     {
         public delegate void ThemeChangedHandler();
+        public object MetricsBackColor { get; set; }
+        public object MetricsTextColor { get; set; }
+        public global::System.Drawing.Color[] MetricsTraceColors { get; set; }
+        public object Theme { get; set; }
+        public global::System.Drawing.Color MetricsSelectColor { get; set; }
     }
 }

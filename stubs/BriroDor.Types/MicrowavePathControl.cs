@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: MicrowavePathControl (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class MicrowavePathControl
+    public enum MicrowavePathControl
     {
+        Path500MHZ,
+        Path2GHZ,
+        Path7GHZ,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum MicrowavePathControlType
     {
+        MicrowavePresel15G,
+        MicrowavePresel26G,
+        MicrowavePathOptionHigh,
     }
 }

@@ -3,5 +3,27 @@ namespace BriroDor.Types
 {
     public enum MicrowavePathEnum
     {
+        MicrowaveFullBypass,
+        MicrowaveFixed,
+        High,
+        Low,
+        LowNoise,
+        FullPreselect_LowNoise,
+        NoPreselect,
+        FullPreselect,
+        PreselectorBypassed,
+        PreselectorSelected,
+        MPB,
+        Standard,
+        Full,
+        MWPath_FullPath,
+        MWPath_StdPath,
+        MWPath_LnpPath,
+        MWPath_MpbPath,
+        BypassForVXA,
+        BypassForVSA,
+        SaStd,
+        SaMpb,
+        SaFull,
     }
 }

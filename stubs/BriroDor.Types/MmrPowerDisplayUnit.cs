@@ -3,5 +3,10 @@ namespace BriroDor.Types
 {
     public enum MmrPowerDisplayUnit
     {
+        dBm,
+        Dbm,
+        Watts,
+        Volts,
+        Dbuv,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: MonitorSpectrumViewMenu (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class MonitorSpectrumViewMenu
+    public enum MonitorSpectrumViewMenu
     {
+        NormalView,
+        ScanView,
+        MonitorSpectrum,
     }
 }

@@ -1,7 +1,13 @@
 // Stand-in for the host platform's data model: MultiOffsetFreqencyList (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class MultiOffsetFreqencyList
+    public enum MultiOffsetFreqencyList
     {
+        LimitedCustom,
+        Auto,
+        Extended,
+        Custom,
+        User,
+        Specified,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum MultiportAdapterInputPort
     {
+        A1,
+        RFInput,
+        P1,
+        FLEXCAP_MPADAPTER_INPUTPORT_NONE,
     }
 }

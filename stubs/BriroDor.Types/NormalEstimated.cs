@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: NormalEstimated (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class NormalEstimated
+    public enum NormalEstimated
     {
+        Estimated,
+        Normal,
     }
 }

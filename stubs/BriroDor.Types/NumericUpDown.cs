@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: NumericUpDown (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class NumericUpDown
+    public enum NumericUpDown
     {
+        None,
+        Update,
+        DownButton,
+        UpButton,
     }
 }

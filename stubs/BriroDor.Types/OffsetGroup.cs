@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: OffsetGroup (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class OffsetGroup
+    public enum OffsetGroup
     {
+        Outer,
+        Inner,
+        Offset,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: OnOffAuto (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class OnOffAuto
+    public enum OnOffAuto
     {
+        On,
+        Auto,
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: OnOffHighAuto (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class OnOffHighAuto
+    public enum OnOffHighAuto
     {
+        Off,
+        High,
+        Medium,
+        Auto,
     }
 }

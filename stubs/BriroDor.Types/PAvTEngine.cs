@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public class PAvTEngine
     {
+        public static double EstimateFrequencyOffset(object p0, double p1) { return default; }
     }
 }

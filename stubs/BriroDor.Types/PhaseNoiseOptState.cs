@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public enum PhaseNoiseOptState
     {
+        LowerTuned,
+        UpperTuned,
     }
 }

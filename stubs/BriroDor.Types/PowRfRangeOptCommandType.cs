@@ -3,5 +3,17 @@ namespace BriroDor.Types
 {
     public enum PowRfRangeOptCommandType
     {
+        None,
+        EchoInputCalc,
+        OPTIMIZE_MIN_CLIP,
+        Mech,
+        SingleOpt,
+        Preselector,
+        OPTMIN,
+        Norange,
+        MinMech,
+        ClippingLevel,
+        SNRn33dB,
+        MinClip,
     }
 }

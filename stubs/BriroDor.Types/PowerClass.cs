@@ -1,7 +1,12 @@
 // Stand-in for the host platform's data model: PowerClass (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class PowerClass
+    public enum PowerClass
     {
+        One,
+        Two,
+        Three,
+        Four,
+        Five,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: PowerMeterChannel (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class PowerMeterChannel
+    public enum PowerMeterChannel
     {
+        Channel1,
+        B,
+        A,
     }
 }

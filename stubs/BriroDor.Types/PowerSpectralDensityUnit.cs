@@ -3,5 +3,19 @@ namespace BriroDor.Types
 {
     public enum PowerSpectralDensityUnit
     {
+        DbmPerMHz,
+        dBm,
+        MHz,
+        dBm_MHz,
+        DbmInHz,
+        DbmInMHz,
+        LogWatts,
+        DBM_PER_HZ,
+        dBmPerHz,
+        dBm_Hz,
+        DbmPerHz,
+        Hz,
+        DbmMHz,
+        dBmPerKHz,
     }
 }

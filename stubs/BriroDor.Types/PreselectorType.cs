@@ -3,5 +3,10 @@ namespace BriroDor.Types
 {
     public enum PreselectorType
     {
+        Speed,
+        External,
+        Mmwave,
+        Mwave,
+        Auto,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: Presentation (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class Presentation
+    public enum Presentation
     {
+        Normal,
+        Full,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: Quad (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class Quad
+    public enum Quad
     {
+        Quad1,
+        Quad4,
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: RFPreselBandLock (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class RFPreselBandLock
+    public enum RFPreselBandLock
     {
+        Off,
+        AutoUnlocked,
+        Auto,
+        kRFPreselBandLockTypeNone,
     }
 }

@@ -3,5 +3,20 @@ namespace BriroDor.Types
 {
     public enum RangeAutoStepMode
     {
+        Even,
+        UniformLogFreq,
+        PPRBW,
+        PPM,
+        LogProportional,
+        pointPerRbw,
+        logPer,
+        SpanRBWRatio,
+        LogPercentage,
+        Auto,
+        LogPercent,
+        Rbw,
+        RBWRatio,
+        PointsPerDecade,
+        Log,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: RecallCategory (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class RecallCategory
+    public enum RecallCategory
     {
+        RECALL,
+        SAVE_RECALL,
     }
 }

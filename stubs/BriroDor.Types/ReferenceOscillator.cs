@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: ReferenceOscillator (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class ReferenceOscillator
+    public enum ReferenceOscillator
     {
+        Internal,
+        External,
+        OneDot6G,
+        UseExternal,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public class ResultsKeys
     {
+        public static int RhoIqOffset;
     }
 }

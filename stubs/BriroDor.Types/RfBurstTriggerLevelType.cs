@@ -3,5 +3,13 @@ namespace BriroDor.Types
 {
     public enum RfBurstTriggerLevelType
     {
+        Absolute,
+        Relative,
+        absolute,
+        RelMask,
+        ABSOLUTE,
+        RELATIVE,
+        RfBurstTriggerLevelAbsolute,
+        Peak,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public class RfPreselCalibratorType
     {
+        public object ToPhysics() { return default; }
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.Types
 {
     public enum RtsaBWType
     {
+        Manual,
+        BW6,
+        BW5,
+        BW4,
+        BW3,
+        BW2,
+        Gaussian,
     }
 }

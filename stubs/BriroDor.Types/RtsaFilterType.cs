@@ -3,5 +3,13 @@ namespace BriroDor.Types
 {
     public enum RtsaFilterType
     {
+        eRtsaFilterGaussian,
+        eRtsaFilterFlatTop,
+        eRtsaFilterBlackmanharris,
+        eRtsaFilterRectangular,
+        eRtsaFilterHanning,
+        eRtsaFilterKaiser,
+        Gaussian,
+        Gaussian50Mhz,
     }
 }

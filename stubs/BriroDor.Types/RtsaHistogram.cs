@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public class RtsaHistogram
     {
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DensityMap { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
     }
 }

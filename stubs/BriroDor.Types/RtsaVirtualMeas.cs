@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: RtsaVirtualMeas (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class RtsaVirtualMeas
+    public enum RtsaVirtualMeas
     {
+        Pvt,
+        PVT,
+        ResultSpectrum,
+        RealTimeSpectrum,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: RunToRecall (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class RunToRecall
+    public enum RunToRecall
     {
+        Default,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: SamTraceLedBits (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class SamTraceLedBits
+    public enum SamTraceLedBits
     {
+        HArdFail,
     }
 }

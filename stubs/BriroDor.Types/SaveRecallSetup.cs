@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: SaveRecallSetup (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class SaveRecallSetup
+    public enum SaveRecallSetup
     {
+        AppState,
+        NotSaved,
     }
 }

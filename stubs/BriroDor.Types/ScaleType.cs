@@ -3,5 +3,15 @@ namespace BriroDor.Types
 {
     public enum ScaleType
     {
+        log,
+        Logarithmic,
+        Log,
+        Percent,
+        Lin,
+        lin,
+        Linear,
+        LinFrequency,
+        LOG,
+        Raw,
     }
 }

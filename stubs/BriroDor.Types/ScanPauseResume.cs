@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: ScanPauseResume (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class ScanPauseResume
+    public enum ScanPauseResume
     {
+        Immediate,
+        Resume,
+        Stop,
     }
 }

@@ -3,5 +3,14 @@ namespace BriroDor.Types
 {
     public enum SideBandTypes
     {
+        Upper,
+        Double,
+        Lower,
+        High,
+        UpperSideBand,
+        Either,
+        Dsb,
+        Low,
+        USB,
     }
 }

@@ -3,5 +3,14 @@ namespace BriroDor.Types
 {
     public enum SigIDMode
     {
+        PreselectorPreset,
+        Active,
+        NARROW,
+        Overlapped,
+        SigID,
+        On,
+        CpuShift,
+        AutoTune,
+        FastLock,
     }
 }

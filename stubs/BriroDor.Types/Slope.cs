@@ -3,5 +3,17 @@ namespace BriroDor.Types
 {
     public enum Slope
     {
+        Positive,
+        Negative,
+        Pos,
+        Rising,
+        NegativeEdge,
+        PositiveEdge,
+        FALLING,
+        RISING,
+        NEGative,
+        POSitive,
+        NEGATIVE,
+        POSITIVE,
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.Types
 {
     public enum SourceMode
     {
+        Off,
+        External,
+        Tracking,
+        ExternalTracking,
+        SweptCoupled,
     }
 }

@@ -1,7 +1,13 @@
 // Stand-in for the host platform's data model: StatusOperation (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class StatusOperation
+    public enum StatusOperation
     {
+        WaitingForTrigger,
+        Measuring,
+        NmrReadySum,
+        Paused,
+        Calibrating,
+        Sweeping,
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Types
 {
     public class StatusQuestionableIntegritySignal
     {
+        public static readonly global::BriroDor.Application.StatusBit SyncError = new global::BriroDor.Application.StatusBit();
+        public const string DemodError = "DemodError";
+        public const string BurstNotFound = "BurstNotFound";
+        public const string TimingError = "TimingError";
+        public const string FreqOutOfRange = "FreqOutOfRange";
+        public const string SlotError = "SlotError";
     }
 }

@@ -1,7 +1,14 @@
 // Stand-in for the host platform's data model: StatusQuestionableIntegrityUncal (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class StatusQuestionableIntegrityUncal
+    public enum StatusQuestionableIntegrityUncal
     {
+        PreampUnspec,
+        MeasUncal,
+        Calibration,
+        UserCalError,
+        UserCal,
+        TgUncalFreqRbwPoint,
+        TgUncalAmp,
     }
 }

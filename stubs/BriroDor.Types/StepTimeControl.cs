@@ -1,7 +1,18 @@
 // Stand-in for the host platform's data model: StepTimeControl (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class StepTimeControl
+    public enum StepTimeControl
     {
+        Time,
+        On,
+        stepDwell,
+        scanTimePoints,
+        Auto,
+        AutoStep,
+        Dwell,
+        Points,
+        Smart,
+        Manual,
+        Sweep,
     }
 }

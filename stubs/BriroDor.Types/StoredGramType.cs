@@ -3,5 +3,13 @@ namespace BriroDor.Types
 {
     public enum StoredGramType
     {
+        GramTypeF,
+        GramTypeE,
+        GramTypeG,
+        GramTypeH,
+        SpecGram,
+        PvtGram,
+        RtSpecGram,
+        RtPvtGram,
     }
 }

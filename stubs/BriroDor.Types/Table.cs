@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: Table (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class Table
+    public enum Table
     {
+        None,
+        All,
     }
 }

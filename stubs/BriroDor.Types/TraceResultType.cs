@@ -3,5 +3,13 @@ namespace BriroDor.Types
 {
     public enum TraceResultType
     {
+        TransformBasedTrace,
+        Result,
+        Storage,
+        PowerVsTime,
+        Pvt,
+        Spectrum,
+        IQ,
+        NORMAL,
     }
 }

@@ -3,5 +3,22 @@ namespace BriroDor.Types
 {
     public enum TrigOutMode
     {
+        None,
+        Off,
+        OutputTriggerOff,
+        AnalyzerND,
+        AnalyzerPausePulse,
+        AnalyzerResume,
+        AnalyzerResPulse,
+        AnalyzerMeasAqdStatus,
+        AnalyzerMeasCompleteStatus,
+        SourceNDone,
+        SourceDwell,
+        SourcePausePulse,
+        SourceResumePulse,
+        Trigger,
+        Pass,
+        Int,
+        Hardware,
     }
 }

@@ -3,5 +3,14 @@ namespace BriroDor.Types
 {
     public enum TriggerHoldoffType
     {
+        Below,
+        Delay,
+        TriggerHoldoff,
+        DelayAfterSync,
+        mSec2u,
+        IMMediate,
+        Sweep,
+        Frame,
+        TriggeringPolarityDiablesWhenSwept,
     }
 }

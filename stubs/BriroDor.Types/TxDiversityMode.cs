@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public enum TxDiversityMode
     {
+        none,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public class UnsupportedFeature
     {
+        public static bool Enabled(string p0) { return default; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public enum VSA_SystemSettingType
     {
+        CHANNEL_BUT_NOT_VIEW_SPECIFIC,
     }
 }

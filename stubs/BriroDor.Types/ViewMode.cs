@@ -3,5 +3,20 @@ namespace BriroDor.Types
 {
     public enum ViewMode
     {
+        Swept,
+        SwViewSpectrum,
+        Meter,
+        Normal,
+        NormalView,
+        Meters,
+        Bargraph,
+        Scan,
+        Splash,
+        Data,
+        CurrentRange,
+        Span,
+        Live,
+        Measured,
+        Overlap,
     }
 }

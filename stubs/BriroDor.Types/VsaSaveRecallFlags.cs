@@ -3,5 +3,10 @@ namespace BriroDor.Types
 {
     public enum VsaSaveRecallFlags
     {
+        UseGlobalDefault,
+        Measurement,
+        Custom,
+        NoRecall,
+        UseFactoryDefault,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum WLAN11agnModFormat
     {
+        Auto,
+        Std_unknown,
+        QAMModeAc1024,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public enum WLAN11bgModFormat
     {
+        Unknown,
+        Cck,
+        ModeOFDM,
+        Std_unknown,
     }
 }

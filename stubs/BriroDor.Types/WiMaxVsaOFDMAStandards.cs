@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: WiMaxVsaOFDMAStandards (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class WiMaxVsaOFDMAStandards
+    public enum WiMaxVsaOFDMAStandards
     {
+        IEEE80216_90,
     }
 }

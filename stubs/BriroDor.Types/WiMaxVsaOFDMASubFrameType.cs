@@ -3,5 +3,7 @@ namespace BriroDor.Types
 {
     public enum WiMaxVsaOFDMASubFrameType
     {
+        Dl,
+        Ul,
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: WimaxOfdmaGuardInterval (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class WimaxOfdmaGuardInterval
+    public enum WimaxOfdmaGuardInterval
     {
+        Percent12_5,
+        Percent3_125,
+        Percent6_25,
+        Percent25,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Types
 {
     public class WlanInterface
     {
+        public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; }
+        public global::BriroDor.MAC.Sequencer.ObwInterface Obw { get; set; }
+        public global::BriroDor.MAC.Sequencer.MeasInterfaceBase WlanEvm { get; set; }
+        public global::BriroDor.MAC.Sequencer.MeasInterfaceBase EvmMimo { get; set; }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: XAxisScale (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class XAxisScale
+    public enum XAxisScale
     {
+        Log,
     }
 }

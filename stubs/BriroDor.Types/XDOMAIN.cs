@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: XDOMAIN (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class XDOMAIN
+    public enum XDOMAIN
     {
+        XDOMAIN_FREQ,
+        XDOMAIN_TIME,
     }
 }

@@ -1,7 +1,17 @@
 // Stand-in for the host platform's data model: XRefPositionIQ (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class XRefPositionIQ
+    public enum XRefPositionIQ
     {
+        Left,
+        Center,
+        Right,
+        MIDDLE,
+        CenterOfAcquisition,
+        RightOfAcquistion,
+        LeftOfAcquisition,
+        Maximum,
+        LEFT,
+        Middle,
     }
 }

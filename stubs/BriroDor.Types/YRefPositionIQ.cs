@@ -1,7 +1,11 @@
 // Stand-in for the host platform's data model: YRefPositionIQ (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class YRefPositionIQ
+    public enum YRefPositionIQ
     {
+        Top,
+        Bottom,
+        Center,
+        Minimum,
     }
 }

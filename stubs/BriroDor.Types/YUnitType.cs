@@ -3,5 +3,14 @@ namespace BriroDor.Types
 {
     public enum YUnitType
     {
+        Watt,
+        Volt,
+        Amp,
+        LogmV_m,
+        LogmicroV_m,
+        Dbm,
+        EmiVolt,
+        ToDBuV,
+        ToRef,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: YesNo (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class YesNo
+    public enum YesNo
     {
+        Yes,
+        No,
     }
 }

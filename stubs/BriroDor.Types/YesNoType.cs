@@ -3,5 +3,8 @@ namespace BriroDor.Types
 {
     public enum YesNoType
     {
+        No,
+        Yes,
+        YES,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's services: SSA (BriroDor).
 namespace BriroDor
 {
-    public class SSA
+    public enum SSA
     {
+        Preset,
     }
 }

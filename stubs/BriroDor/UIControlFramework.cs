@@ -1,7 +1,8 @@
 // Stand-in for the host platform's services: UIControlFramework (BriroDor).
 namespace BriroDor
 {
-    public class UIControlFramework
+    public enum UIControlFramework
     {
+        Presentation,
     }
 }

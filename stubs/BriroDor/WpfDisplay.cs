@@ -7,6 +7,8 @@ namespace BriroDor
         {
             public class WpfSigTrackViewSwitchDepInfo
             {
+                public WpfSigTrackViewSwitchDepInfo(global::Keysight.SA.Data.DataDictionary p0, object p1) { }
+                public WpfSigTrackViewSwitchDepInfo() { }
             }
         }
     }

@@ -3,5 +3,9 @@ namespace Common
 {
     public interface IRemoteConnectionInfoManager
     {
+        bool RemoteEnabled { get; set; }
+        int SelectedCount { get; set; }
+        int Count { get; set; }
+        object this[int p0] { get; set; }
     }
 }

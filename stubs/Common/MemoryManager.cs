@@ -1,19 +1,22 @@
-// Stand-in for the host platform's services: MemoryManager (Common).
+// Stand-in for the host platform's services: MemoryManager (Common). The project names the memory manager's
+// array types both here and under Agilent.Common.MemoryManager; these derive from those, so that both names
+// share one implementation.
 namespace Common
 {
     public class MemoryManager
     {
-        public class ArrayManager<T>
+        public class ArrayManager<T> : Agilent.Common.MemoryManager.ArrayManager<T>
         {
         }
-        public class ArraySegmentEx<T>
+        public class ArraySegmentEx<T> : Agilent.Common.MemoryManager.ArraySegmentEx<T>, IArraySegmentEx<T>
         {
         }
-        public class IArraySegmentEx<T>
+        public interface IArraySegmentEx<T> : Agilent.Common.MemoryManager.IArraySegmentEx<T>
         {
         }
-        public class InsufficientSizeException
+        public class InsufficientSizeException : System.Exception
         {
+            public InsufficientSizeException(string message) : base(message) { }
         }
     }
 }

@@ -3,5 +3,10 @@ namespace Common
 {
     public class NameStringFastCapt
     {
+        public const string FastCaptureBitPacking = "FastCaptureBitPacking";
+        public const string FastCaptureLength = "FastCaptureLength";
+        public static object FastCaptureBlockMax;
+        public const string FastCaptureBlock = "FastCaptureBlock";
+        public const string FastCapturePointer = "FastCapturePointer";
     }
 }

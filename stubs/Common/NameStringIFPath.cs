@@ -3,5 +3,8 @@ namespace Common
 {
     public class NameStringIFPath
     {
+        public static object IFBwCurrent;
+        public const string VsaIFPathMode = "VsaIFPathMode";
+        public const string IFType = "IFType";
     }
 }

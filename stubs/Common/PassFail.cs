@@ -1,7 +1,9 @@
 // Stand-in for the host platform's services: PassFail (Common).
 namespace Common
 {
-    public class PassFail
+    public enum PassFail
     {
+        Fail,
+        Pass,
     }
 }

@@ -3,5 +3,6 @@ namespace Common
 {
     public enum ReverseLinkPhysicalSubType
     {
+        DRC1,
     }
 }

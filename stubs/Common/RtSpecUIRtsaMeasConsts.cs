@@ -3,5 +3,6 @@ namespace Common
 {
     public class RtSpecUIRtsaMeasConsts
     {
+        public const string MarkerSource = "MarkerSource";
     }
 }

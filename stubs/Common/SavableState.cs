@@ -3,5 +3,7 @@ namespace Common
 {
     public enum SavableState
     {
+        None,
+        RecallOnly,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's services: eBuiltInTraces (Common).
 namespace Common
 {
-    public class eBuiltInTraces
+    public enum eBuiltInTraces
     {
+        RFEnvelopeSlot0,
     }
 }

@@ -7,6 +7,7 @@ namespace Keysight.SA
         {
             public enum EnumCodeChannelState
             {
+                Single,
             }
         }
     }
