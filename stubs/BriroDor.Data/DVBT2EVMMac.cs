@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: DVBT2EVMMac (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class DVBT2EVMMac
+    public class DVBT2EVMMac : global::BriroDor.MAC.MacEngineBase
     {
         public event System.EventHandler Completed;
         public bool HasBaseL1Flag { get; set; }

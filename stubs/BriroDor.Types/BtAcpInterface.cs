@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: BtAcpInterface (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class BtAcpInterface
+    public class BtAcpInterface : global::BriroDor.MAC.Sequencer.MeasInterfaceBase
     {
         public double Span { get; set; }
         public int TotalChannel { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: Cdma2kInterface (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class Cdma2kInterface
+    public class Cdma2kInterface : global::BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
         public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; }
         public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }

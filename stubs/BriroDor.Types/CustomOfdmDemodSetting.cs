@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: CustomOfdmDemodSetting (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class CustomOfdmDemodSetting
+    public class CustomOfdmDemodSetting : global::Keysight.SA.Data.IMccDemodSetting
     {
         public int CcNum { get; set; }
         public int FftSize { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IbemSweep (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class IbemSweep
+    public class IbemSweep : global::BriroDor.MAC.MacEngineBase
     {
         public event System.EventHandler Completed;
         public bool Enabled { get; set; }
