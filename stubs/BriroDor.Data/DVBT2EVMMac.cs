@@ -11,12 +11,12 @@ namespace BriroDor.Data
         public int T2Version_UserSetting { get; set; }
         public int T2Mode { get; set; }
         public object ClockRate { get; set; }
-        public object FrameLenBase { get; set; }
-        public object FrameLenLite { get; set; }
-        public object BaseTrigDelay { get; set; }
-        public object LiteTrigDelay { get; set; }
+        public double FrameLenBase { get; set; }
+        public double FrameLenLite { get; set; }
+        public int BaseTrigDelay { get; set; }
+        public int LiteTrigDelay { get; set; }
         public object TrigDelayComp { get; set; }
-        public object AutoDetectKeyValue { get; set; }
+        public bool AutoDetectKeyValue { get; set; }
         public object L1DecodedFlag { get; set; }
         public bool TriggerDtc { get; set; }
         public object L1PostScrambled { get; set; }
@@ -28,10 +28,10 @@ namespace BriroDor.Data
         public int S1_FromMeas { get; set; }
         public int GuardInterval { get; set; }
         public object FFTSize { get; set; }
-        public object PilotPattern { get; set; }
+        public int PilotPattern { get; set; }
         public object NumSlices { get; set; }
         public object SubSliceIntvl { get; set; }
-        public object PLPNum { get; set; }
+        public int PLPNum { get; set; }
         public object PLPType { get; set; }
         public object PLPStart { get; set; }
         public object PLPMod { get; set; }
@@ -49,7 +49,7 @@ namespace BriroDor.Data
         public int L1PostSize { get; set; }
         public object FrameLen { get; set; }
         public object Variables { get; set; }
-        public object ValidSettings { get; set; }
+        public bool ValidSettings { get; set; }
         public double FFTStartPosition { get; set; }
         public double SymTimeAdj { get; set; }
         public object LOMode { get; set; }
@@ -57,7 +57,7 @@ namespace BriroDor.Data
         public bool GotFrameLen { get; set; }
         public bool ForceDecode { get; set; }
         public bool GotTrigPeriod { get; set; }
-        public object Period { get; set; }
+        public double Period { get; set; }
         public object MechAttenuation { get; set; }
         public object ElecAttBypass { get; set; }
         public object ElecAttenuation { get; set; }
@@ -76,13 +76,13 @@ namespace BriroDor.Data
         public global::BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public bool Enabled { get; set; }
-        public object P1Check { get; set; }
+        public bool P1Check { get; set; }
         public object S1_P1 { get; set; }
         public object FFTSize_P1 { get; set; }
         public object S2Mixed_P1 { get; set; }
         public object L1Pre { get; set; }
         public object L1Post { get; set; }
-        public object L1PreCRC { get; set; }
+        public bool L1PreCRC { get; set; }
         public object TxInput_L1 { get; set; }
         public object ExtCarr_L1 { get; set; }
         public object S1_L1 { get; set; }
@@ -101,14 +101,14 @@ namespace BriroDor.Data
         public object DataSymbols_L1 { get; set; }
         public object L1PostExt_L1 { get; set; }
         public object RFNum_L1 { get; set; }
-        public object T2Version_L1 { get; set; }
+        public int T2Version_L1 { get; set; }
         public object L1PostSize_L1 { get; set; }
-        public object L1PostCRC { get; set; }
+        public bool L1PostCRC { get; set; }
         public object SubSlices_L1 { get; set; }
         public object SubSliceIntvl_L1 { get; set; }
         public object SubSliceIntvl_FromBebop { get; set; }
         public bool StaticFlag2SetBebop { get; set; }
-        public object PLPNum_L1 { get; set; }
+        public int PLPNum_L1 { get; set; }
         public object AuxNum_L1 { get; set; }
         public object PLPIDV { get; set; }
         public object PLPTypeV { get; set; }
@@ -126,7 +126,7 @@ namespace BriroDor.Data
         public object PLPNumBlocksV_FromBebop { get; set; }
         public object StaticFlagV { get; set; }
         public object SamplingFrequency { get; set; }
-        public object L1DecodeErrFlag { get; set; }
+        public bool L1DecodeErrFlag { get; set; }
         public double ClockErrFromDecode { get; set; }
         public bool GotL1SignallingInMac { get; set; }
         public object TriggerDiff { get; set; }
@@ -152,7 +152,7 @@ namespace BriroDor.Data
         public object QE { get; set; }
         public object AIdB { get; set; }
         public object TimingSkew { get; set; }
-        public object ClockErr { get; set; }
+        public double ClockErr { get; set; }
         public object OverallDataMER { get; set; }
         public object L1PreMER { get; set; }
         public object L1PostMER { get; set; }

@@ -25,6 +25,12 @@ namespace BriroDor.Serialize
         protected string _initialDirectory;
         protected bool _importable;
 
+        public DataSerializerBase() { }
+
+        public DataSerializerBase(BriroDor.Types.DataFileType dataFileType) { DataFileType = dataFileType; }
+
+        public BriroDor.Types.DataFileType DataFileType { get; }
+
         public virtual string FileExtension { get => _fileExtension; set => _fileExtension = value; }
         public virtual string FileNameFilter { get => _fileNameFilter; set => _fileNameFilter = value; }
         public virtual string FilePrefix { get => _filePrefix; set => _filePrefix = value; }
@@ -76,6 +82,18 @@ namespace BriroDor.Serialize
         {
             if (string.IsNullOrEmpty(fileName) || Path.IsPathRooted(fileName)) return fileName;
             return Path.Combine(AutoFileDirectory, fileName);
+        }
+
+        protected virtual void LoadData() { }
+
+        protected void WriteHeader(StreamWriter writer, bool writeFileType = true)
+        {
+            if (writeFileType && !string.IsNullOrEmpty(_fileHeader.FileType)) writer.WriteLine("FileType," + _fileHeader.FileType);
+            if (_fileHeader.Description != null) writer.WriteLine("Description," + _fileHeader.Description);
+            if (_fileHeader.Comment != null) writer.WriteLine("Comment," + _fileHeader.Comment);
+            if (_fileHeader.ModelNumber != null) writer.WriteLine("Model," + _fileHeader.ModelNumber);
+            if (_fileHeader.InstrumentVersion != null) writer.WriteLine("Version," + _fileHeader.InstrumentVersion);
+            if (_fileHeader.OptionList != null) writer.WriteLine("Options," + _fileHeader.OptionList);
         }
 
         protected void ReportError(string operation, string fileName, int index, Exception e)

@@ -5,7 +5,7 @@ namespace BriroDor.Types
     {
         public static bool OPTIMIZED_MEMORY;
         public static int MAX_NUM_OF_ACQUISITIONS;
-        public static object MAX_NUM_OF_ANALYSIS_STEPS;
+        public static int MAX_NUM_OF_ANALYSIS_STEPS;
         public const string DEFAULT_TDSCDMA_LBER_PATTERN = "DEFAULT_TDSCDMA_LBER_PATTERN";
         public const string DEFAULT_WCDMA_LBER_PATTERN = "DEFAULT_WCDMA_LBER_PATTERN";
         public const string FETCH_SPECIFIED_MEAS_RESULT_DEFAULT = "FETCH_SPECIFIED_MEAS_RESULT_DEFAULT";

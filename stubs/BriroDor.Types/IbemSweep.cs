@@ -9,7 +9,7 @@ namespace BriroDor.Types
         public object TotalChannel { get; set; }
         public object StatusBits { get; set; }
         public object ZeroSpanTrace { get; set; }
-        public object GateViewSweepTime { get; set; }
+        public double GateViewSweepTime { get; set; }
         public object TxFrequency { get; set; }
         public object StartFrequency { get; set; }
         public int Span { get; set; }
@@ -54,7 +54,7 @@ namespace BriroDor.Types
         public object IQ_Data_dBm { get; set; }
         public global::Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public object BandPowersStopFreq { get; set; }
-        public object BandPowersStartFreq { get; set; }
+        public double BandPowersStartFreq { get; set; }
         public object TxRefPower { get; set; }
         public object Pos1MHzTxPower { get; set; }
         public object Neg1MHzTxPower { get; set; }

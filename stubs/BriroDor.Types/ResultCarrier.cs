@@ -3,8 +3,8 @@ namespace BriroDor.Types
 {
     public class ResultCarrier
     {
-        public object Power { get; set; }
-        public object Psd { get; set; }
+        public double Power { get; set; }
+        public double Psd { get; set; }
         public double PeakPower { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace Common
     {
         public const string FastCaptureBitPacking = "FastCaptureBitPacking";
         public const string FastCaptureLength = "FastCaptureLength";
-        public static object FastCaptureBlockMax;
+        public const string FastCaptureBlockMax = "FastCaptureBlockMax";
         public const string FastCaptureBlock = "FastCaptureBlock";
         public const string FastCapturePointer = "FastCapturePointer";
     }

@@ -3,7 +3,7 @@ namespace Common
 {
     public class NameStringIFPath
     {
-        public static object IFBwCurrent;
+        public const string IFBwCurrent = "IFBwCurrent";
         public const string VsaIFPathMode = "VsaIFPathMode";
         public const string IFType = "IFType";
     }
