@@ -10,27 +10,27 @@ namespace BriroDor.Data
         public float SystemBandwidth { get; set; }
         public int T2Version_UserSetting { get; set; }
         public int T2Mode { get; set; }
-        public object ClockRate { get; set; }
+        public double ClockRate { get; set; }
         public double FrameLenBase { get; set; }
         public double FrameLenLite { get; set; }
-        public int BaseTrigDelay { get; set; }
-        public int LiteTrigDelay { get; set; }
-        public object TrigDelayComp { get; set; }
+        public double BaseTrigDelay { get; set; }
+        public double LiteTrigDelay { get; set; }
+        public double TrigDelayComp { get; set; }
         public bool AutoDetectKeyValue { get; set; }
-        public object L1DecodedFlag { get; set; }
+        public bool L1DecodedFlag { get; set; }
         public bool TriggerDtc { get; set; }
-        public object L1PostScrambled { get; set; }
+        public bool L1PostScrambled { get; set; }
         public object MirrorSpectrumFlag { get; set; }
-        public object EqTraining { get; set; }
-        public object AntiAliasFilter { get; set; }
-        public object BERFlag { get; set; }
-        public object PLPIndexForBER { get; set; }
+        public bool EqTraining { get; set; }
+        public bool AntiAliasFilter { get; set; }
+        public bool BERFlag { get; set; }
+        public int PLPIndexForBER { get; set; }
         public int S1_FromMeas { get; set; }
         public int GuardInterval { get; set; }
-        public object FFTSize { get; set; }
+        public int FFTSize { get; set; }
         public int PilotPattern { get; set; }
-        public object NumSlices { get; set; }
-        public object SubSliceIntvl { get; set; }
+        public int NumSlices { get; set; }
+        public int SubSliceIntvl { get; set; }
         public int PLPNum { get; set; }
         public object PLPType { get; set; }
         public object PLPStart { get; set; }
@@ -41,13 +41,13 @@ namespace BriroDor.Data
         public object PLPShortFEC { get; set; }
         public object TimeILLength { get; set; }
         public object PLPCodeRate { get; set; }
-        public object ExtCarrier { get; set; }
+        public bool ExtCarrier { get; set; }
         public bool TR { get; set; }
-        public object L1PostMod { get; set; }
-        public object NumDataSymbols { get; set; }
+        public int L1PostMod { get; set; }
+        public int NumDataSymbols { get; set; }
         public int L1PostInfoSize { get; set; }
         public int L1PostSize { get; set; }
-        public object FrameLen { get; set; }
+        public double FrameLen { get; set; }
         public object Variables { get; set; }
         public bool ValidSettings { get; set; }
         public double FFTStartPosition { get; set; }
@@ -58,19 +58,19 @@ namespace BriroDor.Data
         public bool ForceDecode { get; set; }
         public bool GotTrigPeriod { get; set; }
         public double Period { get; set; }
-        public object MechAttenuation { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public object PreAmpMode { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public global::BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public object CaptureBuffer { get; set; }
         public double IFGain { get; set; }
         public object ADCDither { get; set; }
         public object IFTypeAuto { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public bool UsePreSelector { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
@@ -78,38 +78,38 @@ namespace BriroDor.Data
         public bool Enabled { get; set; }
         public bool P1Check { get; set; }
         public object S1_P1 { get; set; }
-        public object FFTSize_P1 { get; set; }
-        public object S2Mixed_P1 { get; set; }
+        public int FFTSize_P1 { get; set; }
+        public bool S2Mixed_P1 { get; set; }
         public object L1Pre { get; set; }
         public object L1Post { get; set; }
         public bool L1PreCRC { get; set; }
         public object TxInput_L1 { get; set; }
-        public object ExtCarr_L1 { get; set; }
+        public bool ExtCarr_L1 { get; set; }
         public object S1_L1 { get; set; }
         public object FFTSize_L1 { get; set; }
-        public object S2Mixed_L1 { get; set; }
+        public bool S2Mixed_L1 { get; set; }
         public object GI_L1 { get; set; }
         public object PAPR_L1 { get; set; }
         public object L1PostMod_L1 { get; set; }
-        public object L1PostCR_L1 { get; set; }
-        public object L1PostFEC_L1 { get; set; }
+        public int L1PostCR_L1 { get; set; }
+        public int L1PostFEC_L1 { get; set; }
         public int PilotPattern_L1 { get; set; }
-        public object CellID_L1 { get; set; }
-        public object NetworkID_L1 { get; set; }
-        public object T2SysID_L1 { get; set; }
-        public object T2Frames_L1 { get; set; }
-        public object DataSymbols_L1 { get; set; }
-        public object L1PostExt_L1 { get; set; }
-        public object RFNum_L1 { get; set; }
+        public int CellID_L1 { get; set; }
+        public int NetworkID_L1 { get; set; }
+        public int T2SysID_L1 { get; set; }
+        public int T2Frames_L1 { get; set; }
+        public int DataSymbols_L1 { get; set; }
+        public bool L1PostExt_L1 { get; set; }
+        public int RFNum_L1 { get; set; }
         public int T2Version_L1 { get; set; }
-        public object L1PostSize_L1 { get; set; }
+        public int L1PostSize_L1 { get; set; }
         public bool L1PostCRC { get; set; }
-        public object SubSlices_L1 { get; set; }
-        public object SubSliceIntvl_L1 { get; set; }
-        public object SubSliceIntvl_FromBebop { get; set; }
+        public int SubSlices_L1 { get; set; }
+        public int SubSliceIntvl_L1 { get; set; }
+        public int SubSliceIntvl_FromBebop { get; set; }
         public bool StaticFlag2SetBebop { get; set; }
         public int PLPNum_L1 { get; set; }
-        public object AuxNum_L1 { get; set; }
+        public int AuxNum_L1 { get; set; }
         public object PLPIDV { get; set; }
         public object PLPTypeV { get; set; }
         public object PLPPayloadTypeV { get; set; }
@@ -129,57 +129,57 @@ namespace BriroDor.Data
         public bool L1DecodeErrFlag { get; set; }
         public double ClockErrFromDecode { get; set; }
         public bool GotL1SignallingInMac { get; set; }
-        public object TriggerDiff { get; set; }
+        public double TriggerDiff { get; set; }
         public bool GotTrigDelay { get; set; }
         public int S1Value { get; set; }
         public int FEFIntvlBase_L1 { get; set; }
         public int FrameIdxBase_L1 { get; set; }
         public int FEFIntvlLite_L1 { get; set; }
         public int FrameIdxLite_L1 { get; set; }
-        public object MER { get; set; }
-        public object MERpk { get; set; }
-        public object MERpkPos { get; set; }
-        public object EVM { get; set; }
-        public object EVMpk { get; set; }
-        public object EVMpkPos { get; set; }
-        public object MagErr { get; set; }
-        public object MagErrPk { get; set; }
-        public object MagErrPkPos { get; set; }
-        public object PErr { get; set; }
-        public object PErrPk { get; set; }
-        public object PErrPkPos { get; set; }
-        public object FreqErr { get; set; }
-        public object QE { get; set; }
-        public object AIdB { get; set; }
-        public object TimingSkew { get; set; }
+        public double MER { get; set; }
+        public double MERpk { get; set; }
+        public int MERpkPos { get; set; }
+        public double EVM { get; set; }
+        public double EVMpk { get; set; }
+        public int EVMpkPos { get; set; }
+        public double MagErr { get; set; }
+        public double MagErrPk { get; set; }
+        public int MagErrPkPos { get; set; }
+        public double PErr { get; set; }
+        public double PErrPk { get; set; }
+        public int PErrPkPos { get; set; }
+        public double FreqErr { get; set; }
+        public double QE { get; set; }
+        public double AIdB { get; set; }
+        public double TimingSkew { get; set; }
         public double ClockErr { get; set; }
-        public object OverallDataMER { get; set; }
-        public object L1PreMER { get; set; }
-        public object L1PostMER { get; set; }
-        public object P2PilotsMER { get; set; }
-        public object CPMER { get; set; }
-        public object SPMER { get; set; }
-        public object FCPilotsMER { get; set; }
-        public object OverallDataEVM { get; set; }
-        public object L1PreEVM { get; set; }
-        public object L1PostEVM { get; set; }
-        public object P2PilotsEVM { get; set; }
-        public object CPEVM { get; set; }
-        public object SPEVM { get; set; }
-        public object FCPilotsEVM { get; set; }
+        public double OverallDataMER { get; set; }
+        public double L1PreMER { get; set; }
+        public double L1PostMER { get; set; }
+        public double P2PilotsMER { get; set; }
+        public double CPMER { get; set; }
+        public double SPMER { get; set; }
+        public double FCPilotsMER { get; set; }
+        public double OverallDataEVM { get; set; }
+        public double L1PreEVM { get; set; }
+        public double L1PostEVM { get; set; }
+        public double P2PilotsEVM { get; set; }
+        public double CPEVM { get; set; }
+        public double SPEVM { get; set; }
+        public double FCPilotsEVM { get; set; }
         public double InfoBitsBeforeLDPC { get; set; }
         public double InfoBitsBeforeBCH { get; set; }
-        public object AvgLDPCIterNum { get; set; }
-        public object L1PreAvgLDPCIterNum { get; set; }
+        public double AvgLDPCIterNum { get; set; }
+        public double L1PreAvgLDPCIterNum { get; set; }
         public bool StaticFlag { get; set; }
-        public object L1PostAvgLDPCIterNum { get; set; }
-        public object L1PostAvgLDPCIterNum_Dynamic { get; set; }
-        public object ErrBitsBeforeLDPC { get; set; }
-        public object ErrBitsBeforeBCH { get; set; }
-        public object InfoBitsAfterBCH { get; set; }
-        public object ErrBitsAfterBCH { get; set; }
-        public object InfoPackets { get; set; }
-        public object ErrPackets { get; set; }
+        public double L1PostAvgLDPCIterNum { get; set; }
+        public double L1PostAvgLDPCIterNum_Dynamic { get; set; }
+        public double ErrBitsBeforeLDPC { get; set; }
+        public double ErrBitsBeforeBCH { get; set; }
+        public double InfoBitsAfterBCH { get; set; }
+        public double ErrBitsAfterBCH { get; set; }
+        public double InfoPackets { get; set; }
+        public double ErrPackets { get; set; }
         public object DataEVMV { get; set; }
         public object DataMERV { get; set; }
         public object DataMagErrV { get; set; }

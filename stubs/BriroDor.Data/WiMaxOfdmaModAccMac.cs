@@ -8,14 +8,14 @@ namespace BriroDor.Data
         public bool Enabled { get; set; }
         public object Variables { get; set; }
         public object IFTypeAuto { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public object TimeCorrections { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object MechAttenuation { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
-        public object FeGain { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public double FeGain { get; set; }
         public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object Preamp { get; set; }
         public double ExternalAtten { get; set; }

@@ -3,8 +3,5 @@ namespace BriroDor.Types
 {
     public enum AverageMode
     {
-        DefaultValue,
-        SaveRecallType,
-        ValueChanged,
     }
 }

@@ -3,6 +3,5 @@ namespace BriroDor.Types
 {
     public enum ContinuousMode
     {
-        Value,
     }
 }

@@ -5,44 +5,44 @@ namespace BriroDor.Types
     {
         public event System.EventHandler Completed;
         public bool Enabled { get; set; }
-        public object IndexToExecute { get; set; }
+        public int IndexToExecute { get; set; }
         public object TotalChannel { get; set; }
         public object StatusBits { get; set; }
         public object ZeroSpanTrace { get; set; }
         public double GateViewSweepTime { get; set; }
-        public object TxFrequency { get; set; }
-        public object StartFrequency { get; set; }
+        public double TxFrequency { get; set; }
+        public double StartFrequency { get; set; }
         public int Span { get; set; }
-        public object SweepTime { get; set; }
-        public object DataAmount { get; set; }
-        public object ResolutionBW { get; set; }
+        public double SweepTime { get; set; }
+        public int DataAmount { get; set; }
+        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public object DetectorMode { get; set; }
-        public object VideoBW { get; set; }
-        public object MaxHoldNum { get; set; }
+        public double VideoBW { get; set; }
+        public int MaxHoldNum { get; set; }
         public object AverageType { get; set; }
         public object LOMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double MechanicalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
         public double ElectricalAttenuation { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object PreAmpMode { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public bool IFGain { get; set; }
-        public object GateView { get; set; }
-        public object GateState { get; set; }
-        public object GateDelay { get; set; }
-        public object GateLength { get; set; }
-        public object GateHoldoff { get; set; }
-        public object GateHoldoffAuto { get; set; }
+        public bool GateView { get; set; }
+        public bool GateState { get; set; }
+        public double GateDelay { get; set; }
+        public double GateLength { get; set; }
+        public double GateHoldoff { get; set; }
+        public bool GateHoldoffAuto { get; set; }
         public object GateDelayCompensation { get; set; }
         public object GateSource { get; set; }
-        public object GateLevel { get; set; }
+        public double GateLevel { get; set; }
         public object FrameTriggerSyncSource { get; set; }
-        public object FrameTriggerPeriod { get; set; }
+        public double FrameTriggerPeriod { get; set; }
         public object FrameTriggerOffsetOnce { get; set; }
         public object GateControl { get; set; }
         public object GatePolarity { get; set; }
@@ -53,12 +53,12 @@ namespace BriroDor.Types
         public object BandPowers { get; set; }
         public object IQ_Data_dBm { get; set; }
         public global::Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
-        public object BandPowersStopFreq { get; set; }
+        public double BandPowersStopFreq { get; set; }
         public double BandPowersStartFreq { get; set; }
-        public object TxRefPower { get; set; }
-        public object Pos1MHzTxPower { get; set; }
-        public object Neg1MHzTxPower { get; set; }
-        public object TxRefIndex { get; set; }
+        public double TxRefPower { get; set; }
+        public double Pos1MHzTxPower { get; set; }
+        public double Neg1MHzTxPower { get; set; }
+        public int TxRefIndex { get; set; }
         public double MaxRfEnvPower { get; set; }
         public global::BriroDor.MAC.IbemEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public void Dispose() { }
