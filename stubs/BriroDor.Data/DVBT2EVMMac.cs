@@ -212,9 +212,9 @@ namespace BriroDor.Data
         public bool DynamicDecodeError { get; set; }
         public void Setup() { }
         public void Dispose() { }
-        public object CalcFrameLen() { return default; }
-        public object CheckSettings() { return default; }
-        public object CalcPeriod() { return default; }
+        public double CalcFrameLen() { return default; }
+        public bool CheckSettings() { return default; }
+        public double CalcPeriod() { return default; }
         public void SaveCaptureResults(object p0) { }
         public void SetL1ParameterByProfile(bool p0) { }
         public void SetBebopParameterFromP1P2(bool p0) { }

@@ -1,9 +1,9 @@
-// Stand-in for the host platform's data model: FrequencyErrorDepInfo (BriroDor.Data).
+// Stand-in for the host platform's data model: FrequencyErrorDepInfo (BriroDor.Data), the dependency that follows the frequency error setting.
 namespace BriroDor.Data
 {
-    public class FrequencyErrorDepInfo
+    public class FrequencyErrorDepInfo : global::Common.DR.DependencyInfo
     {
-        public FrequencyErrorDepInfo(global::BriroDor.Application._dataDictionary p0) { }
-        public FrequencyErrorDepInfo() { }
+        public FrequencyErrorDepInfo(global::BriroDor.InstInterfaces.IDataDictionary data) { Data = data; }
+        public global::BriroDor.InstInterfaces.IDataDictionary Data { get; }
     }
 }

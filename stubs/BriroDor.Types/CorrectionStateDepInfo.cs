@@ -1,9 +1,9 @@
-// Stand-in for the host platform's data model: CorrectionStateDepInfo (BriroDor.Types).
+// Stand-in for the host platform's data model: CorrectionStateDepInfo (BriroDor.Types), the dependency that follows the amplitude corrections' state.
 namespace BriroDor.Types
 {
-    public class CorrectionStateDepInfo
+    public class CorrectionStateDepInfo : global::Common.DR.DependencyInfo
     {
-        public CorrectionStateDepInfo(global::Keysight.SA.Data.DataDictionary p0) { }
-        public CorrectionStateDepInfo() { }
+        public CorrectionStateDepInfo(global::BriroDor.InstInterfaces.IDataDictionary data) { Data = data; }
+        public global::BriroDor.InstInterfaces.IDataDictionary Data { get; }
     }
 }

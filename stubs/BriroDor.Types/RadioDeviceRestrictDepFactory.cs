@@ -1,9 +1,10 @@
-// Stand-in for the host platform's data model: RadioDeviceRestrictDepFactory (BriroDor.Types).
+// Stand-in for the host platform's data model: RadioDeviceRestrictDepFactory (BriroDor.Types), which adds the
+// dependencies that restrict a link-type parameter to what the radio device supports.
 namespace BriroDor.Types
 {
-    public class RadioDeviceRestrictDepFactory
+    public static class RadioDeviceRestrictDepFactory
     {
-        public static void AddDeps(global::BriroDor.Application.MeasurementBase p0, global::Keysight.SA.Data._dependencyResolver p1, string p2, global::BriroDor.Types.LteLinkType p3, global::BriroDor.Types.LteLinkType p4) { }
-        public static void SetPresetValue(global::BriroDor.Application.MeasurementBase p0, string p1, global::BriroDor.Types.LteLinkType p2, global::BriroDor.Types.LteLinkType p3) { }
+        public static void AddDeps<T>(global::BriroDor.Application.MeasurementBase measurement, global::Common.DR.DependencyResolver resolver, string key, T first, T second) where T : struct, System.Enum { }
+        public static void SetPresetValue<T>(global::BriroDor.Application.MeasurementBase measurement, string key, T first, T second) where T : struct, System.Enum { }
     }
 }
