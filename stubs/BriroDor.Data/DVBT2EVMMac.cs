@@ -3,7 +3,6 @@ namespace BriroDor.Data
 {
     public class DVBT2EVMMac : global::BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
         public bool HasBaseL1Flag { get; set; }
         public bool HasLiteL1Flag { get; set; }
         public bool IsMixed { get; set; }
@@ -48,7 +47,6 @@ namespace BriroDor.Data
         public int L1PostInfoSize { get; set; }
         public int L1PostSize { get; set; }
         public double FrameLen { get; set; }
-        public object Variables { get; set; }
         public bool ValidSettings { get; set; }
         public double FFTStartPosition { get; set; }
         public double SymTimeAdj { get; set; }
@@ -75,7 +73,6 @@ namespace BriroDor.Data
         public bool LowBandSwitchBypass { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public bool Enabled { get; set; }
         public bool P1Check { get; set; }
         public object S1_P1 { get; set; }
         public int FFTSize_P1 { get; set; }
@@ -110,22 +107,22 @@ namespace BriroDor.Data
         public bool StaticFlag2SetBebop { get; set; }
         public int PLPNum_L1 { get; set; }
         public int AuxNum_L1 { get; set; }
-        public object PLPIDV { get; set; }
-        public object PLPTypeV { get; set; }
-        public object PLPPayloadTypeV { get; set; }
-        public object PLPGroupIDV { get; set; }
-        public object PLPCodeRateV { get; set; }
-        public object PLPModV { get; set; }
-        public object PLPRotationV { get; set; }
-        public object PLPShortFECV { get; set; }
-        public object TimeILLenV { get; set; }
-        public object TimeILTypeV { get; set; }
-        public object PLPStartV { get; set; }
-        public object PLPNumBlocksV { get; set; }
+        public int[] PLPIDV { get; set; }
+        public int[] PLPTypeV { get; set; }
+        public int[] PLPPayloadTypeV { get; set; }
+        public int[] PLPGroupIDV { get; set; }
+        public int[] PLPCodeRateV { get; set; }
+        public int[] PLPModV { get; set; }
+        public bool[] PLPRotationV { get; set; }
+        public bool[] PLPShortFECV { get; set; }
+        public int[] TimeILLenV { get; set; }
+        public int[] TimeILTypeV { get; set; }
+        public int[] PLPStartV { get; set; }
+        public int[] PLPNumBlocksV { get; set; }
         public object PLPStartV_FromBebop { get; set; }
         public object PLPNumBlocksV_FromBebop { get; set; }
-        public object StaticFlagV { get; set; }
-        public object SamplingFrequency { get; set; }
+        public int[] StaticFlagV { get; set; }
+        public double SamplingFrequency { get; set; }
         public bool L1DecodeErrFlag { get; set; }
         public double ClockErrFromDecode { get; set; }
         public bool GotL1SignallingInMac { get; set; }
@@ -204,7 +201,7 @@ namespace BriroDor.Data
         public object ChanImpV { get; set; }
         public object ChanFreq2V { get; set; }
         public object ChanImp2V { get; set; }
-        public object StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; }
         public global::System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public bool UseExtTrig { get; set; }
         public object BebopServer { get; set; }
@@ -218,9 +215,5 @@ namespace BriroDor.Data
         public void SaveCaptureResults(object p0) { }
         public void SetL1ParameterByProfile(bool p0) { }
         public void SetBebopParameterFromP1P2(bool p0) { }
-        public void AddParentArrayManagerObserver(object p0) { }
-        public void Initialize(global::BriroDor.MAC.IMac p0) { }
-        public void Abort() { }
-        public void Execute() { }
     }
 }

@@ -3,10 +3,10 @@ namespace BriroDor.Data
 {
     public class LteEvmMeasDescriptorBase
     {
-        public object MaxSupportedNumberofRB { get; set; }
-        public object MaxSupportedNumberofSubCarriers { get; set; }
-        public object SizeOflteTimingOffsetPerAntennaV { get; set; }
-        public object GetMeasurementResultArray(int p0) { return default; }
+        public int MaxSupportedNumberofRB { get; set; }
+        public int MaxSupportedNumberofSubCarriers { get; set; }
+        public int SizeOflteTimingOffsetPerAntennaV { get; set; }
+        public float[] GetMeasurementResultArray(int p0) { return default; }
         public double GetMeasurementResult(int p0, object p1) { return default; }
         public double GetMeasurementResult(int p0) { return default; }
     }

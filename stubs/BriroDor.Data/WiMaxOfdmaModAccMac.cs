@@ -3,10 +3,7 @@ namespace BriroDor.Data
 {
     public class WiMaxOfdmaModAccMac : global::BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
         public event System.EventHandler Aborted;
-        public bool Enabled { get; set; }
-        public object Variables { get; set; }
         public object IFTypeAuto { get; set; }
         public double IFBW { get; set; }
         public object TimeCorrections { get; set; }
@@ -30,16 +27,13 @@ namespace BriroDor.Data
         public static object WiMaxModAccMode { get; set; }
         public int MaxAcqPoints { get; set; }
         public object BebopServer { get; set; }
-        public object StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; }
         public object MeasV { get; set; }
         public double NormFactor { get; set; }
         public object ErrVectV { get; set; }
         public void Dispose() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Initialize(global::BriroDor.MAC.IQAcqHandler p0) { }
         public void Setup() { }
-        public void Abort() { }
-        public void Execute() { }
         public void StoreBebopParams(string p0) { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopInputsAscii(string p0) { }

@@ -3,11 +3,9 @@ namespace BriroDor.Types
 {
     public class IbemSweep : global::BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public bool Enabled { get; set; }
         public int IndexToExecute { get; set; }
         public object TotalChannel { get; set; }
-        public object StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; }
         public object ZeroSpanTrace { get; set; }
         public double GateViewSweepTime { get; set; }
         public double TxFrequency { get; set; }
@@ -62,10 +60,8 @@ namespace BriroDor.Types
         public double MaxRfEnvPower { get; set; }
         public global::BriroDor.MAC.IbemEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public void Dispose() { }
-        public void Abort() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public void Setup() { }
-        public void Execute() { }
     }
 }

@@ -4,8 +4,8 @@ namespace BriroDor.Types
     public class MetricsDisplayBase
     {
         public delegate void ThemeChangedHandler();
-        public object MetricsBackColor { get; set; }
-        public object MetricsTextColor { get; set; }
+        public global::System.Windows.Media.Color MetricsBackColor { get; set; }
+        public global::System.Windows.Media.Color MetricsTextColor { get; set; }
         public global::System.Drawing.Color[] MetricsTraceColors { get; set; }
         public object Theme { get; set; }
         public global::System.Drawing.Color MetricsSelectColor { get; set; }
