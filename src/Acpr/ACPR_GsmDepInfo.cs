@@ -43,28 +43,28 @@ namespace BriroDor.Measurements.Acpr
 				// unchanged.
 				switch (offs)
 				{
-					case Offset.OffsetA:
+					case Offset.A:
 						break;
-					case Offset.OffsetB:
+					case Offset.B:
 						// The array index is the Offset value. The source's entry is copied to the
 						// next two positions, so B, C and D must stay adjacent in both the enum
 						// and the array.
 						m_offsetFailConditionArray[(int)offs + 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs + 2].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetC:
+					case Offset.C:
 						// Copies to the neighbours on both sides, so C stays in step with B and D.
 						m_offsetFailConditionArray[(int)offs - 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs + 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetD:
+					case Offset.D:
 						// Copies to the two positions below, so D stays in step with B and C.
 						m_offsetFailConditionArray[(int)offs - 2].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs - 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetE:
+					case Offset.E:
 						break;
-					case Offset.OffsetF:
+					case Offset.F:
 						break;
 					default:
 						break;
@@ -118,23 +118,23 @@ namespace BriroDor.Measurements.Acpr
 				//指定在哪一个Offset
 				switch (offs)
 				{
-					case Offset.OffsetA:
+					case Offset.A:
 						break;
-					case Offset.OffsetB:
+					case Offset.B:
 						m_offsetFailConditionArray[(int)offs + 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs + 2].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetC:
+					case Offset.C:
 						m_offsetFailConditionArray[(int)offs - 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs + 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetD:
+					case Offset.D:
 						m_offsetFailConditionArray[(int)offs - 2].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs - 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetE:
+					case Offset.E:
 						break;
-					case Offset.OffsetF:
+					case Offset.F:
 						break;
 					default:
 						break;
@@ -180,23 +180,23 @@ namespace BriroDor.Measurements.Acpr
 				offs = (Offset)m_selectedOffset.Value;
 				switch (offs)
 				{
-					case Offset.OffsetA:
+					case Offset.A:
 						break;
-					case Offset.OffsetB:
+					case Offset.B:
 						m_offsetFailConditionArray[(int)offs + 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs + 2].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetC:
+					case Offset.C:
 						m_offsetFailConditionArray[(int)offs - 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs + 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetD:
+					case Offset.D:
 						m_offsetFailConditionArray[(int)offs - 2].Value = m_offsetFailConditionArray[(int)offs].Value;
 						m_offsetFailConditionArray[(int)offs - 1].Value = m_offsetFailConditionArray[(int)offs].Value;
 						break;
-					case Offset.OffsetE:
+					case Offset.E:
 						break;
-					case Offset.OffsetF:
+					case Offset.F:
 						break;
 					default:
 						break;
@@ -251,21 +251,21 @@ namespace BriroDor.Measurements.Acpr
 				offs = (Offset)m_selectedOffset.Value;
 				switch (offs)
 				{
-					case Offset.OffsetA:
+					case Offset.A:
 						break;
-					case Offset.OffsetB:
+					case Offset.B:
 						// Only the B case copies here. The selected offset decides which sibling
 						// class does the copying for C and D.
 						m_offsetMeasMethodArray[(int)offs + 1].Value = m_offsetMeasMethodArray[(int)offs].Value;
 						m_offsetMeasMethodArray[(int)offs + 2].Value = m_offsetMeasMethodArray[(int)offs].Value;
 						break;
-					case Offset.OffsetC:
+					case Offset.C:
 						break;
-					case Offset.OffsetD:
+					case Offset.D:
 						break;
-					case Offset.OffsetE:
+					case Offset.E:
 						break;
-					case Offset.OffsetF:
+					case Offset.F:
 						break;
 					default:
 						break;
@@ -377,21 +377,21 @@ namespace BriroDor.Measurements.Acpr
 				offs = (Offset)m_selectedOffset.Value;
 				switch (offs)
 				{
-					case Offset.OffsetA:
+					case Offset.A:
 						break;
-					case Offset.OffsetB:
+					case Offset.B:
 						break;
-					case Offset.OffsetC:
+					case Offset.C:
 						// The array index is the Offset value. C copies one step down and one step
 						// up.
 						m_offsetMeasMethodArray[(int)offs - 1].Value = m_offsetMeasMethodArray[(int)offs].Value;
 						m_offsetMeasMethodArray[(int)offs + 1].Value = m_offsetMeasMethodArray[(int)offs].Value;
 						break;
-					case Offset.OffsetD:
+					case Offset.D:
 						break;
-					case Offset.OffsetE:
+					case Offset.E:
 						break;
-					case Offset.OffsetF:
+					case Offset.F:
 						break;
 					default:
 						break;
@@ -490,21 +490,21 @@ namespace BriroDor.Measurements.Acpr
 				offs = (Offset)m_selectedOffset.Value;
 				switch (offs)
 				{
-					case Offset.OffsetA:
+					case Offset.A:
 						break;
-					case Offset.OffsetB:
+					case Offset.B:
 						break;
-					case Offset.OffsetC:
+					case Offset.C:
 						break;
-					case Offset.OffsetD:
+					case Offset.D:
 						// The array index is the Offset value. D copies two steps and one step
 						// down.
 						m_offsetMeasMethodArray[(int)offs - 2].Value = m_offsetMeasMethodArray[(int)offs].Value;
 						m_offsetMeasMethodArray[(int)offs - 1].Value = m_offsetMeasMethodArray[(int)offs].Value;
 						break;
-					case Offset.OffsetE:
+					case Offset.E:
 						break;
-					case Offset.OffsetF:
+					case Offset.F:
 						break;
 					default:
 						break;

@@ -40,15 +40,15 @@ namespace BriroDor.Measurements.Acpr {
             //Offset lower -1st
             var lowerOffsetParameters1 = new AcpChannelParameters();
             // Offsets are never carriers or references, so these flags stay false for every side.
-            lowerOffsetParameters1.Name = AcprUtil.CreateOffsetName(Offset.Offset0, OffsetSideSelection.Neg);
+            lowerOffsetParameters1.Name = AcprUtil.CreateOffsetName(Offset.A, OffsetSideSelection.Neg);
             lowerOffsetParameters1.IsLeftSideOffset = true;
-            lowerOffsetParameters1.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset0,
+            lowerOffsetParameters1.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.A,
                                                                                               OffsetSideSelection.Neg);
             lowerOffsetParameters1.IsCarrier = false;
             lowerOffsetParameters1.IsReference = false;
             lowerOffsetParameters1.IsCarrierPowerPresent = false;
             lowerOffsetParameters1.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset0, OffsetSideSelection.Neg);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.A, OffsetSideSelection.Neg);
             // Index 0 of every per-offset setting array belongs to Offset0. Each later block uses
             // the index that matches its offset, up to 5.
             lowerOffsetParameters1.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[0].Value;
@@ -86,15 +86,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset upper -1st
             var upperOffsetParameters1 = new AcpChannelParameters();
-            upperOffsetParameters1.Name = AcprUtil.CreateOffsetName(Offset.Offset0, OffsetSideSelection.Pos);
+            upperOffsetParameters1.Name = AcprUtil.CreateOffsetName(Offset.A, OffsetSideSelection.Pos);
             upperOffsetParameters1.IsRightSideOffset = true;
-            upperOffsetParameters1.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset0,
+            upperOffsetParameters1.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.A,
                                                                                               OffsetSideSelection.Pos);
             upperOffsetParameters1.IsCarrier = false;
             upperOffsetParameters1.IsReference = false;
             upperOffsetParameters1.IsCarrierPowerPresent = false;
             upperOffsetParameters1.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset0, OffsetSideSelection.Pos);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.A, OffsetSideSelection.Pos);
             upperOffsetParameters1.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[0].Value;
             upperOffsetParameters1.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[0].Value;
             upperOffsetParameters1.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[0].Value;
@@ -125,15 +125,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset lower -2nd
             var lowerOffsetParameters2 = new AcpChannelParameters();
-            lowerOffsetParameters2.Name = AcprUtil.CreateOffsetName(Offset.Offset1, OffsetSideSelection.Neg);
+            lowerOffsetParameters2.Name = AcprUtil.CreateOffsetName(Offset.B, OffsetSideSelection.Neg);
             lowerOffsetParameters2.IsLeftSideOffset = true;
-            lowerOffsetParameters2.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset1,
+            lowerOffsetParameters2.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.B,
                                                                                               OffsetSideSelection.Neg);
             lowerOffsetParameters2.IsCarrier = false;
             lowerOffsetParameters2.IsReference = false;
             lowerOffsetParameters2.IsCarrierPowerPresent = false;
             lowerOffsetParameters2.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset1, OffsetSideSelection.Neg);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.B, OffsetSideSelection.Neg);
             lowerOffsetParameters2.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[1].Value;
             lowerOffsetParameters2.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[1].Value;
             lowerOffsetParameters2.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[1].Value;
@@ -162,15 +162,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset upper -2nd
             var upperOffsetParameters2 = new AcpChannelParameters();
-            upperOffsetParameters2.Name = AcprUtil.CreateOffsetName(Offset.Offset1, OffsetSideSelection.Pos);
+            upperOffsetParameters2.Name = AcprUtil.CreateOffsetName(Offset.B, OffsetSideSelection.Pos);
             upperOffsetParameters2.IsRightSideOffset = true;
-            upperOffsetParameters2.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset1,
+            upperOffsetParameters2.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.B,
                                                                                               OffsetSideSelection.Pos);
             upperOffsetParameters2.IsCarrier = false;
             upperOffsetParameters2.IsReference = false;
             upperOffsetParameters2.IsCarrierPowerPresent = false;
             upperOffsetParameters2.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset1, OffsetSideSelection.Pos);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.B, OffsetSideSelection.Pos);
             upperOffsetParameters2.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[1].Value;
             upperOffsetParameters2.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[1].Value;
             upperOffsetParameters2.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[1].Value;
@@ -198,15 +198,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset lower -3rd
             var lowerOffsetParameters3 = new AcpChannelParameters();
-            lowerOffsetParameters3.Name = AcprUtil.CreateOffsetName(Offset.Offset2, OffsetSideSelection.Neg);
+            lowerOffsetParameters3.Name = AcprUtil.CreateOffsetName(Offset.C, OffsetSideSelection.Neg);
             lowerOffsetParameters3.IsLeftSideOffset = true;
-            lowerOffsetParameters3.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset2,
+            lowerOffsetParameters3.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.C,
                                                                                               OffsetSideSelection.Neg);
             lowerOffsetParameters3.IsCarrier = false;
             lowerOffsetParameters3.IsReference = false;
             lowerOffsetParameters3.IsCarrierPowerPresent = false;
             lowerOffsetParameters3.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset2, OffsetSideSelection.Neg);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.C, OffsetSideSelection.Neg);
             lowerOffsetParameters3.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[2].Value;
             lowerOffsetParameters3.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[2].Value;
             lowerOffsetParameters3.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[2].Value;
@@ -235,15 +235,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset upper -3rd
             var upperOffsetParameters3 = new AcpChannelParameters();
-            upperOffsetParameters3.Name = AcprUtil.CreateOffsetName(Offset.Offset2, OffsetSideSelection.Pos);
+            upperOffsetParameters3.Name = AcprUtil.CreateOffsetName(Offset.C, OffsetSideSelection.Pos);
             upperOffsetParameters3.IsRightSideOffset = true;
-            upperOffsetParameters3.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset2,
+            upperOffsetParameters3.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.C,
                                                                                               OffsetSideSelection.Pos);
             upperOffsetParameters3.IsCarrier = false;
             upperOffsetParameters3.IsReference = false;
             upperOffsetParameters3.IsCarrierPowerPresent = false;
             upperOffsetParameters3.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset2, OffsetSideSelection.Pos);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.C, OffsetSideSelection.Pos);
             upperOffsetParameters3.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[2].Value;
             upperOffsetParameters3.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[2].Value;
             upperOffsetParameters3.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[2].Value;
@@ -272,15 +272,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset lower -4th
             var lowerOffsetParameters4 = new AcpChannelParameters();
-            lowerOffsetParameters4.Name = AcprUtil.CreateOffsetName(Offset.Offset3, OffsetSideSelection.Neg);
+            lowerOffsetParameters4.Name = AcprUtil.CreateOffsetName(Offset.D, OffsetSideSelection.Neg);
             lowerOffsetParameters4.IsLeftSideOffset = true;
-            lowerOffsetParameters4.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset3,
+            lowerOffsetParameters4.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.D,
                                                                                               OffsetSideSelection.Neg);
             lowerOffsetParameters4.IsCarrier = false;
             lowerOffsetParameters4.IsReference = false;
             lowerOffsetParameters4.IsCarrierPowerPresent = false;
             lowerOffsetParameters4.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset3, OffsetSideSelection.Neg);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.D, OffsetSideSelection.Neg);
             lowerOffsetParameters4.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[3].Value;
             lowerOffsetParameters4.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[3].Value;
             lowerOffsetParameters4.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[3].Value;
@@ -309,15 +309,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset upper -4th
             var upperOffsetParameters4 = new AcpChannelParameters();
-            upperOffsetParameters4.Name = AcprUtil.CreateOffsetName(Offset.Offset3, OffsetSideSelection.Pos);
+            upperOffsetParameters4.Name = AcprUtil.CreateOffsetName(Offset.D, OffsetSideSelection.Pos);
             upperOffsetParameters4.IsRightSideOffset = true;
-            upperOffsetParameters4.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset3,
+            upperOffsetParameters4.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.D,
                                                                                               OffsetSideSelection.Pos);
             upperOffsetParameters4.IsCarrier = false;
             upperOffsetParameters4.IsReference = false;
             upperOffsetParameters4.IsCarrierPowerPresent = false;
             upperOffsetParameters4.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset3, OffsetSideSelection.Pos);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.D, OffsetSideSelection.Pos);
             upperOffsetParameters4.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[3].Value;
             upperOffsetParameters4.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[3].Value;
             upperOffsetParameters4.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[3].Value;
@@ -345,15 +345,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset lower -5th
             var lowerOffsetParameters5 = new AcpChannelParameters();
-            lowerOffsetParameters5.Name = AcprUtil.CreateOffsetName(Offset.Offset4, OffsetSideSelection.Neg);
+            lowerOffsetParameters5.Name = AcprUtil.CreateOffsetName(Offset.E, OffsetSideSelection.Neg);
             lowerOffsetParameters5.IsLeftSideOffset = true;
-            lowerOffsetParameters5.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset4,
+            lowerOffsetParameters5.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.E,
                                                                                               OffsetSideSelection.Neg);
             lowerOffsetParameters5.IsCarrier = false;
             lowerOffsetParameters5.IsReference = false;
             lowerOffsetParameters5.IsCarrierPowerPresent = false;
             lowerOffsetParameters5.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset4, OffsetSideSelection.Neg);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.E, OffsetSideSelection.Neg);
             lowerOffsetParameters5.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[4].Value;
             lowerOffsetParameters5.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[4].Value;
             lowerOffsetParameters5.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[4].Value;
@@ -382,15 +382,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset upper -5th
             var upperOffsetParameters5 = new AcpChannelParameters();
-            upperOffsetParameters5.Name = AcprUtil.CreateOffsetName(Offset.Offset4, OffsetSideSelection.Pos);
+            upperOffsetParameters5.Name = AcprUtil.CreateOffsetName(Offset.E, OffsetSideSelection.Pos);
             upperOffsetParameters5.IsRightSideOffset = true;
-            upperOffsetParameters5.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset4,
+            upperOffsetParameters5.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.E,
                                                                                               OffsetSideSelection.Pos);
             upperOffsetParameters5.IsCarrier = false;
             upperOffsetParameters5.IsReference = false;
             upperOffsetParameters5.IsCarrierPowerPresent = false;
             upperOffsetParameters5.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset4, OffsetSideSelection.Pos);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.E, OffsetSideSelection.Pos);
             upperOffsetParameters5.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[4].Value;
             upperOffsetParameters5.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[4].Value;
             upperOffsetParameters5.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[4].Value;
@@ -418,15 +418,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset lower -6th
             var lowerOffsetParameters6 = new AcpChannelParameters();
-            lowerOffsetParameters6.Name = AcprUtil.CreateOffsetName(Offset.Offset5, OffsetSideSelection.Neg);
+            lowerOffsetParameters6.Name = AcprUtil.CreateOffsetName(Offset.F, OffsetSideSelection.Neg);
             lowerOffsetParameters6.IsLeftSideOffset = true;
-            lowerOffsetParameters6.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset5,
+            lowerOffsetParameters6.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.F,
                                                                                               OffsetSideSelection.Neg);
             lowerOffsetParameters6.IsCarrier = false;
             lowerOffsetParameters6.IsReference = false;
             lowerOffsetParameters6.IsCarrierPowerPresent = false;
             lowerOffsetParameters6.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset5, OffsetSideSelection.Neg);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.F, OffsetSideSelection.Neg);
             lowerOffsetParameters6.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[5].Value;
             lowerOffsetParameters6.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[5].Value;
             lowerOffsetParameters6.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[5].Value;
@@ -455,15 +455,15 @@ namespace BriroDor.Measurements.Acpr {
 
             //Offset upper -6th
             var upperOffsetParameters6 = new AcpChannelParameters();
-            upperOffsetParameters6.Name = AcprUtil.CreateOffsetName(Offset.Offset5, OffsetSideSelection.Pos);
+            upperOffsetParameters6.Name = AcprUtil.CreateOffsetName(Offset.F, OffsetSideSelection.Pos);
             upperOffsetParameters6.IsRightSideOffset = true;
-            upperOffsetParameters6.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.Offset5,
+            upperOffsetParameters6.IsEnable = acpOuterOffsetSetupValueProvider.IsOffsetEnable(Offset.F,
                                                                                               OffsetSideSelection.Pos);
             upperOffsetParameters6.IsCarrier = false;
             upperOffsetParameters6.IsReference = false;
             upperOffsetParameters6.IsCarrierPowerPresent = false;
             upperOffsetParameters6.CenterFrequency =
-                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.Offset5, OffsetSideSelection.Pos);
+                acpOuterOffsetSetupValueProvider.CalculateOffsetCenterFrequency(Offset.F, OffsetSideSelection.Pos);
             upperOffsetParameters6.IntegBW = acpOuterOffsetSetupValueProvider.OffsetIntegrationBandWidth[5].Value;
             upperOffsetParameters6.InfoBwMode = acpOuterOffsetSetupValueProvider.OffsetRbwMode[5].Value;
             upperOffsetParameters6.InfoBW = acpOuterOffsetSetupValueProvider.OffsetRbwHW[5].Value;
@@ -496,7 +496,7 @@ namespace BriroDor.Measurements.Acpr {
         /// </summary>
         public void AddOffsetParametersToChannelParametersTable(
             IAcpOuterOffsetSetupValueProvider acpOuterOffsetSetupValueProvider, ArrayList channelParametersTable, ref double lowerOffsetBoundary, ref double upperOffsetBoundary) {
-            Offset[] allOffsets = { Offset.Offset0, Offset.Offset1, Offset.Offset2, Offset.Offset3, Offset.Offset4, Offset.Offset5 };
+            Offset[] allOffsets = { Offset.A, Offset.B, Offset.C, Offset.D, Offset.E, Offset.F };
             foreach (Offset offsetIndex in allOffsets) {
                 // This variable holds the Neg (lower) side and the next one holds the Pos side,
                 // whatever their names say.

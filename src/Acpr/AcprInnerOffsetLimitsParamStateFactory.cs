@@ -439,12 +439,12 @@ namespace BriroDor.Measurements.Acpr {
       // The selected offset uses DoMtcAndOpcOnRecall, unlike the per-offset arrays, which use
       // DoMtcOnRecall. WrapAround lets stepping past ChannelF return to ChannelA.
       this.m_selectedOffset.CustomerVisible = true;
-      this.m_selectedOffset.DefaultValue = Offset.ChannelA;
+      this.m_selectedOffset.DefaultValue = Offset.A;
       this.m_selectedOffset.DisabledErrorMessage = "";
       this.m_selectedOffset.FormatProvider = null;
       this.m_selectedOffset.Key = "AcpSelectedInnerOffset";
       this.m_selectedOffset.SaveRecallType = StateSaveRecallType.DoMtcAndOpcOnRecall;
-      this.m_selectedOffset.Value = Offset.ChannelA;
+      this.m_selectedOffset.Value = Offset.A;
       this.m_selectedOffset.WrapAround = true;
 
       // This replaces the key assigned in InitializeComponent. Saved state is stored under this
@@ -762,15 +762,15 @@ namespace BriroDor.Measurements.Acpr {
       this.m_offsetFreqDefineArray[1].Value = DEFAULT_INNEROFFSETFREQ;
 
       //configures A-F channel data
-      ConfigureOffsetElement(Offset.ChannelA, "A", data);
+      ConfigureOffsetElement(Offset.A, "A", data);
       // Each call configures one index of every per-offset array. The suffix only builds element
       // keys such as "m_innerOffsetFrequencyBS_A", so it must stay unique per channel or saved
       // values would collide.
-      ConfigureOffsetElement(Offset.ChannelB, "B", data);
-      ConfigureOffsetElement(Offset.ChannelC, "C", data);
-      ConfigureOffsetElement(Offset.ChannelD, "D", data);
-      ConfigureOffsetElement(Offset.ChannelE, "E", data);
-      ConfigureOffsetElement(Offset.ChannelF, "F", data);
+      ConfigureOffsetElement(Offset.B, "B", data);
+      ConfigureOffsetElement(Offset.C, "C", data);
+      ConfigureOffsetElement(Offset.D, "D", data);
+      ConfigureOffsetElement(Offset.E, "E", data);
+      ConfigureOffsetElement(Offset.F, "F", data);
 
       // Must run after the six ConfigureOffsetElement calls. It overwrites their defaults and
       // values with the mode-specific ones, and reversing the order would leave the generic values

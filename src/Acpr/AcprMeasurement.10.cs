@@ -207,9 +207,9 @@ namespace BriroDor.Measurements.Acpr
 
 				#region Process if Outer 1 is in parse list
 
-				if (m_offsetFrequencyStateArrayCopy[(int) Offset.Outer1])
+				if (m_offsetFrequencyStateArrayCopy[(int) Offset.A])
 				{
-					var offset = Offset.Outer1;
+					var offset = Offset.A;
 					offsetResults[offsetResultIndex] = new OffsetResultsHolder();
 					offsetResults[offsetResultIndex].OffsetFrequency = m_offsetFrequencyArrayCopy[(int) offset];
 					offsetResults[offsetResultIndex].IntegBw = m_offsetIntegrationBandwidthArrayCopy[(int) offset]; // always the min-rbw integ method for now
@@ -279,9 +279,9 @@ namespace BriroDor.Measurements.Acpr
 
 				#region Process if Outer 2 is in parse list
 
-				if (m_offsetFrequencyStateArrayCopy[(int) Offset.Outer2])
+				if (m_offsetFrequencyStateArrayCopy[(int) Offset.B])
 				{
-					var offset = Offset.Outer2;
+					var offset = Offset.B;
 					var _offset = (int) offset;
 					offsetResults[offsetResultIndex] = new OffsetResultsHolder();
 					offsetResults[offsetResultIndex].OffsetFrequency = m_offsetFrequencyArrayCopy[_offset];
@@ -352,9 +352,9 @@ namespace BriroDor.Measurements.Acpr
 
 				#region Process if Outer 3 is in parse list
 
-				if (m_offsetFrequencyStateArrayCopy[(int) Offset.Outer3])
+				if (m_offsetFrequencyStateArrayCopy[(int) Offset.C])
 				{
-					var offset = Offset.Outer3;
+					var offset = Offset.C;
 					var _offset = (int) offset;
 					offsetResults[offsetResultIndex] = new OffsetResultsHolder();
 					offsetResults[offsetResultIndex].OffsetFrequency = m_offsetFrequencyArrayCopy[(int) offset];
@@ -425,9 +425,9 @@ namespace BriroDor.Measurements.Acpr
 
 				#region Process if Outer 4 is in parse list
 
-				if (m_offsetFrequencyStateArrayCopy[(int) Offset.Outer4])
+				if (m_offsetFrequencyStateArrayCopy[(int) Offset.D])
 				{
-					var offset = Offset.Outer4;
+					var offset = Offset.D;
 					var _offset = (int) offset;
 					offsetResults[offsetResultIndex] = new OffsetResultsHolder();
 					offsetResults[offsetResultIndex].OffsetFrequency = m_offsetFrequencyArrayCopy[_offset];
@@ -498,9 +498,9 @@ namespace BriroDor.Measurements.Acpr
 
 				#region Process if Outer 5 is in parse list
 
-				if (m_offsetFrequencyStateArrayCopy[(int) Offset.Outer5])
+				if (m_offsetFrequencyStateArrayCopy[(int) Offset.E])
 				{
-					var offset = Offset.Outer5;
+					var offset = Offset.E;
 					var _offset = (int) offset;
 					offsetResults[offsetResultIndex] = new OffsetResultsHolder();
 					offsetResults[offsetResultIndex].OffsetFrequency = m_offsetFrequencyArrayCopy[_offset];
@@ -571,9 +571,9 @@ namespace BriroDor.Measurements.Acpr
 
 				#region Process if Outer 6 is in parse list
 
-				if (m_offsetFrequencyStateArrayCopy[(int) Offset.Outer6])
+				if (m_offsetFrequencyStateArrayCopy[(int) Offset.F])
 				{
-					var offset = Offset.Outer6;
+					var offset = Offset.F;
 					var _offset = (int) offset;
 					offsetResults[offsetResultIndex] = new OffsetResultsHolder();
 					offsetResults[offsetResultIndex].OffsetFrequency = m_offsetFrequencyArrayCopy[_offset];

@@ -56,78 +56,78 @@ namespace BriroDor.Measurements.Acpr
             // Upper Side Calculation
             ResultBarDataHolder upperOffset9MHzAbs = new ResultBarDataHolder();
             upperOffset9MHzAbs.Index = 0;
-            upperOffset9MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset5, OffsetSideSelection.Neg);
-            upperOffset9MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset5].Value;
+            upperOffset9MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.F, OffsetSideSelection.Neg);
+            upperOffset9MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.F].Value;
             // MarginPercent is 17 for the outer offsets from Offset1 outward, 12 for Offset0 on
             // both sides, and 7 for the carriers.
             upperOffset9MHzAbs.MarginPercent = 17;
             upperOffset9MHzAbs.LimitEnable = m_limitTest.Value;
-            upperOffset9MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset5, OffsetSideSelection.Neg);
+            upperOffset9MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.F, OffsetSideSelection.Neg);
             // The readout is relative on both paths: the averaged relative power in dBc for
             // total-power reference, otherwise the relative PSD in dB.
             upperOffset9MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[0] : m_relPsdResults[0];
             upperOffset9MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            upperOffset9MHzAbs.Visible = IsOffsetEnable(Offset.Offset5, OffsetSideSelection.Neg);
+            upperOffset9MHzAbs.Visible = IsOffsetEnable(Offset.F, OffsetSideSelection.Neg);
             barDataCollection.Add(upperOffset9MHzAbs.Index, upperOffset9MHzAbs);
 
             ResultBarDataHolder upperOffset8MHzAbs = new ResultBarDataHolder();
             upperOffset8MHzAbs.Index = 1;
-            upperOffset8MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset4, OffsetSideSelection.Neg);
-            upperOffset8MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset4].Value;
+            upperOffset8MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.E, OffsetSideSelection.Neg);
+            upperOffset8MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.E].Value;
             upperOffset8MHzAbs.MarginPercent = 17;
             upperOffset8MHzAbs.LimitEnable = m_limitTest.Value;
-            upperOffset8MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset4, OffsetSideSelection.Neg);
+            upperOffset8MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.E, OffsetSideSelection.Neg);
             upperOffset8MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[1] : m_relPsdResults[1];
             upperOffset8MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            upperOffset8MHzAbs.Visible = IsOffsetEnable(Offset.Offset4, OffsetSideSelection.Neg);
+            upperOffset8MHzAbs.Visible = IsOffsetEnable(Offset.E, OffsetSideSelection.Neg);
             barDataCollection.Add(upperOffset8MHzAbs.Index, upperOffset8MHzAbs);
 
             ResultBarDataHolder upperOffset7MHzAbs = new ResultBarDataHolder();
             upperOffset7MHzAbs.Index = 2;
-            upperOffset7MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset3, OffsetSideSelection.Neg);
-            upperOffset7MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset3].Value;
+            upperOffset7MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.D, OffsetSideSelection.Neg);
+            upperOffset7MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.D].Value;
             upperOffset7MHzAbs.MarginPercent = 17;
             upperOffset7MHzAbs.LimitEnable = m_limitTest.Value;
-            upperOffset7MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset3, OffsetSideSelection.Neg);
+            upperOffset7MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.D, OffsetSideSelection.Neg);
             upperOffset7MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[2] : m_relPsdResults[2];
             upperOffset7MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            upperOffset7MHzAbs.Visible = IsOffsetEnable(Offset.Offset3, OffsetSideSelection.Neg);
+            upperOffset7MHzAbs.Visible = IsOffsetEnable(Offset.D, OffsetSideSelection.Neg);
             barDataCollection.Add(upperOffset7MHzAbs.Index, upperOffset7MHzAbs);
 
             ResultBarDataHolder upperOffset5MHzAbs = new ResultBarDataHolder();
             upperOffset5MHzAbs.Index = 3;
-            upperOffset5MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset2, OffsetSideSelection.Neg);
-            upperOffset5MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset2].Value;
+            upperOffset5MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.C, OffsetSideSelection.Neg);
+            upperOffset5MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.C].Value;
             upperOffset5MHzAbs.MarginPercent = 17;
             upperOffset5MHzAbs.LimitEnable = m_limitTest.Value;
-            upperOffset5MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset2, OffsetSideSelection.Neg);
+            upperOffset5MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.C, OffsetSideSelection.Neg);
             upperOffset5MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[3] : m_relPsdResults[3];
             upperOffset5MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            upperOffset5MHzAbs.Visible = IsOffsetEnable(Offset.Offset2, OffsetSideSelection.Neg);
+            upperOffset5MHzAbs.Visible = IsOffsetEnable(Offset.C, OffsetSideSelection.Neg);
             barDataCollection.Add(upperOffset5MHzAbs.Index, upperOffset5MHzAbs);
 
             ResultBarDataHolder upperOffset4MHzAbs = new ResultBarDataHolder();
             upperOffset4MHzAbs.Index = 4;
-            upperOffset4MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset1, OffsetSideSelection.Neg);
-            upperOffset4MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset1].Value;
+            upperOffset4MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.B, OffsetSideSelection.Neg);
+            upperOffset4MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.B].Value;
             upperOffset4MHzAbs.MarginPercent = 17;
             upperOffset4MHzAbs.LimitEnable = m_limitTest.Value;
-            upperOffset4MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset1, OffsetSideSelection.Neg);
+            upperOffset4MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.B, OffsetSideSelection.Neg);
             upperOffset4MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[4] : m_relPsdResults[4];
             upperOffset4MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            upperOffset4MHzAbs.Visible = IsOffsetEnable(Offset.Offset1, OffsetSideSelection.Neg);
+            upperOffset4MHzAbs.Visible = IsOffsetEnable(Offset.B, OffsetSideSelection.Neg);
             barDataCollection.Add(upperOffset4MHzAbs.Index, upperOffset4MHzAbs);
 
             ResultBarDataHolder upperOffset2MHzAbs = new ResultBarDataHolder();
             upperOffset2MHzAbs.Index = 5;
-            upperOffset2MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset0, OffsetSideSelection.Neg);
-            upperOffset2MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset0].Value;
+            upperOffset2MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.A, OffsetSideSelection.Neg);
+            upperOffset2MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.A].Value;
             upperOffset2MHzAbs.MarginPercent = 12;
             upperOffset2MHzAbs.LimitEnable = m_limitTest.Value;
-            upperOffset2MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset0, OffsetSideSelection.Neg);
+            upperOffset2MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.A, OffsetSideSelection.Neg);
             upperOffset2MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[5] : m_relPsdResults[5];
             upperOffset2MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            upperOffset2MHzAbs.Visible = IsOffsetEnable(Offset.Offset0, OffsetSideSelection.Neg);
+            upperOffset2MHzAbs.Visible = IsOffsetEnable(Offset.A, OffsetSideSelection.Neg);
             barDataCollection.Add(upperOffset2MHzAbs.Index, upperOffset2MHzAbs);
 
             // Lower Side Calculation
@@ -136,74 +136,74 @@ namespace BriroDor.Measurements.Acpr
             // The Pos side starts right after the last carrier bar, at 6 + numberOfChannel. This
             // must stay in step with the carrier indices i + 6 in GetBarDataCollectionForCarriers.
             lowerOffset2MHzAbs.Index = 6 + numberOfChannel;
-            lowerOffset2MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset0, OffsetSideSelection.Pos);
-            lowerOffset2MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset0].Value;
+            lowerOffset2MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.A, OffsetSideSelection.Pos);
+            lowerOffset2MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.A].Value;
             lowerOffset2MHzAbs.MarginPercent = 12;
             lowerOffset2MHzAbs.LimitEnable = m_limitTest.Value;
-            lowerOffset2MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset0, OffsetSideSelection.Pos);
+            lowerOffset2MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.A, OffsetSideSelection.Pos);
             lowerOffset2MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[6 + numberOfChannel] : m_relPsdResults[6 + numberOfChannel];
             lowerOffset2MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            lowerOffset2MHzAbs.Visible = IsOffsetEnable(Offset.Offset0, OffsetSideSelection.Pos);
+            lowerOffset2MHzAbs.Visible = IsOffsetEnable(Offset.A, OffsetSideSelection.Pos);
             barDataCollection.Add(lowerOffset2MHzAbs.Index, lowerOffset2MHzAbs);
 
             ResultBarDataHolder lowerOffset4MHzAbs = new ResultBarDataHolder();
             lowerOffset4MHzAbs.Index = 7 + numberOfChannel;
-            lowerOffset4MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset1, OffsetSideSelection.Pos);
-            lowerOffset4MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset1].Value;
+            lowerOffset4MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.B, OffsetSideSelection.Pos);
+            lowerOffset4MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.B].Value;
             lowerOffset4MHzAbs.MarginPercent = 17;
             lowerOffset4MHzAbs.LimitEnable = m_limitTest.Value;
-            lowerOffset4MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset1, OffsetSideSelection.Pos);
+            lowerOffset4MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.B, OffsetSideSelection.Pos);
             lowerOffset4MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[7 + numberOfChannel] : m_relPsdResults[7 + numberOfChannel];
             lowerOffset4MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            lowerOffset4MHzAbs.Visible = IsOffsetEnable(Offset.Offset1, OffsetSideSelection.Pos);
+            lowerOffset4MHzAbs.Visible = IsOffsetEnable(Offset.B, OffsetSideSelection.Pos);
             barDataCollection.Add(lowerOffset4MHzAbs.Index, lowerOffset4MHzAbs);
 
             ResultBarDataHolder lowerOffset5MHzAbs = new ResultBarDataHolder();
             lowerOffset5MHzAbs.Index = 8 + numberOfChannel;
-            lowerOffset5MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset2, OffsetSideSelection.Pos);
-            lowerOffset5MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset2].Value;
+            lowerOffset5MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.C, OffsetSideSelection.Pos);
+            lowerOffset5MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.C].Value;
             lowerOffset5MHzAbs.MarginPercent = 17;
             lowerOffset5MHzAbs.LimitEnable = m_limitTest.Value;
-            lowerOffset5MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset2, OffsetSideSelection.Pos);
+            lowerOffset5MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.C, OffsetSideSelection.Pos);
             lowerOffset5MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[8 + numberOfChannel] : m_relPsdResults[8 + numberOfChannel];
             lowerOffset5MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            lowerOffset5MHzAbs.Visible = IsOffsetEnable(Offset.Offset2, OffsetSideSelection.Pos);
+            lowerOffset5MHzAbs.Visible = IsOffsetEnable(Offset.C, OffsetSideSelection.Pos);
             barDataCollection.Add(lowerOffset5MHzAbs.Index, lowerOffset5MHzAbs);
 
             ResultBarDataHolder lowerOffset7MHzAbs = new ResultBarDataHolder();
             lowerOffset7MHzAbs.Index = 9 + numberOfChannel;
-            lowerOffset7MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset3, OffsetSideSelection.Pos);
-            lowerOffset7MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset3].Value;
+            lowerOffset7MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.D, OffsetSideSelection.Pos);
+            lowerOffset7MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.D].Value;
             lowerOffset7MHzAbs.MarginPercent = 17;
             lowerOffset7MHzAbs.LimitEnable = m_limitTest.Value;
-            lowerOffset7MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset3, OffsetSideSelection.Pos);
+            lowerOffset7MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.D, OffsetSideSelection.Pos);
             lowerOffset7MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[9 + numberOfChannel] : m_relPsdResults[9 + numberOfChannel];
             lowerOffset7MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            lowerOffset7MHzAbs.Visible = IsOffsetEnable(Offset.Offset3, OffsetSideSelection.Pos);
+            lowerOffset7MHzAbs.Visible = IsOffsetEnable(Offset.D, OffsetSideSelection.Pos);
             barDataCollection.Add(lowerOffset7MHzAbs.Index, lowerOffset7MHzAbs);
 
             ResultBarDataHolder lowerOffset8MHzAbs = new ResultBarDataHolder();
             lowerOffset8MHzAbs.Index = 10 + numberOfChannel;
-            lowerOffset8MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset4, OffsetSideSelection.Pos);
-            lowerOffset8MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset4].Value;
+            lowerOffset8MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.E, OffsetSideSelection.Pos);
+            lowerOffset8MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.E].Value;
             lowerOffset8MHzAbs.MarginPercent = 17;
             lowerOffset8MHzAbs.LimitEnable = m_limitTest.Value;
-            lowerOffset8MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset4, OffsetSideSelection.Pos);
+            lowerOffset8MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.E, OffsetSideSelection.Pos);
             lowerOffset8MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[10 + numberOfChannel] : m_relPsdResults[10 + numberOfChannel];
             lowerOffset8MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            lowerOffset8MHzAbs.Visible = IsOffsetEnable(Offset.Offset4, OffsetSideSelection.Pos);
+            lowerOffset8MHzAbs.Visible = IsOffsetEnable(Offset.E, OffsetSideSelection.Pos);
             barDataCollection.Add(lowerOffset8MHzAbs.Index, lowerOffset8MHzAbs);
 
             ResultBarDataHolder lowerOffset9MHzAbs = new ResultBarDataHolder();
             lowerOffset9MHzAbs.Index = 11 + numberOfChannel;
-            lowerOffset9MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.Offset5, OffsetSideSelection.Pos);
-            lowerOffset9MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.Offset5].Value;
+            lowerOffset9MHzAbs.xPosition = CalculateOffsetCenterFrequency(Offset.F, OffsetSideSelection.Pos);
+            lowerOffset9MHzAbs.IntegBw = OffsetIntegrationBandWidth[(int)Offset.F].Value;
             lowerOffset9MHzAbs.MarginPercent = 17;
             lowerOffset9MHzAbs.LimitEnable = m_limitTest.Value;
-            lowerOffset9MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.Offset5, OffsetSideSelection.Pos);
+            lowerOffset9MHzAbs.LimitValue = this.CalculateOuterLimitValueInDbm(Offset.F, OffsetSideSelection.Pos);
             lowerOffset9MHzAbs.ReadoutValue = isTPRef ? m_averagedRelResults[11 + numberOfChannel] : m_relPsdResults[11 + numberOfChannel];
             lowerOffset9MHzAbs.ReadoutUnit = isTPRef ? "dBc" : "dB";
-            lowerOffset9MHzAbs.Visible = IsOffsetEnable(Offset.Offset5, OffsetSideSelection.Pos);
+            lowerOffset9MHzAbs.Visible = IsOffsetEnable(Offset.F, OffsetSideSelection.Pos);
             barDataCollection.Add(lowerOffset9MHzAbs.Index, lowerOffset9MHzAbs);
 
             if (AreInnerOffsetsAvailable())

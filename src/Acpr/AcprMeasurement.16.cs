@@ -34,42 +34,42 @@ namespace BriroDor.Measurements.Acpr
             // others at 885 kHz and 1.98 MHz. Only offsets One and Two stay enabled.
             if (m_deviceSelection.Value.Equals(RadioDevice.BTS))
             {
-                OffsetFrequency[(int)Offset.One].Value = 750e3;
-                OffsetFrequency[(int)Offset.Two].Value = 1.98e6;
+                OffsetFrequency[(int)Offset.A].Value = 750e3;
+                OffsetFrequency[(int)Offset.B].Value = 1.98e6;
             }
             else
             {
-                OffsetFrequency[(int)Offset.One].Value = 885e3;
-                OffsetFrequency[(int)Offset.Two].Value = 1.98e6;
+                OffsetFrequency[(int)Offset.A].Value = 885e3;
+                OffsetFrequency[(int)Offset.B].Value = 1.98e6;
             }
 
             NumberOfCarriers.Value = 1; 
             // Only the noise bandwidth slot for the selected device is set to 1.23 MHz.
             CarrierMeasurementNoiseBandwidth[(int)m_deviceSelection.Value].Value = 1.23e6;
-            OffsetFrequencyState[(int)Offset.One].Value = true;
-            OffsetFrequencyState[(int)Offset.Two].Value = true;
-            OffsetFrequencyState[(int)Offset.Three].Value = false;
-            OffsetFrequencyState[(int)Offset.Four].Value = false;
-            OffsetFrequencyState[(int)Offset.Five].Value = false;
-            OffsetFrequencyState[(int)Offset.Six].Value = false;
-            OffsetFrequency[(int)Offset.Three].Value = 0;
-            OffsetFrequency[(int)Offset.Four].Value = 0;
-            OffsetFrequency[(int)Offset.Five].Value = 0;
-            OffsetFrequency[(int)Offset.Six].Value = 0;
+            OffsetFrequencyState[(int)Offset.A].Value = true;
+            OffsetFrequencyState[(int)Offset.B].Value = true;
+            OffsetFrequencyState[(int)Offset.C].Value = false;
+            OffsetFrequencyState[(int)Offset.D].Value = false;
+            OffsetFrequencyState[(int)Offset.E].Value = false;
+            OffsetFrequencyState[(int)Offset.F].Value = false;
+            OffsetFrequency[(int)Offset.C].Value = 0;
+            OffsetFrequency[(int)Offset.D].Value = 0;
+            OffsetFrequency[(int)Offset.E].Value = 0;
+            OffsetFrequency[(int)Offset.F].Value = 0;
 
-            OffsetIntegrationBandWidth[(int)Offset.One].Value = 30.0e3;
-            OffsetIntegrationBandWidth[(int)Offset.Two].Value = 30.0e3;
-            OffsetIntegrationBandWidth[(int)Offset.Three].Value = 30.0e3;
-            OffsetIntegrationBandWidth[(int)Offset.Four].Value = 30.0e3;
-            OffsetIntegrationBandWidth[(int)Offset.Five].Value = 30.0e3;
-            OffsetIntegrationBandWidth[(int)Offset.Six].Value = 30.0e3;
+            OffsetIntegrationBandWidth[(int)Offset.A].Value = 30.0e3;
+            OffsetIntegrationBandWidth[(int)Offset.B].Value = 30.0e3;
+            OffsetIntegrationBandWidth[(int)Offset.C].Value = 30.0e3;
+            OffsetIntegrationBandWidth[(int)Offset.D].Value = 30.0e3;
+            OffsetIntegrationBandWidth[(int)Offset.E].Value = 30.0e3;
+            OffsetIntegrationBandWidth[(int)Offset.F].Value = 30.0e3;
 
-            this.OffsetMethod[(int)Offset.One].Value = false;
-            this.OffsetMethod[(int)Offset.Two].Value = false;
-            this.OffsetMethod[(int)Offset.Three].Value = false;
-            this.OffsetMethod[(int)Offset.Four].Value = false;
-            this.OffsetMethod[(int)Offset.Five].Value = false;
-            this.OffsetMethod[(int)Offset.Six].Value = false;
+            this.OffsetMethod[(int)Offset.A].Value = false;
+            this.OffsetMethod[(int)Offset.B].Value = false;
+            this.OffsetMethod[(int)Offset.C].Value = false;
+            this.OffsetMethod[(int)Offset.D].Value = false;
+            this.OffsetMethod[(int)Offset.E].Value = false;
+            this.OffsetMethod[(int)Offset.F].Value = false;
             this.MeasType.Value = MeasurementType.TPRef;
             ResBW.Value = 15e3;
             m_filterType.Value = FilterType.Gaussian;

@@ -260,12 +260,12 @@ namespace BriroDor.Measurements.Acpr
         /// </summary>
         protected IDictionary<Offset, IndexPair<InnerResultIndex>> OffsetInnerResultIndexPairMap = new Dictionary<Offset, IndexPair<InnerResultIndex>>
         {
-            { Offset.Slice_A, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetALower, Upper = InnerResultIndex.OffsetAUpper } },
-            { Offset.Slice_B, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetBLower, Upper = InnerResultIndex.OffsetBUpper } },
-            { Offset.Slice_C, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetCLower, Upper = InnerResultIndex.OffsetCUpper } },
-            { Offset.Slice_D, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetDLower, Upper = InnerResultIndex.OffsetDUpper } },
-            { Offset.Slice_E, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetELower, Upper = InnerResultIndex.OffsetEUpper } },
-            { Offset.Slice_F, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetFLower, Upper = InnerResultIndex.OffsetFUpper } }
+            { Offset.A, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetALower, Upper = InnerResultIndex.OffsetAUpper } },
+            { Offset.B, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetBLower, Upper = InnerResultIndex.OffsetBUpper } },
+            { Offset.C, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetCLower, Upper = InnerResultIndex.OffsetCUpper } },
+            { Offset.D, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetDLower, Upper = InnerResultIndex.OffsetDUpper } },
+            { Offset.E, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetELower, Upper = InnerResultIndex.OffsetEUpper } },
+            { Offset.F, new IndexPair<InnerResultIndex> { Lower = InnerResultIndex.OffsetFLower, Upper = InnerResultIndex.OffsetFUpper } }
         };
 
         /// <summary>
@@ -274,12 +274,12 @@ namespace BriroDor.Measurements.Acpr
         /// </summary>
         protected IDictionary<Offset, IndexPair<OuterResultIndex>> OffsetOuterResultIndexPairMap = new Dictionary<Offset, IndexPair<OuterResultIndex>>
         {
-            { Offset.Slice_A, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetALower, Upper = OuterResultIndex.OffsetAUpper } },
-            { Offset.Slice_B, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetBLower, Upper = OuterResultIndex.OffsetBUpper } },
-            { Offset.Slice_C, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetCLower, Upper = OuterResultIndex.OffsetCUpper } },
-            { Offset.Slice_D, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetDLower, Upper = OuterResultIndex.OffsetDUpper } },
-            { Offset.Slice_E, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetELower, Upper = OuterResultIndex.OffsetEUpper } },
-            { Offset.Slice_F, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetFLower, Upper = OuterResultIndex.OffsetFUpper } }
+            { Offset.A, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetALower, Upper = OuterResultIndex.OffsetAUpper } },
+            { Offset.B, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetBLower, Upper = OuterResultIndex.OffsetBUpper } },
+            { Offset.C, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetCLower, Upper = OuterResultIndex.OffsetCUpper } },
+            { Offset.D, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetDLower, Upper = OuterResultIndex.OffsetDUpper } },
+            { Offset.E, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetELower, Upper = OuterResultIndex.OffsetEUpper } },
+            { Offset.F, new IndexPair<OuterResultIndex> { Lower = OuterResultIndex.OffsetFLower, Upper = OuterResultIndex.OffsetFUpper } }
         };
 
         #region Events/ProceduresConfiguration
@@ -440,18 +440,18 @@ namespace BriroDor.Measurements.Acpr
 
             OuterResultIndexOffsetMap = new Dictionary<OuterResultIndex, Offset>
             {
-                { OuterResultIndex.OffsetALower, Offset.Slice_A },
-                { OuterResultIndex.OffsetAUpper, Offset.Slice_A },
-                { OuterResultIndex.OffsetBLower, Offset.Slice_B },
-                { OuterResultIndex.OffsetBUpper, Offset.Slice_B },
-                { OuterResultIndex.OffsetCLower, Offset.Slice_C },
-                { OuterResultIndex.OffsetCUpper, Offset.Slice_C },
-                { OuterResultIndex.OffsetDLower, Offset.Slice_D },
-                { OuterResultIndex.OffsetDUpper, Offset.Slice_D },
-                { OuterResultIndex.OffsetELower, Offset.Slice_E },
-                { OuterResultIndex.OffsetEUpper, Offset.Slice_E },
-                { OuterResultIndex.OffsetFLower, Offset.Slice_F },
-                { OuterResultIndex.OffsetFUpper, Offset.Slice_F }
+                { OuterResultIndex.OffsetALower, Offset.A },
+                { OuterResultIndex.OffsetAUpper, Offset.A },
+                { OuterResultIndex.OffsetBLower, Offset.B },
+                { OuterResultIndex.OffsetBUpper, Offset.B },
+                { OuterResultIndex.OffsetCLower, Offset.C },
+                { OuterResultIndex.OffsetCUpper, Offset.C },
+                { OuterResultIndex.OffsetDLower, Offset.D },
+                { OuterResultIndex.OffsetDUpper, Offset.D },
+                { OuterResultIndex.OffsetELower, Offset.E },
+                { OuterResultIndex.OffsetEUpper, Offset.E },
+                { OuterResultIndex.OffsetFLower, Offset.F },
+                { OuterResultIndex.OffsetFUpper, Offset.F }
             };
 
             // Inner slots are packed in pairs per offset with no gap: lower at 2k and upper at
@@ -474,18 +474,18 @@ namespace BriroDor.Measurements.Acpr
 
             InnerResultIndexOffsetMap = new Dictionary<InnerResultIndex, Offset>
             {
-                { InnerResultIndex.OffsetALower, Offset.Slice_A },
-                { InnerResultIndex.OffsetAUpper, Offset.Slice_A },
-                { InnerResultIndex.OffsetBLower, Offset.Slice_B },
-                { InnerResultIndex.OffsetBUpper, Offset.Slice_B },
-                { InnerResultIndex.OffsetCLower, Offset.Slice_C },
-                { InnerResultIndex.OffsetCUpper, Offset.Slice_C },
-                { InnerResultIndex.OffsetDLower, Offset.Slice_D },
-                { InnerResultIndex.OffsetDUpper, Offset.Slice_D },
-                { InnerResultIndex.OffsetELower, Offset.Slice_E },
-                { InnerResultIndex.OffsetEUpper, Offset.Slice_E },
-                { InnerResultIndex.OffsetFLower, Offset.Slice_F },
-                { InnerResultIndex.OffsetFUpper, Offset.Slice_F }
+                { InnerResultIndex.OffsetALower, Offset.A },
+                { InnerResultIndex.OffsetAUpper, Offset.A },
+                { InnerResultIndex.OffsetBLower, Offset.B },
+                { InnerResultIndex.OffsetBUpper, Offset.B },
+                { InnerResultIndex.OffsetCLower, Offset.C },
+                { InnerResultIndex.OffsetCUpper, Offset.C },
+                { InnerResultIndex.OffsetDLower, Offset.D },
+                { InnerResultIndex.OffsetDUpper, Offset.D },
+                { InnerResultIndex.OffsetELower, Offset.E },
+                { InnerResultIndex.OffsetEUpper, Offset.E },
+                { InnerResultIndex.OffsetFLower, Offset.F },
+                { InnerResultIndex.OffsetFUpper, Offset.F }
             };
 
             // For inner results the side mapping is the opposite of the outer one: Lower maps to

@@ -472,10 +472,10 @@ namespace BriroDor.Measurements.Acpr
             // value, not with the device state.
             _selectedOffset = new EnumParameter<Offset>(true, null)
             {
-                DefaultValue = Offset.One,
+                DefaultValue = Offset.A,
                 Key = "AcpSelectedOffset",
                 SaveRecallType = SaveRecallType.Preset,
-                Value = Offset.One,
+                Value = Offset.A,
                 WrapAround = true,
             };
 

@@ -431,7 +431,7 @@ namespace BriroDor.Measurements.Acpr
                 barChDataHandlerNeg.LimitEnable = m_limitTest.Value;
                 // The limit line is converted to dBm for the given offset and side, so the bar and
                 // limit share the readout unit when the type is Power.
-                barChDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.FifthOffset, OffsetSideSelection.Neg);
+                barChDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.F, OffsetSideSelection.Neg);
                 // The base call may already have put a bar under this key. Hashtable.Add throws on
                 // a duplicate key, so the old entry is removed first. Remove does nothing if the
                 // key is absent.
@@ -476,7 +476,7 @@ namespace BriroDor.Measurements.Acpr
                 barChCDataHandlerNeg.IntegBw = OffsetIntegrationBandWidth[4].Value;
                 barChCDataHandlerNeg.MarginPercent = 17;
                 barChCDataHandlerNeg.LimitEnable = m_limitTest.Value;
-                barChCDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.FourthOffset, OffsetSideSelection.Neg);
+                barChCDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.E, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barChCDataHandlerNeg.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -514,7 +514,7 @@ namespace BriroDor.Measurements.Acpr
                 barChBDataHandlerNeg.IntegBw = OffsetIntegrationBandWidth[3].Value;
                 barChBDataHandlerNeg.MarginPercent = 17;
                 barChBDataHandlerNeg.LimitEnable = m_limitTest.Value;
-                barChBDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.ThirdOffset, OffsetSideSelection.Neg);
+                barChBDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.D, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barChBDataHandlerNeg.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -553,7 +553,7 @@ namespace BriroDor.Measurements.Acpr
                 barCh9MDataHandlerNeg.IntegBw = OffsetIntegrationBandWidth[2].Value;
                 barCh9MDataHandlerNeg.MarginPercent = 17;
                 barCh9MDataHandlerNeg.LimitEnable = m_limitTest.Value;
-                barCh9MDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.SecondOffset, OffsetSideSelection.Neg);
+                barCh9MDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.C, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barCh9MDataHandlerNeg.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -591,7 +591,7 @@ namespace BriroDor.Measurements.Acpr
                 barCh8MDataHandlerNeg.IntegBw = OffsetIntegrationBandWidth[1].Value;
                 barCh8MDataHandlerNeg.MarginPercent = 17;
                 barCh8MDataHandlerNeg.LimitEnable = m_limitTest.Value;
-                barCh8MDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.FirstOffset, OffsetSideSelection.Neg);
+                barCh8MDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.B, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barCh8MDataHandlerNeg.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -630,7 +630,7 @@ namespace BriroDor.Measurements.Acpr
                 // The guard bars use a 12 percent margin, against 17 for the other offsets.
                 barGuardDataHandlerNeg.MarginPercent = 12;
                 barGuardDataHandlerNeg.LimitEnable = m_limitTest.Value;
-                barGuardDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.Guard, OffsetSideSelection.Neg);
+                barGuardDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.A, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barGuardDataHandlerNeg.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -674,7 +674,7 @@ namespace BriroDor.Measurements.Acpr
                 barGuardDataHandlerPos.IntegBw = OffsetIntegrationBandWidth[0].Value;
                 barGuardDataHandlerPos.MarginPercent = 12;
                 barGuardDataHandlerPos.LimitEnable = m_limitTest.Value;
-                barGuardDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.Guard, OffsetSideSelection.Pos);
+                barGuardDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.A, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barGuardDataHandlerPos.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -711,7 +711,7 @@ namespace BriroDor.Measurements.Acpr
                 barCh8MDataHandlerPos.IntegBw = OffsetIntegrationBandWidth[1].Value;
                 barCh8MDataHandlerPos.MarginPercent = 17;
                 barCh8MDataHandlerPos.LimitEnable = m_limitTest.Value;
-                barCh8MDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.FirstOffset, OffsetSideSelection.Pos);
+                barCh8MDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.B, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barCh8MDataHandlerPos.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -748,7 +748,7 @@ namespace BriroDor.Measurements.Acpr
                 barCh9MDataHandlerPos.IntegBw = OffsetIntegrationBandWidth[2].Value;
                 barCh9MDataHandlerPos.MarginPercent = 17;
                 barCh9MDataHandlerPos.LimitEnable = m_limitTest.Value;
-                barCh9MDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.SecondOffset, OffsetSideSelection.Pos);
+                barCh9MDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.C, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barCh9MDataHandlerPos.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -785,7 +785,7 @@ namespace BriroDor.Measurements.Acpr
                 barChBDataHandlerPos.IntegBw = OffsetIntegrationBandWidth[3].Value;
                 barChBDataHandlerPos.MarginPercent = 17;
                 barChBDataHandlerPos.LimitEnable = m_limitTest.Value;
-                barChBDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.ThirdOffset, OffsetSideSelection.Pos);
+                barChBDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.D, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barChBDataHandlerPos.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -823,7 +823,7 @@ namespace BriroDor.Measurements.Acpr
                 barChCDataHandlerPos.IntegBw = OffsetIntegrationBandWidth[4].Value;
                 barChCDataHandlerPos.MarginPercent = 17;
                 barChCDataHandlerPos.LimitEnable = m_limitTest.Value;
-                barChCDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.FourthOffset, OffsetSideSelection.Pos);
+                barChCDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.E, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barChCDataHandlerPos.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -860,7 +860,7 @@ namespace BriroDor.Measurements.Acpr
                 barChDDataHandlerPos.IntegBw = OffsetIntegrationBandWidth[5].Value;
                 barChDDataHandlerPos.MarginPercent = 17;
                 barChDDataHandlerPos.LimitEnable = m_limitTest.Value;
-                barChDDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.FifthOffset, OffsetSideSelection.Pos);
+                barChDDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.F, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barChDDataHandlerPos.Index);
                 if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
                 {
@@ -891,7 +891,7 @@ namespace BriroDor.Measurements.Acpr
                     && ((CMMBModeParamStateFactory.enumDeviceType)m_CMMBDeviceType.Value) == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {
                 // First adjacent test: the guard pair, lower index 5 and upper index 6+n, checked
-                // against the limits of Offset.Guard.
+                // against the limits of Offset.A.
                 OffsetResultsHolder holder = new OffsetResultsHolder();
                 #region Setting offset holder for First Offset
                 holder.OffsetFrequency = m_offsetFrequencyArrayCopy[0];
@@ -910,7 +910,7 @@ namespace BriroDor.Measurements.Acpr
                 holder.UpperRefPowerDBm = m_referencePowersInDbm[6 + numberOfAdjChannel];
                 holder.UpperRefPsdDBmPerHz = m_referencePsdsInDbmPerHz[6 + numberOfAdjChannel];
                 holder.UpperRefPsdDBmPerMHz = m_referencePsdsInDbmPerMHz[6 + numberOfAdjChannel];
-                holder.Offset = Offset.Guard;
+                holder.Offset = Offset.A;
                 holder.OffsetGroup = OffsetGroup.Offset;
                 holder.PowerRefType = OffsetPowerRefType.RmsCarrier;
                 holder.LowerReferenceCarrierIndices = this.ReferenceCarrierIndicesResults[5];
@@ -934,7 +934,7 @@ namespace BriroDor.Measurements.Acpr
                 }
                 #endregion Setting offset holder for First Offset
                 // Tolerance limit test
-                (m_firstAdjPassFailLimit).Value = DoLimitTestOuter(Offset.Guard, holder, UpperLowerSelection.Lower) && DoLimitTestOuter(Offset.Guard, holder, UpperLowerSelection.Upper);
+                (m_firstAdjPassFailLimit).Value = DoLimitTestOuter(Offset.A, holder, UpperLowerSelection.Lower) && DoLimitTestOuter(Offset.A, holder, UpperLowerSelection.Upper);
             }
             // Second adjacent test: it uses offset 3 (lower index 2, upper index 9+n) as the
             // representative pair. It needs offsets 1, 2 and 3 all enabled.
@@ -961,9 +961,9 @@ namespace BriroDor.Measurements.Acpr
                     holder.UpperRefPowerDBm = m_referencePowersInDbm[9 + numberOfAdjChannel];
                     holder.UpperRefPsdDBmPerHz = m_referencePsdsInDbmPerHz[9 + numberOfAdjChannel];
                     holder.UpperRefPsdDBmPerMHz = m_referencePsdsInDbmPerMHz[9 + numberOfAdjChannel];
-                    // The limits of Offset.ThirdOffset are used, matching the index-3 frequency
+                    // The limits of Offset.D are used, matching the index-3 frequency
                     // and integration bandwidth copies above.
-                    holder.Offset = Offset.ThirdOffset;
+                    holder.Offset = Offset.D;
                     holder.OffsetGroup = OffsetGroup.Offset;
                     holder.PowerRefType = OffsetPowerRefType.RmsCarrier;
                     holder.LowerReferenceCarrierIndices = this.ReferenceCarrierIndicesResults[2];
@@ -986,7 +986,7 @@ namespace BriroDor.Measurements.Acpr
                     #endregion Setting offset holder for Second Offset
 
                     //Tolerance limit test
-                    (m_secondAdjPassFailLimit).Value = DoLimitTestOuter(Offset.ThirdOffset, holder, UpperLowerSelection.Lower) && DoLimitTestOuter(Offset.ThirdOffset, holder, UpperLowerSelection.Upper);
+                    (m_secondAdjPassFailLimit).Value = DoLimitTestOuter(Offset.D, holder, UpperLowerSelection.Lower) && DoLimitTestOuter(Offset.D, holder, UpperLowerSelection.Upper);
                 }
                 else
                 {

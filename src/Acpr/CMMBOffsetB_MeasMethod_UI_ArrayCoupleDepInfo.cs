@@ -42,19 +42,19 @@ namespace BriroDor.Measurements.Acpr
                 // methods unchanged.
                 switch ((Offset)m_selectedOffset.Value)
                 {
-                    case Offset.OffsetA:
+                    case Offset.A:
                         break;
-                    case Offset.OffsetB:
-                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB + 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value;
-                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB + 2]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value;
+                    case Offset.B:
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.B + 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.B]).Value;
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.B + 2]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.B]).Value;
                         break;
-                    case Offset.OffsetC:
+                    case Offset.C:
                         break;
-                    case Offset.OffsetD:
+                    case Offset.D:
                         break;
-                    case Offset.OffsetE:
+                    case Offset.E:
                         break;
-                    case Offset.OffsetF:
+                    case Offset.F:
                         break;
                     default:
                         break;
@@ -67,33 +67,33 @@ namespace BriroDor.Measurements.Acpr
                 {
                     // Each flag is true only when that offset's UI method is RRC. Every other
                     // method gives false.
-                    if((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value == OffsetMethod.RRC)
+                    if((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.B]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.B]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.B]).Value = false;
                     }
 
                     // All three flags are recomputed, not just the selected one, so they always
                     // match the UI array after a change.
-                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC]).Value == OffsetMethod.RRC)
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.C]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.C]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.C]).Value = false;
                     }
 
-                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value == OffsetMethod.RRC)
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.D]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.D]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.D]).Value = false;
                     }
                 }
             }

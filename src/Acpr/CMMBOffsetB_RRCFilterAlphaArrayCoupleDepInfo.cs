@@ -45,25 +45,25 @@ namespace BriroDor.Measurements.Acpr
             // directly as the array index.
             switch ((Offset)m_selectedOffset.Value)
             {
-                case Offset.OffsetA:
+                case Offset.A:
                     break;
                 // The indexes rely on B, C and D being consecutive enum values. For example, with
                 // OffsetB as 1, entries 2 and 3 receive the value of entry 1.
-                case Offset.OffsetB:
-                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetB + 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetB]).Value;
-                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetB + 2]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetB]).Value;
+                case Offset.B:
+                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.B + 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.B]).Value;
+                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.B + 2]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.B]).Value;
                     break;
-                case Offset.OffsetC:
-                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetC - 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetC]).Value;
-                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetC + 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetC]).Value;
+                case Offset.C:
+                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.C - 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.C]).Value;
+                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.C + 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.C]).Value;
                     break;
-                case Offset.OffsetD:
-                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetD - 2]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetD]).Value;
-                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetD - 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetD]).Value;
+                case Offset.D:
+                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.D - 2]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.D]).Value;
+                        ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.D - 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.D]).Value;
                     break;
                 // Offsets A, E and F are never coupled, so their alphas stay independent.
-                case Offset.OffsetE:
-                case Offset.OffsetF:
+                case Offset.E:
+                case Offset.F:
                     break;
                 default:
                     break;

@@ -41,19 +41,19 @@ namespace BriroDor.Measurements.Acpr
                 // Only the OffsetC case copies here. Other selections just refresh the flags.
                 switch ((Offset)m_selectedOffset.Value)
                 {
-                    case Offset.OffsetA:
+                    case Offset.A:
                         break;
-                    case Offset.OffsetB:
+                    case Offset.B:
                         break;
-                    case Offset.OffsetC:
-                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC - 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC]).Value;
-                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC + 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC]).Value;
+                    case Offset.C:
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.C - 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.C]).Value;
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.C + 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.C]).Value;
                         break;
-                    case Offset.OffsetD:
+                    case Offset.D:
                         break;
-                    case Offset.OffsetE:
+                    case Offset.E:
                         break;
-                    case Offset.OffsetF:
+                    case Offset.F:
                         break;
                     default:
                         break;
@@ -66,31 +66,31 @@ namespace BriroDor.Measurements.Acpr
                 {
                     // A flag is true for RRC and false for any other method. B, C and D are all
                     // rewritten so the flags follow the UI array.
-                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value == OffsetMethod.RRC)
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.B]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.B]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.B]).Value = false;
                     }
 
-                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC]).Value == OffsetMethod.RRC)
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.C]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.C]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.C]).Value = false;
                     }
 
-                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value == OffsetMethod.RRC)
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.D]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.D]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.D]).Value = false;
                     }
                 }
             }

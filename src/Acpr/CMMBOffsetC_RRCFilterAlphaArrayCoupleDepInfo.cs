@@ -44,25 +44,25 @@ namespace BriroDor.Measurements.Acpr
             // index.
             switch ((Offset)m_selectedOffset.Value)
             {
-                case Offset.OffsetA:
+                case Offset.A:
                     break;
-                case Offset.OffsetB:
-                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetB + 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetB]).Value;
-                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetB + 2]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetB]).Value;
+                case Offset.B:
+                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.B + 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.B]).Value;
+                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.B + 2]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.B]).Value;
                     break;
                 // The copy goes to the neighbours on both sides. With OffsetC as 2, entries 1 and
                 // 3 take the value of entry 2.
-                case Offset.OffsetC:
-                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetC - 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetC]).Value;
-                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetC + 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetC]).Value;
+                case Offset.C:
+                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.C - 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.C]).Value;
+                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.C + 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.C]).Value;
                     break;
-                case Offset.OffsetD:
-                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetD - 2]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetD]).Value;
-                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetD - 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.OffsetD]).Value;
+                case Offset.D:
+                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.D - 2]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.D]).Value;
+                    ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.D - 1]).Value = ((IParameter<double>)m_offsetRRCFitlerAlphaArray[(int)Offset.D]).Value;
                     break;
                     // Offsets A, E and F are excluded from coupling.
-                    case Offset.OffsetE:
-                case Offset.OffsetF:
+                    case Offset.E:
+                case Offset.F:
                     break;
                 default:
                     break;

@@ -41,19 +41,19 @@ namespace BriroDor.Measurements.Acpr
                 // Only the OffsetD case copies. Other selections leave the UI methods as they are.
                 switch ((Offset)m_selectedOffset.Value)
                 {
-                    case Offset.OffsetA:
+                    case Offset.A:
                         break;
-                    case Offset.OffsetB:
+                    case Offset.B:
                         break;
-                    case Offset.OffsetC:
+                    case Offset.C:
                         break;
-                    case Offset.OffsetD:
-                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD - 2]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value;
-                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD - 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value;
+                    case Offset.D:
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.D - 2]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.D]).Value;
+                        ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.D - 1]).Value = ((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.D]).Value;
                         break;
-                    case Offset.OffsetE:
+                    case Offset.E:
                         break;
-                    case Offset.OffsetF:
+                    case Offset.F:
                         break;
                     default:
                         break;
@@ -65,31 +65,31 @@ namespace BriroDor.Measurements.Acpr
                 {
                     // A flag is true only for RRC, and the flags of B, C and D are all recomputed
                     // from the UI array.
-                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetB]).Value == OffsetMethod.RRC)
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.B]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.B]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetB]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.B]).Value = false;
                     }
 
-                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetC]).Value == OffsetMethod.RRC)
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.C]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.C]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetC]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.C]).Value = false;
                     }
 
-                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.OffsetD]).Value == OffsetMethod.RRC)
+                    if ((OffsetMethod)((IDataObject)m_offsetMeasMethod_UI_Array[(int)Offset.D]).Value == OffsetMethod.RRC)
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = true;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.D]).Value = true;
                     }
                     else
                     {
-                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.OffsetD]).Value = false;
+                        ((IParameter<bool>)offsetMeasMethodArrayBS[(int)Offset.D]).Value = false;
                     }
                 }
             }

@@ -83,22 +83,22 @@ namespace BriroDor.Measurements.Acpr
                     {
                         // The offsets A, E and F never couple. Any other value not listed also
                         // falls through without writing anything.
-                        case Offset.Offset_A:
-                        case Offset.Offset_E:
-                        case Offset.Offset_F:
+                        case Offset.A:
+                        case Offset.E:
+                        case Offset.F:
                             break;
                         // Example: if B is edited to a value x, then C and D are both set to x.
                         // Writing the other slots may fire their own nodes, but those only copy
                         // the same x back, which leaves nothing to change.
-                        case Offset.Offset_B:
+                        case Offset.B:
                             m_offsetCarRelLimArray[(int)offset + 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset + 2].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_C:
+                        case Offset.C:
                             m_offsetCarRelLimArray[(int)offset - 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset + 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_D:
+                        case Offset.D:
                             m_offsetCarRelLimArray[(int)offset - 2].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset - 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
@@ -150,21 +150,21 @@ namespace BriroDor.Measurements.Acpr
 
                     switch (offset)
                     {
-                        case Offset.Offset_A:
-                        case Offset.Offset_E:
-                        case Offset.Offset_F:
+                        case Offset.A:
+                        case Offset.E:
+                        case Offset.F:
                             break;
-                        case Offset.Offset_B:
+                        case Offset.B:
                             m_offsetCarRelLimArray[(int)offset + 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset + 2].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
                         // Example: if C is edited to a value x, then B and D are set to x, so B, C
                         // and D all read x.
-                        case Offset.Offset_C:
+                        case Offset.C:
                             m_offsetCarRelLimArray[(int)offset - 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset + 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_D:
+                        case Offset.D:
                             m_offsetCarRelLimArray[(int)offset - 2].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset - 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
@@ -211,21 +211,21 @@ namespace BriroDor.Measurements.Acpr
 
                     switch (offset)
                     {
-                        case Offset.Offset_A:
-                        case Offset.Offset_E:
-                        case Offset.Offset_F:
+                        case Offset.A:
+                        case Offset.E:
+                        case Offset.F:
                             break;
-                        case Offset.Offset_B:
+                        case Offset.B:
                             m_offsetCarRelLimArray[(int)offset + 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset + 2].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_C:
+                        case Offset.C:
                             m_offsetCarRelLimArray[(int)offset - 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset + 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
                         // D minus 2 is B. This depends on the same consecutive-enum rule as the B
                         // case.
-                        case Offset.Offset_D:
+                        case Offset.D:
                             m_offsetCarRelLimArray[(int)offset - 2].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             m_offsetCarRelLimArray[(int)offset - 1].Value = m_offsetCarRelLimArray[(int)offset].Value;
                             break;
@@ -273,21 +273,21 @@ namespace BriroDor.Measurements.Acpr
 
                     switch (offset)
                     {
-                        case Offset.Offset_A:
-                        case Offset.Offset_E:
-                        case Offset.Offset_F:
+                        case Offset.A:
+                        case Offset.E:
+                        case Offset.F:
                             break;
                         // Example: if B's absolute limit is set to a value y, then C and D are set
                         // to y.
-                        case Offset.Offset_B:
+                        case Offset.B:
                             m_offsetAbsLimArray[(int)offset + 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset + 2].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_C:
+                        case Offset.C:
                             m_offsetAbsLimArray[(int)offset - 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset + 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_D:
+                        case Offset.D:
                             m_offsetAbsLimArray[(int)offset - 2].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset - 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;
@@ -334,19 +334,19 @@ namespace BriroDor.Measurements.Acpr
 
                     switch (offset)
                     {
-                        case Offset.Offset_A:
-                        case Offset.Offset_E:
-                        case Offset.Offset_F:
+                        case Offset.A:
+                        case Offset.E:
+                        case Offset.F:
                             break;
-                        case Offset.Offset_B:
+                        case Offset.B:
                             m_offsetAbsLimArray[(int)offset + 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset + 2].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_C:
+                        case Offset.C:
                             m_offsetAbsLimArray[(int)offset - 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset + 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_D:
+                        case Offset.D:
                             m_offsetAbsLimArray[(int)offset - 2].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset - 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;
@@ -393,19 +393,19 @@ namespace BriroDor.Measurements.Acpr
 
                     switch (offset)
                     {
-                        case Offset.Offset_A:
-                        case Offset.Offset_E:
-                        case Offset.Offset_F:
+                        case Offset.A:
+                        case Offset.E:
+                        case Offset.F:
                             break;
-                        case Offset.Offset_B:
+                        case Offset.B:
                             m_offsetAbsLimArray[(int)offset + 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset + 2].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_C:
+                        case Offset.C:
                             m_offsetAbsLimArray[(int)offset - 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset + 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;
-                        case Offset.Offset_D:
+                        case Offset.D:
                             m_offsetAbsLimArray[(int)offset - 2].Value = m_offsetAbsLimArray[(int)offset].Value;
                             m_offsetAbsLimArray[(int)offset - 1].Value = m_offsetAbsLimArray[(int)offset].Value;
                             break;

@@ -49,21 +49,21 @@ namespace BriroDor.Measurements.Acpr
                 {
                     // Offsets outside the B–D group are never coupled, so their fail conditions
                     // are left untouched.
-                    case Offset.Ofst_0:
-                    case Offset.Ofst_4:
-                    case Offset.Ofst_5:
+                    case Offset.A:
+                    case Offset.E:
+                    case Offset.F:
                         break;
-                    case Offset.Ofst_1:
+                    case Offset.B:
                         // The two targets are offsets from the source slot, so the three slots
                         // must stay contiguous. For Ofst_1 the targets are slots 2 and 3.
                         m_offsetFailConditionArray[(int)selectedOffset + 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         m_offsetFailConditionArray[(int)selectedOffset + 2].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         break;
-                    case Offset.Ofst_2:
+                    case Offset.C:
                         m_offsetFailConditionArray[(int)selectedOffset - 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         m_offsetFailConditionArray[(int)selectedOffset + 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         break;
-                    case Offset.Ofst_3:
+                    case Offset.D:
                         m_offsetFailConditionArray[(int)selectedOffset - 2].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         m_offsetFailConditionArray[(int)selectedOffset - 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         break;

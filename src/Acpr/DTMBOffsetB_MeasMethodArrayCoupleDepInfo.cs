@@ -45,14 +45,14 @@ namespace BriroDor.Measurements.Acpr
                 // offsets.
                 switch (selectedOffset)
                 {
-                    case Offset.Ofst_0:
+                    case Offset.A:
 
-                    case Offset.Ofst_2:
-                    case Offset.Ofst_3:
-                    case Offset.Ofst_4:
-                    case Offset.Ofst_5:
+                    case Offset.C:
+                    case Offset.D:
+                    case Offset.E:
+                    case Offset.F:
                         break;
-                    case Offset.Ofst_1:
+                    case Offset.B:
                         // Slots 2 and 3 take slot 1's flag, so all three methods match after an
                         // edit to B.
                         m_offsetMeasMethodArray[(int)selectedOffset + 1].Value = m_offsetMeasMethodArray[(int)selectedOffset].Value;

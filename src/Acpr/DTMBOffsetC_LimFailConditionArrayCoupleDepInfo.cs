@@ -47,21 +47,21 @@ namespace BriroDor.Measurements.Acpr
                 {
                     // These offsets are not part of the coupled group, so selecting them does not
                     // change anything.
-                    case Offset.Ofst_0:
-                    case Offset.Ofst_4:
-                    case Offset.Ofst_5:
+                    case Offset.A:
+                    case Offset.E:
+                    case Offset.F:
                         break;
-                    case Offset.Ofst_1:
+                    case Offset.B:
                         m_offsetFailConditionArray[(int)selectedOffset + 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         m_offsetFailConditionArray[(int)selectedOffset + 2].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         break;
-                    case Offset.Ofst_2:
+                    case Offset.C:
                         // The source is the middle slot, so its neighbours at 1 and 3 are
                         // overwritten.
                         m_offsetFailConditionArray[(int)selectedOffset - 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         m_offsetFailConditionArray[(int)selectedOffset + 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         break;
-                    case Offset.Ofst_3:
+                    case Offset.D:
                         m_offsetFailConditionArray[(int)selectedOffset - 2].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         m_offsetFailConditionArray[(int)selectedOffset - 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         break;

@@ -46,15 +46,15 @@ namespace BriroDor.Measurements.Acpr
                 // classes.
                 switch (selectedOffset)
                 {
-                    case Offset.Ofst_0:
+                    case Offset.A:
 
-                    case Offset.Ofst_1:
+                    case Offset.B:
 
-                    case Offset.Ofst_3:
-                    case Offset.Ofst_4:
-                    case Offset.Ofst_5:
+                    case Offset.D:
+                    case Offset.E:
+                    case Offset.F:
                         break;
-                    case Offset.Ofst_2:
+                    case Offset.C:
                         // Slots 1 and 3 take slot 2's flag, so all three methods end up matching.
                         m_offsetMeasMethodArray[(int)selectedOffset - 1].Value = m_offsetMeasMethodArray[(int)selectedOffset].Value;
                         m_offsetMeasMethodArray[(int)selectedOffset + 1].Value = m_offsetMeasMethodArray[(int)selectedOffset].Value;

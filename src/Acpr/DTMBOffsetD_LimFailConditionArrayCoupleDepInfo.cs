@@ -47,19 +47,19 @@ namespace BriroDor.Measurements.Acpr
                 switch (selectedOffset)
                 {
                     // Offsets outside the B–D group are left alone.
-                    case Offset.Ofst_0:
-                    case Offset.Ofst_4:
-                    case Offset.Ofst_5:
+                    case Offset.A:
+                    case Offset.E:
+                    case Offset.F:
                         break;
-                    case Offset.Ofst_1:
+                    case Offset.B:
                         m_offsetFailConditionArray[(int)selectedOffset + 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         m_offsetFailConditionArray[(int)selectedOffset + 2].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         break;
-                    case Offset.Ofst_2:
+                    case Offset.C:
                         m_offsetFailConditionArray[(int)selectedOffset - 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         m_offsetFailConditionArray[(int)selectedOffset + 1].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;
                         break;
-                    case Offset.Ofst_3:
+                    case Offset.D:
                         // The source is the last slot of the group, so targets are reached by
                         // subtracting 2 and 1.
                         m_offsetFailConditionArray[(int)selectedOffset - 2].Value = m_offsetFailConditionArray[(int)selectedOffset].Value;

@@ -45,17 +45,17 @@ namespace BriroDor.Measurements.Acpr
                 // their own classes.
                 switch (selectedOffset)
                 {
-                    case Offset.Ofst_0:
+                    case Offset.A:
 
-                    case Offset.Ofst_1:
+                    case Offset.B:
 
-                    case Offset.Ofst_2:
+                    case Offset.C:
 
-                    case Offset.Ofst_4:
+                    case Offset.E:
 
-                    case Offset.Ofst_5:
+                    case Offset.F:
                         break;
-                    case Offset.Ofst_3:
+                    case Offset.D:
                         // Slots 1 and 2 take slot 3's flag, so all three methods end up matching.
                         m_offsetMeasMethodArray[(int)selectedOffset - 2].Value = m_offsetMeasMethodArray[(int)selectedOffset].Value;
                         m_offsetMeasMethodArray[(int)selectedOffset - 1].Value = m_offsetMeasMethodArray[(int)selectedOffset].Value;
