@@ -1,5 +1,8 @@
 namespace BriroDor.Measurements.FrequencyScan;
 
-public class ApplicationConstants
+/// <summary>
+/// Application constants that the frequency scan imports; none is named by its code yet.
+/// </summary>
+public static class ApplicationConstants
 {
 }

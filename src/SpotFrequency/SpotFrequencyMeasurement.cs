@@ -252,7 +252,7 @@ namespace BriroDor.Measurements.SpotFrequency
 
             manager.Add(new SpotFrequencyStateFactory(DataDictionary, ParentApplication), true);
             manager.Add(new AttenParamFactory(DataDictionary), true);
-            manager.Add(new BriroDor.Measurements.MicrowavePath.MicrowavePathStateFactory(DataDictionary), true);
+            manager.Add(new BriroDor.Measurements.MicrowavePathStateFactory(DataDictionary), true);
             DataDictionary.SafeGet<IBooleanParameter>(AttenParamFactory.AutoMechAttenOnOff).DefaultValue = false;
             DataDictionary.SafeGet<IBooleanParameter>(AttenParamFactory.AutoMechAttenOnOff).Value = false;
             AttenParamFactory.InitializeEvents(this);
@@ -406,7 +406,7 @@ namespace BriroDor.Measurements.SpotFrequency
             DependencyResolver.Add(new ViewSelectNumDepInfo(DataDictionary.SafeGet<IIntParameter>(NameStrings.ViewNSel), DataDictionary.SafeGet<IEnumParameter>(NameStrings.ViewSelect)));
 
             Type[] macInputConfigDeps = new Type[] { typeof(InternalPreampOnOffDepInfo), typeof(InternalPreampBandDepInfo), typeof(CarrierFreqDepInfo) };
-            MicrowavePath.MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, true, true, new MicrowavePath.LowBandSwitchBypassDepInfo(DataDictionary, macInputConfigDeps));
+            MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, true, true, new LowBandSwitchBypassDepInfo(DataDictionary, macInputConfigDeps));
             // List of settings or trace data that will trigger a Meas abort and restart if any of them change.
             List<string> nonClippingAutorestartListDepInfos = new List<string>();
             nonClippingAutorestartListDepInfos.Add(typeof(CarrierFreqDepInfo).Name);
@@ -424,7 +424,7 @@ namespace BriroDor.Measurements.SpotFrequency
             nonClippingAutorestartListDepInfos.Add(typeof(TrackingSpanAutoDepInfo).Name);
             nonClippingAutorestartListDepInfos.Add(typeof(InternalPreampOnOffDepInfo).Name);
             nonClippingAutorestartListDepInfos.Add(typeof(TriggerRestartDepInfo).Name);
-            nonClippingAutorestartListDepInfos.Add(typeof(MicrowavePath.MicrowavePathControlDepInfo).Name);
+            nonClippingAutorestartListDepInfos.Add(typeof(MicrowavePathControlDepInfo).Name);
 			
             if (PhaseNoiseLicenseUtils.IsOptionBFPLicensed)
             {
@@ -830,8 +830,8 @@ namespace BriroDor.Measurements.SpotFrequency
                 {
                     m_macMeas.NoiseCorrections = (Equals(m_noiseFloorExtension.Value, OnOffValue.On));
                 }
-                m_macMeas.UsePreSelector = MicrowavePath.MicrowavePathStateUtility.SetupUsePreselector(DataDictionary);
-                m_macMeas.LowBandSwitchBypass = MicrowavePath.MicrowavePathStateUtility.SetupLowBandSwitchBypass(DataDictionary);
+                m_macMeas.UsePreSelector = MicrowavePathStateUtility.SetupUsePreselector(DataDictionary);
+                m_macMeas.LowBandSwitchBypass = MicrowavePathStateUtility.SetupLowBandSwitchBypass(DataDictionary);
                 m_macMeas.AmplitudeAdjustment = GetExtGainValue();
                 if (PhaseNoiseLicenseUtils.IsOptionBFPLicensed)
                 {
@@ -1496,7 +1496,7 @@ namespace BriroDor.Measurements.SpotFrequency
         {
             base.SwappedIn();
             Hashtable implBands = _dataDictionary.SafeGet<Hashtable>(NameStrings.MwPathImplemented);
-            MicrowavePath.MicrowavePathStateUtility.UpdateValidSettings(_dataDictionary, implBands);
+            MicrowavePathStateUtility.UpdateValidSettings(_dataDictionary, implBands);
         }
     }
 }

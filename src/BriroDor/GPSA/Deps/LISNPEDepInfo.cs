@@ -1,5 +1,17 @@
-namespace BriroDor.Measurements;
+using System;
+using Common.DR;
+using BriroDor.InstInterfaces;
 
-public class LISNPEDepInfo
+namespace BriroDor.Measurements
 {
+    /// <summary>
+    /// Puts the LISN protective earth setting, "LISNPEarth", into the dependency graph.
+    /// </summary>
+    public class LISNPEDepInfo : DataObjDepInfo
+    {
+        public LISNPEDepInfo(IDataDictionary info)
+            : base(info["LISNPEarth"], info, new Type[] { })
+        {
+        }
+    }
 }

@@ -1,5 +1,17 @@
-namespace BriroDor.Measurements;
+using System;
+using Common.DR;
+using BriroDor.InstInterfaces;
 
-public class LISNUserPortLineDepInfo
+namespace BriroDor.Measurements
 {
+    /// <summary>
+    /// Puts the LISN user port line, "UserPortLine", into the dependency graph.
+    /// </summary>
+    public class LISNUserPortLineDepInfo : DataObjDepInfo
+    {
+        public LISNUserPortLineDepInfo(IDataDictionary info)
+            : base(info["UserPortLine"], info, new Type[] { })
+        {
+        }
+    }
 }

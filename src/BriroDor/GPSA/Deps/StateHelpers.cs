@@ -395,15 +395,15 @@ namespace BriroDor.GPSA.Deps
             {
                 if (microwavePathControl.Enabled)
                 {
-                    switch ((MicrowavePath)microwavePathControl.Value)
+                    switch ((MicrowavePathEnum)microwavePathControl.Value)
                     {
-                        case MicrowavePath.Preselect_10dB_Gain:
+                        case MicrowavePathEnum.Preselect_10dB_Gain:
                             gain = 10;
                             break;
-                        case MicrowavePath.Preselect_2dB_Gain:
+                        case MicrowavePathEnum.Preselect_2dB_Gain:
                             gain = 2;
                             break;
-                        case MicrowavePath.Preselect_12dB_Gain:
+                        case MicrowavePathEnum.Preselect_12dB_Gain:
                             gain = 12;
                             break;
                     }

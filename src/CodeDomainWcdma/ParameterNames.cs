@@ -1,0 +1,5 @@
+namespace BriroDor.Measurements.VSA;
+
+public class ParameterNames
+{
+}
