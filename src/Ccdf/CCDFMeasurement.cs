@@ -4,6 +4,7 @@ namespace BriroDor.Measurements.Ccdf
     using BriroDor.Application;
     using BriroDor.Data;
     using BriroDor.GPSA;
+    using IFTypeParameterStateFactory = BriroDor.Measurements.StateFactories.IFTypeParameterStateFactory;
     using BriroDor.GpsaTypes;
     using BriroDor.InstInterfaces;
     using BriroDor.Instrument.Shared;

@@ -10,6 +10,7 @@ using Keysight.SA.Data;
 using Xsa.Measurement.Core;
 using BriroDor.InstInterfaces;
 using BriroDor.LteAdv;
+using LteAdvChpRbwDepInfo = BriroDor.Measurements.LteAdv.LteAdvChpRbwDepInfo;
 using BriroDor.Measurements.LteAdvCommon;
 
 namespace BriroDor.Measurements.ChannelPower
