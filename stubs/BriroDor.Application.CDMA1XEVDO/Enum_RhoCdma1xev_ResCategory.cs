@@ -1,7 +1,8 @@
-// Stand-in for the host platform's services: Enum_RhoCdma1xev_ResCategory (BriroDor.Application.CDMA1XEVDO).
+// Stand-in for the host platform's services: Enum_RhoCdma1xev_ResCategory (BriroDor.Application.CDMA1XEVDO), the result categories of the rho measurement queries.
 namespace BriroDor.Application.CDMA1XEVDO
 {
-    public class Enum_RhoCdma1xev_ResCategory
+    public enum Enum_RhoCdma1xev_ResCategory
     {
+        FinishableWithReadQuery,
     }
 }

@@ -1,7 +1,15 @@
-// Stand-in for the host platform's services: FftIfGainUI (BriroDor.GPSA).
+// Stand-in for the host platform's services: FftIfGainUI (BriroDor.GPSA), the FFT IF gain choices. The members are the
+// names the measurements use.
 namespace BriroDor.GPSA
 {
-    public class FftIfGainUI
+    public enum FftIfGainUI
     {
+        Auto,
+        Autorange,
+        ForceHigh,
+        ForceLow,
+        High,
+        HighGain,
+        Low,
     }
 }

@@ -1,7 +1,15 @@
-// Stand-in for the host platform's services: IXYData (BriroDor.GPSA).
+// Stand-in for the host platform's services: IXYData (BriroDor.GPSA), a trace's data as
+// x and y arrays of equal length.
 namespace BriroDor.GPSA
 {
-    public class IXYData
+    public interface IXYData
     {
+        double[] X { get; }
+        float[] Y { get; }
+        int NumPoints { get; }
+        double XRange { get; }
+        double BucketSize { get; }
+        double FindX(double x);
+        double FindBucket(double x);
     }
 }

@@ -1,7 +1,9 @@
-// Stand-in for the host platform's services: InitImmediateComponent (BriroDor.GPSA).
+// Stand-in for the host platform's services: InitImmediateComponent (BriroDor.GPSA), the parts an INIT:IMMediate applies to. The members are the
+// names the measurements use.
 namespace BriroDor.GPSA
 {
-    public class InitImmediateComponent
+    public enum InitImmediateComponent
     {
+        Current,
     }
 }

@@ -1,7 +1,53 @@
-// Stand-in for the host platform's services: RbwFilterBw (BriroDor.GPSA).
+// Stand-in for the host platform's services: RbwFilterBw (BriroDor.GPSA), the resolution bandwidth filter bandwidth definitions. The members are the
+// names the measurements use.
 namespace BriroDor.GPSA
 {
-    public class RbwFilterBw
+    public enum RbwFilterBw
     {
+        Auto,
+        Auto0,
+        BW_15MHz,
+        BW_20MHz,
+        BW_3MHz,
+        BW_8MHz,
+        Bw3db,
+        Bw6dB,
+        Bw6db,
+        BwImpulse,
+        BwNoise,
+        CISPR_Pulsed,
+        CispR,
+        Const_10_Percent,
+        Const_6dB,
+        Digital,
+        FairlyNarrow,
+        FastPulse,
+        G3db,
+        G6db,
+        Gauss,
+        Impulse,
+        MHz_Point_1,
+        MHz_Point_2,
+        MilStd,
+        Noise,
+        NoiseBw,
+        Norm,
+        Rbw300Hz,
+        Rbw3dB,
+        Rbw6dB,
+        RbwImpulse,
+        Rbw_120kHz,
+        Rbw_1MHz,
+        Rbw_9kHz,
+        Rbw_csiprBandB,
+        Rbw_csiprBandC_D,
+        SixDB,
+        Six_dB,
+        Sixdb,
+        ThreeDB,
+        Three_dB,
+        Threedb,
+        UserDef3dB,
+        UserDef6dB,
     }
 }

@@ -1,7 +1,9 @@
-// Stand-in for the host platform's services: SweepOptimizations (BriroDor.GPSA).
+// Stand-in for the host platform's services: SweepOptimizations (BriroDor.GPSA), the sweep optimizations. The members are the
+// names the measurements use.
 namespace BriroDor.GPSA
 {
-    public class SweepOptimizations
+    public enum SweepOptimizations
     {
+        LowPhaseNoiseSweep,
     }
 }

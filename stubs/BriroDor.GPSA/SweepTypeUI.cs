@@ -1,7 +1,14 @@
-// Stand-in for the host platform's services: SweepTypeUI (BriroDor.GPSA).
+// Stand-in for the host platform's services: SweepTypeUI (BriroDor.GPSA), the sweep types offered to the user. The members are the
+// names the measurements use.
 namespace BriroDor.GPSA
 {
-    public class SweepTypeUI
+    public enum SweepTypeUI
     {
+        Auto,
+        FFT,
+        None,
+        Normal,
+        Sweep,
+        Swept,
     }
 }

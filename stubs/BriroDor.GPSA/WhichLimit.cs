@@ -1,7 +1,10 @@
-// Stand-in for the host platform's services: WhichLimit (BriroDor.GPSA).
+// Stand-in for the host platform's services: WhichLimit (BriroDor.GPSA), which limit a setting names. The members are the
+// names the measurements use.
 namespace BriroDor.GPSA
 {
-    public class WhichLimit
+    public enum WhichLimit
     {
+        LimitOne,
+        LspecOrScanLimit,
     }
 }
