@@ -5,7 +5,7 @@ namespace BriroDor.GPSA
     public interface IXYData
     {
         double[] X { get; }
-        float[] Y { get; }
+        double[] Y { get; }
         int NumPoints { get; }
         double XRange { get; }
         double BucketSize { get; }

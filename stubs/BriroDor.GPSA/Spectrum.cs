@@ -1,7 +1,95 @@
-// Stand-in for the host platform's services: Spectrum (BriroDor.GPSA).
+// Stand-in for the host platform's services: Spectrum (BriroDor.GPSA), a trace of NumPoints
+// points spread evenly over the span around the center frequency (over the sweep time in zero
+// span). X follows the axis settings; Y holds the values it is given.
 namespace BriroDor.GPSA
 {
-    public class Spectrum
+    public class Spectrum : ISpectrum
     {
+        private double[] _y;
+
+        public Spectrum(int numPoints)
+        {
+            _y = new double[numPoints];
+            NumValidPoints = numPoints;
+        }
+
+        public Spectrum(IXYData source) : this(source == null ? 0 : source.NumPoints)
+        {
+            ISpectrum spectrum = source as ISpectrum;
+            if (spectrum != null)
+            {
+                Copy(spectrum, 0, spectrum.NumPoints, true);
+            }
+            else if (source != null)
+            {
+                System.Array.Copy(source.Y, _y, System.Math.Min(_y.Length, source.Y.Length));
+            }
+        }
+
+        public bool AlwaysReallocOnResize { get; set; }
+        public double CenterFreq { get; set; }
+        public double Span { get; set; }
+        public double SweepTime { get; set; }
+        public double Rbw { get; set; }
+        public bool ForceTimeDomain { get; set; }
+        public int NumValidPoints { get; set; }
+        public SpectrumMetaData MetaData { get; set; }
+
+        public int NumPoints => _y.Length;
+        public double StartFreq => CenterFreq - Span / 2.0;
+        public double StopFreq => CenterFreq + Span / 2.0;
+        public bool IsFreqDomain => !ForceTimeDomain && Span > 0.0;
+        public double XStart => IsFreqDomain ? StartFreq : 0.0;
+        public double XRange => IsFreqDomain ? Span : SweepTime;
+        public double BucketSize => NumPoints > 1 ? XRange / (NumPoints - 1) : 0.0;
+        public double[] Y => _y;
+
+        public double[] X
+        {
+            get
+            {
+                var x = new double[NumPoints];
+                for (int i = 0; i < x.Length; i++)
+                {
+                    x[i] = XStart + i * BucketSize;
+                }
+                return x;
+            }
+        }
+
+        public double FindX(double bucket) => XStart + bucket * BucketSize;
+
+        public double FindBucket(double x) => BucketSize == 0.0 ? 0.0 : (x - XStart) / BucketSize;
+
+        public void Resize(int numPoints)
+        {
+            if (numPoints == _y.Length && !AlwaysReallocOnResize)
+            {
+                return;
+            }
+            var y = new double[numPoints];
+            System.Array.Copy(_y, y, System.Math.Min(numPoints, _y.Length));
+            _y = y;
+            NumValidPoints = System.Math.Min(NumValidPoints, numPoints);
+        }
+
+        public void Copy(ISpectrum source, int first, int count, bool copyAxis)
+        {
+            if (copyAxis)
+            {
+                CenterFreq = source.CenterFreq;
+                Span = source.Span;
+                SweepTime = source.SweepTime;
+                Rbw = source.Rbw;
+                MetaData = source.MetaData;
+                ForceTimeDomain = !source.IsFreqDomain;
+            }
+            if (_y.Length < first + count)
+            {
+                Resize(first + count);
+            }
+            System.Array.Copy(source.Y, first, _y, first, count);
+            NumValidPoints = System.Math.Max(NumValidPoints, first + count);
+        }
     }
 }

@@ -63,7 +63,7 @@ namespace BriroDor.GPSA
                 return;
             }
             double[] x = data.X;
-            float[] y = data.Y;
+            double[] y = data.Y;
             for (int i = 0; i < data.NumPoints && i < x.Length && i < y.Length; i++)
             {
                 _x.Add(x[i]);
