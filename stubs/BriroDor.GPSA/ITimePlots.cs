@@ -1,7 +1,20 @@
-// Stand-in for the host platform's services: ITimePlots (BriroDor.GPSA).
+// Stand-in for the host platform's services: ITimePlots (BriroDor.GPSA), a trace stored as a
+// series of time slots (a spectrogram or powergram), one y array per slot over a shared x axis.
+using Keysight.NativeMemory.Arrays;
+
 namespace BriroDor.GPSA
 {
     public interface ITimePlots
     {
+        double[] X { get; }
+        int NumPoints { get; }
+        int NumValidPoints { get; }
+        int NumSlots { get; }
+        int NumValidSlots { get; }
+        int SlotNumber { get; set; }
+        long UTCAbsoluteStartTime { get; }
+        double StartTimeForSlot(int slot);
+        DoubleArray FindYArrayFromZIndex(int zIndex);
+        void LoadBlockOfArrays(int firstSlot, long count);
     }
 }

@@ -40,6 +40,7 @@ namespace BriroDor.GPSA
             public BriroDor.Types.Detector Detector1 { get; set; }
             public BriroDor.Types.Detector Detector2 { get; set; }
             public double ElecAtten { get; set; }
+            public bool ElecAttenBypass { get; set; }
             public double Freq { get; set; }
             public double MechAtten { get; set; }
             public int NumOfDetectors { get; set; }
@@ -59,6 +60,7 @@ namespace BriroDor.GPSA
 
         public class ListPreselectorCenterEventArgs : System.EventArgs
         {
+            public double CenterFrequency { get; set; }
         }
     }
 }
