@@ -1,10 +1,12 @@
 // Stand-in for the host platform's services: IAmpcorHandler (BriroDor.GPSA), an engine's
-// amplitude corrections: how many it holds, where they apply, and the correction at a frequency.
+// amplitude corrections: how many it holds, whether they apply, where, and the correction at a
+// frequency.
 namespace BriroDor.GPSA
 {
     public interface IAmpcorHandler
     {
         int Length { get; }
+        bool ApplyCorrections { get; set; }
         void SetCenterFreqAll(double centerFrequency);
         void SetSpanAll(double span);
         double GetCorrectionValue(double frequency);
