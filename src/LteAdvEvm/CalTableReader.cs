@@ -1,5 +1,9 @@
 namespace BriroDor.Measurements.LteAdvCommon;
 
+/// <summary>
+/// Imported by LteAdvEvm/TraceDataHelper.20.cs under a name that none of its code uses; no
+/// member is called.
+/// </summary>
 public class CalTableReader
 {
 }

@@ -1,5 +1,9 @@
 namespace BriroDor.Measurements;
 
+/// <summary>
+/// A dependency info of the external source address; the sweep and source mode rules test an
+/// instigator against it, and nothing in the project builds one.
+/// </summary>
 public class SourceScpiAddressDepInfo
 {
 }
