@@ -1,7 +1,37 @@
-// Stand-in for the host platform's services: UserTrace (BriroDor.GPSA).
+// Stand-in for the host platform's services: UserTrace (BriroDor.GPSA), a trace the user sees:
+// its result (sized like its source trace), how it is updated and shown, and its trace math.
+using BriroDor.Utils;
+
 namespace BriroDor.GPSA
 {
     public class UserTrace
     {
+        public UserTrace(int number, ISpectrum source, bool update, TraceStorage storage, int storageTrace)
+        {
+            SourceTrace = source;
+            Update = update;
+            Result = source == null ? new Spectrum(0) : new Spectrum(source);
+        }
+
+        public ISpectrum SourceTrace { get; set; }
+        public ISpectrum Result { get; }
+        public TraceTypes Mode { get; set; }
+        public bool Update { get; set; }
+        public bool Display { get; set; }
+        public object Transformer { get; set; }
+        public TraceMathMode MathMode { get; set; }
+        public double MathConst { get; set; }
+        public ISpectrum MathOp1 { get; set; }
+        public ISpectrum MathOp2 { get; set; }
+        public ITimePlots Output { get; set; }
+
+        /// <summary>
+        /// Empties the result: no point is valid and every value is 0.
+        /// </summary>
+        public void Clear()
+        {
+            Result.NumValidPoints = 0;
+            System.Array.Clear(Result.Y, 0, Result.Y.Length);
+        }
     }
 }
