@@ -12,6 +12,7 @@ namespace BriroDor.GPSA
         int NumSlots { get; }
         int NumValidSlots { get; }
         int SlotNumber { get; set; }
+        bool DirectAccessStorage { get; set; }
         long UTCAbsoluteStartTime { get; }
         double StartTimeForSlot(int slot);
         DoubleArray FindYArrayFromZIndex(int zIndex);
