@@ -1,7 +1,11 @@
 // Stand-in for the host platform's VSA engine: DisplayView (Agilent.Vsa.Assets.Interop).
 namespace Agilent.Vsa.Assets.Interop
 {
-    public class DisplayView
+    public enum DisplayView
     {
+        EvmByMod,
+        PhaseError,
+        MagError,
+        CodeDomainErrorPower,
     }
 }

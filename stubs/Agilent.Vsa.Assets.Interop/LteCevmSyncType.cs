@@ -3,5 +3,10 @@ namespace Agilent.Vsa.Assets.Interop
 {
     public enum LteCevmSyncType
     {
+        Prach,
+        Srs,
+        Pucch,
+        Rs,
+        Pss,
     }
 }

@@ -3,5 +3,22 @@ namespace Agilent.Vsa.Measurement.Interop
 {
     public class WLANSemInterface
     {
+        public object SemChanFilterType { get; set; }
+        public int SemChanIntegBw { get; set; }
+        public double SemChanNoiseBwRatio { get; set; }
+        public int SemChanPeakRef { get; set; }
+        public int SemChanPsdRef { get; set; }
+        public int SemChanPwrRef { get; set; }
+        public bool SemChanPwrRefState { get; set; }
+        public int SemChanResBw { get; set; }
+        public int SemChanSpan { get; set; }
+        public double SemChanSweepTime { get; set; }
+        public int SemChanVideoBw { get; set; }
+        public object SemMeasType { get; set; }
+        public double[] SemOffsetMinMargin { get; set; }
+        public double[] SemOffsetMinMarginFrequency { get; set; }
+        public double[] SemOffsetMinMarginLevel { get; set; }
+        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
+        public bool WLANSEMLimitOn { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.Vsa.Measurement
 {
     public enum SaveRecallRestoreTypes
     {
+        RunOnly,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.Vsa.Util
 {
     public class LteEnumConstants
     {
+        public static object LteSubCarriersTypeMatlab { get; set; }
     }
 }

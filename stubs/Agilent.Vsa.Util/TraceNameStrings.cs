@@ -3,5 +3,8 @@ namespace Agilent.Vsa.Util
 {
     public class TraceNameStrings
     {
+        public const string DataLabelIdxsParameterName = "DataLabelIdxsParameterName";
+        public const string DemodOFDMSubcarTypeParameterName = "DemodOFDMSubcarTypeParameterName";
+        public const string DemodStatePosParameterName = "DemodStatePosParameterName";
     }
 }

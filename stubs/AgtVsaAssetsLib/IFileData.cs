@@ -3,5 +3,11 @@ namespace AgtVsaAssetsLib
 {
     public interface IFileData
     {
+        string AppVersion { get; set; }
+        Keysight.SA.Data.VsaFileCanDo CanDo { get; set; }
+        bool Header { get; set; }
+        bool IsMyFile(string p0);
+        object Read(string p0);
+        void Write(string p0, AgtVsaDataLib.IDataVector p1, AgtVsaDataLib.VsaState p2);
     }
 }

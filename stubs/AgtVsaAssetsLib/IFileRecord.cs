@@ -3,5 +3,9 @@ namespace AgtVsaAssetsLib
 {
     public interface IFileRecord
     {
+        double RecordCenterFreq { get; set; }
+        bool RecordIQ { get; set; }
+        bool RecordZoom { get; set; }
+        double UserSpan { get; set; }
     }
 }

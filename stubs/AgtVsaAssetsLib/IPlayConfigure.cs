@@ -3,5 +3,6 @@ namespace AgtVsaAssetsLib
 {
     public interface IPlayConfigure
     {
+        string FileName { get; set; }
     }
 }

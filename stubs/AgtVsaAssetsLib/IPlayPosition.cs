@@ -3,5 +3,13 @@ namespace AgtVsaAssetsLib
 {
     public interface IPlayPosition
     {
+        int Channels { get; set; }
+        double DeltaSec { get; set; }
+        int Length { get; set; }
+        bool Loop { get; set; }
+        int Position { get; set; }
+        int StartPoint { get; set; }
+        double StartSec { get; set; }
+        int StopPoint { get; set; }
     }
 }

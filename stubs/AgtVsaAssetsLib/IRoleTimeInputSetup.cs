@@ -3,5 +3,9 @@ namespace AgtVsaAssetsLib
 {
     public interface IRoleTimeInputSetup
     {
+        double Bandwidth { get; set; }
+        double CenterFreq { get; set; }
+        short TrigType { get; set; }
+        bool Zoom { get; set; }
     }
 }

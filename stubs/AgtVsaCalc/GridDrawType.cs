@@ -3,5 +3,6 @@ namespace AgtVsaCalc
 {
     public enum GridDrawType
     {
+        Line,
     }
 }

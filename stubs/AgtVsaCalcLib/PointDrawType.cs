@@ -3,5 +3,6 @@ namespace AgtVsaCalcLib
 {
     public enum PointDrawType
     {
+        DrawAsLine,
     }
 }

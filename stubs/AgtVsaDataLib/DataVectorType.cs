@@ -3,5 +3,6 @@ namespace AgtVsaDataLib
 {
     public enum DataVectorType
     {
+        Complex,
     }
 }

@@ -3,5 +3,6 @@ namespace AgtVsaDataLib
 {
     public class VsaState
     {
+        public void Remove(string p0) { }
     }
 }

@@ -3,5 +3,7 @@ namespace AgtVsaDisplayLib
 {
     public enum DsAnnotStyle
     {
+        LowerLeft,
+        Depend,
     }
 }

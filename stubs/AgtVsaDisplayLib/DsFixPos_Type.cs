@@ -3,5 +3,7 @@ namespace AgtVsaDisplayLib
 {
     public enum DsFixPos_Type
     {
+        DisplayCenter,
+        FixPos_Start,
     }
 }

@@ -3,5 +3,9 @@ namespace AgtVsaDisplayLib
 {
     public enum DsPos_Type
     {
+        DataCenter,
+        DisplayCenter,
+        Start,
+        Center,
     }
 }

@@ -3,5 +3,9 @@ namespace AgtVsaDisplayLib
 {
     public interface IDisplayTrace
     {
+        bool AcpVisible { get; set; }
+        TallalorVsaDataLib.VsaDataVector DataState { get; set; }
+        bool ObwVisible { get; set; }
+        int get_XYPixToPnt(int p0, int p1);
     }
 }

@@ -3,5 +3,6 @@ namespace AgtVsaStepsLib
 {
     public interface ITraceStep
     {
+        int index { get; set; }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's VSA engine: LteUersWeightsDisplayModeGpsa (AgtVsaTrace).
 namespace AgtVsaTrace
 {
-    public class LteUersWeightsDisplayModeGpsa
+    public enum LteUersWeightsDisplayModeGpsa
     {
+        RBsAveraged,
+        RBs,
+        Subcarriers,
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.Graph.DrawEngine.Wpf
 {
     public enum DataPartType
     {
+        None,
+        Y,
+        X,
+        DPTYP_Y,
+        DPTYP_X,
+        Limit,
+        YData,
     }
 }

@@ -3,5 +3,67 @@ namespace BriroDor.Graph.DrawEngine.Wpf
 {
     public class DrawEngineCtl
     {
+        public bool AutoScroll { get; set; }
+        public System.Drawing.Size AutoScrollMinSize { get; set; }
+        public object BackColor { get; set; }
+        public System.Windows.Media.SolidColorBrush Background { get; set; }
+        public object BorderStyle { get; set; }
+        public TallalorTrace.Annotation CAnnotation { get; set; }
+        public object[] CData { get; set; }
+        public TallalorTrace.Draw CDraw { get; set; }
+        public TallalorTrace.Grid CGrid { get; set; }
+        public TallalorTrace.Map CMap { get; set; }
+        public object[] CMarkers { get; set; }
+        public TallalorTrace.Scale CScale { get; set; }
+        public System.Drawing.Rectangle ClientRectangle { get; set; }
+        public BriroDor.Graph.DrawEngine.Wpf.DrawEngineCtl CtlBelow { get; set; }
+        public object DataScan { get; set; }
+        public int DebugMask { get; set; }
+        public string DebugName { get; set; }
+        public object DrawLimit { get; set; }
+        public int DrawMutex { get; set; }
+        public System.Drawing.Font Font { get; set; }
+        public System.Windows.Media.FontFamily FontFamily { get; set; }
+        public double FontSize { get; set; }
+        public System.Windows.FontStyle FontStyle { get; set; }
+        public System.Windows.FontWeight FontWeight { get; set; }
+        public object ForeColor { get; set; }
+        public System.Windows.Media.SolidColorBrush Foreground { get; set; }
+        public object Handle { get; set; }
+        public float Height { get; set; }
+        public bool IsChanged { get; set; }
+        public bool IsRefreshOnChanged { get; set; }
+        public bool IsTopWindowVisible { get; set; }
+        public bool IsVisible { get; set; }
+        public bool IsWindowEnabled { get; set; }
+        public TallalorTrace.IMarkerLink MarkerLink { get; set; }
+        public int ScrollCountX { get; set; }
+        public int ScrollCountY { get; set; }
+        public int ScrollPageX { get; set; }
+        public int ScrollPageY { get; set; }
+        public int ScrollPosX { get; set; }
+        public int ScrollPosY { get; set; }
+        public object TraceAbove { get; set; }
+        public System.Windows.Visibility Visibility { get; set; }
+        public bool Visible { get; set; }
+        public float Width { get; set; }
+        public event System.EventHandler DoubleClick;
+        public event Keysight.SA.Data.DrawAfterBackgroundEventHandler DrawAfterBackground;
+        public event Keysight.SA.Data.DrawAfterDataEventHandler DrawAfterData;
+        public event Keysight.SA.Data.DrawAfterMarkerEventHandler DrawAfterMarker;
+        public event BriroDor.Utils.DrawAfterMarkerInxEventHandler DrawAfterMarkerInx;
+        public event BriroDor.Utils.DrawBeforeBackgroundEventHandler DrawBeforeBackground;
+        public event BriroDor.Utils.DrawBeforeMarkerEventHandler DrawBeforeMarker;
+        public event BriroDor.Utils.DrawBeforeMarkerInxEventHandler DrawBeforeMarkerInx;
+        public event System.Windows.Input.MouseButtonEventHandler MouseDoubleClick;
+        public event System.Windows.Input.MouseButtonEventHandler MouseDown;
+        public event System.Windows.Input.MouseEventHandler MouseMove;
+        public event System.EventHandler Resize;
+        public event System.Windows.SizeChangedEventHandler SizeChanged;
+        public System.Drawing.Graphics CreateGraphics() { return default(System.Drawing.Graphics); }
+        public void CtlBelowClear() { }
+        public void Refresh(TallalorTrace.TrcRefreshType p0) { }
+        public void RefreshIfChanged() { }
+        public void ScrollRefresh() { }
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Graph.DrawEngine.Wpf
 {
     public enum MkrMoveType
     {
+        Minimum,
+        NextPeakRight,
+        NextPeakLeft,
+        NextPeakLower,
+        NextPeakHigher,
+        Peak,
     }
 }

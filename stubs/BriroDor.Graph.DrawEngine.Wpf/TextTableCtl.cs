@@ -3,5 +3,32 @@ namespace BriroDor.Graph.DrawEngine.Wpf
 {
     public class TextTableCtl
     {
+        public System.Windows.Media.SolidColorBrush Background { get; set; }
+        public double BorderWidth { get; set; }
+        public short Column { get; set; }
+        public int Count { get; set; }
+        public int DrawMutex { get; set; }
+        public System.Windows.Media.FontFamily FontFamily { get; set; }
+        public double FontSize { get; set; }
+        public System.Windows.FontStyle FontStyle { get; set; }
+        public System.Windows.FontWeight FontWeight { get; set; }
+        public System.Windows.Media.SolidColorBrush Foreground { get; set; }
+        public bool IsInvertColors { get; set; }
+        public bool IsTextBorder { get; set; }
+        public int Page { get; set; }
+        public short Row { get; set; }
+        public System.Windows.Media.Color TextColor { get; set; }
+        public short TextRatio { get; set; }
+        public void Clear() { }
+        public System.Windows.Point ColumnRowAtId(int p0) { return default(System.Windows.Point); }
+        public object ColumnRowAtPix(System.Windows.Point p0) { return default(object); }
+        public int IdAt(int p0) { return default(int); }
+        public int IdAtPix(System.Windows.Point p0) { return default(int); }
+        public object PixAtColumnRow(System.Drawing.Point p0) { return default(object); }
+        public int PrintLine(string p0, bool p1) { return default(int); }
+        public void Redraw() { }
+        public void SetLineTextAtId(int p0, string p1) { }
+        public void SetTextAtId(int p0, string p1) { }
+        public string TextAtId(int p0) { return default(string); }
     }
 }

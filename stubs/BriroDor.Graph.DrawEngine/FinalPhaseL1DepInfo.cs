@@ -3,5 +3,7 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class FinalPhaseL1DepInfo
     {
+        public FinalPhaseL1DepInfo() { }
+        public FinalPhaseL1DepInfo(Keysight.SA.Data.DataDictionary p0) { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class IsDirty
     {
+        public static bool Value { get; set; }
     }
 }

@@ -3,5 +3,30 @@ namespace BriroDor.Graph.DrawEngine
 {
     public interface Marker
     {
+        System.Drawing.Color Color { get; set; }
+        bool IsOnDataPoint { get; set; }
+        bool IsSetZDelayed { get; set; }
+        bool IsTrackPeak { get; set; }
+        bool IsVisible { get; set; }
+        object Location { get; set; }
+        object Mode { get; set; }
+        short PixHeight { get; set; }
+        short PixWide { get; set; }
+        short PixYOffset { get; set; }
+        int Position { get; set; }
+        TallalorTrace.TrcMkrRef Reference { get; set; }
+        double ScanTime { get; set; }
+        double Seg { get; set; }
+        TallalorTrace.TrcMkrShape Shape { get; set; }
+        string Text { get; set; }
+        object Trace { get; set; }
+        int TraceNum { get; set; }
+        bool Visible { get; set; }
+        double X { get; set; }
+        double XBucket { get; set; }
+        double Y { get; set; }
+        double YCustom { get; set; }
+        double Z { get; set; }
+        void MoveTo(TallalorTrace.TrcMkrMove p0);
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Graph.DrawEngine
 {
     public enum MeasResultType
     {
+        Numeric,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class MeasurementBaseEx
     {
+        public static object DialogTracesDemType { get; set; }
     }
 }

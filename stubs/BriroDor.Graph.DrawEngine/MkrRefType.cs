@@ -3,5 +3,8 @@ namespace BriroDor.Graph.DrawEngine
 {
     public enum MkrRefType
     {
+        BASE,
+        M1,
+        Absolute,
     }
 }

@@ -3,5 +3,13 @@ namespace BriroDor.Graph.DrawEngine
 {
     public enum MkrShapeType
     {
+        DIAMOND,
+        THICK_DIAMOND,
+        NARROW_DIAMOND,
+        CROSS,
+        TriangleDownFilled,
+        TriangleDown,
+        OpenTriangleUp,
+        TriangleUpFilled,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class NativeDoubleListValue
     {
+        public NativeDoubleListValue() { }
+        public NativeDoubleListValue(double[] p0) { }
     }
 }

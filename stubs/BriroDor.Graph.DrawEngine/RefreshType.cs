@@ -3,5 +3,15 @@ namespace BriroDor.Graph.DrawEngine
 {
     public enum RefreshType
     {
+        PlotureAndSpectrogram,
+        PlotureOnly,
+        FULL,
+        Graph,
+        Data,
+        Background,
+        Scale,
+        AllTotal,
+        RefreshTraceCount,
+        RefreshAllData,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class StartStopInProgress
     {
+        public static void Reset() { }
+        public static void Set() { }
+        public static void WaitOne() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Graph.DrawEngine
 {
     public enum TextBorderType
     {
+        None,
+        Flat,
     }
 }

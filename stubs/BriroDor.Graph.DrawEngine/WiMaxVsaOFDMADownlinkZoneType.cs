@@ -3,5 +3,9 @@ namespace BriroDor.Graph.DrawEngine
 {
     public enum WiMaxVsaOFDMADownlinkZoneType
     {
+        WiMaxVsaOFDMADownlinkZoneTypePUSC,
+        WiMaxVsaOFDMADownlinkZoneTypeOFUSC,
+        WiMaxVsaOFDMADownlinkZoneTypeFUSC,
+        WiMaxVsaOFDMADownlinkZoneTypeAMC,
     }
 }

@@ -3,5 +3,13 @@ namespace BriroDor.Graph.DrawEngine
 {
     public enum YCoordType
     {
+        PHS_UNWRAPPED,
+        MAG_MODSLOT,
+        MAG_TIMESLOT,
+        Phase,
+        Y_MagnitudeSqr,
+        Log,
+        Real,
+        YLinear,
     }
 }

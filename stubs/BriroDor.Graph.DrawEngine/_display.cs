@@ -3,5 +3,6 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class _display
     {
+        public const string Visible = "Visible";
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class m_SingleOffsetSwitchingTrace
     {
+        public static void Resize(int p0) { }
     }
 }

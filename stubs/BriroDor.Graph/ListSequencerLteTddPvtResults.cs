@@ -1,7 +1,44 @@
 // Stand-in for the host platform's graphs and drawing engine: ListSequencerLteTddPvtResults (BriroDor.Graph).
 namespace BriroDor.Graph
 {
-    public class ListSequencerLteTddPvtResults
+    public enum ListSequencerLteTddPvtResults
     {
+        TraceNumberOfSamples,
+        TraceSampleInterval,
+        ActualNumSamples,
+        ActualSampleInterval,
+        RampDownTimeLimitResult,
+        RampDownTimeAverage,
+        RampUpTimeLimitResult,
+        RampUpTimeAverage,
+        TrigDifference,
+        BurstWidthAverage,
+        OffPowerAfterLimitResult,
+        OffPowerAfterAverage,
+        OffPowerBeforeLimitResult,
+        OffPowerBeforeAverage,
+        OnPowerMinimum,
+        OnPowerMaximum,
+        OnPowerAverage,
+        PassFail,
+        DpchSpecStatus9,
+        DpchSpecStatus8,
+        DpchSpecStatus7,
+        DpchSpecStatus6,
+        DpchSpecStatus5,
+        DpchSpecStatus4,
+        DpchSpecStatus3,
+        DpchSpecStatus2,
+        DpchSpecStatus1,
+        DpchPwrCtrlStepFloat,
+        DpchSymbolMarginMinMax,
+        DpchSymbolMarginTol,
+        DpchInvalidSymCnt,
+        MinUsefulBurstPower,
+        MaxUsefulBurstPower,
+        AvgUsefulBurstPower,
+        MeasStatus,
+        Status,
+        MaxValue,
     }
 }

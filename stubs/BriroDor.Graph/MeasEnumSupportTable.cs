@@ -3,5 +3,7 @@ namespace BriroDor.Graph
 {
     public class MeasEnumSupportTable<T>
     {
+        public MeasEnumSupportTable() { }
+        public MeasEnumSupportTable(object p0) { }
     }
 }

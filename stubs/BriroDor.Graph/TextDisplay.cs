@@ -3,5 +3,9 @@ namespace BriroDor.Graph
 {
     public class TextDisplay
     {
+        public string FormatType { get; set; }
+        public string FormatedString { get; set; }
+        public bool UseExternalFormat { get; set; }
+        public double Value { get; set; }
     }
 }

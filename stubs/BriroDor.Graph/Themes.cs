@@ -3,5 +3,6 @@ namespace BriroDor.Graph
 {
     public class Themes
     {
+        public const string Cobalt = "Cobalt";
     }
 }

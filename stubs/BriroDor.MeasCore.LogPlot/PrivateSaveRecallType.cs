@@ -3,5 +3,7 @@ namespace BriroDor.MeasCore.LogPlot
 {
     public enum PrivateSaveRecallType
     {
+        IncludeWithModeTrace,
+        IncludeWithMode,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Plugin.VSA
 {
     public class QueryNameAttribute
     {
+        public string GroupName { get; set; }
+        public string ResultName { get; set; }
     }
 }

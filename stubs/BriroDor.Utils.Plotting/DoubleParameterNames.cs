@@ -3,5 +3,10 @@ namespace BriroDor.Utils.Plotting
 {
     public class DoubleParameterNames
     {
+        public const string AutoGroupDistanceThresholdMultiplier = "AutoGroupDistanceThresholdMultiplier";
+        public const string AutoGroupFrequencyMeanNormalization = "AutoGroupFrequencyMeanNormalization";
+        public const string AutoGroupModulaionDistance = "AutoGroupModulaionDistance";
+        public const string AutoGroupTopLevelNormalization = "AutoGroupTopLevelNormalization";
+        public const string AutoGroupWidthNormalization = "AutoGroupWidthNormalization";
     }
 }

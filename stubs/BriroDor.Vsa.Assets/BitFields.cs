@@ -1,7 +1,9 @@
 // Stand-in for the host platform's VSA engine: BitFields (BriroDor.Vsa.Assets).
 namespace BriroDor.Vsa.Assets
 {
-    public class BitFields
+    public enum BitFields
     {
+        ScaleParameters,
+        DemodQualityTrace,
     }
 }

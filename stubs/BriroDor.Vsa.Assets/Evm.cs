@@ -3,5 +3,6 @@ namespace BriroDor.Vsa.Assets
 {
     public class Evm
     {
+        public static object UiDataProviderKey { get; set; }
     }
 }

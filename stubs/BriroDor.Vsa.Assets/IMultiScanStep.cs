@@ -3,5 +3,6 @@ namespace BriroDor.Vsa.Assets
 {
     public interface IMultiScanStep
     {
+        bool Enable { get; set; }
     }
 }

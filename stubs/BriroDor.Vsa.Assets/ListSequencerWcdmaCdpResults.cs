@@ -1,7 +1,9 @@
 // Stand-in for the host platform's VSA engine: ListSequencerWcdmaCdpResults (BriroDor.Vsa.Assets).
 namespace BriroDor.Vsa.Assets
 {
-    public class ListSequencerWcdmaCdpResults
+    public enum ListSequencerWcdmaCdpResults
     {
+        OutputSlope,
+        Status,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Vsa.Assets
 {
     public enum LteEQMethod
     {
+        Pilots,
+        LeastSquares,
     }
 }

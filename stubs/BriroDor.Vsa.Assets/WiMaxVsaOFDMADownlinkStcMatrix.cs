@@ -1,7 +1,11 @@
 // Stand-in for the host platform's VSA engine: WiMaxVsaOFDMADownlinkStcMatrix (BriroDor.Vsa.Assets).
 namespace BriroDor.Vsa.Assets
 {
-    public class WiMaxVsaOFDMADownlinkStcMatrix
+    public enum WiMaxVsaOFDMADownlinkStcMatrix
     {
+        WiMaxVsaOFDMADownlinkStcMatrixTxNone,
+        WiMaxVsaOFDMADownlinkStcMatrixA,
+        WiMaxVsaOFDMADownlinkStcMatrixC,
+        WiMaxVsaOFDMADownlinkStcMatrixB,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Vsa.ExtensionFramework
 {
     public class Mci
     {
+        public static object Common { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Vsa.HardwareExtensions.Interfaces
 {
     public enum Enums
     {
+        SaveRecallTypes,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Vsa.Interfaces
 {
     public class ApplicationEvents
     {
+        public const string StateRecalled = "StateRecalled";
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Vsa.Interfaces
 {
     public enum BorderType
     {
+        None,
     }
 }

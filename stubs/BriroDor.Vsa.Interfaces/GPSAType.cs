@@ -3,5 +3,7 @@ namespace BriroDor.Vsa.Interfaces
 {
     public enum GPSAType
     {
+        ExtBBDynamicRange,
+        Undefined,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Vsa.Interfaces
 {
     public class IXYPairResultTraceHolder
     {
+        public int NumberOfPoints { get; set; }
+        public int ValidNumberOfPoints { get; set; }
+        public void Clear() { }
     }
 }

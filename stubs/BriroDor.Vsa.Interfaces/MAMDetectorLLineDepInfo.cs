@@ -3,5 +3,7 @@ namespace BriroDor.Vsa.Interfaces
 {
     public class MAMDetectorLLineDepInfo
     {
+        public MAMDetectorLLineDepInfo() { }
+        public MAMDetectorLLineDepInfo(Keysight.SA.Data.DataDictionary p0) { }
     }
 }

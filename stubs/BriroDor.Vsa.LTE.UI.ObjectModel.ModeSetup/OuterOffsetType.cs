@@ -3,5 +3,7 @@ namespace BriroDor.Vsa.LTE.UI.ObjectModel.ModeSetup
 {
     public enum OuterOffsetType
     {
+        Ucarr,
+        Lcarr,
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.Vsa.LTE.UI.ObjectModel
 {
     public enum FetchType
     {
+        AcqRmsEvmTime,
+        DelayTrace,
+        PhaseTrace,
+        AmpTrace,
+        DatDevIqDb,
+        MERVsCarr,
+        ConstIQdB,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Vsa.LTE.UI.ObjectModel
 {
     public enum ParamSaveRecallType
     {
+        Saved,
+        Recallable,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Vsa.PdwDataInterfaces
 {
     public class BooleanParameterNames
     {
+        public const string AutoGroupFrequencyMeanEnable = "AutoGroupFrequencyMeanEnable";
+        public const string AutoGroupModulationEnable = "AutoGroupModulationEnable";
+        public const string AutoGroupTopLevelEnable = "AutoGroupTopLevelEnable";
+        public const string AutoGroupWidthEnable = "AutoGroupWidthEnable";
     }
 }

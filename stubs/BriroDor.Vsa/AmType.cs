@@ -3,5 +3,9 @@ namespace BriroDor.Vsa
 {
     public enum AmType
     {
+        PhaseError,
+        MagError,
+        Evm,
+        MER_EVM_QUAD,
     }
 }

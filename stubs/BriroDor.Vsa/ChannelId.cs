@@ -3,5 +3,7 @@ namespace BriroDor.Vsa
 {
     public class ChannelId
     {
+        public ChannelId() { }
+        public ChannelId(int p0) { }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's VSA engine: GateView (BriroDor.Vsa).
 namespace BriroDor.Vsa
 {
-    public class GateView
+    public enum GateView
     {
+        GateViewSignal,
+        Both,
+        SweptMeasureSignal,
     }
 }

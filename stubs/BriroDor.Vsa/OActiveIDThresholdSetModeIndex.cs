@@ -1,7 +1,9 @@
 // Stand-in for the host platform's VSA engine: OActiveIDThresholdSetModeIndex (BriroDor.Vsa).
 namespace BriroDor.Vsa
 {
-    public class OActiveIDThresholdSetModeIndex
+    public enum OActiveIDThresholdSetModeIndex
     {
+        OActiveIDThresholdSetModeIndex_Maximum,
+        OActiveIDThresholdSetModeIndex_UserEntry,
     }
 }

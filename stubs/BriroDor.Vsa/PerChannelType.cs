@@ -3,5 +3,7 @@ namespace BriroDor.Vsa
 {
     public enum PerChannelType
     {
+        Neither,
+        Both,
     }
 }

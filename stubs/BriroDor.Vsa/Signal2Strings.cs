@@ -3,5 +3,8 @@ namespace BriroDor.Vsa
 {
     public class Signal2Strings
     {
+        public const string DemodLTETimeScaleFactor = "DemodLTETimeScaleFactor";
+        public const string DemodLTEUseRelPowerLvls = "DemodLTEUseRelPowerLvls";
+        public const string DemodLTE_DL_Count = "DemodLTE_DL_Count";
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Vsa
 {
     public enum StateRecallType
     {
+        Required,
     }
 }

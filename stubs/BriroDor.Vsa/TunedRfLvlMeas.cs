@@ -3,5 +3,7 @@ namespace BriroDor.Vsa
 {
     public class TunedRfLvlMeas
     {
+        public const string Chirp = "Chirp";
+        public const string Cw = "Cw";
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Vsa
 {
     public enum VsaOpStatus
     {
+        FuncAvgTarget,
+        Done,
     }
 }

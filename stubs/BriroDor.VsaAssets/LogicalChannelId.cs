@@ -3,5 +3,10 @@ namespace BriroDor.VsaAssets
 {
     public class LogicalChannelId
     {
+        public BriroDor.Vsa.ChannelId[] ChannelIds { get; set; }
+        public object Operation { get; set; }
+        public LogicalChannelId() { }
+        public LogicalChannelId(object p0, BriroDor.Vsa.ChannelId p1) { }
+        public LogicalChannelId(object p0, BriroDor.Vsa.ChannelId p1, BriroDor.Vsa.ChannelId p2) { }
     }
 }

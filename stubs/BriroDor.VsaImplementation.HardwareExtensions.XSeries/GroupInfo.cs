@@ -3,5 +3,7 @@ namespace BriroDor.VsaImplementation.HardwareExtensions.XSeries
 {
     public class GroupInfo
     {
+        public GroupInfo() { }
+        public GroupInfo(Agilent.Physics.PhysicsRequestFactory p0) { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.VsaInternal
 {
     public class InstrumentModelId
     {
+        public InstrumentModelId() { }
+        public InstrumentModelId(object p0, string p1) { }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's VSA engine: LogicalChannelOperation (BriroDor.VsaInternal).
 namespace BriroDor.VsaInternal
 {
-    public class LogicalChannelOperation
+    public enum LogicalChannelOperation
     {
+        AND,
+        OR,
+        InPhaseQuad,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.MCL.VSA.Utilities
 {
     public class SigDigits
     {
+        public const string kdigits10 = "kdigits10";
+        public const string kdigits11 = "kdigits11";
     }
 }

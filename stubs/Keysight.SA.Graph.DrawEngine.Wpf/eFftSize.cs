@@ -3,5 +3,8 @@ namespace Keysight.SA.Graph.DrawEngine.Wpf
 {
     public class eFftSize
     {
+        public const string FFT2048 = "FFT2048";
+        public const string FFT4096 = "FFT4096";
+        public const string FFT8192 = "FFT8192";
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: Annotation (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface Annotation
+    public interface Annotation : IAnnotation
     {
     }
 }

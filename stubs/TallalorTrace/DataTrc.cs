@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: DataTrc (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface DataTrc
+    public interface DataTrc : IDataTrc
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: Draw (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface Draw
+    public interface Draw : IDraw
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: Grid (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface Grid
+    public interface Grid : IGrid
     {
     }
 }

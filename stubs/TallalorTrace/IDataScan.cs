@@ -3,5 +3,9 @@ namespace TallalorTrace
 {
     public interface IDataScan
     {
+        int ScanId { get; }
+        int Scans { get; }
+        int Scan { get; }
+        int ScanAtDuration(ref double dDuration, int iScan, int nMaxScans);
     }
 }

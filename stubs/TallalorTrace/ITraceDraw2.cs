@@ -3,5 +3,7 @@ namespace TallalorTrace
 {
     public interface ITraceDraw2
     {
+        void DrawBeforeMarkerInx(int p0, int p1, object p2, short p3);
+        void DrawMarkerInx(int p0, int p1, object p2, short p3);
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: Map (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface Map
+    public interface Map : IMap
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: Markers (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface Markers
+    public interface Markers : IMarkers
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: Scale (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface Scale
+    public interface Scale : IScale
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: ScaleConvert (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface ScaleConvert
+    public interface ScaleConvert : IScaleConvert
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: ScaleInfo (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface ScaleInfo
+    public interface ScaleInfo : IScaleInfo
     {
     }
 }

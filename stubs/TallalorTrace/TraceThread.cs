@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TraceThread (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface TraceThread
+    public interface TraceThread : ITraceThread
     {
     }
 }

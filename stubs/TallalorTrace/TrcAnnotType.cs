@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcAnnotType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcAnnotType
+    public enum TrcAnnotType
     {
     }
 }

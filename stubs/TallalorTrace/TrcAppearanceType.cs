@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcAppearanceType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcAppearanceType
+    public enum TrcAppearanceType
     {
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's VSA engine: TrcAxisCoord (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcAxisCoord
+    public enum TrcAxisCoord
     {
+        TRC_ACOORD_LIN_LEFT,
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcBaseType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcBaseType
+    public enum TrcBaseType
     {
     }
 }

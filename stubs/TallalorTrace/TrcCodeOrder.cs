@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcCodeOrder (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcCodeOrder
+    public enum TrcCodeOrder
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcGraphType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcGraphType
+    public enum TrcGraphType
     {
     }
 }

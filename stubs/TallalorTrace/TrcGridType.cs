@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcGridType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcGridType
+    public enum TrcGridType
     {
     }
 }

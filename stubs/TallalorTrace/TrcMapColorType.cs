@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcMapColorType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcMapColorType
+    public enum TrcMapColorType
     {
     }
 }

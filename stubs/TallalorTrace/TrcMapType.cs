@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcMapType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcMapType
+    public enum TrcMapType
     {
     }
 }

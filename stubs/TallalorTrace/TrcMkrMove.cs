@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcMkrMove (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcMkrMove
+    public enum TrcMkrMove
     {
     }
 }

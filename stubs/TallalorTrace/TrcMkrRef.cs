@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcMkrRef (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcMkrRef
+    public enum TrcMkrRef
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcMkrShape (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcMkrShape
+    public enum TrcMkrShape
     {
     }
 }

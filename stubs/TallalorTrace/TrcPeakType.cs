@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcPeakType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcPeakType
+    public enum TrcPeakType
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcPointType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcPointType
+    public enum TrcPointType
     {
     }
 }

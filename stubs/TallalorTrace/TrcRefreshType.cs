@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcRefreshType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcRefreshType
+    public enum TrcRefreshType
     {
     }
 }

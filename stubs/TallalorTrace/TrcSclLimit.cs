@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcSclLimit (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcSclLimit
+    public enum TrcSclLimit
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcShape (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcShape
+    public enum TrcShape
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcStateDrawType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcStateDrawType
+    public enum TrcStateDrawType
     {
     }
 }

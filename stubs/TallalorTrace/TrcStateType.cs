@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcStateType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcStateType
+    public enum TrcStateType
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcSymbolDrawType (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcSymbolDrawType
+    public enum TrcSymbolDrawType
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcXAxisStyle (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcXAxisStyle
+    public enum TrcXAxisStyle
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcXCoord (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcXCoord
+    public enum TrcXCoord
     {
     }
 }

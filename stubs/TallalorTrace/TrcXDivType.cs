@@ -3,5 +3,6 @@ namespace TallalorTrace
 {
     public enum TrcXDivType
     {
+        TRC_XGRID_DIV_LIN,
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: TrcYAxisStyle (TallalorTrace).
 namespace TallalorTrace
 {
-    public class TrcYAxisStyle
+    public enum TrcYAxisStyle
     {
     }
 }

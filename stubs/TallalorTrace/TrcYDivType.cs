@@ -3,5 +3,6 @@ namespace TallalorTrace
 {
     public enum TrcYDivType
     {
+        TRC_YDIV_TRC,
     }
 }

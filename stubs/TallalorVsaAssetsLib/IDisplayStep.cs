@@ -3,5 +3,8 @@ namespace TallalorVsaAssetsLib
 {
     public interface IDisplayStep
     {
+        bool RangeTrack { get; set; }
+        double RefLinePos { get; set; }
+        void CheckRangeTracking();
     }
 }

@@ -3,5 +3,6 @@ namespace TallalorVsaAssetsLib
 {
     public interface IExtRef
     {
+        double ExtRefFreq { get; set; }
     }
 }

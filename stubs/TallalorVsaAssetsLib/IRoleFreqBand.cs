@@ -3,5 +3,6 @@ namespace TallalorVsaAssetsLib
 {
     public interface IRoleFreqBand
     {
+        int FreqBand { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace TallalorVsaAssetsLib
 {
     public interface IRoleTimeInputData
     {
+        void MeasStop();
     }
 }

@@ -3,5 +3,8 @@ namespace TallalorVsaAssetsLib
 {
     public interface IVisaAcquire
     {
+        object AcquireState { get; set; }
+        object MasterRoleForInstrument { get; set; }
+        void AcquireHw();
     }
 }

@@ -3,5 +3,11 @@ namespace TallalorVsaAssetsLib
 {
     public interface IVisaConfigure
     {
+        short Channel { get; set; }
+        TallalorVsaAssetsLib.IVisaConfigure[] MeasHardware { get; set; }
+        void ConfigHw();
+        void ReleaseHw();
+        object get_Parameter(string p0);
+        void set_Parameter(string p0, object p1);
     }
 }

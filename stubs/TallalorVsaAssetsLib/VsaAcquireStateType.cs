@@ -3,5 +3,6 @@ namespace TallalorVsaAssetsLib
 {
     public enum VsaAcquireStateType
     {
+        vsaAcquire_Inactive,
     }
 }

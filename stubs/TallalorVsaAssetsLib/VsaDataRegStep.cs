@@ -3,5 +3,6 @@ namespace TallalorVsaAssetsLib
 {
     public class VsaDataRegStep
     {
+        public int Count { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace TallalorVsaAssetsLib
 {
     public enum VsaExtRefType
     {
+        vsaExtRefType_Internal,
+        vsaExtRefType_External,
+        vsaExtRefType_1dotSixGig,
     }
 }

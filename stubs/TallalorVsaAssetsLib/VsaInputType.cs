@@ -3,5 +3,6 @@ namespace TallalorVsaAssetsLib
 {
     public enum VsaInputType
     {
+        vsaInput_1_RF,
     }
 }

@@ -3,5 +3,9 @@ namespace TallalorVsaAssetsLib
 {
     public enum VsaLocationType
     {
+        VsaLocation_Invalid,
+        vsaLocation_Unknown,
+        vsaLocation_NonVolatile,
+        vsaLocation_Memory,
     }
 }

@@ -3,5 +3,10 @@ namespace TallalorVsaAssetsLib
 {
     public enum VsaSimulationType
     {
+        vsaSimulation_VSA,
+        vsaSimulation_PSA,
+        vsaSimulation_Player,
+        vsaSimulation_SG,
+        vsaSimulation_none,
     }
 }

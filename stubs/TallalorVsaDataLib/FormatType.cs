@@ -3,5 +3,7 @@ namespace TallalorVsaDataLib
 {
     public enum FormatType
     {
+        dataFormatIntArray,
+        dataFormatSingle,
     }
 }

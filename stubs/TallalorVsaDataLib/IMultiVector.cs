@@ -3,5 +3,11 @@ namespace TallalorVsaDataLib
 {
     public interface IMultiVector
     {
+        int AllocBytes { get; set; }
+        int AllocScans { get; set; }
+        int Scan { get; set; }
+        int Scans { get; set; }
+        void PushScan();
+        object get_DataAtScan(int p0);
     }
 }

@@ -3,5 +3,6 @@ namespace TallalorVsaDisplayLib
 {
     public enum DsTxt_Type
     {
+        Indicators,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's VSA engine: DataHdrConstants (TallalorVsaObjectLib).
 namespace TallalorVsaObjectLib
 {
-    public class DataHdrConstants
+    public enum DataHdrConstants
     {
+        Data,
     }
 }

@@ -3,5 +3,6 @@ namespace TallalorVsaStepsLib
 {
     public class VsaLimitStep
     {
+        public object IfcTraceThread { get; set; }
     }
 }
