@@ -11,6 +11,7 @@ namespace AgtVsaDataLib
         bool ChangeAll { set; }
         void Remove(string key);
         void RemoveAll();
+        [System.Runtime.CompilerServices.IndexerName("Value")]
         object this[string key] { get; set; }
         string get_StrItem(string key, string defVal);
         double get_DblItem(string key, double defVal);

@@ -27,12 +27,12 @@ namespace AgtVsaDisplayLib
         public string YAxisUnit { get; set; }
         public string ZUnit { get; set; }
         public void DispTrackClear() { }
-        public bool DispTrackCord(short p0) { return default(bool); }
-        public TallalorVsaDisplayLib.DsTxt_Type HitTest(int p0, int p1) { return default(TallalorVsaDisplayLib.DsTxt_Type); }
+        public bool DispTrackCord(short p0) { return default; }
+        public TallalorVsaDisplayLib.DsTxt_Type HitTest(int p0, int p1) { return default; }
         public void YChanged(object p0) { }
-        public bool get_InGrid(int p0, int p1) { return default(bool); }
-        public double get_SegExtValue(double p0) { return default(double); }
-        public double get_SegIntValue(double p0) { return default(double); }
-        public int get_XYPixToPnt(int p0, int p1) { return default(int); }
+        public bool get_InGrid(int p0, int p1) { return default; }
+        public double get_SegExtValue(double p0) { return default; }
+        public double get_SegIntValue(double p0) { return default; }
+        public int get_XYPixToPnt(int p0, int p1) { return default; }
     }
 }

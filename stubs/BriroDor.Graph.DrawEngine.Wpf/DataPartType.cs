@@ -3,12 +3,12 @@ namespace BriroDor.Graph.DrawEngine.Wpf
 {
     public enum DataPartType
     {
-        None,
-        Y,
-        X,
-        DPTYP_Y,
-        DPTYP_X,
-        Limit,
-        YData,
+        None = 0,
+        Y = 1,
+        X = 2,
+        DPTYP_Y = 1,
+        DPTYP_X = 2,
+        Limit = 4,
+        YData = 8,
     }
 }

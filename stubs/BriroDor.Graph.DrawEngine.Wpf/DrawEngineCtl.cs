@@ -8,16 +8,16 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public object BackColor { get; set; }
         public System.Windows.Media.SolidColorBrush Background { get; set; }
         public object BorderStyle { get; set; }
-        public TallalorTrace.Annotation CAnnotation { get; set; }
-        public object[] CData { get; set; }
-        public TallalorTrace.Draw CDraw { get; set; }
-        public TallalorTrace.Grid CGrid { get; set; }
-        public TallalorTrace.Map CMap { get; set; }
-        public object[] CMarkers { get; set; }
-        public TallalorTrace.Scale CScale { get; set; }
+        public Annotation CAnnotation { get; } = new Annotation();
+        public Data CData { get; } = new Data();
+        public Draw CDraw { get; } = new Draw();
+        public Grid CGrid { get; } = new Grid();
+        public Map CMap { get; } = new Map();
+        public Markers CMarkers { get; } = new Markers();
+        public Scale CScale { get; } = new Scale();
         public System.Drawing.Rectangle ClientRectangle { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.DrawEngineCtl CtlBelow { get; set; }
-        public object DataScan { get; set; }
+        public IDataScan DataScan { get; set; }
         public int DebugMask { get; set; }
         public string DebugName { get; set; }
         public object DrawLimit { get; set; }
@@ -29,14 +29,14 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public System.Windows.FontWeight FontWeight { get; set; }
         public object ForeColor { get; set; }
         public System.Windows.Media.SolidColorBrush Foreground { get; set; }
-        public object Handle { get; set; }
+        public System.IntPtr Handle { get; set; }
         public float Height { get; set; }
         public bool IsChanged { get; set; }
         public bool IsRefreshOnChanged { get; set; }
         public bool IsTopWindowVisible { get; set; }
         public bool IsVisible { get; set; }
         public bool IsWindowEnabled { get; set; }
-        public TallalorTrace.IMarkerLink MarkerLink { get; set; }
+        public IMarkerLink MarkerLink { get; set; }
         public int ScrollCountX { get; set; }
         public int ScrollCountY { get; set; }
         public int ScrollPageX { get; set; }
@@ -60,9 +60,11 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public event System.Windows.Input.MouseEventHandler MouseMove;
         public event System.EventHandler Resize;
         public event System.Windows.SizeChangedEventHandler SizeChanged;
-        public System.Drawing.Graphics CreateGraphics() { return default(System.Drawing.Graphics); }
+        public System.Drawing.Graphics CreateGraphics() { return default; }
         public void CtlBelowClear() { }
-        public void Refresh(TallalorTrace.TrcRefreshType p0) { }
+        public void Refresh(BriroDor.Graph.DrawEngine.RefreshType what) { Refreshes++; IsChanged = false; }
+        public void Refresh(TallalorTrace.TrcRefreshType what) { Refreshes++; IsChanged = false; }
+        public int Refreshes { get; private set; }
         public void RefreshIfChanged() { }
         public void ScrollRefresh() { }
     }

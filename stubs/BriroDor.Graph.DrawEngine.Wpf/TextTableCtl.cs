@@ -20,15 +20,15 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public System.Windows.Media.Color TextColor { get; set; }
         public short TextRatio { get; set; }
         public void Clear() { }
-        public System.Windows.Point ColumnRowAtId(int p0) { return default(System.Windows.Point); }
-        public object ColumnRowAtPix(System.Windows.Point p0) { return default(object); }
-        public int IdAt(int p0) { return default(int); }
-        public int IdAtPix(System.Windows.Point p0) { return default(int); }
-        public object PixAtColumnRow(System.Drawing.Point p0) { return default(object); }
-        public int PrintLine(string p0, bool p1) { return default(int); }
+        public System.Windows.Point ColumnRowAtId(int p0) { return default; }
+        public System.Windows.Point ColumnRowAtPix(System.Windows.Point p0) { return default; }
+        public int IdAt(int p0) { return default; }
+        public int IdAtPix(System.Windows.Point p0) { return default; }
+        public System.Windows.Point PixAtColumnRow(System.Drawing.Point p0) { return default; }
+        public int PrintLine(string p0, bool p1) { return default; }
         public void Redraw() { }
         public void SetLineTextAtId(int p0, string p1) { }
         public void SetTextAtId(int p0, string p1) { }
-        public string TextAtId(int p0) { return default(string); }
+        public string TextAtId(int p0) { return default; }
     }
 }

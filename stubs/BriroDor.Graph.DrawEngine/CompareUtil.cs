@@ -3,6 +3,6 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class CompareUtil
     {
-        public static bool CompareEqualsEps(object p0, double p1) { return default(bool); }
+        public static bool CompareEqualsEps(object p0, double p1) { return default; }
     }
 }

@@ -13,15 +13,15 @@ namespace BriroDor.Graph.DrawEngine
         public short Row { get; set; }
         public short TextRatio { get; set; }
         public void Clear() { }
-        public System.Drawing.Point ColumnRowAtId(int p0) { return default(System.Drawing.Point); }
-        public object ColumnRowAtPix(System.Drawing.Point p0) { return default(object); }
-        public int IdAt(int p0) { return default(int); }
-        public int IdAtPix(System.Drawing.Point p0) { return default(int); }
-        public object PixAtColumnRow(System.Drawing.Point p0) { return default(object); }
-        public int PrintLine(string p0, bool p1) { return default(int); }
+        public System.Drawing.Point ColumnRowAtId(int p0) { return default; }
+        public System.Drawing.Point ColumnRowAtPix(System.Drawing.Point p0) { return default; }
+        public int IdAt(int p0) { return default; }
+        public int IdAtPix(System.Drawing.Point p0) { return default; }
+        public System.Drawing.Point PixAtColumnRow(System.Drawing.Point p0) { return default; }
+        public int PrintLine(string p0, bool p1) { return default; }
         public void Redraw() { }
         public void SetLineTextAtId(int p0, string p1) { }
         public void SetTextAtId(int p0, string p1) { }
-        public string TextAtId(int p0) { return default(string); }
+        public string TextAtId(int p0) { return default; }
     }
 }

@@ -1,22 +1,20 @@
 // Stand-in for the host platform's graphs and drawing engine: CarrierInfoDisplay (BriroDor.Graph).
 namespace BriroDor.Graph
 {
-    public class CarrierInfoDisplay
+    public class CarrierInfoDisplay : System.Windows.Forms.UserControl
     {
-        public object[] CarrierInfoTable { get; set; }
-        public object CarrierNumLeftLabel { get; set; }
-        public object CarrierNumRightLabel { get; set; }
-        public System.Windows.Forms.DockStyle Dock { get; set; }
-        public object RefPowLeftValue { get; set; }
-        public object RefPowRightValue { get; set; }
-        public object RefPsdLeftLabel { get; set; }
-        public object RefPsdPowLeftValue { get; set; }
-        public object RefPsdPowRightValue { get; set; }
-        public object RefPsdRightLabel { get; set; }
-        public object RfBwValue { get; set; }
-        public object TotalPowerValue { get; set; }
-        public object TotalPsdLabel { get; set; }
-        public object TotalPsdValue { get; set; }
-        public void Invalidate(bool p0) { }
+        public CarrierInfoTable CarrierInfoTable { get; } = new CarrierInfoTable();
+        public System.Windows.Forms.Label CarrierNumLeftLabel { get; } = new System.Windows.Forms.Label();
+        public System.Windows.Forms.Label CarrierNumRightLabel { get; } = new System.Windows.Forms.Label();
+        public BriroDor.Graph.TextDisplay RefPowLeftValue { get; } = new BriroDor.Graph.TextDisplay();
+        public BriroDor.Graph.TextDisplay RefPowRightValue { get; } = new BriroDor.Graph.TextDisplay();
+        public System.Windows.Forms.Label RefPsdLeftLabel { get; } = new System.Windows.Forms.Label();
+        public BriroDor.Graph.TextDisplay RefPsdPowLeftValue { get; } = new BriroDor.Graph.TextDisplay();
+        public BriroDor.Graph.TextDisplay RefPsdPowRightValue { get; } = new BriroDor.Graph.TextDisplay();
+        public System.Windows.Forms.Label RefPsdRightLabel { get; } = new System.Windows.Forms.Label();
+        public BriroDor.Graph.TextDisplay RfBwValue { get; } = new BriroDor.Graph.TextDisplay();
+        public BriroDor.Graph.TextDisplay TotalPowerValue { get; } = new BriroDor.Graph.TextDisplay();
+        public System.Windows.Forms.Label TotalPsdLabel { get; } = new System.Windows.Forms.Label();
+        public BriroDor.Graph.TextDisplay TotalPsdValue { get; } = new BriroDor.Graph.TextDisplay();
     }
 }

@@ -7,5 +7,6 @@ namespace BriroDor.Graph
         public string FormatedString { get; set; }
         public bool UseExternalFormat { get; set; }
         public double Value { get; set; }
+        public bool Visible { get; set; } = true;
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the host platform's VSA engine: VsaStateClass (TallalorVsaDataLib).
+// Stand-in for the host platform's VSA engine: VsaStateClass (TallalorVsaDataLib), the
+// creatable state store.
 namespace TallalorVsaDataLib
 {
-    public class VsaStateClass
+    public class VsaStateClass : AgtVsaDataLib.VsaState
     {
     }
 }

@@ -1,0 +1,22 @@
+// Stand-in for the host platform's graphs and drawing engine: Annotation (BriroDor.Graph.DrawEngine.Wpf).
+namespace BriroDor.Graph.DrawEngine.Wpf
+{
+    public class Annotation
+    {
+        public System.Windows.Media.Color BackColor { get; set; }
+        public object ClientRectangle { get; set; }
+        public System.Windows.Media.Color Color { get; set; }
+        public bool IsLinesTopAuto { get; set; }
+        public BriroDor.Graph.DrawEngine.Wpf.Perimeter TextPerimeter { get; set; }
+        public string Title { get; set; }
+        public System.Windows.Media.Color XColor { get; set; }
+        public BriroDor.Graph.DrawEngine.Wpf.TrcAnnotType XNumberType { get; set; }
+        public string XTitle { get; set; }
+        public bool XVisible { get; set; }
+        public bool XYIsForeColor { get; set; }
+        public System.Windows.Media.Color YColor { get; set; }
+        public BriroDor.Graph.DrawEngine.Wpf.TrcAnnotType YNumberType { get; set; }
+        public string YTitle { get; set; }
+        public bool YVisible { get; set; }
+    }
+}
