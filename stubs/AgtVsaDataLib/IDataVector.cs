@@ -3,24 +3,24 @@ namespace AgtVsaDataLib
 {
     public interface IDataVector
     {
-        object AccessPointer { get; set; }
-        int AllocCnt { get; set; }
-        int AltPoints { get; set; }
+        long AccessPointer { get; }
+        int AllocCnt { get; }
+        int AltPoints { get; }
         bool Complex { get; set; }
         float[] DataCopy { get; set; }
-        object DataType { get; set; }
+        short DataType { get; }
         bool ForceActive { get; set; }
-        object ID { get; set; }
+        int ID { get; }
         int Points { get; set; }
-        object UnkDataVector { get; set; }
-        void AltCopyTo(TallalorVsaDataLib.VsaDataVector p0);
-        void CopyTo(TallalorVsaDataLib.VsaDataVector p0);
-        void DataAllocate(short p0, int p1, bool p2);
-        void DataSet(int p0, int p1);
+        object UnkDataVector { get; }
+        void AltCopyTo(TallalorVsaDataLib.VsaDataVector dst);
+        void CopyTo(TallalorVsaDataLib.VsaDataVector dst);
+        void DataAllocate(short dataType, int points, bool complex);
+        void DataSet(int dataType, int points);
         void DataSet(int theXY, int theLen, bool final);
-        void DataSetNoRealloc(short p0, int p1, bool p2);
-        void GetDataCopy(long p0, int p1, int p2, int p3);
-        void SetDataCopy(long p0, short p1, int p2, int p3, int p4);
+        void DataSetNoRealloc(short dataType, int points, bool complex);
+        void GetDataCopy(object pDest, int numType, int start, int count);
+        void SetDataCopy(long pSource, short numType, int start, int count, int size);
         void UnaccessPointer();
     }
 }

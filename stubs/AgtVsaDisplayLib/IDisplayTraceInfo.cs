@@ -14,7 +14,7 @@ namespace AgtVsaDisplayLib
         bool get_BndPwrVisibleAt(short p0);
         bool get_MkrMagPhsAt(short p0);
         void set_BndPwrSpanAt(short p0, double p1);
-        void set_BndPwrTypeAt(short p0, BriroDor.Data.FenbeBexDisplayLib.VsaBandPowerType p1);
+        void set_BndPwrTypeAt(short p0, object p1);
         void set_BndPwrVisibleAt(short p0, bool p1);
         void set_MkrMagPhsAt(short p0, bool p1);
     }

@@ -14,10 +14,10 @@ namespace BriroDor.Graph.DrawEngine
         short PixWide { get; set; }
         short PixYOffset { get; set; }
         int Position { get; set; }
-        TallalorTrace.TrcMkrRef Reference { get; set; }
+        BriroDor.Graph.DrawEngine.MkrRefType Reference { get; set; }
         double ScanTime { get; set; }
         double Seg { get; set; }
-        TallalorTrace.TrcMkrShape Shape { get; set; }
+        BriroDor.Graph.DrawEngine.MkrShapeType Shape { get; set; }
         string Text { get; set; }
         object Trace { get; set; }
         int TraceNum { get; set; }
@@ -28,5 +28,6 @@ namespace BriroDor.Graph.DrawEngine
         double YCustom { get; set; }
         double Z { get; set; }
         void MoveTo(TallalorTrace.TrcMkrMove p0);
+        void MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType p0);
     }
 }

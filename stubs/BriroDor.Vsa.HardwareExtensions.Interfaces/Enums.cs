@@ -1,8 +1,13 @@
 // Stand-in for the host platform's VSA engine: Enums (BriroDor.Vsa.HardwareExtensions.Interfaces).
 namespace BriroDor.Vsa.HardwareExtensions.Interfaces
 {
-    public enum Enums
+    public static class Enums
     {
-        SaveRecallTypes,
+        public enum SaveRecallTypes
+        {
+            None,
+            MeasSetup,
+            MeasSetupAndDataQuality,
+        }
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.Vsa
 {
     public class _eventsManager
     {
-        public static void Add(Keysight.SA.Data.IFrequencyParameter p0, System.EventHandler p1) { }
+        public static void Add(object p0, System.EventHandler p1) { }
         public static void Add(BriroDor.MAC.StripChart p0, System.EventHandler p1, string p2) { }
     }
 }

@@ -1,12 +1,8 @@
-// Stand-in for the host platform's VSA engine: VsaDataVector (TallalorVsaDataLib).
+// Stand-in for the host platform's VSA engine: VsaDataVector (TallalorVsaDataLib), the creatable
+// data vector's interface.
 namespace TallalorVsaDataLib
 {
-    public class VsaDataVector
+    public interface VsaDataVector : AgtVsaDataLib.IDataVector, IMultiVector
     {
-        public int AllocCnt { get; set; }
-        public bool Complex { get; set; }
-        public object DataCopy { get; set; }
-        public int Points { get; set; }
-        public void DataAllocate(object p0, object p1, object p2) { }
     }
 }
