@@ -4,7 +4,7 @@ namespace AgtVsaDisplayLib
     public interface IDisplayTrace
     {
         bool AcpVisible { get; set; }
-        TallalorVsaDataLib.VsaDataVector DataState { get; set; }
+        object DataState { get; set; }
         bool ObwVisible { get; set; }
         int get_XYPixToPnt(int p0, int p1);
     }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: VsaVectorTraceClass (AgtVsaDisplayLib).
 namespace AgtVsaDisplayLib
 {
-    public class VsaVectorTraceClass
+    public class VsaVectorTraceClass : VsaVectorTrace
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's graphs and drawing engine: DrawEngineCtl (BriroDor.Graph.DrawEngine.Wpf).
 namespace BriroDor.Graph.DrawEngine.Wpf
 {
-    public class DrawEngineCtl : IMarkerLink
+    public class DrawEngineCtl : TallalorTrace.IMarkerLink
     {
         public bool AutoScroll { get; set; }
         public System.Drawing.Size AutoScrollMinSize { get; set; }

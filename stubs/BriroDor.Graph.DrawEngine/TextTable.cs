@@ -1,27 +1,45 @@
-// Stand-in for the host platform's graphs and drawing engine: TextTable (BriroDor.Graph.DrawEngine).
+// Stand-in for the host platform's graphs and drawing engine: TextTable (BriroDor.Graph.DrawEngine),
+// a table of text items printed line by line.
 namespace BriroDor.Graph.DrawEngine
 {
-    public class TextTable
+    public class TextTable : System.Windows.Forms.Control
     {
+        private readonly System.Collections.Generic.List<string> _items = new System.Collections.Generic.List<string>();
+        private readonly System.Collections.Generic.List<int> _lineOf = new System.Collections.Generic.List<int>();
+        private bool _newLine = true;
+        private int _line = -1;
+        public int Count { get { return _items.Count; } }
+        public void Clear() { _items.Clear(); _lineOf.Clear(); _newLine = true; _line = -1; }
+        public int IdAt(int index) { return index >= 0 && index < _items.Count ? index : -1; }
+        // Prints the text as the next item, on a new line when the last print ended one; returns its id.
+        public int PrintLine(string text, bool newLine)
+        {
+            if (_newLine) _line++;
+            _items.Add(text);
+            _lineOf.Add(_line);
+            _newLine = newLine;
+            return _items.Count - 1;
+        }
+        public string TextAtId(int id) { return id >= 0 && id < _items.Count ? _items[id] : null; }
+        public void SetTextAtId(int id, string text) { if (id >= 0 && id < _items.Count) _items[id] = text; }
+        // Replaces the text of the whole line that holds the item: the item takes the text, the line's other items are emptied.
+        public void SetLineTextAtId(int id, string text)
+        {
+            if (id < 0 || id >= _items.Count) return;
+            for (int i = 0; i < _items.Count; i++) if (_lineOf[i] == _lineOf[id]) _items[i] = i == id ? text : string.Empty;
+        }
         public object BorderStyle { get; set; }
         public short Column { get; set; }
-        public int Count { get; set; }
         public int DrawMutex { get; set; }
         public bool IsInvertColors { get; set; }
         public bool IsTextBorder { get; set; }
         public int Page { get; set; }
         public short Row { get; set; }
         public short TextRatio { get; set; }
-        public void Clear() { }
         public System.Drawing.Point ColumnRowAtId(int p0) { return default; }
         public System.Drawing.Point ColumnRowAtPix(System.Drawing.Point p0) { return default; }
-        public int IdAt(int p0) { return default; }
         public int IdAtPix(System.Drawing.Point p0) { return default; }
         public System.Drawing.Point PixAtColumnRow(System.Drawing.Point p0) { return default; }
-        public int PrintLine(string p0, bool p1) { return default; }
         public void Redraw() { }
-        public void SetLineTextAtId(int p0, string p1) { }
-        public void SetTextAtId(int p0, string p1) { }
-        public string TextAtId(int p0) { return default; }
     }
 }

@@ -3,8 +3,10 @@ namespace BriroDor.Vsa
 {
     public class FenbeBexStepsLib
     {
-        public class ICounter
+        public interface ICounter
         {
+            int CounterMarker { get; }
+            bool CounterEnable { get; set; }
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: IMarkerLink (TallalorTrace).
 namespace TallalorTrace
 {
-    public interface IMarkerLink
+    public interface IMarkerLink : BriroDor.Graph.DrawEngine.Wpf.IMarkerLink
     {
     }
 }
