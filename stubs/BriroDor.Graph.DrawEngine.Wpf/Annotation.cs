@@ -4,7 +4,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
     public class Annotation
     {
         public System.Windows.Media.Color BackColor { get; set; }
-        public object ClientRectangle { get; set; }
+        public System.Windows.Rect ClientRectangle { get; set; }
         public System.Windows.Media.Color Color { get; set; }
         public bool IsLinesTopAuto { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.Perimeter TextPerimeter { get; set; }

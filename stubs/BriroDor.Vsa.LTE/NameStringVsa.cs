@@ -9,8 +9,8 @@ namespace BriroDor.Vsa.LTE
         public const string Avg2DRowExclKeys = "Avg2DRowExclKeys";
         public const string Avg2DType = "Avg2DType";
         public const string ChannelNum = "ChannelNum";
-        public static object DataLabel { get; set; }
-        public static object DataLabelIdxs { get; set; }
+        public const string DataLabel = "DataLabel";
+        public const string DataLabelIdxs = "DataLabelIdxs";
         public const string DataOverload = "DataOverload";
         public const string DataRealTime = "DataRealTime";
         public const string DataXferFunc = "DataXferFunc";
