@@ -1,11 +1,12 @@
-// Stand-in for the host platform's VSA engine: BuiltinTypeCode (Agilent.Vsa.Util).
+// Stand-in for the host platform's VSA engine: BuiltinTypeCode (Agilent.Vsa.Util), the element
+// type codes of the engine's arrays and vectors (the COM variant type numbers).
 namespace Agilent.Vsa.Util
 {
-    public class BuiltinTypeCode
+    public static class BuiltinTypeCode
     {
-        public const string Bool = "Bool";
-        public const string Double = "Double";
-        public const string Float = "Float";
-        public const string Short = "Short";
+        public const short Short = 2;
+        public const short Float = 4;
+        public const short Double = 5;
+        public const short Bool = 11;
     }
 }

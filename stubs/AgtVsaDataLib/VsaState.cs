@@ -69,7 +69,7 @@ namespace AgtVsaDataLib
         public string get_SubKey(string key, string sSubKey, int index) { return index > 1 ? key + "." + sSubKey + index : key; }
         public void RemoveSubkey(string base_key, string SubKey, int index) { Remove(get_SubKey(base_key, SubKey, index)); }
 
-        // Allocates an array of the given VARTYPE (2 short, 3 int, 4 float, 5 double, 8 string) under the key.
+        // Allocates an array of the given VARTYPE (2 short, 3 int, 4 float, 5 double, 8 string, 11 bool) under the key.
         public void ItemArrayDataSet(string key, short iDataType, int nCount)
         {
             switch (iDataType)
@@ -78,6 +78,7 @@ namespace AgtVsaDataLib
                 case 3: this[key] = new int[nCount]; break;
                 case 4: this[key] = new float[nCount]; break;
                 case 8: this[key] = new string[nCount]; break;
+                case 11: this[key] = new bool[nCount]; break;
                 default: this[key] = new double[nCount]; break;
             }
         }

@@ -18,7 +18,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public bool IsXBlank { get; set; }
         public bool IsZoom { get; set; }
         public int NumTimeSegs { get; set; }
-        public int PointsPerSymbol { get; set; }
+        public short PointsPerSymbol { get; set; }
         public int SegCount { get; set; }
         public double SegDelta { get; set; }
         public double SegFirst { get; set; }
@@ -54,7 +54,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public void DataSet(System.Array data, bool isComplex, bool isX, int count, int offset) { _traces[0].DataSet(data, isComplex, isX, count, offset); }
         public void DataXYSet(double[] x, System.Array yReal, System.Array yImag, int count, int offset) { _traces[0].DataXYSet(x, yReal, yImag, count, offset); }
         public short BarAt(int index) { return Bars != null && index >= 0 && index < Bars.Length ? Bars[index] : (short)0; }
-        public int SegAt(int index) { return Segs != null && index >= 0 && index < Segs.Length ? Segs[index] : 0; }
+        public short SegAt(int index) { return Segs != null && index >= 0 && index < Segs.Length ? Segs[index] : (short)0; }
         public void SegsSet(int count) { Segs = new short[count]; SegCount = count; }
         public void SegsSet(System.IntPtr segs) { SegsSet(segs, SegCount); }
         public void SegsSet(System.IntPtr segs, int count)

@@ -26,7 +26,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public float SymPilotSize { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcStateDrawType SymStateExtent { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcStateType SymStateShape { get; set; }
-        public double SymStateSize { get; set; }
+        public float SymStateSize { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcSymbolDrawType SymType { get; set; }
         public bool Visible { get; set; }
         public int LineWidthPix(int p0) { return default; }

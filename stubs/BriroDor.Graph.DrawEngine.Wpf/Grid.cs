@@ -15,7 +15,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public BriroDor.Graph.DrawEngine.Wpf.TrcGridType XLineType { get; set; }
         public short XTicks { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcGridType YLineType { get; set; }
-        public double YTicks { get; set; }
+        public short YTicks { get; set; }
         public bool IsInGrid(System.Windows.Point p0) { return default; }
     }
 }

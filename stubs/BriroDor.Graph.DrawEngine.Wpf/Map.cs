@@ -4,10 +4,10 @@ namespace BriroDor.Graph.DrawEngine.Wpf
     public class Map
     {
         public BriroDor.Graph.DrawEngine.Wpf.MapType Appearance { get; set; }
-        public int ColorCount { get; set; }
+        public short ColorCount { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcMapColorType ColorType { get; set; }
-        public object Colors { get; set; }
-        public double Enhance { get; set; }
+        public double[] Colors { get; set; }
+        public short Enhance { get; set; }
         public int FirstScan { get; set; }
         public double Height { get; set; }
         public bool IsFirstScanFixed { get; set; }

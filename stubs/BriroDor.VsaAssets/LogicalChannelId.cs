@@ -3,7 +3,7 @@ namespace BriroDor.VsaAssets
 {
     public class LogicalChannelId
     {
-        public BriroDor.Vsa.ChannelId[] ChannelIds { get; set; }
+        public System.Collections.Generic.List<BriroDor.Vsa.ChannelId> ChannelIds { get; set; } = new System.Collections.Generic.List<BriroDor.Vsa.ChannelId>();
         public object Operation { get; set; }
         public LogicalChannelId() { }
         public LogicalChannelId(object p0, BriroDor.Vsa.ChannelId p1) { }

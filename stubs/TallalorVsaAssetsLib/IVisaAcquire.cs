@@ -3,7 +3,7 @@ namespace TallalorVsaAssetsLib
 {
     public interface IVisaAcquire
     {
-        object AcquireState { get; set; }
+        TallalorVsaAssetsLib.VsaAcquireStateType AcquireState { get; set; }
         object MasterRoleForInstrument { get; set; }
         void AcquireHw();
     }

@@ -53,8 +53,12 @@ namespace TallalorVsaDataLib
             DataType = dataType; Complex = complex; _points = points;
         }
         public void DataSet(int dataType, int points) { DataSet(dataType, points, false); }
-        // The first argument is the vector type (AgtVsaDataLib.DataVectorType; Complex is 0).
-        public void DataSet(int theXY, int theLen, bool final) { DataAllocate(NumTypeFloat, theLen, theXY == (int)AgtVsaDataLib.DataVectorType.Complex); }
+        // The first argument is an element type code, or DataVectorType.Complex for complex float points.
+        public void DataSet(int theXY, int theLen, bool final)
+        {
+            bool complex = theXY == (int)AgtVsaDataLib.DataVectorType.Complex;
+            DataAllocate(complex ? NumTypeFloat : (short)theXY, theLen, complex);
+        }
 
         public unsafe void GetDataCopy(object pDest, int numType, int start, int count)
         {
