@@ -8,7 +8,7 @@ namespace BriroDor.Graph.DrawEngine
         bool IsSetZDelayed { get; set; }
         bool IsTrackPeak { get; set; }
         bool IsVisible { get; set; }
-        object Location { get; set; }
+        System.Drawing.Point Location { get; set; }
         object Mode { get; set; }
         short PixHeight { get; set; }
         short PixWide { get; set; }

@@ -1,0 +1,34 @@
+// Stand-in for the host platform's graphs and drawing engine: the marker a WPF graph keeps
+// (BriroDor.Graph.DrawEngine.Wpf). It keeps the settings and position it is given.
+namespace BriroDor.Graph.DrawEngine.Wpf
+{
+    public class GraphMarker : BriroDor.Graph.DrawEngine.Marker
+    {
+        public System.Drawing.Color Color { get; set; }
+        public bool IsOnDataPoint { get; set; }
+        public bool IsSetZDelayed { get; set; }
+        public bool IsTrackPeak { get; set; }
+        public bool IsVisible { get; set; }
+        public System.Drawing.Point Location { get; set; }
+        public object Mode { get; set; }
+        public short PixHeight { get; set; }
+        public short PixWide { get; set; }
+        public short PixYOffset { get; set; }
+        public int Position { get; set; }
+        public BriroDor.Graph.DrawEngine.MkrRefType Reference { get; set; }
+        public double ScanTime { get; set; }
+        public double Seg { get; set; }
+        public BriroDor.Graph.DrawEngine.MkrShapeType Shape { get; set; }
+        public string Text { get; set; }
+        public object Trace { get; set; }
+        public int TraceNum { get; set; }
+        public bool Visible { get; set; }
+        public double X { get; set; }
+        public double XBucket { get; set; }
+        public double Y { get; set; }
+        public double YCustom { get; set; }
+        public double Z { get; set; }
+        public void MoveTo(TallalorTrace.TrcMkrMove how) { }
+        public void MoveTo(MkrMoveType how) { }
+    }
+}
