@@ -15,6 +15,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public Map CMap { get; } = new Map();
         public Markers CMarkers { get; } = new Markers();
         public Scale CScale { get; } = new Scale();
+        public DrawEngineCtl() { CScale.CConvert.Owner = this; CScale.CInfo.Owner = this; }
         public System.Drawing.Rectangle ClientRectangle { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.DrawEngineCtl CtlBelow { get; set; }
         public IDataScan DataScan { get; set; }
