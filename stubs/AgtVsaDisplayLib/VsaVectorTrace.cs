@@ -22,8 +22,8 @@ namespace AgtVsaDisplayLib
         public string XAxisUnit { get; set; }
         public bool XAxisUnitChan { get; set; }
         public bool XAxisUnitSym { get; set; }
-        public object XPosition { get; set; }
-        public object XPositionPowerSpectrum { get; set; }
+        public AgtVsaDisplayLib.DsPos_Type XPosition { get; set; }
+        public AgtVsaDisplayLib.DsPos_Type XPositionPowerSpectrum { get; set; }
         public string YAxisUnit { get; set; }
         public string ZUnit { get; set; }
         public void DispTrackClear() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: VsaLimitStepClass (AgtVsaStepsLib).
 namespace AgtVsaStepsLib
 {
-    public class VsaLimitStepClass
+    public class VsaLimitStepClass : TallalorVsaStepsLib.VsaLimitStep
     {
     }
 }

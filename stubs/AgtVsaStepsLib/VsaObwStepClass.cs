@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: VsaObwStepClass (AgtVsaStepsLib).
 namespace AgtVsaStepsLib
 {
-    public class VsaObwStepClass
+    public class VsaObwStepClass : BriroDor.Vsa.Measurement.VsaObwStep
     {
     }
 }

@@ -22,6 +22,5 @@ namespace TallalorTrace
         double YMax { get; set; }
         TallalorTrace.TrcPeakType YPeakStyle { get; set; }
         double InputImpedance { get; set; }
-        TallalorTrace.TrcYAxisStyle YxStyle { get; set; }
     }
 }
