@@ -1,9 +1,10 @@
 // Stand-in for the host platform's VSA engine: BitFields (BriroDor.Vsa.Assets).
 namespace BriroDor.Vsa.Assets
 {
+    [System.Flags]
     public enum BitFields
     {
-        ScaleParameters,
-        DemodQualityTrace,
+        ScaleParameters = 1,
+        DemodQualityTrace = 2,
     }
 }
