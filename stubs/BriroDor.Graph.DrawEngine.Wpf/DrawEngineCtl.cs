@@ -49,13 +49,13 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public bool Visible { get; set; }
         public float Width { get; set; }
         public event System.EventHandler DoubleClick;
-        public event Keysight.SA.Data.DrawAfterBackgroundEventHandler DrawAfterBackground;
-        public event Keysight.SA.Data.DrawAfterDataEventHandler DrawAfterData;
-        public event Keysight.SA.Data.DrawAfterMarkerEventHandler DrawAfterMarker;
-        public event BriroDor.Utils.DrawAfterMarkerInxEventHandler DrawAfterMarkerInx;
-        public event BriroDor.Utils.DrawBeforeBackgroundEventHandler DrawBeforeBackground;
-        public event BriroDor.Utils.DrawBeforeMarkerEventHandler DrawBeforeMarker;
-        public event BriroDor.Utils.DrawBeforeMarkerInxEventHandler DrawBeforeMarkerInx;
+        public event DrawAfterBackgroundEventHandler DrawAfterBackground;
+        public event DrawAfterDataEventHandler DrawAfterData;
+        public event DrawAfterMarkerEventHandler DrawAfterMarker;
+        public event DrawAfterMarkerInxEventHandler DrawAfterMarkerInx;
+        public event DrawBeforeBackgroundEventHandler DrawBeforeBackground;
+        public event DrawBeforeMarkerEventHandler DrawBeforeMarker;
+        public event DrawBeforeMarkerInxEventHandler DrawBeforeMarkerInx;
         public event System.Windows.Input.MouseButtonEventHandler MouseDoubleClick;
         public event System.Windows.Input.MouseButtonEventHandler MouseDown;
         public event System.Windows.Input.MouseEventHandler MouseMove;
