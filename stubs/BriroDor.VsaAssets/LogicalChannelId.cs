@@ -3,5 +3,10 @@ namespace BriroDor.VsaAssets
 {
     public class LogicalChannelId
     {
+        public System.Collections.Generic.List<BriroDor.Vsa.ChannelId> ChannelIds { get; set; } = new System.Collections.Generic.List<BriroDor.Vsa.ChannelId>();
+        public object Operation { get; set; }
+        public LogicalChannelId() { }
+        public LogicalChannelId(object p0, BriroDor.Vsa.ChannelId p1) { }
+        public LogicalChannelId(object p0, BriroDor.Vsa.ChannelId p1, BriroDor.Vsa.ChannelId p2) { }
     }
 }

@@ -3,5 +3,8 @@ namespace TallalorVsaAssetsLib
 {
     public interface IVisaAcquire
     {
+        TallalorVsaAssetsLib.VsaAcquireStateType AcquireState { get; set; }
+        object MasterRoleForInstrument { get; set; }
+        void AcquireHw();
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the host platform's VSA engine: VsaDataVector (TallalorVsaDataLib).
+// Stand-in for the host platform's VSA engine: VsaDataVector (TallalorVsaDataLib), the creatable
+// data vector's interface.
 namespace TallalorVsaDataLib
 {
-    public class VsaDataVector
+    public interface VsaDataVector : AgtVsaDataLib.IDataVector, IMultiVector
     {
     }
 }
