@@ -1,7 +1,30 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ScpiParameter (Keysight.Ccl.Api.UI.Scpi).
+using System;
+using System.Globalization;
+
 namespace Keysight.Ccl.Api.UI.Scpi
 {
+    // One argument of a SCPI command or one field of a query's reply, read into and written from its data element.
     public class ScpiParameter
     {
+        public ScpiParameter() { }
+        public ScpiParameter(IScpiSetting dataElement) { DataElement = dataElement; }
+        public IScpiSetting DataElement { get; set; }
+        public bool IsOptional { get; set; }
+
+        internal virtual void Accept(string text)
+        {
+            if (DataElement is DataElement element) element.SetText(text);
+            else if (DataElement != null) DataElement.ObjectValue = text;
+        }
+
+        internal virtual string Reply()
+        {
+            if (DataElement is DataElement element) return element.GetText();
+            return Convert.ToString(DataElement?.ObjectValue, CultureInfo.InvariantCulture);
+        }
+
+        // A single parameter stands where a command or a query takes a list of them.
+        public static implicit operator ScpiParameter[](ScpiParameter parameter) { return parameter == null ? null : new[] { parameter }; }
     }
 }

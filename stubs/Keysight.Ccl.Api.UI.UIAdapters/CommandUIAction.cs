@@ -1,7 +1,23 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: CommandUIAction (Keysight.Ccl.Api.UI.UIAdapters).
+using System;
+using Keysight.SA.Data;
+
 namespace Keysight.Ccl.Api.UI.UIAdapters
 {
-    public class CommandUIAction
+    // Runs a command's handler with the values of its settings; a value the handler returns goes into the target setting.
+    public class CommandUIAction : UIAction
     {
+        public CommandUIAction(Delegate handler, IScpiSetting target, params IScpiSetting[] settings) { Handler = handler; Target = target; Settings = settings ?? new IScpiSetting[0]; }
+        public CommandUIAction(Delegate handler, IScpiSetting[] settings) : this(handler, null, settings) { }
+
+        public Delegate Handler { get; }
+        public IScpiSetting Target { get; }
+        public IScpiSetting[] Settings { get; }
+
+        internal void Execute()
+        {
+            object result = UIActionInvoker.Invoke(Handler, Settings);
+            if (Target != null && Handler != null && Handler.Method.ReturnType != typeof(void)) Target.ObjectValue = result;
+        }
     }
 }

@@ -1,7 +1,11 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: AccuracyFactory (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class AccuracyFactory
+    public static class AccuracyFactory
     {
+        public static FixedAccuracy Fixed(int fixedDigits) { return new FixedAccuracy(fixedDigits); }
+        public static ComplexAccuracy Complex(int significantDigits) { return new ComplexAccuracy(significantDigits, 0); }
+        public static ComplexAccuracy Complex(int significantDigits, int fixedDigits) { return new ComplexAccuracy(significantDigits, fixedDigits); }
+        public static RelativeAccuracy Relative(int significantDigits) { return new RelativeAccuracy(significantDigits); }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ComplexAccuracy (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class ComplexAccuracy
+    public class ComplexAccuracy : Accuracy
     {
+        public ComplexAccuracy(int significantDigits, int fixedDigits) { SignificantDigits = significantDigits; FixedDigits = fixedDigits; }
+        public ComplexAccuracy(ulong significantDigits, int fixedDigits) : this((int)significantDigits, fixedDigits) { }
     }
 }

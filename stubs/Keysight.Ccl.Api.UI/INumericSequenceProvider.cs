@@ -3,8 +3,10 @@ namespace Keysight.Ccl.Api.UI
 {
     public interface INumericSequenceProvider
     {
+        double GetNextValue(double currentValue, int stepCount);
     }
     public interface INumericSequenceProvider<T>
     {
+        T GetNextValue(T currentValue, int stepCount);
     }
 }

@@ -1,10 +1,13 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: INumericStepProvider (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
+    // Gives the value that stepCount up (positive) or down (negative) steps lead to.
     public interface INumericStepProvider
     {
+        double GetNextValue(double currentValue, int stepCount);
     }
     public interface INumericStepProvider<T>
     {
+        T GetNextValue(T currentValue, int stepCount);
     }
 }

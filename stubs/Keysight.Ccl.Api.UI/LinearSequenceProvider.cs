@@ -1,10 +1,15 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: LinearSequenceProvider (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class LinearSequenceProvider
+    // Steps by a fixed amount.
+    public class LinearSequenceProvider : INumericStepProvider, INumericSequenceProvider, INumericStepProvider<double>, INumericSequenceProvider<double>
     {
+        public LinearSequenceProvider(double stepValue) { StepValue = stepValue; }
+        public double StepValue { get; set; }
+        public virtual double GetNextValue(double currentValue, int stepCount) { return currentValue + StepValue * stepCount; }
     }
-    public class LinearSequenceProvider<T>
+    public class LinearSequenceProvider<T> : LinearSequenceProvider
     {
+        public LinearSequenceProvider(double stepValue) : base(stepValue) { }
     }
 }

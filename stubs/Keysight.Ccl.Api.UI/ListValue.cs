@@ -1,7 +1,42 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ListValue (Keysight.Ccl.Api.UI).
+using System;
+using System.Globalization;
+
 namespace Keysight.Ccl.Api.UI
 {
-    public class ListValue
+    // The values of a list argument or a list reply, kept in the array they came in (double, float, int, bool, enum, string).
+    public class ListValue : IScpiListValue
     {
+        private readonly Array _values;
+
+        public ListValue(Array values) { _values = values ?? new double[0]; }
+        public ListValue(double value) : this(new[] { value }) { }
+        public ListValue(float value) : this(new[] { value }) { }
+        public ListValue(int value) : this(new[] { value }) { }
+        public ListValue(bool value) : this(new[] { value }) { }
+
+        public int Length { get { return _values.Length; } }
+        public Type ElementType { get { return _values.GetType().GetElementType(); } }
+
+        // An element as stored; the caller casts it to the type it expects.
+        public dynamic this[int index]
+        {
+            get { return _values.GetValue(index); }
+            set { _values.SetValue(Convert.ChangeType((object)value, ElementType, CultureInfo.InvariantCulture), index); }
+        }
+
+        public double[] ToArray()
+        {
+            var result = new double[_values.Length];
+            CopyTo(result, 0);
+            return result;
+        }
+
+        public void CopyTo(double[] destination, int index)
+        {
+            for (int i = 0; i < _values.Length; i++) destination[index + i] = Convert.ToDouble(_values.GetValue(i), CultureInfo.InvariantCulture);
+        }
+
+        public static implicit operator ListValue(double value) { return new ListValue(value); }
     }
 }

@@ -1,7 +1,23 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: LogarithmicSequenceProvider (Keysight.Ccl.Api.UI).
+using System;
+
 namespace Keysight.Ccl.Api.UI
 {
-    public class LogarithmicSequenceProvider
+    // Steps by equal ratios, pointsPerDecade steps to a decade, rounded to the accuracy's significant digits.
+    public class LogarithmicSequenceProvider : INumericStepProvider, INumericSequenceProvider, INumericStepProvider<double>, INumericSequenceProvider<double>
     {
+        private readonly int _pointsPerDecade;
+        private readonly Accuracy _accuracy;
+        public LogarithmicSequenceProvider(int pointsPerDecade, Accuracy accuracy) { _pointsPerDecade = pointsPerDecade; _accuracy = accuracy; }
+
+        public double GetNextValue(double currentValue, int stepCount)
+        {
+            if (currentValue <= 0 || double.IsNaN(currentValue) || _pointsPerDecade <= 0) return currentValue;
+            double next = currentValue * Math.Pow(10, (double)stepCount / _pointsPerDecade);
+            int digits = _accuracy?.SignificantDigits ?? 0;
+            if (digits <= 0) return next;
+            double scale = Math.Pow(10, digits - 1 - Math.Floor(Math.Log10(next)));
+            return Math.Round(next * scale) / scale;
+        }
     }
 }

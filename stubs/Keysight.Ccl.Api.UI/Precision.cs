@@ -1,7 +1,10 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: Precision (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
+    // How many digits a value is resolved to: after the decimal point (fixed) and in all (significant).
     public class Precision
     {
+        public int FixedDigits { get; set; }
+        public int SignificantDigits { get; set; }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: PrefixNotAllowedAttribute (Keysight.Ccl.Api.UI).
+using System;
+
 namespace Keysight.Ccl.Api.UI
 {
-    public class PrefixNotAllowedAttribute : System.Attribute
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+    public class PrefixNotAllowedAttribute : Attribute
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: SATimeDataElement (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class SATimeDataElement
+    public class SATimeDataElement : TimeDataElement
     {
     }
 }

@@ -1,7 +1,38 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ScpiNameAttribute (Keysight.Ccl.Api.UI).
+using System;
+using System.Linq;
+using System.Reflection;
+using Keysight.Ccl.Api.UI.Scpi;
+
 namespace Keysight.Ccl.Api.UI
 {
-    public class ScpiNameAttribute : System.Attribute
+    // The SCPI mnemonic of an enum member or a setting, written in mixed case: its capitals are the short form.
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+    public class ScpiNameAttribute : Attribute
     {
+        public ScpiNameAttribute(string mixedName) { MixedName = mixedName; }
+        public string MixedName { get; set; }
+
+        // The enum member whose SCPI name (or alias, or member name) the text matches in long or short form; a number is taken as the member's value.
+        internal static Enum ParseEnum(Type enumType, string text)
+        {
+            foreach (FieldInfo field in enumType.GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                var names = field.GetCustomAttributes<ScpiNameAttribute>().Select(a => a.MixedName)
+                    .Concat(field.GetCustomAttributes<ScpiNameAliasAttribute>().Select(a => a.MixedName)).ToList();
+                if (names.Count == 0) names.Add(field.Name);
+                if (names.Any(n => ScpiMnemonic.Matches(n, text))) return (Enum)field.GetValue(null);
+            }
+            if (long.TryParse(text, out long number)) return (Enum)Enum.ToObject(enumType, number);
+            throw new InstrumentException(ScpiStatusNumber.IllegalParameterValue, new ArgumentException(text + " is not a valid choice"));
+        }
+
+        // The short form of an enum member's SCPI name, as a query answers it.
+        internal static string ShortName(Enum value)
+        {
+            FieldInfo field = value.GetType().GetField(value.ToString());
+            var attribute = field?.GetCustomAttribute<ScpiNameAttribute>();
+            return attribute == null ? value.ToString().ToUpperInvariant() : ScpiMnemonic.ShortForm(attribute.MixedName);
+        }
     }
 }
