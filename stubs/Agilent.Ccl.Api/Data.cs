@@ -3,5 +3,6 @@ namespace Agilent.Ccl.Api
 {
     public interface Data
     {
+        object SaveRecallType { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.CommonControls
 {
     public enum TestModFormat
     {
+        Geran_QPSK,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.ControlExtensions
 {
     public class RfLowVaildCenterFrequencyDepInfo
     {
+        public RfLowVaildCenterFrequencyDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0, global::System.Type[] a1) { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.UIElementsAndTheirInfo
 {
     public interface IAcpResultBarDataCollectionHolder
     {
+        global::System.Collections.Hashtable BarDataCollection { get; set; }
+        int NumberOfBars { get; set; }
     }
 }

@@ -3,5 +3,13 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public class AcpReferencePowerKeeper
     {
+        public enum SpecifyReferenceType
+        {
+            Carrier,
+            CarrierIndex,
+            Block,
+            BlockIndex,
+            Manual,
+        }
     }
 }

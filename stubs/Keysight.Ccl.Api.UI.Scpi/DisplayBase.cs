@@ -3,5 +3,9 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public class DisplayBase
     {
+        public void SetUpXRange(double a0, double a1) { }
+        public void SetUpYRange(double a0, double a1) { }
+        public object XLeftText { get; set; }
+        public object XRightText { get; set; }
     }
 }

@@ -11,5 +11,6 @@ namespace Keysight.Ccl.Api.UI.Scpi
         public EnumParameter(Type enumType, bool isOptional) : base(new EnumDataElement((Enum)Enum.GetValues(enumType).GetValue(0))) { IsOptional = isOptional; }
         public EnumParameter(Type enumType, bool isOptional, object defaultValue)
             : base(new EnumDataElement(defaultValue as Enum ?? (Enum)Enum.GetValues(enumType).GetValue(0))) { IsOptional = isOptional; }
+        public Enum Value { get { return DataElement?.ObjectValue as Enum; } set { DataElement.ObjectValue = value; } }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public class FirstStepResults
     {
+        public bool HasFlag(object a0) { return default; }
+        public static global::Keysight.Ccl.Api.UI.Scpi.FirstStepResults Inst { get; set; }
     }
 }

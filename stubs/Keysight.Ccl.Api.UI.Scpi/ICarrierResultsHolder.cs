@@ -3,5 +3,10 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public interface ICarrierResultsHolder
     {
+        double CenterFrequency { get; set; }
+        double IntegBW { get; set; }
+        double PsdInDbmPerHz { get; set; }
+        double PsdInDbmPerMHz { get; set; }
+        double ResultPower { get; set; }
     }
 }

@@ -3,5 +3,10 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public class LinearRegression
     {
+        public bool Degenerate { get; set; }
+        public float f(float a0) { return default; }
+        public LinearRegression(double[] a0, double[] a1) { }
+        public void SetSlope(double a0, double[] a1, double[] a2) { }
+        public double Slope { get; set; }
     }
 }

@@ -3,5 +3,33 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public enum ListResponseFormat
     {
+        AcsiiOnly,
+        Asci,
+        Ascii,
+        ASCII,
+        AsciiCsv,
+        AsciiData,
+        AsciiList,
+        AsciiSeparated,
+        Asterisk,
+        Binary,
+        Binary32Float,
+        Block,
+        BlockData,
+        BlockFormatAppropriateForListWidth,
+        BlockResponse,
+        BlocksOnly,
+        Comma,
+        CommaSeparated,
+        CommaSeparatedNumeric,
+        Csv,
+        Decimal,
+        FloatDigit,
+        IeeeBlockWithDoubleHeader,
+        IntAsciiWithCount,
+        QuotedEmbedded,
+        RawString,
+        SeparatedValues,
+        Text,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public enum LteCevmLinkDirectionType
     {
+        Downlink,
+        Uplink,
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: PersistenceInfo (Keysight.Ccl.Api.UI.Scpi).
 namespace Keysight.Ccl.Api.UI.Scpi
 {
-    public class PersistenceInfo
+    public enum PersistenceInfo
     {
+        PrefKey,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public enum PhysicsGsmModulationFormat
     {
+        PHYSICS_GSM_MOD_8PSK,
+        PHYSICS_GSM_MOD_GMSK,
     }
 }

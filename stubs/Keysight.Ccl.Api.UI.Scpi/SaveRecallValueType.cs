@@ -3,5 +3,6 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public enum SaveRecallValueType
     {
+        PerPreset,
     }
 }

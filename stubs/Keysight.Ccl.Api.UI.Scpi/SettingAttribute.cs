@@ -3,5 +3,9 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public class SettingAttribute
     {
+        public enum SaveRecallType
+        {
+            MeasSettingRequired,
+        }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: StateCongregationPolicy (Keysight.Ccl.Api.UI.Scpi).
 namespace Keysight.Ccl.Api.UI.Scpi
 {
-    public class StateCongregationPolicy
+    public enum StateCongregationPolicy
     {
+        ExportFile,
     }
 }

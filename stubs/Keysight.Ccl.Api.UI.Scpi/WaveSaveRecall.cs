@@ -1,7 +1,8 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: WaveSaveRecall (Keysight.Ccl.Api.UI.Scpi).
 namespace Keysight.Ccl.Api.UI.Scpi
 {
-    public class WaveSaveRecall
+    public enum WaveSaveRecall
     {
+        RecallTrace,
     }
 }

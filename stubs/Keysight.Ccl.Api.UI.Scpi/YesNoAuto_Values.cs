@@ -1,7 +1,8 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: YesNoAuto_Values (Keysight.Ccl.Api.UI.Scpi).
 namespace Keysight.Ccl.Api.UI.Scpi
 {
-    public class YesNoAuto_Values
+    public enum YesNoAuto_Values
     {
+        Auto,
     }
 }

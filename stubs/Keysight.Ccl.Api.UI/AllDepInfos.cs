@@ -3,5 +3,10 @@ namespace Keysight.Ccl.Api.UI
 {
     public class AllDepInfos
     {
+        public enum ResolveStartMode
+        {
+            None,
+            ValueChange,
+        }
     }
 }

@@ -11,5 +11,9 @@ namespace Keysight.Ccl.Api.UI
         public DbmDataElement(double value, Accuracy accuracy, bool nanAllowed, double minValue, double maxValue) : base(value, accuracy, nanAllowed, minValue, maxValue) { }
         public DbmDataElement(double value, Accuracy accuracy, NumericConstraint minValue, NumericConstraint maxValue) : base(value, accuracy, minValue, maxValue) { }
         public DbmDataElement(double value, Accuracy accuracy, bool nanAllowed, NumericConstraint minValue, NumericConstraint maxValue) : base(value, accuracy, nanAllowed, minValue, maxValue) { }
+        public DbmDataElement(double value, Accuracy accuracy, double minValue, double maxValue, Keysight.Dca.Hooks.ImpedanceDataElement impedance, DbmDataElement reference)
+            : base(value, accuracy, minValue, maxValue) { ImpedanceDataElement = impedance; ReferenceDataElement = reference; }
+        public Keysight.Dca.Hooks.ImpedanceDataElement ImpedanceDataElement { get; set; }
+        public DbmDataElement ReferenceDataElement { get; set; }
     }
 }

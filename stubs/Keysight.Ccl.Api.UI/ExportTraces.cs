@@ -1,7 +1,9 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ExportTraces (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class ExportTraces
+    public enum ExportTraces
     {
+        CorrelatedAnalysisTrace,
+        T1,
     }
 }

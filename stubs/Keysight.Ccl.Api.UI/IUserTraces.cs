@@ -3,5 +3,23 @@ namespace Keysight.Ccl.Api.UI
 {
     public interface IUserTraces
     {
+        bool AnyTraceDependsUponK();
+        bool ClearTraceHistory { get; set; }
+        void Copy(global::BriroDor.GPSA.ISpectrum a0, int a1);
+        void Copy(int a0, int a1, int a2);
+        int Count { get; set; }
+        int CurrentCount { get; set; }
+        void DisplayChange(int a0, bool a1);
+        void Exchange(int a0, int a1);
+        void InitializeTraces(bool a0);
+        object LegacyTrace { get; set; }
+        bool ModeChange(int a0, global::BriroDor.GPSA.TraceTypes a1);
+        object NumOfUserTraces { get; set; }
+        bool SpectrogramLegacyTraceActionRequired { get; set; }
+        object this[int a0] { get; set; }
+        bool TraceClearing { get; set; }
+        void UpdateChange(int a0, bool a1);
+        object UserTraces { get; set; }
+        object YAdjustDb { get; set; }
     }
 }

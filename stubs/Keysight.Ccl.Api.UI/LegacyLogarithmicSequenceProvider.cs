@@ -6,6 +6,9 @@ namespace Keysight.Ccl.Api.UI
     // Steps through the values mantissa * 10^n of a per-decade mantissa list (1-2-5, 1-3, six per decade).
     public class LegacyLogarithmicSequenceProvider : INumericStepProvider, INumericSequenceProvider, INumericStepProvider<double>, INumericSequenceProvider<double>
     {
+        public static readonly double[] L125 = { 1, 2, 5 };
+        public static readonly double[] L13 = { 1, 3 };
+        public static readonly double[] Keysight6 = { 1, 1.5, 2, 3, 5, 7.5 };
         private readonly double[] _mantissas;
         public LegacyLogarithmicSequenceProvider(double[] mantissas) { _mantissas = mantissas; }
 
@@ -32,9 +35,6 @@ namespace Keysight.Ccl.Api.UI
     }
     public class LegacyLogarithmicSequenceProvider<T> : LegacyLogarithmicSequenceProvider
     {
-        public static readonly double[] L125 = { 1, 2, 5 };
-        public static readonly double[] L13 = { 1, 3 };
-        public static readonly double[] Keysight6 = { 1, 1.5, 2, 3, 5, 7.5 };
         public LegacyLogarithmicSequenceProvider(double[] mantissas) : base(mantissas) { }
     }
 }

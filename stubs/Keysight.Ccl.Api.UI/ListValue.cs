@@ -32,9 +32,10 @@ namespace Keysight.Ccl.Api.UI
             return result;
         }
 
-        public void CopyTo(double[] destination, int index)
+        public void CopyTo(Array destination, int index)
         {
-            for (int i = 0; i < _values.Length; i++) destination[index + i] = Convert.ToDouble(_values.GetValue(i), CultureInfo.InvariantCulture);
+            Type type = destination.GetType().GetElementType();
+            for (int i = 0; i < _values.Length; i++) destination.SetValue(Convert.ChangeType(_values.GetValue(i), type, CultureInfo.InvariantCulture), index + i);
         }
 
         public static implicit operator ListValue(double value) { return new ListValue(value); }

@@ -8,6 +8,7 @@ namespace Keysight.Ccl.Api.UI
     {
         private readonly int _pointsPerDecade;
         private readonly Accuracy _accuracy;
+        public LogarithmicSequenceProvider(int pointsPerDecade) : this(pointsPerDecade, null) { }
         public LogarithmicSequenceProvider(int pointsPerDecade, Accuracy accuracy) { _pointsPerDecade = pointsPerDecade; _accuracy = accuracy; }
 
         public double GetNextValue(double currentValue, int stepCount)

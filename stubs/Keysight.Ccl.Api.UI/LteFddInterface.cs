@@ -3,5 +3,9 @@ namespace Keysight.Ccl.Api.UI
 {
     public class LteFddInterface
     {
+        public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
+        public global::BriroDor.MAC.Sequencer.LteCevmFddInterface Cevm { get; set; }
+        public global::BriroDor.MAC.Sequencer.ObwInterface Obw { get; set; }
+        public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; }
     }
 }

@@ -3,5 +3,10 @@ namespace Keysight.Ccl.Api.UI
 {
     public class LteTddInterface
     {
+        public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
+        public object Cevm { get; set; }
+        public global::BriroDor.MAC.Sequencer.ObwInterface Obw { get; set; }
+        public global::BriroDor.MAC.Sequencer.LteTddPvtInterface Pvt { get; set; }
+        public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.Ccl.Api.UI
 {
     public enum MmrFilterType
     {
+        Weighted_A,
     }
 }

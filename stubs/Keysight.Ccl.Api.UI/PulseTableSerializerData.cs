@@ -1,7 +1,11 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: PulseTableSerializerData (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class PulseTableSerializerData
+    public enum PulseTableSerializerData
     {
+        CumulativeStatsData,
+        CurrentPulseStatsData,
+        LongPulseTableData,
+        PulseTableData,
     }
 }

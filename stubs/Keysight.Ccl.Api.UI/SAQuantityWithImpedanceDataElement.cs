@@ -3,5 +3,6 @@ namespace Keysight.Ccl.Api.UI
 {
     public class SAQuantityWithImpedanceDataElement : DoubleDataElement
     {
+        public Keysight.Dca.Hooks.ImpedanceDataElement ImpedanceDataElement { get; set; }
     }
 }

@@ -3,5 +3,11 @@ namespace Keysight.Ccl.Api.UI
 {
     public class States
     {
+        public enum SaveRecallType
+        {
+            AutoSaveRecall,
+            PhysicsOnly,
+            AllFiles,
+        }
     }
 }

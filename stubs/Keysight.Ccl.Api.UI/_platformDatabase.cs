@@ -3,5 +3,7 @@ namespace Keysight.Ccl.Api.UI
 {
     public class _platformDatabase
     {
+        public static bool ContainsKey(string a0) { return default; }
+        public static TM SafeGet<TM>(string a0) { return default; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.Ccl.Api.UI
 {
     public enum _saveOption
     {
+        AllTrace,
     }
 }

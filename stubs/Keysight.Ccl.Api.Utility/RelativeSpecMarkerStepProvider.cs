@@ -3,5 +3,6 @@ namespace Keysight.Ccl.Api.Utility
 {
     public class RelativeSpecMarkerStepProvider
     {
+        public RelativeSpecMarkerStepProvider(double a0, string a1, global::BriroDor.InstInterfaces.IDataDictionary a2) { }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.Ccl.Api.Utils
 {
     public enum LimitControlMode
     {
+        Fixed,
+        Relative,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.Ccl.Api
 {
     public class DigitalBusMark2StateDepInfo
     {
+        public DigitalBusMark2StateDepInfo(object a0) { }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.Ccl.Api
 {
     public class DisableGroup
     {
+        public void Add(object a0) { }
+        public bool Disabled { get; set; }
+        public DisableGroup(object a0) { }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.Ccl.Api
 {
     public enum FactoryRegisteredSaveType
     {
+        Setup,
     }
 }

@@ -6,5 +6,6 @@ namespace Keysight.Ccl.Api
         public class ListPowerEntriesContainer
         {
         }
+        public object DataElement { get; set; }
     }
 }

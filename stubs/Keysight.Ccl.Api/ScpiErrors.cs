@@ -1,7 +1,8 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ScpiErrors (Keysight.Ccl.Api).
 namespace Keysight.Ccl.Api
 {
-    public class ScpiErrors
+    public enum ScpiErrors
     {
+        SEa_HardwareConfigurationError,
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.Ccl.Api
 {
     public class _messageServiceRef
     {
+        public static void ClearStatusBit(object a0) { }
+        public static void PostErrorMsg(global::Keysight.Ccl.Api.ScpiStatusNumber a0, string a1) { }
+        public static void PostWarningMsg(global::Keysight.Ccl.Api.ScpiStatusNumber a0, object a1) { }
     }
 }

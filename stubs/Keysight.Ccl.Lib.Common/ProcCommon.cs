@@ -3,5 +3,6 @@ namespace Keysight.Ccl.Lib.Common
 {
     public class ProcCommon
     {
+        public static double GetSymbolRate(int a0) { return default; }
     }
 }

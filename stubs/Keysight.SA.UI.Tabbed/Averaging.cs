@@ -3,5 +3,7 @@ namespace Keysight.SA.UI.Tabbed
 {
     public class Averaging
     {
+        public static object AverageType { get; set; }
+        public static void DoAverage(object a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a1, int a2, int a3, object a4) { }
     }
 }
