@@ -9,11 +9,11 @@ namespace Keysight.Ccl.Api.UI.Scpi
     // A query form of a node: its parameters take the arguments, its action runs, its results form the reply.
     public class ScpiQuery
     {
-        public ScpiQuery(ScpiParameter[] parameters, UIAction action, params ScpiParameter[] results)
+        public ScpiQuery(ScpiParameter[] inputData, UIAction uiAction, params ScpiParameter[] outputData)
         {
-            Parameters = parameters ?? new ScpiParameter[0];
-            Action = action;
-            Results = results ?? new ScpiParameter[0];
+            Parameters = inputData ?? new ScpiParameter[0];
+            Action = uiAction;
+            Results = outputData ?? new ScpiParameter[0];
         }
 
         public ScpiParameter[] Parameters { get; }

@@ -1,5 +1,6 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: QueryUIAction (Keysight.Ccl.Api.UI.UIAdapters).
 using System;
+using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 
 namespace Keysight.Ccl.Api.UI.UIAdapters
@@ -9,8 +10,12 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
     {
         public static readonly QueryUIAction Empty = new QueryUIAction(null, null);
 
-        public QueryUIAction(Delegate handler, IScpiSetting result, params IScpiSetting[] settings) : this(null, handler, result, settings) { }
-        public QueryUIAction(Delegate preQuery, Delegate handler, IScpiSetting result, params IScpiSetting[] settings)
+        public QueryUIAction(Delegate handler, IScpiSetting output, params IScpiSetting[] parameters) : this(null, handler, output, parameters) { }
+        public QueryUIAction(Func<int, QueryParameterValue, double> preQuery, Func<int, QueryParameterValue, double> handler, IScpiSetting result, params IScpiSetting[] settings)
+            : this((Delegate)preQuery, handler, result, settings) { }
+        public QueryUIAction(Func<int, ListValue> preQuery, Func<int, ListValue> handler, IScpiSetting result, params IScpiSetting[] settings)
+            : this((Delegate)preQuery, handler, result, settings) { }
+        private QueryUIAction(Delegate preQuery, Delegate handler, IScpiSetting result, IScpiSetting[] settings)
         {
             PreQuery = preQuery; Handler = handler; Result = result; Settings = settings ?? new IScpiSetting[0];
         }
