@@ -9,6 +9,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
     {
         public ScpiParameter() { }
         public ScpiParameter(IScpiSetting dataElement) { DataElement = dataElement; }
+        public ScpiParameter(ScpiParameter parameter) : this(parameter?.DataElement) { IsOptional = parameter?.IsOptional ?? false; }
         public IScpiSetting DataElement { get; set; }
         public bool IsOptional { get; set; }
 
