@@ -1,5 +1,7 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: EnumDataElement (Keysight.Ccl.Api.UI).
 using System;
+using System.Collections.Generic;
+using Keysight.Ccl.Api;
 
 namespace Keysight.Ccl.Api.UI
 {
@@ -8,6 +10,22 @@ namespace Keysight.Ccl.Api.UI
     {
         public EnumDataElement(Enum value) : base(value) { EnumType = value?.GetType(); }
         public Type EnumType { get; }
+        private readonly Dictionary<Enum, DisableGroup> _disabled = new Dictionary<Enum, DisableGroup>();
+
+        public override Enum Value
+        {
+            get { return base.Value; }
+            set
+            {
+                if (value != null && _disabled.TryGetValue(value, out var group))
+                    throw new InstrumentException(ScpiStatusNumber.EXECUTION_ERROR_SETTINGS_CONFLICT, group.Reason);
+                base.Value = value;
+            }
+        }
+
+        public DisableGroup.Member GetDisableGroupMember(Enum value) { return new DisableGroup.Member(this, value); }
+        internal void Disable(Enum value, DisableGroup group) { _disabled[value] = group; }
+        internal void Enable(Enum value, DisableGroup group) { if (_disabled.TryGetValue(value, out var g) && g == group) _disabled.Remove(value); }
 
         public override object ObjectValue
         {

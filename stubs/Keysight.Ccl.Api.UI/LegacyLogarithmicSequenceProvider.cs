@@ -4,7 +4,7 @@ using System;
 namespace Keysight.Ccl.Api.UI
 {
     // Steps through the values mantissa * 10^n of a per-decade mantissa list (1-2-5, 1-3, six per decade).
-    public class LegacyLogarithmicSequenceProvider : INumericStepProvider, INumericSequenceProvider, INumericStepProvider<double>, INumericSequenceProvider<double>
+    public class LegacyLogarithmicSequenceProvider : INumericStepProvider, INumericSequenceProvider, INumericQuantizationProvider, INumericStepProvider<double>, INumericSequenceProvider<double>
     {
         public static readonly double[] L125 = { 1, 2, 5 };
         public static readonly double[] L13 = { 1, 3 };
@@ -20,6 +20,17 @@ namespace Keysight.Ccl.Api.UI
             for (int n = Math.Abs(stepCount); n > 0; n--)
                 value = Next(value, stepCount > 0, ref decade);
             return value;
+        }
+
+        // The sequence value nearest to the candidate.
+        public double AdjustValue(double candidate)
+        {
+            if (candidate <= 0 || double.IsNaN(candidate)) return candidate;
+            double decade = Math.Pow(10, Math.Floor(Math.Log10(candidate)));
+            double best = _mantissas[0] * decade * 10;
+            foreach (var m in _mantissas)
+                if (Math.Abs(m * decade - candidate) < Math.Abs(best - candidate)) best = m * decade;
+            return best;
         }
 
         private double Next(double value, bool up, ref double decade)

@@ -1,11 +1,12 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ListValue (Keysight.Ccl.Api.UI).
 using System;
+using System.Collections;
 using System.Globalization;
 
 namespace Keysight.Ccl.Api.UI
 {
     // The values of a list argument or a list reply, kept in the array they came in (double, float, int, bool, enum, string).
-    public class ListValue : IScpiListValue
+    public class ListValue : IScpiListValue, IEnumerable
     {
         private readonly Array _values;
 
@@ -37,6 +38,8 @@ namespace Keysight.Ccl.Api.UI
             Type type = destination.GetType().GetElementType();
             for (int i = 0; i < _values.Length; i++) destination.SetValue(Convert.ChangeType(_values.GetValue(i), type, CultureInfo.InvariantCulture), index + i);
         }
+
+        public IEnumerator GetEnumerator() { return _values.GetEnumerator(); }
 
         public static implicit operator ListValue(double value) { return new ListValue(value); }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: LteFddInterface (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class LteFddInterface
+    public class LteFddInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
         public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
         public global::BriroDor.MAC.Sequencer.LteCevmFddInterface Cevm { get; set; }

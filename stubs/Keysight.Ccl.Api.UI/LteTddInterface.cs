@@ -1,7 +1,7 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: LteTddInterface (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class LteTddInterface
+    public class LteTddInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
         public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
         public object Cevm { get; set; }
