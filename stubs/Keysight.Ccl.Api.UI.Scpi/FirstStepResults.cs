@@ -1,9 +1,13 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: FirstStepResults (Keysight.Ccl.Api.UI.Scpi).
+using System;
+
 namespace Keysight.Ccl.Api.UI.Scpi
 {
-    public class FirstStepResults
+    // Which results of a measurement's first steps to load.
+    [Flags]
+    public enum FirstStepResults
     {
-        public bool HasFlag(object a0) { return default; }
-        public static global::Keysight.Ccl.Api.UI.Scpi.FirstStepResults Inst { get; set; }
+        None = 0,
+        Inst = 1,
     }
 }
