@@ -1,9 +1,46 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: Averaging (Keysight.SA.UI.Tabbed).
+// Stand-in for the host platform's UI layer: Averaging (Keysight.SA.UI.Tabbed).
+using System;
+using System.Collections.Generic;
+using Agilent.Common.MemoryManager;
+
 namespace Keysight.SA.UI.Tabbed
 {
+    // Running averages of results: the new value folded into the previous average of count values.
     public class Averaging
     {
-        public static object AverageType { get; set; }
-        public static void DoAverage(object a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a1, int a2, int a3, object a4) { }
+        public enum AverageType
+        {
+            Scalar,
+            Rms,
+            Maximum,
+            Minimum,
+            AbsScalar,
+            AbsMax,
+            AbsMin,
+        }
+
+        public static double DoAverage(double newValue, double previous, int count, AverageType type)
+        {
+            if (count < 2) return type == AverageType.AbsScalar ? Math.Abs(newValue) : newValue;
+            switch (type)
+            {
+                case AverageType.Rms: return Math.Sqrt(previous * previous + (newValue * newValue - previous * previous) / count);
+                case AverageType.Maximum: return Math.Max(previous, newValue);
+                case AverageType.Minimum: return Math.Min(previous, newValue);
+                case AverageType.AbsScalar: return previous + (Math.Abs(newValue) - previous) / count;
+                case AverageType.AbsMax: return Math.Abs(newValue) > Math.Abs(previous) ? newValue : previous;
+                case AverageType.AbsMin: return Math.Abs(newValue) < Math.Abs(previous) ? newValue : previous;
+                default: return previous + (newValue - previous) / count;
+            }
+        }
+
+        public static float DoAverage(float newValue, float previous, int count, AverageType type) { return (float)DoAverage((double)newValue, previous, count, type); }
+
+        // Folds each element of input into the matching element of the running buffer.
+        public static void DoAverage(ArraySegmentEx<float> input, ArraySegmentEx<float> buffer, int count, AverageType type)
+        {
+            if (!(input is IList<float> source) || !(buffer is IList<float> target)) return;
+            for (int i = 0; i < Math.Min(source.Count, target.Count); i++) target[i] = DoAverage(source[i], target[i], count, type);
+        }
     }
 }
