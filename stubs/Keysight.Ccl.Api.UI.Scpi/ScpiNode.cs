@@ -13,7 +13,6 @@ namespace Keysight.Ccl.Api.UI.Scpi
 
         public ScpiNode(string name) : this(name, (ScpiCommand)null, (ScpiQuery)null) { }
         public ScpiNode(string name, ScpiCommand command) : this(name, command, null) { }
-        public ScpiNode(string name, ScpiParameter parameter) : this(name, (ScpiCommand)null, null) { Parameter = parameter; }
         public ScpiNode(string name, ScpiCommand command, ScpiQuery query)
         {
             Name = ScpiMnemonic.Bare(name, out bool optional);
@@ -27,7 +26,6 @@ namespace Keysight.Ccl.Api.UI.Scpi
         public bool IsOptional { get; }
         public ScpiCommand Command { get; set; }
         public ScpiQuery Query { get; set; }
-        public ScpiParameter Parameter { get; set; }
         public NumericSuffixDataElement NumericSuffix { get; set; }
         public bool CustomerVisible { get; set; } = true;
         public bool NumericSuffixCustomerVisible { get; set; } = true;
@@ -47,7 +45,6 @@ namespace Keysight.Ccl.Api.UI.Scpi
         public ScpiNode AddChild(string name) { return AddChild(new ScpiNode(name)); }
         public ScpiNode AddChild(string name, ScpiCommand command) { return AddChild(new ScpiNode(name, command)); }
         public ScpiNode AddChild(string name, ScpiCommand command, ScpiQuery query) { return AddChild(new ScpiNode(name, command, query)); }
-        public ScpiNode AddChild(string name, ScpiParameter parameter) { return AddChild(new ScpiNode(name, parameter)); }
 
         // The child with this mnemonic, written as in the tree ("FREQuency") or as a header gives it ("FREQ").
         public ScpiNode FindChild(string name)

@@ -27,5 +27,8 @@ namespace Keysight.Ccl.Api.UI.Scpi
 
         // A single parameter stands where a command or a query takes a list of them.
         public static implicit operator ScpiParameter[](ScpiParameter parameter) { return parameter == null ? null : new[] { parameter }; }
+
+        // A parameter alone, where a node takes a command, is a command that only reads its argument into the parameter.
+        public static implicit operator ScpiCommand(ScpiParameter parameter) { return parameter == null ? null : new ScpiCommand(new[] { parameter }, null); }
     }
 }

@@ -68,7 +68,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
             {
                 var element = pair.Key.NumericSuffix;
                 if (element == null) continue;
-                int value = pair.Value ?? element.MinValue;
+                int value = pair.Value ?? (element.UseMinimumAsDefault ? element.MinValue : element.Value);
                 if (value < element.MinValue || value > element.MaxValue) throw new InstrumentException(ScpiStatusNumber.HeaderSuffixOutOfRange);
                 element.Value = value;
             }
