@@ -15,9 +15,9 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
             : this((Delegate)preQuery, handler, result, settings) { }
         public QueryUIAction(Func<int, ListValue> preQuery, Func<int, ListValue> handler, IScpiSetting result, params IScpiSetting[] settings)
             : this((Delegate)preQuery, handler, result, settings) { }
-        private QueryUIAction(Delegate preQuery, Delegate handler, IScpiSetting result, IScpiSetting[] settings)
+        public QueryUIAction(Delegate preQuery, Delegate handler, IScpiSetting output, IScpiSetting[] parameters)
         {
-            PreQuery = preQuery; Handler = handler; Result = result; Settings = settings ?? new IScpiSetting[0];
+            PreQuery = preQuery; Handler = handler; Result = output; Settings = parameters ?? new IScpiSetting[0];
         }
 
         public Delegate PreQuery { get; }
