@@ -5,5 +5,12 @@ namespace Keysight.Ccl.Api.UI
     {
         public ComplexAccuracy(int significantDigits, int fixedDigits) { SignificantDigits = significantDigits; FixedDigits = fixedDigits; }
         public ComplexAccuracy(ulong significantDigits, int fixedDigits) : this((int)significantDigits, fixedDigits) { }
+        public ComplexAccuracy(int significantDigits, Precision fixedDigits) : this(significantDigits, (int)fixedDigits) { }
+
+        // Unlimited: no limit on the digits after the decimal point.
+        public enum Precision
+        {
+            Unlimited = -1,
+        }
     }
 }

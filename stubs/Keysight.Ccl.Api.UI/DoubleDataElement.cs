@@ -26,6 +26,7 @@ namespace Keysight.Ccl.Api.UI
         public TypedDataElement<double> MaxValueDataElement { get; set; }
         public INumericStepProvider<double> StepProvider { get; set; }
         public INumericQuantizationProvider EntryQuantizer { get; set; }
+        public Type UnitType { get; set; }
 
         public override double Value
         {

@@ -7,6 +7,5 @@ namespace Keysight.Ccl.Api.UI
         public FixedUnitDataElement(double value, System.Type unitType, Accuracy accuracy, double minValue, double maxValue) : this(value, unitType, accuracy, false, minValue, maxValue) { }
         public FixedUnitDataElement(double value, System.Type unitType, Accuracy accuracy, bool nanAllowed, double minValue, double maxValue)
             : base(value, accuracy, nanAllowed, minValue, maxValue) { UnitType = unitType; }
-        public System.Type UnitType { get; set; }
     }
 }
