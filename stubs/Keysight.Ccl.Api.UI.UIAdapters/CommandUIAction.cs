@@ -1,5 +1,6 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: CommandUIAction (Keysight.Ccl.Api.UI.UIAdapters).
 using System;
+using System.Linq;
 using Keysight.SA.Data;
 
 namespace Keysight.Ccl.Api.UI.UIAdapters
@@ -8,7 +9,7 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
     public class CommandUIAction : UIAction
     {
         public CommandUIAction(Delegate handler, IScpiSetting target = null, params IScpiSetting[] parameters) { Handler = handler; Target = target; Settings = parameters ?? new IScpiSetting[0]; }
-        public CommandUIAction(Delegate handler, IScpiSetting[] dataElements) : this(handler, null, dataElements) { }
+        public CommandUIAction(Delegate handler, IScpiSetting target = null, DataElement[] dataElements = null) : this(handler, target, (IScpiSetting[])dataElements) { }
 
         public Delegate Handler { get; }
         public IScpiSetting Target { get; }
@@ -16,7 +17,11 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
 
         internal void Execute()
         {
-            object result = UIActionInvoker.Invoke(Handler, Settings);
+            // A handler that takes one value more than the settings give reads the target first.
+            var settings = Settings;
+            if (Target != null && Handler != null && Handler.Method.GetParameters().Length == settings.Length + 1)
+                settings = new[] { Target }.Concat(settings).ToArray();
+            object result = UIActionInvoker.Invoke(Handler, settings);
             if (Target != null && Handler != null && Handler.Method.ReturnType != typeof(void)) Target.ObjectValue = result;
         }
     }
