@@ -1,6 +1,5 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: QueryUIAction (Keysight.Ccl.Api.UI.UIAdapters).
 using System;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 
 namespace Keysight.Ccl.Api.UI.UIAdapters
@@ -11,13 +10,10 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
         public static readonly QueryUIAction Empty = new QueryUIAction(null, null);
 
         public QueryUIAction(Delegate handler, IScpiSetting output, params IScpiSetting[] parameters) : this(null, handler, output, parameters) { }
-        public QueryUIAction(Func<int, QueryParameterValue, double> preQuery, Func<int, QueryParameterValue, double> handler, IScpiSetting result, params IScpiSetting[] settings)
-            : this((Delegate)preQuery, handler, result, settings) { }
-        public QueryUIAction(Func<int, ListValue> preQuery, Func<int, ListValue> handler, IScpiSetting result, params IScpiSetting[] settings)
-            : this((Delegate)preQuery, handler, result, settings) { }
-        public QueryUIAction(Delegate preQuery, Delegate handler, IScpiSetting output, IScpiSetting[] parameters)
+        // The pre-query runs first with the same values; a caller without one passes null.
+        public QueryUIAction(object preQuery, Delegate handler, IScpiSetting output, params IScpiSetting[] parameters)
         {
-            PreQuery = preQuery; Handler = handler; Result = output; Settings = parameters ?? new IScpiSetting[0];
+            PreQuery = preQuery as Delegate; Handler = handler; Result = output; Settings = parameters ?? new IScpiSetting[0];
         }
 
         public Delegate PreQuery { get; }
