@@ -3,5 +3,6 @@ namespace Acme.SA.Types
 {
     public class FreqScanMeasurement
     {
+        public object SignalListDataHandler { get; set; }
     }
 }

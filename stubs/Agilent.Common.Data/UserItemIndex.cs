@@ -3,5 +3,6 @@ namespace Agilent.Common.Data
 {
     public class UserItemIndex
     {
+        public static short outputState { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace Agilent.Common.MemoryManager
 {
     public interface IArraySegmentEx<T>
     {
+        int Length { get; set; }
+        T this[int index] { get; set; }
+        void Resize(int length);
+        T[] InnerArray();
     }
 }

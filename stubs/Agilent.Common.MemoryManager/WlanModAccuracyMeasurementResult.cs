@@ -3,5 +3,6 @@ namespace Agilent.Common.MemoryManager
 {
     public class WlanModAccuracyMeasurementResult
     {
+        public static int PsdFlatness { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace Agilent.CommonNoRefs.MathUtilities
 {
     public enum VsaBandPowerType
     {
+        VsaBandDensity,
+        VsaBandPower,
+        VsaBandPowerHz,
+        VsaBandPowerNormalized,
     }
 }

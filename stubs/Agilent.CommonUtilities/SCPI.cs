@@ -3,5 +3,7 @@ namespace Agilent.CommonUtilities
 {
     public class SCPI
     {
+        public static object Recall { get; set; }
+        public static object Status { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.Local.Common.RuntimeCheck
 {
     public enum YUnits
     {
+        Linear,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.MMDS.Adapters
 {
     public enum WLSRefFilterType
     {
+        Root_Raised_Cosine,
     }
 }

@@ -3,5 +3,7 @@ namespace Agilent.SAMeasurement.Interfaces
 {
     public class AmpCorrGroupAbortAndRestartDepInfo
     {
+        public AmpCorrGroupAbortAndRestartDepInfo(global::BriroDor.Application.IMeasurement a0) { }
+        public AmpCorrGroupAbortAndRestartDepInfo() { }
     }
 }

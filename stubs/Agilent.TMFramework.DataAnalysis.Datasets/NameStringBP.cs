@@ -3,5 +3,7 @@ namespace Agilent.TMFramework.DataAnalysis.Datasets
 {
     public class NameStringBP
     {
+        public static object SummaryParam { get; set; }
+        public static object SummaryValue { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.TMFramework.DataAnalysis
 {
     public enum DrawLimitType
     {
+        FullWindow,
     }
 }

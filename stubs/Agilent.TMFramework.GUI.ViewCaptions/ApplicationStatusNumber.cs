@@ -3,5 +3,7 @@ namespace Agilent.TMFramework.GUI.ViewCaptions
 {
     public class ApplicationStatusNumber
     {
+        public static object NumericParameterRange { get; set; }
+        public static object SettingsConflictDataInvalid { get; set; }
     }
 }

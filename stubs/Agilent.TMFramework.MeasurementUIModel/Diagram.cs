@@ -3,5 +3,6 @@ namespace Agilent.TMFramework.MeasurementUIModel
 {
     public class Diagram
     {
+        public static object NoiseFigure { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.TMFramework
 {
     public enum ApplicationRecallType
     {
+        Measurement,
     }
 }

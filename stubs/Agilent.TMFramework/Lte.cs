@@ -3,5 +3,6 @@ namespace Agilent.TMFramework
 {
     public class Lte
     {
+        public static object ChannelConditions { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Agilent.TMFrameworkInternal.DataAnalysis
 {
     public class CorrectionOnDepInfo
     {
+        public CorrectionOnDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public CorrectionOnDepInfo() { }
     }
 }

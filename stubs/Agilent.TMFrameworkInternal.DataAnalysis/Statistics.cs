@@ -3,5 +3,6 @@ namespace Agilent.TMFrameworkInternal.DataAnalysis
 {
     public class Statistics
     {
+        public static object Max(global::Agilent.TMFrameworkInternal.Complex[] a0) => default;
     }
 }

@@ -3,5 +3,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public enum CoordStyle
     {
+        Linear,
+        Logarithmic,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public enum GpsaDemodResultType
     {
+        EvmRms,
     }
 }

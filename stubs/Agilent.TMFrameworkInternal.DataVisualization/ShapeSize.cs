@@ -3,5 +3,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class ShapeSize
     {
+        public static object Large { get; set; }
+        public static object Small { get; set; }
     }
 }

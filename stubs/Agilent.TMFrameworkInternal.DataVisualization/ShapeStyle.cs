@@ -3,5 +3,8 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public enum ShapeStyle
     {
+        Circle,
+        Cross,
+        Diamond,
     }
 }

@@ -3,5 +3,24 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class YGraph
     {
+        public void AutoScaleXY() { }
+        public void PlotAll() { }
+        public void PlotDefaultTrace(double[] a0) { }
+        public global::System.Windows.Forms.AnchorStyles Anchor { get; set; }
+        public object DefaultMarkers { get; set; }
+        public global::System.Drawing.Point Location { get; set; }
+        public int MarginLeft { get; set; }
+        public int MarginTop { get; set; }
+        public object MarkerDisplay { get; set; }
+        public string Name { get; set; }
+        public object PlotArea { get; set; }
+        public global::System.Drawing.Size Size { get; set; }
+        public global::System.Drawing.Drawing2D.SmoothingMode SmoothingMode { get; set; }
+        public int TabIndex { get; set; }
+        public object Title { get; set; }
+        public object TraceLegend { get; set; }
+        public object Traces { get; set; }
+        public object XAxis { get; set; }
+        public object YAxis { get; set; }
     }
 }

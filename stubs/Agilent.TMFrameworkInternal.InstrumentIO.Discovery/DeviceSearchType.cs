@@ -3,5 +3,9 @@ namespace Agilent.TMFrameworkInternal.InstrumentIO.Discovery
 {
     public enum DeviceSearchType
     {
+        GPIB,
+        LAN,
+        SearchAll,
+        USB,
     }
 }

@@ -3,5 +3,15 @@ namespace Agilent.TMFrameworkInternal.InstrumentIO
 {
     public class DirectIO
     {
+        public void Close() { }
+        public void Dispose() { }
+        public string Read() => default;
+        public void WriteLine(string a0) { }
+        public string Address { get; set; }
+        public object HardwareInterfaceType { get; set; }
+        public int Timeout { get; set; }
+        public DirectIO(string a0) { }
+        public DirectIO(string a0, bool a1) { }
+        public DirectIO() { }
     }
 }

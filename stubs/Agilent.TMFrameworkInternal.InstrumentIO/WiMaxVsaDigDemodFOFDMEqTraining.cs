@@ -3,5 +3,8 @@ namespace Agilent.TMFrameworkInternal.InstrumentIO
 {
     public class WiMaxVsaDigDemodFOFDMEqTraining
     {
+        public static object Preamble { get; set; }
+        public static object PreambleAndData { get; set; }
+        public static object PreambleAndPilot { get; set; }
     }
 }

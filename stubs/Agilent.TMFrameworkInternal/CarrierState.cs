@@ -3,5 +3,6 @@ namespace Agilent.TMFrameworkInternal
 {
     public enum CarrierState
     {
+        OnlyActiveCC,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.TMFrameworkInternal
 {
     public class EngineeringFormatter
     {
+        public static global::System.IFormatProvider Default { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.TMFrameworkInternal
 {
     public class HookFactory
     {
+        public static object Trigger { get; set; }
     }
 }

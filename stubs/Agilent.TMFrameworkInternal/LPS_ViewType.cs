@@ -3,5 +3,8 @@ namespace Agilent.TMFrameworkInternal
 {
     public enum LPS_ViewType
     {
+        Graph,
+        Meas_Results,
+        Waveform,
     }
 }

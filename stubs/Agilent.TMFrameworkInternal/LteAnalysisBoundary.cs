@@ -3,5 +3,7 @@ namespace Agilent.TMFrameworkInternal
 {
     public class LteAnalysisBoundary
     {
+        public static int NoRefSync { get; set; }
+        public static int RefSync { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.TMFrameworkInternal
 {
     public class m_rightIm3rdOrderFreqList
     {
+        public static void Clear() { }
     }
 }

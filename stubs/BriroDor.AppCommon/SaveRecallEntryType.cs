@@ -3,5 +3,8 @@ namespace BriroDor.AppCommon
 {
     public enum SaveRecallEntryType
     {
+        Array,
+        ClassType,
+        None,
     }
 }

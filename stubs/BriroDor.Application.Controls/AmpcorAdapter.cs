@@ -3,5 +3,10 @@ namespace BriroDor.Application.Controls
 {
     public class AmpcorAdapter
     {
+        public void OnSetup() { }
+        public AmpcorAdapter(global::BriroDor.GPSA.IAmpcorHandler a0, global::BriroDor.InstInterfaces.IDataDictionary a1) { }
+        public AmpcorAdapter(global::BriroDor.GPSA.IAmpcorHandler a0, global::BriroDor.InstInterfaces.IDataDictionary a1, string a2) { }
+        public AmpcorAdapter(global::BriroDor.GPSA.GpsaEngine a0, global::BriroDor.InstInterfaces.IDataDictionary a1, object a2, object a3) { }
+        public AmpcorAdapter() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Application.Controls
 {
     public class ResultControl
     {
+        protected virtual void Dispose(bool disposing) { }
+        public global::BriroDor.Types.MetricsDisplayBase DefaultMetrics { get; set; }
     }
 }

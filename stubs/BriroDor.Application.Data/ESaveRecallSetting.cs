@@ -3,5 +3,6 @@ namespace BriroDor.Application.Data
 {
     public class ESaveRecallSetting
     {
+        public static object NotPersisted { get; set; }
     }
 }

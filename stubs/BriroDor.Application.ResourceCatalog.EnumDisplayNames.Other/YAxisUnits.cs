@@ -3,5 +3,18 @@ namespace BriroDor.Application.ResourceCatalog.EnumDisplayNames.Other
 {
     public enum YAxisUnits
     {
+        Amps_PerMeter,
+        Volts,
+        Volts2,
+        Volts_PerMeter,
+        Watts,
+        Watts2,
+        Watts2_Volts2,
+        Watts_PerHertz,
+        dBVolts,
+        dBm,
+        dBmV,
+        dBuV,
+        dBuV_PerMeter,
     }
 }

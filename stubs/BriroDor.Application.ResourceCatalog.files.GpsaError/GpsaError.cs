@@ -3,5 +3,7 @@ namespace BriroDor.Application.ResourceCatalog.files.GpsaError
 {
     public class GpsaError
     {
+        public static object NoPeaksFound { get; set; }
+        public static object SigTrackFail { get; set; }
     }
 }

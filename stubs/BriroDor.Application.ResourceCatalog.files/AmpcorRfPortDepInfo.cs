@@ -3,5 +3,7 @@ namespace BriroDor.Application.ResourceCatalog.files
 {
     public class AmpcorRfPortDepInfo
     {
+        public AmpcorRfPortDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public AmpcorRfPortDepInfo() { }
     }
 }

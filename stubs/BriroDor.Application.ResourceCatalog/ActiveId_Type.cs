@@ -3,5 +3,8 @@ namespace BriroDor.Application.ResourceCatalog
 {
     public enum ActiveId_Type
     {
+        ACTIVE_ID_AUTO,
+        ACTIVE_ID_THRESHOLD_USER,
+        ACTIVE_USER_ENTRY,
     }
 }

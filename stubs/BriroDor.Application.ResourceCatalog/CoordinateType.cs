@@ -3,5 +3,6 @@ namespace BriroDor.Application.ResourceCatalog
 {
     public enum CoordinateType
     {
+        ON_ERROR_VEC,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Application.ResourceCatalog
 {
     public class FastCaptureOperation
     {
+        public static object kDataStore { get; set; }
     }
 }

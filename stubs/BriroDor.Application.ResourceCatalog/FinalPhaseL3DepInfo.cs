@@ -3,5 +3,7 @@ namespace BriroDor.Application.ResourceCatalog
 {
     public class FinalPhaseL3DepInfo
     {
+        public FinalPhaseL3DepInfo(global::Keysight.SA.Data.DataDictionary a0) { }
+        public FinalPhaseL3DepInfo() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Application.ResourceCatalog
 {
     public class HashNames
     {
+        public static object ActiveDB { get; set; }
+        public static object PlatformDatabase { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace BriroDor.Application.ResourceCatalog
     {
         public enum MeasModes
         {
+            Spectrum,
         }
     }
 }

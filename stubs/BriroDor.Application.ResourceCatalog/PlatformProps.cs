@@ -3,5 +3,10 @@ namespace BriroDor.Application.ResourceCatalog
 {
     public class PlatformProps
     {
+        public static object keyArrayMaxStorage { get; set; }
+        public static object keySpanDefault { get; set; }
+        public static object keySpanMax { get; set; }
+        public static object keySpanMin { get; set; }
+        public static object keySweepTimeDefault { get; set; }
     }
 }

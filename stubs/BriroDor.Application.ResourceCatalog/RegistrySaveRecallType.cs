@@ -3,5 +3,6 @@ namespace BriroDor.Application.ResourceCatalog
 {
     public enum RegistrySaveRecallType
     {
+        Instrument,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Application.ResourceCatalog
 {
     public enum eDeviceSaveRecallType
     {
+        State,
+        Volatile,
     }
 }

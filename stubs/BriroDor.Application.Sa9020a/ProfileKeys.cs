@@ -3,5 +3,6 @@ namespace BriroDor.Application.Sa9020a
 {
     public class ProfileKeys
     {
+        public static object lteFddEvmKeys { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class ApplicationBaseEx
     {
+        public object GetLeasedMeasurement(string a0, string a1) => default;
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Application
 {
     public class AverageCounter
     {
+        public static string FormatString { get; set; }
+        public static int Value { get; set; }
     }
 }

@@ -3,5 +3,22 @@ namespace BriroDor.Application
 {
     public class CustomOfdmBebopOutput
     {
+        public float[] FOfdmBurstInfoV { get; set; }
+        public object FOfdmCpe { get; set; }
+        public object FOfdmDataEvmV { get; set; }
+        public object FOfdmEvmV { get; set; }
+        public object FOfdmFreqError { get; set; }
+        public object FOfdmIqGainImb { get; set; }
+        public double[] FOfdmIqOffset { get; set; }
+        public object FOfdmIqQuadError { get; set; }
+        public object FOfdmIqTimeSkew { get; set; }
+        public object FOfdmMeasV { get; set; }
+        public object FOfdmPeakEvmV { get; set; }
+        public object FOfdmPilotEvmV { get; set; }
+        public object FOfdmPmblEvmV { get; set; }
+        public object FOfdmReferenceV { get; set; }
+        public double[] FOfdmSymClkError { get; set; }
+        public object FOfdmSyncCorrection { get; set; }
+        public object Users { get; set; }
     }
 }

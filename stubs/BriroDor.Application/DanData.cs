@@ -3,5 +3,7 @@ namespace BriroDor.Application
 {
     public class DanData
     {
+        public static int Dists { get; set; }
+        public static int Traces { get; set; }
     }
 }

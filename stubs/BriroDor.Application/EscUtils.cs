@@ -3,5 +3,12 @@ namespace BriroDor.Application
 {
     public class EscUtils
     {
+        public static double CalcSourceFreq(object a0, object a1, object a2, double a3) => default;
+        public static global::Agilent.SAPhysics.CompatibleSource GetCompatibleSource() => default;
+        public static object GetInterfaceType() => default;
+        public static bool InternalSource() => default;
+        public static bool EscLicensed { get; set; }
+        public static bool SteppedTgLicensed { get; set; }
+        public static bool SweptTgLicensed { get; set; }
     }
 }

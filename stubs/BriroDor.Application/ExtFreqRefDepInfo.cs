@@ -3,5 +3,7 @@ namespace BriroDor.Application
 {
     public class ExtFreqRefDepInfo
     {
+        public ExtFreqRefDepInfo(global::Keysight.SA.Data.DataDictionary a0) { }
+        public ExtFreqRefDepInfo() { }
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.Application
 {
     public class FrequencyParameterNameStrings
     {
+        public static object ChpIntegrationBw { get; set; }
+        public static object ChpSpanAutoMan { get; set; }
+        public static object ResBW { get; set; }
+        public static object RrcFilterBw { get; set; }
+        public static object VideoBW { get; set; }
     }
 }

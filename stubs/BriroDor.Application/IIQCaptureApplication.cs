@@ -3,5 +3,8 @@ namespace BriroDor.Application
 {
     public class IIQCaptureApplication
     {
+        public void UpdateStatusForCaptureBuffer() { }
+        public global::Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
+        public global::System.Collections.Hashtable IQDataTable { get; set; }
     }
 }

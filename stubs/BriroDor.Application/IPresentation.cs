@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public interface IPresentation
     {
+        object CurrentPresentation { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Application
 {
     public class MacMeas
     {
+        public static int IEEE80211XG { get; set; }
+        public static int WLANCombinedSEM { get; set; }
+        public static int WLANEVM { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class MeasBase
     {
+        public static object DataDictionaryResultsIndex { get; set; }
     }
 }

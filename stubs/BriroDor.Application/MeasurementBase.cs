@@ -3,6 +3,202 @@ namespace BriroDor.Application
 {
     public class MeasurementBase
     {
+        public virtual void Abort() { }
+        public virtual void AbortAndRestart() { }
+        public virtual void AbortAndRestart(bool forceRestart) { }
+        protected virtual void AddRadioDeviceRestrictDepInfos() { }
+        public virtual void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
+        protected virtual void AddSystemIOPropertyDepInfos() { }
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue CalcDataCompress(int index, global::BriroDor.Graph.DrawEngine.CalcDataCompressType compType, double soffset, double length, double roffset, int rlimit, global::Keysight.Ccl.Api.UI.ListValue trace, double xMagnifier, bool isComplex) => default;
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue CalcDataPeak(int index, double threshold, double excursion, global::BriroDor.Types.CalcDataPeakType peakType, global::BriroDor.Application.CalcDataPeakLineType lineType, global::Keysight.Ccl.Api.UI.ListValue trace, double xMagnifier, bool isComplex) => default;
+        public virtual void CheckMeasUncal() { }
+        protected virtual void ConnectEvents() { }
+        public virtual void ContModeChange(bool contMode) { }
+        public virtual void DeferResolve() { }
+        protected virtual void DisconnectEvents() { }
+        protected virtual void Dispose(bool disposing) { }
+        public virtual void DoAutoCouple(global::BriroDor.Types.CoupleType option) { }
+        protected virtual bool DoCheckRemoteEnvironment() => default;
+        protected virtual void DoCodeWordBitsMapping(global::BriroDor.MAC.DigitalDemod macMeas, int codeWordLength) { }
+        protected virtual void DoWorkAfterPaused() { }
+        protected virtual void DoWorkAfterResumed() { }
+        protected virtual void EnterDone(object sender, global::System.EventArgs e) { }
+        protected virtual void EnterIdle(object sender, global::System.EventArgs e) { }
+        public virtual void Exit() { }
+        protected virtual void ExitAcquisition() { }
+        protected virtual void ExitIdle() { }
+        protected virtual void ExitMeasOff() { }
+        protected virtual void ExitProcessResults() { }
+        protected virtual void ExitSetup() { }
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue FetchCommand(int index) => default;
+        protected virtual bool GetCalcDataParameters(global::BriroDor.Application.CalcDataCommandType commandType, int index, out double xMagnifier, out bool isComplex) { xMagnifier = default; isComplex = default; return default; }
+        public virtual global::Keysight.Ccl.Api.UI.ListValue GetCalcDataPeakTrace(int index, double threshold, double excursion, global::BriroDor.Types.CalcDataPeakType peakType, global::BriroDor.Application.CalcDataPeakLineType lineType) => default;
+        public virtual global::Keysight.Ccl.Api.UI.ListValue GetFastCaptureData() => default;
+        protected virtual global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> GetRequiredPhysicsResourceList(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> requiredPhysicsResourceList) => default;
+        protected virtual double GetStartFrequency(double cf) => default;
+        protected virtual void Initialize() { }
+        public virtual void InitiateMeasurement() { }
+        protected virtual bool IsACFrequencyLowerThan10MHz() => default;
+        public virtual bool IsIdle() => default;
+        protected virtual void LeaveDone(object sender, global::System.EventArgs e) { }
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue MeasCommand(int index) => default;
+        protected virtual void OnAbort(global::BriroDor.Types.MeasStateMachine.MeasState lastState) { }
+        protected virtual void OnAcquisition() { }
+        protected virtual void OnAllocateArraySegments(object sender, global::System.EventArgs args) { }
+        protected virtual void OnAppPresetted(object sender, global::System.EventArgs e) { }
+        protected virtual void OnAppPresetting(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqIConfigChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqIExtGainChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqISkewChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqIZChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqQConfigChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqQExtGainChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqQSkewChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqQZChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqRefZChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnBbiqSignalInputChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnContinuousModeChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnDone() { }
+        protected virtual void OnIdle() { }
+        protected virtual void OnMeasInvalidProcessResults() { }
+        protected virtual void OnMeasOff() { }
+        protected virtual void OnMeasureCompleted(object sender, global::System.EventArgs e) { }
+        protected virtual void OnPausingChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnPresetted(object sender, global::System.EventArgs e) { }
+        protected virtual void OnPresetting(object sender, global::System.EventArgs e) { }
+        protected virtual void OnProcessResults() { }
+        protected virtual void OnReady() { }
+        protected virtual void OnSetPointArm() { }
+        protected virtual void OnSetup() { }
+        protected virtual void OnSignalInputChanged(object sender, global::System.EventArgs e) { }
+        protected virtual void OnStateRecalled(object sender, global::System.EventArgs e) { }
+        protected virtual void OnStateRecalling(object sender, global::System.EventArgs e) { }
+        public virtual void PostInitialize() { }
+        public virtual void PrepareResources() { }
+        public virtual void Preset() { }
+        public virtual void Preset(global::Keysight.SA.Data.SaveRecallType type) { }
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue ReadCommand(int index) => default;
+        public virtual void RecallingState(global::System.Collections.Hashtable data) { }
+        public virtual void ReleaseResources() { }
+        protected virtual void RemoteMeasStart() { }
+        protected virtual void RemoteMeasStop() { }
+        public virtual void Resolve() { }
+        public virtual void SavingState(global::System.Collections.Hashtable data) { }
+        protected virtual void SetMeasurementInfo() { }
+        protected virtual void SetRadioDevicePresetValue() { }
+        public virtual void SetupSystemParamsStepRpgProviders() { }
+        public virtual void Start() { }
+        public virtual void Stop() { }
+        protected virtual void SubscribeToExtMixingInputChanges() { }
+        protected virtual void SubscribeToInputPortRelatedChanges() { }
+        protected virtual void SwappedIn() { }
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue TraceDump(int index) => default;
+        protected virtual void WaitMeasCompleted() { }
+        public virtual void WaitMeasureDone() { }
+        public virtual bool WaitMeasureDone(int msTimeout) => default;
+        public virtual bool IsActive { get; set; }
+        protected virtual int MeasInvalidIdleWait { get; set; }
+        public virtual bool UseStandardPhysicsLocks { get; set; }
+        public void AllocSegment<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) => GetArrayManager<T>().AllocSegment(segment, maxLength);
+        public void AllocSegment(global::Common.MemoryManager.ArraySegmentEx<float> a0, int a1) { }
+        public void ClaimPhysicsLocks() { }
+        public void ClearACCoupled() { }
+        public void ClearDCCoupled() { }
+        public void CopyToArrayForCalcData(global::Keysight.Ccl.Api.UI.ListValue a0, ref global::Keysight.SA.Data._traceCalcDataPeak a1) { }
+        public void CreateDependencies(string a0, object a1) { }
+        readonly global::System.Collections.Generic.Dictionary<global::System.Type, object> _arrayManagers = new global::System.Collections.Generic.Dictionary<global::System.Type, object>();
+        public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManager<T>()
+        {
+            lock (_arrayManagers)
+            {
+                if (!_arrayManagers.TryGetValue(typeof(T), out var m)) _arrayManagers[typeof(T)] = m = new global::Agilent.Common.MemoryManager.ArrayManager<T>();
+                return (global::Agilent.Common.MemoryManager.ArrayManager<T>)m;
+            }
+        }
+        public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManagerMac<T>() => GetArrayManager<T>();
+        public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManagerMeas<T>() => GetArrayManager<T>();
+        public bool IsDeferResolve() => default;
+        public void MeasEng_Execute(global::Keysight.SA.Data.IMeasStep a0) { }
+        public void OnACCouplingFrequencyChanged(object a0, global::System.EventArgs a1) { }
+        public void OnFrequencyChanged(object a0, global::System.EventArgs a1) { }
+        public void Pause() { }
+        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IBooleanParameter a0) { }
+        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IEnumParameter a0) { }
+        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IFrequencyParameter a0) { }
+        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IIntParameter a0) { }
+        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IOnOffParameter a0) { }
+        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IDoubleParameter a0) { }
+        public void RegisterWithRestartHandler(global::BriroDor.Application._averageNumber a0) { }
+        public void RegisterWithRestartHandler(global::BriroDor.Application._averageState a0) { }
+        public void RegisterWithRestartHandler(global::BriroDor.Types._averageMode a0) { }
+        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IRelativeAmplitudeParameter a0) { }
+        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.RadioDevice> a0) { }
+        public void ResetMacParametersOnSetup() { }
+        public void Resume() { }
+        public void SetACCoupled() { }
+        public void SetPausedSCPIBit(bool a0) { }
+        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IBooleanParameter a0, string a1) { }
+        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IEnumParameter a0, string a1) { }
+        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IRelativeAmplitudeParameter a0, string a1) { }
+        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IAmplitudeParameter a0, string a1) { }
+        public void SetScpiCommandAndQuery(global::BriroDor.Application._setPointCounter a0, object a1) { }
+        public void SetScpiCommandAndQuery(global::BriroDor.Application._numSetPoints a0, object a1) { }
+        public void SetScpiCommandAndQuery(global::BriroDor.Application._averageCounter a0, object a1) { }
+        public void SetScpiCommandAndQuery(global::BriroDor.Application._averageNumber a0, object a1) { }
+        public void SetScpiCommandAndQuery(global::BriroDor.Application._averageState a0, object a1) { }
+        public void SetScpiCommandAndQuery(global::BriroDor.Types._averageMode a0, object a1) { }
+        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IDoubleParameter a0, string a1) { }
+        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IIntParameter a0, string a1) { }
+        public void SetupExtGainStepRpgProviders(string a0) { }
+        public void SetupExtGainStepRpgProviders(string a0, string a1) { }
+        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { }
+        public void SubscribeToFrequencyChangeEvents(global::Keysight.SA.Data.IFrequencyParameter a0, global::Keysight.SA.Data.IFrequencyParameter a1) { }
+        public void SubscribeToFrequencyChangeEvents(global::Keysight.SA.Data.InputFreqSetParameter a0, global::Keysight.SA.Data.IFrequencyParameter a1) { }
+        public void SynchAbortAndRestart(bool a0) { }
+        public static global::System.Collections.Generic.List<System.Enum> ToListEnum(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> a0) => default;
+        public void UpdateDisplaySyncRootTimeStamp() { }
+        public object ArrayManagerObserver { get; set; }
+        public bool AutoAlignAllowed { get; set; }
+        public object AverageCounter { get; set; }
+        public object AverageState { get; set; }
+        public object ContinuousMode { get; set; }
+        public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
+        public object DataSerializers { get; set; }
+        public global::Common.DR.DependencyResolver DependencyResolver { get; set; }
+        public string DisplayName { get; set; }
+        public object DisplaySyncRoot { get; set; }
+        public global::BriroDor.Application.EventConnectionManager EventsManager { get; set; }
+        public int HelpContext { get; set; }
+        public global::System.Collections.Generic.Dictionary<global::System.Type, object> InterfaceDictionary { get; set; }
+        public bool IsPrepared { get; set; }
+        public global::Xsa.Measurement.Core.IMeasConfig MeasConfig { get; set; }
+        public global::BriroDor.InstInterfaces.IMeasurementInfo MeasurementInfo { get; set; }
+        public string Name { get; set; }
+        public object NoResultsBitsManager { get; set; }
+        public global::BriroDor.Application.IApplication ParentApplication { get; set; }
+        public object PipelinedAcqSuitable { get; set; }
+        public global::System.Collections.Generic.IEnumerable<string> ScpiAliasNames { get; set; }
+        public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
+        public string ScpiName { get; set; }
+        public bool SkipDataCollect { get; set; }
+        public object ViewAdapter { get; set; }
+        public global::Keysight.Ccl.Api.UI.ListValue _MRFValue { get; set; }
+        public static object _debug { get; set; }
+        public object _dependencyResolver { get; set; }
+        public object _dirtyMarker { get; set; }
+        public bool _isFirstAutoScaling { get; set; }
+        public object _mrfIndex { get; set; }
+        public string _name { get; set; }
+        public object _viewAdapter { get; set; }
+        public int m_actualMaxOffset { get; set; }
+        public bool[] m_inputIsGmsk { get; set; }
+        public bool m_isRefPowerMeasuredForSweptSwitching { get; set; }
+        public object m_lockObj { get; set; }
+        public double m_previousTriggerLevel { get; set; }
+        public event global::System.EventHandler AbortAndRestartFired;
+        public MeasurementBase(string a0, global::BriroDor.Application.IApplication a1, global::Xsa.Measurement.Core.IMeasConfig a2) { }
+        public MeasurementBase(string a0, global::BriroDor.Application.IApplication a1, bool a2, global::Xsa.Measurement.Core.MeasConfig a3) { }
+        public MeasurementBase() { }
         public class IsWpfPresentation
         {
         }

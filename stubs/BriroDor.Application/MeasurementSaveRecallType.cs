@@ -3,5 +3,8 @@ namespace BriroDor.Application
 {
     public enum MeasurementSaveRecallType
     {
+        AlwaysOnEveryPreset,
+        Saved,
+        SysRecallOnOnly,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class MeasurementSelect
     {
+        public static object CGSM { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Application
 {
     public class MeasurementStatusBitsManager
     {
+        public MeasurementStatusBitsManager(object a0, global::BriroDor.InstInterfaces.IMessageService a1, object a2) { }
+        public MeasurementStatusBitsManager(object a0, global::BriroDor.InstInterfaces.IMessageService a1, object a2, global::BriroDor.Application.StatusBit[] a3) { }
+        public MeasurementStatusBitsManager() { }
     }
 }

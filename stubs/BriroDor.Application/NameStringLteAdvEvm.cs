@@ -3,5 +3,13 @@ namespace BriroDor.Application
 {
     public class NameStringLteAdvEvm
     {
+        public static object CCFrequencyOffsetArray { get; set; }
+        public static object CarrierAllocated { get; set; }
+        public static object CarrierRefFreq { get; set; }
+        public static object InfoBw { get; set; }
+        public static object LTEAdvAcquisitionMode { get; set; }
+        public static object LTEAdvAggregatedBW { get; set; }
+        public static object LTEDemodLTELinkType { get; set; }
+        public static object NumberOfCarriersAtSetup { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public enum ParameterSaveRecallTypes
     {
+        System,
     }
 }

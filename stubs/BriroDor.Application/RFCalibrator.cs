@@ -3,5 +3,10 @@ namespace BriroDor.Application
 {
     public class RFCalibrator
     {
+        public static global::BriroDor.Application.RFCalibrator OFF { get; set; }
+        public static global::BriroDor.Application.RFCalibrator Off { get; set; }
+        public static object Ref000 { get; set; }
+        public static object Ref080 { get; set; }
+        public static object Ref64 { get; set; }
     }
 }

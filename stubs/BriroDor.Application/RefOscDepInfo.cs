@@ -3,5 +3,7 @@ namespace BriroDor.Application
 {
     public class RefOscDepInfo
     {
+        public RefOscDepInfo(global::Keysight.SA.Data.DataDictionary a0) { }
+        public RefOscDepInfo() { }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Application
 {
     public class SAScpiStatusNumber
     {
+        public static object EEXTLOADDR { get; set; }
+        public static object ENOSENS { get; set; }
+        public static object ESELF { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Application
 {
     public enum SaveRecallObjectType
     {
+        Data,
+        None,
+        Preferences,
+        TestResult,
     }
 }

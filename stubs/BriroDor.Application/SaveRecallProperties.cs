@@ -3,5 +3,7 @@ namespace BriroDor.Application
 {
     public class SaveRecallProperties
     {
+        public static object Normal { get; set; }
+        public static object UserInformational { get; set; }
     }
 }

@@ -1,7 +1,41 @@
 // Stand-in for the host platform's services: StateFactoryBase (BriroDor.Application).
+using System.Linq;
 namespace BriroDor.Application
 {
     public class StateFactoryBase
     {
+        readonly global::System.Collections.Generic.List<object> _parameters = new global::System.Collections.Generic.List<object>();
+        static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.List<string>> _scpiCommands = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.List<string>>();
+        protected const double GigaHertzToHertz = 1e9;
+        public StateFactoryBase() : this(null) { }
+        public StateFactoryBase(string key) { Key = key; }
+        public string Key { get; set; }
+        public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
+        public global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender { get; set; }
+        public global::System.Collections.Generic.IList<object> Parameters => _parameters;
+        public void Add(object parameter) { if (parameter != null && !_parameters.Contains(parameter)) _parameters.Add(parameter); }
+        // Remote commands given to a parameter: the first is its command, the others its aliases.
+        public static global::System.Collections.Generic.IList<string> GetScpiCommands(object parameter)
+        {
+            lock (_scpiCommands) return _scpiCommands.TryGetValue(parameter, out var l) ? l.ToArray() : new string[0];
+        }
+        static void AddScpi(object parameter, string command, bool alias)
+        {
+            if (parameter == null || command == null) return;
+            lock (_scpiCommands)
+            {
+                if (!_scpiCommands.TryGetValue(parameter, out var l)) _scpiCommands[parameter] = l = new global::System.Collections.Generic.List<string>();
+                if (alias || l.Count == 0) l.Add(command); else l[0] = command;
+            }
+        }
+        public static void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => AddScpi(parameter, command, false);
+        public static void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => AddScpi(parameter, command, true);
+        public static void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { }
+        public static void PresetParameterArray(object parameterArray, object value) { }
+        public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array) => default;
+        public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array, int count) => default;
+        public virtual void Dispose() { _parameters.Clear(); }
+        protected virtual void InitializeFactory() { }
+        public bool SkipDataCollect { get; set; }
     }
 }

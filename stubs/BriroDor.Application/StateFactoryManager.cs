@@ -1,7 +1,56 @@
 // Stand-in for the host platform's services: StateFactoryManager (BriroDor.Application).
+// Keeps a measurement's state factories in the order they are added, hands each the data dictionary
+// and SCPI extender, and keeps the parameter names each factory is subscribed to.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
 namespace BriroDor.Application
 {
     public class StateFactoryManager
     {
+        readonly List<StateFactoryBase> _factories = new List<StateFactoryBase>();
+        readonly Dictionary<StateFactoryBase, HashSet<string>> _subscriptions = new Dictionary<StateFactoryBase, HashSet<string>>();
+        public StateFactoryManager() { }
+        public StateFactoryManager(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, global::Keysight.SA.AppCommon.ScpiExtender scpiExtender)
+        {
+            DataDictionary = dataDictionary;
+            ScpiExtender = scpiExtender;
+        }
+        public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
+        public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; }
+        public IList<StateFactoryBase> Factories => _factories.AsReadOnly();
+
+        public void Add(StateFactoryBase factory) => Add(factory, true);
+        public void Add(StateFactoryBase factory, bool subscribe)
+        {
+            if (factory == null || _factories.Contains(factory)) return;
+            if (factory.DataDictionary == null) factory.DataDictionary = DataDictionary;
+            if (factory._scpiExtender == null) factory._scpiExtender = ScpiExtender;
+            _factories.Add(factory);
+            _subscriptions[factory] = new HashSet<string>();
+            if (subscribe) foreach (var p in factory.Parameters) { var n = NameOf(p); if (n != null) _subscriptions[factory].Add(n); }
+        }
+        static string NameOf(object parameter) => parameter?.GetType().GetProperty("Name")?.GetValue(parameter) as string;
+
+        public void Subscribe(StateFactoryBase factory, string[] names)
+        {
+            if (!_subscriptions.TryGetValue(factory, out var set)) return;
+            foreach (var n in names) set.Add(n);
+        }
+        public IEnumerable<string> SubscribedNames(StateFactoryBase factory) => _subscriptions.TryGetValue(factory, out var set) ? set.ToArray() : new string[0];
+        public void Unsubscribe(string name) { foreach (var set in _subscriptions.Values) set.Remove(name); }
+        public void Unsubscribe(string[] names) { foreach (var n in names) Unsubscribe(n); }
+        public void Unsubscribe(ICollection names) { foreach (var n in names) Unsubscribe(n as string); }
+        public void Remove(string key)
+        {
+            foreach (var f in _factories.Where(f => f.Key == key).ToList()) { _factories.Remove(f); _subscriptions.Remove(f); }
+        }
+        public void Dispose()
+        {
+            foreach (var f in _factories) f.Dispose();
+            _factories.Clear();
+            _subscriptions.Clear();
+        }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Application
 {
     public class TerminationsProvider
     {
+        public virtual void GetTermination(global::Keysight.SA.Data.IDoubleParameter obj, out string[] displayTerms, out string[] actualTerms, out string defaultTerm) { displayTerms = default; actualTerms = default; defaultTerm = default; }
+        public TerminationsProvider(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public TerminationsProvider() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Application
 {
     public enum UeRefChannelTypeEnum
     {
+        BTS,
+        MS,
     }
 }

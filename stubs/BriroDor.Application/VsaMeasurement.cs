@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class VsaMeasurement
     {
+        public static int MAX_NUM_TRACE_COUNT { get; set; }
     }
 }

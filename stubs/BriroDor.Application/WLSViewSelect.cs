@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class WLSViewSelect
     {
+        public static object Priview { get; set; }
     }
 }

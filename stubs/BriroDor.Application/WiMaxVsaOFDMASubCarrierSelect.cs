@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class WiMaxVsaOFDMASubCarrierSelect
     {
+        public static object FirstSC { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Application
 {
     public class _averageCounter
     {
+        public static string FormatString { get; set; }
+        public static object MaxValue { get; set; }
+        public static int SaveRecallType { get; set; }
+        public static int Value { get; set; }
     }
 }

@@ -3,5 +3,13 @@ namespace BriroDor.Application
 {
     public enum _averageState
     {
+        CustomerVisible,
+        DefaultEnableState,
+        DefaultValue,
+        Enabled,
+        FormattedValue,
+        SaveRecallType,
+        Value,
+        ValueChanged,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class _dirtyMarker
     {
+        public static bool Value { get; set; }
     }
 }

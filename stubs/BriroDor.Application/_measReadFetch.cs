@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class _measReadFetch
     {
+        public static object OnUpdate(int a0) => default;
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Application
 {
     public class _numSetPoints
     {
+        public static int DefaultValue { get; set; }
+        public static string Key { get; set; }
+        public static int MaxValue { get; set; }
+        public static int MinValue { get; set; }
+        public static int SaveRecallType { get; set; }
+        public static int Value { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Application
 {
     public class _setPointCounter
     {
+        public static string Key { get; set; }
+        public static int SaveRecallType { get; set; }
+        public static int Value { get; set; }
     }
 }

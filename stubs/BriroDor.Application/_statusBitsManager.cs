@@ -3,5 +3,10 @@ namespace BriroDor.Application
 {
     public class _statusBitsManager
     {
+        public static void PublishBurstNotFoundStatus() { }
+        public static void SetStatusBits(object a0) { }
+        public static void SetStatusBitsWithCustomMessage(global::System.Collections.Hashtable a0) { }
+        public static bool AdcOverloadState { get; set; }
+        public static bool BurstNotFoundState { get; set; }
     }
 }

@@ -3,5 +3,103 @@ namespace BriroDor.Common
 {
     public class AnalogDemod
     {
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object a0) { }
+        public void Setup() { }
+        public object AFRBW { get; set; }
+        public double[] AFSpectrum { get; set; }
+        public object AFStartFreq { get; set; }
+        public object AFStopFreq { get; set; }
+        public object ActualIFBw { get; set; }
+        public object AlignedIqDataSegment { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public bool AutoCarrierFrequency { get; set; }
+        public bool AutoCarrierPhase { get; set; }
+        public object BebopFile { get; set; }
+        public object BebopServer { get; set; }
+        public double CarrierFreqError { get; set; }
+        public double CarrierPower { get; set; }
+        public double CenterFrequency { get; set; }
+        public object ChannelBW { get; set; }
+        public string DataSourceLocation { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public object DemodRawDataSegment { get; set; }
+        public object DemodTime { get; set; }
+        public double DepthNegPeak { get; set; }
+        public double DepthNegPeakAvg { get; set; }
+        public double DepthPosPeak { get; set; }
+        public double DepthPosPeakAvg { get; set; }
+        public double DepthRMS { get; set; }
+        public bool DetectAllFlag { get; set; }
+        public int DetectorMode { get; set; }
+        public double DeviationNegPeak { get; set; }
+        public double DeviationNegPeakAvg { get; set; }
+        public double DeviationPosPeak { get; set; }
+        public double DeviationPosPeakAvg { get; set; }
+        public double DeviationRMS { get; set; }
+        public double DistOverTotalPower { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object IFType { get; set; }
+        public object IqRawDataSegment { get; set; }
+        public object LSpectrum { get; set; }
+        public double[] LWaveform { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public string MeasName { get; set; }
+        public object MechAttenuation { get; set; }
+        public bool MechanicalAttenuationBypass { get; set; }
+        public object ModulationFormat { get; set; }
+        public double ModulationRate { get; set; }
+        public object MonoSpectrum { get; set; }
+        public double[] MonoWaveform { get; set; }
+        public object ParameterValidity { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object Profiling { get; set; }
+        public object RFSpectrum { get; set; }
+        public object RFSpectrumRBW { get; set; }
+        public object RFSpectrumSpan { get; set; }
+        public object RSpectrum { get; set; }
+        public double[] RWaveform { get; set; }
+        public object RemoveTiggerJitter { get; set; }
+        public int ResultOpt { get; set; }
+        public object ResultValidity { get; set; }
+        public object SAInputOutputs { get; set; }
+        public double SINAD { get; set; }
+        public object SINADBandwidth { get; set; }
+        public double SNR { get; set; }
+        public object SampleInterval_PostDemod { get; set; }
+        public object SampleInterval_PreDemod { get; set; }
+        public bool SignalingMode { get; set; }
+        public double SignalingToneFreq { get; set; }
+        public object Simulate { get; set; }
+        public object SimulateGroupDelayT { get; set; }
+        public bool SimulateNoise { get; set; }
+        public bool SimulatePhaseOffset { get; set; }
+        public object SimulationSignal { get; set; }
+        public object StabilizeWaveform { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public object StereoSpectrum { get; set; }
+        public double[] StereoWaveform { get; set; }
+        public double THD { get; set; }
+        public bool UsePreSelector { get; set; }
+        public object Variables { get; set; }
+        public double[] Waveform { get; set; }
+        public object WaveformOffsetTime { get; set; }
+        public object WaveformPoints { get; set; }
+        public object WaveformSweepTime { get; set; }
+        public bool enableFMStereo { get; set; }
+        public bool enableRDSDecode { get; set; }
+        public bool estimateStereoFreq { get; set; }
+        public event global::System.EventHandler Completed;
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Common
 {
     public enum FreqCounterDisplayUnit
     {
+        Hertz,
     }
 }

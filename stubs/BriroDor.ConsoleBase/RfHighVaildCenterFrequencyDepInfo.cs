@@ -3,5 +3,7 @@ namespace BriroDor.ConsoleBase
 {
     public class RfHighVaildCenterFrequencyDepInfo
     {
+        public RfHighVaildCenterFrequencyDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0, global::System.Type[] a1) { }
+        public RfHighVaildCenterFrequencyDepInfo() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Framework.Internal
 {
     public enum Enum_RhoCdma1xev_Meas_Mode
     {
+        MODE_AVERAGING,
+        MODE_SET_START,
     }
 }

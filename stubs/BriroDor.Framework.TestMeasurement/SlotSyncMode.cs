@@ -3,5 +3,9 @@ namespace BriroDor.Framework.TestMeasurement
 {
     public enum SlotSyncMode
     {
+        PhysicsGsmSslAutoNoRfSnc,
+        PhysicsGsmSslAutoRfSnc,
+        PhysicsGsmSslMntNoRfSnc,
+        PhysicsGsmSslMntRfSnc,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.FrameworkCore
 {
     public class Persist
     {
+        public static object SaveRecallType { get; set; }
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Hooks
 {
     public class GsmEdgeInterface
     {
+        public global::BriroDor.MAC.Sequencer.EdgeEvmInterface EdgeEvm { get; set; }
+        public global::BriroDor.MAC.Sequencer.EdgeLoopbackBerInterface EdgeLBER { get; set; }
+        public global::BriroDor.MAC.Sequencer.GsmLoopbackBerInterface LBER { get; set; }
+        public global::BriroDor.MAC.Sequencer.GsmEdgeOrfsInterface Orfs { get; set; }
+        public global::BriroDor.MAC.Sequencer.GsmPferInterface Pfer { get; set; }
+        public global::BriroDor.MAC.Sequencer.GsmEdgePvtInterface Pvt { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Hooks
 {
     public class OActiveIDModeIndex
     {
+        public static int OActiveIDModeIndex_AutoOff { get; set; }
+        public static int OActiveIDModeIndex_UserEntryAndTstReport { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Infrastructure
 {
     public enum SaveableType
     {
+        MeasOnly,
+        Mode,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstConfiguration
 {
     public enum VectorXYYStndType
     {
+        VX_TYPE_REAL,
+        VX_TYPE_RS1,
     }
 }

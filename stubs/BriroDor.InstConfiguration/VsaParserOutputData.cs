@@ -3,5 +3,6 @@ namespace BriroDor.InstConfiguration
 {
     public class VsaParserOutputData
     {
+        public static short VPODatTpCodedWord { get; set; }
     }
 }

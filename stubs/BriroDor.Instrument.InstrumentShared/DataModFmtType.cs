@@ -3,5 +3,9 @@ namespace BriroDor.Instrument.InstrumentShared
 {
     public enum DataModFmtType
     {
+        BPSK,
+        QAM16,
+        QAM64,
+        QPSK,
     }
 }

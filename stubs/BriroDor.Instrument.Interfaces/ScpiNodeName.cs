@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Interfaces
 {
     public class ScpiNodeName
     {
+        public static string CALCulatePulse { get; set; }
     }
 }

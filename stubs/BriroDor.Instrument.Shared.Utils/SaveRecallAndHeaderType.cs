@@ -3,5 +3,8 @@ namespace BriroDor.Instrument.Shared.Utils
 {
     public enum SaveRecallAndHeaderType
     {
+        MeasSetup,
+        None,
+        Result,
     }
 }

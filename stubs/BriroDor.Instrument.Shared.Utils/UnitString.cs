@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared.Utils
 {
     public class UnitString
     {
+        public static double Convert(string a0) => default;
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Instrument.Shared.Utils
 {
     public class VsaEvmParamFactory
     {
+        public static object ModScalerReslutsArray { get; set; }
+        public static object OutputPwr { get; set; }
+        public static object OutputSemPwr { get; set; }
     }
 }

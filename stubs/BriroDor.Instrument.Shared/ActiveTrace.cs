@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class ActiveTrace
     {
+        public static int ErrSummaryCCDF { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class AppName
     {
+        public static object GPSA { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public enum AverageEnums
     {
+        AverageTerm,
+        AverageType,
     }
 }

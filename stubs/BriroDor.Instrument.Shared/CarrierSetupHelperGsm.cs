@@ -3,5 +3,10 @@ namespace BriroDor.Instrument.Shared
 {
     public class CarrierSetupHelperGsm
     {
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public object ParameterDataInvalidFlags { get; set; }
+        public CarrierSetupHelperGsm(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.MAC.MsrCevmMac a1) { }
+        public CarrierSetupHelperGsm() { }
     }
 }

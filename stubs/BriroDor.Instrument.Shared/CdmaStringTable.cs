@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class CdmaStringTable
     {
+        public static string RL_MS_ScpiSuffix { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class ComplexAllocation
     {
+        public static object Modulation { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public class DataSerializerEvent
     {
+        public DataSerializerEvent(global::System.Action<global::BriroDor.Serialize.IDataSerializer, int> a0) { }
+        public DataSerializerEvent() { }
     }
 }

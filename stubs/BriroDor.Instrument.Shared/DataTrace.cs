@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class DataTrace
     {
+        public static int Tvector { get; set; }
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.Instrument.Shared
 {
     public enum DetectorSelection
     {
+        Average,
+        Negative,
+        None,
+        Normal,
+        Peak,
+        Sample,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class DisposableBase
     {
+        protected virtual void Dispose(bool disposing) { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public class Enum_RhoCdma1xev_Meas_Results
     {
+        public static int IqPolarTrace { get; set; }
+        public static int PheError { get; set; }
     }
 }

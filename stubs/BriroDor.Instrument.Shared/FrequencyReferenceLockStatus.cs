@@ -3,5 +3,10 @@ namespace BriroDor.Instrument.Shared
 {
     public enum FrequencyReferenceLockStatus
     {
+        FourPointEightGhzRefUnlocked,
+        HundredMhzRefUnlocked,
+        Locked,
+        TenMhzRefUnlocked,
+        Unlocked,
     }
 }

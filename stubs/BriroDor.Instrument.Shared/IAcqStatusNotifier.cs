@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public interface IAcqStatusNotifier
     {
+        bool SweepingState { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public interface IStateManager
     {
+        void SavePowerOnPersistents(object a0, string a1);
     }
 }

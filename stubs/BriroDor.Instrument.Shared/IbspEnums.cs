@@ -3,11 +3,29 @@ namespace BriroDor.Instrument.Shared
 {
     public class IbspEnums
     {
+        public static object AverageModeSelection { get; set; }
+        public static object AverageTypeSelection { get; set; }
         public enum DetectType
         {
         }
         public enum ErrorStatus
         {
+            ErrCfCantDividedByMHz,
+            ErrCodewordTooShort,
+            ErrContinueSearchPreambleIfEDRUnsupported,
+            ErrContinueSearchPreambleIfOffsetSynchExist,
+            ErrEdrUnsupport,
+            ErrFreqOutOfRange,
+            ErrHeaderByPassHecFailP_OR_Len3Or4or27,
+            ErrHeaderTooShort,
+            ErrPayloadDataPatternUnexpected,
+            ErrPayloadTooShort,
+            ErrPreambleHoramSyncwordNotDetected,
+            ErrPreambleNotFond,
+            ErrPreambleSweepOutput,
+            ErrPreambleTooShort,
+            ErrTxBurstNotFound,
+            NoErr,
         }
         public enum MeasureMethod
         {

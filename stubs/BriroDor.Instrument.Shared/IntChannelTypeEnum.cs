@@ -3,5 +3,9 @@ namespace BriroDor.Instrument.Shared
 {
     public enum IntChannelTypeEnum
     {
+        PdschUser1,
+        PdschUser2,
+        PdschUser3,
+        PdschUser4,
     }
 }

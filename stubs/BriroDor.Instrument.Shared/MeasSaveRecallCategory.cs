@@ -3,5 +3,8 @@ namespace BriroDor.Instrument.Shared
 {
     public class MeasSaveRecallCategory
     {
+        public static object AcpSettings { get; set; }
+        public static object MeasGlobal { get; set; }
+        public static object None { get; set; }
     }
 }

@@ -3,8 +3,56 @@ namespace BriroDor.Instrument.Shared
 {
     public class Obw
     {
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
+        public void CalcObw(global::System.Type a0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object a0) { }
+        public void Setup() { }
+        public object AmpcorHandler { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public object AverageCounter { get; set; }
+        public object AverageHoldNumber { get; set; }
+        public double CenterFrequency { get; set; }
+        public object CenterOfOBWRangeResult { get; set; }
+        public object CenterOfXdBRangeResult { get; set; }
+        public int DataAmount { get; set; }
+        public bool DataValid { get; set; }
+        public bool Enabled { get; set; }
+        public object LOMode { get; set; }
+        public object LowerObwAbsPowerResult { get; set; }
+        public object MPAdapterAmpcorHandler { get; set; }
+        public bool MaxHoldOnOff { get; set; }
+        public object MaxPower { get; set; }
+        public double NoiseBwRatio { get; set; }
+        public double OBWPercentagePwr { get; set; }
+        public double OccupiedBWResult { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PipelinedAcqEnabled { get; set; }
+        public global::System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object SignalIdActive { get; set; }
+        public double Span { get; set; }
+        public object SpectrumTrace { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public object SupportSteppedBucket { get; set; }
+        public object SyncTrace { get; set; }
+        public double TotalPowerResult { get; set; }
+        public double TransmitFreqErrorResult { get; set; }
+        public object UpperObwAbsPowerResult { get; set; }
+        public object Variables { get; set; }
+        public object XdBAtFrequencyResult { get; set; }
+        public object Xdb { get; set; }
+        public double XdbBandwidthResult { get; set; }
+        public double ZeroSpanSweepTime { get; set; }
+        public object ZeroSpanTrace { get; set; }
+        public event global::System.EventHandler Completed;
+        public event global::System.EventHandler SyncTraceReady;
+        public event global::System.EventHandler ZeroSpanTraceReady;
         public class InfoPerCarrier
         {
+            public InfoPerCarrier(bool a0, double a1, double a2, int a3) { }
+            public InfoPerCarrier() { }
         }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public class OffsetFrequency
     {
+        public static int BFT200 { get; set; }
+        public static int BFT400 { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public class RestartEventArg
     {
+        public RestartEventArg(bool a0) { }
+        public RestartEventArg() { }
     }
 }

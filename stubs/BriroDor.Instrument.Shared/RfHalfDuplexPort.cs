@@ -3,5 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public class RfHalfDuplexPort
     {
+        public static global::BriroDor.Instrument.Shared.RfHalfDuplexPort DUT1 { get; set; }
+        public static global::BriroDor.Instrument.Shared.RfHalfDuplexPort DUT2 { get; set; }
     }
 }

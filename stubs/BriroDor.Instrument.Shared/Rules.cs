@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class Rules
     {
+        public static object PhysicsTypeRules { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class SAWindowsMessages
     {
+        public static void LoadingApplicationMessage() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class SaHardware
     {
+        public static object HwLimitMinInputFrequency { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public class SaveRecallCategory
     {
+        public static object Meas { get; set; }
+        public static object None { get; set; }
     }
 }

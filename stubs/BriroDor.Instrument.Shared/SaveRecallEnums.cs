@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public enum SaveRecallEnums
     {
+        SaveInShelfSave,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class SerializationUsage
     {
+        public static object InstrumentState { get; set; }
     }
 }

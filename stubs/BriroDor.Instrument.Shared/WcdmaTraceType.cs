@@ -3,5 +3,8 @@ namespace BriroDor.Instrument.Shared
 {
     public enum WcdmaTraceType
     {
+        DemodBits,
+        IqTrace,
+        MeasIqData,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class WimaxOfdmaModAnalysisResultIndexNames
     {
+        public static int ResultSpectralFlatness { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public class YAutoScaledRangeDepInfo
     {
+        public YAutoScaledRangeDepInfo(object a0) { }
+        public YAutoScaledRangeDepInfo() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class _interfaceDictionary
     {
+        public static void Add(global::System.Type a0, object a1) { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class m_dirtyMarker
     {
+        public static bool Value { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class m_spectrumTrace2
     {
+        public static void Resize(int a0) { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Instrument
 {
     public class SEMMeasurementDescriptor
     {
+        public float[] GetMeasurementResultArray(int a0) => default;
     }
 }

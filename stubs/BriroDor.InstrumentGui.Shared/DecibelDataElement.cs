@@ -3,5 +3,7 @@ namespace BriroDor.InstrumentGui.Shared
 {
     public class DecibelDataElement
     {
+        public DecibelDataElement(int a0) { }
+        public DecibelDataElement() { }
     }
 }

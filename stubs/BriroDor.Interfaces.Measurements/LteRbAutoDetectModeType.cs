@@ -3,5 +3,6 @@ namespace BriroDor.Interfaces.Measurements
 {
     public enum LteRbAutoDetectModeType
     {
+        DetectMix,
     }
 }

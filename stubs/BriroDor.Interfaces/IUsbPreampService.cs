@@ -3,5 +3,6 @@ namespace BriroDor.Interfaces
 {
     public interface IUsbPreampService
     {
+        global::Keysight.SA.Data.IUsbPACalData Data { get; set; }
     }
 }

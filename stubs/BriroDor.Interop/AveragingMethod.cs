@@ -3,5 +3,9 @@ namespace BriroDor.Interop
 {
     public enum AveragingMethod
     {
+        LinearRms,
+        Maximum,
+        Minimum,
+        Off,
     }
 }

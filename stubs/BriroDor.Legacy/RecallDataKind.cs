@@ -3,5 +3,9 @@ namespace BriroDor.Legacy
 {
     public enum RecallDataKind
     {
+        DataProcessingConfiguration,
+        OtherState,
+        State,
+        StateIgnoredOnRecall,
     }
 }

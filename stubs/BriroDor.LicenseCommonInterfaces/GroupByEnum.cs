@@ -3,5 +3,6 @@ namespace BriroDor.LicenseCommonInterfaces
 {
     public enum GroupByEnum
     {
+        SlotDesignator,
     }
 }

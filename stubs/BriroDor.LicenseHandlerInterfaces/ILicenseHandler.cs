@@ -3,5 +3,7 @@ namespace BriroDor.LicenseHandlerInterfaces
 {
     public interface ILicenseHandler
     {
+        string GetModelNumber();
+        bool IsLicenseInstalled(string a0, object a1);
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.LicenseHandlerInterfaces
 {
     public interface ILogicalLicenseHandler
     {
+        global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo GetLicenseInfo(string a0);
+        bool IsValid(string a0);
+        void Subscribe(string a0, global::System.EventHandler a1);
+        void UnSubscribe(string a0, global::System.EventHandler a1);
     }
 }

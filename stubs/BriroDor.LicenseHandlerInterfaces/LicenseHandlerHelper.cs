@@ -3,5 +3,6 @@ namespace BriroDor.LicenseHandlerInterfaces
 {
     public class LicenseHandlerHelper
     {
+        public static global::BriroDor.LicenseHandlerInterfaces.ILogicalLicenseHandler GetLicenseHandler() => default;
     }
 }

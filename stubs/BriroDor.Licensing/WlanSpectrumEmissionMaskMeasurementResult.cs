@@ -3,5 +3,6 @@ namespace BriroDor.Licensing
 {
     public class WlanSpectrumEmissionMaskMeasurementResult
     {
+        public static int MaskArray { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.LochnessServerConstants
 {
     public interface IEvmMacResult
     {
+        global::System.Collections.Hashtable[] BebopOutputList { get; set; }
+        global::System.Collections.Hashtable StatusBits { get; set; }
     }
 }

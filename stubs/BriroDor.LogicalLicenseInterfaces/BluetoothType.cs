@@ -3,5 +3,13 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public enum BluetoothType
     {
+        Acp,
+        BASIC3,
+        BluetoothLowEnergyTrans,
+        Bt2M,
+        Classic,
+        LowEnergy,
+        ModeBluetoothEdr,
+        ModeBluetoothLowEnergy,
     }
 }

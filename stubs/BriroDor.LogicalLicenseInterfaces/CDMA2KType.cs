@@ -3,5 +3,6 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public enum CDMA2KType
     {
+        CDMA2K,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public enum Cdma1xevType
     {
+        CDMA1XEV,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public class EmcLicenseDictionary
     {
+        public bool this[string a0] { get => default; set { } }
     }
 }

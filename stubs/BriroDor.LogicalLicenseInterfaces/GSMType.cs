@@ -3,5 +3,11 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public enum GSMType
     {
+        EDGE,
+        EnhancedA,
+        EnhancedC,
+        GMSK,
+        GSM,
+        OPT017,
     }
 }

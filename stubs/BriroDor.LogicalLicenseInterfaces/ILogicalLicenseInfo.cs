@@ -3,5 +3,6 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public interface ILogicalLicenseInfo
     {
+        object Property { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public enum PhaseNoiseType
     {
+        AdvancedFilter,
+        Background,
+        PhaseNoiseLogarithmicPlot,
+        PostProcessing,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public enum SequenceAnalyzerType
     {
+        BTS,
+        ListSequencer,
+        MS,
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public enum TDSCDMAType
     {
+        Enhanced,
+        EnhancedC,
+        EnhancedU,
+        HSDPA,
+        MEQ,
+        TDSCDMA,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.LogicalLicenses
 {
     public class ExternalDigitizerControl
     {
+        public bool IsAnyEdcSupportedIFOutLicensed { get; set; }
     }
 }

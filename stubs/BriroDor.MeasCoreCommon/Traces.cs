@@ -3,5 +3,8 @@ namespace BriroDor.MeasCoreCommon
 {
     public class Traces
     {
+        public static int Evm { get; set; }
+        public static int MagError { get; set; }
+        public static int Symbol { get; set; }
     }
 }

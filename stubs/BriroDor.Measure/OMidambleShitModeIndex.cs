@@ -3,5 +3,7 @@ namespace BriroDor.Measure
 {
     public class OMidambleShitModeIndex
     {
+        public static int OMidambleShitModeIndex_AutoOff { get; set; }
+        public static int OMidambleShitModeIndex_UserEntry { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MeasurementsCommon
 {
     public class Msr
     {
+        public static object Constants { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Messaging
 {
     public class ScpiConstants
     {
+        public static object Sense { get; set; }
     }
 }

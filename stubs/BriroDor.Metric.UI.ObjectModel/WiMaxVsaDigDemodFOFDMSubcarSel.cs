@@ -3,5 +3,6 @@ namespace BriroDor.Metric.UI.ObjectModel
 {
     public class WiMaxVsaDigDemodFOFDMSubcarSel
     {
+        public static object FirstSC { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.PlatformDatabase
 {
     public class CommonDataNames
     {
+        public static object LOMapping { get; set; }
+        public static object UWStartFreqMin { get; set; }
+        public static object UWStopFreqMin { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.PlatformDatabase
 {
     public class DataContainerId
     {
+        public static uint UpdateTrace { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public class DataDictionaryVariantConst
     {
+        public static object DigitalDemodPresetTo { get; set; }
+        public static object RadioStandard { get; set; }
     }
 }

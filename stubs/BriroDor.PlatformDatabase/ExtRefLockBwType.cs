@@ -3,5 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public enum ExtRefLockBwType
     {
+        Narrow,
+        Wide,
     }
 }

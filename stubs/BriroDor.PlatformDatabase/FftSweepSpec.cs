@@ -3,5 +3,8 @@ namespace BriroDor.PlatformDatabase
 {
     public class FftSweepSpec
     {
+        public double cf { get; set; }
+        public double chunkSpacing { get; set; }
+        public int coverageSpan { get; set; }
     }
 }

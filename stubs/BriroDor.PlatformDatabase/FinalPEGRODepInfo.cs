@@ -3,5 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public class FinalPEGRODepInfo
     {
+        public FinalPEGRODepInfo(global::Keysight.SA.Data.DataDictionary a0) { }
+        public FinalPEGRODepInfo() { }
     }
 }

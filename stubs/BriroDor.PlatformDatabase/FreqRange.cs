@@ -3,5 +3,9 @@ namespace BriroDor.PlatformDatabase
 {
     public class FreqRange
     {
+        public double Start { get; set; }
+        public double Stop { get; set; }
+        public FreqRange(double a0, double a1) { }
+        public FreqRange() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public interface IPlatformDatabase
     {
+        global::System.Collections.Hashtable Items { get; set; }
+        bool this[string a0] { get; set; }
     }
 }

@@ -3,5 +3,23 @@ namespace BriroDor.PlatformDatabase
 {
     public class InstrumentMmrDatabase
     {
+        public double[] Range2Attn10Hz { get; set; }
+        public double[] Range2Attn1800Hz { get; set; }
+        public double[] Range2Attn200Hz { get; set; }
+        public double[] Range2Attn200kHz { get; set; }
+        public double[] Range2Attn30kHz { get; set; }
+        public double[] Range2Attn75Hz { get; set; }
+        public object SnrThr10Hz { get; set; }
+        public object SnrThr1800Hz { get; set; }
+        public object SnrThr200Hz { get; set; }
+        public object SnrThr200kHz { get; set; }
+        public object SnrThr30kHz { get; set; }
+        public object SnrThr75Hz { get; set; }
+        public double[] WindowMargin10Hz { get; set; }
+        public double[] WindowMargin1800Hz { get; set; }
+        public double[] WindowMargin200Hz { get; set; }
+        public double[] WindowMargin200kHz { get; set; }
+        public double[] WindowMargin30kHz { get; set; }
+        public double[] WindowMargin75Hz { get; set; }
     }
 }

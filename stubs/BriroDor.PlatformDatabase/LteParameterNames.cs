@@ -3,5 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public class LteParameterNames
     {
+        public static object Demod_DemodLTELinkType { get; set; }
+        public static object LteAdvEvmSelectedComponentCarrier_List { get; set; }
     }
 }

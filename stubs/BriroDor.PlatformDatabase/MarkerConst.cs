@@ -3,5 +3,6 @@ namespace BriroDor.PlatformDatabase
 {
     public class MarkerConst
     {
+        public static int ActiveMarkerCount { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public class PdString
     {
+        public static object InputPort { get; set; }
+        public static string Span { get; set; }
     }
 }

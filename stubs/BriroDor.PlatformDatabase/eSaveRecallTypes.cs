@@ -3,5 +3,6 @@ namespace BriroDor.PlatformDatabase
 {
     public enum eSaveRecallTypes
     {
+        Neither,
     }
 }

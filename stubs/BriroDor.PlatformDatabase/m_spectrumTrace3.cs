@@ -3,5 +3,6 @@ namespace BriroDor.PlatformDatabase
 {
     public class m_spectrumTrace3
     {
+        public static void Resize(int a0) { }
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.PlatformInterface
 {
     public class MeasEventBit
     {
+        public static int ADCOverload { get; set; }
+        public static int NewMessage { get; set; }
+        public static int RunningEvent { get; set; }
+        public static int TestEvent { get; set; }
     }
 }

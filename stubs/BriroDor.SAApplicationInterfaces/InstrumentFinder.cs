@@ -3,5 +3,6 @@ namespace BriroDor.SAApplicationInterfaces
 {
     public class InstrumentFinder
     {
+        public string[] FindResources(string a0) => default;
     }
 }

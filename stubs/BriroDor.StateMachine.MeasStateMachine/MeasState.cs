@@ -3,5 +3,7 @@ namespace BriroDor.StateMachine.MeasStateMachine
 {
     public enum MeasState
     {
+        Idle,
+        MEASURING,
     }
 }

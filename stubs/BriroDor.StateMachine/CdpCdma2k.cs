@@ -3,5 +3,120 @@ namespace BriroDor.StateMachine
 {
     public class CdpCdma2k
     {
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object a0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object a0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public object ActiveIDMode { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public object ActiveStateVr { get; set; }
+        public int ActualAcquisitionPointsSr { get; set; }
+        public float Alpha { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public object AvgActivePowerSr { get; set; }
+        public object AvgChanPowerSr { get; set; }
+        public object AvgInactivePowerSr { get; set; }
+        public double BaseCodeLevelDownlink { get; set; }
+        public global::BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public global::BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public object CaptureBuffer { get; set; }
+        public object CenterFrequency { get; set; }
+        public object ChipPowerVr { get; set; }
+        public object CodeDomainErrorVr { get; set; }
+        public object CodeDomainPowerVr { get; set; }
+        public int CodeLevelForPkCDE { get; set; }
+        public object CodeOrder { get; set; }
+        public object Composite { get; set; }
+        public object CorrectedIqVr { get; set; }
+        public global::BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
+        public int DemodAnalysisCodeIndex { get; set; }
+        public int DemodAnalysisCodeLevel { get; set; }
+        public string DemodAnalysisIQPart { get; set; }
+        public int DemodAnalysisPCGInterval { get; set; }
+        public int DemodAnalysisPCGOffset { get; set; }
+        public object DemodBitsAllVr { get; set; }
+        public object DemodBitsIorQVr { get; set; }
+        public object DemodBitsVr { get; set; }
+        public object DemodExecutionMode { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool EnableMultiChannelTimingCompensation { get; set; }
+        public bool Enabled { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object FilterShape { get; set; }
+        public object IChanAvgActivePowerSr { get; set; }
+        public object IChanAvgInactivePowerSr { get; set; }
+        public object IChanMaxInactivePowerSr { get; set; }
+        public object IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public object IQAcquisitionTable { get; set; }
+        public object InitializeMode { get; set; }
+        public object IqRawDataVr { get; set; }
+        public bool IsPassOnPostProcess { get; set; }
+        public global::System.Func<global::BriroDor.InstInterfaces.IDataDictionary, global::BriroDor.Types.PhaseNoiseOpt, object> LOMode { get; set; }
+        public bool[] LongCodeMaskBitV { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MaxActivePowerSr { get; set; }
+        public object MaxInactivePowerSr { get; set; }
+        public int MaximumCodeLevelDownlink { get; set; }
+        public int MaximumCodeLevelUplink { get; set; }
+        public object MeasType { get; set; }
+        public object MechAttenuation { get; set; }
+        public int MinimumCodeLevelDownlink { get; set; }
+        public int MinimumCodeLevelUplink { get; set; }
+        public object ModFormatIDMode { get; set; }
+        public int ModSchemeSr { get; set; }
+        public object NumOfActiveChannelsSr { get; set; }
+        public object NumPilotBitsSr { get; set; }
+        public object PSchPowerSr { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
+        public string PhysicsSourceLocation { get; set; }
+        public object PilotPowerSr { get; set; }
+        public global::System.Collections.Hashtable PlatformDatabase { get; set; }
+        public int PnOffset { get; set; }
+        public object PreAmpMode { get; set; }
+        public double PreFilterBW { get; set; }
+        public object PreFilterEnable { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public object QChanAvgActivePowerSr { get; set; }
+        public object QChanAvgInactivePowerSr { get; set; }
+        public object QChanMaxInactivePowerSr { get; set; }
+        public int QofFunction { get; set; }
+        public string RadioLink { get; set; }
+        public double SampleRateSr { get; set; }
+        public double SamplingFrequency { get; set; }
+        public float SignalChipRate { get; set; }
+        public bool SkipRxFilter { get; set; }
+        public bool SpectralInversion { get; set; }
+        public object StatusBits { get; set; }
+        public object SymbolEvmPeakSr { get; set; }
+        public object SymbolEvmRmsSr { get; set; }
+        public object SymbolEvmVr { get; set; }
+        public object SymbolMagErrorSr { get; set; }
+        public object SymbolMagErrorVr { get; set; }
+        public object SymbolPhaseErrorSr { get; set; }
+        public object SymbolPhaseErrorVr { get; set; }
+        public object SymbolPowerVr { get; set; }
+        public object SymbolRateVr { get; set; }
+        public object SymbolWidthVr { get; set; }
+        public int SyncModeSelectionDownlink { get; set; }
+        public object TimeOffsetSr { get; set; }
+        public object TotalActivePowerSr { get; set; }
+        public int TotalNumSlots { get; set; }
+        public object TotalPowerByCdpSr { get; set; }
+        public object TotalPowerByChipSr { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
+        public bool UsePreSelector { get; set; }
+        public event global::System.EventHandler Completed;
     }
 }

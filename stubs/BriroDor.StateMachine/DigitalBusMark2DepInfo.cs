@@ -3,5 +3,7 @@ namespace BriroDor.StateMachine
 {
     public class DigitalBusMark2DepInfo
     {
+        public DigitalBusMark2DepInfo(object a0) { }
+        public DigitalBusMark2DepInfo() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.StateMachine
 {
     public class Emi
     {
+        public static object Data { get; set; }
     }
 }

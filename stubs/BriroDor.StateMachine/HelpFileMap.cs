@@ -3,5 +3,6 @@ namespace BriroDor.StateMachine
 {
     public class HelpFileMap
     {
+        public static object SoftwareFeatureList_Spot_Frequency { get; set; }
     }
 }

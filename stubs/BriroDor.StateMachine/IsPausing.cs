@@ -3,5 +3,8 @@ namespace BriroDor.StateMachine
 {
     public class IsPausing
     {
+        public static bool Value { get; set; }
+        public static event global::System.EventHandler DataTouched;
+        public static event global::System.EventHandler ValueChanged;
     }
 }

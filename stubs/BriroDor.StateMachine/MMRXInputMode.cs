@@ -3,5 +3,8 @@ namespace BriroDor.StateMachine
 {
     public enum MMRXInputMode
     {
+        AudioMonoInput,
+        AudioStereoInput,
+        CalibrationInput,
     }
 }

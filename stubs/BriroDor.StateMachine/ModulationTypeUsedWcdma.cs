@@ -3,5 +3,6 @@ namespace BriroDor.StateMachine
 {
     public class ModulationTypeUsedWcdma
     {
+        public static int QPSK { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.StateMachine
 {
     public class NFComponentPreference
     {
+        public static object Preferred { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.StateMachine
 {
     public enum NSState
     {
+        NSNormal,
+        NSOff,
+        NSOn,
     }
 }

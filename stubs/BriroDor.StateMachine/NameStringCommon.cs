@@ -3,5 +3,8 @@ namespace BriroDor.StateMachine
 {
     public class NameStringCommon
     {
+        public static object DemodLTETimeScaleFactor { get; set; }
+        public static object LteAdvEvmSammGeneralMeasEnable { get; set; }
+        public static object NumComponentCarriersAtSetup { get; set; }
     }
 }

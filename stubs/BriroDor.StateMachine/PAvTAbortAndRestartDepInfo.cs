@@ -3,5 +3,7 @@ namespace BriroDor.StateMachine
 {
     public class PAvTAbortAndRestartDepInfo
     {
+        public PAvTAbortAndRestartDepInfo(global::BriroDor.Application.MeasurementBase a0, global::Keysight.SA.Data.DataDictionary a1, string[] a2) { }
+        public PAvTAbortAndRestartDepInfo() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.StateMachine
 {
     public class PostSetupEventArgs : System.EventArgs
     {
+        public bool AutoSetRFLevelPassed { get; set; }
+        public bool PreviewSettingPassed { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.StateMachine
 {
     public class StateSerializer
     {
+        public static object RestartMeasOnChanged { get; set; }
+        public static object SaveToSetup { get; set; }
+        public static object UseInRestart { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.StateMachine
 {
     public class SweepSpec
     {
+        public static object DataSourceType { get; set; }
+        public static object SimulationType { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.StateMachine
 {
     public enum TunedRfLvlMeasMode
     {
+        MacCalibrate,
+        MacMtLevel,
+        MacSaRangeLevel,
+        MacSwitchingLevel,
     }
 }

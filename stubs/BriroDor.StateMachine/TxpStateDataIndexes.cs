@@ -3,5 +3,10 @@ namespace BriroDor.StateMachine
 {
     public class TxpStateDataIndexes
     {
+        public static int Iq { get; set; }
+        public static int MaxHold { get; set; }
+        public static int MinHold { get; set; }
+        public static int Response { get; set; }
+        public static int RfEnvelope { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.SystemInternal
 {
     public class MessageLogger
     {
+        public static object Instance { get; set; }
     }
 }

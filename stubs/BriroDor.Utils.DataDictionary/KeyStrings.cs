@@ -3,5 +3,10 @@ namespace BriroDor.Utils.DataDictionary
 {
     public class KeyStrings
     {
+        public static object PlatformDatabase { get; set; }
+        public static string PreambleSignature { get; set; }
+        public static string PreambleSignatureAuto { get; set; }
+        public static string RadioDevice { get; set; }
+        public static string SlotFormat { get; set; }
     }
 }

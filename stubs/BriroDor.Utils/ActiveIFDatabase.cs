@@ -3,5 +3,37 @@ namespace BriroDor.Utils
 {
     public class ActiveIFDatabase
     {
+        public double GetDualDIFTransitionBW() => default;
+        public double GetDualDIFTransitionSampleRate() => default;
+        public int GetHwAvgAcqPointLimit() => default;
+        public global::BriroDor.Types.IFPathSelection GetIfPathFromBw(object a0) => default;
+        public double GetMaxHwAvgSampleRate() => default;
+        public double GetMaxSampleRate() => default;
+        public double GetOverSampleRatio(object a0, bool a1) => default;
+        public double GetOverSampleRatio(double a0, bool a1, bool a2) => default;
+        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> GetSupportedTrigSourceList() => default;
+        public bool IsDualDIF() => default;
+        public bool IsExternalDifAvailable() => default;
+        public bool IsFeatureAvailableForCurrentPath(object a0) => default;
+        public void SetValueToAllDifCapabilities<T>(string a0, T a1) { }
+        public double AbsMaxBw { get; set; }
+        public double AbsMaxSampleRate { get; set; }
+        public object AuxWB { get; set; }
+        public static object AvailableFeatures { get; set; }
+        public int CurrentNegFullScale { get; set; }
+        public global::System.Collections.Hashtable CurrentPath { get; set; }
+        public int CurrentPosFullScale { get; set; }
+        public object DIF10MHz { get; set; }
+        public object DIF25MHz { get; set; }
+        public object DIF40MHz { get; set; }
+        public global::System.Collections.Generic.IEnumerable<global::System.Collections.Hashtable> DifCapabilities { get; set; }
+        public object MaxBwPath { get; set; }
+        public global::System.Collections.Hashtable PDB { get; set; }
+        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> TrigSrcListRfAll { get; set; }
+        public object WBPath { get; set; }
+        public object WB_Extended { get; set; }
+        public ActiveIFDatabase(global::BriroDor.Application._dataDictionary a0, bool a1) { }
+        public ActiveIFDatabase(global::BriroDor.Application._dataDictionary a0, object a1, bool a2) { }
+        public ActiveIFDatabase() { }
     }
 }

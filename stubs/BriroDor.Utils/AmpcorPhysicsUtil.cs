@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class AmpcorPhysicsUtil
     {
+        public static object AmpcorDefaultNumber { get; set; }
     }
 }

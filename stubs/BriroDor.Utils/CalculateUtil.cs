@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class CalculateUtil
     {
+        public static int[] GetBinLongCodeMask(long a0) => default;
     }
 }

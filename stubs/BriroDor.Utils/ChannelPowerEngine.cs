@@ -3,5 +3,20 @@ namespace BriroDor.Utils
 {
     public class ChannelPowerEngine
     {
+        public void AddParentArrayManagerObserver(object a0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Setup() { }
+        public object ChannelPower { get; set; }
+        public object IbwCenterFrequency { get; set; }
+        public object IntegrationBW { get; set; }
+        public object NoiseBW { get; set; }
+        public object PowerSpectralDensity { get; set; }
+        public object PsdBW { get; set; }
+        public object ResolutionBW { get; set; }
+        public object TraceData { get; set; }
+        public object TraceDataLength { get; set; }
+        public double TraceStartFrequency { get; set; }
+        public double TraceStopFrequency { get; set; }
     }
 }

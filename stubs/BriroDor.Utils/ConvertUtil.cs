@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class ConvertUtil
     {
+        public static int SafeConvertToInt32(double a0) => default;
     }
 }

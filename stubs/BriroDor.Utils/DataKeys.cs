@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class DataKeys
     {
+        public static string SampleRate { get; set; }
     }
 }

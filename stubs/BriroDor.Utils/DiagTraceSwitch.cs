@@ -3,5 +3,9 @@ namespace BriroDor.Utils
 {
     public class DiagTraceSwitch
     {
+        public bool TraceInfo { get; set; }
+        public DiagTraceSwitch(string a0, string a1) { }
+        public DiagTraceSwitch(string a0, string a1, string a2) { }
+        public DiagTraceSwitch() { }
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.Utils
 {
     public class DrawTraceEventArgs : System.EventArgs
     {
+        public object Font { get; set; }
+        public global::System.Drawing.Graphics Graphics { get; set; }
+        public short Index { get; set; }
+        public object Printing { get; set; }
     }
 }

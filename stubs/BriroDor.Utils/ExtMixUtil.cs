@@ -3,5 +3,9 @@ namespace BriroDor.Utils
 {
     public class ExtMixUtil
     {
+        public static double GetCurrentMixerMaxFreq() => default;
+        public static double GetCurrentMixerMinFreq() => default;
+        public static object GetUIMixerSetup() => default;
+        public static bool IsMixerPathAux(global::BriroDor.InstInterfaces._data a0) => default;
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public enum FFTWindowType
     {
+        FlatTop,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Utils
 {
     public enum FixedPosType
     {
+        Left,
+        Xpos,
+        Ypos,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class FpgaUtil
     {
+        public static bool TimeDomainScanFpgaIsLoaded { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public interface IArrayManager
     {
+        void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0);
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public interface IIoUtilsWrapper
     {
+        object InputPort { get; set; }
     }
 }

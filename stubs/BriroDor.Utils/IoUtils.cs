@@ -3,5 +3,53 @@ namespace BriroDor.Utils
 {
     public class IoUtils
     {
+        public static bool AutoFeGainAvailable() => default;
+        public static bool AutoRFRangeAvailable() => default;
+        public static string ConvertInputPortValueToMaxFreqPdbKey(global::BriroDor.Types.RfInputPort a0) => default;
+        public static bool FeGainAvailable() => default;
+        public static double GetRFInputVoltageCorrectionFactor(object a0) => default;
+        public static double GetVoltsSqToDbmForInput() => default;
+        public static double GetVoltsSqToDbmForInputAsFloat() => default;
+        public static bool HwRxCFreqAndPwrRangeSettable() => default;
+        public static bool SignalInputIsLicensed(global::BriroDor.Types.SignalInput a0) => default;
+        public static void SubscribeToSignalPathValueChanges(global::System.EventHandler a0) { }
+        public static bool AttenIsAvailable { get; set; }
+        public static bool BbiqIsLicensed { get; set; }
+        public static double BbiqRefImpedanceValue { get; set; }
+        public static global::Keysight.SA.Data.IEnumParameter BbiqSignalInput { get; set; }
+        public static global::BriroDor.Types.BbiqSignalInput BbiqSignalInputValue { get; set; }
+        public static bool DemodAudioHwIsAvailable { get; set; }
+        public static bool ExtMixerIsLicensed { get; set; }
+        public static bool FastCaptureIsLicensed { get; set; }
+        public static bool IFGainIsAvailable { get; set; }
+        public static global::Keysight.SA.Data.IEnumParameter InputPort { get; set; }
+        public static global::BriroDor.Types.SignalInput InputPortValue { get; set; }
+        public static bool InputRequiresImpedanceCorrection { get; set; }
+        public static bool InternalPreampAvailable { get; set; }
+        public static object IsArbitrarySampleRateSupported { get; set; }
+        public static bool IsIfDitheringAvailable { get; set; }
+        public static bool IsIfioAsRfio { get; set; }
+        public static bool IsImageProtectionAvailable { get; set; }
+        public static bool IsMeasSupportSteppedBuckets { get; set; }
+        public static bool IsSteppedBucketsAvailable { get; set; }
+        public static bool IsSteppedBucketsForceEnabled { get; set; }
+        public static bool IsSwappedBucketsPreviewDisabled { get; set; }
+        public static double MaxIQPoints { get; set; }
+        public static bool PreselScpiAvailable { get; set; }
+        public static bool RF2Selected { get; set; }
+        public static bool RFInput2mmWaveAvailable { get; set; }
+        public static bool RFInput2mmWaveAvailableAndRF2Selected { get; set; }
+        public static global::Keysight.SA.Data.IEnumParameter RFInputPort { get; set; }
+        public static bool RFInputPortIFIOPortSelected { get; set; }
+        public static bool RFInputPortRFHeadA1PortSelected { get; set; }
+        public static bool RFInputPortRFHeadA2PortSelected { get; set; }
+        public static bool RFInputPortRFHeadA3PortSelected { get; set; }
+        public static bool RFInputPortRFHeadB1PortSelected { get; set; }
+        public static bool RFInputPortRFHeadB2PortSelected { get; set; }
+        public static bool RFInputPortRFHeadB3PortSelected { get; set; }
+        public static bool RFInputPowerRangingAvailable { get; set; }
+        public static bool SyncMultipleChassisSupported { get; set; }
+        public static bool SyncPXIeSupported { get; set; }
+        public static global::System.Collections.Hashtable SystemPlatformDatabase { get; set; }
     }
 }

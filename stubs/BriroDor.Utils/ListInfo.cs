@@ -5,6 +5,10 @@ namespace BriroDor.Utils
     {
         public class ListSweepInfo
         {
+            public object EAtten { get; set; }
+            public object Frequency { get; set; }
+            public object GateRecovery { get; set; }
+            public object GateSource { get; set; }
         }
     }
 }

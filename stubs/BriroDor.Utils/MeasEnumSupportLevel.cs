@@ -3,5 +3,18 @@ namespace BriroDor.Utils
 {
     public enum MeasEnumSupportLevel
     {
+        DoesNotExist,
+        Drawing,
+        FULLY_SUPPORT,
+        Independent,
+        InvisibleImposing,
+        MODE_NO_SUPPORT,
+        NotSupported,
+        PossiblyUnsupported,
+        PwrOn,
+        PwrOnError,
+        Supported,
+        Unsupported,
+        Visible,
     }
 }

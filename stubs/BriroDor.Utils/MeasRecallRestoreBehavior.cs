@@ -3,5 +3,7 @@ namespace BriroDor.Utils
 {
     public class MeasRecallRestoreBehavior
     {
+        public static object None { get; set; }
+        public static object UserPreset { get; set; }
     }
 }

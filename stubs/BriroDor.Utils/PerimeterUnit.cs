@@ -3,5 +3,8 @@ namespace BriroDor.Utils
 {
     public enum PerimeterUnit
     {
+        Divs,
+        PU_GRID,
+        TenPoint,
     }
 }

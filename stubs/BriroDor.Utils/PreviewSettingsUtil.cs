@@ -3,5 +3,7 @@ namespace BriroDor.Utils
 {
     public class PreviewSettingsUtil
     {
+        public static object GetRequest(string a0) => default;
+        public static object RunPreviewSettings(string a0, global::Agilent.SAPhysics.IQPairs.IQPairsRequest a1) => default;
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Utils
 {
     public enum PulseModulationTypes
     {
+        BarkerCode,
+        FsK,
+        TriangularFM,
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.Utils
 {
     public class SaveRecallHelper
     {
+        public static string GetDataDefaultDirectory(object a0) => default;
+        public static string GetPersonalFolder() => default;
+        public static string GetPersonalFolder(global::System.Environment.SpecialFolderOption a0) => default;
+        public static object GetStateDefaultDirectory(string a0) => default;
+        public static object PonPersistentFile { get; set; }
     }
 }

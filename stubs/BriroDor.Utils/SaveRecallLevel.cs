@@ -3,5 +3,8 @@ namespace BriroDor.Utils
 {
     public enum SaveRecallLevel
     {
+        Full,
+        Measurement,
+        None,
     }
 }

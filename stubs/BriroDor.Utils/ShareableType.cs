@@ -3,5 +3,7 @@ namespace BriroDor.Utils
 {
     public enum ShareableType
     {
+        None,
+        SweptMeasFunc,
     }
 }

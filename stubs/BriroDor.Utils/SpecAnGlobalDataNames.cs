@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class SpecAnGlobalDataNames
     {
+        public static object Span { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class UserUtil
     {
+        public static object GetProgramFilesPath() => default;
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class XsaConfigUtil
     {
+        public static bool IsStandalone { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class m_sourceTraces
     {
+        public static int Length { get; set; }
     }
 }

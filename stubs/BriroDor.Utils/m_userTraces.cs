@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class m_userTraces
     {
+        public static int Length { get; set; }
     }
 }

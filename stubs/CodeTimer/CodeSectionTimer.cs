@@ -3,5 +3,11 @@ namespace CodeTimer
 {
     public class CodeSectionTimer
     {
+        public void Reset() { }
+        public void Start() { }
+        public void Stop() { }
+        public long ReportAtCount { get; set; }
+        public CodeSectionTimer(string a0, object a1) { }
+        public CodeSectionTimer() { }
     }
 }

@@ -3,5 +3,6 @@ namespace CodeTimer
 {
     public class Timer
     {
+        public void Mark(string a0) { }
     }
 }

@@ -3,5 +3,7 @@ namespace Common.Proc
 {
     public class CorrectionGroupRestartDepInfo
     {
+        public CorrectionGroupRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public CorrectionGroupRestartDepInfo() { }
     }
 }

@@ -3,5 +3,13 @@ namespace De.Mud.Telnet
 {
     public class TelnetWrapper
     {
+        public void Close() { }
+        public void Connect() { }
+        public void Receive() { }
+        public void Send(object a0) { }
+        public object CRLF { get; set; }
+        public string Hostname { get; set; }
+        public int Port { get; set; }
+        public string TerminalType { get; set; }
     }
 }

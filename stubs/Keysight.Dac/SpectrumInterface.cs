@@ -3,5 +3,11 @@ namespace Keysight.Dac
 {
     public class SpectrumInterface
     {
+        public object DetectorMode { get; set; }
+        public double NoiseBwRatio { get; set; }
+        public double ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public double Span { get; set; }
+        public double VideoBW { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.Dca.Hooks
 {
     public class ArbitraryAsciiResponse
     {
+        public object DataElement { get; set; }
+        public ArbitraryAsciiResponse(global::Keysight.Ccl.Api.UI.StringDataElement a0) { }
+        public ArbitraryAsciiResponse() { }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.Dca.Hooks
 {
     public class ImpedanceDataElement
     {
+        public ImpedanceDataElement(int a0, object a1) { }
+        public ImpedanceDataElement() { }
     }
 }

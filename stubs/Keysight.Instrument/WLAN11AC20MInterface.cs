@@ -3,5 +3,9 @@ namespace Keysight.Instrument
 {
     public class WLAN11AC20MInterface
     {
+        public global::Agilent.Vsa.Measurement.Interop.WLANSemInterface SEM { get; set; }
+        public global::Keysight.Dac.SpectrumInterface Spectrum { get; set; }
+        public global::Keysight.Measurement.TxPowerInterface TxPower { get; set; }
+        public global::BriroDor.MAC.WLANEVMInterface WLANEVM { get; set; }
     }
 }

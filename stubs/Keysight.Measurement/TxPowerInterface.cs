@@ -3,5 +3,16 @@ namespace Keysight.Measurement
 {
     public class TxPowerInterface
     {
+        public object DetectorMode { get; set; }
+        public double IntegrationBW { get; set; }
+        public object LimitOn { get; set; }
+        public double NoiseBwRatio { get; set; }
+        public object PSDLimit { get; set; }
+        public object PwrLimit { get; set; }
+        public double ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public double Span { get; set; }
+        public double VideoBW { get; set; }
+        public bool WLANTxpEnablePeakDensityPerMHz { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.NativeMemory.Arrays
 {
     public class DDemodTraces
     {
+        public static object MarkerTrace { get; set; }
     }
 }

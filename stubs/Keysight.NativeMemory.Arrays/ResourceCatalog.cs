@@ -3,5 +3,6 @@ namespace Keysight.NativeMemory.Arrays
 {
     public class ResourceCatalog
     {
+        public static object files { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.NativeMemory.Arrays
 {
     public class _theMeas
     {
+        public static object DataDictionary { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.AppCommon
 {
     public class SAScpiFactory
     {
+        public string GroupName { get; set; }
+        public global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ScpiTree { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.AppCommon
 {
     public enum TraceSelectionAxisType
     {
+        FixedRelativeTime,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.AppCommon
 {
     public class VsaNameStringMeas
     {
+        public static object DisplayLayout { get; set; }
     }
 }

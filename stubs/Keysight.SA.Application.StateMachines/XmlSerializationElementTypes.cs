@@ -3,5 +3,6 @@ namespace Keysight.SA.Application.StateMachines
 {
     public enum XmlSerializationElementTypes
     {
+        Default,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Application
 {
     public class AgilentPlatformDatabaseNames
     {
+        public static object SpanMax { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Application
 {
     public enum SaveRecallScopeType
     {
+        StateGroup,
     }
 }

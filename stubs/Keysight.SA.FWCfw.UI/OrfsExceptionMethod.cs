@@ -3,5 +3,6 @@ namespace Keysight.SA.FWCfw.UI
 {
     public enum OrfsExceptionMethod
     {
+        None,
     }
 }

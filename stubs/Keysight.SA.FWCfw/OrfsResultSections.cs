@@ -3,5 +3,6 @@ namespace Keysight.SA.FWCfw
 {
     public class OrfsResultSections
     {
+        public static int TotalSection { get; set; }
     }
 }

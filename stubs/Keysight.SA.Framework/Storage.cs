@@ -3,5 +3,6 @@ namespace Keysight.SA.Framework
 {
     public class Storage
     {
+        public static object SaveRecallType { get; set; }
     }
 }

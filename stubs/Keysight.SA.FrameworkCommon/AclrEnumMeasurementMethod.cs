@@ -3,5 +3,7 @@ namespace Keysight.SA.FrameworkCommon
 {
     public enum AclrEnumMeasurementMethod
     {
+        IBW,
+        Integration,
     }
 }

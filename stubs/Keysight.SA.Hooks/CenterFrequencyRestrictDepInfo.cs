@@ -3,5 +3,8 @@ namespace Keysight.SA.Hooks
 {
     public class CenterFrequencyRestrictDepInfo
     {
+        public CenterFrequencyRestrictDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0, global::System.Type[] a1) { }
+        public CenterFrequencyRestrictDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0, global::Keysight.SA.Data.IFrequencyParameter a1, global::System.Type[] a2) { }
+        public CenterFrequencyRestrictDepInfo() { }
     }
 }

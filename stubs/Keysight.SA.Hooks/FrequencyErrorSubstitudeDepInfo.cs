@@ -3,5 +3,7 @@ namespace Keysight.SA.Hooks
 {
     public class FrequencyErrorSubstitudeDepInfo
     {
+        public FrequencyErrorSubstitudeDepInfo(global::BriroDor.Application._dataDictionary a0) { }
+        public FrequencyErrorSubstitudeDepInfo() { }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Hooks
 {
     public class LimitPassFail
     {
+        public static global::Keysight.SA.Hooks.LimitPassFail Pass { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Hooks
 {
     public enum MAMWindowPosition
     {
+        Left,
     }
 }

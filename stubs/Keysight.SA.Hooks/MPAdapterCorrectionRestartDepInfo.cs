@@ -3,5 +3,7 @@ namespace Keysight.SA.Hooks
 {
     public class MPAdapterCorrectionRestartDepInfo
     {
+        public MPAdapterCorrectionRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public MPAdapterCorrectionRestartDepInfo() { }
     }
 }

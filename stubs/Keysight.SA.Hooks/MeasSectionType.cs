@@ -3,5 +3,7 @@ namespace Keysight.SA.Hooks
 {
     public enum MeasSectionType
     {
+        kMeasMainPath,
+        kMeasTrace,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Hooks
 {
     public class NoiseSourcePreference
     {
+        public static object Primary { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Hooks
 {
     public enum RegisterValueType
     {
+        Application,
+        Measurement,
+        MeasurementSetup,
     }
 }

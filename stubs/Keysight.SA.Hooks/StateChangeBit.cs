@@ -3,5 +3,7 @@ namespace Keysight.SA.Hooks
 {
     public class StateChangeBit
     {
+        public static object App { get; set; }
+        public static object Meas { get; set; }
     }
 }

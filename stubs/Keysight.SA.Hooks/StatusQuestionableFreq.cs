@@ -3,5 +3,8 @@ namespace Keysight.SA.Hooks
 {
     public class StatusQuestionableFreq
     {
+        public static object FortyEightHundredMhzRefUnlocked { get; set; }
+        public static object HundredMhzRefUnlocked { get; set; }
+        public static object LOUnlocked { get; set; }
     }
 }

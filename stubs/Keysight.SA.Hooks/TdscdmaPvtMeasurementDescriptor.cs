@@ -3,5 +3,6 @@ namespace Keysight.SA.Hooks
 {
     public class TdscdmaPvtMeasurementDescriptor
     {
+        public float[] GetMeasurementResultArray(int a0) => default;
     }
 }

@@ -3,5 +3,9 @@ namespace Keysight.SA.Hooks
 {
     public enum VSATraceDataFormat
     {
+        Boolean16r,
+        DataArray32r,
+        Double64r,
+        Short16r,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Infra.Licensing.Interop
 {
     public class LteUtilities
     {
+        public static int SubcarPerResourceBlock { get; set; }
     }
 }

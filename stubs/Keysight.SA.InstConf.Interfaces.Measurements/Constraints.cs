@@ -3,5 +3,8 @@ namespace Keysight.SA.InstConf.Interfaces.Measurements
 {
     public class Constraints
     {
+        public static object DemodType { get; set; }
+        public static object ExtendedCpFlag { get; set; }
+        public static object SpectrumDomain { get; set; }
     }
 }

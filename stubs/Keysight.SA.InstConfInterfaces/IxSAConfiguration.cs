@@ -3,5 +3,6 @@ namespace Keysight.SA.InstConfInterfaces
 {
     public class IxSAConfiguration
     {
+        public object CurrentFamilyConfigName { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.InstConfInterfaces
 {
     public enum MarkerYType
     {
+        Regular,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.InstConfInterfaces
 {
     public enum SaveRecallBehaviorTypes
     {
+        Measurement,
+        Preset,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.InstConfInterfaces
 {
     public class WlanModAccuracyMeasurementDescriptor
     {
+        public float[] GetMeasurementResultArray(int a0) => default;
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.InstConfInterfaces
 {
     public class XFamilyMarket
     {
+        public static object Pf { get; set; }
+        public static object UpconvertSA { get; set; }
+        public static object WLAN { get; set; }
     }
 }

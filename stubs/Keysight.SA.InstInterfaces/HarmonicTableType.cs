@@ -3,5 +3,8 @@ namespace Keysight.SA.InstInterfaces
 {
     public enum HarmonicTableType
     {
+        Dual,
+        Multi,
+        Single,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.InstInterfaces
 {
     public enum eSaveRecallType
     {
+        Ignore,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Measurements.Application.Resources.Interop
 {
     public class LimDisplay
     {
+        public static int Line { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Measurements.HardwareEngine.Interop
 {
     public class LimFail
     {
+        public static int High { get; set; }
     }
 }

@@ -3,8 +3,15 @@ namespace Keysight.SA.Measurements.MeasurementOperation
 {
     public class AutoFeGain
     {
+        public global::Keysight.SA.Measurements.MeasurementOperation.AutoFeGain.AutoRangeResults CalcFeGain(double a0) => default;
+        public double CentFreq { get; set; }
+        public AutoFeGain(global::BriroDor.MAC.IMacSyncEngine a0, global::Keysight.SA.Data.DataDictionary a1) { }
+        public AutoFeGain() { }
         public class AutoRangeResults
         {
+            public object FeGain { get; set; }
+            public object MpaPreAmpState { get; set; }
+            public object PeakPower { get; set; }
         }
     }
 }

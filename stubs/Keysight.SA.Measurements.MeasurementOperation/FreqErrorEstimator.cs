@@ -3,5 +3,11 @@ namespace Keysight.SA.Measurements.MeasurementOperation
 {
     public class FreqErrorEstimator
     {
+        public void GeneralSetup(object a0, double a1, object a2, double a3) { }
+        public global::BriroDor.Platform.FrameworkPresentation.ExplorerBar.MeasurementControlStrip.FrequencyErrorResults Operate() => default;
+        public object PeakPower { get; set; }
+        public object SignalPathOptMode { get; set; }
+        public FreqErrorEstimator(global::BriroDor.MAC.IMacSyncEngine a0, global::Keysight.SA.Data.DataDictionary a1) { }
+        public FreqErrorEstimator() { }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Measurements.MeasurementOperation
 {
     public enum PeakToMeanType
     {
+        Measured,
     }
 }

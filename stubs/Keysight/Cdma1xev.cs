@@ -3,5 +3,6 @@ namespace Keysight
 {
     public class Cdma1xev
     {
+        public static object Subtype { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace LteCommon
 {
     public class DemodParams
     {
+        public static object DemodOFDMSubcarStrt { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace LteMeasureCommon
 {
     public class LteAppName
     {
+        public static object LTEADVTDD { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace MeasCoreCommon
 {
     public class AmpCorrAbortAndRestartDepInfo
     {
+        public AmpCorrAbortAndRestartDepInfo(global::BriroDor.Application.IMeasurement a0) { }
+        public AmpCorrAbortAndRestartDepInfo() { }
     }
 }

@@ -3,5 +3,6 @@ namespace NoiseFigureEnums
 {
     public class NoiseSourceModel
     {
+        public static object Agilent_346A { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace ParameterStateFactory
 {
     public class RelativeStepProvider
     {
+        public RelativeStepProvider(double a0, string a1, global::BriroDor.InstInterfaces.IDataDictionary a2) { }
+        public RelativeStepProvider() { }
     }
 }

@@ -3,5 +3,6 @@ namespace SA.Application
 {
     public class RtsaColorPalette
     {
+        public static object Rainbow1 { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace SA
 {
     public class LteAdv
     {
+        public static object LteAdvUtils { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace SA
 {
     public class Names
     {
+        public static object DigitalDemodPresetTo { get; set; }
+        public static object EmcStandard { get; set; }
+        public static object EmcStandardMonitor { get; set; }
+        public static object RadioStandard { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace SA
 {
     public class Serialize
     {
+        public static object SerializeService { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace WlanCommon
 {
     public class ScpiViewSwitchDepInfo
     {
+        public ScpiViewSwitchDepInfo(object a0, string a1) { }
+        public ScpiViewSwitchDepInfo() { }
     }
 }

@@ -3,5 +3,15 @@ namespace Xsa.Measurement.Core
 {
     public interface IMeasConfig
     {
+        global::BriroDor.Types.PNOMappingTable PhaseNoiseOptionTable { get; set; }
+        bool SupportAmpcor { get; set; }
+        bool SupportFastCapture { get; set; }
+        bool SupportFftGating { get; set; }
+        bool SupportLOGating { get; set; }
+        bool SupportMPAdapterAmpcor { get; set; }
+        bool SupportSteppedBuckets { get; set; }
+        bool SupportVideoGating { get; set; }
+        bool UseAutoIFType { get; set; }
+        bool UseExtGainBtsMs { get; set; }
     }
 }

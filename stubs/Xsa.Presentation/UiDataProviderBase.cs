@@ -3,5 +3,9 @@ namespace Xsa.Presentation
 {
     public class UiDataProviderBase<T>
     {
+        protected virtual void Subscribe() { }
+        protected virtual void Unsubscribe() { }
+        public void NotifyDataChanged() { }
+        public object Dispatcher { get; set; }
     }
 }

@@ -3,5 +3,12 @@ namespace stdole
 {
     public interface IFontDisp
     {
+        bool Bold { get; set; }
+        bool Italic { get; set; }
+        object Name { get; set; }
+        double Size { get; set; }
+        bool Strikethrough { get; set; }
+        bool Underline { get; set; }
+        int Weight { get; set; }
     }
 }
