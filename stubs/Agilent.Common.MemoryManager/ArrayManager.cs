@@ -4,6 +4,7 @@ namespace Agilent.Common.MemoryManager
 {
     public class ArrayManager<T>
     {
+        public void ClearSegments() { }
         readonly T[] _pool;
         public ArrayManager() : this(new T[0]) { }
         public ArrayManager(T[] pool) { _pool = pool; }

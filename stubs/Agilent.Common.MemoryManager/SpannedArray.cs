@@ -1,15 +1,23 @@
 // Stand-in for the host platform's services: SpannedArray (Agilent.Common.MemoryManager).
+// A resizable array of T kept in one span.
+using System;
+
 namespace Agilent.Common.MemoryManager
 {
     public class SpannedArray<T>
     {
-        public void CopyFrom(T[] a0, int a1, int a2, int a3, bool a4) { }
-        public void CopyTo(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> a0) { }
-        public void Resize(int a0) { }
-        public T[][] ToArray() => default;
-        public int Length { get; set; }
-        public T this[int a0] { get => default; set { } }
-        public SpannedArray(int a0) { }
-        public SpannedArray() { }
+        T[] _data;
+        public SpannedArray() : this(0) { }
+        public SpannedArray(int length) { _data = new T[Math.Max(0, length)]; }
+        public int Length => _data.Length;
+        public T this[int index] { get => _data[index]; set => _data[index] = value; }
+        public void Resize(int length) => Array.Resize(ref _data, Math.Max(0, length));
+        public T[][] ToArray() => new[] { (T[])_data.Clone() };
+        public void CopyTo(ArraySegmentEx<T> destination) => destination.CopyFrom(_data);
+        public void CopyFrom(T[] source, int sourceIndex, int destIndex, int count, bool resize)
+        {
+            if (resize && _data.Length < destIndex + count) Resize(destIndex + count);
+            Array.Copy(source, sourceIndex, _data, destIndex, count);
+        }
     }
 }

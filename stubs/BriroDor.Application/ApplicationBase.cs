@@ -3,6 +3,7 @@ namespace BriroDor.Application
 {
     public class ApplicationBase
     {
+        public void InitRestart(global::Keysight.Ccl.Api.UI.OverlappedOperationEvent a0) { }
         protected virtual void Dispose(bool disposing) { }
         public void DependencyDeferResolve() { }
         public void DependencyResolve(global::BriroDor.Types.DependencyResolveType a0) { }
@@ -15,7 +16,7 @@ namespace BriroDor.Application
         public object DependencyResolver { get; set; }
         public bool IsStateRecalling { get; set; }
         public object Measurements { get; set; }
-        public global::BriroDor.Application._scpiExtender ScpiExtender { get; set; }
+        public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
         public object StateSharingManager { get; set; }
         public event global::System.EventHandler PonPersRecalled;
     }

@@ -3,6 +3,8 @@ namespace BriroDor.Application
 {
     public class EventConnectionManager
     {
+        public void Remove(global::Keysight.SA.Data.IEnumParameter a0, global::System.EventHandler a1, string a2) { }
+        public void Remove(global::Keysight.SA.Data.IFrequencyParameter a0, global::System.EventHandler a1, string a2) { }
         public void Add(global::Keysight.SA.Data.IEnumParameterArray a0, global::System.EventHandler a1) { }
         public void Add(global::Keysight.SA.Data.IDoubleParameterArray a0, global::System.EventHandler a1) { }
         public void Add(global::Keysight.SA.Data.IEnumParameter a0, global::System.EventHandler a1) { }

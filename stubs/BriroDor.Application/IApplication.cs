@@ -3,6 +3,9 @@ namespace BriroDor.Application
 {
     public interface IApplication
     {
+        void Preset(bool a0);
+        bool IsSequenceRecalling { get; set; }
+        event global::System.EventHandler MeasurementSwappedEvent;
         void DependencyDeferResolve();
         void DependencyResolve(object a0);
         object GetMeasurement(string a0);

@@ -3,6 +3,8 @@ namespace BriroDor.Application
 {
     public interface IMeasurement
     {
+        void Start();
+        void Stop();
         void AbortAndRestart();
         void AbortAndRestart(bool a0);
         void DeferResolve();

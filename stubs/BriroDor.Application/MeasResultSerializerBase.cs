@@ -3,6 +3,8 @@ namespace BriroDor.Application
 {
     public class MeasResultSerializerBase
     {
+        protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
+        protected global::BriroDor.Application.DataFileHeader _fileHeader;
         protected virtual void AddResults() { }
         protected virtual bool CheckResultsList() => default;
         protected virtual string CreateHeaderName(int i) => default;

@@ -3,9 +3,30 @@ namespace BriroDor.Application
 {
     public class MeasurementBase
     {
+        protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
+        protected global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender;
+        protected global::Keysight.SA.Data.IIntParameter _averageCounter;
+        protected global::Keysight.SA.Data.IIntParameter _averageNumber;
+        protected global::Keysight.SA.Data.IBooleanParameter _averageState;
+        protected global::Keysight.SA.Data.IIntParameter _numSetPoints;
+        protected global::Keysight.SA.Data.IIntParameter _setPointCounter;
+        protected global::Keysight.SA.Data.IBooleanParameter _dirtyMarker;
+        protected global::BriroDor.Application.MeasurementStatusBitsManager _statusBitsManager;
+        protected global::BriroDor.Application.MeasReadFetch _measReadFetch;
+        protected global::Common.DR.DependencyResolver _dependencyResolver;
+        public global::Keysight.SA.Data.IIntParameter AverageCounter => _averageCounter;
+        public global::Keysight.SA.Data.IBooleanParameter AverageState => _averageState;
+        // A change of a registered parameter restarts the measurement.
+        public void RegisterWithRestartHandler(object parameter)
+        {
+            var ev = parameter?.GetType().GetEvent("ValueChanged");
+            if (ev != null && ev.EventHandlerType == typeof(global::System.EventHandler))
+                ev.AddEventHandler(parameter, new global::System.EventHandler((s, e) => AbortAndRestart()));
+        }
+        public void SetScpiCommandAndQuery(object parameter, object command) => StateFactoryBase.SetScpiCommand(parameter, command as string);
         public virtual void Abort() { }
-        public virtual void AbortAndRestart() { }
-        public virtual void AbortAndRestart(bool forceRestart) { }
+        public virtual void AbortAndRestart() => AbortAndRestart(false);
+        public virtual void AbortAndRestart(bool forceRestart) => AbortAndRestartFired?.Invoke(this, global::System.EventArgs.Empty);
         protected virtual void AddRadioDeviceRestrictDepInfos() { }
         public virtual void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
         protected virtual void AddSystemIOPropertyDepInfos() { }
@@ -14,7 +35,7 @@ namespace BriroDor.Application
         public virtual void CheckMeasUncal() { }
         protected virtual void ConnectEvents() { }
         public virtual void ContModeChange(bool contMode) { }
-        public virtual void DeferResolve() { }
+        public virtual void DeferResolve() { _deferResolve = true; }
         protected virtual void DisconnectEvents() { }
         protected virtual void Dispose(bool disposing) { }
         public virtual void DoAutoCouple(global::BriroDor.Types.CoupleType option) { }
@@ -82,7 +103,7 @@ namespace BriroDor.Application
         public virtual void ReleaseResources() { }
         protected virtual void RemoteMeasStart() { }
         protected virtual void RemoteMeasStop() { }
-        public virtual void Resolve() { }
+        public virtual void Resolve() { _deferResolve = false; }
         public virtual void SavingState(global::System.Collections.Hashtable data) { }
         protected virtual void SetMeasurementInfo() { }
         protected virtual void SetRadioDevicePresetValue() { }
@@ -117,38 +138,18 @@ namespace BriroDor.Application
         }
         public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManagerMac<T>() => GetArrayManager<T>();
         public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManagerMeas<T>() => GetArrayManager<T>();
-        public bool IsDeferResolve() => default;
+        bool _deferResolve;
+        public bool IsDeferResolve() => _deferResolve;
         public void MeasEng_Execute(global::Keysight.SA.Data.IMeasStep a0) { }
         public void OnACCouplingFrequencyChanged(object a0, global::System.EventArgs a1) { }
         public void OnFrequencyChanged(object a0, global::System.EventArgs a1) { }
-        public void Pause() { }
-        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IBooleanParameter a0) { }
-        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IEnumParameter a0) { }
-        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IFrequencyParameter a0) { }
-        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IIntParameter a0) { }
-        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IOnOffParameter a0) { }
-        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IDoubleParameter a0) { }
-        public void RegisterWithRestartHandler(global::BriroDor.Application._averageNumber a0) { }
-        public void RegisterWithRestartHandler(global::BriroDor.Application._averageState a0) { }
-        public void RegisterWithRestartHandler(global::BriroDor.Types._averageMode a0) { }
-        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IRelativeAmplitudeParameter a0) { }
-        public void RegisterWithRestartHandler(global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.RadioDevice> a0) { }
+        public bool IsPaused { get; private set; }
+        public bool IsRemoteMeasurement { get; set; }
+        public void Pause() { IsPaused = true; }
         public void ResetMacParametersOnSetup() { }
-        public void Resume() { }
+        public void Resume() { IsPaused = false; }
         public void SetACCoupled() { }
         public void SetPausedSCPIBit(bool a0) { }
-        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IBooleanParameter a0, string a1) { }
-        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IEnumParameter a0, string a1) { }
-        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IRelativeAmplitudeParameter a0, string a1) { }
-        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IAmplitudeParameter a0, string a1) { }
-        public void SetScpiCommandAndQuery(global::BriroDor.Application._setPointCounter a0, object a1) { }
-        public void SetScpiCommandAndQuery(global::BriroDor.Application._numSetPoints a0, object a1) { }
-        public void SetScpiCommandAndQuery(global::BriroDor.Application._averageCounter a0, object a1) { }
-        public void SetScpiCommandAndQuery(global::BriroDor.Application._averageNumber a0, object a1) { }
-        public void SetScpiCommandAndQuery(global::BriroDor.Application._averageState a0, object a1) { }
-        public void SetScpiCommandAndQuery(global::BriroDor.Types._averageMode a0, object a1) { }
-        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IDoubleParameter a0, string a1) { }
-        public void SetScpiCommandAndQuery(global::Keysight.SA.Data.IIntParameter a0, string a1) { }
         public void SetupExtGainStepRpgProviders(string a0) { }
         public void SetupExtGainStepRpgProviders(string a0, string a1) { }
         public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { }
@@ -159,12 +160,10 @@ namespace BriroDor.Application
         public void UpdateDisplaySyncRootTimeStamp() { }
         public object ArrayManagerObserver { get; set; }
         public bool AutoAlignAllowed { get; set; }
-        public object AverageCounter { get; set; }
-        public object AverageState { get; set; }
         public object ContinuousMode { get; set; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
         public object DataSerializers { get; set; }
-        public global::Common.DR.DependencyResolver DependencyResolver { get; set; }
+        public global::Common.DR.DependencyResolver DependencyResolver { get => _dependencyResolver; set => _dependencyResolver = value; }
         public string DisplayName { get; set; }
         public object DisplaySyncRoot { get; set; }
         public global::BriroDor.Application.EventConnectionManager EventsManager { get; set; }
@@ -173,22 +172,20 @@ namespace BriroDor.Application
         public bool IsPrepared { get; set; }
         public global::Xsa.Measurement.Core.IMeasConfig MeasConfig { get; set; }
         public global::BriroDor.InstInterfaces.IMeasurementInfo MeasurementInfo { get; set; }
-        public string Name { get; set; }
+        public string Name { get => _name; set => _name = value; }
         public object NoResultsBitsManager { get; set; }
         public global::BriroDor.Application.IApplication ParentApplication { get; set; }
         public object PipelinedAcqSuitable { get; set; }
         public global::System.Collections.Generic.IEnumerable<string> ScpiAliasNames { get; set; }
-        public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
+        public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get => _scpiExtender; set => _scpiExtender = value; }
         public string ScpiName { get; set; }
         public bool SkipDataCollect { get; set; }
         public object ViewAdapter { get; set; }
         public global::Keysight.Ccl.Api.UI.ListValue _MRFValue { get; set; }
         public static object _debug { get; set; }
-        public object _dependencyResolver { get; set; }
-        public object _dirtyMarker { get; set; }
         public bool _isFirstAutoScaling { get; set; }
         public object _mrfIndex { get; set; }
-        public string _name { get; set; }
+        protected string _name;
         public object _viewAdapter { get; set; }
         public int m_actualMaxOffset { get; set; }
         public bool[] m_inputIsGmsk { get; set; }
@@ -196,8 +193,17 @@ namespace BriroDor.Application
         public object m_lockObj { get; set; }
         public double m_previousTriggerLevel { get; set; }
         public event global::System.EventHandler AbortAndRestartFired;
-        public MeasurementBase(string a0, global::BriroDor.Application.IApplication a1, global::Xsa.Measurement.Core.IMeasConfig a2) { }
-        public MeasurementBase(string a0, global::BriroDor.Application.IApplication a1, bool a2, global::Xsa.Measurement.Core.MeasConfig a3) { }
+        public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, global::Xsa.Measurement.Core.IMeasConfig measConfig)
+        {
+            _name = name;
+            ScpiName = name;
+            DisplayName = name;
+            ParentApplication = parent;
+            MeasConfig = measConfig;
+            DataDictionary = parent?.DataDictionary;
+            _dataDictionary = DataDictionary;
+        }
+        public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase() { }
         public class IsWpfPresentation
         {

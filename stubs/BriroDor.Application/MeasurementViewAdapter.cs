@@ -3,6 +3,7 @@ namespace BriroDor.Application
 {
     public class MeasurementViewAdapter
     {
+        public void InitializeDisplayTitle(string a0, object a1) { }
         public int SelectedWindow { get; set; }
         public class DisplayTitleScpi
         {

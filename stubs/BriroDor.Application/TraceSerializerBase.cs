@@ -3,6 +3,7 @@ namespace BriroDor.Application
 {
     public class TraceSerializerBase
     {
+        protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected virtual void AddResults(string path, int index) { }
         protected virtual string[] CreateHeaders() => default;
         protected virtual global::System.Collections.SortedList GetSortedList(global::System.Collections.Hashtable src) => default;

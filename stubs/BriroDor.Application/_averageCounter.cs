@@ -1,11 +1,8 @@
-// Stand-in for the host platform's services: _averageCounter (BriroDor.Application).
+// Stand-in for the host platform's services: _averageCounter (BriroDor.Application). The uses of this name are the
+// inherited field of the measurement and serializer bases; this empty type is left only for references elsewhere.
 namespace BriroDor.Application
 {
     public class _averageCounter
     {
-        public static string FormatString { get; set; }
-        public static object MaxValue { get; set; }
-        public static int SaveRecallType { get; set; }
-        public static int Value { get; set; }
     }
 }

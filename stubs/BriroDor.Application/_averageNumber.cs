@@ -1,21 +1,8 @@
-// Stand-in for the host platform's services: _averageNumber (BriroDor.Application).
+// Stand-in for the host platform's services: _averageNumber (BriroDor.Application). The uses of this name are the
+// inherited field of the measurement and serializer bases; this empty type is left only for references elsewhere.
 namespace BriroDor.Application
 {
     public class _averageNumber
     {
-        public static bool CustomerVisible { get; set; }
-        public static bool DefaultEnableState { get; set; }
-        public static int DefaultValue { get; set; }
-        public static string DisplayName { get; set; }
-        public static bool Enabled { get; set; }
-        public static string FormatString { get; set; }
-        public static int MaxValue { get; set; }
-        public static int MinValue { get; set; }
-        public static object RpgProvider { get; set; }
-        public static int RpgTicksPerRevolution { get; set; }
-        public static int SaveRecallType { get; set; }
-        public static object StepProvider { get; set; }
-        public static int Value { get; set; }
-        public static event global::System.EventHandler ValueChanged;
     }
 }

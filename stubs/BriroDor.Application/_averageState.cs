@@ -1,15 +1,8 @@
-// Stand-in for the host platform's services: _averageState (BriroDor.Application).
+// Stand-in for the host platform's services: _averageState (BriroDor.Application). The uses of this name are the
+// inherited field of the measurement and serializer bases; this empty type is left only for references elsewhere.
 namespace BriroDor.Application
 {
-    public enum _averageState
+    public class _averageState
     {
-        CustomerVisible,
-        DefaultEnableState,
-        DefaultValue,
-        Enabled,
-        FormattedValue,
-        SaveRecallType,
-        Value,
-        ValueChanged,
     }
 }

@@ -1,8 +1,8 @@
-// Stand-in for the host platform's services: _dirtyMarker (BriroDor.Application).
+// Stand-in for the host platform's services: _dirtyMarker (BriroDor.Application). The uses of this name are the
+// inherited field of the measurement and serializer bases; this empty type is left only for references elsewhere.
 namespace BriroDor.Application
 {
     public class _dirtyMarker
     {
-        public static bool Value { get; set; }
     }
 }

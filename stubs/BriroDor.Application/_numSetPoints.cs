@@ -1,13 +1,8 @@
-// Stand-in for the host platform's services: _numSetPoints (BriroDor.Application).
+// Stand-in for the host platform's services: _numSetPoints (BriroDor.Application). The uses of this name are the
+// inherited field of the measurement and serializer bases; this empty type is left only for references elsewhere.
 namespace BriroDor.Application
 {
     public class _numSetPoints
     {
-        public static int DefaultValue { get; set; }
-        public static string Key { get; set; }
-        public static int MaxValue { get; set; }
-        public static int MinValue { get; set; }
-        public static int SaveRecallType { get; set; }
-        public static int Value { get; set; }
     }
 }

@@ -1,12 +1,8 @@
-// Stand-in for the host platform's services: _statusBitsManager (BriroDor.Application).
+// Stand-in for the host platform's services: _statusBitsManager (BriroDor.Application). The uses of this name are the
+// inherited field of the measurement and serializer bases; this empty type is left only for references elsewhere.
 namespace BriroDor.Application
 {
     public class _statusBitsManager
     {
-        public static void PublishBurstNotFoundStatus() { }
-        public static void SetStatusBits(object a0) { }
-        public static void SetStatusBitsWithCustomMessage(global::System.Collections.Hashtable a0) { }
-        public static bool AdcOverloadState { get; set; }
-        public static bool BurstNotFoundState { get; set; }
     }
 }

@@ -1,36 +1,55 @@
 // Stand-in for the host platform's physics and hardware layer: ListValueUtil (BriroDor.Instrument.Shared.Utils).
+// Copies array segments and arrays into list values of the data model, and list values back into segments.
+using System;
+using Agilent.Common.MemoryManager;
+
 namespace BriroDor.Instrument.Shared.Utils
 {
     public class ListValueUtil
     {
-        public static void Copy(object a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a1) { }
-        public static void Copy(object a0, ref global::Agilent.Common.MemoryManager.SpannedArray<float> a1) { }
-        public static void Copy<T1, T2>(object a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<T1> a1) { }
+        static T[] Head<T>(IArraySegmentEx<T> segment) { var a = new T[segment.Length]; Array.Copy(segment.InnerArray(), a, a.Length); return a; }
+
+        public static global::Keysight.SA.Data.SAListValue<T> GetSAListValue<T>(IArraySegmentEx<T> segment) => ListValues.Of(Head(segment));
+        public static global::Keysight.SA.Data.SAListValue<T> GetSAListValue<T>(T[] values) => ListValues.Of((T[])values.Clone());
+
+        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(IArraySegmentEx<TIn> source, IArraySegmentEx<TOut> copy)
+        {
+            copy.Resize(source.Length);
+            Array.Copy(ListValues.Convert<TIn, TOut>(source.InnerArray(), source.Length), copy.InnerArray(), source.Length);
+            return GetSAListValue(copy);
+        }
+        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(TIn[] source, IArraySegmentEx<TOut> copy)
+        {
+            copy.Resize(source.Length);
+            Array.Copy(ListValues.Convert<TIn, TOut>(source, source.Length), copy.InnerArray(), source.Length);
+            return GetSAListValue(copy);
+        }
+
+        public static void Fill<T>(IArraySegmentEx<T> segment, T value) { var a = segment.InnerArray(); for (int i = 0; i < segment.Length; i++) a[i] = value; }
+        public static void Fill<T>(T[] values, T value) { for (int i = 0; i < values.Length; i++) values[i] = value; }
+
+        // A list value's elements, whatever array it keeps them in.
+        static Array Elements(object listValue)
+        {
+            if (listValue == null) return new double[0];
+            if (listValue is Array a) return a;
+            var m = listValue.GetType().GetMethod("ToArray", Type.EmptyTypes);
+            return m?.Invoke(listValue, null) as Array ?? new double[0];
+        }
+        public static void Copy<T>(object listValue, IArraySegmentEx<T> destination)
+        {
+            var src = Elements(listValue);
+            destination.Resize(src.Length);
+            var dst = destination.InnerArray();
+            for (int i = 0; i < src.Length; i++) dst[i] = (T)Convert.ChangeType(src.GetValue(i), typeof(T));
+        }
+        public static void Copy<TIn, TOut>(object listValue, IArraySegmentEx<TOut> destination) => Copy(listValue, destination);
+        public static void Copy<T>(object listValue, ref SpannedArray<T> destination)
+        {
+            var src = Elements(listValue);
+            destination.Resize(src.Length);
+            for (int i = 0; i < src.Length; i++) destination[i] = (T)Convert.ChangeType(src.GetValue(i), typeof(T));
+        }
         public static object CopyAndGetListValue(object a0, global::Keysight.NativeMemory.Arrays.SingleArray a1) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue CopyAndGetSAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a1) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue CopyAndGetSAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a1) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue CopyAndGetSAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a1) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue CopyAndGetSAListValue(float[] a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a1) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue CopyAndGetSAListValue(global::Common.MemoryManager.ArraySegmentEx<float> a0, global::Common.MemoryManager.ArraySegmentEx<float> a1) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue CopyAndGetSAListValue(global::Agilent.Common.MemoryManager.IArraySegmentEx<double> a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a1) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue CopyAndGetSAListValue(global::Common.MemoryManager.ArraySegmentEx<double> a0, global::Common.MemoryManager.ArraySegmentEx<double> a1) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue CopyAndGetSAListValue(double[] a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a1) => default;
-        public static global::Keysight.SA.Data.SAListValue<T1> CopyAndGetSAListValue<T1, T2>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T1> a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<T1> a1) => default;
-        public static global::Keysight.SA.Data.SAListValue<T1> CopyAndGetSAListValue<T1, T2>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T1> a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<T2> a1) => default;
-        public static global::Keysight.SA.Data.SAListValue<T1> CopyAndGetSAListValue<T1, T2>(global::Agilent.Common.MemoryManager.IArraySegmentEx<T1> a0, global::Agilent.Common.MemoryManager.IArraySegmentEx<T1> a1) => default;
-        public static global::Keysight.SA.Data.SAListValue<T1> CopyAndGetSAListValue<T1, T2>(T1[] a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<T2> a1) => default;
-        public static void Fill(global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a0, float a1) { }
-        public static void Fill(global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a0, double a1) { }
-        public static void Fill(double[] a0, double a1) { }
-        public static void Fill<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> a0, T a1) { }
-        public static global::Keysight.Ccl.Api.UI.ListValue GetSAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a0) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue GetSAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a0) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue GetSAListValue(global::Agilent.Common.MemoryManager.IArraySegmentEx<float> a0) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue GetSAListValue(global::BriroDor.MAC.m_limitMaskTrace a0) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue GetSAListValue(global::BriroDor.MAC.m_spectrumTrace a0) => default;
-        public static global::Keysight.Ccl.Api.UI.ListValue GetSAListValue(global::Agilent.Common.MemoryManager.IArraySegmentEx<double> a0) => default;
-        public static global::Keysight.SA.Data.SAListValue GetSAListValue<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> a0) => default;
-        public static global::Keysight.SA.Data.SAListValue GetSAListValue<T>(global::Agilent.Common.MemoryManager.IArraySegmentEx<T> a0) => default;
-        public static global::Keysight.SA.Data.SAListValue GetSAListValue<T>(global::Common.MemoryManager.IArraySegmentEx<T> a0) => default;
     }
 }

@@ -3,6 +3,7 @@ namespace BriroDor.LicenseHandlerInterfaces
 {
     public interface ILogicalLicenseHandler
     {
+        string GetModelNumber();
         global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo GetLicenseInfo(string a0);
         bool IsValid(string a0);
         void Subscribe(string a0, global::System.EventHandler a1);

@@ -3,6 +3,6 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public interface ILogicalLicenseInfo
     {
-        object Property { get; set; }
+        object Property { get; }
     }
 }

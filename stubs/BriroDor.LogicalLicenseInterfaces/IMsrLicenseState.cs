@@ -3,6 +3,6 @@ namespace BriroDor.LogicalLicenseInterfaces
 {
     public interface IMsrLicenseState
     {
-        bool IsLicensed(object a0);
+        bool IsLicensed(object feature);
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.LogicalLicenses
 {
     public class ExternalDigitizerControl
     {
-        public bool IsAnyEdcSupportedIFOutLicensed { get; set; }
+        public bool IsAnyEdcSupportedIFOutLicensed => false;
     }
 }

@@ -32,8 +32,8 @@ namespace BriroDor.Utils
         public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> TrigSrcListRfAll { get; set; }
         public object WBPath { get; set; }
         public object WB_Extended { get; set; }
-        public ActiveIFDatabase(global::BriroDor.Application._dataDictionary a0, bool a1) { }
-        public ActiveIFDatabase(global::BriroDor.Application._dataDictionary a0, object a1, bool a2) { }
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1) { }
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, object a1, bool a2) { }
         public ActiveIFDatabase() { }
     }
 }

@@ -1,22 +1,17 @@
 // Stand-in for the host platform's services: LicenseUtil (BriroDor.Utils).
+// The licence stand-in always refuses: no feature, flag or licence property is ever granted.
 namespace BriroDor.Utils
 {
     public class LicenseUtil
     {
-        public static object GetLicenseInfo(string a0) => default;
-        public static bool IsAnyFeatureLicensed(string[] a0) => default;
-        public static bool IsFeatureLicensed(string a0) => default;
-        public static bool IsFlagLicensed(string a0, global::BriroDor.LogicalLicenseInterfaces.WLANType a1) => default;
-        public static bool IsFlagLicensed(string a0, global::BriroDor.LogicalLicenseInterfaces.PhaseNoiseType a1) => default;
-        public static bool IsFlagLicensed(string a0, global::BriroDor.LogicalLicenseInterfaces.WCDMAType a1) => default;
-        public static bool IsFlagLicensed(string a0, global::BriroDor.LogicalLicenseInterfaces.TDSCDMAType a1) => default;
-        public static bool IsFlagLicensed(string a0, global::BriroDor.LogicalLicenseInterfaces.BluetoothType a1) => default;
-        public static bool IsFlagLicensed<T>(string a0, T a1) => default;
-        public static bool IsNf2Valid() => default;
-        public static bool TryGetLicensePropertyValue(string a0, out global::BriroDor.LogicalLicenseInterfaces.IMsrLicenseState a1, bool a2) { a1 = default; return default; }
-        public static bool TryGetLicensePropertyValue<T>(string a0, out T a1, bool a2) { a1 = default; return default; }
-        public static object InstrumentProductFamily { get; set; }
-        public static bool IsDiskAccessAllowed { get; set; }
-        public static bool IsInputOutputDifFreqSupport { get; set; }
+        public static global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo GetLicenseInfo(string application) => global::BriroDor.LicenseHandlerInterfaces.LicenseHandlerHelper.GetLicenseHandler().GetLicenseInfo(application);
+        public static bool IsFeatureLicensed(string feature) => false;
+        public static bool IsAnyFeatureLicensed(string[] features) => false;
+        public static bool IsFlagLicensed<T>(string application, T flag) => false;
+        public static bool IsNf2Valid() => false;
+        public static bool TryGetLicensePropertyValue<T>(string application, out T value, bool refresh) { value = default; return false; }
+        public static bool IsDiskAccessAllowed => false;
+        public static bool IsInputOutputDifFreqSupport => false;
+        public static global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum InstrumentProductFamily { get; set; }
     }
 }

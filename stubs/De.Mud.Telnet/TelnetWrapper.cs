@@ -3,6 +3,8 @@ namespace De.Mud.Telnet
 {
     public class TelnetWrapper
     {
+        public event global::System.EventHandler DataAvailable;
+        public event global::System.EventHandler Disconnected;
         public void Close() { }
         public void Connect() { }
         public void Receive() { }

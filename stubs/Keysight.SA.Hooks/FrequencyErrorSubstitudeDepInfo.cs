@@ -3,7 +3,7 @@ namespace Keysight.SA.Hooks
 {
     public class FrequencyErrorSubstitudeDepInfo
     {
-        public FrequencyErrorSubstitudeDepInfo(global::BriroDor.Application._dataDictionary a0) { }
+        public FrequencyErrorSubstitudeDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
         public FrequencyErrorSubstitudeDepInfo() { }
     }
 }

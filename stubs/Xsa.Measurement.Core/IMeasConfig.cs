@@ -3,6 +3,12 @@ namespace Xsa.Measurement.Core
 {
     public interface IMeasConfig
     {
+        bool SupportAuxWB { get; set; }
+        bool SupportBBIQ { get; set; }
+        bool SupportExtDif { get; set; }
+        bool SupportExternalMixing { get; set; }
+        bool Support_SW_Preselection { get; set; }
+        bool UseCFStep { get; set; }
         global::BriroDor.Types.PNOMappingTable PhaseNoiseOptionTable { get; set; }
         bool SupportAmpcor { get; set; }
         bool SupportFastCapture { get; set; }
