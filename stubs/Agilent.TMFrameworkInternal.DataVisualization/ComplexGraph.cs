@@ -1,7 +1,7 @@
 // Stand-in for the host platform's graphs and drawing engine: ComplexGraph (Agilent.TMFrameworkInternal.DataVisualization).
 namespace Agilent.TMFrameworkInternal.DataVisualization
 {
-    public class ComplexGraph
+    public class ComplexGraph : global::System.Windows.Forms.Control
     {
         public void AutoScaleXY(global::System.Diagnostics.Trace a0) { }
         public void PlotAll() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's graphs and drawing engine: XYGraph (Agilent.TMFrameworkInternal.DataVisualization).
 namespace Agilent.TMFrameworkInternal.DataVisualization
 {
-    public class XYGraph
+    public class XYGraph : global::System.Windows.Forms.Control
     {
         public void PlotDefaultTrace(double[] a0, double[] a1) { }
         public global::System.Windows.Forms.AnchorStyles Anchor { get; set; }

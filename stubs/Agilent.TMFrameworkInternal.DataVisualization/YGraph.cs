@@ -1,7 +1,7 @@
 // Stand-in for the host platform's graphs and drawing engine: YGraph (Agilent.TMFrameworkInternal.DataVisualization).
 namespace Agilent.TMFrameworkInternal.DataVisualization
 {
-    public class YGraph
+    public class YGraph : global::System.Windows.Forms.Control
     {
         public void AutoScaleXY() { }
         public void PlotAll() { }

@@ -1,347 +1,348 @@
 // Stand-in for the host platform's services: CommonResources (BriroDor.Application.ResourceCatalog.files.Common).
+// Its resource strings are not here: each reads as its own resource name.
 namespace BriroDor.Application.ResourceCatalog.files.Common
 {
     public class CommonResources
     {
-        public static object AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416 { get; set; }
-        public static object AdvisorUserCoupling { get; set; }
-        public static object AdvisoryAutoSettings { get; set; }
-        public static object AllCoupledMsg { get; set; }
-        public static object AllFunctionsCoupled { get; set; }
-        public static object AllParametersCoupled { get; set; }
-        public static object AmpOffDueToLackOfConnectionInformation { get; set; }
-        public static object AmplitudeCorrectionToggle { get; set; }
-        public static object AnyModeExceptCustom { get; set; }
-        public static object AppCommon_SCPI_commandDenied { get; set; }
-        public static object AreaLabelCoupling_ItemValueCoupled { get; set; }
-        public static object Auto { get; set; }
-        public static object AutoCoupleMessage { get; set; }
-        public static object AutoCoupleMsg { get; set; }
-        public static object AutoCoupleOn { get; set; }
-        public static object AutoCouplingAll { get; set; }
-        public static object AutoCouplingCompleteInfo { get; set; }
-        public static object AutoCouplingIsOnTxt { get; set; }
-        public static object AutoIsTurnedOff { get; set; }
-        public static object AutoLevelerNotAvailable { get; set; }
-        public static object AutoNotAvailInFFT { get; set; }
-        public static object AutoNotAvailInZeroSpan { get; set; }
-        public static object AutoPre { get; set; }
-        public static object AutoPreamp { get; set; }
-        public static object Auto_Couple_Msg { get; set; }
-        public static object Autocoupling { get; set; }
-        public static object Average_Disabled_SweepTimeAndTriggerSource { get; set; }
-        public static object BURST_NOT_FOUND_CAPTURE_RETRY_MSG { get; set; }
-        public static object BtsClassNotSupportedMessage { get; set; }
-        public static object BurstSyncTimeCloseButNotFoundWarning { get; set; }
-        public static object BurstSyncTypeCurrentSignalError { get; set; }
-        public static object CAPTURE_LIMITED { get; set; }
-        public static object CA_FMT_TRIGGER_UNSET { get; set; }
-        public static object CFG_MISSING_TRIGIN2 { get; set; }
-        public static object CHANNEL_B_RESTRICTED { get; set; }
-        public static object COUPLED { get; set; }
-        public static object CannotDisableFinalMeasurement { get; set; }
-        public static object CannotPerformMktToOpInZeroSpan { get; set; }
-        public static object CannotSetMkrStopOrDelta { get; set; }
-        public static object CantZoomInFarther { get; set; }
-        public static object Capabilities_InternalPreamp { get; set; }
-        public static object CenterFreqOutsideTxBand { get; set; }
-        public static object ChallengeResponseForm { get; set; }
-        public static object ChangesWillBeMadeOnRestart { get; set; }
-        public static object ChannelFilterBandwidthClippedToNewIFBandwidth { get; set; }
-        public static object CheckDisplayMode { get; set; }
-        public static object ClickStopRepeativeForMaximum { get; set; }
-        public static object CmnNoPreamp { get; set; }
-        public static object CommonErrFeatureNotAvailable { get; set; }
-        public static object CommonEvenOnly { get; set; }
-        public static object CommonRadioDeviceLoadedPresetChanged { get; set; }
-        public static object CommonResources_PreselectorAdjustNotApplicable { get; set; }
-        public static object CommonResources_SpectraType_NotApprlicableInPvt { get; set; }
-        public static object CommonSlowAutocoupleEnabled { get; set; }
-        public static object Common_QueueFull { get; set; }
-        public static object ConfigurationNotRequired { get; set; }
-        public static object ConnectorDisabledDueToInputPath { get; set; }
-        public static object ControlIsDisabled { get; set; }
-        public static object CouldNotCompleteTheRequest { get; set; }
-        public static object CountMarkerDisabled { get; set; }
-        public static object Coupled { get; set; }
-        public static object CouplingInformation { get; set; }
-        public static object Coupling_Auto { get; set; }
-        public static object CurrentFrequencyWillCauseOperatingBandViolation { get; set; }
-        public static object DISABLED_PREAMP_NOT_AVAILABLE { get; set; }
-        public static object DataRecordDisabled { get; set; }
-        public static object DataWrongSize { get; set; }
-        public static object DefaultFileImage { get; set; }
-        public static object DependencyWithModeError { get; set; }
-        public static object DependentOptionNotAvailable { get; set; }
-        public static object DeviceNotFound { get; set; }
-        public static object DeviceNotInstalled { get; set; }
-        public static object DeviceNotPresent { get; set; }
-        public static object DisableGateControlMessage { get; set; }
-        public static object DisablePeakDetectionUsingSweepPoints { get; set; }
-        public static object DisablePeakDetectionUsingTraceNorm { get; set; }
-        public static object DisableTraceNormUsingSweepPnts { get; set; }
-        public static object DisabledUnsupportedMsg { get; set; }
-        public static object DiskOpBLANK { get; set; }
-        public static object DisplayDisabledString { get; set; }
-        public static object DlgNotAvailable { get; set; }
-        public static object DpcchSynSearchFailed { get; set; }
-        public static object E395_ElectricalAttenuatorIsNotAvailable { get; set; }
-        public static object E396_ParameterCannotBeSetUnlessElectricalAttenuatorIsAvailableAndOn { get; set; }
-        public static object E413_ParameterIsNotAvailable { get; set; }
-        public static object E522_ParameterIsNotAvailableBecauseRFInput2IsNotEnabled { get; set; }
-        public static object EE_WIDEBANDWIDTH_MINSPAN { get; set; }
-        public static object EMCKeyeRequiredErrorMsg { get; set; }
-        public static object EMI_Presel_NoFFT_Error { get; set; }
-        public static object ERROR_FUNCTION_UNAVAIL { get; set; }
-        public static object ERR_BadInputFile { get; set; }
-        public static object ERR_CONT_PEAK_IS_ON { get; set; }
-        public static object ERR_IP_INT_PREAMP { get; set; }
-        public static object ERR_InvalidScanTable { get; set; }
-        public static object ERR_InvalidTraceFileContents { get; set; }
-        public static object ERR_KEYINFO_DISABLED_CAUSE_RFI_AUTORANGE { get; set; }
-        public static object ERR_NA_WITHOUT_448 { get; set; }
-        public static object ERR_OUTOFRANGE { get; set; }
-        public static object ERR_PROG_CANT_SET_TRACE1_TO_NOT_UPDATE { get; set; }
-        public static object ESG_Tracking_Tune_Disable_Message { get; set; }
-        public static object E_UnableToDoAMSelection { get; set; }
-        public static object E_UnableToDoSelection { get; set; }
-        public static object ElectAttenFreqMaxClippedMessage { get; set; }
-        public static object EmbCabMismatch { get; set; }
-        public static object EmbInsufficientMemory { get; set; }
-        public static object EmbMathTraceConstError { get; set; }
-        public static object EmbTraceNormalizeNoRef { get; set; }
-        public static object EmbTraceSigID { get; set; }
-        public static object EmptyFile { get; set; }
-        public static object EnablePreamp { get; set; }
-        public static object ErrMsgNotAvailableInCurrentConfig { get; set; }
-        public static object ErrorInvalidEnumValue { get; set; }
-        public static object ErrorInvalidForConfigMessageId { get; set; }
-        public static object EscTriggerConflict { get; set; }
-        public static object ExpressionDisableRatio { get; set; }
-        public static object ExternalGateOnButtonTooltip { get; set; }
-        public static object FEATURE_NOT_LICENSED { get; set; }
-        public static object FFTChangeSweepModeFirst { get; set; }
-        public static object FastCaptValueRoundedToEven { get; set; }
-        public static object FftWidthExceedsMaxAllowable { get; set; }
-        public static object FileContainerIsEmpty { get; set; }
-        public static object FileIsCorrupt { get; set; }
-        public static object FilesNeedDataLine2 { get; set; }
-        public static object FrEatIfUnavail { get; set; }
-        public static object FrIfIsMade { get; set; }
-        public static object FrameworkError { get; set; }
-        public static object FreqLimitWarningMessage { get; set; }
-        public static object GENERAL_DISABLED_STATE_ERROR { get; set; }
-        public static object GateFFTSweptUnSupported { get; set; }
-        public static object GateState_Disable_msg_Normal { get; set; }
-        public static object Gate_Control_Restriction { get; set; }
-        public static object Gate_Method_Restriction { get; set; }
-        public static object GreaterThanOneHourNotSupported { get; set; }
-        public static object GroupboundToLimit { get; set; }
-        public static object HW_VECTOR_AVERAGE_NOT_AVAILABLE { get; set; }
-        public static object HardwareLocked { get; set; }
-        public static object HardwareNotPresent { get; set; }
-        public static object HelpContextDisable { get; set; }
-        public static object HwAvgValueReduced { get; set; }
-        public static object IDS_CommonResources_FEGAIN_MODIFIED_BECAUSE_PREAMP_IS_OFF { get; set; }
-        public static object IDS_CommonWarnGatingNotSupported_1_2 { get; set; }
-        public static object IDS_PARAM_DISABLED { get; set; }
-        public static object IDS_SCPI_INVALID_LIST_LEN { get; set; }
-        public static object IInvalidInFullAnalyzer { get; set; }
-        public static object IMPORT_EMPTY_FILE { get; set; }
-        public static object IMPORT_TRACE_TYPE_INVALID { get; set; }
-        public static object INTERNAL_PREAMP_DISABLED { get; set; }
-        public static object INVALIDDATE { get; set; }
-        public static object IO_EmptyFile { get; set; }
-        public static object IO_ErrorUnexpectedDataType { get; set; }
-        public static object IncompleteExperimentMsg_BaseStation { get; set; }
-        public static object InputNotAvailableNoRFPFA { get; set; }
-        public static object InstrumentError { get; set; }
-        public static object InstrumentRequiresOption008 { get; set; }
-        public static object IntPreampPreset { get; set; }
-        public static object InternalPreampDisabled { get; set; }
-        public static object InternalPreampDisabledHelp { get; set; }
-        public static object InternalPreampDisabledMessage { get; set; }
-        public static object InternalPreampIsNotAvailable { get; set; }
-        public static object InternalPreampNotAvailable { get; set; }
-        public static object InvalidBmt { get; set; }
-        public static object InvalidEMIMeasurementMode { get; set; }
-        public static object InvalidParamInModeMsg { get; set; }
-        public static object InvalidWhenBandInfoIsTheMarkerMode { get; set; }
-        public static object InvalidWhenMarkerFunctionIsNotDelta { get; set; }
-        public static object LIMIT_MASK_DID_NOT_HAVE_MIN_POINTS_REQUIRED { get; set; }
-        public static object LimitMaskMinMaxTimeUpdateMessage { get; set; }
-        public static object Line1Error { get; set; }
-        public static object LinearScaleDualDefaultsDisabledErrorMessage { get; set; }
-        public static object LoadTraceErrorArrayLengthMismatch { get; set; }
-        public static object MODEL_NO_INT_PREAMP { get; set; }
-        public static object MSGINFO_SettingFromSRJ { get; set; }
-        public static object MSG_HARDWARE_MISSING_ERROR { get; set; }
-        public static object MSG_NO_BBIQ { get; set; }
-        public static object MarkerDeltaDiffMarkerError { get; set; }
-        public static object Marker_NotDelta { get; set; }
-        public static object MeasureQuestions { get; set; }
-        public static object MeasurementRunning { get; set; }
-        public static object MeasurementUnavailable { get; set; }
-        public static object MessageNoSpecAmp { get; set; }
-        public static object MkrBandModeConflict { get; set; }
-        public static object MktIsNotInDeltaMode { get; set; }
-        public static object ModeDoesNotSupportPreamp { get; set; }
-        public static object ModeError { get; set; }
-        public static object ModelDoesNotSupport { get; set; }
-        public static object MsgInternalPreampNotAvailable { get; set; }
-        public static object MsgNotAvailable { get; set; }
-        public static object MsgSetIfbwAboveRange { get; set; }
-        public static object MsgTraceZoomNotAvailable { get; set; }
-        public static object MsgWBWDetectorError { get; set; }
-        public static object Msg_ErrDataDigitalMode { get; set; }
-        public static object MustHaveOption001 { get; set; }
-        public static object MwPreampAttenuatorRange_SADisableSweepTypeNormalReason { get; set; }
-        public static object NO_RESOURCE { get; set; }
-        public static object NR3ExternalSource { get; set; }
-        public static object NoExtTrigAvailable { get; set; }
-        public static object NoFreeDetectors { get; set; }
-        public static object NoInternalPreamp { get; set; }
-        public static object NoSweepTimeInFFt { get; set; }
-        public static object NormStateDisabledErrorMessage { get; set; }
-        public static object NormalizeNowOff { get; set; }
-        public static object NotApplicableRighttRangeState { get; set; }
-        public static object NotAvailableInResView { get; set; }
-        public static object NotAvailableMsg { get; set; }
-        public static object NotAvailableNow { get; set; }
-        public static object NotAvailableWithActiveMeasHardware { get; set; }
-        public static object NotAvailableWithCurSettings { get; set; }
-        public static object NotAvailableWithOption { get; set; }
-        public static object NotEnoughData { get; set; }
-        public static object NotLicensed { get; set; }
-        public static object NotOnThisModel { get; set; }
-        public static object NotRegularTraceData { get; set; }
-        public static object NotSupported { get; set; }
-        public static object NotSynchronized { get; set; }
-        public static object NovaRfInput2Avail { get; set; }
-        public static object NumberBoundToLimit { get; set; }
-        public static object ONLY_DBL_CLICK { get; set; }
-        public static object OffUnavailableCurrentOption { get; set; }
-        public static object OnUnavailableNoSource { get; set; }
-        public static object OptionNotInstalled { get; set; }
-        public static object OptionNotLicensed { get; set; }
-        public static object PVT_AUTO_INSERT_POINT_TIME { get; set; }
-        public static object PVT_BURST_SEARCH_FIND_ADV_MSG { get; set; }
-        public static object PVT_BURST_SEARCH_MAX_MSG { get; set; }
-        public static object ParameterNotAvailable { get; set; }
-        public static object PcgLengthAdjust { get; set; }
-        public static object PeaksErrorNoRisingSlope { get; set; }
-        public static object PrachBurstSearchFailed { get; set; }
-        public static object PreampDisabledError { get; set; }
-        public static object PreampDisabledMessage { get; set; }
-        public static object PreampInputModeChangeError { get; set; }
-        public static object PreselectorNotSupportedMsg { get; set; }
-        public static object PsaPresetMode { get; set; }
-        public static object PulseScoringReferenceTableNotUpdated { get; set; }
-        public static object PushDemodDisableToChangeTraceParam { get; set; }
-        public static object PwrMtrNotRespond { get; set; }
-        public static object RBW_EMC_MODE_ERROR { get; set; }
-        public static object RBW_WIDE_DISABLED_MSG { get; set; }
-        public static object RFFrontFrontDisabledReasonDuringSweepOrSense { get; set; }
-        public static object RFMCPathFeatureUnavailableInfoMessage { get; set; }
-        public static object RT_SIGID_DISABLED { get; set; }
-        public static object RadioDeviceNeedsBTS { get; set; }
-        public static object RangeTilAcquireClick { get; set; }
-        public static object RecallInvalidData { get; set; }
-        public static object RejectApplyMarkerFuncDueToFixed { get; set; }
-        public static object RequiresHwTrigger { get; set; }
-        public static object RetrivePlotDataFromCsvFailed { get; set; }
-        public static object SA_ADVZ_TGOFF { get; set; }
-        public static object SA_EXT_TRIG_NOT_AVAILABLE { get; set; }
-        public static object SETTING_NOT_ALLOWED_VSG { get; set; }
-        public static object SETTING_NOT_AVAILABLE { get; set; }
-        public static object SIGID_INVALID_INPUT { get; set; }
-        public static object SIGID_MANUAL_FFT_AVG { get; set; }
-        public static object SIGTRACK_CONTPEAKDISABLED { get; set; }
-        public static object SIGTRACK_SOURCETRACK_ON { get; set; }
-        public static object SIGTRACK_ZEROSPAN_SPECTOGRAM { get; set; }
-        public static object SNSAutoEnable { get; set; }
-        public static object STANDARD_NEEDS_SAVING { get; set; }
-        public static object STANDARD_NOT_SAVED { get; set; }
-        public static object SelfReferenceError { get; set; }
-        public static object SemComplianceRes_TimePointNotComplete { get; set; }
-        public static object SettingEnumNotApplicable_Msg { get; set; }
-        public static object SignalIdCan_tWorkForThisSelectedSetting { get; set; }
-        public static object SignalIdTraceZoomDisableMessage { get; set; }
-        public static object Sp_NotImplementedInMeasurement { get; set; }
-        public static object SpanSetLimit { get; set; }
-        public static object SpecAn_Display_TimeDomainRes_cantAutoSweeptime { get; set; }
-        public static object SpectrumAnalyzerCsvImportFailed { get; set; }
-        public static object StEMCAvailable { get; set; }
-        public static object StopFreqLimitWarningMessage { get; set; }
-        public static object Str_Common_Option_Not_Installled { get; set; }
-        public static object StringValueNotSupportedInCurrentHardware { get; set; }
-        public static object SweepTimeAutoRuleNotAvailableMessage { get; set; }
-        public static object SweepTypeDisabledActiveEmiDet { get; set; }
-        public static object SweepTypeDisabledSigid { get; set; }
-        public static object SweepTypeReasonDenoisePreselTracking { get; set; }
-        public static object SweepTypeReasonGateAnalog { get; set; }
-        public static object SweepTypeReasonRFPreselOn { get; set; }
-        public static object SweptChangeSweepModeFirst { get; set; }
-        public static object SweptSaGateMethodSupport { get; set; }
-        public static object TRACE_MISSING_PARAM { get; set; }
-        public static object TSANegDelayAdvisory { get; set; }
-        public static object TeleCoupleChangedMessage { get; set; }
-        public static object TheMeasurementMustBeRunning { get; set; }
-        public static object ThreatsnotSupportedDetails { get; set; }
-        public static object TraceMathInvalidTrace { get; set; }
-        public static object TraceMathTypeNormalizeManualAutoUnsupported { get; set; }
-        public static object TraceOperationChangedToZeroSpanFromSigId { get; set; }
-        public static object TraceZoomOn { get; set; }
-        public static object Trace_Size_Disable_msg_SweepMode { get; set; }
-        public static object TriggerAndRange { get; set; }
-        public static object TriggerNotAvailableOnRF { get; set; }
-        public static object TriggerNotAvailableWithWideband { get; set; }
-        public static object UnSupported { get; set; }
-        public static object UnableToTuneToSignal { get; set; }
-        public static object UnableVoidMkrCarrier { get; set; }
-        public static object UnavailableErrorMessage { get; set; }
-        public static object UnblankedSpectrumGateRequiresSweptSweepTime { get; set; }
-        public static object UnsupportedRadioBand { get; set; }
-        public static object UnsupportedSCPICommand { get; set; }
-        public static object ValueCouldNotBeSet { get; set; }
-        public static object ValueIsClipped_LL { get; set; }
-        public static object ValueIsClipped_UL { get; set; }
-        public static object WCDMA_Module_NotSupported_IN_CDMA1XEVDO_MODE { get; set; }
-        public static object WRONG_TRACE_FILE { get; set; }
-        public static object WarnGateDelayZero { get; set; }
-        public static object WarningMessageCommonPattleCriteriaNotAvailable { get; set; }
-        public static object WarningSwitchedOffRfIn { get; set; }
-        public static object YScalePerDivLinear { get; set; }
-        public static object ZoomExceeded { get; set; }
-        public static object ZoomNotOn { get; set; }
-        public static object autocoupleFromMeas { get; set; }
-        public static object bandlock_advmsg { get; set; }
-        public static object cFileIsEmpty { get; set; }
-        public static object cUnsupportedFileFormatDueToIncompatibleVersioning { get; set; }
-        public static object cannotLoadFileIs_ { get; set; }
-        public static object common_mam_no_mam_license { get; set; }
-        public static object common_mam_not_allowed_while_in_this_view { get; set; }
-        public static object common_mam_some_error_timeout_occurred { get; set; }
-        public static object connecting_to_power_meter { get; set; }
-        public static object eatt_not_supported { get; set; }
-        public static object errBandMarkerSettingFailed { get; set; }
-        public static object loband_locked_msg { get; set; }
-        public static object loband_not_allowed { get; set; }
-        public static object msgEnsTimeInZeroSpan { get; set; }
-        public static object msgMechAtteunatorBlindSpot { get; set; }
-        public static object noInternalPreamp { get; set; }
-        public static object preamp_active { get; set; }
-        public static object pwr_mtr_cal_error { get; set; }
-        public static object pwr_mtr_cal_error2 { get; set; }
-        public static object pwr_mtr_fw_read_error { get; set; }
-        public static object pwr_mtr_not_responding { get; set; }
-        public static object pwr_mtr_zero_cal_error { get; set; }
-        public static object pwr_mtr_zero_error { get; set; }
-        public static object pwr_mtr_zero_error2 { get; set; }
-        public static object sw_preselection_unsupported_due_to_hw { get; set; }
-        public static object sw_preselection_unsupported_due_to_hw_state { get; set; }
-        public static object tgband_locked_msg { get; set; }
-        public static object tgband_not_allowed { get; set; }
-        public static object v2976PeakNotFound { get; set; }
+        public static string AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416 => nameof(AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416);
+        public static string AdvisorUserCoupling => nameof(AdvisorUserCoupling);
+        public static string AdvisoryAutoSettings => nameof(AdvisoryAutoSettings);
+        public static string AllCoupledMsg => nameof(AllCoupledMsg);
+        public static string AllFunctionsCoupled => nameof(AllFunctionsCoupled);
+        public static string AllParametersCoupled => nameof(AllParametersCoupled);
+        public static string AmpOffDueToLackOfConnectionInformation => nameof(AmpOffDueToLackOfConnectionInformation);
+        public static string AmplitudeCorrectionToggle => nameof(AmplitudeCorrectionToggle);
+        public static string AnyModeExceptCustom => nameof(AnyModeExceptCustom);
+        public static string AppCommon_SCPI_commandDenied => nameof(AppCommon_SCPI_commandDenied);
+        public static string AreaLabelCoupling_ItemValueCoupled => nameof(AreaLabelCoupling_ItemValueCoupled);
+        public static string Auto => nameof(Auto);
+        public static string AutoCoupleMessage => nameof(AutoCoupleMessage);
+        public static string AutoCoupleMsg => nameof(AutoCoupleMsg);
+        public static string AutoCoupleOn => nameof(AutoCoupleOn);
+        public static string AutoCouplingAll => nameof(AutoCouplingAll);
+        public static string AutoCouplingCompleteInfo => nameof(AutoCouplingCompleteInfo);
+        public static string AutoCouplingIsOnTxt => nameof(AutoCouplingIsOnTxt);
+        public static string AutoIsTurnedOff => nameof(AutoIsTurnedOff);
+        public static string AutoLevelerNotAvailable => nameof(AutoLevelerNotAvailable);
+        public static string AutoNotAvailInFFT => nameof(AutoNotAvailInFFT);
+        public static string AutoNotAvailInZeroSpan => nameof(AutoNotAvailInZeroSpan);
+        public static string AutoPre => nameof(AutoPre);
+        public static string AutoPreamp => nameof(AutoPreamp);
+        public static string Auto_Couple_Msg => nameof(Auto_Couple_Msg);
+        public static string Autocoupling => nameof(Autocoupling);
+        public static string Average_Disabled_SweepTimeAndTriggerSource => nameof(Average_Disabled_SweepTimeAndTriggerSource);
+        public static string BURST_NOT_FOUND_CAPTURE_RETRY_MSG => nameof(BURST_NOT_FOUND_CAPTURE_RETRY_MSG);
+        public static string BtsClassNotSupportedMessage => nameof(BtsClassNotSupportedMessage);
+        public static string BurstSyncTimeCloseButNotFoundWarning => nameof(BurstSyncTimeCloseButNotFoundWarning);
+        public static string BurstSyncTypeCurrentSignalError => nameof(BurstSyncTypeCurrentSignalError);
+        public static string CAPTURE_LIMITED => nameof(CAPTURE_LIMITED);
+        public static string CA_FMT_TRIGGER_UNSET => nameof(CA_FMT_TRIGGER_UNSET);
+        public static string CFG_MISSING_TRIGIN2 => nameof(CFG_MISSING_TRIGIN2);
+        public static string CHANNEL_B_RESTRICTED => nameof(CHANNEL_B_RESTRICTED);
+        public static string COUPLED => nameof(COUPLED);
+        public static string CannotDisableFinalMeasurement => nameof(CannotDisableFinalMeasurement);
+        public static string CannotPerformMktToOpInZeroSpan => nameof(CannotPerformMktToOpInZeroSpan);
+        public static string CannotSetMkrStopOrDelta => nameof(CannotSetMkrStopOrDelta);
+        public static string CantZoomInFarther => nameof(CantZoomInFarther);
+        public static string Capabilities_InternalPreamp => nameof(Capabilities_InternalPreamp);
+        public static string CenterFreqOutsideTxBand => nameof(CenterFreqOutsideTxBand);
+        public static string ChallengeResponseForm => nameof(ChallengeResponseForm);
+        public static string ChangesWillBeMadeOnRestart => nameof(ChangesWillBeMadeOnRestart);
+        public static string ChannelFilterBandwidthClippedToNewIFBandwidth => nameof(ChannelFilterBandwidthClippedToNewIFBandwidth);
+        public static string CheckDisplayMode => nameof(CheckDisplayMode);
+        public static string ClickStopRepeativeForMaximum => nameof(ClickStopRepeativeForMaximum);
+        public static string CmnNoPreamp => nameof(CmnNoPreamp);
+        public static string CommonErrFeatureNotAvailable => nameof(CommonErrFeatureNotAvailable);
+        public static string CommonEvenOnly => nameof(CommonEvenOnly);
+        public static string CommonRadioDeviceLoadedPresetChanged => nameof(CommonRadioDeviceLoadedPresetChanged);
+        public static string CommonResources_PreselectorAdjustNotApplicable => nameof(CommonResources_PreselectorAdjustNotApplicable);
+        public static string CommonResources_SpectraType_NotApprlicableInPvt => nameof(CommonResources_SpectraType_NotApprlicableInPvt);
+        public static string CommonSlowAutocoupleEnabled => nameof(CommonSlowAutocoupleEnabled);
+        public static string Common_QueueFull => nameof(Common_QueueFull);
+        public static string ConfigurationNotRequired => nameof(ConfigurationNotRequired);
+        public static string ConnectorDisabledDueToInputPath => nameof(ConnectorDisabledDueToInputPath);
+        public static string ControlIsDisabled => nameof(ControlIsDisabled);
+        public static string CouldNotCompleteTheRequest => nameof(CouldNotCompleteTheRequest);
+        public static string CountMarkerDisabled => nameof(CountMarkerDisabled);
+        public static string Coupled => nameof(Coupled);
+        public static string CouplingInformation => nameof(CouplingInformation);
+        public static string Coupling_Auto => nameof(Coupling_Auto);
+        public static string CurrentFrequencyWillCauseOperatingBandViolation => nameof(CurrentFrequencyWillCauseOperatingBandViolation);
+        public static string DISABLED_PREAMP_NOT_AVAILABLE => nameof(DISABLED_PREAMP_NOT_AVAILABLE);
+        public static string DataRecordDisabled => nameof(DataRecordDisabled);
+        public static string DataWrongSize => nameof(DataWrongSize);
+        public static string DefaultFileImage => nameof(DefaultFileImage);
+        public static string DependencyWithModeError => nameof(DependencyWithModeError);
+        public static string DependentOptionNotAvailable => nameof(DependentOptionNotAvailable);
+        public static string DeviceNotFound => nameof(DeviceNotFound);
+        public static string DeviceNotInstalled => nameof(DeviceNotInstalled);
+        public static string DeviceNotPresent => nameof(DeviceNotPresent);
+        public static string DisableGateControlMessage => nameof(DisableGateControlMessage);
+        public static string DisablePeakDetectionUsingSweepPoints => nameof(DisablePeakDetectionUsingSweepPoints);
+        public static string DisablePeakDetectionUsingTraceNorm => nameof(DisablePeakDetectionUsingTraceNorm);
+        public static string DisableTraceNormUsingSweepPnts => nameof(DisableTraceNormUsingSweepPnts);
+        public static string DisabledUnsupportedMsg => nameof(DisabledUnsupportedMsg);
+        public static string DiskOpBLANK => nameof(DiskOpBLANK);
+        public static string DisplayDisabledString => nameof(DisplayDisabledString);
+        public static string DlgNotAvailable => nameof(DlgNotAvailable);
+        public static string DpcchSynSearchFailed => nameof(DpcchSynSearchFailed);
+        public static string E395_ElectricalAttenuatorIsNotAvailable => nameof(E395_ElectricalAttenuatorIsNotAvailable);
+        public static string E396_ParameterCannotBeSetUnlessElectricalAttenuatorIsAvailableAndOn => nameof(E396_ParameterCannotBeSetUnlessElectricalAttenuatorIsAvailableAndOn);
+        public static string E413_ParameterIsNotAvailable => nameof(E413_ParameterIsNotAvailable);
+        public static string E522_ParameterIsNotAvailableBecauseRFInput2IsNotEnabled => nameof(E522_ParameterIsNotAvailableBecauseRFInput2IsNotEnabled);
+        public static string EE_WIDEBANDWIDTH_MINSPAN => nameof(EE_WIDEBANDWIDTH_MINSPAN);
+        public static string EMCKeyeRequiredErrorMsg => nameof(EMCKeyeRequiredErrorMsg);
+        public static string EMI_Presel_NoFFT_Error => nameof(EMI_Presel_NoFFT_Error);
+        public static string ERROR_FUNCTION_UNAVAIL => nameof(ERROR_FUNCTION_UNAVAIL);
+        public static string ERR_BadInputFile => nameof(ERR_BadInputFile);
+        public static string ERR_CONT_PEAK_IS_ON => nameof(ERR_CONT_PEAK_IS_ON);
+        public static string ERR_IP_INT_PREAMP => nameof(ERR_IP_INT_PREAMP);
+        public static string ERR_InvalidScanTable => nameof(ERR_InvalidScanTable);
+        public static string ERR_InvalidTraceFileContents => nameof(ERR_InvalidTraceFileContents);
+        public static string ERR_KEYINFO_DISABLED_CAUSE_RFI_AUTORANGE => nameof(ERR_KEYINFO_DISABLED_CAUSE_RFI_AUTORANGE);
+        public static string ERR_NA_WITHOUT_448 => nameof(ERR_NA_WITHOUT_448);
+        public static string ERR_OUTOFRANGE => nameof(ERR_OUTOFRANGE);
+        public static string ERR_PROG_CANT_SET_TRACE1_TO_NOT_UPDATE => nameof(ERR_PROG_CANT_SET_TRACE1_TO_NOT_UPDATE);
+        public static string ESG_Tracking_Tune_Disable_Message => nameof(ESG_Tracking_Tune_Disable_Message);
+        public static string E_UnableToDoAMSelection => nameof(E_UnableToDoAMSelection);
+        public static string E_UnableToDoSelection => nameof(E_UnableToDoSelection);
+        public static string ElectAttenFreqMaxClippedMessage => nameof(ElectAttenFreqMaxClippedMessage);
+        public static string EmbCabMismatch => nameof(EmbCabMismatch);
+        public static string EmbInsufficientMemory => nameof(EmbInsufficientMemory);
+        public static string EmbMathTraceConstError => nameof(EmbMathTraceConstError);
+        public static string EmbTraceNormalizeNoRef => nameof(EmbTraceNormalizeNoRef);
+        public static string EmbTraceSigID => nameof(EmbTraceSigID);
+        public static string EmptyFile => nameof(EmptyFile);
+        public static string EnablePreamp => nameof(EnablePreamp);
+        public static string ErrMsgNotAvailableInCurrentConfig => nameof(ErrMsgNotAvailableInCurrentConfig);
+        public static string ErrorInvalidEnumValue => nameof(ErrorInvalidEnumValue);
+        public static string ErrorInvalidForConfigMessageId => nameof(ErrorInvalidForConfigMessageId);
+        public static string EscTriggerConflict => nameof(EscTriggerConflict);
+        public static string ExpressionDisableRatio => nameof(ExpressionDisableRatio);
+        public static string ExternalGateOnButtonTooltip => nameof(ExternalGateOnButtonTooltip);
+        public static string FEATURE_NOT_LICENSED => nameof(FEATURE_NOT_LICENSED);
+        public static string FFTChangeSweepModeFirst => nameof(FFTChangeSweepModeFirst);
+        public static string FastCaptValueRoundedToEven => nameof(FastCaptValueRoundedToEven);
+        public static string FftWidthExceedsMaxAllowable => nameof(FftWidthExceedsMaxAllowable);
+        public static string FileContainerIsEmpty => nameof(FileContainerIsEmpty);
+        public static string FileIsCorrupt => nameof(FileIsCorrupt);
+        public static string FilesNeedDataLine2 => nameof(FilesNeedDataLine2);
+        public static string FrEatIfUnavail => nameof(FrEatIfUnavail);
+        public static string FrIfIsMade => nameof(FrIfIsMade);
+        public static string FrameworkError => nameof(FrameworkError);
+        public static string FreqLimitWarningMessage => nameof(FreqLimitWarningMessage);
+        public static string GENERAL_DISABLED_STATE_ERROR => nameof(GENERAL_DISABLED_STATE_ERROR);
+        public static string GateFFTSweptUnSupported => nameof(GateFFTSweptUnSupported);
+        public static string GateState_Disable_msg_Normal => nameof(GateState_Disable_msg_Normal);
+        public static string Gate_Control_Restriction => nameof(Gate_Control_Restriction);
+        public static string Gate_Method_Restriction => nameof(Gate_Method_Restriction);
+        public static string GreaterThanOneHourNotSupported => nameof(GreaterThanOneHourNotSupported);
+        public static string GroupboundToLimit => nameof(GroupboundToLimit);
+        public static string HW_VECTOR_AVERAGE_NOT_AVAILABLE => nameof(HW_VECTOR_AVERAGE_NOT_AVAILABLE);
+        public static string HardwareLocked => nameof(HardwareLocked);
+        public static string HardwareNotPresent => nameof(HardwareNotPresent);
+        public static string HelpContextDisable => nameof(HelpContextDisable);
+        public static string HwAvgValueReduced => nameof(HwAvgValueReduced);
+        public static string IDS_CommonResources_FEGAIN_MODIFIED_BECAUSE_PREAMP_IS_OFF => nameof(IDS_CommonResources_FEGAIN_MODIFIED_BECAUSE_PREAMP_IS_OFF);
+        public static string IDS_CommonWarnGatingNotSupported_1_2 => nameof(IDS_CommonWarnGatingNotSupported_1_2);
+        public static string IDS_PARAM_DISABLED => nameof(IDS_PARAM_DISABLED);
+        public static string IDS_SCPI_INVALID_LIST_LEN => nameof(IDS_SCPI_INVALID_LIST_LEN);
+        public static string IInvalidInFullAnalyzer => nameof(IInvalidInFullAnalyzer);
+        public static string IMPORT_EMPTY_FILE => nameof(IMPORT_EMPTY_FILE);
+        public static string IMPORT_TRACE_TYPE_INVALID => nameof(IMPORT_TRACE_TYPE_INVALID);
+        public static string INTERNAL_PREAMP_DISABLED => nameof(INTERNAL_PREAMP_DISABLED);
+        public static string INVALIDDATE => nameof(INVALIDDATE);
+        public static string IO_EmptyFile => nameof(IO_EmptyFile);
+        public static string IO_ErrorUnexpectedDataType => nameof(IO_ErrorUnexpectedDataType);
+        public static string IncompleteExperimentMsg_BaseStation => nameof(IncompleteExperimentMsg_BaseStation);
+        public static string InputNotAvailableNoRFPFA => nameof(InputNotAvailableNoRFPFA);
+        public static string InstrumentError => nameof(InstrumentError);
+        public static string InstrumentRequiresOption008 => nameof(InstrumentRequiresOption008);
+        public static string IntPreampPreset => nameof(IntPreampPreset);
+        public static string InternalPreampDisabled => nameof(InternalPreampDisabled);
+        public static string InternalPreampDisabledHelp => nameof(InternalPreampDisabledHelp);
+        public static string InternalPreampDisabledMessage => nameof(InternalPreampDisabledMessage);
+        public static string InternalPreampIsNotAvailable => nameof(InternalPreampIsNotAvailable);
+        public static string InternalPreampNotAvailable => nameof(InternalPreampNotAvailable);
+        public static string InvalidBmt => nameof(InvalidBmt);
+        public static string InvalidEMIMeasurementMode => nameof(InvalidEMIMeasurementMode);
+        public static string InvalidParamInModeMsg => nameof(InvalidParamInModeMsg);
+        public static string InvalidWhenBandInfoIsTheMarkerMode => nameof(InvalidWhenBandInfoIsTheMarkerMode);
+        public static string InvalidWhenMarkerFunctionIsNotDelta => nameof(InvalidWhenMarkerFunctionIsNotDelta);
+        public static string LIMIT_MASK_DID_NOT_HAVE_MIN_POINTS_REQUIRED => nameof(LIMIT_MASK_DID_NOT_HAVE_MIN_POINTS_REQUIRED);
+        public static string LimitMaskMinMaxTimeUpdateMessage => nameof(LimitMaskMinMaxTimeUpdateMessage);
+        public static string Line1Error => nameof(Line1Error);
+        public static string LinearScaleDualDefaultsDisabledErrorMessage => nameof(LinearScaleDualDefaultsDisabledErrorMessage);
+        public static string LoadTraceErrorArrayLengthMismatch => nameof(LoadTraceErrorArrayLengthMismatch);
+        public static string MODEL_NO_INT_PREAMP => nameof(MODEL_NO_INT_PREAMP);
+        public static string MSGINFO_SettingFromSRJ => nameof(MSGINFO_SettingFromSRJ);
+        public static string MSG_HARDWARE_MISSING_ERROR => nameof(MSG_HARDWARE_MISSING_ERROR);
+        public static string MSG_NO_BBIQ => nameof(MSG_NO_BBIQ);
+        public static string MarkerDeltaDiffMarkerError => nameof(MarkerDeltaDiffMarkerError);
+        public static string Marker_NotDelta => nameof(Marker_NotDelta);
+        public static string MeasureQuestions => nameof(MeasureQuestions);
+        public static string MeasurementRunning => nameof(MeasurementRunning);
+        public static string MeasurementUnavailable => nameof(MeasurementUnavailable);
+        public static string MessageNoSpecAmp => nameof(MessageNoSpecAmp);
+        public static string MkrBandModeConflict => nameof(MkrBandModeConflict);
+        public static string MktIsNotInDeltaMode => nameof(MktIsNotInDeltaMode);
+        public static string ModeDoesNotSupportPreamp => nameof(ModeDoesNotSupportPreamp);
+        public static string ModeError => nameof(ModeError);
+        public static string ModelDoesNotSupport => nameof(ModelDoesNotSupport);
+        public static string MsgInternalPreampNotAvailable => nameof(MsgInternalPreampNotAvailable);
+        public static string MsgNotAvailable => nameof(MsgNotAvailable);
+        public static string MsgSetIfbwAboveRange => nameof(MsgSetIfbwAboveRange);
+        public static string MsgTraceZoomNotAvailable => nameof(MsgTraceZoomNotAvailable);
+        public static string MsgWBWDetectorError => nameof(MsgWBWDetectorError);
+        public static string Msg_ErrDataDigitalMode => nameof(Msg_ErrDataDigitalMode);
+        public static string MustHaveOption001 => nameof(MustHaveOption001);
+        public static string MwPreampAttenuatorRange_SADisableSweepTypeNormalReason => nameof(MwPreampAttenuatorRange_SADisableSweepTypeNormalReason);
+        public static string NO_RESOURCE => nameof(NO_RESOURCE);
+        public static string NR3ExternalSource => nameof(NR3ExternalSource);
+        public static string NoExtTrigAvailable => nameof(NoExtTrigAvailable);
+        public static string NoFreeDetectors => nameof(NoFreeDetectors);
+        public static string NoInternalPreamp => nameof(NoInternalPreamp);
+        public static string NoSweepTimeInFFt => nameof(NoSweepTimeInFFt);
+        public static string NormStateDisabledErrorMessage => nameof(NormStateDisabledErrorMessage);
+        public static string NormalizeNowOff => nameof(NormalizeNowOff);
+        public static string NotApplicableRighttRangeState => nameof(NotApplicableRighttRangeState);
+        public static string NotAvailableInResView => nameof(NotAvailableInResView);
+        public static string NotAvailableMsg => nameof(NotAvailableMsg);
+        public static string NotAvailableNow => nameof(NotAvailableNow);
+        public static string NotAvailableWithActiveMeasHardware => nameof(NotAvailableWithActiveMeasHardware);
+        public static string NotAvailableWithCurSettings => nameof(NotAvailableWithCurSettings);
+        public static string NotAvailableWithOption => nameof(NotAvailableWithOption);
+        public static string NotEnoughData => nameof(NotEnoughData);
+        public static string NotLicensed => nameof(NotLicensed);
+        public static string NotOnThisModel => nameof(NotOnThisModel);
+        public static string NotRegularTraceData => nameof(NotRegularTraceData);
+        public static string NotSupported => nameof(NotSupported);
+        public static string NotSynchronized => nameof(NotSynchronized);
+        public static string NovaRfInput2Avail => nameof(NovaRfInput2Avail);
+        public static string NumberBoundToLimit => nameof(NumberBoundToLimit);
+        public static string ONLY_DBL_CLICK => nameof(ONLY_DBL_CLICK);
+        public static string OffUnavailableCurrentOption => nameof(OffUnavailableCurrentOption);
+        public static string OnUnavailableNoSource => nameof(OnUnavailableNoSource);
+        public static string OptionNotInstalled => nameof(OptionNotInstalled);
+        public static string OptionNotLicensed => nameof(OptionNotLicensed);
+        public static string PVT_AUTO_INSERT_POINT_TIME => nameof(PVT_AUTO_INSERT_POINT_TIME);
+        public static string PVT_BURST_SEARCH_FIND_ADV_MSG => nameof(PVT_BURST_SEARCH_FIND_ADV_MSG);
+        public static string PVT_BURST_SEARCH_MAX_MSG => nameof(PVT_BURST_SEARCH_MAX_MSG);
+        public static string ParameterNotAvailable => nameof(ParameterNotAvailable);
+        public static string PcgLengthAdjust => nameof(PcgLengthAdjust);
+        public static string PeaksErrorNoRisingSlope => nameof(PeaksErrorNoRisingSlope);
+        public static string PrachBurstSearchFailed => nameof(PrachBurstSearchFailed);
+        public static string PreampDisabledError => nameof(PreampDisabledError);
+        public static string PreampDisabledMessage => nameof(PreampDisabledMessage);
+        public static string PreampInputModeChangeError => nameof(PreampInputModeChangeError);
+        public static string PreselectorNotSupportedMsg => nameof(PreselectorNotSupportedMsg);
+        public static string PsaPresetMode => nameof(PsaPresetMode);
+        public static string PulseScoringReferenceTableNotUpdated => nameof(PulseScoringReferenceTableNotUpdated);
+        public static string PushDemodDisableToChangeTraceParam => nameof(PushDemodDisableToChangeTraceParam);
+        public static string PwrMtrNotRespond => nameof(PwrMtrNotRespond);
+        public static string RBW_EMC_MODE_ERROR => nameof(RBW_EMC_MODE_ERROR);
+        public static string RBW_WIDE_DISABLED_MSG => nameof(RBW_WIDE_DISABLED_MSG);
+        public static string RFFrontFrontDisabledReasonDuringSweepOrSense => nameof(RFFrontFrontDisabledReasonDuringSweepOrSense);
+        public static string RFMCPathFeatureUnavailableInfoMessage => nameof(RFMCPathFeatureUnavailableInfoMessage);
+        public static string RT_SIGID_DISABLED => nameof(RT_SIGID_DISABLED);
+        public static string RadioDeviceNeedsBTS => nameof(RadioDeviceNeedsBTS);
+        public static string RangeTilAcquireClick => nameof(RangeTilAcquireClick);
+        public static string RecallInvalidData => nameof(RecallInvalidData);
+        public static string RejectApplyMarkerFuncDueToFixed => nameof(RejectApplyMarkerFuncDueToFixed);
+        public static string RequiresHwTrigger => nameof(RequiresHwTrigger);
+        public static string RetrivePlotDataFromCsvFailed => nameof(RetrivePlotDataFromCsvFailed);
+        public static string SA_ADVZ_TGOFF => nameof(SA_ADVZ_TGOFF);
+        public static string SA_EXT_TRIG_NOT_AVAILABLE => nameof(SA_EXT_TRIG_NOT_AVAILABLE);
+        public static string SETTING_NOT_ALLOWED_VSG => nameof(SETTING_NOT_ALLOWED_VSG);
+        public static string SETTING_NOT_AVAILABLE => nameof(SETTING_NOT_AVAILABLE);
+        public static string SIGID_INVALID_INPUT => nameof(SIGID_INVALID_INPUT);
+        public static string SIGID_MANUAL_FFT_AVG => nameof(SIGID_MANUAL_FFT_AVG);
+        public static string SIGTRACK_CONTPEAKDISABLED => nameof(SIGTRACK_CONTPEAKDISABLED);
+        public static string SIGTRACK_SOURCETRACK_ON => nameof(SIGTRACK_SOURCETRACK_ON);
+        public static string SIGTRACK_ZEROSPAN_SPECTOGRAM => nameof(SIGTRACK_ZEROSPAN_SPECTOGRAM);
+        public static string SNSAutoEnable => nameof(SNSAutoEnable);
+        public static string STANDARD_NEEDS_SAVING => nameof(STANDARD_NEEDS_SAVING);
+        public static string STANDARD_NOT_SAVED => nameof(STANDARD_NOT_SAVED);
+        public static string SelfReferenceError => nameof(SelfReferenceError);
+        public static string SemComplianceRes_TimePointNotComplete => nameof(SemComplianceRes_TimePointNotComplete);
+        public static string SettingEnumNotApplicable_Msg => nameof(SettingEnumNotApplicable_Msg);
+        public static string SignalIdCan_tWorkForThisSelectedSetting => nameof(SignalIdCan_tWorkForThisSelectedSetting);
+        public static string SignalIdTraceZoomDisableMessage => nameof(SignalIdTraceZoomDisableMessage);
+        public static string Sp_NotImplementedInMeasurement => nameof(Sp_NotImplementedInMeasurement);
+        public static string SpanSetLimit => nameof(SpanSetLimit);
+        public static string SpecAn_Display_TimeDomainRes_cantAutoSweeptime => nameof(SpecAn_Display_TimeDomainRes_cantAutoSweeptime);
+        public static string SpectrumAnalyzerCsvImportFailed => nameof(SpectrumAnalyzerCsvImportFailed);
+        public static string StEMCAvailable => nameof(StEMCAvailable);
+        public static string StopFreqLimitWarningMessage => nameof(StopFreqLimitWarningMessage);
+        public static string Str_Common_Option_Not_Installled => nameof(Str_Common_Option_Not_Installled);
+        public static string StringValueNotSupportedInCurrentHardware => nameof(StringValueNotSupportedInCurrentHardware);
+        public static string SweepTimeAutoRuleNotAvailableMessage => nameof(SweepTimeAutoRuleNotAvailableMessage);
+        public static string SweepTypeDisabledActiveEmiDet => nameof(SweepTypeDisabledActiveEmiDet);
+        public static string SweepTypeDisabledSigid => nameof(SweepTypeDisabledSigid);
+        public static string SweepTypeReasonDenoisePreselTracking => nameof(SweepTypeReasonDenoisePreselTracking);
+        public static string SweepTypeReasonGateAnalog => nameof(SweepTypeReasonGateAnalog);
+        public static string SweepTypeReasonRFPreselOn => nameof(SweepTypeReasonRFPreselOn);
+        public static string SweptChangeSweepModeFirst => nameof(SweptChangeSweepModeFirst);
+        public static string SweptSaGateMethodSupport => nameof(SweptSaGateMethodSupport);
+        public static string TRACE_MISSING_PARAM => nameof(TRACE_MISSING_PARAM);
+        public static string TSANegDelayAdvisory => nameof(TSANegDelayAdvisory);
+        public static string TeleCoupleChangedMessage => nameof(TeleCoupleChangedMessage);
+        public static string TheMeasurementMustBeRunning => nameof(TheMeasurementMustBeRunning);
+        public static string ThreatsnotSupportedDetails => nameof(ThreatsnotSupportedDetails);
+        public static string TraceMathInvalidTrace => nameof(TraceMathInvalidTrace);
+        public static string TraceMathTypeNormalizeManualAutoUnsupported => nameof(TraceMathTypeNormalizeManualAutoUnsupported);
+        public static string TraceOperationChangedToZeroSpanFromSigId => nameof(TraceOperationChangedToZeroSpanFromSigId);
+        public static string TraceZoomOn => nameof(TraceZoomOn);
+        public static string Trace_Size_Disable_msg_SweepMode => nameof(Trace_Size_Disable_msg_SweepMode);
+        public static string TriggerAndRange => nameof(TriggerAndRange);
+        public static string TriggerNotAvailableOnRF => nameof(TriggerNotAvailableOnRF);
+        public static string TriggerNotAvailableWithWideband => nameof(TriggerNotAvailableWithWideband);
+        public static string UnSupported => nameof(UnSupported);
+        public static string UnableToTuneToSignal => nameof(UnableToTuneToSignal);
+        public static string UnableVoidMkrCarrier => nameof(UnableVoidMkrCarrier);
+        public static string UnavailableErrorMessage => nameof(UnavailableErrorMessage);
+        public static string UnblankedSpectrumGateRequiresSweptSweepTime => nameof(UnblankedSpectrumGateRequiresSweptSweepTime);
+        public static string UnsupportedRadioBand => nameof(UnsupportedRadioBand);
+        public static string UnsupportedSCPICommand => nameof(UnsupportedSCPICommand);
+        public static string ValueCouldNotBeSet => nameof(ValueCouldNotBeSet);
+        public static string ValueIsClipped_LL => nameof(ValueIsClipped_LL);
+        public static string ValueIsClipped_UL => nameof(ValueIsClipped_UL);
+        public static string WCDMA_Module_NotSupported_IN_CDMA1XEVDO_MODE => nameof(WCDMA_Module_NotSupported_IN_CDMA1XEVDO_MODE);
+        public static string WRONG_TRACE_FILE => nameof(WRONG_TRACE_FILE);
+        public static string WarnGateDelayZero => nameof(WarnGateDelayZero);
+        public static string WarningMessageCommonPattleCriteriaNotAvailable => nameof(WarningMessageCommonPattleCriteriaNotAvailable);
+        public static string WarningSwitchedOffRfIn => nameof(WarningSwitchedOffRfIn);
+        public static string YScalePerDivLinear => nameof(YScalePerDivLinear);
+        public static string ZoomExceeded => nameof(ZoomExceeded);
+        public static string ZoomNotOn => nameof(ZoomNotOn);
+        public static string autocoupleFromMeas => nameof(autocoupleFromMeas);
+        public static string bandlock_advmsg => nameof(bandlock_advmsg);
+        public static string cFileIsEmpty => nameof(cFileIsEmpty);
+        public static string cUnsupportedFileFormatDueToIncompatibleVersioning => nameof(cUnsupportedFileFormatDueToIncompatibleVersioning);
+        public static string cannotLoadFileIs_ => nameof(cannotLoadFileIs_);
+        public static string common_mam_no_mam_license => nameof(common_mam_no_mam_license);
+        public static string common_mam_not_allowed_while_in_this_view => nameof(common_mam_not_allowed_while_in_this_view);
+        public static string common_mam_some_error_timeout_occurred => nameof(common_mam_some_error_timeout_occurred);
+        public static string connecting_to_power_meter => nameof(connecting_to_power_meter);
+        public static string eatt_not_supported => nameof(eatt_not_supported);
+        public static string errBandMarkerSettingFailed => nameof(errBandMarkerSettingFailed);
+        public static string loband_locked_msg => nameof(loband_locked_msg);
+        public static string loband_not_allowed => nameof(loband_not_allowed);
+        public static string msgEnsTimeInZeroSpan => nameof(msgEnsTimeInZeroSpan);
+        public static string msgMechAtteunatorBlindSpot => nameof(msgMechAtteunatorBlindSpot);
+        public static string noInternalPreamp => nameof(noInternalPreamp);
+        public static string preamp_active => nameof(preamp_active);
+        public static string pwr_mtr_cal_error => nameof(pwr_mtr_cal_error);
+        public static string pwr_mtr_cal_error2 => nameof(pwr_mtr_cal_error2);
+        public static string pwr_mtr_fw_read_error => nameof(pwr_mtr_fw_read_error);
+        public static string pwr_mtr_not_responding => nameof(pwr_mtr_not_responding);
+        public static string pwr_mtr_zero_cal_error => nameof(pwr_mtr_zero_cal_error);
+        public static string pwr_mtr_zero_error => nameof(pwr_mtr_zero_error);
+        public static string pwr_mtr_zero_error2 => nameof(pwr_mtr_zero_error2);
+        public static string sw_preselection_unsupported_due_to_hw => nameof(sw_preselection_unsupported_due_to_hw);
+        public static string sw_preselection_unsupported_due_to_hw_state => nameof(sw_preselection_unsupported_due_to_hw_state);
+        public static string tgband_locked_msg => nameof(tgband_locked_msg);
+        public static string tgband_not_allowed => nameof(tgband_not_allowed);
+        public static string v2976PeakNotFound => nameof(v2976PeakNotFound);
     }
 }

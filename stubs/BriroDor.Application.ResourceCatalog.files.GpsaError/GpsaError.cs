@@ -1,9 +1,10 @@
 // Stand-in for the host platform's services: GpsaError (BriroDor.Application.ResourceCatalog.files.GpsaError).
+// Its resource strings are not here: each reads as its own resource name.
 namespace BriroDor.Application.ResourceCatalog.files.GpsaError
 {
     public class GpsaError
     {
-        public static object NoPeaksFound { get; set; }
-        public static object SigTrackFail { get; set; }
+        public static string NoPeaksFound => nameof(NoPeaksFound);
+        public static string SigTrackFail => nameof(SigTrackFail);
     }
 }

@@ -1,12 +1,13 @@
 // Stand-in for the host platform's services: PlatformProps (BriroDor.Application.ResourceCatalog).
+// Its resource strings are not here: each reads as its own resource name.
 namespace BriroDor.Application.ResourceCatalog
 {
     public class PlatformProps
     {
-        public static object keyArrayMaxStorage { get; set; }
-        public static object keySpanDefault { get; set; }
-        public static object keySpanMax { get; set; }
-        public static object keySpanMin { get; set; }
-        public static object keySweepTimeDefault { get; set; }
+        public static string keyArrayMaxStorage => nameof(keyArrayMaxStorage);
+        public static string keySpanDefault => nameof(keySpanDefault);
+        public static string keySpanMax => nameof(keySpanMax);
+        public static string keySpanMin => nameof(keySpanMin);
+        public static string keySweepTimeDefault => nameof(keySweepTimeDefault);
     }
 }

@@ -1,88 +1,89 @@
 // Stand-in for the host platform's services: SoftpanelResources (BriroDor.Application.ResourceCatalog).
+// Its resource strings are not here: each reads as its own resource name.
 namespace BriroDor.Application.ResourceCatalog
 {
     public class SoftpanelResources
     {
-        public static object Accuracy { get; set; }
-        public static object AudioDcPath { get; set; }
-        public static object AudioDistortion { get; set; }
-        public static object AudioFrequency { get; set; }
-        public static object AudioInputRanging { get; set; }
-        public static object AudioLevel { get; set; }
-        public static object AudioRange { get; set; }
-        public static object AudioSinad { get; set; }
-        public static object AutoNotAvailableWhenNoUsbPreamp { get; set; }
-        public static object AutoScaling { get; set; }
-        public static object AvailableForFormatWithMultiMagLevel { get; set; }
-        public static object AverageNumber { get; set; }
-        public static object BandpassFilter { get; set; }
-        public static object CFStep { get; set; }
-        public static object CalFactor1 { get; set; }
-        public static object CalFactor2 { get; set; }
-        public static object CalFactor3 { get; set; }
-        public static object CalibrationDate { get; set; }
-        public static object CenterFreq { get; set; }
+        public static string Accuracy => nameof(Accuracy);
+        public static string AudioDcPath => nameof(AudioDcPath);
+        public static string AudioDistortion => nameof(AudioDistortion);
+        public static string AudioFrequency => nameof(AudioFrequency);
+        public static string AudioInputRanging => nameof(AudioInputRanging);
+        public static string AudioLevel => nameof(AudioLevel);
+        public static string AudioRange => nameof(AudioRange);
+        public static string AudioSinad => nameof(AudioSinad);
+        public static string AutoNotAvailableWhenNoUsbPreamp => nameof(AutoNotAvailableWhenNoUsbPreamp);
+        public static string AutoScaling => nameof(AutoScaling);
+        public static string AvailableForFormatWithMultiMagLevel => nameof(AvailableForFormatWithMultiMagLevel);
+        public static string AverageNumber => nameof(AverageNumber);
+        public static string BandpassFilter => nameof(BandpassFilter);
+        public static string CFStep => nameof(CFStep);
+        public static string CalFactor1 => nameof(CalFactor1);
+        public static string CalFactor2 => nameof(CalFactor2);
+        public static string CalFactor3 => nameof(CalFactor3);
+        public static string CalibrationDate => nameof(CalibrationDate);
+        public static string CenterFreq => nameof(CenterFreq);
         public static global::System.Globalization.CultureInfo Culture { get; set; }
-        public static object DSBNotAvailableWhenDutIsUpc { get; set; }
-        public static object DbmPerHz { get; set; }
-        public static object DbmPerMHz { get; set; }
-        public static object DeEmphasis { get; set; }
-        public static object DisplayMode { get; set; }
-        public static object DisplayUnit { get; set; }
-        public static object EqualizerNotAvailForCurrentFormat { get; set; }
-        public static object EqualizerNotAvailForZWave { get; set; }
-        public static object EqualizerNotAvailWhileModFormatIs { get; set; }
-        public static object FilterAlpha { get; set; }
-        public static object FilterType { get; set; }
-        public static object Flattop { get; set; }
-        public static string Freq { get; set; }
-        public static string Frequency { get; set; }
-        public static object Gaussian { get; set; }
-        public static object HighpassFilter { get; set; }
-        public static object IFBW { get; set; }
-        public static object IFGainOffset { get; set; }
-        public static object IFNotAvailableWhenLOIsSwept { get; set; }
-        public static object IfGain { get; set; }
-        public static object InfoBw { get; set; }
-        public static object IntegBw { get; set; }
-        public static object LONotAvailableWhenLOIsFixed { get; set; }
-        public static object LowpassFilter { get; set; }
-        public static object LteMsgAutoCopiedToManual { get; set; }
-        public static object LteMsgAutoCopyToManualFail { get; set; }
-        public static object LteMsgNoEqChanFreqRespTrace { get; set; }
-        public static object LteMsgNoManualMcSpan { get; set; }
-        public static object MeasurementMode { get; set; }
-        public static object Method { get; set; }
-        public static object MethodNotAvailableInSteppedSA { get; set; }
-        public static object Methods { get; set; }
-        public static string OffsetFreq { get; set; }
-        public static object Points { get; set; }
-        public static object PowerSensor { get; set; }
-        public static object PreselAdjust { get; set; }
-        public static string RFBW { get; set; }
-        public static string Range { get; set; }
-        public static object Range2SwitchingLevel { get; set; }
-        public static object Range3SwitchingLevel { get; set; }
-        public static object RangeHold { get; set; }
-        public static object RangeSwitching { get; set; }
-        public static object RatioMode { get; set; }
-        public static object RefValue { get; set; }
-        public static object ReferencePosition { get; set; }
-        public static object ResBw { get; set; }
-        public static object ScalePerDiv { get; set; }
-        public static object Span { get; set; }
-        public static object SweepTime { get; set; }
-        public static object SweptOnlyAvailableWhenDutLOIsFixed { get; set; }
-        public static object SysDowconvDSBAvailableWhenDutIsAmpl { get; set; }
-        public static string Time { get; set; }
-        public static object TimeQualCriteria { get; set; }
-        public static string TotalCarPwr { get; set; }
-        public static string TotalPSD { get; set; }
-        public static object TrackRange { get; set; }
-        public static object TxpMaxHoldMessage { get; set; }
-        public static object TxpMinHoldMessage { get; set; }
-        public static object UnavailableUnlessTraceToMemClicked { get; set; }
-        public static object VideoBw { get; set; }
-        public static object XScale { get; set; }
+        public static string DSBNotAvailableWhenDutIsUpc => nameof(DSBNotAvailableWhenDutIsUpc);
+        public static string DbmPerHz => nameof(DbmPerHz);
+        public static string DbmPerMHz => nameof(DbmPerMHz);
+        public static string DeEmphasis => nameof(DeEmphasis);
+        public static string DisplayMode => nameof(DisplayMode);
+        public static string DisplayUnit => nameof(DisplayUnit);
+        public static string EqualizerNotAvailForCurrentFormat => nameof(EqualizerNotAvailForCurrentFormat);
+        public static string EqualizerNotAvailForZWave => nameof(EqualizerNotAvailForZWave);
+        public static string EqualizerNotAvailWhileModFormatIs => nameof(EqualizerNotAvailWhileModFormatIs);
+        public static string FilterAlpha => nameof(FilterAlpha);
+        public static string FilterType => nameof(FilterType);
+        public static string Flattop => nameof(Flattop);
+        public static string Freq => nameof(Freq);
+        public static string Frequency => nameof(Frequency);
+        public static string Gaussian => nameof(Gaussian);
+        public static string HighpassFilter => nameof(HighpassFilter);
+        public static string IFBW => nameof(IFBW);
+        public static string IFGainOffset => nameof(IFGainOffset);
+        public static string IFNotAvailableWhenLOIsSwept => nameof(IFNotAvailableWhenLOIsSwept);
+        public static string IfGain => nameof(IfGain);
+        public static string InfoBw => nameof(InfoBw);
+        public static string IntegBw => nameof(IntegBw);
+        public static string LONotAvailableWhenLOIsFixed => nameof(LONotAvailableWhenLOIsFixed);
+        public static string LowpassFilter => nameof(LowpassFilter);
+        public static string LteMsgAutoCopiedToManual => nameof(LteMsgAutoCopiedToManual);
+        public static string LteMsgAutoCopyToManualFail => nameof(LteMsgAutoCopyToManualFail);
+        public static string LteMsgNoEqChanFreqRespTrace => nameof(LteMsgNoEqChanFreqRespTrace);
+        public static string LteMsgNoManualMcSpan => nameof(LteMsgNoManualMcSpan);
+        public static string MeasurementMode => nameof(MeasurementMode);
+        public static string Method => nameof(Method);
+        public static string MethodNotAvailableInSteppedSA => nameof(MethodNotAvailableInSteppedSA);
+        public static string Methods => nameof(Methods);
+        public static string OffsetFreq => nameof(OffsetFreq);
+        public static string Points => nameof(Points);
+        public static string PowerSensor => nameof(PowerSensor);
+        public static string PreselAdjust => nameof(PreselAdjust);
+        public static string RFBW => nameof(RFBW);
+        public static string Range => nameof(Range);
+        public static string Range2SwitchingLevel => nameof(Range2SwitchingLevel);
+        public static string Range3SwitchingLevel => nameof(Range3SwitchingLevel);
+        public static string RangeHold => nameof(RangeHold);
+        public static string RangeSwitching => nameof(RangeSwitching);
+        public static string RatioMode => nameof(RatioMode);
+        public static string RefValue => nameof(RefValue);
+        public static string ReferencePosition => nameof(ReferencePosition);
+        public static string ResBw => nameof(ResBw);
+        public static string ScalePerDiv => nameof(ScalePerDiv);
+        public static string Span => nameof(Span);
+        public static string SweepTime => nameof(SweepTime);
+        public static string SweptOnlyAvailableWhenDutLOIsFixed => nameof(SweptOnlyAvailableWhenDutLOIsFixed);
+        public static string SysDowconvDSBAvailableWhenDutIsAmpl => nameof(SysDowconvDSBAvailableWhenDutIsAmpl);
+        public static string Time => nameof(Time);
+        public static string TimeQualCriteria => nameof(TimeQualCriteria);
+        public static string TotalCarPwr => nameof(TotalCarPwr);
+        public static string TotalPSD => nameof(TotalPSD);
+        public static string TrackRange => nameof(TrackRange);
+        public static string TxpMaxHoldMessage => nameof(TxpMaxHoldMessage);
+        public static string TxpMinHoldMessage => nameof(TxpMinHoldMessage);
+        public static string UnavailableUnlessTraceToMemClicked => nameof(UnavailableUnlessTraceToMemClicked);
+        public static string VideoBw => nameof(VideoBw);
+        public static string XScale => nameof(XScale);
     }
 }

@@ -1,23 +1,74 @@
-// Stand-in for the host platform's services: ApplicationBase (BriroDor.Application).
+// Stand-in for the host platform's services: ApplicationBase (BriroDor.Application), the base of an
+// application (mode): keeps its measurements and the current one, its data dictionary, and raises
+// its preset and state events.
+using System;
+using System.Collections.Generic;
+
 namespace BriroDor.Application
 {
-    public class ApplicationBase
+    public class ApplicationBase : IApplication, IDisposable
     {
-        public void InitRestart(global::Keysight.Ccl.Api.UI.OverlappedOperationEvent a0) { }
-        protected virtual void Dispose(bool disposing) { }
-        public void DependencyDeferResolve() { }
-        public void DependencyResolve(global::BriroDor.Types.DependencyResolveType a0) { }
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode a0, string a1) => default;
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode a0, string a1, global::Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement a2) => default;
-        public void SavePowerOnPersistents() { }
-        public object ApplicationName { get; set; }
-        public global::BriroDor.Application.MeasurementBase CurrentMeasurement { get; set; }
+        protected readonly Dictionary<string, IMeasurement> _measurementContainer = new Dictionary<string, IMeasurement>();
+        MeasurementBase _current;
+        int _deferDepth;
+
+        public string Name { get; set; }
+        public object ApplicationName { get => Name; set => Name = value as string; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        public object DependencyResolver { get; set; }
-        public bool IsStateRecalling { get; set; }
-        public object Measurements { get; set; }
+        public object DataContainer { get; set; }
+        public object ApplicationInfo { get; set; }
+        public global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; set; }
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
+        public global::Common.DR.DependencyResolver DependencyResolver { get; set; }
         public object StateSharingManager { get; set; }
-        public event global::System.EventHandler PonPersRecalled;
+        public bool IsStateRecalling { get; protected set; }
+        public bool IsSequenceRecalling { get; protected set; }
+        public IDictionary<string, IMeasurement> Measurements => _measurementContainer;
+
+        public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }
+        public object GetMeasurement(string name) => name != null && _measurementContainer.TryGetValue(name, out var m) ? m : null;
+
+        public MeasurementBase CurrentMeasurement
+        {
+            get => _current;
+            set { if (_current == value) return; _current = value; MeasurementSwappedEvent?.Invoke(this, EventArgs.Empty); }
+        }
+        IMeasurement IApplication.CurrentMeasurement { get => _current; set => CurrentMeasurement = value as MeasurementBase; }
+
+        public void Preset(bool full)
+        {
+            Presetting?.Invoke(this, EventArgs.Empty);
+            Presetted?.Invoke(this, EventArgs.Empty);
+        }
+        public void RestartMeas() => _current?.AbortAndRestart();
+        public void InitRestart(global::Keysight.Ccl.Api.UI.OverlappedOperationEvent operation) => RestartMeas();
+
+        public bool IsDependencyResolveDeferred => _deferDepth > 0;
+        public void DependencyDeferResolve() { _deferDepth++; }
+        public void DependencyResolve(object resolveType) { if (_deferDepth > 0) _deferDepth--; }
+
+        public void SaveState() => StateSaving?.Invoke(this, EventArgs.Empty);
+        public void RecallState()
+        {
+            IsStateRecalling = true;
+            try { StateRecalling?.Invoke(this, EventArgs.Empty); }
+            finally { IsStateRecalling = false; }
+            StateRecalled?.Invoke(this, EventArgs.Empty);
+        }
+        public void SavePowerOnPersistents() { }
+
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header) => default;
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header, global::Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement suffix) => default;
+
+        public event EventHandler MeasurementSwappedEvent;
+        public event EventHandler Presetting;
+        public event EventHandler Presetted;
+        public event EventHandler StateSaving;
+        public event EventHandler StateRecalling;
+        public event EventHandler StateRecalled;
+        public event EventHandler PonPersRecalled;
+
+        public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+        protected virtual void Dispose(bool disposing) { if (disposing) _measurementContainer.Clear(); }
     }
 }

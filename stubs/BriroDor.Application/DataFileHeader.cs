@@ -3,6 +3,7 @@ namespace BriroDor.Application
 {
     public class DataFileHeader
     {
+        public string FileType { get; set; }
         public object GetVersion() => default;
         public void LoadData() { }
         public string DataHeaderLine1 { get; set; }

@@ -7,8 +7,8 @@ namespace BriroDor.Application
         public static global::Agilent.SAPhysics.CompatibleSource GetCompatibleSource() => default;
         public static object GetInterfaceType() => default;
         public static bool InternalSource() => default;
-        public static bool EscLicensed { get; set; }
-        public static bool SteppedTgLicensed { get; set; }
-        public static bool SweptTgLicensed { get; set; }
+        public static bool EscLicensed => false;
+        public static bool SteppedTgLicensed => false;
+        public static bool SweptTgLicensed => false;
     }
 }

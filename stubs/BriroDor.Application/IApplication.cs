@@ -1,26 +1,27 @@
-// Stand-in for the host platform's services: IApplication (BriroDor.Application).
+// Stand-in for the host platform's services: IApplication (BriroDor.Application), the application (mode)
+// that owns the measurements.
 namespace BriroDor.Application
 {
     public interface IApplication
     {
-        void Preset(bool a0);
-        bool IsSequenceRecalling { get; set; }
-        event global::System.EventHandler MeasurementSwappedEvent;
-        void DependencyDeferResolve();
-        void DependencyResolve(object a0);
-        object GetMeasurement(string a0);
+        string Name { get; }
+        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
+        object DataContainer { get; }
+        object ApplicationInfo { get; }
+        global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; }
+        IMeasurement CurrentMeasurement { get; set; }
+        bool IsStateRecalling { get; }
+        bool IsSequenceRecalling { get; }
+        object GetMeasurement(string name);
+        void Preset(bool full);
         void RestartMeas();
-        object ApplicationInfo { get; set; }
-        global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; set; }
-        global::BriroDor.Application.IMeasurement CurrentMeasurement { get; set; }
-        object DataContainer { get; set; }
-        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        bool IsStateRecalling { get; set; }
-        string Name { get; set; }
-        event global::System.EventHandler Presetted;
+        void DependencyDeferResolve();
+        void DependencyResolve(object resolveType);
+        event global::System.EventHandler MeasurementSwappedEvent;
         event global::System.EventHandler Presetting;
-        event global::System.EventHandler StateRecalled;
-        event global::System.EventHandler StateRecalling;
+        event global::System.EventHandler Presetted;
         event global::System.EventHandler StateSaving;
+        event global::System.EventHandler StateRecalling;
+        event global::System.EventHandler StateRecalled;
     }
 }

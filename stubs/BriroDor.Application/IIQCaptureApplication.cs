@@ -1,10 +1,11 @@
-// Stand-in for the host platform's services: IIQCaptureApplication (BriroDor.Application).
+// Stand-in for the host platform's services: IIQCaptureApplication (BriroDor.Application),
+// an application that keeps a capture buffer of I/Q data.
 namespace BriroDor.Application
 {
-    public class IIQCaptureApplication
+    public interface IIQCaptureApplication
     {
-        public void UpdateStatusForCaptureBuffer() { }
-        public global::Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
-        public global::System.Collections.Hashtable IQDataTable { get; set; }
+        global::Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
+        global::System.Collections.Hashtable IQDataTable { get; set; }
+        void UpdateStatusForCaptureBuffer();
     }
 }

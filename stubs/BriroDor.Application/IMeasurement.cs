@@ -1,27 +1,27 @@
-// Stand-in for the host platform's services: IMeasurement (BriroDor.Application).
+// Stand-in for the host platform's services: IMeasurement (BriroDor.Application), a measurement of an application.
 namespace BriroDor.Application
 {
     public interface IMeasurement
     {
+        string Name { get; }
+        string ScpiName { get; }
+        IApplication ParentApplication { get; }
+        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
+        global::Xsa.Measurement.Core.IMeasConfig MeasConfig { get; }
+        global::Keysight.SA.Data.IIntParameter AverageCounter { get; }
+        global::Keysight.SA.Data.IIntParameter AverageNumber { get; }
+        global::Keysight.SA.Data.IBooleanParameter AverageState { get; }
+        global::Keysight.SA.Data.IBooleanParameter ContinuousMode { get; }
+        bool IsActive { get; }
+        bool IsCounterSurpassed { get; }
         void Start();
         void Stop();
-        void AbortAndRestart();
-        void AbortAndRestart(bool a0);
-        void DeferResolve();
-        bool IsDeferResolve();
         void Pause();
-        void Resolve();
         void Resume();
-        object AverageCounter { get; set; }
-        object AverageNumber { get; set; }
-        object AverageState { get; set; }
-        object ContinuousMode { get; set; }
-        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        bool IsActive { get; set; }
-        bool IsCounterSurpassed { get; set; }
-        object MeasConfig { get; set; }
-        string Name { get; set; }
-        global::BriroDor.Application.IApplication ParentApplication { get; set; }
-        string ScpiName { get; set; }
+        void AbortAndRestart();
+        void AbortAndRestart(bool forceRestart);
+        void DeferResolve();
+        void Resolve();
+        bool IsDeferResolve();
     }
 }

@@ -3,6 +3,8 @@ namespace BriroDor.Application
 {
     public class MeasReadFetch
     {
+        public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(object a0) => default;
+        public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(int a0) => default;
         public virtual void ConnectScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
         public object _isZeroBase { get; set; }
         public object _maxSuffix { get; set; }

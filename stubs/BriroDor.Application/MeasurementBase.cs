@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MeasurementBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class MeasurementBase
+    public class MeasurementBase : IMeasurement
     {
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender;
@@ -64,6 +64,7 @@ namespace BriroDor.Application
         protected virtual void LeaveDone(object sender, global::System.EventArgs e) { }
         protected virtual global::Keysight.Ccl.Api.UI.ListValue MeasCommand(int index) => default;
         protected virtual void OnAbort(global::BriroDor.Types.MeasStateMachine.MeasState lastState) { }
+        protected virtual void OnAbort(global::BriroDor.StateMachine.MeasStateMachine.MeasState lastState) { }
         protected virtual void OnAcquisition() { }
         protected virtual void OnAllocateArraySegments(object sender, global::System.EventArgs args) { }
         protected virtual void OnAppPresetted(object sender, global::System.EventArgs e) { }
@@ -160,7 +161,9 @@ namespace BriroDor.Application
         public void UpdateDisplaySyncRootTimeStamp() { }
         public object ArrayManagerObserver { get; set; }
         public bool AutoAlignAllowed { get; set; }
-        public object ContinuousMode { get; set; }
+        public global::Keysight.SA.Data.IBooleanParameter ContinuousMode { get; set; }
+        public bool IsCounterSurpassed { get; set; }
+        public global::Keysight.SA.Data.IIntParameter AverageNumber => _averageNumber;
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
         public object DataSerializers { get; set; }
         public global::Common.DR.DependencyResolver DependencyResolver { get => _dependencyResolver; set => _dependencyResolver = value; }

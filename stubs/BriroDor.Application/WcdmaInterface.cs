@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: WcdmaInterface (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class WcdmaInterface
+    public class WcdmaInterface : global::BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
         public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
         public global::BriroDor.MAC.Sequencer.CdpInterface Cdp { get; set; }

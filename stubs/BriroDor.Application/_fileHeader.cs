@@ -4,5 +4,11 @@ namespace BriroDor.Application
 {
     public class _fileHeader
     {
+        public static string Comment { get; set; }
+        public static string Description { get; set; }
+        public static string FileType { get; set; }
+        public static object InstrumentVersion { get; set; }
+        public static object ModelNumber { get; set; }
+        public static object OptionList { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: AnalogDemod (BriroDor.Common).
 namespace BriroDor.Common
 {
-    public class AnalogDemod
+    public class AnalogDemod : global::BriroDor.MAC.MacEngineBase
     {
         public void Abort() { }
         public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: GsmEdgeInterface (BriroDor.Hooks).
 namespace BriroDor.Hooks
 {
-    public class GsmEdgeInterface
+    public class GsmEdgeInterface : global::BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
         public global::BriroDor.MAC.Sequencer.EdgeEvmInterface EdgeEvm { get; set; }
         public global::BriroDor.MAC.Sequencer.EdgeLoopbackBerInterface EdgeLBER { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: RestartEventArg (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class RestartEventArg
+    public class RestartEventArg : global::System.EventArgs
     {
         public RestartEventArg(bool a0) { }
         public RestartEventArg() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: ILogicalLicenseHandler (BriroDor.LicenseHandlerInterfaces).
 namespace BriroDor.LicenseHandlerInterfaces
 {
-    public interface ILogicalLicenseHandler
+    public interface ILogicalLicenseHandler : ILicenseHandler
     {
         string GetModelNumber();
         global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo GetLicenseInfo(string a0);

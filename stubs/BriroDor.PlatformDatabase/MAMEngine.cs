@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MAMEngine (BriroDor.PlatformDatabase).
 namespace BriroDor.PlatformDatabase
 {
-    public class MAMEngine
+    public class MAMEngine : global::BriroDor.MAC.MacEngineBase
     {
         public void Abort() { }
         public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }

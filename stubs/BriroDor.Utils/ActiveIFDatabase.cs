@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: ActiveIFDatabase (BriroDor.Utils).
 namespace BriroDor.Utils
 {
-    public class ActiveIFDatabase
+    public class ActiveIFDatabase : global::System.Collections.Hashtable
     {
         public double GetDualDIFTransitionBW() => default;
         public double GetDualDIFTransitionSampleRate() => default;

@@ -1,11 +1,9 @@
-// Stand-in for the host platform's services: DiagTraceSwitch (BriroDor.Utils).
+// Stand-in for the host platform's services: DiagTraceSwitch (BriroDor.Utils), a trace switch for diagnostics output.
 namespace BriroDor.Utils
 {
-    public class DiagTraceSwitch
+    public class DiagTraceSwitch : global::System.Diagnostics.TraceSwitch
     {
-        public bool TraceInfo { get; set; }
-        public DiagTraceSwitch(string a0, string a1) { }
-        public DiagTraceSwitch(string a0, string a1, string a2) { }
-        public DiagTraceSwitch() { }
+        public DiagTraceSwitch(string displayName, string description) : base(displayName, description) { }
+        public DiagTraceSwitch(string displayName, string description, string defaultLevel) : base(displayName, description, defaultLevel) { }
     }
 }

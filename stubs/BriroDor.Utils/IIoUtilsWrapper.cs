@@ -3,6 +3,6 @@ namespace BriroDor.Utils
 {
     public interface IIoUtilsWrapper
     {
-        object InputPort { get; set; }
+        global::Keysight.SA.Data.IEnumParameter InputPort { get; }
     }
 }

@@ -11,16 +11,16 @@ namespace BriroDor.Utils
         public static double GetVoltsSqToDbmForInput() => default;
         public static double GetVoltsSqToDbmForInputAsFloat() => default;
         public static bool HwRxCFreqAndPwrRangeSettable() => default;
-        public static bool SignalInputIsLicensed(global::BriroDor.Types.SignalInput a0) => default;
+        public static bool SignalInputIsLicensed(global::BriroDor.Types.SignalInput a0) => false;
         public static void SubscribeToSignalPathValueChanges(global::System.EventHandler a0) { }
         public static bool AttenIsAvailable { get; set; }
-        public static bool BbiqIsLicensed { get; set; }
+        public static bool BbiqIsLicensed => false;
         public static double BbiqRefImpedanceValue { get; set; }
         public static global::Keysight.SA.Data.IEnumParameter BbiqSignalInput { get; set; }
         public static global::BriroDor.Types.BbiqSignalInput BbiqSignalInputValue { get; set; }
         public static bool DemodAudioHwIsAvailable { get; set; }
-        public static bool ExtMixerIsLicensed { get; set; }
-        public static bool FastCaptureIsLicensed { get; set; }
+        public static bool ExtMixerIsLicensed => false;
+        public static bool FastCaptureIsLicensed => false;
         public static bool IFGainIsAvailable { get; set; }
         public static global::Keysight.SA.Data.IEnumParameter InputPort { get; set; }
         public static global::BriroDor.Types.SignalInput InputPortValue { get; set; }

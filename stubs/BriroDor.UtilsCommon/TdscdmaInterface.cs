@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: TdscdmaInterface (BriroDor.UtilsCommon).
 namespace BriroDor.UtilsCommon
 {
-    public class TdscdmaInterface
+    public class TdscdmaInterface : global::BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
         public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
         public global::BriroDor.MAC.Sequencer.EvmQInterface EvmQ { get; set; }

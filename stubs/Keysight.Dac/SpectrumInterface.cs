@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: SpectrumInterface (Keysight.Dac).
 namespace Keysight.Dac
 {
-    public class SpectrumInterface
+    public class SpectrumInterface : global::BriroDor.MAC.Sequencer.MeasInterfaceBase
     {
         public object DetectorMode { get; set; }
         public double NoiseBwRatio { get; set; }

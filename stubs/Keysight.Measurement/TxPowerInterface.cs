@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: TxPowerInterface (Keysight.Measurement).
 namespace Keysight.Measurement
 {
-    public class TxPowerInterface
+    public class TxPowerInterface : global::BriroDor.MAC.Sequencer.MeasInterfaceBase
     {
         public object DetectorMode { get; set; }
         public double IntegrationBW { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MccMacIQMeasBase (Keysight.SA.FrameworkCommon).
 namespace Keysight.SA.FrameworkCommon
 {
-    public class MccMacIQMeasBase
+    public class MccMacIQMeasBase : global::BriroDor.MAC.MacIQMeasBase
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: LogPlotMeasConfig (Xsa.Measurement.Core).
 namespace Xsa.Measurement.Core
 {
-    public class LogPlotMeasConfig
+    public class LogPlotMeasConfig : MeasConfig
     {
     }
 }

@@ -1,21 +1,24 @@
-// Stand-in for the host platform's services: MeasConfig (Xsa.Measurement.Core).
+// Stand-in for the host platform's services: MeasConfig (Xsa.Measurement.Core), the settings of what a measurement
+// supports; each is off until the measurement's configuration turns it on.
 namespace Xsa.Measurement.Core
 {
-    public class MeasConfig
+    public class MeasConfig : IMeasConfig
     {
-        public static bool SupportAmpcor { get; set; }
-        public static object SupportAuxWB { get; set; }
-        public static bool SupportBBIQ { get; set; }
-        public static bool SupportExtDif { get; set; }
-        public static bool SupportExternalMixing { get; set; }
-        public static bool SupportFastCapture { get; set; }
+        public global::BriroDor.Types.PNOMappingTable PhaseNoiseOptionTable { get; set; }
+        public bool SupportAmpcor { get; set; }
+        public bool SupportAuxWB { get; set; }
+        public bool SupportBBIQ { get; set; }
+        public bool SupportExtDif { get; set; }
+        public bool SupportExternalMixing { get; set; }
+        public bool SupportFastCapture { get; set; }
         public bool SupportFftGating { get; set; }
         public bool SupportLOGating { get; set; }
-        public static bool SupportMPAdapterAmpcor { get; set; }
-        public static bool SupportSteppedBuckets { get; set; }
-        public object SupportVideoGating { get; set; }
-        public static bool Support_SW_Preselection { get; set; }
-        public static bool UseCFStep { get; set; }
-        public static bool UseExtGainBtsMs { get; set; }
+        public bool SupportMPAdapterAmpcor { get; set; }
+        public bool SupportSteppedBuckets { get; set; }
+        public bool SupportVideoGating { get; set; }
+        public bool Support_SW_Preselection { get; set; }
+        public bool UseAutoIFType { get; set; }
+        public bool UseCFStep { get; set; }
+        public bool UseExtGainBtsMs { get; set; }
     }
 }

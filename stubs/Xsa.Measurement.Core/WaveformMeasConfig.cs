@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: WaveformMeasConfig (Xsa.Measurement.Core).
 namespace Xsa.Measurement.Core
 {
-    public class WaveformMeasConfig
+    public class WaveformMeasConfig : MeasConfig
     {
     }
 }
