@@ -1,348 +1,348 @@
 // Stand-in for the host platform's services: CommonResources (BriroDor.Application.ResourceCatalog.files.Common).
-// Its resource strings are not here: each reads as its own resource name.
+// The keys of the common messages; ApplicationResourceHelper gives the message of a key.
 namespace BriroDor.Application.ResourceCatalog.files.Common
 {
-    public class CommonResources
+    public enum CommonResources
     {
-        public static string AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416 => nameof(AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416);
-        public static string AdvisorUserCoupling => nameof(AdvisorUserCoupling);
-        public static string AdvisoryAutoSettings => nameof(AdvisoryAutoSettings);
-        public static string AllCoupledMsg => nameof(AllCoupledMsg);
-        public static string AllFunctionsCoupled => nameof(AllFunctionsCoupled);
-        public static string AllParametersCoupled => nameof(AllParametersCoupled);
-        public static string AmpOffDueToLackOfConnectionInformation => nameof(AmpOffDueToLackOfConnectionInformation);
-        public static string AmplitudeCorrectionToggle => nameof(AmplitudeCorrectionToggle);
-        public static string AnyModeExceptCustom => nameof(AnyModeExceptCustom);
-        public static string AppCommon_SCPI_commandDenied => nameof(AppCommon_SCPI_commandDenied);
-        public static string AreaLabelCoupling_ItemValueCoupled => nameof(AreaLabelCoupling_ItemValueCoupled);
-        public static string Auto => nameof(Auto);
-        public static string AutoCoupleMessage => nameof(AutoCoupleMessage);
-        public static string AutoCoupleMsg => nameof(AutoCoupleMsg);
-        public static string AutoCoupleOn => nameof(AutoCoupleOn);
-        public static string AutoCouplingAll => nameof(AutoCouplingAll);
-        public static string AutoCouplingCompleteInfo => nameof(AutoCouplingCompleteInfo);
-        public static string AutoCouplingIsOnTxt => nameof(AutoCouplingIsOnTxt);
-        public static string AutoIsTurnedOff => nameof(AutoIsTurnedOff);
-        public static string AutoLevelerNotAvailable => nameof(AutoLevelerNotAvailable);
-        public static string AutoNotAvailInFFT => nameof(AutoNotAvailInFFT);
-        public static string AutoNotAvailInZeroSpan => nameof(AutoNotAvailInZeroSpan);
-        public static string AutoPre => nameof(AutoPre);
-        public static string AutoPreamp => nameof(AutoPreamp);
-        public static string Auto_Couple_Msg => nameof(Auto_Couple_Msg);
-        public static string Autocoupling => nameof(Autocoupling);
-        public static string Average_Disabled_SweepTimeAndTriggerSource => nameof(Average_Disabled_SweepTimeAndTriggerSource);
-        public static string BURST_NOT_FOUND_CAPTURE_RETRY_MSG => nameof(BURST_NOT_FOUND_CAPTURE_RETRY_MSG);
-        public static string BtsClassNotSupportedMessage => nameof(BtsClassNotSupportedMessage);
-        public static string BurstSyncTimeCloseButNotFoundWarning => nameof(BurstSyncTimeCloseButNotFoundWarning);
-        public static string BurstSyncTypeCurrentSignalError => nameof(BurstSyncTypeCurrentSignalError);
-        public static string CAPTURE_LIMITED => nameof(CAPTURE_LIMITED);
-        public static string CA_FMT_TRIGGER_UNSET => nameof(CA_FMT_TRIGGER_UNSET);
-        public static string CFG_MISSING_TRIGIN2 => nameof(CFG_MISSING_TRIGIN2);
-        public static string CHANNEL_B_RESTRICTED => nameof(CHANNEL_B_RESTRICTED);
-        public static string COUPLED => nameof(COUPLED);
-        public static string CannotDisableFinalMeasurement => nameof(CannotDisableFinalMeasurement);
-        public static string CannotPerformMktToOpInZeroSpan => nameof(CannotPerformMktToOpInZeroSpan);
-        public static string CannotSetMkrStopOrDelta => nameof(CannotSetMkrStopOrDelta);
-        public static string CantZoomInFarther => nameof(CantZoomInFarther);
-        public static string Capabilities_InternalPreamp => nameof(Capabilities_InternalPreamp);
-        public static string CenterFreqOutsideTxBand => nameof(CenterFreqOutsideTxBand);
-        public static string ChallengeResponseForm => nameof(ChallengeResponseForm);
-        public static string ChangesWillBeMadeOnRestart => nameof(ChangesWillBeMadeOnRestart);
-        public static string ChannelFilterBandwidthClippedToNewIFBandwidth => nameof(ChannelFilterBandwidthClippedToNewIFBandwidth);
-        public static string CheckDisplayMode => nameof(CheckDisplayMode);
-        public static string ClickStopRepeativeForMaximum => nameof(ClickStopRepeativeForMaximum);
-        public static string CmnNoPreamp => nameof(CmnNoPreamp);
-        public static string CommonErrFeatureNotAvailable => nameof(CommonErrFeatureNotAvailable);
-        public static string CommonEvenOnly => nameof(CommonEvenOnly);
-        public static string CommonRadioDeviceLoadedPresetChanged => nameof(CommonRadioDeviceLoadedPresetChanged);
-        public static string CommonResources_PreselectorAdjustNotApplicable => nameof(CommonResources_PreselectorAdjustNotApplicable);
-        public static string CommonResources_SpectraType_NotApprlicableInPvt => nameof(CommonResources_SpectraType_NotApprlicableInPvt);
-        public static string CommonSlowAutocoupleEnabled => nameof(CommonSlowAutocoupleEnabled);
-        public static string Common_QueueFull => nameof(Common_QueueFull);
-        public static string ConfigurationNotRequired => nameof(ConfigurationNotRequired);
-        public static string ConnectorDisabledDueToInputPath => nameof(ConnectorDisabledDueToInputPath);
-        public static string ControlIsDisabled => nameof(ControlIsDisabled);
-        public static string CouldNotCompleteTheRequest => nameof(CouldNotCompleteTheRequest);
-        public static string CountMarkerDisabled => nameof(CountMarkerDisabled);
-        public static string Coupled => nameof(Coupled);
-        public static string CouplingInformation => nameof(CouplingInformation);
-        public static string Coupling_Auto => nameof(Coupling_Auto);
-        public static string CurrentFrequencyWillCauseOperatingBandViolation => nameof(CurrentFrequencyWillCauseOperatingBandViolation);
-        public static string DISABLED_PREAMP_NOT_AVAILABLE => nameof(DISABLED_PREAMP_NOT_AVAILABLE);
-        public static string DataRecordDisabled => nameof(DataRecordDisabled);
-        public static string DataWrongSize => nameof(DataWrongSize);
-        public static string DefaultFileImage => nameof(DefaultFileImage);
-        public static string DependencyWithModeError => nameof(DependencyWithModeError);
-        public static string DependentOptionNotAvailable => nameof(DependentOptionNotAvailable);
-        public static string DeviceNotFound => nameof(DeviceNotFound);
-        public static string DeviceNotInstalled => nameof(DeviceNotInstalled);
-        public static string DeviceNotPresent => nameof(DeviceNotPresent);
-        public static string DisableGateControlMessage => nameof(DisableGateControlMessage);
-        public static string DisablePeakDetectionUsingSweepPoints => nameof(DisablePeakDetectionUsingSweepPoints);
-        public static string DisablePeakDetectionUsingTraceNorm => nameof(DisablePeakDetectionUsingTraceNorm);
-        public static string DisableTraceNormUsingSweepPnts => nameof(DisableTraceNormUsingSweepPnts);
-        public static string DisabledUnsupportedMsg => nameof(DisabledUnsupportedMsg);
-        public static string DiskOpBLANK => nameof(DiskOpBLANK);
-        public static string DisplayDisabledString => nameof(DisplayDisabledString);
-        public static string DlgNotAvailable => nameof(DlgNotAvailable);
-        public static string DpcchSynSearchFailed => nameof(DpcchSynSearchFailed);
-        public static string E395_ElectricalAttenuatorIsNotAvailable => nameof(E395_ElectricalAttenuatorIsNotAvailable);
-        public static string E396_ParameterCannotBeSetUnlessElectricalAttenuatorIsAvailableAndOn => nameof(E396_ParameterCannotBeSetUnlessElectricalAttenuatorIsAvailableAndOn);
-        public static string E413_ParameterIsNotAvailable => nameof(E413_ParameterIsNotAvailable);
-        public static string E522_ParameterIsNotAvailableBecauseRFInput2IsNotEnabled => nameof(E522_ParameterIsNotAvailableBecauseRFInput2IsNotEnabled);
-        public static string EE_WIDEBANDWIDTH_MINSPAN => nameof(EE_WIDEBANDWIDTH_MINSPAN);
-        public static string EMCKeyeRequiredErrorMsg => nameof(EMCKeyeRequiredErrorMsg);
-        public static string EMI_Presel_NoFFT_Error => nameof(EMI_Presel_NoFFT_Error);
-        public static string ERROR_FUNCTION_UNAVAIL => nameof(ERROR_FUNCTION_UNAVAIL);
-        public static string ERR_BadInputFile => nameof(ERR_BadInputFile);
-        public static string ERR_CONT_PEAK_IS_ON => nameof(ERR_CONT_PEAK_IS_ON);
-        public static string ERR_IP_INT_PREAMP => nameof(ERR_IP_INT_PREAMP);
-        public static string ERR_InvalidScanTable => nameof(ERR_InvalidScanTable);
-        public static string ERR_InvalidTraceFileContents => nameof(ERR_InvalidTraceFileContents);
-        public static string ERR_KEYINFO_DISABLED_CAUSE_RFI_AUTORANGE => nameof(ERR_KEYINFO_DISABLED_CAUSE_RFI_AUTORANGE);
-        public static string ERR_NA_WITHOUT_448 => nameof(ERR_NA_WITHOUT_448);
-        public static string ERR_OUTOFRANGE => nameof(ERR_OUTOFRANGE);
-        public static string ERR_PROG_CANT_SET_TRACE1_TO_NOT_UPDATE => nameof(ERR_PROG_CANT_SET_TRACE1_TO_NOT_UPDATE);
-        public static string ESG_Tracking_Tune_Disable_Message => nameof(ESG_Tracking_Tune_Disable_Message);
-        public static string E_UnableToDoAMSelection => nameof(E_UnableToDoAMSelection);
-        public static string E_UnableToDoSelection => nameof(E_UnableToDoSelection);
-        public static string ElectAttenFreqMaxClippedMessage => nameof(ElectAttenFreqMaxClippedMessage);
-        public static string EmbCabMismatch => nameof(EmbCabMismatch);
-        public static string EmbInsufficientMemory => nameof(EmbInsufficientMemory);
-        public static string EmbMathTraceConstError => nameof(EmbMathTraceConstError);
-        public static string EmbTraceNormalizeNoRef => nameof(EmbTraceNormalizeNoRef);
-        public static string EmbTraceSigID => nameof(EmbTraceSigID);
-        public static string EmptyFile => nameof(EmptyFile);
-        public static string EnablePreamp => nameof(EnablePreamp);
-        public static string ErrMsgNotAvailableInCurrentConfig => nameof(ErrMsgNotAvailableInCurrentConfig);
-        public static string ErrorInvalidEnumValue => nameof(ErrorInvalidEnumValue);
-        public static string ErrorInvalidForConfigMessageId => nameof(ErrorInvalidForConfigMessageId);
-        public static string EscTriggerConflict => nameof(EscTriggerConflict);
-        public static string ExpressionDisableRatio => nameof(ExpressionDisableRatio);
-        public static string ExternalGateOnButtonTooltip => nameof(ExternalGateOnButtonTooltip);
-        public static string FEATURE_NOT_LICENSED => nameof(FEATURE_NOT_LICENSED);
-        public static string FFTChangeSweepModeFirst => nameof(FFTChangeSweepModeFirst);
-        public static string FastCaptValueRoundedToEven => nameof(FastCaptValueRoundedToEven);
-        public static string FftWidthExceedsMaxAllowable => nameof(FftWidthExceedsMaxAllowable);
-        public static string FileContainerIsEmpty => nameof(FileContainerIsEmpty);
-        public static string FileIsCorrupt => nameof(FileIsCorrupt);
-        public static string FilesNeedDataLine2 => nameof(FilesNeedDataLine2);
-        public static string FrEatIfUnavail => nameof(FrEatIfUnavail);
-        public static string FrIfIsMade => nameof(FrIfIsMade);
-        public static string FrameworkError => nameof(FrameworkError);
-        public static string FreqLimitWarningMessage => nameof(FreqLimitWarningMessage);
-        public static string GENERAL_DISABLED_STATE_ERROR => nameof(GENERAL_DISABLED_STATE_ERROR);
-        public static string GateFFTSweptUnSupported => nameof(GateFFTSweptUnSupported);
-        public static string GateState_Disable_msg_Normal => nameof(GateState_Disable_msg_Normal);
-        public static string Gate_Control_Restriction => nameof(Gate_Control_Restriction);
-        public static string Gate_Method_Restriction => nameof(Gate_Method_Restriction);
-        public static string GreaterThanOneHourNotSupported => nameof(GreaterThanOneHourNotSupported);
-        public static string GroupboundToLimit => nameof(GroupboundToLimit);
-        public static string HW_VECTOR_AVERAGE_NOT_AVAILABLE => nameof(HW_VECTOR_AVERAGE_NOT_AVAILABLE);
-        public static string HardwareLocked => nameof(HardwareLocked);
-        public static string HardwareNotPresent => nameof(HardwareNotPresent);
-        public static string HelpContextDisable => nameof(HelpContextDisable);
-        public static string HwAvgValueReduced => nameof(HwAvgValueReduced);
-        public static string IDS_CommonResources_FEGAIN_MODIFIED_BECAUSE_PREAMP_IS_OFF => nameof(IDS_CommonResources_FEGAIN_MODIFIED_BECAUSE_PREAMP_IS_OFF);
-        public static string IDS_CommonWarnGatingNotSupported_1_2 => nameof(IDS_CommonWarnGatingNotSupported_1_2);
-        public static string IDS_PARAM_DISABLED => nameof(IDS_PARAM_DISABLED);
-        public static string IDS_SCPI_INVALID_LIST_LEN => nameof(IDS_SCPI_INVALID_LIST_LEN);
-        public static string IInvalidInFullAnalyzer => nameof(IInvalidInFullAnalyzer);
-        public static string IMPORT_EMPTY_FILE => nameof(IMPORT_EMPTY_FILE);
-        public static string IMPORT_TRACE_TYPE_INVALID => nameof(IMPORT_TRACE_TYPE_INVALID);
-        public static string INTERNAL_PREAMP_DISABLED => nameof(INTERNAL_PREAMP_DISABLED);
-        public static string INVALIDDATE => nameof(INVALIDDATE);
-        public static string IO_EmptyFile => nameof(IO_EmptyFile);
-        public static string IO_ErrorUnexpectedDataType => nameof(IO_ErrorUnexpectedDataType);
-        public static string IncompleteExperimentMsg_BaseStation => nameof(IncompleteExperimentMsg_BaseStation);
-        public static string InputNotAvailableNoRFPFA => nameof(InputNotAvailableNoRFPFA);
-        public static string InstrumentError => nameof(InstrumentError);
-        public static string InstrumentRequiresOption008 => nameof(InstrumentRequiresOption008);
-        public static string IntPreampPreset => nameof(IntPreampPreset);
-        public static string InternalPreampDisabled => nameof(InternalPreampDisabled);
-        public static string InternalPreampDisabledHelp => nameof(InternalPreampDisabledHelp);
-        public static string InternalPreampDisabledMessage => nameof(InternalPreampDisabledMessage);
-        public static string InternalPreampIsNotAvailable => nameof(InternalPreampIsNotAvailable);
-        public static string InternalPreampNotAvailable => nameof(InternalPreampNotAvailable);
-        public static string InvalidBmt => nameof(InvalidBmt);
-        public static string InvalidEMIMeasurementMode => nameof(InvalidEMIMeasurementMode);
-        public static string InvalidParamInModeMsg => nameof(InvalidParamInModeMsg);
-        public static string InvalidWhenBandInfoIsTheMarkerMode => nameof(InvalidWhenBandInfoIsTheMarkerMode);
-        public static string InvalidWhenMarkerFunctionIsNotDelta => nameof(InvalidWhenMarkerFunctionIsNotDelta);
-        public static string LIMIT_MASK_DID_NOT_HAVE_MIN_POINTS_REQUIRED => nameof(LIMIT_MASK_DID_NOT_HAVE_MIN_POINTS_REQUIRED);
-        public static string LimitMaskMinMaxTimeUpdateMessage => nameof(LimitMaskMinMaxTimeUpdateMessage);
-        public static string Line1Error => nameof(Line1Error);
-        public static string LinearScaleDualDefaultsDisabledErrorMessage => nameof(LinearScaleDualDefaultsDisabledErrorMessage);
-        public static string LoadTraceErrorArrayLengthMismatch => nameof(LoadTraceErrorArrayLengthMismatch);
-        public static string MODEL_NO_INT_PREAMP => nameof(MODEL_NO_INT_PREAMP);
-        public static string MSGINFO_SettingFromSRJ => nameof(MSGINFO_SettingFromSRJ);
-        public static string MSG_HARDWARE_MISSING_ERROR => nameof(MSG_HARDWARE_MISSING_ERROR);
-        public static string MSG_NO_BBIQ => nameof(MSG_NO_BBIQ);
-        public static string MarkerDeltaDiffMarkerError => nameof(MarkerDeltaDiffMarkerError);
-        public static string Marker_NotDelta => nameof(Marker_NotDelta);
-        public static string MeasureQuestions => nameof(MeasureQuestions);
-        public static string MeasurementRunning => nameof(MeasurementRunning);
-        public static string MeasurementUnavailable => nameof(MeasurementUnavailable);
-        public static string MessageNoSpecAmp => nameof(MessageNoSpecAmp);
-        public static string MkrBandModeConflict => nameof(MkrBandModeConflict);
-        public static string MktIsNotInDeltaMode => nameof(MktIsNotInDeltaMode);
-        public static string ModeDoesNotSupportPreamp => nameof(ModeDoesNotSupportPreamp);
-        public static string ModeError => nameof(ModeError);
-        public static string ModelDoesNotSupport => nameof(ModelDoesNotSupport);
-        public static string MsgInternalPreampNotAvailable => nameof(MsgInternalPreampNotAvailable);
-        public static string MsgNotAvailable => nameof(MsgNotAvailable);
-        public static string MsgSetIfbwAboveRange => nameof(MsgSetIfbwAboveRange);
-        public static string MsgTraceZoomNotAvailable => nameof(MsgTraceZoomNotAvailable);
-        public static string MsgWBWDetectorError => nameof(MsgWBWDetectorError);
-        public static string Msg_ErrDataDigitalMode => nameof(Msg_ErrDataDigitalMode);
-        public static string MustHaveOption001 => nameof(MustHaveOption001);
-        public static string MwPreampAttenuatorRange_SADisableSweepTypeNormalReason => nameof(MwPreampAttenuatorRange_SADisableSweepTypeNormalReason);
-        public static string NO_RESOURCE => nameof(NO_RESOURCE);
-        public static string NR3ExternalSource => nameof(NR3ExternalSource);
-        public static string NoExtTrigAvailable => nameof(NoExtTrigAvailable);
-        public static string NoFreeDetectors => nameof(NoFreeDetectors);
-        public static string NoInternalPreamp => nameof(NoInternalPreamp);
-        public static string NoSweepTimeInFFt => nameof(NoSweepTimeInFFt);
-        public static string NormStateDisabledErrorMessage => nameof(NormStateDisabledErrorMessage);
-        public static string NormalizeNowOff => nameof(NormalizeNowOff);
-        public static string NotApplicableRighttRangeState => nameof(NotApplicableRighttRangeState);
-        public static string NotAvailableInResView => nameof(NotAvailableInResView);
-        public static string NotAvailableMsg => nameof(NotAvailableMsg);
-        public static string NotAvailableNow => nameof(NotAvailableNow);
-        public static string NotAvailableWithActiveMeasHardware => nameof(NotAvailableWithActiveMeasHardware);
-        public static string NotAvailableWithCurSettings => nameof(NotAvailableWithCurSettings);
-        public static string NotAvailableWithOption => nameof(NotAvailableWithOption);
-        public static string NotEnoughData => nameof(NotEnoughData);
-        public static string NotLicensed => nameof(NotLicensed);
-        public static string NotOnThisModel => nameof(NotOnThisModel);
-        public static string NotRegularTraceData => nameof(NotRegularTraceData);
-        public static string NotSupported => nameof(NotSupported);
-        public static string NotSynchronized => nameof(NotSynchronized);
-        public static string NovaRfInput2Avail => nameof(NovaRfInput2Avail);
-        public static string NumberBoundToLimit => nameof(NumberBoundToLimit);
-        public static string ONLY_DBL_CLICK => nameof(ONLY_DBL_CLICK);
-        public static string OffUnavailableCurrentOption => nameof(OffUnavailableCurrentOption);
-        public static string OnUnavailableNoSource => nameof(OnUnavailableNoSource);
-        public static string OptionNotInstalled => nameof(OptionNotInstalled);
-        public static string OptionNotLicensed => nameof(OptionNotLicensed);
-        public static string PVT_AUTO_INSERT_POINT_TIME => nameof(PVT_AUTO_INSERT_POINT_TIME);
-        public static string PVT_BURST_SEARCH_FIND_ADV_MSG => nameof(PVT_BURST_SEARCH_FIND_ADV_MSG);
-        public static string PVT_BURST_SEARCH_MAX_MSG => nameof(PVT_BURST_SEARCH_MAX_MSG);
-        public static string ParameterNotAvailable => nameof(ParameterNotAvailable);
-        public static string PcgLengthAdjust => nameof(PcgLengthAdjust);
-        public static string PeaksErrorNoRisingSlope => nameof(PeaksErrorNoRisingSlope);
-        public static string PrachBurstSearchFailed => nameof(PrachBurstSearchFailed);
-        public static string PreampDisabledError => nameof(PreampDisabledError);
-        public static string PreampDisabledMessage => nameof(PreampDisabledMessage);
-        public static string PreampInputModeChangeError => nameof(PreampInputModeChangeError);
-        public static string PreselectorNotSupportedMsg => nameof(PreselectorNotSupportedMsg);
-        public static string PsaPresetMode => nameof(PsaPresetMode);
-        public static string PulseScoringReferenceTableNotUpdated => nameof(PulseScoringReferenceTableNotUpdated);
-        public static string PushDemodDisableToChangeTraceParam => nameof(PushDemodDisableToChangeTraceParam);
-        public static string PwrMtrNotRespond => nameof(PwrMtrNotRespond);
-        public static string RBW_EMC_MODE_ERROR => nameof(RBW_EMC_MODE_ERROR);
-        public static string RBW_WIDE_DISABLED_MSG => nameof(RBW_WIDE_DISABLED_MSG);
-        public static string RFFrontFrontDisabledReasonDuringSweepOrSense => nameof(RFFrontFrontDisabledReasonDuringSweepOrSense);
-        public static string RFMCPathFeatureUnavailableInfoMessage => nameof(RFMCPathFeatureUnavailableInfoMessage);
-        public static string RT_SIGID_DISABLED => nameof(RT_SIGID_DISABLED);
-        public static string RadioDeviceNeedsBTS => nameof(RadioDeviceNeedsBTS);
-        public static string RangeTilAcquireClick => nameof(RangeTilAcquireClick);
-        public static string RecallInvalidData => nameof(RecallInvalidData);
-        public static string RejectApplyMarkerFuncDueToFixed => nameof(RejectApplyMarkerFuncDueToFixed);
-        public static string RequiresHwTrigger => nameof(RequiresHwTrigger);
-        public static string RetrivePlotDataFromCsvFailed => nameof(RetrivePlotDataFromCsvFailed);
-        public static string SA_ADVZ_TGOFF => nameof(SA_ADVZ_TGOFF);
-        public static string SA_EXT_TRIG_NOT_AVAILABLE => nameof(SA_EXT_TRIG_NOT_AVAILABLE);
-        public static string SETTING_NOT_ALLOWED_VSG => nameof(SETTING_NOT_ALLOWED_VSG);
-        public static string SETTING_NOT_AVAILABLE => nameof(SETTING_NOT_AVAILABLE);
-        public static string SIGID_INVALID_INPUT => nameof(SIGID_INVALID_INPUT);
-        public static string SIGID_MANUAL_FFT_AVG => nameof(SIGID_MANUAL_FFT_AVG);
-        public static string SIGTRACK_CONTPEAKDISABLED => nameof(SIGTRACK_CONTPEAKDISABLED);
-        public static string SIGTRACK_SOURCETRACK_ON => nameof(SIGTRACK_SOURCETRACK_ON);
-        public static string SIGTRACK_ZEROSPAN_SPECTOGRAM => nameof(SIGTRACK_ZEROSPAN_SPECTOGRAM);
-        public static string SNSAutoEnable => nameof(SNSAutoEnable);
-        public static string STANDARD_NEEDS_SAVING => nameof(STANDARD_NEEDS_SAVING);
-        public static string STANDARD_NOT_SAVED => nameof(STANDARD_NOT_SAVED);
-        public static string SelfReferenceError => nameof(SelfReferenceError);
-        public static string SemComplianceRes_TimePointNotComplete => nameof(SemComplianceRes_TimePointNotComplete);
-        public static string SettingEnumNotApplicable_Msg => nameof(SettingEnumNotApplicable_Msg);
-        public static string SignalIdCan_tWorkForThisSelectedSetting => nameof(SignalIdCan_tWorkForThisSelectedSetting);
-        public static string SignalIdTraceZoomDisableMessage => nameof(SignalIdTraceZoomDisableMessage);
-        public static string Sp_NotImplementedInMeasurement => nameof(Sp_NotImplementedInMeasurement);
-        public static string SpanSetLimit => nameof(SpanSetLimit);
-        public static string SpecAn_Display_TimeDomainRes_cantAutoSweeptime => nameof(SpecAn_Display_TimeDomainRes_cantAutoSweeptime);
-        public static string SpectrumAnalyzerCsvImportFailed => nameof(SpectrumAnalyzerCsvImportFailed);
-        public static string StEMCAvailable => nameof(StEMCAvailable);
-        public static string StopFreqLimitWarningMessage => nameof(StopFreqLimitWarningMessage);
-        public static string Str_Common_Option_Not_Installled => nameof(Str_Common_Option_Not_Installled);
-        public static string StringValueNotSupportedInCurrentHardware => nameof(StringValueNotSupportedInCurrentHardware);
-        public static string SweepTimeAutoRuleNotAvailableMessage => nameof(SweepTimeAutoRuleNotAvailableMessage);
-        public static string SweepTypeDisabledActiveEmiDet => nameof(SweepTypeDisabledActiveEmiDet);
-        public static string SweepTypeDisabledSigid => nameof(SweepTypeDisabledSigid);
-        public static string SweepTypeReasonDenoisePreselTracking => nameof(SweepTypeReasonDenoisePreselTracking);
-        public static string SweepTypeReasonGateAnalog => nameof(SweepTypeReasonGateAnalog);
-        public static string SweepTypeReasonRFPreselOn => nameof(SweepTypeReasonRFPreselOn);
-        public static string SweptChangeSweepModeFirst => nameof(SweptChangeSweepModeFirst);
-        public static string SweptSaGateMethodSupport => nameof(SweptSaGateMethodSupport);
-        public static string TRACE_MISSING_PARAM => nameof(TRACE_MISSING_PARAM);
-        public static string TSANegDelayAdvisory => nameof(TSANegDelayAdvisory);
-        public static string TeleCoupleChangedMessage => nameof(TeleCoupleChangedMessage);
-        public static string TheMeasurementMustBeRunning => nameof(TheMeasurementMustBeRunning);
-        public static string ThreatsnotSupportedDetails => nameof(ThreatsnotSupportedDetails);
-        public static string TraceMathInvalidTrace => nameof(TraceMathInvalidTrace);
-        public static string TraceMathTypeNormalizeManualAutoUnsupported => nameof(TraceMathTypeNormalizeManualAutoUnsupported);
-        public static string TraceOperationChangedToZeroSpanFromSigId => nameof(TraceOperationChangedToZeroSpanFromSigId);
-        public static string TraceZoomOn => nameof(TraceZoomOn);
-        public static string Trace_Size_Disable_msg_SweepMode => nameof(Trace_Size_Disable_msg_SweepMode);
-        public static string TriggerAndRange => nameof(TriggerAndRange);
-        public static string TriggerNotAvailableOnRF => nameof(TriggerNotAvailableOnRF);
-        public static string TriggerNotAvailableWithWideband => nameof(TriggerNotAvailableWithWideband);
-        public static string UnSupported => nameof(UnSupported);
-        public static string UnableToTuneToSignal => nameof(UnableToTuneToSignal);
-        public static string UnableVoidMkrCarrier => nameof(UnableVoidMkrCarrier);
-        public static string UnavailableErrorMessage => nameof(UnavailableErrorMessage);
-        public static string UnblankedSpectrumGateRequiresSweptSweepTime => nameof(UnblankedSpectrumGateRequiresSweptSweepTime);
-        public static string UnsupportedRadioBand => nameof(UnsupportedRadioBand);
-        public static string UnsupportedSCPICommand => nameof(UnsupportedSCPICommand);
-        public static string ValueCouldNotBeSet => nameof(ValueCouldNotBeSet);
-        public static string ValueIsClipped_LL => nameof(ValueIsClipped_LL);
-        public static string ValueIsClipped_UL => nameof(ValueIsClipped_UL);
-        public static string WCDMA_Module_NotSupported_IN_CDMA1XEVDO_MODE => nameof(WCDMA_Module_NotSupported_IN_CDMA1XEVDO_MODE);
-        public static string WRONG_TRACE_FILE => nameof(WRONG_TRACE_FILE);
-        public static string WarnGateDelayZero => nameof(WarnGateDelayZero);
-        public static string WarningMessageCommonPattleCriteriaNotAvailable => nameof(WarningMessageCommonPattleCriteriaNotAvailable);
-        public static string WarningSwitchedOffRfIn => nameof(WarningSwitchedOffRfIn);
-        public static string YScalePerDivLinear => nameof(YScalePerDivLinear);
-        public static string ZoomExceeded => nameof(ZoomExceeded);
-        public static string ZoomNotOn => nameof(ZoomNotOn);
-        public static string autocoupleFromMeas => nameof(autocoupleFromMeas);
-        public static string bandlock_advmsg => nameof(bandlock_advmsg);
-        public static string cFileIsEmpty => nameof(cFileIsEmpty);
-        public static string cUnsupportedFileFormatDueToIncompatibleVersioning => nameof(cUnsupportedFileFormatDueToIncompatibleVersioning);
-        public static string cannotLoadFileIs_ => nameof(cannotLoadFileIs_);
-        public static string common_mam_no_mam_license => nameof(common_mam_no_mam_license);
-        public static string common_mam_not_allowed_while_in_this_view => nameof(common_mam_not_allowed_while_in_this_view);
-        public static string common_mam_some_error_timeout_occurred => nameof(common_mam_some_error_timeout_occurred);
-        public static string connecting_to_power_meter => nameof(connecting_to_power_meter);
-        public static string eatt_not_supported => nameof(eatt_not_supported);
-        public static string errBandMarkerSettingFailed => nameof(errBandMarkerSettingFailed);
-        public static string loband_locked_msg => nameof(loband_locked_msg);
-        public static string loband_not_allowed => nameof(loband_not_allowed);
-        public static string msgEnsTimeInZeroSpan => nameof(msgEnsTimeInZeroSpan);
-        public static string msgMechAtteunatorBlindSpot => nameof(msgMechAtteunatorBlindSpot);
-        public static string noInternalPreamp => nameof(noInternalPreamp);
-        public static string preamp_active => nameof(preamp_active);
-        public static string pwr_mtr_cal_error => nameof(pwr_mtr_cal_error);
-        public static string pwr_mtr_cal_error2 => nameof(pwr_mtr_cal_error2);
-        public static string pwr_mtr_fw_read_error => nameof(pwr_mtr_fw_read_error);
-        public static string pwr_mtr_not_responding => nameof(pwr_mtr_not_responding);
-        public static string pwr_mtr_zero_cal_error => nameof(pwr_mtr_zero_cal_error);
-        public static string pwr_mtr_zero_error => nameof(pwr_mtr_zero_error);
-        public static string pwr_mtr_zero_error2 => nameof(pwr_mtr_zero_error2);
-        public static string sw_preselection_unsupported_due_to_hw => nameof(sw_preselection_unsupported_due_to_hw);
-        public static string sw_preselection_unsupported_due_to_hw_state => nameof(sw_preselection_unsupported_due_to_hw_state);
-        public static string tgband_locked_msg => nameof(tgband_locked_msg);
-        public static string tgband_not_allowed => nameof(tgband_not_allowed);
-        public static string v2976PeakNotFound => nameof(v2976PeakNotFound);
+        AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416,
+        AdvisorUserCoupling,
+        AdvisoryAutoSettings,
+        AllCoupledMsg,
+        AllFunctionsCoupled,
+        AllParametersCoupled,
+        AmpOffDueToLackOfConnectionInformation,
+        AmplitudeCorrectionToggle,
+        AnyModeExceptCustom,
+        AppCommon_SCPI_commandDenied,
+        AreaLabelCoupling_ItemValueCoupled,
+        Auto,
+        AutoCoupleMessage,
+        AutoCoupleMsg,
+        AutoCoupleOn,
+        AutoCouplingAll,
+        AutoCouplingCompleteInfo,
+        AutoCouplingIsOnTxt,
+        AutoIsTurnedOff,
+        AutoLevelerNotAvailable,
+        AutoNotAvailInFFT,
+        AutoNotAvailInZeroSpan,
+        AutoPre,
+        AutoPreamp,
+        Auto_Couple_Msg,
+        Autocoupling,
+        Average_Disabled_SweepTimeAndTriggerSource,
+        BURST_NOT_FOUND_CAPTURE_RETRY_MSG,
+        BtsClassNotSupportedMessage,
+        BurstSyncTimeCloseButNotFoundWarning,
+        BurstSyncTypeCurrentSignalError,
+        CAPTURE_LIMITED,
+        CA_FMT_TRIGGER_UNSET,
+        CFG_MISSING_TRIGIN2,
+        CHANNEL_B_RESTRICTED,
+        COUPLED,
+        CannotDisableFinalMeasurement,
+        CannotPerformMktToOpInZeroSpan,
+        CannotSetMkrStopOrDelta,
+        CantZoomInFarther,
+        Capabilities_InternalPreamp,
+        CenterFreqOutsideTxBand,
+        ChallengeResponseForm,
+        ChangesWillBeMadeOnRestart,
+        ChannelFilterBandwidthClippedToNewIFBandwidth,
+        CheckDisplayMode,
+        ClickStopRepeativeForMaximum,
+        CmnNoPreamp,
+        CommonErrFeatureNotAvailable,
+        CommonEvenOnly,
+        CommonRadioDeviceLoadedPresetChanged,
+        CommonResources_PreselectorAdjustNotApplicable,
+        CommonResources_SpectraType_NotApprlicableInPvt,
+        CommonSlowAutocoupleEnabled,
+        Common_QueueFull,
+        ConfigurationNotRequired,
+        ConnectorDisabledDueToInputPath,
+        ControlIsDisabled,
+        CouldNotCompleteTheRequest,
+        CountMarkerDisabled,
+        Coupled,
+        CouplingInformation,
+        Coupling_Auto,
+        CurrentFrequencyWillCauseOperatingBandViolation,
+        DISABLED_PREAMP_NOT_AVAILABLE,
+        DataRecordDisabled,
+        DataWrongSize,
+        DefaultFileImage,
+        DependencyWithModeError,
+        DependentOptionNotAvailable,
+        DeviceNotFound,
+        DeviceNotInstalled,
+        DeviceNotPresent,
+        DisableGateControlMessage,
+        DisablePeakDetectionUsingSweepPoints,
+        DisablePeakDetectionUsingTraceNorm,
+        DisableTraceNormUsingSweepPnts,
+        DisabledUnsupportedMsg,
+        DiskOpBLANK,
+        DisplayDisabledString,
+        DlgNotAvailable,
+        DpcchSynSearchFailed,
+        E395_ElectricalAttenuatorIsNotAvailable,
+        E396_ParameterCannotBeSetUnlessElectricalAttenuatorIsAvailableAndOn,
+        E413_ParameterIsNotAvailable,
+        E522_ParameterIsNotAvailableBecauseRFInput2IsNotEnabled,
+        EE_WIDEBANDWIDTH_MINSPAN,
+        EMCKeyeRequiredErrorMsg,
+        EMI_Presel_NoFFT_Error,
+        ERROR_FUNCTION_UNAVAIL,
+        ERR_BadInputFile,
+        ERR_CONT_PEAK_IS_ON,
+        ERR_IP_INT_PREAMP,
+        ERR_InvalidScanTable,
+        ERR_InvalidTraceFileContents,
+        ERR_KEYINFO_DISABLED_CAUSE_RFI_AUTORANGE,
+        ERR_NA_WITHOUT_448,
+        ERR_OUTOFRANGE,
+        ERR_PROG_CANT_SET_TRACE1_TO_NOT_UPDATE,
+        ESG_Tracking_Tune_Disable_Message,
+        E_UnableToDoAMSelection,
+        E_UnableToDoSelection,
+        ElectAttenFreqMaxClippedMessage,
+        EmbCabMismatch,
+        EmbInsufficientMemory,
+        EmbMathTraceConstError,
+        EmbTraceNormalizeNoRef,
+        EmbTraceSigID,
+        EmptyFile,
+        EnablePreamp,
+        ErrMsgNotAvailableInCurrentConfig,
+        ErrorInvalidEnumValue,
+        ErrorInvalidForConfigMessageId,
+        EscTriggerConflict,
+        ExpressionDisableRatio,
+        ExternalGateOnButtonTooltip,
+        FEATURE_NOT_LICENSED,
+        FFTChangeSweepModeFirst,
+        FastCaptValueRoundedToEven,
+        FftWidthExceedsMaxAllowable,
+        FileContainerIsEmpty,
+        FileIsCorrupt,
+        FilesNeedDataLine2,
+        FrEatIfUnavail,
+        FrIfIsMade,
+        FrameworkError,
+        FreqLimitWarningMessage,
+        GENERAL_DISABLED_STATE_ERROR,
+        GateFFTSweptUnSupported,
+        GateState_Disable_msg_Normal,
+        Gate_Control_Restriction,
+        Gate_Method_Restriction,
+        GreaterThanOneHourNotSupported,
+        GroupboundToLimit,
+        HW_VECTOR_AVERAGE_NOT_AVAILABLE,
+        HardwareLocked,
+        HardwareNotPresent,
+        HelpContextDisable,
+        HwAvgValueReduced,
+        IDS_CommonResources_FEGAIN_MODIFIED_BECAUSE_PREAMP_IS_OFF,
+        IDS_CommonWarnGatingNotSupported_1_2,
+        IDS_PARAM_DISABLED,
+        IDS_SCPI_INVALID_LIST_LEN,
+        IInvalidInFullAnalyzer,
+        IMPORT_EMPTY_FILE,
+        IMPORT_TRACE_TYPE_INVALID,
+        INTERNAL_PREAMP_DISABLED,
+        INVALIDDATE,
+        IO_EmptyFile,
+        IO_ErrorUnexpectedDataType,
+        IncompleteExperimentMsg_BaseStation,
+        InputNotAvailableNoRFPFA,
+        InstrumentError,
+        InstrumentRequiresOption008,
+        IntPreampPreset,
+        InternalPreampDisabled,
+        InternalPreampDisabledHelp,
+        InternalPreampDisabledMessage,
+        InternalPreampIsNotAvailable,
+        InternalPreampNotAvailable,
+        InvalidBmt,
+        InvalidEMIMeasurementMode,
+        InvalidParamInModeMsg,
+        InvalidWhenBandInfoIsTheMarkerMode,
+        InvalidWhenMarkerFunctionIsNotDelta,
+        LIMIT_MASK_DID_NOT_HAVE_MIN_POINTS_REQUIRED,
+        LimitMaskMinMaxTimeUpdateMessage,
+        Line1Error,
+        LinearScaleDualDefaultsDisabledErrorMessage,
+        LoadTraceErrorArrayLengthMismatch,
+        MODEL_NO_INT_PREAMP,
+        MSGINFO_SettingFromSRJ,
+        MSG_HARDWARE_MISSING_ERROR,
+        MSG_NO_BBIQ,
+        MarkerDeltaDiffMarkerError,
+        Marker_NotDelta,
+        MeasureQuestions,
+        MeasurementRunning,
+        MeasurementUnavailable,
+        MessageNoSpecAmp,
+        MkrBandModeConflict,
+        MktIsNotInDeltaMode,
+        ModeDoesNotSupportPreamp,
+        ModeError,
+        ModelDoesNotSupport,
+        MsgInternalPreampNotAvailable,
+        MsgNotAvailable,
+        MsgSetIfbwAboveRange,
+        MsgTraceZoomNotAvailable,
+        MsgWBWDetectorError,
+        Msg_ErrDataDigitalMode,
+        MustHaveOption001,
+        MwPreampAttenuatorRange_SADisableSweepTypeNormalReason,
+        NO_RESOURCE,
+        NR3ExternalSource,
+        NoExtTrigAvailable,
+        NoFreeDetectors,
+        NoInternalPreamp,
+        NoSweepTimeInFFt,
+        NormStateDisabledErrorMessage,
+        NormalizeNowOff,
+        NotApplicableRighttRangeState,
+        NotAvailableInResView,
+        NotAvailableMsg,
+        NotAvailableNow,
+        NotAvailableWithActiveMeasHardware,
+        NotAvailableWithCurSettings,
+        NotAvailableWithOption,
+        NotEnoughData,
+        NotLicensed,
+        NotOnThisModel,
+        NotRegularTraceData,
+        NotSupported,
+        NotSynchronized,
+        NovaRfInput2Avail,
+        NumberBoundToLimit,
+        ONLY_DBL_CLICK,
+        OffUnavailableCurrentOption,
+        OnUnavailableNoSource,
+        OptionNotInstalled,
+        OptionNotLicensed,
+        PVT_AUTO_INSERT_POINT_TIME,
+        PVT_BURST_SEARCH_FIND_ADV_MSG,
+        PVT_BURST_SEARCH_MAX_MSG,
+        ParameterNotAvailable,
+        PcgLengthAdjust,
+        PeaksErrorNoRisingSlope,
+        PrachBurstSearchFailed,
+        PreampDisabledError,
+        PreampDisabledMessage,
+        PreampInputModeChangeError,
+        PreselectorNotSupportedMsg,
+        PsaPresetMode,
+        PulseScoringReferenceTableNotUpdated,
+        PushDemodDisableToChangeTraceParam,
+        PwrMtrNotRespond,
+        RBW_EMC_MODE_ERROR,
+        RBW_WIDE_DISABLED_MSG,
+        RFFrontFrontDisabledReasonDuringSweepOrSense,
+        RFMCPathFeatureUnavailableInfoMessage,
+        RT_SIGID_DISABLED,
+        RadioDeviceNeedsBTS,
+        RangeTilAcquireClick,
+        RecallInvalidData,
+        RejectApplyMarkerFuncDueToFixed,
+        RequiresHwTrigger,
+        RetrivePlotDataFromCsvFailed,
+        SA_ADVZ_TGOFF,
+        SA_EXT_TRIG_NOT_AVAILABLE,
+        SETTING_NOT_ALLOWED_VSG,
+        SETTING_NOT_AVAILABLE,
+        SIGID_INVALID_INPUT,
+        SIGID_MANUAL_FFT_AVG,
+        SIGTRACK_CONTPEAKDISABLED,
+        SIGTRACK_SOURCETRACK_ON,
+        SIGTRACK_ZEROSPAN_SPECTOGRAM,
+        SNSAutoEnable,
+        STANDARD_NEEDS_SAVING,
+        STANDARD_NOT_SAVED,
+        SelfReferenceError,
+        SemComplianceRes_TimePointNotComplete,
+        SettingEnumNotApplicable_Msg,
+        SignalIdCan_tWorkForThisSelectedSetting,
+        SignalIdTraceZoomDisableMessage,
+        Sp_NotImplementedInMeasurement,
+        SpanSetLimit,
+        SpecAn_Display_TimeDomainRes_cantAutoSweeptime,
+        SpectrumAnalyzerCsvImportFailed,
+        StEMCAvailable,
+        StopFreqLimitWarningMessage,
+        Str_Common_Option_Not_Installled,
+        StringValueNotSupportedInCurrentHardware,
+        SweepTimeAutoRuleNotAvailableMessage,
+        SweepTypeDisabledActiveEmiDet,
+        SweepTypeDisabledSigid,
+        SweepTypeReasonDenoisePreselTracking,
+        SweepTypeReasonGateAnalog,
+        SweepTypeReasonRFPreselOn,
+        SweptChangeSweepModeFirst,
+        SweptSaGateMethodSupport,
+        TRACE_MISSING_PARAM,
+        TSANegDelayAdvisory,
+        TeleCoupleChangedMessage,
+        TheMeasurementMustBeRunning,
+        ThreatsnotSupportedDetails,
+        TraceMathInvalidTrace,
+        TraceMathTypeNormalizeManualAutoUnsupported,
+        TraceOperationChangedToZeroSpanFromSigId,
+        TraceZoomOn,
+        Trace_Size_Disable_msg_SweepMode,
+        TriggerAndRange,
+        TriggerNotAvailableOnRF,
+        TriggerNotAvailableWithWideband,
+        UnSupported,
+        UnableToTuneToSignal,
+        UnableVoidMkrCarrier,
+        UnavailableErrorMessage,
+        UnblankedSpectrumGateRequiresSweptSweepTime,
+        UnsupportedRadioBand,
+        UnsupportedSCPICommand,
+        ValueCouldNotBeSet,
+        ValueIsClipped_LL,
+        ValueIsClipped_UL,
+        WCDMA_Module_NotSupported_IN_CDMA1XEVDO_MODE,
+        WRONG_TRACE_FILE,
+        WarnGateDelayZero,
+        WarningMessageCommonPattleCriteriaNotAvailable,
+        WarningSwitchedOffRfIn,
+        YScalePerDivLinear,
+        ZoomExceeded,
+        ZoomNotOn,
+        autocoupleFromMeas,
+        bandlock_advmsg,
+        cFileIsEmpty,
+        cUnsupportedFileFormatDueToIncompatibleVersioning,
+        cannotLoadFileIs_,
+        common_mam_no_mam_license,
+        common_mam_not_allowed_while_in_this_view,
+        common_mam_some_error_timeout_occurred,
+        connecting_to_power_meter,
+        eatt_not_supported,
+        errBandMarkerSettingFailed,
+        loband_locked_msg,
+        loband_not_allowed,
+        msgEnsTimeInZeroSpan,
+        msgMechAtteunatorBlindSpot,
+        noInternalPreamp,
+        preamp_active,
+        pwr_mtr_cal_error,
+        pwr_mtr_cal_error2,
+        pwr_mtr_fw_read_error,
+        pwr_mtr_not_responding,
+        pwr_mtr_zero_cal_error,
+        pwr_mtr_zero_error,
+        pwr_mtr_zero_error2,
+        sw_preselection_unsupported_due_to_hw,
+        sw_preselection_unsupported_due_to_hw_state,
+        tgband_locked_msg,
+        tgband_not_allowed,
+        v2976PeakNotFound,
     }
 }

@@ -1,19 +1,29 @@
 // Stand-in for the host platform's services: MeasReadFetch (BriroDor.Application).
 namespace BriroDor.Application
 {
+    // The MEASure, READ and FETCh list queries of a measurement: each index is answered by the measurement's update function.
     public class MeasReadFetch
     {
-        public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(object a0) => default;
-        public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(int a0) => default;
+        protected string _nodeName;
+        protected int _maxSuffix;
+        protected bool _isZeroBase;
+        readonly global::System.Func<int, global::Keysight.Ccl.Api.UI.ListValue> _update;
+        public MeasReadFetch() { }
+        public MeasReadFetch(string nodeName, int maxSuffix, bool isZeroBase, global::System.Func<int, global::Keysight.Ccl.Api.UI.ListValue> update)
+        {
+            _nodeName = nodeName; _maxSuffix = maxSuffix; _isZeroBase = isZeroBase; _update = update;
+        }
+        public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(int index)
+        {
+            int first = _isZeroBase ? 0 : 1;
+            if (_update == null || index < first || index > _maxSuffix) return null;
+            return _update(index);
+        }
+        public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(object index) => OnUpdate(global::System.Convert.ToInt32(index));
         public virtual void ConnectScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
-        public object _isZeroBase { get; set; }
-        public object _maxSuffix { get; set; }
-        public string _nodeName { get; set; }
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnFetchQuery;
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnMeasureQuery;
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnReadQuery;
-        public MeasReadFetch(string a0, int a1, bool a2, global::System.Func<int, global::Keysight.Ccl.Api.UI.ListValue> a3) { }
-        public MeasReadFetch() { }
         public delegate void ListValueQueryDelagate();
     }
 }

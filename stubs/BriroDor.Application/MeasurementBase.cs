@@ -183,18 +183,11 @@ namespace BriroDor.Application
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get => _scpiExtender; set => _scpiExtender = value; }
         public string ScpiName { get; set; }
         public bool SkipDataCollect { get; set; }
-        public object ViewAdapter { get; set; }
-        public global::Keysight.Ccl.Api.UI.ListValue _MRFValue { get; set; }
-        public static object _debug { get; set; }
-        public bool _isFirstAutoScaling { get; set; }
-        public object _mrfIndex { get; set; }
+        public global::BriroDor.Application.MeasurementViewAdapter ViewAdapter { get => _viewAdapter; set => _viewAdapter = value; }
+        protected global::Keysight.Ccl.Api.UI.ListValue _MRFValue;
+        protected int _mrfIndex;
         protected string _name;
-        public object _viewAdapter { get; set; }
-        public int m_actualMaxOffset { get; set; }
-        public bool[] m_inputIsGmsk { get; set; }
-        public bool m_isRefPowerMeasuredForSweptSwitching { get; set; }
-        public object m_lockObj { get; set; }
-        public double m_previousTriggerLevel { get; set; }
+        protected global::BriroDor.Application.MeasurementViewAdapter _viewAdapter;
         public event global::System.EventHandler AbortAndRestartFired;
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, global::Xsa.Measurement.Core.IMeasConfig measConfig)
         {

@@ -1,15 +1,17 @@
-// Stand-in for the host platform's services: AssertUtil (BriroDor.Utils).
+// Stand-in for the host platform's services: AssertUtil (BriroDor.Utils), debug assertions.
+using System.Diagnostics;
+
 namespace BriroDor.Utils
 {
     public class AssertUtil
     {
-        public static void Assert(bool a0, bool a1) { }
-        public static void DebugAssert(string a0) { }
-        public static void DebugAssert(bool a0) { }
-        public static void DebugAssert(string a0, bool a1) { }
-        public static void DebugAssert(string a0, bool a1, string a2) { }
-        public static void DebugAssert(string a0, bool a1, string a2, string a3) { }
-        public static void DebugAssert(string a0, bool a1, string a2, string a3, global::System.Exception a4) { }
-        public static void InvalidValue(string a0) { }
+        public static void Assert(bool condition, bool debugOnly) => Debug.Assert(condition);
+        public static void DebugAssert(bool condition) => Debug.Assert(condition);
+        public static void DebugAssert(string message) => Debug.Fail(message);
+        public static void DebugAssert(string message, bool condition) => Debug.Assert(condition, message);
+        public static void DebugAssert(string message, bool condition, string detail) => Debug.Assert(condition, message, detail);
+        public static void DebugAssert(string message, bool condition, string detail, string source) => Debug.Assert(condition, message, source + ": " + detail);
+        public static void DebugAssert(string message, bool condition, string detail, string source, System.Exception exception) => Debug.Assert(condition, message, source + ": " + detail + " " + exception);
+        public static void InvalidValue(string name) => Debug.Fail("Invalid value: " + name);
     }
 }
