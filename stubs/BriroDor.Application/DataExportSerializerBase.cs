@@ -9,11 +9,15 @@ namespace BriroDor.Application
         protected virtual bool DoImport(string path, int index, global::System.Collections.Generic.List<global::BriroDor.Serialize.IRecallWarning> warnings) => default;
         protected virtual void WriteFileHeaders(global::System.IO.TextWriter tw) { }
         public void ConvertCollectionToStringRaw(global::System.IO.TextWriter a0, global::System.Collections.SortedList a1, string[] a2) { }
-        public static object ConvertDoubleToScpiEquivalent(double a0) => default;
-        public static object ConvertFloatToScpiEquivalent(float a0) => default;
-        public bool _importable { get; set; }
-        public object _measSyncRoot { get; set; }
-        public DataExportSerializerBase(object a0, string[] a1, global::Keysight.SA.Data.DataDictionary a2) { }
+        public static string ConvertDoubleToScpiEquivalent(double value) => double.IsNaN(value) ? "9.91E+37" : value.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture);
+        public static string ConvertFloatToScpiEquivalent(float value) => ConvertDoubleToScpiEquivalent(value);
+        protected bool _importable;
+        protected object _measSyncRoot;
+        protected string[] _keys;
+        public DataExportSerializerBase(object measSyncObject, string[] keys, object dataDictionary)
+        {
+            _measSyncRoot = measSyncObject; _keys = keys; _dataDictionary = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary;
+        }
         public DataExportSerializerBase() { }
     }
 }

@@ -12,17 +12,24 @@ namespace BriroDor.Application
         protected virtual bool DoImport(string path, int index, global::System.Collections.Generic.List<global::BriroDor.Serialize.IRecallWarning> warnings) => default;
         protected virtual void WriteFileHeaders(global::System.IO.TextWriter tw) { }
         protected virtual void WritePreParamHeaders(global::System.IO.TextWriter tw) { }
-        public void AddMeasResult(int a0, double[] a1) { }
+        protected readonly global::System.Collections.Generic.SortedDictionary<int, double[]> _measResults = new global::System.Collections.Generic.SortedDictionary<int, double[]>();
+        public void AddMeasResult(int index, double[] results) { _measResults[index] = results; }
         public void ConstructJustHeadersAndParams(global::System.IO.StreamWriter a0) { }
-        public string FilePrefix { get; set; }
-        public object NameConversionTable { get; set; }
-        public string _fileExtension { get; set; }
-        public string _fileNameFilter { get; set; }
-        public string _filePrefix { get; set; }
-        public bool _importable { get; set; }
-        public string _initialDirectory { get; set; }
-        public object _measSyncRoot { get; set; }
-        public MeasResultSerializerBase(object a0, string[] a1, global::Keysight.SA.Data.DataDictionary a2, string a3, string a4) { }
+        public string FilePrefix { get => _filePrefix; set => _filePrefix = value; }
+        public global::System.Collections.Generic.Dictionary<string, string> NameConversionTable { get; } = new global::System.Collections.Generic.Dictionary<string, string>();
+        protected string _fileExtension;
+        protected string _fileNameFilter;
+        protected string _filePrefix;
+        protected bool _importable;
+        protected string _initialDirectory;
+        protected object _measSyncRoot;
+        protected string[] _keys;
+        protected string _appName;
+        protected string _measName;
+        public MeasResultSerializerBase(object measSyncObject, string[] keys, object dataDictionary, string appName, string measName)
+        {
+            _measSyncRoot = measSyncObject; _keys = keys; _dataDictionary = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary; _appName = appName; _measName = measName;
+        }
         public MeasResultSerializerBase() { }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MeasurementBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class MeasurementBase : IMeasurement
+    public class MeasurementBase : IMeasurement, global::System.IDisposable
     {
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender;
@@ -37,7 +37,8 @@ namespace BriroDor.Application
         public virtual void ContModeChange(bool contMode) { }
         public virtual void DeferResolve() { _deferResolve = true; }
         protected virtual void DisconnectEvents() { }
-        protected virtual void Dispose(bool disposing) { }
+        public void Dispose() { Dispose(true); global::System.GC.SuppressFinalize(this); }
+        protected virtual void Dispose(bool disposing) { if (disposing) _arrayManagers.Clear(); }
         public virtual void DoAutoCouple(global::BriroDor.Types.CoupleType option) { }
         protected virtual bool DoCheckRemoteEnvironment() => default;
         protected virtual void DoCodeWordBitsMapping(global::BriroDor.MAC.DigitalDemod macMeas, int codeWordLength) { }

@@ -7,11 +7,17 @@ namespace BriroDor.Application
         protected virtual void AddResults(string path, int index) { }
         protected virtual string[] CreateHeaders() => default;
         protected virtual global::System.Collections.SortedList GetSortedList(global::System.Collections.Hashtable src) => default;
-        public void AddMeasResult(int a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a1) { }
-        public void AddMeasResult(int a0, double[] a1) { }
-        public void AddMeasResult(int a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<float> a1) { }
-        public bool _useCustomResultString { get; set; }
-        public TraceSerializerBase(object a0, string[] a1, global::Keysight.SA.Data.DataDictionary a2, string a3, string a4) { }
+        protected readonly global::System.Collections.Generic.SortedDictionary<int, double[]> _traces = new global::System.Collections.Generic.SortedDictionary<int, double[]>();
+        public void AddMeasResult(int index, double[] trace) { _traces[index] = trace; }
+        public void AddMeasResult<T>(int index, global::Agilent.Common.MemoryManager.ArraySegmentEx<T> trace) { _traces[index] = global::System.Array.ConvertAll(trace.ToArray(), v => global::System.Convert.ToDouble(v)); }
+        protected bool _useCustomResultString;
+        protected string _measResultString;
+        protected object _measSyncRoot;
+        protected string[] _keys;
+        public TraceSerializerBase(object measSyncObject, string[] keys, object dataDictionary, string appName, string measName)
+        {
+            _measSyncRoot = measSyncObject; _keys = keys; _dataDictionary = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary;
+        }
         public TraceSerializerBase() { }
     }
 }

@@ -1,8 +1,25 @@
-// Stand-in for the host platform's services: MessageLogger (BriroDor.SystemInternal).
+// Stand-in for the host platform's services: MessageLogger (BriroDor.SystemInternal), the system log.
+// Keeps the entries published (source text with %1.. filled from the arguments, and their type) and writes them to the trace.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+
 namespace BriroDor.SystemInternal
 {
     public class MessageLogger
     {
-        public static object Instance { get; set; }
+        public static MessageLogger Instance { get; } = new MessageLogger();
+        readonly List<(EventLogEntryType Type, string Text)> _entries = new List<(EventLogEntryType, string)>();
+
+        public IList<(EventLogEntryType Type, string Text)> Entries { get { lock (_entries) return _entries.ToArray(); } }
+
+        public void Publish(string message, EventLogEntryType type, params string[] args)
+        {
+            var text = message ?? "";
+            if (args != null) for (int i = 0; i < args.Length; i++) text = text.Replace("%" + (i + 1), args[i]);
+            lock (_entries) _entries.Add((type, text));
+            Trace.WriteLine(text, type.ToString());
+        }
+        public void PublishException(Exception exception) => Publish(exception?.ToString(), EventLogEntryType.Error);
     }
 }

@@ -3,14 +3,14 @@ namespace BriroDor.Utils
 {
     public class EnumUtils
     {
+        // No display or SCPI names are registered here: an enum member reads as its own name.
+        public static string GetGuiName(object value) => value?.ToString();
+        public static string GetGuiName(object value, object context) => value?.ToString();
+        public static string GetScpiName(System.Enum value) => value?.ToString();
+        public static string GetScpiName(System.Enum value, object context) => value?.ToString();
         public static object CreateEnumMemberInfo(object a0, bool a1) => default;
         public static object CreateEnumMemberInfo(object a0, int a1) => default;
         public static object CreateEnumMemberInfo(object a0, int a1, bool a2) => default;
-        public static string GetGuiName(global::BriroDor.Types.TriggerSource a0) => default;
-        public static string GetGuiName(object a0, object a1) => default;
-        public static string GetScpiName(global::BriroDor.Types.WLANRadioStandard a0) => default;
-        public static string GetScpiName(global::BriroDor.Types.WLANRadioStandard a0, object a1) => default;
-        public static string GetScpiName(System.Enum a0, object a1) => default;
         public static object CurrentUiType { get; set; }
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetEnumNullableDisplayName { get; set; }
         public static object GetGuiInvariantName { get; set; }
