@@ -4,6 +4,7 @@ namespace BriroDor.Application.ResourceCatalog.files.Common
 {
     public enum CommonResources
     {
+        CommonResources,
         AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416,
         AdvisorUserCoupling,
         AdvisoryAutoSettings,

@@ -3,7 +3,10 @@ namespace BriroDor.Application
 {
     public class MeasurementBase : IMeasurement, global::System.IDisposable
     {
+        public bool _isFirstAutoScaling { get; set; }
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
+        protected global::System.Collections.Hashtable _platformDatabase;
+        protected global::BriroDor.InstInterfaces.IMessageService _messageServiceRef;
         protected global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender;
         protected global::Keysight.SA.Data.IIntParameter _averageCounter;
         protected global::Keysight.SA.Data.IIntParameter _averageNumber;
