@@ -3,6 +3,6 @@ namespace Agilent.Common.AppConfig
 {
     public class NameStringDict
     {
-        public static object DemodLTEUseRelPowerLvls { get; set; }
+        public static string DemodLTEUseRelPowerLvls => nameof(DemodLTEUseRelPowerLvls);
     }
 }

@@ -3,16 +3,16 @@ namespace Agilent.MeasApplications.SA
 {
     public class LteAdvAcquisitionNames
     {
-        public static object CarrierRefFreq { get; set; }
-        public static object ChanFilterType { get; set; }
-        public static object ChanLOMode { get; set; }
-        public static object ChanResBW { get; set; }
-        public static object ChanSpan { get; set; }
-        public static object ChanSweepTimeLimit { get; set; }
-        public static object ChanVideoBW { get; set; }
-        public static object ChannelDetector { get; set; }
-        public static object CompensatedGateDelay { get; set; }
-        public static object GateControl { get; set; }
-        public static object GateState { get; set; }
+        public static string CarrierRefFreq => nameof(CarrierRefFreq);
+        public static string ChanFilterType => nameof(ChanFilterType);
+        public static string ChanLOMode => nameof(ChanLOMode);
+        public static string ChanResBW => nameof(ChanResBW);
+        public static string ChanSpan => nameof(ChanSpan);
+        public static string ChanSweepTimeLimit => nameof(ChanSweepTimeLimit);
+        public static string ChanVideoBW => nameof(ChanVideoBW);
+        public static string ChannelDetector => nameof(ChannelDetector);
+        public static string CompensatedGateDelay => nameof(CompensatedGateDelay);
+        public static string GateControl => nameof(GateControl);
+        public static string GateState => nameof(GateState);
     }
 }

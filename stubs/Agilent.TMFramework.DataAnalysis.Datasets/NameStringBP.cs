@@ -3,7 +3,7 @@ namespace Agilent.TMFramework.DataAnalysis.Datasets
 {
     public class NameStringBP
     {
-        public static object SummaryParam { get; set; }
-        public static object SummaryValue { get; set; }
+        public static string SummaryParam => nameof(SummaryParam);
+        public static string SummaryValue => nameof(SummaryValue);
     }
 }

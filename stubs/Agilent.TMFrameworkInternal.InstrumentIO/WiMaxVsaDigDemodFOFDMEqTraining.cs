@@ -1,10 +1,10 @@
 // Stand-in for the host platform's services: WiMaxVsaDigDemodFOFDMEqTraining (Agilent.TMFrameworkInternal.InstrumentIO).
 namespace Agilent.TMFrameworkInternal.InstrumentIO
 {
-    public class WiMaxVsaDigDemodFOFDMEqTraining
+    public enum WiMaxVsaDigDemodFOFDMEqTraining
     {
-        public static object Preamble { get; set; }
-        public static object PreambleAndData { get; set; }
-        public static object PreambleAndPilot { get; set; }
+        Preamble,
+        PreambleAndData,
+        PreambleAndPilot,
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.Application.Sa9020a
 {
     public class ProfileKeys
     {
-        public static object lteFddEvmKeys { get; set; }
+        public static string lteFddEvmKeys => nameof(lteFddEvmKeys);
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.Application
 {
     public class DoubleParameterNameStrings
     {
-        public static object RrcFilterAlpha { get; set; }
+        public static string RrcFilterAlpha => nameof(RrcFilterAlpha);
     }
 }

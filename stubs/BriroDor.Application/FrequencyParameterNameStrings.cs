@@ -3,10 +3,10 @@ namespace BriroDor.Application
 {
     public class FrequencyParameterNameStrings
     {
-        public static object ChpIntegrationBw { get; set; }
-        public static object ChpSpanAutoMan { get; set; }
-        public static object ResBW { get; set; }
-        public static object RrcFilterBw { get; set; }
-        public static object VideoBW { get; set; }
+        public static string ChpIntegrationBw => nameof(ChpIntegrationBw);
+        public static string ChpSpanAutoMan => nameof(ChpSpanAutoMan);
+        public static string ResBW => nameof(ResBW);
+        public static string RrcFilterBw => nameof(RrcFilterBw);
+        public static string VideoBW => nameof(VideoBW);
     }
 }

@@ -3,13 +3,13 @@ namespace BriroDor.Application
 {
     public class NameStringLteAdvEvm
     {
-        public static object CCFrequencyOffsetArray { get; set; }
-        public static object CarrierAllocated { get; set; }
-        public static object CarrierRefFreq { get; set; }
-        public static object InfoBw { get; set; }
-        public static object LTEAdvAcquisitionMode { get; set; }
-        public static object LTEAdvAggregatedBW { get; set; }
-        public static object LTEDemodLTELinkType { get; set; }
-        public static object NumberOfCarriersAtSetup { get; set; }
+        public static string CCFrequencyOffsetArray => nameof(CCFrequencyOffsetArray);
+        public static string CarrierAllocated => nameof(CarrierAllocated);
+        public static string CarrierRefFreq => nameof(CarrierRefFreq);
+        public static string InfoBw => nameof(InfoBw);
+        public static string LTEAdvAcquisitionMode => nameof(LTEAdvAcquisitionMode);
+        public static string LTEAdvAggregatedBW => nameof(LTEAdvAggregatedBW);
+        public static string LTEDemodLTELinkType => nameof(LTEDemodLTELinkType);
+        public static string NumberOfCarriersAtSetup => nameof(NumberOfCarriersAtSetup);
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's services: WiMaxVsaOFDMASubCarrierSelect (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class WiMaxVsaOFDMASubCarrierSelect
+    public enum WiMaxVsaOFDMASubCarrierSelect
     {
-        public static object FirstSC { get; set; }
+        FirstSC,
     }
 }

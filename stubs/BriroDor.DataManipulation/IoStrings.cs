@@ -3,27 +3,27 @@ namespace BriroDor.DataManipulation
 {
     public class IoStrings
     {
-        public static object AcquisitionTime { get; set; }
-        public static object ActualAcquisitionPoints { get; set; }
-        public static object ArbitrarySampleRate { get; set; }
-        public static object CenterFrequency { get; set; }
-        public static object ChannelFilterShape { get; set; }
-        public static object DataFloat { get; set; }
-        public static object ElecAttBypass { get; set; }
-        public static object ElecAttenuation { get; set; }
-        public static object ExternalAtten { get; set; }
-        public static object IFBW { get; set; }
-        public static object IFTypeAuto { get; set; }
-        public static object LowBandSwitchBypass { get; set; }
-        public static object MechAttenBypass { get; set; }
-        public static object MechAttenuation { get; set; }
-        public static object PlatformDatabase { get; set; }
-        public static object PreAmpMode { get; set; }
-        public static object PreFilterEnable { get; set; }
-        public static object PreSelectorOffset { get; set; }
-        public static object RFInputPowerRange { get; set; }
-        public static object SampleInterval { get; set; }
-        public static object TriggerSource { get; set; }
-        public static object UsePreSelector { get; set; }
+        public static string AcquisitionTime => nameof(AcquisitionTime);
+        public static string ActualAcquisitionPoints => nameof(ActualAcquisitionPoints);
+        public static string ArbitrarySampleRate => nameof(ArbitrarySampleRate);
+        public static string CenterFrequency => nameof(CenterFrequency);
+        public static string ChannelFilterShape => nameof(ChannelFilterShape);
+        public static string DataFloat => nameof(DataFloat);
+        public static string ElecAttBypass => nameof(ElecAttBypass);
+        public static string ElecAttenuation => nameof(ElecAttenuation);
+        public static string ExternalAtten => nameof(ExternalAtten);
+        public static string IFBW => nameof(IFBW);
+        public static string IFTypeAuto => nameof(IFTypeAuto);
+        public static string LowBandSwitchBypass => nameof(LowBandSwitchBypass);
+        public static string MechAttenBypass => nameof(MechAttenBypass);
+        public static string MechAttenuation => nameof(MechAttenuation);
+        public static string PlatformDatabase => nameof(PlatformDatabase);
+        public static string PreAmpMode => nameof(PreAmpMode);
+        public static string PreFilterEnable => nameof(PreFilterEnable);
+        public static string PreSelectorOffset => nameof(PreSelectorOffset);
+        public static string RFInputPowerRange => nameof(RFInputPowerRange);
+        public static string SampleInterval => nameof(SampleInterval);
+        public static string TriggerSource => nameof(TriggerSource);
+        public static string UsePreSelector => nameof(UsePreSelector);
     }
 }

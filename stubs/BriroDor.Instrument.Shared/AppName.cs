@@ -3,6 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class AppName
     {
-        public static object GPSA { get; set; }
+        public static string GPSA => nameof(GPSA);
     }
 }

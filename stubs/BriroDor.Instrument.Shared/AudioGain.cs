@@ -1,13 +1,13 @@
 // Stand-in for the host platform's physics and hardware layer: AudioGain (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class AudioGain
+    public enum AudioGain
     {
-        public static object High024 { get; set; }
-        public static object High22 { get; set; }
-        public static object High254 { get; set; }
-        public static object High424 { get; set; }
-        public static object Input { get; set; }
-        public static object Low25 { get; set; }
+        High024,
+        High22,
+        High254,
+        High424,
+        Input,
+        Low25,
     }
 }

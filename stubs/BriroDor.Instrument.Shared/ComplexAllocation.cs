@@ -1,8 +1,8 @@
 // Stand-in for the host platform's physics and hardware layer: ComplexAllocation (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class ComplexAllocation
+    public enum ComplexAllocation
     {
-        public static object Modulation { get; set; }
+        Modulation,
     }
 }

@@ -1,10 +1,10 @@
 // Stand-in for the host platform's physics and hardware layer: MeasSaveRecallCategory (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class MeasSaveRecallCategory
+    public enum MeasSaveRecallCategory
     {
-        public static object AcpSettings { get; set; }
-        public static object MeasGlobal { get; set; }
-        public static object None { get; set; }
+        AcpSettings,
+        MeasGlobal,
+        None,
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class SAKeys
     {
-        public static object Curves { get; set; }
+        public static string Curves => nameof(Curves);
     }
 }

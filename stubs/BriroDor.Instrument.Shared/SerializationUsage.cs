@@ -1,8 +1,8 @@
 // Stand-in for the host platform's physics and hardware layer: SerializationUsage (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class SerializationUsage
+    public enum SerializationUsage
     {
-        public static object InstrumentState { get; set; }
+        InstrumentState,
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.Messaging
 {
     public class ScpiConstants
     {
-        public static object Sense { get; set; }
+        public static string Sense => nameof(Sense);
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's services: WiMaxVsaDigDemodFOFDMSubcarSel (BriroDor.Metric.UI.ObjectModel).
 namespace BriroDor.Metric.UI.ObjectModel
 {
-    public class WiMaxVsaDigDemodFOFDMSubcarSel
+    public enum WiMaxVsaDigDemodFOFDMSubcarSel
     {
-        public static object FirstSC { get; set; }
+        FirstSC,
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.PlatformDatabase
 {
     public class CommonDataNames
     {
-        public static object LOMapping { get; set; }
-        public static object UWStartFreqMin { get; set; }
-        public static object UWStopFreqMin { get; set; }
+        public static string LOMapping => nameof(LOMapping);
+        public static string UWStartFreqMin => nameof(UWStartFreqMin);
+        public static string UWStopFreqMin => nameof(UWStopFreqMin);
     }
 }

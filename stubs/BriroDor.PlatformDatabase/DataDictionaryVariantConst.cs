@@ -3,7 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public class DataDictionaryVariantConst
     {
-        public static object DigitalDemodPresetTo { get; set; }
-        public static object RadioStandard { get; set; }
+        public static string DigitalDemodPresetTo => nameof(DigitalDemodPresetTo);
+        public static string RadioStandard => nameof(RadioStandard);
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public class LteParameterNames
     {
-        public static object Demod_DemodLTELinkType { get; set; }
-        public static object LteAdvEvmSelectedComponentCarrier_List { get; set; }
+        public static string Demod_DemodLTELinkType => nameof(Demod_DemodLTELinkType);
+        public static string LteAdvEvmSelectedComponentCarrier_List => nameof(LteAdvEvmSelectedComponentCarrier_List);
     }
 }

@@ -3,13 +3,13 @@ namespace BriroDor.PlatformDatabase
 {
     public class VsaNames
     {
-        public static object BargraphDetector { get; set; }
-        public static object BargraphState { get; set; }
-        public static object CurrDetectorPower { get; set; }
-        public static object MaxDetectorPower { get; set; }
-        public static object MaxDetectorPowerFreq { get; set; }
-        public static object MaxHoldTime { get; set; }
-        public static object MaxHoldTimeType { get; set; }
-        public static object MeasTime { get; set; }
+        public static string BargraphDetector => nameof(BargraphDetector);
+        public static string BargraphState => nameof(BargraphState);
+        public static string CurrDetectorPower => nameof(CurrDetectorPower);
+        public static string MaxDetectorPower => nameof(MaxDetectorPower);
+        public static string MaxDetectorPowerFreq => nameof(MaxDetectorPowerFreq);
+        public static string MaxHoldTime => nameof(MaxHoldTime);
+        public static string MaxHoldTimeType => nameof(MaxHoldTimeType);
+        public static string MeasTime => nameof(MeasTime);
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.StateMachine
 {
     public class HelpFileMap
     {
-        public static object SoftwareFeatureList_Spot_Frequency { get; set; }
+        public static string SoftwareFeatureList_Spot_Frequency => nameof(SoftwareFeatureList_Spot_Frequency);
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.StateMachine
 {
     public class NameStringCommon
     {
-        public static object DemodLTETimeScaleFactor { get; set; }
-        public static object LteAdvEvmSammGeneralMeasEnable { get; set; }
-        public static object NumComponentCarriersAtSetup { get; set; }
+        public static string DemodLTETimeScaleFactor => nameof(DemodLTETimeScaleFactor);
+        public static string LteAdvEvmSammGeneralMeasEnable => nameof(LteAdvEvmSammGeneralMeasEnable);
+        public static string NumComponentCarriersAtSetup => nameof(NumComponentCarriersAtSetup);
     }
 }

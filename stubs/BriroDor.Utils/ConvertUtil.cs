@@ -3,6 +3,13 @@ namespace BriroDor.Utils
 {
     public class ConvertUtil
     {
-        public static int SafeConvertToInt32(double a0) => default;
+        // Rounds to the nearest int; out-of-range values and NaN are clamped (NaN gives 0).
+        public static int SafeConvertToInt32(double value)
+        {
+            if (double.IsNaN(value)) return 0;
+            if (value >= int.MaxValue) return int.MaxValue;
+            if (value <= int.MinValue) return int.MinValue;
+            return (int)System.Math.Round(value);
+        }
     }
 }

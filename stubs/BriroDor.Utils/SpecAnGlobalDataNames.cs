@@ -3,6 +3,6 @@ namespace BriroDor.Utils
 {
     public class SpecAnGlobalDataNames
     {
-        public static object Span { get; set; }
+        public static string Span => nameof(Span);
     }
 }

@@ -3,41 +3,41 @@ namespace Keysight.Common.InstMetadata
 {
     public class DacKeys
     {
-        public static object AliasedData { get; set; }
-        public static object Avg2DColExclKeys { get; set; }
-        public static object Avg2DRowExclKeys { get; set; }
-        public static object DataLabel { get; set; }
-        public static object DataLabelIdxs { get; set; }
-        public static object DataXferFunc { get; set; }
-        public static object DemodAttrib { get; set; }
-        public static object DemodLTEXAxisSubframeTraces { get; set; }
-        public static object DemodOFDMSubcarStrt { get; set; }
-        public static object DemodOFDMSubcarType { get; set; }
-        public static object DemodOutPtsPerSym { get; set; }
-        public static object FreqValidMax { get; set; }
-        public static object FreqValidMin { get; set; }
-        public static object MeasData { get; set; }
-        public static object ResBW { get; set; }
-        public static object TraceHintYCoord { get; set; }
-        public static object TraceHintYMax { get; set; }
-        public static object TraceHintYMin { get; set; }
-        public static object TraceHintYOnlySyms { get; set; }
-        public static object TraceHintYRefPos { get; set; }
-        public static object TrcLedBits { get; set; }
-        public static object UpdateLimitsReqd { get; set; }
-        public static object XCenterHackDisable { get; set; }
-        public static object XDelta { get; set; }
-        public static object XDomain { get; set; }
-        public static object XSegmentDelta { get; set; }
-        public static object XSegmentDomain { get; set; }
-        public static object XSegmentDraw { get; set; }
-        public static object XSegmentLen { get; set; }
-        public static object XSegmentNames { get; set; }
-        public static object XSegmentStart { get; set; }
-        public static object XSegmentUnit { get; set; }
-        public static object XStart { get; set; }
-        public static object XUnit { get; set; }
-        public static object YUnit { get; set; }
-        public static object ZeroPadding { get; set; }
+        public static string AliasedData => nameof(AliasedData);
+        public static string Avg2DColExclKeys => nameof(Avg2DColExclKeys);
+        public static string Avg2DRowExclKeys => nameof(Avg2DRowExclKeys);
+        public static string DataLabel => nameof(DataLabel);
+        public static string DataLabelIdxs => nameof(DataLabelIdxs);
+        public static string DataXferFunc => nameof(DataXferFunc);
+        public static string DemodAttrib => nameof(DemodAttrib);
+        public static string DemodLTEXAxisSubframeTraces => nameof(DemodLTEXAxisSubframeTraces);
+        public static string DemodOFDMSubcarStrt => nameof(DemodOFDMSubcarStrt);
+        public static string DemodOFDMSubcarType => nameof(DemodOFDMSubcarType);
+        public static string DemodOutPtsPerSym => nameof(DemodOutPtsPerSym);
+        public static string FreqValidMax => nameof(FreqValidMax);
+        public static string FreqValidMin => nameof(FreqValidMin);
+        public static string MeasData => nameof(MeasData);
+        public static string ResBW => nameof(ResBW);
+        public static string TraceHintYCoord => nameof(TraceHintYCoord);
+        public static string TraceHintYMax => nameof(TraceHintYMax);
+        public static string TraceHintYMin => nameof(TraceHintYMin);
+        public static string TraceHintYOnlySyms => nameof(TraceHintYOnlySyms);
+        public static string TraceHintYRefPos => nameof(TraceHintYRefPos);
+        public static string TrcLedBits => nameof(TrcLedBits);
+        public static string UpdateLimitsReqd => nameof(UpdateLimitsReqd);
+        public static string XCenterHackDisable => nameof(XCenterHackDisable);
+        public static string XDelta => nameof(XDelta);
+        public static string XDomain => nameof(XDomain);
+        public static string XSegmentDelta => nameof(XSegmentDelta);
+        public static string XSegmentDomain => nameof(XSegmentDomain);
+        public static string XSegmentDraw => nameof(XSegmentDraw);
+        public static string XSegmentLen => nameof(XSegmentLen);
+        public static string XSegmentNames => nameof(XSegmentNames);
+        public static string XSegmentStart => nameof(XSegmentStart);
+        public static string XSegmentUnit => nameof(XSegmentUnit);
+        public static string XStart => nameof(XStart);
+        public static string XUnit => nameof(XUnit);
+        public static string YUnit => nameof(YUnit);
+        public static string ZeroPadding => nameof(ZeroPadding);
     }
 }

@@ -3,6 +3,6 @@ namespace Keysight.SA.AppCommon
 {
     public class VsaNameStringMeas
     {
-        public static object DisplayLayout { get; set; }
+        public static string DisplayLayout => nameof(DisplayLayout);
     }
 }

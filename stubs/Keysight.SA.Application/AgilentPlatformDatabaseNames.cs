@@ -3,6 +3,6 @@ namespace Keysight.SA.Application
 {
     public class AgilentPlatformDatabaseNames
     {
-        public static object SpanMax { get; set; }
+        public static string SpanMax => nameof(SpanMax);
     }
 }

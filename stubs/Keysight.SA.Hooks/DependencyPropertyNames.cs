@@ -3,7 +3,7 @@ namespace Keysight.SA.Hooks
 {
     public class DependencyPropertyNames
     {
-        public static object FmtTqtAvailable { get; set; }
-        public static object LevelTqtAvailable { get; set; }
+        public static string FmtTqtAvailable => nameof(FmtTqtAvailable);
+        public static string LevelTqtAvailable => nameof(LevelTqtAvailable);
     }
 }

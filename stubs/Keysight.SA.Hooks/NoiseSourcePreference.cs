@@ -1,8 +1,8 @@
 // Stand-in for the host platform's services: NoiseSourcePreference (Keysight.SA.Hooks).
 namespace Keysight.SA.Hooks
 {
-    public class NoiseSourcePreference
+    public enum NoiseSourcePreference
     {
-        public static object Primary { get; set; }
+        Primary,
     }
 }

@@ -1,10 +1,10 @@
 // Stand-in for the host platform's data model: XFamilyMarket (Keysight.SA.InstConfInterfaces).
 namespace Keysight.SA.InstConfInterfaces
 {
-    public class XFamilyMarket
+    public enum XFamilyMarket
     {
-        public static object Pf { get; set; }
-        public static object UpconvertSA { get; set; }
-        public static object WLAN { get; set; }
+        Pf,
+        UpconvertSA,
+        WLAN,
     }
 }

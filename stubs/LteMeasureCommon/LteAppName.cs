@@ -3,6 +3,6 @@ namespace LteMeasureCommon
 {
     public class LteAppName
     {
-        public static object LTEADVTDD { get; set; }
+        public static string LTEADVTDD => nameof(LTEADVTDD);
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's services: NoiseSourceModel (NoiseFigureEnums).
 namespace NoiseFigureEnums
 {
-    public class NoiseSourceModel
+    public enum NoiseSourceModel
     {
-        public static object Agilent_346A { get; set; }
+        Agilent_346A,
     }
 }

@@ -3,9 +3,9 @@ namespace SA
 {
     public class Names
     {
-        public static object DigitalDemodPresetTo { get; set; }
-        public static object EmcStandard { get; set; }
-        public static object EmcStandardMonitor { get; set; }
-        public static object RadioStandard { get; set; }
+        public static string DigitalDemodPresetTo => nameof(DigitalDemodPresetTo);
+        public static string EmcStandard => nameof(EmcStandard);
+        public static string EmcStandardMonitor => nameof(EmcStandardMonitor);
+        public static string RadioStandard => nameof(RadioStandard);
     }
 }

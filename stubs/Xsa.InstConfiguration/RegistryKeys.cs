@@ -3,13 +3,13 @@ namespace Xsa.InstConfiguration
 {
     public class RegistryKeys
     {
-        public static object ApplicationXsaConfig { get; set; }
-        public static object Builds { get; set; }
-        public static object Debug { get; set; }
-        public static object InstallDbDefaultKey { get; set; }
-        public static object MeasInstrConfiguration { get; set; }
-        public static object PlatformConfig { get; set; }
-        public static object PlatformInfo { get; set; }
-        public static object PnLogPlotMac { get; set; }
+        public static string ApplicationXsaConfig => nameof(ApplicationXsaConfig);
+        public static string Builds => nameof(Builds);
+        public static string Debug => nameof(Debug);
+        public static string InstallDbDefaultKey => nameof(InstallDbDefaultKey);
+        public static string MeasInstrConfiguration => nameof(MeasInstrConfiguration);
+        public static string PlatformConfig => nameof(PlatformConfig);
+        public static string PlatformInfo => nameof(PlatformInfo);
+        public static string PnLogPlotMac => nameof(PnLogPlotMac);
     }
 }
