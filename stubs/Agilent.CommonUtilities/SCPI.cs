@@ -3,7 +3,13 @@ namespace Agilent.CommonUtilities
 {
     public class SCPI
     {
-        public static object Recall { get; set; }
-        public static object Status { get; set; }
+        public enum Recall
+        {
+            RecallType,
+        }
+        public enum Status
+        {
+            StatusCodeEnums,
+        }
     }
 }

@@ -3,6 +3,10 @@ namespace Agilent.TMFramework
 {
     public class Lte
     {
-        public static object ChannelConditions { get; set; }
+        public enum ChannelConditions
+        {
+            Extreme,
+            Normal,
+        }
     }
 }

@@ -3,6 +3,29 @@ namespace Agilent.TMFrameworkInternal
 {
     public class HookFactory
     {
-        public static object Trigger { get; set; }
+        public enum Trigger
+        {
+            External1TriggerAcqPerTrigger,
+            External1TriggerTotalTime,
+            External2TriggerAcqPerTrigger,
+            External2TriggerTotalTime,
+            FmtTqtAvailable,
+            LevelTqtAvailable,
+            LineTriggerAcqPerTrigger,
+            LineTriggerTotalTime,
+            PeriodicTimerTriggerAcqPerTrigger,
+            PeriodicTimerTriggerTotalTime,
+            RFBurstTriggerAcqPerTrigger,
+            RFBurstTriggerTotalTime,
+            Stream1TriggerDelay,
+            Stream1TriggerDelayState,
+            Stream1TriggerLevel,
+            Stream1TriggerSlope,
+            Stream2TriggerDelay,
+            Stream2TriggerDelayState,
+            Stream2TriggerLevel,
+            Stream2TriggerSlope,
+            TriggerSource,
+        }
     }
 }

@@ -16,7 +16,7 @@ namespace BriroDor.Application
         public object ApplicationName { get => Name; set => Name = value as string; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
         public object DataContainer { get; set; }
-        public object ApplicationInfo { get; set; }
+        public global::Keysight.SA.Data.IApplicationInfo ApplicationInfo { get; set; }
         public global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; set; }
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
         public global::Common.DR.DependencyResolver DependencyResolver { get; set; }

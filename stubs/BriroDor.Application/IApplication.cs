@@ -7,7 +7,7 @@ namespace BriroDor.Application
         string Name { get; }
         global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
         object DataContainer { get; }
-        object ApplicationInfo { get; }
+        global::Keysight.SA.Data.IApplicationInfo ApplicationInfo { get; }
         global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; }
         IMeasurement CurrentMeasurement { get; set; }
         bool IsStateRecalling { get; }

@@ -3,6 +3,16 @@ namespace BriroDor.Application
 {
     public class MeasBase
     {
-        public static object DataDictionaryResultsIndex { get; set; }
+        public enum DataDictionaryResultsIndex
+        {
+            VSA_CHPA_RESULTS_ARRAY_SERIALIZED,
+            VSA_CHPA_RESULTS_ARRAY_TRACE_CHAR_SERIALIZED,
+            VSA_CHPA_RESULTS_ARRAY_TRACE_SERIALIZED,
+            VSA_CHPA_RESULTS_CHAR_SERIALIZED,
+            VSA_CHPA_RESULTS_SERIALIZED,
+            VSA_CHPA_RESULTS_STRING_SERIALIZED,
+            VSA_CHPA_RESULTS_STRING_TRACE_SERIALIZED,
+            VSA_CHPA_RESULTS_TRACE_SERIALIZED,
+        }
     }
 }

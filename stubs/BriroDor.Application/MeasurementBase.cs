@@ -169,7 +169,7 @@ namespace BriroDor.Application
         public bool IsCounterSurpassed { get; set; }
         public global::Keysight.SA.Data.IIntParameter AverageNumber => _averageNumber;
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        public object DataSerializers { get; set; }
+        public global::System.Collections.ArrayList DataSerializers { get; } = new global::System.Collections.ArrayList();
         public global::Common.DR.DependencyResolver DependencyResolver { get => _dependencyResolver; set => _dependencyResolver = value; }
         public string DisplayName { get; set; }
         public object DisplaySyncRoot { get; set; }

@@ -3,6 +3,10 @@ namespace BriroDor.FrameworkCore
 {
     public class Persist
     {
-        public static object SaveRecallType { get; set; }
+        public enum SaveRecallType
+        {
+            ConfigurationFile,
+            Persistence,
+        }
     }
 }

@@ -3,8 +3,18 @@ namespace BriroDor.Instrument.Shared
 {
     public class IbspEnums
     {
-        public static object AverageModeSelection { get; set; }
-        public static object AverageTypeSelection { get; set; }
+        public enum AverageModeSelection
+        {
+            Linear_Volt,
+            Log_Vs_Log,
+        }
+        public enum AverageTypeSelection
+        {
+            Average,
+            Max,
+            Min,
+            Normal,
+        }
         public enum DetectType
         {
         }

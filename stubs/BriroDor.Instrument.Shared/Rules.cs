@@ -3,6 +3,9 @@ namespace BriroDor.Instrument.Shared
 {
     public class Rules
     {
-        public static object PhysicsTypeRules { get; set; }
+        public enum PhysicsTypeRules
+        {
+            DeEmphasisToTime,
+        }
     }
 }

@@ -3,7 +3,14 @@ namespace BriroDor.StateMachine
 {
     public class SweepSpec
     {
-        public static object DataSourceType { get; set; }
-        public static object SimulationType { get; set; }
+        public enum DataSourceType
+        {
+            FileFreqResp,
+            Instrument,
+        }
+        public enum SimulationType
+        {
+            SweepData,
+        }
     }
 }

@@ -19,7 +19,12 @@ namespace BriroDor.Utils
         public double AbsMaxBw { get; set; }
         public double AbsMaxSampleRate { get; set; }
         public object AuxWB { get; set; }
-        public static object AvailableFeatures { get; set; }
+        public enum AvailableFeatures
+        {
+            AdcDither,
+            DIGITIZER,
+            VectorAveraging,
+        }
         public int CurrentNegFullScale { get; set; }
         public global::System.Collections.Hashtable CurrentPath { get; set; }
         public int CurrentPosFullScale { get; set; }

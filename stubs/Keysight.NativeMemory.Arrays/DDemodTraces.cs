@@ -3,6 +3,36 @@ namespace Keysight.NativeMemory.Arrays
 {
     public class DDemodTraces
     {
-        public static object MarkerTrace { get; set; }
+        public enum MarkerTrace
+        {
+            ChFreqRespAmptd,
+            ChFreqRespGroupDelay,
+            ChFreqRespPhase,
+            DemodBits,
+            EVM,
+            EqImpulse,
+            EvmSpectrum,
+            IMeasEyeDiagram,
+            IMeasTime,
+            IRefEyeDiagram,
+            IRefTime,
+            IqMeasConst,
+            IqMeasPolar,
+            IqMeasSpectrum,
+            IqRefConst,
+            IqRefPolar,
+            IqRefSpectrum,
+            MagError,
+            NoData,
+            PhaseError,
+            QMeasEyeDiagram,
+            QMeasTime,
+            QRefEyeDiagram,
+            QRefTime,
+            RfEnvelope,
+            RfSpectrum,
+            SearchTime,
+            Time,
+        }
     }
 }

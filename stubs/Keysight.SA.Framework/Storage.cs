@@ -3,6 +3,12 @@ namespace Keysight.SA.Framework
 {
     public class Storage
     {
-        public static object SaveRecallType { get; set; }
+        public enum SaveRecallType
+        {
+            Configuration,
+            HardwareSpecific,
+            Nothing,
+            RecallSession,
+        }
     }
 }

@@ -3,8 +3,19 @@ namespace Keysight.SA.InstConf.Interfaces.Measurements
 {
     public class Constraints
     {
-        public static object DemodType { get; set; }
-        public static object ExtendedCpFlag { get; set; }
-        public static object SpectrumDomain { get; set; }
+        public enum DemodType
+        {
+            SymbolBit,
+            SymbolBytesUnprocessed,
+        }
+        public enum ExtendedCpFlag
+        {
+            Normal,
+        }
+        public enum SpectrumDomain
+        {
+            Frequency,
+            Time,
+        }
     }
 }

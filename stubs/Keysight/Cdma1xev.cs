@@ -3,6 +3,9 @@ namespace Keysight
 {
     public class Cdma1xev
     {
-        public static object Subtype { get; set; }
+        public enum Subtype
+        {
+            ONE,
+        }
     }
 }
