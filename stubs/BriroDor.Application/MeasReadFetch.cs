@@ -7,9 +7,9 @@ namespace BriroDor.Application
         protected string _nodeName;
         protected int _maxSuffix;
         protected bool _isZeroBase;
-        readonly global::System.Func<int, global::Keysight.Ccl.Api.UI.ListValue> _update;
+        readonly ListValueQueryDelagate _update;
         public MeasReadFetch() { }
-        public MeasReadFetch(string nodeName, int maxSuffix, bool isZeroBase, global::System.Func<int, global::Keysight.Ccl.Api.UI.ListValue> update)
+        public MeasReadFetch(string nodeName, int maxSuffix, bool isZeroBase, ListValueQueryDelagate update)
         {
             _nodeName = nodeName; _maxSuffix = maxSuffix; _isZeroBase = isZeroBase; _update = update;
         }
@@ -24,6 +24,6 @@ namespace BriroDor.Application
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnFetchQuery;
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnMeasureQuery;
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnReadQuery;
-        public delegate void ListValueQueryDelagate();
+        public delegate global::Keysight.Ccl.Api.UI.ListValue ListValueQueryDelagate(int index);
     }
 }

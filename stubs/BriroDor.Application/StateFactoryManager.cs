@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace BriroDor.Application
 {
-    public class StateFactoryManager
+    public class StateFactoryManager : System.IDisposable
     {
         readonly List<StateFactoryBase> _factories = new List<StateFactoryBase>();
         readonly Dictionary<StateFactoryBase, HashSet<string>> _subscriptions = new Dictionary<StateFactoryBase, HashSet<string>>();
