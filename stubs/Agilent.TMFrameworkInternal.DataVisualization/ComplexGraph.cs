@@ -5,20 +5,15 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
     {
         public void AutoScaleXY(global::System.Diagnostics.Trace a0) { }
         public void PlotAll() { }
-        public object DefaultMarkers { get; set; }
-        public global::System.Windows.Forms.DockStyle Dock { get; set; }
-        public global::System.Drawing.Point Location { get; set; }
+        public global::System.Collections.Generic.List<object> DefaultMarkers { get; } = new global::System.Collections.Generic.List<object>();
         public int MarginLeft { get; set; }
         public int MarginTop { get; set; }
-        public object MarkerDisplay { get; set; }
-        public string Name { get; set; }
-        public object PlotArea { get; set; }
-        public global::System.Drawing.Size Size { get; set; }
-        public int TabIndex { get; set; }
-        public object Title { get; set; }
-        public object TraceLegend { get; set; }
-        public object Traces { get; set; }
-        public object XAxis { get; set; }
-        public object YAxis { get; set; }
+        public GraphText MarkerDisplay { get; } = new GraphText();
+        public GraphText PlotArea { get; } = new GraphText();
+        public GraphText Title { get; } = new GraphText();
+        public GraphText TraceLegend { get; } = new GraphText();
+        public global::System.Collections.Generic.List<XYTrace> Traces { get; } = new global::System.Collections.Generic.List<XYTrace>();
+        public GraphAxis XAxis { get; } = new GraphAxis();
+        public GraphAxis YAxis { get; } = new GraphAxis();
     }
 }

@@ -3,7 +3,10 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class Line
     {
-        public Line(global::System.Drawing.Color a0, float a1, global::System.Drawing.Drawing2D.DashStyle a2, bool a3, bool a4) { }
+        public Line(global::System.Drawing.Color color, float width, global::System.Drawing.Drawing2D.DashStyle style, bool a3, bool a4) { Color = color; Width = width; Style = style; }
+        public global::System.Drawing.Color Color { get; set; }
+        public float Width { get; set; }
+        public global::System.Drawing.Drawing2D.DashStyle Style { get; set; }
         public Line() { }
     }
 }

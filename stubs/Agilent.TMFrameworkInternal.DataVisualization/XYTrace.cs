@@ -5,7 +5,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
     {
         public global::Agilent.TMFrameworkInternal.DataVisualization.FillBar FillBarStyle { get; set; }
         public global::Agilent.TMFrameworkInternal.DataVisualization.Line Line { get; set; }
-        public object Markers { get; set; }
+        public global::System.Collections.Generic.List<object> Markers { get; } = new global::System.Collections.Generic.List<object>();
         public global::Agilent.TMFrameworkInternal.DataVisualization.Shape Points { get; set; }
         public XYTrace(global::Agilent.TMFrameworkInternal.DataVisualization.Line a0, global::Agilent.TMFrameworkInternal.DataVisualization.FillBar a1, global::Agilent.TMFrameworkInternal.DataVisualization.Shape a2, bool a3, string a4) { }
         public XYTrace() { }
