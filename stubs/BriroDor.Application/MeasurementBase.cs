@@ -163,7 +163,7 @@ namespace BriroDor.Application
         public void SynchAbortAndRestart(bool a0) { }
         public static global::System.Collections.Generic.List<System.Enum> ToListEnum(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> a0) => default;
         public void UpdateDisplaySyncRootTimeStamp() { }
-        public object ArrayManagerObserver { get; set; }
+        public global::BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; }
         public bool AutoAlignAllowed { get; set; }
         public global::Keysight.SA.Data.IBooleanParameter ContinuousMode { get; set; }
         public bool IsCounterSurpassed { get; set; }
@@ -172,7 +172,7 @@ namespace BriroDor.Application
         public global::System.Collections.ArrayList DataSerializers { get; } = new global::System.Collections.ArrayList();
         public global::Common.DR.DependencyResolver DependencyResolver { get => _dependencyResolver; set => _dependencyResolver = value; }
         public string DisplayName { get; set; }
-        public object DisplaySyncRoot { get; set; }
+        public object DisplaySyncRoot { get; } = new object();
         public global::BriroDor.Application.EventConnectionManager EventsManager { get; set; }
         public int HelpContext { get; set; }
         public global::System.Collections.Generic.Dictionary<global::System.Type, object> InterfaceDictionary { get; set; }
@@ -182,7 +182,7 @@ namespace BriroDor.Application
         public string Name { get => _name; set => _name = value; }
         public object NoResultsBitsManager { get; set; }
         public global::BriroDor.Application.IApplication ParentApplication { get; set; }
-        public object PipelinedAcqSuitable { get; set; }
+        public bool PipelinedAcqSuitable { get; set; }
         public global::System.Collections.Generic.IEnumerable<string> ScpiAliasNames { get; set; }
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get => _scpiExtender; set => _scpiExtender = value; }
         public string ScpiName { get; set; }

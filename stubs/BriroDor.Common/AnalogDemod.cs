@@ -27,7 +27,7 @@ namespace BriroDor.Common
         public string DataSourceLocation { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DemodRawDataSegment { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodRawDataSegment { get; set; }
         public object DemodTime { get; set; }
         public double DepthNegPeak { get; set; }
         public double DepthNegPeakAvg { get; set; }
@@ -65,7 +65,7 @@ namespace BriroDor.Common
         public object PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
         public object Profiling { get; set; }
-        public object RFSpectrum { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> RFSpectrum { get; set; }
         public object RFSpectrumRBW { get; set; }
         public object RFSpectrumSpan { get; set; }
         public object RSpectrum { get; set; }

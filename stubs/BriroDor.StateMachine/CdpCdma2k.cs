@@ -57,7 +57,7 @@ namespace BriroDor.StateMachine
         public object IFBW { get; set; }
         public double IFGain { get; set; }
         public object IFTypeAuto { get; set; }
-        public object IQAcquisitionTable { get; set; }
+        public global::System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public object InitializeMode { get; set; }
         public object IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
