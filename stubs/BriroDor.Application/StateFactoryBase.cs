@@ -2,7 +2,7 @@
 using System.Linq;
 namespace BriroDor.Application
 {
-    public class StateFactoryBase
+    public class StateFactoryBase : global::Keysight.SA.Data.SettingMeta
     {
         readonly global::System.Collections.Generic.List<object> _parameters = new global::System.Collections.Generic.List<object>();
         static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.List<string>> _scpiCommands = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.List<string>>();
