@@ -6,6 +6,9 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class GraphText
     {
+        public string Format { get; set; }
+        public int TicksPerLabel { get; set; }
+        public string Units { get; set; }
         public string Text { get; set; }
         public bool Visible { get; set; } = true;
         public bool Vertical { get; set; }

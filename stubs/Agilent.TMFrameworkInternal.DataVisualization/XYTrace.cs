@@ -3,6 +3,8 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class XYTrace
     {
+        public void SetData(global::Agilent.TMFrameworkInternal.Complex[] a0) { }
+        public bool Visible { get; set; }
         public global::Agilent.TMFrameworkInternal.DataVisualization.FillBar FillBarStyle { get; set; }
         public global::Agilent.TMFrameworkInternal.DataVisualization.Line Line { get; set; }
         public global::System.Collections.Generic.List<object> Markers { get; } = new global::System.Collections.Generic.List<object>();

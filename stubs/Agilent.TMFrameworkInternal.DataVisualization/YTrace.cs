@@ -3,6 +3,8 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class YTrace
     {
+        public void SetData(double[] a0) { }
+        public bool Visible { get; set; }
         public string DisplayName { get; set; }
         public global::Agilent.TMFrameworkInternal.DataVisualization.FillBar FillBarStyle { get; set; }
         public global::Agilent.TMFrameworkInternal.DataVisualization.Line Line { get; set; }

@@ -9,6 +9,10 @@ namespace BriroDor.ResourceCatalog
         {
             public enum CommonResources
             {
+                PmCalibrating,
+                PmZeroing,
+                PmZeroingAndCalibrating,
+                measureOutOfDate,
                 CannotSaveFileCorrectFormat,
                 AcquisitionInputNotAvailable,
                 AcquisitionSyncError,
