@@ -3,7 +3,7 @@ namespace BriroDor.Hooks
 {
     public class IFPathStateHelpers
     {
-        public static bool IsArbitrarySampleRateActive(global::BriroDor.InstInterfaces._data a0) => default;
+        public static bool IsArbitrarySampleRateActive(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;
         public static bool IsAuxWbDIF1GHz(global::System.Collections.Hashtable a0) => default;
         public static bool IsWBDIF255MHz(global::System.Collections.Hashtable a0) => default;
         public static bool IsWBDIF510MHz(global::System.Collections.Hashtable a0) => default;

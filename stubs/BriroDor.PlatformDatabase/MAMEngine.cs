@@ -24,7 +24,7 @@ namespace BriroDor.PlatformDatabase
         public double MechanicalAttenuation { get; set; }
         public int NumValidPoints { get; set; }
         public object PhysicsServerLocation { get; set; }
-        public global::Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
+        public global::System.Collections.Hashtable PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
         public object PreSelectorOffset { get; set; }
         public object ResolutionBW { get; set; }

@@ -6,6 +6,6 @@ namespace BriroDor.Utils
         public static double GetCurrentMixerMaxFreq() => default;
         public static double GetCurrentMixerMinFreq() => default;
         public static object GetUIMixerSetup() => default;
-        public static bool IsMixerPathAux(global::BriroDor.InstInterfaces._data a0) => default;
+        public static bool IsMixerPathAux(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;
     }
 }
