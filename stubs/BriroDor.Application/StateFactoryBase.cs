@@ -31,9 +31,42 @@ namespace BriroDor.Application
         public static void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => AddScpi(parameter, command, false);
         public static void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => AddScpi(parameter, command, true);
         public static void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { }
-        public static void PresetParameterArray(object parameterArray, object value) { }
-        public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array) => default;
-        public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array, int count) => default;
+        // Presets every element of the array (or of each array given) to the value, or to the value at its index.
+        public static void PresetParameterArray(object parameterArray, object value)
+        {
+            if (parameterArray is global::System.Array arrays)
+            {
+                foreach (var a in arrays) PresetParameterArray(a, value);
+                return;
+            }
+            int i = 0;
+            foreach (var element in Elements(parameterArray))
+            {
+                var v = value is global::System.Array values ? (i < values.Length ? values.GetValue(i) : null) : value;
+                if (v != null) { SetProperty(element, "DefaultValue", v); SetProperty(element, "Value", v); }
+                i++;
+            }
+        }
+        static global::System.Collections.IEnumerable Elements(object parameterArray) => parameterArray as global::System.Collections.IEnumerable ?? new object[0];
+        static void SetProperty(object target, string name, object value)
+        {
+            var p = target?.GetType().GetProperty(name);
+            if (p == null || !p.CanWrite) return;
+            try { p.SetValue(target, global::System.Convert.ChangeType(value, p.PropertyType)); } catch (global::System.InvalidCastException) { }
+        }
+        // The values of the array's elements, the first count of them when a count is given.
+        public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array) => GetValues(array, int.MaxValue);
+        public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array, int count)
+        {
+            var result = new global::System.Collections.Generic.List<T>();
+            foreach (var element in Elements(array))
+            {
+                if (result.Count >= count) break;
+                var v = element?.GetType().GetProperty("Value")?.GetValue(element);
+                result.Add(v is T t ? t : default);
+            }
+            return result.ToArray();
+        }
         public virtual void Dispose() { _parameters.Clear(); }
         protected virtual void InitializeFactory() { }
         public bool SkipDataCollect { get; set; }
