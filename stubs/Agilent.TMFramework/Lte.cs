@@ -3,5 +3,10 @@ namespace Agilent.TMFramework
 {
     public class Lte
     {
+        public enum ChannelConditions
+        {
+            Extreme,
+            Normal,
+        }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's services: WiMaxVsaDigDemodFOFDMEqTraining (Agilent.TMFrameworkInternal.InstrumentIO).
 namespace Agilent.TMFrameworkInternal.InstrumentIO
 {
-    public class WiMaxVsaDigDemodFOFDMEqTraining
+    public enum WiMaxVsaDigDemodFOFDMEqTraining
     {
+        Preamble,
+        PreambleAndData,
+        PreambleAndPilot,
     }
 }

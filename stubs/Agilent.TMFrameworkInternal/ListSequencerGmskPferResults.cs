@@ -1,7 +1,41 @@
 // Stand-in for the host platform's services: ListSequencerGmskPferResults (Agilent.TMFrameworkInternal).
 namespace Agilent.TMFrameworkInternal
 {
-    public class ListSequencerGmskPferResults
+    public enum ListSequencerGmskPferResults
     {
+        FreqErrLimitResult,
+        MeasAvgFreqErr,
+        MeasAvgIQOriginOffset,
+        MeasAvgPeakPhaseErrVal,
+        MeasAvgRmsPhaseErrVal,
+        MeasAvgT0OffsetVal,
+        MeasDetectedTSC,
+        MeasMaxFreqErr,
+        MeasMaxIQOriginOffset,
+        MeasMaxPeakPhaseErrSymbolPos,
+        MeasMaxPeakPhaseErrVal,
+        MeasMaxRmsPhaseErrVal,
+        MeasMaxT0OffsetVal,
+        MeasPeakPhaseErrSymbolPos,
+        PassFail,
+        PeakPeakPhaseErrLimitResult,
+        RmsPeakPhaseErrLimitResult,
+        SequencerResult_PPK4p5,
+        SequencerResult_PPK4p5Limit,
+        SequencerResult_PPKFollowingSlot,
+        SequencerResult_PPKRestSlots,
+        SequencerResult_PeakPferDbc,
+        SequencerResult_RMS_100slots,
+        SequencerResult_RMS_10slots,
+        SequencerResult_RMS_125slots,
+        SequencerResult_RMS_150slots,
+        SequencerResult_RMS_175slots,
+        SequencerResult_RMS_200slots,
+        SequencerResult_RMS_20slots,
+        SequencerResult_RMS_35slots,
+        SequencerResult_RMS_50slots,
+        SequencerResult_RMS_5slots,
+        SequencerResult_RMS_75slots,
+        SequencerResult_RmsPferDbc,
     }
 }

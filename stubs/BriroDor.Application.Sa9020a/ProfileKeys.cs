@@ -3,5 +3,6 @@ namespace BriroDor.Application.Sa9020a
 {
     public class ProfileKeys
     {
+        public static string lteFddEvmKeys => nameof(lteFddEvmKeys);
     }
 }

@@ -3,5 +3,21 @@ namespace BriroDor.Application
 {
     public class DataExportSerializerBase
     {
+        protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
+        protected virtual void ConvertCollectionToString(global::System.IO.TextWriter tw, global::System.Collections.IDictionary d, string header) { }
+        protected virtual bool DoExport(string path, int index) => default;
+        protected virtual bool DoImport(string path, int index, global::System.Collections.Generic.List<global::BriroDor.Serialize.IRecallWarning> warnings) => default;
+        protected virtual void WriteFileHeaders(global::System.IO.TextWriter tw) { }
+        public void ConvertCollectionToStringRaw(global::System.IO.TextWriter a0, global::System.Collections.SortedList a1, string[] a2) { }
+        public static string ConvertDoubleToScpiEquivalent(double value) => double.IsNaN(value) ? "9.91E+37" : value.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture);
+        public static string ConvertFloatToScpiEquivalent(float value) => ConvertDoubleToScpiEquivalent(value);
+        protected bool _importable;
+        protected object _measSyncRoot;
+        protected string[] _keys;
+        public DataExportSerializerBase(object measSyncObject, string[] keys, object dataDictionary)
+        {
+            _measSyncRoot = measSyncObject; _keys = keys; _dataDictionary = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary;
+        }
+        public DataExportSerializerBase() { }
     }
 }

@@ -1,7 +1,12 @@
 // Stand-in for the host platform's services: ListSequencerTdscdmaCdpResults (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class ListSequencerTdscdmaCdpResults
+    public enum ListSequencerTdscdmaCdpResults
     {
+        DrmsMinusSS,
+        DrmsSS,
+        Spectrum,
+        Status,
+        Tdscdmacdp,
     }
 }

@@ -3,5 +3,33 @@ namespace BriroDor.Application
 {
     public class MeasResultSerializerBase
     {
+        protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
+        protected global::BriroDor.Application.DataFileHeader _fileHeader;
+        protected virtual void AddResults() { }
+        protected virtual bool CheckResultsList() => default;
+        protected virtual string CreateHeaderName(int i) => default;
+        protected virtual bool DoExport(string path, int index) => default;
+        protected virtual bool DoImport(string path, int index, global::System.Collections.Generic.List<global::BriroDor.Serialize.IRecallWarning> warnings) => default;
+        protected virtual void WriteFileHeaders(global::System.IO.TextWriter tw) { }
+        protected virtual void WritePreParamHeaders(global::System.IO.TextWriter tw) { }
+        protected readonly global::System.Collections.Generic.SortedDictionary<int, double[]> _measResults = new global::System.Collections.Generic.SortedDictionary<int, double[]>();
+        public void AddMeasResult(int index, double[] results) { _measResults[index] = results; }
+        public void ConstructJustHeadersAndParams(global::System.IO.StreamWriter a0) { }
+        public string FilePrefix { get => _filePrefix; set => _filePrefix = value; }
+        public global::System.Collections.Generic.Dictionary<string, string> NameConversionTable { get; } = new global::System.Collections.Generic.Dictionary<string, string>();
+        protected string _fileExtension;
+        protected string _fileNameFilter;
+        protected string _filePrefix;
+        protected bool _importable;
+        protected string _initialDirectory;
+        protected object _measSyncRoot;
+        protected string[] _keys;
+        protected string _appName;
+        protected string _measName;
+        public MeasResultSerializerBase(object measSyncObject, string[] keys, object dataDictionary, string appName, string measName)
+        {
+            _measSyncRoot = measSyncObject; _keys = keys; _dataDictionary = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary; _appName = appName; _measName = measName;
+        }
+        public MeasResultSerializerBase() { }
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's services: SAScpiStatusNumber (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class SAScpiStatusNumber
+    public enum SAScpiStatusNumber
     {
+        EEXTLOADDR,
+        ENOSENS,
+        ESELF,
     }
 }

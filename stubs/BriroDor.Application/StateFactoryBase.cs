@@ -1,7 +1,74 @@
 // Stand-in for the host platform's services: StateFactoryBase (BriroDor.Application).
+using System.Linq;
 namespace BriroDor.Application
 {
-    public class StateFactoryBase
+    public class StateFactoryBase : global::Keysight.SA.Data.SettingMeta
     {
+        readonly global::System.Collections.Generic.List<object> _parameters = new global::System.Collections.Generic.List<object>();
+        static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.List<string>> _scpiCommands = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.List<string>>();
+        protected const double GigaHertzToHertz = 1e9;
+        public StateFactoryBase() : this(null) { }
+        public StateFactoryBase(string key) { Key = key; }
+        public string Key { get; set; }
+        public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
+        public global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender { get; set; }
+        public global::System.Collections.Generic.IList<object> Parameters => _parameters;
+        public void Add(object parameter) { if (parameter != null && !_parameters.Contains(parameter)) _parameters.Add(parameter); }
+        // Remote commands given to a parameter: the first is its command, the others its aliases.
+        public static global::System.Collections.Generic.IList<string> GetScpiCommands(object parameter)
+        {
+            lock (_scpiCommands) return _scpiCommands.TryGetValue(parameter, out var l) ? l.ToArray() : new string[0];
+        }
+        static void AddScpi(object parameter, string command, bool alias)
+        {
+            if (parameter == null || command == null) return;
+            lock (_scpiCommands)
+            {
+                if (!_scpiCommands.TryGetValue(parameter, out var l)) _scpiCommands[parameter] = l = new global::System.Collections.Generic.List<string>();
+                if (alias || l.Count == 0) l.Add(command); else l[0] = command;
+            }
+        }
+        public static void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => AddScpi(parameter, command, false);
+        public static void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => AddScpi(parameter, command, true);
+        public static void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { }
+        // Presets every element of the array (or of each array given) to the value, or to the value at its index.
+        public static void PresetParameterArray(object parameterArray, object value)
+        {
+            if (parameterArray is global::System.Array arrays)
+            {
+                foreach (var a in arrays) PresetParameterArray(a, value);
+                return;
+            }
+            int i = 0;
+            foreach (var element in Elements(parameterArray))
+            {
+                var v = value is global::System.Array values ? (i < values.Length ? values.GetValue(i) : null) : value;
+                if (v != null) { SetProperty(element, "DefaultValue", v); SetProperty(element, "Value", v); }
+                i++;
+            }
+        }
+        static global::System.Collections.IEnumerable Elements(object parameterArray) => parameterArray as global::System.Collections.IEnumerable ?? new object[0];
+        static void SetProperty(object target, string name, object value)
+        {
+            var p = target?.GetType().GetProperty(name);
+            if (p == null || !p.CanWrite) return;
+            try { p.SetValue(target, global::System.Convert.ChangeType(value, p.PropertyType)); } catch (global::System.InvalidCastException) { }
+        }
+        // The values of the array's elements, the first count of them when a count is given.
+        public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array) => GetValues(array, int.MaxValue);
+        public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array, int count)
+        {
+            var result = new global::System.Collections.Generic.List<T>();
+            foreach (var element in Elements(array))
+            {
+                if (result.Count >= count) break;
+                var v = element?.GetType().GetProperty("Value")?.GetValue(element);
+                result.Add(v is T t ? t : default);
+            }
+            return result.ToArray();
+        }
+        public virtual void Dispose() { _parameters.Clear(); }
+        protected virtual void InitializeFactory() { }
+        public bool SkipDataCollect { get; set; }
     }
 }

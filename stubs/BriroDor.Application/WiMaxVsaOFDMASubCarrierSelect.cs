@@ -1,7 +1,8 @@
 // Stand-in for the host platform's services: WiMaxVsaOFDMASubCarrierSelect (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class WiMaxVsaOFDMASubCarrierSelect
+    public enum WiMaxVsaOFDMASubCarrierSelect
     {
+        FirstSC,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's physics and hardware layer: MeasSaveRecallCategory (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class MeasSaveRecallCategory
+    public enum MeasSaveRecallCategory
     {
+        AcpSettings,
+        MeasGlobal,
+        None,
     }
 }

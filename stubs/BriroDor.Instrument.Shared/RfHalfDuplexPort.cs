@@ -1,7 +1,9 @@
 // Stand-in for the host platform's physics and hardware layer: RfHalfDuplexPort (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class RfHalfDuplexPort
+    public enum RfHalfDuplexPort
     {
+        DUT1,
+        DUT2,
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's physics and hardware layer: SaveRecallCategory (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class SaveRecallCategory
+    public enum SaveRecallCategory
     {
+        Meas,
+        None,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Messaging
 {
     public class ScpiConstants
     {
+        public static string Sense => nameof(Sense);
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public class DataDictionaryVariantConst
     {
+        public static string DigitalDemodPresetTo => nameof(DigitalDemodPresetTo);
+        public static string RadioStandard => nameof(RadioStandard);
     }
 }

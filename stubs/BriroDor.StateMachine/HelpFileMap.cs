@@ -3,5 +3,6 @@ namespace BriroDor.StateMachine
 {
     public class HelpFileMap
     {
+        public static string SoftwareFeatureList_Spot_Frequency => nameof(SoftwareFeatureList_Spot_Frequency);
     }
 }

@@ -3,5 +3,14 @@ namespace BriroDor.StateMachine
 {
     public class SweepSpec
     {
+        public enum DataSourceType
+        {
+            FileFreqResp,
+            Instrument,
+        }
+        public enum SimulationType
+        {
+            SweepData,
+        }
     }
 }

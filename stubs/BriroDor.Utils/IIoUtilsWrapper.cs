@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public interface IIoUtilsWrapper
     {
+        global::Keysight.SA.Data.IEnumParameter InputPort { get; }
     }
 }

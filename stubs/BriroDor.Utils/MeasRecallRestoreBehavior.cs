@@ -1,7 +1,9 @@
 // Stand-in for the host platform's services: MeasRecallRestoreBehavior (BriroDor.Utils).
 namespace BriroDor.Utils
 {
-    public class MeasRecallRestoreBehavior
+    public enum MeasRecallRestoreBehavior
     {
+        None,
+        UserPreset,
     }
 }

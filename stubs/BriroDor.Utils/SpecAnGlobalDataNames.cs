@@ -3,5 +3,6 @@ namespace BriroDor.Utils
 {
     public class SpecAnGlobalDataNames
     {
+        public static string Span => nameof(Span);
     }
 }

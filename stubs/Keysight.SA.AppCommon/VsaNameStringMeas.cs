@@ -3,5 +3,6 @@ namespace Keysight.SA.AppCommon
 {
     public class VsaNameStringMeas
     {
+        public static string DisplayLayout => nameof(DisplayLayout);
     }
 }

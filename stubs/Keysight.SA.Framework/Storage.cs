@@ -3,5 +3,12 @@ namespace Keysight.SA.Framework
 {
     public class Storage
     {
+        public enum SaveRecallType
+        {
+            Configuration,
+            HardwareSpecific,
+            Nothing,
+            RecallSession,
+        }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Hooks
 {
     public class DependencyPropertyNames
     {
+        public static string FmtTqtAvailable => nameof(FmtTqtAvailable);
+        public static string LevelTqtAvailable => nameof(LevelTqtAvailable);
     }
 }

@@ -3,5 +3,19 @@ namespace Keysight.SA.InstConf.Interfaces.Measurements
 {
     public class Constraints
     {
+        public enum DemodType
+        {
+            SymbolBit,
+            SymbolBytesUnprocessed,
+        }
+        public enum ExtendedCpFlag
+        {
+            Normal,
+        }
+        public enum SpectrumDomain
+        {
+            Frequency,
+            Time,
+        }
     }
 }
