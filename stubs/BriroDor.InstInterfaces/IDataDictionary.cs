@@ -1,7 +1,35 @@
-// Stand-in for the host platform's data model: IDataDictionary (BriroDor.InstInterfaces).
+// Stand-in for the host platform's data model: IDataDictionary (BriroDor.InstInterfaces), the
+// settings of an application or measurement stored by name.
+using System;
+using System.Collections;
+
 namespace BriroDor.InstInterfaces
 {
     public interface IDataDictionary
     {
+        string Name { get; }
+        IDataDictionary Parent { get; set; }
+        object this[string key] { get; set; }
+        ICollection Keys { get; }
+        int Count { get; }
+        void Add(string key, object value);
+        void Remove(string key);
+        void Clear();
+        bool Contains(string key);
+        object SafeGet(string key);
+        T SafeGet<T>(string key);
+        T SafeGetIfExists<T>(string key);
+        T SafeGetValue<T>(string key);
+        T SafeVGetEnum<T>(string key);
+        bool SafeVGetBool(string key);
+        int SafeVGetInt(string key);
+        double SafeVGetDouble(string key);
+        object SearchUpper(string key);
+        Hashtable GetDataCollection(object policy);
+        void SetDataCollection(Hashtable collection);
+        IDictionaryEnumerator GetEnumerator();
+        event EventHandler Presetting;
+        event EventHandler Presetted;
+        event EventHandler Recalled;
     }
 }

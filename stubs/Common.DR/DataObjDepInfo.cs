@@ -1,7 +1,25 @@
-// Stand-in for the host platform's data model: DataObjDepInfo (Common.DR).
+// Stand-in for the host platform's data model: DataObjDepInfo (Common.DR), a dependency rule
+// bound to one data object: a change of that object's value starts a resolution with this rule.
+using System.Collections;
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+
 namespace Common.DR
 {
-    public class DataObjDepInfo
+    public class DataObjDepInfo : DependencyInfo
     {
+        public DataObjDepInfo(object externalObj) : this(externalObj, (IDataDictionary)null, null, null) { }
+        public DataObjDepInfo(object externalObj, IDataDictionary data) : this(externalObj, data, null, null) { }
+        public DataObjDepInfo(object externalObj, IDataDictionary data, IEnumerable superiors) : this(externalObj, data, superiors, null) { }
+        public DataObjDepInfo(object externalObj, IEnumerable superiors) : this(externalObj, null, superiors, null) { }
+        public DataObjDepInfo(object externalObj, params System.Type[] superiors) : this(externalObj, null, superiors, null) { }
+        public DataObjDepInfo(object externalObj, IEnumerable superiors, string name) : this(externalObj, null, superiors, name) { }
+        public DataObjDepInfo(object externalObj, IDataDictionary data, IEnumerable superiors, string name)
+            : base(superiors, name)
+        {
+            _data = _dic = data;
+            _externalObj = externalObj as IDataObject;
+            Connect(_externalObj, false);
+        }
     }
 }

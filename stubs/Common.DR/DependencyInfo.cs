@@ -1,7 +1,81 @@
-// Stand-in for the host platform's data model: DependencyInfo (Common.DR).
+// Stand-in for the host platform's data model: DependencyInfo (Common.DR), a rule that runs when
+// what it depends on changes. Superiors name the rules (by name or type) it follows; a resolver
+// runs FirstChange on the rule whose object changed and Adjust on the rules that follow it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+
 namespace Common.DR
 {
     public class DependencyInfo
     {
+        private string _name;
+        protected DependencyResolver _dependencyResolver;
+        protected IDataDictionary _data;
+        protected IDataDictionary _dic;
+        protected IDataObject _externalObj;
+
+        public DependencyInfo() : this(null, null) { }
+        public DependencyInfo(IEnumerable superiors) : this(superiors, null) { }
+        public DependencyInfo(IEnumerable superiors, string name)
+        {
+            SuperiorList = ToNames(superiors);
+            _name = name;
+        }
+
+        public virtual string Name { get { return _name ?? GetType().Name; } }
+        public string[] SuperiorList { get; protected set; }
+        public bool Visited { get; set; }
+        public DependencyResolver DependencyResolver { get { return _dependencyResolver; } }
+        public DependencyInfo Instigator { get { return _dependencyResolver?.Instigator; } }
+        public IDataObject ExternalObject { get { return _externalObj; } }
+
+        internal void Attach(DependencyResolver resolver) { _dependencyResolver = resolver; }
+
+        public virtual void FirstChange() { Adjust(); }
+        public virtual void Adjust() { }
+
+        public virtual void OnChanged(object sender, EventArgs e)
+        {
+            _dependencyResolver?.Changed(this, sender);
+        }
+
+        protected void Connect(IDataObject obj, bool touched)
+        {
+            if (obj == null) return;
+            obj.ValueChanged -= OnChanged;
+            obj.DataTouched -= OnChanged;
+            if (touched) obj.DataTouched += OnChanged; else obj.ValueChanged += OnChanged;
+        }
+
+        public virtual void ConnectDataTouchedEvent() { Connect(_externalObj, true); }
+
+        public virtual void DisconnectEvents()
+        {
+            if (_externalObj == null) return;
+            _externalObj.ValueChanged -= OnChanged;
+            _externalObj.DataTouched -= OnChanged;
+        }
+
+        public static string[] GenerateMergedSuperiors(IEnumerable first, IEnumerable second)
+        {
+            var names = new List<string>(ToNames(first));
+            foreach (var n in ToNames(second)) if (!names.Contains(n)) names.Add(n);
+            return names.ToArray();
+        }
+
+        internal static string[] ToNames(IEnumerable superiors)
+        {
+            var names = new List<string>();
+            if (superiors != null)
+                foreach (var s in superiors)
+                    if (s is Type t) names.Add(t.Name);
+                    else if (s != null) names.Add(s.ToString());
+            return names.ToArray();
+        }
+
+        public override string ToString() { return Name; }
     }
 }

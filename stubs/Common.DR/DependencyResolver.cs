@@ -1,7 +1,105 @@
-// Stand-in for the host platform's data model: DependencyResolver (Common.DR).
+// Stand-in for the host platform's data model: DependencyResolver (Common.DR). Holds the rules;
+// when a rule's object changes it runs that rule's FirstChange, then Adjust on every rule that
+// names it (directly or through others) as a superior, in the order they were added. Changes made
+// by the rules while resolving start no new resolution. While deferred, changes are kept and run
+// by Resolve.
+using System;
+using System.Collections.Generic;
+
 namespace Common.DR
 {
-    public class DependencyResolver
+    public class DependencyResolver : IDependencyResolver
     {
+        private readonly List<DependencyInfo> _infos = new List<DependencyInfo>();
+        private readonly List<DependencyInfo> _pending = new List<DependencyInfo>();
+        private bool _resolving;
+        private int _disabled;
+
+        public DependencyInfo Instigator { get; private set; }
+        public bool IsDeferResolve { get; private set; }
+        public bool IsDisabled { get { return _disabled > 0; } }
+        public object StateLock { get; set; }
+        public event EventHandler DoneResolvingEvent;
+
+        public void Add(DependencyInfo info)
+        {
+            if (info == null || _infos.Contains(info)) return;
+            _infos.Add(info);
+            info.Attach(this);
+        }
+
+        public void Remove(DependencyInfo info) { _infos.Remove(info); _pending.Remove(info); }
+        public bool Contains(DependencyInfo info) { return _infos.Contains(info); }
+        public DependencyInfo GetDependencyInfo(Type type) { return _infos.Find(i => i.GetType() == type); }
+        public DependencyInfo GetDependencyInfo(string name) { return _infos.Find(i => i.Name == name); }
+        public void Enable() { if (_disabled > 0) _disabled--; }
+        public void Disable() { _disabled++; }
+        public void TracingOn() { }
+        public void TracingOff() { }
+        public void DeferResolve() { IsDeferResolve = true; }
+
+        public void Init()
+        {
+            foreach (var info in _infos.ToArray()) Run(info, false);
+            DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Resolve()
+        {
+            IsDeferResolve = false;
+            while (_pending.Count > 0)
+            {
+                var info = _pending[0];
+                _pending.RemoveAt(0);
+                Run(info, true);
+            }
+            DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        internal void Changed(DependencyInfo info, object sender)
+        {
+            if (IsDisabled || _resolving) return;
+            if (IsDeferResolve) { if (!_pending.Contains(info)) _pending.Add(info); return; }
+            Run(info, true);
+            DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void Run(DependencyInfo instigator, bool firstChange)
+        {
+            _resolving = true;
+            try
+            {
+                foreach (var i in _infos) i.Visited = false;
+                Instigator = null;
+                if (firstChange) instigator.FirstChange(); else instigator.Adjust();
+                instigator.Visited = true;
+                var done = new HashSet<string> { instigator.Name };
+                Instigator = instigator;
+                bool more = true;
+                while (more)
+                {
+                    more = false;
+                    foreach (var info in _infos.ToArray())
+                    {
+                        if (info.Visited || !Follows(info, done)) continue;
+                        info.Visited = true;
+                        info.Adjust();
+                        done.Add(info.Name);
+                        more = true;
+                    }
+                }
+            }
+            finally
+            {
+                Instigator = null;
+                _resolving = false;
+            }
+        }
+
+        private static bool Follows(DependencyInfo info, HashSet<string> done)
+        {
+            foreach (var s in info.SuperiorList) if (done.Contains(s)) return true;
+            return false;
+        }
     }
 }

@@ -3,5 +3,10 @@ namespace Common.DR
 {
     public interface IDependencyResolver
     {
+        DependencyInfo Instigator { get; }
+        bool IsDeferResolve { get; }
+        void Add(DependencyInfo info);
+        void DeferResolve();
+        void Resolve();
     }
 }

@@ -1,7 +1,45 @@
-// Stand-in for the host platform's data model: ParameterArrayDepInfo (Common.DR).
+// Stand-in for the host platform's data model: ParameterArrayDepInfo (Common.DR), a dependency rule
+// bound to a parameter array: ChangedIndex tells which element's change started the resolution.
+using System.Collections;
+using BriroDor.InstInterfaces;
+using Keysight.SA.Data;
+
 namespace Common.DR
 {
-    public class ParameterArrayDepInfo
+    public class ParameterArrayDepInfo : DependencyInfo
     {
+        protected new IParameterArray _externalObj;
+
+        public ParameterArrayDepInfo(IParameterArray array) : this(array, null, null, null) { }
+        public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data) : this(array, data, null, null) { }
+        public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, IEnumerable superiors) : this(array, data, superiors, null) { }
+        public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors, string name)
+            : this(data?.SafeGet<IParameterArray>(arrayName), data, superiors, name) { }
+        public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, IEnumerable superiors, string name)
+            : base(superiors, name)
+        {
+            _data = _dic = data;
+            _externalObj = array;
+            base._externalObj = array;
+            Connect(array, false);
+        }
+
+        public int ChangedIndex { get; protected set; } = -1;
+
+        public override void OnChanged(object sender, System.EventArgs e)
+        {
+            if (_externalObj != null) ChangedIndex = _externalObj.FindIndex(sender);
+            base.OnChanged(sender, e);
+        }
+
+        public override void FirstChange()
+        {
+            if (ChangedIndex < 0) { Adjust(); return; }
+            ElementChanged(ChangedIndex);
+            ElementFirstChanged(ChangedIndex);
+        }
+
+        public virtual void ElementChanged(int indexThatChanged) { }
+        public virtual void ElementFirstChanged(int indexThatChanged) { Adjust(); }
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the host platform's data model: AmplitudeParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: AmplitudeParameterArray (Keysight.SA.Data), an array of AmplitudeParameter elements.
 namespace Keysight.SA.Data
 {
-    public class AmplitudeParameterArray
+    public class AmplitudeParameterArray : ParameterArray<IAmplitudeParameter, double>, IAmplitudeParameterArray
     {
+        protected override IParameter CreateElement() { return new AmplitudeParameter(); }
     }
 }

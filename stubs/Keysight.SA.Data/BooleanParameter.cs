@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: BooleanParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class BooleanParameter
+    public class BooleanParameter : Parameter<bool>, IBooleanParameter
     {
+        public bool WrapAround { get; set; }
     }
 }

@@ -1,7 +1,64 @@
-// Stand-in for the host platform's data model: DataObject (Keysight.SA.Data).
+// Stand-in for the host platform's data model: DataObject (Keysight.SA.Data), the base of every
+// stored setting: a key, a display name, a save/recall type, and the events raised when the
+// value is touched or changed.
+using System;
+
 namespace Keysight.SA.Data
 {
-    public class DataObject
+    public abstract class DataObject : IDataObject
     {
+        private bool _enabled = true;
+        public static object SyncRoot { get; } = new object();
+        public string Key { get; set; }
+        public string DisplayName { get; set; }
+        public SaveRecallType SaveRecallType { get; set; }
+        public string FormatString { get; set; }
+        public IFormatProvider FormatProvider { get; set; }
+        public bool AllowReentrantCalls { get; set; }
+        public bool DefaultEnableState { get; set; } = true;
+        public bool CustomerVisible { get; set; } = true;
+        public string DisabledErrorMessage { get; set; }
+        public object PreviousValue { get; protected set; }
+        public bool Enabled
+        {
+            get { return _enabled; }
+            set { if (_enabled == value) return; _enabled = value; EnabledChanged?.Invoke(this, EventArgs.Empty); }
+        }
+        public object Value { get { return GetValueObject(); } set { SetValueObject(value); } }
+        public object DefaultValue { get { return GetDefaultObject(); } set { SetDefaultObject(value); } }
+        public event EventHandler ValueChanged;
+        public event EventHandler AfterValueChanged;
+        public event EventHandler DataTouched;
+        public event EventHandler EnabledChanged;
+        public event EventHandler DefaultValueChanged;
+
+        protected abstract object GetValueObject();
+        protected abstract void SetValueObject(object value);
+        protected abstract object GetDefaultObject();
+        protected abstract void SetDefaultObject(object value);
+
+        public virtual void Preset()
+        {
+            Value = DefaultValue;
+            Enabled = DefaultEnableState;
+        }
+
+        protected void OnTouched(bool changed)
+        {
+            DataTouched?.Invoke(this, EventArgs.Empty);
+            if (!changed) return;
+            ValueChanged?.Invoke(this, EventArgs.Empty);
+            AfterValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected void RaiseValueChanged(object sender)
+        {
+            ValueChanged?.Invoke(sender, EventArgs.Empty);
+            AfterValueChanged?.Invoke(sender, EventArgs.Empty);
+        }
+
+        protected void OnDefaultValueChanged() { DefaultValueChanged?.Invoke(this, EventArgs.Empty); }
+
+        public override string ToString() { return Key ?? base.ToString(); }
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the host platform's data model: DoubleParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: DoubleParameterArray (Keysight.SA.Data), an array of DoubleParameter elements.
 namespace Keysight.SA.Data
 {
-    public class DoubleParameterArray
+    public class DoubleParameterArray : ParameterArray<IDoubleParameter, double>, IDoubleParameterArray
     {
+        protected override IParameter CreateElement() { return new DoubleParameter(); }
     }
 }

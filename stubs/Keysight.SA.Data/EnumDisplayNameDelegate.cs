@@ -1,5 +1,6 @@
-// Stand-in for the host platform's data model: EnumDisplayNameDelegate (Keysight.SA.Data).
+// Stand-in for the host platform's data model: EnumDisplayNameDelegate (Keysight.SA.Data), gives
+// the display name of an enum value.
 namespace Keysight.SA.Data
 {
-    public delegate void EnumDisplayNameDelegate();
+    public delegate string EnumDisplayNameDelegate(object value);
 }

@@ -1,7 +1,16 @@
-// Stand-in for the host platform's data model: EnumMemberInfoHashtable (Keysight.SA.Data).
+// Stand-in for the host platform's data model: EnumMemberInfoHashtable (Keysight.SA.Data), the
+// members of an enum parameter keyed by their enum value.
+using System.Collections;
+
 namespace Keysight.SA.Data
 {
-    public class EnumMemberInfoHashtable
+    public class EnumMemberInfoHashtable : Hashtable
     {
+        public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }
+        public EnumMemberInfo this[object enumValue]
+        {
+            get { return (EnumMemberInfo)base[enumValue]; }
+            set { base[enumValue] = value; }
+        }
     }
 }

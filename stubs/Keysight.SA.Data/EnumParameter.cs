@@ -1,7 +1,17 @@
-// Stand-in for the host platform's data model: EnumParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: EnumParameter<T> (Keysight.SA.Data). Its members
+// table holds one EnumMemberInfo per allowed value.
+using System;
+
 namespace Keysight.SA.Data
 {
-    public class EnumParameter<T>
+    public class EnumParameter<T> : Parameter<T>, IEnumParameter<T>
     {
+        public EnumParameter() { }
+        public EnumParameter(bool wrapAround, EnumDisplayNameDelegate displayNames = null) { WrapAround = wrapAround; }
+
+        public EnumMemberInfoHashtable Members { get; } = new EnumMemberInfoHashtable();
+        public bool WrapAround { get; set; }
+        public Type EnumType { get { return typeof(T); } }
+        public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the host platform's data model: FrequencyParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: FrequencyParameterArray (Keysight.SA.Data), an array of FrequencyParameter elements.
 namespace Keysight.SA.Data
 {
-    public class FrequencyParameterArray
+    public class FrequencyParameterArray : ParameterArray<IFrequencyParameter, double>, IFrequencyParameterArray
     {
+        protected override IParameter CreateElement() { return new FrequencyParameter(); }
     }
 }

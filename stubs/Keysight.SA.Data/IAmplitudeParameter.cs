@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IAmplitudeParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IAmplitudeParameter
+    public interface IAmplitudeParameter : IDoubleParameter
     {
     }
 }

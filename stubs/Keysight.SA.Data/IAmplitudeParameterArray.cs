@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: IAmplitudeParameterArray (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IAmplitudeParameterArray
+    public interface IAmplitudeParameterArray : IParameterArray<double>, INumericParameterArray
     {
+        new IAmplitudeParameter this[int index] { get; }
+        new IAmplitudeParameter ElementType { get; set; }
     }
 }

@@ -1,7 +1,20 @@
 // Stand-in for the host platform's data model: IDataObject (Keysight.SA.Data).
+using System;
+
 namespace Keysight.SA.Data
 {
-    public interface IDataObject
+    public interface IDataObject : ISetting
     {
+        string DisplayName { get; set; }
+        object Value { get; set; }
+        object DefaultValue { get; set; }
+        object PreviousValue { get; }
+        string FormatString { get; set; }
+        IFormatProvider FormatProvider { get; set; }
+        bool AllowReentrantCalls { get; set; }
+        bool DefaultEnableState { get; set; }
+        event EventHandler ValueChanged;
+        event EventHandler AfterValueChanged;
+        event EventHandler DataTouched;
     }
 }

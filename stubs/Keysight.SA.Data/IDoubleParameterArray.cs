@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: IDoubleParameterArray (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IDoubleParameterArray
+    public interface IDoubleParameterArray : IParameterArray<double>, INumericParameterArray
     {
+        new IDoubleParameter this[int index] { get; }
+        new IDoubleParameter ElementType { get; set; }
     }
 }

@@ -1,10 +1,17 @@
 // Stand-in for the host platform's data model: IEnumParameter (Keysight.SA.Data).
+using System;
+
 namespace Keysight.SA.Data
 {
-    public interface IEnumParameter
+    public interface IEnumParameter : IParameter
     {
+        EnumMemberInfoHashtable Members { get; }
+        bool WrapAround { get; set; }
+        Type EnumType { get; }
+        EnumMemberInfo GetEnumMemberInfo(object enumValue);
     }
-    public interface IEnumParameter<T>
+
+    public interface IEnumParameter<T> : IEnumParameter, IParameter<T>
     {
     }
 }

@@ -1,10 +1,15 @@
-// Stand-in for the host platform's data model: IEnumParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: IEnumParameterArray and IEnumParameterArray<T> (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IEnumParameterArray
+    public interface IEnumParameterArray : IParameterArray<object>
     {
+        new IEnumParameter this[int index] { get; }
+        new IEnumParameter ElementType { get; set; }
+        System.Type EnumType { get; }
     }
-    public interface IEnumParameterArray<T>
+
+    public interface IEnumParameterArray<T> : IEnumParameterArray
     {
+        new T DefaultValue { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IFrequencyParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IFrequencyParameter
+    public interface IFrequencyParameter : IDoubleParameter
     {
     }
 }

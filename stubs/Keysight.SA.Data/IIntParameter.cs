@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IIntParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IIntParameter
+    public interface IIntParameter : INumericParameter<int>
     {
     }
 }

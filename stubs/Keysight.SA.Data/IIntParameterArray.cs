@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: IIntParameterArray (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IIntParameterArray
+    public interface IIntParameterArray : IParameterArray<int>, INumericParameterArray
     {
+        new IIntParameter this[int index] { get; }
+        new IIntParameter ElementType { get; set; }
     }
 }

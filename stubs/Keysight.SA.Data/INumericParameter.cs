@@ -1,10 +1,26 @@
 // Stand-in for the host platform's data model: INumericParameter (Keysight.SA.Data).
+using Keysight.Ccl.Api.UI;
+
 namespace Keysight.SA.Data
 {
-    public interface INumericParameter
+    public interface INumericParameter : IParameter
     {
+        double MinValue { get; set; }
+        double MaxValue { get; set; }
+        string FormattedValueSuffix { get; set; }
+        IStepProvider StepProvider { get; set; }
+        IStepProvider RpgProvider { get; set; }
+        INumericQuantizationProvider EntryQuantizer { get; set; }
+        int RpgTicksPerRevolution { get; set; }
     }
-    public interface INumericParameter<T>
+
+    public interface INumericParameter<T> : INumericParameter, IParameter<T>
     {
+        new T MinValue { get; set; }
+        new T MaxValue { get; set; }
+        T DynamicMin { get; set; }
+        T DynamicMax { get; set; }
+        bool SetIfDifferent(T value);
+        void SetMinMax(T min, T max);
     }
 }

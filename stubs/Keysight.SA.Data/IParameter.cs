@@ -1,10 +1,14 @@
 // Stand-in for the host platform's data model: IParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IParameter
+    public interface IParameter : IScpiFactoryObject
     {
+        string FormattedValue { get; set; }
     }
-    public interface IParameter<T>
+
+    public interface IParameter<T> : IParameter
     {
+        new T Value { get; set; }
+        new T DefaultValue { get; set; }
     }
 }

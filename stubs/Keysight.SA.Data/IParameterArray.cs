@@ -1,10 +1,16 @@
-// Stand-in for the host platform's data model: IParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: IParameterArray and IParameterArray<T> (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IParameterArray
+    public interface IParameterArray : IScpiFactoryObject, System.Collections.IEnumerable
     {
+        int Size { get; set; }
+        IParameter ElementType { get; set; }
+        IParameter this[int index] { get; }
+        int FindIndex(object element);
     }
-    public interface IParameterArray<T>
+
+    public interface IParameterArray<T> : IParameterArray
     {
+        new T DefaultValue { get; set; }
     }
 }

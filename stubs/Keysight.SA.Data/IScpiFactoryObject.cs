@@ -1,7 +1,13 @@
 // Stand-in for the host platform's data model: IScpiFactoryObject (Keysight.SA.Data).
+using System;
+
 namespace Keysight.SA.Data
 {
-    public interface IScpiFactoryObject
+    public interface IScpiFactoryObject : IDataObject
     {
+        bool CustomerVisible { get; set; }
+        bool Enabled { get; set; }
+        string DisabledErrorMessage { get; set; }
+        event EventHandler EnabledChanged;
     }
 }

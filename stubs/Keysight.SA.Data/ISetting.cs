@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public interface ISetting
     {
+        string Key { get; set; }
+        SaveRecallType SaveRecallType { get; set; }
+        void Preset();
     }
 }

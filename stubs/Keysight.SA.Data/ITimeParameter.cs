@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: ITimeParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface ITimeParameter
+    public interface ITimeParameter : IDoubleParameter
     {
     }
 }

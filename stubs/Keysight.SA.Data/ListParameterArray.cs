@@ -1,7 +1,8 @@
-// Stand-in for the host platform's data model: ListParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: ListParameterArray (Keysight.SA.Data), an array of ListParameter elements.
 namespace Keysight.SA.Data
 {
-    public class ListParameterArray
+    public class ListParameterArray : ParameterArray<IListParameter, Keysight.Ccl.Api.UI.ListValue>, IListParameterArray
     {
+        protected override IParameter CreateElement() { return new ListParameter(); }
     }
 }

@@ -1,7 +1,33 @@
-// Stand-in for the host platform's data model: NumericParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: NumericParameter<T> (Keysight.SA.Data), a parameter
+// with a range: values set outside [MinValue, MaxValue] are held at the nearer limit.
+using System;
+using Keysight.Ccl.Api.UI;
+
 namespace Keysight.SA.Data
 {
-    public class NumericParameter<T>
+    public abstract class NumericParameter<T> : Parameter<T> where T : IComparable<T>
     {
+        private T _min, _max;
+        protected NumericParameter(T min, T max) { _min = min; _max = max; }
+
+        public T MinValue { get { return _min; } set { _min = value; } }
+        public T MaxValue { get { return _max; } set { _max = value; } }
+        public string FormattedValueSuffix { get; set; }
+        public IStepProvider StepProvider { get; set; }
+        public IStepProvider RpgProvider { get; set; }
+        public INumericQuantizationProvider EntryQuantizer { get; set; }
+        public int RpgTicksPerRevolution { get; set; }
+
+        public T DynamicMin { get { return _min; } set { _min = value; } }
+        public T DynamicMax { get { return _max; } set { _max = value; } }
+
+        public void SetMinMax(T min, T max) { _min = min; _max = max; }
+
+        protected override T Coerce(T value)
+        {
+            if (value.CompareTo(_min) < 0) return _min;
+            if (value.CompareTo(_max) > 0) return _max;
+            return value;
+        }
     }
 }

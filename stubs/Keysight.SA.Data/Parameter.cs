@@ -1,10 +1,79 @@
-// Stand-in for the host platform's data model: Parameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: Parameter and Parameter<T> (Keysight.SA.Data).
+// A parameter keeps its value and its default; setting a different value remembers the previous
+// one and raises ValueChanged. Derived types add a range.
+using System;
+using System.Collections.Generic;
+
 namespace Keysight.SA.Data
 {
-    public class Parameter
+    public abstract class Parameter : ScpiFactoryObject, IParameter
     {
+        private string _formattedValue;
+        public virtual string FormattedValue
+        {
+            get { return _formattedValue ?? Format(Value); }
+            set { _formattedValue = value; }
+        }
+
+        protected string Format(object value)
+        {
+            if (value == null) return "";
+            if (string.IsNullOrEmpty(FormatString)) return Convert.ToString(value, FormatProvider);
+            return string.Format(FormatProvider, FormatString, value);
+        }
+
+        public virtual Parameter Clone() { return (Parameter)MemberwiseClone(); }
+
+        internal static T ConvertTo<T>(object value)
+        {
+            if (value is T t) return t;
+            if (value == null) return default(T);
+            var type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            if (type.IsEnum) return (T)Enum.ToObject(type, value is string s ? Enum.Parse(type, s) : value);
+            if (value is IConvertible) return (T)Convert.ChangeType(value, type);
+            return (T)value;
+        }
     }
-    public class Parameter<T>
+
+    public class Parameter<T> : Parameter, IParameter<T>
     {
+        private T _value;
+        private T _default;
+
+        public new T Value
+        {
+            get { return _value; }
+            set
+            {
+                T v = Coerce(value);
+                bool changed = !EqualityComparer<T>.Default.Equals(_value, v);
+                if (changed) { PreviousValue = _value; _value = v; }
+                OnTouched(changed);
+            }
+        }
+
+        public new T DefaultValue
+        {
+            get { return _default; }
+            set
+            {
+                if (EqualityComparer<T>.Default.Equals(_default, value)) return;
+                _default = value;
+                OnDefaultValueChanged();
+            }
+        }
+
+        public bool SetIfDifferent(T value)
+        {
+            if (EqualityComparer<T>.Default.Equals(_value, Coerce(value))) return false;
+            Value = value;
+            return true;
+        }
+
+        protected virtual T Coerce(T value) { return value; }
+        protected override object GetValueObject() { return _value; }
+        protected override void SetValueObject(object value) { Value = ConvertTo<T>(value); }
+        protected override object GetDefaultObject() { return _default; }
+        protected override void SetDefaultObject(object value) { DefaultValue = ConvertTo<T>(value); }
     }
 }

@@ -1,7 +1,96 @@
-// Stand-in for the host platform's data model: ParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: ParameterArray (Keysight.SA.Data), an array of
+// parameters made from its element type. Each element's ValueChanged is passed on as the array's,
+// with the element as sender, so FindIndex(sender) tells which element changed.
+using System;
+using System.Collections.Generic;
+
 namespace Keysight.SA.Data
 {
-    public class ParameterArray
+    public abstract class ParameterArray : ScpiFactoryObject, IParameterArray
     {
+        protected readonly List<IParameter> _items = new List<IParameter>();
+        private IParameter _elementType;
+
+        public IParameter ElementType
+        {
+            get { return _elementType ?? (_elementType = CreateElement()); }
+            set { _elementType = value; }
+        }
+
+        public int Size
+        {
+            get { return _items.Count; }
+            set
+            {
+                while (_items.Count > value) _items.RemoveAt(_items.Count - 1);
+                while (_items.Count < value)
+                {
+                    var e = ElementType is Parameter p ? p.Clone() : CreateElement();
+                    e.ValueChanged += Element_ValueChanged;
+                    _items.Add(e);
+                }
+            }
+        }
+
+        public IParameter this[int index] { get { return _items[index]; } }
+        public System.Collections.IEnumerator GetEnumerator() { return _items.GetEnumerator(); }
+
+        public double MinimumValue
+        {
+            get { return (ElementType as INumericParameter)?.MinValue ?? double.MinValue; }
+            set { foreach (var e in Elements()) if (e is INumericParameter n) n.MinValue = value; }
+        }
+
+        public double MaximumValue
+        {
+            get { return (ElementType as INumericParameter)?.MaxValue ?? double.MaxValue; }
+            set { foreach (var e in Elements()) if (e is INumericParameter n) n.MaxValue = value; }
+        }
+
+        private IEnumerable<IParameter> Elements()
+        {
+            yield return ElementType;
+            foreach (var e in _items) yield return e;
+        }
+
+        public int FindIndex(object element) { return _items.IndexOf(element as IParameter); }
+        protected abstract IParameter CreateElement();
+
+        private void Element_ValueChanged(object sender, EventArgs e) { RaiseValueChanged(sender); }
+
+        public override void Preset()
+        {
+            foreach (var e in _items) e.Preset();
+            Enabled = DefaultEnableState;
+        }
+
+        protected override object GetValueObject()
+        {
+            var values = new object[_items.Count];
+            for (int i = 0; i < values.Length; i++) values[i] = _items[i].Value;
+            return values;
+        }
+
+        protected override void SetValueObject(object value)
+        {
+            if (value is System.Collections.IList list)
+                for (int i = 0; i < list.Count && i < _items.Count; i++) _items[i].Value = list[i];
+            else
+                foreach (var e in _items) e.Value = value;
+        }
+
+        protected override object GetDefaultObject() { return ElementType.DefaultValue; }
+        protected override void SetDefaultObject(object value)
+        {
+            ElementType.DefaultValue = value;
+            foreach (var e in _items) e.DefaultValue = value;
+        }
+    }
+
+    public abstract class ParameterArray<TElement, T> : ParameterArray where TElement : class, IParameter
+    {
+        public new TElement ElementType { get { return (TElement)base.ElementType; } set { base.ElementType = value; } }
+        public new TElement this[int index] { get { return (TElement)_items[index]; } }
+        public new T DefaultValue { get { return Parameter.ConvertTo<T>(base.DefaultValue); } set { base.DefaultValue = value; } }
     }
 }

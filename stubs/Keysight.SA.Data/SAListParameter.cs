@@ -1,7 +1,14 @@
-// Stand-in for the host platform's data model: SAListParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: SAListParameter<T> (Keysight.SA.Data), a parameter
+// whose value is a typed list.
+using Keysight.Ccl.Api.UI;
+
 namespace Keysight.SA.Data
 {
-    public class SAListParameter<T>
+    public class SAListParameter<T> : Parameter<SAListValue<T>>, IListParameter
     {
+        public IParameter ElementType { get; set; }
+        public int MaxLength { get; set; } = int.MaxValue;
+        ListValue IParameter<ListValue>.Value { get { return Value; } set { Value = (SAListValue<T>)value; } }
+        ListValue IParameter<ListValue>.DefaultValue { get { return DefaultValue; } set { DefaultValue = (SAListValue<T>)value; } }
     }
 }

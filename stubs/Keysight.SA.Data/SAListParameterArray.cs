@@ -1,7 +1,9 @@
-// Stand-in for the host platform's data model: SAListParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: SAListParameterArray<T> (Keysight.SA.Data), an array
+// of typed list parameters.
 namespace Keysight.SA.Data
 {
-    public class SAListParameterArray<T>
+    public class SAListParameterArray<T> : ParameterArray<SAListParameter<T>, SAListValue<T>>
     {
+        protected override IParameter CreateElement() { return new SAListParameter<T>(); }
     }
 }

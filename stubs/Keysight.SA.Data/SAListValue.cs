@@ -1,10 +1,26 @@
-// Stand-in for the host platform's data model: SAListValue (Keysight.SA.Data).
+// Stand-in for the host platform's data model: SAListValue and SAListValue<T> (Keysight.SA.Data),
+// a list value over a typed array.
+using Keysight.Ccl.Api.UI;
+
 namespace Keysight.SA.Data
 {
-    public class SAListValue
+    public class SAListValue : ListValue
     {
+        private readonly System.Array _array;
+        public SAListValue() { }
+        public SAListValue(System.Array items) { _array = items; }
+        public virtual int Length { get { return _array?.Length ?? 0; } }
+        public object this[int index] { get { return _array.GetValue(index); } set { _array.SetValue(value, index); } }
     }
-    public class SAListValue<T>
+
+    public class SAListValue<T> : SAListValue
     {
+        private readonly T[] _items;
+        public SAListValue() : this(new T[0]) { }
+        public SAListValue(T[] items) { _items = items ?? new T[0]; }
+        public override int Length { get { return _items.Length; } }
+        public new T this[int index] { get { return _items[index]; } set { _items[index] = value; } }
+        public T[] RefArray { get { return _items; } }
+        public T[] ToArray() { return (T[])_items.Clone(); }
     }
 }

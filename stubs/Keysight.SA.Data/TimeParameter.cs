@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: TimeParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class TimeParameter
+    public class TimeParameter : DoubleParameter, ITimeParameter
     {
     }
 }
