@@ -1,7 +1,10 @@
-// Stand-in for the host platform's data model: AmplitudeUnitParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: AmplitudeUnitParameter (Keysight.SA.Data), the unit
+// in which an amplitude is shown.
 namespace Keysight.SA.Data
 {
-    public class AmplitudeUnitParameter
+    public class AmplitudeUnitParameter : EnumParameter<AntennaAmplitudeUnit>, IAmplitudeUnitParameter
     {
+        public AmplitudeUnitParameter() { }
+        public AmplitudeUnitParameter(EnumDisplayNameDelegate displayNames) : base(false, displayNames) { }
     }
 }

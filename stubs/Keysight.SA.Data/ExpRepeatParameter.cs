@@ -1,10 +1,14 @@
 // Stand-in for the host platform's data model: ExpRepeatParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class ExpRepeatParameter
+    public class ExpRepeatParameter : Parameter<ExpRepeatParameter.ExpRepeat>, IExpRepeatParameter
     {
-        public class ExpRepeat
+        public bool WrapAround { get; set; }
+
+        public enum ExpRepeat
         {
+            Exponential,
+            Repeat,
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IAmplitudeUnitParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IAmplitudeUnitParameter
+    public interface IAmplitudeUnitParameter : IEnumParameter<AntennaAmplitudeUnit>
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IImpedanceParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IImpedanceParameter
+    public interface IImpedanceParameter : IDoubleParameter
     {
     }
 }

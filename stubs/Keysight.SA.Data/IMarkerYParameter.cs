@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: IMarkerYParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IMarkerYParameter
+    public interface IMarkerYParameter : IDoubleParameter
     {
+        bool NoUnitTranslation { get; set; }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: ISwitchableParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface ISwitchableParameter
+    public interface ISwitchableParameter : IDoubleParameter
     {
+        int ActiveParameterIndex { get; set; }
+        void AddParameter(object p0);
     }
 }

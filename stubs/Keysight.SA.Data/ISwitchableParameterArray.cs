@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: ISwitchableParameterArray (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface ISwitchableParameterArray
+    public interface ISwitchableParameterArray : IParameterArray<double>, INumericParameterArray
     {
+        new ISwitchableParameter this[int index] { get; }
+        new ISwitchableParameter ElementType { get; set; }
     }
 }

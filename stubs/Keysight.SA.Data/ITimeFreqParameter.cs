@@ -1,7 +1,14 @@
-// Stand-in for the host platform's data model: ITimeFreqParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: ITimeFreqParameter (Keysight.SA.Data), a value that
+// is a time or a frequency.
+using Keysight.Ccl.Api.UI;
+
 namespace Keysight.SA.Data
 {
-    public interface ITimeFreqParameter
+    public interface ITimeFreqParameter : IDoubleParameter
     {
+        TimeFrequencyUnit InternalUnit { get; set; }
+        Accuracy TimeAccuracy { get; set; }
+        Accuracy FrequencyAccuracy { get; set; }
+        Precision FrequencyPrecision { get; set; }
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for the host platform's data model: NativeSingleListParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: NativeSingleListParameter (Keysight.SA.Data), a
+// parameter whose value is a list of single-precision numbers.
 namespace Keysight.SA.Data
 {
-    public class NativeSingleListParameter
+    public class NativeSingleListParameter : Parameter<NativeSingleListValue>
     {
     }
 }

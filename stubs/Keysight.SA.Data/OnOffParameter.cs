@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: OnOffParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class OnOffParameter
+    public class OnOffParameter : Parameter<OnOffValue>, IOnOffParameter
     {
+        public bool WrapAround { get; set; }
     }
 }

@@ -1,7 +1,9 @@
-// Stand-in for the host platform's data model: TimeFreqParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: TimeFreqParameterArray (Keysight.SA.Data), an array of TimeFreqParameter elements.
 namespace Keysight.SA.Data
 {
-    public class TimeFreqParameterArray
+    public class TimeFreqParameterArray : ParameterArray<ITimeFreqParameter, double>, ITimeFreqParameterArray
     {
+        protected override IParameter CreateElement() { return new TimeFreqParameter(); }
+
     }
 }
