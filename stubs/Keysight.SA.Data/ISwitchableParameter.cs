@@ -4,6 +4,5 @@ namespace Keysight.SA.Data
     public interface ISwitchableParameter : IDoubleParameter
     {
         int ActiveParameterIndex { get; set; }
-        void AddParameter(object p0);
     }
 }
