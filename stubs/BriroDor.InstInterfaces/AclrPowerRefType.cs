@@ -3,5 +3,9 @@ namespace BriroDor.InstInterfaces
 {
     public enum AclrPowerRefType
     {
+        Automatic,
+        Carrier,
+        Manual,
+        MaximumCarrier,
     }
 }

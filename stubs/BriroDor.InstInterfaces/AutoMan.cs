@@ -3,5 +3,9 @@ namespace BriroDor.InstInterfaces
 {
     public class AutoMan
     {
+        public static global::BriroDor.InstInterfaces.AutoMan Auto { get; set; }
+        public static object Automatic { get; set; }
+        public static object Man { get; set; }
+        public static object Manual { get; set; }
     }
 }

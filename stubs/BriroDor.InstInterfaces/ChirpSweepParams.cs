@@ -3,5 +3,9 @@ namespace BriroDor.InstInterfaces
 {
     public class ChirpSweepParams
     {
+        public global::BriroDor.GPSA.RbwShape RbwShape { get; set; }
+        public global::BriroDor.Types.AverageType VbwAverageType1 { get; set; }
+        public global::BriroDor.Types.AverageType VbwAverageType2 { get; set; }
+        public global::BriroDor.Types.AverageType VbwAverageType3 { get; set; }
     }
 }

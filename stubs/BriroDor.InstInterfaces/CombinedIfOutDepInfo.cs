@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class CombinedIfOutDepInfo
     {
+        public CombinedIfOutDepInfo(global::BriroDor.Application.IMeasurement p0) { }
+        public void FirstChange() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class CommonNameStrings
     {
+        public const string CenterFrequency = "CenterFrequency";
+        public const string IntegBw = "IntegBw";
     }
 }

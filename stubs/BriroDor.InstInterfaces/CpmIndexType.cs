@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public enum CpmIndexType
     {
+        Idx1,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class DataCollector
     {
+        public static void Collect(object p0, global::Keysight.SA.Data.DataDictionary p1, bool scpiMode, global::Keysight.SA.AppCommon.ScpiExtender scpiExtender) { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class DepInfoStrings
     {
+        public const string ChpIntegBwLteFddDepInfo = "ChpIntegBwLteFddDepInfo";
+        public const string ChpIntegBwLteTddDepInfo = "ChpIntegBwLteTddDepInfo";
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class FetchResultNameStrings
     {
+        public const string Results = "Results";
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.InstInterfaces
 {
     public interface IAlignmentService
     {
+        event global::System.EventHandler AlignmentRequestEnqueued;
+        bool CheckNoiseFloorAlignExpired();
+        void SetAlignNoiseFloorNeededStatusBit(bool p0);
+        void WaitForAutoAlignments();
+        void WaitForAutoAlignments(bool p0);
     }
 }

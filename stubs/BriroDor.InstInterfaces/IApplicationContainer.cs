@@ -3,5 +3,10 @@ namespace BriroDor.InstInterfaces
 {
     public interface IApplicationContainer
     {
+        object GetApplication(string p0);
+        bool IsPreloaded(string p0);
+        void LoadApplication(string p0);
+        global::BriroDor.Application.ParentApplication CurrentApplication { get; set; }
+        object CurrentApplicationInfo { get; set; }
     }
 }

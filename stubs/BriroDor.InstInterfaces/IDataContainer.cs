@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public interface IDataContainer
     {
+        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public interface IGpibService
     {
+        bool IsRemote { get; set; }
     }
 }

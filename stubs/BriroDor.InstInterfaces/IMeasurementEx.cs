@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public interface IMeasurementEx
     {
+        object GetInterface<T>();
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public interface IMeasurementInfo
     {
+        global::Keysight.SA.Data.IViewInfo ActiveViewInfo { get; set; }
+        object ViewInfos { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class ISAResourceManagerFactory
     {
+        public global::BriroDor.InstInterfaces.ISAResourceManager GetResourceManager(string p0) { return default(global::BriroDor.InstInterfaces.ISAResourceManager); }
     }
 }

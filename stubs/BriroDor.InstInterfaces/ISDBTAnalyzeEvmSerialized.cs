@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class ISDBTAnalyzeEvmSerialized
     {
+        public static int ScalarResults { get; set; }
+        public static int YData_I { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class ISNSServices
     {
+        public global::BriroDor.InstInterfaces.ISNSData Data { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public interface ISystemDataService
     {
+        object this[string p0] { get; set; }
+        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.InstInterfaces
 {
     public interface IUiDataProvider<T>
     {
+        void Attach(object p0, object p1);
+        void Detach(object p0);
+        object Data { get; set; }
     }
 }

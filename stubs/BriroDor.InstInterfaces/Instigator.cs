@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class Instigator
     {
+        public static object Name { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class LisnPEarthTypeAll
     {
+        public static int PeFLO { get; set; }
+        public static int PeGRO { get; set; }
     }
 }

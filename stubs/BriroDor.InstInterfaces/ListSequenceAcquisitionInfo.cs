@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class ListSequenceAcquisitionInfo
     {
+        public double ElecAttenuation { get; set; }
+        public object PreAmpMode { get; set; }
     }
 }

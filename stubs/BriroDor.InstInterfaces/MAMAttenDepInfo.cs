@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class MAMAttenDepInfo
     {
+        public MAMAttenDepInfo(global::Keysight.SA.Data.DataDictionary p0) { }
     }
 }

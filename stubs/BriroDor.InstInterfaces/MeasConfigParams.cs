@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class MeasConfigParams
     {
+        public static object PauseAutoDetectBebopSetup { get; set; }
     }
 }

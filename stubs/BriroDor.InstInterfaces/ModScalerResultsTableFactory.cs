@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class ModScalerResultsTableFactory
     {
+        public static double NotPerformed { get; set; }
     }
 }

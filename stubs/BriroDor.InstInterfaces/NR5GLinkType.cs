@@ -3,5 +3,9 @@ namespace BriroDor.InstInterfaces
 {
     public enum NR5GLinkType
     {
+        Downlink,
+        NR5GDownlink,
+        UpLink,
+        Uplink,
     }
 }

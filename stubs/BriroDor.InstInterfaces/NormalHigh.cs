@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class NormalHigh
     {
+        public static object NORMAL { get; set; }
+        public static object Normal { get; set; }
     }
 }

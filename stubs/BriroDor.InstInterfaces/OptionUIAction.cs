@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class OptionUIAction
     {
+        public static void AddACOption(object p0, object p1) { }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.InstInterfaces
 {
     public class PlatformStrings
     {
+        public const string DIFB40MAvailable = "DIFB40MAvailable";
+        public const string MaxIfGainInDb = "MaxIfGainInDb";
+        public const string WBDIFAvailable = "WBDIFAvailable";
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class SCPIStateStorageSubsections
     {
+        public static global::Keysight.SA.Data.SaveRecallType Common { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class SaveRecallData
     {
+        public static global::Keysight.SA.Data.SaveRecallType Normal { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType TemporarySaveRecall { get; set; }
     }
 }

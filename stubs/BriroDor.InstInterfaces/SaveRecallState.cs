@@ -3,5 +3,8 @@ namespace BriroDor.InstInterfaces
 {
     public enum SaveRecallState
     {
+        InstDependents,
+        InstState,
+        NONE,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public enum SaveTypes
     {
+        Distlist,
+        None,
     }
 }

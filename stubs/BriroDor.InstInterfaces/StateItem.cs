@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class StateItem
     {
+        public static object StateItemTypes { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class StateSaveRecall
     {
+        public static global::Keysight.SA.Data.SaveRecallType NeverSaveOrRecall { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType StateSaveUserPref { get; set; }
     }
 }

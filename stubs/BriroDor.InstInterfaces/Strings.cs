@@ -3,5 +3,8 @@ namespace BriroDor.InstInterfaces
 {
     public class Strings
     {
+        public const string DefaultFormattedValues = "DefaultFormattedValues";
+        public const string Formats = "Formats";
+        public const string Suffixes = "Suffixes";
     }
 }

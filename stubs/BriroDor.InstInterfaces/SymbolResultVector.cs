@@ -3,5 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class SymbolResultVector
     {
+        public static int ErrorVectorDB { get; set; }
+        public static int PowerVector { get; set; }
     }
 }

@@ -3,5 +3,15 @@ namespace BriroDor.InstInterfaces
 {
     public enum TraceMode
     {
+        Blank,
+        Clear,
+        ContinuousSweep,
+        GatedRealTime,
+        Maxhold,
+        Minhold,
+        NormalRealTime,
+        SingleSweep,
+        Unknown,
+        View,
     }
 }

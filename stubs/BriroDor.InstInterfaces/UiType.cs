@@ -3,5 +3,16 @@ namespace BriroDor.InstInterfaces
 {
     public enum UiType
     {
+        BT,
+        Both,
+        Keyboard,
+        MultiTouch,
+        MultiTouchDisplay,
+        Normal_UI,
+        WPF,
+        Wct,
+        Win32,
+        Wpf,
+        eVxE10,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.InstInterfaces
 {
     public class Validity
     {
+        public static object FilterNotApplied { get; set; }
+        public static object InsufficientData { get; set; }
+        public static object NoMod { get; set; }
+        public static object Truncated { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.InstInterfaces
 {
     public class WiMaxVsaOFDMAProfile
     {
+        public static object WiMaxVsaOFDMAProfileMobile { get; set; }
+        public static object Wibro { get; set; }
+        public static object Y05 { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class m_leftIm3rdOrderFreqList
     {
+        public static void Clear() { }
     }
 }

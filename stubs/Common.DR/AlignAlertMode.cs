@@ -3,5 +3,7 @@ namespace Common.DR
 {
     public enum AlignAlertMode
     {
+        Off,
+        Quiet,
     }
 }

@@ -3,5 +3,7 @@ namespace Common.DR
 {
     public class GeneralAbortAndRestartDepInfo
     {
+        public GeneralAbortAndRestartDepInfo(global::BriroDor.Application.IMeasurement p0, object p1) { }
+        public void Adjust() { }
     }
 }

@@ -3,5 +3,7 @@ namespace Common.DR
 {
     public class MicrowaveParameterNameStrings
     {
+        public const string IFGain = "IFGain";
+        public const string IFGainAuto = "IFGainAuto";
     }
 }

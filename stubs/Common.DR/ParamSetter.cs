@@ -3,5 +3,6 @@ namespace Common.DR
 {
     public class ParamSetter
     {
+        public static void SetIfDifferent(object p0, object p1) { }
     }
 }

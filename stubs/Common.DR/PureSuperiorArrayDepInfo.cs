@@ -3,5 +3,7 @@ namespace Common.DR
 {
     public class PureSuperiorArrayDepInfo
     {
+        public PureSuperiorArrayDepInfo(object p0, string p1) { }
+        public PureSuperiorArrayDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0, string p1, string p2) { }
     }
 }

@@ -3,5 +3,11 @@ namespace Common.DR
 {
     public enum ResultType
     {
+        BarkerCarrierPhase,
+        BarkerChipCount,
+        BarkerChipWidth,
+        BarkerDetectedBits,
+        ModulationType,
+        PulseCount,
     }
 }

@@ -3,5 +3,8 @@ namespace Common.DR
 {
     public class SADepInfo
     {
+        public SADepInfo(object p0) { }
+        public SADepInfo(string[] p0, string p1) { }
+        public void Adjust() { }
     }
 }

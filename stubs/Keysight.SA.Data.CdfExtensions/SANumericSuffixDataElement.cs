@@ -3,5 +3,7 @@ namespace Keysight.SA.Data.CdfExtensions
 {
     public class SANumericSuffixDataElement
     {
+        public SANumericSuffixDataElement(bool p0, double p1, bool p2) { }
+        public bool IsZeroBased { get; set; }
     }
 }

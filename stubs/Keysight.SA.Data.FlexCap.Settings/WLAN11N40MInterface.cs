@@ -3,5 +3,9 @@ namespace Keysight.SA.Data.FlexCap.Settings
 {
     public class WLAN11N40MInterface
     {
+        public global::Agilent.Vsa.Measurement.Interop.WLANSemInterface SEM { get; set; }
+        public global::Keysight.Dac.SpectrumInterface Spectrum { get; set; }
+        public global::Keysight.Measurement.TxPowerInterface TxPower { get; set; }
+        public global::BriroDor.MAC.WLANEVMInterface WLANEVM { get; set; }
     }
 }

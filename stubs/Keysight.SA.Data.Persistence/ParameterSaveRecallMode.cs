@@ -3,5 +3,7 @@ namespace Keysight.SA.Data.Persistence
 {
     public enum ParameterSaveRecallMode
     {
+        Auto,
+        Cfg,
     }
 }

@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public enum AbsRelType
     {
+        ABS,
+        Abs,
+        Absolute,
+        REL,
+        Rel,
+        Relative,
     }
 }

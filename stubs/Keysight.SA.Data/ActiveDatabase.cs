@@ -6,5 +6,6 @@ namespace Keysight.SA.Data
         public class ActiveDatabaseEventArgs : System.EventArgs
         {
         }
+        public double this[string p0] { get { return default(double); } set { } }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ActiveDatabaseDepInfo
     {
+        public ActiveDatabaseDepInfo(string[] p0, global::BriroDor.InstInterfaces.IDataDictionary p1) { }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum ActiveModFormatIDModeEnum
     {
+        OFF,
+        THRESHOLD,
+        USER_ENTRY,
     }
 }

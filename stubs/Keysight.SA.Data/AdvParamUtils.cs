@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class AdvParamUtils
     {
+        public static global::Keysight.SA.Data.SaveRecallType MeasParmSaveRecall { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace Keysight.SA.Data
         public class ActionEngine
         {
         }
+        public AnalogOutConflictDepInfo(object p0, object p1, global::System.Type[] p2) { }
     }
 }

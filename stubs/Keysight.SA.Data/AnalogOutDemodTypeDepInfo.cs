@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class AnalogOutDemodTypeDepInfo
     {
+        public AnalogOutDemodTypeDepInfo(object p0, string p1) { }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ApdLimit
     {
+        public static int TestFail { get; set; }
     }
 }

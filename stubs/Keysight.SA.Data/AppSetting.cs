@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class AppSetting
     {
+        public static object SaveRecallType { get; set; }
     }
 }

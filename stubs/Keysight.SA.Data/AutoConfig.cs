@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class AutoConfig
     {
+        public static object FastModeRadioStdAndMeasErrorMsg { get; set; }
+        public static object RadioStdAndMeasErrorMsg { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public enum Average2DType
     {
+        AvgVectorRows,
     }
 }

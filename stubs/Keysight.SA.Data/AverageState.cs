@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public enum AverageState
     {
+        DefaultValue,
+        SaveRecallType,
+        Value,
+        ValueChanged,
     }
 }

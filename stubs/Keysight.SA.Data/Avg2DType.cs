@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum Avg2DType
     {
+        AVG2DTYPE_VECTOR,
+        Blanking,
+        avg2DTypeRms,
     }
 }

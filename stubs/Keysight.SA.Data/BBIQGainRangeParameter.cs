@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public class BBIQGainRangeParameter
     {
+        public BBIQGainRangeParameter(bool p0, string p1) { }
+        public void CreateScpi(global::BriroDor.Application._scpiExtender p0) { }
+        public object DefaultValue { get; set; }
+        public string Key { get; set; }
+        public object SaveRecallType { get; set; }
+        public global::BriroDor.Types.BbiqGainRange Value { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class BBIQRangeParamNames
     {
+        public const string BBIQIRange = "BBIQIRange";
+        public const string BBIQQRange = "BBIQQRange";
     }
 }

@@ -3,5 +3,76 @@ namespace Keysight.SA.Data
 {
     public class BTAcpSweep
     {
+        public event global::System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(global::BriroDor.MAC.IArrayManagerObserver p0) { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public object AverageType { get; set; }
+        public object Average_State { get; set; }
+        public object BandPowers { get; set; }
+        public double BandPowersStartFreq { get; set; }
+        public double BandPowersStopFreq { get; set; }
+        public object BluetoothResult_ErrorStatus { get; set; }
+        public object DataAmount { get; set; }
+        public string DataSourceLocation { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public object DetectorMode { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
+        public bool Enabled { get; set; }
+        public double FeGain { get; set; }
+        public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public double FrameTriggerOffsetOnce { get; set; }
+        public object FrameTriggerPeriod { get; set; }
+        public object FrameTriggerSyncSource { get; set; }
+        public object GateControl { get; set; }
+        public double GateDelay { get; set; }
+        public object GateDelayCompensation { get; set; }
+        public double GateHoldoff { get; set; }
+        public bool GateHoldoffAuto { get; set; }
+        public double GateLength { get; set; }
+        public object GateLevel { get; set; }
+        public object GatePolarity { get; set; }
+        public object GateSource { get; set; }
+        public bool GateState { get; set; }
+        public bool GateView { get; set; }
+        public double GateViewSweepTime { get; set; }
+        public bool IFGain { get; set; }
+        public object IQ_Data_dBm { get; set; }
+        public int IndexToExecute { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public global::BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public int MaxHoldNum { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public double MechanicalAttenuation { get; set; }
+        public double Neg1MHzTxPower { get; set; }
+        public object PlatformDatabase { get; set; }
+        public double Pos1MHzTxPower { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public int Span { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
+        public object StartFrequency { get; set; }
+        public object StatusBits { get; set; }
+        public double SweepTime { get; set; }
+        public object TotalChannel { get; set; }
+        public object TriggerSource { get; set; }
+        public object TxFrequency { get; set; }
+        public int TxRefIndex { get; set; }
+        public double TxRefPower { get; set; }
+        public object VideoBW { get; set; }
+        public object ZeroSpanTrace { get; set; }
+        public bool ZeroSpanTrigDelayCompensation { get; set; }
     }
 }

@@ -3,5 +3,18 @@ namespace Keysight.SA.Data
 {
     public enum BandFunctionMode
     {
+        BandPower,
+        BandSpan_BandFunc,
+        Density,
+        MarkerSpanOn,
+        NoiseDensity,
+        None,
+        Normal,
+        Off,
+        Peak,
+        Power,
+        RmsPower,
+        Signal,
+        TotalPower,
     }
 }

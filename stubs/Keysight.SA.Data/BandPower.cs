@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public class BandPower
     {
+        public BandPower(global::BriroDor.Types.HwDataProvider p0) { }
+        public void Execute() { }
+        public double Result { get; set; }
+        public object TraceData { get; set; }
+        public object Width { get; set; }
+        public object XPosition { get; set; }
     }
 }

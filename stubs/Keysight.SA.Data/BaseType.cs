@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public enum BaseType
     {
+        Power,
+        Volt,
+        Voltage,
+        Watt,
     }
 }

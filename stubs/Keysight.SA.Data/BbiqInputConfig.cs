@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class BbiqInputConfig
     {
+        public static object Diff { get; set; }
+        public static object Single { get; set; }
     }
 }

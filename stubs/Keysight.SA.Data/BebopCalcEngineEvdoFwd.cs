@@ -3,5 +3,27 @@ namespace Keysight.SA.Data
 {
     public class BebopCalcEngineEvdoFwd
     {
+        public bool ActiveAutoMan { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public bool ActiveIDThresholdSettingMode { get; set; }
+        public int AverageNumber { get; set; }
+        public object BopConfiguration { get; set; }
+        public global::System.Collections.Hashtable CalcEngineOutputData { get; set; }
+        public bool EnableMultiChannelTimingCompensation { get; set; }
+        public int HalfslotFlag { get; set; }
+        public global::BriroDor.MAC.EVDO.MeasSlotType MeasSlotTypeActive { get; set; }
+        public bool MeasTypeLog { get; set; }
+        public bool MeasTypeRel { get; set; }
+        public int ModFormatIDMode { get; set; }
+        public int ModFormatType { get; set; }
+        public bool OverallOnOff { get; set; }
+        public object ParameterData { get; set; }
+        public bool PreambleInclude { get; set; }
+        public float RhoIdleSlotThreshold { get; set; }
+        public int RunNumber { get; set; }
+        public object ThreadOutputDataKey { get; set; }
+        public int TotalAverageNumber { get; set; }
+        public object TriggerSource { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
     }
 }

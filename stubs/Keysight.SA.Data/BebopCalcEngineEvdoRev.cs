@@ -3,5 +3,29 @@ namespace Keysight.SA.Data
 {
     public class BebopCalcEngineEvdoRev
     {
+        public bool ACKChan { get; set; }
+        public bool ACKDSCChan { get; set; }
+        public int ActiveCodeChan { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public bool ActiveIDThresholdSettingMode { get; set; }
+        public bool AuxPilotChan { get; set; }
+        public int AverageNumber { get; set; }
+        public int AvgSlots { get; set; }
+        public object BopConfiguration { get; set; }
+        public global::System.Collections.Hashtable CalcEngineOutputData { get; set; }
+        public bool DRCChan { get; set; }
+        public bool DataChan { get; set; }
+        public int DataChanST23 { get; set; }
+        public bool[] EVDOUpLongCodeMaskBV { get; set; }
+        public int EvdoUpSubtype { get; set; }
+        public int MaximumCodeLevel { get; set; }
+        public int MinimumCodeLevel { get; set; }
+        public object ParameterData { get; set; }
+        public bool PilotRRIChan { get; set; }
+        public bool RRIChan { get; set; }
+        public int RunNumber { get; set; }
+        public object ThreadOutputDataKey { get; set; }
+        public int TotalNumSlots { get; set; }
+        public object TriggerSource { get; set; }
     }
 }

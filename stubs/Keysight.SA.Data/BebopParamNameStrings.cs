@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class BebopParamNameStrings
     {
+        public const string LteNumInputChannels = "LteNumInputChannels";
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class BurstDetectoinType_DPCH
     {
+        public static int PCPICH_DPCH_BURST_4 { get; set; }
+        public static int PCPICH_DPCH_BURST_5 { get; set; }
     }
 }

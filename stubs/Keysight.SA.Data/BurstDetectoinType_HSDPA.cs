@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class BurstDetectoinType_HSDPA
     {
+        public static int HSDPCC_BURST_PCPICH_DPCH_3 { get; set; }
+        public static int HSDPCC_BURST_PCPICH_DPCH_4 { get; set; }
     }
 }

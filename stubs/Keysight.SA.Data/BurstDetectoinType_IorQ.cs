@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class BurstDetectoinType_IorQ
     {
+        public static int IORQ_BURST_PCPICH { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class CarrierReferenceCollector
     {
+        public global::System.Collections.Generic.List<int?> CarrierIndices { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace Keysight.SA.Data
         public class Context
         {
         }
+        public static void ForceReleaseComObject(object p0) { }
+        public static void ForceReleaseComObject(global::Keysight.SA.Data.IMeasStep p0, string p1) { }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class CorrectionRestartDepInfo
     {
+        public CorrectionRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class DataDictionaryExtensions
     {
+        public static object SafeVGetEnum<T>(global::BriroDor.InstInterfaces.IDataDictionary p0, string p1) { return default(object); }
     }
 }

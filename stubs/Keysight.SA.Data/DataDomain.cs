@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum DataDomain
     {
+        ddDISCRETE,
+        ddFREQUENCY,
+        ddTIME,
     }
 }

@@ -18,6 +18,7 @@ namespace Keysight.SA.Data
         public bool DefaultEnableState { get; set; } = true;
         public bool CustomerVisible { get; set; } = true;
         public string DisabledErrorMessage { get; set; }
+        public EnumDisplayNameDelegate DisplayNameGetMethod { get; set; }
         public object PreviousValue { get; protected set; }
         public bool Enabled
         {

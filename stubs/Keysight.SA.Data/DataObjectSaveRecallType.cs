@@ -3,5 +3,14 @@ namespace Keysight.SA.Data
 {
     public enum DataObjectSaveRecallType
     {
+        Capture,
+        Data,
+        Editable,
+        Measurement,
+        NoExport,
+        NoSave,
+        None,
+        SaveRecall,
+        SaveRecallEnumByName,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class DataSerializers
     {
+        public static void Add(global::BriroDor.Serialize.DataContainerType p0, object p1) { }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum DataTransFormMethod
     {
+        dtLINEAR,
+        dtLOG_10,
+        dtREAL,
     }
 }

@@ -3,5 +3,14 @@ namespace Keysight.SA.Data
 {
     public enum DataType
     {
+        CcdfAllTrace,
+        CcdfNumber,
+        CcdfRefTrace,
+        GaussianAllTrace,
+        Iq,
+        adtBOOL,
+        adtINT16,
+        adtREAL32,
+        adtREAL64,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class DigitalBusLvdsOutDepInfo
     {
+        public DigitalBusLvdsOutDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

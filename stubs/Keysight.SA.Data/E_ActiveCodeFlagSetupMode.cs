@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum E_ActiveCodeFlagSetupMode
     {
+        AUTO,
+        USER,
+        USER_POWER_THRESHOLD,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class EnumEvmResultIqOffset
     {
+        public static global::Keysight.SA.Data.EnumEvmResultIqOffset Standard { get; set; }
     }
 }

@@ -4,7 +4,7 @@ namespace Keysight.SA.Data
 {
     public class EnumMemberInfo
     {
-        public EnumMemberInfo(object enumValue, string displayName, string scpiName, int order, bool is64Bit = true, bool valid = true)
+        public EnumMemberInfo(object enumValue, string displayName, string scpiName, int order = 0, bool is64Bit = true, bool valid = true)
         {
             EnumValue = enumValue; DisplayName = displayName; ScpiName = scpiName; Order = order;
             Is64Bit = is64Bit;

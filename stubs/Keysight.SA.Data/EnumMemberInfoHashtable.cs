@@ -6,7 +6,16 @@ namespace Keysight.SA.Data
 {
     public class EnumMemberInfoHashtable : Hashtable
     {
+        public EnumMemberInfoHashtable() { }
+
+        public EnumMemberInfoHashtable(System.Type enumType)
+        {
+            int order = 0;
+            foreach (var v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, v.ToString(), v.ToString(), order++));
+        }
+
         public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }
+        public void AddMember(EnumMemberInfo info) { Add(info); }
         public EnumMemberInfo this[object enumValue]
         {
             get { return (EnumMemberInfo)base[enumValue]; }

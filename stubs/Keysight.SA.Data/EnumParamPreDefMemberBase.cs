@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class EnumParamPreDefMemberBase<T1, T2>
     {
+        public EnumParamPreDefMemberBase(bool p0) { }
+        public EnumParamPreDefMemberBase(bool p0, object p1) { }
     }
 }

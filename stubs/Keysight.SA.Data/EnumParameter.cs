@@ -13,5 +13,6 @@ namespace Keysight.SA.Data
         public bool WrapAround { get; set; }
         public Type EnumType { get { return typeof(T); } }
         public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }
+        public TEnum GetSelection<TEnum>() { return ConvertTo<TEnum>(Value); }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class EnumSpectrum
     {
+        public static global::Keysight.SA.Data.EnumSpectrum Invert { get; set; }
     }
 }

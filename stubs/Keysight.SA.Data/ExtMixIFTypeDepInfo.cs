@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ExtMixIFTypeDepInfo
     {
+        public ExtMixIFTypeDepInfo(global::BriroDor.Application._dataDictionary p0) { }
     }
 }

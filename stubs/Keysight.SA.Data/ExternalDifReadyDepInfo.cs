@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ExternalDifReadyDepInfo
     {
+        public ExternalDifReadyDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

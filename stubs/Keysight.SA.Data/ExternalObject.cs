@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ExternalObject
     {
+        public static double Value { get; set; }
     }
 }

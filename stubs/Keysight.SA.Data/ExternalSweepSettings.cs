@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ExternalSweepSettings
     {
+        public static object DataKey { get; set; }
     }
 }

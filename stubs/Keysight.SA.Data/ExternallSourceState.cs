@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum ExternallSourceState
     {
+        Available,
+        Need_Verified,
+        WaitingForConnection,
     }
 }

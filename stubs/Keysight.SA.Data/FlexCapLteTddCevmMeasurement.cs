@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class FlexCapLteTddCevmMeasurement
     {
+        public FlexCapLteTddCevmMeasurement(object p0) { }
     }
 }

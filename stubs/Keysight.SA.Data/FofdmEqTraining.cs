@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class FofdmEqTraining
     {
+        public static int Demodulated { get; set; }
+        public static int Off { get; set; }
+        public static int Pilots { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public class FormattingUIAdapter
     {
+        public static global::Keysight.Ccl.Api.UI.SAEnumDataElement ExternalUnitDataElement { get; set; }
+        public static object Format { get; set; }
+        public static object SuffixText { get; set; }
+        public static object Unit { get; set; }
     }
 }

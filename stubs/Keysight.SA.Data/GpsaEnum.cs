@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public enum GpsaEnum
     {
+        RtDisplayTrace,
     }
 }

@@ -3,5 +3,13 @@ namespace Keysight.SA.Data
 {
     public class GpsaObjKey
     {
+        public static object CenterFreqStepString { get; set; }
+        public static string CenterFrequencyString { get; set; }
+        public static string CenterFrequencyUiString { get; set; }
+        public static string FrequencyOffsetString { get; set; }
+        public static string InputPort { get; set; }
+        public static string SpanString { get; set; }
+        public static string StartFreqString { get; set; }
+        public static string StopFreqString { get; set; }
     }
 }

@@ -3,5 +3,17 @@ namespace Keysight.SA.Data
 {
     public enum GsmMaskRefPowerType
     {
+        Avg,
+        BurstMode,
+        EstimatedCarrier,
+        Estimated_Carrier_Power,
+        Fixed,
+        FromEstimatedCarrier,
+        MaskRefModPower,
+        Max,
+        MidambleMode,
+        OFF,
+        TailBits,
+        TailBitsMode,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class GsmTimeSlotLength
     {
+        public static object NORMal { get; set; }
     }
 }

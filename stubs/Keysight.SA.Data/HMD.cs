@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class HMD
     {
+        public static string IFGainState { get; set; }
+        public static string LoMode { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public interface IAutoManParameter
     {
+        object DefaultValue { get; set; }
+        string Key { get; set; }
+        object SaveRecallType { get; set; }
+        global::BriroDor.InstInterfaces.AutoMan Value { get; set; }
     }
 }

@@ -13,6 +13,10 @@ namespace Keysight.SA.Data
         IFormatProvider FormatProvider { get; set; }
         bool AllowReentrantCalls { get; set; }
         bool DefaultEnableState { get; set; }
+        bool Enabled { get; set; }
+        string DisabledErrorMessage { get; set; }
+        EnumDisplayNameDelegate DisplayNameGetMethod { get; set; }
+        event EventHandler DefaultValueChanged;
         event EventHandler ValueChanged;
         event EventHandler AfterValueChanged;
         event EventHandler DataTouched;

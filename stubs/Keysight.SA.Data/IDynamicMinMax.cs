@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public interface IDynamicMinMax<T1, T2>
     {
+        object DynamicMax { get; set; }
+        object DynamicMin { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace Keysight.SA.Data
         bool WrapAround { get; set; }
         Type EnumType { get; }
         EnumMemberInfo GetEnumMemberInfo(object enumValue);
+        TEnum GetSelection<TEnum>();
     }
 
     public interface IEnumParameter<T> : IEnumParameter, IParameter<T>

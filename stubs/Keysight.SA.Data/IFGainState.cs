@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public enum IFGainState
     {
+        Autorange,
+        High,
+        Low,
+        UseHighHwGainState,
+        UseLowHwGainState,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IInternalSourceCtrl
     {
+        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
     }
 }

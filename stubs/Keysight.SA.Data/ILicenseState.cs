@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface ILicenseState<T>
     {
+        bool IsLicensed(object p0);
     }
 }

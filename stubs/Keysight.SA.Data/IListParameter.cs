@@ -7,5 +7,6 @@ namespace Keysight.SA.Data
     {
         IParameter ElementType { get; set; }
         int MaxLength { get; set; }
+        string MaxLengthErrorMessage { get; set; }
     }
 }

@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public interface IMeasurementStatusBitsManager
     {
+        void Publish();
+        void PublishAdcOverloadStatus();
+        void SetStatusBits(global::System.Collections.Hashtable p0);
+        bool AdcOverloadState { get; set; }
+        bool RfPreselOverloadedStatusBit { get; set; }
+        bool UsbPreampOverloadState { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class IOCE
     {
+        public static string ActiveIFDB { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace Keysight.SA.Data
     {
         new T Value { get; set; }
         new T DefaultValue { get; set; }
+        bool SetIfNeeded(T value);
     }
 }

@@ -3,5 +3,17 @@ namespace Keysight.SA.Data
 {
     public class IQAcqConfig
     {
+        public double AcquisitionTime { get; set; }
+        public object AdcDither { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public double CenterFrequency { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public object LOMode { get; set; }
+        public int RunNumber { get; set; }
+        public double TriggerDelay { get; set; }
+        public int VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public interface IReferenceCollector
     {
+        object IntegratedCarrierIndices { get; set; }
+        double PowerInDBm { get; set; }
+        double PsdInDBmPerHz { get; set; }
     }
 }

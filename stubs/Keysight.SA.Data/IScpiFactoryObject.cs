@@ -6,8 +6,6 @@ namespace Keysight.SA.Data
     public interface IScpiFactoryObject : IDataObject
     {
         bool CustomerVisible { get; set; }
-        bool Enabled { get; set; }
-        string DisabledErrorMessage { get; set; }
         event EventHandler EnabledChanged;
     }
 }

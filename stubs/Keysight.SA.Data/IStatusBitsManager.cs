@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IStatusBitsManager
     {
+        void SetStatusBits(global::System.Collections.Hashtable p0);
     }
 }

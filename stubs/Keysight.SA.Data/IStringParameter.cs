@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public interface IStringParameter : IParameter<string>
     {
+        int MaximumLength { get; set; }
+        bool TrimWhitespace { get; set; }
     }
 }

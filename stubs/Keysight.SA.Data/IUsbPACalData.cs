@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public interface IUsbPACalData
     {
+        double GetNfeImprovement(double p0);
+        double[] FreqTable { get; set; }
+        double[] GainTable { get; set; }
+        double[] MatchTable { get; set; }
+        double[] NFTable { get; set; }
     }
 }

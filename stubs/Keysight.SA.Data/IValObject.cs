@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IValObject
     {
+        double Value { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IViewInfo
     {
+        bool IsUserGen { get; set; }
     }
 }

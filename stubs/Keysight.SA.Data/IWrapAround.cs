@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IWrapAround
     {
+        bool WrapAround { get; set; }
     }
 }

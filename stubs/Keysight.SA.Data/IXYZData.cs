@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class IXYZData
     {
+        public global::Keysight.NativeMemory.Arrays.DoubleArray FindYArrayFromZIndex(int p0) { return default(global::Keysight.NativeMemory.Arrays.DoubleArray); }
     }
 }

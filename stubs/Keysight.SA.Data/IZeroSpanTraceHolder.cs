@@ -3,5 +3,12 @@ namespace Keysight.SA.Data
 {
     public interface IZeroSpanTraceHolder
     {
+        int DataAmount { get; set; }
+        bool EnableUnseenTrace { get; set; }
+        int NumberOfValidPoints { get; set; }
+        object SweepTime { get; set; }
+        double[] Trace { get; set; }
+        double[] TraceIndex { get; set; }
+        object UnseenTrace { get; set; }
     }
 }

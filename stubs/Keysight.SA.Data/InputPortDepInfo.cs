@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class InputPortDepInfo
     {
+        public InputPortDepInfo(object p0) { }
     }
 }

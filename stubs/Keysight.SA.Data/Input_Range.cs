@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class Input_Range
     {
+        public static int input_Range_Dynamic { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class InstrumentData
     {
+        public static object KeyNames { get; set; }
     }
 }

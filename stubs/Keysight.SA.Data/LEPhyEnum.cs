@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum LEPhyEnum
     {
+        LE1M,
+        LE2M,
+        LECoded,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class LISNPEarthNoOFF
     {
+        public static object NoOff { get; set; }
+        public static object On { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class LeftRight
     {
+        public static global::Keysight.SA.Data.LeftRight Right { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class LimXRef
     {
+        public static int Set { get; set; }
     }
 }

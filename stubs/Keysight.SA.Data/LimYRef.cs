@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class LimYRef
     {
+        public static int Data { get; set; }
+        public static int Set { get; set; }
     }
 }

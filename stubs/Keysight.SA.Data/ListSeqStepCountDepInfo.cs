@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ListSeqStepCountDepInfo
     {
+        public ListSeqStepCountDepInfo(object p0) { }
     }
 }

@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public enum LossCompMode
     {
+        Fixed,
+        None,
+        Table,
+        TableBased,
+        UserLoss,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class LowHigh
     {
+        public static global::Keysight.SA.Data.LowHigh High { get; set; }
+        public static object Low { get; set; }
     }
 }

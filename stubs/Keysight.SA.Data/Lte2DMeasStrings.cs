@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class Lte2DMeasStrings
     {
+        public const string SummaryValueAttrib = "SummaryValueAttrib";
+        public const string SummaryValueDataWidth = "SummaryValueDataWidth";
+        public const string SummaryValueLblWidth = "SummaryValueLblWidth";
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class LteCellIdModeV
     {
+        public static int AutoCellId { get; set; }
+        public static int UserDefined { get; set; }
     }
 }

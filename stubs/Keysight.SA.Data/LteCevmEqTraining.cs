@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class LteCevmEqTraining
     {
+        public static int Off { get; set; }
+        public static int Rs { get; set; }
+        public static int RsD { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class LteCevmEvmMinimization
     {
+        public static int GppMinimization { get; set; }
+        public static int None { get; set; }
+        public static int TrackingMinimization { get; set; }
     }
 }

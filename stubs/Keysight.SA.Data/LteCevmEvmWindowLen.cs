@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class LteCevmEvmWindowLen
     {
+        public static int Custom { get; set; }
+        public static int Gpp { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class LteData
     {
+        public static int numSymPerExtSlot { get; set; }
+        public static int numSymPerSlot { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class LteSetupNumTxAntennas
     {
+        public static int FourTx { get; set; }
+        public static int OneTx { get; set; }
+        public static int TwoTx { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class LteSetupPhichDuration
     {
+        public static int AutoDetect { get; set; }
+        public static int Extended { get; set; }
+        public static int Normal { get; set; }
     }
 }

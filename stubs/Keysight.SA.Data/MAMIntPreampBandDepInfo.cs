@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MAMIntPreampBandDepInfo
     {
+        public MAMIntPreampBandDepInfo(global::Keysight.SA.Data.DataDictionary p0) { }
     }
 }

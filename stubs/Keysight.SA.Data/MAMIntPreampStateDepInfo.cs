@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MAMIntPreampStateDepInfo
     {
+        public MAMIntPreampStateDepInfo(global::Keysight.SA.Data.DataDictionary p0) { }
     }
 }

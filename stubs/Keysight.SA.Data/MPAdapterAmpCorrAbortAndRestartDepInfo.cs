@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MPAdapterAmpCorrAbortAndRestartDepInfo
     {
+        public MPAdapterAmpCorrAbortAndRestartDepInfo(global::BriroDor.Application.IMeasurement p0) { }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MPAdapterCorrectionOnDepInfo
     {
+        public MPAdapterCorrectionOnDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

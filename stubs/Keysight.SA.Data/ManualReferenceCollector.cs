@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class ManualReferenceCollector
     {
+        public double ManualPowerInDBm { get; set; }
+        public double ManualPsdInDBmPerHz { get; set; }
     }
 }

@@ -3,5 +3,16 @@ namespace Keysight.SA.Data
 {
     public enum MarkerReadOutType
     {
+        AmplitudePointNumber,
+        Count,
+        Frequency,
+        InverseDeltaFrequency,
+        InverseDeltaTime,
+        InverseFrequency,
+        InverseTime,
+        IsTime,
+        Noise,
+        Period,
+        Time,
     }
 }

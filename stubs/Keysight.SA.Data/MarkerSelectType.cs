@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public enum MarkerSelectType
     {
+        Marker1,
+        Marker11,
+        Marker12,
+        NoneSelected,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class Mask
     {
+        public static int eLowerMask { get; set; }
+        public static int eUpperMask { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MaxPowerReferenceCollector
     {
+        public global::System.Collections.Generic.List<global::System.Collections.Generic.List<int?>> BlockInformationTable { get; set; }
     }
 }

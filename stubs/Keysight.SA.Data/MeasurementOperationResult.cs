@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MeasurementOperationResult
     {
+        public static global::BriroDor.Vsa.VsaOpStatus AnalysisLimitLineFail { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class MechAttenStep
     {
+        public static object STEP_10DB { get; set; }
+        public static object STEP_2DB { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MicrowavePathParamNames
     {
+        public const string MicrowavePathImplemented = "MicrowavePathImplemented";
     }
 }

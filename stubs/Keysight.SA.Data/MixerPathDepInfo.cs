@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MixerPathDepInfo
     {
+        public MixerPathDepInfo(global::BriroDor.Application._dataDictionary p0) { }
     }
 }

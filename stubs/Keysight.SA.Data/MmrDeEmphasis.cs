@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public class MmrDeEmphasis
     {
+        public static object FiftyUs { get; set; }
+        public static object None { get; set; }
+        public static object Off { get; set; }
+        public static object SeventyFiveUs { get; set; }
+        public static object TwentyFiveUs { get; set; }
+        public static object Us750 { get; set; }
     }
 }

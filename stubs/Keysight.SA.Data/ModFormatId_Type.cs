@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public enum ModFormatId_Type
     {
+        MOD_FORMAT_ID_AUTO,
+        MOD_FORMAT_USER_ENTRY,
     }
 }

@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public enum NBIoTAnalysisBoundType
     {
+        Frame,
+        HalfFrame,
+        Slot,
+        SubFrame,
+        TwoFrames,
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class NBIoTMimoDecodingSetting
     {
+        public static int GppMimoDecoding { get; set; }
+        public static int JointEqualization { get; set; }
+        public static int Off { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class NBIoTNpuschGroupHoping
     {
+        public static int Disabled { get; set; }
+        public static int Enabled { get; set; }
     }
 }

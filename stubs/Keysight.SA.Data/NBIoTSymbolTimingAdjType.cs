@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public enum NBIoTSymbolTimingAdjType
     {
+        MaximumWindow,
+        MinimumWindow,
+        PercentFftSize,
+        WindowCenter,
+        WindowEnd,
+        WindowStart,
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class NBIotEVMMinimizationSetting
     {
+        public static int Off { get; set; }
+        public static int PerCarrier { get; set; }
+        public static int Tracking { get; set; }
     }
 }

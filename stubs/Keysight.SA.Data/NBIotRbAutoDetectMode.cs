@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum NBIotRbAutoDetectMode
     {
+        DecodingBased,
+        NotActive,
+        PowerBased,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class NameStringLims
     {
+        public static object Upper { get; set; }
     }
 }

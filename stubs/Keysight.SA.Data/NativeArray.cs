@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class NativeArray<T>
     {
+        public int Length { get; set; }
     }
 }

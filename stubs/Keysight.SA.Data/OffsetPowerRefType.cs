@@ -3,5 +3,12 @@ namespace Keysight.SA.Data
 {
     public enum OffsetPowerRefType
     {
+        Carrier,
+        Ch,
+        IntegrationBW,
+        LargestAdjacentChannel,
+        PowerRefCarrier,
+        RmsCarrier,
+        Total,
     }
 }

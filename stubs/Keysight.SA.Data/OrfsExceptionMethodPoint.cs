@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class OrfsExceptionMethodPoint
     {
+        public static int Method0 { get; set; }
+        public static int Method3 { get; set; }
     }
 }

@@ -63,6 +63,8 @@ namespace Keysight.SA.Data
             }
         }
 
+        public bool SetIfNeeded(T value) { return SetIfDifferent(value); }
+
         public bool SetIfDifferent(T value)
         {
             if (EqualityComparer<T>.Default.Equals(_value, Coerce(value))) return false;

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class ParameterAttributes
     {
+        public static global::Keysight.SA.Data.SaveRecallType Category_iData { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType Category_iNone { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType Category_iSetting { get; set; }
     }
 }

@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public enum ParameterSaveRecallType
     {
+        None,
+        PresetState,
+        SAVE_RECALL_STATE_LOCAL,
+        SAVE_TO_STATE,
+        True,
+        UIState,
     }
 }

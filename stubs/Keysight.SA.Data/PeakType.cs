@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public enum PeakType
     {
+        AmpPeak,
+        AmpRms,
+        Auto,
+        MilliRms,
+        Pk,
+        Rms,
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class PferMeas
     {
+        public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
+        public object ScpiExtender { get; set; }
+        public string ScpiName { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class PhNoiseOptHw
     {
+        public static int CloseIn { get; set; }
+        public static int FastTuning { get; set; }
+        public static int WideOffset { get; set; }
     }
 }

@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public enum PhaseNoiseOption
     {
+        Full,
+        HigherPhaseNoise,
+        MedPhaseNoise,
+        Off,
+        Reduced,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class PhysWarnings
     {
+        public static long swGattWear { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public class PhysicsInformation
     {
+        public long Number { get; set; }
+        public object OptionalText { get; set; }
+        public object Severity { get; set; }
+        public object Text { get; set; }
     }
 }

@@ -3,5 +3,15 @@ namespace Keysight.SA.Data
 {
     public enum PkSortType
     {
+        AMPLITUDE,
+        Amplitude,
+        AmplitudeDescending,
+        Amptd,
+        Delta,
+        FREQUENCY,
+        Freq,
+        NONE,
+        XAxis,
+        YAxis,
     }
 }

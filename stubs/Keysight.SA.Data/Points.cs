@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class Points
     {
+        public static object Operation { get; set; }
+        public static object Type { get; set; }
+        public static object YForm { get; set; }
     }
 }

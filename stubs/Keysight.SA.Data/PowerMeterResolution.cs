@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class PowerMeterResolution
     {
+        public static object High { get; set; }
+        public static object Normal { get; set; }
     }
 }

@@ -3,5 +3,16 @@ namespace Keysight.SA.Data
 {
     public enum PreampMode
     {
+        FullRange,
+        High,
+        Low,
+        LowBand,
+        Low_Band,
+        Off,
+        On,
+        Preamp1,
+        Preamp2,
+        PreampOff,
+        RF,
     }
 }

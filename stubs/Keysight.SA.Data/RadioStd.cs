@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class RadioStd
     {
+        public static object Basic { get; set; }
+        public static object EDR { get; set; }
+        public static object LowEnergy { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class RecallScope
     {
+        public static global::Keysight.SA.Data.SaveRecallType PresetExcludeCoupling { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType PresetExcludeProtected { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class ResultArrayIndex
     {
+        public static int CarrierPowerIndex { get; set; }
+        public static int PsdIndex { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ResultsCalc
     {
+        public static object SEM_OFFSET_NUMBER { get; set; }
     }
 }

@@ -8,7 +8,9 @@ namespace Keysight.SA.Data
     {
         public IParameter ElementType { get; set; }
         public int MaxLength { get; set; } = int.MaxValue;
+        public string MaxLengthErrorMessage { get; set; }
         ListValue IParameter<ListValue>.Value { get { return Value; } set { Value = (SAListValue<T>)value; } }
+        bool IParameter<ListValue>.SetIfNeeded(ListValue value) { return SetIfNeeded((SAListValue<T>)value); }
         ListValue IParameter<ListValue>.DefaultValue { get { return DefaultValue; } set { DefaultValue = (SAListValue<T>)value; } }
     }
 }

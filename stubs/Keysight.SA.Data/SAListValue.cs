@@ -21,6 +21,7 @@ namespace Keysight.SA.Data
         public override int Length { get { return _items.Length; } }
         public new T this[int index] { get { return _items[index]; } set { _items[index] = value; } }
         public T[] RefArray { get { return _items; } }
+        public int RefArrayInnerOffset { get { return 0; } }
         public T[] ToArray() { return (T[])_items.Clone(); }
     }
 }

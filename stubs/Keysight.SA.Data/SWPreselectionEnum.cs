@@ -3,5 +3,15 @@ namespace Keysight.SA.Data
 {
     public enum SWPreselectionEnum
     {
+        Auto,
+        CustomFE,
+        ImageOpt,
+        ImageProtection,
+        Manual,
+        MechanicalTrack,
+        ON,
+        Off,
+        OffPreselectorOff,
+        ToPhysics,
     }
 }

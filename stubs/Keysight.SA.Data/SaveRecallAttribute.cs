@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class SaveRecallAttribute
     {
+        public static global::Keysight.SA.Data.SaveRecallType Auto { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType State { get; set; }
     }
 }

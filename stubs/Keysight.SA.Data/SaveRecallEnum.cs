@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum SaveRecallEnum
     {
+        Ignore,
+        Measurement,
+        None,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class SaveRecallFactoryStates
     {
+        public static global::Keysight.SA.Data.SaveRecallType Both { get; set; }
     }
 }

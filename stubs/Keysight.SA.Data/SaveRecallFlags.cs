@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum SaveRecallFlags
     {
+        RESERVED_25,
+        STATE_SAVE_RECALL,
+        ViewState,
     }
 }

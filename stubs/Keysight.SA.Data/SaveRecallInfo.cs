@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public class SaveRecallInfo
     {
+        public static global::Keysight.SA.Data.SaveRecallType DefaultForMostMeasurementSettings { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType DoNotSave { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType SaveAutoOnly { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType SaveData { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class SaveRecallScope
     {
+        public static global::Keysight.SA.Data.SaveRecallType Instrument { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType Measurement { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType System { get; set; }
     }
 }

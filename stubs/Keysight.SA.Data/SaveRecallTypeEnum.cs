@@ -3,5 +3,13 @@ namespace Keysight.SA.Data
 {
     public enum SaveRecallTypeEnum
     {
+        All,
+        Application,
+        DevicesReview,
+        Instrument,
+        MeasLocal,
+        None,
+        Setup,
+        SetupOnly,
     }
 }

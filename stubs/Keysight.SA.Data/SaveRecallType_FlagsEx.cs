@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class SaveRecallType_FlagsEx
     {
+        public static global::Keysight.SA.Data.SaveRecallType Setup { get; set; }
     }
 }

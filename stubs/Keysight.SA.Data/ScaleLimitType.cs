@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public enum ScaleLimitType
     {
+        DataAllowance,
+        DataMinMax,
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class ScpiNumericParameter<T>
     {
+        public ScpiNumericParameter(object p0) { }
+        public object DataElement { get; set; }
+        public bool DefaultEnabled { get; set; }
     }
 }

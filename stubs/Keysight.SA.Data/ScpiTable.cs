@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ScpiTable
     {
+        public static void Remove(object p0) { }
     }
 }

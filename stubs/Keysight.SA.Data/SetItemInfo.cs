@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class SetItemInfo<T>
     {
+        public global::Keysight.SA.Data.IFrequencyParameter TypedParm { get; set; }
     }
 }

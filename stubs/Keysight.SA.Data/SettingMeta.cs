@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class SettingMeta
     {
+        public static object RecallType { get; set; }
     }
 }

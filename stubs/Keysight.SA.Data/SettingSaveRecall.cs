@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public class SettingSaveRecall
     {
+        public static global::Keysight.SA.Data.SaveRecallType FreqParameters { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType MeasSetup { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType ProjectSave { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType ResultsView { get; set; }
     }
 }

@@ -3,5 +3,16 @@ namespace Keysight.SA.Data
 {
     public enum SettingSaveRecallType
     {
+        AlwaysOff,
+        Global,
+        InstrumentOnly,
+        MeasData,
+        ModeState,
+        None,
+        RF,
+        SaveAsState,
+        SaveAsStateOrSettings,
+        SystemState,
+        UserPreset,
     }
 }

@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public enum SettingSaveRecallTypes
     {
+        NonSaveRecallVolatile,
+        None,
+        PresetSaveRecallRange,
+        RecallfromInstrumentState,
+        Rev20,
+        TransparentForNonRaw,
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class SourceCapabilityRequest
     {
+        public void Process(bool p0) { }
+        public object Complete { get; set; }
+        public global::Agilent.SAPhysics.CompatibleSource SelectedSource { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class SpecialCase
     {
+        public static global::Keysight.SA.Data.SaveRecallType ROxChngTypOn { get; set; }
     }
 }

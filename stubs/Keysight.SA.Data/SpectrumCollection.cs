@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class SpectrumCollection
     {
+        public object FindIndexOfZ(double p0) { return default(object); }
+        public int GetTimeSlotIndex(object p0) { return default(int); }
+        public bool StorageOn { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class StateChange
     {
+        public static global::Keysight.SA.Data.SaveRecallType AllLocalModes { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType None { get; set; }
     }
 }

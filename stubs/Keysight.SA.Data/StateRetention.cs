@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class StateRetention
     {
+        public static global::Keysight.SA.Data.SaveRecallType NeverRetain { get; set; }
     }
 }

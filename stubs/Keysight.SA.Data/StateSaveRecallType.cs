@@ -3,5 +3,13 @@ namespace Keysight.SA.Data
 {
     public enum StateSaveRecallType
     {
+        Adapter,
+        DoMtcAndOpcOnRecall,
+        DoMtcOnRecall,
+        Measurement,
+        None,
+        PreservedAcrossPreset,
+        SelectiveUnset,
+        State,
     }
 }

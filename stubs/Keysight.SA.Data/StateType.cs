@@ -3,5 +3,12 @@ namespace Keysight.SA.Data
 {
     public enum StateType
     {
+        Circle,
+        Continuous,
+        Ellipse,
+        FilledBox,
+        Preset,
+        Recall,
+        Square,
     }
 }

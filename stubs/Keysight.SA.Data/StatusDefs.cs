@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class StatusDefs
     {
+        public static global::Keysight.Ccl.Api.ScpiStatusNumber StatusNumExecuteError { get; set; }
+        public static global::Keysight.Ccl.Api.ScpiStatusNumber StatusNumSettingsConflict { get; set; }
     }
 }

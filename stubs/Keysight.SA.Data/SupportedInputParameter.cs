@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class SupportedInputParameter
     {
+        public bool SupportsInput(global::BriroDor.Types.SignalInput p0) { return default(bool); }
+        public bool SupportsBBIQ { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class SystemIOPropertiesAbortRestartDepInfo
     {
+        public SystemIOPropertiesAbortRestartDepInfo(global::BriroDor.Application.IMeasurement p0) { }
+        public event global::System.EventHandler OnAdjust;
+        public void Adjust() { }
     }
 }

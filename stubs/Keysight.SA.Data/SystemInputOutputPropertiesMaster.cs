@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public class SystemInputOutputPropertiesMaster
     {
+        public object DCCoupled { get; set; }
+        public object ExternalReferenceFrequency { get; set; }
+        public object FrequencyReferenceSource { get; set; }
+        public static global::Keysight.SA.Data.SystemInputOutputPropertiesMaster Instance { get; set; }
+        public object RFSignalInput { get; set; }
     }
 }

@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public class TestLimit
     {
+        public static object FailIcon { get; set; }
+        public static object FailWhen { get; set; }
+        public static object LineStyle { get; set; }
+        public static object UserRef { get; set; }
+        public static object YRef { get; set; }
     }
 }

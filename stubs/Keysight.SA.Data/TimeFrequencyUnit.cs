@@ -3,5 +3,23 @@ namespace Keysight.SA.Data
 {
     public enum TimeFrequencyUnit
     {
+        Frequency,
+        FrequencyDomain,
+        FrequencyHz,
+        HZ,
+        Hertz,
+        HertzUnit,
+        Hz,
+        PERCENT,
+        SEC,
+        SECond,
+        Sec,
+        Second,
+        Seconds,
+        Time,
+        TimeDomain,
+        TimeS,
+        TimeSpan,
+        hertz,
     }
 }

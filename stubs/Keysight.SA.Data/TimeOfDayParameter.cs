@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class TimeOfDayParameter
     {
+        public TimeOfDayParameter(bool p0, bool p1) { }
+        public string FormattedString { get; set; }
     }
 }

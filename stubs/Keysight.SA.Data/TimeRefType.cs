@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public enum TimeRefType
     {
+        BurstMid,
+        BurstStart,
+        MidOfBurst,
+        Preamble,
+        Rising,
+        StartOfSymbol,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class TraceBaseDataHandler
     {
+        public static object GetVisibleTraceDataList() { return default(object); }
     }
 }

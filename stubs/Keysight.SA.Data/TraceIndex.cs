@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public class TraceIndex
     {
+        public static int CapturedTime { get; set; }
+        public static int Reserved { get; set; }
+        public static int RmsReference { get; set; }
+        public static int blerRMetricsRTraceIndex { get; set; }
+        public static int codeDomainPowerRTraceIndex { get; set; }
     }
 }

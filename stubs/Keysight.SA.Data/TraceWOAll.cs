@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class TraceWOAll
     {
+        public static object AllT { get; set; }
+        public static int Reference { get; set; }
     }
 }

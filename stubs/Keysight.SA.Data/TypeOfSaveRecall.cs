@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class TypeOfSaveRecall
     {
+        public static global::Keysight.SA.Data.SaveRecallType Both { get; set; }
     }
 }

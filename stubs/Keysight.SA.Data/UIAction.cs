@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class UIAction
     {
+        public UIAction(global::System.Func<string> p0, object p1) { }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class UsbExternalMixerDepInfo
     {
+        public UsbExternalMixerDepInfo(global::BriroDor.Application._dataDictionary p0) { }
     }
 }

@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public class UsbPaRawDataBase
     {
+        public double[] FreqTable { get; set; }
+        public object GainTable { get; set; }
+        public object MatchTable { get; set; }
+        public object NFTable { get; set; }
     }
 }

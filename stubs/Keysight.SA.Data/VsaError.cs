@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class VsaError
     {
+        public static int VSA_E_OPERATION_FAILED { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public enum WiMaxVsaOFDMABurstAllocType
     {
+        Rectangular,
+        Vertical,
+        WiMaxVsaOFDMABurstAllocTypeRectangle,
+        WiMaxVsaOFDMABurstAllocTypeWrap,
     }
 }

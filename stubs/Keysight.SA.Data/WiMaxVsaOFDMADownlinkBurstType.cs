@@ -3,5 +3,12 @@ namespace Keysight.SA.Data
 {
     public enum WiMaxVsaOFDMADownlinkBurstType
     {
+        DataOrDl,
+        Dlmap,
+        Fch,
+        WiMAXVsaOFDMADlBurstTypeData,
+        WiMaxVsaOFDMADownlinkBurstTypeDLMAP,
+        WiMaxVsaOFDMADownlinkBurstTypeFCH,
+        WiMaxVsaOFDMADownlinkBurstTypeNormal,
     }
 }

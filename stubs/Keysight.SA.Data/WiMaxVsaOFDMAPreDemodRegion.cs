@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class WiMaxVsaOFDMAPreDemodRegion
     {
+        public static object DataAndPilots { get; set; }
     }
 }

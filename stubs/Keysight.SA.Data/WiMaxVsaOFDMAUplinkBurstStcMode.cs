@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public enum WiMaxVsaOFDMAUplinkBurstStcMode
     {
+        WiMaxVsaOFDMAUplinkBurstStcDefault,
+        WiMaxVsaOFDMAUplinkBurstStcModeNone,
+        WiMaxVsaOFDMAUplinkBurstStcModeSM,
+        WiMaxVsaOFDMAUplinkBurstStcModeSTTD,
     }
 }

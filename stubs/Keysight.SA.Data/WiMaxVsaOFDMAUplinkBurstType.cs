@@ -3,5 +3,15 @@ namespace Keysight.SA.Data
 {
     public enum WiMaxVsaOFDMAUplinkBurstType
     {
+        Ack,
+        Bw,
+        NetworkSearch,
+        Rangingordata,
+        WiMAXVsaOFDMAUlBurstTypeData,
+        WiMaxVsaOFDMAUplinkBurstNone,
+        WiMaxVsaOFDMAUplinkBurstTypeCDMA,
+        WiMaxVsaOFDMAUplinkBurstTypeFFB,
+        WiMaxVsaOFDMAUplinkBurstTypeNormal,
+        WiMaxVsaOFDMAUplinkBurstTypePAPR,
     }
 }

@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public enum WiMaxVsaOFDMAUplinkZoneType
     {
+        WiMAXVsaOFDMAUlZoneTypePusc,
+        WiMaxVsaOFDMAUplinkZoneTypeAMC,
+        WiMaxVsaOFDMAUplinkZoneTypeOPUSC,
+        WiMaxVsaOFDMAUplinkZoneTypePUSC,
     }
 }

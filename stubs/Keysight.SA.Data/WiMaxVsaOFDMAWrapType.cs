@@ -3,5 +3,10 @@ namespace Keysight.SA.Data
 {
     public enum WiMaxVsaOFDMAWrapType
     {
+        WiMAXWrapTypeNoWrap,
+        WiMAXWrapTypeWrap,
+        WiMaxVsaOFDMAWrapSubch,
+        WiMaxVsaOFDMAWrapSym,
+        WrapUL,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class WimaxOfdmaBwRatio
     {
+        public static object Fraction2825 { get; set; }
+        public static object Fraction87 { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class WimaxOfdmaFrameDuration
     {
+        public static object FiveMS { get; set; }
+        public static object FourMS { get; set; }
     }
 }

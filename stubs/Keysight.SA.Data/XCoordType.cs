@@ -3,5 +3,9 @@ namespace Keysight.SA.Data
 {
     public enum XCoordType
     {
+        Linear,
+        Log,
+        XScaleLinear,
+        XScaleLog,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class XSegDraw
     {
+        public static int Outside { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public enum XSegmentDrawMethod
     {
+        sdmALWAYS_VISIBLE,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class XSegmentDrawSpacing
     {
+        public static int XSDrawSpacing { get; set; }
     }
 }

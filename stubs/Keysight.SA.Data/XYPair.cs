@@ -9,5 +9,8 @@ namespace Keysight.SA.Data
         public class SortByY
         {
         }
+        public XYPair(double p0, double p1) { }
+        public double X { get; set; }
+        public double Y { get; set; }
     }
 }

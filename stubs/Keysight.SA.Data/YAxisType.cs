@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum YAxisType
     {
+        Auto,
+        Limit,
+        Manual,
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class _dataSerializers
     {
+        public static void Add(object p0, object p1) { }
+        public static bool Contains(object p0) { return default(bool); }
     }
 }

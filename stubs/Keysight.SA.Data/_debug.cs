@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class _debug
     {
+        public static global::System.Diagnostics.TraceLevel Level { get; set; }
+        public static bool TraceInfo { get; set; }
+        public static bool TraceVerbose { get; set; }
     }
 }

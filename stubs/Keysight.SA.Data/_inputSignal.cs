@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public class _inputSignal
     {
+        public static event global::System.EventHandler AfterValueChanged;
+        public static object PreviousValue { get; set; }
+        public static global::BriroDor.Types.SignalInput Value { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class _traceCalcDataPeak
     {
+        public static object Length { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class eCurveCoordinate
     {
+        public static int ZeroBaseline { get; set; }
     }
 }

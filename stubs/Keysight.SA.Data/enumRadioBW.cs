@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class enumRadioBW
     {
+        public static object BW_6 { get; set; }
     }
 }

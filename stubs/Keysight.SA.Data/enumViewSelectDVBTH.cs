@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class enumViewSelectDVBTH
     {
+        public static global::Keysight.SA.Data.enumViewSelectDVBTH ShoulderAtten { get; set; }
     }
 }

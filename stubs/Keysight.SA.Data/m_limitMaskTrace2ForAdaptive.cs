@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class m_limitMaskTrace2ForAdaptive
     {
+        public static void Resize(double p0) { }
+        public static int Length { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public class m_limitMaskTrace3ForAdaptive
     {
+        public static void Resize(double p0) { }
+        public static int Length { get; set; }
     }
 }
