@@ -1,11 +1,12 @@
-// Stand-in for the host platform's data model: AutoMan (BriroDor.InstInterfaces).
+// Stand-in for the host platform's data model: AutoMan (BriroDor.InstInterfaces), automatic or
+// manual coupling of a setting.
 namespace BriroDor.InstInterfaces
 {
-    public class AutoMan
+    public enum AutoMan
     {
-        public static global::BriroDor.InstInterfaces.AutoMan Auto { get; set; }
-        public static object Automatic { get; set; }
-        public static object Man { get; set; }
-        public static object Manual { get; set; }
+        Auto = 0,
+        Man = 1,
+        Automatic = Auto,
+        Manual = Man,
     }
 }

@@ -25,6 +25,7 @@ namespace BriroDor.InstInterfaces
         int SafeVGetInt(string key);
         double SafeVGetDouble(string key);
         object SearchUpper(string key);
+        object SafeBind(string key, Type type);
         Hashtable GetDataCollection(object policy);
         void SetDataCollection(Hashtable collection);
         IDictionaryEnumerator GetEnumerator();

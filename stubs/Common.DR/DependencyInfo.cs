@@ -17,8 +17,9 @@ namespace Common.DR
         protected IDataDictionary _dic;
         protected IDataObject _externalObj;
 
-        public DependencyInfo() : this(null, null) { }
+        public DependencyInfo() : this((IEnumerable)null, null) { }
         public DependencyInfo(IEnumerable superiors) : this(superiors, null) { }
+        public DependencyInfo(params Type[] superiors) : this(superiors, null) { }
         public DependencyInfo(IEnumerable superiors, string name)
         {
             SuperiorList = ToNames(superiors);
@@ -28,6 +29,7 @@ namespace Common.DR
         public virtual string Name { get { return _name ?? GetType().Name; } }
         public string[] SuperiorList { get; protected set; }
         public bool Visited { get; set; }
+        public BriroDor.Types.DependencyResolveType ResolveType { get; set; }
         public DependencyResolver DependencyResolver { get { return _dependencyResolver; } }
         public DependencyInfo Instigator { get { return _dependencyResolver?.Instigator; } }
         public IDataObject ExternalObject { get { return _externalObj; } }

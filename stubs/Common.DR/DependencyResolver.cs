@@ -29,6 +29,7 @@ namespace Common.DR
         }
 
         public void Remove(DependencyInfo info) { _infos.Remove(info); _pending.Remove(info); }
+        public void Remove(string name) { var info = GetDependencyInfo(name); if (info != null) Remove(info); }
         public bool Contains(DependencyInfo info) { return _infos.Contains(info); }
         public DependencyInfo GetDependencyInfo(Type type) { return _infos.Find(i => i.GetType() == type); }
         public DependencyInfo GetDependencyInfo(string name) { return _infos.Find(i => i.Name == name); }

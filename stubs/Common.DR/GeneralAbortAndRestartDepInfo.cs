@@ -1,9 +1,16 @@
-// Stand-in for the host platform's data model: GeneralAbortAndRestartDepInfo (Common.DR).
+// Stand-in for the host platform's data model: GeneralAbortAndRestartDepInfo (Common.DR), a rule that
+// follows the given rules on behalf of a measurement (whose restart the host performs).
+using System.Collections;
+using BriroDor.Application;
+
 namespace Common.DR
 {
-    public class GeneralAbortAndRestartDepInfo
+    public class GeneralAbortAndRestartDepInfo : DependencyInfo
     {
-        public GeneralAbortAndRestartDepInfo(global::BriroDor.Application.IMeasurement p0, object p1) { }
-        public void Adjust() { }
+        public GeneralAbortAndRestartDepInfo(IMeasurement measurement, params System.Type[] superiors) : base(superiors) { Measurement = measurement; }
+        public GeneralAbortAndRestartDepInfo(IMeasurement measurement, IEnumerable superiors) : base(superiors) { Measurement = measurement; }
+        public IMeasurement Measurement { get; }
+        public int RestartCount { get; private set; }
+        public override void Adjust() { RestartCount++; }
     }
 }

@@ -12,6 +12,7 @@ namespace Common.DR
 
         public ParameterArrayDepInfo(IParameterArray array) : this(array, null, null, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data) : this(array, data, null, null) { }
+        public ParameterArrayDepInfo(IParameterArray array, IEnumerable superiors) : this(array, null, superiors, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, IEnumerable superiors) : this(array, data, superiors, null) { }
         public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors, string name)
             : this(data?.SafeGet<IParameterArray>(arrayName), data, superiors, name) { }

@@ -1,10 +1,12 @@
-// Stand-in for the host platform's data model: SADepInfo (Common.DR).
+// Stand-in for the host platform's data model: SADepInfo (Common.DR), the base of the analyzer's
+// dependency rules.
+using System.Collections;
+
 namespace Common.DR
 {
-    public class SADepInfo
+    public class SADepInfo : DataObjDepInfo
     {
-        public SADepInfo(object p0) { }
-        public SADepInfo(string[] p0, string p1) { }
-        public void Adjust() { }
+        public SADepInfo(object externalObj) : base(externalObj) { }
+        public SADepInfo(IEnumerable superiors, string name) : base(null, null, superiors, name) { }
     }
 }

@@ -1,9 +1,25 @@
-// Stand-in for the host platform's data model: SetDoubleDefaultDepInfo (Common.DR).
+// Stand-in for the host platform's data model: SetDoubleDefaultDepInfo (Common.DR). When one of its
+// superiors changes (an auto switch's rule), the number goes back to the given default.
+using System.Collections;
+using Keysight.SA.Data;
+
 namespace Common.DR
 {
-    public class SetDoubleDefaultDepInfo
+    public class SetDoubleDefaultDepInfo : DataObjDepInfo
     {
-        public SetDoubleDefaultDepInfo(global::Keysight.SA.Data.IBooleanParameter p0, global::Keysight.SA.Data.IDoubleParameter p1, double p2, global::System.Type p3) { }
-        public SetDoubleDefaultDepInfo(global::Keysight.SA.Data.IBooleanParameter p0, global::Keysight.SA.Data.IDoubleParameter p1, double p2, string[] p3, string p4) { }
+        private readonly IBooleanParameter _switch;
+        private readonly IDoubleParameter _target;
+        private readonly double _default;
+
+        public SetDoubleDefaultDepInfo(IBooleanParameter autoSwitch, IDoubleParameter target, double defaultValue, params System.Type[] superiors)
+            : this(autoSwitch, target, defaultValue, superiors, null) { }
+        public SetDoubleDefaultDepInfo(IBooleanParameter autoSwitch, IDoubleParameter target, double defaultValue, IEnumerable superiors, string name)
+            : base(target, null, superiors, name)
+        {
+            _switch = autoSwitch; _target = target; _default = defaultValue;
+        }
+
+        public override void FirstChange() { }
+        public override void Adjust() { if (_target != null) _target.Value = _default; }
     }
 }

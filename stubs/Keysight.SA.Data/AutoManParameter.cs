@@ -1,7 +1,9 @@
 // Stand-in for the host platform's data model: AutoManParameter (Keysight.SA.Data).
+using BriroDor.InstInterfaces;
+
 namespace Keysight.SA.Data
 {
-    public class AutoManParameter
+    public class AutoManParameter : Parameter<AutoMan>, IAutoManParameter
     {
     }
 }

@@ -53,6 +53,12 @@ namespace Keysight.SA.Data
         public int SafeVGetInt(string key) { return SafeGetValue<int>(key); }
         public double SafeVGetDouble(string key) { return SafeGetValue<double>(key); }
 
+        public object SafeBind(string key, Type type)
+        {
+            object o = this[key];
+            return o != null && (type == null || type.IsInstanceOfType(o)) ? o : null;
+        }
+
         public object SearchUpper(string key)
         {
             for (IDataDictionary d = this; d != null; d = d.Parent)

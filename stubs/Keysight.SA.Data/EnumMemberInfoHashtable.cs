@@ -8,14 +8,24 @@ namespace Keysight.SA.Data
     {
         public EnumMemberInfoHashtable() { }
 
-        public EnumMemberInfoHashtable(System.Type enumType)
+        public EnumMemberInfoHashtable(System.Type enumType) : this(enumType, null) { }
+
+        public EnumMemberInfoHashtable(System.Type enumType, EnumDisplayNameDelegate displayNames)
         {
             int order = 0;
-            foreach (var v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, v.ToString(), v.ToString(), order++));
+            foreach (var v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, displayNames != null ? displayNames(v) : v.ToString(), v.ToString(), order++));
         }
 
         public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }
         public void AddMember(EnumMemberInfo info) { Add(info); }
+
+        public EnumMemberInfo[] GetEnumMemberInfo()
+        {
+            var list = new System.Collections.Generic.List<EnumMemberInfo>();
+            foreach (EnumMemberInfo m in Values) list.Add(m);
+            list.Sort((a, b) => a.Order.CompareTo(b.Order));
+            return list.ToArray();
+        }
         public EnumMemberInfo this[object enumValue]
         {
             get { return (EnumMemberInfo)base[enumValue]; }

@@ -9,7 +9,7 @@ namespace Keysight.SA.Data
         public EnumParameter() { }
         public EnumParameter(bool wrapAround, EnumDisplayNameDelegate displayNames = null) { WrapAround = wrapAround; }
 
-        public EnumMemberInfoHashtable Members { get; } = new EnumMemberInfoHashtable();
+        public EnumMemberInfoHashtable Members { get; set; } = new EnumMemberInfoHashtable();
         public bool WrapAround { get; set; }
         public Type EnumType { get { return typeof(T); } }
         public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }

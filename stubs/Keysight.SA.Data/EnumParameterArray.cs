@@ -9,6 +9,15 @@ namespace Keysight.SA.Data
 
     public class EnumParameterArray<T> : EnumParameterArray, IEnumParameterArray<T>
     {
+        public EnumParameterArray() { }
+
+        public EnumParameterArray(EnumMemberInfoHashtable members, bool wrapAround = false)
+        {
+            var element = new EnumParameter<T>(wrapAround);
+            if (members != null) element.Members = members;
+            ElementType = element;
+        }
+
         public override System.Type EnumType { get { return typeof(T); } }
         protected override IParameter CreateElement() { return new EnumParameter<T>(); }
         T IEnumParameterArray<T>.DefaultValue { get { return Parameter.ConvertTo<T>(DefaultValue); } set { DefaultValue = value; } }

@@ -1,11 +1,9 @@
 // Stand-in for the host platform's data model: IAutoManParameter (Keysight.SA.Data).
+using BriroDor.InstInterfaces;
+
 namespace Keysight.SA.Data
 {
-    public interface IAutoManParameter
+    public interface IAutoManParameter : IParameter<AutoMan>
     {
-        object DefaultValue { get; set; }
-        string Key { get; set; }
-        object SaveRecallType { get; set; }
-        global::BriroDor.InstInterfaces.AutoMan Value { get; set; }
     }
 }

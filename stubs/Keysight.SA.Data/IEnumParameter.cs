@@ -5,7 +5,7 @@ namespace Keysight.SA.Data
 {
     public interface IEnumParameter : IParameter
     {
-        EnumMemberInfoHashtable Members { get; }
+        EnumMemberInfoHashtable Members { get; set; }
         bool WrapAround { get; set; }
         Type EnumType { get; }
         EnumMemberInfo GetEnumMemberInfo(object enumValue);

@@ -1,9 +1,8 @@
 // Stand-in for the host platform's data model: InputFreqSetParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class InputFreqSetParameter
+    public class InputFreqSetParameter : FrequencyParameter
     {
-        public event global::System.EventHandler ValueChanged;
         public static global::Keysight.SA.Data.IFrequencyParameter CreateInputFreqSetParameter(string p0, string p1, object p2, string p3) { return default(global::Keysight.SA.Data.IFrequencyParameter); }
         public static global::Keysight.SA.Data.InputFreqSetParameter CreateInputFreqSetParameter(string p0, string p1, global::BriroDor.InstInterfaces.IDataDictionary p2, object p3, string p4) { return default(global::Keysight.SA.Data.InputFreqSetParameter); }
         public void CreateScpi(global::BriroDor.Application._scpiExtender p0) { }
@@ -18,17 +17,6 @@ namespace Keysight.SA.Data
         public static double LookupPlatformMinFrequency(global::BriroDor.InstInterfaces.IDataDictionary p0) { return default(double); }
         public static double LookupPlatformMinFrequency(global::BriroDor.Types.SignalInput p0, object p1) { return default(double); }
         public void Refresh() { }
-        public global::Keysight.Ccl.Api.UI.Accuracy Accuracy { get; set; }
-        public double DefaultValue { get; set; }
-        public string DisplayName { get; set; }
-        public string FormatString { get; set; }
-        public string Key { get; set; }
-        public object MaxValue { get; set; }
-        public object RpgProvider { get; set; }
-        public int RpgTicksPerRevolution { get; set; }
-        public int SaveRecallType { get; set; }
         public object SelectedKey { get; set; }
-        public object StepProvider { get; set; }
-        public double Value { get; set; }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: SaveRecallType (Keysight.SA.Data), the save/recall
 // class of a setting. The code sets it from named members, from their combinations and from plain
 // numbers, so it is a flags value that converts from int. The members most used get bits of their
-// own; the platform's numbering is not known.
+// own; the platform's numbering is not known. The other save/recall kinds the code assigns to it
+// convert to it by number.
 namespace Keysight.SA.Data
 {
     public struct SaveRecallType : System.IEquatable<SaveRecallType>
@@ -10,6 +11,14 @@ namespace Keysight.SA.Data
         private SaveRecallType(int value) { _value = value; }
 
         public static implicit operator SaveRecallType(int value) { return new SaveRecallType(value); }
+        public static implicit operator SaveRecallType(SettingSaveRecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(StateSaveRecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(DataObjectSaveRecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(Keysight.SA.Data.Persistence.ParameterSaveRecallMode value) { return (int)value; }
+        public static implicit operator SaveRecallType(SaveRecallKind value) { return (int)value; }
+        public static implicit operator SaveRecallType(SaveRecallEnum value) { return (int)value; }
+        public static implicit operator SaveRecallType(SettingSaveRecallTypes value) { return (int)value; }
+        public static implicit operator SaveRecallType(SaveRecallTypeEnum value) { return (int)value; }
         public static explicit operator int(SaveRecallType value) { return value._value; }
         public static SaveRecallType operator |(SaveRecallType a, SaveRecallType b) { return a._value | b._value; }
         public static SaveRecallType operator &(SaveRecallType a, SaveRecallType b) { return a._value & b._value; }
