@@ -1,22 +1,27 @@
 // Stand-in for the host platform's data model: EnumParameterArray and EnumParameterArray<T>
-// (Keysight.SA.Data), arrays of enum parameters.
+// (Keysight.SA.Data), arrays of enum parameters. The untyped one holds values of any enum.
 namespace Keysight.SA.Data
 {
-    public abstract class EnumParameterArray : ParameterArray<IEnumParameter, object>, IEnumParameterArray
-    {
-        public abstract System.Type EnumType { get; }
-    }
-
-    public class EnumParameterArray<T> : EnumParameterArray, IEnumParameterArray<T>
+    public class EnumParameterArray : ParameterArray<IEnumParameter, object>, IEnumParameterArray
     {
         public EnumParameterArray() { }
 
         public EnumParameterArray(EnumMemberInfoHashtable members, bool wrapAround = false)
         {
-            var element = new EnumParameter<T>(wrapAround);
+            var element = (IEnumParameter)CreateElement();
+            element.WrapAround = wrapAround;
             if (members != null) element.Members = members;
-            ElementType = element;
+            base.ElementType = element;
         }
+
+        public virtual System.Type EnumType { get { return typeof(object); } }
+        protected override IParameter CreateElement() { return new EnumParameter<object>(); }
+    }
+
+    public class EnumParameterArray<T> : EnumParameterArray, IEnumParameterArray<T>
+    {
+        public EnumParameterArray() { }
+        public EnumParameterArray(EnumMemberInfoHashtable members, bool wrapAround = false) : base(members, wrapAround) { }
 
         public override System.Type EnumType { get { return typeof(T); } }
         protected override IParameter CreateElement() { return new EnumParameter<T>(); }
@@ -24,11 +29,9 @@ namespace Keysight.SA.Data
 
         public static EnumParameterArray<T> EasyCreateEnumParameterArray(T defaultValue, bool wrapAround)
         {
-            var array = new EnumParameterArray<T>();
-            var element = new EnumParameter<T>(wrapAround, null) { DefaultValue = defaultValue, Value = defaultValue };
-            foreach (T v in System.Enum.GetValues(typeof(T)))
-                element.Members.Add(new EnumMemberInfo(v, v.ToString(), v.ToString(), System.Convert.ToInt32(v)));
-            array.ElementType = element;
+            var array = new EnumParameterArray<T>(new EnumMemberInfoHashtable(typeof(T)), wrapAround);
+            array.ElementType.DefaultValue = defaultValue;
+            array.ElementType.Value = defaultValue;
             return array;
         }
     }
