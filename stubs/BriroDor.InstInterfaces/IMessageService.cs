@@ -19,5 +19,6 @@ namespace BriroDor.InstInterfaces
         void SetStatusBit(Enum bit, object message = null, object detail = null);
         void ClearStatusBit(Enum bit, object message = null, object detail = null);
         string GetMessageByStatusNumber(object code);
+        event global::System.EventHandler PublishInputOverloadErrorChanged;
     }
 }

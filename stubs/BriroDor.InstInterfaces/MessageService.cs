@@ -20,6 +20,7 @@ namespace BriroDor.InstInterfaces
         public List<Message> Messages { get; } = new List<Message>();
         public HashSet<Enum> StatusBits { get; } = new HashSet<Enum>();
         public string MessageLine { get; private set; }
+        public event EventHandler PublishInputOverloadErrorChanged;
 
         private static string Text(object message, object detail)
         {

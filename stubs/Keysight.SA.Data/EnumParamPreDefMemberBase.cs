@@ -5,5 +5,6 @@ namespace Keysight.SA.Data
     {
         public EnumParamPreDefMemberBase(bool p0) { }
         public EnumParamPreDefMemberBase(bool p0, object p1) { }
+        public EnumParamPreDefMemberBase() { }
     }
 }

@@ -4,5 +4,7 @@ namespace Keysight.SA.Data
     public enum GpsaEnum
     {
         RtDisplayTrace,
+        Trace1,
+        Trace2,
     }
 }

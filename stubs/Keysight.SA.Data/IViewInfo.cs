@@ -4,5 +4,6 @@ namespace Keysight.SA.Data
     public interface IViewInfo
     {
         bool IsUserGen { get; set; }
+        string Name { get; set; }
     }
 }

@@ -18,5 +18,6 @@ namespace Keysight.SA.Data
         public static double LookupPlatformMinFrequency(global::BriroDor.Types.SignalInput p0, object p1) { return default(double); }
         public void Refresh() { }
         public object SelectedKey { get; set; }
+        public object GetFreqItemInfo(object p0) { return default(object); }
     }
 }

@@ -4,5 +4,10 @@ namespace Keysight.SA.Data
     public enum SettingTypeEnum
     {
         SaveRecallType,
+        Auto,
+        File,
+        Preset,
+        Production,
+        User,
     }
 }

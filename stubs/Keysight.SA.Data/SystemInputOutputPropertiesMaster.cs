@@ -8,5 +8,6 @@ namespace Keysight.SA.Data
         public object FrequencyReferenceSource { get; set; }
         public static global::Keysight.SA.Data.SystemInputOutputPropertiesMaster Instance { get; set; }
         public object RFSignalInput { get; set; }
+        public object RFInputPort { get; set; }
     }
 }
