@@ -29,7 +29,7 @@ namespace Common.DR
         public virtual string Name { get { return _name ?? GetType().Name; } }
         public string[] SuperiorList { get; protected set; }
         public bool Visited { get; set; }
-        public BriroDor.Types.DependencyResolveType ResolveType { get; set; }
+        public BriroDor.Types.DependencyResolveType ResolveType { get { return _dependencyResolver?.ResolveType ?? default(BriroDor.Types.DependencyResolveType); } }
         public DependencyResolver DependencyResolver { get { return _dependencyResolver; } }
         public DependencyInfo Instigator { get { return _dependencyResolver?.Instigator; } }
         public IDataObject ExternalObject { get { return _externalObj; } }

@@ -19,6 +19,7 @@ namespace Common.DR
         public bool IsDeferResolve { get; private set; }
         public bool IsDisabled { get { return _disabled > 0; } }
         public object StateLock { get; set; }
+        public BriroDor.Types.DependencyResolveType ResolveType { get; set; }
         public event EventHandler DoneResolvingEvent;
 
         public void Add(DependencyInfo info)

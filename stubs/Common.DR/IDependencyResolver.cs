@@ -5,6 +5,7 @@ namespace Common.DR
     {
         DependencyInfo Instigator { get; }
         bool IsDeferResolve { get; }
+        BriroDor.Types.DependencyResolveType ResolveType { get; }
         void Add(DependencyInfo info);
         void DeferResolve();
         void Resolve();

@@ -5,6 +5,5 @@ namespace Keysight.SA.Data
     public class ColumnData<T> : SAListValue<T>
     {
         public ColumnData(T[] items) : base(items) { }
-        public string FormatString { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace Keysight.SA.Data
         public DoubleParameter() : base(double.MinValue, double.MaxValue) { }
         public bool NanAllowed { get; set; }
         public Accuracy Accuracy { get; set; }
+        public Precision Precision { get; set; }
 
         protected override double Coerce(double value)
         {

@@ -15,6 +15,14 @@ namespace Keysight.SA.Data
         }
 
         public virtual System.Type EnumType { get { return typeof(object); } }
+
+        public static EnumParameterArray EasyCreateEnumParameterArray(System.Enum defaultValue, bool wrapAround)
+        {
+            var array = new EnumParameterArray(new EnumMemberInfoHashtable(defaultValue.GetType()), wrapAround);
+            array.ElementType.DefaultValue = defaultValue;
+            array.ElementType.Value = defaultValue;
+            return array;
+        }
         protected override IParameter CreateElement() { return new EnumParameter<object>(); }
     }
 

@@ -7,5 +7,6 @@ namespace Keysight.SA.Data
     {
         bool NanAllowed { get; set; }
         Accuracy Accuracy { get; set; }
+        Precision Precision { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IMarkerYParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IMarkerYParameter : IDoubleParameter
+    public interface IMarkerYParameter : IAmplitudeParameter
     {
         bool NoUnitTranslation { get; set; }
     }

@@ -22,5 +22,9 @@ namespace Keysight.SA.Data
         T DynamicMax { get; set; }
         bool SetIfDifferent(T value);
         void SetMinMax(T min, T max);
+        void SafeSetMinMaxValue(T min, T max);
+        bool IsValid(T value);
+        event System.EventHandler MinValueChanged;
+        event System.EventHandler MaxValueChanged;
     }
 }

@@ -4,6 +4,8 @@ namespace Keysight.SA.Data
     public interface IParameter : IScpiFactoryObject
     {
         string FormattedValue { get; set; }
+        bool SetIfNeeded(object value);
+        TValue GetValue<TValue>();
     }
 
     public interface IParameter<T> : IParameter

@@ -4,5 +4,6 @@ namespace Keysight.SA.Data
     public interface ISwitchableParameter : IDoubleParameter
     {
         int ActiveParameterIndex { get; set; }
+        void AddParameter(IDoubleParameter parameter);
     }
 }

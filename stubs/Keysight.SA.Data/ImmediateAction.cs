@@ -14,6 +14,8 @@ namespace Keysight.SA.Data
         public DataElement[] MethodParameters { get; set; }
         public ScpiParameter[] ScpiParameters { get; set; }
         public string FormattedValue { get; set; }
+        public bool SetIfNeeded(object value) { return false; }
+        public TValue GetValue<TValue>() { return Parameter.ConvertTo<TValue>(Value); }
 
         public object Execute(params object[] args)
         {

@@ -5,7 +5,7 @@ namespace Keysight.SA.Data
     {
         protected override IParameter CreateElement() { return new MarkerYParameterArray.Element(); }
 
-        public class Element : DoubleParameter, IMarkerYParameter
+        public class Element : AmplitudeParameter, IMarkerYParameter
         {
             public bool NoUnitTranslation { get; set; }
         }

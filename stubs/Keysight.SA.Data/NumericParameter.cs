@@ -10,8 +10,10 @@ namespace Keysight.SA.Data
         private T _min, _max;
         protected NumericParameter(T min, T max) { _min = min; _max = max; }
 
-        public T MinValue { get { return _min; } set { _min = value; } }
-        public T MaxValue { get { return _max; } set { _max = value; } }
+        public T MinValue { get { return _min; } set { if (_min.CompareTo(value) == 0) return; _min = value; MinValueChanged?.Invoke(this, EventArgs.Empty); } }
+        public T MaxValue { get { return _max; } set { if (_max.CompareTo(value) == 0) return; _max = value; MaxValueChanged?.Invoke(this, EventArgs.Empty); } }
+        public event EventHandler MinValueChanged;
+        public event EventHandler MaxValueChanged;
         public string FormattedValueSuffix { get; set; }
         public IStepProvider StepProvider { get; set; }
         public IStepProvider RpgProvider { get; set; }
@@ -21,7 +23,16 @@ namespace Keysight.SA.Data
         public T DynamicMin { get { return _min; } set { _min = value; } }
         public T DynamicMax { get { return _max; } set { _max = value; } }
 
-        public void SetMinMax(T min, T max) { _min = min; _max = max; }
+        public void SetMinMax(T min, T max) { MinValue = min; MaxValue = max; }
+
+        public void SafeSetMinMaxValue(T min, T max)
+        {
+            if (min.CompareTo(max) > 0) { T t = min; min = max; max = t; }
+            SetMinMax(min, max);
+            Value = Coerce(Value);
+        }
+
+        public bool IsValid(T value) { return value.CompareTo(_min) >= 0 && value.CompareTo(_max) <= 0; }
 
         protected override T Coerce(T value)
         {

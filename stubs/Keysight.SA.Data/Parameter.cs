@@ -22,6 +22,15 @@ namespace Keysight.SA.Data
             return string.Format(FormatProvider, FormatString, value);
         }
 
+        public bool SetIfNeeded(object value)
+        {
+            if (Equals(Value, value)) return false;
+            Value = value;
+            return true;
+        }
+
+        public TValue GetValue<TValue>() { return ConvertTo<TValue>(Value); }
+
         public virtual Parameter Clone() { return (Parameter)MemberwiseClone(); }
 
         internal static T ConvertTo<T>(object value)

@@ -22,6 +22,17 @@ namespace Keysight.SA.Data
         public new T this[int index] { get { return _items[index]; } set { _items[index] = value; } }
         public T[] RefArray { get { return _items; } }
         public int RefArrayInnerOffset { get { return 0; } }
+        public string FormatString { get; set; }
+
+        public string GetFormattedValue(System.Type type, int index) { return GetFormattedValue(type, index, 1.0, false); }
+        public string GetFormattedValue(System.Type type, int index, double scale) { return GetFormattedValue(type, index, scale, false); }
+        public string GetFormattedValue(System.Type type, int index, double scale, bool raw)
+        {
+            object item = _items[index];
+            if (scale != 1.0 && item is System.IConvertible) item = System.Convert.ToDouble(item) * scale;
+            if (type != null && item is System.IConvertible) item = System.Convert.ChangeType(item, type);
+            return string.IsNullOrEmpty(FormatString) || raw ? System.Convert.ToString(item, System.Globalization.CultureInfo.InvariantCulture) : string.Format(FormatString, item);
+        }
         public T[] ToArray() { return (T[])_items.Clone(); }
     }
 }

@@ -7,7 +7,9 @@ namespace Keysight.SA.Data
 
         public class Element : DoubleParameter, ISwitchableParameter
         {
+            private readonly System.Collections.Generic.List<IDoubleParameter> _parameters = new System.Collections.Generic.List<IDoubleParameter>();
             public int ActiveParameterIndex { get; set; }
+            public void AddParameter(IDoubleParameter parameter) { _parameters.Add(parameter); }
         }
     }
 }
