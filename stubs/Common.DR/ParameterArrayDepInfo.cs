@@ -25,6 +25,7 @@ namespace Common.DR
             Connect(array, false);
         }
 
+        public new IParameterArray ExternalObject { get { return _externalObj; } }
         public int ChangedIndex { get; protected set; } = -1;
 
         public override void OnChanged(object sender, System.EventArgs e)

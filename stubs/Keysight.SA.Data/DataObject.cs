@@ -10,7 +10,8 @@ namespace Keysight.SA.Data
         private bool _enabled = true;
         public static object SyncRoot { get; } = new object();
         public string Key { get; set; }
-        public string DisplayName { get; set; }
+        private string _displayName;
+        public string DisplayName { get { return DisplayNameGetMethod != null ? DisplayNameGetMethod() : _displayName; } set { _displayName = value; } }
         public SaveRecallType SaveRecallType { get; set; }
         public string FormatString { get; set; }
         public IFormatProvider FormatProvider { get; set; }
@@ -18,7 +19,7 @@ namespace Keysight.SA.Data
         public bool DefaultEnableState { get; set; } = true;
         public bool CustomerVisible { get; set; } = true;
         public string DisabledErrorMessage { get; set; }
-        public EnumDisplayNameDelegate DisplayNameGetMethod { get; set; }
+        public Func<string> DisplayNameGetMethod { get; set; }
         public object PreviousValue { get; protected set; }
         public bool Enabled
         {

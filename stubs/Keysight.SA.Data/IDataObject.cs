@@ -15,7 +15,7 @@ namespace Keysight.SA.Data
         bool DefaultEnableState { get; set; }
         bool Enabled { get; set; }
         string DisabledErrorMessage { get; set; }
-        EnumDisplayNameDelegate DisplayNameGetMethod { get; set; }
+        Func<string> DisplayNameGetMethod { get; set; }
         event EventHandler DefaultValueChanged;
         event EventHandler ValueChanged;
         event EventHandler AfterValueChanged;

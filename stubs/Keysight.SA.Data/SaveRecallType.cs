@@ -19,6 +19,21 @@ namespace Keysight.SA.Data
         public static implicit operator SaveRecallType(SaveRecallEnum value) { return (int)value; }
         public static implicit operator SaveRecallType(SettingSaveRecallTypes value) { return (int)value; }
         public static implicit operator SaveRecallType(SaveRecallTypeEnum value) { return (int)value; }
+        public static implicit operator SaveRecallType(SaveRecallFlags value) { return (int)value; }
+        public static implicit operator SaveRecallType(RecallOptions value) { return (int)value; }
+        public static implicit operator SaveRecallType(DataModificationType value) { return (int)value; }
+        public static implicit operator SaveRecallType(SettingType value) { return (int)value; }
+        public static implicit operator SaveRecallType(ParameterSaveRecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.SaveRecallState value) { return (int)value; }
+        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.ConfigurationSaveRecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.SaveTypes value) { return (int)value; }
+        public static implicit operator SaveRecallType(reSaveRecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(SettingFlags value) { return (int)value; }
+        public static implicit operator SaveRecallType(RPGParameterType value) { return (int)value; }
+        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.MeasResultsRecallTypes value) { return (int)value; }
+        public static implicit operator SaveRecallType(StateType value) { return (int)value; }
+        public static implicit operator SaveRecallType(AppState value) { return (int)value; }
+        public static implicit operator SaveRecallType(EnumParameterSaveRecallType value) { return (int)value; }
         public static explicit operator int(SaveRecallType value) { return value._value; }
         public static SaveRecallType operator |(SaveRecallType a, SaveRecallType b) { return a._value | b._value; }
         public static SaveRecallType operator &(SaveRecallType a, SaveRecallType b) { return a._value & b._value; }
