@@ -1,8 +1,13 @@
-// Stand-in for the host platform's data model: AppSetting (Keysight.SA.Data).
+// Stand-in for the host platform's data model: AppSetting (Keysight.SA.Data), with its save/recall kinds.
 namespace Keysight.SA.Data
 {
     public class AppSetting
     {
-        public static object SaveRecallType { get; set; }
+        public enum SaveRecallType
+        {
+            Local,
+            NotSaved,
+            Persistent,
+        }
     }
 }

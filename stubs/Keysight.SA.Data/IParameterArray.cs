@@ -7,6 +7,7 @@ namespace Keysight.SA.Data
         IParameter ElementType { get; set; }
         IParameter this[int index] { get; }
         int FindIndex(object element);
+        new System.Collections.IList Value { get; set; }
     }
 
     public interface IParameterArray<T> : IParameterArray

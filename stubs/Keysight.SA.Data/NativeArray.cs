@@ -1,4 +1,4 @@
-// Stand-in for the host platform's data model: NativeArray (copies between arrays) and NativeArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: NativeArray and NativeArray<T> (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
     public static class NativeArray

@@ -2,6 +2,7 @@
 // parameters made from its element type. Each element's ValueChanged is passed on as the array's,
 // with the element as sender, so FindIndex(sender) tells which element changed.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace Keysight.SA.Data
@@ -32,6 +33,7 @@ namespace Keysight.SA.Data
             }
         }
 
+        public new IList Value { get { return (IList)GetValueObject(); } set { SetValueObject(value); } }
         public IParameter this[int index] { get { return _items[index]; } }
         public System.Collections.IEnumerator GetEnumerator() { return _items.GetEnumerator(); }
 

@@ -34,6 +34,8 @@ namespace Keysight.SA.Data
         public static implicit operator SaveRecallType(StateType value) { return (int)value; }
         public static implicit operator SaveRecallType(AppState value) { return (int)value; }
         public static implicit operator SaveRecallType(EnumParameterSaveRecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(AppSetting.SaveRecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(SettingMeta.RecallType value) { return (int)value; }
         public static explicit operator int(SaveRecallType value) { return value._value; }
         public static SaveRecallType operator |(SaveRecallType a, SaveRecallType b) { return a._value | b._value; }
         public static SaveRecallType operator &(SaveRecallType a, SaveRecallType b) { return a._value & b._value; }

@@ -1,8 +1,11 @@
-// Stand-in for the host platform's data model: SettingMeta (Keysight.SA.Data).
+// Stand-in for the host platform's data model: SettingMeta (Keysight.SA.Data), with its recall kinds.
 namespace Keysight.SA.Data
 {
     public class SettingMeta
     {
-        public static object RecallType { get; set; }
+        public enum RecallType
+        {
+            GroupBehaviorAutoPersistMeasurement,
+        }
     }
 }
