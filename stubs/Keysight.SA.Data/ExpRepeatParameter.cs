@@ -9,6 +9,28 @@ namespace Keysight.SA.Data
         {
             Exponential,
             Repeat,
+            AlwaysAveraging,
+            Arms,
+            Average,
+            Continuous,
+            EXP,
+            EXPonential,
+            Exp,
+            Expandable,
+            Expanding,
+            Expavg,
+            Expon,
+            LinearVoltage,
+            Log,
+            REP,
+            REPEAT,
+            RepeatAverage,
+            RepeatAvg,
+            Repeated,
+            Repeating,
+            Rpt,
+            Single,
+            SingleContinuous,
         }
     }
 }
