@@ -3,5 +3,11 @@ namespace Common.DR
 {
     public interface IDependencyResolver
     {
+        DependencyInfo Instigator { get; }
+        bool IsDeferResolve { get; }
+        BriroDor.Types.DependencyResolveType ResolveType { get; }
+        void Add(DependencyInfo info);
+        void DeferResolve();
+        void Resolve();
     }
 }

@@ -1,7 +1,35 @@
-// Stand-in for the host platform's data model: EnumMemberInfoHashtable (Keysight.SA.Data).
+// Stand-in for the host platform's data model: EnumMemberInfoHashtable (Keysight.SA.Data), the
+// members of an enum parameter keyed by their enum value.
+using System.Collections;
+
 namespace Keysight.SA.Data
 {
-    public class EnumMemberInfoHashtable
+    public class EnumMemberInfoHashtable : Hashtable
     {
+        public EnumMemberInfoHashtable() { }
+
+        public EnumMemberInfoHashtable(System.Type enumType) : this(enumType, null) { }
+
+        public EnumMemberInfoHashtable(System.Type enumType, EnumDisplayNameDelegate displayNames)
+        {
+            int order = 0;
+            foreach (var v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, displayNames != null ? displayNames(v) : v.ToString(), v.ToString(), order++));
+        }
+
+        public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }
+        public void AddMember(EnumMemberInfo info) { Add(info); }
+
+        public EnumMemberInfo[] GetEnumMemberInfo()
+        {
+            var list = new System.Collections.Generic.List<EnumMemberInfo>();
+            foreach (EnumMemberInfo m in Values) list.Add(m);
+            list.Sort((a, b) => a.Order.CompareTo(b.Order));
+            return list.ToArray();
+        }
+        public EnumMemberInfo this[object enumValue]
+        {
+            get { return (EnumMemberInfo)base[enumValue]; }
+            set { base[enumValue] = value; }
+        }
     }
 }

@@ -3,5 +3,11 @@ namespace Keysight.SA.Data
 {
     public enum SettingTypeEnum
     {
+        SaveRecallType,
+        Auto,
+        File,
+        Preset,
+        Production,
+        User,
     }
 }
