@@ -7,8 +7,8 @@ namespace Keysight.SA.Data
     public class SAListValue : ListValue
     {
         private readonly System.Array _array;
-        public SAListValue() { }
-        public SAListValue(System.Array items) { _array = items; }
+        public SAListValue() : this(new double[0]) { }
+        public SAListValue(System.Array items) : base(items) { _array = items; }
         public virtual int Length { get { return _array?.Length ?? 0; } }
         public object this[int index] { get { return _array.GetValue(index); } set { _array.SetValue(value, index); } }
     }
@@ -17,7 +17,7 @@ namespace Keysight.SA.Data
     {
         private readonly T[] _items;
         public SAListValue() : this(new T[0]) { }
-        public SAListValue(T[] items) { _items = items ?? new T[0]; }
+        public SAListValue(T[] items) : base(items ?? new T[0]) { _items = items ?? new T[0]; }
         public override int Length { get { return _items.Length; } }
         public new T this[int index] { get { return _items[index]; } set { _items[index] = value; } }
         public T[] RefArray { get { return _items; } }

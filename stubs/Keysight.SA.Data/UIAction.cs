@@ -3,6 +3,7 @@ namespace Keysight.SA.Data
 {
     public class UIAction
     {
+        public UIAction() { }
         public UIAction(global::System.Func<string> p0, object p1) { }
     }
 }
