@@ -3,6 +3,7 @@ using BriroDor.MAC;
 using Common.DR;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements
 {

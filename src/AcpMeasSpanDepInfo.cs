@@ -11,6 +11,7 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using BriroDor.Utils;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements
 {

@@ -17,6 +17,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using System.ComponentModel.Design;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements
 {

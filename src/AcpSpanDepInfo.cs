@@ -13,6 +13,7 @@ using BriroDor.Types;
 using BriroDor.InternalSource;
 using BriroDor.Application;
 using BriroDor.InstConfInterfaces;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements
 {

@@ -9,6 +9,7 @@ using BriroDor.GPSA;
 using BriroDor.Types;
 using BriroDor.MAC;
 using BriroDor.Measurements;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements
 {

@@ -6,6 +6,7 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Vsa.HardwareExtensions;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements
 {

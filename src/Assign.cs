@@ -414,7 +414,7 @@ namespace BriroDor.Measurements
             return sysValue;
         }
 
-        protected virtual Types.ExtRefLockBwType DoExtRefFreqLockBWSpecialHandling(Types.ExtRefLockBwType sysValue)
+        protected virtual PlatformDatabase.ExtRefLockBwType DoExtRefFreqLockBWSpecialHandling(PlatformDatabase.ExtRefLockBwType sysValue)
         {
             return sysValue;
         }

@@ -100,7 +100,7 @@ namespace BriroDor.Measurements
         /// <summary>
         /// Gets input parth from the platform
         /// </summary>
-        public List<Physics.SignalInput> InputPath { get; private set; }
+        public List<Types.SignalInput> InputPath { get; private set; }
 
         /// <summary>
         /// Initializes a new instance of atten database
@@ -141,7 +141,7 @@ namespace BriroDor.Measurements
                 MinFreq = (double)tableInfo[HWCAP_MinFreq];
                 MaxFreq = (double)tableInfo[HWCAP_MaxFreq];
                 // Wrong or missing list types become null rather than throwing.
-                InputPath = tableInfo[HWCAP_InputPath] as List<Physics.SignalInput>;
+                InputPath = tableInfo[HWCAP_InputPath] as List<Types.SignalInput>;
                 AttenSteps = tableInfo[HWCAP_AttenSteps] as List<double>;
             }
             else

@@ -110,7 +110,7 @@ namespace BriroDor.Measurements
                 {
                     IMessageService _msg = InstrumentServiceProvider.GetService<IMessageService>();
                     _msg.PostErrorMsg((ScpiStatusNumber)(-221),
-                        ApplicationResourceHelper.GetMessage(global::Common.CommonResources.NotAvailableInCurrentMode));
+                        ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.NotAvailableInCurrentMode));
 
                     return;
                 }
@@ -126,7 +126,7 @@ namespace BriroDor.Measurements
             {
                 IMessageService _msg = InstrumentServiceProvider.GetService<IMessageService>();
                 _msg.PostErrorMsg((ScpiStatusNumber)(-221),
-                    ApplicationResourceHelper.GetMessage(global::Common.CommonResources.NotAvailableWhenSpectrogramOn));
+                    ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.NotAvailableWhenSpectrogramOn));
                 return;
             }
 
@@ -134,7 +134,7 @@ namespace BriroDor.Measurements
             if (_powergramOn != null && _powergramOn.Value)
             {
                 IMessageService _msg = InstrumentServiceProvider.GetService<IMessageService>();
-                _msg.PostErrorMsg((ScpiStatusNumber)(-221), ApplicationResourceHelper.GetMessage(global::Common.CommonResources.NotAvailableWhenSpectrogramOn));
+                _msg.PostErrorMsg((ScpiStatusNumber)(-221), ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.NotAvailableWhenSpectrogramOn));
                 return;
             }
 
@@ -165,7 +165,7 @@ namespace BriroDor.Measurements
                         }
                     }
 
-                    string messageString = ApplicationResourceHelper.GetMessage(global::Common.CommonResources.CenterByHardwareAtTheseFrequencies);
+                    string messageString = ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.CenterByHardwareAtTheseFrequencies);
                     _msg.PostAdvisoryMsg(messageString);
                     return;
                 }

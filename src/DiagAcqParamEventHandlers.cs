@@ -6,6 +6,7 @@ using BriroDor.MAC;
 using BriroDor.Serialize;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements
 {

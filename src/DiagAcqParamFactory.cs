@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using System.ComponentModel;
 using System.IO;
 using Keysight.Ccl.Api;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements
 {

@@ -1,7 +1,7 @@
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
 using BriroDor.Utils;
-using GateMethod = BriroDor.MAC.PhysicsEnums.GateMethod;
+using GateMethod = Agilent.Physics.GateMethod;
 
 namespace BriroDor.Measurements
 {
@@ -142,19 +142,19 @@ namespace BriroDor.Measurements
 		/// <summary>
 		/// Mapper from Measurement to MAC GateMethod.
 		/// </summary>
-		public static GateMethod ToMac(Types.GateMethod gateMethod)
+		public static GateMethod ToMac(Agilent.Physics.GateMethod gateMethod)
 		{
 			GateMethod macGateMethod;
 
 			switch (gateMethod)
 			{
-				case Types.GateMethod.None:    
+				case Agilent.Physics.GateMethod.None:    
 					macGateMethod = GateMethod.None;
 					break;
-				case Types.GateMethod.FFT:
+				case Agilent.Physics.GateMethod.FFT:
 					macGateMethod = GateMethod.FFT;
 					break;
-				case Types.GateMethod.Span:
+				case Agilent.Physics.GateMethod.Span:
 					macGateMethod = GateMethod.Span;
 					break;
 				default:

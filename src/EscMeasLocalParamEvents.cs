@@ -45,7 +45,7 @@ namespace BriroDor.Measurements
         /// </summary>
         private ManualResetEvent m_wait = new ManualResetEvent(false);
 
-        private Agilent.SAPhysics.SourceCapability.CompleteEventArgs m_scEventArgs = null;
+        private Agilent.SAPhysics.SweptBuckets.CompleteEventArgs m_scEventArgs = null;
 
         private CompatibleSource m_sourceCompatible = null;
 
@@ -371,7 +371,7 @@ namespace BriroDor.Measurements
         {
             m_wait.Reset();
             SourceCapabilityRequest request = (SourceCapabilityRequest)m_fact.ConstructRequest("SourceCapability");
-            Agilent.SAPhysics.SourceCapability.CompleteEventHandler handler = Agilent.SAPhysics.SourceCapability.EventShim.Create(OnSourceCapabilityComplete);
+            Agilent.SAPhysics.CompatibleSources.CompleteEventHandler handler = Agilent.SAPhysics.SourceCapability.EventShim.Create(OnSourceCapabilityComplete);
             request.Complete += handler;
             request.SelectedSource = m_sourceCompatible;
 
@@ -590,7 +590,7 @@ namespace BriroDor.Measurements
         {
             try
             {
-                Agilent.SAPhysics.CompatibleSources.CompleteEventArgs theArgs = (Agilent.SAPhysics.CompatibleSources.CompleteEventArgs)args;
+                Agilent.SAPhysics.SweptBuckets.CompleteEventArgs theArgs = (Agilent.SAPhysics.SweptBuckets.CompleteEventArgs)args;
                 // No sources, or any result information, means no compatible source.
                 if (theArgs.CompatibleSources == null || theArgs.CompatibleSources.Length == 0 || theArgs.ResultInformation.Length != 0)
                 {
@@ -616,7 +616,7 @@ namespace BriroDor.Measurements
 
         private void OnSourceCapabilityComplete(object sender, object args)
         {
-            m_scEventArgs = (Agilent.SAPhysics.SourceCapability.CompleteEventArgs)args;
+            m_scEventArgs = (Agilent.SAPhysics.SweptBuckets.CompleteEventArgs)args;
             m_wait.Set();
         }
 

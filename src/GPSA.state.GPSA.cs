@@ -23,7 +23,7 @@ using Agilent.TMFrameworkInternal.InstrumentIO;
 using Keysight.Ccl.Api.UI;
 using Keysight.Dca.Hooks;
 using Keysight.SA.Data;
-using DataDictionary = BriroDor.InstInterfaces.DataDictionary;
+using DataDictionary = Keysight.SA.Data.DataDictionary;
 using StateInfo = BriroDor.Application.UserInterface.StateInfo;
 using StaticStepTranslator = BriroDor.Application.UserInterface.StaticStepTranslator;
 

@@ -69,7 +69,7 @@ namespace BriroDor.Measurements
                 _paramGroups.Add("FreqGroup", _freqGroup);
 
                 // Shared frequency state factory 
-                stateFactManager.Add(new BriroDor.Measurements.StateFactories.SharedFreqStateFactory(_dataDictionary, _parentApp));
+                stateFactManager.Add(new SharedFreqStateFactory(_dataDictionary, _parentApp));
 
                 stateFactManager.Add(new MarkerParamFactory(_dataDictionary, yAxisUnitsParamFact, _allScpi));
                 _markerGroup = new MarkerGroup(_dataDictionary, yAxisUnitsParamFact);

@@ -269,17 +269,17 @@ namespace BriroDor.Measurements{
                 m_request.GateMethod = Agilent.Physics.GateMethod.swept;
                 return;
             }
-            BriroDor.Types.GateMethod preSelectGateMethod = (BriroDor.Types.GateMethod)gateMethod.Value;
+            Agilent.Physics.GateMethod preSelectGateMethod = (Agilent.Physics.GateMethod)gateMethod.Value;
             switch (preSelectGateMethod)
             {
-                case BriroDor.Types.GateMethod.Analog:
+                case Agilent.Physics.GateMethod.Analog:
                     m_request.GateMethod = Agilent.Physics.GateMethod.fft;
                     break;
-                case BriroDor.Types.GateMethod.DigitalNormal:
+                case Agilent.Physics.GateMethod.DigitalNormal:
                     m_request.GateMethod = Agilent.Physics.GateMethod.swept;
                     break;
                 // in swept buckets, there is no difference between DigitalHighSpeed and adc method. 
-                case BriroDor.Types.GateMethod.DigitalHighSpeed:
+                case Agilent.Physics.GateMethod.DigitalHighSpeed:
                     m_request.GateMethod = Agilent.Physics.GateMethod.adc;
                     break;
             }
@@ -338,7 +338,7 @@ namespace BriroDor.Measurements{
             }
         }
 
-        private Agilent.Physics.DetectorMode ConvertDetectorType(Detector input)
+        private MAC.PhysicsEnums.DetectorMode ConvertDetectorType(Detector input)
         {
             switch(input)
             {
@@ -360,7 +360,7 @@ namespace BriroDor.Measurements{
             }
             // Other detectors are cast by numeric value, so both enums must keep matching values
             // for them.
-            return (Agilent.Physics.DetectorMode)input;
+            return (MAC.PhysicsEnums.DetectorMode)input;
         }
     }
 }

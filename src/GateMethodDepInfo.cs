@@ -1,4 +1,5 @@
 using Agilent.Physics;
+using Common.DR;
 namespace BriroDor.Measurements
 {
     using System;
@@ -308,15 +309,15 @@ namespace BriroDor.Measurements
             m_req = (Agilent.SAPhysics.SweptBuckets.SweptBucketsRequest)factory.ConstructRequest("SweptBuckets");
             m_req.GateMethod = Agilent.Physics.GateMethod.Log;
 
-            Array detValues = Enum.GetValues(typeof(Agilent.Physics.DetectorMode));
+            Array detValues = Enum.GetValues(typeof(MAC.PhysicsEnums.DetectorMode));
             int lastDetector = (int)detValues.GetValue(detValues.Length - 1);
             // The array length equals the numeric value of the last enum member. An index at or
             // above that value would be out of range.
             m_detPoints = new int[lastDetector];
-            m_detPoints[(int)Agilent.Physics.DetectorMode.Pos2Peak] = 4;
-            m_detPoints[(int)Agilent.Physics.DetectorMode.Neg2Peak] = 3;
-            m_detPoints[(int)Agilent.Physics.DetectorMode.Sample] = 2;
-            m_detPoints[(int)Agilent.Physics.DetectorMode.RmsAverage] = 2;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.Pos2Peak] = 4;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.Neg2Peak] = 3;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.Sample] = 2;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.RmsAverage] = 2;
             m_detPoints[(int)Agilent.Physics.DetectorMode.VoltageAverage] = 0;
         }
 

@@ -58,8 +58,8 @@ namespace BriroDor.Measurements
         private static void AssignGateMethod(SetupAssistant setupAssist)
         {
             IDataDictionary dic = setupAssist.DataDictionary;
-            var val = dic.SafeGetValue<Types.GateMethod>("GateMethod");
-            MAC.PhysicsEnums.GateMethod macGateMethod = EnumMappingUtils.ToMac(val);
+            var val = dic.SafeGetValue<Agilent.Physics.GateMethod>("GateMethod");
+            Agilent.Physics.GateMethod macGateMethod = EnumMappingUtils.ToMac(val);
             setupAssist.MacVariables["GateMethod"].Value = macGateMethod;
         }
 
@@ -77,10 +77,10 @@ namespace BriroDor.Measurements
                 switch ((GateControl)gateControl.Value)
                 {
                     case GateControl.NonInverting:
-                        setupAssistant.MacVariables["GateControl"].Value = BriroDor.MAC.PhysicsEnums.GateControl.Edge;
+                        setupAssistant.MacVariables["GateControl"].Value = Types.GateControl.Edge;
                         break;
                     case GateControl.Inverting:
-                        setupAssistant.MacVariables["GateControl"].Value = BriroDor.MAC.PhysicsEnums.GateControl.Level;
+                        setupAssistant.MacVariables["GateControl"].Value = Types.GateControl.Level;
                         break;
                 }
             }
@@ -200,28 +200,28 @@ namespace BriroDor.Measurements
                         switch ((PeriodTrigSyncSource)periodicTimerSyncParameter.Value)
                         {
                             case PeriodTrigSyncSource.Rf:
-                                AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.Rf);
+                                AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.Rf);
                                 break;
                             case PeriodTrigSyncSource.External1:
-                                AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.External1);
+                                AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.External1);
                                 // Sync levels are read as IDoubleParameter and written to the same
                                 // GateLevel variable used by the direct trigger sources.
                                 AssignSyncSourceLevel(setupAssistant, "External1 Trigger Level");
                                 break;
                             case PeriodTrigSyncSource.External2:
-                                AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.External2);
+                                AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.External2);
                                 AssignSyncSourceLevel(setupAssistant, "External2 Trigger Level");
                                 break;
                             case PeriodTrigSyncSource.External3:
-                                AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.External3);
+                                AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.External3);
                                 AssignSyncSourceLevel(setupAssistant, "External3 Trigger Level");
                                 break;
                             case PeriodTrigSyncSource.External4:
-                                AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.External4);
+                                AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.External4);
                                 AssignSyncSourceLevel(setupAssistant, "External4 Trigger Level");
                                 break;
                             case PeriodTrigSyncSource.BurstRf:
-                                AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.BurstRf);
+                                AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.BurstRf);
                                 AssignSyncSourceLevel(setupAssistant, "RFBurst Trigger Level Abs");
                                 break;
                             case PeriodTrigSyncSource.Iqpwr:
@@ -231,28 +231,28 @@ namespace BriroDor.Measurements
                                 switch (pxiLine)
                                 {
                                     case 0:
-                                        AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.IqPowerTriggerPxi0);
+                                        AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.IqPowerTriggerPxi0);
                                         break;
                                     case 1:
-                                        AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.IqPowerTriggerPxi1);
+                                        AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.IqPowerTriggerPxi1);
                                         break;
                                     case 2:
-                                        AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.IqPowerTriggerPxi2);
+                                        AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.IqPowerTriggerPxi2);
                                         break;
                                     case 3:
-                                        AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.IqPowerTriggerPxi3);
+                                        AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.IqPowerTriggerPxi3);
                                         break;
                                     case 4:
-                                        AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.IqPowerTriggerPxi4);
+                                        AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.IqPowerTriggerPxi4);
                                         break;
                                     case 5:
-                                        AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.IqPowerTriggerPxi5);
+                                        AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.IqPowerTriggerPxi5);
                                         break;
                                     case 6:
-                                        AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.IqPowerTriggerPxi6);
+                                        AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.IqPowerTriggerPxi6);
                                         break;
                                     case 7:
-                                        AssignFrameTriggerSyncSource(setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource.IqPowerTriggerPxi7);
+                                        AssignFrameTriggerSyncSource(setupAssistant, Types.PeriodTrigSyncSource.IqPowerTriggerPxi7);
                                         break;
                                 }
                                 break;
@@ -327,7 +327,7 @@ namespace BriroDor.Measurements
             }
         }
 
-        private static void AssignFrameTriggerSyncSource(SetupAssistant setupAssistant, MAC.PhysicsEnums.PeriodTrigSyncSource syncSource)
+        private static void AssignFrameTriggerSyncSource(SetupAssistant setupAssistant, Types.PeriodTrigSyncSource syncSource)
         {
             if (((IDictionary)setupAssistant.MacVariables).Contains("FrameTriggerSync"))
             {

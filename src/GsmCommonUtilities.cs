@@ -1680,9 +1680,9 @@ namespace BriroDor.Measurements
 
 
 		public static int DetermineFreqEstMethodInTscSyncBlock (
-			BriroDor.Types.FreqErrorTolRange freqErrorTolRange)
+			EvdoEnums.FreqErrorTolRange freqErrorTolRange)
 		{	
-			if (freqErrorTolRange == BriroDor.Types.FreqErrorTolRange.Narrow)
+			if (freqErrorTolRange == EvdoEnums.FreqErrorTolRange.Narrow)
 			{
 				// Narrow tolerance returns the wide index and any other tolerance returns the
 				// narrow index.

@@ -9,6 +9,7 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.PlatformDatabase;
 using Keysight.Ccl.Api;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements
 {

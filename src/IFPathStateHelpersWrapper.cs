@@ -4,6 +4,7 @@ using BriroDor.MAC;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements
 {

@@ -12,6 +12,7 @@ using BriroDor.Instrument.Shared;
 using Common.DR;
 using DecayTime = BriroDor.Types.Decay<BriroDor.Types.Time_switched, BriroDor.Types.Time_switched>;
 using BriroDor.Application;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements
 {

@@ -2,6 +2,7 @@ using Agilent.Physics;
 using Agilent.SAPhysics.SweptBuckets;
 using BriroDor.InstInterfaces;
 using Agilent.SAPhysics;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements
 {

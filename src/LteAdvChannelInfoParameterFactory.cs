@@ -105,7 +105,7 @@ namespace BriroDor.Measurements
             infoParameter.Value = paramArg.Default;
             (infoParameter as INumericParameter).StepProvider = new SixPPDStepProvider();
             (infoParameter as INumericParameter).RpgProvider = new DigitStepProvider(3);
-            infoParameter.SaveRecallType = Keysight.Ccl.Api.SaveRecallType.MeasSetup;
+            infoParameter.SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasSetup;
             return infoParameter;
         }
 
@@ -120,7 +120,7 @@ namespace BriroDor.Measurements
             infoParameter.Size = size;
             infoParameter.MinimumValue = paramArg.Min;
             infoParameter.MaximumValue = paramArg.Max;
-            infoParameter.SaveRecallType = Keysight.Ccl.Api.SaveRecallType.MeasSetup;
+            infoParameter.SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasSetup;
             infoParameter[0].DefaultValue = paramArg.DefaultBs;
             infoParameter[0].Value = paramArg.DefaultBs;
             infoParameter[1].DefaultValue = paramArg.DefaultMs;

@@ -6,6 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.GPSA;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements
 {

@@ -15,7 +15,7 @@ using Agilent.TMFrameworkInternal;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using EditableStateInfo = BriroDor.Application.UserInterface.EditableStateInfo;
-using DataDictionary = BriroDor.InstInterfaces.DataDictionary;
+using DataDictionary = Keysight.SA.Data.DataDictionary;
 using StateInfo = BriroDor.Application.UserInterface.StateInfo;
 using StaticStepTranslator = BriroDor.Application.UserInterface.StaticStepTranslator;
 

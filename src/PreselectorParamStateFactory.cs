@@ -49,7 +49,7 @@ namespace BriroDor.Measurements
                     DefaultValue = 0.0,
                     Value = 0,
                     SaveRecallType = SaveRecallType.Saved,
-                    DisabledErrorMessage = ApplicationResourceHelper.GetMessage(global::Common.CommonResources.NotAvailableInCurrentMode),
+                    DisabledErrorMessage = ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.NotAvailableInCurrentMode),
                 };
                 Add(preselAdj); 
 
@@ -92,8 +92,8 @@ namespace BriroDor.Measurements
                     Enabled = isSwPreselectionEnabled,
                     DefaultEnableState = isSwPreselectionEnabled,
                     DisabledErrorMessage = supportsSwPreselection
-                                            ? ApplicationResourceHelper.GetMessage(global::Common.CommonResources.FeatureLicensedForOneInput)
-                                            : ApplicationResourceHelper.GetMessage(global::Common.CommonResources.FeatureNotLicensed),
+                                            ? ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.FeatureLicensedForOneInput)
+                                            : ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.FeatureNotLicensed),
                 };
                 Add(swpreselect);
                 
@@ -107,8 +107,8 @@ namespace BriroDor.Measurements
                     Enabled = isSwPreselectionEnabled,
                     DefaultEnableState = isSwPreselectionEnabled,
                     DisabledErrorMessage = supportsSwPreselection
-                                            ? ApplicationResourceHelper.GetMessage(global::Common.CommonResources.FeatureLicensedForOneInput)
-                                            : ApplicationResourceHelper.GetMessage(global::Common.CommonResources.FeatureNotLicensed),
+                                            ? ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.FeatureLicensedForOneInput)
+                                            : ApplicationResourceHelper.GetMessage(Application.ResourceCatalog.files.Common.CommonResources.FeatureNotLicensed),
                 };
                 Add(swpreselectState);
 

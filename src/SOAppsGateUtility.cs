@@ -1,3 +1,4 @@
+using BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements
 {
     using Agilent.Physics;
@@ -126,7 +127,7 @@ namespace BriroDor.Measurements
         /// Set up RBW filter type with filter type enum (RBWType) 
         /// </summary>
         /// <param name="filterType"></param>
-        public void SetFilterType(Agilent.Physics.RBWType filterType)
+        public void SetFilterType(MAC.PhysicsEnums.RBWType filterType)
         {
             Request.RBWType = filterType;
         }

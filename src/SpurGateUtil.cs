@@ -80,10 +80,10 @@ namespace BriroDor.Measurements
                 switch ((FilterType)rangeFilterType.Value)
                 {
                     case FilterType.Gaussian:
-                        request.RBWType = Agilent.Physics.RBWType.GFFTRBW;
+                        request.RBWType = MAC.PhysicsEnums.RBWType.GFFTRBW;
                         return;
                     case FilterType.Flattop:
-                        request.RBWType = Agilent.Physics.RBWType.FlatAdjusted;
+                        request.RBWType = MAC.PhysicsEnums.RBWType.FlatAdjusted;
                         return;
                     default:
                         break;
@@ -107,7 +107,7 @@ namespace BriroDor.Measurements
             IDataDictionary DAL = dic;
             // The "as" cast can give null, and the indexing on the next line has no null check, so
             // this path assumes the platform database is present.
-            Hashtable platformDB = DAL.SafeGet(BriroDor.InstInterfaces.CommonDataNames.PlatformDatabase) as Hashtable;
+            Hashtable platformDB = DAL.SafeGet(PlatformDatabase.CommonDataNames.PlatformDatabase) as Hashtable;
             ILoMapping loMap = (ILoMapping)platformDB[BriroDor.PlatformDatabase.CommonDataNames.LOMapping];
 
             request.LOMode = loMap.Mapping(
@@ -128,30 +128,30 @@ namespace BriroDor.Measurements
         /// An unknown detector selection falls back to Peak instead of throwing, so the request
         /// always gets a valid detector mode.
         /// </summary>
-        public static Agilent.Physics.DetectorMode ConvertDetectorType(IEnumParameter detectorType)
+        public static MAC.PhysicsEnums.DetectorMode ConvertDetectorType(IEnumParameter detectorType)
         {
             switch ((Detector1Selection)detectorType.Value)
             {
                 case Detector1Selection.Normal:
-                    return Agilent.Physics.DetectorMode.AutoPeakOrAvg;
+                    return MAC.PhysicsEnums.DetectorMode.AutoPeakOrAvg;
 
                 case Detector1Selection.Average:
-                    return Agilent.Physics.DetectorMode.Average;
+                    return MAC.PhysicsEnums.DetectorMode.Average;
 
                 case Detector1Selection.Peak:
-                    return Agilent.Physics.DetectorMode.Peak;
+                    return MAC.PhysicsEnums.DetectorMode.Peak;
 
                 case Detector1Selection.Sample:
-                    return Agilent.Physics.DetectorMode.Sample;
+                    return MAC.PhysicsEnums.DetectorMode.Sample;
 
                 case Detector1Selection.NegativePeak:
-                    return Agilent.Physics.DetectorMode.NegativePeak;
+                    return MAC.PhysicsEnums.DetectorMode.NegativePeak;
 
                 case Detector1Selection.RMS:
-                    return Agilent.Physics.DetectorMode.RmsAvg;
+                    return MAC.PhysicsEnums.DetectorMode.RmsAvg;
 
                 default:
-                    return Agilent.Physics.DetectorMode.Peak;
+                    return MAC.PhysicsEnums.DetectorMode.Peak;
             }
         }
     }

@@ -97,7 +97,7 @@ namespace BriroDor.Measurements
 
             int ModeID = 3;     //SPA
 
-            Hashtable platformDB = dataDictionary.SafeGet<Hashtable>(BriroDor.InstInterfaces.CommonDataNames.PlatformDatabase);
+            Hashtable platformDB = dataDictionary.SafeGet<Hashtable>(PlatformDatabase.CommonDataNames.PlatformDatabase);
             // The cast assumes the platform database holds an ILoMapping under this key; a missing
             // entry makes the Mapping call fail.
             ILoMapping loMap = (ILoMapping)platformDB[BriroDor.PlatformDatabase.CommonDataNames.LOMapping];

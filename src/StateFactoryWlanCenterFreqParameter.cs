@@ -54,14 +54,14 @@ namespace BriroDor.Measurements {
             m_CenterFrequency = data.SafeGetIfExists<IFrequencyParameter>("Center Frequency");
             if (m_CenterFrequency == null) {
                 m_CenterFrequency = InputFreqSetParameter.CreateInputFreqSetParameter(
-                    "[:SENSe]:FREQuency", ":CENTer", ifdb, Names.MeasurementType.WLAN);
+                    "[:SENSe]:FREQuency", ":CENTer", ifdb, Acpr.MeasurementType.WLAN);
             }
 
             // Key, accuracy, format and name are set on every path, including a reused entry.
             m_CenterFrequency.Key = Names.CenterFrequency;
             m_CenterFrequency.Accuracy = AccuracyFactory.Complex(11);
             m_CenterFrequency.FormatString = "{0:A11}Hz";
-            m_CenterFrequency.DisplayName = (string)ResourceCatalog.SoftpanelResources.CenterFreq;
+            m_CenterFrequency.DisplayName = (string)Application.ResourceCatalog.SoftpanelResources.CenterFreq;
             {
                 // Only an InputFreqSetParameter keeps one frequency per input; any other kind
                 // takes the single-value setup below.
@@ -105,7 +105,7 @@ namespace BriroDor.Measurements {
             m_CFStep.Key = Names.CenterFrequencyStep;
             m_CFStep.FormatString = "{0:A11}Hz";
             m_CFStep.FormattedValue = "10.000 MHz";
-            m_CFStep.DisplayName = (string)ResourceCatalog.SoftpanelResources.CFStep;
+            m_CFStep.DisplayName = (string)Application.ResourceCatalog.SoftpanelResources.CFStep;
             // Step keys use a three-per-decade provider, while the knob always moves by a fixed 5
             // MHz.
             m_CFStep.StepProvider = new ThreePPDStepProvider();

@@ -407,9 +407,9 @@ namespace BriroDor.Measurements
         
         private static string                                  _DataSourceLocation;
         
-        private static Agilent.Physics.DataSource.LocationType _DataSourceLocationType;
+        private static Utils.DataSource.LocationType _DataSourceLocationType;
         
-        private static Agilent.Physics.DataSource.SimulationType _DataSourceSimulationType;
+        private static Utils.DataSource.SimulationType _DataSourceSimulationType;
         
         private static int                                     _DataOffset;
         
@@ -1082,7 +1082,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the LocationType where you are getting the data.
         ///        - Default provided by Agilent.SAPhysics.IDataSource        
         /// </summary>
-        public Agilent.Physics.DataSource.LocationType DataSourceLocationType
+        public Utils.DataSource.LocationType DataSourceLocationType
         {            
             get
             {
@@ -1098,7 +1098,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the DataSourceSimulationType which can be used to put the data source into simulation mode.
         ///         - Default provided by Agilent.SAPhysics.Constants1.DEFAULT_DATASOURCE_SIMULATIONTYPE.
         /// </summary>
-        public Agilent.Physics.DataSource.SimulationType DataSourceSimulationType
+        public Utils.DataSource.SimulationType DataSourceSimulationType
         {            
             get
             {
@@ -1130,7 +1130,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the detector mode1.
         ///        - Default provided by SASPC.DEFAULT_DETECTORMODE        
         /// </summary>
-        public Agilent.Physics.DetectorMode DetectorMode1
+        public MAC.PhysicsEnums.DetectorMode DetectorMode1
         {            
             get
             {
@@ -1146,7 +1146,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the detector mode2.
         ///        - Default provided by SASPC.DEFAULT_DETECTORMODE        
         /// </summary>
-        public Agilent.Physics.DetectorMode DetectorMode2
+        public MAC.PhysicsEnums.DetectorMode DetectorMode2
         {            
             get
             {
@@ -1162,7 +1162,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the detector mode3.
         ///        - Default provided by SASPC.DEFAULT_DETECTORMODE        
         /// </summary>
-        public Agilent.Physics.DetectorMode DetectorMode3
+        public MAC.PhysicsEnums.DetectorMode DetectorMode3
         {            
             get
             {
@@ -1225,7 +1225,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the frame trigger sync source.
         ///        - Default provided by BACKUSConstants.DEFAULT_PERIODTRIGSYNC        
         /// </summary>
-        public Agilent.Physics.PeriodTrigSyncSource FrameTrigSync
+        public Types.PeriodTrigSyncSource FrameTrigSync
         {            
             get
             {
@@ -1385,7 +1385,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the location from where the gate signal comes.
         ///        - Default provided by Measurements.sasaConstants.DEFAULT_GATE_SOURCE        
         /// </summary>
-        public Agilent.Physics.GateSource GateSource
+        public MAC.PhysicsEnums.GateSource GateSource
         {            
             get
             {
@@ -1671,7 +1671,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the resolution bandwidth type.
         ///        - Default provided by BackusConstants.DEFAULT_RBWTYPE        
         /// </summary>
-        public Agilent.Physics.RBWType RBWType
+        public MAC.PhysicsEnums.RBWType RBWType
         {            
             get
             {
@@ -1687,7 +1687,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the spectrum analyzer's source of the input signal being examined.
         ///        - Default provided by PhysicsMethod.DEFAULT_SIGNALINPUT        
         /// </summary>
-        public Agilent.Physics.SignalInput SignalInput
+        public Types.SignalInput SignalInput
         {            
             get
             {
@@ -2003,7 +2003,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the trigger slope - positive = leading edge, negative = trailing edge, and both = trigger from both edges.
         ///        - Provided by Agilent.SAPhysics.Constants1.DEFAULT_TRIGGER_SLOPE        
         /// </summary>
-        public Agilent.Physics.TriggerSlope TriggerSlope
+        public MAC.PhysicsEnums.TriggerSlope TriggerSlope
         {            
             get
             {
@@ -2019,7 +2019,7 @@ namespace BriroDor.Measurements
         /// Sets/gets the location from where the trigger signal comes.
         ///        - Default provided by Agilent.SAPhysics.Constants1.DEFAULT_TRIGGER_SOURCE        
         /// </summary>
-        public Agilent.Physics.TriggerSource TriggerSource
+        public Types.TriggerSource TriggerSource
         {            
             get
             {
@@ -2065,7 +2065,7 @@ namespace BriroDor.Measurements
         /// Sets/gets if preamp is on or off and the selection.
         ///        - Default = Agilent.SAPhysics.Constants1.DEFAULT_PREAMP        
         /// </summary>
-        public Agilent.Physics.PreAmpMode PreAmpMode
+        public MAC.PhysicsEnums.PreAmpMode PreAmpMode
         {            
             get
             {
@@ -2530,7 +2530,7 @@ namespace BriroDor.Measurements
         /// Sets/gets output scale type.
         ///         - Default is DEFAULT_SCALETYPE        
         /// </summary>
-        public Agilent.Physics.ScaleType ScaleType
+        public Types.ScaleType ScaleType
         {            
             get
             {
@@ -3256,7 +3256,7 @@ namespace BriroDor.Measurements
         /// <summary>
         /// Complete is invoked when SuccessMessage is received
         /// </summary>
-        public event Agilent.SAPhysics.SweptBuckets.CompleteEventHandler Complete
+        public event Agilent.SAPhysics.CompatibleSources.CompleteEventHandler Complete
         {
             add
             {

@@ -48,7 +48,7 @@ namespace BriroDor.Measurements {
 				BriroDor.Types.TriggerSource trigSource = (BriroDor.Types.TriggerSource) this.m_triggerSource.Value;
 				// The support key is built from the converted source name; a source with no key
 				// counts as unsupported.
-				BriroDor.MAC.PhysicsEnums.TriggerSource bbiqTrigSource = TriggerUtils.ConvertTriggerSource(_data, trigSource);
+				Types.TriggerSource bbiqTrigSource = TriggerUtils.ConvertTriggerSource(_data, trigSource);
 
 				if (platdb.ContainsKey("BbiqTriggerHoldoffSupported"+bbiqTrigSource.ToString())){
 					m_triggerHoldOffSupported = (bool) platdb["BbiqTriggerHoldoffSupported"+bbiqTrigSource.ToString()];
@@ -100,7 +100,7 @@ namespace BriroDor.Measurements {
 				m_triggerHoldOffSupported = false; //init to false
 				System.Collections.Hashtable platdb = _data.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
 				BriroDor.Types.TriggerSource trigSource = (BriroDor.Types.TriggerSource) this.m_triggerSource.Value;
-				BriroDor.MAC.PhysicsEnums.TriggerSource bbiqTrigSource = TriggerUtils.ConvertTriggerSource(_data, trigSource);
+				Types.TriggerSource bbiqTrigSource = TriggerUtils.ConvertTriggerSource(_data, trigSource);
 
 				if (platdb.ContainsKey("BbiqTriggerHoldoffSupported"+bbiqTrigSource.ToString())){
 					m_triggerHoldOffSupported = (bool) platdb["BbiqTriggerHoldoffSupported"+bbiqTrigSource.ToString()];

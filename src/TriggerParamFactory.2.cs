@@ -159,7 +159,7 @@ namespace BriroDor.Measurements
 
                     _videoTriggerTotalTime = new TimeParameter();
                     _videoTriggerTotalTime.Key = "VideoTriggerTotalTime";
-                    _videoTriggerTotalTime.DisplayName = ResourceCatalog.SoftpanelResources.TotalAcqTime;
+                    _videoTriggerTotalTime.DisplayName = Application.ResourceCatalog.SoftpanelResources.TotalAcqTime;
                     _videoTriggerTotalTime.FormatString = "{0:A7}s";
                     _videoTriggerTotalTime.DefaultValue = 0.030;
                     _videoTriggerTotalTime.SaveRecallType = SaveRecallType.None;
@@ -191,7 +191,7 @@ namespace BriroDor.Measurements
 
                 _lineTriggerTotalTime = new TimeParameter();
                 _lineTriggerTotalTime.Key = "LineTriggerTotalTime";
-                _lineTriggerTotalTime.DisplayName = ResourceCatalog.SoftpanelResources.TotalAcqTime;
+                _lineTriggerTotalTime.DisplayName = Application.ResourceCatalog.SoftpanelResources.TotalAcqTime;
                 _lineTriggerTotalTime.FormatString = "{0:A7}s";
                 _lineTriggerTotalTime.DefaultValue = 0.030;
                 _lineTriggerTotalTime.SaveRecallType = SaveRecallType.None;
@@ -323,14 +323,14 @@ namespace BriroDor.Measurements
 
                 _external1TriggerTotalTime = new TimeParameter();
                 _external1TriggerTotalTime.Key = "External1TriggerTotalTime";
-                _external1TriggerTotalTime.DisplayName = ResourceCatalog.SoftpanelResources.TotalAcqTime;
+                _external1TriggerTotalTime.DisplayName = Application.ResourceCatalog.SoftpanelResources.TotalAcqTime;
                 _external1TriggerTotalTime.FormatString = "{0:A7}s";
                 _external1TriggerTotalTime.DefaultValue = 0.030;
                 _external1TriggerTotalTime.SaveRecallType = SaveRecallType.None;
 
                 _external2TriggerTotalTime = new TimeParameter();
                 _external2TriggerTotalTime.Key = "External2TriggerTotalTime";
-                _external2TriggerTotalTime.DisplayName = ResourceCatalog.SoftpanelResources.TotalAcqTime;
+                _external2TriggerTotalTime.DisplayName = Application.ResourceCatalog.SoftpanelResources.TotalAcqTime;
                 _external2TriggerTotalTime.FormatString = "{0:A7}s";
                 _external2TriggerTotalTime.DefaultValue = 0.030;
                 _external2TriggerTotalTime.SaveRecallType = SaveRecallType.None;
@@ -454,7 +454,7 @@ namespace BriroDor.Measurements
 
                 _rfBurstTriggerTotalTime = new TimeParameter();
                 _rfBurstTriggerTotalTime.Key = "RFBurstTriggerTotalTime";
-                _rfBurstTriggerTotalTime.DisplayName = ResourceCatalog.SoftpanelResources.TotalAcqTime;
+                _rfBurstTriggerTotalTime.DisplayName = Application.ResourceCatalog.SoftpanelResources.TotalAcqTime;
                 _rfBurstTriggerTotalTime.FormatString = "{0:A7}s";
                 _rfBurstTriggerTotalTime.DefaultValue = 0.030;
                 _rfBurstTriggerTotalTime.SaveRecallType = SaveRecallType.None;
@@ -585,7 +585,7 @@ namespace BriroDor.Measurements
 
                 _periodicTimerTriggerTotalTime = new TimeParameter();
                 _periodicTimerTriggerTotalTime.Key = "PeriodicTimerTriggerTotalTime";
-                _periodicTimerTriggerTotalTime.DisplayName = ResourceCatalog.SoftpanelResources.TotalAcqTime;
+                _periodicTimerTriggerTotalTime.DisplayName = Application.ResourceCatalog.SoftpanelResources.TotalAcqTime;
                 _periodicTimerTriggerTotalTime.FormatString = "{0:A7}s";
                 _periodicTimerTriggerTotalTime.DefaultValue = 0.030;
                 _periodicTimerTriggerTotalTime.SaveRecallType = SaveRecallType.None;
@@ -1371,7 +1371,7 @@ namespace BriroDor.Measurements
 
             m_fmtSpectralMaskHue = new DoubleParameter();
             m_fmtSpectralMaskHue.Key = "FmtSpectralMaskHue";
-            m_fmtSpectralMaskHue.DisplayName = ResourceCatalog.SoftpanelResources.MaskHue;
+            m_fmtSpectralMaskHue.DisplayName = Application.ResourceCatalog.SoftpanelResources.MaskHue;
             m_fmtSpectralMaskHue.DefaultValue = 190.0;
             m_fmtSpectralMaskHue.Value = m_fmtSpectralMaskHue.DefaultValue;
             m_fmtSpectralMaskHue.MinValue = maskHueMinValue;
@@ -1386,7 +1386,7 @@ namespace BriroDor.Measurements
 
             m_fmtSpectralMaskOpacity = new DoubleParameter();
             m_fmtSpectralMaskOpacity.Key = "FmtSpectralMaskOpacity";
-            m_fmtSpectralMaskOpacity.DisplayName = ResourceCatalog.SoftpanelResources.MaskOpacity;
+            m_fmtSpectralMaskOpacity.DisplayName = Application.ResourceCatalog.SoftpanelResources.MaskOpacity;
             m_fmtSpectralMaskOpacity.MaxValue = 100.0;
             m_fmtSpectralMaskOpacity.MinValue = 0.0;
             m_fmtSpectralMaskOpacity.DefaultValue = 2.0;
@@ -1447,7 +1447,7 @@ namespace BriroDor.Measurements
 
             m_fmtDensityMaskHue = new DoubleParameter();
             m_fmtDensityMaskHue.Key = "FmtDensityMaskHue";
-            m_fmtDensityMaskHue.DisplayName = ResourceCatalog.SoftpanelResources.MaskHue;
+            m_fmtDensityMaskHue.DisplayName = Application.ResourceCatalog.SoftpanelResources.MaskHue;
             m_fmtDensityMaskHue.DefaultValue = 170.0;
             m_fmtDensityMaskHue.Value = m_fmtDensityMaskHue.DefaultValue;
             m_fmtDensityMaskHue.MinValue = maskHueMinValue;
@@ -1460,7 +1460,7 @@ namespace BriroDor.Measurements
 
             m_fmtDensityMaskOpacity = new DoubleParameter();
             m_fmtDensityMaskOpacity.Key = "FmtDensityMaskOpacity";
-            m_fmtDensityMaskOpacity.DisplayName = ResourceCatalog.SoftpanelResources.MaskOpacity;
+            m_fmtDensityMaskOpacity.DisplayName = Application.ResourceCatalog.SoftpanelResources.MaskOpacity;
             m_fmtDensityMaskOpacity.MaxValue = 100.0;
             m_fmtDensityMaskOpacity.MinValue = 0.0;
             m_fmtDensityMaskOpacity.DefaultValue = 15.0;
@@ -1564,7 +1564,7 @@ namespace BriroDor.Measurements
 
             m_fmtNumAcqPerTrigger = new IntParameter();
             m_fmtNumAcqPerTrigger.Key = "FmtAcqPerTrigger";
-            m_fmtNumAcqPerTrigger.DisplayName = ResourceCatalog.SoftpanelResources.AcqPerTrigger;
+            m_fmtNumAcqPerTrigger.DisplayName = Application.ResourceCatalog.SoftpanelResources.AcqPerTrigger;
             m_fmtNumAcqPerTrigger.MinValue = 1;
             m_fmtNumAcqPerTrigger.MaxValue = 10000;
             m_fmtNumAcqPerTrigger.DefaultValue = 1;
@@ -1572,7 +1572,7 @@ namespace BriroDor.Measurements
 
             m_fmtTotalTime = new TimeParameter();
             m_fmtTotalTime.Key = "FmtTotalTime";
-            m_fmtTotalTime.DisplayName = ResourceCatalog.SoftpanelResources.TotalAcqTime;
+            m_fmtTotalTime.DisplayName = Application.ResourceCatalog.SoftpanelResources.TotalAcqTime;
             m_fmtTotalTime.FormatString = "{0:A7}s";
             m_fmtTotalTime.DefaultValue = 0.030;
 

@@ -23,7 +23,7 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 
 
-using Grid = BriroDor.Data.Grid;
+using Grid = TallalorTrace.Grid;
 
 
 using BriroDor.GpsaEngine;

@@ -38,7 +38,7 @@ namespace BriroDor.Measurements
         private void CreateParameters(IDataDictionary state)
         {
             _radioStd = new EnumParameter<DigitalDemodRadioStandard>();
-            _radioStd.Key = Names.RadioStandard;
+            _radioStd.Key = Types.RadioStandard;
             // An unlicensed standard stays listed but disabled, so selecting it reports the
             // licence message instead of the choice disappearing.
             _radioStd.Members.Add(new EnumMemberInfo(DigitalDemodRadioStandard.Zigbee, "802.15.4", "ZIGBee", true, true)

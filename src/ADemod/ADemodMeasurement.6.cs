@@ -645,15 +645,15 @@ namespace BriroDor.Measurements.ADemod
             int simulationType = value % 100;
             if (simulationType == 0)
             {
-                _macMeas.SimulationSignal = MAC.AnalogDemod.SimulationType.Baseband;
+                _macMeas.SimulationSignal = BriroDor.Common.AnalogDemod.SimulationType.Baseband;
             }
             else if (simulationType == 2)
             {
-                _macMeas.SimulationSignal = MAC.AnalogDemod.SimulationType.Cable;
+                _macMeas.SimulationSignal = BriroDor.Common.AnalogDemod.SimulationType.Cable;
             }
             else
             {
-                _macMeas.SimulationSignal = MAC.AnalogDemod.SimulationType.Receiver;
+                _macMeas.SimulationSignal = BriroDor.Common.AnalogDemod.SimulationType.Receiver;
             }
 
             // The hundreds digit being odd turns on the phase offset, and the thousands digit

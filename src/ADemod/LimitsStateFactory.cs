@@ -627,14 +627,14 @@ namespace BriroDor.Measurements.ADemod
                         {
                             // Closes a break by adding points at the previous and the new x with
                             // the list's default y, so the line jumps out and back.
-                            xyList.Add(new GPSA.XYPair(xyList.LastX, xyList.DefaultValue));
-                            xyList.Add(new GPSA.XYPair(double.Parse(words[0]), xyList.DefaultValue));
+                            xyList.Add(new Keysight.SA.Data.XYPair(xyList.LastX, xyList.DefaultValue));
+                            xyList.Add(new Keysight.SA.Data.XYPair(double.Parse(words[0]), xyList.DefaultValue));
                             useInf = false;
                         }
 
                         // only if the regular parse succeeds, insert into xy list
                         if (double.TryParse(words[0], out xVal) && double.TryParse(words[1], out yVal))
-                            xyList.Add(new GPSA.XYPair(xVal, yVal));
+                            xyList.Add(new Keysight.SA.Data.XYPair(xVal, yVal));
                     }
 
                         // otherwise parse the equals commands

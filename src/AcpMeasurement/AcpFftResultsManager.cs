@@ -6,6 +6,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using System;
+using BTAcpEnums = BriroDor.MAC.BTAcpEnums;
 
 namespace BriroDor.Measurements.AcpMeasurement
 {

@@ -1,3 +1,5 @@
+using Agilent.Physics;
+using BTAcpEnums = BriroDor.MAC.BTAcpEnums;
 namespace BriroDor.Measurements.AcpMeasurement
 {
     #region Usings
@@ -1707,7 +1709,7 @@ namespace BriroDor.Measurements.AcpMeasurement
             // Any other source leaves it off.
             if (((m_sweepMacMeas.TriggerSource == BriroDor.MAC.PhysicsEnums.TriggerSource.RFBurst)
                 && _dataDictionary.SafeGet<IBooleanParameter>("RFBurst Trigger Zero Span Delay Comp").Value)
-                || ((m_sweepMacMeas.TriggerSource == BriroDor.MAC.PhysicsEnums.TriggerSource.External1)
+                || ((m_sweepMacMeas.TriggerSource == Types.TriggerSource.External1)
                 && _dataDictionary.SafeGet<IBooleanParameter>("External1 Trigger Zero Span Delay Comp").Value)
                 || ((m_sweepMacMeas.TriggerSource == BriroDor.MAC.PhysicsEnums.TriggerSource.External2)
                 && _dataDictionary.SafeGet<IBooleanParameter>("External2 Trigger Zero Span Delay Comp").Value))

@@ -7,6 +7,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Math = System.Math;
+using BTAcpEnums = BriroDor.MAC.BTAcpEnums;
 
 namespace BriroDor.Measurements.AcpMeasurement
 {

@@ -11,6 +11,7 @@ using BriroDor.Measurements.BluetoothEnums;
 using BriroDor.Utils;
 using BriroDor.Types;
 using BriroDor.MAC;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.AcpMeasurement
 {

@@ -86,8 +86,8 @@ namespace BriroDor.Measurements.AcpMeasurement
             m_IFFilterType.Key = "Resolution Bandwidth Shape";
             // The third argument is the remote-control token; its capital letters mark the short
             // form.
-            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.RBWTypeFlatTopWin, ResourceCatalog.SoftpanelResources.Flattop, "FLATtop", 0, true, true));
-            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.RBWTypeGaussWin, ResourceCatalog.SoftpanelResources.Gaussian, "GAUSsian", 1, true, true));
+            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.RBWTypeFlatTopWin, Application.ResourceCatalog.SoftpanelResources.Flattop, "FLATtop", 0, true, true));
+            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.RBWTypeGaussWin, Application.ResourceCatalog.SoftpanelResources.Gaussian, "GAUSsian", 1, true, true));
             m_IFFilterType.DefaultValue = RBWType.RBWTypeGaussWin;
             m_IFFilterType.Value = m_IFFilterType.DefaultValue;
             m_IFFilterType.SaveRecallType = SaveRecallPolicy.SavedWithMeasurement;

@@ -7,6 +7,7 @@ using System.Linq;
 using BriroDor.MAC;
 using BriroDor.MAC.AcpReferencePowerKeeper;
 using BriroDor.Utils;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr {
 

@@ -6,6 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.Measurements;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -42,7 +42,7 @@ namespace BriroDor.Measurements.Acpr
             this.m_resBwHW.MaxValue = 8000000;
             this.m_resBwHW.MinValue = 1;
             this.m_resBwHW.NanAllowed = false;
-            this.m_resBwHW.SaveRecallType = BriroDor.Data.SaveRecallType.ExpandAll;
+            this.m_resBwHW.SaveRecallType = Keysight.SA.Data.SaveRecallType.ExpandAll;
             this._scpiExtender.SetScpiCommand(this.m_resBwHW, null);
             this._scpiExtender.SetScpiQuery(this.m_resBwHW, null);
             this.m_resBwHW.Value = 100000;
@@ -60,7 +60,7 @@ namespace BriroDor.Measurements.Acpr
             this.m_vbwRbwRatio.FormattedValue = "1.00000E-01";
             this.m_vbwRbwRatio.Key = "m_vbwRbwRatio";
             this.m_vbwRbwRatio.NanAllowed = false;
-            this.m_vbwRbwRatio.SaveRecallType = BriroDor.Data.SaveRecallType.ExpandAll;
+            this.m_vbwRbwRatio.SaveRecallType = Keysight.SA.Data.SaveRecallType.ExpandAll;
             this._scpiExtender.SetScpiCommand(this.m_vbwRbwRatio, null);
             this._scpiExtender.SetScpiQuery(this.m_vbwRbwRatio, null);
             this.m_vbwRbwRatio.Value = 0.1;
@@ -74,7 +74,7 @@ namespace BriroDor.Measurements.Acpr
             this.m_vbwRbwRatioAuto.FormatProvider = null;
             this.m_vbwRbwRatioAuto.FormattedValue = "On";
             this.m_vbwRbwRatioAuto.Key = "m_vbwRbwRatioAuto";
-            this.m_vbwRbwRatioAuto.SaveRecallType = BriroDor.Data.SaveRecallType.ExpandAll;
+            this.m_vbwRbwRatioAuto.SaveRecallType = Keysight.SA.Data.SaveRecallType.ExpandAll;
             this._scpiExtender.SetScpiCommand(this.m_vbwRbwRatioAuto, null);
             this._scpiExtender.SetScpiQuery(this.m_vbwRbwRatioAuto, null);
             this.m_vbwRbwRatioAuto.Value = true;
@@ -149,7 +149,7 @@ namespace BriroDor.Measurements.Acpr
             m_filterBw.Key = "AcpFilterBandwidth";
             // Unlike the ExpandAll parameters, a recalled filter width is checked against the
             // allowed member range.
-            m_filterBw.SaveRecallType = BriroDor.Data.SaveRecallType.CheckWithinRange;
+            m_filterBw.SaveRecallType = Keysight.SA.Data.SaveRecallType.CheckWithinRange;
             m_filterBw.Value = FilterBW.Minus3dB;
             m_filterBw.WrapAround = true;
             SetScpiCommand(m_filterBw, "[:SENSe]:ACPower:BANDwidth:TYPE");
@@ -158,9 +158,9 @@ namespace BriroDor.Measurements.Acpr
             // These keys override the ones set in InitializeComponent, so save/recall uses the
             // Acp-prefixed names.
             m_vbwRbwRatio.Key = "AcpVbwRbwRatio";
-            m_vbwRbwRatio.SaveRecallType = BriroDor.Data.SaveRecallType.ExpandAll;
+            m_vbwRbwRatio.SaveRecallType = Keysight.SA.Data.SaveRecallType.ExpandAll;
             m_vbwRbwRatioAuto.Key = "AcpVbwRbwRatioAuto";
-            m_vbwRbwRatioAuto.SaveRecallType = BriroDor.Data.SaveRecallType.ExpandAll;
+            m_vbwRbwRatioAuto.SaveRecallType = Keysight.SA.Data.SaveRecallType.ExpandAll;
             // Each mode only overrides the defaults written above, so a mode that changes nothing
             // (including the default branch) keeps 100 kHz RBW, 1 MHz VBW with auto on, Gaussian
             // filter and a 0.1 ratio.

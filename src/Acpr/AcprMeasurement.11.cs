@@ -14,6 +14,7 @@ using BriroDor.Types;
 using System.Collections;
 using BriroDor.Hooks;
 using BriroDor.Instrument.Shared;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -14,6 +14,7 @@ using BriroDor.Vsa.LTE;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.InstConfInterfaces;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

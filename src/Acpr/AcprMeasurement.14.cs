@@ -26,6 +26,7 @@ using FrameworkMessage = BriroDor.Application.ResourceCatalog.files.Common.Commo
 using FrameworkMsgSeverity = BriroDor.Utils.MsgSeverity;
 using FrameworkMarkerDescParameters = BriroDor.GpsaEngine.MarkerDescParameters;
 using Band = BriroDor.Platform.Database.Constants;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -16,6 +16,7 @@ using BriroDor.UI;
 using BriroDor.Utils;
 using BriroDor.InternalSource;
 using Keysight.SA.Data;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -69,7 +69,7 @@ namespace BriroDor.Measurements.Acpr
       switch (MeasurementMode)
       { // WU[10]
         case MeasMode.SAMS:
-          m_radioStandard = DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
+          m_radioStandard = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
           break;
 
         case MeasMode.WiMAXOFDMA:

@@ -17,6 +17,7 @@ using BriroDor.UIElementsAndTheirInfo;
 using BriroDor.InstrumentConfigurationInterfaces;
 using BriroDor.Vsa.UI;
 using BriroDor.Vsa.Interfaces;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {
@@ -553,7 +554,7 @@ namespace BriroDor.Measurements.Acpr
                 #endregion
 
                 m_acprEngine.PhaseNoiseOpt = DataDictionary.SafeGet<IIntParameter>("Phase Noise Opt").Value;
-                m_acprEngine.LOMode = (BriroDor.MAC.PhysicsEnums.LOMode)99; //This is to indicate use of Rules.
+                m_acprEngine.LOMode = (Agilent.Physics.LOMode)99; //This is to indicate use of Rules.
 
                 var tempChannelParametersList = new ArrayList();
 

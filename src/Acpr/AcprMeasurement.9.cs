@@ -124,11 +124,11 @@ namespace BriroDor.Measurements.Acpr
                 BriroDor.Measurements.FilterType filterType = (BriroDor.Measurements.FilterType) m_filterType.Value;
                 if ( filterType == FilterType.Flattop )
                 {
-                    acpChannelParameters.FilterType = BriroDor.MAC.AclrEnum.FilterType.FLATTOP;
+                    acpChannelParameters.FilterType = FilterType.FLATTOP;
                 }
                 else
                 {
-                    acpChannelParameters.FilterType = BriroDor.MAC.AclrEnum.FilterType.GAUSSIAN;
+                    acpChannelParameters.FilterType = FilterType.GAUSSIAN;
                 }
                 acpChannelParameters.RrcFilterState = CarrierMethodSelection[ii].Value == CarrierMethod.RRC ? true : false;
                 acpChannelParameters.RrcFilterAlpha = CarrierFilterAlpha[ii].Value;

@@ -1,3 +1,4 @@
+using AclrEnum = BriroDor.MAC.AclrEnum;
 namespace BriroDor.Measurements.Acpr
 {
     using BriroDor.Application;

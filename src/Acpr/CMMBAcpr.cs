@@ -8,6 +8,7 @@ using Xsa.Measurement.Core;
 using BriroDor.Dsp;
 using BriroDor.MAC;
 using BriroDor.Types;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -7,6 +7,7 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Xsa.Measurement.Core;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

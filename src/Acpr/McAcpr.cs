@@ -22,6 +22,7 @@ using BriroDor.Types;
 using Xsa.Measurement.Core;
 
 using BaseParameterArray=BriroDor.Data.BaseParameterArray;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

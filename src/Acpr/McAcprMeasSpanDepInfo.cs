@@ -4,6 +4,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

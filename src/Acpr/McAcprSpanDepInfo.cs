@@ -6,6 +6,7 @@ using BriroDor.Utils;
 using Keysight.SA.Data;
 
 using BriroDor.Measurements;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -6,7 +6,7 @@ using BriroDor.Utils;
 using BriroDor.Data;
 using BriroDor.Types;
 using System.Collections.Generic;
-using SPL = Agilent.SAPhysics.Types;
+using SPL = Agilent.TMFrameworkInternal.Types;
 using BriroDor.Msr;
 using System;
 using System.Collections;

@@ -324,11 +324,11 @@ namespace BriroDor.Measurements.Acpr
                 switch (gateSourceVal)
                 {
                     case TriggerSource.ExternalArray:
-                        m_acprTdIqEngine.Variables["TriggerSource"].Value = BriroDor.MAC.PhysicsEnums.TriggerSource.ExternalPositiveSlope;
+                        m_acprTdIqEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalPositiveSlope;
                         m_acprTdIqEngine.TriggerLevel = _dataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[1].Value;
                         break;
                     case TriggerSource.RFBurst:
-                        m_acprTdIqEngine.Variables["TriggerSource"].Value = BriroDor.MAC.PhysicsEnums.TriggerSource.TuningLfFm;
+                        m_acprTdIqEngine.Variables["TriggerSource"].Value = Types.TriggerSource.TuningLfFm;
                         m_acprTdIqEngine.TriggerLevel = _dataDictionary.SafeGet<IAmplitudeParameter>("RFBurst Trigger Level Abs").Value;
                         break;
                     case TriggerSource.PeriodicTimer:
@@ -337,22 +337,22 @@ namespace BriroDor.Measurements.Acpr
                         IEnumParameter periodicTimerSyncSourceEnumParameter = DDUtil.NullCheck(_dataDictionary, "Periodic Timer Sync Source") as IEnumParameter;
                         if ((PeriodTrigSyncSource)periodicTimerSyncSourceEnumParameter.Value == PeriodTrigSyncSource.RefIn)
                         {
-                            m_acprTdIqEngine.Variables["TriggerSource"].Value = BriroDor.MAC.PhysicsEnums.TriggerSource.ExternalArray;
+                            m_acprTdIqEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalArray;
                             m_acprTdIqEngine.TriggerLevel = _dataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[0].Value;
                         }
                         else if ((PeriodTrigSyncSource)periodicTimerSyncSourceEnumParameter.Value == PeriodTrigSyncSource.Frame1)
                         {
-                            m_acprTdIqEngine.Variables["TriggerSource"].Value = BriroDor.MAC.PhysicsEnums.TriggerSource.ExternalPositiveSlope;
+                            m_acprTdIqEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalPositiveSlope;
                             m_acprTdIqEngine.TriggerLevel = _dataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[1].Value;
                         }
                         else if ((PeriodTrigSyncSource)periodicTimerSyncSourceEnumParameter.Value == PeriodTrigSyncSource.FRFBurst)
                         {
-                            m_acprTdIqEngine.Variables["TriggerSource"].Value = BriroDor.MAC.PhysicsEnums.TriggerSource.TuningLfFm;
+                            m_acprTdIqEngine.Variables["TriggerSource"].Value = Types.TriggerSource.TuningLfFm;
                             m_acprTdIqEngine.TriggerLevel = _dataDictionary.SafeGet<IAmplitudeParameter>("RFBurst Trigger Level Abs").Value;
                         }
                         break;
                     default:
-                        m_acprTdIqEngine.Variables["TriggerSource"].Value = BriroDor.MAC.PhysicsEnums.TriggerSource.ExternalArray;
+                        m_acprTdIqEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalArray;
                         m_acprTdIqEngine.TriggerLevel = _dataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[0].Value;
                         break;
                 }

@@ -45,7 +45,7 @@ namespace BriroDor.Measurements.Acpr
 
 			// SafeGet may return null, so every use of _radioStd is guarded; without a radio
 			// standard parameter no change handling is wired.
-			_radioStd = DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
+			_radioStd = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
 		}
 
 		/// <summary>

@@ -10,7 +10,7 @@ using MeasScience = BriroDor.Measurements.MeasurementLib.Science;
 using BriroDor.UI;
 using BriroDor.Utility;
 using BriroDor.InstConfiguration;
-using InstConfigConst = BriroDor.InstConfiguration.Constants;
+using InstConfigConst = BriroDor.Platform.Database.Constants;
 using BriroDor.MAC;
 using MeasConst = BriroDor.Measurements.Constants;
 

@@ -28,6 +28,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements;
 using BriroDor.Serialize;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 namespace BriroDor.Measurements.CMMBEvmMeasurement
 {

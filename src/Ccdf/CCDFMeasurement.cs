@@ -1,3 +1,4 @@
+using MiscEnums = BriroDor.MAC.MiscEnums;
 namespace BriroDor.Measurements.Ccdf
 {
     using Agilent.Common.MemoryManager;

@@ -10,7 +10,7 @@ using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.LteAdv;
-using Misc = BriroDor.Vsa.Misc;
+using Misc = Agilent.Common.Misc;
 using ArrayUtil = Agilent.Common.Data.ArrayUtil;
 using MathFunctions = Agilent.Common.Misc.Numerics.MathFunctions;
 

@@ -12,7 +12,7 @@ using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements.Misc;
 using BriroDor.InstInterfaces;
 using MathFunctions = Agilent.Common.Misc.Numerics.MathFunctions;
-using Misc = BriroDor.Vsa.Misc;
+using Misc = Agilent.Common.Misc;
 
 namespace BriroDor.Measurements.Ccdf
 {

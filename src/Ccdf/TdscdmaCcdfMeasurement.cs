@@ -25,7 +25,7 @@ using BriroDor.Utils;
 using AcqMagSqrData = CBlockList<float>;
 using AcqDBmData = CBlockList<float>;
 using AmptValues = BriroDor.MAC.PhysicsEnums.EnumValueAmptDetectorType;
-using AveragingTypes = BriroDor.MAC.Averaging.AveragingType;
+using AveragingTypes = BriroDor.Measurements.Averaging.AveragingType;
 using BbIQRange = BriroDor.MAC.PhysicsEnums.EnumValueBbIQRange;
 using Behavior = BriroDor.MAC.BehaviorFlag;
 using CcdfUtils = BriroDor.Utils.FundamentalUtilities;
@@ -35,9 +35,10 @@ using IF_Atten = BriroDor.MAC.PhysicsEnums.EnumValueAppUtils.IF_Atten;
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
 using ParameterSettings = BriroDor.Measurements.Common.ParameterSettings;
 using RadioDeviceRange = BriroDor.Types.RadioDevice;
-using Resource = BriroDor.Measurements.Ccdf.Resources.Measurement;
-using ResourceCcdf = BriroDor.Measurements.Ccdf.Resources.TdscdmaCcdfMeas;
+using Resource = Keysight.SA.Data.Resources.Measurement;
+using ResourceCcdf = Keysight.SA.Data.Resources.TdscdmaCcdfMeas;
 using Xsa.Measurement.Core;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Ccdf
 {

@@ -11,7 +11,7 @@ using BriroDor.Utils;
 using Wcdma = BriroDor.Measurements.WCDMA.WcdmaUtilities;
 using MyEnums = BriroDor.Measurements.WCDMA.WcdmaUtilities.EnumWCDMAAnalysisTimeslots;
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
-using WcdmaNameStrings = BriroDor.Measurements.WCDMA.DataDictionaryNames;
+using WcdmaNameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
 
 using Xsa.Measurement.Core;
 using Agilent.Common;

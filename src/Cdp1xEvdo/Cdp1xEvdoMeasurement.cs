@@ -1545,9 +1545,9 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 				this._macMeas.DemodBitsTriState = false;
 			}
 
-			switch ((MAC.EVDO.BurstType)this._chanType.Value)
+			switch ((BurstType)this._chanType.Value)
 			{
-				case MAC.EVDO.BurstType.Data:
+				case BurstType.Data:
 					this._macMeas.BurstSelection = "Data";
 					// Active data channel 0 keeps the active-set handling. Any other value forces
 					// the user-entry mode with a fixed active flag of 1.
@@ -1602,13 +1602,13 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 					}
 
 					break;
-				case MAC.EVDO.BurstType.MAC:
+				case BurstType.MAC:
 					this._macMeas.BurstSelection = "MAC";
 					break;
-				case MAC.EVDO.BurstType.Pilot:
+				case BurstType.Pilot:
 					this._macMeas.BurstSelection = "Pilot";
 					break;
-				case MAC.EVDO.BurstType.Preamble:
+				case BurstType.Preamble:
 					this._macMeas.BurstSelection = "Preamble";
 					// Preamble always uses active mode 2. The threshold comes from the user only
 					// when the active-set flag is off; otherwise it is fixed at -10 dB.
@@ -1656,7 +1656,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			}
 
 			//change MACmeas.DataFormat to DataFloat so that it is the only format delivered to CaptureBuffer
-			this._macMeas.DataFormat = MAC.PhysicsEnums.DataFormat.DataFloat;
+			this._macMeas.DataFormat = Agilent.SAPhysics.SweptBuckets.DataFormat.DataFloat;
 			this._macMeas.ExternalAtten = -GetExtGainValue();
 
 			this._macMeas.UsePreSelector = MicrowavePathStateUtility.SetupUsePreselector(this.DataDictionary);

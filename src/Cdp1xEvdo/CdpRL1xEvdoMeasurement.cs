@@ -1891,7 +1891,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			else
 				m_MacMeas.IQCombined = false;
 
-			m_MacMeas.DataFormat = BriroDor.MAC.PhysicsEnums.DataFormat.TimeData;
+			m_MacMeas.DataFormat = Agilent.SAPhysics.SweptBuckets.DataFormat.TimeData;
 			m_MacMeas.ExternalAtten = -GetExtGainValue();
 			m_MacMeas.DemodAnalysisCodeIndex = m_WalshCodeNum.Value;
 			m_MacMeas.DemodAnalysisCodeLevel =

@@ -142,21 +142,21 @@ namespace BriroDor.Measurements.ChannelPower
 
             factory.Add(new CMMBChpStateFactory(Measurements.MeasMode.CMMB), true);
             #region InitDefaultValueForSpecView
-            Data.IFrequencyParameter spanForSpecView = DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForSpecView");
-            Data.IEnumParameter detectorForSpecView = DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForSpecView");
-            Data.IBooleanParameter detectorStateForSpecView = DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForSpecView");
-            Data.IEnumParameter traceTypeForSpecView = DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForSpecView");
-            Data.IIntParameter sweepPointsForSpecView = DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForSpecView");
-            Data.IFrequencyParameter resBWForSpecView = DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForSpecView");
-            Data.IBooleanParameter resBWStateForSpecView = DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForSpecView");
+            Keysight.SA.Data.IFrequencyParameter spanForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForSpecView");
+            Keysight.SA.Data.IEnumParameter detectorForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForSpecView");
+            Keysight.SA.Data.IBooleanParameter detectorStateForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForSpecView");
+            Keysight.SA.Data.IEnumParameter traceTypeForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForSpecView");
+            Keysight.SA.Data.IIntParameter sweepPointsForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForSpecView");
+            Keysight.SA.Data.IFrequencyParameter resBWForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForSpecView");
+            Keysight.SA.Data.IBooleanParameter resBWStateForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForSpecView");
 
-            Data.IFrequencyParameter videoBWForSpecView = DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForSpecView");
-            Data.IBooleanParameter videoBWStateForSpecView = DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForSpecView");
-            Data.IFrequencyParameter integBWForSpecView = DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForSpecView");
+            Keysight.SA.Data.IFrequencyParameter videoBWForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForSpecView");
+            Keysight.SA.Data.IBooleanParameter videoBWStateForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForSpecView");
+            Keysight.SA.Data.IFrequencyParameter integBWForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForSpecView");
 
-            Data.IBooleanParameter rrcFilterOnOffForSpecView = DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForSpecView");
-            Data.IFrequencyParameter rrcFilterBWForSpecView = DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForSpecView");
-            Data.IDoubleParameter rrcFilterAlphaForSpecView = DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForSpecView");
+            Keysight.SA.Data.IBooleanParameter rrcFilterOnOffForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForSpecView");
+            Keysight.SA.Data.IFrequencyParameter rrcFilterBWForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForSpecView");
+            Keysight.SA.Data.IDoubleParameter rrcFilterAlphaForSpecView = DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForSpecView");
 
             spanForSpecView.DefaultValue = 1.0e+7;
             detectorForSpecView.DefaultValue = Types.Detector.Average;
@@ -175,21 +175,21 @@ namespace BriroDor.Measurements.ChannelPower
             rrcFilterAlphaForSpecView.DefaultValue = 0.22;
             #endregion InitDefaultValueForSpecView
             #region InitDefaultValueForShouView
-            Data.IFrequencyParameter spanForShouView = DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForShouView");
-			Data.IEnumParameter detectorForShouView = DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForShouView");
-			Data.IBooleanParameter detectorStateForShouView = DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForShouView");
-			Data.IEnumParameter traceTypeForShouView = DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForShouView");
-			Data.IIntParameter sweepPointsForShouView = DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForShouView");
-			Data.IFrequencyParameter resBWForShouView = DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForShouView");
-			Data.IBooleanParameter resBWStateForShouView = DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForShouView");
+            Keysight.SA.Data.IFrequencyParameter spanForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForShouView");
+			Keysight.SA.Data.IEnumParameter detectorForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForShouView");
+			Keysight.SA.Data.IBooleanParameter detectorStateForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForShouView");
+			Keysight.SA.Data.IEnumParameter traceTypeForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForShouView");
+			Keysight.SA.Data.IIntParameter sweepPointsForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForShouView");
+			Keysight.SA.Data.IFrequencyParameter resBWForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForShouView");
+			Keysight.SA.Data.IBooleanParameter resBWStateForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForShouView");
 
-			Data.IFrequencyParameter videoBWForShouView = DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForShouView");
-			Data.IBooleanParameter videoBWStateForShouView = DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForShouView");
-			Data.IFrequencyParameter integBWForShouView = DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForShouView");
+			Keysight.SA.Data.IFrequencyParameter videoBWForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForShouView");
+			Keysight.SA.Data.IBooleanParameter videoBWStateForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForShouView");
+			Keysight.SA.Data.IFrequencyParameter integBWForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForShouView");
 
-			Data.IBooleanParameter rrcFilterOnOffForShouView = DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForShouView");
-			Data.IFrequencyParameter rrcFilterBWForShouView = DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForShouView");
-			Data.IDoubleParameter rrcFilterAlphaForShouView = DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForShouView");
+			Keysight.SA.Data.IBooleanParameter rrcFilterOnOffForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForShouView");
+			Keysight.SA.Data.IFrequencyParameter rrcFilterBWForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForShouView");
+			Keysight.SA.Data.IDoubleParameter rrcFilterAlphaForShouView = DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForShouView");
 
 			spanForShouView.DefaultValue = 1.0e+7;
             detectorForShouView.DefaultValue = Types.Detector.Normal;
@@ -211,7 +211,7 @@ namespace BriroDor.Measurements.ChannelPower
             // Creates the result parameters and shoulder trace arrays before base initialization.
             CreateNewStateFactories();
             base.Initialize();
-            m_CMMBShoulderOffsetFreq = DataDictionary.SafeGet<Data.IFrequencyParameter>("ShoulderOffsetFrequency");
+            m_CMMBShoulderOffsetFreq = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ShoulderOffsetFrequency");
             this.ScpiExtender.SetScpiCommand(m_CMMBShoulderOffsetFreq, "[:SENSe]:CHPower:SHOUlder:OFFSet:FREQuency");
             this.ScpiExtender.SetScpiQuery(m_CMMBShoulderOffsetFreq, "[:SENSe]:CHPower:SHOUlder:OFFSet:FREQuency");
             // The default shoulder offset is 4.2 MHz, and it becomes the current value
@@ -219,11 +219,11 @@ namespace BriroDor.Measurements.ChannelPower
             m_CMMBShoulderOffsetFreq.DefaultValue = OFFSETFREQUENCY_8M_BW_CMMB;
             m_CMMBShoulderOffsetFreq.Value = m_CMMBShoulderOffsetFreq.DefaultValue;
 
-            m_CMMBCurrentView = DataDictionary.SafeGet<Data.IEnumParameter>("View Selection");
+            m_CMMBCurrentView = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("View Selection");
             // Keeps the live sweep settings in step with the selected view.
             m_CMMBCurrentView.ValueChanged += new EventHandler(CMMBCurrentView_ValueChanged);
 
-            m_CMMBUsefulSignalBW = DataDictionary.SafeGet<Data.IFrequencyParameter>("CMMBUsefulSignalBW");
+            m_CMMBUsefulSignalBW = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("CMMBUsefulSignalBW");
             // Each shoulder trace array holds one list value, element 0. The calculation writes it
             // and remote query 4 or 5 reads it.
             m_CMMBLeftShoulderTraceDataObjects.Size = 1;
@@ -242,8 +242,8 @@ namespace BriroDor.Measurements.ChannelPower
             // stay as they were, which may be null.
             if ((Measurements.MeasMode)this.m_measMode.Value == Measurements.MeasMode.CMMB)
 			{
-				m_CMMBRadioBW = DataDictionary.SafeGet<Data.IEnumParameter>("Radio BW");
-                m_CMMBDeviceType = DataDictionary.SafeGet<Data.IEnumParameter>("Device Type");
+				m_CMMBRadioBW = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Radio BW");
+                m_CMMBDeviceType = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Device Type");
 			}
             if (null != m_CMMBRadioBW)
 			{
@@ -263,30 +263,30 @@ namespace BriroDor.Measurements.ChannelPower
         /// </summary>
         private void CreateNewStateFactories()
         {
-            m_overallShouAttenResult = new Data.DoubleParameter();
+            m_overallShouAttenResult = new Keysight.SA.Data.DoubleParameter();
             m_overallShouAttenResult.Key = "OverallShouAttenResult";
-            m_overallShouAttenResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_overallShouAttenResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_overallShouAttenResult.NanAllowed = true;
             m_overallShouAttenResult.DefaultValue = Double.NaN;
             m_overallShouAttenResult.Value = m_overallShouAttenResult.DefaultValue;
 
-            m_lowerShouAttenResult = new Data.DoubleParameter();
+            m_lowerShouAttenResult = new Keysight.SA.Data.DoubleParameter();
             m_lowerShouAttenResult.Key = "LowerShouAttenResult";
-            m_lowerShouAttenResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerShouAttenResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerShouAttenResult.NanAllowed = true;
             m_lowerShouAttenResult.DefaultValue = Double.NaN;
             m_lowerShouAttenResult.Value = m_lowerShouAttenResult.DefaultValue;
 
-            m_upperShouAttenResult = new Data.DoubleParameter();
+            m_upperShouAttenResult = new Keysight.SA.Data.DoubleParameter();
             m_upperShouAttenResult.Key = "UpperShouAttenResult";
-            m_upperShouAttenResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperShouAttenResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperShouAttenResult.NanAllowed = true;
             m_upperShouAttenResult.DefaultValue = Double.NaN;
             m_upperShouAttenResult.Value = m_upperShouAttenResult.DefaultValue;
 
-            m_lowerMaxShouPowerResult = new Data.AmplitudeParameter();
+            m_lowerMaxShouPowerResult = new Keysight.SA.Data.AmplitudeParameter();
             m_lowerMaxShouPowerResult.Key = "LowerMaxShouPowerResult";
-            m_lowerMaxShouPowerResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerMaxShouPowerResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             // Power results are formatted in dBm here. MappingYAxisUnitParam later ties them to
             // the current Y axis unit and impedance.
             m_lowerMaxShouPowerResult.FormatString = "{0:F2}dBm";
@@ -294,147 +294,147 @@ namespace BriroDor.Measurements.ChannelPower
             m_lowerMaxShouPowerResult.DefaultValue = Double.NaN;
             m_lowerMaxShouPowerResult.Value = m_lowerMaxShouPowerResult.DefaultValue;
 
-            m_lowerMaxShouFreqResult = new Data.DoubleParameter();
+            m_lowerMaxShouFreqResult = new Keysight.SA.Data.DoubleParameter();
             m_lowerMaxShouFreqResult.Key = "LowerMaxShouFreqResult";
-            m_lowerMaxShouFreqResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerMaxShouFreqResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerMaxShouFreqResult.NanAllowed = true;
             m_lowerMaxShouFreqResult.DefaultValue = Double.NaN;
             m_lowerMaxShouFreqResult.Value = m_lowerMaxShouFreqResult.DefaultValue;
 
-            m_upperMaxShouPowerResult = new Data.AmplitudeParameter();
+            m_upperMaxShouPowerResult = new Keysight.SA.Data.AmplitudeParameter();
             m_upperMaxShouPowerResult.Key = "UpperMaxShouPowerResult";
-            m_upperMaxShouPowerResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperMaxShouPowerResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperMaxShouPowerResult.FormatString = "{0:F2}dBm";
             m_upperMaxShouPowerResult.NanAllowed = true;
             m_upperMaxShouPowerResult.DefaultValue = Double.NaN;
             m_upperMaxShouPowerResult.Value = m_upperMaxShouPowerResult.DefaultValue;
 
-            m_upperMaxShouFreqResult = new Data.DoubleParameter();
+            m_upperMaxShouFreqResult = new Keysight.SA.Data.DoubleParameter();
             m_upperMaxShouFreqResult.Key = "UpperMaxShouFreqResult";
-            m_upperMaxShouFreqResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperMaxShouFreqResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperMaxShouFreqResult.NanAllowed = true;
             m_upperMaxShouFreqResult.DefaultValue = Double.NaN;
             m_upperMaxShouFreqResult.Value = m_upperMaxShouFreqResult.DefaultValue;
 
-            m_lowerEdgePowerResult = new Data.DoubleParameter();
+            m_lowerEdgePowerResult = new Keysight.SA.Data.DoubleParameter();
             m_lowerEdgePowerResult.Key = "LowerEdgePowerResult";
-            m_lowerEdgePowerResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerEdgePowerResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerEdgePowerResult.NanAllowed = true;
             m_lowerEdgePowerResult.DefaultValue = Double.NaN;
             m_lowerEdgePowerResult.Value = m_lowerEdgePowerResult.DefaultValue;
 
 
-            m_lowerEdgeFreqResult = new Data.DoubleParameter();
+            m_lowerEdgeFreqResult = new Keysight.SA.Data.DoubleParameter();
             m_lowerEdgeFreqResult.Key = "LowerEdgeFreqResult";
-            m_lowerEdgeFreqResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerEdgeFreqResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerEdgeFreqResult.NanAllowed = true;
             m_lowerEdgeFreqResult.DefaultValue = Double.NaN;
             m_lowerEdgeFreqResult.Value = m_lowerEdgeFreqResult.DefaultValue;
 
-            m_upperEdgePowerResult = new Data.DoubleParameter();
+            m_upperEdgePowerResult = new Keysight.SA.Data.DoubleParameter();
             m_upperEdgePowerResult.Key = "UpperEdgePowerResult";
-            m_upperEdgePowerResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperEdgePowerResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperEdgePowerResult.NanAllowed = true;
             m_upperEdgePowerResult.DefaultValue = Double.NaN;
             m_upperEdgePowerResult.Value = m_upperEdgePowerResult.DefaultValue;
 
-            m_upperEdgeFreqResult = new Data.DoubleParameter();
+            m_upperEdgeFreqResult = new Keysight.SA.Data.DoubleParameter();
             m_upperEdgeFreqResult.Key = "UpperEdgeFreqResult";
-            m_upperEdgeFreqResult.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperEdgeFreqResult.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperEdgeFreqResult.NanAllowed = true;
             m_upperEdgeFreqResult.DefaultValue = Double.NaN;
             m_upperEdgeFreqResult.Value = m_upperEdgeFreqResult.DefaultValue;
 
-            m_lowerParallelLineBeginPower = new Data.DoubleParameter();
+            m_lowerParallelLineBeginPower = new Keysight.SA.Data.DoubleParameter();
             m_lowerParallelLineBeginPower.Key = "LowerParallelLineBeginPower";
-            m_lowerParallelLineBeginPower.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerParallelLineBeginPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerParallelLineBeginPower.NanAllowed = true;
             m_lowerParallelLineBeginPower.DefaultValue = Double.NaN;
             m_lowerParallelLineBeginPower.Value = m_lowerParallelLineBeginPower.DefaultValue;
 
-            m_lowerParallelLineBeginFreq = new Data.DoubleParameter();
+            m_lowerParallelLineBeginFreq = new Keysight.SA.Data.DoubleParameter();
             m_lowerParallelLineBeginFreq.Key = "LowerParallelLineBeginFreq";
-            m_lowerParallelLineBeginFreq.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerParallelLineBeginFreq.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerParallelLineBeginFreq.NanAllowed = true;
             m_lowerParallelLineBeginFreq.DefaultValue = Double.NaN;
             m_lowerParallelLineBeginFreq.Value = m_lowerParallelLineBeginFreq.DefaultValue;
 
-            m_lowerParallelLineEndPower = new Data.DoubleParameter();
+            m_lowerParallelLineEndPower = new Keysight.SA.Data.DoubleParameter();
             m_lowerParallelLineEndPower.Key = "LowerParallelLineEndPower";
-            m_lowerParallelLineEndPower.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerParallelLineEndPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerParallelLineEndPower.NanAllowed = true;
             m_lowerParallelLineEndPower.DefaultValue = Double.NaN;
             m_lowerParallelLineEndPower.Value = m_lowerParallelLineEndPower.DefaultValue;
 
-            m_lowerParallelLineEndFreq = new Data.DoubleParameter();
+            m_lowerParallelLineEndFreq = new Keysight.SA.Data.DoubleParameter();
             m_lowerParallelLineEndFreq.Key = "LowerParallelLineEndFreq";
-            m_lowerParallelLineEndFreq.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerParallelLineEndFreq.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerParallelLineEndFreq.NanAllowed = true;
             m_lowerParallelLineEndFreq.DefaultValue = Double.NaN;
             m_lowerParallelLineEndFreq.Value = m_lowerParallelLineEndFreq.DefaultValue;
 
-            m_lowerParallelLineMidPower = new Data.DoubleParameter();
+            m_lowerParallelLineMidPower = new Keysight.SA.Data.DoubleParameter();
             m_lowerParallelLineMidPower.Key = "LowerParallelLineMidPower";
-            m_lowerParallelLineMidPower.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerParallelLineMidPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerParallelLineMidPower.NanAllowed = true;
             m_lowerParallelLineMidPower.DefaultValue = Double.NaN;
             m_lowerParallelLineMidPower.Value = m_lowerParallelLineMidPower.DefaultValue;
 
-            m_lowerParallelLineMidFreq = new Data.DoubleParameter();
+            m_lowerParallelLineMidFreq = new Keysight.SA.Data.DoubleParameter();
             m_lowerParallelLineMidFreq.Key = "LowerParallelLineMidFreq";
-            m_lowerParallelLineMidFreq.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_lowerParallelLineMidFreq.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_lowerParallelLineMidFreq.NanAllowed = true;
             m_lowerParallelLineMidFreq.DefaultValue = Double.NaN;
             m_lowerParallelLineMidFreq.Value = m_lowerParallelLineMidFreq.DefaultValue;
 
-            m_upperParallelLineBeginPower = new Data.DoubleParameter();
+            m_upperParallelLineBeginPower = new Keysight.SA.Data.DoubleParameter();
             m_upperParallelLineBeginPower.Key = "UpperParallelLineBeginPower";
-            m_upperParallelLineBeginPower.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperParallelLineBeginPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperParallelLineBeginPower.NanAllowed = true;
             m_upperParallelLineBeginPower.DefaultValue = Double.NaN;
             m_upperParallelLineBeginPower.Value = m_upperParallelLineBeginPower.DefaultValue;
 
-            m_upperParallelLineBeginFreq = new Data.DoubleParameter();
+            m_upperParallelLineBeginFreq = new Keysight.SA.Data.DoubleParameter();
             m_upperParallelLineBeginFreq.Key = "UpperParallelLineBeginFreq";
-            m_upperParallelLineBeginFreq.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperParallelLineBeginFreq.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperParallelLineBeginFreq.NanAllowed = true;
             m_upperParallelLineBeginFreq.DefaultValue = Double.NaN;
             m_upperParallelLineBeginFreq.Value = m_upperParallelLineBeginFreq.DefaultValue;
 
-            m_upperParallelLineEndPower = new Data.DoubleParameter();
+            m_upperParallelLineEndPower = new Keysight.SA.Data.DoubleParameter();
             m_upperParallelLineEndPower.Key = "UpperParallelLineEndPower";
-            m_upperParallelLineEndPower.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperParallelLineEndPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperParallelLineEndPower.NanAllowed = true;
             m_upperParallelLineEndPower.DefaultValue = Double.NaN;
             m_upperParallelLineEndPower.Value = m_upperParallelLineEndPower.DefaultValue;
 
-            m_upperParallelLineEndFreq = new Data.DoubleParameter();
+            m_upperParallelLineEndFreq = new Keysight.SA.Data.DoubleParameter();
             m_upperParallelLineEndFreq.Key = "UpperParallelLineEndFreq";
-            m_upperParallelLineEndFreq.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperParallelLineEndFreq.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperParallelLineEndFreq.NanAllowed = true;
             m_upperParallelLineEndFreq.DefaultValue = Double.NaN;
             m_upperParallelLineEndFreq.Value = m_upperParallelLineEndFreq.DefaultValue;
 
-            m_upperParallelLineMidPower = new Data.DoubleParameter();
+            m_upperParallelLineMidPower = new Keysight.SA.Data.DoubleParameter();
             m_upperParallelLineMidPower.Key = "UpperParallelLineMidPower";
-            m_upperParallelLineMidPower.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperParallelLineMidPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperParallelLineMidPower.NanAllowed = true;
             m_upperParallelLineMidPower.DefaultValue = Double.NaN;
             m_upperParallelLineMidPower.Value = m_upperParallelLineMidPower.DefaultValue;
 
-            m_upperParallelLineMidFreq = new Data.DoubleParameter();
+            m_upperParallelLineMidFreq = new Keysight.SA.Data.DoubleParameter();
             m_upperParallelLineMidFreq.Key = "UpperParallelLineMidFreq";
-            m_upperParallelLineMidFreq.SaveRecallType = Data.SaveRecallType.AllExceptCal;
+            m_upperParallelLineMidFreq.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllExceptCal;
             m_upperParallelLineMidFreq.NanAllowed = true;
             m_upperParallelLineMidFreq.DefaultValue = Double.NaN;
             m_upperParallelLineMidFreq.Value = m_upperParallelLineMidFreq.DefaultValue;
 
-            m_CMMBLeftShoulderTraceDataObjects = new Data.SAListParameterArray<float>();
+            m_CMMBLeftShoulderTraceDataObjects = new Keysight.SA.Data.SAListParameterArray<float>();
             m_CMMBLeftShoulderTraceDataObjects.Key = "CMMBShoulderLeftWindowSpecTrace";
-            m_CMMBLeftShoulderTraceDataObjects.SaveRecallType = Data.SaveRecallType.None;
-            m_CMMBRightShoulderTraceDataObjects = new Data.SAListParameterArray<float>();
+            m_CMMBLeftShoulderTraceDataObjects.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
+            m_CMMBRightShoulderTraceDataObjects = new Keysight.SA.Data.SAListParameterArray<float>();
             m_CMMBRightShoulderTraceDataObjects.Key = "CMMBShoulderRightWindowSpecTrace";
-            m_CMMBRightShoulderTraceDataObjects.SaveRecallType = Data.SaveRecallType.None;
+            m_CMMBRightShoulderTraceDataObjects.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
         }
 
         /// <summary>
@@ -454,18 +454,18 @@ namespace BriroDor.Measurements.ChannelPower
         protected override void MappingYAxisUnitParam()
         {
             base.MappingYAxisUnitParam();
-            Data.IAmplitudeUnitParameter yAxisUnit = DataDictionary["Y Axis Unit"] as Data.IAmplitudeUnitParameter;
-            Data.IImpedanceParameter impedance = DataDictionary["Impedance"] as Data.IImpedanceParameter;
+            Keysight.SA.Data.IAmplitudeUnitParameter yAxisUnit = DataDictionary["Y Axis Unit"] as Keysight.SA.Data.IAmplitudeUnitParameter;
+            Keysight.SA.Data.IImpedanceParameter impedance = DataDictionary["Impedance"] as Keysight.SA.Data.IImpedanceParameter;
 
             if ((null != yAxisUnit) && (null != impedance))
             {               
-                Data.IAmplitudeParameter yRefValue = DataDictionary.SafeGet<Data.IAmplitudeParameter>("YRefValue");
+                Keysight.SA.Data.IAmplitudeParameter yRefValue = DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeParameter>("YRefValue");
                 yRefValue.AmplitudeUnit = yAxisUnit;
                 yRefValue.Impedance = impedance;              
-                Data.IAmplitudeParameter lowerMaxShouPowerResult = DataDictionary.SafeGet<Data.IAmplitudeParameter>("LowerMaxShouPowerResult");
+                Keysight.SA.Data.IAmplitudeParameter lowerMaxShouPowerResult = DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeParameter>("LowerMaxShouPowerResult");
                 lowerMaxShouPowerResult.AmplitudeUnit = yAxisUnit;
                 lowerMaxShouPowerResult.Impedance = impedance;
-                Data.IAmplitudeParameter upperMaxShouPowerResult = DataDictionary.SafeGet<Data.IAmplitudeParameter>("UpperMaxShouPowerResult");
+                Keysight.SA.Data.IAmplitudeParameter upperMaxShouPowerResult = DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeParameter>("UpperMaxShouPowerResult");
                 upperMaxShouPowerResult.AmplitudeUnit = yAxisUnit;
                 upperMaxShouPowerResult.Impedance = impedance;
             }
@@ -484,71 +484,71 @@ namespace BriroDor.Measurements.ChannelPower
         {
             //m_avgNum
             {
-                Data.IIntParameter avgNum = dictionary.SafeGet<Data.IIntParameter>("Average Number");
+                Keysight.SA.Data.IIntParameter avgNum = dictionary.SafeGet<Keysight.SA.Data.IIntParameter>("Average Number");
                 avgNum.DefaultValue = 10;
                 avgNum.Value = avgNum.DefaultValue;
             }
 
             {
-                Data.IFrequencyParameter integBW = dictionary.SafeGet<Data.IFrequencyParameter>("Integ BW");
+                Keysight.SA.Data.IFrequencyParameter integBW = dictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Integ BW");
                 integBW.DefaultValue = 8.0e+6;
                 integBW.Value = integBW.DefaultValue;
             }
 
             //m_span
             {
-                Data.IFrequencyParameter span = dictionary.SafeGet<Data.IFrequencyParameter>("Span");
+                Keysight.SA.Data.IFrequencyParameter span = dictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Span");
                 span.DefaultValue = 1.0e+7;
                 span.Value = span.DefaultValue;
             }
 
             //resBW
             {
-                Data.IFrequencyParameter resBW = dictionary.SafeGet<Data.IFrequencyParameter>("Resolution Band Width");
+                Keysight.SA.Data.IFrequencyParameter resBW = dictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Resolution Band Width");
                 resBW.DefaultValue = 3900;
                 resBW.Value = resBW.DefaultValue;
 
-                Data.IBooleanParameter resBWAutoMan = dictionary.SafeGet<Data.IBooleanParameter>("Resolution Bandwidth Auto");
+                Keysight.SA.Data.IBooleanParameter resBWAutoMan = dictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Resolution Bandwidth Auto");
                 resBWAutoMan.DefaultValue = false;
                 resBWAutoMan.Value = resBWAutoMan.DefaultValue;
             }
 
             //videoBW
             {
-                Data.IFrequencyParameter videoBW = dictionary.SafeGet<Data.IFrequencyParameter>("Video Bandwidth");
+                Keysight.SA.Data.IFrequencyParameter videoBW = dictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Video Bandwidth");
                 videoBW.DefaultValue = 39000;
                 videoBW.Value = videoBW.DefaultValue;
 
-                Data.IBooleanParameter videoBWAutoMan = dictionary.SafeGet<Data.IBooleanParameter>("Video Bandwidth Auto");
+                Keysight.SA.Data.IBooleanParameter videoBWAutoMan = dictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Video Bandwidth Auto");
                 videoBWAutoMan.DefaultValue = true;
                 videoBWAutoMan.Value = videoBWAutoMan.DefaultValue;
             }
 
             //rrcFilter
             {
-                Data.IFrequencyParameter filterBW = dictionary.SafeGet<Data.IFrequencyParameter>("RRC Filter BW");
+                Keysight.SA.Data.IFrequencyParameter filterBW = dictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRC Filter BW");
                 filterBW.DefaultValue = 7.512e+6;
                 filterBW.Value = filterBW.DefaultValue;
 
-                Data.IDoubleParameter filterAlpha = dictionary.SafeGet<Data.IDoubleParameter>("RRC Filter Alpha");
+                Keysight.SA.Data.IDoubleParameter filterAlpha = dictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRC Filter Alpha");
                 filterAlpha.DefaultValue = 0.22;
                 filterAlpha.Value = filterAlpha.DefaultValue;
 
-                Data.IBooleanParameter filterOnOff = dictionary.SafeGet<Data.IBooleanParameter>("RRC Filter State");
+                Keysight.SA.Data.IBooleanParameter filterOnOff = dictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRC Filter State");
                 filterOnOff.DefaultValue = false;
                 filterOnOff.Value = filterOnOff.DefaultValue;
             }
 
             //sweepPoints
             {
-                Data.IIntParameter sweepPoints = dictionary.SafeGet<Data.IIntParameter>("Sweep Points");
+                Keysight.SA.Data.IIntParameter sweepPoints = dictionary.SafeGet<Keysight.SA.Data.IIntParameter>("Sweep Points");
                 sweepPoints.DefaultValue = 2001;
                 sweepPoints.Value = sweepPoints.DefaultValue;
             }
 
             //DetectorTypeAutoMan
             {
-                Data.IBooleanParameter detectorTypeAutoMan = dictionary.SafeGet<Data.IBooleanParameter>("Detector Auto");
+                Keysight.SA.Data.IBooleanParameter detectorTypeAutoMan = dictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Detector Auto");
                 detectorTypeAutoMan.DefaultValue = false;
                 detectorTypeAutoMan.Value = detectorTypeAutoMan.DefaultValue;
             }
@@ -586,7 +586,7 @@ namespace BriroDor.Measurements.ChannelPower
         /// </summary>
         protected override void DoProcessResultsForVideoApps()
         {
-            Data.IBooleanParameter chpFailTmp = DataDictionary["Calculate Climits Fail"] as Data.IBooleanParameter;
+            Keysight.SA.Data.IBooleanParameter chpFailTmp = DataDictionary["Calculate Climits Fail"] as Keysight.SA.Data.IBooleanParameter;
             {
                 if (enumViewSelectCMMB.ShoulderAtten == (enumViewSelectCMMB)m_CMMBCurrentView.Value)
                 {
@@ -827,7 +827,7 @@ namespace BriroDor.Measurements.ChannelPower
             AllocSegment(m_upperSpecArraySegment, (int)this.m_SweepPoints.MaxValue);
             if (DataDictionary.Contains("UnitConversionForYAxisUnit"))
             {
-                Data.IAmplitudeParameter tmp = DataDictionary.SafeGet<Data.IAmplitudeParameter>("UnitConversionForYAxisUnit");
+                Keysight.SA.Data.IAmplitudeParameter tmp = DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeParameter>("UnitConversionForYAxisUnit");
                 // The display format is built from the unit held at this moment. A unit change
                 // made later does not update it here.
                 tmp.FormatString = "{0:A4}" + tmp.AmplitudeUnit.ToString();
@@ -866,64 +866,64 @@ namespace BriroDor.Measurements.ChannelPower
 				case enumViewSelectCMMB.ShoulderAtten:
 				{
 					// for detector
-					(DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForShouView")).Value = this.m_DetectorTypeAutoMan.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForShouView")).Value = this.m_DetectorTypeAutoMan.Value;
 
 					// for span
-					(DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForShouView")).Value = this.Span.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForShouView")).Value = this.Span.Value;
 
-					((DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForShouView"))).Value = this.m_DetectorType.Value;
+					((DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForShouView"))).Value = this.m_DetectorType.Value;
 
-					((DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForShouView"))).Value = this.m_TraceType.Value;
+					((DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForShouView"))).Value = this.m_TraceType.Value;
 
-					((DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForShouView"))).Value = this.m_SweepPoints.Value;
+					((DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForShouView"))).Value = this.m_SweepPoints.Value;
 
-					((DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForShouView"))).Value = this.m_ResBW.Value;
+					((DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForShouView"))).Value = this.m_ResBW.Value;
 
-					(DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForShouView")).Value = (this.m_ResBWAutoMan.Value);
+					(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForShouView")).Value = (this.m_ResBWAutoMan.Value);
 
-					(DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForShouView")).Value = this.m_videoBw.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForShouView")).Value = this.m_videoBw.Value;
 
-					(DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForShouView")).Value = this.m_videoBwAutoMan.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForShouView")).Value = this.m_videoBwAutoMan.Value;
 
-					(DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForShouView")).Value = this.m_IntegBW.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForShouView")).Value = this.m_IntegBW.Value;
 
-					(DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForShouView")).Value = this.m_RRCFilterOnOff.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForShouView")).Value = this.m_RRCFilterOnOff.Value;
 
-					(DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForShouView")).Value = this.m_RRCFilterBW.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForShouView")).Value = this.m_RRCFilterBW.Value;
 
-					(DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForShouView")).Value = this.m_RRCFilterAlpha.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForShouView")).Value = this.m_RRCFilterAlpha.Value;
 				}
 				break;
 				case enumViewSelectCMMB.RFSpectrum:
 				default:
 				{
 					// for detector
-					(DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForSpecView")).Value = this.m_DetectorTypeAutoMan.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForSpecView")).Value = this.m_DetectorTypeAutoMan.Value;
 
 					// for span
-					(DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForSpecView")).Value = (this.Span.Value);
+					(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForSpecView")).Value = (this.Span.Value);
 
-					((DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForSpecView"))).Value = this.m_DetectorType.Value;
+					((DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForSpecView"))).Value = this.m_DetectorType.Value;
 
-					((DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForSpecView"))).Value = this.m_TraceType.Value;
+					((DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForSpecView"))).Value = this.m_TraceType.Value;
 
-					((DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForSpecView"))).Value = this.m_SweepPoints.Value;
+					((DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForSpecView"))).Value = this.m_SweepPoints.Value;
 
-					((DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForSpecView"))).Value = this.m_ResBW.Value;
+					((DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForSpecView"))).Value = this.m_ResBW.Value;
 
-					(DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForSpecView")).Value = this.m_ResBWAutoMan.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForSpecView")).Value = this.m_ResBWAutoMan.Value;
 
-					(DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForSpecView")).Value = this.m_videoBw.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForSpecView")).Value = this.m_videoBw.Value;
 
-					(DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForSpecView")).Value = this.m_videoBwAutoMan.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForSpecView")).Value = this.m_videoBwAutoMan.Value;
 
-					(DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForSpecView")).Value = this.m_IntegBW.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForSpecView")).Value = this.m_IntegBW.Value;
 
-					(DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForSpecView")).Value = this.m_RRCFilterOnOff.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForSpecView")).Value = this.m_RRCFilterOnOff.Value;
 
-					(DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForSpecView")).Value = this.m_RRCFilterBW.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForSpecView")).Value = this.m_RRCFilterBW.Value;
 
-					(DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).Value = this.m_RRCFilterAlpha.Value;
+					(DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).Value = this.m_RRCFilterAlpha.Value;
 				}
 				break;
 			}
@@ -933,64 +933,64 @@ namespace BriroDor.Measurements.ChannelPower
 			{
 				case enumViewSelectCMMB.ShoulderAtten:
 				{					
-					m_DetectorTypeAutoMan.Value = DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForShouView").Value;
+					m_DetectorTypeAutoMan.Value = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForShouView").Value;
 
-					m_DetectorType.Value = DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForShouView").Value;
+					m_DetectorType.Value = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForShouView").Value;
 
-					this.m_TraceType.Value = DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForShouView").Value;
+					this.m_TraceType.Value = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForShouView").Value;
 
-					this.m_SweepPoints.Value = DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForShouView").Value;
+					this.m_SweepPoints.Value = DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForShouView").Value;
 
-					this.m_ResBW.Value = DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForShouView").Value;
+					this.m_ResBW.Value = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForShouView").Value;
 
-					this.m_ResBWAutoMan.Value = DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForShouView").Value;
+					this.m_ResBWAutoMan.Value = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForShouView").Value;
 
-					this.m_videoBw.Value = DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForShouView").Value;
+					this.m_videoBw.Value = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForShouView").Value;
 
-					this.m_videoBwAutoMan.Value = DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForShouView").Value;
+					this.m_videoBwAutoMan.Value = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForShouView").Value;
 
-					this.m_IntegBW.Value = DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForShouView").Value;
+					this.m_IntegBW.Value = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForShouView").Value;
 
 					// Span is written after the bandwidth and detector settings, following the
 					// order used when saving.
-					this.Span.Value = DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForShouView").Value;
+					this.Span.Value = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForShouView").Value;
 
-					this.m_RRCFilterOnOff.Value = DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForShouView").Value;
+					this.m_RRCFilterOnOff.Value = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForShouView").Value;
 
-					this.m_RRCFilterBW.Value = (DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForShouView")).Value;
+					this.m_RRCFilterBW.Value = (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForShouView")).Value;
 
-					this.m_RRCFilterAlpha.Value = (DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForShouView")).Value;
+					this.m_RRCFilterAlpha.Value = (DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForShouView")).Value;
 
 				}
 				break;
 				case enumViewSelectCMMB.RFSpectrum:
 				default:
 				{
-					m_DetectorTypeAutoMan.Value = DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForSpecView").Value;
+					m_DetectorTypeAutoMan.Value = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForSpecView").Value;
 
-					m_DetectorType.Value = DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForSpecView").Value;
+					m_DetectorType.Value = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForSpecView").Value;
 
-					this.m_TraceType.Value = DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForSpecView").Value;
+					this.m_TraceType.Value = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForSpecView").Value;
 
-					this.m_SweepPoints.Value = DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForSpecView").Value;
+					this.m_SweepPoints.Value = DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForSpecView").Value;
 
-					this.m_ResBW.Value = DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForSpecView").Value;
+					this.m_ResBW.Value = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForSpecView").Value;
 
-					this.m_ResBWAutoMan.Value = DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForSpecView").Value;
+					this.m_ResBWAutoMan.Value = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForSpecView").Value;
 
-					this.m_videoBw.Value = DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForSpecView").Value;
+					this.m_videoBw.Value = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForSpecView").Value;
 
-					this.m_videoBwAutoMan.Value = DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForSpecView").Value;
+					this.m_videoBwAutoMan.Value = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForSpecView").Value;
 
-					this.m_IntegBW.Value = DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForSpecView").Value;
+					this.m_IntegBW.Value = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForSpecView").Value;
 
-					this.Span.Value = DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForSpecView").Value;
+					this.Span.Value = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForSpecView").Value;
 
-					this.m_RRCFilterOnOff.Value = DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForSpecView").Value;
+					this.m_RRCFilterOnOff.Value = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForSpecView").Value;
 
-					this.m_RRCFilterBW.Value = (DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForSpecView")).Value;
+					this.m_RRCFilterBW.Value = (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForSpecView")).Value;
 
-					this.m_RRCFilterAlpha.Value = (DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).Value;
+					this.m_RRCFilterAlpha.Value = (DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).Value;
 
 				}
 				break;
@@ -1007,95 +1007,95 @@ namespace BriroDor.Measurements.ChannelPower
 			//for span, resBW, detector
 			#region InitParamForSpecView
 
-		    (DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForSpecView")).Value
-			    = (DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForSpecView")).DefaultValue;
+		    (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForSpecView")).Value
+			    = (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForSpecView")).DefaultValue;
 
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForSpecView")).DefaultValue;
 
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForSpecView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).Value
-				= (DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForSpecView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).DefaultValue;
 			#endregion InitParamForSpecView
 			#region InitParamForShouView
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForShouView")).DefaultValue;
 
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForShouView")).DefaultValue;
 
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForShouView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForShouView")).Value
-				= (DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForShouView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForShouView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForShouView")).DefaultValue;
 			#endregion InitParamForShouView
 
 			#region InitParamForMaskView
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForMaskView")).DefaultValue;
 
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForMaskView")).DefaultValue;
 
-			(DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForMaskView")).DefaultValue;
-			(DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForMaskView")).Value
-				= (DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForMaskView")).DefaultValue;
+			(DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForMaskView")).Value
+				= (DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForMaskView")).DefaultValue;
 			#endregion InitParamForMaskView
 		}
         /// <summary>
@@ -1167,47 +1167,47 @@ namespace BriroDor.Measurements.ChannelPower
 							m_TraceType.Value = Types.TraceType.Normal;
 						}
 
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForSpecView")).Value = 8.0e+6;
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("IntegBWForShouView")).Value = 8.0e+6;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForSpecView")).Value = 8.0e+6;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("IntegBWForShouView")).Value = 8.0e+6;
 
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForSpecView")).Value = 7.512e+6;
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("RRCFilterBWForShouView")).Value = 7.512e+6;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForSpecView")).Value = 7.512e+6;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("RRCFilterBWForShouView")).Value = 7.512e+6;
                         
-                        (DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForSpecView")).Value = false;
-                        (DataDictionary.SafeGet<Data.IBooleanParameter>("RRCFilterOnOffForShouView")).Value = false;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForSpecView")).Value = false;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("RRCFilterOnOffForShouView")).Value = false;
                         
-                        (DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).Value = 0.22;
-                        (DataDictionary.SafeGet<Data.IDoubleParameter>("RRCFilterAlphaForShouView")).Value = 0.22;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForSpecView")).Value = 0.22;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("RRCFilterAlphaForShouView")).Value = 0.22;
                         
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForSpecView")).Value = 1.0e+7;
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("SpanForShouView")).Value = 1.0e+7;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForSpecView")).Value = 1.0e+7;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("SpanForShouView")).Value = 1.0e+7;
 
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForSpecView")).Value = 3900;
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("ResBWForShouView")).Value = 3000;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForSpecView")).Value = 3900;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("ResBWForShouView")).Value = 3000;
 						
-                        (DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForSpecView")).Value = false;
-                        (DataDictionary.SafeGet<Data.IBooleanParameter>("ResBWStateForShouView")).Value = false;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForSpecView")).Value = false;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("ResBWStateForShouView")).Value = false;
 						
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForSpecView")).Value = 39000;
-                        (DataDictionary.SafeGet<Data.IFrequencyParameter>("VideoBWForShouView")).Value = 3000;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForSpecView")).Value = 39000;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("VideoBWForShouView")).Value = 3000;
 
-                        (DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForSpecView")).Value = true;
-                        (DataDictionary.SafeGet<Data.IBooleanParameter>("VideoBWStateForShouView")).Value = false;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForSpecView")).Value = true;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("VideoBWStateForShouView")).Value = false;
 
-                        (DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForSpecView")).Value = 2001;
-                        (DataDictionary.SafeGet<Data.IIntParameter>("SweepPointsForShouView")).Value = 2001;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForSpecView")).Value = 2001;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("SweepPointsForShouView")).Value = 2001;
 						
-                        (DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForSpecView")).Value = false;
-                        (DataDictionary.SafeGet<Data.IBooleanParameter>("DetectorStateForShouView")).Value = false;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForSpecView")).Value = false;
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("DetectorStateForShouView")).Value = false;
 
 
-                        (DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForSpecView")).Value =
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForSpecView")).Value =
                             (Types.Detector.Normal);
-                        (DataDictionary.SafeGet<Data.IEnumParameter>("DetectorForShouView")).Value =
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("DetectorForShouView")).Value =
                             (Types.Detector.Normal);
-                        (DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForSpecView")).Value =
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForSpecView")).Value =
                             (Types.TraceType.Normal);
-                        (DataDictionary.SafeGet<Data.IEnumParameter>("TraceTypeForShouView")).Value =
+                        (DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("TraceTypeForShouView")).Value =
                             (Types.TraceType.Normal);
 
                         m_SweepTimeAutoMan.Value = true;
@@ -1245,8 +1245,8 @@ namespace BriroDor.Measurements.ChannelPower
 
                         if (DataDictionary.Contains("Y Axis Unit"))
                         {
-                            m_scpiIndex1[0] = (float)Measurements.YAxisConversion.ConvertFromDbm(m_chpResult.Value, DataDictionary.SafeGet<Data.IAmplitudeUnitParameter>("Y Axis Unit"),
-                                DataDictionary.SafeGet<Data.IImpedanceParameter>("Impedance"));
+                            m_scpiIndex1[0] = (float)Measurements.YAxisConversion.ConvertFromDbm(m_chpResult.Value, DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeUnitParameter>("Y Axis Unit"),
+                                DataDictionary.SafeGet<Keysight.SA.Data.IImpedanceParameter>("Impedance"));
                         }
                         else
                         {
@@ -1262,8 +1262,8 @@ namespace BriroDor.Measurements.ChannelPower
 
                         if (DataDictionary.Contains("Y Axis Unit"))
                         {
-                            m_scpiIndex1[0] = (float)Measurements.YAxisConversion.ConvertFromDbm(m_psdResult.Value, DataDictionary.SafeGet<Data.IAmplitudeUnitParameter>("Y Axis Unit"),
-                                DataDictionary.SafeGet<Data.IImpedanceParameter>("Impedance"));
+                            m_scpiIndex1[0] = (float)Measurements.YAxisConversion.ConvertFromDbm(m_psdResult.Value, DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeUnitParameter>("Y Axis Unit"),
+                                DataDictionary.SafeGet<Keysight.SA.Data.IImpedanceParameter>("Impedance"));
                         }
                         else
                         {
@@ -1279,11 +1279,11 @@ namespace BriroDor.Measurements.ChannelPower
 
                         if (DataDictionary.Contains("Y Axis Unit"))
                         {
-                            m_scpiIndex1[0] = (float)Measurements.YAxisConversion.ConvertFromDbm(m_chpResult.Value, DataDictionary.SafeGet<Data.IAmplitudeUnitParameter>("Y Axis Unit"),
-                                DataDictionary.SafeGet<Data.IImpedanceParameter>("Impedance"));
+                            m_scpiIndex1[0] = (float)Measurements.YAxisConversion.ConvertFromDbm(m_chpResult.Value, DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeUnitParameter>("Y Axis Unit"),
+                                DataDictionary.SafeGet<Keysight.SA.Data.IImpedanceParameter>("Impedance"));
 
-                            m_scpiIndex1[1] = (float)Measurements.YAxisConversion.ConvertFromDbm(m_psdResult.Value, DataDictionary.SafeGet<Data.IAmplitudeUnitParameter>("Y Axis Unit"),
-                                DataDictionary.SafeGet<Data.IImpedanceParameter>("Impedance"));
+                            m_scpiIndex1[1] = (float)Measurements.YAxisConversion.ConvertFromDbm(m_psdResult.Value, DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeUnitParameter>("Y Axis Unit"),
+                                DataDictionary.SafeGet<Keysight.SA.Data.IImpedanceParameter>("Impedance"));
                         }
                         else
                         {
@@ -1371,12 +1371,12 @@ namespace BriroDor.Measurements.ChannelPower
 					tmpRet[1] = this.m_lowerShouAttenResult.Value;
 					tmpRet[2] = this.m_upperShouAttenResult.Value;
 					tmpRet[3] = Measurements.YAxisConversion.ConvertFromDbm(this.m_lowerMaxShouPowerResult.Value,
-								DataDictionary.SafeGet<Data.IAmplitudeUnitParameter>("Y Axis Unit"),
-								DataDictionary.SafeGet<Data.IImpedanceParameter>("Impedance"));
+								DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeUnitParameter>("Y Axis Unit"),
+								DataDictionary.SafeGet<Keysight.SA.Data.IImpedanceParameter>("Impedance"));
 					tmpRet[4] = this.m_lowerMaxShouFreqResult.Value;
 					tmpRet[5] = Measurements.YAxisConversion.ConvertFromDbm(this.m_upperMaxShouPowerResult.Value,
-								DataDictionary.SafeGet<Data.IAmplitudeUnitParameter>("Y Axis Unit"),
-								DataDictionary.SafeGet<Data.IImpedanceParameter>("Impedance"));
+								DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeUnitParameter>("Y Axis Unit"),
+								DataDictionary.SafeGet<Keysight.SA.Data.IImpedanceParameter>("Impedance"));
 					tmpRet[6] = this.m_upperMaxShouFreqResult.Value;
 				}
 				else

@@ -80,12 +80,12 @@ namespace BriroDor.Measurements.ChannelPower
 
             if (setupAssistant.MacVariables.Contains(Constants.ChpSweepTimeAutoRule))
             {
-                switch ((BriroDor.Measurements.SweepTimeRule)sweepTimeAutoRuleEnumParam.Value)
+                switch ((SweepTimeRule)sweepTimeAutoRuleEnumParam.Value)
                 {
-                    case BriroDor.Measurements.SweepTimeRule.Normal:
+                    case SweepTimeRule.Normal:
                         setupAssistant.MacVariables[Constants.ChpSweepTimeAutoRule].Value = BriroDor.MAC.PhysicsEnums.SweepTimeAutoRule.Normal;
                         break;
-                    case BriroDor.Measurements.SweepTimeRule.Accuracy:
+                    case SweepTimeRule.Accuracy:
                         setupAssistant.MacVariables[Constants.ChpSweepTimeAutoRule].Value = BriroDor.MAC.PhysicsEnums.SweepTimeAutoRule.Accuracy;
                         break;
                     default:

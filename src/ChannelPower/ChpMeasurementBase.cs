@@ -295,7 +295,7 @@ namespace BriroDor.Measurements.ChannelPower
                 // Only SAMS listens to the external mixer band. Both a real change and a plain
                 // touch run the span preset handler.
                 case MeasMode.SAMS:
-                    this.m_radioStandard = base.DataDictionary.SafeGet<IEnumParameter>(BriroDor.Names.RadioStandard);
+                    this.m_radioStandard = base.DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
                     this.m_presetProfileWimaxOfdmaIeee802_16e2005 = null;
                     this.m_presetProfileWimaxOfdmaWibro = null;
                     ((IDataObject) base.DataDictionary.SafeGet<IEnumParameter>("ExtMixBand")).ValueChanged += new EventHandler(this.ChpMeasurementBase_ExtMixBandValueChanged);
@@ -1217,7 +1217,7 @@ namespace BriroDor.Measurements.ChannelPower
                 DataCollector.Collect(this.m_paramGroups[groupName], this, false, base.ScpiExtender);
             }
             // The diagnostic group starts on hardware simulation with default input and location.
-            this.m_DiagAcqParamGroup.SignalInput = default(BriroDor.MAC.PhysicsEnums.SignalInput);
+            this.m_DiagAcqParamGroup.SignalInput = default(Types.SignalInput);
             this.m_DiagAcqParamGroup.SimulationType = BriroDor.MAC.PhysicsEnums.SimulationType.Hardware;
             this.m_DiagAcqParamGroup.PhysicsSourceLocationType = default(BriroDor.MAC.PhysicsEnums.LocationType);
             ((IDataObject) base.AverageState).DefaultValue = true;

@@ -23,6 +23,7 @@ using BriroDor.Utils;
 using Agilent.Vsa.Steps.Interop;
 using Keysight.SA.Data;
 using System.Xml.Serialization;
+using WcdmaDemodCommon = BriroDor.MAC.WcdmaDemodCommon;
 
 
 namespace BriroDor.Measurements.CodeDomainWcdma

@@ -18,6 +18,8 @@ using BriroDor.Types;
 using BriroDor.Utils;
 
 using Keysight.SA.Data;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
+using WcdmaDemodCommon = BriroDor.MAC.WcdmaDemodCommon;
 
 namespace BriroDor.Measurements.CodeDomainWcdma
 {

@@ -1,3 +1,4 @@
+using BriroDor.Physics;
 namespace BriroDor.Measurements.CodeDomainWcdma {
     using System;
     using System.Collections;

@@ -65,9 +65,9 @@ namespace BriroDor.Measurements.CombinedGsm
                 // example, FreqIndex 3 reads RadioFormat element 2. A FreqIndex of 0 would index
                 // element -1.
                 GsmLimitMask.CopyStandardLimitMask(m_OldRegionParameterList,
-                    GetMeasMode((CombinedGsm.RadioFormatType)radioFormatParam[(freqIndex.Value - 1)].Value),  //freqIndex is 1-based
+                    GetMeasMode((MAC.CombinedGsm.RadioFormatType)radioFormatParam[(freqIndex.Value - 1)].Value),  //freqIndex is 1-based
                     (GsmRadioBand)gsmRadioBandParam.Value,
-                    GetBurstMode((CombinedGsm.RadioFormatType)radioFormatParam[(freqIndex.Value - 1)].Value),
+                    GetBurstMode((MAC.CombinedGsm.RadioFormatType)radioFormatParam[(freqIndex.Value - 1)].Value),
                     m_radioDevice.Value,
                     (GsmHsrPulseShapeFilter)hsrPulseShape.Value,
                     pwrCtrlLvl.Value,

@@ -612,7 +612,7 @@ namespace BriroDor.Measurements.CombinedGsm
             // lists; block input is turned off.
             Scpi.EnumParameter enumParameter = new Scpi.EnumParameter(inputOutputDataElement);
 
-            Scpi.ListParameter listParameter = new Scpi.ListParameter(dummyDataElement);
+            Keysight.Ccl.Api.UI.ListParameter listParameter = new Keysight.Ccl.Api.UI.ListParameter(dummyDataElement);
             listParameter.EnableAsciiListInput = true;
             listParameter.EnableBlockInput = false;
             listParameter.InputParameter = enumParameter;
@@ -695,7 +695,7 @@ namespace BriroDor.Measurements.CombinedGsm
             m_macMeas.Enabled = true;
 
             // limit mask
-            GsmLimitMask.PrepareResources(MeasCoreCommon.MeasMode.GMSK);
+            GsmLimitMask.PrepareResources(MeasMode.GMSK);
 
             m_ResultsGenerator.PrepareResources();
             _triggerParamEvents.PrepareResources();

@@ -66,7 +66,7 @@ namespace BriroDor.Measurements.CombinedGsm
             {
                 // Output values and auto ranging run before the lock is taken. Only the MAC
                 // parameter setup and the setup assistant run under DataObject.SyncRoot.
-                BriroDor.Measurements.CombinedGsm.InputOutputUtility.SetOutputValues(_dataDictionary, m_macMeas);
+                InputOutputUtility.SetOutputValues(_dataDictionary, m_macMeas);
                 SetupAutoAttenAndTriggerParams();
 
                 lock (DataObject.SyncRoot)
@@ -515,10 +515,10 @@ namespace BriroDor.Measurements.CombinedGsm
             {
                 return;
             }
-            var machMeasType = (BriroDor.MAC.CombinedGsm.MeasType)DDUtil.ExtractEnumVal(DataDictionary, "ORFS MeasType");
+            var machMeasType = (MeasType)DDUtil.ExtractEnumVal(DataDictionary, "ORFS MeasType");
             m_macMeas.MeasTypeSelection = machMeasType; // ModulationOnly or Both are frequency sweep type, fixed setting
             m_macMeas.OrfsFastAverage = DDUtil.ExtractBoolVal(DataDictionary, "ORFS FastAverage");
-            m_macMeas.ModulationAverageMethod = (BriroDor.MAC.CombinedGsm.ModAverage)DDUtil.ExtractEnumVal(DataDictionary, "ORFS ModAverageMethod");
+            m_macMeas.ModulationAverageMethod = (MAC.Orfs.ModAverage)DDUtil.ExtractEnumVal(DataDictionary, "ORFS ModAverageMethod");
             m_macMeas.OrfsFilter = (BriroDor.MAC.CombinedGsm.OrfsFilterType)DDUtil.ExtractEnumVal(DataDictionary, "ORFS FilterType");
 
             //  Modulation Average Method in Log BTS
@@ -572,7 +572,7 @@ namespace BriroDor.Measurements.CombinedGsm
                 double[] offsetFreqLocal = new double[15];
                 double[] offsetRbwLocal = new double[15];
                 int numModOffsets = 0;
-                if (machMeasType != BriroDor.MAC.CombinedGsm.MeasType.SpectrumOnly)
+                if (machMeasType != MeasType.SpectrumOnly)
                 {
                     var modOffsFreqArray = (IFrequencyParameterArray)DataDictionary.SafeGet("ORFS ModFreqOffsArray_" + loopstr);
                     var modOffsStateArray = (IBooleanParameterArray)DataDictionary.SafeGet("ORFS ModStateArray_" + loopstr);
@@ -628,7 +628,7 @@ namespace BriroDor.Measurements.CombinedGsm
                 // local arrays.
                 int numTransOffsets = 0;
 
-                if (machMeasType != BriroDor.MAC.CombinedGsm.MeasType.ModulationOnly)
+                if (machMeasType != MeasType.ModulationOnly)
                 {
                     var transOffsFreqArray = (IFrequencyParameterArray)DataDictionary.SafeGet("ORFS TransFreqOffsArray_" + loopstr);
                     var transOffsStateArray = (IBooleanParameterArray)DataDictionary.SafeGet("ORFS TransStateArray_" + loopstr);

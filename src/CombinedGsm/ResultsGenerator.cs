@@ -726,7 +726,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
             MAC.CombinedGsm.RadioFormatType[] radioFormat = m_MacMeas.RadioFormat;
 
-            MAC.CombinedGsm.MeasType measType = m_MacMeas.MeasTypeSelection;
+            MeasType measType = m_MacMeas.MeasTypeSelection;
 
             bool[] isGsmByFreqIndex = m_isGsmByFreqIndex;
             // This clears m_isGsmByFreqIndex itself, because the local is the same array.
@@ -943,7 +943,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
                if (orfsState)
                {
-                  if (measType != MAC.CombinedGsm.MeasType.TransientOnly)
+                  if (measType != MeasType.TransientOnly)
                   {
                      int saveOffsetIdx = scalarResultsIndex;
                      if (((IBooleanParameter)m_OrfsMeasSelArray[1]).Value && ((IBooleanParameter)m_ModStateArray[freqIndex][0]).Value)
@@ -989,7 +989,7 @@ namespace BriroDor.Measurements.CombinedGsm
                      m_orfsModLocByFreqIndex[freqIndex] = saveOffsetIdx;
                   }
 
-                  if (measType != MAC.CombinedGsm.MeasType.ModulationOnly)
+                  if (measType != MeasType.ModulationOnly)
                   {
                      int saveOffsetIdx = scalarResultsIndex;
                      if (((IBooleanParameter)m_OrfsMeasSelArray[1]).Value && ((IBooleanParameter)m_TransStateArray[freqIndex][0]).Value)
@@ -1551,7 +1551,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
       internal void SetScalarResult67()
       {
-         if (!m_MacMeas.CaptureSuccess || m_MacMeas.MeasTypeSelection ==  MAC.CombinedGsm.MeasType.TransientOnly)
+         if (!m_MacMeas.CaptureSuccess || m_MacMeas.MeasTypeSelection ==  MeasType.TransientOnly)
          {
             m_traceArray[6].Value = m_InvalidResult;
             m_traceArray[7].Value = m_InvalidResult;
@@ -1570,7 +1570,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
       internal void SetScalarResult89()
       {
-         if (!m_MacMeas.CaptureSuccess || m_MacMeas.MeasTypeSelection ==  MAC.CombinedGsm.MeasType.ModulationOnly)
+         if (!m_MacMeas.CaptureSuccess || m_MacMeas.MeasTypeSelection ==  MeasType.ModulationOnly)
          {
             m_traceArray[8].Value = m_InvalidResult;
             m_traceArray[9].Value = m_InvalidResult;
@@ -2147,8 +2147,8 @@ namespace BriroDor.Measurements.CombinedGsm
             return;
          }
 
-         MAC.CombinedGsm.ModAverage modAvg     = m_MacMeas.ModulationAverageMethod;
-         MAC.CombinedGsm.MeasType   measType   = m_MacMeas.MeasTypeSelection;
+         MAC.Orfs.ModAverage modAvg     = m_MacMeas.ModulationAverageMethod;
+         MeasType   measType   = m_MacMeas.MeasTypeSelection;
 
          if (!averageState || averageCounter == 1)
          {
@@ -2172,7 +2172,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
             int offsetStart = 60*config;
 
-            if (measType != MAC.CombinedGsm.MeasType.TransientOnly)
+            if (measType != MeasType.TransientOnly)
             {
                numberOfOffsets = m_MacMeas.NumModOffsets[config];
                for (int offsetCounter = 0; offsetCounter < numberOfOffsets; offsetCounter++)
@@ -2234,7 +2234,7 @@ namespace BriroDor.Measurements.CombinedGsm
                }
             }
 
-            if (measType != MAC.CombinedGsm.MeasType.ModulationOnly)
+            if (measType != MeasType.ModulationOnly)
             {
                numberOfOffsets = m_MacMeas.NumTransOffsets[config];
                for (int offsetCounter = 0; offsetCounter < numberOfOffsets; offsetCounter++)
@@ -2301,7 +2301,7 @@ namespace BriroDor.Measurements.CombinedGsm
             {
                // RMSVoltage averages the dB values directly. The other method averages them in
                // linear power and converts back.
-               if (m_MacMeas.ModulationAverageMethod == MAC.CombinedGsm.ModAverage.RMSVoltage)
+               if (m_MacMeas.ModulationAverageMethod == MAC.Orfs.ModAverage.RMSVoltage)
                {
                   averaged[indexAverage] = AverageScalar(input[indexAverage], averaged[indexAverage], averageCounter);
                }

@@ -134,7 +134,7 @@ namespace BriroDor.Measurements.CombinedGsm
             IEnumParameter measType = _data.SafeGet<IEnumParameter>("ORFS MeasType");
 
             // If measType is Switch Spectrum, turns OFF all Modulation Enable's
-            if ((BriroDor.MAC.CombinedGsm.MeasType)(measType.Value) == BriroDor.MAC.CombinedGsm.MeasType.SwitchSpectrum)
+            if ((MeasType)(measType.Value) == BriroDor.MAC.CombinedGsm.MeasType.SwitchSpectrum)
             {
                 for (int i = 0; i < m_ViewOrfsModEnableArray.Size; i++)
                 {
@@ -203,7 +203,7 @@ namespace BriroDor.Measurements.CombinedGsm
             IEnumParameter measType = _data.SafeGet<IEnumParameter>("ORFS MeasType");
 
             // If measType is Mod., turns  OFF all Trans Enable's
-            if ((BriroDor.MAC.CombinedGsm.MeasType)(measType.Value) == BriroDor.MAC.CombinedGsm.MeasType.ModSpectrum)
+            if ((MeasType)(measType.Value) == BriroDor.MAC.CombinedGsm.MeasType.ModSpectrum)
             {
                 for (int i = 0; i < m_ViewOrfsTransEnableArray.Size; i++)
                 {

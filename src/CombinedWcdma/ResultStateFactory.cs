@@ -23,7 +23,7 @@ using Agilent.TMFramework.DataVisualization;
 #endif
 
 using Spa = BriroDor.Physics.Analog;
-using Spd = BriroDor.Physics.Dsp;
+using Spd = Agilent.TMFrameworkInternal.DataAnalysis.Dsp;
 using Sp = BriroDor.Physics;
 using Aa = BriroDor.Application;
 using Dac = BriroDor.DataAccessClient;

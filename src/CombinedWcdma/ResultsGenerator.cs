@@ -990,7 +990,7 @@ namespace BriroDor.Measurements.CombinedWcdma
                     int codeIndex = m_MacMeas.ResultsTable[freqIndex].BebopTraces[i].PeakCdeCodeIndex;
                     slotPeakCdeCodeIndex[i] =codeIndex;
                     slotPeakCde[i * 4 + 1] = codeIndex;
-                    MAC.WcdmaDemodCommon.DemodIQPartType iqPart = m_MacMeas.ResultsTable[freqIndex].BebopTraces[i].PeakCdeIQPart;
+                    MAC.DemodIQPartType iqPart = m_MacMeas.ResultsTable[freqIndex].BebopTraces[i].PeakCdeIQPart;
                     slotPeakCdeIqPart[i] = ConvertIqPartMACEnumToString(iqPart);
                     slotPeakCdeIqPartDouble[i] = (int)ConvertIqPartMACEnumToMeasEnum(iqPart);
                     slotPeakCde[i * 4 + 2] = slotPeakCdeIqPartDouble[i];
@@ -1608,15 +1608,15 @@ namespace BriroDor.Measurements.CombinedWcdma
         /// IQ_COMBINE maps to an empty string and any unknown value maps to null. Callers store the
         /// result straight into string parameters and slot arrays.
         /// </summary>
-        private string ConvertIqPartMACEnumToString(MAC.WcdmaDemodCommon.DemodIQPartType iqPart)
+        private string ConvertIqPartMACEnumToString(MAC.DemodIQPartType iqPart)
         {
             switch (iqPart)
             {
-                case MAC.WcdmaDemodCommon.DemodIQPartType.I_PHASE:
+                case MAC.DemodIQPartType.I_PHASE:
                     return "I";
-                case MAC.WcdmaDemodCommon.DemodIQPartType.Q_PHASE:
+                case MAC.DemodIQPartType.Q_PHASE:
                     return "Q";
-                case MAC.WcdmaDemodCommon.DemodIQPartType.IQ_COMBINE:
+                case MAC.DemodIQPartType.IQ_COMBINE:
                     return string.Empty;
                 default:
                     return null;
@@ -1627,15 +1627,15 @@ namespace BriroDor.Measurements.CombinedWcdma
         /// Unknown values fall through to IQ_COMBINED, so this conversion always yields a defined
         /// branch.
         /// </summary>
-        private WcdmaEnums.DemodIqBranchType ConvertIqPartMACEnumToMeasEnum(MAC.WcdmaDemodCommon.DemodIQPartType iqPart)
+        private WcdmaEnums.DemodIqBranchType ConvertIqPartMACEnumToMeasEnum(MAC.DemodIQPartType iqPart)
         {
             switch (iqPart)
             {
-                case MAC.WcdmaDemodCommon.DemodIQPartType.I_PHASE:
+                case MAC.DemodIQPartType.I_PHASE:
                     return WcdmaEnums.DemodIqBranchType.I_PHASE;
-                case MAC.WcdmaDemodCommon.DemodIQPartType.Q_PHASE:
+                case MAC.DemodIQPartType.Q_PHASE:
                     return WcdmaEnums.DemodIqBranchType.Q_PHASE;
-                case MAC.WcdmaDemodCommon.DemodIQPartType.IQ_COMBINE:
+                case MAC.DemodIQPartType.IQ_COMBINE:
                 default:
                     return WcdmaEnums.DemodIqBranchType.IQ_COMBINED;
             }

@@ -16,6 +16,7 @@ using Keysight.SA.Data;
 using BriroDor.Measurements.WcdmaRho;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.DemodMeasUtil;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {

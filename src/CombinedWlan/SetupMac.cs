@@ -22,6 +22,7 @@ using IDoubleParameter = Keysight.SA.Data.IDoubleParameter;
 using IDataObject = Keysight.SA.Data.IDataObject;
 using IAmplitudeParameter = Keysight.SA.Data.IAmplitudeParameter;
 using IBooleanParameter = Keysight.SA.Data.IBooleanParameter;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.CombinedWlan
 {

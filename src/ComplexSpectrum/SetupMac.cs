@@ -20,8 +20,9 @@ using Keysight.Ccl.Api;
 using Xsa.Measurement.Core;
 using static BriroDor.MAC.IFGainEnums;
 using DateTime = System.DateTime;
-using IFTypes = BriroDor.MAC.PhysicsEnums.IFTypes;
+using IFTypes = Agilent.Physics.IFTypes;
 using Keysight.SA.Data;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.ComplexSpectrum {
     /// <summary>

@@ -594,7 +594,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
 
 			// Because LBW ifio requires sample rate to be set small then ifbw during ifio switch
 			// we have to pass ifbw to DoPreviewSettings to get the correct data 
-			Agilent.SAPhysics.IQPairs.CompleteEventArgs retData = SpecStateHelpers.DoPreviewSettings(_data, _IFBW.Value);
+			Agilent.SAPhysics.SweptBuckets.CompleteEventArgs retData = SpecStateHelpers.DoPreviewSettings(_data, _IFBW.Value);
 			var actualIFBW = retData.ActualIFBW;
 			// Sample rate comes from the IF bandwidth actually reached in the preview, not from
 			// the requested one.

@@ -9,6 +9,7 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using System.Collections.Generic;
 using Agilent.SAPhysics.SweptBuckets;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

@@ -9,6 +9,7 @@ using Keysight.Ccl.Api.UI;
 using System;
 using System.Collections;
 using System.ComponentModel;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

@@ -57,8 +57,8 @@ namespace BriroDor.Measurements.ComplexSpectrum
 
 			if (shouldAdjust == true && this._YAutoScaling.Value)
 			{
-				double iMax = BriroDor.Utils.ArrayUtil.AbsMax(this._ITrace.Value);
-				double qMax = BriroDor.Utils.ArrayUtil.AbsMax(this._QTrace.Value);
+				double iMax = EdgeEvm.ArrayUtil.AbsMax(this._ITrace.Value);
+				double qMax = EdgeEvm.ArrayUtil.AbsMax(this._QTrace.Value);
 				double max = iMax > qMax ? iMax : qMax;
 
 				// With all-zero traces the ratio below would give a zero scale, so the default is

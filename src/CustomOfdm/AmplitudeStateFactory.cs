@@ -26,7 +26,7 @@ namespace BriroDor.Measurements.CustomOfdm
             this._internalPreampState.WrapAround = true;
             this._internalPreampState.Key = "Internal Preamp";
             ((IScpiFactoryObject)this._internalPreampState).DisabledErrorMessage = ApplicationResourceHelper.GetMessage((Enum)BriroDor.Application.ResourceCatalog.files.Common.CommonResources.ModeDoesNotSupportPreamp);
-            ((ISetting)this._internalPreampState).SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.MeasurementSpecific;
+            ((ISetting)this._internalPreampState).SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasurementSpecific;
             // The remote command is registered only when the instrument has an internal preamp.
             // Without one, the setting has no remote command.
             if (BriroDor.Utils.IoUtils.InternalPreampAvailable)
@@ -39,7 +39,7 @@ namespace BriroDor.Measurements.CustomOfdm
             this._internalPreampBand.FormatProvider = (IFormatProvider)null;
             this._internalPreampBand.FormattedValue = "Full";
             this._internalPreampBand.Key = "Internal Preamp Band";
-            ((ISetting)this._internalPreampBand).SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.MeasurementSpecific;
+            ((ISetting)this._internalPreampBand).SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasurementSpecific;
             this._internalPreampBand.Value = (object)PreampBand.Full;
             this._internalPreampBand.WrapAround = true;
             // Returns early when no internal preamp is present, so the band remote command is

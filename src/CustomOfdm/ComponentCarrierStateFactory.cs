@@ -30,19 +30,19 @@ namespace BriroDor.Measurements.CustomOfdm
             _importComponentCarrier.DefaultValue = CustomOfdmComponentCarrier.CC0;
             _importComponentCarrier.Value = _importComponentCarrier.DefaultValue;
             // Import, save and recall selectors are not stored in saved state.
-            _importComponentCarrier.SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.None;
+            _importComponentCarrier.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             _recallDemodInfoDataType = new EnumParameter<SaveRecallDemodInfoDataType>(true);
             _recallDemodInfoDataType.Key = "RecallDemodInfoDataType";
             _recallDemodInfoDataType.DefaultValue = SaveRecallDemodInfoDataType.CcSetup;
             _recallDemodInfoDataType.Value = _recallDemodInfoDataType.DefaultValue;
-            _recallDemodInfoDataType.SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.None;
+            _recallDemodInfoDataType.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             _saveDemodInfoDataType = new EnumParameter<SaveRecallDemodInfoDataType>(true);
             _saveDemodInfoDataType.Key = "SaveDemodInfoDataType";
             _saveDemodInfoDataType.DefaultValue = SaveRecallDemodInfoDataType.PilotIq;
             _saveDemodInfoDataType.Value = _saveDemodInfoDataType.DefaultValue;
-            _saveDemodInfoDataType.SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.None;
+            _saveDemodInfoDataType.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
             // CC setup is a recall option only, so it stays disabled as a save type.
             _saveDemodInfoDataType.Members[SaveRecallDemodInfoDataType.CcSetup].DefaultEnableState = false;
             _saveDemodInfoDataType.Members[SaveRecallDemodInfoDataType.CcSetup].Enabled = false;
@@ -51,7 +51,7 @@ namespace BriroDor.Measurements.CustomOfdm
             _selectedCc.Key = "SelectedComponentCarrier";
             _selectedCc.DefaultValue = CustomOfdmComponentCarrier.CC0;
             _selectedCc.Value = _selectedCc.DefaultValue;
-            _selectedCc.SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.MeasurementSpecific;
+            _selectedCc.SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasurementSpecific;
 
             // Coarse steps of 100 kHz and knob steps of 10 kHz apply to offset and bandwidth. For
             // bandwidth these are replaced by the branch below.
@@ -60,7 +60,7 @@ namespace BriroDor.Measurements.CustomOfdm
 
             _ccFreqOffsetArray = new FrequencyParameterArray();
             _ccFreqOffsetArray.Key = "ComponentCarrierFreqOffsetArray";
-            _ccFreqOffsetArray.SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.MeasurementSpecific;
+            _ccFreqOffsetArray.SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasurementSpecific;
             _ccFreqOffsetArray.Size = maxNumberOfComponentCarriers;
             _ccFreqOffsetArray.DefaultValue = 0.0;
             // The offset is limited to ±3.5 GHz.
@@ -79,7 +79,7 @@ namespace BriroDor.Measurements.CustomOfdm
 
             _measureCarrierArray = new BooleanParameterArray();
             _measureCarrierArray.Key = "MeasureCarrier";
-            _measureCarrierArray.SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.MeasurementSpecific;
+            _measureCarrierArray.SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasurementSpecific;
             _measureCarrierArray.Size = maxNumberOfComponentCarriers;
             // The array-level default is true, but each element defaults to false. Only carrier 0
             // is measured by default.
@@ -99,7 +99,7 @@ namespace BriroDor.Measurements.CustomOfdm
 
             _infoBwArray = new FrequencyParameterArray();
             _infoBwArray.Key = "ComponentCarrierBWArray";
-            _infoBwArray.SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.MeasurementSpecific;
+            _infoBwArray.SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasurementSpecific;
             _infoBwArray.Size = maxNumberOfComponentCarriers;
             _infoBwArray.DefaultValue = 100e+6;
             // The bandwidth upper limit comes from the platform database. The lower limit is 1 kHz
@@ -139,7 +139,7 @@ namespace BriroDor.Measurements.CustomOfdm
 
             _invertSpecArray = new BooleanParameterArray();
             _invertSpecArray.Key = "ComponentCarrierInvertSpectrumArray";
-            _invertSpecArray.SaveRecallType = BriroDor.Measurements.Common.SaveRecallType.MeasurementSpecific;
+            _invertSpecArray.SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasurementSpecific;
             _invertSpecArray.Size = maxNumberOfComponentCarriers;
             _invertSpecArray.DefaultValue = false;
 

@@ -112,7 +112,7 @@ namespace BriroDor.Measurements.CustomOfdm
 
             // Physics data source location
             _diagAcqParamsEvents.PhysicsSourceLocationType = PhysicsEnums.LocationType.Frontend;
-            _diagAcqParamsEvents.SignalInput = PhysicsEnums.SignalInput.RfIn;
+            _diagAcqParamsEvents.SignalInput = Types.SignalInput.RfIn;
 
             _diagAcqParamsEvents.UpdateDiagAcqData += DiagDataAcqParamGroup_UpdateDiagAcqData;
 

@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.CustomOfdm
             // The radio standard starts as Undefined, so a fresh or preset state has no standard
             // applied until one is chosen.
             _radioStd = new EnumParameter<CustomOfdmStandard>(true, null);
-            _radioStd.Key = Names.RadioStandard;
+            _radioStd.Key = Types.RadioStandard;
             _radioStd.DefaultValue = CustomOfdmStandard.Undefined;
             _radioStd.Value = CustomOfdmStandard.Undefined;
             _radioStd.SaveRecallType = SaveRecallType.State;

@@ -261,7 +261,7 @@ namespace BriroDor.Measurements.DDemod
         protected override void PresetToStandard()
         {
             // get the radio standard and preset to standard parameters
-            IEnumParameter radioStandard = DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
+            IEnumParameter radioStandard = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
             IEnumParameter digitalDemodPresetTo = DataDictionary.SafeGet<IEnumParameter>(Names.DigitalDemodPresetTo);
 
             // Each standard and preset pair selects at most one preset; a pair not listed here

@@ -404,7 +404,7 @@ namespace BriroDor.Measurements.DDemod
 
             #region Abort and Restart
             List<string> keyList = new List<string>(new string[]{
-                Names.RadioStandard, "Center Frequency", "InfoBandwidth", "Average State", "Average Number", 
+                Types.RadioStandard, "Center Frequency", "InfoBandwidth", "Average State", "Average Number", 
                 "Average Mode", "ModulationFormat","SymbolRate", "MeasInterval", "PointsPerSymbol", 
                 "MeasFilterType","RefFilterType", "FilterAlpha", "FilterBT", "BurstSearchLength",
                 "BurstSearchState", "MinBurstLengthInSymbol", "MaxBurstLengthInSymbol", "BurstSearchThreshold", 

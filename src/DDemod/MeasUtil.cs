@@ -9,7 +9,7 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Instrument;
 using BriroDor.Types;
-using InstConfig = BriroDor.Instrument.InstrumentConfiguration;
+using InstConfig = BriroDor.Instrument.Shared.Data.InstrumentConfiguration;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa.HardwareExtensions;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -71,7 +71,7 @@ namespace BriroDor.Measurements.DDemod
             _symbolList.DefaultValue = new Ccl.ListValue(new int[] { 0, 1, 2, 3 });
             _symbolList.Value = _symbolList.DefaultValue;
             _symbolList.DisplayName = "Symbols";
-            _symbolList.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.GlobalBinarySetting;
+            _symbolList.SaveRecallType = Data.SaveRecallTypes.GlobalBinarySetting;
         }
 
         /// <summary>

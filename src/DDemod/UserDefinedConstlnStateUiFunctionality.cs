@@ -78,15 +78,15 @@ namespace BriroDor.Measurements.DDemod
                 // A single string element is shared by both commands, so STORe and LOAD take their
                 // file name from the same parameter.
                 Ccl.StringDataElement elem = new Ccl.StringDataElement(string.Empty);
-                Scpi.StringParameter fileNameParam = new Scpi.StringParameter(elem);
+                Keysight.SA.Data.StringParameter fileNameParam = new Keysight.SA.Data.StringParameter(elem);
 
-                UI.CommandUIAction importStateAction = new UI.CommandUIAction
+                UIAdapters.CommandUIAction importStateAction = new UIAdapters.CommandUIAction
                     (new ExportImportDelegate(this.ExportConstlnStateFile), null, elem);
 
                 Scpi.ScpiCommand setupCmd = new Scpi.ScpiCommand(fileNameParam, importStateAction);
                 tree.AddNodeToRoot(":MMEMory:STORe:CONStln:STATe", setupCmd, null);
 
-                importStateAction = new UI.CommandUIAction
+                importStateAction = new UIAdapters.CommandUIAction
                     (new ExportImportDelegate(this.ImportConstlnStateFile), null, elem);
 
                 setupCmd = new Scpi.ScpiCommand(fileNameParam, importStateAction);

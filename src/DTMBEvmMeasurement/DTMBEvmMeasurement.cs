@@ -23,6 +23,7 @@ using BriroDor.Instrument.Shared.Utils;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 
 namespace BriroDor.Measurements.DTMBEvmMeasurement

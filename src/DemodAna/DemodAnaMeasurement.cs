@@ -40,7 +40,7 @@ namespace BriroDor.Measurements.DemodAna {
 			// Span is preset again only for recalls carrying PreserveMask or FileHeader bits; the
 			// as-cast assumes the event args are SaveRecallTypeArgs and throws a null reference
 			// otherwise.
-			if (span != null && (((e as SaveRecallTypeArgs).Type & (Keysight.SA.Serialize.SaveRecallType.PreserveMask | Keysight.SA.Serialize.SaveRecallType.FileHeader)) != 0)) {
+			if (span != null && (((e as SaveRecallTypeArgs).Type & (SA.Serialize.SaveRecallType.PreserveMask | SA.Serialize.SaveRecallType.FileHeader)) != 0)) {
 				span.Preset();			// Restore Span from Screen Area calculations.
 			}
 		}

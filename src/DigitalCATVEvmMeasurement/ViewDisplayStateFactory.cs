@@ -241,20 +241,20 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             // One slot more than the x arrays. The y side has four aliases, including the MER
             // entry, while the x side has three.
             m_yScaleDiv.Size = WINDOW_NUMBER + 1;
-            m_yScaleDiv.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.ViewSettings;
+            m_yScaleDiv.SaveRecallType = Data.SaveRecallTypes.ViewSettings;
 
             m_yScaleRef.MaximumValue = DoubleParameterMax;
             m_yScaleRef.MinimumValue = DoubleParameterMin;
             m_yScaleRef.Key = "YScaleRef";
             m_yScaleRef.Size = WINDOW_NUMBER + 1;
-            m_yScaleRef.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.ViewSettings;
+            m_yScaleRef.SaveRecallType = Data.SaveRecallTypes.ViewSettings;
 
             // The enum array is created with a Center default and then replaces the instance made
             // above. Key, Size and save/recall must therefore be set after this call, not before.
             m_yScaleRefPos = EnumParameterArray<YRefPosition>.EasyCreateEnumParameterArray(YRefPosition.Center, true);
             m_yScaleRefPos.Key = "YScaleRefPos";
             m_yScaleRefPos.Size = WINDOW_NUMBER + 1;
-            m_yScaleRefPos.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.ViewSettings;
+            m_yScaleRefPos.SaveRecallType = Data.SaveRecallTypes.ViewSettings;
             // The loop runs after Size is set so it covers every element. Order gives the sequence
             // the positions cycle through (Top, Center, Bottom).
             for (int i = 0; i < m_yScaleRefPos.Size; i++)
@@ -269,7 +269,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             m_yScaleAuto.DefaultValue = true;
             m_yScaleAuto.Key = "YScaleAuto";
             m_yScaleAuto.Size = WINDOW_NUMBER + 1;
-            m_yScaleAuto.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.ViewSettings;
+            m_yScaleAuto.SaveRecallType = Data.SaveRecallTypes.ViewSettings;
 
             m_xScaleDiv.MaximumValue = IntParameterMax;
             m_xScaleDiv.MinimumValue = IntParameterMin;
@@ -277,20 +277,20 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             // Sized without the extra slot, so an x lookup with the index used only for MER on the
             // y side would fall outside this array.
             m_xScaleDiv.Size = WINDOW_NUMBER;
-            m_xScaleDiv.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.ViewSettings;
+            m_xScaleDiv.SaveRecallType = Data.SaveRecallTypes.ViewSettings;
 
             m_xScaleRef.MaximumValue = IntParameterMax;
             m_xScaleRef.MinimumValue = IntParameterMin;
             m_xScaleRef.Key = "XScaleRef";
             m_xScaleRef.Size = WINDOW_NUMBER;
-            m_xScaleRef.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.ViewSettings;
+            m_xScaleRef.SaveRecallType = Data.SaveRecallTypes.ViewSettings;
 
             // Same replacement pattern as the y reference position. Symbol-axis x positions
             // default to Left.
             m_xScaleRefPos = EnumParameterArray<XRefPosition>.EasyCreateEnumParameterArray(XRefPosition.Left, true);
             m_xScaleRefPos.Key = "XScaleRefPos";
             m_xScaleRefPos.Size = WINDOW_NUMBER;
-            m_xScaleRefPos.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.ViewSettings;
+            m_xScaleRefPos.SaveRecallType = Data.SaveRecallTypes.ViewSettings;
             // Cycle order Left, Center, Right. This must follow the Size assignment so that every
             // window gets it.
             for (int i = 0; i < m_xScaleRefPos.Size; i++)
@@ -303,7 +303,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             m_xScaleAuto.DefaultValue = true;
             m_xScaleAuto.Key = "XScaleAuto";
             m_xScaleAuto.Size = WINDOW_NUMBER;
-            m_xScaleAuto.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.ViewSettings;
+            m_xScaleAuto.SaveRecallType = Data.SaveRecallTypes.ViewSettings;
         }
 
         /// <summary>

@@ -16,6 +16,8 @@ using Keysight.SA.Data;
 using BriroDor.Names;
 using Keysight.Ccl.Api.UI.Scpi;
 using ScpiCommand = Keysight.SA.Data.DeprecatedScpiAttribute;
+using BriroDor.Names;
+using Keysight.SA.Data;
 #else
 #endif
 
@@ -160,7 +162,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
 	#endregion
 
 	#region SetupOnlyDepInfo
-	public class SetupOnlyDepInfo: BriroDor.Measurements.SetupOnlyDepInfo
+	public class SetupOnlyDepInfo: SetupOnlyDepInfo
     {
         public SetupOnlyDepInfo(IMeasurement meas, IDataDictionary data) : base(meas, data)
         {

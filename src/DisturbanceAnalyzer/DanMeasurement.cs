@@ -34,7 +34,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
     using Xsa.Measurement.Core;
 
     using AbortEventArgs = BriroDor.Application.AbortEventArgs;
-    using AmplitudeUnits = BriroDor.Types.AmplitudeUnits;
+    using AmplitudeUnits = Physics.AmplitudeUnits;
     using DataDictionary = Keysight.SA.Data.DataDictionary;
 
     #endregion

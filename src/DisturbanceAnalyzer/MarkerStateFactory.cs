@@ -53,7 +53,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             this.m_isAnyMarkerOn.FormatProvider = null;
             this.m_isAnyMarkerOn.FormattedValue = "Off";
             this.m_isAnyMarkerOn.Key = "m_isAnyMarkerOn";
-            this.m_isAnyMarkerOn.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.Auto;
+            this.m_isAnyMarkerOn.SaveRecallType = Data.SaveRecallTypes.Auto;
             base._scpiExtender.SetScpiCommand(this.m_isAnyMarkerOn, null);
             base._scpiExtender.SetScpiQuery(this.m_isAnyMarkerOn, null);
             this.m_isAnyMarkerOn.Value = false;
@@ -67,7 +67,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             this.m_isMarkerFctnOnArray.DefaultValue = false;
             this.m_isMarkerFctnOnArray.DisabledErrorMessage = "";
             this.m_isMarkerFctnOnArray.Key = "m_isMarkerFctnOnArray";
-            this.m_isMarkerFctnOnArray.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.Auto;
+            this.m_isMarkerFctnOnArray.SaveRecallType = Data.SaveRecallTypes.Auto;
             this.m_isMarkerFctnOnArray.Size = 12;
             // 
             // m_ContinuousPeakSearch
@@ -78,7 +78,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             this.m_ContinuousPeakSearch.DefaultValue = false;
             this.m_ContinuousPeakSearch.DisabledErrorMessage = "";
             this.m_ContinuousPeakSearch.Key = "m_ContinuousPeakSearch";
-            this.m_ContinuousPeakSearch.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.Auto;
+            this.m_ContinuousPeakSearch.SaveRecallType = Data.SaveRecallTypes.Auto;
             this.m_ContinuousPeakSearch.Size = 12;
             //
             // m_markerAbsY
@@ -128,7 +128,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             this.m_markerIntTraceArray.DefaultValue = 1;
             this.m_markerIntTraceArray.DisabledErrorMessage = "";
             this.m_markerIntTraceArray.Key = "m_markerIntTraceArray";
-            this.m_markerIntTraceArray.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.Auto;
+            this.m_markerIntTraceArray.SaveRecallType = Data.SaveRecallTypes.Auto;
             this.m_markerIntTraceArray.Size = c_NumberOfMarkers;
             this.m_markerIntTraceArray.Key = BriroDor.Measurements.DisturbanceAnalyzer.NameStrings.MarkerIntTraceArray;
             this.m_markerIntTraceArray.SaveRecallType = SaveRecallTypes.Auto;

@@ -9,7 +9,7 @@ using BriroDor.Dsp;
 using BriroDor.Graph;
 using Common.DR;
 using Keysight.SA.Hooks;
-using static BriroDor.Measurements.EVMDigitalVideoMeasurement.StateFactoryDigitalVideoModeSetup;
+using static BriroDor.Measurements.StateFactoryDigitalVideoModeSetup;
 using static BriroDor.Measurements.EVMDigitalVideoMeasurement.DigVidModAnalysis;
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement

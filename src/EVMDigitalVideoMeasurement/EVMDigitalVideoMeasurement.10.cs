@@ -103,7 +103,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 					// Convert log scale to linear
 					powerSum = System.Math.Pow(10, ((chnp.Value - 10) / 10)) * m_IqRawData.Length;
 					// do the average
-					powerSumAvg = BriroDor.BackusDsp.Averaging.DoAverage(powerSum, powerSumAvg, _averageCounter.Value, Averaging.AverageType.Scalar);
+					powerSumAvg = Averaging.DoAverage(powerSum, powerSumAvg, _averageCounter.Value, Averaging.AverageType.Scalar);
 					// Convert linear to dB
 					csc.Value = 10 * System.Math.Log10(powerSumAvg / m_IqRawData.Length) + 10;
 				}

@@ -248,7 +248,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
                             // The capture buffer must be filled before IQDataTable is read,
                             // because the saved table comes from the application's capture data.
                             StoreRawdataToCaptureBuffer();
-                            SA.Application.IIQCaptureApplication app = this.ParentApplication as IIQCaptureApplication;
+                            Application.IIQCaptureApplication app = this.ParentApplication as IIQCaptureApplication;
                             Hashtable ht = new Hashtable();
 
                             SpannedArray<float> dataFloat = app.IQDataTable["DataFloat"] as SpannedArray<float>;

@@ -44,7 +44,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             factoryManager.Add(new DiagAcqParamFactory(this.DataDictionary, ScpiName), true);
             m_diagAcqParamsEvents = new DiagAcqParamEventHandlers(DataDictionary, ScpiName);
             m_diagAcqParamsEvents.PhysicsSourceLocationType = pe.LocationType.Baseband;
-            m_diagAcqParamsEvents.SignalInput = pe.SignalInput.Rf;
+            m_diagAcqParamsEvents.SignalInput = Types.SignalInput.Rf;
 
             // Trigger parameters
             factoryManager.Add(new TriggerParamFactory(DataDictionary, ScpiName, this.MeasConfig.SupportBBIQ), true);

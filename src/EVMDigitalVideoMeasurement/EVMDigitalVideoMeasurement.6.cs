@@ -4,6 +4,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SA.InstConf;
 using Keysight.SA.InstConfInterfaces;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement

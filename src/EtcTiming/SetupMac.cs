@@ -59,7 +59,7 @@ namespace BriroDor.Measurements.EtcTiming
 		{
 			_MacMeas.IFBW = ((IFrequencyParameter)_Data["TIM_InfoBw"]).Value;
 			_MacMeas.FilterShape = (MAC.PhysicsEnums.RBWType)((IEnumParameter)_Data["TIM_IFFilterType"]).Value;
-			_MacMeas.TimeCorrections = (MAC.PhysicsEnums.OnOff)((IEnumParameter)_Data["TIM_IFFlatnessOnOff"]).Value;
+			_MacMeas.TimeCorrections = (MAC.MiscEnums.OnOff)((IEnumParameter)_Data["TIM_IFFlatnessOnOff"]).Value;
 			_MacMeas.PreFilterBW = ((IFrequencyParameter)_Data["TIM_PreAdcFilterBw"]).Value;
 		}
 

@@ -4,6 +4,7 @@ using BriroDor.Interop;
 using BriroDor.Types;
 using BriroDor.MAC;
 using BriroDor.MAC.Sequencer;
+using BTAcpEnums = BriroDor.MAC.BTAcpEnums;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -1,3 +1,4 @@
+using AclrEnum = BriroDor.MAC.AclrEnum;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using System.Collections;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
 using BriroDor.CSP.ImplementationExtensions;
-using static BriroDor.Measurements.FlexibleCaptureMeasurement.StateFactoryTdscdmaModeSetup;
+using static BriroDor.Measurements.StateFactoryTdscdmaModeSetup;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

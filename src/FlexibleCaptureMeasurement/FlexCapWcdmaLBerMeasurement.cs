@@ -12,6 +12,7 @@ using BriroDor.Measurements.TestModel;
 using BriroDor.Utils;
 
 using BriroDor.Measurements.DemodMeasUtil;
+using WcdmaDemodCommon = BriroDor.MAC.WcdmaDemodCommon;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -171,9 +171,9 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                     m_wlanInterface.DSSSResultLengthAuto = false;
                 }
                 m_wlanInterface.DSSSTrkPhase = DDUtil.ExtractBoolVal(m_Dict, Measurements.WlanEvm.NameStrings.TrackPhase);
-                m_wlanInterface.DSSSDescramble = (MAC.WlanModAccuracyBebopHandler.DescrType)DDUtil.ExtractEnumVal(m_Dict, Measurements.WlanEvm.NameStrings.Descramble);
-                m_wlanInterface.DSSSMeasFilter = (MAC.WlanModAccuracyBebopHandler.MeasFilterType)DDUtil.ExtractEnumVal(m_Dict, Measurements.WlanEvm.NameStrings.MeasFilterType);
-                m_wlanInterface.DSSSRefFilter = (MAC.WlanModAccuracyBebopHandler.RefFilterType)DDUtil.ExtractEnumVal(m_Dict, Measurements.WlanEvm.NameStrings.RefFilterType);
+                m_wlanInterface.DSSSDescramble = (Keysight.SA.Data.WlanModAccuracyBebopHandler.DescrType)DDUtil.ExtractEnumVal(m_Dict, Measurements.WlanEvm.NameStrings.Descramble);
+                m_wlanInterface.DSSSMeasFilter = (Keysight.SA.Data.WlanModAccuracyBebopHandler.MeasFilterType)DDUtil.ExtractEnumVal(m_Dict, Measurements.WlanEvm.NameStrings.MeasFilterType);
+                m_wlanInterface.DSSSRefFilter = (Keysight.SA.Data.WlanModAccuracyBebopHandler.RefFilterType)DDUtil.ExtractEnumVal(m_Dict, Measurements.WlanEvm.NameStrings.RefFilterType);
 
                 switch ((Measurements.WlanEvm.ModFormatType)DDUtil.ExtractEnumVal(m_Dict, Measurements.WlanEvm.NameStrings.ModFormat))
                 {
@@ -182,41 +182,41 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                     // detection with BARKER1 as the format placeholder.
                     default:
                         m_wlanInterface.DSSSDataModAuto = true;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.BARKER1;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.BARKER1;
                         break;
                     case Measurements.WlanEvm.ModFormatType.BAKER1:
                         m_wlanInterface.DSSSDataModAuto = false;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.BARKER1;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.BARKER1;
                         break;
                     case Measurements.WlanEvm.ModFormatType.BAKER2:
                         m_wlanInterface.DSSSDataModAuto = false;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.BARKER2;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.BARKER2;
                         break;
                     // CCK11 maps to the plain CCK5_5or11 format while CCK5_5 maps to the _CE
                     // variant; the two entries are not interchangeable.
                     case Measurements.WlanEvm.ModFormatType.CCK11:
                         m_wlanInterface.DSSSDataModAuto = false;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.CCK5_5or11;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.CCK5_5or11;
                         break;
                     case Measurements.WlanEvm.ModFormatType.CCK5_5:
                         m_wlanInterface.DSSSDataModAuto = false;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.CCK5_5or11_CE;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.CCK5_5or11_CE;
                         break;
                     case Measurements.WlanEvm.ModFormatType.PBCC5_5:
                         m_wlanInterface.DSSSDataModAuto = false;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.PBCC5_5;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.PBCC5_5;
                         break;
                     case Measurements.WlanEvm.ModFormatType.PBCC11:
                         m_wlanInterface.DSSSDataModAuto = false;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.PBCC11;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.PBCC11;
                         break;
                     case Measurements.WlanEvm.ModFormatType.PBCC22:
                         m_wlanInterface.DSSSDataModAuto = false;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.PBCC22;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.PBCC22;
                         break;
                     case Measurements.WlanEvm.ModFormatType.PBCC33:
                         m_wlanInterface.DSSSDataModAuto = false;
-                        m_wlanInterface.DSSSDataModFmtIn = MAC.ModAccuracyBebopHandler.DSSSDataModFormat.PBCC33;
+                        m_wlanInterface.DSSSDataModFmtIn = Keysight.SA.Physics.ModAccuracyBebopHandler.DSSSDataModFormat.PBCC33;
                         break;
                 }
             }

@@ -63,14 +63,14 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             m_diagDataAcqParamGroup.PhysicsSourceLocationType = BriroDor.MAC.PhysicsEnums.LocationType.NotApplicable;
             m_diagDataAcqParamGroup.PhysicsSourceLocation = "PSA1";
             m_diagDataAcqParamGroup.SimulationType = BriroDor.MAC.PhysicsEnums.SimulationType.None_real_measurements;
-            m_diagDataAcqParamGroup.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.Available_RF_In;
+            m_diagDataAcqParamGroup.SignalInput = Types.SignalInput.Available_RF_In;
 
             // Both the plain properties and the parameter values are set to the same
             // real-measurement defaults.
             m_diagDataAcqParamGroup.PhysicsSourceLocationTypeEnum.Value = BriroDor.MAC.PhysicsEnums.LocationType.NotApplicable;
             m_diagDataAcqParamGroup.LanSourceLocation.Value = "PSA1";
             m_diagDataAcqParamGroup.SimulationTypeEnum.Value = BriroDor.MAC.PhysicsEnums.SimulationType.None_real_measurements;
-            m_diagDataAcqParamGroup.SignalInputEnum.Value = BriroDor.MAC.PhysicsEnums.SignalInput.Available_RF_In;
+            m_diagDataAcqParamGroup.SignalInputEnum.Value = Types.SignalInput.Available_RF_In;
         }
 
         /// <summary>

@@ -212,7 +212,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 				measResults = measDescriptor.GetMeasurementResultArray(MeasDescriptorEnum);
 			}
 			// The engineering formatter supplies the A4 format used below.
-			IFormatProvider formatProviderMagnitude = Keysight.Ccl.Api.UI.EngineeringFormatter.Default;
+			IFormatProvider formatProviderMagnitude = Agilent.TMFrameworkInternal.EngineeringFormatter.Default;
 			if(null != measResults)
 			{
 				// NaN marks a value that was not measured and is shown as "---"; otherwise the

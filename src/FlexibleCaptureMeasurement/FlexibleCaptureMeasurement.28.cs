@@ -12,7 +12,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     using BriroDor.MAC;
     using Agilent.TMFramework;
 
-    using Error = Agilent.TMFramework.ErrorLog.Error;
+    using Error = Application.ErrorLog.Error;
     using MeasurementError = BriroDor.Application.ErrorLog.MeasurementError;
     using Agilent.TMFramework.DataVisualization;
     using System.Runtime.CompilerServices;

@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Application.ResourceCatalog;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -113,7 +113,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
 			// Display section: Scale Per Div parameter
 			m_yScalePerDiv = new RelativeAmplitudeParameter();
-            m_yScalePerDiv.DisplayName = ResourceCatalog.SoftpanelResources.ScalePerDiv;
+            m_yScalePerDiv.DisplayName = Application.ResourceCatalog.SoftpanelResources.ScalePerDiv;
 			m_yScalePerDiv.FormatString = "{0:F2}dB";
 			m_yScalePerDiv.Accuracy = AccuracyFactory.Fixed(1);
 			m_yScalePerDiv.Key = "YScalePerDiv";			

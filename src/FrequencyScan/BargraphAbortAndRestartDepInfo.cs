@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.FrequencyScan
                         {
                             // move the dirty marker only if frequency change causes band cross
                             if (m_meas.MonSpecEngine.RFPresel_BandLock ==
-                                GPSA.FftBucketProviderEmcTime.GetBandLock(_centFreq.Value))
+                                StateMachine.FftBucketProviderEmcTime.GetBandLock(_centFreq.Value))
                                 return;
                         }
                         else if (m_meas.IsProcessingRPG)

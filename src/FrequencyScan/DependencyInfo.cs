@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
             IPhysicsRequestFactories physicsRequestFactoryies = InstrumentServiceProvider.GetService<IPhysicsRequestFactories>();
             Agilent.Physics.PhysicsRequestFactory physicsFactory = (Agilent.Physics.PhysicsRequestFactory)physicsRequestFactoryies.SAPhysicsRequestFactory;
-            m_sweepTimeRule = new SweepTimeRule(physicsFactory, Agilent.Physics.DataSource.LocationType.Hardware, false);
+            m_sweepTimeRule = new SweepTimeRule(physicsFactory, Utils.DataSource.LocationType.Hardware, false);
 
             _data = info;
 

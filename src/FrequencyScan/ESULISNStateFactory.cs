@@ -1,4 +1,5 @@
 using Agilent.Physics;
+using Common.DR;
 namespace BriroDor.Measurements.FrequencyScan {
     using System.Text;
 

@@ -8,7 +8,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using Keysight.SA.Hooks;
 using OM=BriroDor.Vsa.LTE.UI.ObjectModel;
-using static BriroDor.Measurements.FrequencyScan.EmiUtilities;
+using static BriroDor.Measurements.EmiUtilities;
 using Agilent.Common.MemoryManager;
 using BriroDor;
 using static BriroDor.Measurements.FrequencyScan.AxisConversionUtilities;

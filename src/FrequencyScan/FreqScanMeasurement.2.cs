@@ -488,7 +488,7 @@ namespace BriroDor.Measurements.FrequencyScan
             var portParam = _dataDictionary.SafeGet<IEnumParameterArray>(NameStrings.RangeInput);
             var external = _dataDictionary.SafeGet<MixerSetup>("MixerSetup"); //"Mixer Setup"
             // One sweep-time rule instance is reused for every range and trace checked below.
-            var calc = new SweepTimeRule(_prf, default(Agilent.Physics.DataSource.LocationType), false);
+            var calc = new SweepTimeRule(_prf, default(Utils.DataSource.LocationType), false);
 
 			// Only swept scans can be uncalibrated or too fast; any other scan type clears both
 			// flags.

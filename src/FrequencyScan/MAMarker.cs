@@ -1,4 +1,5 @@
 using BriroDor.Names;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.FrequencyScan
 {
     using System;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using InstInterfaces = BriroDor.InstInterfaces;
 using Visa = BriroDor.Vsa;
-using Limits = BriroDor.Limits;
+using Limits = BriroDor.Measurements.ComplexSpectrum.Limits;
 using Measurement = BriroDor.Application.IMeasurement;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa;

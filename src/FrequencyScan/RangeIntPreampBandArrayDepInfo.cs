@@ -13,7 +13,7 @@ namespace BriroDor.Measurements.FrequencyScan
     {
         private Keysight.SA.Data.IEnumParameterArray m_preampBandArray;
 
-        public RangeIntPreampBandArrayDepInfo(Keysight.SA.Data.IDataDictionary info)
+        public RangeIntPreampBandArrayDepInfo(InstInterfaces.IDataDictionary info)
             : base((Keysight.SA.Data.IParameterArray)info[NameStrings.RangeIntPreampBand])
         {
             _data = info;

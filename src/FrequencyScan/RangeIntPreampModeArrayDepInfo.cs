@@ -18,7 +18,7 @@ namespace BriroDor.Measurements.FrequencyScan
         private Keysight.SA.Data.IEnumParameterArray _preampBandArray;
         private Keysight.SA.Data.IBooleanParameterArray _preampStateArray;
 
-        public RangeIntPreampModeArrayDepInfo(Keysight.SA.Data.IDataDictionary info)
+        public RangeIntPreampModeArrayDepInfo(InstInterfaces.IDataDictionary info)
             : base((Keysight.SA.Data.IParameterArray)info["RangeIntPreampMode"], _superiors)
         {
             _data = info;

@@ -1,6 +1,6 @@
 using System;
 using BriroDor.InstInterfaces;
-using MeasComplex = BriroDor.Measurements.Common.Complex;
+using MeasComplex = Agilent.TMFrameworkInternal.Complex;
 using BriroDor.Types;
 using System.Collections;
 using BriroDor.GPSA.Rules;
@@ -44,7 +44,7 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             IPhysicsRequestFactories factories = InstrumentServiceProvider.GetService<IPhysicsRequestFactories>();
             Agilent.Physics.PhysicsRequestFactory physFactory = (Agilent.Physics.PhysicsRequestFactory)factories.SAPhysicsRequestFactory;
-            sweepTimeRule = new BriroDor.GPSA.Rules.SweepTimeRule(physFactory, Agilent.Physics.DataSource.LocationType.Main, false);
+            sweepTimeRule = new BriroDor.GPSA.Rules.SweepTimeRule(physFactory, Utils.DataSource.LocationType.Main, false);
 
             m_rangeParametersArray = new ArrayList();
             _acgParams = new ArrayList();

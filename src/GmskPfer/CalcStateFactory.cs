@@ -57,7 +57,7 @@ namespace BriroDor.Measurements.GmskPfer
             m_limitTestState.Value = m_limitTestState.DefaultValue;
             // UserPreference recall type is used on every limit here, so all nine follow the same
             // save/recall rule.
-            m_limitTestState.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitTestState.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             
             m_limitRmsPhaseErrBts = new Keysight.SA.Data.DoubleParameter();
             m_limitRmsPhaseErrBts.Key = "RMS Phase Error Limit for BTS";
@@ -69,7 +69,7 @@ namespace BriroDor.Measurements.GmskPfer
             // change the other.
             m_limitRmsPhaseErrBts.DefaultValue = 5.0;
             m_limitRmsPhaseErrBts.Value = m_limitRmsPhaseErrBts.DefaultValue;
-            m_limitRmsPhaseErrBts.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitRmsPhaseErrBts.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             m_limitRmsPhaseErrBts.FormatString = "{0:F1}";
             m_limitRmsPhaseErrBts.FormattedValueSuffix = "°";
             m_limitRmsPhaseErrBts.Accuracy = freqDigits;
@@ -83,7 +83,7 @@ namespace BriroDor.Measurements.GmskPfer
             m_limitRmsPhaseErrMs.MinValue = 0.0;
             m_limitRmsPhaseErrMs.DefaultValue = 5.0;
             m_limitRmsPhaseErrMs.Value = m_limitRmsPhaseErrMs.DefaultValue;
-            m_limitRmsPhaseErrMs.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitRmsPhaseErrMs.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             m_limitRmsPhaseErrMs.FormatString = "{0:F1}";
             m_limitRmsPhaseErrMs.FormattedValueSuffix = "°";
             m_limitRmsPhaseErrMs.Accuracy = freqDigits;
@@ -98,7 +98,7 @@ namespace BriroDor.Measurements.GmskPfer
             // Peak phase limits default to 20.0°, four times the RMS default.
             m_limitPeakPhaseErrBts.DefaultValue = 20.0;
             m_limitPeakPhaseErrBts.Value = m_limitPeakPhaseErrBts.DefaultValue;
-            m_limitPeakPhaseErrBts.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitPeakPhaseErrBts.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             m_limitPeakPhaseErrBts.FormatString = "{0:F1}";
             m_limitPeakPhaseErrBts.FormattedValueSuffix = "°";
             m_limitPeakPhaseErrBts.Accuracy = freqDigits;
@@ -112,7 +112,7 @@ namespace BriroDor.Measurements.GmskPfer
             m_limitPeakPhaseErrMs.MinValue = 0.0;
             m_limitPeakPhaseErrMs.DefaultValue = 20.0;
             m_limitPeakPhaseErrMs.Value = m_limitPeakPhaseErrMs.DefaultValue;
-            m_limitPeakPhaseErrMs.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitPeakPhaseErrMs.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             m_limitPeakPhaseErrMs.FormatString = "{0:F1}";
             m_limitPeakPhaseErrMs.FormattedValueSuffix = "°";
             m_limitPeakPhaseErrMs.Accuracy = freqDigits;
@@ -129,7 +129,7 @@ namespace BriroDor.Measurements.GmskPfer
             // BTS and mBTS default to 0.05 ppm, while pBTS and MS default to 0.1 ppm.
             m_limitFreqErrBts.DefaultValue = 0.05;
             m_limitFreqErrBts.Value = m_limitFreqErrBts.DefaultValue;
-            m_limitFreqErrBts.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitFreqErrBts.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             m_limitFreqErrBts.FormatString = "{0:F2}";
             m_limitFreqErrBts.FormattedValueSuffix = "ppm";
             m_limitFreqErrBts.Accuracy = percentDigits;
@@ -143,7 +143,7 @@ namespace BriroDor.Measurements.GmskPfer
             m_limitFreqErrMBts.MinValue = 0.0;
             m_limitFreqErrMBts.DefaultValue = 0.05;
             m_limitFreqErrMBts.Value = m_limitFreqErrMBts.DefaultValue;
-            m_limitFreqErrMBts.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitFreqErrMBts.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             m_limitFreqErrMBts.FormatString = "{0:F2}";
             m_limitFreqErrMBts.FormattedValueSuffix = "ppm";
             m_limitFreqErrMBts.Accuracy = percentDigits;
@@ -157,7 +157,7 @@ namespace BriroDor.Measurements.GmskPfer
             m_limitFreqErrPBts.MinValue = 0.0;
             m_limitFreqErrPBts.DefaultValue = 0.1;
             m_limitFreqErrPBts.Value = m_limitFreqErrPBts.DefaultValue;
-            m_limitFreqErrPBts.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitFreqErrPBts.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             m_limitFreqErrPBts.FormatString = "{0:F2}";
             m_limitFreqErrPBts.FormattedValueSuffix = "ppm";
             m_limitFreqErrPBts.Accuracy = percentDigits;
@@ -171,7 +171,7 @@ namespace BriroDor.Measurements.GmskPfer
             m_limitFreqErrMs.MinValue = 0.0;
             m_limitFreqErrMs.DefaultValue = 0.1;
             m_limitFreqErrMs.Value = m_limitFreqErrMs.DefaultValue;
-            m_limitFreqErrMs.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.UserPreference;
+            m_limitFreqErrMs.SaveRecallType = Data.SaveRecallTypes.UserPreference;
             m_limitFreqErrMs.FormatString = "{0:F2}";
             m_limitFreqErrMs.FormattedValueSuffix = "ppm";
             m_limitFreqErrMs.Accuracy = percentDigits;

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BriroDor.Types;
-using MessagingResources = BriroDor.Messaging.ResourceCatalog.Resources;
+using MessagingResources = Keysight.NativeMemory.Arrays.ResourceCatalog.Resources;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

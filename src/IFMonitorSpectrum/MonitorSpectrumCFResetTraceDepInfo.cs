@@ -15,7 +15,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
         IFrequencyParameter m_centerFrequency;
 
         private static System.Type[] m_superiors = new[] {
-            typeof(Measurements.IFMonitorSpectrum.EMICenterFrequencyUIDepInfo)
+            typeof(EMICenterFrequencyUIDepInfo)
         };
 
         public MonitorSpectrumCFResetTraceDepInfo(MonitorSpectrumMeasurement aMeasurement)

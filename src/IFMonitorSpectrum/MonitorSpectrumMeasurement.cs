@@ -32,6 +32,7 @@ using System.Diagnostics;
 using Agilent.Physics;
 using BriroDor.Measurements.VSA;
 using BriroDor.Names;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

@@ -19,7 +19,7 @@ using BriroDor.Types;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using DisplayNames = BriroDor.Instrument.Shared.DisplayNames;
+using DisplayNames = BriroDor.Measurements.Lte.DisplayNames;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {
@@ -474,7 +474,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
         ArrayManagerObserver m_arrManObserver;
         private bool m_importPreselector;
         private double m_importRefLevelOffset;
-        private SA.Types.InputCoupling m_importCoupling;
+        private Agilent.TMFrameworkInternal.Types.InputCoupling m_importCoupling;
         private IImpedanceParameter m_importImpedance;
         private double _importRbw;
 

@@ -39,8 +39,8 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
         private SAListParameterArray<float>	m_FSResultTraceArray; 	// Actual FieldStrength data from DATA:RESult
 	    private SAListParameter<double>		m_FSTraceX; 			// FieldStrength X values from DATA:RESult
 
-        private ScpiLib.ListParameter m_traceLoadP;
-        private ScpiLib.ListParameter m_traceResponseP;
+        private Keysight.SA.Data.ListParameter m_traceLoadP;
+        private Keysight.SA.Data.ListParameter m_traceResponseP;
         private ExtensionsLib.ListValue m_currentTraceValue;
         private ArrayManagerObserver m_arrManObserver;
 
@@ -189,7 +189,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
             ScpiLib.DecimalNumericParameter scpiPointValue = new ScpiLib.DecimalNumericParameter(val);
 
             ExtensionsLib.ListDataElement tmpListValueInit = new ExtensionsLib.ListDataElement(new ExtensionsLib.ListValue(new double[] { }));
-            m_traceLoadP = new ScpiLib.ListParameter(tmpListValueInit, scpiPointValue);
+            m_traceLoadP = new Keysight.SA.Data.ListParameter(tmpListValueInit, scpiPointValue);
             m_traceLoadP.EnableAsciiListInput = true;
             m_traceLoadP.EnableBlockInput = false;
             m_traceLoadP.DoLittleEndian = false;
@@ -209,7 +209,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 
             ExtensionsLib.ListDataElement qvalue = new ExtensionsLib.ListDataElement((Keysight.Ccl.Api.UI.IScpiListValue)m_currentTraceValue);
             ScpiLib.ScpiNumericParameter scpiPointValue2 = new ScpiLib.ScpiNumericParameter(new ExtensionsLib.DoubleDataElement(0.0, ExtensionsLib.AccuracyFactory.Relative(10)));
-            m_traceResponseP = new ScpiLib.ListParameter(qvalue, scpiPointValue2);
+            m_traceResponseP = new Keysight.SA.Data.ListParameter(qvalue, scpiPointValue2);
             m_traceResponseP.EnableAsciiListInput = true;
             m_traceResponseP.EnableBlockInput = false;
             m_traceResponseP.DoLittleEndian = false;

@@ -59,7 +59,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
             stateFactoryManager.Add(new DiagAcqParamFactory(DataDictionary, ScpiName, null), true);
             this.m_diagAcqParamsEvents = new DiagAcqParamEventHandlers(DataDictionary, ScpiName);
             this.m_diagAcqParamsEvents.PhysicsSourceLocationType = LocationType.Dac;
-            this.m_diagAcqParamsEvents.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.None;
+            this.m_diagAcqParamsEvents.SignalInput = Types.SignalInput.None;
 
             // External 1, External 2 and IF power trigger sources are marked unsupported for this
             // measurement.

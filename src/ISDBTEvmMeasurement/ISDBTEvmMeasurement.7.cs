@@ -13,6 +13,7 @@ using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 using Keysight.SA.Data;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement
 {

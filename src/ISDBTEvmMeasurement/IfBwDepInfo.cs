@@ -6,7 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 
-using CenterFreqDepInfo = BriroDor.Measurements.ISDBTEvmMeasurement.SignalInputPortDepInfo;
+using CenterFreqDepInfo = BriroDor.Measurements.SignalInputPortDepInfo;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement
 {

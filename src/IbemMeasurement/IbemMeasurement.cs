@@ -26,6 +26,7 @@ using Common.DR;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using MeasureMethod = BriroDor.Measurements.BluetoothEnums.MeasureMethod;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.IbemMeasurement
 {

@@ -129,10 +129,10 @@ namespace BriroDor.Measurements.IbemMeasurement
          {
             // Under arbitrary sample rate no table applies: six-per-decade steps, 24-per-decade
             // knob resolution and unquantized entry.
-            if (!m_IFBW.StepProvider.Equals(StepFactory.PPD(BriroDor.Utils.SequenceTypeEnum.SixPPD)))
+            if (!m_IFBW.StepProvider.Equals(StepFactory.PPD(SequenceTypeEnum.SixPPD)))
             {
-               m_IFBW.StepProvider = StepFactory.PPD(BriroDor.Utils.SequenceTypeEnum.SixPPD);
-               m_IFBW.RpgProvider = StepFactory.PPD(BriroDor.Utils.SequenceTypeEnum.Rpg24PPD);
+               m_IFBW.StepProvider = StepFactory.PPD(SequenceTypeEnum.SixPPD);
+               m_IFBW.RpgProvider = StepFactory.PPD(SequenceTypeEnum.Rpg24PPD);
                m_IFBW.EntryQuantizer = null;
             }
          }

@@ -267,7 +267,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_Used_Span = new FrequencyParameter();
             m_Used_Span.FormatString = "{0:A5}Hz";               
             m_Used_Span.Key = "Used Span";             
-            m_Used_Span.DisplayName = ResourceCatalog.SoftpanelResources.Span;           
+            m_Used_Span.DisplayName = Application.ResourceCatalog.SoftpanelResources.Span;           
             m_Used_Span.FormattedValue = "1.0000 MHz";
             // The maximum and the default both come from the platform's largest information
             // bandwidth, so the span starts wide open. The lower bound is 10 Hz.
@@ -301,7 +301,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_refValue_RF.CustomerVisible = true;
             m_refValue_RF.DefaultValue = 0; // In dBm
             m_refValue_RF.DisabledErrorMessage = "";
-            m_refValue_RF.DisplayName = ResourceCatalog.SoftpanelResources.RefValue;
+            m_refValue_RF.DisplayName = Application.ResourceCatalog.SoftpanelResources.RefValue;
             m_refValue_RF.Enabled = true;
             m_refValue_RF.FormatString = "{0:F2}dBm";
             m_refValue_RF.FormattedValue = "-30.00 dBm";
@@ -323,7 +323,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_scalePerDiv_RF.CustomerVisible = true;
             m_scalePerDiv_RF.DefaultValue = 10;
             m_scalePerDiv_RF.DisabledErrorMessage = "";
-            m_scalePerDiv_RF.DisplayName = ResourceCatalog.SoftpanelResources.ScalePerDiv;
+            m_scalePerDiv_RF.DisplayName = Application.ResourceCatalog.SoftpanelResources.ScalePerDiv;
             m_scalePerDiv_RF.Enabled = true;
             m_scalePerDiv_RF.FormatString = "{0:F1}dB";
             m_scalePerDiv_RF.FormattedValue = "20.0 dB";
@@ -345,7 +345,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_refPosition_RF = new EnumParameter<YRefPosition>(true, null);
             m_refPosition_RF.DefaultValue = YRefPosition.Top;
             m_refPosition_RF.DisabledErrorMessage = "";
-            m_refPosition_RF.DisplayName = ResourceCatalog.SoftpanelResources.ReferencePosition;
+            m_refPosition_RF.DisplayName = Application.ResourceCatalog.SoftpanelResources.ReferencePosition;
             m_refPosition_RF.Enabled = true;
             m_refPosition_RF.Key = "YRefPosition_RF";
             m_refPosition_RF.SaveRecallType = AppUI.SettingStateTypes.All;
@@ -375,7 +375,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_refValue_FFT.CustomerVisible = true;
             m_refValue_FFT.DefaultValue = 0; // In dBm
             m_refValue_FFT.DisabledErrorMessage = "";
-            m_refValue_FFT.DisplayName = ResourceCatalog.SoftpanelResources.RefValue;
+            m_refValue_FFT.DisplayName = Application.ResourceCatalog.SoftpanelResources.RefValue;
             m_refValue_FFT.Enabled = true;
             m_refValue_FFT.FormatString = "{0:F2}dBm";
             m_refValue_FFT.FormattedValue = "-30.00 dBm";
@@ -399,7 +399,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_scalePerDiv_FFT.CustomerVisible = true;
             m_scalePerDiv_FFT.DefaultValue = 10;
             m_scalePerDiv_FFT.DisabledErrorMessage = "";
-            m_scalePerDiv_FFT.DisplayName = ResourceCatalog.SoftpanelResources.ScalePerDiv;
+            m_scalePerDiv_FFT.DisplayName = Application.ResourceCatalog.SoftpanelResources.ScalePerDiv;
             m_scalePerDiv_FFT.Enabled = true;
             m_scalePerDiv_FFT.FormatString = "{0:F2}dB";
             m_scalePerDiv_FFT.FormattedValue = "20.0 dB";
@@ -417,7 +417,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_refPosition_FFT = new EnumParameter<YRefPosition>(true, null);
             m_refPosition_FFT.DefaultValue = YRefPosition.Top;
             m_refPosition_FFT.DisabledErrorMessage = "";
-            m_refPosition_FFT.DisplayName = ResourceCatalog.SoftpanelResources.ReferencePosition;
+            m_refPosition_FFT.DisplayName = Application.ResourceCatalog.SoftpanelResources.ReferencePosition;
             m_refPosition_FFT.Enabled = true;
             m_refPosition_FFT.Key = "YRefPosition";
             m_refPosition_FFT.SaveRecallType = AppUI.SettingStateTypes.All;

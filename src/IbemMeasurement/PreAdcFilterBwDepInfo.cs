@@ -6,6 +6,7 @@ using BriroDor.Measurements.BluetoothEnums;
 using Keysight.SA.Data;
 using BriroDor.MAC;
 using Common.DR;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.IbemMeasurement
 {

@@ -1285,7 +1285,7 @@ namespace BriroDor.Measurements.IbspMeasurement
             if (phaseNoiseOpt != null)
             {
                 BriroDor.PlatformDatabase.ILoMapping loMapping = (BriroDor.PlatformDatabase.ILoMapping)platformDatabase["LOMapping"];
-                Physics.LOMode loMode = loMapping.Mapping(phaseNoiseOpt.Value, (BriroDor.Types.AcquisitionTech)m_sweepType.Value, this.m_span.Value, double.NaN, PNOMappingTable.GausRBWSwp);
+                Agilent.Physics.LOMode loMode = loMapping.Mapping(phaseNoiseOpt.Value, (BriroDor.Types.AcquisitionTech)m_sweepType.Value, this.m_span.Value, double.NaN, PNOMappingTable.GausRBWSwp);
                 m_sweepMacMeas.LOMode = MacEnumConverter.ToMacEnum(loMode);
             }
         }
@@ -1408,22 +1408,22 @@ namespace BriroDor.Measurements.IbspMeasurement
                     switch ((Types.PeriodTrigSyncSource)perdTrigSrc.Value)
                     {
                         case Types.PeriodTrigSyncSource.Off:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicyEnums.PeriodTrigSyncSource.Default;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Default;
                             break;
                         case Types.PeriodTrigSyncSource.Ext1:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicyEnums.PeriodTrigSyncSource.Ext2;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext2;
                             m_sweepMacMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("External1 Trigger Level").Value;
                             break;
                         case Types.PeriodTrigSyncSource.Ext2:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicyEnums.PeriodTrigSyncSource.Ext1;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext1;
                             m_sweepMacMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("External2 Trigger Level").Value;
                             break;
                         case Types.PeriodTrigSyncSource.RFBurst:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicyEnums.PeriodTrigSyncSource.RFBurst;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.RFBurst;
                             m_sweepMacMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("RFBurst Trigger Level Abs").Value;
                             break;
                         default:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicyEnums.PeriodTrigSyncSource.Default;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Default;
                             break;
                     }
                     m_sweepMacMeas.FrameTriggerPeriod = _dataDictionary.SafeGet<ITimeParameter>("Periodic Timer Period").Value;
@@ -1444,10 +1444,10 @@ namespace BriroDor.Measurements.IbspMeasurement
             switch ((Types.GateControl)m_gateControl.Value)
             {
                 case Types.GateControl.Edge:
-                    m_sweepMacMeas.GateControl = PhysicyEnums.GateControl.Edge;
+                    m_sweepMacMeas.GateControl = Types.GateControl.Edge;
                     break;
                 case Types.GateControl.Level:
-                    m_sweepMacMeas.GateControl = PhysicyEnums.GateControl.Level;
+                    m_sweepMacMeas.GateControl = Types.GateControl.Level;
                     break;
                 default:
                     break;
@@ -1848,7 +1848,7 @@ namespace BriroDor.Measurements.IbspMeasurement
                 m_fftMacMeas.ArbitrarySampleRate = false;
             }
             m_fftMacMeas.IFTypeAuto = IFAutomationType.ManualControl;
-            m_fftMacMeas.TimeCorrections = (PhysicyEnums.OnOff)_dataDictionary.SafeGet<IEnumParameter>("IFFlatnessOnOff").Value;
+            m_fftMacMeas.TimeCorrections = (MAC.MiscEnums.OnOff)_dataDictionary.SafeGet<IEnumParameter>("IFFlatnessOnOff").Value;
             ChannelFilterType ifType = ChannelFilterType.break_point_table;
             bool wbdifAvailable = (bool)m_platformDB["WBDIFAvailable"];
             if (wbdifAvailable)
@@ -1858,12 +1858,12 @@ namespace BriroDor.Measurements.IbspMeasurement
                 // both cases.
                 if (m_fftMacMeas.IFBW > 2.5e7) //WBDIF50
                 {
-                    m_fftMacMeas.IFType = PhysicyEnums.IFTypes.Wide50M;
+                    m_fftMacMeas.IFType = Agilent.Physics.IFTypes.Wide50M;
                     m_fftMacMeas.ChannelFilterShape = EnumMappingUtils.MapChannelFilterTypeToMacChannelFilterShape(ifType);
                 }
                 else
                 {
-                    m_fftMacMeas.IFType = PhysicyEnums.IFTypes.Direct;
+                    m_fftMacMeas.IFType = Agilent.Physics.IFTypes.Direct;
                     m_fftMacMeas.FilterShape = EnumMappingUtils.MapChannelFilterTypeToMacRBWType(ifType);
                 }
             }
@@ -1872,12 +1872,12 @@ namespace BriroDor.Measurements.IbspMeasurement
                 bool diFB40MAvailable = (bool)m_platformDB["DIFB40MAvailable"];
                 if (diFB40MAvailable)
                 {
-                    m_fftMacMeas.IFType = PhysicyEnums.IFTypes.DifB40M;
+                    m_fftMacMeas.IFType = Agilent.Physics.IFTypes.DifB40M;
                     m_fftMacMeas.ChannelFilterShape = EnumMappingUtils.MapChannelFilterTypeToMacChannelFilterShape(ifType);
                 }
                 else
                 {
-                    m_fftMacMeas.IFType = PhysicyEnums.IFTypes.Direct;
+                    m_fftMacMeas.IFType = Agilent.Physics.IFTypes.Direct;
                     m_fftMacMeas.FilterShape = EnumMappingUtils.MapChannelFilterTypeToMacRBWType(ifType);
                 }
 

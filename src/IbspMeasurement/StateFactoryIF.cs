@@ -95,8 +95,8 @@ namespace BriroDor.Measurements.IbspMeasurement
             m_IFFilterType.Key = "Resolution Bandwidth Shape";
             // Members carry an index and a remote-control mnemonic, so the order Flattop 0,
             // Gaussian 1 must stay stable.
-            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.Flattop, ResourceCatalog.SoftpanelResources.Flattop, "FLATtop", 0, true, true));
-            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.GaussianRBW, ResourceCatalog.SoftpanelResources.Gaussian, "GAUSsian", 1, true, true));
+            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.Flattop, Application.ResourceCatalog.SoftpanelResources.Flattop, "FLATtop", 0, true, true));
+            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.GaussianRBW, Application.ResourceCatalog.SoftpanelResources.Gaussian, "GAUSsian", 1, true, true));
             m_IFFilterType.DefaultValue = RBWType.GaussianRBW;
             m_IFFilterType.Value = m_IFFilterType.DefaultValue;
             m_IFFilterType.SaveRecallType = (int)SaveRecallTypes.Restorable;

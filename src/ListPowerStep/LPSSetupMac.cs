@@ -28,9 +28,9 @@ namespace BriroDor.Measurements.ListPowerStep
         /// </summary>
         private MAC.ListSweepPowerStep m_SweepMacMeas;
 
-        private MAC.ListInfo.ListIqInfo[] m_listIqInfo;
+        private Keysight.SA.Data.ListIqInfo[] m_listIqInfo;
 
-        private MAC.ListInfo.ListSweepInfo[] m_listSweepInfo;
+        private Utils.ListInfo.ListSweepInfo[] m_listSweepInfo;
 
         private SetupAssistant m_setupAssistant;
 
@@ -138,13 +138,13 @@ namespace BriroDor.Measurements.ListPowerStep
                 switch ((StateFactoryAverage.LpstAverageType)averageTypeParam.Value)
                 {
                     case StateFactoryAverage.LpstAverageType.Log:
-                        m_SweepMacMeas.AverageType = MAC.AverageEnums.AverageType.Log;
+                        m_SweepMacMeas.AverageType = Instrument.Shared.AverageEnums.AverageType.Log;
                         break;
                     case StateFactoryAverage.LpstAverageType.Rms:
-                            m_SweepMacMeas.AverageType = MAC.AverageEnums.AverageType.RMS;
+                            m_SweepMacMeas.AverageType = Instrument.Shared.AverageEnums.AverageType.RMS;
                         break;
                     default:
-                        m_SweepMacMeas.AverageType = MAC.AverageEnums.AverageType.RMS;
+                        m_SweepMacMeas.AverageType = Instrument.Shared.AverageEnums.AverageType.RMS;
                         break;
                 }
                 SetupSweepListInfo();

@@ -134,7 +134,7 @@ namespace BriroDor.Measurements.ListPowerStep
             {
                 m_PreselAdjust = new FrequencyParameter();
                 m_PreselAdjust.Key = "Preselector Adjust";
-                m_PreselAdjust.DisplayName = ResourceCatalog.SoftpanelResources.PreselAdjust;
+                m_PreselAdjust.DisplayName = Application.ResourceCatalog.SoftpanelResources.PreselAdjust;
                 m_PreselAdjust.FormattedValue = "1.0000 MHz";
                 m_PreselAdjust.MinValue = double.MinValue;
                 m_PreselAdjust.MaxValue = double.MaxValue;
@@ -154,7 +154,7 @@ namespace BriroDor.Measurements.ListPowerStep
             {
                 m_InternalPreampOnOff = new BooleanParameter();
                 m_InternalPreampOnOff.DefaultValue = false;
-                m_InternalPreampOnOff.DisabledErrorMessage = ApplicationResourceHelper.GetMessage(ResourceCatalog.Common.Available);
+                m_InternalPreampOnOff.DisabledErrorMessage = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.Available);
                 m_InternalPreampOnOff.Value = m_InternalPreampOnOff.DefaultValue;
                 m_InternalPreampOnOff.SaveRecallType = SaveRecallType.AdvancedModeSetting;
             }

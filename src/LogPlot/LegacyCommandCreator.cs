@@ -32,7 +32,7 @@ namespace BriroDor.Measurements.LogPlot
         {
             // Trace1 is only the starting value of the parsed argument; the actual trace comes
             // from the command sent.
-            var cmdParam = new EnumDataElement(Types.TraceWOAll.Trace1);
+            var cmdParam = new EnumDataElement(FrequencyScan.TraceWOAll.Trace1);
             var eParam = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(cmdParam);
 
             // The suffix element is passed before the trace so the handler gets the line number
@@ -117,7 +117,7 @@ namespace BriroDor.Measurements.LogPlot
         public void CreateLegacyControlModeCommand(Delegate deviceActionMethod, Delegate queryDelegate)
         {
             // None is only the starting value of the parsed argument; the sent value replaces it.
-            var cmdParam = new EnumDataElement(Types.LimitControlMode.None);
+            var cmdParam = new EnumDataElement(Keysight.Ccl.Api.Utils.LimitControlMode.None);
             var eParam = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(cmdParam);
 
             var cmdAction = new CommandUIAction(deviceActionMethod, null, _numericSuffixDataElement, cmdParam);

@@ -779,7 +779,7 @@ namespace BriroDor.Measurements.LogPlot
             }
 
             m_diagDataAcqEventHandlers.SimulationType = BriroDor.MAC.PhysicsEnums.SimulationType.NormalMeasurement;
-            m_diagDataAcqEventHandlers.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.RFInput;
+            m_diagDataAcqEventHandlers.SignalInput = Types.SignalInput.RFInput;
             m_diagDataAcqEventHandlers.PhysicsSourceLocationType = BriroDor.MAC.PhysicsEnums.LocationType.Local;
 
             // Physics server location must be set before calling m_macMeas.Initialize which uses it.
@@ -791,7 +791,7 @@ namespace BriroDor.Measurements.LogPlot
             Hashtable platformDatabase = DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
             BriroDor.PlatformDatabase.ILoMapping loMapping = (BriroDor.PlatformDatabase.ILoMapping)platformDatabase["LOMapping"];
             
-            List<BriroDor.MAC.PhysicsEnums.LOMode> recommendedLoModes = new List<MAC.PhysicsEnums.LOMode>();
+            List<WimaxOfdmaModAnalysisMeasurement.LOMode> recommendedLoModes = new List<WimaxOfdmaModAnalysisMeasurement.LOMode>();
             
             foreach (Agilent.Physics.LOMode mode in loMapping.PhaseNoiseLOModeTable)
             {
@@ -878,7 +878,7 @@ namespace BriroDor.Measurements.LogPlot
         {
             var limitFunc = DataDictionary.SafeGet<LimitCommandsCallbacks>("LimitFunctionality");
             // Limit command based
-            var legacyCommandCreator = new BriroDor.Measurements.StateFactories.LegacyCommandCreator(tree, ScpiName);
+            var legacyCommandCreator = new LegacyCommandCreator(tree, ScpiName);
             legacyCommandCreator.CreateLimitFailCommand(limitFunc.LimitFail);
             var spiderManCreator = new BriroDor.Measurements.StateFactories.SpidermanStandardCreator(tree, ScpiName, false);
             spiderManCreator.AddUpperNode();
@@ -887,7 +887,7 @@ namespace BriroDor.Measurements.LogPlot
             var upperData = new ListDataElement(allLimitValue);
             var dataAcc = new DoubleDataElement(0, AccuracyFactory.Relative(4));
             var yAxisDecParam = new Keysight.Ccl.Api.UI.Scpi.DecimalNumericParameter(dataAcc);
-            var upperDataParam = new Keysight.Ccl.Api.UI.Scpi.ListParameter(upperData)
+            var upperDataParam = new Keysight.Ccl.Api.UI.ListParameter(upperData)
                                           {
                                               EnableAsciiListInput = true,
                                               EnableBlockInput = false,
@@ -938,7 +938,7 @@ namespace BriroDor.Measurements.LogPlot
         private void CreateMeasResultsChildExportCommand(ScpiTree theTree)
         {
             var element = new StringDataElement("");
-            var parameter = new Keysight.Ccl.Api.UI.Scpi.StringParameter(element);
+            var parameter = new Keysight.SA.Data.StringParameter(element);
 
             var measResultStorNode = theTree.FindNode("MMEMory:STORe:RESults");
             if (measResultStorNode != null && PhaseNoiseLicenseUtils.CheckEnhancedLicense(PhaseNoiseType.PhaseNoiseLogarithmicPlot))
@@ -948,14 +948,14 @@ namespace BriroDor.Measurements.LogPlot
             }
         }
 
-        private void CreateMarkerTableNode(StringDataElement strElement, Keysight.Ccl.Api.UI.Scpi.StringParameter strParameter, ScpiNode resultsNode)
+        private void CreateMarkerTableNode(StringDataElement strElement, Keysight.SA.Data.StringParameter strParameter, ScpiNode resultsNode)
         {
             var uiAction = new CommandUIAction(new MmemStorMarkerTableDelegate(DoMmemStorResultMarkerTable), null, strElement);
             var cmd = new Keysight.Ccl.Api.UI.Scpi.ScpiCommand(new ScpiParameter[] { strParameter }, uiAction);
             resultsNode.AddChild(new Keysight.Ccl.Api.UI.Scpi.ScpiNode("MTABle", cmd, null));
         }
 
-        private void CreateDataNode(StringDataElement strElement, Keysight.Ccl.Api.UI.Scpi.StringParameter strParameter, ScpiNode resultsNode)
+        private void CreateDataNode(StringDataElement strElement, Keysight.SA.Data.StringParameter strParameter, ScpiNode resultsNode)
         {
             var uiAction = new CommandUIAction(new MmemStorMarkerTableDelegate(DoMmemStorResultData), null, strElement);
             var cmd = new Keysight.Ccl.Api.UI.Scpi.ScpiCommand(new ScpiParameter[] { strParameter }, uiAction);
@@ -1057,7 +1057,7 @@ namespace BriroDor.Measurements.LogPlot
             var traceParam = new EnumDataElement(TraceNames.Trace1);
             var scpiTraceParam = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(traceParam);
             var fileNameParam = new StringDataElement(string.Empty);
-            var scpiFileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(fileNameParam);
+            var scpiFileNameParam = new Keysight.SA.Data.StringParameter(fileNameParam);
             var commandAction = new CommandUIAction(new TraceImportExportDelegate(((LogPlotTraceSerializer)DataSerializers[DataContainerType.Trace]).ExportTrace), null, traceParam, fileNameParam);
             var command = new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
             return command;
@@ -1068,7 +1068,7 @@ namespace BriroDor.Measurements.LogPlot
             var traceParam = new EnumDataElement(TraceNames.Trace1);
             var scpiTraceParam = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(traceParam);
             var fileNameParam = new StringDataElement(string.Empty);
-            var scpiFileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(fileNameParam);
+            var scpiFileNameParam = new Keysight.SA.Data.StringParameter(fileNameParam);
             var commandAction = new CommandUIAction(new TraceImportExportDelegate(((LogPlotTraceSerializer)DataSerializers[DataContainerType.Trace]).ImportTrace), null, traceParam, fileNameParam);
             var command = new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
             return command;

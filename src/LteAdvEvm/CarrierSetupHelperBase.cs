@@ -11,7 +11,7 @@ using BriroDor.Measurements.VSA;
 using BriroDor.Measurements.Lte;
 using BriroDor.MAC;
 
-using MsrLte = BriroDor.MAC.Lte;
+using MsrLte = Agilent.TMFramework.Lte;
 using MsrLteAdv = BriroDor.MAC.LteAdv;
 using MsrCore = BriroDor.MAC.Msr;
 using Keysight.SA.Application;
@@ -100,7 +100,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 
             // The array is typed for the LTE-Advanced engine but filled with NB-IoT engines, so
             // callers only see the LTE-Advanced members.
-            BebopCalcEngines = new MsrLteAdv.BebopCalcEngineNBIoT[5];
+            BebopCalcEngines = new MAC.BebopCalcEngineNBIoT[5];
 
             for (int i = 0; i < 5; i++)
             {
@@ -110,7 +110,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 NonBebopParamCache[i] = new Hashtable();
                 CacheValidFlags[i] = false;
 
-                BebopCalcEngines[i] = new MsrLteAdv.BebopCalcEngineNBIoT(_mac.ArrayManagerObserver)
+                BebopCalcEngines[i] = new MAC.BebopCalcEngineNBIoT(_mac.ArrayManagerObserver)
                 {
                     CalcEngineID = i
                 };

@@ -121,7 +121,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             double triggerDelay = _mac.TriggerDelay;
             // With a trigger the capture starts one margin early, so the leading pad sits before
             // the trigger point; with no trigger the delay is used unchanged.
-            if (_mac.TriggerSource != BriroDor.MAC.PhysicsEnums.TriggerSource.None)
+            if (_mac.TriggerSource != Types.TriggerSource.None)
             {
                 triggerDelay -= captureMargin;
             }

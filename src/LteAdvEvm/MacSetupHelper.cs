@@ -20,6 +20,8 @@ using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 using Agilent.SAPhysics;
 using BriroDor.Measurements.Misc;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 
 namespace BriroDor.Measurements.LteAdvEvm

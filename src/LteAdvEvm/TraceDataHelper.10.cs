@@ -740,7 +740,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         /// Remove unused keys to avoid weired trace plotting behaviour.
         /// </summary>
         /// <param name="state">Data state to remove unused keys</param>
-        private static void ClearUnusedKeys(TallalorVsaDataLib.IState state)
+        private static void ClearUnusedKeys(AgtVsaDataLib.IState state)
         {
             // Print out the state keys after getCarrierParametersIB
             // Examine when the default handlers for the keys, the trace is not plotted.

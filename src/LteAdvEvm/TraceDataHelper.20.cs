@@ -20,7 +20,7 @@ using BriroDor.Measurements.VSA;
 using BriroDor.MeasCoreCommon;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Dca.Instrumentation;
-using SystemInfo = Keysight.Ccl.Api.UI.Scpi.SystemInfo;
+using SystemInfo = Keysight.Dca.Instrumentation.SystemInfo;
 using InstrumentSystemInfo = Keysight.Dca.Instrumentation.SystemInfo;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Data;

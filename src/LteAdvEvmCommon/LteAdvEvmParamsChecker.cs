@@ -14,15 +14,15 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
         public static bool IsLteAdvLicensed(bool isTdd)
         {
             return isTdd ?
-                LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.TddLteAdvType.ENHANCED_FEATURES_GENERAL)
-                : LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.FddLteAdvType.ENHANCED_FEATURES_GENERAL);
+                BriroDor.LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.TddLteAdvType.ENHANCED_FEATURES_GENERAL)
+                : BriroDor.LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.FddLteAdvType.ENHANCED_FEATURES_GENERAL);
         }
 
         public static bool IsLteEhancedBLicensed(bool isTdd)
         {
             return isTdd ?
-                LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.TddLteAdvType.EMTC)
-                : LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.FddLteAdvType.EMTC);
+                BriroDor.LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.TddLteAdvType.EMTC)
+                : BriroDor.LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.FddLteAdvType.EMTC);
         }
 
         public static bool IsNBIoT_eMTCLicensed(bool isTdd)
@@ -32,7 +32,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
                 return false;
             }
 
-            return LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.FddLteAdvType.CIOT);
+            return BriroDor.LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.FddLteAdvType.CIOT);
         }
 
         public static void DisableEvmParamsWithLteLicense(IDataDictionary dataDic, bool isTdd)
@@ -40,11 +40,11 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
             bool isAdvLicensed = true;
             if (isTdd)
             {
-                isAdvLicensed = LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.TddLteAdvType.FEATURE_LTEADVTDD);
+                isAdvLicensed = BriroDor.LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.TddLteAdvType.FEATURE_LTEADVTDD);
             }
             else
             {
-                isAdvLicensed = LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.FddLteAdvType.FEATURE_LTEADVFDD);
+                isAdvLicensed = BriroDor.LteAdv.LteAdvUtils.CheckEnhancedLicense(BriroDor.LogicalLicenseInterfaces.FddLteAdvType.FEATURE_LTEADVFDD);
             }
 
             if (isAdvLicensed)

@@ -186,9 +186,9 @@ namespace BriroDor.Measurements.LtePvT
 
         // the superiors of this dependency; describes which dataObjects this DataObjDepInfo can depend on.
         private static Type[] m_superiors = new Type[] { typeof(InfoBWTypeDepInfo),
-                                                    typeof(Measurements.LtePvT.SignalInputPortDepInfo),
-                                                    typeof(Measurements.LtePvT.BbiqSignalInputDepInfo),
-                                                    typeof(Measurements.LtePvT.IFPathSelectionDepInfo)};
+                                                    typeof(SignalInputPortDepInfo),
+                                                    typeof(BbiqSignalInputDepInfo),
+                                                    typeof(IFPathSelectionDepInfo)};
 
         /// <summary>
         /// The LTE Advanced superior list adds carrier, link and auto-mode dependencies to the four
@@ -197,9 +197,9 @@ namespace BriroDor.Measurements.LtePvT
         public static Type[] m_superiorsLteAdv = new Type[]
                                                 {
                                                   typeof(InfoBWTypeDepInfo),
-                                                  typeof(Measurements.LtePvT.SignalInputPortDepInfo),
-                                                  typeof(Measurements.LtePvT.BbiqSignalInputDepInfo),
-                                                  typeof(Measurements.LtePvT.IFPathSelectionDepInfo),
+                                                  typeof(SignalInputPortDepInfo),
+                                                  typeof(BbiqSignalInputDepInfo),
+                                                  typeof(IFPathSelectionDepInfo),
                                                   typeof(LinkTypeDepInfo),
                                                   typeof(NumberOfComponentCarriersDepInfo),
                                                   typeof(CarrierRefFrequencyDepInfo),

@@ -107,7 +107,7 @@ namespace BriroDor.Measurements.LtePvT
             // Value is set from DefaultValue so the two start equal.
             m_CFStep.DefaultValue = 1600000;
             m_CFStep.Value = m_CFStep.DefaultValue;
-            m_CFStep.SaveRecallType = K.StateChange.NormalRecall;
+            m_CFStep.SaveRecallType = Keysight.SA.Data.StateChange.NormalRecall;
             m_CFStep.Accuracy = K.AccuracyFactory.Complex(11);
 
             m_CFStepAutoMan = new BooleanParameter();
@@ -115,7 +115,7 @@ namespace BriroDor.Measurements.LtePvT
             m_CFStepAutoMan.DisplayName = "CF Step Auto";
             m_CFStepAutoMan.DefaultValue = true;
             m_CFStepAutoMan.Value = m_CFStepAutoMan.DefaultValue;
-            m_CFStepAutoMan.SaveRecallType = K.StateChange.NormalRecall;
+            m_CFStepAutoMan.SaveRecallType = Keysight.SA.Data.StateChange.NormalRecall;
 
             m_CenterFrequency = new FrequencyParameter();
             m_CenterFrequency.Key = "Center Frequency";
@@ -130,7 +130,7 @@ namespace BriroDor.Measurements.LtePvT
             m_CenterFrequency.StepProvider = new ConstantStepProvider(m_CFStep.DefaultValue);
             m_CenterFrequency.DefaultValue = (double)m_Platform["CFDefault"];
             m_CenterFrequency.Value = m_CenterFrequency.DefaultValue;
-            m_CenterFrequency.SaveRecallType = K.StateChange.NormalRecall;
+            m_CenterFrequency.SaveRecallType = Keysight.SA.Data.StateChange.NormalRecall;
 
 			// Sample interval, actual sample interval and sample rate all start at zero and are
 			// excluded from save and recall, so a recalled state never carries a value from an
@@ -144,7 +144,7 @@ namespace BriroDor.Measurements.LtePvT
 			m_SampleInterval.MinValue = 0.0;
 			m_SampleInterval.DefaultValue = 0.0;
             m_SampleInterval.Value = 0.0; // readonly field//sample interval will be set and displayed after acq
-            m_SampleInterval.SaveRecallType = K.StateChange.NoMatter;
+            m_SampleInterval.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             m_ActualSampleInterval = new TimeParameter();
             m_ActualSampleInterval.Key = NameStringTimeFreq.ActualSampleInterval;
@@ -155,7 +155,7 @@ namespace BriroDor.Measurements.LtePvT
             m_ActualSampleInterval.MinValue = 0.0;
             m_ActualSampleInterval.DefaultValue = 0.0;
             m_ActualSampleInterval.Value = 0.0; // readonly field//sample interval will be set and displayed after acq
-            m_ActualSampleInterval.SaveRecallType = K.StateChange.NoMatter;
+            m_ActualSampleInterval.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             m_SampleRate = new DoubleParameter();
 			m_SampleRate.Key = NameStringTimeFreq.SampleRate;
@@ -165,7 +165,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SampleRate.MinValue = 0.0;
             m_SampleRate.DefaultValue = 0;
             m_SampleRate.Value = 0.0; // readonly field//sample interval will be set and displayed after acq
-            m_SampleRate.SaveRecallType = K.StateChange.NoMatter;
+            m_SampleRate.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             // Start and stop time share keys named as frequencies but are time parameters limited
             // to -1 s through 1000 s, both defaulting to 0 s.
@@ -178,7 +178,7 @@ namespace BriroDor.Measurements.LtePvT
             m_StartTime.MinValue = -1.0;
             m_StartTime.DefaultValue = 0.0;
             m_StartTime.Value = m_StartTime.DefaultValue;
-            m_StartTime.SaveRecallType = K.StateChange.NoMatter;
+            m_StartTime.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
             
             m_StopTime = new TimeParameter();
             m_StopTime.Key = "Stop Frequency";
@@ -189,7 +189,7 @@ namespace BriroDor.Measurements.LtePvT
             m_StopTime.MinValue = -1.0;
             m_StopTime.DefaultValue = 0.0;
             m_StopTime.Value = m_StopTime.DefaultValue;
-            m_StopTime.SaveRecallType = K.StateChange.NoMatter;
+            m_StopTime.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
             #endregion 
 
             // Only center frequency, step and step auto are bound to remote commands; the time and
@@ -258,7 +258,7 @@ namespace BriroDor.Measurements.LtePvT
             m_TraceList = new SAListParameterArray<float>();
             m_TraceList.Size = 12;
             m_TraceList.CustomerVisible = true;
-            m_TraceList.SaveRecallType = K.StateChange.NoMatter;
+            m_TraceList.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
             m_TraceList.Key = NameStringTrace.TraceList;
 
             m_RawIQData = new SAListParameter<float>();
@@ -296,7 +296,7 @@ namespace BriroDor.Measurements.LtePvT
 			m_RawIQData.DisabledErrorMessage = "";
 			m_RawIQData.DisplayName = "";
 			m_RawIQData.FormatProvider = null;
-			m_RawIQData.SaveRecallType = K.StateChange.NoMatter;
+			m_RawIQData.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
 			// Trace
 			m_RfEnvelopeTrace.Key = NameStringTrace.RfEnvelopeTrace;
@@ -304,34 +304,34 @@ namespace BriroDor.Measurements.LtePvT
 			m_RfEnvelopeTrace.DisabledErrorMessage = "";
 			m_RfEnvelopeTrace.DisplayName = "";
 			m_RfEnvelopeTrace.FormatProvider = null;
-			m_RfEnvelopeTrace.SaveRecallType = K.StateChange.NoMatter;
+			m_RfEnvelopeTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
             
             m_EntireRfEnvelopeTrace.Key = NameStringTrace.EntireRfEnvelopeTrace;
             m_EntireRfEnvelopeTrace.CustomerVisible = true;
 			m_EntireRfEnvelopeTrace.DisabledErrorMessage = "";
 			m_EntireRfEnvelopeTrace.DisplayName = "";
 			m_EntireRfEnvelopeTrace.FormatProvider = null;
-			m_EntireRfEnvelopeTrace.SaveRecallType = K.StateChange.NoMatter;
+			m_EntireRfEnvelopeTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             m_RfEnvTraceLength.Key = NameStringTrace.RfEnvTraceLength;
 			m_RfEnvTraceLength.MinValue = 0;
 			m_RfEnvTraceLength.DefaultValue = 0;
             m_RfEnvTraceLength.Value = m_RfEnvTraceLength.DefaultValue;
-            m_RfEnvTraceLength.SaveRecallType = K.StateChange.NoMatter;
+            m_RfEnvTraceLength.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             m_MaxTrace.Key = NameStringTrace.MaxHoldTrace;
             m_MaxTrace.CustomerVisible = true;
 			m_MaxTrace.DisabledErrorMessage = "";
 			m_MaxTrace.DisplayName = "";
 			m_MaxTrace.FormatProvider = null;
-			m_MaxTrace.SaveRecallType = K.StateChange.NoMatter;
+			m_MaxTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             m_MinTrace.Key = NameStringTrace.MinHoldTrace;
             m_MinTrace.CustomerVisible = true;
 			m_MinTrace.DisabledErrorMessage = "";
 			m_MinTrace.DisplayName = "";
 			m_MinTrace.FormatProvider = null;
-			m_MinTrace.SaveRecallType = K.StateChange.NoMatter;
+			m_MinTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
 			// Upper Limit Mask trace
 			m_UpperLimitMaskTrace.Key = NameStringTrace.UpperLimitMaskTrace;
@@ -339,7 +339,7 @@ namespace BriroDor.Measurements.LtePvT
 			m_UpperLimitMaskTrace.DisabledErrorMessage = "";
 			m_UpperLimitMaskTrace.DisplayName = "";
 			m_UpperLimitMaskTrace.FormatProvider = null;
-			m_UpperLimitMaskTrace.SaveRecallType = K.StateChange.NoMatter;
+			m_UpperLimitMaskTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
 			// Lower Limit Mask trace
 			m_LowerLimitMaskTrace.Key = NameStringTrace.LowerLimitMaskTrace;
@@ -347,7 +347,7 @@ namespace BriroDor.Measurements.LtePvT
 			m_LowerLimitMaskTrace.DisabledErrorMessage = "";
 			m_LowerLimitMaskTrace.DisplayName = "";
 			m_LowerLimitMaskTrace.FormatProvider = null;
-			m_LowerLimitMaskTrace.SaveRecallType = K.StateChange.NoMatter;
+			m_LowerLimitMaskTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             // Slot Index trace
             m_SlotIndexTrace.Size = 1;
@@ -355,7 +355,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SlotIndexTrace.DefaultValue = 0;
             m_SlotIndexTrace.CustomerVisible = true;
             m_SlotIndexTrace.DisabledErrorMessage = "";
-            m_SlotIndexTrace.SaveRecallType = K.StateChange.NoMatter;
+            m_SlotIndexTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             // Slot Average Power trace
             m_SlotAvgPwrTrace.Key = NameStringTrace.SlotAvgPwrTrace;
@@ -363,7 +363,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SlotAvgPwrTrace.DisabledErrorMessage = "";
             m_SlotAvgPwrTrace.DisplayName = "";
             m_SlotAvgPwrTrace.FormatProvider = null;
-            m_SlotAvgPwrTrace.SaveRecallType = K.StateChange.NoMatter;
+            m_SlotAvgPwrTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             // Slot Width trace
             m_SlotWidthTrace.Key = NameStringTrace.SlotWidthTrace;
@@ -371,7 +371,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SlotWidthTrace.DisabledErrorMessage = "";
             m_SlotWidthTrace.DisplayName = "";
             m_SlotWidthTrace.FormatProvider = null;
-            m_SlotWidthTrace.SaveRecallType = K.StateChange.NoMatter;
+            m_SlotWidthTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             // Subframe Average Power trace
             m_SubframeAvgPwrTrace.Key = NameStringTrace.SubframeAvgPwrTrace;
@@ -379,7 +379,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SubframeAvgPwrTrace.DisabledErrorMessage = "";
             m_SubframeAvgPwrTrace.DisplayName = "";
             m_SubframeAvgPwrTrace.FormatProvider = null;
-            m_SubframeAvgPwrTrace.SaveRecallType = K.StateChange.NoMatter;
+            m_SubframeAvgPwrTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
             // Subframe Width trace
             m_SubframeWidthTrace.Key = NameStringTrace.SubframeWidthTrace;
@@ -387,7 +387,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SubframeWidthTrace.DisabledErrorMessage = "";
             m_SubframeWidthTrace.DisplayName = "";
             m_SubframeWidthTrace.FormatProvider = null;
-            m_SubframeWidthTrace.SaveRecallType = K.StateChange.NoMatter;
+            m_SubframeWidthTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 
 			// line
 			// Entire Rf Envelope 70us RMS trace
@@ -396,7 +396,7 @@ namespace BriroDor.Measurements.LtePvT
 			m_EntireRf70usRMSTrace.DisabledErrorMessage = "";
 			m_EntireRf70usRMSTrace.DisplayName = "";
 			m_EntireRf70usRMSTrace.FormatProvider = null;
-			m_EntireRf70usRMSTrace.SaveRecallType = K.StateChange.NoMatter;
+			m_EntireRf70usRMSTrace.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
 			
 			// Off power limit mask line
 			m_OffPowerLimitMaskLine.Key = NameStringTrace.OffPowerLimitMaskLine;
@@ -404,7 +404,7 @@ namespace BriroDor.Measurements.LtePvT
 			m_OffPowerLimitMaskLine.DisabledErrorMessage = "";
 			m_OffPowerLimitMaskLine.DisplayName = "";
 			m_OffPowerLimitMaskLine.FormatProvider = null;
-			m_OffPowerLimitMaskLine.SaveRecallType = K.StateChange.NoMatter;
+			m_OffPowerLimitMaskLine.SaveRecallType = Keysight.SA.Data.StateChange.NoMatter;
         }
     }
     

@@ -115,8 +115,8 @@ namespace BriroDor.Measurements.LtePvT
 
             m_IFFilterType = new EnumParameter<RBWType>(false);
             m_IFFilterType.Key = NameStringIF.IFFilterShape;
-            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.FLATtop, ResourceCatalog.SoftpanelResources.Flattop, "FLATtop", 0, true, true));
-            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.GAUSsian, ResourceCatalog.SoftpanelResources.Gaussian, "GAUSsian", 1, true, true));
+            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.FLATtop, Application.ResourceCatalog.SoftpanelResources.Flattop, "FLATtop", 0, true, true));
+            m_IFFilterType.Members.Add(new EnumMemberInfo(RBWType.GAUSsian, Application.ResourceCatalog.SoftpanelResources.Gaussian, "GAUSsian", 1, true, true));
             m_IFFilterType.DefaultValue = RBWType.FLATtop;
             m_IFFilterType.Value = m_IFFilterType.DefaultValue;
             m_IFFilterType.SaveRecallType = SaveRecallType.OmitFromMeasurementRecall | SaveRecallType.OmitFromMeasurementSetup;

@@ -12,7 +12,7 @@ using BriroDor.Utils;
 
 using Keysight.SA.Data;
 
-using AcquisitionDataType = BriroDor.Types.AcquisitionDataType;
+using AcquisitionDataType = BriroDor.Measurements.MeasurementOperation.AcquisitionDataType;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

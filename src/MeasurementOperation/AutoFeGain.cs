@@ -14,6 +14,7 @@ using BriroDor.Measurements.Msr;
 using BriroDor.Measurements.WCDMA;
 using BriroDor.Measurements.LteAdvCommon;
 using Agilent.SAPhysics.SweptBuckets;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

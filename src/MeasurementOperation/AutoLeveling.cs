@@ -450,7 +450,7 @@ namespace BriroDor.Measurements.MeasurementOperation
             }
 
             m_acqEngine.Variables["CenterFrequency"].Value = this.m_centFreq;
-            m_acqEngine.Variables["DataFormat"].Value = PhysicsEnums.DataFormat.modes_gtof_Float_2xNDataFormatInPhase; //Trim runs on interleaved I and Q
+            m_acqEngine.Variables["DataFormat"].Value = Agilent.SAPhysics.SweptBuckets.DataFormat.modes_gtof_Float_2xNDataFormatInPhase; //Trim runs on interleaved I and Q
             m_acqEngine.Variables["IFBW"].Value = this.m_ifbw;
             m_acqEngine.Variables["IFTypeAuto"].Value = this.m_ifTypeAuto;
 
@@ -476,7 +476,7 @@ namespace BriroDor.Measurements.MeasurementOperation
             // gives 25 ns.
             m_acqEngine.Variables["SampleTime"].Value = 1/m_ifbw;
             m_acqEngine.Variables["VideoDecimation"].Value = m_videoDecimation; // Use only IFBW
-            m_acqEngine.Variables["TriggerSource"].Value = PhysicsEnums.TriggerSource.modes_gtots_Internal;
+            m_acqEngine.Variables["TriggerSource"].Value = Types.TriggerSource.modes_gtots_Internal;
         }
     }
 }

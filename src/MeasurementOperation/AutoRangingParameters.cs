@@ -14,6 +14,7 @@ using BriroDor.Utils;
 using Keysight.SA.Data;
 
 using BriroDor.Types;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

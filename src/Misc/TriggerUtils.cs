@@ -246,7 +246,7 @@ namespace BriroDor.Measurements.Misc
         /// <param name="data">Data Dictionary</param>
         /// <param name="trigSource">Trigger source parameter</param>
         /// <returns>Converted Enum</returns>
-        public static BriroDor.MAC.PhysicsEnums.TriggerSource ConvertTriggerSource(IDataDictionary data, IEnumParameter<TriggerSource> trigSource)
+        public static Types.TriggerSource ConvertTriggerSource(IDataDictionary data, IEnumParameter<TriggerSource> trigSource)
         {
             return ConvertTriggerSource(data, trigSource.Value);
         }
@@ -258,60 +258,60 @@ namespace BriroDor.Measurements.Misc
         /// <param name="data">Data Dictionary</param>
         /// <param name="trigSource">Trigger source parameter</param>
         /// <returns>Converted Enum</returns>
-        public static BriroDor.MAC.PhysicsEnums.TriggerSource ConvertTriggerSource(IDataDictionary data, TriggerSource trigSource)
+        public static Types.TriggerSource ConvertTriggerSource(IDataDictionary data, TriggerSource trigSource)
         {
             switch (trigSource)
             {
                 case TriggerSource.Free_Run:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.FreeRun;
+                    return Types.TriggerSource.FreeRun;
 
                 case TriggerSource.Line:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.Line;
+                    return Types.TriggerSource.Line;
 
                 case TriggerSource.External1:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.External_1;
+                    return Types.TriggerSource.External_1;
 
                 case TriggerSource.External2:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.External_2;
+                    return Types.TriggerSource.External_2;
 
                 case TriggerSource.Video:
                 // RFBurst shares the engine's Video source. The burst threshold is carried only by
                 // the trigger level.
                 case TriggerSource.RFBurst:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.Video;
+                    return Types.TriggerSource.Video;
 
                 case TriggerSource.Periodic:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.Periodic;
+                    return Types.TriggerSource.Periodic;
 
                 case TriggerSource.Polarity:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.Polarity;
+                    return Types.TriggerSource.Polarity;
 
                 case TriggerSource.EnvelopePeak:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.EnvelopePeak;
+                    return Types.TriggerSource.EnvelopePeak;
 
                 case TriggerSource.BBPower:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.BBPower;
+                    return Types.TriggerSource.BBPower;
 
                 case TriggerSource.BBIQMagnitude:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.BBIQMagnitude;
+                    return Types.TriggerSource.BBIQMagnitude;
 
                 case TriggerSource.BBIInput:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.BBIInput;
+                    return Types.TriggerSource.BBIInput;
 
                 case TriggerSource.BBQInput:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.BBQInput;
+                    return Types.TriggerSource.BBQInput;
 
                 case TriggerSource.BBIQAuxMagnitude:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.BBIQAuxMagnitude;
+                    return Types.TriggerSource.BBIQAuxMagnitude;
                     
                 case TriggerSource.BBIQAux:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.BBIQAux;
+                    return Types.TriggerSource.BBIQAux;
 
                 case TriggerSource.External3:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.External_3;
+                    return Types.TriggerSource.External_3;
 
                 case TriggerSource.External4:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.External_4;
+                    return Types.TriggerSource.External_4;
 
                 case TriggerSource.PxiBackplane:
                     IIntParameter pxiTriggerSource =  data.SafeGet("Pxi Backplane Trigger Line") as IIntParameter;
@@ -319,33 +319,33 @@ namespace BriroDor.Measurements.Misc
                     // leaves the result at Free Run.
                     int trigLine = pxiTriggerSource != null ? pxiTriggerSource.Value :-1;
 
-                    BriroDor.MAC.PhysicsEnums.TriggerSource retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.FreeRun;
+                    Types.TriggerSource retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.FreeRun;
 
                     switch (trigLine)
                     {
                         case 0:
-                            retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.PxiTriggerBus0;
+                            retVal = Types.TriggerSource.PxiTriggerBus0;
                             break;
                         case 1:
-                            retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.PxiTriggerBus1;
+                            retVal = Types.TriggerSource.PxiTriggerBus1;
                             break;
                         case 2:
-                            retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.PxiTriggerBus2;
+                            retVal = Types.TriggerSource.PxiTriggerBus2;
                             break;
                         case 3:
-                            retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.PxiTriggerBus3;
+                            retVal = Types.TriggerSource.PxiTriggerBus3;
                             break;
                         case 4:
-                            retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.PxiTriggerBus4;
+                            retVal = Types.TriggerSource.PxiTriggerBus4;
                             break;
                         case 5:
-                            retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.PxiTriggerBus5;
+                            retVal = Types.TriggerSource.PxiTriggerBus5;
                             break;
                         case 6:
-                            retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.PxiTriggerBus6;
+                            retVal = Types.TriggerSource.PxiTriggerBus6;
                             break;
                         case 7:
-                            retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.PxiTriggerBus7;
+                            retVal = Types.TriggerSource.PxiTriggerBus7;
                             break;
 
                     }
@@ -353,12 +353,12 @@ namespace BriroDor.Measurements.Misc
                     return retVal;
 
                 case TriggerSource.Internal:
-                    return BriroDor.MAC.PhysicsEnums.TriggerSource.InternalTrigger;
+                    return Types.TriggerSource.InternalTrigger;
 
                 default:
                     // Any other value is cast by its number, which relies on the two enums sharing
                     // numbering for those members.
-                    return (BriroDor.MAC.PhysicsEnums.TriggerSource)trigSource;
+                    return (Types.TriggerSource)trigSource;
             }
 
         }
@@ -699,23 +699,23 @@ namespace BriroDor.Measurements.Misc
                 switch (syncSource.Value)
                 {
                     case PeriodTrigSyncSource.Free_Run:
-                        macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.FreeRun;
+                        macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.FreeRun;
                         break;
 
                     case PeriodTrigSyncSource.External1:
-                        macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.External1;
+                        macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.External1;
                         break;
 
                     case PeriodTrigSyncSource.External2:
-                        macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.External2;
+                        macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.External2;
                         break;
 
                     case PeriodTrigSyncSource.Video:
-                        macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.Video;
+                        macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.Video;
                         break;
 
                     case PeriodTrigSyncSource.RFBurst:
-                        macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.RFBurst;
+                        macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.RFBurst;
                         break;
 
                     case PeriodTrigSyncSource.PxiBackplane:
@@ -728,34 +728,34 @@ namespace BriroDor.Measurements.Misc
                             {
 
                                 case 0:
-                                    macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.PxiTriggerBus0;
+                                    macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.PxiTriggerBus0;
                                     break;
                                 case 1:
-                                    macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.PxiTriggerBus1;
+                                    macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.PxiTriggerBus1;
                                     break;
                                 case 2:
-                                    macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.PxiTriggerBus2;
+                                    macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.PxiTriggerBus2;
                                     break;
                                 case 3:
-                                    macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.PxiTriggerBus3;
+                                    macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.PxiTriggerBus3;
                                     break;
                                 case 4:
-                                    macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.PxiTriggerBus4;
+                                    macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.PxiTriggerBus4;
                                     break;
                                 case 5:
-                                    macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.PxiTriggerBus5;
+                                    macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.PxiTriggerBus5;
                                     break;
                                 case 6:
-                                    macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.PxiTriggerBus6;
+                                    macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.PxiTriggerBus6;
                                     break;
                                 case 7:
-                                    macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.PxiTriggerBus7;
+                                    macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.PxiTriggerBus7;
                                     break;
                             }
                         } break;
 
                     case PeriodTrigSyncSource.Internal:
-                        macMeas.Variables["FrameTriggerSync"].Value = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.Internal;
+                        macMeas.Variables["FrameTriggerSync"].Value = Types.PeriodTrigSyncSource.Internal;
                         break;
 
                 }

@@ -14,7 +14,7 @@ using BriroDor.Hooks;
 using Keysight.SA.Hooks;
 using Util = BriroDor.Measurements.MeasUtil;
 using MarkerItem = BriroDor.InstInterfaces.MarkerItem;
-using TraceItem = BriroDor.InstInterfaces.TraceItem;
+using TraceItem = Agilent.Vsa.Trace.Interop.TraceItems.TraceItem;
 using BriroDor.Vsa;
 using Xsa.Measurement.Core;
 

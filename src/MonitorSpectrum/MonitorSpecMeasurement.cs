@@ -533,7 +533,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
 
 			var phyFactory = InstrumentServiceProvider.GetService<IPhysicsRequestFactories>();
 		    var physicsFactory = (Agilent.Physics.PhysicsRequestFactory) phyFactory.SAPhysicsRequestFactory;
-            m_sweepTimeRule = new SweepTimeRule(physicsFactory, Agilent.Physics.DataSource.LocationType.LocationLocal, false);
+            m_sweepTimeRule = new SweepTimeRule(physicsFactory, Utils.DataSource.LocationType.LocationLocal, false);
 
 			// ScpiName unique name, in valid name format for SCPI, used as base string for SCPI commands
 			// numberOfDesiredResultsFetch arrays made available for ReadFetch commands
@@ -1465,7 +1465,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
 
 			// Initialize data source to simulation
 			m_diagDataAcqEventHandlers.SimulationType = SimulationType.NoSimulation;
-			m_diagDataAcqEventHandlers.SignalInput = MAC.PhysicsEnums.SignalInput.RFInput;
+			m_diagDataAcqEventHandlers.SignalInput = Types.SignalInput.RFInput;
 			m_diagDataAcqEventHandlers.PhysicsSourceLocationType = MAC.PhysicsEnums.LocationType.LocationLocal;
             m_macMeas.PhysicsServerLocation = phyFactory.HostName;
 
@@ -1942,22 +1942,22 @@ namespace BriroDor.Measurements.MonitorSpectrum
                         switch ((Types.PeriodTrigSyncSource)periodicSyncSource.Value)
                         {
                             case Types.PeriodTrigSyncSource.Internal:
-						m_macMeas.FrameTriggerSyncSource = MAC.PhysicsEnums.PeriodTrigSyncSource.Internal;
+						m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Internal;
                                 break;
                             case Types.PeriodTrigSyncSource.Ext1:
-						m_macMeas.FrameTriggerSyncSource = MAC.PhysicsEnums.PeriodTrigSyncSource.Ext2;
+						m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext2;
                         m_macMeas.GateLevel = DataDictionary.SafeGet<IDoubleParameter>("External1 Trigger Level").Value;
                                 break;
                             case Types.PeriodTrigSyncSource.Ext2:
-						m_macMeas.FrameTriggerSyncSource = MAC.PhysicsEnums.PeriodTrigSyncSource.Ext1;
+						m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext1;
                         m_macMeas.GateLevel = DataDictionary.SafeGet<IDoubleParameter>("External2 Trigger Level").Value;
                                 break;
                             case Types.PeriodTrigSyncSource.RFBurst:
-                                m_macMeas.FrameTriggerSyncSource = MAC.PhysicsEnums.PeriodTrigSyncSource.RFBurst;
+                                m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.RFBurst;
                                 m_macMeas.GateLevel = DataDictionary.SafeGet<IDoubleParameter>("RFBurst Trigger Level Abs").Value;
                                 break;
                             default:
-                                m_macMeas.FrameTriggerSyncSource = MAC.PhysicsEnums.PeriodTrigSyncSource.Internal;
+                                m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Internal;
                                 break;
                         }
 						m_macMeas.FrameTriggerPeriod = DataDictionary.SafeGet<ITimeParameter>("Periodic Timer Period").Value; 
@@ -1993,11 +1993,11 @@ namespace BriroDor.Measurements.MonitorSpectrum
 				switch ((Types.GateControl)m_gateControl.Value)
 				{
 					case Types.GateControl.Edge:
-						m_macMeas.GateControl = MAC.PhysicsEnums.GateControl.Edge;
+						m_macMeas.GateControl = Types.GateControl.Edge;
 						break;
 
 					case Types.GateControl.Level:
-						m_macMeas.GateControl = MAC.PhysicsEnums.GateControl.Level;
+						m_macMeas.GateControl = Types.GateControl.Level;
 						break;
 				}
 

@@ -41,7 +41,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
             // The event is reset before Process so that the wait blocks until the completion
             // handler signals it.
             m_wait.Reset();
-            alignment.Complete += Agilent.SAPhysics.Alignment.EventShim.Create(new CompleteEventHandler(PreselectorCenterCompleted));
+            alignment.Complete += Agilent.SAPhysics.CompatibleSources.EventShim.Create(new CompleteEventHandler(PreselectorCenterCompleted));
             alignment.Process(false);
 
             m_meas.AbortAndRestart();

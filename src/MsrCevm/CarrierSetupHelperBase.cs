@@ -87,7 +87,7 @@ namespace BriroDor.Measurements.MsrCevm
         /// </summary>
         public abstract void GetSettings(
             int carrierIndex,
-            out Msr::AcqConfigBase acqConfig,
+            out Keysight.SA.Data.AcqConfigBase acqConfig,
             out Msr::CalcEngineBase calcEngine);
 
         public abstract Hashtable CreateBebopOutputData(MsrBopConfiguration bopConfiguration);
@@ -177,7 +177,7 @@ namespace BriroDor.Measurements.MsrCevm
                 // MHz.
                 Double stopFreq = cf + (span / 2);
                 // Below a 10 MHz start frequency auto mode leaves the gain at 0 dB.
-                if (startFreq >= 10 * Msr::Constants.MHz)
+                if (startFreq >= 10 * Constants.MHz)
                 {
                     Double dblMEAtten = _data.SafeGet<IRelativeAmplitudeParameter>("Mechanical Atten").Value;
                     Double dblEEAtten = _data.SafeGet<IRelativeAmplitudeParameter>("Electrical Atten").Value;

@@ -81,7 +81,7 @@ namespace BriroDor.Measurements.MsrCevm
         /// </summary>
         public override void GetSettings(
             int carrierIndex,
-            out Msr::AcqConfigBase acqConfig,
+            out Keysight.SA.Data.AcqConfigBase acqConfig,
             out Msr::CalcEngineBase calcEngine)
         {
             Hashtable platformDatabase = _data.SafeGet<Hashtable>("PlatformDatabase");
@@ -110,7 +110,7 @@ namespace BriroDor.Measurements.MsrCevm
             int numSlots = 1;
             // Example: (1 + 7) * 1.25 ms + 50 us gives 10.05 ms of acquisition.
             double dblSpan = (numSlots + 7) * 0.00125 + 0.00005;	// Slot has 1536 chips (0.00125 s).
-            const double dblIfBw = 1.5 * Msr::Constants.MHz;
+            const double dblIfBw = 1.5 * Constants.MHz;
             // The 1.5 MHz IF bandwidth is passed in as the span for the auto IF gain frequency
             // check.
             double dblIfGain = DetermineIFGain(
@@ -127,9 +127,9 @@ namespace BriroDor.Measurements.MsrCevm
             // time; with the delay off the result is -50 us.
             triggerDelay -= 0.00005;
 
-            Msr::IQAcqConfig config = new Msr::IQAcqConfig();
+            Keysight.SA.Data.IQAcqConfig config = new Keysight.SA.Data.IQAcqConfig();
 
-            Mac.PhysicsEnums.LOMode internalLoMode =
+            WimaxOfdmaModAnalysisMeasurement.LOMode internalLoMode =
                MacEnumConverter.ToMacEnum(((Pn.ILoMapping)platformDatabase["LOMapping"]).Mapping(
                    satSubDic.SafeGet<IIntParameter>("Phase Noise Opt").Value, Atype.TimeDomain, 0.0, double.NaN, default(PNOMappingTable))
                    );

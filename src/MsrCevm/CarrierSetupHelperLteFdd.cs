@@ -103,7 +103,7 @@ namespace BriroDor.Measurements.MsrCevm
             acqConfig.RunNumber = averageCount;
             double triggerOffset = _mac.TriggerDelay;
             // Offset resulting trigger
-            if (_mac.TriggerSource != BriroDor.MAC.PhysicsEnums.TriggerSource.FreeRun)
+            if (_mac.TriggerSource != Types.TriggerSource.FreeRun)
             {
                 // With a real trigger the capture starts one margin early so the padding sits
                 // before the triggered event; free run has no event to align to, so the delay is

@@ -8,8 +8,9 @@ using Keysight.SA.Data;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.PlatformDatabase;
-using MsrKeyStrings = BriroDor.Measurements.MsrCevm.MsrKeyStrings;
-using StateFactoryTdscdmaModeSetup = BriroDor.Measurements.MsrCevm.StateFactoryTdscdmaModeSetup;
+using MsrKeyStrings = BriroDor.Measurements.MsrKeyStrings;
+using StateFactoryTdscdmaModeSetup = BriroDor.Measurements.StateFactoryTdscdmaModeSetup;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.MsrCevm
 {

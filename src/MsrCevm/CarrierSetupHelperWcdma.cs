@@ -14,6 +14,7 @@ using BriroDor.Measurements.WcdmaEnums;
 using MeasCore;
 using BriroDor.Types;
 using BriroDor.MAC.PhysicsEnums;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.MsrCevm
 {

@@ -13,6 +13,7 @@ using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using BriroDor.Measurements.Misc;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.MsrCevm
 {

@@ -36,7 +36,7 @@ namespace BriroDor.Measurements.NR5GEvm
             _ifGain.Key = "IFGain";
             _ifGain.DefaultValue = false;
             _ifGain.Value = false;
-            _ifGain.SaveRecallType = BriroDor.InstInterfaces.SaveRecallType.CClParam;
+            _ifGain.SaveRecallType = Keysight.SA.Data.SaveRecallType.CClParam;
 
             // Auto/manual switch for the IF gain; false (manual) is both the default and the
             // starting value.
@@ -47,7 +47,7 @@ namespace BriroDor.Measurements.NR5GEvm
             _ifGainAutoMan.Key = "IFGainAuto";
             _ifGainAutoMan.DefaultValue = false;
             _ifGainAutoMan.Value = false;
-            _ifGainAutoMan.SaveRecallType = BriroDor.InstInterfaces.SaveRecallType.CClParam;
+            _ifGainAutoMan.SaveRecallType = Keysight.SA.Data.SaveRecallType.CClParam;
         }
     }
 }

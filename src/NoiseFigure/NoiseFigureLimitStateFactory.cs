@@ -59,13 +59,13 @@ namespace BriroDor.Measurements.NoiseFigure
 			m_LimitTest = new BooleanParameter();
 			m_LimitTest.Key = "LimitTest";
 			m_LimitTest.Value = m_LimitTest.DefaultValue = true;
-			m_LimitTest.SaveRecallType = BriroDor.InstInterfaces.SaveRecallType.Instrument;
+			m_LimitTest.SaveRecallType = Keysight.SA.Data.SaveRecallType.Instrument;
 			// create and setup limit display param
 			m_LimitDisplay = new BooleanParameterArray();
 			m_LimitDisplay.Size = NumLimits;
 			m_LimitDisplay.Key = "LimitDisplay";
 			m_LimitDisplay.DefaultValue = false;
-			m_LimitDisplay.SaveRecallType = BriroDor.InstInterfaces.SaveRecallType.Instrument;
+			m_LimitDisplay.SaveRecallType = Keysight.SA.Data.SaveRecallType.Instrument;
 			// setup limit type
 			m_LimitType = new EnumParameterArray<LimitUpperLower>(null, true);
 			m_LimitType.Size = NumLimits;
@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.NoiseFigure
 				m_LimitTrace[i].Value = val;
 			}
 			// The save-recall type is a raw numeric cast, not a named member.
-			m_LimitTrace.SaveRecallType = (BriroDor.InstInterfaces.SaveRecallType)20;
+			m_LimitTrace.SaveRecallType = (Keysight.SA.Data.SaveRecallType)20;
 			// setup X values
 			m_X = new ListParameterArray();
 			m_X.Size = NumLimits;

@@ -514,7 +514,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 // Whether RF input power ranging is available decides both the display name here
                 // and which remote command set is registered below. The two have to change
                 // together.
-                m_minAtten.DisplayName = IoUtils.RFInputPowerRangingAvailable ? ResourceCatalog.SoftpanelResources.MinRange : NoiseFigureResources.MinAttenuation;
+                m_minAtten.DisplayName = IoUtils.RFInputPowerRangingAvailable ? Application.ResourceCatalog.SoftpanelResources.MinRange : NoiseFigureResources.MinAttenuation;
                 m_minAtten.DynamicMax = null;
                 m_minAtten.DynamicMin = null;
 
@@ -565,7 +565,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 // dictionary.
                 m_maxAtten.DefaultValue = NoiseFigureAttenRangeUtil.GetUserCalMaxDefaultValue(dd);
                 m_maxAtten.DisabledErrorMessage = "";
-                m_maxAtten.DisplayName = IoUtils.RFInputPowerRangingAvailable ? ResourceCatalog.SoftpanelResources.MaxRange : NoiseFigureResources.MaxAttenuation;
+                m_maxAtten.DisplayName = IoUtils.RFInputPowerRangingAvailable ? Application.ResourceCatalog.SoftpanelResources.MaxRange : NoiseFigureResources.MaxAttenuation;
                 m_maxAtten.DynamicMax = null;
                 m_maxAtten.DynamicMin = null;
 

@@ -215,7 +215,7 @@ namespace BriroDor.Measurements.NoiseFigure
         
         private void EventHandleTemperatureReadComplete(object sender, EventArgs e)
         {
-            Agilent.SAPhysics.NoiseSource.CompleteEventArgs args = (Agilent.SAPhysics.NoiseSource.CompleteEventArgs)e;
+            Agilent.SAPhysics.SweptBuckets.CompleteEventArgs args = (Agilent.SAPhysics.SweptBuckets.CompleteEventArgs)e;
 
             double temp = args.Temperature;
 

@@ -214,11 +214,11 @@ namespace BriroDor.Measurements.NoiseFigure
 			m_diagDataAcqParamGroup.PhysicsSourceLocationType = BriroDor.MAC.PhysicsEnums.LocationType.Playback;
 			m_diagDataAcqParamGroup.PhysicsSourceLocation = "PSA1";
 			m_diagDataAcqParamGroup.SimulationType = BriroDor.MAC.PhysicsEnums.SimulationType.None;
-			m_diagDataAcqParamGroup.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.None;
+			m_diagDataAcqParamGroup.SignalInput = Types.SignalInput.None;
 			m_diagDataAcqParamGroup.PhysicsSourceLocationTypeEnum.Value = BriroDor.MAC.PhysicsEnums.LocationType.Playback;
 			m_diagDataAcqParamGroup.LanSourceLocation.Value = "PSA1";
 			m_diagDataAcqParamGroup.SimulationTypeEnum.Value = BriroDor.MAC.PhysicsEnums.SimulationType.None;
-			m_diagDataAcqParamGroup.SignalInputEnum.Value = BriroDor.MAC.PhysicsEnums.SignalInput.None;
+			m_diagDataAcqParamGroup.SignalInputEnum.Value = Types.SignalInput.None;
 			((MacSweptMeasBase)m_MacMeas).PhysicsServerLocation = instrumentService.HostName;
 			m_MacMeas.MessageService = m_MessageService;
 			((MacSweptMeasBase)m_MacMeas).PlatformDatabase = _platformDatabase;

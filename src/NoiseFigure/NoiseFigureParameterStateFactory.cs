@@ -73,7 +73,7 @@ namespace BriroDor.Measurements.NoiseFigure
             m_PeakSearchType.CustomerVisible = true;
             m_PeakSearchType.DefaultValue = PeakSearchType.Peak;
             m_PeakSearchType.DisabledErrorMessage = string.Empty;
-            m_PeakSearchType.DisplayName = ResourceCatalog.SoftpanelResources.PeakSearch;
+            m_PeakSearchType.DisplayName = Application.ResourceCatalog.SoftpanelResources.PeakSearch;
             m_PeakSearchType.Key = NameStrings.PeakSearchType;
             m_PeakSearchType.SaveRecallType = SaveRecallTypes.ByInstState;
             m_PeakSearchType.Value = PeakSearchType.Peak;

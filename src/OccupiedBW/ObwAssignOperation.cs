@@ -51,10 +51,10 @@ namespace BriroDor.Measurements.OccupiedBW
               // "ResolutionBWType" at its previous value.
               switch ((FilterType)bwType.Value)
               {
-                  case BriroDor.Types.FilterType.Gaussian:
+                  case FilterType.Gaussian:
                       setupAssistant.MacVariables["ResolutionBWType"].Value = "Gaussian";
                       break;
-                  case BriroDor.Types.FilterType.Flattop:
+                  case FilterType.Flattop:
                       setupAssistant.MacVariables["ResolutionBWType"].Value = "Flattop";
                       break;
               }

@@ -202,7 +202,7 @@ namespace BriroDor.Measurements.Orfs
                 // For the external array triggers, element 1 of the parameter arrays is read for
                 // the squelch source and element 0 for the external frame source.
                 case BriroDor.Types.TriggerSource.ExternalArray_AmplSquelch:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.ExternalArray;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.ExternalArray;
                     m_zeroSpanEngine.TriggerLevel =
                         ((IAmplitudeParameterArray)
                          DataDictionary.SafeGet("External Array Trigger Level"))[1].Value;
@@ -215,7 +215,7 @@ namespace BriroDor.Measurements.Orfs
                              DataDictionary.SafeGet("External Array Trigger Delay"))[1].Value;
                     break;
                 case BriroDor.Types.TriggerSource.ExternalFrame:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.ExternalFrame;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.ExternalFrame;
                     m_zeroSpanEngine.TriggerLevel =
                         ((IAmplitudeParameterArray)
                          DataDictionary.SafeGet("External Array Trigger Level"))[0].Value;
@@ -228,41 +228,41 @@ namespace BriroDor.Measurements.Orfs
                              DataDictionary.SafeGet("External Array Trigger Delay"))[0].Value;
                     break;
                 case BriroDor.Types.TriggerSource.Line:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.Line;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.Line;
                     triggerDelayState = ((IBooleanParameter)DataDictionary.SafeGet("Line Trigger Delay State")).Value;
                     if (triggerDelayState)
                         triggerDelay += ((ITimeParameter)DataDictionary.SafeGet("Line Trigger Delay")).Value;
                     break;
                 case BriroDor.Types.TriggerSource.PeriodicTimer:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.FrameTrigger;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.FrameTrigger;
                     // FrameTrigger sync source selection. The two external-array sync variants
                     // read level elements 0 and 1 respectively.
                     switch ((BriroDor.Types.PeriodTrigSyncSource)m_periodicTimerSyncSource.Value)
                     {
                         case BriroDor.Types.PeriodTrigSyncSource.Immediate:
-                            m_zeroSpanEngine.FrameTrigSync = PhysicsEnums.PeriodTrigSyncSource.Immediate;
+                            m_zeroSpanEngine.FrameTrigSync = Types.PeriodTrigSyncSource.Immediate;
                             break;
                         case BriroDor.Types.PeriodTrigSyncSource.ExternalArray_AmplSquelch_Slot2:
-                            m_zeroSpanEngine.FrameTrigSync = PhysicsEnums.PeriodTrigSyncSource.ExternalArray_Gate_Frame;
+                            m_zeroSpanEngine.FrameTrigSync = Types.PeriodTrigSyncSource.ExternalArray_Gate_Frame;
                             m_zeroSpanEngine.TriggerLevel =
                                 ((IAmplitudeParameterArray)
                                  DataDictionary.SafeGet("External Array Trigger Level"))[0].Value;
                             break;
                         case BriroDor.Types.PeriodTrigSyncSource.ExternalArray_AmplSquelch_Slot3:
-                            m_zeroSpanEngine.FrameTrigSync = PhysicsEnums.PeriodTrigSyncSource.ExternalArray_Gate_Aux;
+                            m_zeroSpanEngine.FrameTrigSync = Types.PeriodTrigSyncSource.ExternalArray_Gate_Aux;
                             m_zeroSpanEngine.TriggerLevel =
                                 ((IAmplitudeParameterArray)
                                  DataDictionary.SafeGet("External Array Trigger Level"))[1].Value;
                             break;
                         case BriroDor.Types.PeriodTrigSyncSource.RFBurst:
-                            m_zeroSpanEngine.FrameTrigSync = PhysicsEnums.PeriodTrigSyncSource.Rfb;
+                            m_zeroSpanEngine.FrameTrigSync = Types.PeriodTrigSyncSource.Rfb;
                             m_zeroSpanEngine.TriggerLevel = GetRfbTriggerLevel();
                             break;
                         case BriroDor.Types.PeriodTrigSyncSource.Pxi:
                             m_zeroSpanEngine.FrameTrigSync = GetPeriodPxiTrigSource();
                             break;
                         default:
-                            m_zeroSpanEngine.FrameTrigSync = PhysicsEnums.PeriodTrigSyncSource.Immediate;
+                            m_zeroSpanEngine.FrameTrigSync = Types.PeriodTrigSyncSource.Immediate;
                             break;
                     }
                     triggerDelayState = ((IBooleanParameter)DataDictionary.SafeGet("Periodic Timer Trigger Delay State")).Value;
@@ -277,12 +277,12 @@ namespace BriroDor.Measurements.Orfs
                         (MAC.Orfs.MeasType)m_measType.Value == MAC.Orfs.MeasType.OFFSwitching) ||
                         (BriroDor.Types.GsmBtsClass)m_btsClass.Value == BriroDor.Types.GsmBtsClass.AAS_2Carrier)
                     {
-                        m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.FrameTrigger;
-                        m_zeroSpanEngine.FrameTrigSync = PhysicsEnums.PeriodTrigSyncSource.Rfb;
+                        m_zeroSpanEngine.TriggerSource = Types.TriggerSource.FrameTrigger;
+                        m_zeroSpanEngine.FrameTrigSync = Types.PeriodTrigSyncSource.Rfb;
                     }
                     else
                     {
-                        m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.Rfb;
+                        m_zeroSpanEngine.TriggerSource = Types.TriggerSource.Rfb;
                     }
                     m_zeroSpanEngine.TriggerLevel = GetRfbTriggerLevel();
                     triggerDelayState = ((IBooleanParameter)DataDictionary.SafeGet("RFBurst Trigger Delay State")).Value;
@@ -290,17 +290,17 @@ namespace BriroDor.Measurements.Orfs
                         triggerDelay += ((ITimeParameter)DataDictionary.SafeGet("RFBurst Trigger Delay")).Value;
                     break;
                 case BriroDor.Types.TriggerSource.Immediate:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.Immediate;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.Immediate;
                     break;
                 case BriroDor.Types.TriggerSource.Free_Run:
                 case BriroDor.Types.TriggerSource.Random:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.Video;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.Video;
                     triggerDelayState = ((IBooleanParameter)DataDictionary.SafeGet("Video Trigger Delay State")).Value;
                     if (triggerDelayState)
                         triggerDelay += ((ITimeParameter)DataDictionary.SafeGet("Video Trigger Delay")).Value;
                     break;
                 case BriroDor.Types.TriggerSource.ProtocolFrameAligned:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.ProtocolFrameAligned;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.ProtocolFrameAligned;
                     // triggerDelayState is never set in this branch, so it stays false and this
                     // delay is not added.
                     if (triggerDelayState)
@@ -316,13 +316,13 @@ namespace BriroDor.Measurements.Orfs
                             ((ITimeParameter)DataDictionary.SafeGet("Pxi Backplane Trigger Delay")).Value;
                     break;
                 case BriroDor.Types.TriggerSource.AIQ_SW_Event:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.SwEvent;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.SwEvent;
                     triggerDelayState = ((IBooleanParameter)DataDictionary.SafeGet("Internal Trigger Delay State")).Value;
                     if (triggerDelayState)
                         triggerDelay += ((ITimeParameter)DataDictionary.SafeGet("Internal Trigger Delay")).Value;
                     break;
                 default:
-                    m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.ExternalFrame;
+                    m_zeroSpanEngine.TriggerSource = Types.TriggerSource.ExternalFrame;
                     break;
             }
             m_zeroSpanEngine.TriggerDelay = triggerDelay + timeSlotDelay;
@@ -352,7 +352,7 @@ namespace BriroDor.Measurements.Orfs
             }
             // Platform settings
             m_zeroSpanEngine.PlatformDatabase = m_platformDatabase;
-            m_zeroSpanEngine.LOMode = Utilities.GetLoMode(PhysicsEnums.LOMode.Legacy, m_phaseNoiseOption.Value, 0,
+            m_zeroSpanEngine.LOMode = Utilities.GetLoMode(WimaxOfdmaModAnalysisMeasurement.LOMode.Legacy, m_phaseNoiseOption.Value, 0,
                                                           BriroDor.Types.AcquisitionTech.Super_Slow, m_platformDatabase);
             m_zeroSpanEngine.PhaseNoiseOption = m_phaseNoiseOption.Value;
             // FFT sweeps are allowed only on the UXA and PXA product families.
@@ -386,36 +386,36 @@ namespace BriroDor.Measurements.Orfs
         /// Maps backplane trigger line 0-7 to the matching Pxi period sync source. A missing
         /// parameter or any other value yields Pxi0.
         /// </summary>
-        private PhysicsEnums.PeriodTrigSyncSource GetPeriodPxiTrigSource()
+        private Types.PeriodTrigSyncSource GetPeriodPxiTrigSource()
         {
             IIntParameter trigLine = DataDictionary.SafeGet("Pxi Backplane Trigger Line") as IIntParameter;
             int backEdgeTrig = trigLine != null ? trigLine.Value : -1;
-            PhysicsEnums.PeriodTrigSyncSource rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi0;
+            Types.PeriodTrigSyncSource rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi0;
             switch (backEdgeTrig)
             {
                 case 0:
-                    rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi0;
+                    rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi0;
                     break;
                 case 1:
-                    rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi1;
+                    rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi1;
                     break;
                 case 2:
-                    rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi2;
+                    rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi2;
                     break;
                 case 3:
-                    rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi3;
+                    rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi3;
                     break;
                 case 4:
-                    rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi4;
+                    rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi4;
                     break;
                 case 5:
-                    rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi5;
+                    rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi5;
                     break;
                 case 6:
-                    rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi6;
+                    rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi6;
                     break;
                 case 7:
-                    rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi7;
+                    rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi7;
                     break;
             }
             return rtnPxiSrc;

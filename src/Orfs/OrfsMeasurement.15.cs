@@ -32,12 +32,14 @@ using MeasFigUtil = BriroDor.Measurements.MeasFig.MeasFigUtil;
 using SA_DspPt = BriroDor.Measurements.DspPt;
 using Keysight.SAPhysics.Interfaces30;
 using Keysight.NativeMemory.Arrays;
-using Misc = BriroDor.Utility.Misc;
+using Misc = Agilent.Common.Misc;
 using Ccl = Keysight.Ccl.Api.UI.Scpi;
 using Agilent.TMFrameworkInternal;
 using FrameworkExtensions = Agilent.TMFramework.ProgramDev.FrameworkExtensions.FrameworkExtensions;
 
 using System.Threading;
+using BriroDor.Instrument.Shared;
+using Agilent.Physics;
 using BriroDor.Instrument.Shared;
 
 namespace BriroDor.Measurements.Orfs

@@ -4,6 +4,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Common.DR;
 using BriroDor.MAC;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.PowerStep
 {

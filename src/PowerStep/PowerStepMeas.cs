@@ -2278,7 +2278,7 @@ namespace BriroDor.Measurements.PowerStep
             // Diagnostic acquisition defaults to the microwave location with RF input. This runs
             // after the groups connect to SCPI and recall.
             m_diagDataAcqParamGroup.PhysicsSourceLocationType = BriroDor.MAC.PhysicsEnums.LocationType.Microwave;
-            m_diagDataAcqParamGroup.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.Rf;
+            m_diagDataAcqParamGroup.SignalInput = Types.SignalInput.Rf;
         }
 
         /// <summary>
@@ -2417,7 +2417,7 @@ namespace BriroDor.Measurements.PowerStep
                     m_macMeas.IFGain = 0.0;
                 }
 
-                m_macMeas.TimeCorrections = (BriroDor.MAC.PhysicsEnums.OnOff)DataDictionary.SafeGet<IEnumParameter>(NameStringIF.IFFlatnessOnOff).Value;
+                m_macMeas.TimeCorrections = (MAC.MiscEnums.OnOff)DataDictionary.SafeGet<IEnumParameter>(NameStringIF.IFFlatnessOnOff).Value;
 
                 // A peak level that is out of range (below -900 or above 30) falls back to trigger
                 // setup without a level hint.

@@ -5,6 +5,7 @@ using System.Collections;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using Keysight.Ccl.Api.UI;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.PowerStep
 {

@@ -180,7 +180,7 @@ namespace BriroDor.Measurements.Pulse
                 if ( infoBandWidth > 255176000 )
                 {
                     _externalObj.Value = 255176000d;
-                    string message = string.Format( MessageResource.ValueClippedGatedAcquisition, ResourceCatalog.SoftpanelResources.DigitalIFBw );
+                    string message = string.Format( MessageResource.ValueClippedGatedAcquisition, Application.ResourceCatalog.SoftpanelResources.DigitalIFBw );
                     PulseMeasurement.MessageService.PostWarningMsg( ScpiStatusNumber.MS_DATA_OUT_OF_RANGE, message );
                 }
             }
@@ -264,7 +264,7 @@ namespace BriroDor.Measurements.Pulse
                 {
                     // Gated acquisition caps the rate at 300000000 Hz.
                     _externalObj.Value = 300000000d;
-                    string message = string.Format( MessageResource.ValueClippedGatedAcquisition, ResourceCatalog.SoftpanelResources.SampleRate );
+                    string message = string.Format( MessageResource.ValueClippedGatedAcquisition, Application.ResourceCatalog.SoftpanelResources.SampleRate );
                     PulseMeasurement.MessageService.PostWarningMsg( ScpiStatusNumber.MS_DATA_OUT_OF_RANGE, message );
                 }
             }

@@ -33,6 +33,7 @@ using Keyin = Keysight.SA;
 using Keyigm = Keysight.SA.Controls.Technologies.Shared.Data.GraphObjectModel;
 using Agilent.Common.MemoryManager;
 using Keysight.SA.Data;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Pulse
 {

@@ -40,14 +40,14 @@ namespace BriroDor.Measurements.Pulse
             // top-relative (0).
             switch ((DetectionThresholdReference)DataDictionary.SafeGet<IEnumParameter>(DataParameterNames.DemodPulseDetectionThreshRef).Value)
             {
-                case Measurements.DetectionThresholdReference.RelativeToTop:
+                case DetectionThresholdReference.RelativeToTop:
                     return 0;
-                case Measurements.DetectionThresholdReference.RelativeToBase:
+                case DetectionThresholdReference.RelativeToBase:
                     return 1;
-                case Measurements.DetectionThresholdReference.RelativeToRange:
+                case DetectionThresholdReference.RelativeToRange:
                     return 2;
-                case Measurements.DetectionThresholdReference.Absolute:
-                case Measurements.DetectionThresholdReference.Trigger:
+                case DetectionThresholdReference.Absolute:
+                case DetectionThresholdReference.Trigger:
                     return 3;
                 default:
                     return 0;
@@ -74,9 +74,9 @@ namespace BriroDor.Measurements.Pulse
             switch ((AmplitudeDomain)DataDictionary.SafeGet<IEnumParameter>(DataParameterNames.DemodPulseAmplDomain).Value)
             {
                 // Engine selection 1 is never produced. Voltage maps to 0 and power maps to 2.
-                case Measurements.AmplitudeDomain.Voltage:      // mV
+                case AmplitudeDomain.Voltage:      // mV
                     return 0;
-                case Measurements.AmplitudeDomain.Power:      // dBm
+                case AmplitudeDomain.Power:      // dBm
                     return 2;
                 default:
                     return 0;
@@ -162,13 +162,13 @@ namespace BriroDor.Measurements.Pulse
             // The engine order differs from the enum order, and RMS is 0 and also the fallback.
             switch (DataDictionary.SafeGetValue<SpectrumDetectorType>(InternalParameterNames.SpectrumDetectorType))
             {
-                case Measurements.SpectrumDetectorType.Maximum:
+                case SpectrumDetectorType.Maximum:
                     return 1;
-                case Measurements.SpectrumDetectorType.Minimum:
+                case SpectrumDetectorType.Minimum:
                     return 2;
-                case Measurements.SpectrumDetectorType.Rms:
+                case SpectrumDetectorType.Rms:
                     return 0;
-                case Measurements.SpectrumDetectorType.Sample:
+                case SpectrumDetectorType.Sample:
                     return 3;
                 default:
                     return 0;

@@ -1645,7 +1645,7 @@ namespace BriroDor.Measurements.PvT
 		/// </summary>
 		protected override void OnAcquisition()
 		{
-			m_MacMeas.StepsToExecute = MAC.PvT.StepsToExecuteType.OnlyCapture;
+			m_MacMeas.StepsToExecute = MAC.PvT1xev.StepsToExecuteType.OnlyCapture;
 			m_MacMeas.Execute();
 		}
 

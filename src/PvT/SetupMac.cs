@@ -300,7 +300,7 @@ namespace BriroDor.Measurements.PvT
 			// m_MacMeas.BurstSync.
 			lock (DataObject.SyncRoot)
 			{
-				m_MacMeas.StepsToExecute = MAC.PvT.StepsToExecuteType.FindAndAcquire;
+				m_MacMeas.StepsToExecute = MAC.PvT1xev.StepsToExecuteType.FindAndAcquire;
 
 				TriggerUtils.SetMacParameters(m_MacMeas, m_data, m_peakPowerHolder.Value);
 
@@ -343,7 +343,7 @@ namespace BriroDor.Measurements.PvT
 			    
 			m_MacMeas.IFBW = ((IFrequencyParameter)m_data["PVT_InfoBw"]).Value;
 			m_MacMeas.FilterShape = (BriroDor.MAC.PhysicsEnums.RBWType)(((IEnumParameter)m_data["PVT_IFFilterType"]).Value);
-			m_MacMeas.TimeCorrections = (BriroDor.MAC.PhysicsEnums.OnOff)(((IEnumParameter)m_data["PVT_IFFlatnessOnOff"]).Value);
+			m_MacMeas.TimeCorrections = (MAC.MiscEnums.OnOff)(((IEnumParameter)m_data["PVT_IFFlatnessOnOff"]).Value);
 			m_MacMeas.PreFilterBW = ((IFrequencyParameter)m_data["PVT_PreAdcFilterBw"]).Value;
 		}
 
@@ -963,7 +963,7 @@ namespace BriroDor.Measurements.PvT
 
 			// The time reference is chosen per radio device by using the device enum value as the
 			// array index. A device value beyond the array length would throw.
-			m_MacMeas.TimeRef = (MAC.PvT.TimeRefType)((IEnumParameterArray)(m_data.SafeBind("PvT_TimeRefArray", 
+			m_MacMeas.TimeRef = (Keysight.SA.Data.TimeRefType)((IEnumParameterArray)(m_data.SafeBind("PvT_TimeRefArray", 
 				typeof(IEnumParameterArray)) as IEnumParameterArray))[(int)radioDevice.Value].Value;
 
 			#region coarse sync parameters

@@ -254,7 +254,7 @@ namespace BriroDor.Measurements.PvT
                 m_CaptureNumFrames.DisplayName = "Meas Time";
                 m_CaptureNumFrames.FormattedValueSuffix = "slot";
             }
-            m_CaptureNumFrames.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_CaptureNumFrames.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             // Display margin time
             m_DisplayMarginTime.CustomerVisible = false;
@@ -265,7 +265,7 @@ namespace BriroDor.Measurements.PvT
             m_DisplayMarginTime.FormatString = Strings.Formats.A3s;
             m_DisplayMarginTime.FormattedValue = Strings.DefaultFormattedValues.TIME;
             m_DisplayMarginTime.NanAllowed = false;
-            m_DisplayMarginTime.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_DisplayMarginTime.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             // Extra heading capture time
             m_ExtraHeadingCaptureTime.CustomerVisible = false;
@@ -276,7 +276,7 @@ namespace BriroDor.Measurements.PvT
             m_ExtraHeadingCaptureTime.FormatString = Strings.Formats.A3s;
             m_ExtraHeadingCaptureTime.FormattedValue = Strings.DefaultFormattedValues.TIME;
             m_ExtraHeadingCaptureTime.NanAllowed = false;
-            m_ExtraHeadingCaptureTime.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_ExtraHeadingCaptureTime.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             // Extra trailing capture time
             m_ExtraTrailingCaptureTime.CustomerVisible = false;
@@ -287,7 +287,7 @@ namespace BriroDor.Measurements.PvT
             m_ExtraTrailingCaptureTime.FormatString = Strings.Formats.A3s;
             m_ExtraTrailingCaptureTime.FormattedValue = Strings.DefaultFormattedValues.TIME;
             m_ExtraTrailingCaptureTime.NanAllowed = false;
-            m_ExtraTrailingCaptureTime.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_ExtraTrailingCaptureTime.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             // Slot margin time
             if (m_MeasMode == MeasMode.GSM || m_MeasMode == MeasMode.EDGE)
@@ -303,7 +303,7 @@ namespace BriroDor.Measurements.PvT
                 m_SlotMarginTime.StepProvider = new ConstantStepProvider(1e-6);
                 m_SlotMarginTime.RpgProvider = new ConstantStepProvider(0.1e-6);
                 m_SlotMarginTime.Accuracy = AccuracyFactory.Fixed(7);
-                m_SlotMarginTime.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_SlotMarginTime.SaveRecallType = Data.SaveRecallTypes.AppState;
             }
 
             // Burst Sync
@@ -323,36 +323,36 @@ namespace BriroDor.Measurements.PvT
                 disEnhGroup.Add(m_BurstSync.DataElement.GetDisableGroupMember(GsmBurstSyncType.ExtBBsignal));
                 disEnhGroup.Disabled = true;
 
-                m_BurstSync.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_BurstSync.SaveRecallType = Data.SaveRecallTypes.AppState;
             }
 
             // Temporary burst sync & flag for burst sync off set-up
             if (m_MeasMode == MeasMode.GSM || m_MeasMode == MeasMode.EDGE)
             {
-                m_BurstSyncTemp.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_BurstSyncTemp.SaveRecallType = Data.SaveRecallTypes.AppState;
                 // The temporary burst sync and its flag are kept in app state, so a chosen sync
                 // source can be restored after Burst Sync has been set to off.
                 m_BurstSyncTemp.DefaultValue = GsmBurstSyncType.RFAmptd;
                 m_BurstSyncTemp.Value = m_BurstSyncTemp.DefaultValue;
-                m_BurstSyncTempFlag.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_BurstSyncTempFlag.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_BurstSyncTempFlag.DefaultValue = false;
                 m_BurstSyncTempFlag.Value = m_BurstSyncTempFlag.DefaultValue;
 
                 // Timeslot length
-                m_TimeSlotLength.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_TimeSlotLength.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_TimeSlotLength.DefaultValue = GsmTimeSlotLength.NORMal;
                 m_TimeSlotLength.Value = m_TimeSlotLength.DefaultValue;
 
                 // Mask reference power auto mode & Power type
-                m_MaskRefPowerAuto.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_MaskRefPowerAuto.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_MaskRefPowerAuto.DefaultValue = true;
                 m_MaskRefPowerAuto.Value = m_MaskRefPowerAuto.DefaultValue;
-                m_MaskRefPowerType.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_MaskRefPowerType.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_MaskRefPowerType.DefaultValue = GsmMaskRefPowerType.OFF;
                 m_MaskRefPowerType.Value = m_MaskRefPowerType.DefaultValue;
 
                 // Reference power & offset
-                m_MaskRefPower.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_MaskRefPower.SaveRecallType = Data.SaveRecallTypes.AppState;
                 // The reference power is kept in dBm internally and allows -200 to 200.
                 m_MaskRefPower.DefaultValue = -10;
                 m_MaskRefPower.DisplayName = "Ref Power";
@@ -368,7 +368,7 @@ namespace BriroDor.Measurements.PvT
                 m_MaskRefPower.MaxValue = 200;
                 m_MaskRefPower.MinValue = -200;
 
-                m_MaskRefOffset.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_MaskRefOffset.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_MaskRefOffset.DefaultValue = 0;
                 m_MaskRefOffset.DisplayName = "Ref Pwr Offset";
                 m_MaskRefOffset.Value = m_MaskRefOffset.DefaultValue;
@@ -381,7 +381,7 @@ namespace BriroDor.Measurements.PvT
                 m_MaskRefOffset.MinValue = -200;
 
                 // Burst search amplitude delta
-                m_BurstSearchAmplDelta.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_BurstSearchAmplDelta.SaveRecallType = Data.SaveRecallTypes.AppState;
                 // A range of 0 to 100 dB means the search delta can never be negative.
                 m_BurstSearchAmplDelta.DefaultValue = 22.0;
                 m_BurstSearchAmplDelta.DisplayName = "Burst Search Amplitude Delta";
@@ -395,27 +395,27 @@ namespace BriroDor.Measurements.PvT
                 m_BurstSearchAmplDelta.MinValue = 0;
 
                 // Useful part relative mask for NB QAM
-                m_UsefulPartRelLowerLimitForNbQam16.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_UsefulPartRelLowerLimitForNbQam16.SaveRecallType = Data.SaveRecallTypes.AppState;
                 // All four useful-part lower limits default to -200, the bottom of their range.
                 m_UsefulPartRelLowerLimitForNbQam16.DefaultValue = -200.0;
                 m_UsefulPartRelLowerLimitForNbQam16.Value = m_UsefulPartRelLowerLimitForNbQam16.DefaultValue;
                 m_UsefulPartRelLowerLimitForNbQam16.MaxValue = 200.0;
                 m_UsefulPartRelLowerLimitForNbQam16.MinValue = -200.0;
 
-                m_UsefulPartRelLowerLimitForNbQam32.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_UsefulPartRelLowerLimitForNbQam32.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_UsefulPartRelLowerLimitForNbQam32.DefaultValue = -200.0;
                 m_UsefulPartRelLowerLimitForNbQam32.Value = m_UsefulPartRelLowerLimitForNbQam32.DefaultValue;
                 m_UsefulPartRelLowerLimitForNbQam32.MaxValue = 200.0;
                 m_UsefulPartRelLowerLimitForNbQam32.MinValue = -200.0;
 
                 // Useful part relative mask for HB QAM
-                m_UsefulPartRelLowerLimitForHbQam16.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_UsefulPartRelLowerLimitForHbQam16.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_UsefulPartRelLowerLimitForHbQam16.DefaultValue = -200.0;
                 m_UsefulPartRelLowerLimitForHbQam16.Value = m_UsefulPartRelLowerLimitForHbQam16.DefaultValue;
                 m_UsefulPartRelLowerLimitForHbQam16.MaxValue = 200.0;
                 m_UsefulPartRelLowerLimitForHbQam16.MinValue = -200.0;
 
-                m_UsefulPartRelLowerLimitForHbQam32.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_UsefulPartRelLowerLimitForHbQam32.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_UsefulPartRelLowerLimitForHbQam32.DefaultValue = -200.0;
                 m_UsefulPartRelLowerLimitForHbQam32.Value = m_UsefulPartRelLowerLimitForHbQam32.DefaultValue;
                 m_UsefulPartRelLowerLimitForHbQam32.MaxValue = 200.0;
@@ -424,7 +424,7 @@ namespace BriroDor.Measurements.PvT
                 // Custom mask type (only for EDGE measurement)
                 if (m_MeasMode == MeasMode.EDGE)
                 {
-                    m_ApplyCustomMask.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                    m_ApplyCustomMask.SaveRecallType = Data.SaveRecallTypes.AppState;
                     m_ApplyCustomMask.DefaultValue = GsmPvtCustomMaskType.Normal;
                     m_ApplyCustomMask.Value = m_ApplyCustomMask.DefaultValue;
                 }
@@ -436,7 +436,7 @@ namespace BriroDor.Measurements.PvT
             m_BurstWidthInSymbol.EntryQuantizer = null;
             m_BurstWidthInSymbol.FormatString = Strings.Formats.D;
             m_BurstWidthInSymbol.FormattedValue = "1";
-            m_BurstWidthInSymbol.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_BurstWidthInSymbol.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             // Symbol length in time
             m_SymbolLengthTime.CustomerVisible = false;
@@ -447,7 +447,7 @@ namespace BriroDor.Measurements.PvT
             m_SymbolLengthTime.FormatString = Strings.Formats.A3s;
             m_SymbolLengthTime.FormattedValue = Strings.DefaultFormattedValues.TIME;
             m_SymbolLengthTime.NanAllowed = false;
-            m_SymbolLengthTime.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_SymbolLengthTime.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             // Threshold type & level
             m_ThresholdType.Members.Add(new EnumMemberInfo(AbsRelType.Rel, "Relative", "RELative", 0, true, true));
@@ -461,7 +461,7 @@ namespace BriroDor.Measurements.PvT
             m_ThresholdLvl.FormatString = Strings.Formats.F2;
             m_ThresholdLvl.FormattedValue = "1.00";
             m_ThresholdLvl.NanAllowed = false;
-            m_ThresholdLvl.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_ThresholdLvl.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             m_AbsAmpThresholdInputBuffer.DisplayName = "Abs Threshold Lvl";
             m_AbsAmpThresholdInputBuffer.FormatString = Strings.Formats.A4dBm;
@@ -478,7 +478,7 @@ namespace BriroDor.Measurements.PvT
             m_PowerRefArray = EnumParameterArray<PvTRegion>.EasyCreateEnumParameterArray(PvTRegion.D, true);
             m_PowerRefArray.CustomerVisible = true;
             m_PowerRefArray.DefaultValue = PvTRegion.D;
-            m_PowerRefArray.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_PowerRefArray.SaveRecallType = Data.SaveRecallTypes.AppState;
             m_PowerRefArray.Size = 2;
 
             m_BurstSlopeThreshold.CustomerVisible = true;
@@ -492,7 +492,7 @@ namespace BriroDor.Measurements.PvT
             m_BurstSlopeThreshold.NanAllowed = false;
             m_BurstSlopeThreshold.StepProvider = new ConstantStepProvider(1d);
             m_BurstSlopeThreshold.RpgProvider = new ConstantStepProvider(0.1d);
-            m_BurstSlopeThreshold.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_BurstSlopeThreshold.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             m_BurstSlopeDetectPeriod.CustomerVisible = true;
             m_BurstSlopeDetectPeriod.DisplayName = "Burst Slope Det Intvl";
@@ -505,7 +505,7 @@ namespace BriroDor.Measurements.PvT
             m_BurstSlopeDetectPeriod.StepProvider = new ConstantStepProvider(1e-6);
             m_BurstSlopeDetectPeriod.RpgProvider = new ConstantStepProvider(0.1e-6);
             m_BurstSlopeDetectPeriod.Accuracy = AccuracyFactory.Fixed(7);
-            m_BurstSlopeDetectPeriod.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_BurstSlopeDetectPeriod.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             m_NoiseFloor.CustomerVisible = true;
             m_NoiseFloor.DisplayName = "Noise Floor";
@@ -516,13 +516,13 @@ namespace BriroDor.Measurements.PvT
             m_NoiseFloor.FormattedValue = "-60.0 dBm";
             m_NoiseFloor.InternalUnit = AntennaAmplitudeUnit.dBm;
             m_NoiseFloor.NanAllowed = false;
-            m_NoiseFloor.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_NoiseFloor.SaveRecallType = Data.SaveRecallTypes.AppState;
 
             // Time reference
             m_TimeRefArray = EnumParameterArray<TimeRefType>.EasyCreateEnumParameterArray(TimeRefType.StartOfSymbol, true);
 
             m_TimeRefArray.CustomerVisible = true;
-            m_TimeRefArray.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_TimeRefArray.SaveRecallType = Data.SaveRecallTypes.AppState;
             m_TimeRefArray.Size = 2;
             // The default time reference depends on the mode: start of symbol for WiMAX OFDMA,
             // middle of burst for GSM/EDGE.
@@ -566,7 +566,7 @@ namespace BriroDor.Measurements.PvT
             // sets it to zero again.
             m_TimeRefOffset.Value = 0;
             m_TimeRefOffset.Accuracy = AccuracyFactory.Complex(10, 9);
-            m_TimeRefOffset.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+            m_TimeRefOffset.SaveRecallType = Data.SaveRecallTypes.AppState;
             m_TimeRefOffset.StepProvider = new LinearSequenceProvider(10e-6);
             m_TimeRefOffset.RpgProvider = new LinearSequenceProvider(1e-6);
 
@@ -602,7 +602,7 @@ namespace BriroDor.Measurements.PvT
             // Limit Mask Type (for GSM & EDGE)
             if (m_MeasMode == MeasMode.GSM || m_MeasMode == MeasMode.EDGE)
             {
-                m_LimitMaskType.SaveRecallType = BriroDor.InstInterfaces.SaveRecallTypes.AppState;
+                m_LimitMaskType.SaveRecallType = Data.SaveRecallTypes.AppState;
                 m_LimitMaskType.DefaultValue = LimitMaskType.Auto;
                 m_LimitMaskType.Value = m_LimitMaskType.DefaultValue;
             }

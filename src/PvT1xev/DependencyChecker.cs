@@ -11,6 +11,7 @@ using BriroDor.MAC.PhysicsEnums;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Instrument;
 using BriroDor.Application;
+using BriroDor.MAC.PvT;
 
 namespace BriroDor.Measurements.PvT1xev
 {

@@ -2,6 +2,7 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.MAC.PvT1xev;
 using BriroDor.Types;
+using BriroDor.MAC.PvT;
 
 namespace BriroDor.Measurements.PvT1xev
 {

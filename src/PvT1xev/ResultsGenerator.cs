@@ -845,26 +845,26 @@ namespace BriroDor.Measurements.PvT1xev
 
 
             RadioDevice radioDevice = (RadioDevice)m_data.SafeGet<IEnumParameter>( "PvT_RadioDevice" ).Value;
-			MacPvT1xev.TimeRefType timeRefType = (MacPvT1xev.TimeRefType)m_data.SafeGet<IEnumParameterArray>("PvT_TimeRefArray")[(int) radioDevice].Value;
+			Keysight.SA.Data.TimeRefType timeRefType = (Keysight.SA.Data.TimeRefType)m_data.SafeGet<IEnumParameterArray>("PvT_TimeRefArray")[(int) radioDevice].Value;
 			
 			ITimeParameter timeRefTime = m_data.SafeGet<ITimeParameter>( "PvT_TimeRefTime");
 
-			MacPvT1xev.BurstSyncType  burstSync = (MacPvT1xev.BurstSyncType)m_BurstSync.Value;
+			MAC.PvT.BurstSyncType  burstSync = (MAC.PvT.BurstSyncType)m_BurstSync.Value;
 			switch ( burstSync )
 			{
-				case MacPvT1xev.BurstSyncType.Burst:
+				case MAC.PvT.BurstSyncType.Burst:
                     for ( int i = 0; i < m_NumOfBurstsFound; i++ )
                     {
 						relativeTime = 0;
 						switch ( timeRefType )
 						{
-							case MacPvT1xev.TimeRefType.LeadingEdge:
+							case Keysight.SA.Data.TimeRefType.LeadingEdge:
 						 		relativeTime	=m_BurstStartTimeArray[i];
 							 break;
-							case MacPvT1xev.TimeRefType.MidPoint:
+							case Keysight.SA.Data.TimeRefType.MidPoint:
 						 		relativeTime	=m_BurstStartTimeArray[i] + m_BurstWidthTimeArray[i]/2;
 							 break;
-							case MacPvT1xev.TimeRefType.Index:
+							case Keysight.SA.Data.TimeRefType.Index:
 						 		// With the index reference, the bursts are placed one slot apart
 						 		// regardless of where they were detected.
 						 		relativeTime	=i*timeSlot ;
@@ -884,7 +884,7 @@ namespace BriroDor.Measurements.PvT1xev
 						m_BurstTimeRefTimeArray[i] = timeRefTime.Value;
                     }
 					break;
-				case MacPvT1xev.BurstSyncType.Slot:
+				case MAC.PvT.BurstSyncType.Slot:
                     for ( int i = 0; i < m_NumOfBurstsFound; i++ )
                     {
  						relativeTime=	0;
@@ -1001,7 +1001,7 @@ namespace BriroDor.Measurements.PvT1xev
 				        }
                         // In Slot sync, only region 0 is mapped. The other regions get no points,
                         // so their results come out as -999.
-                        if ((MacPvT1xev.BurstSyncType)m_BurstSync.Value == MacPvT1xev.BurstSyncType.Slot && regionId > 0)
+                        if ((MAC.PvT.BurstSyncType)m_BurstSync.Value == MacPvT1xev.BurstSyncType.Slot && regionId > 0)
                         {
                             break; // skip the guard parts.
                         }
@@ -1059,13 +1059,13 @@ namespace BriroDor.Measurements.PvT1xev
             Utilities.AllocateArray( ref m_NumOfPointsInReferenceRegionArray, m_NumOfBurstsFound);
 
             RadioDevice radioDevice = (RadioDevice)m_data.SafeGet<IEnumParameter>( "PvT_RadioDevice" ).Value;
-            switch ( (MacPvT1xev.BurstSyncType)m_BurstSync.Value )
+            switch ( (MAC.PvT.BurstSyncType)m_BurstSync.Value )
             {
-                case MacPvT1xev.BurstSyncType.Burst:
+                case MAC.PvT.BurstSyncType.Burst:
                     m_PowerRef.Value=(int)(PvTRegion)m_data.SafeGet<IEnumParameterArray>("PvT_PowerRefArray")[(int) radioDevice].Value;
                     break;
                   
-                case MacPvT1xev.BurstSyncType.Slot:
+                case MAC.PvT.BurstSyncType.Slot:
                     m_PowerRef.Value=(int)PvTRegion.Useful;
                     break;
             }
@@ -1665,9 +1665,9 @@ namespace BriroDor.Measurements.PvT1xev
 
 
 				// for burst sync type, blank the limit results of the regions whose limit state is off.
-				switch ( (MacPvT1xev.BurstSyncType)m_BurstSync.Value )
+				switch ( (MAC.PvT.BurstSyncType)m_BurstSync.Value )
 				{
-					case MacPvT1xev.BurstSyncType.Burst:
+					case MAC.PvT.BurstSyncType.Burst:
 						// In Burst sync, a region whose upper or lower limit state is off has only
 						// that margin blanked. Its power results are kept.
 						IBooleanParameterArray upperRegionStateArray = m_data.SafeGet<IBooleanParameterArray>("PvT_UpperRegionStateArray_BS");
@@ -1685,9 +1685,9 @@ namespace BriroDor.Measurements.PvT1xev
 			}
 
 			// for slot sync type, only the region 0 is useful plus guard parts.
-			switch((MacPvT1xev.BurstSyncType)m_BurstSync.Value)
+			switch((MAC.PvT.BurstSyncType)m_BurstSync.Value)
 			{
-				case MacPvT1xev.BurstSyncType.Slot:
+				case MAC.PvT.BurstSyncType.Slot:
 					// In Slot sync, only flat entry 0 (the active slot) carries mask results.
 					// CalcLimitMaskTime assigns no points to other regions.
 					IBooleanParameterArray upperMaskStateArray = m_data.SafeGet<IBooleanParameterArray>("PVT_ActiveSlotUpperMaskState");
@@ -1793,9 +1793,9 @@ namespace BriroDor.Measurements.PvT1xev
             double MinOfRegion4Rel = double.NaN;
 			double MinOfRegion5Rel = double.NaN;
 
-			switch ( (MacPvT1xev.BurstSyncType)m_BurstSync.Value )
+			switch ( (MAC.PvT.BurstSyncType)m_BurstSync.Value )
 			{
-				case MacPvT1xev.BurstSyncType.Burst:
+				case MAC.PvT.BurstSyncType.Burst:
                    	Burst1stStart = ConvertInvalidValue ( m_1stBurstStartPoint.Value);
                 	Burst1stStop = ConvertInvalidValue ( m_1stBurstStopPoint.Value);
                 	BurstT0 = ConvertInvalidValue ( m_1stBurstTimeRefPoint);
@@ -1843,7 +1843,7 @@ namespace BriroDor.Measurements.PvT1xev
 						MinOfRegion5Rel = ConvertInvalidValue ( (double)m_MinPkPwrRelTrace.Value[4] );
             		}
 					break;
-				case MacPvT1xev.BurstSyncType.Slot:
+				case MAC.PvT.BurstSyncType.Slot:
 					if ( m_NumOfBurstsFound > 0 )
 					{
 					    // In Slot sync, the average power is the reference region's mean, and the

@@ -172,7 +172,7 @@ namespace BriroDor.Measurements.PvT1xev
 
         private void SetupBurstSyncType()
         {
-            m_MacMeas.BurstSync = (PvT1xev.BurstSyncType)m_data.SafeGet<IEnumParameter>(NameStrings_PVT_Meas_PVTMeasSetup.PVT_Meas_SlotType).Value;
+            m_MacMeas.BurstSync = (MAC.PvT.BurstSyncType)m_data.SafeGet<IEnumParameter>(NameStrings_PVT_Meas_PVTMeasSetup.PVT_Meas_SlotType).Value;
         }
 
         private void SetupAcquisitionTime()
@@ -221,7 +221,7 @@ namespace BriroDor.Measurements.PvT1xev
 
             m_MacMeas.IFBW = m_data.SafeGet<IFrequencyParameter>("PVT_InfoBw").Value;
             m_MacMeas.FilterShape = (MAC.PhysicsEnums.RBWType)m_data.SafeGet<IEnumParameter>("PVT_IFFilterType").Value;
-            m_MacMeas.TimeCorrections = (MAC.PhysicsEnums.OnOff)m_data.SafeGet<IEnumParameter>("PVT_IFFlatnessOnOff").Value;
+            m_MacMeas.TimeCorrections = (MAC.MiscEnums.OnOff)m_data.SafeGet<IEnumParameter>("PVT_IFFlatnessOnOff").Value;
             m_MacMeas.PreFilterBW = m_data.SafeGet<IFrequencyParameter>("PVT_PreAdcFilterBw").Value;
         }
 
@@ -453,7 +453,7 @@ namespace BriroDor.Measurements.PvT1xev
 
             // The radio device enum value is used as an index, so the array needs one entry for
             // each device value.
-            m_MacMeas.TimeRef = (PvT1xev.TimeRefType)m_data.SafeGet<IEnumParameterArray>("PvT_TimeRefArray")[(int)radioDeviceP.Value].Value;
+            m_MacMeas.TimeRef = (Keysight.SA.Data.TimeRefType)m_data.SafeGet<IEnumParameterArray>("PvT_TimeRefArray")[(int)radioDeviceP.Value].Value;
         }
     }
 }

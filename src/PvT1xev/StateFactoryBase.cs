@@ -85,7 +85,7 @@ namespace BriroDor.Measurements.PvT1xev
 			m_RawIQDataTrace.DisabledErrorMessage = "";
 			m_RawIQDataTrace.DisplayName = string.Empty;
 			m_RawIQDataTrace.FormatProvider = null;
-			m_RawIQDataTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_RawIQDataTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_RfEnvelopeTrace.Key = NameStringTrace.RfEnvelopeTrace;
 			m_RfEnvelopeTrace.CustomerVisible = true;
@@ -97,7 +97,7 @@ namespace BriroDor.Measurements.PvT1xev
 			m_RfEnvTraceLength.MinValue = 0;
 			m_RfEnvTraceLength.DefaultValue = 0;
 			m_RfEnvTraceLength.Value = m_RfEnvTraceLength.DefaultValue;
-			m_RfEnvTraceLength.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_RfEnvTraceLength.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_MaxTrace.Key = NameStringTrace.MaxHoldTrace;
 			m_MaxTrace.CustomerVisible = true;
@@ -134,74 +134,74 @@ namespace BriroDor.Measurements.PvT1xev
 			m_BurstIndexTrace.DefaultValue = 0;
 			m_BurstIndexTrace.CustomerVisible = true;
 			m_BurstIndexTrace.DisabledErrorMessage = "";
-			m_BurstIndexTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_BurstIndexTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_RegionIndexTrace.Size = 1;
 			m_RegionIndexTrace.Key = NameStringTrace.RegionIndexTrace;
 			m_RegionIndexTrace.DefaultValue = 0;
 			m_RegionIndexTrace.CustomerVisible = true;
 			m_RegionIndexTrace.DisabledErrorMessage = "";
-			m_RegionIndexTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_RegionIndexTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_EnableStateTrace.Key = NameStringTrace.EnableStateTrace;
 			m_EnableStateTrace.CustomerVisible = true;
 			m_EnableStateTrace.DefaultValue = false;
 			m_EnableStateTrace.DisabledErrorMessage = "";
-			m_EnableStateTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_EnableStateTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			m_EnableStateTrace.Size = 12;
 			
 			m_AvgPwrAbsTrace.Key = NameStringTrace.AvgPwrAbsTrace;
 			m_AvgPwrAbsTrace.CustomerVisible = true;
 			m_AvgPwrAbsTrace.DisabledErrorMessage = "";
 			m_AvgPwrAbsTrace.Size = 5;
-			m_AvgPwrAbsTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_AvgPwrAbsTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_AvgPwrRelTrace.Key = NameStringTrace.AvgPwrRelTrace;
 			m_AvgPwrRelTrace.CustomerVisible = true;
 			m_AvgPwrRelTrace.DisabledErrorMessage = "";
 			m_AvgPwrRelTrace.DisplayName = string.Empty;
 			m_AvgPwrRelTrace.FormatProvider = null;
-			m_AvgPwrRelTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_AvgPwrRelTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_MaxPkPwrAbsTrace.Key = NameStringTrace.MaxPkPwrAbsTrace;
 			m_MaxPkPwrAbsTrace.CustomerVisible = true;
 			m_MaxPkPwrAbsTrace.DisabledErrorMessage = "";
 			m_MaxPkPwrAbsTrace.Size = 5;
-			m_MaxPkPwrAbsTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_MaxPkPwrAbsTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_MaxPkPwrRelTrace.Key = NameStringTrace.MaxPkPwrRelTrace;
 			m_MaxPkPwrRelTrace.CustomerVisible = true;
 			m_MaxPkPwrRelTrace.DisabledErrorMessage = "";
 			m_MaxPkPwrRelTrace.DisplayName = string.Empty;
 			m_MaxPkPwrRelTrace.FormatProvider = null;
-			m_MaxPkPwrRelTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_MaxPkPwrRelTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_MinPkPwrAbsTrace.Key = NameStringTrace.MinPkPwrAbsTrace;
 			m_MinPkPwrAbsTrace.CustomerVisible = true;
 			m_MinPkPwrAbsTrace.DisabledErrorMessage = "";
 			m_MinPkPwrAbsTrace.Size = 5;
-			m_MinPkPwrAbsTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_MinPkPwrAbsTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_MinPkPwrRelTrace.Key = NameStringTrace.MinPkPwrRelTrace;
 			m_MinPkPwrRelTrace.CustomerVisible = true;
 			m_MinPkPwrRelTrace.DisabledErrorMessage = "";
 			m_MinPkPwrRelTrace.DisplayName = string.Empty;
 			m_MinPkPwrRelTrace.FormatProvider = null;
-			m_MinPkPwrRelTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_MinPkPwrRelTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_RelToUpperLimitTrace.Key = NameStringTrace.RelToUpperLimitTrace;
 			m_RelToUpperLimitTrace.CustomerVisible = true;
 			m_RelToUpperLimitTrace.DisabledErrorMessage = "";
 			m_RelToUpperLimitTrace.DisplayName = string.Empty;
 			m_RelToUpperLimitTrace.FormatProvider = null;
-			m_RelToUpperLimitTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_RelToUpperLimitTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_RelToLowerLimitTrace.Key = NameStringTrace.RelToLowerLimitTrace;
 			m_RelToLowerLimitTrace.CustomerVisible = true;
 			m_RelToLowerLimitTrace.DisabledErrorMessage = "";
 			m_RelToLowerLimitTrace.DisplayName = string.Empty;
 			m_RelToLowerLimitTrace.FormatProvider = null;
-			m_RelToLowerLimitTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_RelToLowerLimitTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_SlotIndexTrace = new IntParameterArray();
 			m_SlotIndexTrace.Size = 1;
@@ -209,7 +209,7 @@ namespace BriroDor.Measurements.PvT1xev
 			m_SlotIndexTrace.DefaultValue = 0;
 			m_SlotIndexTrace.CustomerVisible = true;
 			m_SlotIndexTrace.DisabledErrorMessage = "";
-			m_SlotIndexTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_SlotIndexTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 			
 			m_SlotWidthTrace = new ListParameter();
 			m_SlotWidthTrace.Key = NameStringTrace.SlotWidth;
@@ -217,7 +217,7 @@ namespace BriroDor.Measurements.PvT1xev
 			m_SlotWidthTrace.DisabledErrorMessage = "";
 			m_SlotWidthTrace.DisplayName = string.Empty;
 			m_SlotWidthTrace.FormatProvider = null;
-			m_SlotWidthTrace.SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Both;
+			m_SlotWidthTrace.SaveRecallType = Data.SaveRecallTypes.Both;
 		} // InitializeComponent()
 
 		/// <summary>

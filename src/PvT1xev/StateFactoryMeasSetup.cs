@@ -7,6 +7,7 @@ using Keysight.SA.Hooks;
 using Keysight.Ccl.Api.UI;
 using BriroDor.MeasCore;
 using BriroDor.Types;
+using BriroDor.MAC.PvT;
 
 namespace BriroDor.Measurements.PvT1xev
 {

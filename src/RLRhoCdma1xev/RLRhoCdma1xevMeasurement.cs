@@ -1191,7 +1191,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             m_setupAssistant = new SetupAssistant(this, m_MacMeas);
             if (BriroDor.Utils.IoUtils.RFInputPowerRangingAvailable)
             {
-                m_setupAssistant.AddOperation(new BriroDor.Measurements.Misc.RFInputPowerRangeAssignOperation());
+                m_setupAssistant.AddOperation(new RFInputPowerRangeAssignOperation());
             }
             // The result serializer is registered after the MAC exists. The capture buffer
             // serializer is registered only when the parent supports IQ capture.
@@ -1949,7 +1949,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         {
             AssignOperationUtility.SetupCenterFrequency(m_MacMeas, DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency"));
 
-            m_MacMeas.DataFormat = BriroDor.MAC.PhysicsEnums.DataFormat.LogPower;
+            m_MacMeas.DataFormat = Agilent.SAPhysics.SweptBuckets.DataFormat.LogPower;
             m_MacMeas.IFTypeAuto = BriroDor.MAC.MiscEnums.IFAutomationType.Manual;
             m_MacMeas.IFBW = m_InfoBw.Value;
             m_MacMeas.PreFilterBW = 6.7e6;
@@ -1996,7 +1996,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         /// </summary>
         void AutoAtten()
         {
-            if (BriroDor.Measurements.Misc.AttenParamFactory.AutoAttenRequired(m_Platform,
+            if (AttenParamFactory.AutoAttenRequired(m_Platform,
                                                                                  m_ElecAttenAvailable.Value,
                                                                                  m_EnableElectricalAtten.Value,
                                                                                  m_EnforceAutoAtten.Value,
@@ -2151,7 +2151,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
                     freq = ((Keysight.SA.Data.FrequencySetParameter)freqSetParam).GetFreqParm(SignalInput.RF).Value;
                 }
 
-                m_autoPowerRangingMop.GeneralSetup(BriroDor.MAC.MeasMode.CDMA1XEVDO, freq, false, m_InfoBw.Value);
+                m_autoPowerRangingMop.GeneralSetup(MeasMode.CDMA1XEVDO, freq, false, m_InfoBw.Value);
                 m_autoPowerRangingMop.AcquisitionTime = 0.002;
                 m_autoPowerRangingMop.PeakPower = DataDictionary.SafeGetValue<double>("RangeInDbm");
             }

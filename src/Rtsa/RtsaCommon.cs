@@ -733,7 +733,7 @@ namespace BriroDor.Measurements.Rtsa
             {
                 desiredAcqTime = data.SafeGet<ITimeParameter>("Sweep Time").Value;
             }
-            Agilent.Physics.TriggerSource triggerMode = BriroDor.GPSA.Rules.PhysicsTypeRules.ToPhysics(
+            Types.TriggerSource triggerMode = BriroDor.GPSA.Rules.PhysicsTypeRules.ToPhysics(
                                     ((TriggerSource)triggerModeParameter.Value));
 
             //when enbale spg, pvt or psuram, disable duplexing

@@ -1249,7 +1249,7 @@ namespace BriroDor.Measurements.Rtsa
                 IMessageService msgService = InstrumentServiceProvider.GetService<IMessageService>();
                 string resx = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.ViewNotOn);
                 msgService.PostErrorMsg(ApplicationStatusNumber.SettingsConflictDataInvalid,
-                                        string.Format(resx, ResourceCatalog.SoftpanelResources.Density));
+                                        string.Format(resx, Application.ResourceCatalog.SoftpanelResources.Density));
                 return;
             }
 
@@ -1271,7 +1271,7 @@ namespace BriroDor.Measurements.Rtsa
                 IMessageService msgService = InstrumentServiceProvider.GetService<IMessageService>();
                 string resx = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.ViewNotOn);
                 msgService.PostErrorMsg(ApplicationStatusNumber.SettingsConflictDataInvalid,
-                                        string.Format(resx, ResourceCatalog.SoftpanelResources.PvtPowergram));
+                                        string.Format(resx, Application.ResourceCatalog.SoftpanelResources.PvtPowergram));
                 return;
             }
 

@@ -5,6 +5,7 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
 using BriroDor.GPSA.SpanGroup;
+using BriroDor.GPSA.SpanGroup;
 
 namespace BriroDor.Measurements.Rtsa
 {

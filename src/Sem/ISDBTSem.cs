@@ -909,7 +909,7 @@ namespace BriroDor.Measurements.Sem
                     // JEITA and ABNT tables only apply under the ISDBT radio standard. On a
                     // mismatch the method returns before clearing m_causedByModeSetupChanging and
                     // before AbortAndRestart.
-                    if ((BriroDor.Measurements.Sem.ISDBTModeParamStateFactory.enumRadioStd)m_isdbtRadioStd.Value != ISDBTModeParamStateFactory.enumRadioStd.ISDBT)
+                    if ((ISDBTModeParamStateFactory.enumRadioStd)m_isdbtRadioStd.Value != ISDBTModeParamStateFactory.enumRadioStd.ISDBT)
                         return;
 
                     // Saves the live offsets only when the previous type was Manual and the change
@@ -954,7 +954,7 @@ namespace BriroDor.Measurements.Sem
                     }
                     break;
                 case LimitTypeForISDBT.ABNTNonCritical:
-                    if ((BriroDor.Measurements.Sem.ISDBTModeParamStateFactory.enumRadioStd)m_isdbtRadioStd.Value != ISDBTModeParamStateFactory.enumRadioStd.ISDBT)
+                    if ((ISDBTModeParamStateFactory.enumRadioStd)m_isdbtRadioStd.Value != ISDBTModeParamStateFactory.enumRadioStd.ISDBT)
                         return;
 
                     if ((LimitTypeForISDBT)m_limitType_ISDBT.PreviousValue == LimitTypeForISDBT.Manual && !m_causedByModeSetupChanging)
@@ -968,7 +968,7 @@ namespace BriroDor.Measurements.Sem
                     MacMeas.IsTmm = false;
                     break;
                 case LimitTypeForISDBT.ABNTSubCritical:
-                    if ((BriroDor.Measurements.Sem.ISDBTModeParamStateFactory.enumRadioStd)m_isdbtRadioStd.Value != ISDBTModeParamStateFactory.enumRadioStd.ISDBT)
+                    if ((ISDBTModeParamStateFactory.enumRadioStd)m_isdbtRadioStd.Value != ISDBTModeParamStateFactory.enumRadioStd.ISDBT)
                         return;
 
                     if ((LimitTypeForISDBT)m_limitType_ISDBT.PreviousValue == LimitTypeForISDBT.Manual && !m_causedByModeSetupChanging)
@@ -982,7 +982,7 @@ namespace BriroDor.Measurements.Sem
                     MacMeas.IsTmm = false;
                     break;
                 case LimitTypeForISDBT.ABNTCritical:
-                    if ((BriroDor.Measurements.Sem.ISDBTModeParamStateFactory.enumRadioStd)m_isdbtRadioStd.Value != ISDBTModeParamStateFactory.enumRadioStd.ISDBT)
+                    if ((ISDBTModeParamStateFactory.enumRadioStd)m_isdbtRadioStd.Value != ISDBTModeParamStateFactory.enumRadioStd.ISDBT)
                         return;
 
                     if ((LimitTypeForISDBT)m_limitType_ISDBT.PreviousValue == LimitTypeForISDBT.Manual && !m_causedByModeSetupChanging)

@@ -8,6 +8,7 @@ using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -71,7 +71,7 @@ namespace BriroDor.Measurements.Sem
             SearchClosestCarrier(centerFreq, span,
                 out closestOffsetDeltaFreq, out farthestOffsetDeltaFreq);
 
-            BriroDor.MAC.PhysicsEnums.LOMode LoModeSweep = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
+            WimaxOfdmaModAnalysisMeasurement.LOMode LoModeSweep = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
                 farthestOffsetDeltaFreq, AcquisitionTech.IBW, SweepTypeRule == SemSweepTypeRule.DynamicRange, plDb);
             loModeType = ConvertToServiceLOMode(LoModeSweep);
 

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.Utils;
     using Agilent.SAPhysics.SweptBuckets;
     using Keysight.SA.Data;
-    using IMessageService = BriroDor.Application.IMessageService;
+    using IMessageService = InstInterfaces.IMessageService;
 
     /// <summary>
     /// Computes one compensated gate length for the reference channel and every active offset. It

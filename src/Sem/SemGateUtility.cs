@@ -137,30 +137,30 @@ namespace BriroDor.Measurements.Sem
         }
 
         #region Conversion functions
-        private static Physics.DetectorMode ConvertDetectorMode(MAC.PhysicsEnums.DetectorMode detector)
+        private static MAC.PhysicsEnums.DetectorMode ConvertDetectorMode(MAC.PhysicsEnums.DetectorMode detector)
         {
             return SemGateUtil.ConvertDetectorType(detector);
         }
 
         ///<summary> Convert Gate Source </summary>
-        private static Physics.PeriodTrigSyncSource ConvertPeriodTrigSyncSource(IEnumParameter frameTrigSync)
+        private static Types.PeriodTrigSyncSource ConvertPeriodTrigSyncSource(IEnumParameter frameTrigSync)
         {
             // Any source outside this mapping raises an ArgumentException after the debug assert,
             // so adding an enum value requires adding a case here.
             switch ((Types.PeriodTrigSyncSource)frameTrigSync.Value)
             {
                 case Types.PeriodTrigSyncSource.Q:
-                    return Physics.PeriodTrigSyncSource.DivingBoard;
+                    return Types.PeriodTrigSyncSource.DivingBoard;
                 case Types.PeriodTrigSyncSource.I:
-                    return Physics.PeriodTrigSyncSource.Pressure;
+                    return Types.PeriodTrigSyncSource.Pressure;
                 case Types.PeriodTrigSyncSource.RF1:
-                    return Physics.PeriodTrigSyncSource.SignalDetect0;
+                    return Types.PeriodTrigSyncSource.SignalDetect0;
                 case Types.PeriodTrigSyncSource.RF0:
-                    return Physics.PeriodTrigSyncSource.SignalDetect1;
+                    return Types.PeriodTrigSyncSource.SignalDetect1;
                 case Types.PeriodTrigSyncSource.Free:
-                    return Physics.PeriodTrigSyncSource.Immediate;
+                    return Types.PeriodTrigSyncSource.Immediate;
                 case Types.PeriodTrigSyncSource.PXI:
-                    return Physics.PeriodTrigSyncSource.Pretzel;
+                    return Types.PeriodTrigSyncSource.Pretzel;
                 default:
                     AssertUtil.DebugAssert("SemGateUtilWrapper.SetFrameTriggerSync", false,
                                             "Unknown Frame Trigger Sync Source: " + frameTrigSync.Value, string.Empty, null);
@@ -229,7 +229,7 @@ namespace BriroDor.Measurements.Sem
             }
         }
 
-        private static Physics.GateType ConvertGateType(IEnumParameter gateControl)
+        private static Agilent.Physics.GateType ConvertGateType(IEnumParameter gateControl)
         {
             return SemGateUtil.ConvertGateType((GateControl)gateControl.Value);
         }

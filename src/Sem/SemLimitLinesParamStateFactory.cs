@@ -45,7 +45,7 @@ namespace BriroDor.Measurements.Sem
             ((Keysight.SA.Data.ISetting)(m_LimitLine)).Key = "LimitLine";
             ((Keysight.SA.Data.IParameter<bool>)(m_LimitLine)).Value = ((Keysight.SA.Data.IParameter<bool>)(m_LimitLine)).DefaultValue;
             ((Keysight.SA.Data.IWrapAround)(m_LimitLine)).WrapAround = true;
-            ((Keysight.SA.Data.ISetting)(m_LimitLine)).SaveRecallType = InstInterfaces.SaveRecallType.Current;
+            ((Keysight.SA.Data.ISetting)(m_LimitLine)).SaveRecallType = Keysight.SA.Data.SaveRecallType.Current;
 
             // Registers the remote command that reads and sets this state; it must run after the
             // key and default are in place.

@@ -19,6 +19,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using static Keysight.SA.Data.DataParameterFactory;
+using BriroDor.Platform.Database;
 
 namespace BriroDor.Measurements.Sem
 {

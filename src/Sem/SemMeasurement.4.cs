@@ -16,7 +16,7 @@ using Keysight.SA.Data;
 
 using Mac = BriroDor.MAC;
 using Physics = BriroDor.Physics;
-using Presentation = BriroDor.FrameworkPresentation.Presentation;
+using Presentation = BriroDor.Types.Presentation;
 using Environment = BriroDor.Licensing.Environment;
 using BriroDor.Types;
 namespace BriroDor.Measurements.Sem

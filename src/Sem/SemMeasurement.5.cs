@@ -289,7 +289,7 @@ namespace BriroDor.Measurements.Sem
 
             #region Assigment of attributes for diag ParamGroup
             m_DiagDataAcqParamGroup.PhysicsSourceLocationType = BriroDor.MAC.PhysicsEnums.LocationType.TcpIp;
-            m_DiagDataAcqParamGroup.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.Rf;
+            m_DiagDataAcqParamGroup.SignalInput = Types.SignalInput.Rf;
             m_DiagDataAcqParamGroup.SimulationType = BriroDor.MAC.PhysicsEnums.SimulationType.FileReplay;
             #endregion
 

@@ -10,7 +10,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
-using Agilent.Common.Validation;using BriroDor.ExternalResources.ExternalResourceUtilities;
+using Common.Validation;using BriroDor.ExternalResources.ExternalResourceUtilities;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Sem
@@ -399,7 +399,7 @@ namespace BriroDor.Measurements.Sem
             SetMergedTraceSettings();
 
             m_MacMeas.CompensatedGateDelay = DataDictionary.SafeGet<ITimeParameter>("CompensatedGateDelay").Value;
-            m_MacMeas.GateMethod = EnumMappingUtils.ToMac((BriroDor.Types.GateMethod)m_GateMethod.Value);
+            m_MacMeas.GateMethod = EnumMappingUtils.ToMac((Agilent.Physics.GateMethod)m_GateMethod.Value);
             m_MacMeas.IsTdscdmaMode = false;
             m_MacMeas.IsWlanMode = false;
             var useCombinedSweep = false;
@@ -536,15 +536,15 @@ namespace BriroDor.Measurements.Sem
         /// <summary>
         /// Only Log and Rms map; any other average type throws NotImplementedException.
         /// </summary>
-        protected BriroDor.MAC.AverageEnums.AverageType ConvertAverageType(SemAverageType semAverageType)
+        protected Instrument.Shared.AverageEnums.AverageType ConvertAverageType(SemAverageType semAverageType)
         {
             switch (semAverageType)
             {
                 case SemAverageType.Log:
-                    return BriroDor.MAC.AverageEnums.AverageType.Log;
+                    return Instrument.Shared.AverageEnums.AverageType.Log;
 
                 case SemAverageType.Rms:
-                    return BriroDor.MAC.AverageEnums.AverageType.Rms;
+                    return Instrument.Shared.AverageEnums.AverageType.Rms;
 
                 default:
                     throw new NotImplementedException();

@@ -1228,7 +1228,7 @@ namespace BriroDor.Measurements.Sem
                 // name1. The combined instigator is registered after the elements under the bare
                 // base name.
                 string depInfoKeyName = depInfoName + i;
-                dr.Add(new BriroDor.MAC.InstigationDepInfo(paramArray[i], depInfoKeyName));
+                dr.Add(new Measurements.InstigationDepInfo(paramArray[i], depInfoKeyName));
                 booleanParamKeys.Add(depInfoKeyName);
             }
             dr.Add(new BriroDor.MAC.IntegratedParamArrayInstigatorDepInfo(booleanParamKeys.ToArray(), depInfoName));

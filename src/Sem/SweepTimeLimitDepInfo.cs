@@ -6,6 +6,7 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Physics;
 using Agilent.SAPhysics.ExternalMixing;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.Sem {
 	/// <summary>

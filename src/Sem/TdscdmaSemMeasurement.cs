@@ -228,11 +228,11 @@ namespace BriroDor.Measurements.Sem {
                 case TriggerSource.External1:
                     // External1 gate maps to the engine's ExternalTrigger2, and reads level index
                     // 1, the same as the External2 periodic sync below.
-                    m_iqTdscdmaEngine.Variables["TriggerSource"].Value = PhysicsEnums.TriggerSource.ExternalTrigger2;
+                    m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalTrigger2;
                     m_iqTdscdmaEngine.TriggerLevel = DataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[1].Value;
                     break;
                 case TriggerSource.RFBurst:
-                    m_iqTdscdmaEngine.Variables["TriggerSource"].Value = PhysicsEnums.TriggerSource.RFBurst;
+                    m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.RFBurst;
                     m_iqTdscdmaEngine.TriggerLevel = DataDictionary.SafeGet<IAmplitudeParameter>("RFBurst Trigger Level Abs").Value;
                     break;
                 case TriggerSource.Periodic:
@@ -241,23 +241,23 @@ namespace BriroDor.Measurements.Sem {
                     // and level set by TriggerUtils are left unchanged.
                     if ((PeriodTrigSyncSource)periodicTimerSyncSource.Value == PeriodTrigSyncSource.External1)
                     {
-                        m_iqTdscdmaEngine.Variables["TriggerSource"].Value = PhysicsEnums.TriggerSource.ExternalTrigger1;
+                        m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalTrigger1;
                         m_iqTdscdmaEngine.TriggerLevel = DataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[0].Value;
                     }
                     else if ((PeriodTrigSyncSource)periodicTimerSyncSource.Value == PeriodTrigSyncSource.External2)
                     {
-                        m_iqTdscdmaEngine.Variables["TriggerSource"].Value = PhysicsEnums.TriggerSource.ExternalTrigger2;
+                        m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalTrigger2;
                         m_iqTdscdmaEngine.TriggerLevel = DataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[1].Value;
                     }
                     else if ((PeriodTrigSyncSource)periodicTimerSyncSource.Value == PeriodTrigSyncSource.RFBurst)
                     {
-                        m_iqTdscdmaEngine.Variables["TriggerSource"].Value = PhysicsEnums.TriggerSource.RFBurst;
+                        m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.RFBurst;
                         m_iqTdscdmaEngine.TriggerLevel = DataDictionary.SafeGet<IAmplitudeParameter>("RFBurst Trigger Level Abs").Value;
                     }
                     break;
                 default:
                     // Any other gate source falls back to ExternalTrigger1 with level index 0.
-                    m_iqTdscdmaEngine.Variables["TriggerSource"].Value = PhysicsEnums.TriggerSource.ExternalTrigger1;
+                    m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalTrigger1;
                     m_iqTdscdmaEngine.TriggerLevel = DataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[0].Value;
                     break;
             }

@@ -54,7 +54,7 @@ namespace BriroDor.Measurements.Sem
         protected override void BindModeSetupDataObjectsForEachMode()
         {
             // SafeGet may leave the field null; every user of _radioStd checks for that.
-            _radioStd= DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
+            _radioStd= DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
         }
         protected override void AddTriggerDependencyInfo()
         {

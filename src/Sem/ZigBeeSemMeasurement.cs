@@ -65,7 +65,7 @@ namespace BriroDor.Measurements.Sem
 
         protected override void BindModeSetupDataObjectsForEachMode()
         {
-            _radioStd = DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
+            _radioStd = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
             _presetTo = DataDictionary.SafeGet<IEnumParameter>(Names.DigitalDemodPresetTo);
         }
 

@@ -10,6 +10,7 @@ using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
+using Agilent.Physics;
 
 
 namespace BriroDor.Measurements.Sem

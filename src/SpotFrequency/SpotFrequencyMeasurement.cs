@@ -472,7 +472,7 @@ namespace BriroDor.Measurements.SpotFrequency
         // This dependency is to disable Measurement Type if measurements is connected to Ext RF
         private void DataDictionary_Presetted(object sender, EventArgs e)
         {
-            IEnumParameter inputPort = DataDictionary.SafeGet<IEnumParameter>(BriroDor.Application.NameStrings.InputPort);
+            IEnumParameter inputPort = DataDictionary.SafeGet<IEnumParameter>(NameStrings.InputPort);
             // this check is require in case the enum is removed from database
             if (inputPort != null)
             {
@@ -487,7 +487,7 @@ namespace BriroDor.Measurements.SpotFrequency
         // needed to hook in the necessity abort and restart
         private void SpotOffset_ExtMixBandValueChanged(object sender, EventArgs e)
         {
-            IEnumParameter inputPort = DataDictionary.SafeGet<IEnumParameter>(BriroDor.Application.NameStrings.InputPort);
+            IEnumParameter inputPort = DataDictionary.SafeGet<IEnumParameter>(NameStrings.InputPort);
             // During state recall the spot offset is left alone, so the recalled value is not
             // preset.
             if (!ParentApplication.IsStateRecalling)
@@ -555,14 +555,14 @@ namespace BriroDor.Measurements.SpotFrequency
             m_diagDataAcqParamGroup.BaseDirectory.Value = UserUtil.GetProgramFilesPath() + "\\Agilent\\SignalAnalysis\\Physics\\test\\SweptBucketData";
             m_diagDataAcqParamGroup.FileSourceName.Value = "SweptBucket.csv";
             m_diagDataAcqParamGroup.SimulationType = MAC.PhysicsEnums.SimulationType.SimOff;
-            m_diagDataAcqParamGroup.SignalInput = MAC.PhysicsEnums.SignalInput.InputRf;
+            m_diagDataAcqParamGroup.SignalInput = Types.SignalInput.InputRf;
             m_diagDataAcqParamGroup.PhysicsSourceLocationType = MAC.PhysicsEnums.LocationType.Local;
             m_macMeas.PhysicsServerLocation = physicsRequestFactories.HostName;
             Hashtable platformDatabase = DataDictionary.SafeGet<Hashtable>(NameStrings.PlatformDatabase);
             BriroDor.PlatformDatabase.ILoMapping loMappingObject = (BriroDor.PlatformDatabase.ILoMapping)platformDatabase["LOMapping"];
 
             // make the conversion from regular enum to MAC enum
-            List<MAC.PhysicsEnums.LOMode> macLOModeList = new List<MAC.PhysicsEnums.LOMode>();
+            List<WimaxOfdmaModAnalysisMeasurement.LOMode> macLOModeList = new List<WimaxOfdmaModAnalysisMeasurement.LOMode>();
             foreach (Agilent.Physics.LOMode modeItem in loMappingObject.PhaseNoiseLOModeTable)
             {
                 macLOModeList.Add(MacEnumConverter.ToMacEnum(modeItem));

@@ -7,7 +7,7 @@ using Xsa.Measurement.Core;
 using System.Collections;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using StringParam = Keysight.Ccl.Api.UI.StringParameter;
+using StringParam = Keysight.SA.Data.StringParameter;
 using Keysight.Ccl.Api.UI.Scpi;
 
 namespace BriroDor.Measurements.SpuriousEmission

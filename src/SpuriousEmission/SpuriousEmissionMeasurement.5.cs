@@ -16,7 +16,7 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.FrameworkCore;
 using BriroDor.InstInterfaces;
 using Common.DR;
-using P = BriroDor.Utils.Parameters;
+using P = Keysight.Ccl.Api.Parameters;
 
 using Physics_NFE = Agilent.SAPhysics.Interfaces19;
 
@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                 // The radio standard dependency is wired only when the host is the GPSA
                 // application and the data dictionary holds a RadioStandard parameter. Otherwise
                 // no radio standard change restarts the measurement.
-                m_radioStandard = _dataDictionary.SafeGetIfExists<IEnumParameter>(Names.RadioStandard);
+                m_radioStandard = _dataDictionary.SafeGetIfExists<IEnumParameter>(Types.RadioStandard);
                 if (m_radioStandard != null)
                 {
                     DependencyInfo radioStandardDepInfo = new BriroDor.Measurements.RadioStandardDepInfo(m_radioStandard, this.m_measMode, this.m_RadioStandardSettings);

@@ -26,10 +26,10 @@ using BriroDor.Dsp;
 
 using Agilent.Physics;
 using BriroDor.Data;
-using GateControl = BriroDor.MAC.PhysicsEnums.GateControl;
+using GateControl = BriroDor.Types.GateControl;
 using GatePolarity = BriroDor.MAC.PhysicsEnums.GatePolarity;
 using GateSource = BriroDor.MAC.PhysicsEnums.GateSource;
-using PeriodTrigSyncSource = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource;
+using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;
 
 
 namespace BriroDor.Measurements.SpuriousEmission
@@ -82,7 +82,7 @@ namespace BriroDor.Measurements.SpuriousEmission
 
                 if (DataDictionary.SafeGet("GateMethod") is IEnumParameter gateMethod)
                 {
-                    m_spuriousEmissionEngine.GateMethod = EnumMappingUtils.ToMac((BriroDor.Types.GateMethod)gateMethod.Value);
+                    m_spuriousEmissionEngine.GateMethod = EnumMappingUtils.ToMac((Agilent.Physics.GateMethod)gateMethod.Value);
                 }
 
                 if (DataDictionary.SafeGet("GateDelay") is ITimeParameter gateDelay)

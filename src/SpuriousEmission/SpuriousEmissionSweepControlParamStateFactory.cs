@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.SpuriousEmission
 			m_autoSweepTimeRules.DisabledErrorMessage = "";
 			m_autoSweepTimeRules.FormatProvider = null;
 			m_autoSweepTimeRules.Key = SpuriousEmissionNameStrings.AutoSweepTimeRules;
-			m_autoSweepTimeRules.SaveRecallType = Keysight.SA.Data.SaveRecall.SaveRecallTypes.TraceData;
+			m_autoSweepTimeRules.SaveRecallType = Data.SaveRecall.SaveRecallTypes.TraceData;
 			m_autoSweepTimeRules.Value = AutoSweepTimeRulesSelection.Norm;
 			// WrapAround lets stepping past the last rule selection continue from the first.
 			m_autoSweepTimeRules.WrapAround = true;
@@ -48,7 +48,7 @@ namespace BriroDor.Measurements.SpuriousEmission
 			
 			_sweepTypeAuto.Key = SpuriousEmissionNameStrings.SweepTypeAuto;
 			_sweepTypeAuto.DefaultValue = true;
-			_sweepTypeAuto.SaveRecallType = Keysight.SA.Data.SaveRecall.SaveRecallTypes.TraceData;
+			_sweepTypeAuto.SaveRecallType = Data.SaveRecall.SaveRecallTypes.TraceData;
 			// Value is set from DefaultValue so the two start out equal.
 			_sweepTypeAuto.Value = ((Keysight.SA.Data.IParameter<bool>)_sweepTypeAuto).DefaultValue;
 			// Must be licensed for ZeroSpan in C2351A.
@@ -71,7 +71,7 @@ namespace BriroDor.Measurements.SpuriousEmission
 			_sweepTypeActualArray.Size = SpuriousEmissionRangeParamStateFactory.c_NumberOfRanges;
 			_sweepTypeActualArray.DefaultValue = AcquisitionTech.Swept;
 			// The actual sweep type is saved with settings and summary data.
-			_sweepTypeActualArray.SaveRecallType = Keysight.SA.Data.SaveRecall.SaveRecallTypes.SettingsAndSummaryData;
+			_sweepTypeActualArray.SaveRecallType = Data.SaveRecall.SaveRecallTypes.SettingsAndSummaryData;
             
 			//_sweepTypeArray
 
@@ -81,7 +81,7 @@ namespace BriroDor.Measurements.SpuriousEmission
 			_sweepTypeArray.Size = SpuriousEmissionRangeParamStateFactory.c_NumberOfRanges;
 			_sweepTypeArray.DefaultValue = AcquisitionTech.Swept;
 			// The requested sweep-type array is not saved or recalled.
-			_sweepTypeArray.SaveRecallType = Keysight.SA.Data.SaveRecall.SaveRecallTypes.None;
+			_sweepTypeArray.SaveRecallType = Data.SaveRecall.SaveRecallTypes.None;
 		}
 
 		private Keysight.SA.Data.IEnumParameter m_autoSweepTimeRules;

@@ -3,6 +3,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.StateFactories
 {

@@ -98,9 +98,9 @@ namespace BriroDor.Measurements.StateFactories
 					IEnumParameterArray markerMode = _data["MarkerMode"] as IEnumParameterArray;
 					// Only a marker that is off is switched on and moved, so an existing marker
 					// position is never overwritten.
-					if( (BriroDor.GPSA.MarkerMode)markerMode[selectMarkerIndex].Value == BriroDor.GPSA.MarkerMode.Off)
+					if( (Types.MarkerMode)markerMode[selectMarkerIndex].Value == BriroDor.GPSA.MarkerMode.Off)
 					{
-						markerMode[selectMarkerIndex].Value = BriroDor.GPSA.MarkerMode.Normal;
+						markerMode[selectMarkerIndex].Value = Types.MarkerMode.Normal;
 						markerArray[selectMarkerIndex].Value = cf.Value;
 					}
 				}

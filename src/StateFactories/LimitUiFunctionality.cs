@@ -19,6 +19,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.Utils;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
+using BriroDor.Measurements.LogPlot;
 
 namespace BriroDor.Measurements.StateFactories
 {

@@ -5,6 +5,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.StripChart
 {

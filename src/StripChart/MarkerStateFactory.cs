@@ -138,7 +138,7 @@ namespace BriroDor.Measurements.StripChart
                 ((IAmplitudeBaseParameter)(this.m_markerYScpiArray[i])).AmplitudeUnit = m_data.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit");
                 ((IAmplitudeBaseParameter)(this.m_markerYScpiArray[i])).Impedance = m_data.SafeGet<IImpedanceParameter>("Impedance");
                 ((ISetting)(this.m_markerYScpiArray[i])).Key = NameStrings.MarkerYScpi;
-                ((IDataObject)(this.m_markerYScpiArray[i])).DisplayName = ResourceCatalog.SoftpanelResources.RefValue;
+                ((IDataObject)(this.m_markerYScpiArray[i])).DisplayName = Application.ResourceCatalog.SoftpanelResources.RefValue;
                 ((IFloatingPointParameter<double>)(this.m_markerYScpiArray[i])).Accuracy = AccuracyFactory.Fixed(10);
                 ((IDataObject)(this.m_markerYScpiArray[i])).FormatString = "{0:A5} dBm";
                 ((IDataObject)(this.m_markerYScpiArray[i])).AllowReentrantCalls = true;

@@ -143,9 +143,9 @@ namespace BriroDor.Measurements.StripChart
             m_macMeas.Detector2Mode = SetDetectorType(m_detectors[1]);
             m_macMeas.Detector3Mode = SetDetectorType(m_detectors[2]);
 
-            m_macMeas.VbwAvgType = GPSA.AverageType.RMS;
-            m_macMeas.VbwAvgType2 = GPSA.AverageType.RMS;
-            m_macMeas.VbwAvgType3 = GPSA.AverageType.RMS;
+            m_macMeas.VbwAvgType = Types.AverageType.RMS;
+            m_macMeas.VbwAvgType2 = Types.AverageType.RMS;
+            m_macMeas.VbwAvgType3 = Types.AverageType.RMS;
             m_macMeas.PreSelectorOffset = m_data.SafeGet<IFrequencyParameter>("Preselector Adjust").Value;
             // Set hardware parameters
             m_macMeas.MechanicalAttenuation = m_data.SafeGet<IDoubleParameter>("Mechanical Atten").Value;

@@ -31,7 +31,7 @@ namespace BriroDor.Measurements.StripChart
     using BriroDor.MAC;
     using BriroDor.Application.ResourceCatalog.files.Common;
     using BriroDor.Vsa;
-    using YAxisConversion = BriroDor.Measurements.Common.YAxisConversion;
+    using YAxisConversion = Measurements.YAxisConversion;
     using System.Xml.Serialization;
     using System.IO;
     using BriroDor.Types;

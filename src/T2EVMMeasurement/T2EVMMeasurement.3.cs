@@ -90,7 +90,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
             Type[] depTypes = new Type[] {typeof(InternalPreampOnOffDepInfo), typeof(InternalPreampBandDepInfo), typeof(CenterFreqIqMeasDepInfo)};
             // The low band switch bypass waits on the preamp state, preamp band and center
             // frequency rules, since the path choice follows from all three.
-            BriroDor.MAC.MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, true, true, 
+            MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, true, true, 
                 new LowBandSwitchBypassDepInfo(base.DataDictionary, depTypes));
                         
             //IF Gain

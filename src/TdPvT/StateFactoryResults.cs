@@ -107,7 +107,7 @@ namespace BriroDor.Measurements.TdPvT
             ((Keysight.SA.Data.IParameter)(this.m_ifbw)).FormattedValue = "0.0000 Hz"; 
             ((Keysight.SA.Data.ISetting)(this.m_ifbw)).Key = "freq"; 
             ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_ifbw)).NanAllowed = false; 
-            ((Keysight.SA.Data.ISetting)(this.m_ifbw)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting; 
+            ((Keysight.SA.Data.ISetting)(this.m_ifbw)).SaveRecallType = Data.SaveRecallTypes.Setting; 
             _scpiExtender.SetScpiCommand(this.m_ifbw, null); 
             _scpiExtender.SetScpiQuery(this.m_ifbw, null); 
             // 
@@ -123,7 +123,7 @@ namespace BriroDor.Measurements.TdPvT
             ((Keysight.SA.Data.IParameter)(this.m_captureTime)).FormattedValue = "0.00 s"; 
             ((Keysight.SA.Data.ISetting)(this.m_captureTime)).Key = ""; 
             ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_captureTime)).NanAllowed = false; 
-            ((Keysight.SA.Data.ISetting)(this.m_captureTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting; 
+            ((Keysight.SA.Data.ISetting)(this.m_captureTime)).SaveRecallType = Data.SaveRecallTypes.Setting; 
             _scpiExtender.SetScpiCommand(this.m_captureTime, null); 
             _scpiExtender.SetScpiQuery(this.m_captureTime, null);
             // 
@@ -143,7 +143,7 @@ namespace BriroDor.Measurements.TdPvT
             ((Keysight.SA.Data.INumericParameter<double>)(this.m_maxPwrInLastAcqOrAutoAtten)).MaxValue = 999d; 
             ((Keysight.SA.Data.INumericParameter<double>)(this.m_maxPwrInLastAcqOrAutoAtten)).MinValue = -999d; 
             ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_maxPwrInLastAcqOrAutoAtten)).NanAllowed = false; 
-            ((Keysight.SA.Data.ISetting)(this.m_maxPwrInLastAcqOrAutoAtten)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting; 
+            ((Keysight.SA.Data.ISetting)(this.m_maxPwrInLastAcqOrAutoAtten)).SaveRecallType = Data.SaveRecallTypes.Setting; 
             _scpiExtender.SetScpiCommand(this.m_maxPwrInLastAcqOrAutoAtten, null); 
             _scpiExtender.SetScpiQuery(this.m_maxPwrInLastAcqOrAutoAtten, null); 
             ((Keysight.SA.Data.IParameter<double>)(this.m_maxPwrInLastAcqOrAutoAtten)).Value = -999d;
@@ -157,7 +157,7 @@ namespace BriroDor.Measurements.TdPvT
             ((Keysight.SA.Data.IDataObject)(this.m_displayStartPoint)).FormatString = "{0:D}"; 
             ((Keysight.SA.Data.IParameter)(this.m_displayStartPoint)).FormattedValue = "0"; 
             ((Keysight.SA.Data.ISetting)(this.m_displayStartPoint)).Key = "";
-            ((Keysight.SA.Data.ISetting)(this.m_displayStartPoint)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting; 
+            ((Keysight.SA.Data.ISetting)(this.m_displayStartPoint)).SaveRecallType = Data.SaveRecallTypes.Setting; 
             _scpiExtender.SetScpiCommand(this.m_displayStartPoint, null); 
             _scpiExtender.SetScpiQuery(this.m_displayStartPoint, null); 
             // 
@@ -170,7 +170,7 @@ namespace BriroDor.Measurements.TdPvT
             ((Keysight.SA.Data.IDataObject)(this.m_numOfSlotsInTrace)).FormatString = "{0:D}"; 
             ((Keysight.SA.Data.IParameter)(this.m_numOfSlotsInTrace)).FormattedValue = "0"; 
             ((Keysight.SA.Data.ISetting)(this.m_numOfSlotsInTrace)).Key = "";
-            ((Keysight.SA.Data.ISetting)(this.m_numOfSlotsInTrace)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting; 
+            ((Keysight.SA.Data.ISetting)(this.m_numOfSlotsInTrace)).SaveRecallType = Data.SaveRecallTypes.Setting; 
             _scpiExtender.SetScpiCommand(this.m_numOfSlotsInTrace, null); 
             _scpiExtender.SetScpiQuery(this.m_numOfSlotsInTrace, null);
 
@@ -191,7 +191,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.INumericParameter<double>)(this.m_meanPower)).MaxValue = 999d;
                 ((Keysight.SA.Data.INumericParameter<double>)(this.m_meanPower)).MinValue = -999d;
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_meanPower)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_meanPower)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_meanPower)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiCommand(this.m_meanPower, null);
                 _scpiExtender.SetScpiQuery(this.m_meanPower, null);
                 ((Keysight.SA.Data.IParameter<double>)(this.m_meanPower)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_meanPower)).DefaultValue;
@@ -213,7 +213,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.INumericParameter<double>)(this.m_offPower)).MaxValue = 999d;
                 ((Keysight.SA.Data.INumericParameter<double>)(this.m_offPower)).MinValue = -999d;
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_offPower)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_offPower)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_offPower)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiCommand(this.m_offPower, null);
                 _scpiExtender.SetScpiQuery(this.m_offPower, null);
                 ((Keysight.SA.Data.IParameter<double>)(this.m_offPower)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_offPower)).DefaultValue;
@@ -235,7 +235,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.INumericParameter<double>)(this.m_maxPower)).MaxValue = 999d;
                 ((Keysight.SA.Data.INumericParameter<double>)(this.m_maxPower)).MinValue = -999d;
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_maxPower)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_maxPower)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_maxPower)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiCommand(this.m_maxPower, null);
                 _scpiExtender.SetScpiQuery(this.m_maxPower, null);
                 ((Keysight.SA.Data.IParameter<double>)(this.m_maxPower)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_maxPower)).DefaultValue;
@@ -257,7 +257,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.INumericParameter<double>)(this.m_minPower)).MaxValue = 999d;
                 ((Keysight.SA.Data.INumericParameter<double>)(this.m_minPower)).MinValue = -999d;
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_minPower)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_minPower)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_minPower)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiCommand(this.m_minPower, null);
                 _scpiExtender.SetScpiQuery(this.m_minPower, null);
                 ((Keysight.SA.Data.IParameter<double>)(this.m_minPower)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_minPower)).DefaultValue;
@@ -275,7 +275,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_burstWidthTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_burstWidthTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_burstWidthTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_burstWidthTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_burstWidthTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiCommand(this.m_burstWidthTime, null);
                 _scpiExtender.SetScpiQuery(this.m_burstWidthTime, null);
                 ((Keysight.SA.Data.IParameter<double>)(this.m_burstWidthTime)).DefaultValue = -999d;
@@ -294,7 +294,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_triggerDiffTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_triggerDiffTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_triggerDiffTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_triggerDiffTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_triggerDiffTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiQuery(this.m_triggerDiffTime, ":DIAGnostic:PVTime:TRIGger:DIFFerence");
                 ((Keysight.SA.Data.IParameter<double>)(this.m_triggerDiffTime)).DefaultValue = -999d;
                 ((Keysight.SA.Data.IParameter<double>)(this.m_triggerDiffTime)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_triggerDiffTime)).DefaultValue;
@@ -312,7 +312,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_rampUpTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_rampUpTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_rampUpTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_rampUpTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_rampUpTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiQuery(this.m_rampUpTime, ":DIAGnostic:PVTime:RAMP:UP:TIMe");
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpTime)).DefaultValue = -999d;
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpTime)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpTime)).DefaultValue;
@@ -330,7 +330,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_rampDownTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_rampDownTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_rampDownTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_rampDownTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_rampDownTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiQuery(this.m_rampDownTime, ":DIAGnostic:PVTime:RAMP:DOWN:TIMe");
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownTime)).DefaultValue = -999d;
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownTime)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownTime)).DefaultValue;
@@ -348,7 +348,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_triggerTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_triggerTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_triggerTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_triggerTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_triggerTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiCommand(this.m_triggerTime, null);
                 _scpiExtender.SetScpiQuery(this.m_triggerTime, null);
                 ((Keysight.SA.Data.IParameter<double>)(this.m_triggerTime)).DefaultValue = -999d;
@@ -367,7 +367,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_burstStartTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_burstStartTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_burstStartTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_burstStartTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_burstStartTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiCommand(this.m_burstStartTime, null);
                 _scpiExtender.SetScpiQuery(this.m_burstStartTime, null);
                 ((Keysight.SA.Data.IParameter<double>)(this.m_burstStartTime)).DefaultValue = -999d;
@@ -386,7 +386,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_burstStopTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_burstStopTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_burstStopTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_burstStopTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_burstStopTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiCommand(this.m_burstStopTime, null);
                 _scpiExtender.SetScpiQuery(this.m_burstStopTime, null);
                 ((Keysight.SA.Data.IParameter<double>)(this.m_burstStopTime)).DefaultValue = -999d;
@@ -405,7 +405,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_rampUpStartTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_rampUpStartTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_rampUpStartTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_rampUpStartTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_rampUpStartTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiQuery(this.m_rampUpStartTime, ":DIAGnostic:PVTime:RAMP:UP:STARt");
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpStartTime)).DefaultValue = -999d;
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpStartTime)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpStartTime)).DefaultValue;
@@ -423,7 +423,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_rampUpStopTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_rampUpStopTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_rampUpStopTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_rampUpStopTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_rampUpStopTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiQuery(this.m_rampUpStopTime, ":DIAGnostic:PVTime:RAMP:UP:STOP");
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpStopTime)).DefaultValue = -999d;
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpStopTime)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_rampUpStopTime)).DefaultValue;
@@ -441,7 +441,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_rampDownStartTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_rampDownStartTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_rampDownStartTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_rampDownStartTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_rampDownStartTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiQuery(this.m_rampDownStartTime, ":DIAGnostic:PVTime:RAMP:DOWN:STARt");
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownStartTime)).DefaultValue = -999d;
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownStartTime)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownStartTime)).DefaultValue;
@@ -459,7 +459,7 @@ namespace BriroDor.Measurements.TdPvT
                 ((Keysight.SA.Data.IParameter)(this.m_rampDownStopTime)).FormattedValue = "0.00 s";
                 ((Keysight.SA.Data.ISetting)(this.m_rampDownStopTime)).Key = "";
                 ((Keysight.SA.Data.IFloatingPointParameter<double>)(this.m_rampDownStopTime)).NanAllowed = false;
-                ((Keysight.SA.Data.ISetting)(this.m_rampDownStopTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+                ((Keysight.SA.Data.ISetting)(this.m_rampDownStopTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
                 _scpiExtender.SetScpiQuery(this.m_rampDownStopTime, ":DIAGnostic:PVTime:RAMP:DOWN:STOP");
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownStopTime)).DefaultValue = -999d;
                 ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownStopTime)).Value = ((Keysight.SA.Data.IParameter<double>)(this.m_rampDownStopTime)).DefaultValue;
@@ -474,44 +474,44 @@ namespace BriroDor.Measurements.TdPvT
         private void ConfigureComponent()
         {
             ((Keysight.SA.Data.ISetting)(this.m_displayStartPoint)).Key = "PVT_DisplayStartPoint";
-            ((Keysight.SA.Data.ISetting)(this.m_displayStartPoint)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_displayStartPoint)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_captureTime)).Key = "PVT_CaptureTime";
-            ((Keysight.SA.Data.ISetting)(this.m_captureTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_captureTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_maxPwrInLastAcqOrAutoAtten)).Key = "PVT_MaxPwrInLastAcqOrAutoAtten"; 
-            ((Keysight.SA.Data.ISetting)(this.m_maxPwrInLastAcqOrAutoAtten)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting; 
+            ((Keysight.SA.Data.ISetting)(this.m_maxPwrInLastAcqOrAutoAtten)).SaveRecallType = Data.SaveRecallTypes.Setting; 
             ((Keysight.SA.Data.ISetting)(this.m_numOfSlotsInTrace)).Key = "PVT_NumOfSlotsInTrace"; 
-            ((Keysight.SA.Data.ISetting)(this.m_numOfSlotsInTrace)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_numOfSlotsInTrace)).SaveRecallType = Data.SaveRecallTypes.Setting;
 
             ((Keysight.SA.Data.ISetting)(this.m_meanPower)).Key = "PVT_MeanPower";
-            ((Keysight.SA.Data.ISetting)(this.m_meanPower)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_meanPower)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_offPower)).Key = "PVT_OffPower";
-            ((Keysight.SA.Data.ISetting)(this.m_offPower)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_offPower)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_maxPower)).Key = "PVT_MaxPower";
-            ((Keysight.SA.Data.ISetting)(this.m_maxPower)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_maxPower)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_minPower)).Key = "PVT_MinPower";
-            ((Keysight.SA.Data.ISetting)(this.m_minPower)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_minPower)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_burstWidthTime)).Key = "PVT_BurstWidthTime";
-            ((Keysight.SA.Data.ISetting)(this.m_burstWidthTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_burstWidthTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_triggerDiffTime)).Key = "PVT_TriggerDiff";
-            ((Keysight.SA.Data.ISetting)(this.m_triggerDiffTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_triggerDiffTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_rampUpTime)).Key = "PVT_RampUp";
-            ((Keysight.SA.Data.ISetting)(this.m_rampUpTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_rampUpTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_rampDownTime)).Key = "PVT_RampDown";
-            ((Keysight.SA.Data.ISetting)(this.m_rampDownTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_rampDownTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_triggerTime)).Key = "PVT_TriggerTime";
-            ((Keysight.SA.Data.ISetting)(this.m_triggerTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_triggerTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_burstStartTime)).Key = "PVT_BurstStart";
-            ((Keysight.SA.Data.ISetting)(this.m_burstStartTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_burstStartTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_burstStopTime)).Key = "PVT_BurstStop";
-            ((Keysight.SA.Data.ISetting)(this.m_burstStopTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_burstStopTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_rampUpStartTime)).Key = "PVT_RampUpStart";
-            ((Keysight.SA.Data.ISetting)(this.m_rampUpStartTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_rampUpStartTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_rampUpStopTime)).Key = "PVT_RampUpStop";
-            ((Keysight.SA.Data.ISetting)(this.m_rampUpStopTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_rampUpStopTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_rampDownStartTime)).Key = "PVT_RampDownStart";
-            ((Keysight.SA.Data.ISetting)(this.m_rampDownStartTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_rampDownStartTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
             ((Keysight.SA.Data.ISetting)(this.m_rampDownStopTime)).Key = "PVT_RampDownStop";
-            ((Keysight.SA.Data.ISetting)(this.m_rampDownStopTime)).SaveRecallType = Keysight.SA.Data.SaveRecallTypes.Setting;
+            ((Keysight.SA.Data.ISetting)(this.m_rampDownStopTime)).SaveRecallType = Data.SaveRecallTypes.Setting;
         }
         #endregion
     }

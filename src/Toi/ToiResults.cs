@@ -129,7 +129,7 @@ namespace BriroDor.Measurements.Toi
 			}
 			m_inTrace = new Spectrum(1001);
 			m_trace = new Spectrum(1001);
-			m_trace.AverageType = BriroDor.GPSA.AverageType.Power;
+			m_trace.AverageType = Types.AverageType.Power;
 			m_maxTrans = new MaxTransformer();
 			m_avgTrans = new AvgPwrTransformer();
 			m_rflOffsetParm = m_data.SafeGetIfExists<IRelativeAmplitudeParameter>("ReferenceLevelOffsetUI");

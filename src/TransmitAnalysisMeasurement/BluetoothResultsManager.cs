@@ -1,3 +1,4 @@
+using BTEnums = BriroDor.MAC.BTEnums;
 namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {
     using System;

@@ -5,6 +5,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
+using BTEnums = BriroDor.MAC.BTEnums;
 
 namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {

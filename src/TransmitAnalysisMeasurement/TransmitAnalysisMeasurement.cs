@@ -19,6 +19,9 @@ using Keysight.SA.Data;
 using System;
 using System.Collections;
 using Xsa.Measurement.Core;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
+using BTEnums = BriroDor.MAC.BTEnums;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {

@@ -3,7 +3,7 @@ using Keysight.SA.Data;
 using BriroDor.MAC.BTEnums;
 using BriroDor.InstInterfaces;
 
-using static BriroDor.Measurements.TransmitAnalysisMeasurement.BtModeStateFactory;
+using static BriroDor.Measurements.BtModeStateFactory;
 
 namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {

@@ -266,7 +266,7 @@ namespace BriroDor.Measurements.Trfl
         {
             // The center frequency is held in Hz while DetermineBand expects MHz, so 1.5e9 Hz
             // gives 1500.
-            NoiseFigureEnums.Band band = DetermineBand(_centFreq.Value / 1.0e6);
+            NoiseFigure.NoiseFigureEnums.Band band = DetermineBand(_centFreq.Value / 1.0e6);
             InstrumentMmrDatabase pdbMmr = _pdb.SafeGet<InstrumentMmrDatabase>("InstrumentMmrData");
             IEnumParameter<TunedRfLvlIfBwMode> biasOpt = _data.SafeGet<IEnumParameter<TunedRfLvlIfBwMode>>("IfBandwidth");
             // An IF bandwidth outside these four leaves the threshold, attenuation and margin at
@@ -302,7 +302,7 @@ namespace BriroDor.Measurements.Trfl
 
         private void GetSensorInsertionLoss()
         {
-            NoiseFigureEnums.Band band = DetermineBand(_centFreq.Value / 1.0e6);
+            NoiseFigure.NoiseFigureEnums.Band band = DetermineBand(_centFreq.Value / 1.0e6);
             // Constants.SensorInsertionLoss is indexed by band in the same way as the database
             // arrays.
             _sensorInsertionLoss.Value = Constants.SensorInsertionLoss[(int)band];
@@ -313,13 +313,13 @@ namespace BriroDor.Measurements.Trfl
         /// </summary>
         public static bool InSameBand(double freq1, double freq2)
         {
-            NoiseFigureEnums.Band band1 = DetermineBand(freq1 / 1.0e6);
-            NoiseFigureEnums.Band band2 = DetermineBand(freq2 / 1.0e6);
+            NoiseFigure.NoiseFigureEnums.Band band1 = DetermineBand(freq1 / 1.0e6);
+            NoiseFigure.NoiseFigureEnums.Band band2 = DetermineBand(freq2 / 1.0e6);
 
             return (band1 == band2);
         }
 
-        public static NoiseFigureEnums.Band DetermineBand(double freq)
+        public static NoiseFigure.NoiseFigureEnums.Band DetermineBand(double freq)
         {
             IBandTable bandtable = EMPxaBandTable.Instance;
 

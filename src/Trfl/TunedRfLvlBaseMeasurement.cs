@@ -25,6 +25,7 @@ using BriroDor.Types;
 using MAC = BriroDor.MAC;
 using BriroDor.MAC;
 using BriroDor.Measurements.VSA;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Trfl
 {

@@ -8,6 +8,7 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.TxPower
 {

@@ -93,7 +93,7 @@ namespace BriroDor.Measurements.TxPower
 
             } 
 
-            m_MacMeas.TimeCorrections = (BriroDor.MAC.PhysicsEnums.OnOff)(object)m_data.SafeGet<IEnumParameter>("TXP_IFFlatnessOnOff").Value;
+            m_MacMeas.TimeCorrections = (MAC.MiscEnums.OnOff)(object)m_data.SafeGet<IEnumParameter>("TXP_IFFlatnessOnOff").Value;
             
         }
 

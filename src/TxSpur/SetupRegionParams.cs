@@ -215,7 +215,7 @@ namespace BriroDor.Measurements.TxSpur
                     Agilent.Physics.PhysicsRequestFactory factory=
                         (Agilent.Physics.PhysicsRequestFactory)factories.SAPhysicsRequestFactory;
                     m_sweepTimeRule = new BriroDor.GPSA.Rules.SweepTimeRule(factory,
-                        Agilent.Physics.DataSource.LocationType.Requested, false);
+                        Utils.DataSource.LocationType.Requested, false);
                 }
                 return m_sweepTimeRule;
             }

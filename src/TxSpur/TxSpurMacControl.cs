@@ -12,6 +12,7 @@ using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using RelAmp = Keysight.SA.Data.IRelativeAmplitudeParameter;
 using Keysight.Dca.Hooks;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.TxSpur
 {
@@ -491,7 +492,7 @@ namespace BriroDor.Measurements.TxSpur
                     // RangeNumber keeps the original slot number.
                     if (m_rangeStateArray[rangeNum])
                     {
-                        SpuriousEmission.RangeParameters rangeParamers = new SpuriousEmission.RangeParameters();
+                        MAC.SpuriousEmission.RangeParameters rangeParamers = new MAC.SpuriousEmission.RangeParameters();
 
                         rangeParamers.RangeNumber = rangeNum;
                         rangeParamers.MaxSpuriousNumber = 1;
@@ -511,7 +512,7 @@ namespace BriroDor.Measurements.TxSpur
                         rangeParamers.ElecAttBypass = ((IBooleanParameter)dictionary.SafeGet("Electrical Atten Bypass")).Value;
                         rangeParamers.FilterType = PhysicsEnums.RBWType.Gaussian;
                         rangeParamers.Detector1 = (Detector)detector.Value == Detector.MaxPeak
-                            ? SpuriousEmission.DetectorSelection.MaxPeak
+                            ? Instrument.Shared.DetectorSelection.MaxPeak
                             : SpuriousEmission.DetectorSelection.Peak;
                         rangeParamers.Detector2 = SpuriousEmission.DetectorSelection.AVG;
                         rangeParamers.AutoSweepTimeRule = PhysicsEnums.SweepTimeAutoRule.FFT;
@@ -562,13 +563,13 @@ namespace BriroDor.Measurements.TxSpur
                (m_spurEngine.IndexToExecute < 0))
                 return;
 
-            SpuriousEmission.RangeParameters performingRangePara = (SpuriousEmission.RangeParameters)m_spurEngine.RangeParametersArray[m_spurEngine.IndexToExecute];
+            MAC.SpuriousEmission.RangeParameters performingRangePara = (MAC.SpuriousEmission.RangeParameters)m_spurEngine.RangeParametersArray[m_spurEngine.IndexToExecute];
             // RangeNumber is the fixed slot 0..3. Results and traces are stored by this slot and
             // not by the list position, so a disabled range keeps its -999 placeholders.
             int performingRangeIndex = performingRangePara.RangeNumber;
             // The results table is keyed by range number. A null entry leaves every value for this
             // slot as it was, including the placeholders written in Setup.
-            SpuriousEmission.RangeResults result = (SpuriousEmission.RangeResults)m_spurEngine.RangeResultsTable[performingRangeIndex];
+            MAC.SpuriousEmission.RangeResults result = (MAC.SpuriousEmission.RangeResults)m_spurEngine.RangeResultsTable[performingRangeIndex];
 
             if (result != null)
             {
@@ -629,7 +630,7 @@ namespace BriroDor.Measurements.TxSpur
             // the list returns -999.
             if ((m_spurEngine.IndexToExecute >= 0) && (m_spurEngine.IndexToExecute < m_spurEngine.RangeParametersArray.Count))
             {
-                SpuriousEmission.RangeParameters performingRangePara = (SpuriousEmission.RangeParameters)m_spurEngine.RangeParametersArray[m_spurEngine.IndexToExecute];
+                MAC.SpuriousEmission.RangeParameters performingRangePara = (MAC.SpuriousEmission.RangeParameters)m_spurEngine.RangeParametersArray[m_spurEngine.IndexToExecute];
                 int performingRangeIndex = performingRangePara.RangeNumber;
 
                 return performingRangeIndex;
@@ -644,7 +645,7 @@ namespace BriroDor.Measurements.TxSpur
             ArrayList rangeParametersArray = m_spurEngine.RangeParametersArray;
             for (int i = 0; i < rangeParametersArray.Count; i++)
             {
-                SpuriousEmission.RangeParameters performingRangePara = (SpuriousEmission.RangeParameters)rangeParametersArray[i];
+                MAC.SpuriousEmission.RangeParameters performingRangePara = (MAC.SpuriousEmission.RangeParameters)rangeParametersArray[i];
                 if (performingRangePara.RangeNumber == region)
                     return i;
             }

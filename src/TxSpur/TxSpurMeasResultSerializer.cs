@@ -2,7 +2,7 @@ using BriroDor.Application;
 using BriroDor.DataDisplay;
 using BriroDor.GpsaEngine;
 using IDataTrace = BriroDor.Data.IDataTrace;
-using IParameterArray = BriroDor.Data.IParameterArray;
+using IParameterArray = Keysight.SA.Data.IParameterArray;
 using BriroDor.Measurements;
 using Keysight.SA.Data;
 

@@ -74,13 +74,13 @@ namespace BriroDor.Measurements.VSA
                 // Value is copied from DefaultValue after the default is set, so every setting
                 // starts at its default. The same order is used for every parameter below.
                 _AcpOffsetRrc[iTrace].Value = _AcpOffsetRrc[iTrace].DefaultValue;
-                _AcpOffsetRrc[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpOffsetRrc[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 //
                 // Parameter AcpAlpha
                 //
                 _AcpAlpha[iTrace] = new Keysight.SA.Data.DoubleParameterArray();
                 _AcpAlpha[iTrace].Key = NameStringAcp.AcpAlphaArray[iTrace];
-                _AcpAlpha[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpAlpha[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 // Size must be set before the loop, because the loop walks Size elements and each
                 // element must exist before its properties are assigned.
                 _AcpAlpha[iTrace].Size = AcpStateFactory.AcpOffsetCount;
@@ -106,7 +106,7 @@ namespace BriroDor.Measurements.VSA
                 //
                 _AcpBw[iTrace] = new Keysight.SA.Data.FrequencyParameterArray();
                 _AcpBw[iTrace].Key = NameStringAcp.AcpBwArray[iTrace];
-                _AcpBw[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpBw[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 _AcpBw[iTrace].Size = AcpStateFactory.AcpOffsetCount;
                 for (int i = 0; i < _AcpBw[iTrace].Size; i++)
                 {
@@ -130,7 +130,7 @@ namespace BriroDor.Measurements.VSA
                 //
                 _AcpLimits[iTrace] = new Keysight.SA.Data.DoubleParameterArray();
                 _AcpLimits[iTrace].Key = NameStringAcp.AcpLimitsArray[iTrace];
-                _AcpLimits[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpLimits[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 _AcpLimits[iTrace].Size = AcpStateFactory.AcpOffsetCount;
                 for (int i = 0; i < _AcpLimits[iTrace].Size; i++)
                 {
@@ -156,7 +156,7 @@ namespace BriroDor.Measurements.VSA
                 //
                 _AcpLimitsOn[iTrace] = new Keysight.SA.Data.BooleanParameterArray();
                 _AcpLimitsOn[iTrace].Key = NameStringAcp.AcpLimitsOnArray[iTrace];
-                _AcpLimitsOn[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpLimitsOn[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 _AcpLimitsOn[iTrace].Size = AcpStateFactory.AcpOffsetCount;
                 for (int i = 0; i < _AcpLimitsOn[iTrace].Size; i++)
                 {
@@ -170,7 +170,7 @@ namespace BriroDor.Measurements.VSA
                 //
                 _AcpOffset[iTrace] = new Keysight.SA.Data.FrequencyParameterArray();
                 _AcpOffset[iTrace].Key = NameStringAcp.AcpOffsetArray[iTrace];
-                _AcpOffset[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpOffset[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 _AcpOffset[iTrace].Size = AcpStateFactory.AcpOffsetCount;
                 for (int i = 0; i < _AcpOffset[iTrace].Size; i++)
                 {
@@ -194,7 +194,7 @@ namespace BriroDor.Measurements.VSA
                 //
                 _AcpOn[iTrace] = new Keysight.SA.Data.BooleanParameterArray();
                 _AcpOn[iTrace].Key = NameStringAcp.AcpOnArray[iTrace];
-                _AcpOn[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpOn[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 _AcpOn[iTrace].Size = AcpStateFactory.AcpOffsetCount;
                 for (int i = 0; i < _AcpOn[iTrace].Size; i++)
                 {
@@ -220,7 +220,7 @@ namespace BriroDor.Measurements.VSA
                 _AcpRefAlpha[iTrace].MinValue = 0.0;
                 _AcpRefAlpha[iTrace].MaxValue = 1;
                 _AcpRefAlpha[iTrace].Value = _AcpRefAlpha[iTrace].DefaultValue;
-                _AcpRefAlpha[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpRefAlpha[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 _AcpRefAlpha[iTrace].StepProvider = new ConstantStepProvider(0.1);
                 _AcpRefAlpha[iTrace].RpgProvider = new ConstantStepProvider(0.01);
                 _AcpRefAlpha[iTrace].RpgTicksPerRevolution = 48;
@@ -233,7 +233,7 @@ namespace BriroDor.Measurements.VSA
                 // The reference channel defaults to 1 MHz wide, centred at a 0 Hz offset.
                 _AcpRefBw[iTrace].DefaultValue = 1e6;
                 _AcpRefBw[iTrace].Value = _AcpRefBw[iTrace].DefaultValue;
-                _AcpRefBw[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpRefBw[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 _AcpRefBw[iTrace].Accuracy = AccuracyFactory.Relative(10);
                 _AcpRefBw[iTrace].StepProvider = new DecadeStepProvider(100);
                 _AcpRefBw[iTrace].RpgProvider = new DecadeStepProvider(1000);
@@ -246,7 +246,7 @@ namespace BriroDor.Measurements.VSA
                 _AcpRefOffset[iTrace].DisplayName = resourceManager.GetString(string.Format("_AcpRefOffset{0}_DisplayName", (iTrace == 0) ? "" : "Trace" + (iTrace + 1).ToString(CultureInfo.InvariantCulture)));
                 _AcpRefOffset[iTrace].DefaultValue = 0;
                 _AcpRefOffset[iTrace].Value = _AcpRefOffset[iTrace].DefaultValue;
-                _AcpRefOffset[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpRefOffset[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 _AcpRefOffset[iTrace].Accuracy = AccuracyFactory.Relative(10);
                 _AcpRefOffset[iTrace].StepProvider = new DecadeStepProvider(100);
                 _AcpRefOffset[iTrace].RpgProvider = new DecadeStepProvider(1000);
@@ -260,7 +260,7 @@ namespace BriroDor.Measurements.VSA
                 // start false.
                 _AcpRefRrc[iTrace].DefaultValue = false;
                 _AcpRefRrc[iTrace].Value = _AcpRefRrc[iTrace].DefaultValue;
-                _AcpRefRrc[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpRefRrc[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
                 //
                 // Parameter AcpVisible
                 //
@@ -268,7 +268,7 @@ namespace BriroDor.Measurements.VSA
                 _AcpVisible[iTrace].Key = NameStringAcp.AcpVisibleArray[iTrace];
                 _AcpVisible[iTrace].DefaultValue = false;
                 _AcpVisible[iTrace].Value = _AcpVisible[iTrace].DefaultValue;
-                _AcpVisible[iTrace].SaveRecallType = Instrument.Shared.SaveRecallType.Save;
+                _AcpVisible[iTrace].SaveRecallType = Keysight.SA.Data.SaveRecallType.Save;
             }
 
 

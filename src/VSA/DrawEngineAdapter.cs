@@ -97,7 +97,7 @@ namespace BriroDor.Measurements.VSA
             get { return _oTrc; }
         }
 
-        public TallalorTrace.Data Data
+        public Agilent.Ccl.Api.Data Data
         {
             get { return _oData; }
         }
@@ -795,7 +795,7 @@ namespace BriroDor.Measurements.VSA
         //-----------------------------------
         // DrawEngineAdapter::CData
 
-        public class CData : TallalorTrace.IData, IEnumerable, TallalorTrace.Data
+        public class CData : TallalorTrace.IData, IEnumerable, Agilent.Ccl.Api.Data
         {
             private DrawEngineCtl _oTrc;
             private CDataTrc[] _oDataTraces;
@@ -1580,7 +1580,7 @@ namespace BriroDor.Measurements.VSA
             /// </summary>
             public IEnumerator GetEnumerator() { return _oMarkerArr.GetEnumerator(); }
 
-            public TallalorTrace.Marker this[short inx]
+            public Graph.DrawEngine.Marker this[short inx]
             {
                 get
                 {
@@ -1605,7 +1605,7 @@ namespace BriroDor.Measurements.VSA
         //--------------------------------
         // DrawEngineAdapter::CMarker
 
-        public class CMarker : TallalorTrace.IMarker, TallalorTrace.Marker
+        public class CMarker : TallalorTrace.IMarker, Graph.DrawEngine.Marker
         {
             private DrawEngineCtl _oTrc;
             private short _index;

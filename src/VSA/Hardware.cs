@@ -468,7 +468,7 @@ namespace BriroDor.Measurements.VSA
 			return ChannelCombiningFrom(_logicalChannelIds);
 		}
 
-		internal void SetInState(TallalorVsaDataLib.IState state)
+		internal void SetInState(AgtVsaDataLib.IState state)
 		{
 			// this setting is used in OptionsRawDataFile.cs
 			state.SetMarkItem("RangeControlObject", true, _rangeControl);
@@ -860,7 +860,7 @@ namespace BriroDor.Measurements.VSA
 					return double.NaN;
 
 				// use the Bb IQ channel since that is the main channel of all instruments (ie has more samples than RF/UW)
-				TallalorVsaAssetsLib.IRoleTimeInputSetup role = _channelConfigRoles[0][0] as TallalorVsaAssetsLib.IRoleTimeInputSetup;
+				AgtVsaAssetsLib.IRoleTimeInputSetup role = _channelConfigRoles[0][0] as AgtVsaAssetsLib.IRoleTimeInputSetup;
 				if (role == null)
 					return double.NaN;
 

@@ -17,9 +17,9 @@ namespace BriroDor.Measurements.VSA
     /// </summary>
     public class MarkerViewForm : MarkerViewBase
     {
-        private BriroDor.Graph.DrawEngine.DrawEngineCtl Control
+        private Graph.DrawEngine.Wpf.DrawEngineCtl Control
         {
-            get { return (BriroDor.Graph.DrawEngine.DrawEngineCtl)Trace.Control; }
+            get { return (Graph.DrawEngine.Wpf.DrawEngineCtl)Trace.Control; }
         }
 
         public override object MkrControl
@@ -115,7 +115,7 @@ namespace BriroDor.Measurements.VSA
                 // Turning tracking on moves straight to the maximum so the marker starts on the
                 // peak; RawMoveTo is used because MoveTo would turn tracking off again.
                 if (value)
-                    RawMoveTo(BriroDor.Graph.DrawEngine.MkrMoveType.MAXIMUM);
+                    RawMoveTo(Graph.DrawEngine.Wpf.MkrMoveType.MAXIMUM);
             }
         }
 
@@ -356,7 +356,7 @@ namespace BriroDor.Measurements.VSA
         public override void SetPixValue(int xPix, int yPix)
         {
             int segment = 0;
-            BriroDor.Graph.DrawEngine.ScaleConvert cConvert = Control.CScale.CConvert;
+            TallalorTrace.ScaleConvert cConvert = Control.CScale.CConvert;
 
             if (!Control.CDraw.Visible)
             {
@@ -425,7 +425,7 @@ namespace BriroDor.Measurements.VSA
             // Saving couple state before the move and updating after lets coupled markers follow
             // by the same amount.
             _meas.Markers.CoupleSave();
-            ((BriroDor.Graph.DrawEngine.Marker)MkrControl).MoveTo((BriroDor.Graph.DrawEngine.MkrMoveType)mkrMove);
+            ((BriroDor.Graph.DrawEngine.Marker)MkrControl).MoveTo((Graph.DrawEngine.Wpf.MkrMoveType)mkrMove);
             _meas.Markers.CoupleUpdate(_index0, false);
 
             if (IsBandVisible)

@@ -677,7 +677,7 @@ namespace BriroDor.Measurements.VSA {
             }
 
             if (IsCouple) {
-                BriroDor.Graph.DrawEngine.Wpf.IMarkerLink prevTrm = null;
+                TallalorTrace.IMarkerLink prevTrm = null;
                 //  WPF specific
                 for (int iTrc = 0; iTrc < _meas.Traces.Length; iTrc++) {
                     TraceViewWpf trc = _meas.Traces[iTrc] as TraceViewWpf;

@@ -580,7 +580,7 @@ namespace BriroDor.Measurements.VSA
 			d.CheckReadOnly();
 			// The destination vector is passed as the concrete VsaDataVector type; if it is some
 			// other implementation, null is passed.
-			DataVector.CopyTo(d.DataVector as AgtVsaDataLib.VsaDataVector);
+			DataVector.CopyTo(d.DataVector as TallalorVsaDataLib.VsaDataVector);
 		}
 
 		#endregion

@@ -80,7 +80,7 @@ namespace BriroDor.Measurements.VSA
             // ________________________________________________________________
             _AvgType = new EnumParameter<AvgType>();
             _AvgType.Key = NameStringNewMeas.AvgType;
-            _AvgType.DefaultValue = BriroDor.Types.AvgType.RMS;
+            _AvgType.DefaultValue = AvgType.RMS;
             _AvgType.SaveRecallType = RecallDataKind.State;
 
             // ________________________________________________________________
@@ -92,7 +92,7 @@ namespace BriroDor.Measurements.VSA
             // ________________________________________________________________
             _AvgMode = new EnumParameter<AvgMode>();
             _AvgMode.Key = NameStringNewMeas.AvgMode;
-            _AvgMode.DefaultValue = BriroDor.Types.AvgMode.Exponential;
+            _AvgMode.DefaultValue = AvgMode.Exponential;
             _AvgMode.SaveRecallType = RecallDataKind.State;
 
             // ________________________________________________________________ 
@@ -480,7 +480,7 @@ namespace BriroDor.Measurements.VSA
             // ________________________________________________________________
             _FixedEqMode = new EnumParameter<FixedEQMode>();
             _FixedEqMode.Key = NameStringNewMeas.FixedEQMode;
-            _FixedEqMode.DefaultValue = BriroDor.Types.FixedEQMode.Off;
+            _FixedEqMode.DefaultValue = FixedEQMode.Off;
             _FixedEqMode.SaveRecallType = RecallDataKind.DataProcessingConfiguration;
 
             // ________________________________________________________________

@@ -22,8 +22,8 @@ namespace BriroDor.Measurements.VSA
         /// This array is static, so every Recording instance shares the same playback objects. They
         /// are created only once, on the first construction.
         /// </summary>
-        private static AgtVsaAssetsLib.IVisaConfigure[] _play =
-            new AgtVsaAssetsLib.IVisaConfigure[Hardware.APP_CHANNELS];
+        private static TallalorVsaAssetsLib.IVisaConfigure[] _play =
+            new TallalorVsaAssetsLib.IVisaConfigure[Hardware.APP_CHANNELS];
 
         public Recording(VsaMeasurementBase app)
         {

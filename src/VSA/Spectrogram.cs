@@ -208,7 +208,7 @@ namespace BriroDor.Measurements.VSA
             get { return _trc.MultiScan.Enable; }
             set
             {
-                BriroDor.Graph.DrawEngine.MapType mapType = value ? BriroDor.Graph.DrawEngine.MapType.Spectrum : BriroDor.Graph.DrawEngine.MapType.None;
+                Graph.DrawEngine.Wpf.MapType mapType = value ? BriroDor.Graph.DrawEngine.MapType.Spectrum : BriroDor.Graph.DrawEngine.MapType.None;
                 // Skips the measurement update and redraw when both the scan flag and the map
                 // appearance already match.
                 if (_trc.MultiScan.Enable == value && TrcViewForm.ControlForm.CMap.Appearance == mapType)
@@ -326,7 +326,7 @@ namespace BriroDor.Measurements.VSA
                 _trc.MultiScan.Enable = value;
                 TrcViewEx.ControlWpf.CMap.Appearance = mapType;
                 _meas.Measurement.UpdateMeas();
-                TrcViewEx.ControlWpf.Refresh(BriroDor.Graph.DrawEngine.Wpf.RefreshType.Graph);
+                TrcViewEx.ControlWpf.Refresh(Graph.DrawEngine.RefreshType.Graph);
             }
         }
 

@@ -16,7 +16,7 @@ namespace BriroDor.Measurements.VSA
             ThrowIfDisposed();
             using (new ComUtil.Context())
             {
-                _myState = new AgtVsaDataLib.VsaStateClass();
+                _myState = new TallalorVsaDataLib.VsaStateClass();
                 State = _myState;
                 _isReadOnly = false;
             }

@@ -1865,14 +1865,14 @@ namespace BriroDor.Measurements.VSA
 			if ( isRunning ) {
 				_meas.Measurement.Stop();
 			}
-			TallalorVsaAssetsLib.IFileData driver = access.Driver;
+			AgtVsaAssetsLib.IFileData driver = access.Driver;
 			driver.AppVersion = MySystem.VsaAppVersion;
 			try {
 				driver.Header = doSaveHeader;
 			} catch { }
 
 			IDataVector dataSave = DataVector;
-			TallalorVsaDataLib.VsaState state;
+			AgtVsaDataLib.VsaState state;
 			using ( new ComUtil.Context() ) {
 				state = new TallalorVsaDataLib.VsaStateClass();
 				DataState.CopyTo( state );
@@ -1926,13 +1926,13 @@ namespace BriroDor.Measurements.VSA
 			}
 		}
 
-		private TallalorVsaDataLib.VsaDataVector StripInternalKeys( TallalorVsaDataLib.IDataVector src )
+		private TallalorVsaDataLib.VsaDataVector StripInternalKeys( AgtVsaDataLib.IDataVector src )
 		{
 			TallalorVsaDataLib.IMultiVector srcMulti = src as TallalorVsaDataLib.IMultiVector;
-			TallalorVsaDataLib.IState srcState = src as TallalorVsaDataLib.IState;
+			AgtVsaDataLib.IState srcState = src as AgtVsaDataLib.IState;
 			TallalorVsaDataLib.VsaDataVector dst = NewDataVector;
 			TallalorVsaDataLib.IMultiVector dstMulti = dst as TallalorVsaDataLib.IMultiVector;
-			TallalorVsaDataLib.IState dstState = dst as TallalorVsaDataLib.IState;
+			AgtVsaDataLib.IState dstState = dst as AgtVsaDataLib.IState;
 
 
 			// When the spectrogram is shown, all scans are copied. If the allocation fails, it is
@@ -1961,8 +1961,8 @@ namespace BriroDor.Measurements.VSA
 			} else
 				src.CopyTo( dst );
 
-			srcState.CopyTo( dstState as TallalorVsaDataLib.VsaState );	//Caution: TallalorVsaState.dll is required to be registered !!
-			RemoveInternalKeys( dstState as TallalorVsaDataLib.VsaState );
+			srcState.CopyTo( dstState as AgtVsaDataLib.VsaState );	//Caution: TallalorVsaState.dll is required to be registered !!
+			RemoveInternalKeys( dstState as AgtVsaDataLib.VsaState );
 			return dst;
 		}
 
@@ -2492,7 +2492,7 @@ namespace BriroDor.Measurements.VSA
 			_rclXRefPos = (XReferencePos)(StateIndex(NameStringTrace.XRefPos) as IEnumParameter).Value;
 			_rclDemodCodeOrder = (CodeOrder) (StateIndex(NameStringTrace.DemodCodeOrder) as IEnumParameter).Value;
 
-			if ( _meas.IsPresetting && _meas.PresetType == Serialize.SaveRecallType.User && _isConnectedWithMeas ) {
+			if ( _meas.IsPresetting && _meas.PresetType == Keysight.SA.Data.SaveRecallType.User && _isConnectedWithMeas ) {
 				// The normal restore will change the name, but some tests use this level of
 				// restore to reset the trace on presets without actually calling preset, and  
 				// this causes name corruptions when the preset is called in some tests

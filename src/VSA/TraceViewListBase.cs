@@ -56,7 +56,7 @@ namespace BriroDor.Measurements.VSA
         /// <param name="traceCtls">
         /// The trace ctls.
         /// </param>
-        public TraceViewListBase(IVsaMeasurementBase app, BriroDor.Application.Controls.ResultControl[] resultCtls, BriroDor.Graph.DrawEngine.DrawEngineCtl[] traceCtls)
+        public TraceViewListBase(IVsaMeasurementBase app, BriroDor.Application.Controls.ResultControl[] resultCtls, Graph.DrawEngine.Wpf.DrawEngineCtl[] traceCtls)
             : base(app.ScpiName)
         {
         }
@@ -616,7 +616,7 @@ namespace BriroDor.Measurements.VSA
         /// <param name="app">The app.</param>
         /// <param name="resultCtls">The result CTLS.</param>
         /// <param name="traceCtls">The trace CTLS.</param>
-        public TraceViewListForm(IVsaMeasurementBase app, BriroDor.Application.Controls.ResultControl[] resultCtls, BriroDor.Graph.DrawEngine.DrawEngineCtl[] traceCtls)
+        public TraceViewListForm(IVsaMeasurementBase app, BriroDor.Application.Controls.ResultControl[] resultCtls, Graph.DrawEngine.Wpf.DrawEngineCtl[] traceCtls)
             : base(app, resultCtls, traceCtls)
         {
             // The fields are set here rather than in the base constructor used, which leaves them
@@ -760,7 +760,7 @@ namespace BriroDor.Measurements.VSA
                 ITraceView tr = this[i];
                 if (tr.IsConnectedWithCtrl && tr.IsVisible)
                 {
-                    ((TraceViewWpf)tr).ControlWpf.Refresh(Wpf.RefreshType.PlotureOnly);
+                    ((TraceViewWpf)tr).ControlWpf.Refresh(Graph.DrawEngine.RefreshType.PlotureOnly);
                 }
             }
         }
@@ -780,7 +780,7 @@ namespace BriroDor.Measurements.VSA
                 ITraceView tr = this[i];
                 if (tr.IsConnectedWithCtrl && tr.Spectrogram.IsVisible && tr.DataVector == data)
                 {
-                    ((TraceViewWpf)tr).ControlWpf.Refresh(Wpf.RefreshType.PlotureAndSpectrogram);
+                    ((TraceViewWpf)tr).ControlWpf.Refresh(Graph.DrawEngine.RefreshType.PlotureAndSpectrogram);
                 }
             }
         }
@@ -797,7 +797,7 @@ namespace BriroDor.Measurements.VSA
                 ITraceView tr = this[i];
                 if (tr.IsConnectedWithCtrl && tr.IsChanged && tr.IsVisible)
                 {
-                    ((TraceViewWpf)tr).ControlWpf.Refresh(Wpf.RefreshType.PlotureAndSpectrogram);
+                    ((TraceViewWpf)tr).ControlWpf.Refresh(Graph.DrawEngine.RefreshType.PlotureAndSpectrogram);
                 }
             }
         }

@@ -2119,7 +2119,7 @@ namespace BriroDor.Measurements.VSA
 
                 // A click on the left indicator shows the indicator reason and starts no marker
                 // drag.
-                if (_eMouseDownText == AgtVsaDisplayLib.DsTxt_Type.Txt_IndicLeft)
+                if (_eMouseDownText == TallalorVsaDisplayLib.DsTxt_Type.Txt_IndicLeft)
                 {
                     DisplayIndicatorReason();
                     return;

@@ -1080,37 +1080,37 @@ namespace BriroDor.Measurements.VSA
         {
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "Input Port"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "Input Coupling"));
-            DependencyResolver.Add(new InputCouplingDepInfo(DataDictionary, global::Common.NameStringMeas.InputCouple,
+            DependencyResolver.Add(new InputCouplingDepInfo(DataDictionary, NameStringMeas.InputCouple,
                 new string[] { "Input Coupling", "Input Port"}));
             //1st channel 
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ InputConfig I"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ InputConfig Q"));
-            DependencyResolver.Add(new InputConnectDepInfo(DataDictionary, global::Common.NameStringMeas.InputConnector,
+            DependencyResolver.Add(new InputConnectDepInfo(DataDictionary, NameStringMeas.InputConnector,
                 new string[] { "BBIQ InputConfig I", "Input Port" }));
            
-            DependencyResolver.Add(new InputConnectDepInfo(DataDictionary, global::Common.NameStringMeas.InputConnector2,
+            DependencyResolver.Add(new InputConnectDepInfo(DataDictionary, NameStringMeas.InputConnector2,
                 new string[] { "BBIQ InputConfig Q", "Input Port" }));
 
 
             //1st channel 
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ InputImpedance I"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ InputImpedance Q"));
-            DependencyResolver.Add(new InputImpedanceDepInfo(DataDictionary, global::Common.NameStringMeas.InputImpedance,
+            DependencyResolver.Add(new InputImpedanceDepInfo(DataDictionary, NameStringMeas.InputImpedance,
                 new string[] { "BBIQ InputImpedance I", "Input Port" }));
          
 
-            DependencyResolver.Add(new InputImpedanceDepInfo(DataDictionary, global::Common.NameStringMeas.InputImpedance2,
+            DependencyResolver.Add(new InputImpedanceDepInfo(DataDictionary, NameStringMeas.InputImpedance2,
                 new string[] { "BBIQ InputImpedance Q", "Input Port" }));
          
 
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "InputZCorrection"));
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ RefImpedance"));
 
-            DependencyResolver.Add(new InputRefImpedanceDepInfo(DataDictionary, global::Common.NameStringMeas.InputRefImped,
+            DependencyResolver.Add(new InputRefImpedanceDepInfo(DataDictionary, NameStringMeas.InputRefImped,
                 new string[] { "InputZCorrection", "BBIQ RefImpedance",             	                          
 							   "Input Port"}));
 
-            DependencyResolver.Add(new InputRefImpedanceDepInfo(DataDictionary, global::Common.NameStringMeas.InputRefImped2,
+            DependencyResolver.Add(new InputRefImpedanceDepInfo(DataDictionary, NameStringMeas.InputRefImped2,
                 new string[] { "InputZCorrection", "BBIQ RefImpedance",             	                          
 							   "Input Port"}));
 
@@ -1121,10 +1121,10 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected void ConnectFixedEQ()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.FixedEQMode ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.EqualizeInvert ) );
-            DependencyResolver.Add( new FixedEQDepInfo( DataDictionary, global::Common.NameStringMeas.EqualizeOn, 
-                new string[] { global::Common.NameStringNewMeas.FixedEQMode, global::Common.NameStringMeas.EqualizeInvert }) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.FixedEQMode ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringMeas.EqualizeInvert ) );
+            DependencyResolver.Add( new FixedEQDepInfo( DataDictionary, NameStringMeas.EqualizeOn, 
+                new string[] { NameStringNewMeas.FixedEQMode, NameStringMeas.EqualizeInvert }) );
         }
 
         /// <summary>
@@ -1132,10 +1132,10 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected virtual void ConnectFreqPoints()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.InputBlockSize ) );
-            DependencyResolver.Add( new FreqPointsDepInfo( DataDictionary, global::Common.NameStringNewMeas.FreqPoints, 
-                new string[] { global::Common.NameStringMeas.InputBlockSize } ) );
-            DependencyResolver.Add( new FreqPointsAutoDepInfo( DataDictionary, global::Common.NameStringNewMeas.AutoFreqPoints ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringMeas.InputBlockSize ) );
+            DependencyResolver.Add( new FreqPointsDepInfo( DataDictionary, NameStringNewMeas.FreqPoints, 
+                new string[] { NameStringMeas.InputBlockSize } ) );
+            DependencyResolver.Add( new FreqPointsAutoDepInfo( DataDictionary, NameStringNewMeas.AutoFreqPoints ) );
         }
 
         /// <summary>
@@ -1148,9 +1148,9 @@ namespace BriroDor.Measurements.VSA
             string[] measSetupValues = new string[] 
             { 
                 "Continuous Mode", 
-                global::Common.NameStringNewMeas.AvgEnable, 
-                global::Common.NameStringNewMeas.AvgMode, 
-                global::Common.NameStringNewMeas.AvgType 
+                NameStringNewMeas.AvgEnable, 
+                NameStringNewMeas.AvgMode, 
+                NameStringNewMeas.AvgType 
             };
 
             foreach ( string key in measSetupValues )
@@ -1158,9 +1158,9 @@ namespace BriroDor.Measurements.VSA
                 DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, key ) );
             }
 
-            DependencyResolver.Add( new GlacierAvgTypeDepInfo( DataDictionary, global::Common.NameStringMeas.AverageType, measSetupValues ) );
-            DependencyResolver.Add( new GlacierContDepInfo( DataDictionary, global::Common.NameStringMeas.ContinuousSweep, measSetupValues ) );
-            DependencyResolver.Add( new GlacierRepeatDepInfo( DataDictionary, global::Common.NameStringMeas.AverageRestart, measSetupValues ) );
+            DependencyResolver.Add( new GlacierAvgTypeDepInfo( DataDictionary, NameStringMeas.AverageType, measSetupValues ) );
+            DependencyResolver.Add( new GlacierContDepInfo( DataDictionary, NameStringMeas.ContinuousSweep, measSetupValues ) );
+            DependencyResolver.Add( new GlacierRepeatDepInfo( DataDictionary, NameStringMeas.AverageRestart, measSetupValues ) );
         }
 
         /// <summary>
@@ -1176,8 +1176,8 @@ namespace BriroDor.Measurements.VSA
             // dual-loop parameter. Otherwise the SCPI parameter stays unconnected.
             if (DataDictionary.Contains(NameStringPhNoiseOptHwParm.PhaseNoiseOptDualLoop))
             {
-                DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, global::Common.NameStringNewMeas.PhNoiseOptScpi));
-                DependencyResolver.Add(new PhaseNoiseOptHwDepInfo(DataDictionary, NameStringPhNoiseOptHwParm.PhaseNoiseOptDualLoop, global::Common.NameStringNewMeas.PhNoiseOptScpi));
+                DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, NameStringNewMeas.PhNoiseOptScpi));
+                DependencyResolver.Add(new PhaseNoiseOptHwDepInfo(DataDictionary, NameStringPhNoiseOptHwParm.PhaseNoiseOptDualLoop, NameStringNewMeas.PhNoiseOptScpi));
             }
             // The amplitude-correction dependencies are added only when the measurement
             // configuration enables them.
@@ -1192,7 +1192,7 @@ namespace BriroDor.Measurements.VSA
             
             // External Freq Ref Lock BW
             DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, "ExtFreqRefLockBW" ) );
-            DependencyResolver.Add( new ExtFreqRefLockBwHwParmDepInfo( DataDictionary, global::Common.NameStringNewMeas.ExtFreqRefLockBwHw, "ExtFreqRefLockBW" ) );
+            DependencyResolver.Add( new ExtFreqRefLockBwHwParmDepInfo( DataDictionary, NameStringNewMeas.ExtFreqRefLockBwHw, "ExtFreqRefLockBW" ) );
         }
 
         /// <summary>
@@ -1202,10 +1202,10 @@ namespace BriroDor.Measurements.VSA
         {
             // SafeGet is used, so these entries are added even if the keyed parameter is missing
             // from the dictionary.
-            DependencyResolver.Add( new FastAvgDepInfo( this, DataDictionary.SafeGet<IParameter>( global::Common.NameStringMeas.AverageUpdateIsCnt ) ) );
-            DependencyResolver.Add( new FastAvgDepInfo( this, DataDictionary.SafeGet<IParameter>( global::Common.NameStringMeas.NumberOfAverages ) ) );
-            DependencyResolver.Add( new FastAvgCountDepInfo( this, DataDictionary.SafeGet<IParameter>( global::Common.NameStringMeas.AverageUpdate ),
-                new string[] {global::Common.NameStringMeas.AverageUpdateIsCnt, global::Common.NameStringMeas.NumberOfAverages }) );
+            DependencyResolver.Add( new FastAvgDepInfo( this, DataDictionary.SafeGet<IParameter>( NameStringMeas.AverageUpdateIsCnt ) ) );
+            DependencyResolver.Add( new FastAvgDepInfo( this, DataDictionary.SafeGet<IParameter>( NameStringMeas.NumberOfAverages ) ) );
+            DependencyResolver.Add( new FastAvgCountDepInfo( this, DataDictionary.SafeGet<IParameter>( NameStringMeas.AverageUpdate ),
+                new string[] {NameStringMeas.AverageUpdateIsCnt, NameStringMeas.NumberOfAverages }) );
         }
 
         /// <summary>
@@ -1247,7 +1247,7 @@ namespace BriroDor.Measurements.VSA
             for ( int trc=0; trc<numTraces; trc++ )
             {
                 string displayKey = global::Common.MeasUtil.KeyArray( global::Common.NameStringTrace.ObwPower, trc );
-                string powerKey = global::Common.NameStringMeas.ObwPercentArray[trc];
+                string powerKey = NameStringMeas.ObwPercentArray[trc];
                 DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, powerKey ) );
                 DependencyResolver.Add(new ObwScaleDepInfo(DataDictionary, displayKey, new string[] { powerKey }));
             }
@@ -1262,13 +1262,13 @@ namespace BriroDor.Measurements.VSA
             // type, gate and time-length dependencies are always connected.
             if(!IsDigitalDemod)
             {
-                DependencyResolver.Add( new ResBwDepInfo( DataDictionary, global::Common.NameStringMeas.ResBW, global::Common.NameStringMeas.InputSpan ) );
-                DependencyResolver.Add( new RbwSpanRatioDepInfo( DataDictionary, global::Common.NameStringMeas.RbwSpanRatio, new string[] { global::Common.NameStringMeas.ResBW, global::Common.NameStringMeas.InputSpan } ) );
+                DependencyResolver.Add( new ResBwDepInfo( DataDictionary, NameStringMeas.ResBW, NameStringMeas.InputSpan ) );
+                DependencyResolver.Add( new RbwSpanRatioDepInfo( DataDictionary, NameStringMeas.RbwSpanRatio, new string[] { NameStringMeas.ResBW, NameStringMeas.InputSpan } ) );
             }
-            DependencyResolver.Add(new ResBwTypeDepInfo(DataDictionary, global::Common.NameStringMeas.RbwType, global::Common.NameStringNewMeas.AutoFreqPoints));
+            DependencyResolver.Add(new ResBwTypeDepInfo(DataDictionary, NameStringMeas.RbwType, NameStringNewMeas.AutoFreqPoints));
             
-            DependencyResolver.Add( new GateEnableDepInfo( DataDictionary, global::Common.NameStringMeas.GateEnable ) );
-            DependencyResolver.Add( new TimeLenDepInfo( DataDictionary, global::Common.NameStringMeas.TimeMainLength ) );
+            DependencyResolver.Add( new GateEnableDepInfo( DataDictionary, NameStringMeas.GateEnable ) );
+            DependencyResolver.Add( new TimeLenDepInfo( DataDictionary, NameStringMeas.TimeMainLength ) );
         }
 
         /// <summary>
@@ -1276,12 +1276,12 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected virtual void ConnectStartStop()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.InputCenter ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringMeas.InputCenter ) );
 
-            string[] startStopDependent = new string[] { global::Common.NameStringMeas.InputCenter, global::Common.NameStringMeas.InputSpan };
-            CfSpanDepInfo startInfo = new CfSpanDepInfo( DataDictionary, global::Common.NameStringNewMeas.StartFrequency, startStopDependent );
+            string[] startStopDependent = new string[] { NameStringMeas.InputCenter, NameStringMeas.InputSpan };
+            CfSpanDepInfo startInfo = new CfSpanDepInfo( DataDictionary, NameStringNewMeas.StartFrequency, startStopDependent );
             DependencyResolver.Add( startInfo );
-            DependencyResolver.Add( new CfSpanDepInfo( DataDictionary, global::Common.NameStringNewMeas.StopFrequency, startStopDependent ) );
+            DependencyResolver.Add( new CfSpanDepInfo( DataDictionary, NameStringNewMeas.StopFrequency, startStopDependent ) );
 
             // Explicitly adjust InputCenter, without triggering full CfSpanDepInfo resolution, so latter an communicate to hardware
             bool isDisabled = DependencyResolver.IsDisabled;
@@ -1294,8 +1294,8 @@ namespace BriroDor.Measurements.VSA
             if ( !isDisabled ) { DependencyResolver.Enable(); }
 
             // InputCenterStepAuto depends on InputCenter & InputSpan
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.InputCenterStepAuto ) );
-            DependencyResolver.Add( new FreqStepAutoDepInfo( DataDictionary, global::Common.NameStringMeas.InputCenterStep, new string[] { global::Common.NameStringMeas.InputCenterStepAuto,global::Common.NameStringMeas.InputSpan } ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringMeas.InputCenterStepAuto ) );
+            DependencyResolver.Add( new FreqStepAutoDepInfo( DataDictionary, NameStringMeas.InputCenterStep, new string[] { NameStringMeas.InputCenterStepAuto,NameStringMeas.InputSpan } ) );
             DependencyResolver.Add( new CurrentCFMinMaxDepInfo( _dataDictionary ) );
             DependencyResolver.Add( new EXMCFMinMaxDepInfo( _dataDictionary ) );
         }
@@ -1323,84 +1323,84 @@ namespace BriroDor.Measurements.VSA
             // The platform database must hold both boolean flags read below. A missing key would
             // fail the unboxing cast.
             Hashtable plat = DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerType ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringMeas.TriggerType ) );
             // For things that don't have separate triggerId currently they mean Video trigger
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidDelay ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidDelayEnable ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidHoldoff ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidHoldoffEnable ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidHoldoffType ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerVidSlope ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerVidDelay ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerVidDelayEnable ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerVidHoldoff ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerVidHoldoffEnable ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerVidHoldoffType ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerVidSlope ) );   
 			
-			DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtEventDelay ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtEventDelayEn ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtChDetDelay ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtChDetDelayEn ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtFrameDelay ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.TriggerProtFrameDelayEn ) );   
+			DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerProtEventDelay ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerProtEventDelayEn ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerProtChDetDelay ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerProtChDetDelayEn ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerProtFrameDelay ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.TriggerProtFrameDelayEn ) );   
                        
 			
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtDelay, 0 ) ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtDelayEnable,0 ) ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoff,0 ) ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoffEnable,0 ) ) );   
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtSlope,0 ) ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtLevel,0 ) ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtDelay, 0 ) ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtDelayEnable,0 ) ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtHoldoff,0 ) ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtHoldoffEnable,0 ) ) );   
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtSlope,0 ) ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtLevel,0 ) ) );
 		
             // On platforms that limit the external trigger holdoff type, that type follows the
             // external slope. Otherwise it is an independent superior parameter.
             if ((bool)plat["External1 Trigger Holdoff Type Limited"])
             {
-                DependencyResolver.Add( new TriggerExtHoldoffTypeDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoffType,0 ),
-                                         new string[] {global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtSlope, 0 ) }) ); 
+                DependencyResolver.Add( new TriggerExtHoldoffTypeDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtHoldoffType,0 ),
+                                         new string[] {global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtSlope, 0 ) }) ); 
             }
             else
             {
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoffType,0 ) ) );   
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtHoldoffType,0 ) ) );   
             }
 
 
-                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringRecord.RecTrigDelayMxa ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringRecord.RecTrigHoldoffMxa ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringRecord.RecTrigDelayEnable ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringRecord.RecTrigHoldoffEnable ) );
+                DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringRecord.RecTrigDelayMxa ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringRecord.RecTrigHoldoffMxa ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringRecord.RecTrigDelayEnable ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringRecord.RecTrigHoldoffEnable ) );
 
-            DependencyResolver.Add( new TriggerTimeDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerDelay, 
-                new string[] { global::Common.NameStringMeas.TriggerType, global::Common.NameStringNewMeas.TriggerVidDelay,global::Common.NameStringNewMeas.TriggerVidDelayEnable,
-                                global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtDelay,0 ), global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtDelayEnable,0 ),global::Common.NameStringNewMeas.TriggerProtEventDelay,
-                global::Common.NameStringNewMeas.TriggerProtEventDelayEn,global::Common.NameStringNewMeas.TriggerProtChDetDelay,global::Common.NameStringNewMeas.TriggerProtChDetDelayEn,global::Common.NameStringNewMeas.TriggerProtFrameDelay,global::Common.NameStringNewMeas.TriggerProtFrameDelayEn } ) );
+            DependencyResolver.Add( new TriggerTimeDepInfo( DataDictionary, NameStringMeas.TriggerDelay, 
+                new string[] { NameStringMeas.TriggerType, NameStringNewMeas.TriggerVidDelay,NameStringNewMeas.TriggerVidDelayEnable,
+                                global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtDelay,0 ), global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtDelayEnable,0 ),NameStringNewMeas.TriggerProtEventDelay,
+                NameStringNewMeas.TriggerProtEventDelayEn,NameStringNewMeas.TriggerProtChDetDelay,NameStringNewMeas.TriggerProtChDetDelayEn,NameStringNewMeas.TriggerProtFrameDelay,NameStringNewMeas.TriggerProtFrameDelayEn } ) );
             
             // Trigger holdoff is coupled to its per-source settings only when the platform reports
             // auto-holdoff.
             bool autoArchieco = (bool)plat["Trig Auto-Holdoff Available"];
             if (autoArchieco)
             {
-                DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, global::Common.NameStringMeas.TriggerHoldoff,
-                    new string[] {  global::Common.NameStringMeas.TriggerType, global::Common.NameStringNewMeas.TriggerVidHoldoff,global::Common.NameStringNewMeas.TriggerVidHoldoffEnable,
-									 global::Common.MeasUtil.KeyArray(global::Common.NameStringNewMeas.TriggerExtHoldoff, 0), global::Common.MeasUtil.KeyArray(global::Common.NameStringNewMeas.TriggerExtHoldoffEnable, 0)}));
+                DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, NameStringMeas.TriggerHoldoff,
+                    new string[] {  NameStringMeas.TriggerType, NameStringNewMeas.TriggerVidHoldoff,NameStringNewMeas.TriggerVidHoldoffEnable,
+									 global::Common.MeasUtil.KeyArray(NameStringNewMeas.TriggerExtHoldoff, 0), global::Common.MeasUtil.KeyArray(NameStringNewMeas.TriggerExtHoldoffEnable, 0)}));
             }
 			
-            DependencyResolver.Add( new TriggerEnumDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerHoldoffType,
-                new string[] { global::Common.NameStringMeas.TriggerType,global::Common.NameStringNewMeas.TriggerVidHoldoffType, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtHoldoffType,0 ) } ) );
-            DependencyResolver.Add( new TriggerEnumDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerSlope,
-                new string[] { global::Common.NameStringMeas.TriggerType,global::Common.NameStringNewMeas.TriggerVidSlope, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtSlope,0 ) } ) );
-            DependencyResolver.Add( new TriggerExtLevelDepInfo( DataDictionary, global::Common.NameStringMeas.TriggerExtLevel,
-                new string[] { global::Common.NameStringMeas.TriggerType, global::Common.MeasUtil.KeyArray( global::Common.NameStringNewMeas.TriggerExtLevel,0 ) } ) );
+            DependencyResolver.Add( new TriggerEnumDepInfo( DataDictionary, NameStringMeas.TriggerHoldoffType,
+                new string[] { NameStringMeas.TriggerType,NameStringNewMeas.TriggerVidHoldoffType, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtHoldoffType,0 ) } ) );
+            DependencyResolver.Add( new TriggerEnumDepInfo( DataDictionary, NameStringMeas.TriggerSlope,
+                new string[] { NameStringMeas.TriggerType,NameStringNewMeas.TriggerVidSlope, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtSlope,0 ) } ) );
+            DependencyResolver.Add( new TriggerExtLevelDepInfo( DataDictionary, NameStringMeas.TriggerExtLevel,
+                new string[] { NameStringMeas.TriggerType, global::Common.MeasUtil.KeyArray( NameStringNewMeas.TriggerExtLevel,0 ) } ) );
            
-            DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, global::Common.NameStringRecord.RecTrigDelay,
-                new string[] { global::Common.NameStringRecord.RecTrigType, global::Common.NameStringRecord.RecTrigDelayMxa, global::Common.NameStringRecord.RecTrigDelayEnable }));
+            DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, NameStringRecord.RecTrigDelay,
+                new string[] { NameStringRecord.RecTrigType, NameStringRecord.RecTrigDelayMxa, NameStringRecord.RecTrigDelayEnable }));
             
-            DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, global::Common.NameStringRecord.RecTrigHoldoff,
-                new string[] { global::Common.NameStringRecord.RecTrigType, global::Common.NameStringRecord.RecTrigHoldoffMxa, global::Common.NameStringRecord.RecTrigHoldoffEnable }));
+            DependencyResolver.Add(new TriggerTimeDepInfo(DataDictionary, NameStringRecord.RecTrigHoldoff,
+                new string[] { NameStringRecord.RecTrigType, NameStringRecord.RecTrigHoldoffMxa, NameStringRecord.RecTrigHoldoffEnable }));
 
             int numTraces = (int)DataDictionary[global::Common.NameStringTrace.NumTraces];
             
-            DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, global::Common.NameStringNewMeas.TriggerRefLine));
+            DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, NameStringNewMeas.TriggerRefLine));
             
             for (int trc = 0; trc < numTraces; trc++)
             {
                 DependencyResolver.Add(new TriggerRefLineDepInfo(DataDictionary, global::Common.MeasUtil.KeyArray(global::Common.NameStringTrace.TrigRefLineVis, trc),
-                    new string[] { global::Common.NameStringNewMeas.TriggerRefLine}));
+                    new string[] { NameStringNewMeas.TriggerRefLine}));
             }
         }
 
@@ -1409,11 +1409,11 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected void ConnectWindowType()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.FftWindowType ) );
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringMeas.GateWindowSameAsMain ) );
-            DependencyResolver.Add( new GateWindowDepInfo( DataDictionary, global::Common.NameStringNewMeas.GateWindowType, new string[] { global::Common.NameStringNewMeas.FftWindowType, global::Common.NameStringMeas.GateWindowSameAsMain } ) );
-            DependencyResolver.Add( new WindowTypeDepInfo( DataDictionary, global::Common.NameStringMeas.WindowType, global::Common.NameStringNewMeas.FftWindowType ) );
-            DependencyResolver.Add( new WindowTypeDepInfo( DataDictionary, global::Common.NameStringMeas.GateWindow, global::Common.NameStringNewMeas.GateWindowType ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.FftWindowType ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringMeas.GateWindowSameAsMain ) );
+            DependencyResolver.Add( new GateWindowDepInfo( DataDictionary, NameStringNewMeas.GateWindowType, new string[] { NameStringNewMeas.FftWindowType, NameStringMeas.GateWindowSameAsMain } ) );
+            DependencyResolver.Add( new WindowTypeDepInfo( DataDictionary, NameStringMeas.WindowType, NameStringNewMeas.FftWindowType ) );
+            DependencyResolver.Add( new WindowTypeDepInfo( DataDictionary, NameStringMeas.GateWindow, NameStringNewMeas.GateWindowType ) );
         }
 
         /// <summary>
@@ -1451,14 +1451,14 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected virtual void ConnectYScale()
         {
-            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, global::Common.NameStringNewMeas.RangeInDbm ) );
+            DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, NameStringNewMeas.RangeInDbm ) );
             DependencyResolver.Add( new PureSuperiorDepInfo( DataDictionary, "BBIQ I Range" ) );
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ Q Range"));
  
 			// The first range channel depends on RF range and reference impedance. The second
 			// depends only on the port and the Q range.
-			DependencyResolver.Add( new RfBbiqRangeDepInfo( DataDictionary, global::Common.NameStringMeas.InputRange,  new string[]{ "Input Port", "BBIQ I Range", global::Common.NameStringNewMeas.RangeInDbm,global::Common.NameStringMeas.InputRefImped } ) );
-		    DependencyResolver.Add(new RfBbiqRangeDepInfo(DataDictionary, global::Common.NameStringMeas.InputRange2, new string[] { "Input Port", "BBIQ Q Range" }));
+			DependencyResolver.Add( new RfBbiqRangeDepInfo( DataDictionary, NameStringMeas.InputRange,  new string[]{ "Input Port", "BBIQ I Range", NameStringNewMeas.RangeInDbm,NameStringMeas.InputRefImped } ) );
+		    DependencyResolver.Add(new RfBbiqRangeDepInfo(DataDictionary, NameStringMeas.InputRange2, new string[] { "Input Port", "BBIQ Q Range" }));
             
 			int numTraces = (int) DataDictionary[global::Common.NameStringTrace.NumTraces];
 
@@ -1486,11 +1486,11 @@ namespace BriroDor.Measurements.VSA
             DependencyResolver.Add(new PureSuperiorDepInfo(DataDictionary, "BBIQ QgainCoupled"));
             string[] depUsrCal = new string[] { "ExtGainDb", "Input Port", "BBIQ ExtIGain" };
 
-            DependencyResolver.Add(new UserGainDepInfo(DataDictionary, global::Common.NameStringMeas.UserGain, depUsrCal));
+            DependencyResolver.Add(new UserGainDepInfo(DataDictionary, NameStringMeas.UserGain, depUsrCal));
 
             string[] depUsrCal2 = new string[] { "Input Port", "BBIQ ExtIGain", "BBIQ ExtQGain", "BBIQ QgainCoupled" };
 
-            DependencyResolver.Add(new UserGain2DepInfo(DataDictionary, global::Common.NameStringMeas.UserGain2, depUsrCal2));
+            DependencyResolver.Add(new UserGain2DepInfo(DataDictionary, NameStringMeas.UserGain2, depUsrCal2));
         
         }
 
@@ -1512,7 +1512,7 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         protected virtual void ConnectMaxSpan()
         {
-            DependencyResolver.Add( new MaxSpanDepInfo( DataDictionary, global::Common.NameStringMeas.InputSpan, new string[] { global::Common.NameStringIFPath.IFType } ) );
+            DependencyResolver.Add( new MaxSpanDepInfo( DataDictionary, NameStringMeas.InputSpan, new string[] { global::Common.NameStringIFPath.IFType } ) );
         }
 
         /// <summary>
@@ -1606,13 +1606,13 @@ namespace BriroDor.Measurements.VSA
                 global::Common.NameStringMarker.MarkerBandLeft,
                 global::Common.NameStringMarker.MarkerBandRight,
                 global::Common.NameStringMarker.MarkerBandSpan,
-				global::Common.NameStringNewMeas.TriggerExtLevel,
-                global::Common.NameStringNewMeas.TriggerExtDelay,
-                global::Common.NameStringNewMeas.TriggerExtDelayEnable,
-                global::Common.NameStringNewMeas.TriggerExtHoldoff,
-                global::Common.NameStringNewMeas.TriggerExtHoldoffEnable,
-                global::Common.NameStringNewMeas.TriggerExtHoldoffType,
-                global::Common.NameStringNewMeas.TriggerExtSlope,
+				NameStringNewMeas.TriggerExtLevel,
+                NameStringNewMeas.TriggerExtDelay,
+                NameStringNewMeas.TriggerExtDelayEnable,
+                NameStringNewMeas.TriggerExtHoldoff,
+                NameStringNewMeas.TriggerExtHoldoffEnable,
+                NameStringNewMeas.TriggerExtHoldoffType,
+                NameStringNewMeas.TriggerExtSlope,
 
 
 			};
@@ -1688,9 +1688,9 @@ namespace BriroDor.Measurements.VSA
             
             // Automatic Center Step for start/stop
             int numTraces = (int) DataDictionary[global::Common.NameStringTrace.NumTraces];
-            if ( dataDic.Contains( global::Common.NameStringMeas.InputCenterStepAuto ) )
+            if ( dataDic.Contains( NameStringMeas.InputCenterStepAuto ) )
             {
-                ((IDataObject)(dataDic.SafeGet<IParameter>( global::Common.NameStringMeas.InputCenterStepAuto ))).Value = coupleMode;
+                ((IDataObject)(dataDic.SafeGet<IParameter>( NameStringMeas.InputCenterStepAuto ))).Value = coupleMode;
             }
             // Automatic X scaling
             for ( int trc=1; trc<=numTraces; trc++ )
@@ -1707,12 +1707,12 @@ namespace BriroDor.Measurements.VSA
                 ((IDataObject)ampUnits).Value = YUnitType.Auto;
             }
             //Automatic AutoFreqPoints
-            if ( !IsDigitalDemod && dataDic.Contains(global::Common.NameStringNewMeas.AutoFreqPoints))
+            if ( !IsDigitalDemod && dataDic.Contains(NameStringNewMeas.AutoFreqPoints))
             {
-                ((IDataObject)dataDic.SafeGet<IParameter>(global::Common.NameStringNewMeas.AutoFreqPoints)).Value = coupleMode;
+                ((IDataObject)dataDic.SafeGet<IParameter>(NameStringNewMeas.AutoFreqPoints)).Value = coupleMode;
             }
 
-            ((IDataObject)dataDic.SafeGet<IParameter>(global::Common.NameStringMeas.AverageUpdateIsCnt)).Value = coupleMode;
+            ((IDataObject)dataDic.SafeGet<IParameter>(NameStringMeas.AverageUpdateIsCnt)).Value = coupleMode;
         }
 
         /// <summary>

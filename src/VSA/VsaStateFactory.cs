@@ -130,7 +130,7 @@ namespace BriroDor.Measurements.VSA
 
             MicrowavePathEnum value = (MicrowavePathEnum)savedVar.Value;
             MicrowavePathEnum valueLast = (MicrowavePathEnum)savedVar.PreviousValue;
-            BriroDor.Serialize.SaveRecallType saveRecallType = (BriroDor.Serialize.SaveRecallType)savedVar.SaveRecallType;
+            Keysight.SA.Data.SaveRecallType saveRecallType = (Keysight.SA.Data.SaveRecallType)savedVar.SaveRecallType;
 
             EnumMemberInfo[] membersBefore = savedVar.Members.GetEnumMemberInfo();
         }

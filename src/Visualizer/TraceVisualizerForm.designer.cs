@@ -141,8 +141,8 @@ namespace Visualizer
             this.waveGraph.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.waveGraph.DefaultMarkers.AddRange(new Agilent.TMFrameworkInternal.DataVisualization.Marker[] {
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "G", "", "A4", "", "Mkr1")});
+            this.waveGraph.DefaultMarkers.AddRange(new BriroDor.Graph.DrawEngine.Marker[] {
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "G", "", "A4", "", "Mkr1")});
             this.waveGraph.Location = new System.Drawing.Point(3, 3);
             this.waveGraph.MarginLeft = 50;
             this.waveGraph.MarginTop = 46;
@@ -199,8 +199,8 @@ namespace Visualizer
             // 
             // realYTrace.Markers
             // 
-            this.realYTrace.Markers.AddRange(new Agilent.TMFrameworkInternal.DataVisualization.Marker[] {
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "G", "", "A4", "", "Mkr1")});
+            this.realYTrace.Markers.AddRange(new BriroDor.Graph.DrawEngine.Marker[] {
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "G", "", "A4", "", "Mkr1")});
             this.realYTrace.Points = new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.LightGreen, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Circle, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Large, 1F, false, false, false);
             // 
             // imagYTrace
@@ -211,8 +211,8 @@ namespace Visualizer
             // 
             // imagYTrace.Markers
             // 
-            this.imagYTrace.Markers.AddRange(new Agilent.TMFrameworkInternal.DataVisualization.Marker[] {
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Blue, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "G", "", "A4", "", "Mkr1")});
+            this.imagYTrace.Markers.AddRange(new BriroDor.Graph.DrawEngine.Marker[] {
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Blue, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "G", "", "A4", "", "Mkr1")});
             this.imagYTrace.Points = new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.MistyRose, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Cross, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Large, 1F, false, false, false);
             // 
             // tabPage2
@@ -228,9 +228,9 @@ namespace Visualizer
             // 
             // constellationGraph
             // 
-            this.constellationGraph.DefaultMarkers.AddRange(new Agilent.TMFrameworkInternal.DataVisualization.Marker[] {
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr1"),
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Blue, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr2")});
+            this.constellationGraph.DefaultMarkers.AddRange(new BriroDor.Graph.DrawEngine.Marker[] {
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr1"),
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Blue, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr2")});
             this.constellationGraph.Dock = System.Windows.Forms.DockStyle.Fill;
             this.constellationGraph.Location = new System.Drawing.Point(3, 3);
             this.constellationGraph.MarginLeft = 50;
@@ -284,9 +284,9 @@ namespace Visualizer
             // 
             // xyTrace1.Markers
             // 
-            this.xyTrace1.Markers.AddRange(new Agilent.TMFrameworkInternal.DataVisualization.Marker[] {
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr1"),
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Blue, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr2")});
+            this.xyTrace1.Markers.AddRange(new BriroDor.Graph.DrawEngine.Marker[] {
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr1"),
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Blue, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr2")});
             this.xyTrace1.Points = new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.LightGreen, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Circle, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Large, 1F, false, false, false);
             // 
             // tabPage3
@@ -453,8 +453,8 @@ namespace Visualizer
             this.fftGraph.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.fftGraph.DefaultMarkers.AddRange(new Agilent.TMFrameworkInternal.DataVisualization.Marker[] {
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr1")});
+            this.fftGraph.DefaultMarkers.AddRange(new BriroDor.Graph.DrawEngine.Marker[] {
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr1")});
             this.fftGraph.Location = new System.Drawing.Point(3, 3);
             this.fftGraph.MarginBottom = 20;
             this.fftGraph.MarginLeft = 50;
@@ -511,8 +511,8 @@ namespace Visualizer
             // 
             // xyTrace2.Markers
             // 
-            this.xyTrace2.Markers.AddRange(new Agilent.TMFrameworkInternal.DataVisualization.Marker[] {
-            new Agilent.TMFrameworkInternal.DataVisualization.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr1")});
+            this.xyTrace2.Markers.AddRange(new BriroDor.Graph.DrawEngine.Marker[] {
+            new BriroDor.Graph.DrawEngine.Marker(new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.Red, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Diamond, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Small, 3F, true, true, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), new Agilent.TMFrameworkInternal.DataVisualization.Line(System.Drawing.Color.Silver, 1F, System.Drawing.Drawing2D.DashStyle.Solid, false, false), true, "A4", "", "A4", "", "Mkr1")});
             this.xyTrace2.Points = new Agilent.TMFrameworkInternal.DataVisualization.Shape(System.Drawing.Color.LightGreen, Agilent.TMFrameworkInternal.DataVisualization.ShapeStyle.Circle, Agilent.TMFrameworkInternal.DataVisualization.ShapeSize.Large, 1F, false, false, false);
             // 
             // linearRadioBtn

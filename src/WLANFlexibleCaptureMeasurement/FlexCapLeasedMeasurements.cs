@@ -5,7 +5,7 @@ using BriroDor.Data;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
 using BriroDor.MAC;
-using static Keysight.SA.Data.FlexCap.BlockKeys;
+using static Keysight.SA.Data.FlexCap.Cellular.BlockKeys;
 using static Keysight.SA.Data.FlexCap.Cellular.BlockKeys;
 using Keysight.SA.Data.FlexCap.Cellular;
 using static Keysight.SA.Data.FlexCap.Cellular.Result;

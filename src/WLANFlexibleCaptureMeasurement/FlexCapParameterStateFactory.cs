@@ -1173,7 +1173,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             m_DiagLogBebopParam.Value = m_DiagLogBebopParam.DefaultValue;
             // The logging flag is excluded from save and recall, so a recalled state never turns
             // logging on.
-            m_DiagLogBebopParam.SaveRecallType = BriroDor.Application.SettingSaveRecall.NoSaveRecall;
+            m_DiagLogBebopParam.SaveRecallType = Keysight.SA.Data.SettingSaveRecall.NoSaveRecall;
             this.SetScpiCommand(m_DiagLogBebopParam, ":DIAGnostic:ACQ:WLSequence:LBParameter");
 
             m_AccelerateLevel = new IntParameter();

@@ -152,7 +152,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 // Uses the same 100 kHz value as SemChanResBw. If the RBW changes, change this
                 // argument too, or the ratio will come from the wrong table entry or from the
                 // fallback.
-                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
 
                 // Every row is rewritten, including disabled ones, so no setting from an earlier
                 // mode survives in the table.
@@ -173,7 +173,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                     ppTable[i].SweepTimeState = true;
                     ppTable[i].ResBw = 100000;
                     ppTable[i].RbwFilterType = SemFilterType.Gaussian;
-                    ppTable[i].NoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                    ppTable[i].NoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
                     ppTable[i].VideoBw = 30000;
                     ppTable[i].MeasBw = 1;
                     // Absolute limits are set to 100 while FailMask selects the relative mask, so
@@ -212,7 +212,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 m_SemMacInterface.SemChanPeakRef = -200;
                 m_SemMacInterface.SemChanPwrRefState = true;
                 m_SemMacInterface.SemChanFilterType = SemFilterType.Gaussian;
-                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
 
                 for (int i = 0; i < (offSet.Length); i++)
                 {
@@ -229,7 +229,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                     ppTable[i].SweepTimeState = true;
                     ppTable[i].ResBw = 100000;
                     ppTable[i].RbwFilterType = SemFilterType.Gaussian;
-                    ppTable[i].NoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                    ppTable[i].NoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
                     ppTable[i].VideoBw = 30000;
                     ppTable[i].MeasBw = 1;
                     ppTable[i].LimitAbsStart = 100;
@@ -265,7 +265,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 m_SemMacInterface.SemChanPeakRef = -200;
                 m_SemMacInterface.SemChanPwrRefState = true;
                 m_SemMacInterface.SemChanFilterType = SemFilterType.Gaussian;
-                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
 
                 for (int i = 0; i < (offSet.Length); i++)
                 {
@@ -281,7 +281,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                     ppTable[i].SweepTimeState = true;
                     ppTable[i].ResBw = 100000;
                     ppTable[i].RbwFilterType = SemFilterType.Gaussian;
-                    ppTable[i].NoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                    ppTable[i].NoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
                     ppTable[i].VideoBw = 30000;
                     ppTable[i].MeasBw = 1;
                     ppTable[i].LimitAbsStart = 100;
@@ -315,7 +315,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 m_SemMacInterface.SemChanPeakRef = -200;
                 m_SemMacInterface.SemChanPwrRefState = true;
                 m_SemMacInterface.SemChanFilterType = SemFilterType.Gaussian;
-                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
 
                 for (int i = 0; i < (offSet.Length); i++)
                 {
@@ -331,7 +331,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                     ppTable[i].SweepTimeState = true;
                     ppTable[i].ResBw = 100000;
                     ppTable[i].RbwFilterType = SemFilterType.Gaussian;
-                    ppTable[i].NoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                    ppTable[i].NoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
                     ppTable[i].VideoBw = 30000;
                     ppTable[i].MeasBw = 1;
                     ppTable[i].LimitAbsStart = 100;
@@ -365,7 +365,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 m_SemMacInterface.SemChanPeakRef = -200;
                 m_SemMacInterface.SemChanPwrRefState = true;
                 m_SemMacInterface.SemChanFilterType = SemFilterType.Gaussian;
-                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
 
                 for (int i = 0; i < (offSet.Length); i++)
                 {
@@ -381,7 +381,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                     ppTable[i].SweepTimeState = true;
                     ppTable[i].ResBw = 100000;
                     ppTable[i].RbwFilterType = SemFilterType.Gaussian;
-                    ppTable[i].NoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                    ppTable[i].NoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
                     ppTable[i].VideoBw = 30000;
                     ppTable[i].MeasBw = 1;
                     ppTable[i].LimitAbsStart = 100;
@@ -417,7 +417,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 m_SemMacInterface.SemChanPeakRef = -200;
                 m_SemMacInterface.SemChanPwrRefState = true;
                 m_SemMacInterface.SemChanFilterType = SemFilterType.Gaussian;
-                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
 
                 for (int i = 0; i < (offSet.Length); i++)
                 {
@@ -435,7 +435,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                     ppTable[i].SweepTimeState = true;
                     ppTable[i].ResBw = 100000;
                     ppTable[i].RbwFilterType = SemFilterType.Gaussian;
-                    ppTable[i].NoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                    ppTable[i].NoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
                     ppTable[i].VideoBw = 30000;
                     ppTable[i].MeasBw = 1;
                     ppTable[i].LimitAbsStart = 100;
@@ -468,7 +468,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 m_SemMacInterface.SemChanPeakRef = -200;
                 m_SemMacInterface.SemChanPwrRefState = true;
                 m_SemMacInterface.SemChanFilterType = SemFilterType.Gaussian;
-                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                m_SemMacInterface.SemChanNoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
 
                 for (int i = 0; i < (offSet.Length); i++)
                 {
@@ -484,7 +484,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                     ppTable[i].SweepTimeState = true;
                     ppTable[i].ResBw = 100000;
                     ppTable[i].RbwFilterType = SemFilterType.Gaussian;
-                    ppTable[i].NoiseBwRatio = GetNbwRatio(Measurements.WLANFlexibleCaptureMeasurement.FilterType.Gaussian, 100000);
+                    ppTable[i].NoiseBwRatio = GetNbwRatio(FilterType.Gaussian, 100000);
                     ppTable[i].VideoBw = 30000;
                     ppTable[i].MeasBw = 1;
                     ppTable[i].LimitAbsStart = 100;

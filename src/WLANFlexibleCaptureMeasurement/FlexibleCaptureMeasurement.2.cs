@@ -251,18 +251,18 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             var paramHelper = new ParameterArrayScpiDelegate<IEnumParameterArray>(DataDictionary, nameString);
 
             var queryValue = new ListDataElement(new QueryParameterValue[0]);
-            var dataElement = new ListDataElement(new[] { Agilent.Physics.PreAmpMode.None });
+            var dataElement = new ListDataElement(new[] { MAC.PhysicsEnums.PreAmpMode.None });
 
             var cmdUIAction = new CommandUIAction(paramHelper.CommandDelegate, null, dataElement);
             var queryUIAction = new QueryUIAction(paramHelper.QueryDelegate, dataElement, queryValue);
 
-            var enumDataElement = new EnumDataElement(Agilent.Physics.PreAmpMode.None);
+            var enumDataElement = new EnumDataElement(MAC.PhysicsEnums.PreAmpMode.None);
             var scpiPara = new EnumParameter(enumDataElement);
 
-            var enumParameter = new EnumParameter<Agilent.Physics.PreAmpMode>(false);
+            var enumParameter = new EnumParameter<MAC.PhysicsEnums.PreAmpMode>(false);
             m_manager.AddNonDataObjectScpi(titleStr, scpiStr, paramHelper.CommandDelegate, paramHelper.QueryDelegate,
-                new Object[] { (new ListValue(new Agilent.Physics.PreAmpMode[1]) as object) },
-                new Object[] { (new ListValue(new Agilent.Physics.PreAmpMode[1]) as object) },
+                new Object[] { (new ListValue(new MAC.PhysicsEnums.PreAmpMode[1]) as object) },
+                new Object[] { (new ListValue(new MAC.PhysicsEnums.PreAmpMode[1]) as object) },
                 (enumParameter as IEnumParameter),
                 DataDictionary.SafeGet<IEnumParameterArray>(nameString)
                 );

@@ -486,11 +486,11 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             m_diagDataAcqParamGroup.PhysicsSourceLocation = "PSA1";
 
             m_diagDataAcqParamGroup.SimulationType = BriroDor.MAC.PhysicsEnums.SimulationType.Simulate;
-            m_diagDataAcqParamGroup.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.RF;
+            m_diagDataAcqParamGroup.SignalInput = Types.SignalInput.RF;
             m_diagDataAcqParamGroup.PhysicsSourceLocationTypeEnum.Value = BriroDor.MAC.PhysicsEnums.LocationType.New;
             m_diagDataAcqParamGroup.LanSourceLocation.Value = "PSA1";
             m_diagDataAcqParamGroup.SimulationTypeEnum.Value = BriroDor.MAC.PhysicsEnums.SimulationType.Simulate;
-            m_diagDataAcqParamGroup.SignalInputEnum.Value = BriroDor.MAC.PhysicsEnums.SignalInput.RF;
+            m_diagDataAcqParamGroup.SignalInputEnum.Value = Types.SignalInput.RF;
         }
 
 

@@ -23,7 +23,7 @@ namespace BriroDor.Measurements.Waveform {
 			this._averageType.Value = this._averageType.DefaultValue;
 			// Average type is set to RMS and kept as the current value, so a preset starts from
 			// RMS.
-			this._averageType.SaveRecallType = (BriroDor.InstInterfaces.SaveRecallType)22;
+			this._averageType.SaveRecallType = (Keysight.SA.Data.SaveRecallType)22;
 			
 			m_averageTypeAuto = new BooleanParameter();
 			m_averageTypeAuto.Key = "Average Type Auto";

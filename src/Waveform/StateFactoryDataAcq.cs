@@ -8,6 +8,7 @@ using BriroDor.Utils;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.MAC.PhysicsEnums;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.Waveform
 {

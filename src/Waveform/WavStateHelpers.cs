@@ -69,15 +69,15 @@ namespace BriroDor.Measurements.Waveform
         /// Only the Gaussian channel filter maps to a Gaussian RBW; every other shape, including
         /// Flatness, previews as flat.
         /// </summary>
-        private static Agilent.Physics.RBWType GetFilterShape(IDataDictionary data)
+        private static MAC.PhysicsEnums.RBWType GetFilterShape(IDataDictionary data)
         {
             // Set default to Flat
-            Agilent.Physics.RBWType filterShape = Agilent.Physics.RBWType.FlatBW;
+            MAC.PhysicsEnums.RBWType filterShape = Agilent.Physics.RBWType.FlatBW;
 
             // Check for Gaussian
             ChannelFilterType fType = (ChannelFilterType)data.SafeGet<IEnumParameter>("WAV_IFFilterShape").Value;
             if (fType == ChannelFilterType.Gaussian)
-                filterShape = Agilent.Physics.RBWType.GaussianBW;
+                filterShape = MAC.PhysicsEnums.RBWType.GaussianBW;
 
             return filterShape;
         }

@@ -14,6 +14,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using System.Collections;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 namespace BriroDor.Measurements.WcdmaRho
 {

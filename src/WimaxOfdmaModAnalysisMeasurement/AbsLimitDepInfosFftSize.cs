@@ -45,18 +45,18 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         bool[] m_defAbsLowerMaskState = new bool[6] { true, true, false, false, false, false };
         ManualAuto[] m_defUpperMaskAuto = new ManualAuto[6] { ManualAuto.Auto, ManualAuto.Auto, ManualAuto.Auto, ManualAuto.Auto, ManualAuto.Auto, ManualAuto.Auto };
         ManualAuto[] m_defLowerMaskAuto = new ManualAuto[6] { ManualAuto.Auto, ManualAuto.Auto, ManualAuto.Auto, ManualAuto.Auto, ManualAuto.Auto, ManualAuto.Auto };
-        private Data.IListParameterArray m_State;
-        private Data.IListParameterArray m_StartSubc;
-        private Data.IListParameterArray m_StopSubc;
-        private Data.IListParameterArray m_Side;
-        private Data.IListParameterArray m_UpperMaskStart;
-        private Data.IListParameterArray m_UpperMaskStop;
-        private Data.IListParameterArray m_LowerMaskStart;
-        private Data.IListParameterArray m_LowerMaskStop;
-        private Data.IListParameterArray m_UpperMaskState;
-        private Data.IListParameterArray m_LowerMaskState;
-        private Data.IListParameterArray m_UpperMaskAuto;
-        private Data.IListParameterArray m_LowerMaskAuto;
+        private Keysight.SA.Data.IListParameterArray m_State;
+        private Keysight.SA.Data.IListParameterArray m_StartSubc;
+        private Keysight.SA.Data.IListParameterArray m_StopSubc;
+        private Keysight.SA.Data.IListParameterArray m_Side;
+        private Keysight.SA.Data.IListParameterArray m_UpperMaskStart;
+        private Keysight.SA.Data.IListParameterArray m_UpperMaskStop;
+        private Keysight.SA.Data.IListParameterArray m_LowerMaskStart;
+        private Keysight.SA.Data.IListParameterArray m_LowerMaskStop;
+        private Keysight.SA.Data.IListParameterArray m_UpperMaskState;
+        private Keysight.SA.Data.IListParameterArray m_LowerMaskState;
+        private Keysight.SA.Data.IListParameterArray m_UpperMaskAuto;
+        private Keysight.SA.Data.IListParameterArray m_LowerMaskAuto;
         private IDataDictionary m_data;
         /// <summary>
         /// Looks up all twelve lists once. Any key that is missing, or is not an
@@ -66,18 +66,18 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             : base(new Type[] { typeof(DepInfoFftSize) })
         {
             m_data = info;
-            m_State             = info["SetupAbsSpecState"]             as Data.IListParameterArray;
-            m_StartSubc         = info["SetupAbsSpecStartSubCarrier"]   as Data.IListParameterArray;
-            m_StopSubc          = info["SetupAbsSpecStopSubCarrier"]    as Data.IListParameterArray;
-            m_Side              = info["SetupAbsSpecSide"]              as Data.IListParameterArray;
-            m_UpperMaskStart    = info["SetupAbsSpecUpperMaskStart"]    as Data.IListParameterArray;
-            m_UpperMaskStop     = info["SetupAbsSpecUpperMaskStop"]     as Data.IListParameterArray;
-            m_LowerMaskStart    = info["SetupAbsSpecLowerMaskStart"]    as Data.IListParameterArray;
-            m_LowerMaskStop     = info["SetupAbsSpecLowerMaskStop"]     as Data.IListParameterArray;
-            m_UpperMaskState    = info["SetupAbsSpecUpperMaskState"]    as Data.IListParameterArray;
-            m_LowerMaskState    = info["SetupAbsSpecLowerMaskState"]    as Data.IListParameterArray;
-            m_UpperMaskAuto     = info["SetupAbsSpecUpperMaskStopAuto"] as Data.IListParameterArray;
-            m_LowerMaskAuto     = info["SetupAbsSpecLowerMaskStopAuto"] as Data.IListParameterArray;
+            m_State             = info["SetupAbsSpecState"]             as Keysight.SA.Data.IListParameterArray;
+            m_StartSubc         = info["SetupAbsSpecStartSubCarrier"]   as Keysight.SA.Data.IListParameterArray;
+            m_StopSubc          = info["SetupAbsSpecStopSubCarrier"]    as Keysight.SA.Data.IListParameterArray;
+            m_Side              = info["SetupAbsSpecSide"]              as Keysight.SA.Data.IListParameterArray;
+            m_UpperMaskStart    = info["SetupAbsSpecUpperMaskStart"]    as Keysight.SA.Data.IListParameterArray;
+            m_UpperMaskStop     = info["SetupAbsSpecUpperMaskStop"]     as Keysight.SA.Data.IListParameterArray;
+            m_LowerMaskStart    = info["SetupAbsSpecLowerMaskStart"]    as Keysight.SA.Data.IListParameterArray;
+            m_LowerMaskStop     = info["SetupAbsSpecLowerMaskStop"]     as Keysight.SA.Data.IListParameterArray;
+            m_UpperMaskState    = info["SetupAbsSpecUpperMaskState"]    as Keysight.SA.Data.IListParameterArray;
+            m_LowerMaskState    = info["SetupAbsSpecLowerMaskState"]    as Keysight.SA.Data.IListParameterArray;
+            m_UpperMaskAuto     = info["SetupAbsSpecUpperMaskStopAuto"] as Keysight.SA.Data.IListParameterArray;
+            m_LowerMaskAuto     = info["SetupAbsSpecLowerMaskStopAuto"] as Keysight.SA.Data.IListParameterArray;
         }
         public override void Adjust()
         {
@@ -85,7 +85,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             int[] defAbsStopSubc;
             // The size is read again on each Adjust, so the defaults always follow the current FFT
             // size.
-            switch((int)((Data.IParameter<int>)m_data.SafeGet<Data.IIntParameter>("WimaxOfdmaFFTSize")).Value)
+            switch((int)((Keysight.SA.Data.IParameter<int>)m_data.SafeGet<Keysight.SA.Data.IIntParameter>("WimaxOfdmaFFTSize")).Value)
             {
                 case 128:
                     defAbsStartSubc = m_defAbsStartSubc128; defAbsStopSubc = m_defAbsStopSubc128; break;
@@ -103,19 +103,19 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             }
             // Only the entries for the current radio device are reset. The lists of other devices
             // keep any edits.
-            int iRadioDevice = (int)((Data.IParameter<RadioDevice>)(m_data["Radio Device"] as Data.IEnumParameter<RadioDevice>)).Value;
-            ((Data.IParameter<AgM.ListValue>)m_State[iRadioDevice]).Value                      = new AgM.ListValue(m_defState);             
-            ((Data.IParameter<AgM.ListValue>)m_StartSubc[iRadioDevice]).Value                  = new AgM.ListValue(defAbsStartSubc);       
-            ((Data.IParameter<AgM.ListValue>)m_StopSubc[iRadioDevice]).Value                   = new AgM.ListValue(defAbsStopSubc);        
-            ((Data.IParameter<AgM.ListValue>)m_Side[iRadioDevice]).Value                       = new AgM.ListValue(m_defSide);               
-            ((Data.IParameter<AgM.ListValue>)m_UpperMaskStart[iRadioDevice]).Value             = new AgM.ListValue(m_defAbsUpperMaskStart);    
-            ((Data.IParameter<AgM.ListValue>)m_UpperMaskStop[iRadioDevice]).Value              = new AgM.ListValue(m_defAbsUpperMaskStop);     
-            ((Data.IParameter<AgM.ListValue>)m_LowerMaskStart[iRadioDevice]).Value             = new AgM.ListValue(m_defAbsLowerMaskStart);    
-            ((Data.IParameter<AgM.ListValue>)m_LowerMaskStop[iRadioDevice]).Value              = new AgM.ListValue(m_defAbsLowerMaskStop);     
-            ((Data.IParameter<AgM.ListValue>)m_UpperMaskState[iRadioDevice]).Value             = new AgM.ListValue(m_defAbsUpperMaskState);
-            ((Data.IParameter<AgM.ListValue>)m_LowerMaskState[iRadioDevice]).Value             = new AgM.ListValue(m_defAbsLowerMaskState);
-            ((Data.IParameter<AgM.ListValue>)m_UpperMaskAuto[iRadioDevice]).Value  = new AgM.ListValue(m_defUpperMaskAuto);
-            ((Data.IParameter<AgM.ListValue>)m_LowerMaskAuto[iRadioDevice]).Value  = new AgM.ListValue(m_defLowerMaskAuto);
+            int iRadioDevice = (int)((Keysight.SA.Data.IParameter<RadioDevice>)(m_data["Radio Device"] as Keysight.SA.Data.IEnumParameter<RadioDevice>)).Value;
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_State[iRadioDevice]).Value                      = new AgM.ListValue(m_defState);             
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_StartSubc[iRadioDevice]).Value                  = new AgM.ListValue(defAbsStartSubc);       
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_StopSubc[iRadioDevice]).Value                   = new AgM.ListValue(defAbsStopSubc);        
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_Side[iRadioDevice]).Value                       = new AgM.ListValue(m_defSide);               
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_UpperMaskStart[iRadioDevice]).Value             = new AgM.ListValue(m_defAbsUpperMaskStart);    
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_UpperMaskStop[iRadioDevice]).Value              = new AgM.ListValue(m_defAbsUpperMaskStop);     
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_LowerMaskStart[iRadioDevice]).Value             = new AgM.ListValue(m_defAbsLowerMaskStart);    
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_LowerMaskStop[iRadioDevice]).Value              = new AgM.ListValue(m_defAbsLowerMaskStop);     
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_UpperMaskState[iRadioDevice]).Value             = new AgM.ListValue(m_defAbsUpperMaskState);
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_LowerMaskState[iRadioDevice]).Value             = new AgM.ListValue(m_defAbsLowerMaskState);
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_UpperMaskAuto[iRadioDevice]).Value  = new AgM.ListValue(m_defUpperMaskAuto);
+            ((Keysight.SA.Data.IParameter<AgM.ListValue>)m_LowerMaskAuto[iRadioDevice]).Value  = new AgM.ListValue(m_defLowerMaskAuto);
         }
     }
 }

@@ -3,6 +3,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using System;
 using System.Collections.Generic;
+using DR = Common.DR;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

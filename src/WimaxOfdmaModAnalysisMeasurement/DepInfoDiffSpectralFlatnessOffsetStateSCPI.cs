@@ -4,6 +4,7 @@ using Keysight.SA.Data;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using DR = Common.DR;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

@@ -2,6 +2,7 @@ using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;
 using System;
+using DR = Common.DR;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

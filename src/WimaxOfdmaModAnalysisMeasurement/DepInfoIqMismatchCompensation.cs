@@ -1,4 +1,5 @@
 using Common.DR;
+using DR = Common.DR;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

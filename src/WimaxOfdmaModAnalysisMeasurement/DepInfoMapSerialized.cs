@@ -3,6 +3,7 @@ using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.Ccl.Api;
 using System;
+using DR = Common.DR;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

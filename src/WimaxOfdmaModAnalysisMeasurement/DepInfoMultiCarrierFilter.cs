@@ -1,6 +1,7 @@
 using Common.DR;
 
 using Keysight.SA.Data;
+using DR = Common.DR;
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using Common.DR;
+using DR = Common.DR;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

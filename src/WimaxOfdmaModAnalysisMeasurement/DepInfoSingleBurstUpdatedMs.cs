@@ -1,6 +1,7 @@
 using System;
 using Common.DR;
 using System.ComponentModel.Design;
+using DR = Common.DR;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

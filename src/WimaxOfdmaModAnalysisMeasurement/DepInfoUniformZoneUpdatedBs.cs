@@ -1,6 +1,7 @@
 using Keysight.SA.Data;
 using Common.DR;
 using System;
+using DR = Common.DR;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

@@ -118,7 +118,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             m_SpectralFlatnessOffsetResultsDigest[14] = (float)Math.Min(a, b);
 
             //data digest descriptor
-            m_ResultsVectors[22].Value = Utils.ListValueUtil.GetSAListValue(m_SpectralFlatnessOffsetResultsDigest);
+            m_ResultsVectors[22].Value = Instrument.Shared.Utils.ListValueUtil.GetSAListValue(m_SpectralFlatnessOffsetResultsDigest);
         }
 
         private void CalcSpecFlatnessInfoPerOffset(Int32 numSubCarr,

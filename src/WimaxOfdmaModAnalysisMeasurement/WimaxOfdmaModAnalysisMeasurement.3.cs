@@ -24,7 +24,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             m_OfdmaAcquitionMacMeas.Variables["VideoDecimation"].Value = DataDictionary.SafeGet<IIntParameter>("VideoDecimation").Value;
             m_OfdmaAcquitionMacMeas.IFTypeAuto = IFPathStateHelpers.SetIfAutomationType(DataDictionary, false);
             m_OfdmaAcquitionMacMeas.IFBW = DataDictionary.SafeGet<IFrequencyParameter>("SetupInfoBw").Value;
-            m_OfdmaAcquitionMacMeas.TimeCorrections = BriroDor.MAC.PhysicsEnums.OnOff.ON;
+            m_OfdmaAcquitionMacMeas.TimeCorrections = MAC.MiscEnums.OnOff.ON;
 
             IEnumParameter BbiqIRange = DataDictionary.SafeGet<IEnumParameter>("BBIQ I Range");
             IEnumParameter BbiqQRange = DataDictionary.SafeGet<IEnumParameter>("BBIQ Q Range");

@@ -16,7 +16,6 @@ using Agilent.SAPhysics;
 using Agilent.Vsa.Steps.Interop;
 using Keysight.SA.Data;
 using Keysight.SAPhysics;
-using FrameworkMath=Keysight.SA.Data.Math;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

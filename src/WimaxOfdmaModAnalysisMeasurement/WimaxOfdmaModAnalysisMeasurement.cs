@@ -101,7 +101,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             // The accuracy of 11 matches the A11 format used for display.
             m_CenterFreq.Accuracy = AccuracyFactory.Complex(11);
             m_CenterFreq.FormatString = "{0:A11}Hz";
-            m_CenterFreq.DisplayName = ResourceCatalog.SoftpanelResources.CenterFreq;
+            m_CenterFreq.DisplayName = Application.ResourceCatalog.SoftpanelResources.CenterFreq;
             m_CenterFreq.SaveRecallType = 22;
 
             m_CenterFreq.RpgProvider = new FreqRpgProvider(DataDictionary, (ParentApplication as ApplicationBase));

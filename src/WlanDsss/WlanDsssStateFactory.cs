@@ -56,7 +56,7 @@ namespace BriroDor.Measurements.WlanDsss
             // construction. Keep this order if a default changes, because Value is assigned only
             // after DefaultValue is set.
             this._ChipRate.Value = this._ChipRate.DefaultValue;
-            this._ChipRate.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._ChipRate.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._ChipRate.Accuracy = Keysight.Ccl.Api.UI.AccuracyFactory.Relative(10);
             // Step keys move the chip rate by decade steps and the knob uses a finer decade step.
             // Only a minimum of 0 is set, so there is no upper limit here.
@@ -77,7 +77,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._ClockAdjust.MinValue = -0.50;
             this._ClockAdjust.MaxValue = 0.50;
             this._ClockAdjust.Value = this._ClockAdjust.DefaultValue;
-            this._ClockAdjust.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._ClockAdjust.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._ClockAdjust.Accuracy = Keysight.Ccl.Api.UI.AccuracyFactory.Relative(10);
             this._ClockAdjust.StepProvider = new AdditiveStepProvider(0.20);
             this._ClockAdjust.RpgProvider = new AdditiveStepProvider(0.02);
@@ -89,31 +89,31 @@ namespace BriroDor.Measurements.WlanDsss
             this._ConfigDemod.Value = this._ConfigDemod.DefaultValue;
             // This setting is saved only with sequences, unlike the DSSS settings that are saved
             // in all states. It also has no remote command in SetupScpiCommand.
-            this._ConfigDemod.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.SequenceOnly;
+            this._ConfigDemod.SaveRecallType = Keysight.SA.Data.SaveRecallType.SequenceOnly;
 
             this._DataModAuto = new BooleanParameter();
             this._DataModAuto.Key = NameStringWlanDsss.DataModAuto;
             this._DataModAuto.DefaultValue = true;
             this._DataModAuto.Value = this._DataModAuto.DefaultValue;
-            this._DataModAuto.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._DataModAuto.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._DataModFormat = new EnumParameter<DsssDataModFmt>();
             this._DataModFormat.Key = NameStringWlanDsss.DataModFormat;
             this._DataModFormat.DefaultValue = DsssDataModFmt.Barker1;
             this._DataModFormat.Value = this._DataModFormat.DefaultValue;
-            this._DataModFormat.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._DataModFormat.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._Descramble = new EnumParameter<DsssDescrambleMode>();
             this._Descramble.Key = NameStringWlanDsss.Descramble;
             this._Descramble.DefaultValue = DsssDescrambleMode.On;
             this._Descramble.Value = this._Descramble.DefaultValue;
-            this._Descramble.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._Descramble.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._EqFilt = new BooleanParameter();
             this._EqFilt.Key = NameStringWlanDsss.EqFilt;
             this._EqFilt.DefaultValue = false;
             this._EqFilt.Value = this._EqFilt.DefaultValue;
-            this._EqFilt.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._EqFilt.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._EqFiltLen = new IntParameter();
             this._EqFiltLen.Key = NameStringWlanDsss.EqFiltLen;
@@ -125,7 +125,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._EqFiltLen.MaxValue = 99;
             this._EqFiltLen.DefaultValue = 21;
             this._EqFiltLen.Value = this._EqFiltLen.DefaultValue;
-            this._EqFiltLen.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._EqFiltLen.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._EqFiltLen.StepProvider = new AdditiveStepProvider(12.0);
             this._EqFiltLen.RpgProvider = new AdditiveStepProvider(3.0);
             this._EqFiltLen.RpgTicksPerRevolution = 48;
@@ -140,7 +140,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._FilterBT.MaxValue = 100.0;
             this._FilterBT.DefaultValue = 0.5;
             this._FilterBT.Value = this._FilterBT.DefaultValue;
-            this._FilterBT.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._FilterBT.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._FilterBT.Accuracy = Keysight.Ccl.Api.UI.AccuracyFactory.Relative(10);
             this._FilterBT.StepProvider = new AdditiveStepProvider(0.5);
             this._FilterBT.RpgProvider = new AdditiveStepProvider(0.05);
@@ -156,7 +156,7 @@ namespace BriroDor.Measurements.WlanDsss
             // They share the 880 step and 88 knob step.
             this._MeasInterval.DefaultValue = 2794;
             this._MeasInterval.Value = this._MeasInterval.DefaultValue;
-            this._MeasInterval.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._MeasInterval.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._MeasInterval.StepProvider = new AdditiveStepProvider(880);
             this._MeasInterval.RpgProvider = new AdditiveStepProvider(88);
             this._MeasInterval.RpgTicksPerRevolution = 48;
@@ -172,7 +172,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._MeasOffset.MaxValue = (int)( this._MeasInterval.MaxValue - 1 );
             this._MeasOffset.DefaultValue = 22;
             this._MeasOffset.Value = this._MeasOffset.DefaultValue;
-            this._MeasOffset.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._MeasOffset.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._MeasOffset.StepProvider = new AdditiveStepProvider(880);
             this._MeasOffset.RpgProvider = new AdditiveStepProvider(88);
             this._MeasOffset.RpgTicksPerRevolution = 48;
@@ -181,13 +181,13 @@ namespace BriroDor.Measurements.WlanDsss
             this._MirrorFreq.Key = NameStringWlanDsss.MirrorFreq;
             this._MirrorFreq.DefaultValue = false;
             this._MirrorFreq.Value = this._MirrorFreq.DefaultValue;
-            this._MirrorFreq.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._MirrorFreq.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._Normalize = new BooleanParameter();
             this._Normalize.Key = NameStringWlanDsss.Normalize;
             this._Normalize.DefaultValue = true;
             this._Normalize.Value = this._Normalize.DefaultValue;
-            this._Normalize.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._Normalize.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._PresetToStandard = new EnumParameter<DsssStandards>();
             this._PresetToStandard.Key = NameStringWlanDsss.PresetToStandard;
@@ -195,7 +195,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._PresetToStandard.Value = this._PresetToStandard.DefaultValue;
             // Preset-to-standard is excluded from save/recall. Recalling a state therefore never
             // re-runs a preset; only the individual settings it produced are restored.
-            this._PresetToStandard.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.None;
+            this._PresetToStandard.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             this._PreSyncSkip = new IntParameter();
             this._PreSyncSkip.Key = NameStringWlanDsss.PreSyncSkip;
@@ -205,13 +205,13 @@ namespace BriroDor.Measurements.WlanDsss
             this._PreSyncSkip.MaxValue = Int32.MaxValue;
             this._PreSyncSkip.DefaultValue = 55;
             this._PreSyncSkip.Value = this._PreSyncSkip.DefaultValue;
-            this._PreSyncSkip.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._PreSyncSkip.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._RefFilterType = new EnumParameter<DsssRefFilter>();
             this._RefFilterType.Key = NameStringWlanDsss.RefFilterType;
             this._RefFilterType.DefaultValue = DsssRefFilter.Rect;
             this._RefFilterType.Value = this._RefFilterType.DefaultValue;
-            this._RefFilterType.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._RefFilterType.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._ResultLen = new IntParameter();
             this._ResultLen.Key = NameStringWlanDsss.ResultLen;
@@ -224,7 +224,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._ResultLen.MaxValue = (int)this._MeasInterval.MaxValue;
             this._ResultLen.DefaultValue = 2816;
             this._ResultLen.Value = this._ResultLen.DefaultValue;
-            this._ResultLen.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._ResultLen.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._ResultLen.StepProvider = new AdditiveStepProvider(880);
             this._ResultLen.RpgProvider = new AdditiveStepProvider(88);
             this._ResultLen.RpgTicksPerRevolution = 48;
@@ -233,7 +233,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._ResultLenAuto.Key = NameStringWlanDsss.ResultLenAuto;
             this._ResultLenAuto.DefaultValue = true;
             this._ResultLenAuto.Value = this._ResultLenAuto.DefaultValue;
-            this._ResultLenAuto.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._ResultLenAuto.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._MaxResultLen = new IntParameter();
             this._MaxResultLen.Key = NameStringWlanDsss.MaxResultLen;
@@ -244,7 +244,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._MaxResultLen.MaxValue = (int)this._MeasInterval.MaxValue;
             this._MaxResultLen.DefaultValue = 2816;
             this._MaxResultLen.Value = this._MaxResultLen.DefaultValue;
-            this._MaxResultLen.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._MaxResultLen.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._MaxResultLen.StepProvider = new AdditiveStepProvider( 880 );
             this._MaxResultLen.RpgProvider = new AdditiveStepProvider( 88 );
             this._MaxResultLen.RpgTicksPerRevolution = 48;
@@ -258,7 +258,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._SearchLen.FormatString = "{0:A7}s";
             this._SearchLen.DefaultValue = 0.001;
             this._SearchLen.Value = this._SearchLen.DefaultValue;
-            this._SearchLen.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._SearchLen.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
             this._SearchLen.Accuracy = Keysight.Ccl.Api.UI.AccuracyFactory.Relative(10);
             this._SearchLen.StepProvider = new DecadeStepProvider(10.0, 1.0E-06);
             this._SearchLen.RpgProvider = new DecadeStepProvider(100, 1.0E-06);
@@ -268,7 +268,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._TrackPhase.Key = NameStringWlanDsss.TrackPhase;
             this._TrackPhase.DefaultValue = false;
             this._TrackPhase.Value = this._TrackPhase.DefaultValue;
-            this._TrackPhase.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.AllStates;
+            this._TrackPhase.SaveRecallType = Keysight.SA.Data.SaveRecallType.AllStates;
 
             this._PresetView = new EnumParameter<ViewPresets>();
             this._PresetView.Key = NameStringWlanDsss.PresetView;
@@ -276,7 +276,7 @@ namespace BriroDor.Measurements.WlanDsss
             this._PresetView.Value = this._PresetView.DefaultValue;
             // The view preset acts like the standard preset: it is not saved or recalled, and it
             // is registered as a command-only entry under the display subsystem.
-            this._PresetView.SaveRecallType = Keysight.SA.Hooks.SaveRecallType.None;
+            this._PresetView.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             SetupScpiCommand();
         }

@@ -1508,36 +1508,36 @@ namespace BriroDor.Measurements.WlanEvm
         /// <summary>
         /// Enum values with no mapping throw ArgumentException.
         /// </summary>
-        private Agilent.Physics.TriggerSource ToPhysics(BriroDor.Types.TriggerSource t)
+        private Types.TriggerSource ToPhysics(BriroDor.Types.TriggerSource t)
         {
             switch (t)
             {
                 case BriroDor.Types.TriggerSource.Immediate:
-                    return Agilent.Physics.TriggerSource.Immediate;
+                    return Types.TriggerSource.Immediate;
                 case BriroDor.Types.TriggerSource.External:
-                    return Agilent.Physics.TriggerSource.External;
+                    return Types.TriggerSource.External;
                 case BriroDor.Types.TriggerSource.Frame:
-                    return Agilent.Physics.TriggerSource.MeasurementFrame;
+                    return Types.TriggerSource.MeasurementFrame;
                 case BriroDor.Types.TriggerSource.Line:
-                    return Agilent.Physics.TriggerSource.Line;
+                    return Types.TriggerSource.Line;
                 case BriroDor.Types.TriggerSource.IFPowerPositiveSlope:
-                    return Agilent.Physics.TriggerSource.VideoPositiveSlope;
+                    return Types.TriggerSource.VideoPositiveSlope;
                 case BriroDor.Types.TriggerSource.IFPowerNegativeSlope:
-                    return Agilent.Physics.TriggerSource.VideoNegativeSlope;
+                    return Types.TriggerSource.VideoNegativeSlope;
                 case BriroDor.Types.TriggerSource.Count:
-                    return Agilent.Physics.TriggerSource.CountEvent;
+                    return Types.TriggerSource.CountEvent;
                 case BriroDor.Types.TriggerSource.CountEdge0:
-                    return Agilent.Physics.TriggerSource.CountEdge0;
+                    return Types.TriggerSource.CountEdge0;
                 case BriroDor.Types.TriggerSource.CountEdge1:
-                    return Agilent.Physics.TriggerSource.CountEdge1;
+                    return Types.TriggerSource.CountEdge1;
                 case BriroDor.Types.TriggerSource.CountEdge2:
-                    return Agilent.Physics.TriggerSource.CountEdge2;
+                    return Types.TriggerSource.CountEdge2;
                 case BriroDor.Types.TriggerSource.RfBurst:
-                    return Agilent.Physics.TriggerSource.RfBurst;
+                    return Types.TriggerSource.RfBurst;
                 case BriroDor.Types.TriggerSource.Periodic:
-                    return Agilent.Physics.TriggerSource.Periodic;
+                    return Types.TriggerSource.Periodic;
                 case BriroDor.Types.TriggerSource.GSM:
-                    return Agilent.Physics.TriggerSource.GsmBurst;
+                    return Types.TriggerSource.GsmBurst;
                 default:
                     throw new ArgumentException(t.ToString());
             }

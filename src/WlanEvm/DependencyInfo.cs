@@ -70,10 +70,10 @@ namespace BriroDor.Measurements.WlanEvm
                 // these filter settings. The request is only previewed, never run, and the rate is
                 // the inverse of its sample interval.
                 m_req.IFBW = m_infoBw.Value;
-                m_req.FilterShape = Agilent.Physics.RBWType.Gaussian;
+                m_req.FilterShape = MAC.PhysicsEnums.RBWType.Gaussian;
                 m_req.VideoDecimation = 1;
-                m_req.VideoDecimationMode = Agilent.Physics.AutoManual.Auto;
-                Agilent.SAPhysics.IQPairs.CompleteEventArgs cd = m_req.PreviewSettings();
+                m_req.VideoDecimationMode = MAC.PhysicsEnums.AutoManual.Auto;
+                Agilent.SAPhysics.SweptBuckets.CompleteEventArgs cd = m_req.PreviewSettings();
                 sampleRate = (1 / cd.SampleInterval);
             }
             // The cap keeps a search within 4000001 samples at the current rate, floored to whole

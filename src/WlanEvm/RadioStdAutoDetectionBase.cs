@@ -387,9 +387,9 @@ namespace BriroDor.Measurements.WlanEvm
 				// Uses a Gaussian filter with manual decimation of 1, so the preview shows the raw
 				// IF sample interval.
 				m_req.IFBW = m_ifbw;
-				m_req.FilterShape = Agilent.Physics.RBWType.Gaussian;
+				m_req.FilterShape = MAC.PhysicsEnums.RBWType.Gaussian;
 				m_req.VideoDecimation = 1;
-				m_req.VideoDecimationMode = Agilent.Physics.AutoManual.Manual;
+				m_req.VideoDecimationMode = MAC.PhysicsEnums.AutoManual.Manual;
 
 				CompleteEventArgs _resultArgs = m_req.PreviewSettings();
 

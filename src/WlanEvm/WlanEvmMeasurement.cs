@@ -28,6 +28,7 @@ using BriroDor.StateMachine;
 using BriroDor.Utils;
 using BriroDor.Types;
 using Xsa.Measurement.Core;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 namespace BriroDor.Measurements.WlanEvm
 {

@@ -63,7 +63,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             // IF Auto - forced to manual
             m_macMeas.IFTypeAuto = MAC.MiscEnums.IFAutomationType.Manual;
             // IF Path
-            m_macMeas.IFType = MAC.PhysicsEnums.IFTypes.IFPathWide;
+            m_macMeas.IFType = Agilent.Physics.IFTypes.IFPathWide;
             // IFBW
             m_macMeas.IFBW = DDUtil.ExtractDoubleVal(m_data, WlanEvm.NameStrings.ResolutionBandwidth);
 
@@ -112,7 +112,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             // count depends on multi-burst detection.
             if (multiBurstDetection.Value)
             {
-                ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationMode = MAC.PhysicsEnums.AccumulationMode.MinHold;
+                ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationMode = MAC.AccumulationMode.MinHold;
                 // With multi-burst detection, the EVM accumulates one more burst than the average
                 // count. For example, an Average Number of 10 gives an AccumulationCount of 11.
                 // Without detection, the count stays at 1.
@@ -121,7 +121,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             }
             else
             {
-                ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationMode = MAC.PhysicsEnums.AccumulationMode.MinHold;
+                ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationMode = MAC.AccumulationMode.MinHold;
                 ((WlanEvmMimoMac)m_macMeas).AccumulationCount = 1;
             }
         }
@@ -140,7 +140,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             //Check if multiburst detection is enabled from the UI
             if (multiBurstDetection.Value)
             {
-                ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationMode = MAC.PhysicsEnums.AccumulationMode.MinHold;
+                ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationMode = MAC.AccumulationMode.MinHold;
                 // Unlike the EVM count, the SEM FFT count equals the average count with no extra
                 // burst. For example, an Average Number of 10 gives 10.
                 var avg = m_data.SafeGet<IntParameter>("Average Number");
@@ -148,7 +148,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             }
             else
             {
-                ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationMode = MAC.PhysicsEnums.AccumulationMode.MinHold;
+                ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationMode = MAC.AccumulationMode.MinHold;
                 ((WlanFftSemMIMOMac)m_fftSemMac).AccumulationCount = 1;
             }
             // The base calculation runs last, after the multi-burst detection flag, the

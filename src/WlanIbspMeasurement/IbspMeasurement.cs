@@ -1789,28 +1789,28 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
                     switch ((PeriodTrigSyncSource)PeriodicSyncSource.Value)
                     {
                         case PeriodTrigSyncSource.Periodic:
-                            m_sweepMacMeas.FrameTriggerSyncSource = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.Periodic;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Periodic;
                             break;
                         case PeriodTrigSyncSource.External1:
-                            m_sweepMacMeas.FrameTriggerSyncSource = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.External1;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.External1;
                             m_sweepMacMeas.GateLevel =
                                 _dataDictionary.SafeGet<IDoubleParameter>
                                 ("External1 Trigger Level").Value;
                             break;
                         case PeriodTrigSyncSource.External2:
-                            m_sweepMacMeas.FrameTriggerSyncSource = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.External2;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.External2;
                             m_sweepMacMeas.GateLevel =
                                 _dataDictionary.SafeGet<IDoubleParameter>
                                 ("External2 Trigger Level").Value;
                             break;
                         case PeriodTrigSyncSource.RFBurst:
-                            m_sweepMacMeas.FrameTriggerSyncSource = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.RFBurst;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.RFBurst;
                             m_sweepMacMeas.GateLevel =
                                 _dataDictionary.SafeGet<IDoubleParameter>
                                     ("RFBurst Trigger Level Abs").Value;
                             break;
                         default:
-                            m_sweepMacMeas.FrameTriggerSyncSource = BriroDor.MAC.PhysicsEnums.PeriodTrigSyncSource.Periodic;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Periodic;
                             break;
                     }
 
@@ -1843,10 +1843,10 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             switch ((GateControl)m_gateControl.Value)
             {
                 case GateControl.Edge:
-                    m_sweepMacMeas.GateControl = BriroDor.MAC.PhysicsEnums.GateControl.Edge;
+                    m_sweepMacMeas.GateControl = Types.GateControl.Edge;
                     break;
                 case GateControl.Level:
-                    m_sweepMacMeas.GateControl = BriroDor.MAC.PhysicsEnums.GateControl.Level;
+                    m_sweepMacMeas.GateControl = Types.GateControl.Level;
                     break;
             }
             switch ((Slope)m_gatePolarity.Value)

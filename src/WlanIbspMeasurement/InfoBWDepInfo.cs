@@ -1,4 +1,5 @@
 using BriroDor.Types;
+using Common.DR;
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {
     using BriroDor.Application;

@@ -12,6 +12,7 @@ using BriroDor.Utils;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC.MiscEnums;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

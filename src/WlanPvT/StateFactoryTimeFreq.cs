@@ -103,7 +103,7 @@ namespace BriroDor.Measurements.WlanPvT
             m_CenterFrequency.MaxValue = freqMax-5.0;
             m_CenterFrequency.MinValue = freqMin+5.0;
             m_CenterFrequency.FormatString = "{0:A11}Hz";
-            m_CenterFrequency.DisplayName = ResourceCatalog.SoftpanelResources.CenterFreq;
+            m_CenterFrequency.DisplayName = Application.ResourceCatalog.SoftpanelResources.CenterFreq;
             m_CenterFrequency.FormattedValue = "10.000000000 GHz";
             m_CenterFrequency.Accuracy = AccuracyFactory.Complex(11, 0);
             // The knob step is fixed at the step default of 1.6 MHz; later changes to m_CFStep do

@@ -456,8 +456,8 @@ namespace BriroDor.Measurements.WlanPvT
 
             _dependencyResolver.StateLock = DataObject.SyncRoot;
 
-            _dependencyResolver.Add(new WlanPvT.WlanModeSetupRadioStdDepInfo(dataDictionary));
-            _dependencyResolver.Add(new WlanPvT.WlanPeakToMeanRatioDepInfo(dataDictionary));
+            _dependencyResolver.Add(new WlanModeSetupRadioStdDepInfo(dataDictionary));
+            _dependencyResolver.Add(new WlanPeakToMeanRatioDepInfo(dataDictionary));
             _dependencyResolver.Add(new WlanPvT.AvgStateDepInfo(dataDictionary));
             _dependencyResolver.Add(new WlanPvT.AvgNumberDepInfo(dataDictionary));
             _dependencyResolver.Add(new WlanPvT.AvgModeDepInfo(dataDictionary));

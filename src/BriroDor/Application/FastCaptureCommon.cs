@@ -355,7 +355,7 @@ namespace BriroDor.Application
 		static private void ShowNotEnoughDataError()
 		{
 			IMessageService service = InstrumentServiceProvider.GetService<IMessageService>();
-			service.PostErrorMsg((Keysight.Ccl.Api.ScpiStatusNumber)BriroDor.Instrument.Shared.ScpiStatusNumber.CommandInappropriate,
+			service.PostErrorMsg((Keysight.Ccl.Api.ScpiStatusNumber)Keysight.Ccl.Api.ScpiStatusNumber.CommandInappropriate,
 								(CommonResources.NotEnoughData));
 		}
 

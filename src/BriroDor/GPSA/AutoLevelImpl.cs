@@ -133,7 +133,7 @@ namespace BriroDor.GPSA
             inputs.BypassLowbandSwitch = false;
 
             inputs.PreampState = false;
-            inputs.PreampMode = Physics.PreAmpMode.Normal;
+            inputs.PreampMode = MAC.PhysicsEnums.PreAmpMode.Normal;
         }
 
         protected override void MeasureInputPower()

@@ -6,6 +6,7 @@ using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using System;
 using System.ComponentModel;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA
 {

@@ -1,4 +1,5 @@
 using BriroDor.Types;
+using Keysight.SA.Data;
 
 namespace BriroDor.GPSA
 {

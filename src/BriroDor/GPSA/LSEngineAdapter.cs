@@ -191,15 +191,15 @@ namespace BriroDor.GPSA
                     PreampMode enumValue = preampModeValue.Value;
                     if (enumValue == PreampMode.On)
                     {
-                        m_engine.Inputs.PreampMode = Agilent.Physics.PreAmpMode.On;
+                        m_engine.Inputs.PreampMode = MAC.PhysicsEnums.PreAmpMode.On;
                     }
                     else if (enumValue == PreampMode.Off)
                     {
-                        m_engine.Inputs.PreampMode = Agilent.Physics.PreAmpMode.Off;
+                        m_engine.Inputs.PreampMode = MAC.PhysicsEnums.PreAmpMode.Off;
                     }
                     else
                     {
-                        m_engine.Inputs.PreampMode = Agilent.Physics.PreAmpMode.Auto;
+                        m_engine.Inputs.PreampMode = MAC.PhysicsEnums.PreAmpMode.Auto;
                     }
                 }
 

@@ -474,7 +474,7 @@ namespace BriroDor.GPSA
         private void MarkerTraceNumChanged(object sender, EventArgs e)
         {
             int theIndex = _marker.MarkerTrace.FindIndex(sender);
-            BriroDor.GpsaEngine.Marker pMarker = _engine.Markers[theIndex];
+            Graph.DrawEngine.Marker pMarker = _engine.Markers[theIndex];
             // During recall only the trace link and plot are set, so that later recalled values
             // find a plot. The bucket, Z slot and engine refresh are skipped because recall
             // supplies those values itself.

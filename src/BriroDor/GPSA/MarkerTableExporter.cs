@@ -3,6 +3,7 @@ using Agilent.Physics;
 using BriroDor.Measurements;
 using BriroDor.Serialize;
 using Keysight.SA.Data;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA
 {

@@ -9,6 +9,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Measurements;
+using BriroDor.Types;
 
 
 namespace BriroDor.GPSA

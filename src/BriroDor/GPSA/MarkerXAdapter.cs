@@ -1,6 +1,7 @@
 using System;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA
 {

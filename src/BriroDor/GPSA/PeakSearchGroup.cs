@@ -10,6 +10,7 @@ using BriroDor.Graph.DrawEngine;
 using Keysight.SA.Data.CdfExtensions;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
+using BriroDor.Types;
 
 
 namespace BriroDor.GPSA

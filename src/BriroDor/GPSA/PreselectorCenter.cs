@@ -2,6 +2,7 @@ using System;
 using BriroDor.Measurements;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA
 {

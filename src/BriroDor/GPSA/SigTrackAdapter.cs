@@ -4,6 +4,7 @@ using BriroDor.InstInterfaces;
 using Agilent.Vsa;
 using Keysight.SA.Data;
 using GpsaError = BriroDor.Application.ResourceCatalog.files.GpsaError.GpsaError;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA
 {

@@ -36,18 +36,18 @@ namespace BriroDor.GPSA
     /// This maps the UI average type to the engine accumulate mode. Any other value throws, so a
     /// new UI value needs a case here.
     /// </summary>
-    private static TraceTypes WhichAverageType(BriroDor.GPSA.AverageType aver)
+    private static TraceTypes WhichAverageType(Types.AverageType aver)
     {
       // AverageType is the settings in the UI
       // TraceTypes is logical result
 
       switch (aver)
       {
-      case BriroDor.GPSA.AverageType.rms:
+      case Types.AverageType.rms:
         return TraceTypes.Rms;
-      case BriroDor.GPSA.AverageType.log:
+      case Types.AverageType.log:
         return TraceTypes.Log;
-      case BriroDor.GPSA.AverageType.linear:
+      case Types.AverageType.linear:
         return TraceTypes.Linear;
       default:
         throw new System.ArgumentException("Invalid value", "aver");
@@ -925,7 +925,7 @@ namespace BriroDor.GPSA
     public void OnAverageTypeChanged(object sender, System.EventArgs e)
     {
       IEnumParameter averageType = (IEnumParameter) sender;
-      BriroDor.GPSA.AverageType newVal = (BriroDor.GPSA.AverageType) averageType.Value;
+      Types.AverageType newVal = (Types.AverageType) averageType.Value;
       TraceTypes newTraceType = WhichAverageType(newVal);
       lock (m_stateLock)
       {
@@ -2162,7 +2162,7 @@ namespace BriroDor.GPSA
       metaData.sweepTime = GetSweepTime(whichTrace);
       metaData.startFreq = m_start.Value;
       metaData.stopFreq = m_stop.Value;
-      metaData.averType = (BriroDor.GPSA.AverageType)m_averageType.Value;
+      metaData.averType = (Types.AverageType)m_averageType.Value;
       metaData.detector = (Detector)m_detector[whichTrace].Value;	// System map to 0,1,2... PosPeak, SampPeak, NegPeak
       metaData.rbw = m_rbw.Value;
       metaData.rbwShape = m_rbwShape.Value;

@@ -21,7 +21,7 @@ namespace BriroDor.GPSA
             _maxElec = platformConfig.SafeGet<double>("MaxElecAttenuation", 0.0, false);
         }
 
-        public bool RealizeAttenuation(Types.SweepParms spec, AutoLevelCore.BandSpec bandSpec, double requiredAtten, out AttenSettings atten)
+        public bool RealizeAttenuation(SweepParms spec, AutoLevelCore.BandSpec bandSpec, double requiredAtten, out AttenSettings atten)
         {
             atten = new AttenSettings(0,0,0);
             double topFreq = spec.StopFrequency;

@@ -1,3 +1,4 @@
+using BriroDor.Measurements.Lte.TddScp;
 namespace BriroDor.Measurements.Lte.FddScp
 {
     /// <summary>

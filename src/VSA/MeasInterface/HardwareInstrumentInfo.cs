@@ -5,10 +5,10 @@ using BriroDor.VsaInternal;
 
 namespace BriroDor.Measurements.VSA.MeasInterface
 {
-    internal class HardwareInstrumentInfo : VsaInternal.HardwareInstrumentInfo
+    internal class HardwareInstrumentInfo : HardwareInstrumentInfo
     {
         string _model = "";
-        Vsa.InstrumentId _instrumentId;
+        BriroDor.Vsa.InstrumentId _instrumentId;
         readonly string[] _roleNames =
             { "TimeInput", "Converter", "Calibrator", "Source" };
         string _name;
@@ -26,7 +26,7 @@ namespace BriroDor.Measurements.VSA.MeasInterface
 
             // Id and ModelId are built once from the constructor arguments; changing the address
             // or model later needs a new instance.
-            _instrumentId = new Vsa.InstrumentId(InstrumentType.MeasurementHardware, address);
+            _instrumentId = new BriroDor.Vsa.InstrumentId(InstrumentType.MeasurementHardware, address);
             _name = "Agilent Signal Analyzer";
             // Fixed priority of 3 for every instance of this hardware.
             _priority = 3;
@@ -56,7 +56,7 @@ namespace BriroDor.Measurements.VSA.MeasInterface
                 return _name;
             }
         }
-        public override Vsa.InstrumentId Id
+        public override BriroDor.Vsa.InstrumentId Id
         {
             get
             {

@@ -17,7 +17,7 @@ using Common;
 using Common.DR;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using FreqRange = Agilent.SAPhysics.FreqRange;
+using FreqRange = BriroDor.PlatformDatabase.FreqRange;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -2,6 +2,7 @@ using System;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA.Deps;
 

@@ -1,3 +1,4 @@
+using BriroDor.Types;
 namespace BriroDor.GPSA.Deps
 {
     using BriroDor.InstInterfaces;

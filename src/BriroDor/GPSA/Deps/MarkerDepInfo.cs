@@ -2,6 +2,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using System;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA.Deps
 {

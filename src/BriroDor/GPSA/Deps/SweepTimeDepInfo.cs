@@ -186,8 +186,8 @@ namespace BriroDor.GPSA.Deps
             var physicsRequestFactory = (PhysicsRequestFactory)physicsRequestFactories.SAPhysicsRequestFactory;
             // The real rule works on wrapped physics data, while the simulated one is used when
             // skipping or forcing simulation. Stepped buckets are enabled only on the real rule.
-            _sweepTimeRule = new SweepTimeRule(physicsRequestFactory, Agilent.Physics.DataSource.LocationType.Wrapped, Measurements.InputOutputUtility.IsSteppedBucketsModeSupported(_data));
-            _sweepTimeRuleFake = new SweepTimeRule(physicsRequestFactory, Agilent.Physics.DataSource.LocationType.Simulated, false);
+            _sweepTimeRule = new SweepTimeRule(physicsRequestFactory, Utils.DataSource.LocationType.Wrapped, Measurements.InputOutputUtility.IsSteppedBucketsModeSupported(_data));
+            _sweepTimeRuleFake = new SweepTimeRule(physicsRequestFactory, Utils.DataSource.LocationType.Simulated, false);
 
             Hashtable platformDB = _data.SafeGet<Hashtable>("PlatformDatabase");
             _loMap = (ILoMapping)platformDB["LOMapping"];

@@ -59,7 +59,7 @@ namespace Acme.SA.Measurements.FrequencyScan
 			_coupleMeasToMeterDet = (IBooleanParameter)info.SafeGet<IBooleanParameter>(
 				"CoupleMeasureToMetersDetectors");
 
-			_bargraphDetArray = _data.SafeGet<IEnumParameterArray<Detector>>(Names.BargraphDetector);
+			_bargraphDetArray = _data.SafeGet<IEnumParameterArray<Detector>>(BriroDor.Names.BargraphDetector);
 
 
 			m_mamDwell = info.SafeGet<ITimeParameterArray>("MAMDetDwell");

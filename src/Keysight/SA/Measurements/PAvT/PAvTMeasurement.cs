@@ -79,13 +79,13 @@ namespace Keysight.SA.Measurements.PAvT
         private IRelativeAmplitudeParameter _peakToMeanRatio;
         private IBooleanParameter _elecAttenAvailable;
         private IMacSyncEngine _commonIqAcq;
-        private MeasurementOperation.AutoAttenuator _autoAtten;
-        private MeasurementOperation.AutoAttenuator.AttenAndMaxPowerValueResult _attenAndMaxPower;
+        private BriroDor.Measurements.MeasurementOperation.AutoAttenuator _autoAtten;
+        private BriroDor.Measurements.MeasurementOperation.AutoAttenuator.AttenAndMaxPowerValueResult _attenAndMaxPower;
 
         private IRelativeAmplitudeParameter _feGain;
         private IEnumParameter _feGainMode;
         private bool _isAutoRangingEnabled;
-        private MeasurementOperation.AutoPowerRanging _autoPowerRangingMop;
+        private BriroDor.Measurements.MeasurementOperation.AutoPowerRanging _autoPowerRangingMop;
 
         private MeasurementOperation.AutoFeGain.AutoRangeResults _autoRangeResults;
         private MeasurementOperation.AutoFeGain _autoFeGainMop;
@@ -142,12 +142,12 @@ namespace Keysight.SA.Measurements.PAvT
                 }
                 else if (IoUtils.RFInputPowerRangingAvailable)
                 {
-                    _autoPowerRangingMop = new MeasurementOperation.AutoPowerRanging(_commonIqAcq, DataDictionary);
+                    _autoPowerRangingMop = new BriroDor.Measurements.MeasurementOperation.AutoPowerRanging(_commonIqAcq, DataDictionary);
                     _isAutoRangingEnabled = true;
                 }
                 else
                 {
-                    _autoAtten = new MeasurementOperation.AutoAttenuator(_commonIqAcq, DataDictionary);
+                    _autoAtten = new BriroDor.Measurements.MeasurementOperation.AutoAttenuator(_commonIqAcq, DataDictionary);
                     _isAutoRangingEnabled = true;
                 }
             }
@@ -466,7 +466,7 @@ namespace Keysight.SA.Measurements.PAvT
                 _autoAtten.InfoBw                 = infoBandWidth.Value;
                 _autoAtten.PeakToMeanRatio        = _peakToMeanRatio.Value;
                 _autoAtten.AmplitudeAdjustment    = InputOutputUtility.GetExtGainValue(_dataDictionary, false);
-                _autoAtten.AcqDataType            = MeasurementOperation.AcquisitionDataType.IQPairs;
+                _autoAtten.AcqDataType            = BriroDor.Measurements.MeasurementOperation.AcquisitionDataType.IQPairs;
                 _autoAtten.PowerSearchMode        = MeasurementOperation.PowerSearchModeType.modePEAK;
                 // A 5 ms IQ acquisition is only used to find the peak power, not for the
                 // measurement itself.
