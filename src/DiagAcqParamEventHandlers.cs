@@ -124,9 +124,9 @@ namespace BriroDor.Measurements
         /// <summary>
         /// Gets or sets signal input(rf, cw48, cw50, ...)
         /// </summary>
-        public PhysicsEnums.SignalInput SignalInput
+        public Types.SignalInput SignalInput
         {
-            get { return (PhysicsEnums.SignalInput)m_PhysicsSourceSignalInput.Value; }
+            get { return (Types.SignalInput)m_PhysicsSourceSignalInput.Value; }
             set { m_PhysicsSourceSignalInput.Value = value; }
         }
 

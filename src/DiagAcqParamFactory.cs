@@ -150,26 +150,26 @@ namespace BriroDor.Measurements
             m_PhysicsSourceSimulationType.Value = PhysicsEnums.SimulationType.Noise;
             m_PhysicsSourceSimulationType.SaveRecallType = MeasurementStateSaveRecallType;
 
-            m_PhysicsSourceSignalInput = new EnumParameter<PhysicsEnums.SignalInput>();
+            m_PhysicsSourceSignalInput = new EnumParameter<Types.SignalInput>();
             m_PhysicsSourceSignalInput.Key = NameStringDiagAcq.PhysicsSourceSignalInput;
             // Display names come from the resource catalog through a delegate, so they are looked
             // up each time they are shown.
-            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(PhysicsEnums.SignalInput.Comb, "Comb",
+            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(Types.SignalInput.Comb, "Comb",
                 delegate(Enum value) { return Application.ResourceCatalog.EnumDisplayNames.RfCalComb; }, "COMB", 0));
-            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(PhysicsEnums.SignalInput.Cw48, "Cw48",
+            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(Types.SignalInput.Cw48, "Cw48",
                 delegate(Enum value) { return Application.ResourceCatalog.EnumDisplayNames.RfCal4800; }, "CW48", 1));
-            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(PhysicsEnums.SignalInput.Cw50, "Cw50",
+            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(Types.SignalInput.Cw50, "Cw50",
                 delegate(Enum value) { return Application.ResourceCatalog.EnumDisplayNames.RfCal50M; }, "CW50", 2));
             // This member's enum value, Filt, differs from its name and command, Ext and EXT; the
             // remote command selects Filt.
-            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(PhysicsEnums.SignalInput.Filt, "Ext",
+            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(Types.SignalInput.Filt, "Ext",
                 delegate(Enum value) { return Application.ResourceCatalog.EnumDisplayNames.SignalInputEMIX; }, "EXT", 3));
-            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(PhysicsEnums.SignalInput.Rf, "Rf",
+            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(Types.SignalInput.Rf, "Rf",
                 delegate(Enum value) { return Application.ResourceCatalog.EnumDisplayNames.SignalInputRF; }, "RF", 4));
-            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(PhysicsEnums.SignalInput.Upre, "Upre",
+            m_PhysicsSourceSignalInput.Members.Add(new EnumMemberInfo(Types.SignalInput.Upre, "Upre",
                 delegate(Enum value) { return Application.ResourceCatalog.EnumDisplayNames.RfCalUnpreselected; }, "UPRE", 5));
-            m_PhysicsSourceSignalInput.DefaultValue = PhysicsEnums.SignalInput.Rf;
-            m_PhysicsSourceSignalInput.Value = PhysicsEnums.SignalInput.Rf;
+            m_PhysicsSourceSignalInput.DefaultValue = Types.SignalInput.Rf;
+            m_PhysicsSourceSignalInput.Value = Types.SignalInput.Rf;
             m_PhysicsSourceSignalInput.SaveRecallType = MeasurementStateSaveRecallType;
 
             // Holds the resolved source location so it is kept with the other settings; the event

@@ -371,7 +371,7 @@ namespace BriroDor.Measurements
         {
             m_wait.Reset();
             SourceCapabilityRequest request = (SourceCapabilityRequest)m_fact.ConstructRequest("SourceCapability");
-            Agilent.SAPhysics.CompatibleSources.CompleteEventHandler handler = Agilent.SAPhysics.SourceCapability.EventShim.Create(OnSourceCapabilityComplete);
+            Agilent.SAPhysics.CompatibleSources.CompleteEventHandler handler = Agilent.SAPhysics.CompatibleSources.EventShim.Create(OnSourceCapabilityComplete);
             request.Complete += handler;
             request.SelectedSource = m_sourceCompatible;
 

@@ -1,7 +1,7 @@
 using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements
 {
-    using Common.DR;
+    using global::Common.DR;
     using BriroDor.InstInterfaces;
 
     /// <summary>

@@ -16,7 +16,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using PD_0004_SAInternalSource::Agilent.VSA.InternalSrc;
+using global::.Agilent.VSA.InternalSrc;
 using BriroDor.Dsp;
 using Common.DR;
 using System.Linq;

@@ -28,6 +28,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 namespace BriroDor.Measurements
 {
     public partial class GPSAMeasurement : MeasurementBase, IGpsaEngineSource, IGpsaMarkerHandler

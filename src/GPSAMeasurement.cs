@@ -36,6 +36,7 @@ using BriroDor.Vsa.UI;
 
 
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using System.Collections.Generic;
 using System.Diagnostics;
 

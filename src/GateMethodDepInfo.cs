@@ -6,7 +6,7 @@ namespace BriroDor.Measurements
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
     using BriroDor.Utils;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using Xsa.Measurement.Core;
 
@@ -318,7 +318,7 @@ namespace BriroDor.Measurements
             m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.Neg2Peak] = 3;
             m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.Sample] = 2;
             m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.RmsAverage] = 2;
-            m_detPoints[(int)Agilent.Physics.DetectorMode.VoltageAverage] = 0;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.VoltageAverage] = 0;
         }
 
         /// <summary>
@@ -442,7 +442,7 @@ namespace BriroDor.Measurements
         /// This starts at Fft, so the first Adjust with the Log or Video method counts as a method
         /// change and allows a recompute.
         /// </summary>
-        GateMethod m_lastMethod = BriroDor.Types.GateMethod.Fft;
+        GateMethod m_lastMethod = Agilent.Physics.GateMethod.Fft;
 
         /// <summary>
         /// Custom Newists
@@ -555,7 +555,7 @@ namespace BriroDor.Measurements
             if (m_gateMethod != null)
                 gateMethod = (GateMethod)m_gateMethod.Value;
             else
-                gateMethod = BriroDor.Types.GateMethod.Log;
+                gateMethod = Agilent.Physics.GateMethod.Log;
 
             double gateDelay = m_gateDelay.Value;
             double gateLength = m_gateLength.Value;

@@ -121,7 +121,7 @@ namespace BriroDor.Measurements
             //IF Gain State = AutoIfGainState.Low: "Low"
             m_isIFGainLow = delegate (Keysight.SA.Data.IParameter ifGainState)
             {
-                return (AutoIfGainState)ifGainState.Value == Types.AutoIfGainState.Low;
+                return (AutoIfGainState)ifGainState.Value == AutoIfGainState.Low;
             };
         }
 

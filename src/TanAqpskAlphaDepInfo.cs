@@ -8,7 +8,7 @@ namespace BriroDor.Measurements
     /// TanAqpskAlpha and AqpskScpir are two views of one amplitude ratio; each recomputes from the
     /// other.
     /// </summary>
-    public class TanAqpskAlphaDepInfo:Common.DR.DataObjDepInfo
+    public class TanAqpskAlphaDepInfo:global::Common.DR.DataObjDepInfo
     {
         private IRelativeAmplitudeParameter _scpir;
         public TanAqpskAlphaDepInfo(IDataDictionary dict):base(dict.SafeGet<IDoubleParameter>("TanAqpskAlpha"),new System.Type[]{
@@ -28,7 +28,7 @@ namespace BriroDor.Measurements
         }
     }
 
-    public class AqpskAlphaScpirDepInfo:Common.DR.DataObjDepInfo
+    public class AqpskAlphaScpirDepInfo:global::Common.DR.DataObjDepInfo
     {
         private IDoubleParameter _tanAqpskAlpha;
         public AqpskAlphaScpirDepInfo(IDataDictionary dict):base(dict.SafeGet<IRelativeAmplitudeParameter>("AqpskScpir"),new System.Type[]{

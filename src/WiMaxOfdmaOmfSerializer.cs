@@ -17,6 +17,7 @@ using BriroDor.Measurements;
 using BriroDor.Hooks;
 
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements

@@ -15,6 +15,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Utils;
 using BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC;
+using MapType = BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.MapType;
 using BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model;
 using BriroDor.Measurements.OfdmaMapScp.EmergingComms.Component;
 using BriroDor.Measurements.OfdmaMapScp.Framework;

@@ -9,6 +9,7 @@ using BriroDor.MacUtilities;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Application;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using System.Windows.Forms;
 using BriroDor.InstInterfaces;
 using TraceMode = BriroDor.InstInterfaces.TraceMode;

@@ -31,6 +31,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     using MiscEnums = BriroDor.MAC.MiscEnums;
     using BriroDor.Vsa.LTE.UI.ObjectModel;
     using BriroDor.Measurements;
+    using TraceType = BriroDor.Measurements.TraceType;
     using BriroDor.Measurements.MeasurementOperation;
     using BriroDor.Measurements.Misc;
     using BriroDor.Measurements.BluetoothEnums;
@@ -1560,21 +1561,21 @@ namespace BriroDor.Measurements.AcpMeasurement
             // Trace type selects the average type
             if (m_TraceType.Value.Equals(TraceType.Normal))
             {
-                m_sweepMacMeas.AverageType = BTAcpEnums.AverageTypeSelection.None;
+                m_sweepMacMeas.AverageType = MAC.AverageTypeSelection.None;
 
             }
             else if (m_TraceType.Value.Equals(TraceType.MaxHold))
             {
-                m_sweepMacMeas.AverageType = BTAcpEnums.AverageTypeSelection.MaxHold;
+                m_sweepMacMeas.AverageType = MAC.AverageTypeSelection.MaxHold;
             }
             else if (m_TraceType.Value.Equals(TraceType.MinHold))
             {
-                m_sweepMacMeas.AverageType = BTAcpEnums.AverageTypeSelection.MinHold;
+                m_sweepMacMeas.AverageType = MAC.AverageTypeSelection.MinHold;
 
             }
             else if (m_TraceType.Value.Equals(TraceType.Average))
             {
-                m_sweepMacMeas.AverageType = BTAcpEnums.AverageTypeSelection.Power;
+                m_sweepMacMeas.AverageType = MAC.AverageTypeSelection.Power;
             }
             m_sweepMacMeas.Average_State = _averageState.Value;
            
@@ -1707,11 +1708,11 @@ namespace BriroDor.Measurements.AcpMeasurement
             // Zero-span trigger delay compensation is enabled only when the active trigger source
             // is RFBurst, External1 or External2 and that source's own compensation switch is on.
             // Any other source leaves it off.
-            if (((m_sweepMacMeas.TriggerSource == BriroDor.MAC.PhysicsEnums.TriggerSource.RFBurst)
+            if (((m_sweepMacMeas.TriggerSource == Types.TriggerSource.RFBurst)
                 && _dataDictionary.SafeGet<IBooleanParameter>("RFBurst Trigger Zero Span Delay Comp").Value)
                 || ((m_sweepMacMeas.TriggerSource == Types.TriggerSource.External1)
                 && _dataDictionary.SafeGet<IBooleanParameter>("External1 Trigger Zero Span Delay Comp").Value)
-                || ((m_sweepMacMeas.TriggerSource == BriroDor.MAC.PhysicsEnums.TriggerSource.External2)
+                || ((m_sweepMacMeas.TriggerSource == Types.TriggerSource.External2)
                 && _dataDictionary.SafeGet<IBooleanParameter>("External2 Trigger Zero Span Delay Comp").Value))
             {
                 m_sweepMacMeas.ZeroSpanTrigDelayCompensation = true;
@@ -1783,22 +1784,22 @@ namespace BriroDor.Measurements.AcpMeasurement
                     switch ((BriroDor.Types.PeriodTrigSyncSource)syncSource.Value)
                     {
                         case BriroDor.Types.PeriodTrigSyncSource.Off:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.Off;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Off;
                             break;
                         case BriroDor.Types.PeriodTrigSyncSource.External1:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.External1;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.External1;
                             m_sweepMacMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("External1 Trigger Level").Value;
                             break;
                         case BriroDor.Types.PeriodTrigSyncSource.External2:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.External2;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.External2;
                             m_sweepMacMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("External2 Trigger Level").Value;
                             break;
                         case BriroDor.Types.PeriodTrigSyncSource.RFBurst:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.RFBurst;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.RFBurst;
                             m_sweepMacMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("RFBurst Trigger Level Abs").Value;
                             break;
                         default:
-                            m_sweepMacMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.Off;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Off;
                             break;
                     }
                     m_sweepMacMeas.FrameTriggerPeriod = (_dataDictionary.SafeGet<ITimeParameter>("Periodic Timer Period")).Value;
@@ -1820,10 +1821,10 @@ namespace BriroDor.Measurements.AcpMeasurement
             switch ((BriroDor.Types.GateControl)m_gateControl.Value)
             {
                 case BriroDor.Types.GateControl.Edge:
-                    m_sweepMacMeas.GateControl = PhysicsEnums.GateControl.Edge;
+                    m_sweepMacMeas.GateControl = Types.GateControl.Edge;
                     break;
                 case BriroDor.Types.GateControl.Level:
-                    m_sweepMacMeas.GateControl = PhysicsEnums.GateControl.Level;
+                    m_sweepMacMeas.GateControl = Types.GateControl.Level;
                     break;
             }
             switch ((BriroDor.Types.Slope)m_gatePolarity.Value)
@@ -2106,21 +2107,21 @@ namespace BriroDor.Measurements.AcpMeasurement
                 //average types
                 if (m_TraceType.Value.Equals(TraceType.Normal))
                 {
-                    m_fftMacMeas.AverageType = BTAcpEnums.AverageTypeSelection.None;
+                    m_fftMacMeas.AverageType = MAC.AverageTypeSelection.None;
 
                 }
                 else if (m_TraceType.Value.Equals(TraceType.MaxHold))
                 {
-                    m_fftMacMeas.AverageType = BTAcpEnums.AverageTypeSelection.MaxHold;
+                    m_fftMacMeas.AverageType = MAC.AverageTypeSelection.MaxHold;
                 }
                 else if (m_TraceType.Value.Equals(TraceType.MinHold))
                 {
-                    m_fftMacMeas.AverageType = BTAcpEnums.AverageTypeSelection.MinHold;
+                    m_fftMacMeas.AverageType = MAC.AverageTypeSelection.MinHold;
 
                 }
                 else if (m_TraceType.Value.Equals(TraceType.Average))
                 {
-                    m_fftMacMeas.AverageType = BTAcpEnums.AverageTypeSelection.Power;
+                    m_fftMacMeas.AverageType = MAC.AverageTypeSelection.Power;
                 }
 
 

@@ -12,6 +12,7 @@ using BriroDor.Types;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 
 namespace BriroDor.Measurements.Acpr {
   /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using Trace = System.Diagnostics.Trace;
 
 using BriroDor.Application;
 using Keysight.SA.Data;

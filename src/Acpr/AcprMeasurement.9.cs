@@ -124,11 +124,11 @@ namespace BriroDor.Measurements.Acpr
                 BriroDor.Measurements.FilterType filterType = (BriroDor.Measurements.FilterType) m_filterType.Value;
                 if ( filterType == FilterType.Flattop )
                 {
-                    acpChannelParameters.FilterType = FilterType.FLATTOP;
+                    acpChannelParameters.FilterType = BriroDor.MAC.AclrEnum.FilterType.FLATTOP;
                 }
                 else
                 {
-                    acpChannelParameters.FilterType = FilterType.GAUSSIAN;
+                    acpChannelParameters.FilterType = BriroDor.MAC.AclrEnum.FilterType.GAUSSIAN;
                 }
                 acpChannelParameters.RrcFilterState = CarrierMethodSelection[ii].Value == CarrierMethod.RRC ? true : false;
                 acpChannelParameters.RrcFilterAlpha = CarrierFilterAlpha[ii].Value;

@@ -4,6 +4,7 @@ using Common.DR;
 using System;
 using Keysight.SA.Data;
 using static BriroDor.Measurements.DTMBModeParamStateFactory;
+using enumRadioBW = BriroDor.Measurements.DTMBModeParamStateFactory.enumRadioBW;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -62,7 +62,7 @@ namespace BriroDor.Measurements.Acpr
                 if (maxIfbw < measSpan.Value)
                 {
                     var msgService = BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<BriroDor.InstInterfaces.IMessageService>();
-                    msgService.PostWarningMsg((Keysight.Ccl.Api.ScpiStatusNumber)BriroDor.MAC.AclrEnum.ScpiStatusNumber.SpanExceedTheIFBWLimit, "Span exceeds the IFBW limit");
+                    msgService.PostWarningMsg((Keysight.Ccl.Api.ScpiStatusNumber)Keysight.Ccl.Api.ScpiStatusNumber.SpanExceedTheIFBWLimit, "Span exceeds the IFBW limit");
                 }
 
             }

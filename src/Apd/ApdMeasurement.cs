@@ -41,6 +41,8 @@ using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Licensing;
 using BriroDor.Measurements.VSA;
+using RBWType = BriroDor.Measurements.VSA.RBWType;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -9,6 +9,8 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
+using DataObject = Keysight.SA.Data.DataObject;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.GPSA;
 using System.Collections.Generic;

@@ -33,7 +33,7 @@ namespace BriroDor.Measurements.Audio
         public const int MAX_AVER_NUM = 8192;
         public const double MAX_LOW_PASS_FILTER_FREQ = 275e3;
         protected List<EnumMemberInfo> _disabledLpfEnumList;
-        protected SA.MAC.Audio _audioMac;
+        protected BriroDor.MAC.Audio _audioMac;
         AudioAveraging _audioAveraging;
         AutoResetEvent m_vrmsAutoReset = new AutoResetEvent(false);
 
@@ -137,7 +137,7 @@ namespace BriroDor.Measurements.Audio
         public void ConstructRelationWithMac(string appName)
         {
             MacFactory gyro = MacMetaFactory.Create();
-            _audioMac = (SA.MAC.Audio)gyro.CreateMeasurement("BriroDor.MAC.Audio", appName + "." + _name, "MeasScience");
+            _audioMac = (BriroDor.MAC.Audio)gyro.CreateMeasurement("BriroDor.MAC.Audio", appName + "." + _name, "MeasScience");
             _audioMac.Completed += OnMacCompleted;
             _audioMac.SetArrayManagerMac(GetArrayManagerMac<double>());
             _audioMac.SetArrayManagerMac(GetArrayManagerMac<float>());

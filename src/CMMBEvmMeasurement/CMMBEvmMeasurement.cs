@@ -561,7 +561,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             m_diagAcqParamsEvents = new DiagAcqParamEventHandlers(DataDictionary, ScpiName);
 
             m_diagAcqParamsEvents.PhysicsSourceLocationType = BriroDor.MAC.PhysicsEnums.LocationType.Soapp;
-            m_diagAcqParamsEvents.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.Rf;
+            m_diagAcqParamsEvents.SignalInput = Types.SignalInput.Rf;
 
             TriggerParamFactory triggerFactory = new TriggerParamFactory(DataDictionary, ScpiName, MeasConfig.SupportBBIQ,
                 TriggerSource.FrameTrigger);

@@ -1,5 +1,6 @@
 using System;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 using BriroDor.Measurements.MarkerDepInfos;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Vsa.LTE.UI.ObjectModel;

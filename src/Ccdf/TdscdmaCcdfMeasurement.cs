@@ -39,6 +39,7 @@ using Resource = Keysight.SA.Data.Resources.Measurement;
 using ResourceCcdf = Keysight.SA.Data.Resources.TdscdmaCcdfMeas;
 using Xsa.Measurement.Core;
 using BriroDor.InstInterfaces;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Ccdf
 {

@@ -8,6 +8,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 
 using Common.DR;
 

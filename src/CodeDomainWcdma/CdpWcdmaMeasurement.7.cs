@@ -265,14 +265,14 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             return spreadingCodeLevel;
 		}
 
-		private WcdmaDemodCommon.DemodFlowModeType GetDemodFlowMode(int totalNumSlots)
+		private MAC.DemodFlowModeType GetDemodFlowMode(int totalNumSlots)
 		{
 			// Up to NUM_OF_MAX_SLOTS_FULL_MODE slots use full mode; anything above uses burst
 			// mode.
 			if (totalNumSlots <= NUM_OF_MAX_SLOTS_FULL_MODE)
-                return WcdmaDemodCommon.DemodFlowModeType.FULL_MODE;
+                return MAC.DemodFlowModeType.FULL_MODE;
 			else
-                return WcdmaDemodCommon.DemodFlowModeType.BURST_MODE;
+                return MAC.DemodFlowModeType.BURST_MODE;
 		}
 
 		private bool IsTestModel5()
@@ -347,15 +347,15 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 				m_macMeas.ModFormatIDModeChannel = (int)WcdmaDemodCommon.ChannelModFormatType.USER_ENTRY;
 
 				// default is QPSK
-				WcdmaDemodCommon.NextBopModFormatType nextBopModScheme = WcdmaDemodCommon.NextBopModFormatType.QPSK;
+				Keysight.SA.Data.NextBopModFormatType nextBopModScheme = Keysight.SA.Data.NextBopModFormatType.QPSK;
 				// Any scheme other than 16QAM or 64QAM, for example QPSK, keeps the QPSK default.
 				if(modScheme == DemodModSchemeType.QAM16)
 				{
-					nextBopModScheme = WcdmaDemodCommon.NextBopModFormatType.QAM16;
+					nextBopModScheme = Keysight.SA.Data.NextBopModFormatType.QAM16;
 				}
 				else if(modScheme == DemodModSchemeType.QAM64)
 				{
-					nextBopModScheme = WcdmaDemodCommon.NextBopModFormatType.QAM64;
+					nextBopModScheme = Keysight.SA.Data.NextBopModFormatType.QAM64;
 				}
 
 				m_macMeas.ModFormatUserEntryValue = nextBopModScheme;

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma {
     using BriroDor.Physics;
     using DataLib = Agilent.Vsa.DataLib;
     using DataSet = BriroDor.Measurements.VSA.DataSet;
-    using MeasCoreCommon = BriroDor.MeasurementsCommon.MeasurementsCommon;
+    using MeasCoreCommon = BriroDor.MeasurementsCommon;
     using Measurements = Agilent.Vsa.Measurement.Interop;
     using static BriroDor.Measurements.VSA.ResultNames.Scalar;
 

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
+using DataObject = Keysight.SA.Data.DataObject;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Application;
 using Common.DR;

@@ -515,7 +515,7 @@ namespace BriroDor.Measurements.CombinedGsm
             {
                 return;
             }
-            var machMeasType = (MeasType)DDUtil.ExtractEnumVal(DataDictionary, "ORFS MeasType");
+            var machMeasType = (MAC.Orfs.MeasType)DDUtil.ExtractEnumVal(DataDictionary, "ORFS MeasType");
             m_macMeas.MeasTypeSelection = machMeasType; // ModulationOnly or Both are frequency sweep type, fixed setting
             m_macMeas.OrfsFastAverage = DDUtil.ExtractBoolVal(DataDictionary, "ORFS FastAverage");
             m_macMeas.ModulationAverageMethod = (MAC.Orfs.ModAverage)DDUtil.ExtractEnumVal(DataDictionary, "ORFS ModAverageMethod");
@@ -572,7 +572,7 @@ namespace BriroDor.Measurements.CombinedGsm
                 double[] offsetFreqLocal = new double[15];
                 double[] offsetRbwLocal = new double[15];
                 int numModOffsets = 0;
-                if (machMeasType != MeasType.SpectrumOnly)
+                if (machMeasType != MAC.Orfs.MeasType.SpectrumOnly)
                 {
                     var modOffsFreqArray = (IFrequencyParameterArray)DataDictionary.SafeGet("ORFS ModFreqOffsArray_" + loopstr);
                     var modOffsStateArray = (IBooleanParameterArray)DataDictionary.SafeGet("ORFS ModStateArray_" + loopstr);
@@ -628,7 +628,7 @@ namespace BriroDor.Measurements.CombinedGsm
                 // local arrays.
                 int numTransOffsets = 0;
 
-                if (machMeasType != MeasType.ModulationOnly)
+                if (machMeasType != MAC.Orfs.MeasType.ModulationOnly)
                 {
                     var transOffsFreqArray = (IFrequencyParameterArray)DataDictionary.SafeGet("ORFS TransFreqOffsArray_" + loopstr);
                     var transOffsStateArray = (IBooleanParameterArray)DataDictionary.SafeGet("ORFS TransStateArray_" + loopstr);

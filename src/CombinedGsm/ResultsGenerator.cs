@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using BriroDor.InstInterfaces;
 using BriroDor.Licensing;
 using BriroDor.Measurements;
@@ -726,7 +727,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
             MAC.CombinedGsm.RadioFormatType[] radioFormat = m_MacMeas.RadioFormat;
 
-            MeasType measType = m_MacMeas.MeasTypeSelection;
+            MAC.Orfs.MeasType measType = m_MacMeas.MeasTypeSelection;
 
             bool[] isGsmByFreqIndex = m_isGsmByFreqIndex;
             // This clears m_isGsmByFreqIndex itself, because the local is the same array.
@@ -943,7 +944,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
                if (orfsState)
                {
-                  if (measType != MeasType.TransientOnly)
+                  if (measType != MAC.Orfs.MeasType.TransientOnly)
                   {
                      int saveOffsetIdx = scalarResultsIndex;
                      if (((IBooleanParameter)m_OrfsMeasSelArray[1]).Value && ((IBooleanParameter)m_ModStateArray[freqIndex][0]).Value)
@@ -989,7 +990,7 @@ namespace BriroDor.Measurements.CombinedGsm
                      m_orfsModLocByFreqIndex[freqIndex] = saveOffsetIdx;
                   }
 
-                  if (measType != MeasType.ModulationOnly)
+                  if (measType != MAC.Orfs.MeasType.ModulationOnly)
                   {
                      int saveOffsetIdx = scalarResultsIndex;
                      if (((IBooleanParameter)m_OrfsMeasSelArray[1]).Value && ((IBooleanParameter)m_TransStateArray[freqIndex][0]).Value)
@@ -1551,7 +1552,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
       internal void SetScalarResult67()
       {
-         if (!m_MacMeas.CaptureSuccess || m_MacMeas.MeasTypeSelection ==  MeasType.TransientOnly)
+         if (!m_MacMeas.CaptureSuccess || m_MacMeas.MeasTypeSelection ==  MAC.Orfs.MeasType.TransientOnly)
          {
             m_traceArray[6].Value = m_InvalidResult;
             m_traceArray[7].Value = m_InvalidResult;
@@ -1570,7 +1571,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
       internal void SetScalarResult89()
       {
-         if (!m_MacMeas.CaptureSuccess || m_MacMeas.MeasTypeSelection ==  MeasType.ModulationOnly)
+         if (!m_MacMeas.CaptureSuccess || m_MacMeas.MeasTypeSelection ==  MAC.Orfs.MeasType.ModulationOnly)
          {
             m_traceArray[8].Value = m_InvalidResult;
             m_traceArray[9].Value = m_InvalidResult;
@@ -2148,7 +2149,7 @@ namespace BriroDor.Measurements.CombinedGsm
          }
 
          MAC.Orfs.ModAverage modAvg     = m_MacMeas.ModulationAverageMethod;
-         MeasType   measType   = m_MacMeas.MeasTypeSelection;
+         MAC.Orfs.MeasType   measType   = m_MacMeas.MeasTypeSelection;
 
          if (!averageState || averageCounter == 1)
          {
@@ -2172,7 +2173,7 @@ namespace BriroDor.Measurements.CombinedGsm
 
             int offsetStart = 60*config;
 
-            if (measType != MeasType.TransientOnly)
+            if (measType != MAC.Orfs.MeasType.TransientOnly)
             {
                numberOfOffsets = m_MacMeas.NumModOffsets[config];
                for (int offsetCounter = 0; offsetCounter < numberOfOffsets; offsetCounter++)
@@ -2234,7 +2235,7 @@ namespace BriroDor.Measurements.CombinedGsm
                }
             }
 
-            if (measType != MeasType.ModulationOnly)
+            if (measType != MAC.Orfs.MeasType.ModulationOnly)
             {
                numberOfOffsets = m_MacMeas.NumTransOffsets[config];
                for (int offsetCounter = 0; offsetCounter < numberOfOffsets; offsetCounter++)

@@ -134,7 +134,7 @@ namespace BriroDor.Measurements.CombinedGsm
             IEnumParameter measType = _data.SafeGet<IEnumParameter>("ORFS MeasType");
 
             // If measType is Switch Spectrum, turns OFF all Modulation Enable's
-            if ((MeasType)(measType.Value) == BriroDor.MAC.CombinedGsm.MeasType.SwitchSpectrum)
+            if ((MAC.Orfs.MeasType)(measType.Value) == MAC.Orfs.MeasType.SwitchSpectrum)
             {
                 for (int i = 0; i < m_ViewOrfsModEnableArray.Size; i++)
                 {
@@ -203,7 +203,7 @@ namespace BriroDor.Measurements.CombinedGsm
             IEnumParameter measType = _data.SafeGet<IEnumParameter>("ORFS MeasType");
 
             // If measType is Mod., turns  OFF all Trans Enable's
-            if ((MeasType)(measType.Value) == BriroDor.MAC.CombinedGsm.MeasType.ModSpectrum)
+            if ((MAC.Orfs.MeasType)(measType.Value) == MAC.Orfs.MeasType.ModSpectrum)
             {
                 for (int i = 0; i < m_ViewOrfsTransEnableArray.Size; i++)
                 {

@@ -27,6 +27,7 @@ using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Hooks;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Measurements.VSA;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.CombinedWcdma

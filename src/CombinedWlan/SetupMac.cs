@@ -337,7 +337,7 @@ namespace BriroDor.Measurements.CombinedWlan
                         // sample rate. This applies only to STD_N on hardware that has the 40 MHz
                         // or wideband path.
                         m_macMeas.IFBW = 40 * 1000000;
-                        m_macMeas.IFType = PhysicsEnums.IFTypes.WIDEBAND_UNFILTERED;
+                        m_macMeas.IFType = Agilent.Physics.IFTypes.WIDEBAND_UNFILTERED;
                         m_macMeas.ArbitrarySampleRate = true;
                         m_macMeas.ChannelFilterShape = PhysicsEnums.ChannelFilterShapeEnum.Rectangular;
                         currentTransferIFPath = IFPathSelection.ArbitraryIf;
@@ -354,7 +354,7 @@ namespace BriroDor.Measurements.CombinedWlan
                     currentTransferIFPath = IFPathSelection.DualBand;
                     // 25 * 1000000 is a 25 MHz IF on the 50 MHz path with a fixed sample rate.
                     m_macMeas.IFBW = 25 * 1000000;
-                    m_macMeas.IFType = PhysicsEnums.IFTypes.FIFTY_MHZ;
+                    m_macMeas.IFType = Agilent.Physics.IFTypes.FIFTY_MHZ;
                     m_macMeas.ArbitrarySampleRate = false;
                 }
                 else

@@ -24,6 +24,8 @@ namespace BriroDor.Measurements.CombinedWlan
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.Ccl.Api.UI.UIAdapters;
     using Keysight.SA.Data;
+    using IDataObject = Keysight.SA.Data.IDataObject;
+    using DataObject = Keysight.SA.Data.DataObject;
 
     /// <summary>
     ///  Wlan_Combined measurement application class 

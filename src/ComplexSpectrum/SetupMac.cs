@@ -237,7 +237,7 @@ namespace BriroDor.Measurements.ComplexSpectrum {
 
             // Samples are delivered as separate real and imaginary values, which the complex
             // spectrum processing uses.
-            _MacMeas.DataFormat = PhysicsEnums.DataFormat.UnpackedRealImaginary;
+            _MacMeas.DataFormat = Agilent.SAPhysics.SweptBuckets.DataFormat.UnpackedRealImaginary;
 
             double sampleRate = ((IParameter<double>)_data.SafeGet<IFrequencyParameter>("SPEC_SampleRate")).Value;
             // Hardware averaging depends on the sample rate, so it is set up before the rest of
@@ -518,7 +518,7 @@ namespace BriroDor.Measurements.ComplexSpectrum {
                 // An averaging count of 0 or 1 means plain sampling with one accumulation.
                 if (hwAvg <= 1) {
                     _MacMeas.AccumulationCount = 1;
-                    _MacMeas.AccumulationMode = PhysicsEnums.AccumulationMode.Sample;
+                    _MacMeas.AccumulationMode = MAC.AccumulationMode.Sample;
                     return;
                 }
                 // When the averaging condition fails, an advisory is posted and the accumulation
@@ -528,7 +528,7 @@ namespace BriroDor.Measurements.ComplexSpectrum {
                     messageService.PostAdvisoryMsg(ApplicationResourceHelper.GetMessage(CommonResources.HwAvgValueReduced));
                     return;
                 }
-                _MacMeas.AccumulationMode = PhysicsEnums.AccumulationMode.Period;
+                _MacMeas.AccumulationMode = MAC.AccumulationMode.Period;
                 _MacMeas.AccumulationCount = hwAvg;
 
                 ActiveIFDatabase activeIFDB = _data.SafeGet<ActiveIFDatabase>("ActiveIFDB");

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 using BriroDor.Application;
 using BriroDor.Utils;
 using BriroDor.Types;

@@ -665,7 +665,7 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
             m_CenterFreq.FormatString = "{0:A11}Hz";
             m_CenterFreq.Key = "Center Frequency";
             DataDictionary.Add("Center Frequency", m_CenterFreq);
-            m_CenterFreq.DisplayName = ResourceCatalog.SoftpanelResources.CenterFreq;
+            m_CenterFreq.DisplayName = Application.ResourceCatalog.SoftpanelResources.CenterFreq;
             InputFreqSetParameter inputFreqSetParameter = m_CenterFreq as InputFreqSetParameter;
             // When the platform center frequency parameter is used, the RF and BBIQ inputs keep
             // separate limits and defaults. The RF default is 666 MHz.
@@ -696,7 +696,7 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
                 m_CenterFreq.DefaultValue = (double)m_platformDB["CFDefault"];
                 m_CenterFreq.Value = m_CenterFreq.DefaultValue;
                 m_CenterFreq.SaveRecallType = SaveRecallType.NonSavRcl;
-                m_CenterFreq.DisplayName = ResourceCatalog.SoftpanelResources.CenterFreq;
+                m_CenterFreq.DisplayName = Application.ResourceCatalog.SoftpanelResources.CenterFreq;
             }
 
             if (inputFreqSetParameter != null)
@@ -723,7 +723,7 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
             }
             m_centerFreqStep.Accuracy = AccuracyFactory.Complex(ComplexAllocation.Modulation);
             m_centerFreqStep.FormatString = "{0:A11}Hz";
-            m_centerFreqStep.DisplayName = ResourceCatalog.SoftpanelResources.CFStep;
+            m_centerFreqStep.DisplayName = Application.ResourceCatalog.SoftpanelResources.CFStep;
             m_centerFreqStep.DefaultValue = 8e6;
             m_centerFreqStep.MaxValue = 50e9;
             m_centerFreqStep.MinValue = 100;

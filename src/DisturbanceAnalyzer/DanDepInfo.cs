@@ -18,6 +18,8 @@ using Keysight.Ccl.Api.UI.Scpi;
 using ScpiCommand = Keysight.SA.Data.DeprecatedScpiAttribute;
 using BriroDor.Names;
 using Keysight.SA.Data;
+using BriroDor.Names;
+using Keysight.SA.Data;
 #else
 #endif
 

@@ -26,7 +26,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
     using BriroDor.Types;
     using BriroDor.Utils;
     using BriroDor.Vsa.Interfaces;
-    using Common.DR;
+    using global::Common.DR;
 
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.SA.Data;
@@ -932,7 +932,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                 new ScpiViewSwitchDepInfo(DataDictionary.SafeGet<IParameter>(NameStrings.View),
                                           "ScpiViewSwitchDepInfo"));
 
-            DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.ShowAnalysisGraph, false));
+            DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.ShowAnalysisGraph, false));
 
             Dictionary<Enum, string > textValues= new Dictionary<Enum, string>();
             textValues.Add(View.Normal, "Normal");
@@ -958,7 +958,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             {
                 if (DataDictionary.Contains(name) && (DependencyResolver.GetDependencyInfo(name, false) == null))
                 {
-                    base.DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, name, false));
+                    base.DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, name, false));
                 }
             }
         }

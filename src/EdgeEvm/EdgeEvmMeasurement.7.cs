@@ -26,6 +26,7 @@ using GsmDemodSchemeType = BriroDor.MAC.DIMacGeneratedData.SchemeTypeWrapper.Gsm
 using Keysight.SA.Hooks;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

@@ -1,6 +1,7 @@
 using System;
 using BriroDor.Application;
 using System.Diagnostics;
+using Trace = System.Diagnostics.Trace;
 using BriroDor.GpsaEngine;
 using BriroDor.MAC;
 using BriroDor.StateMachine;

@@ -2,7 +2,7 @@ using BriroDor.InstInterfaces;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using System;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

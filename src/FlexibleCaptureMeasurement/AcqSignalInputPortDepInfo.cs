@@ -1,7 +1,7 @@
 using BriroDor.InstInterfaces;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
 
     /// <summary>

@@ -468,7 +468,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chA.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
             }
-            chA.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
+            chA.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
             chA.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
             chA.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
             channelParametersTable.Add(chA.Name, chA);
@@ -512,7 +512,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chB.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
             }
-            chB.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
+            chB.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
             chB.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
             chB.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.A].Value;
             channelParametersTable.Add(chB.Name, chB);
@@ -555,7 +555,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chC.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
             }
-            chC.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
+            chC.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
             chC.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
             chC.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
             channelParametersTable.Add(chC.Name, chC);
@@ -595,7 +595,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chD.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
             }
-            chD.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
+            chD.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
             chD.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
             chD.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.B].Value;
             channelParametersTable.Add(chD.Name, chD);
@@ -636,7 +636,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chE.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
             }
-            chE.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
+            chE.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
             chE.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
             chE.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
             channelParametersTable.Add(chE.Name, chE);
@@ -676,7 +676,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chF.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
             }
-            chF.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
+            chF.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
             chF.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.C].Value;
             chF.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.C].Value;            
             channelParametersTable.Add(chF.Name, chF);
@@ -716,7 +716,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chG.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
             }
-            chG.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
+            chG.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
             chG.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
             chG.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
             channelParametersTable.Add(chG.Name, chG);
@@ -756,7 +756,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chH.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
             }
-            chH.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
+            chH.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
             chH.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
             chH.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.D].Value;
             channelParametersTable.Add(chH.Name, chH);
@@ -797,7 +797,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chI.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
             }
-            chI.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
+            chI.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
             chI.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
             chI.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
             channelParametersTable.Add(chI.Name, chI);
@@ -837,7 +837,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chJ.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
             }
-            chJ.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
+            chJ.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
             chJ.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
             chJ.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.E].Value;
             channelParametersTable.Add(chJ.Name, chJ);
@@ -877,7 +877,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chK.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
             }
-            chK.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
+            chK.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
             chK.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
             chK.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
             channelParametersTable.Add(chK.Name, chK);
@@ -917,7 +917,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 chL.VideoBW = OffsetVideoBandwidth[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
             }
-            chL.FilterType = (FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
+            chL.FilterType = (BriroDor.MAC.AclrEnum.FilterType)OffsetFilterType[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
             chL.RrcFilterState = OffsetMethod[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
             chL.RrcFilterAlpha = OffsetFilterAlpha[(int)BriroDor.Measurements.Acpr.Offset.F].Value;
             channelParametersTable.Add(chL.Name, chL);

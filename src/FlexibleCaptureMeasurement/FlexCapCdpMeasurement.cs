@@ -2,6 +2,7 @@ using System;
 using BriroDor.MAC.Sequencer;
 using Keysight.SA.Data;
 using BriroDor.Measurements.CodeDomainWcdma;
+using DemodBitsPackModeType = BriroDor.Measurements.CodeDomainWcdma.DemodBitsPackModeType;
 using BriroDor.MAC;
 using BriroDor.Utils;
 using BriroDor.Measurements.TestModel;

@@ -4,6 +4,11 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
 using BriroDor.CSP.ImplementationExtensions;
 using static BriroDor.Measurements.StateFactoryTdscdmaModeSetup;
+using EnumSyncType = BriroDor.Measurements.StateFactoryTdscdmaModeSetup.EnumSyncType;
+using EnumSpectrum = BriroDor.Measurements.StateFactoryTdscdmaModeSetup.EnumSpectrum;
+using EnumModFormat = BriroDor.Measurements.StateFactoryTdscdmaModeSetup.EnumModFormat;
+using EnumEvmResultIqOffset = BriroDor.Measurements.StateFactoryTdscdmaModeSetup.EnumEvmResultIqOffset;
+using EnumAnalysisTimeSlot = BriroDor.Measurements.StateFactoryTdscdmaModeSetup.EnumAnalysisTimeSlot;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

@@ -195,37 +195,37 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                     if (isActiveSetThresholdAuto)
                     {
                         // AUTO
-                        wcdmaLBerInterface.ActiveIDMode = (int)WcdmaDemodCommon.ActiveIDModeType.AUTO;
+                        wcdmaLBerInterface.ActiveIDMode = (int)GpsaTypes.ActiveIDModeType.AUTO;
                     }
                     else
                     {
                         // MANUAL
-                        wcdmaLBerInterface.ActiveIDMode = (int)WcdmaDemodCommon.ActiveIDModeType.MANUAL;
+                        wcdmaLBerInterface.ActiveIDMode = (int)GpsaTypes.ActiveIDModeType.MANUAL;
                         // The threshold is only sent in manual mode; in auto mode the previous
                         // value stays on the interface.
                         wcdmaLBerInterface.ActiveIDPowerThresholdInDB = (float)m_activeSetThreshold.Value;
                     }
 
                     // ModFormat Mode is always Auto
-                    wcdmaLBerInterface.ModFormatIDMode = (int)WcdmaDemodCommon.ModFormatIDModeType.AUTO;
+                    wcdmaLBerInterface.ModFormatIDMode = (int)MAC.Cdma2kDemodCommon.ModFormatIDModeType.AUTO;
                 }
                 else if (symbolBoundaryTpe == TestModelWcdmaBsType.Custom)
                 {
                     // USER_ENTRY
-                    wcdmaLBerInterface.ActiveIDMode = (int)WcdmaDemodCommon.ActiveIDModeType.USER_ENTRY;
+                    wcdmaLBerInterface.ActiveIDMode = (int)GpsaTypes.ActiveIDModeType.USER_ENTRY;
                     wcdmaLBerInterface.ActiveFlagUserEntryV = FlexCapCommonFunctions.GetCustomActiveFlagUserEntryV(m_Dict, isBaseCap, minSpreadingCodeLevel);
 
-                    wcdmaLBerInterface.ModFormatIDMode = (int)WcdmaDemodCommon.ModFormatIDModeType.USER_ENTRY;
+                    wcdmaLBerInterface.ModFormatIDMode = (int)MAC.Cdma2kDemodCommon.ModFormatIDModeType.USER_ENTRY;
                     // With user entry the modulation format list is sent empty.
                     wcdmaLBerInterface.ModFormatUserEntryV = new float[0];
                 }
                 else
                 {
                     // USER_ENTRY
-                    wcdmaLBerInterface.ActiveIDMode = (int)WcdmaDemodCommon.ActiveIDModeType.USER_ENTRY;
+                    wcdmaLBerInterface.ActiveIDMode = (int)GpsaTypes.ActiveIDModeType.USER_ENTRY;
                     wcdmaLBerInterface.ActiveFlagUserEntryV = FlexCapCommonFunctions.GetStandardActiveFlagUserEntryV(symbolBoundaryTpe, minSpreadingCodeLevel);
 
-                    wcdmaLBerInterface.ModFormatIDMode = (int)WcdmaDemodCommon.ModFormatIDModeType.USER_ENTRY;
+                    wcdmaLBerInterface.ModFormatIDMode = (int)MAC.Cdma2kDemodCommon.ModFormatIDModeType.USER_ENTRY;
                     wcdmaLBerInterface.ModFormatUserEntryV = new float[0];
                 }
             }
@@ -239,24 +239,24 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                     if (isActiveSetThresholdAuto)
                     {
                         // AUTO
-                        wcdmaLBerInterface.ActiveIDMode = (int)WcdmaDemodCommon.ActiveIDModeType.AUTO;
+                        wcdmaLBerInterface.ActiveIDMode = (int)GpsaTypes.ActiveIDModeType.AUTO;
                     }
                     else
                     {
                         // MANUAL
-                        wcdmaLBerInterface.ActiveIDMode = (int)WcdmaDemodCommon.ActiveIDModeType.MANUAL;
+                        wcdmaLBerInterface.ActiveIDMode = (int)GpsaTypes.ActiveIDModeType.MANUAL;
                         wcdmaLBerInterface.ActiveIDPowerThresholdInDB = (float)m_activeSetThreshold.Value;
                     }
                 }
                 else
                 {
                     // USER_ENTRY
-                    wcdmaLBerInterface.ActiveIDMode = (int)WcdmaDemodCommon.ActiveIDModeType.USER_ENTRY;
+                    wcdmaLBerInterface.ActiveIDMode = (int)GpsaTypes.ActiveIDModeType.USER_ENTRY;
                     wcdmaLBerInterface.ActiveFlagUserEntryV = FlexCapCommonFunctions.GetCustomActiveFlagUserEntryV(m_Dict, isBaseCap, minSpreadingCodeLevel);
                 }
 
                 // ModFormat Mode is always Auto
-                wcdmaLBerInterface.ModFormatIDMode = (int)WcdmaDemodCommon.ModFormatIDModeType.AUTO;
+                wcdmaLBerInterface.ModFormatIDMode = (int)MAC.Cdma2kDemodCommon.ModFormatIDModeType.AUTO;
             }
 
             // -- Sync Type

@@ -5,6 +5,7 @@ using BriroDor.Application;
 using BriroDor.Common;
 using BriroDor.Physics;
 using System.Diagnostics;
+using Trace = System.Diagnostics.Trace;
 using BriroDor.Instrument;
 using BriroDor.Types;
 using BriroDor.Dsp;

@@ -286,7 +286,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
                 // When MeasType is Both, the modulation entries and then the switching entries are
                 // registered, so the modulation rows always come first for a step.
-                if (((MAC.Orfs.MeasType)MeasType.Value == Orfs.MeasType.ModOnly) || ((MAC.Orfs.MeasType)MeasType.Value == Orfs.MeasType.Both))
+                if (((MAC.Orfs.MeasType)MeasType.Value == MAC.Orfs.MeasType.ModOnly) || ((MAC.Orfs.MeasType)MeasType.Value == MAC.Orfs.MeasType.Both))
                 {
                     // Due to some reason, the values from the IListParameter like CustomModFreqList.Value[0] is not giving the
                     // same value for the Reference case. It is just giving 1 and not the actual overall value because we are
@@ -371,7 +371,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
                 // Switching uses the transmission lists and the separate OrfsSwitchingRef id for
                 // its reference row.
-                if (((MAC.Orfs.MeasType)MeasType.Value == Orfs.MeasType.SwitchingOnly) || ((MAC.Orfs.MeasType)MeasType.Value == Orfs.MeasType.Both))
+                if (((MAC.Orfs.MeasType)MeasType.Value == MAC.Orfs.MeasType.SwitchingOnly) || ((MAC.Orfs.MeasType)MeasType.Value == MAC.Orfs.MeasType.Both))
                 {
                     string CustomSwitchRefRbw = FlexCapCommonFunctions.FormatFrequency((double)CustomTransResBwList.Value[0], 3);
                     m_SAMManager.AddMeasInfo(GetMeasurementInfo(Category, "Swt, Ref, RBW: " + CustomSwitchRefRbw,

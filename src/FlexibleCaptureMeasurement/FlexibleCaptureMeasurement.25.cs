@@ -8,6 +8,7 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 using BriroDor.Application;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

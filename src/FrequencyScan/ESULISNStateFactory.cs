@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.FrequencyScan {
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
 
-    using Common.DR;
+    using global::Common.DR;
 
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;

@@ -9,6 +9,7 @@ using Keysight.Ccl.Api.UI;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Table = System.Web.UI.WebControls.Table;
 using System.Drawing;
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -15,6 +15,7 @@ using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;
 using Agilent.SAPhysics;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using Keysight.SA.Hooks;
 using System;
 using System.Collections;

@@ -17,6 +17,7 @@ namespace BriroDor.Measurements.FrequencyScan
     using BriroDor.Utils;
     using Keysight.SA.AppCommon;
     using Keysight.SA.Data;
+    using DataObject = Keysight.SA.Data.DataObject;
     using Keysight.SA.Hooks;
     using ScpiNode = Keysight.Ccl.Api.UI.Scpi.ScpiNode;
     using ScpiCommand = Keysight.Ccl.Api.UI.Scpi.ScpiCommand;

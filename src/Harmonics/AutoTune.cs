@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Diagnostics;
+using Trace = System.Diagnostics.Trace;
 
 using BriroDor.Instrument.Shared;
 using BriroDor.GPSA;

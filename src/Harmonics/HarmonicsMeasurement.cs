@@ -36,6 +36,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 
 using Common.DR;
 using BriroDor.Measurements.VSA;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 
 
 namespace BriroDor.Measurements.Harmonics

@@ -31,6 +31,7 @@ using System.Threading;
 using System.Diagnostics;
 using Agilent.Physics;
 using BriroDor.Measurements.VSA;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 using BriroDor.Names;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 

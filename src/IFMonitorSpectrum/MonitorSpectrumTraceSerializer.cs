@@ -18,6 +18,7 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using Keysight.SA.Hooks;
 using DisplayNames = BriroDor.Measurements.Lte.DisplayNames;
 

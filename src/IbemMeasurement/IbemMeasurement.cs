@@ -1389,29 +1389,29 @@ namespace BriroDor.Measurements.IbemMeasurement
             {
                 case PeriodTrigSyncSource.TriggerSystem:
                     m_sweepMacMeas.FrameTriggerSyncSource = 
-                        PhysicsEnums.PeriodTrigSyncSource.triggerSystem;
+                        Types.PeriodTrigSyncSource.triggerSystem;
                     break;
                 case PeriodTrigSyncSource.External1:
                     m_sweepMacMeas.FrameTriggerSyncSource =
-                        PhysicsEnums.PeriodTrigSyncSource.external1;
+                        Types.PeriodTrigSyncSource.external1;
                     m_sweepMacMeas.GateLevel =
                         _dataDictionary.SafeGet<IDoubleParameter>("External1 Trigger Level").Value;
                     break;
                 case PeriodTrigSyncSource.External2:
                     m_sweepMacMeas.FrameTriggerSyncSource =
-                        PhysicsEnums.PeriodTrigSyncSource.external2;
+                        Types.PeriodTrigSyncSource.external2;
                     m_sweepMacMeas.GateLevel =
                         _dataDictionary.SafeGet<IDoubleParameter>("External2 Trigger Level").Value;
                     break;
                 case PeriodTrigSyncSource.RfBurst:
                     m_sweepMacMeas.FrameTriggerSyncSource =
-                        PhysicsEnums.PeriodTrigSyncSource.RfBurst;
+                        Types.PeriodTrigSyncSource.RfBurst;
                     m_sweepMacMeas.GateLevel =
                         _dataDictionary.SafeGet<IDoubleParameter>("RFBurst Trigger Level Abs").Value;
                     break;
                 default:
                     m_sweepMacMeas.FrameTriggerSyncSource =
-                        PhysicsEnums.PeriodTrigSyncSource.triggerSystem;
+                        Types.PeriodTrigSyncSource.triggerSystem;
                     break;
             }
             m_sweepMacMeas.FrameTriggerPeriod = _dataDictionary.SafeGet<ITimeParameter>("Periodic Timer Period").Value;
@@ -1435,10 +1435,10 @@ namespace BriroDor.Measurements.IbemMeasurement
     switch ((GateControl)m_gateControl.Value)
     {
         case GateControl.Edge:
-            m_sweepMacMeas.GateControl = PhysicsEnums.GateControl.edge;
+            m_sweepMacMeas.GateControl = Types.GateControl.edge;
             break;
         case GateControl.Level:
-            m_sweepMacMeas.GateControl = PhysicsEnums.GateControl.level;
+            m_sweepMacMeas.GateControl = Types.GateControl.level;
             break;
     }
 

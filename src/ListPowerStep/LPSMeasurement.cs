@@ -19,6 +19,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Measurements.Misc;
@@ -33,6 +34,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using System.Windows.Forms;
 using BriroDor.Serialize;
 using BriroDor.Measurements.VSA;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 
 namespace BriroDor.Measurements.ListPowerStep
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using BriroDor.MAC;
 using BriroDor.MAC.LteAdv;
 using BriroDor.MAC.Msr;

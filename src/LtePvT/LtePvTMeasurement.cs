@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using Trace = System.Diagnostics.Trace;
 using System.ComponentModel;
 using System.Globalization;
 using System.Threading;
@@ -26,6 +27,7 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Measurements.VSA;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 using results = BriroDor.Measurements.Results;
 using resources = BriroDor.Application.ApplicationResourceHelper;
 

@@ -7,6 +7,7 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

@@ -319,7 +319,7 @@ namespace BriroDor.Measurements.Misc
                     // leaves the result at Free Run.
                     int trigLine = pxiTriggerSource != null ? pxiTriggerSource.Value :-1;
 
-                    Types.TriggerSource retVal = BriroDor.MAC.PhysicsEnums.TriggerSource.FreeRun;
+                    Types.TriggerSource retVal = Types.TriggerSource.FreeRun;
 
                     switch (trigLine)
                     {

@@ -35,6 +35,7 @@ using Common.DR;
 using Xsa.Measurement.Core;
 using Agilent.Physics;
 using BriroDor.Measurements.VSA;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

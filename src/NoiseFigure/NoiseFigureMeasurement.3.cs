@@ -34,7 +34,7 @@ namespace BriroDor.Measurements.NoiseFigure
             DependencyResolver.StateLock = DataObject.SyncRoot;
 
             //pure
-            DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(
+            DependencyResolver.Add(new VSA.PureSuperiorDepInfo(
                 DataDictionary, "Resolution Band Width"));
             // This dep info is given the measurement itself as well as the dictionary, so its rule
             // can reach measurement state beyond the parameters.
@@ -108,7 +108,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
             // Registers "Internal Preamp Auto" as a pure superior so the internal preamp advisor
             // below can name it as a dependency.
-            DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary,
+            DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary,
                                "Internal Preamp Auto", "Internal Preamp Auto"));
             // The advisor always depends on the USB preamp connection and the auto flag; the
             // signal path entries are added only when a signal path configuration exists, matching
@@ -201,28 +201,28 @@ namespace BriroDor.Measurements.NoiseFigure
             {
                 // Each meter view reference value and scale per division is a pure superior, so
                 // user edits to one trace's scale are kept as set and other rules only read them.
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewNfigYRefValue));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewNfacYRefValue));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewGainYRefValue));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewYfacYRefValue));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewTeffYRefValue));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewPHotYRefValue));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewPColdYRefValue));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewNfigYRefValue));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewNfacYRefValue));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewGainYRefValue));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewYfacYRefValue));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewTeffYRefValue));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewPHotYRefValue));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewPColdYRefValue));
 
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewNfigYScalePerDiv));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewNfacYScalePerDiv));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewGainYScalePerDiv));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewYfacYScalePerDiv));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewTeffYScalePerDiv));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewPHotYScalePerDiv));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewPColdYScalePerDiv));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewNfigYScalePerDiv));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewNfacYScalePerDiv));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewGainYScalePerDiv));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewYfacYScalePerDiv));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewTeffYScalePerDiv));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewPHotYScalePerDiv));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.meterViewPColdYScalePerDiv));
 
                 // These two rules are registered after the pure superiors for every meter view key
                 // they read.
                 DependencyResolver.Add(new MeterViewYRefValueDepInfo(DataDictionary, this));
                 DependencyResolver.Add(new MeterViewScalePerDivDepInfo(DataDictionary, this));
 
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.MarkerTable));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.MarkerTable));
 
                 // Maps each view type to the name of the view to show; a view type missing from
                 // this table has no view name to switch to.
@@ -253,8 +253,8 @@ namespace BriroDor.Measurements.NoiseFigure
                         ViewNameTable = viewNameTable
                     });
 
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.Trace1DataType));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.Trace2DataType));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.Trace1DataType));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.Trace2DataType));
 
                 // One show-result rule per trace data type; each one links its show flag to the
                 // matching NFTraceDataType.
@@ -293,7 +293,7 @@ namespace BriroDor.Measurements.NoiseFigure
                         };
                     foreach (var s in meterViewScalesRange)
                     {
-                        DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, s));
+                        DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, s));
                     }
                     // The top and bottom Y scale values are separate rules that differ only by the
                     // top flag.
@@ -306,8 +306,8 @@ namespace BriroDor.Measurements.NoiseFigure
             // the conditional dependency lists for attenuation and the internal preamp above.
             if (m_SignalPathConfig != null)
             {
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.SignalPathConfig));
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.SignalPathConfigAttenResults));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.SignalPathConfig));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.SignalPathConfigAttenResults));
                 DependencyResolver.Add(new SignalPathOnOffListDepInfo(DataDictionary));
                 DependencyResolver.Add(new SignalPathUserDefinedOnOffDepInfo(DataDictionary));
                 DependencyResolver.Add(new SignalPathUserDefinedUsbPaDepInfo(DataDictionary));

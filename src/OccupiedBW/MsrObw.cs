@@ -13,6 +13,7 @@ using BriroDor.GPSA.Rules;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements.ChannelPower;
+using SweepTimeRule = BriroDor.Measurements.ChannelPower.SweepTimeRule;
 using BriroDor.Measurements.Msr;
 using BriroDor.Msr;
 using BriroDor.Types;

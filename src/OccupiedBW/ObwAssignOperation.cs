@@ -51,10 +51,10 @@ namespace BriroDor.Measurements.OccupiedBW
               // "ResolutionBWType" at its previous value.
               switch ((FilterType)bwType.Value)
               {
-                  case FilterType.Gaussian:
+                  case BriroDor.Types.FilterType.Gaussian:
                       setupAssistant.MacVariables["ResolutionBWType"].Value = "Gaussian";
                       break;
-                  case FilterType.Flattop:
+                  case BriroDor.Types.FilterType.Flattop:
                       setupAssistant.MacVariables["ResolutionBWType"].Value = "Flattop";
                       break;
               }

@@ -390,7 +390,7 @@ namespace BriroDor.Measurements.Orfs
         {
             IIntParameter trigLine = DataDictionary.SafeGet("Pxi Backplane Trigger Line") as IIntParameter;
             int backEdgeTrig = trigLine != null ? trigLine.Value : -1;
-            Types.PeriodTrigSyncSource rtnPxiSrc = PhysicsEnums.PeriodTrigSyncSource.Pxi0;
+            Types.PeriodTrigSyncSource rtnPxiSrc = Types.PeriodTrigSyncSource.Pxi0;
             switch (backEdgeTrig)
             {
                 case 0:

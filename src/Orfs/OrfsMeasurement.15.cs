@@ -41,6 +41,7 @@ using System.Threading;
 using BriroDor.Instrument.Shared;
 using Agilent.Physics;
 using BriroDor.Instrument.Shared;
+using BriroDor.Instrument.Shared;
 
 namespace BriroDor.Measurements.Orfs
 {
@@ -144,7 +145,7 @@ namespace BriroDor.Measurements.Orfs
             // The external gain is passed twice: negated as an attenuation and unchanged as an
             // amplitude adjustment. Both come from the same dictionary lookup.
             m_macMeas.ExternalAtten = -1 * InputOutputUtility.GetExtGainValue(_dataDictionary, true);
-            m_macMeas.AmplitudeAdjustment = BriroDor.MAC.Orfs.InputOutputUtility.GetExtGainValue(_dataDictionary, true);
+            m_macMeas.AmplitudeAdjustment = InputOutputUtility.GetExtGainValue(_dataDictionary, true);
 
             m_macMeas.DataSourceLocationType = m_diagDataAcqEventHandlers.PhysicsSourceLocationType;
             m_macMeas.DataSourceLocation = m_diagDataAcqEventHandlers.PhysicsSourceLocation;
@@ -510,28 +511,28 @@ namespace BriroDor.Measurements.Orfs
                             switch (periodicTimerSyncSource)
                             {
                                 case PeriodTrigSyncSource.NONE:
-                                    m_macMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.NONE;
+                                    m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.NONE;
                                     break;
                                 case PeriodTrigSyncSource.EXT1:
-                                    m_macMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.EXT2;
+                                    m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.EXT2;
                                     // The engine's sync-source constants are assigned crosswise:
                                     // EXT1 goes to EXT2 and EXT2 goes to EXT1. The level is read
                                     // from the matching user trigger level.
                                     m_macMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("External1 Trigger Level").Value;// QMM150564
                                     break;
                                 case PeriodTrigSyncSource.EXT2:
-                                    m_macMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.EXT1;
+                                    m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.EXT1;
                                     m_macMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("External2 Trigger Level").Value;// QMM150564
                                     break;
                                 case PeriodTrigSyncSource.RFBURST:
-                                    m_macMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.RFBURST;
+                                    m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.RFBURST;
                                     m_macMeas.GateLevel = GetRfbTriggerLevel();
                                     break;
                                 case PeriodTrigSyncSource.PXI:
                                     m_macMeas.FrameTriggerSyncSource = GetPeriodPxiTrigSource();
                                     break;
                                 default:
-                                    m_macMeas.FrameTriggerSyncSource = PhysicsEnums.PeriodTrigSyncSource.NONE;
+                                    m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.NONE;
                                     break;
                             }
                             m_macMeas.FrameTriggerPeriod = _dataDictionary.SafeGet<ITimeParameter>("Periodic Timer Period").Value;
@@ -563,10 +564,10 @@ namespace BriroDor.Measurements.Orfs
                     switch (gateControl)
                     {
                         case GateControl.EDGE:
-                            m_macMeas.GateControl = PhysicsEnums.GateControl.EDGE;
+                            m_macMeas.GateControl = Types.GateControl.EDGE;
                             break;
                         case GateControl.LEVEL:
-                            m_macMeas.GateControl = PhysicsEnums.GateControl.LEVEL;
+                            m_macMeas.GateControl = Types.GateControl.LEVEL;
                             break;
                     }
 
@@ -596,7 +597,7 @@ namespace BriroDor.Measurements.Orfs
                     Agilent.Physics.PhysicsRequestFactory factory = (Agilent.Physics.PhysicsRequestFactory)service.SAPhysicsRequestFactory;
 
                     // Calculate Sweeptime
-                    BriroDor.GPSA.Rules.SweepTimeRule sweepTimeRule = new BriroDor.GPSA.Rules.SweepTimeRule(factory, Agilent.Physics.DataSource.LocationType.Instrument, false);
+                    BriroDor.GPSA.Rules.SweepTimeRule sweepTimeRule = new BriroDor.GPSA.Rules.SweepTimeRule(factory, Utils.DataSource.LocationType.Instrument, false);
                     double sweepTime = 0;
                     double startFreq = 0;
                     double stopFreq = 0;

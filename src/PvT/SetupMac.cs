@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using BriroDor.Data;
 using BriroDor.Types;
 using BriroDor.Utils;

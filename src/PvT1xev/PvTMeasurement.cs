@@ -1368,7 +1368,7 @@ namespace BriroDor.Measurements.PvT1xev
 
                     // The threshold line is allowed only when burst sync is not Normal, and only
                     // early in averaging or when the last slot held a burst.
-                    if ((!AverageState.Value || (m_pvtAverageCounter.Value < 2) || m_ResultsGenerator.LastBurstFound) && ((MAC.PvT.BurstSyncType)m_BurstSync.Value != BriroDor.MAC.PvT1xev.BurstSyncType.Normal))
+                    if ((!AverageState.Value || (m_pvtAverageCounter.Value < 2) || m_ResultsGenerator.LastBurstFound) && ((MAC.PvT.BurstSyncType)m_BurstSync.Value != MAC.PvT.BurstSyncType.Normal))
                     {
                         //If Average is not on or if the counter is less than 2 or LastBurstFound
                         DataDictionary.SafeGet<IBooleanParameter>("PVT_AllowToShowBurstSearchThresholdLine").Value = true;

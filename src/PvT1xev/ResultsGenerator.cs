@@ -1001,7 +1001,7 @@ namespace BriroDor.Measurements.PvT1xev
 				        }
                         // In Slot sync, only region 0 is mapped. The other regions get no points,
                         // so their results come out as -999.
-                        if ((MAC.PvT.BurstSyncType)m_BurstSync.Value == MacPvT1xev.BurstSyncType.Slot && regionId > 0)
+                        if ((MAC.PvT.BurstSyncType)m_BurstSync.Value == MAC.PvT.BurstSyncType.Slot && regionId > 0)
                         {
                             break; // skip the guard parts.
                         }

@@ -23,12 +23,13 @@ namespace BriroDor.Measurements.Rtsa
     using Agilent.SAPhysics;
     using Agilent.SAPhysics.RealTimeSA;
     using Agilent.TMFramework.GUI.ViewCaptions;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using System;
     using System.Collections;
     using System.Collections.Generic;
     using System.Diagnostics;
+    using Trace = System.Diagnostics.Trace;
     using System.IO;
     using System.Text;
     using System.Threading;

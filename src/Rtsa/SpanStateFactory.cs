@@ -4,8 +4,8 @@ using System.ComponentModel;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
-using BriroDor.GPSA.SpanGroup;
-using BriroDor.GPSA.SpanGroup;
+using static BriroDor.GPSA.SpanGroup;
+using SpanStepProvider = BriroDor.GPSA.SpanGroup.SpanStepProvider;
 
 namespace BriroDor.Measurements.Rtsa
 {

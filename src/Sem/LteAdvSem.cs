@@ -1117,13 +1117,13 @@ namespace BriroDor.Measurements.Sem
             // no reference carrier is built.
             switch(m_ChanRbwFilterType[deviceIndex].Value)
             {
-                case FilterType.Gaussian:
+                case BriroDor.Types.FilterType.Gaussian:
                     measMacFilterType = FilterType.Gaussian;
-                    noiseBwRatio = GetNbwRatio(FilterType.Gaussian, m_ChanResBW[deviceIndex].Value);
+                    noiseBwRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, m_ChanResBW[deviceIndex].Value);
                     break;
-                case FilterType.Flattop:
+                case BriroDor.Types.FilterType.Flattop:
                     measMacFilterType = FilterType.Flattop;
-                    noiseBwRatio = GetNbwRatio(FilterType.Flattop, m_ChanResBW[deviceIndex].Value);
+                    noiseBwRatio = GetNbwRatio(BriroDor.Types.FilterType.Flattop, m_ChanResBW[deviceIndex].Value);
                     break;
                 default:
                     AssertUtil.DebugAssert("LteAdvSem.SetMacChannelParameters", false, "Unknown FilterType", "Unknown FilterType: " + m_ChanRbwFilterType[deviceIndex].Value);
@@ -2507,20 +2507,20 @@ namespace BriroDor.Measurements.Sem
                                             (ServiceLoModeType)offsetLoModeArray[i].Value,
                                             (ServiceLoModeType)offsetLoModeFftArray[i].Value );
                         offset.AverageType = ConvertAverageType((SemAverageType)this._offsetAverageType.Value);
-                        switch ((FilterType)offsetRbwFilterType[i].Value)
+                        switch ((BriroDor.Types.FilterType)offsetRbwFilterType[i].Value)
                         {
-                            case FilterType.Gaussian:
+                            case BriroDor.Types.FilterType.Gaussian:
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Gaussian;
-                                offset.NoiseBWRatio = GetNbwRatio(FilterType.Gaussian, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
                                 break;
-                            case FilterType.Flattop:
+                            case BriroDor.Types.FilterType.Flattop:
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Flattop;
-                                offset.NoiseBWRatio = GetNbwRatio(FilterType.Flattop, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Flattop, offsetResolutionBWArray[i].Value);
                                 break;
                             default:
                                 AssertUtil.DebugAssert("Unknown Filter Type", false, "", "");
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Gaussian;
-                                offset.NoiseBWRatio = GetNbwRatio(FilterType.Gaussian, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
                                 break;
                         }
                         offset.VideoBW = offsetVideoBWArray[i].Value;
@@ -2612,20 +2612,20 @@ namespace BriroDor.Measurements.Sem
                                             (ServiceLoModeType)offsetLoModeArray[i].Value,
                                             (ServiceLoModeType)offsetLoModeFftArray[i].Value );
                         offset.AverageType = ConvertAverageType((SemAverageType)this._offsetAverageType.Value);
-                        switch ((FilterType)offsetRbwFilterType[i].Value)
+                        switch ((BriroDor.Types.FilterType)offsetRbwFilterType[i].Value)
                         {
-                            case FilterType.Gaussian:
+                            case BriroDor.Types.FilterType.Gaussian:
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Gaussian;
-                                offset.NoiseBWRatio = GetNbwRatio(FilterType.Gaussian, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
                                 break;
-                            case FilterType.Flattop:
+                            case BriroDor.Types.FilterType.Flattop:
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Flattop;
-                                offset.NoiseBWRatio = GetNbwRatio(FilterType.Flattop, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Flattop, offsetResolutionBWArray[i].Value);
                                 break;
                             default:
                                 AssertUtil.DebugAssert("Unknown Filter Type", false, "", "");
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Gaussian;
-                                offset.NoiseBWRatio = GetNbwRatio(FilterType.Gaussian, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
                                 break;
                         }
                         offset.VideoBW = offsetVideoBWArray[i].Value;

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using IContainer = System.ComponentModel.IContainer;
 using System.Windows.Forms;
 using BriroDor.Graph;
 using BriroDor.InstInterfaces;
@@ -7,6 +8,7 @@ using BriroDor.Utils;
 using BriroDor.Application.Controls;
 using BriroDor.Measurements.Msr;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using CarrierFreqAnnotType = BriroDor.Graph.CarrierInfoTable.CarrierFreqAnnotType;
 using RefType = BriroDor.MAC.Sem.RefType;
 

@@ -10,7 +10,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
-using Common.Validation;using BriroDor.ExternalResources.ExternalResourceUtilities;
+using BriroDor.ExternalResources.ExternalResourceUtilities;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Sem

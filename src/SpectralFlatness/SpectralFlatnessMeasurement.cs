@@ -19,6 +19,7 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.WlanEvm;
+using YRefPosition = BriroDor.Measurements.WlanEvm.YRefPosition;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Utils;

@@ -4,6 +4,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Measurements.WlanEvm;
+using YRefPosition = BriroDor.Measurements.WlanEvm.YRefPosition;
 
 namespace BriroDor.Measurements.SpectralFlatness
 {

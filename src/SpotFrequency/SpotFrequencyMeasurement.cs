@@ -428,7 +428,7 @@ namespace BriroDor.Measurements.SpotFrequency
 			
             if (PhaseNoiseLicenseUtils.IsOptionBFPLicensed)
             {
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.MinCarrierPower, false));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.MinCarrierPower, false));
                 nonClippingAutorestartListDepInfos.Add(NameStrings.MinCarrierPower);
             }
             if (m_noiseFloorExtension != null)

@@ -98,7 +98,7 @@ namespace BriroDor.Measurements.StateFactories
 					IEnumParameterArray markerMode = _data["MarkerMode"] as IEnumParameterArray;
 					// Only a marker that is off is switched on and moved, so an existing marker
 					// position is never overwritten.
-					if( (Types.MarkerMode)markerMode[selectMarkerIndex].Value == BriroDor.GPSA.MarkerMode.Off)
+					if( (Types.MarkerMode)markerMode[selectMarkerIndex].Value == Types.MarkerMode.Off)
 					{
 						markerMode[selectMarkerIndex].Value = Types.MarkerMode.Normal;
 						markerArray[selectMarkerIndex].Value = cf.Value;

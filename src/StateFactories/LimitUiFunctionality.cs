@@ -20,6 +20,7 @@ using Keysight.Ccl.Api.Utils;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using BriroDor.Measurements.LogPlot;
+using WhichLimit = BriroDor.Measurements.LogPlot.WhichLimit;
 
 namespace BriroDor.Measurements.StateFactories
 {

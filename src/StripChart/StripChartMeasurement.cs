@@ -18,6 +18,7 @@ namespace BriroDor.Measurements.StripChart
     using BriroDor.Application;
     using Agilent.Common.MemoryManager;
     using Keysight.SA.Data;
+    using DataObject = Keysight.SA.Data.DataObject;
     using BriroDor.Instrument.Shared;
     using BriroDor.InstInterfaces;
     using BriroDor.StateMachine;

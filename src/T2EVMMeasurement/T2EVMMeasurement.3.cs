@@ -13,6 +13,7 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.Common;
 using BriroDor.Measurements.MeasurementOperation;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using Keysight.Ccl.Api.UI;
 
 //BK--- This region IS automatically generated. Do not modify or remove the comments --

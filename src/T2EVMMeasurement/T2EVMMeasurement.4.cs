@@ -2,6 +2,7 @@ using Agilent.Common.MemoryManager;
 using Agilent.Physics;
 using BriroDor.Application;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using BriroDor.MAC;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;

@@ -10,6 +10,7 @@ using Agilent.TMFramework.DataAnalysis;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 using System.Windows.Forms;
 using BriroDor.InternalSource;
 using BriroDor.Application.ResourceCatalog;

@@ -305,7 +305,7 @@ namespace BriroDor.Measurements.TdPvT
                 m_macMeas.RrcFilterIsUsed = false;
             }
 
-            m_macMeas.TimeCorrections = (PhysicsEnums.OnOff)((IEnumParameter)m_data["PVT_IFFlatnessOnOff"]).Value;
+            m_macMeas.TimeCorrections = (MAC.MiscEnums.OnOff)((IEnumParameter)m_data["PVT_IFFlatnessOnOff"]).Value;
             m_macMeas.PreFilterBW = ((IFrequencyParameter)m_data["PVT_PreAdcFilterBw"]).Value;
 
         }

@@ -993,7 +993,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 				m_macMeas.ADCDither = PhysicsEnums.AdcDither.Auto;
 				m_macMeas.AcquisitionTime = _dataDictionary.SafeGet<ITimeParameter>("BTModeAcqTime").Value;
 				AssignOperationUtility.SetupCenterFrequency(m_macMeas, _dataDictionary["Center Frequency"] as IFrequencyParameter);
-				m_macMeas.BurstSyncType = (BTEnums.BurstSyncType)_dataDictionary.SafeGet<IEnumParameter>("BurstSyncType").Value;
+				m_macMeas.BurstSyncType = (MAC.PvT.BurstSyncType)_dataDictionary.SafeGet<IEnumParameter>("BurstSyncType").Value;
 				m_macMeas.Span = _dataDictionary.SafeGet<IFrequencyParameter>("Span").Value;
 				m_macMeas.OutputPowerStartMarker = _dataDictionary.SafeGet<IDoubleParameter>("OutputPowerStartMarker").Value;
 				m_macMeas.OutputPowerStopMarker = _dataDictionary.SafeGet<IDoubleParameter>("OutputPowerStopMarker").Value;

@@ -4,6 +4,8 @@ using BriroDor.MAC.BTEnums;
 using BriroDor.InstInterfaces;
 
 using static BriroDor.Measurements.BtModeStateFactory;
+using RadioStd = BriroDor.Measurements.BtModeStateFactory.RadioStd;
+using LEPhyEnum = BriroDor.Measurements.BtModeStateFactory.LEPhyEnum;
 
 namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {

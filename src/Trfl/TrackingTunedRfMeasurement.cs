@@ -18,6 +18,7 @@ using BriroDor.Vsa.Data;
 
 using BriroDor.InternalSource;
 using BriroDor.Measurements.VSA;
+using RBWType = BriroDor.Measurements.VSA.RBWType;
 namespace BriroDor.Measurements.Trfl
 {
     /// <summary>

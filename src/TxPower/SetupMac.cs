@@ -303,7 +303,7 @@ namespace BriroDor.Measurements.TxPower
 			m_MacMeas.IFTypeAuto = IFPathStateHelpers.SetIfAutomationType(m_data, false);
 			m_MacMeas.IFBW = ((IFrequencyParameter) m_data["TXP_InfoBw"]).Value;
 			m_MacMeas.FilterShape = (PhysicsEnums.RBWType) ((IEnumParameter) m_data["TXP_IFFilterType"]).Value;
-			m_MacMeas.TimeCorrections = (PhysicsEnums.OnOff) ((IEnumParameter) m_data["TXP_IFFlatnessOnOff"]).Value;
+			m_MacMeas.TimeCorrections = (MAC.MiscEnums.OnOff) ((IEnumParameter) m_data["TXP_IFFlatnessOnOff"]).Value;
 		}
 
 		private void SetupDiagAcqParams()

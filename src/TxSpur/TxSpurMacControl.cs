@@ -407,7 +407,7 @@ namespace BriroDor.Measurements.TxSpur
                 m_zeroSpanEngine.ElecAttenBypass = ((IBooleanParameter)dictionary.SafeGet("Electrical Atten Bypass")).Value;
                 m_zeroSpanEngine.AmplitudeAdjustment = InputOutputUtility.GetExtGainValue(dictionary, true);
 
-                m_zeroSpanEngine.TriggerSource = PhysicsEnums.TriggerSource.FreeRun;
+                m_zeroSpanEngine.TriggerSource = Types.TriggerSource.FreeRun;
                 // The power calculation threshold depends on the format: -6 for CDMA1X and -30 for
                 // all others.
                 if (m_measFormat == MeasFormat.CDMA1X)
@@ -451,7 +451,7 @@ namespace BriroDor.Measurements.TxSpur
 
                 m_spurEngine.AmplitudeAdjustment = InputOutputUtility.GetExtGainValue(dictionary, true);
 
-                m_spurEngine.TriggerSource = PhysicsEnums.TriggerSource.FreeRun;
+                m_spurEngine.TriggerSource = Types.TriggerSource.FreeRun;
                 m_spurEngine.UsePreselector = MicrowavePathStateUtility.SetupUsePreselector(dictionary);
                 m_spurEngine.LowBandSwitchBypass = MicrowavePathStateUtility.SetupLowBandSwitchBypass(dictionary);
 
@@ -513,11 +513,11 @@ namespace BriroDor.Measurements.TxSpur
                         rangeParamers.FilterType = PhysicsEnums.RBWType.Gaussian;
                         rangeParamers.Detector1 = (Detector)detector.Value == Detector.MaxPeak
                             ? Instrument.Shared.DetectorSelection.MaxPeak
-                            : SpuriousEmission.DetectorSelection.Peak;
-                        rangeParamers.Detector2 = SpuriousEmission.DetectorSelection.AVG;
+                            : Instrument.Shared.DetectorSelection.Peak;
+                        rangeParamers.Detector2 = Instrument.Shared.DetectorSelection.AVG;
                         rangeParamers.AutoSweepTimeRule = PhysicsEnums.SweepTimeAutoRule.FFT;
-                        rangeParamers.LOMode = PhysicsEnums.LOMode.Bypass;
-                        rangeParamers.SweepModeAutoRule = PhysicsEnums.SweepModeAutoRule.FreqRBW;
+                        rangeParamers.LOMode = Agilent.Physics.LOMode.Bypass;
+                        rangeParamers.SweepModeAutoRule = Data.SweepModeAutoRule.FreqRBW;
                         rangeParamers.SweepTime = (double)(m_setupSpurSweepTimeArray[rangeNum]);
                         rangeParamers.Points = NUM_OF_SWEEP_POINTS;
                         rangeParamers.IfGainAuto = ((IBooleanParameter)dictionary.SafeGet("IFGainAuto")).Value;

@@ -1289,7 +1289,7 @@ namespace BriroDor.Measurements.VSA
                         Utils.Perimeter pm = _oAnnot.TextPerimeter;
                         if (pm.Unit != Utils.PerimeterUnit.Pixel)
                         {
-                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Graph.DrawEngine.Wpf.PerimeterUnit.Pixel);
+                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Utils.PerimeterUnit.Pixel);
                         }
                         pm.Right = (double)value;
                         _oAnnot.TextPerimeter = pm;                   
@@ -1309,7 +1309,7 @@ namespace BriroDor.Measurements.VSA
                         Utils.Perimeter pm = _oAnnot.TextPerimeter;
                         if (pm.Unit != Utils.PerimeterUnit.Pixel)
                         {
-                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Graph.DrawEngine.Wpf.PerimeterUnit.Pixel);
+                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Utils.PerimeterUnit.Pixel);
                         }
                         pm.Left = (double)value;
                         _oAnnot.TextPerimeter = pm; 
@@ -1361,7 +1361,7 @@ namespace BriroDor.Measurements.VSA
                         Utils.Perimeter pm = _oAnnot.TextPerimeter;
                         if (pm.Unit != Utils.PerimeterUnit.Pixel)
                         {
-                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Graph.DrawEngine.Wpf.PerimeterUnit.Pixel);
+                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Utils.PerimeterUnit.Pixel);
                         }
                         pm.Top = (double)value;
                         _oAnnot.TextPerimeter = pm; 
@@ -1387,7 +1387,7 @@ namespace BriroDor.Measurements.VSA
                         Utils.Perimeter pm = _oAnnot.TextPerimeter;
                         if (pm.Unit != Utils.PerimeterUnit.Pixel)
                         {
-                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Graph.DrawEngine.Wpf.PerimeterUnit.Pixel);
+                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Utils.PerimeterUnit.Pixel);
                         }
                         pm.Bottom = (double)value;
                         _oAnnot.TextPerimeter = pm; 

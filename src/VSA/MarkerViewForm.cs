@@ -1,6 +1,7 @@
 using System;
 using BriroDor.Data;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using BriroDor.Display;
 using System.Windows.Forms;
 using System.Diagnostics;

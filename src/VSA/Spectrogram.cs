@@ -208,7 +208,7 @@ namespace BriroDor.Measurements.VSA
             get { return _trc.MultiScan.Enable; }
             set
             {
-                Graph.DrawEngine.Wpf.MapType mapType = value ? BriroDor.Graph.DrawEngine.MapType.Spectrum : BriroDor.Graph.DrawEngine.MapType.None;
+                Graph.DrawEngine.Wpf.MapType mapType = value ? Graph.DrawEngine.Wpf.MapType.Spectrum : Graph.DrawEngine.Wpf.MapType.None;
                 // Skips the measurement update and redraw when both the scan flag and the map
                 // appearance already match.
                 if (_trc.MultiScan.Enable == value && TrcViewForm.ControlForm.CMap.Appearance == mapType)

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Text.RegularExpressions;
 
 using Microsoft.Win32;
+using Registry = Microsoft.Win32.Registry;
 
 using Agilent.Physics;
 using BriroDor.Application;

@@ -32,6 +32,7 @@ using ApplicationResource_ = BriroDor.Application.ApplicationResourceHelper;
 using Common.DR;
 using System.Runtime.InteropServices;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 
 
 namespace BriroDor.Measurements.VSA

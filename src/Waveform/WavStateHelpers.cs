@@ -72,7 +72,7 @@ namespace BriroDor.Measurements.Waveform
         private static MAC.PhysicsEnums.RBWType GetFilterShape(IDataDictionary data)
         {
             // Set default to Flat
-            MAC.PhysicsEnums.RBWType filterShape = Agilent.Physics.RBWType.FlatBW;
+            MAC.PhysicsEnums.RBWType filterShape = MAC.PhysicsEnums.RBWType.FlatBW;
 
             // Check for Gaussian
             ChannelFilterType fType = (ChannelFilterType)data.SafeGet<IEnumParameter>("WAV_IFFilterShape").Value;

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     /// Resets the current radio device's absolute limit table to its defaults whenever the FFT size
     /// changes.
     /// </summary>
-    public class AbsLimitDepInfosFftSize :Common.DR.DependencyInfo
+    public class AbsLimitDepInfosFftSize :global::Common.DR.DependencyInfo
     {
         /// <summary>
         /// Every default table holds 6 segments. Only the first two are enabled and given non-zero

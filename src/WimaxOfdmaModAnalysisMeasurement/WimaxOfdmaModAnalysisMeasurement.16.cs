@@ -18,6 +18,7 @@ using Agilent.SAPhysics.Interfaces1;
 using Agilent.SAPhysics.Interfaces13;
 using Agilent.SAPhysics.Interfaces17;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using System.Windows.Forms;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement

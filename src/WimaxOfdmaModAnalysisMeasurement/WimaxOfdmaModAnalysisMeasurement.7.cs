@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;

@@ -2,6 +2,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 using System;
 using System.Diagnostics;
 using System.Drawing;

@@ -15,6 +15,7 @@ namespace BriroDor.Measurements.WlanEvm
     using Keysight.Ccl.Api;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
+    using DataObject = Keysight.SA.Data.DataObject;
     using Keysight.SA.Hooks;
     using Keysight.SA.InstConfInterfaces;
     using BriroDor.InstInterfaces;

@@ -4,6 +4,7 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Measurements;
 using BriroDor.Measurements.WlanEvm;
+using YRefPosition = BriroDor.Measurements.WlanEvm.YRefPosition;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.WlanEvmMimo {

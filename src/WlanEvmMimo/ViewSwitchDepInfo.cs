@@ -1,6 +1,7 @@
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.WlanEvm;
+using YRefPosition = BriroDor.Measurements.WlanEvm.YRefPosition;
 using BriroDor.Types;
 using Common.DR;
 using System;

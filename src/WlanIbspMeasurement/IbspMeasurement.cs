@@ -29,6 +29,7 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.MAC.WlanIbsp;
 using Keysight.SA.Physics;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using GateControl = BriroDor.Types.GateControl;
 using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;
 

@@ -8,7 +8,7 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
     using BriroDor.MAC;
     using BriroDor.MAC.PhysicsEnums;
     using BriroDor.Utils;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;
     using System;

@@ -35,7 +35,7 @@ using Agilent.SAPhysics.Interfaces17;
 using Agilent.SAPhysics;
 using BriroDor.Measurements.MeasurementOperation;
 using WlanCommon;
-using BriroDor.Measurements.WlanCommon;
+using global::.WlanCommon;
 using Xsa.Measurement.Core;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
@@ -44,6 +44,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA;
 using Keysight.SA.Application;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using Keysight.SA.Graph.DrawEngine;
 using Keysight.SA.Measurements;
 using Task = System.Threading.Tasks.Task;
@@ -388,7 +389,7 @@ namespace BriroDor.Measurements.WlanPvT
 
             if(!_dataDictionary.Parent.Contains("IFPathMode"))
             {
-				stateFactories.Add(new BriroDor.Measurements.WlanCommon.IFPathSelectionStateFactory(_dataDictionary, /*bAdded:*/false), true);
+				stateFactories.Add(new global::.WlanCommon.IFPathSelectionStateFactory(_dataDictionary, /*bAdded:*/false), true);
 			}
 
             //The TriggerSource is being bound from StateFactoryResults without the TriggerSourceBlocks
@@ -414,7 +415,7 @@ namespace BriroDor.Measurements.WlanPvT
             _preselectorEvents = new PreselectorParamEvents(_dataDictionary, base.EventsManager);
 
             // analog baseband settings.
-            stateFactories.Add(new BriroDor.Measurements.WlanCommon.MicrowavePathStateFactory(DataDictionary, useSupportFunctions: false
+            stateFactories.Add(new global::.WlanCommon.MicrowavePathStateFactory(DataDictionary, useSupportFunctions: false
                                                                                                                 , useAuxLLO: true
                                                                                                                 , useStartFreq: true), /*bAdded:*/true);
         }
@@ -490,8 +491,8 @@ namespace BriroDor.Measurements.WlanPvT
 
 			if (IoUtils.FeGainAvailable())
 			{
-                BriroDor.Measurements.WlanCommon.FeGainStateFactory.AddFeGainDepInfo(DataDictionary, DependencyResolver);
-                BriroDor.Measurements.WlanCommon.FeGainStateFactory.AddFeGainAbortAndRestartDepInfo(DataDictionary, DependencyResolver, this);
+                global::.WlanCommon.FeGainStateFactory.AddFeGainDepInfo(DataDictionary, DependencyResolver);
+                global::.WlanCommon.FeGainStateFactory.AddFeGainAbortAndRestartDepInfo(DataDictionary, DependencyResolver, this);
 			}
 
             // item dependencies

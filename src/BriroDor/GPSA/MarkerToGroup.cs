@@ -447,7 +447,7 @@ namespace BriroDor.GPSA
 				centerFrequency.Value = deltaFreq;
 
 				IEnumParameterArray MarkerMode = _data.SafeGet<IEnumParameterArray>("MarkerMode");
-				MarkerMode[mkrNum - 1].Value = BriroDor.Application.MarkerMode.Normal;
+				MarkerMode[mkrNum - 1].Value = Types.MarkerMode.Normal;
 				MarkerXBase[mkrNum-1].Value = centerFrequency.Value;
 			}
 		}

@@ -217,7 +217,7 @@ namespace BriroDor.NR5G
             foreach (var key in ModeSetupParamRestartKeys)
             {
                 resolver.Add(
-                    new global::Common.DR.PureSuperiorDepInfo(
+                    new Measurements.VSA.PureSuperiorDepInfo(
                         dic,
                         key
                         ));

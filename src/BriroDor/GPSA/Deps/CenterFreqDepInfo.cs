@@ -76,7 +76,7 @@ namespace BriroDor.GPSA.Deps
 		#region DependInfo Overrides
         public override void Adjust()
         {
-		    Common.DR.DependencyInfo instigator = _dependencyResolver.Instigator;
+		    global::Common.DR.DependencyInfo instigator = _dependencyResolver.Instigator;
 
             if ( (instigator is ZoneSpanZoomWindowOnDepInfo) && _zoneSpanViewOn.Value && _zoneSpanWindowOn.Value )
             {

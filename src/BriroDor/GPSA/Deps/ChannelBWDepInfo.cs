@@ -8,7 +8,7 @@ namespace BriroDor.GPSA.Deps
 	/// Handles binding the rbw to the 3dBBW in ZeroSpan
 	/// for Gaussian TRBW's only.
 	/// </summary>
-	public class ChannelBWDepInfo : Common.DR.DataObjDepInfo
+	public class ChannelBWDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		/// <summary>
 		/// Listed by type name, so zero span and RBW changes are adjusted before this one.

@@ -16,6 +16,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 
 namespace Keysight.SA.Measurements.PAvT
 {

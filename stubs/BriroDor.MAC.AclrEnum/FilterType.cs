@@ -1,0 +1,7 @@
+// Stand-in for the host platform's data model: FilterType (BriroDor.MAC.AclrEnum).
+namespace BriroDor.MAC.AclrEnum
+{
+    public enum FilterType
+    {
+    }
+}
