@@ -16,7 +16,6 @@ using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements
 {
-    using Dependencies;
 
     /// <summary>
     /// Queries and actions that decide which IF path a measurement may use, and the shared error

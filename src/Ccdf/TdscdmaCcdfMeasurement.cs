@@ -22,8 +22,8 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
 
-using AcqMagSqrData = CBlockList<float>;
-using AcqDBmData = CBlockList<float>;
+using AcqMagSqrData = BriroDor.InstInterfaces.CBlockList<float>;
+using AcqDBmData = BriroDor.InstInterfaces.CBlockList<float>;
 using AmptValues = BriroDor.MAC.PhysicsEnums.EnumValueAmptDetectorType;
 using AveragingTypes = BriroDor.Measurements.Averaging.AveragingType;
 using BbIQRange = BriroDor.MAC.PhysicsEnums.EnumValueBbIQRange;
@@ -38,8 +38,6 @@ using RadioDeviceRange = BriroDor.Types.RadioDevice;
 using Resource = Keysight.SA.Data.Resources.Measurement;
 using ResourceCcdf = Keysight.SA.Data.Resources.TdscdmaCcdfMeas;
 using Xsa.Measurement.Core;
-using BriroDor.InstInterfaces;
-using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Ccdf
 {

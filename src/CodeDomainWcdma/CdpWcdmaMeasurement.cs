@@ -1,4 +1,3 @@
-using BriroDor.Physics;
 namespace BriroDor.Measurements.CodeDomainWcdma {
     using System;
     using System.Collections;
@@ -18,7 +17,6 @@ namespace BriroDor.Measurements.CodeDomainWcdma {
     using MsgCodeDomainWcdma = BriroDor.Measurements.CodeDomainWcdma.MessageCode.CodeDomainWcdma;
     using ParameterName = BriroDor.Measurements.VSA.ParameterNames;
     using static l10n.Strings;
-    using Scpi = Scpi.Interop.Scpi;
     using WcdmaCdp = Agilent.Wcdma.PhysicalMeasurement.CodeDomainPower;
     using static BriroDor.Measurements.VSA.ParameterUtilImpl;
     using static BriroDor.Measurements.CodeDomainWcdma.CodeDomainWcdmaGlobalStr;

@@ -16,12 +16,10 @@ using Keysight.SA.Data;
 using BriroDor.Names;
 using Keysight.Ccl.Api.UI.Scpi;
 using ScpiCommand = Keysight.SA.Data.DeprecatedScpiAttribute;
-using BriroDor.Names;
-using Keysight.SA.Data;
-using BriroDor.Names;
-using Keysight.SA.Data;
 #else
 #endif
+using Keysight.SA.Data;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {
@@ -164,7 +162,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
 	#endregion
 
 	#region SetupOnlyDepInfo
-	public class SetupOnlyDepInfo: SetupOnlyDepInfo
+	public class SetupOnlyDepInfo: BriroDor.Measurements.SetupOnlyDepInfo
     {
         public SetupOnlyDepInfo(IMeasurement meas, IDataDictionary data) : base(meas, data)
         {

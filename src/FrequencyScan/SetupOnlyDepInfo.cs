@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.FrequencyScan
     /// This dependency class extends <see cref="BriroDor.Measurements.SetupOnlyDepInfo"/> to include the value of the
     /// bargraph continuous parameter in the determination whether the measurement is running.
     /// </summary>
-    public class SetupOnlyDepInfo : SetupOnlyDepInfo
+    public class SetupOnlyDepInfo : BriroDor.Measurements.SetupOnlyDepInfo
     {
         /// <summary>
         /// Constructor for this class

@@ -13,7 +13,6 @@ using AgilentCG = BriroDor.DisplayCore.ColorGroup;
 using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine;
 using SAGraph = BriroDor.Measurements.Common.Graph;
-using VsaGraph = VSA.Results.Graph;
 using SAContext = BriroDor.Application.IApplication;
 using Xsa.Measurement.Core;
 

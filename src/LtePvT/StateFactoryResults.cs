@@ -126,7 +126,7 @@ namespace BriroDor.Measurements.LtePvT
             m_IFBW.Value = 0;
             m_IFBW.Key = "freq";
             m_IFBW.NanAllowed = false;
-            m_IFBW.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_IFBW.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_IFBW, null);
             _scpiExtender.SetScpiQuery(m_IFBW, null);
 
@@ -140,7 +140,7 @@ namespace BriroDor.Measurements.LtePvT
             m_CaptureTime.Value = 0;
             m_CaptureTime.Key = "";
             m_CaptureTime.NanAllowed = false;
-            m_CaptureTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_CaptureTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_CaptureTime, null);
             _scpiExtender.SetScpiQuery(m_CaptureTime, null);
 
@@ -155,7 +155,7 @@ namespace BriroDor.Measurements.LtePvT
             m_MaxPwrInLastAcqOrAutoAtten.InternalUnit = Keysight.SA.Data.AntennaAmplitudeUnit.dBm;
             m_MaxPwrInLastAcqOrAutoAtten.Key = "";
             m_MaxPwrInLastAcqOrAutoAtten.NanAllowed = false;
-            m_MaxPwrInLastAcqOrAutoAtten.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_MaxPwrInLastAcqOrAutoAtten.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_MaxPwrInLastAcqOrAutoAtten, null);
             _scpiExtender.SetScpiQuery(m_MaxPwrInLastAcqOrAutoAtten, null);
             m_MaxPwrInLastAcqOrAutoAtten.Value = -999;
@@ -167,7 +167,7 @@ namespace BriroDor.Measurements.LtePvT
             m_DisplayStartPoint.FormatString = "{0:D}";
             m_DisplayStartPoint.Value =0;
             m_DisplayStartPoint.Key = "";
-            m_DisplayStartPoint.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_DisplayStartPoint.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_DisplayStartPoint, null);
             _scpiExtender.SetScpiQuery(m_DisplayStartPoint, null);
 
@@ -178,7 +178,7 @@ namespace BriroDor.Measurements.LtePvT
             m_NumOfSlotsInTrace.FormatString = "{0:D}";
             m_NumOfSlotsInTrace.Value =0;
             m_NumOfSlotsInTrace.Key = "";
-            m_NumOfSlotsInTrace.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_NumOfSlotsInTrace.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_NumOfSlotsInTrace, null);
             _scpiExtender.SetScpiQuery(m_NumOfSlotsInTrace, null);
 
@@ -193,7 +193,7 @@ namespace BriroDor.Measurements.LtePvT
             m_MeanPower.InternalUnit = Keysight.SA.Data.AntennaAmplitudeUnit.dBm;
             m_MeanPower.Key = "";
             m_MeanPower.NanAllowed = true;
-            m_MeanPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_MeanPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_MeanPower, null);
             _scpiExtender.SetScpiQuery(m_MeanPower, null);
             m_MeanPower.Value = m_MeanPower.DefaultValue;
@@ -209,7 +209,7 @@ namespace BriroDor.Measurements.LtePvT
             m_MeanPowerSecond.InternalUnit = Keysight.SA.Data.AntennaAmplitudeUnit.dBm;
             m_MeanPowerSecond.Key = "";
             m_MeanPowerSecond.NanAllowed = true;
-            m_MeanPowerSecond.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_MeanPowerSecond.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_MeanPowerSecond, null);
             _scpiExtender.SetScpiQuery(m_MeanPowerSecond, null);
             m_MeanPowerSecond.Value = m_MeanPowerSecond.DefaultValue;
@@ -225,7 +225,7 @@ namespace BriroDor.Measurements.LtePvT
             m_OffPower.InternalUnit = Keysight.SA.Data.AntennaAmplitudeUnit.dBm;
             m_OffPower.Key = "";
             m_OffPower.NanAllowed = true;
-            m_OffPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_OffPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_OffPower, null);
             _scpiExtender.SetScpiQuery(m_OffPower, null);
             m_OffPower.Value = m_OffPower.DefaultValue;
@@ -241,7 +241,7 @@ namespace BriroDor.Measurements.LtePvT
             m_OffPowerAfter.InternalUnit = Keysight.SA.Data.AntennaAmplitudeUnit.dBm;
             m_OffPowerAfter.Key = "";
             m_OffPowerAfter.NanAllowed = true;
-            m_OffPowerAfter.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_OffPowerAfter.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_OffPowerAfter, null);
             _scpiExtender.SetScpiQuery(m_OffPowerAfter, null);
             m_OffPowerAfter.Value = m_OffPowerAfter.DefaultValue;
@@ -259,7 +259,7 @@ namespace BriroDor.Measurements.LtePvT
             m_MaxPower.MaxValue = 999;
             m_MaxPower.MinValue = -999;
             m_MaxPower.NanAllowed = true;
-            m_MaxPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_MaxPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_MaxPower, null);
             _scpiExtender.SetScpiQuery(m_MaxPower, null);
             m_MaxPower.Value = m_MaxPower.DefaultValue;
@@ -275,7 +275,7 @@ namespace BriroDor.Measurements.LtePvT
             m_MinPower.InternalUnit = Keysight.SA.Data.AntennaAmplitudeUnit.dBm;
             m_MinPower.Key = "";
             m_MinPower.NanAllowed = true;
-            m_MinPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_MinPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_MinPower, null);
             _scpiExtender.SetScpiQuery(m_MinPower, null);
             m_MinPower.Value = m_MinPower.DefaultValue;
@@ -289,7 +289,7 @@ namespace BriroDor.Measurements.LtePvT
             m_BurstWidthTime.FormatString = "{0:A3}s";
             m_BurstWidthTime.Key = "";
             m_BurstWidthTime.NanAllowed = true;
-            m_BurstWidthTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_BurstWidthTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_BurstWidthTime, null);
             _scpiExtender.SetScpiQuery(m_BurstWidthTime,null);
             m_BurstWidthTime.DefaultValue = Double.NaN;
@@ -304,7 +304,7 @@ namespace BriroDor.Measurements.LtePvT
             m_TriggerDiffTime.FormatString = "{0:A3}s";
             m_TriggerDiffTime.Key = "";
             m_TriggerDiffTime.NanAllowed = true;
-            m_TriggerDiffTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_TriggerDiffTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiQuery(m_TriggerDiffTime, ":DIAGnostic:PVTime:TRIGger:DIFFerence");
             m_TriggerDiffTime.DefaultValue = Double.NaN;
             m_TriggerDiffTime.Value = m_TriggerDiffTime.DefaultValue;
@@ -318,7 +318,7 @@ namespace BriroDor.Measurements.LtePvT
             m_RampUpTime.FormatString = "{0:A3}s";
             m_RampUpTime.Key = "";
             m_RampUpTime.NanAllowed = true;
-            m_RampUpTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_RampUpTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiQuery(m_RampUpTime,":DIAGnostic:PVTime:RAMP:UP:TIMe");
             m_RampUpTime.DefaultValue = Double.NaN;
             m_RampUpTime.Value = m_RampUpTime.DefaultValue;
@@ -332,7 +332,7 @@ namespace BriroDor.Measurements.LtePvT
             m_RampDownTime.FormatString = "{0:A3}s";
             m_RampDownTime.Key = "";
             m_RampDownTime.NanAllowed = true;
-            m_RampDownTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_RampDownTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiQuery(m_RampDownTime,":DIAGnostic:PVTime:RAMP:DOWN:TIMe");
             m_RampDownTime.DefaultValue = Double.NaN;
             m_RampDownTime.Value = m_RampDownTime.DefaultValue;
@@ -346,7 +346,7 @@ namespace BriroDor.Measurements.LtePvT
             m_TriggerTime.FormatString = "{0:A3}s";
             m_TriggerTime.Key = "";
             m_TriggerTime.NanAllowed = true;
-            m_TriggerTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_TriggerTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_TriggerTime, null);
             _scpiExtender.SetScpiQuery(m_TriggerTime, null);
             m_TriggerTime.DefaultValue = Double.NaN;
@@ -361,7 +361,7 @@ namespace BriroDor.Measurements.LtePvT
             m_BurstStartTime.FormatString = "{0:A3}s";
             m_BurstStartTime.Key = "";
             m_BurstStartTime.NanAllowed = true;
-            m_BurstStartTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_BurstStartTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_BurstStartTime, null);
             _scpiExtender.SetScpiQuery(m_BurstStartTime, null);
             m_BurstStartTime.DefaultValue = Double.NaN;
@@ -376,7 +376,7 @@ namespace BriroDor.Measurements.LtePvT
             m_BurstStopTime.FormatString = "{0:A3}s";
             m_BurstStopTime.Key = "";
             m_BurstStopTime.NanAllowed = true;
-            m_BurstStopTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_BurstStopTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiCommand(m_BurstStopTime, null);
             _scpiExtender.SetScpiQuery(m_BurstStopTime, null);
             m_BurstStopTime.DefaultValue = Double.NaN;
@@ -391,7 +391,7 @@ namespace BriroDor.Measurements.LtePvT
             m_RampUpStartTime.FormatString = "{0:A3}s";
             m_RampUpStartTime.Key = "";
             m_RampUpStartTime.NanAllowed = true;
-            m_RampUpStartTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_RampUpStartTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiQuery(m_RampUpStartTime, ":DIAGnostic:PVTime:RAMP:UP:STARt");
             m_RampUpStartTime.DefaultValue = Double.NaN;
             m_RampUpStartTime.Value = m_RampUpStartTime.DefaultValue;
@@ -405,7 +405,7 @@ namespace BriroDor.Measurements.LtePvT
             m_RampUpStopTime.FormatString = "{0:A3}s";
             m_RampUpStopTime.Key = "";
             m_RampUpStopTime.NanAllowed = true;
-            m_RampUpStopTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_RampUpStopTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiQuery(m_RampUpStopTime, ":DIAGnostic:PVTime:RAMP:UP:STOP");
             m_RampUpStopTime.DefaultValue = Double.NaN;
             m_RampUpStopTime.Value = m_RampUpStopTime.DefaultValue;
@@ -419,7 +419,7 @@ namespace BriroDor.Measurements.LtePvT
             m_RampDownStartTime.FormatString = "{0:A3}s";
             m_RampDownStartTime.Key = "";
             m_RampDownStartTime.NanAllowed = true;
-            m_RampDownStartTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_RampDownStartTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiQuery(m_RampDownStartTime, ":DIAGnostic:PVTime:RAMP:DOWN:STARt");
             m_RampDownStartTime.DefaultValue = Double.NaN;
             m_RampDownStartTime.Value = m_RampDownStartTime.DefaultValue;
@@ -433,7 +433,7 @@ namespace BriroDor.Measurements.LtePvT
             m_RampDownStopTime.FormatString = "{0:A3}s";
             m_RampDownStopTime.Key = "";
             m_RampDownStopTime.NanAllowed = true;
-            m_RampDownStopTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_RampDownStopTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _scpiExtender.SetScpiQuery(m_RampDownStopTime, ":DIAGnostic:PVTime:RAMP:DOWN:STOP");
             m_RampDownStopTime.DefaultValue = Double.NaN;
             m_RampDownStopTime.Value = m_RampDownStopTime.DefaultValue;
@@ -443,7 +443,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SlotAvgPwrScpi.DisabledErrorMessage = "";
             m_SlotAvgPwrScpi.DisplayName = "";
             m_SlotAvgPwrScpi.FormatProvider = null;
-            m_SlotAvgPwrScpi.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_SlotAvgPwrScpi.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
             m_SlotAvgPwrScpi.Value = new SAListValue<double>(new double[] { });
 
             m_SlotWidthScpi.Key = "PVT_SlotWidthScpi";
@@ -451,7 +451,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SlotWidthScpi.DisabledErrorMessage = "";
             m_SlotWidthScpi.DisplayName = "";
             m_SlotWidthScpi.FormatProvider = null;
-            m_SlotWidthScpi.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_SlotWidthScpi.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
             m_SlotWidthScpi.Value = new SAListValue<double>(new double[] { });
 
             m_SubframeAvgPwrScpi.Key = "PVT_SubframePwrScpi";
@@ -459,7 +459,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SubframeAvgPwrScpi.DisabledErrorMessage = "";
             m_SubframeAvgPwrScpi.DisplayName = "";
             m_SubframeAvgPwrScpi.FormatProvider = null;
-            m_SubframeAvgPwrScpi.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_SubframeAvgPwrScpi.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
             m_SubframeAvgPwrScpi.Value = new SAListValue<double>(new double[] { });
 
             m_SubframeWidthScpi.Key = "PVT_SubframeWidthScpi";
@@ -467,7 +467,7 @@ namespace BriroDor.Measurements.LtePvT
             m_SubframeWidthScpi.DisabledErrorMessage = "";
             m_SubframeWidthScpi.DisplayName = "";
             m_SubframeWidthScpi.FormatProvider = null;
-            m_SubframeWidthScpi.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_SubframeWidthScpi.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
             m_SubframeWidthScpi.Value = new SAListValue<double>(new double[] { });
 
             
@@ -476,19 +476,19 @@ namespace BriroDor.Measurements.LtePvT
             m_rampUpTimeFail.Key = "PVT_RampUp_Fail";
             m_rampUpTimeFail.DefaultValue = false;
             m_rampUpTimeFail.Value = false;
-            m_rampUpTimeFail.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_rampUpTimeFail.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
 
             m_rampDownTimeFail = new BooleanParameter();
             m_rampDownTimeFail.Key = "PVT_RampDown_Fail";
             m_rampDownTimeFail.DefaultValue = false;
             m_rampDownTimeFail.Value = false;
-            m_rampDownTimeFail.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_rampDownTimeFail.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
 
             m_offPowerFail = new BooleanParameter();
             m_offPowerFail.Key = "PVT_OffPower_Fail";
             m_offPowerFail.DefaultValue = false;
             m_offPowerFail.Value = false;
-            m_offPowerFail.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_offPowerFail.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
 
 
             _offPowerTime = new TimeParameter();
@@ -501,7 +501,7 @@ namespace BriroDor.Measurements.LtePvT
             _offPowerTime.FormatString = "{0:A3}s";
             _offPowerTime.Key = "";
             _offPowerTime.NanAllowed = true;
-            _offPowerTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            _offPowerTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _offPowerTime.DefaultValue = Double.NaN;
             _offPowerTime.Value = _offPowerTime.DefaultValue;
 
@@ -510,7 +510,7 @@ namespace BriroDor.Measurements.LtePvT
             _minOffPower.NanAllowed = true;
             _minOffPower.Key = "PVT_MinOffPower";
             _minOffPower.DefaultValue = Double.NaN;
-            _minOffPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            _minOffPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             _minOffPower.Value = Double.NaN;
         }
         private void ConfigureComponent()
@@ -519,66 +519,66 @@ namespace BriroDor.Measurements.LtePvT
             // this must run after it; most results switch from DevicePropertyNoRecall to None,
             // while MaxPwrInLastAcqOrAutoAtten keeps DevicePropertyNoRecall.
             m_DisplayStartPoint.Key = "PVT_DisplayStartPoint";
-            m_DisplayStartPoint.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_DisplayStartPoint.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             m_CaptureTime.Key = "PVT_CaptureTime";
-            m_CaptureTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_CaptureTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
             m_MaxPwrInLastAcqOrAutoAtten.Key = "PVT_MaxPwrInLastAcqOrAutoAtten";
-            m_MaxPwrInLastAcqOrAutoAtten.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.DevicePropertyNoRecall;
+            m_MaxPwrInLastAcqOrAutoAtten.SaveRecallType = Keysight.SA.Data.SaveRecallType.DevicePropertyNoRecall;
             m_NumOfSlotsInTrace.Key = "PVT_NumOfSlotsInTrace";
-            m_NumOfSlotsInTrace.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_NumOfSlotsInTrace.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             m_MeanPower.Key = "PVT_MeanPower";
-            m_MeanPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_MeanPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
             m_MeanPowerSecond.Key = "PVT_MeanPowerSecond";
-            m_MeanPowerSecond.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_MeanPowerSecond.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             m_OffPower.Key = "PVT_OffPower";
-            m_OffPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_OffPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_OffPowerAfter.Key = "PVT_OffPowerAfter";
-            m_OffPowerAfter.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_OffPowerAfter.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_MaxPower.Key = "PVT_MaxPower";
-            m_MaxPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_MaxPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_MinPower.Key = "PVT_MinPower";
-            m_MinPower.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_MinPower.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_BurstWidthTime.Key = "PVT_BurstWidthTime";
-            m_BurstWidthTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_BurstWidthTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_TriggerDiffTime.Key = "PVT_TriggerDiff";
-            m_TriggerDiffTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_TriggerDiffTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             m_RampUpTime.Key = "PVT_RampUp";
-            m_RampUpTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_RampUpTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_RampDownTime.Key = "PVT_RampDown";
-            m_RampDownTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_RampDownTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_TriggerTime.Key = "PVT_TriggerTime";
-            m_TriggerTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_TriggerTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
            
             m_BurstStartTime.Key = "PVT_BurstStart";
-            m_BurstStartTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_BurstStartTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_BurstStopTime.Key = "PVT_BurstStop";
-            m_BurstStopTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_BurstStopTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
             m_RampUpStartTime.Key = "PVT_RampUpStart";
-            m_RampUpStartTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_RampUpStartTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_RampUpStopTime.Key = "PVT_RampUpStop";
-            m_RampUpStopTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_RampUpStopTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_RampDownStartTime.Key = "PVT_RampDownStart";
-            m_RampDownStartTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None; 
+            m_RampDownStartTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None; 
 
             m_RampDownStopTime.Key = "PVT_RampDownStop";
-            m_RampDownStopTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            m_RampDownStopTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
 
             _offPowerTime.Key = "PVT_OffPowerTime";
-            _offPowerTime.SaveRecallType = Keysight.Ccl.Base.SaveRecallType.None;
+            _offPowerTime.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
         }
 
     }

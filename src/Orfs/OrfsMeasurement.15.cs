@@ -12,7 +12,6 @@ using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 
 using BriroDor.Types;
-using AssetType = Asset.AssetPath;
 using MathLib = BriroDor.MAC.MathLib;
 using GsmDefs = BriroDor.MAC.GsmDefs;
 using MacEnumConverter = BriroDor.MAC.MacEnumConverter;
@@ -40,8 +39,6 @@ using FrameworkExtensions = Agilent.TMFramework.ProgramDev.FrameworkExtensions.F
 using System.Threading;
 using BriroDor.Instrument.Shared;
 using Agilent.Physics;
-using BriroDor.Instrument.Shared;
-using BriroDor.Instrument.Shared;
 
 namespace BriroDor.Measurements.Orfs
 {

@@ -1117,13 +1117,13 @@ namespace BriroDor.Measurements.Sem
             // no reference carrier is built.
             switch(m_ChanRbwFilterType[deviceIndex].Value)
             {
-                case BriroDor.Types.FilterType.Gaussian:
+                case MAC.Sem.FilterType.Gaussian:
                     measMacFilterType = FilterType.Gaussian;
-                    noiseBwRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, m_ChanResBW[deviceIndex].Value);
+                    noiseBwRatio = GetNbwRatio(MAC.Sem.FilterType.Gaussian, m_ChanResBW[deviceIndex].Value);
                     break;
-                case BriroDor.Types.FilterType.Flattop:
+                case MAC.Sem.FilterType.Flattop:
                     measMacFilterType = FilterType.Flattop;
-                    noiseBwRatio = GetNbwRatio(BriroDor.Types.FilterType.Flattop, m_ChanResBW[deviceIndex].Value);
+                    noiseBwRatio = GetNbwRatio(MAC.Sem.FilterType.Flattop, m_ChanResBW[deviceIndex].Value);
                     break;
                 default:
                     AssertUtil.DebugAssert("LteAdvSem.SetMacChannelParameters", false, "Unknown FilterType", "Unknown FilterType: " + m_ChanRbwFilterType[deviceIndex].Value);
@@ -2507,20 +2507,20 @@ namespace BriroDor.Measurements.Sem
                                             (ServiceLoModeType)offsetLoModeArray[i].Value,
                                             (ServiceLoModeType)offsetLoModeFftArray[i].Value );
                         offset.AverageType = ConvertAverageType((SemAverageType)this._offsetAverageType.Value);
-                        switch ((BriroDor.Types.FilterType)offsetRbwFilterType[i].Value)
+                        switch ((MAC.Sem.FilterType)offsetRbwFilterType[i].Value)
                         {
-                            case BriroDor.Types.FilterType.Gaussian:
+                            case MAC.Sem.FilterType.Gaussian:
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Gaussian;
-                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(MAC.Sem.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
                                 break;
-                            case BriroDor.Types.FilterType.Flattop:
+                            case MAC.Sem.FilterType.Flattop:
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Flattop;
-                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Flattop, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(MAC.Sem.FilterType.Flattop, offsetResolutionBWArray[i].Value);
                                 break;
                             default:
                                 AssertUtil.DebugAssert("Unknown Filter Type", false, "", "");
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Gaussian;
-                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(MAC.Sem.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
                                 break;
                         }
                         offset.VideoBW = offsetVideoBWArray[i].Value;
@@ -2612,20 +2612,20 @@ namespace BriroDor.Measurements.Sem
                                             (ServiceLoModeType)offsetLoModeArray[i].Value,
                                             (ServiceLoModeType)offsetLoModeFftArray[i].Value );
                         offset.AverageType = ConvertAverageType((SemAverageType)this._offsetAverageType.Value);
-                        switch ((BriroDor.Types.FilterType)offsetRbwFilterType[i].Value)
+                        switch ((MAC.Sem.FilterType)offsetRbwFilterType[i].Value)
                         {
-                            case BriroDor.Types.FilterType.Gaussian:
+                            case MAC.Sem.FilterType.Gaussian:
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Gaussian;
-                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(MAC.Sem.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
                                 break;
-                            case BriroDor.Types.FilterType.Flattop:
+                            case MAC.Sem.FilterType.Flattop:
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Flattop;
-                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Flattop, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(MAC.Sem.FilterType.Flattop, offsetResolutionBWArray[i].Value);
                                 break;
                             default:
                                 AssertUtil.DebugAssert("Unknown Filter Type", false, "", "");
                                 offset.RbwFilterType = BriroDor.MAC.Sem.FilterType.Gaussian;
-                                offset.NoiseBWRatio = GetNbwRatio(BriroDor.Types.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
+                                offset.NoiseBWRatio = GetNbwRatio(MAC.Sem.FilterType.Gaussian, offsetResolutionBWArray[i].Value);
                                 break;
                         }
                         offset.VideoBW = offsetVideoBWArray[i].Value;

@@ -5,7 +5,7 @@ using Names = BriroDor.Names;
 namespace BriroDor.Measurements.StripChart
 {
     // need to disable minisa
-    public class SetupOnlyDepInfo : SetupOnlyDepInfo
+    public class SetupOnlyDepInfo : BriroDor.Measurements.SetupOnlyDepInfo
     {
         public SetupOnlyDepInfo(BriroDor.Application.IMeasurement meas, BriroDor.InstInterfaces.IDataDictionary data)
             : base(meas, data)

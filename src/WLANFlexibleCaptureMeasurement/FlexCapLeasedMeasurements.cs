@@ -154,11 +154,11 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 
         class FlexCapWLAN11AC40M : FlexCapLeasedModeBase
         {
-            public FlexCapWLAN11AC40M(WLAN11AC40MInterface WLAN11AC40MInterface) : base("wlan", WLAN11AC40MInterface) { }
+            public FlexCapWLAN11AC40M(ListSequencerMac.WLAN11AC40MInterface WLAN11AC40MInterface) : base("wlan", WLAN11AC40MInterface) { }
 
             protected override void AddLeasedMeasurements(ModeInterfaceBase modeInterface)
             {
-                WLAN11AC40MInterface flexcapInterface = modeInterface as WLAN11AC40MInterface;
+                ListSequencerMac.WLAN11AC40MInterface flexcapInterface = modeInterface as ListSequencerMac.WLAN11AC40MInterface;
                 AddMeas(new FlexCapTxPowerMeasurement(flexcapInterface.TxPower, flexcapInterface));
                 AddMeas(new FlexCapSpectrumMeasurment(flexcapInterface.Spectrum, flexcapInterface));
                 AddMeas(new FlexCapWLANEVMMeasurement(flexcapInterface.WLANEVM, flexcapInterface));

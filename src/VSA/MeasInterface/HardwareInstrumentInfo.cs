@@ -5,7 +5,7 @@ using BriroDor.VsaInternal;
 
 namespace BriroDor.Measurements.VSA.MeasInterface
 {
-    internal class HardwareInstrumentInfo : HardwareInstrumentInfo
+    internal class HardwareInstrumentInfo : BriroDor.Vsa.HardwareInstrumentInfo
     {
         string _model = "";
         BriroDor.Vsa.InstrumentId _instrumentId;

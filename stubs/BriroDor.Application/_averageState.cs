@@ -1,7 +1,0 @@
-// Stand-in for the host platform's services: _averageState (BriroDor.Application).
-namespace BriroDor.Application
-{
-    public enum _averageState
-    {
-    }
-}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's graphs and drawing engine: _display (BriroDor.Graph.DrawEngine).
-namespace BriroDor.Graph.DrawEngine
-{
-    public class _display
-    {
-    }
-}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: _sourceMathFunctionality (Keysight.Ccl.Api.UI.Scpi).
-namespace Keysight.Ccl.Api.UI.Scpi
-{
-    public class _sourceMathFunctionality
-    {
-    }
-}

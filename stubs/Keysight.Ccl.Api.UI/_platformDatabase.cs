@@ -1,7 +1,0 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: _platformDatabase (Keysight.Ccl.Api.UI).
-namespace Keysight.Ccl.Api.UI
-{
-    public class _platformDatabase
-    {
-    }
-}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: _messageServiceRef (Keysight.Ccl.Api).
-namespace Keysight.Ccl.Api
-{
-    public class _messageServiceRef
-    {
-    }
-}
