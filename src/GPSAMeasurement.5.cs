@@ -20,7 +20,6 @@ using Agilent.SAPhysics.NoiseSource;
 using BriroDor.Types;
 using BriroDor.Measurements.StateFactories;
 using BriroDor.SystemInternal;
-using SAUI = BriroDor.GPSA.UI; // Namespace for Specan User Interface handlers
 using Agilent.Physics;
 
 

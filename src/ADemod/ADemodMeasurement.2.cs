@@ -8,7 +8,6 @@ using System.Diagnostics;
 using BriroDor.GPSA;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Types;
-using Metrics = BriroDor.Instrument.Shared.Metrics;
 using MeasType = BriroDor.Types.ADemodFunctions;
 using M2k12Compat = BriroDor.Instrument.Shared.Resource.MessageCompatibility.M2k12BackwardsCompatibility;
 using MeasUnits = BriroDor.Instrument.Shared.Resource.Units.MeasUnits;

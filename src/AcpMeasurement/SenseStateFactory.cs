@@ -4,7 +4,7 @@ using System.Collections;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using ScpiStrings = BriroDor.Application.ScpiStrings;
+using ScpiStrings = BriroDor.Measurements.ScpiStrings;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;

@@ -12,7 +12,6 @@ using BriroDor.Utility;
 using BriroDor.InstConfiguration;
 using InstConfigConst = BriroDor.Platform.Database.Constants;
 using BriroDor.MAC;
-using MeasConst = BriroDor.Measurements.Constants;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -17,7 +17,6 @@ using BriroDor.MacUtilities;
 using BriroDor.Measurements.Common;
 using BriroDor.Measurements.Ccdf;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.TDSCDMA;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;

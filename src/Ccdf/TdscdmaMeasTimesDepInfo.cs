@@ -14,11 +14,9 @@ using BriroDor.Types;
 using BriroDor.Utils;
 
 using AmptValues = BriroDor.MAC.PhysicsEnums.EnumValueAmptDetectorType;
-using BDchekAnlTime = BriroDor.Measurements.TDSCDMA.TdscdmaUtilities.EnumAnalysisTimeSlot;
 using BDChkDevice = BriroDor.Types.RadioDevice;
 using CppMacMeasurement = BriroDor.MAC.CppMac.CppWcdmaMacMeasurement;
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
-using TdscdmaMode = BriroDor.Measurements.TDSCDMA;
 using TimeEstType = BriroDor.MACRFFireAndForget.IMacRFFireAndForget.TimeEstimate;
 
 namespace BriroDor.Measurements.Ccdf

@@ -37,7 +37,6 @@ using Keysight.SAPhysics.Interfaces30;
 using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Measurements.VSA.CoupleType;
-using InstConfCommon = InstConfiguration.Common;
 using ListValue = Keysight.Ccl.Api.UI.ListValue;
 using MacFactory = BriroDor.MAC.MacFactory;
 using MacMetaFactory = BriroDor.MAC.MacMetaFactory;

@@ -4,7 +4,6 @@ namespace BriroDor.Measurements.CodeDomainWcdma {
     using BriroDor.Application;
     using BriroDor.InstInterfaces;
     using BriroDor.Physics;
-    using DataLib = Agilent.Vsa.DataLib;
     using DataSet = BriroDor.Measurements.VSA.DataSet;
     using MeasCoreCommon = BriroDor.MeasurementsCommon;
     using Measurements = Agilent.Vsa.Measurement.Interop;

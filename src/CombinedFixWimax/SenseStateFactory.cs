@@ -9,7 +9,7 @@ using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.InstConfInterfaces;
 
-using ScpiStrings = BriroDor.Application.ScpiStrings;
+using ScpiStrings = BriroDor.Measurements.ScpiStrings;
 using BriroDor.Application.ResourceCatalog.files.Common;
 
 using Keysight.Ccl.Api;

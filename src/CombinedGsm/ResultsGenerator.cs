@@ -15,7 +15,6 @@ using BriroDor.Utils;
 using BriroDor.Instrument.Shared;
 using BriroDor.Instrument.Shared.Utils;
 
-using SAApp = BriroDor.App;
 
 using Agilent.Common.MemoryManager;
 

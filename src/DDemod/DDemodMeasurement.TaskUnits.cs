@@ -4,7 +4,6 @@ using BriroDor.Types;
 using Agilent.TMFramework;
 using BriroDor.Hooks;
 using Names = BriroDor.Names;
-using MCNames = BriroDor.Applications.Names;
 using static Agilent.TMFrameworkInternal.EventFeedback.TPErrorHandeling;
 
 namespace BriroDor.Measurements.DDemod

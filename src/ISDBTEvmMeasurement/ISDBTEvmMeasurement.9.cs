@@ -12,7 +12,6 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
     using System.Xml.Serialization;
     using Agilent.TMFramework.InstrumentIO;
     using Agilent.TMFramework.DataVisualization;
-    using DataModels = Agilent.TMFramework.DataAnalysis.Shared.DataModels;
     using PlottingDataModel = Agilent.TMFramework.DataVisualization.PlottingDataModel;
 
 

@@ -12,7 +12,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
-using Rd = BriroDor.Measurements.MeasCore2;
 
 
 

@@ -12,7 +12,6 @@ using BriroDor.GPSA;
 using BriroDor.GPSA.Rules;
 using BriroDor.Hooks;
 using Keysight.SA.Hooks;
-using Util = BriroDor.Measurements.MeasUtil;
 using MarkerItem = BriroDor.InstInterfaces.MarkerItem;
 using TraceItem = Agilent.Vsa.Trace.Interop.TraceItems.TraceItem;
 using BriroDor.Vsa;

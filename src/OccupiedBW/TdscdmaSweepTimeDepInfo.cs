@@ -12,7 +12,6 @@ using Common.DR;
 using BriroDor.Dsp;
 using Keysight.SA.Hooks;
 using MeasurementConstants = BriroDor.Types.MeasurementConstants;
-using RadioDevice = Xsa.Common.RadioDevice;
 using RadioDeviceTypes = BriroDor.Types.RadioDeviceTypes;
 
 namespace BriroDor.Measurements.OccupiedBW

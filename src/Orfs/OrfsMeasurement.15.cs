@@ -24,7 +24,6 @@ using BriroDor.InstInterfaces;
 using BurstType = BriroDor.MAC.Orfs.BurstType;
 using PhysicsUtil = BriroDor.GPSA.PhysicsUtil;
 using EarlyTermUtil = BriroDor.MAC.Orfs.EarlyTermUtil;
-using MeasState = BriroDor.MAC.Orfs.MeasState;
 using PeakSearch = BriroDor.MAC.Orfs.PeakSearch;
 using SA_MsrPt = BriroDor.Measurements.MeasFig.MsrPt;
 using MeasFigUtil = BriroDor.Measurements.MeasFig.MeasFigUtil;

@@ -2,7 +2,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using Common.DR;
-using NameStrings = BriroDor.Utils.NameStrings;
+using NameStrings = BriroDor.Measurements.QpskEvm.NameStrings;
 
 namespace BriroDor.Measurements.QpskEvm
 {

@@ -16,7 +16,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using Keysight.SA.Data;
 using Trigger = Agilent.TM.DeviceLib.SpectrumAcquisition.Trigger;
-using DrivenDispatcher = BriroDor.VsaShared.Trigger.DrivenDispatcher;
 
 
 namespace BriroDor.Measurements.Sem

@@ -10,7 +10,6 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.ExternalResources.ExternalResourceUtilities;
 using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Sem

@@ -15,7 +15,7 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
-using FilterType = BriroDor.MAC.RbwDefine.FilterType;
+using FilterType = BriroDor.MAC.Sem.FilterType;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -18,7 +18,6 @@ using BriroDor.InstInterfaces;
 using Common.DR;
 using P = Keysight.Ccl.Api.Parameters;
 
-using Physics_NFE = Agilent.SAPhysics.Interfaces19;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

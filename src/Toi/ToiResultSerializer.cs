@@ -2,7 +2,6 @@ using Keysight.SA.Data;
 using Agilent.TMFramework.DataAnalysis;
 using BriroDor.Types;
 using BriroDor.Application;
-using TMFWM = Agilent.TMFramework.Measurements;
 using TMFW = Agilent.TMFramework;
 
 namespace BriroDor.Measurements.Toi

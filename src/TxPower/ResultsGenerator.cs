@@ -11,7 +11,6 @@ using BriroDor.Vsa.Interfaces;
 using Agilent.Common.MemoryManager;
 using BriroDor.Dsp;
 using System.ComponentModel;
-using IFramework = Agilent.TMFramework.InstrumentIO.Interfaces;
 
 
 namespace BriroDor.Measurements.TxPower

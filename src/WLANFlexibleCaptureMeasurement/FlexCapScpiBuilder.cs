@@ -12,7 +12,6 @@ using BriroDor.Types;
 using Agilent.TMFrameworkInternal;
 
 using FrameworkApp = Agilent.TMFrameworkInternal.Application;
-using MSA94200App = BriroDor.App.Application;
 using Keysight.Ccl.Api.ApplicationFramework;
 using BriroDor.Utils;
 #endregion

@@ -12,7 +12,6 @@ using BriroDor.GpsaEngine;
 using BriroDor.Data;             //SwSaRes : DataObject stuff
 using BriroDor.FrameworkPresentation;
 using Keysight.Ccl.Api.UI;
-using Keysight.SA .Ccl.Api.UI;
 namespace BriroDor.Measurements.WLANMeasUtil
 {
     /// <summary>

@@ -3,7 +3,6 @@ using BriroDor.Utils;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using MeasScience = BriroDor.MeasScience;
 
 namespace BriroDor.Measurements.Waveform
 {

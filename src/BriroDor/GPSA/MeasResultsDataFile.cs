@@ -8,7 +8,6 @@ using BriroDor.InstInterfaces;
 using System.Globalization;
 using BriroDor.Measurements;
 using Keysight.SA.Data;
-using AgilentSD = BriroDor.ApplicationData;
 using BriroDor.Application;
 
 namespace BriroDor.GPSA
