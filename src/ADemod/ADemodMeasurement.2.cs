@@ -9,8 +9,6 @@ using BriroDor.GPSA;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Types;
 using MeasType = BriroDor.Types.ADemodFunctions;
-using M2k12Compat = BriroDor.Instrument.Shared.Resource.MessageCompatibility.M2k12BackwardsCompatibility;
-using MeasUnits = BriroDor.Instrument.Shared.Resource.Units.MeasUnits;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Application;

@@ -14,7 +14,6 @@ using BriroDor.Physics;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Common;
-using AcpLicenseAccess = BriroDor.Measurements.Common.AcpCommon.AcpLicenseAccess;
 namespace BriroDor.Measurements.Acpr
 {
 	/// <summary>

@@ -14,7 +14,6 @@ namespace BriroDor.Measurements.Acpr
 	using BriroDor.Vsa;
     using Keysight.SA.Application;
     using Keysight.SAPhysics;
-	using KeysightPlotModel = Keysight.SA.Drawing.PlotModel;
 	
 	/// <summary>
     /// Implements the ACPM measurement.

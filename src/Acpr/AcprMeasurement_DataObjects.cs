@@ -5,7 +5,6 @@ using System.Drawing;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using License = Keysight.Ccl.Api.Internal.License;
-using LicenseInterface = Keysight.Ccl.Api.Internal.License.LicenseInterface;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Measurements;

@@ -3,7 +3,6 @@ using BriroDor.Application;
 using BriroDor.Instrument;
 using BriroDor.Serialize;
 using Xsa.Measurement.Core;
-using xsamsl = Xsa._CModule.MeasScience.Interface.SL;
 using Keysight.SA.Measurements;
 
 namespace BriroDor.Measurements.Acpr

@@ -29,7 +29,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using ResourceLoaderString = BriroDor.Names.ResourceLoaderString;
 using MacApd = BriroDor.MAC.Apd;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using ParameterAssert = BriroDor.Dev.Diagnostics.ParameterAssert;
 using BriroDor.Application.Extensibility;
 using Agilent.Common.MemoryManager;
 using BriroDor.Instrument.Shared.Utils;

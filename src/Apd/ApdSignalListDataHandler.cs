@@ -6,7 +6,6 @@ using BriroDor.Data;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Apd;
-using MeasScience = BriroDor.Measurements.MeasurementLib.Science;
 using BriroDor.UI;
 using BriroDor.Utility;
 using BriroDor.InstConfiguration;

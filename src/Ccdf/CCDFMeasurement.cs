@@ -1018,7 +1018,7 @@ namespace BriroDor.Measurements.Ccdf
         {
             // The IF capability query dereferences _macMeas lazily, so it needs
             // ConstructRelationWithMac to have run before it is evaluated.
-            System.Func<IFCapabilities> deviceIfCapabilities = () => global::IQAcqHandlerHelper.GetIFCapabilities(_macMeas.HwDataHandler);
+            System.Func<IFCapabilities> deviceIfCapabilities = () => IQAcqHandlerHelper.GetIFCapabilities(_macMeas.HwDataHandler);
 
             DependencyResolver.Add(new IFTypeDepInfo(DataDictionary, _infoBw, deviceIfCapabilities));
             DependencyResolver.Add(new IFPathSelectionFromIFTypesDepInfo(DataDictionary));

@@ -7,8 +7,6 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Serialize;
 
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
-using ISDBTNameStrings = BriroDor.Measurements.ISDBT.DataDictionaryNames;
-using DVBCommon = BriroDor.Measurements.DVBBase.DvbCommonUtilities;
 
 using Xsa.Measurement.Core;
 using Agilent.Common;

@@ -12,7 +12,6 @@ using BriroDor.Utils;
 using BriroDor.LteAdv;
 using Misc = Agilent.Common.Misc;
 using ArrayUtil = Agilent.Common.Data.ArrayUtil;
-using MathFunctions = Agilent.Common.Misc.Numerics.MathFunctions;
 
 namespace BriroDor.Measurements.Ccdf
 {

@@ -11,7 +11,6 @@ using Agilent.Physics;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements.Misc;
 using BriroDor.InstInterfaces;
-using MathFunctions = Agilent.Common.Misc.Numerics.MathFunctions;
 using Misc = Agilent.Common.Misc;
 
 namespace BriroDor.Measurements.Ccdf

@@ -24,18 +24,13 @@ using BriroDor.Utils;
 using AcqMagSqrData = BriroDor.InstInterfaces.CBlockList<float>;
 using AcqDBmData = BriroDor.InstInterfaces.CBlockList<float>;
 using AmptValues = BriroDor.MAC.PhysicsEnums.EnumValueAmptDetectorType;
-using AveragingTypes = BriroDor.Measurements.Averaging.AveragingType;
 using BbIQRange = BriroDor.MAC.PhysicsEnums.EnumValueBbIQRange;
 using Behavior = BriroDor.MAC.BehaviorFlag;
 using CcdfUtils = BriroDor.Utils.FundamentalUtilities;
-using CppMacMeasurement = BriroDor.MAC.CppMac.CppWcdmaMacMeasurement;
 using Graph = BriroDor.Instrument.Shared.Utils.ListValueUtil;
-using IF_Atten = BriroDor.MAC.PhysicsEnums.EnumValueAppUtils.IF_Atten;
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
 using ParameterSettings = BriroDor.Measurements.Common.ParameterSettings;
 using RadioDeviceRange = BriroDor.Types.RadioDevice;
-using Resource = Keysight.SA.Data.Resources.Measurement;
-using ResourceCcdf = Keysight.SA.Data.Resources.TdscdmaCcdfMeas;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.Ccdf

@@ -15,9 +15,7 @@ using BriroDor.Utils;
 
 using AmptValues = BriroDor.MAC.PhysicsEnums.EnumValueAmptDetectorType;
 using BDChkDevice = BriroDor.Types.RadioDevice;
-using CppMacMeasurement = BriroDor.MAC.CppMac.CppWcdmaMacMeasurement;
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
-using TimeEstType = BriroDor.MACRFFireAndForget.IMacRFFireAndForget.TimeEstimate;
 
 namespace BriroDor.Measurements.Ccdf
 {

@@ -9,7 +9,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 
 using Wcdma = BriroDor.Measurements.WCDMA.WcdmaUtilities;
-using MyEnums = BriroDor.Measurements.WCDMA.WcdmaUtilities.EnumWCDMAAnalysisTimeslots;
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
 using WcdmaNameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
 

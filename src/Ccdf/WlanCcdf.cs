@@ -10,7 +10,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
-using Resource = Keysight.SA.Data.Resources.WlanMeas;
 using WlanModeUtils = BriroDor.Measurements.WLAN.WlanUtilities;
 using Xsa.Measurement.Core;
 

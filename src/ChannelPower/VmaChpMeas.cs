@@ -11,7 +11,6 @@ using Keysight.SA.Data;
 using InstConfigurationKeys = BriroDor.Names.InstConfigurationKeys;
 using SoftPanelDataVariants = BriroDor.Names.SoftPanelDataVariants;
 using SourceSettingsDataVariants = BriroDor.Names.SourceSettingsDataVariants;
-using MarkerDataVariants = BriroDor.Graph.DrawEngine.Marker.MarkerDataVariants;
 using ObwDataVariants = BriroDor.Measurements.ObwMeasDataVariants;
 using FreqDomDataVariants = BriroDor.Measurements.ObwMeasDataVariants;
 using TrnpwrDataVariants = BriroDor.Measurements.TrnpwrMeasDataVariants;

@@ -13,8 +13,6 @@ using InstConfigurationKeys = BriroDor.Names.InstConfigurationKeys;
 using SoftPanelDataVariants = BriroDor.Names.SoftPanelDataVariants;
 using SanDataVariants = BriroDor.Measurements.sanxDataVariants;
 using TrnpwrDataVariants = BriroDor.Measurements.TrnpwrMeasDataVariants;
-using MarkerDataVariants = BriroDor.Graph.DrawEngine.Marker.MarkerDataVariants;
-using MarkerTableVariants = BriroDor.Graph.DrawEngine.Marker.MarkerTableVariants;
 using ObwDataVariants = BriroDor.Measurements.ObwMeasDataVariants;
 using FreqDomDataVariants = BriroDor.Measurements.ObwMeasDataVariants;
 

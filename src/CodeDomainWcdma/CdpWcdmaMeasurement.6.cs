@@ -32,7 +32,6 @@ using WcdmaEnums = BriroDor.Measurements.WcdmaEnums;
 
 using BriroDor.Measurements.TestModel;
 
-using SavedSetOutOfRangeException = BriroDor.Measurements.WcdmaExceptions.SavedSetOutOfRangeException;
 using Keysight.NativeMemory.Arrays;
 
 namespace BriroDor.Measurements.CodeDomainWcdma

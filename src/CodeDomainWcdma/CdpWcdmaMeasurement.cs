@@ -13,18 +13,12 @@ namespace BriroDor.Measurements.CodeDomainWcdma {
     using Keysight.Ccl.Api.UI;
 
     using ExceptionCode = BriroDor.Measurements.CodeDomainWcdma.ExceptionCode;
-    using MsgCodeDomainWcdma = BriroDor.Measurements.CodeDomainWcdma.MessageCode.CodeDomainWcdma;
     using ParameterName = BriroDor.Measurements.VSA.ParameterNames;
     using static l10n.Strings;
-    using WcdmaCdp = Agilent.Wcdma.PhysicalMeasurement.CodeDomainPower;
     using static BriroDor.Measurements.VSA.ParameterUtilImpl;
     using static BriroDor.Measurements.CodeDomainWcdma.CodeDomainWcdmaGlobalStr;
     using static BriroDor.Measurements.CodeDomainWcdma.CommonParameters;
 
-    using WXvalue = BriroDor.Measurements.VSA.ConfigValues.WXvalue;
-    using X2value = BriroDor.Measurements.VSA.ConfigValues.X2value;
-    using Bvalue = BriroDor.Measurements.VSA.ConfigValues.Bvalue;
-    using LTEvalue = BriroDor.Measurements.VSA.ConfigValues.LTEvalue;
     using BriroDor.InternalSource;
 
     public partial class CdpWcdmaMeasurement : MeasurementBase, IIQCaptureMeasurement {

@@ -7,7 +7,6 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Types;
-using DoListHelpers = MeasCoreCommon.Framework.DataMgmt.DoListHelpers;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.InstInterfaces;
 using Agilent.SAPhysics.IQPairs;

@@ -14,7 +14,6 @@ using BriroDor.Application.ResourceCatalog;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Data;
 
-using ArrayIndex = Keysight.SA.Data.IParameterArray<Keysight.SA.Data.IParameter>.ArrayIndex;
 using DataParactor = Keysight.Ccl.Api.UI.DataParactor;
 using ScpiParser = Keysight.Ccl.Api.UI.ScpiParser;
 using ListValue = Keysight.Ccl.Api.UI.ListValue;

@@ -15,9 +15,7 @@ using Agilent.TMFramework.UserIntegration;
 using uC = Agilent.TMFramework.UserIntegration.UserControl;
 
 using MeasDescription = BriroDor.Application.MeasurementDescription;
-using BackusDSP = BriroDor.Dsp.Proxy.BackusDsp;
 using MeasApplication = BriroDor.Application.MeasurementApplication;
-using unitDescUC = BriroDor.Graph.UnitDescription.UserControl;
 using uIC = Agilent.TMFramework.UserIntegration.UserControl;
 using unitDesc = BriroDor.Graph.UnitDescription;
 using BriroDor.GpsaTypes;

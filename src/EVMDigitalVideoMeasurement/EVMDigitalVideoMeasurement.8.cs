@@ -7,10 +7,8 @@ using BriroDor.FPGA;
 using BriroDor.Graph;
 using BriroDor.Physics;
 using BriroDor.Vsa;
-using TpsUsage = BriroDor.Physics.IQ.Tps.TpsUsage;
 using IPlatformResources = BriroDor.Common.Resources.IPlatformResources;
 using ITextResources = BriroDor.Common.Resources.ITextResources;
-using MeasCommonAutoParts = BriroDor.Measurement.Common.MeasCommonAutoParts;
 
 namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 {

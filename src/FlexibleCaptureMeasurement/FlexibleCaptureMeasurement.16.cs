@@ -21,7 +21,6 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.GpsaEngine;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI.Scpi;
-using NonBlockingIOManager = Agilent.TMFramework.InstrumentIO.InternalIO.NonBlockingIOManager;
 using static BriroDor.Application.ApplicationBaseEx;
 using static Keysight.Ccl.Api.UI.Scpi.Tree;
 using System.Windows.Forms;

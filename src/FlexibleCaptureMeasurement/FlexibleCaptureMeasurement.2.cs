@@ -11,7 +11,6 @@ using BriroDor.Utils;
 using BriroDor.Hooks;
 using Keysight.SA.Hooks;
 using HookManager = Keysight.SA.Hooks.HookManager;
-using HookNames = BriroDor.Hooks.Measure.FlexCapture.HookNames;
 using SACal = BriroDor.Measurements.FlexibleCaptureMeasurement.FlexibleCaptureMeasurement;
 using System.Resources;
 using Xsa.Measurement.Core;

@@ -12,8 +12,6 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     using BriroDor.MAC;
     using Agilent.TMFramework;
 
-    using Error = Application.ErrorLog.Error;
-    using MeasurementError = BriroDor.Application.ErrorLog.MeasurementError;
     using Agilent.TMFramework.DataVisualization;
     using System.Runtime.CompilerServices;
 

@@ -17,16 +17,6 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.NativeMemory.Arrays;
     using Keysight.SA.InstConfInterfaces;
-    using FactoryPowerUnit = BriroDor.Physics.PowerUnits.PowerUnitFactory;
-    using FactoryFreqUnit = BriroDor.Physics.FrequencyUnits.FrequencyUnitFactory;
-    using FactoryTimeUnit = BriroDor.Physics.TimeUnits.TimeUnitFactory;
-    using FactoryAmplitudeUnit = BriroDor.Physics.AmplitudeUnits.AmplitudeUnitFactory;
-    using FactoryAngleUnit = BriroDor.Physics.AngleUnits.AngleUnitFactory;
-    using GpsaPowerUnit = BriroDor.Physics.PowerUnits.PowerUnitBase;
-    using GpsaFreqUnit = BriroDor.Physics.FrequencyUnits.FrequencyUnitBase;
-    using GpsaTimeUnit = BriroDor.Physics.TimeUnits.TimeUnitBase;
-    using GpsaAmplitudeUnit = BriroDor.Physics.AmplitudeUnits.AmplitudeUnit;
-    using GpsaAngleUnit = BriroDor.Physics.AngleUnits.AngleUnitBase;
 
     public partial class FlexibleCaptureMeasurement : MeasurementBase, ISAMMeasurement, IFlexCaptureMeasurement, IDataContainer
     {

@@ -45,7 +45,6 @@ using MeasurementNS = Keysight.SA.Physics30.Measurement;
 using DataAnalysisNS = Keysight.SA.Physics30.Measurement.AnalysisSteps;
 using Keysight.Ccl.Api.UI;
 using Keysight.NativeMemory;
-using ProgressDialog = Keysight.SA.Visualization.ProgressDialog;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

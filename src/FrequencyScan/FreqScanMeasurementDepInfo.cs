@@ -13,7 +13,6 @@ using InstConfiguration;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.MacUtilities;
 using BriroDor.Names;
-using Valid = Common.Validation.Validation;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

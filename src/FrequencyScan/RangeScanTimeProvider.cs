@@ -13,7 +13,6 @@ using BriroDor.GPSA.Rules;
 using Rules = BriroDor.GPSA.Rules;
 using BriroDor.Strings;
 using ExecutionVsaMessageableStates = BriroDor.GPSA.DistributedMeasurement.ExecutionVsaMessageableStates;
-using InstProperties = BriroDor.InternalSource.Instrument.InstProperties;
 
 using Keysight.Ccl.Api.UI;
 

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using BriroDor.Types;
-using MessagingResources = Keysight.NativeMemory.Arrays.ResourceCatalog.Resources;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

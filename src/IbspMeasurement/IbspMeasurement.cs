@@ -30,7 +30,6 @@ using BriroDor.Measurements.Misc;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.Measurements.MeasurementOperation;
-using AmpModifiedEnum = BriroDor.Measurements.MeasurementOperation.AutoAttenuator.AmpModifiedEnum;
 using AttenRangeType = BriroDor.Measurements.MeasurementOperation.AttenRangeType;
 using AutoRangeResults = BriroDor.Measurements.MeasurementOperation.AutoAttenuator.AttenAndMaxPowerValueResult;
 using Agilent.SAPhysics.Interfaces;

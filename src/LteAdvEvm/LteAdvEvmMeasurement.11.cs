@@ -21,11 +21,6 @@ using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
-using LteCommon = BriroDor.Instrument.Interfaces.Vsa.LteAdvEvm.LteAdvConfig.LteCommon;
-using LteCommonDialog = BriroDor.Measurements.LteAdvEvm.LteAdvConfig.LteAdvCommonDialog;
-using LteDialog = BriroDor.Measurements.LteAdvEvm.LteAdvConfig.LteAdvDemodDialog;
-using AsEvm = BriroDor.Measurements.LteAdvEvmCommon.ApiStrings.Evm;
-using CommonAsEvm = BriroDor.Measurements.LteAdvEvmCommon.ApiStrings.Evm;
 using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.LteAdvEvm

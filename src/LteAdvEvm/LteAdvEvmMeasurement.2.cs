@@ -10,7 +10,6 @@ using BriroDor.Vsa.Assets;
 using System.Threading;
 using System.Windows.Media.Animation;
 using InstConfiguration = BriroDor.InternalSource.InstConfiguration;
-using IInstConfiguration = BriroDor.InternalSource.Instrument.Interfaces.IInstConfiguration;
 using BriroDor.Vsa.LTE;
 using LTE = BriroDor.Instrument.Interfaces.Vsa.LteAdvEvm;
 

@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.LteAdvEvm
     {
         private LteAdvActiveCarrier _ccNumber = LteAdvActiveCarrier.CC0;
 
-        private RecomputationType _operation = RecomputationType.SubCcAnalysis;
+        private MAC.LteAdvEvmMac.RecomputationType _operation = MAC.LteAdvEvmMac.RecomputationType.SubCcAnalysis;
 
         public RecomputationRequest() { }
 
@@ -41,7 +41,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             }
         }
 
-        public RecomputationType Operation
+        public MAC.LteAdvEvmMac.RecomputationType Operation
         {
             set
             {

@@ -15,7 +15,6 @@ using BriroDor.GpsaEngine;
 using Keysight.SA.Data;
 using BriroDor.Serialize;
 
-using LocKey = BriroDor.Measurements.NoiseFigure.NoiseFigureConstants.LocalizationKey;
 using NameStrings = BriroDor.Measurements.NoiseFigure.NoiseFigureConstants.NameStrings;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api;

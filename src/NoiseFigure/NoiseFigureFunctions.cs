@@ -1432,13 +1432,13 @@ namespace BriroDor.Measurements.NoiseFigure
 
         }
 
-        static public PhysicsEnums.LOMode GetLOModeFromPlatformDb(Hashtable platformDb)
+        static public Agilent.Physics.LOMode GetLOModeFromPlatformDb(Hashtable platformDb)
         {
 
             ILoMapping aHashLOMapping = platformDb[InstrumentPlatformDatabaseKey.LOMapping] as ILoMapping;
             // The platform LO mapping is queried with fixed arguments. If the database has no
             // ILoMapping, the "as" cast yields null and this line throws.
-            PhysicsEnums.LOMode loMode = MacEnumConverter.ToMacEnum(aHashLOMapping.Mapping(3, AcquisitionTech.Tradit, 0.0, double.NaN, PNOMappingTable.Scalar));
+            Agilent.Physics.LOMode loMode = MacEnumConverter.ToMacEnum(aHashLOMapping.Mapping(3, AcquisitionTech.Tradit, 0.0, double.NaN, PNOMappingTable.Scalar));
             return loMode;
 
         }

@@ -18,8 +18,6 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api;
 
-using LocKey = BriroDor.Measurements.NoiseFigure.NoiseFigureConstants.LocalizationKey;
-using NameStrings = BriroDor.Measurements.NoiseFigure.NoiseFigureConstants.NameStrings;
 using BriroDor.Measurements.NoiseFigure;
 
 namespace BriroDor.Measurements.NoiseFigure

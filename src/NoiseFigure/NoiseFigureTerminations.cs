@@ -3,8 +3,6 @@ using BriroDor.InstInterfaces;
 
 using NoiseFigure = BriroDor.Measurements.NoiseFigure;
 using Keysight.SA.Data;
-using NameStrings = BriroDor.Measurements.NoiseFigure.NoiseFigureConstants.NameStrings;
-using LocKey = BriroDor.Measurements.NoiseFigure.NoiseFigureConstants.LocalizationKey;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application;
 

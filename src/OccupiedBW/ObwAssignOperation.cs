@@ -51,10 +51,10 @@ namespace BriroDor.Measurements.OccupiedBW
               // "ResolutionBWType" at its previous value.
               switch ((FilterType)bwType.Value)
               {
-                  case BriroDor.Types.FilterType.Gaussian:
+                  case BriroDor.MAC.AclrEnum.FilterType.Gaussian:
                       setupAssistant.MacVariables["ResolutionBWType"].Value = "Gaussian";
                       break;
-                  case BriroDor.Types.FilterType.Flattop:
+                  case BriroDor.MAC.AclrEnum.FilterType.Flattop:
                       setupAssistant.MacVariables["ResolutionBWType"].Value = "Flattop";
                       break;
               }

@@ -25,15 +25,12 @@ using BurstType = BriroDor.MAC.Orfs.BurstType;
 using PhysicsUtil = BriroDor.GPSA.PhysicsUtil;
 using EarlyTermUtil = BriroDor.MAC.Orfs.EarlyTermUtil;
 using PeakSearch = BriroDor.MAC.Orfs.PeakSearch;
-using SA_MsrPt = BriroDor.Measurements.MeasFig.MsrPt;
-using MeasFigUtil = BriroDor.Measurements.MeasFig.MeasFigUtil;
 using SA_DspPt = BriroDor.Measurements.DspPt;
 using Keysight.SAPhysics.Interfaces30;
 using Keysight.NativeMemory.Arrays;
 using Misc = Agilent.Common.Misc;
 using Ccl = Keysight.Ccl.Api.UI.Scpi;
 using Agilent.TMFrameworkInternal;
-using FrameworkExtensions = Agilent.TMFramework.ProgramDev.FrameworkExtensions.FrameworkExtensions;
 
 using System.Threading;
 using BriroDor.Instrument.Shared;

@@ -20,7 +20,6 @@ using BriroDor.Vsa.FrameworkSupport;
 using StackHelpers = BriroDor.Vsa.FrameworkSupport.StackHelpers;
 
 using BriroDor.Graph.DrawEngine;
-using GraphDict = BriroDor.Application.CommonDataDictionaries.GraphDict;
 using MeasurementName = BriroDor.Application.MeasurementName;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI;

@@ -30,7 +30,6 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.MAC.Utilities;
 using BriroDor.Serialize;
 using Keyin = Keysight.SA;
-using Keyigm = Keysight.SA.Controls.Technologies.Shared.Data.GraphObjectModel;
 using Agilent.Common.MemoryManager;
 using Keysight.SA.Data;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;

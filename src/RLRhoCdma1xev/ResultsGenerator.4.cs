@@ -4,7 +4,6 @@ using BriroDor.MAC;
 using BriroDor.Physics;
 
 
-using OperationMode = BriroDor.Measurements.RLRhoCdma1xev.RLRhoCdma1xevConstants.OperationMode;
 
 namespace BriroDor.Measurements.RLRhoCdma1xev
 {   

@@ -297,7 +297,7 @@ namespace BriroDor.Measurements.Sem
             // chosen.
             bool isDynamicRange = ((SemSweepTypeRule)sweepTypeRuleData.Value == SemSweepTypeRule.DynamicRange);
 
-            PhysicsEnums.LOMode LoModeEnum = MAC.Utilities.GetSemLOMode(centerFreq, span, rbw,
+            Agilent.Physics.LOMode LoModeEnum = MAC.Utilities.GetSemLOMode(centerFreq, span, rbw,
                 AcquisitionTech.FFT, isDynamicRange, hashTable);
 
             // The LO mode is chosen first because the swept-time calculation below takes it as an

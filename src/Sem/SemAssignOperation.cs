@@ -10,7 +10,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.MAC.Sem;
 using BriroDor.Types;
 using Global = BriroDor.MAC.Global;
-using MacPrefTable = BriroDor.MAC.Global.MacPref.MacPrefTable;
 
 
 namespace BriroDor.Measurements.Sem

@@ -5,7 +5,6 @@ using BriroDor.InstInterfaces;
 using SdfData = Keysight.SA.Data;
 
 using BriroDor.MAC;
-using util = BriroDor.Utility.Utilities.UtilityFunctions;
 using BriroDor.MAC.SpuriousEmission;
 
 

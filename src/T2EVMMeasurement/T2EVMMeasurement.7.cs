@@ -8,7 +8,6 @@ using System.Diagnostics.Contracts;
 
 using DataWindow = BriroDor.FrameworkPresentation.DataWindow;
 
-using NEWDSA = Agilent.Dsa.PluginFramework.SAInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Dsp;
 using BriroDor.MAC;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.MacBasis;
 using MacTdscdma = BriroDor.MAC.TdScdma;
-using MacTdScdmaMeasID = BriroDor.MAC.TdScdma.TdScdmaMeasID;
 
 using Keysight.SA.Data;
 using BriroDor.Utils;

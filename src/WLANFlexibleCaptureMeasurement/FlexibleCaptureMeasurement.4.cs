@@ -13,7 +13,6 @@ using Keysight.SA.Data;
 using Keysight.SA.Graph.DrawEngine;
 using Keysight.SA.Physics;
 using SAInstConf = InstConfiguration.Instrument.InstConfig;
-using DescData = InstConfiguration.Instrument.InstConfig.DescData;
 using BriroDor.Common;
 using Keysight.SA.InstConfInterfaces;
 using System.Text;

@@ -4,7 +4,6 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using Xsa.Measurement.Core;
-using MT = Agilent.TMFrameworkInternal.Types.MeasurementTypes;
 
 namespace BriroDor.Measurements.Waveform
 {

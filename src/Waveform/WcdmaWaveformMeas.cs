@@ -1,7 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Measurements.Misc;
 using BriroDor.Types;
-using MT = Agilent.TMFrameworkInternal.Types.MeasurementTypes;
 
 using BriroDor.InstInterfaces;
 using Xsa.Measurement.Core;

@@ -1,5 +1,4 @@
 using System;
-using MT = Agilent.TMFrameworkInternal.Types.MeasurementTypes;
 
 using BriroDor.Application;
 using BriroDor.Measurements.Misc;

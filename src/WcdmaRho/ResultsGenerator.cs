@@ -1068,7 +1068,7 @@ namespace BriroDor.Measurements.WcdmaRho
                     int codeIndex = m_MacMeas.BebopTraces[i].PeakCdeCodeIndex;
                     slotPeakCdeCodeIndex[i] = codeIndex;
                     slotPeakCde[i * WcdmaDemodCommon.ScalarResultNPeakCde + 1] = codeIndex;
-                    WcdmaDemodCommon.DemodIQPartType iqPart = m_MacMeas.BebopTraces[i].PeakCdeIQPart;
+                    MAC.DemodIQPartType iqPart = m_MacMeas.BebopTraces[i].PeakCdeIQPart;
                     slotPeakCdeIqPart[i] = ConvertIqPartMACEnumToString(iqPart);
                     slotPeakCdeIqPartDouble[i] = (int)ConvertIqPartMACEnumToMeasEnum(iqPart);
                     slotPeakCde[i * WcdmaDemodCommon.ScalarResultNPeakCde + 2] = slotPeakCdeIqPartDouble[i];
@@ -2130,30 +2130,30 @@ namespace BriroDor.Measurements.WcdmaRho
         /// The IQ part, meaning both branches, is shown as an empty string. An unknown value gives
         /// null.
         /// </summary>
-        private string ConvertIqPartMACEnumToString(WcdmaDemodCommon.DemodIQPartType iqPart)
+        private string ConvertIqPartMACEnumToString(MAC.DemodIQPartType iqPart)
         {
             switch (iqPart)
             {
-                case WcdmaDemodCommon.DemodIQPartType.I:
+                case MAC.DemodIQPartType.I:
                     return "I";
-                case WcdmaDemodCommon.DemodIQPartType.Q:
+                case MAC.DemodIQPartType.Q:
                     return "Q";
-                case WcdmaDemodCommon.DemodIQPartType.IQ:
+                case MAC.DemodIQPartType.IQ:
                     return "";
                 default:
                     return null;
             }
         }
 
-        private IqPhaseResultType ConvertIqPartMACEnumToMeasEnum(WcdmaDemodCommon.DemodIQPartType iqPart)
+        private IqPhaseResultType ConvertIqPartMACEnumToMeasEnum(MAC.DemodIQPartType iqPart)
         {
             switch (iqPart)
             {
-                case WcdmaDemodCommon.DemodIQPartType.I:
+                case MAC.DemodIQPartType.I:
                     return IqPhaseResultType.IPhase;
-                case WcdmaDemodCommon.DemodIQPartType.Q:
+                case MAC.DemodIQPartType.Q:
                     return IqPhaseResultType.QPhase;
-                case WcdmaDemodCommon.DemodIQPartType.IQ:
+                case MAC.DemodIQPartType.IQ:
                 default:
                     return IqPhaseResultType.IQPhase;
             }
@@ -2857,7 +2857,7 @@ namespace BriroDor.Measurements.WcdmaRho
                 }
                 else
                 {
-                    iqPartSign = (iqPart == (int)WcdmaDemodCommon.DemodIQPartType.I) ? 1 : -1;
+                    iqPartSign = (iqPart == (int)MAC.DemodIQPartType.I) ? 1 : -1;
                 }
                 resultArrayList.Add(iqPartSign);
                 resultArrayList.Add(cdpVal);
@@ -2898,7 +2898,7 @@ namespace BriroDor.Measurements.WcdmaRho
                 }
                 else
                 {
-                    iqPartSign = (iqPart == (int)WcdmaDemodCommon.DemodIQPartType.I) ? 1 : -1;
+                    iqPartSign = (iqPart == (int)MAC.DemodIQPartType.I) ? 1 : -1;
                 }
                 resultArrayList.Add(iqPartSign);
                 resultArrayList.Add(rCdeVal);
@@ -3000,7 +3000,7 @@ namespace BriroDor.Measurements.WcdmaRho
                         }
                         else
                         {
-                            peakIqPart = (iqPart == (int)WcdmaDemodCommon.DemodIQPartType.I) ? "I" : "Q";
+                            peakIqPart = (iqPart == (int)MAC.DemodIQPartType.I) ? "I" : "Q";
                         }
                     }
                 }
@@ -3091,7 +3091,7 @@ namespace BriroDor.Measurements.WcdmaRho
                     }
                     else
                     {
-                        peakIqPart = (iqPart == (int)WcdmaDemodCommon.DemodIQPartType.I) ? "I" : "Q";
+                        peakIqPart = (iqPart == (int)MAC.DemodIQPartType.I) ? "I" : "Q";
                     }
                 }
             }

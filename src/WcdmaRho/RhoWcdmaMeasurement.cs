@@ -1745,17 +1745,17 @@ namespace BriroDor.Measurements.WcdmaRho
 			this.m_statusForUpdate = false;
 			return statusForUpdate;
 		}
-        private string ConvertIqPartMACEnumToString(WcdmaDemodCommon.DemodIQPartType iqPart)
+        private string ConvertIqPartMACEnumToString(MAC.DemodIQPartType iqPart)
         {
             switch (iqPart)
             {
-                case WcdmaDemodCommon.DemodIQPartType.I:
+                case MAC.DemodIQPartType.I:
                     return "I";
                     
-                case WcdmaDemodCommon.DemodIQPartType.Q:
+                case MAC.DemodIQPartType.Q:
                     return "Q";
 
-                case WcdmaDemodCommon.DemodIQPartType.IQSum:
+                case MAC.DemodIQPartType.IQSum:
                     return "";
             }
             // This returns null for any part value other than I, Q or IQSum. IQSum maps to an

@@ -21,11 +21,9 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 
     using Matlab = Agilent.Physics.Matlab;
     using UnitType = BriroDor.Dsp.UnitType;
-    using SMF = BriroDor.Measurements.SpectrumMaskTemplateFile.SpectrumMaskTemplateFile;
     using System.Linq;    
     using BriroDor.MAC;
     using Keysight.SA.Data;
-    using BurstOptions = BriroDor.Measurements.DemodOfdma.OfdmaOptions.BurstAnalysisOptions;
 
     /// <summary>
     /// Implement Wimax OFDMA Modulation Analysis

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using CFG = BriroDor.Plugin.IF8920_2.InstrumentConfiguration;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.GPSA;
@@ -10,7 +9,6 @@ using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Instrument.Shared;
 using BriroDor.Utils;
-using Text = BriroDor.Application.ResourceCatalog.files.GPSA.GpsaWaterfallGraphText;
 using BriroDor.Instrument;
 using Agilent.TMFramework.DataAnalysis;
 using BriroDor.InstInterfaces;
