@@ -248,7 +248,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
                             // The capture buffer must be filled before IQDataTable is read,
                             // because the saved table comes from the application's capture data.
                             StoreRawdataToCaptureBuffer();
-                            Application.IIQCaptureApplication app = this.ParentApplication as IIQCaptureApplication;
+                            IIQCaptureApplication app = this.ParentApplication as IIQCaptureApplication;
                             Hashtable ht = new Hashtable();
 
                             SpannedArray<float> dataFloat = app.IQDataTable["DataFloat"] as SpannedArray<float>;
