@@ -12,10 +12,10 @@ using BriroDor.Instrument.Shared;
 using Common.DR;
 using DecayTime = BriroDor.Types.Decay<BriroDor.Types.Time_switched, BriroDor.Types.Time_switched>;
 using BriroDor.Application;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements
 {
-    using Dependencies;
 
     /// <summary>
     /// Queries and actions that decide which IF path a measurement may use, and the shared error

@@ -28,6 +28,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements;
 using BriroDor.Serialize;
+using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 namespace BriroDor.Measurements.CMMBEvmMeasurement
 {
@@ -560,7 +561,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             m_diagAcqParamsEvents = new DiagAcqParamEventHandlers(DataDictionary, ScpiName);
 
             m_diagAcqParamsEvents.PhysicsSourceLocationType = BriroDor.MAC.PhysicsEnums.LocationType.Soapp;
-            m_diagAcqParamsEvents.SignalInput = BriroDor.MAC.PhysicsEnums.SignalInput.Rf;
+            m_diagAcqParamsEvents.SignalInput = Types.SignalInput.Rf;
 
             TriggerParamFactory triggerFactory = new TriggerParamFactory(DataDictionary, ScpiName, MeasConfig.SupportBBIQ,
                 TriggerSource.FrameTrigger);

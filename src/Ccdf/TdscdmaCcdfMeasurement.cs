@@ -17,26 +17,20 @@ using BriroDor.MacUtilities;
 using BriroDor.Measurements.Common;
 using BriroDor.Measurements.Ccdf;
 using BriroDor.Measurements.Misc;
-using BriroDor.Measurements.TDSCDMA;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
 
-using AcqMagSqrData = CBlockList<float>;
-using AcqDBmData = CBlockList<float>;
+using AcqMagSqrData = BriroDor.InstInterfaces.CBlockList<float>;
+using AcqDBmData = BriroDor.InstInterfaces.CBlockList<float>;
 using AmptValues = BriroDor.MAC.PhysicsEnums.EnumValueAmptDetectorType;
-using AveragingTypes = BriroDor.MAC.Averaging.AveragingType;
 using BbIQRange = BriroDor.MAC.PhysicsEnums.EnumValueBbIQRange;
 using Behavior = BriroDor.MAC.BehaviorFlag;
 using CcdfUtils = BriroDor.Utils.FundamentalUtilities;
-using CppMacMeasurement = BriroDor.MAC.CppMac.CppWcdmaMacMeasurement;
 using Graph = BriroDor.Instrument.Shared.Utils.ListValueUtil;
-using IF_Atten = BriroDor.MAC.PhysicsEnums.EnumValueAppUtils.IF_Atten;
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
 using ParameterSettings = BriroDor.Measurements.Common.ParameterSettings;
 using RadioDeviceRange = BriroDor.Types.RadioDevice;
-using Resource = BriroDor.Measurements.Ccdf.Resources.Measurement;
-using ResourceCcdf = BriroDor.Measurements.Ccdf.Resources.TdscdmaCcdfMeas;
 using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.Ccdf

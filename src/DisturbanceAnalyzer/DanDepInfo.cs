@@ -18,6 +18,8 @@ using Keysight.Ccl.Api.UI.Scpi;
 using ScpiCommand = Keysight.SA.Data.DeprecatedScpiAttribute;
 #else
 #endif
+using Keysight.SA.Data;
+using BriroDor.Names;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

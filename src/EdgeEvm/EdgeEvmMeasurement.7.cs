@@ -16,16 +16,14 @@ using Agilent.SAPhysics;
 using System.Security.Cryptography;
 using BriroDor.MAC;
 using BriroDor.Application.ResourceCatalog;
-using ViewModel = BriroDor.Vsa.DisplaySystem.ViewModel;
 using DisplaySys = BriroDor.Vsa.DisplaySystem;
-using MATH_NAMESPACE = BriroDor.Measurements.UL.Math;
 using System.Runtime.Serialization.Json;
 using BriroDor.MAC.DIMacGeneratedData;
 using Data = BriroDor.MAC.DIMacGeneratedData;
-using GsmDemodSchemeType = BriroDor.MAC.DIMacGeneratedData.SchemeTypeWrapper.GsmDemodSchemeType;
 using Keysight.SA.Hooks;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

@@ -10,6 +10,7 @@ using BriroDor.MAC;
 using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
 using BriroDor.Utils;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -31,7 +31,9 @@ using System.Threading;
 using System.Diagnostics;
 using Agilent.Physics;
 using BriroDor.Measurements.VSA;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 using BriroDor.Names;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using BriroDor.MAC;
 using BriroDor.MAC.LteAdv;
 using BriroDor.MAC.Msr;
@@ -20,6 +21,8 @@ using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 using Agilent.SAPhysics;
 using BriroDor.Measurements.Misc;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 
 namespace BriroDor.Measurements.LteAdvEvm

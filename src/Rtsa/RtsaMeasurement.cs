@@ -23,12 +23,13 @@ namespace BriroDor.Measurements.Rtsa
     using Agilent.SAPhysics;
     using Agilent.SAPhysics.RealTimeSA;
     using Agilent.TMFramework.GUI.ViewCaptions;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using System;
     using System.Collections;
     using System.Collections.Generic;
     using System.Diagnostics;
+    using Trace = System.Diagnostics.Trace;
     using System.IO;
     using System.Text;
     using System.Threading;
@@ -1249,7 +1250,7 @@ namespace BriroDor.Measurements.Rtsa
                 IMessageService msgService = InstrumentServiceProvider.GetService<IMessageService>();
                 string resx = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.ViewNotOn);
                 msgService.PostErrorMsg(ApplicationStatusNumber.SettingsConflictDataInvalid,
-                                        string.Format(resx, ResourceCatalog.SoftpanelResources.Density));
+                                        string.Format(resx, Application.ResourceCatalog.SoftpanelResources.Density));
                 return;
             }
 
@@ -1271,7 +1272,7 @@ namespace BriroDor.Measurements.Rtsa
                 IMessageService msgService = InstrumentServiceProvider.GetService<IMessageService>();
                 string resx = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.ViewNotOn);
                 msgService.PostErrorMsg(ApplicationStatusNumber.SettingsConflictDataInvalid,
-                                        string.Format(resx, ResourceCatalog.SoftpanelResources.PvtPowergram));
+                                        string.Format(resx, Application.ResourceCatalog.SoftpanelResources.PvtPowergram));
                 return;
             }
 

@@ -130,7 +130,8 @@ namespace BriroDor.Application
         public void ClaimPhysicsLocks() { }
         public void ClearACCoupled() { }
         public void ClearDCCoupled() { }
-        public void CopyToArrayForCalcData(global::Keysight.Ccl.Api.UI.ListValue a0, ref global::Keysight.SA.Data._traceCalcDataPeak a1) { }
+        protected double[] _traceCalcDataPeak;
+        public void CopyToArrayForCalcData(global::Keysight.Ccl.Api.UI.ListValue a0, ref double[] a1) { a1 = a0.ToArray(); }
         public void CreateDependencies(string a0, object a1) { }
         readonly global::System.Collections.Generic.Dictionary<global::System.Type, object> _arrayManagers = new global::System.Collections.Generic.Dictionary<global::System.Type, object>();
         public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManager<T>()

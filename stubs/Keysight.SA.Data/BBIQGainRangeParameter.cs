@@ -4,7 +4,7 @@ namespace Keysight.SA.Data
     public class BBIQGainRangeParameter
     {
         public BBIQGainRangeParameter(bool p0, string p1) { }
-        public void CreateScpi(global::BriroDor.Application._scpiExtender p0) { }
+        public void CreateScpi(global::Keysight.SA.AppCommon.ScpiExtender p0) { }
         public object DefaultValue { get; set; }
         public string Key { get; set; }
         public object SaveRecallType { get; set; }

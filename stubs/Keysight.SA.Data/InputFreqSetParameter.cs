@@ -5,7 +5,7 @@ namespace Keysight.SA.Data
     {
         public static global::Keysight.SA.Data.IFrequencyParameter CreateInputFreqSetParameter(string p0, string p1, object p2, string p3) { return default(global::Keysight.SA.Data.IFrequencyParameter); }
         public static global::Keysight.SA.Data.InputFreqSetParameter CreateInputFreqSetParameter(string p0, string p1, global::BriroDor.InstInterfaces.IDataDictionary p2, object p3, string p4) { return default(global::Keysight.SA.Data.InputFreqSetParameter); }
-        public void CreateScpi(global::BriroDor.Application._scpiExtender p0) { }
+        public void CreateScpi(global::Keysight.SA.AppCommon.ScpiExtender p0) { }
         public global::Keysight.SA.Data.IFrequencyParameter GetFreqParm(object p0) { return default(global::Keysight.SA.Data.IFrequencyParameter); }
         public global::Keysight.SA.Data.IFrequencyParameter GetParameter(global::BriroDor.Types.SignalInput p0) { return default(global::Keysight.SA.Data.IFrequencyParameter); }
         public double GetPlatformMaxFrequency(object p0, global::BriroDor.Utils.ActiveIFDatabase p1) { return default(double); }

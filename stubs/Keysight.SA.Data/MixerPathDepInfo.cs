@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MixerPathDepInfo
     {
-        public MixerPathDepInfo(global::BriroDor.Application._dataDictionary p0) { }
+        public MixerPathDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class UsbExternalMixerDepInfo
     {
-        public UsbExternalMixerDepInfo(global::BriroDor.Application._dataDictionary p0) { }
+        public UsbExternalMixerDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

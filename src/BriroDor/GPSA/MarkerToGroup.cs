@@ -9,6 +9,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Measurements;
+using BriroDor.Types;
 
 
 namespace BriroDor.GPSA
@@ -446,7 +447,7 @@ namespace BriroDor.GPSA
 				centerFrequency.Value = deltaFreq;
 
 				IEnumParameterArray MarkerMode = _data.SafeGet<IEnumParameterArray>("MarkerMode");
-				MarkerMode[mkrNum - 1].Value = BriroDor.Application.MarkerMode.Normal;
+				MarkerMode[mkrNum - 1].Value = Types.MarkerMode.Normal;
 				MarkerXBase[mkrNum-1].Value = centerFrequency.Value;
 			}
 		}
