@@ -16,7 +16,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using PD_0004_SAInternalSource::Agilent.VSA.InternalSrc;
+using global::.Agilent.VSA.InternalSrc;
 using BriroDor.Dsp;
 using Common.DR;
 using System.Linq;
@@ -69,7 +69,7 @@ namespace BriroDor.Measurements
                 _paramGroups.Add("FreqGroup", _freqGroup);
 
                 // Shared frequency state factory 
-                stateFactManager.Add(new BriroDor.Measurements.StateFactories.SharedFreqStateFactory(_dataDictionary, _parentApp));
+                stateFactManager.Add(new SharedFreqStateFactory(_dataDictionary, _parentApp));
 
                 stateFactManager.Add(new MarkerParamFactory(_dataDictionary, yAxisUnitsParamFact, _allScpi));
                 _markerGroup = new MarkerGroup(_dataDictionary, yAxisUnitsParamFact);

@@ -20,7 +20,6 @@ using Agilent.SAPhysics.NoiseSource;
 using BriroDor.Types;
 using BriroDor.Measurements.StateFactories;
 using BriroDor.SystemInternal;
-using SAUI = BriroDor.GPSA.UI; // Namespace for Specan User Interface handlers
 using Agilent.Physics;
 
 
@@ -28,6 +27,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 namespace BriroDor.Measurements
 {
     public partial class GPSAMeasurement : MeasurementBase, IGpsaEngineSource, IGpsaMarkerHandler

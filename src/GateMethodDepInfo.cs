@@ -1,11 +1,12 @@
 using Agilent.Physics;
+using Common.DR;
 namespace BriroDor.Measurements
 {
     using System;
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
     using BriroDor.Utils;
-    using Common.DR;
+    using global::Common.DR;
     using Keysight.SA.Data;
     using Xsa.Measurement.Core;
 
@@ -308,16 +309,16 @@ namespace BriroDor.Measurements
             m_req = (Agilent.SAPhysics.SweptBuckets.SweptBucketsRequest)factory.ConstructRequest("SweptBuckets");
             m_req.GateMethod = Agilent.Physics.GateMethod.Log;
 
-            Array detValues = Enum.GetValues(typeof(Agilent.Physics.DetectorMode));
+            Array detValues = Enum.GetValues(typeof(MAC.PhysicsEnums.DetectorMode));
             int lastDetector = (int)detValues.GetValue(detValues.Length - 1);
             // The array length equals the numeric value of the last enum member. An index at or
             // above that value would be out of range.
             m_detPoints = new int[lastDetector];
-            m_detPoints[(int)Agilent.Physics.DetectorMode.Pos2Peak] = 4;
-            m_detPoints[(int)Agilent.Physics.DetectorMode.Neg2Peak] = 3;
-            m_detPoints[(int)Agilent.Physics.DetectorMode.Sample] = 2;
-            m_detPoints[(int)Agilent.Physics.DetectorMode.RmsAverage] = 2;
-            m_detPoints[(int)Agilent.Physics.DetectorMode.VoltageAverage] = 0;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.Pos2Peak] = 4;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.Neg2Peak] = 3;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.Sample] = 2;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.RmsAverage] = 2;
+            m_detPoints[(int)MAC.PhysicsEnums.DetectorMode.VoltageAverage] = 0;
         }
 
         /// <summary>
@@ -441,7 +442,7 @@ namespace BriroDor.Measurements
         /// This starts at Fft, so the first Adjust with the Log or Video method counts as a method
         /// change and allows a recompute.
         /// </summary>
-        GateMethod m_lastMethod = BriroDor.Types.GateMethod.Fft;
+        GateMethod m_lastMethod = Agilent.Physics.GateMethod.Fft;
 
         /// <summary>
         /// Custom Newists
@@ -554,7 +555,7 @@ namespace BriroDor.Measurements
             if (m_gateMethod != null)
                 gateMethod = (GateMethod)m_gateMethod.Value;
             else
-                gateMethod = BriroDor.Types.GateMethod.Log;
+                gateMethod = Agilent.Physics.GateMethod.Log;
 
             double gateDelay = m_gateDelay.Value;
             double gateLength = m_gateLength.Value;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using Trace = System.Diagnostics.Trace;
 
 using BriroDor.Application;
 using Keysight.SA.Data;
@@ -26,6 +27,7 @@ using FrameworkMessage = BriroDor.Application.ResourceCatalog.files.Common.Commo
 using FrameworkMsgSeverity = BriroDor.Utils.MsgSeverity;
 using FrameworkMarkerDescParameters = BriroDor.GpsaEngine.MarkerDescParameters;
 using Band = BriroDor.Platform.Database.Constants;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

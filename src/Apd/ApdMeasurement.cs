@@ -29,7 +29,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using ResourceLoaderString = BriroDor.Names.ResourceLoaderString;
 using MacApd = BriroDor.MAC.Apd;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using ParameterAssert = BriroDor.Dev.Diagnostics.ParameterAssert;
 using BriroDor.Application.Extensibility;
 using Agilent.Common.MemoryManager;
 using BriroDor.Instrument.Shared.Utils;
@@ -41,6 +40,8 @@ using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Licensing;
 using BriroDor.Measurements.VSA;
+using RBWType = BriroDor.Measurements.VSA.RBWType;
+using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -6,13 +6,11 @@ using BriroDor.Data;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Apd;
-using MeasScience = BriroDor.Measurements.MeasurementLib.Science;
 using BriroDor.UI;
 using BriroDor.Utility;
 using BriroDor.InstConfiguration;
-using InstConfigConst = BriroDor.InstConfiguration.Constants;
+using InstConfigConst = BriroDor.Platform.Database.Constants;
 using BriroDor.MAC;
-using MeasConst = BriroDor.Measurements.Constants;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -1,9 +1,11 @@
+using MiscEnums = BriroDor.MAC.MiscEnums;
 namespace BriroDor.Measurements.Ccdf
 {
     using Agilent.Common.MemoryManager;
     using BriroDor.Application;
     using BriroDor.Data;
     using BriroDor.GPSA;
+    using IFTypeParameterStateFactory = BriroDor.Measurements.StateFactories.IFTypeParameterStateFactory;
     using BriroDor.GpsaTypes;
     using BriroDor.InstInterfaces;
     using BriroDor.Instrument.Shared;
@@ -1017,7 +1019,7 @@ namespace BriroDor.Measurements.Ccdf
         {
             // The IF capability query dereferences _macMeas lazily, so it needs
             // ConstructRelationWithMac to have run before it is evaluated.
-            System.Func<IFCapabilities> deviceIfCapabilities = () => global::IQAcqHandlerHelper.GetIFCapabilities(_macMeas.HwDataHandler);
+            System.Func<IFCapabilities> deviceIfCapabilities = () => IQAcqHandlerHelper.GetIFCapabilities(_macMeas.HwDataHandler);
 
             DependencyResolver.Add(new IFTypeDepInfo(DataDictionary, _infoBw, deviceIfCapabilities));
             DependencyResolver.Add(new IFPathSelectionFromIFTypesDepInfo(DataDictionary));

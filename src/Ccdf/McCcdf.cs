@@ -11,8 +11,7 @@ using Agilent.Physics;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements.Misc;
 using BriroDor.InstInterfaces;
-using MathFunctions = Agilent.Common.Misc.Numerics.MathFunctions;
-using Misc = BriroDor.Vsa.Misc;
+using Misc = Agilent.Common.Misc;
 
 namespace BriroDor.Measurements.Ccdf
 {

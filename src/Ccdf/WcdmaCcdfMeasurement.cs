@@ -9,9 +9,8 @@ using BriroDor.Types;
 using BriroDor.Utils;
 
 using Wcdma = BriroDor.Measurements.WCDMA.WcdmaUtilities;
-using MyEnums = BriroDor.Measurements.WCDMA.WcdmaUtilities.EnumWCDMAAnalysisTimeslots;
 using NameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
-using WcdmaNameStrings = BriroDor.Measurements.WCDMA.DataDictionaryNames;
+using WcdmaNameStrings = BriroDor.Measurements.Ccdf.DataDictionaryNames;
 
 using Xsa.Measurement.Core;
 using Agilent.Common;

@@ -8,6 +8,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 
 using Common.DR;
 
@@ -1891,7 +1892,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			else
 				m_MacMeas.IQCombined = false;
 
-			m_MacMeas.DataFormat = BriroDor.MAC.PhysicsEnums.DataFormat.TimeData;
+			m_MacMeas.DataFormat = Agilent.SAPhysics.SweptBuckets.DataFormat.TimeData;
 			m_MacMeas.ExternalAtten = -GetExtGainValue();
 			m_MacMeas.DemodAnalysisCodeIndex = m_WalshCodeNum.Value;
 			m_MacMeas.DemodAnalysisCodeLevel =

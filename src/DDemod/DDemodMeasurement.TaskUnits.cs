@@ -4,7 +4,6 @@ using BriroDor.Types;
 using Agilent.TMFramework;
 using BriroDor.Hooks;
 using Names = BriroDor.Names;
-using MCNames = BriroDor.Applications.Names;
 using static Agilent.TMFrameworkInternal.EventFeedback.TPErrorHandeling;
 
 namespace BriroDor.Measurements.DDemod
@@ -23,7 +22,7 @@ namespace BriroDor.Measurements.DDemod
         {
             // If the radio standard entry is missing or is not an enum parameter, nothing is
             // applied and the measurement is not restarted.
-            IEnumParameter radioStandard = DataDictionary[Names.RadioStandard] as IEnumParameter;
+            IEnumParameter radioStandard = DataDictionary[Types.RadioStandard] as IEnumParameter;
             if (radioStandard != null)
             {
                 // apply values without unnecessary calculations

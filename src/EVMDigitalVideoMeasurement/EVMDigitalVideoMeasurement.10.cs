@@ -15,12 +15,8 @@ using Agilent.TMFramework.UserIntegration;
 using uC = Agilent.TMFramework.UserIntegration.UserControl;
 
 using MeasDescription = BriroDor.Application.MeasurementDescription;
-using BackusDSP = BriroDor.Dsp.Proxy.BackusDsp;
 using MeasApplication = BriroDor.Application.MeasurementApplication;
-using PrgIF = Agilent.TMFramework.ProgramInterfaces;
-using unitDescUC = BriroDor.Graph.UnitDescription.UserControl;
 using uIC = Agilent.TMFramework.UserIntegration.UserControl;
-using uIS = Agilent.TMFramework.UserIntegration.UserControlService;
 using unitDesc = BriroDor.Graph.UnitDescription;
 using BriroDor.GpsaTypes;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
@@ -103,7 +99,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 					// Convert log scale to linear
 					powerSum = System.Math.Pow(10, ((chnp.Value - 10) / 10)) * m_IqRawData.Length;
 					// do the average
-					powerSumAvg = BriroDor.BackusDsp.Averaging.DoAverage(powerSum, powerSumAvg, _averageCounter.Value, Averaging.AverageType.Scalar);
+					powerSumAvg = Averaging.DoAverage(powerSum, powerSumAvg, _averageCounter.Value, Averaging.AverageType.Scalar);
 					// Convert linear to dB
 					csc.Value = 10 * System.Math.Log10(powerSumAvg / m_IqRawData.Length) + 10;
 				}

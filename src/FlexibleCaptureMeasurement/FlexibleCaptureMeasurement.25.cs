@@ -8,6 +8,7 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using IDataObject = Keysight.SA.Data.IDataObject;
 using BriroDor.Application;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
@@ -212,7 +213,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 				measResults = measDescriptor.GetMeasurementResultArray(MeasDescriptorEnum);
 			}
 			// The engineering formatter supplies the A4 format used below.
-			IFormatProvider formatProviderMagnitude = Keysight.Ccl.Api.UI.EngineeringFormatter.Default;
+			IFormatProvider formatProviderMagnitude = Agilent.TMFrameworkInternal.EngineeringFormatter.Default;
 			if(null != measResults)
 			{
 				// NaN marks a value that was not measured and is shown as "---"; otherwise the

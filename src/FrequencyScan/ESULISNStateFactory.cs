@@ -1,4 +1,5 @@
 using Agilent.Physics;
+using Common.DR;
 namespace BriroDor.Measurements.FrequencyScan {
     using System.Text;
 
@@ -6,7 +7,7 @@ namespace BriroDor.Measurements.FrequencyScan {
     using BriroDor.InstInterfaces;
     using BriroDor.Types;
 
-    using Common.DR;
+    using global::Common.DR;
 
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;

@@ -252,7 +252,7 @@ namespace BriroDor.Measurements.SpotFrequency
 
             manager.Add(new SpotFrequencyStateFactory(DataDictionary, ParentApplication), true);
             manager.Add(new AttenParamFactory(DataDictionary), true);
-            manager.Add(new BriroDor.Measurements.MicrowavePath.MicrowavePathStateFactory(DataDictionary), true);
+            manager.Add(new BriroDor.Measurements.MicrowavePathStateFactory(DataDictionary), true);
             DataDictionary.SafeGet<IBooleanParameter>(AttenParamFactory.AutoMechAttenOnOff).DefaultValue = false;
             DataDictionary.SafeGet<IBooleanParameter>(AttenParamFactory.AutoMechAttenOnOff).Value = false;
             AttenParamFactory.InitializeEvents(this);
@@ -406,7 +406,7 @@ namespace BriroDor.Measurements.SpotFrequency
             DependencyResolver.Add(new ViewSelectNumDepInfo(DataDictionary.SafeGet<IIntParameter>(NameStrings.ViewNSel), DataDictionary.SafeGet<IEnumParameter>(NameStrings.ViewSelect)));
 
             Type[] macInputConfigDeps = new Type[] { typeof(InternalPreampOnOffDepInfo), typeof(InternalPreampBandDepInfo), typeof(CarrierFreqDepInfo) };
-            MicrowavePath.MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, true, true, new MicrowavePath.LowBandSwitchBypassDepInfo(DataDictionary, macInputConfigDeps));
+            MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, true, true, new LowBandSwitchBypassDepInfo(DataDictionary, macInputConfigDeps));
             // List of settings or trace data that will trigger a Meas abort and restart if any of them change.
             List<string> nonClippingAutorestartListDepInfos = new List<string>();
             nonClippingAutorestartListDepInfos.Add(typeof(CarrierFreqDepInfo).Name);
@@ -424,11 +424,11 @@ namespace BriroDor.Measurements.SpotFrequency
             nonClippingAutorestartListDepInfos.Add(typeof(TrackingSpanAutoDepInfo).Name);
             nonClippingAutorestartListDepInfos.Add(typeof(InternalPreampOnOffDepInfo).Name);
             nonClippingAutorestartListDepInfos.Add(typeof(TriggerRestartDepInfo).Name);
-            nonClippingAutorestartListDepInfos.Add(typeof(MicrowavePath.MicrowavePathControlDepInfo).Name);
+            nonClippingAutorestartListDepInfos.Add(typeof(MicrowavePathControlDepInfo).Name);
 			
             if (PhaseNoiseLicenseUtils.IsOptionBFPLicensed)
             {
-                DependencyResolver.Add(new global::Common.DR.PureSuperiorDepInfo(DataDictionary, NameStrings.MinCarrierPower, false));
+                DependencyResolver.Add(new VSA.PureSuperiorDepInfo(DataDictionary, NameStrings.MinCarrierPower, false));
                 nonClippingAutorestartListDepInfos.Add(NameStrings.MinCarrierPower);
             }
             if (m_noiseFloorExtension != null)
@@ -472,7 +472,7 @@ namespace BriroDor.Measurements.SpotFrequency
         // This dependency is to disable Measurement Type if measurements is connected to Ext RF
         private void DataDictionary_Presetted(object sender, EventArgs e)
         {
-            IEnumParameter inputPort = DataDictionary.SafeGet<IEnumParameter>(BriroDor.Application.NameStrings.InputPort);
+            IEnumParameter inputPort = DataDictionary.SafeGet<IEnumParameter>(NameStrings.InputPort);
             // this check is require in case the enum is removed from database
             if (inputPort != null)
             {
@@ -487,7 +487,7 @@ namespace BriroDor.Measurements.SpotFrequency
         // needed to hook in the necessity abort and restart
         private void SpotOffset_ExtMixBandValueChanged(object sender, EventArgs e)
         {
-            IEnumParameter inputPort = DataDictionary.SafeGet<IEnumParameter>(BriroDor.Application.NameStrings.InputPort);
+            IEnumParameter inputPort = DataDictionary.SafeGet<IEnumParameter>(NameStrings.InputPort);
             // During state recall the spot offset is left alone, so the recalled value is not
             // preset.
             if (!ParentApplication.IsStateRecalling)
@@ -555,14 +555,14 @@ namespace BriroDor.Measurements.SpotFrequency
             m_diagDataAcqParamGroup.BaseDirectory.Value = UserUtil.GetProgramFilesPath() + "\\Agilent\\SignalAnalysis\\Physics\\test\\SweptBucketData";
             m_diagDataAcqParamGroup.FileSourceName.Value = "SweptBucket.csv";
             m_diagDataAcqParamGroup.SimulationType = MAC.PhysicsEnums.SimulationType.SimOff;
-            m_diagDataAcqParamGroup.SignalInput = MAC.PhysicsEnums.SignalInput.InputRf;
+            m_diagDataAcqParamGroup.SignalInput = Types.SignalInput.InputRf;
             m_diagDataAcqParamGroup.PhysicsSourceLocationType = MAC.PhysicsEnums.LocationType.Local;
             m_macMeas.PhysicsServerLocation = physicsRequestFactories.HostName;
             Hashtable platformDatabase = DataDictionary.SafeGet<Hashtable>(NameStrings.PlatformDatabase);
             BriroDor.PlatformDatabase.ILoMapping loMappingObject = (BriroDor.PlatformDatabase.ILoMapping)platformDatabase["LOMapping"];
 
             // make the conversion from regular enum to MAC enum
-            List<MAC.PhysicsEnums.LOMode> macLOModeList = new List<MAC.PhysicsEnums.LOMode>();
+            List<WimaxOfdmaModAnalysisMeasurement.LOMode> macLOModeList = new List<WimaxOfdmaModAnalysisMeasurement.LOMode>();
             foreach (Agilent.Physics.LOMode modeItem in loMappingObject.PhaseNoiseLOModeTable)
             {
                 macLOModeList.Add(MacEnumConverter.ToMacEnum(modeItem));
@@ -830,8 +830,8 @@ namespace BriroDor.Measurements.SpotFrequency
                 {
                     m_macMeas.NoiseCorrections = (Equals(m_noiseFloorExtension.Value, OnOffValue.On));
                 }
-                m_macMeas.UsePreSelector = MicrowavePath.MicrowavePathStateUtility.SetupUsePreselector(DataDictionary);
-                m_macMeas.LowBandSwitchBypass = MicrowavePath.MicrowavePathStateUtility.SetupLowBandSwitchBypass(DataDictionary);
+                m_macMeas.UsePreSelector = MicrowavePathStateUtility.SetupUsePreselector(DataDictionary);
+                m_macMeas.LowBandSwitchBypass = MicrowavePathStateUtility.SetupLowBandSwitchBypass(DataDictionary);
                 m_macMeas.AmplitudeAdjustment = GetExtGainValue();
                 if (PhaseNoiseLicenseUtils.IsOptionBFPLicensed)
                 {
@@ -1496,7 +1496,7 @@ namespace BriroDor.Measurements.SpotFrequency
         {
             base.SwappedIn();
             Hashtable implBands = _dataDictionary.SafeGet<Hashtable>(NameStrings.MwPathImplemented);
-            MicrowavePath.MicrowavePathStateUtility.UpdateValidSettings(_dataDictionary, implBands);
+            MicrowavePathStateUtility.UpdateValidSettings(_dataDictionary, implBands);
         }
     }
 }

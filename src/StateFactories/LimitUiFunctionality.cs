@@ -19,6 +19,8 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.Utils;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
+using BriroDor.Measurements.LogPlot;
+using WhichLimit = BriroDor.Measurements.LogPlot.WhichLimit;
 
 namespace BriroDor.Measurements.StateFactories
 {

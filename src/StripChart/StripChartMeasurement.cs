@@ -18,6 +18,7 @@ namespace BriroDor.Measurements.StripChart
     using BriroDor.Application;
     using Agilent.Common.MemoryManager;
     using Keysight.SA.Data;
+    using DataObject = Keysight.SA.Data.DataObject;
     using BriroDor.Instrument.Shared;
     using BriroDor.InstInterfaces;
     using BriroDor.StateMachine;
@@ -31,7 +32,7 @@ namespace BriroDor.Measurements.StripChart
     using BriroDor.MAC;
     using BriroDor.Application.ResourceCatalog.files.Common;
     using BriroDor.Vsa;
-    using YAxisConversion = BriroDor.Measurements.Common.YAxisConversion;
+    using YAxisConversion = Measurements.YAxisConversion;
     using System.Xml.Serialization;
     using System.IO;
     using BriroDor.Types;

@@ -13,6 +13,7 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.Common;
 using BriroDor.Measurements.MeasurementOperation;
 using Keysight.SA.Data;
+using DataObject = Keysight.SA.Data.DataObject;
 using Keysight.Ccl.Api.UI;
 
 //BK--- This region IS automatically generated. Do not modify or remove the comments --
@@ -90,7 +91,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
             Type[] depTypes = new Type[] {typeof(InternalPreampOnOffDepInfo), typeof(InternalPreampBandDepInfo), typeof(CenterFreqIqMeasDepInfo)};
             // The low band switch bypass waits on the preamp state, preamp band and center
             // frequency rules, since the path choice follows from all three.
-            BriroDor.MAC.MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, true, true, 
+            MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, true, true, 
                 new LowBandSwitchBypassDepInfo(base.DataDictionary, depTypes));
                         
             //IF Gain

@@ -3,7 +3,9 @@ using Keysight.SA.Data;
 using BriroDor.MAC.BTEnums;
 using BriroDor.InstInterfaces;
 
-using static BriroDor.Measurements.TransmitAnalysisMeasurement.BtModeStateFactory;
+using static BriroDor.Measurements.BtModeStateFactory;
+using RadioStd = BriroDor.Measurements.BtModeStateFactory.RadioStd;
+using LEPhyEnum = BriroDor.Measurements.BtModeStateFactory.LEPhyEnum;
 
 namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {

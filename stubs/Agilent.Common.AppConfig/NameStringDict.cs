@@ -3,5 +3,6 @@ namespace Agilent.Common.AppConfig
 {
     public class NameStringDict
     {
+        public static string DemodLTEUseRelPowerLvls => nameof(DemodLTEUseRelPowerLvls);
     }
 }

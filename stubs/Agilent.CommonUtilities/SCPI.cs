@@ -3,5 +3,13 @@ namespace Agilent.CommonUtilities
 {
     public class SCPI
     {
+        public enum Recall
+        {
+            RecallType,
+        }
+        public enum Status
+        {
+            StatusCodeEnums,
+        }
     }
 }

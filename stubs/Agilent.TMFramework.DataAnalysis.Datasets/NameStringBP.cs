@@ -3,5 +3,7 @@ namespace Agilent.TMFramework.DataAnalysis.Datasets
 {
     public class NameStringBP
     {
+        public static string SummaryParam => nameof(SummaryParam);
+        public static string SummaryValue => nameof(SummaryValue);
     }
 }

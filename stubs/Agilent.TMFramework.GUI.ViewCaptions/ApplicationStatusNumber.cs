@@ -1,7 +1,9 @@
 // Stand-in for the host platform's services: ApplicationStatusNumber (Agilent.TMFramework.GUI.ViewCaptions).
 namespace Agilent.TMFramework.GUI.ViewCaptions
 {
-    public class ApplicationStatusNumber
+    public enum ApplicationStatusNumber
     {
+        NumericParameterRange,
+        SettingsConflictDataInvalid,
     }
 }

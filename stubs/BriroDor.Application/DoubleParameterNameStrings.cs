@@ -3,5 +3,6 @@ namespace BriroDor.Application
 {
     public class DoubleParameterNameStrings
     {
+        public static string RrcFilterAlpha => nameof(RrcFilterAlpha);
     }
 }

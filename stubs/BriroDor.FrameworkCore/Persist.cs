@@ -3,5 +3,10 @@ namespace BriroDor.FrameworkCore
 {
     public class Persist
     {
+        public enum SaveRecallType
+        {
+            ConfigurationFile,
+            Persistence,
+        }
     }
 }

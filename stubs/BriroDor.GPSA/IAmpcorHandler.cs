@@ -1,7 +1,14 @@
-// Stand-in for the host platform's services: IAmpcorHandler (BriroDor.GPSA).
+// Stand-in for the host platform's services: IAmpcorHandler (BriroDor.GPSA), an engine's
+// amplitude corrections: how many it holds, whether they apply, where, and the correction at a
+// frequency.
 namespace BriroDor.GPSA
 {
     public interface IAmpcorHandler
     {
+        int Length { get; }
+        bool ApplyCorrections { get; set; }
+        void SetCenterFreqAll(double centerFrequency);
+        void SetSpanAll(double span);
+        double GetCorrectionValue(double frequency);
     }
 }

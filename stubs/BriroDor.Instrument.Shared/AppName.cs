@@ -3,5 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class AppName
     {
+        public static string GPSA => nameof(GPSA);
     }
 }

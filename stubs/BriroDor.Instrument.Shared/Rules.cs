@@ -3,5 +3,9 @@ namespace BriroDor.Instrument.Shared
 {
     public class Rules
     {
+        public enum PhysicsTypeRules
+        {
+            DeEmphasisToTime,
+        }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.PlatformDatabase
 {
     public class CommonDataNames
     {
+        public static string LOMapping => nameof(LOMapping);
+        public static string UWStartFreqMin => nameof(UWStartFreqMin);
+        public static string UWStopFreqMin => nameof(UWStopFreqMin);
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.StateMachine
 {
     public class NameStringCommon
     {
+        public static string DemodLTETimeScaleFactor => nameof(DemodLTETimeScaleFactor);
+        public static string LteAdvEvmSammGeneralMeasEnable => nameof(LteAdvEvmSammGeneralMeasEnable);
+        public static string NumComponentCarriersAtSetup => nameof(NumComponentCarriersAtSetup);
     }
 }

@@ -1,7 +1,16 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ComplexAccuracy (Keysight.Ccl.Api.UI).
 namespace Keysight.Ccl.Api.UI
 {
-    public class ComplexAccuracy
+    public class ComplexAccuracy : Accuracy
     {
+        public ComplexAccuracy(int significantDigits, int fixedDigits) { SignificantDigits = significantDigits; FixedDigits = fixedDigits; }
+        public ComplexAccuracy(ulong significantDigits, int fixedDigits) : this((int)significantDigits, fixedDigits) { }
+        public ComplexAccuracy(int significantDigits, Precision fixedDigits) : this(significantDigits, (int)fixedDigits) { }
+
+        // Unlimited: no limit on the digits after the decimal point.
+        public enum Precision
+        {
+            Unlimited = -1,
+        }
     }
 }

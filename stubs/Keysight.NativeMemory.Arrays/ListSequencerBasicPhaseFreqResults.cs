@@ -1,7 +1,13 @@
 // Stand-in for the host platform's services: ListSequencerBasicPhaseFreqResults (Keysight.NativeMemory.Arrays).
 namespace Keysight.NativeMemory.Arrays
 {
-    public class ListSequencerBasicPhaseFreqResults
+    public enum ListSequencerBasicPhaseFreqResults
     {
+        BasicAvgFrequencyErrorResult,
+        BasicAvgPhaseErrorResult,
+        BasicFrequencyErrorAvgPassCount,
+        SequencerResult_FreqErrorAverage,
+        SequencerResult_FreqErrorTransmit,
+        SequencerResult_PhaseError,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's services: SaveRecallGroup (Keysight.NativeMemory.Arrays).
 namespace Keysight.NativeMemory.Arrays
 {
-    public class SaveRecallGroup
+    public enum SaveRecallGroup
     {
+        ApplicationState,
+        ILC_MeasurementSetup,
+        None,
     }
 }

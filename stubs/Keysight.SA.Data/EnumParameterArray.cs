@@ -1,10 +1,46 @@
-// Stand-in for the host platform's data model: EnumParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: EnumParameterArray and EnumParameterArray<T>
+// (Keysight.SA.Data), arrays of enum parameters. The untyped one holds values of any enum.
 namespace Keysight.SA.Data
 {
-    public class EnumParameterArray
+    public class EnumParameterArray : ParameterArray<IEnumParameter, object>, IEnumParameterArray
     {
+        public EnumParameterArray() { }
+
+        public EnumParameterArray(EnumMemberInfoHashtable members, bool wrapAround = false)
+        {
+            var element = (IEnumParameter)CreateElement();
+            element.WrapAround = wrapAround;
+            if (members != null) element.Members = members;
+            base.ElementType = element;
+        }
+
+        public virtual System.Type EnumType { get { return typeof(object); } }
+
+        public static EnumParameterArray EasyCreateEnumParameterArray(System.Enum defaultValue, bool wrapAround)
+        {
+            var array = new EnumParameterArray(new EnumMemberInfoHashtable(defaultValue.GetType()), wrapAround);
+            array.ElementType.DefaultValue = defaultValue;
+            array.ElementType.Value = defaultValue;
+            return array;
+        }
+        protected override IParameter CreateElement() { return new EnumParameter<object>(); }
     }
-    public class EnumParameterArray<T>
+
+    public class EnumParameterArray<T> : EnumParameterArray, IEnumParameterArray<T>
     {
+        public EnumParameterArray() { }
+        public EnumParameterArray(EnumMemberInfoHashtable members, bool wrapAround = false) : base(members, wrapAround) { }
+
+        public override System.Type EnumType { get { return typeof(T); } }
+        protected override IParameter CreateElement() { return new EnumParameter<T>(); }
+        T IEnumParameterArray<T>.DefaultValue { get { return Parameter.ConvertTo<T>(DefaultValue); } set { DefaultValue = value; } }
+
+        public static EnumParameterArray<T> EasyCreateEnumParameterArray(T defaultValue, bool wrapAround)
+        {
+            var array = new EnumParameterArray<T>(new EnumMemberInfoHashtable(typeof(T)), wrapAround);
+            array.ElementType.DefaultValue = defaultValue;
+            array.ElementType.Value = defaultValue;
+            return array;
+        }
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ExtMixIFTypeDepInfo
     {
+        public ExtMixIFTypeDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

@@ -3,5 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum GpsaEnum
     {
+        RtDisplayTrace,
+        Trace1,
+        Trace2,
     }
 }

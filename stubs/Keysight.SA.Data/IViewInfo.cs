@@ -3,5 +3,7 @@ namespace Keysight.SA.Data
 {
     public interface IViewInfo
     {
+        bool IsUserGen { get; set; }
+        string Name { get; set; }
     }
 }

@@ -1,7 +1,15 @@
-// Stand-in for the host platform's data model: SwitchableParameterArray (Keysight.SA.Data).
+// Stand-in for the host platform's data model: SwitchableParameterArray (Keysight.SA.Data), an array of SwitchableParameterArray.Element elements.
 namespace Keysight.SA.Data
 {
-    public class SwitchableParameterArray
+    public class SwitchableParameterArray : ParameterArray<ISwitchableParameter, double>, ISwitchableParameterArray
     {
+        protected override IParameter CreateElement() { return new SwitchableParameterArray.Element(); }
+
+        public class Element : DoubleParameter, ISwitchableParameter
+        {
+            private readonly System.Collections.Generic.List<IDoubleParameter> _parameters = new System.Collections.Generic.List<IDoubleParameter>();
+            public int ActiveParameterIndex { get; set; }
+            public void AddParameter(IDoubleParameter parameter) { _parameters.Add(parameter); }
+        }
     }
 }

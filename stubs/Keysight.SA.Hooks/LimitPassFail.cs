@@ -1,7 +1,8 @@
 // Stand-in for the host platform's services: LimitPassFail (Keysight.SA.Hooks).
 namespace Keysight.SA.Hooks
 {
-    public class LimitPassFail
+    public enum LimitPassFail
     {
+        Pass,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's services: StatusQuestionableFreq (Keysight.SA.Hooks).
 namespace Keysight.SA.Hooks
 {
-    public class StatusQuestionableFreq
+    public enum StatusQuestionableFreq
     {
+        FortyEightHundredMhzRefUnlocked,
+        HundredMhzRefUnlocked,
+        LOUnlocked,
     }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the host platform's data model: XFamilyMarket (Keysight.SA.InstConfInterfaces).
 namespace Keysight.SA.InstConfInterfaces
 {
-    public class XFamilyMarket
+    public enum XFamilyMarket
     {
+        Pf,
+        UpconvertSA,
+        WLAN,
     }
 }

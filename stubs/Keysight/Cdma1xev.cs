@@ -3,5 +3,9 @@ namespace Keysight
 {
     public class Cdma1xev
     {
+        public enum Subtype
+        {
+            ONE,
+        }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's services: NoiseSourceModel (NoiseFigureEnums).
 namespace NoiseFigureEnums
 {
-    public class NoiseSourceModel
+    public enum NoiseSourceModel
     {
+        Agilent_346A,
     }
 }

@@ -1,7 +1,23 @@
-// Stand-in for the host platform's services: IMeasConfig (Xsa.Measurement.Core).
+// Stand-in for the host platform's services: IMeasConfig (Xsa.Measurement.Core), what a measurement supports.
 namespace Xsa.Measurement.Core
 {
     public interface IMeasConfig
     {
+        global::BriroDor.Types.PNOMappingTable PhaseNoiseOptionTable { get; }
+        bool SupportAmpcor { get; }
+        bool SupportAuxWB { get; }
+        bool SupportBBIQ { get; }
+        bool SupportExtDif { get; }
+        bool SupportExternalMixing { get; }
+        bool SupportFastCapture { get; }
+        bool SupportFftGating { get; }
+        bool SupportLOGating { get; }
+        bool SupportMPAdapterAmpcor { get; }
+        bool SupportSteppedBuckets { get; }
+        bool SupportVideoGating { get; }
+        bool Support_SW_Preselection { get; }
+        bool UseAutoIFType { get; }
+        bool UseCFStep { get; }
+        bool UseExtGainBtsMs { get; }
     }
 }
