@@ -42,5 +42,8 @@ namespace BriroDor.Types
         StartFreq,
         ApplicationOverride,
         ListValueModified,
+        ParameterRange,
+        Adjusted,
+        Uplevelotification,
     }
 }

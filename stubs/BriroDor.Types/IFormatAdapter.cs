@@ -3,5 +3,6 @@ namespace BriroDor.Types
 {
     public interface IFormatAdapter<T>
     {
+        T FormattingUIAdapter { get; }
     }
 }

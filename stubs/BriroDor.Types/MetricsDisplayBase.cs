@@ -9,5 +9,6 @@ namespace BriroDor.Types
         public global::System.Drawing.Color[] MetricsTraceColors { get; set; }
         public object Theme { get; set; }
         public global::System.Drawing.Color MetricsSelectColor { get; set; }
+        public event global::BriroDor.Types.MetricsDisplayBase.ThemeChangedHandler OnThemeChanged;
     }
 }

@@ -25,5 +25,8 @@ namespace BriroDor.Types
         SaStd,
         SaMpb,
         SaFull,
+        Preselect_10dB_Gain,
+        Preselect_2dB_Gain,
+        Preselect_12dB_Gain,
     }
 }

@@ -11,5 +11,7 @@ namespace BriroDor.Types
         PvtGram,
         RtSpecGram,
         RtPvtGram,
+        Average,
+        Maxhold,
     }
 }
