@@ -7,5 +7,6 @@ namespace BriroDor.Data
         Ignored,
         Copy,
         DoNotSave,
+        SaveRecallTypes,
     }
 }

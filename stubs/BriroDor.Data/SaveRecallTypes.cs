@@ -16,5 +16,11 @@ namespace BriroDor.Data
         Input = 0x100,
         Restorable = 0x200,
         Grouped = 0x400,
+        GlobalBinarySetting = 0x800,
+        ViewSettings = 0x1000,
+        Auto = 0x2000,
+        UserPreference = 0x4000,
+        AppState = 0x8000,
+        Both = 0x10000,
     }
 }

@@ -4,5 +4,6 @@ namespace BriroDor.Data
     public enum SweepModeAutoRule
     {
         Best,
+        FreqRBW,
     }
 }

@@ -26,5 +26,8 @@ namespace BriroDor.Names
         NONE,
         Cispr2020,
         Sa,
+        UserDefined,
+        Other,
+        EmcBand1,
     }
 }

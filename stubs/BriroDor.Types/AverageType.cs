@@ -28,5 +28,8 @@ namespace BriroDor.Types
         LinearFeedback,
         VideoLinear,
         NoAverage,
+        rms,
+        log,
+        linear,
     }
 }

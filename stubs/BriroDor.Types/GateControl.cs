@@ -16,5 +16,7 @@ namespace BriroDor.Types
         OFF,
         ON,
         kNone,
+        edge,
+        level,
     }
 }

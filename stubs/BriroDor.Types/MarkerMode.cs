@@ -31,5 +31,9 @@ namespace BriroDor.Types
         Boolean,
         Discrete,
         Function,
+        FIXED,
+        none,
+        off,
+        normal,
     }
 }

@@ -148,5 +148,10 @@ namespace BriroDor.Types
         SignalBoard,
         RFWideIF,
         HSAIS,
+        None,
+        RfIn,
+        Filt,
+        Available_RF_In,
+        InputRf,
     }
 }
