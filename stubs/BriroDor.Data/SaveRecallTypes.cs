@@ -7,7 +7,7 @@ namespace BriroDor.Data
         None = 0,
         Setting = 1,
         NoSaveRecall = 2,
-        All = 4,
+        All = 0x1fffb,
         AllExceptRestoreCal = 8,
         DoNotSave = 0x10,
         Mode = 0x20,

@@ -14,7 +14,7 @@ namespace BriroDor.Types
         UiInternal2 = 0x80,
         POSARS = 0x100,
         PS = 0x200,
-        All = 0x400,
+        All = 0x7fffffffffffbffL,
         ShowWideInMenu = 0x800,
         ShowNarrowInMenu = 0x2000,
         EventSelect = 0x4000,
