@@ -3,5 +3,6 @@ namespace Agilent.Physics
 {
     public class AcquisitionErrorsEventArgs : System.EventArgs
     {
+        public System.Collections.Generic.IEnumerable<object> Errors { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace Agilent.Physics
 {
     public class AttenAndMaxPowerValueResult
     {
+        public object EAttenValue { get; set; }
+        public object MAttenValue { get; set; }
+        public object PeakPower { get; set; }
     }
 }

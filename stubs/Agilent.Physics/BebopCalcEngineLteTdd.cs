@@ -3,5 +3,15 @@ namespace Agilent.Physics
 {
     public class BebopCalcEngineLteTdd
     {
+        public int AverageNumber { get; set; }
+        public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
+        public System.Collections.Hashtable CalcEngineOutputData { get; set; }
+        public double CaptureMargin { get; set; }
+        public object MaxRbIndex { get; set; }
+        public object ParameterData { get; set; }
+        public int RunNumber { get; set; }
+        public BriroDor.Types.MsrBopConfiguration ThreadOutputDataKey { get; set; }
+        public object TriggerSource { get; set; }
+        public BebopCalcEngineLteTdd() { }
     }
 }

@@ -3,5 +3,9 @@ namespace Agilent.Physics
 {
     public enum GateType
     {
+        mask,
+        auto,
+        On,
+        Off,
     }
 }

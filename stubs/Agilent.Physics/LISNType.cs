@@ -3,5 +3,14 @@ namespace Agilent.Physics
 {
     public enum LISNType
     {
+        P_Only,
+        Off,
+        None,
+        LISN50uHBy4,
+        LISN5uH,
+        LISN50uH,
+        HPFilterPT,
+        LISN50OhmFNPT,
+        LISN50OhmPT,
     }
 }

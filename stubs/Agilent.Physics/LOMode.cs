@@ -3,5 +3,16 @@ namespace Agilent.Physics
 {
     public enum LOMode
     {
+        AutoDontMove,
+        NARROW,
+        TriState,
+        Fundamental,
+        MinPhaseNoise,
+        LowSpur,
+        LowNoise,
+        Invalid,
+        Standard,
+        Analog,
+        Wide,
     }
 }

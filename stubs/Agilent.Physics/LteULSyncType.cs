@@ -3,5 +3,9 @@ namespace Agilent.Physics
 {
     public enum LteULSyncType
     {
+        PUSCH,
+        SRS,
+        PUCCH,
+        PRACH,
     }
 }

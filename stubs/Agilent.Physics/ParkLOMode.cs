@@ -3,5 +3,8 @@ namespace Agilent.Physics
 {
     public enum ParkLOMode
     {
+        Off,
+        User,
+        Default,
     }
 }

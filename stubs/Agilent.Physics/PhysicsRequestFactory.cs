@@ -3,5 +3,7 @@ namespace Agilent.Physics
 {
     public class PhysicsRequestFactory
     {
+        public Agilent.SAPhysics.Alignment.AlignmentRequest ConstructAlignment(string p0) { return default; }
+        public Agilent.SAPhysics.SweptBuckets.SweptBucketsRequest ConstructRequest(string p0) { return default; }
     }
 }

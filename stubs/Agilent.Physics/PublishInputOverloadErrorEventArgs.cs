@@ -3,5 +3,6 @@ namespace Agilent.Physics
 {
     public class PublishInputOverloadErrorEventArgs : System.EventArgs
     {
+        public bool m_publishInputOverloadError { get; set; }
     }
 }

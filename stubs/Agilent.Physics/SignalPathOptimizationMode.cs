@@ -3,5 +3,10 @@ namespace Agilent.Physics
 {
     public enum SignalPathOptimizationMode
     {
+        Vector_Modulation_Analysis_Extraction,
+        Auto,
+        LowSpur,
+        LowDistortion,
+        LowNoise,
     }
 }

@@ -3,5 +3,9 @@ namespace Agilent.Physics
 {
     public class TVTriggerField
     {
+        public static object Both { get; set; }
+        public static object Field1 { get; set; }
+        public static object One { get; set; }
+        public static object Two { get; set; }
     }
 }

@@ -3,5 +3,11 @@ namespace Agilent.Physics
 {
     public enum TVTriggerStandard
     {
+        Pal,
+        PALNCombination,
+        PALN,
+        PALM,
+        NTSCJapan,
+        NTSCM,
     }
 }

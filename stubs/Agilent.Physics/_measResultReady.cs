@@ -3,5 +3,6 @@ namespace Agilent.Physics
 {
     public class _measResultReady
     {
+        public static bool Value { get; set; }
     }
 }

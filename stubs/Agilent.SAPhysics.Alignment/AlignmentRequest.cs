@@ -3,5 +3,8 @@ namespace Agilent.SAPhysics.Alignment
 {
     public class AlignmentRequest
     {
+        public event Agilent.SAPhysics.CompatibleSources.CompleteEventHandler Complete;
+        public void Process(bool p0) { }
+        public double[] Data { get; set; }
     }
 }

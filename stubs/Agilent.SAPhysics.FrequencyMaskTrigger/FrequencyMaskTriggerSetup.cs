@@ -3,5 +3,13 @@ namespace Agilent.SAPhysics.FrequencyMaskTrigger
 {
     public class FrequencyMaskTriggerSetup
     {
+        public double[] LowerAmplitudePoints { get; set; }
+        public double[] LowerFrequencyPoints { get; set; }
+        public object Size { get; set; }
+        public object TriggerCriteria { get; set; }
+        public object TriggerMask { get; set; }
+        public double[] UpperAmplitudePoints { get; set; }
+        public double[] UpperFrequencyPoints { get; set; }
+        public FrequencyMaskTriggerSetup() { }
     }
 }

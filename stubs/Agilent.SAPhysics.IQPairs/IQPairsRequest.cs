@@ -3,5 +3,14 @@ namespace Agilent.SAPhysics.IQPairs
 {
     public class IQPairsRequest
     {
+        public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return default; }
+        public bool ArbitrarySampleRate { get; set; }
+        public bool ExtendIfFlatness { get; set; }
+        public object FilterShape { get; set; }
+        public double IFBW { get; set; }
+        public Agilent.Physics.IFTypes IFType { get; set; }
+        public double SampleTime { get; set; }
+        public int VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
     }
 }

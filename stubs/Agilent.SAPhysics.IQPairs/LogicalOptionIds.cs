@@ -3,5 +3,6 @@ namespace Agilent.SAPhysics.IQPairs
 {
     public class LogicalOptionIds
     {
+        public static object Pulse2 { get; set; }
     }
 }

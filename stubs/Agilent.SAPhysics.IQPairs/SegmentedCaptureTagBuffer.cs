@@ -3,5 +3,9 @@ namespace Agilent.SAPhysics.IQPairs
 {
     public class SegmentedCaptureTagBuffer
     {
+        public long EndSample { get; set; }
+        public long StartSample { get; set; }
+        public long TriggerTime { get; set; }
+        public SegmentedCaptureTagBuffer() { }
     }
 }

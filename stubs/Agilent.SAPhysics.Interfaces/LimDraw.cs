@@ -3,5 +3,6 @@ namespace Agilent.SAPhysics.Interfaces
 {
     public class LimDraw
     {
+        public static int Ref { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace Agilent.SAPhysics.Interfaces1
 {
     public interface IMeasStepList
     {
+        void AddStep(Keysight.SA.Data.IMeasStep p0);
+        void ClearList();
+        short Count { get; set; }
+        object this[short key] { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.SAPhysics.Interfaces1
 {
     public class MCCE
     {
+        public static string AVERAGE_TYPE { get; set; }
     }
 }

@@ -3,5 +3,13 @@ namespace Agilent.SAPhysics.NoiseSource
 {
     public enum NoiseSourceType
     {
+        SNS,
+        Internal,
+        SourceTableNsType,
+        CalFileNsType,
+        Python,
+        ENR,
+        Secondary,
+        Primary,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.SAPhysics.RFAutoRanging
 {
     public enum AutoRangingMode
     {
+        Peak,
     }
 }

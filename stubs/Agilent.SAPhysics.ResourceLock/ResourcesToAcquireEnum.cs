@@ -3,5 +3,17 @@ namespace Agilent.SAPhysics.ResourceLock
 {
     public enum ResourcesToAcquireEnum
     {
+        LowBandBypassSwitch,
+        SW_PRESELECTION,
+        Preselector,
+        PhysicsExclusive_PreselectorBypass,
+        kActiveChannelResource,
+        kHardwareFlags,
+        kHardwareResource,
+        kFastCaptureDataResource,
+        CustomFrontEndPres,
+        ImageProtectSw,
+        Baseband,
+        FirmwareManagerProhibitPRTracking,
     }
 }

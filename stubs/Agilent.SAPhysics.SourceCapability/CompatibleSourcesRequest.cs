@@ -3,5 +3,10 @@ namespace Agilent.SAPhysics.SourceCapability
 {
     public class CompatibleSourcesRequest
     {
+        public event Agilent.SAPhysics.CompatibleSources.CompleteEventHandler Complete;
+        public void Process(bool p0) { }
+        public object RequestType { get; set; }
+        public object RestoreSource { get; set; }
+        public string VisaAddress { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.SAPhysics.SweptBuckets
 {
     public enum DataFormat
     {
+        FloatData,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.SAPhysics
 {
     public class BBIQGainRangeVoltParameter
     {
+        public static BriroDor.Types.BbiqGainRange ToIQGainRange(double p0) { return default; }
     }
 }

@@ -3,5 +3,10 @@ namespace Agilent.SAPhysics
 {
     public class CompatibleSource
     {
+        public object Manufacturer { get; set; }
+        public object Model { get; set; }
+        public object SerialNumber { get; set; }
+        public object VisaAddress { get; set; }
+        public object[] VisaInterfaceTypes { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace Agilent.SAPhysics
 {
     public class DigitalBusMark1StateDepInfo
     {
+        public DigitalBusMark1StateDepInfo(object p0) { }
+        public DigitalBusMark1StateDepInfo() { }
     }
 }

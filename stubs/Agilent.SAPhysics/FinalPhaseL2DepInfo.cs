@@ -3,5 +3,7 @@ namespace Agilent.SAPhysics
 {
     public class FinalPhaseL2DepInfo
     {
+        public FinalPhaseL2DepInfo(Keysight.SA.Data.DataDictionary p0) { }
+        public FinalPhaseL2DepInfo() { }
     }
 }

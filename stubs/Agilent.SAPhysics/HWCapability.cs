@@ -5,6 +5,7 @@ namespace Agilent.SAPhysics
     {
         public class HWCapabilityRequest
         {
+            public void PreviewSettings() { }
         }
     }
 }

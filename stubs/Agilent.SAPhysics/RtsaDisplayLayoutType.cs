@@ -3,5 +3,6 @@ namespace Agilent.SAPhysics
 {
     public enum RtsaDisplayLayoutType
     {
+        PvtOnly,
     }
 }

@@ -3,5 +3,6 @@ namespace Agilent.SAPhysics
 {
     public class SpectrumFunctions
     {
+        public static void Smooth(BriroDor.GPSA.ISpectrum p0, object p1) { }
     }
 }

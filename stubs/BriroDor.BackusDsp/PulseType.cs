@@ -3,5 +3,6 @@ namespace BriroDor.BackusDsp
 {
     public enum PulseType
     {
+        SegmentedCapture,
     }
 }

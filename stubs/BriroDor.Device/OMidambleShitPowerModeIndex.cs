@@ -3,5 +3,7 @@ namespace BriroDor.Device
 {
     public class OMidambleShitPowerModeIndex
     {
+        public static int OMidambleShitPowerModeIndex_AutoOff { get; set; }
+        public static int OMidambleShitPowerModeIndex_UserEntryAndEstimation { get; set; }
     }
 }

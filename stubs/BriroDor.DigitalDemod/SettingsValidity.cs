@@ -3,5 +3,6 @@ namespace BriroDor.DigitalDemod
 {
     public class SettingsValidity
     {
+        public static object FIFOAlmostFull { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp.FourierTransform
 {
     public class WindowShape
     {
+        public static object FlatTop { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Dsp
 {
     public class AmplitudeStateFactory
     {
+        public AmplitudeStateFactory(BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public AmplitudeStateFactory() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class ConstantsCommon
     {
+        public static double PI { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class DataFormatSwept
     {
+        public static object Real { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class DisplayName
     {
+        public static object Replace(string p0, string p1) { return default; }
     }
 }

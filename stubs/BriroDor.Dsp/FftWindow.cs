@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class FftWindow
     {
+        public static object UniformWindow { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Dsp
 {
     public class FinalPEFLODepInfo
     {
+        public FinalPEFLODepInfo(Keysight.SA.Data.DataDictionary p0) { }
+        public FinalPEFLODepInfo() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class IFFilterShape
     {
+        public static object FlatTop { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public interface ILicenseUtilWrapper
     {
+        bool IsFeatureLicensed(string p0);
     }
 }

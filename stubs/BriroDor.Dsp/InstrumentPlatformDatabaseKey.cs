@@ -3,5 +3,9 @@ namespace BriroDor.Dsp
 {
     public class InstrumentPlatformDatabaseKey
     {
+        public static object InstrumentNoiseFigureData { get; set; }
+        public static object LOMapping { get; set; }
+        public static object PreampMaxFreq { get; set; }
+        public static object StopDefaultNominal { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class Led
     {
+        public static int Hold { get; set; }
     }
 }

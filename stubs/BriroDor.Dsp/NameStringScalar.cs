@@ -3,5 +3,9 @@ namespace BriroDor.Dsp
 {
     public class NameStringScalar
     {
+        public static object FrameSummaryScalareResults { get; set; }
+        public static string ScalarCrossCCResults { get; set; }
+        public static string ScalarIQOffsetResults { get; set; }
+        public static string ScalarResults { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Dsp
 {
     public class OrfsMeasSetupParamStateFactory
     {
+        public OrfsMeasSetupParamStateFactory(object p0, string p1, Keysight.SA.Data.DataDictionary p2) { }
+        public OrfsMeasSetupParamStateFactory() { }
     }
 }

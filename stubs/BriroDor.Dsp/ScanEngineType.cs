@@ -3,5 +3,8 @@ namespace BriroDor.Dsp
 {
     public enum ScanEngineType
     {
+        Stepped,
+        Swept,
+        TimeDomainScan,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class SpectralInversion
     {
+        public static object Normal { get; set; }
     }
 }

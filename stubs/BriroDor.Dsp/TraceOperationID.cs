@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class TraceOperationID
     {
+        public static object NoData { get; set; }
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.Dsp
 {
     public enum WiMaxVsaOFDMADownlinkStcType
     {
+        WiMaxVsaOFDMADownlinkStcNone,
+        WiMaxVsaOFDMADownlinkZoneStcTypeNone,
+        WiMaxVsaOFDMADownlinkZoneStcFHDC2,
+        WiMaxVsaOFDMADownlinkZoneStcTypeStc4,
+        WiMaxVsaOFDMADownlinkZoneStcTypeStc3,
+        WiMaxVsaOFDMADownlinkZoneStcTypeStc2,
+        UseAllSubchannels,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Dsp
 {
     public class m_SingleOffsetModulationTrace
     {
+        public static void Resize(int p0) { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.FPGA
 {
     public enum SaveRecallableTypes
     {
+        NO_SAVE_RECALL,
     }
 }

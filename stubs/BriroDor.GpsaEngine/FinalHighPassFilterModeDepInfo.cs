@@ -3,5 +3,7 @@ namespace BriroDor.GpsaEngine
 {
     public class FinalHighPassFilterModeDepInfo
     {
+        public FinalHighPassFilterModeDepInfo(Keysight.SA.Data.DataDictionary p0) { }
+        public FinalHighPassFilterModeDepInfo() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.GpsaEngine
 {
     public class ReadCommand
     {
+        public static int FetchMeasureResults { get; set; }
     }
 }

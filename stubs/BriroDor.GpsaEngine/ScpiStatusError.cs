@@ -3,5 +3,8 @@ namespace BriroDor.GpsaEngine
 {
     public class ScpiStatusError
     {
+        public static object err_136 { get; set; }
+        public static object err_misc_error { get; set; }
+        public static object err_timeout { get; set; }
     }
 }

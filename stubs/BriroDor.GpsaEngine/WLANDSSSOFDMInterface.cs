@@ -3,5 +3,9 @@ namespace BriroDor.GpsaEngine
 {
     public class WLANDSSSOFDMInterface
     {
+        public Agilent.Vsa.Measurement.Interop.WLANSemInterface SEM { get; set; }
+        public Keysight.Dac.SpectrumInterface Spectrum { get; set; }
+        public Keysight.Measurement.TxPowerInterface TxPower { get; set; }
+        public BriroDor.MAC.WLANEVMInterface WLANEVM { get; set; }
     }
 }

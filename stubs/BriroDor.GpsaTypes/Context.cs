@@ -3,5 +3,6 @@ namespace BriroDor.GpsaTypes
 {
     public class Context
     {
+        public Context() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.GpsaTypes
 {
     public enum EqualizerResponseLinkType
     {
+        Downlink,
+        Uplink,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.GpsaTypes
 {
     public class LteCevmBebopSetupHelper
     {
+        public void SetupBebopParams() { }
+        public LteCevmBebopSetupHelper(object p0, BriroDor.MAC.LteCevmMac p1) { }
+        public LteCevmBebopSetupHelper() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InternalSource
 {
     public class ChannelPlan
     {
+        public static object Instance { get; set; }
     }
 }

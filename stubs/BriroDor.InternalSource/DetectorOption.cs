@@ -3,5 +3,6 @@ namespace BriroDor.InternalSource
 {
     public enum DetectorOption
     {
+        NORMAL,
     }
 }

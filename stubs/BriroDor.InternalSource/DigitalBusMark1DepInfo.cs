@@ -3,5 +3,7 @@ namespace BriroDor.InternalSource
 {
     public class DigitalBusMark1DepInfo
     {
+        public DigitalBusMark1DepInfo(object p0) { }
+        public DigitalBusMark1DepInfo() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InternalSource
 {
     public class FinalPhaseNDepInfo
     {
+        public FinalPhaseNDepInfo(Keysight.SA.Data.DataDictionary p0) { }
+        public FinalPhaseNDepInfo() { }
     }
 }

@@ -3,5 +3,16 @@ namespace BriroDor.InternalSource
 {
     public interface IMeas
     {
+        void AddMeasListFromFile(string p0);
+        void ContinueMeas();
+        void Initialize();
+        void PauseMeas();
+        void ResetAverage();
+        void Update();
+        void UserAbort();
+        int LoopCount { get; set; }
+        object MeasMessage { get; set; }
+        object OperationalStatus { get; set; }
+        Agilent.SAPhysics.Interfaces1.IMeasStepList Steps { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.InternalSource
 {
     public class ListSeqSettingScpiUpdatedDepInfo
     {
+        public ListSeqSettingScpiUpdatedDepInfo(object p0) { }
+        public ListSeqSettingScpiUpdatedDepInfo() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.InternalSource
 {
     public class LteTddPvtMeasurementResult
     {
+        public static int SignalArray { get; set; }
     }
 }

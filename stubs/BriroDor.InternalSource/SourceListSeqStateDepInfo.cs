@@ -3,5 +3,7 @@ namespace BriroDor.InternalSource
 {
     public class SourceListSeqStateDepInfo
     {
+        public SourceListSeqStateDepInfo(object p0) { }
+        public SourceListSeqStateDepInfo() { }
     }
 }

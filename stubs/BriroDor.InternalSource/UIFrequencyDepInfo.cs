@@ -3,5 +3,7 @@ namespace BriroDor.InternalSource
 {
     public class UIFrequencyDepInfo
     {
+        public UIFrequencyDepInfo(object p0, object p1) { }
+        public UIFrequencyDepInfo() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Aclr
 {
     public enum InvalidValueType
     {
+        QNaN,
     }
 }

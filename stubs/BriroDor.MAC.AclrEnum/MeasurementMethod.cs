@@ -3,5 +3,18 @@ namespace BriroDor.MAC.AclrEnum
 {
     public enum MeasurementMethod
     {
+        FastPower,
+        Cpu,
+        Gpu,
+        Enhanced,
+        Normal,
+        ConventionalFreqPower,
+        LTESpan20MHz,
+        RBW,
+        IBW,
+        Fast,
+        FBW,
+        IBWRange,
+        WaitFastPower,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.MAC.BTEnums
 {
     public enum PacketTypeEnum
     {
+        UNKNOWN_PACKET,
+        MED_LE_CODED,
+        MED_LE_2M,
+        Unknown,
     }
 }

@@ -3,5 +3,16 @@ namespace BriroDor.MAC.CaptureBufferEnums
 {
     public enum DataSourceType
     {
+        CaptureBuffer,
+        Synthetic,
+        Memory,
+        Acquisition,
+        Live,
+        Hardware,
+        CurrentCapture,
+        Playback,
+        DataSourceMemoryOrFile,
+        DataSourceHardware,
+        Physics,
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
 {
     public enum ModFormatIDModeType
     {
+        INACTIVE,
     }
 }

@@ -3,5 +3,102 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
 {
     public class RhoCdma2kMac
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize() { }
+        public void SaveCaptureResults(object p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public int AcquisitionPoints { get; set; }
+        public float[] ActiveChannelListV { get; set; }
+        public float[] ActiveChannelTauV { get; set; }
+        public float[] ActiveChannelThetaV { get; set; }
+        public int ActiveIDMode { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public int ActualAcquisitionPointsSr { get; set; }
+        public float Alpha { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public object CaptureBuffer { get; set; }
+        public int CodeLevelForPkCDE { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
+        public int DemodAnalysisPCGInterval { get; set; }
+        public int DemodAnalysisPCGOffset { get; set; }
+        public object DemodExecutionMode { get; set; }
+        public object DemodFlowMode { get; set; }
+        public bool DoPreFrequencyEstimationFlag { get; set; }
+        public object ElecAttenByPass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public object EvmIncludingIQOffset { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object FilterShape { get; set; }
+        public object GlobalDecisionPointV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalEVMV { get; set; }
+        public double GlobalIQOffset { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalMagnitudeErrorV { get; set; }
+        public double GlobalPeakEVM { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalPhaseErrorV { get; set; }
+        public double GlobalRho { get; set; }
+        public double GlobalRmsEVM { get; set; }
+        public double GlobalRmsFrequencyError { get; set; }
+        public double GlobalRmsMagnitudeError { get; set; }
+        public double GlobalRmsPhaseError { get; set; }
+        public object IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public object InitializeMode { get; set; }
+        public double IqRawDataVr { get; set; }
+        public bool IsActive { get; set; }
+        public object LOMode { get; set; }
+        public object LongCodeMaskMs { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public int MaximumCodeLevel { get; set; }
+        public object MechAttenuation { get; set; }
+        public int MinimumCodeLevelDownlink { get; set; }
+        public int MinimumCodeLevelUplink { get; set; }
+        public bool MultiCarrierFilter { get; set; }
+        public float[] NormalizedCDEV { get; set; }
+        public float[] NormalizedCDPV { get; set; }
+        public int NumActiveChannels { get; set; }
+        public int PeakCdeCodeIndex { get; set; }
+        public double PeakCdeCodeLevel { get; set; }
+        public BriroDor.MAC.DemodIQPartType PeakCdeIQPart { get; set; }
+        public object PeakCdeValue { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
+        public string PhysicsSourceLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PnOffset { get; set; }
+        public double PreFilterBW { get; set; }
+        public object PreFilterEnable { get; set; }
+        public object Preamp { get; set; }
+        public object PreselectorOffset { get; set; }
+        public string RadioLink { get; set; }
+        public bool Rc1Rc2State { get; set; }
+        public bool RunSCHProjection { get; set; }
+        public double SampleRateSr { get; set; }
+        public double SampleTime { get; set; }
+        public float SignalChipRate { get; set; }
+        public object SkipRxFilter { get; set; }
+        public bool SpectralInversion { get; set; }
+        public object StatusBits { get; set; }
+        public bool SuppressSCHFlag { get; set; }
+        public int SyncModeSelectionDownlink { get; set; }
+        public string SyncSlotFormat { get; set; }
+        public bool SyncWithInvertedSCH { get; set; }
+        public double TimeOffset { get; set; }
+        public int TotalNumSlots { get; set; }
+        public object UseMultiChannelEstimator { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.MAC.CombinedGsm
 {
     public enum RadioFormatType
     {
+        GSM,
+        EDGE,
+        Gsm,
+        RadioFormatPfer,
+        RadioFormatEdge,
     }
 }

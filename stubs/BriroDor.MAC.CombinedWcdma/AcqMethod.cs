@@ -3,5 +3,8 @@ namespace BriroDor.MAC.CombinedWcdma
 {
     public enum AcqMethod
     {
+        Speed,
+        OneFrame,
+        Range,
     }
 }

@@ -3,5 +3,13 @@ namespace BriroDor.MAC.CombinedWcdma
 {
     public class CwcdResults
     {
+        public object[] ChannelPowerTable { get; set; }
+        public object IqOffset { get; set; }
+        public object PeakEvm { get; set; }
+        public object RmsEvm { get; set; }
+        public object RmsFreqError { get; set; }
+        public object RmsMagError { get; set; }
+        public object RmsPhaseError { get; set; }
+        public object TimeOffset { get; set; }
     }
 }

@@ -3,5 +3,15 @@ namespace BriroDor.MAC.EVDO
 {
     public enum DemodExecutionMode
     {
+        FastPostProcess,
+        Acquisition,
+        ReanalyzeDemodMacAndMeasurementOnlyWithoutComplete,
+        InitializeDemodMacSettingAndMakeCompleteTrace,
+        Capture,
+        FromSavedIqRawData,
+        FromIQAcq,
+        CmasOffsetDetect,
+        Simple,
+        Full,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.MAC.McpData
 {
     public enum TscSyncMode
     {
+        PhysicsGsmTscSch,
+        PhysicsGsmTscManualSynchTsc,
+        PhysicsGsmTscManualTsc,
+        PhysicsGsmTscAutoTsc,
     }
 }

@@ -3,5 +3,20 @@ namespace BriroDor.MAC.MiscEnums
 {
     public enum IFAutomationType
     {
+        IFTypeAutoOff,
+        Auto,
+        Manual,
+        ManualControl,
+        modes_ifauto_off,
+        AnalogOptimized,
+        TYPE_LOCK,
+        StandardIFmeas,
+        MinimizeLatency,
+        Automatic,
+        IFAutomationOff,
+        autoBest,
+        Arbitrary_Filter,
+        IFdependent,
+        MIN_NOISE,
     }
 }

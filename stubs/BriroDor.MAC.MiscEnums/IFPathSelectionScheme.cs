@@ -3,5 +3,12 @@ namespace BriroDor.MAC.MiscEnums
 {
     public enum IFPathSelectionScheme
     {
+        IFScheme1,
+        IFPath20MHz,
+        NormalWBDIF,
+        MaximumBw,
+        Auto,
+        WBIF,
+        LowNoise,
     }
 }

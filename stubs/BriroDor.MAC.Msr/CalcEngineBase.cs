@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Msr
 {
     public class CalcEngineBase
     {
+        public int RunNumber { get; set; }
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.MAC.Msr
 {
     public class DiagHardbopCalcEngine
     {
+        public double ActualAcquisitionPoints { get; set; }
+        public double ActualIFBW { get; set; }
+        public double HardbopSyncCorrIndex { get; set; }
+        public double SampleInterval { get; set; }
+        public DiagHardbopCalcEngine() { }
     }
 }

@@ -3,5 +3,18 @@ namespace BriroDor.MAC.Msr
 {
     public enum ErrorStatusBits
     {
+        ERROR_NONE,
+        ADCOverRange,
+        BurstNotFound,
+        DemodError,
+        SyncError,
+        Normal,
+        none,
+        ADC_OVER_RANGE,
+        GSM_BURST_SEARCH_FAIL,
+        TOO_MANY_BAD_SUBCARRIER,
+        BURST_TRACE_MISSING,
+        None,
+        NONE,
     }
 }

@@ -3,5 +3,21 @@ namespace BriroDor.MAC.Msr
 {
     public class IQAcqConfigWithAtten
     {
+        public int AcquisitionPoints { get; set; }
+        public double AcquisitionTime { get; set; }
+        public double CenterFrequency { get; set; }
+        public object DiagHardbopOutputSelect { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool EnableHardbop { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public object LOMode { get; set; }
+        public double MechAttenuation { get; set; }
+        public int RunNumber { get; set; }
+        public double TriggerDelay { get; set; }
+        public int VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
+        public IQAcqConfigWithAtten() { }
     }
 }

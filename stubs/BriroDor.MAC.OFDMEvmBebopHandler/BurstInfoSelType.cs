@@ -3,5 +3,8 @@ namespace BriroDor.MAC.OFDMEvmBebopHandler
 {
     public enum BurstInfoSelType
     {
+        CONFIGURED,
+        FCH,
+        AUTO,
     }
 }

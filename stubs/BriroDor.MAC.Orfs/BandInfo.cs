@@ -3,5 +3,10 @@ namespace BriroDor.MAC.Orfs
 {
     public class BandInfo
     {
+        public double AbsFreq { get; set; }
+        public double DeltaPower { get; set; }
+        public double OffsetFreq { get; set; }
+        public double WorstAbsFreq { get; set; }
+        public BandInfo() { }
     }
 }

@@ -3,5 +3,26 @@ namespace BriroDor.MAC.Orfs
 {
     public enum MeasMethod
     {
+        Swept,
+        Beam,
+        Time,
+        Normal,
+        SweptList,
+        SingleOffset,
+        MultiOffset,
+        ModFilterSweep,
+        Single,
+        Multi,
+        StandardOrfs,
+        SweptSwitching,
+        MULTIBURSTSYNCHOPPING,
+        SINGLEBURSTSLOT,
+        Multiple,
+        Noise,
+        UserOffset,
+        SweptMethod,
+        DiscreteSingleOffset,
+        DiscreteMethod,
+        Adaptive,
     }
 }

@@ -3,5 +3,16 @@ namespace BriroDor.MAC.Orfs
 {
     public enum MeasType
     {
+        OFFSwitching,
+        Offset,
+        Modulation,
+        ModAndTransient,
+        Transient,
+        FullFrameMod,
+        ModOnly,
+        Both,
+        Trans,
+        Mod,
+        Adaptive,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC.Orfs
 {
     public class MicrowavePathStateUtility
     {
+        public static object SetupLowBandSwitchBypass(Keysight.SA.Data.DataDictionary p0) { return default; }
+        public static object SetupUsePreselector(Keysight.SA.Data.DataDictionary p0) { return default; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC.Orfs
 {
     public class ModAverage
     {
+        public static BriroDor.MAC.Orfs.ModAverage RMS { get; set; }
+        public static object ReplaceAverage { get; set; }
     }
 }

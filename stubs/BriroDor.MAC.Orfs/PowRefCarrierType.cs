@@ -3,5 +3,9 @@ namespace BriroDor.MAC.Orfs
 {
     public enum PowRefCarrierType
     {
+        Carrier,
+        AbsoluteFrequency,
+        Automatic,
+        Highest,
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.MAC.Orfs
 {
     public enum TestLimitExceptionType
     {
+        Off,
+        ListSweep,
+        Custom,
+        Extended,
+        Adaptive,
+        Multicarrier,
+        MDS50,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC.Orfs
 {
     public class TransRefPowerType
     {
+        public static BriroDor.MAC.Orfs.TransRefPowerType PowerVsTime { get; set; }
+        public static BriroDor.MAC.Orfs.TransRefPowerType RMS { get; set; }
     }
 }

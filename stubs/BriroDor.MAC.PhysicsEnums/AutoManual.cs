@@ -3,5 +3,10 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public class AutoManual
     {
+        public static object Auto { get; set; }
+        public static object MANUAL { get; set; }
+        public static object Manual { get; set; }
+        public static object Off { get; set; }
+        public static object manual { get; set; }
     }
 }

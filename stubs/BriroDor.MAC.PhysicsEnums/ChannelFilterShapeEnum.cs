@@ -3,5 +3,16 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum ChannelFilterShapeEnum
     {
+        SquareRrc,
+        Square,
+        Nyquist,
+        RootNyquist,
+        FlatTopGaussian,
+        Gaussian,
+        Square10,
+        RootRaisedCosine,
+        Normal,
+        Gauss,
+        Flat,
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum GatePolarity
     {
+        Negative,
+        Positive,
+        NegativeEdge,
+        PostiveEdge,
+        POSITIVE,
+        NEGATIVE,
+        Negitive,
     }
 }

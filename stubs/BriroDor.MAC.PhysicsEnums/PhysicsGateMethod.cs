@@ -3,5 +3,8 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum PhysicsGateMethod
     {
+        IQListMode,
+        IFGate,
+        BucketAligned,
     }
 }

@@ -3,5 +3,24 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum SimulationType
     {
+        None_real_measurements,
+        VSA,
+        PSA,
+        Player,
+        SG,
+        None,
+        Hardware,
+        DigitalIF,
+        Noise,
+        Pulse,
+        Normal,
+        Cw,
+        Ads,
+        Simulate,
+        SimOff,
+        NoSimulation,
+        NormalMeasurement,
+        FileReplay,
+        SignalAnalyzerSource,
     }
 }

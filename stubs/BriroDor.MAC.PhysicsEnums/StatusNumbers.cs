@@ -3,5 +3,6 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public class StatusNumbers
     {
+        public static object OptRequiredForFunc { get; set; }
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public class SweepTimeAutoRule
     {
+        public static object Accuracy { get; set; }
+        public static object Accy { get; set; }
+        public static object Norm { get; set; }
+        public static object Normal { get; set; }
     }
 }

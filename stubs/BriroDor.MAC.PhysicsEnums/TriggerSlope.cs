@@ -3,5 +3,9 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum TriggerSlope
     {
+        Rising,
+        Falling,
+        Negative,
+        Positive,
     }
 }

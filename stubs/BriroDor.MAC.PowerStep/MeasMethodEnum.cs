@@ -3,5 +3,8 @@ namespace BriroDor.MAC.PowerStep
 {
     public enum MeasMethodEnum
     {
+        PvT,
+        Sync,
+        AmplifiedSignalSlot,
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.MAC.PowerStep
 {
     public enum MeasTypeEnum
     {
+        Tx,
+        SlotPhase,
+        PRACHPower,
+        SlotPower,
+        RelativePowerStep,
     }
 }

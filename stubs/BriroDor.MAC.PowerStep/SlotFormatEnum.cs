@@ -3,5 +3,6 @@ namespace BriroDor.MAC.PowerStep
 {
     public enum SlotFormatEnum
     {
+        None,
     }
 }

@@ -3,5 +3,21 @@ namespace BriroDor.MAC.PvT
 {
     public enum BurstSyncType
     {
+        BurstSyncNonTscSync,
+        BurstSyncTscSync,
+        BurstSyncRfImpulse,
+        RfPowerSync,
+        ModSyncWithGMSKBasis,
+        RFAmptd,
+        None,
+        RampSync,
+        Slot,
+        Selective,
+        Normal,
+        ManualPredefined,
+        SimpleAuto,
+        TimeSlotEnable,
+        Trig,
+        PredictedBurstSync,
     }
 }

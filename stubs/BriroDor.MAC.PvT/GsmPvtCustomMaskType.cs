@@ -3,5 +3,7 @@ namespace BriroDor.MAC.PvT
 {
     public enum GsmPvtCustomMaskType
     {
+        Normal,
+        SpecificTimeSlot,
     }
 }

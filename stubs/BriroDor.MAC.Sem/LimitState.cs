@@ -3,5 +3,12 @@ namespace BriroDor.MAC.Sem
 {
     public enum LimitState
     {
+        Custom,
+        Std,
+        Man,
+        ESCH3,
+        IEEE,
+        AUTO,
+        MANual,
     }
 }

@@ -3,5 +3,31 @@ namespace BriroDor.MAC.Sem
 {
     public class OffsetParameter
     {
+        public BriroDor.Types.AcquisitionTech AcqTech { get; set; }
+        public object AverageType { get; set; }
+        public object CalcTraceLength { get; set; }
+        public BriroDor.MAC.Sem.FailMask FailMask { get; set; }
+        public bool IsInner { get; set; }
+        public bool IsNeg { get; set; }
+        public object LimitAbsStart { get; set; }
+        public object LimitAbsStop { get; set; }
+        public object LimitRelStart { get; set; }
+        public object LimitRelStop { get; set; }
+        public object LoMode { get; set; }
+        public int MeasBW { get; set; }
+        public double NoiseBWRatio { get; set; }
+        public object RbwFilterType { get; set; }
+        public int RefCarrierIndex { get; set; }
+        public double RelAtten { get; set; }
+        public object ResBW { get; set; }
+        public int ResultOffsetIndex { get; set; }
+        public double StartFreq { get; set; }
+        public object StartFreqMultiRbw { get; set; }
+        public double StopFreq { get; set; }
+        public object StopFreqMultiRbw { get; set; }
+        public object SweepTime { get; set; }
+        public object SweepTimeState { get; set; }
+        public double VideoBW { get; set; }
+        public OffsetParameter() { }
     }
 }

@@ -3,5 +3,16 @@ namespace BriroDor.MAC.Sem
 {
     public enum OffsetSide
     {
+        Neg,
+        Upper,
+        Lower,
+        Both,
+        Duplex,
+        Right,
+        Positive,
+        Negative,
+        Pos,
+        Up,
+        Down,
     }
 }

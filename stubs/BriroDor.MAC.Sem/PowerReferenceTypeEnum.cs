@@ -3,5 +3,14 @@ namespace BriroDor.MAC.Sem
 {
     public enum PowerReferenceTypeEnum
     {
+        CarrierIndex,
+        Manual,
+        MaxPwrCarrier,
+        RFBandwidth,
+        RFBandWidth,
+        Max,
+        RFBW,
+        PowerInIbw,
+        RefLevel,
     }
 }

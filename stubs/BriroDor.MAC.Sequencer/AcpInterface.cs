@@ -3,5 +3,32 @@ namespace BriroDor.MAC.Sequencer
 {
     public class AcpInterface
     {
+        public System.Collections.Hashtable ChannelParametersTable { get; set; }
+        public BriroDor.Types.Detector DetectorMode { get; set; }
+        public object LimitTest { get; set; }
+        public Keysight.SA.FrameworkCommon.AclrEnumMeasurementMethod MeasurementMethod { get; set; }
+        public BriroDor.MAC.AclrMeasurementType MeasurementType { get; set; }
+        public double[] NegativeOffsetLimitArrayBS { get; set; }
+        public double[] NegativeOffsetLimitArrayMS { get; set; }
+        public double NoiseBandwidthRatio { get; set; }
+        public bool NoiseCorrection { get; set; }
+        public double[] OffsetAbsLimitArrayBS { get; set; }
+        public double[] OffsetAbsLimitArrayMS { get; set; }
+        public int[] OffsetFailConditionArrayBS { get; set; }
+        public int[] OffsetFailConditionArrayMS { get; set; }
+        public object OneButtonMeasurementCentreFrequency { get; set; }
+        public double[] PositiveOffsetLimitArrayBS { get; set; }
+        public double[] PositiveOffsetLimitArrayMS { get; set; }
+        public BriroDor.MAC.AclrPowerRefTypeSelection PowerRefType { get; set; }
+        public double PowerReference { get; set; }
+        public double PsdReference { get; set; }
+        public double[] PsdRelativeLimitArrayBS { get; set; }
+        public double[] PsdRelativeLimitArrayMS { get; set; }
+        public BriroDor.Types.PowerSpectralDensityUnit PsdUnit { get; set; }
+        public bool ReferenceAutoMode { get; set; }
+        public object ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public object Span { get; set; }
+        public object VideoBW { get; set; }
     }
 }

@@ -3,5 +3,31 @@ namespace BriroDor.MAC.Sequencer
 {
     public class AcquisitionDescriptor
     {
+        public void AddAnalysisStep(BriroDor.MAC.Sequencer.AnalysisStepDescriptor p0) { }
+        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor LogicalAnalysisStep(int p0) { return default; }
+        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor PhysicalAnalysisStep(int p0) { return default; }
+        public void WaitForResults() { }
+        public double AcquisitionDuration { get; set; }
+        public float AcquisitionIntegrity { get; set; }
+        public int AcquisitionNumber { get; set; }
+        public double AcquisitionPassFail { get; set; }
+        public int AverageCount { get; set; }
+        public object CooperationType { get; set; }
+        public object InputGain { get; set; }
+        public bool IsTheLastCooperatedAcquisition { get; set; }
+        public object MPAdapterInputPort { get; set; }
+        public object MPAdapterPreamp { get; set; }
+        public float NumberOfLogicalAnalysisSteps { get; set; }
+        public int NumberOfPhysicalAnalysisSteps { get; set; }
+        public object OutputTrigger { get; set; }
+        public object PeakPower { get; set; }
+        public object RadioBand { get; set; }
+        public object RadioDevice { get; set; }
+        public BriroDor.Types.ListSequencerRadioStandard RadioStandard { get; set; }
+        public bool ResultAvailable { get; set; }
+        public object TransitionTime { get; set; }
+        public object TriggerDelay { get; set; }
+        public object TriggerLevel { get; set; }
+        public object TriggerSource { get; set; }
     }
 }

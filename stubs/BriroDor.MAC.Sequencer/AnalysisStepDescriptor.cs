@@ -3,5 +3,14 @@ namespace BriroDor.MAC.Sequencer
 {
     public class AnalysisStepDescriptor
     {
+        public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(BriroDor.Types.ListSequencerMeasBitMap p0) { return default; }
+        public float AnalysisStepIntegrity { get; set; }
+        public int AnalysisStepNumber { get; set; }
+        public double AnalysisStepPassFail { get; set; }
+        public float MeasurementBitmap { get; set; }
+        public double MeasurementInterval { get; set; }
+        public double MeasurementOffset { get; set; }
+        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, object p1, int p2, object p3, object p4, object p5) { }
+        public AnalysisStepDescriptor() { }
     }
 }

@@ -3,5 +3,11 @@ namespace BriroDor.MAC.Sequencer
 {
     public class BluetoothInterface
     {
+        public BriroDor.MAC.Sequencer.MeasInterfaceBase BluetoothEvm { get; set; }
+        public BriroDor.MAC.Sequencer.MeasInterfaceBase BtAcp { get; set; }
+        public BriroDor.MAC.Sequencer.MeasInterfaceBase BtIbem { get; set; }
+        public BriroDor.MAC.Sequencer.MeasInterfaceBase BtIbsp { get; set; }
+        public BriroDor.MAC.Sequencer.ObwInterface BtObw { get; set; }
+        public BluetoothInterface() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Sequencer
 {
     public class BtACPMeasurementDescriptor
     {
+        public float[] GetMeasurementResultArray(int p0) { return default; }
     }
 }

@@ -3,5 +3,21 @@ namespace BriroDor.MAC.Sequencer
 {
     public class EvmQInterface
     {
+        public float QpskEvmAlpha { get; set; }
+        public int QpskEvmCodeWordLength { get; set; }
+        public string QpskEvmFlexModulationFormat { get; set; }
+        public object QpskEvmMeasFilterType { get; set; }
+        public bool QpskEvmPreFrequencyEstimationFlag { get; set; }
+        public object QpskEvmRefFilterType { get; set; }
+        public object QpskEvmResultIQOffset { get; set; }
+        public object QpskEvmResultLengthInSymbol { get; set; }
+        public object QpskEvmSamplesPerSymbol { get; set; }
+        public BriroDor.MAC.QpskEvmEnum.SpectralInversionType QpskEvmSpectralInversionFlag { get; set; }
+        public string QpskEvmStandardSetup { get; set; }
+        public float QpskEvmSymbolRate { get; set; }
+        public int QpskEvmSyncMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType QpskFilterShape { get; set; }
+        public object QpskFreqErrorLimit { get; set; }
+        public object QpskRmsEvmLimit { get; set; }
     }
 }

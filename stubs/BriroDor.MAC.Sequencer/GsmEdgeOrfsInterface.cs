@@ -3,5 +3,24 @@ namespace BriroDor.MAC.Sequencer
 {
     public class GsmEdgeOrfsInterface
     {
+        public object BurstThresholdInDB { get; set; }
+        public object FastAverage { get; set; }
+        public object GsmOrfsFastAlgorithm { get; set; }
+        public BriroDor.MAC.Orfs.ModAverage GsmOrfsModAvgAmgBursts { get; set; }
+        public object GsmOrfsSwRMSAvg { get; set; }
+        public BriroDor.MAC.Orfs.MeasType MeasTypeSelection { get; set; }
+        public BriroDor.MAC.Orfs.ModAverage ModAverageMethod { get; set; }
+        public object ModulationOffsetAbsLimitDelta { get; set; }
+        public object ModulationOffsetApplyLimitDelta { get; set; }
+        public object ModulationOffsetFrequency { get; set; }
+        public object ModulationOffsetRbw { get; set; }
+        public object ModulationOffsetRelLimitDelta { get; set; }
+        public object ModulationOffsetState { get; set; }
+        public object SwitchingOffsetAbsLimitDelta { get; set; }
+        public object SwitchingOffsetApplyLimitDelta { get; set; }
+        public object SwitchingOffsetFrequency { get; set; }
+        public object SwitchingOffsetRbw { get; set; }
+        public object SwitchingOffsetRelLimitDelta { get; set; }
+        public object SwitchingOffsetState { get; set; }
     }
 }

@@ -3,5 +3,24 @@ namespace BriroDor.MAC.Sequencer
 {
     public class GsmLoopbackBerInterface
     {
+        public bool AutoSync { get; set; }
+        public bool[] BitPatternID1 { get; set; }
+        public bool[] BitPatternID2 { get; set; }
+        public bool[] BitPatternID3 { get; set; }
+        public bool[] BitPatternID4 { get; set; }
+        public bool BurstAlignGsmHalfBitOffsetFlag { get; set; }
+        public int CarrierMode { get; set; }
+        public bool DemodBitsComputeFlag { get; set; }
+        public object DiscardThreshold { get; set; }
+        public bool IqConstellationComputeFlag { get; set; }
+        public bool IqOffsetComputeFlag { get; set; }
+        public bool MultiCarrierTolerantFilterOnFlag { get; set; }
+        public int PreTriggerPoints { get; set; }
+        public object ShowDiscardBits { get; set; }
+        public object ShowMatchedPatternID { get; set; }
+        public int SyncMode { get; set; }
+        public int TimeSlotNo { get; set; }
+        public bool TimeSlotOnFlag { get; set; }
+        public int TimeSlotType { get; set; }
     }
 }

@@ -3,5 +3,27 @@ namespace BriroDor.MAC.Sequencer
 {
     public enum LseqAcqStepMeasTypes
     {
+        Ibsp,
+        Ibem,
+        Obw,
+        Acp,
+        ModAccuracy,
+        SwitchMimoEvm,
+        Sem,
+        AdvBERLoopback,
+        Cdp,
+        QpskModAccuracy,
+        Pvt,
+        PhaseDiscon,
+        EdgeEvm,
+        GmskPfer,
+        Orfs,
+        BasicPsd,
+        BasicEvm,
+        IqData,
+        PAvT,
+        Pfer,
+        Pow,
+        None,
     }
 }

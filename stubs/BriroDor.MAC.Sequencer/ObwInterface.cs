@@ -3,5 +3,15 @@ namespace BriroDor.MAC.Sequencer
 {
     public class ObwInterface
     {
+        public BriroDor.Types.Detector ObwDetectorMode { get; set; }
+        public double ObwLimit { get; set; }
+        public bool ObwLimitOn { get; set; }
+        public double ObwNoiseBwRatio { get; set; }
+        public double ObwOBWPercentagePwr { get; set; }
+        public double ObwResolutionBW { get; set; }
+        public object ObwResolutionBWType { get; set; }
+        public object ObwSpan { get; set; }
+        public double ObwVideoBW { get; set; }
+        public double Xdb { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Sequencer
 {
     public class PVTMeasurementDescriptor
     {
+        public float GetMeasurementResult(int p0, object p1) { return default; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC.Sequencer
 {
     public class RFEnvelopeResultPage
     {
+        public static int X_AXIS_VALUE { get; set; }
+        public static int Y_AXIS_VALUE { get; set; }
     }
 }

@@ -3,5 +3,24 @@ namespace BriroDor.MAC.Sequencer
 {
     public class SemInterface
     {
+        public object SemChanFilterType { get; set; }
+        public object SemChanIntegBw { get; set; }
+        public double SemChanNoiseBwRatio { get; set; }
+        public object SemChanPeakRef { get; set; }
+        public object SemChanPsdRef { get; set; }
+        public object SemChanPwrRef { get; set; }
+        public object SemChanPwrRefState { get; set; }
+        public object SemChanResBw { get; set; }
+        public object SemChanSpan { get; set; }
+        public object SemChanSweepTime { get; set; }
+        public object SemChanVideoBw { get; set; }
+        public bool SemIsWlan { get; set; }
+        public BriroDor.MAC.Sem.RefType SemMeasType { get; set; }
+        public double[] SemOffsetMinMargin { get; set; }
+        public double[] SemOffsetMinMarginFrequency { get; set; }
+        public double[] SemOffsetMinMarginLevel { get; set; }
+        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
+        public object SemWlanLimitState { get; set; }
+        public object SemWlanRadioStd { get; set; }
     }
 }

@@ -3,5 +3,64 @@ namespace BriroDor.MAC.Sequencer
 {
     public class TdscdmaCdpInterface
     {
+        public int ActiveIDMode { get; set; }
+        public float ActiveIDPowerThreshold { get; set; }
+        public int ActiveIDThresholdSettingMode { get; set; }
+        public float ActiveSlotThresholdIndB { get; set; }
+        public int[] ActiveStatusV { get; set; }
+        public float Alpha { get; set; }
+        public int AnalysisSubFrame { get; set; }
+        public float CarrierFreqOffset { get; set; }
+        public bool CarrierFreqShiftFlag { get; set; }
+        public int CodeChannel { get; set; }
+        public bool Composite { get; set; }
+        public int DemodAnalysisCodeIndex { get; set; }
+        public int DemodAnalysisCodeLevel { get; set; }
+        public bool DisableFilterDelayTruncation { get; set; }
+        public int DispSpreadCodeLen { get; set; }
+        public bool Enable8PSKFeatures { get; set; }
+        public bool EnableHSDPAFeatures { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
+        public float FrameTriggerDelayInSeconds { get; set; }
+        public bool FrameTriggerOn { get; set; }
+        public int FrequencyReference { get; set; }
+        public int MidambleShiftMode { get; set; }
+        public int MidambleShiftPowerMode { get; set; }
+        public int[] MidambleShiftsCodeChannelEntryV { get; set; }
+        public int[] MidambleShiftsUserEntryV { get; set; }
+        public int ModFormatIDMode { get; set; }
+        public int[] ModFormatUserEntryV { get; set; }
+        public bool NoPilot { get; set; }
+        public bool Normalize { get; set; }
+        public float[] PhaseRotateCodeChannelEntryV { get; set; }
+        public bool PhaseRotateEstimateFlag { get; set; }
+        public float SignalChipRate { get; set; }
+        public bool SpectralInversion { get; set; }
+        public int SpreadCodeLen { get; set; }
+        public bool TDSCDMAMultiCarrierFilterOn { get; set; }
+        public int TdTimeSlot { get; set; }
+        public int TdscdmaBaseMidAmbleID { get; set; }
+        public bool TdscdmaCdpFastAlgorithm { get; set; }
+        public bool TdscdmaCdpPreFrequencyEstimationFlag { get; set; }
+        public object TdscdmaDLPilotID { get; set; }
+        public int TdscdmaMaxUserNum { get; set; }
+        public int TdscdmaMaxUserNum0 { get; set; }
+        public int TdscdmaMaxUserNum1 { get; set; }
+        public int TdscdmaMaxUserNum2 { get; set; }
+        public int TdscdmaMaxUserNum3 { get; set; }
+        public int TdscdmaMaxUserNum4 { get; set; }
+        public int TdscdmaMaxUserNum5 { get; set; }
+        public int TdscdmaMaxUserNum6 { get; set; }
+        public bool TdscdmaMidAmbleDerivationDirection { get; set; }
+        public object TdscdmaRelativeTimingReference { get; set; }
+        public object TdscdmaSOADLPilotID { get; set; }
+        public int TdscdmaScrambleCodeID { get; set; }
+        public string TdscdmaSlotUnderTest { get; set; }
+        public int TdscdmaSubFrameBoundaryStart { get; set; }
+        public int TdscdmaSubFrameOffset { get; set; }
+        public int TdscdmaSubFrameUnderTest { get; set; }
+        public int TdscdmaULPilotID { get; set; }
+        public int UpDnSwitchPoint { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
     }
 }

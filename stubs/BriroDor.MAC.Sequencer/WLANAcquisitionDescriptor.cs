@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Sequencer
 {
     public class WLANAcquisitionDescriptor
     {
+        public void AddAnalysisStep(Keysight.Ccl.Api.UI.Scpi.WLANAnalysisStepDescriptor p0) { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC.Sequencer
 {
     public class WLANSequenceDescriptor
     {
+        public WLANSequenceDescriptor(object p0, object p1) { }
+        public WLANSequenceDescriptor() { }
     }
 }

@@ -3,5 +3,65 @@ namespace BriroDor.MAC.Sequencer
 {
     public class WcdmaLoopbackBerInterface
     {
+        public float[] ActiveFlagUserEntryV { get; set; }
+        public int ActiveIDMode { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public float Alpha { get; set; }
+        public int AnalysisMode { get; set; }
+        public bool AutoDetectTFCIFlag { get; set; }
+        public float ChannelAnalysisPhaseOffset { get; set; }
+        public int CodeLevelForPkCDE { get; set; }
+        public int DemodAnalysisCodeIndex { get; set; }
+        public int DemodAnalysisCodeLevel { get; set; }
+        public string DemodAnalysisIQPart { get; set; }
+        public int DemodAnalysisPCGInterval { get; set; }
+        public int DemodAnalysisPCGOffset { get; set; }
+        public object DemodBitsPackMode { get; set; }
+        public object DesiredSlotIndex { get; set; }
+        public object DisableFrequencyCompensation { get; set; }
+        public object DisablePhaseCompensation { get; set; }
+        public bool DisableSlotBySlotFreqCompen { get; set; }
+        public bool DoPreFrequencyEstimationFlag { get; set; }
+        public int DownlinkPrimaryScramblingCodeNumber { get; set; }
+        public bool EnableHSDPAFeatures { get; set; }
+        public bool EnableMultiChannelTimingCompensation { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
+        public bool FineTimingFlag { get; set; }
+        public int HSDPCCHBurst { get; set; }
+        public int IorQBurst { get; set; }
+        public int MaximumCodeLevel { get; set; }
+        public object MeasResultsType { get; set; }
+        public object MichCodeEnable { get; set; }
+        public object MichCodeIndex { get; set; }
+        public int MinimumCodeLevelDownlink { get; set; }
+        public int MinimumCodeLevelUplink { get; set; }
+        public int ModFormatIDMode { get; set; }
+        public float[] ModFormatUserEntryV { get; set; }
+        public bool MultiCarrierFilter { get; set; }
+        public object PichCodeIndex { get; set; }
+        public int PowerBurst { get; set; }
+        public int PreambleSignature { get; set; }
+        public string RadioLink { get; set; }
+        public bool[] ReferenceDTCHBitsPattern { get; set; }
+        public int SCCPCHCodeIndex { get; set; }
+        public int SCCPCHCodeLevel { get; set; }
+        public bool ShowTFCIAndCRCFlag { get; set; }
+        public float SignalChipRate { get; set; }
+        public object SkipRxFilter { get; set; }
+        public bool SpectralInversion { get; set; }
+        public object SuppressSCHFlag { get; set; }
+        public int SymbolBasedSyncCodeIndex { get; set; }
+        public int SymbolBasedSyncCodeLevel { get; set; }
+        public int SyncConfig { get; set; }
+        public int SyncModeSelectionDownlink { get; set; }
+        public int SyncModeSelectionUplink { get; set; }
+        public string SyncSlotFormat { get; set; }
+        public bool SyncWithInvertedSCH { get; set; }
+        public int TDPCHDetectionMode { get; set; }
+        public object TDPCHUserEntryValue { get; set; }
+        public int TFCIWordInput { get; set; }
+        public object UplinkDpchConfigType { get; set; }
+        public object UplinkLongScramblingCodeNumber { get; set; }
+        public object UseMultiChannelEstimator { get; set; }
     }
 }

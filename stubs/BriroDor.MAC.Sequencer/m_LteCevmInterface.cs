@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Sequencer
 {
     public class m_LteCevmInterface
     {
+        public static object BebopHandler { get; set; }
     }
 }

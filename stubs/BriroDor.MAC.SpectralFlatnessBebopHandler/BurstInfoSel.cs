@@ -3,5 +3,9 @@ namespace BriroDor.MAC.SpectralFlatnessBebopHandler
 {
     public class BurstInfoSel
     {
+        public static object AUTO { get; set; }
+        public static object None { get; set; }
+        public static object PointsPerBin { get; set; }
+        public static object ResultsLength { get; set; }
     }
 }

@@ -3,5 +3,10 @@ namespace BriroDor.MAC.SpuriousEmissionEngine
 {
     public class ResultRecord
     {
+        public double Amplitude { get; set; }
+        public double Frequency { get; set; }
+        public object LimitValue { get; set; }
+        public double RangeNumber { get; set; }
+        public bool TestResult { get; set; }
     }
 }

@@ -3,5 +3,13 @@ namespace BriroDor.MAC.WcdmaDemodCommon
 {
     public enum AnalysisModeEnum
     {
+        PCG,
+        DESIRE_SLOT,
+        analysisPeakDelayPowerMaximum,
+        analysisSlotIndicated,
+        ADAPTIVE_SYNC,
+        START_SLOT,
+        STANDARD_ANALYSIS,
+        DESIRED_SLOT_ANALYSIS,
     }
 }

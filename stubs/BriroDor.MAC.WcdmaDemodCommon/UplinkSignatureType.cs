@@ -3,5 +3,6 @@ namespace BriroDor.MAC.WcdmaDemodCommon
 {
     public enum UplinkSignatureType
     {
+        UPLINK_AUTO,
     }
 }

@@ -3,5 +3,75 @@ namespace BriroDor.MAC.WlanIbsp
 {
     public class WlanIbspSweep
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public object AverageCount { get; set; }
+        public object AverageMode { get; set; }
+        public object AverageNumber { get; set; }
+        public object AverageType { get; set; }
+        public object[] BandPowers { get; set; }
+        public double ChanBW { get; set; }
+        public object DataAmount { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public object DetectorMode { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
+        public bool Enabled { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object FrameTriggerOffsetOnce { get; set; }
+        public object FrameTriggerPeriod { get; set; }
+        public object FrameTriggerSyncSource { get; set; }
+        public object GateControl { get; set; }
+        public object GateDelay { get; set; }
+        public object GateDelayCompensation { get; set; }
+        public object GateHoldoff { get; set; }
+        public object GateHoldoffAuto { get; set; }
+        public object GateLength { get; set; }
+        public object GateLevel { get; set; }
+        public object GatePolarity { get; set; }
+        public object GateSource { get; set; }
+        public object GateState { get; set; }
+        public object GateView { get; set; }
+        public double GateViewSweepTime { get; set; }
+        public bool IFGain { get; set; }
+        public object IQ_Data_dBm { get; set; }
+        public int IndexToExecute { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public object MaxHoldNum { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public double MechanicalAttenuation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public object ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public double Span { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
+        public object StartFrequency { get; set; }
+        public object StatusBits { get; set; }
+        public object SweepDetectorMode { get; set; }
+        public object SweepResolutionBW { get; set; }
+        public object SweepResolutionBWType { get; set; }
+        public object SweepTime { get; set; }
+        public object TotalChannel { get; set; }
+        public object TotalPower { get; set; }
+        public object TxFrequency { get; set; }
+        public object VideoBW { get; set; }
+        public double[] ZeroSpanTrace { get; set; }
+        public bool ZeroSpanTrigDelayCompensation { get; set; }
     }
 }

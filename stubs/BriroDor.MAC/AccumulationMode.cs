@@ -3,5 +3,8 @@ namespace BriroDor.MAC
 {
     public enum AccumulationMode
     {
+        Off,
+        Manual,
+        Interval,
     }
 }

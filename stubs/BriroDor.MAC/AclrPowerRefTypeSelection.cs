@@ -3,5 +3,18 @@ namespace BriroDor.MAC
 {
     public enum AclrPowerRefTypeSelection
     {
+        ReferenceFrequency,
+        ReferenceCarrier,
+        Absolute,
+        CARRIER,
+        MAX_POWER,
+        MANUAL,
+        SingleCarrier,
+        MaxPwrCarrier,
+        Manual,
+        LandRCarriers,
+        FixedLAndR,
+        SpecifyCarrierIndex,
+        MaximumPowerCarrier,
     }
 }

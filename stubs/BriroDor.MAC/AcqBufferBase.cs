@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class AcqBufferBase
     {
+        public static bool RemoteInSync { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class ActiveInput
     {
+        public static double GetVoltsSqToDbm() { return default; }
     }
 }

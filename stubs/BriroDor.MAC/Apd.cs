@@ -3,5 +3,43 @@ namespace BriroDor.MAC
 {
     public class Apd
     {
+        public event System.EventHandler ADCOverload;
+        public event System.EventHandler Completed;
+        public event System.EventHandler NewDataReady;
+        public event System.EventHandler RFPreselOverload;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ApdXTrace { get; set; }
+        public object ApdYTrace { get; set; }
+        public int CenterAmptd { get; set; }
+        public object CenterFrequency { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FilterShape { get; set; }
+        public object IFBW { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MeasurementTime { get; set; }
+        public object MechAttenuation { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public object SetupOnly { get; set; }
+        public bool SingleCapture { get; set; }
+        public object StatusBits { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.MAC
 {
     public class ArrayManagerObserver
     {
+        public event System.EventHandler AllocateArraySegments;
+        public void AddParentArrayManagerObserver(object p0) { }
+        public object AllocSegment(object p0, int p1) { return default; }
+        public T AllocSegment<T>(object p0, int p1) { return default; }
+        public void Dispose() { }
+        public static void RaiseAllocateArraySegmentsEvent() { }
+        public ArrayManagerObserver() { }
     }
 }

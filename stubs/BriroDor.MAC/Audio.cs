@@ -5,6 +5,9 @@ namespace BriroDor.MAC
     {
         public class MeasFlow
         {
+            public static object MeasAudioDistortion { get; set; }
+            public static object MeasAudioFreq { get; set; }
+            public static object MeasAudioLevel { get; set; }
         }
     }
 }

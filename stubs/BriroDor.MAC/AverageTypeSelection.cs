@@ -3,5 +3,17 @@ namespace BriroDor.MAC
 {
     public enum AverageTypeSelection
     {
+        AverageTypeAverage,
+        AverageTypeMax,
+        AverageTypeMin,
+        AverageTypeNone,
+        Video,
+        Minimum,
+        Maximum,
+        AverageOff,
+        Voltage,
+        Scalar,
+        Log,
+        RMS,
     }
 }

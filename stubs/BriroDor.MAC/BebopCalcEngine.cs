@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class BebopCalcEngine
     {
+        public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
+        public object CalcEngineOutputData { get; set; }
     }
 }

@@ -3,5 +3,23 @@ namespace BriroDor.MAC
 {
     public class BebopCalcEngineNBIoT
     {
+        public int AverageMode { get; set; }
+        public int AverageNumber { get; set; }
+        public int AverageType { get; set; }
+        public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
+        public System.Collections.Hashtable CalcEngineOutputData { get; set; }
+        public double CaptureMargin { get; set; }
+        public object IsAllocated { get; set; }
+        public bool IsLteEqFreqPerSlotActive { get; set; }
+        public bool IsMaster { get; set; }
+        public bool IsRawMainTimeActive { get; set; }
+        public object MaxRbIndex { get; set; }
+        public System.Collections.Hashtable NonBebopParameterData { get; set; }
+        public object ParameterData { get; set; }
+        public int RunNumber { get; set; }
+        public BriroDor.Types.MsrBopConfiguration ThreadOutputDataKey { get; set; }
+        public object TimeScaleFactor { get; set; }
+        public object TriggerSource { get; set; }
+        public BebopCalcEngineNBIoT() { }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class BtIbspInterface
     {
+        public double RelativeLimit { get; set; }
+        public double TimeGuardDelay { get; set; }
     }
 }

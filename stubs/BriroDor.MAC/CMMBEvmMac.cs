@@ -3,5 +3,101 @@ namespace BriroDor.MAC
 {
     public class CMMBEvmMac
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(BriroDor.MAC.IMac p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public object AI { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public object[] ByteInterleaveMode { get; set; }
+        public char CMMBSampleInterval { get; set; }
+        public object CaptureBuffer { get; set; }
+        public object CenterFrequency { get; set; }
+        public double[] ChanFreqV { get; set; }
+        public float ClockAdjust { get; set; }
+        public object ContPilotEVM { get; set; }
+        public object ContPilotMER { get; set; }
+        public object DataEVM { get; set; }
+        public object DataMER { get; set; }
+        public object DataSource { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool DecodeTS0 { get; set; }
+        public bool DetcTrigDelay { get; set; }
+        public object EVM { get; set; }
+        public object EVMMeasType { get; set; }
+        public object EVMVsCarrierV { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public object EqOn { get; set; }
+        public object FreqErr { get; set; }
+        public object IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public object[] ImpulseResponseV { get; set; }
+        public object InvalidLCH { get; set; }
+        public object InvalidSlot { get; set; }
+        public object InvalidSlotFirst { get; set; }
+        public object IqRawDataV { get; set; }
+        public object IsFrameSync { get; set; }
+        public bool IsLimitFreeRun { get; set; }
+        public int LCHIndex { get; set; }
+        public object[] LCHLen { get; set; }
+        public object LCHNum { get; set; }
+        public object[] LCHStart { get; set; }
+        public object[] LDPCCodeRate { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MER { get; set; }
+        public object MERVsCarrierV { get; set; }
+        public float[] MERvsSlotV { get; set; }
+        public object MagErr { get; set; }
+        public int[] MeasuredV { get; set; }
+        public object MechAttenuation { get; set; }
+        public bool MirrorSpectrumFlag { get; set; }
+        public int ModFormat { get; set; }
+        public object[] ModType { get; set; }
+        public int NumDemodSymbols { get; set; }
+        public object PeakEVM { get; set; }
+        public object PeakEVMIndex { get; set; }
+        public object PeakMER { get; set; }
+        public object PeakMERIndex { get; set; }
+        public object PeakMagErr { get; set; }
+        public object PeakMagErrIndex { get; set; }
+        public object PeakPhaseErr { get; set; }
+        public object PeakPhaseErrIndex { get; set; }
+        public object PhaseErr { get; set; }
+        public object PreAmpMode { get; set; }
+        public object QE { get; set; }
+        public object[] RSCodeRate { get; set; }
+        public int[] ReferenceV { get; set; }
+        public object RegionIndex { get; set; }
+        public double SamplingFrequency { get; set; }
+        public object ScatPilotEVM { get; set; }
+        public object ScatPilotMER { get; set; }
+        public object[] ScrambleMode { get; set; }
+        public object StatusBits { get; set; }
+        public object SymTimeAdj { get; set; }
+        public object SyncCurrentSlot { get; set; }
+        public bool SyncTrigAgain { get; set; }
+        public int TimeSlotLen { get; set; }
+        public int TimeSlotStart { get; set; }
+        public double TimingSkew { get; set; }
+        public object TransIndex { get; set; }
+        public double TrigDelayComp { get; set; }
+        public object TriggerDelayCalc { get; set; }
+        public bool UsePreSelector { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public object antiAliasFiltEn { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class CarrierTrackingEngine
     {
+        public static object Accuracy { get; set; }
+        public static object AdjustMethod { get; set; }
     }
 }

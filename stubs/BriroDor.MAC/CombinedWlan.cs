@@ -12,5 +12,119 @@ namespace BriroDor.MAC
         public enum RadioStandType
         {
         }
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public void StoreBebopOutputs(string p0) { }
+        public void StoreBebopParams(string p0) { }
+        public double ATU { get; set; }
+        public object AcquisitionTime { get; set; }
+        public object ActualAcqTime { get; set; }
+        public int ActualAcquisitionPoints { get; set; }
+        public object ActualIFBw { get; set; }
+        public object Actual_AcquisitionTime { get; set; }
+        public object Actual_IFBW { get; set; }
+        public int Actual_SampleInterval { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public object BebopServer { get; set; }
+        public object[] BurstLengthTimeArray { get; set; }
+        public object[] BurstPrefixTimeArray { get; set; }
+        public BriroDor.MAC.CombinedWlan.BurstTypeMode BurstType { get; set; }
+        public double CaptureOffset { get; set; }
+        public bool CaptureSuccess { get; set; }
+        public object CenterFrequency { get; set; }
+        public object ChannelFilterShape { get; set; }
+        public double[] CumulativeAcqTimeList { get; set; }
+        public double DSSSChipRate { get; set; }
+        public double DSSSClockAdjust { get; set; }
+        public bool DSSSDataModAuto { get; set; }
+        public int DSSSDataModFmtIn { get; set; }
+        public int DSSSDescramble { get; set; }
+        public bool DSSSEqFilt { get; set; }
+        public double DSSSEqFiltAlpha { get; set; }
+        public int DSSSEqFiltLen { get; set; }
+        public int DSSSMeasFilter { get; set; }
+        public int DSSSMeasInterval { get; set; }
+        public int DSSSMeasOffset { get; set; }
+        public int DSSSRefFilter { get; set; }
+        public int DSSSResLenIn { get; set; }
+        public int DSSSResLenMax { get; set; }
+        public bool DSSSResultLengthAuto { get; set; }
+        public bool DSSSTrkPhase { get; set; }
+        public object DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public object[] EVMLowerLimitArray { get; set; }
+        public object[] EVMUpperLimitArray { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public bool FartherOffsetEnable { get; set; }
+        public object GateLevel { get; set; }
+        public object GateMethod { get; set; }
+        public object GatePolarity { get; set; }
+        public object GateRecoveryMode { get; set; }
+        public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFType { get; set; }
+        public object IqAcqDataDouble { get; set; }
+        public object IqRawDataAllVr { get; set; }
+        public bool[] IsEvmInvalid { get; set; }
+        public bool IsOptionInvalid { get; set; }
+        public bool[] IsPowerInvalid { get; set; }
+        public double[] LimitValueRelArray { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public BriroDor.MAC.CombinedWlan.MeasOpt MeasOptimization { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool ModAccuracyOn { get; set; }
+        public int ModAccuracyStartBurst { get; set; }
+        public int ModAccuracyStopBurst { get; set; }
+        public object[] ModScalerReslutsTable { get; set; }
+        public int NumOfBursts { get; set; }
+        public object NumOfOffset { get; set; }
+        public object NumOfRealOffset { get; set; }
+        public bool OFDMDataModAuto { get; set; }
+        public int OFDMDataModFmtIn { get; set; }
+        public int OFDMEqTraining { get; set; }
+        public int OFDMFFTLength { get; set; }
+        public double OFDMGuardIntervalLength { get; set; }
+        public int OFDMMaximumResultLength { get; set; }
+        public int OFDMMeasInterval { get; set; }
+        public int OFDMMeasOffset { get; set; }
+        public bool OFDMMirrorFreq { get; set; }
+        public int OFDMResLenIn { get; set; }
+        public bool OFDMResultLengthAuto { get; set; }
+        public int OFDMSubcarrierIndex { get; set; }
+        public int OFDMSubcarrierSel { get; set; }
+        public double OFDMSymTimeAdj { get; set; }
+        public bool OFDMTrkAmp { get; set; }
+        public bool OFDMTrkPhase { get; set; }
+        public bool OFDMTrkTiming { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public BriroDor.MAC.CombinedWlan.RadioStandType RadioStd { get; set; }
+        public bool RfEnvelopeOn { get; set; }
+        public object RfEnvelopeTrace { get; set; }
+        public int SampleInterval { get; set; }
+        public object[] SemResultsTable { get; set; }
+        public object SpectralFlatnessV { get; set; }
+        public object StatusBits { get; set; }
+        public bool TxOutputLimitState { get; set; }
+        public bool TxOutputSpecOn { get; set; }
+        public int TxOutputStartBurst { get; set; }
+        public int TxOutputStopBurst { get; set; }
+        public bool TxPowerAverageState { get; set; }
+        public object[] TxPowerResultsTable { get; set; }
+        public int TxPowerStartBurst { get; set; }
+        public int TxPowerStopBurst { get; set; }
+        public int VideoDecimation { get; set; }
     }
 }

@@ -3,5 +3,24 @@ namespace BriroDor.MAC
 {
     public class CustomOfdm
     {
+        public event System.EventHandler Completed;
+        public event System.Action<int> DoTraceUpdateOnChanged;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public object AcqConfigs { get; set; }
+        public object ActualAquisitionTime { get; set; }
+        public object[] BebopOutputList { get; set; }
+        public object BebopServer { get; set; }
+        public string DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public object DemodSettings { get; set; }
+        public bool Enabled { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
     }
 }

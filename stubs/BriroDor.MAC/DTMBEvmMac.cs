@@ -3,5 +3,97 @@ namespace BriroDor.MAC
 {
     public class DTMBEvmMac
     {
+        public event System.EventHandler Completed;
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public object AI { get; set; }
+        public float Alpha { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public object CaptureBuffer { get; set; }
+        public string CarrierMode { get; set; }
+        public object ChannelFrequencyResponseV { get; set; }
+        public int ClientOffset { get; set; }
+        public int CodeWordLength { get; set; }
+        public string DataModulationFormat { get; set; }
+        public object DataSource { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool EQCoeffHighAccuracy { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public object EqualizedDataV { get; set; }
+        public bool EqualizerOn { get; set; }
+        public bool EqualizerSingleOn { get; set; }
+        public object EqualizerUpdate { get; set; }
+        public int EqualizerUpdateType { get; set; }
+        public int HeaderLength { get; set; }
+        public string HeaderModulationFormat { get; set; }
+        public object HeaderRmsEVM { get; set; }
+        public object HeaderRmsMagError { get; set; }
+        public object HeaderRmsPhaseError { get; set; }
+        public int Headeroffset { get; set; }
+        public object IFBW { get; set; }
+        public int IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public bool IQRemovingFlag { get; set; }
+        public object IqRawDataVr { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public string MeasFilterType { get; set; }
+        public object MechAttenuation { get; set; }
+        public object MirrorSpectrumFlag { get; set; }
+        public object OutofBandFilteringFlag { get; set; }
+        public object PNPhaseChange { get; set; }
+        public double PeakEVM { get; set; }
+        public int PeakEVMIndex { get; set; }
+        public sbyte PeakMagError { get; set; }
+        public object PeakPhaseError { get; set; }
+        public object PreAmpMode { get; set; }
+        public bool PreFrequencyEstimationFlag { get; set; }
+        public object QE { get; set; }
+        public string RefFilterType { get; set; }
+        public int RequiredNumbOfFrame { get; set; }
+        public double RmsEVM { get; set; }
+        public object RmsFreqError { get; set; }
+        public object RmsMagError { get; set; }
+        public object RmsPhaseError { get; set; }
+        public float SCEqAdaptConst { get; set; }
+        public bool SCEqHold { get; set; }
+        public int SCEqLenInSymb { get; set; }
+        public bool SCEqReset { get; set; }
+        public object SCPilotInsertion { get; set; }
+        public bool SIRefMax { get; set; }
+        public object SIRmsEVM { get; set; }
+        public object SIRmsMagError { get; set; }
+        public object SIRmsPhaseError { get; set; }
+        public int SamplesPerSymbol { get; set; }
+        public float SamplingFrequency { get; set; }
+        public int SegmentSizeInChips { get; set; }
+        public object StatusBits { get; set; }
+        public float SymbolRate { get; set; }
+        public object TriggerHoldoff { get; set; }
+        public object TriggerHoldoffMode { get; set; }
+        public double UIRmsEVM { get; set; }
+        public object UIRmsMagError { get; set; }
+        public object UIRmsPhaseError { get; set; }
+        public bool UsePreSelector { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public object channelResponseV { get; set; }
+        public object clkErrorInHz { get; set; }
+        public bool clkEstimation { get; set; }
+        public object dataRefV { get; set; }
+        public static object eModMode { get; set; }
+        public object instSpectrumRBW { get; set; }
+        public object instSpectrumV { get; set; }
     }
 }

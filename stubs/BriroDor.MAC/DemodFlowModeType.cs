@@ -3,5 +3,9 @@ namespace BriroDor.MAC
 {
     public enum DemodFlowModeType
     {
+        Normal,
+        EVDO1x,
+        EVDO1xSimple,
+        flowModeRadioConfiguration,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.MAC
 {
     public class DiagHelper
     {
+        public static object DateTimeNowString() { return default; }
+        public static bool ElapsTimeEnabled { get; set; }
+        public static int LogLevel { get; set; }
+        public static bool TimeStampEnabled { get; set; }
     }
 }

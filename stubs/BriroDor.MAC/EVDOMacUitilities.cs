@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class EVDOMacUitilities
     {
+        public static double SpreadingCodeLevelToSymbolRate(int p0) { return default; }
     }
 }

@@ -3,5 +3,129 @@ namespace BriroDor.MAC
 {
     public class EdgeEvm
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public void StoreBebopOutputs(string p0) { }
+        public void StoreBebopParams(string p0) { }
+        public double AMPMOffsetSr { get; set; }
+        public bool AutoModFmt_NonTscSync { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public int BurstFormatForNonTsc { get; set; }
+        public double BurstThresholdInDB { get; set; }
+        public int CodeWordLength { get; set; }
+        public object CompensateDroop { get; set; }
+        public bool CompensatePolarTimeSkew { get; set; }
+        public object CorrectedDerotaedIqVr { get; set; }
+        public object CorrectedIqVr { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public object DemodBitsOsc0Vr { get; set; }
+        public object DemodBitsOsc1Vr { get; set; }
+        public object DemodBitsPayLoadOsc0Vr { get; set; }
+        public object DemodBitsPayLoadOsc1Vr { get; set; }
+        public object DemodBitsVr { get; set; }
+        public bool DemodEdgeHb16QamSlot { get; set; }
+        public bool DemodEdgeHb32QamSlot { get; set; }
+        public bool DemodEdgeHbQpskSlot { get; set; }
+        public bool DemodEdgeNb16QamSlot { get; set; }
+        public bool DemodEdgeNb32QamSlot { get; set; }
+        public bool DemodEdgeNb8PskSlot { get; set; }
+        public bool DemodGsmAccessSlot { get; set; }
+        public bool DemodGsmNormalSlot { get; set; }
+        public bool DemodGsmNormalVamos1Slot { get; set; }
+        public bool DemodGsmSyncSlot { get; set; }
+        public bool DemodOscDLSlotFlag { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public int FreqEstMethodInTscSyncBlock { get; set; }
+        public object FrequencyHoppingOn { get; set; }
+        public bool HighSymbolRateModeFlag { get; set; }
+        public int HsrPulseShapeFilter { get; set; }
+        public int IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public double IqRawDataVr { get; set; }
+        public bool IsSyncFailured { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public int ManualSlotIndex { get; set; }
+        public int ManualSymbolDelay { get; set; }
+        public object ManualTscIndex { get; set; }
+        public object MechAttenuation { get; set; }
+        public object MidambleLength { get; set; }
+        public object MidambleOffset { get; set; }
+        public string ModFormatStr { get; set; }
+        public bool MultiCarrierTolerantFilterOnFlag { get; set; }
+        public double[] NinetyFifthPercentileEVM { get; set; }
+        public int NsrPulseShapeFilter { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public bool SSyncNonTsc_selectHsr16QamFlag { get; set; }
+        public bool SSyncNonTsc_selectHsr32QamFlag { get; set; }
+        public bool SSyncNonTsc_selectHsrQpskFlag { get; set; }
+        public bool SSyncNonTsc_selectNsr16QamFlag { get; set; }
+        public bool SSyncNonTsc_selectNsr32QamFlag { get; set; }
+        public bool SSyncNonTsc_selectNsr8PskFlag { get; set; }
+        public bool SSyncNonTsc_selectNsrGmskFlag { get; set; }
+        public bool SSyncNonTsc_selectNsrOscDlFlag { get; set; }
+        public bool SSyncTsc_selectAccessGmskSlotFlag { get; set; }
+        public bool SSyncTsc_selectHb16QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectHb32QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectHbQpskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb16QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb32QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb8PskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNbGmskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNbOscDLSlotFlag { get; set; }
+        public bool SSyncTsc_selectSyncGmskSlotFlag { get; set; }
+        public double SampleRateSr { get; set; }
+        public bool SelectiveSyncForNonTscSyncFlag { get; set; }
+        public bool SelectiveSyncForTscSyncFlag { get; set; }
+        public int SlotSyncMode { get; set; }
+        public object StatusBits { get; set; }
+        public object SymbolDroopRate { get; set; }
+        public object[] SymbolEvmVr { get; set; }
+        public double[] SymbolIQOffset { get; set; }
+        public object[] SymbolMagErrorVr { get; set; }
+        public double[] SymbolPeakEVM { get; set; }
+        public object SymbolPeakEVMIndex { get; set; }
+        public double[] SymbolPeakPhaseErrorAbs { get; set; }
+        public double SymbolPeakPhaseErrorIndex { get; set; }
+        public object[] SymbolPhaseErrorVr { get; set; }
+        public object SymbolRateSr { get; set; }
+        public double[] SymbolRmsEVM { get; set; }
+        public double[] SymbolRmsFrequencyError { get; set; }
+        public double[] SymbolRmsMagnitudeError { get; set; }
+        public double[] SymbolRmsPhaseError { get; set; }
+        public double T0OffsetSr { get; set; }
+        public object TSC { get; set; }
+        public string TailBitsHB16QAM_1 { get; set; }
+        public string TailBitsHB16QAM_2 { get; set; }
+        public string TailBitsHB32QAM_1 { get; set; }
+        public string TailBitsHB32QAM_2 { get; set; }
+        public string TailBitsHBQPSK_1 { get; set; }
+        public string TailBitsHBQPSK_2 { get; set; }
+        public string TailBitsNB16QAM_1 { get; set; }
+        public string TailBitsNB16QAM_2 { get; set; }
+        public string TailBitsNB32QAM_1 { get; set; }
+        public string TailBitsNB32QAM_2 { get; set; }
+        public object TanAqpskAlpha { get; set; }
+        public int TotalNumSymbols { get; set; }
+        public int TscSyncMode { get; set; }
+        public bool UsePreSelector { get; set; }
+        public float[] UserDefinedFilterCoefNsrV { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class EngMath
     {
+        public static Agilent.TMFrameworkInternal.Complex Exp(Agilent.TMFrameworkInternal.Complex p0) { return default; }
     }
 }

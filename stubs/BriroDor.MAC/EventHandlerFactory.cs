@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class EventHandlerFactory
     {
+        public static System.EventHandler Create(object p0, bool p1) { return default; }
     }
 }

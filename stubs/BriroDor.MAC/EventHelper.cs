@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class EventHelper
     {
+        public static void SafeInvokeEvent(System.EventHandler p0, object p1, System.EventArgs p2) { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class FileNameFilter
     {
+        public static string[] Split(char[] p0) { return default; }
     }
 }

@@ -5,9 +5,107 @@ namespace BriroDor.MAC
     {
         public class RangeParameters
         {
+            public object AmpCorRangeNum { get; set; }
+            public bool AutoAttenuationMode { get; set; }
+            public bool AutoPreampMode { get; set; }
+            public BriroDor.MAC.PhysicsEnums.DetectorMode Detector2Mode { get; set; }
+            public BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
+            public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
+            public bool IsAmpCorGroupBreak { get; set; }
+            public bool MeasTimeMode { get; set; }
+            public double MechAttenuation { get; set; }
+            public double Points { get; set; }
+            public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+            public int RangeEndPointIndex { get; set; }
+            public double RangeLogPercent { get; set; }
+            public int RangeNumber { get; set; }
+            public double ResolutionBW { get; set; }
+            public bool ResolutionBWMode { get; set; }
+            public double ResolutionBWX { get; set; }
+            public bool ScanPointsMode { get; set; }
+            public bool ScanTimeMode { get; set; }
+            public object SignalInput { get; set; }
+            public int SimultaneousTraces { get; set; }
+            public double StartFrequency { get; set; }
+            public bool StepAutoRules { get; set; }
+            public double StepMeasTime { get; set; }
+            public double StepSize { get; set; }
+            public bool StepSizeMode { get; set; }
+            public BriroDor.Dsp.ScanEngineType SteppedType { get; set; }
+            public double StopFrequency { get; set; }
+            public int SubrangeCount { get; set; }
+            public double SweepTime { get; set; }
+            public int TraceMap { get; set; }
+            public int TraceMap2 { get; set; }
+            public int TraceMap3 { get; set; }
+            public BriroDor.Types.AverageType VbwAvgType { get; set; }
+            public BriroDor.Types.AverageType VbwAvgType2 { get; set; }
+            public BriroDor.Types.AverageType VbwAvgType3 { get; set; }
+            public object VideoBandwidth { get; set; }
+            public RangeParameters() { }
         }
         public enum ScanType
         {
+            Swept,
+            TimeDomain,
+            Step,
+            ZeroSpanScan,
         }
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(BriroDor.MAC.IMac p0) { }
+        public void Setup() { }
+        public void StartTuneListen() { }
+        public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
+        public object AverageCounter { get; set; }
+        public object AverageState { get; set; }
+        public object CenterFrequency { get; set; }
+        public int DataAmount { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public object Detector2Mode { get; set; }
+        public object Detector3Mode { get; set; }
+        public object DetectorMode { get; set; }
+        public bool EMIDetInitialSettlingMode { get; set; }
+        public BriroDor.Names.EmcStandard EmcStandard { get; set; }
+        public bool Enabled { get; set; }
+        public int IndexToExecute { get; set; }
+        public object MechanicalAttenuation { get; set; }
+        public int NumValidPoints { get; set; }
+        public double PercentOverlap { get; set; }
+        public object PhaseNoiseOpt { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public BriroDor.Types.RFPreselBandLock RFPresel_BandLock { get; set; }
+        public object RFPresel_CalPath { get; set; }
+        public object RFPresel_DDSFrequency { get; set; }
+        public object RFPresel_FilterTuningFrequency { get; set; }
+        public System.Collections.ArrayList RangeParametersArray { get; set; }
+        public BriroDor.MAC.SpuriousEmission.RangeResults[] RangeResultsTable { get; set; }
+        public object ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] ResultTrace { get; set; }
+        public object SaSweepAcqHandler { get; set; }
+        public BriroDor.MAC.FreqScan.ScanType ScanMode { get; set; }
+        public object SetupOnly { get; set; }
+        public int SimultaneousTraces { get; set; }
+        public int Span { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public BriroDor.Types.StepTimeControl StepTimeControl { get; set; }
+        public int SweepTime { get; set; }
+        public object UncompensatedRBW { get; set; }
+        public object VbwAvgType { get; set; }
+        public object VbwAvgType2 { get; set; }
+        public object VbwAvgType3 { get; set; }
+        public object VideoBW { get; set; }
+        public object VideoBW2 { get; set; }
+        public object VideoBW3 { get; set; }
     }
 }

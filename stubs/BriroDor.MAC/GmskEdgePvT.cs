@@ -5,6 +5,99 @@ namespace BriroDor.MAC
     {
         public enum EventErrorEnum
         {
+            None,
+            BurstSyncTypeCurrentSignalError,
+            DetectedSyncTimeOutsideSlotError,
+            BurstSyncTimeNotProvidedError,
+            Warning,
+            BurstNotFound,
         }
+        public void StoreBebopOutputs(string p0) { }
+        public void StoreBebopParams(string p0) { }
+        public BriroDor.Types.GsmIncludeExclude AqpskAutoDet { get; set; }
+        public object BebopServer { get; set; }
+        public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }
+        public double[] BurstFoundArray { get; set; }
+        public double[] BurstMidambleMaqSqArray { get; set; }
+        public double[] BurstModeArray { get; set; }
+        public object BurstSearchAmplitudeDelta { get; set; }
+        public object BurstSearchThreshold { get; set; }
+        public double[] BurstTailMaqSqArray { get; set; }
+        public BriroDor.Types.GsmBurstType BurstType { get; set; }
+        public double[] BurstUsefulMaqSqArray { get; set; }
+        public BriroDor.Types.GsmCarrier Carrier { get; set; }
+        public object CarrierBandpassFilter { get; set; }
+        public int CodeWordLength { get; set; }
+        public bool DemodEdgeHb16QamSlot { get; set; }
+        public bool DemodEdgeHb32QamSlot { get; set; }
+        public bool DemodEdgeHbQpskSlot { get; set; }
+        public bool DemodEdgeNb16QamSlot { get; set; }
+        public bool DemodEdgeNb32QamSlot { get; set; }
+        public bool DemodEdgeNb8PskSlot { get; set; }
+        public bool DemodGsmAccessSlot { get; set; }
+        public bool DemodGsmNormalSlot { get; set; }
+        public bool DemodGsmNormalVamos1SlotFlag { get; set; }
+        public bool DemodGsmSyncSlot { get; set; }
+        public bool DemodOscDLSlot { get; set; }
+        public object DetectedTsc { get; set; }
+        public double[] EstimatedMagSqArray { get; set; }
+        public BriroDor.MAC.GmskEdgePvT.EventErrorEnum EventErrorId { get; set; }
+        public double Gsm1stBurstWidthTime { get; set; }
+        public double[] GsmBurstMidambleStartPointArray { get; set; }
+        public double[] GsmBurstMidambleStopPointArray { get; set; }
+        public double[] GsmBurstUsefulStartPointArray { get; set; }
+        public double[] GsmBurstUsefulStopPointArray { get; set; }
+        public double[] GsmDetectedModSchemeArray { get; set; }
+        public double[] GsmDetectedTscArray { get; set; }
+        public object GsmSelectedBurstIndex { get; set; }
+        public int GsmSelectedSlotStartPoint { get; set; }
+        public int GsmSelectedSlotStopPoint { get; set; }
+        public double[] GsmValidBurstForMaskArray { get; set; }
+        public bool HighSymbolRateModeFlag { get; set; }
+        public int HsrPulseShapeFilter { get; set; }
+        public bool IsEdgeEvo { get; set; }
+        public bool IsEdgeEvoOsc { get; set; }
+        public bool IsEstimatedCarrierPwrMode { get; set; }
+        public object IsLastSlotValid { get; set; }
+        public BriroDor.Types.GsmManualMethod ManualMethod { get; set; }
+        public bool ManualMethodStateOn { get; set; }
+        public object ManualModSchemeForHsr { get; set; }
+        public object ManualModSchemeForNormal { get; set; }
+        public object MeasMode { get; set; }
+        public static object MeasModeEnum { get; set; }
+        public object ModSchemeAuto { get; set; }
+        public int NsrPulseShapeFilter { get; set; }
+        public double RfSyncDelay { get; set; }
+        public bool SSyncNonTsc_selectNsrOscDlFlag { get; set; }
+        public bool SSyncTsc_selectAccessGmskSlotFlag { get; set; }
+        public bool SSyncTsc_selectHb16QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectHb32QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectHbQpskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb16QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb32QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb8PskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNbGmskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNbOscDLSlotFlag { get; set; }
+        public bool SSyncTsc_selectSyncGmskSlotFlag { get; set; }
+        public bool SelectiveSyncForNonTscSyncFlag { get; set; }
+        public bool SelectiveSyncForTscSyncFlag { get; set; }
+        public double SlotMarginTime { get; set; }
+        public string TailBitsHB16QAM_1 { get; set; }
+        public string TailBitsHB16QAM_2 { get; set; }
+        public string TailBitsHB32QAM_1 { get; set; }
+        public string TailBitsHB32QAM_2 { get; set; }
+        public string TailBitsHBQPSK_1 { get; set; }
+        public string TailBitsHBQPSK_2 { get; set; }
+        public string TailBitsNB16QAM_1 { get; set; }
+        public string TailBitsNB16QAM_2 { get; set; }
+        public string TailBitsNB32QAM_1 { get; set; }
+        public string TailBitsNB32QAM_2 { get; set; }
+        public object TanAqpskAlpha { get; set; }
+        public object TimeSlot { get; set; }
+        public object TimeSlotStateOn { get; set; }
+        public Keysight.SA.Data.GsmTimeSlotLength TimeslotLength { get; set; }
+        public object Tsc { get; set; }
+        public object TscStateAutoDet { get; set; }
+        public float[] UserDefinedFilterCoefNsrV { get; set; }
     }
 }

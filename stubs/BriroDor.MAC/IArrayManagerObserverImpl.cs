@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public interface IArrayManagerObserverImpl
     {
+        event System.EventHandler AllocateArraySegments;
+        object AllocSegment(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, int p1);
     }
 }

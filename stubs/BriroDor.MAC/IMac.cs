@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public interface IMac
     {
+        void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0);
     }
 }

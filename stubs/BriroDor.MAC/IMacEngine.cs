@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public interface IMacEngine
     {
+        bool Enabled { get; set; }
+        System.Collections.Generic.Dictionary<string, Keysight.SA.Data.IValObject> Variables { get; set; }
     }
 }

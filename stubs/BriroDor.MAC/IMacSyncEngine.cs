@@ -3,5 +3,11 @@ namespace BriroDor.MAC
 {
     public interface IMacSyncEngine
     {
+        void AddParentArrayManagerObserver(object p0);
+        object Dispose();
+        bool Execute();
+        System.Collections.IDictionary Variables { get; set; }
+        object WrappedEngine { get; set; }
+        System.Type WrappedEngineType { get; set; }
     }
 }

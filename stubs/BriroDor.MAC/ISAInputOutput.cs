@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class ISAInputOutput
     {
+        public object CopyFromSystemOnSetup { get; set; }
+        public object SAInputOutputs { get; set; }
     }
 }

@@ -5,6 +5,8 @@ namespace BriroDor.MAC
     {
         public enum ErrorStatus
         {
+            NoError,
         }
+        public static object AverageTypeSelection { get; set; }
     }
 }

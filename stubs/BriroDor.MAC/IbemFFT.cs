@@ -3,5 +3,53 @@ namespace BriroDor.MAC
 {
     public class IbemFFT
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public double AcquisitionTime { get; set; }
+        public object AverageCount { get; set; }
+        public object AverageNumber { get; set; }
+        public object AverageType { get; set; }
+        public object[] BandPowers { get; set; }
+        public object BandPowersStartFreq { get; set; }
+        public object BandPowersStopFreq { get; set; }
+        public object BluetoothResult_ErrorStatus { get; set; }
+        public string DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public object DetectType { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public BriroDor.MAC.BTAcpEnums.FftMeasureMethod FftMeasMethod { get; set; }
+        public object FftOverlapFactor { get; set; }
+        public int IFGain { get; set; }
+        public object IQ_Data_dBm { get; set; }
+        public double Impedance { get; set; }
+        public object IqRawData { get; set; }
+        public double MaxIQPoints { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public double MechAttenuation { get; set; }
+        public object Neg1MHzTxPower { get; set; }
+        public object Pos1MHzTxPower { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
+        public double SampleInterval { get; set; }
+        public object StartFrequency { get; set; }
+        public object StatusBits { get; set; }
+        public object TxFrequency { get; set; }
+        public object TxRefIndex { get; set; }
+        public object TxRefPower { get; set; }
+        public object VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
     }
 }

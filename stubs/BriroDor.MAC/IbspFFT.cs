@@ -3,5 +3,78 @@ namespace BriroDor.MAC
 {
     public class IbspFFT
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize() { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public double AcquisitionTime { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public object AverageCount { get; set; }
+        public object AverageNumber { get; set; }
+        public object AverageType { get; set; }
+        public object[] BandPowers { get; set; }
+        public double BandPowersStartFreq { get; set; }
+        public object BandPowersStopFreq { get; set; }
+        public BriroDor.Instrument.Shared.IbspEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
+        public object BurstFallingEdge { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public BriroDor.Instrument.Shared.IbspEnums.DetectType DetectType { get; set; }
+        public object EDRSyncFound { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqr { get; set; }
+        public object FftOverlapFactor { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public object FirstSample { get; set; }
+        public object GuardIntervalStart { get; set; }
+        public object GuardPosition { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFType { get; set; }
+        public object IFTypeAuto { get; set; }
+        public double Impedance { get; set; }
+        public object IqRawData { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public double MaxIQPoints { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public BriroDor.Instrument.Shared.IbspEnums.MeasureMethod MeasMethod { get; set; }
+        public object MeasTime { get; set; }
+        public double MechAttenuation { get; set; }
+        public object Neg500kHzTxPower { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object Pos500kHzTxPower { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public object RFCenterFrequency { get; set; }
+        public object RFEnvelopeRbw { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
+        public double SampleInterval { get; set; }
+        public object StartFrequency { get; set; }
+        public int SyncStep { get; set; }
+        public object TimeCorrections { get; set; }
+        public object TimeGuardDelay { get; set; }
+        public object TimeOffset { get; set; }
+        public int TotalChannel { get; set; }
+        public object TxFrequency { get; set; }
+        public object TxRefIndex { get; set; }
+        public object TxRefPower { get; set; }
+        public bool UsePreSelector { get; set; }
+        public object VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
     }
 }

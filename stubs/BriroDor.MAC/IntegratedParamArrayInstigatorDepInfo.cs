@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class IntegratedParamArrayInstigatorDepInfo
     {
+        public IntegratedParamArrayInstigatorDepInfo(string[] p0, string p1) { }
+        public IntegratedParamArrayInstigatorDepInfo() { }
     }
 }

@@ -3,5 +3,14 @@ namespace BriroDor.MAC
 {
     public class IntegrityResult
     {
+        public static object AutorangeNotDone { get; set; }
+        public static object Complete { get; set; }
+        public static object ListSequence_Fine { get; set; }
+        public static object NoValidMeasurement { get; set; }
+        public static object ProbeOverDriven { get; set; }
+        public static object RFOverlpod { get; set; }
+        public static object SweepNotAvailableYet { get; set; }
+        public static object TimeInterleavedGlitch { get; set; }
+        public static BriroDor.MAC.IntegrityResult Valid { get; set; }
     }
 }

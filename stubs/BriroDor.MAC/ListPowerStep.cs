@@ -3,5 +3,51 @@ namespace BriroDor.MAC
 {
     public class ListPowerStep
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public double AcquisitionTime { get; set; }
+        public object Actual_AcquisitionPoints { get; set; }
+        public object Actual_AcquisitionTime { get; set; }
+        public double Actual_SampleInterval { get; set; }
+        public object AverageCount { get; set; }
+        public double CenterFrequency { get; set; }
+        public object DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public object GateLevel { get; set; }
+        public object GateMethod { get; set; }
+        public object GatePolarity { get; set; }
+        public object GateRecoveryMode { get; set; }
+        public object HWAccListIqConfig { get; set; }
+        public object IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public object IQ_Volts { get; set; }
+        public object IQ_dBm_Avg { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MaxCurRfEnvPwr { get; set; }
+        public object MeanAvgPwr { get; set; }
+        public object MeanCurPwr { get; set; }
+        public double MechAttenuation { get; set; }
+        public object MinCurRfEnvPwr { get; set; }
+        public object PeakToMeanRatio { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public object PreFilterBW { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public object StatusBits { get; set; }
+        public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

@@ -7,5 +7,151 @@ namespace BriroDor.MAC
         public class WLAN11AC40MInterface
         {
         }
+        public event System.EventHandler AnalysisStepCompleted;
+        public event System.EventHandler ClientBufferReady;
+        public event System.EventHandler Completed;
+        public event System.EventHandler PostSetup;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void DoReadyForAcquisition() { }
+        public void Execute() { }
+        public void InitResume() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public bool AbortOnError { get; set; }
+        public bool AbortOnLimitFail { get; set; }
+        public int AccelerateLevel { get; set; }
+        public BriroDor.Types.ListSequencerAutoRfLevelRules AutoSetRfLevelRules { get; set; }
+        public bool AutoSetRfLevels { get; set; }
+        public double BasicDiscretePAvTCommonFilterAlpha { get; set; }
+        public double BasicDiscretePAvTCommonFilterBW { get; set; }
+        public BriroDor.Types.ListSequencerBandwidthFilterType BasicDiscretePAvTCommonFilterType { get; set; }
+        public BriroDor.Vsa.ListSequencerDiscretePAvTFilterType BasicDiscretePAvTFilterType { get; set; }
+        public double[] BasicDiscretePAvTIntervalCenterTime { get; set; }
+        public double[] BasicDiscretePAvTIntervalWidth { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ListSequencerBasicDiscretePAvTMeasType BasicDiscretePAvTMeasType { get; set; }
+        public int BasicDiscretePAvTStepCount { get; set; }
+        public double BasicEvmAlpha { get; set; }
+        public int BasicEvmCodeWordLength { get; set; }
+        public bool BasicEvmCompensateIQOffset { get; set; }
+        public double BasicEvmDigitalIFBW { get; set; }
+        public BriroDor.Types.ListSequencerBasicEvmModulationFormat BasicEvmFlexModulationFormat { get; set; }
+        public double BasicEvmLimitFreqError { get; set; }
+        public double BasicEvmLimitRmsEvm { get; set; }
+        public double BasicEvmLimitSymbolClockError { get; set; }
+        public int BasicEvmMeasInterval { get; set; }
+        public BriroDor.MacUtilities.ListSequencerBasicEvmRefFilter BasicEvmRefFilter { get; set; }
+        public double BasicEvmSymbolRate { get; set; }
+        public int BasicEvmSyncMode { get; set; }
+        public double BasicFreqErrorLimit { get; set; }
+        public bool BasicFreqErrorLimitState { get; set; }
+        public double BasicIQDataDigitalIFBW { get; set; }
+        public BriroDor.Types.ListSequencerBasicIQDataMeasType BasicIQDataMeasType { get; set; }
+        public double BasicIQDataRFInputImpedance { get; set; }
+        public double BasicPhaseFreqErrorDigitalIFBW { get; set; }
+        public double BasicTxPowerCdma2000DigitalIFBW { get; set; }
+        public double BasicTxPowerCdma2000FilterAlpha { get; set; }
+        public double BasicTxPowerCdma2000FilterBW { get; set; }
+        public BriroDor.Types.ListSequencerBandwidthFilterType BasicTxPowerCdma2000FilterType { get; set; }
+        public double BasicTxPowerGsmEdgeDigitalIFBW { get; set; }
+        public double BasicTxPowerGsmEdgeFilterAlpha { get; set; }
+        public double BasicTxPowerGsmEdgeFilterBW { get; set; }
+        public BriroDor.Types.ListSequencerBandwidthFilterType BasicTxPowerGsmEdgeFilterType { get; set; }
+        public double BasicTxPowerLowerLimit { get; set; }
+        public bool BasicTxPowerLowerLimitState { get; set; }
+        public double BasicTxPowerNoneDigitalIFBW { get; set; }
+        public double BasicTxPowerNoneFilterAlpha { get; set; }
+        public double BasicTxPowerNoneFilterBW { get; set; }
+        public BriroDor.Types.ListSequencerBandwidthFilterType BasicTxPowerNoneFilterType { get; set; }
+        public double BasicTxPowerOnexEvdoDigitalIFBW { get; set; }
+        public double BasicTxPowerOnexEvdoFilterAlpha { get; set; }
+        public double BasicTxPowerOnexEvdoFilterBW { get; set; }
+        public BriroDor.Types.ListSequencerBandwidthFilterType BasicTxPowerOnexEvdoFilterType { get; set; }
+        public double BasicTxPowerTdscdmaDigitalIFBW { get; set; }
+        public double BasicTxPowerTdscdmaFilterAlpha { get; set; }
+        public double BasicTxPowerTdscdmaFilterBW { get; set; }
+        public bool BasicTxPowerTdscdmaRRCFilterState { get; set; }
+        public double BasicTxPowerUpperLimit { get; set; }
+        public bool BasicTxPowerUpperLimitState { get; set; }
+        public double BasicTxPowerWcdmaHspaDigitalIFBW { get; set; }
+        public double BasicTxPowerWcdmaHspaFilterAlpha { get; set; }
+        public double BasicTxPowerWcdmaHspaFilterBW { get; set; }
+        public bool BasicTxPowerWcdmaHspaRRCFilterState { get; set; }
+        public BriroDor.MAC.Sequencer.BluetoothInterface Bluetooth { get; set; }
+        public BriroDor.Types.Cdma2kInterface Cdma2k { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool DiagLogBebopParameters { get; set; }
+        public bool Enabled { get; set; }
+        public BriroDor.Types.EvdoInterface Evdo { get; set; }
+        public double Ext1TrigLevel { get; set; }
+        public BriroDor.Types.Slope Ext1TrigSlope { get; set; }
+        public double Ext2TrigLevel { get; set; }
+        public BriroDor.Types.Slope Ext2TrigSlope { get; set; }
+        public BriroDor.Hooks.GsmEdgeInterface GsmEdge { get; set; }
+        public bool GsmIgnorErrorInAverage { get; set; }
+        public BriroDor.Types.YesNo IncludeSource { get; set; }
+        public bool InitPreparingState { get; set; }
+        public bool InitSuccessfully { get; set; }
+        public Keysight.Ccl.Api.UI.ListSequencerIFGain ListSeqIFGain { get; set; }
+        public object ListSequencerLOMode { get; set; }
+        public double ListSequencerMechAtten { get; set; }
+        public object ListSequencerUsePreselector { get; set; }
+        public Keysight.Ccl.Api.UI.LteFddInterface LteFdd { get; set; }
+        public Keysight.Ccl.Api.UI.LteTddInterface LteTdd { get; set; }
+        public BriroDor.MAC.Sequencer.ListSequencerParmMode MPAdapterInputMode { get; set; }
+        public double MaxMixerLevel { get; set; }
+        public object MechAttenuation { get; set; }
+        public double MinSnrMargin { get; set; }
+        public bool OverlapAcqState { get; set; }
+        public bool OverlappedSpectrumState { get; set; }
+        public double PeakPowerMargin { get; set; }
+        public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
+        public BriroDor.MAC.ListSequencerMac.PostLseqSettingsConflictMessageDelegate PostLseqSettingsConflictMessage { get; set; }
+        public BriroDor.Types.Slope RFBurstTrigSlope { get; set; }
+        public bool ReAdjustIFBWState { get; set; }
+        public BriroDor.Types.ListSequencerResultType ResultType { get; set; }
+        public object SemChanFilterType { get; set; }
+        public double SemChanIntegBw { get; set; }
+        public double SemChanNoiseBwRatio { get; set; }
+        public int SemChanPeakRef { get; set; }
+        public int SemChanPsdRef { get; set; }
+        public int SemChanPwrRef { get; set; }
+        public bool SemChanPwrRefState { get; set; }
+        public double SemChanResBw { get; set; }
+        public double SemChanSpan { get; set; }
+        public double SemChanSweepTime { get; set; }
+        public double SemChanVideoBw { get; set; }
+        public object SemMeasType { get; set; }
+        public object SemOffsetMinMargin { get; set; }
+        public object SemOffsetMinMarginFrequency { get; set; }
+        public object SemOffsetMinMarginLevel { get; set; }
+        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
+        public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodAcp { get; set; }
+        public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodObw { get; set; }
+        public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodSem { get; set; }
+        public BriroDor.Types.ListSequencerOperationMode SeqAnalyzerOpMode { get; set; }
+        public BriroDor.MAC.Sequencer.SequenceDescriptor Sequence { get; set; }
+        public BriroDor.MAC.Sequencer.ListSequencerParmMode SequencerInputMode { get; set; }
+        public bool SetupAllParameters { get; set; }
+        public object SimulationFilePath { get; set; }
+        public BriroDor.Types.ListSequencerSimulationFileType SimulationFileType { get; set; }
+        public Keysight.SA.Data.ListSequencerSimulationState SimulationState { get; set; }
+        public object SlowIQAcqNumber { get; set; }
+        public object SlowIQStoringPath { get; set; }
+        public bool SpectrumTimeStampState { get; set; }
+        public object StatusBits { get; set; }
+        public BriroDor.UtilsCommon.TdscdmaInterface Tdscdma { get; set; }
+        public bool TrigHoldoffState { get; set; }
+        public double TrigHoldoffTime { get; set; }
+        public BriroDor.Types.ListSequencerTrigHoldoffType TrigHoldoffType { get; set; }
+        public double TriggerTimeout { get; set; }
+        public bool TriggerTimeoutState { get; set; }
+        public object Variables { get; set; }
+        public BriroDor.Types.Slope VideoTrigSlope { get; set; }
+        public BriroDor.Application.WcdmaInterface Wcdma { get; set; }
+        public BriroDor.Types.WlanInterface Wlan { get; set; }
     }
 }

@@ -3,5 +3,55 @@ namespace BriroDor.MAC
 {
     public class ListSweepPowerStep
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public object AverageCount { get; set; }
+        public object AverageNumber { get; set; }
+        public object AverageState { get; set; }
+        public object AverageType { get; set; }
+        public double CenterFrequency { get; set; }
+        public int DataAmount { get; set; }
+        public object DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
+        public bool Enabled { get; set; }
+        public object GateHoldoff { get; set; }
+        public BriroDor.Types.TriggerHoldoffType GateHoldoffType { get; set; }
+        public object GateLevel { get; set; }
+        public object GateMethod { get; set; }
+        public object GatePolarity { get; set; }
+        public object GateRecoveryMode { get; set; }
+        public object HWAccListSweepConfig { get; set; }
+        public object LinerResultTrace { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MaxCurRfEnvPwr { get; set; }
+        public int MaxSweepPoints { get; set; }
+        public object MeanAvgPwr { get; set; }
+        public object MeanCurPwr { get; set; }
+        public double MechanicalAttenuation { get; set; }
+        public object MinCurRfEnvPwr { get; set; }
+        public object PeakToMeanRatio { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public object ResolutionBW { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBWType { get; set; }
+        public object ResultTrace { get; set; }
+        public double Span { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public object SweepTime { get; set; }
+        public bool UsePreselector { get; set; }
+        public bool ValidHwAccListSweep { get; set; }
+        public object VideoBW { get; set; }
     }
 }

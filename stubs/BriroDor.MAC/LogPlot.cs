@@ -6,5 +6,87 @@ namespace BriroDor.MAC
         public enum StaticLoModeType
         {
         }
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void DoDANLCancellation(double[] p0) { }
+        public void Execute() { }
+        public int GetBucketFromOffsetFreq(object p0) { return default; }
+        public double GetOffsetFreqFromBucket(object p0, int p1) { return default; }
+        public int GetRoundedBucketFromOffsetFreq(double p0) { return default; }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public bool AMRejection { get; set; }
+        public object AmRejectionOffset { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public object AttenAdjustMethod { get; set; }
+        public bool AutoDetectLOSwitchingFreq { get; set; }
+        public object AutoTune { get; set; }
+        public object AverageNumber { get; set; }
+        public System.Array CancelledTrace { get; set; }
+        public object CaptureSpan { get; set; }
+        public bool CarrierFound { get; set; }
+        public object CarrierPower { get; set; }
+        public object CarrierTracking { get; set; }
+        public object CenterFrequency { get; set; }
+        public object CombineFFTRegZeroAndOne { get; set; }
+        public double DisplayBucketWidthLimit { get; set; }
+        public double ElecAtten { get; set; }
+        public bool ElecAttenEnable { get; set; }
+        public bool Enabled { get; set; }
+        public int ExtRefLockSwitchFreq { get; set; }
+        public object FftAvgNumFactor { get; set; }
+        public double HWStartFrequency { get; set; }
+        public double HWStopFrequency { get; set; }
+        public object HwCapabilityTable { get; set; }
+        public System.Collections.Generic.IEnumerable<object> IqAcqConditionList { get; set; }
+        public bool IsOptimizeExtRefLockBWType { get; set; }
+        public object IsPulseMode { get; set; }
+        public double LicensedMaxIFBw { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object LowPassFilterMargin { get; set; }
+        public object LowPassFilterMode { get; set; }
+        public object LowPassFilterState { get; set; }
+        public object MaxDriveLevel { get; set; }
+        public static object MeasType { get; set; }
+        public object MeasurementType { get; set; }
+        public double MechAtten { get; set; }
+        public object MechAttenStepSize { get; set; }
+        public object MinCarrierPower { get; set; }
+        public double MinMAttenValue { get; set; }
+        public object Newdata { get; set; }
+        public bool NoiseCorrections { get; set; }
+        public bool OverdriveMAtten { get; set; }
+        public object PeakOffsetFreqAndResultsDictionary { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
+        public string PhysicsSourceLocation { get; set; }
+        public object PreAmpMode { get; set; }
+        public int PreSelectorOffset { get; set; }
+        public object PulseMaxOffset { get; set; }
+        public double[] RawTrace { get; set; }
+        public object Rbw { get; set; }
+        public double[] ReferenceTrace { get; set; }
+        public object SearchAccuracy { get; set; }
+        public object SearchSpan { get; set; }
+        public double SecondInputAtten { get; set; }
+        public object SignalIDEnable { get; set; }
+        public object SpanRbwRatio { get; set; }
+        public object SpurMinThreshold { get; set; }
+        public object SpurSearchState { get; set; }
+        public object SpurThresholdFactor { get; set; }
+        public double StartOffset { get; set; }
+        public BriroDor.MAC.LogPlot.StaticLoModeType StaticLoMode { get; set; }
+        public object StatusBits { get; set; }
+        public double StopOffset { get; set; }
+        public System.Collections.Generic.IEnumerable<object> SweepAcqConditionList { get; set; }
+        public object Threshold { get; set; }
+        public int TracePoints { get; set; }
+        public object TracePointsMagnifyRatio { get; set; }
+        public bool UsePreselector { get; set; }
+        public object Vbw { get; set; }
     }
 }

@@ -5,9 +5,74 @@ namespace BriroDor.MAC
     {
         public class ProgressChangedEventArgs : System.EventArgs
         {
+            public int CCIndex { get; set; }
         }
         public enum RecomputationType
         {
+            None,
+            All,
+            InbandEmissions,
+            FrameSummary,
+            PostMeasure,
+            FullMeasRestart,
+            CalcAvg,
+            Normal,
+            NeedBebop,
+            Update,
+            Display,
         }
+        public event System.EventHandler Completed;
+        public event System.Action<int> DoTraceUpdateOnChanged;
+        public event System.EventHandler ProgressChanged;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Clear(int p0) { }
+        public float[] ConvertManagedVectorToArray(object p0, float[] p1) { return default; }
+        public void Dispose() { }
+        public void Execute() { }
+        public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
+        public System.Collections.Hashtable GetThreadData(int p0) { return default; }
+        public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
+        public void Initialize() { }
+        public void Setup() { }
+        public void StartRecomputation(object p0) { }
+        public void StoreBebopAdhXml(string p0) { }
+        public object[] AcqConfigs { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public object ArrayManagerObserver { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] BebopCalcEnginePool { get; set; }
+        public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
+        public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
+        public object BebopServer { get; set; }
+        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] CalcEngines { get; set; }
+        public int CalculatedCCs { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public object DiagTraceEnabled { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object IFPathSelectionScheme { get; set; }
+        public object IFTypeAuto { get; set; }
+        public bool InRecomputation { get; set; }
+        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] InitCalcEngines { get; set; }
+        public bool IsAcqInAggregatedBW { get; set; }
+        public bool[] IsNBIoTCarriers { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MechAttenuation { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public static int PipelineCount { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public int ProgressPercentage { get; set; }
+        public int RecomputeCCNumber { get; set; }
+        public double TriggerDelay { get; set; }
+        public object TriggerSource { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

@@ -6,5 +6,31 @@ namespace BriroDor.MAC
         public enum BebopSyncModes
         {
         }
+        public event System.EventHandler Completed;
+        public event System.EventHandler PartialUpdate;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public double AcquisitionTime { get; set; }
+        public object BebopHandler { get; set; }
+        public object BebopServer { get; set; }
+        public double BerBlockErrors { get; set; }
+        public double BerErrorBits { get; set; }
+        public double BerEvm { get; set; }
+        public static object BerFileFormatType { get; set; }
+        public double BerFirstSyncLoc { get; set; }
+        public double BerFreqErr { get; set; }
+        public double BerNumOfResync { get; set; }
+        public static object BerOperationType { get; set; }
+        public static object BerPNDataType { get; set; }
+        public double BerTotalBlocks { get; set; }
+        public double BerTotalTestBits { get; set; }
+        public bool Enabled { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object StatusBits { get; set; }
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.MAC
 {
     public class MacEngineBase
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Execute() { }
+        public void Initialize(BriroDor.MAC.IMac p0) { }
+        public bool Enabled { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class MacEnumConverter
     {
+        public static object ToMacEnum(object p0) { return default; }
+        public static Agilent.Physics.LOMode ToPhysicsEnum(object p0) { return default; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class MacMeasVariablesBase
     {
+        public string Name { get; set; }
     }
 }

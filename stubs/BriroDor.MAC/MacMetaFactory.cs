@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class MacMetaFactory
     {
+        public static BriroDor.MAC.MacFactory Create() { return default; }
     }
 }

@@ -3,5 +3,27 @@ namespace BriroDor.MAC
 {
     public class MacSweptMeasBase
     {
+        public object AcqHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public bool ApplyAmplCorrections { get; set; }
+        public bool ApplyMPAdapterAmplCorrections { get; set; }
+        public double CenterFrequency { get; set; }
+        public int DataAmount { get; set; }
+        public object DetectorMode { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
+        public bool IFGain { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public double MaxMixerLevel { get; set; }
+        public double MechanicalAttenuation { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double ResolutionBW { get; set; }
+        public double Span { get; set; }
+        public double SweepTime { get; set; }
+        public bool UsePreselector { get; set; }
+        public double VideoBW { get; set; }
     }
 }

@@ -3,5 +3,15 @@ namespace BriroDor.MAC
 {
     public class MeasurementDescriptorBase
     {
+        public string GetFormattedMeasurementResult(int p0, object p1) { return default; }
+        public double GetMeasurementResult(object p0) { return default; }
+        public double GetMeasurementResult(int p0, object p1) { return default; }
+        public float[] GetMeasurementResultArray(int p0) { return default; }
+        public bool ResultsIsArray(int p0) { return default; }
+        public object AnalysisStep { get; set; }
+        public float MeasurementIntegrity { get; set; }
+        public string MeasurementName { get; set; }
+        public object ModeName { get; set; }
+        public BriroDor.Types.ListSequencerMeasBitMap NumericMeasurementType { get; set; }
     }
 }

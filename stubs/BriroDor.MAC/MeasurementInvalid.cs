@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class MeasurementInvalid
     {
+        public static bool Value { get; set; }
     }
 }

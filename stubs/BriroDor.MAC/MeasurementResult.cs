@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class MeasurementResult
     {
+        public static object Fail { get; set; }
     }
 }

@@ -3,5 +3,73 @@ namespace BriroDor.MAC
 {
     public class MonitorSpectrum
     {
+        public event System.EventHandler Completed;
+        public event System.EventHandler Newdata;
+        public event System.EventHandler SyncTraceReady;
+        public event System.EventHandler ZeroSpanTraceReady;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public object CenterFrequency { get; set; }
+        public object DataAmount { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode Detector2Mode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
+        public object ElectricalAttenuation { get; set; }
+        public object ElectricalAttenuationBypass { get; set; }
+        public bool Enabled { get; set; }
+        public int FrameTrigSyncHoldoff { get; set; }
+        public object FrameTriggerOffsetOnce { get; set; }
+        public object FrameTriggerPeriod { get; set; }
+        public object FrameTriggerSyncSource { get; set; }
+        public object GateControl { get; set; }
+        public object GateDelay { get; set; }
+        public object GateDelayCompensation { get; set; }
+        public object GateHoldoff { get; set; }
+        public object GateHoldoffAuto { get; set; }
+        public object GateLength { get; set; }
+        public object GateLevel { get; set; }
+        public object GateMethod { get; set; }
+        public object GatePolarity { get; set; }
+        public object GateSource { get; set; }
+        public object GateState { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public object MechanicalAttenuation { get; set; }
+        public object NeedZeroSpanTrace { get; set; }
+        public object NoiseCorrections { get; set; }
+        public int NumValidBuckets { get; set; }
+        public int NumberOfDetectors { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PipelinedAcqEnabled { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public object ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public object[] ResultTrace { get; set; }
+        public object SecondInputAttenuation { get; set; }
+        public bool SignalIdActive { get; set; }
+        public object SignalPathOptMode { get; set; }
+        public object Span { get; set; }
+        public object StatusBits { get; set; }
+        public object SweepTime { get; set; }
+        public object SyncTrace { get; set; }
+        public object TriggerHoldoff { get; set; }
+        public object TriggerHoldoffMode { get; set; }
+        public bool UsePreselector { get; set; }
+        public object VideoBW { get; set; }
+        public object ZeroSpanStartTime { get; set; }
+        public object ZeroSpanSweepTime { get; set; }
+        public object ZeroSpanTrace { get; set; }
     }
 }

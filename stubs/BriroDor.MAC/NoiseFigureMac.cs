@@ -5,6 +5,65 @@ namespace BriroDor.MAC
     {
         public enum NFManualMode
         {
+            MANUAL_OFF,
+            Off,
         }
+        public event System.EventHandler CalStepped;
+        public event System.EventHandler Completed;
+        public event System.EventHandler TemperatureReadComplete;
+        public event System.EventHandler UsbNoiseSourceAdapterFailed;
+        public event System.EventHandler YTFValuesComplete;
+        public void AbortOptimizePreselector() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void ClearManualPowers() { }
+        public void Dispose() { }
+        public void PrepareResources() { }
+        public void ReadTempFromSNS() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public void UpdateNoiseSourceState(object p0, object p1) { }
+        public int Attenuation { get; set; }
+        public float CalENRValue { get; set; }
+        public bool CalInProgress { get; set; }
+        public double CalPointENRValue { get; set; }
+        public double CalPointPowerOff { get; set; }
+        public double CalPointPowerOn { get; set; }
+        public double CalTcold { get; set; }
+        public double CenterFrequency { get; set; }
+        public bool Corrected { get; set; }
+        public int DataAmount { get; set; }
+        public object DetectorMode { get; set; }
+        public bool Enabled { get; set; }
+        public bool InteralCal { get; set; }
+        public object LOMode { get; set; }
+        public int LossAfterDUTTemperature { get; set; }
+        public double LossAfterDUTValue { get; set; }
+        public int LossBeforeDUTTemperature { get; set; }
+        public double LossBeforeDUTValue { get; set; }
+        public object ManualMode { get; set; }
+        public float MeasENRValue { get; set; }
+        public double MeasTcold { get; set; }
+        public object MeasValid { get; set; }
+        public BriroDor.InstInterfaces.IMessageService MessageService { get; set; }
+        public bool NoiseCorrections { get; set; }
+        public double NoisePower { get; set; }
+        public object NoiseSourceOnSimFile { get; set; }
+        public double NoiseSourceSettlingTime { get; set; }
+        public BriroDor.StateMachine.NSState NoiseSourceState { get; set; }
+        public bool OptPreselInProgress { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
+        public string PhysicsSourceLocation { get; set; }
+        public double PreAmpLowBandMaxFreq { get; set; }
+        public bool PreSelectorExistState { get; set; }
+        public object PreampOnOff { get; set; }
+        public System.Collections.ArrayList PreselectorYTFTableFreqs { get; set; }
+        public System.Collections.ArrayList PreselectorYTFTableValues { get; set; }
+        public object ResolutionBW { get; set; }
+        public double[] ResultArray { get; set; }
+        public bool ResultsValid { get; set; }
+        public object SourcePreference { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public object SweepTime { get; set; }
     }
 }

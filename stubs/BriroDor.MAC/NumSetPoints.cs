@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class NumSetPoints
     {
+        public static int Value { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class OModulationSchemeIndex
     {
+        public static int OModulationSchemeIndex_AutoOff { get; set; }
+        public static int OModulationSchemeIndex_UseUserValueAndDecode { get; set; }
     }
 }

@@ -3,5 +3,23 @@ namespace BriroDor.MAC
 {
     public class OccupiedBWCalcEngine
     {
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Setup() { }
+        public static object AverageTypeSelection { get; set; }
+        public double CenterOfOBWRange { get; set; }
+        public bool Enabled { get; set; }
+        public object NoiseBW { get; set; }
+        public double OBWPercentagePwr { get; set; }
+        public double OccupiedBW { get; set; }
+        public double[] TraceData { get; set; }
+        public object TraceDataLength { get; set; }
+        public double TraceStartFrequency { get; set; }
+        public double TraceStopFrequency { get; set; }
+        public double Xdb { get; set; }
+        public OccupiedBWCalcEngine() { }
+        public OccupiedBWCalcEngine(bool p0) { }
+        public OccupiedBWCalcEngine(bool p0, int p1) { }
     }
 }

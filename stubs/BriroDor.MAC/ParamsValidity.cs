@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class ParamsValidity
     {
+        public static object Modified { get; set; }
+        public static object Truncated { get; set; }
     }
 }

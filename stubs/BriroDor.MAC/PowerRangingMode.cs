@@ -3,5 +3,17 @@ namespace BriroDor.MAC
 {
     public enum PowerRangingMode
     {
+        PeakPower,
+        modes_gtoi_minnoise,
+        Fixed,
+        Auto,
+        Peak,
+        MAX_AUTO_RF,
+        SingleFrame,
+        AutoRangeViaGain,
+        PeakTOI,
+        AutoLevel,
+        SingleSegmentMode,
+        RangeOnce,
     }
 }

@@ -3,5 +3,104 @@ namespace BriroDor.MAC
 {
     public class PulseAnalysis
     {
+        public event System.EventHandler Completed;
+        public event System.EventHandler ProgressChanged;
+        public object Abort() { return default; }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public object BebopSetupLock() { return default; }
+        public void CalculateResults() { }
+        public bool CheckVectorLength(string p0, object p1) { return default; }
+        public object Dispose() { return default; }
+        public void Execute() { }
+        public object GetDemodOutputVector(int p0) { return default; }
+        public void GetHistogramBinParameters(string p0, out float p1, out float p2) { p1 = default; p2 = default; }
+        public void GetHistogramTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, out int p2, out float p3, out float p4) { p2 = default; p3 = default; p4 = default; }
+        public T GetOutputVectorData<T>(string p0) { return default; }
+        public void GetTrendTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1) { }
+        public void Initialize(object p0) { }
+        public void ReadAllData(object p0) { }
+        public static object ReadAsDoubleValues(object p0) { return default; }
+        public void SetVectorParameter(string p0, float[] p1, bool p2) { }
+        public void Setup() { }
+        public void StoreBebopAdhXml(string p0) { }
+        public void StoreBebopOutputs(string p0) { }
+        public void StoreBebopParams(string p0) { }
+        public object AcquisitionTime { get; set; }
+        public double ActualHWSettlingLengthInSample { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public object ArbitrarySampleRate { get; set; }
+        public object BebopServer { get; set; }
+        public object CorrelationReference { get; set; }
+        public object CurrentPosition { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public System.Collections.Generic.Dictionary<string, double> DemodOutputData { get; set; }
+        public System.Collections.Hashtable DemodParameterData { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FastCaptureDataFormat { get; set; }
+        public object FixedGateLength { get; set; }
+        public object FrequencyMaskTriggerSetup { get; set; }
+        public double GateEndTime { get; set; }
+        public object GateEndTriggerDelay { get; set; }
+        public int GateEventsCount { get; set; }
+        public object GateInfo { get; set; }
+        public object GateSource { get; set; }
+        public object GateSourceLevel { get; set; }
+        public double GateStartTriggerDelay { get; set; }
+        public double GateTimeout { get; set; }
+        public double IFBW { get; set; }
+        public int IFGain { get; set; }
+        public object IFType { get; set; }
+        public object IFTypeAuto { get; set; }
+        public System.Collections.Generic.IList<float> IqRawData { get; set; }
+        public bool IsAborted { get; set; }
+        public bool IsAllMetricsFullRangeAnalysisEnabled { get; set; }
+        public bool IsFixedGateLength { get; set; }
+        public bool IsFullRangeAnalysisEnabled { get; set; }
+        public bool IsGatedCapture { get; set; }
+        public bool IsHistogramAutoRange { get; set; }
+        public bool IsPlaying { get; set; }
+        public bool IsRecording { get; set; }
+        public bool IsTrendMeanRemoved { get; set; }
+        public bool IsTrendSecondOrderRemoved { get; set; }
+        public bool IsTrendSlopeRemoved { get; set; }
+        public object LOMode { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> LongPulseTable { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MaxAcqPoints { get; set; }
+        public object MechAttenuation { get; set; }
+        public object PdfTrace { get; set; }
+        public double PdfXRange { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PlaybackStart { get; set; }
+        public object PlaybackStop { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public object ProgressPercentage { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> PulseTable { get; set; }
+        public object RawTimeTrace { get; set; }
+        public object RecordLength { get; set; }
+        public int RecordPoints { get; set; }
+        public object RecordingFileLockObject { get; set; }
+        public string RecordingFilename { get; set; }
+        public System.Guid ResourceLock { get; set; }
+        public double SampleInterval { get; set; }
+        public System.Collections.Generic.Dictionary<string, Agilent.Common.MemoryManager.ArraySegmentEx<float>> SpectrumOutputData { get; set; }
+        public System.Collections.Generic.Dictionary<string, int> SpectrumParameterData { get; set; }
+        public object StatusBits { get; set; }
+        public int TrendBufferLength { get; set; }
+        public double TriggerDelay { get; set; }
+        public Agilent.Physics.TriggerTimeQualificationCriteria TriggerTimeQualificationCriterion { get; set; }
+        public object TriggerTimeQualifyDuration1 { get; set; }
+        public object TriggerTimeQualifyDuration2 { get; set; }
+        public bool UsePreSelector { get; set; }
+        public int VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
+        public object WindowLength { get; set; }
     }
 }

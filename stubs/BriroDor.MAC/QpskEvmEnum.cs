@@ -5,6 +5,7 @@ namespace BriroDor.MAC
     {
         public enum SpectralInversionType
         {
+            NOT_INVERTED,
         }
     }
 }

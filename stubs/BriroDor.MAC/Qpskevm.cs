@@ -3,5 +3,77 @@ namespace BriroDor.MAC
 {
     public class Qpskevm
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public int AcquisitedPoints { get; set; }
+        public int AcquisitionPoints { get; set; }
+        public double AcquisitionTime { get; set; }
+        public float Alpha { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public object CDMA1XEVDO_PreDefinedIntervalOffset_Length { get; set; }
+        public object CDMA1XEVDO_PreDefinedIntervalOffset_Start { get; set; }
+        public int CodeWordLength { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CompensatedMeasured { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DecisionPoints { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public bool EvdoMode { get; set; }
+        public bool ExceedMaxPoints { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public string FlexModulationFormat { get; set; }
+        public object IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public double[] IQOffset { get; set; }
+        public double IqRawData { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagErrorTrace { get; set; }
+        public int MaxAcqPoints { get; set; }
+        public string MeasFilterType { get; set; }
+        public object MechAttenuation { get; set; }
+        public double[] PeakEvm { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseErrorTrace { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PipelinedAcqEnabled { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public double PreFilterBW { get; set; }
+        public object PreFilterEnable { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public object QPSKEvmResultIQOffset { get; set; }
+        public object RefFilterType { get; set; }
+        public object ResultLengthInSymbol { get; set; }
+        public double[] RmsEvm { get; set; }
+        public double RmsFreqError { get; set; }
+        public double[] RmsMagError { get; set; }
+        public double[] RmsPhaseError { get; set; }
+        public double SampleRate { get; set; }
+        public double SampleTime { get; set; }
+        public int SamplesPerSymbol { get; set; }
+        public BriroDor.MAC.QpskEvmEnum.SpectralInversionType SpectralInversionFlag { get; set; }
+        public string StandardSetup { get; set; }
+        public object StatusBits { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmTrace { get; set; }
+        public float SymbolRate { get; set; }
+        public int SyncMode { get; set; }
+        public object TriggerSource { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

@@ -3,5 +3,88 @@ namespace BriroDor.MAC
 {
     public class RLRhoCdma1xevMac
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public bool ActiveAutoMan { get; set; }
+        public float[] ActiveFlagUserEntryV { get; set; }
+        public int ActiveIDMode { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public int ActualAcquisitionPointsSr { get; set; }
+        public float Alpha { get; set; }
+        public int AnalysisMode { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object[] BebopTraces { get; set; }
+        public double[] CalculatingActiveChannelListVr { get; set; }
+        public object CalculatingActiveStateVr { get; set; }
+        public object CalculatingCodeDomainPowerVr { get; set; }
+        public object CalculatingSymbolRateVr { get; set; }
+        public object CalculatingSymbolWidthVr { get; set; }
+        public object CaptureBuffer { get; set; }
+        public int CodeLevelForPkCDE { get; set; }
+        public object DataFormat { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public object DemodExecutionMode { get; set; }
+        public object DesiredSlotIndex { get; set; }
+        public object DispCodeOrder { get; set; }
+        public bool DoPreFrequencyEstimationFlag { get; set; }
+        public bool[] EVDOUpLongCodeMaskBV { get; set; }
+        public int EVDOUpSubtype { get; set; }
+        public object ElecAttBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool EnableMultiChannelTimingCompensation { get; set; }
+        public bool Enabled { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object FilterShape { get; set; }
+        public object IFBW { get; set; }
+        public int IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public bool IQCombined { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
+        public bool IsPassOnPostProcess { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public int MaximumCodeLevel { get; set; }
+        public float MeasOffset { get; set; }
+        public object MechAttenuation { get; set; }
+        public int MinimumCodeLevel { get; set; }
+        public int ModFormatIDMode { get; set; }
+        public float[] ModFormatUserEntryV { get; set; }
+        public int NumActiveChannels { get; set; }
+        public int NumOfActiveSlotsSr { get; set; }
+        public bool PassFail { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public double PreFilterBW { get; set; }
+        public object PreFilterEnable { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public double SampleRateSr { get; set; }
+        public int SampleTime { get; set; }
+        public double SamplingFrequency { get; set; }
+        public float SignalChipRate { get; set; }
+        public bool SpectralInversion { get; set; }
+        public object StatusBits { get; set; }
+        public int SyncConfig { get; set; }
+        public int SyncModeSelection { get; set; }
+        public double TimeOffset { get; set; }
+        public int TimingEstimationNumChipsScalingFactor { get; set; }
+        public object TotalNumSlots { get; set; }
+        public double TriggerInterpolatorTimeSr { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

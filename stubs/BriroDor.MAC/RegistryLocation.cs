@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class RegistryLocation
     {
+        public static object MeasureLocal { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class RemoteRfIQAcqBuffer
     {
+        public static object _saveRemoteRawData { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.MAC
 {
     public enum ResultOption
     {
+        Result_DemodVoltage,
+        Result_DemodFrequency,
+        Result_PeakPower,
     }
 }

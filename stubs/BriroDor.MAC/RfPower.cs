@@ -3,5 +3,20 @@ namespace BriroDor.MAC
 {
     public class RfPower
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public bool Enabled { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object RfInputRanging { get; set; }
+        public object Trace { get; set; }
+        public object TracePeak { get; set; }
+        public bool UsePowerMeter { get; set; }
     }
 }

@@ -5,6 +5,129 @@ namespace BriroDor.MAC
     {
         public enum DemodFlowModeType
         {
+            PhysicsExample,
+            PrachPreambleEVM,
+            Normal,
         }
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void ChangeDeviceType() { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public float[] ActiveChannelListAdjusted { get; set; }
+        public float[] ActiveChannelListV { get; set; }
+        public float[] ActiveFlagUserEntryV { get; set; }
+        public int ActiveIDMode { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public object ActiveStateVr { get; set; }
+        public int ActualAcquisitionPointsSr { get; set; }
+        public float Alpha { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public int AnalysisMode { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public object[] BebopTraces { get; set; }
+        public bool CalculateEVMWithoutHeadAndTail { get; set; }
+        public object CaptureBuffer { get; set; }
+        public object CaptureBufferOffset { get; set; }
+        public object CodeDomainPowerVr { get; set; }
+        public int CodeLevelForPkCDE { get; set; }
+        public object CompensateIQImpairments { get; set; }
+        public object DataSource { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public int DemodAnalysisPCGInterval { get; set; }
+        public int DemodAnalysisPCGOffset { get; set; }
+        public object DemodExecutionMode { get; set; }
+        public static object DemodExecutionModeType { get; set; }
+        public BriroDor.MAC.RhoWcdmaMac.DemodFlowModeType DemodFlowMode { get; set; }
+        public int DesiredSlotIndex { get; set; }
+        public bool DisableSlotBySlotFreqCompen { get; set; }
+        public bool DoPreFrequencyEstimationFlag { get; set; }
+        public int DownlinkPrimaryScramblingCodeNumber { get; set; }
+        public object DpcchSlotFormatSr { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public object EnableEHSPAFeatures { get; set; }
+        public bool EnableHSDPAFeatures { get; set; }
+        public bool EnableMultiChannelTimingCompensation { get; set; }
+        public bool Enabled { get; set; }
+        public bool EqualizerOn { get; set; }
+        public bool EstimateIQImpairments { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object FilterShape { get; set; }
+        public bool FineTimingFlag { get; set; }
+        public int HSDPCCHBurst { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; }
+        public object InitializeMode { get; set; }
+        public int IorQBurst { get; set; }
+        public double IqRawDataVr { get; set; }
+        public bool[] IsActiveSlotVr { get; set; }
+        public bool IsPassOnPostProcess { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public int MaximumCodeLevel { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool MichCodeEnable { get; set; }
+        public int MichCodeIndex { get; set; }
+        public int MinimumCodeLevelDownlink { get; set; }
+        public int MinimumCodeLevelUplink { get; set; }
+        public bool MirrorSpectrumOn { get; set; }
+        public int ModFormatIDMode { get; set; }
+        public float[] ModFormatUserEntryV { get; set; }
+        public bool MultiCarrierFilter { get; set; }
+        public int NumOfActiveSlotsSr { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public int PowerBurst { get; set; }
+        public double PreFilterBW { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public int PreambleSignature { get; set; }
+        public object PreambleSignatureSr { get; set; }
+        public bool Preamp { get; set; }
+        public string RadioLink { get; set; }
+        public object ReceiverMode { get; set; }
+        public bool RunSCHProjection { get; set; }
+        public int SCCPCHCodeIndex { get; set; }
+        public int SCCPCHCodeLevel { get; set; }
+        public double SampleRateSr { get; set; }
+        public int SampleTime { get; set; }
+        public double SamplingFrequency { get; set; }
+        public object ScramblerAutoDetectionFlag { get; set; }
+        public float SignalChipRate { get; set; }
+        public bool SkipRxFilter { get; set; }
+        public bool SpectralInversion { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> StatusBits { get; set; }
+        public bool SttdDiffResultValid { get; set; }
+        public bool SttdMode { get; set; }
+        public bool SuppressSCHFlag { get; set; }
+        public int SymbolBasedSyncCodeIndex { get; set; }
+        public int SymbolBasedSyncCodeLevel { get; set; }
+        public object SymbolRateVr { get; set; }
+        public object SymbolWidthVr { get; set; }
+        public int SyncConfig { get; set; }
+        public int SyncModeSelectionDownlink { get; set; }
+        public int SyncModeSelectionUplink { get; set; }
+        public string SyncSlotFormat { get; set; }
+        public bool SyncWithInvertedSCH { get; set; }
+        public int TestModelId { get; set; }
+        public double TimeOffset { get; set; }
+        public int TotalNumSlots { get; set; }
+        public double TriggerInterpolatorTimeSr { get; set; }
+        public int UplinkLongScramblingCodeNumber { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class SAInputOutputCurrentProxy
     {
+        public static Keysight.SA.Data.SystemInputOutputPropertiesMaster SystemCurrentPropertyValues { get; set; }
     }
 }

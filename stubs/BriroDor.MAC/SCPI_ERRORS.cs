@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class SCPI_ERRORS
     {
+        public static object TooManyValues { get; set; }
+        public static object ValueClipped { get; set; }
     }
 }

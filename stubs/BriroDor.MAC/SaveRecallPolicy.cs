@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class SaveRecallPolicy
     {
+        public static object SavedWithMeasurement { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class ScpiStatusNumberExtensions
     {
+        public static System.Enum RbwTooNarrow { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class SenseStateFactory
     {
+        public SenseStateFactory(Keysight.SA.Data.DataDictionary p0) { }
+        public SenseStateFactory() { }
     }
 }

@@ -3,5 +3,90 @@ namespace BriroDor.MAC
 {
     public class SpectralFlatnessWlan
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void ReCalcaulteLimits() { }
+        public void ReProcessResults() { }
+        public void Setup() { }
+        public void StoreBebopOutputs(string p0) { }
+        public void StoreBebopParams(string p0) { }
+        public object ADCDither { get; set; }
+        public double AcquisitionTime { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public object AverageCounter { get; set; }
+        public object AverageNumber { get; set; }
+        public object AverageState { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public bool CaptureSuccess { get; set; }
+        public object ChannelFilterShape { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public object IqRawDataVr { get; set; }
+        public object LOMode { get; set; }
+        public object LimitALower { get; set; }
+        public object LimitAUpper { get; set; }
+        public object LimitBLower { get; set; }
+        public object LimitBUpper { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MCSIndex { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public object MaxDeltaToUpperInSegA { get; set; }
+        public object MaxDeltaToUpperInSegB { get; set; }
+        public double MaxValueInSegA { get; set; }
+        public double MaxValueInSegB { get; set; }
+        public object MaxValueIndexSegA { get; set; }
+        public object MaxValueIndexSegB { get; set; }
+        public static int[] Max_Subcarr { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool MechanicalAttenuationBypass { get; set; }
+        public object MinDeltaToLowerInSegA { get; set; }
+        public object MinDeltaToLowerInSegB { get; set; }
+        public double MinValueInSegA { get; set; }
+        public double MinValueInSegB { get; set; }
+        public object MinValueIndexInSegA { get; set; }
+        public object MinValueIndexInSegB { get; set; }
+        public double OFDM11AXDataSubcarrierSpacing { get; set; }
+        public int OFDM11AXHELtfMode { get; set; }
+        public int OFDM11AXHELtfModeSel { get; set; }
+        public int OFDMFFTLength { get; set; }
+        public double OFDMGuardIntervalLength { get; set; }
+        public int OFDMGuardIntervalSel { get; set; }
+        public bool OFDMMirrorFreq { get; set; }
+        public object OFDMStdOut { get; set; }
+        public double OFDMSubcarrierSpacing { get; set; }
+        public double OFDMSymTimeAdj { get; set; }
+        public int OFDMSyncType { get; set; }
+        public object PassFail { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public BriroDor.MAC.IRFInputPowerRange RFInputPowerRange { get; set; }
+        public static object RadioStandType { get; set; }
+        public object RadioStd { get; set; }
+        public static object[] Segment1_subCarr { get; set; }
+        public static object[] Segment2_subCarr { get; set; }
+        public object SpectralFlatnessV { get; set; }
+        public object StatusBits { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

@@ -3,5 +3,50 @@ namespace BriroDor.MAC
 {
     public class SpotFrequency
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize() { }
+        public void Setup() { }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public object AttenAdjustMethod { get; set; }
+        public bool AutoDetectLOSwitchingFreq { get; set; }
+        public bool AutoTune { get; set; }
+        public bool CarrierFound { get; set; }
+        public double CarrierPower { get; set; }
+        public object CarrierTracking { get; set; }
+        public object CenterFrequency { get; set; }
+        public double DeltaFrequency { get; set; }
+        public double ElecAtten { get; set; }
+        public bool ElecAttenEnable { get; set; }
+        public bool Enabled { get; set; }
+        public double HWStartFrequency { get; set; }
+        public double HWStopFrequency { get; set; }
+        public object HwCapabilityTable { get; set; }
+        public object LowBandSwitchBypass { get; set; }
+        public static object MeasType { get; set; }
+        public object MeasurementType { get; set; }
+        public double MechAtten { get; set; }
+        public object MechAttenStepSize { get; set; }
+        public object MinCarrierPower { get; set; }
+        public bool NoiseCorrections { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
+        public string PhysicsSourceLocation { get; set; }
+        public object PreAmpMode { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public object ResolutionBW { get; set; }
+        public double SSB { get; set; }
+        public object SearchAccuracy { get; set; }
+        public object SearchSpan { get; set; }
+        public double SecondInputAtten { get; set; }
+        public object SpotOffset { get; set; }
+        public object StatusBits { get; set; }
+        public object SweepTime { get; set; }
+        public object UsePreSelector { get; set; }
+        public object Vbw { get; set; }
     }
 }

@@ -3,5 +3,54 @@ namespace BriroDor.MAC
 {
     public class StripChart
     {
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
+        public double CaptureTime { get; set; }
+        public object CenterFrequency { get; set; }
+        public int DataLength { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode Detector2Mode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
+        public bool EMIDetInitialSettlingMode { get; set; }
+        public object ElectricalAttenuation { get; set; }
+        public object ElectricalAttenuationBypass { get; set; }
+        public BriroDor.Names.EmcStandard EmcStandard { get; set; }
+        public bool Enabled { get; set; }
+        public object MechanicalAttenuation { get; set; }
+        public int NumberOfBuckets { get; set; }
+        public object NumberOfValidBuckets { get; set; }
+        public object PhaseNoiseOpt { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreSelectorOffset { get; set; }
+        public object ResolutionBW { get; set; }
+        public string ResolutionBWType { get; set; }
+        public object SAInputOutputs { get; set; }
+        public object SetupOnly { get; set; }
+        public int SimultaneousTraces { get; set; }
+        public object Span { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public bool StripChartMode { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] TraceResults { get; set; }
+        public object UncompensatedRBW { get; set; }
+        public object VbwAvgType { get; set; }
+        public object VbwAvgType2 { get; set; }
+        public object VbwAvgType3 { get; set; }
+        public object VideoBW { get; set; }
+        public object VideoBW2 { get; set; }
+        public object VideoBW3 { get; set; }
     }
 }

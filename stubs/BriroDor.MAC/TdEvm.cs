@@ -3,5 +3,101 @@ namespace BriroDor.MAC
 {
     public class TdEvm
     {
+        public event System.EventHandler BebopReport;
+        public event System.EventHandler Completed;
+        public event System.EventHandler IQErrorReport;
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Initialize(object p0) { }
+        public void ReprocessResults() { }
+        public object ActualAcqTime { get; set; }
+        public object ActualAcquisitionPoints { get; set; }
+        public object ActualIFBw { get; set; }
+        public object AnalysisSubFrame { get; set; }
+        public object BebopServer { get; set; }
+        public bool[] CalculatedActiveCdFlag { get; set; }
+        public int[] CalculatedActiveSlotFlagV { get; set; }
+        public object CalculatedCdeIndB { get; set; }
+        public object CalculatedCdeIndBm { get; set; }
+        public object CalculatedCdpIndB { get; set; }
+        public object CalculatedCdpIndBm { get; set; }
+        public double[] CalculatedChannelListCdeInDbV { get; set; }
+        public double[] CalculatedChannelListCdpInDbV { get; set; }
+        public double[] CalculatedChannelListCdpInDbmV { get; set; }
+        public int[] CalculatedChannelListCodeIndexV { get; set; }
+        public int[] CalculatedChannelListCodeLevelV { get; set; }
+        public int[] CalculatedCodeBarWidth { get; set; }
+        public int[] CalculatedCodeLength { get; set; }
+        public bool[] CalculatedDispActFlag { get; set; }
+        public double[] CalculatedDispCDP { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedFilteredSubFrameV { get; set; }
+        public double CalculatedGlobalGainImb { get; set; }
+        public double CalculatedGlobalIQOffset { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedIFullTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedIQDataMagSqrLogV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedITrace { get; set; }
+        public double[] CalculatedLHDatPwrV { get; set; }
+        public object CalculatedLevelOfPeakActiveCDE { get; set; }
+        public object CalculatedLevelOfPeakCDE { get; set; }
+        public double[] CalculatedMidPwrV { get; set; }
+        public double[] CalculatedMidambleShift { get; set; }
+        public object CalculatedNoOfPeakActiveCDE { get; set; }
+        public object CalculatedNoOfPeakCDE { get; set; }
+        public double[] CalculatedNormalizeCDE { get; set; }
+        public double[] CalculatedNormalizeCDP { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedNormalizedITraceV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedNormalizedQTraceV { get; set; }
+        public object CalculatedNumOfActiveChannel { get; set; }
+        public object CalculatedNumUser { get; set; }
+        public int CalculatedPeakActiveCdeCodeIndex { get; set; }
+        public int CalculatedPeakActiveCdeCodeLevel { get; set; }
+        public double CalculatedPeakActiveCdeValue { get; set; }
+        public int CalculatedPeakCdeCodeIndex { get; set; }
+        public int CalculatedPeakCdeCodeLevel { get; set; }
+        public double CalculatedPeakCdeValue { get; set; }
+        public float[] CalculatedPhaseShiftV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedQFullTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedQTrace { get; set; }
+        public double[] CalculatedRHDatPwrV { get; set; }
+        public double CalculatedSlotTimeOffset { get; set; }
+        public double[] CalculatedTimeOffsetV { get; set; }
+        public object CalculatedTotalPower { get; set; }
+        public double[] CalculatedTotalPwrV { get; set; }
+        public double[] CalculatedUnnormalizeCDP { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedUnnormalizedITraceV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedUnnormalizedQTraceV { get; set; }
+        public object CalculatedValueOfPeakActiveCDE { get; set; }
+        public object CalculatedValueOfPeakCDE { get; set; }
+        public object CodeChannel { get; set; }
+        public string DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalEVMV { get; set; }
+        public float GlobalIqQuadratureSkewInDegs { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalMagnitudeErrorV { get; set; }
+        public double GlobalPeakEVM { get; set; }
+        public double GlobalPeakMagnitudeError { get; set; }
+        public double GlobalPeakPhaseError { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalPhaseErrorV { get; set; }
+        public double GlobalRho { get; set; }
+        public double GlobalRmsEVM { get; set; }
+        public double GlobalRmsFrequencyError { get; set; }
+        public double GlobalRmsMagnitudeError { get; set; }
+        public double GlobalRmsPhaseError { get; set; }
+        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public object IQBackTrace { get; set; }
+        public object IQPoints { get; set; }
+        public object IQPointsOffset { get; set; }
+        public object IQRotation { get; set; }
+        public object Interpolation { get; set; }
+        public double IqRawData { get; set; }
+        public object Normalize { get; set; }
+        public bool PassFail { get; set; }
+        public float[] PhaseShiftV { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public double SampleInterval { get; set; }
+        public double SampleRate { get; set; }
+        public object SpreadCodeLen { get; set; }
+        public object StatusBits { get; set; }
+        public int TdTimeSlot { get; set; }
     }
 }

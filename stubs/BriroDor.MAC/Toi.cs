@@ -3,5 +3,45 @@ namespace BriroDor.MAC
 {
     public class Toi
     {
+        public event System.EventHandler Completed;
+        public event System.EventHandler TraceUpdated;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public double CenterFrequency { get; set; }
+        public object DataAmount { get; set; }
+        public bool Enabled { get; set; }
+        public double FreqCountTime { get; set; }
+        public object ImageProtect { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public double LowerThirdAmpl { get; set; }
+        public double LowerThirdFreq { get; set; }
+        public double LowerToneAmpl { get; set; }
+        public double LowerToneFreq { get; set; }
+        public bool MainSweepOnly { get; set; }
+        public double[] MainTrace { get; set; }
+        public int MainTraceValid { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object ResolutionBW { get; set; }
+        public object SignalIdActive { get; set; }
+        public object Span { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public object SupportSteppedBucket { get; set; }
+        public object SweepTime { get; set; }
+        public double TOI { get; set; }
+        public double TOILower { get; set; }
+        public double TOIUpper { get; set; }
+        public double UpperThirdAmpl { get; set; }
+        public double UpperThirdFreq { get; set; }
+        public double UpperToneAmpl { get; set; }
+        public double UpperToneFreq { get; set; }
+        public bool UsePreselector { get; set; }
+        public object VideoBW { get; set; }
     }
 }

@@ -3,5 +3,114 @@ namespace BriroDor.MAC
 {
     public class TransmitAnalysis
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void ReprocessResults() { }
+        public void SaveCaptureResults(object p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public object AcqData { get; set; }
+        public double AcquisitionTime { get; set; }
+        public int ActualAcquisitionPoints { get; set; }
+        public object ActualRfSpectrumRBW { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public double BluetoothResult_AvgPower { get; set; }
+        public double[] BluetoothResult_BER { get; set; }
+        public object BluetoothResult_BlockFreqErrorV { get; set; }
+        public double BluetoothResult_CarrierFreq { get; set; }
+        public int BluetoothResult_CurrentBurst { get; set; }
+        public object BluetoothResult_DEVM99PassPercent { get; set; }
+        public double BluetoothResult_DPSKAvgPower { get; set; }
+        public double BluetoothResult_DeltaF1Avg { get; set; }
+        public object BluetoothResult_DeltaF1Groups { get; set; }
+        public double BluetoothResult_DeltaF2Avg { get; set; }
+        public object BluetoothResult_DeltaF2Groups { get; set; }
+        public double[] BluetoothResult_DeltaF2Passes { get; set; }
+        public object BluetoothResult_DemodBitsV { get; set; }
+        public double BluetoothResult_ErrorBits { get; set; }
+        public object BluetoothResult_ErrorStatus { get; set; }
+        public double BluetoothResult_GFSKAvgPower { get; set; }
+        public double[] BluetoothResult_GuardInterval { get; set; }
+        public double BluetoothResult_HeaderFreqOffset { get; set; }
+        public object BluetoothResult_LEAdvAV { get; set; }
+        public double[] BluetoothResult_MaxDeltaF1Max { get; set; }
+        public double[] BluetoothResult_MaxDeltaF2Max { get; set; }
+        public double BluetoothResult_MaxDrift { get; set; }
+        public double BluetoothResult_MaxDriftRate { get; set; }
+        public double BluetoothResult_MaxFreq { get; set; }
+        public double BluetoothResult_MaxNegBlockFreqError { get; set; }
+        public double[] BluetoothResult_MaxPeakDEVM { get; set; }
+        public double BluetoothResult_MaxPosBlockFreqError { get; set; }
+        public double[] BluetoothResult_MaxRmsDEVM { get; set; }
+        public object BluetoothResult_MeasuredBits { get; set; }
+        public double[] BluetoothResult_MinDeltaF1Max { get; set; }
+        public double[] BluetoothResult_MinDeltaF2Max { get; set; }
+        public object BluetoothResult_NinetyNinthPercentileDEVM { get; set; }
+        public object BluetoothResult_PacketType { get; set; }
+        public object BluetoothResult_Payload { get; set; }
+        public object BluetoothResult_PayloadLength { get; set; }
+        public object BluetoothResult_PeakDEVMV { get; set; }
+        public double BluetoothResult_PeakPower { get; set; }
+        public object BluetoothResult_RmsDEVMV { get; set; }
+        public object BluetoothResult_TraceHz { get; set; }
+        public object BurstSyncType { get; set; }
+        public object CaptureBuffer { get; set; }
+        public object DPSKStartMarker { get; set; }
+        public object DPSKStopMarker { get; set; }
+        public object DataSource { get; set; }
+        public string DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public object ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public int FftDataUsed { get; set; }
+        public object FftData_MagSqrLog { get; set; }
+        public object FilterShape { get; set; }
+        public object GFSKStartMarker { get; set; }
+        public object GFSKStopMarker { get; set; }
+        public object IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFTypeAuto { get; set; }
+        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public object IQCompensation { get; set; }
+        public object IQ_Data_MagSqrLog { get; set; }
+        public object Impedance { get; set; }
+        public bool Init99DEVM { get; set; }
+        public object LOMode { get; set; }
+        public bool LicensedBluetooth3FP { get; set; }
+        public bool LicensedBluetoothBFP { get; set; }
+        public float Limit8DPSK { get; set; }
+        public float LimitDQPSK { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public static int MaxIQPoints { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public double MechAttenuation { get; set; }
+        public object OutputPowerStartMarker { get; set; }
+        public object OutputPowerStopMarker { get; set; }
+        public object PacketTypeInput { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double SampleInterval { get; set; }
+        public object Span { get; set; }
+        public object StatusBits { get; set; }
+        public bool UsePreSelector { get; set; }
+        public int VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
     }
 }

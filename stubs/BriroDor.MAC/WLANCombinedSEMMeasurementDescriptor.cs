@@ -3,5 +3,9 @@ namespace BriroDor.MAC
 {
     public class WLANCombinedSEMMeasurementDescriptor
     {
+        public string GetFormattedMeasurementResult(int p0, object p1) { return default; }
+        public double GetMeasurementResult(int p0, object p1) { return default; }
+        public WLANCombinedSEMMeasurementDescriptor(BriroDor.MAC.ArrayManagerObserver p0, object p1, System.Collections.Hashtable p2, object p3) { }
+        public WLANCombinedSEMMeasurementDescriptor() { }
     }
 }

@@ -6,5 +6,234 @@ namespace BriroDor.MAC
         public enum SegmentType
         {
         }
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public static bool IsTwo80(object p0) { return default; }
+        public void ReprocessResults() { }
+        public void SaveCaptureResults(object p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public int AcquisitionPoints { get; set; }
+        public double AcquisitionTime { get; set; }
+        public object ActiveRuIndex { get; set; }
+        public double Actual_SampleInterval { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public object AverageCounter { get; set; }
+        public object AverageNumber { get; set; }
+        public object AverageState { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public object BebopServer { get; set; }
+        public bool BebopSuccess { get; set; }
+        public int BurstIndex { get; set; }
+        public sbyte BurstNumberInOnAcqSegm2 { get; set; }
+        public sbyte BurstNumberInOneAcq { get; set; }
+        public bool BurstSearchOnOff { get; set; }
+        public object CaptureBuffer { get; set; }
+        public bool CaptureSuccess { get; set; }
+        public static object CarrierSuppression { get; set; }
+        public double CenterFrequency { get; set; }
+        public object ChannelFilterShape { get; set; }
+        public double DSSSChipRate { get; set; }
+        public double DSSSClockAdjust { get; set; }
+        public bool DSSSDataModAuto { get; set; }
+        public int DSSSDataModFmtIn { get; set; }
+        public int DSSSDescramble { get; set; }
+        public bool DSSSEqFilt { get; set; }
+        public double DSSSEqFiltAlpha { get; set; }
+        public int DSSSEqFiltLen { get; set; }
+        public bool DSSSIQNormalize { get; set; }
+        public int DSSSMeasFilter { get; set; }
+        public int DSSSMeasInterval { get; set; }
+        public int DSSSMeasOffset { get; set; }
+        public bool DSSSMirrorFreq { get; set; }
+        public int DSSSRefFilter { get; set; }
+        public int DSSSResLenIn { get; set; }
+        public int DSSSResLenMax { get; set; }
+        public bool DSSSResultLengthAuto { get; set; }
+        public bool DSSSTrkPhase { get; set; }
+        public object DataSource { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool DetAllBursts { get; set; }
+        public int DetBurstNum { get; set; }
+        public bool DiagBebopLogOn { get; set; }
+        public bool DiagBebopLogOverwrite { get; set; }
+        public bool DiagLogBebopParameters { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssDataUnitDemodBitsV { get; set; }
+        public object DsssEvmMeasuredDataV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssEvmV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssHeaderDemodBitsV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssMagErrV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssPhaseErrV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssPreambleDemodBitsV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssTotalDemodBitsV { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool EnableFlatness { get; set; }
+        public bool Enabled { get; set; }
+        public bool EvmNoiseCorrection { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public bool FirstRunBebop { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> FlatnessLowerLimitV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> FlatnessUpperLimitV { get; set; }
+        public double FreqencySegment1 { get; set; }
+        public double FreqencySegment2 { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
+        public object IFType { get; set; }
+        public object IFTypeAuto { get; set; }
+        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public bool IgnoreInvalidBurst { get; set; }
+        public object IqRawDataVr { get; set; }
+        public object IqRawDataVrSeg2 { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object LowerLimitSegmentA { get; set; }
+        public object LowerLimitSegmentB { get; set; }
+        public object MACHEADERVector { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public double McFilterPassBW { get; set; }
+        public double McFilterTransBW { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool MechanicalAttenuationBypass { get; set; }
+        public static object ModAvgBurstPower { get; set; }
+        public static object ModAvgInBandEmission { get; set; }
+        public static object ModCPEErrDeg { get; set; }
+        public static object ModCPEErrSpl { get; set; }
+        public static object ModClockError { get; set; }
+        public static object ModDataEvm { get; set; }
+        public static object ModDataEvmByPercent { get; set; }
+        public static object ModFreqError { get; set; }
+        public static object ModGainImbalance { get; set; }
+        public static object ModIqOffset { get; set; }
+        public static object ModMaxInBandEmission { get; set; }
+        public static object ModMaxInBandEmissionRuIdx { get; set; }
+        public static object ModMaxInBandEmissionSymbolIdx { get; set; }
+        public static object ModPeakBurstPower { get; set; }
+        public static object ModPeakEvm { get; set; }
+        public static object ModPeakEvmByPercent { get; set; }
+        public static object ModPeakEvmIndex { get; set; }
+        public static object ModPeakMagError { get; set; }
+        public static object ModPeakMagErrorIndex { get; set; }
+        public static object ModPeakPhaseError { get; set; }
+        public static object ModPeakPhaseErrorIndex { get; set; }
+        public static object ModPeakToAvgRatio { get; set; }
+        public static object ModPilotEvm { get; set; }
+        public static object ModPilotEvmByPercent { get; set; }
+        public static object ModQuadError { get; set; }
+        public static object ModRmsEvm { get; set; }
+        public static object ModRmsEvmByPercent { get; set; }
+        public static object ModRmsMagError { get; set; }
+        public static object ModRmsPhaseError { get; set; }
+        public double[] ModScalerReslutsTable { get; set; }
+        public double[] ModScalerReslutsTableSegm2 { get; set; }
+        public static object ModTimingError { get; set; }
+        public static object ModTimingError2 { get; set; }
+        public int OFDM11acFreqSync { get; set; }
+        public int OFDM11acMIMOUsageType { get; set; }
+        public bool OFDM11acTwo80AvoidImage { get; set; }
+        public int OFDM11acTxChans { get; set; }
+        public int OFDM11acUserSel { get; set; }
+        public int OFDM11axLTFSize { get; set; }
+        public int OFDM11axLTFSizeModeSel { get; set; }
+        public float[] OFDM11axMcsPerUserV { get; set; }
+        public float[] OFDM11axModulationFormatPerUserV { get; set; }
+        public float[] OFDM11axNumOfStsPerUserV { get; set; }
+        public float[] OFDM11axNumOfTxChainsPerRuV { get; set; }
+        public bool OFDM11axRuAllocation { get; set; }
+        public float[] OFDM11axRuSizeV { get; set; }
+        public bool[] OFDM11axRuStateV { get; set; }
+        public int OFDM11axSIGBSymbols { get; set; }
+        public bool OFDM11axUpper80M { get; set; }
+        public float[] OFDM11axnumOfUsersPerRuV { get; set; }
+        public bool OFDMCarrIQEstimation { get; set; }
+        public bool OFDMDataModAuto { get; set; }
+        public int OFDMDataModFmtIn { get; set; }
+        public int OFDMDataModFmtSel { get; set; }
+        public int OFDMEqTraining { get; set; }
+        public int OFDMFFTLength { get; set; }
+        public bool OFDMFromHTSIG { get; set; }
+        public double OFDMGuardIntervalLength { get; set; }
+        public int OFDMGuardIntervalSel { get; set; }
+        public double OFDMHESubcarrierSpacing { get; set; }
+        public bool OFDMIQCompensation { get; set; }
+        public bool OFDMIQGainImbalanceCompensation { get; set; }
+        public bool OFDMIQNormalize { get; set; }
+        public bool OFDMIQQuadratureErrorCompensation { get; set; }
+        public bool OFDMIQTimingSkewCompensation { get; set; }
+        public int OFDMMaximumResultLength { get; set; }
+        public int OFDMMeasInterval { get; set; }
+        public int OFDMMeasOffset { get; set; }
+        public bool OFDMMirrorFreq { get; set; }
+        public int OFDMResLenIn { get; set; }
+        public bool OFDMResultLengthAuto { get; set; }
+        public int OFDMSubcarrierIndex { get; set; }
+        public int OFDMSubcarrierSel { get; set; }
+        public double OFDMSubcarrierSpacing { get; set; }
+        public double OFDMSymTimeAdj { get; set; }
+        public int OFDMSymTimeAdjSel { get; set; }
+        public int OFDMSyncType { get; set; }
+        public bool OFDMTrkAmp { get; set; }
+        public int OFDMTrkMode { get; set; }
+        public bool OFDMTrkPhase { get; set; }
+        public bool OFDMTrkTiming { get; set; }
+        public object Ofdm11NBurstInfoV { get; set; }
+        public object Ofdm11acTXBFCalAngleV { get; set; }
+        public object Ofdm11acTXBFCalMagV { get; set; }
+        public object Ofdm11acTXBFGain { get; set; }
+        public object Ofdm11acUserInfoV { get; set; }
+        public object Ofdm11acVhtSigABitV { get; set; }
+        public object Ofdm11acVhtSigBBitV { get; set; }
+        public object Ofdm11ahSigABitV { get; set; }
+        public object Ofdm11ahSigBBitV { get; set; }
+        public object Ofdm11ahSigBitV { get; set; }
+        public object Ofdm11axHESigABitV { get; set; }
+        public object Ofdm11axHESigBBitV1 { get; set; }
+        public object Ofdm11axHESigBBitV2 { get; set; }
+        public object Ofdm11axInbandEmissionV { get; set; }
+        public object Ofdm11axUnusedToneErrorV { get; set; }
+        public object Ofdm11nHtSigBitV { get; set; }
+        public object Ofdm11nLSigBitV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11nStatePos { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmDemodBitsV { get; set; }
+        public bool OfdmEnableDecode { get; set; }
+        public object OfdmEvmMeasuredDataV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmEvmVsCarrierV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmEvmVsSymbolV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmIqGainImbV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmIqQuarErrorV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmIqTimeSkewV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmPreFreqErrV { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public BriroDor.Types.WLANRadioStandard RadioStd { get; set; }
+        public object RadioStdAuto { get; set; }
+        public object SIGBitsVector { get; set; }
+        public BriroDor.MAC.WlanEvmMac.SegmentType SegmentNum { get; set; }
+        public bool SmoothEqFilt { get; set; }
+        public int SmoothEqFiltLen { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpectralFlatnessV { get; set; }
+        public object StatusBits { get; set; }
+        public int SumBurstNumber { get; set; }
+        public bool SymClkErrComp { get; set; }
+        public object UpperLimitSegmentA { get; set; }
+        public object UpperLimitSegmentB { get; set; }
+        public object UseMcFilter { get; set; }
+        public bool UsePreSelector { get; set; }
+        public bool fofdmEqUseLLtf { get; set; }
+        public bool isBurstInvalid { get; set; }
     }
 }

@@ -3,5 +3,52 @@ namespace BriroDor.MAC
 {
     public class WlanEvmMimoMac
     {
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void AttachRemoteTimeoutEventHandler(object p0, bool p1) { }
+        public void ConfigRemoteRfAndBbIQAcqHandlers(object p0) { }
+        public int AccumulationCount { get; set; }
+        public object ActAntThreshHold { get; set; }
+        public object Actual_SampleInterval { get; set; }
+        public object ChanMatrixList { get; set; }
+        public object ChanMatrixSeg2List { get; set; }
+        public int ChannelNumber { get; set; }
+        public float[] ChannelResultList { get; set; }
+        public float[] ChannelResultSeg2List { get; set; }
+        public int ChannelStreamNumber { get; set; }
+        public object[] EqImplListArray { get; set; }
+        public object[] EqImplSeg2ListArray { get; set; }
+        public object[] FlatnessLowerLimitListArray { get; set; }
+        public object[] FlatnessPassFailStrm { get; set; }
+        public object[] FlatnessPassFailStrmSeg2 { get; set; }
+        public object[] FlatnessSeg2LowerLimitListArray { get; set; }
+        public object[] FlatnessSeg2UpperLimitListArray { get; set; }
+        public object[] FlatnessUpperLimitListArray { get; set; }
+        public object[] FlatnessWorstMarginIndexStrm { get; set; }
+        public object[] FlatnessWorstMarginIndexStrmSeg2 { get; set; }
+        public object[] FlatnessWorstMarginStrm { get; set; }
+        public object[] FlatnessWorstMarginStrmSeg2 { get; set; }
+        public object[] FreqRespListArray { get; set; }
+        public object[] FreqRespSeg2ListArray { get; set; }
+        public object MimoEvmMultiBurstDetect { get; set; }
+        public object MimoEvmMultiBurstFilterShort { get; set; }
+        public BriroDor.Types.WlanMimoType MimoType { get; set; }
+        public int Ofdm11AcMatrixType { get; set; }
+        public object[] OfdmEvmErrorVsCarrierVStrm { get; set; }
+        public object[] OfdmEvmErrorVsCarrierVStrmSeg2 { get; set; }
+        public object[] OfdmEvmErrorVsSymbolVChan { get; set; }
+        public object[] OfdmEvmErrorVsSymbolVChanSeg2 { get; set; }
+        public object[] OfdmEvmErrorVsSymbolVStrm { get; set; }
+        public object[] OfdmEvmErrorVsSymbolVStrmSeg2 { get; set; }
+        public object[] OfdmEvmMeasuredDataVStrm { get; set; }
+        public object[] OfdmEvmMeasuredDataVStrmSeg2 { get; set; }
+        public object[] SpectralFlatnessListArray { get; set; }
+        public object[] SpectralFlatnessSeg2ListArray { get; set; }
+        public object StatusBits { get; set; }
+        public int StreamNumber { get; set; }
+        public float[] StreamResultList { get; set; }
+        public float[] StreamResultSeg2List { get; set; }
+        public static object _saveRawData { get; set; }
+        public static object _saveVsaData { get; set; }
+        public static int _saveVsaDataType { get; set; }
     }
 }

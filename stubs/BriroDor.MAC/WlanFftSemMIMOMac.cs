@@ -3,5 +3,14 @@ namespace BriroDor.MAC
 {
     public class WlanFftSemMIMOMac
     {
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Initialize(object p0) { }
+        public int AccumulationCount { get; set; }
+        public object AccumulationMode { get; set; }
+        public object FFTSemMBurstDetect { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public BriroDor.Types.WlanMimoType SemMIMOType { get; set; }
+        public object[] SemSpectrumMIMOChanV { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public enum WlanIbspEnums
     {
+        AverageTypeSelection,
     }
 }

@@ -3,5 +3,60 @@ namespace BriroDor.MAC
 {
     public class WlanIbspFFT
     {
+        public event System.EventHandler Completed;
+        public event System.EventHandler FftSpectrumCompleted;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public int AcquisitionNumber { get; set; }
+        public double AcquisitionTime { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public int AverageCounter { get; set; }
+        public object AverageNumber { get; set; }
+        public bool AverageState { get; set; }
+        public object AverageType { get; set; }
+        public double CenterFrequency { get; set; }
+        public double ChanBW { get; set; }
+        public object[] ChanPowers { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public BriroDor.Types.Detector DetectType { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public object IFType { get; set; }
+        public object IFTypeAuto { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public double MechAttenuation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double RFCenterFrequency { get; set; }
+        public object ResolutionBW { get; set; }
+        public object[] SpecTrace100kHz { get; set; }
+        public object StatusBits { get; set; }
+        public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
+        public object TotalPower { get; set; }
+        public double TotalSpan { get; set; }
+        public bool UsePreSelector { get; set; }
+        public object VideoBW { get; set; }
+        public int VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
     }
 }

@@ -3,5 +3,62 @@ namespace BriroDor.MAC
 {
     public class ZeroSpan
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void CalcPeakPower() { }
+        public void CalcPower() { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public double AmplitudeAdjustment { get; set; }
+        public bool AutoTrigger { get; set; }
+        public int AverageCount { get; set; }
+        public object AverageMode { get; set; }
+        public object AverageNumber { get; set; }
+        public object AverageState { get; set; }
+        public double AvgPower { get; set; }
+        public double CenterFrequency { get; set; }
+        public int DataAmount { get; set; }
+        public object DetectorMode { get; set; }
+        public object ElecAttenBypass { get; set; }
+        public object ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public object FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public int FrameTrigOffsetOnce { get; set; }
+        public object FrameTrigPeriod { get; set; }
+        public object FrameTrigSync { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MechAttenuation { get; set; }
+        public double PeakPower { get; set; }
+        public object PhaseNoiseOption { get; set; }
+        public object PhysicsLocationType { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public object PhysicsSimulationType { get; set; }
+        public string PhysicsSourceLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public double Power { get; set; }
+        public bool PowerCalcEnable { get; set; }
+        public double PowerCalcThresh { get; set; }
+        public double ResolutionBandwidth { get; set; }
+        public object ResolutionBandwidthType { get; set; }
+        public object StatusBits { get; set; }
+        public bool SweepAllowFft { get; set; }
+        public double SweepTime { get; set; }
+        public double[] TraceData { get; set; }
+        public bool TrigGlitchMaskToFrameTrigSyncGlitchMask { get; set; }
+        public double TriggerDelay { get; set; }
+        public object TriggerDelayState { get; set; }
+        public object TriggerHoldoff { get; set; }
+        public bool TriggerHoldoffMode { get; set; }
+        public BriroDor.Types.TriggerHoldoffType TriggerHoldoffType { get; set; }
+        public double TriggerLevel { get; set; }
+        public object TriggerSlope { get; set; }
+        public object TriggerSource { get; set; }
+        public bool UsePreSelector { get; set; }
+        public double VideoBandwidth { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public class eReChannelTable
     {
+        public static int PWR_PHASE_I { get; set; }
+        public static int PWR_PHASE_Q { get; set; }
     }
 }

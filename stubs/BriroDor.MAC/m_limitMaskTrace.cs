@@ -3,5 +3,9 @@ namespace BriroDor.MAC
 {
     public class m_limitMaskTrace
     {
+        public static void Resize(object p0) { }
+        public static int Length { get; set; }
+        private readonly System.Collections.Generic.Dictionary<int, double> _items = new System.Collections.Generic.Dictionary<int, double>();
+        public double this[int key] { get { _items.TryGetValue(key, out var v); return v; } set { _items[key] = value; } }
     }
 }

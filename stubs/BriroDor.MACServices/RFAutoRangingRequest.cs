@@ -3,5 +3,10 @@ namespace BriroDor.MACServices
 {
     public class RFAutoRangingRequest
     {
+        public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return default; }
+        public double[] CenterFrequency { get; set; }
+        public int NumAcquisitions { get; set; }
+        public double[] PeakPower { get; set; }
+        public object RFRangingMode { get; set; }
     }
 }

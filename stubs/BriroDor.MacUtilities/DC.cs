@@ -3,5 +3,6 @@ namespace BriroDor.MacUtilities
 {
     public class DC
     {
+        public static object NameStrings { get; set; }
     }
 }

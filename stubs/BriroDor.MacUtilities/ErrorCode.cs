@@ -3,5 +3,6 @@ namespace BriroDor.MacUtilities
 {
     public class ErrorCode
     {
+        public static double DBL_NON_4AMBLE_BURST { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MacUtilities
 {
     public class ScpiNodeCollection
     {
+        public void Add(Keysight.Ccl.Api.UI.Scpi.ScpiNode p0) { }
+        public ScpiNodeCollection() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Physics
 {
     public class LteTddPvtMeasDescriptor
     {
+        public float[] GetMeasurementResultArray(int p0) { return default; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.Physics
 {
     public class MeasurementsUtil
     {
+        public static object FreqAdj { get; set; }
     }
 }

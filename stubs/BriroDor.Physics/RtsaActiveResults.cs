@@ -3,5 +3,6 @@ namespace BriroDor.Physics
 {
     public class RtsaActiveResults
     {
+        public static BriroDor.Physics.RtsaActiveResults RtsaPvtTrace { get; set; }
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.Spectrum
 {
     public class IfVaildCenterFrequencyDepInfo
     {
+        public IfVaildCenterFrequencyDepInfo(BriroDor.InstInterfaces.IDataDictionary p0, System.Type[] p1) { }
+        public IfVaildCenterFrequencyDepInfo() { }
     }
 }

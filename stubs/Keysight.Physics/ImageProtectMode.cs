@@ -3,5 +3,11 @@ namespace Keysight.Physics
 {
     public enum ImageProtectMode
     {
+        CompatibilityMode,
+        MicrowaveMixerRange,
+        RfInputAmplifierFilterSwitching,
+        Off,
+        PreselectNone,
+        AutoSegment,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SA.Physics
 {
     public class ModAccuracyBebopHandler
     {
+        public static object DSSSDataModFormat { get; set; }
     }
 }

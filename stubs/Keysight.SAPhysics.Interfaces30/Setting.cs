@@ -3,5 +3,7 @@ namespace Keysight.SAPhysics.Interfaces30
 {
     public class Setting
     {
+        public string Key { get; set; }
+        public object SaveRecallType { get; set; }
     }
 }

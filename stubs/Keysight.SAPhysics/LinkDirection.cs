@@ -3,5 +3,6 @@ namespace Keysight.SAPhysics
 {
     public enum LinkDirection
     {
+        Downlink,
     }
 }

@@ -3,5 +3,6 @@ namespace Keysight.SAPhysics
 {
     public class Unit
     {
+        public static double Second(int p0) { return default; }
     }
 }
