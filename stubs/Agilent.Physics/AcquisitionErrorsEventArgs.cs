@@ -3,6 +3,6 @@ namespace Agilent.Physics
 {
     public class AcquisitionErrorsEventArgs : System.EventArgs
     {
-        public System.Collections.Generic.IEnumerable<object> Errors { get; set; }
+        public System.Collections.Generic.IEnumerable<Keysight.SA.Data.PhysicsInformation> Errors { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace Agilent.Physics
         public System.Collections.Hashtable CalcEngineOutputData { get; set; }
         public double CaptureMargin { get; set; }
         public object MaxRbIndex { get; set; }
-        public object ParameterData { get; set; }
+        public System.Collections.Hashtable ParameterData { get; set; }
         public int RunNumber { get; set; }
         public BriroDor.Types.MsrBopConfiguration ThreadOutputDataKey { get; set; }
         public object TriggerSource { get; set; }

@@ -3,8 +3,8 @@ namespace Agilent.Physics
 {
     public enum GateCompensationMode
     {
-        Fine,
-        Fast,
         Auto,
+        Fast,
+        Fine,
     }
 }

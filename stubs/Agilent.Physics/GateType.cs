@@ -3,9 +3,9 @@ namespace Agilent.Physics
 {
     public enum GateType
     {
-        mask,
         auto,
-        On,
+        mask,
         Off,
+        On,
     }
 }

@@ -3,19 +3,19 @@ namespace Agilent.Physics
 {
     public enum IFTypes
     {
-        FourResolution,
-        Direct,
-        DIFB40M,
-        DIFB25M,
-        DIFB10M,
-        WideBandDIF,
-        WideBandDIF2,
-        IF600_100,
-        IF300_40_3,
-        IF12,
-        IF800,
-        IF140,
-        IF200_12,
         IF50,
+        IF200_12,
+        IF140,
+        IF800,
+        IF12,
+        IF300_40_3,
+        IF600_100,
+        WideBandDIF2,
+        WideBandDIF,
+        DIFB10M,
+        DIFB25M,
+        DIFB40M,
+        Direct,
+        FourResolution,
     }
 }

@@ -3,14 +3,14 @@ namespace Agilent.Physics
 {
     public enum LISNType
     {
-        P_Only,
-        Off,
-        None,
-        LISN50uHBy4,
-        LISN5uH,
         LISN50uH,
+        LISN5uH,
+        LISN50uHBy4,
         HPFilterPT,
         LISN50OhmFNPT,
         LISN50OhmPT,
+        None,
+        Off,
+        P_Only,
     }
 }

@@ -3,16 +3,16 @@ namespace Agilent.Physics
 {
     public enum LOMode
     {
+        Standard,
+        Wide,
+        Analog,
+        Fundamental,
+        TriState,
+        MinPhaseNoise,
         AutoDontMove,
         NARROW,
-        TriState,
-        Fundamental,
-        MinPhaseNoise,
-        LowSpur,
         LowNoise,
+        LowSpur,
         Invalid,
-        Standard,
-        Analog,
-        Wide,
     }
 }

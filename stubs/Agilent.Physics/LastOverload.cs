@@ -3,7 +3,7 @@ namespace Agilent.Physics
 {
     public class LastOverload
     {
-        public bool Equals(object p0) { return default; }
+        public bool Equals(Agilent.Physics.LastOverload p0) { return default; }
         public static Agilent.Physics.LastOverload ADC { get; set; }
         public static Agilent.Physics.LastOverload PreselCal { get; set; }
         public static Agilent.Physics.LastOverload UsbPreamp { get; set; }

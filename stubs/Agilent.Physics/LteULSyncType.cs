@@ -4,8 +4,8 @@ namespace Agilent.Physics
     public enum LteULSyncType
     {
         PUSCH,
-        SRS,
-        PUCCH,
         PRACH,
+        PUCCH,
+        SRS,
     }
 }

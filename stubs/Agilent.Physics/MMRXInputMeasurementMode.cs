@@ -3,7 +3,7 @@ namespace Agilent.Physics
 {
     public enum MMRXInputMeasurementMode
     {
-        MeasureEstimatedFreq,
         GetSetTheGain,
+        MeasureEstimatedFreq,
     }
 }

@@ -4,7 +4,7 @@ namespace Agilent.Physics
     public enum ParkLOMode
     {
         Off,
-        User,
         Default,
+        User,
     }
 }

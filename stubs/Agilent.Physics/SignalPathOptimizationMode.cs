@@ -4,9 +4,9 @@ namespace Agilent.Physics
     public enum SignalPathOptimizationMode
     {
         Vector_Modulation_Analysis_Extraction,
-        Auto,
-        LowSpur,
-        LowDistortion,
         LowNoise,
+        LowDistortion,
+        LowSpur,
+        Auto,
     }
 }

@@ -3,11 +3,11 @@ namespace Agilent.Physics
 {
     public enum TVTriggerStandard
     {
-        Pal,
-        PALNCombination,
-        PALN,
-        PALM,
-        NTSCJapan,
         NTSCM,
+        NTSCJapan,
+        PALM,
+        PALN,
+        PALNCombination,
+        Pal,
     }
 }

@@ -3,9 +3,9 @@ namespace Agilent.SAPhysics.IQPairs
 {
     public class SegmentedCaptureTagBuffer
     {
-        public long EndSample { get; set; }
-        public long StartSample { get; set; }
-        public long TriggerTime { get; set; }
+        public float EndSample { get; set; }
+        public float StartSample { get; set; }
+        public double TriggerTime { get; set; }
         public SegmentedCaptureTagBuffer() { }
     }
 }

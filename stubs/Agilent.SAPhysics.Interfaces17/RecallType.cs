@@ -3,7 +3,7 @@ namespace Agilent.SAPhysics.Interfaces17
 {
     public enum RecallType
     {
-        Measurement,
         None,
+        Measurement,
     }
 }

@@ -3,13 +3,13 @@ namespace Agilent.SAPhysics.NoiseSource
 {
     public enum NoiseSourceType
     {
-        SNS,
-        Internal,
-        SourceTableNsType,
-        CalFileNsType,
-        Python,
         ENR,
-        Secondary,
+        Python,
+        CalFileNsType,
+        SourceTableNsType,
+        Internal,
+        SNS,
         Primary,
+        Secondary,
     }
 }

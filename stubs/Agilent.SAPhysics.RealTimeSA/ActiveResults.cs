@@ -5,7 +5,7 @@ namespace Agilent.SAPhysics.RealTimeSA
     {
         public bool Equals(object p0) { return default; }
         public bool HasFlag(object p0) { return default; }
-        public static object Clrw { get; set; }
+        public static Agilent.SAPhysics.RealTimeSA.ActiveResults Clrw { get; set; }
         public static Agilent.SAPhysics.RealTimeSA.ActiveResults Density { get; set; }
         public static object DensityTrace { get; set; }
         public static Agilent.SAPhysics.RealTimeSA.ActiveResults InternalDensity { get; set; }

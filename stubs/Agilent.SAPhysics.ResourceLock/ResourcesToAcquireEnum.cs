@@ -3,17 +3,17 @@ namespace Agilent.SAPhysics.ResourceLock
 {
     public enum ResourcesToAcquireEnum
     {
-        LowBandBypassSwitch,
-        SW_PRESELECTION,
-        Preselector,
         PhysicsExclusive_PreselectorBypass,
-        kActiveChannelResource,
-        kHardwareFlags,
-        kHardwareResource,
         kFastCaptureDataResource,
-        CustomFrontEndPres,
+        kHardwareResource,
+        kHardwareFlags,
+        kActiveChannelResource,
+        Preselector,
+        LowBandBypassSwitch,
         ImageProtectSw,
+        SW_PRESELECTION,
         Baseband,
         FirmwareManagerProhibitPRTracking,
+        CustomFrontEndPres,
     }
 }

@@ -37,7 +37,7 @@ namespace BriroDor.Dsp
         public static int NextRightIndexAbs(double[] p0, int p1) { return default; }
         public static double Square(double p0) { return default; }
         public static void VectorAverage(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, int p2, object p3) { }
-        public static void VectorAverage(object p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4) { }
+        public static void VectorAverage(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4) { }
         public static void VectorAverage(object p0, object p1, int p2, int p3, int p4, object p5, object p6) { }
         public static void VectorAverage<T>(object p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4) { }
         public static double sinc(double p0, object p1) { return default; }

@@ -3,7 +3,7 @@ namespace BriroDor.Dsp
 {
     public class RegionTraceHolder
     {
-        public RegionTraceHolder(object p0, object p1, object p2, object p3, Agilent.Common.MemoryManager.ArraySegmentEx<float> p4, Agilent.Common.MemoryManager.ArraySegmentEx<float> p5, Agilent.Common.MemoryManager.ArraySegmentEx<float> p6, Agilent.Common.MemoryManager.ArraySegmentEx<float> p7) { }
+        public RegionTraceHolder(double p0, double p1, double p2, double p3, Agilent.Common.MemoryManager.ArraySegmentEx<float> p4, Agilent.Common.MemoryManager.ArraySegmentEx<float> p5, Agilent.Common.MemoryManager.ArraySegmentEx<float> p6, Agilent.Common.MemoryManager.ArraySegmentEx<float> p7) { }
         public RegionTraceHolder() { }
     }
 }

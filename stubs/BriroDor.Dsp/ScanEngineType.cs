@@ -4,7 +4,7 @@ namespace BriroDor.Dsp
     public enum ScanEngineType
     {
         Stepped,
-        Swept,
         TimeDomainScan,
+        Swept,
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.Dsp
 {
     public enum SweepMode
     {
-        FFT,
         IF,
+        FFT,
     }
 }

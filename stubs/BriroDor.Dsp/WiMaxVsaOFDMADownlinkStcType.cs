@@ -5,10 +5,10 @@ namespace BriroDor.Dsp
     {
         WiMaxVsaOFDMADownlinkStcNone,
         WiMaxVsaOFDMADownlinkZoneStcTypeNone,
-        WiMaxVsaOFDMADownlinkZoneStcFHDC2,
-        WiMaxVsaOFDMADownlinkZoneStcTypeStc4,
-        WiMaxVsaOFDMADownlinkZoneStcTypeStc3,
         WiMaxVsaOFDMADownlinkZoneStcTypeStc2,
+        WiMaxVsaOFDMADownlinkZoneStcTypeStc3,
+        WiMaxVsaOFDMADownlinkZoneStcTypeStc4,
+        WiMaxVsaOFDMADownlinkZoneStcFHDC2,
         UseAllSubchannels,
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.GpsaTypes
 {
     public enum ActiveIDModeType
     {
-        ABSOLUTE,
         WRT_MAX_INACTIVE_POWER,
+        ABSOLUTE,
     }
 }

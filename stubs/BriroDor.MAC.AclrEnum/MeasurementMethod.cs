@@ -4,17 +4,17 @@ namespace BriroDor.MAC.AclrEnum
     public enum MeasurementMethod
     {
         FastPower,
-        Cpu,
-        Gpu,
-        Enhanced,
-        Normal,
-        ConventionalFreqPower,
-        LTESpan20MHz,
-        RBW,
         IBW,
-        Fast,
-        FBW,
         IBWRange,
+        Fast,
+        RBW,
+        ConventionalFreqPower,
+        FBW,
+        Enhanced,
+        Gpu,
+        Cpu,
+        Normal,
         WaitFastPower,
+        LTESpan20MHz,
     }
 }

@@ -3,12 +3,12 @@ namespace BriroDor.MAC.AcpReferencePowerKeeper
 {
     public enum PowerRefType
     {
-        MaxPwrCarrierInSubBlock,
-        ReferenceCarrier,
-        TotalMulticarriers,
-        Manual,
-        CarrierIndex,
-        MaxPwrCarrier,
         LandRCarriers,
+        MaxPwrCarrier,
+        CarrierIndex,
+        Manual,
+        TotalMulticarriers,
+        ReferenceCarrier,
+        MaxPwrCarrierInSubBlock,
     }
 }

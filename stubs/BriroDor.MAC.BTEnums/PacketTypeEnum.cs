@@ -4,8 +4,8 @@ namespace BriroDor.MAC.BTEnums
     public enum PacketTypeEnum
     {
         UNKNOWN_PACKET,
-        MED_LE_CODED,
-        MED_LE_2M,
         Unknown,
+        MED_LE_2M,
+        MED_LE_CODED,
     }
 }

@@ -3,16 +3,16 @@ namespace BriroDor.MAC.CaptureBufferEnums
 {
     public enum DataSourceType
     {
-        CaptureBuffer,
-        Synthetic,
-        Memory,
-        Acquisition,
-        Live,
-        Hardware,
-        CurrentCapture,
-        Playback,
-        DataSourceMemoryOrFile,
-        DataSourceHardware,
         Physics,
+        CaptureBuffer,
+        Live,
+        Acquisition,
+        CurrentCapture,
+        Hardware,
+        Playback,
+        Synthetic,
+        DataSourceHardware,
+        DataSourceMemoryOrFile,
+        Memory,
     }
 }

@@ -30,7 +30,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
         public object DemodExecutionMode { get; set; }
-        public object DemodFlowMode { get; set; }
+        public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public object ElecAttenByPass { get; set; }
         public object ElecAttenuation { get; set; }

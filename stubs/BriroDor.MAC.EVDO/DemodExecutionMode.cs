@@ -3,15 +3,15 @@ namespace BriroDor.MAC.EVDO
 {
     public enum DemodExecutionMode
     {
-        FastPostProcess,
-        Acquisition,
-        ReanalyzeDemodMacAndMeasurementOnlyWithoutComplete,
         InitializeDemodMacSettingAndMakeCompleteTrace,
-        Capture,
-        FromSavedIqRawData,
+        ReanalyzeDemodMacAndMeasurementOnlyWithoutComplete,
         FromIQAcq,
-        CmasOffsetDetect,
-        Simple,
+        FromSavedIqRawData,
+        Acquisition,
+        FastPostProcess,
+        Capture,
         Full,
+        Simple,
+        CmasOffsetDetect,
     }
 }

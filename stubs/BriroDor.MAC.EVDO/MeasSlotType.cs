@@ -3,9 +3,9 @@ namespace BriroDor.MAC.EVDO
 {
     public enum MeasSlotType
     {
-        IDLE,
-        ACTIVE,
-        Idle,
         Traffic,
+        Idle,
+        ACTIVE,
+        IDLE,
     }
 }

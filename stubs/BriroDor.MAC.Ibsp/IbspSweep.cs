@@ -20,12 +20,12 @@ namespace BriroDor.MAC.Ibsp
         public object AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
-        public object BandPowersStopFreq { get; set; }
+        public double BandPowersStopFreq { get; set; }
         public object DataAmount { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DetectorMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
         public bool Enabled { get; set; }
@@ -41,8 +41,8 @@ namespace BriroDor.MAC.Ibsp
         public object GateHoldoffAuto { get; set; }
         public object GateLength { get; set; }
         public object GateLevel { get; set; }
-        public object GatePolarity { get; set; }
-        public object GateSource { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
         public object GateState { get; set; }
         public object GateView { get; set; }
         public double GateViewSweepTime { get; set; }

@@ -4,18 +4,18 @@ namespace BriroDor.MAC.ListInfo
     public enum ListInfoGateSource
     {
         None,
-        Video,
-        RFBurst,
-        Period,
-        ExtRear,
         ExtFront,
-        Unknown,
-        RfBurst,
+        ExtRear,
+        Period,
+        RFBurst,
+        Video,
         Periodic,
-        External_REAR,
-        External_FRNT,
-        Ext2,
-        Ext1,
         RFIQBurst,
+        Ext1,
+        Ext2,
+        Unknown,
+        External_FRNT,
+        External_REAR,
+        RfBurst,
     }
 }

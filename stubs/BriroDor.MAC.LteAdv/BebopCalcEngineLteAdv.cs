@@ -8,7 +8,7 @@ namespace BriroDor.MAC.LteAdv
         public int AverageNumber { get; set; }
         public int AverageType { get; set; }
         public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
-        public object CalcEngineList { get; set; }
+        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] CalcEngineList { get; set; }
         public System.Collections.Hashtable CalcEngineOutputData { get; set; }
         public double CaptureMargin { get; set; }
         public int CurrentCC { get; set; }
@@ -65,7 +65,7 @@ namespace BriroDor.MAC.LteAdv
         public bool IsUlDecodeInfoTableActive { get; set; }
         public object MaxRbIndex { get; set; }
         public System.Collections.Hashtable NonBebopParameterData { get; set; }
-        public object ParameterData { get; set; }
+        public System.Collections.Hashtable ParameterData { get; set; }
         public int RunNumber { get; set; }
         public object ThreadOutputDataKey { get; set; }
         public object TimeScaleFactor { get; set; }

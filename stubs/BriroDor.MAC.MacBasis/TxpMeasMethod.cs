@@ -3,8 +3,8 @@ namespace BriroDor.MAC.MacBasis
 {
     public enum TxpMeasMethod
     {
-        AboveThresholdInternal,
-        SlotTransitionFormat,
         NSlotAlignmentMeasBurstWidth,
+        SlotTransitionFormat,
+        AboveThresholdInternal,
     }
 }

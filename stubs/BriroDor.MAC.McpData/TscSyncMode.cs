@@ -3,9 +3,9 @@ namespace BriroDor.MAC.McpData
 {
     public enum TscSyncMode
     {
-        PhysicsGsmTscSch,
-        PhysicsGsmTscManualSynchTsc,
-        PhysicsGsmTscManualTsc,
         PhysicsGsmTscAutoTsc,
+        PhysicsGsmTscManualTsc,
+        PhysicsGsmTscManualSynchTsc,
+        PhysicsGsmTscSch,
     }
 }

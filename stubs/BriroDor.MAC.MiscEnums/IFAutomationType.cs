@@ -3,20 +3,20 @@ namespace BriroDor.MAC.MiscEnums
 {
     public enum IFAutomationType
     {
-        IFTypeAutoOff,
         Auto,
-        Manual,
-        ManualControl,
-        modes_ifauto_off,
+        IFAutomationOff,
         AnalogOptimized,
         TYPE_LOCK,
+        Automatic,
+        ManualControl,
+        modes_ifauto_off,
+        autoBest,
+        Manual,
+        IFdependent,
         StandardIFmeas,
         MinimizeLatency,
-        Automatic,
-        IFAutomationOff,
-        autoBest,
-        Arbitrary_Filter,
-        IFdependent,
         MIN_NOISE,
+        IFTypeAutoOff,
+        Arbitrary_Filter,
     }
 }

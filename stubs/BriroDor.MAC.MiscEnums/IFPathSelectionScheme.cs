@@ -3,12 +3,12 @@ namespace BriroDor.MAC.MiscEnums
 {
     public enum IFPathSelectionScheme
     {
-        IFScheme1,
         IFPath20MHz,
         NormalWBDIF,
         MaximumBw,
+        IFScheme1,
         Auto,
-        WBIF,
         LowNoise,
+        WBIF,
     }
 }

@@ -6,6 +6,7 @@ namespace BriroDor.MAC.Msr
         public double ActualAcquisitionPoints { get; set; }
         public double ActualIFBW { get; set; }
         public double HardbopSyncCorrIndex { get; set; }
+        public int RunNumber { get; set; }
         public double SampleInterval { get; set; }
         public DiagHardbopCalcEngine() { }
     }

@@ -4,17 +4,17 @@ namespace BriroDor.MAC.Msr
     public enum ErrorStatusBits
     {
         ERROR_NONE,
-        ADCOverRange,
-        BurstNotFound,
-        DemodError,
         SyncError,
+        DemodError,
+        BurstNotFound,
+        ADCOverRange,
+        NONE,
+        None,
         Normal,
         none,
-        ADC_OVER_RANGE,
-        GSM_BURST_SEARCH_FAIL,
-        TOO_MANY_BAD_SUBCARRIER,
         BURST_TRACE_MISSING,
-        None,
-        NONE,
+        TOO_MANY_BAD_SUBCARRIER,
+        GSM_BURST_SEARCH_FAIL,
+        ADC_OVER_RANGE,
     }
 }

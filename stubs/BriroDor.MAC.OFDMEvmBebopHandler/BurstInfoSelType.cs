@@ -3,8 +3,8 @@ namespace BriroDor.MAC.OFDMEvmBebopHandler
 {
     public enum BurstInfoSelType
     {
-        CONFIGURED,
-        FCH,
         AUTO,
+        FCH,
+        CONFIGURED,
     }
 }

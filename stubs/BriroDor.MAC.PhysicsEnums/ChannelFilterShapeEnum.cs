@@ -3,15 +3,15 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum ChannelFilterShapeEnum
     {
-        SquareRrc,
-        Square,
-        Nyquist,
-        RootNyquist,
-        FlatTopGaussian,
-        Gaussian,
-        Square10,
-        RootRaisedCosine,
         Normal,
+        RootRaisedCosine,
+        Square10,
+        Gaussian,
+        FlatTopGaussian,
+        RootNyquist,
+        Nyquist,
+        Square,
+        SquareRrc,
         Gauss,
         Flat,
     }

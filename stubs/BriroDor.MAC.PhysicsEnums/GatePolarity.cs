@@ -3,12 +3,12 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum GatePolarity
     {
-        Negative,
         Positive,
+        Negative,
         NegativeEdge,
         PostiveEdge,
-        POSITIVE,
         NEGATIVE,
+        POSITIVE,
         Negitive,
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum PhysicsGateMethod
     {
-        IQListMode,
         IFGate,
+        IQListMode,
         BucketAligned,
     }
 }

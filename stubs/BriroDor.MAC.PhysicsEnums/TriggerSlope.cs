@@ -3,8 +3,8 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum TriggerSlope
     {
-        Rising,
         Falling,
+        Rising,
         Negative,
         Positive,
     }

@@ -3,7 +3,7 @@ namespace BriroDor.MAC.PvT1xev
 {
     public enum StepsToExecuteType
     {
-        AcquireOnly,
         SEARCH_SETUP,
+        AcquireOnly,
     }
 }

@@ -23,7 +23,7 @@ namespace BriroDor.MAC.Sem
         public static System.Enum PassOnly { get; set; }
         public static System.Enum Rel { get; set; }
         public static System.Enum RelAbs { get; set; }
-        public static object RelMask { get; set; }
+        public static BriroDor.MAC.Sem.FailMask RelMask { get; set; }
         public static BriroDor.MAC.Sem.FailMask Relative { get; set; }
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.MAC.Sem
 {
     public enum FilterType
     {
-        Gauss,
         Gaussian,
         Flattop,
+        Gauss,
     }
 }

@@ -4,8 +4,8 @@ namespace BriroDor.MAC.Sem
     public enum LimitState
     {
         Custom,
-        Std,
         Man,
+        Std,
         ESCH3,
         IEEE,
         AUTO,

@@ -16,15 +16,15 @@ namespace BriroDor.MAC.Sem
         public object LoMode { get; set; }
         public int MeasBW { get; set; }
         public double NoiseBWRatio { get; set; }
-        public object RbwFilterType { get; set; }
+        public BriroDor.MAC.Sem.FilterType RbwFilterType { get; set; }
         public int RefCarrierIndex { get; set; }
         public double RelAtten { get; set; }
-        public object ResBW { get; set; }
+        public int ResBW { get; set; }
         public int ResultOffsetIndex { get; set; }
         public double StartFreq { get; set; }
-        public object StartFreqMultiRbw { get; set; }
+        public double StartFreqMultiRbw { get; set; }
         public double StopFreq { get; set; }
-        public object StopFreqMultiRbw { get; set; }
+        public double StopFreqMultiRbw { get; set; }
         public object SweepTime { get; set; }
         public object SweepTimeState { get; set; }
         public double VideoBW { get; set; }

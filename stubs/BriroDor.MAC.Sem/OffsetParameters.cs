@@ -13,16 +13,16 @@ namespace BriroDor.MAC.Sem
         public double NegFreqDelta { get; set; }
         public double NoiseBwRatio { get; set; }
         public BriroDor.MAC.Sem.OffsetSide OffsetSide { get; set; }
-        public object RbwFilterType { get; set; }
+        public BriroDor.MAC.Sem.FilterType RbwFilterType { get; set; }
         public int RelAtten { get; set; }
         public double ResBw { get; set; }
-        public object Span { get; set; }
+        public double Span { get; set; }
         public object SpanForMultiRbw { get; set; }
         public double StartFreq { get; set; }
-        public object StartFreqMultiRbw { get; set; }
+        public double StartFreqMultiRbw { get; set; }
         public bool State { get; set; }
         public double StopFreq { get; set; }
-        public object StopFreqMultiRbw { get; set; }
+        public double StopFreqMultiRbw { get; set; }
         public double SweepTime { get; set; }
         public bool SweepTimeState { get; set; }
         public double VideoBw { get; set; }

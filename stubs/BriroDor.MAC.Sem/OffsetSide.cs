@@ -7,12 +7,12 @@ namespace BriroDor.MAC.Sem
         Upper,
         Lower,
         Both,
-        Duplex,
-        Right,
         Positive,
         Negative,
+        Duplex,
         Pos,
-        Up,
+        Right,
         Down,
+        Up,
     }
 }

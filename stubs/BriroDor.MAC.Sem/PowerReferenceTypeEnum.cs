@@ -3,14 +3,14 @@ namespace BriroDor.MAC.Sem
 {
     public enum PowerReferenceTypeEnum
     {
-        CarrierIndex,
         Manual,
-        MaxPwrCarrier,
+        CarrierIndex,
         RFBandwidth,
+        MaxPwrCarrier,
         RFBandWidth,
-        Max,
         RFBW,
-        PowerInIbw,
+        Max,
         RefLevel,
+        PowerInIbw,
     }
 }

@@ -20,14 +20,14 @@ namespace BriroDor.MAC.Sem
         public System.Collections.Generic.List<BriroDor.MAC.Sem.RefCarrier.CarrierParameter> CarrierParameters { get; set; }
         public double CenterFrequency { get; set; }
         public BriroDor.MAC.Sem.FilterType FilterType { get; set; }
-        public object IntegBW { get; set; }
+        public double IntegBW { get; set; }
         public object LoMode { get; set; }
         public double NoiseBWRatio { get; set; }
         public double PeakRef { get; set; }
-        public object PowerReferenceType { get; set; }
+        public BriroDor.MAC.Sem.PowerReferenceTypeEnum PowerReferenceType { get; set; }
         public double PsdRef { get; set; }
         public double PwrRef { get; set; }
-        public double ResBW { get; set; }
+        public BriroDor.GPSA.Rules.ISweepTimeRule ResBW { get; set; }
         public double Span { get; set; }
         public double SweepTime { get; set; }
         public bool SweepTimeState { get; set; }

@@ -9,14 +9,18 @@ namespace BriroDor.MAC.Sequencer
         public void WaitForResults() { }
         public double AcquisitionDuration { get; set; }
         public float AcquisitionIntegrity { get; set; }
-        public int AcquisitionNumber { get; set; }
+        public float AcquisitionNumber { get; set; }
         public double AcquisitionPassFail { get; set; }
-        public int AverageCount { get; set; }
+        public object AcquisitionPoints { get; set; }
+        public double ActualFeGain { get; set; }
+        public bool ActualMPAdapterPreampOn { get; set; }
+        public double ActualSampleInterval { get; set; }
+        public double AverageCount { get; set; }
         public object CooperationType { get; set; }
-        public object InputGain { get; set; }
+        public double InputGain { get; set; }
         public bool IsTheLastCooperatedAcquisition { get; set; }
         public object MPAdapterInputPort { get; set; }
-        public object MPAdapterPreamp { get; set; }
+        public bool MPAdapterPreamp { get; set; }
         public float NumberOfLogicalAnalysisSteps { get; set; }
         public int NumberOfPhysicalAnalysisSteps { get; set; }
         public object OutputTrigger { get; set; }

@@ -5,7 +5,7 @@ namespace BriroDor.MAC.Sequencer
     {
         public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }
         public object BurstSearchThreshold { get; set; }
-        public object BurstSync { get; set; }
+        public BriroDor.MAC.PvT.BurstSyncType BurstSync { get; set; }
         public BriroDor.Types.GsmBurstType BurstType { get; set; }
         public BriroDor.Types.GsmCarrier Carrier { get; set; }
         public object CarrierBandpassFilter { get; set; }

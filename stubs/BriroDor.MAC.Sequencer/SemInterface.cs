@@ -3,7 +3,7 @@ namespace BriroDor.MAC.Sequencer
 {
     public class SemInterface
     {
-        public object SemChanFilterType { get; set; }
+        public BriroDor.MAC.Sem.FilterType SemChanFilterType { get; set; }
         public object SemChanIntegBw { get; set; }
         public double SemChanNoiseBwRatio { get; set; }
         public object SemChanPeakRef { get; set; }

@@ -3,7 +3,7 @@ namespace BriroDor.MAC.SpuriousEmission
 {
     public class RangeParameters
     {
-        public BriroDor.MAC.FreqScan.RangeParameters Clone() { return default; }
+        public BriroDor.MAC.SpuriousEmission.RangeParameters Clone() { return default; }
         public object AbsStartLimit { get; set; }
         public object AbsStopLimit { get; set; }
         public object AmpCorRangeNum { get; set; }
@@ -15,11 +15,11 @@ namespace BriroDor.MAC.SpuriousEmission
         public bool ElecAttBypass { get; set; }
         public object ElecAtten { get; set; }
         public double FftWidth { get; set; }
-        public object FilterType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterType { get; set; }
         public object IfGainAuto { get; set; }
         public object IfGainHigh { get; set; }
         public bool IsAmpCorGroupBreak { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public int MaxSpuriousNumber { get; set; }
         public object MeasTimeMode { get; set; }
         public object MechAtten { get; set; }
@@ -27,7 +27,7 @@ namespace BriroDor.MAC.SpuriousEmission
         public object PeakExcursion { get; set; }
         public object PeakThreshold { get; set; }
         public double Points { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object RFInputPowerRange { get; set; }
         public int RangeEndPointIndex { get; set; }
         public int RangeLogPercent { get; set; }
@@ -45,7 +45,7 @@ namespace BriroDor.MAC.SpuriousEmission
         public double StopFrequency { get; set; }
         public int SubrangeCount { get; set; }
         public object SweepModeAutoRule { get; set; }
-        public object SweepTime { get; set; }
+        public double SweepTime { get; set; }
         public object SweepTimeAuto { get; set; }
         public BriroDor.Types.AverageType VbwAvgType { get; set; }
         public object VbwAvgTypeMode { get; set; }

@@ -3,7 +3,7 @@ namespace BriroDor.MAC.WcdmaCodeSearch
 {
     public enum WcdmaChannelType
     {
-        DPCH,
         Unknown,
+        DPCH,
     }
 }

@@ -3,13 +3,13 @@ namespace BriroDor.MAC.WcdmaDemodCommon
 {
     public enum AnalysisModeEnum
     {
-        PCG,
         DESIRE_SLOT,
+        PCG,
         analysisPeakDelayPowerMaximum,
         analysisSlotIndicated,
-        ADAPTIVE_SYNC,
         START_SLOT,
-        STANDARD_ANALYSIS,
+        ADAPTIVE_SYNC,
         DESIRED_SLOT_ANALYSIS,
+        STANDARD_ANALYSIS,
     }
 }

@@ -3,9 +3,9 @@ namespace BriroDor.MAC.WcdmaDemodCommon
 {
     public enum InitializeModeType
     {
-        INITMEAS_STATE_CHANGE,
         INITMEAS_FIRST_TIME_INIT,
-        InitializeComputationArrays,
+        INITMEAS_STATE_CHANGE,
         COLD_START,
+        InitializeComputationArrays,
     }
 }

@@ -3,19 +3,19 @@ namespace BriroDor.MAC.WcdmaDemodCommon
 {
     public enum NextBopSyncModeUplinkType
     {
-        DPCCH,
-        PRACH_MESSAGE,
-        AUTO_SLOT_FORMAT,
-        NEXT_BOP_SYNC_MODE_UL_NORMAL_DPCCH,
-        NEXT_BOP_SYNC_MODE_UL_MESSAGE_PART,
-        NEXT_BOP_SYNC_MODE_UL_UE_AUTO,
+        SYNC_CPCCH,
         SYNC_DPCCH,
         SYNC_SSRCH_MESSAGE,
-        SYNC_CPCCH,
-        PilotFixedSlot,
-        PrachPreamble,
-        EdpcchFixedSlot,
-        PrachMessage,
+        AUTO_SLOT_FORMAT,
+        DPCCH,
+        PRACH_MESSAGE,
         Auto,
+        PilotFixedSlot,
+        PrachMessage,
+        EdpcchFixedSlot,
+        PrachPreamble,
+        NEXT_BOP_SYNC_MODE_UL_UE_AUTO,
+        NEXT_BOP_SYNC_MODE_UL_NORMAL_DPCCH,
+        NEXT_BOP_SYNC_MODE_UL_MESSAGE_PART,
     }
 }

@@ -15,16 +15,16 @@ namespace BriroDor.MAC.WlanIbsp
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public object AverageCount { get; set; }
-        public object AverageMode { get; set; }
+        public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
         public object AverageNumber { get; set; }
-        public object AverageType { get; set; }
+        public BriroDor.MAC.AverageTypeSelection AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double ChanBW { get; set; }
         public object DataAmount { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DetectorMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
         public bool Enabled { get; set; }
@@ -40,8 +40,8 @@ namespace BriroDor.MAC.WlanIbsp
         public object GateHoldoffAuto { get; set; }
         public object GateLength { get; set; }
         public object GateLevel { get; set; }
-        public object GatePolarity { get; set; }
-        public object GateSource { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
         public object GateState { get; set; }
         public object GateView { get; set; }
         public double GateViewSweepTime { get; set; }
@@ -65,7 +65,7 @@ namespace BriroDor.MAC.WlanIbsp
         public object StatusBits { get; set; }
         public object SweepDetectorMode { get; set; }
         public object SweepResolutionBW { get; set; }
-        public object SweepResolutionBWType { get; set; }
+        public string SweepResolutionBWType { get; set; }
         public object SweepTime { get; set; }
         public object TotalChannel { get; set; }
         public object TotalPower { get; set; }

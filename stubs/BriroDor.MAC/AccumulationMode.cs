@@ -3,8 +3,8 @@ namespace BriroDor.MAC
 {
     public enum AccumulationMode
     {
-        Off,
         Manual,
+        Off,
         Interval,
     }
 }

@@ -3,18 +3,18 @@ namespace BriroDor.MAC
 {
     public enum AclrPowerRefTypeSelection
     {
-        ReferenceFrequency,
-        ReferenceCarrier,
-        Absolute,
         CARRIER,
         MAX_POWER,
         MANUAL,
-        SingleCarrier,
-        MaxPwrCarrier,
+        FixedLAndR,
+        MaximumPowerCarrier,
+        SpecifyCarrierIndex,
         Manual,
         LandRCarriers,
-        FixedLAndR,
-        SpecifyCarrierIndex,
-        MaximumPowerCarrier,
+        MaxPwrCarrier,
+        SingleCarrier,
+        Absolute,
+        ReferenceCarrier,
+        ReferenceFrequency,
     }
 }

@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public object PhysicsServerLocation { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public object PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreSelectorOffset { get; set; }
         public object SetupOnly { get; set; }
         public bool SingleCapture { get; set; }

@@ -3,11 +3,11 @@ namespace BriroDor.MAC
 {
     public enum AverageModeSelection
     {
-        AverageModeExponential,
-        AverageModeRepeat,
-        Repeat,
         Exponential,
         Cumulative,
+        Repeat,
         Expanding,
+        AverageModeRepeat,
+        AverageModeExponential,
     }
 }

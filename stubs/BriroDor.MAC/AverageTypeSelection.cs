@@ -3,17 +3,17 @@ namespace BriroDor.MAC
 {
     public enum AverageTypeSelection
     {
-        AverageTypeAverage,
-        AverageTypeMax,
-        AverageTypeMin,
-        AverageTypeNone,
-        Video,
-        Minimum,
-        Maximum,
         AverageOff,
-        Voltage,
-        Scalar,
-        Log,
+        Maximum,
+        Minimum,
+        Video,
         RMS,
+        Log,
+        Scalar,
+        Voltage,
+        AverageTypeNone,
+        AverageTypeMin,
+        AverageTypeMax,
+        AverageTypeAverage,
     }
 }

@@ -19,9 +19,9 @@ namespace BriroDor.MAC
         public object AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
-        public object BandPowersStopFreq { get; set; }
+        public double BandPowersStopFreq { get; set; }
         public object BluetoothResult_ErrorStatus { get; set; }
-        public object ChannelFilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -37,7 +37,7 @@ namespace BriroDor.MAC
         public object FftOverlapFactor { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object IQ_Data_dBm { get; set; }
         public object Impedance { get; set; }
         public object IqRawData { get; set; }
@@ -48,7 +48,7 @@ namespace BriroDor.MAC
         public object Neg1MHzTxPower { get; set; }
         public object PlatformDatabase { get; set; }
         public object Pos1MHzTxPower { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public object RFCenterFrequency { get; set; }

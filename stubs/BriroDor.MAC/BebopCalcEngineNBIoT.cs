@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public bool IsRawMainTimeActive { get; set; }
         public object MaxRbIndex { get; set; }
         public System.Collections.Hashtable NonBebopParameterData { get; set; }
-        public object ParameterData { get; set; }
+        public System.Collections.Hashtable ParameterData { get; set; }
         public int RunNumber { get; set; }
         public BriroDor.Types.MsrBopConfiguration ThreadOutputDataKey { get; set; }
         public object TimeScaleFactor { get; set; }

@@ -52,7 +52,7 @@ namespace BriroDor.MAC
         public object PhysicsServerLocation { get; set; }
         public object PipelinedAcqEnabled { get; set; }
         public object PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreSelectorOffset { get; set; }
         public object RawData { get; set; }
         public object SampleInterval { get; set; }

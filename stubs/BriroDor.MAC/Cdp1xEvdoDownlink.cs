@@ -38,7 +38,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DemodBitsTriState { get; set; }
-        public object DemodExecutionMode { get; set; }
+        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public object DesiredSlotIndex { get; set; }
         public BriroDor.MAC.EVDO.CodeOrder DispCodeOrder { get; set; }
         public int EVDODownSubtype { get; set; }
@@ -50,13 +50,13 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
-        public object FilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public object FirstSlotNum { get; set; }
         public object FrameOffset { get; set; }
         public object IAvgActivePow { get; set; }
         public object IFBW { get; set; }
         public int IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object IMaxActivePow { get; set; }
         public object IMaxInactivePow { get; set; }
         public object IMinActivePow { get; set; }
@@ -92,7 +92,7 @@ namespace BriroDor.MAC
         public object PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public object PnOffset { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }

@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public object DemodBitsAllVr { get; set; }
         public object DemodBitsPackedVr { get; set; }
         public object DemodBitsVr { get; set; }
-        public object DemodExecutionMode { get; set; }
+        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public object DesiredSlotIndex { get; set; }
         public object DisableFrequencyCompensation { get; set; }
         public object DisablePhaseCompensation { get; set; }
@@ -57,7 +57,7 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public object FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
-        public object FilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public object FirstPcgIndex { get; set; }
         public object IChanAvgActivePowerSr { get; set; }
         public object IChanMaxInactivePowerSr { get; set; }

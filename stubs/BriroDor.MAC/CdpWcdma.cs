@@ -104,7 +104,7 @@ namespace BriroDor.MAC
         public object FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public bool FineTimingFlag { get; set; }
-        public object FirstPcgIndex { get; set; }
+        public int FirstPcgIndex { get; set; }
         public object FirstSlotNumChSr { get; set; }
         public int HSDPCCHBurst { get; set; }
         public object HsDpcchBetaMeasuredSr { get; set; }
@@ -119,9 +119,9 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public object IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
-        public object InitializeMode { get; set; }
+        public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
         public int IorQBurst { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
+        public object IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }

@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public double CaptureOffset { get; set; }
         public bool CaptureSuccess { get; set; }
         public double[] CumulativeAcqTimeList { get; set; }
-        public object DataModSel { get; set; }
+        public BriroDor.MAC.OFDMEvmBebopHandler.BurstInfoSelType DataModSel { get; set; }
         public object[] EVMLowerLimitArray { get; set; }
         public object[] EVMUpperLimitArray { get; set; }
         public int EqTraining { get; set; }
@@ -37,7 +37,7 @@ namespace BriroDor.MAC
         public double RBWSetting { get; set; }
         public int ResLen { get; set; }
         public int ResLenMax { get; set; }
-        public object ResLenSel { get; set; }
+        public BriroDor.MAC.OFDMEvmBebopHandler.BurstInfoSelType ResLenSel { get; set; }
         public object RfEnvelopeOn { get; set; }
         public object RfEnvelopeTrace { get; set; }
         public bool SemFreqHopping { get; set; }

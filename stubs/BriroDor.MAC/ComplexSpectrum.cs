@@ -58,7 +58,7 @@ namespace BriroDor.MAC
         public object IFHighGain { get; set; }
         public object IFType { get; set; }
         public double[] IQ_Data_MagSqr { get; set; }
-        public double[] IQ_Data_MagSqrLog { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_MagSqrLog { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_Volts { get; set; }
         public object LOMode { get; set; }
         public object LoDither { get; set; }

@@ -3,8 +3,8 @@ namespace BriroDor.MAC
 {
     public enum CopyFromSystemOnSetupType
     {
-        CopyAll,
-        CopySAInputs,
         DoNotCopy,
+        CopySAInputs,
+        CopyAll,
     }
 }

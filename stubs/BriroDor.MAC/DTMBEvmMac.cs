@@ -58,7 +58,7 @@ namespace BriroDor.MAC
         public int PeakEVMIndex { get; set; }
         public sbyte PeakMagError { get; set; }
         public object PeakPhaseError { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public bool PreFrequencyEstimationFlag { get; set; }
         public object QE { get; set; }
         public string RefFilterType { get; set; }

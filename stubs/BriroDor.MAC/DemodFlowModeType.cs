@@ -3,9 +3,9 @@ namespace BriroDor.MAC
 {
     public enum DemodFlowModeType
     {
-        Normal,
-        EVDO1x,
-        EVDO1xSimple,
         flowModeRadioConfiguration,
+        EVDO1xSimple,
+        EVDO1x,
+        Normal,
     }
 }

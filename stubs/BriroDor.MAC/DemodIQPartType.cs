@@ -3,8 +3,8 @@ namespace BriroDor.MAC
 {
     public enum DemodIQPartType
     {
-        IQCombined,
-        Qphase,
         Iphase,
+        Qphase,
+        IQCombined,
     }
 }

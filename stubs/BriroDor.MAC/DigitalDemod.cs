@@ -13,7 +13,7 @@ namespace BriroDor.MAC
         public void Setup() { }
         public string ASKEncoding { get; set; }
         public int AccumulationCount { get; set; }
-        public object AccumulationMode { get; set; }
+        public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public int BurstStartIndex { get; set; }
         public object CaptureBuffer { get; set; }
         public object CarrierFrequencyOffset { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public object ChannelFrequencyResponseV { get; set; }
         public object ClockAdjustInSymbol { get; set; }
         public double ClockErrorInHz { get; set; }
@@ -73,7 +73,7 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public object FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
-        public object FilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public string FlexModulationFormat { get; set; }
         public double[] FrequencyDeviation { get; set; }
         public double FskAveragedEnvelope { get; set; }
@@ -131,7 +131,7 @@ namespace BriroDor.MAC
         public object PhysicsServerLocation { get; set; }
         public double PilotLevel { get; set; }
         public object PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreSelectorOffset { get; set; }
         public double[] QuadError { get; set; }
         public float RefAskModulationDepth { get; set; }
@@ -162,7 +162,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolNormalizedEvmSpectrumV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolOffsetDecisionPointV { get; set; }
         public object SymbolPhaseErrorTrace { get; set; }
-        public float SymbolRate { get; set; }
+        public double SymbolRate { get; set; }
         public int SyncMode { get; set; }
         public object SyncSearchSymbolOffset { get; set; }
         public object SyncWordBitV { get; set; }

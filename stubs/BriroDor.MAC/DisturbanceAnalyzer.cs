@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public object MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
-        public object NumberOfValidBuckets { get; set; }
+        public double NumberOfValidBuckets { get; set; }
         public object PhaseNoiseOpt { get; set; }
         public object PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }

@@ -84,7 +84,7 @@ namespace BriroDor.MAC
         public object ElecAttBypass { get; set; }
         public object ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
-        public object FilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public object IFBW { get; set; }
         public double IFGain { get; set; }
         public object IFTypeAuto { get; set; }
@@ -97,7 +97,7 @@ namespace BriroDor.MAC
         public object MERvsPilot { get; set; }
         public object MERvsTPS { get; set; }
         public object MechAttenuation { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public object StatusBits { get; set; }

@@ -96,7 +96,7 @@ namespace BriroDor.MAC
         public bool SelectiveSyncForTscSyncFlag { get; set; }
         public int SlotSyncMode { get; set; }
         public object StatusBits { get; set; }
-        public object SymbolDroopRate { get; set; }
+        public int SymbolDroopRate { get; set; }
         public object[] SymbolEvmVr { get; set; }
         public double[] SymbolIQOffset { get; set; }
         public object[] SymbolMagErrorVr { get; set; }

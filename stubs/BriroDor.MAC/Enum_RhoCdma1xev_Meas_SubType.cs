@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public enum Enum_RhoCdma1xev_Meas_SubType
     {
-        Reverse64,
         Reverse32,
+        Reverse64,
     }
 }

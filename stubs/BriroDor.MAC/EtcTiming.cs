@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public object OnOffRatioInner { get; set; }
         public object OnOffRatioOuter { get; set; }
         public object PeakPower_dBm { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterBW { get; set; }
         public object ResultBuffer { get; set; }
         public int ResultLength { get; set; }

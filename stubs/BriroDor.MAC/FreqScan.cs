@@ -16,7 +16,7 @@ namespace BriroDor.MAC
             public double MechAttenuation { get; set; }
             public double Points { get; set; }
             public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-            public int RangeEndPointIndex { get; set; }
+            public double RangeEndPointIndex { get; set; }
             public double RangeLogPercent { get; set; }
             public int RangeNumber { get; set; }
             public double ResolutionBW { get; set; }
@@ -46,10 +46,10 @@ namespace BriroDor.MAC
         }
         public enum ScanType
         {
+            ZeroSpanScan,
+            Step,
             Swept,
             TimeDomain,
-            Step,
-            ZeroSpanScan,
         }
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }

@@ -5,12 +5,12 @@ namespace BriroDor.MAC
     {
         public enum EventErrorEnum
         {
+            BurstNotFound,
+            Warning,
             None,
             BurstSyncTypeCurrentSignalError,
-            DetectedSyncTimeOutsideSlotError,
             BurstSyncTimeNotProvidedError,
-            Warning,
-            BurstNotFound,
+            DetectedSyncTimeOutsideSlotError,
         }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }

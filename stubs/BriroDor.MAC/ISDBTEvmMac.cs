@@ -100,7 +100,7 @@ namespace BriroDor.MAC
         public object PhaseEvsSegV { get; set; }
         public object PhaseEvsSuperSegV { get; set; }
         public object PilotsMER { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object RefV { get; set; }
         public object ReferenceV { get; set; }
         public float SampleClockAdjust { get; set; }

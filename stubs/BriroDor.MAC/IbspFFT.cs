@@ -20,7 +20,7 @@ namespace BriroDor.MAC
         public object AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
-        public object BandPowersStopFreq { get; set; }
+        public double BandPowersStopFreq { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public object BurstFallingEdge { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public object IFType { get; set; }
-        public object IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double Impedance { get; set; }
         public object IqRawData { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -57,7 +57,7 @@ namespace BriroDor.MAC
         public object Neg500kHzTxPower { get; set; }
         public object PlatformDatabase { get; set; }
         public object Pos500kHzTxPower { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public object RFCenterFrequency { get; set; }

@@ -4,8 +4,8 @@ namespace BriroDor.MAC
     public class IntegrityResult
     {
         public static object AutorangeNotDone { get; set; }
-        public static object Complete { get; set; }
-        public static object ListSequence_Fine { get; set; }
+        public static float Complete { get; set; }
+        public static float ListSequence_Fine { get; set; }
         public static object NoValidMeasurement { get; set; }
         public static object ProbeOverDriven { get; set; }
         public static object RFOverlpod { get; set; }

@@ -26,8 +26,8 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public object GateLevel { get; set; }
-        public object GateMethod { get; set; }
-        public object GatePolarity { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
         public object HWAccListIqConfig { get; set; }
         public object IFBW { get; set; }

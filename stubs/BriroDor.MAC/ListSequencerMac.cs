@@ -113,7 +113,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.Slope RFBurstTrigSlope { get; set; }
         public bool ReAdjustIFBWState { get; set; }
         public BriroDor.Types.ListSequencerResultType ResultType { get; set; }
-        public object SemChanFilterType { get; set; }
+        public BriroDor.MAC.Sem.FilterType SemChanFilterType { get; set; }
         public double SemChanIntegBw { get; set; }
         public double SemChanNoiseBwRatio { get; set; }
         public int SemChanPeakRef { get; set; }
@@ -124,7 +124,7 @@ namespace BriroDor.MAC
         public double SemChanSpan { get; set; }
         public double SemChanSweepTime { get; set; }
         public double SemChanVideoBw { get; set; }
-        public object SemMeasType { get; set; }
+        public BriroDor.MAC.Sem.RefType SemMeasType { get; set; }
         public object SemOffsetMinMargin { get; set; }
         public object SemOffsetMinMarginFrequency { get; set; }
         public object SemOffsetMinMarginLevel { get; set; }

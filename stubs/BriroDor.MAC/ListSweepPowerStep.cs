@@ -28,8 +28,8 @@ namespace BriroDor.MAC
         public object GateHoldoff { get; set; }
         public BriroDor.Types.TriggerHoldoffType GateHoldoffType { get; set; }
         public object GateLevel { get; set; }
-        public object GateMethod { get; set; }
-        public object GatePolarity { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
         public object HWAccListSweepConfig { get; set; }
         public object LinerResultTrace { get; set; }
@@ -49,7 +49,7 @@ namespace BriroDor.MAC
         public object ResultTrace { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public object SweepTime { get; set; }
+        public int SweepTime { get; set; }
         public bool UsePreselector { get; set; }
         public bool ValidHwAccListSweep { get; set; }
         public object VideoBW { get; set; }

@@ -64,7 +64,7 @@ namespace BriroDor.MAC
         public object PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public int PreSelectorOffset { get; set; }
         public object PulseMaxOffset { get; set; }
         public double[] RawTrace { get; set; }
@@ -85,7 +85,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IEnumerable<object> SweepAcqConditionList { get; set; }
         public object Threshold { get; set; }
         public int TracePoints { get; set; }
-        public object TracePointsMagnifyRatio { get; set; }
+        public double TracePointsMagnifyRatio { get; set; }
         public bool UsePreselector { get; set; }
         public object Vbw { get; set; }
     }

@@ -9,17 +9,17 @@ namespace BriroDor.MAC
         }
         public enum RecomputationType
         {
+            FrameSummary,
+            InbandEmissions,
             None,
             All,
-            InbandEmissions,
-            FrameSummary,
-            PostMeasure,
-            FullMeasRestart,
-            CalcAvg,
             Normal,
-            NeedBebop,
-            Update,
             Display,
+            Update,
+            NeedBebop,
+            PostMeasure,
+            CalcAvg,
+            FullMeasRestart,
         }
         public event System.EventHandler Completed;
         public event System.Action<int> DoTraceUpdateOnChanged;
@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
         public void Initialize() { }
         public void Setup() { }
-        public void StartRecomputation(object p0) { }
+        public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
         public void StoreBebopAdhXml(string p0) { }
         public object[] AcqConfigs { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }

@@ -20,8 +20,8 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }
         public object GateLevel { get; set; }
-        public object GateMethod { get; set; }
-        public object GatePolarity { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
@@ -38,7 +38,7 @@ namespace BriroDor.MAC
         public object RFCenterFrequency { get; set; }
         public double SampleInterval { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public object TriggerDelay { get; set; }
+        public double TriggerDelay { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
     }

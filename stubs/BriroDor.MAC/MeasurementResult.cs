@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class MeasurementResult
     {
-        public static object Fail { get; set; }
+        public static double Fail { get; set; }
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.MAC
 {
     public enum ModulationModes
     {
-        QAM64,
-        QAM16,
         QPSK,
+        QAM16,
+        QAM64,
     }
 }

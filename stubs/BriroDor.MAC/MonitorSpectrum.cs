@@ -38,10 +38,10 @@ namespace BriroDor.MAC
         public object GateLength { get; set; }
         public object GateLevel { get; set; }
         public object GateMethod { get; set; }
-        public object GatePolarity { get; set; }
-        public object GateSource { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
         public object GateState { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public object MechanicalAttenuation { get; set; }
@@ -52,14 +52,14 @@ namespace BriroDor.MAC
         public object PhysicsServerLocation { get; set; }
         public object PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreSelectorOffset { get; set; }
         public object ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public object[] ResultTrace { get; set; }
         public object SecondInputAttenuation { get; set; }
         public bool SignalIdActive { get; set; }
-        public object SignalPathOptMode { get; set; }
+        public Agilent.Physics.SignalPathOptimizationMode SignalPathOptMode { get; set; }
         public object Span { get; set; }
         public object StatusBits { get; set; }
         public object SweepTime { get; set; }

@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public void Execute() { }
         public object GetDiagTrace() { return default; }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
-        public float GetSamplingFrequency(object p0) { return default; }
+        public double GetSamplingFrequency(object p0) { return default; }
         public object GetThreadData(int p0) { return default; }
         public void Initialize(object p0) { }
         public void Setup() { }
@@ -32,14 +32,14 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public object IFTypeAuto { get; set; }
-        public BriroDor.MAC.Msr.CalcEngineBase[] InitCalcEngines { get; set; }
+        public BriroDor.MAC.Msr.DiagHardbopCalcEngine[] InitCalcEngines { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public object MechAttenuation { get; set; }
         public object PhysicsServerLocation { get; set; }
         public static int PipelineCount { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public object PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreSelectorOffset { get; set; }
         public object ProgressPercentage { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }

@@ -21,7 +21,7 @@ namespace BriroDor.MAC
         public void ReadTempFromSNS() { }
         public void ReleaseResources() { }
         public void Setup() { }
-        public void UpdateNoiseSourceState(object p0, object p1) { }
+        public void UpdateNoiseSourceState(Agilent.SAPhysics.NoiseSource.NoiseSourceType p0, object p1) { }
         public int Attenuation { get; set; }
         public float CalENRValue { get; set; }
         public bool CalInProgress { get; set; }
@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public double CenterFrequency { get; set; }
         public bool Corrected { get; set; }
         public int DataAmount { get; set; }
-        public object DetectorMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool Enabled { get; set; }
         public bool InteralCal { get; set; }
         public object LOMode { get; set; }
@@ -40,7 +40,7 @@ namespace BriroDor.MAC
         public double LossAfterDUTValue { get; set; }
         public int LossBeforeDUTTemperature { get; set; }
         public double LossBeforeDUTValue { get; set; }
-        public object ManualMode { get; set; }
+        public BriroDor.MAC.NoiseFigureMac.NFManualMode ManualMode { get; set; }
         public float MeasENRValue { get; set; }
         public double MeasTcold { get; set; }
         public object MeasValid { get; set; }
@@ -62,7 +62,7 @@ namespace BriroDor.MAC
         public object ResolutionBW { get; set; }
         public double[] ResultArray { get; set; }
         public bool ResultsValid { get; set; }
-        public object SourcePreference { get; set; }
+        public Agilent.SAPhysics.NoiseSource.NoiseSourceType SourcePreference { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public object SweepTime { get; set; }
     }

@@ -3,16 +3,16 @@ namespace BriroDor.MAC
 {
     public enum PowerRangingMode
     {
+        PeakTOI,
+        AutoRangeViaGain,
+        Auto,
         PeakPower,
         modes_gtoi_minnoise,
-        Fixed,
-        Auto,
         Peak,
+        Fixed,
         MAX_AUTO_RF,
-        SingleFrame,
-        AutoRangeViaGain,
-        PeakTOI,
         AutoLevel,
+        SingleFrame,
         SingleSegmentMode,
         RangeOnce,
     }

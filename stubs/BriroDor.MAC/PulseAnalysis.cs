@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public bool CheckVectorLength(string p0, object p1) { return default; }
         public object Dispose() { return default; }
         public void Execute() { }
-        public object GetDemodOutputVector(int p0) { return default; }
+        public double GetDemodOutputVector(int p0) { return default; }
         public void GetHistogramBinParameters(string p0, out float p1, out float p2) { p1 = default; p2 = default; }
         public void GetHistogramTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, out int p2, out float p3, out float p4) { p2 = default; p3 = default; p4 = default; }
         public T GetOutputVectorData<T>(string p0) { return default; }
@@ -45,7 +45,7 @@ namespace BriroDor.MAC
         public object FixedGateLength { get; set; }
         public object FrequencyMaskTriggerSetup { get; set; }
         public double GateEndTime { get; set; }
-        public object GateEndTriggerDelay { get; set; }
+        public double GateEndTriggerDelay { get; set; }
         public int GateEventsCount { get; set; }
         public object GateInfo { get; set; }
         public object GateSource { get; set; }
@@ -55,7 +55,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public int IFGain { get; set; }
         public object IFType { get; set; }
-        public object IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.IList<float> IqRawData { get; set; }
         public bool IsAborted { get; set; }
         public bool IsAllMetricsFullRangeAnalysisEnabled { get; set; }

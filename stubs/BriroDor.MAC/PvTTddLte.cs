@@ -5,8 +5,8 @@ namespace BriroDor.MAC
     {
         public enum PrachPreambleFormat
         {
-            OFF,
             Format0,
+            OFF,
         }
         public event System.EventHandler Completed;
         public void Abort() { }
@@ -61,7 +61,7 @@ namespace BriroDor.MAC
         public bool Fast70usRMSPowerState { get; set; }
         public object FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
-        public object FilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double GuardPeriodWidth { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
@@ -100,7 +100,7 @@ namespace BriroDor.MAC
         public object PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public object PointsInResultTrace { get; set; }
-        public object PrachAndSrsSelection { get; set; }
+        public BriroDor.MAC.PvTTddLte.PrachPreambleFormat PrachAndSrsSelection { get; set; }
         public object PreFilterBW { get; set; }
         public object PreSelectorOffset { get; set; }
         public object PredictedDANLAcqNeeded { get; set; }

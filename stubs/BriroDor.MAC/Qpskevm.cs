@@ -53,7 +53,7 @@ namespace BriroDor.MAC
         public object PhysicsServerLocation { get; set; }
         public object PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public object PreSelectorOffset { get; set; }
@@ -61,7 +61,7 @@ namespace BriroDor.MAC
         public object RefFilterType { get; set; }
         public object ResultLengthInSymbol { get; set; }
         public double[] RmsEvm { get; set; }
-        public double RmsFreqError { get; set; }
+        public double[] RmsFreqError { get; set; }
         public double[] RmsMagError { get; set; }
         public double[] RmsPhaseError { get; set; }
         public double SampleRate { get; set; }

@@ -3,8 +3,8 @@ namespace BriroDor.MAC
 {
     public enum ResultOption
     {
+        Result_PeakPower,
         Result_DemodVoltage,
         Result_DemodFrequency,
-        Result_PeakPower,
     }
 }

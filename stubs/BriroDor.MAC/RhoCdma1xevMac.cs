@@ -67,8 +67,8 @@ namespace BriroDor.MAC
         public object Data_QCDEForAverageVr { get; set; }
         public object Data_QCDPActiveForAverageVr { get; set; }
         public object Data_QCDPForAverageVr { get; set; }
-        public object DemodExecutionMode { get; set; }
-        public object DemodFlowMode { get; set; }
+        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
+        public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public System.Collections.Generic.IList<float> DescrambledIqTrace { get; set; }
         public bool DisableFilterDelayTruncation { get; set; }
         public object ElecAttBypass { get; set; }
@@ -76,11 +76,11 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public int EvmSlotIndex { get; set; }
         public double ExternalAtten { get; set; }
-        public object FilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public int HalfslotFlag { get; set; }
         public object IFBW { get; set; }
         public int IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double[] MacActChListV { get; set; }
@@ -122,7 +122,7 @@ namespace BriroDor.MAC
         public object Mac_QCDEForAverageVr { get; set; }
         public object Mac_QCDPActiveForAverageVr { get; set; }
         public object Mac_QCDPForAverageVr { get; set; }
-        public object MeasSlotType { get; set; }
+        public BriroDor.MAC.EVDO.MeasSlotType MeasSlotType { get; set; }
         public object MechAttenuation { get; set; }
         public int ModFormatIDMode { get; set; }
         public int ModFormatType { get; set; }
@@ -190,7 +190,7 @@ namespace BriroDor.MAC
         public object Pilot_ICDEForAverageVr { get; set; }
         public object Pilot_QCDEForAverageVr { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public object PreSelectorOffset { get; set; }
@@ -198,7 +198,7 @@ namespace BriroDor.MAC
         public double PreambleCDEVRefPower { get; set; }
         public double[] PreambleCDPV { get; set; }
         public double PreambleCDPVRefPower { get; set; }
-        public object PreambleCdeDenominatorSr { get; set; }
+        public double PreambleCdeDenominatorSr { get; set; }
         public int[] PreambleCdpActiveV { get; set; }
         public double PreambleFrequenceErrorSr { get; set; }
         public System.Collections.Generic.IList<float> PreambleGlobalDecisionPointV { get; set; }

@@ -6,8 +6,8 @@ namespace BriroDor.MAC
         public enum DemodFlowModeType
         {
             PhysicsExample,
-            PrachPreambleEVM,
             Normal,
+            PrachPreambleEVM,
         }
         public event System.EventHandler Completed;
         public void Abort() { }
@@ -63,7 +63,7 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public object FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
-        public object FilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public bool FineTimingFlag { get; set; }
         public int HSDPCCHBurst { get; set; }
         public double IFBW { get; set; }

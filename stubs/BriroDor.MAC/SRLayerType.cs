@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public enum SRLayerType
     {
-        None,
         NonMeasurement,
+        None,
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.MAC
 {
     public enum SpecifyReferenceType
     {
-        ManualWithPower,
-        OwnBlock,
         OwnCarriers,
+        OwnBlock,
+        ManualWithPower,
     }
 }

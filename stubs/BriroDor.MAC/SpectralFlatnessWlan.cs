@@ -77,7 +77,7 @@ namespace BriroDor.MAC
         public object PassFail { get; set; }
         public object PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.MAC.IRFInputPowerRange RFInputPowerRange { get; set; }

@@ -30,11 +30,11 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public object MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
-        public object NumberOfValidBuckets { get; set; }
+        public int NumberOfValidBuckets { get; set; }
         public object PhaseNoiseOpt { get; set; }
         public object PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreSelectorOffset { get; set; }
         public object ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }

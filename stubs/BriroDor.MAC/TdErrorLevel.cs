@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public enum TdErrorLevel
     {
-        Warning,
         ErrorNone,
+        Warning,
     }
 }

@@ -72,7 +72,7 @@ namespace BriroDor.MAC
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalEVMV { get; set; }
-        public float GlobalIqQuadratureSkewInDegs { get; set; }
+        public double GlobalIqQuadratureSkewInDegs { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalMagnitudeErrorV { get; set; }
         public double GlobalPeakEVM { get; set; }
         public double GlobalPeakMagnitudeError { get; set; }

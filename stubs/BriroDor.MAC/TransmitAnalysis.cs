@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public object BebopServer { get; set; }
         public double BluetoothResult_AvgPower { get; set; }
-        public double[] BluetoothResult_BER { get; set; }
+        public double BluetoothResult_BER { get; set; }
         public object BluetoothResult_BlockFreqErrorV { get; set; }
         public double BluetoothResult_CarrierFreq { get; set; }
         public int BluetoothResult_CurrentBurst { get; set; }
@@ -34,26 +34,26 @@ namespace BriroDor.MAC
         public object BluetoothResult_DeltaF1Groups { get; set; }
         public double BluetoothResult_DeltaF2Avg { get; set; }
         public object BluetoothResult_DeltaF2Groups { get; set; }
-        public double[] BluetoothResult_DeltaF2Passes { get; set; }
+        public double BluetoothResult_DeltaF2Passes { get; set; }
         public object BluetoothResult_DemodBitsV { get; set; }
         public double BluetoothResult_ErrorBits { get; set; }
         public object BluetoothResult_ErrorStatus { get; set; }
         public double BluetoothResult_GFSKAvgPower { get; set; }
-        public double[] BluetoothResult_GuardInterval { get; set; }
+        public double BluetoothResult_GuardInterval { get; set; }
         public double BluetoothResult_HeaderFreqOffset { get; set; }
         public object BluetoothResult_LEAdvAV { get; set; }
-        public double[] BluetoothResult_MaxDeltaF1Max { get; set; }
-        public double[] BluetoothResult_MaxDeltaF2Max { get; set; }
+        public double BluetoothResult_MaxDeltaF1Max { get; set; }
+        public double BluetoothResult_MaxDeltaF2Max { get; set; }
         public double BluetoothResult_MaxDrift { get; set; }
         public double BluetoothResult_MaxDriftRate { get; set; }
         public double BluetoothResult_MaxFreq { get; set; }
         public double BluetoothResult_MaxNegBlockFreqError { get; set; }
-        public double[] BluetoothResult_MaxPeakDEVM { get; set; }
+        public double BluetoothResult_MaxPeakDEVM { get; set; }
         public double BluetoothResult_MaxPosBlockFreqError { get; set; }
-        public double[] BluetoothResult_MaxRmsDEVM { get; set; }
+        public double BluetoothResult_MaxRmsDEVM { get; set; }
         public object BluetoothResult_MeasuredBits { get; set; }
-        public double[] BluetoothResult_MinDeltaF1Max { get; set; }
-        public double[] BluetoothResult_MinDeltaF2Max { get; set; }
+        public double BluetoothResult_MinDeltaF1Max { get; set; }
+        public double BluetoothResult_MinDeltaF2Max { get; set; }
         public object BluetoothResult_NinetyNinthPercentileDEVM { get; set; }
         public object BluetoothResult_PacketType { get; set; }
         public object BluetoothResult_Payload { get; set; }

@@ -6,7 +6,7 @@ namespace BriroDor.MAC
         public bool ADCDirect { get; set; }
         public object ADCDither { get; set; }
         public int AccumulationCount { get; set; }
-        public object AccumulationMode { get; set; }
+        public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }
         public object AcquisitionTime { get; set; }
         public object ActualAcqTime { get; set; }
@@ -48,7 +48,7 @@ namespace BriroDor.MAC
         public object IFGainOffset { get; set; }
         public object IFGainState { get; set; }
         public object IFType { get; set; }
-        public object IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object IQ_Volts { get; set; }
         public object IQ_dBm_Avg { get; set; }
         public object I_Volts { get; set; }
@@ -66,7 +66,7 @@ namespace BriroDor.MAC
         public object MinCurIQPwr { get; set; }
         public object MinCurRfEnvPwr { get; set; }
         public object PeakToMeanRatio { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterBW { get; set; }
         public object PreSelectorOffset { get; set; }
         public object Q_Volts { get; set; }

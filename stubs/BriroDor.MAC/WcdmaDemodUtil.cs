@@ -5,7 +5,7 @@ namespace BriroDor.MAC
     {
         public static int GetCodeLevel(object p0) { return default; }
         public static object AnalysisPcgInterval { get; set; }
-        public static object AnalysisPcgOffset { get; set; }
+        public static int AnalysisPcgOffset { get; set; }
         public static object DownlinkString { get; set; }
         public static int EDpdchCodeIndex { get; set; }
         public static int EDpdchCodeLevel { get; set; }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.WiMaxVsaOFDMAAmcType AmcType { get; set; }
         public int Count { get; set; }
         public int LastSymInFrame { get; set; }
-        public object MaxSymbolIndex { get; set; }
+        public int MaxSymbolIndex { get; set; }
         public int MinSymbolIndex { get; set; }
         public int NumBursts { get; set; }
         public int NumSubchannels { get; set; }

@@ -3,12 +3,12 @@ namespace BriroDor.MAC
 {
     public enum WiMaxVsaOFDMAAmcType
     {
-        AmcType1,
-        AmcType2,
         AmcType3,
-        WiMaxVsaOFDMAAmc4_2Type,
-        WiMaxVsaOFDMAAmc2_3Type,
+        AmcType2,
+        AmcType1,
         WiMaxVsaOFDMAAmc1_6Type,
+        WiMaxVsaOFDMAAmc2_3Type,
+        WiMaxVsaOFDMAAmc4_2Type,
         WiMAXVsaOFDMAAmcTypeNormal,
     }
 }

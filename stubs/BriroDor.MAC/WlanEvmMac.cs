@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void Execute() { }
         public void Initialize(object p0) { }
-        public static bool IsTwo80(object p0) { return default; }
+        public static bool IsTwo80(BriroDor.Types.WLANRadioStandard p0) { return default; }
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
         public void Setup() { }
@@ -32,13 +32,13 @@ namespace BriroDor.MAC
         public bool BebopSuccess { get; set; }
         public int BurstIndex { get; set; }
         public sbyte BurstNumberInOnAcqSegm2 { get; set; }
-        public sbyte BurstNumberInOneAcq { get; set; }
+        public int BurstNumberInOneAcq { get; set; }
         public bool BurstSearchOnOff { get; set; }
         public object CaptureBuffer { get; set; }
         public bool CaptureSuccess { get; set; }
         public static object CarrierSuppression { get; set; }
         public double CenterFrequency { get; set; }
-        public object ChannelFilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public double DSSSChipRate { get; set; }
         public double DSSSClockAdjust { get; set; }
         public bool DSSSDataModAuto { get; set; }
@@ -91,7 +91,7 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
         public object IFType { get; set; }
-        public object IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public bool IgnoreInvalidBurst { get; set; }
         public object IqRawDataVr { get; set; }
@@ -216,7 +216,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmPreFreqErrV { get; set; }
         public object PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.WLANRadioStandard RadioStd { get; set; }

@@ -13,7 +13,7 @@ namespace BriroDor.MAC
         public int AcquisitionNumber { get; set; }
         public object AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public object ArbitrarySampleRate { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
         public int AverageCounter { get; set; }
         public object AverageNumber { get; set; }
         public object AverageState { get; set; }
@@ -22,23 +22,23 @@ namespace BriroDor.MAC
         public double CenterFrequency { get; set; }
         public double ChannelFilterAlpha { get; set; }
         public double ChannelFilterBandwidth { get; set; }
-        public object ChannelFilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public double ChannelSpan { get; set; }
-        public object DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
-        public object ExternalAtten { get; set; }
+        public double ExternalAtten { get; set; }
         public double IFBW { get; set; }
-        public object IFGain { get; set; }
+        public double IFGain { get; set; }
         public object IFTypeAuto { get; set; }
         public object LOMode { get; set; }
-        public object LowBandSwitchBypass { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MechAttenuation { get; set; }
-        public object MechanicalAttenuationBypass { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool MechanicalAttenuationBypass { get; set; }
         public bool ObwEnable { get; set; }
         public double ObwResult { get; set; }
         public double ObwSpan { get; set; }
@@ -47,13 +47,13 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
-        public object PreSelectorOffset { get; set; }
-        public object RadioStandard { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public BriroDor.Types.WLANRadioStandard RadioStandard { get; set; }
         public object SemSpectrumV { get; set; }
         public double TraceSpan { get; set; }
         public double TriggerDelay { get; set; }
         public bool TriggerDelayState { get; set; }
-        public object UsePreSelector { get; set; }
+        public bool UsePreSelector { get; set; }
         public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
     }
 }

@@ -3,6 +3,10 @@ namespace BriroDor.MAC
 {
     public enum WlanIbspEnums
     {
+        AverageTypeNone,
         AverageTypeSelection,
+        AverageTypeMin,
+        AverageTypeMax,
+        AverageTypeAverage,
     }
 }

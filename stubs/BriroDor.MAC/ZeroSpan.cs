@@ -21,7 +21,7 @@ namespace BriroDor.MAC
         public double AvgPower { get; set; }
         public double CenterFrequency { get; set; }
         public int DataAmount { get; set; }
-        public object DetectorMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public object ElecAttenBypass { get; set; }
         public object ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public bool PowerCalcEnable { get; set; }
         public double PowerCalcThresh { get; set; }
         public double ResolutionBandwidth { get; set; }
-        public object ResolutionBandwidthType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBandwidthType { get; set; }
         public object StatusBits { get; set; }
         public bool SweepAllowFft { get; set; }
         public double SweepTime { get; set; }
@@ -56,7 +56,7 @@ namespace BriroDor.MAC
         public bool TriggerHoldoffMode { get; set; }
         public BriroDor.Types.TriggerHoldoffType TriggerHoldoffType { get; set; }
         public double TriggerLevel { get; set; }
-        public object TriggerSlope { get; set; }
+        public BriroDor.MAC.PhysicsEnums.TriggerSlope TriggerSlope { get; set; }
         public object TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
         public double VideoBandwidth { get; set; }

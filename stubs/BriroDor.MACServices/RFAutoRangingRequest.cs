@@ -7,6 +7,6 @@ namespace BriroDor.MACServices
         public double[] CenterFrequency { get; set; }
         public int NumAcquisitions { get; set; }
         public double[] PeakPower { get; set; }
-        public object RFRangingMode { get; set; }
+        public Agilent.SAPhysics.RFAutoRanging.AutoRangingMode RFRangingMode { get; set; }
     }
 }

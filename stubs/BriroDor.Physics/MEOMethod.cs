@@ -3,7 +3,7 @@ namespace BriroDor.Physics
 {
     public enum MEOMethod
     {
-        BinaryFreqToAmplitude,
         ClosedForm,
+        BinaryFreqToAmplitude,
     }
 }

@@ -3,11 +3,11 @@ namespace Keysight.Physics
 {
     public enum ImageProtectMode
     {
-        CompatibilityMode,
-        MicrowaveMixerRange,
+        AutoSegment,
         RfInputAmplifierFilterSwitching,
+        MicrowaveMixerRange,
+        CompatibilityMode,
         Off,
         PreselectNone,
-        AutoSegment,
     }
 }

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's measurement engines and signal processing: PeakSearch (BriroDor.MAC.Orfs).
-namespace BriroDor.MAC.Orfs
-{
-    public class PeakSearch
-    {
-    }
-}
