@@ -5,6 +5,6 @@ namespace Agilent.Physics
     {
         public object EAttenValue { get; set; }
         public object MAttenValue { get; set; }
-        public object PeakPower { get; set; }
+        public double PeakPower { get; set; }
     }
 }

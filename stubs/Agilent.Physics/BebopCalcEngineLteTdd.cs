@@ -7,7 +7,7 @@ namespace Agilent.Physics
         public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
         public System.Collections.Hashtable CalcEngineOutputData { get; set; }
         public double CaptureMargin { get; set; }
-        public object MaxRbIndex { get; set; }
+        public int MaxRbIndex { get; set; }
         public System.Collections.Hashtable ParameterData { get; set; }
         public int RunNumber { get; set; }
         public BriroDor.Types.MsrBopConfiguration ThreadOutputDataKey { get; set; }

@@ -5,7 +5,7 @@ namespace Agilent.SAPhysics.FrequencyMaskTrigger
     {
         public double[] LowerAmplitudePoints { get; set; }
         public double[] LowerFrequencyPoints { get; set; }
-        public object Size { get; set; }
+        public int Size { get; set; }
         public object TriggerCriteria { get; set; }
         public object TriggerMask { get; set; }
         public double[] UpperAmplitudePoints { get; set; }

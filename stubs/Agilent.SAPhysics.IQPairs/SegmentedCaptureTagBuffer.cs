@@ -3,8 +3,8 @@ namespace Agilent.SAPhysics.IQPairs
 {
     public class SegmentedCaptureTagBuffer
     {
-        public float EndSample { get; set; }
-        public float StartSample { get; set; }
+        public double EndSample { get; set; }
+        public double StartSample { get; set; }
         public double TriggerTime { get; set; }
         public SegmentedCaptureTagBuffer() { }
     }

@@ -5,7 +5,7 @@ namespace Agilent.SAPhysics
     {
         public object Manufacturer { get; set; }
         public object Model { get; set; }
-        public object SerialNumber { get; set; }
+        public int SerialNumber { get; set; }
         public object VisaAddress { get; set; }
         public object[] VisaInterfaceTypes { get; set; }
     }

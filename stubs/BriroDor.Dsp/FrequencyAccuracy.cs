@@ -3,6 +3,6 @@ namespace BriroDor.Dsp
 {
     public class FrequencyAccuracy
     {
-        public static object OffsetLength { get; set; }
+        public static int OffsetLength { get; set; }
     }
 }

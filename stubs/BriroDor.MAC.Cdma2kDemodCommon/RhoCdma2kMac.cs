@@ -23,7 +23,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public bool ArbitrarySampleRate { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public object CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
@@ -33,11 +33,11 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public object ElecAttenByPass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
-        public object EvmIncludingIQOffset { get; set; }
+        public double EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object FilterShape { get; set; }
         public object GlobalDecisionPointV { get; set; }
@@ -51,9 +51,9 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double GlobalRmsFrequencyError { get; set; }
         public double GlobalRmsMagnitudeError { get; set; }
         public double GlobalRmsPhaseError { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public object InitializeMode { get; set; }
         public double IqRawDataVr { get; set; }
@@ -62,7 +62,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public object LongCodeMaskMs { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public int MinimumCodeLevelDownlink { get; set; }
         public int MinimumCodeLevelUplink { get; set; }
         public bool MultiCarrierFilter { get; set; }
@@ -74,15 +74,15 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public BriroDor.MAC.DemodIQPartType PeakCdeIQPart { get; set; }
         public object PeakCdeValue { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PnOffset { get; set; }
+        public double PnOffset { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public bool PreFilterEnable { get; set; }
         public object Preamp { get; set; }
-        public object PreselectorOffset { get; set; }
+        public double PreselectorOffset { get; set; }
         public string RadioLink { get; set; }
         public bool Rc1Rc2State { get; set; }
         public bool RunSCHProjection { get; set; }
@@ -98,7 +98,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public bool SyncWithInvertedSCH { get; set; }
         public double TimeOffset { get; set; }
         public int TotalNumSlots { get; set; }
-        public object UseMultiChannelEstimator { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

@@ -14,14 +14,14 @@ namespace BriroDor.MAC.Ibsp
         public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
-        public object AverageCount { get; set; }
+        public int AverageCount { get; set; }
         public object AverageMode { get; set; }
-        public object AverageNumber { get; set; }
+        public int AverageNumber { get; set; }
         public object AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
-        public object DataAmount { get; set; }
+        public int DataAmount { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -29,49 +29,49 @@ namespace BriroDor.MAC.Ibsp
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
         public bool Enabled { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object FrameTriggerOffsetOnce { get; set; }
         public object FrameTriggerPeriod { get; set; }
         public object FrameTriggerSyncSource { get; set; }
         public object GateControl { get; set; }
-        public object GateDelay { get; set; }
+        public double GateDelay { get; set; }
         public object GateDelayCompensation { get; set; }
         public object GateHoldoff { get; set; }
-        public object GateHoldoffAuto { get; set; }
-        public object GateLength { get; set; }
-        public object GateLevel { get; set; }
+        public bool GateHoldoffAuto { get; set; }
+        public int GateLength { get; set; }
+        public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
-        public object GateState { get; set; }
+        public bool GateState { get; set; }
         public object GateView { get; set; }
         public double GateViewSweepTime { get; set; }
         public bool IFGain { get; set; }
-        public object IQ_Data_dBm { get; set; }
+        public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public int IndexToExecute { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MaxHoldNum { get; set; }
+        public int MaxHoldNum { get; set; }
         public double MaxRfEnvPower { get; set; }
         public double MechanicalAttenuation { get; set; }
-        public object Neg500kHzTxPower { get; set; }
+        public double Neg500kHzTxPower { get; set; }
         public object PlatformDatabase { get; set; }
-        public object Pos500kHzTxPower { get; set; }
+        public double Pos500kHzTxPower { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object ResolutionBW { get; set; }
+        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public int Span { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
-        public object StartFrequency { get; set; }
+        public double StartFrequency { get; set; }
         public object StatusBits { get; set; }
-        public object SweepTime { get; set; }
+        public double SweepTime { get; set; }
         public object TotalChannel { get; set; }
-        public object TxFrequency { get; set; }
-        public object TxRefIndex { get; set; }
-        public object TxRefPower { get; set; }
-        public object VideoBW { get; set; }
+        public double TxFrequency { get; set; }
+        public int TxRefIndex { get; set; }
+        public double TxRefPower { get; set; }
+        public double VideoBW { get; set; }
         public double[] ZeroSpanTrace { get; set; }
         public bool ZeroSpanTrigDelayCompensation { get; set; }
     }

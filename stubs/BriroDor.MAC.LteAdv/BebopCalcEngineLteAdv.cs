@@ -63,12 +63,12 @@ namespace BriroDor.MAC.LteAdv
         public bool IsULRbErrorPowerSpectrum1Active { get; set; }
         public bool IsULRbErrorPowerTime1Active { get; set; }
         public bool IsUlDecodeInfoTableActive { get; set; }
-        public object MaxRbIndex { get; set; }
+        public int MaxRbIndex { get; set; }
         public System.Collections.Hashtable NonBebopParameterData { get; set; }
         public System.Collections.Hashtable ParameterData { get; set; }
         public int RunNumber { get; set; }
         public object ThreadOutputDataKey { get; set; }
-        public object TimeScaleFactor { get; set; }
+        public double TimeScaleFactor { get; set; }
         public object TriggerSource { get; set; }
     }
 }

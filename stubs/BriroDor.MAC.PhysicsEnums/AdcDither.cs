@@ -5,12 +5,12 @@ namespace BriroDor.MAC.PhysicsEnums
     {
         public static object ADCDitherOff { get; set; }
         public static object ADCDitherOn { get; set; }
-        public static object AdcDitherOn { get; set; }
-        public static object Auto { get; set; }
+        public static bool AdcDitherOn { get; set; }
+        public static bool Auto { get; set; }
         public static object Disable { get; set; }
         public static object Disabled { get; set; }
         public static object Enable { get; set; }
-        public static object Enabled { get; set; }
+        public static bool Enabled { get; set; }
         public static object Manual { get; set; }
         public static object Minimize { get; set; }
         public static object OFF { get; set; }

@@ -5,7 +5,7 @@ namespace BriroDor.MAC.Sem
     {
         public BriroDor.Types.AcquisitionTech AcqTech { get; set; }
         public object AverageType { get; set; }
-        public object CalcTraceLength { get; set; }
+        public int CalcTraceLength { get; set; }
         public BriroDor.MAC.Sem.FailMask FailMask { get; set; }
         public bool IsInner { get; set; }
         public bool IsNeg { get; set; }
@@ -25,8 +25,8 @@ namespace BriroDor.MAC.Sem
         public double StartFreqMultiRbw { get; set; }
         public double StopFreq { get; set; }
         public double StopFreqMultiRbw { get; set; }
-        public object SweepTime { get; set; }
-        public object SweepTimeState { get; set; }
+        public double SweepTime { get; set; }
+        public bool SweepTimeState { get; set; }
         public double VideoBW { get; set; }
         public OffsetParameter() { }
     }

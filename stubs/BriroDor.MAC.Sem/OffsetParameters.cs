@@ -17,7 +17,7 @@ namespace BriroDor.MAC.Sem
         public int RelAtten { get; set; }
         public double ResBw { get; set; }
         public double Span { get; set; }
-        public object SpanForMultiRbw { get; set; }
+        public double SpanForMultiRbw { get; set; }
         public double StartFreq { get; set; }
         public double StartFreqMultiRbw { get; set; }
         public bool State { get; set; }

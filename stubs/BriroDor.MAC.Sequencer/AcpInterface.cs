@@ -16,7 +16,7 @@ namespace BriroDor.MAC.Sequencer
         public double[] OffsetAbsLimitArrayMS { get; set; }
         public int[] OffsetFailConditionArrayBS { get; set; }
         public int[] OffsetFailConditionArrayMS { get; set; }
-        public object OneButtonMeasurementCentreFrequency { get; set; }
+        public double OneButtonMeasurementCentreFrequency { get; set; }
         public double[] PositiveOffsetLimitArrayBS { get; set; }
         public double[] PositiveOffsetLimitArrayMS { get; set; }
         public BriroDor.MAC.AclrPowerRefTypeSelection PowerRefType { get; set; }
@@ -26,9 +26,9 @@ namespace BriroDor.MAC.Sequencer
         public double[] PsdRelativeLimitArrayMS { get; set; }
         public BriroDor.Types.PowerSpectralDensityUnit PsdUnit { get; set; }
         public bool ReferenceAutoMode { get; set; }
-        public object ResolutionBW { get; set; }
+        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
-        public object Span { get; set; }
-        public object VideoBW { get; set; }
+        public double Span { get; set; }
+        public double VideoBW { get; set; }
     }
 }

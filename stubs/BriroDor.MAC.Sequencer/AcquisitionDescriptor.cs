@@ -11,7 +11,7 @@ namespace BriroDor.MAC.Sequencer
         public float AcquisitionIntegrity { get; set; }
         public float AcquisitionNumber { get; set; }
         public double AcquisitionPassFail { get; set; }
-        public object AcquisitionPoints { get; set; }
+        public int AcquisitionPoints { get; set; }
         public double ActualFeGain { get; set; }
         public bool ActualMPAdapterPreampOn { get; set; }
         public double ActualSampleInterval { get; set; }

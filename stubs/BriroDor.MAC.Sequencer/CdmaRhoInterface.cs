@@ -11,23 +11,23 @@ namespace BriroDor.MAC.Sequencer
         public int CdmaRhoDemodAnalysisPCGOffset { get; set; }
         public object CdmaRhoDemodFlowMode { get; set; }
         public bool CdmaRhoDoPreFrequencyEstimationFlag { get; set; }
-        public object CdmaRhoEvmIncludingIQOffset { get; set; }
+        public double CdmaRhoEvmIncludingIQOffset { get; set; }
         public object CdmaRhoLongCodeMaskMs { get; set; }
         public int CdmaRhoMaximumCodeLevel { get; set; }
         public int CdmaRhoMinimumCodeLevelDownlink { get; set; }
         public int CdmaRhoMinimumCodeLevelUplink { get; set; }
-        public object CdmaRhoPeakCdeLimit { get; set; }
-        public object CdmaRhoPeakEvmLimit { get; set; }
-        public object CdmaRhoPhaseErrorLimit { get; set; }
-        public object CdmaRhoPnOffset { get; set; }
+        public double CdmaRhoPeakCdeLimit { get; set; }
+        public double CdmaRhoPeakEvmLimit { get; set; }
+        public double CdmaRhoPhaseErrorLimit { get; set; }
+        public double CdmaRhoPnOffset { get; set; }
         public string CdmaRhoRadioLink { get; set; }
         public bool CdmaRhoRc1Rc2State { get; set; }
-        public object CdmaRhoRhoLimit { get; set; }
-        public object CdmaRhoRmsEvmLimit { get; set; }
+        public double CdmaRhoRhoLimit { get; set; }
+        public double CdmaRhoRmsEvmLimit { get; set; }
         public float CdmaRhoSignalChipRate { get; set; }
         public bool CdmaRhoSpectralInversion { get; set; }
         public int CdmaRhoSyncModeSelectionDownlink { get; set; }
-        public object CdmaRhoTimingErrorLimit { get; set; }
+        public double CdmaRhoTimingErrorLimit { get; set; }
         public int CdmaRhoTotalNumSlots { get; set; }
         public object CdmaRhoUseMultiChannelEstimator { get; set; }
     }

@@ -30,14 +30,14 @@ namespace BriroDor.MAC.Sequencer
         public object IorQBurst { get; set; }
         public int MaximumCodeLevel { get; set; }
         public object MeasResultsType { get; set; }
-        public object MichCodeEnable { get; set; }
-        public object MichCodeIndex { get; set; }
+        public bool MichCodeEnable { get; set; }
+        public int MichCodeIndex { get; set; }
         public int MinimumCodeLevelDownlink { get; set; }
         public int MinimumCodeLevelUplink { get; set; }
         public int ModFormatIDMode { get; set; }
         public float[] ModFormatUserEntryV { get; set; }
         public bool MultiCarrierFilter { get; set; }
-        public object PichCodeIndex { get; set; }
+        public int PichCodeIndex { get; set; }
         public object PowerBurst { get; set; }
         public int PreambleSignature { get; set; }
         public object RadioLink { get; set; }
@@ -46,7 +46,7 @@ namespace BriroDor.MAC.Sequencer
         public float SignalChipRate { get; set; }
         public object SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
-        public object SuppressSCHFlag { get; set; }
+        public bool SuppressSCHFlag { get; set; }
         public int SymbolBasedSyncCodeIndex { get; set; }
         public int SymbolBasedSyncCodeLevel { get; set; }
         public int SyncConfig { get; set; }
@@ -57,7 +57,7 @@ namespace BriroDor.MAC.Sequencer
         public int TDPCHDetectionMode { get; set; }
         public object TDPCHUserEntryValue { get; set; }
         public BriroDor.MAC.WcdmaDemodCommon.UplinkDpchConfigType UplinkDpchConfigType { get; set; }
-        public object UplinkLongScramblingCodeNumber { get; set; }
+        public int UplinkLongScramblingCodeNumber { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
     }
 }

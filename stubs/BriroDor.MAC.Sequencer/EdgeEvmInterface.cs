@@ -69,13 +69,13 @@ namespace BriroDor.MAC.Sequencer
         public object LimitIqOffsetMsNormal { get; set; }
         public object LimitTest { get; set; }
         public int ManualMethod { get; set; }
-        public object ManualSlotIndex { get; set; }
+        public int ManualSlotIndex { get; set; }
         public int ManualSymbolDelay { get; set; }
-        public object ManualTscIndex { get; set; }
+        public int ManualTscIndex { get; set; }
         public int ModScheme { get; set; }
-        public object ModSchemeAuto { get; set; }
+        public bool ModSchemeAuto { get; set; }
         public int ModSchemeHsr { get; set; }
-        public object ModSchemeHsrAuto { get; set; }
+        public bool ModSchemeHsrAuto { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
         public bool SSyncNonTsc_selectHsrQpskFlag { get; set; }
         public bool SSyncNonTsc_selectNsr16QamFlag { get; set; }

@@ -22,14 +22,14 @@ namespace BriroDor.MAC.Sequencer
         public bool DemodGsmNormalSlot { get; set; }
         public bool DemodGsmSyncSlot { get; set; }
         public bool DemodOscDLSlotFlag { get; set; }
-        public object DiscardThreshold { get; set; }
+        public double DiscardThreshold { get; set; }
         public bool EnableEvoFeatures { get; set; }
         public int FreqEstMethodInTscSyncBlock { get; set; }
         public bool HighSymbolRateModeFlag { get; set; }
         public int HsrPulseShapeFilter { get; set; }
-        public object ManualSlotIndex { get; set; }
+        public int ManualSlotIndex { get; set; }
         public int ManualSymbolDelay { get; set; }
-        public object ManualTscIndex { get; set; }
+        public int ManualTscIndex { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
         public bool SSyncNonTsc_selectHsrQpskFlag { get; set; }
         public bool SSyncNonTsc_selectNsr16QamFlag { get; set; }

@@ -9,7 +9,7 @@ namespace BriroDor.MAC.Sequencer
         public object QpskEvmMeasFilterType { get; set; }
         public bool QpskEvmPreFrequencyEstimationFlag { get; set; }
         public object QpskEvmRefFilterType { get; set; }
-        public object QpskEvmResultIQOffset { get; set; }
+        public double QpskEvmResultIQOffset { get; set; }
         public object QpskEvmResultLengthInSymbol { get; set; }
         public object QpskEvmSamplesPerSymbol { get; set; }
         public BriroDor.MAC.QpskEvmEnum.SpectralInversionType QpskEvmSpectralInversionFlag { get; set; }
@@ -17,7 +17,7 @@ namespace BriroDor.MAC.Sequencer
         public float QpskEvmSymbolRate { get; set; }
         public int QpskEvmSyncMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType QpskFilterShape { get; set; }
-        public object QpskFreqErrorLimit { get; set; }
-        public object QpskRmsEvmLimit { get; set; }
+        public double QpskFreqErrorLimit { get; set; }
+        public double QpskRmsEvmLimit { get; set; }
     }
 }

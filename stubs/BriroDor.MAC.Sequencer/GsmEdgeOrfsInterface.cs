@@ -12,15 +12,15 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.Orfs.ModAverage ModAverageMethod { get; set; }
         public object ModulationOffsetAbsLimitDelta { get; set; }
         public object ModulationOffsetApplyLimitDelta { get; set; }
-        public object ModulationOffsetFrequency { get; set; }
+        public double ModulationOffsetFrequency { get; set; }
         public object ModulationOffsetRbw { get; set; }
         public object ModulationOffsetRelLimitDelta { get; set; }
-        public object ModulationOffsetState { get; set; }
+        public bool ModulationOffsetState { get; set; }
         public object SwitchingOffsetAbsLimitDelta { get; set; }
         public object SwitchingOffsetApplyLimitDelta { get; set; }
-        public object SwitchingOffsetFrequency { get; set; }
+        public double SwitchingOffsetFrequency { get; set; }
         public object SwitchingOffsetRbw { get; set; }
         public object SwitchingOffsetRelLimitDelta { get; set; }
-        public object SwitchingOffsetState { get; set; }
+        public bool SwitchingOffsetState { get; set; }
     }
 }

@@ -4,7 +4,7 @@ namespace BriroDor.MAC.Sequencer
     public class GsmEdgePvtInterface
     {
         public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }
-        public object BurstSearchThreshold { get; set; }
+        public double BurstSearchThreshold { get; set; }
         public BriroDor.MAC.PvT.BurstSyncType BurstSync { get; set; }
         public BriroDor.Types.GsmBurstType BurstType { get; set; }
         public BriroDor.Types.GsmCarrier Carrier { get; set; }
@@ -23,8 +23,8 @@ namespace BriroDor.MAC.Sequencer
         public double ExtraHeadingCaptureTime { get; set; }
         public double ExtraTrailingCaptureTime { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public object GsmPvtDecimateState { get; set; }
-        public object GsmPvtHighSampleRate { get; set; }
+        public bool GsmPvtDecimateState { get; set; }
+        public double GsmPvtHighSampleRate { get; set; }
         public object GsmPvtTOffsetsRefilter { get; set; }
         public double[] GsmPvtTimeOffsets { get; set; }
         public bool HighSymbolRateModeFlag { get; set; }
@@ -35,16 +35,16 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.Types.LimitMaskType LimitMaskType { get; set; }
         public object LimitTest { get; set; }
         public object LowerMaskAbsAmpList { get; set; }
-        public object LowerMaskPoints { get; set; }
+        public int LowerMaskPoints { get; set; }
         public object LowerMaskRelAmpList { get; set; }
         public object LowerMaskTimePointsList { get; set; }
         public BriroDor.Types.GsmManualMethod ManualMethod { get; set; }
         public bool ManualMethodStateOn { get; set; }
         public object ManualModSchemeForHsr { get; set; }
         public object ManualModSchemeForNormal { get; set; }
-        public object MaskRefOffset { get; set; }
-        public object MaskRefPower { get; set; }
-        public object MaskRefPowerAuto { get; set; }
+        public double MaskRefOffset { get; set; }
+        public double MaskRefPower { get; set; }
+        public bool MaskRefPowerAuto { get; set; }
         public Keysight.SA.Data.GsmMaskRefPowerType MaskRefPowerType { get; set; }
         public object MeasMode { get; set; }
         public BriroDor.Types.GsmModSchemeType ModScheme { get; set; }
@@ -52,8 +52,8 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.Types.GsmHsrModSchemeType ModSchemeHsr { get; set; }
         public bool ModSchemeHsrAuto { get; set; }
         public object NoiseFloor { get; set; }
-        public object RequestedCaptureTime { get; set; }
-        public object RfSyncDelay { get; set; }
+        public double RequestedCaptureTime { get; set; }
+        public double RfSyncDelay { get; set; }
         public bool SSyncNonTsc_selectNsrOscDlFlag { get; set; }
         public bool SSyncTsc_selectAccessGmskSlotFlag { get; set; }
         public bool SSyncTsc_selectHb16QamSlotFlag { get; set; }
@@ -79,13 +79,13 @@ namespace BriroDor.MAC.Sequencer
         public string TailBitsNB32QAM_1 { get; set; }
         public string TailBitsNB32QAM_2 { get; set; }
         public object TimeSlot { get; set; }
-        public object TimeSlotStateOn { get; set; }
+        public bool TimeSlotStateOn { get; set; }
         public Keysight.SA.Data.GsmTimeSlotLength TimeslotLength { get; set; }
         public object Tsc { get; set; }
         public object TscStateAutoDet { get; set; }
         public int TscSyncMode { get; set; }
         public object UpperMaskAbsAmpList { get; set; }
-        public object UpperMaskPoints { get; set; }
+        public int UpperMaskPoints { get; set; }
         public object UpperMaskRelAmpList { get; set; }
         public object UpperMaskTimePointsList { get; set; }
         public object UsefulPartRelLimitMaskForHbQam16 { get; set; }

@@ -11,7 +11,7 @@ namespace BriroDor.MAC.Sequencer
         public bool BurstAlignGsmHalfBitOffsetFlag { get; set; }
         public int CarrierMode { get; set; }
         public bool DemodBitsComputeFlag { get; set; }
-        public object DiscardThreshold { get; set; }
+        public double DiscardThreshold { get; set; }
         public bool IqConstellationComputeFlag { get; set; }
         public bool IqOffsetComputeFlag { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }

@@ -8,7 +8,7 @@ namespace BriroDor.MAC.Sequencer
         public float BurstSearchThreshold { get; set; }
         public int CarrierMode { get; set; }
         public bool DemodBitsComputeFlag { get; set; }
-        public object GsmPferDecimateState { get; set; }
+        public bool GsmPferDecimateState { get; set; }
         public bool IqConstellationComputeFlag { get; set; }
         public bool IqOffsetComputeFlag { get; set; }
         public object LimitFreqErrBts { get; set; }
@@ -19,7 +19,7 @@ namespace BriroDor.MAC.Sequencer
         public object LimitPeakPhaseErrMs { get; set; }
         public object LimitRmsPhaseErrBts { get; set; }
         public object LimitRmsPhaseErrMs { get; set; }
-        public object LimitTestState { get; set; }
+        public bool LimitTestState { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
         public int PreTriggerPoints { get; set; }
         public int SyncMode { get; set; }

@@ -4,7 +4,7 @@ namespace BriroDor.MAC.Sequencer
     public class LteCevmFddInterface
     {
         public object BebopHandler { get; set; }
-        public object BerDecoderEnable { get; set; }
+        public bool BerDecoderEnable { get; set; }
         public object BerDecoderIter { get; set; }
         public BriroDor.Types.BerModFormatType BerDecoderModulation { get; set; }
         public int BerDecoderNRB { get; set; }
@@ -12,16 +12,16 @@ namespace BriroDor.MAC.Sequencer
         public bool BerEvmEnable { get; set; }
         public BriroDor.Types.BerFileFormatType BerFileFormat { get; set; }
         public object BerFileIQSeparated { get; set; }
-        public object BerFilePath { get; set; }
+        public string BerFilePath { get; set; }
         public object BerFilename { get; set; }
         public object BerFilenameQ { get; set; }
         public bool BerInitialSyncAuto { get; set; }
-        public object BerOpLength { get; set; }
+        public int BerOpLength { get; set; }
         public BriroDor.Types.BerOperationType BerOperation { get; set; }
         public object BerOsr { get; set; }
         public BriroDor.Types.BerPNDataType BerPNData { get; set; }
-        public object BerPNSyncAuto { get; set; }
-        public object BerPNSyncInitState { get; set; }
+        public bool BerPNSyncAuto { get; set; }
+        public bool BerPNSyncInitState { get; set; }
         public bool EnableBer { get; set; }
     }
 }

@@ -3,17 +3,17 @@ namespace BriroDor.MAC.Sequencer
 {
     public class LteTddPvtInterface
     {
-        public object BTSOffPowerLimit { get; set; }
-        public object InfoBW { get; set; }
-        public object MaxRampDownTime { get; set; }
-        public object MaxRampUpTime { get; set; }
-        public object RampDownEndLevel { get; set; }
-        public object RampDownStartLevel { get; set; }
-        public object RampTimeLength { get; set; }
-        public object RampUpEndLevel { get; set; }
-        public object RampUpStartLevel { get; set; }
-        public object SlotNum { get; set; }
+        public double BTSOffPowerLimit { get; set; }
+        public double InfoBW { get; set; }
+        public double MaxRampDownTime { get; set; }
+        public double MaxRampUpTime { get; set; }
+        public double RampDownEndLevel { get; set; }
+        public double RampDownStartLevel { get; set; }
+        public int RampTimeLength { get; set; }
+        public double RampUpEndLevel { get; set; }
+        public double RampUpStartLevel { get; set; }
+        public int SlotNum { get; set; }
         public int StartSlot { get; set; }
-        public object UEOffPowerLimit { get; set; }
+        public double UEOffPowerLimit { get; set; }
     }
 }

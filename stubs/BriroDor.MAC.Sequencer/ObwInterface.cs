@@ -10,7 +10,7 @@ namespace BriroDor.MAC.Sequencer
         public double ObwOBWPercentagePwr { get; set; }
         public double ObwResolutionBW { get; set; }
         public object ObwResolutionBWType { get; set; }
-        public object ObwSpan { get; set; }
+        public double ObwSpan { get; set; }
         public double ObwVideoBW { get; set; }
         public double Xdb { get; set; }
     }

@@ -7,24 +7,24 @@ namespace BriroDor.MAC.Sequencer
         public int ActiveIDMode { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public int EvmLengthInChips { get; set; }
-        public object MeasDelay { get; set; }
-        public object MeasInterval { get; set; }
-        public BriroDor.MAC.PowerStep.MeasMethodEnum MeasMethod { get; set; }
-        public object MeasOffset { get; set; }
-        public BriroDor.MAC.PowerStep.MeasTypeEnum MeasType { get; set; }
-        public object MessageLength { get; set; }
-        public object OffPowerInterval { get; set; }
-        public object PCGLength { get; set; }
+        public double MeasDelay { get; set; }
+        public double MeasInterval { get; set; }
+        public object MeasMethod { get; set; }
+        public double MeasOffset { get; set; }
+        public object MeasType { get; set; }
+        public int MessageLength { get; set; }
+        public double OffPowerInterval { get; set; }
+        public int PCGLength { get; set; }
         public object PrachNoiseFloor { get; set; }
-        public object PreambleLength { get; set; }
+        public int PreambleLength { get; set; }
         public int PreambleSignature { get; set; }
         public object RRCFilterAlpha { get; set; }
         public float SignalChipRate { get; set; }
         public object SkipRxFilter { get; set; }
-        public BriroDor.MAC.PowerStep.SlotFormatEnum SlotFormat { get; set; }
-        public object SlotOffset { get; set; }
+        public object SlotFormat { get; set; }
+        public double SlotOffset { get; set; }
         public object SyncStartSlot { get; set; }
-        public object SyncStartSlotState { get; set; }
-        public object UplinkLongScramblingCodeNumber { get; set; }
+        public bool SyncStartSlotState { get; set; }
+        public int UplinkLongScramblingCodeNumber { get; set; }
     }
 }

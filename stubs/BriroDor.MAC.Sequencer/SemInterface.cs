@@ -9,10 +9,10 @@ namespace BriroDor.MAC.Sequencer
         public object SemChanPeakRef { get; set; }
         public object SemChanPsdRef { get; set; }
         public object SemChanPwrRef { get; set; }
-        public object SemChanPwrRefState { get; set; }
+        public bool SemChanPwrRefState { get; set; }
         public object SemChanResBw { get; set; }
-        public object SemChanSpan { get; set; }
-        public object SemChanSweepTime { get; set; }
+        public double SemChanSpan { get; set; }
+        public double SemChanSweepTime { get; set; }
         public object SemChanVideoBw { get; set; }
         public bool SemIsWlan { get; set; }
         public BriroDor.MAC.Sem.RefType SemMeasType { get; set; }
@@ -20,7 +20,7 @@ namespace BriroDor.MAC.Sequencer
         public double[] SemOffsetMinMarginFrequency { get; set; }
         public double[] SemOffsetMinMarginLevel { get; set; }
         public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
-        public object SemWlanLimitState { get; set; }
+        public bool SemWlanLimitState { get; set; }
         public object SemWlanRadioStd { get; set; }
     }
 }

@@ -14,7 +14,7 @@ namespace BriroDor.MAC.Sequencer
         public bool Enabled { get; set; }
         public float NumberOfAcquisitions { get; set; }
         public float SequenceIntegrity { get; set; }
-        public int SequencePassFail { get; set; }
+        public double SequencePassFail { get; set; }
         public SequenceDescriptor(object p0, object p1) { }
         public SequenceDescriptor() { }
     }

@@ -19,7 +19,7 @@ namespace BriroDor.MAC.Sequencer
         public bool EvmIncludingIQOffset { get; set; }
         public float FrameTriggerDelayInSeconds { get; set; }
         public bool FrameTriggerOn { get; set; }
-        public object FreqErrorLimit { get; set; }
+        public double FreqErrorLimit { get; set; }
         public int FrequencyReference { get; set; }
         public int MidambleShiftMode { get; set; }
         public int MidambleShiftPowerMode { get; set; }
@@ -29,12 +29,12 @@ namespace BriroDor.MAC.Sequencer
         public int[] ModFormatUserEntryV { get; set; }
         public bool NoPilot { get; set; }
         public bool Normalize { get; set; }
-        public object PeakCdeLimit { get; set; }
-        public object PeakEvmLimit { get; set; }
+        public double PeakCdeLimit { get; set; }
+        public double PeakEvmLimit { get; set; }
         public float[] PhaseRotateCodeChannelEntryV { get; set; }
         public bool PhaseRotateEstimateFlag { get; set; }
-        public object RhoLimit { get; set; }
-        public object RmsEvmLimit { get; set; }
+        public double RhoLimit { get; set; }
+        public double RmsEvmLimit { get; set; }
         public float SignalChipRate { get; set; }
         public bool SpectralInversion { get; set; }
         public int SpreadCodeLen { get; set; }

@@ -12,11 +12,11 @@ namespace BriroDor.MAC.Sequencer
         public object AverageType { get; set; }
         public bool BebopDemod { get; set; }
         public double[] CustomLowMaskAbs { get; set; }
-        public object CustomLowMaskPoints { get; set; }
+        public int CustomLowMaskPoints { get; set; }
         public double[] CustomLowMaskRel { get; set; }
         public double[] CustomLowMaskTime { get; set; }
         public double[] CustomUpMaskAbs { get; set; }
-        public object CustomUpMaskPoints { get; set; }
+        public int CustomUpMaskPoints { get; set; }
         public double[] CustomUpMaskRel { get; set; }
         public double[] CustomUpMaskTime { get; set; }
         public bool Decimation { get; set; }
@@ -38,12 +38,12 @@ namespace BriroDor.MAC.Sequencer
         public object NoiseFloor { get; set; }
         public float[] PhaseRotateCodeChannelEntryV { get; set; }
         public bool PhaseRotateEstimateFlag { get; set; }
-        public object PointsInResultTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
         public bool RrcFilterIsUsed { get; set; }
-        public object SlotNum { get; set; }
+        public int SlotNum { get; set; }
         public bool SpectralInversion { get; set; }
         public int StartSlot { get; set; }
-        public object TDSCDMAMultiCarrierFilterOn { get; set; }
+        public bool TDSCDMAMultiCarrierFilterOn { get; set; }
         public object TdscdmaBaseMidAmbleID { get; set; }
         public object TdscdmaDLPilotID { get; set; }
         public int TdscdmaMaxUserNum { get; set; }

@@ -17,7 +17,7 @@ namespace BriroDor.MAC.Sequencer
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
         public object DemodBitsPackMode { get; set; }
-        public object DesiredSlotIndex { get; set; }
+        public int DesiredSlotIndex { get; set; }
         public object DisableFrequencyCompensation { get; set; }
         public object DisablePhaseCompensation { get; set; }
         public bool DisableSlotBySlotFreqCompen { get; set; }
@@ -31,14 +31,14 @@ namespace BriroDor.MAC.Sequencer
         public int IorQBurst { get; set; }
         public int MaximumCodeLevel { get; set; }
         public object MeasResultsType { get; set; }
-        public object MichCodeEnable { get; set; }
-        public object MichCodeIndex { get; set; }
+        public bool MichCodeEnable { get; set; }
+        public int MichCodeIndex { get; set; }
         public int MinimumCodeLevelDownlink { get; set; }
         public int MinimumCodeLevelUplink { get; set; }
         public int ModFormatIDMode { get; set; }
         public float[] ModFormatUserEntryV { get; set; }
         public bool MultiCarrierFilter { get; set; }
-        public object PichCodeIndex { get; set; }
+        public int PichCodeIndex { get; set; }
         public int PowerBurst { get; set; }
         public int PreambleSignature { get; set; }
         public string RadioLink { get; set; }
@@ -49,7 +49,7 @@ namespace BriroDor.MAC.Sequencer
         public float SignalChipRate { get; set; }
         public object SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
-        public object SuppressSCHFlag { get; set; }
+        public bool SuppressSCHFlag { get; set; }
         public int SymbolBasedSyncCodeIndex { get; set; }
         public int SymbolBasedSyncCodeLevel { get; set; }
         public int SyncConfig { get; set; }
@@ -61,7 +61,7 @@ namespace BriroDor.MAC.Sequencer
         public object TDPCHUserEntryValue { get; set; }
         public int TFCIWordInput { get; set; }
         public object UplinkDpchConfigType { get; set; }
-        public object UplinkLongScramblingCodeNumber { get; set; }
-        public object UseMultiChannelEstimator { get; set; }
+        public int UplinkLongScramblingCodeNumber { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
     }
 }

@@ -22,7 +22,7 @@ namespace BriroDor.MAC.Sequencer
         public bool WcdmaRhoEnableMultiChannelTimingCompensation { get; set; }
         public bool WcdmaRhoEvmIncludingIQOffset { get; set; }
         public bool WcdmaRhoFineTimingFlag { get; set; }
-        public object WcdmaRhoFreqErrorLimit { get; set; }
+        public double WcdmaRhoFreqErrorLimit { get; set; }
         public int WcdmaRhoHSDPCCHBurst { get; set; }
         public int WcdmaRhoIorQBurst { get; set; }
         public int WcdmaRhoMaximumCodeLevel { get; set; }
@@ -31,13 +31,13 @@ namespace BriroDor.MAC.Sequencer
         public int WcdmaRhoModFormatIDMode { get; set; }
         public float[] WcdmaRhoModFormatUserEntryV { get; set; }
         public bool WcdmaRhoMultiCarrierFilter { get; set; }
-        public object WcdmaRhoPeakCdeLimit { get; set; }
-        public object WcdmaRhoPeakEvmLimit { get; set; }
+        public double WcdmaRhoPeakCdeLimit { get; set; }
+        public double WcdmaRhoPeakEvmLimit { get; set; }
         public int WcdmaRhoPowerBurst { get; set; }
         public int WcdmaRhoPreambleSignature { get; set; }
         public string WcdmaRhoRadioLink { get; set; }
-        public object WcdmaRhoRhoLimit { get; set; }
-        public object WcdmaRhoRmsEvmLimit { get; set; }
+        public double WcdmaRhoRhoLimit { get; set; }
+        public double WcdmaRhoRmsEvmLimit { get; set; }
         public bool WcdmaRhoRunSCHProjection { get; set; }
         public int WcdmaRhoSCCPCHCodeIndex { get; set; }
         public int WcdmaRhoSCCPCHCodeLevel { get; set; }

@@ -6,6 +6,6 @@ namespace BriroDor.MAC.SpectralFlatnessBebopHandler
         public static object AUTO { get; set; }
         public static object None { get; set; }
         public static object PointsPerBin { get; set; }
-        public static object ResultsLength { get; set; }
+        public static int ResultsLength { get; set; }
     }
 }

@@ -4,40 +4,40 @@ namespace BriroDor.MAC.SpuriousEmission
     public class RangeParameters
     {
         public BriroDor.MAC.SpuriousEmission.RangeParameters Clone() { return default; }
-        public object AbsStartLimit { get; set; }
-        public object AbsStopLimit { get; set; }
-        public object AmpCorRangeNum { get; set; }
+        public double AbsStartLimit { get; set; }
+        public double AbsStopLimit { get; set; }
+        public int AmpCorRangeNum { get; set; }
         public bool AutoAttenuationMode { get; set; }
         public bool AutoPreampMode { get; set; }
         public object AutoSweepTimeRule { get; set; }
         public object Detector1 { get; set; }
         public object Detector2 { get; set; }
         public bool ElecAttBypass { get; set; }
-        public object ElecAtten { get; set; }
+        public double ElecAtten { get; set; }
         public double FftWidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterType { get; set; }
-        public object IfGainAuto { get; set; }
+        public bool IfGainAuto { get; set; }
         public object IfGainHigh { get; set; }
         public bool IsAmpCorGroupBreak { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public int MaxSpuriousNumber { get; set; }
         public object MeasTimeMode { get; set; }
-        public object MechAtten { get; set; }
+        public double MechAtten { get; set; }
         public double MechAttenuation { get; set; }
         public object PeakExcursion { get; set; }
-        public object PeakThreshold { get; set; }
+        public double PeakThreshold { get; set; }
         public double Points { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object RFInputPowerRange { get; set; }
         public int RangeEndPointIndex { get; set; }
         public int RangeLogPercent { get; set; }
         public int RangeNumber { get; set; }
-        public object ResolutionBW { get; set; }
+        public double ResolutionBW { get; set; }
         public object ResolutionBWMode { get; set; }
         public object ResolutionBandwith { get; set; }
         public object ScanPointsMode { get; set; }
         public object ScanTimeMode { get; set; }
-        public object SecondInputAtten { get; set; }
+        public double SecondInputAtten { get; set; }
         public double StartFrequency { get; set; }
         public bool StepAutoRules { get; set; }
         public double StepSize { get; set; }
@@ -46,10 +46,10 @@ namespace BriroDor.MAC.SpuriousEmission
         public int SubrangeCount { get; set; }
         public object SweepModeAutoRule { get; set; }
         public double SweepTime { get; set; }
-        public object SweepTimeAuto { get; set; }
+        public bool SweepTimeAuto { get; set; }
         public BriroDor.Types.AverageType VbwAvgType { get; set; }
         public object VbwAvgTypeMode { get; set; }
-        public object VideoBandwidth { get; set; }
+        public double VideoBandwidth { get; set; }
         public RangeParameters() { }
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.MAC.WcdmaDemodCommon
 {
     public class SaveRecallFlag
     {
-        public static object State { get; set; }
+        public static bool State { get; set; }
     }
 }

@@ -7,5 +7,70 @@ namespace BriroDor.MAC
         {
             QNaN,
         }
+        public event System.EventHandler Completed;
+        public event System.EventHandler NewData;
+        public event System.EventHandler NewNoiseData;
+        public event System.EventHandler SyncTraceReady;
+        public event System.EventHandler ZeroSpanTraceReady;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public bool AcpParametersInLegacyMode { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandlerIQ { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public int AverageCounter { get; set; }
+        public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
+        public int AverageNumber { get; set; }
+        public BriroDor.MAC.AverageTypeSelection[] AverageType { get; set; }
+        public double[] BoundaryFrequencyArray { get; set; }
+        public double CenterFrequency { get; set; }
+        public System.Collections.Generic.IEnumerable<BriroDor.MAC.AcpChannelParameters> ChannelParametersTable { get; set; }
+        public System.Collections.Generic.IEnumerable<BriroDor.MAC.AcpChannelResults> ChannelResultsTable { get; set; }
+        public int DataAmount { get; set; }
+        public bool Enabled { get; set; }
+        public System.Collections.Generic.List<object> ErrorStatus { get; set; }
+        public double ExternalAtten { get; set; }
+        public double FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public object FpowRbwMode { get; set; }
+        public int IFGainOffset { get; set; }
+        public BriroDor.MAC.Aclr.InvalidValueType InvalidValueTypeSelection { get; set; }
+        public object LOMode { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public object MeasurementMethod { get; set; }
+        public bool NeedGateSupport { get; set; }
+        public double NoiseBandwidth { get; set; }
+        public object NoiseCorrection { get; set; }
+        public bool NoiseCorrections { get; set; }
+        public bool NoiseCorrectionsAdaptive { get; set; }
+        public bool NoisePowAcqNeeded { get; set; }
+        public int NumberOfValidPoints { get; set; }
+        public double OffsetGateDelay { get; set; }
+        public object PhaseNoiseOpt { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public BriroDor.MAC.AclrPowerRefTypeSelection PowerRefType { get; set; }
+        public double PowerReference { get; set; }
+        public double PsdReference { get; set; }
+        public bool ReferenceAutoMode { get; set; }
+        public double ReferenceCarrierPSD { get; set; }
+        public double ReferenceCarrierPower { get; set; }
+        public System.Collections.Generic.IDictionary<object, Keysight.SA.Data.IReferenceCollector> ReferenceCollectors { get; set; }
+        public bool SignalIdActive { get; set; }
+        public System.Collections.Generic.IEnumerable<float> SpectrumTrace { get; set; }
+        public System.Collections.Generic.IEnumerable<float> SpectrumTrace2 { get; set; }
+        public System.Collections.Generic.IEnumerable<float> SpectrumTrace3 { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public object SupportSteppedBucket { get; set; }
+        public object SyncTrace { get; set; }
+        public double TotalCarrierPSD { get; set; }
+        public double TotalCarrierPower { get; set; }
+        public object[] TraceUpdateOn { get; set; }
+        public double ZeroSpanSweepTime { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ZeroSpanTrace { get; set; }
     }
 }

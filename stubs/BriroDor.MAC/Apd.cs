@@ -19,24 +19,24 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> ApdXTrace { get; set; }
-        public object ApdYTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ApdYTrace { get; set; }
         public int CenterAmptd { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public object FilterShape { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MeasurementTime { get; set; }
-        public object MechAttenuation { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public double MeasurementTime { get; set; }
+        public double MechAttenuation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public object PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public object SetupOnly { get; set; }
         public bool SingleCapture { get; set; }
         public object StatusBits { get; set; }

@@ -6,8 +6,8 @@ namespace BriroDor.MAC
         public class MeasFlow
         {
             public static object MeasAudioDistortion { get; set; }
-            public static object MeasAudioFreq { get; set; }
-            public static object MeasAudioLevel { get; set; }
+            public static double MeasAudioFreq { get; set; }
+            public static double MeasAudioLevel { get; set; }
         }
     }
 }

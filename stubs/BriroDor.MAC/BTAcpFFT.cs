@@ -14,8 +14,8 @@ namespace BriroDor.MAC
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public object AverageCount { get; set; }
-        public object AverageNumber { get; set; }
+        public int AverageCount { get; set; }
+        public int AverageNumber { get; set; }
         public object AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
@@ -30,36 +30,36 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqr { get; set; }
         public object FftMeasMethod { get; set; }
-        public object FftOverlapFactor { get; set; }
+        public double FftOverlapFactor { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public object IQ_Data_dBm { get; set; }
+        public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public object Impedance { get; set; }
         public object IqRawData { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }
         public double MechAttenuation { get; set; }
-        public object Neg1MHzTxPower { get; set; }
+        public double Neg1MHzTxPower { get; set; }
         public object PlatformDatabase { get; set; }
-        public object Pos1MHzTxPower { get; set; }
+        public double Pos1MHzTxPower { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object RFCenterFrequency { get; set; }
+        public double RFCenterFrequency { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }
-        public object StartFrequency { get; set; }
+        public double StartFrequency { get; set; }
         public object StatusBits { get; set; }
         public int TotalChannel { get; set; }
-        public object TxFrequency { get; set; }
-        public object TxRefIndex { get; set; }
-        public object TxRefPower { get; set; }
+        public double TxFrequency { get; set; }
+        public int TxRefIndex { get; set; }
+        public double TxRefPower { get; set; }
         public object VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }
     }

@@ -9,16 +9,16 @@ namespace BriroDor.MAC
         public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
         public System.Collections.Hashtable CalcEngineOutputData { get; set; }
         public double CaptureMargin { get; set; }
-        public object IsAllocated { get; set; }
+        public bool IsAllocated { get; set; }
         public bool IsLteEqFreqPerSlotActive { get; set; }
         public bool IsMaster { get; set; }
         public bool IsRawMainTimeActive { get; set; }
-        public object MaxRbIndex { get; set; }
+        public int MaxRbIndex { get; set; }
         public System.Collections.Hashtable NonBebopParameterData { get; set; }
         public System.Collections.Hashtable ParameterData { get; set; }
         public int RunNumber { get; set; }
         public BriroDor.Types.MsrBopConfiguration ThreadOutputDataKey { get; set; }
-        public object TimeScaleFactor { get; set; }
+        public double TimeScaleFactor { get; set; }
         public object TriggerSource { get; set; }
         public BebopCalcEngineNBIoT() { }
     }

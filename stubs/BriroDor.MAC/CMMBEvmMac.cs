@@ -15,11 +15,11 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public object[] ByteInterleaveMode { get; set; }
         public char CMMBSampleInterval { get; set; }
         public object CaptureBuffer { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public double[] ChanFreqV { get; set; }
         public float ClockAdjust { get; set; }
         public object ContPilotEVM { get; set; }
@@ -34,26 +34,26 @@ namespace BriroDor.MAC
         public bool DetcTrigDelay { get; set; }
         public object EVM { get; set; }
         public object EVMMeasType { get; set; }
-        public object EVMVsCarrierV { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public double[] EVMVsCarrierV { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
-        public object EqOn { get; set; }
+        public bool EqOn { get; set; }
         public object FreqErr { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public object[] ImpulseResponseV { get; set; }
         public object InvalidLCH { get; set; }
         public object InvalidSlot { get; set; }
         public object InvalidSlotFirst { get; set; }
         public object IqRawDataV { get; set; }
-        public object IsFrameSync { get; set; }
+        public bool IsFrameSync { get; set; }
         public bool IsLimitFreeRun { get; set; }
         public int LCHIndex { get; set; }
         public object[] LCHLen { get; set; }
-        public object LCHNum { get; set; }
+        public int LCHNum { get; set; }
         public object[] LCHStart { get; set; }
         public object[] LDPCCodeRate { get; set; }
         public object LOMode { get; set; }
@@ -63,25 +63,25 @@ namespace BriroDor.MAC
         public float[] MERvsSlotV { get; set; }
         public object MagErr { get; set; }
         public int[] MeasuredV { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public bool MirrorSpectrumFlag { get; set; }
         public int ModFormat { get; set; }
         public object[] ModType { get; set; }
         public int NumDemodSymbols { get; set; }
         public object PeakEVM { get; set; }
-        public object PeakEVMIndex { get; set; }
+        public int PeakEVMIndex { get; set; }
         public object PeakMER { get; set; }
-        public object PeakMERIndex { get; set; }
+        public int PeakMERIndex { get; set; }
         public object PeakMagErr { get; set; }
-        public object PeakMagErrIndex { get; set; }
+        public int PeakMagErrIndex { get; set; }
         public object PeakPhaseErr { get; set; }
-        public object PeakPhaseErrIndex { get; set; }
+        public int PeakPhaseErrIndex { get; set; }
         public object PhaseErr { get; set; }
         public object PreAmpMode { get; set; }
         public object QE { get; set; }
         public object[] RSCodeRate { get; set; }
         public int[] ReferenceV { get; set; }
-        public object RegionIndex { get; set; }
+        public int RegionIndex { get; set; }
         public double SamplingFrequency { get; set; }
         public object ScatPilotEVM { get; set; }
         public object ScatPilotMER { get; set; }
@@ -93,7 +93,7 @@ namespace BriroDor.MAC
         public int TimeSlotLen { get; set; }
         public int TimeSlotStart { get; set; }
         public double TimingSkew { get; set; }
-        public object TransIndex { get; set; }
+        public int TransIndex { get; set; }
         public double TrigDelayComp { get; set; }
         public object TriggerDelayCalc { get; set; }
         public bool UsePreSelector { get; set; }

@@ -13,51 +13,51 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public void Setup() { }
         public void SetupCcdfEngine() { }
-        public object AcquisitionPoints { get; set; }
+        public int AcquisitionPoints { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public object AveragePower { get; set; }
-        public object AveragePowerPercent { get; set; }
+        public double AveragePowerPercent { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object CcdfTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CcdfTrace { get; set; }
         public object CurrentCounts { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DisplayMargin { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public double DisplayMargin { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public bool EvdoMode { get; set; }
         public double[] ExpectSlotStartTime { get; set; }
         public double[] ExpectSlotWidthTime { get; set; }
         public double ExternalAtten { get; set; }
-        public object GaussTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> GaussTrace { get; set; }
         public object HwDataHandler { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public int IFGain { get; set; }
         public object IFPathSelectionScheme { get; set; }
-        public object IFTypeAuto { get; set; }
-        public object IQ_Data_MagSqr { get; set; }
+        public bool IFTypeAuto { get; set; }
+        public double[] IQ_Data_MagSqr { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MeasInterval { get; set; }
-        public object MeasOffset { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MeasInterval { get; set; }
+        public double MeasOffset { get; set; }
+        public double MechAttenuation { get; set; }
         public int NoiseFloor { get; set; }
-        public object OneHundredthPercetPower { get; set; }
-        public object OnePercentPower { get; set; }
-        public object OneTenthPercentPower { get; set; }
-        public object OneThousandthPercentPower { get; set; }
+        public double OneHundredthPercetPower { get; set; }
+        public double OnePercentPower { get; set; }
+        public double OneTenthPercentPower { get; set; }
+        public double OneThousandthPercentPower { get; set; }
         public object PeakResPower { get; set; }
-        public object PhysicsServerLocation { get; set; }
-        public object PipelinedAcqEnabled { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
         public object PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
-        public object RawData { get; set; }
-        public object SampleInterval { get; set; }
-        public object SecondInputAttenuation { get; set; }
-        public object SlotNum { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double[] RawData { get; set; }
+        public double SampleInterval { get; set; }
+        public double SecondInputAttenuation { get; set; }
+        public int SlotNum { get; set; }
         public double[] SlotStartTime { get; set; }
         public double[] SlotWidthTime { get; set; }
         public double SpectrumTrace { get; set; }
@@ -66,9 +66,9 @@ namespace BriroDor.MAC
         public bool TDMode { get; set; }
         public object TargetCounts { get; set; }
         public bool TddlteMode { get; set; }
-        public object TenPercentPower { get; set; }
-        public object TenThousandthPercentPower { get; set; }
-        public object TriggerDiffTime { get; set; }
+        public double TenPercentPower { get; set; }
+        public double TenThousandthPercentPower { get; set; }
+        public double TriggerDiffTime { get; set; }
         public object TriggerSource { get; set; }
     }
 }

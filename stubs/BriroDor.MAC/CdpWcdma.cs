@@ -14,110 +14,110 @@ namespace BriroDor.MAC
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
-        public object ActiveStateVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ActiveStateVr { get; set; }
         public int ActualAcquisitionPointsSr { get; set; }
         public float Alpha { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public int AnalysisMode { get; set; }
-        public object AvgActivePowerSr { get; set; }
-        public object AvgChanPowerSr { get; set; }
-        public object AvgInactivePowerSr { get; set; }
+        public double AvgActivePowerSr { get; set; }
+        public double AvgChanPowerSr { get; set; }
+        public double AvgInactivePowerSr { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public object CaptureBuffer { get; set; }
         public float ChannelAnalysisPhaseOffset { get; set; }
-        public object ChannelCdeSr { get; set; }
-        public object ChannelTypeSr { get; set; }
-        public object ChipPowerVr { get; set; }
-        public object CodeDomainErrorVr { get; set; }
+        public double ChannelCdeSr { get; set; }
+        public double ChannelTypeSr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ChipPowerVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainErrorVr { get; set; }
         public double[] CodeDomainPowerVr { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public object Composite { get; set; }
-        public object CompositeOffCodeLevel { get; set; }
-        public object CorrectedIqVr { get; set; }
+        public double CompositeOffCodeLevel { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedIqVr { get; set; }
         public object DataSource { get; set; }
         public int DemodAnalysisCodeIndex { get; set; }
         public int DemodAnalysisCodeLevel { get; set; }
         public string DemodAnalysisIQPart { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
-        public object DemodBitsAllVr { get; set; }
-        public object DemodBitsIorQVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsAllVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsIorQVr { get; set; }
         public object DemodBitsPackMode { get; set; }
-        public object DemodBitsPackedVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsPackedVr { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodBitsVr { get; set; }
         public object DemodExecutionMode { get; set; }
         public object DemodFlowMode { get; set; }
-        public object DesiredSlotIndex { get; set; }
+        public int DesiredSlotIndex { get; set; }
         public object DisableFrequencyCompensation { get; set; }
         public object DisablePhaseCompensation { get; set; }
         public bool DisableSlotBySlotFreqCompen { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public int DownlinkPrimaryScramblingCodeNoDetected { get; set; }
         public int DownlinkPrimaryScramblingCodeNumber { get; set; }
-        public object DpcchBetaMeasuredSr { get; set; }
-        public object DpcchBetaNominalSr { get; set; }
-        public object DpcchPowerSr { get; set; }
-        public object Dpdch1CodeLevelSr { get; set; }
-        public object Dpdch1CodeNumberSr { get; set; }
-        public object Dpdch2CodeLevelSr { get; set; }
-        public object Dpdch2CodeNumberSr { get; set; }
-        public object Dpdch3CodeLevelSr { get; set; }
-        public object Dpdch3CodeNumberSr { get; set; }
-        public object Dpdch4CodeLevelSr { get; set; }
-        public object Dpdch4CodeNumberSr { get; set; }
-        public object Dpdch5CodeLevelSr { get; set; }
-        public object Dpdch5CodeNumberSr { get; set; }
-        public object Dpdch6CodeLevelSr { get; set; }
-        public object Dpdch6CodeNumberSr { get; set; }
-        public object DpdchBeta1MeasuredSr { get; set; }
-        public object DpdchBeta2MeasuredSr { get; set; }
-        public object DpdchBeta3MeasuredSr { get; set; }
-        public object DpdchBeta4MeasuredSr { get; set; }
-        public object DpdchBeta5MeasuredSr { get; set; }
-        public object DpdchBeta6MeasuredSr { get; set; }
-        public object DpdchBetaNominalSr { get; set; }
-        public object EDpcchBetaMeasuredSr { get; set; }
-        public object EDpcchBetaNominalSr { get; set; }
-        public object EDpdch1ICodeLevelSr { get; set; }
-        public object EDpdch1ICodeNumberSr { get; set; }
-        public object EDpdch1QCodeLevelSr { get; set; }
-        public object EDpdch1QCodeNumberSr { get; set; }
-        public object EDpdch2ICodeLevelSr { get; set; }
-        public object EDpdch2ICodeNumberSr { get; set; }
-        public object EDpdch2QCodeLevelSr { get; set; }
-        public object EDpdch2QCodeNumberSr { get; set; }
-        public object EDpdchBeta1IMeasuredSr { get; set; }
-        public object EDpdchBeta1QMeasuredSr { get; set; }
-        public object EDpdchBeta2IMeasuredSr { get; set; }
-        public object EDpdchBeta2QMeasuredSr { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
-        public object EnableEHSPAFeatures { get; set; }
+        public double DpcchBetaMeasuredSr { get; set; }
+        public double DpcchBetaNominalSr { get; set; }
+        public double DpcchPowerSr { get; set; }
+        public double Dpdch1CodeLevelSr { get; set; }
+        public double Dpdch1CodeNumberSr { get; set; }
+        public double Dpdch2CodeLevelSr { get; set; }
+        public double Dpdch2CodeNumberSr { get; set; }
+        public double Dpdch3CodeLevelSr { get; set; }
+        public double Dpdch3CodeNumberSr { get; set; }
+        public double Dpdch4CodeLevelSr { get; set; }
+        public double Dpdch4CodeNumberSr { get; set; }
+        public double Dpdch5CodeLevelSr { get; set; }
+        public double Dpdch5CodeNumberSr { get; set; }
+        public double Dpdch6CodeLevelSr { get; set; }
+        public double Dpdch6CodeNumberSr { get; set; }
+        public double DpdchBeta1MeasuredSr { get; set; }
+        public double DpdchBeta2MeasuredSr { get; set; }
+        public double DpdchBeta3MeasuredSr { get; set; }
+        public double DpdchBeta4MeasuredSr { get; set; }
+        public double DpdchBeta5MeasuredSr { get; set; }
+        public double DpdchBeta6MeasuredSr { get; set; }
+        public double DpdchBetaNominalSr { get; set; }
+        public double EDpcchBetaMeasuredSr { get; set; }
+        public double EDpcchBetaNominalSr { get; set; }
+        public double EDpdch1ICodeLevelSr { get; set; }
+        public double EDpdch1ICodeNumberSr { get; set; }
+        public double EDpdch1QCodeLevelSr { get; set; }
+        public double EDpdch1QCodeNumberSr { get; set; }
+        public double EDpdch2ICodeLevelSr { get; set; }
+        public double EDpdch2ICodeNumberSr { get; set; }
+        public double EDpdch2QCodeLevelSr { get; set; }
+        public double EDpdch2QCodeNumberSr { get; set; }
+        public double EDpdchBeta1IMeasuredSr { get; set; }
+        public double EDpdchBeta1QMeasuredSr { get; set; }
+        public double EDpdchBeta2IMeasuredSr { get; set; }
+        public double EDpdchBeta2QMeasuredSr { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool EnableEHSPAFeatures { get; set; }
         public bool EnableHSDPAFeatures { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
         public bool Enabled { get; set; }
         public bool EqualizerOn { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public bool FineTimingFlag { get; set; }
         public int FirstPcgIndex { get; set; }
-        public object FirstSlotNumChSr { get; set; }
+        public double FirstSlotNumChSr { get; set; }
         public int HSDPCCHBurst { get; set; }
-        public object HsDpcchBetaMeasuredSr { get; set; }
-        public object HsDpcchBetaNominalSr { get; set; }
-        public object HsDpcchCodeIqPhaseSr { get; set; }
-        public object HsDpcchCodeLevelSr { get; set; }
-        public object HsDpcchCodeNumberSr { get; set; }
-        public object IChanAvgActivePowerSr { get; set; }
-        public object IChanAvgInactivePowerSr { get; set; }
-        public object IChanMaxInactivePowerSr { get; set; }
-        public object IFBW { get; set; }
+        public double HsDpcchBetaMeasuredSr { get; set; }
+        public double HsDpcchBetaNominalSr { get; set; }
+        public double HsDpcchCodeIqPhaseSr { get; set; }
+        public double HsDpcchCodeLevelSr { get; set; }
+        public double HsDpcchCodeNumberSr { get; set; }
+        public double IChanAvgActivePowerSr { get; set; }
+        public double IChanAvgInactivePowerSr { get; set; }
+        public double IChanMaxInactivePowerSr { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
         public int IorQBurst { get; set; }
@@ -125,13 +125,13 @@ namespace BriroDor.MAC
         public bool IsPassOnPostProcess { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MaxActivePowerSr { get; set; }
-        public object MaxInactivePowerSr { get; set; }
+        public double MaxActivePowerSr { get; set; }
+        public double MaxInactivePowerSr { get; set; }
         public int MaximumCodeLevel { get; set; }
         public object MeasType { get; set; }
-        public object MechAttenuation { get; set; }
-        public object MichCodeEnable { get; set; }
-        public object MichCodeIndex { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool MichCodeEnable { get; set; }
+        public int MichCodeIndex { get; set; }
         public int MinimumCodeLevelDownlink { get; set; }
         public int MinimumCodeLevelUplink { get; set; }
         public bool MirrorSpectrumOn { get; set; }
@@ -139,52 +139,52 @@ namespace BriroDor.MAC
         public int ModFormatIDModeChannel { get; set; }
         public float[] ModFormatUserEntryV { get; set; }
         public Keysight.SA.Data.NextBopModFormatType ModFormatUserEntryValue { get; set; }
-        public object ModSchemeSlotVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ModSchemeSlotVr { get; set; }
         public int ModSchemeSr { get; set; }
         public bool MultiCarrierFilter { get; set; }
-        public object NumOfActiveChannelsSr { get; set; }
-        public object NumPilotBitsSr { get; set; }
-        public object PSchPowerSr { get; set; }
+        public double NumOfActiveChannelsSr { get; set; }
+        public double NumPilotBitsSr { get; set; }
+        public double PSchPowerSr { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
-        public object PichCodeIndex { get; set; }
-        public object PilotPowerSr { get; set; }
+        public int PichCodeIndex { get; set; }
+        public double PilotPowerSr { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public int PowerBurst { get; set; }
         public object PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
-        public object PreambleSignatureSr { get; set; }
-        public object QChanAvgActivePowerSr { get; set; }
-        public object QChanAvgInactivePowerSr { get; set; }
-        public object QChanMaxInactivePowerSr { get; set; }
+        public double PreambleSignatureSr { get; set; }
+        public double QChanAvgActivePowerSr { get; set; }
+        public double QChanAvgInactivePowerSr { get; set; }
+        public double QChanMaxInactivePowerSr { get; set; }
         public string RadioLink { get; set; }
         public int SCCPCHCodeIndex { get; set; }
         public int SCCPCHCodeLevel { get; set; }
-        public object SSchPowerSr { get; set; }
+        public double SSchPowerSr { get; set; }
         public double SampleRateSr { get; set; }
         public double SamplingFrequency { get; set; }
-        public object ScramblerAutoDetectionFlag { get; set; }
+        public bool ScramblerAutoDetectionFlag { get; set; }
         public float SignalChipRate { get; set; }
         public object SkipRxFilter { get; set; }
         public Keysight.Ccl.Api.UI.ListValue SlotHarqCqiVr { get; set; }
         public bool SpectralInversion { get; set; }
         public object StatusBits { get; set; }
-        public object SuppressSCHFlag { get; set; }
+        public bool SuppressSCHFlag { get; set; }
         public int SymbolBasedSyncCodeIndex { get; set; }
         public int SymbolBasedSyncCodeLevel { get; set; }
-        public object SymbolEvmPeakSr { get; set; }
-        public object SymbolEvmRmsSr { get; set; }
-        public object SymbolEvmVr { get; set; }
-        public object SymbolMagErrorSr { get; set; }
-        public object SymbolMagErrorVr { get; set; }
-        public object SymbolPhaseErrorSr { get; set; }
-        public object SymbolPhaseErrorVr { get; set; }
-        public object SymbolPowerVr { get; set; }
-        public object SymbolRateVr { get; set; }
-        public object SymbolWidthVr { get; set; }
+        public double SymbolEvmPeakSr { get; set; }
+        public double SymbolEvmRmsSr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmVr { get; set; }
+        public double SymbolMagErrorSr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolMagErrorVr { get; set; }
+        public double SymbolPhaseErrorSr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolPhaseErrorVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolPowerVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolRateVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolWidthVr { get; set; }
         public int SyncConfig { get; set; }
         public int SyncModeSelectionDownlink { get; set; }
         public int SyncModeSelectionUplink { get; set; }
@@ -196,13 +196,13 @@ namespace BriroDor.MAC
         public object TDpchSr { get; set; }
         public object THsDpcchSr { get; set; }
         public BriroDor.MAC.WcdmaTestModelEntry.TestModelIdOf3gpp TestModelId { get; set; }
-        public object TotalActivePowerSr { get; set; }
+        public double TotalActivePowerSr { get; set; }
         public int TotalNumSlots { get; set; }
-        public object TotalPowerByCdpSr { get; set; }
-        public object TotalPowerByChipSr { get; set; }
+        public double TotalPowerByCdpSr { get; set; }
+        public double TotalPowerByChipSr { get; set; }
         public object UplinkDpchConfig { get; set; }
-        public object UplinkLongScramblingCodeNumber { get; set; }
-        public object UseMultiChannelEstimator { get; set; }
+        public int UplinkLongScramblingCodeNumber { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

@@ -5,9 +5,55 @@ namespace BriroDor.MAC
     {
         public class InfoPerCarrier
         {
-            public InfoPerCarrier(bool p0, double p1, double p2, int p3) { }
-            public InfoPerCarrier(bool p0, object p1, object p2, double p3, object p4, object p5, object p6, int p7, int p8) { }
+            public InfoPerCarrier(bool p0, double p1, double p2, double p3, bool p4, double p5, double p6, int p7, int p8) { }
             public InfoPerCarrier() { }
         }
+        public event System.EventHandler Completed;
+        public event System.EventHandler SyncTraceReady;
+        public event System.EventHandler ZeroSpanTraceReady;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public int AverageCounter { get; set; }
+        public bool AverageState { get; set; }
+        public object AverageType { get; set; }
+        public int AvgHoldNumber { get; set; }
+        public double CenterFrequency { get; set; }
+        public double ChannelPowerResult { get; set; }
+        public int DataAmount { get; set; }
+        public bool DataValid { get; set; }
+        public bool EnablePeakDensityPerMHz { get; set; }
+        public bool Enabled { get; set; }
+        public System.Collections.Generic.IList<BriroDor.MAC.ChannelPower.InfoPerCarrier> InfoPerCarrierCollection { get; set; }
+        public double IntegrationBW { get; set; }
+        public bool IsWlanMode { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public bool MultiCarrierMeasEnabled { get; set; }
+        public double NoiseBwRatio { get; set; }
+        public int NumberOfCarriers { get; set; }
+        public int NumberOfFormats { get; set; }
+        public object PhaseNoiseOpt { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public double PowerSpecralDensityResult { get; set; }
+        public double ResolutionBW { get; set; }
+        public bool SignalIdActive { get; set; }
+        public double Span { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public object SupportSteppedBucket { get; set; }
+        public object SyncTrace { get; set; }
+        public bool TriggerAutoState { get; set; }
+        public double TriggerAutoTime { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public object WlanRadioStd { get; set; }
+        public double ZeroSpanSweepTime { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ZeroSpanTrace { get; set; }
     }
 }

@@ -21,7 +21,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IList<float> IqRawDataAllVr { get; set; }
         public double[] LimitValueRelArray { get; set; }
         public static int MaxIQPoints { get; set; }
-        public object MaxRfEnvPower { get; set; }
+        public double MaxRfEnvPower { get; set; }
         public int MeasInt { get; set; }
         public int MeasOffset { get; set; }
         public bool MirrorFreq { get; set; }
@@ -38,8 +38,8 @@ namespace BriroDor.MAC
         public int ResLen { get; set; }
         public int ResLenMax { get; set; }
         public BriroDor.MAC.OFDMEvmBebopHandler.BurstInfoSelType ResLenSel { get; set; }
-        public object RfEnvelopeOn { get; set; }
-        public object RfEnvelopeTrace { get; set; }
+        public bool RfEnvelopeOn { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> RfEnvelopeTrace { get; set; }
         public bool SemFreqHopping { get; set; }
         public object[] SemResultsTable { get; set; }
         public double SrchLen { get; set; }

@@ -5,20 +5,147 @@ namespace BriroDor.MAC
     {
         public enum AcqMethod
         {
-            Speed,
             OneFrame,
             Range,
         }
         public class CwcdResults
         {
             public object[] ChannelPowerTable { get; set; }
-            public object IqOffset { get; set; }
+            public double IqOffset { get; set; }
             public object PeakEvm { get; set; }
             public object RmsEvm { get; set; }
             public object RmsFreqError { get; set; }
             public object RmsMagError { get; set; }
             public object RmsPhaseError { get; set; }
-            public object TimeOffset { get; set; }
+            public double TimeOffset { get; set; }
         }
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void ChangeDeviceType() { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public double AcpCalcLength { get; set; }
+        public double AcpCalcOffset { get; set; }
+        public bool AcpMeasEnabled { get; set; }
+        public double[] AcpOffsetList { get; set; }
+        public BriroDor.MAC.CombinedWcdma.AcqMethod AcquisitionMethod { get; set; }
+        public float[] ActiveChannelListAdjusted { get; set; }
+        public float[] ActiveChannelListV { get; set; }
+        public float[] ActiveFlagUserEntryV { get; set; }
+        public int ActiveIDMode { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ActiveStateVr { get; set; }
+        public int ActualAcquisitionPoints { get; set; }
+        public float Alpha { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public int AnalysisMode { get; set; }
+        public string BebopServer { get; set; }
+        public bool CalculateEVMWithoutHeadAndTail { get; set; }
+        public double CenterFrequency { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainPowerVr { get; set; }
+        public int CodeLevelForPkCDE { get; set; }
+        public string DataSourceLocation { get; set; }
+        public string DataSourceLocationSweep { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationTypeSweep { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationTypeSweep { get; set; }
+        public int DemodAnalysisPCGInterval { get; set; }
+        public int DemodAnalysisPCGOffset { get; set; }
+        public BriroDor.MAC.RhoWcdmaMac.DemodFlowModeType DemodFlowMode { get; set; }
+        public int DesiredSlotIndex { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
+        public bool DisableSlotBySlotFreqCompen { get; set; }
+        public bool DoPreFrequencyEstimationFlag { get; set; }
+        public int DownlinkPrimaryScramblingCodeNumber { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool EnableHSDPAFeatures { get; set; }
+        public bool EnableMultiChannelTimingCompensation { get; set; }
+        public bool Enabled { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
+        public double EvmqCalcLength { get; set; }
+        public double EvmqCalcOffset { get; set; }
+        public bool EvmqMeasEnabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public int FftLength { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public double GateLevel { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
+        public double GateRecovery { get; set; }
+        public object GateRecoveryMode { get; set; }
+        public BriroDor.MAC.ListInfo.ListInfoGateSource GateSource { get; set; }
+        public int HSDPCCHBurst { get; set; }
+        public double[] HoppingFreqList { get; set; }
+        public bool[] HoppingStateList { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
+        public int IorQBurst { get; set; }
+        public float[] IqRawDataAllVr { get; set; }
+        public System.Collections.Generic.IList<float> IqRawDataVr { get; set; }
+        public bool IsSettingInvalid { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public int MaximumCodeLevel { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool MichCodeEnable { get; set; }
+        public int MichCodeIndex { get; set; }
+        public int MinimumCodeLevelDownlink { get; set; }
+        public int MinimumCodeLevelUplink { get; set; }
+        public int ModFormatIDMode { get; set; }
+        public float[] ModFormatUserEntryV { get; set; }
+        public bool MultiCarrierFilter { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public int PowerBurst { get; set; }
+        public double PreFilterBW { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public int PreambleSignature { get; set; }
+        public double PreambleSignatureSr { get; set; }
+        public bool Preamp { get; set; }
+        public double[] QpskEvmDecisionPoints { get; set; }
+        public string RadioLink { get; set; }
+        public double ResolutionBw { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBwType { get; set; }
+        public System.Collections.Generic.Dictionary<int, BriroDor.MAC.CombinedWcdma.CwcdResults> ResultsTable { get; set; }
+        public double RhoCalcLength { get; set; }
+        public double RhoCalcOffset { get; set; }
+        public bool RhoMeasEnabled { get; set; }
+        public bool RunSCHProjection { get; set; }
+        public double SampleInterval { get; set; }
+        public double SampleRateSr { get; set; }
+        public int SampleTime { get; set; }
+        public float SignalChipRate { get; set; }
+        public bool SkipRxFilter { get; set; }
+        public double Span { get; set; }
+        public bool SpectralInversion { get; set; }
+        public object SpectrumTrace { get; set; }
+        public object StatusBits { get; set; }
+        public double StepCaptureInterval { get; set; }
+        public bool SttdMode { get; set; }
+        public bool SuppressSCHFlag { get; set; }
+        public int SweepPoints { get; set; }
+        public double SweepTime { get; set; }
+        public int SymbolBasedSyncCodeIndex { get; set; }
+        public int SymbolBasedSyncCodeLevel { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolRateVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolWidthVr { get; set; }
+        public int SyncModeSelectionDownlink { get; set; }
+        public int SyncModeSelectionUplink { get; set; }
+        public string SyncSlotFormat { get; set; }
+        public bool SyncWithInvertedSCH { get; set; }
+        public BriroDor.MAC.WcdmaTestModelEntry.TestModelIdOf3gpp TestModelId { get; set; }
+        public double TimeOffset { get; set; }
+        public int TotalNumSlots { get; set; }
+        public double TriggerInterpolatorTimeSr { get; set; }
+        public int UplinkLongScramblingCodeNumber { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
+        public bool UsePreSelector { get; set; }
+        public double VideoBw { get; set; }
     }
 }

@@ -23,20 +23,20 @@ namespace BriroDor.MAC
         public void StoreBebopParams(string p0) { }
         public double ATU { get; set; }
         public object AcquisitionTime { get; set; }
-        public object ActualAcqTime { get; set; }
+        public double ActualAcqTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
         public object ActualIFBw { get; set; }
-        public object Actual_AcquisitionTime { get; set; }
-        public object Actual_IFBW { get; set; }
+        public double Actual_AcquisitionTime { get; set; }
+        public double Actual_IFBW { get; set; }
         public int Actual_SampleInterval { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public object[] BurstLengthTimeArray { get; set; }
         public object[] BurstPrefixTimeArray { get; set; }
         public BriroDor.MAC.CombinedWlan.BurstTypeMode BurstType { get; set; }
         public double CaptureOffset { get; set; }
         public bool CaptureSuccess { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public object ChannelFilterShape { get; set; }
         public double[] CumulativeAcqTimeList { get; set; }
         public double DSSSChipRate { get; set; }
@@ -55,7 +55,7 @@ namespace BriroDor.MAC
         public int DSSSResLenMax { get; set; }
         public bool DSSSResultLengthAuto { get; set; }
         public bool DSSSTrkPhase { get; set; }
-        public object DataSourceLocation { get; set; }
+        public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
         public object[] EVMLowerLimitArray { get; set; }
@@ -65,7 +65,7 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public bool FartherOffsetEnable { get; set; }
-        public object GateLevel { get; set; }
+        public double GateLevel { get; set; }
         public object GateMethod { get; set; }
         public object GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
@@ -74,7 +74,7 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public object IFType { get; set; }
         public object IqAcqDataDouble { get; set; }
-        public object IqRawDataAllVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataAllVr { get; set; }
         public bool[] IsEvmInvalid { get; set; }
         public bool IsOptionInvalid { get; set; }
         public bool[] IsPowerInvalid { get; set; }
@@ -87,8 +87,8 @@ namespace BriroDor.MAC
         public int ModAccuracyStopBurst { get; set; }
         public object[] ModScalerReslutsTable { get; set; }
         public int NumOfBursts { get; set; }
-        public object NumOfOffset { get; set; }
-        public object NumOfRealOffset { get; set; }
+        public double NumOfOffset { get; set; }
+        public double NumOfRealOffset { get; set; }
         public bool OFDMDataModAuto { get; set; }
         public int OFDMDataModFmtIn { get; set; }
         public int OFDMEqTraining { get; set; }
@@ -106,16 +106,16 @@ namespace BriroDor.MAC
         public bool OFDMTrkAmp { get; set; }
         public bool OFDMTrkPhase { get; set; }
         public bool OFDMTrkTiming { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.MAC.CombinedWlan.RadioStandType RadioStd { get; set; }
         public bool RfEnvelopeOn { get; set; }
-        public object RfEnvelopeTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> RfEnvelopeTrace { get; set; }
         public int SampleInterval { get; set; }
         public object[] SemResultsTable { get; set; }
-        public object SpectralFlatnessV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
         public object StatusBits { get; set; }
         public bool TxOutputLimitState { get; set; }
         public bool TxOutputSpecOn { get; set; }

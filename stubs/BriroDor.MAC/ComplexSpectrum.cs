@@ -18,44 +18,44 @@ namespace BriroDor.MAC
         public object AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }
         public int AcquisitionPoints { get; set; }
-        public object ActualAcqTime { get; set; }
+        public double ActualAcqTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public object CenterFrequency { get; set; }
         public object ChannelFilterAlpha { get; set; }
-        public object ChannelFilterBandwidth { get; set; }
+        public double ChannelFilterBandwidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
-        public object ClippingLevel { get; set; }
+        public double ClippingLevel { get; set; }
         public object DataFormat { get; set; }
-        public object DataSourceLocation { get; set; }
+        public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
         public object DbFS { get; set; }
         public long DebugReportAtCount { get; set; }
         public static object DebugSwitch { get; set; }
-        public object ENBW { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public double ENBW { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public object ExtendIfFlatness { get; set; }
-        public object ExternalAtten { get; set; }
+        public double ExternalAtten { get; set; }
         public object FastCaptureActivated { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
-        public object FastCaptureLength { get; set; }
-        public object FeGain { get; set; }
+        public int FastCaptureLength { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FftDataUsed { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray FftData_MagSqr { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray FftData_MagSqrLog { get; set; }
-        public object FftLengthInPoints { get; set; }
+        public int FftLengthInPoints { get; set; }
         public int FftLengthInPointsMaximum { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
-        public object IFGainOffset { get; set; }
-        public object IFGainState { get; set; }
-        public object IFHighGain { get; set; }
+        public double IFGainOffset { get; set; }
+        public bool IFGainState { get; set; }
+        public double IFHighGain { get; set; }
         public object IFType { get; set; }
         public double[] IQ_Data_MagSqr { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_MagSqrLog { get; set; }
@@ -65,35 +65,35 @@ namespace BriroDor.MAC
         public object LoMixingMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MagPhsDeltaEnable { get; set; }
-        public object MaxFftPwr { get; set; }
-        public object MaxIQPwr { get; set; }
+        public bool MagPhsDeltaEnable { get; set; }
+        public double MaxFftPwr { get; set; }
+        public double MaxIQPwr { get; set; }
         public object MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
         public bool MpData_Available { get; set; }
         public object MpData_IQDeltaDb { get; set; }
         public object MpData_IQDeltaPhase { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray Phase_Rad { get; set; }
-        public object PhysicsServerLocation { get; set; }
-        public object PipelinedAcqEnabled { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public bool PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
         public bool ResetIQParams { get; set; }
         public System.Guid ResourceLock { get; set; }
         public double SampleInterval { get; set; }
-        public object SecondInputAttenuation { get; set; }
-        public object Span { get; set; }
+        public double SecondInputAttenuation { get; set; }
+        public double Span { get; set; }
         public object StatusBits { get; set; }
-        public object TriggerInterpolatorTime { get; set; }
+        public double TriggerInterpolatorTime { get; set; }
         public bool UsePreSelector { get; set; }
-        public object Used_Span { get; set; }
+        public double Used_Span { get; set; }
         public object VideoDecimation { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray WindowData { get; set; }
-        public object WindowDelay { get; set; }
-        public object WindowLengthInPoints { get; set; }
+        public double WindowDelay { get; set; }
+        public int WindowLengthInPoints { get; set; }
         public BriroDor.Dsp.FourierTransform.WindowShape WindowShape { get; set; }
-        public object WindowZeroPadRatio { get; set; }
+        public double WindowZeroPadRatio { get; set; }
     }
 }

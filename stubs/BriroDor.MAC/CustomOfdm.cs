@@ -10,17 +10,17 @@ namespace BriroDor.MAC
         public void Execute() { }
         public void Initialize(object p0) { }
         public void Setup() { }
-        public object AcqConfigs { get; set; }
-        public object ActualAquisitionTime { get; set; }
+        public System.Collections.Generic.List<object> AcqConfigs { get; set; }
+        public double ActualAquisitionTime { get; set; }
         public object[] BebopOutputList { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
-        public object DemodSettings { get; set; }
+        public System.Collections.Generic.List<object> DemodSettings { get; set; }
         public bool Enabled { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
     }
 }

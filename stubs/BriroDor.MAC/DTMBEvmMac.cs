@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public object CaptureBuffer { get; set; }
         public string CarrierMode { get; set; }
         public object ChannelFrequencyResponseV { get; set; }
@@ -27,8 +27,8 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool EQCoeffHighAccuracy { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public object EqualizedDataV { get; set; }
         public bool EqualizerOn { get; set; }
@@ -41,18 +41,18 @@ namespace BriroDor.MAC
         public object HeaderRmsMagError { get; set; }
         public object HeaderRmsPhaseError { get; set; }
         public int Headeroffset { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public bool IQRemovingFlag { get; set; }
         public object IqRawDataVr { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public string MeasFilterType { get; set; }
-        public object MechAttenuation { get; set; }
-        public object MirrorSpectrumFlag { get; set; }
-        public object OutofBandFilteringFlag { get; set; }
+        public double MechAttenuation { get; set; }
+        public bool MirrorSpectrumFlag { get; set; }
+        public bool OutofBandFilteringFlag { get; set; }
         public object PNPhaseChange { get; set; }
         public double PeakEVM { get; set; }
         public int PeakEVMIndex { get; set; }
@@ -89,11 +89,11 @@ namespace BriroDor.MAC
         public bool UsePreSelector { get; set; }
         public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
         public object channelResponseV { get; set; }
-        public object clkErrorInHz { get; set; }
+        public double clkErrorInHz { get; set; }
         public bool clkEstimation { get; set; }
         public object dataRefV { get; set; }
         public static object eModMode { get; set; }
-        public object instSpectrumRBW { get; set; }
+        public double instSpectrumRBW { get; set; }
         public object instSpectrumV { get; set; }
     }
 }

@@ -17,9 +17,9 @@ namespace BriroDor.MAC
         public int AccumulationPeriod { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
-        public object ActualAcquisitedPoints { get; set; }
-        public object ActualAquisitionTime { get; set; }
-        public object ActualIfBW { get; set; }
+        public int ActualAcquisitedPoints { get; set; }
+        public double ActualAquisitionTime { get; set; }
+        public double ActualIfBW { get; set; }
         public object ActualResultLengthInSymbol { get; set; }
         public double ActualSampleInterval { get; set; }
         public double ActualSamplingFrequency { get; set; }
@@ -28,21 +28,21 @@ namespace BriroDor.MAC
         public object AutoDetectCpmHIndices { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public int BurstEndIndex { get; set; }
         public bool BurstFound { get; set; }
         public float BurstSearchThreshold { get; set; }
         public int BurstStartIndex { get; set; }
         public object CaptureBuffer { get; set; }
-        public object CarrierFrequencyOffset { get; set; }
+        public double CarrierFrequencyOffset { get; set; }
         public double CenterFrequency { get; set; }
-        public object ChannelFrequencyResponseV { get; set; }
+        public double[] ChannelFrequencyResponseV { get; set; }
         public object ClockAdjustInSymbol { get; set; }
         public double ClockErrorInHz { get; set; }
         public int CodeWordLength { get; set; }
         public object CompensateDroop { get; set; }
-        public object CompensateIqOffset { get; set; }
-        public object CompensatedMeasuredV { get; set; }
+        public double CompensateIqOffset { get; set; }
+        public double[] CompensatedMeasuredV { get; set; }
         public object CoupleSPStoGainImbQuadSkew { get; set; }
         public int CpmHIndices { get; set; }
         public object CustomApskInitialPhasePerRingV { get; set; }
@@ -53,12 +53,12 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DecodeBitsV { get; set; }
-        public object DemodBitsV { get; set; }
+        public double[] DecodeBitsV { get; set; }
+        public double[] DemodBitsV { get; set; }
         public bool DoSpectrumCalculation { get; set; }
         public double DroopRate { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public float EqualizerAdaptationConstant { get; set; }
         public object EqualizerHoldOnOff { get; set; }
@@ -68,10 +68,10 @@ namespace BriroDor.MAC
         public object[] EqualizerV { get; set; }
         public string ErrorVectorSpectrumWindowType { get; set; }
         public double EstimatedCarrierAmplitude { get; set; }
-        public object EvmCalcEndIndex { get; set; }
+        public int EvmCalcEndIndex { get; set; }
         public double EvmCalcStartIndex { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public string FlexModulationFormat { get; set; }
@@ -83,9 +83,9 @@ namespace BriroDor.MAC
         public double[] FskZeroCrossErrorRms { get; set; }
         public double[] GainImbalance { get; set; }
         public double HwSettlingTime { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public double[] IQOffset { get; set; }
         public float IfFilterBandwidth { get; set; }
@@ -95,22 +95,22 @@ namespace BriroDor.MAC
         public double IqRawSpectrumRbw { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawSpectrumV { get; set; }
         public object IqRotationInRadians { get; set; }
-        public object IsAntiAliasingFilterOn { get; set; }
+        public bool IsAntiAliasingFilterOn { get; set; }
         public bool IsDecodePacketFailed { get; set; }
         public bool IsEvmRefPowerAsRMS { get; set; }
-        public object IsIfFilterOn { get; set; }
-        public object IsLeastSignificantBitFirst { get; set; }
+        public bool IsIfFilterOn { get; set; }
+        public bool IsLeastSignificantBitFirst { get; set; }
         public bool IsOutputFMVectors { get; set; }
         public bool IsSpectralInversionOn { get; set; }
-        public object IsUseClientCodeWords { get; set; }
+        public bool IsUseClientCodeWords { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object LowSNREnhancementFlag { get; set; }
+        public bool LowSNREnhancementFlag { get; set; }
         public object MaxBurstLengthSymbols { get; set; }
         public int MaxNumberOfSymbols { get; set; }
         public string MeasFilterType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MeasSpectrumV { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
         public object MinBurstLengthSymbols { get; set; }
         public double ModulationDepthResult { get; set; }
@@ -128,16 +128,16 @@ namespace BriroDor.MAC
         public double PeakMagErrorPos { get; set; }
         public double[] PeakPhaseError { get; set; }
         public double PeakPhaseErrorPos { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public double PilotLevel { get; set; }
         public object PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public double[] QuadError { get; set; }
         public float RefAskModulationDepth { get; set; }
         public string RefFilterType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RefSpectrumV { get; set; }
-        public object ReferenceV { get; set; }
+        public double[] ReferenceV { get; set; }
         public object Res_CPM_H_Indices { get; set; }
         public object ResultLengthInSymbol { get; set; }
         public double[] Rho { get; set; }
@@ -156,15 +156,15 @@ namespace BriroDor.MAC
         public sbyte[] SymbolErrorTrace { get; set; }
         public double SymbolEvmSpectrumRbw { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmSpectrumV { get; set; }
-        public object SymbolEvmTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmTrace { get; set; }
         public double[] SymbolMagErrorTrace { get; set; }
         public int[] SymbolNormalizationV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolNormalizedEvmSpectrumV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolOffsetDecisionPointV { get; set; }
-        public object SymbolPhaseErrorTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolPhaseErrorTrace { get; set; }
         public double SymbolRate { get; set; }
         public int SyncMode { get; set; }
-        public object SyncSearchSymbolOffset { get; set; }
+        public double SyncSearchSymbolOffset { get; set; }
         public object SyncWordBitV { get; set; }
         public bool SyncWordFound { get; set; }
         public bool UsePreSelector { get; set; }

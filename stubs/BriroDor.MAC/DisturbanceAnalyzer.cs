@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double CaptureTime { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public object Correction { get; set; }
         public double DataLength { get; set; }
         public string DataSourceLocation { get; set; }
@@ -24,18 +24,18 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool EMIDetInitialSettlingMode { get; set; }
-        public object ElectricalAttenuation { get; set; }
-        public object ElectricalAttenuationBypass { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
         public bool Enabled { get; set; }
-        public object MechanicalAttenuation { get; set; }
+        public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
         public double NumberOfValidBuckets { get; set; }
         public object PhaseNoiseOpt { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
-        public object ResolutionBW { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public object SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
@@ -46,7 +46,7 @@ namespace BriroDor.MAC
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
-        public object VideoBW { get; set; }
+        public double VideoBW { get; set; }
         public object VideoBW2 { get; set; }
         public object VideoBW3 { get; set; }
     }

@@ -12,11 +12,11 @@ namespace BriroDor.MAC
         public void SaveCaptureResults(object p0) { }
         public void Setup() { }
         public object ADCDither { get; set; }
-        public object AnalysisSymIndex { get; set; }
+        public int AnalysisSymIndex { get; set; }
         public bool AutoTuneFlag { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public object CaptureBuffer { get; set; }
         public object ClockError { get; set; }
         public object DataSource { get; set; }
@@ -24,14 +24,14 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public double DvbAI { get; set; }
-        public object DvbAIdB { get; set; }
+        public double DvbAIdB { get; set; }
         public int DvbAlpha { get; set; }
         public object DvbCS { get; set; }
         public double DvbCarrierSpacing { get; set; }
         public object DvbCellIDRawData { get; set; }
         public float[] DvbCentralCarrierV { get; set; }
-        public object DvbDataPowerRatio { get; set; }
-        public object DvbDoBlindEQFlag { get; set; }
+        public double DvbDataPowerRatio { get; set; }
+        public bool DvbDoBlindEQFlag { get; set; }
         public object DvbEQV { get; set; }
         public object DvbEVM { get; set; }
         public string DvbEVMType { get; set; }
@@ -61,7 +61,7 @@ namespace BriroDor.MAC
         public int DvbModulationType { get; set; }
         public bool DvbNullPacketFlag { get; set; }
         public object DvbNumDemodSymbols { get; set; }
-        public object DvbOutofBandFilteringFlag { get; set; }
+        public bool DvbOutofBandFilteringFlag { get; set; }
         public object DvbPJ { get; set; }
         public float[] DvbPeakEVMCarrierValuesV { get; set; }
         public float[] DvbPeakEVMValuesV { get; set; }
@@ -69,25 +69,25 @@ namespace BriroDor.MAC
         public object DvbReferenceV { get; set; }
         public object DvbSNR { get; set; }
         public float DvbSampleClockAdjust { get; set; }
-        public object DvbSampleClockAdjustState { get; set; }
+        public bool DvbSampleClockAdjustState { get; set; }
         public float DvbSamplingFrequency { get; set; }
-        public object DvbSpectrumRBW { get; set; }
+        public double DvbSpectrumRBW { get; set; }
         public object DvbSpectrumV { get; set; }
         public int DvbStd { get; set; }
         public int DvbSystemBandwidth { get; set; }
-        public object DvbTPSPowerRatio { get; set; }
+        public double DvbTPSPowerRatio { get; set; }
         public float[] DvbTPSbits { get; set; }
         public string DvbTransmissionType { get; set; }
         public object EVMvsData { get; set; }
         public object EVMvsPilot { get; set; }
         public object EVMvsTPS { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public object IqRawDataVr { get; set; }
         public object LOMode { get; set; }
@@ -96,13 +96,13 @@ namespace BriroDor.MAC
         public object MERvsData { get; set; }
         public object MERvsPilot { get; set; }
         public object MERvsTPS { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public object StatusBits { get; set; }
         public object SymTimeAdj { get; set; }
-        public object TPSState { get; set; }
+        public bool TPSState { get; set; }
         public object TriggerHoldoff { get; set; }
         public object TriggerHoldoffMode { get; set; }
         public bool TrkAmp { get; set; }

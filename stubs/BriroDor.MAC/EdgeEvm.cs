@@ -16,22 +16,22 @@ namespace BriroDor.MAC
         public bool AutoModFmt_NonTscSync { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public int BurstFormatForNonTsc { get; set; }
         public double BurstThresholdInDB { get; set; }
         public int CodeWordLength { get; set; }
         public object CompensateDroop { get; set; }
         public bool CompensatePolarTimeSkew { get; set; }
-        public object CorrectedDerotaedIqVr { get; set; }
-        public object CorrectedIqVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedDerotaedIqVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedIqVr { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DemodBitsOsc0Vr { get; set; }
-        public object DemodBitsOsc1Vr { get; set; }
-        public object DemodBitsPayLoadOsc0Vr { get; set; }
-        public object DemodBitsPayLoadOsc1Vr { get; set; }
-        public object DemodBitsVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsOsc0Vr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsOsc1Vr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsPayLoadOsc0Vr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsPayLoadOsc1Vr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsVr { get; set; }
         public bool DemodEdgeHb16QamSlot { get; set; }
         public bool DemodEdgeHb32QamSlot { get; set; }
         public bool DemodEdgeHbQpskSlot { get; set; }
@@ -43,36 +43,36 @@ namespace BriroDor.MAC
         public bool DemodGsmNormalVamos1Slot { get; set; }
         public bool DemodGsmSyncSlot { get; set; }
         public bool DemodOscDLSlotFlag { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FreqEstMethodInTscSyncBlock { get; set; }
-        public object FrequencyHoppingOn { get; set; }
+        public bool FrequencyHoppingOn { get; set; }
         public bool HighSymbolRateModeFlag { get; set; }
         public int HsrPulseShapeFilter { get; set; }
         public int IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsSyncFailured { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int ManualSlotIndex { get; set; }
         public int ManualSymbolDelay { get; set; }
-        public object ManualTscIndex { get; set; }
-        public object MechAttenuation { get; set; }
-        public object MidambleLength { get; set; }
-        public object MidambleOffset { get; set; }
+        public int ManualTscIndex { get; set; }
+        public double MechAttenuation { get; set; }
+        public int MidambleLength { get; set; }
+        public double MidambleOffset { get; set; }
         public string ModFormatStr { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
         public double[] NinetyFifthPercentileEVM { get; set; }
         public int NsrPulseShapeFilter { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public bool SSyncNonTsc_selectHsr16QamFlag { get; set; }
         public bool SSyncNonTsc_selectHsr32QamFlag { get; set; }
         public bool SSyncNonTsc_selectHsrQpskFlag { get; set; }
@@ -101,11 +101,11 @@ namespace BriroDor.MAC
         public double[] SymbolIQOffset { get; set; }
         public object[] SymbolMagErrorVr { get; set; }
         public double[] SymbolPeakEVM { get; set; }
-        public object SymbolPeakEVMIndex { get; set; }
+        public int SymbolPeakEVMIndex { get; set; }
         public double[] SymbolPeakPhaseErrorAbs { get; set; }
         public double SymbolPeakPhaseErrorIndex { get; set; }
         public object[] SymbolPhaseErrorVr { get; set; }
-        public object SymbolRateSr { get; set; }
+        public double SymbolRateSr { get; set; }
         public double[] SymbolRmsEVM { get; set; }
         public double[] SymbolRmsFrequencyError { get; set; }
         public double[] SymbolRmsMagnitudeError { get; set; }

@@ -11,36 +11,36 @@ namespace BriroDor.MAC
         public void Initialize() { }
         public void Setup() { }
         public int Actual_AcquisitionPoints { get; set; }
-        public object AmplitudeRatio { get; set; }
+        public double AmplitudeRatio { get; set; }
         public object AmplitudeRatioDB { get; set; }
-        public object BufferCount { get; set; }
-        public object BufferState { get; set; }
-        public object CenterFrequency { get; set; }
-        public object DataSourceLocation { get; set; }
+        public int BufferCount { get; set; }
+        public bool BufferState { get; set; }
+        public double CenterFrequency { get; set; }
+        public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
         public int MaxAcqPoints { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public object ModulationIndexInner { get; set; }
         public object ModulationIndexOuter { get; set; }
         public object OnOffRatioInner { get; set; }
         public object OnOffRatioOuter { get; set; }
-        public object PeakPower_dBm { get; set; }
+        public double PeakPower_dBm { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterBW { get; set; }
-        public object ResultBuffer { get; set; }
+        public double PreFilterBW { get; set; }
+        public double[] ResultBuffer { get; set; }
         public int ResultLength { get; set; }
         public int SamplesPerSymbol { get; set; }
-        public object SymbolRate { get; set; }
-        public object Threshold { get; set; }
+        public double SymbolRate { get; set; }
+        public double Threshold { get; set; }
         public object TimeCorrections { get; set; }
-        public object TimeRatio { get; set; }
+        public double TimeRatio { get; set; }
     }
 }

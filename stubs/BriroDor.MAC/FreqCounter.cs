@@ -13,21 +13,21 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public void ResetSigLow() { }
         public void Setup() { }
-        public object AutoThreshold { get; set; }
-        public object CounterResult { get; set; }
+        public double AutoThreshold { get; set; }
+        public double CounterResult { get; set; }
         public bool Enabled { get; set; }
-        public object GateTime { get; set; }
+        public double GateTime { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxPower { get; set; }
-        public object MechanicalAttenuation { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public double MechanicalAttenuation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object ResolutionBW { get; set; }
+        public double ResolutionBW { get; set; }
         public object RfInputRanging { get; set; }
         public bool SigLow { get; set; }
-        public object Threshold { get; set; }
-        public object TuningFreq { get; set; }
+        public double Threshold { get; set; }
+        public double TuningFreq { get; set; }
         public object TuningFreqError { get; set; }
         public object TuningMode { get; set; }
         public bool UsePreselector { get; set; }

@@ -5,7 +5,7 @@ namespace BriroDor.MAC
     {
         public class RangeParameters
         {
-            public object AmpCorRangeNum { get; set; }
+            public int AmpCorRangeNum { get; set; }
             public bool AutoAttenuationMode { get; set; }
             public bool AutoPreampMode { get; set; }
             public BriroDor.MAC.PhysicsEnums.DetectorMode Detector2Mode { get; set; }
@@ -41,7 +41,7 @@ namespace BriroDor.MAC
             public BriroDor.Types.AverageType VbwAvgType { get; set; }
             public BriroDor.Types.AverageType VbwAvgType2 { get; set; }
             public BriroDor.Types.AverageType VbwAvgType3 { get; set; }
-            public object VideoBandwidth { get; set; }
+            public double VideoBandwidth { get; set; }
             public RangeParameters() { }
         }
         public enum ScanType
@@ -61,9 +61,9 @@ namespace BriroDor.MAC
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
-        public object AverageCounter { get; set; }
-        public object AverageState { get; set; }
-        public object CenterFrequency { get; set; }
+        public int AverageCounter { get; set; }
+        public bool AverageState { get; set; }
+        public double CenterFrequency { get; set; }
         public int DataAmount { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -75,21 +75,21 @@ namespace BriroDor.MAC
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
         public bool Enabled { get; set; }
         public int IndexToExecute { get; set; }
-        public object MechanicalAttenuation { get; set; }
+        public double MechanicalAttenuation { get; set; }
         public int NumValidPoints { get; set; }
         public double PercentOverlap { get; set; }
         public object PhaseNoiseOpt { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public BriroDor.Types.RFPreselBandLock RFPresel_BandLock { get; set; }
-        public object RFPresel_CalPath { get; set; }
-        public object RFPresel_DDSFrequency { get; set; }
-        public object RFPresel_FilterTuningFrequency { get; set; }
+        public string RFPresel_CalPath { get; set; }
+        public double RFPresel_DDSFrequency { get; set; }
+        public double RFPresel_FilterTuningFrequency { get; set; }
         public System.Collections.ArrayList RangeParametersArray { get; set; }
         public BriroDor.MAC.SpuriousEmission.RangeResults[] RangeResultsTable { get; set; }
-        public object ResolutionBW { get; set; }
+        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] ResultTrace { get; set; }
         public object SaSweepAcqHandler { get; set; }
@@ -100,11 +100,11 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.Types.StepTimeControl StepTimeControl { get; set; }
         public int SweepTime { get; set; }
-        public object UncompensatedRBW { get; set; }
+        public double UncompensatedRBW { get; set; }
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
-        public object VideoBW { get; set; }
+        public double VideoBW { get; set; }
         public object VideoBW2 { get; set; }
         public object VideoBW3 { get; set; }
     }

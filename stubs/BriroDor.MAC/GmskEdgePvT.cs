@@ -15,13 +15,13 @@ namespace BriroDor.MAC
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public BriroDor.Types.GsmIncludeExclude AqpskAutoDet { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }
         public double[] BurstFoundArray { get; set; }
         public double[] BurstMidambleMaqSqArray { get; set; }
         public double[] BurstModeArray { get; set; }
         public object BurstSearchAmplitudeDelta { get; set; }
-        public object BurstSearchThreshold { get; set; }
+        public double BurstSearchThreshold { get; set; }
         public double[] BurstTailMaqSqArray { get; set; }
         public BriroDor.Types.GsmBurstType BurstType { get; set; }
         public double[] BurstUsefulMaqSqArray { get; set; }
@@ -49,7 +49,7 @@ namespace BriroDor.MAC
         public double[] GsmBurstUsefulStopPointArray { get; set; }
         public double[] GsmDetectedModSchemeArray { get; set; }
         public double[] GsmDetectedTscArray { get; set; }
-        public object GsmSelectedBurstIndex { get; set; }
+        public int GsmSelectedBurstIndex { get; set; }
         public int GsmSelectedSlotStartPoint { get; set; }
         public int GsmSelectedSlotStopPoint { get; set; }
         public double[] GsmValidBurstForMaskArray { get; set; }
@@ -58,14 +58,14 @@ namespace BriroDor.MAC
         public bool IsEdgeEvo { get; set; }
         public bool IsEdgeEvoOsc { get; set; }
         public bool IsEstimatedCarrierPwrMode { get; set; }
-        public object IsLastSlotValid { get; set; }
+        public bool IsLastSlotValid { get; set; }
         public BriroDor.Types.GsmManualMethod ManualMethod { get; set; }
         public bool ManualMethodStateOn { get; set; }
         public object ManualModSchemeForHsr { get; set; }
         public object ManualModSchemeForNormal { get; set; }
         public object MeasMode { get; set; }
         public static object MeasModeEnum { get; set; }
-        public object ModSchemeAuto { get; set; }
+        public bool ModSchemeAuto { get; set; }
         public int NsrPulseShapeFilter { get; set; }
         public double RfSyncDelay { get; set; }
         public bool SSyncNonTsc_selectNsrOscDlFlag { get; set; }
@@ -94,7 +94,7 @@ namespace BriroDor.MAC
         public string TailBitsNB32QAM_2 { get; set; }
         public object TanAqpskAlpha { get; set; }
         public object TimeSlot { get; set; }
-        public object TimeSlotStateOn { get; set; }
+        public bool TimeSlotStateOn { get; set; }
         public Keysight.SA.Data.GsmTimeSlotLength TimeslotLength { get; set; }
         public object Tsc { get; set; }
         public object TscStateAutoDet { get; set; }

@@ -21,10 +21,10 @@ namespace BriroDor.MAC
         public bool[] HarmonicResBWClamped { get; set; }
         public double[] HarmonicSweepTime { get; set; }
         public double MechanicalAttenuation { get; set; }
-        public object PhysicsServerLocation { get; set; }
-        public object SignalIdActive { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public bool SignalIdActive { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public object SupportSteppedBucket { get; set; }
-        public object SweepTime { get; set; }
+        public double SweepTime { get; set; }
     }
 }

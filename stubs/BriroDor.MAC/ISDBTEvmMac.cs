@@ -15,14 +15,14 @@ namespace BriroDor.MAC
         public object ADCDither { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool AutoDetectFlag { get; set; }
-        public object AutoFFTSize { get; set; }
+        public int AutoFFTSize { get; set; }
         public object AutoGI { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
-        public object BpfFlag { get; set; }
+        public string BebopServer { get; set; }
+        public bool BpfFlag { get; set; }
         public object CaptureBuffer { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public double[] ChanFreqRespV { get; set; }
         public object[] ChanImpRespV { get; set; }
         public int[] CtrFreqDiffV { get; set; }
@@ -36,15 +36,15 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DoBlindEQFlag { get; set; }
+        public bool DoBlindEQFlag { get; set; }
         public object EVMvsCarrV { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double GuardInterval { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public char ISDBSampleInterval { get; set; }
         public object IqRawDataV { get; set; }
@@ -59,7 +59,7 @@ namespace BriroDor.MAC
         public object MagEvsSegV { get; set; }
         public object MagEvsSuperSegV { get; set; }
         public object MeasV { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public bool MirrorSpectrumFlag { get; set; }
         public float[] ModPerLayerV { get; set; }
         public float[] ModPerSegV { get; set; }
@@ -106,7 +106,7 @@ namespace BriroDor.MAC
         public float SampleClockAdjust { get; set; }
         public float SamplingFrequency { get; set; }
         public float[] SegRefLenV { get; set; }
-        public object SegmentNum { get; set; }
+        public int SegmentNum { get; set; }
         public object StatusBits { get; set; }
         public int Std { get; set; }
         public int[] SuperSegTypeV { get; set; }

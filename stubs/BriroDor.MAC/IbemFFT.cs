@@ -11,12 +11,12 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public void Setup() { }
         public double AcquisitionTime { get; set; }
-        public object AverageCount { get; set; }
-        public object AverageNumber { get; set; }
+        public int AverageCount { get; set; }
+        public int AverageNumber { get; set; }
         public object AverageType { get; set; }
         public object[] BandPowers { get; set; }
-        public object BandPowersStartFreq { get; set; }
-        public object BandPowersStopFreq { get; set; }
+        public double BandPowersStartFreq { get; set; }
+        public double BandPowersStopFreq { get; set; }
         public object BluetoothResult_ErrorStatus { get; set; }
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
@@ -26,29 +26,29 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.BTAcpEnums.FftMeasureMethod FftMeasMethod { get; set; }
-        public object FftOverlapFactor { get; set; }
+        public double FftOverlapFactor { get; set; }
         public int IFGain { get; set; }
-        public object IQ_Data_dBm { get; set; }
+        public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public double Impedance { get; set; }
         public object IqRawData { get; set; }
         public double MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }
         public double MechAttenuation { get; set; }
-        public object Neg1MHzTxPower { get; set; }
-        public object Pos1MHzTxPower { get; set; }
+        public double Neg1MHzTxPower { get; set; }
+        public double Pos1MHzTxPower { get; set; }
         public object PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public bool PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }
-        public object StartFrequency { get; set; }
+        public double StartFrequency { get; set; }
         public object StatusBits { get; set; }
-        public object TxFrequency { get; set; }
-        public object TxRefIndex { get; set; }
-        public object TxRefPower { get; set; }
+        public double TxFrequency { get; set; }
+        public int TxRefIndex { get; set; }
+        public double TxRefPower { get; set; }
         public object VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }
     }

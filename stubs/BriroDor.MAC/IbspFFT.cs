@@ -15,8 +15,8 @@ namespace BriroDor.MAC
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public object AverageCount { get; set; }
-        public object AverageNumber { get; set; }
+        public int AverageCount { get; set; }
+        public int AverageNumber { get; set; }
         public object AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
@@ -33,10 +33,10 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqr { get; set; }
-        public object FftOverlapFactor { get; set; }
+        public double FftOverlapFactor { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public object FirstSample { get; set; }
         public object GuardIntervalStart { get; set; }
@@ -52,27 +52,27 @@ namespace BriroDor.MAC
         public double MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.MeasureMethod MeasMethod { get; set; }
-        public object MeasTime { get; set; }
+        public double MeasTime { get; set; }
         public double MechAttenuation { get; set; }
-        public object Neg500kHzTxPower { get; set; }
+        public double Neg500kHzTxPower { get; set; }
         public object PlatformDatabase { get; set; }
-        public object Pos500kHzTxPower { get; set; }
+        public double Pos500kHzTxPower { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object RFCenterFrequency { get; set; }
+        public double RFCenterFrequency { get; set; }
         public object RFEnvelopeRbw { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }
-        public object StartFrequency { get; set; }
+        public double StartFrequency { get; set; }
         public int SyncStep { get; set; }
         public object TimeCorrections { get; set; }
-        public object TimeGuardDelay { get; set; }
-        public object TimeOffset { get; set; }
+        public double TimeGuardDelay { get; set; }
+        public double TimeOffset { get; set; }
         public int TotalChannel { get; set; }
-        public object TxFrequency { get; set; }
-        public object TxRefIndex { get; set; }
-        public object TxRefPower { get; set; }
+        public double TxFrequency { get; set; }
+        public int TxRefIndex { get; set; }
+        public double TxRefPower { get; set; }
         public bool UsePreSelector { get; set; }
         public object VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }

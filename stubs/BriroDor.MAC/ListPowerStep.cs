@@ -12,12 +12,12 @@ namespace BriroDor.MAC
         public void Setup() { }
         public object ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
-        public object Actual_AcquisitionPoints { get; set; }
-        public object Actual_AcquisitionTime { get; set; }
+        public int Actual_AcquisitionPoints { get; set; }
+        public double Actual_AcquisitionTime { get; set; }
         public double Actual_SampleInterval { get; set; }
-        public object AverageCount { get; set; }
+        public int AverageCount { get; set; }
         public double CenterFrequency { get; set; }
-        public object DataSourceLocation { get; set; }
+        public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
@@ -25,27 +25,27 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public object GateLevel { get; set; }
+        public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
         public object HWAccListIqConfig { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public object IQ_Volts { get; set; }
-        public object IQ_dBm_Avg { get; set; }
+        public double[] IQ_dBm_Avg { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MaxCurRfEnvPwr { get; set; }
-        public object MeanAvgPwr { get; set; }
-        public object MeanCurPwr { get; set; }
+        public double MaxCurRfEnvPwr { get; set; }
+        public double MeanAvgPwr { get; set; }
+        public double MeanCurPwr { get; set; }
         public double MechAttenuation { get; set; }
-        public object MinCurRfEnvPwr { get; set; }
-        public object PeakToMeanRatio { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public double MinCurRfEnvPwr { get; set; }
+        public double PeakToMeanRatio { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterBW { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreFilterBW { get; set; }
+        public double PreSelectorOffset { get; set; }
         public object StatusBits { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public bool UsePreSelector { get; set; }

@@ -103,7 +103,7 @@ namespace BriroDor.MAC
         public Keysight.Ccl.Api.UI.LteTddInterface LteTdd { get; set; }
         public BriroDor.MAC.Sequencer.ListSequencerParmMode MPAdapterInputMode { get; set; }
         public double MaxMixerLevel { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public double MinSnrMargin { get; set; }
         public bool OverlapAcqState { get; set; }
         public bool OverlappedSpectrumState { get; set; }
@@ -125,9 +125,9 @@ namespace BriroDor.MAC
         public double SemChanSweepTime { get; set; }
         public double SemChanVideoBw { get; set; }
         public BriroDor.MAC.Sem.RefType SemMeasType { get; set; }
-        public object SemOffsetMinMargin { get; set; }
-        public object SemOffsetMinMarginFrequency { get; set; }
-        public object SemOffsetMinMarginLevel { get; set; }
+        public double SemOffsetMinMargin { get; set; }
+        public double SemOffsetMinMarginFrequency { get; set; }
+        public double SemOffsetMinMarginLevel { get; set; }
         public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
         public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodAcp { get; set; }
         public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodObw { get; set; }
@@ -136,11 +136,11 @@ namespace BriroDor.MAC
         public BriroDor.MAC.Sequencer.SequenceDescriptor Sequence { get; set; }
         public BriroDor.MAC.Sequencer.ListSequencerParmMode SequencerInputMode { get; set; }
         public bool SetupAllParameters { get; set; }
-        public object SimulationFilePath { get; set; }
+        public string SimulationFilePath { get; set; }
         public BriroDor.Types.ListSequencerSimulationFileType SimulationFileType { get; set; }
         public Keysight.SA.Data.ListSequencerSimulationState SimulationState { get; set; }
-        public object SlowIQAcqNumber { get; set; }
-        public object SlowIQStoringPath { get; set; }
+        public int SlowIQAcqNumber { get; set; }
+        public string SlowIQStoringPath { get; set; }
         public bool SpectrumTimeStampState { get; set; }
         public object StatusBits { get; set; }
         public BriroDor.UtilsCommon.TdscdmaInterface Tdscdma { get; set; }

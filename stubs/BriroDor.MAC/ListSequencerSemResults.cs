@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public static object BUpPeakPwrAbs { get; set; }
         public static object BUpPeakPwrRel { get; set; }
         public static object BUpUcl { get; set; }
-        public static object BurstRefPwr { get; set; }
+        public static double BurstRefPwr { get; set; }
         public static object CLowIntPwrAbs { get; set; }
         public static object CLowIntPwrRel { get; set; }
         public static object CLowMargin { get; set; }
@@ -269,90 +269,90 @@ namespace BriroDor.MAC
         public static object LowOffsetCPeakPower { get; set; }
         public static object LowOffsetCPeakPowerRelRef { get; set; }
         public static object LowOffsetCValidityFlag { get; set; }
-        public static object M1AbsolutePower { get; set; }
-        public static object M1Margin { get; set; }
-        public static object M1MarginFreq { get; set; }
-        public static object M1MaxAbsolutePower { get; set; }
-        public static object M1MaxPowerFreq { get; set; }
-        public static object M1MaxRelativePower { get; set; }
-        public static object M1RelativePower { get; set; }
-        public static object M2AbsolutePower { get; set; }
-        public static object M2Margin { get; set; }
-        public static object M2MarginFreq { get; set; }
-        public static object M2MaxAbsolutePower { get; set; }
-        public static object M2MaxPowerFreq { get; set; }
-        public static object M2MaxRelativePower { get; set; }
-        public static object M2RelativePower { get; set; }
-        public static object M3AbsolutePower { get; set; }
-        public static object M3Margin { get; set; }
-        public static object M3MarginFreq { get; set; }
-        public static object M3MaxAbsolutePower { get; set; }
-        public static object M3MaxPowerFreq { get; set; }
-        public static object M3MaxRelativePower { get; set; }
-        public static object M3RelativePower { get; set; }
-        public static object M4AbsolutePower { get; set; }
-        public static object M4Margin { get; set; }
-        public static object M4MarginFreq { get; set; }
-        public static object M4MaxAbsolutePower { get; set; }
-        public static object M4MaxPowerFreq { get; set; }
-        public static object M4MaxRelativePower { get; set; }
-        public static object M4RelativePower { get; set; }
-        public static object M5AbsolutePower { get; set; }
-        public static object M5Margin { get; set; }
-        public static object M5MarginFreq { get; set; }
-        public static object M5MaxAbsolutePower { get; set; }
-        public static object M5MaxPowerFreq { get; set; }
-        public static object M5MaxRelativePower { get; set; }
-        public static object M5RelativePower { get; set; }
-        public static object M6AbsolutePower { get; set; }
-        public static object M6Margin { get; set; }
-        public static object M6MarginFreq { get; set; }
-        public static object M6MaxAbsolutePower { get; set; }
-        public static object M6MaxPowerFreq { get; set; }
-        public static object M6MaxRelativePower { get; set; }
-        public static object M6RelativePower { get; set; }
+        public static double M1AbsolutePower { get; set; }
+        public static double M1Margin { get; set; }
+        public static double M1MarginFreq { get; set; }
+        public static double M1MaxAbsolutePower { get; set; }
+        public static double M1MaxPowerFreq { get; set; }
+        public static double M1MaxRelativePower { get; set; }
+        public static double M1RelativePower { get; set; }
+        public static double M2AbsolutePower { get; set; }
+        public static double M2Margin { get; set; }
+        public static double M2MarginFreq { get; set; }
+        public static double M2MaxAbsolutePower { get; set; }
+        public static double M2MaxPowerFreq { get; set; }
+        public static double M2MaxRelativePower { get; set; }
+        public static double M2RelativePower { get; set; }
+        public static double M3AbsolutePower { get; set; }
+        public static double M3Margin { get; set; }
+        public static double M3MarginFreq { get; set; }
+        public static double M3MaxAbsolutePower { get; set; }
+        public static double M3MaxPowerFreq { get; set; }
+        public static double M3MaxRelativePower { get; set; }
+        public static double M3RelativePower { get; set; }
+        public static double M4AbsolutePower { get; set; }
+        public static double M4Margin { get; set; }
+        public static double M4MarginFreq { get; set; }
+        public static double M4MaxAbsolutePower { get; set; }
+        public static double M4MaxPowerFreq { get; set; }
+        public static double M4MaxRelativePower { get; set; }
+        public static double M4RelativePower { get; set; }
+        public static double M5AbsolutePower { get; set; }
+        public static double M5Margin { get; set; }
+        public static double M5MarginFreq { get; set; }
+        public static double M5MaxAbsolutePower { get; set; }
+        public static double M5MaxPowerFreq { get; set; }
+        public static double M5MaxRelativePower { get; set; }
+        public static double M5RelativePower { get; set; }
+        public static double M6AbsolutePower { get; set; }
+        public static double M6Margin { get; set; }
+        public static double M6MarginFreq { get; set; }
+        public static double M6MaxAbsolutePower { get; set; }
+        public static double M6MaxPowerFreq { get; set; }
+        public static double M6MaxRelativePower { get; set; }
+        public static double M6RelativePower { get; set; }
         public static object OffLowerA { get; set; }
         public static object OffLowerADoneOK { get; set; }
-        public static object OffLowerAFreq { get; set; }
-        public static object OffLowerAIntAbs { get; set; }
-        public static object OffLowerAIntRel { get; set; }
-        public static object OffLowerAPkAbs { get; set; }
-        public static object OffLowerAPkRel { get; set; }
+        public static double OffLowerAFreq { get; set; }
+        public static double OffLowerAIntAbs { get; set; }
+        public static double OffLowerAIntRel { get; set; }
+        public static double OffLowerAPkAbs { get; set; }
+        public static double OffLowerAPkRel { get; set; }
         public static object OffLowerB { get; set; }
         public static object OffLowerBDoneOK { get; set; }
-        public static object OffLowerBFreq { get; set; }
-        public static object OffLowerBIntAbs { get; set; }
-        public static object OffLowerBIntRel { get; set; }
-        public static object OffLowerBPkAbs { get; set; }
-        public static object OffLowerBPkRel { get; set; }
+        public static double OffLowerBFreq { get; set; }
+        public static double OffLowerBIntAbs { get; set; }
+        public static double OffLowerBIntRel { get; set; }
+        public static double OffLowerBPkAbs { get; set; }
+        public static double OffLowerBPkRel { get; set; }
         public static object OffLowerC { get; set; }
         public static object OffLowerCDoneOK { get; set; }
-        public static object OffLowerCFreq { get; set; }
-        public static object OffLowerCIntAbs { get; set; }
-        public static object OffLowerCIntRel { get; set; }
-        public static object OffLowerCPkAbs { get; set; }
-        public static object OffLowerCPkRel { get; set; }
+        public static double OffLowerCFreq { get; set; }
+        public static double OffLowerCIntAbs { get; set; }
+        public static double OffLowerCIntRel { get; set; }
+        public static double OffLowerCPkAbs { get; set; }
+        public static double OffLowerCPkRel { get; set; }
         public static object OffUpperA { get; set; }
         public static object OffUpperADoneOK { get; set; }
-        public static object OffUpperAFreq { get; set; }
-        public static object OffUpperAIntAbs { get; set; }
-        public static object OffUpperAIntRel { get; set; }
-        public static object OffUpperAPkAbs { get; set; }
-        public static object OffUpperAPkRel { get; set; }
+        public static double OffUpperAFreq { get; set; }
+        public static double OffUpperAIntAbs { get; set; }
+        public static double OffUpperAIntRel { get; set; }
+        public static double OffUpperAPkAbs { get; set; }
+        public static double OffUpperAPkRel { get; set; }
         public static object OffUpperB { get; set; }
         public static object OffUpperBDoneOK { get; set; }
-        public static object OffUpperBFreq { get; set; }
-        public static object OffUpperBIntAbs { get; set; }
-        public static object OffUpperBIntRel { get; set; }
-        public static object OffUpperBPkAbs { get; set; }
-        public static object OffUpperBPkRel { get; set; }
+        public static double OffUpperBFreq { get; set; }
+        public static double OffUpperBIntAbs { get; set; }
+        public static double OffUpperBIntRel { get; set; }
+        public static double OffUpperBPkAbs { get; set; }
+        public static double OffUpperBPkRel { get; set; }
         public static object OffUpperC { get; set; }
         public static object OffUpperCDoneOK { get; set; }
-        public static object OffUpperCFreq { get; set; }
-        public static object OffUpperCIntAbs { get; set; }
-        public static object OffUpperCIntRel { get; set; }
-        public static object OffUpperCPkAbs { get; set; }
-        public static object OffUpperCPkRel { get; set; }
+        public static double OffUpperCFreq { get; set; }
+        public static double OffUpperCIntAbs { get; set; }
+        public static double OffUpperCIntRel { get; set; }
+        public static double OffUpperCPkAbs { get; set; }
+        public static double OffUpperCPkRel { get; set; }
         public static object OverallPassFail { get; set; }
         public static object PeakFreq { get; set; }
         public static object PeakFreqRef { get; set; }

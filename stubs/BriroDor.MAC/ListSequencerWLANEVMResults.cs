@@ -7,18 +7,18 @@ namespace BriroDor.MAC
         public static object CarrierSuppressionDoneOK { get; set; }
         public static object CenterFreqLeakage { get; set; }
         public static object CenterFreqLeakageDoneOK { get; set; }
-        public static object CenterFreqLeakageIQOffset { get; set; }
+        public static double CenterFreqLeakageIQOffset { get; set; }
         public static object ChipClockError { get; set; }
         public static object ChipClockErrorDoneOK { get; set; }
-        public static object ComponentPeakDataMax { get; set; }
+        public static double ComponentPeakDataMax { get; set; }
         public static object ComponentPeakPilots { get; set; }
-        public static object ComponentPeakPilotsMax { get; set; }
-        public static object ComponentRmsDataMax { get; set; }
+        public static double ComponentPeakPilotsMax { get; set; }
+        public static double ComponentRmsDataMax { get; set; }
         public static object ComponentRmsPilots { get; set; }
-        public static object ComponentRmsPilotsMax { get; set; }
-        public static object ComponentSnrDataMin { get; set; }
-        public static object ComponentSnrMin { get; set; }
-        public static object ComponentSnrPilotsMin { get; set; }
+        public static double ComponentRmsPilotsMax { get; set; }
+        public static double ComponentSnrDataMin { get; set; }
+        public static double ComponentSnrMin { get; set; }
+        public static double ComponentSnrPilotsMin { get; set; }
         public static BriroDor.MAC.ListSequencerWLANEVMResults DCOffset { get; set; }
         public static BriroDor.MAC.ListSequencerWLANEVMResults DCOffset_dB { get; set; }
         public static object DSSS_Peak_EVM { get; set; }
@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public static BriroDor.MAC.ListSequencerWLANEVMResults FreqError_SymClk { get; set; }
         public static object FrequencyError { get; set; }
         public static object FrequencyErrorDoneOK { get; set; }
-        public static object IPhaseOffset { get; set; }
+        public static double IPhaseOffset { get; set; }
         public static BriroDor.MAC.ListSequencerWLANEVMResults IQGain { get; set; }
         public static object IQGainImbalance { get; set; }
         public static BriroDor.MAC.ListSequencerWLANEVMResults IQGain_dB { get; set; }
@@ -63,7 +63,7 @@ namespace BriroDor.MAC
         public static object PeakEVM { get; set; }
         public static object PeakEvmTo1KChips { get; set; }
         public static object PeakEvmToAll { get; set; }
-        public static object QPhaseOffset { get; set; }
+        public static double QPhaseOffset { get; set; }
         public static object RMSEVM { get; set; }
         public static object RMSEvm { get; set; }
         public static object RmsData { get; set; }

@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class ListSequencerWLANTxPowerResults
     {
         public static object Average { get; set; }
-        public static object BurstWidth { get; set; }
+        public static double BurstWidth { get; set; }
         public static object ListSequencerWLANTxPowerResults_AveragePower { get; set; }
         public static object Mask { get; set; }
         public static object Pass { get; set; }
@@ -12,10 +12,10 @@ namespace BriroDor.MAC
         public static object PassFailPeakPsd { get; set; }
         public static object PassFailStatus { get; set; }
         public static object Peak { get; set; }
-        public static object PeakPower { get; set; }
+        public static double PeakPower { get; set; }
         public static object PeakPsd { get; set; }
         public static object Power { get; set; }
-        public static object TxPower { get; set; }
+        public static double TxPower { get; set; }
         public static object TxPowerOffsetDoneOK { get; set; }
     }
 }

@@ -12,13 +12,13 @@ namespace BriroDor.MAC
         public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
-        public object AverageCount { get; set; }
-        public object AverageNumber { get; set; }
-        public object AverageState { get; set; }
+        public int AverageCount { get; set; }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
         public object AverageType { get; set; }
         public double CenterFrequency { get; set; }
         public int DataAmount { get; set; }
-        public object DataSourceLocation { get; set; }
+        public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
@@ -27,31 +27,31 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public object GateHoldoff { get; set; }
         public BriroDor.Types.TriggerHoldoffType GateHoldoffType { get; set; }
-        public object GateLevel { get; set; }
+        public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
         public object HWAccListSweepConfig { get; set; }
-        public object LinerResultTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> LinerResultTrace { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MaxCurRfEnvPwr { get; set; }
+        public double MaxCurRfEnvPwr { get; set; }
         public int MaxSweepPoints { get; set; }
-        public object MeanAvgPwr { get; set; }
-        public object MeanCurPwr { get; set; }
+        public double MeanAvgPwr { get; set; }
+        public double MeanCurPwr { get; set; }
         public double MechanicalAttenuation { get; set; }
-        public object MinCurRfEnvPwr { get; set; }
-        public object PeakToMeanRatio { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public double MinCurRfEnvPwr { get; set; }
+        public double PeakToMeanRatio { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
-        public object ResolutionBW { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double ResolutionBW { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBWType { get; set; }
-        public object ResultTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ResultTrace { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public int SweepTime { get; set; }
         public bool UsePreselector { get; set; }
         public bool ValidHwAccListSweep { get; set; }
-        public object VideoBW { get; set; }
+        public double VideoBW { get; set; }
     }
 }

@@ -24,66 +24,66 @@ namespace BriroDor.MAC
         public object AttenAdjustMethod { get; set; }
         public bool AutoDetectLOSwitchingFreq { get; set; }
         public object AutoTune { get; set; }
-        public object AverageNumber { get; set; }
+        public int AverageNumber { get; set; }
         public System.Array CancelledTrace { get; set; }
-        public object CaptureSpan { get; set; }
+        public double CaptureSpan { get; set; }
         public bool CarrierFound { get; set; }
-        public object CarrierPower { get; set; }
+        public double CarrierPower { get; set; }
         public object CarrierTracking { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public object CombineFFTRegZeroAndOne { get; set; }
         public double DisplayBucketWidthLimit { get; set; }
         public double ElecAtten { get; set; }
         public bool ElecAttenEnable { get; set; }
         public bool Enabled { get; set; }
         public int ExtRefLockSwitchFreq { get; set; }
-        public object FftAvgNumFactor { get; set; }
+        public double FftAvgNumFactor { get; set; }
         public double HWStartFrequency { get; set; }
         public double HWStopFrequency { get; set; }
-        public object HwCapabilityTable { get; set; }
+        public System.Collections.Generic.List<object> HwCapabilityTable { get; set; }
         public System.Collections.Generic.IEnumerable<object> IqAcqConditionList { get; set; }
         public bool IsOptimizeExtRefLockBWType { get; set; }
-        public object IsPulseMode { get; set; }
+        public bool IsPulseMode { get; set; }
         public double LicensedMaxIFBw { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object LowPassFilterMargin { get; set; }
+        public double LowPassFilterMargin { get; set; }
         public object LowPassFilterMode { get; set; }
-        public object LowPassFilterState { get; set; }
-        public object MaxDriveLevel { get; set; }
+        public bool LowPassFilterState { get; set; }
+        public double MaxDriveLevel { get; set; }
         public static object MeasType { get; set; }
         public object MeasurementType { get; set; }
         public double MechAtten { get; set; }
-        public object MechAttenStepSize { get; set; }
-        public object MinCarrierPower { get; set; }
+        public int MechAttenStepSize { get; set; }
+        public double MinCarrierPower { get; set; }
         public double MinMAttenValue { get; set; }
         public object Newdata { get; set; }
         public bool NoiseCorrections { get; set; }
         public bool OverdriveMAtten { get; set; }
-        public object PeakOffsetFreqAndResultsDictionary { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> PeakOffsetFreqAndResultsDictionary { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public int PreSelectorOffset { get; set; }
-        public object PulseMaxOffset { get; set; }
+        public double PulseMaxOffset { get; set; }
         public double[] RawTrace { get; set; }
         public object Rbw { get; set; }
         public double[] ReferenceTrace { get; set; }
         public object SearchAccuracy { get; set; }
         public object SearchSpan { get; set; }
         public double SecondInputAtten { get; set; }
-        public object SignalIDEnable { get; set; }
-        public object SpanRbwRatio { get; set; }
-        public object SpurMinThreshold { get; set; }
-        public object SpurSearchState { get; set; }
-        public object SpurThresholdFactor { get; set; }
+        public bool SignalIDEnable { get; set; }
+        public double SpanRbwRatio { get; set; }
+        public double SpurMinThreshold { get; set; }
+        public bool SpurSearchState { get; set; }
+        public double SpurThresholdFactor { get; set; }
         public double StartOffset { get; set; }
         public BriroDor.MAC.LogPlot.StaticLoModeType StaticLoMode { get; set; }
         public object StatusBits { get; set; }
         public double StopOffset { get; set; }
         public System.Collections.Generic.IEnumerable<object> SweepAcqConditionList { get; set; }
-        public object Threshold { get; set; }
+        public double Threshold { get; set; }
         public int TracePoints { get; set; }
         public double TracePointsMagnifyRatio { get; set; }
         public bool UsePreselector { get; set; }

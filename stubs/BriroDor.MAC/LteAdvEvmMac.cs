@@ -45,30 +45,30 @@ namespace BriroDor.MAC
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] BebopCalcEnginePool { get; set; }
         public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
         public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] CalcEngines { get; set; }
         public int CalculatedCCs { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
-        public object DiagTraceEnabled { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool DiagTraceEnabled { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public object IFPathSelectionScheme { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public bool InRecomputation { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] InitCalcEngines { get; set; }
         public bool IsAcqInAggregatedBW { get; set; }
         public bool[] IsNBIoTCarriers { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MechAttenuation { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public double MechAttenuation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public static int PipelineCount { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public object PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public int ProgressPercentage { get; set; }
         public int RecomputeCCNumber { get; set; }
         public double TriggerDelay { get; set; }

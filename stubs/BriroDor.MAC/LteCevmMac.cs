@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public void Setup() { }
         public double AcquisitionTime { get; set; }
         public object BebopHandler { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public double BerBlockErrors { get; set; }
         public double BerErrorBits { get; set; }
         public double BerEvm { get; set; }
@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public double BerTotalBlocks { get; set; }
         public double BerTotalTestBits { get; set; }
         public bool Enabled { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public object StatusBits { get; set; }
     }

@@ -6,36 +6,36 @@ namespace BriroDor.MAC
         public bool GetFastCaptureData(System.Collections.Hashtable p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1) { return default; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
-        public object ActualAcqTime { get; set; }
+        public double ActualAcqTime { get; set; }
         public object ActualIFBw { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public object BBCenterFrequency { get; set; }
+        public double BBCenterFrequency { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public double CenterFrequency { get; set; }
-        public object DataSourceLocation { get; set; }
+        public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }
-        public object GateLevel { get; set; }
+        public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public object IqRawData { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object RFCenterFrequency { get; set; }
+        public double RFCenterFrequency { get; set; }
         public double SampleInterval { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double TriggerDelay { get; set; }

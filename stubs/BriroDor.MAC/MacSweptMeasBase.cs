@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public bool LowBandSwitchBypass { get; set; }
         public double MaxMixerLevel { get; set; }
         public double MechanicalAttenuation { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }

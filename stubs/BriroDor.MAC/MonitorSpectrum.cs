@@ -15,61 +15,61 @@ namespace BriroDor.MAC
         public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
-        public object CenterFrequency { get; set; }
-        public object DataAmount { get; set; }
+        public double CenterFrequency { get; set; }
+        public int DataAmount { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode Detector2Mode { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
-        public object ElectricalAttenuation { get; set; }
-        public object ElectricalAttenuationBypass { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
         public bool Enabled { get; set; }
         public int FrameTrigSyncHoldoff { get; set; }
         public object FrameTriggerOffsetOnce { get; set; }
         public object FrameTriggerPeriod { get; set; }
         public object FrameTriggerSyncSource { get; set; }
         public object GateControl { get; set; }
-        public object GateDelay { get; set; }
+        public double GateDelay { get; set; }
         public object GateDelayCompensation { get; set; }
         public object GateHoldoff { get; set; }
-        public object GateHoldoffAuto { get; set; }
-        public object GateLength { get; set; }
-        public object GateLevel { get; set; }
+        public bool GateHoldoffAuto { get; set; }
+        public int GateLength { get; set; }
+        public double GateLevel { get; set; }
         public object GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
-        public object GateState { get; set; }
+        public bool GateState { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MechanicalAttenuation { get; set; }
-        public object NeedZeroSpanTrace { get; set; }
+        public double MechanicalAttenuation { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> NeedZeroSpanTrace { get; set; }
         public object NoiseCorrections { get; set; }
         public int NumValidBuckets { get; set; }
         public int NumberOfDetectors { get; set; }
-        public object PhysicsServerLocation { get; set; }
-        public object PipelinedAcqEnabled { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
-        public object ResolutionBW { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public object[] ResultTrace { get; set; }
-        public object SecondInputAttenuation { get; set; }
+        public double SecondInputAttenuation { get; set; }
         public bool SignalIdActive { get; set; }
         public Agilent.Physics.SignalPathOptimizationMode SignalPathOptMode { get; set; }
-        public object Span { get; set; }
+        public double Span { get; set; }
         public object StatusBits { get; set; }
-        public object SweepTime { get; set; }
+        public double SweepTime { get; set; }
         public object SyncTrace { get; set; }
         public object TriggerHoldoff { get; set; }
         public object TriggerHoldoffMode { get; set; }
         public bool UsePreselector { get; set; }
-        public object VideoBW { get; set; }
-        public object ZeroSpanStartTime { get; set; }
-        public object ZeroSpanSweepTime { get; set; }
-        public object ZeroSpanTrace { get; set; }
+        public double VideoBW { get; set; }
+        public double ZeroSpanStartTime { get; set; }
+        public double ZeroSpanSweepTime { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ZeroSpanTrace { get; set; }
     }
 }

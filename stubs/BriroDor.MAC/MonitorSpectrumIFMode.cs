@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public object AD_DeEmphasis { get; set; }
         public bool AD_DeEmphasisEnable { get; set; }
         public BriroDor.Types.DemodType AD_DemodType { get; set; }
-        public object AD_RBW3dB { get; set; }
+        public double AD_RBW3dB { get; set; }
         public object AcqHandler { get; set; }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -27,27 +27,27 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode Detector2Mode { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
-        public object ElectricalAttenuation { get; set; }
-        public object ElectricalAttenuationBypass { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
         public bool Enabled { get; set; }
         public double FFTSpectrumRBW { get; set; }
         public object IFFFTDetectorMode { get; set; }
         public int MeasRepeatCount { get; set; }
         public object MeasurementContinuousMode { get; set; }
-        public object MechanicalAttenuation { get; set; }
+        public double MechanicalAttenuation { get; set; }
         public object NoiseCorrections { get; set; }
         public int NumDetectors { get; set; }
         public int PhaseNoiseOpt { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public object Profiling { get; set; }
         public object RFPresel_BandLock { get; set; }
         public object RFPresel_FilterTuningFrequency { get; set; }
         public double ResolutionBW { get; set; }
-        public object ResolutionBW3dB { get; set; }
+        public double ResolutionBW3dB { get; set; }
         public string ResolutionBWType { get; set; }
         public object SAInputOutputs { get; set; }
         public object SetupOnly { get; set; }
@@ -56,13 +56,13 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public object[] TraceResults { get; set; }
-        public object UncompensatedRBW { get; set; }
+        public double UncompensatedRBW { get; set; }
         public bool UsePrefilter { get; set; }
         public BriroDor.GPSA.UserTrace[] UserTraces { get; set; }
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
-        public object VideoBW { get; set; }
+        public double VideoBW { get; set; }
         public object VideoBW2 { get; set; }
         public object VideoBW3 { get; set; }
     }

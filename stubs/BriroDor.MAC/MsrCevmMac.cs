@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public void Execute() { }
         public object GetDiagTrace() { return default; }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
-        public double GetSamplingFrequency(object p0) { return default; }
+        public float GetSamplingFrequency(object p0) { return default; }
         public object GetThreadData(int p0) { return default; }
         public void Initialize(object p0) { }
         public void Setup() { }
@@ -22,25 +22,25 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public System.Collections.Hashtable[] BebopOutputList { get; set; }
         public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public BriroDor.MAC.Msr.DiagHardbopCalcEngine[] CalcEngines { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DiagTraceEnabled { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public BriroDor.MAC.Msr.DiagHardbopCalcEngine[] InitCalcEngines { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MechAttenuation { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public double MechAttenuation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public static int PipelineCount { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public object PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public object ProgressPercentage { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double TriggerDelay { get; set; }

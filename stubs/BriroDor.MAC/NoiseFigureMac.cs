@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.NoiseFigureMac.NFManualMode ManualMode { get; set; }
         public float MeasENRValue { get; set; }
         public double MeasTcold { get; set; }
-        public object MeasValid { get; set; }
+        public bool MeasValid { get; set; }
         public BriroDor.InstInterfaces.IMessageService MessageService { get; set; }
         public bool NoiseCorrections { get; set; }
         public double NoisePower { get; set; }
@@ -59,11 +59,11 @@ namespace BriroDor.MAC
         public object PreampOnOff { get; set; }
         public System.Collections.ArrayList PreselectorYTFTableFreqs { get; set; }
         public System.Collections.ArrayList PreselectorYTFTableValues { get; set; }
-        public object ResolutionBW { get; set; }
+        public double ResolutionBW { get; set; }
         public double[] ResultArray { get; set; }
         public bool ResultsValid { get; set; }
         public Agilent.SAPhysics.NoiseSource.NoiseSourceType SourcePreference { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public object SweepTime { get; set; }
+        public double SweepTime { get; set; }
     }
 }

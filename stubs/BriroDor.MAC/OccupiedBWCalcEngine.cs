@@ -10,11 +10,11 @@ namespace BriroDor.MAC
         public static object AverageTypeSelection { get; set; }
         public double CenterOfOBWRange { get; set; }
         public bool Enabled { get; set; }
-        public object NoiseBW { get; set; }
+        public double NoiseBW { get; set; }
         public double OBWPercentagePwr { get; set; }
         public double OccupiedBW { get; set; }
         public double[] TraceData { get; set; }
-        public object TraceDataLength { get; set; }
+        public int TraceDataLength { get; set; }
         public double TraceStartFrequency { get; set; }
         public double TraceStopFrequency { get; set; }
         public double Xdb { get; set; }

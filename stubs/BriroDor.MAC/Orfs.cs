@@ -19,27 +19,13 @@ namespace BriroDor.MAC
         }
         public enum MeasMethod
         {
-            Normal,
-            Time,
-            Beam,
-            SINGLEBURSTSLOT,
-            MULTIBURSTSYNCHOPPING,
             Swept,
             SweptSwitching,
-            StandardOrfs,
-            ModFilterSweep,
             MultiOffset,
             SingleOffset,
-            SweptList,
             Adaptive,
             Multi,
             Single,
-            Noise,
-            Multiple,
-            UserOffset,
-            DiscreteMethod,
-            SweptMethod,
-            DiscreteSingleOffset,
         }
         public enum MeasType
         {
@@ -47,10 +33,6 @@ namespace BriroDor.MAC
             Adaptive,
             Modulation,
             Offset,
-            Transient,
-            FullFrameMod,
-            ModOnly,
-            ModAndTransient,
             Both,
             Trans,
             Mod,
@@ -63,53 +45,28 @@ namespace BriroDor.MAC
         public class ModAverage
         {
             public static BriroDor.MAC.Orfs.ModAverage RMS { get; set; }
-            public static object ReplaceAverage { get; set; }
         }
         public class NonContiguousRegion
         {
-            public static BriroDor.MAC.Orfs.NonContiguousRegion CONTIGUOUS { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Exclude { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Future { get; set; }
             public static BriroDor.MAC.Orfs.NonContiguousRegion HighBand { get; set; }
             public static BriroDor.MAC.Orfs.NonContiguousRegion Inner { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion InnerAdaptiveOrfs { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Insensitive { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion InterCarrier { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Lower { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Off { get; set; }
+            public static Keysight.SA.Data.IEnumParameterArray InnerAdaptiveOrfs { get; set; }
             public static BriroDor.MAC.Orfs.NonContiguousRegion OptimizedOrfs { get; set; }
             public static BriroDor.MAC.Orfs.NonContiguousRegion Outer { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion OuterAdaptiveOrfs { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Past { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Up { get; set; }
+            public static Keysight.SA.Data.IEnumParameterArray OuterAdaptiveOrfs { get; set; }
         }
         public class PeakSearch
         {
         }
         public enum PowRefCarrierType
         {
-            Automatic,
             Highest,
-            AbsoluteFrequency,
-            Carrier,
         }
         public class TargetOffset
         {
-            public static BriroDor.MAC.Orfs.TargetOffset Both { get; set; }
-            public static BriroDor.MAC.Orfs.TargetOffset Lower { get; set; }
-            public static BriroDor.MAC.Orfs.TargetOffset LowerSideband { get; set; }
-            public static object Maintain { get; set; }
-            public static object None { get; set; }
-            public static BriroDor.MAC.Orfs.TargetOffset Upper { get; set; }
-            public static BriroDor.MAC.Orfs.TargetOffset UpperSideband { get; set; }
         }
         public enum TestLimitExceptionType
         {
-            MDS50,
-            Off,
-            Custom,
-            ListSweep,
-            Extended,
             Multicarrier,
             Adaptive,
         }
@@ -118,5 +75,182 @@ namespace BriroDor.MAC
             public static BriroDor.MAC.Orfs.TransRefPowerType PowerVsTime { get; set; }
             public static BriroDor.MAC.Orfs.TransRefPowerType RMS { get; set; }
         }
+        public event System.EventHandler AvgCounterUpdated;
+        public event System.EventHandler Completed;
+        public event System.EventHandler DemodCompleted;
+        public event System.EventHandler PartialUpdate;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Execute() { }
+        public void ExecuteDemod() { }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public void StoreBebopOutputs(string p0) { }
+        public void StoreBebopParams(string p0) { }
+        public object ActualRefCarrier { get; set; }
+        public double ActualSweepTime { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public object AverageBursts { get; set; }
+        public object AveragePercentage { get; set; }
+        public bool AverageState { get; set; }
+        public string BebopServer { get; set; }
+        public BriroDor.Types.GsmBtsClass BtsClass { get; set; }
+        public double BypassElecAttenuation { get; set; }
+        public object CarrFreqAllocBreakPt { get; set; }
+        public object CarrFreqAllocSeparation { get; set; }
+        public BriroDor.Types.GsmCarrFreqAllocation CarrFreqAllocation { get; set; }
+        public double[] CarrPowerList { get; set; }
+        public double[] CarrierFrequencyOffsetList { get; set; }
+        public double[] CarrierIntervalArray { get; set; }
+        public BriroDor.Types.YesNoType[] CarrierPwrPresentArray { get; set; }
+        public double CenterFrequency { get; set; }
+        public double CenterFrequencyOffset { get; set; }
+        public string DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public bool DemodEdgeHb16QamSlot { get; set; }
+        public bool DemodEdgeHb32QamSlot { get; set; }
+        public bool DemodEdgeHbQpskSlot { get; set; }
+        public bool DemodEdgeNb16QamSlot { get; set; }
+        public bool DemodEdgeNb32QamSlot { get; set; }
+        public bool DemodEdgeNb8PskSlot { get; set; }
+        public bool DemodGsmAccessSlot { get; set; }
+        public bool DemodGsmNormalSlot { get; set; }
+        public bool DemodGsmSyncSlot { get; set; }
+        public bool DemodOscDLSlotFlag { get; set; }
+        public int DtdSweptPoints { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double[] ExceptionLowerFreqArray { get; set; }
+        public int[] ExceptionLowerFreqBandModeArray { get; set; }
+        public object[] ExceptionLowerPointModeList { get; set; }
+        public object[] ExceptionLowerStartPoint { get; set; }
+        public object[] ExceptionLowerStopPoint { get; set; }
+        public double[] ExceptionUpperFreqArray { get; set; }
+        public int[] ExceptionUpperFreqBandModeArray { get; set; }
+        public object[] ExceptionUpperPointModeList { get; set; }
+        public object[] ExceptionUpperStartPoint { get; set; }
+        public object[] ExceptionUpperStopPoint { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FastAverage { get; set; }
+        public object FastPeakDet { get; set; }
+        public double FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public int FrameTriggerOffset { get; set; }
+        public object FrameTriggerPeriod { get; set; }
+        public object FrameTriggerSyncSource { get; set; }
+        public object GateControl { get; set; }
+        public double GateDelay { get; set; }
+        public object GateDuration { get; set; }
+        public double GateLevel { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
+        public bool HighSymbolRateModeFlag { get; set; }
+        public int HsrPulseShapeFilter { get; set; }
+        public bool IfHighGain { get; set; }
+        public static object InputOutputUtility { get; set; }
+        public double[] InterModFreqList { get; set; }
+        public object IqData { get; set; }
+        public int IqRequestIFGain { get; set; }
+        public bool[] IsCarrRbwDifferent { get; set; }
+        public bool[] IsModExceptionApplied { get; set; }
+        public bool IsSingleOffsetModException { get; set; }
+        public object LowBandSwitchBypass { get; set; }
+        public bool ManualMethodStateOn { get; set; }
+        public object MeasMethodSelection { get; set; }
+        public bool MeasModeIsGmsk { get; set; }
+        public object MeasTypeSelection { get; set; }
+        public double MechAttenuation { get; set; }
+        public double MinFreqUsingDirectTime { get; set; }
+        public BriroDor.Data.ModAvgTypeLogBts ModAvgMethodLogBts { get; set; }
+        public BriroDor.Graph.ModAvgTypeLogMs ModAvgMethodLogMs { get; set; }
+        public double[] ModCarrRbw { get; set; }
+        public System.Collections.Generic.Dictionary<int, object> ModCarrRbwListForSingleOffset { get; set; }
+        public object[] ModCarrRefPowerFor100kRbwList { get; set; }
+        public object[] ModCarrRefPowerFor300kRbwList { get; set; }
+        public double[] ModCarrRefPowerList { get; set; }
+        public object ModCarrierRbw { get; set; }
+        public bool ModCarrierRbwAuto { get; set; }
+        public object ModCloseOffsetRbw { get; set; }
+        public object ModFar2OffsetRbw { get; set; }
+        public object ModFarOffsetRbw { get; set; }
+        public object ModOffsetRbwTarget { get; set; }
+        public double ModRefPower { get; set; }
+        public bool ModRefPowerAuto { get; set; }
+        public double[] ModUpperCarrRbw { get; set; }
+        public object ModulationAverageMethod { get; set; }
+        public double[] ModulationOffsetFrequency { get; set; }
+        public double[] ModulationOffsetRbw { get; set; }
+        public object[] ModulationSection { get; set; }
+        public object MultiCarrierLimitException { get; set; }
+        public BriroDor.Types.MultiOffsetFreqencyList MultiOffsetFrequencyList { get; set; }
+        public double[] MultiOffsetResults { get; set; }
+        public object NoiseCorrections { get; set; }
+        public object NonContiguousRegionSelection { get; set; }
+        public int NsrPulseShapeFilter { get; set; }
+        public object NumModOffsets { get; set; }
+        public object NumOfCarriers { get; set; }
+        public int NumOfLowerExceptionPoints { get; set; }
+        public int NumOfUpperExceptionPoints { get; set; }
+        public object NumTransOffsets { get; set; }
+        public object PhaseNoiseOpt { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PowerRefCarrierType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public object RadioDevice { get; set; }
+        public object RefCarrier { get; set; }
+        public object ReferencePowerAverage { get; set; }
+        public bool ReferencePowerAverageState { get; set; }
+        public double ResolutionBW { get; set; }
+        public double RfSyncDelay { get; set; }
+        public bool SSyncTsc_selectAccessGmskSlotFlag { get; set; }
+        public bool SSyncTsc_selectHb16QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectHb32QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectHbQpskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb16QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb32QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb8PskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNbGmskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNbOscDLSlotFlag { get; set; }
+        public bool SSyncTsc_selectSyncGmskSlotFlag { get; set; }
+        public double SampleRate { get; set; }
+        public bool SelectiveSyncForTscSyncFlag { get; set; }
+        public double SingleOffsetFrequency { get; set; }
+        public object SingleOffsetModulationTrace { get; set; }
+        public double[] SingleOffsetResults { get; set; }
+        public object SingleOffsetSwitchingTrace { get; set; }
+        public object StatusBits { get; set; }
+        public double SweepTime { get; set; }
+        public double SweptSpan { get; set; }
+        public object SweptSpectrumTrace { get; set; }
+        public double[] SweptSpectrumTrace2 { get; set; }
+        public double[] SweptSpectrumTrace3 { get; set; }
+        public double[] SwitchingOffsetFrequency { get; set; }
+        public double[] SwitchingOffsetRbw { get; set; }
+        public bool SyncFailed { get; set; }
+        public BriroDor.MAC.Orfs.TestLimitExceptionType TestLimitExceptionRuleType { get; set; }
+        public object TimeCorrections { get; set; }
+        public object TimeSlot { get; set; }
+        public bool TimeSlotState { get; set; }
+        public double TotalProgressCount { get; set; }
+        public double TransCaptureTime { get; set; }
+        public System.Collections.Generic.Dictionary<int, object> TransCarrRbwListForSingleOffset { get; set; }
+        public double[] TransCarrRefPowerList { get; set; }
+        public double TransRefPower { get; set; }
+        public bool TransRefPowerAuto { get; set; }
+        public object TransRefPowerTypeSelection { get; set; }
+        public double TriggerLevel { get; set; }
+        public object Tsc { get; set; }
+        public object TscStateAutoDet { get; set; }
+        public int TscSyncMode { get; set; }
+        public object UsePreSelector { get; set; }
+        public float[] UserDefinedFilterCoefNsrV { get; set; }
+        public object VbwAvgType { get; set; }
+        public bool VbwAvgTypeAuto { get; set; }
+        public double VideoBW { get; set; }
+        public object WidebandNoise { get; set; }
+        public double WidebandSweptStartFreq { get; set; }
     }
 }

@@ -18,25 +18,25 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object FilterShape { get; set; }
         public double FreqOffset { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
         public object IFType { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public object InitAmplitude { get; set; }
         public object InitPhase { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
         public object PhaseArray { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public object RFInputPowerRange { get; set; }
         public double SampleTime { get; set; }
         public object StatusBits { get; set; }
-        public object StepCount { get; set; }
+        public int StepCount { get; set; }
         public object TimeArray { get; set; }
         public bool UsePreSelector { get; set; }
     }

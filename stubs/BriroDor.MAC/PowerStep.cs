@@ -21,5 +21,94 @@ namespace BriroDor.MAC
         {
             None,
         }
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize(object p0) { }
+        public void PostCalcSlotPowerResult() { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public object AbsPhaseResults { get; set; }
+        public double AcquisitionTime { get; set; }
+        public object ActiveChannelListResults { get; set; }
+        public float[] ActiveFlagUserEntryV { get; set; }
+        public int ActiveIDMode { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public string BebopServer { get; set; }
+        public bool CalculateEVMWithoutHeadAndTail { get; set; }
+        public double CenterFrequency { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public object DetectedPreambleSignature { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public int EvmLengthInChips { get; set; }
+        public double ExternalAtten { get; set; }
+        public double FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public int FirstSlotNumber { get; set; }
+        public bool HsdpaEnabled { get; set; }
+        public double IFBW { get; set; }
+        public double IFGain { get; set; }
+        public bool IFTypeAuto { get; set; }
+        public object IqOffsetResults { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
+        public object LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public int MaxAcqPoints { get; set; }
+        public int MaxTotalNumSlots { get; set; }
+        public double MeasDelay { get; set; }
+        public double MeasInterval { get; set; }
+        public BriroDor.MAC.PowerStep.MeasMethodEnum MeasMethod { get; set; }
+        public double MeasOffset { get; set; }
+        public BriroDor.MAC.PowerStep.MeasTypeEnum MeasType { get; set; }
+        public double MechAttenuation { get; set; }
+        public int MessageLength { get; set; }
+        public int NumActiveChannels { get; set; }
+        public object NumOfActiveChannelsInEachSlot { get; set; }
+        public string NumOfPrachMessage { get; set; }
+        public object NumOfPrachPreamble { get; set; }
+        public object NumOfSlots { get; set; }
+        public double OffPowerInterval { get; set; }
+        public int PCGLength { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseBestFitTrace { get; set; }
+        public object PhaseDisconResults { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseDisconTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseTrace { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public object PrachNoiseFloor { get; set; }
+        public object PrachPowerResults { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public double PreFilterBW { get; set; }
+        public object PreFilterEnable { get; set; }
+        public int PreambleLength { get; set; }
+        public int PreambleSignature { get; set; }
+        public object RRCFilterAlpha { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RfEnvelopeTrace { get; set; }
+        public object RmsEvmResults { get; set; }
+        public object RmsFreqErrorResults { get; set; }
+        public object RmsMagErrorResults { get; set; }
+        public object RmsPhaseErrorResults { get; set; }
+        public float SignalChipRate { get; set; }
+        public object SkipRxFilter { get; set; }
+        public object SlotAbsResults { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SlotAverageTrace { get; set; }
+        public object SlotDeltaResults { get; set; }
+        public BriroDor.MAC.PowerStep.SlotFormatEnum SlotFormat { get; set; }
+        public double SlotOffset { get; set; }
+        public object SlotRelResults { get; set; }
+        public System.Collections.Generic.Dictionary<BriroDor.Application.StatusBit, object> StatusBits { get; set; }
+        public object SyncSlotFormatUsed { get; set; }
+        public object SyncStartSlot { get; set; }
+        public bool SyncStartSlotState { get; set; }
+        public object TimeCorrections { get; set; }
+        public int UplinkLongScramblingCodeNumber { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

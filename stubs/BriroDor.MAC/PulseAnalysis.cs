@@ -25,11 +25,11 @@ namespace BriroDor.MAC
         public void StoreBebopAdhXml(string p0) { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
-        public object AcquisitionTime { get; set; }
+        public double AcquisitionTime { get; set; }
         public double ActualHWSettlingLengthInSample { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public object ArbitrarySampleRate { get; set; }
-        public object BebopServer { get; set; }
+        public double ArbitrarySampleRate { get; set; }
+        public string BebopServer { get; set; }
         public object CorrelationReference { get; set; }
         public object CurrentPosition { get; set; }
         public string DataSourceLocation { get; set; }
@@ -37,19 +37,19 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public System.Collections.Generic.Dictionary<string, double> DemodOutputData { get; set; }
         public System.Collections.Hashtable DemodParameterData { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public object FastCaptureDataFormat { get; set; }
-        public object FixedGateLength { get; set; }
+        public int FixedGateLength { get; set; }
         public object FrequencyMaskTriggerSetup { get; set; }
         public double GateEndTime { get; set; }
         public double GateEndTriggerDelay { get; set; }
         public int GateEventsCount { get; set; }
         public object GateInfo { get; set; }
         public object GateSource { get; set; }
-        public object GateSourceLevel { get; set; }
+        public double GateSourceLevel { get; set; }
         public double GateStartTriggerDelay { get; set; }
         public double GateTimeout { get; set; }
         public double IFBW { get; set; }
@@ -71,20 +71,20 @@ namespace BriroDor.MAC
         public object LOMode { get; set; }
         public System.Collections.Generic.Dictionary<string, object> LongPulseTable { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MaxAcqPoints { get; set; }
-        public object MechAttenuation { get; set; }
-        public object PdfTrace { get; set; }
+        public int MaxAcqPoints { get; set; }
+        public double MechAttenuation { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PdfTrace { get; set; }
         public double PdfXRange { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public object PlaybackStart { get; set; }
         public object PlaybackStop { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public object ProgressPercentage { get; set; }
         public System.Collections.Generic.Dictionary<string, object> PulseTable { get; set; }
-        public object RawTimeTrace { get; set; }
-        public object RecordLength { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> RawTimeTrace { get; set; }
+        public int RecordLength { get; set; }
         public int RecordPoints { get; set; }
         public object RecordingFileLockObject { get; set; }
         public string RecordingFilename { get; set; }
@@ -101,6 +101,6 @@ namespace BriroDor.MAC
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }
-        public object WindowLength { get; set; }
+        public int WindowLength { get; set; }
     }
 }

@@ -21,34 +21,34 @@ namespace BriroDor.MAC
         public object ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
-        public object ActualAcquisitionPoints { get; set; }
+        public int ActualAcquisitionPoints { get; set; }
         public object ActualIFBw { get; set; }
         public double ActualSampleInterval { get; set; }
         public bool AllOffPowerState { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public bool AutoTimingAdjust { get; set; }
-        public object AverageCount { get; set; }
+        public int AverageCount { get; set; }
         public object AverageMode { get; set; }
         public static object AverageModeSelection { get; set; }
-        public object AverageNumber { get; set; }
-        public object AverageState { get; set; }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
         public double BTSOffPowerLimit { get; set; }
         public double CenterFrequency { get; set; }
         public object ContinuousMode { get; set; }
-        public object DataSourceLocation { get; set; }
+        public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
         public object DebugDisableParallel { get; set; }
-        public object DecimatedAcquisitionPoints { get; set; }
-        public object DecimatedAcquisitionTime { get; set; }
-        public object DecimatedSampleInterval { get; set; }
-        public object DecimatedUpperLimitLine { get; set; }
+        public int DecimatedAcquisitionPoints { get; set; }
+        public double DecimatedAcquisitionTime { get; set; }
+        public double DecimatedSampleInterval { get; set; }
+        public double[] DecimatedUpperLimitLine { get; set; }
         public double DisplayMarginTime { get; set; }
-        public object DownEndLevel { get; set; }
-        public object DownStartLevel { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public double DownEndLevel { get; set; }
+        public double DownStartLevel { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> EntireMagSqrAvg { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> EntireRf70usRmsDbm { get; set; }
@@ -59,59 +59,59 @@ namespace BriroDor.MAC
         public double ExtraHeadingCaptureTime { get; set; }
         public double ExtraTrailingCaptureTime { get; set; }
         public bool Fast70usRMSPowerState { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double GuardPeriodWidth { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
-        public object IqDataMagSqr { get; set; }
-        public object IqDataMagSqrRaw { get; set; }
+        public bool IFTypeAuto { get; set; }
+        public double[] IqDataMagSqr { get; set; }
+        public double[] IqDataMagSqrRaw { get; set; }
         public bool IsFeldSparActive { get; set; }
         public bool IsFixedOnePassPvT { get; set; }
         public bool IsNbIot { get; set; }
         public bool IsSubframe6Special { get; set; }
         public bool IsTDD { get; set; }
-        public object LatestDisplayStartTime { get; set; }
+        public double LatestDisplayStartTime { get; set; }
         public object LinkType { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public object MaxBTSTransientPeriod { get; set; }
-        public object MaxPower { get; set; }
-        public object MaxRampDownTime { get; set; }
-        public object MaxRampUpTime { get; set; }
-        public object MeanPower { get; set; }
+        public double MaxPower { get; set; }
+        public double MaxRampDownTime { get; set; }
+        public double MaxRampUpTime { get; set; }
+        public double MeanPower { get; set; }
         public object MeanPowerSecond { get; set; }
-        public object MechAttenuation { get; set; }
-        public object MinOffPower { get; set; }
-        public object MinPower { get; set; }
+        public double MechAttenuation { get; set; }
+        public double MinOffPower { get; set; }
+        public double MinPower { get; set; }
         public static object NbIotSubcarrSpacing { get; set; }
         public object NbIotSubcarrierSpacing { get; set; }
         public bool NfeState { get; set; }
         public bool NoiseCorrectionState { get; set; }
         public object NoisePowAcqNeeded { get; set; }
         public int NumOfSlotsFound { get; set; }
-        public object OffPower { get; set; }
+        public double OffPower { get; set; }
         public object OffPowerAfter { get; set; }
-        public object OffPowerLimitLine { get; set; }
+        public double[] OffPowerLimitLine { get; set; }
         public double OffPowerMeasurementBW { get; set; }
         public double OffPowerTime { get; set; }
         public double OneSymbolWidth { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
-        public object PointsInResultTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
         public BriroDor.MAC.PvTTddLte.PrachPreambleFormat PrachAndSrsSelection { get; set; }
-        public object PreFilterBW { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreFilterBW { get; set; }
+        public double PreSelectorOffset { get; set; }
         public object PredictedDANLAcqNeeded { get; set; }
         public double RampDownStartTime { get; set; }
         public double RampDownStopTime { get; set; }
-        public object RampDownTime { get; set; }
-        public object RampTimeLength { get; set; }
+        public double RampDownTime { get; set; }
+        public int RampTimeLength { get; set; }
         public double RampUpStartTime { get; set; }
         public double RampUpStopTime { get; set; }
-        public object RampUpTime { get; set; }
-        public object RawData { get; set; }
+        public double RampUpTime { get; set; }
+        public double[] RawData { get; set; }
         public bool SRSState { get; set; }
         public double[] SlotActiveState { get; set; }
         public bool SlotFound { get; set; }
@@ -125,10 +125,10 @@ namespace BriroDor.MAC
         public double[] SubframeWidthTime { get; set; }
         public object TimeCorrections { get; set; }
         public int TracePointsToPickup { get; set; }
-        public object TriggerDiffTime { get; set; }
+        public double TriggerDiffTime { get; set; }
         public double UEOffPowerLimit { get; set; }
-        public object UpEndLevel { get; set; }
-        public object UpStartLevel { get; set; }
+        public double UpEndLevel { get; set; }
+        public double UpStartLevel { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

@@ -18,8 +18,8 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
-        public object CDMA1XEVDO_PreDefinedIntervalOffset_Length { get; set; }
+        public string BebopServer { get; set; }
+        public int CDMA1XEVDO_PreDefinedIntervalOffset_Length { get; set; }
         public object CDMA1XEVDO_PreDefinedIntervalOffset_Start { get; set; }
         public int CodeWordLength { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CompensatedMeasured { get; set; }
@@ -27,19 +27,19 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DecisionPoints { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public bool EvdoMode { get; set; }
         public bool ExceedMaxPoints { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public string FlexModulationFormat { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public double[] IQOffset { get; set; }
         public double IqRawData { get; set; }
         public object LOMode { get; set; }
@@ -47,17 +47,17 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagErrorTrace { get; set; }
         public int MaxAcqPoints { get; set; }
         public string MeasFilterType { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public double[] PeakEvm { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseErrorTrace { get; set; }
-        public object PhysicsServerLocation { get; set; }
-        public object PipelinedAcqEnabled { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
-        public object PreSelectorOffset { get; set; }
-        public object QPSKEvmResultIQOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double QPSKEvmResultIQOffset { get; set; }
         public object RefFilterType { get; set; }
         public object ResultLengthInSymbol { get; set; }
         public double[] RmsEvm { get; set; }

@@ -22,10 +22,10 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public object[] BebopTraces { get; set; }
         public double[] CalculatingActiveChannelListVr { get; set; }
-        public object CalculatingActiveStateVr { get; set; }
-        public object CalculatingCodeDomainPowerVr { get; set; }
-        public object CalculatingSymbolRateVr { get; set; }
-        public object CalculatingSymbolWidthVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingActiveStateVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingCodeDomainPowerVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolRateVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolWidthVr { get; set; }
         public object CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public object DataFormat { get; set; }
@@ -34,21 +34,21 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
-        public object DesiredSlotIndex { get; set; }
+        public int DesiredSlotIndex { get; set; }
         public object DispCodeOrder { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public bool[] EVDOUpLongCodeMaskBV { get; set; }
         public int EVDOUpSubtype { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
         public bool Enabled { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public int IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
@@ -59,19 +59,19 @@ namespace BriroDor.MAC
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public float MeasOffset { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public int MinimumCodeLevel { get; set; }
         public int ModFormatIDMode { get; set; }
         public float[] ModFormatUserEntryV { get; set; }
         public int NumActiveChannels { get; set; }
         public int NumOfActiveSlotsSr { get; set; }
         public bool PassFail { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public double SampleRateSr { get; set; }
         public int SampleTime { get; set; }
         public double SamplingFrequency { get; set; }

@@ -12,10 +12,10 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public void Setup() { }
         public bool Enabled { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public object RfInputRanging { get; set; }
-        public object Trace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> Trace { get; set; }
         public object TracePeak { get; set; }
         public bool UsePowerMeter { get; set; }
     }

@@ -49,7 +49,7 @@ namespace BriroDor.MAC
         public int DataMinActivePowerIndexSr { get; set; }
         public int DataMinActivePowerLevelSr { get; set; }
         public double DataMinActivePowerSr { get; set; }
-        public object DataModFormatSr { get; set; }
+        public double DataModFormatSr { get; set; }
         public int DataNumActiveChSr { get; set; }
         public int DataPeakCdeAxisSr { get; set; }
         public int DataPeakCdeCodeIndexSr { get; set; }
@@ -59,7 +59,7 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DataTimeOffsetSr { get; set; }
+        public double DataTimeOffsetSr { get; set; }
         public double DataTotalPowerInDbmSr { get; set; }
         public object Data_ICDEForAverageVr { get; set; }
         public object Data_ICDPActiveForAverageVr { get; set; }
@@ -71,14 +71,14 @@ namespace BriroDor.MAC
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public System.Collections.Generic.IList<float> DescrambledIqTrace { get; set; }
         public bool DisableFilterDelayTruncation { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public int EvmSlotIndex { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public int HalfslotFlag { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public int IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object LOMode { get; set; }
@@ -114,7 +114,7 @@ namespace BriroDor.MAC
         public int MacPeakCdeCodeIndexSr { get; set; }
         public int MacPeakCdeCodeLevelSr { get; set; }
         public double MacPeakCdeSr { get; set; }
-        public object MacTimeOffsetSr { get; set; }
+        public double MacTimeOffsetSr { get; set; }
         public double MacTotalPowerInDbmSr { get; set; }
         public object Mac_ICDEForAverageVr { get; set; }
         public object Mac_ICDPActiveForAverageVr { get; set; }
@@ -123,7 +123,7 @@ namespace BriroDor.MAC
         public object Mac_QCDPActiveForAverageVr { get; set; }
         public object Mac_QCDPForAverageVr { get; set; }
         public BriroDor.MAC.EVDO.MeasSlotType MeasSlotType { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public int ModFormatIDMode { get; set; }
         public int ModFormatType { get; set; }
         public double Overall1FrequenceErrorSr { get; set; }
@@ -139,7 +139,7 @@ namespace BriroDor.MAC
         public double Overall1GlobalRhoDenominatorSr { get; set; }
         public double Overall1GlobalRhoNumeratorSr { get; set; }
         public double Overall1GlobalRmsEvmSr { get; set; }
-        public object Overall1TimeOffsetSr { get; set; }
+        public double Overall1TimeOffsetSr { get; set; }
         public double Overall2FrequenceErrorSr { get; set; }
         public System.Collections.Generic.IList<float> Overall2GlobalDecisionPointV { get; set; }
         public System.Collections.Generic.IList<float> Overall2GlobalDescrambledDecisionPointV { get; set; }
@@ -153,18 +153,18 @@ namespace BriroDor.MAC
         public double Overall2GlobalRhoDenominatorSr { get; set; }
         public double Overall2GlobalRhoNumeratorSr { get; set; }
         public double Overall2GlobalRmsEvmSr { get; set; }
-        public object Overall2TimeOffsetSr { get; set; }
+        public double Overall2TimeOffsetSr { get; set; }
         public bool OverallOnOff { get; set; }
         public double OverallTotalPowerInDbmSr { get; set; }
         public bool PassFail { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public double[] PilotActChListV { get; set; }
         public double PilotCDEVRefPower { get; set; }
         public double[] PilotCDPV { get; set; }
         public double PilotCDPVRefPower { get; set; }
         public double PilotCdeDenominatorSr { get; set; }
         public int[] PilotCdpActiveV { get; set; }
-        public object PilotFirstPcgIndexSr { get; set; }
+        public double PilotFirstPcgIndexSr { get; set; }
         public double PilotFrequenceErrorSr { get; set; }
         public System.Collections.Generic.IList<float> PilotGlobalDecisionPointV { get; set; }
         public System.Collections.Generic.IList<float> PilotGlobalDescrambledDecisionPointV { get; set; }
@@ -193,7 +193,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
-        public object PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public double[] PreambleActChListV { get; set; }
         public double PreambleCDEVRefPower { get; set; }
         public double[] PreambleCDPV { get; set; }
@@ -223,12 +223,12 @@ namespace BriroDor.MAC
         public int PreamblePeakCdeCodeIndexSr { get; set; }
         public int PreamblePeakCdeCodeLevelSr { get; set; }
         public double PreamblePeakCdeSr { get; set; }
-        public object PreambleTimeOffsetSr { get; set; }
+        public double PreambleTimeOffsetSr { get; set; }
         public double PreambleTotalPowerInDbmSr { get; set; }
         public object Preamble_ICDEForAverageVr { get; set; }
         public object Preamble_QCDEForAverageVr { get; set; }
         public float RhoIdleSlotThreshold { get; set; }
-        public object RmsMagDescrambledChipsSr { get; set; }
+        public double RmsMagDescrambledChipsSr { get; set; }
         public int SampleTime { get; set; }
         public bool SlotActive { get; set; }
         public bool SlotMeasured { get; set; }

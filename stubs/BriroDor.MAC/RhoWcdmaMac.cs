@@ -22,19 +22,19 @@ namespace BriroDor.MAC
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
-        public object ActiveStateVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ActiveStateVr { get; set; }
         public int ActualAcquisitionPointsSr { get; set; }
         public float Alpha { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public int AnalysisMode { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public object[] BebopTraces { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public object CaptureBuffer { get; set; }
-        public object CaptureBufferOffset { get; set; }
-        public object CodeDomainPowerVr { get; set; }
+        public double CaptureBufferOffset { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainPowerVr { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public object CompensateIQImpairments { get; set; }
         public object DataSource { get; set; }
@@ -50,10 +50,10 @@ namespace BriroDor.MAC
         public bool DisableSlotBySlotFreqCompen { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public int DownlinkPrimaryScramblingCodeNumber { get; set; }
-        public object DpcchSlotFormatSr { get; set; }
+        public double DpcchSlotFormatSr { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public object EnableEHSPAFeatures { get; set; }
+        public bool EnableEHSPAFeatures { get; set; }
         public bool EnableHSDPAFeatures { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
         public bool Enabled { get; set; }
@@ -61,14 +61,14 @@ namespace BriroDor.MAC
         public bool EstimateIQImpairments { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public bool FineTimingFlag { get; set; }
         public int HSDPCCHBurst { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public object InitializeMode { get; set; }
         public int IorQBurst { get; set; }
@@ -88,14 +88,14 @@ namespace BriroDor.MAC
         public float[] ModFormatUserEntryV { get; set; }
         public bool MultiCarrierFilter { get; set; }
         public int NumOfActiveSlotsSr { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public int PowerBurst { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
-        public object PreambleSignatureSr { get; set; }
+        public double PreambleSignatureSr { get; set; }
         public bool Preamp { get; set; }
         public string RadioLink { get; set; }
         public object ReceiverMode { get; set; }
@@ -105,7 +105,7 @@ namespace BriroDor.MAC
         public double SampleRateSr { get; set; }
         public int SampleTime { get; set; }
         public double SamplingFrequency { get; set; }
-        public object ScramblerAutoDetectionFlag { get; set; }
+        public bool ScramblerAutoDetectionFlag { get; set; }
         public float SignalChipRate { get; set; }
         public bool SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
@@ -115,8 +115,8 @@ namespace BriroDor.MAC
         public bool SuppressSCHFlag { get; set; }
         public int SymbolBasedSyncCodeIndex { get; set; }
         public int SymbolBasedSyncCodeLevel { get; set; }
-        public object SymbolRateVr { get; set; }
-        public object SymbolWidthVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolRateVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolWidthVr { get; set; }
         public int SyncConfig { get; set; }
         public int SyncModeSelectionDownlink { get; set; }
         public int SyncModeSelectionUplink { get; set; }

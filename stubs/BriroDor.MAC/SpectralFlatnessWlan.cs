@@ -18,12 +18,12 @@ namespace BriroDor.MAC
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public object AverageCounter { get; set; }
-        public object AverageNumber { get; set; }
-        public object AverageState { get; set; }
+        public int AverageCounter { get; set; }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public bool CaptureSuccess { get; set; }
         public object ChannelFilterShape { get; set; }
         public string DataSourceLocation { get; set; }
@@ -33,20 +33,20 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
-        public object IqRawDataVr { get; set; }
+        public bool IFTypeAuto { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
         public object LOMode { get; set; }
         public object LimitALower { get; set; }
         public object LimitAUpper { get; set; }
         public object LimitBLower { get; set; }
         public object LimitBUpper { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MCSIndex { get; set; }
+        public int MCSIndex { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public object MaxDeltaToUpperInSegA { get; set; }
         public object MaxDeltaToUpperInSegB { get; set; }
@@ -75,7 +75,7 @@ namespace BriroDor.MAC
         public double OFDMSymTimeAdj { get; set; }
         public int OFDMSyncType { get; set; }
         public object PassFail { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }

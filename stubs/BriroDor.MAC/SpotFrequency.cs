@@ -17,36 +17,36 @@ namespace BriroDor.MAC
         public bool CarrierFound { get; set; }
         public double CarrierPower { get; set; }
         public object CarrierTracking { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public double DeltaFrequency { get; set; }
         public double ElecAtten { get; set; }
         public bool ElecAttenEnable { get; set; }
         public bool Enabled { get; set; }
         public double HWStartFrequency { get; set; }
         public double HWStopFrequency { get; set; }
-        public object HwCapabilityTable { get; set; }
-        public object LowBandSwitchBypass { get; set; }
+        public System.Collections.Generic.List<object> HwCapabilityTable { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
         public static object MeasType { get; set; }
         public object MeasurementType { get; set; }
         public double MechAtten { get; set; }
-        public object MechAttenStepSize { get; set; }
-        public object MinCarrierPower { get; set; }
+        public int MechAttenStepSize { get; set; }
+        public double MinCarrierPower { get; set; }
         public bool NoiseCorrections { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object ResolutionBW { get; set; }
+        public double ResolutionBW { get; set; }
         public double SSB { get; set; }
         public object SearchAccuracy { get; set; }
-        public object SearchSpan { get; set; }
+        public double SearchSpan { get; set; }
         public double SecondInputAtten { get; set; }
-        public object SpotOffset { get; set; }
+        public double SpotOffset { get; set; }
         public object StatusBits { get; set; }
-        public object SweepTime { get; set; }
-        public object UsePreSelector { get; set; }
+        public double SweepTime { get; set; }
+        public bool UsePreSelector { get; set; }
         public object Vbw { get; set; }
     }
 }

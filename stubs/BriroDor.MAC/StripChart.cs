@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
         public double CaptureTime { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public int DataLength { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -24,32 +24,32 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool EMIDetInitialSettlingMode { get; set; }
-        public object ElectricalAttenuation { get; set; }
-        public object ElectricalAttenuationBypass { get; set; }
+        public double ElectricalAttenuation { get; set; }
+        public bool ElectricalAttenuationBypass { get; set; }
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
         public bool Enabled { get; set; }
-        public object MechanicalAttenuation { get; set; }
+        public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
         public int NumberOfValidBuckets { get; set; }
         public object PhaseNoiseOpt { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreSelectorOffset { get; set; }
-        public object ResolutionBW { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public object SAInputOutputs { get; set; }
         public object SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
-        public object Span { get; set; }
+        public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool StripChartMode { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] TraceResults { get; set; }
-        public object UncompensatedRBW { get; set; }
+        public double UncompensatedRBW { get; set; }
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
-        public object VideoBW { get; set; }
+        public double VideoBW { get; set; }
         public object VideoBW2 { get; set; }
         public object VideoBW3 { get; set; }
     }

@@ -9,17 +9,17 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(object p0) { }
         public void Initialize(object p0) { }
         public void ReprocessResults() { }
-        public object ActualAcqTime { get; set; }
-        public object ActualAcquisitionPoints { get; set; }
+        public double ActualAcqTime { get; set; }
+        public int ActualAcquisitionPoints { get; set; }
         public object ActualIFBw { get; set; }
         public object AnalysisSubFrame { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public bool[] CalculatedActiveCdFlag { get; set; }
         public int[] CalculatedActiveSlotFlagV { get; set; }
-        public object CalculatedCdeIndB { get; set; }
-        public object CalculatedCdeIndBm { get; set; }
-        public object CalculatedCdpIndB { get; set; }
-        public object CalculatedCdpIndBm { get; set; }
+        public double CalculatedCdeIndB { get; set; }
+        public double CalculatedCdeIndBm { get; set; }
+        public double CalculatedCdpIndB { get; set; }
+        public double CalculatedCdpIndBm { get; set; }
         public double[] CalculatedChannelListCdeInDbV { get; set; }
         public double[] CalculatedChannelListCdpInDbV { get; set; }
         public double[] CalculatedChannelListCdpInDbmV { get; set; }
@@ -60,7 +60,7 @@ namespace BriroDor.MAC
         public double[] CalculatedRHDatPwrV { get; set; }
         public double CalculatedSlotTimeOffset { get; set; }
         public double[] CalculatedTimeOffsetV { get; set; }
-        public object CalculatedTotalPower { get; set; }
+        public double CalculatedTotalPower { get; set; }
         public double[] CalculatedTotalPwrV { get; set; }
         public double[] CalculatedUnnormalizeCDP { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedUnnormalizedITraceV { get; set; }
@@ -84,20 +84,20 @@ namespace BriroDor.MAC
         public double GlobalRmsMagnitudeError { get; set; }
         public double GlobalRmsPhaseError { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
-        public object IQBackTrace { get; set; }
-        public object IQPoints { get; set; }
-        public object IQPointsOffset { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IQBackTrace { get; set; }
+        public int IQPoints { get; set; }
+        public double IQPointsOffset { get; set; }
         public object IQRotation { get; set; }
         public object Interpolation { get; set; }
         public double IqRawData { get; set; }
         public object Normalize { get; set; }
         public bool PassFail { get; set; }
         public float[] PhaseShiftV { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public double SampleInterval { get; set; }
         public double SampleRate { get; set; }
         public object SpreadCodeLen { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Generic.List<object> StatusBits { get; set; }
         public int TdTimeSlot { get; set; }
     }
 }

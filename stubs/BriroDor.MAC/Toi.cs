@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public void Setup() { }
         public double CenterFrequency { get; set; }
-        public object DataAmount { get; set; }
+        public int DataAmount { get; set; }
         public bool Enabled { get; set; }
         public double FreqCountTime { get; set; }
         public object ImageProtect { get; set; }
@@ -26,14 +26,14 @@ namespace BriroDor.MAC
         public bool MainSweepOnly { get; set; }
         public double[] MainTrace { get; set; }
         public int MainTraceValid { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
-        public object ResolutionBW { get; set; }
-        public object SignalIdActive { get; set; }
-        public object Span { get; set; }
+        public double ResolutionBW { get; set; }
+        public bool SignalIdActive { get; set; }
+        public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public object SupportSteppedBucket { get; set; }
-        public object SweepTime { get; set; }
+        public double SweepTime { get; set; }
         public double TOI { get; set; }
         public double TOILower { get; set; }
         public double TOIUpper { get; set; }
@@ -42,6 +42,6 @@ namespace BriroDor.MAC
         public double UpperToneAmpl { get; set; }
         public double UpperToneFreq { get; set; }
         public bool UsePreselector { get; set; }
-        public object VideoBW { get; set; }
+        public double VideoBW { get; set; }
     }
 }

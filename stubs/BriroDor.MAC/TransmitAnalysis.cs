@@ -17,18 +17,18 @@ namespace BriroDor.MAC
         public object AcqData { get; set; }
         public double AcquisitionTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
-        public object ActualRfSpectrumRBW { get; set; }
+        public double ActualRfSpectrumRBW { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public double BluetoothResult_AvgPower { get; set; }
         public double BluetoothResult_BER { get; set; }
         public object BluetoothResult_BlockFreqErrorV { get; set; }
         public double BluetoothResult_CarrierFreq { get; set; }
         public int BluetoothResult_CurrentBurst { get; set; }
-        public object BluetoothResult_DEVM99PassPercent { get; set; }
+        public double BluetoothResult_DEVM99PassPercent { get; set; }
         public double BluetoothResult_DPSKAvgPower { get; set; }
         public double BluetoothResult_DeltaF1Avg { get; set; }
         public object BluetoothResult_DeltaF1Groups { get; set; }
@@ -57,7 +57,7 @@ namespace BriroDor.MAC
         public object BluetoothResult_NinetyNinthPercentileDEVM { get; set; }
         public object BluetoothResult_PacketType { get; set; }
         public object BluetoothResult_Payload { get; set; }
-        public object BluetoothResult_PayloadLength { get; set; }
+        public int BluetoothResult_PayloadLength { get; set; }
         public object BluetoothResult_PeakDEVMV { get; set; }
         public double BluetoothResult_PeakPower { get; set; }
         public object BluetoothResult_RmsDEVMV { get; set; }
@@ -73,17 +73,17 @@ namespace BriroDor.MAC
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
-        public object ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double ExternalAtten { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FftDataUsed { get; set; }
         public object FftData_MagSqrLog { get; set; }
         public object FilterShape { get; set; }
         public object GFSKStartMarker { get; set; }
         public object GFSKStopMarker { get; set; }
-        public object IFBW { get; set; }
+        public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public object IQCompensation { get; set; }
         public object IQ_Data_MagSqrLog { get; set; }
@@ -104,10 +104,10 @@ namespace BriroDor.MAC
         public object PacketTypeInput { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public bool PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double SampleInterval { get; set; }
-        public object Span { get; set; }
+        public double Span { get; set; }
         public object StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }

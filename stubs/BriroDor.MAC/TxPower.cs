@@ -10,14 +10,14 @@ namespace BriroDor.MAC
         public void Execute() { }
         public void Initialize() { }
         public void Setup() { }
-        public object Actual_SampleInterval { get; set; }
+        public double Actual_SampleInterval { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool Enabled { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public int MaxAcqPoints { get; set; }
         public bool MeasModeIsTDSCDMA { get; set; }
-        public object PhysicsServerLocation { get; set; }
-        public object PipelinedAcqEnabled { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }

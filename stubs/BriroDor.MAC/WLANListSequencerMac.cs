@@ -13,16 +13,16 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object ListSeqIFGain { get; set; }
+        public double ListSeqIFGain { get; set; }
         public BriroDor.InstInterfaces.ListSequenceAcquisitionInfo[] ListSequenceAcquisitionInfo { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double RFIOLoss { get; set; }
         public int SEMAnalysisStepIndex { get; set; }
-        public object SEMEnable { get; set; }
+        public bool SEMEnable { get; set; }
         public BriroDor.MAC.Sequencer.SequenceDescriptor Sequence { get; set; }
         public bool SetupAllParameters { get; set; }
-        public object SlowIQAcqNumber { get; set; }
+        public int SlowIQAcqNumber { get; set; }
         public object StatusBits { get; set; }
         public object Variables { get; set; }
         public Keysight.Instrument.WLAN11AC20MInterface WLAN11AC20M { get; set; }

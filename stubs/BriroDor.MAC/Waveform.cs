@@ -8,73 +8,73 @@ namespace BriroDor.MAC
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }
-        public object AcquisitionTime { get; set; }
-        public object ActualAcqTime { get; set; }
-        public object ActualAcquisitionPoints { get; set; }
+        public double AcquisitionTime { get; set; }
+        public double ActualAcqTime { get; set; }
+        public int ActualAcquisitionPoints { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public object AverageNumber { get; set; }
-        public object AverageState { get; set; }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
         public BriroDor.Types.AverageType AverageType { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public object ChannelFilterAlpha { get; set; }
-        public object ChannelFilterBandwidth { get; set; }
+        public double ChannelFilterBandwidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
-        public object ClippingLevel { get; set; }
-        public object DataSourceLocation { get; set; }
+        public double ClippingLevel { get; set; }
+        public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public float DiffEVM { get; set; }
-        public object DpdEnable { get; set; }
+        public bool DpdEnable { get; set; }
         public object DpdLutAmAmV { get; set; }
         public object DpdLutAmPmV { get; set; }
         public object DpdLutPolynomialOrderAmAm { get; set; }
         public object DpdLutPolynomialOrderAmPm { get; set; }
-        public object DpdLutSize { get; set; }
+        public int DpdLutSize { get; set; }
         public object DpdLutXV { get; set; }
-        public object ElecAttBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public object ExtendIfFlatness { get; set; }
         public double ExternalAtten { get; set; }
         public object FastCaptureActivated { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
-        public object FastCaptureLength { get; set; }
-        public object FeGain { get; set; }
+        public int FastCaptureLength { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
-        public object IFGainOffset { get; set; }
-        public object IFGainState { get; set; }
+        public double IFGainOffset { get; set; }
+        public bool IFGainState { get; set; }
         public object IFType { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object IQ_Volts { get; set; }
-        public object IQ_dBm_Avg { get; set; }
-        public object I_Volts { get; set; }
+        public double[] IQ_dBm_Avg { get; set; }
+        public double[] I_Volts { get; set; }
         public object LOMode { get; set; }
         public object LoDither { get; set; }
         public object LoMixingMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MaxCurIQPwr { get; set; }
-        public object MaxCurRfEnvPwr { get; set; }
-        public object MeanAvgPwr { get; set; }
-        public object MeanCurPwr { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MaxCurIQPwr { get; set; }
+        public double MaxCurRfEnvPwr { get; set; }
+        public double MeanAvgPwr { get; set; }
+        public double MeanCurPwr { get; set; }
+        public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
-        public object MinCurIQPwr { get; set; }
-        public object MinCurRfEnvPwr { get; set; }
-        public object PeakToMeanRatio { get; set; }
+        public double MinCurIQPwr { get; set; }
+        public double MinCurRfEnvPwr { get; set; }
+        public double PeakToMeanRatio { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterBW { get; set; }
-        public object PreSelectorOffset { get; set; }
-        public object Q_Volts { get; set; }
+        public double PreFilterBW { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double[] Q_Volts { get; set; }
         public object RFInputImpedance { get; set; }
-        public object SampleInterval { get; set; }
+        public double SampleInterval { get; set; }
         public double SampleTime { get; set; }
-        public object SecondInputAttenuation { get; set; }
-        public object TriggerInterpolatorTime { get; set; }
+        public double SecondInputAttenuation { get; set; }
+        public double TriggerInterpolatorTime { get; set; }
         public bool UsePreSelector { get; set; }
         public object VideoDecimation { get; set; }
     }

@@ -19,19 +19,19 @@ namespace BriroDor.MAC
         public object ADCDither { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
-        public object ActiveRuIndex { get; set; }
+        public int ActiveRuIndex { get; set; }
         public double Actual_SampleInterval { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public object AverageCounter { get; set; }
-        public object AverageNumber { get; set; }
-        public object AverageState { get; set; }
+        public int AverageCounter { get; set; }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object BebopServer { get; set; }
+        public string BebopServer { get; set; }
         public bool BebopSuccess { get; set; }
         public int BurstIndex { get; set; }
-        public sbyte BurstNumberInOnAcqSegm2 { get; set; }
+        public int BurstNumberInOnAcqSegm2 { get; set; }
         public int BurstNumberInOneAcq { get; set; }
         public bool BurstSearchOnOff { get; set; }
         public object CaptureBuffer { get; set; }
@@ -80,7 +80,7 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public bool EvmNoiseCorrection { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public bool FirstRunBebop { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> FlatnessLowerLimitV { get; set; }
@@ -106,33 +106,33 @@ namespace BriroDor.MAC
         public double McFilterTransBW { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
-        public static object ModAvgBurstPower { get; set; }
+        public static double ModAvgBurstPower { get; set; }
         public static object ModAvgInBandEmission { get; set; }
-        public static object ModCPEErrDeg { get; set; }
+        public static double ModCPEErrDeg { get; set; }
         public static object ModCPEErrSpl { get; set; }
         public static object ModClockError { get; set; }
         public static object ModDataEvm { get; set; }
-        public static object ModDataEvmByPercent { get; set; }
+        public static double ModDataEvmByPercent { get; set; }
         public static object ModFreqError { get; set; }
         public static object ModGainImbalance { get; set; }
-        public static object ModIqOffset { get; set; }
+        public static double ModIqOffset { get; set; }
         public static object ModMaxInBandEmission { get; set; }
         public static object ModMaxInBandEmissionRuIdx { get; set; }
         public static object ModMaxInBandEmissionSymbolIdx { get; set; }
-        public static object ModPeakBurstPower { get; set; }
+        public static double ModPeakBurstPower { get; set; }
         public static object ModPeakEvm { get; set; }
-        public static object ModPeakEvmByPercent { get; set; }
-        public static object ModPeakEvmIndex { get; set; }
+        public static double ModPeakEvmByPercent { get; set; }
+        public static int ModPeakEvmIndex { get; set; }
         public static object ModPeakMagError { get; set; }
-        public static object ModPeakMagErrorIndex { get; set; }
+        public static int ModPeakMagErrorIndex { get; set; }
         public static object ModPeakPhaseError { get; set; }
-        public static object ModPeakPhaseErrorIndex { get; set; }
-        public static object ModPeakToAvgRatio { get; set; }
+        public static int ModPeakPhaseErrorIndex { get; set; }
+        public static double ModPeakToAvgRatio { get; set; }
         public static object ModPilotEvm { get; set; }
-        public static object ModPilotEvmByPercent { get; set; }
+        public static double ModPilotEvmByPercent { get; set; }
         public static object ModQuadError { get; set; }
         public static object ModRmsEvm { get; set; }
-        public static object ModRmsEvmByPercent { get; set; }
+        public static double ModRmsEvmByPercent { get; set; }
         public static object ModRmsMagError { get; set; }
         public static object ModRmsPhaseError { get; set; }
         public double[] ModScalerReslutsTable { get; set; }
@@ -190,7 +190,7 @@ namespace BriroDor.MAC
         public object Ofdm11NBurstInfoV { get; set; }
         public object Ofdm11acTXBFCalAngleV { get; set; }
         public object Ofdm11acTXBFCalMagV { get; set; }
-        public object Ofdm11acTXBFGain { get; set; }
+        public double Ofdm11acTXBFGain { get; set; }
         public object Ofdm11acUserInfoV { get; set; }
         public object Ofdm11acVhtSigABitV { get; set; }
         public object Ofdm11acVhtSigBBitV { get; set; }
@@ -214,13 +214,13 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmIqQuarErrorV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmIqTimeSkewV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmPreFreqErrV { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.WLANRadioStandard RadioStd { get; set; }
-        public object RadioStdAuto { get; set; }
+        public bool RadioStdAuto { get; set; }
         public object SIGBitsVector { get; set; }
         public BriroDor.MAC.WlanEvmMac.SegmentType SegmentNum { get; set; }
         public bool SmoothEqFilt { get; set; }
@@ -231,7 +231,7 @@ namespace BriroDor.MAC
         public bool SymClkErrComp { get; set; }
         public object UpperLimitSegmentA { get; set; }
         public object UpperLimitSegmentB { get; set; }
-        public object UseMcFilter { get; set; }
+        public bool UseMcFilter { get; set; }
         public bool UsePreSelector { get; set; }
         public bool fofdmEqUseLLtf { get; set; }
         public bool isBurstInvalid { get; set; }

@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public object[] OfdmEvmMeasuredDataVStrmSeg2 { get; set; }
         public object[] SpectralFlatnessListArray { get; set; }
         public object[] SpectralFlatnessSeg2ListArray { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Generic.List<object> StatusBits { get; set; }
         public int StreamNumber { get; set; }
         public float[] StreamResultList { get; set; }
         public float[] StreamResultSeg2List { get; set; }

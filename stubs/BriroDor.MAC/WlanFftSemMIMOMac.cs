@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public int AccumulationCount { get; set; }
         public object AccumulationMode { get; set; }
         public object FFTSemMBurstDetect { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.Types.WlanMimoType SemMIMOType { get; set; }
         public object[] SemSpectrumMIMOChanV { get; set; }

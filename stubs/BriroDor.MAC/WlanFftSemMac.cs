@@ -11,12 +11,12 @@ namespace BriroDor.MAC
         public void Initialize(object p0) { }
         public void Setup() { }
         public int AcquisitionNumber { get; set; }
-        public object AcquisitionTime { get; set; }
+        public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public int AverageCounter { get; set; }
-        public object AverageNumber { get; set; }
-        public object AverageState { get; set; }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
         public double CenterFreqSeg1 { get; set; }
         public double CenterFreqSeg2 { get; set; }
         public double CenterFrequency { get; set; }
@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
@@ -43,13 +43,13 @@ namespace BriroDor.MAC
         public double ObwResult { get; set; }
         public double ObwSpan { get; set; }
         public double OccBwPctPwr { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.WLANRadioStandard RadioStandard { get; set; }
-        public object SemSpectrumV { get; set; }
+        public double[] SemSpectrumV { get; set; }
         public double TraceSpan { get; set; }
         public double TriggerDelay { get; set; }
         public bool TriggerDelayState { get; set; }

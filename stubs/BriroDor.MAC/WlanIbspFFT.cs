@@ -18,9 +18,9 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public int AverageCounter { get; set; }
-        public object AverageNumber { get; set; }
+        public int AverageNumber { get; set; }
         public bool AverageState { get; set; }
-        public object AverageType { get; set; }
+        public BriroDor.MAC.WlanIbspEnums AverageType { get; set; }
         public double CenterFrequency { get; set; }
         public double ChanBW { get; set; }
         public object[] ChanPowers { get; set; }
@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
@@ -52,10 +52,10 @@ namespace BriroDor.MAC
         public object[] SpecTrace100kHz { get; set; }
         public object StatusBits { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
-        public object TotalPower { get; set; }
+        public double TotalPower { get; set; }
         public double TotalSpan { get; set; }
         public bool UsePreSelector { get; set; }
-        public object VideoBW { get; set; }
+        public double VideoBW { get; set; }
         public int VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }
     }

@@ -16,27 +16,27 @@ namespace BriroDor.MAC
         public bool AutoTrigger { get; set; }
         public int AverageCount { get; set; }
         public object AverageMode { get; set; }
-        public object AverageNumber { get; set; }
-        public object AverageState { get; set; }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
         public double AvgPower { get; set; }
         public double CenterFrequency { get; set; }
         public int DataAmount { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
-        public object ElecAttenBypass { get; set; }
-        public object ElecAttenuation { get; set; }
+        public bool ElecAttenBypass { get; set; }
+        public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
-        public object FeGain { get; set; }
+        public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FrameTrigOffsetOnce { get; set; }
         public object FrameTrigPeriod { get; set; }
         public object FrameTrigSync { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public double PeakPower { get; set; }
         public object PhaseNoiseOption { get; set; }
         public object PhysicsLocationType { get; set; }
-        public object PhysicsServerLocation { get; set; }
+        public string PhysicsServerLocation { get; set; }
         public object PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
@@ -51,7 +51,7 @@ namespace BriroDor.MAC
         public double[] TraceData { get; set; }
         public bool TrigGlitchMaskToFrameTrigSyncGlitchMask { get; set; }
         public double TriggerDelay { get; set; }
-        public object TriggerDelayState { get; set; }
+        public bool TriggerDelayState { get; set; }
         public object TriggerHoldoff { get; set; }
         public bool TriggerHoldoffMode { get; set; }
         public BriroDor.Types.TriggerHoldoffType TriggerHoldoffType { get; set; }
