@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ArrayManagerObserver (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ArrayManagerObserver
+    public class ArrayManagerObserver : IArrayManagerObserver
     {
         public event System.EventHandler AllocateArraySegments;
         public void AddParentArrayManagerObserver(object p0) { }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public object ADCDither { get; set; }

@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void ChangeDeviceType() { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public float[] ActiveFlagUserEntryV { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the ChannelPower engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class ChannelPower
+    public partial class ChannelPower
     {
         public class InfoPerCarrier
         {
@@ -11,12 +11,9 @@ namespace BriroDor.MAC
         public event System.EventHandler Completed;
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;
-        public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { }
         public void Initialize(object p0) { }
-        public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCounter { get; set; }
@@ -51,7 +48,7 @@ namespace BriroDor.MAC
         public object SyncTrace { get; set; }
         public bool TriggerAutoState { get; set; }
         public double TriggerAutoTime { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public object WlanRadioStd { get; set; }
         public double ZeroSpanSweepTime { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ZeroSpanTrace { get; set; }

@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void DebugResetTiming() { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public System.Collections.Hashtable GetVariables() { return default; }
         public void Initialize(object p0) { }
         public void ReleaseResources() { }

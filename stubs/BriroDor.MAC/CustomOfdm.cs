@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public event System.Action<int> DoTraceUpdateOnChanged;
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public System.Collections.Generic.List<object> AcqConfigs { get; set; }

@@ -6,7 +6,7 @@ namespace BriroDor.MAC
         public event System.EventHandler Completed;
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public object ADCDither { get; set; }
@@ -87,7 +87,7 @@ namespace BriroDor.MAC
         public object UIRmsMagError { get; set; }
         public object UIRmsPhaseError { get; set; }
         public bool UsePreSelector { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public object channelResponseV { get; set; }
         public double clkErrorInHz { get; set; }
         public bool clkEstimation { get; set; }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public object Dispose() { return default; }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void SaveCaptureResults(object p0) { }
         public void Setup() { }

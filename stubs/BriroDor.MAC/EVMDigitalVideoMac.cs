@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(BriroDor.MAC.IMac p0) { }
         public void SaveCaptureResults(object p0) { }
         public void Setup() { }
@@ -109,6 +109,6 @@ namespace BriroDor.MAC
         public bool TrkPhase { get; set; }
         public bool TrkTiming { get; set; }
         public bool UsePreSelector { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }
 }

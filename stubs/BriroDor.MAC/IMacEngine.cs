@@ -4,6 +4,6 @@ namespace BriroDor.MAC
     public interface IMacEngine
     {
         bool Enabled { get; set; }
-        System.Collections.Generic.Dictionary<string, Keysight.SA.Data.IValObject> Variables { get; set; }
+        BriroDor.MAC.IVariables Variables { get; }
     }
 }

@@ -1,13 +1,46 @@
-// Stand-in for the host platform's measurement engines and signal processing: IMacSyncEngine (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines: IMacSyncEngine (BriroDor.MAC), an engine run
+// synchronously; MacSyncEngine runs the engine it wraps and shares its variables.
 namespace BriroDor.MAC
 {
     public interface IMacSyncEngine
     {
-        void AddParentArrayManagerObserver(object p0);
-        object Dispose();
+        IVariables Variables { get; }
+        object WrappedEngine { get; }
+        System.Type WrappedEngineType { get; }
         bool Execute();
-        System.Collections.IDictionary Variables { get; set; }
-        object WrappedEngine { get; set; }
-        System.Type WrappedEngineType { get; set; }
+        void AddParentArrayManagerObserver(IArrayManagerObserver observer);
+        void Dispose();
+    }
+
+    public class MacSyncEngine : IMacSyncEngine
+    {
+        private readonly IVariables _variables;
+        private IArrayManagerObserver _parentObserver;
+
+        public MacSyncEngine(object engine)
+        {
+            WrappedEngine = engine;
+            _variables = engine?.GetType().GetProperty("Variables")?.GetValue(engine) as IVariables ?? new MacVariables();
+        }
+
+        public IVariables Variables => _variables;
+        public object WrappedEngine { get; private set; }
+        public System.Type WrappedEngineType => WrappedEngine?.GetType();
+
+        public bool Execute()
+        {
+            var run = WrappedEngineType?.GetMethod("Execute", System.Type.EmptyTypes);
+            if (run == null) return false;
+            var result = run.Invoke(WrappedEngine, null);
+            return !(result is bool ok) || ok;
+        }
+
+        public void AddParentArrayManagerObserver(IArrayManagerObserver observer) { _parentObserver = observer; }
+
+        public void Dispose()
+        {
+            (WrappedEngine as System.IDisposable)?.Dispose();
+            WrappedEngine = null;
+        }
     }
 }

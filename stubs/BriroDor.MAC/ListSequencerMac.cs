@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
         public void DoReadyForAcquisition() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void InitResume() { }
         public void Initialize(object p0) { }
         public void Setup() { }
@@ -149,7 +149,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.ListSequencerTrigHoldoffType TrigHoldoffType { get; set; }
         public double TriggerTimeout { get; set; }
         public bool TriggerTimeoutState { get; set; }
-        public object Variables { get; set; }
+        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public BriroDor.Types.Slope VideoTrigSlope { get; set; }
         public BriroDor.Application.WcdmaInterface Wcdma { get; set; }
         public BriroDor.Types.WlanInterface Wlan { get; set; }

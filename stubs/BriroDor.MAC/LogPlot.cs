@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
         public void DoDANLCancellation(double[] p0) { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public int GetBucketFromOffsetFreq(object p0) { return default; }
         public double GetOffsetFreqFromBucket(object p0, int p1) { return default; }
         public int GetRoundedBucketFromOffsetFreq(double p0) { return default; }

@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public void Clear(int p0) { }
         public float[] ConvertManagedVectorToArray(object p0, float[] p1) { return default; }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public System.Collections.Hashtable GetThreadData(int p0) { return default; }
         public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }

@@ -6,9 +6,9 @@ namespace BriroDor.MAC
         public event System.EventHandler Completed;
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(BriroDor.MAC.IMac p0) { }
         public bool Enabled { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }
 }

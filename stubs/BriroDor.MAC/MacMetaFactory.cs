@@ -1,8 +1,8 @@
-// Stand-in for the host platform's measurement engines and signal processing: MacMetaFactory (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines: MacMetaFactory (BriroDor.MAC) hands out the engine factory.
 namespace BriroDor.MAC
 {
     public class MacMetaFactory
     {
-        public static BriroDor.MAC.MacFactory Create() { return default; }
+        public static MacFactory Create() => new MacFactory();
     }
 }

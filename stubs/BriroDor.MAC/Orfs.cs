@@ -81,7 +81,7 @@ namespace BriroDor.MAC
         public event System.EventHandler PartialUpdate;
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void ExecuteDemod() { }
         public void Initialize(object p0) { }
         public void Setup() { }

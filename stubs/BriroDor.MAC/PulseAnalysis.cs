@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public void CalculateResults() { }
         public bool CheckVectorLength(string p0, object p1) { return default; }
         public object Dispose() { return default; }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public double GetDemodOutputVector(int p0) { return default; }
         public void GetHistogramBinParameters(string p0, out float p1, out float p2) { p1 = default; p2 = default; }
         public void GetHistogramTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, out int p2, out float p3, out float p4) { p2 = default; p3 = default; p4 = default; }

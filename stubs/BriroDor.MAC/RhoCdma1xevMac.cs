@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public object ADCDither { get; set; }
@@ -234,6 +234,6 @@ namespace BriroDor.MAC
         public bool SlotMeasured { get; set; }
         public object StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }
 }

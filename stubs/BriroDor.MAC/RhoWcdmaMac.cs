@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(object p0) { }
         public void ChangeDeviceType() { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public float[] ActiveChannelListAdjusted { get; set; }

@@ -6,7 +6,7 @@ namespace BriroDor.MAC
         public event System.EventHandler Completed;
         public void Abort() { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize() { }
         public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }

@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public bool SetupAllParameters { get; set; }
         public int SlowIQAcqNumber { get; set; }
         public object StatusBits { get; set; }
-        public object Variables { get; set; }
+        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public Keysight.Instrument.WLAN11AC20MInterface WLAN11AC20M { get; set; }
         public object WLAN11AC40M { get; set; }
         public BriroDor.Types.WLAN11AGInterface WLAN11AG { get; set; }

@@ -54,6 +54,6 @@ namespace BriroDor.MAC
         public double TriggerDelay { get; set; }
         public bool TriggerDelayState { get; set; }
         public bool UsePreSelector { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> Variables { get; set; }
+        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }
 }

@@ -9,7 +9,7 @@ namespace BriroDor.MAC
         public void CalcPeakPower() { }
         public void CalcPower() { }
         public void Dispose() { }
-        public void Execute() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public double AmplitudeAdjustment { get; set; }

@@ -1,0 +1,37 @@
+// Stand-in for the host platform's channel power engine (BriroDor.MAC): it sweeps the simulated input
+// across its span, integrates the power within the integration bandwidth and raises Completed.
+namespace BriroDor.MAC
+{
+    public partial class ChannelPower
+    {
+        private const int SweepPoints = 1001;
+        private volatile bool _aborted;
+        private double _powerSumMw;
+
+        public void Setup() { _aborted = false; DataValid = false; }
+
+        public void Execute()
+        {
+            _aborted = false;
+            double span = Span > 0 ? Span : (IntegrationBW > 0 ? IntegrationBW * 1.5 : 1e6);
+            double rbw = ResolutionBW > 0 ? ResolutionBW : span / 100.0;
+            double band = IntegrationBW > 0 ? IntegrationBW : span;
+            double[] trace = SimulatedInput.SpectrumDbm(CenterFrequency, span, rbw, SweepPoints);
+            double power = SimulatedInput.BandPowerDbm(trace, CenterFrequency, span, rbw, NoiseBwRatio, band);
+            if (AverageState && AverageCounter > 0)
+            {
+                _powerSumMw += System.Math.Pow(10, power / 10);
+                power = 10 * System.Math.Log10(_powerSumMw / (AverageCounter + 1));
+            }
+            else _powerSumMw = System.Math.Pow(10, power / 10);
+            if (_aborted) return;
+            ChannelPowerResult = power;
+            PowerSpecralDensityResult = power - 10 * System.Math.Log10(band);
+            DataAmount = SweepPoints;
+            DataValid = true;
+            Completed?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        public void Abort() { _aborted = true; }
+    }
+}

@@ -1,0 +1,43 @@
+// Stand-in for the instrument's input hardware as the engines see it: the signal it delivers is made
+// from the acquisition settings alone: the thermal noise floor of the resolution bandwidth plus one
+// carrier at the centre frequency, seen through a Gaussian resolution filter.
+namespace BriroDor.MAC
+{
+    internal static class SimulatedInput
+    {
+        internal const double CarrierDbm = -10.0;
+        internal const double NoiseFigureDb = 15.0;
+
+        internal static double NoiseDbm(double rbw) => -174.0 + NoiseFigureDb + 10.0 * System.Math.Log10(System.Math.Max(rbw, 1.0));
+
+        // Power in dBm seen at each of the points of a sweep across the span.
+        internal static double[] SpectrumDbm(double center, double span, double rbw, int points)
+        {
+            if (points < 2) points = 2;
+            if (rbw <= 0) rbw = System.Math.Max(span / 1000.0, 1.0);
+            var trace = new double[points];
+            double noise = System.Math.Pow(10, NoiseDbm(rbw) / 10), carrier = System.Math.Pow(10, CarrierDbm / 10);
+            double sigma = rbw / 2.3548;
+            for (int i = 0; i < points; i++)
+            {
+                double f = center - span / 2 + span * i / (points - 1);
+                double d = (f - center) / sigma;
+                trace[i] = 10 * System.Math.Log10(noise + carrier * System.Math.Exp(-d * d / 2));
+            }
+            return trace;
+        }
+
+        // Power in dBm within a band of the given width around the centre frequency, from a spectrum of bins.
+        internal static double BandPowerDbm(double[] spectrumDbm, double center, double span, double rbw, double noiseBwRatio, double band)
+        {
+            int n = spectrumDbm.Length;
+            double binWidth = span / (n - 1), enbw = rbw * (noiseBwRatio > 0 ? noiseBwRatio : 1.0), sum = 0;
+            for (int i = 0; i < n; i++)
+            {
+                double f = center - span / 2 + binWidth * i;
+                if (System.Math.Abs(f - center) <= band / 2) sum += System.Math.Pow(10, spectrumDbm[i] / 10) * binWidth / enbw;
+            }
+            return sum > 0 ? 10 * System.Math.Log10(sum) : double.NegativeInfinity;
+        }
+    }
+}
