@@ -1,24 +1,18 @@
 // Stand-in for the host platform's physics and hardware layer: SweptBucketsRequest (Agilent.SAPhysics.SweptBuckets).
 namespace Agilent.SAPhysics.SweptBuckets
 {
-    public class SweptBucketsRequest
+    public partial class SweptBucketsRequest
     {
         public event BriroDor.InstInterfaces.AbortCompleteEventHandler AbortComplete;
         public event BriroDor.InstInterfaces.BaseCompleteEventHandler BaseComplete;
         public event Agilent.SAPhysics.SweptBuckets.NewDataEventHandler NewData;
         public event System.EventHandler Trigger;
         public event BriroDor.InstInterfaces.WaitForTriggerEventHandler WaitForTrigger;
-        public void Abort() { }
         public void ChangeParameters() { }
-        public double[] DataRead(int p0, int p1, int p2, System.Guid p3) { return default; }
-        public float[] DataReadFloat(int p0, int p1, int p2, System.Guid p3) { return default; }
-        public int DataReadLength() { return default; }
         public void Dispose() { }
         public object GetRequestInterface(System.Type p0) { return default; }
         public void ParsePropertyFromString(string p0, string p1) { }
         public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return default; }
-        public void Process() { }
-        public void Process(bool p0) { }
         public void Recall(string p0) { }
         public void Save(string p0) { }
         public Agilent.Physics.ADCAutoRangeMode ADCAutoRangeMode { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: AcpInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class AcpInterface
+    public class AcpInterface : MeasInterfaceBase
     {
         public System.Collections.Hashtable ChannelParametersTable { get; set; }
         public BriroDor.Types.Detector DetectorMode { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ModeInterfaceBase (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class ModeInterfaceBase
+    public class ModeInterfaceBase : BriroDor.MAC.MacMeasVariablesBase
     {
         public static string GetRadioStdInterfaceName(BriroDor.Types.ListSequencerRadioStandard p0) { return default; }
         public string Name { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: RangeParameters (BriroDor.MAC.SpuriousEmission).
 namespace BriroDor.MAC.SpuriousEmission
 {
-    public class RangeParameters
+    public class RangeParameters : BriroDor.MAC.FreqScan.RangeParameters
     {
         public BriroDor.MAC.SpuriousEmission.RangeParameters Clone() { return default; }
         public double AbsStartLimit { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: Cdp1xEvdoDownlink (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Cdp1xEvdoDownlink
+    public class Cdp1xEvdoDownlink : BriroDor.StateMachine.FwdDemodMacBase
     {
         public event System.EventHandler Completed;
         public void Abort() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: Cdp1xEvdoReverselink (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Cdp1xEvdoReverselink
+    public class Cdp1xEvdoReverselink : BriroDor.StateMachine.RevDemodMacBase
     {
         public enum RLMeasType
         {

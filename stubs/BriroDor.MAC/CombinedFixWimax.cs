@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: CombinedFixWimax (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class CombinedFixWimax
+    public class CombinedFixWimax : MacIQMeasBase
     {
         public double ATU { get; set; }
         public double BWRatio { get; set; }

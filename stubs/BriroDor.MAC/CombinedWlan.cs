@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: CombinedWlan (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class CombinedWlan
+    public class CombinedWlan : MacEngineBase
     {
         public enum BurstTypeMode
         {

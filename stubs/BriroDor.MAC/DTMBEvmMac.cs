@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: DTMBEvmMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class DTMBEvmMac
+    public class DTMBEvmMac : MacEngineBase
     {
         public event System.EventHandler Completed;
         public void AddParentArrayManagerObserver(object p0) { }

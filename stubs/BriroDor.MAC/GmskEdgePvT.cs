@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: GmskEdgePvT (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class GmskEdgePvT
+    public class GmskEdgePvT : PvT
     {
         public enum EventErrorEnum
         {

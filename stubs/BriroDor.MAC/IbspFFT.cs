@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: IbspFFT (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class IbspFFT
+    public class IbspFFT : MacIQMeasBase
     {
         public event System.EventHandler Completed;
         public void Abort() { }

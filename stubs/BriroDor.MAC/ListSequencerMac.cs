@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerMac
+    public class ListSequencerMac : BriroDor.Application.MacLseqMeasBase
     {
         public delegate void PostLseqSettingsConflictMessageDelegate();
         public class WLAN11AC40MInterface

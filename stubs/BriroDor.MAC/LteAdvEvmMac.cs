@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: LteAdvEvmMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class LteAdvEvmMac
+    public class LteAdvEvmMac : MacEngineBase, BriroDor.LochnessServerConstants.IEvmMacResult
     {
         public class ProgressChangedEventArgs : System.EventArgs
         {

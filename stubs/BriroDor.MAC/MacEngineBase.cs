@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: MacEngineBase (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MacEngineBase
+    public class MacEngineBase : IMacEngine
     {
         public event System.EventHandler Completed;
         public void Abort() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: MacIQMeasBase (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MacIQMeasBase
+    public class MacIQMeasBase : MacEngineBase
     {
         public bool GetFastCaptureData(System.Collections.Hashtable p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1) { return default; }
         public int AcquisitionPoints { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: MacSweptMeasBase (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MacSweptMeasBase
+    public class MacSweptMeasBase : MacEngineBase
     {
         public object AcqHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }

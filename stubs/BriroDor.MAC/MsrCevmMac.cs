@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: MsrCevmMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MsrCevmMac
+    public class MsrCevmMac : MacEngineBase, BriroDor.LochnessServerConstants.IEvmMacResult
     {
         public event System.EventHandler Completed;
         public event System.EventHandler ProgressChanged;

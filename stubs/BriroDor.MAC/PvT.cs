@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the PvT engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class PvT
+    public class PvT : MacSweptMeasBase
     {
         public enum BurstSyncType
         {

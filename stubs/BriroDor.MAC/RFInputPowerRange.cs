@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: RFInputPowerRange (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class RFInputPowerRange
+    public class RFInputPowerRange : IRFInputPowerRange
     {
         protected virtual double GetCenterFreq(BriroDor.InstInterfaces.IDataDictionary data) { return default; }
         protected virtual double GetPeakPower(BriroDor.InstInterfaces.IDataDictionary data) { return default; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: RfPower (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class RfPower
+    public class RfPower : MacSweptMeasBase
     {
         public event System.EventHandler Completed;
         public void Abort() { }

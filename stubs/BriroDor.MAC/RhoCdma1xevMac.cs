@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: RhoCdma1xevMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class RhoCdma1xevMac
+    public class RhoCdma1xevMac : BriroDor.StateMachine.FwdDemodMacBase
     {
         public event System.EventHandler Completed;
         public void Abort() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: RhoWcdmaMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class RhoWcdmaMac
+    public class RhoWcdmaMac : MacEngineBase
     {
         public enum DemodFlowModeType
         {

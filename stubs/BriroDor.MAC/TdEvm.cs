@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: TdEvm (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class TdEvm
+    public class TdEvm : MacEngineBase
     {
         public event System.EventHandler BebopReport;
         public event System.EventHandler Completed;

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WLANListSequencerMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WLANListSequencerMac
+    public class WLANListSequencerMac : ListSequencerMac
     {
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }

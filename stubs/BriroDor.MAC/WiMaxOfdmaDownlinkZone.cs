@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WiMaxOfdmaDownlinkZone (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WiMaxOfdmaDownlinkZone
+    public class WiMaxOfdmaDownlinkZone : WiMaxOfdmaZone
     {
         public void Add(Keysight.SA.Data.WiMaxOfdmaDownlinkBurst p0) { }
         public void Clear() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WiMaxOfdmaUplinkZone (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WiMaxOfdmaUplinkZone
+    public class WiMaxOfdmaUplinkZone : WiMaxOfdmaZone
     {
         public void Add(Keysight.SA.Data.WiMaxOfdmaUplinkBurst p0) { }
         public void Clear() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanEvmMimoMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WlanEvmMimoMac
+    public class WlanEvmMimoMac : WlanEvmMac
     {
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void AttachRemoteTimeoutEventHandler(object p0, bool p1) { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanFftSemMIMOMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WlanFftSemMIMOMac
+    public class WlanFftSemMIMOMac : WlanFftSemMac
     {
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Initialize(object p0) { }

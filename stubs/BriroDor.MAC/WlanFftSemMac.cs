@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanFftSemMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WlanFftSemMac
+    public class WlanFftSemMac : MacEngineBase
     {
         public event System.EventHandler FftSpectrumCompleted;
         public void Abort() { }

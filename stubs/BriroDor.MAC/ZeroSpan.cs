@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ZeroSpan (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ZeroSpan
+    public class ZeroSpan : MacSweptMeasBase
     {
         public event System.EventHandler Completed;
         public void Abort() { }
