@@ -1,30 +1,15 @@
 // Stand-in for the host platform's measurement engines and signal processing: MathUtilities (BriroDor.Dsp).
 namespace BriroDor.Dsp
 {
-    public class MathUtilities
+    public partial class MathUtilities
     {
         public static void CopyArrayToArray(object p0, object p1, System.Type p2) { }
         public static object CopyArrayToDoubleArray(int[] p0) { return default; }
-        public static double DBMean(double[] p0, int p1, int p2) { return default; }
-        public static object DbToLinear(double p0) { return default; }
         public static bool Equals(double p0, double p1, double p2) { return default; }
-        public static sbyte LinearInterpolation(double p0, double p1, double p2, double p3, double p4) { return default; }
-        public static double LinearPowerToDb(object p0) { return default; }
-        public static double MagMax(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0) { return default; }
-        public static double MagMax(float[] p0, int p1, int p2) { return default; }
-        public static double MagMean(float[] p0, int p1, int p2) { return default; }
         public static double MagSqrMax(object p0, int p1) { return default; }
-        public static double Max(object p0) { return default; }
-        public static double Max(object p0, int p1) { return default; }
-        public static double Max(double[] p0, int p1, int p2) { return default; }
-        public static T Max<T>(double[] p0) { return default; }
-        public static T Max<T>(double[] p0, int p1, int p2) { return default; }
-        public static int MaxIndex(object p0) { return default; }
         public static int MaxIndexAbs(double[] p0) { return default; }
         public static void Memset(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, float p1) { }
         public static void Memset(object p0, double p1, int p2, int p3) { }
-        public static double Min(double[] p0) { return default; }
-        public static int MinIndex(object p0) { return default; }
         public static int MinIndexAbs(double[] p0) { return default; }
         public static double MinOrMax(double[] p0) { return default; }
         public static int NextHigherIndex(double[] p0, double p1) { return default; }
@@ -35,13 +20,10 @@ namespace BriroDor.Dsp
         public static int NextLowerIndexAbs(double[] p0, double p1) { return default; }
         public static int NextRightIndex(double[] p0, int p1) { return default; }
         public static int NextRightIndexAbs(double[] p0, int p1) { return default; }
-        public static double Square(double p0) { return default; }
         public static void VectorAverage(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, int p2, object p3) { }
         public static void VectorAverage(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4) { }
         public static void VectorAverage(object p0, object p1, int p2, int p3, int p4, object p5, object p6) { }
         public static void VectorAverage<T>(object p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4) { }
-        public static double sinc(double p0, object p1) { return default; }
-        public static double RADIAN_TO_DEGREE { get; set; }
         public static object VectorAverageType { get; set; }
     }
 }

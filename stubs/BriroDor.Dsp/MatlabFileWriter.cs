@@ -3,7 +3,7 @@ namespace BriroDor.Dsp
 {
     public class MatlabFileWriter
     {
-        public void BeginComplexDoubleArray(string p0, float p1) { }
+        public void BeginComplexDoubleArray(string p0, double p1) { }
         public void BeginMatlabCellArray(string p0, int p1) { }
         public void Close() { }
         public void EndMatlabCellArray() { }

@@ -3,5 +3,6 @@ namespace BriroDor.GpsaEngine
 {
     public class Trace
     {
+        public object ToArray() { return default; }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC.BTAcpEnums
 {
     public class ErrorStatus
     {
+        public bool Contains(string p0) { return default; }
     }
 }

@@ -29,7 +29,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
-        public object DemodExecutionMode { get; set; }
+        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public object ElecAttenByPass { get; set; }
@@ -58,7 +58,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public object InitializeMode { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsActive { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public object LongCodeMaskMs { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
@@ -80,7 +80,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double PnOffset { get; set; }
         public double PreFilterBW { get; set; }
-        public bool PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public object Preamp { get; set; }
         public double PreselectorOffset { get; set; }
         public string RadioLink { get; set; }

@@ -66,7 +66,7 @@ namespace BriroDor.MAC.Ibsp
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public double StartFrequency { get; set; }
         public object StatusBits { get; set; }
-        public double SweepTime { get; set; }
+        public int SweepTime { get; set; }
         public object TotalChannel { get; set; }
         public double TxFrequency { get; set; }
         public int TxRefIndex { get; set; }

@@ -3,7 +3,7 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public class PhysicsGateDelayCompensation
     {
-        public static bool Auto { get; set; }
+        public static object Auto { get; set; }
         public static object Center { get; set; }
         public static object DataLength { get; set; }
         public static object Edge { get; set; }

@@ -15,7 +15,7 @@ namespace BriroDor.MAC.PhysicsEnums
         public static object OFF { get; set; }
         public static object ON { get; set; }
         public static object Off { get; set; }
-        public static bool OffBypass { get; set; }
+        public static object OffBypass { get; set; }
         public static object PreFilterDisable { get; set; }
         public static object Unspecified { get; set; }
         public static object autoOff { get; set; }

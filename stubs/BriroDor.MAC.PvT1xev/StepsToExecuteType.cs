@@ -3,6 +3,8 @@ namespace BriroDor.MAC.PvT1xev
 {
     public enum StepsToExecuteType
     {
+        OnlyCapture,
+        FindAndAcquire,
         SEARCH_SETUP,
         AcquireOnly,
     }

@@ -15,7 +15,7 @@ namespace BriroDor.MAC.Sequencer
         public float NumberOfAcquisitions { get; set; }
         public float SequenceIntegrity { get; set; }
         public double SequencePassFail { get; set; }
-        public SequenceDescriptor(object p0, object p1) { }
+        public SequenceDescriptor(object p0, BriroDor.MAC.IVariables p1) { }
         public SequenceDescriptor() { }
     }
 }

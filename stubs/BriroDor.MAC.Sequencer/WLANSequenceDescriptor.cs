@@ -3,7 +3,7 @@ namespace BriroDor.MAC.Sequencer
 {
     public class WLANSequenceDescriptor
     {
-        public WLANSequenceDescriptor(object p0, object p1) { }
+        public WLANSequenceDescriptor(object p0, BriroDor.MAC.IVariables p1) { }
         public WLANSequenceDescriptor() { }
     }
 }

@@ -30,7 +30,7 @@ namespace BriroDor.MAC.Sequencer
         public int HSDPCCHBurst { get; set; }
         public int IorQBurst { get; set; }
         public int MaximumCodeLevel { get; set; }
-        public object MeasResultsType { get; set; }
+        public BriroDor.MAC.EVDO.MeasResultsType MeasResultsType { get; set; }
         public bool MichCodeEnable { get; set; }
         public int MichCodeIndex { get; set; }
         public int MinimumCodeLevelDownlink { get; set; }
@@ -60,7 +60,7 @@ namespace BriroDor.MAC.Sequencer
         public int TDPCHDetectionMode { get; set; }
         public object TDPCHUserEntryValue { get; set; }
         public int TFCIWordInput { get; set; }
-        public object UplinkDpchConfigType { get; set; }
+        public BriroDor.MAC.WcdmaDemodCommon.UplinkDpchConfigType UplinkDpchConfigType { get; set; }
         public int UplinkLongScramblingCodeNumber { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
     }

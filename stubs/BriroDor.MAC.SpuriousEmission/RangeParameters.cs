@@ -28,7 +28,7 @@ namespace BriroDor.MAC.SpuriousEmission
         public double PeakThreshold { get; set; }
         public double Points { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object RFInputPowerRange { get; set; }
+        public BriroDor.MAC.RFInputPowerRange RFInputPowerRange { get; set; }
         public int RangeEndPointIndex { get; set; }
         public int RangeLogPercent { get; set; }
         public int RangeNumber { get; set; }

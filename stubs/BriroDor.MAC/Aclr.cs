@@ -32,16 +32,16 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IEnumerable<BriroDor.MAC.AcpChannelResults> ChannelResultsTable { get; set; }
         public int DataAmount { get; set; }
         public bool Enabled { get; set; }
-        public System.Collections.Generic.List<object> ErrorStatus { get; set; }
+        public BriroDor.MAC.BTAcpEnums.ErrorStatus ErrorStatus { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object FpowRbwMode { get; set; }
         public int IFGainOffset { get; set; }
         public BriroDor.MAC.Aclr.InvalidValueType InvalidValueTypeSelection { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MeasurementMethod { get; set; }
+        public BriroDor.MAC.AclrEnum.MeasurementMethod MeasurementMethod { get; set; }
         public bool NeedGateSupport { get; set; }
         public double NoiseBandwidth { get; set; }
         public object NoiseCorrection { get; set; }

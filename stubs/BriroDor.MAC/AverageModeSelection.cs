@@ -6,6 +6,7 @@ namespace BriroDor.MAC
         Exponential,
         Cumulative,
         Repeat,
+        TraceAverage,
         Expanding,
         AverageModeRepeat,
         AverageModeExponential,

@@ -25,7 +25,7 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DetectType { get; set; }
+        public BriroDor.MAC.BTAcpEnums.DetectType DetectType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }

@@ -34,7 +34,7 @@ namespace BriroDor.MAC
         public bool DetcTrigDelay { get; set; }
         public object EVM { get; set; }
         public object EVMMeasType { get; set; }
-        public double[] EVMVsCarrierV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> EVMVsCarrierV { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
@@ -77,7 +77,7 @@ namespace BriroDor.MAC
         public object PeakPhaseErr { get; set; }
         public int PeakPhaseErrIndex { get; set; }
         public object PhaseErr { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object QE { get; set; }
         public object[] RSCodeRate { get; set; }
         public int[] ReferenceV { get; set; }

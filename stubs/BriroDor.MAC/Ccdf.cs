@@ -36,7 +36,7 @@ namespace BriroDor.MAC
         public object HwDataHandler { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public object IFPathSelectionScheme { get; set; }
+        public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
         public bool IFTypeAuto { get; set; }
         public double[] IQ_Data_MagSqr { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }

@@ -31,7 +31,7 @@ namespace BriroDor.MAC
         public double ChipPower { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainErrorVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainIQPowerVr { get; set; }
-        public object DataFormat { get; set; }
+        public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public object DataModScheme { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
@@ -64,7 +64,7 @@ namespace BriroDor.MAC
         public bool IQCombined { get; set; }
         public object IQSymble { get; set; }
         public object IqRawDataVr { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MacIndex { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> MacIndexTrace { get; set; }

@@ -31,7 +31,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainErrorVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainPowerVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedIqVr { get; set; }
-        public object DataFormat { get; set; }
+        public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisCodeIndex { get; set; }
         public int DemodAnalysisCodeLevel { get; set; }
@@ -68,7 +68,7 @@ namespace BriroDor.MAC
         public bool IQCombined { get; set; }
         public object IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public BriroDor.MAC.Cdp1xEvdoReverselink.RLMeasType MeasType { get; set; }

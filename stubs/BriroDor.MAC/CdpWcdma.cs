@@ -47,7 +47,7 @@ namespace BriroDor.MAC
         public object DemodBitsPackMode { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsPackedVr { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodBitsVr { get; set; }
-        public object DemodExecutionMode { get; set; }
+        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public object DemodFlowMode { get; set; }
         public int DesiredSlotIndex { get; set; }
         public object DisableFrequencyCompensation { get; set; }
@@ -123,7 +123,7 @@ namespace BriroDor.MAC
         public int IorQBurst { get; set; }
         public object IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxActivePowerSr { get; set; }
         public double MaxInactivePowerSr { get; set; }
@@ -153,7 +153,7 @@ namespace BriroDor.MAC
         public double PilotPowerSr { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public int PowerBurst { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
         public double PreambleSignatureSr { get; set; }

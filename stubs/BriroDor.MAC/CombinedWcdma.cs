@@ -10,13 +10,21 @@ namespace BriroDor.MAC
         }
         public class CwcdResults
         {
-            public object[] ChannelPowerTable { get; set; }
+            public object[] BebopTraces { get; set; }
+            public double[] ChannelPowerTable { get; set; }
+            public double DpcchSlotFormatSr { get; set; }
+            public double FirstPcgIndex { get; set; }
             public double IqOffset { get; set; }
-            public object PeakEvm { get; set; }
-            public object RmsEvm { get; set; }
-            public object RmsFreqError { get; set; }
-            public object RmsMagError { get; set; }
-            public object RmsPhaseError { get; set; }
+            public bool[] IsActiveSlotVr { get; set; }
+            public int NumOfActiveSlotsSr { get; set; }
+            public double PeakEvm { get; set; }
+            public double PreambleSignatureSr { get; set; }
+            public double RmsEvm { get; set; }
+            public double RmsFreqError { get; set; }
+            public double RmsMagError { get; set; }
+            public double RmsPhaseError { get; set; }
+            public double[] SlotCpichPower { get; set; }
+            public bool SttdDiffResultValid { get; set; }
             public double TimeOffset { get; set; }
         }
         public event System.EventHandler Completed;
@@ -88,7 +96,7 @@ namespace BriroDor.MAC
         public float[] IqRawDataAllVr { get; set; }
         public System.Collections.Generic.IList<float> IqRawDataVr { get; set; }
         public bool IsSettingInvalid { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public double MechAttenuation { get; set; }
@@ -117,7 +125,7 @@ namespace BriroDor.MAC
         public double RhoCalcOffset { get; set; }
         public bool RhoMeasEnabled { get; set; }
         public bool RunSCHProjection { get; set; }
-        public double SampleInterval { get; set; }
+        public int SampleInterval { get; set; }
         public double SampleRateSr { get; set; }
         public int SampleTime { get; set; }
         public float SignalChipRate { get; set; }

@@ -66,9 +66,9 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public bool FartherOffsetEnable { get; set; }
         public double GateLevel { get; set; }
-        public object GateMethod { get; set; }
-        public object GatePolarity { get; set; }
-        public object GateRecoveryMode { get; set; }
+        public Agilent.Physics.GateMethod GateMethod { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
+        public Agilent.Physics.GateRecoveryMode GateRecoveryMode { get; set; }
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
@@ -107,7 +107,7 @@ namespace BriroDor.MAC
         public bool OFDMTrkPhase { get; set; }
         public bool OFDMTrkTiming { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.MAC.CombinedWlan.RadioStandType RadioStd { get; set; }

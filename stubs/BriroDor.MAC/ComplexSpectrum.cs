@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public void Setup() { }
         public object ADCDither { get; set; }
         public int AccumulationCount { get; set; }
-        public object AccumulationMode { get; set; }
+        public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }
         public int AcquisitionPoints { get; set; }
         public double ActualAcqTime { get; set; }
@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public double ChannelFilterBandwidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public double ClippingLevel { get; set; }
-        public object DataFormat { get; set; }
+        public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
@@ -77,8 +77,8 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
-        public bool PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public bool ResetIQParams { get; set; }
         public System.Guid ResourceLock { get; set; }

@@ -47,7 +47,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public bool IQRemovingFlag { get; set; }
         public object IqRawDataVr { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public string MeasFilterType { get; set; }
         public double MechAttenuation { get; set; }

@@ -36,25 +36,25 @@ namespace BriroDor.MAC
         public object CaptureBuffer { get; set; }
         public double CarrierFrequencyOffset { get; set; }
         public double CenterFrequency { get; set; }
-        public double[] ChannelFrequencyResponseV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ChannelFrequencyResponseV { get; set; }
         public object ClockAdjustInSymbol { get; set; }
         public double ClockErrorInHz { get; set; }
         public int CodeWordLength { get; set; }
         public object CompensateDroop { get; set; }
         public double CompensateIqOffset { get; set; }
-        public double[] CompensatedMeasuredV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CompensatedMeasuredV { get; set; }
         public object CoupleSPStoGainImbQuadSkew { get; set; }
         public int CpmHIndices { get; set; }
-        public object CustomApskInitialPhasePerRingV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskInitialPhasePerRingV { get; set; }
         public int CustomApskNumRings { get; set; }
-        public object CustomApskNumStatesPerRingV { get; set; }
-        public object CustomApskRelRingMagnitudesV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskNumStatesPerRingV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskRelRingMagnitudesV { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public double[] DecodeBitsV { get; set; }
-        public double[] DemodBitsV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DecodeBitsV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsV { get; set; }
         public bool DoSpectrumCalculation { get; set; }
         public double DroopRate { get; set; }
         public bool ElecAttBypass { get; set; }
@@ -137,7 +137,7 @@ namespace BriroDor.MAC
         public float RefAskModulationDepth { get; set; }
         public string RefFilterType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RefSpectrumV { get; set; }
-        public double[] ReferenceV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ReferenceV { get; set; }
         public object Res_CPM_H_Indices { get; set; }
         public object ResultLengthInSymbol { get; set; }
         public double[] Rho { get; set; }
@@ -151,7 +151,7 @@ namespace BriroDor.MAC
         public object SamplesPerSymbol { get; set; }
         public object SettingsValidityStatus { get; set; }
         public string StandardSetup { get; set; }
-        public object StateCodeWordBitV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> StateCodeWordBitV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolDecisionPointV { get; set; }
         public sbyte[] SymbolErrorTrace { get; set; }
         public double SymbolEvmSpectrumRbw { get; set; }
@@ -165,10 +165,10 @@ namespace BriroDor.MAC
         public double SymbolRate { get; set; }
         public int SyncMode { get; set; }
         public double SyncSearchSymbolOffset { get; set; }
-        public object SyncWordBitV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SyncWordBitV { get; set; }
         public bool SyncWordFound { get; set; }
         public bool UsePreSelector { get; set; }
-        public object UserDefinedMeasFilterV { get; set; }
-        public object UserDefinedRefFilterV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedMeasFilterV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedRefFilterV { get; set; }
     }
 }

@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public object PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }

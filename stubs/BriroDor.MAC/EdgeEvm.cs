@@ -57,7 +57,7 @@ namespace BriroDor.MAC
         public bool IFTypeAuto { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsSyncFailured { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int ManualSlotIndex { get; set; }
         public int ManualSymbolDelay { get; set; }
@@ -71,7 +71,7 @@ namespace BriroDor.MAC
         public int NsrPulseShapeFilter { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public bool SSyncNonTsc_selectHsr16QamFlag { get; set; }
         public bool SSyncNonTsc_selectHsr32QamFlag { get; set; }

@@ -70,7 +70,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public object Detector2Mode { get; set; }
         public object Detector3Mode { get; set; }
-        public object DetectorMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool EMIDetInitialSettlingMode { get; set; }
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
         public bool Enabled { get; set; }

@@ -7,6 +7,6 @@ namespace BriroDor.MAC
         {
             NoError,
         }
-        public static object AverageTypeSelection { get; set; }
+        public static BriroDor.MAC.AverageTypeSelection AverageTypeSelection { get; set; }
     }
 }

@@ -21,7 +21,7 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
-        public object DetectType { get; set; }
+        public BriroDor.MAC.BTAcpEnums.DetectType DetectType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
@@ -39,8 +39,8 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public double Neg1MHzTxPower { get; set; }
         public double Pos1MHzTxPower { get; set; }
-        public object PreAmpMode { get; set; }
-        public bool PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }

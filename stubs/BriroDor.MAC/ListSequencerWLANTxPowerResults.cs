@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public static double PeakPower { get; set; }
         public static object PeakPsd { get; set; }
         public static object Power { get; set; }
-        public static double TxPower { get; set; }
+        public static BriroDor.MAC.TxPower TxPower { get; set; }
         public static object TxPowerOffsetDoneOK { get; set; }
     }
 }

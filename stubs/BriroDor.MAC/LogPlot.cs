@@ -71,7 +71,7 @@ namespace BriroDor.MAC
         public object Rbw { get; set; }
         public double[] ReferenceTrace { get; set; }
         public object SearchAccuracy { get; set; }
-        public object SearchSpan { get; set; }
+        public double SearchSpan { get; set; }
         public double SecondInputAtten { get; set; }
         public bool SignalIDEnable { get; set; }
         public double SpanRbwRatio { get; set; }

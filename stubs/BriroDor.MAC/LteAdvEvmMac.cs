@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public void StoreBebopAdhXml(string p0) { }
         public object[] AcqConfigs { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public object ArrayManagerObserver { get; set; }
+        public BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] BebopCalcEnginePool { get; set; }
@@ -55,7 +55,7 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public object IFPathSelectionScheme { get; set; }
+        public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
         public bool IFTypeAuto { get; set; }
         public bool InRecomputation { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] InitCalcEngines { get; set; }
@@ -67,7 +67,7 @@ namespace BriroDor.MAC
         public static int PipelineCount { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public object PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public int ProgressPercentage { get; set; }
         public int RecomputeCCNumber { get; set; }

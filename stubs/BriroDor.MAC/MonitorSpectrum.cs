@@ -37,7 +37,7 @@ namespace BriroDor.MAC
         public bool GateHoldoffAuto { get; set; }
         public int GateLength { get; set; }
         public double GateLevel { get; set; }
-        public object GateMethod { get; set; }
+        public Agilent.Physics.GateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
         public bool GateState { get; set; }

@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool Enabled { get; set; }
         public bool InteralCal { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public int LossAfterDUTTemperature { get; set; }
         public double LossAfterDUTValue { get; set; }
         public int LossBeforeDUTTemperature { get; set; }

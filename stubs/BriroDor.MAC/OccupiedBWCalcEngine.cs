@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void Execute() { }
         public void Setup() { }
-        public static object AverageTypeSelection { get; set; }
+        public static BriroDor.MAC.AverageTypeSelection AverageTypeSelection { get; set; }
         public double CenterOfOBWRange { get; set; }
         public bool Enabled { get; set; }
         public double NoiseBW { get; set; }

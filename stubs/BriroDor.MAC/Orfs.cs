@@ -200,7 +200,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public object RadioDevice { get; set; }
-        public object RefCarrier { get; set; }
+        public BriroDor.MAC.Sem.RefCarrier RefCarrier { get; set; }
         public object ReferencePowerAverage { get; set; }
         public bool ReferencePowerAverageState { get; set; }
         public double ResolutionBW { get; set; }

@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public object AmplitudeArray { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public object DataFormat { get; set; }
+        public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
@@ -38,10 +38,10 @@ namespace BriroDor.MAC
         public object PhaseArray { get; set; }
         public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
-        public object RFInputPowerRange { get; set; }
+        public BriroDor.MAC.RFInputPowerRange RFInputPowerRange { get; set; }
         public double SampleTime { get; set; }
         public object StatusBits { get; set; }
         public int StepCount { get; set; }

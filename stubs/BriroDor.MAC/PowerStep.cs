@@ -58,7 +58,7 @@ namespace BriroDor.MAC
         public bool IFTypeAuto { get; set; }
         public object IqOffsetResults { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaxAcqPoints { get; set; }
         public int MaxTotalNumSlots { get; set; }

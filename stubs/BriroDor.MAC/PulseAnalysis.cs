@@ -43,12 +43,12 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public object FastCaptureDataFormat { get; set; }
         public int FixedGateLength { get; set; }
-        public object FrequencyMaskTriggerSetup { get; set; }
+        public Agilent.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup FrequencyMaskTriggerSetup { get; set; }
         public double GateEndTime { get; set; }
         public double GateEndTriggerDelay { get; set; }
         public int GateEventsCount { get; set; }
         public object GateInfo { get; set; }
-        public object GateSource { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
         public double GateSourceLevel { get; set; }
         public double GateStartTriggerDelay { get; set; }
         public double GateTimeout { get; set; }
@@ -68,7 +68,7 @@ namespace BriroDor.MAC
         public bool IsTrendMeanRemoved { get; set; }
         public bool IsTrendSecondOrderRemoved { get; set; }
         public bool IsTrendSlopeRemoved { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public System.Collections.Generic.Dictionary<string, object> LongPulseTable { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaxAcqPoints { get; set; }

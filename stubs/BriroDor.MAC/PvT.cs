@@ -83,13 +83,13 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
-        public object PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RequestedCaptureTime { get; set; }
         public System.Collections.Generic.Dictionary<string, string> StatusBits { get; set; }
         public object StepsToExecute { get; set; }
-        public static object StepsToExecuteType { get; set; }
+        public static BriroDor.MAC.PvT1xev.StepsToExecuteType StepsToExecuteType { get; set; }
         public double ThresholdLevel { get; set; }
         public object TimeCorrections { get; set; }
         public object TimeRef { get; set; }

@@ -29,8 +29,8 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public bool AutoTimingAdjust { get; set; }
         public int AverageCount { get; set; }
-        public object AverageMode { get; set; }
-        public static object AverageModeSelection { get; set; }
+        public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
+        public static BriroDor.MAC.AverageModeSelection AverageModeSelection { get; set; }
         public int AverageNumber { get; set; }
         public bool AverageState { get; set; }
         public double BTSOffPowerLimit { get; set; }

@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public bool IFTypeAuto { get; set; }
         public double[] IQOffset { get; set; }
         public double IqRawData { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagErrorTrace { get; set; }
         public int MaxAcqPoints { get; set; }

@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public object RfInputRanging { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> Trace { get; set; }
+        public BriroDor.GpsaEngine.Trace Trace { get; set; }
         public object TracePeak { get; set; }
         public bool UsePowerMeter { get; set; }
     }

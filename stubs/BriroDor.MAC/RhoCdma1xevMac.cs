@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public double DataCDPVRefPower { get; set; }
         public double DataCdeDenominatorSr { get; set; }
         public int[] DataCdpActiveV { get; set; }
-        public object DataFormat { get; set; }
+        public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public double DataFrequenceErrorSr { get; set; }
         public System.Collections.Generic.IList<float> DataGlobalDecisionPointV { get; set; }
         public System.Collections.Generic.IList<float> DataGlobalDescrambledDecisionPointV { get; set; }
@@ -81,7 +81,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public int IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double[] MacActChListV { get; set; }
         public double MacCDEVRefPower { get; set; }

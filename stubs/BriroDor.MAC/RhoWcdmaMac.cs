@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
-        public object DemodExecutionMode { get; set; }
+        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public static object DemodExecutionModeType { get; set; }
         public BriroDor.MAC.RhoWcdmaMac.DemodFlowModeType DemodFlowMode { get; set; }
         public int DesiredSlotIndex { get; set; }
@@ -75,7 +75,7 @@ namespace BriroDor.MAC
         public double IqRawDataVr { get; set; }
         public bool[] IsActiveSlotVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public double MechAttenuation { get; set; }

@@ -85,7 +85,7 @@ namespace BriroDor.MAC
         public object RadioStd { get; set; }
         public static object[] Segment1_subCarr { get; set; }
         public static object[] Segment2_subCarr { get; set; }
-        public object SpectralFlatnessV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
         public object StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
     }

@@ -89,7 +89,7 @@ namespace BriroDor.MAC
         public object IQ_Data_MagSqrLog { get; set; }
         public object Impedance { get; set; }
         public bool Init99DEVM { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LicensedBluetooth3FP { get; set; }
         public bool LicensedBluetoothBFP { get; set; }
         public float Limit8DPSK { get; set; }
@@ -103,8 +103,8 @@ namespace BriroDor.MAC
         public object OutputPowerStopMarker { get; set; }
         public object PacketTypeInput { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreAmpMode { get; set; }
-        public bool PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double SampleInterval { get; set; }
         public double Span { get; set; }

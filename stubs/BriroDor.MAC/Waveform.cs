@@ -28,12 +28,12 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public float DiffEVM { get; set; }
         public bool DpdEnable { get; set; }
-        public object DpdLutAmAmV { get; set; }
-        public object DpdLutAmPmV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DpdLutAmAmV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DpdLutAmPmV { get; set; }
         public object DpdLutPolynomialOrderAmAm { get; set; }
         public object DpdLutPolynomialOrderAmPm { get; set; }
         public int DpdLutSize { get; set; }
-        public object DpdLutXV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DpdLutXV { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public object ExtendIfFlatness { get; set; }

@@ -6,7 +6,7 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Initialize(object p0) { }
         public int AccumulationCount { get; set; }
-        public object AccumulationMode { get; set; }
+        public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public object FFTSemMBurstDetect { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }

@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public int FrameTrigOffsetOnce { get; set; }
         public object FrameTrigPeriod { get; set; }
         public object FrameTrigSync { get; set; }
-        public object LOMode { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public double PeakPower { get; set; }
