@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: BluetoothInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class BluetoothInterface
+    public class BluetoothInterface : ModeInterfaceBase
     {
         public BriroDor.MAC.Sequencer.MeasInterfaceBase BluetoothEvm { get; set; }
         public BriroDor.MAC.Sequencer.MeasInterfaceBase BtAcp { get; set; }

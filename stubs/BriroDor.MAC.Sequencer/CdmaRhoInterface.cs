@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: CdmaRhoInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class CdmaRhoInterface
+    public class CdmaRhoInterface : MeasInterfaceBase
     {
         public int CdmaRhoActiveIDMode { get; set; }
         public float CdmaRhoActiveIDPowerThresholdInDB { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: CdpInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class CdpInterface
+    public class CdpInterface : MeasInterfaceBase
     {
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }

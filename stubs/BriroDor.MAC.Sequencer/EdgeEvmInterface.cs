@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: EdgeEvmInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class EdgeEvmInterface
+    public class EdgeEvmInterface : MeasInterfaceBase
     {
         public bool AutoModFmt_NonTscSync { get; set; }
         public double BurstThresholdInDB { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: EdgeLoopbackBerInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class EdgeLoopbackBerInterface
+    public class EdgeLoopbackBerInterface : MeasInterfaceBase
     {
         public bool AutoModFmt_NonTscSync { get; set; }
         public bool[] BitPatternID1 { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: EvdoRhoInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class EvdoRhoInterface
+    public class EvdoRhoInterface : MeasInterfaceBase
     {
         public double EvdoTRhoACKChanGain { get; set; }
         public bool EvdoTRhoActiveAutoMan { get; set; }

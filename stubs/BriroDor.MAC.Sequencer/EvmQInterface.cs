@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: EvmQInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class EvmQInterface
+    public class EvmQInterface : MeasInterfaceBase
     {
         public float QpskEvmAlpha { get; set; }
         public int QpskEvmCodeWordLength { get; set; }

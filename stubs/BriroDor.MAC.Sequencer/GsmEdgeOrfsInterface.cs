@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: GsmEdgeOrfsInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class GsmEdgeOrfsInterface
+    public class GsmEdgeOrfsInterface : MeasInterfaceBase
     {
         public object BurstThresholdInDB { get; set; }
         public object FastAverage { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: GsmEdgePvtInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class GsmEdgePvtInterface
+    public class GsmEdgePvtInterface : MeasInterfaceBase
     {
         public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }
         public double BurstSearchThreshold { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: GsmLoopbackBerInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class GsmLoopbackBerInterface
+    public class GsmLoopbackBerInterface : MeasInterfaceBase
     {
         public bool AutoSync { get; set; }
         public bool[] BitPatternID1 { get; set; }

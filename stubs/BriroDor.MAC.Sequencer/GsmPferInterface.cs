@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: GsmPferInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class GsmPferInterface
+    public class GsmPferInterface : MeasInterfaceBase
     {
         public bool AutoSync { get; set; }
         public bool BurstAlignGsmHalfBitOffsetFlag { get; set; }

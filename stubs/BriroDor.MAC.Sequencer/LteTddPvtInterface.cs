@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: LteTddPvtInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class LteTddPvtInterface
+    public class LteTddPvtInterface : MeasInterfaceBase
     {
         public double BTSOffPowerLimit { get; set; }
         public double InfoBW { get; set; }

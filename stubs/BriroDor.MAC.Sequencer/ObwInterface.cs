@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ObwInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class ObwInterface
+    public class ObwInterface : MeasInterfaceBase
     {
         public BriroDor.Types.Detector ObwDetectorMode { get; set; }
         public double ObwLimit { get; set; }

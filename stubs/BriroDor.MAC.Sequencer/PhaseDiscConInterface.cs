@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: PhaseDiscConInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class PhaseDiscConInterface
+    public class PhaseDiscConInterface : MeasInterfaceBase
     {
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: SemInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class SemInterface
+    public class SemInterface : MeasInterfaceBase
     {
         public BriroDor.MAC.Sem.FilterType SemChanFilterType { get; set; }
         public object SemChanIntegBw { get; set; }

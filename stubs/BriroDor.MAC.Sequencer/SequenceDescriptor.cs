@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: SequenceDescriptor (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class SequenceDescriptor
+    public class SequenceDescriptor : BriroDor.MAC.MacEngineBase
     {
         public event System.EventHandler Aborted;
         public BriroDor.MAC.Sequencer.AcquisitionDescriptor Acquisition(int p0) { return default; }

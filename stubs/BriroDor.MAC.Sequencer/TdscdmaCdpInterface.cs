@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: TdscdmaCdpInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class TdscdmaCdpInterface
+    public class TdscdmaCdpInterface : MeasInterfaceBase
     {
         public int ActiveIDMode { get; set; }
         public float ActiveIDPowerThreshold { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: TdscdmaEvmInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class TdscdmaEvmInterface
+    public class TdscdmaEvmInterface : MeasInterfaceBase
     {
         public int ActiveIDMode { get; set; }
         public float ActiveIDPowerThreshold { get; set; }

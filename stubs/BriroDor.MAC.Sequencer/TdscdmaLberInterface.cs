@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: TdscdmaLberInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class TdscdmaLberInterface
+    public class TdscdmaLberInterface : MeasInterfaceBase
     {
         public int ActiveIDMode { get; set; }
         public float ActiveIDPowerThreshold { get; set; }

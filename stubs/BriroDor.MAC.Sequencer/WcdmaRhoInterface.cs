@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WcdmaRhoInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class WcdmaRhoInterface
+    public class WcdmaRhoInterface : MeasInterfaceBase
     {
         public float[] WcdmaRhoActiveFlagUserEntryV { get; set; }
         public int WcdmaRhoActiveIDMode { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanSwitchMimoEvmInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class WlanSwitchMimoEvmInterface
+    public class WlanSwitchMimoEvmInterface : MeasInterfaceBase
     {
         public float DSSSChipRate { get; set; }
         public float DSSSClockAdjust { get; set; }

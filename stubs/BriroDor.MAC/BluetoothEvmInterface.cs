@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: BluetoothEvmInterface (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class BluetoothEvmInterface
+    public class BluetoothEvmInterface : BriroDor.MAC.Sequencer.MeasInterfaceBase
     {
         public object AverageMethod { get; set; }
         public double AvgPowerLower { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WLANEVMInterface (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WLANEVMInterface
+    public class WLANEVMInterface : BriroDor.MAC.Sequencer.MeasInterfaceBase
     {
         public int AxHELTFMode { get; set; }
         public bool AxIsR80M { get; set; }
