@@ -5,7 +5,7 @@ namespace Agilent.SAPhysics.Interfaces1
     {
         void AddStep(Keysight.SA.Data.IMeasStep p0);
         void ClearList();
-        short Count { get; set; }
-        object this[short key] { get; set; }
+        int Count { get; set; }
+        object this[object key] { get; set; }
     }
 }

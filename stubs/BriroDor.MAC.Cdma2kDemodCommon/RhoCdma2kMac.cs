@@ -72,7 +72,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public int PeakCdeCodeIndex { get; set; }
         public double PeakCdeCodeLevel { get; set; }
         public BriroDor.MAC.DemodIQPartType PeakCdeIQPart { get; set; }
-        public object PeakCdeValue { get; set; }
+        public double PeakCdeValue { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
         public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }

@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public object[] ByteInterleaveMode { get; set; }
-        public char CMMBSampleInterval { get; set; }
+        public double CMMBSampleInterval { get; set; }
         public object CaptureBuffer { get; set; }
         public double CenterFrequency { get; set; }
         public double[] ChanFreqV { get; set; }
@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool Enabled { get; set; }
         public bool EqOn { get; set; }
-        public object FreqErr { get; set; }
+        public double FreqErr { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public bool IFTypeAuto { get; set; }
@@ -61,7 +61,7 @@ namespace BriroDor.MAC
         public object MER { get; set; }
         public object MERVsCarrierV { get; set; }
         public float[] MERvsSlotV { get; set; }
-        public object MagErr { get; set; }
+        public double MagErr { get; set; }
         public int[] MeasuredV { get; set; }
         public double MechAttenuation { get; set; }
         public bool MirrorSpectrumFlag { get; set; }
@@ -72,11 +72,11 @@ namespace BriroDor.MAC
         public int PeakEVMIndex { get; set; }
         public object PeakMER { get; set; }
         public int PeakMERIndex { get; set; }
-        public object PeakMagErr { get; set; }
+        public double PeakMagErr { get; set; }
         public int PeakMagErrIndex { get; set; }
-        public object PeakPhaseErr { get; set; }
+        public double PeakPhaseErr { get; set; }
         public int PeakPhaseErrIndex { get; set; }
-        public object PhaseErr { get; set; }
+        public double PhaseErr { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object QE { get; set; }
         public object[] RSCodeRate { get; set; }

@@ -38,8 +38,8 @@ namespace BriroDor.MAC
         public int HeaderLength { get; set; }
         public string HeaderModulationFormat { get; set; }
         public object HeaderRmsEVM { get; set; }
-        public object HeaderRmsMagError { get; set; }
-        public object HeaderRmsPhaseError { get; set; }
+        public double HeaderRmsMagError { get; set; }
+        public double HeaderRmsPhaseError { get; set; }
         public int Headeroffset { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
@@ -56,17 +56,17 @@ namespace BriroDor.MAC
         public object PNPhaseChange { get; set; }
         public double PeakEVM { get; set; }
         public int PeakEVMIndex { get; set; }
-        public sbyte PeakMagError { get; set; }
-        public object PeakPhaseError { get; set; }
+        public double PeakMagError { get; set; }
+        public double PeakPhaseError { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public bool PreFrequencyEstimationFlag { get; set; }
         public object QE { get; set; }
         public string RefFilterType { get; set; }
         public int RequiredNumbOfFrame { get; set; }
         public double RmsEVM { get; set; }
-        public object RmsFreqError { get; set; }
-        public object RmsMagError { get; set; }
-        public object RmsPhaseError { get; set; }
+        public double RmsFreqError { get; set; }
+        public double RmsMagError { get; set; }
+        public double RmsPhaseError { get; set; }
         public float SCEqAdaptConst { get; set; }
         public bool SCEqHold { get; set; }
         public int SCEqLenInSymb { get; set; }
@@ -74,8 +74,8 @@ namespace BriroDor.MAC
         public object SCPilotInsertion { get; set; }
         public bool SIRefMax { get; set; }
         public object SIRmsEVM { get; set; }
-        public object SIRmsMagError { get; set; }
-        public object SIRmsPhaseError { get; set; }
+        public double SIRmsMagError { get; set; }
+        public double SIRmsPhaseError { get; set; }
         public int SamplesPerSymbol { get; set; }
         public float SamplingFrequency { get; set; }
         public int SegmentSizeInChips { get; set; }
@@ -84,8 +84,8 @@ namespace BriroDor.MAC
         public object TriggerHoldoff { get; set; }
         public object TriggerHoldoffMode { get; set; }
         public double UIRmsEVM { get; set; }
-        public object UIRmsMagError { get; set; }
-        public object UIRmsPhaseError { get; set; }
+        public double UIRmsMagError { get; set; }
+        public double UIRmsPhaseError { get; set; }
         public bool UsePreSelector { get; set; }
         public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public object channelResponseV { get; set; }

@@ -153,7 +153,7 @@ namespace BriroDor.MAC
         public string StandardSetup { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> StateCodeWordBitV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolDecisionPointV { get; set; }
-        public sbyte[] SymbolErrorTrace { get; set; }
+        public object[] SymbolErrorTrace { get; set; }
         public double SymbolEvmSpectrumRbw { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmSpectrumV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmTrace { get; set; }

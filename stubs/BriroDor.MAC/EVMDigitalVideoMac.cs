@@ -18,7 +18,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public object CaptureBuffer { get; set; }
-        public object ClockError { get; set; }
+        public double ClockError { get; set; }
         public object DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public object DvbEQV { get; set; }
         public object DvbEVM { get; set; }
         public string DvbEVMType { get; set; }
-        public object DvbFrequencyError { get; set; }
+        public double DvbFrequencyError { get; set; }
         public int DvbGuardInterval { get; set; }
         public string DvbHPCodeRate { get; set; }
         public object DvbHPErrNumafterRS { get; set; }

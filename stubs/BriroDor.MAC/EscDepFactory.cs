@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class EscDepFactory
     {
-        public static void AddDeps(object p0, Keysight.SA.Data._dependencyResolver p1) { }
+        public static void AddDeps(object p0, object p1) { }
     }
 }

@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public bool SigLow { get; set; }
         public double Threshold { get; set; }
         public double TuningFreq { get; set; }
-        public object TuningFreqError { get; set; }
+        public double TuningFreqError { get; set; }
         public object TuningMode { get; set; }
         public bool UsePreselector { get; set; }
     }

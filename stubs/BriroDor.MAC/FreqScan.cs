@@ -80,7 +80,7 @@ namespace BriroDor.MAC
         public double PercentOverlap { get; set; }
         public object PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
+        public object PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.RFPreselBandLock RFPresel_BandLock { get; set; }

@@ -46,7 +46,7 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public bool IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; }
-        public char ISDBSampleInterval { get; set; }
+        public double ISDBSampleInterval { get; set; }
         public object IqRawDataV { get; set; }
         public bool IsISDBTRefConstellation { get; set; }
         public object LOMode { get; set; }
@@ -116,8 +116,8 @@ namespace BriroDor.MAC
         public bool TMCCState { get; set; }
         public bool[] TmmACBits { get; set; }
         public object TmmAI { get; set; }
-        public object TmmClockError { get; set; }
-        public object TmmFreqErr { get; set; }
+        public double TmmClockError { get; set; }
+        public double TmmFreqErr { get; set; }
         public object TmmMERvsLayerV { get; set; }
         public object TmmQE { get; set; }
         public bool[] TmmTMCCBits { get; set; }

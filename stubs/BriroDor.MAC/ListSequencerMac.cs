@@ -108,7 +108,7 @@ namespace BriroDor.MAC
         public bool OverlapAcqState { get; set; }
         public bool OverlappedSpectrumState { get; set; }
         public double PeakPowerMargin { get; set; }
-        public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
+        public object PlatformDatabase { get; set; }
         public BriroDor.MAC.ListSequencerMac.PostLseqSettingsConflictMessageDelegate PostLseqSettingsConflictMessage { get; set; }
         public BriroDor.Types.Slope RFBurstTrigSlope { get; set; }
         public bool ReAdjustIFBWState { get; set; }

@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public static object FreqErr { get; set; }
         public static BriroDor.MAC.ListSequencerWLANEVMResults FreqError { get; set; }
         public static BriroDor.MAC.ListSequencerWLANEVMResults FreqError_SymClk { get; set; }
-        public static object FrequencyError { get; set; }
+        public static double FrequencyError { get; set; }
         public static object FrequencyErrorDoneOK { get; set; }
         public static double IPhaseOffset { get; set; }
         public static BriroDor.MAC.ListSequencerWLANEVMResults IQGain { get; set; }

@@ -40,7 +40,7 @@ namespace BriroDor.MAC
         public int NumDetectors { get; set; }
         public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public Keysight.Ccl.Api.UI._platformDatabase PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public object Profiling { get; set; }

@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public object GetDiagTrace() { return default; }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
-        public float GetSamplingFrequency(object p0) { return default; }
+        public double GetSamplingFrequency(object p0) { return default; }
         public object GetThreadData(int p0) { return default; }
         public void Initialize(object p0) { }
         public void Setup() { }

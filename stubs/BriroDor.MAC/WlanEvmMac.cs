@@ -110,10 +110,10 @@ namespace BriroDor.MAC
         public static object ModAvgInBandEmission { get; set; }
         public static double ModCPEErrDeg { get; set; }
         public static object ModCPEErrSpl { get; set; }
-        public static object ModClockError { get; set; }
+        public static double ModClockError { get; set; }
         public static object ModDataEvm { get; set; }
         public static double ModDataEvmByPercent { get; set; }
-        public static object ModFreqError { get; set; }
+        public static double ModFreqError { get; set; }
         public static object ModGainImbalance { get; set; }
         public static double ModIqOffset { get; set; }
         public static object ModMaxInBandEmission { get; set; }
@@ -123,21 +123,21 @@ namespace BriroDor.MAC
         public static object ModPeakEvm { get; set; }
         public static double ModPeakEvmByPercent { get; set; }
         public static int ModPeakEvmIndex { get; set; }
-        public static object ModPeakMagError { get; set; }
+        public static double ModPeakMagError { get; set; }
         public static int ModPeakMagErrorIndex { get; set; }
-        public static object ModPeakPhaseError { get; set; }
+        public static double ModPeakPhaseError { get; set; }
         public static int ModPeakPhaseErrorIndex { get; set; }
         public static double ModPeakToAvgRatio { get; set; }
         public static object ModPilotEvm { get; set; }
         public static double ModPilotEvmByPercent { get; set; }
-        public static object ModQuadError { get; set; }
+        public static double ModQuadError { get; set; }
         public static object ModRmsEvm { get; set; }
         public static double ModRmsEvmByPercent { get; set; }
-        public static object ModRmsMagError { get; set; }
-        public static object ModRmsPhaseError { get; set; }
+        public static double ModRmsMagError { get; set; }
+        public static double ModRmsPhaseError { get; set; }
         public double[] ModScalerReslutsTable { get; set; }
         public double[] ModScalerReslutsTableSegm2 { get; set; }
-        public static object ModTimingError { get; set; }
+        public static double ModTimingError { get; set; }
         public static object ModTimingError2 { get; set; }
         public int OFDM11acFreqSync { get; set; }
         public int OFDM11acMIMOUsageType { get; set; }
