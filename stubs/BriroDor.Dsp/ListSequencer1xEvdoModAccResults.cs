@@ -1,113 +1,113 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencer1xEvdoModAccResults (BriroDor.Dsp).
 namespace BriroDor.Dsp
 {
-    public class ListSequencer1xEvdoModAccResults
+    public enum ListSequencer1xEvdoModAccResults
     {
-        public static object AckPower { get; set; }
-        public static object AckRelativePower { get; set; }
-        public static object AckRelativePowerPassFail { get; set; }
-        public static object ActiveChannels { get; set; }
-        public static object AuxPilotChannelRelativePower { get; set; }
-        public static object AuxPilotChannelRelativePowerPassFail { get; set; }
-        public static object AuxPilotPower { get; set; }
-        public static object DataChannelRelativePower { get; set; }
-        public static object DataChannelRelativePowerPassFail { get; set; }
-        public static object DataPower { get; set; }
-        public static object DrcPower { get; set; }
-        public static object DrcRelativePower { get; set; }
-        public static object DrcRelativePowerPassFail { get; set; }
-        public static object DscChannelPower { get; set; }
-        public static object DscChannelRelativePower { get; set; }
-        public static object DscChannelRelativePowerPassFail { get; set; }
-        public static object FreqError { get; set; }
-        public static object FreqErrorPassFail { get; set; }
-        public static object HalfSlotActiveChannels { get; set; }
-        public static object HalfSlotFreqError { get; set; }
-        public static object HalfSlotIqOriginOffset { get; set; }
-        public static object HalfSlotMagError { get; set; }
-        public static object HalfSlotPeakCde { get; set; }
-        public static object HalfSlotPeakCdeChannel { get; set; }
-        public static object HalfSlotPeakEvm { get; set; }
-        public static object HalfSlotPhaseError { get; set; }
-        public static object HalfSlotPilotOffset { get; set; }
-        public static object HalfSlotRho { get; set; }
-        public static object HalfSlotRmsEvm { get; set; }
-        public static object HalfSlotTotalPower { get; set; }
-        public static object IqOffset { get; set; }
-        public static object MagError { get; set; }
-        public static object MaxInactiveCdp { get; set; }
-        public static object MaxInactiveCdpPassFail { get; set; }
-        public static object OverallPassFail { get; set; }
-        public static object PeakCde { get; set; }
-        public static object PeakCdeChannel { get; set; }
-        public static object PeakCdePassFail { get; set; }
-        public static object PeakEvm { get; set; }
-        public static object PeakEvmPassFail { get; set; }
-        public static object PhaseError { get; set; }
-        public static object PilotOffset { get; set; }
-        public static object PilotOffsetPassFail { get; set; }
-        public static object PilotPower { get; set; }
-        public static object PilotRriPower { get; set; }
-        public static object Rho { get; set; }
-        public static object RhoPassFail { get; set; }
-        public static object RmsEvm { get; set; }
-        public static object RmsEvmPassFail { get; set; }
-        public static object RriPower { get; set; }
-        public static object RriRelativePower { get; set; }
-        public static object RriRelativePowerPassFail { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_FrequencyErr_Hz { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_FrequencyErr_ppm { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_CDMAAx { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_CDPw { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_CDPwIndex { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_CdpCdP { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_CdpCdPIndex { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_ChannelCdp { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_ChannelMagErr { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_ChannelPhase { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_ChannelPhaseErr { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_ChannelPhaseErrNorefindex { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_EVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_EVM_Flag { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_EVM_Index { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_IQChip { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_Magnitude { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_MaxEVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_MaxavgEVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_Phase { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_SymbNum { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Message_Threshold { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_ChannelPhase { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_EVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_EVM_Flag { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_EVM_Index { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_IQChip { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_Magnitude { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_MaxEVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_MaxavgEVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_Phase { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_SymbNum { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Pilot_Threshold { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_CDPw { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_CDPwIndex { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_CdpCdP { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_CdpCdpIndex { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_ChannelCDP { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_ChannelMagErr { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_ChannelPhase { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_ChannelPhaseErr { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_ChannelPhaseErrNoREfindex { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_EVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_EVM_Flag { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_EVM_Index { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_IQChip { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_Magnitude { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_MaxEVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_MaxavgEVM { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_Phase { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_SymbNum { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_Preamble_Threshold { get; set; }
-        public static BriroDor.Dsp.ListSequencer1xEvdoModAccResults SequencerResult_SlotError { get; set; }
-        public static object TotalPower { get; set; }
+        HalfSlotPeakCdeChannel,
+        HalfSlotActiveChannels,
+        HalfSlotPilotOffset,
+        HalfSlotTotalPower,
+        OverallPassFail,
+        RmsEvm,
+        RmsEvmPassFail,
+        PeakEvm,
+        PeakEvmPassFail,
+        MagError,
+        PhaseError,
+        IqOffset,
+        FreqError,
+        FreqErrorPassFail,
+        Rho,
+        RhoPassFail,
+        PeakCde,
+        PeakCdePassFail,
+        PeakCdeChannel,
+        ActiveChannels,
+        PilotOffset,
+        PilotOffsetPassFail,
+        MaxInactiveCdp,
+        MaxInactiveCdpPassFail,
+        PilotPower,
+        RriPower,
+        RriRelativePower,
+        RriRelativePowerPassFail,
+        DrcPower,
+        DrcRelativePower,
+        DrcRelativePowerPassFail,
+        AckPower,
+        AckRelativePower,
+        AckRelativePowerPassFail,
+        DataPower,
+        DataChannelRelativePower,
+        DataChannelRelativePowerPassFail,
+        AuxPilotPower,
+        AuxPilotChannelRelativePower,
+        AuxPilotChannelRelativePowerPassFail,
+        TotalPower,
+        PilotRriPower,
+        DscChannelPower,
+        DscChannelRelativePower,
+        DscChannelRelativePowerPassFail,
+        HalfSlotRmsEvm,
+        HalfSlotPeakEvm,
+        HalfSlotMagError,
+        HalfSlotPhaseError,
+        HalfSlotIqOriginOffset,
+        HalfSlotFreqError,
+        HalfSlotRho,
+        HalfSlotPeakCde,
+        SequencerResult_SlotError,
+        SequencerResult_Message_CDMAAx,
+        SequencerResult_Message_Threshold,
+        SequencerResult_Message_EVM,
+        SequencerResult_Message_EVM_Index,
+        SequencerResult_Message_Magnitude,
+        SequencerResult_Message_Phase,
+        SequencerResult_Message_CdpCdP,
+        SequencerResult_Message_CdpCdPIndex,
+        SequencerResult_Message_ChannelPhase,
+        SequencerResult_Message_ChannelCdp,
+        SequencerResult_Message_ChannelPhaseErrNorefindex,
+        SequencerResult_Message_ChannelPhaseErr,
+        SequencerResult_Message_ChannelMagErr,
+        SequencerResult_Message_MaxavgEVM,
+        SequencerResult_Message_MaxEVM,
+        SequencerResult_Message_EVM_Flag,
+        SequencerResult_Message_CDPw,
+        SequencerResult_Message_CDPwIndex,
+        SequencerResult_Message_IQChip,
+        SequencerResult_Message_SymbNum,
+        SequencerResult_Preamble_Threshold,
+        SequencerResult_Preamble_EVM,
+        SequencerResult_Preamble_EVM_Index,
+        SequencerResult_Preamble_Magnitude,
+        SequencerResult_Preamble_Phase,
+        SequencerResult_Preamble_CdpCdP,
+        SequencerResult_Preamble_CdpCdpIndex,
+        SequencerResult_Preamble_ChannelPhase,
+        SequencerResult_Preamble_ChannelCDP,
+        SequencerResult_Preamble_ChannelPhaseErrNoREfindex,
+        SequencerResult_Preamble_ChannelMagErr,
+        SequencerResult_Preamble_ChannelPhaseErr,
+        SequencerResult_Preamble_MaxavgEVM,
+        SequencerResult_Preamble_MaxEVM,
+        SequencerResult_Preamble_EVM_Flag,
+        SequencerResult_Preamble_CDPw,
+        SequencerResult_Preamble_CDPwIndex,
+        SequencerResult_Preamble_IQChip,
+        SequencerResult_Preamble_SymbNum,
+        SequencerResult_FrequencyErr_ppm,
+        SequencerResult_FrequencyErr_Hz,
+        SequencerResult_Pilot_Threshold,
+        SequencerResult_Pilot_EVM,
+        SequencerResult_Pilot_EVM_Index,
+        SequencerResult_Pilot_Magnitude,
+        SequencerResult_Pilot_Phase,
+        SequencerResult_Pilot_ChannelPhase,
+        SequencerResult_Pilot_MaxavgEVM,
+        SequencerResult_Pilot_MaxEVM,
+        SequencerResult_Pilot_EVM_Flag,
+        SequencerResult_Pilot_IQChip,
+        SequencerResult_Pilot_SymbNum,
     }
 }

@@ -1,158 +1,158 @@
 // Stand-in for the host platform's physics and hardware layer: ListSequencerAcpResults (BriroDor.InternalSource).
 namespace BriroDor.InternalSource
 {
-    public class ListSequencerAcpResults
+    public enum ListSequencerAcpResults
     {
-        public static object AcpResultsAbs1 { get; set; }
-        public static object AcpResultsAbs10 { get; set; }
-        public static object AcpResultsAbs11 { get; set; }
-        public static object AcpResultsAbs12 { get; set; }
-        public static object AcpResultsAbs2 { get; set; }
-        public static object AcpResultsAbs3 { get; set; }
-        public static object AcpResultsAbs4 { get; set; }
-        public static object AcpResultsAbs5 { get; set; }
-        public static object AcpResultsAbs6 { get; set; }
-        public static object AcpResultsAbs7 { get; set; }
-        public static object AcpResultsAbs8 { get; set; }
-        public static object AcpResultsAbs9 { get; set; }
-        public static object AcpResultsCarrierPower { get; set; }
-        public static object AcpResultsHighAbs1 { get; set; }
-        public static object AcpResultsHighAbs2 { get; set; }
-        public static object AcpResultsHighAbs3 { get; set; }
-        public static object AcpResultsHighAbs4 { get; set; }
-        public static object AcpResultsHighAbs5 { get; set; }
-        public static object AcpResultsHighAbs6 { get; set; }
-        public static object AcpResultsHighRel1 { get; set; }
-        public static object AcpResultsHighRel2 { get; set; }
-        public static object AcpResultsHighRel3 { get; set; }
-        public static object AcpResultsHighRel4 { get; set; }
-        public static object AcpResultsHighRel5 { get; set; }
-        public static object AcpResultsHighRel6 { get; set; }
-        public static object AcpResultsHighStatus { get; set; }
-        public static object AcpResultsHighStatus10 { get; set; }
-        public static object AcpResultsHighStatus11 { get; set; }
-        public static object AcpResultsHighStatus12 { get; set; }
-        public static object AcpResultsHighStatus2 { get; set; }
-        public static object AcpResultsHighStatus3 { get; set; }
-        public static object AcpResultsHighStatus4 { get; set; }
-        public static object AcpResultsHighStatus5 { get; set; }
-        public static object AcpResultsHighStatus6 { get; set; }
-        public static object AcpResultsHighStatus7 { get; set; }
-        public static object AcpResultsHighStatus8 { get; set; }
-        public static object AcpResultsHighStatus9 { get; set; }
-        public static object AcpResultsLowAbs1 { get; set; }
-        public static object AcpResultsLowAbs2 { get; set; }
-        public static object AcpResultsLowAbs3 { get; set; }
-        public static object AcpResultsLowAbs4 { get; set; }
-        public static object AcpResultsLowAbs5 { get; set; }
-        public static object AcpResultsLowAbs6 { get; set; }
-        public static object AcpResultsLowRel1 { get; set; }
-        public static object AcpResultsLowRel2 { get; set; }
-        public static object AcpResultsLowRel3 { get; set; }
-        public static object AcpResultsLowRel4 { get; set; }
-        public static object AcpResultsLowRel5 { get; set; }
-        public static object AcpResultsLowRel6 { get; set; }
-        public static object AcpResultsLowStatus1 { get; set; }
-        public static object AcpResultsLowStatus10 { get; set; }
-        public static object AcpResultsLowStatus11 { get; set; }
-        public static object AcpResultsLowStatus12 { get; set; }
-        public static object AcpResultsLowStatus2 { get; set; }
-        public static object AcpResultsLowStatus3 { get; set; }
-        public static object AcpResultsLowStatus4 { get; set; }
-        public static object AcpResultsLowStatus5 { get; set; }
-        public static object AcpResultsLowStatus6 { get; set; }
-        public static object AcpResultsLowStatus7 { get; set; }
-        public static object AcpResultsLowStatus8 { get; set; }
-        public static object AcpResultsLowStatus9 { get; set; }
-        public static object AcpResultsNone { get; set; }
-        public static object AcpResultsPower { get; set; }
-        public static object AcpResultsPsdRef { get; set; }
-        public static object AcpResultsRel1 { get; set; }
-        public static object AcpResultsRel10 { get; set; }
-        public static object AcpResultsRel11 { get; set; }
-        public static object AcpResultsRel12 { get; set; }
-        public static object AcpResultsRel2 { get; set; }
-        public static object AcpResultsRel3 { get; set; }
-        public static object AcpResultsRel4 { get; set; }
-        public static object AcpResultsRel5 { get; set; }
-        public static object AcpResultsRel6 { get; set; }
-        public static object AcpResultsRel7 { get; set; }
-        public static object AcpResultsRel8 { get; set; }
-        public static object AcpResultsRel9 { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegEightCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegEightLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegEightUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegElevenCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegElevenLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegElevenUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegFiveCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegFiveLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegFiveUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegFourCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegFourLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegFourUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegNineCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegNineUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegOneCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegOneLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegOneUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegSevenCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegSevenLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegSevenUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegSixCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegSixLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegSixUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTenCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTenLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTenUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegThirteenCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegThirteenLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegThirteenUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegThreeCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegThreeLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegThreeUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTwelveCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTwelveLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTwelveUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTwoCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTwoLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanNegTwoUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosEightCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosEightLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosEightUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosElevenCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosElevenLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosElevenUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosFiveCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosFiveLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosFiveUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosFourCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosFourLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosFourUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosNineCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosNineLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosNineUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosOneCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosOneLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosOneUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosSevenCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosSevenLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosSevenUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosSixCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosSixLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosSixUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosTenCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosTenLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosTenUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosThreeCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosThreeLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosThreeUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosTwelveCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosTwelveLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosTwoCarrierRelPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosTwoLowerAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults ChanPosTwoUpperAbsPwr { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults Status { get; set; }
-        public static BriroDor.InternalSource.ListSequencerAcpResults TotalAvgPower { get; set; }
+        AcpResultsLowStatus7,
+        AcpResultsLowAbs4,
+        AcpResultsLowStatus8,
+        AcpResultsHighRel4,
+        AcpResultsHighStatus7,
+        AcpResultsHighAbs4,
+        AcpResultsHighStatus8,
+        AcpResultsLowRel5,
+        AcpResultsLowStatus9,
+        AcpResultsLowAbs5,
+        AcpResultsLowStatus10,
+        AcpResultsHighRel5,
+        AcpResultsHighStatus9,
+        AcpResultsHighAbs5,
+        AcpResultsHighStatus10,
+        AcpResultsLowRel6,
+        AcpResultsLowStatus11,
+        AcpResultsLowAbs6,
+        AcpResultsLowStatus12,
+        AcpResultsHighRel6,
+        AcpResultsHighStatus11,
+        AcpResultsHighAbs6,
+        AcpResultsHighStatus12,
+        AcpResultsLowRel1,
+        AcpResultsLowAbs1,
+        AcpResultsHighRel1,
+        AcpResultsHighAbs1,
+        AcpResultsLowRel2,
+        AcpResultsLowAbs2,
+        AcpResultsNone,
+        AcpResultsHighRel2,
+        AcpResultsHighAbs2,
+        AcpResultsLowRel3,
+        AcpResultsLowAbs3,
+        AcpResultsHighRel3,
+        AcpResultsHighAbs3,
+        AcpResultsLowRel4,
+        AcpResultsPower,
+        AcpResultsCarrierPower,
+        AcpResultsPsdRef,
+        AcpResultsRel1,
+        AcpResultsAbs1,
+        AcpResultsRel2,
+        AcpResultsAbs2,
+        AcpResultsRel3,
+        AcpResultsAbs3,
+        AcpResultsRel4,
+        AcpResultsAbs4,
+        AcpResultsRel5,
+        AcpResultsAbs5,
+        AcpResultsRel6,
+        AcpResultsAbs6,
+        AcpResultsRel7,
+        AcpResultsAbs7,
+        AcpResultsRel8,
+        AcpResultsAbs8,
+        AcpResultsRel9,
+        AcpResultsAbs9,
+        AcpResultsRel10,
+        AcpResultsAbs10,
+        AcpResultsRel11,
+        AcpResultsAbs11,
+        AcpResultsRel12,
+        AcpResultsAbs12,
+        AcpResultsLowStatus1,
+        AcpResultsLowStatus2,
+        AcpResultsHighStatus,
+        AcpResultsHighStatus2,
+        AcpResultsLowStatus3,
+        AcpResultsLowStatus4,
+        AcpResultsHighStatus3,
+        AcpResultsHighStatus4,
+        AcpResultsLowStatus5,
+        AcpResultsLowStatus6,
+        AcpResultsHighStatus5,
+        AcpResultsHighStatus6,
+        Status,
+        TotalAvgPower,
+        ChanNegTwoCarrierRelPwr,
+        ChanNegTwoLowerAbsPwr,
+        ChanNegTwoUpperAbsPwr,
+        ChanNegOneCarrierRelPwr,
+        ChanNegOneLowerAbsPwr,
+        ChanNegOneUpperAbsPwr,
+        ChanNegThreeCarrierRelPwr,
+        ChanNegThreeLowerAbsPwr,
+        ChanNegThreeUpperAbsPwr,
+        ChanNegFourCarrierRelPwr,
+        ChanNegFourLowerAbsPwr,
+        ChanNegFourUpperAbsPwr,
+        ChanNegFiveCarrierRelPwr,
+        ChanNegFiveLowerAbsPwr,
+        ChanNegFiveUpperAbsPwr,
+        ChanNegSixCarrierRelPwr,
+        ChanNegSixLowerAbsPwr,
+        ChanNegSixUpperAbsPwr,
+        ChanNegSevenCarrierRelPwr,
+        ChanNegSevenLowerAbsPwr,
+        ChanNegSevenUpperAbsPwr,
+        ChanNegEightCarrierRelPwr,
+        ChanNegEightLowerAbsPwr,
+        ChanNegEightUpperAbsPwr,
+        ChanNegNineCarrierRelPwr,
+        ChanNegNineUpperAbsPwr,
+        ChanNegTenCarrierRelPwr,
+        ChanNegTenLowerAbsPwr,
+        ChanNegTenUpperAbsPwr,
+        ChanNegElevenCarrierRelPwr,
+        ChanNegElevenLowerAbsPwr,
+        ChanNegElevenUpperAbsPwr,
+        ChanNegTwelveCarrierRelPwr,
+        ChanNegTwelveLowerAbsPwr,
+        ChanNegTwelveUpperAbsPwr,
+        ChanNegThirteenCarrierRelPwr,
+        ChanNegThirteenLowerAbsPwr,
+        ChanNegThirteenUpperAbsPwr,
+        ChanPosTwoCarrierRelPwr,
+        ChanPosTwoLowerAbsPwr,
+        ChanPosTwoUpperAbsPwr,
+        ChanPosOneCarrierRelPwr,
+        ChanPosOneLowerAbsPwr,
+        ChanPosOneUpperAbsPwr,
+        ChanPosThreeCarrierRelPwr,
+        ChanPosThreeLowerAbsPwr,
+        ChanPosThreeUpperAbsPwr,
+        ChanPosFourCarrierRelPwr,
+        ChanPosFourLowerAbsPwr,
+        ChanPosFourUpperAbsPwr,
+        ChanPosFiveCarrierRelPwr,
+        ChanPosFiveLowerAbsPwr,
+        ChanPosFiveUpperAbsPwr,
+        ChanPosSixCarrierRelPwr,
+        ChanPosSixLowerAbsPwr,
+        ChanPosSixUpperAbsPwr,
+        ChanPosSevenCarrierRelPwr,
+        ChanPosSevenLowerAbsPwr,
+        ChanPosSevenUpperAbsPwr,
+        ChanPosEightCarrierRelPwr,
+        ChanPosEightLowerAbsPwr,
+        ChanPosEightUpperAbsPwr,
+        ChanPosNineCarrierRelPwr,
+        ChanPosNineLowerAbsPwr,
+        ChanPosNineUpperAbsPwr,
+        ChanPosTenCarrierRelPwr,
+        ChanPosTenLowerAbsPwr,
+        ChanPosTenUpperAbsPwr,
+        ChanPosElevenCarrierRelPwr,
+        ChanPosElevenLowerAbsPwr,
+        ChanPosElevenUpperAbsPwr,
+        ChanPosTwelveCarrierRelPwr,
+        ChanPosTwelveLowerAbsPwr,
     }
 }

@@ -1,82 +1,82 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerBasicPSDResults (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerBasicPSDResults
+    public enum ListSequencerBasicPSDResults
     {
-        public static BriroDor.MAC.ListSequencerBasicPSDResults ACPMeasStatus { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults ACPMinimumNoise { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AdjLowerTotalPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AdjUpperTotalPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AltACPMeasStatus { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AltAdjLowerPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AltAdjUpperPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AltEvmAllSyms { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AltEvmAvgSpeAll { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AltEvmMaxSpeAll { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AltEvmMinSpeAll { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AveragePower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AvgAdjLowerTotalPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AvgAdjUpperTotalPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AvgAltAdjLowerPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults AvgAltAdjUpperPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults CF { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults ChannelPwr { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllPeakEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllPeakEvmSym { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllPowerAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllPowerMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllPowerMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllRmsAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllRmsMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllRmsMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllRmsSymAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllRmsSymMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllRmsSymMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllVsEightSymbols { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllVsFourSymbols { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllVsOneSymbol { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmAllVsTwoSymbols { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataPeakEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataPeakEvmSym { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataPowerAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataPowerMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataPowerMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataRmsAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataRmsMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataRmsMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataRmsSymAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataRmsSymMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmDataRmsSymMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderPeakEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderPeakEvmSym { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderPeakPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderPowerAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderPowerMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderPowerMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderRmsAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderRmsMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderRmsMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderRmsSymAverage { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderRmsSymMaximum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderRmsSymMinimum { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderVsEightSymbols { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderVsFourSymbols { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderVsOneSymbol { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmHeaderVsTwoSymbols { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmPeakEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults EvmPeakEvmSym { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults MaxAdjLowerTotalPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults MaxAdjUpperTotalPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults MaxAltAdjLowerPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults MaxAltAdjUpperPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults MinAdjLowerTotalPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults MinAdjUpperTotalPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults MinAltAdjLowerPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults MinAltAdjUpperPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults OBWChannelBW { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults OBWFreeSpacing { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults PeakPower { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults PwrSpecDensity { get; set; }
-        public static BriroDor.MAC.ListSequencerBasicPSDResults TimeStampSeconds { get; set; }
+        TimeStampSeconds,
+        OBWFreeSpacing,
+        OBWChannelBW,
+        ACPMeasStatus,
+        AltACPMeasStatus,
+        ChannelPwr,
+        PwrSpecDensity,
+        ACPMinimumNoise,
+        PeakPower,
+        AveragePower,
+        EvmHeaderPeakPower,
+        EvmPeakEvm,
+        EvmPeakEvmSym,
+        CF,
+        AltAdjUpperPower,
+        AltAdjLowerPower,
+        AvgAltAdjUpperPower,
+        AvgAltAdjLowerPower,
+        MaxAltAdjUpperPower,
+        MaxAltAdjLowerPower,
+        MinAltAdjUpperPower,
+        MinAltAdjLowerPower,
+        AdjUpperTotalPower,
+        AdjLowerTotalPower,
+        AvgAdjUpperTotalPower,
+        AvgAdjLowerTotalPower,
+        MaxAdjUpperTotalPower,
+        MaxAdjLowerTotalPower,
+        MinAdjUpperTotalPower,
+        MinAdjLowerTotalPower,
+        AltEvmAvgSpeAll,
+        AltEvmMaxSpeAll,
+        AltEvmMinSpeAll,
+        AltEvmAllSyms,
+        EvmAllPowerAverage,
+        EvmAllPowerMinimum,
+        EvmAllPowerMaximum,
+        EvmAllRmsAverage,
+        EvmAllRmsMinimum,
+        EvmAllRmsMaximum,
+        EvmAllRmsSymAverage,
+        EvmAllRmsSymMinimum,
+        EvmAllRmsSymMaximum,
+        EvmAllVsOneSymbol,
+        EvmAllVsTwoSymbols,
+        EvmAllVsFourSymbols,
+        EvmAllVsEightSymbols,
+        EvmAllPeakEvm,
+        EvmAllPeakEvmSym,
+        EvmHeaderPowerAverage,
+        EvmHeaderPowerMinimum,
+        EvmHeaderPowerMaximum,
+        EvmHeaderRmsAverage,
+        EvmHeaderRmsMinimum,
+        EvmHeaderRmsMaximum,
+        EvmHeaderRmsSymAverage,
+        EvmHeaderRmsSymMinimum,
+        EvmHeaderRmsSymMaximum,
+        EvmHeaderVsOneSymbol,
+        EvmHeaderVsTwoSymbols,
+        EvmHeaderVsFourSymbols,
+        EvmHeaderVsEightSymbols,
+        EvmHeaderPeakEvm,
+        EvmHeaderPeakEvmSym,
+        EvmDataPowerAverage,
+        EvmDataPowerMinimum,
+        EvmDataPowerMaximum,
+        EvmDataRmsAverage,
+        EvmDataRmsMinimum,
+        EvmDataRmsMaximum,
+        EvmDataRmsSymAverage,
+        EvmDataRmsSymMinimum,
+        EvmDataRmsSymMaximum,
+        EvmDataPeakEvm,
+        EvmDataPeakEvmSym,
     }
 }

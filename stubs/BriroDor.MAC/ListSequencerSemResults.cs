@@ -1,392 +1,392 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerSemResults (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerSemResults
+    public enum ListSequencerSemResults
     {
-        public static object ALowIntPwrAbs { get; set; }
-        public static object ALowIntPwrRel { get; set; }
-        public static object ALowMargin { get; set; }
-        public static object ALowPeakFreq { get; set; }
-        public static object ALowPeakPwrAbs { get; set; }
-        public static object ALowPeakPwrRel { get; set; }
-        public static object ALowUcl { get; set; }
-        public static object AUpIntPwrAbs { get; set; }
-        public static object AUpIntPwrRel { get; set; }
-        public static object AUpMargin { get; set; }
-        public static object AUpPeakFreq { get; set; }
-        public static object AUpPeakPwrAbs { get; set; }
-        public static object AUpPeakPwrRel { get; set; }
-        public static object AUpUcl { get; set; }
-        public static object AnalysisValid { get; set; }
-        public static object BLowIntPwrAbs { get; set; }
-        public static object BLowIntPwrRel { get; set; }
-        public static object BLowMargin { get; set; }
-        public static object BLowPeakFreq { get; set; }
-        public static object BLowPeakPwrAbs { get; set; }
-        public static object BLowPeakPwrRel { get; set; }
-        public static object BLowUcl { get; set; }
-        public static object BUpIntPwrAbs { get; set; }
-        public static object BUpIntPwrRel { get; set; }
-        public static object BUpMargin { get; set; }
-        public static object BUpPeakFreq { get; set; }
-        public static object BUpPeakPwrAbs { get; set; }
-        public static object BUpPeakPwrRel { get; set; }
-        public static object BUpUcl { get; set; }
-        public static double BurstRefPwr { get; set; }
-        public static object CLowIntPwrAbs { get; set; }
-        public static object CLowIntPwrRel { get; set; }
-        public static object CLowMargin { get; set; }
-        public static object CLowPeakFreq { get; set; }
-        public static object CLowPeakPwrAbs { get; set; }
-        public static object CLowPeakPwrRel { get; set; }
-        public static object CLowUcl { get; set; }
-        public static object CUpIntPwrAbs { get; set; }
-        public static object CUpIntPwrRel { get; set; }
-        public static object CUpMargin { get; set; }
-        public static object CUpPeakFreq { get; set; }
-        public static object CUpPeakPwrAbs { get; set; }
-        public static object CUpPeakPwrRel { get; set; }
-        public static object CUpUcl { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegFiveEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegFiveGsm { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegFourEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegFourGsm { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegOneEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegOneGsm { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegSevenEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegSixEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegThreeEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegThreeGsm { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegTwoEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults CalcStatusSegTwoGsm { get; set; }
-        public static object DLowIntPwrAbs { get; set; }
-        public static object DLowIntPwrRel { get; set; }
-        public static object DLowMargin { get; set; }
-        public static object DLowPeakFreq { get; set; }
-        public static object DLowPeakPwrAbs { get; set; }
-        public static object DLowPeakPwrRel { get; set; }
-        public static object DLowUcl { get; set; }
-        public static object DUpIntPwrAbs { get; set; }
-        public static object DUpIntPwrRel { get; set; }
-        public static object DUpMargin { get; set; }
-        public static object DUpPeakFreq { get; set; }
-        public static object DUpPeakPwrAbs { get; set; }
-        public static object DUpPeakPwrRel { get; set; }
-        public static object DUpUcl { get; set; }
-        public static object ELowIntPwrAbs { get; set; }
-        public static object ELowIntPwrRel { get; set; }
-        public static object ELowMargin { get; set; }
-        public static object ELowPeakFreq { get; set; }
-        public static object ELowPeakPwrAbs { get; set; }
-        public static object ELowPeakPwrRel { get; set; }
-        public static object ELowUcl { get; set; }
-        public static object EUpIntPwrAbs { get; set; }
-        public static object EUpIntPwrRel { get; set; }
-        public static object EUpMargin { get; set; }
-        public static object EUpPeakFreq { get; set; }
-        public static object EUpPeakPwrAbs { get; set; }
-        public static object EUpPeakPwrRel { get; set; }
-        public static object EUpUcl { get; set; }
-        public static object FLowIntPwrAbs { get; set; }
-        public static object FLowIntPwrRel { get; set; }
-        public static object FLowMargin { get; set; }
-        public static object FLowPeakFreq { get; set; }
-        public static object FLowPeakPwrAbs { get; set; }
-        public static object FLowPeakPwrRel { get; set; }
-        public static object FLowUcl { get; set; }
-        public static object FUpIntPwrAbs { get; set; }
-        public static object FUpIntPwrRel { get; set; }
-        public static object FUpMargin { get; set; }
-        public static object FUpPeakFreq { get; set; }
-        public static object FUpPeakPwrAbs { get; set; }
-        public static object FUpPeakPwrRel { get; set; }
-        public static object FUpUcl { get; set; }
-        public static object FftPeakPower { get; set; }
-        public static object GLowIntPwrAbs { get; set; }
-        public static object GLowIntPwrRel { get; set; }
-        public static object GLowMargin { get; set; }
-        public static object GLowPeakFreq { get; set; }
-        public static object GLowPeakPwrAbs { get; set; }
-        public static object GLowPeakPwrRel { get; set; }
-        public static object GLowUcl { get; set; }
-        public static object GUpIntPwrAbs { get; set; }
-        public static object GUpIntPwrRel { get; set; }
-        public static object GUpMargin { get; set; }
-        public static object GUpPeakFreq { get; set; }
-        public static object GUpPeakPwrAbs { get; set; }
-        public static object GUpPeakPwrRel { get; set; }
-        public static object GUpUcl { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecFiveCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecFiveEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecFourCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecFourEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecOneCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecOneEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecSixCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecSixEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecThreeCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecThreeEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecTwoCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFiveSpecTwoEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecFiveCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecFiveEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecFourCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecFourEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecOneCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecOneEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecSixCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecSixEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecThreeCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecThreeEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecTwoCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegFourSpecTwoEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecFiveCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecFiveEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecFourCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecFourEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecOneCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecOneEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecSevenCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecSevenEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecSixCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecSixEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecThreeCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecThreeEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecTwoCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegOneSpecTwoEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecFiveCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecFiveEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecFourCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecFourEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecOneCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecOneEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecSixCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecSixEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecThreeCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecThreeEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecTwoCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegThreeSpecTwoEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecFiveCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecFiveEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecFourCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecFourEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecOneCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecOneEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecSixCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecSixEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecThreeCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecThreeEdge { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecTwoCent { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults GsmPwrVersusFreqMarginSegTwoSpecTwoEdge { get; set; }
-        public static object HLowIntPwrAbs { get; set; }
-        public static object HLowIntPwrRel { get; set; }
-        public static object HLowMargin { get; set; }
-        public static object HLowPeakFreq { get; set; }
-        public static object HLowPeakPwrAbs { get; set; }
-        public static object HLowPeakPwrRel { get; set; }
-        public static object HLowUcl { get; set; }
-        public static object HUpIntPwrAbs { get; set; }
-        public static object HUpIntPwrRel { get; set; }
-        public static object HUpMargin { get; set; }
-        public static object HUpPeakFreq { get; set; }
-        public static object HUpPeakPwrAbs { get; set; }
-        public static object HUpPeakPwrRel { get; set; }
-        public static object HUpUcl { get; set; }
-        public static object ILowIntPwrAbs { get; set; }
-        public static object ILowIntPwrRel { get; set; }
-        public static object ILowMargin { get; set; }
-        public static object ILowPeakFreq { get; set; }
-        public static object ILowPeakPwrAbs { get; set; }
-        public static object ILowPeakPwrRel { get; set; }
-        public static object ILowUcl { get; set; }
-        public static object IUpIntPwrAbs { get; set; }
-        public static object IUpIntPwrRel { get; set; }
-        public static object IUpMargin { get; set; }
-        public static object IUpPeakFreq { get; set; }
-        public static object IUpPeakPwrAbs { get; set; }
-        public static object IUpPeakPwrRel { get; set; }
-        public static object IUpUcl { get; set; }
-        public static object JLowIntPwrAbs { get; set; }
-        public static object JLowIntPwrRel { get; set; }
-        public static object JLowMargin { get; set; }
-        public static object JLowPeakFreq { get; set; }
-        public static object JLowPeakPwrAbs { get; set; }
-        public static object JLowPeakPwrRel { get; set; }
-        public static object JLowUcl { get; set; }
-        public static object JUpIntPwrAbs { get; set; }
-        public static object JUpIntPwrRel { get; set; }
-        public static object JUpMargin { get; set; }
-        public static object JUpPeakFreq { get; set; }
-        public static object JUpPeakPwrAbs { get; set; }
-        public static object JUpPeakPwrRel { get; set; }
-        public static object JUpUcl { get; set; }
-        public static object KLowIntPwrAbs { get; set; }
-        public static object KLowIntPwrRel { get; set; }
-        public static object KLowMargin { get; set; }
-        public static object KLowPeakFreq { get; set; }
-        public static object KLowPeakPwrAbs { get; set; }
-        public static object KLowPeakPwrRel { get; set; }
-        public static object KLowUcl { get; set; }
-        public static object KUpIntPwrAbs { get; set; }
-        public static object KUpIntPwrRel { get; set; }
-        public static object KUpMargin { get; set; }
-        public static object KUpPeakFreq { get; set; }
-        public static object KUpPeakPwrAbs { get; set; }
-        public static object KUpPeakPwrRel { get; set; }
-        public static object KUpUcl { get; set; }
-        public static object LLowIntPwrAbs { get; set; }
-        public static object LLowIntPwrRel { get; set; }
-        public static object LLowMargin { get; set; }
-        public static object LLowPeakFreq { get; set; }
-        public static object LLowPeakPwrAbs { get; set; }
-        public static object LLowPeakPwrRel { get; set; }
-        public static object LLowUcl { get; set; }
-        public static object LUpIntPwrAbs { get; set; }
-        public static object LUpIntPwrRel { get; set; }
-        public static object LUpMargin { get; set; }
-        public static object LUpPeakFreq { get; set; }
-        public static object LUpPeakPwrAbs { get; set; }
-        public static object LUpPeakPwrRel { get; set; }
-        public static object LUpUcl { get; set; }
-        public static object LowOffsetAIntegPower { get; set; }
-        public static object LowOffsetAIntegPowerRelRef { get; set; }
-        public static object LowOffsetAPassFailFlag { get; set; }
-        public static object LowOffsetAPeakFreq { get; set; }
-        public static object LowOffsetAPeakPower { get; set; }
-        public static object LowOffsetAPeakPowerRelRef { get; set; }
-        public static object LowOffsetAValidityFlag { get; set; }
-        public static object LowOffsetBIntegPower { get; set; }
-        public static object LowOffsetBIntegPowerRelRef { get; set; }
-        public static object LowOffsetBPassFailFlag { get; set; }
-        public static object LowOffsetBPeakFreq { get; set; }
-        public static object LowOffsetBPeakPower { get; set; }
-        public static object LowOffsetBPeakPowerRelRef { get; set; }
-        public static object LowOffsetBValidityFlag { get; set; }
-        public static object LowOffsetCIntegPower { get; set; }
-        public static object LowOffsetCIntegPowerRelRef { get; set; }
-        public static object LowOffsetCPassFailFlag { get; set; }
-        public static object LowOffsetCPeakFreq { get; set; }
-        public static object LowOffsetCPeakPower { get; set; }
-        public static object LowOffsetCPeakPowerRelRef { get; set; }
-        public static object LowOffsetCValidityFlag { get; set; }
-        public static double M1AbsolutePower { get; set; }
-        public static double M1Margin { get; set; }
-        public static double M1MarginFreq { get; set; }
-        public static double M1MaxAbsolutePower { get; set; }
-        public static double M1MaxPowerFreq { get; set; }
-        public static double M1MaxRelativePower { get; set; }
-        public static double M1RelativePower { get; set; }
-        public static double M2AbsolutePower { get; set; }
-        public static double M2Margin { get; set; }
-        public static double M2MarginFreq { get; set; }
-        public static double M2MaxAbsolutePower { get; set; }
-        public static double M2MaxPowerFreq { get; set; }
-        public static double M2MaxRelativePower { get; set; }
-        public static double M2RelativePower { get; set; }
-        public static double M3AbsolutePower { get; set; }
-        public static double M3Margin { get; set; }
-        public static double M3MarginFreq { get; set; }
-        public static double M3MaxAbsolutePower { get; set; }
-        public static double M3MaxPowerFreq { get; set; }
-        public static double M3MaxRelativePower { get; set; }
-        public static double M3RelativePower { get; set; }
-        public static double M4AbsolutePower { get; set; }
-        public static double M4Margin { get; set; }
-        public static double M4MarginFreq { get; set; }
-        public static double M4MaxAbsolutePower { get; set; }
-        public static double M4MaxPowerFreq { get; set; }
-        public static double M4MaxRelativePower { get; set; }
-        public static double M4RelativePower { get; set; }
-        public static double M5AbsolutePower { get; set; }
-        public static double M5Margin { get; set; }
-        public static double M5MarginFreq { get; set; }
-        public static double M5MaxAbsolutePower { get; set; }
-        public static double M5MaxPowerFreq { get; set; }
-        public static double M5MaxRelativePower { get; set; }
-        public static double M5RelativePower { get; set; }
-        public static double M6AbsolutePower { get; set; }
-        public static double M6Margin { get; set; }
-        public static double M6MarginFreq { get; set; }
-        public static double M6MaxAbsolutePower { get; set; }
-        public static double M6MaxPowerFreq { get; set; }
-        public static double M6MaxRelativePower { get; set; }
-        public static double M6RelativePower { get; set; }
-        public static object OffLowerA { get; set; }
-        public static object OffLowerADoneOK { get; set; }
-        public static double OffLowerAFreq { get; set; }
-        public static double OffLowerAIntAbs { get; set; }
-        public static double OffLowerAIntRel { get; set; }
-        public static double OffLowerAPkAbs { get; set; }
-        public static double OffLowerAPkRel { get; set; }
-        public static object OffLowerB { get; set; }
-        public static object OffLowerBDoneOK { get; set; }
-        public static double OffLowerBFreq { get; set; }
-        public static double OffLowerBIntAbs { get; set; }
-        public static double OffLowerBIntRel { get; set; }
-        public static double OffLowerBPkAbs { get; set; }
-        public static double OffLowerBPkRel { get; set; }
-        public static object OffLowerC { get; set; }
-        public static object OffLowerCDoneOK { get; set; }
-        public static double OffLowerCFreq { get; set; }
-        public static double OffLowerCIntAbs { get; set; }
-        public static double OffLowerCIntRel { get; set; }
-        public static double OffLowerCPkAbs { get; set; }
-        public static double OffLowerCPkRel { get; set; }
-        public static object OffUpperA { get; set; }
-        public static object OffUpperADoneOK { get; set; }
-        public static double OffUpperAFreq { get; set; }
-        public static double OffUpperAIntAbs { get; set; }
-        public static double OffUpperAIntRel { get; set; }
-        public static double OffUpperAPkAbs { get; set; }
-        public static double OffUpperAPkRel { get; set; }
-        public static object OffUpperB { get; set; }
-        public static object OffUpperBDoneOK { get; set; }
-        public static double OffUpperBFreq { get; set; }
-        public static double OffUpperBIntAbs { get; set; }
-        public static double OffUpperBIntRel { get; set; }
-        public static double OffUpperBPkAbs { get; set; }
-        public static double OffUpperBPkRel { get; set; }
-        public static object OffUpperC { get; set; }
-        public static object OffUpperCDoneOK { get; set; }
-        public static double OffUpperCFreq { get; set; }
-        public static double OffUpperCIntAbs { get; set; }
-        public static double OffUpperCIntRel { get; set; }
-        public static double OffUpperCPkAbs { get; set; }
-        public static double OffUpperCPkRel { get; set; }
-        public static object OverallPassFail { get; set; }
-        public static object PeakFreq { get; set; }
-        public static object PeakFreqRef { get; set; }
-        public static object PeakPowerRef { get; set; }
-        public static object PeakPwrPsdRefPa { get; set; }
-        public static object PsdRef { get; set; }
-        public static object SemPeakFreqRef { get; set; }
-        public static object SemPeakPwrRef { get; set; }
-        public static object SemPsdRef { get; set; }
-        public static BriroDor.MAC.ListSequencerSemResults Status { get; set; }
-        public static object SummaryPassFail { get; set; }
-        public static object TotalPass { get; set; }
-        public static object TotalPower { get; set; }
-        public static object TotalPowerRef { get; set; }
-        public static object UppOffsetAIntegPower { get; set; }
-        public static object UppOffsetAIntegPowerRelRef { get; set; }
-        public static object UppOffsetAPassFailFlag { get; set; }
-        public static object UppOffsetAPeakFreq { get; set; }
-        public static object UppOffsetAPeakPower { get; set; }
-        public static object UppOffsetAPeakPowerRelRef { get; set; }
-        public static object UppOffsetAValidityFlag { get; set; }
-        public static object UppOffsetBIntegPower { get; set; }
-        public static object UppOffsetBIntegPowerRelRef { get; set; }
-        public static object UppOffsetBPassFailFlag { get; set; }
-        public static object UppOffsetBPeakFreq { get; set; }
-        public static object UppOffsetBPeakPower { get; set; }
-        public static object UppOffsetBPeakPowerRelRef { get; set; }
-        public static object UppOffsetBValidityFlag { get; set; }
-        public static object UppOffsetCIntegPower { get; set; }
-        public static object UppOffsetCIntegPowerRelRef { get; set; }
-        public static object UppOffsetCPassFailFlag { get; set; }
-        public static object UppOffsetCPeakFreq { get; set; }
-        public static object UppOffsetCPeakPower { get; set; }
-        public static object UppOffsetCPeakPowerRelRef { get; set; }
-        public static object UppOffsetCValidityFlag { get; set; }
+        DUpMargin,
+        DUpUcl,
+        ELowIntPwrAbs,
+        ELowIntPwrRel,
+        ELowPeakPwrAbs,
+        ELowPeakPwrRel,
+        ELowPeakFreq,
+        ELowMargin,
+        ELowUcl,
+        EUpIntPwrAbs,
+        EUpIntPwrRel,
+        EUpPeakPwrAbs,
+        EUpPeakPwrRel,
+        EUpPeakFreq,
+        EUpMargin,
+        EUpUcl,
+        FLowIntPwrAbs,
+        FLowIntPwrRel,
+        FLowPeakPwrAbs,
+        FLowPeakPwrRel,
+        FLowPeakFreq,
+        FLowMargin,
+        FLowUcl,
+        SummaryPassFail,
+        FUpIntPwrAbs,
+        FUpIntPwrRel,
+        FUpPeakPwrAbs,
+        FUpPeakPwrRel,
+        FUpPeakFreq,
+        FUpMargin,
+        FUpUcl,
+        GLowIntPwrAbs,
+        GLowIntPwrRel,
+        GLowPeakPwrAbs,
+        GLowPeakPwrRel,
+        TotalPowerRef,
+        GLowPeakFreq,
+        GLowMargin,
+        GLowUcl,
+        GUpIntPwrAbs,
+        GUpIntPwrRel,
+        GUpPeakPwrAbs,
+        GUpPeakPwrRel,
+        GUpPeakFreq,
+        GUpMargin,
+        GUpUcl,
+        HLowIntPwrAbs,
+        HLowIntPwrRel,
+        HLowPeakPwrAbs,
+        HLowPeakPwrRel,
+        SemPsdRef,
+        HLowPeakFreq,
+        HLowMargin,
+        HLowUcl,
+        HUpIntPwrAbs,
+        HUpIntPwrRel,
+        HUpPeakPwrAbs,
+        HUpPeakPwrRel,
+        HUpPeakFreq,
+        HUpMargin,
+        HUpUcl,
+        ILowIntPwrAbs,
+        ILowIntPwrRel,
+        ILowPeakPwrAbs,
+        ILowPeakPwrRel,
+        SemPeakPwrRef,
+        ILowPeakFreq,
+        ILowMargin,
+        ILowUcl,
+        IUpIntPwrAbs,
+        IUpIntPwrRel,
+        IUpPeakPwrAbs,
+        IUpPeakPwrRel,
+        IUpPeakFreq,
+        IUpMargin,
+        IUpUcl,
+        JLowIntPwrAbs,
+        JLowIntPwrRel,
+        SemPeakFreqRef,
+        JLowPeakPwrAbs,
+        JLowPeakPwrRel,
+        JLowPeakFreq,
+        JLowMargin,
+        JLowUcl,
+        JUpIntPwrAbs,
+        JUpIntPwrRel,
+        JUpPeakPwrAbs,
+        JUpPeakPwrRel,
+        JUpPeakFreq,
+        JUpMargin,
+        JUpUcl,
+        KLowIntPwrAbs,
+        KLowIntPwrRel,
+        KLowPeakPwrAbs,
+        KLowPeakPwrRel,
+        ALowIntPwrAbs,
+        KLowPeakFreq,
+        KLowMargin,
+        KLowUcl,
+        KUpIntPwrAbs,
+        KUpIntPwrRel,
+        KUpPeakPwrAbs,
+        KUpPeakPwrRel,
+        KUpPeakFreq,
+        KUpMargin,
+        KUpUcl,
+        LLowIntPwrAbs,
+        LLowIntPwrRel,
+        ALowIntPwrRel,
+        LLowPeakPwrAbs,
+        LLowPeakPwrRel,
+        LLowPeakFreq,
+        LLowMargin,
+        LLowUcl,
+        LUpIntPwrAbs,
+        LUpIntPwrRel,
+        LUpPeakPwrAbs,
+        LUpPeakPwrRel,
+        LUpPeakFreq,
+        ALowPeakPwrAbs,
+        LUpMargin,
+        LUpUcl,
+        ALowPeakPwrRel,
+        ALowPeakFreq,
+        ALowMargin,
+        ALowUcl,
+        AUpIntPwrAbs,
+        AUpIntPwrRel,
+        AUpPeakPwrAbs,
+        AUpPeakPwrRel,
+        AUpPeakFreq,
+        AUpMargin,
+        AUpUcl,
+        BLowIntPwrAbs,
+        BLowIntPwrRel,
+        BLowPeakPwrAbs,
+        BLowPeakPwrRel,
+        BLowPeakFreq,
+        BLowMargin,
+        BLowUcl,
+        BUpIntPwrAbs,
+        BUpIntPwrRel,
+        BUpPeakPwrAbs,
+        BUpPeakPwrRel,
+        BUpPeakFreq,
+        BUpMargin,
+        BUpUcl,
+        CLowIntPwrAbs,
+        CLowIntPwrRel,
+        CLowPeakPwrAbs,
+        CLowPeakPwrRel,
+        CLowPeakFreq,
+        CLowMargin,
+        CLowUcl,
+        CUpIntPwrAbs,
+        CUpIntPwrRel,
+        CUpPeakPwrAbs,
+        CUpPeakPwrRel,
+        CUpPeakFreq,
+        CUpMargin,
+        CUpUcl,
+        DLowIntPwrAbs,
+        DLowIntPwrRel,
+        DLowPeakPwrAbs,
+        DLowPeakPwrRel,
+        DLowPeakFreq,
+        DLowMargin,
+        DLowUcl,
+        DUpIntPwrAbs,
+        DUpIntPwrRel,
+        DUpPeakPwrAbs,
+        DUpPeakPwrRel,
+        DUpPeakFreq,
+        Status,
+        GsmPwrVersusFreqMarginSegOneSpecOneCent,
+        GsmPwrVersusFreqMarginSegOneSpecOneEdge,
+        GsmPwrVersusFreqMarginSegTwoSpecOneCent,
+        GsmPwrVersusFreqMarginSegTwoSpecOneEdge,
+        GsmPwrVersusFreqMarginSegThreeSpecOneCent,
+        GsmPwrVersusFreqMarginSegThreeSpecOneEdge,
+        GsmPwrVersusFreqMarginSegFourSpecOneCent,
+        GsmPwrVersusFreqMarginSegFourSpecOneEdge,
+        GsmPwrVersusFreqMarginSegFiveSpecOneCent,
+        GsmPwrVersusFreqMarginSegFiveSpecOneEdge,
+        GsmPwrVersusFreqMarginSegOneSpecTwoCent,
+        GsmPwrVersusFreqMarginSegOneSpecTwoEdge,
+        GsmPwrVersusFreqMarginSegTwoSpecTwoCent,
+        GsmPwrVersusFreqMarginSegTwoSpecTwoEdge,
+        GsmPwrVersusFreqMarginSegThreeSpecTwoCent,
+        GsmPwrVersusFreqMarginSegThreeSpecTwoEdge,
+        GsmPwrVersusFreqMarginSegFourSpecTwoCent,
+        GsmPwrVersusFreqMarginSegFourSpecTwoEdge,
+        GsmPwrVersusFreqMarginSegFiveSpecTwoCent,
+        GsmPwrVersusFreqMarginSegFiveSpecTwoEdge,
+        GsmPwrVersusFreqMarginSegOneSpecThreeCent,
+        GsmPwrVersusFreqMarginSegOneSpecThreeEdge,
+        GsmPwrVersusFreqMarginSegTwoSpecThreeCent,
+        GsmPwrVersusFreqMarginSegTwoSpecThreeEdge,
+        GsmPwrVersusFreqMarginSegThreeSpecThreeCent,
+        GsmPwrVersusFreqMarginSegThreeSpecThreeEdge,
+        GsmPwrVersusFreqMarginSegFourSpecThreeCent,
+        GsmPwrVersusFreqMarginSegFourSpecThreeEdge,
+        GsmPwrVersusFreqMarginSegFiveSpecThreeCent,
+        GsmPwrVersusFreqMarginSegFiveSpecThreeEdge,
+        GsmPwrVersusFreqMarginSegOneSpecFourCent,
+        GsmPwrVersusFreqMarginSegOneSpecFourEdge,
+        GsmPwrVersusFreqMarginSegTwoSpecFourCent,
+        GsmPwrVersusFreqMarginSegTwoSpecFourEdge,
+        GsmPwrVersusFreqMarginSegThreeSpecFourCent,
+        GsmPwrVersusFreqMarginSegThreeSpecFourEdge,
+        GsmPwrVersusFreqMarginSegFourSpecFourCent,
+        GsmPwrVersusFreqMarginSegFourSpecFourEdge,
+        GsmPwrVersusFreqMarginSegFiveSpecFourCent,
+        GsmPwrVersusFreqMarginSegFiveSpecFourEdge,
+        GsmPwrVersusFreqMarginSegOneSpecFiveCent,
+        GsmPwrVersusFreqMarginSegOneSpecFiveEdge,
+        GsmPwrVersusFreqMarginSegTwoSpecFiveCent,
+        GsmPwrVersusFreqMarginSegTwoSpecFiveEdge,
+        GsmPwrVersusFreqMarginSegThreeSpecFiveCent,
+        GsmPwrVersusFreqMarginSegThreeSpecFiveEdge,
+        GsmPwrVersusFreqMarginSegFourSpecFiveCent,
+        GsmPwrVersusFreqMarginSegFourSpecFiveEdge,
+        GsmPwrVersusFreqMarginSegFiveSpecFiveCent,
+        GsmPwrVersusFreqMarginSegFiveSpecFiveEdge,
+        GsmPwrVersusFreqMarginSegOneSpecSixCent,
+        GsmPwrVersusFreqMarginSegOneSpecSixEdge,
+        GsmPwrVersusFreqMarginSegTwoSpecSixCent,
+        GsmPwrVersusFreqMarginSegTwoSpecSixEdge,
+        GsmPwrVersusFreqMarginSegThreeSpecSixCent,
+        GsmPwrVersusFreqMarginSegThreeSpecSixEdge,
+        GsmPwrVersusFreqMarginSegFourSpecSixCent,
+        GsmPwrVersusFreqMarginSegFourSpecSixEdge,
+        GsmPwrVersusFreqMarginSegFiveSpecSixCent,
+        GsmPwrVersusFreqMarginSegFiveSpecSixEdge,
+        GsmPwrVersusFreqMarginSegOneSpecSevenCent,
+        GsmPwrVersusFreqMarginSegOneSpecSevenEdge,
+        CalcStatusSegOneGsm,
+        CalcStatusSegTwoGsm,
+        CalcStatusSegThreeGsm,
+        CalcStatusSegFourGsm,
+        CalcStatusSegFiveGsm,
+        CalcStatusSegOneEdge,
+        CalcStatusSegTwoEdge,
+        CalcStatusSegThreeEdge,
+        CalcStatusSegFourEdge,
+        CalcStatusSegFiveEdge,
+        CalcStatusSegSixEdge,
+        CalcStatusSegSevenEdge,
+        TotalPass,
+        BurstRefPwr,
+        PeakPwrPsdRefPa,
+        PeakFreqRef,
+        OffLowerAIntAbs,
+        OffLowerAIntRel,
+        OffLowerAPkAbs,
+        OffLowerAPkRel,
+        OffLowerAFreq,
+        OffLowerA,
+        OffLowerADoneOK,
+        OffUpperAIntAbs,
+        OffUpperAIntRel,
+        OffUpperAPkAbs,
+        OffUpperAPkRel,
+        OffUpperAFreq,
+        OffUpperA,
+        OffUpperADoneOK,
+        OffLowerBIntAbs,
+        OffLowerBIntRel,
+        OffLowerBPkAbs,
+        OffLowerBPkRel,
+        OffLowerBFreq,
+        OffLowerB,
+        OffLowerBDoneOK,
+        OffUpperBIntAbs,
+        OffUpperBIntRel,
+        OffUpperBPkAbs,
+        OffUpperBPkRel,
+        OffUpperBFreq,
+        OffUpperB,
+        OffUpperBDoneOK,
+        OffLowerCIntAbs,
+        OffLowerCIntRel,
+        OffLowerCPkAbs,
+        OffLowerCPkRel,
+        OffLowerCFreq,
+        OffLowerC,
+        OffLowerCDoneOK,
+        OffUpperCIntAbs,
+        OffUpperCIntRel,
+        OffUpperCPkAbs,
+        OffUpperCPkRel,
+        OffUpperCFreq,
+        OffUpperC,
+        OffUpperCDoneOK,
+        AnalysisValid,
+        OverallPassFail,
+        TotalPower,
+        FftPeakPower,
+        PeakFreq,
+        LowOffsetAIntegPower,
+        LowOffsetAIntegPowerRelRef,
+        LowOffsetAPeakPower,
+        LowOffsetAPeakPowerRelRef,
+        LowOffsetAPeakFreq,
+        LowOffsetAPassFailFlag,
+        LowOffsetAValidityFlag,
+        UppOffsetAIntegPower,
+        UppOffsetAIntegPowerRelRef,
+        UppOffsetAPeakPower,
+        UppOffsetAPeakPowerRelRef,
+        UppOffsetAPeakFreq,
+        UppOffsetAPassFailFlag,
+        UppOffsetAValidityFlag,
+        LowOffsetBIntegPower,
+        LowOffsetBIntegPowerRelRef,
+        LowOffsetBPeakPower,
+        LowOffsetBPeakPowerRelRef,
+        LowOffsetBPeakFreq,
+        LowOffsetBPassFailFlag,
+        LowOffsetBValidityFlag,
+        UppOffsetBIntegPower,
+        UppOffsetBIntegPowerRelRef,
+        UppOffsetBPeakPower,
+        UppOffsetBPeakPowerRelRef,
+        UppOffsetBPeakFreq,
+        UppOffsetBPassFailFlag,
+        UppOffsetBValidityFlag,
+        LowOffsetCIntegPower,
+        LowOffsetCIntegPowerRelRef,
+        LowOffsetCPeakPower,
+        LowOffsetCPeakPowerRelRef,
+        LowOffsetCPeakFreq,
+        LowOffsetCPassFailFlag,
+        LowOffsetCValidityFlag,
+        UppOffsetCIntegPower,
+        UppOffsetCIntegPowerRelRef,
+        UppOffsetCPeakPower,
+        UppOffsetCPeakPowerRelRef,
+        UppOffsetCPeakFreq,
+        UppOffsetCPassFailFlag,
+        UppOffsetCValidityFlag,
+        PsdRef,
+        PeakPowerRef,
+        M1AbsolutePower,
+        M1RelativePower,
+        M1MaxAbsolutePower,
+        M1MaxRelativePower,
+        M1MaxPowerFreq,
+        M1Margin,
+        M1MarginFreq,
+        M2AbsolutePower,
+        M2RelativePower,
+        M2MaxAbsolutePower,
+        M2MaxRelativePower,
+        M2MaxPowerFreq,
+        M2Margin,
+        M2MarginFreq,
+        M3AbsolutePower,
+        M3RelativePower,
+        M3MaxAbsolutePower,
+        M3MaxRelativePower,
+        M3MaxPowerFreq,
+        M3Margin,
+        M3MarginFreq,
+        M4AbsolutePower,
+        M4RelativePower,
+        M4MaxAbsolutePower,
+        M4MaxRelativePower,
+        M4MaxPowerFreq,
+        M4Margin,
+        M4MarginFreq,
+        M5AbsolutePower,
+        M5RelativePower,
+        M5MaxAbsolutePower,
+        M5MaxRelativePower,
+        M5MaxPowerFreq,
+        M5Margin,
+        M5MarginFreq,
+        M6AbsolutePower,
+        M6RelativePower,
+        M6MaxAbsolutePower,
+        M6MaxRelativePower,
+        M6MaxPowerFreq,
+        M6Margin,
+        M6MarginFreq,
     }
 }

@@ -1,163 +1,163 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerWlanSwitchMimoEvmResults (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerWlanSwitchMimoEvmResults
+    public enum ListSequencerWlanSwitchMimoEvmResults
     {
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam16 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam16Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam16Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam256 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam256Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam256Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam64 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam64Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQam64Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQbpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQbpskSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQbpskSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQpskSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmDataQpskSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilot { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam16 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam16Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam16Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam256 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam256Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam256Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam64 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam64Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQam64Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQbpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQbpskSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotQbpskSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPilotSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPreamble { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPreambleSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmPreambleSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmSubc1Bpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AverageEvmSubc2Bpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AveragePower { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AvgEvmDataBpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults AvgEvmPilotBpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults CommonPilotError { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults CommonPilotImage { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults CommonPilotQuad { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults Failed { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults FrequencyError { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults IqImageRejectAmplitude { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults IqImageRejectPhase { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults NonHeDetectCount { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults NonHeStbcDetectCount { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults Passed { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataBpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam16 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam16Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam16Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam256 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam256Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam256Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam64 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam64Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQam64Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQbpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQbpskSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQbpskSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQpskSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmDataQpskSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilot { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotBpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam16 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam16Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam16Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam256 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam256Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam256Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam64 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam64Sub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQam64Sub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQbpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQbpskSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotQbpskSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPilotSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPreamble { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPreambleSub1 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmPreambleSub2 { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmSubc1Bpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PeakEvmSubc2Bpsk { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PowerDroop { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PrePower { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults PreambleSubcEnable { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults StreamIndex { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan1FreqErrorPassFail { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan1IqOffsetPassFail { get; set; }
-        public static object eChan1ModAccDataEvm { get; set; }
-        public static object eChan1ModAccPeakEvm { get; set; }
-        public static object eChan1ModAccPilotEvm { get; set; }
-        public static object eChan1ModAccRmsEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan1RmsEvmPassFail { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan1SymbClkErrPassFail { get; set; }
-        public static object eChan1WlanModAccCrossPwr { get; set; }
-        public static object eChan1WlanModAccFreqErrorHz { get; set; }
-        public static object eChan1WlanModAccIqGainImbalance { get; set; }
-        public static object eChan1WlanModAccIqOffset { get; set; }
-        public static object eChan1WlanModAccIqQuadratureError { get; set; }
-        public static object eChan1WlanModAccIqTimingSkew { get; set; }
-        public static object eChan1WlanModAccSymbClkErr { get; set; }
-        public static object eChan1WlanModAccSyncCorr { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan2FreqErrorPassFail { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan2IqOffsetPassFail { get; set; }
-        public static object eChan2ModAccDataEvm { get; set; }
-        public static object eChan2ModAccPeakEvm { get; set; }
-        public static object eChan2ModAccPilotEvm { get; set; }
-        public static object eChan2ModAccRmsEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan2RmsEvmPassFail { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan2SymbClkErrPassFail { get; set; }
-        public static object eChan2WlanModAccCrossPwr { get; set; }
-        public static object eChan2WlanModAccFreqErrorHz { get; set; }
-        public static object eChan2WlanModAccIqGainImbalance { get; set; }
-        public static object eChan2WlanModAccIqOffset { get; set; }
-        public static object eChan2WlanModAccIqQuadratureError { get; set; }
-        public static object eChan2WlanModAccIqTimingSkew { get; set; }
-        public static object eChan2WlanModAccSymbClkErr { get; set; }
-        public static object eChan2WlanModAccSyncCorr { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan3FreqErrorPassFail { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan3IqOffsetPassFail { get; set; }
-        public static object eChan3ModAccDataEvm { get; set; }
-        public static object eChan3ModAccPeakEvm { get; set; }
-        public static object eChan3ModAccPilotEvm { get; set; }
-        public static object eChan3ModAccRmsEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan3RmsEvmPassFail { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eChan3SymbClkErrPassFail { get; set; }
-        public static object eChan3WlanModAccCrossPwr { get; set; }
-        public static object eChan3WlanModAccFreqErrorHz { get; set; }
-        public static object eChan3WlanModAccIqGainImbalance { get; set; }
-        public static object eChan3WlanModAccIqOffset { get; set; }
-        public static object eChan3WlanModAccIqQuadratureError { get; set; }
-        public static object eChan3WlanModAccIqTimingSkew { get; set; }
-        public static object eChan3WlanModAccSymbClkErr { get; set; }
-        public static object eChan3WlanModAccSyncCorr { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eMeasComp { get; set; }
-        public static object eStream1ModAccDataEvm { get; set; }
-        public static object eStream1ModAccPeakEvm { get; set; }
-        public static object eStream1ModAccPilotEvm { get; set; }
-        public static object eStream1ModAccRmsEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eStream1RmsEvmPassFail { get; set; }
-        public static object eStream1WlanModAccCpe { get; set; }
-        public static object eStream2ModAccDataEvm { get; set; }
-        public static object eStream2ModAccPeakEvm { get; set; }
-        public static object eStream2ModAccPilotEvm { get; set; }
-        public static object eStream2ModAccRmsEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eStream2RmsEvmPassFail { get; set; }
-        public static object eStream2WlanModAccCpe { get; set; }
-        public static object eStream3ModAccDataEvm { get; set; }
-        public static object eStream3ModAccPeakEvm { get; set; }
-        public static object eStream3ModAccPilotEvm { get; set; }
-        public static object eStream3ModAccRmsEvm { get; set; }
-        public static BriroDor.MAC.ListSequencerWlanSwitchMimoEvmResults eStream3RmsEvmPassFail { get; set; }
-        public static object eStream3WlanModAccCpe { get; set; }
+        eStream1WlanModAccCpe,
+        eStream2RmsEvmPassFail,
+        eStream2ModAccRmsEvm,
+        eStream2ModAccPeakEvm,
+        eStream2ModAccPilotEvm,
+        eStream2ModAccDataEvm,
+        eStream2WlanModAccCpe,
+        eStream3RmsEvmPassFail,
+        eStream3ModAccRmsEvm,
+        eStream3ModAccPeakEvm,
+        eStream3ModAccPilotEvm,
+        eStream3ModAccDataEvm,
+        eStream3WlanModAccCpe,
+        eChan1RmsEvmPassFail,
+        eChan1ModAccRmsEvm,
+        eChan1ModAccPeakEvm,
+        eChan1ModAccPilotEvm,
+        eChan1ModAccDataEvm,
+        eChan1FreqErrorPassFail,
+        eChan1WlanModAccFreqErrorHz,
+        eChan1SymbClkErrPassFail,
+        eChan1WlanModAccSymbClkErr,
+        eChan1WlanModAccIqGainImbalance,
+        eChan1IqOffsetPassFail,
+        eChan1WlanModAccIqOffset,
+        eChan1WlanModAccIqQuadratureError,
+        eChan1WlanModAccIqTimingSkew,
+        eChan1WlanModAccCrossPwr,
+        eChan1WlanModAccSyncCorr,
+        eChan2RmsEvmPassFail,
+        eChan2ModAccRmsEvm,
+        eChan2ModAccPeakEvm,
+        eChan2ModAccPilotEvm,
+        eChan2ModAccDataEvm,
+        eChan2FreqErrorPassFail,
+        eChan2WlanModAccFreqErrorHz,
+        eMeasComp,
+        eChan2SymbClkErrPassFail,
+        eChan2WlanModAccSymbClkErr,
+        eChan2WlanModAccIqGainImbalance,
+        eChan2IqOffsetPassFail,
+        eChan2WlanModAccIqOffset,
+        eChan2WlanModAccIqQuadratureError,
+        eChan2WlanModAccIqTimingSkew,
+        eChan2WlanModAccCrossPwr,
+        eChan2WlanModAccSyncCorr,
+        eChan3RmsEvmPassFail,
+        eChan3ModAccRmsEvm,
+        eChan3ModAccPeakEvm,
+        eChan3ModAccPilotEvm,
+        eChan3ModAccDataEvm,
+        eChan3FreqErrorPassFail,
+        eChan3WlanModAccFreqErrorHz,
+        eChan3SymbClkErrPassFail,
+        eChan3WlanModAccSymbClkErr,
+        eChan3WlanModAccIqGainImbalance,
+        eChan3IqOffsetPassFail,
+        eChan3WlanModAccIqOffset,
+        eChan3WlanModAccIqQuadratureError,
+        eChan3WlanModAccIqTimingSkew,
+        eChan3WlanModAccCrossPwr,
+        eStream1RmsEvmPassFail,
+        eChan3WlanModAccSyncCorr,
+        eStream1ModAccRmsEvm,
+        eStream1ModAccPeakEvm,
+        eStream1ModAccPilotEvm,
+        eStream1ModAccDataEvm,
+        AverageEvmPilotQam64Sub2,
+        PeakEvmPilotQam64Sub2,
+        AverageEvmDataQbpsk,
+        PeakEvmDataQbpsk,
+        AverageEvmDataQbpskSub1,
+        PeakEvmDataQbpskSub1,
+        AverageEvmDataQbpskSub2,
+        PeakEvmDataQbpskSub2,
+        AverageEvmPilotQbpsk,
+        PeakEvmPilotQbpsk,
+        AverageEvmPilotQbpskSub1,
+        PeakEvmPilotQbpskSub1,
+        AverageEvmPilotQbpskSub2,
+        PeakEvmPilotQbpskSub2,
+        AverageEvmDataQam256,
+        PeakEvmDataQam256,
+        AverageEvmDataQam256Sub1,
+        PeakEvmDataQam256Sub1,
+        AverageEvmDataQam256Sub2,
+        PeakEvmDataQam256Sub2,
+        AverageEvmPilotQam256,
+        PeakEvmPilotQam256,
+        AverageEvmPilotQam256Sub1,
+        PeakEvmPilotQam256Sub1,
+        AverageEvmPilotQam256Sub2,
+        PeakEvmPilotQam256Sub2,
+        Failed,
+        Passed,
+        StreamIndex,
+        FrequencyError,
+        CommonPilotError,
+        CommonPilotImage,
+        CommonPilotQuad,
+        AverageEvmDataQpsk,
+        PeakEvmDataQpsk,
+        AverageEvmDataQpskSub1,
+        PeakEvmDataQpskSub1,
+        AverageEvmDataQpskSub2,
+        PeakEvmDataQpskSub2,
+        AverageEvmPilot,
+        PeakEvmPilot,
+        AverageEvmPilotSub1,
+        PeakEvmPilotSub1,
+        AverageEvmPilotSub2,
+        PeakEvmPilotSub2,
+        AveragePower,
+        PrePower,
+        PowerDroop,
+        IqImageRejectAmplitude,
+        IqImageRejectPhase,
+        AvgEvmDataBpsk,
+        PeakEvmDataBpsk,
+        AvgEvmPilotBpsk,
+        PeakEvmPilotBpsk,
+        NonHeDetectCount,
+        AverageEvmPreamble,
+        PeakEvmPreamble,
+        AverageEvmPreambleSub1,
+        PeakEvmPreambleSub1,
+        AverageEvmPreambleSub2,
+        PeakEvmPreambleSub2,
+        PreambleSubcEnable,
+        AverageEvmSubc1Bpsk,
+        PeakEvmSubc1Bpsk,
+        AverageEvmSubc2Bpsk,
+        PeakEvmSubc2Bpsk,
+        NonHeStbcDetectCount,
+        AverageEvmDataQam16,
+        PeakEvmDataQam16,
+        AverageEvmDataQam16Sub1,
+        PeakEvmDataQam16Sub1,
+        AverageEvmDataQam16Sub2,
+        PeakEvmDataQam16Sub2,
+        AverageEvmPilotQam16,
+        PeakEvmPilotQam16,
+        AverageEvmPilotQam16Sub1,
+        PeakEvmPilotQam16Sub1,
+        AverageEvmPilotQam16Sub2,
+        PeakEvmPilotQam16Sub2,
+        AverageEvmDataQam64,
+        PeakEvmDataQam64,
+        AverageEvmDataQam64Sub1,
+        PeakEvmDataQam64Sub1,
+        AverageEvmDataQam64Sub2,
+        PeakEvmDataQam64Sub2,
+        AverageEvmPilotQam64,
+        PeakEvmPilotQam64,
+        AverageEvmPilotQam64Sub1,
+        PeakEvmPilotQam64Sub1,
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's physics and hardware layer: RtsaActiveResults (BriroDor.Physics).
 namespace BriroDor.Physics
 {
-    public class RtsaActiveResults
+    public enum RtsaActiveResults
     {
-        public static BriroDor.Physics.RtsaActiveResults RtsaPvtTrace { get; set; }
+        RtsaPvtTrace,
     }
 }
