@@ -24,6 +24,16 @@ namespace BriroDor.Dsp
         public static void VectorAverage(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4) { }
         public static void VectorAverage(object p0, object p1, int p2, int p3, int p4, object p5, object p6) { }
         public static void VectorAverage<T>(object p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4) { }
-        public static object VectorAverageType { get; set; }
+        public enum VectorAverageType
+        {
+            Scalar,
+            Complex,
+            Max,
+            Min,
+            ExponentialAvg,
+            Maximum,
+            Minimum,
+            Linear,
+        }
     }
 }

@@ -3,6 +3,9 @@ namespace BriroDor.Dsp
 {
     public class TraceOperationID
     {
-        public static object NoData { get; set; }
+        public enum NoData
+        {
+            CcHash,
+        }
     }
 }

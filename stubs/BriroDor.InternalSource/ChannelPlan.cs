@@ -3,6 +3,14 @@ namespace BriroDor.InternalSource
 {
     public class ChannelPlan
     {
-        public static object Instance { get; set; }
+        public enum Instance
+        {
+            ConvertFrequencyToChannelNumberString,
+            ConvertFrequencyToChannelNumber,
+            ConvertChannelNumberToFrequency,
+            MinChannelNumber,
+            MaxChannelNumber,
+            CheckChannelNumberForBetweenRanges,
+        }
     }
 }

@@ -3,6 +3,11 @@ namespace BriroDor.MAC.Sequencer
 {
     public class m_LteCevmInterface
     {
-        public static object BebopHandler { get; set; }
+        public enum BebopHandler
+        {
+            LteResamplingRate,
+            LteManualSyncIndex,
+            LteManualSyncFreqOffset,
+        }
     }
 }

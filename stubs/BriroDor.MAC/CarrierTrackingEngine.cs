@@ -3,7 +3,20 @@ namespace BriroDor.MAC
 {
     public class CarrierTrackingEngine
     {
-        public static object Accuracy { get; set; }
-        public static object AdjustMethod { get; set; }
+        public enum Accuracy
+        {
+            Low,
+            Medium,
+            High,
+        }
+        public enum AdjustMethod
+        {
+            OnlyOptimize,
+            AutoOptimize,
+            OptimizeMech,
+            Manual,
+            PreAdjust,
+            Gradient,
+        }
     }
 }

@@ -128,10 +128,20 @@ namespace BriroDor.MAC
         public double MaxRfEnvPower { get; set; }
         public double MeasCycleTime { get; set; }
         public double MeasOffset { get; set; }
-        public static object MeasType { get; set; }
+        public enum MeasType
+        {
+            SpectrumOnly,
+            ModulationOnly,
+            TransientOnly,
+            SwitchSpectrum,
+            ModSpectrum,
+        }
         public object MeasTypeSelection { get; set; }
         public double MechAttenuation { get; set; }
-        public static object ModAverage { get; set; }
+        public enum ModAverage
+        {
+            RMSVoltage,
+        }
         public object ModulationAverageMethod { get; set; }
         public BriroDor.MAC.CombinedGsm.ModAvgTypeLog ModulationAverageMethodLog { get; set; }
         public double[] ModulationOffsetFrequency { get; set; }

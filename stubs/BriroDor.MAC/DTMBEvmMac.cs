@@ -92,7 +92,14 @@ namespace BriroDor.MAC
         public double clkErrorInHz { get; set; }
         public bool clkEstimation { get; set; }
         public object dataRefV { get; set; }
-        public static object eModMode { get; set; }
+        public enum eModMode
+        {
+            QPSK,
+            QAM4NR,
+            QAM16,
+            QAM32,
+            QAM64,
+        }
         public double instSpectrumRBW { get; set; }
         public object instSpectrumV { get; set; }
     }

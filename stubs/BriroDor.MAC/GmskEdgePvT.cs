@@ -64,7 +64,12 @@ namespace BriroDor.MAC
         public object ManualModSchemeForHsr { get; set; }
         public object ManualModSchemeForNormal { get; set; }
         public object MeasMode { get; set; }
-        public static object MeasModeEnum { get; set; }
+        public enum MeasModeEnum
+        {
+            Auto,
+            Gmsk,
+            Edge,
+        }
         public bool ModSchemeAuto { get; set; }
         public int NsrPulseShapeFilter { get; set; }
         public double RfSyncDelay { get; set; }

@@ -7,6 +7,12 @@ namespace BriroDor.MAC
         {
             NoError,
         }
-        public static BriroDor.MAC.AverageTypeSelection AverageTypeSelection { get; set; }
+        public enum AverageTypeSelection
+        {
+            Normal,
+            Average,
+            RMS,
+            MaxHold,
+        }
     }
 }

@@ -50,7 +50,11 @@ namespace BriroDor.MAC
         public object LowPassFilterMode { get; set; }
         public bool LowPassFilterState { get; set; }
         public double MaxDriveLevel { get; set; }
-        public static object MeasType { get; set; }
+        public enum MeasType
+        {
+            PhaseNoise,
+            DANL,
+        }
         public object MeasurementType { get; set; }
         public double MechAtten { get; set; }
         public int MechAttenStepSize { get; set; }

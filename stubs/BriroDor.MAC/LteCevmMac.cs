@@ -20,12 +20,21 @@ namespace BriroDor.MAC
         public double BerBlockErrors { get; set; }
         public double BerErrorBits { get; set; }
         public double BerEvm { get; set; }
-        public static object BerFileFormatType { get; set; }
+        public enum BerFileFormatType
+        {
+            Bit,
+        }
         public double BerFirstSyncLoc { get; set; }
         public double BerFreqErr { get; set; }
         public double BerNumOfResync { get; set; }
-        public static object BerOperationType { get; set; }
-        public static object BerPNDataType { get; set; }
+        public enum BerOperationType
+        {
+            Resync,
+        }
+        public enum BerPNDataType
+        {
+            Prbs23,
+        }
         public double BerTotalBlocks { get; set; }
         public double BerTotalTestBits { get; set; }
         public bool Enabled { get; set; }

@@ -7,7 +7,13 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void Execute() { }
         public void Setup() { }
-        public static BriroDor.MAC.AverageTypeSelection AverageTypeSelection { get; set; }
+        public enum AverageTypeSelection
+        {
+            NoAvg,
+            MaxHold,
+            RmsAvg,
+            VideoAvg,
+        }
         public double CenterOfOBWRange { get; set; }
         public bool Enabled { get; set; }
         public double NoiseBW { get; set; }

@@ -148,7 +148,10 @@ namespace BriroDor.MAC
         public bool HighSymbolRateModeFlag { get; set; }
         public int HsrPulseShapeFilter { get; set; }
         public bool IfHighGain { get; set; }
-        public static object InputOutputUtility { get; set; }
+        public enum InputOutputUtility
+        {
+            GetExtGainValue,
+        }
         public double[] InterModFreqList { get; set; }
         public object IqData { get; set; }
         public int IqRequestIFGain { get; set; }

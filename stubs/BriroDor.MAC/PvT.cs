@@ -89,7 +89,11 @@ namespace BriroDor.MAC
         public double RequestedCaptureTime { get; set; }
         public System.Collections.Generic.Dictionary<string, string> StatusBits { get; set; }
         public BriroDor.MAC.PvT1xev.StepsToExecuteType StepsToExecute { get; set; }
-        public static BriroDor.MAC.PvT1xev.StepsToExecuteType StepsToExecuteType { get; set; }
+        public enum StepsToExecuteType
+        {
+            OnlyCapture,
+            FindAndAcquire,
+        }
         public double ThresholdLevel { get; set; }
         public object TimeCorrections { get; set; }
         public object TimeRef { get; set; }

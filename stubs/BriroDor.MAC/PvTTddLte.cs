@@ -30,7 +30,11 @@ namespace BriroDor.MAC
         public bool AutoTimingAdjust { get; set; }
         public int AverageCount { get; set; }
         public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
-        public static BriroDor.MAC.AverageModeSelection AverageModeSelection { get; set; }
+        public enum AverageModeSelection
+        {
+            Exponential,
+            TraceAverage,
+        }
         public int AverageNumber { get; set; }
         public bool AverageState { get; set; }
         public double BTSOffPowerLimit { get; set; }
@@ -85,7 +89,11 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public double MinOffPower { get; set; }
         public double MinPower { get; set; }
-        public static object NbIotSubcarrSpacing { get; set; }
+        public enum NbIotSubcarrSpacing
+        {
+            Nbiot3_75kHz,
+            Nbiot15kHz,
+        }
         public object NbIotSubcarrierSpacing { get; set; }
         public bool NfeState { get; set; }
         public bool NoiseCorrectionState { get; set; }

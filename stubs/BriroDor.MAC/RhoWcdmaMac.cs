@@ -44,7 +44,11 @@ namespace BriroDor.MAC
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
         public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
-        public static object DemodExecutionModeType { get; set; }
+        public enum DemodExecutionModeType
+        {
+            RunBebop,
+            Measurement,
+        }
         public BriroDor.MAC.RhoWcdmaMac.DemodFlowModeType DemodFlowMode { get; set; }
         public int DesiredSlotIndex { get; set; }
         public bool DisableSlotBySlotFreqCompen { get; set; }

@@ -81,7 +81,25 @@ namespace BriroDor.MAC
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.MAC.IRFInputPowerRange RFInputPowerRange { get; set; }
-        public static object RadioStandType { get; set; }
+        public enum RadioStandType
+        {
+            OFDM11GSpect,
+            OFDM11ADSpect,
+            Ofdm11AGP,
+            Ofdm11J,
+            Ofdm11ANOr11GN,
+            Ofdm11ANOr11GNMIMO,
+            VhtAC,
+            AH11CM,
+            OFDMAApreAC,
+            VhtAApre11N,
+            AD11AvhtAvApre,
+            HeAX,
+            EhtBE,
+            AF11,
+            EdmgAY,
+            UhrBN,
+        }
         public object RadioStd { get; set; }
         public static object[] Segment1_subCarr { get; set; }
         public static object[] Segment2_subCarr { get; set; }

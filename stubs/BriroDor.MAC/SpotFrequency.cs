@@ -26,7 +26,11 @@ namespace BriroDor.MAC
         public double HWStopFrequency { get; set; }
         public System.Collections.Generic.List<object> HwCapabilityTable { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public static object MeasType { get; set; }
+        public enum MeasType
+        {
+            Ssb,
+            PhaseNoise,
+        }
         public object MeasurementType { get; set; }
         public double MechAtten { get; set; }
         public int MechAttenStepSize { get; set; }

@@ -3,15 +3,45 @@ namespace BriroDor.MAC
 {
     public class TraceID
     {
-        public static object CcXDemodCcXDetectedAllocations { get; set; }
-        public static object CcXDemodCcXIQ { get; set; }
-        public static object CcXLayerCcXDetectedAllocations { get; set; }
-        public static object CcXLayerCcXIQ { get; set; }
-        public static object DemodDetectedAllocationsTime1 { get; set; }
-        public static object DemodIQMeas1 { get; set; }
-        public static object InstSpectrum1 { get; set; }
-        public static object LayerDetectedAllocationsTime1 { get; set; }
-        public static object LayerIQMeas1 { get; set; }
-        public static object Spectrum1 { get; set; }
+        public enum CcXDemodCcXDetectedAllocations
+        {
+            CcHash,
+        }
+        public enum CcXDemodCcXIQ
+        {
+            CcHash,
+        }
+        public enum CcXLayerCcXDetectedAllocations
+        {
+            CcHash,
+        }
+        public enum CcXLayerCcXIQ
+        {
+            CcHash,
+        }
+        public enum DemodDetectedAllocationsTime1
+        {
+            CcHash,
+        }
+        public enum DemodIQMeas1
+        {
+            CcHash,
+        }
+        public enum InstSpectrum1
+        {
+            CcHash,
+        }
+        public enum LayerDetectedAllocationsTime1
+        {
+            CcHash,
+        }
+        public enum LayerIQMeas1
+        {
+            CcHash,
+        }
+        public enum Spectrum1
+        {
+            CcHash,
+        }
     }
 }

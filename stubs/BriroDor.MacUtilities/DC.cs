@@ -3,6 +3,9 @@ namespace BriroDor.MacUtilities
 {
     public class DC
     {
-        public static object NameStrings { get; set; }
+        public enum NameStrings
+        {
+            IFRBW,
+        }
     }
 }

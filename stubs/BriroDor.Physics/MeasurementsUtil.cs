@@ -3,6 +3,9 @@ namespace BriroDor.Physics
 {
     public class MeasurementsUtil
     {
-        public static object FreqAdj { get; set; }
+        public enum FreqAdj
+        {
+            FreqAdjUtilitiesMc,
+        }
     }
 }
