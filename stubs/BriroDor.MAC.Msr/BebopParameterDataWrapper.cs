@@ -8,7 +8,7 @@ namespace BriroDor.MAC.Msr
         public int Count { get; set; }
         public System.Collections.Hashtable ParameterData { get; set; }
         public BebopParameterDataWrapper() { }
-        private readonly System.Collections.Generic.Dictionary<string, float> _items = new System.Collections.Generic.Dictionary<string, float>();
-        public float this[string key] { get { _items.TryGetValue(key, out var v); return v; } set { _items[key] = value; } }
+        private readonly System.Collections.Generic.Dictionary<string, double> _items = new System.Collections.Generic.Dictionary<string, double>();
+        public double this[string key] { get { _items.TryGetValue(key, out var v); return v; } set { _items[key] = value; } }
     }
 }

@@ -46,7 +46,7 @@ namespace BriroDor.MAC.Sequencer
         public double MaskRefPower { get; set; }
         public bool MaskRefPowerAuto { get; set; }
         public Keysight.SA.Data.GsmMaskRefPowerType MaskRefPowerType { get; set; }
-        public object MeasMode { get; set; }
+        public BriroDor.MAC.GmskEdgePvT.MeasModeEnum MeasMode { get; set; }
         public BriroDor.Types.GsmModSchemeType ModScheme { get; set; }
         public bool ModSchemeAuto { get; set; }
         public BriroDor.Types.GsmHsrModSchemeType ModSchemeHsr { get; set; }

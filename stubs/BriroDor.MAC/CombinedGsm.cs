@@ -136,13 +136,13 @@ namespace BriroDor.MAC
             SwitchSpectrum,
             ModSpectrum,
         }
-        public object MeasTypeSelection { get; set; }
+        public BriroDor.MAC.CombinedGsm.MeasType MeasTypeSelection { get; set; }
         public double MechAttenuation { get; set; }
         public enum ModAverage
         {
             RMSVoltage,
         }
-        public object ModulationAverageMethod { get; set; }
+        public BriroDor.MAC.CombinedGsm.ModAverage ModulationAverageMethod { get; set; }
         public BriroDor.MAC.CombinedGsm.ModAvgTypeLog ModulationAverageMethodLog { get; set; }
         public double[] ModulationOffsetFrequency { get; set; }
         public double[] ModulationOffsetRbw { get; set; }

@@ -63,7 +63,7 @@ namespace BriroDor.MAC
         public bool ManualMethodStateOn { get; set; }
         public object ManualModSchemeForHsr { get; set; }
         public object ManualModSchemeForNormal { get; set; }
-        public object MeasMode { get; set; }
+        public BriroDor.MAC.GmskEdgePvT.MeasModeEnum MeasMode { get; set; }
         public enum MeasModeEnum
         {
             Auto,

@@ -21,7 +21,7 @@ namespace BriroDor.MAC
         public object AmRejectionOffset { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
-        public object AttenAdjustMethod { get; set; }
+        public BriroDor.MAC.CarrierTrackingEngine.AdjustMethod AttenAdjustMethod { get; set; }
         public bool AutoDetectLOSwitchingFreq { get; set; }
         public object AutoTune { get; set; }
         public int AverageNumber { get; set; }
@@ -55,7 +55,7 @@ namespace BriroDor.MAC
             PhaseNoise,
             DANL,
         }
-        public object MeasurementType { get; set; }
+        public BriroDor.MAC.LogPlot.MeasType MeasurementType { get; set; }
         public double MechAtten { get; set; }
         public int MechAttenStepSize { get; set; }
         public double MinCarrierPower { get; set; }
@@ -74,7 +74,7 @@ namespace BriroDor.MAC
         public double[] RawTrace { get; set; }
         public object Rbw { get; set; }
         public double[] ReferenceTrace { get; set; }
-        public object SearchAccuracy { get; set; }
+        public BriroDor.MAC.CarrierTrackingEngine.Accuracy SearchAccuracy { get; set; }
         public double SearchSpan { get; set; }
         public double SecondInputAtten { get; set; }
         public bool SignalIDEnable { get; set; }

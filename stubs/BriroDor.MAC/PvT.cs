@@ -88,7 +88,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double RequestedCaptureTime { get; set; }
         public System.Collections.Generic.Dictionary<string, string> StatusBits { get; set; }
-        public BriroDor.MAC.PvT1xev.StepsToExecuteType StepsToExecute { get; set; }
+        public BriroDor.MAC.PvT.StepsToExecuteType StepsToExecute { get; set; }
         public enum StepsToExecuteType
         {
             OnlyCapture,

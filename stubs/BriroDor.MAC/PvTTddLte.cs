@@ -91,10 +91,10 @@ namespace BriroDor.MAC
         public double MinPower { get; set; }
         public enum NbIotSubcarrSpacing
         {
-            Nbiot3_75kHz,
             Nbiot15kHz,
+            Nbiot3_75kHz,
         }
-        public object NbIotSubcarrierSpacing { get; set; }
+        public BriroDor.MAC.PvTTddLte.NbIotSubcarrSpacing NbIotSubcarrierSpacing { get; set; }
         public bool NfeState { get; set; }
         public bool NoiseCorrectionState { get; set; }
         public object NoisePowAcqNeeded { get; set; }

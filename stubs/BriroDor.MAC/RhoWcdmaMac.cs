@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
-        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
+        public BriroDor.MAC.RhoWcdmaMac.DemodExecutionModeType DemodExecutionMode { get; set; }
         public enum DemodExecutionModeType
         {
             RunBebop,

@@ -100,7 +100,7 @@ namespace BriroDor.MAC
             EdmgAY,
             UhrBN,
         }
-        public object RadioStd { get; set; }
+        public BriroDor.MAC.SpectralFlatnessWlan.RadioStandType RadioStd { get; set; }
         public static object[] Segment1_subCarr { get; set; }
         public static object[] Segment2_subCarr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }

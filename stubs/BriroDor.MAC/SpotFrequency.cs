@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
-        public object AttenAdjustMethod { get; set; }
+        public BriroDor.MAC.CarrierTrackingEngine.AdjustMethod AttenAdjustMethod { get; set; }
         public bool AutoDetectLOSwitchingFreq { get; set; }
         public bool AutoTune { get; set; }
         public bool CarrierFound { get; set; }
@@ -31,7 +31,7 @@ namespace BriroDor.MAC
             Ssb,
             PhaseNoise,
         }
-        public object MeasurementType { get; set; }
+        public BriroDor.MAC.SpotFrequency.MeasType MeasurementType { get; set; }
         public double MechAtten { get; set; }
         public int MechAttenStepSize { get; set; }
         public double MinCarrierPower { get; set; }
@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double ResolutionBW { get; set; }
         public double SSB { get; set; }
-        public object SearchAccuracy { get; set; }
+        public BriroDor.MAC.CarrierTrackingEngine.Accuracy SearchAccuracy { get; set; }
         public double SearchSpan { get; set; }
         public double SecondInputAtten { get; set; }
         public double SpotOffset { get; set; }
