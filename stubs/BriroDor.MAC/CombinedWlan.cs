@@ -12,11 +12,9 @@ namespace BriroDor.MAC
         public enum RadioStandType
         {
         }
-        public event System.EventHandler Completed;
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public void StoreBebopOutputs(string p0) { }

@@ -3,10 +3,8 @@ namespace BriroDor.MAC
 {
     public class DTMBEvmMac : MacEngineBase
     {
-        public event System.EventHandler Completed;
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public object ADCDither { get; set; }

@@ -3,11 +3,9 @@ namespace BriroDor.MAC
 {
     public class IbspFFT : MacIQMeasBase
     {
-        public event System.EventHandler Completed;
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }

@@ -21,7 +21,6 @@ namespace BriroDor.MAC
             CalcAvg,
             FullMeasRestart,
         }
-        public event System.EventHandler Completed;
         public event System.Action<int> DoTraceUpdateOnChanged;
         public event System.EventHandler ProgressChanged;
         public void Abort() { }
@@ -29,7 +28,6 @@ namespace BriroDor.MAC
         public void Clear(int p0) { }
         public float[] ConvertManagedVectorToArray(object p0, float[] p1) { return default; }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public System.Collections.Hashtable GetThreadData(int p0) { return default; }
         public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }

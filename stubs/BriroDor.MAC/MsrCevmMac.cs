@@ -3,12 +3,10 @@ namespace BriroDor.MAC
 {
     public class MsrCevmMac : MacEngineBase, BriroDor.LochnessServerConstants.IEvmMacResult
     {
-        public event System.EventHandler Completed;
         public event System.EventHandler ProgressChanged;
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public object GetDiagTrace() { return default; }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public double GetSamplingFrequency(object p0) { return default; }

@@ -9,7 +9,6 @@ namespace BriroDor.MAC
             Off,
         }
         public event System.EventHandler CalStepped;
-        public event System.EventHandler Completed;
         public event System.EventHandler TemperatureReadComplete;
         public event System.EventHandler UsbNoiseSourceAdapterFailed;
         public event System.EventHandler YTFValuesComplete;

@@ -3,10 +3,8 @@ namespace BriroDor.MAC
 {
     public class RfPower : MacSweptMeasBase
     {
-        public event System.EventHandler Completed;
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }

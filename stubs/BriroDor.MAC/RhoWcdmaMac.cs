@@ -9,12 +9,10 @@ namespace BriroDor.MAC
             Normal,
             PrachPreambleEVM,
         }
-        public event System.EventHandler Completed;
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void ChangeDeviceType() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public float[] ActiveChannelListAdjusted { get; set; }

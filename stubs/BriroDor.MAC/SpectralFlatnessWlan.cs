@@ -3,11 +3,9 @@ namespace BriroDor.MAC
 {
     public class SpectralFlatnessWlan : MacEngineBase
     {
-        public event System.EventHandler Completed;
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void ReCalcaulteLimits() { }
         public void ReProcessResults() { }

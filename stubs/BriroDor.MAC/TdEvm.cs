@@ -4,7 +4,6 @@ namespace BriroDor.MAC
     public class TdEvm : MacEngineBase
     {
         public event System.EventHandler BebopReport;
-        public event System.EventHandler Completed;
         public event System.EventHandler IQErrorReport;
         public void AddParentArrayManagerObserver(object p0) { }
         public void Initialize(object p0) { }

@@ -6,11 +6,9 @@ namespace BriroDor.MAC
         public enum SegmentType
         {
         }
-        public event System.EventHandler Completed;
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public static bool IsTwo80(BriroDor.Types.WLANRadioStandard p0) { return default; }
         public void ReprocessResults() { }

@@ -7,7 +7,6 @@ namespace BriroDor.MAC
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { }
         public void Initialize(object p0) { }
         public void Setup() { }
         public int AcquisitionNumber { get; set; }

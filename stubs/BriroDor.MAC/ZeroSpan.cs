@@ -3,13 +3,11 @@ namespace BriroDor.MAC
 {
     public class ZeroSpan : MacSweptMeasBase
     {
-        public event System.EventHandler Completed;
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void CalcPeakPower() { }
         public void CalcPower() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
         public double AmplitudeAdjustment { get; set; }
