@@ -10,7 +10,7 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.MAC;
-using BriroDor.MAC.Aclr;
+using static BriroDor.MAC.Aclr;
 using BriroDor.GPSA.Rules;
 using BriroDor.Measurements;
 using BriroDor.UIElementsAndTheirInfo;

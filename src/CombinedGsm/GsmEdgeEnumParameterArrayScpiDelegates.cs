@@ -2,7 +2,7 @@ using System;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using BriroDor.MAC.CombinedGsm;
+using static BriroDor.MAC.CombinedGsm;
 
 namespace BriroDor.Measurements.CombinedGsm
 {

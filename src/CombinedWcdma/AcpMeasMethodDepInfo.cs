@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.CombinedWcdma
 {
     using global::Common.DR;
 
-    using BriroDor.MAC.CombinedWcdma;
+    using static BriroDor.MAC.CombinedWcdma;
 
     using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 

@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.CombinedWcdma
     using Agilent.SAPhysics.Interfaces;
     using Keysight.SA.Data;
     using BriroDor.Measurements.CombinedWcdma;
-    using BriroDor.MAC.CombinedWcdma;
+    using static BriroDor.MAC.CombinedWcdma;
 
 
     internal class EvmqEnableDepInfo : DataObjDepInfo

@@ -1,6 +1,6 @@
 using System;
 using BriroDor.MAC.Sequencer;
-using BriroDor.MAC.PowerStep;
+using static BriroDor.MAC.PowerStep;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Utils;

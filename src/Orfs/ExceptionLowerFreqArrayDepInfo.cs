@@ -5,7 +5,7 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Data;
 using Keysight.SA.Data;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 
 namespace BriroDor.Measurements.Orfs
 {

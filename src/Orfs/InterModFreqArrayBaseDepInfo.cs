@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.Ccl.Api.UI;

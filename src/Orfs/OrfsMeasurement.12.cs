@@ -6,7 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Dsp;
 using BriroDor.GpsaTypes;
 using BriroDor.Types;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using Keysight.SA.Data;
 using SiBase = BriroDor.InstInterfaces;
 using BriroDor.MAC;

@@ -13,7 +13,7 @@ using Keysight.Dca.Hooks;
 #endregion
 using BriroDor.Application;
 
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 
 namespace BriroDor.Measurements.Orfs
 {

@@ -2,7 +2,7 @@ namespace BriroDor.Measurements.Orfs
 {
     using BriroDor.Application;
     using BriroDor.MAC;
-    using BriroDor.MAC.Orfs;
+    using static BriroDor.MAC.Orfs;
     using BriroDor.Types;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using BriroDor.Application;
 using BriroDor.MAC;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.Measurements.Misc;
 using Keysight.SA.Data;
 using Agilent.TMFramework.DataAnalysis;

@@ -6,7 +6,7 @@ using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using BriroDor.Instrument;
 using BriroDor.MAC;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.SAPhysics.Interfaces;

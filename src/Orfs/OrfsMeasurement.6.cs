@@ -1,6 +1,6 @@
 namespace BriroDor.Measurements.Orfs {
     using BriroDor.Application;
-    using BriroDor.MAC.Orfs;
+    using static BriroDor.MAC.Orfs;
     using BriroDor.Types;
 
     public partial class OrfsMeasurement : MeasurementBase {

@@ -1,5 +1,5 @@
 using BriroDor.Instrument.Shared;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Orfs;
 using Common;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
-using BriroDor.MAC.PvT;
+using static BriroDor.MAC.PvT;
 using BriroDor.Measurement;
 using BriroDor.Utils;
 using BriroDor.Types;

@@ -6,7 +6,7 @@ using BriroDor.Graph.DrawEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.Types;
-using BriroDor.MAC.PvT;
+using static BriroDor.MAC.PvT;
 
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;

@@ -11,7 +11,7 @@ using BriroDor.MAC.PhysicsEnums;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Instrument;
 using BriroDor.Application;
-using BriroDor.MAC.PvT;
+using static BriroDor.MAC.PvT;
 
 namespace BriroDor.Measurements.PvT1xev
 {

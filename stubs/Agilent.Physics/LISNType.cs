@@ -3,5 +3,14 @@ namespace Agilent.Physics
 {
     public enum LISNType
     {
+        LISN50uH,
+        LISN5uH,
+        LISN50uHBy4,
+        HPFilterPT,
+        LISN50OhmFNPT,
+        LISN50OhmPT,
+        None,
+        Off,
+        P_Only,
     }
 }

@@ -3,5 +3,16 @@ namespace Agilent.Physics
 {
     public enum LOMode
     {
+        Standard,
+        Wide,
+        Analog,
+        Fundamental,
+        TriState,
+        MinPhaseNoise,
+        AutoDontMove,
+        NARROW,
+        LowNoise,
+        LowSpur,
+        Invalid,
     }
 }

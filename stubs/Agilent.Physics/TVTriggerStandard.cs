@@ -3,5 +3,11 @@ namespace Agilent.Physics
 {
     public enum TVTriggerStandard
     {
+        NTSCM,
+        NTSCJapan,
+        PALM,
+        PALN,
+        PALNCombination,
+        Pal,
     }
 }

@@ -3,5 +3,9 @@ namespace Agilent.SAPhysics.Interfaces1
 {
     public interface IMeasStepList
     {
+        void AddStep(Keysight.SA.Data.IMeasStep p0);
+        void ClearList();
+        int Count { get; set; }
+        object this[object key] { get; set; }
     }
 }

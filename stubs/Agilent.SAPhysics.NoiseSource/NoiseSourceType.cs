@@ -3,5 +3,13 @@ namespace Agilent.SAPhysics.NoiseSource
 {
     public enum NoiseSourceType
     {
+        ENR,
+        Python,
+        CalFileNsType,
+        SourceTableNsType,
+        Internal,
+        SNS,
+        Primary,
+        Secondary,
     }
 }

@@ -3,5 +3,17 @@ namespace Agilent.SAPhysics.ResourceLock
 {
     public enum ResourcesToAcquireEnum
     {
+        PhysicsExclusive_PreselectorBypass,
+        kFastCaptureDataResource,
+        kHardwareResource,
+        kHardwareFlags,
+        kActiveChannelResource,
+        Preselector,
+        LowBandBypassSwitch,
+        ImageProtectSw,
+        SW_PRESELECTION,
+        Baseband,
+        FirmwareManagerProhibitPRTracking,
+        CustomFrontEndPres,
     }
 }

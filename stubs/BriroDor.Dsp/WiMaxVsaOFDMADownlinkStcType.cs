@@ -3,5 +3,12 @@ namespace BriroDor.Dsp
 {
     public enum WiMaxVsaOFDMADownlinkStcType
     {
+        WiMaxVsaOFDMADownlinkStcNone,
+        WiMaxVsaOFDMADownlinkZoneStcTypeNone,
+        WiMaxVsaOFDMADownlinkZoneStcTypeStc2,
+        WiMaxVsaOFDMADownlinkZoneStcTypeStc3,
+        WiMaxVsaOFDMADownlinkZoneStcTypeStc4,
+        WiMaxVsaOFDMADownlinkZoneStcFHDC2,
+        UseAllSubchannels,
     }
 }

@@ -3,5 +3,18 @@ namespace BriroDor.MAC.AclrEnum
 {
     public enum MeasurementMethod
     {
+        FastPower,
+        IBW,
+        IBWRange,
+        Fast,
+        RBW,
+        ConventionalFreqPower,
+        FBW,
+        Enhanced,
+        Gpu,
+        Cpu,
+        Normal,
+        WaitFastPower,
+        LTESpan20MHz,
     }
 }

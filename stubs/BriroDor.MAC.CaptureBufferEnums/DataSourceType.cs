@@ -3,5 +3,16 @@ namespace BriroDor.MAC.CaptureBufferEnums
 {
     public enum DataSourceType
     {
+        Physics,
+        CaptureBuffer,
+        Live,
+        Acquisition,
+        CurrentCapture,
+        Hardware,
+        Playback,
+        Synthetic,
+        DataSourceHardware,
+        DataSourceMemoryOrFile,
+        Memory,
     }
 }

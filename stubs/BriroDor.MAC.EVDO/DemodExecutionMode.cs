@@ -3,5 +3,15 @@ namespace BriroDor.MAC.EVDO
 {
     public enum DemodExecutionMode
     {
+        InitializeDemodMacSettingAndMakeCompleteTrace,
+        ReanalyzeDemodMacAndMeasurementOnlyWithoutComplete,
+        FromIQAcq,
+        FromSavedIqRawData,
+        Acquisition,
+        FastPostProcess,
+        Capture,
+        Full,
+        Simple,
+        CmasOffsetDetect,
     }
 }

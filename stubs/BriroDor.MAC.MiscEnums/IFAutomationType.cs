@@ -3,5 +3,20 @@ namespace BriroDor.MAC.MiscEnums
 {
     public enum IFAutomationType
     {
+        Auto,
+        IFAutomationOff,
+        AnalogOptimized,
+        TYPE_LOCK,
+        Automatic,
+        ManualControl,
+        modes_ifauto_off,
+        autoBest,
+        Manual,
+        IFdependent,
+        StandardIFmeas,
+        MinimizeLatency,
+        MIN_NOISE,
+        IFTypeAutoOff,
+        Arbitrary_Filter,
     }
 }

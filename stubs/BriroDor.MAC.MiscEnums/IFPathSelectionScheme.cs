@@ -3,5 +3,12 @@ namespace BriroDor.MAC.MiscEnums
 {
     public enum IFPathSelectionScheme
     {
+        IFPath20MHz,
+        NormalWBDIF,
+        MaximumBw,
+        IFScheme1,
+        Auto,
+        LowNoise,
+        WBIF,
     }
 }

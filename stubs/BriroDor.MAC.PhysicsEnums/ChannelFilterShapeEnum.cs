@@ -3,5 +3,16 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum ChannelFilterShapeEnum
     {
+        Normal,
+        RootRaisedCosine,
+        Square10,
+        Gaussian,
+        FlatTopGaussian,
+        RootNyquist,
+        Nyquist,
+        Square,
+        SquareRrc,
+        Gauss,
+        Flat,
     }
 }

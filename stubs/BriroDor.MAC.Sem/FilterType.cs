@@ -3,5 +3,8 @@ namespace BriroDor.MAC.Sem
 {
     public enum FilterType
     {
+        Gaussian,
+        Flattop,
+        Gauss,
     }
 }

@@ -3,5 +3,14 @@ namespace BriroDor.MAC.Sem
 {
     public enum PowerReferenceTypeEnum
     {
+        Manual,
+        CarrierIndex,
+        RFBandwidth,
+        MaxPwrCarrier,
+        RFBandWidth,
+        RFBW,
+        Max,
+        RefLevel,
+        PowerInIbw,
     }
 }

@@ -1,7 +1,83 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanSwitchMimoEvmInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class WlanSwitchMimoEvmInterface
+    public class WlanSwitchMimoEvmInterface : MeasInterfaceBase
     {
+        public float DSSSChipRate { get; set; }
+        public float DSSSClockAdjust { get; set; }
+        public bool DSSSDataModAuto { get; set; }
+        public object DSSSDataModFmtIn { get; set; }
+        public object DSSSDescramble { get; set; }
+        public bool DSSSEqFilt { get; set; }
+        public float DSSSEqFiltAlpha { get; set; }
+        public int DSSSEqFiltLen { get; set; }
+        public bool DSSSIQNormalize { get; set; }
+        public object DSSSMeasFilter { get; set; }
+        public int DSSSMeasInterval { get; set; }
+        public int DSSSMeasOffset { get; set; }
+        public bool DSSSMirrorFreq { get; set; }
+        public object DSSSRefFilter { get; set; }
+        public int DSSSResLenIn { get; set; }
+        public int DSSSResLenMax { get; set; }
+        public bool DSSSResultLengthAuto { get; set; }
+        public bool DSSSTrkPhase { get; set; }
+        public float Limit12MRmsEvm { get; set; }
+        public float Limit16QamR1B2RmsEvm { get; set; }
+        public float Limit16QamR3B4RmsEvm { get; set; }
+        public float Limit18MRmsEvm { get; set; }
+        public float Limit24MRmsEvm { get; set; }
+        public float Limit256QamR3B4RmsEvm { get; set; }
+        public float Limit256QamR5B6RmsEvm { get; set; }
+        public float Limit36MRmsEvm { get; set; }
+        public float Limit48MRmsEvm { get; set; }
+        public float Limit54MRmsEvm { get; set; }
+        public float Limit64QamR2B3RmsEvm { get; set; }
+        public float Limit64QamR3B4RmsEvm { get; set; }
+        public float Limit64QamR5B6RmsEvm { get; set; }
+        public float Limit6MRmsEvm { get; set; }
+        public float Limit9MRmsEvm { get; set; }
+        public float LimitBpskR1B2RmsEvm { get; set; }
+        public float LimitChipClockError { get; set; }
+        public float LimitChipsEvm { get; set; }
+        public float LimitFreqError { get; set; }
+        public float LimitIQOffset { get; set; }
+        public float LimitOFDMRmsEvm { get; set; }
+        public float LimitQpskR1B2RmsEvm { get; set; }
+        public float LimitQpskR3B4RmsEvm { get; set; }
+        public float LimitRfCarrSuppress { get; set; }
+        public float LimitRmsEvm { get; set; }
+        public float LimitSymbolClockError { get; set; }
+        public float LowerLimitA { get; set; }
+        public float LowerLimitB { get; set; }
+        public int MimoMatrixType { get; set; }
+        public int OFDM11AcTrkMode { get; set; }
+        public bool OFDMDataModAuto { get; set; }
+        public int OFDMDataModFmtIn { get; set; }
+        public int OFDMDataModFmtSel { get; set; }
+        public int OFDMEqTraining { get; set; }
+        public int OFDMFFTLength { get; set; }
+        public bool OFDMFromHTSIG { get; set; }
+        public float OFDMGuardIntervalLength { get; set; }
+        public int OFDMGuardIntervalSel { get; set; }
+        public bool OFDMIQCompensation { get; set; }
+        public bool OFDMIQNormalize { get; set; }
+        public int OFDMMaximumResultLength { get; set; }
+        public int OFDMMeasOffset { get; set; }
+        public bool OFDMMirrorFreq { get; set; }
+        public int OFDMResLenIn { get; set; }
+        public bool OFDMResultLengthAuto { get; set; }
+        public int OFDMSubcarrierIndex { get; set; }
+        public int OFDMSubcarrierSel { get; set; }
+        public float OFDMSubcarrierSpacing { get; set; }
+        public float OFDMSymTimeAdj { get; set; }
+        public int OFDMSymTimeAdjSel { get; set; }
+        public int OFDMSyncType { get; set; }
+        public bool OFDMTrkAmp { get; set; }
+        public bool OFDMTrkPhase { get; set; }
+        public bool OFDMTrkTiming { get; set; }
+        public BriroDor.Types.WLANRadioStandard RadioStandard { get; set; }
+        public float UpperLimitA { get; set; }
+        public float UpperLimitB { get; set; }
+        public bool WLANEvmLimitOn { get; set; }
     }
 }

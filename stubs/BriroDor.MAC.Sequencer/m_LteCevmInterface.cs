@@ -3,5 +3,11 @@ namespace BriroDor.MAC.Sequencer
 {
     public class m_LteCevmInterface
     {
+        public enum BebopHandler
+        {
+            LteResamplingRate,
+            LteManualSyncIndex,
+            LteManualSyncFreqOffset,
+        }
     }
 }

@@ -3,5 +3,13 @@ namespace BriroDor.MAC.WcdmaDemodCommon
 {
     public enum AnalysisModeEnum
     {
+        DESIRE_SLOT,
+        PCG,
+        analysisPeakDelayPowerMaximum,
+        analysisSlotIndicated,
+        START_SLOT,
+        ADAPTIVE_SYNC,
+        DESIRED_SLOT_ANALYSIS,
+        STANDARD_ANALYSIS,
     }
 }

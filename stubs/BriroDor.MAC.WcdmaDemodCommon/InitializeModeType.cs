@@ -3,5 +3,9 @@ namespace BriroDor.MAC.WcdmaDemodCommon
 {
     public enum InitializeModeType
     {
+        INITMEAS_FIRST_TIME_INIT,
+        INITMEAS_STATE_CHANGE,
+        COLD_START,
+        InitializeComputationArrays,
     }
 }

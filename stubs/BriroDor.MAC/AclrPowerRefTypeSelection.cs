@@ -3,5 +3,18 @@ namespace BriroDor.MAC
 {
     public enum AclrPowerRefTypeSelection
     {
+        CARRIER,
+        MAX_POWER,
+        MANUAL,
+        FixedLAndR,
+        MaximumPowerCarrier,
+        SpecifyCarrierIndex,
+        Manual,
+        LandRCarriers,
+        MaxPwrCarrier,
+        SingleCarrier,
+        Absolute,
+        ReferenceCarrier,
+        ReferenceFrequency,
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.MAC
 {
     public enum AverageModeSelection
     {
+        Exponential,
+        Cumulative,
+        Repeat,
+        TraceAverage,
+        Expanding,
+        AverageModeRepeat,
+        AverageModeExponential,
     }
 }

@@ -3,5 +3,23 @@ namespace BriroDor.MAC
 {
     public enum AverageTypeSelection
     {
+        AverageOff,
+        Maximum,
+        Minimum,
+        Video,
+        Normal,
+        Average,
+        RMS,
+        MaxHold,
+        NoAvg,
+        RmsAvg,
+        VideoAvg,
+        Log,
+        Scalar,
+        Voltage,
+        AverageTypeNone,
+        AverageTypeMin,
+        AverageTypeMax,
+        AverageTypeAverage,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.MAC
 {
     public enum DemodFlowModeType
     {
+        flowModeRadioConfiguration,
+        EVDO1xSimple,
+        EVDO1x,
+        Normal,
     }
 }

@@ -3,5 +3,7 @@ namespace BriroDor.MAC
 {
     public interface IMacEngine
     {
+        bool Enabled { get; set; }
+        BriroDor.MAC.IVariables Variables { get; }
     }
 }

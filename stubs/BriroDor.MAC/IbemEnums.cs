@@ -5,6 +5,14 @@ namespace BriroDor.MAC
     {
         public enum ErrorStatus
         {
+            NoError,
+        }
+        public enum AverageTypeSelection
+        {
+            Normal,
+            Average,
+            RMS,
+            MaxHold,
         }
     }
 }

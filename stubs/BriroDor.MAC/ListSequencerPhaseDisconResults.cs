@@ -1,7 +1,17 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerPhaseDisconResults (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerPhaseDisconResults
+    public enum ListSequencerPhaseDisconResults
     {
+        MaxPhaseDiscon,
+        Status,
+        CalcStatusGsmSet1,
+        CalcStatusGsmSet2,
+        CalcStatusGsmSet3,
+        CalcStatusEdgeSet1,
+        CalcStatusEdgeSet2,
+        CalcStatusEdgeSet3,
+        CalcStatusEdgeSet4,
+        CalcStatusEdgeSet5,
     }
 }

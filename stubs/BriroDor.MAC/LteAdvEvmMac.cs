@@ -1,13 +1,77 @@
 // Stand-in for the host platform's measurement engines and signal processing: LteAdvEvmMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class LteAdvEvmMac
+    public class LteAdvEvmMac : MacEngineBase, BriroDor.LochnessServerConstants.IEvmMacResult
     {
         public class ProgressChangedEventArgs : System.EventArgs
         {
+            public int CCIndex { get; set; }
         }
         public enum RecomputationType
         {
+            FrameSummary,
+            InbandEmissions,
+            None,
+            All,
+            Normal,
+            Display,
+            Update,
+            NeedBebop,
+            PostMeasure,
+            CalcAvg,
+            FullMeasRestart,
         }
+        public event System.Action<int> DoTraceUpdateOnChanged;
+        public event System.EventHandler ProgressChanged;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Clear(int p0) { }
+        public float[] ConvertManagedVectorToArray(object p0, float[] p1) { return default; }
+        public void Dispose() { }
+        public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
+        public System.Collections.Hashtable GetThreadData(int p0) { return default; }
+        public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
+        public void Initialize() { }
+        public void Setup() { }
+        public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
+        public void StoreBebopAdhXml(string p0) { }
+        public object[] AcqConfigs { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] BebopCalcEnginePool { get; set; }
+        public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
+        public string BebopServer { get; set; }
+        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] CalcEngines { get; set; }
+        public int CalculatedCCs { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public bool DiagTraceEnabled { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
+        public bool IFTypeAuto { get; set; }
+        public bool InRecomputation { get; set; }
+        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] InitCalcEngines { get; set; }
+        public bool IsAcqInAggregatedBW { get; set; }
+        public bool[] IsNBIoTCarriers { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public double MechAttenuation { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public static int PipelineCount { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
+        public object PlatformDatabase { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public int ProgressPercentage { get; set; }
+        public int RecomputeCCNumber { get; set; }
+        public double TriggerDelay { get; set; }
+        public object TriggerSource { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

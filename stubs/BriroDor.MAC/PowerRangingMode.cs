@@ -3,5 +3,17 @@ namespace BriroDor.MAC
 {
     public enum PowerRangingMode
     {
+        PeakTOI,
+        AutoRangeViaGain,
+        Auto,
+        PeakPower,
+        modes_gtoi_minnoise,
+        Peak,
+        Fixed,
+        MAX_AUTO_RF,
+        AutoLevel,
+        SingleFrame,
+        SingleSegmentMode,
+        RangeOnce,
     }
 }

@@ -5,6 +5,138 @@ namespace BriroDor.MAC
     {
         public enum PrachPreambleFormat
         {
+            Format0,
+            OFF,
         }
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void ConstructBurstSearchSpace() { }
+        public void Dispose() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public double AcquisitionTime { get; set; }
+        public double ActualAcqTime { get; set; }
+        public int ActualAcquisitionPoints { get; set; }
+        public object ActualIFBw { get; set; }
+        public double ActualSampleInterval { get; set; }
+        public bool AllOffPowerState { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public bool AutoTimingAdjust { get; set; }
+        public int AverageCount { get; set; }
+        public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
+        public enum AverageModeSelection
+        {
+            Exponential,
+            TraceAverage,
+        }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
+        public double BTSOffPowerLimit { get; set; }
+        public double CenterFrequency { get; set; }
+        public object ContinuousMode { get; set; }
+        public string DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public object DebugDisableParallel { get; set; }
+        public int DecimatedAcquisitionPoints { get; set; }
+        public double DecimatedAcquisitionTime { get; set; }
+        public double DecimatedSampleInterval { get; set; }
+        public double[] DecimatedUpperLimitLine { get; set; }
+        public double DisplayMarginTime { get; set; }
+        public double DownEndLevel { get; set; }
+        public double DownStartLevel { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> EntireMagSqrAvg { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> EntireRf70usRmsDbm { get; set; }
+        public bool[] ExpectSlotDirection { get; set; }
+        public double[] ExpectSlotStartTime { get; set; }
+        public double[] ExpectSlotWidthTime { get; set; }
+        public double ExternalAtten { get; set; }
+        public double ExtraHeadingCaptureTime { get; set; }
+        public double ExtraTrailingCaptureTime { get; set; }
+        public bool Fast70usRMSPowerState { get; set; }
+        public double FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public double GuardPeriodWidth { get; set; }
+        public double IFBW { get; set; }
+        public int IFGain { get; set; }
+        public bool IFTypeAuto { get; set; }
+        public double[] IqDataMagSqr { get; set; }
+        public double[] IqDataMagSqrRaw { get; set; }
+        public bool IsFeldSparActive { get; set; }
+        public bool IsFixedOnePassPvT { get; set; }
+        public bool IsNbIot { get; set; }
+        public bool IsSubframe6Special { get; set; }
+        public bool IsTDD { get; set; }
+        public double LatestDisplayStartTime { get; set; }
+        public object LinkType { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public object MaxBTSTransientPeriod { get; set; }
+        public double MaxPower { get; set; }
+        public double MaxRampDownTime { get; set; }
+        public double MaxRampUpTime { get; set; }
+        public double MeanPower { get; set; }
+        public object MeanPowerSecond { get; set; }
+        public double MechAttenuation { get; set; }
+        public double MinOffPower { get; set; }
+        public double MinPower { get; set; }
+        public enum NbIotSubcarrSpacing
+        {
+            Nbiot15kHz,
+            Nbiot3_75kHz,
+        }
+        public BriroDor.MAC.PvTTddLte.NbIotSubcarrSpacing NbIotSubcarrierSpacing { get; set; }
+        public bool NfeState { get; set; }
+        public bool NoiseCorrectionState { get; set; }
+        public object NoisePowAcqNeeded { get; set; }
+        public int NumOfSlotsFound { get; set; }
+        public double OffPower { get; set; }
+        public object OffPowerAfter { get; set; }
+        public double[] OffPowerLimitLine { get; set; }
+        public double OffPowerMeasurementBW { get; set; }
+        public double OffPowerTime { get; set; }
+        public double OneSymbolWidth { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
+        public BriroDor.MAC.PvTTddLte.PrachPreambleFormat PrachAndSrsSelection { get; set; }
+        public double PreFilterBW { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public object PredictedDANLAcqNeeded { get; set; }
+        public double RampDownStartTime { get; set; }
+        public double RampDownStopTime { get; set; }
+        public double RampDownTime { get; set; }
+        public int RampTimeLength { get; set; }
+        public double RampUpStartTime { get; set; }
+        public double RampUpStopTime { get; set; }
+        public double RampUpTime { get; set; }
+        public double[] RawData { get; set; }
+        public bool SRSState { get; set; }
+        public double[] SlotActiveState { get; set; }
+        public bool SlotFound { get; set; }
+        public double SlotNum { get; set; }
+        public double[] SlotPower { get; set; }
+        public double[] SlotStartTime { get; set; }
+        public double[] SlotWidthTime { get; set; }
+        public int StartSlot { get; set; }
+        public object StatusBits { get; set; }
+        public double[] SubframePower { get; set; }
+        public double[] SubframeWidthTime { get; set; }
+        public object TimeCorrections { get; set; }
+        public int TracePointsToPickup { get; set; }
+        public double TriggerDiffTime { get; set; }
+        public double UEOffPowerLimit { get; set; }
+        public double UpEndLevel { get; set; }
+        public double UpStartLevel { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

@@ -1,7 +1,20 @@
 // Stand-in for the host platform's measurement engines and signal processing: RfPower (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class RfPower
+    public class RfPower : MacSweptMeasBase
     {
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public bool Enabled { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
+        public object RfInputRanging { get; set; }
+        public BriroDor.GpsaEngine.Trace Trace { get; set; }
+        public object TracePeak { get; set; }
+        public bool UsePowerMeter { get; set; }
     }
 }

@@ -1,7 +1,16 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanFftSemMIMOMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WlanFftSemMIMOMac
+    public class WlanFftSemMIMOMac : WlanFftSemMac
     {
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Initialize(object p0) { }
+        public int AccumulationCount { get; set; }
+        public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
+        public object FFTSemMBurstDetect { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public BriroDor.Types.WlanMimoType SemMIMOType { get; set; }
+        public object[] SemSpectrumMIMOChanV { get; set; }
     }
 }

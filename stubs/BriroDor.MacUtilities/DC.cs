@@ -3,5 +3,9 @@ namespace BriroDor.MacUtilities
 {
     public class DC
     {
+        public enum NameStrings
+        {
+            IFRBW,
+        }
     }
 }

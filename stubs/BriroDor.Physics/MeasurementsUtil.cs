@@ -3,5 +3,9 @@ namespace BriroDor.Physics
 {
     public class MeasurementsUtil
     {
+        public enum FreqAdj
+        {
+            FreqAdjUtilitiesMc,
+        }
     }
 }

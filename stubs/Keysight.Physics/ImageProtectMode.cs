@@ -3,5 +3,11 @@ namespace Keysight.Physics
 {
     public enum ImageProtectMode
     {
+        AutoSegment,
+        RfInputAmplifierFilterSwitching,
+        MicrowaveMixerRange,
+        CompatibilityMode,
+        Off,
+        PreselectNone,
     }
 }

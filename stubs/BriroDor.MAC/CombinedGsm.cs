@@ -1,0 +1,217 @@
+// Stand-in for the host platform's measurement engines and signal processing: the CombinedGsm engine (BriroDor.MAC), with its types.
+namespace BriroDor.MAC
+{
+    public class CombinedGsm
+    {
+        public class ModAvgTypeLog
+        {
+        }
+        public class OrfsFilterType
+        {
+        }
+        public enum RadioFormatType
+        {
+            GSM,
+            EDGE,
+            RadioFormatPfer,
+            RadioFormatEdge,
+            Gsm,
+        }
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public void StoreBebopOutputs(string p0) { }
+        public void StoreBebopParams(string p0) { }
+        public int ActualAcquisitionPoints { get; set; }
+        public object ActualIFBw { get; set; }
+        public double AmplitudeAdjustment { get; set; }
+        public bool AutoSync { get; set; }
+        public int AverageCounter { get; set; }
+        public int AverageDemodNumber { get; set; }
+        public int AverageNumber { get; set; }
+        public int AverageOrfsNumber { get; set; }
+        public int AveragePvTNumber { get; set; }
+        public bool AverageState { get; set; }
+        public string BebopServer { get; set; }
+        public bool BebopState { get; set; }
+        public bool BebopStateActive { get; set; }
+        public bool[] BebopSuccess { get; set; }
+        public bool BurstAlignGsmHalfBitOffsetFlag { get; set; }
+        public double BurstInterval { get; set; }
+        public int BurstLengthInSample { get; set; }
+        public bool CaptureSuccess { get; set; }
+        public int CarrierMode { get; set; }
+        public double CenterFrequency { get; set; }
+        public bool CompensateDroop { get; set; }
+        public bool CompensatePolarTimeSkew { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool DemodBitsComputeFlag { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
+        public double EAttenBurstOffset { get; set; }
+        public double EAttenGateRecovery { get; set; }
+        public int[] EachBurstMeasStart { get; set; }
+        public object[] EachEdgeAMPMOffset { get; set; }
+        public object[] EachEdgeAmpDroop { get; set; }
+        public object[] EachEdgeEvm95th { get; set; }
+        public object[] EachEdgeEvmPeak { get; set; }
+        public object[] EachEdgeEvmPeakSym { get; set; }
+        public object[] EachEdgeEvmRms { get; set; }
+        public object[] EachEdgeFreqErr { get; set; }
+        public object[] EachEdgeMagErr { get; set; }
+        public object[] EachEdgeMagPeak { get; set; }
+        public object[] EachEdgePhaseErr { get; set; }
+        public object[] EachEdgePhasePeak { get; set; }
+        public int[] EachFreqLength { get; set; }
+        public int[] EachFreqStart { get; set; }
+        public object[] EachIqOffset { get; set; }
+        public object[] EachPferFrequencyError { get; set; }
+        public object[] EachPferPeakPhaseError { get; set; }
+        public object[] EachPferPeakPhaseSymbol { get; set; }
+        public object[] EachPferRmsPhaseError { get; set; }
+        public object[] EachT0Offset { get; set; }
+        public double[] EachT0OffsetRaw { get; set; }
+        public object[] EachTSC { get; set; }
+        public double[] EdgeAMPMOffset { get; set; }
+        public double[] EdgeAmpDroop { get; set; }
+        public double[] EdgeEvm95th { get; set; }
+        public double[] EdgeEvmPeak { get; set; }
+        public double[] EdgeEvmPeakMax { get; set; }
+        public object[] EdgeEvmPeakSym { get; set; }
+        public double[] EdgeEvmRms { get; set; }
+        public double[] EdgeEvmRmsMax { get; set; }
+        public double[] EdgeFreqErr { get; set; }
+        public double[] EdgeFreqErrMax { get; set; }
+        public double[] EdgeIqOffset { get; set; }
+        public double[] EdgeMagErr { get; set; }
+        public double[] EdgeMagErrMax { get; set; }
+        public double[] EdgeMagPeak { get; set; }
+        public double[] EdgeMagPeakMax { get; set; }
+        public double[] EdgePhaseErr { get; set; }
+        public double[] EdgePhaseErrMax { get; set; }
+        public double[] EdgePhasePeak { get; set; }
+        public double[] EdgePhasePeakMax { get; set; }
+        public double[] EdgeT0Offset { get; set; }
+        public object[] EdgeTSC { get; set; }
+        public int EdgeTestBitMap { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public double GateLevel { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
+        public object GateRecoveryMode { get; set; }
+        public double[] HarmonicsFreqList { get; set; }
+        public double HarmonicsInterval { get; set; }
+        public bool HarmonicsState { get; set; }
+        public bool HarmonicsStateActive { get; set; }
+        public object[] HarmonicsTraces { get; set; }
+        public double IFGain { get; set; }
+        public object IQMagSqr { get; set; }
+        public object IqAcqDataFloat { get; set; }
+        public int[] IqConfigToFreqIndex { get; set; }
+        public bool IqConstellationComputeFlag { get; set; }
+        public bool IqOffsetComputeFlag { get; set; }
+        public object LOMode { get; set; }
+        public double[] ListFrequency { get; set; }
+        public double ListGateRecovery { get; set; }
+        public BriroDor.MAC.ListInfo.ListInfoGateSource ListGateSource { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public int ManualSlotIndex { get; set; }
+        public int ManualSymbolDelay { get; set; }
+        public int ManualTscIndex { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public double MeasCycleTime { get; set; }
+        public double MeasOffset { get; set; }
+        public enum MeasType
+        {
+            SpectrumOnly,
+            ModulationOnly,
+            TransientOnly,
+            SwitchSpectrum,
+            ModSpectrum,
+        }
+        public BriroDor.MAC.CombinedGsm.MeasType MeasTypeSelection { get; set; }
+        public double MechAttenuation { get; set; }
+        public enum ModAverage
+        {
+            RMSVoltage,
+        }
+        public BriroDor.MAC.CombinedGsm.ModAverage ModulationAverageMethod { get; set; }
+        public BriroDor.MAC.CombinedGsm.ModAvgTypeLog ModulationAverageMethodLog { get; set; }
+        public double[] ModulationOffsetFrequency { get; set; }
+        public double[] ModulationOffsetRbw { get; set; }
+        public bool MultiCarrierTolerantFilterOnFlag { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<double> MultiOffsetAllResults { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<double> MultiOffsetResults { get; set; }
+        public int[] NumModOffsets { get; set; }
+        public int NumOfBursts { get; set; }
+        public object NumOfContBursts { get; set; }
+        public int NumOfHarmonics { get; set; }
+        public int NumOfSweep { get; set; }
+        public int[] NumTransOffsets { get; set; }
+        public int ORFSBitMap { get; set; }
+        public bool OrfsFastAverage { get; set; }
+        public BriroDor.MAC.CombinedGsm.OrfsFilterType OrfsFilter { get; set; }
+        public bool OrfsState { get; set; }
+        public bool OrfsStateActive { get; set; }
+        public double[] PferAvgFrequencyError { get; set; }
+        public double[] PferAvgIqOffset { get; set; }
+        public double[] PferAvgPeakPhaseError { get; set; }
+        public object[] PferAvgPeakPhaseSymbol { get; set; }
+        public double[] PferAvgRmsPhaseError { get; set; }
+        public double[] PferAvgT0Offset { get; set; }
+        public double[] PferMaxFrequencyError { get; set; }
+        public double[] PferMaxIqOffset { get; set; }
+        public object[] PferMaxPeakPhaseError { get; set; }
+        public object[] PferMaxPeakPhaseSymbol { get; set; }
+        public double[] PferMaxRmsPhaseError { get; set; }
+        public double[] PferMaxT0Offset { get; set; }
+        public object[] PferTSC { get; set; }
+        public int PferTestBitMap { get; set; }
+        public object PhysicsDataForSweep { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public object PipelinedAcqEnabledLocal { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public int PreTriggerPoints { get; set; }
+        public double PreampMaxFreq { get; set; }
+        public int[] PvTBitMap { get; set; }
+        public int[] PvTBitMapBackup { get; set; }
+        public bool PvtSecondaryState { get; set; }
+        public bool PvtState { get; set; }
+        public bool PvtStateActive { get; set; }
+        public BriroDor.MAC.CombinedGsm.RadioFormatType[] RadioFormat { get; set; }
+        public double ResolutionBW { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBWType { get; set; }
+        public int SampleInterval { get; set; }
+        public int SingleAcqSamples { get; set; }
+        public int SlotSyncMode { get; set; }
+        public object StatusBits { get; set; }
+        public int SweepPoints { get; set; }
+        public double SweepTime { get; set; }
+        public double[] SwitchingOffsetFrequency { get; set; }
+        public double[] SwitchingOffsetRbw { get; set; }
+        public double SymbolRate { get; set; }
+        public int SyncMode { get; set; }
+        public int TimeSlotNo { get; set; }
+        public bool TimeSlotOnFlag { get; set; }
+        public int TimeSlotType { get; set; }
+        public int TscSyncMode { get; set; }
+        public bool UseEAttenSwitch { get; set; }
+        public bool UsePreSelector { get; set; }
+        public double[] UsefulPartMagSq { get; set; }
+        public double VideoBW { get; set; }
+        public double ZeroSpanCenterFreq { get; set; }
+        public bool ZeroSpanState { get; set; }
+        public bool ZeroSpanStateActive { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ZeroSpanTrace { get; set; }
+    }
+}
