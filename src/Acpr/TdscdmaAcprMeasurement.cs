@@ -7,7 +7,7 @@ using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
-using BriroDor.MAC.Aclr;
+using static BriroDor.MAC.Aclr;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.Misc;

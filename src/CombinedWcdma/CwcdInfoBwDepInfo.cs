@@ -3,7 +3,7 @@ using System;
 namespace BriroDor.Measurements.CombinedWcdma
 {
     using global::Common.DR;
-    using BriroDor.MAC.CombinedWcdma;
+    using static BriroDor.MAC.CombinedWcdma;
 
     using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 

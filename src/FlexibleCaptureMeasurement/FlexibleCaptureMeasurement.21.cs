@@ -11,7 +11,7 @@ using BriroDor.Application;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using Agilent.TMFrameworkInternal.DataVisualization;

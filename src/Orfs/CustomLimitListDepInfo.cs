@@ -10,7 +10,7 @@ using BriroDor.GpsaEngine;
 using BriroDor.GpsaTypes;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.PlatformDatabase;
 using BriroDor.Dsp;
 using BriroDor.Graph.DrawEngine.Wpf;

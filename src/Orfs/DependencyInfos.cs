@@ -1,6 +1,6 @@
 using System;
 using BriroDor.Dsp;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 
 using Common.DR;
 using BriroDor.Measurements.MarkerDepInfos;

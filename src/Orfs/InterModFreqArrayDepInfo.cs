@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using Common.DR;
 using Keysight.SA.Data;
 

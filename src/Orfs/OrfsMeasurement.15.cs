@@ -19,7 +19,7 @@ using BriroDor.MAC.PhysicsEnums;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 using GateControl = BriroDor.Types.GateControl;
 using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.InstInterfaces;
 using BurstType = BriroDor.MAC.Orfs.BurstType;
 using PhysicsUtil = BriroDor.GPSA.PhysicsUtil;

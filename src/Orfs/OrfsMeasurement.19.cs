@@ -3,7 +3,7 @@ using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.Types;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.MAC;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 
 namespace BriroDor.Measurements.Orfs
 {

@@ -4,7 +4,7 @@ using BriroDor;
 using BriroDor.Application;
 using BriroDor.Instrument;
 using BriroDor.MAC;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using MeasCore;

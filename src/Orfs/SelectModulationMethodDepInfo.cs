@@ -1,4 +1,4 @@
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs

@@ -3,7 +3,7 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.Orfs;
 using BriroDor.Types;
 using Common;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs

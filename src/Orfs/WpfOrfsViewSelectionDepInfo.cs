@@ -1,5 +1,5 @@
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Orfs;
+using static BriroDor.MAC.Orfs;
 using BriroDor.Measurements.Orfs;
 using Keysight.SA.Data;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BriroDor.Measurements.PvT;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.PvT;
+using static BriroDor.MAC.PvT;
 using Agilent.Common.MemoryManager;
 using BriroDor.MAC.Utilities;
 using BriroDor.Types;

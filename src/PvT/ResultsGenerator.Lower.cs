@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.PvT
     using System.Linq;
 
     using BriroDor.MAC;
-    using BriroDor.MAC.PvT;
+    using static BriroDor.MAC.PvT;
     using BriroDor.Types;
     using BriroDor.Utils;
     using Keysight.SA.Data;

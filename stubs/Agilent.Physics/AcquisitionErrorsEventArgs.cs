@@ -3,5 +3,6 @@ namespace Agilent.Physics
 {
     public class AcquisitionErrorsEventArgs : System.EventArgs
     {
+        public System.Collections.Generic.IEnumerable<Keysight.SA.Data.PhysicsInformation> Errors { get; set; }
     }
 }

@@ -3,5 +3,27 @@ namespace Agilent.Physics
 {
     public enum GateMethod
     {
+        FFT,
+        BucketsSwept,
+        Fft,
+        Swept,
+        LO,
+        Video,
+        None,
+        Accumulated,
+        Tracking,
+        SteppedBuckets,
+        Fast,
+        swept,
+        fft,
+        adc,
+        Log,
+        Lo,
+        LowBwSwp,
+        Time,
+        Sweptbuckets,
+        Gated,
+        Discard,
+        kGateMethodLO,
     }
 }

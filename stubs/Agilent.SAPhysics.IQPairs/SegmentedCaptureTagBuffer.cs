@@ -3,5 +3,9 @@ namespace Agilent.SAPhysics.IQPairs
 {
     public class SegmentedCaptureTagBuffer
     {
+        public double EndSample { get; set; }
+        public double StartSample { get; set; }
+        public double TriggerTime { get; set; }
+        public SegmentedCaptureTagBuffer() { }
     }
 }

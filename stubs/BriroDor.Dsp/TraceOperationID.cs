@@ -3,5 +3,9 @@ namespace BriroDor.Dsp
 {
     public class TraceOperationID
     {
+        public enum NoData
+        {
+            CcHash,
+        }
     }
 }

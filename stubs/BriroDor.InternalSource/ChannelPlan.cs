@@ -3,5 +3,14 @@ namespace BriroDor.InternalSource
 {
     public class ChannelPlan
     {
+        public enum Instance
+        {
+            ConvertFrequencyToChannelNumberString,
+            ConvertFrequencyToChannelNumber,
+            ConvertChannelNumberToFrequency,
+            MinChannelNumber,
+            MaxChannelNumber,
+            CheckChannelNumberForBetweenRanges,
+        }
     }
 }

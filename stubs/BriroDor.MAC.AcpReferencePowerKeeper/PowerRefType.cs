@@ -3,5 +3,12 @@ namespace BriroDor.MAC.AcpReferencePowerKeeper
 {
     public enum PowerRefType
     {
+        LandRCarriers,
+        MaxPwrCarrier,
+        CarrierIndex,
+        Manual,
+        TotalMulticarriers,
+        ReferenceCarrier,
+        MaxPwrCarrierInSubBlock,
     }
 }

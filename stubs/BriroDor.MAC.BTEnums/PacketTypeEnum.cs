@@ -3,5 +3,9 @@ namespace BriroDor.MAC.BTEnums
 {
     public enum PacketTypeEnum
     {
+        UNKNOWN_PACKET,
+        Unknown,
+        MED_LE_2M,
+        MED_LE_CODED,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.MAC.EVDO
 {
     public enum MeasSlotType
     {
+        Traffic,
+        Idle,
+        ACTIVE,
+        IDLE,
     }
 }

@@ -3,5 +3,19 @@ namespace BriroDor.MAC.ListInfo
 {
     public enum ListInfoGateSource
     {
+        None,
+        ExtFront,
+        ExtRear,
+        Period,
+        RFBurst,
+        Video,
+        Periodic,
+        RFIQBurst,
+        Ext1,
+        Ext2,
+        Unknown,
+        External_FRNT,
+        External_REAR,
+        RfBurst,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.MAC.McpData
 {
     public enum TscSyncMode
     {
+        PhysicsGsmTscAutoTsc,
+        PhysicsGsmTscManualTsc,
+        PhysicsGsmTscManualSynchTsc,
+        PhysicsGsmTscSch,
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum GatePolarity
     {
+        Positive,
+        Negative,
+        NegativeEdge,
+        PostiveEdge,
+        NEGATIVE,
+        POSITIVE,
+        Negitive,
     }
 }

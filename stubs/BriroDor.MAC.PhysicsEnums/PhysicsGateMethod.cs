@@ -3,5 +3,8 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum PhysicsGateMethod
     {
+        IFGate,
+        IQListMode,
+        BucketAligned,
     }
 }

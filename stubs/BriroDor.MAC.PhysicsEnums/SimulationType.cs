@@ -3,5 +3,24 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public enum SimulationType
     {
+        DigitalIF,
+        Hardware,
+        Ads,
+        Cw,
+        Noise,
+        Normal,
+        Pulse,
+        None_real_measurements,
+        SignalAnalyzerSource,
+        None,
+        NormalMeasurement,
+        NoSimulation,
+        FileReplay,
+        SimOff,
+        SG,
+        Player,
+        PSA,
+        VSA,
+        Simulate,
     }
 }

@@ -3,5 +3,9 @@ namespace BriroDor.MAC.PvT1xev
 {
     public enum StepsToExecuteType
     {
+        OnlyCapture,
+        FindAndAcquire,
+        SEARCH_SETUP,
+        AcquireOnly,
     }
 }

@@ -3,5 +3,12 @@ namespace BriroDor.MAC.Sem
 {
     public enum LimitState
     {
+        Custom,
+        Man,
+        Std,
+        ESCH3,
+        IEEE,
+        AUTO,
+        MANual,
     }
 }

@@ -3,5 +3,16 @@ namespace BriroDor.MAC.Sem
 {
     public enum OffsetSide
     {
+        Neg,
+        Upper,
+        Lower,
+        Both,
+        Positive,
+        Negative,
+        Duplex,
+        Pos,
+        Right,
+        Down,
+        Up,
     }
 }

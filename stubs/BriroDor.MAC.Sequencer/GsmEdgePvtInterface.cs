@@ -1,7 +1,96 @@
 // Stand-in for the host platform's measurement engines and signal processing: GsmEdgePvtInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class GsmEdgePvtInterface
+    public class GsmEdgePvtInterface : MeasInterfaceBase
     {
+        public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }
+        public double BurstSearchThreshold { get; set; }
+        public BriroDor.MAC.PvT.BurstSyncType BurstSync { get; set; }
+        public BriroDor.Types.GsmBurstType BurstType { get; set; }
+        public BriroDor.Types.GsmCarrier Carrier { get; set; }
+        public object CarrierBandpassFilter { get; set; }
+        public int CodeWordLength { get; set; }
+        public bool DemodEdgeHb16QamSlot { get; set; }
+        public bool DemodEdgeHb32QamSlot { get; set; }
+        public bool DemodEdgeHbQpskSlot { get; set; }
+        public bool DemodEdgeNb16QamSlot { get; set; }
+        public bool DemodEdgeNb32QamSlot { get; set; }
+        public bool DemodEdgeNb8PskSlot { get; set; }
+        public bool DemodGsmAccessSlot { get; set; }
+        public bool DemodGsmNormalSlot { get; set; }
+        public bool DemodGsmSyncSlot { get; set; }
+        public double DisplayMarginTime { get; set; }
+        public double ExtraHeadingCaptureTime { get; set; }
+        public double ExtraTrailingCaptureTime { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public bool GsmPvtDecimateState { get; set; }
+        public double GsmPvtHighSampleRate { get; set; }
+        public object GsmPvtTOffsetsRefilter { get; set; }
+        public double[] GsmPvtTimeOffsets { get; set; }
+        public bool HighSymbolRateModeFlag { get; set; }
+        public int HsrPulseShapeFilter { get; set; }
+        public bool IsEdgeEvo { get; set; }
+        public bool IsEdgeEvoOsc { get; set; }
+        public bool IsEstimatedCarrierPwrMode { get; set; }
+        public BriroDor.Types.LimitMaskType LimitMaskType { get; set; }
+        public object LimitTest { get; set; }
+        public object LowerMaskAbsAmpList { get; set; }
+        public int LowerMaskPoints { get; set; }
+        public object LowerMaskRelAmpList { get; set; }
+        public object LowerMaskTimePointsList { get; set; }
+        public BriroDor.Types.GsmManualMethod ManualMethod { get; set; }
+        public bool ManualMethodStateOn { get; set; }
+        public object ManualModSchemeForHsr { get; set; }
+        public object ManualModSchemeForNormal { get; set; }
+        public double MaskRefOffset { get; set; }
+        public double MaskRefPower { get; set; }
+        public bool MaskRefPowerAuto { get; set; }
+        public Keysight.SA.Data.GsmMaskRefPowerType MaskRefPowerType { get; set; }
+        public BriroDor.MAC.GmskEdgePvT.MeasModeEnum MeasMode { get; set; }
+        public BriroDor.Types.GsmModSchemeType ModScheme { get; set; }
+        public bool ModSchemeAuto { get; set; }
+        public BriroDor.Types.GsmHsrModSchemeType ModSchemeHsr { get; set; }
+        public bool ModSchemeHsrAuto { get; set; }
+        public object NoiseFloor { get; set; }
+        public double RequestedCaptureTime { get; set; }
+        public double RfSyncDelay { get; set; }
+        public bool SSyncNonTsc_selectNsrOscDlFlag { get; set; }
+        public bool SSyncTsc_selectAccessGmskSlotFlag { get; set; }
+        public bool SSyncTsc_selectHb16QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectHb32QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectHbQpskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb16QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb32QamSlotFlag { get; set; }
+        public bool SSyncTsc_selectNb8PskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNbGmskSlotFlag { get; set; }
+        public bool SSyncTsc_selectNbOscDLSlotFlag { get; set; }
+        public bool SSyncTsc_selectSyncGmskSlotFlag { get; set; }
+        public bool SelectiveSyncForNonTscSyncFlag { get; set; }
+        public bool SelectiveSyncForTscSyncFlag { get; set; }
+        public double SlotMarginTime { get; set; }
+        public string TailBitsHB16QAM_1 { get; set; }
+        public string TailBitsHB16QAM_2 { get; set; }
+        public string TailBitsHB32QAM_1 { get; set; }
+        public string TailBitsHB32QAM_2 { get; set; }
+        public string TailBitsHBQPSK_1 { get; set; }
+        public string TailBitsHBQPSK_2 { get; set; }
+        public string TailBitsNB16QAM_1 { get; set; }
+        public string TailBitsNB16QAM_2 { get; set; }
+        public string TailBitsNB32QAM_1 { get; set; }
+        public string TailBitsNB32QAM_2 { get; set; }
+        public object TimeSlot { get; set; }
+        public bool TimeSlotStateOn { get; set; }
+        public Keysight.SA.Data.GsmTimeSlotLength TimeslotLength { get; set; }
+        public object Tsc { get; set; }
+        public object TscStateAutoDet { get; set; }
+        public int TscSyncMode { get; set; }
+        public object UpperMaskAbsAmpList { get; set; }
+        public int UpperMaskPoints { get; set; }
+        public object UpperMaskRelAmpList { get; set; }
+        public object UpperMaskTimePointsList { get; set; }
+        public object UsefulPartRelLimitMaskForHbQam16 { get; set; }
+        public object UsefulPartRelLimitMaskForHbQam32 { get; set; }
+        public object UsefulPartRelLimitMaskForNbQam16 { get; set; }
+        public object UsefulPartRelLimitMaskForNbQam32 { get; set; }
     }
 }

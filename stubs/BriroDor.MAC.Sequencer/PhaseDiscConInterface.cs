@@ -1,7 +1,30 @@
 // Stand-in for the host platform's measurement engines and signal processing: PhaseDiscConInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class PhaseDiscConInterface
+    public class PhaseDiscConInterface : MeasInterfaceBase
     {
+        public float[] ActiveFlagUserEntryV { get; set; }
+        public int ActiveIDMode { get; set; }
+        public bool CalculateEVMWithoutHeadAndTail { get; set; }
+        public int EvmLengthInChips { get; set; }
+        public double MeasDelay { get; set; }
+        public double MeasInterval { get; set; }
+        public object MeasMethod { get; set; }
+        public double MeasOffset { get; set; }
+        public object MeasType { get; set; }
+        public int MessageLength { get; set; }
+        public double OffPowerInterval { get; set; }
+        public int PCGLength { get; set; }
+        public object PrachNoiseFloor { get; set; }
+        public int PreambleLength { get; set; }
+        public int PreambleSignature { get; set; }
+        public object RRCFilterAlpha { get; set; }
+        public float SignalChipRate { get; set; }
+        public object SkipRxFilter { get; set; }
+        public object SlotFormat { get; set; }
+        public double SlotOffset { get; set; }
+        public object SyncStartSlot { get; set; }
+        public bool SyncStartSlotState { get; set; }
+        public int UplinkLongScramblingCodeNumber { get; set; }
     }
 }

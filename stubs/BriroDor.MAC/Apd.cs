@@ -3,5 +3,43 @@ namespace BriroDor.MAC
 {
     public class Apd
     {
+        public event System.EventHandler ADCOverload;
+        public event System.EventHandler Completed;
+        public event System.EventHandler NewDataReady;
+        public event System.EventHandler RFPreselOverload;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void Dispose() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ApdXTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ApdYTrace { get; set; }
+        public int CenterAmptd { get; set; }
+        public double CenterFrequency { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public object FilterShape { get; set; }
+        public double IFBW { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public double MeasurementTime { get; set; }
+        public double MechAttenuation { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public bool PipelinedAcqEnabled { get; set; }
+        public object PlatformDatabase { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public object SetupOnly { get; set; }
+        public bool SingleCapture { get; set; }
+        public object StatusBits { get; set; }
+        public bool UsePreSelector { get; set; }
     }
 }

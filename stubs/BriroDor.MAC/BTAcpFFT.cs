@@ -3,5 +3,64 @@ namespace BriroDor.MAC
 {
     public class BTAcpFFT
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.IArrayManagerObserver p0) { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        public void Initialize(object p0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public double AcquisitionTime { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public int AverageCount { get; set; }
+        public int AverageNumber { get; set; }
+        public object AverageType { get; set; }
+        public object[] BandPowers { get; set; }
+        public double BandPowersStartFreq { get; set; }
+        public double BandPowersStopFreq { get; set; }
+        public object BluetoothResult_ErrorStatus { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.BTAcpEnums.DetectType DetectType { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public double FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqr { get; set; }
+        public object FftMeasMethod { get; set; }
+        public double FftOverlapFactor { get; set; }
+        public double IFBW { get; set; }
+        public int IFGain { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
+        public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
+        public object Impedance { get; set; }
+        public object IqRawData { get; set; }
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public double MaxIQPoints { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public double MechAttenuation { get; set; }
+        public double Neg1MHzTxPower { get; set; }
+        public object PlatformDatabase { get; set; }
+        public double Pos1MHzTxPower { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public double RFCenterFrequency { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
+        public double SampleInterval { get; set; }
+        public double StartFrequency { get; set; }
+        public object StatusBits { get; set; }
+        public int TotalChannel { get; set; }
+        public double TxFrequency { get; set; }
+        public int TxRefIndex { get; set; }
+        public double TxRefPower { get; set; }
+        public object VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
     }
 }

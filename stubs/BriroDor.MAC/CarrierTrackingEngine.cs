@@ -3,5 +3,20 @@ namespace BriroDor.MAC
 {
     public class CarrierTrackingEngine
     {
+        public enum Accuracy
+        {
+            Low,
+            Medium,
+            High,
+        }
+        public enum AdjustMethod
+        {
+            OnlyOptimize,
+            AutoOptimize,
+            OptimizeMech,
+            Manual,
+            PreAdjust,
+            Gradient,
+        }
     }
 }

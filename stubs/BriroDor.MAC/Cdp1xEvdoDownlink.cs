@@ -1,7 +1,120 @@
 // Stand-in for the host platform's measurement engines and signal processing: Cdp1xEvdoDownlink (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Cdp1xEvdoDownlink
+    public class Cdp1xEvdoDownlink : BriroDor.StateMachine.FwdDemodMacBase
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(object p0) { }
+        public void Dispose() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        public void Initialize(object p0) { }
+        public void Setup() { }
+        public object ADCDither { get; set; }
+        public int ActiveFlagUserEntryV { get; set; }
+        public int ActiveIDMode { get; set; }
+        public float ActiveIDPowerThresholdInDB { get; set; }
+        public object ActiveStateData { get; set; }
+        public int ActualAcquisitionPointsSr { get; set; }
+        public float Alpha { get; set; }
+        public int AnalysisMode { get; set; }
+        public double AvgInactivePow { get; set; }
+        public double AvgactivePow { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
+        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
+        public string BurstSelection { get; set; }
+        public object CaptureBuffer { get; set; }
+        public int ChanDemodBitLength { get; set; }
+        public object ChanDemodBitList { get; set; }
+        public object ChanDemodBitStartp { get; set; }
+        public object ChannelType { get; set; }
+        public double ChipPower { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainErrorVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainIQPowerVr { get; set; }
+        public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
+        public object DataModScheme { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
+        public string DataSourceLocation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool DemodBitsTriState { get; set; }
+        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
+        public int DesiredSlotIndex { get; set; }
+        public BriroDor.MAC.EVDO.CodeOrder DispCodeOrder { get; set; }
+        public int EVDODownSubtype { get; set; }
+        public object EVDOPreambleAutoDetect { get; set; }
+        public int EVDOPreambleLength { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool EnableMultiChannelTimingCompensation { get; set; }
+        public bool Enabled { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
+        public double ExternalAtten { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public int FirstSlotNum { get; set; }
+        public double FrameOffset { get; set; }
+        public double IAvgActivePow { get; set; }
+        public double IFBW { get; set; }
+        public int IFGain { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
+        public double IMaxActivePow { get; set; }
+        public double IMaxInactivePow { get; set; }
+        public double IMinActivePow { get; set; }
+        public BriroDor.MAC.EVDO.IQBranch IQBranchv { get; set; }
+        public bool IQCombined { get; set; }
+        public object IQSymble { get; set; }
+        public object IqRawDataVr { get; set; }
+        public Agilent.Physics.LOMode LOMode { get; set; }
+        public bool LowBandSwitchBypass { get; set; }
+        public int MacIndex { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> MacIndexTrace { get; set; }
+        public int MacPos { get; set; }
+        public double MaxInactivePow { get; set; }
+        public double MaxactivePow { get; set; }
+        public double MeasInterval { get; set; }
+        public double MeasOffset { get; set; }
+        public BriroDor.MAC.EVDO.MeasResultsType MeasType { get; set; }
+        public double MechAttenuation { get; set; }
+        public double MinActivePow { get; set; }
+        public int ModFormatIDMode { get; set; }
+        public object ModFormatResultList { get; set; }
+        public float ModFormatUserEntryV { get; set; }
+        public int MuxDataDemodBitLength { get; set; }
+        public object MuxDataDemodBitList { get; set; }
+        public object MuxDataDemodBitStartp { get; set; }
+        public object NofActiveChannel { get; set; }
+        public int PackedChanDemodBitLength { get; set; }
+        public object PackedChanDemodBitList { get; set; }
+        public object PackedChanDemodBitStartp { get; set; }
+        public int PackedMuxDataDemodBitLength { get; set; }
+        public object PackedMuxDataDemodBitList { get; set; }
+        public object PackedMuxDataDemodBitStartp { get; set; }
+        public string PhysicsServerLocation { get; set; }
+        public object PlatformDatabase { get; set; }
+        public double PnOffset { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public double PreFilterBW { get; set; }
+        public object PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public int PreambleLength { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PreambleLengthTrace { get; set; }
+        public double QAvgActivePow { get; set; }
+        public double QMaxActivePow { get; set; }
+        public double QMaxInactivePow { get; set; }
+        public double QMinActivePow { get; set; }
+        public double SampleTime { get; set; }
+        public double SamplingFrequency { get; set; }
+        public float SignalChipRate { get; set; }
+        public double SlotPower { get; set; }
+        public bool SpectralInversion { get; set; }
+        public object StatusBits { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolRateVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolWidthVr { get; set; }
+        public double TotalActivePow { get; set; }
+        public object TotalNumSlots { get; set; }
+        public double TotalPower { get; set; }
+        public bool UseMultiChannelEstimator { get; set; }
+        public bool UsePreSelector { get; set; }
+        public int WalshCodeNum { get; set; }
     }
 }

@@ -3,5 +3,53 @@ namespace BriroDor.MAC
 {
     public class IbemFFT
     {
+        public event System.EventHandler Completed;
+        public void Abort() { }
+        public void Dispose() { }
+        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public double AcquisitionTime { get; set; }
+        public int AverageCount { get; set; }
+        public int AverageNumber { get; set; }
+        public object AverageType { get; set; }
+        public object[] BandPowers { get; set; }
+        public double BandPowersStartFreq { get; set; }
+        public double BandPowersStopFreq { get; set; }
+        public object BluetoothResult_ErrorStatus { get; set; }
+        public string DataSourceLocation { get; set; }
+        public object DataSourceLocationType { get; set; }
+        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.BTAcpEnums.DetectType DetectType { get; set; }
+        public bool ElecAttBypass { get; set; }
+        public double ElecAttenuation { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public double FeGain { get; set; }
+        public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
+        public BriroDor.MAC.BTAcpEnums.FftMeasureMethod FftMeasMethod { get; set; }
+        public double FftOverlapFactor { get; set; }
+        public int IFGain { get; set; }
+        public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
+        public double Impedance { get; set; }
+        public object IqRawData { get; set; }
+        public double MaxIQPoints { get; set; }
+        public double MaxRfEnvPower { get; set; }
+        public double MechAttenuation { get; set; }
+        public double Neg1MHzTxPower { get; set; }
+        public double Pos1MHzTxPower { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
+        public double PreSelectorOffset { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
+        public double SampleInterval { get; set; }
+        public double StartFrequency { get; set; }
+        public object StatusBits { get; set; }
+        public double TxFrequency { get; set; }
+        public int TxRefIndex { get; set; }
+        public double TxRefPower { get; set; }
+        public object VideoDecimation { get; set; }
+        public object VideoDecimationMode { get; set; }
     }
 }

@@ -1,7 +1,41 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerC2KModAccResults (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerC2KModAccResults
+    public enum ListSequencerC2KModAccResults
     {
+        OverallResult,
+        RmsEvm,
+        RmsEvmTotalPassCount,
+        PeakEvm,
+        PeakEvmTotalPassCount,
+        MagnitudeError,
+        PhaseError,
+        IqOffset,
+        FreqError,
+        Rho,
+        RhoTotalPassCount,
+        PkCde,
+        PkCdeTotalPassCount,
+        PkCdeChanNum,
+        ActiveCde,
+        AvgChanTimeOffset,
+        SequencerResult_RhoWithPilot,
+        SequencerResult_RhoWithoutPilot,
+        SequencerResult_PeakCodeDomainErrorDbWithPilot,
+        SequencerResult_PeakCodeDomainErrorDbWithoutPilot,
+        SequencerResult_PeakCodeDomainErrorModIndexWithPilot,
+        SequencerResult_PeakCodeDomainErrorModIndexWithoutPilot,
+        SequencerResult_PeakCodeDomainErrorModIndex,
+        SequencerResult_PeakCodeDomainErrorPnWithPilot,
+        SequencerResult_PeakCodeDomainErrorPnWithoutPilot,
+        SequencerResult_PeakCodeChannelWithPilot,
+        SequencerResult_PeakCodeChannelWithoutPilot,
+        SequencerResult_WcdmaMaxPhaseDiff,
+        SequencerResult_WcdmaRms,
+        SequencerResult_WcdmaPeak,
+        SequencerResult_C2kPrimaryFreqError,
+        SequencerResult_C2kSecondaryFreqError,
+        SequencerResult_VSE_IQ,
+        SequencerResult_IqOriginOffset,
     }
 }

@@ -1,7 +1,39 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerQpskEvmResults (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerQpskEvmResults
+    public enum ListSequencerQpskEvmResults
     {
+        OverallResult,
+        AvgRmsEvm,
+        RmsEvm,
+        MaxRmsEvm,
+        PeakEvm,
+        MaxPeakEvm,
+        MagnitudeError,
+        MaxMagError,
+        PhaseError,
+        MaxPhaseError,
+        AvgFreqError,
+        FreqError,
+        MaxFreqError,
+        IqOffset,
+        SequencerResult_PeakEvmDecisionOffsetWithoutDelay,
+        SequencerResult_PeakEvmDecisionOffsetWithDelay,
+        SequencerResult_PeakEvmSlotNumberWithoutDelay,
+        SequencerResult_PeakEvmSymbolNumberWithoutDelay,
+        SequencerResult_PeakEvmSlotNumberWithDelay,
+        SequencerResult_PeakEvmSymbolNumberWithDelay,
+        SequencerResult_RmsEvmWithoutDelay,
+        SequencerResult_RmsEvmWithDelay,
+        SequencerResult_PeakMevmWithoutDelay,
+        SequencerResult_PeakMevmWithDelay,
+        SequencerResult_PeakMevmSlotNumberWithoutDelay,
+        SequencerResult_PeakMevmSymbolNumberWithoutDelay,
+        SequencerResult_PeakMevmSlotNumberWithDelay,
+        SequencerResult_PeakMevmSymbolNumberWithDelay,
+        SequencerResult_RmsMevmWithoutDelay,
+        SequencerResult_RmsMevmWithDelay,
+        SequencerResult_Iq,
+        SequencerResult_IqOriginOffset,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.MAC
 {
     public enum ModulationModes
     {
+        QPSK,
+        QAM16,
+        QAM64,
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.MAC
 {
     public enum SpecifyReferenceType
     {
+        OwnCarriers,
+        OwnBlock,
+        ManualWithPower,
     }
 }
