@@ -3,6 +3,6 @@ namespace BriroDor.Serialize
 {
     public class TdMacErrorEventArgs : System.EventArgs
     {
-        public object Level { get; set; }
+        public global::BriroDor.MAC.TdErrorLevel Level { get; set; }
     }
 }
