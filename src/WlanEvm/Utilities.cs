@@ -489,7 +489,7 @@ namespace BriroDor.Measurements.WlanEvm
         }
     }
 
-    public static bool Is11ac(IEnumParameter radioStd)
+    public static bool Is11ac(this IEnumParameter radioStd)
     {
         if ((WLANRadioStandard)(radioStd.Value) == WLANRadioStandard.Wlan80p1160m1SU11ac ||
             (WLANRadioStandard)(radioStd.Value) == WLANRadioStandard.Wlan80p1160m1MU11ac ||
@@ -505,12 +505,12 @@ namespace BriroDor.Measurements.WlanEvm
         }
     }
 
-    public static bool Is11ax(IEnumParameter radioStd)
+    public static bool Is11ax(this IEnumParameter radioStd)
     {        
         return Is11ax((WLANRadioStandard)(radioStd.Value));
     }
 
-    public static bool Is11ax(WLANRadioStandard radioStd)
+    public static bool Is11ax(this WLANRadioStandard radioStd)
     {
         if (radioStd == WLANRadioStandard.WlanHE20ExtendedRangeSU ||
             radioStd == WLANRadioStandard.WlanHE20MHzSU ||
@@ -539,7 +539,7 @@ namespace BriroDor.Measurements.WlanEvm
         return false;
     }
 
-    public static bool Is11ah(IEnumParameter radioStd)
+    public static bool Is11ah(this IEnumParameter radioStd)
     {
         if ((WLANRadioStandard)(radioStd.Value) == WLANRadioStandard.Wlan80p2160z25_1mhz ||
             (WLANRadioStandard)(radioStd.Value) == WLANRadioStandard.Wlan80p2160z25_2mhz ||
