@@ -36,6 +36,7 @@ namespace Keysight.SA.Data
         public static implicit operator SaveRecallType(EnumParameterSaveRecallType value) { return (int)value; }
         public static implicit operator SaveRecallType(AppSetting.SaveRecallType value) { return (int)value; }
         public static implicit operator SaveRecallType(SettingMeta.RecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(System.Enum value) { return System.Convert.ToInt32(value); }
         public static explicit operator int(SaveRecallType value) { return value._value; }
         public static SaveRecallType operator |(SaveRecallType a, SaveRecallType b) { return a._value | b._value; }
         public static SaveRecallType operator &(SaveRecallType a, SaveRecallType b) { return a._value & b._value; }
