@@ -89,12 +89,13 @@ namespace BriroDor.Measurements
                 }
                 else if ((double)_calFactorFreq.Value[ii] > _centerFreq.Value)
                 {
-                    // A center frequency below the first point is not extrapolated and goes on to
-                    // the default.
+                    // A center frequency below the first point is not extrapolated: the loop stops
+                    // and the default is returned.
                     if (ii != 0)
                     {
                         return DoLinearInterpolation(ii - 1);
                     }
+                    break;
                 }
             }
             // Frequencies outside the table, including those above the last point, get the default

@@ -1,0 +1,62 @@
+using Common.DR;
+using Keysight.Ccl.Api.UI;
+using Keysight.SA.Data;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+public class GsmRuleTests
+{
+    // Four carriers, three intervals; the second interval is coupled to the first.
+    static (DataDictionary, ListParameter, FrequencyParameterArray, BooleanParameterArray, IntParameter) Carriers()
+    {
+        var dd = new DataDictionary();
+        var list = new ListParameter();
+        var intervals = new FrequencyParameterArray { Size = 3 };
+        var coupling = new BooleanParameterArray { Size = 3 };
+        var selected = new IntParameter { Value = 1 };
+        dd.Add("CarrierIntervalList", list);
+        dd.Add("CarrierIntervalArray", intervals);
+        dd.Add("NumOfCarriers", new IntParameter { Value = 4 });
+        dd.Add("CarrierCouplingArray", coupling);
+        dd.Add("SelectedCarrier", selected);
+        intervals.Value = new object[] { 600e3, 600e3, 800e3 };
+        coupling[1].Value = true;
+        var resolver = new DependencyResolver();
+        resolver.Add(new GsmCarrierIntervalListDepInfo(dd));
+        resolver.Add(new GsmCarrierIntervalArrayDepInfo(dd));
+        return (dd, list, intervals, coupling, selected);
+    }
+
+    // A short interval list from SCPI fills coupled cells with the first interval and keeps the
+    // others; a differing value for a coupled cell uncouples it.
+    [Fact]
+    public void IntervalListFillsCoupledCellsAndUncouplesEditedOnes()
+    {
+        var (_, list, intervals, coupling, _) = Carriers();
+
+        list.Value = new ListValue(300e3);
+        Assert.Equal(new[] { 300e3, 300e3, 800e3 }, list.Value.ToArray());
+        Assert.Equal(new object[] { 300e3, 300e3, 800e3 }, intervals.Value);
+
+        list.Value = new ListValue(new[] { 300e3, 400e3 });
+        Assert.False(coupling[1].Value);
+        Assert.Equal(new[] { 300e3, 400e3, 800e3 }, list.Value.ToArray());
+    }
+
+    // Editing the first interval cell mirrors it to coupled cells and into the list; editing a
+    // later cell uncouples it.
+    [Fact]
+    public void IntervalCellEditMirrorsFirstAndUncouplesOthers()
+    {
+        var (_, list, intervals, coupling, selected) = Carriers();
+
+        intervals[0].Value = 200e3;
+        Assert.Equal(new[] { 200e3, 200e3, 800e3 }, list.Value.ToArray());
+
+        selected.Value = 2;
+        intervals[1].Value = 250e3;
+        Assert.False(coupling[1].Value);
+        Assert.Equal(new[] { 200e3, 250e3, 800e3 }, list.Value.ToArray());
+    }
+}
