@@ -1,0 +1,68 @@
+using Common.DR;
+using BriroDor.Measurements.Sem;
+using Keysight.SA.Data;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+public class SemRuleTests
+{
+    static FrequencyParameterArray Frequencies(params double[] values)
+    {
+        var array = new FrequencyParameterArray { Size = values.Length };
+        array.Value = values;
+        return array;
+    }
+
+    // An offset's sweep points follow its width: RBW/2 apart, or whole MeasBW buckets widened at
+    // both edges, and never more than 8192.
+    [Fact]
+    public void OffsetSweepPointsFollowOffsetWidth()
+    {
+        var points = new IntParameter();
+        var start = Frequencies(2.515e6);
+        var stop = Frequencies(3.515e6);
+        var state = new BooleanParameterArray { Size = 1 };
+        var rbw = Frequencies(3e3);
+        var measBw = new IntParameterArray { Size = 1 };
+        measBw[0].Value = 1;
+        var resolver = new DependencyResolver();
+        resolver.Add(new DataObjDepInfo(stop, null, null, "OffsetStop"));
+        resolver.Add(new SemSweepPointsDepInfo(points, start, stop, state, rbw, measBw, new DoubleParameter(), 2001, 1, new[] { "OffsetStop" }, "OffsetPoints"));
+
+        stop[0].Value = 3.5151e6;
+        Assert.Equal(668, points.Value);
+
+        measBw[0].Value = 5;
+        stop[0].Value = 3.515e6;
+        Assert.Equal(676, points.Value);
+
+        stop[0].Value = 100e6;
+        Assert.Equal(8192, points.Value);
+    }
+
+    // The channel's points come from the widest enabled offset (at least half the channel span),
+    // and never fewer than 201.
+    [Fact]
+    public void ChannelSweepPointsFollowWidestEnabledOffset()
+    {
+        var points = new IntParameter();
+        var stop = Frequencies(20e6, 50e6);
+        var state = new BooleanParameterArray { Size = 2 };
+        state[0].Value = true;
+        var span = new DoubleParameter { Value = 5e6 };
+        void Calculate() => SemSweepPointsDepInfo.CalcSweepPoints(points, Frequencies(0, 0), stop, state, Frequencies(0, 0), new IntParameterArray { Size = 2 }, span, 2001, 0);
+
+        Calculate();
+        Assert.Equal(251, points.Value);
+
+        state[0].Value = false;
+        Calculate();
+        Assert.Equal(2001, points.Value);
+
+        state[0].Value = true;
+        span.Value = 1e6;
+        Calculate();
+        Assert.Equal(201, points.Value);
+    }
+}
