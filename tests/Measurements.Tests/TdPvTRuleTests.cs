@@ -1,0 +1,32 @@
+using Common.DR;
+using BriroDor.Measurements.TdPvT;
+using Keysight.SA.Data;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+public class TdPvTRuleTests
+{
+    // Turning max hold off moves the markers on the max hold trace back to the RF envelope and
+    // turns them off; other markers are left alone.
+    [Fact]
+    public void MaxHoldOffMovesItsMarkersToRfEnvelope()
+    {
+        var dd = new DataDictionary();
+        var maxHold = new BooleanParameter { Value = true };
+        var traces = new EnumParameterArray<MarkerTraceType> { Size = 2 };
+        var states = new BooleanParameterArray { Size = 2 };
+        traces.Value = new object[] { MarkerTraceType.Maxhold, MarkerTraceType.Minhold };
+        states.Value = new object[] { true, true };
+        dd.Add("PVT_MaxHoldState", maxHold);
+        dd.Add("MarkerTraceEnum", traces);
+        dd.Add("MarkerState", states);
+        var resolver = new DependencyResolver();
+        resolver.Add(new MaxHoldStateDepInfo(dd));
+
+        maxHold.Value = false;
+
+        Assert.Equal(new object[] { MarkerTraceType.Rfenvelope, MarkerTraceType.Minhold }, traces.Value);
+        Assert.Equal(new object[] { false, true }, states.Value);
+    }
+}
