@@ -12,6 +12,7 @@ using Xsa.Measurement.Core;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
+using System;
 
 namespace BriroDor.Measurements
 {

@@ -17,6 +17,7 @@ using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {
+    using Names = SA.Names;
     /// <summary>
     /// Static Helper class that can be called by measurements states
     /// </summary>

@@ -14,6 +14,7 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements
 {

@@ -13,6 +13,7 @@ using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {
+	using Names = SA.Names;
 	public class YAxisUnitAntennaDepInfo : DataObjDepInfo
 	{
 		private static Type[] m_sups = { typeof(AntennaUnitDepInfo),typeof(VideoPresetEventDepInfo) };

@@ -22,6 +22,7 @@ using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
+using BriroDor.Application.ResourceCatalog.files.Common;
 
 namespace BriroDor.Measurements {
     /// <summary>

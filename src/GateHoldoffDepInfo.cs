@@ -12,6 +12,7 @@ using BriroDor.Utils;
 using BriroDor.GPSA;
 using Agilent.Physics;
 using Keysight.SA.Data;
+using BriroDor.MAC.PhysicsEnums;
 
 
 

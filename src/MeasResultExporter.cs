@@ -13,6 +13,7 @@ using Agilent.Physics;
 using Keysight.NativeMemory.Arrays;
 
 using Keysight.SA.Data;
+using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements
 {

@@ -7,6 +7,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Serialize;
 using BriroDor.InstConfInterfaces;
+using BriroDor.Types;
 
 
 namespace BriroDor.Measurements

@@ -2,6 +2,7 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using Keysight.SA.AppCommon;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements
 {

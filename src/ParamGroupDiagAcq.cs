@@ -8,6 +8,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
 using System.IO;
 using BriroDor.Types;
+using BriroDor.ResourceCatalog;
 
 namespace BriroDor.Measurements
 {

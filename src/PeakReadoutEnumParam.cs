@@ -1,3 +1,4 @@
+using BriroDor.ResourceCatalog;
 namespace BriroDor.Measurements
 {
     using System.ComponentModel;

@@ -5,6 +5,7 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.Types;
 
 using Keysight.SA.Data;
+using BriroDor.ResourceCatalog;
 
 
 namespace BriroDor.Measurements

@@ -3,6 +3,7 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using System.Collections;
 using System.Collections.Generic;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements;
 

@@ -10,6 +10,7 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using BriroDor.Utils;                       // for SaveRecallHelper
 using System.Text;
+using BriroDor.ResourceCatalog;
 
 namespace BriroDor.Measurements
 {

@@ -6,6 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
+using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements
 {

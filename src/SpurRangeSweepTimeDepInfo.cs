@@ -15,6 +15,7 @@ using Agilent.SAPhysics.ExternalMixing;
 using Keysight.SA.Data;
 using Common.DR;
 using Agilent.Physics;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements
 {

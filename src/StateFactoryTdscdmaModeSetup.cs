@@ -1,3 +1,4 @@
+using BriroDor.Data;
 namespace BriroDor.Measurements
 {
     using Keysight.SA.Data;

@@ -9,6 +9,7 @@ using BriroDor.InstInterfaces;
 using Names = BriroDor.Names;
 
 using BriroDor.Types;
+using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements {
     /// <summary>

@@ -8,6 +8,7 @@ using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.SmiTools;
 using BriroDor.Types;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements
 {

@@ -12,6 +12,8 @@ using Keysight.SA.Hooks;
 using BriroDor.InstInterfaces;
 using System.Collections;
 using BriroDor.Measurements.VSA;
+using BriroDor.InternalSource;
+using BriroDor.StateMachine;
 
 namespace BriroDor.Measurements
 {

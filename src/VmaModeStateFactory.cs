@@ -56,7 +56,7 @@ namespace BriroDor.Measurements {
             }
             // Off is both default and starting value, so a new or preset state has no standard
             // selected.
-            _radioStd.Key = Types.RadioStandard;
+            _radioStd.Key = Names.RadioStandard;
             _radioStd.DefaultValue = VmaStandard.Off;
             _radioStd.Value = VmaStandard.Off;
             // Machine save-recall type, the same as the preset-to parameter, so both are stored

@@ -6,6 +6,7 @@ using ResCat = BriroDor.Application.ResourceCatalog;
 
 namespace BriroDor.Measurements
 {
+    using Names = SA.Names;
     /// <summary>
     /// Builds the radio-standard and preset-configuration parameters for the ZigBee / Z-Wave
     /// measurement; each choice is enabled only when its licence flag is true.
@@ -38,7 +39,7 @@ namespace BriroDor.Measurements
         private void CreateParameters(IDataDictionary state)
         {
             _radioStd = new EnumParameter<DigitalDemodRadioStandard>();
-            _radioStd.Key = Types.RadioStandard;
+            _radioStd.Key = Names.RadioStandard;
             // An unlicensed standard stays listed but disabled, so selecting it reports the
             // licence message instead of the choice disappearing.
             _radioStd.Members.Add(new EnumMemberInfo(DigitalDemodRadioStandard.Zigbee, "802.15.4", "ZIGBee", true, true)

@@ -9,6 +9,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.Vsa.Assets.Interop;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 
 

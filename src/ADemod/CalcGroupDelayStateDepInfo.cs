@@ -6,6 +6,7 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Dsp;
 using Keysight.SA.Data;
+using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.ADemod
 {

@@ -4,6 +4,7 @@ using BriroDor.Types;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.ADemod
 {

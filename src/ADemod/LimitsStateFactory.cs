@@ -11,6 +11,7 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Instrument.Shared.Utils;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.ADemod
 {

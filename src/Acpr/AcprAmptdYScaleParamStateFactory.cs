@@ -13,6 +13,7 @@ using Agilent.Physics;
 using Agilent.SAPhysics;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.Acpr
 {

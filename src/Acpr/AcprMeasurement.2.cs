@@ -19,6 +19,7 @@ namespace BriroDor.Measurements.Acpr
     using NamedGateSource = BriroDor.GpsaEngine.Scpi.NamedGateSource;
     using BriroDor.Application.ResourceCatalog;
     using BriroDor.Vsa.Assets;
+    using Names = SA.Names;
 
     public partial class AcprMeasurement : MeasurementBase, IAcprSpanCalculation, IAcpOuterOffsetSetupValueProvider, IAcpTraceAndNumericResults
     {
@@ -107,7 +108,7 @@ namespace BriroDor.Measurements.Acpr
             manager.Add(new DetectorParamFactory(ScpiName, null), true);
             manager.Add(new AcprTraceDetectorParamStateFactory(), true);
             m_detectorAuto = DataDictionary[Names.DetectorAuto] as IBooleanParameter;
-            m_detectorMode = DataDictionary[Types.Detector] as IEnumParameter;
+            m_detectorMode = DataDictionary[Names.Detector] as IEnumParameter;
             
             // This measurement defaults to the positive peak detector, replacing whatever default
             // the detector factory set just above.
@@ -153,7 +154,7 @@ namespace BriroDor.Measurements.Acpr
             m_VbwRbwRatio = DataDictionary[Names.AcpVbwRbwRatio] as IDoubleParameter;
             m_VbwRbwRatioAuto = DataDictionary[Names.AcpVbwRbwRatioAuto] as IBooleanParameter;
 
-            m_deviceSelection = DataDictionary[Types.RadioDevice] as IEnumParameter<RadioDevice>;
+            m_deviceSelection = DataDictionary[Names.RadioDevice] as IEnumParameter<RadioDevice>;
             // When no radio device parameter is registered, a local one is built with the same
             // key, defaulting to AUT and saved as an application setting; it is not added to the
             // dictionary here.
@@ -165,7 +166,7 @@ namespace BriroDor.Measurements.Acpr
                 m_deviceSelection.DefaultValue = RadioDevice.AUT;
                 m_deviceSelection.DisabledErrorMessage = "";
                 m_deviceSelection.FormatProvider = null;
-                m_deviceSelection.Key = Types.RadioDevice;
+                m_deviceSelection.Key = Names.RadioDevice;
                 m_deviceSelection.Value = RadioDevice.AUT;
                 m_deviceSelection.WrapAround = true;
                 m_deviceSelection.SaveRecallType = SaveRecallType.AppSetting;
@@ -187,7 +188,7 @@ namespace BriroDor.Measurements.Acpr
             m_psdUnit = DataDictionary[Names.PsdUnit] as IEnumParameter;
 
             manager.Add(new PhaseNoiseOptionStateFactory(DataDictionary, this.ScpiName, false), true);
-            var phsNoiseOpt = DataDictionary.SafeGet<IIntParameter>(Types.PhaseNoiseOpt);
+            var phsNoiseOpt = DataDictionary.SafeGet<IIntParameter>(Names.PhaseNoiseOpt);
 
             // The phase noise default depends on the standard; DefaultValue is assigned first and
             // then copied to Value, so the current setting equals the new default.
@@ -272,7 +273,7 @@ namespace BriroDor.Measurements.Acpr
 
             m_peakPowerHolder = DataDictionary.SafeGet<IDoubleParameter>(Names.DetectedPeakPowerLevelRFBurstRel);
 
-            var tgrSrc = DataDictionary.SafeGet<IEnumParameter>(Types.TriggerSource);
+            var tgrSrc = DataDictionary.SafeGet<IEnumParameter>(Names.TriggerSource);
             ScpiExtender.SetScpiAlias(tgrSrc, "[:SENSe]:ACPR:TRIGger:SOURce", true, true);
 
             // The holdoff parameter is fetched with "as"; the WiMAX branch and the default branch
@@ -324,7 +325,7 @@ namespace BriroDor.Measurements.Acpr
             if (MeasurementMode == MeasMode.WiMAXOFDMA)
             {
                 //update default values
-                var gtSrc = DataDictionary.SafeGet<IEnumParameter>(MAC.PhysicsEnums.GateSource);
+                var gtSrc = DataDictionary.SafeGet<IEnumParameter>(Names.GateSource);
                 // For WiMAX only the defaults change here, apart from delay compensation. The
                 // current gate source, delay, length and view sweep time keep their values until a
                 // preset.
@@ -335,7 +336,7 @@ namespace BriroDor.Measurements.Acpr
                 gatedLengthTime.DefaultValue = 50.0E-6;
                 var gateViewSweepTime = DataDictionary.SafeGet<ITimeParameter>(Names.GateViewSweepTime);
                 gateViewSweepTime.DefaultValue = 5.0E-3;
-                var gDelayComp = DataDictionary.SafeGet<IEnumParameter>(Types.GateDelayCompensation);
+                var gDelayComp = DataDictionary.SafeGet<IEnumParameter>(Names.GateDelayCompensation);
                 gDelayComp.DefaultValue = GateDelayCompensation.Sweep;
                 gDelayComp.Value = GateDelayCompensation.Sweep;
             }
@@ -393,7 +394,7 @@ namespace BriroDor.Measurements.Acpr
             m_refOscSrc = DataDictionary["Reference Oscillator"] as IEnumParameter;
             m_refFreq = DataDictionary["Ext. FreqRef"] as IFrequencyParameter;
             m_rfSignalInput = DataDictionary[Names.RfSignalInput] as IEnumParameter;
-            m_inputCoupling = DataDictionary[Types.InputCoupling] as IEnumParameter;
+            m_inputCoupling = DataDictionary[Names.InputCoupling] as IEnumParameter;
         }
 
         /// <summary>

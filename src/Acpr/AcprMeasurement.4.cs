@@ -6,6 +6,7 @@ using Keysight.SA.Hooks;
 
 namespace BriroDor.Measurements.Acpr
 {
+  using Names = SA.Names;
   /// <summary>
   /// Class for implementing Adjacent Channel Power measurement.
   /// </summary>
@@ -69,7 +70,7 @@ namespace BriroDor.Measurements.Acpr
       switch (MeasurementMode)
       { // WU[10]
         case MeasMode.SAMS:
-          m_radioStandard = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
+          m_radioStandard = DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
           break;
 
         case MeasMode.WiMAXOFDMA:

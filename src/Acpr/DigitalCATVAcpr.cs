@@ -7,6 +7,7 @@ using BriroDor.Graph;
 using Keysight.SA.Data;
 
 using Common.DR;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -5,6 +5,7 @@ using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.Acpr
 {
+	using Names = SA.Names;
 	/// <summary>
 	/// This is a derived class of AcprMeasurement class for VMA
 	/// </summary>
@@ -45,7 +46,7 @@ namespace BriroDor.Measurements.Acpr
 
 			// SafeGet may return null, so every use of _radioStd is guarded; without a radio
 			// standard parameter no change handling is wired.
-			_radioStd = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
+			_radioStd = DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
 		}
 
 		/// <summary>

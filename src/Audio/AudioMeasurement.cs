@@ -1,4 +1,5 @@
 using BriroDor.Measurements.VSA;
+using BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.Audio
 {
     using System;

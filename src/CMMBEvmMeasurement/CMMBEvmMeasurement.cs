@@ -29,6 +29,7 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements;
 using BriroDor.Serialize;
 using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.CMMBEvmMeasurement
 {

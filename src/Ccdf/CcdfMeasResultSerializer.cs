@@ -1,6 +1,7 @@
 using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.Application.StateFactories;
+using BriroDor.Application.ResourceCatalog;
 
 namespace BriroDor.Measurements.Ccdf
 {

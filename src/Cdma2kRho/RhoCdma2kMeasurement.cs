@@ -27,6 +27,11 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.Common.MemoryManager;
 using Common.DR;
+using BriroDor.Application.ResourceCatalog.files.Common;
+using BriroDor.MAC.MiscEnums;
+using BriroDor.MAC.PhysicsEnums;
+using BriroDor.MAC.WcdmaDemodCommon;
+using IYAutoScalingRequester = BriroDor.Measurements.Interfaces.IYAutoScalingRequester;
 
 namespace BriroDor.Measurements.Cdma2kRho {
 

@@ -41,6 +41,8 @@ using Agilent.Common.MemoryManager;
 
 using BriroDor.Measurements.WLAN;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Instrument.Shared.Utils;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.Cdp1xEvdo
 {

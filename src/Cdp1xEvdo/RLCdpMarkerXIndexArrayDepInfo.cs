@@ -2,6 +2,7 @@ using System.Diagnostics.Contracts;
 using Common.DR;
 using MeasCoreCommon;
 using Keysight.SA.Data;
+using BriroDor.MeasCoreCommon;
 
 namespace BriroDor.Measurements.Cdp1xEvdo
 {

@@ -12,6 +12,7 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements;
 using BriroDor.Serialize;
 using BriroDor.Types;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.ChannelPower {
     /// <summary>

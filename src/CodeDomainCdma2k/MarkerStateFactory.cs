@@ -6,6 +6,7 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.Measurements.MarkerDepInfos;
 using Keysight.SA.Data;
 using BriroDor.Application;
+using BriroDor.Data;
 
 
 namespace BriroDor.Measurements.CodeDomainCdma2k

@@ -24,6 +24,8 @@ using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
+using MarkerXStepProvider = BriroDor.Measurements.MarkerDepInfos.MarkerXStepProvider;
+using MarkerXRpgProvider = BriroDor.Measurements.MarkerDepInfos.MarkerXRpgProvider;
 #endregion
 
 namespace BriroDor.Measurements.CombinedGsm

@@ -29,6 +29,8 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 using Xsa.Measurement.Core;
+using Keysight.Ccl.Api;
+using EvmResultIqOffsetDepInfo = BriroDor.Measurements.WcdmaRho.EvmResultIqOffsetDepInfo;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.CombinedWlan
 {

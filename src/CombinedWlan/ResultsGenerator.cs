@@ -7,6 +7,7 @@ using BriroDor.MAC;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.Misc;
 using BriroDor.InstInterfaces;
+using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.CombinedWlan
 {

@@ -1,4 +1,6 @@
 using Common.DR;
+using BriroDor.Instrument.Shared.Utils;
+using Keysight.Ccl.Api;
 namespace BriroDor.Measurements.CombinedWlan
 {
     using System;

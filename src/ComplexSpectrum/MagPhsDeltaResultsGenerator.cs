@@ -4,6 +4,7 @@ using BriroDor.MAC;
 using BriroDor.Utils;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
+using Agilent.Common.Data;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

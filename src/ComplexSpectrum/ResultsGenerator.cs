@@ -12,6 +12,7 @@ using BriroDor.Utils;
 using Agilent.SAPhysics;
 using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
+using Agilent.Common.Data;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

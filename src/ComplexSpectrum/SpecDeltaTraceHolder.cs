@@ -4,6 +4,7 @@ using Agilent.TMFramework;
 using Agilent.Common.MemoryManager;
 using Keysight.NativeMemory.Arrays;
 using Agilent.TMFramework.DataVisualization;
+using Agilent.Common.Data;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

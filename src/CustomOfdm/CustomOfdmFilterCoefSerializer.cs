@@ -9,6 +9,7 @@ using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Application.ResourceCatalog.files.Common;
 
 namespace BriroDor.Measurements.CustomOfdm
 {

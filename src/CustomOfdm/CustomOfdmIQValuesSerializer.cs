@@ -9,6 +9,7 @@ using BriroDor.Vsa.Measurement;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.Application.ResourceCatalog.files.Common;
 
 namespace BriroDor.Measurements.CustomOfdm
 {

@@ -5,6 +5,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using BriroDor.Serialize;
 
 namespace BriroDor.Measurements.CustomOfdm
 {

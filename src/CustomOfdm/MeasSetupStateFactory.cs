@@ -4,6 +4,7 @@ using BriroDor.Types;
 
 namespace BriroDor.Measurements.CustomOfdm
 {
+    using Names = SA.Names;
     /// <summary>
     /// Implementation of <see cref="StateFactoryBase"/> for the measurement setup
     /// </summary>
@@ -49,7 +50,7 @@ namespace BriroDor.Measurements.CustomOfdm
             // The radio standard starts as Undefined, so a fresh or preset state has no standard
             // applied until one is chosen.
             _radioStd = new EnumParameter<CustomOfdmStandard>(true, null);
-            _radioStd.Key = Types.RadioStandard;
+            _radioStd.Key = Names.RadioStandard;
             _radioStd.DefaultValue = CustomOfdmStandard.Undefined;
             _radioStd.Value = CustomOfdmStandard.Undefined;
             _radioStd.SaveRecallType = SaveRecallType.State;

@@ -1,5 +1,7 @@
+using BriroDor.ResourceCatalog;
 namespace BriroDor.Measurements.DDemod
 {
+    using Names = SA.Names;
     #region using
 
     using System;
@@ -261,7 +263,7 @@ namespace BriroDor.Measurements.DDemod
         protected override void PresetToStandard()
         {
             // get the radio standard and preset to standard parameters
-            IEnumParameter radioStandard = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
+            IEnumParameter radioStandard = DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
             IEnumParameter digitalDemodPresetTo = DataDictionary.SafeGet<IEnumParameter>(Names.DigitalDemodPresetTo);
 
             // Each standard and preset pair selects at most one preset; a pair not listed here

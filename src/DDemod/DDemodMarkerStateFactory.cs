@@ -6,6 +6,7 @@ using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.InstInterfaces;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DDemod
 {

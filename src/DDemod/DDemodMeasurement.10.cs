@@ -11,6 +11,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI.Scpi;
+using BriroDor.Dsp;
 
 namespace BriroDor.Measurements.DDemod
 {

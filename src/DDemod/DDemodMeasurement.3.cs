@@ -11,6 +11,7 @@ using BriroDor.Types;
 
 namespace BriroDor.Measurements.DDemod
 {
+  using Names = SA.Names;
   public partial class DDemodMeasurement : MeasurementBase, IIQCaptureMeasurement, IDDemodMeasInfoProvider,IDDemodMarkerHandler
   {
     #region Parameter Factory
@@ -364,7 +365,7 @@ namespace BriroDor.Measurements.DDemod
         "Center Frequency",
         "Center Frequency Step",
         "Center Frequency Step State",
-        Types.RadioStandard,
+        Names.RadioStandard,
         "TotalAtten",
         "Electrical Atten Bypass",
         "Electrical Atten",
@@ -512,7 +513,7 @@ namespace BriroDor.Measurements.DDemod
 
       // The radio standard and preset-to parameters are optional. Handlers are attached only when
       // the name exists and holds an enum parameter, so a missing entry is skipped silently.
-      IEnumParameter _radioStdParam = _dataDictionary[Types.RadioStandard] as IEnumParameter;
+      IEnumParameter _radioStdParam = _dataDictionary[Names.RadioStandard] as IEnumParameter;
       if (null != _radioStdParam)
       {
         // Both ValueChanged and DataTouched are handled, so a write of the same value still

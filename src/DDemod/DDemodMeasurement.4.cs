@@ -54,6 +54,7 @@ using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.DDemod
 {
+    using Names = SA.Names;
     #region DDEMOD MEASUREMENT
     public partial class DDemodMeasurement : MeasurementBase, IIQCaptureMeasurement, IDDemodMeasInfoProvider, IDDemodMarkerHandler
     {
@@ -404,7 +405,7 @@ namespace BriroDor.Measurements.DDemod
 
             #region Abort and Restart
             List<string> keyList = new List<string>(new string[]{
-                Types.RadioStandard, "Center Frequency", "InfoBandwidth", "Average State", "Average Number", 
+                Names.RadioStandard, "Center Frequency", "InfoBandwidth", "Average State", "Average Number", 
                 "Average Mode", "ModulationFormat","SymbolRate", "MeasInterval", "PointsPerSymbol", 
                 "MeasFilterType","RefFilterType", "FilterAlpha", "FilterBT", "BurstSearchLength",
                 "BurstSearchState", "MinBurstLengthInSymbol", "MaxBurstLengthInSymbol", "BurstSearchThreshold", 

@@ -22,7 +22,7 @@ namespace BriroDor.Measurements.DDemod
         {
             // If the radio standard entry is missing or is not an enum parameter, nothing is
             // applied and the measurement is not restarted.
-            IEnumParameter radioStandard = DataDictionary[Types.RadioStandard] as IEnumParameter;
+            IEnumParameter radioStandard = DataDictionary[Names.RadioStandard] as IEnumParameter;
             if (radioStandard != null)
             {
                 // apply values without unnecessary calculations

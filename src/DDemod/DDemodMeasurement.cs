@@ -16,6 +16,7 @@ using InstConfBlackBox = Keysight.SA.InstConfiguration.BlackBox;
 using BriroDor.Utils;
 using BriroDor.Types;
 using Agilent.Vsa.Assets;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.DDemod
 {

@@ -3,6 +3,7 @@ using BriroDor.Utils;
 using BriroDor.MAC;
 using System.Linq;
 using Agilent.TMFramework.InstrumentIO;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.DDemod
 {

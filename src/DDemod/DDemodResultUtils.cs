@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Utils;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.DDemod
 {

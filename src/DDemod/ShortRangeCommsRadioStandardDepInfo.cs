@@ -2,6 +2,7 @@ namespace BriroDor.Measurements.DDemod
 {
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
+    using Names = SA.Names;
 
     using DataDepInfo = global::Common.DR.DataObjDepInfo;
     
@@ -24,9 +25,9 @@ namespace BriroDor.Measurements.DDemod
         protected IBooleanParameter _eqFilterReset;
 
         public ShortRangeCommsRadioStandardDepInfo(IDataDictionary dict)
-            : base(dict.SafeGet<IParameter>(Types.RadioStandard), _sups, Types.RadioStandard)
+            : base(dict.SafeGet<IParameter>(Names.RadioStandard), _sups, Names.RadioStandard)
         {
-            _radioStd = dict[Types.RadioStandard] as IEnumParameter;
+            _radioStd = dict[Names.RadioStandard] as IEnumParameter;
             _modFormat = dict["ModulationFormat"] as IEnumParameter;
             _resultDataArray = dict.SafeGet<IEnumParameterArray>("WindowResultSelection");
             _eqFilterState = dict.SafeGet<IBooleanParameter>("EqualizerState");

@@ -80,13 +80,13 @@ namespace BriroDor.Measurements.DDemod
                 Ccl.StringDataElement elem = new Ccl.StringDataElement(string.Empty);
                 Keysight.SA.Data.StringParameter fileNameParam = new Keysight.SA.Data.StringParameter(elem);
 
-                UIAdapters.CommandUIAction importStateAction = new UIAdapters.CommandUIAction
+                UI::CommandUIAction importStateAction = new UI::CommandUIAction
                     (new ExportImportDelegate(this.ExportConstlnStateFile), null, elem);
 
                 Scpi.ScpiCommand setupCmd = new Scpi.ScpiCommand(fileNameParam, importStateAction);
                 tree.AddNodeToRoot(":MMEMory:STORe:CONStln:STATe", setupCmd, null);
 
-                importStateAction = new UIAdapters.CommandUIAction
+                importStateAction = new UI::CommandUIAction
                     (new ExportImportDelegate(this.ImportConstlnStateFile), null, elem);
 
                 setupCmd = new Scpi.ScpiCommand(fileNameParam, importStateAction);

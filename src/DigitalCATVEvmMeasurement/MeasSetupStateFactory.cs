@@ -16,6 +16,7 @@ using Agilent.Vsa.Steps.Interop;
 using Agilent.Vsa.Trace.Interop;
 using Agilent.Vsa.Measurement.Interop;
 using mmArrayInterop = Agilent.Vsa.Measurement.Interop.gpvArrayTypes;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
 {

@@ -5,6 +5,7 @@ using BriroDor.MacUtilities;
 using BriroDor.Vsa;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
 {

@@ -23,6 +23,7 @@ using BriroDor.Names;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {
+	using Names = SA.Names;
 	#region Measurement related Dep Infos
 	//Motherboard- change Adjust to adjust attenuation value
 	public class AttenuationDepInfo : DataObjDepInfo

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

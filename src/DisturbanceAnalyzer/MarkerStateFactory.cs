@@ -10,6 +10,7 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.MarkerDepInfos;
 using Keysight.Ccl.Api;
 using BriroDor.Application.ResourceCatalog;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

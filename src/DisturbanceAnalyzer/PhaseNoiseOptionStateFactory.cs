@@ -8,6 +8,7 @@ using BriroDor.Graph;
 using Keysight.SA.AppCommon;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

@@ -7,6 +7,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

@@ -4,6 +4,7 @@ using System;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

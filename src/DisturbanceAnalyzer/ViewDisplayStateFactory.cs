@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using Keysight.SA.Data;
 using Keysight.SA.AppCommon;
 using BriroDor.Application;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

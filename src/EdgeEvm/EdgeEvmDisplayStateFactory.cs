@@ -1,6 +1,7 @@
 using BriroDor.Vsa.ExtensionFramework;
 using Keysight.Ccl.Api.UI;
 using System.ComponentModel;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

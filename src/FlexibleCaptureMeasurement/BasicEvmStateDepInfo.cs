@@ -1,3 +1,4 @@
+using BriroDor.MAC.MiscEnums;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using System;

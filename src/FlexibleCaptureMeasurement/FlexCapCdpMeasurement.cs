@@ -11,6 +11,10 @@ using BriroDor.MAC.WcdmaDemodCommon;
 using BriroDor.Measurements.DemodMeasUtil;
 using System.Collections.Generic;
 using MacUplinkDpchConfigType = BriroDor.MAC.WcdmaDemodCommon.UplinkDpchConfigType;
+using MeasResultsType = BriroDor.Measurements.WcdmaEnums.MeasResultsType;
+using SpectrumType = BriroDor.Measurements.WcdmaEnums.SpectrumType;
+using FrequencyToleranceRangeType = BriroDor.Measurements.WcdmaEnums.FrequencyToleranceRangeType;
+using TimingEstimationType = BriroDor.Measurements.WcdmaEnums.TimingEstimationType;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -20,6 +20,7 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.MAC;
 using BriroDor.Application;
 using BriroDor.MAC.WcdmaDemodCommon;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -6,6 +6,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.Data;
+using BriroDor.Application.ScpiListQuery;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -5,6 +5,7 @@ using BriroDor.MAC;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.FlexibleCaptureMeasurement;
 using BriroDor.Types;
+using BriroDor.Utils;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -13,6 +13,10 @@ using BriroDor.Utils;
 
 using BriroDor.Measurements.DemodMeasUtil;
 using WcdmaDemodCommon = BriroDor.MAC.WcdmaDemodCommon;
+using MeasResultsType = BriroDor.Measurements.WcdmaEnums.MeasResultsType;
+using SpectrumType = BriroDor.Measurements.WcdmaEnums.SpectrumType;
+using FrequencyToleranceRangeType = BriroDor.Measurements.WcdmaEnums.FrequencyToleranceRangeType;
+using TimingEstimationType = BriroDor.Measurements.WcdmaEnums.TimingEstimationType;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

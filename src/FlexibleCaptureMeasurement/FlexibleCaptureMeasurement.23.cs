@@ -10,6 +10,8 @@ using Agilent.SAPhysics;
 using Agilent.TMFramework;
 using Agilent.TMFramework.DataAnalysis;
 using Agilent.TMFramework.InstrumentIO;
+using BriroDor.MAC;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -1,3 +1,4 @@
+using Keysight.SA.Data;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
     using System;

@@ -1,3 +1,4 @@
+using BriroDor.Measurements.CodeDomainWcdma;
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
 	using BriroDor.InstInterfaces;

@@ -14,6 +14,7 @@ using Agilent.SAPhysics.ExternalMixing;
 using Keysight.Ccl.Api;
 using Keysight.Physics;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -23,6 +23,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
 using FSR = FS.Engine.FreqScanResult;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -38,6 +38,7 @@ using BriroDor.InstConfInterfaces;
 
 using System.Collections.Concurrent;
 using BriroDor.Names;
+using Agilent.SAPhysics.Interfaces17;
 
 
 #endregion

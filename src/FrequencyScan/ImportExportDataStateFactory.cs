@@ -2,6 +2,7 @@ using System.ComponentModel;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.Application;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

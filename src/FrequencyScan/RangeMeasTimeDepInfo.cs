@@ -11,6 +11,7 @@ using BriroDor.Types;
 using Agilent.Physics;
 using Keysight.Ccl.Api;
 using Keysight.Physics;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

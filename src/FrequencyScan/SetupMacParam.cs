@@ -11,6 +11,8 @@ using Agilent.SAPhysics;
 using BriroDor.Dsp;
 using BriroDor.Physics;
 using MAC = BriroDor.MAC;
+using Agilent.Physics;
+using BriroDor.GPSA;
 namespace BriroDor.Measurements.FrequencyScan
 {
     public sealed class SetupMacParam

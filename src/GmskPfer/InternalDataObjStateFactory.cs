@@ -7,6 +7,7 @@ using BriroDor.MAC;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Agilent.Physics;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.GmskPfer
 {

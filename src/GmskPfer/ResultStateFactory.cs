@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using BriroDor.Application;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.GmskPfer
 {

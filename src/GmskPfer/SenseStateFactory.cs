@@ -8,6 +8,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.GmskPfer
 {

@@ -4,6 +4,7 @@ using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement
 {

@@ -27,6 +27,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using MeasureMethod = BriroDor.Measurements.BluetoothEnums.MeasureMethod;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using BriroDor.Measurements.Misc;
 
 namespace BriroDor.Measurements.IbemMeasurement
 {

@@ -3,6 +3,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using BriroDor.Instrument;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.IbspMeasurement
 {

@@ -13,6 +13,7 @@ using BriroDor.Measurements.BluetoothEnums;
 using BriroDor.Application.ResourceCatalog;
 using Keysight.Ccl.Api.UI;
 using CCL = Keysight.Ccl.Api;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.IbspMeasurement {
     [DesignerCategory("")]

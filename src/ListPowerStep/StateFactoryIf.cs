@@ -8,6 +8,7 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.MAC.PhysicsEnums;
 using System.Resources;
 using BriroDor.MAC.MiscEnums;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.ListPowerStep {
     #region StateFactoryIF

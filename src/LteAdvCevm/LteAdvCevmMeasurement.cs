@@ -30,6 +30,7 @@ using System.Linq;
 using System.Web;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.VSA;
+using AverageNumberDepInfo = BriroDor.Measurements.LteAdvEvmCommon.AverageNumberDepInfo;
 
 namespace BriroDor.Measurements.LteAdvCevm
 {

@@ -16,6 +16,8 @@ using BriroDor.Measurements.Lte.FddScp.BasicULA;
 using BriroDor.Measurements.Lte.TddScp;
 using BriroDor.Measurements.Lte.FddScp;
 using BriroDor.Measurements.LteAdvEvm;
+using BriroDor.Measurements.LteAdvEvmCommon;
+using IModel = BriroDor.Measurements.Lte.FddScp.IModel;
 
 namespace BriroDor.Measurements.LteAdvCommon
 {

@@ -1,3 +1,4 @@
+using SpectrumOrderType = BriroDor.Measurements.LteAdvEvmCommon.SpectrumOrderType;
 namespace BriroDor.Measurements.LteAdvEvm
 {
 	#region Using Directives

@@ -10,6 +10,8 @@ using BriroDor.MAC.LteAdv;
 using BriroDor.MAC.Msr;
 using BriroDor.Measurements.LteAdvEvmCommon;
 using BriroDor.Measurements.VSA;
+using BriroDor.MAC.PhysicsEnums;
+using SpectrumOrderType = BriroDor.Measurements.LteAdvEvmCommon.SpectrumOrderType;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

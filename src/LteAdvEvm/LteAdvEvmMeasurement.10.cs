@@ -24,6 +24,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using TallalorVsaDataLib;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

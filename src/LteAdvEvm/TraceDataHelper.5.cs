@@ -8,6 +8,7 @@ using System.Collections;
 using Keysight.SA.Data;
 using System.Collections.Generic;
 using System.Linq;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

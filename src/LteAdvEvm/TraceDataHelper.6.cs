@@ -12,6 +12,7 @@ using BriroDor.Measurements.LteAdvEvmCommon;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
 using Keysight.SA.InstConfInterfaces;
+using BriroDor.Instrument.Shared.Utils;
 
 namespace BriroDor.Measurements.LteAdvEvm {
     public partial class TraceDataHelper {

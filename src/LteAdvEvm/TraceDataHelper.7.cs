@@ -12,6 +12,8 @@ using Agilent.Vsa.Util;
 using BriroDor.Vsa.Interfaces;
 using TallalorVsaDataLib;
 using AgtVsaDataLib;
+using BriroDor.Graph.DrawEngine;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

@@ -1,3 +1,4 @@
+using Agilent.TMFrameworkInternal;
 namespace BriroDor.Measurements.LteAdvEvmCommon
 {
     using System;

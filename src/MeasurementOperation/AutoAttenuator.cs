@@ -13,6 +13,7 @@ using BriroDor.Utils;
 using Keysight.SA.Data;
 
 using AcquisitionDataType = BriroDor.Measurements.MeasurementOperation.AcquisitionDataType;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

@@ -14,6 +14,7 @@ using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 
 using BriroDor.Dsp;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

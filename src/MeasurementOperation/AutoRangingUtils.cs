@@ -7,6 +7,7 @@ using BriroDor.Types;
 using System;
 using System.Collections;
 using Keysight.SA.Data;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

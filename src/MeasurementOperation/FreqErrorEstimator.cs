@@ -10,6 +10,7 @@ using BriroDor.MAC;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Utils;
+using Agilent.SAPhysics.SweptBuckets;
 namespace BriroDor.Measurements.MeasurementOperation
 {
     

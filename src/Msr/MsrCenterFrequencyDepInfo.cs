@@ -1,6 +1,7 @@
 using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
+using BriroDor.Msr;
 
 namespace BriroDor.Measurements.Msr
 {

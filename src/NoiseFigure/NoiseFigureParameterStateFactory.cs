@@ -3,6 +3,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

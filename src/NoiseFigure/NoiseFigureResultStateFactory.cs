@@ -3,6 +3,7 @@ using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using Keysight.SA.AppCommon;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

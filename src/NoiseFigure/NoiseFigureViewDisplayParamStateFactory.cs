@@ -2,6 +2,7 @@ using System;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

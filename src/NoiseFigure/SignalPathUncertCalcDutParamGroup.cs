@@ -1,6 +1,7 @@
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
+using Agilent.SAPhysics.Interfaces17;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

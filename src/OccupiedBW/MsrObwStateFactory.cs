@@ -2,6 +2,7 @@ using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
+using BriroDor.Measurements.ChannelPower;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

@@ -35,6 +35,7 @@ using Agilent.TMFrameworkInternal;
 using System.Threading;
 using BriroDor.Instrument.Shared;
 using Agilent.Physics;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.Orfs
 {

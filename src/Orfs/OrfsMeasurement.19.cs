@@ -8,6 +8,7 @@ using BriroDor.Types;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs
 {

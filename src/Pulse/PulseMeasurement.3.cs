@@ -1,3 +1,4 @@
+using Agilent.Physics;
 namespace BriroDor.Measurements.Pulse;
 
 using System;

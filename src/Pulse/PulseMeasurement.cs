@@ -25,6 +25,7 @@ using BriroDor.Dsp;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Utils;
 using Common.DR;
+using BriroDor.Application.ResourceCatalog;
 
 namespace BriroDor.Measurements.Pulse
 {

@@ -4,6 +4,7 @@ using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Xsa.InstConfiguration;
 using BriroDor.InstConfiguration;
+using Keysight.Ccl.Api.UI;
 
 
 namespace BriroDor.Measurements.Pulse

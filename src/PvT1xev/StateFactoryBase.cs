@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
+using BriroDor.Data;
 // Suppress CS1591 - Missing IDE_XML_Comment
 #pragma warning disable 1591
 #pragma warning disable 168, 414

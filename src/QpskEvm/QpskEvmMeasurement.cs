@@ -27,6 +27,7 @@ using BriroDor.Utils;
 using Common.DR;
 using Complex = Agilent.TMFrameworkInternal.Complex;
 using Xsa.Measurement.Core;
+using BriroDor.Instrument.Shared.Utils;
 
 namespace BriroDor.Measurements.QpskEvm
 {

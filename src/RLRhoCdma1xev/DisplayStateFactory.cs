@@ -5,6 +5,7 @@ using BriroDor.Application;
 using Agilent.Vsa.Assets.Interop;
 
 using Keysight.Ccl.Api.UI;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.RLRhoCdma1xev
 {

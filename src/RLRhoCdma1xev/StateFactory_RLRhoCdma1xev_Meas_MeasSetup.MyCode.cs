@@ -1,3 +1,4 @@
+using BriroDor.Data;
 namespace BriroDor.Measurements.RLRhoCdma1xev {
 	//Begin Automatic Code
 	#pragma warning disable 429, 162, 164

@@ -5,6 +5,7 @@ using BriroDor.Application;
 using BriroDor.Measurements.MarkerDepInfos;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.RhoCdma1xev
 {

@@ -6,6 +6,7 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.AppCommon;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.Rtsa
 {

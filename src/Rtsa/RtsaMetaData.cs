@@ -7,6 +7,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using BriroDor.Application.ResourceCatalog.files.Common;
 
 namespace BriroDor.Measurements.Rtsa
 {

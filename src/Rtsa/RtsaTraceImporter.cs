@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using BriroDor.Types;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.GPSA;
+using Agilent.Common.Data;
 
 namespace BriroDor.Measurements.Rtsa
 {

@@ -10,6 +10,7 @@ using Agilent.SAPhysics;
 using SA.Application;
 using Agilent.SAPhysics.RealTimeSA;
 using BriroDor.Physics;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.Rtsa
 {

@@ -1,4 +1,5 @@
 using Xsa.Measurement.Core;
+using Keysight.Ccl.Api;
 namespace BriroDor.Measurements.Sem
 {
     #region Using directives

@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using DataObject = Keysight.SA.Data.DataObject;
 using CarrierFreqAnnotType = BriroDor.Graph.CarrierInfoTable.CarrierFreqAnnotType;
 using RefType = BriroDor.MAC.Sem.RefType;
+using BriroDor.Application;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using BriroDor.GpsaTypes;
 using BriroDor.GpsaEngine;
 using BriroDor.MAC.Sem;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -19,6 +19,7 @@ using Physics = BriroDor.Physics;
 using Presentation = BriroDor.Types.Presentation;
 using Environment = BriroDor.Licensing.Environment;
 using BriroDor.Types;
+using Keysight.Ccl.Api.UI;
 namespace BriroDor.Measurements.Sem
 {
 public partial class SemMeasurement : MeasurementBase

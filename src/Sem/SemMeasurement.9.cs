@@ -16,6 +16,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using BriroDor.Measurements.VSA;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Sem
 {

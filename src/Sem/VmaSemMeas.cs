@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem
 {
+    using Names = SA.Names;
     /// <summary>
     /// SEM measurement for the Vma mode; every radio standard maps to the same preset table, so
     /// limits and offsets do not vary with the standard.
@@ -54,7 +55,7 @@ namespace BriroDor.Measurements.Sem
         protected override void BindModeSetupDataObjectsForEachMode()
         {
             // SafeGet may leave the field null; every user of _radioStd checks for that.
-            _radioStd= DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
+            _radioStd= DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
         }
         protected override void AddTriggerDependencyInfo()
         {

@@ -9,6 +9,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem
 {
+    using Names = SA.Names;
     /// <summary>
     /// SEM measurement for ZigBee and IEEE 802.15.4; the radio standard picks a preset profile, and
     /// that profile picks the SEM limit table.
@@ -65,7 +66,7 @@ namespace BriroDor.Measurements.Sem
 
         protected override void BindModeSetupDataObjectsForEachMode()
         {
-            _radioStd = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
+            _radioStd = DataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
             _presetTo = DataDictionary.SafeGet<IEnumParameter>(Names.DigitalDemodPresetTo);
         }
 

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using MeasCore;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Application.ResourceCatalog;
+using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.SpectralFlatness
 {

@@ -21,6 +21,7 @@ using P = Keysight.Ccl.Api.Parameters;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {
+    using Names = SA.Names;
     public partial class SpuriousEmissionMeasurement : BriroDor.Application.MeasurementBase, IResultRecords
     {
         /// <summary>
@@ -36,7 +37,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                 // The radio standard dependency is wired only when the host is the GPSA
                 // application and the data dictionary holds a RadioStandard parameter. Otherwise
                 // no radio standard change restarts the measurement.
-                m_radioStandard = _dataDictionary.SafeGetIfExists<IEnumParameter>(Types.RadioStandard);
+                m_radioStandard = _dataDictionary.SafeGetIfExists<IEnumParameter>(Names.RadioStandard);
                 if (m_radioStandard != null)
                 {
                     DependencyInfo radioStandardDepInfo = new BriroDor.Measurements.RadioStandardDepInfo(m_radioStandard, this.m_measMode, this.m_RadioStandardSettings);

@@ -30,6 +30,7 @@ using GateControl = BriroDor.Types.GateControl;
 using GatePolarity = BriroDor.MAC.PhysicsEnums.GatePolarity;
 using GateSource = BriroDor.MAC.PhysicsEnums.GateSource;
 using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;
+using BriroDor.Measurements.Misc;
 
 
 namespace BriroDor.Measurements.SpuriousEmission

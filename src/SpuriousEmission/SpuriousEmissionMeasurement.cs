@@ -18,6 +18,7 @@ using Keysight.SA.Data;
 using Keysight.SAPhysics;
 using OpenFileDialog = BriroDor.WpfControls.OpenFileDialog;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.SpuriousEmission {
 	/// <summary>

@@ -8,6 +8,7 @@ using Keysight.Ccl.Api.UI;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
 using BriroDor.Utils;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.T2EVMMeasurement
 {

@@ -15,6 +15,7 @@ using BriroDor.Application;
 using BriroDor.Utils;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.GpsaEngine;
+using BriroDor.Types;
 
 
 namespace BriroDor.Measurements.TdEvm

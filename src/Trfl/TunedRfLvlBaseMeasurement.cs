@@ -26,6 +26,7 @@ using MAC = BriroDor.MAC;
 using BriroDor.MAC;
 using BriroDor.Measurements.VSA;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.Trfl
 {

@@ -21,6 +21,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Hooks;
 using Keysight.SA.Data;
+using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.TxPower
 {

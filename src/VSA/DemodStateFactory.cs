@@ -4,6 +4,7 @@ using System.ComponentModel;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -9,9 +9,6 @@ using System.Threading;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Utils;
 using stdole;
-using BriroDor.Graph.DrawEngine.Wpf;
-using Keysight.SA.Data;
-using TallalorTrace;
 
 namespace BriroDor.Measurements.VSA
 {

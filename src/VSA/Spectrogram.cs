@@ -3,6 +3,7 @@ using System.Diagnostics;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Graph.DrawEngine.Wpf;
 using Keysight.SA.Data;
+using AgtVsaDataLib;
 
 namespace BriroDor.Measurements.VSA
 {

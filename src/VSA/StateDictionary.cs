@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Keysight.SA.Data;
+using AgtVsaDataLib;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.VSA
 {

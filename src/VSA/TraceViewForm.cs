@@ -15,7 +15,6 @@ using Keysight.SA.Data;
 using AgtVsaDataLib;
 using AgtVsaDisplayLib;
 using AgtVsaStepsLib;
-using BriroDor.Graph.DrawEngine.Wpf;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -17,7 +17,9 @@ using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Graph.DrawEngine;
-using BriroDor.Utils;
+using DrawAfterMarkerEventHandler = BriroDor.Graph.DrawEngine.Wpf.DrawAfterMarkerEventHandler;
+using DrawAfterDataEventHandler = BriroDor.Graph.DrawEngine.Wpf.DrawAfterDataEventHandler;
+using DrawAfterBackgroundEventHandler = BriroDor.Graph.DrawEngine.Wpf.DrawAfterBackgroundEventHandler;
 
 namespace BriroDor.Measurements.VSA
 {

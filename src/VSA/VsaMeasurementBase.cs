@@ -38,6 +38,7 @@ using AgtVsaAssetsLib;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Graph.DrawEngine.Wpf;
+using TallalorVsaAssetsLib;
 
 namespace BriroDor.Measurements.VSA
 {

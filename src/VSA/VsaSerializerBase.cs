@@ -9,6 +9,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.MAC;
 using AgtVsaAssetsLib;
+using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.VSA
 {

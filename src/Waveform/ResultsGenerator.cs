@@ -11,6 +11,7 @@ using Xsa.Measurement.Core;
 using BriroDor.Utils;
 using Math = System.Math;
 using Keysight.SA.Data;
+using Agilent.Common.Data;
 
 namespace BriroDor.Measurements.Waveform
 {

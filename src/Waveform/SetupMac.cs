@@ -16,6 +16,7 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.Waveform
 {

@@ -13,6 +13,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.SA.Physics;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.Waveform
 {

@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using BriroDor.Utils;
 using KeysightDataObjects = Keysight.SA.Data;
 using Common.DR;
+using Agilent.Common.Data;
 
 namespace BriroDor.Measurements.Waveform
 {

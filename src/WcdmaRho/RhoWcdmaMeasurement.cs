@@ -37,6 +37,7 @@ using Xsa.Measurement.Core;
 
 using MarkerActionHandler = BriroDor.Measurements.MarkerDepInfos.MarkerActionHandler;
 using MarkerType = BriroDor.Measurements.MarkerDepInfos.MarkerType;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.WcdmaRho
 {

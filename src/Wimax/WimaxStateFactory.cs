@@ -19,6 +19,7 @@ using BriroDor.Measurements.VSA;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.InstConfInterfaces;
 using Keysight.NativeMemory.Arrays;
+using BriroDor.Data;
 
 
 

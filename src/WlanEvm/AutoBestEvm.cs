@@ -28,6 +28,7 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements.Misc;
 
 using Keysight.SA.Data;
+using Agilent.SAPhysics.SweptBuckets;
 
 namespace BriroDor.Measurements.WlanEvm
 {

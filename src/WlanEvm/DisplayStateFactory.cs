@@ -1,3 +1,4 @@
+using BriroDor.Data;
 namespace BriroDor.Measurements.WlanEvm
 {
     using BriroDor.Application;

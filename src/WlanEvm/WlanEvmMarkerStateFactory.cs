@@ -2,6 +2,7 @@ using System.ComponentModel;
 using BriroDor.Vsa.Interfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.WlanEvm
 {

@@ -29,6 +29,7 @@ using BriroDor.Utils;
 using BriroDor.Types;
 using Xsa.Measurement.Core;
 using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
+using Keysight.Ccl.Api;
 
 namespace BriroDor.Measurements.WlanEvm
 {

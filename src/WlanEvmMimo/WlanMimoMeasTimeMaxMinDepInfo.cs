@@ -7,6 +7,7 @@ using Agilent.Physics;
 using BriroDor.Measurements.WlanEvm;
 using Agilent.SAPhysics.IQPairs;
 using Agilent.SAPhysics.SweptBuckets;
+using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.WlanEvmMimo
 {

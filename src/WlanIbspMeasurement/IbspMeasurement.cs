@@ -32,6 +32,7 @@ using Keysight.SA.Data;
 using DataObject = Keysight.SA.Data.DataObject;
 using GateControl = BriroDor.Types.GateControl;
 using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;
+using Agilent.Physics;
 
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {

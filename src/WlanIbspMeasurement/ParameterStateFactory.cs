@@ -12,6 +12,7 @@ using Keysight.Ccl.Api.UI;
 
 using BriroDor.Measurements.IbspMeasurement;
 using BriroDor.Measurements.BluetoothEnums;
+using BriroDor.Data;
 
 /////////////////////////////////////////////////////////////////////////////////////////////////
 // NOTE:

@@ -49,6 +49,7 @@ using Keysight.SA.Graph.DrawEngine;
 using Keysight.SA.Measurements;
 using Task = System.Threading.Tasks.Task;
 using Common.DR;
+using BriroDor.Measurements.Misc;
 #endregion
 
 namespace BriroDor.Measurements.WlanPvT

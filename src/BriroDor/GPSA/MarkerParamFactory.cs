@@ -11,6 +11,7 @@ using BriroDor.Utils;
 using System;
 using BriroDor.Measurements;
 using Keysight.Ccl.Api.UI;
+using BriroDor.ResourceCatalog;
 
 namespace BriroDor.GPSA
 {

@@ -1,6 +1,7 @@
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Application.ResourceCatalog;
+using BriroDor.ResourceCatalog;
 
 namespace BriroDor.GPSA
 {

@@ -6,6 +6,7 @@ using BriroDor.LicenseCommonInterfaces;
 using BriroDor.LicenseHandlerInterfaces;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
+using Agilent.Physics;
 
 namespace BriroDor.GPSA
 {

@@ -4,6 +4,7 @@ using BriroDor.GpsaEngine;
 using BriroDor.Types;
 using BriroDor.Dsp;
 using Keysight.SA.Data;
+using BriroDor.Data;
 
 namespace BriroDor.Measurements.EtcTiming.StateFactories
 {

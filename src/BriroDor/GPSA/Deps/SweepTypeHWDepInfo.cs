@@ -19,6 +19,7 @@ using Agilent.SAPhysics;
 using Agilent.SAPhysics.ExternalMixing;
 
 using Keysight.SA.Data;
+using BriroDor.MAC.PhysicsEnums;
 
 
 namespace BriroDor.GPSA.Deps

@@ -9,6 +9,7 @@ using Common.Debug;
 
 using Acme.SA.Measurements.FrequencyScan;
 using BriroDor.InstInterfaces;
+using BriroDor.Measurements.FrequencyScan;
 
 namespace Acme.SA.Measurements.FrequencyScan
 {

@@ -7,6 +7,7 @@ using Acme.SA.Types;
 using Common.DR;
 using Common.Debug;
 using BriroDor.InstInterfaces;
+using BriroDor.Measurements.FrequencyScan;
 
 
 namespace Acme.SA.Measurements.FrequencyScan

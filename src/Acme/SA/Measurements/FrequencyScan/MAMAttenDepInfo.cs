@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Acme.SA.Application;
 using Acme.SA.Names;
 using BriroDor.InstInterfaces;
+using BriroDor.Measurements.FrequencyScan;
 
 namespace Acme.SA.Measurements.FrequencyScan
 {

@@ -14,6 +14,7 @@ using Keysight.Ccl.Api;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
+using NameStrings = BriroDor.Measurements.FrequencyScan.NameStrings;
 
 namespace Acme.SA.Measurements.FrequencyScan
 {

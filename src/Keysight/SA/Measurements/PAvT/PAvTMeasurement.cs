@@ -17,6 +17,7 @@ using Keysight.SA.Hooks;
 using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using InputCouplingDepInfo = BriroDor.Measurements.InputCouplingDepInfo;
 
 namespace Keysight.SA.Measurements.PAvT
 {
