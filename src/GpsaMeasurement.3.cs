@@ -17,6 +17,7 @@ using Keysight.SA.Data;
 using Common.DR;
 using Xsa.InstConfiguration;
 using BriroDor.Measurements.VSA;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements
 {

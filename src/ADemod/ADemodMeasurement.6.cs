@@ -13,6 +13,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using System;
 using System.Linq;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.ADemod
 {

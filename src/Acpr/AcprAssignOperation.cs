@@ -5,6 +5,8 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements;
+using AclrEnum = BriroDor.MAC.AclrEnum;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Acpr
 {

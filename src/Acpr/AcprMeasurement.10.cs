@@ -20,6 +20,7 @@ using BriroDor.Graph.DrawEngine;
 using BriroDor.Measurements.Misc;
 using System.Web;
 using BriroDor.Application;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 #if RELFLAG_DEBUG && DEBUG
 #endif

@@ -4,6 +4,7 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using System.Collections;
 using BriroDor.MAC;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -16,6 +16,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Measurements.VSA;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {

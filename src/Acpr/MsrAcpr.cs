@@ -15,6 +15,7 @@ using BriroDor.MAC;
 using Common.DR;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
+using AclrEnum = BriroDor.MAC.AclrEnum;
 
 
 namespace BriroDor.Measurements.Acpr {

@@ -30,6 +30,7 @@ using BriroDor.Measurements;
 using BriroDor.Serialize;
 using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 using BriroDor.Data;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.CMMBEvmMeasurement
 {

@@ -1,4 +1,5 @@
 using MiscEnums = BriroDor.MAC.MiscEnums;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.Ccdf
 {
     using Agilent.Common.MemoryManager;

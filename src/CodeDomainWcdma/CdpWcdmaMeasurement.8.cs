@@ -20,6 +20,7 @@ using BriroDor.Utils;
 using Keysight.SA.Data;
 using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 using WcdmaDemodCommon = BriroDor.MAC.WcdmaDemodCommon;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.CodeDomainWcdma
 {

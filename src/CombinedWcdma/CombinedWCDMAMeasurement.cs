@@ -31,6 +31,7 @@ using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 using Xsa.Measurement.Core;
 using Keysight.Ccl.Api;
 using EvmResultIqOffsetDepInfo = BriroDor.Measurements.WcdmaRho.EvmResultIqOffsetDepInfo;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {

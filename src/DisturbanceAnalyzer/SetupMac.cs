@@ -8,6 +8,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using InstConfiguration;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

@@ -12,6 +12,7 @@ using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Measurements.EvdoEnums;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.EdgeEvm
 {

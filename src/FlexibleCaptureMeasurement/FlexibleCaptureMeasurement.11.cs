@@ -4,6 +4,7 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.InternalSource;
+using BriroDor.Types;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

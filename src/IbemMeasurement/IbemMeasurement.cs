@@ -28,6 +28,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using MeasureMethod = BriroDor.Measurements.BluetoothEnums.MeasureMethod;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.Misc;
+using BTAcpEnums = BriroDor.MAC.BTAcpEnums;
 
 namespace BriroDor.Measurements.IbemMeasurement
 {

@@ -31,6 +31,7 @@ using System.Web;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.VSA;
 using AverageNumberDepInfo = BriroDor.Measurements.LteAdvEvmCommon.AverageNumberDepInfo;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.LteAdvCevm
 {

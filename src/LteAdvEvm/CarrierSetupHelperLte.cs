@@ -1,4 +1,3 @@
-using SpectrumOrderType = BriroDor.Measurements.LteAdvEvmCommon.SpectrumOrderType;
 namespace BriroDor.Measurements.LteAdvEvm
 {
 	#region Using Directives
@@ -23,6 +22,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 	using BriroDor.Measurements.LteAdvEvmCommon;
 	using BriroDor.MAC.LteAdv;
     using BriroDor.Measurements.Lte;
+    using SpectrumOrderType = BriroDor.Measurements.LteAdvEvmCommon.SpectrumOrderType;
     #endregion
 
 	internal class CarrierSetupHelperLte : CarrierSetupHelperBase

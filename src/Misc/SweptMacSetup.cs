@@ -3,6 +3,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements.Misc;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Misc
 {

@@ -13,6 +13,7 @@ using Pn = BriroDor.PlatformDatabase;
 using Mac = BriroDor.MAC;
 using RadioDevice = BriroDor.Types.RadioDevice;
 using MsrFormatParamSet = BriroDor.Measurements.Msr.MsrFormatParamSet;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.MsrCevm
 {

@@ -9,6 +9,8 @@ using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.Utils;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.MsrCevm
 {

@@ -21,6 +21,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SA.InstConfInterfaces;
 using Xsa.Measurement.Core;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.NR5GEvm
 {

@@ -11,6 +11,7 @@ using BriroDor.Measurements.Interfaces.MultiCarrier;
 using BriroDor.Common;
 using Keysight.SA.Data;
 using BriroDor.Types;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

@@ -25,6 +25,7 @@ using Keysight.SA.Data.FileIO;
 using Keysight.SA.InstInterfaces;
 using System.ComponentModel.Design;
 using FileFormat = Keysight.SA.Data.FileIO.FileFormat;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 #endregion
 

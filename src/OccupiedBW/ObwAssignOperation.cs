@@ -3,6 +3,7 @@ using BriroDor.MAC;
 using BriroDor.Measurements.ChannelPower;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

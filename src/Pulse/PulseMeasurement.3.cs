@@ -1,4 +1,5 @@
 using Agilent.Physics;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.Pulse;
 
 using System;

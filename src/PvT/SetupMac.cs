@@ -14,6 +14,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Application;
 using System.Windows.Forms;
 using BriroDor.InstInterfaces;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.PvT
 {

@@ -1,3 +1,5 @@
+using MiscEnums = BriroDor.MAC.MiscEnums;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.SpectralFlatness
 {
     using System;

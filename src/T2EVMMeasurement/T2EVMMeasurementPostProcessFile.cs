@@ -10,6 +10,7 @@ using BriroDor.Utility;
 using Agilent.SAPhysics;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.InstConfInterfaces;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.T2EVMMeasurement
 {

@@ -9,6 +9,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.TdPvT
 {

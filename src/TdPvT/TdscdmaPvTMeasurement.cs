@@ -30,6 +30,7 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.SystemInternal;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.TdPvT
 {
     public class TdscdmaPvTMeasurement : MeasurementBase

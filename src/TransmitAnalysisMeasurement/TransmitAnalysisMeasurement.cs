@@ -22,6 +22,7 @@ using Xsa.Measurement.Core;
 using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 using BTEnums = BriroDor.MAC.BTEnums;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 {

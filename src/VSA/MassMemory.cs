@@ -11,6 +11,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.Application;
 using BriroDor.MAC;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -9,6 +9,7 @@ using BriroDor.Utils;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.PlatformDatabase;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement

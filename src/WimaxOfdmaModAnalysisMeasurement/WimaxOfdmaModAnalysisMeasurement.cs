@@ -1,3 +1,4 @@
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {
 	using System;

@@ -10,6 +10,8 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using Agilent.SAPhysics.SweptBuckets;
+using MiscEnums = BriroDor.MAC.MiscEnums;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.WlanEvm
 {

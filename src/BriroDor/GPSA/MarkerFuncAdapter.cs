@@ -1,6 +1,7 @@
 using System;
 using Keysight.SA.Data;
 using BriroDor.Measurements;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA
 {

@@ -11,6 +11,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using SCPI = Keysight.Ccl.Api.UI.Scpi;
 using System.Linq;
+using Limit = BriroDor.Visuals.LimitHandler.Limit;
 
 
 namespace BriroDor.GPSA

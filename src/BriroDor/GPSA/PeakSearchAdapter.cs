@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
+using Limit = BriroDor.Visuals.LimitHandler.Limit;
 namespace BriroDor.GPSA
 {
     /// <summary>

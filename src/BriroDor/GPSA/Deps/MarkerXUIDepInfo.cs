@@ -4,6 +4,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
+using BriroDor.Types;
 
 namespace BriroDor.GPSA.Deps;
 

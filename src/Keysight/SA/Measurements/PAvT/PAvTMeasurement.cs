@@ -18,6 +18,7 @@ using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 using InputCouplingDepInfo = BriroDor.Measurements.InputCouplingDepInfo;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace Keysight.SA.Measurements.PAvT
 {
