@@ -16,7 +16,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.Measurements
 {

@@ -9,7 +9,6 @@ using BriroDor.Serialize;                   // for LegacyDataSerializer
 using BriroDor.Utils;                        // for SaveRecallHelper
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
-using BriroDor.ResourceCatalog;
 
 
 namespace BriroDor.Measurements

@@ -8,7 +8,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
 using System.IO;
 using BriroDor.Types;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.Measurements
 {

@@ -1,4 +1,3 @@
-using BriroDor.ResourceCatalog;
 namespace BriroDor.Measurements
 {
     using System.ComponentModel;

@@ -5,7 +5,6 @@ using BriroDor.Application.ResourceCatalog;
 using BriroDor.Types;
 
 using Keysight.SA.Data;
-using BriroDor.ResourceCatalog;
 
 
 namespace BriroDor.Measurements

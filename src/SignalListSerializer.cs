@@ -10,7 +10,6 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using BriroDor.Utils;                       // for SaveRecallHelper
 using System.Text;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.Measurements
 {

@@ -3,7 +3,6 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.Measurements
 {

@@ -16,7 +16,6 @@ using BriroDor.GPSA;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -30,7 +30,6 @@ using Common.DR;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.WcdmaDemodCommon;
 using IYAutoScalingRequester = BriroDor.Measurements.Interfaces.IYAutoScalingRequester;
 
 namespace BriroDor.Measurements.Cdma2kRho {

@@ -7,7 +7,6 @@ using BriroDor.MAC;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.Misc;
 using BriroDor.InstInterfaces;
-using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.CombinedWlan
 {

@@ -38,7 +38,6 @@ using BriroDor.InstConfInterfaces;
 
 using System.Collections.Concurrent;
 using BriroDor.Names;
-using Agilent.SAPhysics.Interfaces17;
 
 
 #endregion

@@ -7,7 +7,6 @@ using Common.DR;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

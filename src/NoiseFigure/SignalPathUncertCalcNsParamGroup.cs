@@ -1,7 +1,6 @@
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
-using Agilent.SAPhysics.Interfaces17;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

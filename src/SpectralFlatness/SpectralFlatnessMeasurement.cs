@@ -38,7 +38,6 @@ using Keysight.SA.InstConfInterfaces;
 using Keysight.SAPhysics;
 using InstConfiguration;
 using Xsa.Measurement.Core;
-using Agilent.SAPhysics.Interfaces17;
 
 namespace BriroDor.Measurements.SpectralFlatness
 {

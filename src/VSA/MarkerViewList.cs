@@ -2,8 +2,6 @@ using System;
 using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine;
 using TallalorTrace;
-using BriroDor.Graph.DrawEngine.Wpf;
-using IMarkerLink = TallalorTrace.IMarkerLink;
 
 namespace BriroDor.Measurements.VSA {
     #region MarkerViewListBase

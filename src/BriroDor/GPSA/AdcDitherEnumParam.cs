@@ -3,7 +3,6 @@ using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.GPSA
 {

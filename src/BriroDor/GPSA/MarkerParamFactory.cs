@@ -11,7 +11,6 @@ using BriroDor.Utils;
 using System;
 using BriroDor.Measurements;
 using Keysight.Ccl.Api.UI;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.GPSA
 {

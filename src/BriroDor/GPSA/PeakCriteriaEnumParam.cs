@@ -1,7 +1,6 @@
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.GPSA
 {

@@ -2,7 +2,6 @@ using System;
 using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.ResourceCatalog;
 
 namespace BriroDor.GPSA
 {
