@@ -29,6 +29,8 @@ using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Measurements;
 using BriroDor.Serialize;
 using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
+using BriroDor.Data;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.CMMBEvmMeasurement
 {

@@ -27,6 +27,10 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Agilent.Common.MemoryManager;
 using Common.DR;
+using BriroDor.Application.ResourceCatalog.files.Common;
+using BriroDor.MAC.MiscEnums;
+using BriroDor.MAC.PhysicsEnums;
+using IYAutoScalingRequester = BriroDor.Measurements.Interfaces.IYAutoScalingRequester;
 
 namespace BriroDor.Measurements.Cdma2kRho {
 

@@ -29,6 +29,9 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Measurements.VSA.CoupleType;
 using Xsa.Measurement.Core;
+using Keysight.Ccl.Api;
+using EvmResultIqOffsetDepInfo = BriroDor.Measurements.WcdmaRho.EvmResultIqOffsetDepInfo;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.CombinedWcdma
 {

@@ -30,6 +30,8 @@ using System.Linq;
 using System.Web;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.VSA;
+using AverageNumberDepInfo = BriroDor.Measurements.LteAdvEvmCommon.AverageNumberDepInfo;
+using MiscEnums = BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.LteAdvCevm
 {

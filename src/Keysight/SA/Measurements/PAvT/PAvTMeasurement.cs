@@ -17,6 +17,8 @@ using Keysight.SA.Hooks;
 using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using InputCouplingDepInfo = BriroDor.Measurements.InputCouplingDepInfo;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace Keysight.SA.Measurements.PAvT
 {
