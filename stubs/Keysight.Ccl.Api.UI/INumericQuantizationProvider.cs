@@ -2,12 +2,13 @@
 namespace Keysight.Ccl.Api.UI
 {
     // Moves an entered value onto the values a setting allows.
-    public interface INumericQuantizationProvider
+    public interface INumericQuantizationProvider : IStepProvider
     {
         double AdjustValue(double candidate);
     }
-    public interface INumericQuantizationProvider<T>
+    // Every implementation in use quantizes doubles, so the typed form is also the untyped one.
+    public interface INumericQuantizationProvider<T> : INumericQuantizationProvider
     {
-        T AdjustValue(T candidate);
+        new T AdjustValue(T candidate);
     }
 }

@@ -2,11 +2,11 @@
 namespace Keysight.Ccl.Api.UI
 {
     // Gives the value that stepCount up (positive) or down (negative) steps lead to.
-    public interface INumericStepProvider
+    public interface INumericStepProvider : IStepProvider
     {
         double GetNextValue(double currentValue, int stepCount);
     }
-    public interface INumericStepProvider<T>
+    public interface INumericStepProvider<T> : IStepProvider
     {
         T GetNextValue(T currentValue, int stepCount);
     }

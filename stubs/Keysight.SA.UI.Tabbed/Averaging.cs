@@ -1,6 +1,5 @@
 // Stand-in for the host platform's UI layer: Averaging (Keysight.SA.UI.Tabbed).
 using System;
-using System.Collections.Generic;
 using Agilent.Common.MemoryManager;
 
 namespace Keysight.SA.UI.Tabbed
@@ -39,8 +38,24 @@ namespace Keysight.SA.UI.Tabbed
         // Folds each element of input into the matching element of the running buffer.
         public static void DoAverage(ArraySegmentEx<float> input, ArraySegmentEx<float> buffer, int count, AverageType type)
         {
-            if (!(input is IList<float> source) || !(buffer is IList<float> target)) return;
-            for (int i = 0; i < Math.Min(source.Count, target.Count); i++) target[i] = DoAverage(source[i], target[i], count, type);
+            if (input == null || buffer == null) return;
+            DoAverage(input, buffer, Math.Min(input.Length, buffer.Length), count, type);
+        }
+
+        // The same over the first length elements.
+        public static void DoAverage(ArraySegmentEx<float> input, ArraySegmentEx<float> buffer, int length, int count, AverageType type)
+        {
+            if (input == null || buffer == null) return;
+            int n = Math.Min(length, Math.Min(input.Length, buffer.Length));
+            for (int i = 0; i < n; i++) buffer[i] = DoAverage(input[i], buffer[i], count, type);
+        }
+
+        // Scalar running average of a native trace into its averaged copy.
+        public static void DoAverage(Keysight.NativeMemory.Arrays.SingleArray input, Keysight.NativeMemory.Arrays.SingleArray buffer, int count)
+        {
+            if (input == null || buffer == null) return;
+            int n = Math.Min(input.Length, buffer.Length);
+            for (int i = 0; i < n; i++) buffer[i] = DoAverage(input[i], buffer[i], count, AverageType.Scalar);
         }
     }
 }
