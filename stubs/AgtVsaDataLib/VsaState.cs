@@ -5,13 +5,16 @@ using System.Linq;
 
 namespace AgtVsaDataLib
 {
-    public class VsaState : IState
+    public class VsaState : TallalorVsaDataLib.VsaState
     {
         private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
         private readonly HashSet<string> _marked = new HashSet<string>();
         private readonly HashSet<string> _changed = new HashSet<string>();
         private readonly Dictionary<string, System.Runtime.InteropServices.GCHandle> _pinned = new Dictionary<string, System.Runtime.InteropServices.GCHandle>();
 
+        public object get_Item(string key) { return this[key]; }
+        public void set_Item(string key, object value) { this[key] = value; }
+        [System.Runtime.CompilerServices.IndexerName("Value")]
         public object this[string key]
         {
             get { object v; return _items.TryGetValue(key, out v) ? v : null; }

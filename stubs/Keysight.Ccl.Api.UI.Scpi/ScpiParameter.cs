@@ -30,16 +30,5 @@ namespace Keysight.Ccl.Api.UI.Scpi
 
         // A parameter alone, where a node takes a command, is a command that only reads its argument into the parameter.
         public static implicit operator ScpiCommand(ScpiParameter parameter) { return parameter == null ? null : new ScpiCommand(new[] { parameter }, null); }
-
-        // The data model's string and list parameters stand as SCPI parameters that read into and reply their value.
-        public static implicit operator ScpiParameter(Keysight.SA.Data.StringParameter parameter) { return parameter == null ? null : new ScpiParameter(new ParameterSetting(parameter)); }
-        public static implicit operator ScpiParameter(Keysight.SA.Data.ListParameter parameter) { return parameter == null ? null : new ScpiParameter(new ParameterSetting(parameter)); }
-
-        private sealed class ParameterSetting : IScpiSetting
-        {
-            private readonly Keysight.SA.Data.Parameter _parameter;
-            public ParameterSetting(Keysight.SA.Data.Parameter parameter) { _parameter = parameter; }
-            public object ObjectValue { get { return _parameter.Value; } set { _parameter.Value = value; } }
-        }
     }
 }

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace TallalorVsaDataLib
 {
-    public class VsaDataVectorClass : AgtVsaDataLib.VsaState, VsaDataVector
+    public class VsaDataVectorClass : AgtVsaDataLib.VsaState, AgtVsaDataLib.VsaDataVector
     {
         private const short NumTypeFloat = 4;
         private const short NumTypeDouble = 5;

@@ -4,5 +4,6 @@ namespace TallalorVsaDisplayLib
     public enum DsTxt_Type
     {
         Indicators,
+        Txt_IndicLeft,
     }
 }
