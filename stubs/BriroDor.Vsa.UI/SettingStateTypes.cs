@@ -3,5 +3,7 @@ namespace BriroDor.Vsa.UI
 {
     public enum SettingStateTypes
     {
+        None,
+        All,
     }
 }
