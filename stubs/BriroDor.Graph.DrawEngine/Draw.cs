@@ -11,7 +11,7 @@ namespace BriroDor.Graph.DrawEngine
         public int BarBitRevMsb { get; set; }
         public System.Drawing.Color[] BarColors { get; set; }
         public System.Drawing.Color[] Color { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.GraphDrawType[] GraphType { get; set; }
+        public TallalorTrace.TrcGraphType[] GraphType { get; set; }
         public bool IsBarBitRev { get; set; }
         public bool IsMinMaxConnect { get; set; }
         public bool IsOnlySymbols { get; set; }
@@ -19,17 +19,17 @@ namespace BriroDor.Graph.DrawEngine
         public float[] LineWidth { get; set; }
         public System.Drawing.Color[] MgnColor { get; set; }
         public int[] Order { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcPointType PointType { get; set; }
+        public TallalorTrace.TrcPointType PointType { get; set; }
         public System.Drawing.Color[] SegColors { get; set; }
         public int ShapeSize { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcShape ShapeType { get; set; }
+        public TallalorTrace.TrcShape ShapeType { get; set; }
         public System.Drawing.Color SymColor { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcStateType SymPilotShape { get; set; }
+        public TallalorTrace.TrcStateType SymPilotShape { get; set; }
         public float SymPilotSize { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcStateDrawType SymStateExtent { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcStateType SymStateShape { get; set; }
+        public TallalorTrace.TrcStateDrawType SymStateExtent { get; set; }
+        public TallalorTrace.TrcStateType SymStateShape { get; set; }
         public float SymStateSize { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcSymbolDrawType SymType { get; set; }
+        public TallalorTrace.TrcSymbolDrawType SymType { get; set; }
         public bool Visible { get; set; }
         public int LineWidthPix(int p0) { return default; }
         public System.Drawing.Color SegColorAt(int p0) { return default; }

@@ -36,10 +36,10 @@ namespace BriroDor.Graph.DrawEngine
         public event DrawAfterBackgroundEventHandler DrawAfterBackground;
         public event DrawAfterDataEventHandler DrawAfterData;
         public event DrawAfterMarkerEventHandler DrawAfterMarker;
-        public event DrawAfterMarkerInxEventHandler DrawAfterMarkerInx;
-        public event DrawBeforeBackgroundEventHandler DrawBeforeBackground;
-        public event DrawBeforeMarkerEventHandler DrawBeforeMarker;
-        public event DrawBeforeMarkerInxEventHandler DrawBeforeMarkerInx;
+        public event BriroDor.Utils.DrawAfterMarkerInxEventHandler DrawAfterMarkerInx;
+        public event BriroDor.Utils.DrawBeforeBackgroundEventHandler DrawBeforeBackground;
+        public event BriroDor.Utils.DrawBeforeMarkerEventHandler DrawBeforeMarker;
+        public event BriroDor.Utils.DrawBeforeMarkerInxEventHandler DrawBeforeMarkerInx;
         public void CtlBelowClear() { CtlBelow = null; }
         public void Refresh(RefreshType what) { Refreshes++; IsChanged = false; }
         public void Refresh(TallalorTrace.TrcRefreshType what) { Refreshes++; IsChanged = false; }

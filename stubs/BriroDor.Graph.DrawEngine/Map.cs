@@ -7,7 +7,7 @@ namespace BriroDor.Graph.DrawEngine
     {
         public MapType Appearance { get; set; }
         public short ColorCount { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcMapColorType ColorType { get; set; }
+        public TallalorTrace.TrcMapColorType ColorType { get; set; }
         public double[] Colors { get; set; }
         public short Enhance { get; set; }
         public int FirstScan { get; set; }

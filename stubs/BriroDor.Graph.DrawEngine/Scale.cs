@@ -8,33 +8,34 @@ namespace BriroDor.Graph.DrawEngine
         public float AperturePct { get; set; }
         public ScaleConvert CConvert { get; } = new ScaleConvert();
         public ScaleInfo CInfo { get; } = new ScaleInfo();
-        public BriroDor.Graph.DrawEngine.Wpf.TrcCodeOrder CodeOrder { get; set; }
+        public TallalorTrace.TrcCodeOrder CodeOrder { get; set; }
         public float EyeLength { get; set; }
         public double InputImpedance { get; set; }
         public bool IsAvgCalc { get; set; }
         public bool IsDbAutoAsPower { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcSclLimit LimitData { get; set; }
+        public TallalorTrace.TrcSclLimit LimitData { get; set; }
         public double PhaseCenter { get; set; }
         public double PhaseOffset { get; set; }
         public double PhaseWrap { get; set; }
         public double PolarXCenter { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcBaseType XAxisBaseStyle { get; set; }
+        public TallalorTrace.TrcBaseType XAxisBaseStyle { get; set; }
         public double XAxisMax { get; set; }
         public double XAxisMin { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcPeakType XAxisPeakStyle { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcYAxisStyle XAxisStyle { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcXCoord XCoordinate { get; set; }
+        public TallalorTrace.TrcPeakType XAxisPeakStyle { get; set; }
+        public TallalorTrace.TrcYAxisStyle XAxisStyle { get; set; }
+        public TallalorTrace.TrcXCoord XCoordinate { get; set; }
         public double XDataMax { get; set; }
         public double XDataMin { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcXAxisStyle XStyle { get; set; }
-        public Keysight.SA.Data.BaseType YBaseStyle { get; set; }
+        public TallalorTrace.TrcXAxisStyle XStyle { get; set; }
+        public TallalorTrace.TrcBaseType YBaseStyle { get; set; }
         public BriroDor.Graph.DrawEngine.YCoordType YCoordinate { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcAxisCoord YImagCoordinate { get; set; }
+        public TallalorTrace.TrcAxisCoord YImagCoordinate { get; set; }
         public double YMax { get; set; }
         public double YMin { get; set; }
-        public Keysight.SA.Data.PeakType YPeakStyle { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcAxisCoord YRealCoordinate { get; set; }
+        public TallalorTrace.TrcPeakType YPeakStyle { get; set; }
+        public TallalorTrace.TrcAxisCoord YRealCoordinate { get; set; }
         public double YScaleFactor { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcYAxisStyle YStyle { get; set; }
+        public TallalorTrace.TrcYAxisStyle YStyle { get; set; }
+        public TallalorTrace.TrcYAxisStyle YxStyle { get; set; }
     }
 }

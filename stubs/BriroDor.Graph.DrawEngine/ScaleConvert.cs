@@ -31,5 +31,11 @@ namespace BriroDor.Graph.DrawEngine
         public double YAtPnt(int pnt, int trace) { var t = Tr(trace); if (t == null) return 0; int i = t.IsComplex ? 2 * pnt : pnt; return i >= 0 && i < t.Values.Length ? t.Values[i] : 0; }
         public double YAtXYPix(System.Drawing.Point pix) { return YAtPix((int)pix.Y); }
         public double ZAtPnt(int pnt, int trace) { var t = Tr(trace); if (t == null || !t.IsComplex) return 0; int i = 2 * pnt + 1; return i >= 0 && i < t.Values.Length ? t.Values[i] : 0; }
+        // The first trace's point, where the caller names no trace.
+        public double XAtPnt(int pnt) { return XAtPnt(pnt, 0); }
+        public double YAtPnt(int pnt) { return YAtPnt(pnt, 0); }
+        public double ZAtPnt(int pnt) { return ZAtPnt(pnt, 0); }
+        public int PntAtX(double x) { return PntAtX(x, 0); }
+        public int PntAtXYPix(System.Drawing.Point pix) { return PntAtXYPix(pix, 0); }
     }
 }

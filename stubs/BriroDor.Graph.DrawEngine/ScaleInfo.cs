@@ -34,8 +34,8 @@ namespace BriroDor.Graph.DrawEngine
             if (t == null) return new double[0];
             var conv = Owner.CScale.CConvert;
             var result = new System.Collections.Generic.List<double>();
-            if ((part & DataPartType.X) != 0) for (int i = 0; i < t.Count; i++) result.Add(conv.XAtPnt(i, trace));
-            if ((part & DataPartType.Y) != 0) for (int i = 0; i < t.Count; i++) result.Add(conv.YAtPnt(i, trace));
+            if ((part & DataPartType.DPTYP_X) != 0) for (int i = 0; i < t.Count; i++) result.Add(conv.XAtPnt(i, trace));
+            if ((part & DataPartType.DPTYP_Y) != 0) for (int i = 0; i < t.Count; i++) result.Add(conv.YAtPnt(i, trace));
             return result.ToArray();
         }
         public double XDelta(int trace) { var t = Tr(trace); return t == null ? 0 : t.XDelta; }

@@ -9,7 +9,8 @@ namespace Keysight.Ccl.Api.UI.Scpi
         public delegate ListValue ListNumericSuffixQueryDelegate(int numericSuffix);
         public delegate ListValue ListQueryDelegate();
 
-        public static Keysight.SA.Data.ListParameter ListQueryParameter { get; set; }
+        // A new list reply parameter each time, for the caller to set up.
+        public static ListParameter ListQueryParameter { get { return new ListParameter(new ListDataElement(new double[0])); } }
 
         public static ScpiNode CreateScpiNode(string name, System.Delegate query)
         {
