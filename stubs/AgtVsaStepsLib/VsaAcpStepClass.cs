@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: VsaAcpStepClass (AgtVsaStepsLib).
 namespace AgtVsaStepsLib
 {
-    public class VsaAcpStepClass
+    public class VsaAcpStepClass : BriroDor.GpsaPhysics.VsaAcpStep
     {
     }
 }

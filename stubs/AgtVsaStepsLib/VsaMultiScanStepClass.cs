@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: VsaMultiScanStepClass (AgtVsaStepsLib).
 namespace AgtVsaStepsLib
 {
-    public class VsaMultiScanStepClass
+    public class VsaMultiScanStepClass : BriroDor.MacUtilities.VsaMultiScanStep
     {
     }
 }

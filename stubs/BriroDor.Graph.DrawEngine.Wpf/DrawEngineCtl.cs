@@ -64,7 +64,6 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public System.Drawing.Graphics CreateGraphics() { return default; }
         public void CtlBelowClear() { }
         public void Refresh(BriroDor.Graph.DrawEngine.RefreshType what) { Refreshes++; IsChanged = false; }
-        public void Refresh(RefreshType what) { Refreshes++; IsChanged = false; }
         public void Refresh(TallalorTrace.TrcRefreshType what) { Refreshes++; IsChanged = false; }
         public int Refreshes { get; private set; }
         public void RefreshIfChanged() { }

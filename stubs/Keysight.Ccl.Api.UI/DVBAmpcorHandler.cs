@@ -12,6 +12,7 @@ namespace Keysight.Ccl.Api.UI
             public int NumPoints { get; set; }
             public double CenterFreq { get; set; }
             public double Span { get; set; }
+            public bool LogFreq { get; set; }
             public BriroDor.GPSA.XYList XY { get; set; }
         }
 

@@ -3,6 +3,7 @@ namespace Keysight.Ccl.Api.Utils
 {
     public enum LimitControlMode
     {
+        None,
         Fixed,
         Relative,
     }

@@ -15,6 +15,8 @@ namespace Keysight.Ccl.Api
         CannotMeasureOnTheCombinationOfCurrentSettings,
         CmeIpParseError,
         CommandError,
+        SpanExceedTheIFBWLimit,
+        CommandInappropriate,
         CommandParmaeterConflictedError,
         CommunicationError,
         CouldNotOpenFileRecallCancelled,
