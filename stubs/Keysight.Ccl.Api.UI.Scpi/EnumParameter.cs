@@ -11,6 +11,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
         public EnumParameter(Type enumType, bool isOptional) : base(new EnumDataElement((Enum)Enum.GetValues(enumType).GetValue(0))) { IsOptional = isOptional; }
         public EnumParameter(Type enumType, bool isOptional, object defaultValue)
             : base(new EnumDataElement(defaultValue as Enum ?? (Enum)Enum.GetValues(enumType).GetValue(0))) { IsOptional = isOptional; }
-        public Enum Value { get { return DataElement?.ObjectValue as Enum; } set { DataElement.ObjectValue = value; } }
+        public new EnumDataElement DataElement { get { return base.DataElement as EnumDataElement; } set { base.DataElement = value; } }
+        public Enum Value { get { return base.DataElement?.ObjectValue as Enum; } set { base.DataElement.ObjectValue = value; } }
     }
 }
