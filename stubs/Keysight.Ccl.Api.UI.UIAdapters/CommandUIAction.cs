@@ -10,9 +10,6 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
     {
         public CommandUIAction(Delegate handler, IScpiSetting target = null, params IScpiSetting[] parameters) { Handler = handler; Target = target; Settings = parameters ?? new IScpiSetting[0]; }
         public CommandUIAction(Delegate handler, IScpiSetting target = null, DataElement[] dataElements = null) : this(handler, target, (IScpiSetting[])dataElements) { }
-        // Of two handlers, the one given runs (the first when both are).
-        public CommandUIAction(Delegate handler, Delegate otherHandler, IScpiSetting target, IScpiSetting setting)
-            : this(handler ?? otherHandler, target, setting == null ? new IScpiSetting[0] : new[] { setting }) { }
 
         public Delegate Handler { get; }
         public IScpiSetting Target { get; }
