@@ -3,6 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public interface IMeasurementInfo
     {
+        string Name { get; }
         global::Keysight.SA.Data.IViewInfo ActiveViewInfo { get; set; }
         object ViewInfos { get; set; }
     }

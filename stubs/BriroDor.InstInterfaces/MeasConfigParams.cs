@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: MeasConfigParams (BriroDor.InstInterfaces).
 namespace BriroDor.InstInterfaces
 {
-    public class MeasConfigParams
+    public enum MeasConfigParams
     {
-        public static object PauseAutoDetectBebopSetup { get; set; }
+        PauseAutoDetectBebopSetup,
     }
 }

@@ -1,9 +1,9 @@
 // Stand-in for the host platform's data model: AutoConfig (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class AutoConfig
+    public enum AutoConfig
     {
-        public static object FastModeRadioStdAndMeasErrorMsg { get; set; }
-        public static object RadioStdAndMeasErrorMsg { get; set; }
+        FastModeRadioStdAndMeasErrorMsg,
+        RadioStdAndMeasErrorMsg,
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: CorrectionRestartDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class CorrectionRestartDepInfo
+    public class CorrectionRestartDepInfo : global::Common.DR.DependencyInfo
     {
-        public CorrectionRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public CorrectionRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
     }
 }

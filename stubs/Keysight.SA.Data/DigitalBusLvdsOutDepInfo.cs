@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: DigitalBusLvdsOutDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class DigitalBusLvdsOutDepInfo
+    public class DigitalBusLvdsOutDepInfo : global::Common.DR.DependencyInfo
     {
-        public DigitalBusLvdsOutDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public DigitalBusLvdsOutDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
     }
 }

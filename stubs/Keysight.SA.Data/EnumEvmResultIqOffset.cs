@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: EnumEvmResultIqOffset (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class EnumEvmResultIqOffset
+    public enum EnumEvmResultIqOffset
     {
-        public static global::Keysight.SA.Data.EnumEvmResultIqOffset Standard { get; set; }
+        Standard,
     }
 }

@@ -18,6 +18,7 @@ namespace Keysight.SA.Data
 
         public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }
         public void AddMember(EnumMemberInfo info) { Add(info); }
+        public void AddMember(System.Enum value) { Add(new EnumMemberInfo(value, value.ToString(), value.ToString(), Count)); }
 
         public EnumMemberInfo[] GetEnumMemberInfo()
         {

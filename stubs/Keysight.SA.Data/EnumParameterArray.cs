@@ -34,6 +34,7 @@ namespace Keysight.SA.Data
         public override System.Type EnumType { get { return typeof(T); } }
         protected override IParameter CreateElement() { return new EnumParameter<T>(); }
         T IEnumParameterArray<T>.DefaultValue { get { return Parameter.ConvertTo<T>(DefaultValue); } set { DefaultValue = value; } }
+        public new IEnumParameter<T> this[int index] { get { return (IEnumParameter<T>)base[index]; } }
 
         public static EnumParameterArray<T> EasyCreateEnumParameterArray(T defaultValue, bool wrapAround)
         {

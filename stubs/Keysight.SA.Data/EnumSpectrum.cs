@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: EnumSpectrum (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class EnumSpectrum
+    public enum EnumSpectrum
     {
-        public static global::Keysight.SA.Data.EnumSpectrum Invert { get; set; }
+        Invert,
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: ExtIfOutDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class ExtIfOutDepInfo
+    public class ExtIfOutDepInfo : global::Common.DR.DependencyInfo
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: ExtMixFreqLimitDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class ExtMixFreqLimitDepInfo
+    public class ExtMixFreqLimitDepInfo : global::Common.DR.DependencyInfo
     {
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: ExtMixIFTypeDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class ExtMixIFTypeDepInfo
+    public class ExtMixIFTypeDepInfo : global::Common.DR.DependencyInfo
     {
-        public ExtMixIFTypeDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public ExtMixIFTypeDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: ExternalSweepSettings (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class ExternalSweepSettings
+    public enum ExternalSweepSettings
     {
-        public static object DataKey { get; set; }
+        DataKey,
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: GsmTimeSlotLength (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class GsmTimeSlotLength
+    public enum GsmTimeSlotLength
     {
-        public static object NORMal { get; set; }
+        NORMal,
     }
 }

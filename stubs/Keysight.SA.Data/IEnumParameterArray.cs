@@ -11,5 +11,6 @@ namespace Keysight.SA.Data
     public interface IEnumParameterArray<T> : IEnumParameterArray
     {
         new T DefaultValue { get; set; }
+        new IEnumParameter<T> this[int index] { get; }
     }
 }

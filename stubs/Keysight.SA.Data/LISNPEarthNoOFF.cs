@@ -1,9 +1,9 @@
 // Stand-in for the host platform's data model: LISNPEarthNoOFF (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class LISNPEarthNoOFF
+    public enum LISNPEarthNoOFF
     {
-        public static object NoOff { get; set; }
-        public static object On { get; set; }
+        NoOff,
+        On,
     }
 }

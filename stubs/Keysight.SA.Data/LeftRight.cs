@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: LeftRight (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class LeftRight
+    public enum LeftRight
     {
-        public static global::Keysight.SA.Data.LeftRight Right { get; set; }
+        Right,
     }
 }

@@ -1,15 +1,51 @@
 // Stand-in for the host platform's data model: ListParameter (Keysight.SA.Data), a parameter whose
-// value is a list of numbers.
+// value is a list of numbers. The code also uses it as a SCPI list argument or reply: built on a
+// data element (and the SCPI parameter of one element), it stands where a ScpiParameter is taken,
+// reading into and replying from that data element.
+using System;
 using Keysight.Ccl.Api.UI;
+using Keysight.Ccl.Api.UI.Scpi;
 
 namespace Keysight.SA.Data
 {
     public class ListParameter : Parameter<ListValue>, IListParameter
     {
+        private ScpiParameter _scpi;
+
         public ListParameter() { }
         public ListParameter(IParameter elementType) { ElementType = elementType; }
+        public ListParameter(IScpiSetting dataElement) { DataElement = dataElement; }
+        public ListParameter(IScpiSetting dataElement, ScpiParameter elementParameter)
+        {
+            DataElement = dataElement;
+            InputParameter = elementParameter;
+            OutputParameter = elementParameter;
+        }
+
         public IParameter ElementType { get; set; }
         public int MaxLength { get; set; } = int.MaxValue;
         public string MaxLengthErrorMessage { get; set; }
+
+        public IScpiSetting DataElement { get; set; }
+        public bool IsOptional { get; set; }
+        public ScpiParameter InputParameter { get; set; }
+        public ScpiParameter OutputParameter { get; set; }
+        public ListResponseFormat OutputFormat { get; set; } = ListResponseFormat.Ascii;
+        public bool EnableAsciiListInput { get; set; } = true;
+        public bool EnableBlockInput { get; set; }
+        public Type BlockElementType { get; set; } = typeof(double);
+        public bool DoLittleEndian { get; set; }
+        public bool EmptyListResponseEnabled { get; set; }
+        public bool UseSadSingleDoublePatch { get; set; }
+
+        public ScpiParameter AsScpiParameter()
+        {
+            if (_scpi == null || _scpi.DataElement != DataElement) _scpi = new ScpiParameter(DataElement);
+            _scpi.IsOptional = IsOptional;
+            return _scpi;
+        }
+
+        public static implicit operator ScpiParameter(ListParameter parameter) { return parameter?.AsScpiParameter(); }
+        public static implicit operator ScpiParameter[](ListParameter parameter) { return parameter == null ? null : new[] { parameter.AsScpiParameter() }; }
     }
 }

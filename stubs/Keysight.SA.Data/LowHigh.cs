@@ -1,9 +1,9 @@
 // Stand-in for the host platform's data model: LowHigh (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class LowHigh
+    public enum LowHigh
     {
-        public static global::Keysight.SA.Data.LowHigh High { get; set; }
-        public static object Low { get; set; }
+        High,
+        Low,
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: MPAdapterAmpCorrAbortAndRestartDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class MPAdapterAmpCorrAbortAndRestartDepInfo
+    public class MPAdapterAmpCorrAbortAndRestartDepInfo : global::Common.DR.DependencyInfo
     {
         public MPAdapterAmpCorrAbortAndRestartDepInfo(global::BriroDor.Application.IMeasurement p0) { }
     }

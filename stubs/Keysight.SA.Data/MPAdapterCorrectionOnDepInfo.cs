@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: MPAdapterCorrectionOnDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class MPAdapterCorrectionOnDepInfo
+    public class MPAdapterCorrectionOnDepInfo : global::Common.DR.DependencyInfo
     {
-        public MPAdapterCorrectionOnDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public MPAdapterCorrectionOnDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
     }
 }

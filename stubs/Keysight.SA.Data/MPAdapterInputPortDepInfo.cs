@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: MPAdapterInputPortDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class MPAdapterInputPortDepInfo
+    public class MPAdapterInputPortDepInfo : global::Common.DR.DependencyInfo
     {
     }
 }

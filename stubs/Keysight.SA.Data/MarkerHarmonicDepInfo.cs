@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: MarkerHarmonicDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class MarkerHarmonicDepInfo
+    public class MarkerHarmonicDepInfo : global::Common.DR.DependencyInfo
     {
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: MixerPathDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class MixerPathDepInfo
+    public class MixerPathDepInfo : global::Common.DR.DependencyInfo
     {
-        public MixerPathDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public MixerPathDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
     }
 }

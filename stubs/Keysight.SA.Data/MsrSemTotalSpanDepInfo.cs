@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: MsrSemTotalSpanDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class MsrSemTotalSpanDepInfo
+    public class MsrSemTotalSpanDepInfo : global::Common.DR.DependencyInfo
     {
         public static string AcquisitionSpanDepInfo_BtsRefCh { get; set; }
         public static string AcquisitionSpanDepInfo_MsRefCh { get; set; }

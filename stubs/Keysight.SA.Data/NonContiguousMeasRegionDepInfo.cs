@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: NonContiguousMeasRegionDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class NonContiguousMeasRegionDepInfo
+    public class NonContiguousMeasRegionDepInfo : global::Common.DR.DependencyInfo
     {
     }
 }

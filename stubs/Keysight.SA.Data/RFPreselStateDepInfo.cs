@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: RFPreselStateDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class RFPreselStateDepInfo
+    public class RFPreselStateDepInfo : global::Common.DR.DependencyInfo
     {
     }
 }

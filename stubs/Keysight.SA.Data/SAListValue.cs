@@ -1,5 +1,6 @@
 // Stand-in for the host platform's data model: SAListValue and SAListValue<T> (Keysight.SA.Data),
-// a list value over a typed array.
+// a list value over a typed array (or a stretch of one), with an amplitude unit per element. Where a
+// double[] is taken it gives its own array when that is a whole double[], else a copy of its values.
 using Keysight.Ccl.Api.UI;
 
 namespace Keysight.SA.Data
@@ -11,28 +12,60 @@ namespace Keysight.SA.Data
         public SAListValue(System.Array items) : base(items) { _array = items; }
         public virtual int Length { get { return _array?.Length ?? 0; } }
         public object this[int index] { get { return _array.GetValue(index); } set { _array.SetValue(value, index); } }
+        public AntennaAmplitudeUnit[] AmplitudeUnit { get { return _units != null && _units.Length == Length ? _units : (_units = new AntennaAmplitudeUnit[Length]); } }
+        private AntennaAmplitudeUnit[] _units;
+
+        public virtual double[] ToDoubles()
+        {
+            var result = new double[Length];
+            for (int i = 0; i < result.Length; i++) result[i] = System.Convert.ToDouble(this[i]);
+            return result;
+        }
+
+        public static implicit operator double[](SAListValue value)
+        {
+            if (value == null) return null;
+            return value._array is double[] d && d.Length == value.Length ? d : value.ToDoubles();
+        }
     }
 
     public class SAListValue<T> : SAListValue
     {
         private readonly T[] _items;
+        private readonly int _offset;
+        private readonly int _count;
         public SAListValue() : this(new T[0]) { }
-        public SAListValue(T[] items) : base(items ?? new T[0]) { _items = items ?? new T[0]; }
-        public override int Length { get { return _items.Length; } }
-        public new T this[int index] { get { return _items[index]; } set { _items[index] = value; } }
+        public SAListValue(T[] items) : base(items ?? new T[0]) { _items = items ?? new T[0]; _count = _items.Length; }
+        public SAListValue(T[] items, int offset, int count, object p3) : this(items, offset, count, p3, null) { }
+        public SAListValue(T[] items, int offset, int count, object p3, object p4) : base(items ?? new T[0])
+        {
+            _items = items ?? new T[0];
+            _offset = System.Math.Max(0, System.Math.Min(offset, _items.Length));
+            _count = System.Math.Max(0, System.Math.Min(count, _items.Length - _offset));
+        }
+        public override int Length { get { return _count; } }
+        public new T this[int index] { get { return _items[_offset + index]; } set { _items[_offset + index] = value; } }
         public T[] RefArray { get { return _items; } }
-        public int RefArrayInnerOffset { get { return 0; } }
+        public int RefArrayInnerOffset { get { return _offset; } }
+        public override double[] ToDoubles()
+        {
+            if (_offset == 0 && _count == _items.Length && _items is double[] d) return d;
+            var result = new double[_count];
+            for (int i = 0; i < _count; i++) result[i] = System.Convert.ToDouble(_items[_offset + i]);
+            return result;
+        }
+        public static implicit operator double[](SAListValue<T> value) { return value?.ToDoubles(); }
         public string FormatString { get; set; }
 
         public string GetFormattedValue(System.Type type, int index) { return GetFormattedValue(type, index, 1.0, false); }
         public string GetFormattedValue(System.Type type, int index, double scale) { return GetFormattedValue(type, index, scale, false); }
         public string GetFormattedValue(System.Type type, int index, double scale, bool raw)
         {
-            object item = _items[index];
+            object item = _items[_offset + index];
             if (scale != 1.0 && item is System.IConvertible) item = System.Convert.ToDouble(item) * scale;
             if (type != null && item is System.IConvertible) item = System.Convert.ChangeType(item, type);
             return string.IsNullOrEmpty(FormatString) || raw ? System.Convert.ToString(item, System.Globalization.CultureInfo.InvariantCulture) : string.Format(FormatString, item);
         }
-        public T[] ToArray() { return (T[])_items.Clone(); }
+        public T[] ToArray() { var result = new T[_count]; System.Array.Copy(_items, _offset, result, 0, _count); return result; }
     }
 }

@@ -2,7 +2,7 @@
 // class of a setting. The code sets it from named members, from their combinations and from plain
 // numbers, so it is a flags value that converts from int. The members most used get bits of their
 // own; the platform's numbering is not known. The other save/recall kinds the code assigns to it
-// convert to it by number.
+// convert to it by member name where it has one, else by number.
 namespace Keysight.SA.Data
 {
     public struct SaveRecallType : System.IEquatable<SaveRecallType>
@@ -36,6 +36,64 @@ namespace Keysight.SA.Data
         public static implicit operator SaveRecallType(EnumParameterSaveRecallType value) { return (int)value; }
         public static implicit operator SaveRecallType(AppSetting.SaveRecallType value) { return (int)value; }
         public static implicit operator SaveRecallType(SettingMeta.RecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(Keysight.SA.Hooks.RegisterValueType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Application.ParameterSaveRecallTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.AppCommon.SaveRecallEntryType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.UI.States.SaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.UI.Scpi.WlanPvTSaveRecall value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Instrument.Shared.MeasSaveRecallCategory value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Legacy.RecallDataKind value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Application.MeasurementSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Application.SaveRecallObjectType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Utils.SaveRecallLevel value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Framework.MarkerControl.UI.SaveRecallDirections value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.SA.Framework.Storage.SaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Vsa.StateRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Utils.SettingDataType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.SA.Hooks.StateChangeBit value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Vsa.LTE.UI.ObjectModel.ParamSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Utils.MeasRecallRestoreBehavior value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Instrument.Shared.SaveRecallCategory value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Application.ResourceCatalog.eDeviceSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.SA.InstConfInterfaces.SaveRecallBehaviorTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Agilent.Vsa.Measurement.SaveRecallRestoreTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.StateSaveRecallTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.FactoryRegisteredSaveType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Instrument.Shared.Utils.SaveRecallAndHeaderType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Instrument.Shared.SerializationUsage value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.NativeMemory.Arrays.SaveRecallGroup value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.UI.Scpi.SaveRecallValueType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Vsa.HardwareExtensions.Interfaces.Enums.SaveRecallTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.SA.Application.SaveRecallScopeType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.UI.Scpi.SaveDataType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.UI.Scpi.PersistenceInfo value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Instrument.Shared.SaveRecallEnums value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.SA.InstInterfaces.eSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Instrument.Shared.DataRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Infrastructure.SaveableType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.FrameworkCore.Persist.SaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Agilent.TMFramework.ApplicationRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.SA.Application.StateMachines.XmlSerializationElementTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Utils.__SaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.MeasCore.LogPlot.PrivateSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.UI.Scpi.WaveSaveRecall value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.Ccl.Api.UI.Scpi.SettingAttribute.SaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Utils.ShareableType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Utils.SaveRecallTypeFlags value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Types.DataObjectInfo.eSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.PlatformDatabase.eSaveRecallTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.Application.Data.ESaveRecallSetting value) { return FromEnum(value); }
+        private static SaveRecallType FromEnum(System.Enum value)
+        {
+            int result = 0;
+            foreach (string name in value.ToString().Split(new[] { ", " }, System.StringSplitOptions.None))
+            {
+                System.Reflection.FieldInfo field = typeof(SaveRecallType).GetField(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
+                if (field == null) return System.Convert.ToInt32(value);
+                result |= ((SaveRecallType)field.GetValue(null))._value;
+            }
+            return result;
+        }
         public static explicit operator int(SaveRecallType value) { return value._value; }
         public static SaveRecallType operator |(SaveRecallType a, SaveRecallType b) { return a._value | b._value; }
         public static SaveRecallType operator &(SaveRecallType a, SaveRecallType b) { return a._value & b._value; }

@@ -1,10 +1,22 @@
-// Stand-in for the host platform's data model: StringParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: StringParameter (Keysight.SA.Data). The code also
+// uses it as a SCPI string argument: built on a data element, it stands where a ScpiParameter is
+// taken, reading into and replying from that data element.
+using Keysight.Ccl.Api.UI;
+using Keysight.Ccl.Api.UI.Scpi;
+
 namespace Keysight.SA.Data
 {
     public class StringParameter : Parameter<string>, IStringParameter
     {
+        private ScpiParameter _scpi;
+
+        public StringParameter() { }
+        public StringParameter(IScpiSetting dataElement) { DataElement = dataElement; }
+
         public int MaximumLength { get; set; } = int.MaxValue;
         public bool TrimWhitespace { get; set; }
+        public IScpiSetting DataElement { get; set; }
+        public bool IsOptional { get; set; }
 
         protected override string Coerce(string value)
         {
@@ -12,5 +24,15 @@ namespace Keysight.SA.Data
             if (value != null && value.Length > MaximumLength) value = value.Substring(0, MaximumLength);
             return value;
         }
+
+        public ScpiParameter AsScpiParameter()
+        {
+            if (_scpi == null || _scpi.DataElement != DataElement) _scpi = new ScpiParameter(DataElement);
+            _scpi.IsOptional = IsOptional;
+            return _scpi;
+        }
+
+        public static implicit operator ScpiParameter(StringParameter parameter) { return parameter?.AsScpiParameter(); }
+        public static implicit operator ScpiParameter[](StringParameter parameter) { return parameter == null ? null : new[] { parameter.AsScpiParameter() }; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: SystemIOPropertiesAbortRestartDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class SystemIOPropertiesAbortRestartDepInfo
+    public class SystemIOPropertiesAbortRestartDepInfo : global::Common.DR.DependencyInfo
     {
         public SystemIOPropertiesAbortRestartDepInfo(global::BriroDor.Application.IMeasurement p0) { }
         public event global::System.EventHandler OnAdjust;

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: SystemInputPortDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class SystemInputPortDepInfo
+    public class SystemInputPortDepInfo : global::Common.DR.DependencyInfo
     {
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: UsbExternalMixerDepInfo (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class UsbExternalMixerDepInfo
+    public class UsbExternalMixerDepInfo : global::Common.DR.DependencyInfo
     {
-        public UsbExternalMixerDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public UsbExternalMixerDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
     }
 }

@@ -1,28 +1,28 @@
 // Stand-in for the host platform's data model: WiMaxVsaOFDMADataToneModFmtWithCR (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class WiMaxVsaOFDMADataToneModFmtWithCR
+    public enum WiMaxVsaOFDMADataToneModFmtWithCR
     {
-        public static object Qam16R12 { get; set; }
-        public static object Qam16R34 { get; set; }
-        public static object Qam256R12 { get; set; }
-        public static object Qam256R23 { get; set; }
-        public static object Qam64R23 { get; set; }
-        public static object Qam64R34 { get; set; }
-        public static object Qam64R56 { get; set; }
-        public static object Qam64R78 { get; set; }
-        public static object QpskR12 { get; set; }
-        public static object QpskR34 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQam16_1_2 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQam16_3_4 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQam16_Unknown { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQam64_1_2 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQam64_2_3 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQam64_3_4 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQam64_Unknown { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQpsk1_2 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQpsk3_4 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtQpskUnknown { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR WiMaxVsaOFDMADataToneModFmtUnknown { get; set; }
+        Qam16R12,
+        Qam16R34,
+        Qam256R12,
+        Qam256R23,
+        Qam64R23,
+        Qam64R34,
+        Qam64R56,
+        Qam64R78,
+        QpskR12,
+        QpskR34,
+        WiMaxVsaOFDMADataToneModFmtQam16_1_2,
+        WiMaxVsaOFDMADataToneModFmtQam16_3_4,
+        WiMaxVsaOFDMADataToneModFmtQam16_Unknown,
+        WiMaxVsaOFDMADataToneModFmtQam64_1_2,
+        WiMaxVsaOFDMADataToneModFmtQam64_2_3,
+        WiMaxVsaOFDMADataToneModFmtQam64_3_4,
+        WiMaxVsaOFDMADataToneModFmtQam64_Unknown,
+        WiMaxVsaOFDMADataToneModFmtQpsk1_2,
+        WiMaxVsaOFDMADataToneModFmtQpsk3_4,
+        WiMaxVsaOFDMADataToneModFmtQpskUnknown,
+        WiMaxVsaOFDMADataToneModFmtUnknown,
     }
 }

@@ -1,15 +1,15 @@
 // Stand-in for the host platform's data model: WiMaxVsaOFDMAFftSize (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class WiMaxVsaOFDMAFftSize
+    public enum WiMaxVsaOFDMAFftSize
     {
-        public static object FFT1024 { get; set; }
-        public static object FFT128 { get; set; }
-        public static object FFT2048 { get; set; }
-        public static object FFT512 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMAFftSize WiMaxVsaOFDMAFftSize1024 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMAFftSize WiMaxVsaOFDMAFftSize128 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMAFftSize WiMaxVsaOFDMAFftSize2048 { get; set; }
-        public static global::Keysight.SA.Data.WiMaxVsaOFDMAFftSize WiMaxVsaOFDMAFftSize512 { get; set; }
+        FFT1024,
+        FFT128,
+        FFT2048,
+        FFT512,
+        WiMaxVsaOFDMAFftSize1024,
+        WiMaxVsaOFDMAFftSize128,
+        WiMaxVsaOFDMAFftSize2048,
+        WiMaxVsaOFDMAFftSize512,
     }
 }

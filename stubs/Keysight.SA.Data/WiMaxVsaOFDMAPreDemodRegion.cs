@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: WiMaxVsaOFDMAPreDemodRegion (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class WiMaxVsaOFDMAPreDemodRegion
+    public enum WiMaxVsaOFDMAPreDemodRegion
     {
-        public static object DataAndPilots { get; set; }
+        DataAndPilots,
     }
 }

@@ -1,9 +1,9 @@
 // Stand-in for the host platform's data model: WimaxOfdmaFrameDuration (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class WimaxOfdmaFrameDuration
+    public enum WimaxOfdmaFrameDuration
     {
-        public static object FiveMS { get; set; }
-        public static object FourMS { get; set; }
+        FiveMS,
+        FourMS,
     }
 }

@@ -1,84 +1,84 @@
 // Stand-in for the host platform's data model: WimaxOfdmaPredefBW05 (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class WimaxOfdmaPredefBW05
+    public enum WimaxOfdmaPredefBW05
     {
-        public static object BW10MHz { get; set; }
-        public static object BW10Mhz { get; set; }
-        public static object BW14MHz { get; set; }
-        public static object BW15MHz { get; set; }
-        public static object BW17_5MHz { get; set; }
-        public static object BW1_25MHz { get; set; }
-        public static object BW1_75Mhz { get; set; }
-        public static object BW20MHz { get; set; }
-        public static object BW20Mhz { get; set; }
-        public static object BW25Mhz { get; set; }
-        public static object BW28MHz { get; set; }
-        public static object BW28Mhz { get; set; }
-        public static object BW3_5MHz { get; set; }
-        public static object BW3_5Mhz { get; set; }
-        public static object BW4_38Mhz { get; set; }
-        public static object BW5MHz { get; set; }
-        public static object BW5Mhz { get; set; }
-        public static object BW5_10_1024 { get; set; }
-        public static object BW5_14_1024 { get; set; }
-        public static object BW5_15_1024 { get; set; }
-        public static object BW5_17_5_1024 { get; set; }
-        public static object BW5_1_25_128 { get; set; }
-        public static object BW5_20_2048 { get; set; }
-        public static object BW5_28_2048 { get; set; }
-        public static object BW5_3_5_512 { get; set; }
-        public static object BW5_5_512 { get; set; }
-        public static object BW5_7_1024 { get; set; }
-        public static object BW5_8_75_1024 { get; set; }
-        public static object BW7MHz { get; set; }
-        public static object BW7Mhz { get; set; }
-        public static object BW8_75MHz { get; set; }
-        public static object BW8_75Mhz { get; set; }
-        public static object BW_10MHz { get; set; }
-        public static object BW_14MHz { get; set; }
-        public static object BW_15MHz { get; set; }
-        public static object BW_17_5MHz { get; set; }
-        public static object BW_1_25MHz { get; set; }
-        public static object BW_20MHz { get; set; }
-        public static object BW_28MHz { get; set; }
-        public static object BW_3_50MHz { get; set; }
-        public static object BW_5MHz { get; set; }
-        public static object BW_7MHz { get; set; }
-        public static object BW_8_75MHz { get; set; }
-        public static object Bw10MHz { get; set; }
-        public static object Bw125MHz { get; set; }
-        public static object Bw14MHz { get; set; }
-        public static object Bw15MHz { get; set; }
-        public static object Bw17_5MHz { get; set; }
-        public static object Bw20MHz { get; set; }
-        public static object Bw28MHz { get; set; }
-        public static object Bw3_5MHz { get; set; }
-        public static object Bw5MHz { get; set; }
-        public static object Bw7MHz { get; set; }
-        public static object Bw8_75MHz { get; set; }
-        public static object Custom { get; set; }
-        public static object EightDotTwoFiveMHz03Ty2 { get; set; }
-        public static object FiveDotSixTwoFiveMHz03Ty2 { get; set; }
-        public static object FiveMHz03Ty2 { get; set; }
-        public static object NineMHz03Ty2 { get; set; }
-        public static object SevenMHz03Ty2 { get; set; }
-        public static object SixDotTwoFiveMHz03Ty2 { get; set; }
-        public static object SixMHz03Ty2 { get; set; }
-        public static object TenDotTwoFiveMHz03Ty2 { get; set; }
-        public static object TenMHz03Ty2 { get; set; }
-        public static object ThreeMHz03Ty2 { get; set; }
-        public static object TwelveDotFiveMHz03Ty2 { get; set; }
-        public static object bw10MHz { get; set; }
-        public static object bw14MHz { get; set; }
-        public static object bw15MHz { get; set; }
-        public static object bw17_5MHz { get; set; }
-        public static object bw1_25MHz { get; set; }
-        public static object bw20MHz { get; set; }
-        public static object bw28MHz { get; set; }
-        public static object bw3_5MHz { get; set; }
-        public static object bw5MHz { get; set; }
-        public static object bw7MHz { get; set; }
-        public static object bw8_75MHz { get; set; }
+        BW10MHz,
+        BW10Mhz,
+        BW14MHz,
+        BW15MHz,
+        BW17_5MHz,
+        BW1_25MHz,
+        BW1_75Mhz,
+        BW20MHz,
+        BW20Mhz,
+        BW25Mhz,
+        BW28MHz,
+        BW28Mhz,
+        BW3_5MHz,
+        BW3_5Mhz,
+        BW4_38Mhz,
+        BW5MHz,
+        BW5Mhz,
+        BW5_10_1024,
+        BW5_14_1024,
+        BW5_15_1024,
+        BW5_17_5_1024,
+        BW5_1_25_128,
+        BW5_20_2048,
+        BW5_28_2048,
+        BW5_3_5_512,
+        BW5_5_512,
+        BW5_7_1024,
+        BW5_8_75_1024,
+        BW7MHz,
+        BW7Mhz,
+        BW8_75MHz,
+        BW8_75Mhz,
+        BW_10MHz,
+        BW_14MHz,
+        BW_15MHz,
+        BW_17_5MHz,
+        BW_1_25MHz,
+        BW_20MHz,
+        BW_28MHz,
+        BW_3_50MHz,
+        BW_5MHz,
+        BW_7MHz,
+        BW_8_75MHz,
+        Bw10MHz,
+        Bw125MHz,
+        Bw14MHz,
+        Bw15MHz,
+        Bw17_5MHz,
+        Bw20MHz,
+        Bw28MHz,
+        Bw3_5MHz,
+        Bw5MHz,
+        Bw7MHz,
+        Bw8_75MHz,
+        Custom,
+        EightDotTwoFiveMHz03Ty2,
+        FiveDotSixTwoFiveMHz03Ty2,
+        FiveMHz03Ty2,
+        NineMHz03Ty2,
+        SevenMHz03Ty2,
+        SixDotTwoFiveMHz03Ty2,
+        SixMHz03Ty2,
+        TenDotTwoFiveMHz03Ty2,
+        TenMHz03Ty2,
+        ThreeMHz03Ty2,
+        TwelveDotFiveMHz03Ty2,
+        bw10MHz,
+        bw14MHz,
+        bw15MHz,
+        bw17_5MHz,
+        bw1_25MHz,
+        bw20MHz,
+        bw28MHz,
+        bw3_5MHz,
+        bw5MHz,
+        bw7MHz,
+        bw8_75MHz,
     }
 }
