@@ -12,6 +12,8 @@ namespace BriroDor.InstInterfaces
         object this[string key] { get; set; }
         ICollection Keys { get; }
         int Count { get; }
+        System.Collections.Generic.List<string> NonClippingList { get; }
+        System.Collections.Generic.IDictionary<string, string> KeyConversionTable { get; set; }
         void Add(string key, object value);
         void Remove(string key);
         void Clear();

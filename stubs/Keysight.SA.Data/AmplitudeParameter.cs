@@ -1,6 +1,7 @@
 // Stand-in for the host platform's data model: AmplitudeParameter (Keysight.SA.Data). The value is
 // kept in its internal unit; GetValue gives it in another unit through the impedance.
 using System;
+using Keysight.Ccl.Api.UI;
 
 namespace Keysight.SA.Data
 {
@@ -10,6 +11,11 @@ namespace Keysight.SA.Data
         public IImpedanceParameter Impedance { get; set; }
         public AntennaAmplitudeUnit InternalUnit { get; set; }
         public double Reference { get; set; }
+
+        protected override DoubleDataElement CreateDataElement() { return new SAAmplitudeDataElement(); }
+        protected override SANumericUIAdapter CreateUIAdapter(DoubleDataElement element) { return new SAQuantityUIAdapter(element); }
+        public new SAAmplitudeDataElement DataElement { get { return DataElementCore as SAAmplitudeDataElement; } }
+        public new SAQuantityUIAdapter FormattingUIAdapter { get { return (SAQuantityUIAdapter)base.FormattingUIAdapter; } }
 
         public void SetEnabledUnits(AntennaAmplitudeUnit[] units)
         {

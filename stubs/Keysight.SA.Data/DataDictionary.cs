@@ -1,14 +1,40 @@
 // Stand-in for the host platform's data model: DataDictionary (Keysight.SA.Data). Stores what it
 // is given under a name; a lookup of a name it does not hold (or of another type) gives null.
-// A dictionary added to another gets it as its parent.
+// A dictionary added to another gets it as its parent. A recall renames the keys its key conversion
+// table lists. The static names are those of dependency infos that rules name as superiors.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using BriroDor.InstInterfaces;
 
 namespace Keysight.SA.Data
 {
-    public class DataDictionary : IDataDictionary
+    public class DataDictionary : IDataDictionary, BriroDor.Serialize.ISaveRecallable
     {
+        public const string CarrierAllocation = "CarrierAllocation";
+        public const string ChanRbwFilterTypeDepInfoBTS = "ChanRbwFilterTypeDepInfoBTS";
+        public const string ChanRbwFilterTypeDepInfoMS = "ChanRbwFilterTypeDepInfoMS";
+        public const string InnerOffsetStateDepInfo_BTS = "InnerOffsetStateDepInfo_BTS";
+        public const string InnerOffsetStateDepInfo_MS = "InnerOffsetStateDepInfo_MS";
+        public const string NonContiguousMeasRegionDepInfo = "NonContiguousMeasRegionDepInfo";
+        public const string OffsetStateDepInfo_BTS = "OffsetStateDepInfo_BTS";
+        public const string OffsetStateDepInfo_MS = "OffsetStateDepInfo_MS";
+
+        public List<string> NonClippingList { get; } = new List<string>();
+        public IDictionary<string, string> KeyConversionTable { get; set; }
+
+        public static Hashtable DoGetDataCollection(IDataDictionary data) { return data?.GetDataCollection(null); }
+        public static void DoSetDataCollection(IDataDictionary data, Hashtable collection, bool p2) { data?.SetDataCollection(collection); }
+
+        public static Hashtable GetDataCollectionWithNoConversion(IDataDictionary data, string[] keys, object policy)
+        {
+            Hashtable all = data?.GetDataCollection(policy) ?? new Hashtable();
+            if (keys == null) return all;
+            var result = new Hashtable();
+            foreach (string k in keys) if (all.ContainsKey(k)) result[k] = all[k];
+            return result;
+        }
+
         private readonly Hashtable _items = new Hashtable();
 
         public DataDictionary() { }
@@ -92,7 +118,9 @@ namespace Keysight.SA.Data
         {
             foreach (DictionaryEntry e in collection)
             {
-                object target = this[(string)e.Key];
+                string key = (string)e.Key, renamed;
+                if (KeyConversionTable != null && KeyConversionTable.TryGetValue(key, out renamed)) key = renamed;
+                object target = this[key];
                 if (target is IDataObject d) d.Value = e.Value;
                 else if (target is DataDictionary child && e.Value is Hashtable h) child.SetDataCollection(h);
             }

@@ -13,7 +13,7 @@ namespace Keysight.SA.Data
         private string _displayName;
         public string DisplayName { get { return DisplayNameGetMethod != null ? DisplayNameGetMethod() : _displayName; } set { _displayName = value; } }
         public SaveRecallType SaveRecallType { get; set; }
-        public string FormatString { get; set; }
+        public virtual string FormatString { get; set; }
         public IFormatProvider FormatProvider { get; set; }
         public bool AllowReentrantCalls { get; set; }
         public bool DefaultEnableState { get; set; } = true;
@@ -26,13 +26,23 @@ namespace Keysight.SA.Data
             get { return _enabled; }
             set { if (_enabled == value) return; _enabled = value; EnabledChanged?.Invoke(this, EventArgs.Empty); }
         }
-        public object Value { get { return GetValueObject(); } set { SetValueObject(value); } }
+        public object Value { get { return ValueAsObject; } set { ValueAsObject = value; } }
+        protected virtual object ValueAsObject { get { return GetValueObject(); } set { SetValueObject(value); } }
+        protected bool DataEventInProgress { get; private set; }
         public object DefaultValue { get { return GetDefaultObject(); } set { SetDefaultObject(value); } }
         public event EventHandler ValueChanged;
         public event EventHandler AfterValueChanged;
         public event EventHandler DataTouched;
         public event EventHandler EnabledChanged;
         public event EventHandler DefaultValueChanged;
+        public event EventHandler FormattedValueChanged;
+        public Keysight.Ccl.Api.ScpiStatusNumber DisabledErrorNumber { get; set; }
+        public int IntegerValue { get { return Convert.ToInt32(Value); } }
+
+        public enum PersistType
+        {
+            StateFile,
+        }
 
         protected abstract object GetValueObject();
         protected abstract void SetValueObject(object value);
@@ -47,10 +57,17 @@ namespace Keysight.SA.Data
 
         protected void OnTouched(bool changed)
         {
-            DataTouched?.Invoke(this, EventArgs.Empty);
-            if (!changed) return;
-            ValueChanged?.Invoke(this, EventArgs.Empty);
-            AfterValueChanged?.Invoke(this, EventArgs.Empty);
+            bool outer = !DataEventInProgress;
+            DataEventInProgress = true;
+            try
+            {
+                DataTouched?.Invoke(this, EventArgs.Empty);
+                if (!changed) return;
+                ValueChanged?.Invoke(this, EventArgs.Empty);
+                AfterValueChanged?.Invoke(this, EventArgs.Empty);
+                FormattedValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+            finally { if (outer) DataEventInProgress = false; }
         }
 
         protected void RaiseValueChanged(object sender)

@@ -1,15 +1,43 @@
 // Stand-in for the host platform's data model: DoubleParameter (Keysight.SA.Data). NaN is kept
-// as given when NanAllowed; other values are held inside the range.
+// as given when NanAllowed; other values are held inside the range. Its data element (made on first
+// use from the parameter's settings) and its formatting adapter are of the kind that suits the
+// parameter: a unit quantity for amplitudes, frequencies and times.
 using Keysight.Ccl.Api.UI;
 
 namespace Keysight.SA.Data
 {
-    public class DoubleParameter : NumericParameter<double>, IDoubleParameter
+    public class DoubleParameter : NumericParameter<double>, IDoubleParameter, BriroDor.Types.IFormatAdapter<SANumericUIAdapter>
     {
+        private DoubleDataElement _dataElement;
+        private SANumericUIAdapter _adapter;
+
         public DoubleParameter() : base(double.MinValue, double.MaxValue) { }
-        public bool NanAllowed { get; set; }
-        public Accuracy Accuracy { get; set; }
+        public virtual bool NanAllowed { get; set; }
+        public virtual Accuracy Accuracy { get; set; }
         public Precision Precision { get; set; }
+
+        protected virtual DoubleDataElement CreateDataElement() { return new SADoubleDataElement(); }
+        protected virtual SANumericUIAdapter CreateUIAdapter(DoubleDataElement element) { return new SANumericUIAdapter(element); }
+
+        protected DoubleDataElement DataElementCore
+        {
+            get
+            {
+                if (_dataElement != null) return _dataElement;
+                var e = CreateDataElement();
+                e.MinValue = MinValue; e.MaxValue = MaxValue; e.NanAllowed = NanAllowed; e.Accuracy = Accuracy;
+                e.FactoryDefaultValue = DefaultValue;
+                e.Value = Value;
+                return _dataElement = e;
+            }
+        }
+
+        public SADoubleDataElement DataElement { get { return DataElementCore as SADoubleDataElement; } }
+
+        public SANumericUIAdapter FormattingUIAdapter
+        {
+            get { return _adapter ?? (_adapter = CreateUIAdapter(DataElementCore)); }
+        }
 
         protected override double Coerce(double value)
         {

@@ -7,6 +7,8 @@ namespace Keysight.SA.Data
     {
         string DisplayName { get; set; }
         object Value { get; set; }
+        int IntegerValue { get; }
+        Keysight.Ccl.Api.ScpiStatusNumber DisabledErrorNumber { get; set; }
         object DefaultValue { get; set; }
         object PreviousValue { get; }
         string FormatString { get; set; }

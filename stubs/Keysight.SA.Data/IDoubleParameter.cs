@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IDoubleParameter : IFloatingPointParameter<double>
     {
+        SANumericUIAdapter FormattingUIAdapter { get; }
     }
 }

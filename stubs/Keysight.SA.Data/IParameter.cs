@@ -4,6 +4,7 @@ namespace Keysight.SA.Data
     public interface IParameter : IScpiFactoryObject
     {
         string FormattedValue { get; set; }
+        ParameterArray ParameterArray { get; }
         bool SetIfNeeded(object value);
         TValue GetValue<TValue>();
     }

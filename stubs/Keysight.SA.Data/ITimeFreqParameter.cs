@@ -7,6 +7,7 @@ namespace Keysight.SA.Data
     public interface ITimeFreqParameter : IDoubleParameter
     {
         TimeFrequencyUnit InternalUnit { get; set; }
+        event System.EventHandler FormattedValueChanged;
         Accuracy TimeAccuracy { get; set; }
         Accuracy FrequencyAccuracy { get; set; }
         Precision FrequencyPrecision { get; set; }

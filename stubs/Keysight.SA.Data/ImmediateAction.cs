@@ -15,6 +15,7 @@ namespace Keysight.SA.Data
         public ScpiParameter[] ScpiParameters { get; set; }
         public string FormattedValue { get; set; }
         public bool SetIfNeeded(object value) { return false; }
+        public ParameterArray ParameterArray { get { return null; } }
         public TValue GetValue<TValue>() { return Parameter.ConvertTo<TValue>(Value); }
 
         public object Execute(params object[] args)

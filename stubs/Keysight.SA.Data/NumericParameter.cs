@@ -14,7 +14,7 @@ namespace Keysight.SA.Data
         public T MaxValue { get { return _max; } set { if (_max.CompareTo(value) == 0) return; _max = value; MaxValueChanged?.Invoke(this, EventArgs.Empty); } }
         public event EventHandler MinValueChanged;
         public event EventHandler MaxValueChanged;
-        public string FormattedValueSuffix { get; set; }
+        public virtual string FormattedValueSuffix { get; set; }
         public IStepProvider StepProvider { get; set; }
         public IStepProvider RpgProvider { get; set; }
         public INumericQuantizationProvider EntryQuantizer { get; set; }
@@ -30,6 +30,17 @@ namespace Keysight.SA.Data
             if (min.CompareTo(max) > 0) { T t = min; min = max; max = t; }
             SetMinMax(min, max);
             Value = Coerce(Value);
+        }
+
+        public virtual void Step(int count)
+        {
+            double v = Convert.ToDouble(Value);
+            for (int i = 0; i < Math.Abs(count); i++)
+            {
+                double step = StepProvider != null ? StepProvider.NextStepValue(v) - v : 1.0;
+                v = count > 0 ? v + step : v - step;
+            }
+            Value = (T)Convert.ChangeType(v, typeof(T));
         }
 
         public bool IsValid(T value) { return value.CompareTo(_min) >= 0 && value.CompareTo(_max) <= 0; }

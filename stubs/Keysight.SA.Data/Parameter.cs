@@ -29,6 +29,8 @@ namespace Keysight.SA.Data
             return true;
         }
 
+        public ParameterArray ParameterArray { get; internal set; }
+
         public TValue GetValue<TValue>() { return ConvertTo<TValue>(Value); }
 
         public virtual Parameter Clone() { return (Parameter)MemberwiseClone(); }

@@ -28,6 +28,7 @@ namespace Keysight.SA.Data
                 {
                     var e = ElementType is Parameter p ? p.Clone() : CreateElement();
                     e.ValueChanged += Element_ValueChanged;
+                    if (e is Parameter owned) owned.ParameterArray = this;
                     _items.Add(e);
                 }
             }

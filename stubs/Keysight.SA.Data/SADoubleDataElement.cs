@@ -1,16 +1,8 @@
-// Stand-in for the host platform's data model: SADoubleDataElement (Keysight.SA.Data).
+// Stand-in for the host platform's data model: SADoubleDataElement (Keysight.SA.Data), the data
+// element of a double parameter.
 namespace Keysight.SA.Data
 {
-    public class SADoubleDataElement
+    public class SADoubleDataElement : Keysight.Ccl.Api.UI.DoubleDataElement
     {
-        public object Accuracy { get; set; }
-        public object EntryQuantizer { get; set; }
-        public object FactoryDefaultValue { get; set; }
-        public object MaxValue { get; set; }
-        public object MaxValueDataElement { get; set; }
-        public object MinValue { get; set; }
-        public object MinValueDataElement { get; set; }
-        public object NanAllowed { get; set; }
-        public object StepProvider { get; set; }
     }
 }

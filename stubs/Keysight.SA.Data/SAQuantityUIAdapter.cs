@@ -1,16 +1,25 @@
-// Stand-in for the host platform's data model: SAQuantityUIAdapter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: SAQuantityUIAdapter (Keysight.SA.Data), the text of
+// a quantity with a unit (amplitude, frequency, time): the number, then its unit unless that is
+// suppressed.
+using Keysight.Ccl.Api.UI;
+
 namespace Keysight.SA.Data
 {
-    public class SAQuantityUIAdapter
+    public class SAQuantityUIAdapter : SANumericUIAdapter
     {
-        public SAQuantityUIAdapter(object p0) { }
-        public global::Keysight.Ccl.Api.UI.SAAmplitudeDataElement DataElement { get; set; }
-        public object ExternalUnitDataElement { get; set; }
-        public object Format { get; set; }
-        public string FormattedValue { get; set; }
-        public object SuffixText { get; set; }
+        public SAQuantityUIAdapter(object dataElement) : base(dataElement as DoubleDataElement) { }
+        public SAEnumDataElement ExternalUnitDataElement { get; set; }
         public bool SuppressUnitDisplay { get; set; }
-        public object Unit { get; set; }
+        public string Unit { get; set; }
         public object UnitDataElement { get; set; }
+
+        public override string FormattedValue
+        {
+            get
+            {
+                string text = base.FormattedValue;
+                return SuppressUnitDisplay || string.IsNullOrEmpty(Unit) ? text : text + " " + Unit;
+            }
+        }
     }
 }

@@ -11,31 +11,32 @@ namespace Keysight.SA.Data
         private SaveRecallType(int value) { _value = value; }
 
         public static implicit operator SaveRecallType(int value) { return new SaveRecallType(value); }
-        public static implicit operator SaveRecallType(SettingSaveRecallType value) { return (int)value; }
-        public static implicit operator SaveRecallType(StateSaveRecallType value) { return (int)value; }
-        public static implicit operator SaveRecallType(DataObjectSaveRecallType value) { return (int)value; }
-        public static implicit operator SaveRecallType(Keysight.SA.Data.Persistence.ParameterSaveRecallMode value) { return (int)value; }
-        public static implicit operator SaveRecallType(SaveRecallKind value) { return (int)value; }
-        public static implicit operator SaveRecallType(SaveRecallEnum value) { return (int)value; }
-        public static implicit operator SaveRecallType(SettingSaveRecallTypes value) { return (int)value; }
-        public static implicit operator SaveRecallType(SaveRecallTypeEnum value) { return (int)value; }
-        public static implicit operator SaveRecallType(SaveRecallFlags value) { return (int)value; }
-        public static implicit operator SaveRecallType(RecallOptions value) { return (int)value; }
-        public static implicit operator SaveRecallType(DataModificationType value) { return (int)value; }
-        public static implicit operator SaveRecallType(SettingType value) { return (int)value; }
-        public static implicit operator SaveRecallType(ParameterSaveRecallType value) { return (int)value; }
-        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.SaveRecallState value) { return (int)value; }
-        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.ConfigurationSaveRecallType value) { return (int)value; }
-        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.SaveTypes value) { return (int)value; }
-        public static implicit operator SaveRecallType(reSaveRecallType value) { return (int)value; }
-        public static implicit operator SaveRecallType(SettingFlags value) { return (int)value; }
-        public static implicit operator SaveRecallType(RPGParameterType value) { return (int)value; }
-        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.MeasResultsRecallTypes value) { return (int)value; }
-        public static implicit operator SaveRecallType(StateType value) { return (int)value; }
-        public static implicit operator SaveRecallType(AppState value) { return (int)value; }
-        public static implicit operator SaveRecallType(EnumParameterSaveRecallType value) { return (int)value; }
-        public static implicit operator SaveRecallType(AppSetting.SaveRecallType value) { return (int)value; }
-        public static implicit operator SaveRecallType(SettingMeta.RecallType value) { return (int)value; }
+        public static implicit operator SaveRecallType(SettingSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(StateSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(DataObjectSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(Keysight.SA.Data.Persistence.ParameterSaveRecallMode value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(SaveRecallKind value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(SaveRecallEnum value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(SettingSaveRecallTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(SaveRecallTypeEnum value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(SaveRecallFlags value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(RecallOptions value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(DataModificationType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(SettingType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(ParameterSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.SaveRecallState value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.ConfigurationSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.SaveTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(reSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(SettingFlags value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(RPGParameterType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(BriroDor.InstInterfaces.MeasResultsRecallTypes value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(StateType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(AppState value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(EnumParameterSaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(AppSetting.SaveRecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(DataObject.PersistType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(SettingMeta.RecallType value) { return FromEnum(value); }
         public static implicit operator SaveRecallType(Keysight.SA.Hooks.RegisterValueType value) { return FromEnum(value); }
         public static implicit operator SaveRecallType(BriroDor.Application.ParameterSaveRecallTypes value) { return FromEnum(value); }
         public static implicit operator SaveRecallType(BriroDor.AppCommon.SaveRecallEntryType value) { return FromEnum(value); }
@@ -369,5 +370,14 @@ namespace Keysight.SA.Data
         public static readonly SaveRecallType Trigger = 259;
         public static readonly SaveRecallType UserPreference = 260;
         public static readonly SaveRecallType Utility = 261;
+        public static readonly SaveRecallType DevicePropertyNoRecall = 262;
+        public static readonly SaveRecallType AllExceptCal = 263;
+        public static readonly SaveRecallType MeasurementSpecific = 264;
+        public static readonly SaveRecallType ExpandAll = 265;
+        public static readonly SaveRecallType CClParam = 266;
+        public static readonly SaveRecallType User = 267;
+        public static readonly SaveRecallType SequenceOnly = 268;
+        public static readonly SaveRecallType Current = 269;
+        public static readonly SaveRecallType CheckWithinRange = 270;
     }
 }

@@ -1,9 +1,12 @@
-// Stand-in for the host platform's data model: StateChange (Keysight.SA.Data).
+// Stand-in for the host platform's data model: StateChange (Keysight.SA.Data), save/recall classes
+// named after the state changes a setting follows.
 namespace Keysight.SA.Data
 {
-    public class StateChange
+    public static class StateChange
     {
-        public static global::Keysight.SA.Data.SaveRecallType AllLocalModes { get; set; }
-        public static global::Keysight.SA.Data.SaveRecallType None { get; set; }
+        public static readonly SaveRecallType None = SaveRecallType.None;
+        public static readonly SaveRecallType AllLocalModes = 300;
+        public static readonly SaveRecallType NoMatter = 301;
+        public static readonly SaveRecallType NormalRecall = 302;
     }
 }
