@@ -1,11 +1,9 @@
-// Stand-in for the host platform's data model: IValidUiDataProvider (BriroDor.InstInterfaces).
+// Stand-in for the host platform's data model: IValidUiDataProvider (BriroDor.InstInterfaces), a UI
+// data provider that also says whether its data is valid.
 namespace BriroDor.InstInterfaces
 {
-    public interface IValidUiDataProvider<T>
+    public interface IValidUiDataProvider<T> : IUiDataProvider<T>
     {
-        void Attach(object p0, object p1);
-        void Detach(object p0);
-        object Data { get; set; }
-        bool IsValid { get; set; }
+        bool IsValid { get; }
     }
 }

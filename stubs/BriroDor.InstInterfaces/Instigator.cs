@@ -1,8 +1,10 @@
-// Stand-in for the host platform's data model: Instigator (BriroDor.InstInterfaces).
+// Stand-in for the host platform's data model: Instigator (BriroDor.InstInterfaces), a dependency
+// rule that can start a resolution: the rules on data objects and on parameter arrays.
 namespace BriroDor.InstInterfaces
 {
-    public class Instigator
+    public abstract class Instigator : global::Common.DR.DependencyInfo
     {
-        public static object Name { get; set; }
+        protected Instigator() { }
+        protected Instigator(System.Collections.IEnumerable superiors, string name) : base(superiors, name) { }
     }
 }

@@ -6,7 +6,7 @@ using Keysight.SA.Data;
 
 namespace Common.DR
 {
-    public class DataObjDepInfo : DependencyInfo
+    public class DataObjDepInfo : BriroDor.InstInterfaces.Instigator
     {
         public DataObjDepInfo(object externalObj) : this(externalObj, (IDataDictionary)null, null, null) { }
         public DataObjDepInfo(object externalObj, IDataDictionary data) : this(externalObj, data, null, null) { }

@@ -6,7 +6,7 @@ using Keysight.SA.Data;
 
 namespace Common.DR
 {
-    public class ParameterArrayDepInfo : DependencyInfo
+    public class ParameterArrayDepInfo : BriroDor.InstInterfaces.Instigator
     {
         protected new IParameterArray _externalObj;
 

@@ -3,6 +3,8 @@ namespace Keysight.SA.Data
 {
     public class FrequencyParameterArray : ParameterArray<IFrequencyParameter, double>, IFrequencyParameterArray
     {
+        IDoubleParameter IDoubleParameterArray.this[int index] { get { return this[index]; } }
+        IDoubleParameter IDoubleParameterArray.ElementType { get { return ElementType; } set { ElementType = (IFrequencyParameter)value; } }
         protected override IParameter CreateElement() { return new FrequencyParameter(); }
     }
 }

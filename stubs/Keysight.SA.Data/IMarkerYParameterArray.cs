@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IMarkerYParameterArray (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IMarkerYParameterArray : IParameterArray<double>, INumericParameterArray
+    public interface IMarkerYParameterArray : IDoubleParameterArray
     {
         new IMarkerYParameter this[int index] { get; }
         new IMarkerYParameter ElementType { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IQAcqConfig (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class IQAcqConfig
+    public class IQAcqConfig : AcqConfigBase
     {
         public double AcquisitionTime { get; set; }
         public object AdcDither { get; set; }

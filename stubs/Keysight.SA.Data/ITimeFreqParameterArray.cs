@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: ITimeFreqParameterArray (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface ITimeFreqParameterArray : IParameterArray<double>, INumericParameterArray
+    public interface ITimeFreqParameterArray : IDoubleParameterArray
     {
         new ITimeFreqParameter this[int index] { get; }
         new ITimeFreqParameter ElementType { get; set; }

@@ -3,6 +3,8 @@ namespace Keysight.SA.Data
 {
     public class MarkerYParameterArray : ParameterArray<IMarkerYParameter, double>, IMarkerYParameterArray
     {
+        IDoubleParameter IDoubleParameterArray.this[int index] { get { return this[index]; } }
+        IDoubleParameter IDoubleParameterArray.ElementType { get { return ElementType; } set { ElementType = (IMarkerYParameter)value; } }
         protected override IParameter CreateElement() { return new MarkerYParameterArray.Element(); }
 
         public class Element : AmplitudeParameter, IMarkerYParameter

@@ -3,6 +3,8 @@ namespace Keysight.SA.Data
 {
     public class RelativeAmplitudeParameterArray : ParameterArray<IRelativeAmplitudeParameter, double>, IRelativeAmplitudeParameterArray
     {
+        IDoubleParameter IDoubleParameterArray.this[int index] { get { return this[index]; } }
+        IDoubleParameter IDoubleParameterArray.ElementType { get { return ElementType; } set { ElementType = (IRelativeAmplitudeParameter)value; } }
         protected override IParameter CreateElement() { return new RelativeAmplitudeParameter(); }
     }
 }

@@ -3,6 +3,8 @@ namespace Keysight.SA.Data
 {
     public class TimeFreqParameterArray : ParameterArray<ITimeFreqParameter, double>, ITimeFreqParameterArray
     {
+        IDoubleParameter IDoubleParameterArray.this[int index] { get { return this[index]; } }
+        IDoubleParameter IDoubleParameterArray.ElementType { get { return ElementType; } set { ElementType = (ITimeFreqParameter)value; } }
         protected override IParameter CreateElement() { return new TimeFreqParameter(); }
 
     }

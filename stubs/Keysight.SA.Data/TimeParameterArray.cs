@@ -3,6 +3,8 @@ namespace Keysight.SA.Data
 {
     public class TimeParameterArray : ParameterArray<ITimeParameter, double>, ITimeParameterArray
     {
+        IDoubleParameter IDoubleParameterArray.this[int index] { get { return this[index]; } }
+        IDoubleParameter IDoubleParameterArray.ElementType { get { return ElementType; } set { ElementType = (ITimeParameter)value; } }
         protected override IParameter CreateElement() { return new TimeParameter(); }
     }
 }
