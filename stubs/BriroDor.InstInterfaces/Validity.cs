@@ -1,11 +1,11 @@
 // Stand-in for the host platform's data model: Validity (BriroDor.InstInterfaces).
 namespace BriroDor.InstInterfaces
 {
-    public enum Validity
+    public class Validity
     {
-        FilterNotApplied,
-        InsufficientData,
-        NoMod,
-        Truncated,
+        public static object FilterNotApplied { get; set; }
+        public static object InsufficientData { get; set; }
+        public static object NoMod { get; set; }
+        public static object Truncated { get; set; }
     }
 }

@@ -24,14 +24,14 @@ namespace Keysight.SA.Data
         public IDictionary<string, string> KeyConversionTable { get; set; }
 
         public static Hashtable DoGetDataCollection(IDataDictionary data) { return data?.GetDataCollection(null); }
-        public static void DoSetDataCollection(IDataDictionary data, Hashtable collection, bool p2) { data?.SetDataCollection(collection); }
+        public static void DoSetDataCollection(IDataDictionary data, Hashtable collection, bool p2 = false) { data?.SetDataCollection(collection); }
 
-        public static Hashtable GetDataCollectionWithNoConversion(IDataDictionary data, string[] keys, object policy)
+        public static Hashtable GetDataCollectionWithNoConversion(IDataDictionary data, IEnumerable keys, object policy)
         {
             Hashtable all = data?.GetDataCollection(policy) ?? new Hashtable();
             if (keys == null) return all;
             var result = new Hashtable();
-            foreach (string k in keys) if (all.ContainsKey(k)) result[k] = all[k];
+            foreach (object k in keys) if (k != null && all.ContainsKey(k)) result[k] = all[k];
             return result;
         }
 

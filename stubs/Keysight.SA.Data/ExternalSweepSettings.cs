@@ -1,8 +1,12 @@
-// Stand-in for the host platform's data model: ExternalSweepSettings (Keysight.SA.Data).
+// Stand-in for the host platform's data model: ExternalSweepSettings (Keysight.SA.Data), the names
+// under which the external sweep settings are kept in a data dictionary.
 namespace Keysight.SA.Data
 {
-    public enum ExternalSweepSettings
+    public static class ExternalSweepSettings
     {
-        DataKey,
+        public static class DataKey
+        {
+            public const string GateState = "GateState";
+        }
     }
 }

@@ -5,6 +5,9 @@ namespace Keysight.SA.Data
     {
         string FormattedValue { get; set; }
         ParameterArray ParameterArray { get; }
+        double MinValue { get; set; }
+        double MaxValue { get; set; }
+        string FormattedValueSuffix { get; set; }
         bool SetIfNeeded(object value);
         TValue GetValue<TValue>();
     }

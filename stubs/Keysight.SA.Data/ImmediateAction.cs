@@ -16,6 +16,9 @@ namespace Keysight.SA.Data
         public string FormattedValue { get; set; }
         public bool SetIfNeeded(object value) { return false; }
         public ParameterArray ParameterArray { get { return null; } }
+        double IParameter.MinValue { get { return double.NaN; } set { } }
+        double IParameter.MaxValue { get { return double.NaN; } set { } }
+        string IParameter.FormattedValueSuffix { get; set; }
         public TValue GetValue<TValue>() { return Parameter.ConvertTo<TValue>(Value); }
 
         public object Execute(params object[] args)

@@ -14,10 +14,10 @@ namespace Keysight.SA.Data
 
         public ListParameter() { }
         public ListParameter(IParameter elementType) { ElementType = elementType; }
-        public ListParameter(IScpiSetting dataElement) { DataElement = dataElement; }
+        public ListParameter(IScpiSetting dataElement) { _element = dataElement; }
         public ListParameter(IScpiSetting dataElement, ScpiParameter elementParameter)
         {
-            DataElement = dataElement;
+            _element = dataElement;
             InputParameter = elementParameter;
             OutputParameter = elementParameter;
         }
@@ -26,7 +26,8 @@ namespace Keysight.SA.Data
         public int MaxLength { get; set; } = int.MaxValue;
         public string MaxLengthErrorMessage { get; set; }
 
-        public IScpiSetting DataElement { get; set; }
+        private IScpiSetting _element;
+        public ListDataElement DataElement { get { return _element as ListDataElement; } set { _element = value; } }
         public bool IsOptional { get; set; }
         public ScpiParameter InputParameter { get; set; }
         public ScpiParameter OutputParameter { get; set; }
@@ -40,7 +41,7 @@ namespace Keysight.SA.Data
 
         public ScpiParameter AsScpiParameter()
         {
-            if (_scpi == null || _scpi.DataElement != DataElement) _scpi = new ScpiParameter(DataElement);
+            if (_scpi == null || _scpi.DataElement != _element) _scpi = new ScpiParameter(_element);
             _scpi.IsOptional = IsOptional;
             return _scpi;
         }

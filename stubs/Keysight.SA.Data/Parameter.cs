@@ -31,6 +31,16 @@ namespace Keysight.SA.Data
 
         public ParameterArray ParameterArray { get; internal set; }
 
+        // A parameter without a range answers NaN for its limits and ignores new ones.
+        private string _suffix;
+        double IParameter.MinValue { get { return (this as INumericParameter)?.MinValue ?? double.NaN; } set { if (this is INumericParameter n) n.MinValue = value; } }
+        double IParameter.MaxValue { get { return (this as INumericParameter)?.MaxValue ?? double.NaN; } set { if (this is INumericParameter n) n.MaxValue = value; } }
+        string IParameter.FormattedValueSuffix
+        {
+            get { return this is INumericParameter n ? n.FormattedValueSuffix : _suffix; }
+            set { if (this is INumericParameter n) n.FormattedValueSuffix = value; else _suffix = value; }
+        }
+
         public TValue GetValue<TValue>() { return ConvertTo<TValue>(Value); }
 
         public virtual Parameter Clone() { return (Parameter)MemberwiseClone(); }

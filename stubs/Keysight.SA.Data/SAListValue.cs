@@ -1,6 +1,5 @@
 // Stand-in for the host platform's data model: SAListValue and SAListValue<T> (Keysight.SA.Data),
-// a list value over a typed array (or a stretch of one), with an amplitude unit per element. Where a
-// double[] is taken it gives its own array when that is a whole double[], else a copy of its values.
+// a list value over a typed array (or a stretch of one), with an amplitude unit per element.
 using Keysight.Ccl.Api.UI;
 
 namespace Keysight.SA.Data
@@ -14,19 +13,6 @@ namespace Keysight.SA.Data
         public object this[int index] { get { return _array.GetValue(index); } set { _array.SetValue(value, index); } }
         public AntennaAmplitudeUnit[] AmplitudeUnit { get { return _units != null && _units.Length == Length ? _units : (_units = new AntennaAmplitudeUnit[Length]); } }
         private AntennaAmplitudeUnit[] _units;
-
-        public virtual double[] ToDoubles()
-        {
-            var result = new double[Length];
-            for (int i = 0; i < result.Length; i++) result[i] = System.Convert.ToDouble(this[i]);
-            return result;
-        }
-
-        public static implicit operator double[](SAListValue value)
-        {
-            if (value == null) return null;
-            return value._array is double[] d && d.Length == value.Length ? d : value.ToDoubles();
-        }
     }
 
     public class SAListValue<T> : SAListValue
@@ -47,14 +33,6 @@ namespace Keysight.SA.Data
         public new T this[int index] { get { return _items[_offset + index]; } set { _items[_offset + index] = value; } }
         public T[] RefArray { get { return _items; } }
         public int RefArrayInnerOffset { get { return _offset; } }
-        public override double[] ToDoubles()
-        {
-            if (_offset == 0 && _count == _items.Length && _items is double[] d) return d;
-            var result = new double[_count];
-            for (int i = 0; i < _count; i++) result[i] = System.Convert.ToDouble(_items[_offset + i]);
-            return result;
-        }
-        public static implicit operator double[](SAListValue<T> value) { return value?.ToDoubles(); }
         public string FormatString { get; set; }
 
         public string GetFormattedValue(System.Type type, int index) { return GetFormattedValue(type, index, 1.0, false); }

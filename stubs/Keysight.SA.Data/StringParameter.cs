@@ -11,11 +11,12 @@ namespace Keysight.SA.Data
         private ScpiParameter _scpi;
 
         public StringParameter() { }
-        public StringParameter(IScpiSetting dataElement) { DataElement = dataElement; }
+        public StringParameter(IScpiSetting dataElement) { _element = dataElement; }
 
         public int MaximumLength { get; set; } = int.MaxValue;
         public bool TrimWhitespace { get; set; }
-        public IScpiSetting DataElement { get; set; }
+        private IScpiSetting _element;
+        public StringDataElement DataElement { get { return _element as StringDataElement; } set { _element = value; } }
         public bool IsOptional { get; set; }
 
         protected override string Coerce(string value)
@@ -27,7 +28,7 @@ namespace Keysight.SA.Data
 
         public ScpiParameter AsScpiParameter()
         {
-            if (_scpi == null || _scpi.DataElement != DataElement) _scpi = new ScpiParameter(DataElement);
+            if (_scpi == null || _scpi.DataElement != _element) _scpi = new ScpiParameter(_element);
             _scpi.IsOptional = IsOptional;
             return _scpi;
         }
