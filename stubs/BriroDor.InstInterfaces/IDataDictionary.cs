@@ -18,6 +18,7 @@ namespace BriroDor.InstInterfaces
         void Remove(string key);
         void Clear();
         bool Contains(string key);
+        bool ContainsKey(string key);
         object SafeGet(string key);
         T SafeGet<T>(string key);
         T SafeGetIfExists<T>(string key);

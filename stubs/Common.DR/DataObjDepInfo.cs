@@ -8,6 +8,7 @@ namespace Common.DR
 {
     public class DataObjDepInfo : BriroDor.InstInterfaces.Instigator
     {
+        public DataObjDepInfo() : this((object)null) { }
         public DataObjDepInfo(object externalObj) : this(externalObj, (IDataDictionary)null, null, null) { }
         public DataObjDepInfo(object externalObj, IDataDictionary data) : this(externalObj, data, null, null) { }
         public DataObjDepInfo(object externalObj, IDataDictionary data, IEnumerable superiors) : this(externalObj, data, superiors, null) { }

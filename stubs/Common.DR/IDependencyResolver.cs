@@ -8,6 +8,7 @@ namespace Common.DR
         BriroDor.Types.DependencyResolveType ResolveType { get; }
         void Add(DependencyInfo info);
         void DeferResolve();
+        DependencyInfo GetDependencyInfo(string name);
         void Resolve();
     }
 }

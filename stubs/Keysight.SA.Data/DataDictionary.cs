@@ -63,6 +63,7 @@ namespace Keysight.SA.Data
         public void Remove(string key) { _items.Remove(key); }
         public void Clear() { _items.Clear(); }
         public bool Contains(string key) { return key != null && _items.ContainsKey(key); }
+        public bool ContainsKey(string key) { return Contains(key); }
         public object SafeGet(string key) { return this[key]; }
         public T SafeGet<T>(string key) { return this[key] is T t ? t : default(T); }
         public T SafeGetIfExists<T>(string key) { return SafeGet<T>(key); }

@@ -14,6 +14,9 @@ namespace Keysight.SA.Data
             base.ElementType = element;
         }
 
+        public EnumParameterArray(System.Type enumType, EnumDisplayNameDelegate displayNames, bool wrapAround)
+            : this(new EnumMemberInfoHashtable(enumType, displayNames), wrapAround) { }
+
         public virtual System.Type EnumType { get { return typeof(object); } }
 
         public static EnumParameterArray EasyCreateEnumParameterArray(System.Enum defaultValue, bool wrapAround)

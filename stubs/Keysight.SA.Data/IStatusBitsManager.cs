@@ -4,5 +4,6 @@ namespace Keysight.SA.Data
     public interface IStatusBitsManager
     {
         void SetStatusBits(global::System.Collections.Hashtable p0);
+        void SetStatusBitsWithCustomMessage(global::System.Collections.Hashtable statusBits);
     }
 }

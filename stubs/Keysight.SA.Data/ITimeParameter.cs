@@ -3,5 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface ITimeParameter : IDoubleParameter
     {
+        Keysight.Ccl.Api.UI.DoubleDataElement DataElement { get; }
     }
 }

@@ -9,6 +9,7 @@ namespace Keysight.SA.Data
         protected override DoubleDataElement CreateDataElement() { return new SATimeDataElement(); }
         protected override SANumericUIAdapter CreateUIAdapter(DoubleDataElement element) { return new SAQuantityUIAdapter(element); }
         public new SATimeDataElement DataElement { get { return DataElementCore as SATimeDataElement; } }
+        DoubleDataElement ITimeParameter.DataElement { get { return DataElementCore; } }
         public new SAQuantityUIAdapter FormattingUIAdapter { get { return (SAQuantityUIAdapter)base.FormattingUIAdapter; } }
     }
 }
