@@ -18,6 +18,7 @@ namespace Common.DR
         public DependencyInfo Instigator { get; private set; }
         public bool IsDeferResolve { get; private set; }
         public bool IsDisabled { get { return _disabled > 0; } }
+        public bool IsResolving { get { return _resolving; } }
         public object StateLock { get; set; }
         public BriroDor.Types.DependencyResolveType ResolveType { get; set; }
         public event EventHandler DoneResolvingEvent;

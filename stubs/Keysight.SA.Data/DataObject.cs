@@ -76,6 +76,14 @@ namespace Keysight.SA.Data
             AfterValueChanged?.Invoke(sender, EventArgs.Empty);
         }
 
+        // A copy made from this object (an array element from its element type) starts with no
+        // handlers and none of the helpers this object made for itself.
+        protected virtual void OnCloned()
+        {
+            ValueChanged = null; AfterValueChanged = null; DataTouched = null;
+            EnabledChanged = null; DefaultValueChanged = null; FormattedValueChanged = null;
+        }
+
         protected void OnDefaultValueChanged() { DefaultValueChanged?.Invoke(this, EventArgs.Empty); }
 
         public override string ToString() { return Key ?? base.ToString(); }

@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: DoubleParameter (Keysight.SA.Data). NaN is kept
-// as given when NanAllowed; other values are held inside the range. Its data element (made on first
-// use from the parameter's settings) and its formatting adapter are of the kind that suits the
-// parameter: a unit quantity for amplitudes, frequencies and times.
+// as given when NanAllowed; other values are held inside the range. Its data element and its
+// formatting adapter are of the kind that suits the parameter (a unit quantity for amplitudes,
+// frequencies and times); the element is brought up to the parameter's value and range each time
+// either is asked for.
 using Keysight.Ccl.Api.UI;
 
 namespace Keysight.SA.Data
@@ -23,12 +24,11 @@ namespace Keysight.SA.Data
         {
             get
             {
-                if (_dataElement != null) return _dataElement;
-                var e = CreateDataElement();
+                var e = _dataElement ?? (_dataElement = CreateDataElement());
                 e.MinValue = MinValue; e.MaxValue = MaxValue; e.NanAllowed = NanAllowed; e.Accuracy = Accuracy;
                 e.FactoryDefaultValue = DefaultValue;
                 e.Value = Value;
-                return _dataElement = e;
+                return e;
             }
         }
 
@@ -36,8 +36,10 @@ namespace Keysight.SA.Data
 
         public SANumericUIAdapter FormattingUIAdapter
         {
-            get { return _adapter ?? (_adapter = CreateUIAdapter(DataElementCore)); }
+            get { var element = DataElementCore; return _adapter ?? (_adapter = CreateUIAdapter(element)); }
         }
+
+        protected override void OnCloned() { base.OnCloned(); _dataElement = null; _adapter = null; }
 
         protected override double Coerce(double value)
         {

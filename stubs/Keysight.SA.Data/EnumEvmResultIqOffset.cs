@@ -4,5 +4,6 @@ namespace Keysight.SA.Data
     public enum EnumEvmResultIqOffset
     {
         Standard,
+        Included,
     }
 }

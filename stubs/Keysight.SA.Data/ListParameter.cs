@@ -39,6 +39,8 @@ namespace Keysight.SA.Data
         public bool EmptyListResponseEnabled { get; set; }
         public bool UseSadSingleDoublePatch { get; set; }
 
+        protected override void OnCloned() { base.OnCloned(); _scpi = null; }
+
         public ScpiParameter AsScpiParameter()
         {
             if (_scpi == null || _scpi.DataElement != _element) _scpi = new ScpiParameter(_element);

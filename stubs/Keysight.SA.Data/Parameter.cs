@@ -43,7 +43,13 @@ namespace Keysight.SA.Data
 
         public TValue GetValue<TValue>() { return ConvertTo<TValue>(Value); }
 
-        public virtual Parameter Clone() { return (Parameter)MemberwiseClone(); }
+        public virtual Parameter Clone()
+        {
+            var copy = (Parameter)MemberwiseClone();
+            copy.ParameterArray = null;
+            copy.OnCloned();
+            return copy;
+        }
 
         internal static T ConvertTo<T>(object value)
         {

@@ -26,6 +26,8 @@ namespace Keysight.SA.Data
             return value;
         }
 
+        protected override void OnCloned() { base.OnCloned(); _scpi = null; }
+
         public ScpiParameter AsScpiParameter()
         {
             if (_scpi == null || _scpi.DataElement != _element) _scpi = new ScpiParameter(_element);

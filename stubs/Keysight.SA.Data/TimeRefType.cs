@@ -9,5 +9,8 @@ namespace Keysight.SA.Data
         Preamble,
         Rising,
         StartOfSymbol,
+        LeadingEdge,
+        MidPoint,
+        Index,
     }
 }

@@ -14,6 +14,16 @@ namespace Keysight.SA.Data
         }
         public enum StdModeEnum
         {
+            StdModeUnknown,
+            StdModeNA,
+            StdModeNonHt,
+            StdModeHT_MM,
+            StdModeHT_GF,
+            StdModeVHT,
+            StdModeHE_SU,
+            StdModeHE_MU,
+            StdModeHE_EXT,
+            StdModeHE_TRIG_BASED,
         }
     }
 }
