@@ -1,19 +1,38 @@
-// Stand-in for the host platform's data model: TriggerSourceSetParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: TriggerSourceSetParameter (Keysight.SA.Data), a
+// trigger source parameter with, besides its own value, one trigger source parameter per key (per
+// signal input), made when first asked for.
+using System.Collections.Generic;
+using BriroDor.Types;
+
 namespace Keysight.SA.Data
 {
-    public class TriggerSourceSetParameter
+    public class TriggerSourceSetParameter : EnumParameter<TriggerSource>
     {
+        private readonly Dictionary<object, IEnumParameter<TriggerSource>> _set = new Dictionary<object, IEnumParameter<TriggerSource>>();
+
+        public static TriggerSourceSetParameter CreateTriggerSourceSetParameter(string nodeName, string scpiName, BriroDor.InstInterfaces.IDataDictionary data)
+        {
+            return new TriggerSourceSetParameter { Key = nodeName };
+        }
+
         public void CreateScpi(object p0) { }
-        public static global::Keysight.SA.Data.TriggerSourceSetParameter CreateTriggerSourceSetParameter(string p0, string p1, global::BriroDor.InstInterfaces.IDataDictionary p2) { return default(global::Keysight.SA.Data.TriggerSourceSetParameter); }
-        public object[] GetKeys() { return default(object[]); }
-        public object GetParameter(object p0) { return default(object); }
-        public global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.TriggerSource> GetTrigSrcParm(object p0) { return default(global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.TriggerSource>); }
+        public object[] GetKeys() { var keys = new object[_set.Count]; _set.Keys.CopyTo(keys, 0); return keys; }
+        public object GetParameter(object key) { return GetTrigSrcParm(key); }
+
+        public IEnumParameter<TriggerSource> GetTrigSrcParm(object key)
+        {
+            IEnumParameter<TriggerSource> p;
+            if (key == null) return this;
+            if (!_set.TryGetValue(key, out p))
+            {
+                p = new EnumParameter<TriggerSource> { Members = Members, DefaultValue = DefaultValue, Value = DefaultValue };
+                _set[key] = p;
+            }
+            return p;
+        }
+
         public object DataElement { get; set; }
-        public global::BriroDor.Types.TriggerSource DefaultValue { get; set; }
-        public string Key { get; set; }
-        public object Members { get; set; }
-        public global::BriroDor.Types.TriggerSource PreviousValue { get; set; }
+        public new TriggerSource PreviousValue { get { return ConvertTo<TriggerSource>(base.PreviousValue); } }
         public bool SelectedKeyChangeInProcess { get; set; }
-        public global::BriroDor.Types.TriggerSource Value { get; set; }
     }
 }
