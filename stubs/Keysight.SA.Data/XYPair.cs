@@ -14,6 +14,7 @@ namespace Keysight.SA.Data
         {
             public int Compare(XYPair a, XYPair b) { return a.Y.CompareTo(b.Y); }
         }
+        public XYPair() { }
         public XYPair(double x, double y) { X = x; Y = y; }
         public double X { get; set; }
         public double Y { get; set; }
