@@ -12,10 +12,13 @@ namespace BriroDor.InstInterfaces
         object this[string key] { get; set; }
         ICollection Keys { get; }
         int Count { get; }
+        System.Collections.Generic.List<string> NonClippingList { get; }
+        System.Collections.Generic.IDictionary<string, string> KeyConversionTable { get; set; }
         void Add(string key, object value);
         void Remove(string key);
         void Clear();
         bool Contains(string key);
+        bool ContainsKey(string key);
         object SafeGet(string key);
         T SafeGet<T>(string key);
         T SafeGetIfExists<T>(string key);

@@ -6,8 +6,9 @@ using Keysight.SA.Data;
 
 namespace Common.DR
 {
-    public class DataObjDepInfo : DependencyInfo
+    public class DataObjDepInfo : BriroDor.InstInterfaces.Instigator
     {
+        public DataObjDepInfo() : this((object)null) { }
         public DataObjDepInfo(object externalObj) : this(externalObj, (IDataDictionary)null, null, null) { }
         public DataObjDepInfo(object externalObj, IDataDictionary data) : this(externalObj, data, null, null) { }
         public DataObjDepInfo(object externalObj, IDataDictionary data, IEnumerable superiors) : this(externalObj, data, superiors, null) { }

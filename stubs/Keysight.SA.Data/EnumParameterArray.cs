@@ -14,6 +14,9 @@ namespace Keysight.SA.Data
             base.ElementType = element;
         }
 
+        public EnumParameterArray(System.Type enumType, EnumDisplayNameDelegate displayNames, bool wrapAround)
+            : this(new EnumMemberInfoHashtable(enumType, displayNames), wrapAround) { }
+
         public virtual System.Type EnumType { get { return typeof(object); } }
 
         public static EnumParameterArray EasyCreateEnumParameterArray(System.Enum defaultValue, bool wrapAround)
@@ -34,6 +37,7 @@ namespace Keysight.SA.Data
         public override System.Type EnumType { get { return typeof(T); } }
         protected override IParameter CreateElement() { return new EnumParameter<T>(); }
         T IEnumParameterArray<T>.DefaultValue { get { return Parameter.ConvertTo<T>(DefaultValue); } set { DefaultValue = value; } }
+        public new IEnumParameter<T> this[int index] { get { return (IEnumParameter<T>)base[index]; } }
 
         public static EnumParameterArray<T> EasyCreateEnumParameterArray(T defaultValue, bool wrapAround)
         {

@@ -4,6 +4,10 @@ namespace Keysight.SA.Data
     public interface IParameter : IScpiFactoryObject
     {
         string FormattedValue { get; set; }
+        ParameterArray ParameterArray { get; }
+        double MinValue { get; set; }
+        double MaxValue { get; set; }
+        string FormattedValueSuffix { get; set; }
         bool SetIfNeeded(object value);
         TValue GetValue<TValue>();
     }

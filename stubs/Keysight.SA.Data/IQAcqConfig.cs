@@ -1,9 +1,10 @@
 // Stand-in for the host platform's data model: IQAcqConfig (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class IQAcqConfig
+    public class IQAcqConfig : AcqConfigBase
     {
         public double AcquisitionTime { get; set; }
+        public int AcquisitionPoints { get; set; }
         public object AdcDither { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public double CenterFrequency { get; set; }

@@ -1,9 +1,10 @@
 // Stand-in for the host platform's data model: PvTTdscdma (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class PvTTdscdma
+    public class PvTTdscdma : global::BriroDor.MAC.IMacEngine
     {
         public event global::System.EventHandler Completed;
+        public global::BriroDor.MAC.IVariables Variables { get; } = new global::BriroDor.MAC.MacVariables();
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
