@@ -36,7 +36,7 @@ namespace Common.DR
 
         internal void Attach(DependencyResolver resolver) { _dependencyResolver = resolver; }
 
-        public virtual void FirstChange() { Adjust(); }
+        public virtual void FirstChange() { }
         public virtual void Adjust() { }
 
         public virtual void OnChanged(object sender, EventArgs e)
