@@ -16,7 +16,7 @@ namespace BriroDor.Measurements.Sem
         /// </summary>
         internal MsrRefAcquisitionSpanDepInfo(IFrequencyParameter span, IDataDictionary dic, string name): base(span, dic, new string[]{"MsrRFBW"}, name)
         {
-            m_RFBW = dic.SafeGet<IFrequencyParameter>(MeasurementsCommon.Msr.Constants.Name.MsrRFBW);
+            m_RFBW = dic.SafeGet<IFrequencyParameter>(Msr.Constants.Name.MsrRFBW);
         }
 
         /// <summary>

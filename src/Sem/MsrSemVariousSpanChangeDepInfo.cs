@@ -182,8 +182,8 @@ namespace BriroDor.Measurements.Sem
                                                                    MsrSemTotalSpanDepInfo.NonContiguousMeasRegionDepInfo,
                                                                    MsrSemTotalSpanDepInfo.OffsetFreqDefineArrayDepInfo,
                                                                    typeof(RadioDeviceDepInfo).Name,
-                                                                   MeasurementsCommon.Msr.Constants.Name.CarrierAllocation,
-                                                                   MeasurementsCommon.Msr.Constants.Name.AllocationBreakPoint };
+                                                                   Msr.Constants.Name.CarrierAllocation,
+                                                                   Msr.Constants.Name.AllocationBreakPoint };
 
     }
 }

@@ -3,8 +3,37 @@ namespace BriroDor.GPSA.Rules
 {
     public class SweepTimeRule
     {
+        public static double CalcQuantizedSweepTime(double a0, int a1, double a2) => default;
+        public static double CalcQuantizedSweepTime(double a0, int a1, double a2, double a3, double a4) => default;
+        public object CalcSourceControlMinTime(double a0, double a1, int a2, global::Agilent.SAPhysics.CompatibleSource a3, double a4, double a5, double a6, double a7, global::Keysight.SA.Data.ExternalSourceTrigger a8, bool a9) => default;
+        public object CalcSourceControlSweepTime(double a0, double a1, int a2, global::Agilent.SAPhysics.CompatibleSource a3, double a4, double a5, double a6, double a7, global::Keysight.SA.Data.ExternalSourceTrigger a8, bool a9) => default;
+        public double CalcSweptAcqSweepTime(double a0, double a1, object a2, object a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6) => default;
+        public double CalcSweptAcqSweepTime(double a0, double a1, object a2, object a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6, object a7, bool a8, object a9, global::BriroDor.Types.GateControl a10, global::Agilent.Physics.LOMode a11) => default;
+        public double CalcSweptAcqSweepTime(double a0, double a1, double a2, double a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6, object a7, bool a8, double a9, global::BriroDor.Types.GateControl a10, object a11, global::BriroDor.InstInterfaces.ChirpSweepParams a12) => default;
+        public double CalcSweptAcqSweepTime(double a0, double a1, double a2, double a3, int a4, global::BriroDor.Types.Detector a5, object a6, object a7, bool a8, int a9, object a10, object a11, bool a12, global::BriroDor.Types.RFPreselBandLock a13, global::BriroDor.Types.RFSignalInput a14, global::BriroDor.Types.RfInputPort a15, global::Agilent.SAPhysics.ExternalMixing.MixerSetup a16, bool a17) => default;
+        public double CalcSweptAcqSweepTime(double a0, double a1, double a2, double a3, int a4, object a5, global::BriroDor.GPSA.SwpTimeAutoRule a6, object a7, bool a8, int a9, object a10, object a11, bool a12, global::BriroDor.Types.RFPreselBandLock a13, global::BriroDor.Types.RFSignalInput a14, global::BriroDor.Types.RfInputPort a15, global::Agilent.SAPhysics.ExternalMixing.MixerSetup a16, bool a17) => default;
+        public double CalcSweptAcqSweepTime(double a0, double a1, double a2, double a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6, object a7, bool a8, double a9, global::BriroDor.Types.GateControl a10, global::Agilent.Physics.LOMode a11, bool a12, global::BriroDor.Types.RFPreselBandLock a13, global::BriroDor.Types.RFSignalInput a14, global::BriroDor.Types.RfInputPort a15, global::Agilent.SAPhysics.ExternalMixing.MixerSetup a16, bool a17, global::BriroDor.InstInterfaces.ChirpSweepParams a18, global::Keysight.Physics.ImageProtectMode a19, bool a20, bool a21) => default;
+        public void CalcSweptAcqSweepTime(global::BriroDor.GPSA.Rules.SweepTimeRule.SweepTimeResult a0, double a1, double a2, double a3, double a4, int a5, global::BriroDor.Types.Detector a6, object a7, global::Agilent.Physics.GateMethod a8, bool a9, double a10, global::BriroDor.Types.GateControl a11, global::Agilent.Physics.LOMode a12, bool a13, global::BriroDor.Types.RFPreselBandLock a14, global::BriroDor.Types.RFSignalInput a15, global::BriroDor.Types.RfInputPort a16, global::Agilent.SAPhysics.ExternalMixing.MixerSetup a17, bool a18, global::BriroDor.InstInterfaces.ChirpSweepParams a19, object a20, bool a21, bool a22) { }
+        public double CalcTgSweepTime(double a0, double a1, double a2, double a3, double a4, int a5, double a6, double a7) => default;
+        public static double EstimateFftSweepTime(global::Keysight.SA.Data.FftDirective a0, global::BriroDor.GPSA.SweepParms a1, global::BriroDor.Types.LOTechnology a2) => default;
+        public static double EstimateFftSweepTime(int a0, double a1, double a2, double a3, double a4, global::BriroDor.Types.PhaseNoiseOpt a5, global::BriroDor.Types.LOTechnology a6) => default;
+        public static double EstimateFftSweepTime(double a0, double a1, double a2, object a3, double a4, int a5, global::BriroDor.Types.Detector a6, int a7, bool a8, double a9, object a10, global::BriroDor.Types.LOTechnology a11) => default;
+        public static double EstimatedMinimumFftTimePerChunk(double a0, double a1) => default;
+        public static bool FftManualSweepTimeEnabled() => default;
+        public object GetMaxErrdB(global::BriroDor.Types.Detector a0, global::BriroDor.GPSA.SwpTimeAutoRule a1) => default;
+        public static double GetSTQM(int a0) => default;
+        public global::BriroDor.Types.Detector GetSlowestDetector(bool[] a0, global::BriroDor.Types.Detector[] a1, global::BriroDor.GPSA.SwpTimeAutoRule a2) => default;
+        public static double MAX_SWEEPTIME { get; set; }
+        public static double MAX_SWEEPTIME_ZEROSPAN { get; set; }
+        public static double MIN_SWEEPTIME { get; set; }
+        public static double MIN_SWEEPTIME_ZEROSPAN { get; set; }
+        public SweepTimeRule(global::Agilent.Physics.PhysicsRequestFactory a0, global::BriroDor.Utils.DataSource.LocationType a1, bool a2) { }
+        public SweepTimeRule() { }
         public class SweepTimeResult
         {
+            public double Estimated { get; set; }
+            public bool EstimatedIsUseful { get; set; }
+            public double SweepTime { get; set; }
         }
     }
 }

@@ -1,7 +1,266 @@
-// Stand-in for the host platform's services: GpsaEngine (BriroDor.GPSA).
+// Stand-in for the host platform's swept analyzer engine: GpsaEngine (BriroDor.GPSA). It owns
+// the sweep, the source and user traces, the markers and the peak search, runs one measurement
+// per Execute (sweep, then the user traces take the new data), and tells its listeners what
+// changed through ResultsChanged.
+using System;
+using System.Collections;
+using System.Threading;
+using Agilent.Physics;
+using Agilent.SAPhysics.NoiseSource;
+using BriroDor.MAC;
+using BriroDor.Utils;
+using Keysight.SA.Data;
+
 namespace BriroDor.GPSA
 {
-    public class GpsaEngine
+    public class GpsaEngine : IDisposable
     {
+        public const int NumMarkers = 12;
+
+        public enum Data
+        {
+            Settings,
+            Trace,
+            AnalysisTrace,
+            SpectrumResults,
+            SpectrumState,
+            LimitMC,
+            Markers,
+            NdBPoints,
+            DRIChanged,
+        }
+
+        public class DataChangeEventArgs : EventArgs
+        {
+            public DataChangeEventArgs(Data changedData) { ChangedData = changedData; }
+            public Data ChangedData { get; private set; }
+        }
+
+        private readonly ManualResetEvent _idle = new ManualResetEvent(true);
+        private readonly ManualResetEvent _resume = new ManualResetEvent(true);
+        private readonly ISpectrum[] _sourceTraces;
+        private bool _stopped;
+
+        public GpsaEngine(PhysicsRequestFactory acqSource, Hashtable platformConfig, ArrayManagerObserver parentArrManObserver, int numUserTraces)
+        {
+            AcqSource = acqSource;
+            PlatformConfig = platformConfig;
+            ArrayManagerObserver = parentArrManObserver;
+            Sweep = new SweepEngine();
+            SweepParms = Sweep.Inputs;
+            _sourceTraces = new ISpectrum[numUserTraces];
+            for (int i = 0; i < numUserTraces; i++)
+                _sourceTraces[i] = new Spectrum(0);
+            TraceStorage = new TraceStorage();
+            UserTraceHandler = CreateUserTraceHandler(numUserTraces, _sourceTraces, TraceStorage);
+            Markers = new GpsaMarker[NumMarkers];
+            NdBPoints = new BriroDor.Data.NdBPoint[NumMarkers];
+            BandFunctionModes = new BandFunctionMode[NumMarkers];
+            for (int i = 0; i < NumMarkers; i++)
+            {
+                Markers[i] = new GpsaMarker(this, i);
+                NdBPoints[i] = new BriroDor.Data.NdBPoint();
+            }
+            PkSearchHandler = new PeakSearchHandler(this);
+            SignalTrack = new SignalTrack(this);
+            FreqCntHandler = new FreqCntHandler(this);
+            DRITraceHandler = new DRITraceHandler();
+            PhysicsStatusProvider = new PhysicsStatusProvider();
+            LimitHandler = new BriroDor.Visuals.LimitHandler(numUserTraces);
+            HwData = new BriroDor.Types.HwDataProvider();
+            AnalogDemod = new BriroDor.Common.AnalogDemod();
+        }
+
+        protected virtual UserTraceHandler CreateUserTraceHandler(int numOfTraces, ISpectrum[] sourceTraces, TraceStorage traceStorage)
+        {
+            return new UserTraceHandler(numOfTraces, sourceTraces, traceStorage, null);
+        }
+
+        public PhysicsRequestFactory AcqSource { get; private set; }
+        public Hashtable PlatformConfig { get; private set; }
+        public ArrayManagerObserver ArrayManagerObserver { get; private set; }
+        public TraceStorage TraceStorage { get; private set; }
+        public SweepEngine Sweep { get; private set; }
+        public SweepParms SweepParms { get; private set; }
+        public UserTraceHandler UserTraceHandler { get; private set; }
+        public UserTrace[] UserTraces { get { return UserTraceHandler.UserTraces; } }
+        public ISpectrum[] SourceTraces { get { return _sourceTraces; } }
+        public GpsaMarker[] Markers { get; private set; }
+        public BriroDor.Data.NdBPoint[] NdBPoints { get; private set; }
+        public BandFunctionMode[] BandFunctionModes { get; private set; }
+        public PeakSearchHandler PkSearchHandler { get; private set; }
+        public SignalTrack SignalTrack { get; private set; }
+        public FreqCntHandler FreqCntHandler { get; private set; }
+        public DRITraceHandler DRITraceHandler { get; private set; }
+        public PhysicsStatusProvider PhysicsStatusProvider { get; private set; }
+        public BriroDor.Visuals.LimitHandler LimitHandler { get; private set; }
+        public BriroDor.Types.HwDataProvider HwData { get; private set; }
+        public BriroDor.Common.AnalogDemod AnalogDemod { get; private set; }
+        public WaitHandle IdleWait { get { return _idle; } }
+
+        public bool RestartPending { get; set; }
+        public bool Aborting { get; private set; }
+        public bool EnginePaused { get; private set; }
+        public bool DoInitialLoadOfDataAfterPause { get; set; }
+        public bool SupportSteppedBucket { get; set; }
+        public bool SNSConnectedState { get; private set; }
+        public NoiseSourceType NoiseSourceType { get; private set; }
+        public OnOffValue NoiseSourceState { get; private set; }
+        public int SpectrogramStorageTraceIndex { get; set; }
+        public int PowergramStorageTraceIndex { get; set; }
+        public int LimitTraceStorageUpdate { get; set; }
+        public string StateName { get; private set; } = "Idle";
+
+        public event EventHandler ResultsChanged;
+        public event EventHandler Completed;
+        public event EventHandler Paused;
+        public event EventHandler Resumed;
+        public event EventHandler PauseAborted;
+        public event EventHandler EEPROMReadFailure;
+        public event UnhandledExceptionEventHandler FatalError;
+        public event BriroDor.Application.ResourceCatalog.PkSearchDelegate PeakSearchComplete;
+
+        public void DataChanged(Data what)
+        {
+            ResultsChanged?.Invoke(this, new DataChangeEventArgs(what));
+        }
+
+        public void Setup()
+        {
+            Aborting = false;
+            StateName = "Setup";
+        }
+
+        public void PrepareResources()
+        {
+            UserTraceHandler.PrepareResources();
+        }
+
+        public void ReleaseResources() { ReleaseResources(false); }
+
+        public void ReleaseResources(bool keepTraces)
+        {
+            if (!keepTraces)
+                ClearStoredTraces();
+        }
+
+        /// <summary>
+        /// One measurement: the sweep runs, the user traces take its data, markers and limits
+        /// follow, and the listeners hear of it.
+        /// </summary>
+        public void Execute()
+        {
+            if (_stopped)
+                return;
+            _idle.Reset();
+            try
+            {
+                Aborting = false;
+                StateName = "Sweeping";
+                Sweep.Execute();
+                _resume.WaitOne();
+                if (Aborting)
+                    return;
+                ProcessSweptData();
+                Completed?.Invoke(this, EventArgs.Empty);
+            }
+            catch (Exception ex)
+            {
+                FatalError?.Invoke(this, new UnhandledExceptionEventArgs(ex, false));
+            }
+            finally
+            {
+                StateName = "Idle";
+                _idle.Set();
+            }
+        }
+
+        public void ProcessSweptData()
+        {
+            UserTraceHandler.PrepareResources();
+            DataChanged(Data.Trace);
+            if (PkSearchHandler.ContPeakOn)
+                PeakSearch(PkSearchHandler.ContPeakMkrNum, PeakSearchType.NORMAL);
+            DataChanged(Data.Markers);
+        }
+
+        /// <summary>
+        /// Puts the marker on the highest point of its trace.
+        /// </summary>
+        public bool PeakSearch(int mkrNum, PeakSearchType type)
+        {
+            if (mkrNum < 0 || mkrNum >= Markers.Length)
+                return false;
+            bool found = Markers[mkrNum].MoveToPeak();
+            PeakSearchComplete?.Invoke();
+            return found;
+        }
+
+        public void Abort()
+        {
+            Aborting = true;
+            _resume.Set();
+        }
+
+        public void Pause(bool pausing)
+        {
+            if (pausing == EnginePaused)
+            {
+                if (!pausing) PauseAborted?.Invoke(this, EventArgs.Empty);
+                return;
+            }
+            EnginePaused = pausing;
+            if (pausing)
+            {
+                _resume.Reset();
+                Paused?.Invoke(this, EventArgs.Empty);
+            }
+            else
+            {
+                _resume.Set();
+                Resumed?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public void StopStateMachine()
+        {
+            _stopped = true;
+            Abort();
+        }
+
+        public void NoiseSourceTypeUpdate(NoiseSourceType type)
+        {
+            NoiseSourceType = type;
+        }
+
+        public void NoiseSourceStateUpdate(OnOffValue state)
+        {
+            NoiseSourceState = state;
+        }
+
+        public void ClearStoredTraces()
+        {
+            foreach (UserTrace t in UserTraces)
+                t.Result.Resize(t.Result.NumPoints);
+        }
+
+        /// <summary>
+        /// Loads a stored trace (spectrogram or powergram slot) into a display trace.
+        /// </summary>
+        public void ReadTraceStorage(int displayTraceIndex, int sourceTraceIndex, int slotIndex)
+        {
+            DataChanged(Data.Trace);
+        }
+
+        public void Dispose()
+        {
+            StopStateMachine();
+            _idle.Set();
+        }
+
+        protected void OnEEPROMReadFailure()
+        {
+            EEPROMReadFailure?.Invoke(this, EventArgs.Empty);
+        }
     }
 }

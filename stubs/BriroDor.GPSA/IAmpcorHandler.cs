@@ -5,6 +5,7 @@ namespace BriroDor.GPSA
 {
     public interface IAmpcorHandler
     {
+        object this[int a0] { get; set; }
         int Length { get; }
         bool ApplyCorrections { get; set; }
         void SetCenterFreqAll(double centerFrequency);

@@ -5,6 +5,57 @@ namespace BriroDor.GPSA
 {
     public class ListSweepEngine
     {
+        private bool _abort;
+
+        public ListSweepEngine() { }
+
+        public ListSweepEngine(global::Agilent.Physics.PhysicsRequestFactory acqSource, global::System.Collections.Hashtable platformConfig, global::BriroDor.MAC.ArrayManagerObserver arrayManagerObserver)
+        {
+            AcqSource = acqSource;
+        }
+
+        public global::Agilent.Physics.PhysicsRequestFactory AcqSource { get; private set; }
+        public int CurrentIndex { get; set; }
+
+        // One value per list point; a point not measured holds NaN.
+        public double[] Result { get; private set; } = new double[0];
+
+        public event global::System.EventHandler Completed;
+        public event global::System.EventHandler ListCompleted;
+        public event global::System.EventHandler ListRunPreselectorCenter;
+        public event global::System.EventHandler Triggered;
+        public event global::System.EventHandler WaitForTrigger;
+
+        public void Setup()
+        {
+            _abort = false;
+            CurrentIndex = 0;
+            Result = new double[ListLength];
+            for (int i = 0; i < Result.Length; i++) Result[i] = double.NaN;
+        }
+
+        /// <summary>
+        /// Steps through the list: each point waits for its trigger (bus triggered points say so
+        /// first), centers the preselector when asked, and is reported done; then the list is.
+        /// </summary>
+        public void Execute()
+        {
+            for (CurrentIndex = 0; CurrentIndex < ListLength && !_abort; CurrentIndex++)
+            {
+                if (BusTrigger[CurrentIndex]) WaitForTrigger?.Invoke(this, global::System.EventArgs.Empty);
+                Triggered?.Invoke(this, global::System.EventArgs.Empty);
+                if (ParamList[CurrentIndex].PreselectorCenter)
+                    ListRunPreselectorCenter?.Invoke(this, new ListPreselectorCenterEventArgs { CenterFrequency = ParamList[CurrentIndex].Freq });
+            }
+            if (_abort) return;
+            CurrentIndex = global::System.Math.Max(0, ListLength - 1);
+            Completed?.Invoke(this, global::System.EventArgs.Empty);
+            ListCompleted?.Invoke(this, global::System.EventArgs.Empty);
+        }
+
+        public void Abort() { _abort = true; }
+
+        public void Dispose() { Abort(); }
         private int _listLength;
 
         public SweepParms Inputs { get; set; } = new SweepParms();

@@ -3,5 +3,7 @@ namespace BriroDor.GPSA
 {
     public class PdwSerializer
     {
+        public PdwSerializer(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public PdwSerializer() { }
     }
 }

@@ -1,7 +1,81 @@
-// Stand-in for the host platform's services: SweepEngine (BriroDor.GPSA).
+// Stand-in for the host platform's swept analyzer engine: SweepEngine (BriroDor.GPSA), one swept
+// acquisition. Its settings are Inputs; Setup sizes and places the result traces (Data) on the
+// span the settings give; Execute runs one sweep and reports Completed, or Aborted if Abort came
+// first. No hardware stands behind it here, so the traces keep what the acquisition source last
+// wrote into them.
+using System;
+using System.Collections;
+using Agilent.Physics;
+
 namespace BriroDor.GPSA
 {
-    public class SweepEngine
+    public class SweepEngine : IDisposable
     {
+        public const int NumResultTraces = 2;
+        private readonly int _maxPoints;
+        private bool _abort;
+
+        public SweepEngine() : this(null, null, null, null, 100001, null) { }
+
+        public SweepEngine(PhysicsRequestFactory acqSource, Hashtable platformConfig, object arrayManagerObserver, object syncRoot, int maxPoints, object owner)
+        {
+            AcqSource = acqSource;
+            PlatformConfig = platformConfig;
+            SyncRoot = syncRoot ?? new object();
+            _maxPoints = maxPoints;
+            Data = new ISpectrum[NumResultTraces];
+            for (int i = 0; i < Data.Length; i++)
+                Data[i] = new Spectrum(0);
+        }
+
+        public PhysicsRequestFactory AcqSource { get; private set; }
+        public Hashtable PlatformConfig { get; private set; }
+        public object SyncRoot { get; private set; }
+        public SweepParms Inputs { get; set; } = new SweepParms();
+        public object InputsBlock { get; set; }
+        public ISpectrum[] Data { get; private set; }
+        public bool AllowFft { get; set; }
+        public BriroDor.Types.FftConfigType FftConfigType { get; set; }
+        public bool SWPreselected { get; set; }
+        public bool OverloadState { get; private set; }
+        public RtsaResults RtsaResults { get; set; }
+
+        public event EventHandler Completed;
+        public event EventHandler Aborted;
+
+        public void Setup()
+        {
+            _abort = false;
+            int points = Math.Max(1, Math.Min(_maxPoints, Inputs.DataAmount > 0 ? Inputs.DataAmount : 1001));
+            foreach (ISpectrum s in Data)
+            {
+                if (s.NumPoints != points)
+                    s.Resize(points);
+                s.CenterFreq = Inputs.CenterFrequency;
+                s.Span = Inputs.Span;
+            }
+        }
+
+        public void Execute()
+        {
+            if (_abort)
+            {
+                Aborted?.Invoke(this, EventArgs.Empty);
+                return;
+            }
+            foreach (ISpectrum s in Data)
+                s.NumValidPoints = s.NumPoints;
+            Completed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Abort()
+        {
+            _abort = true;
+        }
+
+        public void Dispose()
+        {
+            Abort();
+        }
     }
 }

@@ -3,5 +3,38 @@ namespace BriroDor.GPSA
 {
     public class TdscdmaIq
     {
+        public void Abort() { }
+        public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
+        public void Dispose() { }
+        public void Execute() { }
+        public void Initialize() { }
+        public void Initialize(object a0) { }
+        public void PrepareResources() { }
+        public void ReleaseResources() { }
+        public void Setup() { }
+        public IAmpcorHandler AmpcorHandler { get; set; } = new AmpcorHandler(0);
+        public int AnalysisTimeSlot { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public int CarrierNum { get; set; }
+        public double[] CenterFrequencies { get; set; }
+        public double ChannelFilterAlpha { get; set; }
+        public double ChannelFilterBandwidth { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
+        public bool Enabled { get; set; }
+        public double ExternalAtten { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public double IFBW { get; set; }
+        public global::BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
+        public object MPAdapterAmpcorHandler { get; set; }
+        public double NoiseFloor { get; set; }
+        public object PhysicsServerLocation { get; set; }
+        public bool RrcFilterIsUsed { get; set; }
+        public bool[] SlotActiveState { get; set; }
+        public double[] SlotPower { get; set; }
+        public bool TriggerDelayStateUI { get; set; }
+        public double TriggerDelayUI { get; set; }
+        public double TriggerLevel { get; set; }
+        public EngineVariables Variables { get; } = new EngineVariables();
+        public event global::System.EventHandler IQCompleted;
     }
 }

@@ -44,6 +44,7 @@ namespace BriroDor.GPSA
             }
         }
 
+        public UserTrace[] UserTraces => m_userTraces;
         public int[] UiToEngineMapping => m_uiToEngineMap;
         public double MinTraceValue { get; set; }
         public double MaxTraceValue { get; set; }

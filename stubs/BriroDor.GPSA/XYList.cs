@@ -17,23 +17,16 @@ namespace BriroDor.GPSA
 
         public double DefaultValue { get; set; }
 
+        public XYPair this[int index] => new XYPair(_x[index], _y[index]) { X = _x[index], Y = _y[index] };
+
         public int Length => _x.Count;
 
         public double LastX => _x.Count == 0 ? 0.0 : _x[_x.Count - 1];
 
         public void Add(XYPair point)
         {
-            _x.Add(Coordinate(point, "X"));
-            _y.Add(Coordinate(point, "Y"));
-        }
-
-        // XYPair is the data model's stand-in; its coordinates are read by name so that this
-        // list does not depend on how that stand-in declares them.
-        private static double Coordinate(XYPair point, string name)
-        {
-            object value = point.GetType().GetProperty(name)?.GetValue(point, null)
-                ?? point.GetType().GetField(name)?.GetValue(point);
-            return value == null ? 0.0 : System.Convert.ToDouble(value);
+            _x.Add(point.X);
+            _y.Add(point.Y);
         }
 
         public void Copy(XYList other)

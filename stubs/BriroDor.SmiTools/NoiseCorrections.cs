@@ -3,5 +3,6 @@ namespace BriroDor.SmiTools
 {
     public class NoiseCorrections
     {
+        public double[] DIAGLastExcursions { get; set; }
     }
 }
