@@ -135,7 +135,7 @@ namespace BriroDor.Measurements
             private set;
         }
 
-        protected GpsaEngine Engine
+        protected BriroDor.GPSA.GpsaEngine Engine
         {
             get;
             private set;
@@ -143,7 +143,7 @@ namespace BriroDor.Measurements
 
         public Func<IXYData> XyDataCreationCallback { get; set; }
 
-        public FmtFeature(IDataDictionary data, GpsaEngine engine)
+        public FmtFeature(IDataDictionary data, BriroDor.GPSA.GpsaEngine engine)
         {
             DataDictionary = data;
             Engine = engine;

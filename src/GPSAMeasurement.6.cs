@@ -29,7 +29,7 @@ namespace BriroDor.Measurements {
     /// </summary>
     public partial class GPSAMeasurement : MeasurementBase, IGpsaEngineSource, IGpsaMarkerHandler {
 
-        private void HandleRecallingZoneSpanSaveArrays(Hashtable ht, Dictionary<String, object> zoneSaveTable, GpsaEngine engine) {
+        private void HandleRecallingZoneSpanSaveArrays(Hashtable ht, Dictionary<String, object> zoneSaveTable, BriroDor.GPSA.GpsaEngine engine) {
             ArrayList savedZoneSpanData = ht["ZoneSavedTraces"] as ArrayList;
             if (savedZoneSpanData == null) return;
 

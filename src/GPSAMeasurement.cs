@@ -173,7 +173,7 @@ namespace BriroDor.Measurements
         protected InternalDiagFunctionality _diagFunctionality = null;
         protected ServiceParamFunctionality _serviceFunctionality = null;
 
-        public GpsaEngine GpsaEngine
+        public BriroDor.GPSA.GpsaEngine GpsaEngine
         {
             get { return _engine; }
         }
@@ -288,9 +288,9 @@ namespace BriroDor.Measurements
 
         }
 
-        protected virtual GpsaEngine CreateUIEngine(PhysicsRequestFactory acqSource, Hashtable platformConfig, BriroDor.MAC.ArrayManagerObserver parentArrManObserver, int numUserTraces)
+        protected virtual BriroDor.GPSA.GpsaEngine CreateUIEngine(PhysicsRequestFactory acqSource, Hashtable platformConfig, BriroDor.MAC.ArrayManagerObserver parentArrManObserver, int numUserTraces)
         {
-            return new GpsaEngine(acqSource, platformConfig, parentArrManObserver, numUserTraces);
+            return new BriroDor.GPSA.GpsaEngine(acqSource, platformConfig, parentArrManObserver, numUserTraces);
         }
         #endregion
 

@@ -12,6 +12,6 @@ namespace BriroDor.Measurements
         /// <summary>
         /// Gets the Gpsa Engine instance
         /// </summary>
-        GpsaEngine Engine{get;} 
+        BriroDor.GPSA.GpsaEngine Engine{get;} 
     }
 }

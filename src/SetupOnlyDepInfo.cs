@@ -9,7 +9,7 @@ namespace BriroDor.Measurements
     /// of its settings only sets up the hardware. Measurements override IsMeasRunning to say what
     /// running means for them.
     /// </summary>
-    public class SetupOnlyDepInfo : Common.DR.DependencyInfo
+    public class SetupOnlyDepInfo : global::Common.DR.DependencyInfo
     {
         protected IMeasurement _meas;
 

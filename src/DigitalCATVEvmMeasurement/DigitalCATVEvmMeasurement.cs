@@ -11,6 +11,25 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
     /// </summary>
     public class DigitalCATVEvmMeasurement : MeasurementBase
     {
+        /// <summary>
+        /// The result vectors of the measurement, in the order of the results state factory's
+        /// vector arrays (the invalid-result array holds one entry per member).
+        /// </summary>
+        public enum StmEvmMeasurementEnum
+        {
+            IqRawDataV,
+            IqRefMeasDataV,
+            IqMeasDataV,
+            EvmV,
+            MagErrV,
+            PhaseErrV,
+            AmpVsFreqV,
+            PhaseVsFreqV,
+            GroupDelayVsFreqV,
+            CIRAmpVsTimeV,
+            MerV,
+        }
+
         // Scalar results in export order; the position keys hold integers.
         private static readonly string[] s_scalarKeys = new string[]
         {

@@ -8,7 +8,7 @@ using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Rtsa
 {
-    public class RtsaEngine : GpsaEngine
+    public class RtsaEngine : BriroDor.GPSA.GpsaEngine
     {
         public RtsaEngine(PhysicsRequestFactory acqSource, Hashtable platformConfig, ArrayManagerObserver parentArrManObserver, int numUserTraces)
             : base(acqSource, platformConfig, parentArrManObserver, numUserTraces)

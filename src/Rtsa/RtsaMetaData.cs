@@ -222,7 +222,7 @@ namespace BriroDor.Measurements.Rtsa
         /// <summary>
         /// Creates a new instance of the RtsaDensityExporter class.
         /// </summary>
-        public RtsaDensityExporter(RtsaTraceMetaData metaData, GpsaEngine engine) : 
+        public RtsaDensityExporter(RtsaTraceMetaData metaData, BriroDor.GPSA.GpsaEngine engine) : 
             base(metaData, engine)
         {
         }
@@ -302,7 +302,7 @@ namespace BriroDor.Measurements.Rtsa
 
         public RtsaMeasResultSerializer(object measSyncObj,
                                         Keysight.SA.Data.DataDictionary data,
-                                        GpsaEngine engine,
+                                        BriroDor.GPSA.GpsaEngine engine,
                                         UserTracesAdapter traceAdapter,
                                         string appName,
                                         string measName) :

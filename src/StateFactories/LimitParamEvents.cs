@@ -33,7 +33,7 @@ namespace BriroDor.Measurements.StateFactories
         /// </summary>
         /// <param name="parent">IDataDictionary interface</param>
         /// <param name="ec">EventConnectionManager object</param>
-        public LimitParamEvents(IDataDictionary parent, EventConnectionManager ec, GpsaLimitParamFactory lpf, GpsaEngine gpsaEngine)
+        public LimitParamEvents(IDataDictionary parent, EventConnectionManager ec, GpsaLimitParamFactory lpf, BriroDor.GPSA.GpsaEngine gpsaEngine)
         {
             m_dictionary = parent;
 

@@ -34,7 +34,7 @@ namespace BriroDor.Measurements.StateFactories
         #region member variables
 
         IDataDictionary m_state;
-        GpsaEngine m_engine;
+        BriroDor.GPSA.GpsaEngine m_engine;
         LimitSerializer m_limitSerializer;
         IEnumParameter m_xUnits;
         ITimeFreqParameterArray m_xOffset;
@@ -163,7 +163,7 @@ namespace BriroDor.Measurements.StateFactories
         /// must already hold them. The instance registers itself under "LimitFunctionality" at the
         /// end, and adding it a second time to the same dictionary would collide on that key.
         /// </summary>
-        public LimitUiFunctionality(IDataDictionary data, GpsaLimitParamFactory lpf, GpsaEngine engine)
+        public LimitUiFunctionality(IDataDictionary data, GpsaLimitParamFactory lpf, BriroDor.GPSA.GpsaEngine engine)
         {
             m_state = data;
 

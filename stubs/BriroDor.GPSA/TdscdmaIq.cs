@@ -1,17 +1,18 @@
-// Stand-in for the host platform's services: TdscdmaIq (BriroDor.GPSA).
+// Stand-in for the host platform's services: TdscdmaIq (BriroDor.GPSA), the TD-SCDMA IQ engine:
+// its settings and variables are kept; its slot results are what the acquisition last gave.
 namespace BriroDor.GPSA
 {
-    public class TdscdmaIq
+    public class TdscdmaIq : global::BriroDor.MAC.MacEngineBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
-        public void Dispose() { }
-        public void Execute() { }
-        public void Initialize() { }
-        public void Initialize(object a0) { }
+        public new void Abort() { }
+        public new void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
+        public new void Dispose() { }
+        public new void Execute() { IQCompleted?.Invoke(this, global::System.EventArgs.Empty); }
+        public new void Initialize() { }
+        public new void Initialize(object a0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
+        public new void Setup() { }
         public IAmpcorHandler AmpcorHandler { get; set; } = new AmpcorHandler(0);
         public int AnalysisTimeSlot { get; set; }
         public bool ArbitrarySampleRate { get; set; }
@@ -20,7 +21,7 @@ namespace BriroDor.GPSA
         public double ChannelFilterAlpha { get; set; }
         public double ChannelFilterBandwidth { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
-        public bool Enabled { get; set; }
+        public new bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
@@ -34,7 +35,7 @@ namespace BriroDor.GPSA
         public bool TriggerDelayStateUI { get; set; }
         public double TriggerDelayUI { get; set; }
         public double TriggerLevel { get; set; }
-        public EngineVariables Variables { get; } = new EngineVariables();
+        public new EngineVariables Variables { get; } = new EngineVariables();
         public event global::System.EventHandler IQCompleted;
     }
 }

@@ -146,7 +146,7 @@ namespace BriroDor.GPSA
         #region callback functions
 
         private readonly MarkerGroup _marker;
-        private readonly GpsaEngine.GpsaEngine _engine;
+        private readonly GpsaEngine _engine;
         private MarkerXAdapter _markerXAdpt;
         private IDataDictionary _data;
         private Object _stateLock;
@@ -243,7 +243,7 @@ namespace BriroDor.GPSA
                     }
                 }
 
-                _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                _engine.DataChanged(GpsaEngine.Data.Settings);
                 for (int i = 0; i < _numMarkers; i++)
                 {
                     _markerXAdpt.UpdateMarkerX(i);
@@ -369,7 +369,7 @@ namespace BriroDor.GPSA
                     _engine.Markers[refMkrIndex].X = _marker.MarkerXBase[theIndex].Value;
                 }
 
-                _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                _engine.DataChanged(GpsaEngine.Data.Settings);
 
                 //Hide/Display on the screen later
                 var _width = _data.SafeGet<ITimeFreqParameterArray>("MarkerWidth");
@@ -440,7 +440,7 @@ namespace BriroDor.GPSA
                     _engine.Markers[refMkrIndex].ZIndex = _engine.Markers[theIndex].ZIndex;
                 }
 
-                _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                _engine.DataChanged(GpsaEngine.Data.Settings);
 
                 _markerXAdpt.XUnitConvertToReadOut(refMkrIndex);
 
@@ -531,7 +531,7 @@ namespace BriroDor.GPSA
                         }
                     }
                 }
-                _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                _engine.DataChanged(GpsaEngine.Data.Settings);
             }
         }
 
@@ -557,7 +557,7 @@ namespace BriroDor.GPSA
                     _engine.Markers[theIndex].RefMarkerNum = _marker.RefMarker[theIndex].Value;
                 }
 
-                _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                _engine.DataChanged(GpsaEngine.Data.Settings);
                 _markerXAdpt.XUnitConvertToReadOut(theIndex);
             }
         }
@@ -610,7 +610,7 @@ namespace BriroDor.GPSA
                         _marker.BWCCMode[refMrkIndex].Value = MarkerBWCCMode.Off;
                         _engine.Markers[refMrkIndex].Y = double.NaN;
                         _marker.MarkerXBase[refMrkIndex].Value = double.NaN;
-                        _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                        _engine.DataChanged(GpsaEngine.Data.Settings);
                         _markerXAdpt.XUnitConvertToReadOut(mrkIndex);
                         _enable.Value = true;
                     }
@@ -658,7 +658,7 @@ namespace BriroDor.GPSA
                     }
                 }
 
-                _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                _engine.DataChanged(GpsaEngine.Data.Settings);
 
                 // This reads the reference marker's mode after the engine refresh. A delta turned
                 // on against an off reference pulls the reference onto this marker.
@@ -783,7 +783,7 @@ namespace BriroDor.GPSA
                     {
                         _engine.Markers[theIndex].Y = _marker.MarkerYBase[theIndex].Value;
                     }
-                    _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                    _engine.DataChanged(GpsaEngine.Data.Settings);
                 }
             }
         }
@@ -793,7 +793,7 @@ namespace BriroDor.GPSA
         {
             int theIndex = _marker.MarkerZPos.FindIndex(sender);
             UpdateMarkerZInEngine(theIndex);
-            _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+            _engine.DataChanged(GpsaEngine.Data.Settings);
         }
 
         private bool UpdateMarkerZInEngine(int theIndex)
@@ -925,7 +925,7 @@ namespace BriroDor.GPSA
             }
             if (dataChanged)
             {
-                _engine.DataChanged(GpsaEngine.GpsaEngine.Data.Settings);
+                _engine.DataChanged(GpsaEngine.Data.Settings);
             }
         }
 
@@ -1014,11 +1014,11 @@ namespace BriroDor.GPSA
                     // update ALL engine markers to update our marker instrument mip.
                     lock (_engine)
                     {
-                        GpsaEngine.GpsaEngine.DataChangeEventArgs args = (GpsaEngine.GpsaEngine.DataChangeEventArgs)e;
+                        GpsaEngine.DataChangeEventArgs args = (GpsaEngine.DataChangeEventArgs)e;
                         // Only changes up to MarkerYPos in the Data ordering are handled here;
                         // anything later returns at once, before the display values or the
                         // advisory message are touched.
-                        if (args.ChangedData > GpsaEngine.GpsaEngine.Data.MarkerYPos)
+                        if (args.ChangedData > GpsaEngine.Data.MarkerYPos)
                         {
                             return;
                         }
