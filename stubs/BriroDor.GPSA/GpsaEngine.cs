@@ -19,6 +19,7 @@ namespace BriroDor.GPSA
 
         public enum Data
         {
+            MarkerYPos,
             Settings,
             Trace,
             AnalysisTrace,
@@ -56,10 +57,12 @@ namespace BriroDor.GPSA
             Markers = new GpsaMarker[NumMarkers];
             NdBPoints = new BriroDor.Data.NdBPoint[NumMarkers];
             BandFunctionModes = new BandFunctionMode[NumMarkers];
+            BandFunctions = new BandFunction[NumMarkers];
             for (int i = 0; i < NumMarkers; i++)
             {
                 Markers[i] = new GpsaMarker(this, i);
                 NdBPoints[i] = new BriroDor.Data.NdBPoint();
+                BandFunctions[i] = new BandFunction();
             }
             PkSearchHandler = new PeakSearchHandler(this);
             SignalTrack = new SignalTrack(this);
@@ -88,6 +91,7 @@ namespace BriroDor.GPSA
         public GpsaMarker[] Markers { get; private set; }
         public BriroDor.Data.NdBPoint[] NdBPoints { get; private set; }
         public BandFunctionMode[] BandFunctionModes { get; private set; }
+        public BandFunction[] BandFunctions { get; private set; }
         public PeakSearchHandler PkSearchHandler { get; private set; }
         public SignalTrack SignalTrack { get; private set; }
         public FreqCntHandler FreqCntHandler { get; private set; }
@@ -179,6 +183,11 @@ namespace BriroDor.GPSA
         {
             UserTraceHandler.PrepareResources();
             DataChanged(Data.Trace);
+            for (int i = 0; i < Markers.Length; i++)
+            {
+                if (BandFunctionModes[i] == BandFunctionMode.Normal) BandFunctions[i].Valid = false;
+                else BandFunctions[i].Compute(Markers[i]);
+            }
             if (PkSearchHandler.ContPeakOn)
                 PeakSearch(PkSearchHandler.ContPeakMkrNum, PeakSearchType.NORMAL);
             DataChanged(Data.Markers);

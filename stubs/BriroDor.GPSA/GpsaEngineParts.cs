@@ -9,6 +9,8 @@ namespace BriroDor.GPSA
 {
     public class GpsaMarker
     {
+        public double DeltaZ { get; set; }
+        public double Z { get; set; }
         private readonly GpsaEngine _engine;
 
         public GpsaMarker(GpsaEngine engine, int index)
@@ -197,6 +199,29 @@ namespace BriroDor.GPSA
         public double MaxFreq { get; set; }
         public int SelectedMarker { get; set; }
         public double[] Results { get; private set; }
+    }
+
+    /// <summary>
+    /// The result of a marker's band function: the power in the band of the marker's width
+    /// around it (dBm), averaged over the band's buckets.
+    /// </summary>
+    public class BandFunction
+    {
+        public bool Valid { get; set; }
+        public double Result { get; set; }
+
+        public void Compute(GpsaMarker marker)
+        {
+            IXYData t = marker.Trace;
+            Valid = false;
+            if (t == null || t.NumPoints == 0) return;
+            int half = t.BucketSize > 0 ? (int)(marker.Width / t.BucketSize / 2) : 0;
+            int first = Math.Max(0, marker.XBucket - half), last = Math.Min(t.NumPoints - 1, marker.XBucket + half);
+            double sum = 0;
+            for (int i = first; i <= last; i++) sum += Math.Pow(10, t.Y[i] / 10);
+            Result = 10 * Math.Log10(sum / (last - first + 1));
+            Valid = true;
+        }
     }
 
     public class DRITraceHandler

@@ -4,6 +4,9 @@ namespace BriroDor.GPSA
 {
     public interface ISpectrum : IXYData
     {
+        int FindIFromVal(double a0);
+        double MinY();
+        int MaxStorageWidth { get; set; }
         bool AlwaysReallocOnResize { get; set; }
         double CenterFreq { get; set; }
         double Span { get; set; }

@@ -4,6 +4,8 @@ namespace BriroDor.GPSA
 {
     public interface IXYData
     {
+        double XStart { get; }
+        double XStop { get; }
         double[] X { get; }
         double[] Y { get; }
         int NumPoints { get; }

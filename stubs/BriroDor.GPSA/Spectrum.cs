@@ -40,6 +40,22 @@ namespace BriroDor.GPSA
         public double StopFreq => CenterFreq + Span / 2.0;
         public bool IsFreqDomain => !ForceTimeDomain && Span > 0.0;
         public double XStart => IsFreqDomain ? StartFreq : 0.0;
+        public double XStop => XStart + XRange;
+        public int MaxStorageWidth { get; set; }
+
+        public double MinY()
+        {
+            double min = double.PositiveInfinity;
+            for (int i = 0; i < _y.Length; i++) if (_y[i] < min) min = _y[i];
+            return min;
+        }
+
+        // The first bucket whose value reaches val, or -1.
+        public int FindIFromVal(double val)
+        {
+            for (int i = 0; i < _y.Length; i++) if (_y[i] >= val) return i;
+            return -1;
+        }
         public double XRange => IsFreqDomain ? Span : SweepTime;
         public double BucketSize => NumPoints > 1 ? XRange / (NumPoints - 1) : 0.0;
         public double[] Y => _y;

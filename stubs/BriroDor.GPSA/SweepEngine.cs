@@ -11,6 +11,21 @@ namespace BriroDor.GPSA
 {
     public class SweepEngine : IDisposable
     {
+        public void ClearOverload() { }
+        public void SetDataOffset(int a0, int a1, global::BriroDor.Types.StoredGramType a2) { }
+        public int AverHoldCount { get; set; }
+        public object DIAGProvider { get; set; }
+        public bool Enabled { get; set; } = true;
+        public bool NfeAppliedExternally { get; set; }
+        public global::BriroDor.SmiTools.NoiseCorrections NoiseCorrector { get; set; }
+        public double StreamingScaleFactor { get; set; }
+        public event global::System.EventHandler<global::Agilent.Physics.AcquisitionErrorsEventArgs> AcquisitionError;
+        public event global::System.EventHandler Overload;
+        public event global::System.EventHandler OverloadSetup;
+        public event global::System.EventHandler RFPreselOverload;
+        public event global::System.EventHandler Triggered;
+        public event global::System.EventHandler UsbPreampOverload;
+        public event global::System.EventHandler WaitForTrigger;
         public const int NumResultTraces = 2;
         private readonly int _maxPoints;
         private bool _abort;

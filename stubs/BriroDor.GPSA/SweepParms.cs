@@ -3,6 +3,7 @@ namespace BriroDor.GPSA
 {
     public class SweepParms
     {
+        public bool SweepTimeAuto { get; set; }
 
         public int AcquisitionCount { get; set; }
         public BriroDor.Types.AcquisitionTech AcquisitionTech { get; set; }

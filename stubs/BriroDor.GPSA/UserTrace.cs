@@ -6,6 +6,15 @@ namespace BriroDor.GPSA
 {
     public class UserTrace
     {
+        // Takes the points of a stored trace.
+        public void Load(ISpectrum source)
+        {
+            if (source == null) return;
+            if (Result.NumPoints != source.NumPoints) Result.Resize(source.NumPoints);
+            System.Array.Copy(source.Y, Result.Y, source.NumPoints);
+            Result.NumValidPoints = source.NumValidPoints;
+        }
+        public int StorageDepth { get; set; }
         public UserTrace(int number, ISpectrum source, bool update, TraceStorage storage, int storageTrace)
         {
             SourceTrace = source;

@@ -7,6 +7,11 @@ namespace BriroDor.GPSA
 {
     public class UserTraceHandler
     {
+        public void ClearAllTraces()
+        {
+            foreach (UserTrace t in m_userTraces) t.Clear();
+        }
+        public bool ApplyNfe { get; set; }
         protected int[] m_uiToEngineMap;
         protected ISpectrum[] m_sourceTraces;
         protected UserTrace[] m_userTraces;
