@@ -32,7 +32,7 @@ namespace BriroDor.GPSA
     /// <summary>
     /// An amplitude correction table: corrections at frequencies, interpolated in between.
     /// </summary>
-    public class AmpcorHandler : IAmpcorHandler
+    public class AmpcorHandler : IAmpcorHandler, IMPAdapterAmpcorHandler
     {
         private readonly List<double[]> _points = new List<double[]>();
 

@@ -1,5 +1,8 @@
-// Stand-in for the host platform's services: IMPAdapterAmpcorHandler (BriroDor.GPSA).
+// Stand-in for the host platform's services: IMPAdapterAmpcorHandler (BriroDor.GPSA), the
+// amplitude corrections an engine hands to the multiport adapter.
 namespace BriroDor.GPSA
 {
-    public delegate void IMPAdapterAmpcorHandler();
+    public interface IMPAdapterAmpcorHandler
+    {
+    }
 }

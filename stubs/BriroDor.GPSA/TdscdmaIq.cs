@@ -26,7 +26,7 @@ namespace BriroDor.GPSA
         public global::BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public global::BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public object MPAdapterAmpcorHandler { get; set; }
+        public IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get { return AmpcorHandler as IMPAdapterAmpcorHandler; } }
         public double NoiseFloor { get; set; }
         public object PhysicsServerLocation { get; set; }
         public bool RrcFilterIsUsed { get; set; }
