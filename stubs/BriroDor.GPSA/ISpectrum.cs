@@ -20,5 +20,6 @@ namespace BriroDor.GPSA
         SpectrumMetaData MetaData { get; set; }
         void Resize(int numPoints);
         void Copy(ISpectrum source, int first, int count, bool copyAxis);
+        void Copy(ISpectrum source, int first, int last);
     }
 }

@@ -89,6 +89,9 @@ namespace BriroDor.GPSA
             NumValidPoints = System.Math.Min(NumValidPoints, numPoints);
         }
 
+        // Copies the points first to last (inclusive) and the source's axis.
+        public void Copy(ISpectrum source, int first, int last) => Copy(source, first, last - first + 1, true);
+
         public void Copy(ISpectrum source, int first, int count, bool copyAxis)
         {
             if (copyAxis)

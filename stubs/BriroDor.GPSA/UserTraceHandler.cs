@@ -50,7 +50,7 @@ namespace BriroDor.GPSA
         }
 
         public UserTrace[] UserTraces => m_userTraces;
-        public int[] UiToEngineMapping => m_uiToEngineMap;
+        public int[] UiToEngineMapping { get => m_uiToEngineMap; set => m_uiToEngineMap = value; }
         public double MinTraceValue { get; set; }
         public double MaxTraceValue { get; set; }
         public bool NormalizeState { get; set; }
