@@ -32,11 +32,11 @@ namespace BriroDor.GPSA
     /// <summary>
     /// An amplitude correction table: corrections at frequencies, interpolated in between.
     /// </summary>
-    public class AmpcorHandler : IAmpcorHandler, IMPAdapterAmpcorHandler
+    public class EngineAmpcorHandler : IAmpcorHandler, IMPAdapterAmpcorHandler
     {
         private readonly List<double[]> _points = new List<double[]>();
 
-        public AmpcorHandler(int length)
+        public EngineAmpcorHandler(int length)
         {
             for (int i = 0; i < length; i++) _points.Add(new double[] { 0, 0 });
         }

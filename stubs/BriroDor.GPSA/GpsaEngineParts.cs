@@ -7,7 +7,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.GPSA
 {
-    public class GpsaMarker
+    public class GpsaMarker : BriroDor.Graph.DrawEngine.Marker
     {
         public double DeltaZ { get; set; }
         public double Z { get; set; }
@@ -58,6 +58,31 @@ namespace BriroDor.GPSA
                 return t.Y[b];
             }
         }
+
+        // What the drawing engine keeps of the marker.
+        public System.Drawing.Color Color { get; set; }
+        public bool IsOnDataPoint { get; set; }
+        public bool IsSetZDelayed { get; set; }
+        public bool IsTrackPeak { get; set; }
+        public bool IsVisible { get; set; }
+        public bool Visible { get { return IsVisible; } set { IsVisible = value; } }
+        public System.Drawing.Point Location { get; set; }
+        public short PixHeight { get; set; }
+        public short PixWide { get; set; }
+        public short PixYOffset { get; set; }
+        public int Position { get; set; }
+        public BriroDor.Graph.DrawEngine.MkrRefType Reference { get; set; }
+        public double ScanTime { get; set; }
+        public double Seg { get; set; }
+        public BriroDor.Graph.DrawEngine.MkrShapeType Shape { get; set; }
+        public string Text { get; set; }
+        public double YCustom { get; set; }
+
+        object BriroDor.Graph.DrawEngine.Marker.Mode { get { return Mode; } set { Mode = (BriroDor.Types.MarkerMode)value; } }
+        object BriroDor.Graph.DrawEngine.Marker.Trace { get { return Trace; } set { } }
+        double BriroDor.Graph.DrawEngine.Marker.XBucket { get { return XBucket; } set { XBucket = (int)System.Math.Round(value); } }
+        void BriroDor.Graph.DrawEngine.Marker.MoveTo(TallalorTrace.TrcMkrMove p0) { }
+        void BriroDor.Graph.DrawEngine.Marker.MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType p0) { }
 
         internal bool MoveToPeak()
         {

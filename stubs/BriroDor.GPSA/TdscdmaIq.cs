@@ -13,7 +13,7 @@ namespace BriroDor.GPSA
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public new void Setup() { }
-        public IAmpcorHandler AmpcorHandler { get; set; } = new AmpcorHandler(0);
+        public IAmpcorHandler AmpcorHandler { get; set; } = new EngineAmpcorHandler(0);
         public int AnalysisTimeSlot { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public int CarrierNum { get; set; }
