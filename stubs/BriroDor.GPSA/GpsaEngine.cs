@@ -132,6 +132,7 @@ namespace BriroDor.GPSA
         public void Setup()
         {
             Aborting = false;
+            Sweep.Setup();
             StateName = "Setup";
         }
 
@@ -181,7 +182,12 @@ namespace BriroDor.GPSA
 
         public void ProcessSweptData()
         {
+            for (int i = 0; i < _sourceTraces.Length && i < Sweep.Data.Length; i++)
+                _sourceTraces[i].Copy(Sweep.Data[i], 0, Sweep.Data[i].NumPoints, true);
             UserTraceHandler.PrepareResources();
+            foreach (UserTrace t in UserTraces)
+                if (t.Update && t.SourceTrace != null)
+                    Accumulate(t, Sweep.AverHoldCount);
             DataChanged(Data.Trace);
             for (int i = 0; i < Markers.Length; i++)
             {
@@ -250,7 +256,36 @@ namespace BriroDor.GPSA
         public void ClearStoredTraces()
         {
             foreach (UserTrace t in UserTraces)
-                t.Result.Resize(t.Result.NumPoints);
+                t.Clear();
+        }
+
+        // A user trace takes its source's new data by its mode: written over, held at its highest,
+        // or averaged over the sweeps counted so far.
+        private static void Accumulate(UserTrace t, int count)
+        {
+            ISpectrum src = t.SourceTrace, dst = t.Result;
+            int n = Math.Min(src.NumPoints, dst.NumPoints);
+            bool first = dst.NumValidPoints == 0;
+            for (int i = 0; i < n; i++)
+            {
+                double v = src.Y[i];
+                switch (t.Mode)
+                {
+                    case TraceTypes.MaxHold:
+                        dst.Y[i] = first ? v : Math.Max(dst.Y[i], v);
+                        break;
+                    case TraceTypes.Average:
+                    case TraceTypes.Log:
+                    case TraceTypes.Rms:
+                    case TraceTypes.Linear:
+                        dst.Y[i] = first || count <= 1 ? v : dst.Y[i] + (v - dst.Y[i]) / count;
+                        break;
+                    default:
+                        dst.Y[i] = v;
+                        break;
+                }
+            }
+            dst.NumValidPoints = n;
         }
 
         /// <summary>
