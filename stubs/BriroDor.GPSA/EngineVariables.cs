@@ -30,19 +30,51 @@ namespace BriroDor.GPSA
     }
 
     /// <summary>
-    /// An amplitude correction table: corrections at frequencies, interpolated in between.
+    /// One amplitude correction: its points (frequency, dB), in the order given; BuildFromXY
+    /// sorts them by frequency for lookup, and GetValue interpolates between them.
+    /// </summary>
+    public class AmpcorTable
+    {
+        private readonly List<double[]> _points = new List<double[]>();
+        private double[][] _built = new double[0][];
+
+        public bool On { get; set; } = true;
+
+        public void Add(double frequency, double db) { _points.Add(new double[] { frequency, db }); }
+        public void Clear() { _points.Clear(); _built = new double[0][]; }
+
+        public void BuildFromXY()
+        {
+            _built = _points.ToArray();
+            System.Array.Sort(_built, (a, b) => a[0].CompareTo(b[0]));
+        }
+
+        public double GetValue(double frequency)
+        {
+            double[][] p = _built;
+            if (!On || p.Length == 0) return 0;
+            if (frequency <= p[0][0]) return p[0][1];
+            for (int i = 1; i < p.Length; i++)
+                if (frequency <= p[i][0])
+                    return p[i][0] == p[i - 1][0] ? p[i][1] : p[i - 1][1] + (p[i][1] - p[i - 1][1]) * (frequency - p[i - 1][0]) / (p[i][0] - p[i - 1][0]);
+            return p[p.Length - 1][1];
+        }
+    }
+
+    /// <summary>
+    /// The amplitude corrections of an engine: the corrections of all its tables add up.
     /// </summary>
     public class EngineAmpcorHandler : IAmpcorHandler, IMPAdapterAmpcorHandler
     {
-        private readonly List<double[]> _points = new List<double[]>();
+        private readonly List<AmpcorTable> _tables = new List<AmpcorTable>();
 
         public EngineAmpcorHandler(int length)
         {
-            for (int i = 0; i < length; i++) _points.Add(new double[] { 0, 0 });
+            for (int i = 0; i < length; i++) _tables.Add(new AmpcorTable());
         }
 
-        public object this[int index] { get { return _points[index]; } set { _points[index] = (double[])value; } }
-        public int Length { get { return _points.Count; } }
+        public AmpcorTable this[int index] { get { return _tables[index]; } set { _tables[index] = value; } }
+        public int Length { get { return _tables.Count; } }
         public bool ApplyCorrections { get; set; }
         public double CenterFrequency { get; private set; }
         public double Span { get; private set; }
@@ -52,15 +84,10 @@ namespace BriroDor.GPSA
 
         public double GetCorrectionValue(double frequency)
         {
-            if (!ApplyCorrections || _points.Count == 0) return 0;
-            if (frequency <= _points[0][0]) return _points[0][1];
-            for (int i = 1; i < _points.Count; i++)
-            {
-                double[] a = _points[i - 1], b = _points[i];
-                if (frequency <= b[0])
-                    return b[0] == a[0] ? b[1] : a[1] + (b[1] - a[1]) * (frequency - a[0]) / (b[0] - a[0]);
-            }
-            return _points[_points.Count - 1][1];
+            if (!ApplyCorrections) return 0;
+            double sum = 0;
+            foreach (AmpcorTable t in _tables) sum += t.GetValue(frequency);
+            return sum;
         }
     }
 }

@@ -5,7 +5,7 @@ namespace BriroDor.GPSA
 {
     public interface IAmpcorHandler
     {
-        object this[int a0] { get; set; }
+        AmpcorTable this[int index] { get; set; }
         int Length { get; }
         bool ApplyCorrections { get; set; }
         void SetCenterFreqAll(double centerFrequency);
