@@ -5,6 +5,7 @@ namespace BriroDor.GPSA
 {
     public interface IAmpcorHandler
     {
+        AmpcorTable this[int index] { get; set; }
         int Length { get; }
         bool ApplyCorrections { get; set; }
         void SetCenterFreqAll(double centerFrequency);

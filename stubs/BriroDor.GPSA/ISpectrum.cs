@@ -4,6 +4,9 @@ namespace BriroDor.GPSA
 {
     public interface ISpectrum : IXYData
     {
+        int FindIFromVal(double a0);
+        double MinY();
+        int MaxStorageWidth { get; set; }
         bool AlwaysReallocOnResize { get; set; }
         double CenterFreq { get; set; }
         double Span { get; set; }
@@ -17,5 +20,6 @@ namespace BriroDor.GPSA
         SpectrumMetaData MetaData { get; set; }
         void Resize(int numPoints);
         void Copy(ISpectrum source, int first, int count, bool copyAxis);
+        void Copy(ISpectrum source, int first, int last);
     }
 }

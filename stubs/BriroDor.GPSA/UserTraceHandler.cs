@@ -7,6 +7,11 @@ namespace BriroDor.GPSA
 {
     public class UserTraceHandler
     {
+        public void ClearAllTraces()
+        {
+            foreach (UserTrace t in m_userTraces) t.Clear();
+        }
+        public bool ApplyNfe { get; set; }
         protected int[] m_uiToEngineMap;
         protected ISpectrum[] m_sourceTraces;
         protected UserTrace[] m_userTraces;
@@ -44,7 +49,8 @@ namespace BriroDor.GPSA
             }
         }
 
-        public int[] UiToEngineMapping => m_uiToEngineMap;
+        public UserTrace[] UserTraces => m_userTraces;
+        public int[] UiToEngineMapping { get => m_uiToEngineMap; set => m_uiToEngineMap = value; }
         public double MinTraceValue { get; set; }
         public double MaxTraceValue { get; set; }
         public bool NormalizeState { get; set; }
