@@ -1,11 +1,11 @@
-// Stand-in for the host platform's services: ListQueryParameter (BriroDor.Application.ScpiListQuery).
+// Stand-in for the host platform's services: ListQueryParameter (BriroDor.Application.ScpiListQuery),
+// the response parameter of a list query with its output format.
 namespace BriroDor.Application.ScpiListQuery
 {
-    public class ListQueryParameter
+    public class ListQueryParameter : global::Keysight.Ccl.Api.UI.Scpi.ScpiParameter
     {
-        public static object DataElement { get; set; }
-        public static bool DoLittleEndian { get; set; }
-        public static object OutputFormat { get; set; }
-        public static global::Keysight.Ccl.Api.UI.Scpi.DecimalNumericParameter OutputParameter { get; set; }
+        public bool DoLittleEndian { get; set; }
+        public global::Keysight.Ccl.Api.UI.Scpi.ListResponseFormat OutputFormat { get; set; }
+        public global::Keysight.Ccl.Api.UI.Scpi.ScpiParameter OutputParameter { get; set; }
     }
 }

@@ -57,8 +57,13 @@ namespace BriroDor.Application
         }
         public void SavePowerOnPersistents() { }
 
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header) => default;
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header, global::Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement suffix) => default;
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header) => global::BriroDor.Utils.ScpiUtil.FindOrCreate(parent, header);
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header, global::Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement suffix)
+        {
+            var node = global::BriroDor.Utils.ScpiUtil.FindOrCreate(parent, header);
+            if (node != null && suffix != null) node.NumericSuffix = suffix;
+            return node;
+        }
 
         public event EventHandler MeasurementSwappedEvent;
         public event EventHandler Presetting;

@@ -4,6 +4,7 @@ namespace BriroDor.Application
     public class DataExportSerializerBase
     {
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
+        protected global::BriroDor.Application.DataFileHeader _header = new global::BriroDor.Application.DataFileHeader();
         protected virtual void ConvertCollectionToString(global::System.IO.TextWriter tw, global::System.Collections.IDictionary d, string header) { }
         protected virtual bool DoExport(string path, int index) => default;
         protected virtual bool DoImport(string path, int index, global::System.Collections.Generic.List<global::BriroDor.Serialize.IRecallWarning> warnings) => default;

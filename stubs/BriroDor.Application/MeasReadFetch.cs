@@ -20,6 +20,7 @@ namespace BriroDor.Application
             return _update(index);
         }
         public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(object index) => OnUpdate(global::System.Convert.ToInt32(index));
+        protected static readonly global::BriroDor.Application.ScpiListQuery.ListQueryParameter ListQueryParameter = new global::BriroDor.Application.ScpiListQuery.ListQueryParameter();
         public virtual void ConnectScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnFetchQuery;
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnMeasureQuery;

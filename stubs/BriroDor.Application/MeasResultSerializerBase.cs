@@ -5,6 +5,7 @@ namespace BriroDor.Application
     {
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected global::BriroDor.Application.DataFileHeader _fileHeader;
+        protected global::BriroDor.Application.DataFileHeader _header = new global::BriroDor.Application.DataFileHeader();
         protected virtual void AddResults() { }
         protected virtual bool CheckResultsList() => default;
         protected virtual string CreateHeaderName(int i) => default;

@@ -17,6 +17,21 @@ namespace BriroDor.Application
         protected global::BriroDor.Application.MeasurementStatusBitsManager _statusBitsManager;
         protected global::BriroDor.Application.MeasReadFetch _measReadFetch;
         protected global::Common.DR.DependencyResolver _dependencyResolver;
+        protected static readonly global::System.Diagnostics.TraceSwitch _debug = new global::System.Diagnostics.TraceSwitch("Measurement", "Measurement trace");
+        protected global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.SignalInput> _inputSignal;
+        protected global::BriroDor.Application.IApplication _parentApp;
+        protected global::BriroDor.Application.EventConnectionManager _eventsManager = new global::BriroDor.Application.EventConnectionManager();
+        protected global::Keysight.SA.Data.IExpRepeatParameter _averageMode;
+        protected global::Keysight.SA.Data.IBooleanParameter _isPausing;
+        protected readonly global::System.Threading.ManualResetEvent _waitMeasExit = new global::System.Threading.ManualResetEvent(true);
+        protected readonly global::System.Collections.Generic.List<string> _scpiAliasNames = new global::System.Collections.Generic.List<string>();
+        protected global::BriroDor.StateMachine.MeasurementStateMachine _measSM;
+        protected bool CheckRemoteEnvironment() => DoCheckRemoteEnvironment();
+        protected readonly DataSerializerTable _dataSerializers = new DataSerializerTable();
+        public class DataSerializerTable : global::System.Collections.Generic.Dictionary<global::BriroDor.Serialize.DataContainerType, global::BriroDor.Serialize.IDataSerializer>
+        {
+            public bool Contains(global::BriroDor.Serialize.DataContainerType key) => ContainsKey(key);
+        }
         public global::Keysight.SA.Data.IIntParameter AverageCounter => _averageCounter;
         public global::Keysight.SA.Data.IBooleanParameter AverageState => _averageState;
         // A change of a registered parameter restarts the measurement.
@@ -27,7 +42,7 @@ namespace BriroDor.Application
                 ev.AddEventHandler(parameter, new global::System.EventHandler((s, e) => AbortAndRestart()));
         }
         public void SetScpiCommandAndQuery(object parameter, object command) => StateFactoryBase.SetScpiCommand(parameter, command as string);
-        public virtual void Abort() { }
+        public virtual void Abort() { _measSM?.Abort(); }
         public virtual void AbortAndRestart() => AbortAndRestart(false);
         public virtual void AbortAndRestart(bool forceRestart) => AbortAndRestartFired?.Invoke(this, global::System.EventArgs.Empty);
         protected virtual void AddRadioDeviceRestrictDepInfos() { }
@@ -62,9 +77,9 @@ namespace BriroDor.Application
         protected virtual global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> GetRequiredPhysicsResourceList(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> requiredPhysicsResourceList) => default;
         protected virtual double GetStartFrequency(double cf) => default;
         protected virtual void Initialize() { }
-        public virtual void InitiateMeasurement() { }
+        public virtual void InitiateMeasurement() { _measSM?.SignalInitiateMeas(); }
         protected virtual bool IsACFrequencyLowerThan10MHz() => default;
-        public virtual bool IsIdle() => default;
+        public virtual bool IsIdle() => _measSM == null || _measSM.IsIdle;
         protected virtual void LeaveDone(object sender, global::System.EventArgs e) { }
         protected virtual global::Keysight.Ccl.Api.UI.ListValue MeasCommand(int index) => default;
         protected virtual void OnAbort(global::BriroDor.Types.MeasStateMachine.MeasState lastState) { }
@@ -151,9 +166,9 @@ namespace BriroDor.Application
         public void OnFrequencyChanged(object a0, global::System.EventArgs a1) { }
         public bool IsPaused { get; private set; }
         public bool IsRemoteMeasurement { get; set; }
-        public void Pause() { IsPaused = true; }
+        public void Pause() { IsPaused = true; _measSM?.Pause(); }
         public void ResetMacParametersOnSetup() { }
-        public void Resume() { IsPaused = false; }
+        public void Resume() { IsPaused = false; _measSM?.Resume(); }
         public void SetACCoupled() { }
         public void SetPausedSCPIBit(bool a0) { }
         public void SetupExtGainStepRpgProviders(string a0) { }
@@ -170,11 +185,11 @@ namespace BriroDor.Application
         public bool IsCounterSurpassed { get; set; }
         public global::Keysight.SA.Data.IIntParameter AverageNumber => _averageNumber;
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        public global::System.Collections.ArrayList DataSerializers { get; } = new global::System.Collections.ArrayList();
+        public DataSerializerTable DataSerializers => _dataSerializers;
         public global::Common.DR.DependencyResolver DependencyResolver { get => _dependencyResolver; set => _dependencyResolver = value; }
         public string DisplayName { get; set; }
         public object DisplaySyncRoot { get; } = new object();
-        public global::BriroDor.Application.EventConnectionManager EventsManager { get; set; }
+        public global::BriroDor.Application.EventConnectionManager EventsManager { get => _eventsManager; set => _eventsManager = value; }
         public int HelpContext { get; set; }
         public global::System.Collections.Generic.Dictionary<global::System.Type, object> InterfaceDictionary { get; set; }
         public bool IsPrepared { get; set; }
@@ -182,9 +197,9 @@ namespace BriroDor.Application
         public global::BriroDor.InstInterfaces.IMeasurementInfo MeasurementInfo { get; set; }
         public string Name { get => _name; set => _name = value; }
         public object NoResultsBitsManager { get; set; }
-        public global::BriroDor.Application.IApplication ParentApplication { get; set; }
+        public global::BriroDor.Application.IApplication ParentApplication { get => _parentApp; set => _parentApp = value; }
         public bool PipelinedAcqSuitable { get; set; }
-        public global::System.Collections.Generic.IEnumerable<string> ScpiAliasNames { get; set; }
+        public global::System.Collections.Generic.IEnumerable<string> ScpiAliasNames => _scpiAliasNames;
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get => _scpiExtender; set => _scpiExtender = value; }
         public string ScpiName { get; set; }
         public bool SkipDataCollect { get; set; }
@@ -194,7 +209,7 @@ namespace BriroDor.Application
         protected string _name;
         protected global::BriroDor.Application.MeasurementViewAdapter _viewAdapter;
         public event global::System.EventHandler AbortAndRestartFired;
-        public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, global::Xsa.Measurement.Core.IMeasConfig measConfig)
+        public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, global::Xsa.Measurement.Core.IMeasConfig measConfig) : this()
         {
             _name = name;
             ScpiName = name;
@@ -205,7 +220,7 @@ namespace BriroDor.Application
             _dataDictionary = DataDictionary;
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
-        public MeasurementBase() { }
+        public MeasurementBase() { _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, OnAcquisition, OnProcessResults, OnDone); }
         public class IsWpfPresentation
         {
         }

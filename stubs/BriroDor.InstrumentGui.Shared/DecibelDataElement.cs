@@ -1,9 +1,9 @@
-// Stand-in for the host platform's physics and hardware layer: DecibelDataElement (BriroDor.InstrumentGui.Shared).
+// Stand-in for the host platform's services: DecibelDataElement (BriroDor.InstrumentGui.Shared), a setting in dB.
 namespace BriroDor.InstrumentGui.Shared
 {
-    public class DecibelDataElement
+    public class DecibelDataElement : global::Keysight.Ccl.Api.UI.DoubleDataElement
     {
-        public DecibelDataElement(int a0) { }
+        public DecibelDataElement(double value) : base(value, null) { }
         public DecibelDataElement() { }
     }
 }

@@ -1,12 +1,29 @@
-// Stand-in for the host platform's services: ScpiUtil (BriroDor.Utils).
+// Stand-in for the host platform's services: ScpiUtil (BriroDor.Utils), finds or builds SCPI nodes along a header path.
 namespace BriroDor.Utils
 {
     public class ScpiUtil
     {
         public static void AddScpiExtender(global::Keysight.SA.AppCommon.SAScpiFactory a0, global::Keysight.SA.AppCommon.ScpiExtender a1, string a2, string a3) { }
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode CreateOrUpdateNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree a0, string a1, global::Keysight.Ccl.Api.UI.Scpi.ScpiCommand a2, global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery a3) => default;
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode CreateOrUpdateNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode a0, string a1, global::Keysight.Ccl.Api.UI.Scpi.ScpiCommand a2, global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery a3) => default;
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateChildNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree a0, string a1) => default;
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode CreateOrUpdateNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree tree, string path, global::Keysight.Ccl.Api.UI.Scpi.ScpiCommand command, global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery query)
+            => tree?.AddNodeToRoot(path, command, query);
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode CreateOrUpdateNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string path, global::Keysight.Ccl.Api.UI.Scpi.ScpiCommand command, global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery query)
+        {
+            var node = FindOrCreate(parent, path);
+            if (node == null) return null;
+            if (command != null) node.Command = command;
+            if (query != null) node.Query = query;
+            return node;
+        }
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateChildNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree tree, string path) => tree?.AddNodeToRoot(path);
+        // Walks the ':'-separated path below the parent, adding the nodes that are not there yet.
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreate(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string path)
+        {
+            if (parent == null || path == null) return parent;
+            var node = parent;
+            foreach (var part in path.Split(new[] { ':' }, global::System.StringSplitOptions.RemoveEmptyEntries))
+                node = node.FindChild(part) ?? node.AddChild(part);
+            return node;
+        }
         public static bool IsScpiBwccEnabled(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;
     }
 }

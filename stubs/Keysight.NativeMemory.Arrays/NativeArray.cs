@@ -39,6 +39,7 @@ namespace Keysight.NativeMemory.Arrays
             if (resize && Len(native) < dstIndex + count) Resize(native, dstIndex + count);
             Copy(source, native, srcIndex, dstIndex, count);
         }
+        public static void CopyFrom<T>(object native, T[] source, int srcIndex, int dstIndex, int count, bool resize = false) => CopyFrom(native, (Array)source, srcIndex, dstIndex, count, resize);
         public static void CopyFrom(object native, float[][] source)
         {
             int n = 0; foreach (var a in source) n += a.Length;
