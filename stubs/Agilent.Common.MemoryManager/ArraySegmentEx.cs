@@ -53,6 +53,11 @@ namespace Agilent.Common.MemoryManager
             Array.Copy(_data, srcIndex, dest._data, destIndex, count);
         }
 
+        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest, int srcIndex, int destIndex, int count)
+        {
+            if (dest.Length < destIndex + count) dest.Resize(destIndex + count);
+            for (int i = 0; i < count; i++) dest[destIndex + i] = (TOut)Convert.ChangeType(_data[srcIndex + i], typeof(TOut));
+        }
         public void CopyFrom(T[] src) { Resize(src.Length); Array.Copy(src, _data, src.Length); }
         public void CopyFrom(T[] src, int destIndex) { if (_length < destIndex + src.Length) Resize(destIndex + src.Length); Array.Copy(src, 0, _data, destIndex, src.Length); }
         public void CopyFrom(T[] src, int srcIndex, int destIndex, int count) { if (_length < destIndex + count) Resize(destIndex + count); Array.Copy(src, srcIndex, _data, destIndex, count); }

@@ -15,6 +15,8 @@ namespace BriroDor.Application
         protected virtual void WritePreParamHeaders(global::System.IO.TextWriter tw) { }
         protected readonly global::System.Collections.Generic.SortedDictionary<int, double[]> _measResults = new global::System.Collections.Generic.SortedDictionary<int, double[]>();
         public void AddMeasResult(int index, double[] results) { _measResults[index] = results; }
+        public void AddMeasResult<T>(int index, global::Agilent.Common.MemoryManager.ArraySegmentEx<T> results) => AddMeasResult(index, global::System.Array.ConvertAll(results.ToArray(), v => global::System.Convert.ToDouble(v)));
+        public void AddMeasResult(int index, global::Keysight.NativeMemory.Arrays.SingleArray results) { var a = new double[results.Length]; for (int i = 0; i < a.Length; i++) a[i] = results[i]; AddMeasResult(index, a); }
         public void ConstructJustHeadersAndParams(global::System.IO.StreamWriter a0) { }
         public string FilePrefix { get => _filePrefix; set => _filePrefix = value; }
         public global::System.Collections.Generic.Dictionary<string, string> NameConversionTable { get; } = new global::System.Collections.Generic.Dictionary<string, string>();

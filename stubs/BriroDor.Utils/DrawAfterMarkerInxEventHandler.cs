@@ -1,5 +1,5 @@
 // Stand-in for the host platform's services: DrawAfterMarkerInxEventHandler (BriroDor.Utils).
 namespace BriroDor.Utils
 {
-    public delegate void DrawAfterMarkerInxEventHandler(object sender, System.EventArgs e);
+    public delegate void DrawAfterMarkerInxEventHandler(object sender, DrawTraceEventArgs e);
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host platform's services: DrawBeforeMarkerEventHandler (BriroDor.Utils).
 namespace BriroDor.Utils
 {
-    public delegate void DrawBeforeMarkerEventHandler(object sender, System.EventArgs e);
+    public delegate void DrawBeforeMarkerEventHandler(object sender, DrawTraceEventArgs e);
 }

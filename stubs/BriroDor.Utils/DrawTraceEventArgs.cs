@@ -6,6 +6,6 @@ namespace BriroDor.Utils
         public object Font { get; set; }
         public global::System.Drawing.Graphics Graphics { get; set; }
         public short Index { get; set; }
-        public object Printing { get; set; }
+        public bool Printing { get; set; }
     }
 }

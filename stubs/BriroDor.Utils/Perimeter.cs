@@ -1,14 +1,14 @@
-// Stand-in for the host platform's services: Perimeter (BriroDor.Utils).
+// Stand-in for the host platform's services: Perimeter (BriroDor.Utils), the edges of a drawn area and their unit.
 namespace BriroDor.Utils
 {
     public class Perimeter
     {
-        public float Bottom { get; set; }
-        public float Left { get; set; }
-        public float Right { get; set; }
-        public float Top { get; set; }
-        public object Unit { get; set; }
-        public Perimeter(double a0, double a1, double a2, double a3, object a4) { }
+        public double Bottom { get; set; }
+        public double Left { get; set; }
+        public double Right { get; set; }
+        public double Top { get; set; }
+        public PerimeterUnit Unit { get; set; }
+        public Perimeter(double left, double top, double right, double bottom, PerimeterUnit unit) { Left = left; Top = top; Right = right; Bottom = bottom; Unit = unit; }
         public Perimeter() { }
     }
 }

@@ -6,5 +6,6 @@ namespace BriroDor.Utils
         Divs,
         PU_GRID,
         TenPoint,
+        Pixel,
     }
 }
