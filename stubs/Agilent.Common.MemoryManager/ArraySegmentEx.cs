@@ -6,7 +6,6 @@ namespace Agilent.Common.MemoryManager
 {
     public class ArraySegmentEx<T> : IArraySegmentEx<T>
     {
-        public object CopyAndGetSAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> a0) => default;
         T[] _data = new T[0];
         int _length;
 
@@ -75,6 +74,8 @@ namespace Agilent.Common.MemoryManager
         public double GetMinimumOnArraySegment() { double m = double.PositiveInfinity; for (int i = 0; i < _length; i++) m = Math.Min(m, At(i)); return m; }
         public double GetAbsMaximumOnArraySegment() { double m = 0; for (int i = 0; i < _length; i++) m = Math.Max(m, Math.Abs(At(i))); return m; }
 
+        // Copies the values into the segment given and returns them as a list value.
+        public global::Keysight.SA.Data.SAListValue<T> CopyAndGetSAListValue(ArraySegmentEx<T> copy) { CopyTo(copy, 0, 0, _length, true); copy.Resize(_length); return copy.GetSAListValue(); }
         public global::Keysight.SA.Data.SAListValue<T> GetSAListValue() => ListValues.Of(ToArray());
         public global::Keysight.SA.Data.SAListValue<TOut> GetSAListValue<TOut>() => ListValues.Of(ListValues.Convert<T, TOut>(_data, _length));
     }

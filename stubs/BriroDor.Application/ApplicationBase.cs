@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace BriroDor.Application
 {
-    public class ApplicationBase : IApplication, IDisposable
+    public class ApplicationBase : IApplication, global::BriroDor.InstInterfaces.IDataContainer, IDisposable
     {
         protected readonly Dictionary<string, IMeasurement> _measurementContainer = new Dictionary<string, IMeasurement>();
         MeasurementBase _current;
@@ -15,7 +15,7 @@ namespace BriroDor.Application
         public string Name { get; set; }
         public object ApplicationName { get => Name; set => Name = value as string; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        public object DataContainer { get; set; }
+        public global::BriroDor.InstInterfaces.IDataContainer DataContainer => this;
         public global::Keysight.SA.Data.IApplicationInfo ApplicationInfo { get; set; }
         public global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; set; }
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }

@@ -6,7 +6,7 @@ namespace BriroDor.Application
     {
         string Name { get; }
         global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
-        object DataContainer { get; }
+        global::BriroDor.InstInterfaces.IDataContainer DataContainer { get; }
         global::Keysight.SA.Data.IApplicationInfo ApplicationInfo { get; }
         global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; }
         IMeasurement CurrentMeasurement { get; set; }

@@ -1,9 +1,19 @@
-// Stand-in for the host platform's physics and hardware layer: AverageEnums (BriroDor.Instrument.Shared).
+// Stand-in for the host platform's physics and hardware layer: AverageEnums (BriroDor.Instrument.Shared), the averaging kinds.
 namespace BriroDor.Instrument.Shared
 {
-    public enum AverageEnums
+    public class AverageEnums
     {
-        AverageTerm,
-        AverageType,
+        public enum AverageTerm
+        {
+            Linear,
+            RMS,
+        }
+        public enum AverageType
+        {
+            Log,
+            RMS,
+            RMSX,
+            Rms,
+        }
     }
 }

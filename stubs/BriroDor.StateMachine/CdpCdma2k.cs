@@ -12,7 +12,7 @@ namespace BriroDor.StateMachine
         public object ADCDither { get; set; }
         public object ActiveIDMode { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
-        public object ActiveStateVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ActiveStateVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int ActualAcquisitionPointsSr { get; set; }
         public float Alpha { get; set; }
         public bool ArbitrarySampleRate { get; set; }
@@ -25,22 +25,22 @@ namespace BriroDor.StateMachine
         public object BebopServer { get; set; }
         public object CaptureBuffer { get; set; }
         public object CenterFrequency { get; set; }
-        public object ChipPowerVr { get; set; }
-        public object CodeDomainErrorVr { get; set; }
-        public object CodeDomainPowerVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ChipPowerVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> CodeDomainErrorVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> CodeDomainPowerVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int CodeLevelForPkCDE { get; set; }
         public object CodeOrder { get; set; }
         public object Composite { get; set; }
-        public object CorrectedIqVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> CorrectedIqVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisCodeIndex { get; set; }
         public int DemodAnalysisCodeLevel { get; set; }
         public string DemodAnalysisIQPart { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
-        public object DemodBitsAllVr { get; set; }
-        public object DemodBitsIorQVr { get; set; }
-        public object DemodBitsVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodBitsAllVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodBitsIorQVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodBitsVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public object DemodExecutionMode { get; set; }
         public object ElecAttBypass { get; set; }
         public object ElecAttenuation { get; set; }
@@ -59,7 +59,7 @@ namespace BriroDor.StateMachine
         public object IFTypeAuto { get; set; }
         public global::System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public object InitializeMode { get; set; }
-        public object IqRawDataVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool IsPassOnPostProcess { get; set; }
         public global::System.Func<global::BriroDor.InstInterfaces.IDataDictionary, global::BriroDor.Types.PhaseNoiseOpt, object> LOMode { get; set; }
         public bool[] LongCodeMaskBitV { get; set; }
@@ -101,14 +101,14 @@ namespace BriroDor.StateMachine
         public object StatusBits { get; set; }
         public object SymbolEvmPeakSr { get; set; }
         public object SymbolEvmRmsSr { get; set; }
-        public object SymbolEvmVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public object SymbolMagErrorSr { get; set; }
-        public object SymbolMagErrorVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolMagErrorVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public object SymbolPhaseErrorSr { get; set; }
-        public object SymbolPhaseErrorVr { get; set; }
-        public object SymbolPowerVr { get; set; }
-        public object SymbolRateVr { get; set; }
-        public object SymbolWidthVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolPhaseErrorVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolPowerVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolRateVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolWidthVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int SyncModeSelectionDownlink { get; set; }
         public object TimeOffsetSr { get; set; }
         public object TotalActivePowerSr { get; set; }
