@@ -52,6 +52,8 @@ namespace Agilent.Common.MemoryManager
             Array.Copy(_data, srcIndex, dest._data, destIndex, count);
         }
 
+        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest) => CopyTo(dest, 0);
+        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest, int destIndex) => CopyTo(dest, 0, destIndex, _length);
         public void CopyTo<TOut>(ArraySegmentEx<TOut> dest, int srcIndex, int destIndex, int count)
         {
             if (dest.Length < destIndex + count) dest.Resize(destIndex + count);
