@@ -218,6 +218,7 @@ namespace BriroDor.Application
             MeasConfig = measConfig;
             DataDictionary = parent?.DataDictionary;
             _dataDictionary = DataDictionary;
+            _platformDatabase = DataDictionary?.SafeGetIfExists<global::System.Collections.Hashtable>("PlatformDatabase");
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase() { _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, OnAcquisition, OnProcessResults, OnDone); }

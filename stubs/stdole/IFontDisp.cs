@@ -5,10 +5,10 @@ namespace stdole
     {
         bool Bold { get; set; }
         bool Italic { get; set; }
-        object Name { get; set; }
-        double Size { get; set; }
+        string Name { get; set; }
+        decimal Size { get; set; }
         bool Strikethrough { get; set; }
         bool Underline { get; set; }
-        int Weight { get; set; }
+        short Weight { get; set; }
     }
 }
