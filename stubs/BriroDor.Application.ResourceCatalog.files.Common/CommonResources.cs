@@ -4,6 +4,11 @@ namespace BriroDor.Application.ResourceCatalog.files.Common
 {
     public enum CommonResources
     {
+        CenterByHardwareAtTheseFrequencies,
+        FeatureLicensedForOneInput,
+        FeatureNotLicensed,
+        NotAvailableInCurrentMode,
+        NotAvailableWhenSpectrogramOn,
         CommonResources,
         AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416,
         AdvisorUserCoupling,

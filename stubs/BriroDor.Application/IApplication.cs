@@ -4,6 +4,7 @@ namespace BriroDor.Application
 {
     public interface IApplication
     {
+        void SavePowerOnPersistents();
         string Name { get; }
         global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
         global::BriroDor.InstInterfaces.IDataContainer DataContainer { get; }

@@ -3,6 +3,8 @@ namespace BriroDor.Instrument.Shared
 {
     public enum DetectorSelection
     {
+        AVG,
+        MaxPeak,
         Average,
         Negative,
         None,

@@ -3,6 +3,7 @@ namespace BriroDor.Utils
 {
     public class ActiveIFDatabase : global::System.Collections.Hashtable
     {
+        public long GetMaxFastCapturePoints(global::BriroDor.Types.FastCaptureDataFormatType a0, double a1) => default;
         public double GetDualDIFTransitionBW() => default;
         public double GetDualDIFTransitionSampleRate() => default;
         public int GetHwAvgAcqPointLimit() => default;

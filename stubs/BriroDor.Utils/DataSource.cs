@@ -5,6 +5,13 @@ namespace BriroDor.Utils
     {
         public enum LocationType
         {
+            Hardware,
+            Instrument,
+            LocationLocal,
+            Main,
+            Requested,
+            Simulated,
+            Wrapped,
         }
         public enum SimulationType
         {

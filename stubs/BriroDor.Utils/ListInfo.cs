@@ -5,6 +5,7 @@ namespace BriroDor.Utils
     {
         public class ListSweepInfo
         {
+            public int NBuckets { get; set; }
             public object EAtten { get; set; }
             public object Frequency { get; set; }
             public object GateRecovery { get; set; }

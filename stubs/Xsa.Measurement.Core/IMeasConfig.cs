@@ -3,6 +3,7 @@ namespace Xsa.Measurement.Core
 {
     public interface IMeasConfig
     {
+        bool Support_RF2_Input_mmWave { get; set; }
         global::BriroDor.Types.PNOMappingTable PhaseNoiseOptionTable { get; }
         bool SupportAmpcor { get; }
         bool SupportAuxWB { get; }

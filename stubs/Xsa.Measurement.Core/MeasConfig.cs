@@ -17,6 +17,7 @@ namespace Xsa.Measurement.Core
         public bool SupportSteppedBuckets { get; set; }
         public bool SupportVideoGating { get; set; }
         public bool Support_SW_Preselection { get; set; }
+        public bool Support_RF2_Input_mmWave { get; set; }
         public bool UseAutoIFType { get; set; }
         public bool UseCFStep { get; set; }
         public bool UseExtGainBtsMs { get; set; }
