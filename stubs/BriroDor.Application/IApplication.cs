@@ -2,11 +2,10 @@
 // that owns the measurements.
 namespace BriroDor.Application
 {
-    public interface IApplication
+    public interface IApplication : global::BriroDor.InstInterfaces.IDataContainer
     {
         void SavePowerOnPersistents();
         string Name { get; }
-        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
         global::BriroDor.InstInterfaces.IDataContainer DataContainer { get; }
         global::Keysight.SA.Data.IApplicationInfo ApplicationInfo { get; }
         global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; }

@@ -191,7 +191,8 @@ namespace BriroDor.Application
         public object DisplaySyncRoot { get; } = new object();
         public global::BriroDor.Application.EventConnectionManager EventsManager { get => _eventsManager; set => _eventsManager = value; }
         public int HelpContext { get; set; }
-        public global::System.Collections.Generic.Dictionary<global::System.Type, object> InterfaceDictionary { get; set; }
+        protected global::System.Collections.Generic.Dictionary<global::System.Type, object> _interfaceDictionary = new global::System.Collections.Generic.Dictionary<global::System.Type, object>();
+        public global::System.Collections.Generic.Dictionary<global::System.Type, object> InterfaceDictionary { get => _interfaceDictionary; set => _interfaceDictionary = value; }
         public bool IsPrepared { get; set; }
         public global::Xsa.Measurement.Core.IMeasConfig MeasConfig { get; set; }
         public global::BriroDor.InstInterfaces.IMeasurementInfo MeasurementInfo { get; set; }
