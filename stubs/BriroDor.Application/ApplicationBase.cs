@@ -26,7 +26,7 @@ namespace BriroDor.Application
         public IDictionary<string, IMeasurement> Measurements => _measurementContainer;
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }
-        public object GetMeasurement(string name) => name != null && _measurementContainer.TryGetValue(name, out var m) ? m : null;
+        public IMeasurement GetMeasurement(string name) => name != null && _measurementContainer.TryGetValue(name, out var m) ? m : null;
 
         public MeasurementBase CurrentMeasurement
         {

@@ -7,7 +7,7 @@ namespace BriroDor.Application
         public object FOfdmCpe { get; set; }
         public object FOfdmDataEvmV { get; set; }
         public object FOfdmEvmV { get; set; }
-        public object FOfdmFreqError { get; set; }
+        public double FOfdmFreqError { get; set; }
         public object FOfdmIqGainImb { get; set; }
         public double[] FOfdmIqOffset { get; set; }
         public object FOfdmIqQuadError { get; set; }
@@ -18,7 +18,7 @@ namespace BriroDor.Application
         public object FOfdmPmblEvmV { get; set; }
         public object FOfdmReferenceV { get; set; }
         public double[] FOfdmSymClkError { get; set; }
-        public object FOfdmSyncCorrection { get; set; }
-        public object Users { get; set; }
+        public double FOfdmSyncCorrection { get; set; }
+        public string Users { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace BriroDor.Application
         IMeasurement CurrentMeasurement { get; set; }
         bool IsStateRecalling { get; }
         bool IsSequenceRecalling { get; }
-        object GetMeasurement(string name);
+        global::BriroDor.Application.IMeasurement GetMeasurement(string name);
         void Preset(bool full);
         void RestartMeas();
         void DependencyDeferResolve();

@@ -5,8 +5,8 @@ namespace BriroDor.Application
     {
         public static global::BriroDor.Application.RFCalibrator OFF { get; set; }
         public static global::BriroDor.Application.RFCalibrator Off { get; set; }
-        public static object Ref000 { get; set; }
-        public static object Ref080 { get; set; }
-        public static object Ref64 { get; set; }
+        public static global::BriroDor.Application.RFCalibrator Ref000 { get; set; }
+        public static global::BriroDor.Application.RFCalibrator Ref080 { get; set; }
+        public static global::BriroDor.Application.RFCalibrator Ref64 { get; set; }
     }
 }

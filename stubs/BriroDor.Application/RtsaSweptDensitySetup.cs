@@ -4,8 +4,8 @@ namespace BriroDor.Application
     public class RtsaSweptDensitySetup
     {
         public void Setup(object a0, object a1, bool a2, object a3) { }
-        public object ChunkSpacing { get; set; }
-        public object NumChunks { get; set; }
+        public double ChunkSpacing { get; set; }
+        public int NumChunks { get; set; }
         public RtsaSweptDensitySetup(object a0) { }
         public RtsaSweptDensitySetup() { }
     }

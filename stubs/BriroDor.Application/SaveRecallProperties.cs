@@ -3,7 +3,7 @@ namespace BriroDor.Application
 {
     public class SaveRecallProperties
     {
-        public static object Normal { get; set; }
-        public static object UserInformational { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType Normal { get; set; }
+        public static global::Keysight.SA.Data.SaveRecallType UserInformational { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace BriroDor.Common
         public double[] AFSpectrum { get; set; }
         public object AFStartFreq { get; set; }
         public object AFStopFreq { get; set; }
-        public object ActualIFBw { get; set; }
+        public double ActualIFBw { get; set; }
         public object AlignedIqDataSegment { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public bool AutoCarrierFrequency { get; set; }
@@ -23,7 +23,7 @@ namespace BriroDor.Common
         public double CarrierFreqError { get; set; }
         public double CarrierPower { get; set; }
         public double CenterFrequency { get; set; }
-        public object ChannelBW { get; set; }
+        public double ChannelBW { get; set; }
         public string DataSourceLocation { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -49,7 +49,7 @@ namespace BriroDor.Common
         public object FeGain { get; set; }
         public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object IFType { get; set; }
-        public object IqRawDataSegment { get; set; }
+        public global::Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataSegment { get; set; }
         public object LSpectrum { get; set; }
         public double[] LWaveform { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -77,8 +77,8 @@ namespace BriroDor.Common
         public double SINAD { get; set; }
         public object SINADBandwidth { get; set; }
         public double SNR { get; set; }
-        public object SampleInterval_PostDemod { get; set; }
-        public object SampleInterval_PreDemod { get; set; }
+        public double SampleInterval_PostDemod { get; set; }
+        public double SampleInterval_PreDemod { get; set; }
         public bool SignalingMode { get; set; }
         public double SignalingToneFreq { get; set; }
         public object Simulate { get; set; }

@@ -3,8 +3,8 @@ namespace BriroDor.Instrument.Shared.Utils
 {
     public class VsaEvmParamFactory
     {
-        public static object ModScalerReslutsArray { get; set; }
-        public static object OutputPwr { get; set; }
-        public static object OutputSemPwr { get; set; }
+        public static string ModScalerReslutsArray { get; set; }
+        public static string OutputPwr { get; set; }
+        public static string OutputSemPwr { get; set; }
     }
 }

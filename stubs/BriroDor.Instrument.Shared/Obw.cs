@@ -10,21 +10,21 @@ namespace BriroDor.Instrument.Shared
         public void Execute() { }
         public void Initialize(object a0) { }
         public void Setup() { }
-        public object AmpcorHandler { get; set; }
+        public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public object AverageCounter { get; set; }
         public object AverageHoldNumber { get; set; }
         public double CenterFrequency { get; set; }
-        public object CenterOfOBWRangeResult { get; set; }
-        public object CenterOfXdBRangeResult { get; set; }
+        public double CenterOfOBWRangeResult { get; set; }
+        public double CenterOfXdBRangeResult { get; set; }
         public int DataAmount { get; set; }
         public bool DataValid { get; set; }
         public bool Enabled { get; set; }
         public object LOMode { get; set; }
-        public object LowerObwAbsPowerResult { get; set; }
-        public object MPAdapterAmpcorHandler { get; set; }
+        public double LowerObwAbsPowerResult { get; set; }
+        public global::BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public bool MaxHoldOnOff { get; set; }
-        public object MaxPower { get; set; }
+        public double MaxPower { get; set; }
         public double NoiseBwRatio { get; set; }
         public double OBWPercentagePwr { get; set; }
         public double OccupiedBWResult { get; set; }
@@ -33,15 +33,15 @@ namespace BriroDor.Instrument.Shared
         public global::System.Collections.Hashtable PlatformDatabase { get; set; }
         public object SignalIdActive { get; set; }
         public double Span { get; set; }
-        public object SpectrumTrace { get; set; }
+        public global::Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
         public global::System.Collections.Hashtable StatusBits { get; set; }
         public object SupportSteppedBucket { get; set; }
         public object SyncTrace { get; set; }
         public double TotalPowerResult { get; set; }
         public double TransmitFreqErrorResult { get; set; }
-        public object UpperObwAbsPowerResult { get; set; }
+        public double UpperObwAbsPowerResult { get; set; }
         public object Variables { get; set; }
-        public object XdBAtFrequencyResult { get; set; }
+        public double XdBAtFrequencyResult { get; set; }
         public object Xdb { get; set; }
         public double XdbBandwidthResult { get; set; }
         public double ZeroSpanSweepTime { get; set; }

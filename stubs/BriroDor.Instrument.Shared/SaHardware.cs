@@ -3,6 +3,6 @@ namespace BriroDor.Instrument.Shared
 {
     public class SaHardware
     {
-        public static object HwLimitMinInputFrequency { get; set; }
+        public static double HwLimitMinInputFrequency { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.Instrument.Shared
 {
     public class StateFactoryLteModeSetup
     {
-        public static object FRAME_TRIGGER_PERIOD { get; set; }
-        public static object PERIODIC_TIMER_SYNC_HOLDOFF { get; set; }
+        public static double FRAME_TRIGGER_PERIOD { get; set; }
+        public static double PERIODIC_TIMER_SYNC_HOLDOFF { get; set; }
     }
 }

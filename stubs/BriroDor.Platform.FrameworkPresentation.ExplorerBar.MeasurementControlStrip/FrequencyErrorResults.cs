@@ -3,7 +3,7 @@ namespace BriroDor.Platform.FrameworkPresentation.ExplorerBar.MeasurementControl
 {
     public class FrequencyErrorResults
     {
-        public object EstFreqOffset { get; set; }
+        public double EstFreqOffset { get; set; }
         public bool Success { get; set; }
     }
 }

@@ -1,20 +1,21 @@
 // Stand-in for the host platform's services: DataObjectNames (BriroDor.Platform).
+// Each key reads as its own name.
 namespace BriroDor.Platform
 {
     public class DataObjectNames
     {
-        public static string FmtAcqPerTrigger { get; set; }
-        public static string FmtTqtCriteria { get; set; }
-        public static string FmtTqtMinimumTime { get; set; }
-        public static string FmtTqtTimeDuration1 { get; set; }
-        public static string FmtTqtTimeDuration2 { get; set; }
-        public static string FmtTqtTimeStepSize { get; set; }
-        public static string LevTqtCriteria { get; set; }
-        public static string LevTqtTimeDuration1 { get; set; }
-        public static string LevTqtTimeDuration2 { get; set; }
-        public static string SampleIntervalfromPhysics { get; set; }
-        public static string VideoTriggerAcqPerTrigger { get; set; }
-        public static string VideoTriggerTotalTime { get; set; }
-        public static object YRefValue { get; set; }
+        public static string FmtAcqPerTrigger => nameof(FmtAcqPerTrigger);
+        public static string FmtTqtCriteria => nameof(FmtTqtCriteria);
+        public static string FmtTqtMinimumTime => nameof(FmtTqtMinimumTime);
+        public static string FmtTqtTimeDuration1 => nameof(FmtTqtTimeDuration1);
+        public static string FmtTqtTimeDuration2 => nameof(FmtTqtTimeDuration2);
+        public static string FmtTqtTimeStepSize => nameof(FmtTqtTimeStepSize);
+        public static string LevTqtCriteria => nameof(LevTqtCriteria);
+        public static string LevTqtTimeDuration1 => nameof(LevTqtTimeDuration1);
+        public static string LevTqtTimeDuration2 => nameof(LevTqtTimeDuration2);
+        public static string SampleIntervalfromPhysics => nameof(SampleIntervalfromPhysics);
+        public static string VideoTriggerAcqPerTrigger => nameof(VideoTriggerAcqPerTrigger);
+        public static string VideoTriggerTotalTime => nameof(VideoTriggerTotalTime);
+        public static string YRefValue => nameof(YRefValue);
     }
 }

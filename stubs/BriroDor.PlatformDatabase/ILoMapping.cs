@@ -4,8 +4,8 @@ namespace BriroDor.PlatformDatabase
     public interface ILoMapping
     {
         int AutoRule(double a0, double a1, double a2);
-        object AutoRule_ACP(double a0, double a1);
-        object AutoRule_IQA(object a0);
+        int AutoRule_ACP(double a0, double a1);
+        int AutoRule_IQA(object a0);
         int AutoRule_PhaseNoiseOptDefaultValue(int a0);
         int AutoRule_RTSA(double a0);
         object Mapping(int a0, object a1);

@@ -6,13 +6,13 @@ namespace BriroDor.PlatformDatabase
         public double HighBandGainUncertainty { get; set; }
         public double HighBandStartFreq { get; set; }
         public global::BriroDor.PlatformDatabase.FreqRange[] ImageResponseFreqRanges { get; set; }
-        public object InstMatchTable { get; set; }
+        public float[] InstMatchTable { get; set; }
         public float[] InstNFNoPATable { get; set; }
         public float[] InstNFTable { get; set; }
         public double LowBandGainUncertainty { get; set; }
-        public object NFFreqList { get; set; }
-        public object NFUncertaintyEnrList { get; set; }
-        public object NFUncertaintyTable { get; set; }
-        public object NfeImprovementTable { get; set; }
+        public double[] NFFreqList { get; set; }
+        public double[] NFUncertaintyEnrList { get; set; }
+        public float[] NFUncertaintyTable { get; set; }
+        public float[] NfeImprovementTable { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace BriroDor.PlatformDatabase
         public void Dispose() { }
         public void Initialize(global::BriroDor.MAC.IMac a0) { }
         public global::BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
-        public object AmpcorHandler { get; set; }
+        public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double CenterFrequency { get; set; }
         public double[] Data { get; set; }
         public double[] Data2 { get; set; }

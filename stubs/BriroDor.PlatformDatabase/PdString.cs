@@ -1,9 +1,10 @@
 // Stand-in for the host platform's services: PdString (BriroDor.PlatformDatabase).
+// Each key reads as its own name.
 namespace BriroDor.PlatformDatabase
 {
     public class PdString
     {
-        public static object InputPort { get; set; }
-        public static string Span { get; set; }
+        public static string InputPort => nameof(InputPort);
+        public static string Span => nameof(Span);
     }
 }

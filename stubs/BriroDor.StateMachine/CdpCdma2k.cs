@@ -16,9 +16,9 @@ namespace BriroDor.StateMachine
         public int ActualAcquisitionPointsSr { get; set; }
         public float Alpha { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public object AvgActivePowerSr { get; set; }
-        public object AvgChanPowerSr { get; set; }
-        public object AvgInactivePowerSr { get; set; }
+        public double AvgActivePowerSr { get; set; }
+        public double AvgChanPowerSr { get; set; }
+        public double AvgInactivePowerSr { get; set; }
         public double BaseCodeLevelDownlink { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
@@ -30,7 +30,7 @@ namespace BriroDor.StateMachine
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> CodeDomainPowerVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int CodeLevelForPkCDE { get; set; }
         public object CodeOrder { get; set; }
-        public object Composite { get; set; }
+        public bool Composite { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> CorrectedIqVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisCodeIndex { get; set; }
@@ -51,9 +51,9 @@ namespace BriroDor.StateMachine
         public object FeGain { get; set; }
         public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object FilterShape { get; set; }
-        public object IChanAvgActivePowerSr { get; set; }
-        public object IChanAvgInactivePowerSr { get; set; }
-        public object IChanMaxInactivePowerSr { get; set; }
+        public double IChanAvgActivePowerSr { get; set; }
+        public double IChanAvgInactivePowerSr { get; set; }
+        public double IChanMaxInactivePowerSr { get; set; }
         public object IFBW { get; set; }
         public double IFGain { get; set; }
         public object IFTypeAuto { get; set; }
@@ -64,8 +64,8 @@ namespace BriroDor.StateMachine
         public global::System.Func<global::BriroDor.InstInterfaces.IDataDictionary, global::BriroDor.Types.PhaseNoiseOpt, object> LOMode { get; set; }
         public bool[] LongCodeMaskBitV { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MaxActivePowerSr { get; set; }
-        public object MaxInactivePowerSr { get; set; }
+        public double MaxActivePowerSr { get; set; }
+        public double MaxInactivePowerSr { get; set; }
         public int MaximumCodeLevelDownlink { get; set; }
         public int MaximumCodeLevelUplink { get; set; }
         public object MeasType { get; set; }
@@ -74,23 +74,23 @@ namespace BriroDor.StateMachine
         public int MinimumCodeLevelUplink { get; set; }
         public object ModFormatIDMode { get; set; }
         public int ModSchemeSr { get; set; }
-        public object NumOfActiveChannelsSr { get; set; }
-        public object NumPilotBitsSr { get; set; }
-        public object PSchPowerSr { get; set; }
+        public int NumOfActiveChannelsSr { get; set; }
+        public int NumPilotBitsSr { get; set; }
+        public double PSchPowerSr { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
         public object PhysicsServerLocation { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
-        public object PilotPowerSr { get; set; }
+        public double PilotPowerSr { get; set; }
         public global::System.Collections.Hashtable PlatformDatabase { get; set; }
         public int PnOffset { get; set; }
         public object PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public object PreSelectorOffset { get; set; }
-        public object QChanAvgActivePowerSr { get; set; }
-        public object QChanAvgInactivePowerSr { get; set; }
-        public object QChanMaxInactivePowerSr { get; set; }
+        public double QChanAvgActivePowerSr { get; set; }
+        public double QChanAvgInactivePowerSr { get; set; }
+        public double QChanMaxInactivePowerSr { get; set; }
         public int QofFunction { get; set; }
         public string RadioLink { get; set; }
         public double SampleRateSr { get; set; }
@@ -98,23 +98,23 @@ namespace BriroDor.StateMachine
         public float SignalChipRate { get; set; }
         public bool SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
-        public object StatusBits { get; set; }
-        public object SymbolEvmPeakSr { get; set; }
-        public object SymbolEvmRmsSr { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public double SymbolEvmPeakSr { get; set; }
+        public double SymbolEvmRmsSr { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
-        public object SymbolMagErrorSr { get; set; }
+        public double SymbolMagErrorSr { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolMagErrorVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
-        public object SymbolPhaseErrorSr { get; set; }
+        public double SymbolPhaseErrorSr { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolPhaseErrorVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolPowerVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolRateVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolWidthVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int SyncModeSelectionDownlink { get; set; }
-        public object TimeOffsetSr { get; set; }
-        public object TotalActivePowerSr { get; set; }
+        public double TimeOffsetSr { get; set; }
+        public double TotalActivePowerSr { get; set; }
         public int TotalNumSlots { get; set; }
-        public object TotalPowerByCdpSr { get; set; }
-        public object TotalPowerByChipSr { get; set; }
+        public double TotalPowerByCdpSr { get; set; }
+        public double TotalPowerByChipSr { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }
         public event global::System.EventHandler Completed;

@@ -1,12 +1,13 @@
 // Stand-in for the host platform's services: KeyStrings (BriroDor.Utils.DataDictionary).
+// Each key reads as its own name.
 namespace BriroDor.Utils.DataDictionary
 {
     public class KeyStrings
     {
-        public static object PlatformDatabase { get; set; }
-        public static string PreambleSignature { get; set; }
-        public static string PreambleSignatureAuto { get; set; }
-        public static string RadioDevice { get; set; }
-        public static string SlotFormat { get; set; }
+        public static string PlatformDatabase => nameof(PlatformDatabase);
+        public static string PreambleSignature => nameof(PreambleSignature);
+        public static string PreambleSignatureAuto => nameof(PreambleSignatureAuto);
+        public static string RadioDevice => nameof(RadioDevice);
+        public static string SlotFormat => nameof(SlotFormat);
     }
 }

@@ -7,7 +7,7 @@ namespace BriroDor.Utils
         public void Dispose() { }
         public void Execute() { }
         public void Setup() { }
-        public object ChannelPower { get; set; }
+        public sbyte ChannelPower { get; set; }
         public object IbwCenterFrequency { get; set; }
         public object IntegrationBW { get; set; }
         public object NoiseBW { get; set; }

@@ -1,10 +1,11 @@
 // Stand-in for the host platform's services: EnumParameterNameStrings (BriroDor.Utils).
+// Each key reads as its own name.
 namespace BriroDor.Utils
 {
     public class EnumParameterNameStrings
     {
         public static object DemodLTELinkType { get; set; }
-        public static string McView { get; set; }
-        public static object SweepTimeAutoRules { get; set; }
+        public static string McView => nameof(McView);
+        public static string SweepTimeAutoRules => nameof(SweepTimeAutoRules);
     }
 }

@@ -8,12 +8,12 @@ namespace BriroDor.Utils
         public static string GetGuiName(object value, object context) => value?.ToString();
         public static string GetScpiName(System.Enum value) => value?.ToString();
         public static string GetScpiName(System.Enum value, object context) => value?.ToString();
-        public static object CreateEnumMemberInfo(object a0, bool a1) => default;
-        public static object CreateEnumMemberInfo(object a0, int a1) => default;
-        public static object CreateEnumMemberInfo(object a0, int a1, bool a2) => default;
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, bool a1) => default;
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => default;
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => default;
         public static object CurrentUiType { get; set; }
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetEnumNullableDisplayName { get; set; }
-        public static object GetGuiInvariantName { get; set; }
+        public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetGuiInvariantName { get; set; }
         public static bool IsTouchUI { get; set; }
     }
 }

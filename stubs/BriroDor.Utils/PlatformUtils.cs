@@ -3,7 +3,7 @@ namespace BriroDor.Utils
 {
     public class PlatformUtils
     {
-        public static object GetWBExtendIfFlatness(double a0, global::System.Collections.Hashtable a1) => default;
+        public static bool GetWBExtendIfFlatness(double a0, global::System.Collections.Hashtable a1) => default;
         public static bool IsHwAccelerationAvailable(global::System.Collections.Hashtable a0) => default;
         public static bool IsMEQHardwareCapabilityAvailable(global::System.Collections.Hashtable a0) => default;
         public static bool LOCanSweep(global::System.Collections.Hashtable a0) => default;

@@ -6,7 +6,7 @@ namespace BriroDor.Utils
         public static string GetDataDefaultDirectory(object a0) => default;
         public static string GetPersonalFolder() => default;
         public static string GetPersonalFolder(global::System.Environment.SpecialFolderOption a0) => default;
-        public static object GetStateDefaultDirectory(string a0) => default;
-        public static object PonPersistentFile { get; set; }
+        public static string GetStateDefaultDirectory(string a0) => default;
+        public static string PonPersistentFile { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace Keysight.Dca.Hooks
 {
     public class ArbitraryAsciiResponse
     {
-        public object DataElement { get; set; }
+        public global::Keysight.Ccl.Api.UI.IScpiSetting DataElement { get; set; }
         public ArbitraryAsciiResponse(global::Keysight.Ccl.Api.UI.StringDataElement a0) { }
         public ArbitraryAsciiResponse() { }
     }

@@ -5,7 +5,7 @@ namespace Keysight.SA.InstConfInterfaces
     {
         public class ResultRecord
         {
-            public object Amplitude { get; set; }
+            public double Amplitude { get; set; }
             public double Frequency { get; set; }
             public object LimitValue { get; set; }
             public bool TestResult { get; set; }

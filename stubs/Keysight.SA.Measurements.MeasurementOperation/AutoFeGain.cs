@@ -9,9 +9,9 @@ namespace Keysight.SA.Measurements.MeasurementOperation
         public AutoFeGain() { }
         public class AutoRangeResults
         {
-            public object FeGain { get; set; }
-            public object MpaPreAmpState { get; set; }
-            public object PeakPower { get; set; }
+            public double FeGain { get; set; }
+            public bool MpaPreAmpState { get; set; }
+            public double PeakPower { get; set; }
         }
     }
 }

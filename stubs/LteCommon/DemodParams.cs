@@ -3,6 +3,6 @@ namespace LteCommon
 {
     public class DemodParams
     {
-        public static object DemodOFDMSubcarStrt { get; set; }
+        public static string DemodOFDMSubcarStrt { get; set; }
     }
 }
