@@ -32,8 +32,8 @@ namespace BriroDor.Application
         {
             public bool Contains(global::BriroDor.Serialize.DataContainerType key) => ContainsKey(key);
         }
-        public global::Keysight.SA.Data.IIntParameter AverageCounter => _averageCounter;
-        public global::Keysight.SA.Data.IBooleanParameter AverageState => _averageState;
+        public global::Keysight.SA.Data.IIntParameter AverageCounter { get => _averageCounter; set => _averageCounter = value; }
+        public global::Keysight.SA.Data.IBooleanParameter AverageState { get => _averageState; set => _averageState = value; }
         // A change of a registered parameter restarts the measurement.
         public void RegisterWithRestartHandler(object parameter)
         {
@@ -41,7 +41,7 @@ namespace BriroDor.Application
             if (ev != null && ev.EventHandlerType == typeof(global::System.EventHandler))
                 ev.AddEventHandler(parameter, new global::System.EventHandler((s, e) => AbortAndRestart()));
         }
-        public void SetScpiCommandAndQuery(object parameter, object command) => StateFactoryBase.SetScpiCommand(parameter, command as string);
+        public void SetScpiCommandAndQuery(object parameter, object command) => StateFactoryBase.RegisterScpi(parameter, command as string, false);
         public virtual void Abort() { _measSM?.Abort(); }
         public virtual void AbortAndRestart() => AbortAndRestart(false);
         public virtual void AbortAndRestart(bool forceRestart) => AbortAndRestartFired?.Invoke(this, global::System.EventArgs.Empty);
@@ -183,7 +183,7 @@ namespace BriroDor.Application
         public bool AutoAlignAllowed { get; set; }
         public global::Keysight.SA.Data.IBooleanParameter ContinuousMode { get; set; }
         public bool IsCounterSurpassed { get; set; }
-        public global::Keysight.SA.Data.IIntParameter AverageNumber => _averageNumber;
+        public global::Keysight.SA.Data.IIntParameter AverageNumber { get => _averageNumber; set => _averageNumber = value; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
         public DataSerializerTable DataSerializers => _dataSerializers;
         public global::Common.DR.DependencyResolver DependencyResolver { get => _dependencyResolver; set => _dependencyResolver = value; }
@@ -223,8 +223,7 @@ namespace BriroDor.Application
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase() { _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, OnAcquisition, OnProcessResults, OnDone); }
-        public class IsWpfPresentation
-        {
-        }
+        // This host stand-in presents the measurements with Windows Forms, not WPF.
+        public static bool IsWpfPresentation() => false;
     }
 }

@@ -19,7 +19,7 @@ namespace BriroDor.Application
         {
             lock (_scpiCommands) return _scpiCommands.TryGetValue(parameter, out var l) ? l.ToArray() : new string[0];
         }
-        static void AddScpi(object parameter, string command, bool alias)
+        internal static void RegisterScpi(object parameter, string command, bool alias)
         {
             if (parameter == null || command == null) return;
             lock (_scpiCommands)
@@ -28,9 +28,9 @@ namespace BriroDor.Application
                 if (alias || l.Count == 0) l.Add(command); else l[0] = command;
             }
         }
-        public static void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => AddScpi(parameter, command, false);
-        public static void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => AddScpi(parameter, command, true);
-        public static void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { }
+        public void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => RegisterScpi(parameter, command, false);
+        public void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => RegisterScpi(parameter, command, true);
+        public void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { }
         // Presets every element of the array (or of each array given) to the value, or to the value at its index.
         public static void PresetParameterArray(object parameterArray, object value)
         {
