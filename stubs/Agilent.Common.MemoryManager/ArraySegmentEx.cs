@@ -4,8 +4,10 @@ using System;
 
 namespace Agilent.Common.MemoryManager
 {
-    public class ArraySegmentEx<T> : IArraySegmentEx<T>
+    public class ArraySegmentEx<T> : IArraySegmentEx<T>, global::System.Collections.Generic.IEnumerable<T>
     {
+        public global::System.Collections.Generic.IEnumerator<T> GetEnumerator() { for (int i = 0; i < _length; i++) yield return _data[i]; }
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         T[] _data = new T[0];
         int _length;
 

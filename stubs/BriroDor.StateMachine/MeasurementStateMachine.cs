@@ -28,7 +28,7 @@ namespace BriroDor.StateMachine
         public int SetPointCounter { get; set; }
         public bool SkipInitiate { get; set; }
         public bool SignalAbortEntryWhenIdle { get; set; }
-        public bool SweepingAndMeasuring { get; private set; }
+        public bool SweepingAndMeasuring { get; set; }
         public bool IsMeasValid { get; set; } = true;
         public bool IsDirty { get; set; }
         public bool RestartPending { get; set; }
