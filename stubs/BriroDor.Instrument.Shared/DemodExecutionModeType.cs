@@ -4,5 +4,9 @@ namespace BriroDor.Instrument.Shared
     public enum DemodExecutionModeType
     {
         normal,
+        EXEC_FULL,
+        EXEC_POSTPROCESS,
+        Long,
+        Quick,
     }
 }
