@@ -64,7 +64,7 @@ namespace BriroDor.Application
         public DisplayTitleScpi TitleScpi { get; private set; }
         public int SelectedWindow { get; set; }
         public void Add(string viewName, object selector) => _views.Add(new KeyValuePair<string, object>(viewName, selector));
-        public void InitializeDisplayTitle(string title, DisplayTitleScpi scpi) { DisplayTitle = title; TitleScpi = scpi; }
+        public void InitializeDisplayTitle(string title, DisplayTitleScpi scpi = default) { DisplayTitle = title; TitleScpi = scpi; }
         public void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
     }
 }
