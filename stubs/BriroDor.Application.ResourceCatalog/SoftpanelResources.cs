@@ -120,7 +120,7 @@ namespace BriroDor.Application.ResourceCatalog
             public static string Rec1AvailWhileCpm() => nameof(Rec1AvailWhileCpm);
             public static string Samp() => nameof(Samp);
             public static string SoqpskTgAvailWhileShapedOqpsk() => nameof(SoqpskTgAvailWhileShapedOqpsk);
-            public static string RefValue => nameof(RefValue);
+            public static string RefValue() => nameof(RefValue);
         }
     }
 }

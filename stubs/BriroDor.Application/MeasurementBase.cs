@@ -17,7 +17,7 @@ namespace BriroDor.Application
         protected global::BriroDor.Application.MeasurementStatusBitsManager _statusBitsManager;
         protected global::BriroDor.Application.MeasReadFetch _measReadFetch;
         protected global::Common.DR.DependencyResolver _dependencyResolver;
-        protected static readonly global::System.Diagnostics.TraceSwitch _debug = new global::System.Diagnostics.TraceSwitch("Measurement", "Measurement trace");
+        protected static global::System.Diagnostics.TraceSwitch _debug = new global::System.Diagnostics.TraceSwitch("Measurement", "Measurement trace");
         protected global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.SignalInput> _inputSignal;
         protected global::BriroDor.Application.IApplication _parentApp;
         protected global::BriroDor.Application.EventConnectionManager _eventsManager = new global::BriroDor.Application.EventConnectionManager();
