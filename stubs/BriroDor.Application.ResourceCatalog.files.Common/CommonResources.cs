@@ -4,6 +4,14 @@ namespace BriroDor.Application.ResourceCatalog.files.Common
 {
     public enum CommonResources
     {
+        AdvancedFeature,
+        CoupledSettingHaveBeenRecalculated,
+        ENRRead,
+        ENRReadFailed,
+        ExportDataFailed,
+        FileEmpty,
+        NoData,
+        NotEnoughDataAvailable,
         CenterByHardwareAtTheseFrequencies,
         FeatureLicensedForOneInput,
         FeatureNotLicensed,
