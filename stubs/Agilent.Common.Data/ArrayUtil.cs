@@ -1,7 +1,22 @@
-// Stand-in for the host platform's services: ArrayUtil (Agilent.Common.Data).
+// Stand-in for the host platform's services: ArrayUtil (Agilent.Common.Data), helpers for native arrays:
+// allocate or resize, release, and copy values in.
+using Keysight.NativeMemory.Arrays;
+
 namespace Agilent.Common.Data
 {
     public class ArrayUtil
     {
+        public static SingleArray Allocate(SingleArray array, int length)
+        {
+            if (array == null) return new SingleArray(length);
+            array.Resize(length);
+            return array;
+        }
+        public static void Release(ref SingleArray array) { array?.Dispose(); array = null; }
+        public static void Copy(global::System.Collections.Generic.IList<double> source, DoubleArray destination)
+        {
+            int n = global::System.Math.Min(source.Count, destination.Length);
+            for (int i = 0; i < n; i++) destination[i] = source[i];
+        }
     }
 }
