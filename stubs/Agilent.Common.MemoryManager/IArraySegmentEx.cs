@@ -7,5 +7,6 @@ namespace Agilent.Common.MemoryManager
         T this[int index] { get; set; }
         void Resize(int length);
         T[] InnerArray();
+        global::Keysight.SA.Data.SAListValue<T> CopyAndGetSAListValue(ArraySegmentEx<T> copy);
     }
 }
