@@ -4,9 +4,10 @@ using System;
 
 namespace Agilent.Common.MemoryManager
 {
-    public class ArraySegmentEx<T> : IArraySegmentEx<T>
+    public class ArraySegmentEx<T> : IArraySegmentEx<T>, global::System.Collections.Generic.IEnumerable<T>
     {
-        public object CopyAndGetSAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> a0) => default;
+        public global::System.Collections.Generic.IEnumerator<T> GetEnumerator() { for (int i = 0; i < _length; i++) yield return _data[i]; }
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         T[] _data = new T[0];
         int _length;
 
@@ -53,6 +54,13 @@ namespace Agilent.Common.MemoryManager
             Array.Copy(_data, srcIndex, dest._data, destIndex, count);
         }
 
+        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest) => CopyTo(dest, 0);
+        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest, int destIndex) => CopyTo(dest, 0, destIndex, _length);
+        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest, int srcIndex, int destIndex, int count)
+        {
+            if (dest.Length < destIndex + count) dest.Resize(destIndex + count);
+            for (int i = 0; i < count; i++) dest[destIndex + i] = (TOut)Convert.ChangeType(_data[srcIndex + i], typeof(TOut));
+        }
         public void CopyFrom(T[] src) { Resize(src.Length); Array.Copy(src, _data, src.Length); }
         public void CopyFrom(T[] src, int destIndex) { if (_length < destIndex + src.Length) Resize(destIndex + src.Length); Array.Copy(src, 0, _data, destIndex, src.Length); }
         public void CopyFrom(T[] src, int srcIndex, int destIndex, int count) { if (_length < destIndex + count) Resize(destIndex + count); Array.Copy(src, srcIndex, _data, destIndex, count); }
@@ -70,6 +78,8 @@ namespace Agilent.Common.MemoryManager
         public double GetMinimumOnArraySegment() { double m = double.PositiveInfinity; for (int i = 0; i < _length; i++) m = Math.Min(m, At(i)); return m; }
         public double GetAbsMaximumOnArraySegment() { double m = 0; for (int i = 0; i < _length; i++) m = Math.Max(m, Math.Abs(At(i))); return m; }
 
+        // Copies the values into the segment given and returns them as a list value.
+        public global::Keysight.SA.Data.SAListValue<T> CopyAndGetSAListValue(ArraySegmentEx<T> copy) { CopyTo(copy, 0, 0, _length, true); copy.Resize(_length); return copy.GetSAListValue(); }
         public global::Keysight.SA.Data.SAListValue<T> GetSAListValue() => ListValues.Of(ToArray());
         public global::Keysight.SA.Data.SAListValue<TOut> GetSAListValue<TOut>() => ListValues.Of(ListValues.Convert<T, TOut>(_data, _length));
     }

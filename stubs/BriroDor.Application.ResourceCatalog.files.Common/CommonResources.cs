@@ -4,6 +4,19 @@ namespace BriroDor.Application.ResourceCatalog.files.Common
 {
     public enum CommonResources
     {
+        AdvancedFeature,
+        CoupledSettingHaveBeenRecalculated,
+        ENRRead,
+        ENRReadFailed,
+        ExportDataFailed,
+        FileEmpty,
+        NoData,
+        NotEnoughDataAvailable,
+        CenterByHardwareAtTheseFrequencies,
+        FeatureLicensedForOneInput,
+        FeatureNotLicensed,
+        NotAvailableInCurrentMode,
+        NotAvailableWhenSpectrogramOn,
         CommonResources,
         AUTO_COUPLED_IF_DITHERING_NOT_AVAILABLE_416,
         AdvisorUserCoupling,

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace BriroDor.Application
 {
-    public class ApplicationBase : IApplication, IDisposable
+    public class ApplicationBase : IApplication, global::BriroDor.InstInterfaces.IDataContainer, IDisposable
     {
         protected readonly Dictionary<string, IMeasurement> _measurementContainer = new Dictionary<string, IMeasurement>();
         MeasurementBase _current;
@@ -15,7 +15,7 @@ namespace BriroDor.Application
         public string Name { get; set; }
         public object ApplicationName { get => Name; set => Name = value as string; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        public object DataContainer { get; set; }
+        public global::BriroDor.InstInterfaces.IDataContainer DataContainer => this;
         public global::Keysight.SA.Data.IApplicationInfo ApplicationInfo { get; set; }
         public global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; set; }
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
@@ -26,7 +26,7 @@ namespace BriroDor.Application
         public IDictionary<string, IMeasurement> Measurements => _measurementContainer;
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }
-        public object GetMeasurement(string name) => name != null && _measurementContainer.TryGetValue(name, out var m) ? m : null;
+        public IMeasurement GetMeasurement(string name) => name != null && _measurementContainer.TryGetValue(name, out var m) ? m : null;
 
         public MeasurementBase CurrentMeasurement
         {
@@ -57,8 +57,13 @@ namespace BriroDor.Application
         }
         public void SavePowerOnPersistents() { }
 
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header) => default;
-        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header, global::Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement suffix) => default;
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header) => global::BriroDor.Utils.ScpiUtil.FindOrCreate(parent, header);
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateScpiNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string header, global::Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement suffix)
+        {
+            var node = global::BriroDor.Utils.ScpiUtil.FindOrCreate(parent, header);
+            if (node != null && suffix != null) node.NumericSuffix = suffix;
+            return node;
+        }
 
         public event EventHandler MeasurementSwappedEvent;
         public event EventHandler Presetting;

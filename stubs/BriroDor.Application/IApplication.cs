@@ -2,17 +2,17 @@
 // that owns the measurements.
 namespace BriroDor.Application
 {
-    public interface IApplication
+    public interface IApplication : global::BriroDor.InstInterfaces.IDataContainer
     {
+        void SavePowerOnPersistents();
         string Name { get; }
-        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
-        object DataContainer { get; }
+        global::BriroDor.InstInterfaces.IDataContainer DataContainer { get; }
         global::Keysight.SA.Data.IApplicationInfo ApplicationInfo { get; }
         global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; }
         IMeasurement CurrentMeasurement { get; set; }
         bool IsStateRecalling { get; }
         bool IsSequenceRecalling { get; }
-        object GetMeasurement(string name);
+        global::BriroDor.Application.IMeasurement GetMeasurement(string name);
         void Preset(bool full);
         void RestartMeas();
         void DependencyDeferResolve();
