@@ -1,6 +1,6 @@
 using System;
 using BriroDor.Utils;
-using BriroDor.Application.ResourceCatalog.EnumDisplayNames.Other;
+using static BriroDor.Application.ResourceCatalog.EnumDisplayNames.Other;
 
 using Keysight.SA.Data;
 using BriroDor.Types;

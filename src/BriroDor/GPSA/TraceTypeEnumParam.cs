@@ -1,5 +1,5 @@
 using BriroDor.Utils;
-using BriroDor.Application.ResourceCatalog.EnumDisplayNames.Other;
+using static BriroDor.Application.ResourceCatalog.EnumDisplayNames.Other;
 
 using Keysight.SA.Data;
 using BriroDor.Types;

@@ -1,6 +1,6 @@
 using Keysight.SA.Data;
 using BriroDor.Utils;
-using BriroDor.Application.ResourceCatalog.EnumDisplayNames.Other;
+using static BriroDor.Application.ResourceCatalog.EnumDisplayNames.Other;
 
 using BriroDor.Types;
 namespace BriroDor.GPSA
