@@ -5,7 +5,6 @@ using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.FrequencyScan;
 using BriroDor.Application.ResourceCatalog.files.Common;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {

@@ -13,11 +13,9 @@ using BriroDor.Measurements;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using Keysight.Dca.Hooks;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {
-    using Names = SA.Names;
     /// <summary>
     /// Static Helper class that can be called by measurements states
     /// </summary>

@@ -18,7 +18,6 @@ using System.Text.RegularExpressions;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Measurements.VSA;
 using YUnitType = BriroDor.Measurements.VSA.YUnitType;
-using BriroDor.Names;
 
 
 namespace BriroDor.Measurements

@@ -9,11 +9,9 @@ using BriroDor.Measurements;
 using System.Collections;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {
-	using Names = SA.Names;
 	public class YAxisUnitAntennaDepInfo : DataObjDepInfo
 	{
 		private static Type[] m_sups = { typeof(AntennaUnitDepInfo),typeof(VideoPresetEventDepInfo) };

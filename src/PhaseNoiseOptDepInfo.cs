@@ -6,7 +6,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {

@@ -3,7 +3,6 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {

@@ -8,7 +8,6 @@ using BriroDor.Types;
 using Names = BriroDor.Names;
 using BriroDor.GPSA;
 using Keysight.Ccl.Api.UI;
-using BriroDor.Names;
 namespace BriroDor.Measurements
 {
     /// <summary>

@@ -12,7 +12,6 @@ using BriroDor.MAC;
 using BriroDor.MacUtilities;
 using BriroDor.Plugin;
 using BriroDor.Types;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements
 {

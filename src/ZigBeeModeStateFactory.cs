@@ -6,7 +6,6 @@ using ResCat = BriroDor.Application.ResourceCatalog;
 
 namespace BriroDor.Measurements
 {
-    using Names = SA.Names;
     /// <summary>
     /// Builds the radio-standard and preset-configuration parameters for the ZigBee / Z-Wave
     /// measurement; each choice is enabled only when its licence flag is true.

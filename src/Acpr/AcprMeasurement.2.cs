@@ -19,7 +19,6 @@ namespace BriroDor.Measurements.Acpr
     using NamedGateSource = BriroDor.GpsaEngine.Scpi.NamedGateSource;
     using BriroDor.Application.ResourceCatalog;
     using BriroDor.Vsa.Assets;
-    using Names = SA.Names;
 
     public partial class AcprMeasurement : MeasurementBase, IAcprSpanCalculation, IAcpOuterOffsetSetupValueProvider, IAcpTraceAndNumericResults
     {

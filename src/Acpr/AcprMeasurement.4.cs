@@ -6,7 +6,6 @@ using Keysight.SA.Hooks;
 
 namespace BriroDor.Measurements.Acpr
 {
-  using Names = SA.Names;
   /// <summary>
   /// Class for implementing Adjacent Channel Power measurement.
   /// </summary>

@@ -5,7 +5,6 @@ using Xsa.Measurement.Core;
 
 namespace BriroDor.Measurements.Acpr
 {
-	using Names = SA.Names;
 	/// <summary>
 	/// This is a derived class of AcprMeasurement class for VMA
 	/// </summary>

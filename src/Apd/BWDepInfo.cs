@@ -4,7 +4,6 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using System.Collections;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Apd
 {
-    using Names = SA.Names;
     /// <summary>
     /// Summary description for MecAttenDepInfo.
     /// </summary>

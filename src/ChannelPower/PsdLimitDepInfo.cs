@@ -1,7 +1,7 @@
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using Common.DR;

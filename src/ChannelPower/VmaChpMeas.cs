@@ -4,7 +4,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements.ChannelPower;
 using BriroDor.Measurements.LteAdv;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -3,7 +3,7 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.LteAdv;
 using BriroDor.Measurements.LteAdvCommon;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using Common;

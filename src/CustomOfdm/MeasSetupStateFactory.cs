@@ -4,7 +4,6 @@ using BriroDor.Types;
 
 namespace BriroDor.Measurements.CustomOfdm
 {
-    using Names = SA.Names;
     /// <summary>
     /// Implementation of <see cref="StateFactoryBase"/> for the measurement setup
     /// </summary>

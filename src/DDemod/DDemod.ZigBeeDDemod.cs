@@ -1,6 +1,5 @@
 namespace BriroDor.Measurements.DDemod
 {
-    using Names = SA.Names;
     #region using
 
     using System;

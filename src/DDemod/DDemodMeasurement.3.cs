@@ -11,7 +11,6 @@ using BriroDor.Types;
 
 namespace BriroDor.Measurements.DDemod
 {
-  using Names = SA.Names;
   public partial class DDemodMeasurement : MeasurementBase, IIQCaptureMeasurement, IDDemodMeasInfoProvider,IDDemodMarkerHandler
   {
     #region Parameter Factory

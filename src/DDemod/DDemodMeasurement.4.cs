@@ -54,7 +54,6 @@ using BriroDor.Measurements.VSA;
 
 namespace BriroDor.Measurements.DDemod
 {
-    using Names = SA.Names;
     #region DDEMOD MEASUREMENT
     public partial class DDemodMeasurement : MeasurementBase, IIQCaptureMeasurement, IDDemodMeasInfoProvider, IDDemodMarkerHandler
     {

@@ -2,7 +2,6 @@ namespace BriroDor.Measurements.DDemod
 {
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
-    using Names = SA.Names;
 
     using DataDepInfo = global::Common.DR.DataObjDepInfo;
     

@@ -13,17 +13,14 @@ using BriroDor.Vsa;
 using Keysight.Ccl.Api;
 #if KS_CODE
 using Keysight.SA.Data;
-using BriroDor.Names;
 using Keysight.Ccl.Api.UI.Scpi;
 using ScpiCommand = Keysight.SA.Data.DeprecatedScpiAttribute;
 #else
 #endif
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {
-	using Names = SA.Names;
 	#region Measurement related Dep Infos
 	//Motherboard- change Adjust to adjust attenuation value
 	public class AttenuationDepInfo : DataObjDepInfo

@@ -4,7 +4,6 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

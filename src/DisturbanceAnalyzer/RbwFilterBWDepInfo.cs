@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.GPSA;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

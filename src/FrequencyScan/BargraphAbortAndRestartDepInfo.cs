@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 #pragma warning disable 1591 // disabling warnings about missing document comments
 namespace BriroDor.Measurements.FrequencyScan
 {
-    using Names = SA.Names;
     /// <summary>
     /// reset max hold counter
     /// </summary>

@@ -1,7 +1,6 @@
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -14,7 +14,6 @@ using BriroDor.StateMachine;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Types;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {
@@ -109,7 +108,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
                         //VVV  - these provide the frequency domain filter (except the 300kHz EMC filter)
                         _freqScanEngine.UncompensatedRBW = _rbw.Value;
-                        _freqScanEngine.EmcStandard = (Names.EmcStandard)(_emcStandard.Value);
+                        _freqScanEngine.EmcStandard = (BriroDor.Types.EmcStandard)(_emcStandard.Value);
                         // A change in the RBW multiplier value since the last setup forces the EMI
                         // detectors back into initial settling mode. This must be checked before
                         // _prevRbwx is updated further down.
@@ -196,7 +195,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
                         //VVV  - these provide the frequency domain filter (except the 300kHz EMC filter)
                         _monSpecEngine.UncompensatedRBW = _rbw.Value;
-                        _monSpecEngine.EmcStandard = (Names.EmcStandard)(_emcStandard.Value);
+                        _monSpecEngine.EmcStandard = (BriroDor.Types.EmcStandard)(_emcStandard.Value);
                         _monSpecEngine.ResolutionBWType = "Gaussian";  // "Flattop7" also acceptable
                         // The detector count must be calculated before span and RBW are chosen,
                         // and before the detector indexes are read below.

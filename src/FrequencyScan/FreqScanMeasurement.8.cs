@@ -37,7 +37,6 @@ using BriroDor.Common;
 using BriroDor.InstConfInterfaces;
 
 using System.Collections.Concurrent;
-using BriroDor.Names;
 
 
 #endregion

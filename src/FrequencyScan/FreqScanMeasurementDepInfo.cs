@@ -12,7 +12,6 @@ using Common.DR;
 using InstConfiguration;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.MacUtilities;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

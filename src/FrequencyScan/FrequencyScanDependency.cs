@@ -6,7 +6,6 @@ using BriroDor.Application;
 using Common.DR;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

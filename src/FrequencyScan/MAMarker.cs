@@ -1,4 +1,3 @@
-using BriroDor.Names;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.FrequencyScan
 {

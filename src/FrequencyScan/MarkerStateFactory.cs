@@ -17,7 +17,6 @@ using BriroDor.Instrument.Shared;
 using BriroDor.Types;
 using BriroDor.Measurements.FrequencyScan;
 using BriroDor.Measurements.MarkerDepInfos;
-using BriroDor.Names;
 
 #endregion
 

@@ -15,7 +15,6 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Instrument.Shared;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Instrument.Shared.Utils;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

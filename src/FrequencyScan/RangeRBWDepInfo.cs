@@ -15,7 +15,6 @@ using Common.DR;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -1,7 +1,7 @@
 using Common.DR;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
+using static BriroDor.Names;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.GPSA;

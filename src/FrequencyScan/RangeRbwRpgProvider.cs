@@ -8,7 +8,6 @@ using System.Linq;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.GPSA;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -10,7 +10,6 @@ using BriroDor.GPSA;
 using Keysight.SA.Data;
 using Agilent.SAPhysics;
 using BriroDor.Types;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

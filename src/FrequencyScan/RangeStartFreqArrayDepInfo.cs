@@ -2,7 +2,7 @@ using System;
 using Common.DR;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
+using static BriroDor.Names;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Display;

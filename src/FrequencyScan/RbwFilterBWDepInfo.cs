@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 
 using System;
 using System.Collections;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

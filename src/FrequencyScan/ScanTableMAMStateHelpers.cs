@@ -6,7 +6,6 @@ using System;
 using System.Collections;
 using MeasCoreCommon;
 using Common.DR;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -5,7 +5,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 using System;
 using System.Collections;
 using MeasCoreCommon;
-using BriroDor.Names;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

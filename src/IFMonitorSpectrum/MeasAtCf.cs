@@ -1,4 +1,4 @@
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.InstInterfaces;
 using BriroDor.Application;
 using BriroDor.Types;

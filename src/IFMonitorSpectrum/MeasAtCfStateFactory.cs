@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BriroDor.Application;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.GpsaEngine;

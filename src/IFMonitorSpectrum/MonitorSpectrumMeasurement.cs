@@ -32,7 +32,6 @@ using System.Diagnostics;
 using Agilent.Physics;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Measurements.VSA.CoupleType;
-using BriroDor.Names;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum

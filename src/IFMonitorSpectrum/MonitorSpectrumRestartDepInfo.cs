@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {
-    using Names = SA.Names;
     // Restarts the measurement.
     public class MonitorSpectrumRestartDepInfo : DependencyInfo
     {

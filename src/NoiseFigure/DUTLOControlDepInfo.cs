@@ -1,7 +1,7 @@
 using System;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
+using static BriroDor.Names;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -3,7 +3,7 @@ using System;
 using Common.DR;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
+using static BriroDor.Names;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.NoiseFigure

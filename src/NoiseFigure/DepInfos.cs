@@ -2,7 +2,7 @@ using System;
 
 using BriroDor.InstInterfaces;
 using Common.DR;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

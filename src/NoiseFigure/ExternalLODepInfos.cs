@@ -1,7 +1,7 @@
 using System;
 
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.Types;
 using BriroDor.Application;
 using Common.DR;

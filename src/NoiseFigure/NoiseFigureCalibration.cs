@@ -3,7 +3,7 @@
 using BriroDor.Dsp;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.Types;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;

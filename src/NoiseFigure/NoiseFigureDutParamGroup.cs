@@ -8,7 +8,7 @@ using System.Linq;
 
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
+using static BriroDor.Names;
 
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;

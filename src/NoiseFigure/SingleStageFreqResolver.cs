@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.NoiseFigure
     using System.Diagnostics;
 
     using BriroDor.InstInterfaces;
-    using BriroDor.Names;
+    using static BriroDor.Names;
     using BriroDor.Physics;
     using BriroDor.Types;
 

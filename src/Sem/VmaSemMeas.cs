@@ -7,7 +7,6 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem
 {
-    using Names = SA.Names;
     /// <summary>
     /// SEM measurement for the Vma mode; every radio standard maps to the same preset table, so
     /// limits and offsets do not vary with the standard.

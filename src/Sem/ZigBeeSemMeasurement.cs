@@ -9,7 +9,6 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem
 {
-    using Names = SA.Names;
     /// <summary>
     /// SEM measurement for ZigBee and IEEE 802.15.4; the radio standard picks a preset profile, and
     /// that profile picks the SEM limit table.

@@ -21,7 +21,6 @@ using P = Keysight.Ccl.Api.Parameters;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {
-    using Names = SA.Names;
     public partial class SpuriousEmissionMeasurement : BriroDor.Application.MeasurementBase, IResultRecords
     {
         /// <summary>

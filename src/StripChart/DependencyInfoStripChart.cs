@@ -64,11 +64,11 @@ namespace BriroDor.Measurements.StripChart
             
             IEnumParameter emcStd = _data.SafeGet<IEnumParameter>(BriroDor.Names.EmcStandard);
             // if an EMC standard is selected, the RBW is fixed by that standard.
-            if (emcStd.Value != Names.EmcStandard.Other)
+            if (emcStd.Value != BriroDor.Types.EmcStandard.Other)
             {
                 // EmcBand1 selects the band B filter with a 3 dB bandwidth type. Every other
                 // standard except Other selects the band C/D filter with a 6 dB type.
-                if (emcStd.Value == Names.EmcStandard.EmcBand1)
+                if (emcStd.Value == BriroDor.Types.EmcStandard.EmcBand1)
                 {
                     // The parameter is enabled around the value write and disabled again
                     // afterwards. It is left disabled, with the standard's error message, while a

@@ -12,7 +12,7 @@ using Agilent.TMFramework.DataAnalysis;
 using System.Collections.Generic;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog;
-using BriroDor.Names;
+using static BriroDor.Names;
 using Agilent.TMFramework.DataVisualization;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
 using BriroDor.Vsa.Interfaces;

@@ -12,7 +12,6 @@ using BriroDor.Utils;
 using BriroDor.Types;
 
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 using Names = BriroDor.Names;
 

@@ -9,7 +9,6 @@ using BriroDor.Types;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using BriroDor.Measurements.Misc;
-using BriroDor.Names;
 
 
 

@@ -2,7 +2,7 @@ using Agilent.Common.MemoryManager;
 using BriroDor.Application;
 using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.Physics;
 using BriroDor.Serialize;
 using BriroDor.Types;

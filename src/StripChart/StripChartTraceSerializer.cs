@@ -12,7 +12,7 @@ using BriroDor.GpsaEngine;
 using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.MAC;
-using BriroDor.Names;
+using static BriroDor.Names;
 using BriroDor.Physics;
 using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;

@@ -72,7 +72,7 @@ namespace BriroDor.MAC
         public object Detector3Mode { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool EMIDetInitialSettlingMode { get; set; }
-        public BriroDor.Names.EmcStandard EmcStandard { get; set; }
+        public BriroDor.Types.EmcStandard EmcStandard { get; set; }
         public bool Enabled { get; set; }
         public int IndexToExecute { get; set; }
         public double MechanicalAttenuation { get; set; }

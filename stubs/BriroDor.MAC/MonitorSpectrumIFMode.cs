@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public BriroDor.Names.EmcStandard EmcStandard { get; set; }
+        public BriroDor.Types.EmcStandard EmcStandard { get; set; }
         public bool Enabled { get; set; }
         public double FFTSpectrumRBW { get; set; }
         public object IFFFTDetectorMode { get; set; }

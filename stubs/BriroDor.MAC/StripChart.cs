@@ -26,7 +26,7 @@ namespace BriroDor.MAC
         public bool EMIDetInitialSettlingMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public BriroDor.Names.EmcStandard EmcStandard { get; set; }
+        public BriroDor.Types.EmcStandard EmcStandard { get; set; }
         public bool Enabled { get; set; }
         public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }

@@ -19,7 +19,7 @@ namespace BriroDor.PlatformDatabase
         public global::BriroDor.MAC.PhysicsEnums.DetectorMode Detector2Mode { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
-        public global::BriroDor.Names.EmcStandard EmcStandard { get; set; }
+        public global::BriroDor.Types.EmcStandard EmcStandard { get; set; }
         public bool Enabled { get; set; }
         public double MechanicalAttenuation { get; set; }
         public int NumValidPoints { get; set; }

@@ -9,7 +9,6 @@ using BriroDor.MAC;
 using BriroDor.Serialize;
 using System.Collections;
 using BriroDor.Utils;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA
 {

@@ -6,7 +6,6 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA
 {

@@ -13,7 +13,6 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.Measurements;
 using Agilent;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA
 {

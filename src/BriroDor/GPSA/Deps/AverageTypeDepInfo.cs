@@ -5,7 +5,6 @@ using BriroDor.Measurements;
 using BriroDor.Types;
 using Common.DR;
 using Keysight.SA.Data;
-using BriroDor.Names;
 using Detector = BriroDor.Types.Detector;
 
 namespace BriroDor.GPSA.Deps

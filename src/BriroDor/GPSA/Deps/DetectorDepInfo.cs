@@ -10,7 +10,6 @@ using System.Diagnostics;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

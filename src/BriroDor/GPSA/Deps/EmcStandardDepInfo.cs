@@ -3,7 +3,6 @@ using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -8,7 +8,6 @@ using BriroDor.Measurements;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Application;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

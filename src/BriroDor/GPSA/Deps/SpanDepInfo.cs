@@ -8,7 +8,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using System;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

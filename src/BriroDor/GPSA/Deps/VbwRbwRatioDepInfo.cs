@@ -7,7 +7,6 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Keysight.SA.InstInterfaces;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

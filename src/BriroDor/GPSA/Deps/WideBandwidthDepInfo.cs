@@ -4,7 +4,6 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.GpsaTypes;
-using BriroDor.Names;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -1,5 +1,5 @@
-// Stand-in for the host platform's services: EmcStandard (BriroDor.Names).
-namespace BriroDor.Names
+// Stand-in for the host platform's data model: EmcStandard (BriroDor.Types).
+namespace BriroDor.Types
 {
     public enum EmcStandard
     {
@@ -29,5 +29,8 @@ namespace BriroDor.Names
         UserDefined,
         Other,
         EmcBand1,
+        EmiReceiver,
+        Normal,
+        EmcMil,
     }
 }

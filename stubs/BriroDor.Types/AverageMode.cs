@@ -1,7 +1,0 @@
-// Stand-in for the host platform's data model: AverageMode (BriroDor.Types).
-namespace BriroDor.Types
-{
-    public enum AverageMode
-    {
-    }
-}

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's data model: ContinuousMode (BriroDor.Types).
-namespace BriroDor.Types
-{
-    public enum ContinuousMode
-    {
-    }
-}
