@@ -8,5 +8,12 @@ namespace BriroDor.Data
         Copy,
         DoNotSave,
         SaveRecallTypes,
+        AlwaysSave,
+        NeverSave,
+        AllChannel,
+        None,
+        PstatRecallOnly,
+        DspStateRecallOnly,
+        NeverSaved,
     }
 }

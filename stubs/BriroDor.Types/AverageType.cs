@@ -31,5 +31,6 @@ namespace BriroDor.Types
         rms,
         log,
         linear,
+        VOLTage,
     }
 }

@@ -24,5 +24,9 @@ namespace BriroDor.Types
         Dynamic,
         AutoCouple,
         Meas,
+        Span,
+        Ac,
+        Dc,
+        CoupleModeAuto,
     }
 }

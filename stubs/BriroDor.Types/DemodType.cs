@@ -31,5 +31,6 @@ namespace BriroDor.Types
         AMDemod,
         FMDemod,
         Lte,
+        demodTypeLteUplink,
     }
 }

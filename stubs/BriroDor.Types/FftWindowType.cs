@@ -4,5 +4,6 @@ namespace BriroDor.Types
     public enum FftWindowType
     {
         FlatTop,
+        Rectangular,
     }
 }

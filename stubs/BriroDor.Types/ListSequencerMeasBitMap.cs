@@ -107,5 +107,8 @@ namespace BriroDor.Types
         ListSequencerMeasBitMap_EVM,
         TxPower,
         Evm,
+        TdscdmaModAcc,
+        TdPvt,
+        TdscdmaCdp,
     }
 }

@@ -28,5 +28,8 @@ namespace BriroDor.Types
         Preselect_10dB_Gain,
         Preselect_2dB_Gain,
         Preselect_12dB_Gain,
+        StdPath,
+        Path2,
+        LowNoisePath,
     }
 }

@@ -72,5 +72,6 @@ namespace BriroDor.Types
         ReferenceSpanAndRbw,
         Rbw3,
         Rbw4,
+        EdgeToEdge,
     }
 }
