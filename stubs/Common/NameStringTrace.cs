@@ -4,6 +4,8 @@ namespace Common
     public class NameStringTrace
     {
         public const string NumTraces = "NumTraces";
+        public const string GraticuleState = "GraticuleState";
+        public const string ObwSummaryTrace = "ObwSummaryTrace";
         public const string ObwPower = "ObwPower";
         public const string XEyeLength = "XEyeLength";
         public const string Aperture = "Aperture";

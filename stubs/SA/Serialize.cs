@@ -4,5 +4,10 @@ namespace SA
     public class Serialize
     {
         public static object SerializeService { get; set; }
+        public static class SaveRecallType
+        {
+            public const int PreserveMask = 0x1;
+            public const int FileHeader = 0x2;
+        }
     }
 }
