@@ -1,10 +1,10 @@
 // Stand-in for the host platform's data model: LteCommonMeas (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public enum LteCommonMeas
+    public static class LteCommonMeas
     {
-        PredefDSGUpConfigKey,
-        PredefGPLengthModeKey,
-        PredefDmrsConfigKey,
+        public const string PredefDSGUpConfigKey = nameof(PredefDSGUpConfigKey);
+        public const string PredefGPLengthModeKey = nameof(PredefGPLengthModeKey);
+        public const string PredefDmrsConfigKey = nameof(PredefDmrsConfigKey);
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: LteIQCommonMeas (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public enum LteIQCommonMeas
+    public static class LteIQCommonMeas
     {
-        TriggerSourceDataObjKey_IQ,
+        public const string TriggerSourceDataObjKey_IQ = nameof(TriggerSourceDataObjKey_IQ);
     }
 }
