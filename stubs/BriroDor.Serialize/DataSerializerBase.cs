@@ -39,10 +39,12 @@ namespace BriroDor.Serialize
         public virtual bool Importable => _importable;
         public virtual int FilterIndex { get; set; }
         public virtual string LastFilePath { get; set; }
+        public SerializerMode Mode { get; protected set; }
 
         public virtual bool Import(string path, int index, List<IRecallWarning> warnings = null)
         {
             if (!_importable || !CheckFileExtension(path)) return false;
+            Mode = SerializerMode.Importing;
             bool ok = DoImport(path, index, warnings);
             if (ok) LastFilePath = path;
             return ok;
@@ -50,6 +52,7 @@ namespace BriroDor.Serialize
 
         public virtual bool Export(string path, int index)
         {
+            Mode = SerializerMode.Exporting;
             bool ok = DoExport(path, index);
             if (ok) LastFilePath = path;
             return ok;
