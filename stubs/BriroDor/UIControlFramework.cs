@@ -1,8 +1,0 @@
-// Stand-in for the host platform's services: UIControlFramework (BriroDor).
-namespace BriroDor
-{
-    public enum UIControlFramework
-    {
-        Presentation,
-    }
-}
