@@ -17,6 +17,8 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Serialize;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 
 namespace BriroDor.Measurements

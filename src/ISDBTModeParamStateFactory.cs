@@ -9,6 +9,7 @@ using BriroDor.Utils;
 using Keysight.Ccl.Api.UI.Scpi;
 using ResourceCatalog = BriroDor.Application.ResourceCatalog;
 using BriroDor.PlatformDatabase;
+using StringParameter = Keysight.SA.Data.StringParameter;
 
 
 namespace BriroDor.Measurements

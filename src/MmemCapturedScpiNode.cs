@@ -8,6 +8,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using System.IO;
 using Keysight.SA.Data;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements
 {

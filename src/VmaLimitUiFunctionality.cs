@@ -18,6 +18,7 @@ using System.IO;
 using System.Text;
 using Keysight.SA.Data;
 using BriroDor.Application.ResourceCatalog.files.Common;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements
 {

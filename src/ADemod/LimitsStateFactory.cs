@@ -12,6 +12,8 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Data;
+using ListParameter = Keysight.SA.Data.ListParameter;
+using StringParameter = Keysight.SA.Data.StringParameter;
 
 namespace BriroDor.Measurements.ADemod
 {

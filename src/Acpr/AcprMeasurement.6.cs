@@ -14,6 +14,7 @@ using BriroDor.Utils;
 using Common.DR;
 
 using Keysight.SA.Data;
+using Aclr = BriroDor.MAC.Aclr;
 
 #endregion
 

@@ -17,6 +17,7 @@ using Keysight.SA.Data;
 namespace BriroDor.Measurements.Acpr
 {
     using ExpRepeat = Keysight.SA.Data.ExpRepeatParameter.ExpRepeat;
+    using Aclr = BriroDor.MAC.Aclr;
 
     public partial class AcprMeasurement : MeasurementBase, IAcprSpanCalculation,IAcpOuterOffsetSetupValueProvider, IAcpTraceAndNumericResults
     {

@@ -17,6 +17,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Measurements.VSA;
 using AclrEnum = BriroDor.MAC.AclrEnum;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -23,6 +23,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Measurements.VSA;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Acpr
 {

@@ -16,6 +16,8 @@ using BriroDor.GPSA;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
+using ListParameter = Keysight.SA.Data.ListParameter;
+using StringParameter = Keysight.SA.Data.StringParameter;
 
 namespace BriroDor.Measurements.Apd
 {

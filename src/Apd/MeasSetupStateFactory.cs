@@ -19,6 +19,7 @@ using BriroDor.MacUtilities;
 using System.Collections.Generic;
 using Agilent.SAPhysics;
 using Keysight.Ccl.Api.UI.UIAdapters;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -27,7 +27,7 @@ namespace BriroDor.Measurements.Apd
         private IAmplitudeParameter m_minAmptd;
         private IAmplitudeParameter m_maxAmptd;
 
-        private Keysight.Ccl.Api.UI.ListParameter m_traceResponseP;
+        private Keysight.Ccl.Api.UI.Scpi.ListParameter m_traceResponseP;
         private delegate SAListValue TraceQueryCallbackDelegate(TraceType whichTrace);
         private SAListValue<double> m_currentTraceValue;
         private bool[] m_isNew;
@@ -116,7 +116,7 @@ namespace BriroDor.Measurements.Apd
                 new ScpiNumericParameter(new DoubleDataElement(0.0,
                 AccuracyFactory.Relative(10)));
 
-            m_traceResponseP = new Keysight.Ccl.Api.UI.ListParameter(traceDataE, traceFormatP);
+            m_traceResponseP = new Keysight.Ccl.Api.UI.Scpi.ListParameter(traceDataE, traceFormatP);
             m_traceResponseP.EnableAsciiListInput = true;
             m_traceResponseP.EnableBlockInput = false;
             m_traceResponseP.DoLittleEndian = false;

@@ -7,6 +7,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Audio
 {

@@ -26,6 +26,7 @@ using BriroDor.Vsa.Interfaces;
 using MeasCoreCommon;
 using BriroDor.Data;
 using Scpi = Keysight.Ccl.Api.UI.Scpi;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 
 namespace BriroDor.Measurements.CombinedGsm
@@ -612,7 +613,7 @@ namespace BriroDor.Measurements.CombinedGsm
             // lists; block input is turned off.
             Scpi.EnumParameter enumParameter = new Scpi.EnumParameter(inputOutputDataElement);
 
-            Keysight.Ccl.Api.UI.ListParameter listParameter = new Keysight.Ccl.Api.UI.ListParameter(dummyDataElement);
+            Keysight.Ccl.Api.UI.Scpi.ListParameter listParameter = new Keysight.Ccl.Api.UI.Scpi.ListParameter(dummyDataElement);
             listParameter.EnableAsciiListInput = true;
             listParameter.EnableBlockInput = false;
             listParameter.InputParameter = enumParameter;

@@ -28,6 +28,7 @@ namespace BriroDor.Measurements.CombinedWlan
     using Keysight.SA.Data;
     using IDataObject = Keysight.SA.Data.IDataObject;
     using DataObject = Keysight.SA.Data.DataObject;
+    using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
     /// <summary>
     ///  Wlan_Combined measurement application class 

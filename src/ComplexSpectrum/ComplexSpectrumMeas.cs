@@ -1122,7 +1122,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
 				{
 					DoubleDataElement doubleData = new DoubleDataElement(0.0, AccuracyFactory.Relative(10));
 					ScpiNumericParameter dParam = new ScpiNumericParameter(doubleData);
-					Keysight.Ccl.Api.UI.ListParameter listParam = new Keysight.Ccl.Api.UI.ListParameter(new ListDataElement(new double[1]));
+					Keysight.Ccl.Api.UI.Scpi.ListParameter listParam = new Keysight.Ccl.Api.UI.Scpi.ListParameter(new ListDataElement(new double[1]));
 					listParam.OutputFormat = Keysight.Ccl.Api.UI.Scpi.ListResponseFormat.Comma;
 					listParam.OutputParameter = dParam;
 
@@ -1167,7 +1167,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
 				{
 					DoubleDataElement doubleData = new DoubleDataElement(0.0, AccuracyFactory.Relative(10));
 					ScpiNumericParameter dParam = new ScpiNumericParameter(doubleData);
-					Keysight.Ccl.Api.UI.ListParameter listParam = new Keysight.Ccl.Api.UI.ListParameter(new ListDataElement(new double[1]));
+					Keysight.Ccl.Api.UI.Scpi.ListParameter listParam = new Keysight.Ccl.Api.UI.Scpi.ListParameter(new ListDataElement(new double[1]));
 					listParam.OutputFormat = Keysight.Ccl.Api.UI.Scpi.ListResponseFormat.Comma;
 					listParam.OutputParameter = dParam;
 

@@ -18,6 +18,7 @@ using System.Threading;
 using BriroDor.Types;
 using BriroDor.Serialize;
 using MarkersGroup = BriroDor.Utils.MarkersGroup;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.CustomOfdm
 {

@@ -3,6 +3,8 @@ using Keysight.SA.Data;
 using System;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
+using ListParameter = Keysight.SA.Data.ListParameter;
+using StringParameter = Keysight.SA.Data.StringParameter;
 
 namespace BriroDor.Measurements.CustomOfdm
 {

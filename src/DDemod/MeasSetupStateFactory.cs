@@ -14,6 +14,7 @@ namespace BriroDor.Measurements.DDemod
     using ULib = BriroDor.Licensing.ULib;
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog;
+    using StringParameter = Keysight.SA.Data.StringParameter;
 
     /// <summary>
     /// Holds every adjustable setting of the digital demodulation measurement setup. The

@@ -10,6 +10,7 @@ using BriroDor.Utils;
 using Keysight.SA.AppCommon;
 using System.Collections.Generic;
 using Keysight.SA.Data;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 // The serializer for DDemod Raw Data
 

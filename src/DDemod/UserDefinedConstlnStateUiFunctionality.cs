@@ -78,7 +78,7 @@ namespace BriroDor.Measurements.DDemod
                 // A single string element is shared by both commands, so STORe and LOAD take their
                 // file name from the same parameter.
                 Ccl.StringDataElement elem = new Ccl.StringDataElement(string.Empty);
-                Keysight.SA.Data.StringParameter fileNameParam = new Keysight.SA.Data.StringParameter(elem);
+                Keysight.Ccl.Api.UI.Scpi.StringParameter fileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(elem);
 
                 UI::CommandUIAction importStateAction = new UI::CommandUIAction
                     (new ExportImportDelegate(this.ExportConstlnStateFile), null, elem);

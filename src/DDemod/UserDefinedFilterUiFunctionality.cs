@@ -12,7 +12,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
-using StringParameter = Keysight.SA.Data.StringParameter;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.DDemod
 {

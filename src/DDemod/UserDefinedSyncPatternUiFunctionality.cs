@@ -10,6 +10,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Serialize;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.DDemod
 {

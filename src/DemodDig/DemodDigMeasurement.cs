@@ -19,7 +19,6 @@ using BriroDor.PlatformDatabase;
 using BriroDor.Serialize;
 using BriroDor.Instrument.Shared;
 using BriroDor.Measurements.VSA;
-using BriroDor.Graph.DrawEngine.Wpf;
 
 
 namespace BriroDor.Measurements.DemodDig

@@ -13,6 +13,7 @@ using BriroDor.Serialize;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 
 namespace BriroDor.Measurements.DigitalCATVEvmMeasurement

@@ -36,6 +36,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
     using AbortEventArgs = BriroDor.Application.AbortEventArgs;
     using AmplitudeUnits = Physics.AmplitudeUnits;
     using DataDictionary = Keysight.SA.Data.DataDictionary;
+    using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
     #endregion
 

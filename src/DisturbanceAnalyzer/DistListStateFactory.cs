@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {

@@ -7,6 +7,8 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.Data;
 using BriroDor.Application.ScpiListQuery;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -11,6 +11,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Ccl.Api.UI.Scpi;
 using System.Threading;
 using System.ComponentModel;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -35,6 +35,7 @@ using System.Windows.Forms;
 using BriroDor.Serialize;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.ListPowerStep
 {

@@ -888,7 +888,7 @@ namespace BriroDor.Measurements.LogPlot
             var upperData = new ListDataElement(allLimitValue);
             var dataAcc = new DoubleDataElement(0, AccuracyFactory.Relative(4));
             var yAxisDecParam = new Keysight.Ccl.Api.UI.Scpi.DecimalNumericParameter(dataAcc);
-            var upperDataParam = new Keysight.Ccl.Api.UI.ListParameter(upperData)
+            var upperDataParam = new Keysight.Ccl.Api.UI.Scpi.ListParameter(upperData)
                                           {
                                               EnableAsciiListInput = true,
                                               EnableBlockInput = false,
@@ -939,7 +939,7 @@ namespace BriroDor.Measurements.LogPlot
         private void CreateMeasResultsChildExportCommand(ScpiTree theTree)
         {
             var element = new StringDataElement("");
-            var parameter = new Keysight.SA.Data.StringParameter(element);
+            var parameter = new Keysight.Ccl.Api.UI.Scpi.StringParameter(element);
 
             var measResultStorNode = theTree.FindNode("MMEMory:STORe:RESults");
             if (measResultStorNode != null && PhaseNoiseLicenseUtils.CheckEnhancedLicense(PhaseNoiseType.PhaseNoiseLogarithmicPlot))
@@ -949,14 +949,14 @@ namespace BriroDor.Measurements.LogPlot
             }
         }
 
-        private void CreateMarkerTableNode(StringDataElement strElement, Keysight.SA.Data.StringParameter strParameter, ScpiNode resultsNode)
+        private void CreateMarkerTableNode(StringDataElement strElement, Keysight.Ccl.Api.UI.Scpi.StringParameter strParameter, ScpiNode resultsNode)
         {
             var uiAction = new CommandUIAction(new MmemStorMarkerTableDelegate(DoMmemStorResultMarkerTable), null, strElement);
             var cmd = new Keysight.Ccl.Api.UI.Scpi.ScpiCommand(new ScpiParameter[] { strParameter }, uiAction);
             resultsNode.AddChild(new Keysight.Ccl.Api.UI.Scpi.ScpiNode("MTABle", cmd, null));
         }
 
-        private void CreateDataNode(StringDataElement strElement, Keysight.SA.Data.StringParameter strParameter, ScpiNode resultsNode)
+        private void CreateDataNode(StringDataElement strElement, Keysight.Ccl.Api.UI.Scpi.StringParameter strParameter, ScpiNode resultsNode)
         {
             var uiAction = new CommandUIAction(new MmemStorMarkerTableDelegate(DoMmemStorResultData), null, strElement);
             var cmd = new Keysight.Ccl.Api.UI.Scpi.ScpiCommand(new ScpiParameter[] { strParameter }, uiAction);
@@ -1058,7 +1058,7 @@ namespace BriroDor.Measurements.LogPlot
             var traceParam = new EnumDataElement(TraceNames.Trace1);
             var scpiTraceParam = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(traceParam);
             var fileNameParam = new StringDataElement(string.Empty);
-            var scpiFileNameParam = new Keysight.SA.Data.StringParameter(fileNameParam);
+            var scpiFileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(fileNameParam);
             var commandAction = new CommandUIAction(new TraceImportExportDelegate(((LogPlotTraceSerializer)DataSerializers[DataContainerType.Trace]).ExportTrace), null, traceParam, fileNameParam);
             var command = new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
             return command;
@@ -1069,7 +1069,7 @@ namespace BriroDor.Measurements.LogPlot
             var traceParam = new EnumDataElement(TraceNames.Trace1);
             var scpiTraceParam = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(traceParam);
             var fileNameParam = new StringDataElement(string.Empty);
-            var scpiFileNameParam = new Keysight.SA.Data.StringParameter(fileNameParam);
+            var scpiFileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(fileNameParam);
             var commandAction = new CommandUIAction(new TraceImportExportDelegate(((LogPlotTraceSerializer)DataSerializers[DataContainerType.Trace]).ImportTrace), null, traceParam, fileNameParam);
             var command = new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
             return command;

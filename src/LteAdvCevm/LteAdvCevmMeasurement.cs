@@ -32,6 +32,7 @@ using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Measurements.VSA;
 using AverageNumberDepInfo = BriroDor.Measurements.LteAdvEvmCommon.AverageNumberDepInfo;
 using MiscEnums = BriroDor.MAC.MiscEnums;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.LteAdvCevm
 {
@@ -1514,7 +1515,7 @@ namespace BriroDor.Measurements.LteAdvCevm
 			// Manually add CALC:NAMes query (CDF does not allow a semi-colon in scpi mnemonic) - ENH_12274 add value and item
 			// This is :CALCulate:MEASurement{n}:CONTrol... that are not from CDF
 			var scpiNode = GetScpiNode(theTree.Root, ":CALCulate:CEVM:RESult");
-			Keysight.SA.Data.StringParameter measurementItemQueryParameter = new Keysight.SA.Data.StringParameter(new StringDataElement(string.Empty));
+			Keysight.Ccl.Api.UI.Scpi.StringParameter measurementItemQueryParameter = new Keysight.Ccl.Api.UI.Scpi.StringParameter(new StringDataElement(string.Empty));
 			StringDataElement measurementItemQueryDataElement = measurementItemQueryParameter.DataElement;
 			var resultStringQueryAction = new QueryUIAction(new StringResultQueryDelegate(MeasurementItemQuery), measurementItemQueryDataElement);
 			AddNode(scpiNode, "NAMes", null, resultStringQueryAction, measurementItemQueryParameter, true);

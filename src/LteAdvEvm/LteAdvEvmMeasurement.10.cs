@@ -23,7 +23,6 @@ using Keysight.Ccl.Api.UI.Scpi;
 
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
-using TallalorVsaDataLib;
 using BriroDor.Application;
 
 namespace BriroDor.Measurements.LteAdvEvm

@@ -15,6 +15,8 @@ using System.Collections;
 using System.Collections.Generic;
 using BriroDor.MAC;
 using BriroDor.Hooks;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {

@@ -11,7 +11,6 @@ using Keysight.SA.Data;
 using Agilent.Vsa.Util;
 using BriroDor.Vsa.Interfaces;
 using TallalorVsaDataLib;
-using AgtVsaDataLib;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Types;
 

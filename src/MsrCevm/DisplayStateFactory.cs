@@ -6,6 +6,7 @@ namespace BriroDor.Measurements.MsrCevm
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.SA.Data;
     using System;
+    using ListParameter = Keysight.SA.Data.ListParameter;
 
     #region DisplayStateFactory class
     /// <summary>

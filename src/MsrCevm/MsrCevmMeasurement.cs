@@ -21,6 +21,7 @@ using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
 using DataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 using KDataDictionary = Keysight.SA.Data.DataDictionary;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.MsrCevm
 {

@@ -6,6 +6,7 @@ namespace BriroDor.Measurements.MsrCevm
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.SA.Data;
+    using ListParameter = Keysight.SA.Data.ListParameter;
 
     #region ResultStateFactory class
     /// <summary>

@@ -9,6 +9,7 @@ namespace BriroDor.Measurements.MsrCevm
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.SA.Data;
+    using ListParameter = Keysight.SA.Data.ListParameter;
 
     /// <summary>
     /// Factory for the sense settings of each standard: averaging count and state, result selection

@@ -22,6 +22,7 @@ using Keysight.SA.Hooks;
 using Keysight.SA.InstConfInterfaces;
 using Xsa.Measurement.Core;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.NR5GEvm
 {

@@ -6,6 +6,7 @@ using BriroDor.Types;
 using System.Collections;
 using BriroDor.GPSA;
 using BriroDor.Application;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

@@ -5,6 +5,7 @@ using Keysight.SA.Data;
 using BriroDor.Types;
 using System;
 using BriroDor.GPSA;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

@@ -7,6 +7,8 @@ namespace BriroDor.Measurements.NoiseFigure
     using Keysight.SA.Data;
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;
+    using ListParameter = Keysight.SA.Data.ListParameter;
+    using StringParameter = Keysight.SA.Data.StringParameter;
 
     [DesignerCategory("")]
     public class NoiseFigureCalCollectionStateFactory : StateFactoryBase

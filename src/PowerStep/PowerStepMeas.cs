@@ -31,6 +31,8 @@ using Keysight.SA.Data;
 
 using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.Common.MemoryManager;
+using ListParameter = Keysight.SA.Data.ListParameter;
+using StringParameter = Keysight.SA.Data.StringParameter;
 
 namespace BriroDor.Measurements.PowerStep
 {

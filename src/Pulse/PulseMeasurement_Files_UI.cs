@@ -11,6 +11,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
 using SADataDictBase = BriroDor.InstInterfaces.IDataDictionary;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 namespace BriroDor.Measurements.Pulse
 {
 	public partial class PulseMeasurement

@@ -7,6 +7,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.GPSA;
 using Agilent.Common.MemoryManager;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.Rtsa
 {

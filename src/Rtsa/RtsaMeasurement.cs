@@ -35,6 +35,8 @@ namespace BriroDor.Measurements.Rtsa
     using System.Threading;
     using BriroDor.InternalSource;
     using BriroDor.Measurements.Rtsa.Test;
+    using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
+    using TraceType = BriroDor.GPSA.TraceType;
 
     public class RtsaMeasurement : GPSAMeasurement
     {

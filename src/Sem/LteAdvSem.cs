@@ -20,6 +20,7 @@ using Common.DR;
 using BriroDor.Application;
 using BriroDor.Measurements.VSA;
 using FilterType = BriroDor.MAC.Sem.FilterType;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Sem
 {

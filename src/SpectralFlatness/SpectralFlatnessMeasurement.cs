@@ -38,6 +38,7 @@ using Keysight.SA.InstConfInterfaces;
 using Keysight.SAPhysics;
 using InstConfiguration;
 using Xsa.Measurement.Core;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.SpectralFlatness
 {

@@ -9,6 +9,7 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using StringParam = Keysight.SA.Data.StringParameter;
 using Keysight.Ccl.Api.UI.Scpi;
+using ListParameter = Keysight.SA.Data.ListParameter;
 
 namespace BriroDor.Measurements.SpuriousEmission
 {

@@ -21,6 +21,7 @@ using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using BriroDor.Measurements.LogPlot;
 using WhichLimit = BriroDor.Measurements.LogPlot.WhichLimit;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.StateFactories
 {

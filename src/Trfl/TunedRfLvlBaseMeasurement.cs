@@ -27,6 +27,7 @@ using BriroDor.MAC;
 using BriroDor.Measurements.VSA;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 using Keysight.Ccl.Api;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Trfl
 {

@@ -397,14 +397,14 @@ namespace BriroDor.Measurements.VSA
         /// This string output parameter is shared by the names, header string and table string
         /// queries.
         /// </summary>
-        private Keysight.SA.Data.StringParameter _stringQueryParameter;
-        private Keysight.SA.Data.StringParameter StringQueryParameter
+        private Keysight.Ccl.Api.UI.Scpi.StringParameter _stringQueryParameter;
+        private Keysight.Ccl.Api.UI.Scpi.StringParameter StringQueryParameter
         {
             get
             {
                 if (_stringQueryParameter == null)
                 {
-                    _stringQueryParameter = new Keysight.SA.Data.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
+                    _stringQueryParameter = new Keysight.Ccl.Api.UI.Scpi.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
                 }
                 return _stringQueryParameter;
             }
@@ -453,7 +453,7 @@ namespace BriroDor.Measurements.VSA
             var p1 = EnumValueTypeQueryParameter;
 
             // p2
-            var p2 = new Keysight.SA.Data.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
+            var p2 = new Keysight.Ccl.Api.UI.Scpi.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
 
             // Construct the Query UI action to do all the UI action
             var d = p1.DataElement;
@@ -474,7 +474,7 @@ namespace BriroDor.Measurements.VSA
             var d = p1.DataElement;
 
             // p2
-            var p2 = new Keysight.SA.Data.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
+            var p2 = new Keysight.Ccl.Api.UI.Scpi.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
             var s = p2.DataElement;
 
             // Construct the Query UI action to do all the UI action
@@ -494,7 +494,7 @@ namespace BriroDor.Measurements.VSA
             var d = p1.DataElement;
 
             // p2
-            var p2 = new Keysight.SA.Data.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
+            var p2 = new Keysight.Ccl.Api.UI.Scpi.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
             var s = p2.DataElement;
 
             // Construct the Query UI action to do all the UI action
@@ -529,7 +529,7 @@ namespace BriroDor.Measurements.VSA
             var d = p1.DataElement;
 
             // p2, optional
-            var p2 = new Keysight.SA.Data.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
+            var p2 = new Keysight.Ccl.Api.UI.Scpi.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
             var s = p2.DataElement;
 
             // Construct the Query UI action to do all the UI action
@@ -553,7 +553,7 @@ namespace BriroDor.Measurements.VSA
             var d = p1.DataElement;
 
             // p2, optional
-            var p2 = new Keysight.SA.Data.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
+            var p2 = new Keysight.Ccl.Api.UI.Scpi.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
             var s = p2.DataElement;
 
             // Construct the Query UI action to do all the UI action
@@ -574,7 +574,7 @@ namespace BriroDor.Measurements.VSA
             var d = p1.DataElement;
 
             // p2, optional
-            var p2 = new Keysight.SA.Data.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
+            var p2 = new Keysight.Ccl.Api.UI.Scpi.StringParameter(new Keysight.Ccl.Api.UI.StringDataElement(""));
             var s = p2.DataElement;
 
             // Construct the Query UI action to do all the UI action

@@ -9,6 +9,7 @@ using BriroDor.Measurements;
 using BriroDor.Measurements.VSA;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.Data;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.VSA
 {

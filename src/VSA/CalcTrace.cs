@@ -13,6 +13,7 @@ using BriroDor.Vsa;
 using Keysight.SA;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.Measurements;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 
 namespace BriroDor.Measurements.VSA

@@ -13,8 +13,6 @@ using TallalorVsaStepsLib;
 using System.IO;
 using BriroDor.Vsa.Assets;
 using BriroDor.Application.ResourceCatalog;
-using AgtVsaAssetsLib;
-using AgtVsaDataLib;
 
 namespace BriroDor.Measurements.VSA
 {

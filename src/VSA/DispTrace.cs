@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.InstInterfaces;
 using BriroDor.InstInterfaces;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.VSA
 {

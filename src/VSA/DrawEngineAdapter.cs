@@ -94,7 +94,7 @@ namespace BriroDor.Measurements.VSA
             get { return _oTrc; }
         }
 
-        public Agilent.Ccl.Api.Data Data
+        public TallalorTrace.Data Data
         {
             get { return _oData; }
         }
@@ -792,7 +792,7 @@ namespace BriroDor.Measurements.VSA
         //-----------------------------------
         // DrawEngineAdapter::CData
 
-        public class CData : TallalorTrace.IData, IEnumerable, Agilent.Ccl.Api.Data
+        public class CData : TallalorTrace.IData, IEnumerable, TallalorTrace.Data
         {
             private DrawEngineCtl _oTrc;
             private CDataTrc[] _oDataTraces;
@@ -1410,7 +1410,7 @@ namespace BriroDor.Measurements.VSA
             /// Bound to the control trace at this index when constructed. It is rebuilt only when
             /// the owning CData resizes.
             /// </summary>
-            private Trace _oDataTrc;
+            private Graph.DrawEngine.Wpf.Trace _oDataTrc;
 
             public CDataTrc(DrawEngineCtl oTrc, short index)
             {
@@ -1577,7 +1577,7 @@ namespace BriroDor.Measurements.VSA
             /// </summary>
             public IEnumerator GetEnumerator() { return _oMarkerArr.GetEnumerator(); }
 
-            public Graph.DrawEngine.Marker this[short inx]
+            public TallalorTrace.Marker this[short inx]
             {
                 get
                 {
@@ -1602,7 +1602,7 @@ namespace BriroDor.Measurements.VSA
         //--------------------------------
         // DrawEngineAdapter::CMarker
 
-        public class CMarker : TallalorTrace.IMarker, Graph.DrawEngine.Marker
+        public class CMarker : TallalorTrace.IMarker, TallalorTrace.Marker
         {
             private DrawEngineCtl _oTrc;
             private short _index;

@@ -99,7 +99,7 @@ namespace BriroDor.Measurements.VSA
 
         #region ITraceDraw2
         public Graph.DrawEngine.Wpf.DrawEngineCtl Control { get { return _oTrc; } }
-        public Agilent.Ccl.Api.Data Data { get { return _oData; } }
+        public TallalorTrace.Data Data { get { return _oData; } }
         public TallalorTrace.Markers Markers { get { return _oMarkers; } }
         public void CtlBelowClear() { _oTrc.CtlBelowClear(); }
         public TallalorTrace.ScaleInfo ScaleInfo { get { return _oScale.Info; } }
@@ -239,7 +239,7 @@ namespace BriroDor.Measurements.VSA
                     _oTrc.MarkerLink = null;
                 }
                 else
-                    _oTrc.MarkerLink = (TallalorTrace.IMarkerLink)adapter.Control;
+                    _oTrc.MarkerLink = (Graph.DrawEngine.Wpf.IMarkerLink)adapter.Control;
             }
         }
         public TallalorTrace.Annotation Annotation { get { return _oAnnot; } }
@@ -524,7 +524,7 @@ namespace BriroDor.Measurements.VSA
         /// even if the client throws, and release errors go to the log instead of propagating into
         /// the control's render pass.
         /// </summary>
-        private void _oTrc_DrawAfterBackground(object sender, Utils.DrawTraceEventArgs e)
+        private void _oTrc_DrawAfterBackground(object sender, Graph.DrawEngine.Wpf.DrawTraceEventArgs e)
         {
             // The client can be detached between event dispatch and this call, so the hook returns
             // early when none is set.
@@ -560,7 +560,7 @@ namespace BriroDor.Measurements.VSA
         /// Same acquire, call and release sequence as the after-background hook, aimed at the
         /// before-background callback.
         /// </summary>
-        private void _oTrc_DrawBeforeBackground(object sender, Utils.DrawTraceEventArgs e)
+        private void _oTrc_DrawBeforeBackground(object sender, Graph.DrawEngine.Wpf.DrawTraceEventArgs e)
         {
             if (_oIfcTraceDraw == null)
                 return;
@@ -590,7 +590,7 @@ namespace BriroDor.Measurements.VSA
         /// Indexed variant for ITraceDraw2 clients. The marker index is narrowed to short to fit
         /// the interface.
         /// </summary>
-        private void _oTrc_DrawBeforeMarkerInx(object sender, Utils.DrawTraceEventArgs e)
+        private void _oTrc_DrawBeforeMarkerInx(object sender, Graph.DrawEngine.Wpf.DrawTraceEventArgs e)
         {
             if (_oIfcTraceDraw2 == null)
                 return;
@@ -620,7 +620,7 @@ namespace BriroDor.Measurements.VSA
         /// After-marker counterpart of the indexed hook. It calls DrawMarkerInx with the marker
         /// index as short.
         /// </summary>
-        private void _oTrc_DrawAfterMarkerInx(object sender, Utils.DrawTraceEventArgs e)
+        private void _oTrc_DrawAfterMarkerInx(object sender, Graph.DrawEngine.Wpf.DrawTraceEventArgs e)
         {
             if (_oIfcTraceDraw2 == null)
                 return;
@@ -650,7 +650,7 @@ namespace BriroDor.Measurements.VSA
         /// Before-marker hook for plain ITraceDraw clients, with the same HDC handling as the other
         /// hooks.
         /// </summary>
-        private void _oTrc_DrawBeforeMarker(object sender, Utils.DrawTraceEventArgs e)
+        private void _oTrc_DrawBeforeMarker(object sender, Graph.DrawEngine.Wpf.DrawTraceEventArgs e)
         {
             if (_oIfcTraceDraw == null)
                 return;
@@ -679,7 +679,7 @@ namespace BriroDor.Measurements.VSA
         /// <summary>
         /// After-marker hook. It calls DrawMarker with the same HDC handling as the other hooks.
         /// </summary>
-        private void _oTrc_DrawAfterMarker(object sender, Utils.DrawTraceEventArgs e)
+        private void _oTrc_DrawAfterMarker(object sender, Graph.DrawEngine.Wpf.DrawTraceEventArgs e)
         {
             if (_oIfcTraceDraw == null)
                 return;
@@ -708,7 +708,7 @@ namespace BriroDor.Measurements.VSA
         /// <summary>
         /// After-data hook. It calls DrawData with the same HDC handling as the other hooks.
         /// </summary>
-        private void _oTrc_DrawAfterData(object sender, Utils.DrawTraceEventArgs e)
+        private void _oTrc_DrawAfterData(object sender, Graph.DrawEngine.Wpf.DrawTraceEventArgs e)
         {
             if (_oIfcTraceDraw == null)
                 return;
@@ -806,11 +806,11 @@ namespace BriroDor.Measurements.VSA
         /// Wraps the control's Data section. It keeps one CDataTrc per trace so that indexer and
         /// enumerator callers get stable wrapper objects while the trace count is unchanged.
         /// </summary>
-        public class CData : IData, Agilent.Ccl.Api.Data, IDisposable
+        public class CData : IData, TallalorTrace.Data, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
             private CDataTrc[] _oDataTraces;
-            private Agilent.Ccl.Api.Data _oData;
+            private Graph.DrawEngine.Wpf.Data _oData;
 
             public CData(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
             {
@@ -1110,7 +1110,7 @@ namespace BriroDor.Measurements.VSA
         public class CDraw : IDraw, TallalorTrace.Draw, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
-            private TallalorTrace.Draw _oDraw;
+            private Graph.DrawEngine.Wpf.Draw _oDraw;
             public CDraw(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
             {
                 _oTrc = oTrc;
@@ -1127,24 +1127,24 @@ namespace BriroDor.Measurements.VSA
             /// </summary>
             public object LimColorArr { get { return IntRgbFromColors(_oDraw.AltColor); } set { _oDraw.AltColor = ColorsFromRgb(ToIntArray(value)); } }
             public bool IsOnlySymbols { get { return _oDraw.IsOnlySymbols; } set { _oDraw.IsOnlySymbols = value; } }
-            public TrcStateDrawType SymStateExtent { get { return (TrcStateDrawType)_oDraw.SymStateExtent; } set { _oDraw.SymStateExtent = (TallalorTrace.TrcStateDrawType)value; } }
+            public TrcStateDrawType SymStateExtent { get { return (TrcStateDrawType)_oDraw.SymStateExtent; } set { _oDraw.SymStateExtent = (Graph.DrawEngine.Wpf.TrcStateDrawType)value; } }
             public bool IsMinMaxConnect { get { return _oDraw.IsMinMaxConnect; } set { _oDraw.IsMinMaxConnect = value; } }
             public Int32 LineWidthPix { get { return _oDraw.LineWidthPix(0); } }
             public object ColorArr { get { return IntRgbFromColors(_oDraw.Color); } set { _oDraw.Color = ColorsFromRgb(ToIntArray(value)); } }
-            public TrcSymbolDrawType SymType { get { return (TrcSymbolDrawType)_oDraw.SymType; } set { _oDraw.SymType = (TallalorTrace.TrcSymbolDrawType)value; } }
+            public TrcSymbolDrawType SymType { get { return (TrcSymbolDrawType)_oDraw.SymType; } set { _oDraw.SymType = (Graph.DrawEngine.Wpf.TrcSymbolDrawType)value; } }
             public bool IsBarBitRev { get { return _oDraw.IsBarBitRev; } }
-            public TrcStateType SymStateShape { get { return (TrcStateType)_oDraw.SymStateShape; } set { _oDraw.SymStateShape = (TallalorTrace.TrcStateType)value; } }
-            public TrcPointType PointType { get { return (TrcPointType)_oDraw.PointType; } set { _oDraw.PointType = (TallalorTrace.TrcPointType)value; } }
+            public TrcStateType SymStateShape { get { return (TrcStateType)_oDraw.SymStateShape; } set { _oDraw.SymStateShape = (Graph.DrawEngine.Wpf.TrcStateType)value; } }
+            public TrcPointType PointType { get { return (TrcPointType)_oDraw.PointType; } set { _oDraw.PointType = (Graph.DrawEngine.Wpf.TrcPointType)value; } }
             public Int32 BarBitRevMsb { get { return _oDraw.BarBitRevMsb; } }
             public float AvgLineWidth { get { return _oDraw.AvgLineWidth; } set { _oDraw.AvgLineWidth = value; } }
-            public TrcStateType SymPilotShape { get { return (TrcStateType)_oDraw.SymPilotShape; } set { _oDraw.SymPilotShape = (TallalorTrace.TrcStateType)value; } }
+            public TrcStateType SymPilotShape { get { return (TrcStateType)_oDraw.SymPilotShape; } set { _oDraw.SymPilotShape = (Graph.DrawEngine.Wpf.TrcStateType)value; } }
             public object MgnColorArr { get { return IntRgbFromColors(_oDraw.MgnColor); } set { _oDraw.MgnColor = ColorsFromRgb(ToIntArray(value)); } }
             public bool Visible { get { return _oDraw.IsVisible; } set { _oDraw.IsVisible = value; } }
             public object BarColorArr { get { return IntRgbFromColors(_oDraw.BarColors); } set { _oDraw.BarColors = ColorsFromRgb(ToIntArray(value)); } }
             public float SymPilotSize { get { return _oDraw.SymPilotSize; } set { _oDraw.SymPilotSize = value; } }
             public UInt32 SymColor { get { return (UInt32)RgbFromColor(_oDraw.SymColor); } set { _oDraw.SymColor = ColorFromRgb((UInt32)value); } }
             public Int32 get_SegColorAt(Int32 iInx) { return IntRgbFromColor(_oDraw.SegColorAt(iInx)); }
-            public TrcShape ShapeType { get { return (TrcShape)_oDraw.ShapeType; } set { _oDraw.ShapeType = (TallalorTrace.TrcShape)value; } }
+            public TrcShape ShapeType { get { return (TrcShape)_oDraw.ShapeType; } set { _oDraw.ShapeType = (Graph.DrawEngine.Wpf.TrcShape)value; } }
             /// <summary>
             /// The getter reads only the first colour. The setter replaces all per-trace colours
             /// with one.
@@ -1198,7 +1198,7 @@ namespace BriroDor.Measurements.VSA
         public class CGrid : IGrid, TallalorTrace.Grid, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
-            private TallalorTrace.Grid _oGrid;
+            private Graph.DrawEngine.Wpf.Grid _oGrid;
             public CGrid(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
             {
                 _oTrc = oTrc;
@@ -1210,11 +1210,11 @@ namespace BriroDor.Measurements.VSA
             public Int16 XTicks { get { return _oGrid.XTicks; } set { _oGrid.XTicks = value; } }
             public UInt32 BackColor { get { return (UInt32)RgbFromColor(_oGrid.BackColor); } set { _oGrid.BackColor = ColorFromRgb((UInt32)value); } }
             public bool Visible { get { return _oGrid.IsVisible; } set { _oGrid.IsVisible = value; } }
-            public TrcAppearanceType Appearance { get { return (TrcAppearanceType)_oGrid.BorderStyle; } set { _oGrid.BorderStyle = (TallalorTrace.TrcAppearanceType)value; } }
+            public TrcAppearanceType Appearance { get { return (TrcAppearanceType)_oGrid.BorderStyle; } set { _oGrid.BorderStyle = (Graph.DrawEngine.Wpf.TrcAppearanceType)value; } }
             public Int32 Right { get { return (int)_oGrid.GridRectangle.Right; } }
             public UInt32 Color { get { return (UInt32)RgbFromColor(_oGrid.Color); } set { _oGrid.Color = ColorFromRgb((UInt32)value); } }
-            public TrcGridType YLineType { get { return (TrcGridType)_oGrid.YLineType; } set { _oGrid.YLineType = (TallalorTrace.TrcGridType)value; } }
-            public TrcGridType XLineType { get { return (TrcGridType)_oGrid.XLineType; } set { _oGrid.XLineType = (TallalorTrace.TrcGridType)value; } }
+            public TrcGridType YLineType { get { return (TrcGridType)_oGrid.YLineType; } set { _oGrid.YLineType = (Graph.DrawEngine.Wpf.TrcGridType)value; } }
+            public TrcGridType XLineType { get { return (TrcGridType)_oGrid.XLineType; } set { _oGrid.XLineType = (Graph.DrawEngine.Wpf.TrcGridType)value; } }
             public bool IsInGrid(Int32 XPix, Int32 YPix) { return _oGrid.IsInGrid(new System.Windows.Point((double)XPix, (double)YPix)); }
             public Int32 Left { get { return (int)_oGrid.GridRectangle.Left; } }
             public float LineWidth { get { return _oGrid.LineWidth; } set { _oGrid.LineWidth = value; } }
@@ -1261,7 +1261,7 @@ namespace BriroDor.Measurements.VSA
         public class CAnnotation : IAnnotation, TallalorTrace.Annotation, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
-            private TallalorTrace.Annotation _oAnnot;
+            private Graph.DrawEngine.Wpf.Annotation _oAnnot;
             private CFont _oFont;
             public CAnnotation(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
             {
@@ -1277,7 +1277,7 @@ namespace BriroDor.Measurements.VSA
                 get 
                     { 
                         float val=0f;
-                        if (_oAnnot.TextPerimeter.Unit == Utils.PerimeterUnit.Pixel)
+                        if (_oAnnot.TextPerimeter.Unit == Graph.DrawEngine.Wpf.PerimeterUnit.Pixel)
                             val = (float)_oAnnot.TextPerimeter.Right; 
                         return val;
                     }
@@ -1286,10 +1286,10 @@ namespace BriroDor.Measurements.VSA
                         // Writing one margin while the perimeter uses another unit replaces it
                         // with an all-zero pixel perimeter. The other three sides reset to 0 as a
                         // result.
-                        Utils.Perimeter pm = _oAnnot.TextPerimeter;
-                        if (pm.Unit != Utils.PerimeterUnit.Pixel)
+                        Graph.DrawEngine.Wpf.Perimeter pm = _oAnnot.TextPerimeter;
+                        if (pm.Unit != Graph.DrawEngine.Wpf.PerimeterUnit.Pixel)
                         {
-                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Utils.PerimeterUnit.Pixel);
+                            pm = new Graph.DrawEngine.Wpf.Perimeter(0.0, 0.0, 0.0, 0.0, Graph.DrawEngine.Wpf.PerimeterUnit.Pixel);
                         }
                         pm.Right = (double)value;
                         _oAnnot.TextPerimeter = pm;                   
@@ -1300,16 +1300,16 @@ namespace BriroDor.Measurements.VSA
                 get 
                 { 
                     float val=0f;
-                    if (_oAnnot.TextPerimeter.Unit == Utils.PerimeterUnit.Pixel)
+                    if (_oAnnot.TextPerimeter.Unit == Graph.DrawEngine.Wpf.PerimeterUnit.Pixel)
                         val = (float)_oAnnot.TextPerimeter.Left; 
                     return val;
                 } 
                 set 
                 {
-                        Utils.Perimeter pm = _oAnnot.TextPerimeter;
-                        if (pm.Unit != Utils.PerimeterUnit.Pixel)
+                        Graph.DrawEngine.Wpf.Perimeter pm = _oAnnot.TextPerimeter;
+                        if (pm.Unit != Graph.DrawEngine.Wpf.PerimeterUnit.Pixel)
                         {
-                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Utils.PerimeterUnit.Pixel);
+                            pm = new Graph.DrawEngine.Wpf.Perimeter(0.0, 0.0, 0.0, 0.0, Graph.DrawEngine.Wpf.PerimeterUnit.Pixel);
                         }
                         pm.Left = (double)value;
                         _oAnnot.TextPerimeter = pm; 
@@ -1346,22 +1346,22 @@ namespace BriroDor.Measurements.VSA
             public UInt32 BackColor { get { return (UInt32)RgbFromColor(_oAnnot.BackColor); } set { _oTrc.Background = new System.Windows.Media.SolidColorBrush(ColorFromRgb(value)); } }
             public string YTitle { get { return _oAnnot.YTitle; } set { _oAnnot.YTitle = value; } }
             public string XTitle { get { return _oAnnot.XTitle; } set { _oAnnot.XTitle = value; } }
-            public TrcAnnotType XNumberType { get { return (TrcAnnotType)_oAnnot.XNumberType; } set { _oAnnot.XNumberType = (TallalorTrace.TrcAnnotType)value; } }
+            public TrcAnnotType XNumberType { get { return (TrcAnnotType)_oAnnot.XNumberType; } set { _oAnnot.XNumberType = (Graph.DrawEngine.Wpf.TrcAnnotType)value; } }
             public UInt32 YColor { get { return (UInt32)RgbFromColor(_oAnnot.YColor); } set { _oAnnot.YColor = ColorFromRgb((UInt32)value); } }
             public float LinesTop 
             { 
                 get { 
                     float val=0f;
-                    if (_oAnnot.TextPerimeter.Unit == Utils.PerimeterUnit.Pixel)
+                    if (_oAnnot.TextPerimeter.Unit == Graph.DrawEngine.Wpf.PerimeterUnit.Pixel)
                         val = (float)_oAnnot.TextPerimeter.Top;
                     return val;
                 } 
                 set 
                 { 
-                        Utils.Perimeter pm = _oAnnot.TextPerimeter;
-                        if (pm.Unit != Utils.PerimeterUnit.Pixel)
+                        Graph.DrawEngine.Wpf.Perimeter pm = _oAnnot.TextPerimeter;
+                        if (pm.Unit != Graph.DrawEngine.Wpf.PerimeterUnit.Pixel)
                         {
-                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Utils.PerimeterUnit.Pixel);
+                            pm = new Graph.DrawEngine.Wpf.Perimeter(0.0, 0.0, 0.0, 0.0, Graph.DrawEngine.Wpf.PerimeterUnit.Pixel);
                         }
                         pm.Top = (double)value;
                         _oAnnot.TextPerimeter = pm; 
@@ -1373,21 +1373,21 @@ namespace BriroDor.Measurements.VSA
             /// writing the annotation colour.
             /// </summary>
             public UInt32 Color { get { return (UInt32)RgbFromColor(_oAnnot.Color); } set { _oTrc.Foreground = new System.Windows.Media.SolidColorBrush(ColorFromRgb(value)); } }
-            public TrcAnnotType YNumberType { get { return (TrcAnnotType)_oAnnot.YNumberType; } set { _oAnnot.YNumberType = (TallalorTrace.TrcAnnotType)value; } }
+            public TrcAnnotType YNumberType { get { return (TrcAnnotType)_oAnnot.YNumberType; } set { _oAnnot.YNumberType = (Graph.DrawEngine.Wpf.TrcAnnotType)value; } }
             public float LinesBottom 
             { 
                 get { 
                     float val=0f;
-                    if (_oAnnot.TextPerimeter.Unit == Utils.PerimeterUnit.Pixel)
+                    if (_oAnnot.TextPerimeter.Unit == Graph.DrawEngine.Wpf.PerimeterUnit.Pixel)
                         val = (float)_oAnnot.TextPerimeter.Bottom;
                     return val;
                 } 
                 set
                 {
-                        Utils.Perimeter pm = _oAnnot.TextPerimeter;
-                        if (pm.Unit != Utils.PerimeterUnit.Pixel)
+                        Graph.DrawEngine.Wpf.Perimeter pm = _oAnnot.TextPerimeter;
+                        if (pm.Unit != Graph.DrawEngine.Wpf.PerimeterUnit.Pixel)
                         {
-                            pm = new Utils.Perimeter(0.0, 0.0, 0.0, 0.0, Utils.PerimeterUnit.Pixel);
+                            pm = new Graph.DrawEngine.Wpf.Perimeter(0.0, 0.0, 0.0, 0.0, Graph.DrawEngine.Wpf.PerimeterUnit.Pixel);
                         }
                         pm.Bottom = (double)value;
                         _oAnnot.TextPerimeter = pm; 
@@ -1424,13 +1424,13 @@ namespace BriroDor.Measurements.VSA
         public class CMap : IMap, TallalorTrace.Map, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
-            private TallalorTrace.Map _oMap;
+            private Graph.DrawEngine.Wpf.Map _oMap;
             public CMap(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
             {
                 _oTrc = oTrc;
                 _oMap = _oTrc.CMap;
             }
-            public TrcMapColorType ColorType { get { return (TrcMapColorType)_oMap.ColorType; } set { _oMap.ColorType = (TallalorTrace.TrcMapColorType)value; } }
+            public TrcMapColorType ColorType { get { return (TrcMapColorType)_oMap.ColorType; } set { _oMap.ColorType = (Graph.DrawEngine.Wpf.TrcMapColorType)value; } }
             public int FirstScan { get { return _oMap.FirstScan; } set { _oMap.FirstScan = value; } }
             public bool IsFirstScanFixed { get { return _oMap.IsFirstScanFixed; } set { _oMap.IsFirstScanFixed = value; } }
             public object get_UserColorDataAs(Int16 vtType) { return ArrayAs(_oMap.UserColors, vtType); }
@@ -1441,7 +1441,7 @@ namespace BriroDor.Measurements.VSA
             public object UserColorData { set { _oMap.UserColors = ArrayToColors(value as Array); } }
             public void Clear() { _oMap.Clear(); }
             public Int16 Enhance { get { return _oMap.Enhance; } set { _oMap.Enhance = value; } }
-            public TrcMapType Appearance { get { return (TrcMapType)_oMap.Appearance; } set { _oMap.Appearance = (TallalorTrace.TrcMapType)value; } }
+            public TrcMapType Appearance { get { return (TrcMapType)_oMap.Appearance; } set { _oMap.Appearance = (Graph.DrawEngine.Wpf.TrcMapType)value; } }
             public bool IsHeightFixed { get { return _oMap.IsHeightFixed; } set { _oMap.IsHeightFixed = value; } }
             public Int16 ColorCount { get { return _oMap.ColorCount; } set { _oMap.ColorCount = value; } }
             public UInt32 MkrColor { get { return (UInt32)RgbFromColor(_oMap.MkrColor); } set { _oMap.MkrColor = ColorFromRgb((UInt32)value); } }
@@ -1486,7 +1486,7 @@ namespace BriroDor.Measurements.VSA
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
             private Int16 _index;
-            private GpsaEngine.Trace _oDataTrc;
+            private Graph.DrawEngine.Wpf.Trace _oDataTrc;
 
             public CDataTrc(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc, Int16 index)
             {
@@ -1601,7 +1601,7 @@ namespace BriroDor.Measurements.VSA
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
             private CMarker[] _oMarkerArr;
-            private TallalorTrace.Markers _oMarkers;
+            private Graph.DrawEngine.Wpf.Markers _oMarkers;
             public CMarkers(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
             {
                 _oTrc = oTrc;
@@ -1654,7 +1654,7 @@ namespace BriroDor.Measurements.VSA
             /// Resyncs before indexing so that markers added on the control side are reachable
             /// without an explicit MarkerCountChanged call.
             /// </summary>
-            public Graph.DrawEngine.Marker this[Int16 inx] { get { MarkerCountChanged(); return _oMarkerArr[inx]; } }
+            public TallalorTrace.Marker this[Int16 inx] { get { MarkerCountChanged(); return _oMarkerArr[inx]; } }
             public Int16 Count { get { return (Int16)_oMarkers.Count; } }
             public bool IsAnnotVisible { get { return _oMarkers.IsAnnotVisible; } set { _oMarkers.IsAnnotVisible = value; } }
             public bool IsBarConsolidate { get { return _oMarkers.IsBarConsolidate; } set { _oMarkers.IsBarConsolidate = value; } }
@@ -1703,11 +1703,11 @@ namespace BriroDor.Measurements.VSA
         /// <summary>
         /// Bound to a fixed marker index. Pixel values are truncated to integer sizes.
         /// </summary>
-        public class CMarker : IMarker, Graph.DrawEngine.Marker, IDisposable
+        public class CMarker : IMarker, TallalorTrace.Marker, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
             private Int16 _index;
-            private Graph.DrawEngine.Marker _oMarker;
+            private Graph.DrawEngine.Wpf.Marker _oMarker;
             public CMarker(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc, Int16 index)
             {
                 _index = index;
@@ -1719,9 +1719,9 @@ namespace BriroDor.Measurements.VSA
 
             public bool IsOnDataPoint { get { return _oMarker.IsOnDataPoint;} set { _oMarker.IsOnDataPoint = value; } }
             public double Seg { get { return _oMarker.Seg; } set { _oMarker.Seg = value; } }
-            public void MoveTo(TrcMkrMove newVal) { _oMarker.MoveTo((TallalorTrace.TrcMkrMove)newVal); }
+            public void MoveTo(TrcMkrMove newVal) { _oMarker.MoveTo((Graph.DrawEngine.Wpf.TrcMkrMove)newVal); }
             public bool Visible { get { return _oMarker.IsVisible; } set { _oMarker.IsVisible = value; } }
-            public TrcMkrRef Reference { get { return (TrcMkrRef)_oMarker.Reference; } set { _oMarker.Reference = (TallalorTrace.TrcMkrRef)value; } }
+            public TrcMkrRef Reference { get { return (TrcMkrRef)_oMarker.Reference; } set { _oMarker.Reference = (Graph.DrawEngine.Wpf.TrcMkrRef)value; } }
             public Int32 Position { get { return _oMarker.Position; } set { _oMarker.Position = value; } }
             public double Y { get { return _oMarker.Y; } set { _oMarker.Y = value; } }
             public double YCustom { get { return _oMarker.YCustom; } set { _oMarker.YCustom = value; } }
@@ -1731,7 +1731,7 @@ namespace BriroDor.Measurements.VSA
             public Int32 PixY { get { return (Int32)_oMarker.Location.Y; } }
             public Int32 PixX { get { return (Int32)_oMarker.Location.X; } }
             public double ScanTime { get { return _oMarker.ScanTime; } set { _oMarker.ScanTime = value; } }
-            public TrcMkrShape ShapeType { get { return (TrcMkrShape)_oMarker.Shape; } set { _oMarker.Shape = (TallalorTrace.TrcMkrShape)value; } }
+            public TrcMkrShape ShapeType { get { return (TrcMkrShape)_oMarker.Shape; } set { _oMarker.Shape = (Graph.DrawEngine.Wpf.TrcMkrShape)value; } }
             public UInt32 Color { get { return (UInt32)RgbFromColor(_oMarker.Color); } set { _oMarker.Color = ColorFromRgb(value); } }
             public bool IsTrackPeak { get { return _oMarker.IsTrackPeak; } set { _oMarker.IsTrackPeak = value; } }
             public double Z { get { return _oMarker.Z; } set { _oMarker.Z = value; } }
@@ -1765,7 +1765,7 @@ namespace BriroDor.Measurements.VSA
         public class CScale : IScale, TallalorTrace.Scale, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
-            private TallalorTrace.Scale _oScale;
+            private Graph.DrawEngine.Wpf.Scale _oScale;
             private CScaleInfo _oScaleInfo;
             private CScaleConvert _oScaleConvert;
             public CScale(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
@@ -1777,7 +1777,7 @@ namespace BriroDor.Measurements.VSA
             }
 
             public double YScaleFactor { get { return _oScale.YScaleFactor; } set { _oScale.YScaleFactor = value; } }
-            public TrcXCoord XCoordinate { get { return (TrcXCoord)_oScale.XCoordinate; } set { _oScale.XCoordinate = (TallalorTrace.TrcXCoord)value; } }
+            public TrcXCoord XCoordinate { get { return (TrcXCoord)_oScale.XCoordinate; } set { _oScale.XCoordinate = (Graph.DrawEngine.Wpf.TrcXCoord)value; } }
             /// <summary>
             /// ZMin and ZMax map to the control's XData range, while XMin and XMax map to XAxis.
             /// </summary>
@@ -1788,27 +1788,27 @@ namespace BriroDor.Measurements.VSA
             public bool IsDbAutoAsPower { get { return _oScale.IsDbAutoAsPower; } set { _oScale.IsDbAutoAsPower = value; } }
             public TallalorTrace.ScaleInfo Info { get { return _oScaleInfo; } }
             public float EyeLength { get { return _oScale.EyeLength; } set { _oScale.EyeLength = value; } }
-            public TrcSclLimit LimitData { get { return (TrcSclLimit)_oScale.LimitData; } set { _oScale.LimitData = (TallalorTrace.TrcSclLimit)value; } }
+            public TrcSclLimit LimitData { get { return (TrcSclLimit)_oScale.LimitData; } set { _oScale.LimitData = (Graph.DrawEngine.Wpf.TrcSclLimit)value; } }
             public double XMax { get { return _oScale.XAxisMax; } set { _oScale.XAxisMax = value; } }
             public float AperturePct { get { return _oScale.AperturePct; } set { _oScale.AperturePct = value; } }
-            public TrcBaseType YBaseStyle { get { return (TrcBaseType)_oScale.YBaseStyle; } set { _oScale.YBaseStyle = (TallalorTrace.TrcBaseType)value; } }
-            public TrcBaseType XAxisBaseStyle { get { return (TrcBaseType)_oScale.XAxisBaseStyle; } set { _oScale.XAxisBaseStyle = (TallalorTrace.TrcBaseType)value; } }
+            public TrcBaseType YBaseStyle { get { return (TrcBaseType)_oScale.YBaseStyle; } set { _oScale.YBaseStyle = (Graph.DrawEngine.Wpf.TrcBaseType)value; } }
+            public TrcBaseType XAxisBaseStyle { get { return (TrcBaseType)_oScale.XAxisBaseStyle; } set { _oScale.XAxisBaseStyle = (Graph.DrawEngine.Wpf.TrcBaseType)value; } }
             public double YMin { get { return _oScale.YMin; } set { _oScale.YMin = value; } }
-            public TrcYCoord YCoordinate { get { return (TrcYCoord)_oScale.YCoordinate; } set { _oScale.YCoordinate = (TallalorTrace.TrcYCoord)value; } }
-            public TrcAxisCoord YRealCoordinate { get { return (TrcAxisCoord)_oScale.YRealCoordinate; } set { _oScale.YRealCoordinate = (TallalorTrace.TrcAxisCoord)value; } }
-            public TrcAxisCoord YImagCoordinate { get { return (TrcAxisCoord)_oScale.YImagCoordinate; } set { _oScale.YImagCoordinate = (TallalorTrace.TrcAxisCoord)value; } }
-            public TrcYAxisStyle YStyle { get { return (TrcYAxisStyle)_oScale.YStyle; } set { _oScale.YStyle = (TallalorTrace.TrcYAxisStyle)value; } }
+            public TrcYCoord YCoordinate { get { return (TrcYCoord)_oScale.YCoordinate; } set { _oScale.YCoordinate = (Graph.DrawEngine.Wpf.TrcYCoord)value; } }
+            public TrcAxisCoord YRealCoordinate { get { return (TrcAxisCoord)_oScale.YRealCoordinate; } set { _oScale.YRealCoordinate = (Graph.DrawEngine.Wpf.TrcAxisCoord)value; } }
+            public TrcAxisCoord YImagCoordinate { get { return (TrcAxisCoord)_oScale.YImagCoordinate; } set { _oScale.YImagCoordinate = (Graph.DrawEngine.Wpf.TrcAxisCoord)value; } }
+            public TrcYAxisStyle YStyle { get { return (TrcYAxisStyle)_oScale.YStyle; } set { _oScale.YStyle = (Graph.DrawEngine.Wpf.TrcYAxisStyle)value; } }
             public double XMin { get { return _oScale.XAxisMin; } set { _oScale.XAxisMin = value; } }
             public double PhaseWrap { get { return _oScale.PhaseWrap; } set { _oScale.PhaseWrap = value; } }
             public double PolarXCenter { get { return _oScale.PolarXCenter; } set { _oScale.PolarXCenter = value; } }
-            public TrcXAxisStyle XStyle { get { return (TrcXAxisStyle)_oScale.XStyle; } set { _oScale.XStyle = (TallalorTrace.TrcXAxisStyle)value; } }
-            public TrcCodeOrder CodeOrder { get { return (TrcCodeOrder)_oScale.CodeOrder; } set { _oScale.CodeOrder = (TallalorTrace.TrcCodeOrder)value; } }
+            public TrcXAxisStyle XStyle { get { return (TrcXAxisStyle)_oScale.XStyle; } set { _oScale.XStyle = (Graph.DrawEngine.Wpf.TrcXAxisStyle)value; } }
+            public TrcCodeOrder CodeOrder { get { return (TrcCodeOrder)_oScale.CodeOrder; } set { _oScale.CodeOrder = (Graph.DrawEngine.Wpf.TrcCodeOrder)value; } }
             public double ZMin { get { return _oScale.XDataMin; } set { _oScale.XDataMin = value; } }
             public double YMax { get { return _oScale.YMax; } set { _oScale.YMax = value; } }
-            public TrcPeakType YPeakStyle { get { return (TrcPeakType)_oScale.YPeakStyle; } set { _oScale.YPeakStyle = (TallalorTrace.TrcPeakType)value; } }
-            public TrcPeakType XAxisPeakStyle { get { return (TrcPeakType)_oScale.XAxisPeakStyle; } set { _oScale.XAxisPeakStyle = (TallalorTrace.TrcPeakType)value; } }
+            public TrcPeakType YPeakStyle { get { return (TrcPeakType)_oScale.YPeakStyle; } set { _oScale.YPeakStyle = (Graph.DrawEngine.Wpf.TrcPeakType)value; } }
+            public TrcPeakType XAxisPeakStyle { get { return (TrcPeakType)_oScale.XAxisPeakStyle; } set { _oScale.XAxisPeakStyle = (Graph.DrawEngine.Wpf.TrcPeakType)value; } }
             public double InputImpedance { get { return _oScale.InputImpedance; } set { _oScale.InputImpedance = value; } }
-            public TrcYAxisStyle XAxisStyle { get { return (TrcYAxisStyle)_oScale.XAxisStyle; } set { _oScale.XAxisStyle = (TallalorTrace.TrcYAxisStyle)value; } }
+            public TrcYAxisStyle XAxisStyle { get { return (TrcYAxisStyle)_oScale.XAxisStyle; } set { _oScale.XAxisStyle = (Graph.DrawEngine.Wpf.TrcYAxisStyle)value; } }
             public TallalorTrace.ScaleConvert Convert { get { return _oScaleConvert; } }
             #region IDisposable Members
 
@@ -1851,7 +1851,7 @@ namespace BriroDor.Measurements.VSA
         public class CScaleInfo : IScaleInfo, TallalorTrace.ScaleInfo, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
-            private TallalorTrace.ScaleInfo _oScaleInfo;
+            private Graph.DrawEngine.Wpf.ScaleInfo _oScaleInfo;
             public CScaleInfo(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
             {
                 _oTrc = oTrc;
@@ -1918,7 +1918,7 @@ namespace BriroDor.Measurements.VSA
         public class CScaleConvert : IScaleConvert, TallalorTrace.ScaleConvert, IDisposable
         {
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
-            private TallalorTrace.ScaleConvert _oScaleConvert;
+            private Graph.DrawEngine.Wpf.ScaleConvert _oScaleConvert;
             public CScaleConvert(Graph.DrawEngine.Wpf.DrawEngineCtl oTrc)
             {
                 _oTrc = oTrc;
@@ -1967,7 +1967,7 @@ namespace BriroDor.Measurements.VSA
         /// Exposes a COM IDataScan to the control. Every call is wrapped so that a failing source
         /// yields 0, 0.0 or null instead of throwing into the control.
         /// </summary>
-        public class CDataScan : TallalorTrace.IDataScan, IDisposable
+        public class CDataScan : Graph.DrawEngine.Wpf.IDataScan, IDisposable
 		{
             private Graph.DrawEngine.Wpf.DrawEngineCtl _oTrc;
             private IDataScan _oIfcDataScan;
@@ -2057,52 +2057,52 @@ namespace BriroDor.Measurements.VSA
             }
             #endregion
 
-            System.Array TallalorTrace.IDataScan.DataAtScan(int iScan)
+            System.Array Graph.DrawEngine.Wpf.IDataScan.DataAtScan(int iScan)
             {
                 return DataAtScan(iScan);
             }
 
-            int TallalorTrace.IDataScan.Scans
+            int Graph.DrawEngine.Wpf.IDataScan.Scans
             {
                 get { return Scans; }
             }
 
-            int TallalorTrace.IDataScan.ScanAtId(int iScanId)
+            int Graph.DrawEngine.Wpf.IDataScan.ScanAtId(int iScanId)
             {
                 return ScanAtId(iScanId);
             }
 
-            int TallalorTrace.IDataScan.Scan
+            int Graph.DrawEngine.Wpf.IDataScan.Scan
             {
                 get { return Scan; }
             }
 
-            int TallalorTrace.IDataScan.ScanId
+            int Graph.DrawEngine.Wpf.IDataScan.ScanId
             {
                 get { return ScanId; }
             }
 
-            double TallalorTrace.IDataScan.TimeAtScan(int iScan)
+            double Graph.DrawEngine.Wpf.IDataScan.TimeAtScan(int iScan)
             {
                 return TimeAtScan(iScan);
             }
 
-            int TallalorTrace.IDataScan.ScanAtTime(double timeSec)
+            int Graph.DrawEngine.Wpf.IDataScan.ScanAtTime(double timeSec)
             {
                 return ScanAtTime(timeSec);
             }
 
-            int TallalorTrace.IDataScan.ScanAtTimeNear(double timeSec, int scanFirst, int scanLast, int scanNear)
+            int Graph.DrawEngine.Wpf.IDataScan.ScanAtTimeNear(double timeSec, int scanFirst, int scanLast, int scanNear)
             {
                 return ScanAtTimeNear(timeSec, scanFirst, scanLast, scanNear);
             }
 
-            double TallalorTrace.IDataScan.DurationScans(int iScan, int nScans)
+            double Graph.DrawEngine.Wpf.IDataScan.DurationScans(int iScan, int nScans)
             {
                 return DurationScans(iScan, nScans);
             }
 
-            int TallalorTrace.IDataScan.ScanAtDuration(ref double dDuration, int iScan, int nMaxScans)
+            int Graph.DrawEngine.Wpf.IDataScan.ScanAtDuration(ref double dDuration, int iScan, int nMaxScans)
             {
                 return ScanAtDuration(ref dDuration, iScan, nMaxScans);
             }

@@ -6,6 +6,8 @@ using System.Linq;
 using AgtVsaStepsLib;
 using AgtVsaDisplayLib;
 using BriroDor.Graph.DrawEngine;
+using DrawEngineCtl = BriroDor.Graph.DrawEngine.Wpf.DrawEngineCtl;
+using MkrMoveType = BriroDor.Graph.DrawEngine.Wpf.MkrMoveType;
 
 namespace BriroDor.Measurements.VSA
 {

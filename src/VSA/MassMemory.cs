@@ -12,6 +12,7 @@ using BriroDor.Utils;
 using BriroDor.Application;
 using BriroDor.MAC;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.VSA
 {

@@ -994,7 +994,7 @@ namespace BriroDor.Measurements.VSA
             // optional flag, defaulting to true.
             diagAction.ScpiParameters = new Keysight.Ccl.Api.UI.Scpi.ScpiParameter[]
             {
-                new Keysight.SA.Data.StringParameter(new StringDataElement("IState.csv")),
+                new Keysight.Ccl.Api.UI.Scpi.StringParameter(new StringDataElement("IState.csv")),
                 new Keysight.Ccl.Api.UI.Scpi.BoolParameter(new BooleanDataElement(true)){IsOptional = true}
             };
             // The method parameters reuse the SCPI data elements, so the values parsed from the

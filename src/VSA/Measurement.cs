@@ -22,7 +22,6 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using AgtVsaDisplayLib;
 using BriroDor.InternalSource;
-using TallalorVsaDataLib;
 
 namespace BriroDor.Measurements.VSA
 {

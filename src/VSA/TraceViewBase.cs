@@ -15,8 +15,6 @@ using BriroDor.GpsaPhysics;
 using BriroDor.MacUtilities;
 using BriroDor.Framework;
 using BriroDor.Vsa.Measurement;
-using AgtVsaDataLib;
-using AgtVsaDisplayLib;
 using ComUtil = BriroDor.Vsa.COMUtility;
 
 namespace BriroDor.Measurements.VSA

@@ -12,8 +12,9 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA;
 using Keysight.SA.Data;
-using AgtVsaDataLib;
-using AgtVsaDisplayLib;
+using DrawAfterMarkerEventHandler = BriroDor.Graph.DrawEngine.DrawAfterMarkerEventHandler;
+using DrawAfterBackgroundEventHandler = BriroDor.Graph.DrawEngine.DrawAfterBackgroundEventHandler;
+using DrawAfterDataEventHandler = BriroDor.Graph.DrawEngine.DrawAfterDataEventHandler;
 using AgtVsaStepsLib;
 
 namespace BriroDor.Measurements.VSA

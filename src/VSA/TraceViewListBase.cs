@@ -1,4 +1,3 @@
-using TallalorVsaDataLib;
 namespace BriroDor.Measurements.VSA
 {
     using System.Collections.Generic;

@@ -17,6 +17,8 @@ using Keysight.SA.Data;
 using BriroDor.Graph.DrawEngine.Wpf;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Graph.DrawEngine;
+using DrawEngineCtl = BriroDor.Graph.DrawEngine.Wpf.DrawEngineCtl;
+using DataPartType = BriroDor.Graph.DrawEngine.Wpf.DataPartType;
 using DrawAfterMarkerEventHandler = BriroDor.Graph.DrawEngine.Wpf.DrawAfterMarkerEventHandler;
 using DrawAfterDataEventHandler = BriroDor.Graph.DrawEngine.Wpf.DrawAfterDataEventHandler;
 using DrawAfterBackgroundEventHandler = BriroDor.Graph.DrawEngine.Wpf.DrawAfterBackgroundEventHandler;

@@ -14,7 +14,6 @@ using AgtVsaStepsLib;
 using Units = BriroDor.Types.Units;
 using System.Diagnostics.Contracts;
 using Keysight.SA.Data;
-using TallalorVsaDataLib;
 
 
 namespace BriroDor.Measurements.VSA

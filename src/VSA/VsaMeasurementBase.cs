@@ -37,7 +37,6 @@ using BriroDor.Vsa.Interfaces;
 using AgtVsaAssetsLib;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
-using BriroDor.Graph.DrawEngine.Wpf;
 using TallalorVsaAssetsLib;
 
 namespace BriroDor.Measurements.VSA

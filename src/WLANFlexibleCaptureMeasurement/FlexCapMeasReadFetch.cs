@@ -9,6 +9,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.SA.Data.CdfExtensions;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 {

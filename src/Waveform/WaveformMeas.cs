@@ -29,6 +29,7 @@ using Common.DR;
 using BriroDor.Serialize;
 using Agilent.SAPhysics.ResourceLock;
 using Xsa.Measurement.Core;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 namespace BriroDor.Measurements.Waveform
 {
     /// <summary>

@@ -8,6 +8,8 @@ using BriroDor.Utils;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
+using ListParameter = Keysight.SA.Data.ListParameter;
+using StringParameter = Keysight.SA.Data.StringParameter;
 
 namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 {

@@ -50,6 +50,7 @@ using Keysight.SA.Measurements;
 using Task = System.Threading.Tasks.Task;
 using Common.DR;
 using BriroDor.Measurements.Misc;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 #endregion
 
 namespace BriroDor.Measurements.WlanPvT

@@ -6,6 +6,7 @@ using BriroDor.Graph;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using Keysight.SA.Data;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.GPSA
 {

@@ -9,7 +9,7 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements;
 using BriroDor.SmiTools;
-using StringParameter=Keysight.SA.Data.StringParameter;
+using StringParameter=Keysight.Ccl.Api.UI.Scpi.StringParameter;
 using Trace=System.Diagnostics.Trace;
 
 namespace BriroDor.GPSA

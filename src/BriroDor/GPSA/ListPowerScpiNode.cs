@@ -7,6 +7,8 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.GPSA;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using StringParameter = Keysight.SA.Data.StringParameter;
 
 namespace BriroDor.GPSA
 {

@@ -11,6 +11,7 @@ using Keysight.SA.Data.CdfExtensions;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Types;
+using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 
 namespace BriroDor.GPSA

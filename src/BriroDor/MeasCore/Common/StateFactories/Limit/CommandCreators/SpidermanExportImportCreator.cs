@@ -4,6 +4,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.MeasCore.Common.StateFactories.Limit.CommandCreators
 {
