@@ -7,6 +7,7 @@ using BriroDor.Vsa;
 using BriroDor.VsaInternal;
 using Agilent.SAPhysics.Interfaces1;
 using System;
+using IMultiVector = TallalorVsaDataLib.IMultiVector;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;

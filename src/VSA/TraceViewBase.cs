@@ -16,6 +16,9 @@ using BriroDor.MacUtilities;
 using BriroDor.Framework;
 using BriroDor.Vsa.Measurement;
 using ComUtil = BriroDor.Vsa.COMUtility;
+using VsaVectorTrace = AgtVsaDisplayLib.VsaVectorTrace;
+using IDisplayTraceInfo = AgtVsaDisplayLib.IDisplayTraceInfo;
+using IDispTable = AgtVsaDisplayLib.IDispTable;
 
 namespace BriroDor.Measurements.VSA
 {
@@ -1863,14 +1866,14 @@ namespace BriroDor.Measurements.VSA
 			if ( isRunning ) {
 				_meas.Measurement.Stop();
 			}
-			AgtVsaAssetsLib.IFileData driver = access.Driver;
+			TallalorVsaAssetsLib.IFileData driver = access.Driver;
 			driver.AppVersion = MySystem.VsaAppVersion;
 			try {
 				driver.Header = doSaveHeader;
 			} catch { }
 
 			IDataVector dataSave = DataVector;
-			AgtVsaDataLib.VsaState state;
+			TallalorVsaDataLib.VsaState state;
 			using ( new ComUtil.Context() ) {
 				state = new TallalorVsaDataLib.VsaStateClass();
 				DataState.CopyTo( state );
@@ -1924,13 +1927,13 @@ namespace BriroDor.Measurements.VSA
 			}
 		}
 
-		private TallalorVsaDataLib.VsaDataVector StripInternalKeys( AgtVsaDataLib.IDataVector src )
+		private TallalorVsaDataLib.VsaDataVector StripInternalKeys( TallalorVsaDataLib.IDataVector src )
 		{
 			TallalorVsaDataLib.IMultiVector srcMulti = src as TallalorVsaDataLib.IMultiVector;
-			AgtVsaDataLib.IState srcState = src as AgtVsaDataLib.IState;
+			TallalorVsaDataLib.IState srcState = src as TallalorVsaDataLib.IState;
 			TallalorVsaDataLib.VsaDataVector dst = NewDataVector;
 			TallalorVsaDataLib.IMultiVector dstMulti = dst as TallalorVsaDataLib.IMultiVector;
-			AgtVsaDataLib.IState dstState = dst as AgtVsaDataLib.IState;
+			TallalorVsaDataLib.IState dstState = dst as TallalorVsaDataLib.IState;
 
 
 			// When the spectrogram is shown, all scans are copied. If the allocation fails, it is
@@ -1959,8 +1962,8 @@ namespace BriroDor.Measurements.VSA
 			} else
 				src.CopyTo( dst );
 
-			srcState.CopyTo( dstState as AgtVsaDataLib.VsaState );	//Caution: TallalorVsaState.dll is required to be registered !!
-			RemoveInternalKeys( dstState as AgtVsaDataLib.VsaState );
+			srcState.CopyTo( dstState as TallalorVsaDataLib.VsaState );	//Caution: TallalorVsaState.dll is required to be registered !!
+			RemoveInternalKeys( dstState as TallalorVsaDataLib.VsaState );
 			return dst;
 		}
 

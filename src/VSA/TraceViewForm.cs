@@ -23,6 +23,12 @@ namespace BriroDor.Measurements.VSA
 	using TallalorVsaStepsLib;
 	using TallalorVsaDataLib;
 	using TallalorVsaDisplayLib;
+	using DsAnnotStyle = AgtVsaDisplayLib.DsAnnotStyle;
+	using DsChg_Type = AgtVsaDisplayLib.DsChg_Type;
+	using DsFixPos_Type = AgtVsaDisplayLib.DsFixPos_Type;
+	using DsPos_Type = AgtVsaDisplayLib.DsPos_Type;
+	using IDisplayTraceInfo = AgtVsaDisplayLib.IDisplayTraceInfo;
+	using VsaVectorTraceClass = AgtVsaDisplayLib.VsaVectorTraceClass;
 
 	/// <summary>
 	/// summary description for TraceViewForm. mustn't access controls from property accesses
