@@ -11,6 +11,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
+using EmcStandard = BriroDor.Names.EmcStandard;
 
 
 namespace BriroDor.Measurements.FrequencyScan
