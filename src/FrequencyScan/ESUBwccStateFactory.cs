@@ -11,6 +11,8 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Ccl.Api.UI.Scpi;
 using System.Threading;
 using System.ComponentModel;
+using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
+using EmcStandard = BriroDor.Names.EmcStandard;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -7,6 +7,7 @@ using BriroDor.Vsa;
 using BriroDor.VsaInternal;
 using Agilent.SAPhysics.Interfaces1;
 using System;
+using IMultiVector = TallalorVsaDataLib.IMultiVector;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -22,7 +23,6 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using AgtVsaDisplayLib;
 using BriroDor.InternalSource;
-using TallalorVsaDataLib;
 
 namespace BriroDor.Measurements.VSA
 {
