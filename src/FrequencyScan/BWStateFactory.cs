@@ -11,7 +11,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
-using EmcStandard = BriroDor.Names.EmcStandard;
+using EmcStandard = BriroDor.Types.EmcStandard;
 
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -12,7 +12,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using System.Threading;
 using System.ComponentModel;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
-using EmcStandard = BriroDor.Names.EmcStandard;
+using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -15,7 +15,7 @@ using static BriroDor.Measurements.FrequencyScan.AxisConversionUtilities;
 using static BriroDor.Measurements.FrequencyScan.ApplicationConstants;
 using static BriroDor.Measurements.FrequencyScan.CommonSAUtilities;
 using BriroDor.Application.ResourceCatalog;
-using EmcStandard = BriroDor.Names.EmcStandard;
+using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

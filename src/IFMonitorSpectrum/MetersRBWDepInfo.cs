@@ -5,7 +5,7 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using System.Collections;
 using BriroDor.Types;
-using EmcStandard = BriroDor.Names.EmcStandard;
+using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {

@@ -26,7 +26,7 @@ using static BriroDor.GpsaEngine.PmAnalysis.PmMeasState;
 using static BriroDor.UI.ModeAppUtil;
 using static BriroDor.Measurements.CoupledParameterMethodHandler;
 using static BriroDor.Vsa.Data.FStateWrapper.FStateType;
-using EmcStandard = BriroDor.Names.EmcStandard;
+using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -6,7 +6,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
-using EmcStandard = BriroDor.Names.EmcStandard;
+using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -6,7 +6,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api;
-using EmcStandard = BriroDor.Names.EmcStandard;
+using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.GPSA.Deps
 {

@@ -5,7 +5,7 @@ using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using Keysight.SA.Data;
-using EmcStandard = BriroDor.Names.EmcStandard;
+using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.GPSA.Deps
 {
