@@ -9,5 +9,6 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         NextPeakLower,
         NextPeakHigher,
         Peak,
+        MAXIMUM,
     }
 }

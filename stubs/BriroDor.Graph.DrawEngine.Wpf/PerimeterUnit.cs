@@ -4,5 +4,6 @@ namespace BriroDor.Graph.DrawEngine.Wpf
     public enum PerimeterUnit
     {
         Pixel,
+        TenPoint,
     }
 }

@@ -7,5 +7,6 @@ namespace BriroDor.Graph.DrawEngine
     {
         DPTYP_X = 1,
         DPTYP_Y = 2,
+        Limit = 4,
     }
 }

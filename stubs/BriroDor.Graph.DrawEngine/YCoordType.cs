@@ -11,5 +11,6 @@ namespace BriroDor.Graph.DrawEngine
         Log,
         Real,
         YLinear,
+        ycAuto,
     }
 }

@@ -5,6 +5,7 @@ namespace Keysight.Ccl.Api
     {
         public enum SaveRecallType
         {
+            Instrument,
         }
     }
 }

@@ -153,5 +153,10 @@ namespace Keysight.Ccl.Api
         settingsConflict,
         settings_conflict,
         tooManyArrayElements,
+        DataInvalidInMem,
+        INVALID_OPTION,
+        MacNoRecoveryNoContinue,
+        MEAS_MSR_FREQ_DOES_NOT_CONTAIN_OPERATING_BAND,
+        MeasCoreBase,
     }
 }

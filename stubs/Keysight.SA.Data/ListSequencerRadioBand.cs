@@ -140,5 +140,6 @@ namespace Keysight.SA.Data
         WCDMA_BandXIII,
         WCDMA_BandXIV,
         WCDMA_BandXIX,
+        OFF,
     }
 }

@@ -10,5 +10,6 @@ namespace Keysight.SA.Data
         VsaFileCanWriteMultiChan,
         Write,
         kTrace,
+        Recall,
     }
 }
