@@ -25,7 +25,7 @@ using BriroDor.Serialize;
 using BriroDor.StateMachine;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 
 using RelAmptd = System.Double;
 

@@ -5,7 +5,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.TestModel;
 using BriroDor.Measurements.WcdmaEnums;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 using BriroDor.MacUtilities;
 using BriroDor.Utils;
 using BriroDor.Types;

@@ -7,7 +7,7 @@ using BriroDor.MAC;
 using BriroDor.Utils;
 using BriroDor.Measurements.TestModel;
 using BriroDor.Measurements.WcdmaEnums;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 using BriroDor.Measurements.DemodMeasUtil;
 using System.Collections.Generic;
 using MacUplinkDpchConfigType = BriroDor.MAC.WcdmaDemodCommon.UplinkDpchConfigType;

@@ -19,7 +19,7 @@ using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.MAC.Sequencer;
 using BriroDor.MAC;
 using BriroDor.Application;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

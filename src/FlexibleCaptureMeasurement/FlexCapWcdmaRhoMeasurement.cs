@@ -8,7 +8,7 @@ using BriroDor.Measurements.WcdmaEnums;
 using BriroDor.Measurements.WcdmaRho;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.Measurements.DemodMeasUtil;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 using Keysight.SA.Data;
 using BriroDor.Measurements.Msr;
 using BriroDor.Measurements.TestModel;

@@ -8,7 +8,7 @@ using Keysight.SA.AppCommon;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using BriroDor.MAC.WcdmaTestModelEntry;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 
 
 namespace BriroDor.Measurements.TestModel

@@ -14,7 +14,7 @@ using BriroDor.Measurements.TestModel;
 using BriroDor.MAC;
 using BriroDor.MAC.Sequencer;
 using System.Text.RegularExpressions;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 using BriroDor.Application.CDMA1XEVDO;
 using BriroDor.Vsa.Interfaces;
 using Keysight.Ccl.Api;

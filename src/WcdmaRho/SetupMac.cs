@@ -7,7 +7,7 @@ using BriroDor.Measurements.TestModel;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.WcdmaEnums;
 using BriroDor.Measurements.DemodMeasUtil;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;

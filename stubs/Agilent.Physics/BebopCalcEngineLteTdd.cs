@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: BebopCalcEngineLteTdd (Agilent.Physics).
 namespace Agilent.Physics
 {
-    public class BebopCalcEngineLteTdd
+    public class BebopCalcEngineLteTdd : BriroDor.MAC.Msr.CalcEngineBase
     {
         public int AverageNumber { get; set; }
         public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: WLANSemInterface (Agilent.Vsa.Measurement.Interop).
 namespace Agilent.Vsa.Measurement.Interop
 {
-    public class WLANSemInterface
+    public class WLANSemInterface : BriroDor.MAC.Sequencer.MeasInterfaceBase
     {
         public object SemChanFilterType { get; set; }
         public int SemChanIntegBw { get; set; }

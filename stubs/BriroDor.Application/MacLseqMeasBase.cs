@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MacLseqMeasBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class MacLseqMeasBase
+    public class MacLseqMeasBase : BriroDor.MAC.MacEngineBase
     {
     }
 }

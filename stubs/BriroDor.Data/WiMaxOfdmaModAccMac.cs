@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: WiMaxOfdmaModAccMac (BriroDor.Data).
 namespace BriroDor.Data
 {
-    public class WiMaxOfdmaModAccMac
+    public class WiMaxOfdmaModAccMac : BriroDor.MAC.MacEngineBase
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WLANDSSSOFDMInterface (BriroDor.GpsaEngine).
 namespace BriroDor.GpsaEngine
 {
-    public class WLANDSSSOFDMInterface
+    public class WLANDSSSOFDMInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
         public Agilent.Vsa.Measurement.Interop.WLANSemInterface SEM { get; set; }
         public Keysight.Dac.SpectrumInterface Spectrum { get; set; }

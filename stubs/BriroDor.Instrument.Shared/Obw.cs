@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: Obw (BriroDor.Instrument.Shared).
 namespace BriroDor.Instrument.Shared
 {
-    public class Obw : global::BriroDor.MAC.MacEngineBase
+    public class Obw : global::BriroDor.MAC.MacSweptMeasBase
     {
         public void Abort() { }
         public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }

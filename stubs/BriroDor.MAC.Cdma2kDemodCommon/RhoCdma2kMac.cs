@@ -1,16 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: RhoCdma2kMac (BriroDor.MAC.Cdma2kDemodCommon).
 namespace BriroDor.MAC.Cdma2kDemodCommon
 {
-    public class RhoCdma2kMac
+    public class RhoCdma2kMac : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize() { }
         public void SaveCaptureResults(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public int AcquisitionPoints { get; set; }
         public float[] ActiveChannelListV { get; set; }
@@ -34,7 +29,6 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public object ElecAttenByPass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }

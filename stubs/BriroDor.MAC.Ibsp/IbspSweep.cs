@@ -1,17 +1,12 @@
 // Stand-in for the host platform's measurement engines and signal processing: IbspSweep (BriroDor.MAC.Ibsp).
 namespace BriroDor.MAC.Ibsp
 {
-    public class IbspSweep
+    public class IbspSweep : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCount { get; set; }
@@ -28,7 +23,6 @@ namespace BriroDor.MAC.Ibsp
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public bool Enabled { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object FrameTriggerOffsetOnce { get; set; }

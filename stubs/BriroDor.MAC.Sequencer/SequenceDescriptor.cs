@@ -11,7 +11,6 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(object p0, object p1, object p2) { return default; }
         public BriroDor.MAC.MeasurementDescriptorBase GetMeasurementAndVerifyRadioStandard(int p0, int p1, BriroDor.Types.ListSequencerMeasBitMap p2, BriroDor.Types.ListSequencerRadioStandard p3) { return default; }
         public void Reset() { }
-        public bool Enabled { get; set; }
         public float NumberOfAcquisitions { get; set; }
         public float SequenceIntegrity { get; set; }
         public double SequencePassFail { get; set; }

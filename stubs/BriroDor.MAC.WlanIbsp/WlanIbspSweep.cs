@@ -1,17 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanIbspSweep (BriroDor.MAC.WlanIbsp).
 namespace BriroDor.MAC.WlanIbsp
 {
-    public class WlanIbspSweep
+    public class WlanIbspSweep : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCount { get; set; }
@@ -27,7 +21,6 @@ namespace BriroDor.MAC.WlanIbsp
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public bool Enabled { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object FrameTriggerOffsetOnce { get; set; }

@@ -1,23 +1,17 @@
 // Stand-in for the host platform's measurement engines and signal processing: the Aclr engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class Aclr
+    public class Aclr : BriroDor.MAC.MacEngineBase
     {
         public enum InvalidValueType
         {
             QNaN,
         }
-        public event System.EventHandler Completed;
         public event System.EventHandler NewData;
         public event System.EventHandler NewNoiseData;
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public bool AcpParametersInLegacyMode { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandlerIQ { get; set; }
@@ -31,7 +25,6 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IEnumerable<BriroDor.MAC.AcpChannelParameters> ChannelParametersTable { get; set; }
         public System.Collections.Generic.IEnumerable<BriroDor.MAC.AcpChannelResults> ChannelResultsTable { get; set; }
         public int DataAmount { get; set; }
-        public bool Enabled { get; set; }
         public BriroDor.MAC.BTAcpEnums.ErrorStatus ErrorStatus { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }

@@ -1,20 +1,14 @@
 // Stand-in for the host platform's measurement engines and signal processing: Apd (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Apd
+    public class Apd : BriroDor.MAC.MacEngineBase
     {
         public event System.EventHandler ADCOverload;
-        public event System.EventHandler Completed;
         public event System.EventHandler NewDataReady;
         public event System.EventHandler RFPreselOverload;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
@@ -25,7 +19,6 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public object FilterShape { get; set; }
         public double IFBW { get; set; }

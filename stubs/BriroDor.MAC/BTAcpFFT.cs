@@ -1,16 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: BTAcpFFT (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class BTAcpFFT
+    public class BTAcpFFT : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.IArrayManagerObserver p0) { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
@@ -28,7 +23,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.BTAcpEnums.DetectType DetectType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }

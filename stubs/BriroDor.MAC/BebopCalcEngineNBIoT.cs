@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: BebopCalcEngineNBIoT (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class BebopCalcEngineNBIoT
+    public class BebopCalcEngineNBIoT : BriroDor.MAC.Msr.CalcEngineBase
     {
         public int AverageMode { get; set; }
         public int AverageNumber { get; set; }

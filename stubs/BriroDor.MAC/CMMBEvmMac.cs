@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: CMMBEvmMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class CMMBEvmMac
+    public class CMMBEvmMac : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(BriroDor.MAC.IMac p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public object AI { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -37,7 +31,6 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> EVMVsCarrierV { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public bool EqOn { get; set; }
         public double FreqErr { get; set; }
         public double IFBW { get; set; }
@@ -97,7 +90,6 @@ namespace BriroDor.MAC
         public double TrigDelayComp { get; set; }
         public object TriggerDelayCalc { get; set; }
         public bool UsePreSelector { get; set; }
-        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public object antiAliasFiltEn { get; set; }
     }
 }

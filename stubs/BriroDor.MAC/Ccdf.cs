@@ -1,17 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: Ccdf (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Ccdf
+    public class Ccdf : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public void SetupCcdfEngine() { }
         public int AcquisitionPoints { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -27,7 +21,6 @@ namespace BriroDor.MAC
         public double DisplayMargin { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvdoMode { get; set; }
         public double[] ExpectSlotStartTime { get; set; }
         public double[] ExpectSlotWidthTime { get; set; }

@@ -1,16 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: CdpWcdma (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class CdpWcdma
+    public class CdpWcdma : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void ChangeDeviceType() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
@@ -97,7 +91,6 @@ namespace BriroDor.MAC
         public bool EnableEHSPAFeatures { get; set; }
         public bool EnableHSDPAFeatures { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EqualizerOn { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }

@@ -8,9 +8,9 @@ namespace BriroDor.MAC
         private volatile bool _aborted;
         private double _powerSumMw;
 
-        public void Setup() { _aborted = false; DataValid = false; }
+        public override void Setup() { _aborted = false; DataValid = false; }
 
-        public void Execute()
+        public override void Execute()
         {
             _aborted = false;
             double span = Span > 0 ? Span : (IntegrationBW > 0 ? IntegrationBW * 1.5 : 1e6);
@@ -29,9 +29,9 @@ namespace BriroDor.MAC
             PowerSpecralDensityResult = power - 10 * System.Math.Log10(band);
             DataAmount = SweepPoints;
             DataValid = true;
-            Completed?.Invoke(this, System.EventArgs.Empty);
+            OnCompleted();
         }
 
-        public void Abort() { _aborted = true; }
+        public override void Abort() { _aborted = true; }
     }
 }

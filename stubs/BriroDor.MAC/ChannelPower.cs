@@ -1,19 +1,16 @@
 // Stand-in for the host platform's measurement engines and signal processing: the ChannelPower engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public partial class ChannelPower
+    public partial class ChannelPower : BriroDor.MAC.MacEngineBase
     {
         public class InfoPerCarrier
         {
             public InfoPerCarrier(bool p0, double p1, double p2, double p3, bool p4, double p5, double p6, int p7, int p8) { }
             public InfoPerCarrier() { }
         }
-        public event System.EventHandler Completed;
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCounter { get; set; }
@@ -25,7 +22,6 @@ namespace BriroDor.MAC
         public int DataAmount { get; set; }
         public bool DataValid { get; set; }
         public bool EnablePeakDensityPerMHz { get; set; }
-        public bool Enabled { get; set; }
         public System.Collections.Generic.IList<BriroDor.MAC.ChannelPower.InfoPerCarrier> InfoPerCarrierCollection { get; set; }
         public double IntegrationBW { get; set; }
         public bool IsWlanMode { get; set; }
@@ -48,7 +44,6 @@ namespace BriroDor.MAC
         public object SyncTrace { get; set; }
         public bool TriggerAutoState { get; set; }
         public double TriggerAutoTime { get; set; }
-        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public object WlanRadioStd { get; set; }
         public double ZeroSpanSweepTime { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ZeroSpanTrace { get; set; }

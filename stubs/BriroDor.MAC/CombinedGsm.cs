@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the CombinedGsm engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class CombinedGsm
+    public class CombinedGsm : BriroDor.MAC.MacEngineBase
     {
         public class ModAvgTypeLog
         {
@@ -17,13 +17,7 @@ namespace BriroDor.MAC
             RadioFormatEdge,
             Gsm,
         }
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public int ActualAcquisitionPoints { get; set; }
@@ -101,7 +95,6 @@ namespace BriroDor.MAC
         public int EdgeTestBitMap { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the CombinedWcdma engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class CombinedWcdma
+    public class CombinedWcdma : BriroDor.MAC.MacEngineBase
     {
         public enum AcqMethod
         {
@@ -27,14 +27,8 @@ namespace BriroDor.MAC
             public bool SttdDiffResultValid { get; set; }
             public double TimeOffset { get; set; }
         }
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void ChangeDeviceType() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public double AcpCalcLength { get; set; }
         public double AcpCalcOffset { get; set; }
         public bool AcpMeasEnabled { get; set; }
@@ -73,7 +67,6 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool EnableHSDPAFeatures { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double EvmqCalcLength { get; set; }
         public double EvmqCalcOffset { get; set; }

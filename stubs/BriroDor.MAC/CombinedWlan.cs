@@ -12,11 +12,7 @@ namespace BriroDor.MAC
         public enum RadioStandType
         {
         }
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public double ATU { get; set; }
@@ -60,7 +56,6 @@ namespace BriroDor.MAC
         public object[] EVMUpperLimitArray { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public bool FartherOffsetEnable { get; set; }
         public double GateLevel { get; set; }

@@ -1,18 +1,12 @@
 // Stand-in for the host platform's measurement engines and signal processing: ComplexSpectrum (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ComplexSpectrum
+    public class ComplexSpectrum : BriroDor.MAC.MacIQMeasBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void DebugResetTiming() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public System.Collections.Hashtable GetVariables() { return default; }
-        public void Initialize(object p0) { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
@@ -38,7 +32,6 @@ namespace BriroDor.MAC
         public double ENBW { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public object ExtendIfFlatness { get; set; }
         public double ExternalAtten { get; set; }
         public object FastCaptureActivated { get; set; }

@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: CustomOfdm (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class CustomOfdm
+    public class CustomOfdm : BriroDor.MAC.MacIQMeasBase
     {
-        public event System.EventHandler Completed;
         public event System.Action<int> DoTraceUpdateOnChanged;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public System.Collections.Generic.List<object> AcqConfigs { get; set; }
         public double ActualAquisitionTime { get; set; }
         public object[] BebopOutputList { get; set; }
@@ -18,7 +12,6 @@ namespace BriroDor.MAC
         public object DataSourceLocationType { get; set; }
         public object DataSourceSimulationType { get; set; }
         public System.Collections.Generic.List<object> DemodSettings { get; set; }
-        public bool Enabled { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }

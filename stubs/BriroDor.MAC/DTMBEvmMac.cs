@@ -3,10 +3,7 @@ namespace BriroDor.MAC
 {
     public class DTMBEvmMac : MacEngineBase
     {
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public object AI { get; set; }
         public float Alpha { get; set; }
@@ -27,7 +24,6 @@ namespace BriroDor.MAC
         public bool EQCoeffHighAccuracy { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public object EqualizedDataV { get; set; }
         public bool EqualizerOn { get; set; }
         public bool EqualizerSingleOn { get; set; }
@@ -85,7 +81,6 @@ namespace BriroDor.MAC
         public double UIRmsMagError { get; set; }
         public double UIRmsPhaseError { get; set; }
         public bool UsePreSelector { get; set; }
-        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public object channelResponseV { get; set; }
         public double clkErrorInHz { get; set; }
         public bool clkEstimation { get; set; }

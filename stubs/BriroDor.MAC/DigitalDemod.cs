@@ -1,16 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: DigitalDemod (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class DigitalDemod
+    public class DigitalDemod : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public object Dispose() { return default; }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void SaveCaptureResults(object p0) { }
-        public void Setup() { }
         public string ASKEncoding { get; set; }
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
@@ -59,7 +53,6 @@ namespace BriroDor.MAC
         public double DroopRate { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public float EqualizerAdaptationConstant { get; set; }
         public object EqualizerHoldOnOff { get; set; }
         public object EqualizerLengthInSymbol { get; set; }

@@ -1,16 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: EVMDigitalVideoMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EVMDigitalVideoMac
+    public class EVMDigitalVideoMac : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(BriroDor.MAC.IMac p0) { }
         public void SaveCaptureResults(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public int AnalysisSymIndex { get; set; }
         public bool AutoTuneFlag { get; set; }
@@ -83,7 +77,6 @@ namespace BriroDor.MAC
         public object EVMvsTPS { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
@@ -109,6 +102,5 @@ namespace BriroDor.MAC
         public bool TrkPhase { get; set; }
         public bool TrkTiming { get; set; }
         public bool UsePreSelector { get; set; }
-        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }
 }

@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: EdgeEvm (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EdgeEvm
+    public class EdgeEvm : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public double AMPMOffsetSr { get; set; }
@@ -45,7 +39,6 @@ namespace BriroDor.MAC
         public bool DemodOscDLSlotFlag { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }

@@ -1,15 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: EtcTiming (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EtcTiming
+    public class EtcTiming : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize() { }
-        public void Setup() { }
         public int Actual_AcquisitionPoints { get; set; }
         public double AmplitudeRatio { get; set; }
         public object AmplitudeRatioDB { get; set; }
@@ -21,7 +16,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: FreqScan (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class FreqScan
+    public class FreqScan : BriroDor.MAC.MacEngineBase
     {
         public class RangeParameters
         {
@@ -51,12 +51,7 @@ namespace BriroDor.MAC
             Swept,
             TimeDomain,
         }
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { }
-        public void Initialize(BriroDor.MAC.IMac p0) { }
-        public void Setup() { }
         public void StartTuneListen() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -73,7 +68,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool EMIDetInitialSettlingMode { get; set; }
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
-        public bool Enabled { get; set; }
         public int IndexToExecute { get; set; }
         public double MechanicalAttenuation { get; set; }
         public int NumValidPoints { get; set; }

@@ -1,20 +1,13 @@
 // Stand-in for the host platform's measurement engines and signal processing: Harmonics (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Harmonics
+    public class Harmonics : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
         public event System.EventHandler SegmentComplete;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public double ElectricalAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public bool[] HarmonicEnabled { get; set; }
         public double[] HarmonicFrequency { get; set; }
         public double[] HarmonicResBW { get; set; }

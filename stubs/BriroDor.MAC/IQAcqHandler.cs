@@ -3,11 +3,10 @@
 // of the IF bandwidth) with the settings found in its variables, and stores the samples in its variables.
 namespace BriroDor.MAC
 {
-    public class IQAcqHandler
+    public class IQAcqHandler : BriroDor.MAC.MacEngineBase
     {
         private readonly System.Random _noise = new System.Random();
 
-        public IVariables Variables { get; } = new MacVariables();
 
         public bool Execute()
         {
@@ -49,7 +48,6 @@ namespace BriroDor.MAC
             try { return value == null ? fallback : (T)System.Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture); }
             catch (System.Exception) { return fallback; }
         }
-        public void AddParentArrayManagerObserver(object p0) { }
         public object DataFloatEx2 { get; set; }
         public IQAcqHandler(object p0) { }
         public IQAcqHandler() { }

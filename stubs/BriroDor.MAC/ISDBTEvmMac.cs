@@ -1,16 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: ISDBTEvmMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ISDBTEvmMac
+    public class ISDBTEvmMac : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(BriroDor.MAC.IMac p0) { }
         public void SaveCaptureResults(object p0) { }
-        public void Setup() { }
         public double ACMER { get; set; }
         public object ADCDither { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -40,7 +34,6 @@ namespace BriroDor.MAC
         public object EVMvsCarrV { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double GuardInterval { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }

@@ -1,15 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: IbemFFT (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class IbemFFT
+    public class IbemFFT : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public double AcquisitionTime { get; set; }
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }
@@ -24,7 +20,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.BTAcpEnums.DetectType DetectType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }

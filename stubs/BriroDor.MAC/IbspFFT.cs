@@ -3,13 +3,10 @@ namespace BriroDor.MAC
 {
     public class IbspFFT : MacIQMeasBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
         public void Initialize() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
@@ -29,7 +26,6 @@ namespace BriroDor.MAC
         public object EDRSyncFound { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }

@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListPowerStep (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListPowerStep
+    public class ListPowerStep : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public int Actual_AcquisitionPoints { get; set; }
@@ -22,7 +16,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double GateLevel { get; set; }

@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class ListSequencerMac : BriroDor.Application.MacLseqMeasBase
     {
         public delegate void PostLseqSettingsConflictMessageDelegate();
-        public class WLAN11AC40MInterface
+        public class WLAN11AC40MInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
         {
         }
         public event System.EventHandler AnalysisStepCompleted;

@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSweepPowerStep (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSweepPowerStep
+    public class ListSweepPowerStep : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCount { get; set; }
@@ -24,7 +18,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public bool Enabled { get; set; }
         public object GateHoldoff { get; set; }
         public BriroDor.Types.TriggerHoldoffType GateHoldoffType { get; set; }
         public double GateLevel { get; set; }

@@ -1,22 +1,16 @@
 // Stand-in for the host platform's measurement engines and signal processing: LogPlot (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class LogPlot
+    public class LogPlot : BriroDor.MAC.MacEngineBase
     {
         public enum StaticLoModeType
         {
         }
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
         public void DoDANLCancellation(double[] p0) { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public int GetBucketFromOffsetFreq(object p0) { return default; }
         public double GetOffsetFreqFromBucket(object p0, int p1) { return default; }
         public int GetRoundedBucketFromOffsetFreq(double p0) { return default; }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public bool AMRejection { get; set; }
         public object AmRejectionOffset { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -35,7 +29,6 @@ namespace BriroDor.MAC
         public double DisplayBucketWidthLimit { get; set; }
         public double ElecAtten { get; set; }
         public bool ElecAttenEnable { get; set; }
-        public bool Enabled { get; set; }
         public int ExtRefLockSwitchFreq { get; set; }
         public double FftAvgNumFactor { get; set; }
         public double HWStartFrequency { get; set; }

@@ -23,8 +23,6 @@ namespace BriroDor.MAC
         }
         public event System.Action<int> DoTraceUpdateOnChanged;
         public event System.EventHandler ProgressChanged;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Clear(int p0) { }
         public float[] ConvertManagedVectorToArray(object p0, float[] p1) { return default; }
         public void Dispose() { }
@@ -32,7 +30,6 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable GetThreadData(int p0) { return default; }
         public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
         public void Initialize() { }
-        public void Setup() { }
         public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
         public void StoreBebopAdhXml(string p0) { }
         public object[] AcqConfigs { get; set; }
@@ -52,7 +49,6 @@ namespace BriroDor.MAC
         public bool DiagTraceEnabled { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
         public bool IFTypeAuto { get; set; }

@@ -1,13 +1,18 @@
-// Stand-in for the host platform's measurement engines and signal processing: MacEngineBase (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: MacEngineBase (BriroDor.MAC),
+// the base of the engines: setup, execute (raises Completed), abort, and its variables.
 namespace BriroDor.MAC
 {
-    public class MacEngineBase : IMacEngine
+    public class MacEngineBase : IMacEngine, IMac
     {
         public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(BriroDor.MAC.IMac p0) { }
+        protected void OnCompleted() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        public virtual void Setup() { }
+        public virtual void Execute() { OnCompleted(); }
+        public virtual void Abort() { }
+        public virtual void Initialize(object p0) { }
+        public BriroDor.MAC.ArrayManagerObserver ParentArrayManagerObserver { get; private set; }
+        public void AddParentArrayManagerObserver(object p0) { ParentArrayManagerObserver = p0 as BriroDor.MAC.ArrayManagerObserver; }
+        void IMac.AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { ParentArrayManagerObserver = p0; }
         public bool Enabled { get; set; }
         public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }

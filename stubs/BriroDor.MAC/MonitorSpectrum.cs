@@ -1,18 +1,12 @@
 // Stand-in for the host platform's measurement engines and signal processing: MonitorSpectrum (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MonitorSpectrum
+    public class MonitorSpectrum : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
         public event System.EventHandler Newdata;
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public double CenterFrequency { get; set; }
@@ -25,7 +19,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public bool Enabled { get; set; }
         public int FrameTrigSyncHoldoff { get; set; }
         public object FrameTriggerOffsetOnce { get; set; }
         public object FrameTriggerPeriod { get; set; }

@@ -1,16 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: MonitorSpectrumIFMode (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MonitorSpectrumIFMode
+    public class MonitorSpectrumIFMode : BriroDor.MAC.MacEngineBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public bool AD_AudioEnable { get; set; }
         public bool AD_Continuous { get; set; }
         public object AD_DeEmphasis { get; set; }
@@ -30,7 +25,6 @@ namespace BriroDor.MAC
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
-        public bool Enabled { get; set; }
         public double FFTSpectrumRBW { get; set; }
         public object IFFFTDetectorMode { get; set; }
         public int MeasRepeatCount { get; set; }

@@ -4,15 +4,11 @@ namespace BriroDor.MAC
     public class MsrCevmMac : MacEngineBase, BriroDor.LochnessServerConstants.IEvmMacResult
     {
         public event System.EventHandler ProgressChanged;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
         public object GetDiagTrace() { return default; }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public double GetSamplingFrequency(object p0) { return default; }
         public object GetThreadData(int p0) { return default; }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopAdhXml(string p0) { }
         public Keysight.SA.Data.IQAcqConfig[] AcqConfigs { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -27,7 +23,6 @@ namespace BriroDor.MAC
         public bool DiagTraceEnabled { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public bool IFTypeAuto { get; set; }
         public BriroDor.MAC.Msr.DiagHardbopCalcEngine[] InitCalcEngines { get; set; }

@@ -13,13 +13,11 @@ namespace BriroDor.MAC
         public event System.EventHandler UsbNoiseSourceAdapterFailed;
         public event System.EventHandler YTFValuesComplete;
         public void AbortOptimizePreselector() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void ClearManualPowers() { }
         public void Dispose() { }
         public void PrepareResources() { }
         public void ReadTempFromSNS() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public void UpdateNoiseSourceState(Agilent.SAPhysics.NoiseSource.NoiseSourceType p0, object p1) { }
         public int Attenuation { get; set; }
         public float CalENRValue { get; set; }
@@ -32,7 +30,6 @@ namespace BriroDor.MAC
         public bool Corrected { get; set; }
         public int DataAmount { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
-        public bool Enabled { get; set; }
         public bool InteralCal { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public int LossAfterDUTTemperature { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the Orfs engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class Orfs
+    public class Orfs : BriroDor.MAC.MacEngineBase
     {
         public class BandInfo
         {
@@ -76,15 +76,9 @@ namespace BriroDor.MAC
             public static BriroDor.MAC.Orfs.TransRefPowerType RMS { get; set; }
         }
         public event System.EventHandler AvgCounterUpdated;
-        public event System.EventHandler Completed;
         public event System.EventHandler DemodCompleted;
         public event System.EventHandler PartialUpdate;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void ExecuteDemod() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public object ActualRefCarrier { get; set; }
@@ -120,7 +114,6 @@ namespace BriroDor.MAC
         public bool DemodOscDLSlotFlag { get; set; }
         public int DtdSweptPoints { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double[] ExceptionLowerFreqArray { get; set; }
         public int[] ExceptionLowerFreqBandModeArray { get; set; }
         public object[] ExceptionLowerPointModeList { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: Pfer (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Pfer
+    public class Pfer : BriroDor.MAC.MacEngineBase
     {
         public double AcquisitionTime { get; set; }
         public bool AutoSync { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the PowerStep engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class PowerStep
+    public class PowerStep : BriroDor.MAC.MacEngineBase
     {
         public enum MeasMethodEnum
         {
@@ -21,14 +21,8 @@ namespace BriroDor.MAC
         {
             None,
         }
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PostCalcSlotPowerResult() { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public object AbsPhaseResults { get; set; }
         public double AcquisitionTime { get; set; }
@@ -45,7 +39,6 @@ namespace BriroDor.MAC
         public object DetectedPreambleSignature { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public int EvmLengthInChips { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }

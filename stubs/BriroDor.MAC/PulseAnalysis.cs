@@ -1,27 +1,22 @@
 // Stand-in for the host platform's measurement engines and signal processing: PulseAnalysis (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class PulseAnalysis
+    public class PulseAnalysis : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
         public event System.EventHandler ProgressChanged;
         public object Abort() { return default; }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public object BebopSetupLock() { return default; }
         public void CalculateResults() { }
         public bool CheckVectorLength(string p0, object p1) { return default; }
         public object Dispose() { return default; }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public double GetDemodOutputVector(int p0) { return default; }
         public void GetHistogramBinParameters(string p0, out float p1, out float p2) { p1 = default; p2 = default; }
         public void GetHistogramTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, out int p2, out float p3, out float p4) { p2 = default; p3 = default; p4 = default; }
         public T GetOutputVectorData<T>(string p0) { return default; }
         public void GetTrendTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1) { }
-        public void Initialize(object p0) { }
         public void ReadAllData(object p0) { }
         public static object ReadAsDoubleValues(object p0) { return default; }
         public void SetVectorParameter(string p0, float[] p1, bool p2) { }
-        public void Setup() { }
         public void StoreBebopAdhXml(string p0) { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
@@ -39,7 +34,6 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable DemodParameterData { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public object FastCaptureDataFormat { get; set; }
         public int FixedGateLength { get; set; }

@@ -21,11 +21,7 @@ namespace BriroDor.MAC
         public enum GsmPvtCustomMaskType
         {
         }
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public double Actual_IFBW { get; set; }
@@ -51,7 +47,6 @@ namespace BriroDor.MAC
         public double DisplayMarginTime { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExpectedBurstSlotTime { get; set; }
         public double ExpectedBurstWidthTime { get; set; }
         public double ExternalAtten { get; set; }

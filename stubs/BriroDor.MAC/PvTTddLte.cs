@@ -1,23 +1,17 @@
 // Stand-in for the host platform's measurement engines and signal processing: PvTTddLte (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class PvTTddLte
+    public class PvTTddLte : BriroDor.MAC.MacEngineBase
     {
         public enum PrachPreambleFormat
         {
             Format0,
             OFF,
         }
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void ConstructBurstSearchSpace() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
@@ -53,7 +47,6 @@ namespace BriroDor.MAC
         public double DownStartLevel { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> EntireMagSqrAvg { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> EntireRf70usRmsDbm { get; set; }
         public bool[] ExpectSlotDirection { get; set; }

@@ -1,17 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: PvTWlan (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class PvTWlan
+    public class PvTWlan : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
@@ -30,7 +24,6 @@ namespace BriroDor.MAC
         public double DownStartLevel { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public int Entire_AcquisitionPoints { get; set; }
         public double Entire_AcquisitionTime { get; set; }
         public double ExternalAtten { get; set; }

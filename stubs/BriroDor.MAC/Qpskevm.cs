@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: Qpskevm (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Qpskevm
+    public class Qpskevm : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public int AcquisitedPoints { get; set; }
         public int AcquisitionPoints { get; set; }
@@ -29,7 +23,6 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DecisionPoints { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvdoMode { get; set; }
         public bool ExceedMaxPoints { get; set; }
         public double ExternalAtten { get; set; }

@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: RLRhoCdma1xevMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class RLRhoCdma1xevMac
+    public class RLRhoCdma1xevMac : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public bool ActiveAutoMan { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
@@ -42,7 +36,6 @@ namespace BriroDor.MAC
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }

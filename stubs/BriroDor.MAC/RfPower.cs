@@ -3,13 +3,8 @@ namespace BriroDor.MAC
 {
     public class RfPower : MacSweptMeasBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
-        public bool Enabled { get; set; }
         public string PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public object RfInputRanging { get; set; }

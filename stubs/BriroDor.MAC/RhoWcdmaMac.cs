@@ -9,12 +9,8 @@ namespace BriroDor.MAC
             Normal,
             PrachPreambleEVM,
         }
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void ChangeDeviceType() { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public float[] ActiveChannelListAdjusted { get; set; }
         public float[] ActiveChannelListV { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
@@ -58,7 +54,6 @@ namespace BriroDor.MAC
         public bool EnableEHSPAFeatures { get; set; }
         public bool EnableHSDPAFeatures { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EqualizerOn { get; set; }
         public bool EstimateIQImpairments { get; set; }
         public bool EvmIncludingIQOffset { get; set; }

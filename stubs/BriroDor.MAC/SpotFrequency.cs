@@ -1,14 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: SpotFrequency (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class SpotFrequency
+    public class SpotFrequency : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize() { }
-        public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public BriroDor.MAC.CarrierTrackingEngine.AdjustMethod AttenAdjustMethod { get; set; }
@@ -21,7 +17,6 @@ namespace BriroDor.MAC
         public double DeltaFrequency { get; set; }
         public double ElecAtten { get; set; }
         public bool ElecAttenEnable { get; set; }
-        public bool Enabled { get; set; }
         public double HWStartFrequency { get; set; }
         public double HWStopFrequency { get; set; }
         public System.Collections.Generic.List<object> HwCapabilityTable { get; set; }

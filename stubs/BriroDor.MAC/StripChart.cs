@@ -1,16 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: StripChart (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class StripChart
+    public class StripChart : BriroDor.MAC.MacEngineBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
@@ -27,7 +22,6 @@ namespace BriroDor.MAC
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
-        public bool Enabled { get; set; }
         public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
         public int NumberOfValidBuckets { get; set; }

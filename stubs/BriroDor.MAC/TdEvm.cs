@@ -5,8 +5,6 @@ namespace BriroDor.MAC
     {
         public event System.EventHandler BebopReport;
         public event System.EventHandler IQErrorReport;
-        public void AddParentArrayManagerObserver(object p0) { }
-        public void Initialize(object p0) { }
         public void ReprocessResults() { }
         public double ActualAcqTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }

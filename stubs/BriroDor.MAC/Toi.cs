@@ -1,21 +1,14 @@
 // Stand-in for the host platform's measurement engines and signal processing: Toi (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Toi
+    public class Toi : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
         public event System.EventHandler TraceUpdated;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public double CenterFrequency { get; set; }
         public int DataAmount { get; set; }
-        public bool Enabled { get; set; }
         public double FreqCountTime { get; set; }
         public object ImageProtect { get; set; }
         public bool LowBandSwitchBypass { get; set; }

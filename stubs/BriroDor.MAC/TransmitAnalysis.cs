@@ -1,18 +1,12 @@
 // Stand-in for the host platform's measurement engines and signal processing: TransmitAnalysis (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class TransmitAnalysis
+    public class TransmitAnalysis : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public object AcqData { get; set; }
         public double AcquisitionTime { get; set; }
@@ -72,7 +66,6 @@ namespace BriroDor.MAC
         public object DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: Waveform (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Waveform
+    public class Waveform : BriroDor.MAC.MacEngineBase
     {
         public bool ADCDirect { get; set; }
         public object ADCDither { get; set; }

@@ -6,14 +6,10 @@ namespace BriroDor.MAC
         public enum SegmentType
         {
         }
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
         public static bool IsTwo80(BriroDor.Types.WLANRadioStandard p0) { return default; }
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
@@ -75,7 +71,6 @@ namespace BriroDor.MAC
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool EnableFlatness { get; set; }
-        public bool Enabled { get; set; }
         public bool EvmNoiseCorrection { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }

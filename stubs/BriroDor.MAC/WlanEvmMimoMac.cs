@@ -3,7 +3,6 @@ namespace BriroDor.MAC
 {
     public class WlanEvmMimoMac : WlanEvmMac
     {
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void AttachRemoteTimeoutEventHandler(object p0, bool p1) { }
         public void ConfigRemoteRfAndBbIQAcqHandlers(object p0) { }
         public int AccumulationCount { get; set; }

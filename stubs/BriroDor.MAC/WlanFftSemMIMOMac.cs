@@ -3,8 +3,6 @@ namespace BriroDor.MAC
 {
     public class WlanFftSemMIMOMac : WlanFftSemMac
     {
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
-        public void Initialize(object p0) { }
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public object FFTSemMBurstDetect { get; set; }

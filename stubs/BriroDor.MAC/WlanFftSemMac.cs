@@ -4,11 +4,7 @@ namespace BriroDor.MAC
     public class WlanFftSemMac : MacEngineBase
     {
         public event System.EventHandler FftSpectrumCompleted;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public int AcquisitionNumber { get; set; }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -28,7 +24,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
@@ -53,6 +48,5 @@ namespace BriroDor.MAC
         public double TriggerDelay { get; set; }
         public bool TriggerDelayState { get; set; }
         public bool UsePreSelector { get; set; }
-        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }
 }

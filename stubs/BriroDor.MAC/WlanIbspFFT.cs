@@ -1,18 +1,12 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanIbspFFT (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WlanIbspFFT
+    public class WlanIbspFFT : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
         public event System.EventHandler FftSpectrumCompleted;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public int AcquisitionNumber { get; set; }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -31,7 +25,6 @@ namespace BriroDor.MAC
         public BriroDor.Types.Detector DetectType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }

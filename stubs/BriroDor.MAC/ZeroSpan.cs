@@ -3,13 +3,9 @@ namespace BriroDor.MAC
 {
     public class ZeroSpan : MacSweptMeasBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void CalcPeakPower() { }
         public void CalcPower() { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public double AmplitudeAdjustment { get; set; }
         public bool AutoTrigger { get; set; }
         public int AverageCount { get; set; }
@@ -22,7 +18,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool ElecAttenBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FrameTrigOffsetOnce { get; set; }

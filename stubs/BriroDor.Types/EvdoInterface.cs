@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: EvdoInterface (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class EvdoInterface
+    public class EvdoInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IbemSweep (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class IbemSweep
+    public class IbemSweep : BriroDor.MAC.MacEngineBase
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: BebopCalcEngineLteFdd (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class BebopCalcEngineLteFdd
+    public class BebopCalcEngineLteFdd : BriroDor.MAC.Msr.CalcEngineBase
     {
         public int AverageNumber { get; set; }
         public global::BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: PvTTdscdma (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class PvTTdscdma
+    public class PvTTdscdma : BriroDor.MAC.MacEngineBase
     {
         public event global::System.EventHandler Completed;
         public void Abort() { }

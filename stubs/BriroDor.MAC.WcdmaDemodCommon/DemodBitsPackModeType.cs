@@ -1,7 +1,0 @@
-// Stand-in for the host platform's measurement engines and signal processing: DemodBitsPackModeType (BriroDor.MAC.WcdmaDemodCommon).
-namespace BriroDor.MAC.WcdmaDemodCommon
-{
-    public class DemodBitsPackModeType
-    {
-    }
-}
