@@ -3,8 +3,8 @@ namespace Agilent.Physics
 {
     public class AttenAndMaxPowerValueResult
     {
-        public object EAttenValue { get; set; }
-        public object MAttenValue { get; set; }
+        public double EAttenValue { get; set; }
+        public double MAttenValue { get; set; }
         public double PeakPower { get; set; }
     }
 }

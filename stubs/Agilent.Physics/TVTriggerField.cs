@@ -4,7 +4,7 @@ namespace Agilent.Physics
     public class TVTriggerField
     {
         public static object Both { get; set; }
-        public static object Field1 { get; set; }
+        public static Agilent.Physics.TVTriggerField Field1 { get; set; }
         public static object One { get; set; }
         public static object Two { get; set; }
     }

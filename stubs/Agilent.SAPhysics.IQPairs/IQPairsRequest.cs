@@ -6,7 +6,7 @@ namespace Agilent.SAPhysics.IQPairs
         public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return default; }
         public bool ArbitrarySampleRate { get; set; }
         public bool ExtendIfFlatness { get; set; }
-        public object FilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public Agilent.Physics.IFTypes IFType { get; set; }
         public double SampleTime { get; set; }

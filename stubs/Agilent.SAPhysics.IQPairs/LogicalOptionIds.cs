@@ -3,6 +3,6 @@ namespace Agilent.SAPhysics.IQPairs
 {
     public class LogicalOptionIds
     {
-        public static object Pulse2 { get; set; }
+        public static string Pulse2 { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace Agilent.SAPhysics.SourceCapability
         public event Agilent.SAPhysics.CompatibleSources.CompleteEventHandler Complete;
         public void Process(bool p0) { }
         public object RequestType { get; set; }
-        public object RestoreSource { get; set; }
+        public bool RestoreSource { get; set; }
         public string VisaAddress { get; set; }
     }
 }

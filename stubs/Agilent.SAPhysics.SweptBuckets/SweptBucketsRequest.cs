@@ -37,8 +37,8 @@ namespace Agilent.SAPhysics.SweptBuckets
         public Agilent.SAPhysics.DataMarshalling.DataMarshallingObject DataMarshallingObject { get; set; }
         public int DataOffset { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.Utils.DataSource.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.Utils.DataSource.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode1 { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode2 { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode3 { get; set; }

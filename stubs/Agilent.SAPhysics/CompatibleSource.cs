@@ -3,10 +3,10 @@ namespace Agilent.SAPhysics
 {
     public class CompatibleSource
     {
-        public object Manufacturer { get; set; }
-        public object Model { get; set; }
+        public string Manufacturer { get; set; }
+        public string Model { get; set; }
         public int SerialNumber { get; set; }
-        public object VisaAddress { get; set; }
+        public string VisaAddress { get; set; }
         public object[] VisaInterfaceTypes { get; set; }
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.Dsp.FourierTransform
 {
     public class WindowShape
     {
-        public static object FlatTop { get; set; }
+        public static BriroDor.Dsp.FourierTransform.WindowShape FlatTop { get; set; }
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.Dsp
 {
     public class AverageAutoIncrement
     {
-        public static object Value { get; set; }
+        public static bool Value { get; set; }
     }
 }

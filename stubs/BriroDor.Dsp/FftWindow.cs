@@ -3,6 +3,6 @@ namespace BriroDor.Dsp
 {
     public class FftWindow
     {
-        public static object UniformWindow { get; set; }
+        public static BriroDor.Dsp.FftWindow UniformWindow { get; set; }
     }
 }

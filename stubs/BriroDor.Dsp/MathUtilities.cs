@@ -4,7 +4,7 @@ namespace BriroDor.Dsp
     public partial class MathUtilities
     {
         public static void CopyArrayToArray(object p0, object p1, System.Type p2) { }
-        public static object CopyArrayToDoubleArray(int[] p0) { return default; }
+        public static double[] CopyArrayToDoubleArray(int[] p0) { return default; }
         public static bool Equals(double p0, double p1, double p2) { return default; }
         public static double MagSqrMax(object p0, int p1) { return default; }
         public static int MaxIndexAbs(double[] p0) { return default; }

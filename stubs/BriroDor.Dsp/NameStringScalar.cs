@@ -3,7 +3,7 @@ namespace BriroDor.Dsp
 {
     public class NameStringScalar
     {
-        public static object FrameSummaryScalareResults { get; set; }
+        public static string FrameSummaryScalareResults { get; set; }
         public static string ScalarCrossCCResults { get; set; }
         public static string ScalarIQOffsetResults { get; set; }
         public static string ScalarResults { get; set; }

@@ -3,6 +3,6 @@ namespace BriroDor.GpsaEngine
 {
     public class Trace
     {
-        public object ToArray() { return default; }
+        public System.Array ToArray() { return default; }
     }
 }

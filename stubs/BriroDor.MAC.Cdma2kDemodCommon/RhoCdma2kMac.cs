@@ -19,7 +19,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
@@ -27,7 +27,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
-        public object ElecAttenByPass { get; set; }
+        public bool ElecAttenByPass { get; set; }
         public double ElecAttenuation { get; set; }
         public double EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
@@ -53,7 +53,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double IqRawDataVr { get; set; }
         public bool IsActive { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
-        public object LongCodeMaskMs { get; set; }
+        public double LongCodeMaskMs { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public double MechAttenuation { get; set; }
@@ -75,7 +75,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double PnOffset { get; set; }
         public double PreFilterBW { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
-        public object Preamp { get; set; }
+        public bool Preamp { get; set; }
         public double PreselectorOffset { get; set; }
         public string RadioLink { get; set; }
         public bool Rc1Rc2State { get; set; }
@@ -83,9 +83,9 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double SampleRateSr { get; set; }
         public double SampleTime { get; set; }
         public float SignalChipRate { get; set; }
-        public object SkipRxFilter { get; set; }
+        public bool SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool SuppressSCHFlag { get; set; }
         public int SyncModeSelectionDownlink { get; set; }
         public string SyncSlotFormat { get; set; }

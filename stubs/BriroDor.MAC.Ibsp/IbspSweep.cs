@@ -10,9 +10,9 @@ namespace BriroDor.MAC.Ibsp
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCount { get; set; }
-        public object AverageMode { get; set; }
+        public BriroDor.Instrument.Shared.IbspEnums.AverageModeSelection AverageMode { get; set; }
         public int AverageNumber { get; set; }
-        public object AverageType { get; set; }
+        public BriroDor.Instrument.Shared.IbspEnums.AverageTypeSelection AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
@@ -25,20 +25,20 @@ namespace BriroDor.MAC.Ibsp
         public bool ElectricalAttenuationBypass { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
-        public object FrameTriggerOffsetOnce { get; set; }
-        public object FrameTriggerPeriod { get; set; }
+        public double FrameTriggerOffsetOnce { get; set; }
+        public double FrameTriggerPeriod { get; set; }
         public object FrameTriggerSyncSource { get; set; }
         public object GateControl { get; set; }
         public double GateDelay { get; set; }
         public object GateDelayCompensation { get; set; }
-        public object GateHoldoff { get; set; }
+        public double GateHoldoff { get; set; }
         public bool GateHoldoffAuto { get; set; }
         public int GateLength { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
         public bool GateState { get; set; }
-        public object GateView { get; set; }
+        public bool GateView { get; set; }
         public double GateViewSweepTime { get; set; }
         public bool IFGain { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
@@ -50,7 +50,7 @@ namespace BriroDor.MAC.Ibsp
         public double MaxRfEnvPower { get; set; }
         public double MechanicalAttenuation { get; set; }
         public double Neg500kHzTxPower { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double Pos500kHzTxPower { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
@@ -59,9 +59,9 @@ namespace BriroDor.MAC.Ibsp
         public int Span { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public double StartFrequency { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int SweepTime { get; set; }
-        public object TotalChannel { get; set; }
+        public int TotalChannel { get; set; }
         public double TxFrequency { get; set; }
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }

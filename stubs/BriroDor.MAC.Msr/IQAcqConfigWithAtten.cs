@@ -6,7 +6,7 @@ namespace BriroDor.MAC.Msr
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
         public double CenterFrequency { get; set; }
-        public object DiagHardbopOutputSelect { get; set; }
+        public int DiagHardbopOutputSelect { get; set; }
         public double ElecAttenuation { get; set; }
         public bool EnableHardbop { get; set; }
         public double IFBW { get; set; }

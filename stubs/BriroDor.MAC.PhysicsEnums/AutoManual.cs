@@ -5,7 +5,7 @@ namespace BriroDor.MAC.PhysicsEnums
     {
         public static object Auto { get; set; }
         public static object MANUAL { get; set; }
-        public static object Manual { get; set; }
+        public static Agilent.Physics.GateRecoveryMode Manual { get; set; }
         public static object Off { get; set; }
         public static object manual { get; set; }
     }

@@ -14,7 +14,7 @@ namespace BriroDor.MAC.PhysicsEnums
         public static object Normal { get; set; }
         public static object OFF { get; set; }
         public static object ON { get; set; }
-        public static object Off { get; set; }
+        public static BriroDor.MAC.PhysicsEnums.PreFilterEnable Off { get; set; }
         public static object OffBypass { get; set; }
         public static object PreFilterDisable { get; set; }
         public static object Unspecified { get; set; }

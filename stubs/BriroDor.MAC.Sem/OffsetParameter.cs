@@ -9,11 +9,11 @@ namespace BriroDor.MAC.Sem
         public BriroDor.MAC.Sem.FailMask FailMask { get; set; }
         public bool IsInner { get; set; }
         public bool IsNeg { get; set; }
-        public object LimitAbsStart { get; set; }
-        public object LimitAbsStop { get; set; }
-        public object LimitRelStart { get; set; }
-        public object LimitRelStop { get; set; }
-        public object LoMode { get; set; }
+        public double LimitAbsStart { get; set; }
+        public double LimitAbsStop { get; set; }
+        public double LimitRelStart { get; set; }
+        public double LimitRelStop { get; set; }
+        public Agilent.Physics.LOMode LoMode { get; set; }
         public int MeasBW { get; set; }
         public double NoiseBWRatio { get; set; }
         public BriroDor.MAC.Sem.FilterType RbwFilterType { get; set; }

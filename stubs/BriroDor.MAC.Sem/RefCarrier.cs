@@ -21,7 +21,7 @@ namespace BriroDor.MAC.Sem
         public double CenterFrequency { get; set; }
         public BriroDor.MAC.Sem.FilterType FilterType { get; set; }
         public double IntegBW { get; set; }
-        public object LoMode { get; set; }
+        public Agilent.Physics.LOMode LoMode { get; set; }
         public double NoiseBWRatio { get; set; }
         public double PeakRef { get; set; }
         public BriroDor.MAC.Sem.PowerReferenceTypeEnum PowerReferenceType { get; set; }

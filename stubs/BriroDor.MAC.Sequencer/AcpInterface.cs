@@ -5,7 +5,7 @@ namespace BriroDor.MAC.Sequencer
     {
         public System.Collections.Hashtable ChannelParametersTable { get; set; }
         public BriroDor.Types.Detector DetectorMode { get; set; }
-        public object LimitTest { get; set; }
+        public bool LimitTest { get; set; }
         public Keysight.SA.FrameworkCommon.AclrEnumMeasurementMethod MeasurementMethod { get; set; }
         public BriroDor.MAC.AclrMeasurementType MeasurementType { get; set; }
         public double[] NegativeOffsetLimitArrayBS { get; set; }

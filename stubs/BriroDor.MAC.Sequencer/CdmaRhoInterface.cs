@@ -12,7 +12,7 @@ namespace BriroDor.MAC.Sequencer
         public object CdmaRhoDemodFlowMode { get; set; }
         public bool CdmaRhoDoPreFrequencyEstimationFlag { get; set; }
         public double CdmaRhoEvmIncludingIQOffset { get; set; }
-        public object CdmaRhoLongCodeMaskMs { get; set; }
+        public double CdmaRhoLongCodeMaskMs { get; set; }
         public int CdmaRhoMaximumCodeLevel { get; set; }
         public int CdmaRhoMinimumCodeLevelDownlink { get; set; }
         public int CdmaRhoMinimumCodeLevelUplink { get; set; }
@@ -29,6 +29,6 @@ namespace BriroDor.MAC.Sequencer
         public int CdmaRhoSyncModeSelectionDownlink { get; set; }
         public double CdmaRhoTimingErrorLimit { get; set; }
         public int CdmaRhoTotalNumSlots { get; set; }
-        public object CdmaRhoUseMultiChannelEstimator { get; set; }
+        public bool CdmaRhoUseMultiChannelEstimator { get; set; }
     }
 }

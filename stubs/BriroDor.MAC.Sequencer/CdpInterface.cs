@@ -17,8 +17,8 @@ namespace BriroDor.MAC.Sequencer
         public int DemodAnalysisPCGOffset { get; set; }
         public object DemodBitsPackMode { get; set; }
         public int DesiredSlotIndex { get; set; }
-        public object DisableFrequencyCompensation { get; set; }
-        public object DisablePhaseCompensation { get; set; }
+        public bool DisableFrequencyCompensation { get; set; }
+        public bool DisablePhaseCompensation { get; set; }
         public bool DisableSlotBySlotFreqCompen { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public int DownlinkPrimaryScramblingCodeNumber { get; set; }
@@ -44,7 +44,7 @@ namespace BriroDor.MAC.Sequencer
         public int SCCPCHCodeIndex { get; set; }
         public int SCCPCHCodeLevel { get; set; }
         public float SignalChipRate { get; set; }
-        public object SkipRxFilter { get; set; }
+        public bool SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
         public bool SuppressSCHFlag { get; set; }
         public int SymbolBasedSyncCodeIndex { get; set; }
@@ -55,7 +55,7 @@ namespace BriroDor.MAC.Sequencer
         public string SyncSlotFormat { get; set; }
         public bool SyncWithInvertedSCH { get; set; }
         public int TDPCHDetectionMode { get; set; }
-        public object TDPCHUserEntryValue { get; set; }
+        public int TDPCHUserEntryValue { get; set; }
         public BriroDor.MAC.WcdmaDemodCommon.UplinkDpchConfigType UplinkDpchConfigType { get; set; }
         public int UplinkLongScramblingCodeNumber { get; set; }
         public bool UseMultiChannelEstimator { get; set; }

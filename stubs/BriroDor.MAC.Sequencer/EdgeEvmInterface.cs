@@ -7,7 +7,7 @@ namespace BriroDor.MAC.Sequencer
         public double BurstThresholdInDB { get; set; }
         public int BurstType { get; set; }
         public int CodeWordLength { get; set; }
-        public object CompensateDroop { get; set; }
+        public bool CompensateDroop { get; set; }
         public bool CompensatePolarTimeSkew { get; set; }
         public bool DemodEdgeHb16QamSlot { get; set; }
         public bool DemodEdgeHb32QamSlot { get; set; }
@@ -23,51 +23,51 @@ namespace BriroDor.MAC.Sequencer
         public int FreqEstMethodInTscSyncBlock { get; set; }
         public bool HighSymbolRateModeFlag { get; set; }
         public int HsrPulseShapeFilter { get; set; }
-        public object LimitEvm95percentBtsExtreme { get; set; }
-        public object LimitEvm95percentBtsNormal { get; set; }
-        public object LimitEvm95percentMsExtreme { get; set; }
-        public object LimitEvm95percentMsNormal { get; set; }
-        public object LimitEvmPeakBtsExtreme { get; set; }
-        public object LimitEvmPeakBtsNormal { get; set; }
-        public object LimitEvmPeakMsExtreme { get; set; }
-        public object LimitEvmPeakMsNormal { get; set; }
-        public object LimitEvmRmsBtsExtreme { get; set; }
-        public object LimitEvmRmsBtsExtremeHsrQam16 { get; set; }
-        public object LimitEvmRmsBtsExtremeHsrQam32 { get; set; }
-        public object LimitEvmRmsBtsExtremeHsrQpsk { get; set; }
-        public object LimitEvmRmsBtsExtremeNsrQam16 { get; set; }
-        public object LimitEvmRmsBtsExtremeNsrQam32 { get; set; }
-        public object LimitEvmRmsBtsNormal { get; set; }
-        public object LimitEvmRmsBtsNormalHsrQam16 { get; set; }
-        public object LimitEvmRmsBtsNormalHsrQam32 { get; set; }
-        public object LimitEvmRmsBtsNormalHsrQpsk { get; set; }
-        public object LimitEvmRmsBtsNormalNsrQam16 { get; set; }
-        public object LimitEvmRmsBtsNormalNsrQam32 { get; set; }
-        public object LimitEvmRmsMsExtreme { get; set; }
-        public object LimitEvmRmsMsExtremeHsrQam16 { get; set; }
-        public object LimitEvmRmsMsExtremeHsrQam32 { get; set; }
-        public object LimitEvmRmsMsExtremeHsrQpsk { get; set; }
-        public object LimitEvmRmsMsExtremeNsrQam16 { get; set; }
-        public object LimitEvmRmsMsExtremeNsrQam32 { get; set; }
-        public object LimitEvmRmsMsNormal { get; set; }
-        public object LimitEvmRmsMsNormalHsrQam16 { get; set; }
-        public object LimitEvmRmsMsNormalHsrQam32 { get; set; }
-        public object LimitEvmRmsMsNormalHsrQpsk { get; set; }
-        public object LimitEvmRmsMsNormalNsrQam16 { get; set; }
-        public object LimitEvmRmsMsNormalNsrQam32 { get; set; }
-        public object LimitFreqErrBtsExtreme { get; set; }
-        public object LimitFreqErrBtsMicroExtreme { get; set; }
-        public object LimitFreqErrBtsMicroNormal { get; set; }
-        public object LimitFreqErrBtsNormal { get; set; }
-        public object LimitFreqErrBtsPicoExtreme { get; set; }
-        public object LimitFreqErrBtsPicoNormal { get; set; }
-        public object LimitFreqErrMsExtreme { get; set; }
-        public object LimitFreqErrMsNormal { get; set; }
-        public object LimitIqOffsetBtsExtreme { get; set; }
-        public object LimitIqOffsetBtsNormal { get; set; }
-        public object LimitIqOffsetMsExtreme { get; set; }
-        public object LimitIqOffsetMsNormal { get; set; }
-        public object LimitTest { get; set; }
+        public double LimitEvm95percentBtsExtreme { get; set; }
+        public double LimitEvm95percentBtsNormal { get; set; }
+        public double LimitEvm95percentMsExtreme { get; set; }
+        public double LimitEvm95percentMsNormal { get; set; }
+        public double LimitEvmPeakBtsExtreme { get; set; }
+        public double LimitEvmPeakBtsNormal { get; set; }
+        public double LimitEvmPeakMsExtreme { get; set; }
+        public double LimitEvmPeakMsNormal { get; set; }
+        public double LimitEvmRmsBtsExtreme { get; set; }
+        public double LimitEvmRmsBtsExtremeHsrQam16 { get; set; }
+        public double LimitEvmRmsBtsExtremeHsrQam32 { get; set; }
+        public double LimitEvmRmsBtsExtremeHsrQpsk { get; set; }
+        public double LimitEvmRmsBtsExtremeNsrQam16 { get; set; }
+        public double LimitEvmRmsBtsExtremeNsrQam32 { get; set; }
+        public double LimitEvmRmsBtsNormal { get; set; }
+        public double LimitEvmRmsBtsNormalHsrQam16 { get; set; }
+        public double LimitEvmRmsBtsNormalHsrQam32 { get; set; }
+        public double LimitEvmRmsBtsNormalHsrQpsk { get; set; }
+        public double LimitEvmRmsBtsNormalNsrQam16 { get; set; }
+        public double LimitEvmRmsBtsNormalNsrQam32 { get; set; }
+        public double LimitEvmRmsMsExtreme { get; set; }
+        public double LimitEvmRmsMsExtremeHsrQam16 { get; set; }
+        public double LimitEvmRmsMsExtremeHsrQam32 { get; set; }
+        public double LimitEvmRmsMsExtremeHsrQpsk { get; set; }
+        public double LimitEvmRmsMsExtremeNsrQam16 { get; set; }
+        public double LimitEvmRmsMsExtremeNsrQam32 { get; set; }
+        public double LimitEvmRmsMsNormal { get; set; }
+        public double LimitEvmRmsMsNormalHsrQam16 { get; set; }
+        public double LimitEvmRmsMsNormalHsrQam32 { get; set; }
+        public double LimitEvmRmsMsNormalHsrQpsk { get; set; }
+        public double LimitEvmRmsMsNormalNsrQam16 { get; set; }
+        public double LimitEvmRmsMsNormalNsrQam32 { get; set; }
+        public double LimitFreqErrBtsExtreme { get; set; }
+        public double LimitFreqErrBtsMicroExtreme { get; set; }
+        public double LimitFreqErrBtsMicroNormal { get; set; }
+        public double LimitFreqErrBtsNormal { get; set; }
+        public double LimitFreqErrBtsPicoExtreme { get; set; }
+        public double LimitFreqErrBtsPicoNormal { get; set; }
+        public double LimitFreqErrMsExtreme { get; set; }
+        public double LimitFreqErrMsNormal { get; set; }
+        public double LimitIqOffsetBtsExtreme { get; set; }
+        public double LimitIqOffsetBtsNormal { get; set; }
+        public double LimitIqOffsetMsExtreme { get; set; }
+        public double LimitIqOffsetMsNormal { get; set; }
+        public bool LimitTest { get; set; }
         public int ManualMethod { get; set; }
         public int ManualSlotIndex { get; set; }
         public int ManualSymbolDelay { get; set; }

@@ -10,7 +10,7 @@ namespace BriroDor.MAC.Sequencer
         public bool[] BitPatternID4 { get; set; }
         public double BurstThresholdInDB { get; set; }
         public int CodeWordLength { get; set; }
-        public object CompensateDroop { get; set; }
+        public bool CompensateDroop { get; set; }
         public bool CompensatePolarTimeSkew { get; set; }
         public bool DemodEdgeHb16QamSlot { get; set; }
         public bool DemodEdgeHb32QamSlot { get; set; }
@@ -49,8 +49,8 @@ namespace BriroDor.MAC.Sequencer
         public bool SSyncTsc_selectSyncGmskSlotFlag { get; set; }
         public bool SelectiveSyncForNonTscSyncFlag { get; set; }
         public bool SelectiveSyncForTscSyncFlag { get; set; }
-        public object ShowDiscardBits { get; set; }
-        public object ShowMatchedPatternID { get; set; }
+        public bool ShowDiscardBits { get; set; }
+        public bool ShowMatchedPatternID { get; set; }
         public int SlotSyncMode { get; set; }
         public string TailBitsHB16QAM_1 { get; set; }
         public string TailBitsHB16QAM_2 { get; set; }

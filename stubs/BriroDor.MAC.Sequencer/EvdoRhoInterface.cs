@@ -5,7 +5,7 @@ namespace BriroDor.MAC.Sequencer
     {
         public double EvdoTRhoACKChanGain { get; set; }
         public bool EvdoTRhoActiveAutoMan { get; set; }
-        public object EvdoTRhoActiveCDPTolerance { get; set; }
+        public double EvdoTRhoActiveCDPTolerance { get; set; }
         public float[] EvdoTRhoActiveFlagUserEntryV { get; set; }
         public int EvdoTRhoActiveIDMode { get; set; }
         public float EvdoTRhoActiveIDPowerThresholdInDB { get; set; }
@@ -36,14 +36,14 @@ namespace BriroDor.MAC.Sequencer
         public double EvdoTRhoPeakEvmLimit { get; set; }
         public double EvdoTRhoPilotOffsetLimit { get; set; }
         public double EvdoTRhoRRIChanGain { get; set; }
-        public object EvdoTRhoRRIPltPwrTolerance { get; set; }
+        public double EvdoTRhoRRIPltPwrTolerance { get; set; }
         public double EvdoTRhoRhoLimit { get; set; }
         public double EvdoTRhoRmsEvmLimit { get; set; }
         public float EvdoTRhoSignalChipRate { get; set; }
         public bool EvdoTRhoSpectralInversion { get; set; }
         public int EvdoTRhoSyncConfig { get; set; }
         public int EvdoTRhoSyncModeSelection { get; set; }
-        public object EvdoTRhoT2PTotal { get; set; }
+        public double EvdoTRhoT2PTotal { get; set; }
         public float EvdoTRhoTimingEstimationNumChipsScalingFactor { get; set; }
         public int EvdoTRhoTotalNumSlots { get; set; }
         public bool EvdoTRhoUseMultiChannelEstimator { get; set; }

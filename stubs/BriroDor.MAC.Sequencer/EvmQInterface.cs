@@ -6,12 +6,12 @@ namespace BriroDor.MAC.Sequencer
         public float QpskEvmAlpha { get; set; }
         public int QpskEvmCodeWordLength { get; set; }
         public string QpskEvmFlexModulationFormat { get; set; }
-        public object QpskEvmMeasFilterType { get; set; }
+        public string QpskEvmMeasFilterType { get; set; }
         public bool QpskEvmPreFrequencyEstimationFlag { get; set; }
-        public object QpskEvmRefFilterType { get; set; }
+        public string QpskEvmRefFilterType { get; set; }
         public double QpskEvmResultIQOffset { get; set; }
-        public object QpskEvmResultLengthInSymbol { get; set; }
-        public object QpskEvmSamplesPerSymbol { get; set; }
+        public int QpskEvmResultLengthInSymbol { get; set; }
+        public int QpskEvmSamplesPerSymbol { get; set; }
         public BriroDor.MAC.QpskEvmEnum.SpectralInversionType QpskEvmSpectralInversionFlag { get; set; }
         public string QpskEvmStandardSetup { get; set; }
         public float QpskEvmSymbolRate { get; set; }

@@ -3,11 +3,11 @@ namespace BriroDor.MAC.Sequencer
 {
     public class GsmEdgeOrfsInterface : MeasInterfaceBase
     {
-        public object BurstThresholdInDB { get; set; }
-        public object FastAverage { get; set; }
-        public object GsmOrfsFastAlgorithm { get; set; }
+        public double BurstThresholdInDB { get; set; }
+        public bool FastAverage { get; set; }
+        public bool GsmOrfsFastAlgorithm { get; set; }
         public BriroDor.MAC.Orfs.ModAverage GsmOrfsModAvgAmgBursts { get; set; }
-        public object GsmOrfsSwRMSAvg { get; set; }
+        public bool GsmOrfsSwRMSAvg { get; set; }
         public BriroDor.MAC.Orfs.MeasType MeasTypeSelection { get; set; }
         public BriroDor.MAC.Orfs.ModAverage ModAverageMethod { get; set; }
         public object ModulationOffsetAbsLimitDelta { get; set; }

@@ -25,7 +25,7 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public bool GsmPvtDecimateState { get; set; }
         public double GsmPvtHighSampleRate { get; set; }
-        public object GsmPvtTOffsetsRefilter { get; set; }
+        public bool GsmPvtTOffsetsRefilter { get; set; }
         public double[] GsmPvtTimeOffsets { get; set; }
         public bool HighSymbolRateModeFlag { get; set; }
         public int HsrPulseShapeFilter { get; set; }
@@ -33,7 +33,7 @@ namespace BriroDor.MAC.Sequencer
         public bool IsEdgeEvoOsc { get; set; }
         public bool IsEstimatedCarrierPwrMode { get; set; }
         public BriroDor.Types.LimitMaskType LimitMaskType { get; set; }
-        public object LimitTest { get; set; }
+        public bool LimitTest { get; set; }
         public object LowerMaskAbsAmpList { get; set; }
         public int LowerMaskPoints { get; set; }
         public object LowerMaskRelAmpList { get; set; }
@@ -51,7 +51,7 @@ namespace BriroDor.MAC.Sequencer
         public bool ModSchemeAuto { get; set; }
         public BriroDor.Types.GsmHsrModSchemeType ModSchemeHsr { get; set; }
         public bool ModSchemeHsrAuto { get; set; }
-        public object NoiseFloor { get; set; }
+        public double NoiseFloor { get; set; }
         public double RequestedCaptureTime { get; set; }
         public double RfSyncDelay { get; set; }
         public bool SSyncNonTsc_selectNsrOscDlFlag { get; set; }
@@ -78,19 +78,19 @@ namespace BriroDor.MAC.Sequencer
         public string TailBitsNB16QAM_2 { get; set; }
         public string TailBitsNB32QAM_1 { get; set; }
         public string TailBitsNB32QAM_2 { get; set; }
-        public object TimeSlot { get; set; }
+        public int TimeSlot { get; set; }
         public bool TimeSlotStateOn { get; set; }
         public Keysight.SA.Data.GsmTimeSlotLength TimeslotLength { get; set; }
-        public object Tsc { get; set; }
-        public object TscStateAutoDet { get; set; }
+        public int Tsc { get; set; }
+        public bool TscStateAutoDet { get; set; }
         public int TscSyncMode { get; set; }
         public object UpperMaskAbsAmpList { get; set; }
         public int UpperMaskPoints { get; set; }
         public object UpperMaskRelAmpList { get; set; }
         public object UpperMaskTimePointsList { get; set; }
-        public object UsefulPartRelLimitMaskForHbQam16 { get; set; }
-        public object UsefulPartRelLimitMaskForHbQam32 { get; set; }
-        public object UsefulPartRelLimitMaskForNbQam16 { get; set; }
-        public object UsefulPartRelLimitMaskForNbQam32 { get; set; }
+        public double UsefulPartRelLimitMaskForHbQam16 { get; set; }
+        public double UsefulPartRelLimitMaskForHbQam32 { get; set; }
+        public double UsefulPartRelLimitMaskForNbQam16 { get; set; }
+        public double UsefulPartRelLimitMaskForNbQam32 { get; set; }
     }
 }

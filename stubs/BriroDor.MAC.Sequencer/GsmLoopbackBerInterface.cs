@@ -16,8 +16,8 @@ namespace BriroDor.MAC.Sequencer
         public bool IqOffsetComputeFlag { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
         public int PreTriggerPoints { get; set; }
-        public object ShowDiscardBits { get; set; }
-        public object ShowMatchedPatternID { get; set; }
+        public bool ShowDiscardBits { get; set; }
+        public bool ShowMatchedPatternID { get; set; }
         public int SyncMode { get; set; }
         public int TimeSlotNo { get; set; }
         public bool TimeSlotOnFlag { get; set; }

@@ -11,14 +11,14 @@ namespace BriroDor.MAC.Sequencer
         public bool GsmPferDecimateState { get; set; }
         public bool IqConstellationComputeFlag { get; set; }
         public bool IqOffsetComputeFlag { get; set; }
-        public object LimitFreqErrBts { get; set; }
-        public object LimitFreqErrMBts { get; set; }
-        public object LimitFreqErrMs { get; set; }
-        public object LimitFreqErrPBts { get; set; }
-        public object LimitPeakPhaseErrBts { get; set; }
-        public object LimitPeakPhaseErrMs { get; set; }
-        public object LimitRmsPhaseErrBts { get; set; }
-        public object LimitRmsPhaseErrMs { get; set; }
+        public double LimitFreqErrBts { get; set; }
+        public double LimitFreqErrMBts { get; set; }
+        public double LimitFreqErrMs { get; set; }
+        public double LimitFreqErrPBts { get; set; }
+        public double LimitPeakPhaseErrBts { get; set; }
+        public double LimitPeakPhaseErrMs { get; set; }
+        public double LimitRmsPhaseErrBts { get; set; }
+        public double LimitRmsPhaseErrMs { get; set; }
         public bool LimitTestState { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
         public int PreTriggerPoints { get; set; }

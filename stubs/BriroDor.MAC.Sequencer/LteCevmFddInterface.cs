@@ -5,20 +5,20 @@ namespace BriroDor.MAC.Sequencer
     {
         public object BebopHandler { get; set; }
         public bool BerDecoderEnable { get; set; }
-        public object BerDecoderIter { get; set; }
+        public int BerDecoderIter { get; set; }
         public BriroDor.Types.BerModFormatType BerDecoderModulation { get; set; }
         public int BerDecoderNRB { get; set; }
         public int BerDecoderTBS { get; set; }
         public bool BerEvmEnable { get; set; }
         public BriroDor.Types.BerFileFormatType BerFileFormat { get; set; }
-        public object BerFileIQSeparated { get; set; }
+        public bool BerFileIQSeparated { get; set; }
         public string BerFilePath { get; set; }
-        public object BerFilename { get; set; }
-        public object BerFilenameQ { get; set; }
+        public string BerFilename { get; set; }
+        public string BerFilenameQ { get; set; }
         public bool BerInitialSyncAuto { get; set; }
         public int BerOpLength { get; set; }
         public BriroDor.Types.BerOperationType BerOperation { get; set; }
-        public object BerOsr { get; set; }
+        public int BerOsr { get; set; }
         public BriroDor.Types.BerPNDataType BerPNData { get; set; }
         public bool BerPNSyncAuto { get; set; }
         public bool BerPNSyncInitState { get; set; }

@@ -9,7 +9,7 @@ namespace BriroDor.MAC.Sequencer
         public double ObwNoiseBwRatio { get; set; }
         public double ObwOBWPercentagePwr { get; set; }
         public double ObwResolutionBW { get; set; }
-        public object ObwResolutionBWType { get; set; }
+        public string ObwResolutionBWType { get; set; }
         public double ObwSpan { get; set; }
         public double ObwVideoBW { get; set; }
         public double Xdb { get; set; }

@@ -9,21 +9,21 @@ namespace BriroDor.MAC.Sequencer
         public int EvmLengthInChips { get; set; }
         public double MeasDelay { get; set; }
         public double MeasInterval { get; set; }
-        public object MeasMethod { get; set; }
+        public BriroDor.MAC.PowerStep.MeasMethodEnum MeasMethod { get; set; }
         public double MeasOffset { get; set; }
-        public object MeasType { get; set; }
+        public BriroDor.MAC.PowerStep.MeasTypeEnum MeasType { get; set; }
         public int MessageLength { get; set; }
         public double OffPowerInterval { get; set; }
         public int PCGLength { get; set; }
-        public object PrachNoiseFloor { get; set; }
+        public double PrachNoiseFloor { get; set; }
         public int PreambleLength { get; set; }
         public int PreambleSignature { get; set; }
-        public object RRCFilterAlpha { get; set; }
+        public double RRCFilterAlpha { get; set; }
         public float SignalChipRate { get; set; }
-        public object SkipRxFilter { get; set; }
-        public object SlotFormat { get; set; }
+        public bool SkipRxFilter { get; set; }
+        public BriroDor.MAC.PowerStep.SlotFormatEnum SlotFormat { get; set; }
         public double SlotOffset { get; set; }
-        public object SyncStartSlot { get; set; }
+        public int SyncStartSlot { get; set; }
         public bool SyncStartSlotState { get; set; }
         public int UplinkLongScramblingCodeNumber { get; set; }
     }

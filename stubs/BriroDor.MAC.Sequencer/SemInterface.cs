@@ -4,16 +4,16 @@ namespace BriroDor.MAC.Sequencer
     public class SemInterface : MeasInterfaceBase
     {
         public BriroDor.MAC.Sem.FilterType SemChanFilterType { get; set; }
-        public object SemChanIntegBw { get; set; }
+        public double SemChanIntegBw { get; set; }
         public double SemChanNoiseBwRatio { get; set; }
-        public object SemChanPeakRef { get; set; }
-        public object SemChanPsdRef { get; set; }
-        public object SemChanPwrRef { get; set; }
+        public double SemChanPeakRef { get; set; }
+        public double SemChanPsdRef { get; set; }
+        public double SemChanPwrRef { get; set; }
         public bool SemChanPwrRefState { get; set; }
-        public object SemChanResBw { get; set; }
+        public double SemChanResBw { get; set; }
         public double SemChanSpan { get; set; }
         public double SemChanSweepTime { get; set; }
-        public object SemChanVideoBw { get; set; }
+        public double SemChanVideoBw { get; set; }
         public bool SemIsWlan { get; set; }
         public BriroDor.MAC.Sem.RefType SemMeasType { get; set; }
         public double[] SemOffsetMinMargin { get; set; }
@@ -21,6 +21,6 @@ namespace BriroDor.MAC.Sequencer
         public double[] SemOffsetMinMarginLevel { get; set; }
         public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
         public bool SemWlanLimitState { get; set; }
-        public object SemWlanRadioStd { get; set; }
+        public BriroDor.Types.WLANRadioStandard SemWlanRadioStd { get; set; }
     }
 }

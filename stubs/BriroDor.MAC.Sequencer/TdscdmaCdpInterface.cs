@@ -42,7 +42,7 @@ namespace BriroDor.MAC.Sequencer
         public int TdscdmaBaseMidAmbleID { get; set; }
         public bool TdscdmaCdpFastAlgorithm { get; set; }
         public bool TdscdmaCdpPreFrequencyEstimationFlag { get; set; }
-        public object TdscdmaDLPilotID { get; set; }
+        public int TdscdmaDLPilotID { get; set; }
         public int TdscdmaMaxUserNum { get; set; }
         public int TdscdmaMaxUserNum0 { get; set; }
         public int TdscdmaMaxUserNum1 { get; set; }
@@ -52,8 +52,8 @@ namespace BriroDor.MAC.Sequencer
         public int TdscdmaMaxUserNum5 { get; set; }
         public int TdscdmaMaxUserNum6 { get; set; }
         public bool TdscdmaMidAmbleDerivationDirection { get; set; }
-        public object TdscdmaRelativeTimingReference { get; set; }
-        public object TdscdmaSOADLPilotID { get; set; }
+        public int TdscdmaRelativeTimingReference { get; set; }
+        public int TdscdmaSOADLPilotID { get; set; }
         public int TdscdmaScrambleCodeID { get; set; }
         public string TdscdmaSlotUnderTest { get; set; }
         public int TdscdmaSubFrameBoundaryStart { get; set; }

@@ -41,7 +41,7 @@ namespace BriroDor.MAC.Sequencer
         public bool TDSCDMAMultiCarrierFilterOn { get; set; }
         public int TdTimeSlot { get; set; }
         public int TdscdmaBaseMidAmbleID { get; set; }
-        public object TdscdmaDLPilotID { get; set; }
+        public int TdscdmaDLPilotID { get; set; }
         public bool TdscdmaEvmContinuousBurstMode { get; set; }
         public bool TdscdmaEvmFastAlgorithm { get; set; }
         public bool TdscdmaEvmPreFrequencyEstimationFlag { get; set; }
@@ -55,7 +55,7 @@ namespace BriroDor.MAC.Sequencer
         public int TdscdmaMaxUserNum6 { get; set; }
         public bool TdscdmaMidAmbleDerivationDirection { get; set; }
         public int TdscdmaRelativeTimingReference { get; set; }
-        public object TdscdmaSOADLPilotID { get; set; }
+        public int TdscdmaSOADLPilotID { get; set; }
         public int TdscdmaScrambleCodeID { get; set; }
         public string TdscdmaSlotUnderTest { get; set; }
         public int TdscdmaSubFrameBoundaryStart { get; set; }

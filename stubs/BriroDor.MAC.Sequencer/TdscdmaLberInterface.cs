@@ -41,8 +41,8 @@ namespace BriroDor.MAC.Sequencer
         public int SpreadCodeLen { get; set; }
         public bool TDSCDMAMultiCarrierFilterOn { get; set; }
         public int TFCIWord { get; set; }
-        public object TdscdmaBaseMidAmbleID { get; set; }
-        public object TdscdmaDLPilotID { get; set; }
+        public int TdscdmaBaseMidAmbleID { get; set; }
+        public int TdscdmaDLPilotID { get; set; }
         public int TdscdmaMaxUserNum { get; set; }
         public int TdscdmaMaxUserNum0 { get; set; }
         public int TdscdmaMaxUserNum1 { get; set; }
@@ -52,14 +52,14 @@ namespace BriroDor.MAC.Sequencer
         public int TdscdmaMaxUserNum5 { get; set; }
         public int TdscdmaMaxUserNum6 { get; set; }
         public bool TdscdmaMidAmbleDerivationDirection { get; set; }
-        public object TdscdmaRelativeTimingReference { get; set; }
-        public object TdscdmaSOADLPilotID { get; set; }
-        public object TdscdmaScrambleCodeID { get; set; }
+        public int TdscdmaRelativeTimingReference { get; set; }
+        public int TdscdmaSOADLPilotID { get; set; }
+        public int TdscdmaScrambleCodeID { get; set; }
         public string TdscdmaSlotUnderTest { get; set; }
         public int TdscdmaSubFrameBoundaryStart { get; set; }
         public int TdscdmaSubFrameOffset { get; set; }
         public int TdscdmaSubFrameUnderTest { get; set; }
-        public object TdscdmaULPilotID { get; set; }
+        public int TdscdmaULPilotID { get; set; }
         public int UpDnSwitchPoint { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
         public int berAnalysisCodeIndex0 { get; set; }

@@ -24,7 +24,7 @@ namespace BriroDor.MAC.Sequencer
         public bool EnableHSDPAFeatures { get; set; }
         public double[] ExpectSlotStartTime { get; set; }
         public double[] ExpectSlotWidthTime { get; set; }
-        public object LimitTestOnOff { get; set; }
+        public bool LimitTestOnOff { get; set; }
         public bool MBDFlag { get; set; }
         public object MaskSelection { get; set; }
         public int MidambleShiftMode { get; set; }
@@ -35,7 +35,7 @@ namespace BriroDor.MAC.Sequencer
         public int[] ModFormatUserEntryV { get; set; }
         public bool MomentumCriterion { get; set; }
         public bool NoPilot { get; set; }
-        public object NoiseFloor { get; set; }
+        public double NoiseFloor { get; set; }
         public float[] PhaseRotateCodeChannelEntryV { get; set; }
         public bool PhaseRotateEstimateFlag { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
@@ -44,8 +44,8 @@ namespace BriroDor.MAC.Sequencer
         public bool SpectralInversion { get; set; }
         public int StartSlot { get; set; }
         public bool TDSCDMAMultiCarrierFilterOn { get; set; }
-        public object TdscdmaBaseMidAmbleID { get; set; }
-        public object TdscdmaDLPilotID { get; set; }
+        public int TdscdmaBaseMidAmbleID { get; set; }
+        public int TdscdmaDLPilotID { get; set; }
         public int TdscdmaMaxUserNum { get; set; }
         public int TdscdmaMaxUserNum0 { get; set; }
         public int TdscdmaMaxUserNum1 { get; set; }
@@ -55,10 +55,10 @@ namespace BriroDor.MAC.Sequencer
         public int TdscdmaMaxUserNum5 { get; set; }
         public int TdscdmaMaxUserNum6 { get; set; }
         public int TdscdmaRelativeTimingReference { get; set; }
-        public object TdscdmaSOADLPilotID { get; set; }
-        public object TdscdmaScrambleCodeID { get; set; }
+        public int TdscdmaSOADLPilotID { get; set; }
+        public int TdscdmaScrambleCodeID { get; set; }
         public string TdscdmaSlotUnderTest { get; set; }
-        public object TdscdmaULPilotID { get; set; }
-        public object UpDnSwitchPoint { get; set; }
+        public int TdscdmaULPilotID { get; set; }
+        public int UpDnSwitchPoint { get; set; }
     }
 }

@@ -10,8 +10,8 @@ namespace BriroDor.MAC.Sequencer
         public int WcdmaRhoAnalysisMode { get; set; }
         public bool WcdmaRhoCalculateEVMWithoutHeadAndTail { get; set; }
         public int WcdmaRhoCodeLevelForPkCDE { get; set; }
-        public object WcdmaRhoCpichReference { get; set; }
-        public object WcdmaRhoCpichTolerance { get; set; }
+        public double WcdmaRhoCpichReference { get; set; }
+        public double WcdmaRhoCpichTolerance { get; set; }
         public int WcdmaRhoDemodAnalysisPCGInterval { get; set; }
         public int WcdmaRhoDemodAnalysisPCGOffset { get; set; }
         public int WcdmaRhoDesiredSlotIndex { get; set; }

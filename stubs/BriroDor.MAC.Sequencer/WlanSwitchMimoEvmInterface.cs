@@ -7,16 +7,16 @@ namespace BriroDor.MAC.Sequencer
         public float DSSSClockAdjust { get; set; }
         public bool DSSSDataModAuto { get; set; }
         public object DSSSDataModFmtIn { get; set; }
-        public object DSSSDescramble { get; set; }
+        public Keysight.SA.Data.WlanModAccuracyBebopHandler.DescrType DSSSDescramble { get; set; }
         public bool DSSSEqFilt { get; set; }
         public float DSSSEqFiltAlpha { get; set; }
         public int DSSSEqFiltLen { get; set; }
         public bool DSSSIQNormalize { get; set; }
-        public object DSSSMeasFilter { get; set; }
+        public Keysight.SA.Data.WlanModAccuracyBebopHandler.MeasFilterType DSSSMeasFilter { get; set; }
         public int DSSSMeasInterval { get; set; }
         public int DSSSMeasOffset { get; set; }
         public bool DSSSMirrorFreq { get; set; }
-        public object DSSSRefFilter { get; set; }
+        public Keysight.SA.Data.WlanModAccuracyBebopHandler.RefFilterType DSSSRefFilter { get; set; }
         public int DSSSResLenIn { get; set; }
         public int DSSSResLenMax { get; set; }
         public bool DSSSResultLengthAuto { get; set; }

@@ -3,7 +3,7 @@ namespace BriroDor.MAC.SpectralFlatnessBebopHandler
 {
     public class BurstInfoSel
     {
-        public static object AUTO { get; set; }
+        public static BriroDor.MAC.SpectralFlatnessBebopHandler.BurstInfoSel AUTO { get; set; }
         public static object None { get; set; }
         public static object PointsPerBin { get; set; }
         public static int ResultsLength { get; set; }

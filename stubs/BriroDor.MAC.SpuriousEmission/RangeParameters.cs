@@ -10,21 +10,21 @@ namespace BriroDor.MAC.SpuriousEmission
         public bool AutoAttenuationMode { get; set; }
         public bool AutoPreampMode { get; set; }
         public object AutoSweepTimeRule { get; set; }
-        public object Detector1 { get; set; }
-        public object Detector2 { get; set; }
+        public BriroDor.Instrument.Shared.DetectorSelection Detector1 { get; set; }
+        public BriroDor.Instrument.Shared.DetectorSelection Detector2 { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAtten { get; set; }
         public double FftWidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterType { get; set; }
         public bool IfGainAuto { get; set; }
-        public object IfGainHigh { get; set; }
+        public bool IfGainHigh { get; set; }
         public bool IsAmpCorGroupBreak { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public int MaxSpuriousNumber { get; set; }
-        public object MeasTimeMode { get; set; }
+        public bool MeasTimeMode { get; set; }
         public double MechAtten { get; set; }
         public double MechAttenuation { get; set; }
-        public object PeakExcursion { get; set; }
+        public double PeakExcursion { get; set; }
         public double PeakThreshold { get; set; }
         public double Points { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
@@ -33,10 +33,10 @@ namespace BriroDor.MAC.SpuriousEmission
         public int RangeLogPercent { get; set; }
         public int RangeNumber { get; set; }
         public double ResolutionBW { get; set; }
-        public object ResolutionBWMode { get; set; }
-        public object ResolutionBandwith { get; set; }
-        public object ScanPointsMode { get; set; }
-        public object ScanTimeMode { get; set; }
+        public bool ResolutionBWMode { get; set; }
+        public double ResolutionBandwith { get; set; }
+        public bool ScanPointsMode { get; set; }
+        public bool ScanTimeMode { get; set; }
         public double SecondInputAtten { get; set; }
         public double StartFrequency { get; set; }
         public bool StepAutoRules { get; set; }
@@ -48,7 +48,7 @@ namespace BriroDor.MAC.SpuriousEmission
         public double SweepTime { get; set; }
         public bool SweepTimeAuto { get; set; }
         public BriroDor.Types.AverageType VbwAvgType { get; set; }
-        public object VbwAvgTypeMode { get; set; }
+        public bool VbwAvgTypeMode { get; set; }
         public double VideoBandwidth { get; set; }
         public RangeParameters() { }
     }

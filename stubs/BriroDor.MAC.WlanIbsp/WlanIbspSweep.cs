@@ -23,20 +23,20 @@ namespace BriroDor.MAC.WlanIbsp
         public bool ElectricalAttenuationBypass { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
-        public object FrameTriggerOffsetOnce { get; set; }
-        public object FrameTriggerPeriod { get; set; }
+        public double FrameTriggerOffsetOnce { get; set; }
+        public double FrameTriggerPeriod { get; set; }
         public object FrameTriggerSyncSource { get; set; }
         public object GateControl { get; set; }
         public double GateDelay { get; set; }
         public object GateDelayCompensation { get; set; }
-        public object GateHoldoff { get; set; }
+        public double GateHoldoff { get; set; }
         public bool GateHoldoffAuto { get; set; }
         public int GateLength { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
         public bool GateState { get; set; }
-        public object GateView { get; set; }
+        public bool GateView { get; set; }
         public double GateViewSweepTime { get; set; }
         public bool IFGain { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
@@ -50,17 +50,17 @@ namespace BriroDor.MAC.WlanIbsp
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object ResolutionBW { get; set; }
+        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public double Span { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public double StartFrequency { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode SweepDetectorMode { get; set; }
         public object SweepResolutionBW { get; set; }
         public string SweepResolutionBWType { get; set; }
         public double SweepTime { get; set; }
-        public object TotalChannel { get; set; }
+        public int TotalChannel { get; set; }
         public double TotalPower { get; set; }
         public double TxFrequency { get; set; }
         public double VideoBW { get; set; }

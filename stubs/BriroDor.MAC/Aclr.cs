@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
-        public object FpowRbwMode { get; set; }
+        public BriroDor.Vsa.UI.PowerResolutionBandwidthMode FpowRbwMode { get; set; }
         public int IFGainOffset { get; set; }
         public BriroDor.MAC.Aclr.InvalidValueType InvalidValueTypeSelection { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
@@ -37,13 +37,13 @@ namespace BriroDor.MAC
         public BriroDor.MAC.AclrEnum.MeasurementMethod MeasurementMethod { get; set; }
         public bool NeedGateSupport { get; set; }
         public double NoiseBandwidth { get; set; }
-        public object NoiseCorrection { get; set; }
+        public bool NoiseCorrection { get; set; }
         public bool NoiseCorrections { get; set; }
         public bool NoiseCorrectionsAdaptive { get; set; }
         public bool NoisePowAcqNeeded { get; set; }
         public int NumberOfValidPoints { get; set; }
         public double OffsetGateDelay { get; set; }
-        public object PhaseNoiseOpt { get; set; }
+        public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.AclrPowerRefTypeSelection PowerRefType { get; set; }
@@ -58,7 +58,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IEnumerable<float> SpectrumTrace2 { get; set; }
         public System.Collections.Generic.IEnumerable<float> SpectrumTrace3 { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public object SupportSteppedBucket { get; set; }
+        public bool SupportSteppedBucket { get; set; }
         public object SyncTrace { get; set; }
         public double TotalCarrierPSD { get; set; }
         public double TotalCarrierPower { get; set; }

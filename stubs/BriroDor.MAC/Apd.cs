@@ -27,12 +27,12 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object SetupOnly { get; set; }
+        public bool SetupOnly { get; set; }
         public bool SingleCapture { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

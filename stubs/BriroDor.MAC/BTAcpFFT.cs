@@ -11,11 +11,11 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }
-        public object AverageType { get; set; }
+        public BriroDor.MAC.AverageTypeSelection AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
-        public object BluetoothResult_ErrorStatus { get; set; }
+        public BriroDor.MAC.BTAcpEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -27,20 +27,20 @@ namespace BriroDor.MAC
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqr { get; set; }
-        public object FftMeasMethod { get; set; }
+        public BriroDor.MAC.BTAcpEnums.FftMeasureMethod FftMeasMethod { get; set; }
         public double FftOverlapFactor { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
-        public object Impedance { get; set; }
+        public double Impedance { get; set; }
         public object IqRawData { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }
         public double MechAttenuation { get; set; }
         public double Neg1MHzTxPower { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double Pos1MHzTxPower { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
@@ -49,12 +49,12 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }
         public double StartFrequency { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int TotalChannel { get; set; }
         public double TxFrequency { get; set; }
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }
-        public object VideoDecimation { get; set; }
+        public int VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }
     }
 }

@@ -4,6 +4,6 @@ namespace BriroDor.MAC
     public class BebopCalcEngine
     {
         public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
-        public object CalcEngineOutputData { get; set; }
+        public System.Collections.Hashtable CalcEngineOutputData { get; set; }
     }
 }

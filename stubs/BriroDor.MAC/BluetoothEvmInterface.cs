@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class BluetoothEvmInterface : BriroDor.MAC.Sequencer.MeasInterfaceBase
     {
-        public object AverageMethod { get; set; }
+        public BriroDor.Interop.AveragingMethod AverageMethod { get; set; }
         public double AvgPowerLower { get; set; }
         public double AvgPowerUpper { get; set; }
         public bool BlueToothMeasurementFilteringOn { get; set; }

@@ -5,29 +5,29 @@ namespace BriroDor.MAC
     {
         public void Dispose() { }
         public object ADCDither { get; set; }
-        public object AI { get; set; }
+        public double AI { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public object[] ByteInterleaveMode { get; set; }
         public double CMMBSampleInterval { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CenterFrequency { get; set; }
         public double[] ChanFreqV { get; set; }
         public float ClockAdjust { get; set; }
-        public object ContPilotEVM { get; set; }
-        public object ContPilotMER { get; set; }
-        public object DataEVM { get; set; }
-        public object DataMER { get; set; }
-        public object DataSource { get; set; }
+        public double ContPilotEVM { get; set; }
+        public double ContPilotMER { get; set; }
+        public double DataEVM { get; set; }
+        public double DataMER { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DecodeTS0 { get; set; }
         public bool DetcTrigDelay { get; set; }
-        public object EVM { get; set; }
-        public object EVMMeasType { get; set; }
+        public double EVM { get; set; }
+        public string EVMMeasType { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> EVMVsCarrierV { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
@@ -38,9 +38,9 @@ namespace BriroDor.MAC
         public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public object[] ImpulseResponseV { get; set; }
-        public object InvalidLCH { get; set; }
-        public object InvalidSlot { get; set; }
-        public object InvalidSlotFirst { get; set; }
+        public bool InvalidLCH { get; set; }
+        public bool InvalidSlot { get; set; }
+        public int InvalidSlotFirst { get; set; }
         public object IqRawDataV { get; set; }
         public bool IsFrameSync { get; set; }
         public bool IsLimitFreeRun { get; set; }
@@ -51,7 +51,7 @@ namespace BriroDor.MAC
         public object[] LDPCCodeRate { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MER { get; set; }
+        public double MER { get; set; }
         public object MERVsCarrierV { get; set; }
         public float[] MERvsSlotV { get; set; }
         public double MagErr { get; set; }
@@ -61,9 +61,9 @@ namespace BriroDor.MAC
         public int ModFormat { get; set; }
         public object[] ModType { get; set; }
         public int NumDemodSymbols { get; set; }
-        public object PeakEVM { get; set; }
+        public double PeakEVM { get; set; }
         public int PeakEVMIndex { get; set; }
-        public object PeakMER { get; set; }
+        public double PeakMER { get; set; }
         public int PeakMERIndex { get; set; }
         public double PeakMagErr { get; set; }
         public int PeakMagErrIndex { get; set; }
@@ -71,25 +71,25 @@ namespace BriroDor.MAC
         public int PeakPhaseErrIndex { get; set; }
         public double PhaseErr { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object QE { get; set; }
+        public double QE { get; set; }
         public object[] RSCodeRate { get; set; }
         public int[] ReferenceV { get; set; }
         public int RegionIndex { get; set; }
         public double SamplingFrequency { get; set; }
-        public object ScatPilotEVM { get; set; }
-        public object ScatPilotMER { get; set; }
+        public double ScatPilotEVM { get; set; }
+        public double ScatPilotMER { get; set; }
         public object[] ScrambleMode { get; set; }
-        public object StatusBits { get; set; }
-        public object SymTimeAdj { get; set; }
-        public object SyncCurrentSlot { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
+        public double SymTimeAdj { get; set; }
+        public int SyncCurrentSlot { get; set; }
         public bool SyncTrigAgain { get; set; }
         public int TimeSlotLen { get; set; }
         public int TimeSlotStart { get; set; }
         public double TimingSkew { get; set; }
         public int TransIndex { get; set; }
         public double TrigDelayComp { get; set; }
-        public object TriggerDelayCalc { get; set; }
+        public double TriggerDelayCalc { get; set; }
         public bool UsePreSelector { get; set; }
-        public object antiAliasFiltEn { get; set; }
+        public bool antiAliasFiltEn { get; set; }
     }
 }

@@ -9,12 +9,12 @@ namespace BriroDor.MAC
         public void SetupCcdfEngine() { }
         public int AcquisitionPoints { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public object AveragePower { get; set; }
+        public double AveragePower { get; set; }
         public double AveragePowerPercent { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CcdfTrace { get; set; }
-        public object CurrentCounts { get; set; }
+        public int CurrentCounts { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -41,10 +41,10 @@ namespace BriroDor.MAC
         public double OnePercentPower { get; set; }
         public double OneTenthPercentPower { get; set; }
         public double OneThousandthPercentPower { get; set; }
-        public object PeakResPower { get; set; }
+        public double PeakResPower { get; set; }
         public string PhysicsServerLocation { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double[] RawData { get; set; }
@@ -57,11 +57,11 @@ namespace BriroDor.MAC
         public int StartSlot { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool TDMode { get; set; }
-        public object TargetCounts { get; set; }
+        public int TargetCounts { get; set; }
         public bool TddlteMode { get; set; }
         public double TenPercentPower { get; set; }
         public double TenThousandthPercentPower { get; set; }
         public double TriggerDiffTime { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
     }
 }

@@ -23,16 +23,16 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BurstSelection { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int ChanDemodBitLength { get; set; }
         public object ChanDemodBitList { get; set; }
-        public object ChanDemodBitStartp { get; set; }
+        public double[] ChanDemodBitStartp { get; set; }
         public object ChannelType { get; set; }
         public double ChipPower { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainErrorVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainIQPowerVr { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
-        public object DataModScheme { get; set; }
+        public int DataModScheme { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public int DesiredSlotIndex { get; set; }
         public BriroDor.MAC.EVDO.CodeOrder DispCodeOrder { get; set; }
         public int EVDODownSubtype { get; set; }
-        public object EVDOPreambleAutoDetect { get; set; }
+        public bool EVDOPreambleAutoDetect { get; set; }
         public int EVDOPreambleLength { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
@@ -81,16 +81,16 @@ namespace BriroDor.MAC
         public float ModFormatUserEntryV { get; set; }
         public int MuxDataDemodBitLength { get; set; }
         public object MuxDataDemodBitList { get; set; }
-        public object MuxDataDemodBitStartp { get; set; }
-        public object NofActiveChannel { get; set; }
+        public double[] MuxDataDemodBitStartp { get; set; }
+        public int NofActiveChannel { get; set; }
         public int PackedChanDemodBitLength { get; set; }
         public object PackedChanDemodBitList { get; set; }
-        public object PackedChanDemodBitStartp { get; set; }
+        public double[] PackedChanDemodBitStartp { get; set; }
         public int PackedMuxDataDemodBitLength { get; set; }
         public object PackedMuxDataDemodBitList { get; set; }
-        public object PackedMuxDataDemodBitStartp { get; set; }
+        public double[] PackedMuxDataDemodBitStartp { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double PnOffset { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
@@ -107,11 +107,11 @@ namespace BriroDor.MAC
         public float SignalChipRate { get; set; }
         public double SlotPower { get; set; }
         public bool SpectralInversion { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolRateVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolWidthVr { get; set; }
         public double TotalActivePow { get; set; }
-        public object TotalNumSlots { get; set; }
+        public int TotalNumSlots { get; set; }
         public double TotalPower { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }

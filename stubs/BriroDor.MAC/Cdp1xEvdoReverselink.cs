@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int ChanDemodBitLength { get; set; }
         public double ChannelCdeSr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ChipPowerVr { get; set; }
@@ -43,8 +43,8 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsVr { get; set; }
         public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public int DesiredSlotIndex { get; set; }
-        public object DisableFrequencyCompensation { get; set; }
-        public object DisablePhaseCompensation { get; set; }
+        public bool DisableFrequencyCompensation { get; set; }
+        public bool DisablePhaseCompensation { get; set; }
         public object DispCodeOrder { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public bool[] EVDOUpLongCodeMaskBV { get; set; }
@@ -81,7 +81,7 @@ namespace BriroDor.MAC
         public double NumOfActiveChannelsSr { get; set; }
         public string PhysicsServerLocation { get; set; }
         public double PilotPowerSr { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
@@ -91,7 +91,7 @@ namespace BriroDor.MAC
         public double SamplingFrequency { get; set; }
         public float SignalChipRate { get; set; }
         public bool SpectralInversion { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double SymbolEvmPeakSr { get; set; }
         public double SymbolEvmRmsSr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmVr { get; set; }
@@ -105,7 +105,7 @@ namespace BriroDor.MAC
         public int SyncConfig { get; set; }
         public int SyncModeSelection { get; set; }
         public double TotalActivePowerSr { get; set; }
-        public object TotalNumSlots { get; set; }
+        public int TotalNumSlots { get; set; }
         public double TotalPowerByChipSr { get; set; }
         public double TotalSlotPowerByChipSr { get; set; }
         public bool UseMultiChannelEstimator { get; set; }

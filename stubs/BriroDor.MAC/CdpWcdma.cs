@@ -19,7 +19,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public float ChannelAnalysisPhaseOffset { get; set; }
         public double ChannelCdeSr { get; set; }
         public double ChannelTypeSr { get; set; }
@@ -27,10 +27,10 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainErrorVr { get; set; }
         public double[] CodeDomainPowerVr { get; set; }
         public int CodeLevelForPkCDE { get; set; }
-        public object Composite { get; set; }
+        public bool Composite { get; set; }
         public double CompositeOffCodeLevel { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedIqVr { get; set; }
-        public object DataSource { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisCodeIndex { get; set; }
         public int DemodAnalysisCodeLevel { get; set; }
         public string DemodAnalysisIQPart { get; set; }
@@ -38,14 +38,14 @@ namespace BriroDor.MAC
         public int DemodAnalysisPCGOffset { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsAllVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsIorQVr { get; set; }
-        public object DemodBitsPackMode { get; set; }
+        public BriroDor.MAC.WcdmaDemodCommon.DemodBitsPackModeType DemodBitsPackMode { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsPackedVr { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodBitsVr { get; set; }
         public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
-        public object DemodFlowMode { get; set; }
+        public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public int DesiredSlotIndex { get; set; }
-        public object DisableFrequencyCompensation { get; set; }
-        public object DisablePhaseCompensation { get; set; }
+        public bool DisableFrequencyCompensation { get; set; }
+        public bool DisablePhaseCompensation { get; set; }
         public bool DisableSlotBySlotFreqCompen { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public int DownlinkPrimaryScramblingCodeNoDetected { get; set; }
@@ -161,10 +161,10 @@ namespace BriroDor.MAC
         public double SamplingFrequency { get; set; }
         public bool ScramblerAutoDetectionFlag { get; set; }
         public float SignalChipRate { get; set; }
-        public object SkipRxFilter { get; set; }
+        public bool SkipRxFilter { get; set; }
         public Keysight.Ccl.Api.UI.ListValue SlotHarqCqiVr { get; set; }
         public bool SpectralInversion { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool SuppressSCHFlag { get; set; }
         public int SymbolBasedSyncCodeIndex { get; set; }
         public int SymbolBasedSyncCodeLevel { get; set; }
@@ -185,7 +185,7 @@ namespace BriroDor.MAC
         public int SyncSlotFormatUsed { get; set; }
         public bool SyncWithInvertedSCH { get; set; }
         public int TDPCHDetectionMode { get; set; }
-        public object TDPCHUserEntryValue { get; set; }
+        public int TDPCHUserEntryValue { get; set; }
         public object TDpchSr { get; set; }
         public object THsDpcchSr { get; set; }
         public BriroDor.MAC.WcdmaTestModelEntry.TestModelIdOf3gpp TestModelId { get; set; }
@@ -193,7 +193,7 @@ namespace BriroDor.MAC
         public int TotalNumSlots { get; set; }
         public double TotalPowerByCdpSr { get; set; }
         public double TotalPowerByChipSr { get; set; }
-        public object UplinkDpchConfig { get; set; }
+        public BriroDor.MAC.WcdmaDemodCommon.UplinkDpchConfigType UplinkDpchConfig { get; set; }
         public int UplinkLongScramblingCodeNumber { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }

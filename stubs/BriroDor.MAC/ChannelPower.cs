@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public double NoiseBwRatio { get; set; }
         public int NumberOfCarriers { get; set; }
         public int NumberOfFormats { get; set; }
-        public object PhaseNoiseOpt { get; set; }
+        public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
@@ -40,7 +40,7 @@ namespace BriroDor.MAC
         public double Span { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public object SupportSteppedBucket { get; set; }
+        public bool SupportSteppedBucket { get; set; }
         public object SyncTrace { get; set; }
         public bool TriggerAutoState { get; set; }
         public double TriggerAutoTime { get; set; }

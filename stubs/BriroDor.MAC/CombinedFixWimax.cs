@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public bool ModAccuracyOn { get; set; }
         public double ModDiffFlatnessLimitLower { get; set; }
         public double ModDiffFlatnessLimitUpper { get; set; }
-        public object ModFormat { get; set; }
+        public BriroDor.Instrument.InstrumentShared.DataModFmtType ModFormat { get; set; }
         public object[] ModScalerReslutsTable { get; set; }
         public double[] ModSpecFlatnessLimitLower { get; set; }
         public double[] ModSpecFlatnessLimitUpper { get; set; }

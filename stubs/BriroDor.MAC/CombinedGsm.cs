@@ -21,7 +21,7 @@ namespace BriroDor.MAC
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public int ActualAcquisitionPoints { get; set; }
-        public object ActualIFBw { get; set; }
+        public double ActualIFBw { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public bool AutoSync { get; set; }
         public int AverageCounter { get; set; }
@@ -105,7 +105,7 @@ namespace BriroDor.MAC
         public bool HarmonicsStateActive { get; set; }
         public object[] HarmonicsTraces { get; set; }
         public double IFGain { get; set; }
-        public object IQMagSqr { get; set; }
+        public float[] IQMagSqr { get; set; }
         public object IqAcqDataFloat { get; set; }
         public int[] IqConfigToFreqIndex { get; set; }
         public bool IqConstellationComputeFlag { get; set; }
@@ -144,7 +144,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<double> MultiOffsetResults { get; set; }
         public int[] NumModOffsets { get; set; }
         public int NumOfBursts { get; set; }
-        public object NumOfContBursts { get; set; }
+        public int NumOfContBursts { get; set; }
         public int NumOfHarmonics { get; set; }
         public int NumOfSweep { get; set; }
         public int[] NumTransOffsets { get; set; }
@@ -167,9 +167,9 @@ namespace BriroDor.MAC
         public double[] PferMaxT0Offset { get; set; }
         public object[] PferTSC { get; set; }
         public int PferTestBitMap { get; set; }
-        public object PhysicsDataForSweep { get; set; }
+        public string PhysicsDataForSweep { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PipelinedAcqEnabledLocal { get; set; }
+        public bool PipelinedAcqEnabledLocal { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
@@ -187,7 +187,7 @@ namespace BriroDor.MAC
         public int SampleInterval { get; set; }
         public int SingleAcqSamples { get; set; }
         public int SlotSyncMode { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int SweepPoints { get; set; }
         public double SweepTime { get; set; }
         public double[] SwitchingOffsetFrequency { get; set; }

@@ -126,7 +126,7 @@ namespace BriroDor.MAC
         public double Span { get; set; }
         public bool SpectralInversion { get; set; }
         public object SpectrumTrace { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double StepCaptureInterval { get; set; }
         public bool SttdMode { get; set; }
         public bool SuppressSCHFlag { get; set; }

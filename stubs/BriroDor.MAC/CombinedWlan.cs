@@ -16,10 +16,10 @@ namespace BriroDor.MAC
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public double ATU { get; set; }
-        public object AcquisitionTime { get; set; }
+        public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
-        public object ActualIFBw { get; set; }
+        public double ActualIFBw { get; set; }
         public double Actual_AcquisitionTime { get; set; }
         public double Actual_IFBW { get; set; }
         public int Actual_SampleInterval { get; set; }
@@ -50,8 +50,8 @@ namespace BriroDor.MAC
         public bool DSSSResultLengthAuto { get; set; }
         public bool DSSSTrkPhase { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public object[] EVMLowerLimitArray { get; set; }
         public object[] EVMUpperLimitArray { get; set; }
         public bool ElecAttBypass { get; set; }
@@ -66,7 +66,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public object IFType { get; set; }
-        public object IqAcqDataDouble { get; set; }
+        public System.Array IqAcqDataDouble { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataAllVr { get; set; }
         public bool[] IsEvmInvalid { get; set; }
         public bool IsOptionInvalid { get; set; }
@@ -109,7 +109,7 @@ namespace BriroDor.MAC
         public int SampleInterval { get; set; }
         public object[] SemResultsTable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool TxOutputLimitState { get; set; }
         public bool TxOutputSpecOn { get; set; }
         public int TxOutputStartBurst { get; set; }

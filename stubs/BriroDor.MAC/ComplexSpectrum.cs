@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public System.Collections.Hashtable GetVariables() { return default; }
         public void ReleaseResources() { }
-        public object ADCDither { get; set; }
+        public bool ADCDither { get; set; }
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }
@@ -17,24 +17,24 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object CenterFrequency { get; set; }
-        public object ChannelFilterAlpha { get; set; }
+        public double CenterFrequency { get; set; }
+        public double ChannelFilterAlpha { get; set; }
         public double ChannelFilterBandwidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public double ClippingLevel { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
-        public object DbFS { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public double DbFS { get; set; }
         public long DebugReportAtCount { get; set; }
         public static object DebugSwitch { get; set; }
         public double ENBW { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public object ExtendIfFlatness { get; set; }
+        public bool ExtendIfFlatness { get; set; }
         public double ExternalAtten { get; set; }
-        public object FastCaptureActivated { get; set; }
+        public bool FastCaptureActivated { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
         public int FastCaptureLength { get; set; }
         public double FeGain { get; set; }
@@ -54,14 +54,14 @@ namespace BriroDor.MAC
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_MagSqrLog { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_Volts { get; set; }
         public object LOMode { get; set; }
-        public object LoDither { get; set; }
-        public object LoMixingMode { get; set; }
+        public bool LoDither { get; set; }
+        public BriroDor.Types.ImageShiftMixingLockEnum LoMixingMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public bool MagPhsDeltaEnable { get; set; }
         public double MaxFftPwr { get; set; }
         public double MaxIQPwr { get; set; }
-        public object MechAttenuation { get; set; }
+        public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
         public bool MpData_Available { get; set; }
         public object MpData_IQDeltaDb { get; set; }
@@ -78,11 +78,11 @@ namespace BriroDor.MAC
         public double SampleInterval { get; set; }
         public double SecondInputAttenuation { get; set; }
         public double Span { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double TriggerInterpolatorTime { get; set; }
         public bool UsePreSelector { get; set; }
         public double Used_Span { get; set; }
-        public object VideoDecimation { get; set; }
+        public int VideoDecimation { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray WindowData { get; set; }
         public double WindowDelay { get; set; }
         public int WindowLengthInPoints { get; set; }

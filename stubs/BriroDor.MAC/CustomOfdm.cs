@@ -9,11 +9,11 @@ namespace BriroDor.MAC
         public object[] BebopOutputList { get; set; }
         public string BebopServer { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public System.Collections.Generic.List<object> DemodSettings { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
     }
 }

@@ -5,33 +5,33 @@ namespace BriroDor.MAC
     {
         public void Dispose() { }
         public object ADCDither { get; set; }
-        public object AI { get; set; }
+        public double AI { get; set; }
         public float Alpha { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public string CarrierMode { get; set; }
         public object ChannelFrequencyResponseV { get; set; }
         public int ClientOffset { get; set; }
         public int CodeWordLength { get; set; }
         public string DataModulationFormat { get; set; }
-        public object DataSource { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool EQCoeffHighAccuracy { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public object EqualizedDataV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> EqualizedDataV { get; set; }
         public bool EqualizerOn { get; set; }
         public bool EqualizerSingleOn { get; set; }
-        public object EqualizerUpdate { get; set; }
+        public bool EqualizerUpdate { get; set; }
         public int EqualizerUpdateType { get; set; }
         public int HeaderLength { get; set; }
         public string HeaderModulationFormat { get; set; }
-        public object HeaderRmsEVM { get; set; }
+        public double HeaderRmsEVM { get; set; }
         public double HeaderRmsMagError { get; set; }
         public double HeaderRmsPhaseError { get; set; }
         public int Headeroffset { get; set; }
@@ -40,21 +40,21 @@ namespace BriroDor.MAC
         public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public bool IQRemovingFlag { get; set; }
-        public object IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public string MeasFilterType { get; set; }
         public double MechAttenuation { get; set; }
         public bool MirrorSpectrumFlag { get; set; }
         public bool OutofBandFilteringFlag { get; set; }
-        public object PNPhaseChange { get; set; }
+        public bool PNPhaseChange { get; set; }
         public double PeakEVM { get; set; }
         public int PeakEVMIndex { get; set; }
         public double PeakMagError { get; set; }
         public double PeakPhaseError { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public bool PreFrequencyEstimationFlag { get; set; }
-        public object QE { get; set; }
+        public double QE { get; set; }
         public string RefFilterType { get; set; }
         public int RequiredNumbOfFrame { get; set; }
         public double RmsEVM { get; set; }
@@ -65,18 +65,18 @@ namespace BriroDor.MAC
         public bool SCEqHold { get; set; }
         public int SCEqLenInSymb { get; set; }
         public bool SCEqReset { get; set; }
-        public object SCPilotInsertion { get; set; }
+        public bool SCPilotInsertion { get; set; }
         public bool SIRefMax { get; set; }
-        public object SIRmsEVM { get; set; }
+        public double SIRmsEVM { get; set; }
         public double SIRmsMagError { get; set; }
         public double SIRmsPhaseError { get; set; }
         public int SamplesPerSymbol { get; set; }
         public float SamplingFrequency { get; set; }
         public int SegmentSizeInChips { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public float SymbolRate { get; set; }
-        public object TriggerHoldoff { get; set; }
-        public object TriggerHoldoffMode { get; set; }
+        public double TriggerHoldoff { get; set; }
+        public bool TriggerHoldoffMode { get; set; }
         public double UIRmsEVM { get; set; }
         public double UIRmsMagError { get; set; }
         public double UIRmsPhaseError { get; set; }

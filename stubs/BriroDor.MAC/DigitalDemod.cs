@@ -14,12 +14,12 @@ namespace BriroDor.MAC
         public int ActualAcquisitedPoints { get; set; }
         public double ActualAquisitionTime { get; set; }
         public double ActualIfBW { get; set; }
-        public object ActualResultLengthInSymbol { get; set; }
+        public int ActualResultLengthInSymbol { get; set; }
         public double ActualSampleInterval { get; set; }
         public double ActualSamplingFrequency { get; set; }
         public float Alpha { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public object AutoDetectCpmHIndices { get; set; }
+        public bool AutoDetectCpmHIndices { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
@@ -27,17 +27,17 @@ namespace BriroDor.MAC
         public bool BurstFound { get; set; }
         public float BurstSearchThreshold { get; set; }
         public int BurstStartIndex { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CarrierFrequencyOffset { get; set; }
         public double CenterFrequency { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ChannelFrequencyResponseV { get; set; }
-        public object ClockAdjustInSymbol { get; set; }
+        public double ClockAdjustInSymbol { get; set; }
         public double ClockErrorInHz { get; set; }
         public int CodeWordLength { get; set; }
-        public object CompensateDroop { get; set; }
+        public bool CompensateDroop { get; set; }
         public double CompensateIqOffset { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CompensatedMeasuredV { get; set; }
-        public object CoupleSPStoGainImbQuadSkew { get; set; }
+        public bool CoupleSPStoGainImbQuadSkew { get; set; }
         public int CpmHIndices { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskInitialPhasePerRingV { get; set; }
         public int CustomApskNumRings { get; set; }
@@ -54,10 +54,10 @@ namespace BriroDor.MAC
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public float EqualizerAdaptationConstant { get; set; }
-        public object EqualizerHoldOnOff { get; set; }
-        public object EqualizerLengthInSymbol { get; set; }
-        public object EqualizerOnOff { get; set; }
-        public object EqualizerReset { get; set; }
+        public bool EqualizerHoldOnOff { get; set; }
+        public int EqualizerLengthInSymbol { get; set; }
+        public bool EqualizerOnOff { get; set; }
+        public bool EqualizerReset { get; set; }
         public object[] EqualizerV { get; set; }
         public string ErrorVectorSpectrumWindowType { get; set; }
         public double EstimatedCarrierAmplitude { get; set; }
@@ -82,12 +82,12 @@ namespace BriroDor.MAC
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public double[] IQOffset { get; set; }
         public float IfFilterBandwidth { get; set; }
-        public object InsufficientInputData { get; set; }
+        public bool InsufficientInputData { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public double IqRawSpectrumEnbw { get; set; }
         public double IqRawSpectrumRbw { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawSpectrumV { get; set; }
-        public object IqRotationInRadians { get; set; }
+        public double IqRotationInRadians { get; set; }
         public bool IsAntiAliasingFilterOn { get; set; }
         public bool IsDecodePacketFailed { get; set; }
         public bool IsEvmRefPowerAsRMS { get; set; }
@@ -99,13 +99,13 @@ namespace BriroDor.MAC
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public bool LowSNREnhancementFlag { get; set; }
-        public object MaxBurstLengthSymbols { get; set; }
+        public int MaxBurstLengthSymbols { get; set; }
         public int MaxNumberOfSymbols { get; set; }
         public string MeasFilterType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MeasSpectrumV { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
-        public object MinBurstLengthSymbols { get; set; }
+        public int MinBurstLengthSymbols { get; set; }
         public double ModulationDepthResult { get; set; }
         public double[] NinetyFifthPercentileEVM { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedMeasSpectrumV { get; set; }
@@ -113,7 +113,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedRefSpectrumV { get; set; }
         public double[] NormalizedRefV { get; set; }
         public double[] OffsetPeakEvm { get; set; }
-        public object OffsetPeakEvmPos { get; set; }
+        public double OffsetPeakEvmPos { get; set; }
         public double[] OffsetRmsEvm { get; set; }
         public double[] PeakEvm { get; set; }
         public double PeakEvmPos { get; set; }
@@ -123,7 +123,7 @@ namespace BriroDor.MAC
         public double PeakPhaseErrorPos { get; set; }
         public string PhysicsServerLocation { get; set; }
         public double PilotLevel { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double[] QuadError { get; set; }
@@ -132,7 +132,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RefSpectrumV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ReferenceV { get; set; }
         public object Res_CPM_H_Indices { get; set; }
-        public object ResultLengthInSymbol { get; set; }
+        public int ResultLengthInSymbol { get; set; }
         public double[] Rho { get; set; }
         public double[] RmsEvm { get; set; }
         public double RmsFreqError { get; set; }
@@ -141,7 +141,7 @@ namespace BriroDor.MAC
         public double[] SNR { get; set; }
         public int SampleInterval { get; set; }
         public int SampleTime { get; set; }
-        public object SamplesPerSymbol { get; set; }
+        public int SamplesPerSymbol { get; set; }
         public object SettingsValidityStatus { get; set; }
         public string StandardSetup { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> StateCodeWordBitV { get; set; }

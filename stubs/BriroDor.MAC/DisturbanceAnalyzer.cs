@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double CaptureTime { get; set; }
         public double CenterFrequency { get; set; }
-        public object Correction { get; set; }
+        public double Correction { get; set; }
         public double DataLength { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -24,24 +24,24 @@ namespace BriroDor.MAC
         public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
         public double NumberOfValidBuckets { get; set; }
-        public object PhaseNoiseOpt { get; set; }
+        public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
-        public object SetupOnly { get; set; }
+        public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public int Span { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool StripChartMode { get; set; }
         public object[] TraceResults { get; set; }
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
         public double VideoBW { get; set; }
-        public object VideoBW2 { get; set; }
-        public object VideoBW3 { get; set; }
+        public double VideoBW2 { get; set; }
+        public double VideoBW3 { get; set; }
     }
 }

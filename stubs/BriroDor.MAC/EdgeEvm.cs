@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public int BurstFormatForNonTsc { get; set; }
         public double BurstThresholdInDB { get; set; }
         public int CodeWordLength { get; set; }
-        public object CompensateDroop { get; set; }
+        public bool CompensateDroop { get; set; }
         public bool CompensatePolarTimeSkew { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedDerotaedIqVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedIqVr { get; set; }
@@ -88,7 +88,7 @@ namespace BriroDor.MAC
         public bool SelectiveSyncForNonTscSyncFlag { get; set; }
         public bool SelectiveSyncForTscSyncFlag { get; set; }
         public int SlotSyncMode { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int SymbolDroopRate { get; set; }
         public object[] SymbolEvmVr { get; set; }
         public double[] SymbolIQOffset { get; set; }
@@ -104,7 +104,7 @@ namespace BriroDor.MAC
         public double[] SymbolRmsMagnitudeError { get; set; }
         public double[] SymbolRmsPhaseError { get; set; }
         public double T0OffsetSr { get; set; }
-        public object TSC { get; set; }
+        public double TSC { get; set; }
         public string TailBitsHB16QAM_1 { get; set; }
         public string TailBitsHB16QAM_2 { get; set; }
         public string TailBitsHB32QAM_1 { get; set; }
@@ -115,7 +115,7 @@ namespace BriroDor.MAC
         public string TailBitsNB16QAM_2 { get; set; }
         public string TailBitsNB32QAM_1 { get; set; }
         public string TailBitsNB32QAM_2 { get; set; }
-        public object TanAqpskAlpha { get; set; }
+        public double TanAqpskAlpha { get; set; }
         public int TotalNumSymbols { get; set; }
         public int TscSyncMode { get; set; }
         public bool UsePreSelector { get; set; }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void Initialize() { }
         public int Actual_AcquisitionPoints { get; set; }
         public double AmplitudeRatio { get; set; }
-        public object AmplitudeRatioDB { get; set; }
+        public double AmplitudeRatioDB { get; set; }
         public int BufferCount { get; set; }
         public bool BufferState { get; set; }
         public double CenterFrequency { get; set; }
@@ -22,10 +22,10 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public int MaxAcqPoints { get; set; }
         public double MechAttenuation { get; set; }
-        public object ModulationIndexInner { get; set; }
-        public object ModulationIndexOuter { get; set; }
-        public object OnOffRatioInner { get; set; }
-        public object OnOffRatioOuter { get; set; }
+        public double ModulationIndexInner { get; set; }
+        public double ModulationIndexOuter { get; set; }
+        public double OnOffRatioInner { get; set; }
+        public double OnOffRatioOuter { get; set; }
         public double PeakPower_dBm { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
@@ -34,7 +34,7 @@ namespace BriroDor.MAC
         public int SamplesPerSymbol { get; set; }
         public double SymbolRate { get; set; }
         public double Threshold { get; set; }
-        public object TimeCorrections { get; set; }
+        public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double TimeRatio { get; set; }
     }
 }

@@ -21,15 +21,15 @@ namespace BriroDor.MAC
         public double MaxPower { get; set; }
         public double MechanicalAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double ResolutionBW { get; set; }
-        public object RfInputRanging { get; set; }
+        public bool RfInputRanging { get; set; }
         public bool SigLow { get; set; }
         public double Threshold { get; set; }
         public double TuningFreq { get; set; }
         public double TuningFreqError { get; set; }
-        public object TuningMode { get; set; }
+        public bool TuningMode { get; set; }
         public bool UsePreselector { get; set; }
     }
 }

@@ -63,8 +63,8 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object Detector2Mode { get; set; }
-        public object Detector3Mode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode Detector2Mode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode Detector3Mode { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool EMIDetInitialSettlingMode { get; set; }
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
@@ -72,9 +72,9 @@ namespace BriroDor.MAC
         public double MechanicalAttenuation { get; set; }
         public int NumValidPoints { get; set; }
         public double PercentOverlap { get; set; }
-        public object PhaseNoiseOpt { get; set; }
+        public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.RFPreselBandLock RFPresel_BandLock { get; set; }
@@ -88,7 +88,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] ResultTrace { get; set; }
         public object SaSweepAcqHandler { get; set; }
         public BriroDor.MAC.FreqScan.ScanType ScanMode { get; set; }
-        public object SetupOnly { get; set; }
+        public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public int Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
@@ -99,7 +99,7 @@ namespace BriroDor.MAC
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
         public double VideoBW { get; set; }
-        public object VideoBW2 { get; set; }
-        public object VideoBW3 { get; set; }
+        public double VideoBW2 { get; set; }
+        public double VideoBW3 { get; set; }
     }
 }

@@ -20,7 +20,7 @@ namespace BriroDor.MAC
         public double[] BurstFoundArray { get; set; }
         public double[] BurstMidambleMaqSqArray { get; set; }
         public double[] BurstModeArray { get; set; }
-        public object BurstSearchAmplitudeDelta { get; set; }
+        public double BurstSearchAmplitudeDelta { get; set; }
         public double BurstSearchThreshold { get; set; }
         public double[] BurstTailMaqSqArray { get; set; }
         public BriroDor.Types.GsmBurstType BurstType { get; set; }
@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public bool DemodGsmNormalVamos1SlotFlag { get; set; }
         public bool DemodGsmSyncSlot { get; set; }
         public bool DemodOscDLSlot { get; set; }
-        public object DetectedTsc { get; set; }
+        public int DetectedTsc { get; set; }
         public double[] EstimatedMagSqArray { get; set; }
         public BriroDor.MAC.GmskEdgePvT.EventErrorEnum EventErrorId { get; set; }
         public double Gsm1stBurstWidthTime { get; set; }
@@ -61,8 +61,8 @@ namespace BriroDor.MAC
         public bool IsLastSlotValid { get; set; }
         public BriroDor.Types.GsmManualMethod ManualMethod { get; set; }
         public bool ManualMethodStateOn { get; set; }
-        public object ManualModSchemeForHsr { get; set; }
-        public object ManualModSchemeForNormal { get; set; }
+        public BriroDor.Types.GsmBurstMode ManualModSchemeForHsr { get; set; }
+        public BriroDor.Types.GsmBurstMode ManualModSchemeForNormal { get; set; }
         public BriroDor.MAC.GmskEdgePvT.MeasModeEnum MeasMode { get; set; }
         public enum MeasModeEnum
         {
@@ -97,12 +97,12 @@ namespace BriroDor.MAC
         public string TailBitsNB16QAM_2 { get; set; }
         public string TailBitsNB32QAM_1 { get; set; }
         public string TailBitsNB32QAM_2 { get; set; }
-        public object TanAqpskAlpha { get; set; }
-        public object TimeSlot { get; set; }
+        public double TanAqpskAlpha { get; set; }
+        public int TimeSlot { get; set; }
         public bool TimeSlotStateOn { get; set; }
         public Keysight.SA.Data.GsmTimeSlotLength TimeslotLength { get; set; }
-        public object Tsc { get; set; }
-        public object TscStateAutoDet { get; set; }
+        public int Tsc { get; set; }
+        public bool TscStateAutoDet { get; set; }
         public float[] UserDefinedFilterCoefNsrV { get; set; }
     }
 }

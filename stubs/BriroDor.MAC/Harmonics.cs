@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public bool SignalIdActive { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public object SupportSteppedBucket { get; set; }
+        public bool SupportSteppedBucket { get; set; }
         public double SweepTime { get; set; }
     }
 }

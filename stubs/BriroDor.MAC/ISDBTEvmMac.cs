@@ -15,18 +15,18 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public bool BpfFlag { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CenterFrequency { get; set; }
         public double[] ChanFreqRespV { get; set; }
         public object[] ChanImpRespV { get; set; }
         public int[] CtrFreqDiffV { get; set; }
         public float[] CtrSubChannelV { get; set; }
-        public object DataMER { get; set; }
-        public object DataMagE { get; set; }
+        public double DataMER { get; set; }
+        public double DataMagE { get; set; }
         public object DataMeasV { get; set; }
-        public object DataPhaseE { get; set; }
+        public double DataPhaseE { get; set; }
         public object DataRefV { get; set; }
-        public object DataSource { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -57,34 +57,34 @@ namespace BriroDor.MAC
         public float[] ModPerLayerV { get; set; }
         public float[] ModPerSegV { get; set; }
         public int Mode { get; set; }
-        public object NumDemodSymbols { get; set; }
+        public int NumDemodSymbols { get; set; }
         public object[] NumSegPerLayerV { get; set; }
         public int[] NumSegPerSuperSegV { get; set; }
         public int NumSuperSeg { get; set; }
         public int NumTypeA { get; set; }
         public int NumTypeC { get; set; }
-        public object OverallEVM { get; set; }
-        public object OverallMER { get; set; }
-        public object OverallMagE { get; set; }
-        public object OverallPhaseE { get; set; }
+        public double OverallEVM { get; set; }
+        public double OverallMER { get; set; }
+        public double OverallMagE { get; set; }
+        public double OverallPhaseE { get; set; }
         public int[] PartialReceptionV { get; set; }
-        public object PeakDataEVM { get; set; }
-        public object PeakDataMER { get; set; }
-        public object PeakDataMagE { get; set; }
-        public object PeakDataPhaseE { get; set; }
-        public object PeakEVM { get; set; }
+        public double PeakDataEVM { get; set; }
+        public double PeakDataMER { get; set; }
+        public double PeakDataMagE { get; set; }
+        public double PeakDataPhaseE { get; set; }
+        public double PeakEVM { get; set; }
         public int PeakEVMIdx { get; set; }
-        public object PeakMER { get; set; }
+        public double PeakMER { get; set; }
         public int PeakMERIdx { get; set; }
         public float[] PeakMERvsLayerV { get; set; }
         public object PeakMERvsSegV { get; set; }
         public object PeakMERvsSuperSegV { get; set; }
-        public object PeakMagE { get; set; }
+        public double PeakMagE { get; set; }
         public int PeakMagEIdx { get; set; }
         public float[] PeakMagEvsLayerV { get; set; }
         public object PeakMagEvsSegV { get; set; }
         public object PeakMagEvsSuperSegV { get; set; }
-        public object PeakPhaseE { get; set; }
+        public double PeakPhaseE { get; set; }
         public int PeakPhaseEIdx { get; set; }
         public float[] PeakPhaseEvsLayerV { get; set; }
         public object PeakPhaseEvsSegV { get; set; }
@@ -92,7 +92,7 @@ namespace BriroDor.MAC
         public object PhaseEvsLayerV { get; set; }
         public object PhaseEvsSegV { get; set; }
         public object PhaseEvsSuperSegV { get; set; }
-        public object PilotsMER { get; set; }
+        public double PilotsMER { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object RefV { get; set; }
         public object ReferenceV { get; set; }
@@ -100,19 +100,19 @@ namespace BriroDor.MAC
         public float SamplingFrequency { get; set; }
         public float[] SegRefLenV { get; set; }
         public int SegmentNum { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int Std { get; set; }
         public int[] SuperSegTypeV { get; set; }
-        public object SymTimeAdj { get; set; }
+        public double SymTimeAdj { get; set; }
         public int SystemBandwidth { get; set; }
-        public object TMCCMER { get; set; }
+        public double TMCCMER { get; set; }
         public bool TMCCState { get; set; }
         public bool[] TmmACBits { get; set; }
-        public object TmmAI { get; set; }
+        public double TmmAI { get; set; }
         public double TmmClockError { get; set; }
         public double TmmFreqErr { get; set; }
         public object TmmMERvsLayerV { get; set; }
-        public object TmmQE { get; set; }
+        public double TmmQE { get; set; }
         public bool[] TmmTMCCBits { get; set; }
         public bool UsePreSelector { get; set; }
         public bool isTsbMode { get; set; }

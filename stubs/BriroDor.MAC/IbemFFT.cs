@@ -13,10 +13,10 @@ namespace BriroDor.MAC
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
-        public object BluetoothResult_ErrorStatus { get; set; }
+        public BriroDor.MAC.BTAcpEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.MAC.BTAcpEnums.DetectType DetectType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public int IFGain { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public double Impedance { get; set; }
-        public object IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawData { get; set; }
         public double MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }
         public double MechAttenuation { get; set; }
@@ -40,11 +40,11 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }
         public double StartFrequency { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double TxFrequency { get; set; }
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }
-        public object VideoDecimation { get; set; }
+        public int VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }
     }
 }

@@ -12,12 +12,12 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }
-        public object AverageType { get; set; }
+        public BriroDor.Instrument.Shared.IbspEnums.AverageTypeSelection AverageType { get; set; }
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
-        public object BurstFallingEdge { get; set; }
+        public double BurstFallingEdge { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -32,12 +32,12 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqr { get; set; }
         public double FftOverlapFactor { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public object FirstSample { get; set; }
-        public object GuardIntervalStart { get; set; }
-        public object GuardPosition { get; set; }
+        public double FirstSample { get; set; }
+        public double GuardIntervalStart { get; set; }
+        public double GuardPosition { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFType { get; set; }
+        public Agilent.Physics.IFTypes IFType { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double Impedance { get; set; }
         public object IqRawData { get; set; }
@@ -49,18 +49,18 @@ namespace BriroDor.MAC
         public double MeasTime { get; set; }
         public double MechAttenuation { get; set; }
         public double Neg500kHzTxPower { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double Pos500kHzTxPower { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
-        public object RFEnvelopeRbw { get; set; }
+        public double RFEnvelopeRbw { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }
         public double StartFrequency { get; set; }
         public int SyncStep { get; set; }
-        public object TimeCorrections { get; set; }
+        public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double TimeGuardDelay { get; set; }
         public double TimeOffset { get; set; }
         public int TotalChannel { get; set; }
@@ -68,7 +68,7 @@ namespace BriroDor.MAC
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }
         public bool UsePreSelector { get; set; }
-        public object VideoDecimation { get; set; }
+        public int VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }
     }
 }

@@ -22,11 +22,11 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
-        public object HWAccListIqConfig { get; set; }
+        public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public bool IFTypeAuto { get; set; }
-        public object IQ_Volts { get; set; }
+        public float[] IQ_Volts { get; set; }
         public double[] IQ_dBm_Avg { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxCurRfEnvPwr { get; set; }
@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public bool UsePreSelector { get; set; }
     }

@@ -98,7 +98,7 @@ namespace BriroDor.MAC
         public Keysight.Ccl.Api.UI.ListSequencerIFGain ListSeqIFGain { get; set; }
         public object ListSequencerLOMode { get; set; }
         public double ListSequencerMechAtten { get; set; }
-        public object ListSequencerUsePreselector { get; set; }
+        public bool ListSequencerUsePreselector { get; set; }
         public Keysight.Ccl.Api.UI.LteFddInterface LteFdd { get; set; }
         public Keysight.Ccl.Api.UI.LteTddInterface LteTdd { get; set; }
         public BriroDor.MAC.Sequencer.ListSequencerParmMode MPAdapterInputMode { get; set; }
@@ -108,7 +108,7 @@ namespace BriroDor.MAC
         public bool OverlapAcqState { get; set; }
         public bool OverlappedSpectrumState { get; set; }
         public double PeakPowerMargin { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.ListSequencerMac.PostLseqSettingsConflictMessageDelegate PostLseqSettingsConflictMessage { get; set; }
         public BriroDor.Types.Slope RFBurstTrigSlope { get; set; }
         public bool ReAdjustIFBWState { get; set; }
@@ -142,7 +142,7 @@ namespace BriroDor.MAC
         public int SlowIQAcqNumber { get; set; }
         public string SlowIQStoringPath { get; set; }
         public bool SpectrumTimeStampState { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.UtilsCommon.TdscdmaInterface Tdscdma { get; set; }
         public bool TrigHoldoffState { get; set; }
         public double TrigHoldoffTime { get; set; }

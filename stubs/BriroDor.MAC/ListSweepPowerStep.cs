@@ -18,13 +18,13 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public object GateHoldoff { get; set; }
+        public double GateHoldoff { get; set; }
         public BriroDor.Types.TriggerHoldoffType GateHoldoffType { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public object GateRecoveryMode { get; set; }
-        public object HWAccListSweepConfig { get; set; }
+        public BriroDor.Utils.ListInfo.ListSweepInfo[] HWAccListSweepConfig { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> LinerResultTrace { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxCurRfEnvPwr { get; set; }

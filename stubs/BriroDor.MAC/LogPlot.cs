@@ -12,20 +12,20 @@ namespace BriroDor.MAC
         public double GetOffsetFreqFromBucket(object p0, int p1) { return default; }
         public int GetRoundedBucketFromOffsetFreq(double p0) { return default; }
         public bool AMRejection { get; set; }
-        public object AmRejectionOffset { get; set; }
+        public double AmRejectionOffset { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public BriroDor.MAC.CarrierTrackingEngine.AdjustMethod AttenAdjustMethod { get; set; }
         public bool AutoDetectLOSwitchingFreq { get; set; }
-        public object AutoTune { get; set; }
+        public bool AutoTune { get; set; }
         public int AverageNumber { get; set; }
         public System.Array CancelledTrace { get; set; }
         public double CaptureSpan { get; set; }
         public bool CarrierFound { get; set; }
         public double CarrierPower { get; set; }
-        public object CarrierTracking { get; set; }
+        public bool CarrierTracking { get; set; }
         public double CenterFrequency { get; set; }
-        public object CombineFFTRegZeroAndOne { get; set; }
+        public bool CombineFFTRegZeroAndOne { get; set; }
         public double DisplayBucketWidthLimit { get; set; }
         public double ElecAtten { get; set; }
         public bool ElecAttenEnable { get; set; }
@@ -65,7 +65,7 @@ namespace BriroDor.MAC
         public int PreSelectorOffset { get; set; }
         public double PulseMaxOffset { get; set; }
         public double[] RawTrace { get; set; }
-        public object Rbw { get; set; }
+        public double Rbw { get; set; }
         public double[] ReferenceTrace { get; set; }
         public BriroDor.MAC.CarrierTrackingEngine.Accuracy SearchAccuracy { get; set; }
         public double SearchSpan { get; set; }
@@ -77,13 +77,13 @@ namespace BriroDor.MAC
         public double SpurThresholdFactor { get; set; }
         public double StartOffset { get; set; }
         public BriroDor.MAC.LogPlot.StaticLoModeType StaticLoMode { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double StopOffset { get; set; }
         public System.Collections.Generic.IEnumerable<object> SweepAcqConditionList { get; set; }
         public double Threshold { get; set; }
         public int TracePoints { get; set; }
         public double TracePointsMagnifyRatio { get; set; }
         public bool UsePreselector { get; set; }
-        public object Vbw { get; set; }
+        public double Vbw { get; set; }
     }
 }

@@ -44,8 +44,8 @@ namespace BriroDor.MAC
         public string BebopServer { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] CalcEngines { get; set; }
         public int CalculatedCCs { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DiagTraceEnabled { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
@@ -61,7 +61,7 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public static int PipelineCount { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public int ProgressPercentage { get; set; }

@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public double BerTotalTestBits { get; set; }
         public bool Enabled { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
     }
 }

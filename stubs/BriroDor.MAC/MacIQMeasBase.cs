@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
-        public object ActualIFBw { get; set; }
+        public double ActualIFBw { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double BBCenterFrequency { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }

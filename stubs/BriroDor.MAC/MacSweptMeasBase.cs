@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public double MaxMixerLevel { get; set; }
         public double MechanicalAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double ResolutionBW { get; set; }

@@ -20,13 +20,13 @@ namespace BriroDor.MAC
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
         public int FrameTrigSyncHoldoff { get; set; }
-        public object FrameTriggerOffsetOnce { get; set; }
-        public object FrameTriggerPeriod { get; set; }
+        public double FrameTriggerOffsetOnce { get; set; }
+        public double FrameTriggerPeriod { get; set; }
         public object FrameTriggerSyncSource { get; set; }
         public object GateControl { get; set; }
         public double GateDelay { get; set; }
         public object GateDelayCompensation { get; set; }
-        public object GateHoldoff { get; set; }
+        public double GateHoldoff { get; set; }
         public bool GateHoldoffAuto { get; set; }
         public int GateLength { get; set; }
         public double GateLevel { get; set; }
@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MechanicalAttenuation { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> NeedZeroSpanTrace { get; set; }
-        public object NoiseCorrections { get; set; }
+        public bool NoiseCorrections { get; set; }
         public int NumValidBuckets { get; set; }
         public int NumberOfDetectors { get; set; }
         public string PhysicsServerLocation { get; set; }
@@ -54,11 +54,11 @@ namespace BriroDor.MAC
         public bool SignalIdActive { get; set; }
         public Agilent.Physics.SignalPathOptimizationMode SignalPathOptMode { get; set; }
         public double Span { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public object SyncTrace { get; set; }
-        public object TriggerHoldoff { get; set; }
-        public object TriggerHoldoffMode { get; set; }
+        public double TriggerHoldoff { get; set; }
+        public bool TriggerHoldoffMode { get; set; }
         public bool UsePreselector { get; set; }
         public double VideoBW { get; set; }
         public double ZeroSpanStartTime { get; set; }

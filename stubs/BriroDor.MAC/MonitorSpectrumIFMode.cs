@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public object AcqHandler { get; set; }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public object CenterFrequency { get; set; }
+        public double CenterFrequency { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -26,25 +26,25 @@ namespace BriroDor.MAC
         public bool ElectricalAttenuationBypass { get; set; }
         public BriroDor.Names.EmcStandard EmcStandard { get; set; }
         public double FFTSpectrumRBW { get; set; }
-        public object IFFFTDetectorMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.DetectorMode IFFFTDetectorMode { get; set; }
         public int MeasRepeatCount { get; set; }
-        public object MeasurementContinuousMode { get; set; }
+        public bool MeasurementContinuousMode { get; set; }
         public double MechanicalAttenuation { get; set; }
-        public object NoiseCorrections { get; set; }
+        public bool NoiseCorrections { get; set; }
         public int NumDetectors { get; set; }
         public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object Profiling { get; set; }
+        public bool Profiling { get; set; }
         public object RFPresel_BandLock { get; set; }
         public object RFPresel_FilterTuningFrequency { get; set; }
         public double ResolutionBW { get; set; }
         public double ResolutionBW3dB { get; set; }
         public string ResolutionBWType { get; set; }
         public object SAInputOutputs { get; set; }
-        public object SetupOnly { get; set; }
+        public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
@@ -57,7 +57,7 @@ namespace BriroDor.MAC
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
         public double VideoBW { get; set; }
-        public object VideoBW2 { get; set; }
-        public object VideoBW3 { get; set; }
+        public double VideoBW2 { get; set; }
+        public double VideoBW3 { get; set; }
     }
 }

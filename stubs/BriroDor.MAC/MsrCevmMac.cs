@@ -5,7 +5,7 @@ namespace BriroDor.MAC
     {
         public event System.EventHandler ProgressChanged;
         public void Dispose() { }
-        public object GetDiagTrace() { return default; }
+        public string GetDiagTrace() { return default; }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public double GetSamplingFrequency(object p0) { return default; }
         public object GetThreadData(int p0) { return default; }
@@ -31,10 +31,10 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public static int PipelineCount { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object ProgressPercentage { get; set; }
+        public double ProgressPercentage { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double TriggerDelay { get; set; }
         public object TriggerSource { get; set; }

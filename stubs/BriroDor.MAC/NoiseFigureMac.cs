@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public BriroDor.InstInterfaces.IMessageService MessageService { get; set; }
         public bool NoiseCorrections { get; set; }
         public double NoisePower { get; set; }
-        public object NoiseSourceOnSimFile { get; set; }
+        public string NoiseSourceOnSimFile { get; set; }
         public double NoiseSourceSettlingTime { get; set; }
         public BriroDor.StateMachine.NSState NoiseSourceState { get; set; }
         public bool OptPreselInProgress { get; set; }
@@ -52,7 +52,7 @@ namespace BriroDor.MAC
         public string PhysicsSourceLocation { get; set; }
         public double PreAmpLowBandMaxFreq { get; set; }
         public bool PreSelectorExistState { get; set; }
-        public object PreampOnOff { get; set; }
+        public bool PreampOnOff { get; set; }
         public System.Collections.ArrayList PreselectorYTFTableFreqs { get; set; }
         public System.Collections.ArrayList PreselectorYTFTableValues { get; set; }
         public double ResolutionBW { get; set; }

@@ -81,17 +81,17 @@ namespace BriroDor.MAC
         public void ExecuteDemod() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
-        public object ActualRefCarrier { get; set; }
+        public int ActualRefCarrier { get; set; }
         public double ActualSweepTime { get; set; }
         public double AmplitudeAdjustment { get; set; }
-        public object AverageBursts { get; set; }
-        public object AveragePercentage { get; set; }
+        public int AverageBursts { get; set; }
+        public double AveragePercentage { get; set; }
         public bool AverageState { get; set; }
         public string BebopServer { get; set; }
         public BriroDor.Types.GsmBtsClass BtsClass { get; set; }
         public double BypassElecAttenuation { get; set; }
-        public object CarrFreqAllocBreakPt { get; set; }
-        public object CarrFreqAllocSeparation { get; set; }
+        public int CarrFreqAllocBreakPt { get; set; }
+        public double CarrFreqAllocSeparation { get; set; }
         public BriroDor.Types.GsmCarrFreqAllocation CarrFreqAllocation { get; set; }
         public double[] CarrPowerList { get; set; }
         public double[] CarrierFrequencyOffsetList { get; set; }
@@ -100,8 +100,8 @@ namespace BriroDor.MAC
         public double CenterFrequency { get; set; }
         public double CenterFrequencyOffset { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DemodEdgeHb16QamSlot { get; set; }
         public bool DemodEdgeHb32QamSlot { get; set; }
         public bool DemodEdgeHbQpskSlot { get; set; }
@@ -125,16 +125,16 @@ namespace BriroDor.MAC
         public object[] ExceptionUpperStartPoint { get; set; }
         public object[] ExceptionUpperStopPoint { get; set; }
         public double ExternalAtten { get; set; }
-        public object FastAverage { get; set; }
-        public object FastPeakDet { get; set; }
+        public bool FastAverage { get; set; }
+        public bool FastPeakDet { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FrameTriggerOffset { get; set; }
-        public object FrameTriggerPeriod { get; set; }
-        public object FrameTriggerSyncSource { get; set; }
+        public double FrameTriggerPeriod { get; set; }
+        public BriroDor.Types.PeriodTrigSyncSource FrameTriggerSyncSource { get; set; }
         public object GateControl { get; set; }
         public double GateDelay { get; set; }
-        public object GateDuration { get; set; }
+        public double GateDuration { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
@@ -153,7 +153,7 @@ namespace BriroDor.MAC
         public bool IsSingleOffsetModException { get; set; }
         public object LowBandSwitchBypass { get; set; }
         public bool ManualMethodStateOn { get; set; }
-        public object MeasMethodSelection { get; set; }
+        public BriroDor.MAC.Orfs.MeasMethod MeasMethodSelection { get; set; }
         public bool MeasModeIsGmsk { get; set; }
         public object MeasTypeSelection { get; set; }
         public double MechAttenuation { get; set; }
@@ -165,39 +165,39 @@ namespace BriroDor.MAC
         public object[] ModCarrRefPowerFor100kRbwList { get; set; }
         public object[] ModCarrRefPowerFor300kRbwList { get; set; }
         public double[] ModCarrRefPowerList { get; set; }
-        public object ModCarrierRbw { get; set; }
+        public double ModCarrierRbw { get; set; }
         public bool ModCarrierRbwAuto { get; set; }
-        public object ModCloseOffsetRbw { get; set; }
-        public object ModFar2OffsetRbw { get; set; }
-        public object ModFarOffsetRbw { get; set; }
-        public object ModOffsetRbwTarget { get; set; }
+        public double ModCloseOffsetRbw { get; set; }
+        public double ModFar2OffsetRbw { get; set; }
+        public double ModFarOffsetRbw { get; set; }
+        public BriroDor.MAC.Orfs.TargetOffset[] ModOffsetRbwTarget { get; set; }
         public double ModRefPower { get; set; }
         public bool ModRefPowerAuto { get; set; }
         public double[] ModUpperCarrRbw { get; set; }
-        public object ModulationAverageMethod { get; set; }
+        public BriroDor.MAC.Orfs.ModAverage ModulationAverageMethod { get; set; }
         public double[] ModulationOffsetFrequency { get; set; }
         public double[] ModulationOffsetRbw { get; set; }
         public object[] ModulationSection { get; set; }
-        public object MultiCarrierLimitException { get; set; }
+        public bool MultiCarrierLimitException { get; set; }
         public BriroDor.Types.MultiOffsetFreqencyList MultiOffsetFrequencyList { get; set; }
         public double[] MultiOffsetResults { get; set; }
-        public object NoiseCorrections { get; set; }
-        public object NonContiguousRegionSelection { get; set; }
+        public bool NoiseCorrections { get; set; }
+        public BriroDor.MAC.Orfs.NonContiguousRegion NonContiguousRegionSelection { get; set; }
         public int NsrPulseShapeFilter { get; set; }
-        public object NumModOffsets { get; set; }
-        public object NumOfCarriers { get; set; }
+        public int NumModOffsets { get; set; }
+        public int NumOfCarriers { get; set; }
         public int NumOfLowerExceptionPoints { get; set; }
         public int NumOfUpperExceptionPoints { get; set; }
-        public object NumTransOffsets { get; set; }
-        public object PhaseNoiseOpt { get; set; }
+        public int NumTransOffsets { get; set; }
+        public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PowerRefCarrierType { get; set; }
+        public BriroDor.MAC.Orfs.PowRefCarrierType PowerRefCarrierType { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object RadioDevice { get; set; }
+        public BriroDor.Types.RadioDevice RadioDevice { get; set; }
         public BriroDor.MAC.Sem.RefCarrier RefCarrier { get; set; }
-        public object ReferencePowerAverage { get; set; }
+        public int ReferencePowerAverage { get; set; }
         public bool ReferencePowerAverageState { get; set; }
         public double ResolutionBW { get; set; }
         public double RfSyncDelay { get; set; }
@@ -214,10 +214,10 @@ namespace BriroDor.MAC
         public double SampleRate { get; set; }
         public bool SelectiveSyncForTscSyncFlag { get; set; }
         public double SingleOffsetFrequency { get; set; }
-        public object SingleOffsetModulationTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SingleOffsetModulationTrace { get; set; }
         public double[] SingleOffsetResults { get; set; }
-        public object SingleOffsetSwitchingTrace { get; set; }
-        public object StatusBits { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SingleOffsetSwitchingTrace { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public double SweptSpan { get; set; }
         public object SweptSpectrumTrace { get; set; }
@@ -228,7 +228,7 @@ namespace BriroDor.MAC
         public bool SyncFailed { get; set; }
         public BriroDor.MAC.Orfs.TestLimitExceptionType TestLimitExceptionRuleType { get; set; }
         public object TimeCorrections { get; set; }
-        public object TimeSlot { get; set; }
+        public int TimeSlot { get; set; }
         public bool TimeSlotState { get; set; }
         public double TotalProgressCount { get; set; }
         public double TransCaptureTime { get; set; }
@@ -236,17 +236,17 @@ namespace BriroDor.MAC
         public double[] TransCarrRefPowerList { get; set; }
         public double TransRefPower { get; set; }
         public bool TransRefPowerAuto { get; set; }
-        public object TransRefPowerTypeSelection { get; set; }
+        public BriroDor.MAC.Orfs.TransRefPowerType TransRefPowerTypeSelection { get; set; }
         public double TriggerLevel { get; set; }
-        public object Tsc { get; set; }
-        public object TscStateAutoDet { get; set; }
+        public int Tsc { get; set; }
+        public bool TscStateAutoDet { get; set; }
         public int TscSyncMode { get; set; }
         public object UsePreSelector { get; set; }
         public float[] UserDefinedFilterCoefNsrV { get; set; }
-        public object VbwAvgType { get; set; }
+        public BriroDor.MAC.Orfs.ModAverage VbwAvgType { get; set; }
         public bool VbwAvgTypeAuto { get; set; }
         public double VideoBW { get; set; }
-        public object WidebandNoise { get; set; }
+        public bool WidebandNoise { get; set; }
         public double WidebandSweptStartFreq { get; set; }
     }
 }

@@ -10,8 +10,8 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }
@@ -23,20 +23,20 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public object IFType { get; set; }
         public bool IFTypeAuto { get; set; }
-        public object InitAmplitude { get; set; }
-        public object InitPhase { get; set; }
+        public double InitAmplitude { get; set; }
+        public double InitPhase { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
         public object PhaseArray { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
         public BriroDor.MAC.RFInputPowerRange RFInputPowerRange { get; set; }
         public double SampleTime { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int StepCount { get; set; }
         public object TimeArray { get; set; }
         public bool UsePreSelector { get; set; }

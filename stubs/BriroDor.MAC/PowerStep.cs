@@ -24,9 +24,9 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void PostCalcSlotPowerResult() { }
         public object ADCDither { get; set; }
-        public object AbsPhaseResults { get; set; }
+        public System.Array AbsPhaseResults { get; set; }
         public double AcquisitionTime { get; set; }
-        public object ActiveChannelListResults { get; set; }
+        public System.Array ActiveChannelListResults { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -36,7 +36,7 @@ namespace BriroDor.MAC
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public object DetectedPreambleSignature { get; set; }
+        public int DetectedPreambleSignature { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public int EvmLengthInChips { get; set; }
@@ -49,7 +49,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public bool IFTypeAuto { get; set; }
-        public object IqOffsetResults { get; set; }
+        public System.Array IqOffsetResults { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -63,44 +63,44 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public int MessageLength { get; set; }
         public int NumActiveChannels { get; set; }
-        public object NumOfActiveChannelsInEachSlot { get; set; }
+        public System.Array NumOfActiveChannelsInEachSlot { get; set; }
         public string NumOfPrachMessage { get; set; }
-        public object NumOfPrachPreamble { get; set; }
-        public object NumOfSlots { get; set; }
+        public int NumOfPrachPreamble { get; set; }
+        public int NumOfSlots { get; set; }
         public double OffPowerInterval { get; set; }
         public int PCGLength { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseBestFitTrace { get; set; }
-        public object PhaseDisconResults { get; set; }
+        public System.Array PhaseDisconResults { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseDisconTrace { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseTrace { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PrachNoiseFloor { get; set; }
-        public object PrachPowerResults { get; set; }
+        public double PrachNoiseFloor { get; set; }
+        public System.Array PrachPowerResults { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public object PreFilterEnable { get; set; }
         public int PreambleLength { get; set; }
         public int PreambleSignature { get; set; }
-        public object RRCFilterAlpha { get; set; }
+        public double RRCFilterAlpha { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RfEnvelopeTrace { get; set; }
-        public object RmsEvmResults { get; set; }
-        public object RmsFreqErrorResults { get; set; }
-        public object RmsMagErrorResults { get; set; }
-        public object RmsPhaseErrorResults { get; set; }
+        public System.Array RmsEvmResults { get; set; }
+        public System.Array RmsFreqErrorResults { get; set; }
+        public System.Array RmsMagErrorResults { get; set; }
+        public System.Array RmsPhaseErrorResults { get; set; }
         public float SignalChipRate { get; set; }
-        public object SkipRxFilter { get; set; }
-        public object SlotAbsResults { get; set; }
+        public bool SkipRxFilter { get; set; }
+        public System.Array SlotAbsResults { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SlotAverageTrace { get; set; }
-        public object SlotDeltaResults { get; set; }
+        public System.Array SlotDeltaResults { get; set; }
         public BriroDor.MAC.PowerStep.SlotFormatEnum SlotFormat { get; set; }
         public double SlotOffset { get; set; }
-        public object SlotRelResults { get; set; }
+        public System.Array SlotRelResults { get; set; }
         public System.Collections.Generic.Dictionary<BriroDor.Application.StatusBit, object> StatusBits { get; set; }
-        public object SyncSlotFormatUsed { get; set; }
-        public object SyncStartSlot { get; set; }
+        public int SyncSlotFormatUsed { get; set; }
+        public int SyncStartSlot { get; set; }
         public bool SyncStartSlotState { get; set; }
-        public object TimeCorrections { get; set; }
+        public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public int UplinkLongScramblingCodeNumber { get; set; }
         public bool UsePreSelector { get; set; }
     }

@@ -26,7 +26,7 @@ namespace BriroDor.MAC
         public double ArbitrarySampleRate { get; set; }
         public string BebopServer { get; set; }
         public object CorrelationReference { get; set; }
-        public object CurrentPosition { get; set; }
+        public double CurrentPosition { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }
-        public object FastCaptureDataFormat { get; set; }
+        public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
         public int FixedGateLength { get; set; }
         public Agilent.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup FrequencyMaskTriggerSetup { get; set; }
         public double GateEndTime { get; set; }
@@ -71,11 +71,11 @@ namespace BriroDor.MAC
         public double PdfXRange { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PlaybackStart { get; set; }
-        public object PlaybackStop { get; set; }
+        public double PlaybackStart { get; set; }
+        public double PlaybackStop { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object ProgressPercentage { get; set; }
+        public double ProgressPercentage { get; set; }
         public System.Collections.Generic.Dictionary<string, object> PulseTable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> RawTimeTrace { get; set; }
         public int RecordLength { get; set; }
@@ -86,12 +86,12 @@ namespace BriroDor.MAC
         public double SampleInterval { get; set; }
         public System.Collections.Generic.Dictionary<string, Agilent.Common.MemoryManager.ArraySegmentEx<float>> SpectrumOutputData { get; set; }
         public System.Collections.Generic.Dictionary<string, int> SpectrumParameterData { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int TrendBufferLength { get; set; }
         public double TriggerDelay { get; set; }
         public Agilent.Physics.TriggerTimeQualificationCriteria TriggerTimeQualificationCriterion { get; set; }
-        public object TriggerTimeQualifyDuration1 { get; set; }
-        public object TriggerTimeQualifyDuration2 { get; set; }
+        public double TriggerTimeQualifyDuration1 { get; set; }
+        public double TriggerTimeQualifyDuration2 { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }

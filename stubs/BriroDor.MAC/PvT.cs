@@ -31,7 +31,7 @@ namespace BriroDor.MAC
         public bool AverageModeRepeat { get; set; }
         public bool AverageState { get; set; }
         public bool BurstFound { get; set; }
-        public object BurstSlopeDetectPeriod { get; set; }
+        public double BurstSlopeDetectPeriod { get; set; }
         public double BurstSlopeThreshold { get; set; }
         public double[] BurstStartTime { get; set; }
         public BriroDor.MAC.PvT.BurstSyncType BurstSync { get; set; }
@@ -71,10 +71,10 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public double MinAllowedBurstWidthTime { get; set; }
         public bool MultiCarrierFilterState { get; set; }
-        public object NoiseFloor { get; set; }
+        public double NoiseFloor { get; set; }
         public int NumOfBurstsFound { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
@@ -88,13 +88,13 @@ namespace BriroDor.MAC
             FindAndAcquire,
         }
         public double ThresholdLevel { get; set; }
-        public object TimeCorrections { get; set; }
-        public object TimeRef { get; set; }
+        public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
+        public Keysight.SA.Data.TimeRefType TimeRef { get; set; }
         public double TimeRefOffset { get; set; }
         public double TriggerHoldoff { get; set; }
         public double TriggerInterpolatorTime { get; set; }
         public bool UsePreSelector { get; set; }
-        public object VideoDecimation { get; set; }
+        public int VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }
     }
 }

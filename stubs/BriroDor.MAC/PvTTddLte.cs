@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
-        public object ActualIFBw { get; set; }
+        public double ActualIFBw { get; set; }
         public double ActualSampleInterval { get; set; }
         public bool AllOffPowerState { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -33,11 +33,11 @@ namespace BriroDor.MAC
         public bool AverageState { get; set; }
         public double BTSOffPowerLimit { get; set; }
         public double CenterFrequency { get; set; }
-        public object ContinuousMode { get; set; }
+        public bool ContinuousMode { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
-        public object DebugDisableParallel { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
+        public bool DebugDisableParallel { get; set; }
         public int DecimatedAcquisitionPoints { get; set; }
         public double DecimatedAcquisitionTime { get; set; }
         public double DecimatedSampleInterval { get; set; }
@@ -73,12 +73,12 @@ namespace BriroDor.MAC
         public double LatestDisplayStartTime { get; set; }
         public object LinkType { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object MaxBTSTransientPeriod { get; set; }
+        public double MaxBTSTransientPeriod { get; set; }
         public double MaxPower { get; set; }
         public double MaxRampDownTime { get; set; }
         public double MaxRampUpTime { get; set; }
         public double MeanPower { get; set; }
-        public object MeanPowerSecond { get; set; }
+        public double MeanPowerSecond { get; set; }
         public double MechAttenuation { get; set; }
         public double MinOffPower { get; set; }
         public double MinPower { get; set; }
@@ -90,21 +90,21 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PvTTddLte.NbIotSubcarrSpacing NbIotSubcarrierSpacing { get; set; }
         public bool NfeState { get; set; }
         public bool NoiseCorrectionState { get; set; }
-        public object NoisePowAcqNeeded { get; set; }
+        public bool NoisePowAcqNeeded { get; set; }
         public int NumOfSlotsFound { get; set; }
         public double OffPower { get; set; }
-        public object OffPowerAfter { get; set; }
+        public double OffPowerAfter { get; set; }
         public double[] OffPowerLimitLine { get; set; }
         public double OffPowerMeasurementBW { get; set; }
         public double OffPowerTime { get; set; }
         public double OneSymbolWidth { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
         public BriroDor.MAC.PvTTddLte.PrachPreambleFormat PrachAndSrsSelection { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object PredictedDANLAcqNeeded { get; set; }
+        public bool PredictedDANLAcqNeeded { get; set; }
         public double RampDownStartTime { get; set; }
         public double RampDownStopTime { get; set; }
         public double RampDownTime { get; set; }
@@ -121,10 +121,10 @@ namespace BriroDor.MAC
         public double[] SlotStartTime { get; set; }
         public double[] SlotWidthTime { get; set; }
         public int StartSlot { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double[] SubframePower { get; set; }
         public double[] SubframeWidthTime { get; set; }
-        public object TimeCorrections { get; set; }
+        public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public int TracePointsToPickup { get; set; }
         public double TriggerDiffTime { get; set; }
         public double UEOffPowerLimit { get; set; }

@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public double MeanPower { get; set; }
         public double MechAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
@@ -52,17 +52,17 @@ namespace BriroDor.MAC
         public double RampDownStartLevel_dBm { get; set; }
         public double RampDownStartTime { get; set; }
         public double RampDownStopLevel_dBm { get; set; }
-        public object RampDownStopTime { get; set; }
+        public double RampDownStopTime { get; set; }
         public double RampDownTime { get; set; }
         public int RampTimeLength { get; set; }
         public double RampUpStartLevel_dBm { get; set; }
-        public object RampUpStartTime { get; set; }
+        public double RampUpStartTime { get; set; }
         public double RampUpStopLevel_dBm { get; set; }
         public double RampUpStopTime { get; set; }
         public double RampUpTime { get; set; }
         public double[] RawData { get; set; }
         public double RequestedCaptureTime { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double UpEndLevel { get; set; }
         public double UpStartLevel { get; set; }

@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public int CDMA1XEVDO_PreDefinedIntervalOffset_Length { get; set; }
-        public object CDMA1XEVDO_PreDefinedIntervalOffset_Start { get; set; }
+        public int CDMA1XEVDO_PreDefinedIntervalOffset_Start { get; set; }
         public int CodeWordLength { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CompensatedMeasured { get; set; }
         public string DataSourceLocation { get; set; }
@@ -51,8 +51,8 @@ namespace BriroDor.MAC
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double QPSKEvmResultIQOffset { get; set; }
-        public object RefFilterType { get; set; }
-        public object ResultLengthInSymbol { get; set; }
+        public string RefFilterType { get; set; }
+        public int ResultLengthInSymbol { get; set; }
         public double[] RmsEvm { get; set; }
         public double[] RmsFreqError { get; set; }
         public double[] RmsMagError { get; set; }
@@ -62,11 +62,11 @@ namespace BriroDor.MAC
         public int SamplesPerSymbol { get; set; }
         public BriroDor.MAC.QpskEvmEnum.SpectralInversionType SpectralInversionFlag { get; set; }
         public string StandardSetup { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmTrace { get; set; }
         public float SymbolRate { get; set; }
         public int SyncMode { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

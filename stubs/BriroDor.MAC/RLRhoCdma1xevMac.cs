@@ -20,7 +20,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingCodeDomainPowerVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolRateVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolWidthVr { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
@@ -75,7 +75,7 @@ namespace BriroDor.MAC
         public int SyncModeSelection { get; set; }
         public double TimeOffset { get; set; }
         public int TimingEstimationNumChipsScalingFactor { get; set; }
-        public object TotalNumSlots { get; set; }
+        public int TotalNumSlots { get; set; }
         public double TriggerInterpolatorTimeSr { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }

@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class RegistryLocation
     {
-        public static object MeasureLocal { get; set; }
+        public static Keysight.SA.Data.SaveRecallType MeasureLocal { get; set; }
     }
 }

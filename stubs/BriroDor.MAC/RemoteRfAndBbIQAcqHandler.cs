@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class RemoteRfAndBbIQAcqHandler
     {
-        public static object _doHWAbort { get; set; }
+        public static bool _doHWAbort { get; set; }
     }
 }

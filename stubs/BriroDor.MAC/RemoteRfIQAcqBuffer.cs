@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class RemoteRfIQAcqBuffer
     {
-        public static object _saveRemoteRawData { get; set; }
+        public static bool _saveRemoteRawData { get; set; }
     }
 }

@@ -6,8 +6,8 @@ namespace BriroDor.MAC
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
-        public object RfInputRanging { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public bool RfInputRanging { get; set; }
         public BriroDor.GpsaEngine.Trace Trace { get; set; }
         public object TracePeak { get; set; }
         public bool UsePowerMeter { get; set; }

@@ -213,7 +213,7 @@ namespace BriroDor.MAC
         public double PreambleGlobalRhoDenominatorSr { get; set; }
         public double PreambleGlobalRhoNumeratorSr { get; set; }
         public double PreambleGlobalRmsEvmSr { get; set; }
-        public object PreambleInclude { get; set; }
+        public bool PreambleInclude { get; set; }
         public int PreambleIndexSr { get; set; }
         public int PreambleLengthSr { get; set; }
         public double PreambleMaxChPhaseOffsetInRadSr { get; set; }
@@ -232,7 +232,7 @@ namespace BriroDor.MAC
         public int SampleTime { get; set; }
         public bool SlotActive { get; set; }
         public bool SlotMeasured { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
         public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }

@@ -26,12 +26,12 @@ namespace BriroDor.MAC
         public string BebopServer { get; set; }
         public object[] BebopTraces { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CaptureBufferOffset { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainPowerVr { get; set; }
         public int CodeLevelForPkCDE { get; set; }
-        public object CompensateIQImpairments { get; set; }
-        public object DataSource { get; set; }
+        public bool CompensateIQImpairments { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -95,7 +95,7 @@ namespace BriroDor.MAC
         public double PreambleSignatureSr { get; set; }
         public bool Preamp { get; set; }
         public string RadioLink { get; set; }
-        public object ReceiverMode { get; set; }
+        public bool ReceiverMode { get; set; }
         public bool RunSCHProjection { get; set; }
         public int SCCPCHCodeIndex { get; set; }
         public int SCCPCHCodeLevel { get; set; }

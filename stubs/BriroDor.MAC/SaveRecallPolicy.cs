@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class SaveRecallPolicy
     {
-        public static object SavedWithMeasurement { get; set; }
+        public static Keysight.SA.Data.SaveRecallType SavedWithMeasurement { get; set; }
     }
 }

@@ -34,28 +34,28 @@ namespace BriroDor.MAC
         public bool IFTypeAuto { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
         public object LOMode { get; set; }
-        public object LimitALower { get; set; }
-        public object LimitAUpper { get; set; }
-        public object LimitBLower { get; set; }
-        public object LimitBUpper { get; set; }
+        public double LimitALower { get; set; }
+        public double LimitAUpper { get; set; }
+        public double LimitBLower { get; set; }
+        public double LimitBUpper { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MCSIndex { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MaxDeltaToUpperInSegA { get; set; }
-        public object MaxDeltaToUpperInSegB { get; set; }
+        public double MaxDeltaToUpperInSegA { get; set; }
+        public double MaxDeltaToUpperInSegB { get; set; }
         public double MaxValueInSegA { get; set; }
         public double MaxValueInSegB { get; set; }
-        public object MaxValueIndexSegA { get; set; }
-        public object MaxValueIndexSegB { get; set; }
+        public int MaxValueIndexSegA { get; set; }
+        public int MaxValueIndexSegB { get; set; }
         public static int[] Max_Subcarr { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
-        public object MinDeltaToLowerInSegA { get; set; }
-        public object MinDeltaToLowerInSegB { get; set; }
+        public double MinDeltaToLowerInSegA { get; set; }
+        public double MinDeltaToLowerInSegB { get; set; }
         public double MinValueInSegA { get; set; }
         public double MinValueInSegB { get; set; }
-        public object MinValueIndexInSegA { get; set; }
-        public object MinValueIndexInSegB { get; set; }
+        public int MinValueIndexInSegA { get; set; }
+        public int MinValueIndexInSegB { get; set; }
         public double OFDM11AXDataSubcarrierSpacing { get; set; }
         public int OFDM11AXHELtfMode { get; set; }
         public int OFDM11AXHELtfModeSel { get; set; }
@@ -63,13 +63,13 @@ namespace BriroDor.MAC
         public double OFDMGuardIntervalLength { get; set; }
         public int OFDMGuardIntervalSel { get; set; }
         public bool OFDMMirrorFreq { get; set; }
-        public object OFDMStdOut { get; set; }
+        public int OFDMStdOut { get; set; }
         public double OFDMSubcarrierSpacing { get; set; }
         public double OFDMSymTimeAdj { get; set; }
         public int OFDMSyncType { get; set; }
-        public object PassFail { get; set; }
+        public bool PassFail { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
@@ -97,7 +97,7 @@ namespace BriroDor.MAC
         public static object[] Segment1_subCarr { get; set; }
         public static object[] Segment2_subCarr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

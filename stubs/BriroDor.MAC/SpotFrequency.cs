@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public bool AutoTune { get; set; }
         public bool CarrierFound { get; set; }
         public double CarrierPower { get; set; }
-        public object CarrierTracking { get; set; }
+        public bool CarrierTracking { get; set; }
         public double CenterFrequency { get; set; }
         public double DeltaFrequency { get; set; }
         public double ElecAtten { get; set; }
@@ -43,9 +43,9 @@ namespace BriroDor.MAC
         public double SearchSpan { get; set; }
         public double SecondInputAtten { get; set; }
         public double SpotOffset { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public bool UsePreSelector { get; set; }
-        public object Vbw { get; set; }
+        public double Vbw { get; set; }
     }
 }

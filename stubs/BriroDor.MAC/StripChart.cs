@@ -25,7 +25,7 @@ namespace BriroDor.MAC
         public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
         public int NumberOfValidBuckets { get; set; }
-        public object PhaseNoiseOpt { get; set; }
+        public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public object SAInputOutputs { get; set; }
-        public object SetupOnly { get; set; }
+        public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
         public double VideoBW { get; set; }
-        public object VideoBW2 { get; set; }
-        public object VideoBW3 { get; set; }
+        public double VideoBW2 { get; set; }
+        public double VideoBW3 { get; set; }
     }
 }

@@ -8,8 +8,8 @@ namespace BriroDor.MAC
         public void ReprocessResults() { }
         public double ActualAcqTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
-        public object ActualIFBw { get; set; }
-        public object AnalysisSubFrame { get; set; }
+        public double ActualIFBw { get; set; }
+        public int AnalysisSubFrame { get; set; }
         public string BebopServer { get; set; }
         public bool[] CalculatedActiveCdFlag { get; set; }
         public int[] CalculatedActiveSlotFlagV { get; set; }
@@ -33,18 +33,18 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedIQDataMagSqrLogV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedITrace { get; set; }
         public double[] CalculatedLHDatPwrV { get; set; }
-        public object CalculatedLevelOfPeakActiveCDE { get; set; }
-        public object CalculatedLevelOfPeakCDE { get; set; }
+        public int CalculatedLevelOfPeakActiveCDE { get; set; }
+        public int CalculatedLevelOfPeakCDE { get; set; }
         public double[] CalculatedMidPwrV { get; set; }
         public double[] CalculatedMidambleShift { get; set; }
-        public object CalculatedNoOfPeakActiveCDE { get; set; }
-        public object CalculatedNoOfPeakCDE { get; set; }
+        public int CalculatedNoOfPeakActiveCDE { get; set; }
+        public int CalculatedNoOfPeakCDE { get; set; }
         public double[] CalculatedNormalizeCDE { get; set; }
         public double[] CalculatedNormalizeCDP { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedNormalizedITraceV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedNormalizedQTraceV { get; set; }
-        public object CalculatedNumOfActiveChannel { get; set; }
-        public object CalculatedNumUser { get; set; }
+        public int CalculatedNumOfActiveChannel { get; set; }
+        public int CalculatedNumUser { get; set; }
         public int CalculatedPeakActiveCdeCodeIndex { get; set; }
         public int CalculatedPeakActiveCdeCodeLevel { get; set; }
         public double CalculatedPeakActiveCdeValue { get; set; }
@@ -62,12 +62,12 @@ namespace BriroDor.MAC
         public double[] CalculatedUnnormalizeCDP { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedUnnormalizedITraceV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CalculatedUnnormalizedQTraceV { get; set; }
-        public object CalculatedValueOfPeakActiveCDE { get; set; }
-        public object CalculatedValueOfPeakCDE { get; set; }
-        public object CodeChannel { get; set; }
+        public double CalculatedValueOfPeakActiveCDE { get; set; }
+        public double CalculatedValueOfPeakCDE { get; set; }
+        public int CodeChannel { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalEVMV { get; set; }
         public double GlobalIqQuadratureSkewInDegs { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalMagnitudeErrorV { get; set; }
@@ -84,16 +84,16 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IQBackTrace { get; set; }
         public int IQPoints { get; set; }
         public double IQPointsOffset { get; set; }
-        public object IQRotation { get; set; }
-        public object Interpolation { get; set; }
+        public bool IQRotation { get; set; }
+        public bool Interpolation { get; set; }
         public double IqRawData { get; set; }
-        public object Normalize { get; set; }
+        public bool Normalize { get; set; }
         public bool PassFail { get; set; }
         public float[] PhaseShiftV { get; set; }
         public string PhysicsServerLocation { get; set; }
         public double SampleInterval { get; set; }
         public double SampleRate { get; set; }
-        public object SpreadCodeLen { get; set; }
+        public int SpreadCodeLen { get; set; }
         public System.Collections.Generic.List<object> StatusBits { get; set; }
         public int TdTimeSlot { get; set; }
     }

@@ -20,12 +20,12 @@ namespace BriroDor.MAC
         public double[] MainTrace { get; set; }
         public int MainTraceValid { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double ResolutionBW { get; set; }
         public bool SignalIdActive { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public object SupportSteppedBucket { get; set; }
+        public bool SupportSteppedBucket { get; set; }
         public double SweepTime { get; set; }
         public double TOI { get; set; }
         public double TOILower { get; set; }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
-        public object ADCDither { get; set; }
+        public bool ADCDither { get; set; }
         public object AcqData { get; set; }
         public double AcquisitionTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
@@ -25,9 +25,9 @@ namespace BriroDor.MAC
         public double BluetoothResult_DEVM99PassPercent { get; set; }
         public double BluetoothResult_DPSKAvgPower { get; set; }
         public double BluetoothResult_DeltaF1Avg { get; set; }
-        public object BluetoothResult_DeltaF1Groups { get; set; }
+        public int BluetoothResult_DeltaF1Groups { get; set; }
         public double BluetoothResult_DeltaF2Avg { get; set; }
-        public object BluetoothResult_DeltaF2Groups { get; set; }
+        public int BluetoothResult_DeltaF2Groups { get; set; }
         public double BluetoothResult_DeltaF2Passes { get; set; }
         public object BluetoothResult_DemodBitsV { get; set; }
         public double BluetoothResult_ErrorBits { get; set; }
@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public double BluetoothResult_GFSKAvgPower { get; set; }
         public double BluetoothResult_GuardInterval { get; set; }
         public double BluetoothResult_HeaderFreqOffset { get; set; }
-        public object BluetoothResult_LEAdvAV { get; set; }
+        public float[] BluetoothResult_LEAdvAV { get; set; }
         public double BluetoothResult_MaxDeltaF1Max { get; set; }
         public double BluetoothResult_MaxDeltaF2Max { get; set; }
         public double BluetoothResult_MaxDrift { get; set; }
@@ -45,25 +45,25 @@ namespace BriroDor.MAC
         public double BluetoothResult_MaxPeakDEVM { get; set; }
         public double BluetoothResult_MaxPosBlockFreqError { get; set; }
         public double BluetoothResult_MaxRmsDEVM { get; set; }
-        public object BluetoothResult_MeasuredBits { get; set; }
+        public int BluetoothResult_MeasuredBits { get; set; }
         public double BluetoothResult_MinDeltaF1Max { get; set; }
         public double BluetoothResult_MinDeltaF2Max { get; set; }
-        public object BluetoothResult_NinetyNinthPercentileDEVM { get; set; }
+        public double BluetoothResult_NinetyNinthPercentileDEVM { get; set; }
         public object BluetoothResult_PacketType { get; set; }
-        public object BluetoothResult_Payload { get; set; }
+        public int BluetoothResult_Payload { get; set; }
         public int BluetoothResult_PayloadLength { get; set; }
         public object BluetoothResult_PeakDEVMV { get; set; }
         public double BluetoothResult_PeakPower { get; set; }
         public object BluetoothResult_RmsDEVMV { get; set; }
         public object BluetoothResult_TraceHz { get; set; }
-        public object BurstSyncType { get; set; }
-        public object CaptureBuffer { get; set; }
-        public object DPSKStartMarker { get; set; }
-        public object DPSKStopMarker { get; set; }
-        public object DataSource { get; set; }
+        public BriroDor.MAC.PvT.BurstSyncType BurstSyncType { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
+        public double DPSKStartMarker { get; set; }
+        public double DPSKStopMarker { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }
@@ -71,16 +71,16 @@ namespace BriroDor.MAC
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FftDataUsed { get; set; }
         public object FftData_MagSqrLog { get; set; }
-        public object FilterShape { get; set; }
-        public object GFSKStartMarker { get; set; }
-        public object GFSKStopMarker { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
+        public double GFSKStartMarker { get; set; }
+        public double GFSKStopMarker { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public bool IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
-        public object IQCompensation { get; set; }
+        public bool IQCompensation { get; set; }
         public object IQ_Data_MagSqrLog { get; set; }
-        public object Impedance { get; set; }
+        public double Impedance { get; set; }
         public bool Init99DEVM { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LicensedBluetooth3FP { get; set; }
@@ -92,16 +92,16 @@ namespace BriroDor.MAC
         public static int MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }
         public double MechAttenuation { get; set; }
-        public object OutputPowerStartMarker { get; set; }
-        public object OutputPowerStopMarker { get; set; }
-        public object PacketTypeInput { get; set; }
+        public double OutputPowerStartMarker { get; set; }
+        public double OutputPowerStopMarker { get; set; }
+        public BriroDor.MAC.BTEnums.PacketTypeEnum PacketTypeInput { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double SampleInterval { get; set; }
         public double Span { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
         public object VideoDecimationMode { get; set; }

@@ -23,10 +23,10 @@ namespace BriroDor.MAC
         public BriroDor.MAC.Sequencer.SequenceDescriptor Sequence { get; set; }
         public bool SetupAllParameters { get; set; }
         public int SlowIQAcqNumber { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public Keysight.Instrument.WLAN11AC20MInterface WLAN11AC20M { get; set; }
-        public object WLAN11AC40M { get; set; }
+        public BriroDor.MAC.ListSequencerMac.WLAN11AC40MInterface WLAN11AC40M { get; set; }
         public BriroDor.Types.WLAN11AGInterface WLAN11AG { get; set; }
         public BriroDor.Data.WLAN11BGInterface WLAN11BG { get; set; }
         public Keysight.Ccl.Api.UI.Scpi.WWCellAnalysis.WLAN11N20MInterface WLAN11N20M { get; set; }

@@ -19,7 +19,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public double CenterFrequency { get; set; }
-        public object ChannelFilterAlpha { get; set; }
+        public double ChannelFilterAlpha { get; set; }
         public double ChannelFilterBandwidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public double ClippingLevel { get; set; }
@@ -30,15 +30,15 @@ namespace BriroDor.MAC
         public bool DpdEnable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DpdLutAmAmV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DpdLutAmPmV { get; set; }
-        public object DpdLutPolynomialOrderAmAm { get; set; }
-        public object DpdLutPolynomialOrderAmPm { get; set; }
+        public int DpdLutPolynomialOrderAmAm { get; set; }
+        public int DpdLutPolynomialOrderAmPm { get; set; }
         public int DpdLutSize { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DpdLutXV { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public object ExtendIfFlatness { get; set; }
+        public bool ExtendIfFlatness { get; set; }
         public double ExternalAtten { get; set; }
-        public object FastCaptureActivated { get; set; }
+        public bool FastCaptureActivated { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
         public int FastCaptureLength { get; set; }
         public double FeGain { get; set; }
@@ -53,8 +53,8 @@ namespace BriroDor.MAC
         public double[] IQ_dBm_Avg { get; set; }
         public double[] I_Volts { get; set; }
         public object LOMode { get; set; }
-        public object LoDither { get; set; }
-        public object LoMixingMode { get; set; }
+        public bool LoDither { get; set; }
+        public BriroDor.Types.ImageShiftMixingLockEnum LoMixingMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MaxCurIQPwr { get; set; }
@@ -70,12 +70,12 @@ namespace BriroDor.MAC
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
         public double[] Q_Volts { get; set; }
-        public object RFInputImpedance { get; set; }
+        public double RFInputImpedance { get; set; }
         public double SampleInterval { get; set; }
         public double SampleTime { get; set; }
         public double SecondInputAttenuation { get; set; }
         public double TriggerInterpolatorTime { get; set; }
         public bool UsePreSelector { get; set; }
-        public object VideoDecimation { get; set; }
+        public int VideoDecimation { get; set; }
     }
 }

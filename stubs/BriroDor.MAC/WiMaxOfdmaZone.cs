@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class WiMaxOfdmaZone
     {
-        public object GetMaxNumSubch() { return default; }
+        public int GetMaxNumSubch() { return default; }
         public BriroDor.MAC.WiMaxVsaOFDMAAmcType AmcType { get; set; }
         public int Count { get; set; }
         public int LastSymInFrame { get; set; }

@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public int BurstNumberInOnAcqSegm2 { get; set; }
         public int BurstNumberInOneAcq { get; set; }
         public bool BurstSearchOnOff { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public bool CaptureSuccess { get; set; }
         public static object CarrierSuppression { get; set; }
         public double CenterFrequency { get; set; }
@@ -51,7 +51,7 @@ namespace BriroDor.MAC
         public int DSSSResLenMax { get; set; }
         public bool DSSSResultLengthAuto { get; set; }
         public bool DSSSTrkPhase { get; set; }
-        public object DataSource { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -91,8 +91,8 @@ namespace BriroDor.MAC
         public object IqRawDataVrSeg2 { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object LowerLimitSegmentA { get; set; }
-        public object LowerLimitSegmentB { get; set; }
+        public double LowerLimitSegmentA { get; set; }
+        public double LowerLimitSegmentB { get; set; }
         public object MACHEADERVector { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double McFilterPassBW { get; set; }
@@ -185,14 +185,14 @@ namespace BriroDor.MAC
         public object Ofdm11acTXBFCalMagV { get; set; }
         public double Ofdm11acTXBFGain { get; set; }
         public object Ofdm11acUserInfoV { get; set; }
-        public object Ofdm11acVhtSigABitV { get; set; }
-        public object Ofdm11acVhtSigBBitV { get; set; }
-        public object Ofdm11ahSigABitV { get; set; }
-        public object Ofdm11ahSigBBitV { get; set; }
+        public float[] Ofdm11acVhtSigABitV { get; set; }
+        public float[] Ofdm11acVhtSigBBitV { get; set; }
+        public float[] Ofdm11ahSigABitV { get; set; }
+        public float[] Ofdm11ahSigBBitV { get; set; }
         public object Ofdm11ahSigBitV { get; set; }
         public object Ofdm11axHESigABitV { get; set; }
-        public object Ofdm11axHESigBBitV1 { get; set; }
-        public object Ofdm11axHESigBBitV2 { get; set; }
+        public float[] Ofdm11axHESigBBitV1 { get; set; }
+        public float[] Ofdm11axHESigBBitV2 { get; set; }
         public object Ofdm11axInbandEmissionV { get; set; }
         public object Ofdm11axUnusedToneErrorV { get; set; }
         public object Ofdm11nHtSigBitV { get; set; }
@@ -222,8 +222,8 @@ namespace BriroDor.MAC
         public object StatusBits { get; set; }
         public int SumBurstNumber { get; set; }
         public bool SymClkErrComp { get; set; }
-        public object UpperLimitSegmentA { get; set; }
-        public object UpperLimitSegmentB { get; set; }
+        public double UpperLimitSegmentA { get; set; }
+        public double UpperLimitSegmentB { get; set; }
         public bool UseMcFilter { get; set; }
         public bool UsePreSelector { get; set; }
         public bool fofdmEqUseLLtf { get; set; }

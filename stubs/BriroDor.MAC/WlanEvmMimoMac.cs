@@ -6,10 +6,10 @@ namespace BriroDor.MAC
         public void AttachRemoteTimeoutEventHandler(object p0, bool p1) { }
         public void ConfigRemoteRfAndBbIQAcqHandlers(object p0) { }
         public int AccumulationCount { get; set; }
-        public object ActAntThreshHold { get; set; }
+        public double ActAntThreshHold { get; set; }
         public object Actual_SampleInterval { get; set; }
-        public object ChanMatrixList { get; set; }
-        public object ChanMatrixSeg2List { get; set; }
+        public float[] ChanMatrixList { get; set; }
+        public float[] ChanMatrixSeg2List { get; set; }
         public int ChannelNumber { get; set; }
         public float[] ChannelResultList { get; set; }
         public float[] ChannelResultSeg2List { get; set; }
@@ -28,8 +28,8 @@ namespace BriroDor.MAC
         public object[] FlatnessWorstMarginStrmSeg2 { get; set; }
         public object[] FreqRespListArray { get; set; }
         public object[] FreqRespSeg2ListArray { get; set; }
-        public object MimoEvmMultiBurstDetect { get; set; }
-        public object MimoEvmMultiBurstFilterShort { get; set; }
+        public bool MimoEvmMultiBurstDetect { get; set; }
+        public bool MimoEvmMultiBurstFilterShort { get; set; }
         public BriroDor.Types.WlanMimoType MimoType { get; set; }
         public int Ofdm11AcMatrixType { get; set; }
         public object[] OfdmEvmErrorVsCarrierVStrm { get; set; }
@@ -46,8 +46,8 @@ namespace BriroDor.MAC
         public int StreamNumber { get; set; }
         public float[] StreamResultList { get; set; }
         public float[] StreamResultSeg2List { get; set; }
-        public static object _saveRawData { get; set; }
-        public static object _saveVsaData { get; set; }
+        public static bool _saveRawData { get; set; }
+        public static bool _saveVsaData { get; set; }
         public static int _saveVsaDataType { get; set; }
     }
 }

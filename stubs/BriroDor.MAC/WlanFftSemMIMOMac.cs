@@ -5,7 +5,7 @@ namespace BriroDor.MAC
     {
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
-        public object FFTSemMBurstDetect { get; set; }
+        public bool FFTSemMBurstDetect { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.Types.WlanMimoType SemMIMOType { get; set; }

@@ -21,16 +21,16 @@ namespace BriroDor.MAC
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FrameTrigOffsetOnce { get; set; }
-        public object FrameTrigPeriod { get; set; }
-        public object FrameTrigSync { get; set; }
+        public double FrameTrigPeriod { get; set; }
+        public BriroDor.Types.PeriodTrigSyncSource FrameTrigSync { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public double PeakPower { get; set; }
-        public object PhaseNoiseOption { get; set; }
-        public object PhysicsLocationType { get; set; }
+        public int PhaseNoiseOption { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PhysicsSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double Power { get; set; }
@@ -38,19 +38,19 @@ namespace BriroDor.MAC
         public double PowerCalcThresh { get; set; }
         public double ResolutionBandwidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBandwidthType { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool SweepAllowFft { get; set; }
         public double SweepTime { get; set; }
         public double[] TraceData { get; set; }
         public bool TrigGlitchMaskToFrameTrigSyncGlitchMask { get; set; }
         public double TriggerDelay { get; set; }
         public bool TriggerDelayState { get; set; }
-        public object TriggerHoldoff { get; set; }
+        public double TriggerHoldoff { get; set; }
         public bool TriggerHoldoffMode { get; set; }
         public BriroDor.Types.TriggerHoldoffType TriggerHoldoffType { get; set; }
         public double TriggerLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.TriggerSlope TriggerSlope { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
         public double VideoBandwidth { get; set; }
     }

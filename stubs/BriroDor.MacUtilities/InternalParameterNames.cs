@@ -3,9 +3,9 @@ namespace BriroDor.MacUtilities
 {
     public class InternalParameterNames
     {
-        public static object PulseTableResultArray { get; set; }
-        public static object ScoringReferencePdwRecalled { get; set; }
-        public static object ScoringReferenceTableArray { get; set; }
-        public static object SpectrumDetectorType { get; set; }
+        public static string PulseTableResultArray { get; set; }
+        public static string ScoringReferencePdwRecalled { get; set; }
+        public static string ScoringReferenceTableArray { get; set; }
+        public static string SpectrumDetectorType { get; set; }
     }
 }

@@ -55,13 +55,13 @@ namespace BriroDor.Physics
         public static string INPUT_PORT { get; set; }
         public static string INTERNAL_PREAMP_BAND { get; set; }
         public static string INTERNAL_PREAMP_STATE { get; set; }
-        public static object ImageProtection { get; set; }
+        public static string ImageProtection { get; set; }
         public static bool ImageProtectionEnableState { get; set; }
         public static string LINE_TRIGGER_DELAY { get; set; }
         public static string LINE_TRIGGER_DELAY_STATE { get; set; }
         public static string LINE_TRIGGER_SLOPE { get; set; }
         public static string MECHANICAL_ATTEN_AUTO { get; set; }
-        public static object MICROWAVE_PATH_IMPLEMENTED { get; set; }
+        public static string MICROWAVE_PATH_IMPLEMENTED { get; set; }
         public static string PERIODIC_TIMER_OFFSET { get; set; }
         public static string PERIODIC_TIMER_PERIOD { get; set; }
         public static string PERIODIC_TIMER_RESET_OFFSET_DISPLAY { get; set; }
