@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the Aclr engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class Aclr : BriroDor.MAC.MacEngineBase
+    public partial class Aclr : BriroDor.MAC.MacEngineBase
     {
         public enum InvalidValueType
         {
@@ -22,8 +22,8 @@ namespace BriroDor.MAC
         public BriroDor.MAC.AverageTypeSelection[] AverageType { get; set; }
         public double[] BoundaryFrequencyArray { get; set; }
         public double CenterFrequency { get; set; }
-        public System.Collections.Generic.IEnumerable<BriroDor.MAC.AcpChannelParameters> ChannelParametersTable { get; set; }
-        public System.Collections.Generic.IEnumerable<BriroDor.MAC.AcpChannelResults> ChannelResultsTable { get; set; }
+        public System.Collections.ArrayList ChannelParametersTable { get; set; } = new System.Collections.ArrayList();
+        public System.Collections.ArrayList ChannelResultsTable { get; set; } = new System.Collections.ArrayList();
         public int DataAmount { get; set; }
         public BriroDor.MAC.BTAcpEnums.ErrorStatus ErrorStatus { get; set; }
         public double ExternalAtten { get; set; }
@@ -54,7 +54,7 @@ namespace BriroDor.MAC
         public double ReferenceCarrierPower { get; set; }
         public System.Collections.Generic.IDictionary<object, Keysight.SA.Data.IReferenceCollector> ReferenceCollectors { get; set; }
         public bool SignalIdActive { get; set; }
-        public System.Collections.Generic.IEnumerable<float> SpectrumTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public System.Collections.Generic.IEnumerable<float> SpectrumTrace2 { get; set; }
         public System.Collections.Generic.IEnumerable<float> SpectrumTrace3 { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }

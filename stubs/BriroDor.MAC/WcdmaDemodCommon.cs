@@ -13,10 +13,10 @@ namespace BriroDor.MAC
         public const int ScalarResultNPeakCde = 4;
         public const int CPICH_SF = 256;
         public const double DEFAULT_SAMPLING_RATE = SRATE * (double)ChipOverSampling;
-        public static int GetCodeLevel(int symbolRate)
+        public static int GetCodeLevel(double symbolRate)
         {
             int level = 0;
-            for (int sf = SRATE / System.Math.Max(symbolRate, 1); sf > 1; sf >>= 1) level++;
+            for (int sf = (int)(SRATE / System.Math.Max(symbolRate, 1)); sf > 1; sf >>= 1) level++;
             return level;
         }
         public static double GetSymbolRate(int codeLevel) { return SRATE / System.Math.Pow(2, codeLevel); }
