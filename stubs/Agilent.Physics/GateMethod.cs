@@ -25,5 +25,11 @@ namespace Agilent.Physics
         Gated,
         Discard,
         kGateMethodLO,
+        Span,
+        Analog,
+        DigitalNormal,
+        DigitalHighSpeed,
+        LODS,
+        LTE,
     }
 }

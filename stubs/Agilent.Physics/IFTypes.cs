@@ -17,5 +17,16 @@ namespace Agilent.Physics
         DIFB40M,
         Direct,
         FourResolution,
+        WIDEBAND_UNFILTERED,
+        FIFTY_MHZ,
+        EMXx10,
+        EMXx25,
+        Wide,
+        Wide_50kHz,
+        Path40,
+        FastWideBand10MHz,
+        Wide50M,
+        DifB40M,
+        IFPathWide,
     }
 }

@@ -23,5 +23,18 @@ namespace Agilent.SAPhysics.SweptBuckets
         public double SampleInterval { get; set; }
         public bool[] Success { get; set; }
         public CompleteEventArgs() { }
+        public double AmplitudeMaximum { get; set; }
+        public double AmplitudeMinimum { get; set; }
+        public double AmplitudeResolution { get; set; }
+        public bool BusTriggerCapable { get; set; }
+        public Agilent.SAPhysics.CompatibleSource[] CompatibleSources { get; set; }
+        public bool ExtTriggerCapable { get; set; }
+        public double FrequencyMaximum { get; set; }
+        public double FrequencyMinimum { get; set; }
+        public double FrequencyResolution { get; set; }
+        public bool StepSweepCapable { get; set; }
+        public int StepSweepPointsMaximum { get; set; }
+        public bool SweepReverseCapable { get; set; }
+        public double Temperature { get; set; }
     }
 }

@@ -4,5 +4,10 @@ namespace Agilent.SAPhysics.SweptBuckets
     public enum DataFormat
     {
         FloatData,
+        DataFloat,
+        TimeData,
+        UnpackedRealImaginary,
+        modes_gtof_Float_2xNDataFormatInPhase,
+        LogPower,
     }
 }

@@ -5,5 +5,6 @@ namespace Agilent.SAPhysics
     {
         public DigitalBusMark1StateDepInfo(object p0) { }
         public DigitalBusMark1StateDepInfo() { }
+        public DigitalBusMark1StateDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

@@ -5,5 +5,6 @@ namespace Agilent.SAPhysics
     {
         public FinalPhaseL2DepInfo(Keysight.SA.Data.DataDictionary p0) { }
         public FinalPhaseL2DepInfo() { }
+        public FinalPhaseL2DepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

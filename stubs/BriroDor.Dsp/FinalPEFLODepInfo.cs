@@ -5,5 +5,6 @@ namespace BriroDor.Dsp
     {
         public FinalPEFLODepInfo(Keysight.SA.Data.DataDictionary p0) { }
         public FinalPEFLODepInfo() { }
+        public FinalPEFLODepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.Dsp
 {
     public interface IEqualizerResponseContainer
     {
+        void CopyFrom(double[] p0);
+        BriroDor.GpsaTypes.EqualizerResponseLinkType Link { get; set; }
+        int NumberOfPoints { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace BriroDor.Dsp
     {
         public OrfsMeasSetupParamStateFactory(object p0, string p1, Keysight.SA.Data.DataDictionary p2) { }
         public OrfsMeasSetupParamStateFactory() { }
+        public OrfsMeasSetupParamStateFactory(string p0, string p1, BriroDor.InstInterfaces.IDataDictionary p2) { }
     }
 }

@@ -5,5 +5,6 @@ namespace BriroDor.GpsaEngine
     {
         public FinalHighPassFilterModeDepInfo(Keysight.SA.Data.DataDictionary p0) { }
         public FinalHighPassFilterModeDepInfo() { }
+        public FinalHighPassFilterModeDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

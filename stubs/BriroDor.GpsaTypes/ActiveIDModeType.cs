@@ -5,5 +5,8 @@ namespace BriroDor.GpsaTypes
     {
         WRT_MAX_INACTIVE_POWER,
         ABSOLUTE,
+        AUTO,
+        MANUAL,
+        USER_ENTRY,
     }
 }

@@ -6,5 +6,6 @@ namespace BriroDor.GpsaTypes
         public void SetupBebopParams() { }
         public LteCevmBebopSetupHelper(object p0, BriroDor.MAC.LteCevmMac p1) { }
         public LteCevmBebopSetupHelper() { }
+        public LteCevmBebopSetupHelper(Keysight.SA.Data.DataDictionary p0, BriroDor.MAC.LteCevmMac p1) { }
     }
 }

@@ -5,5 +5,6 @@ namespace BriroDor.InternalSource
     {
         public DigitalBusMark1DepInfo(object p0) { }
         public DigitalBusMark1DepInfo() { }
+        public DigitalBusMark1DepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

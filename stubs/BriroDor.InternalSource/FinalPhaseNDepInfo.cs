@@ -5,5 +5,6 @@ namespace BriroDor.InternalSource
     {
         public FinalPhaseNDepInfo(Keysight.SA.Data.DataDictionary p0) { }
         public FinalPhaseNDepInfo() { }
+        public FinalPhaseNDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

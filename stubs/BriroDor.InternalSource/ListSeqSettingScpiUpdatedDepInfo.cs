@@ -5,5 +5,6 @@ namespace BriroDor.InternalSource
     {
         public ListSeqSettingScpiUpdatedDepInfo(object p0) { }
         public ListSeqSettingScpiUpdatedDepInfo() { }
+        public ListSeqSettingScpiUpdatedDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

@@ -5,5 +5,6 @@ namespace BriroDor.InternalSource
     {
         public SourceListSeqStateDepInfo(object p0) { }
         public SourceListSeqStateDepInfo() { }
+        public SourceListSeqStateDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

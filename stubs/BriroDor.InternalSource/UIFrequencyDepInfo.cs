@@ -5,5 +5,6 @@ namespace BriroDor.InternalSource
     {
         public UIFrequencyDepInfo(object p0, object p1) { }
         public UIFrequencyDepInfo() { }
+        public UIFrequencyDepInfo(BriroDor.InstInterfaces.IDataDictionary p0, Keysight.SA.Data.IInternalSourceCtrl p1) { }
     }
 }

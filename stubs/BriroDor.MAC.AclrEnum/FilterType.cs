@@ -3,5 +3,11 @@ namespace BriroDor.MAC.AclrEnum
 {
     public enum FilterType
     {
+        FLATTOP,
+        GAUSSIAN,
+        FlatTop,
+        RootRaisedCosine,
+        Gaussian,
+        Flattop,
     }
 }

@@ -4,5 +4,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
     public enum ModFormatIDModeType
     {
         INACTIVE,
+        AUTO,
+        USER_ENTRY,
     }
 }

@@ -18,5 +18,9 @@ namespace BriroDor.MAC.MiscEnums
         MIN_NOISE,
         IFTypeAutoOff,
         Arbitrary_Filter,
+        FlatTopType,
+        FlatResponseType,
+        NoFilterControled,
+        None,
     }
 }

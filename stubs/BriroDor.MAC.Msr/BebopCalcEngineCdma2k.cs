@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Msr
 {
     public class BebopCalcEngineCdma2k : BriroDor.MAC.Msr.CalcEngineBase
     {
+        public BebopCalcEngineCdma2k() { }
     }
 }

@@ -3,5 +3,6 @@ namespace BriroDor.MAC.Msr
 {
     public class BebopCalcEngineCdma2kUplinkIS95 : BriroDor.MAC.Msr.CalcEngineBase
     {
+        public BebopCalcEngineCdma2kUplinkIS95() { }
     }
 }

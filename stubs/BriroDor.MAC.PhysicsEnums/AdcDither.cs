@@ -21,5 +21,6 @@ namespace BriroDor.MAC.PhysicsEnums
         public static object ditherOn { get; set; }
         public static object off { get; set; }
         public static object on { get; set; }
+        public static object SET { get; set; }
     }
 }

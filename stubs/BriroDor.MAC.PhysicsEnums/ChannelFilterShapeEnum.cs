@@ -14,5 +14,6 @@ namespace BriroDor.MAC.PhysicsEnums
         SquareRrc,
         Gauss,
         Flat,
+        Rectangular,
     }
 }

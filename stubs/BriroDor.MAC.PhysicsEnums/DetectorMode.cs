@@ -68,5 +68,16 @@ namespace BriroDor.MAC.PhysicsEnums
         kSample,
         kNegPeak,
         NormMin,
+        VpkMinHold,
+        VpkMaxHold,
+        MinimumPeak,
+        Pos2Peak,
+        Neg2Peak,
+        PeakDetector,
+        max,
+        min,
+        sample,
+        average,
+        modes_gtod_Average,
     }
 }

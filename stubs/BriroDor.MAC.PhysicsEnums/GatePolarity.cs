@@ -10,5 +10,7 @@ namespace BriroDor.MAC.PhysicsEnums
         NEGATIVE,
         POSITIVE,
         Negitive,
+        negative,
+        positive,
     }
 }

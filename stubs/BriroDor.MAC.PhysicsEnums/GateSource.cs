@@ -53,5 +53,11 @@ namespace BriroDor.MAC.PhysicsEnums
         PxiLine6,
         PxiLine7,
         Periodic,
+        external1,
+        external2,
+        free,
+        framePeriodic,
+        rfBurst,
+        video,
     }
 }

@@ -32,5 +32,7 @@ namespace BriroDor.MAC.PhysicsEnums
         Memory,
         Unknown,
         New,
+        Simulate,
+        AgilentTester,
     }
 }

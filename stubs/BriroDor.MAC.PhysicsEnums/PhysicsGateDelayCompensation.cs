@@ -14,5 +14,8 @@ namespace BriroDor.MAC.PhysicsEnums
         public static object On { get; set; }
         public static object PartialCompensation { get; set; }
         public static object PreampOnly { get; set; }
+        public static object disabled { get; set; }
+        public static double linearDelay { get; set; }
+        public static double rfFrontEndDelay { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace BriroDor.MAC.PhysicsEnums
         IFGate,
         IQListMode,
         BucketAligned,
+        Trigger,
+        ListTrigger,
     }
 }

@@ -62,5 +62,17 @@ namespace BriroDor.MAC.PhysicsEnums
         preampOff,
         On_FullRange,
         On_LowBand,
+        off,
+        highBand,
+        fullBand,
+        NoAmp,
+        PreAmpNone,
+        PreAmpHigh,
+        LowBandPreampOption,
+        C,
+        Lf,
+        ON_LOW,
+        ON_FULL,
+        Wideband,
     }
 }

@@ -21,5 +21,7 @@ namespace BriroDor.MAC.PhysicsEnums
         public static object autoOff { get; set; }
         public static object modeDisable { get; set; }
         public static object modes_gtoe_AutoSelect { get; set; }
+        public static BriroDor.MAC.PhysicsEnums.PreFilterEnable On { get; set; }
+        public static BriroDor.MAC.PhysicsEnums.PreFilterEnable userControlled { get; set; }
     }
 }

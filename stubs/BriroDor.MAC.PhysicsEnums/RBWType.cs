@@ -29,5 +29,14 @@ namespace BriroDor.MAC.PhysicsEnums
         NormalRbw,
         Gaussian_10,
         ResolutionBW,
+        Gausian,
+        FIR5,
+        Flattop2,
+        GAUSS,
+        GFFTRBW,
+        FlatAdjusted,
+        PhasenoiseThreeSectionBlackmanHarris,
+        FlatBW,
+        GaussianBW,
     }
 }

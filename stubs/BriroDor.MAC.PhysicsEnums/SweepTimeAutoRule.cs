@@ -7,5 +7,6 @@ namespace BriroDor.MAC.PhysicsEnums
         public static object Accy { get; set; }
         public static object Norm { get; set; }
         public static object Normal { get; set; }
+        public static object FFT { get; set; }
     }
 }

@@ -3,5 +3,8 @@ namespace BriroDor.MAC.PhysicsEnums
 {
     public class TunedRange
     {
+        public static object Range1 { get; set; }
+        public static object Range2 { get; set; }
+        public static object Range3 { get; set; }
     }
 }

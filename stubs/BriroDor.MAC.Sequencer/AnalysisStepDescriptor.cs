@@ -13,5 +13,6 @@ namespace BriroDor.MAC.Sequencer
         public double MeasurementOffset { get; set; }
         public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, object p1, int p2, object p3, object p4, object p5) { }
         public AnalysisStepDescriptor() { }
+        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, int p1, int p2, double p3, double p4, double p5) { }
     }
 }

@@ -16,5 +16,6 @@ namespace BriroDor.MAC.Sequencer
         public double SequencePassFail { get; set; }
         public SequenceDescriptor(object p0, BriroDor.MAC.IVariables p1) { }
         public SequenceDescriptor() { }
+        public SequenceDescriptor(BriroDor.MAC.ArrayManagerObserver p0, BriroDor.MAC.IVariables p1) { }
     }
 }

@@ -5,5 +5,6 @@ namespace BriroDor.MAC.Sequencer
     {
         public WLANSequenceDescriptor(object p0, BriroDor.MAC.IVariables p1) { }
         public WLANSequenceDescriptor() { }
+        public WLANSequenceDescriptor(BriroDor.MAC.ArrayManagerObserver p0, BriroDor.MAC.IVariables p1) { }
     }
 }

@@ -51,5 +51,7 @@ namespace BriroDor.MAC.SpuriousEmission
         public bool VbwAvgTypeMode { get; set; }
         public double VideoBandwidth { get; set; }
         public RangeParameters() { }
+        public bool UserDataSourceFile { get; set; }
+        public string UserDataSourceFileName { get; set; }
     }
 }

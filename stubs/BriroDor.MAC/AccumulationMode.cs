@@ -6,5 +6,8 @@ namespace BriroDor.MAC
         Manual,
         Off,
         Interval,
+        Sample,
+        Period,
+        MinHold,
     }
 }

@@ -21,5 +21,8 @@ namespace BriroDor.MAC
         AverageTypeMin,
         AverageTypeMax,
         AverageTypeAverage,
+        None,
+        MinHold,
+        Power,
     }
 }

@@ -21,5 +21,6 @@ namespace BriroDor.MAC
         public double TimeScaleFactor { get; set; }
         public object TriggerSource { get; set; }
         public BebopCalcEngineNBIoT() { }
+        public BebopCalcEngineNBIoT(BriroDor.MAC.ArrayManagerObserver p0) { }
     }
 }

@@ -7,6 +7,7 @@ namespace BriroDor.MAC
         {
             public InfoPerCarrier(bool p0, double p1, double p2, double p3, bool p4, double p5, double p6, int p7, int p8) { }
             public InfoPerCarrier() { }
+            public InfoPerCarrier(bool p0, double p1, double p2, int p3) { }
         }
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;

@@ -7,6 +7,7 @@ namespace BriroDor.MAC
         {
             OneFrame,
             Range,
+            Speed,
         }
         public class CwcdResults
         {

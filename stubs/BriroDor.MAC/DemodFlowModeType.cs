@@ -7,5 +7,7 @@ namespace BriroDor.MAC
         EVDO1xSimple,
         EVDO1x,
         Normal,
+        FULL_MODE,
+        BURST_MODE,
     }
 }

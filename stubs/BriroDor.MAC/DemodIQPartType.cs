@@ -6,5 +6,12 @@ namespace BriroDor.MAC
         Iphase,
         Qphase,
         IQCombined,
+        I_PHASE,
+        Q_PHASE,
+        IQ_COMBINE,
+        I,
+        Q,
+        IQ,
+        IQSum,
     }
 }

@@ -6,6 +6,10 @@ namespace BriroDor.MAC
         public delegate void PostLseqSettingsConflictMessageDelegate();
         public class WLAN11AC40MInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
         {
+            public Agilent.Vsa.Measurement.Interop.WLANSemInterface SEM { get; set; }
+            public Keysight.Dac.SpectrumInterface Spectrum { get; set; }
+            public Keysight.Measurement.TxPowerInterface TxPower { get; set; }
+            public BriroDor.MAC.WLANEVMInterface WLANEVM { get; set; }
         }
         public event System.EventHandler AnalysisStepCompleted;
         public event System.EventHandler ClientBufferReady;

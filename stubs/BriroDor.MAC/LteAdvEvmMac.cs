@@ -20,6 +20,7 @@ namespace BriroDor.MAC
             PostMeasure,
             CalcAvg,
             FullMeasRestart,
+            SubCcAnalysis,
         }
         public event System.Action<int> DoTraceUpdateOnChanged;
         public event System.EventHandler ProgressChanged;

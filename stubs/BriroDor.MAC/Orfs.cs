@@ -13,6 +13,9 @@ namespace BriroDor.MAC
         }
         public enum BurstType
         {
+            Data,
+            Pilot,
+            Preamble,
         }
         public class EarlyTermUtil
         {
@@ -26,6 +29,20 @@ namespace BriroDor.MAC
             Adaptive,
             Multi,
             Single,
+            Normal,
+            Time,
+            Beam,
+            SINGLEBURSTSLOT,
+            MULTIBURSTSYNCHOPPING,
+            StandardOrfs,
+            ModFilterSweep,
+            SweptList,
+            Noise,
+            Multiple,
+            UserOffset,
+            DiscreteMethod,
+            SweptMethod,
+            DiscreteSingleOffset,
         }
         public enum MeasType
         {
@@ -36,6 +53,16 @@ namespace BriroDor.MAC
             Both,
             Trans,
             Mod,
+            SpectrumOnly,
+            ModulationOnly,
+            TransientOnly,
+            SwitchSpectrum,
+            ModSpectrum,
+            ModOnly,
+            SwitchingOnly,
+            Transient,
+            FullFrameMod,
+            ModAndTransient,
         }
         public class MicrowavePathStateUtility
         {
@@ -45,6 +72,8 @@ namespace BriroDor.MAC
         public class ModAverage
         {
             public static BriroDor.MAC.Orfs.ModAverage RMS { get; set; }
+            public static BriroDor.MAC.CombinedGsm.ModAverage RMSVoltage { get; set; }
+            public static object ReplaceAverage { get; set; }
         }
         public class NonContiguousRegion
         {
@@ -54,6 +83,15 @@ namespace BriroDor.MAC
             public static BriroDor.MAC.Orfs.NonContiguousRegion OptimizedOrfs { get; set; }
             public static BriroDor.MAC.Orfs.NonContiguousRegion Outer { get; set; }
             public static Keysight.SA.Data.IEnumParameterArray OuterAdaptiveOrfs { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion CONTIGUOUS { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion Exclude { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion Future { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion Insensitive { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion InterCarrier { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion Lower { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion Off { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion Past { get; set; }
+            public static BriroDor.MAC.Orfs.NonContiguousRegion Up { get; set; }
         }
         public class PeakSearch
         {
@@ -61,14 +99,28 @@ namespace BriroDor.MAC
         public enum PowRefCarrierType
         {
             Highest,
+            Automatic,
+            AbsoluteFrequency,
+            Carrier,
         }
         public class TargetOffset
         {
+            public static BriroDor.MAC.Orfs.TargetOffset Both { get; set; }
+            public static BriroDor.MAC.Orfs.TargetOffset Lower { get; set; }
+            public static BriroDor.MAC.Orfs.TargetOffset LowerSideband { get; set; }
+            public static object Maintain { get; set; }
+            public static object None { get; set; }
+            public static BriroDor.MAC.Orfs.TargetOffset Upper { get; set; }
+            public static BriroDor.MAC.Orfs.TargetOffset UpperSideband { get; set; }
         }
         public enum TestLimitExceptionType
         {
             Multicarrier,
-            Adaptive,
+            MDS50,
+            Off,
+            Custom,
+            ListSweep,
+            Extended,
         }
         public class TransRefPowerType
         {

@@ -17,9 +17,20 @@ namespace BriroDor.MAC
             Normal,
             Slot,
             Selective,
+            SimpleAuto,
+            ManualPredefined,
+            Trig,
+            RFAmptd,
+            Off,
+            On,
+            StartTimesTable,
+            ActiveSlot,
+            Burst,
+            RfAmptd,
         }
         public enum GsmPvtCustomMaskType
         {
+            SpecificTimeSlot,
         }
         public void Dispose() { }
         public object ADCDither { get; set; }

@@ -8,5 +8,6 @@ namespace BriroDor.MAC
         public RadioStandardPvT(object p0) { }
         public RadioStandardPvT(object p0, object p1) { }
         public RadioStandardPvT() { }
+        public RadioStandardPvT(object p0, BriroDor.Application.IApplication p1) { }
     }
 }

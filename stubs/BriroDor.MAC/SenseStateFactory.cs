@@ -5,5 +5,6 @@ namespace BriroDor.MAC
     {
         public SenseStateFactory(Keysight.SA.Data.DataDictionary p0) { }
         public SenseStateFactory() { }
+        public SenseStateFactory(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

@@ -7,5 +7,6 @@ namespace BriroDor.MAC
         public double GetMeasurementResult(int p0, object p1) { return default; }
         public WLANCombinedSEMMeasurementDescriptor(BriroDor.MAC.ArrayManagerObserver p0, object p1, System.Collections.Hashtable p2, object p3) { }
         public WLANCombinedSEMMeasurementDescriptor() { }
+        public WLANCombinedSEMMeasurementDescriptor(BriroDor.MAC.ArrayManagerObserver p0, object p1, System.Collections.Hashtable p2, double p3) { }
     }
 }

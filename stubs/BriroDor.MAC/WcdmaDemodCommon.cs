@@ -158,21 +158,17 @@ namespace BriroDor.MAC
         }
         public enum ChannelModFormatType
         {
-            AUTO,
             USER_ENTRY,
         }
         public enum EnumIqBurstDetectMode
         {
             PWR,
-            OFF,
         }
         public enum HSDPCCHDetectionModeType
         {
-            USER_ENTRY,
         }
         public enum EnumTdpchDetectMode
         {
-            USER_ENTRY,
         }
         public enum DemodBitsPackModeType
         {
