@@ -4,7 +4,6 @@ using BriroDor.InstInterfaces;
 using Common.DR;
 using System;
 using BriroDor.Utils;
-using BriroDor.Spectrum;
 using BriroDor.InternalSource;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;

@@ -2,7 +2,6 @@ using System;
 using Common.DR;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.Spectrum;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

@@ -3,7 +3,6 @@ using Common.DR;
 using BriroDor.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.SmiTools;
-using BriroDor.Spectrum;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

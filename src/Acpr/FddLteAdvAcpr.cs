@@ -13,7 +13,6 @@ using BriroDor.Measurements.MultiCarrier;
 using BriroDor.Instrument.Shared;
 using Xsa.Measurement.Core;
 using BriroDor.MacUtilities;
-using BriroDor.Spectrum;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 
 namespace BriroDor.Measurements.Acpr

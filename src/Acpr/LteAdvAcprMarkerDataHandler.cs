@@ -11,7 +11,6 @@ using BriroDor.InternalSource;
 using BriroDor.Instrument.Shared;
 using Xsa.Measurement.Core;
 using BriroDor.MacUtilities;
-using BriroDor.Spectrum;
 using Keysight.SA.Data;
 
 

@@ -4,7 +4,6 @@ using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.GPSA;
 using BriroDor.InstInterfaces;
-using BriroDor.Spectrum;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.UIAdapters;

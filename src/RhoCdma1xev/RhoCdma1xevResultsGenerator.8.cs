@@ -10,7 +10,6 @@ namespace BriroDor.Measurements.RhoCdma1xev
     using BriroDor.MAC;
     using BriroDor.Measurements;
     using BriroDor.Physics;
-    using BriroDor.Spectrum;
     using BriroDor.Types;
 
     public partial class RhoCdma1xevResultsGenerator

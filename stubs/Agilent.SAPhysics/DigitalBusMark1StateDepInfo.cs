@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: DigitalBusMark1StateDepInfo (Agilent.SAPhysics).
 namespace Agilent.SAPhysics
 {
-    public class DigitalBusMark1StateDepInfo
+    public class DigitalBusMark1StateDepInfo : global::Common.DR.DependencyInfo
     {
         public DigitalBusMark1StateDepInfo(object p0) { }
         public DigitalBusMark1StateDepInfo() { }

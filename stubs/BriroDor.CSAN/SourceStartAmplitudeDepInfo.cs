@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: SourceStartAmplitudeDepInfo (BriroDor.CSAN).
 namespace BriroDor.CSAN
 {
-    public class SourceStartAmplitudeDepInfo
+    public class SourceStartAmplitudeDepInfo : global::Common.DR.DependencyInfo
     {
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: DigitalBusMark1DepInfo (BriroDor.InternalSource).
 namespace BriroDor.InternalSource
 {
-    public class DigitalBusMark1DepInfo
+    public class DigitalBusMark1DepInfo : global::Common.DR.DependencyInfo
     {
         public DigitalBusMark1DepInfo(object p0) { }
         public DigitalBusMark1DepInfo() { }

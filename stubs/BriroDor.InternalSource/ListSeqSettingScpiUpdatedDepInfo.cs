@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: ListSeqSettingScpiUpdatedDepInfo (BriroDor.InternalSource).
 namespace BriroDor.InternalSource
 {
-    public class ListSeqSettingScpiUpdatedDepInfo
+    public class ListSeqSettingScpiUpdatedDepInfo : global::Common.DR.DependencyInfo
     {
         public ListSeqSettingScpiUpdatedDepInfo(object p0) { }
         public ListSeqSettingScpiUpdatedDepInfo() { }

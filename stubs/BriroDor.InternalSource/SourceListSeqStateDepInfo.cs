@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: SourceListSeqStateDepInfo (BriroDor.InternalSource).
 namespace BriroDor.InternalSource
 {
-    public class SourceListSeqStateDepInfo
+    public class SourceListSeqStateDepInfo : global::Common.DR.DependencyInfo
     {
         public SourceListSeqStateDepInfo(object p0) { }
         public SourceListSeqStateDepInfo() { }

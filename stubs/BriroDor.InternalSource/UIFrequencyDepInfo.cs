@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: UIFrequencyDepInfo (BriroDor.InternalSource).
 namespace BriroDor.InternalSource
 {
-    public class UIFrequencyDepInfo
+    public class UIFrequencyDepInfo : global::Common.DR.DependencyInfo
     {
         public UIFrequencyDepInfo(object p0, object p1) { }
         public UIFrequencyDepInfo() { }

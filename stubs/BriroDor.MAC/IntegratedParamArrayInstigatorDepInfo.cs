@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: IntegratedParamArrayInstigatorDepInfo (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class IntegratedParamArrayInstigatorDepInfo
+    public class IntegratedParamArrayInstigatorDepInfo : global::Common.DR.DependencyInfo
     {
         public IntegratedParamArrayInstigatorDepInfo(string[] p0, string p1) { }
         public IntegratedParamArrayInstigatorDepInfo() { }
