@@ -1,8 +1,8 @@
 // Stand-in for the host platform's measurement engines and signal processing: FftWindow (BriroDor.Dsp).
 namespace BriroDor.Dsp
 {
-    public class FftWindow
+    public enum FftWindow
     {
-        public static BriroDor.Dsp.FftWindow UniformWindow { get; set; }
+        UniformWindow,
     }
 }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public int CarrierIndex { get; set; }
         public double CenterFrequency { get; set; }
         public bool ContributeToCarrierTotalPower { get; set; }
-        public BriroDor.MAC.Sem.FilterType FilterType { get; set; }
+        public BriroDor.MAC.AclrEnum.FilterType FilterType { get; set; }
         public double InfoBW { get; set; }
         public bool InfoBwMode { get; set; }
         public double IntegBW { get; set; }

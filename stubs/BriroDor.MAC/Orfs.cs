@@ -69,11 +69,11 @@ namespace BriroDor.MAC
             public static object SetupLowBandSwitchBypass(Keysight.SA.Data.DataDictionary p0) { return default; }
             public static object SetupUsePreselector(Keysight.SA.Data.DataDictionary p0) { return default; }
         }
-        public class ModAverage
+        public enum ModAverage
         {
-            public static BriroDor.MAC.Orfs.ModAverage RMS { get; set; }
-            public static BriroDor.MAC.CombinedGsm.ModAverage RMSVoltage { get; set; }
-            public static object ReplaceAverage { get; set; }
+            RMS,
+            RMSVoltage,
+            ReplaceAverage,
         }
         public class NonContiguousRegion
         {
@@ -103,29 +103,30 @@ namespace BriroDor.MAC
             AbsoluteFrequency,
             Carrier,
         }
-        public class TargetOffset
+        public enum TargetOffset
         {
-            public static BriroDor.MAC.Orfs.TargetOffset Both { get; set; }
-            public static BriroDor.MAC.Orfs.TargetOffset Lower { get; set; }
-            public static BriroDor.MAC.Orfs.TargetOffset LowerSideband { get; set; }
-            public static object Maintain { get; set; }
-            public static object None { get; set; }
-            public static BriroDor.MAC.Orfs.TargetOffset Upper { get; set; }
-            public static BriroDor.MAC.Orfs.TargetOffset UpperSideband { get; set; }
+            Both,
+            Lower,
+            LowerSideband,
+            Maintain,
+            None,
+            Upper,
+            UpperSideband,
         }
         public enum TestLimitExceptionType
         {
             Multicarrier,
+            Adaptive,
             MDS50,
             Off,
             Custom,
             ListSweep,
             Extended,
         }
-        public class TransRefPowerType
+        public enum TransRefPowerType
         {
-            public static BriroDor.MAC.Orfs.TransRefPowerType PowerVsTime { get; set; }
-            public static BriroDor.MAC.Orfs.TransRefPowerType RMS { get; set; }
+            PowerVsTime,
+            RMS,
         }
         public event System.EventHandler AvgCounterUpdated;
         public event System.EventHandler DemodCompleted;

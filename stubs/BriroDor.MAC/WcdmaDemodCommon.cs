@@ -159,16 +159,20 @@ namespace BriroDor.MAC
         public enum ChannelModFormatType
         {
             USER_ENTRY,
+            AUTO,
         }
         public enum EnumIqBurstDetectMode
         {
             PWR,
+            OFF,
         }
         public enum HSDPCCHDetectionModeType
         {
+            USER_ENTRY,
         }
         public enum EnumTdpchDetectMode
         {
+            USER_ENTRY,
         }
         public enum DemodBitsPackModeType
         {
