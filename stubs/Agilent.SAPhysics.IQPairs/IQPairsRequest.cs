@@ -11,6 +11,6 @@ namespace Agilent.SAPhysics.IQPairs
         public Agilent.Physics.IFTypes IFType { get; set; }
         public double SampleTime { get; set; }
         public int VideoDecimation { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
     }
 }

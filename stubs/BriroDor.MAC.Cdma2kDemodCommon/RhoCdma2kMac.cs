@@ -6,7 +6,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public void Dispose() { }
         public void Initialize() { }
         public void SaveCaptureResults(object p0) { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AcquisitionPoints { get; set; }
         public float[] ActiveChannelListV { get; set; }
         public float[] ActiveChannelTauV { get; set; }

@@ -17,7 +17,7 @@ namespace BriroDor.MAC.Msr
         public int RunNumber { get; set; }
         public double TriggerDelay { get; set; }
         public int VideoDecimation { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
         public IQAcqConfigWithAtten() { }
     }
 }

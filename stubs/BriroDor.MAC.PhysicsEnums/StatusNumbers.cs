@@ -1,8 +1,8 @@
 // Stand-in for the host platform's measurement engines and signal processing: StatusNumbers (BriroDor.MAC.PhysicsEnums).
 namespace BriroDor.MAC.PhysicsEnums
 {
-    public class StatusNumbers
+    public enum StatusNumbers
     {
-        public static object OptRequiredForFunc { get; set; }
+        OptRequiredForFunc,
     }
 }

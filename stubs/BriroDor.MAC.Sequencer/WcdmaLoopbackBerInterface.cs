@@ -16,7 +16,7 @@ namespace BriroDor.MAC.Sequencer
         public string DemodAnalysisIQPart { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
-        public object DemodBitsPackMode { get; set; }
+        public BriroDor.MAC.WcdmaDemodCommon.DemodBitsPackModeType DemodBitsPackMode { get; set; }
         public int DesiredSlotIndex { get; set; }
         public bool DisableFrequencyCompensation { get; set; }
         public bool DisablePhaseCompensation { get; set; }

@@ -57,7 +57,7 @@ namespace BriroDor.MAC.WlanIbsp
         public double StartFrequency { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode SweepDetectorMode { get; set; }
-        public object SweepResolutionBW { get; set; }
+        public double SweepResolutionBW { get; set; }
         public string SweepResolutionBWType { get; set; }
         public double SweepTime { get; set; }
         public int TotalChannel { get; set; }

@@ -5,7 +5,7 @@ namespace BriroDor.MAC
     {
         public class MeasFlow
         {
-            public static object MeasAudioDistortion { get; set; }
+            public static double MeasAudioDistortion { get; set; }
             public static double MeasAudioFreq { get; set; }
             public static double MeasAudioLevel { get; set; }
         }

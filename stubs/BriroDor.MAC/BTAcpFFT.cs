@@ -55,6 +55,6 @@ namespace BriroDor.MAC
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }
         public int VideoDecimation { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
     }
 }

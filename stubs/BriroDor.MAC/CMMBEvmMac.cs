@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class CMMBEvmMac : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AI { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }

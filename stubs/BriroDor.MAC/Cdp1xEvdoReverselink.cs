@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }

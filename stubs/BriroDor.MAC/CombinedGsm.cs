@@ -98,7 +98,7 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
-        public object GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public double[] HarmonicsFreqList { get; set; }
         public double HarmonicsInterval { get; set; }
         public bool HarmonicsState { get; set; }

@@ -78,7 +78,7 @@ namespace BriroDor.MAC
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public double GateRecovery { get; set; }
-        public object GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public BriroDor.MAC.ListInfo.ListInfoGateSource GateSource { get; set; }
         public int HSDPCCHBurst { get; set; }
         public double[] HoppingFreqList { get; set; }

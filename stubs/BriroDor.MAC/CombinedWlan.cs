@@ -31,7 +31,7 @@ namespace BriroDor.MAC
         public double CaptureOffset { get; set; }
         public bool CaptureSuccess { get; set; }
         public double CenterFrequency { get; set; }
-        public object ChannelFilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public double[] CumulativeAcqTimeList { get; set; }
         public double DSSSChipRate { get; set; }
         public double DSSSClockAdjust { get; set; }
@@ -61,11 +61,11 @@ namespace BriroDor.MAC
         public double GateLevel { get; set; }
         public Agilent.Physics.GateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
-        public Agilent.Physics.GateRecoveryMode GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFType { get; set; }
+        public Agilent.Physics.IFTypes IFType { get; set; }
         public System.Array IqAcqDataDouble { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataAllVr { get; set; }
         public bool[] IsEvmInvalid { get; set; }

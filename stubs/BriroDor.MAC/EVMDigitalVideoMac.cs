@@ -5,7 +5,7 @@ namespace BriroDor.MAC
     {
         public void Dispose() { }
         public void SaveCaptureResults(object p0) { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AnalysisSymIndex { get; set; }
         public bool AutoTuneFlag { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }

@@ -6,7 +6,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void SaveCaptureResults(object p0) { }
         public double ACMER { get; set; }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool AutoDetectFlag { get; set; }
         public int AutoFFTSize { get; set; }

@@ -52,7 +52,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double Pos500kHzTxPower { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
         public double RFEnvelopeRbw { get; set; }
@@ -69,6 +69,6 @@ namespace BriroDor.MAC
         public double TxRefPower { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
     }
 }

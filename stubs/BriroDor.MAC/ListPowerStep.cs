@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class ListPowerStep : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public int Actual_AcquisitionPoints { get; set; }
         public double Actual_AcquisitionTime { get; set; }
@@ -21,7 +21,7 @@ namespace BriroDor.MAC
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
-        public object GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }

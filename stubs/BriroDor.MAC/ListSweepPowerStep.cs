@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
-        public object GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public BriroDor.Utils.ListInfo.ListSweepInfo[] HWAccListSweepConfig { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> LinerResultTrace { get; set; }
         public bool LowBandSwitchBypass { get; set; }

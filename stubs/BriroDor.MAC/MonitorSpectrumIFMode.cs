@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public bool Profiling { get; set; }
         public object RFPresel_BandLock { get; set; }
-        public object RFPresel_FilterTuningFrequency { get; set; }
+        public double RFPresel_FilterTuningFrequency { get; set; }
         public double ResolutionBW { get; set; }
         public double ResolutionBW3dB { get; set; }
         public string ResolutionBWType { get; set; }

@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         }
         public void Dispose() { }
         public void PostCalcSlotPowerResult() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public System.Array AbsPhaseResults { get; set; }
         public double AcquisitionTime { get; set; }
         public System.Array ActiveChannelListResults { get; set; }
@@ -79,7 +79,7 @@ namespace BriroDor.MAC
         public System.Array PrachPowerResults { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public int PreambleLength { get; set; }
         public int PreambleSignature { get; set; }
         public double RRCFilterAlpha { get; set; }

@@ -94,7 +94,7 @@ namespace BriroDor.MAC
         public double TriggerTimeQualifyDuration2 { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
         public int WindowLength { get; set; }
     }
 }

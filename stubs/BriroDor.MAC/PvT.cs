@@ -33,7 +33,7 @@ namespace BriroDor.MAC
             SpecificTimeSlot,
         }
         public void Dispose() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public double Actual_IFBW { get; set; }
         public double Actual_SampleInterval { get; set; }
@@ -106,6 +106,6 @@ namespace BriroDor.MAC
         public double TriggerInterpolatorTime { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
     }
 }

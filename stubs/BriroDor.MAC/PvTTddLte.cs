@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }

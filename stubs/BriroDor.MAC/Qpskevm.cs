@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class Qpskevm : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AcquisitedPoints { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }

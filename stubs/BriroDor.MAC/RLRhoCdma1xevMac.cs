@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class RLRhoCdma1xevMac : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public bool ActiveAutoMan { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }

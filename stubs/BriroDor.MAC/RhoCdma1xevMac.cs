@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public bool ActiveAutoMan { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
         public bool ActiveIDThresholdSettingMode { get; set; }

@@ -67,7 +67,7 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public bool IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; }
-        public object InitializeMode { get; set; }
+        public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
         public int IorQBurst { get; set; }
         public double IqRawDataVr { get; set; }
         public bool[] IsActiveSlotVr { get; set; }
@@ -89,7 +89,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public int PowerBurst { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
         public double PreambleSignatureSr { get; set; }

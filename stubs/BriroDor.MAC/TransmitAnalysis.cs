@@ -104,6 +104,6 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
     }
 }

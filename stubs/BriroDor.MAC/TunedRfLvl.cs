@@ -74,7 +74,7 @@ namespace BriroDor.MAC
         public double TunedFreq { get; set; }
         public int TunedRange { get; set; }
         public bool UsePreSelector { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
         public double WindowMargin { get; set; }
     }
 }

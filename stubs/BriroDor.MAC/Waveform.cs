@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class Waveform : BriroDor.MAC.MacEngineBase
     {
         public bool ADCDirect { get; set; }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }

@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public static bool IsTwo80(BriroDor.Types.WLANRadioStandard p0) { return default; }
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
         public int ActiveRuIndex { get; set; }
@@ -83,7 +83,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
-        public object IFType { get; set; }
+        public Agilent.Physics.IFTypes IFType { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public bool IgnoreInvalidBurst { get; set; }
