@@ -17,6 +17,7 @@ namespace Agilent.SAPhysics.SweptBuckets
             if (_aborted) return;
             NewData?.Invoke(this, System.EventArgs.Empty);
             BaseComplete?.Invoke(this, System.EventArgs.Empty);
+            Complete?.Invoke(this, System.EventArgs.Empty);
         }
 
         public void Abort()

@@ -29,7 +29,7 @@ namespace Agilent.SAPhysics.SweptBuckets
         public double CenterFrequency { get; set; }
         public Agilent.Physics.Version ClientVersion { get; set; }
         public bool CompensateZeroSpanTriggerDelay { get; set; }
-        public object Complete { get; set; }
+        public event Agilent.SAPhysics.CompatibleSources.CompleteEventHandler Complete;
         public bool CustomUserPortEnabled { get; set; }
         public bool DCCoupled { get; set; }
         public int DataAmount { get; set; }
