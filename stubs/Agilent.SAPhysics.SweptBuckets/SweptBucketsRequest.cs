@@ -67,7 +67,7 @@ namespace Agilent.SAPhysics.SweptBuckets
         public double GateLevel { get; set; }
         public Agilent.Physics.GateMethod GateMethod { get; set; }
         public double GateRecovery { get; set; }
-        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
+        public Agilent.Physics.GateRecoveryMode GateRecoveryMode { get; set; }
         public Agilent.Physics.GateSlope GateSlope { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
         public Agilent.Physics.GateType GateType { get; set; }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public System.Collections.Hashtable GetVariables() { return default; }
         public void ReleaseResources() { }
-        public bool ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }

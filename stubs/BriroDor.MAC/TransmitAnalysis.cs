@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
-        public bool ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public object AcqData { get; set; }
         public double AcquisitionTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }

@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public void Setup() { }
-        public bool ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public BriroDor.InstInterfaces.NormalHigh AccuracyMode { get; set; }
         public double AcquisitionTime { get; set; }
         public bool AutoRangeSwitching { get; set; }
