@@ -19,7 +19,7 @@ namespace BriroDor.MAC.Sequencer
         public double EvdoTRhoDSCChanGain { get; set; }
         public double EvdoTRhoDataChanGain { get; set; }
         public int EvdoTRhoDesiredSlotIndex { get; set; }
-        public object EvdoTRhoDispCodeType { get; set; }
+        public BriroDor.MAC.EVDO.CodeOrder EvdoTRhoDispCodeType { get; set; }
         public bool EvdoTRhoDoPreFrequencyEstimationFlag { get; set; }
         public bool[] EvdoTRhoEVDOUpLongCodeMaskBV { get; set; }
         public int EvdoTRhoEVDOUpSubtype { get; set; }

@@ -9,7 +9,7 @@ namespace BriroDor.MAC.SpuriousEmission
         public int AmpCorRangeNum { get; set; }
         public bool AutoAttenuationMode { get; set; }
         public bool AutoPreampMode { get; set; }
-        public object AutoSweepTimeRule { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SweepTimeAutoRule AutoSweepTimeRule { get; set; }
         public BriroDor.Instrument.Shared.DetectorSelection Detector1 { get; set; }
         public BriroDor.Instrument.Shared.DetectorSelection Detector2 { get; set; }
         public bool ElecAttBypass { get; set; }

@@ -28,7 +28,7 @@ namespace BriroDor.MAC.WlanIbsp
         public object FrameTriggerSyncSource { get; set; }
         public object GateControl { get; set; }
         public double GateDelay { get; set; }
-        public object GateDelayCompensation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PhysicsGateDelayCompensation GateDelayCompensation { get; set; }
         public double GateHoldoff { get; set; }
         public bool GateHoldoffAuto { get; set; }
         public int GateLength { get; set; }

@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double Pos1MHzTxPower { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }

@@ -94,7 +94,7 @@ namespace BriroDor.MAC
         public double PnOffset { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleLength { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PreambleLengthTrace { get; set; }

@@ -83,7 +83,7 @@ namespace BriroDor.MAC
         public double PilotPowerSr { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double QChanAvgActivePowerSr { get; set; }
         public double QChanMaxInactivePowerSr { get; set; }

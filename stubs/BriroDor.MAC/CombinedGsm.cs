@@ -172,7 +172,7 @@ namespace BriroDor.MAC
         public bool PipelinedAcqEnabledLocal { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreTriggerPoints { get; set; }
         public double PreampMaxFreq { get; set; }

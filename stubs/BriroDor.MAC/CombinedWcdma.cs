@@ -105,7 +105,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public int PowerBurst { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
         public double PreambleSignatureSr { get; set; }

@@ -101,7 +101,7 @@ namespace BriroDor.MAC
         public bool OFDMTrkTiming { get; set; }
         public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.MAC.CombinedWlan.RadioStandType RadioStd { get; set; }
         public bool RfEnvelopeOn { get; set; }

@@ -92,7 +92,7 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double SymTimeAdj { get; set; }
         public bool TPSState { get; set; }

@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public bool MechanicalAttenuationBypass { get; set; }
         public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
         public double SampleInterval { get; set; }

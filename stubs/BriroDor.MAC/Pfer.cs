@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreTriggerPoints { get; set; }
         public bool RadioDeviceIsMs { get; set; }

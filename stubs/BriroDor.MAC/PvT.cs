@@ -31,6 +31,7 @@ namespace BriroDor.MAC
         public enum GsmPvtCustomMaskType
         {
             SpecificTimeSlot,
+            Normal,
         }
         public void Dispose() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }

@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public int DesiredSlotIndex { get; set; }
-        public object DispCodeOrder { get; set; }
+        public BriroDor.MAC.EVDO.CodeOrder DispCodeOrder { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public bool[] EVDOUpLongCodeMaskBV { get; set; }
         public int EVDOUpSubtype { get; set; }
@@ -63,7 +63,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double SampleRateSr { get; set; }
         public int SampleTime { get; set; }

@@ -53,7 +53,7 @@ namespace BriroDor.MAC
         public bool PendingCf2AndCf3Recal { get; set; }
         public object PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public object PreampMode { get; set; }
         public bool PwrMtrReadDone { get; set; }
         public double Range1Attenuation { get; set; }

@@ -210,7 +210,7 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.WLANRadioStandard RadioStd { get; set; }
         public bool RadioStdAuto { get; set; }
