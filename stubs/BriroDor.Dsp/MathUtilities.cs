@@ -3,6 +3,13 @@ namespace BriroDor.Dsp
 {
     public partial class MathUtilities
     {
+        public static T Max<T>(T[] values) where T : System.IComparable<T> { return Max(values, 0, values.Length); }
+        public static T Max<T>(T[] values, int start, int count) where T : System.IComparable<T>
+        {
+            T max = values[start];
+            for (int i = start + 1; i < start + count && i < values.Length; i++) if (values[i].CompareTo(max) > 0) max = values[i];
+            return max;
+        }
         public static void CopyArrayToArray(object p0, object p1, System.Type p2) { }
         public static double[] CopyArrayToDoubleArray(int[] p0) { return default; }
         public static bool Equals(double p0, double p1, double p2) { return default; }

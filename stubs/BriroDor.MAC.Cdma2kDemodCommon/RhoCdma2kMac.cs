@@ -47,7 +47,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double GlobalRmsPhaseError { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public object InitializeMode { get; set; }
         public double IqRawDataVr { get; set; }

@@ -1,14 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: BebopParameterDataWrapper (BriroDor.MAC.Msr).
 namespace BriroDor.MAC.Msr
 {
-    public class BebopParameterDataWrapper
+    public class BebopParameterDataWrapper : System.Collections.Hashtable
     {
-        public void Clear() { }
         public void CreateParameterData() { }
-        public int Count { get; set; }
         public System.Collections.Hashtable ParameterData { get; set; }
         public BebopParameterDataWrapper() { }
-        private readonly System.Collections.Generic.Dictionary<string, double> _items = new System.Collections.Generic.Dictionary<string, double>();
-        public double this[string key] { get { _items.TryGetValue(key, out var v); return v; } set { _items[key] = value; } }
+        public double this[string key] { get { return base[key] is double v ? v : 0; } set { base[key] = value; } }
     }
 }

@@ -11,7 +11,7 @@ namespace BriroDor.MAC.Msr
         public bool EnableHardbop { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object LOMode { get; set; }
         public double MechAttenuation { get; set; }
         public int RunNumber { get; set; }

@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public double FreqErr { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public object[] ImpulseResponseV { get; set; }
         public bool InvalidLCH { get; set; }

@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public int IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double[] IQ_Data_MagSqr { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MeasInterval { get; set; }

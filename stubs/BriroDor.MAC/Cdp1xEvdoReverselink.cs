@@ -63,7 +63,7 @@ namespace BriroDor.MAC
         public double IChanMaxInactivePowerSr { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public bool IQCombined { get; set; }
         public object IqRawDataVr { get; set; }

@@ -110,7 +110,7 @@ namespace BriroDor.MAC
         public double IChanMaxInactivePowerSr { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
         public int IorQBurst { get; set; }

@@ -37,7 +37,7 @@ namespace BriroDor.MAC
         public int Headeroffset { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public bool IQRemovingFlag { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }

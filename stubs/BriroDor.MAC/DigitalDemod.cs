@@ -78,7 +78,7 @@ namespace BriroDor.MAC
         public double HwSettlingTime { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public double[] IQOffset { get; set; }
         public float IfFilterBandwidth { get; set; }

@@ -47,7 +47,7 @@ namespace BriroDor.MAC
         public bool HighSymbolRateModeFlag { get; set; }
         public int HsrPulseShapeFilter { get; set; }
         public int IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsSyncFailured { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }

@@ -37,7 +37,7 @@ namespace BriroDor.MAC
         public double GuardInterval { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public double ISDBSampleInterval { get; set; }
         public object IqRawDataV { get; set; }

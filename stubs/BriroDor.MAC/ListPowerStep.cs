@@ -25,7 +25,7 @@ namespace BriroDor.MAC
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public float[] IQ_Volts { get; set; }
         public double[] IQ_dBm_Avg { get; set; }
         public bool LowBandSwitchBypass { get; set; }

@@ -52,7 +52,7 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public bool InRecomputation { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] InitCalcEngines { get; set; }
         public bool IsAcqInAggregatedBW { get; set; }

@@ -26,7 +26,7 @@ namespace BriroDor.MAC
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object IqRawData { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }

@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public BriroDor.MAC.Msr.DiagHardbopCalcEngine[] InitCalcEngines { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }

@@ -22,7 +22,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public object IFType { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double InitAmplitude { get; set; }
         public double InitPhase { get; set; }
         public bool LowBandSwitchBypass { get; set; }

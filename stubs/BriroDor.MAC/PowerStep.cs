@@ -48,7 +48,7 @@ namespace BriroDor.MAC
         public bool HsdpaEnabled { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Array IqOffsetResults { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }

@@ -62,7 +62,7 @@ namespace BriroDor.MAC
         public double GuardPeriodWidth { get; set; }
         public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double[] IqDataMagSqr { get; set; }
         public double[] IqDataMagSqrRaw { get; set; }
         public bool IsFeldSparActive { get; set; }

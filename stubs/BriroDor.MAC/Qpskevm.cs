@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public string FlexModulationFormat { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double[] IQOffset { get; set; }
         public double IqRawData { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }

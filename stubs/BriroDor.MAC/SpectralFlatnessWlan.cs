@@ -31,7 +31,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
         public object LOMode { get; set; }
         public double LimitALower { get; set; }

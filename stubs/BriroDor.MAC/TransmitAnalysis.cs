@@ -76,7 +76,7 @@ namespace BriroDor.MAC
         public double GFSKStopMarker { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public bool IQCompensation { get; set; }
         public object IQ_Data_MagSqrLog { get; set; }
