@@ -19,7 +19,7 @@ using BriroDor.LogicalLicenseInterfaces;
 using BriroDor.MAC.Sequencer;
 using BriroDor.MAC;
 using BriroDor.Application;
-using BriroDor.MAC.WcdmaDemodCommon;
+using static BriroDor.MAC.WcdmaDemodCommon;
 using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

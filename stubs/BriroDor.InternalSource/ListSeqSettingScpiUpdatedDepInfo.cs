@@ -1,9 +1,10 @@
 // Stand-in for the host platform's physics and hardware layer: ListSeqSettingScpiUpdatedDepInfo (BriroDor.InternalSource).
 namespace BriroDor.InternalSource
 {
-    public class ListSeqSettingScpiUpdatedDepInfo
+    public class ListSeqSettingScpiUpdatedDepInfo : global::Common.DR.DependencyInfo
     {
         public ListSeqSettingScpiUpdatedDepInfo(object p0) { }
         public ListSeqSettingScpiUpdatedDepInfo() { }
+        public ListSeqSettingScpiUpdatedDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
     }
 }

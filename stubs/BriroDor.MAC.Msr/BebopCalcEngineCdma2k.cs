@@ -1,7 +1,8 @@
 // Stand-in for the host platform's measurement engines and signal processing: BebopCalcEngineCdma2k (BriroDor.MAC.Msr).
 namespace BriroDor.MAC.Msr
 {
-    public class BebopCalcEngineCdma2k
+    public class BebopCalcEngineCdma2k : BriroDor.MAC.Msr.CalcEngineBase
     {
+        public BebopCalcEngineCdma2k() { }
     }
 }

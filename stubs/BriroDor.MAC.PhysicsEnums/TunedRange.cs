@@ -1,7 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: TunedRange (BriroDor.MAC.PhysicsEnums).
 namespace BriroDor.MAC.PhysicsEnums
 {
-    public class TunedRange
+    public enum TunedRange
     {
+        Range1,
+        Range2,
+        Range3,
     }
 }

@@ -11,11 +11,11 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(object p0, object p1, object p2) { return default; }
         public BriroDor.MAC.MeasurementDescriptorBase GetMeasurementAndVerifyRadioStandard(int p0, int p1, BriroDor.Types.ListSequencerMeasBitMap p2, BriroDor.Types.ListSequencerRadioStandard p3) { return default; }
         public void Reset() { }
-        public bool Enabled { get; set; }
         public float NumberOfAcquisitions { get; set; }
         public float SequenceIntegrity { get; set; }
         public double SequencePassFail { get; set; }
         public SequenceDescriptor(object p0, BriroDor.MAC.IVariables p1) { }
         public SequenceDescriptor() { }
+        public SequenceDescriptor(BriroDor.MAC.ArrayManagerObserver p0, BriroDor.MAC.IVariables p1) { }
     }
 }

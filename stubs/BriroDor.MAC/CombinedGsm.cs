@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the CombinedGsm engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class CombinedGsm
+    public class CombinedGsm : BriroDor.MAC.MacEngineBase
     {
         public class ModAvgTypeLog
         {
@@ -17,17 +17,11 @@ namespace BriroDor.MAC
             RadioFormatEdge,
             Gsm,
         }
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public int ActualAcquisitionPoints { get; set; }
-        public object ActualIFBw { get; set; }
+        public double ActualIFBw { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public bool AutoSync { get; set; }
         public int AverageCounter { get; set; }
@@ -101,18 +95,17 @@ namespace BriroDor.MAC
         public int EdgeTestBitMap { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
-        public object GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public double[] HarmonicsFreqList { get; set; }
         public double HarmonicsInterval { get; set; }
         public bool HarmonicsState { get; set; }
         public bool HarmonicsStateActive { get; set; }
         public object[] HarmonicsTraces { get; set; }
         public double IFGain { get; set; }
-        public object IQMagSqr { get; set; }
+        public float[] IQMagSqr { get; set; }
         public object IqAcqDataFloat { get; set; }
         public int[] IqConfigToFreqIndex { get; set; }
         public bool IqConstellationComputeFlag { get; set; }
@@ -151,7 +144,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<double> MultiOffsetResults { get; set; }
         public int[] NumModOffsets { get; set; }
         public int NumOfBursts { get; set; }
-        public object NumOfContBursts { get; set; }
+        public int NumOfContBursts { get; set; }
         public int NumOfHarmonics { get; set; }
         public int NumOfSweep { get; set; }
         public int[] NumTransOffsets { get; set; }
@@ -174,12 +167,12 @@ namespace BriroDor.MAC
         public double[] PferMaxT0Offset { get; set; }
         public object[] PferTSC { get; set; }
         public int PferTestBitMap { get; set; }
-        public object PhysicsDataForSweep { get; set; }
+        public string PhysicsDataForSweep { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PipelinedAcqEnabledLocal { get; set; }
+        public bool PipelinedAcqEnabledLocal { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreTriggerPoints { get; set; }
         public double PreampMaxFreq { get; set; }
@@ -194,7 +187,7 @@ namespace BriroDor.MAC
         public int SampleInterval { get; set; }
         public int SingleAcqSamples { get; set; }
         public int SlotSyncMode { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int SweepPoints { get; set; }
         public double SweepTime { get; set; }
         public double[] SwitchingOffsetFrequency { get; set; }

@@ -1,12 +1,13 @@
 // Stand-in for the host platform's measurement engines and signal processing: the CombinedWcdma engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class CombinedWcdma
+    public class CombinedWcdma : BriroDor.MAC.MacEngineBase
     {
         public enum AcqMethod
         {
             OneFrame,
             Range,
+            Speed,
         }
         public class CwcdResults
         {
@@ -27,14 +28,8 @@ namespace BriroDor.MAC
             public bool SttdDiffResultValid { get; set; }
             public double TimeOffset { get; set; }
         }
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void ChangeDeviceType() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public double AcpCalcLength { get; set; }
         public double AcpCalcOffset { get; set; }
         public bool AcpMeasEnabled { get; set; }
@@ -73,7 +68,6 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public bool EnableHSDPAFeatures { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double EvmqCalcLength { get; set; }
         public double EvmqCalcOffset { get; set; }
@@ -84,7 +78,7 @@ namespace BriroDor.MAC
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public double GateRecovery { get; set; }
-        public object GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public BriroDor.MAC.ListInfo.ListInfoGateSource GateSource { get; set; }
         public int HSDPCCHBurst { get; set; }
         public double[] HoppingFreqList { get; set; }
@@ -111,7 +105,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public int PowerBurst { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
         public double PreambleSignatureSr { get; set; }
@@ -133,7 +127,7 @@ namespace BriroDor.MAC
         public double Span { get; set; }
         public bool SpectralInversion { get; set; }
         public object SpectrumTrace { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double StepCaptureInterval { get; set; }
         public bool SttdMode { get; set; }
         public bool SuppressSCHFlag { get; set; }

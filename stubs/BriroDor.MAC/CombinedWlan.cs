@@ -12,18 +12,14 @@ namespace BriroDor.MAC
         public enum RadioStandType
         {
         }
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public double ATU { get; set; }
-        public object AcquisitionTime { get; set; }
+        public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
-        public object ActualIFBw { get; set; }
+        public double ActualIFBw { get; set; }
         public double Actual_AcquisitionTime { get; set; }
         public double Actual_IFBW { get; set; }
         public int Actual_SampleInterval { get; set; }
@@ -35,7 +31,7 @@ namespace BriroDor.MAC
         public double CaptureOffset { get; set; }
         public bool CaptureSuccess { get; set; }
         public double CenterFrequency { get; set; }
-        public object ChannelFilterShape { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public double[] CumulativeAcqTimeList { get; set; }
         public double DSSSChipRate { get; set; }
         public double DSSSClockAdjust { get; set; }
@@ -54,24 +50,23 @@ namespace BriroDor.MAC
         public bool DSSSResultLengthAuto { get; set; }
         public bool DSSSTrkPhase { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public object[] EVMLowerLimitArray { get; set; }
         public object[] EVMUpperLimitArray { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public bool FartherOffsetEnable { get; set; }
         public double GateLevel { get; set; }
         public Agilent.Physics.GateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
-        public Agilent.Physics.GateRecoveryMode GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFType { get; set; }
-        public object IqAcqDataDouble { get; set; }
+        public Agilent.Physics.IFTypes IFType { get; set; }
+        public System.Array IqAcqDataDouble { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataAllVr { get; set; }
         public bool[] IsEvmInvalid { get; set; }
         public bool IsOptionInvalid { get; set; }
@@ -106,7 +101,7 @@ namespace BriroDor.MAC
         public bool OFDMTrkTiming { get; set; }
         public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.MAC.CombinedWlan.RadioStandType RadioStd { get; set; }
         public bool RfEnvelopeOn { get; set; }
@@ -114,7 +109,7 @@ namespace BriroDor.MAC
         public int SampleInterval { get; set; }
         public object[] SemResultsTable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool TxOutputLimitState { get; set; }
         public bool TxOutputSpecOn { get; set; }
         public int TxOutputStartBurst { get; set; }

@@ -1,21 +1,16 @@
 // Stand-in for the host platform's measurement engines and signal processing: DisturbanceAnalyzer (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class DisturbanceAnalyzer
+    public class DisturbanceAnalyzer : BriroDor.MAC.MacEngineBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double CaptureTime { get; set; }
         public double CenterFrequency { get; set; }
-        public object Correction { get; set; }
+        public double Correction { get; set; }
         public double DataLength { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -26,28 +21,27 @@ namespace BriroDor.MAC
         public bool EMIDetInitialSettlingMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public bool Enabled { get; set; }
         public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
         public double NumberOfValidBuckets { get; set; }
-        public object PhaseNoiseOpt { get; set; }
+        public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
-        public object SetupOnly { get; set; }
+        public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public int Span { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool StripChartMode { get; set; }
         public object[] TraceResults { get; set; }
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
         public double VideoBW { get; set; }
-        public object VideoBW2 { get; set; }
-        public object VideoBW3 { get; set; }
+        public double VideoBW2 { get; set; }
+        public double VideoBW3 { get; set; }
     }
 }

@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: EdgeEvm (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EdgeEvm
+    public class EdgeEvm : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public double AMPMOffsetSr { get; set; }
@@ -20,7 +14,7 @@ namespace BriroDor.MAC
         public int BurstFormatForNonTsc { get; set; }
         public double BurstThresholdInDB { get; set; }
         public int CodeWordLength { get; set; }
-        public object CompensateDroop { get; set; }
+        public bool CompensateDroop { get; set; }
         public bool CompensatePolarTimeSkew { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedDerotaedIqVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedIqVr { get; set; }
@@ -45,7 +39,6 @@ namespace BriroDor.MAC
         public bool DemodOscDLSlotFlag { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
@@ -54,7 +47,7 @@ namespace BriroDor.MAC
         public bool HighSymbolRateModeFlag { get; set; }
         public int HsrPulseShapeFilter { get; set; }
         public int IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsSyncFailured { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
@@ -95,7 +88,7 @@ namespace BriroDor.MAC
         public bool SelectiveSyncForNonTscSyncFlag { get; set; }
         public bool SelectiveSyncForTscSyncFlag { get; set; }
         public int SlotSyncMode { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int SymbolDroopRate { get; set; }
         public object[] SymbolEvmVr { get; set; }
         public double[] SymbolIQOffset { get; set; }
@@ -111,7 +104,7 @@ namespace BriroDor.MAC
         public double[] SymbolRmsMagnitudeError { get; set; }
         public double[] SymbolRmsPhaseError { get; set; }
         public double T0OffsetSr { get; set; }
-        public object TSC { get; set; }
+        public double TSC { get; set; }
         public string TailBitsHB16QAM_1 { get; set; }
         public string TailBitsHB16QAM_2 { get; set; }
         public string TailBitsHB32QAM_1 { get; set; }
@@ -122,7 +115,7 @@ namespace BriroDor.MAC
         public string TailBitsNB16QAM_2 { get; set; }
         public string TailBitsNB32QAM_1 { get; set; }
         public string TailBitsNB32QAM_2 { get; set; }
-        public object TanAqpskAlpha { get; set; }
+        public double TanAqpskAlpha { get; set; }
         public int TotalNumSymbols { get; set; }
         public int TscSyncMode { get; set; }
         public bool UsePreSelector { get; set; }

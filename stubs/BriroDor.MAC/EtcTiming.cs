@@ -1,18 +1,13 @@
 // Stand-in for the host platform's measurement engines and signal processing: EtcTiming (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EtcTiming
+    public class EtcTiming : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize() { }
-        public void Setup() { }
         public int Actual_AcquisitionPoints { get; set; }
         public double AmplitudeRatio { get; set; }
-        public object AmplitudeRatioDB { get; set; }
+        public double AmplitudeRatioDB { get; set; }
         public int BufferCount { get; set; }
         public bool BufferState { get; set; }
         public double CenterFrequency { get; set; }
@@ -21,17 +16,16 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public int MaxAcqPoints { get; set; }
         public double MechAttenuation { get; set; }
-        public object ModulationIndexInner { get; set; }
-        public object ModulationIndexOuter { get; set; }
-        public object OnOffRatioInner { get; set; }
-        public object OnOffRatioOuter { get; set; }
+        public double ModulationIndexInner { get; set; }
+        public double ModulationIndexOuter { get; set; }
+        public double OnOffRatioInner { get; set; }
+        public double OnOffRatioOuter { get; set; }
         public double PeakPower_dBm { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
@@ -40,7 +34,7 @@ namespace BriroDor.MAC
         public int SamplesPerSymbol { get; set; }
         public double SymbolRate { get; set; }
         public double Threshold { get; set; }
-        public object TimeCorrections { get; set; }
+        public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double TimeRatio { get; set; }
     }
 }

@@ -1,15 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: IbemFFT (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class IbemFFT
+    public class IbemFFT : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public double AcquisitionTime { get; set; }
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }
@@ -17,14 +13,13 @@ namespace BriroDor.MAC
         public object[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
-        public object BluetoothResult_ErrorStatus { get; set; }
+        public BriroDor.MAC.BTAcpEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public string DataSourceLocation { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.MAC.BTAcpEnums.DetectType DetectType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
@@ -33,7 +28,7 @@ namespace BriroDor.MAC
         public int IFGain { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public double Impedance { get; set; }
-        public object IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawData { get; set; }
         public double MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }
         public double MechAttenuation { get; set; }
@@ -45,11 +40,11 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }
         public double StartFrequency { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double TxFrequency { get; set; }
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }
-        public object VideoDecimation { get; set; }
-        public object VideoDecimationMode { get; set; }
+        public int VideoDecimation { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
     }
 }

@@ -1,15 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSweepPowerStep (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSweepPowerStep
+    public class ListSweepPowerStep : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCount { get; set; }
@@ -24,14 +18,13 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public bool Enabled { get; set; }
-        public object GateHoldoff { get; set; }
+        public double GateHoldoff { get; set; }
         public BriroDor.Types.TriggerHoldoffType GateHoldoffType { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
-        public object GateRecoveryMode { get; set; }
-        public object HWAccListSweepConfig { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
+        public BriroDor.Utils.ListInfo.ListSweepInfo[] HWAccListSweepConfig { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> LinerResultTrace { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxCurRfEnvPwr { get; set; }

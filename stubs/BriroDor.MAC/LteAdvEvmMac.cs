@@ -20,11 +20,10 @@ namespace BriroDor.MAC
             PostMeasure,
             CalcAvg,
             FullMeasRestart,
+            SubCcAnalysis,
         }
         public event System.Action<int> DoTraceUpdateOnChanged;
         public event System.EventHandler ProgressChanged;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Clear(int p0) { }
         public float[] ConvertManagedVectorToArray(object p0, float[] p1) { return default; }
         public void Dispose() { }
@@ -32,7 +31,6 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable GetThreadData(int p0) { return default; }
         public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
         public void Initialize() { }
-        public void Setup() { }
         public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
         public void StoreBebopAdhXml(string p0) { }
         public object[] AcqConfigs { get; set; }
@@ -47,15 +45,14 @@ namespace BriroDor.MAC
         public string BebopServer { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] CalcEngines { get; set; }
         public int CalculatedCCs { get; set; }
-        public object DataSourceLocationType { get; set; }
-        public object DataSourceSimulationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DiagTraceEnabled { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public bool InRecomputation { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] InitCalcEngines { get; set; }
         public bool IsAcqInAggregatedBW { get; set; }
@@ -65,7 +62,7 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public static int PipelineCount { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public int ProgressPercentage { get; set; }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
-        public object ActualIFBw { get; set; }
+        public double ActualIFBw { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double BBCenterFrequency { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
@@ -22,18 +22,18 @@ namespace BriroDor.MAC
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
-        public object GateRecoveryMode { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object IqRawData { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
         public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
         public double SampleInterval { get; set; }

@@ -4,15 +4,11 @@ namespace BriroDor.MAC
     public class MsrCevmMac : MacEngineBase, BriroDor.LochnessServerConstants.IEvmMacResult
     {
         public event System.EventHandler ProgressChanged;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public object GetDiagTrace() { return default; }
+        public string GetDiagTrace() { return default; }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public double GetSamplingFrequency(object p0) { return default; }
         public object GetThreadData(int p0) { return default; }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public void StoreBebopAdhXml(string p0) { }
         public Keysight.SA.Data.IQAcqConfig[] AcqConfigs { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -27,19 +23,18 @@ namespace BriroDor.MAC
         public bool DiagTraceEnabled { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public BriroDor.MAC.Msr.DiagHardbopCalcEngine[] InitCalcEngines { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
         public static int PipelineCount { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public object ProgressPercentage { get; set; }
+        public double ProgressPercentage { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double TriggerDelay { get; set; }
         public object TriggerSource { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: Pfer (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Pfer
+    public class Pfer : BriroDor.MAC.MacEngineBase
     {
         public double AcquisitionTime { get; set; }
         public bool AutoSync { get; set; }
@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreTriggerPoints { get; set; }
         public bool RadioDeviceIsMs { get; set; }

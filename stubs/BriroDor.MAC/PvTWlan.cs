@@ -1,18 +1,12 @@
 // Stand-in for the host platform's measurement engines and signal processing: PvTWlan (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class PvTWlan
+    public class PvTWlan : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
         public double Actual_IFBW { get; set; }
@@ -30,7 +24,6 @@ namespace BriroDor.MAC
         public double DownStartLevel { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public int Entire_AcquisitionPoints { get; set; }
         public double Entire_AcquisitionTime { get; set; }
         public double ExternalAtten { get; set; }
@@ -41,7 +34,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_MagSqr { get; set; }
         public double LatestDisplayStartTime { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -50,7 +43,7 @@ namespace BriroDor.MAC
         public double MeanPower { get; set; }
         public double MechAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
@@ -59,17 +52,17 @@ namespace BriroDor.MAC
         public double RampDownStartLevel_dBm { get; set; }
         public double RampDownStartTime { get; set; }
         public double RampDownStopLevel_dBm { get; set; }
-        public object RampDownStopTime { get; set; }
+        public double RampDownStopTime { get; set; }
         public double RampDownTime { get; set; }
         public int RampTimeLength { get; set; }
         public double RampUpStartLevel_dBm { get; set; }
-        public object RampUpStartTime { get; set; }
+        public double RampUpStartTime { get; set; }
         public double RampUpStopLevel_dBm { get; set; }
         public double RampUpStopTime { get; set; }
         public double RampUpTime { get; set; }
         public double[] RawData { get; set; }
         public double RequestedCaptureTime { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double UpEndLevel { get; set; }
         public double UpStartLevel { get; set; }

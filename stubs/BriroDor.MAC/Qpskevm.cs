@@ -1,16 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: Qpskevm (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Qpskevm
+    public class Qpskevm : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AcquisitedPoints { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
@@ -20,7 +14,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public int CDMA1XEVDO_PreDefinedIntervalOffset_Length { get; set; }
-        public object CDMA1XEVDO_PreDefinedIntervalOffset_Start { get; set; }
+        public int CDMA1XEVDO_PreDefinedIntervalOffset_Start { get; set; }
         public int CodeWordLength { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CompensatedMeasured { get; set; }
         public string DataSourceLocation { get; set; }
@@ -29,7 +23,6 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DecisionPoints { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvdoMode { get; set; }
         public bool ExceedMaxPoints { get; set; }
         public double ExternalAtten { get; set; }
@@ -39,7 +32,7 @@ namespace BriroDor.MAC
         public string FlexModulationFormat { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double[] IQOffset { get; set; }
         public double IqRawData { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
@@ -55,11 +48,11 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double QPSKEvmResultIQOffset { get; set; }
-        public object RefFilterType { get; set; }
-        public object ResultLengthInSymbol { get; set; }
+        public string RefFilterType { get; set; }
+        public int ResultLengthInSymbol { get; set; }
         public double[] RmsEvm { get; set; }
         public double[] RmsFreqError { get; set; }
         public double[] RmsMagError { get; set; }
@@ -69,11 +62,11 @@ namespace BriroDor.MAC
         public int SamplesPerSymbol { get; set; }
         public BriroDor.MAC.QpskEvmEnum.SpectralInversionType SpectralInversionFlag { get; set; }
         public string StandardSetup { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmTrace { get; set; }
         public float SymbolRate { get; set; }
         public int SyncMode { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

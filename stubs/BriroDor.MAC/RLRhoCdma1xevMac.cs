@@ -1,16 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: RLRhoCdma1xevMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class RLRhoCdma1xevMac
+    public class RLRhoCdma1xevMac : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public bool ActiveAutoMan { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
@@ -26,7 +20,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingCodeDomainPowerVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolRateVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolWidthVr { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
@@ -35,14 +29,13 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public int DesiredSlotIndex { get; set; }
-        public object DispCodeOrder { get; set; }
+        public BriroDor.MAC.EVDO.CodeOrder DispCodeOrder { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public bool[] EVDOUpLongCodeMaskBV { get; set; }
         public int EVDOUpSubtype { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
@@ -70,7 +63,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double SampleRateSr { get; set; }
         public int SampleTime { get; set; }
@@ -82,7 +75,7 @@ namespace BriroDor.MAC
         public int SyncModeSelection { get; set; }
         public double TimeOffset { get; set; }
         public int TimingEstimationNumChipsScalingFactor { get; set; }
-        public object TotalNumSlots { get; set; }
+        public int TotalNumSlots { get; set; }
         public double TriggerInterpolatorTimeSr { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }

@@ -3,16 +3,11 @@ namespace BriroDor.MAC
 {
     public class RfPower : MacSweptMeasBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
-        public bool Enabled { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
-        public object RfInputRanging { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
+        public bool RfInputRanging { get; set; }
         public BriroDor.GpsaEngine.Trace Trace { get; set; }
         public object TracePeak { get; set; }
         public bool UsePowerMeter { get; set; }

@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }
         public void Setup() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public bool ActiveAutoMan { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
         public bool ActiveIDThresholdSettingMode { get; set; }
@@ -192,7 +192,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public double[] PreambleActChListV { get; set; }
         public double PreambleCDEVRefPower { get; set; }
@@ -213,7 +213,7 @@ namespace BriroDor.MAC
         public double PreambleGlobalRhoDenominatorSr { get; set; }
         public double PreambleGlobalRhoNumeratorSr { get; set; }
         public double PreambleGlobalRmsEvmSr { get; set; }
-        public object PreambleInclude { get; set; }
+        public bool PreambleInclude { get; set; }
         public int PreambleIndexSr { get; set; }
         public int PreambleLengthSr { get; set; }
         public double PreambleMaxChPhaseOffsetInRadSr { get; set; }
@@ -232,7 +232,7 @@ namespace BriroDor.MAC
         public int SampleTime { get; set; }
         public bool SlotActive { get; set; }
         public bool SlotMeasured { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
         public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }

@@ -9,12 +9,8 @@ namespace BriroDor.MAC
             Normal,
             PrachPreambleEVM,
         }
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void ChangeDeviceType() { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public float[] ActiveChannelListAdjusted { get; set; }
         public float[] ActiveChannelListV { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
@@ -30,12 +26,12 @@ namespace BriroDor.MAC
         public string BebopServer { get; set; }
         public object[] BebopTraces { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CaptureBufferOffset { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainPowerVr { get; set; }
         public int CodeLevelForPkCDE { get; set; }
-        public object CompensateIQImpairments { get; set; }
-        public object DataSource { get; set; }
+        public bool CompensateIQImpairments { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -58,7 +54,6 @@ namespace BriroDor.MAC
         public bool EnableEHSPAFeatures { get; set; }
         public bool EnableHSDPAFeatures { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EqualizerOn { get; set; }
         public bool EstimateIQImpairments { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
@@ -70,9 +65,9 @@ namespace BriroDor.MAC
         public int HSDPCCHBurst { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; }
-        public object InitializeMode { get; set; }
+        public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
         public int IorQBurst { get; set; }
         public double IqRawDataVr { get; set; }
         public bool[] IsActiveSlotVr { get; set; }
@@ -94,13 +89,13 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public int PowerBurst { get; set; }
         public double PreFilterBW { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
         public double PreambleSignatureSr { get; set; }
         public bool Preamp { get; set; }
         public string RadioLink { get; set; }
-        public object ReceiverMode { get; set; }
+        public bool ReceiverMode { get; set; }
         public bool RunSCHProjection { get; set; }
         public int SCCPCHCodeIndex { get; set; }
         public int SCCPCHCodeLevel { get; set; }

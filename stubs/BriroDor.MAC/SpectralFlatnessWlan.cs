@@ -3,16 +3,12 @@ namespace BriroDor.MAC
 {
     public class SpectralFlatnessWlan : MacEngineBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
         public void ReCalcaulteLimits() { }
         public void ReProcessResults() { }
-        public void Setup() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
@@ -29,38 +25,37 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public bool IFTypeAuto { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
         public object LOMode { get; set; }
-        public object LimitALower { get; set; }
-        public object LimitAUpper { get; set; }
-        public object LimitBLower { get; set; }
-        public object LimitBUpper { get; set; }
+        public double LimitALower { get; set; }
+        public double LimitAUpper { get; set; }
+        public double LimitBLower { get; set; }
+        public double LimitBUpper { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MCSIndex { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
-        public object MaxDeltaToUpperInSegA { get; set; }
-        public object MaxDeltaToUpperInSegB { get; set; }
+        public double MaxDeltaToUpperInSegA { get; set; }
+        public double MaxDeltaToUpperInSegB { get; set; }
         public double MaxValueInSegA { get; set; }
         public double MaxValueInSegB { get; set; }
-        public object MaxValueIndexSegA { get; set; }
-        public object MaxValueIndexSegB { get; set; }
+        public int MaxValueIndexSegA { get; set; }
+        public int MaxValueIndexSegB { get; set; }
         public static int[] Max_Subcarr { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
-        public object MinDeltaToLowerInSegA { get; set; }
-        public object MinDeltaToLowerInSegB { get; set; }
+        public double MinDeltaToLowerInSegA { get; set; }
+        public double MinDeltaToLowerInSegB { get; set; }
         public double MinValueInSegA { get; set; }
         public double MinValueInSegB { get; set; }
-        public object MinValueIndexInSegA { get; set; }
-        public object MinValueIndexInSegB { get; set; }
+        public int MinValueIndexInSegA { get; set; }
+        public int MinValueIndexInSegB { get; set; }
         public double OFDM11AXDataSubcarrierSpacing { get; set; }
         public int OFDM11AXHELtfMode { get; set; }
         public int OFDM11AXHELtfModeSel { get; set; }
@@ -68,15 +63,15 @@ namespace BriroDor.MAC
         public double OFDMGuardIntervalLength { get; set; }
         public int OFDMGuardIntervalSel { get; set; }
         public bool OFDMMirrorFreq { get; set; }
-        public object OFDMStdOut { get; set; }
+        public int OFDMStdOut { get; set; }
         public double OFDMSubcarrierSpacing { get; set; }
         public double OFDMSymTimeAdj { get; set; }
         public int OFDMSyncType { get; set; }
-        public object PassFail { get; set; }
+        public bool PassFail { get; set; }
         public string PhysicsServerLocation { get; set; }
-        public object PlatformDatabase { get; set; }
+        public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.MAC.IRFInputPowerRange RFInputPowerRange { get; set; }
         public enum RadioStandType
@@ -102,7 +97,7 @@ namespace BriroDor.MAC
         public static object[] Segment1_subCarr { get; set; }
         public static object[] Segment2_subCarr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

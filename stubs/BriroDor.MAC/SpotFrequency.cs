@@ -1,14 +1,10 @@
 // Stand-in for the host platform's measurement engines and signal processing: SpotFrequency (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class SpotFrequency
+    public class SpotFrequency : BriroDor.MAC.MacEngineBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize() { }
-        public void Setup() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public BriroDor.MAC.CarrierTrackingEngine.AdjustMethod AttenAdjustMethod { get; set; }
@@ -16,12 +12,11 @@ namespace BriroDor.MAC
         public bool AutoTune { get; set; }
         public bool CarrierFound { get; set; }
         public double CarrierPower { get; set; }
-        public object CarrierTracking { get; set; }
+        public bool CarrierTracking { get; set; }
         public double CenterFrequency { get; set; }
         public double DeltaFrequency { get; set; }
         public double ElecAtten { get; set; }
         public bool ElecAttenEnable { get; set; }
-        public bool Enabled { get; set; }
         public double HWStartFrequency { get; set; }
         public double HWStopFrequency { get; set; }
         public System.Collections.Generic.List<object> HwCapabilityTable { get; set; }
@@ -48,9 +43,9 @@ namespace BriroDor.MAC
         public double SearchSpan { get; set; }
         public double SecondInputAtten { get; set; }
         public double SpotOffset { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public bool UsePreSelector { get; set; }
-        public object Vbw { get; set; }
+        public double Vbw { get; set; }
     }
 }

@@ -1,16 +1,11 @@
 // Stand-in for the host platform's measurement engines and signal processing: StripChart (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class StripChart
+    public class StripChart : BriroDor.MAC.MacEngineBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
@@ -27,11 +22,10 @@ namespace BriroDor.MAC
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
         public BriroDor.Types.EmcStandard EmcStandard { get; set; }
-        public bool Enabled { get; set; }
         public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
         public int NumberOfValidBuckets { get; set; }
-        public object PhaseNoiseOpt { get; set; }
+        public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
@@ -39,7 +33,7 @@ namespace BriroDor.MAC
         public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public object SAInputOutputs { get; set; }
-        public object SetupOnly { get; set; }
+        public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
@@ -50,7 +44,7 @@ namespace BriroDor.MAC
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
         public double VideoBW { get; set; }
-        public object VideoBW2 { get; set; }
-        public object VideoBW3 { get; set; }
+        public double VideoBW2 { get; set; }
+        public double VideoBW3 { get; set; }
     }
 }

@@ -6,15 +6,11 @@ namespace BriroDor.MAC
         public enum SegmentType
         {
         }
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Initialize(object p0) { }
         public static bool IsTwo80(BriroDor.Types.WLANRadioStandard p0) { return default; }
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
-        public void Setup() { }
-        public object ADCDither { get; set; }
+        public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
         public int ActiveRuIndex { get; set; }
@@ -32,7 +28,7 @@ namespace BriroDor.MAC
         public int BurstNumberInOnAcqSegm2 { get; set; }
         public int BurstNumberInOneAcq { get; set; }
         public bool BurstSearchOnOff { get; set; }
-        public object CaptureBuffer { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public bool CaptureSuccess { get; set; }
         public static object CarrierSuppression { get; set; }
         public double CenterFrequency { get; set; }
@@ -55,7 +51,7 @@ namespace BriroDor.MAC
         public int DSSSResLenMax { get; set; }
         public bool DSSSResultLengthAuto { get; set; }
         public bool DSSSTrkPhase { get; set; }
-        public object DataSource { get; set; }
+        public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -75,7 +71,6 @@ namespace BriroDor.MAC
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool EnableFlatness { get; set; }
-        public bool Enabled { get; set; }
         public bool EvmNoiseCorrection { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
@@ -88,7 +83,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
-        public object IFType { get; set; }
+        public Agilent.Physics.IFTypes IFType { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public bool IgnoreInvalidBurst { get; set; }
@@ -96,8 +91,8 @@ namespace BriroDor.MAC
         public object IqRawDataVrSeg2 { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
-        public object LowerLimitSegmentA { get; set; }
-        public object LowerLimitSegmentB { get; set; }
+        public double LowerLimitSegmentA { get; set; }
+        public double LowerLimitSegmentB { get; set; }
         public object MACHEADERVector { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double McFilterPassBW { get; set; }
@@ -190,14 +185,14 @@ namespace BriroDor.MAC
         public object Ofdm11acTXBFCalMagV { get; set; }
         public double Ofdm11acTXBFGain { get; set; }
         public object Ofdm11acUserInfoV { get; set; }
-        public object Ofdm11acVhtSigABitV { get; set; }
-        public object Ofdm11acVhtSigBBitV { get; set; }
-        public object Ofdm11ahSigABitV { get; set; }
-        public object Ofdm11ahSigBBitV { get; set; }
+        public float[] Ofdm11acVhtSigABitV { get; set; }
+        public float[] Ofdm11acVhtSigBBitV { get; set; }
+        public float[] Ofdm11ahSigABitV { get; set; }
+        public float[] Ofdm11ahSigBBitV { get; set; }
         public object Ofdm11ahSigBitV { get; set; }
         public object Ofdm11axHESigABitV { get; set; }
-        public object Ofdm11axHESigBBitV1 { get; set; }
-        public object Ofdm11axHESigBBitV2 { get; set; }
+        public float[] Ofdm11axHESigBBitV1 { get; set; }
+        public float[] Ofdm11axHESigBBitV2 { get; set; }
         public object Ofdm11axInbandEmissionV { get; set; }
         public object Ofdm11axUnusedToneErrorV { get; set; }
         public object Ofdm11nHtSigBitV { get; set; }
@@ -215,7 +210,7 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public object PreFilterEnable { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.WLANRadioStandard RadioStd { get; set; }
         public bool RadioStdAuto { get; set; }
@@ -227,8 +222,8 @@ namespace BriroDor.MAC
         public object StatusBits { get; set; }
         public int SumBurstNumber { get; set; }
         public bool SymClkErrComp { get; set; }
-        public object UpperLimitSegmentA { get; set; }
-        public object UpperLimitSegmentB { get; set; }
+        public double UpperLimitSegmentA { get; set; }
+        public double UpperLimitSegmentB { get; set; }
         public bool UseMcFilter { get; set; }
         public bool UsePreSelector { get; set; }
         public bool fofdmEqUseLLtf { get; set; }

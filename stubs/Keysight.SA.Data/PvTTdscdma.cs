@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: PvTTdscdma (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class PvTTdscdma : global::BriroDor.MAC.IMacEngine
+    public class PvTTdscdma : BriroDor.MAC.MacEngineBase
     {
         public event global::System.EventHandler Completed;
         public global::BriroDor.MAC.IVariables Variables { get; } = new global::BriroDor.MAC.MacVariables();
