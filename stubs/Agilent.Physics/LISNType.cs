@@ -12,5 +12,6 @@ namespace Agilent.Physics
         None,
         Off,
         P_Only,
+        CISPR16,
     }
 }

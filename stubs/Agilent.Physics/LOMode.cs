@@ -43,5 +43,6 @@ namespace Agilent.Physics
         SourceLockWide,
         DirectLockNarrow,
         DirectLockWide,
+        Sweep,
     }
 }

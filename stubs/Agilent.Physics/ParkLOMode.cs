@@ -6,5 +6,6 @@ namespace Agilent.Physics
         Off,
         Default,
         User,
+        Auto,
     }
 }

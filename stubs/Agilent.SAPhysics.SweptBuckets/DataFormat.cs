@@ -9,5 +9,12 @@ namespace Agilent.SAPhysics.SweptBuckets
         UnpackedRealImaginary,
         modes_gtof_Float_2xNDataFormatInPhase,
         LogPower,
+        afFloat4,
+        Float,
+        FloatIq,
+        IQinRealFormat,
+        IQPairs,
+        RealImag,
+        Single,
     }
 }

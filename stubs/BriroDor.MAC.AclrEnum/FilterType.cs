@@ -9,5 +9,7 @@ namespace BriroDor.MAC.AclrEnum
         RootRaisedCosine,
         Gaussian,
         Flattop,
+        Normal,
+        RectangularAndGaussian,
     }
 }

@@ -46,5 +46,9 @@ namespace BriroDor.MAC.AclrEnum
         Cfr,
         Integration,
         RbwMethod,
+        Default,
+        RBW_Sweep,
+        RbwIntegration,
+        ResourceEfficient,
     }
 }

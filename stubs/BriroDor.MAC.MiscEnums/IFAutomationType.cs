@@ -22,5 +22,11 @@ namespace BriroDor.MAC.MiscEnums
         FlatResponseType,
         NoFilterControled,
         None,
+        DirectIFBWSetting,
+        Fast,
+        IFBW,
+        manual,
+        Off,
+        Optimal,
     }
 }

@@ -15,5 +15,7 @@ namespace BriroDor.MAC.PhysicsEnums
         Gauss,
         Flat,
         Rectangular,
+        FLATTOP,
+        RaisedCosine1,
     }
 }

@@ -79,5 +79,8 @@ namespace BriroDor.MAC.PhysicsEnums
         sample,
         average,
         modes_gtod_Average,
+        CispAvg,
+        QuasiPeak,
+        UpPosPeak,
     }
 }

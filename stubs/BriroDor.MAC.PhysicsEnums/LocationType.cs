@@ -34,5 +34,13 @@ namespace BriroDor.MAC.PhysicsEnums
         New,
         Simulate,
         AgilentTester,
+        Acquisition,
+        FileLocation,
+        LOCATION_TYPE_INT_SIGNAL_PATH,
+        PhysicsServer,
+        RfIn,
+        SaAtMt,
+        UseDigitalCaptureLocation,
+        UseResourceCatalog,
     }
 }

@@ -74,5 +74,16 @@ namespace BriroDor.MAC.PhysicsEnums
         ON_LOW,
         ON_FULL,
         Wideband,
+        AUTO,
+        Band1,
+        Band2,
+        FullBandPreamp,
+        InternalHighBand,
+        InternalLowBand,
+        MixerPreamp,
+        OnAuto,
+        Optimal,
+        PA_LOWER_OPTION,
+        PA_UPPER_OPTION,
     }
 }

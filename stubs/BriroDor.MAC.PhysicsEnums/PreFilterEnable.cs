@@ -23,5 +23,7 @@ namespace BriroDor.MAC.PhysicsEnums
         modes_gtoe_AutoSelect,
         On,
         userControlled,
+        preFilterEnabled,
+        PreFilterOff,
     }
 }

@@ -38,5 +38,7 @@ namespace BriroDor.MAC.PhysicsEnums
         PhasenoiseThreeSectionBlackmanHarris,
         FlatBW,
         GaussianBW,
+        GAUSS_3_4MHZ,
+        KaiserBessel,
     }
 }

@@ -22,5 +22,7 @@ namespace BriroDor.MAC.PhysicsEnums
         PSA,
         VSA,
         Simulate,
+        Analysis,
+        Live,
     }
 }

@@ -16,6 +16,7 @@ namespace BriroDor.MAC
             Data,
             Pilot,
             Preamble,
+            MAC,
         }
         public class EarlyTermUtil
         {
