@@ -18,8 +18,8 @@ namespace Keysight.SA.Data
     {
         new T MinValue { get; set; }
         new T MaxValue { get; set; }
-        T DynamicMin { get; set; }
-        T DynamicMax { get; set; }
+        INumericParameter DynamicMin { get; set; }
+        INumericParameter DynamicMax { get; set; }
         bool SetIfDifferent(T value);
         void SetMinMax(T min, T max);
         void SafeSetMinMaxValue(T min, T max);

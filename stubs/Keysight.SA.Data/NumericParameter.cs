@@ -20,8 +20,9 @@ namespace Keysight.SA.Data
         public INumericQuantizationProvider EntryQuantizer { get; set; }
         public int RpgTicksPerRevolution { get; set; }
 
-        public T DynamicMin { get { return _min; } set { _min = value; } }
-        public T DynamicMax { get { return _max; } set { _max = value; } }
+        // Other numeric settings whose values narrow this one's range while they are set.
+        public INumericParameter DynamicMin { get; set; }
+        public INumericParameter DynamicMax { get; set; }
 
         public void SetMinMax(T min, T max) { MinValue = min; MaxValue = max; }
 
@@ -45,6 +46,8 @@ namespace Keysight.SA.Data
         {
             if (value.CompareTo(_min) < 0) return _min;
             if (value.CompareTo(_max) > 0) return _max;
+            if (DynamicMin is IParameter low && low.Value != null) { T min = (T)Convert.ChangeType(low.Value, typeof(T)); if (value.CompareTo(min) < 0) return min; }
+            if (DynamicMax is IParameter high && high.Value != null) { T max = (T)Convert.ChangeType(high.Value, typeof(T)); if (value.CompareTo(max) > 0) return max; }
             return value;
         }
     }
