@@ -3,6 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public class StateItem
     {
-        public static object StateItemTypes { get; set; }
+        public static class StateItemTypes { public static readonly global::Keysight.SA.Data.SaveRecallType Persistent = global::Keysight.SA.Data.SaveRecallType.UserPersistent; }
     }
 }
