@@ -31,15 +31,15 @@ namespace BriroDor.Data
         public int NumSlices { get; set; }
         public int SubSliceIntvl { get; set; }
         public int PLPNum { get; set; }
-        public object PLPType { get; set; }
-        public object PLPStart { get; set; }
-        public object PLPMod { get; set; }
-        public object PLPRotation { get; set; }
-        public object PLPNumBlocks { get; set; }
-        public object PLPNumBlocksMax { get; set; }
-        public object PLPShortFEC { get; set; }
-        public object TimeILLength { get; set; }
-        public object PLPCodeRate { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPType { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPStart { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPMod { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPRotation { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPNumBlocks { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPNumBlocksMax { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPShortFEC { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> TimeILLength { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPCodeRate { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool ExtCarrier { get; set; }
         public bool TR { get; set; }
         public int L1PostMod { get; set; }
@@ -77,8 +77,8 @@ namespace BriroDor.Data
         public object S1_P1 { get; set; }
         public int FFTSize_P1 { get; set; }
         public bool S2Mixed_P1 { get; set; }
-        public object L1Pre { get; set; }
-        public object L1Post { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> L1Pre { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> L1Post { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool L1PreCRC { get; set; }
         public object TxInput_L1 { get; set; }
         public bool ExtCarr_L1 { get; set; }
@@ -119,8 +119,8 @@ namespace BriroDor.Data
         public int[] TimeILTypeV { get; set; }
         public int[] PLPStartV { get; set; }
         public int[] PLPNumBlocksV { get; set; }
-        public object PLPStartV_FromBebop { get; set; }
-        public object PLPNumBlocksV_FromBebop { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPStartV_FromBebop { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PLPNumBlocksV_FromBebop { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int[] StaticFlagV { get; set; }
         public double SamplingFrequency { get; set; }
         public bool L1DecodeErrFlag { get; set; }
@@ -177,15 +177,15 @@ namespace BriroDor.Data
         public double ErrBitsAfterBCH { get; set; }
         public double InfoPackets { get; set; }
         public double ErrPackets { get; set; }
-        public object DataEVMV { get; set; }
-        public object DataMERV { get; set; }
-        public object DataMagErrV { get; set; }
-        public object DataPErrV { get; set; }
-        public object PeakDataEVMV { get; set; }
-        public object PeakDataMERV { get; set; }
-        public object PeakDataMagErrV { get; set; }
-        public object PeakDataPErrV { get; set; }
-        public object IqRawDataVr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DataEVMV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DataMERV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DataMagErrV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DataPErrV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PeakDataEVMV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PeakDataMERV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PeakDataMagErrV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> PeakDataPErrV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public object TruncMeasV { get; set; }
         public object TruncRefV { get; set; }
         public object SpecialRefV { get; set; }
@@ -195,12 +195,12 @@ namespace BriroDor.Data
         public object TruncFECDataLenV { get; set; }
         public object TruncMeasL1DataV { get; set; }
         public object TruncRefL1DataV { get; set; }
-        public object MERPerSubV { get; set; }
-        public object EVMPerSubV { get; set; }
-        public object ChanFreqV { get; set; }
-        public object ChanImpV { get; set; }
-        public object ChanFreq2V { get; set; }
-        public object ChanImp2V { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> MERPerSubV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> EVMPerSubV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanFreqV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanImpV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanFreq2V { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanImp2V { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::System.Collections.Hashtable StatusBits { get; set; }
         public global::System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public bool UseExtTrig { get; set; }
