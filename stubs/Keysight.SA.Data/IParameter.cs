@@ -16,6 +16,7 @@ namespace Keysight.SA.Data
     {
         new T Value { get; set; }
         new T DefaultValue { get; set; }
+        new T PreviousValue { get; }
         bool SetIfNeeded(T value);
     }
 }

@@ -74,7 +74,7 @@ namespace Keysight.SA.Data
             {
                 T v = Coerce(value);
                 bool changed = !EqualityComparer<T>.Default.Equals(_value, v);
-                if (changed) { PreviousValue = _value; _value = v; }
+                if (changed) { base.PreviousValue = _value; _value = v; }
                 OnTouched(changed);
             }
         }
@@ -89,6 +89,8 @@ namespace Keysight.SA.Data
                 OnDefaultValueChanged();
             }
         }
+
+        public new T PreviousValue { get { return ConvertTo<T>(base.PreviousValue); } }
 
         public bool SetIfNeeded(T value) { return SetIfDifferent(value); }
 

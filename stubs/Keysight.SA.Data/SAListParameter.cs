@@ -12,5 +12,6 @@ namespace Keysight.SA.Data
         ListValue IParameter<ListValue>.Value { get { return Value; } set { Value = (SAListValue<T>)value; } }
         bool IParameter<ListValue>.SetIfNeeded(ListValue value) { return SetIfNeeded((SAListValue<T>)value); }
         ListValue IParameter<ListValue>.DefaultValue { get { return DefaultValue; } set { DefaultValue = (SAListValue<T>)value; } }
+        ListValue IParameter<ListValue>.PreviousValue { get { return PreviousValue; } }
     }
 }
