@@ -3,7 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public interface IPhysicsRequestFactories
     {
-        object HostName { get; set; }
+        string HostName { get; set; }
         global::Agilent.Physics.PhysicsRequestFactory SAPhysicsRequestFactory { get; set; }
     }
 }

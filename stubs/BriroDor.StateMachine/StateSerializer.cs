@@ -3,8 +3,8 @@ namespace BriroDor.StateMachine
 {
     public class StateSerializer
     {
-        public static object RestartMeasOnChanged { get; set; }
-        public static object SaveToSetup { get; set; }
-        public static object UseInRestart { get; set; }
+        public static readonly global::Keysight.SA.Data.SaveRecallType RestartMeasOnChanged = 1 << 20;
+        public static readonly global::Keysight.SA.Data.SaveRecallType SaveToSetup = 1 << 21;
+        public static readonly global::Keysight.SA.Data.SaveRecallType UseInRestart = 1 << 22;
     }
 }

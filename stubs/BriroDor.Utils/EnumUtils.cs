@@ -11,7 +11,7 @@ namespace BriroDor.Utils
         public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, bool a1) => default;
         public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => default;
         public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => default;
-        public static object CurrentUiType { get; set; }
+        public static global::BriroDor.InstInterfaces.UiType CurrentUiType { get; set; }
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetEnumNullableDisplayName { get; set; }
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetGuiInvariantName { get; set; }
         public static bool IsTouchUI { get; set; }

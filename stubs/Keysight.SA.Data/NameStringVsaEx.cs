@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public class NameStringVsaEx
     {
-        public static object Idx { get; set; }
-        public static object TraceHintYOnlySyms { get; set; }
+        public const string Idx = "Idx";
+        public const string TraceHintYOnlySyms = "TraceHintYOnlySyms";
     }
 }
