@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public class GpsaObjKey
     {
-        public static object CenterFreqStepString { get; set; }
+        public const string CenterFreqStepString = "CenterFreqStepString";
         public static string CenterFrequencyString { get; set; }
         public static string CenterFrequencyUiString { get; set; }
         public static string FrequencyOffsetString { get; set; }

@@ -3,8 +3,8 @@ namespace Keysight.SA.Data
 {
     public class NameStringBebop
     {
-        public static object FreqValidMax { get; set; }
-        public static object FreqValidMin { get; set; }
+        public const string FreqValidMax = "FreqValidMax";
+        public const string FreqValidMin = "FreqValidMin";
         public static string lteNumInputChannels { get; set; }
     }
 }

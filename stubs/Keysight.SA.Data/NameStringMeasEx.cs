@@ -3,8 +3,8 @@ namespace Keysight.SA.Data
 {
     public class NameStringMeasEx
     {
-        public static object ArbXValuesForTraces { get; set; }
-        public static object FreqValidMax { get; set; }
-        public static object FreqValidMin { get; set; }
+        public const string ArbXValuesForTraces = "ArbXValuesForTraces";
+        public const string FreqValidMax = "FreqValidMax";
+        public const string FreqValidMin = "FreqValidMin";
     }
 }
