@@ -36,7 +36,7 @@ namespace BriroDor.Instrument.Shared
         public global::Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
         public global::System.Collections.Hashtable StatusBits { get; set; }
         public object SupportSteppedBucket { get; set; }
-        public object SyncTrace { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double TotalPowerResult { get; set; }
         public double TransmitFreqErrorResult { get; set; }
         public double UpperObwAbsPowerResult { get; set; }
@@ -45,7 +45,7 @@ namespace BriroDor.Instrument.Shared
         public object Xdb { get; set; }
         public double XdbBandwidthResult { get; set; }
         public double ZeroSpanSweepTime { get; set; }
-        public object ZeroSpanTrace { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ZeroSpanTrace { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public event global::System.EventHandler Completed;
         public event global::System.EventHandler SyncTraceReady;
         public event global::System.EventHandler ZeroSpanTraceReady;

@@ -4,9 +4,9 @@ namespace BriroDor.Types
     public class IbemSweep : global::BriroDor.MAC.MacEngineBase
     {
         public int IndexToExecute { get; set; }
-        public object TotalChannel { get; set; }
+        public int TotalChannel { get; set; }
         public global::System.Collections.Hashtable StatusBits { get; set; }
-        public object ZeroSpanTrace { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ZeroSpanTrace { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double GateViewSweepTime { get; set; }
         public double TxFrequency { get; set; }
         public double StartFrequency { get; set; }
@@ -48,8 +48,8 @@ namespace BriroDor.Types
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public bool ZeroSpanTrigDelayCompensation { get; set; }
-        public object BandPowers { get; set; }
-        public object IQ_Data_dBm { get; set; }
+        public double[] BandPowers { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_dBm { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public double BandPowersStopFreq { get; set; }
         public double BandPowersStartFreq { get; set; }

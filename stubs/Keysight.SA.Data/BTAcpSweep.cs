@@ -16,7 +16,7 @@ namespace Keysight.SA.Data
         public bool ArbitrarySampleRate { get; set; }
         public object AverageType { get; set; }
         public object Average_State { get; set; }
-        public object BandPowers { get; set; }
+        public double[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
         public object BluetoothResult_ErrorStatus { get; set; }
@@ -46,7 +46,7 @@ namespace Keysight.SA.Data
         public bool GateView { get; set; }
         public double GateViewSweepTime { get; set; }
         public bool IFGain { get; set; }
-        public object IQ_Data_dBm { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_dBm { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int IndexToExecute { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -72,7 +72,7 @@ namespace Keysight.SA.Data
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }
         public object VideoBW { get; set; }
-        public object ZeroSpanTrace { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ZeroSpanTrace { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool ZeroSpanTrigDelayCompensation { get; set; }
     }
 }
