@@ -16,7 +16,7 @@ namespace Keysight.Ccl.Api.UI
         bool ModeChange(int a0, global::BriroDor.GPSA.TraceTypes a1);
         object NumOfUserTraces { get; set; }
         bool SpectrogramLegacyTraceActionRequired { get; set; }
-        object this[int a0] { get; set; }
+        global::BriroDor.GPSA.UserTrace this[int a0] { get; set; }
         bool TraceClearing { get; set; }
         void UpdateChange(int a0, bool a1);
         object UserTraces { get; set; }
