@@ -11,7 +11,7 @@ namespace Keysight.SA.Data
         public SAEnumDataElement ExternalUnitDataElement { get; set; }
         public bool SuppressUnitDisplay { get; set; }
         public string Unit { get; set; }
-        public object UnitDataElement { get; set; }
+        public IEnumParameter UnitDataElement { get; set; }
 
         public override string FormattedValue
         {
