@@ -28,7 +28,7 @@ namespace BriroDor.Common
         public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodRawDataSegment { get; set; }
-        public object DemodTime { get; set; }
+        public double DemodTime { get; set; }
         public double DepthNegPeak { get; set; }
         public double DepthNegPeakAvg { get; set; }
         public double DepthPosPeak { get; set; }

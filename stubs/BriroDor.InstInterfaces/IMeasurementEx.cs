@@ -3,6 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public interface IMeasurementEx
     {
-        object GetInterface<T>();
+        T GetInterface<T>();
     }
 }

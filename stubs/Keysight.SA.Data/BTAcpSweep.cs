@@ -64,7 +64,7 @@ namespace Keysight.SA.Data
         public int Span { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public object StartFrequency { get; set; }
-        public object StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public object TotalChannel { get; set; }
         public object TriggerSource { get; set; }

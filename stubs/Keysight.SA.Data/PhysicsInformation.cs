@@ -5,7 +5,7 @@ namespace Keysight.SA.Data
     {
         public long Number { get; set; }
         public object OptionalText { get; set; }
-        public object Severity { get; set; }
+        public global::BriroDor.Types.InformationType Severity { get; set; }
         public object Text { get; set; }
     }
 }
