@@ -3,8 +3,8 @@ namespace Keysight.SA.Data
 {
     public interface IWiMaxOfdmaBurst
     {
-        object AllocType { get; set; }
-        object SubchInterval { get; set; }
-        object SubchOffset { get; set; }
+        WiMaxVsaOFDMABurstAllocType AllocType { get; set; }
+        int SubchInterval { get; set; }
+        int SubchOffset { get; set; }
     }
 }
