@@ -12,6 +12,7 @@ namespace Keysight.SA.Data
         public EnumMemberInfoHashtable Members { get; set; } = new EnumMemberInfoHashtable();
         public bool WrapAround { get; set; }
         public Type EnumType { get { return typeof(T); } }
+        dynamic IEnumParameter.Value { get { return Value; } set { Value = ConvertTo<T>((object)value); } }
         public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }
         public TEnum GetSelection<TEnum>() { return ConvertTo<TEnum>(Value); }
     }

@@ -5,6 +5,9 @@ namespace Keysight.SA.Data
 {
     public interface IEnumParameter : IParameter
     {
+        // The code compares the selection with its enum members and assigns it to enum variables
+        // without casts, whatever the parameter's enum type: the value is late-bound.
+        new dynamic Value { get; set; }
         EnumMemberInfoHashtable Members { get; set; }
         bool WrapAround { get; set; }
         Type EnumType { get; }
@@ -14,5 +17,6 @@ namespace Keysight.SA.Data
 
     public interface IEnumParameter<T> : IEnumParameter, IParameter<T>
     {
+        new T Value { get; set; }
     }
 }
