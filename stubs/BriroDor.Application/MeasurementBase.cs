@@ -184,7 +184,8 @@ namespace BriroDor.Application
         public global::Keysight.SA.Data.IBooleanParameter ContinuousMode { get; set; }
         public bool IsCounterSurpassed { get; set; }
         public global::Keysight.SA.Data.IIntParameter AverageNumber { get => _averageNumber; set => _averageNumber = value; }
-        public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
+        public global::Keysight.SA.Data.DataDictionary DataDictionary { get; set; }
+        global::BriroDor.InstInterfaces.IDataDictionary IMeasurement.DataDictionary { get { return DataDictionary; } }
         public DataSerializerTable DataSerializers => _dataSerializers;
         public global::Common.DR.DependencyResolver DependencyResolver { get => _dependencyResolver; set => _dependencyResolver = value; }
         public string DisplayName { get; set; }
@@ -217,7 +218,7 @@ namespace BriroDor.Application
             DisplayName = name;
             ParentApplication = parent;
             MeasConfig = measConfig;
-            DataDictionary = parent?.DataDictionary;
+            DataDictionary = parent?.DataDictionary as global::Keysight.SA.Data.DataDictionary;
             _dataDictionary = DataDictionary;
             _platformDatabase = DataDictionary?.SafeGetIfExists<global::System.Collections.Hashtable>("PlatformDatabase");
         }
