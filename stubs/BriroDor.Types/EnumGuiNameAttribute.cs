@@ -6,6 +6,8 @@ namespace BriroDor.Types
     public class EnumGuiNameAttribute : System.Attribute
     {
         public string Name { get; }
+        public string Max4LineGuiName { get; set; }
+        public string Max6LineGuiName { get; set; }
         public List<KeyValuePair<UIUsage, string>> Labels { get; } = new List<KeyValuePair<UIUsage, string>>();
         public EnumGuiNameAttribute(string name) { Name = name; Labels.Add(new KeyValuePair<UIUsage, string>(UIUsage.All, name)); }
         public EnumGuiNameAttribute(params string[] names) { Name = names.Length > 0 ? names[0] : null; foreach (var n in names) if (n != null) Labels.Add(new KeyValuePair<UIUsage, string>(UIUsage.All, n)); }
