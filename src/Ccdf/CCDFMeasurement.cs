@@ -1098,7 +1098,7 @@ namespace BriroDor.Measurements.Ccdf
                 _isAutoRangingEnabled = false;
             }
             _diagDataAcqParamGroup.SimulationType = PhysicsEnums.SimulationType.Live;
-            _diagDataAcqParamGroup.SignalInput = PhysicsEnums.SignalInput.RfIn;
+            _diagDataAcqParamGroup.SignalInput = global::BriroDor.Types.SignalInput.RfIn;
             _diagDataAcqParamGroup.PhysicsSourceLocationType = PhysicsEnums.LocationType.Local;
 
             _macMeas.PhysicsServerLocation = physicsRequest.HostName;

@@ -83,7 +83,7 @@ namespace BriroDor.Measurements.MsrCevm
 			iqAcqConfig.IFTypeAuto = MiscEnums.IFAutomationType.Manual;
 			iqAcqConfig.ArbitrarySampleRate = false;
 			double triggerDelay = _mac.TriggerDelay;
-			if (_mac.TriggerSource != PhysicsEnums.TriggerSource.Free)
+			if (_mac.TriggerSource != global::BriroDor.Types.TriggerSource.Free)
 			{
 				// With an external trigger the delay is moved 50 us earlier, e.g. 1 ms becomes
 				// 0.95 ms; free-run keeps the delay as set.

@@ -86,7 +86,7 @@ namespace BriroDor.Measurements.NR5GEvm
             _resultsGenerator = new NR5GEvmResultsGenerator(DataDictionary, ArrayManagerObserver);
 
             _diagAcqParamsEvents.PhysicsSourceLocationType = PhysicsEnums.LocationType.Local;
-            _diagAcqParamsEvents.SignalInput = PhysicsEnums.SignalInput.MainRF;
+            _diagAcqParamsEvents.SignalInput = global::BriroDor.Types.SignalInput.MainRF;
             _diagAcqParamsEvents.UpdateDiagAcqData += DiagDataAcqParamGroup_UpdateDiagAcqData;
 
             InterfaceDictionary.Add(typeof(BriroDor.Measurements.Common.IDataProviders), this);

@@ -449,19 +449,19 @@ public partial class PulseMeasurement :
             // Any gate source not listed falls back to the video gate and uses the video trigger
             // level.
             default:
-                _macMeas.GateSource = PhysicsEnums.TriggerSource.Video;
+                _macMeas.GateSource = global::BriroDor.Types.TriggerSource.Video;
                 _macMeas.GateSourceLevel = DataDictionary.SafeGetValue<double>("Video Trigger Level");
                 break;
 
             case TriggerSource.ExternalArray1:
-                _macMeas.GateSource = PhysicsEnums.TriggerSource.Ext2;
+                _macMeas.GateSource = global::BriroDor.Types.TriggerSource.Ext2;
                 // External array 1 maps to Ext2 and reads level index 1, while external array 2
                 // maps to Ext3 and reads index 0; the index pairs must stay crossed as written.
                 _macMeas.GateSourceLevel = DataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[1].Value;
                 break;
 
             case TriggerSource.ExternalArray2:
-                _macMeas.GateSource = PhysicsEnums.TriggerSource.Ext3;
+                _macMeas.GateSource = global::BriroDor.Types.TriggerSource.Ext3;
                 _macMeas.GateSourceLevel = DataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[0].Value;
                 break;
         }

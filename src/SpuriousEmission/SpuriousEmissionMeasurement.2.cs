@@ -368,12 +368,12 @@ namespace BriroDor.Measurements.SpuriousEmission
 			// diagnostic group reads the same values either way.
 			m_DiagDataAcqParamGroup.PhysicsSourceLocation = "PSA1";
 			m_DiagDataAcqParamGroup.SimulationType = PhysicsEnums.SimulationType.Analysis;
-			m_DiagDataAcqParamGroup.SignalInput = PhysicsEnums.SignalInput.RF;
+			m_DiagDataAcqParamGroup.SignalInput = global::BriroDor.Types.SignalInput.RF;
 
 			m_DiagDataAcqParamGroup.PhysicsSourceLocationTypeEnum.Value = PhysicsEnums.LocationType.UseResourceCatalog;
 			m_DiagDataAcqParamGroup.LanSourceLocation.Value = "PSA1";
 			m_DiagDataAcqParamGroup.SimulationTypeEnum.Value = PhysicsEnums.SimulationType.Analysis;
-			m_DiagDataAcqParamGroup.SignalInputEnum.Value = PhysicsEnums.SignalInput.RF;
+			m_DiagDataAcqParamGroup.SignalInputEnum.Value = global::BriroDor.Types.SignalInput.RF;
 
 			// Radio standard defaults are created only under the general-purpose application; in
 			// any other application this field is left as it was.

@@ -27,7 +27,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
             // input. Those are its starting values for diagnostic acquisition.
             m_diagAcqParamsEvents = new DiagAcqParamEventHandlers(DataDictionary, this.ScpiName);
             m_diagAcqParamsEvents.PhysicsSourceLocationType = PhysicsEnums.LocationType.LOCATION_TYPE_INT_SIGNAL_PATH;
-            m_diagAcqParamsEvents.SignalInput = PhysicsEnums.SignalInput.SIGNAL_INPUT_RF_50_OHM;
+            m_diagAcqParamsEvents.SignalInput = global::BriroDor.Types.SignalInput.SIGNAL_INPUT_RF_50_OHM;
 
             // The trigger group defaults to RF burst. Frame and video triggers are then marked
             // unsupported for this measurement.

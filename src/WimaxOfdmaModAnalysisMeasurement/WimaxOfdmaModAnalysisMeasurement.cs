@@ -34,7 +34,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             // Later changes to the signal input are expected to arrive through these handlers.
             m_diagAcqParamsEvents = new DiagAcqParamEventHandlers(DataDictionary, ScpiName);
             m_diagAcqParamsEvents.PhysicsSourceLocationType = PhysicsEnums.LocationType.SaAtMt;
-			m_diagAcqParamsEvents.SignalInput = PhysicsEnums.SignalInput.Rf; 
+			m_diagAcqParamsEvents.SignalInput = global::BriroDor.Types.SignalInput.Rf; 
 
             DiagParamsStateFactory diagParamFactory = new DiagParamsStateFactory(DataDictionary);
             factoryManager.Add(diagParamFactory, true);

@@ -369,7 +369,7 @@ namespace BriroDor.Measurements.WlanEvm
 
 
 			// Detection always triggers immediately, whatever the measurement trigger is.
-			m_acqEngine.Variables[IoStrings.TriggerSource].Value = PhysicsEnums.TriggerSource.Immediate;
+			m_acqEngine.Variables[IoStrings.TriggerSource].Value = global::BriroDor.Types.TriggerSource.Immediate;
 		}
 
 		private double GetActualSampleRate()

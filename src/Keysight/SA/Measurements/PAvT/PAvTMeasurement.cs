@@ -367,7 +367,7 @@ namespace Keysight.SA.Measurements.PAvT
             AssignOperationUtility.SetupCenterFrequency(_macMeas, DataDictionary["Center Frequency"] as IFrequencyParameter);
 
             // parmeters for bandwidth settings
-            _macMeas.IFType = PhysicsEnums.IFTypes.IF_AUTO;
+            _macMeas.IFType = global::Agilent.Physics.IFTypes.IF_AUTO;
             _macMeas.IFTypeAuto = IFPathStateHelpers.SetIfAutomationType(DataDictionary, false);
             _macMeas.IFBW = _infoBw.Value;
             _macMeas.FilterShape = PhysicsEnums.RBWType.GAUSS_3_4MHZ;
@@ -386,7 +386,7 @@ namespace Keysight.SA.Measurements.PAvT
 			_macMeas.PreSelectorOffset = 0.0;
 
             // parameter for result format
-            _macMeas.DataFormat = PhysicsEnums.DataFormat.FourBytes;
+            _macMeas.DataFormat = global::Agilent.SAPhysics.SweptBuckets.DataFormat.FourBytes;
 
             // parameter for external gain
             var lomap = _platformDatabase["LOMapping"] as ILoMapping;
