@@ -31,7 +31,7 @@ namespace BriroDor.Measurements.AcpMeasurement
     using MiscEnums = BriroDor.MAC.MiscEnums;
     using BriroDor.Vsa.LTE.UI.ObjectModel;
     using BriroDor.Measurements;
-    using TraceType = BriroDor.Measurements.TraceType;
+    using TraceType = BriroDor.Types.TraceType;
     using BriroDor.Measurements.MeasurementOperation;
     using BriroDor.Measurements.Misc;
     using BriroDor.Measurements.BluetoothEnums;

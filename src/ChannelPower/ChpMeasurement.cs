@@ -43,6 +43,7 @@ using MacMetaFactory = BriroDor.MAC.MacMetaFactory;
 
 namespace BriroDor.Measurements.ChannelPower
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// Channel-power measurement. It configures the acquisition engine for each radio standard,
     /// turns the engine's results into channel-power and PSD values, evaluates the limits, and

@@ -15,6 +15,7 @@ using BriroDor.Types;
 using BriroDor.Data;
 
 namespace BriroDor.Measurements.ChannelPower {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// Channel power measurement for DTMB. It keeps three views (RF spectrum, shoulder attenuation,
     /// spectrum mask), and each view has its own stored copy of the sweep settings. It judges the

@@ -19,6 +19,7 @@ using InstConfiguration;
 
 namespace BriroDor.Measurements.ChannelPower
 {
+    using TraceType = BriroDor.Types.TraceType;
     public partial class DigitalVideoChpMeasurement : ChpMeasurement
     {
         #region Public Properties

@@ -13,6 +13,7 @@ using Agilent.Common.MemoryManager;
 
 namespace BriroDor.Measurements.ChannelPower
 {
+    using TraceType = BriroDor.Types.TraceType;
     public class ISDBTChpMeasurement : ChpMeasurement
     {
         #region member var

@@ -8,6 +8,7 @@ using BTAcpEnums = BriroDor.MAC.BTAcpEnums;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// Bluetooth adjacent channel power measurement; it rounds the span to a whole number of 2 MHz
     /// channel pairs around a 1 MHz centre channel.

@@ -8,6 +8,7 @@ using BTAcpEnums = BriroDor.MAC.BTAcpEnums;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// In-band emission measurement that sets up its engine through the adjacent channel power
     /// interface, using the same span and channel rounding.

@@ -7,6 +7,7 @@ using BriroDor.MAC.Sequencer;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// In-band spurious measurement that adds a time guard delay and a relative limit on top of the
     /// shared adjacent channel power setup.

@@ -16,6 +16,7 @@ using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.Measurements.FrequencyScan
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// An empty designer category keeps the Visual Studio designer from opening this
     /// component-derived class in design view.

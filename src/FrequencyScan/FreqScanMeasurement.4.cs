@@ -12,6 +12,7 @@ using BriroDor.MAC.SpuriousEmission;
 
 namespace BriroDor.Measurements.FrequencyScan
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// FreqScanMeasurement partial implementation for Utility implementation
     /// 

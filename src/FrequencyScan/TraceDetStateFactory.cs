@@ -14,6 +14,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.FrequencyScan
 {
+    using TraceType = BriroDor.Types.TraceType;
 	/// <summary>
 	/// Creates the trace and detector state of the frequency scan measurement.
 	/// </summary>

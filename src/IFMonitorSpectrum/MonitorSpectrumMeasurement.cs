@@ -36,6 +36,7 @@ using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {
+    using TraceType = BriroDor.Types.TraceType;
 	public class MonitorSpectrumMeasurement : MeasurementBase, IBWCC, IEMIMeasurement
 	{
 		#region Interfaces

@@ -10,6 +10,7 @@ using Keysight.Ccl.Api.UI;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// Builds the per-trace settings for three traces (type, display, update and the frequency-scan
     /// display), the copy action and the sample-detector preset, then binds the remote commands.

@@ -32,6 +32,7 @@ using BTAcpEnums = BriroDor.MAC.BTAcpEnums;
 
 namespace BriroDor.Measurements.IbemMeasurement
 {
+    using TraceType = BriroDor.Types.TraceType;
     public class IbemMeasurement : MeasurementBase
     {
         private Hashtable m_platformDB;

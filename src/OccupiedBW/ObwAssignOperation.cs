@@ -7,6 +7,7 @@ using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.OccupiedBW
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>operation object for Occupied BW measurement
     /// </summary>
     internal class ObwAssignOperation : AssignOperationBase

@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.OccupiedBW
 {
+    using TraceType = BriroDor.Types.TraceType;
     #region DependInfo
 
     /// <summary>

@@ -36,6 +36,7 @@ using Agilent.Physics;
 
 namespace BriroDor.Measurements.WlanIbspMeasurement
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// IBSP measurement class
     /// </summary>
