@@ -17,7 +17,7 @@ using BriroDor.Measurements;
 using System.Text.RegularExpressions;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Measurements.VSA;
-using YUnitType = BriroDor.Measurements.VSA.YUnitType;
+using YUnitType = BriroDor.Types.YUnitType;
 
 
 namespace BriroDor.Measurements

@@ -24,7 +24,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Common.DR;
 using BriroDor.InstInterfaces;
 using BriroDor.Measurements.VSA;
-using YUnitType = BriroDor.Measurements.VSA.YUnitType;
+using YUnitType = BriroDor.Types.YUnitType;
 
 namespace BriroDor.Measurements.FrequencyScan
 {
