@@ -42,7 +42,7 @@ using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Licensing;
 using BriroDor.Measurements.VSA;
 using RBWType = BriroDor.Measurements.VSA.RBWType;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 
 namespace BriroDor.Measurements.Apd
 {

@@ -36,7 +36,7 @@ using Keysight.SA.Data;
 using Keysight.SAPhysics.Interfaces30;
 using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 using ListValue = Keysight.Ccl.Api.UI.ListValue;
 using MacFactory = BriroDor.MAC.MacFactory;
 using MacMetaFactory = BriroDor.MAC.MacMetaFactory;

@@ -27,7 +27,7 @@ using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Hooks;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 using Xsa.Measurement.Core;
 using Keysight.Ccl.Api;
 using EvmResultIqOffsetDepInfo = BriroDor.Measurements.WcdmaRho.EvmResultIqOffsetDepInfo;

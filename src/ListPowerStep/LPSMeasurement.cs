@@ -34,7 +34,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using System.Windows.Forms;
 using BriroDor.Serialize;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.ListPowerStep

@@ -35,7 +35,7 @@ using Common.DR;
 using Xsa.Measurement.Core;
 using Agilent.Physics;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

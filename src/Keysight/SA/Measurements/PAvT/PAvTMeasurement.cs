@@ -16,7 +16,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 using InputCouplingDepInfo = BriroDor.Measurements.InputCouplingDepInfo;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
