@@ -10,7 +10,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Hooks;
 using System.Diagnostics.CodeAnalysis;
 using BriroDor.InstInterfaces;
-using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using ListParameter = Keysight.SA.Data.ListParameter;
 
 namespace BriroDor.Measurements.Audio
 {

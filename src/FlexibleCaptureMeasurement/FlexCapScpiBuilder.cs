@@ -10,7 +10,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using ListParameter = Keysight.SA.Data.ListParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement

@@ -8,7 +8,7 @@ using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.ChannelPower;
-using SweepTimeRule = BriroDor.Measurements.ChannelPower.SweepTimeRule;
+using SweepTimeRule = BriroDor.GPSA.Rules.SweepTimeRule;
 using BriroDor.Measurements.Misc;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.Serialize;

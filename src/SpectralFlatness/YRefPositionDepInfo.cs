@@ -4,7 +4,7 @@ using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using BriroDor.Measurements.WlanEvm;
-using YRefPosition = BriroDor.Measurements.WlanEvm.YRefPosition;
+using YRefPosition = BriroDor.Types.YRefPosition;
 
 namespace BriroDor.Measurements.SpectralFlatness
 {

@@ -7,7 +7,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.GPSA;
-using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using ListParameter = Keysight.SA.Data.ListParameter;
 using StringParameter = Keysight.SA.Data.StringParameter;
 
 namespace BriroDor.GPSA

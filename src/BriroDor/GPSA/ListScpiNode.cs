@@ -10,7 +10,7 @@ using Keysight.SA.Data.CdfExtensions;
 using BriroDor.InstInterfaces;
 using BriroDor.SystemInternal;
 using BriroDor.Types;
-using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using ListParameter = Keysight.SA.Data.ListParameter;
 
 namespace BriroDor.GPSA
 {

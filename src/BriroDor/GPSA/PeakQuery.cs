@@ -12,7 +12,7 @@ using BriroDor.Types;
 using SCPI = Keysight.Ccl.Api.UI.Scpi;
 using System.Linq;
 using Limit = BriroDor.Visuals.LimitHandler.Limit;
-using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using ListParameter = Keysight.SA.Data.ListParameter;
 
 
 namespace BriroDor.GPSA

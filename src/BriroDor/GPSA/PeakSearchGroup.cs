@@ -11,7 +11,7 @@ using Keysight.SA.Data.CdfExtensions;
 using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Types;
-using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using ListParameter = Keysight.SA.Data.ListParameter;
 
 
 namespace BriroDor.GPSA
