@@ -36,13 +36,14 @@ using Keysight.SA.Data;
 using Keysight.SAPhysics.Interfaces30;
 using Xsa.Measurement.Core;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 using ListValue = Keysight.Ccl.Api.UI.ListValue;
 using MacFactory = BriroDor.MAC.MacFactory;
 using MacMetaFactory = BriroDor.MAC.MacMetaFactory;
 
 namespace BriroDor.Measurements.ChannelPower
 {
+    using TraceType = BriroDor.Types.TraceType;
     /// <summary>
     /// Channel-power measurement. It configures the acquisition engine for each radio standard,
     /// turns the engine's results into channel-power and PSD values, evaluates the limits, and

@@ -31,11 +31,12 @@ using System.Threading;
 using System.Diagnostics;
 using Agilent.Physics;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.IFMonitorSpectrum
 {
+    using TraceType = BriroDor.Types.TraceType;
 	public class MonitorSpectrumMeasurement : MeasurementBase, IBWCC, IEMIMeasurement
 	{
 		#region Interfaces
