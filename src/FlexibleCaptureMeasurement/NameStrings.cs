@@ -724,5 +724,123 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 		}
 
 		#endregion Special License handle
+
+		#region Keys of the WLAN EVM and W-CDMA code domain setups that the flexible capture steps read
+
+		public static readonly string AxTriggerBasedMcs = global::BriroDor.Measurements.WlanEvm.NameStrings.AxTriggerBasedMcs;
+		public static readonly string CarrIQEstimation = global::BriroDor.Measurements.WlanEvm.NameStrings.CarrIQEstimation;
+		public static readonly string ChipRate = global::BriroDor.Measurements.WlanEvm.NameStrings.ChipRate;
+		public static readonly string ClockAdjust = global::BriroDor.Measurements.WlanEvm.NameStrings.ClockAdjust;
+		public static readonly string Descramble = global::BriroDor.Measurements.WlanEvm.NameStrings.Descramble;
+		public static readonly string EqFiltLen = global::BriroDor.Measurements.WlanEvm.NameStrings.EqFiltLen;
+		public static readonly string EqFilterAlpha = global::BriroDor.Measurements.WlanEvm.NameStrings.EqFilterAlpha;
+		public static readonly string EqFilterState = global::BriroDor.Measurements.WlanEvm.NameStrings.EqFilterState;
+		public static readonly string EqTraining = global::BriroDor.Measurements.WlanEvm.NameStrings.EqTraining;
+		public static readonly string FFTLength = global::BriroDor.Measurements.WlanEvm.NameStrings.FFTLength;
+		public static readonly string FromHtSig = global::BriroDor.Measurements.WlanEvm.NameStrings.FromHtSig;
+		public static readonly string GuardIntervalDouble = global::BriroDor.Measurements.WlanEvm.NameStrings.GuardIntervalDouble;
+		public static readonly string GuardIntervalSel = global::BriroDor.Measurements.WlanEvm.NameStrings.GuardIntervalSel;
+		public static readonly string HESubCarrierSpacing = global::BriroDor.Measurements.WlanEvm.NameStrings.HESubCarrierSpacing;
+		public static readonly string IQCompensation = global::BriroDor.Measurements.WlanEvm.NameStrings.IQCompensation;
+		public static readonly string IQNormalize = global::BriroDor.Measurements.WlanEvm.NameStrings.IQNormalize;
+		public static readonly string IqGainImbalanceCompensation = global::BriroDor.Measurements.WlanEvm.NameStrings.IqGainImbalanceCompensation;
+		public static readonly string IqQuadratureCompensation = global::BriroDor.Measurements.WlanEvm.NameStrings.IqQuadratureCompensation;
+		public static readonly string IqTimeSkewCompensation = global::BriroDor.Measurements.WlanEvm.NameStrings.IqTimeSkewCompensation;
+		public static readonly string Limit12MRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit12MRmsEvm;
+		public static readonly string Limit16QamR1B2RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit16QamR1B2RmsEvm;
+		public static readonly string Limit16QamR3B4RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit16QamR3B4RmsEvm;
+		public static readonly string Limit18MRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit18MRmsEvm;
+		public static readonly string Limit24MRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit24MRmsEvm;
+		public static readonly string Limit256QamR3B4RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit256QamR3B4RmsEvm;
+		public static readonly string Limit256QamR5B6RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit256QamR5B6RmsEvm;
+		public static readonly string Limit36MRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit36MRmsEvm;
+		public static readonly string Limit48MRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit48MRmsEvm;
+		public static readonly string Limit54MRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit54MRmsEvm;
+		public static readonly string Limit64QamR2B3RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit64QamR2B3RmsEvm;
+		public static readonly string Limit64QamR3B4RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit64QamR3B4RmsEvm;
+		public static readonly string Limit64QamR5B6RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit64QamR5B6RmsEvm;
+		public static readonly string Limit6MRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit6MRmsEvm;
+		public static readonly string Limit9MRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.Limit9MRmsEvm;
+		public static readonly string LimitAxCommonRmsEvmArray = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitAxCommonRmsEvmArray;
+		public static readonly string LimitAxTriggerBasedMcs7RmsEvmArray = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitAxTriggerBasedMcs7RmsEvmArray;
+		public static readonly string LimitAxTriggerBasedRmsEvmArray = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitAxTriggerBasedRmsEvmArray;
+		public static readonly string LimitBpskR1B2RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitBpskR1B2RmsEvm;
+		public static readonly string LimitChipsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitChipsEvm;
+		public static readonly string LimitClockError = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitClockError;
+		public static readonly string LimitFreqError = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitFreqError;
+		public static readonly string LimitIQOffset = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitIQOffset;
+		public static readonly string LimitOFDMRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitOFDMRmsEvm;
+		public static readonly string LimitQpskR1B2RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitQpskR1B2RmsEvm;
+		public static readonly string LimitQpskR3B4RmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitQpskR3B4RmsEvm;
+		public static readonly string LimitRfCarrSuppress = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitRfCarrSuppress;
+		public static readonly string LimitRmsEvm = global::BriroDor.Measurements.WlanEvm.NameStrings.LimitRmsEvm;
+		public static readonly string MaxPowerofMcs7 = global::BriroDor.Measurements.WlanEvm.NameStrings.MaxPowerofMcs7;
+		public static readonly string MaxResultLength = global::BriroDor.Measurements.WlanEvm.NameStrings.MaxResultLength;
+		public static readonly string MeasFilterType = global::BriroDor.Measurements.WlanEvm.NameStrings.MeasFilterType;
+		public static readonly string MeasInterval = global::BriroDor.Measurements.WlanEvm.NameStrings.MeasInterval;
+		public static readonly string MeasOffset = global::BriroDor.Measurements.WlanEvm.NameStrings.MeasOffset;
+		public static readonly string MirrorFreq = global::BriroDor.Measurements.WlanEvm.NameStrings.MirrorFreq;
+		public static readonly string ModFormat = global::BriroDor.Measurements.WlanEvm.NameStrings.ModFormat;
+		public static readonly string RefFilterType = global::BriroDor.Measurements.WlanEvm.NameStrings.RefFilterType;
+		public static readonly string ResultLengthIn = global::BriroDor.Measurements.WlanEvm.NameStrings.ResultLengthIn;
+		public static readonly string ResultLengthInAuto = global::BriroDor.Measurements.WlanEvm.NameStrings.ResultLengthInAuto;
+		public static readonly string RuAllocationAuto = global::BriroDor.Measurements.WlanEvm.NameStrings.RuAllocationAuto;
+		public static readonly string SmoothEqFiltLen = global::BriroDor.Measurements.WlanEvm.NameStrings.SmoothEqFiltLen;
+		public static readonly string SmoothEqFilterState = global::BriroDor.Measurements.WlanEvm.NameStrings.SmoothEqFilterState;
+		public static readonly string SubCarrierNum = global::BriroDor.Measurements.WlanEvm.NameStrings.SubCarrierNum;
+		public static readonly string SubCarrierSel = global::BriroDor.Measurements.WlanEvm.NameStrings.SubCarrierSel;
+		public static readonly string SubCarrierSpacing = global::BriroDor.Measurements.WlanEvm.NameStrings.SubCarrierSpacing;
+		public static readonly string SymClkErrCompState = global::BriroDor.Measurements.WlanEvm.NameStrings.SymClkErrCompState;
+		public static readonly string SymbolTimeAdjust = global::BriroDor.Measurements.WlanEvm.NameStrings.SymbolTimeAdjust;
+		public static readonly string SymbolTimeAdjustAuto = global::BriroDor.Measurements.WlanEvm.NameStrings.SymbolTimeAdjustAuto;
+		public static readonly string SyncTrainingSeq = global::BriroDor.Measurements.WlanEvm.NameStrings.SyncTrainingSeq;
+		public static readonly string TrackPhase = global::BriroDor.Measurements.WlanEvm.NameStrings.TrackPhase;
+		public static readonly string TrkAmplitude = global::BriroDor.Measurements.WlanEvm.NameStrings.TrkAmplitude;
+		public static readonly string TrkPhase = global::BriroDor.Measurements.WlanEvm.NameStrings.TrkPhase;
+		public static readonly string TrkTiming = global::BriroDor.Measurements.WlanEvm.NameStrings.TrkTiming;
+		public static readonly string Upper80MHz = global::BriroDor.Measurements.WlanEvm.NameStrings.Upper80MHz;
+
+		public static readonly string ActiveSetThreshold = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.ActiveSetThreshold;
+		public static readonly string ActiveSetThresholdAuto = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.ActiveSetThresholdAuto;
+		public static readonly string CaptureIntervalScpi = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.CaptureIntervalScpi;
+		public static readonly string CodeNumber = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.CodeNumber;
+		public static readonly string DemodBitsFormat = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.DemodBitsFormat;
+		public static readonly string DtxBurstDetect = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.DtxBurstDetect;
+		public static readonly string FrequencyCompensation = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.FrequencyCompensation;
+		public static readonly string FrequencyErrorToleranceRange = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.FrequencyErrorToleranceRange;
+		public static readonly string IqBranch = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.IqBranch;
+		public static readonly string MeasType = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.MeasType;
+		public static readonly string MichCodeNumber = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.MichCodeNumber;
+		public static readonly string MichCodeNumberEnable = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.MichCodeNumberEnable;
+		public static readonly string ModScheme = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.ModScheme;
+		public static readonly string MultiChannelEstimator = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.MultiChannelEstimator;
+		public static readonly string PackedMode = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.PackedMode;
+		public static readonly string PhaseCompensation = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.PhaseCompensation;
+		public static readonly string PichCodeNumber = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.PichCodeNumber;
+		public static readonly string PrachPreambleSignature = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.PrachPreambleSignature;
+		public static readonly string PrachPreambleSignatureAuto = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.PrachPreambleSignatureAuto;
+		public static readonly string PrimaryScrambleCode = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.PrimaryScrambleCode;
+		public static readonly string PrimaryScrambleCodeAuto = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.PrimaryScrambleCodeAuto;
+		public static readonly string SchSuppression = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SchSuppression;
+		public static readonly string ScrambleCodeOffset = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.ScrambleCodeOffset;
+		public static readonly string ScrambleCodeType = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.ScrambleCodeType;
+		public static readonly string SlotFormat = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SlotFormat;
+		public static readonly string Spectrum = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.Spectrum;
+		public static readonly string SymbolRate = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SymbolRate;
+		public static readonly string SyncCodeNumber = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SyncCodeNumber;
+		public static readonly string SyncStartSlot = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SyncStartSlot;
+		public static readonly string SyncStartSlotEnable = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SyncStartSlotEnable;
+		public static readonly string SyncSymbolRate = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SyncSymbolRate;
+		public static readonly string SyncTypeBs = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SyncTypeBs;
+		public static readonly string SyncTypeMs = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.SyncTypeMs;
+		public static readonly string TDpch = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.TDpch;
+		public static readonly string TDpchAuto = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.TDpchAuto;
+		public static readonly string THsDpcch = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.THsDpcch;
+		public static readonly string TimingEstimation = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.TimingEstimation;
+		public static readonly string TxDiversityIqAxisRotationFp = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.TxDiversityIqAxisRotationFp;
+		public static readonly string TxDiversityIqAxisRotationScpi = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.TxDiversityIqAxisRotationScpi;
+		public static readonly string ULDpchConfig = global::BriroDor.Measurements.CodeDomainWcdma.NameStrings.ULDpchConfig;
+
+		#endregion
 	}
 }

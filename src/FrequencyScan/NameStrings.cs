@@ -402,5 +402,32 @@ namespace BriroDor.Measurements.FrequencyScan
         public static readonly string off = "off";
         public static readonly string LisnControlPrescanPhases = "LISN Control Prescan Phases";
         public static readonly string LisnControlFinalPhases = "LISN Control Final Phases";
+
+        // Keys of the limit lines that EmiLimitsStateFactory stores
+        public static readonly string LimitTest = "LimitTest";
+        public static readonly string LimitDisplay = "LimitDisplay";
+        public static readonly string LimitTrace = "LimitTrace";
+        public static readonly string LimitControlInterpolate = "LimitControlInterpolate";
+        public static readonly string LimitAmplitudeInterpolate = "LimitAmplitudeInterpolate";
+        public static readonly string LimitRelToCF = "LimitRelToCF";
+        public static readonly string LimitRelToRL = "LimitRelToRL";
+        public static readonly string LimitMarginVal = "LimitMarginVal";
+        public static readonly string LimitMarginState = "LimitMarginState";
+        public static readonly string LimitXOffset = "LimitXOffset";
+        public static readonly string LimitYOffset = "LimitYOffset";
+        public static readonly string LimitX = "LimitX";
+        public static readonly string LimitUpper = "LimitUpper";
+        public static readonly string ReferenceLevel = "ReferenceLevel";
+        public static readonly string MAMActive = global::BriroDor.Names.MAMActive;
+        public static readonly string EmcStandard = global::BriroDor.Names.EmcStandard;
+
+        // The platform database and its entries
+        public static readonly string PlatformDatabase = "PlatformDatabase";
+        public static readonly string RbwSetTenPercent = "RbwSetTenPercent";
+        public static readonly string RbwSixdBTable = "RbwSixdBTable";
+        public static readonly string RbwNoiseTable = "RbwNoiseTable";
+        public static readonly string RbwImpulseTable = "RbwImpulseTable";
+        public static readonly string RbwFlattopTable = "RbwFlattopTable";
+        public static readonly string RFPreselFreqRangePort2 = "RFPreselFreqRangePort2";
     }
 }

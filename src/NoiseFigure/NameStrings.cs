@@ -486,5 +486,35 @@ namespace BriroDor.Measurements.NoiseFigure {
     public static readonly string YScaleBottomValueUi = "YScaleBottomValueUi";
     public static readonly string IsNFA = "IsNFA";
     #endregion
+
+    #region DUT setup and frequency keys
+    public static readonly string DUT = "DUT";
+    public static readonly string Context = "Context";
+    public static readonly string SysDownConv = "SysDownConv";
+    public static readonly string UpConvSideband = "UpConvSideband";
+    public static readonly string SystDownConvSideband = "SystDownConvSideband";
+    public static readonly string LOFreqMode = "LOFreqMode";
+    public static readonly string RFFreqStart = "RFFreqStart";
+    public static readonly string RFFreqStop = "RFFreqStop";
+    public static readonly string RFFixedFreq = "RFFixedFreq";
+    public static readonly string RFCenterFreq = "RFCenterFreq";
+    public static readonly string LOFreqStart = "LOFreqStart";
+    public static readonly string LOFreqStop = "LOFreqStop";
+    public static readonly string LOFixedFreqUpConv = "LOFixedFreqUpConv";
+    public static readonly string LOFixedFreqDownConv = "LOFixedFreqDownConv";
+    public static readonly string LOFixedFreqSystDownConv = "LOFixedFreqSystDownConv";
+    public static readonly string LOCenterFreq = "LOCenterFreq";
+    public static readonly string IFFreqStart = "IFFreqStart";
+    public static readonly string IFFreqStop = "IFFreqStop";
+    public static readonly string IFFixedFreqAmplifier = "IFFixedFreqAmplifier";
+    public static readonly string IFFixedFreqUpConv = "IFFixedFreqUpConv";
+    public static readonly string IFFixedFreqDownConv = "IFFixedFreqDownConv";
+    public static readonly string IFFixedFreqSystDownConv = "IFFixedFreqSystDownConv";
+    public static readonly string IFCenterFreq = "IFCenterFreq";
+    public static readonly string LossBeforeDUTMode = "Loss Before DUT Mode";
+    public static readonly string LossAfterDUTMode = "Loss After DUT Mode";
+    public static readonly string PreampMaxFreq = "PreampMaxFreq";
+    public static readonly string NFSysLOFreqMode = global::BriroDor.Names.NFSysLOFreqMode;
+    #endregion
   }
 }

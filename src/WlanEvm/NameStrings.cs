@@ -692,5 +692,50 @@ namespace BriroDor.Measurements.WlanEvm
         public const string Ofdm11acTXBFGain = "ofdm11acTXBFGain";
         public const string Ofdm11acTXBFCalMagV = "ofdm11acTXBFCalMagV";
         #endregion
+
+        // Keys of the WLAN mode setup, the attenuation, input and trigger settings and the acquisition's data source variables
+        public static readonly string WlanRadioStd = global::BriroDor.Measurements.WlanNameStringModeSetup.RadioStd;
+        public static readonly string CarrierFreqSeg1 = global::BriroDor.Measurements.WlanNameStringModeSetup.CarrierFreqSegment1;
+        public static readonly string CarrierFreqSeg2 = global::BriroDor.Measurements.WlanNameStringModeSetup.CarrierFreqSegment2;
+        public static readonly string GuardIntervalAttr = global::BriroDor.Measurements.WlanNameStringModeSetup.GuardIntvl;
+        public static readonly string OtherGuardIntervalAttr = global::BriroDor.Measurements.WlanNameStringModeSetup.OtherGuardIntvl;
+        public static readonly string IqVectorRuSize = global::BriroDor.Measurements.WlanNameStringModeSetup.RuSizeV;
+        public static readonly string IqVectorRuState = global::BriroDor.Measurements.WlanNameStringModeSetup.RuStateV;
+        public static readonly string Ofdm11acVectorUsers = global::BriroDor.Measurements.WlanNameStringModeSetup.NumOfUsersPerRuV;
+        public static readonly string Ofdm11acVectorTx = global::BriroDor.Measurements.WlanNameStringModeSetup.NumOfTxChainsPerRuV;
+        public static readonly string Ofdm11acVectorSts = global::BriroDor.Measurements.WlanNameStringModeSetup.NumOfStsPerUserV;
+        public static readonly string Ofdm11acVectorModulation = global::BriroDor.Measurements.WlanNameStringModeSetup.ModulationFormatPerUserV;
+        public static readonly string Ofdm11acVectorMCS = global::BriroDor.Measurements.WlanNameStringModeSetup.McsPerUserV;
+        public static readonly string SigBSymbols = global::BriroDor.Measurements.WlanNameStringModeSetup.SIGBSymbols;
+        public static readonly string IsPartialConfigRu = global::BriroDor.Measurements.WlanNameStringModeSetup.IsPartialConfigRu;
+        public static readonly string IsLastTimeUpdatingRu = global::BriroDor.Measurements.WlanNameStringModeSetup.IsLastTimeUpdatingRu;
+        public static readonly string HeLtfSize = global::BriroDor.Measurements.WlanNameStringModeSetup.HeLtfSize;
+        public static readonly string ElecAttenuationAvailable = global::BriroDor.Measurements.NameStrings.ElecAttenAvailable;
+        public static readonly string EnforceAutoAtten = global::BriroDor.Measurements.NameStrings.EnforceAutoAtten;
+        public static readonly string AutoCalcElecAttenValue = global::BriroDor.Measurements.NameStrings.AutoCalcElecAttenValue;
+        public static readonly string AutoCalcMechAttenValue = global::BriroDor.Measurements.NameStrings.AutoCalcMechAttenValue;
+        public static readonly string AutoCalcRFInputPowerRange = global::BriroDor.Measurements.NameStrings.AutoCalcRFInputPowerRange;
+        public static readonly string IQTimingSkewMaxChArray = global::BriroDor.Measurements.WlanEvmMimo.NameStrings.IQTimingSkewMaxChArray;
+        public static readonly string CentorFrequency = "Center Frequency";
+        public static readonly string MechAttenAttr = "Mechanical Atten";
+        public static readonly string PreselectorAdjustAttr = "Preselector Adjust";
+        public static readonly string TriggerSourceAttr = "TriggerSource";
+        public static readonly string AverageStateAttr = "Average State";
+        public static readonly string ElecAttenValue = "Electrical Atten";
+        public static readonly string ElectricalAttenState = "Electrical Atten State";
+        public static readonly string BypassElecAtten = "Electrical Atten Bypass";
+        public static readonly string PreAdjustAtten = "Pre-Adjust Atten";
+        public static readonly string RangeInDbm = "RangeInDbm";
+        public static readonly string InternalPreamp = "Internal Preamp";
+        public static readonly string InternalPreampBand = "Internal Preamp Band";
+        public static readonly string DetectedPeakPowerLevelRFBurstRel = "DetectedPeakPowerLevelRFBurstRel";
+        public static readonly string ExtGainDb = "ExtGainDb";
+        public static readonly string PhaseNoiseOpt = "Phase Noise Opt";
+        public static readonly string PlatformDatabase = "PlatformDatabase";
+        public static readonly string BbiqIRange = "BBIQ I Range";
+        public static readonly string BbiqQRange = "BBIQ Q Range";
+        public static readonly string DataSourceLocation = "DataSourceLocation";
+        public static readonly string DataSourceLocationType = "DataSourceLocationType";
+        public static readonly string DataSourceSimulationType = "DataSourceSimulationType";
     }
 }

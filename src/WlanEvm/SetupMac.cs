@@ -1622,7 +1622,7 @@ namespace BriroDor.Measurements.WlanEvm
                 this.m_macMeas.OFDMCarrIQEstimation = DDUtil.ExtractBoolVal(m_data, NameStrings.CarrIQEstimation);
                 this.m_macMeas.SmoothEqFilt = DDUtil.ExtractBoolVal(m_data, NameStrings.SmoothEqFilterState);
                 this.m_macMeas.SmoothEqFiltLen = DDUtil.ExtractIntVal(m_data, NameStrings.SmoothEqFiltLen);
-                this.m_macMeas.fofdmEqUseLLtf = DDUtil.ExtractBoolVal(m_data, NameStrings.FofdmEqUseLLtf);
+                this.m_macMeas.fofdmEqUseLLtf = DDUtil.ExtractBoolVal(m_data, NameStrings.fofdmEqUseLLtf);
                 this.m_macMeas.SymClkErrComp = DDUtil.ExtractBoolVal(m_data, NameStrings.SymClkErrCompState);
                 this.m_macMeas.OFDM11acMIMOUsageType = (int)DDUtil.ExtractEnumVal(m_data, "ofdm11acMIMOUsageType");
                 this.m_macMeas.OFDM11acTxChans = DDUtil.ExtractIntVal(m_data, NameStrings.Ofdm11acTxChans);
