@@ -86,5 +86,20 @@ namespace BriroDor.Measurements.Ccdf
         public const string LTETDD_CCDF_Meas_MeasOffset = "LTETDD_CCDF_Meas_Meas Offset";
         public const string LTETDD_CCDF_Meas_MeasOffset_Display = "Meas Offset";
         public static readonly string Dummy = "CcdfDummyParam";
+
+        // Keys of the settings that the hosting modes store
+        public static readonly string RadioDevice = "Radio Device";
+        public static readonly string RadioStandard = global::BriroDor.Names.RadioStandard;
+        public static readonly string WimaxOfdmaRadioStd = "WimaxOfdmaRadioStd";
+        public static readonly string WimaxOfdmaPredefY05 = "WimaxOfdmaPredefY05";
+        public static readonly string WimaxOfdmaPredefWiBro = "WimaxOfdmaPredefWiBro";
+        public static readonly string ModeLTEPresetToStandardState = "ModeLTEPresetToStandardState";
+        public static readonly string WLANRadioStd = global::BriroDor.Measurements.WlanNameStringModeSetup.RadioStd;
+        public static readonly string ChannelModeVersion = global::BriroDor.Measurements.DigitalVideoNameStringModeSetup.RadioStd;
+        public static readonly string ChannelModeBandwidth = global::BriroDor.Measurements.DigitalVideoNameStringModeSetup.RadioBW;
+        public static readonly string RadioStd = global::BriroDor.Measurements.ISDBTNameStrings.RadioStd;
+        public static readonly string RadioBw = global::BriroDor.Measurements.ISDBTNameStrings.RadioBW;
+        public static readonly string SegNumEnum = global::BriroDor.Measurements.ISDBTNameStrings.SegNumEnum;
+        public static readonly string CenterFrequency = "Center Frequency";
     }
 }

@@ -606,7 +606,7 @@ namespace BriroDor.Measurements.CombinedWlan
                                                                                 "ModFormat");
                 switch (modFormat)
                 {
-                    case SenseStateFactory.ModFormatType.AUTO_DETECT:
+                    case SenseStateFactory.ModFormatType.AUTO:
                         // Under auto detect the format index is still set to 0, the BPSK value.
                         m_macMeas.OFDMDataModAuto = true;
                         m_macMeas.OFDMDataModFmtIn = 0; //ofdm_DataModulation_BPSK
@@ -638,7 +638,7 @@ namespace BriroDor.Measurements.CombinedWlan
                 SenseStateFactory.SpectrumType spectrumType = (SenseStateFactory.SpectrumType)DDUtil.ExtractEnumVal(m_data,
                                                                                 "MirrorFreq");
                 // A MIRROR spectrum sets the flag to false, and any other setting sets it to true.
-                m_macMeas.OFDMMirrorFreq = spectrumType == SenseStateFactory.SpectrumType.MIRROR ? false : true;
+                m_macMeas.OFDMMirrorFreq = spectrumType == SenseStateFactory.SpectrumType.INVERT ? false : true;
                 bool isResultLenInAuto = DDUtil.ExtractBoolVal(m_data, "ResultLengthInAuto");
                 if (isResultLenInAuto == true)
                 {
@@ -669,7 +669,7 @@ namespace BriroDor.Measurements.CombinedWlan
                 SenseStateFactory.SpectrumType spectrumType = (SenseStateFactory.SpectrumType)DDUtil.ExtractEnumVal(m_data,
                                                                                  "MirrorFreq");
                 // The DSSS branch also sets the OFDM mirror flag, using the same inverted mapping.
-                m_macMeas.OFDMMirrorFreq = spectrumType == SenseStateFactory.SpectrumType.MIRROR ? false : true;
+                m_macMeas.OFDMMirrorFreq = spectrumType == SenseStateFactory.SpectrumType.INVERT ? false : true;
                 m_macMeas.DSSSResLenIn = DDUtil.ExtractIntVal(m_data, "ResultLengthIn");
                 m_macMeas.DSSSResLenMax = DDUtil.ExtractIntVal(m_data, "MaxResultLength");
                 bool isResultLenInAuto = DDUtil.ExtractBoolVal(m_data, "ResultLengthInAuto");
@@ -688,7 +688,7 @@ namespace BriroDor.Measurements.CombinedWlan
                 SenseStateFactory.ModFormatType modFormatType = (SenseStateFactory.ModFormatType)DDUtil.ExtractEnumVal(m_data, "ModFormat");
                 switch(modFormatType)
                 {
-                    case SenseStateFactory.ModFormatType.AUTO_DETECT:
+                    case SenseStateFactory.ModFormatType.AUTO:
                         m_macMeas.DSSSDataModAuto = true;
                         m_macMeas.DSSSDataModFmtIn = 0;//dsss_DataModulation_Barker1
                         break;

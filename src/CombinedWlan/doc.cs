@@ -60,7 +60,8 @@ namespace BriroDor.Measurements.CombinedWlan
         /// </summary>
         [ScpiName("FRAMe")]
         [GuiName("Periodic Timer")]
-        Period = 6
+        Period = 6,
+        LineTrigger,
     }
 
     /// <summary>

@@ -61,6 +61,9 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         WLAN_FLATNESS_TRACE = 27,
         WLAN_SEM_TRACE = 28,
         LTE_TIMINGOFFSETPERANT_TRACE = 29,
+        FLEXCAP_FETCH_IPLC,
+        FLEXCAP_FETCH_RESULTS_ALL,
+        FLEXCAP_FETCH_SPECIFIED_RESULT,
     }
 
     public enum FlexCapViewSelect

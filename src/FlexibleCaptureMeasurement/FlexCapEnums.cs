@@ -22,6 +22,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             [ScpiName("BOTH")]
             [GuiName("Both")]
             DOWN_THEN_UP,
+            UP_THEN_DOWN,
         }
 
         /// <summary>

@@ -13,7 +13,8 @@ namespace BriroDor.Measurements.FrequencyScan
         Impulse,
 
         [ScpiName("CWAve")]
-        CW
+        CW,
+        FullBandwidth,
     }
 
     public enum SearchCriteria
@@ -28,7 +29,9 @@ namespace BriroDor.Measurements.FrequencyScan
 
         [BriroDor.Types.EnumGuiName("SubrangesAndLimits")]
         [ScpiName("SLIMits")]
-        SubrangesAndLimits
+        SubrangesAndLimits,
+        None,
+        LimitsAndListLimits,
     }
 
     /// <summary>

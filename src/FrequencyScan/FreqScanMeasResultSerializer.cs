@@ -678,7 +678,7 @@ namespace BriroDor.Measurements.FrequencyScan
             }
 
             //Save Image
-            if ((MeasResultScreenMode)m_measResultScreenMode.Value != MeasResultScreenMode.OFF)
+            if ((MeasResultScreenMode)m_measResultScreenMode.Value != MeasResultScreenMode.Off)
             {
                 // The image folder is named after the report file: "x.html" gives "x_files\". The
                 // path must contain ".html", or LastIndexOf returns -1 and Substring throws.
@@ -2123,7 +2123,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
                             #region Write Amplitude Correction
 
-                            if ((MeasResultAmpCorrMode)m_measResultAmpCorrMode.Value != MeasResultAmpCorrMode.OFF)
+                            if ((MeasResultAmpCorrMode)m_measResultAmpCorrMode.Value != MeasResultAmpCorrMode.Off)
                             {
                                 HtmlWriteSessionTitle(writer, "Corrections");
                                 // The section still appears when the mode is not OFF but every
@@ -2139,7 +2139,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
                             #region Write Limits
 
-                            if ((MeasResultLimitMode)m_measResultLimitMode.Value != MeasResultLimitMode.OFF)
+                            if ((MeasResultLimitMode)m_measResultLimitMode.Value != MeasResultLimitMode.Off)
                             {
                                 HtmlWriteSessionTitle(writer, "Limits");
                                 if (limitsNum == 0)
@@ -2155,7 +2155,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
                             #region Write Screen Image
 
-                            if ((MeasResultScreenMode)m_measResultScreenMode.Value != MeasResultScreenMode.OFF)
+                            if ((MeasResultScreenMode)m_measResultScreenMode.Value != MeasResultScreenMode.Off)
                             {
                                 HtmlWriteSessionTitle(writer, "Screen Image");
 

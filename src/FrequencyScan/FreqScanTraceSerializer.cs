@@ -310,7 +310,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
                 // Scan Type: Smooth, Discrete
                 String[] scanType = m_splitter.Split(m_lines[6].Trim());
-                m_importScanType = scanType[1] == "Smooth" ? ScanType.Swept : ScanType.Discrete;
+                m_importScanType = scanType[1] == "Smooth" ? ScanType.Swept : ScanType.Stepped;
 
                 // Number Of Scans
                 String[] numbersOfScans = m_splitter.Split(m_lines[7].Trim());

@@ -71,6 +71,9 @@ namespace BriroDor.Measurements.FrequencyScan
         Always,
         [ScpiName("NEVer")]
         Never,
+        Off,
+        On,
+        Auto,
     }
 
     /// <summary>
@@ -325,7 +328,8 @@ namespace BriroDor.Measurements.FrequencyScan
         [ScpiName("HTML")]
         HTML,
         [ScpiName("PDF")]
-        PDF
+        PDF,
+        Ascii,
     }
 
     /// <summary>
@@ -383,6 +387,7 @@ namespace BriroDor.Measurements.FrequencyScan
         [ScpiName("PARameter")]
         [EnumGuiName(UIUsage.PartTitle, "UseExcThresh", UIUsage.EventSelect, "ExcursionThr")]
         SameAsNextPeakCtr,
+        AllTraces,
     }
 
     /// <summary>
@@ -484,6 +489,17 @@ namespace BriroDor.Measurements.FrequencyScan
         [ScpiName("REMeasure")]
         [EnumGuiName("Remeasure")]
         Remeasure,
+        BackToBackMeasurement,
+        End_Stop,
+        Sequential,
+        OneShot,
+        MultirangeOnly,
+        Stepped,
+        SScan,
+        Free,
+        Parallel,
+        Overlap,
+        PerRange,
     }
 
     /// <summary>
@@ -508,6 +524,10 @@ namespace BriroDor.Measurements.FrequencyScan
         [ScpiName("TDOMain")]
         [EnumGuiName("TimeDomain")]
         TimeDomain,
+        Auto,
+        Initial,
+        Adc,
+        SPAN,
     }
 
     /// <summary>

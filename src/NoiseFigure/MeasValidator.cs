@@ -228,7 +228,7 @@ namespace BriroDor.Measurements.NoiseFigure
             double[] levelScpiMeasurementFrequencyList;
             double minFrequency, maxFrequency, saMaxFrequency;
             
-            if ((NoiseFigureEnums.FreqMode)m_FrequencyMode.Value == NoiseFigureEnums.FreqMode.Sweep)
+            if ((NoiseFigureEnums.FreqMode)m_FrequencyMode.Value == NoiseFigureEnums.FreqMode.Swept)
             {
                 // In Sweep mode a negative RF start or stop is out of range. These messages are
                 // posted even when status messages are suppressed.

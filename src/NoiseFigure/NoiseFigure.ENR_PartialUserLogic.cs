@@ -42,7 +42,7 @@ namespace BriroDor.Measurements.NoiseFigure
 		void SNSAttachedValueChanged(object sender, EventArgs e)
 		{
 			if (m_SNSAttached.Value && !m_UseCommonENRTable.Value &&
-				(NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Sns &&
+				(NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Smart &&
 				m_AutoLoadEnr.Value == OnOffValue.On)
 				m_UseCommonENRTable.Value = true;
 		}

@@ -131,7 +131,7 @@ namespace BriroDor.Measurements.NoiseFigure
 				}
 				// Auto-load only when SNS is the preferred source and the source is attached,
 				// ready and set to On. This condition is repeated in the event handlers.
-				if (((NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Sns) &&
+				if (((NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Smart) &&
 					m_SNSAttached.Value && m_SNSReady &&
 					(m_AutoLoadENR.Value == OnOffValue.On))
 				{ 

@@ -40,7 +40,7 @@ namespace BriroDor.Measurements.NoiseFigure
 		/// </summary>
 		void EventHandleNoiseSourcePreferenceChanged(object sender, EventArgs e)
 		{
-			if (((NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Sns) &&
+			if (((NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Smart) &&
 				m_SNSAttached.Value && m_SNSReady &&
 				(m_AutoLoadENR.Value == OnOffValue.On))
 			{
@@ -48,7 +48,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			}
 
 			// Show/hide T cold mode
-			if (m_SNSAttached.Value && (NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Sns)
+			if (m_SNSAttached.Value && (NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Smart)
 			{
 				m_SNSTColdMode.Enabled = true;
 			}
@@ -65,7 +65,7 @@ namespace BriroDor.Measurements.NoiseFigure
 		void EventHandleSNSAttachedValueChanged(object sender, EventArgs e)
 		{
 			// Show/hide T cold mode
-			if (m_SNSAttached.Value && (NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Sns)
+			if (m_SNSAttached.Value && (NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Smart)
 			{
 				m_SNSTColdMode.Enabled = true;
 			}
@@ -79,7 +79,7 @@ namespace BriroDor.Measurements.NoiseFigure
 		/// </summary>
 		void EventHandleAutoLoadENRChanged(object sender, EventArgs e)
 		{
-			if (((NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Sns) &&
+			if (((NoiseFigureEnums.NFNoiseSourceType)m_NoiseSourcePreference.Value == NoiseFigureEnums.NFNoiseSourceType.Smart) &&
 				m_SNSAttached.Value && m_SNSReady &&
 				(m_AutoLoadENR.Value == OnOffValue.On))
 			{ 

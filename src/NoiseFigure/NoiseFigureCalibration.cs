@@ -332,7 +332,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 NoiseFigureEnums.CalDataInterpolationType interpType = _calData.Interpolation;
                 // Set before the messages below; its change handler reruns UpdateCalStatus, so the
                 // status enum follows this flag.
-                _calDataInterpolated.Value = (interpType != NoiseFigureEnums.CalDataInterpolationType.NoneInterpolated);
+                _calDataInterpolated.Value = (interpType != NoiseFigureEnums.CalDataInterpolationType.None);
 
                 switch (interpType)
                 {
@@ -763,7 +763,7 @@ namespace BriroDor.Measurements.NoiseFigure
             }
             IEnumParameter enrModeParam = _data.SafeGet<IEnumParameter>(NameStrings.ENRMode);
             // If ENR Type is set to Table Based, we need to check the validity of ENR table before updating cal data
-            if ((NoiseFigureEnums.ENRMode)enrModeParam.Value == NoiseFigureEnums.ENRMode.TableBased)
+            if ((NoiseFigureEnums.ENRMode)enrModeParam.Value == NoiseFigureEnums.ENRMode.Table)
             {
                 //This check is for the error case that the cal cannot be performed without the ENR table applied.
                 if (!_meas.ENR.IsENRTableValid())

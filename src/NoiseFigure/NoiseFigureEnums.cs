@@ -203,7 +203,9 @@ namespace BriroDor.Measurements.NoiseFigure
 			Table,
 			[ScpiName("METer")]
 			[GuiName("Meter")]
-			Meter
+			Meter,
+			Split,
+			Trace,
 		}
 
 		public enum LimitEnum
@@ -274,6 +276,11 @@ namespace BriroDor.Measurements.NoiseFigure
 			IntPaOnly,
 			None,
 			UserDefined,
+			Manual,
+			AutomaticPA,
+			AutomaticNoPA,
+			UserDefinedPA,
+			UserDefinedNoPA,
 		}
 
 		public enum NoiseSourceModel

@@ -146,7 +146,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 oe.Set();
                 return;
             }
-            else if (m_ManualStatus.Value == NoiseFigureEnums.NFManualMode.Off)
+            else if (m_ManualStatus.Value == NoiseFigureEnums.NFManualMode.ManualOff)
             {
                 oe.Set();
                 return;

@@ -751,7 +751,7 @@ namespace BriroDor.Measurements.NoiseFigure
         {
             // Only an entered cold temperature restarts the measurement, and only when the smart
             // noise source is not supplying its own cold temperature.
-            if ((int)m_TColdMode.Value == (int)NoiseFigureEnums.TColdMode.EnterValues
+            if ((int)m_TColdMode.Value == (int)NoiseFigureEnums.TColdMode.User
                 && !m_SNS.SNSTColdMode)
             {
                 NFAbortAndRestart(true);

@@ -278,7 +278,7 @@ namespace BriroDor.Measurements.NoiseFigure
             // The enum value is cast to the preamp setting. Any state other than Off writes all
             // four preamp rows.
             if ((NoiseFigureEnums.UncertaintyCalcExtPreamp)m_UncertCalcExtPreamp.Value
-                == NoiseFigureEnums.UncertaintyCalcExtPreamp.Off)
+                == NoiseFigureEnums.UncertaintyCalcExtPreamp.None)
             {
                 return;
             }

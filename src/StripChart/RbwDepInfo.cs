@@ -37,6 +37,7 @@ namespace BriroDor.Measurements.StripChart
                     typeof(PresetEventDepInfo)
                 };
 
+        private const double _HZ = 1.0, _KILO = 1e3, _KILO_HZ = 1e3, _MEGA = 1e6, _GIGA = 1e9;
         private IBooleanParameter m_emcStdMonitor;
 
         public RbwDepInfo(IDataDictionary info)

@@ -69,7 +69,7 @@ namespace BriroDor.Measurements.WLANMeasUtil
                     res = WLANRadioStandard.a11axOFDM160Mhz;
                 }
             }
-            else if (modeFromBebop == StdModeEnum.StdModeNonHt)
+            else if (modeFromBebop == StdModeEnum.StdModeNonHT)
             {
                 if(bwTimesN <5.1E6)
                 {

@@ -414,7 +414,8 @@ namespace BriroDor.Measurements.WlanEvm
         Std80211ax160,
 
         [GuiName("Unknown")]
-        Unknown
+        Unknown,
+        Std80211n20DL,
     };
 
     public enum PilotTrackMode

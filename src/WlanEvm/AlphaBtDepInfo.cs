@@ -32,7 +32,7 @@ namespace BriroDor.Measurements.WlanEvm
             // until FirstChange or Adjust runs.
             m_alphaBt = _data.SafeGet<IDoubleParameter>(NameStrings.EqFilterAlpha);
             IEnumParameter refFilterType = _data.SafeGet<IEnumParameter>(NameStrings.RefFilterType);
-            if ((RefFilterType)refFilterType.Value == RefFilterType.GAUSS)
+            if ((RefFilterType)refFilterType.Value == RefFilterType.GAUSSIAN)
             {
                 if (m_alphaBt.Value > 100)
                     m_alphaBt.Value = 100;
@@ -52,7 +52,7 @@ namespace BriroDor.Measurements.WlanEvm
             base.Adjust();
             m_alphaBt = _data.SafeGet<IDoubleParameter>(NameStrings.EqFilterAlpha);
             IEnumParameter refFilterType = _data.SafeGet<IEnumParameter>(NameStrings.RefFilterType);
-            if ((RefFilterType)refFilterType.Value == RefFilterType.GAUSS)
+            if ((RefFilterType)refFilterType.Value == RefFilterType.GAUSSIAN)
             {
                 m_alphaBt.MaxValue = 100;
                 m_alphaBt.DefaultValue = 0.5;

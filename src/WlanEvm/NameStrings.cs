@@ -710,11 +710,11 @@ namespace BriroDor.Measurements.WlanEvm
         public static readonly string IsPartialConfigRu = global::BriroDor.Measurements.WlanNameStringModeSetup.IsPartialConfigRu;
         public static readonly string IsLastTimeUpdatingRu = global::BriroDor.Measurements.WlanNameStringModeSetup.IsLastTimeUpdatingRu;
         public static readonly string HeLtfSize = global::BriroDor.Measurements.WlanNameStringModeSetup.HeLtfSize;
-        public static readonly string ElecAttenuationAvailable = global::BriroDor.Measurements.NameStrings.ElecAttenAvailable;
-        public static readonly string EnforceAutoAtten = global::BriroDor.Measurements.NameStrings.EnforceAutoAtten;
-        public static readonly string AutoCalcElecAttenValue = global::BriroDor.Measurements.NameStrings.AutoCalcElecAttenValue;
-        public static readonly string AutoCalcMechAttenValue = global::BriroDor.Measurements.NameStrings.AutoCalcMechAttenValue;
-        public static readonly string AutoCalcRFInputPowerRange = global::BriroDor.Measurements.NameStrings.AutoCalcRFInputPowerRange;
+        public static readonly string ElecAttenuationAvailable = global::BriroDor.Measurements.AttenParamFactory.NameStrings.ElecAttenAvailable;
+        public static readonly string EnforceAutoAtten = global::BriroDor.Measurements.AttenParamFactory.NameStrings.EnforceAutoAtten;
+        public static readonly string AutoCalcElecAttenValue = global::BriroDor.Measurements.AttenParamFactory.NameStrings.AutoCalcElecAttenValue;
+        public static readonly string AutoCalcMechAttenValue = global::BriroDor.Measurements.AttenParamFactory.NameStrings.AutoCalcMechAttenValue;
+        public static readonly string AutoCalcRFInputPowerRange = global::BriroDor.Measurements.AttenParamFactory.NameStrings.AutoCalcRFInputPowerRange;
         public static readonly string IQTimingSkewMaxChArray = global::BriroDor.Measurements.WlanEvmMimo.NameStrings.IQTimingSkewMaxChArray;
         public static readonly string CentorFrequency = "Center Frequency";
         public static readonly string MechAttenAttr = "Mechanical Atten";

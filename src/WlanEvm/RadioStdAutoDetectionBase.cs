@@ -232,7 +232,7 @@ namespace BriroDor.Measurements.WlanEvm
 			// so we don't need to read the actual spectrum type value. 
 			SpectrumType mirror_freq = ( SpectrumType )DDUtil.ExtractEnumVal( m_data, NameStrings.MirrorFreq );
 			// The engine flag is true only for the Normal spectrum type.
-			m_bebop.Variables[MetricsStrings.fofdmMirrorFreq].Value = ( mirror_freq == SpectrumType.Normal ) ? true : false;
+			m_bebop.Variables[MetricsStrings.fofdmMirrorFreq].Value = ( mirror_freq == SpectrumType.NORMAL ) ? true : false;
 
 			//run bebop engine
 			m_bebop.Execute();

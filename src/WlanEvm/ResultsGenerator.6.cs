@@ -62,7 +62,7 @@ namespace BriroDor.Measurements.WlanEvm
             }
             else
             {
-                if ((SegmentType)m_segmentNumber.Value == SegmentType.Segment1)
+                if ((SegmentType)m_segmentNumber.Value == SegmentType.SEGM1)
                 {
                     segm1CenterFrequency = m_segment1Frequency.Value;
                     segm2CenterFrequency = m_segment2Frequency.Value;

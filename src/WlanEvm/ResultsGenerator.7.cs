@@ -11,6 +11,10 @@ namespace BriroDor.Measurements.WlanEvm
 {
     public partial class ResultsGenerator
     {
+        // The float placeholder written into a trace or result that has no data.
+        protected const float WLAN_INVALID_DATA_VALUE = Constants.INVALID_RESULT_FVALUE;
+        protected const float InvalidData = WLAN_INVALID_DATA_VALUE;
+
         /// <summary>
         /// Copies each demodulator result into its trace for the selected radio standard, then
         /// fills flatness and spectrum-mask results. A trace with no data gets a placeholder of one

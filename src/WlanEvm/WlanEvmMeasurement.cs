@@ -1655,8 +1655,8 @@ namespace BriroDor.Measurements.WlanEvm
                     SpectrumType mirrorFreq = (SpectrumType)m_MirrorFreq.Value;
                     // An inverted spectrum maps to false. Every other setting maps to true. The
                     // OFDM and DSSS paths get the same value.
-                    m_macMeas.OFDMMirrorFreq = (mirrorFreq == SpectrumType.Inverted ? false : true);
-                    m_macMeas.DSSSMirrorFreq = (mirrorFreq == SpectrumType.Inverted ? false : true);
+                    m_macMeas.OFDMMirrorFreq = (mirrorFreq == SpectrumType.INVERT ? false : true);
+                    m_macMeas.DSSSMirrorFreq = (mirrorFreq == SpectrumType.INVERT ? false : true);
                     m_macMeas.OFDMIQNormalize = m_IQNormalize.Value;
                     m_macMeas.DSSSIQNormalize = m_IQNormalize.Value;
                     m_macMeas.DSSSTrkPhase = m_TrackPhase.Value;

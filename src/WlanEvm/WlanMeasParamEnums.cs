@@ -314,7 +314,8 @@ namespace BriroDor.Measurements.WlanEvm
          /// <summary>Corresponds to measuremet's "Selected Stream" (legacy and one stream in extended mode ), ... instances index the stream traces</summary>
          Stream=0,
          ///<summary>Corresponds to measurement "Selected Channel",... instances index the subcarrier traces</summary>
-         Channel=1
+         Channel=1,
+        Symbol,
     }
     /// <summary>
     /// Forward error correction code type
@@ -405,6 +406,7 @@ namespace BriroDor.Measurements.WlanEvm
         [GuiName("Low Gain")]
         [BriroDor.Types.EnumGuiName(BriroDor.Types.UIUsage.Omitted, "LowGain")]
         Low,
+        Auto,
     }
     /// <summary>
     /// EVM limit mode
