@@ -6,6 +6,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using System.Runtime.ExceptionServices;
+using BebopSyncModes = BriroDor.MAC.LteCevmMac.BebopSyncModes;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -16,6 +16,9 @@ namespace BriroDor.Measurements.NoiseFigure
 	{
 		private IEnumParameter _signalPath;
 
+		// The user-defined USB preamp option that this dep info drives.
+		private IBooleanParameter External => (IBooleanParameter)_externalObj;
+
 		public SignalPathUserDefinedUsbPaDepInfo(BriroDor.InstInterfaces.IDataDictionary data)
 			: base(data.SafeGet<IParameter>(NameStrings.UserDefinedUsbPA),
 			data,

@@ -20,6 +20,25 @@ namespace BriroDor.Measurements.WlanEvmMimo
     [Guid("0E0DBB88-5499-4dbf-9250-A20C649D4D0C")]
     public class EvmMimoResultsGenerator : ResultsGenerator
     {
+        // Streams handled per measurement, and values per user in the user information vector.
+        private const int MAX_STREAM_NUMBER = 8;
+        private const int USERINFO_PARAMETERS = 20;
+        private const int InvalidIndex = -1;
+        // Bandwidth limits that the HE-SIG-A bandwidth is compared with.
+        private const double MEAS_BW_40e6 = 40e6;
+        private const double MEAS_BW_80e6 = 80e6;
+        private const double MEAS_BW_160e6 = 160e6;
+        // Bits of VHT-SIG-A (A1 + A2) and HE-SIG-A (A1 + A2), and where STBC sits in the HE SU/ER and HE MU SIG-A.
+        private const int BASIC_SIGNAL_BITS_IN_DATA_TYPE = 48;
+        private const int BASIC_HE_SIGNAL_BITS_IN_DATA_TYPE = 52;
+        private const int HESIGA_STBC_FIELD_INDEX = 26 + 9;
+        private const int HESIGA_STBC_FIELD_INDEX_MU = 26 + 12;
+        // HE-SIG-B common field lengths (RU allocation, center 26-tone RU, CRC and tail bits) for 20/40, 80 and 160 MHz.
+        private const int HE_SIGNAL_B_MINIMAL_LENGTH_A = 8 + 4 + 6;
+        private const int HE_SIGNAL_B_MINIMAL_LENGTH_B = 2 * 8 + 1 + 4 + 6;
+        private const int HE_SIGNAL_B_MINIMAL_LENGTH_C = 4 * 8 + 1 + 4 + 6;
+        private const int BASIC_HE_SIGNAL_B_BITS_IN_DATA_TYPE = HE_SIGNAL_B_MINIMAL_LENGTH_A;
+
         #region members
         /// <summary>
         /// Number of spatial streams carried by the signal; GetAxDataRate and GetAcDataRate

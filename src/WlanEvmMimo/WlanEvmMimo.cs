@@ -583,6 +583,15 @@ namespace BriroDor.Measurements.WlanEvmMimo
             WlanEvmMacInstance.AttachRemoteTimeoutEventHandler(RemoteTimeoutEventHandler, true);
         }
         /// <summary>
+        /// A remote analyzer did not answer in time: flags the I/O error that RemoteMeasStop clears.
+        /// </summary>
+        private void RemoteTimeoutEventHandler(object sender, EventArgs e)
+        {
+            _messageService.SetStatusBit(StatusQuestionableIntegrity.IOError);
+            _messageService.PostErrorMsg(ScpiStatusError.err_timeout, "Remote analyzer timed out.");
+        }
+
+        /// <summary>
         /// Forces external frequency reference when PXIe sync is not supported
         /// </summary>
         private void ConfigFreqRef()

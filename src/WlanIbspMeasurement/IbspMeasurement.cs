@@ -28,6 +28,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Measurements.MeasurementOperation;
 using BriroDor.MAC.WlanIbsp;
 using Keysight.SA.Physics;
+using ExpRepeat = Keysight.SA.Data.ExpRepeatParameter.ExpRepeat;
 using Keysight.SA.Data;
 using DataObject = Keysight.SA.Data.DataObject;
 using GateControl = BriroDor.Types.GateControl;

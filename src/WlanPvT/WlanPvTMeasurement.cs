@@ -1199,6 +1199,8 @@ namespace BriroDor.Measurements.WlanPvT
                 AbortAndRestart();
             }
         }
+        private const double TenMHZ = 10e6;
+
         // Module
         protected override bool IsACFrequencyLowerThan10MHz()
         {
