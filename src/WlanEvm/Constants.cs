@@ -44,6 +44,8 @@ namespace BriroDor.Measurements.WlanEvm
 		/// Invalid frequencies use a sentinel far outside any real frequency.
 		/// </summary>
 		public const double INVALID_FREQ_VALUE = -9.99E9;
+		// The value a result gets when the application cannot compute it.
+		public const double APP_INVALID = INVALID_RESULT_VALUE;
 
 		// invalid comparison tolerance
 		// no one would ever have -9.99e9 as a result, so similar to a xor
