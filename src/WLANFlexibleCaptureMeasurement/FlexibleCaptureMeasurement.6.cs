@@ -84,6 +84,24 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             return info;
         }
 
+        // The appendix given item by item: measurement type, result id, pass/fail result id, burst
+        // index and analysis step index, in the layout that the result handlers read.
+        private MeasurementInfo GetMeasurementInfo(String categoryName, String itemName,
+                                                   IBooleanParameter catEnable,
+                                                   IBooleanParameter itemEnable,
+                                                   IBooleanParameter passFailEnable,
+                                                   UpdateDisplayTextHandler measNameDelegate,
+                                                   UpdateDisplayTextHandler resultDelegate,
+                                                   UpdateDisplayPassFailHandler passFailDelegate,
+                                                   String[] refreshKeys,
+                                                   ListSequencerMeasBitMap measType, object resultId, object passFailResultId,
+                                                   int burstIndex, int analysisStepIndex)
+        {
+            return GetMeasurementInfo(categoryName, itemName, catEnable, itemEnable, passFailEnable, measNameDelegate,
+                resultDelegate, passFailDelegate, refreshKeys,
+                new object[] { measType, resultId, passFailResultId, burstIndex, analysisStepIndex });
+        }
+
         /// <summary>
         /// Delegate method to update Result; returns a string.
         /// </summary>

@@ -52,9 +52,9 @@ namespace BriroDor.Measurements.WlanEvm
             }
             else if ((WLANRadioStandard)m_radioStd.Value == WLANRadioStandard.E_80211n_OFDM || (WLANRadioStandard)m_radioStd.Value == WLANRadioStandard.E_80211ac_OFDM)
             {
-                // For 11n and 11ac at 20 MHz the result depends on the 11n sub-standard: WIFI20MHz
+                // For 11n and 11ac at 20 MHz the result depends on the 11n sub-standard: SubcarStd80211n20L
                 // gives 26 and anything else gives 28.
-                if ((SubCarStd11n)m_ofdmStdOut.Value == SubCarStd11n.WIFI20MHz)
+                if ((SubCarStd11n)m_ofdmStdOut.Value == SubCarStd11n.SubcarStd80211n20L)
                     maxSubCarrierIndex = 26;
                 else
                     maxSubCarrierIndex = 28;

@@ -2659,7 +2659,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             }
 
             double[] rmsEvmLimit = new double[len];
-            if (m_Ofdm11acStdMode.Value != StdModeEnum.StdModeNA)
+            if (m_Ofdm11acStdMode.Value != StdModeEnum.StdModeUnknown)
             {
                 for (int i = 0; i < len; i++)
                 {
