@@ -1937,7 +1937,7 @@ namespace BriroDor.Measurements.WlanEvm
         LimitMode Mode = Limitmode;
         LimitModulation alms = Modulation;
 
-        if ((int)(Mode) == (int)(LimitMode.Noraml))
+        if ((int)(Mode) == (int)(LimitMode.SU_ExtendedSU_MU))
         {
             switch (alms)
             {
