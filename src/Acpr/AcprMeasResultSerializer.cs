@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.Acpr
     /// <summary>
     /// MeasResult serializer for Acpr meas
     /// </summary>
-    public class AcprMeasResultSerializer : MeasResultSerializerBase
+    public partial class AcprMeasResultSerializer : MeasResultSerializerBase
     {
 
         /// <summary>

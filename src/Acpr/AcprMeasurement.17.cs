@@ -60,7 +60,8 @@ namespace BriroDor.Measurements.Acpr
             OffsetELower = 8,
             OffsetEUpper = 9,
             OffsetFLower = 10,
-            OffsetFUpper = 11
+            OffsetFUpper = 11,
+            InnerABLower = 12
         }
 
         /// <summary>

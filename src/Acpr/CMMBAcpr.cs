@@ -439,7 +439,7 @@ namespace BriroDor.Measurements.Acpr
                 barDataCollection.Remove(barChDataHandlerNeg.Index);
                 // Power mode shows the absolute power in dBm. Any other type shows absolute PSD in
                 // dBm/Hz or dBm/MHz, following m_psdUnit.
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barChDataHandlerNeg.ReadoutValue = m_averagedAbsResults[0];
                     barChDataHandlerNeg.ReadoutUnit = "dBm";
@@ -479,7 +479,7 @@ namespace BriroDor.Measurements.Acpr
                 barChCDataHandlerNeg.LimitEnable = m_limitTest.Value;
                 barChCDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.E, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barChCDataHandlerNeg.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barChCDataHandlerNeg.ReadoutValue = m_averagedAbsResults[1];
                     barChCDataHandlerNeg.ReadoutUnit = "dBm";
@@ -517,7 +517,7 @@ namespace BriroDor.Measurements.Acpr
                 barChBDataHandlerNeg.LimitEnable = m_limitTest.Value;
                 barChBDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.D, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barChBDataHandlerNeg.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     // In Power mode this bar shows a value captured in SpecialChPwrCalc rather
                     // than reading m_averagedAbsResults directly.
@@ -556,7 +556,7 @@ namespace BriroDor.Measurements.Acpr
                 barCh9MDataHandlerNeg.LimitEnable = m_limitTest.Value;
                 barCh9MDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.C, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barCh9MDataHandlerNeg.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barCh9MDataHandlerNeg.ReadoutValue = m_lowerChCAbsPwrReg;
                     barCh9MDataHandlerNeg.ReadoutUnit = "dBm";
@@ -594,7 +594,7 @@ namespace BriroDor.Measurements.Acpr
                 barCh8MDataHandlerNeg.LimitEnable = m_limitTest.Value;
                 barCh8MDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.B, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barCh8MDataHandlerNeg.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barCh8MDataHandlerNeg.ReadoutValue = m_lowerChBAbsPwrReg;
                     barCh8MDataHandlerNeg.ReadoutUnit = "dBm";
@@ -633,7 +633,7 @@ namespace BriroDor.Measurements.Acpr
                 barGuardDataHandlerNeg.LimitEnable = m_limitTest.Value;
                 barGuardDataHandlerNeg.LimitValue = CalculateOuterLimitValueInDbm(Offset.A, OffsetSideSelection.Neg);
                 barDataCollection.Remove(barGuardDataHandlerNeg.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barGuardDataHandlerNeg.ReadoutValue = m_averagedAbsResults[5];
                     barGuardDataHandlerNeg.ReadoutUnit = "dBm";
@@ -677,7 +677,7 @@ namespace BriroDor.Measurements.Acpr
                 barGuardDataHandlerPos.LimitEnable = m_limitTest.Value;
                 barGuardDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.A, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barGuardDataHandlerPos.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barGuardDataHandlerPos.ReadoutValue = m_averagedAbsResults[6 + numberOfChannel];
                     barGuardDataHandlerPos.ReadoutUnit = "dBm";
@@ -714,7 +714,7 @@ namespace BriroDor.Measurements.Acpr
                 barCh8MDataHandlerPos.LimitEnable = m_limitTest.Value;
                 barCh8MDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.B, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barCh8MDataHandlerPos.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barCh8MDataHandlerPos.ReadoutValue = m_upperChBAbsPwrReg;
                     barCh8MDataHandlerPos.ReadoutUnit = "dBm";
@@ -751,7 +751,7 @@ namespace BriroDor.Measurements.Acpr
                 barCh9MDataHandlerPos.LimitEnable = m_limitTest.Value;
                 barCh9MDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.C, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barCh9MDataHandlerPos.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barCh9MDataHandlerPos.ReadoutValue = m_upperChCAbsPwrReg;
                     barCh9MDataHandlerPos.ReadoutUnit = "dBm";
@@ -788,7 +788,7 @@ namespace BriroDor.Measurements.Acpr
                 barChBDataHandlerPos.LimitEnable = m_limitTest.Value;
                 barChBDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.D, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barChBDataHandlerPos.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barChBDataHandlerPos.ReadoutValue = m_upperChDAbsPwrReg;
                     barChBDataHandlerPos.ReadoutUnit = "dBm";
@@ -826,7 +826,7 @@ namespace BriroDor.Measurements.Acpr
                 barChCDataHandlerPos.LimitEnable = m_limitTest.Value;
                 barChCDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.E, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barChCDataHandlerPos.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barChCDataHandlerPos.ReadoutValue = m_averagedAbsResults[10 + numberOfChannel];
                     barChCDataHandlerPos.ReadoutUnit = "dBm";
@@ -863,7 +863,7 @@ namespace BriroDor.Measurements.Acpr
                 barChDDataHandlerPos.LimitEnable = m_limitTest.Value;
                 barChDDataHandlerPos.LimitValue = CalculateOuterLimitValueInDbm(Offset.F, OffsetSideSelection.Pos);
                 barDataCollection.Remove(barChDDataHandlerPos.Index);
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     barChDDataHandlerPos.ReadoutValue = m_averagedAbsResults[11 + numberOfChannel];
                     barChDDataHandlerPos.ReadoutUnit = "dBm";
@@ -1102,7 +1102,7 @@ namespace BriroDor.Measurements.Acpr
                             results1[i] = -999;
                         }
 
-                        if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                        if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                         {
                             // Slots 0 to 3: a 0.0 placeholder, total carrier power, another 0.0,
                             // then reference power.
@@ -1208,7 +1208,7 @@ namespace BriroDor.Measurements.Acpr
                             results1[i] = -999;
                         }
 
-                        if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                        if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                         {
                             results1[0] = 0.0;
                             results1[1] = m_totalCarrierPower;
@@ -1321,7 +1321,7 @@ namespace BriroDor.Measurements.Acpr
                     results2[i] = -999;
                 }
 
-                if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                 {
                     // Carrier i goes to slots 2i and 2i+1. Twelve carriers fill slots 0 to 23
                     // exactly, and a thirteenth would overwrite slot 24.
@@ -1436,7 +1436,7 @@ namespace BriroDor.Measurements.Acpr
                             results3[i] = 1;
                         }
 
-                        if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                        if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                         {
                             // Lower and upper entries alternate per offset, relative then
                             // absolute. Lower uses index 5 minus the offset number and upper uses
@@ -1547,7 +1547,7 @@ namespace BriroDor.Measurements.Acpr
                             results3[i] = 1;
                         }
 
-                        if ((MeasurementType)m_measurementType.Value == MeasurementType.Power)
+                        if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
                         {
                             results3[0] = LimitResult(OffsetFrequencyState[0].Value, m_averagedRelResults[5], CarRelativeLimit[0].Value); //m_averagedRelResults[5] is the carrier offset
                             results3[1] = LimitResult(OffsetFrequencyState[0].Value, m_averagedAbsResults[5], OffsetAbsLimit[0].Value);

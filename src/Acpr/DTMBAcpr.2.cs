@@ -7,6 +7,7 @@ using Keysight.SA.Hooks;
 using System;
 using System.Collections.Generic;
 using BriroDor.Graph;
+using static BriroDor.Measurements.Acpr.AcprMeasResultSerializer;
 
 namespace BriroDor.Measurements.Acpr
 {

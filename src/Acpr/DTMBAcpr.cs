@@ -572,7 +572,7 @@ namespace BriroDor.Measurements.Acpr
         /// </summary>
         private void SetBarReadout(ResultBarDataHolder bar, double absoluteReadout, double psdReadout)
         {
-            if ((MeasurementType)m_measurementType.Value == MeasurementType.totalPower)
+            if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
             {
                 bar.ReadoutValue = absoluteReadout;
                 bar.ReadoutUnit = "dBm";
@@ -669,7 +669,7 @@ namespace BriroDor.Measurements.Acpr
                 }
 
                 MeasurementType measurementType = (MeasurementType)m_measurementType.Value;
-                if (measurementType == MeasurementType.totalPower)
+                if (measurementType == MeasurementType.TPRef)
                 {
                     // Slots 0 and 2 are 0.0 in both measurement types.
                     results[0] = 0.0;
@@ -730,7 +730,7 @@ namespace BriroDor.Measurements.Acpr
                 }
 
                 MeasurementType measurementType = (MeasurementType)m_measurementType.Value;
-                if (measurementType == MeasurementType.totalPower)
+                if (measurementType == MeasurementType.TPRef)
                 {
                     // Carrier pairs take slots 0..23, so this layout can hold at most 12 carriers
                     // before running into the offset block at 24.
@@ -789,7 +789,7 @@ namespace BriroDor.Measurements.Acpr
                 }
 
                 MeasurementType measurementType = (MeasurementType)m_measurementType.Value;
-                if (measurementType == MeasurementType.totalPower)
+                if (measurementType == MeasurementType.TPRef)
                 {
                     FillLimitResults(results, m_averagedRelResults, m_averagedAbsResults, false, numberOfChannels);
 

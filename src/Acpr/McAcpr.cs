@@ -934,7 +934,7 @@ namespace BriroDor.Measurements.Acpr
 
 				if (IndexedCarrierPwrPresent(i))
 				{
-					if ((MeasurementType) m_measurementType.Value == MeasurementType.Totalpwr)
+					if ((MeasurementType) m_measurementType.Value == MeasurementType.TPRef)
 					{
 						barDataHolder.ReadoutValue = m_averagedAbsResults[i + 6];
 						barDataHolder.ReadoutUnit = "dBm";
@@ -951,7 +951,7 @@ namespace BriroDor.Measurements.Acpr
 				}
 				else
 				{
-					if ((MeasurementType) m_measurementType.Value == MeasurementType.Totalpwr)
+					if ((MeasurementType) m_measurementType.Value == MeasurementType.TPRef)
 					{
 						barDataHolder.ReadoutValue = m_relPowerResults[i + 6];
 						barDataHolder.ReadoutUnit = "dBc";
@@ -1008,7 +1008,7 @@ namespace BriroDor.Measurements.Acpr
 			// results only when the mode is multi-standard or carrier-aggregated and the reference
 			// is left/right or sub-block based. Every other case puts 0 in slot 2 and the single
 			// reference in slot 3.
-			if ((MeasurementMode == MeasMode.MSR || MeasurementMode == MeasMode.FDDLTEADV || MeasurementMode == MeasMode.TDDLTEADV || MeasurementMode == MeasMode.NR5G) && ((MeasurementType)m_measurementType.Value == MeasurementType.Totalpwr) && (CarrierPowerRefType.Value == PowerRefTypeStateFactory.PowerRefType.LandRCarriers || CarrierPowerRefType.Value == PowerRefTypeStateFactory.PowerRefType.MaxPwrCarrierInSubBlock))
+			if ((MeasurementMode == MeasMode.MSR || MeasurementMode == MeasMode.FDDLTEADV || MeasurementMode == MeasMode.TDDLTEADV || MeasurementMode == MeasMode.NR5G) && ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef) && (CarrierPowerRefType.Value == PowerRefTypeStateFactory.PowerRefType.LandRCarriers || CarrierPowerRefType.Value == PowerRefTypeStateFactory.PowerRefType.MaxPwrCarrierInSubBlock))
 			{
 				// Every slot starts at -999 so that unfilled positions read as invalid. After
 				// that, any NaN values are also turned into -999 before the array is returned.
@@ -1095,7 +1095,7 @@ namespace BriroDor.Measurements.Acpr
 				scpiRes[0] = 0.0;
 				scpiRes[2] = 0.0;
 
-				if ((MeasurementType)m_measurementType.Value == MeasurementType.Totalpwr)
+				if ((MeasurementType)m_measurementType.Value == MeasurementType.TPRef)
 				{	// TotalPwr
 					scpiRes[1] = m_totalCarrierPower;
 					scpiRes[3] = m_referencePower;

@@ -84,7 +84,7 @@ namespace BriroDor.Measurements.Acpr
             // Flattop is floored at 3 Hz. Fourier with 3 dB bandwidth is capped at 8 MHz. Fourier
             // with -6 dB bandwidth is scaled by 1.407, except that 8 MHz maps to 9.7 MHz; for
             // example, 1 MHz becomes 1.407 MHz.
-            return (FilterType)this._offsetFilterType.Value != FilterType.FourierBandwidth ? ((FilterType)this._offsetFilterType.Value == FilterType.Flattop ? (currentValue >= 3.0 ? currentValue : 3.0) : currentValue) : ((FilterBW)this._offsetFilterBw.Value != FilterBW.ThreedB ? (!((FilterBW)this._offsetFilterBw.Value == FilterBW.Minus6dB) ? currentValue : (currentValue == 8000000.0 ? 9700000.0 : currentValue * 1.407)) : (currentValue <= 8000000.0 ? currentValue : 8000000.0));
+            return (FilterType)this._offsetFilterType.Value != FilterType.FourierBandwidth ? ((FilterType)this._offsetFilterType.Value == FilterType.Flattop ? (currentValue >= 3.0 ? currentValue : 3.0) : currentValue) : ((FilterBW)this._offsetFilterBw.Value != FilterBW.Minus3dB ? (!((FilterBW)this._offsetFilterBw.Value == FilterBW.Minus6dB) ? currentValue : (currentValue == 8000000.0 ? 9700000.0 : currentValue * 1.407)) : (currentValue <= 8000000.0 ? currentValue : 8000000.0));
         }
 
         private double GetNextValueUp(double currentValue)

@@ -232,7 +232,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 			SpectrumType spectrum = (SpectrumType)m_spectrum.Value;
 			// Spectral inversion is set true when the spectrum type is Normal, and false
 			// otherwise.
-			m_macMeas.SpectralInversion = (spectrum == SpectrumType.Normal);
+			m_macMeas.SpectralInversion = (spectrum == SpectrumType.NORMAL);
 			m_macMeas.SyncWithInvertedSCH = true;
 		
 

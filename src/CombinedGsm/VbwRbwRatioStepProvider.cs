@@ -17,7 +17,7 @@ namespace BriroDor.Measurements.CombinedGsm
         {
 
             // A zero step count is treated as an upward step.
-            StepDirection dir = stepCount >= 0 ? StepDirection.Up : StepDirection.Down;
+            StepDirection dir = stepCount >= 0 ? StepDirection.StepUp : StepDirection.StepDown;
             return CommonPPDSequence.NextVal(currentValue, resolution, CommonPPDSequence.twoPPD, dir);
         }
 

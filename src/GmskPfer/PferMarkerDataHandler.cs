@@ -225,7 +225,7 @@ namespace BriroDor.Measurements.GmskPfer
             }
 			// The log magnitude trace is time based: subtract the trace delay and multiply by the
 			// sampling rate to get samples. The other traces are symbol based.
-			if (GetMarkerTrace(index)== (int)MarkerTrace.LogMagnitude)
+			if (GetMarkerTrace(index)== (int)MarkerTrace.RfEnvelope)
 			{
 				double traceDelayTime = ((IDoubleParameter)_dataDictionary.SafeGet(NameStringResult.TraceDelayTime)).Value;
 				loc -= traceDelayTime;
@@ -318,7 +318,7 @@ namespace BriroDor.Measurements.GmskPfer
             {
                 case (int)MarkerTrace.PhaseError:                                    
                 case (int)MarkerTrace.PhaseErrorWithFreq:
-                case (int)MarkerTrace.LogMagnitude:
+                case (int)MarkerTrace.RfEnvelope:
                 {
                     yArray = new double[1];
                     yArray[0] = GetTraceValue(index);
@@ -493,7 +493,7 @@ namespace BriroDor.Measurements.GmskPfer
 
                 int idx;
                 double loc;
-                if (GetMarkerTrace(markerIndex - 1) == (int)MarkerTrace.LogMagnitude)
+                if (GetMarkerTrace(markerIndex - 1) == (int)MarkerTrace.RfEnvelope)
                 {
                     idx = MarkerPeakSearch.FindPeakIndex(m_peakSearchTrace, type, searchStartPoint, true);
                     double traceDelayTime = ((IDoubleParameter)_dataDictionary.SafeGet(NameStringResult.TraceDelayTime)).Value;

@@ -166,7 +166,7 @@ namespace BriroDor.Measurements.ListPowerStep
             }
 
             //Only run AutoRangeChecks if in AUTO mode
-            if (m_IFGain.Value.Equals(eIFGain.AUTO))
+            if (m_IFGain.Value.Equals(eIFGain.Autorange))
             {
                 IFGainAutoRangeCheck();
             }

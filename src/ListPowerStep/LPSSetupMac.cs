@@ -124,7 +124,7 @@ namespace BriroDor.Measurements.ListPowerStep
         /// <param name="meas">lpstep measurement</param>
         private void SetupMacParameters(DataAcqMode dataAcqMode, LPSMeasurement meas)
         {
-            if (dataAcqMode == DataAcqMode.IQ)
+            if (dataAcqMode == DataAcqMode.IqCapture)
             {
                 this.SetupIqListInfo();
             }
@@ -560,7 +560,7 @@ namespace BriroDor.Measurements.ListPowerStep
         /// <param name="mode">IQ/Sweep mode</param>
         private void SetupIFBwParameters(DataAcqMode mode)
         {
-            if (mode == DataAcqMode.IQ)
+            if (mode == DataAcqMode.IqCapture)
             {
                 m_IqMacMeas.IFTypeAuto = IFPathStateHelpers.SetIfAutomationType(this.m_data, true);
                 m_IqMacMeas.IFBW = ((IFrequencyParameter)m_data.SafeGet("LPS_InfoBw")).Value;
@@ -607,7 +607,7 @@ namespace BriroDor.Measurements.ListPowerStep
                 preAmpMode = PreAmpMode.BypassWithSeparateModels;
             }
             
-            if (mode == DataAcqMode.IQ)
+            if (mode == DataAcqMode.IqCapture)
             {
                 this.m_IqMacMeas.MechAttenuation = DDUtil.ExtractDoubleVal(this.m_data, "Mechanical Atten");
                 this.m_IqMacMeas.ElecAttBypass = DDUtil.ExtractBoolVal(this.m_data, "Electrical Atten Bypass");
@@ -638,7 +638,7 @@ namespace BriroDor.Measurements.ListPowerStep
             double ifGainValue = 0.0;
             // Auto resets the stored IF gain hardware flag to its default and then maps true to 10
             // and false to 0. Low gives 0 and any other choice gives 10.
-            if ((eIFGain)ifGainParam.Value == eIFGain.Auto)
+            if ((eIFGain)ifGainParam.Value == eIFGain.Autorange)
             {
                 ifGainHwParam.Value = ifGainHwParam.DefaultValue;
                 if (ifGainHwParam.Value == true)
@@ -660,7 +660,7 @@ namespace BriroDor.Measurements.ListPowerStep
             }
             // The computed gain is applied only in IQ mode. In sweep mode the value is computed
             // but not sent to the engine, though Auto still resets the stored flag.
-            if (mode == DataAcqMode.IQ)
+            if (mode == DataAcqMode.IqCapture)
             {
                 this.m_IqMacMeas.IFGain = ifGainValue;
             }
@@ -673,7 +673,7 @@ namespace BriroDor.Measurements.ListPowerStep
         private void SetMacTriggerParams(DataAcqMode mode)
         {
             MAC.IMacEngine mac;
-            if (mode == DataAcqMode.IQ)
+            if (mode == DataAcqMode.IqCapture)
             {
                 mac = m_IqMacMeas;
             }
@@ -704,7 +704,7 @@ namespace BriroDor.Measurements.ListPowerStep
         /// <param name="mode">Data acquisition mode IQ/Sweep</param>
         private void SetupDiagAcqParams(DataAcqMode mode)
         {
-            if (mode == DataAcqMode.IQ)
+            if (mode == DataAcqMode.IqCapture)
             {
                 this.m_IqMacMeas.DataSourceLocationType = (LocationType)m_data.SafeGet<IEnumParameter>(NameStringDiagAcq.PhysicsSourceLocationType).Value;
                 this.m_IqMacMeas.DataSourceLocation = m_data.SafeGet<IStringParameter>(NameStringDiagAcq.PhysicsSourceLocation).Value;

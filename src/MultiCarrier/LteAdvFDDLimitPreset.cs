@@ -40,7 +40,7 @@ namespace BriroDor.Measurements.MultiCarrier
                         if (is_adv_parameters_ok)
                         {
                             var adj_channel_ecpr = _dataDic.SafeGet<IEnumParameter>("AssumedAdjChannels");
-                            if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.E_UTRA)
+                            if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.LTE)
                             {
                                 mask_file_sb.Append("Inner_pairE-UTRA_");
                             }
@@ -99,7 +99,7 @@ namespace BriroDor.Measurements.MultiCarrier
                             // The adjacent-channel assumption picks the suffix. E-UTRA gives
                             // "_pairE-UTRA_". Any other value is treated as UTRA and gets a fixed
                             // "_pairUTRA_5MHz_".
-                            if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.E_UTRA)
+                            if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.LTE)
                             {
                                 mask_file_sb.Append("both_"
                                     + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowest_carrier.LteBw) + "_pairE-UTRA_");
@@ -112,7 +112,7 @@ namespace BriroDor.Measurements.MultiCarrier
                         }
                         else
                         {
-                            if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.E_UTRA)
+                            if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.LTE)
                             {
                                 mask_file_sb.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowest_carrier.LteBw)
                                 + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highest_carrier.LteBw) + "_pairE-UTRA_");
@@ -151,7 +151,7 @@ namespace BriroDor.Measurements.MultiCarrier
                     // end in "_pairUTRA_5MHz" with no "CA" part.
                     if (lowest_carrier.LteBw == highest_carrier.LteBw)
                     {
-                        if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.E_UTRA)
+                        if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.LTE)
                         {
                             mask_file_sb.Append("both_"
                             + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowest_carrier.LteBw)
@@ -166,7 +166,7 @@ namespace BriroDor.Measurements.MultiCarrier
                     }
                     else
                     {
-                        if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.E_UTRA)
+                        if (((LteAdvFDDAcprStateFactory.AssumedAdjChannels)adj_channel_ecpr.Value) == LteAdvFDDAcprStateFactory.AssumedAdjChannels.LTE)
                         {
                             mask_file_sb.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowest_carrier.LteBw)
                                 + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highest_carrier.LteBw)

@@ -55,7 +55,7 @@ namespace BriroDor.Measurements.MultiCarrier
                             // Only EUTRA gets a distinct inner name. Every other adjacent-channel
                             // assumption shares the single UTRA inner mask.
                             AssumedAdjChannels assumedAdjChannels = (AssumedAdjChannels)((IDataObject)_dataDic.SafeGet<IEnumParameter>("AssumedAdjChannels")).Value;
-                            if (assumedAdjChannels == AssumedAdjChannels.EUTRA) fileName.Append("Inner_pairE-UTRA_");
+                            if (assumedAdjChannels == AssumedAdjChannels.LTE) fileName.Append("Inner_pairE-UTRA_");
                             else fileName.Append("Inner_pairUTRA_");
                             // The gap is measured edge to edge in Hz, from the stop of the lower
                             // carrier to the start of the upper. For example, a start of
@@ -116,7 +116,7 @@ namespace BriroDor.Measurements.MultiCarrier
                         {
                             // Any assumption that is not EUTRA, TD1M28 or TD3M84 falls to the 7.68
                             // MHz UTRA mask.
-                            if (assumedAdjChannels == AssumedAdjChannels.EUTRA)
+                            if (assumedAdjChannels == AssumedAdjChannels.LTE)
                                 fileName.Append("both_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_pairE-UTRA_");
                             else if (assumedAdjChannels == AssumedAdjChannels.TD1M28)
                                 fileName.Append("both_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_pairUTRA_1M28Hz_");
@@ -127,7 +127,7 @@ namespace BriroDor.Measurements.MultiCarrier
                         }
                         else
                         {
-                            if (assumedAdjChannels == AssumedAdjChannels.EUTRA)
+                            if (assumedAdjChannels == AssumedAdjChannels.LTE)
                                 fileName.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highestActiveCarrier.LteBw) + "_pairE-UTRA_");
                             else if (assumedAdjChannels == AssumedAdjChannels.TD1M28)
                                 fileName.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highestActiveCarrier.LteBw) + "_pairUTRA_1M28Hz_");
@@ -162,14 +162,14 @@ namespace BriroDor.Measurements.MultiCarrier
                     AssumedAdjChannels assumedAdjChannels = (AssumedAdjChannels)((IDataObject)_dataDic.SafeGet<IEnumParameter>("AssumedAdjChannels")).Value;
                     if (lowestActiveCarrier.LteBw == highestActiveCarrier.LteBw)
                     {
-                        if (assumedAdjChannels == AssumedAdjChannels.EUTRA) fileName.Append("both_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_pairE-UTRA_" + LteAdvEntireCarrierInfo.RFBWMHz);
+                        if (assumedAdjChannels == AssumedAdjChannels.LTE) fileName.Append("both_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_pairE-UTRA_" + LteAdvEntireCarrierInfo.RFBWMHz);
                         else if (assumedAdjChannels == AssumedAdjChannels.TD1M28) fileName.Append("both_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_pairUTRA_1M28Hz");
                         else if (assumedAdjChannels == AssumedAdjChannels.TD3M84) fileName.Append("both_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_pairUTRA_3M84Hz");
                         else fileName.Append("both_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_pairUTRA_7M68Hz");
                     }
                     else
                     {
-                        if (assumedAdjChannels == AssumedAdjChannels.EUTRA) fileName.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highestActiveCarrier.LteBw) + "_pairE-UTRA_" + LteAdvEntireCarrierInfo.RFBWMHz);
+                        if (assumedAdjChannels == AssumedAdjChannels.LTE) fileName.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highestActiveCarrier.LteBw) + "_pairE-UTRA_" + LteAdvEntireCarrierInfo.RFBWMHz);
                         else if (assumedAdjChannels == AssumedAdjChannels.TD1M28) fileName.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highestActiveCarrier.LteBw) + "_pairUTRA_1M28Hz");
                         else if (assumedAdjChannels == AssumedAdjChannels.TD3M84) fileName.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highestActiveCarrier.LteBw) + "_pairUTRA_3M84Hz");
                         else fileName.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(lowestActiveCarrier.LteBw) + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(highestActiveCarrier.LteBw) + "_pairUTRA_7M68Hz");

@@ -200,7 +200,7 @@ namespace BriroDor.Measurements.MultiCarrier
                             var neighbourCarrier = _dataDic.SafeGet<IEnumParameter>("AssumedAdjChannels");
                             // Any assumed channel other than Eutra maps to the UTRA inner mask,
                             // whatever its chip rate.
-                            if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.Eutra) //eUTRA
+                            if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.LTE) //eUTRA
                             {
                                 sb.Append("Inner_pairE-UTRA_");
                             }
@@ -269,7 +269,7 @@ namespace BriroDor.Measurements.MultiCarrier
                         //if both outer carriers are same
                         if (rightCarrier.LteBw == leftCarrier.LteBw)
                         {
-                            if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.Eutra)
+                            if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.LTE)
                             {
                                 sb.Append("both_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(rightCarrier.LteBw) + "_pairE-UTRA_");
                             }
@@ -290,7 +290,7 @@ namespace BriroDor.Measurements.MultiCarrier
                         }
                         else //if left and right outer carriers are different
                         {
-                            if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.Eutra)
+                            if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.LTE)
                             {
                                 sb.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(rightCarrier.LteBw)
                                     + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(leftCarrier.LteBw) + "_pairE-UTRA_");
@@ -335,7 +335,7 @@ namespace BriroDor.Measurements.MultiCarrier
                     //if both outer carriers are same
                     if (rightCarrier.LteBw == leftCarrier.LteBw)
                     {
-                        if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.Eutra)
+                        if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.LTE)
                         {
                             // Only the E-UTRA uplink variant appends the RF bandwidth in MHz. UTRA
                             // variants end at the chip-rate suffix, and unlike the downlink names
@@ -361,7 +361,7 @@ namespace BriroDor.Measurements.MultiCarrier
                     }
                     else //if left and right outer carriers are different
                     {
-                        if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.Eutra)
+                        if ((LteAdvTDDAcprStateFactory.AssumedAdjChannels)neighbourCarrier.Value == LteAdvTDDAcprStateFactory.AssumedAdjChannels.LTE)
                         {
                             sb.Append("left_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(rightCarrier.LteBw)
                             + "_right_" + LteAdvSingleCarrierInfo.ConvertLteBwValue4Mask(leftCarrier.LteBw) + "_pairE-UTRA_" + LteAdvEntireCarrierInfo.RFBWMHz);

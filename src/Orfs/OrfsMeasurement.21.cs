@@ -98,7 +98,18 @@ namespace BriroDor.Measurements.Orfs
 
             [ScpiName("LIMMod")]
             [EnumGuiName("Limit")]
-            LimitMod = 4
+            LimitMod = 4,
+            Spectrum,
+            Limit1,
+            Limit2,
+            Beam1,
+            Beam2,
+            Timing,
+            BeamTrace,
+            Original,
+            Average,
+            Maximum,
+            Minimum
         };
 
         public enum ApplyLevelOffset
@@ -149,7 +160,13 @@ namespace BriroDor.Measurements.Orfs
             SingleOfstCarrInfo,
 
             [ScpiName("SCINfo")]
-            SweptCarrInfo
+            SweptCarrInfo,
+            ORFSR1,
+            ORFSR2,
+            OrfsAbsSpectrum,
+            OrfsAbsSlotPower,
+            OrfsRelSpectrum,
+            OrfsRelSlotPower
         }
 
         // keep this same order as the remote command's

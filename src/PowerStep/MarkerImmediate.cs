@@ -64,7 +64,7 @@ namespace BriroDor.Measurements.PowerStep
             // point.
             double markerXPosition = 0.0;
 
-            if (traceData == EnumMarkerTraceType.RfEnvelope)
+            if (traceData == EnumMarkerTraceType.RFEnvelope)
             {
                 double[] temp = (double[])m_traceArray[0].Value.ToArray();
                 markerXPosition = FindMaxMinIndex(temp, true);

@@ -21,6 +21,7 @@ namespace BriroDor.Measurements.PvT
         [ScpiName("MINimum")]
         Min = 3,
         [ScpiName("MXMinimum")]
-        MaxMin = 4
+        MaxMin = 4,
+        VideoAveraging = 5
     }
 }

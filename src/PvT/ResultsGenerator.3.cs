@@ -62,8 +62,8 @@ namespace BriroDor.Measurements.PvT
 						else {
 							switch ((AverageTypePvTGsm)m_AverageType.Value) {
 								case AverageTypePvTGsm.Rms:
-								case AverageTypePvTGsm.MaxHold:
-								case AverageTypePvTGsm.MinHold:
+								case AverageTypePvTGsm.Max:
+								case AverageTypePvTGsm.Min:
 								case AverageTypePvTGsm.VideoAveraging:
 									BriroDor.Dsp.MathUtilities.VectorAverage<float>(m_MacMeas.IQ_Data_MagSqr, m_IQ_MagSqr_Avg, m_AcqPoints.Value, m_averageCounter.Value, BriroDor.Dsp.MathUtilities.VectorAverageType.Scalar);
 									ConvertWattToDBm(m_IQ_MagSqr_Avg, m_IQ_dBm_Avg);
@@ -329,8 +329,8 @@ namespace BriroDor.Measurements.PvT
 						AverageTypePvTGsm averageType = (AverageTypePvTGsm)this.m_AverageType.Value;
 						switch (averageType) {
 							case AverageTypePvTGsm.Rms:
-							case AverageTypePvTGsm.MaxHold:
-							case AverageTypePvTGsm.MinHold:
+							case AverageTypePvTGsm.Max:
+							case AverageTypePvTGsm.Min:
 							case AverageTypePvTGsm.VideoAveraging:
 								for (iPoint = iStartPoint; iPoint <= iStopPoint; iPoint++) {
 									// Each point has its own depth, the number of times an active
@@ -404,8 +404,8 @@ namespace BriroDor.Measurements.PvT
 				AverageTypePvTGsm at = (AverageTypePvTGsm)this.m_AverageType.Value;
 				switch (at) {
 					case AverageTypePvTGsm.Rms:
-					case AverageTypePvTGsm.MaxHold:
-					case AverageTypePvTGsm.MinHold:
+					case AverageTypePvTGsm.Max:
+					case AverageTypePvTGsm.Min:
 					case AverageTypePvTGsm.VideoAveraging:
 						// Points never covered by an active window fall back to the global average
 						// counter, so the idle regions still get an ordinary running average.

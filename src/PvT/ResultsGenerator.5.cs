@@ -105,7 +105,7 @@ namespace BriroDor.Measurements.PvT
 				gsmAvgRefPwrCalcMode = (GsmPvtAvgRefPowerCalcMode)((IDataObject)m_gsmAvgRefPwrCalcMode).Value;
 				// AvgBuf averages the sample buffer first and then takes the power. The other mode
 				// reads per-slot accumulators, RMS or log, that are gathered across sweeps.
-				if (gsmAvgRefPwrCalcMode == GsmPvtAvgRefPowerCalcMode.AvgBuf)
+				if (gsmAvgRefPwrCalcMode == GsmPvtAvgRefPowerCalcMode.TraceBase)
 				{
 					usefulPartStart = m_GsmBurstUsefulStartPointArray[segmentCounter];
 					usefulPartStop = m_GsmBurstUsefulStopPointArray[segmentCounter];
@@ -230,7 +230,7 @@ namespace BriroDor.Measurements.PvT
 				// Tail bits mask ref level is calculated only when TailBits is being selected
 				if (maskRefPowerType == GsmMaskRefPowerType.TailBits)
 				{
-					if (gsmAvgRefPwrCalcMode == GsmPvtAvgRefPowerCalcMode.AvgBuf)
+					if (gsmAvgRefPwrCalcMode == GsmPvtAvgRefPowerCalcMode.TraceBase)
 					{
 						dTemp = 0;
 
@@ -332,7 +332,7 @@ namespace BriroDor.Measurements.PvT
 				{
 					int startPoint = m_GsmBurstMidambleStartPointArray[segmentCounter];
 					int stopPoint = m_GsmBurstMidambleStopPointArray[segmentCounter];
-					if (gsmAvgRefPwrCalcMode == GsmPvtAvgRefPowerCalcMode.AvgBuf)
+					if (gsmAvgRefPwrCalcMode == GsmPvtAvgRefPowerCalcMode.TraceBase)
 					{
 						temp = 0;
 						int count = 0;

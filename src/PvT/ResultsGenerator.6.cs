@@ -33,7 +33,7 @@ namespace BriroDor.Measurements.PvT
 			// In UsefulPart mode with ActiveHold masks, the held burst map, burst count and mode
 			// array replace the live ones, so every array below is sized and indexed by the held
 			// set.
-			if ((gsmPvtAvgRefPowerCalcMode == GsmPvtAvgRefPowerCalcMode.UsefulPart) &&
+			if ((gsmPvtAvgRefPowerCalcMode == GsmPvtAvgRefPowerCalcMode.TraceBase) &&
 				(((GsmPvtLimitMaskMode)m_gsmPvtLimitMaskMode.Value) == GsmPvtLimitMaskMode.ActiveHold))
 			{
 				burstFoundIndexMap = m_BurstFoundHoldIndexMap;
@@ -164,7 +164,7 @@ namespace BriroDor.Measurements.PvT
 				{
 					burstMode = GsmLimitMask.GetBurstMode(gsmBurstType, gsmModSchemeType, gsmHsrModSchemeType);
 				}
-				if (gsmPvtAvgRefPowerCalcMode == GsmPvtAvgRefPowerCalcMode.UsefulPart)
+				if (gsmPvtAvgRefPowerCalcMode == GsmPvtAvgRefPowerCalcMode.TraceBase)
 				{
 					usefulStartPoint = m_GsmBurstUsefulStartPointArray[i];
 					usfulStopPoint = m_GsmBurstUsefulStopPointArray[i];
@@ -295,7 +295,7 @@ namespace BriroDor.Measurements.PvT
 
 				if (gsmMaskRefPwrType == GsmMaskRefPowerType.TailBits)
 				{
-					if (gsmPvtAvgRefPowerCalcMode == GsmPvtAvgRefPowerCalcMode.UsefulPart)
+					if (gsmPvtAvgRefPowerCalcMode == GsmPvtAvgRefPowerCalcMode.TraceBase)
 					{
 						double tailBitsPower = 0.0;
 						double tailBitsTime = GsmDefs.GetTailbitsTimeFromBurstMode(burstMode);
@@ -385,7 +385,7 @@ namespace BriroDor.Measurements.PvT
 					int usefulMidambleStartPoint = m_GsmBurstMidambleStartPointArray[i];				
 					int usefulMidambleStopPoint = m_GsmBurstMidambleStopPointArray[i];				
 
-					if (gsmPvtAvgRefPowerCalcMode == GsmPvtAvgRefPowerCalcMode.UsefulPart)
+					if (gsmPvtAvgRefPowerCalcMode == GsmPvtAvgRefPowerCalcMode.TraceBase)
 					{
 						double sumMagSqrMidamble = 0.0;
 						int numPointsMidamble = 0;

@@ -25,7 +25,7 @@ namespace BriroDor.Measurements.PvT
             Utilities.AllocateArray(ref m_AbsRefPwrArray, m_NumOfBurstsFound);
 
             bool[] bBurstFoundForUpperLimit = m_BurstFoundArray;
-            if ((GsmPvtLimitMaskMode)m_gsmPvtLimitMaskMode.Value == GsmPvtLimitMaskMode.SpecA)
+            if ((GsmPvtLimitMaskMode)m_gsmPvtLimitMaskMode.Value == GsmPvtLimitMaskMode.LatestActives)
             {
                 bBurstFoundForUpperLimit = m_BurstFoundArray;
             }

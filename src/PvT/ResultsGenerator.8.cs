@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.PvT
             bool[] validBurstForMaskArray;
             // Constant mode reads the burst detection of the current capture. Any other mode reads
             // the held copies, so the mask follows the accumulated detection instead.
-            if ((GsmPvtLimitMaskMode)m_gsmPvtLimitMaskMode.Value == GsmPvtLimitMaskMode.ConstantMode)
+            if ((GsmPvtLimitMaskMode)m_gsmPvtLimitMaskMode.Value == GsmPvtLimitMaskMode.LatestActives)
             {
                 numOfBurstsFound = m_NumOfBurstsFound;
                 burstFoundIndexMap = m_BurstFoundIndexMap;

@@ -95,7 +95,7 @@ namespace BriroDor.Measurements.PvT
             double[] burstWidthTimeSlotBase;
             // Normal mode works on the current bursts. Any other mode works on the held arrays,
             // and the limit mask path in CalcGsmLimitMaskTime makes the same choice.
-            if ((GsmPvtLimitMaskMode)this.m_gsmPvtLimitMaskMode.Value == GsmPvtLimitMaskMode.Normal)
+            if ((GsmPvtLimitMaskMode)this.m_gsmPvtLimitMaskMode.Value == GsmPvtLimitMaskMode.LatestActives)
             {
                 numOfBursts = this.m_NumOfBurstsFound;
                 burstStartTimeSlotBase = this.m_BurstStartTimeSlotBaseArray;
@@ -442,7 +442,7 @@ namespace BriroDor.Measurements.PvT
             double[] burstTimeRefTiemSlotBase;
             bool[] burstFound;
             int[] burstMode;
-            if ((GsmPvtLimitMaskMode)this.m_gsmPvtLimitMaskMode.Value == GsmPvtLimitMaskMode.Normal)
+            if ((GsmPvtLimitMaskMode)this.m_gsmPvtLimitMaskMode.Value == GsmPvtLimitMaskMode.LatestActives)
             {
                 numOfBursts = this.m_NumOfBurstsFound;
                 slotIndexMap = this.m_BurstFoundIndexMap;

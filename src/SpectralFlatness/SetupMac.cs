@@ -644,9 +644,9 @@ namespace BriroDor.Measurements.SpectralFlatness
             // Any value other than Mirrored is treated as a normal, unmirrored spectrum.
             this.m_macMeas.OFDMMirrorFreq = ((MirrorSpectrum)DDUtil.ExtractEnumVal(this.m_data, NameStrings.MirrorSpectrum)) switch
             {
-                MirrorSpectrum.Normal => false,
+                MirrorSpectrum.NORMal => false,
 
-                MirrorSpectrum.Mirrored => true,
+                MirrorSpectrum.INVert => true,
 
                 _ => false
             };

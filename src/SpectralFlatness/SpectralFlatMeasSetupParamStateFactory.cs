@@ -29,7 +29,7 @@ namespace BriroDor.Measurements.SpectralFlatness
             /// </summary>
             public double GetNextValue(double curVal, int stepCount)
             {
-                var stepDirection = (stepCount >= 0) ? StepDirection.UP : StepDirection.DOWN;
+                var stepDirection = (stepCount >= 0) ? StepDirection.StepUp : StepDirection.StepDown;
                 double nextValue = CommonPPDSequence.NextVal(curVal, resolution, CommonPPDSequence.sixPPD, stepDirection, false);
                 return nextValue;
             }

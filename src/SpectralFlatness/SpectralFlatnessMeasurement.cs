@@ -872,7 +872,7 @@ namespace BriroDor.Measurements.SpectralFlatness
                         (MirrorSpectrum)DataDictionary.SafeGet<IEnumParameter>(NameStrings.MirrorSpectrum).Value;
                     // Any mirror setting other than InsideUpper turns on the mirrored-frequency
                     // flag.
-                    m_MacMeas.OFDMMirrorFreq = (ms == MirrorSpectrum.InsideUpper) ? false : true;
+                    m_MacMeas.OFDMMirrorFreq = (ms == MirrorSpectrum.NORMal) ? false : true;
                     m_MacMeas.ReProcessResults();
                     // Each flag is cleared after it is handled, so one request leads to one
                     // reprocess or one limit recalculation.

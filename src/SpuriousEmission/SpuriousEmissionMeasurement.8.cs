@@ -501,7 +501,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                         {
                             rc.AutoSweepTimeRule = SweepTimeAutoRule.Accy;
                         }
-                        else if ((AutoSweepTimeRulesSelection)m_autoSweepTimeRules.Value == AutoSweepTimeRulesSelection.Normal)//norm
+                        else if ((AutoSweepTimeRulesSelection)m_autoSweepTimeRules.Value == AutoSweepTimeRulesSelection.Norm)//norm
                         {
                             rc.AutoSweepTimeRule = SweepTimeAutoRule.Norm;
                         }

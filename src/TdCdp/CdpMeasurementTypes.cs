@@ -58,7 +58,14 @@ namespace BriroDor.Measurements.TdCdp
         [ScpiName("SYMPower")]
         SymbolPower = 20,
         [ScpiName("POLar")]
-        Polar = 21
+        Polar = 21,
+        ComplexQ = 22,
+        ComplexIQ,
+        CDEfull,
+        EVMSymbol,
+        Symbols,
+        BandPower,
+        IBw99
     }
 
     /// <summary>

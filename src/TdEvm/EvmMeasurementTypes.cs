@@ -56,7 +56,15 @@ namespace BriroDor.Measurements.TdEvm
         /// CAPTime.
         /// </summary>
         [ScpiName("CAPTime")]
-        RFEnvelope = 23
+        RFEnvelope = 23,
+        Q = 25,
+        Chip,
+        IqMag,
+        I,
+        CADeviation,
+        Summary,
+        IChannel,
+        QChannel
     }
 
     public enum TypeOfPeak

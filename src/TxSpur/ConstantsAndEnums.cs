@@ -43,7 +43,8 @@ namespace BriroDor.Measurements.TxSpur
     public enum MeasFormat
     {
         GSM,
-        EDGE
+        EDGE,
+        CDMA1X
     }
 
     /// <summary>
@@ -180,7 +181,11 @@ namespace BriroDor.Measurements.TxSpur
         [Keysight.Ccl.Api.UI.GuiName("Pwr Avg")]
         [Keysight.Ccl.Api.UI.ScpiName("RMS")]
         [BriroDor.Types.EnumGuiName(UIUsage.B12, "PowerRMS", UIUsage.ProgressDisplayLongDescription, "PowerAverageRMS")]
-        RMS
+        RMS,
+
+        [Keysight.Ccl.Api.UI.GuiName("Voltage Avg")]
+        [Keysight.Ccl.Api.UI.ScpiName("VOLTage")]
+        VOLTage
     }
 
     public enum TraceAvgType

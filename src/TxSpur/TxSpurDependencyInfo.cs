@@ -397,7 +397,7 @@ namespace BriroDor.Measurements.TxSpur
 
             // Standard bands take their edges from the GSM band table. Custom bands take them from
             // the user's two-element range.
-            if ((TxBandType)_spurParameters.CustomBand.Value == TxBandType.Standard)
+            if ((TxBandType)_spurParameters.CustomBand.Value == TxBandType.Default)
             {
                 GsmBandParamTable.BandParams gsmParams = m_gsmBandParamTable.GetBandParam((GsmRadioBand)_spurParameters.RadioBand.Value);
                 freqMin = gsmParams.TxBand[0];

@@ -233,7 +233,7 @@ namespace BriroDor.Measurements.TxSpur
             // zero-span step runs first. With an absolute limit the spur engine gets no offset;
             // otherwise the limit is relative to the carrier. For example, a limit of -36 dB with
             // a carrier of 20 dBm gives an absolute limit of -16 dBm.
-            if (m_limitValueType == LimitValueType.AbsoluteValue)
+            if (m_limitValueType == LimitValueType.ABSolute)
             {
                 m_spurEngine.LimitOffset = 0.0;
                 m_absLimitValue = m_limitValue;
