@@ -45,6 +45,8 @@ namespace BriroDor.Measurements.Sem
         /// ordinary unused marker.
         /// </summary>
         private const int UnusedManualResultReferenceIndex = -2;
+        // One contiguous carrier for each LTE-Advanced power parameter set.
+        private static readonly int NumberOfContigCarriers = LteAdvNameStrings.LteAdvPowerMeasParamSet.Length;
 
         #endregion //Constants
         #region Membervariables

@@ -117,7 +117,7 @@ namespace BriroDor.Measurements.Sem
             SearchClosestCarrier(centerFreq, span, out refChanOffsetDeltaFreq, out refChanOffsetDeltaFreq2);
 
             LOMode loMode = MAC.Utilities.GetSemLOMode(refChanOffsetDeltaFreq, refChanOffsetDeltaFreq2, AcquisitionTech.Fft, SweepTypeRule == SemSweepTypeRule.DynamicRange, dic);
-            loModeTypeFft = ConvertToServiceLOMode(loMode);
+            loModeTypeFft = SweepTimeLimitDepInfo.ConvertToServiceLOMode(loMode);
 
             // Despite its name, this value is the upper edge of the segment, and it decides the
             // FFT width used.

@@ -123,7 +123,7 @@ namespace BriroDor.Measurements.Sem
             // get a different LO mode for the same distances.
             LOMode loMode = MAC.Utilities.GetSemLOMode(refChanOffsetDeltaFreq, refChanOffsetDeltaFreq2, AcquisitionTech.Sweep, SweepTypeRule == SemSweepTypeRule.DynamicRange, dic);
             
-            loModeType = ConvertToServiceLOMode(loMode);
+            loModeType = SweepTimeLimitDepInfo.ConvertToServiceLOMode(loMode);
             sweepTime = CalculateOffsetSweepTime(centerFreq, span, loModeType);
         }
 

@@ -74,7 +74,7 @@ namespace BriroDor.Measurements.Sem
 
             WimaxOfdmaModAnalysisMeasurement.LOMode LoModeFft = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
                 farthestOffsetDeltaFreq, AcquisitionTech.MSR, SweepTypeRule == SemSweepTypeRule.DynamicRange, plDb);
-            loModeTypeFft = ConvertToServiceLOMode(LoModeFft);
+            loModeTypeFft = SweepTimeLimitDepInfo.ConvertToServiceLOMode(LoModeFft);
 
             // This is the upper edge of the offset, center plus half the span, and it is passed as
             // the frequency for the FFT width and time.

@@ -73,7 +73,7 @@ namespace BriroDor.Measurements.Sem
 
             WimaxOfdmaModAnalysisMeasurement.LOMode LoModeSweep = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
                 farthestOffsetDeltaFreq, AcquisitionTech.IBW, SweepTypeRule == SemSweepTypeRule.DynamicRange, plDb);
-            loModeType = ConvertToServiceLOMode(LoModeSweep);
+            loModeType = SweepTimeLimitDepInfo.ConvertToServiceLOMode(LoModeSweep);
 
             // The sweep time uses the LO mode chosen just above, so the carrier search and mode
             // choice must come first.

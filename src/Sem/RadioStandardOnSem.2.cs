@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.Sem
       m_noneParams.RrcFilter = false;
       m_noneParams.FilterAlpha = 0.22;
 
-      m_noneParams.ViewSelection = RadioStandardOnSem.ViewSelectionEnum.AbsPwrFreq;
+      m_noneParams.ViewSelection = ViewSelectionEnum.AbsPwrFreq;
       m_noneParams.ViewNumSelection = 1;
 
       m_noneParams.ChannelDetector = Psa.DetectorMode.RosAvg;
@@ -127,7 +127,7 @@ namespace BriroDor.Measurements.Sem
       m_wcdmaParams.FilterAlpha = 0.22;
 
 
-      m_wcdmaParams.ViewSelection = RadioStandardOnSem.ViewSelectionEnum.AbsPwrFreq;
+      m_wcdmaParams.ViewSelection = ViewSelectionEnum.AbsPwrFreq;
       m_wcdmaParams.ViewNumSelection = 1;
 
       m_wcdmaParams.ChannelDetector = Psa.DetectorMode.RosAvg;

@@ -38,6 +38,12 @@ namespace BriroDor.Measurements.Sem
 
         }
 
+        // Copies the array into the list's current value only; the default stays.
+        public static void SetOffsetList<T>(IListParameter distOffsetList, IParameterArray srcOffsetArray)
+        {
+            SetOffsetList<T>(distOffsetList, srcOffsetArray, false);
+        }
+
         public static void SetOffsetList<T>(IListParameter distOffsetList, IParameterArray srcOffsetArray, bool setDefault)
         {
             List<T> offsetList = new List<T>();
