@@ -506,8 +506,8 @@ namespace BriroDor.Measurements.Acpr
             foreach (Offset offset in Enum.GetValues(typeof(Offset)))
             {
                 int offsetIndex = (int)offset;
-                int lowerIndex = (int)(AcprMeasurement.OffsetInnerResultIndexPairMap[offset].Lower);
-                int upperIndex = (int)(AcprMeasurement.OffsetInnerResultIndexPairMap[offset].Upper);
+                int lowerIndex = (int)(OffsetInnerResultIndexPairMap[offset].Lower);
+                int upperIndex = (int)(OffsetInnerResultIndexPairMap[offset].Upper);
                 // Only the lower index is checked against the result lengths. The upper index is
                 // assumed to be in range whenever the lower one is.
                 if (offsetRelResults.Length > lowerIndex && offsetAbsResults.Length > lowerIndex)

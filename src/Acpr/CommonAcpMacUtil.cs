@@ -5,5 +5,15 @@ namespace BriroDor.Measurements.Acpr
     /// </summary>
     internal class CommonAcpMacUtil : AcpMacUtil
     {
+        // These modes measure around a single carrier block: both edges are its first carrier.
+        protected override int GetUpperActiveCarrierIndex()
+        {
+            return 0;
+        }
+
+        protected override int GetLowerActiveCarrierIndex()
+        {
+            return 0;
+        }
     }
 }

@@ -251,7 +251,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 				bool isAutoMode = m_activeSetThresholdAuto.Value;  
 				// With test model off, active channels come from auto detection or a user power
 				// threshold. The threshold is sent only in user-entry mode.
-				if(testModelIndex == TestModelWcdmaBsType.None) // Test Model Off Case
+				if(testModelIndex == TestModelWcdmaBsType.Auto) // Test Model Off Case
 				{
 					m_macMeas.TestModelId = WcdmaTestModelEntry.TestModelIdOf3gpp.TestModelNone;
 						
@@ -287,7 +287,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 			{
 				TestModelWcdmaMsType testModelIndex = (TestModelWcdmaMsType)m_symbolBoundaryMs.Value;
 				bool isAutoMode = m_activeSetThresholdAuto.Value;  
-				if(testModelIndex == TestModelWcdmaMsType.None) // Test Model Off Case
+				if(testModelIndex == TestModelWcdmaMsType.Auto) // Test Model Off Case
 				{
 					m_macMeas.TestModelId = WcdmaTestModelEntry.TestModelIdOf3gpp.TestModelNone;
 

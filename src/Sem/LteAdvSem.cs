@@ -482,14 +482,14 @@ namespace BriroDor.Measurements.Sem
             DependencyResolver.Add(new GateLevelDepInfo(DataDictionary));
             DependencyResolver.Add(new GateMethodDepInfo(DataDictionary));
             // NUM_OF_OFFSETS tells the gate infos how many offset entries they cover.
-            DependencyResolver.Add(new LteAdvSemGateReferenceDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
-            DependencyResolver.Add(new LteAdvSemGateMinFastDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
-            DependencyResolver.Add(new LteAdvSemCompensatedGateDelayDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
-            DependencyResolver.Add(new LteAdvSemCompensatedGateLengthDepInfo(this, LteAdvSem.NUM_OF_OFFSETS));
-            DependencyResolver.Add(new LteAdvSemGateHoldoffDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemGateReferenceDepInfo(DataDictionary, NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemGateMinFastDepInfo(DataDictionary, NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemCompensatedGateDelayDepInfo(DataDictionary, NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemCompensatedGateLengthDepInfo(this, NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemGateHoldoffDepInfo(DataDictionary, NUM_OF_OFFSETS));
             DependencyResolver.Add(new GateHoldoffAutoDepInfo(DataDictionary));
             DependencyResolver.Add(new GateDelayCompensationDepInfo(DataDictionary));
-            DependencyResolver.Add(new LteAdvSemGateFilterTypeDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemGateFilterTypeDepInfo(DataDictionary, NUM_OF_OFFSETS));
         }
 
 	

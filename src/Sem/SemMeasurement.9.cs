@@ -77,7 +77,7 @@ namespace BriroDor.Measurements.Sem
 			// Results are laid out as NUM_OF_OFFSETS*2+2 slots. Slots 0 and 1 come before the
 			// per-offset pairs, and each offset k then owns slots 2k+2 and 2k+3. For example,
 			// offset 0 maps to slots 2 and 3, and offset 4 maps to slots 10 and 11.
-			for(int offsetIndex=0; offsetIndex < SemMeasurement.NUM_OF_OFFSETS*2+2; offsetIndex++)
+			for(int offsetIndex=0; offsetIndex < NUM_OF_OFFSETS*2+2; offsetIndex++)
 			{
 				bIsUpdateOffsetMetrics = true;
 				if (offsetIndex > 1)

@@ -38,6 +38,22 @@ namespace BriroDor.Measurements.Sem
 
         }
 
+        // Copies the array into the list's current value, as values of the type its parameters hold.
+        public static void SetOffsetList(IListParameter distOffsetList, IParameterArray srcOffsetArray)
+        {
+            List<object> values = new List<object>();
+            foreach (IParameter con in srcOffsetArray)
+            {
+                values.Add(con.Value);
+            }
+            Array offsetArray = Array.CreateInstance(values.Count > 0 && values[0] != null ? values[0].GetType() : typeof(double), values.Count);
+            for (int i = 0; i < values.Count; i++)
+            {
+                offsetArray.SetValue(values[i], i);
+            }
+            distOffsetList.Value = new ListValue(offsetArray);
+        }
+
         // Copies the array into the list's current value only; the default stays.
         public static void SetOffsetList<T>(IListParameter distOffsetList, IParameterArray srcOffsetArray)
         {

@@ -654,7 +654,7 @@ namespace BriroDor.Measurements.WcdmaRho
             if (isBase)
             {
                 TestModelWcdmaBsType tmWcdmaBs = (TestModelWcdmaBsType)DDUtil.ExtractEnumVal(this.m_data, "Symbol Boundary BTS");
-                if (tmWcdmaBs == TestModelWcdmaBsType.None)
+                if (tmWcdmaBs == TestModelWcdmaBsType.Auto)
                 {
                     m_MacMeas.TestModelId = 0;    // testmodel is "None" by 3GPP/FDD testmodel
                     if (DDUtil.ExtractBoolVal(this.m_data, "Active Set Threshold Auto"))
@@ -698,7 +698,7 @@ namespace BriroDor.Measurements.WcdmaRho
             {
                 TestModelWcdmaMsType tmWcdmaMs = (TestModelWcdmaMsType)DDUtil.ExtractEnumVal(this.m_data, "Symbol Boundary MS");
 
-                if (tmWcdmaMs == TestModelWcdmaMsType.None)
+                if (tmWcdmaMs == TestModelWcdmaMsType.Auto)
                 {
                     m_MacMeas.TestModelId = 0;    // testmodel is "None" by 3GPP/FDD testmodel
                     if (DDUtil.ExtractBoolVal(this.m_data, "Active Set Threshold Auto"))
@@ -1106,7 +1106,7 @@ namespace BriroDor.Measurements.WcdmaRho
                 return WcdmaTestModelEntry.TestModelIdOf3gpp.None;  // testmodel is "None" by 3GPP/FDD testmodel
             }
 
-            if (tmWcdmaBs == TestModelWcdmaBsType.None)
+            if (tmWcdmaBs == TestModelWcdmaBsType.Auto)
             {
 	       		id = WcdmaTestModelEntry.TestModelIdOf3gpp.None;	// testmodel is "None" by 3GPP/FDD testmodel
 			}
