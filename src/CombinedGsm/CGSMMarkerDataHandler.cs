@@ -356,18 +356,18 @@ namespace BriroDor.Measurements.CombinedGsm
                     // to the sweep time.
                     FreqDomainMarkerFunctionCalculation.MarkerNoise(yData, false, m_sweepTime.Value/2,
                         m_sweepTime.Value, m_rbw.Value, equNoiseBw, m_vbw.Value, m_sweepTime.Value, m_sweepPoints.Value,
-                        (Detector)m_detector.Value, AverageType.Rms, GetMarkerAbsXPosition(index), GetBandSpan(index),
+                        (Detector)m_detector.Value, BriroDor.Types.AverageType.Rms, GetMarkerAbsXPosition(index), GetBandSpan(index),
                         out average, out correction, out result);
                     break;
                 case MarkerFunctionType.BandPower:
                     FreqDomainMarkerFunctionCalculation.BandPower(yData, false, m_sweepTime.Value/2,
-                        m_sweepTime.Value, equNoiseBw, m_sweepPoints.Value, AverageType.Rms, GetMarkerAbsXPosition(index),
+                        m_sweepTime.Value, equNoiseBw, m_sweepPoints.Value, BriroDor.Types.AverageType.Rms, GetMarkerAbsXPosition(index),
                         GetBandSpan(index), out average, out result);
                     correction = 0;
                     break;
                 case MarkerFunctionType.BandDensity:
                     FreqDomainMarkerFunctionCalculation.BandDensity(yData, m_sweepTime.Value/2, m_sweepTime.Value,
-                        equNoiseBw, m_sweepPoints.Value, AverageType.Rms, GetMarkerAbsXPosition(index),
+                        equNoiseBw, m_sweepPoints.Value, BriroDor.Types.AverageType.Rms, GetMarkerAbsXPosition(index),
                         GetBandSpan(index), out average, out result);
                     correction = 0;
                     break;

@@ -475,7 +475,7 @@ namespace BriroDor.Measurements.Sem {
     /// Maps parameter names to their instigator dep info names, with the "Inner" prefix on both
     /// sides when isInner is set.
     /// </summary>
-    private void GetParamArrayInstigatorDepInfoArguments(Hashtable hashTable, bool isInner)
+    private void GetParamArrayInstigatorDepInfoArguments(Hashtable hashTable, bool isInner = false)
     {
       string prefix = "";
       if (isInner)
