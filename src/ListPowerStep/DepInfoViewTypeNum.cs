@@ -7,6 +7,7 @@ using SAType = BriroDor.Types;
 
 namespace BriroDor.Measurements.ListPowerStep
 {
+    using SAMParameterNameString = BriroDor.MAC.ParameterNameString;
 	/// <summary>
 	/// The reverse of DepInfoViewType: it writes the one-based order of the selected view; the two
 	/// are each other's superiors.

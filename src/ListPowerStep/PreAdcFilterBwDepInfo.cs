@@ -7,6 +7,7 @@ using RBWType = BriroDor.MAC.PhysicsEnums.RBWType;
 
 namespace BriroDor.Measurements.ListPowerStep
 {
+    using SAMParameterNameString = BriroDor.MAC.ParameterNameString;
     /// <summary>
     /// Derives the pre-ADC filter width from the information bandwidth, the filter type and the
     /// on/off switch.

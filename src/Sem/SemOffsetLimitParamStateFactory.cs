@@ -19,6 +19,7 @@ using FilterType = BriroDor.MAC.Sem.FilterType;
 
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
 	/// <summary>
 	/// Registers the per-offset limit and sweep parameters of the SEM measurement.
 	/// </summary>
