@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using BriroDor.Application;
 using Agilent.Common.MemoryManager;
 
 namespace BriroDor.Measurements.Orfs
@@ -36,5 +38,24 @@ namespace BriroDor.Measurements.Orfs
         private readonly object m_abortLock = new object();
         // -999 until a trigger level has been taken.
         private double m_previousTriggerLevel = -999;
+
+        // One MEASure/READ/FETCh handler for each SCPI alias of the measurement, built on first use.
+        private ArrayList m_measReadFetchAlias;
+        private ArrayList _measReadFetchAlias
+        {
+            get
+            {
+                if (m_measReadFetchAlias == null)
+                {
+                    m_measReadFetchAlias = new ArrayList();
+                    foreach (string alias in ScpiAliasNames)
+                    {
+                        m_measReadFetchAlias.Add(new MeasReadFetch(alias, NUM_OF_SCPI_TRACES, true,
+                            new MeasReadFetch.ListValueQueryDelagate(UpdateMeasReadFetchData)));
+                    }
+                }
+                return m_measReadFetchAlias;
+            }
+        }
     }
 }

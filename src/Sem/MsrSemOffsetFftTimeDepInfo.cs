@@ -92,7 +92,7 @@ namespace BriroDor.Measurements.Sem
 
             estimatedFftTime = FftTimeLimitDepInfo.EstimateFftTime(span, rfCenterFreq,
                  Rbw.Value, (FilterType)Rbw_Type.Value, Vbw.Value, SweepPoints.Value,
-                 SwitchDetectorEnum(DetectorEnum), fftCount, GateState.Value,
+                 SweepTimeDepInfo.SwitchDetectorEnum(DetectorEnum), fftCount, GateState.Value,
                  CompensatedGateLength.Value, loTechType);
         }
 

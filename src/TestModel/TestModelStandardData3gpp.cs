@@ -489,7 +489,7 @@ namespace BriroDor.Measurements.TestModel
 
             // The plain id and the S-CCPCH id get the same table and the same count, and nothing
             // here tells them apart. The same holds for the other paired ids below.
-            if (testModelId == TestModelConfig3GPPType.TM1w16 || testModelId == TestModelConfig3GPPType.TM1w16DpchwSccpch)
+            if (testModelId == TestModelConfig3GPPType.TM1w16Dpch || testModelId == TestModelConfig3GPPType.TM1w16DpchwSccpch)
             {
                 // 20 = 4 common entries + the first 16 dedicated entries.
                 totalChannelNumber = 20;
