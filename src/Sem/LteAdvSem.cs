@@ -24,6 +24,7 @@ using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
     /// <summary>
     /// Spectrum emission mask measurement for multi-carrier LTE-Advanced. It turns the carrier
     /// table into reference-carrier and offset settings for the measurement engine, and turns the
@@ -45,6 +46,8 @@ namespace BriroDor.Measurements.Sem
         /// ordinary unused marker.
         /// </summary>
         private const int UnusedManualResultReferenceIndex = -2;
+        // One contiguous carrier for each LTE-Advanced power parameter set.
+        private static readonly int NumberOfContigCarriers = LteAdvNameStrings.LteAdvPowerMeasParamSet.Length;
 
         #endregion //Constants
         #region Membervariables
@@ -480,14 +483,14 @@ namespace BriroDor.Measurements.Sem
             DependencyResolver.Add(new GateLevelDepInfo(DataDictionary));
             DependencyResolver.Add(new GateMethodDepInfo(DataDictionary));
             // NUM_OF_OFFSETS tells the gate infos how many offset entries they cover.
-            DependencyResolver.Add(new LteAdvSemGateReferenceDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
-            DependencyResolver.Add(new LteAdvSemGateMinFastDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
-            DependencyResolver.Add(new LteAdvSemCompensatedGateDelayDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
-            DependencyResolver.Add(new LteAdvSemCompensatedGateLengthDepInfo(this, LteAdvSem.NUM_OF_OFFSETS));
-            DependencyResolver.Add(new LteAdvSemGateHoldoffDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemGateReferenceDepInfo(DataDictionary, NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemGateMinFastDepInfo(DataDictionary, NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemCompensatedGateDelayDepInfo(DataDictionary, NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemCompensatedGateLengthDepInfo(this, NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemGateHoldoffDepInfo(DataDictionary, NUM_OF_OFFSETS));
             DependencyResolver.Add(new GateHoldoffAutoDepInfo(DataDictionary));
             DependencyResolver.Add(new GateDelayCompensationDepInfo(DataDictionary));
-            DependencyResolver.Add(new LteAdvSemGateFilterTypeDepInfo(DataDictionary, LteAdvSem.NUM_OF_OFFSETS));
+            DependencyResolver.Add(new LteAdvSemGateFilterTypeDepInfo(DataDictionary, NUM_OF_OFFSETS));
         }
 
 	
