@@ -9,6 +9,7 @@ using System.Threading;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Utils;
 using stdole;
+using GraphDrawType = TallalorTrace.TrcGraphType;
 
 namespace BriroDor.Measurements.VSA
 {

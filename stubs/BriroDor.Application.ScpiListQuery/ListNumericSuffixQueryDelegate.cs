@@ -1,5 +1,6 @@
-// Stand-in for the host platform's services: ListNumericSuffixQueryDelegate (BriroDor.Application.ScpiListQuery).
+// Stand-in for the host platform's services: ListNumericSuffixQueryDelegate (BriroDor.Application.ScpiListQuery),
+// the handler of a list query that takes a numeric suffix and answers with the list.
 namespace BriroDor.Application.ScpiListQuery
 {
-    public delegate void ListNumericSuffixQueryDelegate();
+    public delegate global::Keysight.Ccl.Api.UI.ListValue ListNumericSuffixQueryDelegate(int numericSuffix);
 }

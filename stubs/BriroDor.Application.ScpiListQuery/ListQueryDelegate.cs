@@ -1,5 +1,6 @@
-// Stand-in for the host platform's services: ListQueryDelegate (BriroDor.Application.ScpiListQuery).
+// Stand-in for the host platform's services: ListQueryDelegate (BriroDor.Application.ScpiListQuery),
+// the handler of a list query that answers with the list.
 namespace BriroDor.Application.ScpiListQuery
 {
-    public delegate void ListQueryDelegate();
+    public delegate global::Keysight.Ccl.Api.UI.ListValue ListQueryDelegate();
 }

@@ -1,7 +1,8 @@
-// Stand-in for the host platform's graphs and drawing engine: GraphDrawType (BriroDor.Graph.DrawEngine.Wpf).
+// Stand-in for the host platform's graphs and drawing engine: GraphDrawType (BriroDor.Graph.DrawEngine.Wpf),
+// how a WPF graph draws a trace.
 namespace BriroDor.Graph.DrawEngine.Wpf
 {
-    public class GraphDrawType
+    public enum GraphDrawType
     {
     }
 }

@@ -11,16 +11,16 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public bool IsKeyEnable { get; set; }
         public bool IsMouseEnable { get; set; }
         public float LineWidth { get; set; }
-        private readonly System.Collections.Generic.List<GraphMarker> _markers = new System.Collections.Generic.List<GraphMarker>();
+        private readonly System.Collections.Generic.List<Marker> _markers = new System.Collections.Generic.List<Marker>();
         public int Count
         {
             get { return _markers.Count; }
             set
             {
-                while (_markers.Count < value) _markers.Add(new GraphMarker());
+                while (_markers.Count < value) _markers.Add(new Marker());
                 if (_markers.Count > value) _markers.RemoveRange(value, _markers.Count - value);
             }
         }
-        public BriroDor.Graph.DrawEngine.Marker this[int index] { get { return _markers[index]; } }
+        public Marker this[int index] { get { return _markers[index]; } }
     }
 }

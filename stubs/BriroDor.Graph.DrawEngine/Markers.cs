@@ -1,7 +1,5 @@
 // Stand-in for the host platform's graphs and drawing engine: Markers (BriroDor.Graph.DrawEngine), the Windows Forms graph control's part,
 // the graph's markers; the count sets how many it keeps.
-using BriroDor.Graph.DrawEngine.Wpf;
-
 namespace BriroDor.Graph.DrawEngine
 {
     public class Markers

@@ -42,5 +42,12 @@ namespace Keysight.Ccl.Api.UI
         public IEnumerator GetEnumerator() { return _values.GetEnumerator(); }
 
         public static implicit operator ListValue(double value) { return new ListValue(value); }
+        public static implicit operator double[](ListValue value)
+        {
+            if (value == null) return null;
+            var result = new double[value.Length];
+            value.CopyTo(result, 0);
+            return result;
+        }
     }
 }

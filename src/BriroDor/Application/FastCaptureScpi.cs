@@ -38,7 +38,7 @@ namespace BriroDor.Application
 			// command tree already includes it for an instrument that could be upgraded.
 			if (FastCaptureCommon.IsFastCaptureHWAvailable(m_data) || FastCaptureCommon.IsFastCaptureAvailableForUpgrade(m_data))
 			{
-				FETCGroup.AddChild(ScpiListQuery.CreateScpiNode("FCAPture", OnFCAPtureQuery));
+				FETCGroup.AddChild(Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.CreateScpiNode("FCAPture", OnFCAPtureQuery));
 			}
 		}
 		#endregion

@@ -1,8 +1,8 @@
-// Stand-in for the host platform's graphs and drawing engine: the marker a WPF graph keeps
-// (BriroDor.Graph.DrawEngine.Wpf). It keeps the settings and position it is given.
-namespace BriroDor.Graph.DrawEngine.Wpf
+// Stand-in for the host platform's graphs and drawing engine: the marker a Windows Forms graph keeps
+// (BriroDor.Graph.DrawEngine). It keeps the settings and position it is given.
+namespace BriroDor.Graph.DrawEngine
 {
-    public class GraphMarker : BriroDor.Graph.DrawEngine.Marker
+    public class GraphMarker : Marker
     {
         public System.Drawing.Color Color { get; set; }
         public bool IsOnDataPoint { get; set; }
@@ -29,6 +29,6 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public double YCustom { get; set; }
         public double Z { get; set; }
         public void MoveTo(TallalorTrace.TrcMkrMove how) { }
-        public void MoveTo(MkrMoveType how) { }
+        public void MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType how) { }
     }
 }
