@@ -10,6 +10,7 @@ using BriroDor.Graph.DrawEngine;
 using BriroDor.Utils;
 using stdole;
 using GraphDrawType = TallalorTrace.TrcGraphType;
+using static TallalorTrace.IDataScanExtensions;
 
 namespace BriroDor.Measurements.VSA
 {

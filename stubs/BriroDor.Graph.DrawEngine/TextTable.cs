@@ -28,7 +28,7 @@ namespace BriroDor.Graph.DrawEngine
             if (id < 0 || id >= _items.Count) return;
             for (int i = 0; i < _items.Count; i++) if (_lineOf[i] == _lineOf[id]) _items[i] = i == id ? text : string.Empty;
         }
-        public object BorderStyle { get; set; }
+        public TextBorderType BorderStyle { get; set; }
         public short Column { get; set; }
         public int DrawMutex { get; set; }
         public bool IsInvertColors { get; set; }

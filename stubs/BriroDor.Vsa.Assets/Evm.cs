@@ -3,6 +3,14 @@ namespace BriroDor.Vsa.Assets
 {
     public class Evm
     {
-        public static object UiDataProviderKey { get; set; }
+        // The keys under which the EVM engine hands out its UI data providers.
+        public enum UiDataProviderKey
+        {
+            PucchAllocGetter,
+            PuschAllocGetter,
+            PdschAllocGetter,
+            PuschNBIoTAllocGetter,
+            PdschNBIoTAllocGetter,
+        }
     }
 }

@@ -12,14 +12,14 @@ namespace Keysight.Ccl.Api.UI
         void DisplayChange(int a0, bool a1);
         void Exchange(int a0, int a1);
         void InitializeTraces(bool a0);
-        object LegacyTrace { get; set; }
+        bool LegacyTrace { get; set; }
         bool ModeChange(int a0, global::BriroDor.GPSA.TraceTypes a1);
-        object NumOfUserTraces { get; set; }
+        int NumOfUserTraces { get; set; }
         bool SpectrogramLegacyTraceActionRequired { get; set; }
         global::BriroDor.GPSA.UserTrace this[int a0] { get; set; }
         bool TraceClearing { get; set; }
         void UpdateChange(int a0, bool a1);
-        object UserTraces { get; set; }
-        object YAdjustDb { get; set; }
+        global::BriroDor.GPSA.UserTrace[] UserTraces { get; set; }
+        double YAdjustDb { get; set; }
     }
 }

@@ -3,8 +3,17 @@ namespace Keysight.Ccl.Api.UI
 {
     public class LseqWcdmaModAccBebopHandler
     {
-        public class DemodSyncTypeBs
+        // The channel a base-station signal is synchronised on.
+        public enum DemodSyncTypeBs
         {
+            SyncTypeCpich,
+            SyncTypeCpicCode7,
+            SyncTypeScrhRaw,
+            SyncTypeScrhRotate,
+            SyncTypeSccpchCpich,
+            SyncTypeDwpchSpch,
+            SyncTypePichPagingCch,
+            SyncTypeHsdpsch,
         }
     }
 }

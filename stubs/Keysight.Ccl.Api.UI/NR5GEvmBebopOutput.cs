@@ -3,21 +3,21 @@ namespace Keysight.Ccl.Api.UI
 {
     public class NR5GEvmBebopOutput
     {
-        public object FOfdmBurstInfoV { get; set; }
-        public object FOfdmCpe { get; set; }
-        public object FOfdmDataEvmV { get; set; }
-        public object FOfdmEvmV { get; set; }
-        public object FOfdmFreqError { get; set; }
-        public object FOfdmIqGainImb { get; set; }
-        public object FOfdmIqOffset { get; set; }
-        public object FOfdmIqQuadError { get; set; }
-        public object FOfdmIqTimeSkew { get; set; }
-        public object FOfdmMeasV { get; set; }
-        public object FOfdmPeakEvmV { get; set; }
-        public object FOfdmPilotEvmV { get; set; }
-        public object FOfdmPmblEvmV { get; set; }
-        public object FOfdmReferenceV { get; set; }
-        public object FOfdmSymClkError { get; set; }
-        public object FOfdmSyncCorrection { get; set; }
+        public float[] FOfdmBurstInfoV { get; set; }
+        public float[] FOfdmCpe { get; set; }
+        public float[] FOfdmDataEvmV { get; set; }
+        public float[] FOfdmEvmV { get; set; }
+        public double FOfdmFreqError { get; set; }
+        public float[] FOfdmIqGainImb { get; set; }
+        public double[] FOfdmIqOffset { get; set; }
+        public float[] FOfdmIqQuadError { get; set; }
+        public float[] FOfdmIqTimeSkew { get; set; }
+        public float[] FOfdmMeasV { get; set; }
+        public float[] FOfdmPeakEvmV { get; set; }
+        public float[] FOfdmPilotEvmV { get; set; }
+        public float[] FOfdmPmblEvmV { get; set; }
+        public float[] FOfdmReferenceV { get; set; }
+        public double[] FOfdmSymClkError { get; set; }
+        public double FOfdmSyncCorrection { get; set; }
     }
 }

@@ -107,6 +107,6 @@ namespace TallalorVsaDataLib
         public int AllocScans { get { return _scans.Count; } set { Scans = value; } }
         public int AllocBytes { get { int n = 0; foreach (var s in _scans) n += s.Length * sizeof(float); return n; } set { } }
         public void PushScan() { _scans.Add(new float[Current.Length]); Scan = _scans.Count - 1; }
-        public object get_DataAtScan(int scan) { return (float[])_scans[scan].Clone(); }
+        public float[] get_DataAtScan(int scan) { return (float[])_scans[scan].Clone(); }
     }
 }
