@@ -28,6 +28,7 @@ namespace BriroDor.Graph.DrawEngine
         public double Y { get; set; }
         public double YCustom { get; set; }
         public double Z { get; set; }
+        public int ZIndex { get; set; }
         public void MoveTo(TallalorTrace.TrcMkrMove how) { }
         public void MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType how) { }
     }

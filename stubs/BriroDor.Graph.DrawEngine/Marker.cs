@@ -27,6 +27,7 @@ namespace BriroDor.Graph.DrawEngine
         double Y { get; set; }
         double YCustom { get; set; }
         double Z { get; set; }
+        int ZIndex { get; set; }
         void MoveTo(TallalorTrace.TrcMkrMove p0);
         void MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType p0);
     }

@@ -6,5 +6,6 @@ namespace Keysight.Ccl.Api.UI.Scpi
     {
         public StringParameter(DataElement dataElement) : base(dataElement) { }
         public StringParameter(DataElement dataElement, bool isOptional) : base(dataElement) { IsOptional = isOptional; }
+        public new StringDataElement DataElement { get { return base.DataElement as StringDataElement; } set { base.DataElement = value; } }
     }
 }

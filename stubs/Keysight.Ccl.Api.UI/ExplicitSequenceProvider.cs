@@ -5,7 +5,7 @@ namespace Keysight.Ccl.Api.UI
 {
     // Steps through and snaps onto the values of an explicit sequence.
     public class ExplicitSequenceProvider : INumericStepProvider, INumericSequenceProvider, INumericQuantizationProvider,
-        INumericStepProvider<double>, INumericSequenceProvider<double>, INumericQuantizationProvider<double>
+        INumericStepProvider<double>, INumericSequenceProvider<double>, INumericQuantizationProvider<double>, BriroDor.Graph.IAutoStepping
     {
         private readonly ExplicitSequence<double> _sequence;
         public ExplicitSequenceProvider(ExplicitSequence<double> sequence) { _sequence = sequence; }

@@ -12,8 +12,9 @@ namespace Keysight.Ccl.Api.UI
         // The nearest whole number of steps.
         public virtual double AdjustValue(double candidate) { return StepValue == 0 || double.IsNaN(candidate) ? candidate : Math.Round(candidate / StepValue) * StepValue; }
     }
-    public class LinearSequenceProvider<T> : LinearSequenceProvider
+    public class LinearSequenceProvider<T> : LinearSequenceProvider, INumericStepProvider<T>
     {
         public LinearSequenceProvider(double stepValue) : base(stepValue) { }
+        public T GetNextValue(T currentValue, int stepCount) { return (T)Convert.ChangeType(GetNextValue(Convert.ToDouble(currentValue), stepCount), typeof(T)); }
     }
 }
