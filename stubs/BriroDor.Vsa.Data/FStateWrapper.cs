@@ -3,5 +3,9 @@ namespace BriroDor.Vsa.Data
 {
     public class FStateWrapper
     {
+        // The kinds of value a wrapped state holds.
+        public enum FStateType
+        {
+        }
     }
 }

@@ -5,8 +5,8 @@ namespace Keysight.Ccl.Api.UI.Scpi
     {
         double CenterFrequency { get; set; }
         double IntegBW { get; set; }
-        double PsdInDbmPerHz { get; set; }
-        double PsdInDbmPerMHz { get; set; }
+        double PsdInDbmPerHz { get; }
+        double PsdInDbmPerMHz { get; }
         double ResultPower { get; set; }
     }
 }

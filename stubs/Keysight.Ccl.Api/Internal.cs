@@ -3,5 +3,9 @@ namespace Keysight.Ccl.Api
 {
     public class Internal
     {
+        // The platform's licence record; nothing here grants one.
+        public class License
+        {
+        }
     }
 }
