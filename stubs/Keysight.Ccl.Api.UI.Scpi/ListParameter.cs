@@ -19,5 +19,6 @@ namespace Keysight.Ccl.Api.UI.Scpi
         public ListResponseFormat OutputFormat { get; set; } = ListResponseFormat.Ascii;
         public Type BlockElementType { get; set; }
         public bool DoLittleEndian { get; set; }
+        public bool UseSadSingleDoublePatch { get; set; }
     }
 }

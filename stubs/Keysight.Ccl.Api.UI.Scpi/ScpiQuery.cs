@@ -9,7 +9,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
     // A query form of a node: its parameters take the arguments, its action runs, its results form the reply.
     public class ScpiQuery
     {
-        public ScpiQuery(ScpiParameter[] inputData, UIAction uiAction, params ScpiParameter[] outputData)
+        public ScpiQuery(ScpiParameter[] inputData = null, UIAction uiAction = null, params ScpiParameter[] outputData)
         {
             Parameters = inputData ?? new ScpiParameter[0];
             Action = uiAction;

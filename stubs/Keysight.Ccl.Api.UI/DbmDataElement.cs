@@ -3,7 +3,7 @@ using BriroDor.InstInterfaces;
 
 namespace Keysight.Ccl.Api.UI
 {
-    public class DbmDataElement : DoubleDataElement
+    public class DbmDataElement : SAQuantityWithImpedanceDataElement
     {
         public DbmDataElement() { }
         public DbmDataElement(double value, Accuracy accuracy) : base(value, accuracy) { }
@@ -13,7 +13,6 @@ namespace Keysight.Ccl.Api.UI
         public DbmDataElement(double value, Accuracy accuracy, bool nanAllowed, NumericConstraint minValue, NumericConstraint maxValue) : base(value, accuracy, nanAllowed, minValue, maxValue) { }
         public DbmDataElement(double value, Accuracy accuracy, double minValue, double maxValue, Keysight.Dca.Hooks.ImpedanceDataElement impedance, DbmDataElement reference)
             : base(value, accuracy, minValue, maxValue) { ImpedanceDataElement = impedance; ReferenceDataElement = reference; }
-        public Keysight.Dca.Hooks.ImpedanceDataElement ImpedanceDataElement { get; set; }
         public DbmDataElement ReferenceDataElement { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace Keysight.Ccl.Api.UI
     {
         public DoubleDataElement() : this(0.0, null) { }
         public DoubleDataElement(double value, Accuracy accuracy) : this(value, accuracy, false, double.MinValue, double.MaxValue) { }
-        public DoubleDataElement(double value, Accuracy accuracy, double minValue, double maxValue) : this(value, accuracy, false, minValue, maxValue) { }
+        public DoubleDataElement(double value, Accuracy accuracy, double numericConstraint, double numericConstraint2) : this(value, accuracy, false, numericConstraint, numericConstraint2) { }
         public DoubleDataElement(double value, Accuracy accuracy, bool nanAllowed, double minValue, double maxValue) : base(value)
         {
             Accuracy = accuracy; NanAllowed = nanAllowed; MinValue = minValue; MaxValue = maxValue;

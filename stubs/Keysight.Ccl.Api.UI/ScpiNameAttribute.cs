@@ -11,14 +11,18 @@ namespace Keysight.Ccl.Api.UI
     public class ScpiNameAttribute : Attribute
     {
         public ScpiNameAttribute(string mixedName) { MixedName = mixedName; }
+        // Several names, all accepted; the first is the one a query answers.
+        public ScpiNameAttribute(string[] values) { _values = values ?? new string[0]; MixedName = _values.FirstOrDefault(); }
         public string MixedName { get; set; }
+        private readonly string[] _values;
+        public string[] Values { get { return _values ?? new[] { MixedName }; } }
 
         // The enum member whose SCPI name (or alias, or member name) the text matches in long or short form; a number is taken as the member's value.
         internal static Enum ParseEnum(Type enumType, string text)
         {
             foreach (FieldInfo field in enumType.GetFields(BindingFlags.Public | BindingFlags.Static))
             {
-                var names = field.GetCustomAttributes<ScpiNameAttribute>().Select(a => a.MixedName)
+                var names = field.GetCustomAttributes<ScpiNameAttribute>().SelectMany(a => a.Values)
                     .Concat(field.GetCustomAttributes<ScpiNameAliasAttribute>().Select(a => a.MixedName)).ToList();
                 if (names.Count == 0) names.Add(field.Name);
                 if (names.Any(n => ScpiMnemonic.Matches(n, text))) return (Enum)field.GetValue(null);
