@@ -20,11 +20,11 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public double XAxisMax { get; set; }
         public double XAxisMin { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcPeakType XAxisPeakStyle { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcYAxisStyle XAxisStyle { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcXCoord XCoordinate { get; set; }
+        public Keysight.SA.Data.YAxisType XAxisStyle { get; set; }
+        public Keysight.SA.Data.XCoordType XCoordinate { get; set; }
         public double XDataMax { get; set; }
         public double XDataMin { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcXAxisStyle XStyle { get; set; }
+        public Keysight.SA.Data.XAxisType XStyle { get; set; }
         public Keysight.SA.Data.BaseType YBaseStyle { get; set; }
         public BriroDor.Graph.DrawEngine.YCoordType YCoordinate { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcAxisCoord YImagCoordinate { get; set; }
@@ -33,6 +33,6 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public Keysight.SA.Data.PeakType YPeakStyle { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcAxisCoord YRealCoordinate { get; set; }
         public double YScaleFactor { get; set; }
-        public BriroDor.Graph.DrawEngine.Wpf.TrcYAxisStyle YStyle { get; set; }
+        public Keysight.SA.Data.YAxisType YStyle { get; set; }
     }
 }

@@ -23,19 +23,19 @@ namespace BriroDor.Graph.DrawEngine
         public double XAxisMin { get; set; }
         public TallalorTrace.TrcPeakType XAxisPeakStyle { get; set; }
         public TallalorTrace.TrcYAxisStyle XAxisStyle { get; set; }
-        public TallalorTrace.TrcXCoord XCoordinate { get; set; }
+        public Keysight.SA.Data.XCoordType XCoordinate { get; set; }
         public double XDataMax { get; set; }
         public double XDataMin { get; set; }
-        public TallalorTrace.TrcXAxisStyle XStyle { get; set; }
-        public TallalorTrace.TrcBaseType YBaseStyle { get; set; }
+        public Keysight.SA.Data.XAxisType XStyle { get; set; }
+        public Keysight.SA.Data.BaseType YBaseStyle { get; set; }
         public BriroDor.Graph.DrawEngine.YCoordType YCoordinate { get; set; }
         public TallalorTrace.TrcAxisCoord YImagCoordinate { get; set; }
         public double YMax { get; set; }
         public double YMin { get; set; }
-        public TallalorTrace.TrcPeakType YPeakStyle { get; set; }
+        public Keysight.SA.Data.PeakType YPeakStyle { get; set; }
         public TallalorTrace.TrcAxisCoord YRealCoordinate { get; set; }
         public double YScaleFactor { get; set; }
-        public TallalorTrace.TrcYAxisStyle YStyle { get; set; }
+        public Keysight.SA.Data.YAxisType YStyle { get; set; }
         public TallalorTrace.TrcYAxisStyle YxStyle { get; set; }
     }
 }

@@ -15,6 +15,6 @@ namespace Keysight.Ccl.Api.UI
     public class LinearSequenceProvider<T> : LinearSequenceProvider, INumericStepProvider<T>
     {
         public LinearSequenceProvider(double stepValue) : base(stepValue) { }
-        public T GetNextValue(T currentValue, int stepCount) { return (T)Convert.ChangeType(GetNextValue(Convert.ToDouble(currentValue), stepCount), typeof(T)); }
+        T INumericStepProvider<T>.GetNextValue(T currentValue, int stepCount) { return (T)Convert.ChangeType(GetNextValue(Convert.ToDouble(currentValue), stepCount), typeof(T)); }
     }
 }
