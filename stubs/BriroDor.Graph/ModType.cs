@@ -1,7 +1,7 @@
-// Stand-in for the host platform's graphs and drawing engine: ModType (BriroDor.Graph).
+// Stand-in for the host platform's graphs and drawing engine: ModType (BriroDor.Graph), a pulse's modulation type.
 namespace BriroDor.Graph
 {
-    public class ModType
+    public enum ModType
     {
     }
 }

@@ -3,6 +3,13 @@ namespace BriroDor.Vsa.ExtensionFramework
 {
     public class Mci
     {
-        public static object Common { get; set; }
+        public static class Common
+        {
+            public static class Designtime
+            {
+                // The designer category of the analyzer's components: none, so no designer opens them.
+                public const string SACategoryName = "";
+            }
+        }
     }
 }
