@@ -9,6 +9,8 @@ using System.Threading;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Utils;
 using stdole;
+using GraphDrawType = TallalorTrace.TrcGraphType;
+using static TallalorTrace.IDataScanExtensions;
 
 namespace BriroDor.Measurements.VSA
 {
