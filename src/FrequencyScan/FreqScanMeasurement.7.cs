@@ -18,6 +18,7 @@ using BriroDor.Graph.DrawEngine;
 using Keysight.Dca.Hooks;
 using Keysight.SA.Data;
 using BriroDor.Instrument;
+using Acme.SA.Measurements.FrequencyScan;
 using BriroDor.VsaAssets;
 using Agilent.SAPhysics;
 using Agilent.SAPhysics.Interfaces;

@@ -6,6 +6,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using System.Collections;
 using BriroDor.Types;
+using Acme.SA.Measurements.FrequencyScan;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

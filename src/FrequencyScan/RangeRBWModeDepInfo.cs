@@ -9,6 +9,7 @@ using BriroDor.Types;
 using BriroDor.Display;
 using BriroDor.GPSA;
 using Keysight.Ccl.Api.UI;
+using Acme.SA.Measurements.FrequencyScan;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -1,6 +1,7 @@
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using Common.DR;
+using Keysight.Ccl.Api.UI;
 using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 
 namespace BriroDor.Measurements.Rtsa

@@ -8,6 +8,7 @@ using AgtVsaDisplayLib;
 using BriroDor.Graph.DrawEngine;
 using DrawEngineCtl = BriroDor.Graph.DrawEngine.Wpf.DrawEngineCtl;
 using MkrMoveType = BriroDor.Graph.DrawEngine.Wpf.MkrMoveType;
+using Marker = BriroDor.Graph.DrawEngine.Wpf.Marker;
 
 namespace BriroDor.Measurements.VSA
 {
