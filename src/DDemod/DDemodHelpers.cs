@@ -264,7 +264,7 @@ namespace BriroDor.Measurements.DDemod
             // value.
             for (int i = 0; i < 6; i++)
             {
-                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.Raw)
+                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.RawMainTime)
                 {
                     _xRefValues[i].Value = _xScaleRefValue.Value;
                 }
@@ -299,7 +299,7 @@ namespace BriroDor.Measurements.DDemod
             // windows.
             for (int i = 0; i < 6; i++)
             {
-                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.Raw)
+                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.RawMainTime)
                 {
                     _xRefValues[i].Value = _xScaleRefValue.Value;
                 }
@@ -340,7 +340,7 @@ namespace BriroDor.Measurements.DDemod
             base.FirstChange();
             for (int i = 0; i < 6; i++)
             {
-                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.Raw)
+                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.RawMainTime)
                 {
                     _xWidthValues[i].Value = _xScaleWidth.Value;
                 }
@@ -360,7 +360,7 @@ namespace BriroDor.Measurements.DDemod
             }
             for (int i = 0; i < 6; i++)
             {
-                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.Raw)
+                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.RawMainTime)
                 {
                     _xWidthValues[i].Value = _xScaleWidth.Value;
                 }
@@ -387,7 +387,7 @@ namespace BriroDor.Measurements.DDemod
             base.FirstChange();
             for (int i = 0; i < 6; i++)
             {
-                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.Raw)
+                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.RawMainTime)
                 {
                     _xRefPosValues[i].Value = _xRefPos.Value;
                 }
@@ -420,7 +420,7 @@ namespace BriroDor.Measurements.DDemod
             base.FirstChange();
             for (int i = 0; i < 6; i++)
             {
-                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.Raw)
+                if ((int)(TraceDataType)_winTraceData[i].Value == (int)TraceDataType.RawMainTime)
                 {
                     _xScaleAutoValues[i].Value = _xAutoScale.Value;
                 }

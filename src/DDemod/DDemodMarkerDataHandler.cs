@@ -410,7 +410,7 @@ namespace BriroDor.Measurements.DDemod
 
         private bool IsFixedXScaleUnit(TraceDataType tdt, TraceFormatType tft)
         {
-            if ((tdt == TraceDataType.None) ||
+            if ((tdt == TraceDataType.NoData) ||
                (tdt == TraceDataType.SearchTime) ||
                (tdt == TraceDataType.Time) ||
                (tdt == TraceDataType.Spectrum) ||

@@ -327,7 +327,11 @@ namespace BriroDor.Measurements.DDemod
     public enum XScaleTimeUnit
     {
         Second,
-        Symbol
+        Symbol,
+        // other names the scale code uses for the time (non-symbol) unit
+        Time = Second,
+        Seconds = Second,
+        Meter = Second
     }
 
     /// <summary>

@@ -123,5 +123,36 @@ namespace BriroDor.Measurements.LteAdvEvm
 		public const string IfPathSelectionScheme = "IfPathSelectionScheme";
 
 		public const string ShowBWPanel = "ShowBWPanel";
+
+		public const string ModeDemodLTEBW = "ModeDemodLTEBW";
+		public const string MeasureCarrier = "MeasureCarrier";
+		public const string NMeasureEnabled = "NMeasureEnabled";
+		public const string NBIoTSammGeneralMeasEnable = "NBIoTSammGeneralMeasEnable";
+		public const string BerResultSelectionArray = "BerResultSelectionArray";
+		public const string ErrorStatus = "ErrorStatus";
+		public const string NumComponentCarriersAtSetup = "NumComponentCarriersAtSetup";
+		public const string TddConfigRelativeToComponentCarrier = "TddConfigRelativeToComponentCarrier";
+		public const string DemodLTELinkType = "DemodLTELinkType";
+		public const string DemodLTENumTxAntenna = "DemodLTENumTxAntenna";
+		public const string DemodNBIoTNumNrsPorts = "DemodNBIoTNumNrsPorts";
+		public const string DemodLTEHOMEnabled = "DemodLTEHOMEnabled";
+		public const string DemodLTECpLengthMode = "DemodLTECpLengthMode";
+		public const string DemodLTEUseRelPowerLvls = "DemodLTEUseRelPowerLvls";
+		public const string DemodLTE_DL_Count = "DemodLTE_DL_Count";
+		public const string DemodNBIoT_PRACH_Active = "DemodNBIoT_PRACH_Active";
+		public const string LTEDlSyncType = "DLSyncType";
+		public const string LTEUlSyncType = "ULSyncType";
+
+		// engine output keys
+		public const string lteAnalysisStartSlotIdx = "lteAnalysisStartSlotIdx";
+		public const string fofdmPreDemodStart = "fofdmPreDemodStart";
+
+		// trace names
+		public const string FofdmErrVectVTrace = "fofdmErrVectV";
+		public const string FofdmErrVectVTimeRmsTrace = "fofdmErrVectVTimeRms";
+		public const string FofdmErrVectVSpectrumRmsTrace = "fofdmErrVectVSpectrumRms";
+		public const string NbiotMeasDeRotIdftLayer0VTrace = "nbiotMeasDeRotIdftLayer0V";
+		public const string DemodDerotatedMeasTrace1 = "Demod Derotated IQ Meas1";
+		public const string DemodDerotatedRefTrace1 = "Demod Derotated IQ Ref1";
     }
 }

@@ -74,7 +74,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                             // The FFT size checks compare enum ordinals, so they assume
                             // enumFFTSize is declared from smallest to largest size; reordering
                             // that enum would change which branch runs.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT8k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num8k)
                             {
                                 // A pattern that is already allowed is kept, and only a disallowed
                                 // one is replaced by the default; the same keep-or-default rule
@@ -85,7 +85,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP4;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP6 == (int)m_pilotPattern.Value) ||
@@ -107,7 +107,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         #region Guard Interval = 1/16
                         case enumGaurdInterval.GI_16:
                             // Sizes up to 4k allow only PP4 and PP5.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT4k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num4k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP5 == (int)m_pilotPattern.Value)))
@@ -115,7 +115,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP4;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT8k)
+                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num8k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP5 == (int)m_pilotPattern.Value) ||
@@ -124,7 +124,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP4;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num16k)
                             {
                                 // From 16k up, PP2 becomes the default instead of PP4, so PP2 is
                                 // what replaces a disallowed pattern at 16k and above.
@@ -152,7 +152,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         case enumGaurdInterval.GI_19_256:
                             // Only 8k, 16k and larger sizes are tested; any smaller size falls
                             // into the else branch and gets the above-16k set of PP2, PP4 and PP8.
-                            if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT8k)
+                            if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num8k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP5 == (int)m_pilotPattern.Value) ||
@@ -161,7 +161,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP4;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP2 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
@@ -185,7 +185,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         #region Guard Interval = 19/128
                         case enumGaurdInterval.GI_19_128:
                             // Up to 16k, PP2, PP3 and PP8 are allowed; larger sizes drop PP3.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT16k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP2 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP3 == (int)m_pilotPattern.Value) ||
@@ -208,7 +208,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         case enumGaurdInterval.GI_8:
                             // Up to 4k allows PP2 and PP3, 8k to 16k adds PP8, and larger sizes
                             // drop PP3.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT4k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num4k)
                             {
                                 if (!(((int)enumPilotPattern.PP2 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP3 == (int)m_pilotPattern.Value)))
@@ -216,7 +216,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP2;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP2 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP3 == (int)m_pilotPattern.Value) ||
@@ -239,11 +239,11 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         case enumGaurdInterval.GI_4:
                             // At 1/4, sizes up to 4k force PP1; 8k to 16k keep PP1 or PP8; sizes
                             // above 16k get no branch, so the pattern is left as it is.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT4k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num4k)
                             {
                                 m_pilotPattern.Value = enumPilotPattern.PP1;
                             }
-                            else if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP1 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP8 == (int)m_pilotPattern.Value)))
@@ -272,7 +272,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         case enumGaurdInterval.GI_32:
                             // Sizes above 16k match neither branch here, so the pattern is left
                             // unchanged.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT8k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num8k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP7 == (int)m_pilotPattern.Value)))
@@ -280,7 +280,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP4;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num16k)
                             {
                                 // At 16k this profile allows PP6 or PP7, and PP6 is the default
                                 // rather than PP4.
@@ -306,7 +306,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         case enumGaurdInterval.GI_19_256:
                             // Only 8k and 16k are handled; at any other size the pattern is left
                             // unchanged.
-                            if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT8k)
+                            if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num8k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP5 == (int)m_pilotPattern.Value)))
@@ -314,7 +314,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP4;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP2 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
@@ -369,7 +369,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                             // For this mode and profile, 1/128 is allowed at every size: up to 16k
                             // the set is PP4, PP5 and PP8, and larger sizes use PP6 in place of
                             // PP5.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT16k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP5 == (int)m_pilotPattern.Value) ||
@@ -391,7 +391,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         #endregion
                         #region Guard Interval = 1/32
                         case enumGaurdInterval.GI_32:
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT4k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num4k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP5 == (int)m_pilotPattern.Value)))
@@ -399,7 +399,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP4;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP5 == (int)m_pilotPattern.Value) ||
@@ -420,7 +420,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         #endregion
                         #region Guard Interval = 1/16
                         case enumGaurdInterval.GI_16:
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT4k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num4k)
                             {
                                 // Up to 4k only PP3 is allowed, so this check keeps it if present
                                 // and otherwise sets it, which has the same effect as always
@@ -430,7 +430,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP3;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP3 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP8 == (int)m_pilotPattern.Value)))
@@ -451,7 +451,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         #endregion
                         #region Guard Interval = 19/256
                         case enumGaurdInterval.GI_19_256:
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT16k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num16k)
                             {
                                 if (!(((int)enumPilotPattern.PP3 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP8 == (int)m_pilotPattern.Value)))
@@ -471,13 +471,13 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         #endregion
                         #region Guard Interval = 1/8
                         case enumGaurdInterval.GI_8:
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT4k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num4k)
                             {
                                 // At 1/8, sizes up to 4k force PP1, 8k to 16k keep PP1 or PP8, and
                                 // above 16k the pattern is left unchanged.
                                 m_pilotPattern.Value = enumPilotPattern.PP1;
                             }
-                            else if (((int)enumFFTSize.FFT16k >= (int)m_FFTSize.Value) &&
+                            else if (((int)enumFFTSize.car_num16k >= (int)m_FFTSize.Value) &&
                                       ((int)enumPilotPattern.PP1 != (int)m_pilotPattern.Value) &&
                                       ((int)enumPilotPattern.PP8 != (int)m_pilotPattern.Value))
                             {
@@ -489,7 +489,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         case enumGaurdInterval.GI_19_128:
                             // At 19/128, sizes up to 16k keep PP1 or PP8, and at larger sizes the
                             // pattern is left unchanged.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT16k &&
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num16k &&
                                 ((int)enumPilotPattern.PP1 != (int)m_pilotPattern.Value) &&
                                 ((int)enumPilotPattern.PP8 != (int)m_pilotPattern.Value))
                             {
@@ -519,7 +519,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         case enumGaurdInterval.GI_32:
                             // At 1/32, sizes up to 8k allow PP4 or PP5, 16k forces PP4, and larger
                             // sizes are left unchanged.
-                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.FFT8k)
+                            if ((int)m_FFTSize.Value <= (int)enumFFTSize.car_num8k)
                             {
                                 if (!(((int)enumPilotPattern.PP4 == (int)m_pilotPattern.Value) ||
                                       ((int)enumPilotPattern.PP5 == (int)m_pilotPattern.Value)))
@@ -527,7 +527,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                     m_pilotPattern.Value = enumPilotPattern.PP4;
                                 }
                             }
-                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.FFT16k)
+                            else if ((int)m_FFTSize.Value == (int)enumFFTSize.car_num16k)
                             {
                                 m_pilotPattern.Value = enumPilotPattern.PP4;
                             }

@@ -213,6 +213,19 @@ namespace BriroDor.Measurements.VSA
         public static readonly string NumDataRegisters = "NumDataRegisters";
         public static readonly string StepDataRegisters = "StepDataRegisters";
 
+        // demodulation settings of the LTE carriers
+        public static readonly string DemodLTECellId = "DemodLTECellId";
+        public static readonly string DemodLTECellIdMode = "DemodLTECellIdMode";
+        public static readonly string DemodLTEHOMEnabled = "DemodLTEHOMEnabled";
+        public static readonly string DemodLTELinkType = "DemodLTELinkType";
+        public static readonly string DemodLTEPilotPRS = "DemodLTEPilotPRS";
+        public static readonly string DemodLTEUseMulticarrierFilter = "DemodLTEUseMulticarrierFilter";
+        public static readonly string DemodNBIoTAnalysisBoundary = "DemodNBIoTAnalysisBoundary";
+        public static readonly string DemodNBIoTChanTypePerSubframe = "DemodNBIoTChanTypePerSubframe";
+        public static readonly string DemodNBIoT_UL_U_Pusch_SubCarrier_Offset_Array = "DemodNBIoT_UL_U_Pusch_SubCarrier_Offset_Array";
+        public static readonly string DemodNBIoT_UL_U_RUTones_Type_Array = "DemodNBIoT_UL_U_RUTones_Type_Array";
+        public static readonly string DemodNBIoT_UL_U_SubCar_Spacing_Array = "DemodNBIoT_UL_U_SubCar_Spacing_Array";
+
         #endregion
     }
     #endregion

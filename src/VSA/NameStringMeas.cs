@@ -310,5 +310,61 @@ namespace BriroDor.Measurements.VSA
             ObwThresholdOn = ObwThresholdOnArray[0];
             ObwVisible = ObwVisibleArray[0];
         }
+        public static readonly string AliasedData
+            = "AliasedData";
+        public static readonly string Avg2DType
+            = "Avg2DType";
+        public static readonly string DataLabelIdxs
+            = "DataLabelIdxs";
+        public static readonly string DataXferFunc
+            = "DataXferFunc";
+        public static readonly string DemodAttrib
+            = "DemodAttrib";
+        public static readonly string DemodLTEXAxisSubframeTraces
+            = "DemodLTEXAxisSubframeTraces";
+        public static readonly string DemodOutPtsPerSym
+            = "DemodOutPtsPerSym";
+        public static readonly string FreqValidMax
+            = "FreqValidMax";
+        public static readonly string FreqValidMin
+            = "FreqValidMin";
+        public static readonly string InputZCorrection
+            = "InputZCorrection";
+        public static readonly string MeasData
+            = "MeasData";
+        public static readonly string PowerData
+            = "PowerData";
+        public static readonly string SummaryValueIdxs
+            = "SummaryValueIdxs";
+        public static readonly string SummaryValueNames
+            = "SummaryValueNames";
+        public static readonly string SummaryValueUnits
+            = "SummaryValueUnits";
+        public static readonly string TraceHintYCoord
+            = "TraceHintYCoord";
+        public static readonly string TraceHintYMax
+            = "TraceHintYMax";
+        public static readonly string TraceHintYMin
+            = "TraceHintYMin";
+        public static readonly string TraceHintYOnlySyms
+            = "TraceHintYOnlySyms";
+        public static readonly string TraceHintYRefPos
+            = "TraceHintYRefPos";
+        public static readonly string XCenterHackDisable
+            = "XCenterHackDisable";
+        public static readonly string XDelta
+            = "XDelta";
+        public static readonly string XDomain
+            = "XDomain";
+        public static readonly string XStart
+            = "XStart";
+        public static readonly string XUnit
+            = "XUnit";
+        public static readonly string YUnit
+            = "YUnit";
+        public static readonly string ZeroPadding
+            = "ZeroPadding";
+        public static readonly string NumCCsAtSetup
+            = "NumComponentCarriersAtSetup";
     }
 }

@@ -51,6 +51,8 @@ namespace BriroDor.Measurements.VSA
 		public static readonly string RecordSettle = "RecordSettle";
 		public static readonly string RecordSize = "RecordSize";
 		public static readonly string RecordSizeUnit = "RecordSizeUnit";
+		public static readonly string RolePlayback = StateKey.PLAYBACK_ROLE;
+		public static readonly string CrtnData = StateKey.CRTN_DATA;
 
 		#endregion
 	}	// End of public class NameStringRecord (WITH KEYWORDS)

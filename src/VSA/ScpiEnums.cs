@@ -391,6 +391,14 @@ namespace BriroDor.Measurements.VSA
         /// Yellow
         /// </summary>
         Corrected = 32,
+        /// <summary>
+        /// No LED lit
+        /// </summary>
+        ledBitOff = 0,
+        /// <summary>
+        /// Yellow, the same bit as Corrected
+        /// </summary>
+        ledBitWarning = Corrected,
     }
 
     /// <summary>
@@ -856,7 +864,15 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         [ScpiName("MLGLinear")]
         [GuiName("Log Mag Linear Unit")]
-        LogMagLin
+        LogMagLin,
+        ComplexVectY,
+        ImagVsRealXY,
+        EyeDiagramI,
+        EyeDiagramQ,
+        EyeDiagramI_and_Q,
+        ScrambleState,
+        PointByPointSymbolSummary,
+        Spectrogram
     }
 
     /// <summary>

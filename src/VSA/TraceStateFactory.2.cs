@@ -204,6 +204,8 @@ namespace BriroDor.Measurements.VSA
         /// NumTraces has no prefix, unlike the "Trace." group below.
         /// </summary>
         public static readonly string NumTraces = "NumTraces";
+        public static readonly string GraticuleState = "GraticuleState";
+        public static readonly string ObwSummaryTrace = "Obw Summary Trc";
 
         /// <summary>
         /// Keys from here to YUnit begin with "Trace.", e.g. Active is "Trace.Active".
