@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.DDemod
             // The conversion runs only on a real Meter-to-Symbol or Symbol-to-Meter transition.
             // When the previous and current units match, nothing is rescaled.
             if ((TraceTimeUnit)traceTimeUnit.Value == TraceTimeUnit.Symbol &&
-                (TraceTimeUnit)traceTimeUnit.PreviousValue == TraceTimeUnit.Meter)
+                (TraceTimeUnit)traceTimeUnit.PreviousValue == TraceTimeUnit.Second)
             {
                 //Meter -> Symbol, therefore X-Scale parameters need to be recalulated for every window trace in case it is
                 //a Time Domain (Info/Result) type.
@@ -101,7 +101,7 @@ namespace BriroDor.Measurements.DDemod
                 traceXWidth.Value *= symRate.Value;
             }
 
-            if ((TraceTimeUnit)traceTimeUnit.Value == TraceTimeUnit.Meter &&
+            if ((TraceTimeUnit)traceTimeUnit.Value == TraceTimeUnit.Second &&
                 (TraceTimeUnit)traceTimeUnit.PreviousValue == TraceTimeUnit.Symbol)
             {
                 //Symbol -> Meter, therefore X-Scale parameters need to be recalulated for every window trace in case it is

@@ -13,6 +13,9 @@ namespace BriroDor.Measurements.LteAdvCommon
 {
     public static class LteAdvEntireCarrierInfo
     {
+        // component carriers a mode can hold, one parameter set each
+        public const int MaxCarrierNum = 5;
+
         public enum LteAdvMode
         {
             TDD,

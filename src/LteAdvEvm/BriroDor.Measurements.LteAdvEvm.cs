@@ -97,8 +97,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             AbortRestartNotAllowed = 2,
             Disarmed = 0,    // meas is just set to single, waiting SA see first capture done
                              // or recomputation is not completed.
-            Armed            // meas already finish first recomputation, it will only do SA 
+            Armed,           // meas already finish first recomputation, it will only do SA 
                              // operation from there on.
+            NotOnSingle = None, // no single measurement running
+            Idle = None
         }
 
         /// <summary>

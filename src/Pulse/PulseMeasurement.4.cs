@@ -604,7 +604,7 @@ namespace BriroDor.Measurements.Pulse
 
 						GetTraceMaxMin(out maxAxisRange, out minAxisRange, data);  
 						
-						if (resultData == ResultData.Amplitude || resultData == ResultData.PhaseTime ||
+						if (resultData == ResultData.AmplitudeTime || resultData == ResultData.PhaseTime ||
 						    resultData == ResultData.FMTime || resultData == ResultData.FMSpectrum)
 						{
 							// This relies on the ref and error trace values following the meas
@@ -806,7 +806,7 @@ namespace BriroDor.Measurements.Pulse
         {
             var timeTraceParameterArray = DataDictionary.SafeGet<SAListParameterArray<float>>("TimeTraces");
 
-            timeTraceParameterArray[(int)TimeTraceData.RawTime].Value = ListValueUtil.CopyAndGetSAListValue(_macMeas.RawTimeTrace, _timeTraceArraySegments[(int)TimeTraceData.RawTime]);
+            timeTraceParameterArray[(int)TimeTraceData.Acq].Value = ListValueUtil.CopyAndGetSAListValue(_macMeas.RawTimeTrace, _timeTraceArraySegments[(int)TimeTraceData.Acq]);
         }
 
         private void GetTimeTrace(TimeTraceData traceData, float offset = 0.0f)

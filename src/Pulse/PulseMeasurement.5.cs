@@ -298,7 +298,7 @@ namespace BriroDor.Measurements.Pulse
         /// </summary>
         private float GetFrequencyOffset(TraceData dataSelection)
         {
-            if (dataSelection == TraceData.TrendLinePhasorMean || dataSelection == TraceData.HistogramPhasorMean || dataSelection == TraceData.TrendLineFrequencyMean || dataSelection == TraceData.HistogramFrequencyMean)
+            if (dataSelection == TraceData.TrendLinePhaseMean || dataSelection == TraceData.HistogramPhaseMean || dataSelection == TraceData.TrendLineFrequencyMean || dataSelection == TraceData.HistogramFrequencyMean)
             {
                 return (IsEnumValue("DemodPulseFreqReportMode", FrequencyReportMode.Absolute) ? GetSingleValue("Center Frequency") : 0);
             }

@@ -185,7 +185,7 @@ namespace BriroDor.Measurements.Pulse
       public static double AdjustStartTime(double pulseStartTime, double pulseStopTime, double measWidthRatio, double sampleInterval, 
          double edgeOffset, AnalysisRegionReference reference)
       {
-         if ( reference == AnalysisRegionReference.Pulse )
+         if ( reference == AnalysisRegionReference.Center )
             return AdjustStartTime(pulseStartTime, pulseStopTime, measWidthRatio, sampleInterval); 
          else
             return pulseStartTime + edgeOffset;
@@ -199,7 +199,7 @@ namespace BriroDor.Measurements.Pulse
       public static double AdjustStopTime(double pulseStartTime, double pulseStopTime, double measWidthRatio, double sampleInterval, 
          double edgeOffset, AnalysisRegionReference reference)
       {
-         if ( reference == AnalysisRegionReference.Pulse )
+         if ( reference == AnalysisRegionReference.Center )
             return AdjustStopTime(pulseStartTime, pulseStopTime, measWidthRatio, sampleInterval);
          else
             return pulseStopTime - edgeOffset;

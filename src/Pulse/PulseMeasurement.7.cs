@@ -337,7 +337,7 @@ namespace BriroDor.Measurements.Pulse
             double timeInModelSpace;
             // UI and MAC time are same for Pulse start time but different for Pulse time start
             if ((PulseTimeStartReportMode)data.SafeGetValue<PulseTimeStartReportMode>(DataParameterNames.DemodPulseTimeStartReportMode) ==
-                PulseTimeStartReportMode.StartTimeReferencedToAcquisition)
+                PulseTimeStartReportMode.RelativeToFirstPulse)
             {
                 // In this report mode the UI time is measured from the first pulse. The trigger
                 // offset puts it back into the time base that the segment start times use.
@@ -439,7 +439,7 @@ namespace BriroDor.Measurements.Pulse
 
             // This reverses the trigger offset that ConvertToTraceTime adds, so the two
             // conversions stay inverses outside the segment gaps.
-            if ((PulseTimeStartReportMode)data.SafeGetValue<PulseTimeStartReportMode>(DataParameterNames.DemodPulseTimeStartReportMode) == PulseTimeStartReportMode.StartTimeReferencedToAcquisition)
+            if ((PulseTimeStartReportMode)data.SafeGetValue<PulseTimeStartReportMode>(DataParameterNames.DemodPulseTimeStartReportMode) == PulseTimeStartReportMode.RelativeToFirstPulse)
             {
                 return outputTime - data.SafeGetValue<double>(DataParameterNames.FirstPulseTimeOffsetFromTrigger);
             }

@@ -651,7 +651,7 @@ namespace BriroDor.Measurements.VSA
 			IParameter toModify;
 			switch (triggerType)
 			{
-				case TriggerStyle.Internal:
+				case TriggerStyle.Free:
 					return;
 				case TriggerStyle.Magnitude:
 					changethis = _data[SuperiorList[1]] as IParameter;
@@ -686,7 +686,7 @@ namespace BriroDor.Measurements.VSA
 			IBooleanParameter isCurrent;
 			switch (triggerType)
 			{
-				case TriggerStyle.Internal:
+				case TriggerStyle.Free:
 					return;
 				case TriggerStyle.Magnitude:
 					changethis = _data[SuperiorList[1]] as ITimeParameter;

@@ -384,7 +384,7 @@ namespace BriroDor.Measurements.VSA
 
             // Only AC input maps to AC coupling; every other input type gives DC.
             coupleType.Value = (BriroDor.Types.InputCoupling)inputType.Value == BriroDor.Types.InputCoupling.Ac ?
-                CoupleType.Ac : CoupleType.Dc;
+                CoupleType.AC : CoupleType.DC;
         }
     }
 

@@ -47,6 +47,8 @@ namespace BriroDor.Measurements.VSA
         /// Magnitude and Phase trace and 4 Spectrogram traces)
         /// </summary>
         public static readonly int MAX_NUM_TRACE_COUNT;
+        // traces the WPF display supports (see the static constructor)
+        public const int MAX_NUM_TRACE_COUNT_WPF = 9;
 
         /// <summary>
         /// Maximum number of fetch traces for old hooks

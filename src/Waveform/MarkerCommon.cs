@@ -18,7 +18,7 @@ namespace BriroDor.Measurements.Waveform
             bool isTraceRfEnv = false;
             IEnumParameterArray traceArray = data.SafeGet<IEnumParameterArray>("WAV_MarkerTrace");
             MarkerTraceType trace = (MarkerTraceType)traceArray[index].Value;
-            if (trace == MarkerTraceType.Waveform)
+            if (trace == MarkerTraceType.RfEnvelope)
                 isTraceRfEnv = true;
 
             return isTraceRfEnv;

@@ -235,7 +235,7 @@ namespace BriroDor.Measurements.Waveform
         private void DisableBandFunctionInIQ(int index)
         {
             MarkerTraceType iqType = (MarkerTraceType)m_MarkerTrace[index].Value;
-             if (iqType != MarkerTraceType.RFEnv)
+             if (iqType != MarkerTraceType.RfEnvelope)
             {
                 m_BandFunctionType[index].Value = eBandFunctionType.Off;
                 eMarkerMode mode = (eMarkerMode)m_MarkerMode[index].Value;

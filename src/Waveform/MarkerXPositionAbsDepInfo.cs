@@ -336,7 +336,7 @@ namespace BriroDor.Measurements.Waveform
             if (Double.IsNaN(XValue))
             {
                 
-                if ((int)markTraceType == (int)MarkerTraceType.RfEnvelopeTrace)
+                if ((int)markTraceType == (int)MarkerTraceType.RfEnvelope)
                 {
                     m_MarkerXPositionAbs[index].Value = Math.Round((double)m_RfEnvTrace.Value.Length / 2);
                 }
@@ -372,7 +372,7 @@ namespace BriroDor.Measurements.Waveform
 
             int traceLength = 0;
             var markTraceType = (MarkerTraceType)m_MarkerTrace[index].Value;
-            if ((int)markTraceType == (int)MarkerTraceType.RfEnvelopeTrace)
+            if ((int)markTraceType == (int)MarkerTraceType.RfEnvelope)
             {
                 traceLength = m_RfEnvTraceLength.Value;
             }
@@ -409,7 +409,7 @@ namespace BriroDor.Measurements.Waveform
         private void ClipXPosition(int indexThatChanged)
         {
             var markTraceType = (MarkerTraceType)m_MarkerTrace[indexThatChanged].Value;
-            if ((int)markTraceType == (int)MarkerTraceType.RfEnvelopeTrace)
+            if ((int)markTraceType == (int)MarkerTraceType.RfEnvelope)
             {
                 int length = m_RfEnvTrace.Value.Length;
                 if (m_MarkerXPositionAbs[indexThatChanged].Value > length || m_MarkerXPositionAbs[indexThatChanged].Value < 0)
