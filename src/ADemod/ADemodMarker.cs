@@ -75,7 +75,7 @@ namespace BriroDor.Measurements.ADemod
             //ensure normal marker is only working with normal traces
             if( (m_data as ISaveRecallable).Name != "FMSTereo")
             {
-                if ( (MarkerTrace)m_markerTrace[mArrayInd].Value != MarkerTrace.Normal)
+                if ( (MarkerTrace)m_markerTrace[mArrayInd].Value != MarkerTrace.RfSpectrum)
                 {
                     IMessageService SMI = InstrumentServiceProvider.GetService<IMessageService>() as IMessageService ;
                     // The action stops here, so the marker mode, the centre frequency and the
@@ -86,7 +86,7 @@ namespace BriroDor.Measurements.ADemod
             }
             else
             {
-                if ( (MarkerTrace_Stereo)m_markerTrace[mArrayInd].Value != MarkerTrace_Stereo.Normal)
+                if ( (MarkerTrace_Stereo)m_markerTrace[mArrayInd].Value != MarkerTrace_Stereo.RfSpectrum)
                 {
                     IMessageService SMI = InstrumentServiceProvider.GetService<IMessageService>() as IMessageService ;
                     SMI.PostErrorMsg( ScpiStatusNumber.SettingsConflict, "Mkr->CF only available for RF spectrum trace");

@@ -494,8 +494,8 @@ namespace BriroDor.Measurements.ADemod
                         // radRms, and any other value gives degRms. Any new Y axis unit added
                         // later will fall into the degree branch.
                         _afSpectrumUnitPm.Value = _yAxisUnitPM.Value.Equals(enumYAxisUnitPM.Radian)
-                            ? AfSpectrumUnitPM.radRms
-                            : AfSpectrumUnitPM.degRms;                        
+                            ? AfSpectrumUnitPM.DbRad
+                            : AfSpectrumUnitPM.DbDeg;                        
                         break;
                 }
             }
@@ -513,8 +513,8 @@ namespace BriroDor.Measurements.ADemod
                         // This is the linear counterpart of the PM case above, again keyed on
                         // whether the Y axis unit is Radian.
                         _afSpectrumUnitPm.Value = _yAxisUnitPM.Value.Equals(enumYAxisUnitPM.Radian)
-                            ? AfSpectrumUnitPM.radian
-                            : AfSpectrumUnitPM.degree;                      
+                            ? AfSpectrumUnitPM.Radian
+                            : AfSpectrumUnitPM.Degree;                      
                         break;
                 }
             }

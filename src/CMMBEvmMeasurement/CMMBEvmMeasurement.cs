@@ -1211,7 +1211,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             }
             m_macMeas.EqOn = DataDictionary.SafeGet<IBooleanParameter>("Equalization").Value;
             if ((SpectrumEnum)DataDictionary.SafeGet<IEnumParameter>("MirrorSpectrum").Value ==
-                        SpectrumEnum.Do_not_inverse)
+                        SpectrumEnum.Normal)
             {
                 m_macMeas.MirrorSpectrumFlag = false;
             }

@@ -38,7 +38,7 @@ namespace BriroDor.Measurements.Lte
             int ltePilotPRS = 1;
             // The custom PRS pilot value (4) is only honoured with CRS (common pilot) sync; under
             // PSS sync ltePilotPRS stays 1 regardless of the DemodLTEPilotPRS setting.
-            if ((int)LteSyncType.CommonPilot == syncTypeIndex)
+            if ((int)LteSyncType.RS == syncTypeIndex)
             {
                 // ltePilotPRS (not used in LTE PSS sync acquisition)
                 if ((LtePilotPRSType)data.SafeGet<IEnumParameter>("DemodLTEPilotPRS").Value == LtePilotPRSType.Custom)
@@ -133,7 +133,7 @@ namespace BriroDor.Measurements.Lte
             bebopVar["lteSyncSigAntennaPort"] = syncSigTxAnt;
             // LTE antenna configuration
             bool eUseAnt = true; // PSS auto detect
-            if ((int)LteSyncType.CommonPilot == syncTypeIndex)
+            if ((int)LteSyncType.RS == syncTypeIndex)
             {
                 eUseAnt = !data.SafeGet<IBooleanParameter>("LTEAntennaAutoLocal").Value;
             }

@@ -661,7 +661,7 @@ namespace BriroDor.Measurements.Lte
                             // When the flag is off, these defaults (Format1, alpha 1, OS index
                             // off, gain 1, DMRS group 1, N1 and N3 of 0) are replaced per instance
                             // from the slot lists.
-                            LteAFormatType pucchFormat = pucchFormatC ? (LteAFormatType)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUCCH_PucchFormat_Array")[ulUser].Value : LteAFormatType.Format1;
+                            LteAFormatType pucchFormat = pucchFormatC ? (LteAFormatType)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUCCH_PucchFormat_Array")[ulUser].Value : LteAFormatType.Type1;
                             bool alphaC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUCCH_AlphaCpl_Array")[ulUser].Value;
                             int alpha = alphaC ? data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUCCH_Alpha_Array")[ulUser].Value : 1;
                             bool osIdxC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUCCH_OsCpl_Array")[ulUser].Value;
@@ -946,7 +946,7 @@ namespace BriroDor.Measurements.Lte
             }
             // Bit-vector decoding defaults to none unless PUSCH decoding is enabled. The advanced
             // decode block below may overwrite this value.
-            bebopVar["ltePUSCHBitVectorSelect"] = IsPuschDecodeEnabled ? (int)data.SafeVGetEnum<LtePUSCHDecodeType>("DemodLTEPUSCHBitVectorSelect").BebopCast() : (int)LtePUSCHDecodeType.PUSCHDecodeNone;
+            bebopVar["ltePUSCHBitVectorSelect"] = IsPuschDecodeEnabled ? (int)data.SafeVGetEnum<LtePUSCHDecodeType>("DemodLTEPUSCHBitVectorSelect").BebopCast() : (int)LtePUSCHDecodeType.None;
 
             LteULEqTrainingMode eqTrainingMode = (LteULEqTrainingMode)data.SafeGet<IEnumParameter>("DemodLTEEqTrainingMode").Value;
             // Any training mode other than LeastSquares maps to the pilots method.

@@ -510,11 +510,11 @@ namespace BriroDor.Measurements.LteAdvCommon
                 ulParam.Value = LteSyncTypeConverter.ConvertUlSyncType(type);
             }
 
-            // A boolean CellIdModeLocal maps to a cell ID mode: true gives MeasuredLocal and false
-            // gives MeasuredOff.
+            // A boolean CellIdModeLocal maps to a cell ID mode: true gives Auto and false
+            // gives Man.
             if (measData.ContainsKey("CellIdModeLocal"))
             {
-                dictionary.SafeGet<IEnumParameter>("DemodLTECellIdMode").Value = ((bool)measData["CellIdModeLocal"]) ? LteCellIdMode.MeasuredLocal : LteCellIdMode.MeasuredOff;
+                dictionary.SafeGet<IEnumParameter>("DemodLTECellIdMode").Value = ((bool)measData["CellIdModeLocal"]) ? LteCellIdMode.Auto : LteCellIdMode.Man;
             }
             else if (measData.ContainsKey("DemodLTECellIdMode"))
             {

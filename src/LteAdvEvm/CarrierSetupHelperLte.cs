@@ -299,7 +299,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     // Not enough memory available to capture even one slot's worth of data, force slot analysis mode
                     localParamSet.SafeGet<IBooleanParameter>(NameString.PlatformDatabase_LocalTwoFrameAnalysisEnabled).Value = !_isTDD;
                     localParamSet.SafeGet<IEnumParameter>(NameString.PlatformDatabase_AnalysisBoundary).Value =
-                        isDownlink ? LteAnalysisBound.Slot : LteAnalysisBound.FullFrame;
+                        isDownlink ? LteAnalysisBound.Slot : LteAnalysisBound.Frame;
                     localParamSet.SafeGet<IIntParameter>(NameString.PlatformDatabase_ResultLength).Value = 1;
 
                     acqConfig.AcquisitionTime = nativeCaptureTime;

@@ -901,7 +901,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             float[] pRACHConfigIdxV = (float[])bebopParam["ltePRACHConfigIdxV"];
 
             int numSubcarriersPerRB = 12;
-            bool isLteTdd = SafegetBebopParamOutput<int>(bebopParam, "lteDuplexMode", (int)LteDuplexMode.Tdd, ccIndex) == (int)LteDuplexMode.Tdd;
+            bool isLteTdd = SafegetBebopParamOutput<int>(bebopParam, "lteDuplexMode", (int)LteDuplexMode.TDD, ccIndex) == (int)LteDuplexMode.TDD;
             float prachConfigIndex = 0f;
             if (IsNBIoTCarriers[ccIndex])
             {

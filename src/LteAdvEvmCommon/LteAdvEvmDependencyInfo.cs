@@ -283,9 +283,9 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
                 }
                 if (Instigator.Name == "CellIdModeDepInfo" + _numCC.ToString())
                 {
-                    // The local flag maps true to Local and false to Man; ETM cannot be reached
+                    // The local flag maps true to Auto and false to Man; ETM cannot be reached
                     // through this path.
-                    local.Value = _cellIdMode.Value ? LteCellIdMode.Local : LteCellIdMode.Man;
+                    local.Value = _cellIdMode.Value ? LteCellIdMode.Auto : LteCellIdMode.Man;
                 }
 
                 // Reapplied after the instigator checks so an ETM mode keeps the cell ID at suffix

@@ -50,7 +50,7 @@ namespace BriroDor.Measurements.Msr
                 OperatingBand operatingBand = (OperatingBand)oBKBandPropertyParam.Value;
 
                 // An unknown band leaves the current category unchanged.
-                if (operatingBand != OperatingBand.pop_ob_band_unknown)
+                if (operatingBand != OperatingBand.None)
                 {
                     ExternalObject.Value = MsrUtils.GetBandCategory(operatingBand);
                 }

@@ -378,7 +378,7 @@ namespace BriroDor.Measurements.Msr
                 OperatingBand selBand = (OperatingBand)bandCategory.Value;
                 // With FromCarrierDefinition no band table value is written, so the existing start
                 // frequency is kept.
-                if(selBand != OperatingBand.FromCarrierDefinition)
+                if(selBand != OperatingBand.None)
                 {
                     ExternalObject.Value = MsrUtils.GetBsObStartFreq(selBand);                    
                 }

@@ -625,7 +625,7 @@ namespace BriroDor.Measurements.Msr
             // A single carrier, or interference in the guard region, is placed outside the whole
             // carrier group. Otherwise it is placed from the inner edges of sub-blocks 1 and 2.
             // When the offset side has any other value, the result stays 0.
-            if (carrierAllocation == CarrierAllocationType.SingleCarrier || interferenceRegion == InterferenceRegionType.Guard)
+            if (carrierAllocation == CarrierAllocationType.Contiguous || interferenceRegion == InterferenceRegionType.Outer)
             {
                 switch (interferenceOffsetSide)
                 {

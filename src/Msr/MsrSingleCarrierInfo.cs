@@ -685,7 +685,7 @@ namespace BriroDor.Measurements.Msr
                 var carrierAlloc = (CarrierAllocationType)_dataDictionary.SafeGet<IEnumParameter>(@"CarrierAllocation").Value;
                 // With single allocation there is only one sub-block, and the break point is not
                 // read further.
-                if (carrierAlloc == CarrierAllocationType.Single)
+                if (carrierAlloc == CarrierAllocationType.Contiguous)
                     return 1;
                 int totalNumOfCarr = MsrEntireCarrierInfo.NumberOfCarriers;
                 // A break point beyond the carrier count means no second sub-block exists, so

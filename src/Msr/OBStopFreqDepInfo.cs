@@ -60,7 +60,7 @@ namespace BriroDor.Measurements.Msr
 
                 // With an unknown band the current stop frequency is left as is, and no limit
                 // check runs on that path.
-                if (operatingBand != OperatingBand.pop_ob_band_unknown)
+                if (operatingBand != OperatingBand.None)
                 {
                     ExternalObject.Value = MsrUtils.GetBsObStopFreq(operatingBand);
                 }

@@ -14,6 +14,10 @@ namespace BriroDor.Measurements.MsrCevm
         /// </summary>
         public const int MaxNumberOfCarriers = 100;
         /// <summary>
+        /// One megahertz in hertz
+        /// </summary>
+        public const double MHz = 1e6;
+        /// <summary>
         /// Each count equals the number of result keys the matching generator method reads for that
         /// format and link direction. A change to one of those key lists must be matched here.
         /// </summary>

@@ -47,7 +47,7 @@ namespace BriroDor.Measurements.Pulse
             bool isRecording = GetBooleanValue("IsRecording");
             FullRangeAnalysisMode mode = DataDictionary.SafeGetValue<FullRangeAnalysisMode>("FullRangeAnalysisMode");
 
-            _macMeas.IsFullRangeAnalysisEnabled = (isFullRangeAnalysisPending || isRecording) && mode != FullRangeAnalysisMode.Off;
+            _macMeas.IsFullRangeAnalysisEnabled = (isFullRangeAnalysisPending || isRecording) && mode != FullRangeAnalysisMode.None;
             _macMeas.IsAllMetricsFullRangeAnalysisEnabled = mode == FullRangeAnalysisMode.AllMetrics;
         }
 

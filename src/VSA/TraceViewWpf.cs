@@ -1973,7 +1973,7 @@ namespace BriroDor.Measurements.VSA
                     return _localDemodTimeUnit;
                 }
 
-                _localDemodTimeUnit = Custom.XAxisUnitSym ? TimeUnit.Symbol : TimeUnit.Time;
+                _localDemodTimeUnit = Custom.XAxisUnitSym ? TimeUnit.Symbol : TimeUnit.Second;
                 return _localDemodTimeUnit;
             }
             set
