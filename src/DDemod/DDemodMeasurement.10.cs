@@ -408,10 +408,10 @@ namespace BriroDor.Measurements.DDemod
 			return arg;
 		}
 
-		private void CopyArrayWithDecimation(ArraySegmentEx<float> src, ArraySegmentEx<float> dst, int length, int interval, bool doDecimate)
+		private void CopyArrayWithDecimation(ArraySegmentEx<float> src, ArraySegmentEx<float> dst, int length, int interval, bool truncateTo)
 		{
 			int count = length;
-			if (doDecimate)
+			if (truncateTo)
 			{
 				// Decimation takes every interval-th sample. When the source is too short, the
 				// count shrinks to the samples that are available. For example, src.Length 10 with

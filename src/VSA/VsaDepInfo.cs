@@ -372,6 +372,15 @@ namespace BriroDor.Measurements.VSA
 		{
 		}
 
+		public PureSuperiorDepInfo(IDataDictionary dict, string targetKey, bool doFirstChangeIfTouched) : this(dict, targetKey)
+		{
+			// When set, touching the setting without changing its value also reaches the inferiors.
+			if (doFirstChangeIfTouched)
+			{
+				ConnectDataTouchedEvent();
+			}
+		}
+
 	} // end PureSuperiorDepInfo
 
 
