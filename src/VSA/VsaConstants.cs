@@ -441,6 +441,7 @@ namespace BriroDor.Measurements.VSA
 		Connected,
 		Disconnected,
 		ConnectionPending,
+		NeedsReattach,
 	}
 
 	#endregion
