@@ -117,7 +117,9 @@ namespace BriroDor.Measurements
 
             [ScpiName("OTHers")]
             [GuiName("Others")]
-            Others
+            Others,
+
+            UnitedStatesCanadaAustralia
         }
         public enum LEPhyEnum
         {

@@ -28,10 +28,10 @@ namespace BriroDor.Measurements
             }
             else
             {
-                _traceType = new EnumParameter<TraceType>(true, null);
+                _traceType = new EnumParameter<BriroDor.Types.TraceType>(true, null);
                 _traceType.Key = "Trace Type";
-                _traceType.DefaultValue = TraceType.WriteClearAverage;
-                _traceType.Value = TraceType.WriteClearAverage;
+                _traceType.DefaultValue = BriroDor.Types.TraceType.WriteClearAverage;
+                _traceType.Value = BriroDor.Types.TraceType.WriteClearAverage;
 
                 // The measurement node is spliced into the command, for example ":TRACe<>:" + node
                 // + ":TYPE".

@@ -27,6 +27,17 @@ namespace BriroDor.Measurements
 
         }
 
+        /// <summary>
+        /// The typed lookup does check: a key with no entry of type T throws, naming the key.
+        /// </summary>
+        public static T NullCheck<T>(IDataDictionary dic, String key) where T : class
+        {
+            T item = dic.SafeGet<T>(key);
+            if (item == null)
+                throw new ArgumentException("The data dictionary holds no " + typeof(T).Name + " named " + key, "key");
+            return item;
+        }
+
         public static Double ExtractDoubleVal(IDataDictionary data, String key)
         {
             // The direct cast throws if the entry is not a double parameter; a null entry causes a

@@ -55,7 +55,14 @@ namespace BriroDor.Measurements
         [ScpiName("RTRigger")]
         RelativeToTrigger,
         [ScpiName("RSYCn")]
-        RelativeToSync
+        RelativeToSync,
+        None,
+        TimeStart,
+        TimeStop,
+        CenterFreqOrAmplitude,
+        FreqCustom,
+        Amplitude,
+        Time
     }
     /// <summary>
     /// Units for the Y axis of a limit line. None is the first member and therefore the default
@@ -91,5 +98,7 @@ namespace BriroDor.Measurements
         [ScpiName("SECond")]
         [EnumGuiName("Units_Second")]
         Second,
+        Normalized,
+        Volt = V,
     }
 }

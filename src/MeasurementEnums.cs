@@ -49,7 +49,14 @@ namespace BriroDor.Measurements
         /// </summary>
         All = 0,
         AboveDL,
-        BelowDL
+        BelowDL,
+        Off,
+        Marker,
+        AllPeaks = All,
+        AboveLine = AboveDL,
+        BelowLine = BelowDL,
+        Dlal = AboveDL,
+        Dlar = BelowDL
     }
 
     /// <summary>
@@ -266,7 +273,13 @@ namespace BriroDor.Measurements
     public enum StepDirection
     {
         StepUp = 0,
-        StepDown
+        StepDown,
+        Up = StepUp,
+        Down = StepDown,
+        up = StepUp,
+        down = StepDown,
+        Ascending = StepUp,
+        Descending = StepDown
     }
 
     /// <summary>

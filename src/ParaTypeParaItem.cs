@@ -134,7 +134,9 @@ namespace BriroDor.Measurements
             /// <summary>
             /// Enum.
             /// </summary>
-            ENUM
+            ENUM,
+
+            INT32 = INTEGER
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace BriroDor.Measurements
             m_duplexMode.Key = "DemodLTEDuplexMode";
             // The default follows the isTDD argument, so after a preset the duplex mode goes back
             // to the one this factory was built for.
-            m_duplexMode.DefaultValue = isTDD ? LteDuplexDivisionMode.Tdd : LteDuplexDivisionMode.Fdd;
+            m_duplexMode.DefaultValue = isTDD ? LteDuplexDivisionMode.TDD : LteDuplexDivisionMode.FDD;
             m_duplexMode.Value = m_duplexMode.DefaultValue;
             m_duplexMode.SaveRecallType = SaveRecallType.BothOutOfPreset;
 

@@ -36,12 +36,12 @@ namespace BriroDor.Measurements
 
             // The new parameter is only kept in this field and is not added to the dictionary
             // here.
-            m_TraceType = new EnumParameter<TraceType>();
+            m_TraceType = new EnumParameter<BriroDor.Types.TraceType>();
             m_TraceType.Key = "Trace Type";
 
             // SN sets the trace to accum by default rather than by type.
-            m_TraceType.DefaultValue = TraceType.Accum;
-            m_TraceType.Value = TraceType.Accum;
+            m_TraceType.DefaultValue = BriroDor.Types.TraceType.Accum;
+            m_TraceType.Value = BriroDor.Types.TraceType.Accum;
             // The "<>" in the command is left for the trace number, e.g. measNode "X" gives
             // ":TRACe<>:X:TYPE".
             SetScpiCommand(m_TraceType, ":TRACe<>:" + measNode + ":TYPE");

@@ -66,6 +66,11 @@ namespace BriroDor.Measurements.BluetoothEnums
         [ScpiName("SWEep")]
         [GuiName("Sweep")]
         Sweep = 2,
+        SteppedBuckets = 3,
+        LongRBW = 4,
+        FScan = 5,
+        Basic = 6,
+        Fft = FFT,
     }
     /// <summary>
     /// Uses 0, 1, 2, unlike the CMMB and cdma2000 XRefPosition that use 0, 5, 10 for the same

@@ -298,7 +298,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
         /// </returns>
         public static string GetIqPhaseString(IQBranch iqPhase)
         {
-            if (iqPhase == IQBranch.ICH)
+            if (iqPhase == IQBranch.IPH)
             {
                 return "I"; // Only I in I/Q is checked.
             }
@@ -321,7 +321,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
         /// <returns>string converted to R/L link's iq phase</returns>
         public static string RLGetIqPhaseString(RLIQBranch iqPhase)
         {
-            if (iqPhase == RLIQBranch.ICH)
+            if (iqPhase == RLIQBranch.IPH)
             {
                 return "I"; // Only I in I/Q is checked.
             }

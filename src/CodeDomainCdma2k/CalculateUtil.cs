@@ -197,7 +197,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
                 case DemodIqBranchType.Q_PHASE:
                     short_iq = "Q";
                     break;
-                case DemodIqBranchType.IQ_PHASE:
+                case DemodIqBranchType.IQ_COMBINED:
                 default:
                     short_iq = "IQ";
                     break;

@@ -2030,7 +2030,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
 			MeasResultsType measType = (MeasResultsType)_measType.Value;
 			_macMeas.MeasType = measType;
 			SpectrumType spectrum = (SpectrumType)_spectrum.Value;
-			_macMeas.SpectralInversion = (spectrum == SpectrumType.Invert) ? true : false;
+			_macMeas.SpectralInversion = (spectrum == SpectrumType.INVERT) ? true : false;
 			
 			int pnofs = _pnOffset.Value;
 			_macMeas.PnOffset = pnofs;

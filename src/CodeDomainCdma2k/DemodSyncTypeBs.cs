@@ -12,6 +12,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         FPICH = 0,
         /// <summary>Dedicated pilot channel</summary>
         [ScpiName("DPICh")]
-        DPICH = 3
+        DPICH = 3,
+        Forced = 4
     }
 }

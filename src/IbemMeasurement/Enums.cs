@@ -42,5 +42,7 @@ namespace BriroDor.Measurements.IbemMeasurement
         [ScpiName("RFSPectrum")]
         [GuiName("RF Spectrum")]
         RfSpectrum = 1,
+
+        SpectrogramDisplay = 2,
     }
 }

@@ -637,7 +637,7 @@ namespace BriroDor.Measurements.MeasurementOperation
             double magnitudeMean = 0.0;
             bool captureResultStatus = false;
 
-            if( AcqDataType == AcquisitionDataType.IqRaw )
+            if( AcqDataType == AcquisitionDataType.IQPairs )
             {
                 captureResultStatus = CaptureIqRawData();
 

@@ -10,6 +10,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         [ScpiName("BREVerse")]
         BitReverse = 1,
         [ScpiName("HADamard")]
-        Hadamard = 0
+        Hadamard = 0,
+        Block_0F_1F = 2
     }
 }

@@ -16,6 +16,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         [ScpiName("PERRor")]
         PhaseError = 4,
         [ScpiName("POLar")]
-        Polar = 5
+        Polar = 5,
+        ErrorVector = Evm
     }
 }

@@ -1535,7 +1535,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
 
             // Peak CDE is evaluated at the maximum code level: 4 for subtype 0/1, 5 otherwise.
             m_MacMeas.CodeLevelForPkCDE = GetMaxCodeLevel();
-            if ((RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_Spectrum)m_Spectrum.Value == RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_Spectrum.Upright)
+            if ((RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_Spectrum)m_Spectrum.Value == RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_Spectrum.Normal)
             {
                 m_MacMeas.SpectralInversion = true;
             }

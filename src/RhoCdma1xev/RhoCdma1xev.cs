@@ -232,7 +232,9 @@ namespace BriroDor.Measurements.RhoCdma1xev
         ChipPower = 66,
 
         [ScpiName("CDPower")]
-        CDPower = 78
+        CDPower = 78,
+
+        XAxis
     }
 
 
@@ -243,7 +245,9 @@ namespace BriroDor.Measurements.RhoCdma1xev
         Active,
 
         [ScpiName("IDLE")]
-        Idle
+        Idle,
+
+        Data = Active
     }
 
     public enum VecConstlnEnum

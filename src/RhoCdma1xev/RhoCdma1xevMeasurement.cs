@@ -1930,7 +1930,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
             (m_MacMeas as FwdDemodMacBase).SignalChipRate = (float)(m_chipRate.Value);
             // A NORMAL spectrum setting maps to SpectralInversion = true on the MAC. Keep this
             // mapping as it is when editing.
-            if ((Enum_RhoCdma1xev_Meas_Spectrum)m_spectrumInversion.Value == Enum_RhoCdma1xev_Meas_Spectrum.NORMAL)
+            if ((Enum_RhoCdma1xev_Meas_Spectrum)m_spectrumInversion.Value == Enum_RhoCdma1xev_Meas_Spectrum.Normal)
             {
                 (m_MacMeas as FwdDemodMacBase).SpectralInversion = true;
             }
@@ -1948,7 +1948,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
 
             // AUTO uses ID mode 0 with type 0. Any explicit scheme selects mode 9 plus a format
             // code for that scheme. A scheme missing from the switch keeps type 0 under mode 9.
-            if ((int)m_dataModScheme.Value == (int)Enum_RhoCdma1xev_Meas_DataModScheme.AUTO)
+            if ((int)m_dataModScheme.Value == (int)Enum_RhoCdma1xev_Meas_DataModScheme.Auto)
             {
                 modFormatIDMode = 0; // Manual Mode
                 modFormatType = 0; // "Unknown"
@@ -2060,7 +2060,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
             m_MacMeas.RhoIdleSlotThreshold = (float)m_idlSlotTh.Value;
 
             //setMeasSlotType, //set measured slot type: 0:"Active Set", 1:"Idle Set",
-            if ((int)m_MeasSlotType.Value == (int)Enum_RhoCdma1xev_Meas_MeasSlotType.ActiveSet)
+            if ((int)m_MeasSlotType.Value == (int)Enum_RhoCdma1xev_Meas_MeasSlotType.Active)
             {
                 m_MacMeas.MeasSlotType = MeasSlotType.ACTIVE;
             }

@@ -18,6 +18,8 @@ using DR = Common.DR;
 
 namespace BriroDor.Measurements.Rtsa
 {
+    using TraceType = BriroDor.Types.TraceType;
+
     /// <summary>
     /// Enables the radar trace type per view menu and restricts trace 1 to exclude clear-write and
     /// average in spectrogram views.

@@ -29,7 +29,8 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
         DF1 = 1,
         [ScpiName("DF2")]
         [GuiName("∆f2 Avg")]
-        DF2 = 2
+        DF2 = 2,
+        HoldOff = OFF
     }
 
     /// <summary>
