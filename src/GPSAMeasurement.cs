@@ -137,6 +137,11 @@ namespace BriroDor.Measurements
         private IBooleanParameter _sigId;
         private IEnumParameter _sigIdMode;
         protected IBooleanParameter _sigIdSupported;
+        // Whether this measurement lets the hardware hint at image-protect filter switching; a
+        // measurement that must not be hinted clears it.
+        protected bool _titanHintMeasEnabled = true;
+        // Aborts that came while the data was invalid.
+        private int _acquisitionsAborted;
 
         // Amplitude Correction Group variables
         private IIntParameter _acgRangeNum;

@@ -19,6 +19,8 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
     public class TraceDetStateFactory : StateFactoryBase
     {
         private const int TRACE_COUNT = 3;
+        // Trace commands take the trace number in the "<>", e.g. ":TRACe2:IFMonitor:TYPE".
+        private const string TRACE = ":TRACe<>";
 
         private IDataDictionary m_data;
         private MonitorSpectrumMeasurement m_meas;

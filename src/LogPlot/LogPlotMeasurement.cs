@@ -41,6 +41,7 @@ namespace BriroDor.Measurements.LogPlot
     {
         public const int TRACE_NUM = 3;
         public const int NUM_LIMIT = 3;
+        public const int NUM_OF_MARKER = LogPlotMarkerDataHandler.MARKER_NUM;
         public const double GAIN_OF_AM_REJECTION = 3.01; // dB gain
         public const double SPUR_REJECTION_SMOOTHING_PCT_FOR_RERERENCE = 10;
         public const double SPUR_REJECTION_RATE = .75;
@@ -1852,6 +1853,18 @@ namespace BriroDor.Measurements.LogPlot
                 
                 DependencyResolver.Enable();
                 m_suppressRestart = false;
+            }
+        }
+
+        /// <summary>
+        /// Partial data during a sweep: the traces are redrawn from what the engine holds, without
+        /// committing the average (isPartialUpdate true).
+        /// </summary>
+        private void OnMacNewData(object sender, EventArgs args)
+        {
+            if (m_macMeas.RawTrace != null)
+            {
+                UpdateTraces(0, m_macMeas.RawTrace.Length - 1, true);
             }
         }
 

@@ -54,6 +54,9 @@ namespace BriroDor.Measurements.Rtsa
         private bool _xmitDensity;
         private DensityQuery _densityQuery;
         private long _lastResultCounter;
+        // Open while no pause is pending; closed when a pause is requested, opened again once the
+        // engine reports paused, resumed or aborted.
+        private readonly System.Threading.ManualResetEvent _pauseCompleted = new System.Threading.ManualResetEvent(true);
         public const int RTS_NUM_OF_TRACES = 6;
         public const int PVT_NUM_OF_TRACES = 6;
         public const int PVT_TRACE_START_NUM = 7;
