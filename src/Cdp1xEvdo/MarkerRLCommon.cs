@@ -12,6 +12,7 @@ using Keysight.Ccl.Api.UI;
 using Agilent.Physics;
 using BriroDor.InstInterfaces;
 using BriroDor.Vsa.Interfaces;
+using BriroDor.Measurements.MarkerDepInfos;
 
 #endregion
 

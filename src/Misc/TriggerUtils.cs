@@ -1389,6 +1389,14 @@ namespace BriroDor.Measurements.Misc
         }
 
         /// <summary>
+        /// The two values are tried in turn, as the two entries of the array form are.
+        /// </summary>
+        public static void SetAllTrigSrcDefaultValues(IEnumParameter<TriggerSource> trigSrcParam, TriggerSource trigSrc, TriggerSource altTrigSrc)
+        {
+            SetAllTrigSrcDefaultValues(trigSrcParam, null, new TriggerSource[] { trigSrc, altTrigSrc });
+        }
+
+        /// <summary>
         /// This function will initialize all instances of the trigger source parameter to the same default value if supported.
         /// </summary>
         /// <param name="trigSrcParam">The trigger source parameter, which may be a TriggerSetParameter</param>
@@ -1475,6 +1483,14 @@ namespace BriroDor.Measurements.Misc
         public static void SetAllTrigSrcValues(IEnumParameter<TriggerSource> trigSrcParam, TriggerSource[] trigSrc)
         {
             SetAllTrigSrcValues(trigSrcParam, null, trigSrc);
+        }
+
+        /// <summary>
+        /// The two values are tried in turn, as the two entries of the array form are.
+        /// </summary>
+        public static void SetAllTrigSrcValues(IEnumParameter<TriggerSource> trigSrcParam, TriggerSource trigSrc, TriggerSource altTrigSrc)
+        {
+            SetAllTrigSrcValues(trigSrcParam, null, new TriggerSource[] { trigSrc, altTrigSrc });
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using BriroDor.Physics;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Application;
+using RBWType = BriroDor.MAC.PhysicsEnums.RBWType;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {
