@@ -74,7 +74,9 @@ namespace BriroDor.Measurements
 
             [ScpiName("LENergy")]
             [GuiName("Low Energy")]
-            LowEnergy
+            LowEnergy,
+
+            BR = Basic
         }
 
         public enum DeviceType

@@ -357,7 +357,7 @@ namespace BriroDor.Measurements
             _engineAdapters = new CreateEngineAdapters(_engine, (MeasurementBase)this, EventsManager);
 
             // Three measured traces plus the user trace count read from NUM_TRACES above.
-            _smdConfig = new SimultaneousTraceConfig(numberOfTraces: 3, numberOfUserTraces: numUserTraces); //Init and Setup the SimultaneousTraceConfig
+            _smdConfig = new SimultaneousTraceConfig(numEngineTraces: 3, numUserTraces: numUserTraces); //Init and Setup the SimultaneousTraceConfig
 
             // if you add more add them here
             _preselCenter = new PreselectorCenter(this, _peakSearchUI, _markerGroup);

@@ -9,6 +9,7 @@ using BriroDor.Serialize;                   // for LegacyDataSerializer
 using BriroDor.Utils;                        // for SaveRecallHelper
 using Keysight.Ccl.Api;
 using Keysight.SA.Data;
+using files = BriroDor.Application.ResourceCatalog.files;
 
 
 namespace BriroDor.Measurements

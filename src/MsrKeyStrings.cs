@@ -30,6 +30,9 @@ namespace BriroDor.Measurements
 
         public const string ChanRasterWcdma = @"ChanRasterWcdma";
 
+        // The demodulation LTE bandwidth as an LTE parameter-set dictionary holds it.
+        public const string DemodLteBw = @"DemodLTEBW";
+
         /// <summary>
         /// One key per radio format; the LTE FDD, LTE TDD, WCDMA, GSM, CDMA2000, EV-DO and TD-SCDMA
         /// members must stay in step across the spacing, max-carrier and parameter-set groups.

@@ -10,6 +10,7 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using BriroDor.Utils;                       // for SaveRecallHelper
 using System.Text;
+using files = BriroDor.Application.ResourceCatalog.files;
 
 namespace BriroDor.Measurements
 {

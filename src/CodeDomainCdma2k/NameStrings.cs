@@ -18,6 +18,8 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         public static readonly string IfBw = "CdpIfBw";
         public static readonly string SampleRate = "CdpSampleRate";
         public static readonly string PresetThreshold = "PresetThreshold";
+        // Platform database key.
+        public static readonly string MaxIfGainInDb = "MaxIfGainInDb";
 
         public static readonly string ViewSwitch = "CdpViewSwitch";
         public static readonly string ViewSwitchNum = "CdpViewSwitchNum";

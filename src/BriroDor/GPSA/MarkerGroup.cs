@@ -337,6 +337,11 @@ namespace BriroDor.GPSA
             get { return (_markerReadAuto); }
         }
 
+        public IIntParameterArray MarkerZPos
+        {
+            get { return _markerZPos; }
+        }
+
         public IIntParameterArray MarkerZPosUI
         {
             get { return ((IIntParameterArray)(_markerZPosUI)); }

@@ -55,6 +55,14 @@ namespace BriroDor.GPSA
         }
 
         /// <summary>
+        /// Whether user trace index is one this configuration maps to an engine trace.
+        /// </summary>
+        public bool UiTraceAvailable(int index)
+        {
+            return index >= 0 && index < _numUserTraces;
+        }
+
+        /// <summary>
         /// All three state arrays are assumed to have the same size, indexed by user trace.
         /// </summary>
         public void CalculateMap(IDataDictionary state)
