@@ -124,7 +124,7 @@ internal class SegmentedCaptureStateFactory : StateFactoryBase
             };
 
         // Overrride the default enum member specification.
-        List<TriggerSource> enabledMembers = [TriggerSource.Hardware,TriggerSource.IF, TriggerSource.Video];
+        List<TriggerSource> enabledMembers = new List<TriggerSource> {TriggerSource.Hardware,TriggerSource.IF, TriggerSource.Video};
         // Only Hardware, IF and Video start enabled, and every other trigger source starts
         // disabled. Each member entry value is cast to EnumMemberInfo.
         foreach (DictionaryEntry entry in _gateSource.Members)

@@ -14,6 +14,7 @@ using Keysight.SA.Data;
 using System;
 using System.Collections;
 using System.Linq;
+using CodeOrder = BriroDor.MAC.EVDO.CodeOrder;
 
 namespace BriroDor.Measurements.RLRhoCdma1xev
 {

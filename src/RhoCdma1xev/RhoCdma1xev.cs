@@ -79,6 +79,19 @@ namespace BriroDor.Measurements.RhoCdma1xev
     }
 
     //Enum for View Display SCPI: 19-8-2009
+    /// <summary>
+    /// X axes of the measurement's result traces; the value is the trace index (0 to 5).
+    /// </summary>
+    public enum Enum_RhoCdma1xev_Disp_DiaplayXAxis
+    {
+        IQChipXAxis = 0,
+        QPowerXAxis = 1,
+        HData = 2,
+        HPilot = 3,
+        TService = 4,
+        SampleNumber = 5
+    }
+
     public enum Enum_RhoCdma1xev_Disp_ViewDisplay
     {
         [ScpiName("POLar")]

@@ -318,7 +318,7 @@ namespace BriroDor.Measurements.StateFactories
             m_changeXAxisUnitsCheckBoxChecked.SaveRecallType = SaveRecallType.UserPreference;
 
             m_limitThresholdState = new BooleanParameterArray();
-            m_limitThresholdState.Size = LimitParamFactoryBase.NumberOfLimits;
+            m_limitThresholdState.Size = NumberOfLimits;
             m_limitThresholdState.Key = "LimitThresholdState";
             m_limitThresholdState.DefaultValue = false;
             m_limitThresholdState.SaveRecallType = SaveRecallType.State;
@@ -329,7 +329,7 @@ namespace BriroDor.Measurements.StateFactories
             }
 
             m_limitThreshold = new AmplitudeParameterArray();
-            m_limitThreshold.Size = LimitParamFactoryBase.NumberOfLimits;
+            m_limitThreshold.Size = NumberOfLimits;
             m_limitThreshold.Key = "LimitThreshold";
             m_limitThreshold.MaximumValue = 200;
             m_limitThreshold.MinimumValue = -200;

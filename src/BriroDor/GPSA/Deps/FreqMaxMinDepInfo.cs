@@ -47,12 +47,12 @@ public class FreqMaxMinDepInfo : DependencyInfo
         LimitFreq();
     }
 
-    static Type[] _superiors = [
+    static Type[] _superiors = {
         typeof(ZeroSpanDepInfo),
         typeof(PresetEventDepInfo),
         typeof(ExtMixFreqLimitDepInfo),
         typeof(InputPortDepInfo)
-    ];
+    };
 
     internal void LimitFreq()
     {

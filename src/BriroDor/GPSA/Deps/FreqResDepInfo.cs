@@ -31,9 +31,9 @@ public class FreqResDepInfo : DependencyInfo
         UpdateFreqRes();
     }
 
-    static Type[] _superiors = [
+    static Type[] _superiors = {
         typeof(EscTrackingEnabledDepInfo)
-    ];
+    };
 
     internal void UpdateFreqRes()
     {

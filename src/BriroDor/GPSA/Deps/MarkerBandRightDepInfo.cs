@@ -17,7 +17,7 @@ public class MarkerBandRightDepInfo : SelectMarkerBaseDepInfo
     private ITimeFreqParameterArray _width;
     private IDoubleParameterArray _markerX;
 
-    private static Type[] s_sups = [typeof(MarkerXDepInfo), typeof(MarkerWidthDepInfo), typeof(MarkerFuncDepInfo), typeof(MarkerBandLeftDepInfo), typeof(PresetEventDepInfo), typeof(MarkerXReadTypeDepInfo)];
+    private static Type[] s_sups = {typeof(MarkerXDepInfo), typeof(MarkerWidthDepInfo), typeof(MarkerFuncDepInfo), typeof(MarkerBandLeftDepInfo), typeof(PresetEventDepInfo), typeof(MarkerXReadTypeDepInfo)};
 
     /// <summary>
     /// The superior types listed in s_sups are the dependencies whose changes make this object run

@@ -32,7 +32,7 @@ public class MarkerCountDepInfo : ParameterArrayDepInfo
 
     private IIntParameterArray m_markerTraceNum;
 
-    private static Type[] m_sups = [typeof(TraceUpdateDepInfo), typeof(SelectedMarkerDepInfo), typeof(MarkerRefDepInfo), typeof(GateStateDepInfo), typeof(MarkerTraceDepInfo)];
+    private static Type[] m_sups = {typeof(TraceUpdateDepInfo), typeof(SelectedMarkerDepInfo), typeof(MarkerRefDepInfo), typeof(GateStateDepInfo), typeof(MarkerTraceDepInfo)};
 
     public MarkerCountDepInfo(IDataDictionary info)
         : base((IParameterArray)(IBooleanParameterArray)((IDataDictionary)info)["MarkerCountState"], info, m_sups)

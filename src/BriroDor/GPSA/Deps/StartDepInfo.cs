@@ -66,7 +66,7 @@ public class StartDepInfo : DataObjDepInfo
         _center.Value = (_start.Value + _stop.Value) / 2;
     }
 
-    private static Type[] _superiors = [typeof(StopDepInfo)];
+    private static Type[] _superiors = {typeof(StopDepInfo)};
 
     private IFrequencyParameter _span;
     private IFrequencyParameter _lastSpan;

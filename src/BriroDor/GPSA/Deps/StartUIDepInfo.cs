@@ -48,7 +48,7 @@ public class StartUIDepInfo : DataObjDepInfo
         }
     }
 
-    private static Type[] _superiors = [];
+    private static Type[] _superiors = {};
 
     private IFrequencyParameter _start;
     private IFrequencyParameter _offset;

@@ -63,7 +63,7 @@ public class StopDepInfo : DataObjDepInfo
         _center.Value = (_start.Value + _stop.Value) / 2;
     }
 
-    private static Type[] _superiors = [typeof(StartDepInfo)];
+    private static Type[] _superiors = {typeof(StartDepInfo)};
 
     private IFrequencyParameter _span;
     private IFrequencyParameter _lastSpan;

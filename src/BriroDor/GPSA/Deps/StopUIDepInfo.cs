@@ -47,7 +47,7 @@ public class StopUIDepInfo : DataObjDepInfo
         }
     }
 
-    private static Type[] _superiors = [];
+    private static Type[] _superiors = {};
 
     private IFrequencyParameter _start;
     private IFrequencyParameter _offset;
