@@ -234,6 +234,39 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_RfEnvelopeTrace.Value = ListValueUtil.CopyAndGetSAListValue<float, float>(m_IQ_Data_dBm, m_IQ_Data_dBm_Copy);
         }
 
+        /// <summary>
+        /// Converts the engine's spectrum to dBm and publishes it with its start, step, centre and
+        /// point count; one point or none gives a single zero point.
+        /// </summary>
+        private void GetFFTData()
+        {
+            if (m_mac.FftData_MagSqr == null)
+            {
+                return;
+            }
+
+            double span = m_mac.BandPowersStopFreq - m_mac.BandPowersStartFreq;
+            int numPoints = m_mac.FftData_MagSqr.Count;
+
+            m_StartFreq.Value = m_mac.BandPowersStartFreq;
+            m_DeltaFreq.Value = numPoints > 0 ? span / numPoints : 0.0;
+            m_displayCF.Value = m_mac.BandPowersStartFreq + span / 2;
+            m_FftPoints.Value = numPoints;
+
+            if (numPoints > 1)
+            {
+                m_FFT_Data_dBm.Resize(numPoints);
+                ConvertMagSqrTodBm(m_mac.FftData_MagSqr, m_FFT_Data_dBm);
+            }
+            else
+            {
+                m_FFT_Data_dBm.Resize(1);
+                m_FFT_Data_dBm.CopyFrom(new float[1]);
+            }
+
+            m_FftSpectumTrace.Value = ListValueUtil.CopyAndGetSAListValue<float, float>(m_FFT_Data_dBm, m_FFT_Data_dBm_Copy);
+        }
+
         private void GetRawData()
         {
             m_IqRawDataTrace.Value = ListValueUtil.GetSAListValue<float>(m_mac.IqRawData);
