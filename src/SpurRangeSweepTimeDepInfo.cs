@@ -6,7 +6,7 @@ using BriroDor.GPSA.Rules;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
 using BriroDor.Measurements.SpuriousEmission;
-using SweepTimeRule = BriroDor.Measurements.SpuriousEmission.SweepTimeRule;
+using SweepTimeRule = BriroDor.GPSA.Rules.SweepTimeRule;
 using BriroDor.PlatformDatabase;
 using BriroDor.Types;
 using BriroDor.Utils;

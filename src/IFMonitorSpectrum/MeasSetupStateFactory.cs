@@ -187,7 +187,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 		{
 			// Any result other than Pass, including results that are not yet evaluated, is
 			// reported as fail (true).
-			if(m_meas.LimitHandler[limitNum-1].PassFail == LimitResults.Pass)
+			if(m_meas.LimitHandler[limitNum-1].PassFail == LimitPassEnum.Pass)
 				return false;
 			else
 				return true;

@@ -453,7 +453,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
 		protected TriggerParamEvents _triggerParamEvents;
 
 		protected GateParamEvents m_gateParamEvents;
-		private SweepTimeRule m_sweepTimeRule;
+		private GPSA.Rules.SweepTimeRule m_sweepTimeRule;
 
 	    protected MeasurementOperation.AutoPowerRanging m_autoPowerRangingMop;
         protected IDoubleParameter m_peakPowerHolder;
@@ -534,7 +534,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
 
 			var phyFactory = InstrumentServiceProvider.GetService<IPhysicsRequestFactories>();
 		    var physicsFactory = (Agilent.Physics.PhysicsRequestFactory) phyFactory.SAPhysicsRequestFactory;
-            m_sweepTimeRule = new SweepTimeRule(physicsFactory, Utils.DataSource.LocationType.LocationLocal, false);
+            m_sweepTimeRule = new GPSA.Rules.SweepTimeRule(physicsFactory, Utils.DataSource.LocationType.LocationLocal, false);
 
 			// ScpiName unique name, in valid name format for SCPI, used as base string for SCPI commands
 			// numberOfDesiredResultsFetch arrays made available for ReadFetch commands
@@ -1764,7 +1764,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
 				// With gating on and FFT manual sweep time not enabled, the sweep type is forced
 				// to swept. Otherwise the optimal type is chosen from span, sweep time, RBW,
 				// filter shape, and the slowest detector among the traces that are updating.
-				if (!SweepTimeRule.FftManualSweepTimeEnabled() && m_gateState.Value)
+				if (!GPSA.Rules.SweepTimeRule.FftManualSweepTimeEnabled() && m_gateState.Value)
 				{
 					m_sweepTypeUI.Value = AcquisitionTech.Swept;
 				}

@@ -48,6 +48,7 @@ namespace BriroDor.GPSA.Rules
         public static double MIN_SWEEPTIME { get; set; } = 1e-3;
         public static double MIN_SWEEPTIME_ZEROSPAN { get; set; } = 1e-6;
         public SweepTimeRule(global::Agilent.Physics.PhysicsRequestFactory a0, global::BriroDor.Utils.DataSource.LocationType a1, bool a2) { }
+        public SweepTimeRule(global::Agilent.Physics.PhysicsRequestFactory a0, global::BriroDor.MAC.PhysicsEnums.LocationType a1, bool a2) { }
         public SweepTimeRule() { }
         public class SweepTimeResult
         {

@@ -82,6 +82,15 @@ namespace BriroDor.GPSA
         public void SetCenterFreqAll(double centerFrequency) { CenterFrequency = centerFrequency; }
         public void SetSpanAll(double span) { Span = span; }
 
+        public void SetTo(IAmpcorHandler target)
+        {
+            if (target == null || ReferenceEquals(target, this)) return;
+            for (int i = 0; i < System.Math.Min(Length, target.Length); i++) target[i] = _tables[i];
+            target.ApplyCorrections = ApplyCorrections;
+            target.SetCenterFreqAll(CenterFrequency);
+            target.SetSpanAll(Span);
+        }
+
         public double GetCorrectionValue(double frequency)
         {
             if (!ApplyCorrections) return 0;

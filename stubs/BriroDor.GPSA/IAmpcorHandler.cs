@@ -11,5 +11,7 @@ namespace BriroDor.GPSA
         void SetCenterFreqAll(double centerFrequency);
         void SetSpanAll(double span);
         double GetCorrectionValue(double frequency);
+        // Copies these corrections and their settings into target.
+        void SetTo(IAmpcorHandler target);
     }
 }

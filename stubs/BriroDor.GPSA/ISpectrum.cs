@@ -10,8 +10,9 @@ namespace BriroDor.GPSA
         bool AlwaysReallocOnResize { get; set; }
         double CenterFreq { get; set; }
         double Span { get; set; }
-        double StartFreq { get; }
-        double StopFreq { get; }
+        double StartFreq { get; set; }
+        double StopFreq { get; set; }
+        bool FreqLogType { get; set; }
         double XStart { get; }
         double SweepTime { get; set; }
         double Rbw { get; set; }

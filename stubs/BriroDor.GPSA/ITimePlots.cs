@@ -4,11 +4,8 @@ using Keysight.NativeMemory.Arrays;
 
 namespace BriroDor.GPSA
 {
-    public interface ITimePlots
+    public interface ITimePlots : ISpectrum
     {
-        double[] X { get; }
-        int NumPoints { get; }
-        int NumValidPoints { get; }
         int NumSlots { get; }
         int NumValidSlots { get; }
         int SlotNumber { get; set; }

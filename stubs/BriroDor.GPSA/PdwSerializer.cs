@@ -1,7 +1,7 @@
-// Stand-in for the host platform's services: PdwSerializer (BriroDor.GPSA).
+// Stand-in for the host platform's services: PdwSerializer (BriroDor.GPSA), the data serializer of pulse descriptor words.
 namespace BriroDor.GPSA
 {
-    public class PdwSerializer
+    public class PdwSerializer : global::BriroDor.Serialize.IDataSerializer
     {
         public PdwSerializer(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
         public PdwSerializer() { }

@@ -36,8 +36,26 @@ namespace BriroDor.GPSA
         public SpectrumMetaData MetaData { get; set; }
 
         public int NumPoints => _y.Length;
-        public double StartFreq => CenterFreq - Span / 2.0;
-        public double StopFreq => CenterFreq + Span / 2.0;
+        // Setting one edge keeps the other where it is.
+        public double StartFreq
+        {
+            get => CenterFreq - Span / 2.0;
+            set { double stop = StopFreq; CenterFreq = (value + stop) / 2.0; Span = stop - value; }
+        }
+        public double StopFreq
+        {
+            get => CenterFreq + Span / 2.0;
+            set { double start = StartFreq; CenterFreq = (start + value) / 2.0; Span = value - start; }
+        }
+        public bool FreqLogType { get; set; }
+        public double Vbw { get; set; }
+        public BriroDor.Types.AverageType AverageType { get; set; }
+
+        public void SetCFSpan(double centerFreq, double span)
+        {
+            CenterFreq = centerFreq;
+            Span = span;
+        }
         public bool IsFreqDomain => !ForceTimeDomain && Span > 0.0;
         public double XStart => IsFreqDomain ? StartFreq : 0.0;
         public double XStop => XStart + XRange;

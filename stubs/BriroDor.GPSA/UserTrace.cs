@@ -14,6 +14,15 @@ namespace BriroDor.GPSA
             System.Array.Copy(source.Y, Result.Y, source.NumPoints);
             Result.NumValidPoints = source.NumValidPoints;
         }
+        // Takes the values of a recalled trace; the result keeps its axis.
+        public void Load(double[] data)
+        {
+            if (data == null) return;
+            if (Result.NumPoints != data.Length) Result.Resize(data.Length);
+            System.Array.Copy(data, Result.Y, data.Length);
+            Result.NumValidPoints = data.Length;
+        }
+        public bool IsResultValid() => Result.NumValidPoints > 0;
         public int StorageDepth { get; set; }
         public UserTrace(int number, ISpectrum source, bool update, TraceStorage storage, int storageTrace)
         {
