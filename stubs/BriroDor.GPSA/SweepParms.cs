@@ -122,7 +122,7 @@ namespace BriroDor.GPSA
         public double StartFrequency { get; set; }
         public double StopFrequency { get; set; }
         public double SweepTime { get; set; }
-        public double SweepTimeRule { get; set; }
+        public SwpTimeAutoRule SweepTimeRule { get; set; }
         public double SweptIfGain { get; set; }
         public bool SweptTGState { get; set; }
         public double TGAmplitudeStart { get; set; }
