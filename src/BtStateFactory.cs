@@ -74,9 +74,7 @@ namespace BriroDor.Measurements
 
             [ScpiName("LENergy")]
             [GuiName("Low Energy")]
-            LowEnergy,
-
-            BR = Basic
+            LowEnergy
         }
 
         public enum DeviceType

@@ -99,6 +99,5 @@ namespace BriroDor.Measurements
         [EnumGuiName("Units_Second")]
         Second,
         Normalized,
-        Volt = V,
     }
 }

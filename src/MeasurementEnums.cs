@@ -51,12 +51,7 @@ namespace BriroDor.Measurements
         AboveDL,
         BelowDL,
         Off,
-        Marker,
-        AllPeaks = All,
-        AboveLine = AboveDL,
-        BelowLine = BelowDL,
-        Dlal = AboveDL,
-        Dlar = BelowDL
+        Marker
     }
 
     /// <summary>

@@ -339,7 +339,7 @@ namespace BriroDor.Measurements
                         case TraceFormatType.Real:
                         case TraceFormatType.Imag:
                             xUnit = LimitXUnit.Second;
-                            yUnit = normalized ? LimitYUnit.Normalized : LimitYUnit.Volt;
+                            yUnit = normalized ? LimitYUnit.Normalized : LimitYUnit.V;
                             trace_valid = true;
                             break;
                         default:
@@ -351,12 +351,12 @@ namespace BriroDor.Measurements
                     // Error traces follow the window's time unit, so the same trace can be in
                     // Symbol or Second units. A limit must match whichever unit is selected.
                     xUnit = traceTimeUnit == TraceTimeUnit.Symbol ? LimitXUnit.Symbol : LimitXUnit.Second;
-                    yUnit = normalized ? LimitYUnit.Percent : LimitYUnit.Volt;
+                    yUnit = normalized ? LimitYUnit.Percent : LimitYUnit.V;
                     trace_valid = true;
                     break;
                 case TraceDataType.IqMagError:
                     xUnit = traceTimeUnit == TraceTimeUnit.Symbol ? LimitXUnit.Symbol : LimitXUnit.Second;
-                    yUnit = normalized ? LimitYUnit.Percent : LimitYUnit.Volt;
+                    yUnit = normalized ? LimitYUnit.Percent : LimitYUnit.V;
                     trace_valid = true;
                     break;
                 case TraceDataType.IqPhaseError:

@@ -97,7 +97,5 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 
 		[ScpiName("TRACe6")]
 		FSTrace3 = 6,
-
-		DETECTOR_TRACE_3 = Trace3,
 	} ;
 }

@@ -44,7 +44,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
             MarkerTraceEnum traceType = (MarkerTraceEnum)markerTraceEnum[m].Value;
             // Trace enum values up to DETECTOR_TRACE_3 read the detector X array; any later value
             // reads the frequency-scan X array.
-            if (traceType <= MarkerTraceEnum.DETECTOR_TRACE_3)
+            if (traceType <= MarkerTraceEnum.Trace3)
             {
                 m_traceX = m_data.SafeGet<SAListParameter<double>>(NameStrings.TraceX);
             }

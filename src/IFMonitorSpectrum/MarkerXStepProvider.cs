@@ -56,7 +56,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
             int m = m_markerDataHandler.GetSelectedMarker() - 1;
             IEnumParameterArray markerTraceEnum = m_data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
             MarkerTraceEnum traceType = (MarkerTraceEnum)markerTraceEnum[m].Value;
-            if (traceType <= MarkerTraceEnum.DETECTOR_TRACE_3)
+            if (traceType <= MarkerTraceEnum.Trace3)
             {
                 m_traceX = m_data.SafeGet<SAListParameter<double>>(NameStrings.TraceX);
             }

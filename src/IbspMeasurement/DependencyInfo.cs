@@ -181,7 +181,7 @@ namespace BriroDor.Measurements.IbspMeasurement
             IFrequencyParameter span = _data.SafeGet<IFrequencyParameter>("Span");
             IEnumParameter MeasMethod = _data.SafeGet<IEnumParameter>("MeasMethod");
             base.Adjust();
-            if ((int)((BluetoothEnums.MeasureMethod)MeasMethod.Value) == (int)BluetoothEnums.MeasureMethod.Fft)
+            if ((int)((BluetoothEnums.MeasureMethod)MeasMethod.Value) == (int)BluetoothEnums.MeasureMethod.FFT)
                 NumSetPoints.Value = 0x1;
             else
                 NumSetPoints.Value = (int)System.Math.Ceiling(span.Value / Constants.SPAN_SPACE);
@@ -222,7 +222,7 @@ namespace BriroDor.Measurements.IbspMeasurement
         public override void Adjust()
         {
             base.Adjust();
-            if ((int)((BluetoothEnums.MeasureMethod)m_measMethod.Value) == (int)BluetoothEnums.MeasureMethod.Fft)
+            if ((int)((BluetoothEnums.MeasureMethod)m_measMethod.Value) == (int)BluetoothEnums.MeasureMethod.FFT)
                 this._externalObj.Value = m_acquisitionTime.Value / 2;
             else
                 this._externalObj.Value = m_sweepTime.Value / 2;

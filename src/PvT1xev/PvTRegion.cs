@@ -10,8 +10,6 @@ namespace BriroDor.Measurements.PvT1xev
         C = 2,
         D = 3,
         E = 4,
-        NumOfRegions = 5,
-        // The region that holds the burst's useful part, the same as the power reference default.
-        Useful = C
+        NumOfRegions = 5
     }
 }

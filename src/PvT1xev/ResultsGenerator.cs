@@ -1066,7 +1066,7 @@ namespace BriroDor.Measurements.PvT1xev
                     break;
                   
                 case MAC.PvT.BurstSyncType.Slot:
-                    m_PowerRef.Value=(int)PvTRegion.Useful;
+                    m_PowerRef.Value=(int)PvTRegion.C;
                     break;
             }
 

@@ -16,7 +16,6 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         [ScpiName("PERRor")]
         PhaseError = 4,
         [ScpiName("POLar")]
-        Polar = 5,
-        ErrorVector = Evm
+        Polar = 5
     }
 }

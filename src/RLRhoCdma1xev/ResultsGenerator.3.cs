@@ -353,7 +353,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         /// </summary>
         private bool needPeakAvgRRIPilot()
         {
-            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_01 == (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
+            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01 == (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
             {
                 return true;
             }
@@ -366,7 +366,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         private bool needPeakAvgRRI()
         {
             bool result = false;
-            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_01 != (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
+            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01 != (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
             {
                 // For subtypes other than 01 every half-slot choice reports RRI; any averaging
                 // value outside the three listed cases leaves the result false.
@@ -414,7 +414,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         private bool needPeakAvgACK()
         {
             bool result = false;
-            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_01 != (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
+            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01 != (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
             {
                 RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_AvgSlots curEnum = (RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_AvgSlots)m_AvgSlots.Value;
                 {
@@ -460,7 +460,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         private bool needPeakAvgDSC()
         {
             bool result = false;
-            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_01 != (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
+            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01 != (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
             {
                 RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_AvgSlots curEnum = (RLRhoCdma1xevEnum_RLRhoCdma1xev_Meas_AvgSlots)m_AvgSlots.Value;
                 {
@@ -487,7 +487,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
 
         private bool needPeakAvgAuxPilot()
         {
-            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_01 != (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
+            if (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01 != (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
             {
                 return true;
             }
@@ -517,11 +517,11 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             int minCodeLevel;
             switch ((BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
             {
-                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_01:
+                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01:
                     minCodeLevel = 2;
                     break;
-                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_02:
-                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_180K:
+                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType2:
+                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType3:
                     minCodeLevel = 1;
                     break;
                 default:
@@ -539,11 +539,11 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             int maxCodeLevel;
             switch ((BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)m_PlSubType.Value)
             {
-                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_01:
+                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01:
                     maxCodeLevel = 4;
                     break;
-                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_02:
-                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.PlSubtype_180K:
+                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType2:
+                case BriroDor.Application.CDMA1XEVDO.Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType3:
                     maxCodeLevel = 5;
                     break;
                 default:

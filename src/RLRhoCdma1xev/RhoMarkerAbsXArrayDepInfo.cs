@@ -48,7 +48,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
                 double m_AbsMkrXIndx = 0;
                 m_AbsMkrXIndx = _markerXIndexArray[index].Value;
 
-                if (traceIndex == (int)MarkerTrace.ErrorVector&&m_iqCombined.Value==OnOffValue.On)
+                if (traceIndex == (int)MarkerTrace.Evm&&m_iqCombined.Value==OnOffValue.On)
                 {
                     // Index 101 gives absolute X 50.5. CalculateMarkerY doubles that back to 101.
                     _markerAbsXArray[index].Value = m_AbsMkrXIndx/ 2;

@@ -80,7 +80,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             {
                 double AbsMkrX;
                 // we have to set the m_AbsMkrX twice the original one, if I/Q combined is On.
-                if (traceIndex == (int)MarkerTrace.ErrorVector && m_iqCombined.Value == OnOffValue.On)
+                if (traceIndex == (int)MarkerTrace.Evm && m_iqCombined.Value == OnOffValue.On)
                 {
                     AbsMkrX = _markerAbsXArray[index].Value * 2;
                 }

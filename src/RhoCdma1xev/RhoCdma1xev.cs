@@ -258,9 +258,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
         Active,
 
         [ScpiName("IDLE")]
-        Idle,
-
-        Data = Active
+        Idle
     }
 
     public enum VecConstlnEnum

@@ -502,7 +502,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
 
             // The measured slot type decides which slot the measurement wants. Data selects active
             // slots; any other type selects idle ones.
-            if ((MeasSlotTypeEnum)m_MeasSlotType.Value == MeasSlotTypeEnum.Data)
+            if ((MeasSlotTypeEnum)m_MeasSlotType.Value == MeasSlotTypeEnum.Active)
             {
                 activeSlot = true;
             }

@@ -776,7 +776,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
                 m_HoldDF2Avg.Value = double.NaN;
             }
             
-            if ((HoldResultType)m_HoldResultType.Value == HoldResultType.HoldOff)
+            if ((HoldResultType)m_HoldResultType.Value == HoldResultType.OFF)
             {
                 return;
             }
@@ -953,7 +953,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
                         }
                         // The ratio is only averaged here with Hold off. With a DF1 or DF2 hold,
                         // SetHoldValues computes it from the held value instead.
-                        if ((HoldResultType)m_HoldResultType.Value == HoldResultType.HoldOff &&
+                        if ((HoldResultType)m_HoldResultType.Value == HoldResultType.OFF &&
                             !double.IsNaN(m_mac.BluetoothResult_DeltaF2Avg) && !double.IsNaN(m_mac.BluetoothResult_DeltaF1Avg))
                         {
                             double ratio = m_mac.BluetoothResult_DeltaF2Avg / m_mac.BluetoothResult_DeltaF1Avg;

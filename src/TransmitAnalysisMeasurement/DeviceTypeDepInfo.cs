@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
             // Base adjustment runs first so that the enable state set below is the final one.
             base.Adjust();
 
-            if (BtModeStateFactory.RadioStd.BR != (BtModeStateFactory.RadioStd)_radio.Value)
+            if (BtModeStateFactory.RadioStd.Basic != (BtModeStateFactory.RadioStd)_radio.Value)
             {
                 _externalObj.Enabled = false;
             }

@@ -68,7 +68,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
         {
             // BR uses an absolute peak power limit, so the relative one is disabled to leave a
             // single peak check active.
-            if (BtModeStateFactory.RadioStd.BR == (BtModeStateFactory.RadioStd)m_radioStand.Value)
+            if (BtModeStateFactory.RadioStd.Basic == (BtModeStateFactory.RadioStd)m_radioStand.Value)
             {
                 _peakPowerUpper.Enabled = true;
                 _peakPwrUpperRel.Enabled = false;

@@ -262,7 +262,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 	        if ((BTEnums.PacketTypeEnum)_uiPacketType.Value != BTEnums.PacketTypeEnum.TRANSMIT)
 	        {
 	            // For BR, any packet type beyond DM5 in the enum order does not fit the standard.
-	            if ((BtModeStateFactory.RadioStd)(object)_radioStd.Value == BtModeStateFactory.RadioStd.BR)
+	            if ((BtModeStateFactory.RadioStd)(object)_radioStd.Value == BtModeStateFactory.RadioStd.Basic)
 	            {
 	                if ((int)_uiPacketType.Value > (int)BTEnums.PacketTypeEnum.DM5)
 	                {
@@ -328,7 +328,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 	        base.Adjust();
 	        // IQ compensation can only be edited for standards other than BR and LowEnergy. It is
 	        // re-evaluated whenever the radio standard changes.
-	        if ((BtModeStateFactory.RadioStd)(object)m_RadioStd.Value == BtModeStateFactory.RadioStd.BR ||
+	        if ((BtModeStateFactory.RadioStd)(object)m_RadioStd.Value == BtModeStateFactory.RadioStd.Basic ||
 	            (BtModeStateFactory.RadioStd)(object)m_RadioStd.Value == BtModeStateFactory.RadioStd.LowEnergy)
 	            this._externalObj.Enabled = false;
 	        else

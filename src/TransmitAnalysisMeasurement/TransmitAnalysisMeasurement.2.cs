@@ -29,8 +29,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
         DF1 = 1,
         [ScpiName("DF2")]
         [GuiName("∆f2 Avg")]
-        DF2 = 2,
-        HoldOff = OFF
+        DF2 = 2
     }
 
     /// <summary>

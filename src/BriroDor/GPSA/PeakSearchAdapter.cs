@@ -476,13 +476,13 @@ namespace BriroDor.GPSA
     
             // Pruning against the display line applies only when the readout is not All Peaks and
             // display line 0 is on.
-            if (!_peakTableReadout.Value.Equals(PkTblReadoutType.AllPeaks))
+            if (!_peakTableReadout.Value.Equals(PkTblReadoutType.All))
             {
                 if (_dispLineState[0].Value.Equals(true))
                 {
                     XYPair pk;
                     int peakCount = pkList.Count;
-                    if (_peakTableReadout.Value.Equals(PkTblReadoutType.AboveLine))
+                    if (_peakTableReadout.Value.Equals(PkTblReadoutType.AboveDL))
                     {
                         // The loop walks backwards, so removing an item does not shift the entries
                         // still to be visited.
@@ -501,7 +501,7 @@ namespace BriroDor.GPSA
                             }
                         }
                     }
-                    else if (_peakTableReadout.Value.Equals(PkTblReadoutType.BelowLine))
+                    else if (_peakTableReadout.Value.Equals(PkTblReadoutType.BelowDL))
                     {
                         for (int m = peakCount - 1; m >= 0; m--)
                         {

@@ -28,11 +28,7 @@ namespace BriroDor.Application.CDMA1XEVDO
         SubType2,
 
         [ScpiName("SUB3")]
-        SubType3,
-
-        PlSubtype_01 = SubType01,
-        PlSubtype_02 = SubType2,
-        PlSubtype_180K = SubType3
+        SubType3
     }
 
     /// <summary>

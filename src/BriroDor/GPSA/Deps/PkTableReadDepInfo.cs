@@ -55,8 +55,8 @@ namespace BriroDor.GPSA.Deps
             PkTblReadoutType readOut = ((PkTblReadoutType)_readout.Value);
             // Readouts relative to display line A need line 0 shown, so choosing one turns that
             // line on.
-            if (readOut == PkTblReadoutType.Dlal ||
-                readOut == PkTblReadoutType.Dlar)
+            if (readOut == PkTblReadoutType.AboveDL ||
+                readOut == PkTblReadoutType.BelowDL)
             {
                 if (!_displayLineState[0].Value)
                 {
