@@ -21,6 +21,12 @@ using BriroDor.Application.ResourceCatalog;
 [DesignerCategory("")]
 public class AttenParamFactory : StateFactoryBase
 {
+    // Keys of the attenuation parameters that measurements look up.
+    public const string AutoMechAttenOnOff = "Mechanical Atten Auto";
+    public const string PreAdjustAtten = "Pre-Adjust Atten";
+    public const string OptimizeMechAttenRange = "Optimize Mechanical Atten Range";
+    public const string EnforceAutoAtten = NameStrings.EnforceAutoAtten;
+
     private IRelativeAmplitudeParameter _elecAtten;
     private IBooleanParameter _elecAttenEnable;
     private IRelativeAmplitudeParameter _mechAtten;

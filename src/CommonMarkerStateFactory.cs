@@ -12,6 +12,8 @@ namespace BriroDor.Measurements
     public class CommonMarkerStateFactory : StateFactoryBase
     {
         private const int MarkerCountDefault = 12;
+        // The number of markers every marker array of a factory holds.
+        public const int MarkerCount = MarkerCountDefault;
         private static readonly string[] _markerParamElementKeys;
         private static readonly string[] _normalMarkerDisplayNames;
         private static readonly string[] _deltaMarkerDisplayNames;

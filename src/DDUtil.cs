@@ -18,6 +18,19 @@ namespace BriroDor.Measurements
         }
 
         /// <summary>
+        /// A TD-SCDMA channel's modulation format as the "Mod Format Array" holds it (the order of
+        /// StateFactoryTdscdmaModeSetup.EnumModFormat), named by code count and scheme.
+        /// </summary>
+        public enum ModulationFormatEnum
+        {
+            OneCode_QPSK_WCDMA = 0,
+            TwoCode_QPSK_WCDMA = 1,
+            TwoCode_8PSK_WCDMA = 2,
+            TwoCode_QPSK_HSUPA = 3,
+            FourCode_QPSK_HSUPA = 4,
+        }
+
+        /// <summary>
         /// Despite the name, nothing is checked here; the result is whatever SafeGet returns for
         /// the key.
         /// </summary>

@@ -571,6 +571,18 @@ namespace BriroDor.Measurements
 
             Mode3 = 3,
         }
+
+        /// <summary>
+        /// Data carriers in one OFDM segment for each mode.
+        /// </summary>
+        public enum enumCarrierNum
+        {
+            mode1 = 108,
+
+            mode2 = 216,
+
+            mode3 = 432,
+        }
         #endregion
 
         #region FFT Size Setup
@@ -624,7 +636,11 @@ namespace BriroDor.Measurements
             [ScpiName("SEG13")]
             [GuiName("13 Seg")]
             [EnumGuiName("SegmentNum13")]
-            Seg_13 = 13
+            Seg_13 = 13,
+
+            [ScpiName("SEG33")]
+            [GuiName("33 Seg")]
+            Seg33 = 33
         }
         #endregion
 

@@ -28,6 +28,11 @@ namespace BriroDor.Measurements
         public const string EvmSetup_DefaultPrefix = "TDD_BW";
         public const string EvmSetup_DEfaultPrefix_FDD = "TM";
 
+        // Settings keys, as the measurements store and look them up.
+        public const string LteAdvRFBW = "LteAdvRFBW";
+        public const string LteAdvRFBWCenterFrequency = "LteAdvRFBWCenterFrequency";
+        public const string DemodLTELinkType = "DemodLTELinkType";
+
         /// <summary>
         /// Relative paths with a backslash separator; the TDD and FDD folders differ only in their
         /// first segment.

@@ -123,7 +123,11 @@ namespace BriroDor.Measurements
         TwoPPD,
         Rpg24PPD,
         PowerOfTwo,
-        HighResolution
+        HighResolution,
+        // Knob sequences whose value is their ticks per revolution.
+        Rpg10PPD = 10,
+        Rpg12PPD = 12,
+        Rpg48PPD = 48
     }
 
     /// <summary>

@@ -101,6 +101,10 @@ namespace BriroDor.Measurements
     [DesignerCategory("")]
     public class WlanModeParamFactory : StateFactoryBase
     {
+        // Keys of the RF envelope results.
+        public const string RfEnvelopeTrace = "RfEnvelopeTrace";
+        public const string MaxCurrentRfEnvPwr = "MaxCurrentRfEnvPwr";
+
         /// <summary>
         /// This list holds the instigation names registered in AddDependencyInfo. It must stay in
         /// step with those three registrations.

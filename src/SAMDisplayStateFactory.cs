@@ -85,5 +85,16 @@ namespace BriroDor.Measurements
         public static readonly string ViewSelect = "ViewSelect";
         public static readonly string SelectedRowNum = "SelectedRowNum";
         public static readonly string ShowAllSummaryItems = "ShowAllSummaryItems";
+        public static readonly string AverageDemodNumber = "AverageDemodNumber";
+        public static readonly string AverageOrfsNumber = "AverageOrfsNumber";
+        public static readonly string AveragePvTNumber = "AveragePvTNumber";
+        public static readonly string LoMode = "LoMode";
+        public static readonly string UseEattn = "UseEattn";
+        public static readonly string EattnOffset = "EattnOffset";
+        public static readonly string EattnRecovery = "EattnRecovery";
+        public static readonly string RadioFormat = "RadioFormat";
+        public static readonly string ZeroSpanState = "ZeroSpanState";
+        public static readonly string HarmonicsState = "HarmonicsState";
+        public static readonly string HarmonicsFreqListSCPI = "HarmonicsFreqListSCPI";
     }
 }

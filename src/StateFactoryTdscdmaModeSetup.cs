@@ -255,6 +255,18 @@ namespace BriroDor.Measurements
         }
 
         /// <summary>
+        /// The values of EnumModFormat, in its order, under the names the demodulation code uses.
+        /// </summary>
+        public enum EnumModulationFormat
+        {
+            Unknown = EnumModFormat.Auto,
+            QPSK = EnumModFormat.QPSK,
+            Eight_PSK = EnumModFormat.PSK8,
+            Sixteen_QAM = EnumModFormat.QAM16,
+            Sixtyfour_QAM = EnumModFormat.QAM64,
+        }
+
+        /// <summary>
         /// SingleSelect and AllSelect map to the SCPI tokens SINGle and ALL on
         /// ":TDEMod:CDCHannel:SELect".
         /// </summary>

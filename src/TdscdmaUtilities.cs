@@ -2,6 +2,12 @@ namespace BriroDor.Measurements
 {
     public class TdscdmaUtilities
     {
+        // One entry per slot of the sub-frame in SlotWidth and SlotStartTime.
+        public const int SlotNumber = 9;
+
+        // The value a result holds when the measurement could not produce it.
+        public const int InvalidResult = -999;
+
         /// <summary>
         /// The values are in seconds, one entry per slot, and they are indexed the same way as
         /// SlotStartTime. For example, slot 1 starts at 0.0007 s and is 0.00005 s wide.

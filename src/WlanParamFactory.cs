@@ -11,6 +11,11 @@ namespace BriroDor.Measurements
     [DesignerCategory("")]
     public class WlanParamFactory : StateFactoryBase
     {
+        // Keys of the WLAN measurement settings and results read beside this factory's parameters.
+        public const string CaptureOffset = "CaptureOffset";
+        public const string TxOutputLimitState = "TxOutputLimitState";
+        public const string TxOutputLimitFail = "TxOutputLimitFail";
+
         /// <summary>
         /// Order matters: m_measBase must be set before CreateDataObjects runs, because that method
         /// reads the data dictionary and platform database through it.
