@@ -278,7 +278,9 @@ namespace BriroDor.Measurements
         up = StepUp,
         down = StepDown,
         Ascending = StepUp,
-        Descending = StepDown
+        Descending = StepDown,
+        UP = StepUp,
+        DOWN = StepDown
     }
 
     /// <summary>
