@@ -137,6 +137,11 @@ namespace BriroDor.Measurements
         private IBooleanParameter _sigId;
         private IEnumParameter _sigIdMode;
         protected IBooleanParameter _sigIdSupported;
+        // Whether this measurement lets the hardware hint at image-protect filter switching; a
+        // measurement that must not be hinted clears it.
+        protected bool _titanHintMeasEnabled = true;
+        // Aborts that came while the data was invalid.
+        private int _acquisitionsAborted;
 
         // Amplitude Correction Group variables
         private IIntParameter _acgRangeNum;
@@ -352,7 +357,7 @@ namespace BriroDor.Measurements
             _engineAdapters = new CreateEngineAdapters(_engine, (MeasurementBase)this, EventsManager);
 
             // Three measured traces plus the user trace count read from NUM_TRACES above.
-            _smdConfig = new SimultaneousTraceConfig(numberOfTraces: 3, numberOfUserTraces: numUserTraces); //Init and Setup the SimultaneousTraceConfig
+            _smdConfig = new SimultaneousTraceConfig(numEngineTraces: 3, numUserTraces: numUserTraces); //Init and Setup the SimultaneousTraceConfig
 
             // if you add more add them here
             _preselCenter = new PreselectorCenter(this, _peakSearchUI, _markerGroup);

@@ -49,7 +49,9 @@ namespace BriroDor.Measurements
         /// </summary>
         All = 0,
         AboveDL,
-        BelowDL
+        BelowDL,
+        Off,
+        Marker
     }
 
     /// <summary>
@@ -121,7 +123,11 @@ namespace BriroDor.Measurements
         TwoPPD,
         Rpg24PPD,
         PowerOfTwo,
-        HighResolution
+        HighResolution,
+        // Knob sequences whose value is their ticks per revolution.
+        Rpg10PPD = 10,
+        Rpg12PPD = 12,
+        Rpg48PPD = 48
     }
 
     /// <summary>
@@ -266,7 +272,15 @@ namespace BriroDor.Measurements
     public enum StepDirection
     {
         StepUp = 0,
-        StepDown
+        StepDown,
+        Up = StepUp,
+        Down = StepDown,
+        up = StepUp,
+        down = StepDown,
+        Ascending = StepUp,
+        Descending = StepDown,
+        UP = StepUp,
+        DOWN = StepDown
     }
 
     /// <summary>
