@@ -9,6 +9,7 @@ namespace Common.DR
     {
         public AutoSwitchDepInfo(IBooleanParameter autoSwitch) : base(autoSwitch) { }
         public AutoSwitchDepInfo(IBooleanParameter autoSwitch, IEnumerable superiors) : base(autoSwitch, null, superiors, null) { }
+        public AutoSwitchDepInfo(IBooleanParameter autoSwitch, params System.Type[] superiors) : base(autoSwitch, null, superiors, null) { }
         public AutoSwitchDepInfo(IBooleanParameter autoSwitch, IEnumerable superiors, string name) : base(autoSwitch, null, superiors, name) { }
     }
 }

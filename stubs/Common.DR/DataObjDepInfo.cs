@@ -9,9 +9,10 @@ namespace Common.DR
     public class DataObjDepInfo : BriroDor.InstInterfaces.Instigator
     {
         public DataObjDepInfo() : this((object)null) { }
-        public DataObjDepInfo(object externalObj) : this(externalObj, (IDataDictionary)null, null, null) { }
-        public DataObjDepInfo(object externalObj, IDataDictionary data) : this(externalObj, data, null, null) { }
+        public DataObjDepInfo(object externalObj) : this(externalObj, (IDataDictionary)null, (IEnumerable)null, null) { }
+        public DataObjDepInfo(object externalObj, IDataDictionary data) : this(externalObj, data, (IEnumerable)null, null) { }
         public DataObjDepInfo(object externalObj, IDataDictionary data, IEnumerable superiors) : this(externalObj, data, superiors, null) { }
+        public DataObjDepInfo(object externalObj, IDataDictionary data, params System.Type[] superiors) : this(externalObj, data, superiors, null) { }
         public DataObjDepInfo(object externalObj, IEnumerable superiors) : this(externalObj, null, superiors, null) { }
         public DataObjDepInfo(object externalObj, params System.Type[] superiors) : this(externalObj, null, superiors, null) { }
         public DataObjDepInfo(object externalObj, IEnumerable superiors, string name) : this(externalObj, null, superiors, name) { }
@@ -19,8 +20,8 @@ namespace Common.DR
             : base(superiors, name)
         {
             _data = _dic = data;
-            _externalObj = externalObj as IDataObject;
-            Connect(_externalObj, false);
+            SetExternalObject(externalObj as IDataObject);
+            Connect(ExternalObject, false);
         }
     }
 }

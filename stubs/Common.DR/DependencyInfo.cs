@@ -15,11 +15,13 @@ namespace Common.DR
         protected DependencyResolver _dependencyResolver;
         protected IDataDictionary _data;
         protected IDataDictionary _dic;
-        protected IDataObject _externalObj;
+        protected IParameter _externalObj;
+        private IDataObject _obj;
 
         public DependencyInfo() : this((IEnumerable)null, null) { }
         public DependencyInfo(IEnumerable superiors) : this(superiors, null) { }
         public DependencyInfo(params Type[] superiors) : this(superiors, null) { }
+        public DependencyInfo(params string[] superiors) : this((IEnumerable)superiors, null) { }
         public DependencyInfo(IEnumerable superiors, string name)
         {
             SuperiorList = ToNames(superiors);
@@ -32,7 +34,9 @@ namespace Common.DR
         public BriroDor.Types.DependencyResolveType ResolveType { get { return _dependencyResolver?.ResolveType ?? default(BriroDor.Types.DependencyResolveType); } }
         public DependencyResolver DependencyResolver { get { return _dependencyResolver; } }
         public DependencyInfo Instigator { get { return _dependencyResolver?.Instigator; } }
-        public IDataObject ExternalObject { get { return _externalObj; } }
+        public IDataObject ExternalObject { get { return _obj; } protected set { DisconnectEvents(); SetExternalObject(value); Connect(value, false); } }
+
+        protected void SetExternalObject(IDataObject obj) { _obj = obj; _externalObj = obj as IParameter; }
 
         internal void Attach(DependencyResolver resolver) { _dependencyResolver = resolver; }
 
@@ -52,13 +56,13 @@ namespace Common.DR
             if (touched) obj.DataTouched += OnChanged; else obj.ValueChanged += OnChanged;
         }
 
-        public virtual void ConnectDataTouchedEvent() { Connect(_externalObj, true); }
+        public virtual void ConnectDataTouchedEvent() { Connect(_obj, true); }
 
         public virtual void DisconnectEvents()
         {
-            if (_externalObj == null) return;
-            _externalObj.ValueChanged -= OnChanged;
-            _externalObj.DataTouched -= OnChanged;
+            if (_obj == null) return;
+            _obj.ValueChanged -= OnChanged;
+            _obj.DataTouched -= OnChanged;
         }
 
         public static string[] GenerateMergedSuperiors(IEnumerable first, IEnumerable second)

@@ -10,10 +10,13 @@ namespace Common.DR
     {
         protected new IParameterArray _externalObj;
 
-        public ParameterArrayDepInfo(IParameterArray array) : this(array, null, null, null) { }
-        public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data) : this(array, data, null, null) { }
+        public ParameterArrayDepInfo(IParameterArray array) : this(array, null, (IEnumerable)null, null) { }
+        public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data) : this(array, data, (IEnumerable)null, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IEnumerable superiors) : this(array, null, superiors, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, IEnumerable superiors) : this(array, data, superiors, null) { }
+        public ParameterArrayDepInfo(IParameterArray array, params System.Type[] superiors) : this(array, null, superiors, null) { }
+        public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, params System.Type[] superiors) : this(array, data, superiors, null) { }
+        public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors) : this(data, arrayName, superiors, null) { }
         public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors, string name)
             : this(data?.SafeGet<IParameterArray>(arrayName), data, superiors, name) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, IEnumerable superiors, string name)
@@ -21,7 +24,7 @@ namespace Common.DR
         {
             _data = _dic = data;
             _externalObj = array;
-            base._externalObj = array;
+            SetExternalObject(array);
             Connect(array, false);
         }
 

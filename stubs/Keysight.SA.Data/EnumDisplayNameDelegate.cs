@@ -2,5 +2,5 @@
 // the display name of an enum value.
 namespace Keysight.SA.Data
 {
-    public delegate string EnumDisplayNameDelegate(object value);
+    public delegate string EnumDisplayNameDelegate(System.Enum value);
 }

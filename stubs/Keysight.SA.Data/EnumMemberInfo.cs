@@ -10,18 +10,26 @@ namespace Keysight.SA.Data
             Is64Bit = is64Bit;
             Enabled = DefaultEnableState = valid;
         }
-        public EnumMemberInfo(object enumValue, string displayName, EnumDisplayNameDelegate displayNameGetter, string scpiName, int order, bool is64Bit, bool valid)
+        public EnumMemberInfo(object enumValue, string displayName, string scpiName, bool is64Bit, bool valid = true)
+            : this(enumValue, displayName, scpiName, 0, is64Bit, valid) { }
+        public EnumMemberInfo(object enumValue, string displayName, EnumDisplayNameDelegate displayNameGetter, string scpiName, int order = 0, bool is64Bit = true, bool valid = true)
             : this(enumValue, displayName, scpiName, order, is64Bit, valid) { DisplayNameGetMethod = displayNameGetter; }
+        public EnumMemberInfo(object enumValue, string displayName, EnumDisplayNameDelegate displayNameGetter, string scpiName, bool is64Bit, bool valid = true)
+            : this(enumValue, displayName, displayNameGetter, scpiName, 0, is64Bit, valid) { }
 
         public object EnumValue { get; }
-        public string DisplayName { get; set; }
+        public string DisplayName { get { return DisplayNameGetMethod != null ? DisplayNameGetMethod(EnumValue as System.Enum) : _displayName; } set { _displayName = value; } }
+        private string _displayName;
         public EnumDisplayNameDelegate DisplayNameGetMethod { get; set; }
         public string ScpiName { get; set; }
         public int Order { get; set; }
         public bool Is64Bit { get; set; }
-        public bool Enabled { get; set; }
+        public bool Enabled { get { return _enabled; } set { if (_enabled == value) return; _enabled = value; EnabledChanged?.Invoke(this, System.EventArgs.Empty); } }
+        private bool _enabled;
+        public event System.EventHandler EnabledChanged;
         public bool DefaultEnableState { get; set; }
         public bool CustomerVisible { get; set; } = true;
         public string DisabledErrorMessage { get; set; }
+        public global::Keysight.Ccl.Api.ScpiStatusNumber DisabledErrorNumber { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace Keysight.SA.Data
         public EnumMemberInfoHashtable(System.Type enumType, EnumDisplayNameDelegate displayNames)
         {
             int order = 0;
-            foreach (var v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, displayNames != null ? displayNames(v) : v.ToString(), v.ToString(), order++));
+            foreach (System.Enum v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, displayNames != null ? displayNames(v) : v.ToString(), v.ToString(), order++));
         }
 
         public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }

@@ -7,12 +7,16 @@ namespace Keysight.SA.Data
     public class EnumParameter<T> : Parameter<T>, IEnumParameter<T>
     {
         public EnumParameter() { }
-        public EnumParameter(bool wrapAround, EnumDisplayNameDelegate displayNames = null) { WrapAround = wrapAround; }
+        public EnumParameter(bool autoGenerateMembers, EnumDisplayNameDelegate displayNames = null)
+        {
+            if (autoGenerateMembers && typeof(T).IsEnum) Members = new EnumMemberInfoHashtable(typeof(T), displayNames);
+        }
 
         public EnumMemberInfoHashtable Members { get; set; } = new EnumMemberInfoHashtable();
         public bool WrapAround { get; set; }
         public Type EnumType { get { return typeof(T); } }
         dynamic IEnumParameter.Value { get { return Value; } set { Value = ConvertTo<T>((object)value); } }
+        dynamic IEnumParameter.PreviousValue { get { return PreviousValue; } }
         public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }
         public TEnum GetSelection<TEnum>() { return ConvertTo<TEnum>(Value); }
     }

@@ -8,6 +8,7 @@ namespace Keysight.SA.Data
         // The code compares the selection with its enum members and assigns it to enum variables
         // without casts, whatever the parameter's enum type: the value is late-bound.
         new dynamic Value { get; set; }
+        new dynamic PreviousValue { get; }
         EnumMemberInfoHashtable Members { get; set; }
         bool WrapAround { get; set; }
         Type EnumType { get; }
