@@ -67,7 +67,7 @@ namespace BriroDor.Data
         public object CaptureBuffer { get; set; }
         public double IFGain { get; set; }
         public object ADCDither { get; set; }
-        public object IFTypeAuto { get; set; }
+        public global::BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double IFBW { get; set; }
         public bool UsePreSelector { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -204,7 +204,7 @@ namespace BriroDor.Data
         public global::System.Collections.Hashtable StatusBits { get; set; }
         public global::System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public bool UseExtTrig { get; set; }
-        public object BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool DynamicDecodeError { get; set; }
         public void Setup() { }

@@ -4,7 +4,7 @@ namespace BriroDor.Data
     public class WiMaxOfdmaModAccMac : global::BriroDor.MAC.MacEngineBase
     {
         public event System.EventHandler Aborted;
-        public object IFTypeAuto { get; set; }
+        public global::BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double IFBW { get; set; }
         public object TimeCorrections { get; set; }
         public global::BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
@@ -24,13 +24,13 @@ namespace BriroDor.Data
         public object LOMode { get; set; }
         public int AcquisitionPoints { get; set; }
         public double SampleTime { get; set; }
-        public static object WiMaxModAccMode { get; set; }
+        public enum WiMaxModAccMode { Mode_SpectrumAndEvm, Mode_RceAndPower }
         public int MaxAcqPoints { get; set; }
-        public object BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public global::System.Collections.Hashtable StatusBits { get; set; }
-        public object MeasV { get; set; }
+        public float[] MeasV { get; set; }
         public double NormFactor { get; set; }
-        public object ErrVectV { get; set; }
+        public float[] ErrVectV { get; set; }
         public void Dispose() { }
         public void Initialize(global::BriroDor.MAC.IQAcqHandler p0) { }
         public void Setup() { }

@@ -3,11 +3,11 @@ namespace BriroDor.InstInterfaces
 {
     public interface ISystemApplication
     {
-        object DataDictionary { get; set; }
+        IDataDictionary DataDictionary { get; set; }
         string Model { get; set; }
-        object ModelName { get; set; }
+        string ModelName { get; set; }
         string ModuleModelNumber { get; set; }
         global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum ProductFamily { get; set; }
-        object SupportedCultures { get; set; }
+        global::System.Globalization.CultureInfo[] SupportedCultures { get; set; }
     }
 }

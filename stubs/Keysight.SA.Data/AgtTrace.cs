@@ -9,8 +9,12 @@ namespace Keysight.SA.Data
         public class ITraceThread
         {
         }
-        public class TrcYCoord
+        public enum TrcYCoord : short
         {
+            YCoord_XReal,
+            YCoord_XQPhase,
+            YCoord_LogMagNorm,
+            YCoord_LogMagDeNorm,
         }
     }
 }

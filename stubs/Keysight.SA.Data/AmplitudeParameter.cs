@@ -16,6 +16,8 @@ namespace Keysight.SA.Data
         protected override SANumericUIAdapter CreateUIAdapter(DoubleDataElement element) { return new SAQuantityUIAdapter(element); }
         public new SAAmplitudeDataElement DataElement { get { return DataElementCore as SAAmplitudeDataElement; } }
         public new SAQuantityUIAdapter FormattingUIAdapter { get { return (SAQuantityUIAdapter)base.FormattingUIAdapter; } }
+        public SAQuantityUIAdapter ParsingUIAdapter { get { return _parsingUIAdapter ?? FormattingUIAdapter; } set { _parsingUIAdapter = value; } }
+        private SAQuantityUIAdapter _parsingUIAdapter;
 
         public void SetEnabledUnits(AntennaAmplitudeUnit[] units)
         {

@@ -67,7 +67,7 @@ namespace Keysight.SA.Data
         public global::System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public object TotalChannel { get; set; }
-        public object TriggerSource { get; set; }
+        public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public object TxFrequency { get; set; }
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }

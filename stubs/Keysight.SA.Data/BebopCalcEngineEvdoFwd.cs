@@ -23,7 +23,7 @@ namespace Keysight.SA.Data
         public int RunNumber { get; set; }
         public object ThreadOutputDataKey { get; set; }
         public int TotalAverageNumber { get; set; }
-        public object TriggerSource { get; set; }
+        public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
     }
 }

@@ -26,6 +26,6 @@ namespace Keysight.SA.Data
         public int RunNumber { get; set; }
         public object ThreadOutputDataKey { get; set; }
         public int TotalNumSlots { get; set; }
-        public object TriggerSource { get; set; }
+        public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }
     }
 }

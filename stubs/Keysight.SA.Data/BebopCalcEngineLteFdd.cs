@@ -14,6 +14,6 @@ namespace Keysight.SA.Data
         public object ParameterData { get; set; }
         public int RunNumber { get; set; }
         public global::BriroDor.Types.MsrBopConfiguration ThreadOutputDataKey { get; set; }
-        public object TriggerSource { get; set; }
+        public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }
     }
 }

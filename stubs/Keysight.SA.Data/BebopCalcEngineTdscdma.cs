@@ -11,6 +11,6 @@ namespace Keysight.SA.Data
         public object ParameterData { get; set; }
         public int RunNumber { get; set; }
         public object ThreadOutputDataKey { get; set; }
-        public object TriggerSource { get; set; }
+        public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }
     }
 }

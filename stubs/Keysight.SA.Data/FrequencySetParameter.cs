@@ -1,15 +1,34 @@
-// Stand-in for the host platform's data model: FrequencySetParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: FrequencySetParameter (Keysight.SA.Data), a frequency
+// parameter that keeps one frequency parameter per key (per signal input): its value follows the
+// item of the selected key, and a change of its value goes to that item.
+using System.Collections.Generic;
+
 namespace Keysight.SA.Data
 {
-    public class FrequencySetParameter
+    public class FrequencySetParameter : FrequencyParameter
     {
-        public global::Keysight.SA.Data.SetItemInfo<global::Keysight.SA.Data.IFrequencyParameter> GetFreqItemInfo(object p0) { return default(global::Keysight.SA.Data.SetItemInfo<global::Keysight.SA.Data.IFrequencyParameter>); }
-        public global::Keysight.SA.Data.IFrequencyParameter GetFreqParm(object p0) { return default(global::Keysight.SA.Data.IFrequencyParameter); }
-        public object[] GetKeys() { return default(object[]); }
-        public double GetPlatformMaxFrequency(object p0, global::BriroDor.Utils.ActiveIFDatabase p1) { return default(double); }
-        public global::System.Collections.Hashtable GetPlatformMinFrequency(object p0, global::BriroDor.Utils.ActiveIFDatabase p1) { return default(global::System.Collections.Hashtable); }
-        public void Preset() { }
-        public void Refresh() { }
-        public object SelectedKey { get; set; }
+        private readonly Dictionary<object, SetItemInfo<IFrequencyParameter>> _items = new Dictionary<object, SetItemInfo<IFrequencyParameter>>();
+        private object _selectedKey;
+
+        public FrequencySetParameter() { ValueChanged += (s, e) => { if (_selectedKey != null) GetFreqParm(_selectedKey).Value = Value; }; }
+
+        public SetItemInfo<IFrequencyParameter> GetFreqItemInfo(object key)
+        {
+            if (!_items.TryGetValue(key, out var info))
+            {
+                var item = new FrequencyParameter { Key = Key + ":" + key, MinValue = MinValue, MaxValue = MaxValue, DefaultValue = DefaultValue };
+                item.Value = DefaultValue;
+                _items[key] = info = new SetItemInfo<IFrequencyParameter> { TypedParm = item };
+            }
+            return info;
+        }
+        public IFrequencyParameter GetFreqParm(object key) { return GetFreqItemInfo(key).TypedParm; }
+        public IFrequencyParameter GetParameter(object key) { return GetFreqParm(key); }
+        public object[] GetKeys() { var keys = new object[_items.Count]; _items.Keys.CopyTo(keys, 0); return keys; }
+        public double GetPlatformMaxFrequency(object key, global::BriroDor.Utils.ActiveIFDatabase activeIF) { return GetFreqParm(key).MaxValue; }
+        public double GetPlatformMinFrequency(object key, global::BriroDor.Utils.ActiveIFDatabase activeIF) { return GetFreqParm(key).MinValue; }
+        public void Preset() { foreach (var info in _items.Values) info.TypedParm.Value = info.TypedParm.DefaultValue; Value = DefaultValue; Refresh(); }
+        public void Refresh() { if (_selectedKey != null) Value = GetFreqParm(_selectedKey).Value; }
+        public object SelectedKey { get { return _selectedKey; } set { _selectedKey = value; Refresh(); } }
     }
 }

@@ -10,7 +10,7 @@ namespace Keysight.SA.Data
         public double CenterFrequency { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public global::BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object LOMode { get; set; }
         public int RunNumber { get; set; }
         public double TriggerDelay { get; set; }

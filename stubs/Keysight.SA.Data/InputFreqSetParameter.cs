@@ -1,23 +1,36 @@
-// Stand-in for the host platform's data model: InputFreqSetParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: InputFreqSetParameter (Keysight.SA.Data), the center
+// frequency kept per signal input; its limits are those of the platform's frequency range.
 namespace Keysight.SA.Data
 {
-    public class InputFreqSetParameter : FrequencyParameter
+    public class InputFreqSetParameter : FrequencySetParameter
     {
-        public static global::Keysight.SA.Data.IFrequencyParameter CreateInputFreqSetParameter(string p0, string p1, object p2, string p3) { return default(global::Keysight.SA.Data.IFrequencyParameter); }
-        public static global::Keysight.SA.Data.InputFreqSetParameter CreateInputFreqSetParameter(string p0, string p1, global::BriroDor.InstInterfaces.IDataDictionary p2, object p3, string p4) { return default(global::Keysight.SA.Data.InputFreqSetParameter); }
-        public void CreateScpi(global::Keysight.SA.AppCommon.ScpiExtender p0) { }
-        public global::Keysight.SA.Data.IFrequencyParameter GetFreqParm(object p0) { return default(global::Keysight.SA.Data.IFrequencyParameter); }
-        public global::Keysight.SA.Data.IFrequencyParameter GetParameter(global::BriroDor.Types.SignalInput p0) { return default(global::Keysight.SA.Data.IFrequencyParameter); }
-        public double GetPlatformMaxFrequency(object p0, global::BriroDor.Utils.ActiveIFDatabase p1) { return default(double); }
-        public double GetPlatformMinFrequency(object p0, global::BriroDor.Utils.ActiveIFDatabase p1) { return default(double); }
-        public static double LookupPlatformAbsMaxFrequency(global::BriroDor.InstInterfaces.IDataDictionary p0) { return default(double); }
-        public static double LookupPlatformAbsMinFrequency(global::BriroDor.InstInterfaces.IDataDictionary p0) { return default(double); }
-        public static double LookupPlatformMaxFrequency(global::BriroDor.InstInterfaces.IDataDictionary p0) { return default(double); }
-        public static double LookupPlatformMaxFrequency(global::BriroDor.Types.SignalInput p0, object p1) { return default(double); }
-        public static double LookupPlatformMinFrequency(global::BriroDor.InstInterfaces.IDataDictionary p0) { return default(double); }
-        public static double LookupPlatformMinFrequency(global::BriroDor.Types.SignalInput p0, object p1) { return default(double); }
-        public void Refresh() { }
-        public object SelectedKey { get; set; }
-        public object GetFreqItemInfo(object p0) { return default(object); }
+        private string _scpiCommand;
+
+        public static InputFreqSetParameter CreateInputFreqSetParameter(string scpiRoot, string scpiNode, object activeIF, string key)
+        {
+            return new InputFreqSetParameter { Key = key, _scpiCommand = scpiRoot + scpiNode };
+        }
+        public static InputFreqSetParameter CreateInputFreqSetParameter(string scpiRoot, string scpiNode, global::BriroDor.InstInterfaces.IDataDictionary data, object saveRecallType, string prefix)
+        {
+            var p = new InputFreqSetParameter { Key = prefix, _scpiCommand = scpiRoot + scpiNode };
+            if (saveRecallType is SaveRecallType type) p.SaveRecallType = type;
+            p.MinValue = LookupPlatformMinFrequency(data);
+            p.MaxValue = LookupPlatformMaxFrequency(data);
+            return p;
+        }
+        public void CreateScpi(global::Keysight.SA.AppCommon.ScpiExtender scpiExtender) { scpiExtender?.SetScpiCommand(this, _scpiCommand); }
+        public IFrequencyParameter GetParameter(global::BriroDor.Types.SignalInput input) { return GetFreqParm(input); }
+        public static double LookupPlatformAbsMaxFrequency(global::BriroDor.InstInterfaces.IDataDictionary data) { return LookupPlatformMaxFrequency(data); }
+        public static double LookupPlatformAbsMinFrequency(global::BriroDor.InstInterfaces.IDataDictionary data) { return LookupPlatformMinFrequency(data); }
+        public static double LookupPlatformMaxFrequency(global::BriroDor.InstInterfaces.IDataDictionary data) { var cf = CenterFrequency(data); return cf != null ? cf.MaxValue : double.MaxValue; }
+        public static double LookupPlatformMinFrequency(global::BriroDor.InstInterfaces.IDataDictionary data) { var cf = CenterFrequency(data); return cf != null ? cf.MinValue : double.MinValue; }
+        public static double LookupPlatformMaxFrequency(global::BriroDor.Types.SignalInput input, object data) { return LookupPlatformMaxFrequency(data as global::BriroDor.InstInterfaces.IDataDictionary); }
+        public static double LookupPlatformMinFrequency(global::BriroDor.Types.SignalInput input, object data) { return LookupPlatformMinFrequency(data as global::BriroDor.InstInterfaces.IDataDictionary); }
+
+        // The platform's frequency range is the range of the center frequency stored in the data.
+        private static IFrequencyParameter CenterFrequency(global::BriroDor.InstInterfaces.IDataDictionary data)
+        {
+            return data != null && data.Contains("Center Frequency") ? data["Center Frequency"] as IFrequencyParameter : null;
+        }
     }
 }

@@ -51,7 +51,7 @@ namespace Keysight.SA.Data
         public object FilterShape { get; set; }
         public double IFBW { get; set; }
         public double IFGain { get; set; }
-        public object IFTypeAuto { get; set; }
+        public global::BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public object IqDataMagSqr { get; set; }
         public bool IsSigSweep { get; set; }
         public bool LowBandSwitchBypass { get; set; }

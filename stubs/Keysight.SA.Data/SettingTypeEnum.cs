@@ -1,13 +1,17 @@
-// Stand-in for the host platform's data model: SettingTypeEnum (Keysight.SA.Data).
+// Stand-in for the host platform's data model: SettingTypeEnum (Keysight.SA.Data), holder of the
+// save/recall flags a setting's SaveRecallType is combined from.
 namespace Keysight.SA.Data
 {
-    public enum SettingTypeEnum
+    public static class SettingTypeEnum
     {
-        SaveRecallType,
-        Auto,
-        File,
-        Preset,
-        Production,
-        User,
+        [System.Flags]
+        public enum SaveRecallType
+        {
+            Auto = 1,
+            File = 2,
+            Preset = 4,
+            Production = 8,
+            User = 16,
+        }
     }
 }
