@@ -3,6 +3,8 @@ namespace BriroDor.Data
 {
     public class NdBPoint
     {
+        public bool Active { get; set; }
+        public double Threshold { get; set; }
         public bool Valid { get; set; }
         public double PulseWidth { get; set; }
         public double LeftPointX { get; set; }

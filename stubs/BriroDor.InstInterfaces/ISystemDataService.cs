@@ -1,9 +1,9 @@
-// Stand-in for the host platform's data model: ISystemDataService (BriroDor.InstInterfaces).
+// Stand-in for the host platform's data model: ISystemDataService (BriroDor.InstInterfaces), the
+// platform's data container of system-wide settings.
 namespace BriroDor.InstInterfaces
 {
-    public interface ISystemDataService
+    public interface ISystemDataService : IDataContainer
     {
         object this[string p0] { get; set; }
-        global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
     }
 }

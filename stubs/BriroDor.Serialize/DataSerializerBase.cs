@@ -40,13 +40,16 @@ namespace BriroDor.Serialize
         public virtual int FilterIndex { get; set; }
         public virtual string LastFilePath { get; set; }
         public SerializerMode Mode { get; protected set; }
+        public event DataSerializerEvent Importing;
+        public event DataSerializerEvent Imported;
 
         public virtual bool Import(string path, int index, List<IRecallWarning> warnings = null)
         {
             if (!_importable || !CheckFileExtension(path)) return false;
             Mode = SerializerMode.Importing;
+            Importing?.Invoke(this, index);
             bool ok = DoImport(path, index, warnings);
-            if (ok) LastFilePath = path;
+            if (ok) { LastFilePath = path; Imported?.Invoke(this, index); }
             return ok;
         }
 
@@ -87,7 +90,7 @@ namespace BriroDor.Serialize
             return Path.Combine(AutoFileDirectory, fileName);
         }
 
-        protected virtual void LoadData() { }
+        public virtual void LoadData() { }
 
         protected void WriteHeader(StreamWriter writer, bool writeFileType = true)
         {

@@ -14,7 +14,7 @@ namespace Common.DR
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data) : this(array, data, (IEnumerable)null, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IEnumerable superiors) : this(array, null, superiors, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, IEnumerable superiors) : this(array, data, superiors, null) { }
-        public ParameterArrayDepInfo(IParameterArray array, params System.Type[] superiors) : this(array, null, superiors, null) { }
+        public ParameterArrayDepInfo(IParameterArray array, System.Type superior) : this(array, null, new[] { superior }, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, params System.Type[] superiors) : this(array, data, superiors, null) { }
         public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors) : this(data, arrayName, superiors, null) { }
         public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors, string name)

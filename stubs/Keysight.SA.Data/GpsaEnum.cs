@@ -1,10 +1,13 @@
-// Stand-in for the host platform's data model: GpsaEnum (Keysight.SA.Data).
+// Stand-in for the host platform's data model: GpsaEnum (Keysight.SA.Data), index names of the
+// swept analyzer's arrays: RtDisplayTrace names the entries of the display-trace arrays.
 namespace Keysight.SA.Data
 {
-    public enum GpsaEnum
+    public static class GpsaEnum
     {
-        RtDisplayTrace,
-        Trace1,
-        Trace2,
+        public static class RtDisplayTrace
+        {
+            public const int Trace1 = 0;
+            public const int Trace2 = 1;
+        }
     }
 }

@@ -19,5 +19,6 @@ namespace Keysight.SA.Data
     public interface IEnumParameter<T> : IEnumParameter, IParameter<T>
     {
         new T Value { get; set; }
+        new T PreviousValue { get; }
     }
 }

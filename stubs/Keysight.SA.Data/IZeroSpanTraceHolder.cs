@@ -6,9 +6,9 @@ namespace Keysight.SA.Data
         int DataAmount { get; set; }
         bool EnableUnseenTrace { get; set; }
         int NumberOfValidPoints { get; set; }
-        object SweepTime { get; set; }
+        double SweepTime { get; set; }
         double[] Trace { get; set; }
         double[] TraceIndex { get; set; }
-        object UnseenTrace { get; set; }
+        double[] UnseenTrace { get; set; }
     }
 }
