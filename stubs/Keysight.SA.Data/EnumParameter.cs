@@ -17,6 +17,16 @@ namespace Keysight.SA.Data
         public Type EnumType { get { return typeof(T); } }
         dynamic IEnumParameter.Value { get { return Value; } set { Value = ConvertTo<T>((object)value); } }
         dynamic IEnumParameter.PreviousValue { get { return PreviousValue; } }
+        public Keysight.Ccl.Api.UI.EnumDataElement DataElement
+        {
+            get
+            {
+                var e = _dataElement ?? (_dataElement = new Keysight.Ccl.Api.UI.EnumDataElement(Value as Enum));
+                if (!Equals(e.Value, Value as Enum)) e.Value = Value as Enum;
+                return e;
+            }
+        }
+        private Keysight.Ccl.Api.UI.EnumDataElement _dataElement;
         public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }
         public TEnum GetSelection<TEnum>() { return ConvertTo<TEnum>(Value); }
     }

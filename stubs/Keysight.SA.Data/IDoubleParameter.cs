@@ -4,5 +4,6 @@ namespace Keysight.SA.Data
     public interface IDoubleParameter : IFloatingPointParameter<double>
     {
         SANumericUIAdapter FormattingUIAdapter { get; }
+        SADoubleDataElement DataElement { get; }
     }
 }

@@ -10,6 +10,7 @@ namespace Keysight.SA.Data
         new dynamic Value { get; set; }
         new dynamic PreviousValue { get; }
         EnumMemberInfoHashtable Members { get; set; }
+        Keysight.Ccl.Api.UI.EnumDataElement DataElement { get; }
         bool WrapAround { get; set; }
         Type EnumType { get; }
         EnumMemberInfo GetEnumMemberInfo(object enumValue);

@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IFrequencyParameter : IDoubleParameter
     {
-        Keysight.Ccl.Api.UI.DoubleDataElement DataElement { get; }
+        new Keysight.Ccl.Api.UI.DoubleDataElement DataElement { get; }
     }
 }

@@ -12,6 +12,9 @@ namespace Keysight.SA.Data
         IStepProvider RpgProvider { get; set; }
         INumericQuantizationProvider EntryQuantizer { get; set; }
         int RpgTicksPerRevolution { get; set; }
+        void Step(int count);
+        void RpgStep(int count);
+        void StepUp();
     }
 
     public interface INumericParameter<T> : INumericParameter, IParameter<T>

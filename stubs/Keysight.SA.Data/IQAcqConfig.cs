@@ -4,6 +4,7 @@ namespace Keysight.SA.Data
     public class IQAcqConfig : AcqConfigBase
     {
         public double AcquisitionTime { get; set; }
+        public string DataSourceLocation { get; set; }
         public int AcquisitionPoints { get; set; }
         public object AdcDither { get; set; }
         public bool ArbitrarySampleRate { get; set; }

@@ -40,6 +40,15 @@ namespace Keysight.SA.Data
             Value = (T)Convert.ChangeType(v, typeof(T));
         }
 
+        public void RpgStep(int count)
+        {
+            double v = Convert.ToDouble(Value);
+            v = RpgProvider != null ? RpgProvider.GetNextValue(v, count) : StepProvider != null ? StepProvider.GetNextValue(v, count) : v + count;
+            Value = (T)Convert.ChangeType(v, typeof(T));
+        }
+
+        public void StepUp() { Step(1); }
+
         public bool IsValid(T value) { return value.CompareTo(_min) >= 0 && value.CompareTo(_max) <= 0; }
 
         protected override T Coerce(T value)

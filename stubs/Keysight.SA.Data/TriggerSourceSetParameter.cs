@@ -31,8 +31,6 @@ namespace Keysight.SA.Data
             return p;
         }
 
-        public object DataElement { get; set; }
-        public new TriggerSource PreviousValue { get { return ConvertTo<TriggerSource>(base.PreviousValue); } }
         public bool SelectedKeyChangeInProcess { get; set; }
     }
 }
