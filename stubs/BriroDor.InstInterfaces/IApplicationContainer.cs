@@ -7,6 +7,6 @@ namespace BriroDor.InstInterfaces
         bool IsPreloaded(string p0);
         void LoadApplication(string p0);
         global::BriroDor.Application.ParentApplication CurrentApplication { get; set; }
-        object CurrentApplicationInfo { get; set; }
+        global::Keysight.SA.Data.IApplicationInfo CurrentApplicationInfo { get; set; }
     }
 }

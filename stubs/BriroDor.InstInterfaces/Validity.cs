@@ -1,11 +1,13 @@
-// Stand-in for the host platform's data model: Validity (BriroDor.InstInterfaces).
+// Stand-in for the host platform's data model: Validity (BriroDor.InstInterfaces), how far an engine's
+// results can be trusted.
 namespace BriroDor.InstInterfaces
 {
-    public class Validity
+    public enum Validity
     {
-        public static object FilterNotApplied { get; set; }
-        public static object InsufficientData { get; set; }
-        public static object NoMod { get; set; }
-        public static object Truncated { get; set; }
+        Valid,
+        Truncated,
+        NoMod,
+        FilterNotApplied,
+        InsufficientData,
     }
 }

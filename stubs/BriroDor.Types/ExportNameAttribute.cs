@@ -1,9 +1,9 @@
 // Stand-in for the host platform's data model: ExportNameAttribute (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class ExportNameAttribute
+    public class ExportNameAttribute : System.Attribute
     {
         public string Value { get; set; }
-        public object AliasValues { get; set; }
+        public string[] AliasValues { get; set; }
     }
 }

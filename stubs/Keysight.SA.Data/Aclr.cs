@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class Aclr
     {
-        public static object AverageModeSelection { get; set; }
+        public enum AverageModeSelection { LOG, LINEAR }
     }
 }

@@ -19,7 +19,7 @@ namespace Keysight.SA.Data
         public double[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
-        public object BluetoothResult_ErrorStatus { get; set; }
+        public global::BriroDor.MAC.BTAcpEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public object DataAmount { get; set; }
         public string DataSourceLocation { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }

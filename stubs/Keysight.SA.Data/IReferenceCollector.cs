@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public interface IReferenceCollector
     {
-        object IntegratedCarrierIndices { get; set; }
+        global::System.Collections.Generic.IList<int> IntegratedCarrierIndices { get; set; }
         double PowerInDBm { get; set; }
         double PsdInDBmPerHz { get; set; }
     }

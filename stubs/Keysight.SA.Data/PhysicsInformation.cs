@@ -4,8 +4,8 @@ namespace Keysight.SA.Data
     public class PhysicsInformation
     {
         public long Number { get; set; }
-        public object OptionalText { get; set; }
+        public string OptionalText { get; set; }
         public global::BriroDor.Types.InformationType Severity { get; set; }
-        public object Text { get; set; }
+        public string Text { get; set; }
     }
 }

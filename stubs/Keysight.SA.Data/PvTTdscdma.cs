@@ -23,7 +23,7 @@ namespace Keysight.SA.Data
         public bool ArbitrarySampleRate { get; set; }
         public object AverageCount { get; set; }
         public object AverageMode { get; set; }
-        public static object AverageModeSelection { get; set; }
+        public enum AverageModeSelection { Expon, Repeat_Expon }
         public int AverageNumber { get; set; }
         public bool AverageState { get; set; }
         public double CenterFrequency { get; set; }
@@ -52,7 +52,7 @@ namespace Keysight.SA.Data
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public global::BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public object IqDataMagSqr { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> IqDataMagSqr { get; set; }
         public bool IsSigSweep { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public global::BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
@@ -70,7 +70,7 @@ namespace Keysight.SA.Data
         public double RampUpStartTime { get; set; }
         public double RampUpStopTime { get; set; }
         public double RampUpTime { get; set; }
-        public object RawData { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> RawData { get; set; }
         public double RequestedCaptureTime { get; set; }
         public bool RrcFilterIsUsed { get; set; }
         public double[] SlotActiveState { get; set; }

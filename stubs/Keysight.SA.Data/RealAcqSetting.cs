@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public class RealAcqSetting
     {
-        public object ActualIFBW { get; set; }
+        public double ActualIFBW { get; set; }
         public double ActualSamplingFrequency { get; set; }
     }
 }

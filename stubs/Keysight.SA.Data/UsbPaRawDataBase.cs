@@ -4,8 +4,8 @@ namespace Keysight.SA.Data
     public class UsbPaRawDataBase
     {
         public double[] FreqTable { get; set; }
-        public object GainTable { get; set; }
-        public object MatchTable { get; set; }
-        public object NFTable { get; set; }
+        public double[] GainTable { get; set; }
+        public double[] MatchTable { get; set; }
+        public double[] NFTable { get; set; }
     }
 }

@@ -1,20 +1,8 @@
-// Stand-in for the host platform's data model: WiMaxOfdmaDownlinkBurst (Keysight.SA.Data).
+// Stand-in for the host platform's data model: WiMaxOfdmaDownlinkBurst (Keysight.SA.Data), a burst of
+// a downlink zone.
 namespace Keysight.SA.Data
 {
-    public class WiMaxOfdmaDownlinkBurst
+    public class WiMaxOfdmaDownlinkBurst : WiMaxOfdmaBurst
     {
-        public bool Active { get; set; }
-        public global::Keysight.SA.Data.WiMaxVsaOFDMABurstAllocType AllocType { get; set; }
-        public double BoostLevel { get; set; }
-        public int ColorIndex { get; set; }
-        public global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmt DataModFormat { get; set; }
-        public global::Keysight.SA.Data.WiMaxVsaOFDMADataToneModFmtWithCR DataModFormatWithCR { get; set; }
-        public global::Keysight.SA.Data.WiMaxVsaOFDMADownlinkBurstType DownlinkBurstType { get; set; }
-        public int Index { get; set; }
-        public string Name { get; set; }
-        public int SubchInterval { get; set; }
-        public int SubchOffset { get; set; }
-        public int SymInterval { get; set; }
-        public int SymOffset { get; set; }
     }
 }
