@@ -153,5 +153,6 @@ namespace BriroDor.Types
         Filt,
         Available_RF_In,
         InputRf,
+        MainRF,
     }
 }

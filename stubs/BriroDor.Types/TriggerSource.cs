@@ -315,5 +315,6 @@ namespace BriroDor.Types
         VideoNegativeSlope,
         CountEvent,
         GsmBurst,
+        Ext3,
     }
 }

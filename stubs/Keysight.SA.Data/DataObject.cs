@@ -44,10 +44,12 @@ namespace Keysight.SA.Data
             StateFile,
         }
 
-        protected abstract object GetValueObject();
-        protected abstract void SetValueObject(object value);
-        protected abstract object GetDefaultObject();
-        protected abstract void SetDefaultObject(object value);
+        // A data object that keeps no typed value of its own holds it as a plain object.
+        private object _valueObject, _defaultObject;
+        protected virtual object GetValueObject() { return _valueObject; }
+        protected virtual void SetValueObject(object value) { _valueObject = value; }
+        protected virtual object GetDefaultObject() { return _defaultObject; }
+        protected virtual void SetDefaultObject(object value) { _defaultObject = value; }
 
         public virtual void Preset()
         {

@@ -11,5 +11,6 @@ namespace Keysight.SA.Data
         public new SAFrequencyDataElement DataElement { get { return DataElementCore as SAFrequencyDataElement; } }
         DoubleDataElement IFrequencyParameter.DataElement { get { return DataElementCore; } }
         public new SAQuantityUIAdapter FormattingUIAdapter { get { return (SAQuantityUIAdapter)base.FormattingUIAdapter; } }
+        protected virtual void SetFormattingUnit(SAQuantityUIAdapter uiAdapter, System.Enum unit) { if (uiAdapter != null) uiAdapter.Unit = unit?.ToString(); }
     }
 }

@@ -7,6 +7,7 @@ namespace Keysight.SA.Data
         IParameter ElementType { get; set; }
         IParameter this[int index] { get; }
         int FindIndex(object element);
+        IParameterArray CreateSimilarParameterArray();
         new System.Collections.IList Value { get; set; }
     }
 

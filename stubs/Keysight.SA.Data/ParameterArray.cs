@@ -14,7 +14,7 @@ namespace Keysight.SA.Data
 
         public IParameter ElementType
         {
-            get { return _elementType ?? (_elementType = CreateElement()); }
+            get { return _elementType ?? (_elementType = CreateParameter()); }
             set { _elementType = value; }
         }
 
@@ -26,7 +26,7 @@ namespace Keysight.SA.Data
                 while (_items.Count > value) _items.RemoveAt(_items.Count - 1);
                 while (_items.Count < value)
                 {
-                    var e = ElementType is Parameter p ? p.Clone() : CreateElement();
+                    var e = ElementType is Parameter p ? p.Clone() : CreateParameter();
                     e.ValueChanged += Element_ValueChanged;
                     if (e is Parameter owned) owned.ParameterArray = this;
                     _items.Add(e);
@@ -40,13 +40,13 @@ namespace Keysight.SA.Data
 
         public double MinimumValue
         {
-            get { return (ElementType as INumericParameter)?.MinValue ?? double.MinValue; }
+            get { return (_elementType as INumericParameter)?.MinValue ?? double.MinValue; }
             set { foreach (var e in Elements()) if (e is INumericParameter n) n.MinValue = value; }
         }
 
         public double MaximumValue
         {
-            get { return (ElementType as INumericParameter)?.MaxValue ?? double.MaxValue; }
+            get { return (_elementType as INumericParameter)?.MaxValue ?? double.MaxValue; }
             set { foreach (var e in Elements()) if (e is INumericParameter n) n.MaxValue = value; }
         }
 
@@ -58,6 +58,20 @@ namespace Keysight.SA.Data
 
         public int FindIndex(object element) { return _items.IndexOf(element as IParameter); }
         protected abstract IParameter CreateElement();
+        protected virtual IParameter CreateParameter() { return CreateElement(); }
+
+        // A new empty array of the same kind, with this one's element type and size.
+        protected virtual IParameterArray CreateSimilar() { return (IParameterArray)Activator.CreateInstance(GetType()); }
+        public IParameterArray CreateSimilarParameterArray()
+        {
+            var similar = CreateSimilar();
+            if (similar is ParameterArray a && _elementType is Parameter p) a.ElementType = p.Clone();
+            similar.Size = Size;
+            return similar;
+        }
+
+        // The query the SCPI layer builds for an element of this array, chosen by the numeric suffix.
+        protected virtual global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery OnCreateScpiQuery(global::Keysight.Ccl.Api.UI.Scpi.ScpiParameterArray parameterArray, CdfExtensions.SANumericSuffixDataElement numericSuffixDataElement) { return null; }
 
         private void Element_ValueChanged(object sender, EventArgs e) { RaiseValueChanged(sender); }
 

@@ -4,5 +4,8 @@ namespace Keysight.SA.Data
 {
     public abstract class ScpiFactoryObject : DataObject, IScpiFactoryObject
     {
+        // The command and query the SCPI layer builds for this object's node, per numeric suffix.
+        protected virtual global::BriroDor.GPSA.SAScpiCommand OnCreateScpiCommand(CdfExtensions.SANumericSuffixDataElement numericSuffix) { return null; }
+        protected virtual global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery OnCreateScpiQuery(CdfExtensions.SANumericSuffixDataElement numericSuffix) { return null; }
     }
 }
