@@ -33,6 +33,7 @@ namespace Common.DR
         public void Remove(DependencyInfo info) { _infos.Remove(info); _pending.Remove(info); }
         public void Remove(string name) { var info = GetDependencyInfo(name); if (info != null) Remove(info); }
         public bool Contains(DependencyInfo info) { return _infos.Contains(info); }
+        public bool Contains(string name) { return _infos.Exists(i => i.Name == name); }
         public DependencyInfo GetDependencyInfo(Type type) { return _infos.Find(i => i.GetType() == type); }
         public DependencyInfo GetDependencyInfo(string name) { return _infos.Find(i => i.Name == name); }
         public void Enable() { if (_disabled > 0) _disabled--; }

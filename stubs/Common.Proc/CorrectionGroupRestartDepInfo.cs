@@ -1,9 +1,10 @@
-// Stand-in for the host platform's services: CorrectionGroupRestartDepInfo (Common.Proc).
+// Stand-in for the host platform's services: CorrectionGroupRestartDepInfo (Common.Proc), the rule
+// that follows the amplitude correction settings of a data dictionary.
 namespace Common.Proc
 {
-    public class CorrectionGroupRestartDepInfo
+    public class CorrectionGroupRestartDepInfo : global::Common.DR.DependencyInfo
     {
-        public CorrectionGroupRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public CorrectionGroupRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary data) { _data = _dic = data; }
         public CorrectionGroupRestartDepInfo() { }
     }
 }

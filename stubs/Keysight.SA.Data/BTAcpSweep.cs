@@ -1,16 +1,10 @@
 // Stand-in for the host platform's data model: BTAcpSweep (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class BTAcpSweep
+    public class BTAcpSweep : global::BriroDor.MAC.MacEngineBase
     {
-        public event global::System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(global::BriroDor.MAC.IArrayManagerObserver p0) { }
-        public void Execute() { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public bool ArbitrarySampleRate { get; set; }
@@ -27,7 +21,6 @@ namespace Keysight.SA.Data
         public object DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public bool Enabled { get; set; }
         public double FeGain { get; set; }
         public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public double FrameTriggerOffsetOnce { get; set; }

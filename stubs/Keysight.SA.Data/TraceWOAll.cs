@@ -1,9 +1,14 @@
-// Stand-in for the host platform's data model: TraceWOAll (Keysight.SA.Data).
+// Stand-in for the host platform's data model: TraceWOAll (Keysight.SA.Data), a trace choice for
+// recall: the traces kept in the trace arrays come before Reference, which has no array index.
 namespace Keysight.SA.Data
 {
-    public class TraceWOAll
+    public enum TraceWOAll
     {
-        public static object AllT { get; set; }
-        public static int Reference { get; set; }
+        Trace1,
+        Measured1,
+        Measured2,
+        Peak,
+        Reference,
+        AllT,
     }
 }

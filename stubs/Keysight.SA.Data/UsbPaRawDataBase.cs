@@ -4,8 +4,8 @@ namespace Keysight.SA.Data
     public class UsbPaRawDataBase
     {
         public double[] FreqTable { get; set; }
-        public double[] GainTable { get; set; }
-        public double[] MatchTable { get; set; }
-        public double[] NFTable { get; set; }
+        public float[] GainTable { get; set; }
+        public float[] MatchTable { get; set; }
+        public float[] NFTable { get; set; }
     }
 }
