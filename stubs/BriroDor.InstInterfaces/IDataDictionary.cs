@@ -19,7 +19,9 @@ namespace BriroDor.InstInterfaces
         void Clear();
         bool Contains(string key);
         bool ContainsKey(string key);
+        bool Contains(string key, bool searchUpper);
         object SafeGet(string key);
+        object SafeGet(string key, bool searchUpper);
         T SafeGet<T>(string key);
         T SafeGetIfExists<T>(string key);
         T SafeGetValue<T>(string key);

@@ -34,13 +34,15 @@ namespace Common.DR
         public void Remove(string name) { var info = GetDependencyInfo(name); if (info != null) Remove(info); }
         public bool Contains(DependencyInfo info) { return _infos.Contains(info); }
         public bool Contains(string name) { return _infos.Exists(i => i.Name == name); }
-        public DependencyInfo GetDependencyInfo(Type type) { return _infos.Find(i => i.GetType() == type); }
+        public DependencyInfo GetDependencyInfo(Type type) { return GetDependencyInfo(type, false); }
+        public DependencyInfo GetDependencyInfo(Type type, bool includeDerived) { return _infos.Find(i => includeDerived ? type.IsInstanceOfType(i) : i.GetType() == type); }
         public DependencyInfo GetDependencyInfo(string name) { return _infos.Find(i => i.Name == name); }
         public void Enable() { if (_disabled > 0) _disabled--; }
         public void Disable() { _disabled++; }
         public void TracingOn() { }
         public void TracingOff() { }
         public void DeferResolve() { IsDeferResolve = true; }
+        public void DeferResolve(BriroDor.Types.DependencyDeferType deferType) { DeferResolve(); }
 
         public void Init()
         {
@@ -48,8 +50,12 @@ namespace Common.DR
             DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
         }
 
-        public void Resolve()
+        public void Resolve() { Resolve(ResolveType); }
+
+        // Runs the changes kept while deferred; NoFireOnCompletion leaves out the done event.
+        public void Resolve(BriroDor.Types.DependencyResolveType resolveType)
         {
+            ResolveType = resolveType;
             IsDeferResolve = false;
             while (_pending.Count > 0)
             {
@@ -57,7 +63,7 @@ namespace Common.DR
                 _pending.RemoveAt(0);
                 Run(info, true);
             }
-            DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
+            if (resolveType != BriroDor.Types.DependencyResolveType.NoFireOnCompletion) DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
         }
 
         internal void Changed(DependencyInfo info, object sender)

@@ -66,6 +66,10 @@ namespace Keysight.SA.Data
         public bool Contains(string key) { return key != null && _items.ContainsKey(key); }
         public bool ContainsKey(string key) { return Contains(key); }
         public object SafeGet(string key) { return this[key]; }
+
+        // With searchUpper the parent dictionaries are searched too.
+        public bool Contains(string key, bool searchUpper) { return Contains(key) || searchUpper && Parent != null && Parent.Contains(key, true); }
+        public object SafeGet(string key, bool searchUpper) { return searchUpper ? SearchUpper(key) : SafeGet(key); }
         public T SafeGet<T>(string key) { return this[key] is T t ? t : default(T); }
         public T SafeGetIfExists<T>(string key) { return SafeGet<T>(key); }
 

@@ -18,7 +18,8 @@ namespace Keysight.SA.Data
 
         public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }
         public void AddMember(EnumMemberInfo info) { Add(info); }
-        public void AddMember(System.Enum value) { Add(new EnumMemberInfo(value, value.ToString(), value.ToString(), Count)); }
+        public void AddMember(System.Enum value) { AddMember(value, true); }
+        public void AddMember(System.Enum value, bool enabled) { Add(new EnumMemberInfo(value, value.ToString(), value.ToString(), Count, true, enabled)); }
 
         public EnumMemberInfo[] GetEnumMemberInfo()
         {

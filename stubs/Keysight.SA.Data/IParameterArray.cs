@@ -8,6 +8,7 @@ namespace Keysight.SA.Data
         IParameter this[int index] { get; }
         int FindIndex(object element);
         IParameterArray CreateSimilarParameterArray();
+        IParameterArray CreateSimilarParameterArray(bool withElementType, bool withSize);
         new System.Collections.IList Value { get; set; }
     }
 

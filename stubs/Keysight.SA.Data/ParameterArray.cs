@@ -62,11 +62,12 @@ namespace Keysight.SA.Data
 
         // A new empty array of the same kind, with this one's element type and size.
         protected virtual IParameterArray CreateSimilar() { return (IParameterArray)Activator.CreateInstance(GetType()); }
-        public IParameterArray CreateSimilarParameterArray()
+        public IParameterArray CreateSimilarParameterArray() { return CreateSimilarParameterArray(true, true); }
+        public IParameterArray CreateSimilarParameterArray(bool withElementType, bool withSize)
         {
             var similar = CreateSimilar();
-            if (similar is ParameterArray a && _elementType is Parameter p) a.ElementType = p.Clone();
-            similar.Size = Size;
+            if (withElementType && similar is ParameterArray a && _elementType is Parameter p) a.ElementType = p.Clone();
+            if (withSize) similar.Size = Size;
             return similar;
         }
 
