@@ -10,6 +10,7 @@ namespace Common.DR
     {
         protected new IParameterArray _externalObj;
 
+        public ParameterArrayDepInfo() : this((IParameterArray)null) { }
         public ParameterArrayDepInfo(IParameterArray array) : this(array, null, (IEnumerable)null, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data) : this(array, data, (IEnumerable)null, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IEnumerable superiors) : this(array, null, superiors, null) { }

@@ -34,6 +34,13 @@ namespace Keysight.SA.Data
             return FromWatts(watts, unit.ToString(), z);
         }
 
+        public void SetValue(AntennaAmplitudeUnit unit, double value)
+        {
+            if (unit.Equals(InternalUnit)) { Value = value; return; }
+            double z = Impedance?.Value ?? 50.0;
+            Value = FromWatts(ToWatts(value, unit.ToString(), z), InternalUnit.ToString(), z);
+        }
+
         private static double ToWatts(double v, string unit, double z)
         {
             switch (unit)

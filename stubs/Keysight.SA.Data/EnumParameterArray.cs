@@ -18,6 +18,7 @@ namespace Keysight.SA.Data
             : this(new EnumMemberInfoHashtable(enumType, displayNames), wrapAround) { }
 
         public virtual System.Type EnumType { get { return typeof(object); } }
+        public EnumMemberInfoHashtable Members { get { return ElementType.Members; } }
 
         public static EnumParameterArray EasyCreateEnumParameterArray(System.Enum defaultValue, bool wrapAround)
         {

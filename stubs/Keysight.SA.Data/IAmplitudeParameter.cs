@@ -5,6 +5,7 @@ namespace Keysight.SA.Data
     {
         double Reference { get; set; }
         double GetValue(AntennaAmplitudeUnit unit);
+        void SetValue(AntennaAmplitudeUnit unit, double value);
         void SetEnabledUnits(AntennaAmplitudeUnit[] units);
     }
 }

@@ -6,6 +6,7 @@ namespace Keysight.SA.Data
         new IEnumParameter this[int index] { get; }
         new IEnumParameter ElementType { get; set; }
         System.Type EnumType { get; }
+        EnumMemberInfoHashtable Members { get; }
     }
 
     public interface IEnumParameterArray<T> : IEnumParameterArray

@@ -9,14 +9,14 @@ namespace Keysight.SA.Data
         double LowerAbsPsd { get; set; }
         double LowerDBc { get; set; }
         double LowerDBm { get; set; }
-        double LowerPsdInDBmPerHz { get; set; }
-        double LowerPsdInDBmPerMHz { get; set; }
+        double LowerPsdInDBmPerHz { get; }
+        double LowerPsdInDBmPerMHz { get; }
         double LowerRefPowerDBm { get; set; }
         double LowerRefPsdDBmPerHz { get; set; }
         double LowerRefPsdDBmPerMHz { get; set; }
         global::System.Collections.Generic.IList<int> LowerReferenceCarrierIndices { get; set; }
         double LowerRelPsdInDB { get; set; }
-        bool LowerResultAvailable { get; set; }
+        bool LowerResultAvailable { get; }
         bool LowerTestPass { get; set; }
         double Offset { get; set; }
         double OffsetFrequency { get; set; }
@@ -25,14 +25,14 @@ namespace Keysight.SA.Data
         double UpperAbsPsd { get; set; }
         double UpperDBc { get; set; }
         double UpperDBm { get; set; }
-        double UpperPsdInDBmPerHz { get; set; }
-        double UpperPsdInDBmPerMHz { get; set; }
+        double UpperPsdInDBmPerHz { get; }
+        double UpperPsdInDBmPerMHz { get; }
         double UpperRefPowerDBm { get; set; }
         double UpperRefPsdDBmPerHz { get; set; }
         double UpperRefPsdDBmPerMHz { get; set; }
         global::System.Collections.Generic.IList<int> UpperReferenceCarrierIndices { get; set; }
         double UpperRelPsdInDB { get; set; }
-        bool UpperResultAvailable { get; set; }
+        bool UpperResultAvailable { get; }
         bool UpperTestPass { get; set; }
     }
 }

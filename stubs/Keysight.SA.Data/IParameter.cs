@@ -18,5 +18,6 @@ namespace Keysight.SA.Data
         new T DefaultValue { get; set; }
         new T PreviousValue { get; }
         bool SetIfNeeded(T value);
+        bool IsValid(T value);
     }
 }

@@ -49,7 +49,7 @@ namespace Keysight.SA.Data
 
         public void StepUp() { Step(1); }
 
-        public bool IsValid(T value) { return value.CompareTo(_min) >= 0 && value.CompareTo(_max) <= 0; }
+        public override bool IsValid(T value) { return value.CompareTo(_min) >= 0 && value.CompareTo(_max) <= 0; }
 
         protected override T Coerce(T value)
         {

@@ -64,6 +64,8 @@ namespace Keysight.SA.Data
 
     public class Parameter<T> : Parameter, IParameter<T>
     {
+        // Whether the value is one this parameter can take; a numeric parameter checks its range.
+        public virtual bool IsValid(T value) { return true; }
         private T _value;
         private T _default;
 

@@ -11,6 +11,7 @@ namespace Keysight.SA.Data
         public string MaxLengthErrorMessage { get; set; }
         ListValue IParameter<ListValue>.Value { get { return Value; } set { Value = (SAListValue<T>)value; } }
         bool IParameter<ListValue>.SetIfNeeded(ListValue value) { return SetIfNeeded((SAListValue<T>)value); }
+        bool IParameter<ListValue>.IsValid(ListValue value) { return value is SAListValue<T> v && IsValid(v); }
         ListValue IParameter<ListValue>.DefaultValue { get { return DefaultValue; } set { DefaultValue = (SAListValue<T>)value; } }
         ListValue IParameter<ListValue>.PreviousValue { get { return PreviousValue; } }
     }
