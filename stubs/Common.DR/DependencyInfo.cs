@@ -11,7 +11,7 @@ namespace Common.DR
 {
     public class DependencyInfo
     {
-        private string _name;
+        protected string _name;
         protected DependencyResolver _dependencyResolver;
         protected IDataDictionary _data;
         protected IDataDictionary _dic;
@@ -35,6 +35,8 @@ namespace Common.DR
         public DependencyResolver DependencyResolver { get { return _dependencyResolver; } }
         public DependencyInfo Instigator { get { return _dependencyResolver?.Instigator; } }
         public IDataObject ExternalObject { get { return _obj; } protected set { DisconnectEvents(); SetExternalObject(value); Connect(value, false); } }
+
+        protected IDataObject ExternalObj { get { return _obj; } }
 
         protected void SetExternalObject(IDataObject obj) { _obj = obj; _externalObj = obj as IParameter; }
 

@@ -1,10 +1,11 @@
-// Stand-in for the host platform's data model: EnumParamPreDefMemberBase (Keysight.SA.Data).
+// Stand-in for the host platform's data model: EnumParamPreDefMemberBase (Keysight.SA.Data), the base
+// of the enum parameters whose class lists their own members (TSelf is the deriving class).
 namespace Keysight.SA.Data
 {
-    public class EnumParamPreDefMemberBase<T1, T2>
+    public class EnumParamPreDefMemberBase<TEnum, TSelf> : EnumParameter<TEnum>
     {
-        public EnumParamPreDefMemberBase(bool p0) { }
-        public EnumParamPreDefMemberBase(bool p0, object p1) { }
-        public EnumParamPreDefMemberBase() { }
+        public EnumParamPreDefMemberBase() : base(false) { }
+        public EnumParamPreDefMemberBase(bool autoGenerateMembers) : base(autoGenerateMembers) { }
+        public EnumParamPreDefMemberBase(bool autoGenerateMembers, EnumDisplayNameDelegate displayNames) : base(autoGenerateMembers, displayNames) { }
     }
 }
