@@ -3,14 +3,14 @@ namespace BriroDor.InstInterfaces
 {
     public class ISNSData
     {
-        public object ENRTable { get; set; }
+        public float[] ENRTable { get; set; }
         public float[] ENRUncTable { get; set; }
         public int Fhpb { get; set; }
         public int FreqPointsNumber { get; set; }
         public int[] FreqTable { get; set; }
-        public object ModelNumber { get; set; }
+        public string ModelNumber { get; set; }
         public float[] OffRefMagTable { get; set; }
         public float[] OnRefMagTable { get; set; }
-        public object SerialNumber { get; set; }
+        public string SerialNumber { get; set; }
     }
 }

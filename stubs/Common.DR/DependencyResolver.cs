@@ -37,6 +37,7 @@ namespace Common.DR
         public DependencyInfo GetDependencyInfo(Type type) { return GetDependencyInfo(type, false); }
         public DependencyInfo GetDependencyInfo(Type type, bool includeDerived) { return _infos.Find(i => includeDerived ? type.IsInstanceOfType(i) : i.GetType() == type); }
         public DependencyInfo GetDependencyInfo(string name) { return _infos.Find(i => i.Name == name); }
+        public DependencyInfo GetDependencyInfo(string name, bool includeDerived) { return GetDependencyInfo(name); }
         public void Enable() { if (_disabled > 0) _disabled--; }
         public void Disable() { _disabled++; }
         public void TracingOn() { }

@@ -1,21 +1,22 @@
-// Stand-in for the host platform's data model: MsrSemTotalSpanDepInfo (Keysight.SA.Data).
+// Stand-in for the host platform's data model: MsrSemTotalSpanDepInfo (Keysight.SA.Data), with the
+// names of the rules the SEM total-span rule follows (each rule's name is its member name).
 namespace Keysight.SA.Data
 {
     public class MsrSemTotalSpanDepInfo : global::Common.DR.DependencyInfo
     {
-        public static string AcquisitionSpanDepInfo_BtsRefCh { get; set; }
-        public static string AcquisitionSpanDepInfo_MsRefCh { get; set; }
-        public static object NonContiguousMeasRegionDepInfo { get; set; }
-        public static object OffsetFreqDefineArrayDepInfo { get; set; }
-        public static string OffsetMeasBwDepInfo_BTS { get; set; }
-        public static string OffsetMeasBwDepInfo_MS { get; set; }
-        public static string OffsetResBwListParamArrayDepInfo_BTS { get; set; }
-        public static string OffsetResBwListParamArrayDepInfo_MS { get; set; }
-        public static string OffsetSideDepInfo_BTS { get; set; }
-        public static string OffsetSideDepInfo_MS { get; set; }
-        public static string OffsetStateDepInfo_BTS { get; set; }
-        public static string OffsetStateDepInfo_MS { get; set; }
-        public static string OffsetStopFrequencyDepInfo_BTS { get; set; }
-        public static string OffsetStopFrequencyDepInfo_MS { get; set; }
+        public const string AcquisitionSpanDepInfo_BtsRefCh = "AcquisitionSpanDepInfo_BtsRefCh";
+        public const string AcquisitionSpanDepInfo_MsRefCh = "AcquisitionSpanDepInfo_MsRefCh";
+        public const string NonContiguousMeasRegionDepInfo = "NonContiguousMeasRegionDepInfo";
+        public const string OffsetFreqDefineArrayDepInfo = "OffsetFreqDefineArrayDepInfo";
+        public const string OffsetMeasBwDepInfo_BTS = "OffsetMeasBwDepInfo_BTS";
+        public const string OffsetMeasBwDepInfo_MS = "OffsetMeasBwDepInfo_MS";
+        public const string OffsetResBwListParamArrayDepInfo_BTS = "OffsetResBwListParamArrayDepInfo_BTS";
+        public const string OffsetResBwListParamArrayDepInfo_MS = "OffsetResBwListParamArrayDepInfo_MS";
+        public const string OffsetSideDepInfo_BTS = "OffsetSideDepInfo_BTS";
+        public const string OffsetSideDepInfo_MS = "OffsetSideDepInfo_MS";
+        public const string OffsetStateDepInfo_BTS = "OffsetStateDepInfo_BTS";
+        public const string OffsetStateDepInfo_MS = "OffsetStateDepInfo_MS";
+        public const string OffsetStopFrequencyDepInfo_BTS = "OffsetStopFrequencyDepInfo_BTS";
+        public const string OffsetStopFrequencyDepInfo_MS = "OffsetStopFrequencyDepInfo_MS";
     }
 }
