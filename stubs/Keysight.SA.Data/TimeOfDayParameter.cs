@@ -1,9 +1,13 @@
-// Stand-in for the host platform's data model: TimeOfDayParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: TimeOfDayParameter (Keysight.SA.Data), an integer
+// parameter holding a time packed as hours * 10000 + minutes * 100 + seconds.
 namespace Keysight.SA.Data
 {
-    public class TimeOfDayParameter
+    public class TimeOfDayParameter : IntParameter, global::BriroDor.Application.ITimeOfDayParameter
     {
         public TimeOfDayParameter(bool p0, bool p1) { }
-        public string FormattedString { get; set; }
+
+        object global::BriroDor.Application.ITimeOfDayParameter.RpgProvider { get { return RpgProvider; } set { RpgProvider = (Keysight.Ccl.Api.UI.IStepProvider)value; } }
+        object global::BriroDor.Application.ITimeOfDayParameter.StepProvider { get { return StepProvider; } set { StepProvider = (Keysight.Ccl.Api.UI.IStepProvider)value; } }
+        object global::BriroDor.Application.ITimeOfDayParameter.SaveRecallType { get { return SaveRecallType; } set { SaveRecallType = value is SaveRecallType t ? t : value is System.Enum e ? (SaveRecallType)e : SaveRecallType; } }
     }
 }
