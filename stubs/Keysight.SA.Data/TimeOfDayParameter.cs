@@ -6,6 +6,8 @@ namespace Keysight.SA.Data
     {
         public TimeOfDayParameter(bool p0, bool p1) { }
 
+        public string FormattedString { get { int v = Value; return string.Format("{0}:{1:00}:{2:00}", v / 10000, v / 100 % 100, v % 100); } }
+
         object global::BriroDor.Application.ITimeOfDayParameter.RpgProvider { get { return RpgProvider; } set { RpgProvider = (Keysight.Ccl.Api.UI.IStepProvider)value; } }
         object global::BriroDor.Application.ITimeOfDayParameter.StepProvider { get { return StepProvider; } set { StepProvider = (Keysight.Ccl.Api.UI.IStepProvider)value; } }
         object global::BriroDor.Application.ITimeOfDayParameter.SaveRecallType { get { return SaveRecallType; } set { SaveRecallType = value is SaveRecallType t ? t : value is System.Enum e ? (SaveRecallType)e : SaveRecallType; } }
