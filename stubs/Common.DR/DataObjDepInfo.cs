@@ -16,8 +16,8 @@ namespace Common.DR
         public DataObjDepInfo(object externalObj, IEnumerable superiors) : this(externalObj, null, superiors, null) { }
         public DataObjDepInfo(object externalObj, params System.Type[] superiors) : this(externalObj, null, superiors, null) { }
         public DataObjDepInfo(object externalObj, IEnumerable superiors, string name) : this(externalObj, null, superiors, name) { }
-        public DataObjDepInfo(object externalObj, IDataDictionary data, IEnumerable superiors, string name)
-            : base(superiors, name)
+        public DataObjDepInfo(object externalObj, IDataDictionary data, object superiors, string name)
+            : base(ToSuperiors(superiors), name)
         {
             _data = _dic = data;
             SetExternalObject(externalObj as IDataObject);

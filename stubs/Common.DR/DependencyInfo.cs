@@ -74,6 +74,13 @@ namespace Common.DR
             return names.ToArray();
         }
 
+        // Superiors given as one rule type or name, or as a list of them.
+        protected static IEnumerable ToSuperiors(object superiors)
+        {
+            if (superiors is Type || superiors is string) return new[] { superiors };
+            return superiors as IEnumerable;
+        }
+
         internal static string[] ToNames(IEnumerable superiors)
         {
             var names = new List<string>();

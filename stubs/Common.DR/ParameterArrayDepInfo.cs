@@ -12,10 +12,10 @@ namespace Common.DR
 
         public ParameterArrayDepInfo() : this((IParameterArray)null) { }
         public ParameterArrayDepInfo(IParameterArray array) : this(array, null, (IEnumerable)null, null) { }
-        public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data) : this(array, data, (IEnumerable)null, null) { }
-        public ParameterArrayDepInfo(IParameterArray array, IEnumerable superiors) : this(array, null, superiors, null) { }
+        // The second argument is the data dictionary or the superiors (a rule type or a list of them).
+        public ParameterArrayDepInfo(IParameterArray array, object dataOrSuperiors)
+            : this(array, dataOrSuperiors as IDataDictionary, dataOrSuperiors is IDataDictionary ? null : ToSuperiors(dataOrSuperiors), null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, IEnumerable superiors) : this(array, data, superiors, null) { }
-        public ParameterArrayDepInfo(IParameterArray array, System.Type superior) : this(array, null, new[] { superior }, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, params System.Type[] superiors) : this(array, data, superiors, null) { }
         public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors) : this(data, arrayName, superiors, null) { }
         public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors, string name)
