@@ -17,7 +17,9 @@ namespace BriroDor.InstInterfaces
         void ClearPopupAdvisoryMsg(object message = null, object detail = null);
         void ClearMsgLine();
         void SetStatusBit(Enum bit, object message = null, object detail = null);
+        void SetStatusBit(global::BriroDor.Application.StatusBit bit, object message = null, object detail = null);
         void ClearStatusBit(Enum bit, object message = null, object detail = null);
+        void ClearStatusBit(global::BriroDor.Application.StatusBit bit, object message = null, object detail = null);
         string GetMessageByStatusNumber(object code);
         event global::System.EventHandler PublishInputOverloadErrorChanged;
     }

@@ -18,7 +18,7 @@ namespace BriroDor.InstInterfaces
 
         private readonly object _lock = new object();
         public List<Message> Messages { get; } = new List<Message>();
-        public HashSet<Enum> StatusBits { get; } = new HashSet<Enum>();
+        public HashSet<object> StatusBits { get; } = new HashSet<object>();
         public string MessageLine { get; private set; }
         public event EventHandler PublishInputOverloadErrorChanged;
 
@@ -58,13 +58,18 @@ namespace BriroDor.InstInterfaces
         public void ClearPopupAdvisoryMsg(object message = null, object detail = null) { Remove("Popup", message == null ? null : Text(message, detail)); }
         public void ClearMsgLine() { lock (_lock) MessageLine = null; }
 
-        public void SetStatusBit(Enum bit, object message = null, object detail = null)
+        public void SetStatusBit(Enum bit, object message = null, object detail = null) { SetBit(bit, message, detail); }
+        public void SetStatusBit(global::BriroDor.Application.StatusBit bit, object message = null, object detail = null) { SetBit(bit, message, detail); }
+        public void ClearStatusBit(Enum bit, object message = null, object detail = null) { ClearBit(bit); }
+        public void ClearStatusBit(global::BriroDor.Application.StatusBit bit, object message = null, object detail = null) { ClearBit(bit); }
+
+        private void SetBit(object bit, object message, object detail)
         {
             lock (_lock) StatusBits.Add(bit);
             if (message != null) Post("Status", bit, Text(message, detail));
         }
 
-        public void ClearStatusBit(Enum bit, object message = null, object detail = null)
+        private void ClearBit(object bit)
         {
             lock (_lock)
             {

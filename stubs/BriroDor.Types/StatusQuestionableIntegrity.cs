@@ -18,8 +18,8 @@ namespace BriroDor.Types
         public const string PreselMeasBWConflict = "PreselMeasBWConflict";
         public const string LOMayOverloadIF = "LOMayOverloadIF";
         public const string RbwExceedsMaximumAvailable = "RbwExceedsMaximumAvailable";
-        public static readonly global::BriroDor.Application.StatusBit SettingModified = new global::BriroDor.Application.StatusBit();
-        public static readonly global::BriroDor.Application.StatusBit InsufficientData = new global::BriroDor.Application.StatusBit();
+        public static readonly global::BriroDor.Application.StatusBit SettingModified = new global::BriroDor.Application.StatusBit("SettingModified");
+        public static readonly global::BriroDor.Application.StatusBit InsufficientData = new global::BriroDor.Application.StatusBit("InsufficientData");
         public const string MemoryProblem = "MemoryProblem";
     }
 }

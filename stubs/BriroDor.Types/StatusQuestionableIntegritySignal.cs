@@ -3,7 +3,7 @@ namespace BriroDor.Types
 {
     public class StatusQuestionableIntegritySignal
     {
-        public static readonly global::BriroDor.Application.StatusBit SyncError = new global::BriroDor.Application.StatusBit();
+        public static readonly global::BriroDor.Application.StatusBit SyncError = new global::BriroDor.Application.StatusBit("SyncError");
         public const string DemodError = "DemodError";
         public const string BurstNotFound = "BurstNotFound";
         public const string TimingError = "TimingError";
