@@ -7,6 +7,7 @@ namespace BriroDor.InstInterfaces
     public interface IMessageService
     {
         void PostErrorMsg(object code, object message = null, object detail = null);
+        void PostErrorMsg(object code, object message, object detail, params object[] args);
         void PostErrorMsgGuiOnly(object code, object message = null, object detail = null);
         void PostErrorMsgIfNotDuplicate(object code, object message = null, object detail = null);
         void PostWarningMsg(object code, object message = null, object detail = null);
@@ -21,6 +22,7 @@ namespace BriroDor.InstInterfaces
         void ClearStatusBit(Enum bit, object message = null, object detail = null);
         void ClearStatusBit(global::BriroDor.Application.StatusBit bit, object message = null, object detail = null);
         string GetMessageByStatusNumber(object code);
+        string GetMessageByStatusNumber(object code, System.Globalization.CultureInfo culture);
         event global::System.EventHandler PublishInputOverloadErrorChanged;
     }
 }

@@ -48,6 +48,12 @@ namespace BriroDor.InstInterfaces
         }
 
         public void PostErrorMsg(object code, object message = null, object detail = null) { Post("Error", code, Text(message, detail)); }
+        public void PostErrorMsg(object code, object message, object detail, params object[] args)
+        {
+            string text = Text(message, detail);
+            if (args != null && args.Length > 0 && text.IndexOf('{') >= 0) text = string.Format(System.Globalization.CultureInfo.InvariantCulture, text, args);
+            Post("Error", code, text);
+        }
         public void PostErrorMsgGuiOnly(object code, object message = null, object detail = null) { Post("Error", code, Text(message, detail)); }
         public void PostErrorMsgIfNotDuplicate(object code, object message = null, object detail = null) { Post("Error", code, Text(message, detail), true); }
         public void PostWarningMsg(object code, object message = null, object detail = null) { Post("Warning", code, Text(message, detail)); }
@@ -78,6 +84,7 @@ namespace BriroDor.InstInterfaces
             }
         }
 
+        public string GetMessageByStatusNumber(object code, System.Globalization.CultureInfo culture) { return GetMessageByStatusNumber(code); }
         public string GetMessageByStatusNumber(object code)
         {
             lock (_lock)
