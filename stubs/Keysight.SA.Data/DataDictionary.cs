@@ -26,6 +26,8 @@ namespace Keysight.SA.Data
         public static Hashtable DoGetDataCollection(IDataDictionary data) { return data?.GetDataCollection(null); }
         public static void DoSetDataCollection(IDataDictionary data, Hashtable collection, bool p2 = false) { data?.SetDataCollection(collection); }
 
+        public static Hashtable GetDataCollection(IDataDictionary data, IEnumerable keys) { return GetDataCollectionWithNoConversion(data, keys, null); }
+
         public static Hashtable GetDataCollectionWithNoConversion(IDataDictionary data, IEnumerable keys, object policy)
         {
             Hashtable all = data?.GetDataCollection(policy) ?? new Hashtable();

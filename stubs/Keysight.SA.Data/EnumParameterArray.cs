@@ -40,6 +40,7 @@ namespace Keysight.SA.Data
         T IEnumParameterArray<T>.DefaultValue { get { return Parameter.ConvertTo<T>(DefaultValue); } set { DefaultValue = value; } }
         public new IEnumParameter<T> this[int index] { get { return (IEnumParameter<T>)base[index]; } }
 
+        public static EnumParameterArray<T> EasyCreateEnumParameterArray(T defaultValue) { return EasyCreateEnumParameterArray(defaultValue, false); }
         public static EnumParameterArray<T> EasyCreateEnumParameterArray(T defaultValue, bool wrapAround)
         {
             var array = new EnumParameterArray<T>(new EnumMemberInfoHashtable(typeof(T)), wrapAround);
