@@ -18,7 +18,7 @@ namespace BriroDor.InstInterfaces
 
         private readonly object _lock = new object();
         public List<Message> Messages { get; } = new List<Message>();
-        public HashSet<Enum> StatusBits { get; } = new HashSet<Enum>();
+        public HashSet<object> StatusBits { get; } = new HashSet<object>();
         public string MessageLine { get; private set; }
         public event EventHandler PublishInputOverloadErrorChanged;
 
@@ -48,6 +48,12 @@ namespace BriroDor.InstInterfaces
         }
 
         public void PostErrorMsg(object code, object message = null, object detail = null) { Post("Error", code, Text(message, detail)); }
+        public void PostErrorMsg(object code, object message, object detail, params object[] args)
+        {
+            string text = Text(message, detail);
+            if (args != null && args.Length > 0 && text.IndexOf('{') >= 0) text = string.Format(System.Globalization.CultureInfo.InvariantCulture, text, args);
+            Post("Error", code, text);
+        }
         public void PostErrorMsgGuiOnly(object code, object message = null, object detail = null) { Post("Error", code, Text(message, detail)); }
         public void PostErrorMsgIfNotDuplicate(object code, object message = null, object detail = null) { Post("Error", code, Text(message, detail), true); }
         public void PostWarningMsg(object code, object message = null, object detail = null) { Post("Warning", code, Text(message, detail)); }
@@ -58,13 +64,18 @@ namespace BriroDor.InstInterfaces
         public void ClearPopupAdvisoryMsg(object message = null, object detail = null) { Remove("Popup", message == null ? null : Text(message, detail)); }
         public void ClearMsgLine() { lock (_lock) MessageLine = null; }
 
-        public void SetStatusBit(Enum bit, object message = null, object detail = null)
+        public void SetStatusBit(Enum bit, object message = null, object detail = null) { SetBit(bit, message, detail); }
+        public void SetStatusBit(global::BriroDor.Application.StatusBit bit, object message = null, object detail = null) { SetBit(bit, message, detail); }
+        public void ClearStatusBit(Enum bit, object message = null, object detail = null) { ClearBit(bit); }
+        public void ClearStatusBit(global::BriroDor.Application.StatusBit bit, object message = null, object detail = null) { ClearBit(bit); }
+
+        private void SetBit(object bit, object message, object detail)
         {
             lock (_lock) StatusBits.Add(bit);
             if (message != null) Post("Status", bit, Text(message, detail));
         }
 
-        public void ClearStatusBit(Enum bit, object message = null, object detail = null)
+        private void ClearBit(object bit)
         {
             lock (_lock)
             {
@@ -73,6 +84,7 @@ namespace BriroDor.InstInterfaces
             }
         }
 
+        public string GetMessageByStatusNumber(object code, System.Globalization.CultureInfo culture) { return GetMessageByStatusNumber(code); }
         public string GetMessageByStatusNumber(object code)
         {
             lock (_lock)

@@ -11,15 +11,17 @@ namespace Common.DR
 {
     public class DependencyInfo
     {
-        private string _name;
+        protected string _name;
         protected DependencyResolver _dependencyResolver;
         protected IDataDictionary _data;
         protected IDataDictionary _dic;
-        protected IDataObject _externalObj;
+        protected IParameter _externalObj;
+        private IDataObject _obj;
 
         public DependencyInfo() : this((IEnumerable)null, null) { }
         public DependencyInfo(IEnumerable superiors) : this(superiors, null) { }
         public DependencyInfo(params Type[] superiors) : this(superiors, null) { }
+        public DependencyInfo(params string[] superiors) : this((IEnumerable)superiors, null) { }
         public DependencyInfo(IEnumerable superiors, string name)
         {
             SuperiorList = ToNames(superiors);
@@ -32,7 +34,11 @@ namespace Common.DR
         public BriroDor.Types.DependencyResolveType ResolveType { get { return _dependencyResolver?.ResolveType ?? default(BriroDor.Types.DependencyResolveType); } }
         public DependencyResolver DependencyResolver { get { return _dependencyResolver; } }
         public DependencyInfo Instigator { get { return _dependencyResolver?.Instigator; } }
-        public IDataObject ExternalObject { get { return _externalObj; } }
+        public IDataObject ExternalObject { get { return _obj; } protected set { DisconnectEvents(); SetExternalObject(value); Connect(value, false); } }
+
+        protected IDataObject ExternalObj { get { return _obj; } }
+
+        protected void SetExternalObject(IDataObject obj) { _obj = obj; _externalObj = obj as IParameter; }
 
         internal void Attach(DependencyResolver resolver) { _dependencyResolver = resolver; }
 
@@ -52,13 +58,13 @@ namespace Common.DR
             if (touched) obj.DataTouched += OnChanged; else obj.ValueChanged += OnChanged;
         }
 
-        public virtual void ConnectDataTouchedEvent() { Connect(_externalObj, true); }
+        public virtual void ConnectDataTouchedEvent() { Connect(_obj, true); }
 
         public virtual void DisconnectEvents()
         {
-            if (_externalObj == null) return;
-            _externalObj.ValueChanged -= OnChanged;
-            _externalObj.DataTouched -= OnChanged;
+            if (_obj == null) return;
+            _obj.ValueChanged -= OnChanged;
+            _obj.DataTouched -= OnChanged;
         }
 
         public static string[] GenerateMergedSuperiors(IEnumerable first, IEnumerable second)
@@ -66,6 +72,13 @@ namespace Common.DR
             var names = new List<string>(ToNames(first));
             foreach (var n in ToNames(second)) if (!names.Contains(n)) names.Add(n);
             return names.ToArray();
+        }
+
+        // Superiors given as one rule type or name, or as a list of them.
+        protected static IEnumerable ToSuperiors(object superiors)
+        {
+            if (superiors is Type || superiors is string) return new[] { superiors };
+            return superiors as IEnumerable;
         }
 
         internal static string[] ToNames(IEnumerable superiors)

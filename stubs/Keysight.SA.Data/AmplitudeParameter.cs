@@ -16,6 +16,8 @@ namespace Keysight.SA.Data
         protected override SANumericUIAdapter CreateUIAdapter(DoubleDataElement element) { return new SAQuantityUIAdapter(element); }
         public new SAAmplitudeDataElement DataElement { get { return DataElementCore as SAAmplitudeDataElement; } }
         public new SAQuantityUIAdapter FormattingUIAdapter { get { return (SAQuantityUIAdapter)base.FormattingUIAdapter; } }
+        public SAQuantityUIAdapter ParsingUIAdapter { get { return _parsingUIAdapter ?? FormattingUIAdapter; } set { _parsingUIAdapter = value; } }
+        private SAQuantityUIAdapter _parsingUIAdapter;
 
         public void SetEnabledUnits(AntennaAmplitudeUnit[] units)
         {
@@ -30,6 +32,13 @@ namespace Keysight.SA.Data
             double z = Impedance?.Value ?? 50.0;
             double watts = ToWatts(Value, InternalUnit.ToString(), z);
             return FromWatts(watts, unit.ToString(), z);
+        }
+
+        public void SetValue(AntennaAmplitudeUnit unit, double value)
+        {
+            if (unit.Equals(InternalUnit)) { Value = value; return; }
+            double z = Impedance?.Value ?? 50.0;
+            Value = FromWatts(ToWatts(value, unit.ToString(), z), InternalUnit.ToString(), z);
         }
 
         private static double ToWatts(double v, string unit, double z)

@@ -1,16 +1,10 @@
 // Stand-in for the host platform's data model: BTAcpSweep (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class BTAcpSweep
+    public class BTAcpSweep : global::BriroDor.MAC.MacEngineBase
     {
-        public event global::System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(global::BriroDor.MAC.IArrayManagerObserver p0) { }
-        public void Execute() { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public bool ArbitrarySampleRate { get; set; }
@@ -19,7 +13,7 @@ namespace Keysight.SA.Data
         public double[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
-        public object BluetoothResult_ErrorStatus { get; set; }
+        public global::BriroDor.MAC.BTAcpEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public object DataAmount { get; set; }
         public string DataSourceLocation { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -27,7 +21,6 @@ namespace Keysight.SA.Data
         public object DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public bool Enabled { get; set; }
         public double FeGain { get; set; }
         public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public double FrameTriggerOffsetOnce { get; set; }
@@ -67,7 +60,7 @@ namespace Keysight.SA.Data
         public global::System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public object TotalChannel { get; set; }
-        public object TriggerSource { get; set; }
+        public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public object TxFrequency { get; set; }
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }

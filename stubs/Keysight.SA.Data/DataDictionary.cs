@@ -26,6 +26,8 @@ namespace Keysight.SA.Data
         public static Hashtable DoGetDataCollection(IDataDictionary data) { return data?.GetDataCollection(null); }
         public static void DoSetDataCollection(IDataDictionary data, Hashtable collection, bool p2 = false) { data?.SetDataCollection(collection); }
 
+        public static Hashtable GetDataCollection(IDataDictionary data, IEnumerable keys) { return GetDataCollectionWithNoConversion(data, keys, null); }
+
         public static Hashtable GetDataCollectionWithNoConversion(IDataDictionary data, IEnumerable keys, object policy)
         {
             Hashtable all = data?.GetDataCollection(policy) ?? new Hashtable();
@@ -66,6 +68,10 @@ namespace Keysight.SA.Data
         public bool Contains(string key) { return key != null && _items.ContainsKey(key); }
         public bool ContainsKey(string key) { return Contains(key); }
         public object SafeGet(string key) { return this[key]; }
+
+        // With searchUpper the parent dictionaries are searched too.
+        public bool Contains(string key, bool searchUpper) { return Contains(key) || searchUpper && Parent != null && Parent.Contains(key, true); }
+        public object SafeGet(string key, bool searchUpper) { return searchUpper ? SearchUpper(key) : SafeGet(key); }
         public T SafeGet<T>(string key) { return this[key] is T t ? t : default(T); }
         public T SafeGetIfExists<T>(string key) { return SafeGet<T>(key); }
 

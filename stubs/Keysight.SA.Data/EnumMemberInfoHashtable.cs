@@ -13,12 +13,13 @@ namespace Keysight.SA.Data
         public EnumMemberInfoHashtable(System.Type enumType, EnumDisplayNameDelegate displayNames)
         {
             int order = 0;
-            foreach (var v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, displayNames != null ? displayNames(v) : v.ToString(), v.ToString(), order++));
+            foreach (System.Enum v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, displayNames != null ? displayNames(v) : v.ToString(), v.ToString(), order++));
         }
 
         public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }
         public void AddMember(EnumMemberInfo info) { Add(info); }
-        public void AddMember(System.Enum value) { Add(new EnumMemberInfo(value, value.ToString(), value.ToString(), Count)); }
+        public void AddMember(System.Enum value) { AddMember(value, true); }
+        public void AddMember(System.Enum value, bool enabled) { Add(new EnumMemberInfo(value, value.ToString(), value.ToString(), Count, true, enabled)); }
 
         public EnumMemberInfo[] GetEnumMemberInfo()
         {

@@ -7,6 +7,8 @@ namespace Keysight.SA.Data
         IParameter ElementType { get; set; }
         IParameter this[int index] { get; }
         int FindIndex(object element);
+        IParameterArray CreateSimilarParameterArray();
+        IParameterArray CreateSimilarParameterArray(bool withElementType, bool withSize);
         new System.Collections.IList Value { get; set; }
     }
 

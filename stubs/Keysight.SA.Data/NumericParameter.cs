@@ -40,7 +40,16 @@ namespace Keysight.SA.Data
             Value = (T)Convert.ChangeType(v, typeof(T));
         }
 
-        public bool IsValid(T value) { return value.CompareTo(_min) >= 0 && value.CompareTo(_max) <= 0; }
+        public void RpgStep(int count)
+        {
+            double v = Convert.ToDouble(Value);
+            v = RpgProvider != null ? RpgProvider.GetNextValue(v, count) : StepProvider != null ? StepProvider.GetNextValue(v, count) : v + count;
+            Value = (T)Convert.ChangeType(v, typeof(T));
+        }
+
+        public void StepUp() { Step(1); }
+
+        public override bool IsValid(T value) { return value.CompareTo(_min) >= 0 && value.CompareTo(_max) <= 0; }
 
         protected override T Coerce(T value)
         {

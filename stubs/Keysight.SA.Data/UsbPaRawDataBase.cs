@@ -4,8 +4,8 @@ namespace Keysight.SA.Data
     public class UsbPaRawDataBase
     {
         public double[] FreqTable { get; set; }
-        public object GainTable { get; set; }
-        public object MatchTable { get; set; }
-        public object NFTable { get; set; }
+        public float[] GainTable { get; set; }
+        public float[] MatchTable { get; set; }
+        public float[] NFTable { get; set; }
     }
 }
