@@ -5,5 +5,7 @@ namespace BriroDor.GPSA
     {
         public PdwSerializer(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
         public PdwSerializer() { }
+        public event global::BriroDor.Serialize.DataSerializerEvent Importing;
+        public event global::BriroDor.Serialize.DataSerializerEvent Imported;
     }
 }
