@@ -8,10 +8,11 @@ namespace Agilent.Common.MemoryManager
         readonly T[] _pool;
         public ArrayManager() : this(new T[0]) { }
         public ArrayManager(T[] pool) { _pool = pool; }
-        public void AllocSegment(ArraySegmentEx<T> segment, int maxLength)
+        public ArraySegmentEx<T> AllocSegment(ArraySegmentEx<T> segment, int maxLength)
         {
             segment.MaxLength = maxLength;
             if (segment.Length > maxLength) segment.Resize(maxLength);
+            return segment;
         }
     }
 }

@@ -39,39 +39,38 @@ namespace Agilent.Common.MemoryManager
         public T[] ToArray() { var a = new T[_length]; Array.Copy(_data, a, _length); return a; }
 
         public void CopyTo(T[] dest) => CopyTo(dest, 0);
-        public void CopyTo(T[] dest, int destIndex) => Array.Copy(_data, 0, dest, destIndex, _length);
-        public void CopyTo(T[] dest, int srcIndex, int destIndex, int count) => Array.Copy(_data, srcIndex, dest, destIndex, count);
-        public void CopyTo(ArraySegmentEx<T> dest) => CopyTo(dest, 0);
-        public void CopyTo(ArraySegmentEx<T> dest, int destIndex)
+        public void CopyTo(T[] dest, int dstIndex) => Array.Copy(_data, 0, dest, dstIndex, _length);
+        public void CopyTo(T[] dest, int srcIndex, int dstIndex, int count) => Array.Copy(_data, srcIndex, dest, dstIndex, count);
+        public void CopyTo(IArraySegmentEx<T> dest) => CopyTo(dest, 0);
+        public void CopyTo(IArraySegmentEx<T> dest, int dstIndex) => CopyTo(dest, 0, dstIndex, _length, false);
+        public void CopyTo(IArraySegmentEx<T> dest, int srcIndex, int dstIndex, int count) => CopyTo(dest, srcIndex, dstIndex, count, false);
+        // Grows the destination to take the copy; with truncateTo its length becomes the end of the copy.
+        public void CopyTo(IArraySegmentEx<T> dest, int srcIndex, int dstIndex, int count, bool truncateTo)
         {
-            if (dest.Length < destIndex + _length) dest.Resize(destIndex + _length);
-            Array.Copy(_data, 0, dest._data, destIndex, _length);
+            if (truncateTo || dest.Length < dstIndex + count) dest.Resize(dstIndex + count);
+            Array.Copy(_data, srcIndex, dest.InnerArray(), dstIndex, count);
         }
-        public void CopyTo(ArraySegmentEx<T> dest, int srcIndex, int destIndex, int count) => CopyTo(dest, srcIndex, destIndex, count, true);
-        public void CopyTo(ArraySegmentEx<T> dest, int srcIndex, int destIndex, int count, bool resize)
+        public void CopyTo<TOut>(IArraySegmentEx<TOut> dest) => CopyTo(dest, 0);
+        public void CopyTo<TOut>(IArraySegmentEx<TOut> dest, int dstIndex) => CopyTo(dest, 0, dstIndex, _length, false);
+        public void CopyTo<TOut>(IArraySegmentEx<TOut> dest, int srcIndex, int dstIndex, int count) => CopyTo(dest, srcIndex, dstIndex, count, false);
+        public void CopyTo<TOut>(IArraySegmentEx<TOut> dest, int srcIndex, int dstIndex, int count, bool truncateTo)
         {
-            if (resize && dest.Length < destIndex + count) dest.Resize(destIndex + count);
-            Array.Copy(_data, srcIndex, dest._data, destIndex, count);
-        }
-
-        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest) => CopyTo(dest, 0);
-        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest, int destIndex) => CopyTo(dest, 0, destIndex, _length);
-        public void CopyTo<TOut>(ArraySegmentEx<TOut> dest, int srcIndex, int destIndex, int count)
-        {
-            if (dest.Length < destIndex + count) dest.Resize(destIndex + count);
-            for (int i = 0; i < count; i++) dest[destIndex + i] = (TOut)Convert.ChangeType(_data[srcIndex + i], typeof(TOut));
+            if (truncateTo || dest.Length < dstIndex + count) dest.Resize(dstIndex + count);
+            var d = dest.InnerArray();
+            for (int i = 0; i < count; i++) d[dstIndex + i] = (TOut)Convert.ChangeType(_data[srcIndex + i], typeof(TOut));
         }
         public void CopyFrom(T[] src) { Resize(src.Length); Array.Copy(src, _data, src.Length); }
         public void CopyFrom(T[] src, int destIndex) { if (_length < destIndex + src.Length) Resize(destIndex + src.Length); Array.Copy(src, 0, _data, destIndex, src.Length); }
-        public void CopyFrom(T[] src, int srcIndex, int destIndex, int count) { if (_length < destIndex + count) Resize(destIndex + count); Array.Copy(src, srcIndex, _data, destIndex, count); }
+        public void CopyFrom(T[] src, int srcIndex, int destIndex, int count) => CopyFrom(src, srcIndex, destIndex, count, false);
+        public void CopyFrom(T[] src, int srcIndex, int destIndex, int count, bool truncateTo) { if (truncateTo || _length < destIndex + count) Resize(destIndex + count); Array.Copy(src, srcIndex, _data, destIndex, count); }
         public void CopyFrom(double[] src) => CopyFrom(src, 0, 0, src.Length);
         public void CopyFrom(double[] src, int srcIndex, int destIndex, int count)
         {
             if (_length < destIndex + count) Resize(destIndex + count);
             for (int i = 0; i < count; i++) _data[destIndex + i] = (T)Convert.ChangeType(src[srcIndex + i], typeof(T));
         }
-        public void CopyFrom(ArraySegmentEx<T> src, int srcIndex, int destIndex, int count) => src.CopyTo(this, srcIndex, destIndex, count, true);
-        public void CopyFrom(ArraySegmentEx<T> src, int srcIndex, int destIndex, int count, bool resize) => src.CopyTo(this, srcIndex, destIndex, count, resize);
+        public void CopyFrom(IArraySegmentEx<T> src, int srcIndex, int destIndex, int count) => src.CopyTo(this, srcIndex, destIndex, count, false);
+        public void CopyFrom(IArraySegmentEx<T> src, int srcIndex, int destIndex, int count, bool truncateTo) => src.CopyTo(this, srcIndex, destIndex, count, truncateTo);
 
         double At(int i) => Convert.ToDouble(_data[i]);
         public double GetMaximumOnArraySegment() { double m = double.NegativeInfinity; for (int i = 0; i < _length; i++) m = Math.Max(m, At(i)); return m; }
@@ -79,7 +78,8 @@ namespace Agilent.Common.MemoryManager
         public double GetAbsMaximumOnArraySegment() { double m = 0; for (int i = 0; i < _length; i++) m = Math.Max(m, Math.Abs(At(i))); return m; }
 
         // Copies the values into the segment given and returns them as a list value.
-        public global::Keysight.SA.Data.SAListValue<T> CopyAndGetSAListValue(ArraySegmentEx<T> copy) { CopyTo(copy, 0, 0, _length, true); copy.Resize(_length); return copy.GetSAListValue(); }
+        public global::Keysight.SA.Data.SAListValue<T> CopyAndGetSAListValue(IArraySegmentEx<T> copy) { CopyTo(copy, 0, 0, _length, true); return copy.GetSAListValue(); }
+        public global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TOut>(IArraySegmentEx<TOut> copy) { CopyTo(copy, 0, 0, _length, true); return copy.GetSAListValue(); }
         public global::Keysight.SA.Data.SAListValue<T> GetSAListValue() => ListValues.Of(ToArray());
         public global::Keysight.SA.Data.SAListValue<TOut> GetSAListValue<TOut>() => ListValues.Of(ListValues.Convert<T, TOut>(_data, _length));
     }

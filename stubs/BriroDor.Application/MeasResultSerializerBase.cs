@@ -13,8 +13,10 @@ namespace BriroDor.Application
         protected virtual bool DoImport(string path, int index, global::System.Collections.Generic.List<global::BriroDor.Serialize.IRecallWarning> warnings) => default;
         protected virtual void WriteFileHeaders(global::System.IO.TextWriter tw) { }
         protected virtual void WritePreParamHeaders(global::System.IO.TextWriter tw) { }
-        protected readonly global::System.Collections.Generic.SortedDictionary<int, double[]> _measResults = new global::System.Collections.Generic.SortedDictionary<int, double[]>();
+        protected readonly global::System.Collections.Generic.SortedDictionary<int, object> _measResults = new global::System.Collections.Generic.SortedDictionary<int, object>();
         public void AddMeasResult(int index, double[] results) { _measResults[index] = results; }
+        // A result kept as it is handed in: a list value, an array of rows or values, a scalar.
+        public void AddMeasResult(int index, object results) { _measResults[index] = results; }
         public void AddMeasResult<T>(int index, global::Agilent.Common.MemoryManager.ArraySegmentEx<T> results) => AddMeasResult(index, global::System.Array.ConvertAll(results.ToArray(), v => global::System.Convert.ToDouble(v)));
         public void AddMeasResult(int index, global::Keysight.NativeMemory.Arrays.SingleArray results) { var a = new double[results.Length]; for (int i = 0; i < a.Length; i++) a[i] = results[i]; AddMeasResult(index, a); }
         public void ConstructJustHeadersAndParams(global::System.IO.StreamWriter a0) { }

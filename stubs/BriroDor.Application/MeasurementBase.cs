@@ -140,7 +140,7 @@ namespace BriroDor.Application
         public virtual bool IsActive { get; set; }
         protected virtual int MeasInvalidIdleWait { get; set; }
         public virtual bool UseStandardPhysicsLocks { get; set; }
-        public void AllocSegment<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) => GetArrayManager<T>().AllocSegment(segment, maxLength);
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<T> AllocSegment<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) => GetArrayManager<T>().AllocSegment(segment, maxLength);
         public void AllocSegment(global::Common.MemoryManager.ArraySegmentEx<float> a0, int a1) { }
         public void ClaimPhysicsLocks() { }
         public void ClearACCoupled() { }

@@ -28,8 +28,9 @@ namespace BriroDor.Application
                 if (alias || l.Count == 0) l.Add(command); else l[0] = command;
             }
         }
-        public void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => RegisterScpi(parameter, command, false);
-        public void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false) => RegisterScpi(parameter, command, true);
+        public void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false, bool customerVisible = true, bool displayable = true, bool append = false, bool suppress = false,
+            bool isCmdOnly = false, bool isQueryOnly = false, bool isQueryable = true, bool doQuery = true, bool doWrite = true) => RegisterScpi(parameter, command, append);
+        public void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false, bool customerVisible = true, bool displayable = true) => RegisterScpi(parameter, command, true);
         public void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { }
         // Presets every element of the array (or of each array given) to the value, or to the value at its index.
         public static void PresetParameterArray(object parameterArray, object value)

@@ -21,8 +21,7 @@ namespace BriroDor.Application
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; }
         public IList<StateFactoryBase> Factories => _factories.AsReadOnly();
 
-        public void Add(StateFactoryBase factory) => Add(factory, true);
-        public void Add(StateFactoryBase factory, bool subscribe)
+        public void Add(StateFactoryBase factory, bool subscribe = true, bool enableOnly = false, bool wantDefaultsIssued = false)
         {
             if (factory == null || _factories.Contains(factory)) return;
             if (factory.DataDictionary == null) factory.DataDictionary = DataDictionary;

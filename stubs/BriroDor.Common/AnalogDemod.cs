@@ -10,11 +10,11 @@ namespace BriroDor.Common
         public void Initialize(object a0) { }
         public void Setup() { }
         public object AFRBW { get; set; }
-        public double[] AFSpectrum { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> AFSpectrum { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public object AFStartFreq { get; set; }
         public object AFStopFreq { get; set; }
         public double ActualIFBw { get; set; }
-        public object AlignedIqDataSegment { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> AlignedIqDataSegment { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool ArbitrarySampleRate { get; set; }
         public bool AutoCarrierFrequency { get; set; }
         public bool AutoCarrierPhase { get; set; }
@@ -50,16 +50,16 @@ namespace BriroDor.Common
         public global::BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object IFType { get; set; }
         public global::Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataSegment { get; set; }
-        public object LSpectrum { get; set; }
-        public double[] LWaveform { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> LSpectrum { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> LWaveform { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public bool LowBandSwitchBypass { get; set; }
         public string MeasName { get; set; }
         public object MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
         public object ModulationFormat { get; set; }
         public double ModulationRate { get; set; }
-        public object MonoSpectrum { get; set; }
-        public double[] MonoWaveform { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> MonoSpectrum { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> MonoWaveform { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public object ParameterValidity { get; set; }
         public object PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
@@ -68,8 +68,8 @@ namespace BriroDor.Common
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> RFSpectrum { get; set; }
         public object RFSpectrumRBW { get; set; }
         public object RFSpectrumSpan { get; set; }
-        public object RSpectrum { get; set; }
-        public double[] RWaveform { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> RSpectrum { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> RWaveform { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public object RemoveTiggerJitter { get; set; }
         public int ResultOpt { get; set; }
         public object ResultValidity { get; set; }
@@ -85,15 +85,15 @@ namespace BriroDor.Common
         public object SimulateGroupDelayT { get; set; }
         public bool SimulateNoise { get; set; }
         public bool SimulatePhaseOffset { get; set; }
-        public object SimulationSignal { get; set; }
+        public SimulationType SimulationSignal { get; set; }
+        public enum SimulationType { Baseband, Cable, Receiver }
         public object StabilizeWaveform { get; set; }
         public global::System.Collections.Hashtable StatusBits { get; set; }
-        public object StereoSpectrum { get; set; }
-        public double[] StereoWaveform { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> StereoSpectrum { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> StereoWaveform { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public double THD { get; set; }
         public bool UsePreSelector { get; set; }
-        public object Variables { get; set; }
-        public double[] Waveform { get; set; }
+        public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> Waveform { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public object WaveformOffsetTime { get; set; }
         public object WaveformPoints { get; set; }
         public object WaveformSweepTime { get; set; }

@@ -1,9 +1,9 @@
 // Stand-in for the host platform's services: RfHighVaildCenterFrequencyDepInfo (BriroDor.ConsoleBase).
 namespace BriroDor.ConsoleBase
 {
-    public class RfHighVaildCenterFrequencyDepInfo
+    public class RfHighVaildCenterFrequencyDepInfo : global::Common.DR.DependencyInfo
     {
-        public RfHighVaildCenterFrequencyDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0, global::System.Type[] a1) { }
+        public RfHighVaildCenterFrequencyDepInfo(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, global::System.Type[] superiors) : base(superiors) { _data = _dic = dataDictionary; }
         public RfHighVaildCenterFrequencyDepInfo() { }
     }
 }

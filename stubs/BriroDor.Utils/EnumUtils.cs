@@ -1,13 +1,28 @@
 // Stand-in for the host platform's services: EnumUtils (BriroDor.Utils).
 namespace BriroDor.Utils
 {
-    public class EnumUtils
+    public static class EnumUtils
     {
-        // No display or SCPI names are registered here: an enum member reads as its own name.
-        public static string GetGuiName(object value) => value?.ToString();
-        public static string GetGuiName(object value, object context) => value?.ToString();
-        public static string GetScpiName(System.Enum value) => value?.ToString();
-        public static string GetScpiName(System.Enum value, object context) => value?.ToString();
+        // The names an enum member's attributes give it (EnumGuiName or GuiName, ScpiName); without one, the member's own name.
+        static System.Reflection.FieldInfo Field(object value) => value is System.Enum ? value.GetType().GetField(value.ToString()) : null;
+        static string GuiName(object value)
+        {
+            var field = Field(value);
+            return field == null ? value?.ToString()
+                : System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::BriroDor.Types.EnumGuiNameAttribute>(field)?.Name
+                  ?? System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Keysight.Ccl.Api.UI.GuiNameAttribute>(field)?.Name ?? value.ToString();
+        }
+        static string ScpiName(object value)
+        {
+            var field = Field(value);
+            return field == null ? value?.ToString() : System.Reflection.CustomAttributeExtensions.GetCustomAttribute<global::Keysight.Ccl.Api.UI.ScpiNameAttribute>(field)?.MixedName ?? value.ToString();
+        }
+        public static string GetGuiName<T>(this T value) where T : struct, System.Enum => GuiName(value);
+        public static string GetScpiName<T>(this T value) where T : struct, System.Enum => ScpiName(value);
+        public static string GetGuiName(object value) => GuiName(value);
+        public static string GetGuiName(object value, object context) => GuiName(value);
+        public static string GetScpiName(System.Enum value) => ScpiName(value);
+        public static string GetScpiName(System.Enum value, object context) => ScpiName(value);
         public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, bool a1) => default;
         public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => default;
         public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => default;

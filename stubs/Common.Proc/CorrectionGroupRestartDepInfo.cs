@@ -1,9 +1,9 @@
 // Stand-in for the host platform's services: CorrectionGroupRestartDepInfo (Common.Proc).
 namespace Common.Proc
 {
-    public class CorrectionGroupRestartDepInfo
+    public class CorrectionGroupRestartDepInfo : global::Common.DR.DependencyInfo
     {
-        public CorrectionGroupRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public CorrectionGroupRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { _data = _dic = dataDictionary; }
         public CorrectionGroupRestartDepInfo() { }
     }
 }

@@ -1,9 +1,9 @@
 // Stand-in for the host platform's services: ScpiViewSwitchDepInfo (WlanCommon).
 namespace WlanCommon
 {
-    public class ScpiViewSwitchDepInfo
+    public class ScpiViewSwitchDepInfo : global::Common.DR.DependencyInfo
     {
-        public ScpiViewSwitchDepInfo(object a0, string a1) { }
+        public ScpiViewSwitchDepInfo(global::Keysight.SA.Data.IParameter viewSwitch, string name) : base(null, name) { _externalObj = viewSwitch as global::Keysight.SA.Data.IDataObject; }
         public ScpiViewSwitchDepInfo() { }
     }
 }
