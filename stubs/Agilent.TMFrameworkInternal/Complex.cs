@@ -10,5 +10,13 @@ namespace Agilent.TMFrameworkInternal
         public double Imaginary { get; set; }
         public double GetMagnitude() => Math.Sqrt(Real * Real + Imaginary * Imaginary);
         public static Complex operator *(Complex a, Complex b) => new Complex(a.Real * b.Real - a.Imaginary * b.Imaginary, a.Real * b.Imaginary + a.Imaginary * b.Real);
+        public static Complex operator *(Complex a, double b) => new Complex(a.Real * b, a.Imaginary * b);
+        public static Complex operator -(Complex a, Complex b) => new Complex(a.Real - b.Real, a.Imaginary - b.Imaginary);
+        public static Complex operator /(Complex a, Complex b)
+        {
+            double d = b.Real * b.Real + b.Imaginary * b.Imaginary;
+            return new Complex((a.Real * b.Real + a.Imaginary * b.Imaginary) / d, (a.Imaginary * b.Real - a.Real * b.Imaginary) / d);
+        }
+        public static explicit operator Complex(double value) => new Complex(value, 0);
     }
 }

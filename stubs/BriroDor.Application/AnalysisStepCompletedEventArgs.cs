@@ -3,7 +3,7 @@ namespace BriroDor.Application
 {
     public class AnalysisStepCompletedEventArgs : System.EventArgs
     {
-        public object AcquisitionNumber { get; set; }
-        public object AnalysisStepNumber { get; set; }
+        public int AcquisitionNumber { get; set; }
+        public int AnalysisStepNumber { get; set; }
     }
 }

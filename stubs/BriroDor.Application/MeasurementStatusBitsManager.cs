@@ -28,12 +28,14 @@ namespace BriroDor.Application
         public bool UsbPreampOverloadState { get => Get("UsbPreampOverload"); set => _bits["UsbPreampOverload"] = value; }
         public bool IsSet(string bit) => Get(bit);
 
-        public void SetStatusBits(Hashtable statusBits)
+        public void SetStatusBits(Hashtable statusBits) => SetStatusBits((IDictionary)statusBits);
+        public void SetStatusBitsWithCustomMessage(Hashtable statusBitsAndMessages) => SetStatusBitsWithCustomMessage((IDictionary)statusBitsAndMessages);
+        public void SetStatusBits(IDictionary statusBits)
         {
             if (statusBits == null) return;
             foreach (DictionaryEntry e in statusBits) _bits[e.Key.ToString()] = e.Value;
         }
-        public void SetStatusBitsWithCustomMessage(Hashtable statusBitsAndMessages)
+        public void SetStatusBitsWithCustomMessage(IDictionary statusBitsAndMessages)
         {
             if (statusBitsAndMessages == null) return;
             foreach (DictionaryEntry e in statusBitsAndMessages) { _bits[e.Key.ToString()] = e.Value != null; _messages[e.Key.ToString()] = e.Value; }

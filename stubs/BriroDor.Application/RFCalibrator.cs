@@ -1,12 +1,13 @@
-// Stand-in for the host platform's services: RFCalibrator (BriroDor.Application).
+// Stand-in for the host platform's services: RFCalibrator (BriroDor.Application), the internal
+// amplitude reference that can be switched to the RF input.
 namespace BriroDor.Application
 {
-    public class RFCalibrator
+    public enum RFCalibrator
     {
-        public static global::BriroDor.Application.RFCalibrator OFF { get; set; }
-        public static global::BriroDor.Application.RFCalibrator Off { get; set; }
-        public static global::BriroDor.Application.RFCalibrator Ref000 { get; set; }
-        public static global::BriroDor.Application.RFCalibrator Ref080 { get; set; }
-        public static global::BriroDor.Application.RFCalibrator Ref64 { get; set; }
+        Off,
+        OFF = Off,
+        Ref000,
+        Ref080,
+        Ref64,
     }
 }

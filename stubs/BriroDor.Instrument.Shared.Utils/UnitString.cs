@@ -3,6 +3,9 @@ namespace BriroDor.Instrument.Shared.Utils
 {
     public class UnitString
     {
+        public const string Hertz = "Hz";
+        public const string Seconds = "s";
+        public const string Volts = "V";
         public static double Convert(string a0) => default;
     }
 }

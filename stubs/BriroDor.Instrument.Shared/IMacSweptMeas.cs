@@ -3,5 +3,8 @@ namespace BriroDor.Instrument.Shared
 {
     public interface IMacSweptMeas
     {
+        double CenterFrequency { get; }
+        double Span { get; }
+        int DataAmount { get; }
     }
 }

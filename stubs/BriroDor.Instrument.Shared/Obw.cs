@@ -40,7 +40,6 @@ namespace BriroDor.Instrument.Shared
         public double TotalPowerResult { get; set; }
         public double TransmitFreqErrorResult { get; set; }
         public double UpperObwAbsPowerResult { get; set; }
-        public object Variables { get; set; }
         public double XdBAtFrequencyResult { get; set; }
         public object Xdb { get; set; }
         public double XdbBandwidthResult { get; set; }

@@ -12,7 +12,7 @@ namespace BriroDor.MeasUI.RealTime
         public object FFTWindowLength { get; set; }
         public object IFBW { get; set; }
         public object IFType { get; set; }
-        public object ResultsUpdateRate { get; set; }
+        public double[] ResultsUpdateRate { get; set; } = new double[3];
         public object TriggerSource { get; set; }
     }
 }

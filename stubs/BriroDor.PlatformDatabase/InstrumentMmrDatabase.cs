@@ -9,12 +9,12 @@ namespace BriroDor.PlatformDatabase
         public double[] Range2Attn200kHz { get; set; }
         public double[] Range2Attn30kHz { get; set; }
         public double[] Range2Attn75Hz { get; set; }
-        public object SnrThr10Hz { get; set; }
-        public object SnrThr1800Hz { get; set; }
-        public object SnrThr200Hz { get; set; }
-        public object SnrThr200kHz { get; set; }
-        public object SnrThr30kHz { get; set; }
-        public object SnrThr75Hz { get; set; }
+        public double[] SnrThr10Hz { get; set; }
+        public double[] SnrThr1800Hz { get; set; }
+        public double[] SnrThr200Hz { get; set; }
+        public double[] SnrThr200kHz { get; set; }
+        public double[] SnrThr30kHz { get; set; }
+        public double[] SnrThr75Hz { get; set; }
         public double[] WindowMargin10Hz { get; set; }
         public double[] WindowMargin1800Hz { get; set; }
         public double[] WindowMargin200Hz { get; set; }

@@ -3,6 +3,6 @@ namespace BriroDor.PlatformDatabase
 {
     public class SAApp
     {
-        public static object FPGAService { get; set; }
+        public enum FPGAService { Frequency }
     }
 }

@@ -21,5 +21,6 @@ namespace BriroDor.SystemInternal
             Trace.WriteLine(text, type.ToString());
         }
         public void PublishException(Exception exception) => Publish(exception?.ToString(), EventLogEntryType.Error);
+        public void PublishException(string message, Exception exception) => Publish(message + ": " + exception, EventLogEntryType.Error);
     }
 }

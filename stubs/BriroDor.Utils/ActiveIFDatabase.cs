@@ -19,7 +19,7 @@ namespace BriroDor.Utils
         public void SetValueToAllDifCapabilities<T>(string a0, T a1) { }
         public double AbsMaxBw { get; set; }
         public double AbsMaxSampleRate { get; set; }
-        public object AuxWB { get; set; }
+        public global::System.Collections.Hashtable AuxWB { get; set; }
         public enum AvailableFeatures
         {
             AdcDither,
@@ -29,17 +29,17 @@ namespace BriroDor.Utils
         public int CurrentNegFullScale { get; set; }
         public global::System.Collections.Hashtable CurrentPath { get; set; }
         public int CurrentPosFullScale { get; set; }
-        public object DIF10MHz { get; set; }
-        public object DIF25MHz { get; set; }
-        public object DIF40MHz { get; set; }
+        public global::System.Collections.Hashtable DIF10MHz { get; set; }
+        public global::System.Collections.Hashtable DIF25MHz { get; set; }
+        public global::System.Collections.Hashtable DIF40MHz { get; set; }
         public global::System.Collections.Generic.IEnumerable<global::System.Collections.Hashtable> DifCapabilities { get; set; }
-        public object MaxBwPath { get; set; }
+        public global::System.Collections.Hashtable MaxBwPath { get; set; }
         public global::System.Collections.Hashtable PDB { get; set; }
         public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> TrigSrcListRfAll { get; set; }
-        public object WBPath { get; set; }
-        public object WB_Extended { get; set; }
+        public global::System.Collections.Hashtable WBPath { get; set; }
+        public global::System.Collections.Hashtable WB_Extended { get; set; }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1) { }
-        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, object a1, bool a2) { }
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) { }
         public ActiveIFDatabase() { }
     }
 }

@@ -8,8 +8,9 @@ namespace BriroDor.Utils
         public static string ConvertInputPortValueToMaxFreqPdbKey(global::BriroDor.Types.RfInputPort a0) => default;
         public static bool FeGainAvailable() => default;
         public static double GetRFInputVoltageCorrectionFactor(object a0) => default;
-        public static double GetVoltsSqToDbmForInput() => default;
-        public static double GetVoltsSqToDbmForInputAsFloat() => default;
+        // dBm of one volt squared across the input's 50 ohm: 10 log10(1 V^2 / 50 ohm / 1 mW).
+        public static double GetVoltsSqToDbmForInput() => 10 * System.Math.Log10(1000.0 / 50.0);
+        public static float GetVoltsSqToDbmForInputAsFloat() => (float)GetVoltsSqToDbmForInput();
         public static bool HwRxCFreqAndPwrRangeSettable() => default;
         public static bool SignalInputIsLicensed(global::BriroDor.Types.SignalInput a0) => false;
         public static void SubscribeToSignalPathValueChanges(global::System.EventHandler a0) { }
@@ -34,7 +35,7 @@ namespace BriroDor.Utils
         public static bool IsSteppedBucketsAvailable { get; set; }
         public static bool IsSteppedBucketsForceEnabled { get; set; }
         public static bool IsSwappedBucketsPreviewDisabled { get; set; }
-        public static double MaxIQPoints { get; set; }
+        public static int MaxIQPoints { get; set; }
         public static bool PreselScpiAvailable { get; set; }
         public static bool RF2Selected { get; set; }
         public static bool RFInput2mmWaveAvailable { get; set; }

@@ -15,6 +15,7 @@ namespace BriroDor.Utils
             return node;
         }
         public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateChildNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree tree, string path) => tree?.AddNodeToRoot(path);
+        public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateChildNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string path) => FindOrCreate(parent, path);
         // Walks the ':'-separated path below the parent, adding the nodes that are not there yet.
         public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreate(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string path)
         {
