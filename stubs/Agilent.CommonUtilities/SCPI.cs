@@ -1,15 +1,22 @@
-// Stand-in for the host platform's services: SCPI (Agilent.CommonUtilities).
+// Stand-in for the host platform's services: SCPI (Agilent.CommonUtilities), the recall kinds and status
+// codes of the remote interface.
 namespace Agilent.CommonUtilities
 {
     public class SCPI
     {
-        public enum Recall
+        public class Recall
         {
-            RecallType,
+            public enum RecallType
+            {
+                InstrumentRecallButUninstantiableMeas,
+            }
         }
-        public enum Status
+        public class Status
         {
-            StatusCodeEnums,
+            public enum StatusCodeEnums
+            {
+                INCOMPLETE_EXPERIMENT,
+            }
         }
     }
 }

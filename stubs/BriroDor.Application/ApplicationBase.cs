@@ -20,7 +20,7 @@ namespace BriroDor.Application
         public global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; set; }
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
         public global::Common.DR.DependencyResolver DependencyResolver { get; set; }
-        public object StateSharingManager { get; set; }
+        public global::BriroDor.Application.StateSharingManager StateSharingManager { get; set; } = new global::BriroDor.Application.StateSharingManager();
         public bool IsStateRecalling { get; protected set; }
         public bool IsSequenceRecalling { get; protected set; }
         public IDictionary<string, IMeasurement> Measurements => _measurementContainer;

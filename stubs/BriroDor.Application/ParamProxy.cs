@@ -3,7 +3,7 @@ namespace BriroDor.Application
 {
     public class ParamProxy
     {
-        public object Parameter { get; set; }
+        public global::Keysight.SA.Data.IParameter Parameter { get; set; }
         public object Value { get; set; }
     }
 }
