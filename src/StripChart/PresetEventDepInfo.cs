@@ -8,6 +8,8 @@ using Common.DR;
 
 namespace BriroDor.Measurements.StripChart
 {
+    using Instrument = BriroDor.InternalSource.Instrument;
+
     public class PresetEventDepInfo : DependencyInfo
     {
         /// <summary>

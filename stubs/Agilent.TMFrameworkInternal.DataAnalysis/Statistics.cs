@@ -3,6 +3,12 @@ namespace Agilent.TMFrameworkInternal.DataAnalysis
 {
     public class Statistics
     {
-        public static object Max(global::Agilent.TMFrameworkInternal.Complex[] a0) => default;
+        // The value of largest magnitude.
+        public static global::Agilent.TMFrameworkInternal.Complex Max(global::Agilent.TMFrameworkInternal.Complex[] values)
+        {
+            var max = default(global::Agilent.TMFrameworkInternal.Complex);
+            foreach (var v in values) if (v.GetMagnitude() > max.GetMagnitude()) max = v;
+            return max;
+        }
     }
 }

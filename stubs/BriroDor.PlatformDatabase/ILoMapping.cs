@@ -8,14 +8,15 @@ namespace BriroDor.PlatformDatabase
         int AutoRule_IQA(object a0);
         int AutoRule_PhaseNoiseOptDefaultValue(int a0);
         int AutoRule_RTSA(double a0);
-        object Mapping(int a0, object a1);
+        global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1);
         global::Agilent.Physics.LOMode Mapping(object a0, object a1, double a2);
-        object Mapping(int a0, object a1, double a2, double a3);
+        global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3);
         global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3, global::BriroDor.Types.PNOMappingTable a4);
+        global::Agilent.Physics.LOMode Mapping(global::BriroDor.Application.MeasurementSelect a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3, global::BriroDor.Types.PNOMappingTable a4);
         double BoundaryForBestPhaseNoise { get; set; }
         bool HasSpurAvoidance { get; set; }
         global::System.Collections.Generic.IEnumerable<global::Agilent.Physics.LOMode> PhaseNoiseLOModeTable { get; set; }
-        object PhaseNoiseMaxDriveLevel { get; set; }
+        double PhaseNoiseMaxDriveLevel { get; set; }
         bool PhaseNoiseOverDrive { get; set; }
     }
 }

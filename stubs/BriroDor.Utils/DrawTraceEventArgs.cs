@@ -3,7 +3,7 @@ namespace BriroDor.Utils
 {
     public class DrawTraceEventArgs : System.EventArgs
     {
-        public object Font { get; set; }
+        public System.Drawing.Font Font { get; set; }
         public global::System.Drawing.Graphics Graphics { get; set; }
         public short Index { get; set; }
         public bool Printing { get; set; }

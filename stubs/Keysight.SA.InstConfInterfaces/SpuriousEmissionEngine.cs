@@ -7,7 +7,7 @@ namespace Keysight.SA.InstConfInterfaces
         {
             public double Amplitude { get; set; }
             public double Frequency { get; set; }
-            public object LimitValue { get; set; }
+            public double LimitValue { get; set; }
             public bool TestResult { get; set; }
         }
     }

@@ -3,6 +3,6 @@ namespace Net.Graphite.Telnet
 {
     public class DataAvailableEventArgs : System.EventArgs
     {
-        public object Data { get; set; }
+        public string Data { get; set; }
     }
 }
