@@ -1,17 +1,18 @@
-// Stand-in for the host platform's graphs and drawing engine: ListSequencerOrfsResults (Agilent.TMFrameworkInternal.DataVisualization).
+// Stand-in for the host platform's services: ListSequencerOrfsResults (Agilent.TMFrameworkInternal.DataVisualization), the results of one measurement
+// in the list sequencer's result vector: first those its remote result registers.
 namespace Agilent.TMFrameworkInternal.DataVisualization
 {
-    public class ListSequencerOrfsResults
+    public enum ListSequencerOrfsResults
     {
-        public static int OrfsModExt1Neg_Rel { get; set; }
-        public static object OrfsModRef { get; set; }
-        public static object OrfsPassFail { get; set; }
-        public static object OrfsPowerControlLevel { get; set; }
-        public static int OrfsSwitchingExt1Neg_Rel { get; set; }
-        public static object OrfsSwitchingRef { get; set; }
-        public static global::Agilent.TMFrameworkInternal.DataVisualization.ListSequencerOrfsResults SequencerResult_Modulation { get; set; }
-        public static global::Agilent.TMFrameworkInternal.DataVisualization.ListSequencerOrfsResults SequencerResult_Switching { get; set; }
-        public static global::Agilent.TMFrameworkInternal.DataVisualization.ListSequencerOrfsResults SequencerResult_Switching_TypeM { get; set; }
-        public static global::Agilent.TMFrameworkInternal.DataVisualization.ListSequencerOrfsResults SequencerResult_Switching_TypeM100 { get; set; }
+        SequencerResult_Modulation,
+        SequencerResult_Switching_TypeM,
+        SequencerResult_Switching_TypeM100,
+        SequencerResult_Switching,
+        OrfsPassFail,
+        OrfsPowerControlLevel,
+        OrfsModRef,
+        OrfsModExt1Neg_Rel,
+        OrfsSwitchingRef,
+        OrfsSwitchingExt1Neg_Rel,
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: DataExportSerializerBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class DataExportSerializerBase
+    public class DataExportSerializerBase : global::BriroDor.Serialize.IDataSerializer
     {
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected global::BriroDor.Application.DataFileHeader _header = new global::BriroDor.Application.DataFileHeader();

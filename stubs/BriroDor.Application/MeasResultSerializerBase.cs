@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MeasResultSerializerBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class MeasResultSerializerBase
+    public class MeasResultSerializerBase : global::BriroDor.Serialize.IDataSerializer
     {
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected global::BriroDor.Application.DataFileHeader _fileHeader;

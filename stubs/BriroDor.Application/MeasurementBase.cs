@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MeasurementBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class MeasurementBase : IMeasurement, global::System.IDisposable
+    public class MeasurementBase : IMeasurement, global::System.IDisposable, global::BriroDor.InstInterfaces.IDataContainer
     {
         public bool _isFirstAutoScaling { get; set; }
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
@@ -144,6 +144,7 @@ namespace BriroDor.Application
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<T> AllocSegment<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) => GetArrayManager<T>().AllocSegment(segment, maxLength);
         public void AllocSegment(global::Common.MemoryManager.ArraySegmentEx<float> a0, int a1) { }
         public void ClaimPhysicsLocks() { }
+        public void ReleasePhysicsLocks() { }
         public void ClearACCoupled() { }
         public void ClearDCCoupled() { }
         protected double[] _traceCalcDataPeak;
@@ -187,6 +188,7 @@ namespace BriroDor.Application
         public global::Keysight.SA.Data.IIntParameter AverageNumber { get => _averageNumber; set => _averageNumber = value; }
         public global::Keysight.SA.Data.DataDictionary DataDictionary { get; set; }
         global::BriroDor.InstInterfaces.IDataDictionary IMeasurement.DataDictionary { get { return DataDictionary; } }
+        global::BriroDor.InstInterfaces.IDataDictionary global::BriroDor.InstInterfaces.IDataContainer.DataDictionary { get { return DataDictionary; } set { DataDictionary = value as global::Keysight.SA.Data.DataDictionary; } }
         public DataSerializerTable DataSerializers => _dataSerializers;
         public global::Common.DR.DependencyResolver DependencyResolver { get => _dependencyResolver; set => _dependencyResolver = value; }
         public string DisplayName { get; set; }

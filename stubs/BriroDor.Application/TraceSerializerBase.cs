@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: TraceSerializerBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class TraceSerializerBase
+    public class TraceSerializerBase : global::BriroDor.Serialize.IDataSerializer
     {
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected virtual void AddResults(string path, int index) { }

@@ -1,12 +1,13 @@
-// Stand-in for the host platform's services: TxpStateDataIndexes (BriroDor.StateMachine).
+// Stand-in for the host platform's services: TxpStateDataIndexes (BriroDor.StateMachine), the numbers of the
+// transmit power measurement's remote results, in the order its result query answers them.
 namespace BriroDor.StateMachine
 {
-    public class TxpStateDataIndexes
+    public enum TxpStateDataIndexes
     {
-        public static int Iq { get; set; }
-        public static int MaxHold { get; set; }
-        public static int MinHold { get; set; }
-        public static int Response { get; set; }
-        public static int RfEnvelope { get; set; }
+        Iq,
+        Response,
+        RfEnvelope,
+        MaxHold,
+        MinHold,
     }
 }

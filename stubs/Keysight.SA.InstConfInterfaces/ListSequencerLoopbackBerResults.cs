@@ -1,17 +1,18 @@
-// Stand-in for the host platform's data model: ListSequencerLoopbackBerResults (Keysight.SA.InstConfInterfaces).
+// Stand-in for the host platform's services: ListSequencerLoopbackBerResults (Keysight.SA.InstConfInterfaces), the results of one measurement
+// in the list sequencer's result vector: first those its remote result registers, MaxValue their count.
 namespace Keysight.SA.InstConfInterfaces
 {
-    public class ListSequencerLoopbackBerResults
+    public enum ListSequencerLoopbackBerResults
     {
-        public static object Ber { get; set; }
-        public static object FailedBit { get; set; }
-        public static object MatchingPatternId { get; set; }
-        public static int MaxValue { get; set; }
-        public static global::Keysight.SA.InstConfInterfaces.ListSequencerLoopbackBerResults OverallBer { get; set; }
-        public static global::Keysight.SA.InstConfInterfaces.ListSequencerLoopbackBerResults OverallErrorBits { get; set; }
-        public static global::Keysight.SA.InstConfInterfaces.ListSequencerLoopbackBerResults OverallTestedBits { get; set; }
-        public static global::Keysight.SA.InstConfInterfaces.ListSequencerLoopbackBerResults Status { get; set; }
-        public static object TFCI { get; set; }
-        public static object TestedBit { get; set; }
+        Status,
+        OverallBer,
+        OverallTestedBits,
+        OverallErrorBits,
+        Ber,
+        TestedBit,
+        FailedBit,
+        TFCI,
+        MatchingPatternId,
+        MaxValue,
     }
 }
