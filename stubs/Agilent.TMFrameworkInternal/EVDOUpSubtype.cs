@@ -1,10 +1,10 @@
-// Stand-in for the host platform's services: EVDOUpSubtype (Agilent.TMFrameworkInternal).
+// Stand-in for the host platform's services: EVDOUpSubtype (Agilent.TMFrameworkInternal), the uplink channel subtypes.
 namespace Agilent.TMFrameworkInternal
 {
-    public class EVDOUpSubtype
+    public enum EVDOUpSubtype
     {
-        public static int UplinkChannel4m { get; set; }
-        public static int UplinkChannel8m { get; set; }
-        public static int UplinkChannelNormal { get; set; }
+        UplinkChannelNormal,
+        UplinkChannel4m,
+        UplinkChannel8m,
     }
 }

@@ -1,11 +1,11 @@
-// Stand-in for the host platform's services: CcdfMarkers (BriroDor.Application.StateFactories).
+// Stand-in for the host platform's services: CcdfMarkers (BriroDor.Application.StateFactories), the numbers of the statistics marker results.
 namespace BriroDor.Application.StateFactories
 {
-    public class CcdfMarkers
+    public enum CcdfMarkers
     {
-        public static int PowerDbm { get; set; }
-        public static int PowerDbmTrace { get; set; }
-        public static int PowerPercent { get; set; }
-        public static int PowerPercentTrace { get; set; }
+        PowerDbm,
+        PowerDbmTrace,
+        PowerPercent,
+        PowerPercentTrace,
     }
 }

@@ -1,13 +1,13 @@
-// Stand-in for the host platform's physics and hardware layer: BasicPSD_Offsets (BriroDor.Instrument.Shared).
+// Stand-in for the host platform's physics and hardware layer: BasicPSD_Offsets (BriroDor.Instrument.Shared), the spectral density offsets, by their index.
 namespace BriroDor.Instrument.Shared
 {
-    public class BasicPSD_Offsets
+    public enum BasicPSD_Offsets
     {
-        public static int OffsetA { get; set; }
-        public static int OffsetB { get; set; }
-        public static int OffsetC { get; set; }
-        public static int OffsetD { get; set; }
-        public static int OffsetE { get; set; }
-        public static int OffsetF { get; set; }
+        OffsetA,
+        OffsetB,
+        OffsetC,
+        OffsetD,
+        OffsetE,
+        OffsetF,
     }
 }

@@ -1,11 +1,12 @@
-// Stand-in for the host platform's services: MeasEventBit (BriroDor.PlatformInterface).
+// Stand-in for the host platform's services: MeasEventBit (BriroDor.PlatformInterface), the bits of the measurement event condition register.
 namespace BriroDor.PlatformInterface
 {
-    public class MeasEventBit
+    [System.Flags]
+    public enum MeasEventBit
     {
-        public static int ADCOverload { get; set; }
-        public static int NewMessage { get; set; }
-        public static int RunningEvent { get; set; }
-        public static int TestEvent { get; set; }
+        ADCOverload = 1,
+        NewMessage = 2,
+        RunningEvent = 4,
+        TestEvent = 8,
     }
 }

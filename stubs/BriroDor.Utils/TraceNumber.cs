@@ -1,11 +1,11 @@
-// Stand-in for the host platform's services: TraceNumber (BriroDor.Utils).
+// Stand-in for the host platform's services: TraceNumber (BriroDor.Utils), the traces by their index from 0.
 namespace BriroDor.Utils
 {
-    public class TraceNumber
+    public enum TraceNumber
     {
-        public static int Trace1 { get; set; }
-        public static int Trace2 { get; set; }
-        public static int Trace3 { get; set; }
-        public static int Trace4 { get; set; }
+        Trace1,
+        Trace2,
+        Trace3,
+        Trace4,
     }
 }
