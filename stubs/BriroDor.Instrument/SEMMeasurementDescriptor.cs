@@ -1,8 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: SEMMeasurementDescriptor (BriroDor.Instrument).
 namespace BriroDor.Instrument
 {
-    public class SEMMeasurementDescriptor
+    public class SEMMeasurementDescriptor : global::BriroDor.MAC.MeasurementDescriptorBase
     {
-        public float[] GetMeasurementResultArray(int a0) => default;
     }
 }

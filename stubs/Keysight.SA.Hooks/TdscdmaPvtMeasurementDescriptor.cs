@@ -1,8 +1,7 @@
 // Stand-in for the host platform's services: TdscdmaPvtMeasurementDescriptor (Keysight.SA.Hooks).
 namespace Keysight.SA.Hooks
 {
-    public class TdscdmaPvtMeasurementDescriptor
+    public class TdscdmaPvtMeasurementDescriptor : global::BriroDor.MAC.MeasurementDescriptorBase
     {
-        public float[] GetMeasurementResultArray(int a0) => default;
     }
 }

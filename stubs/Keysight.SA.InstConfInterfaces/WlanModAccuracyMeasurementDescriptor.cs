@@ -1,8 +1,7 @@
 // Stand-in for the host platform's data model: WlanModAccuracyMeasurementDescriptor (Keysight.SA.InstConfInterfaces).
 namespace Keysight.SA.InstConfInterfaces
 {
-    public class WlanModAccuracyMeasurementDescriptor
+    public class WlanModAccuracyMeasurementDescriptor : global::BriroDor.MAC.MeasurementDescriptorBase
     {
-        public float[] GetMeasurementResultArray(int a0) => default;
     }
 }
