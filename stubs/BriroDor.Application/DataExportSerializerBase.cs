@@ -13,6 +13,22 @@ namespace BriroDor.Application
         public static string ConvertDoubleToScpiEquivalent(double value) => double.IsNaN(value) ? "9.91E+37" : value.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture);
         public static string ConvertFloatToScpiEquivalent(float value) => ConvertDoubleToScpiEquivalent(value);
         protected bool _importable;
+        public string FileExtension { get; set; }
+        public string FileNameFilter { get; set; }
+        public string FilePrefix { get; set; }
+        public string InitialDirectory { get; set; }
+        // The file headers, then one "key,value" line for each key of the measurement's results.
+        protected void ConstructCsvResults(global::System.IO.TextWriter tw)
+        {
+            WriteFileHeaders(tw);
+            if (_keys == null || _dataDictionary == null) return;
+            foreach (var key in _keys)
+            {
+                var item = _dataDictionary[key];
+                var text = item is global::Keysight.SA.Data.IParameter p ? p.FormattedValue : global::System.Convert.ToString(item, global::System.Globalization.CultureInfo.InvariantCulture);
+                tw.WriteLine(key + "," + text);
+            }
+        }
         protected object _measSyncRoot;
         protected string[] _keys;
         public DataExportSerializerBase(object measSyncObject, string[] keys, object dataDictionary)
