@@ -18,5 +18,9 @@ namespace Agilent.TMFrameworkInternal
             return new Complex((a.Real * b.Real + a.Imaginary * b.Imaginary) / d, (a.Imaginary * b.Real - a.Real * b.Imaginary) / d);
         }
         public static explicit operator Complex(double value) => new Complex(value, 0);
+        public static bool operator ==(Complex a, Complex b) => a.Real == b.Real && a.Imaginary == b.Imaginary;
+        public static bool operator !=(Complex a, Complex b) => !(a == b);
+        public override bool Equals(object obj) => obj is Complex c && this == c;
+        public override int GetHashCode() => Real.GetHashCode() ^ Imaginary.GetHashCode();
     }
 }
