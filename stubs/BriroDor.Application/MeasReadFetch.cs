@@ -13,13 +13,14 @@ namespace BriroDor.Application
         {
             _nodeName = nodeName; _maxSuffix = maxSuffix; _isZeroBase = isZeroBase; _update = update;
         }
-        public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(int index)
+        // The handler of the result queries, none when the measurement gave none; an index outside the results answers null.
+        public ListValueQueryDelagate OnUpdate => _update == null ? null : new ListValueQueryDelagate(Update);
+        global::Keysight.Ccl.Api.UI.ListValue Update(int index)
         {
             int first = _isZeroBase ? 0 : 1;
-            if (_update == null || index < first || index > _maxSuffix) return null;
+            if (index < first || index > _maxSuffix) return null;
             return _update(index);
         }
-        public global::Keysight.Ccl.Api.UI.ListValue OnUpdate(object index) => OnUpdate(global::System.Convert.ToInt32(index));
         protected static readonly global::BriroDor.Application.ScpiListQuery.ListQueryParameter ListQueryParameter = new global::BriroDor.Application.ScpiListQuery.ListQueryParameter();
         public virtual void ConnectScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnFetchQuery;

@@ -7,6 +7,7 @@ namespace BriroDor.Visuals
         public class Limit
         {
             public bool On { get; set; }
+            public global::BriroDor.GPSA.LimitPassEnum PassFail { get; set; }
             public bool Upper { get; set; }
             public bool RelToRL { get; set; }
             public bool RelToCF { get; set; }
