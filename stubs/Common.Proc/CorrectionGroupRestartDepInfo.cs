@@ -4,7 +4,7 @@ namespace Common.Proc
 {
     public class CorrectionGroupRestartDepInfo : global::Common.DR.DependencyInfo
     {
-        public CorrectionGroupRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary data) { _data = _dic = data; }
+        public CorrectionGroupRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { _data = _dic = dataDictionary; }
         public CorrectionGroupRestartDepInfo() { }
     }
 }
