@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Measurements.SpuriousEmission;
 using Common.DR;
 using Keysight.SA.Data;

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using BriroDor.MAC;
-using BriroDor.MAC.AcpReferencePowerKeeper;
+using static BriroDor.MAC.AcpReferencePowerKeeper;
+using static BriroDor.Measurements.PowerRefTypeStateFactory;
 using BriroDor.Utils;
 using AclrEnum = BriroDor.MAC.AclrEnum;
 

@@ -26,6 +26,7 @@ using AclrEnum = BriroDor.MAC.AclrEnum;
 
 namespace BriroDor.Measurements.Acpr
 {
+    using AcpReferencePowerKeeper = BriroDor.MAC.AcpReferencePowerKeeper;
 	/// <summary>
 	/// Multi-carrier ACP measurement.
 	/// </summary>

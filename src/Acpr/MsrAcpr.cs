@@ -19,6 +19,7 @@ using AclrEnum = BriroDor.MAC.AclrEnum;
 
 
 namespace BriroDor.Measurements.Acpr {
+    using AcpReferencePowerKeeper = BriroDor.MAC.AcpReferencePowerKeeper;
 	/// <summary>
 	/// Multi-Carrier ACP (a.k.a. ACPR) measurement class.
 	/// </summary>

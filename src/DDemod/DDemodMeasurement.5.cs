@@ -17,6 +17,7 @@ using AutoAttenuator = BriroDor.Measurements.MeasurementOperation.AutoAttenuator
 
 namespace BriroDor.Measurements.DDemod
 {
+    using DigitalDemod = BriroDor.MAC.DigitalDemod;
 
     public partial class DDemodMeasurement : MeasurementBase, IIQCaptureMeasurement, IDDemodMeasInfoProvider, IDDemodMarkerHandler
 	{		

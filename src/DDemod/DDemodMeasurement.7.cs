@@ -19,6 +19,7 @@ using Keysight.SA.Hooks;
 
 namespace BriroDor.Measurements.DDemod
 {
+    using DigitalDemod = BriroDor.MAC.DigitalDemod;
     /// <summary>
     /// Digital Demod measurement
     /// </summary>

@@ -5,7 +5,7 @@ using BriroDor.InstInterfaces;
 using Common;
 using Keysight.Ccl.Api.UI;
 using BriroDor.MAC;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

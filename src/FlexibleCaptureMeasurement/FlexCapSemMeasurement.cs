@@ -5,7 +5,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
     using Keysight.SA.Data;
 
-    using BriroDor.MAC.Sem;
+    using static BriroDor.MAC.Sem;
     using BriroDor.MAC.Sequencer;
     using BriroDor.Measurements.Sem;
     using BriroDor.Types;

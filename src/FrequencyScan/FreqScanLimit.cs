@@ -10,7 +10,7 @@ using BriroDor.Application;
 
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.SpuriousEmission;
+using static BriroDor.MAC.SpuriousEmission;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -8,7 +8,7 @@ using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Instrument.Shared.Utils;
 using System.Drawing;
-using BriroDor.MAC.SpuriousEmission;
+using static BriroDor.MAC.SpuriousEmission;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

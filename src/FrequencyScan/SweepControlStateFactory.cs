@@ -1,5 +1,5 @@
 using Agilent.Physics;
-using BriroDor.MAC.SpuriousEmission;
+using static BriroDor.MAC.SpuriousEmission;
 namespace BriroDor.Measurements.FrequencyScan
 {
 	using System;

@@ -9,6 +9,7 @@ using BriroDor.Measurements;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
     public class XRefValueDepInfo : DataObjDepInfo
     {
         readonly string m_name;

@@ -18,6 +18,7 @@ using BriroDor.InternalSource;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
 	/// <summary>
 	/// Undoes a change to its parameter when the method and type together form an unsupported pair.
 	/// </summary>

@@ -14,6 +14,7 @@ using NonContiguousRegion = BriroDor.MAC.Orfs.NonContiguousRegion;
 using TransRefPowerType = BriroDor.MAC.Orfs.TransRefPowerType;
 
 namespace BriroDor.Measurements.Orfs {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
     public partial class OrfsMeasurement
     {
         private void OnZeroSpanCarrierPowerMeasCompleted(

@@ -39,6 +39,7 @@ using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
     /// <summary>
     /// This class represents one iteration of the the MAC.OrfsMeas (ORFS) Measurement.   
     /// </summary>

@@ -12,6 +12,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
     public partial class OrfsMeasurement : MeasurementBase
     {
         #region Other methods  

@@ -18,6 +18,7 @@ using MeasMethod = BriroDor.MAC.Orfs.MeasMethod;
 using MeasType = BriroDor.MAC.Orfs.MeasType;
 
 namespace BriroDor.Measurements.Orfs {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
     public partial class OrfsMeasurement : MeasurementBase {
         protected override void OnSetup() {
             if (m_isDataReady.Value) {

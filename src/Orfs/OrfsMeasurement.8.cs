@@ -12,6 +12,7 @@ using static BriroDor.MAC.Orfs;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
     public partial class OrfsMeasurement : MeasurementBase
     {
         #region Process Results

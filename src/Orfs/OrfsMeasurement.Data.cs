@@ -12,6 +12,7 @@ using Agilent.TMFrameworkInternal;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
     public partial class OrfsMeasurement : MeasurementBase
     {
         /// <summary>

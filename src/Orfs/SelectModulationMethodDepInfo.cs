@@ -3,6 +3,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
   public class SelectModulationMethodDepInfo : global::Common.DR.DataObjDepInfo
   {
     public SelectModulationMethodDepInfo(string name, IEnumParameter measType, IEnumParameter measMethod, 

@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
   /// <summary>
   /// Forces the detector for each measurement type. There is no auto flag, so any user choice is
   /// replaced on the next Adjust.

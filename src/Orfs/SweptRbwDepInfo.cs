@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
   /// <summary>
   /// Derives the swept resolution bandwidth from the measurement type when the auto setting is on.
   /// </summary>

@@ -9,6 +9,7 @@ using BriroDor.Types;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
   /// <summary>
   /// Computes the swept span and the swept start frequency together from the carrier layout and the
   /// measurement type.

@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Orfs
 {
+    using MeasType = BriroDor.MAC.Orfs.MeasType;
   /// <summary>
   /// Picks the video-to-resolution bandwidth ratio from the measurement type while auto is on.
   /// </summary>

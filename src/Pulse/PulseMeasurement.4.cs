@@ -27,7 +27,7 @@ using BriroDor.Measurements.Misc;
 using BriroDor.Data;
 using BriroDor.Dsp;
 using Keysight.Ccl.Api.UI;
-using BriroDor.MAC.Utilities;
+using static BriroDor.MAC.Utilities;
 using BriroDor.Serialize;
 using Keyin = Keysight.SA;
 using Agilent.Common.MemoryManager;

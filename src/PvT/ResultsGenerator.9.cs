@@ -5,7 +5,7 @@ using BriroDor.Measurements.PvT;
 using BriroDor.InstInterfaces;
 using static BriroDor.MAC.PvT;
 using Agilent.Common.MemoryManager;
-using BriroDor.MAC.Utilities;
+using static BriroDor.MAC.Utilities;
 using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.MAC;

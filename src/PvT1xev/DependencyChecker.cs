@@ -6,7 +6,7 @@ using BriroDor.Utils;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.PvT1xev;
+using static BriroDor.MAC.PvT1xev;
 using BriroDor.MAC.PhysicsEnums;
 using Keysight.Ccl.Api.UI;
 using BriroDor.Instrument;

@@ -5,7 +5,7 @@ using Agilent.SAPhysics;
 using BriroDor.Dsp;
 using BriroDor.Data;
 using Keysight.SA.Data;
-using BriroDor.MAC.PvT1xev;
+using static BriroDor.MAC.PvT1xev;
 
 namespace BriroDor.Measurements.PvT1xev
 {

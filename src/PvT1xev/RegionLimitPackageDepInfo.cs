@@ -1,6 +1,6 @@
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
-using BriroDor.MAC.PvT1xev;
+using static BriroDor.MAC.PvT1xev;
 using BriroDor.Types;
 using static BriroDor.MAC.PvT;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BriroDor.Application;
-using BriroDor.MAC.PvT1xev;
+using static BriroDor.MAC.PvT1xev;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.Ccl.Api.UI;

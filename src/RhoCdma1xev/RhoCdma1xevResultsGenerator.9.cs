@@ -3,7 +3,7 @@ using System;
 using BriroDor.Graph.DrawEngine;
 using BriroDor.Vsa;
 using BriroDor.MAC;
-using BriroDor.MAC.Utilities;
+using static BriroDor.MAC.Utilities;
 using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.RhoCdma1xev

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using BriroDor.Application;
 using Keysight.SA.Data;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Measurements.Sem;
 using BriroDor.Serialize;
 using BriroDor.SystemInternal;

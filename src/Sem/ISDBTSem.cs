@@ -3,7 +3,7 @@ using System.Collections;
 using System.Linq;
 using BriroDor.Vsa.Measurement;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using Keysight.SA.Data;
 using BriroDor.Serialize;
 using Xsa.Measurement.Core;

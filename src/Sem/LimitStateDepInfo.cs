@@ -1,6 +1,6 @@
 using Common.DR;
 using Keysight.SA.Data;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 

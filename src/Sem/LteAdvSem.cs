@@ -8,7 +8,7 @@ using Keysight.SA.Application;
 using Keysight.SA.Data;
 using BriroDor.Types;
 using BriroDor.Utils;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.GPSA.Rules;
 using BriroDor.LteAdv;
 using System.Linq;

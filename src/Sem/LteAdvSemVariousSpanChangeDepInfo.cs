@@ -4,7 +4,7 @@ namespace BriroDor.Measurements.Sem
     using Keysight.SA.Data;
     using BriroDor.InstInterfaces;
     using BriroDor.Measurements.LteAdvCommon;
-    using BriroDor.MAC.Sem;
+    using static BriroDor.MAC.Sem;
     using BriroDor.Types;
     using global::Common.DR;
     using Math = System.Math;

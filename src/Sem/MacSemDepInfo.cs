@@ -1,6 +1,6 @@
 using System;
 
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;

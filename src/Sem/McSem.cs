@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.Common;
     using BriroDor.Data;
     using BriroDor.Dsp;
-    using BriroDor.MAC.Sem;
+    using static BriroDor.MAC.Sem;
     using BriroDor.Measurements.Interfaces.MultiCarrier;
     using BriroDor.Measurements.Msr;
     using BriroDor.Serialize;

@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog.files.Common;
     using BriroDor.GPSA.Rules;
-    using BriroDor.MAC.Sem;
+    using static BriroDor.MAC.Sem;
     using BriroDor.Measurements.Msr;
     using BriroDor.Msr;
     using BriroDor.Serialize;

@@ -3,7 +3,7 @@ using Common.DR;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Measurements.Msr;
 
 namespace BriroDor.Measurements.Sem

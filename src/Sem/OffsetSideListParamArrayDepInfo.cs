@@ -1,5 +1,5 @@
 namespace BriroDor.Measurements.Sem {
-    using BriroDor.MAC.Sem;
+    using static BriroDor.MAC.Sem;
     using Keysight.Ccl.Api.UI;
     using global::Common.DR;
     using Keysight.SA.Data;

@@ -1,5 +1,5 @@
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Application;
 using BriroDor.Types;
 

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 using BriroDor.GpsaEngine;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.MacUtilities;
 using BriroDor.Measurements.Common;
 using BriroDor.Vsa.Assets;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using BriroDor.MAC;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
 

@@ -1,5 +1,5 @@
 using System;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Types;
 

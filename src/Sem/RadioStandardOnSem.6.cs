@@ -1,5 +1,5 @@
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using System;
 
 namespace BriroDor.Measurements.Sem

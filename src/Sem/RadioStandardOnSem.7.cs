@@ -1,7 +1,7 @@
 using System;
 
 using BriroDor.Vsa;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.Sem;
 

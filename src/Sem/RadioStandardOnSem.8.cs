@@ -2,7 +2,7 @@
 
 using System;
 using BriroDor.MAC;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Vsa;
 using BriroDor.Vsa.Assets;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using BriroDor.GpsaTypes;
 using BriroDor.GpsaEngine;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Sem

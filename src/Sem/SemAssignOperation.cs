@@ -7,7 +7,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 using Keysight.SA.Data;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Types;
 using Global = BriroDor.MAC.Global;
 

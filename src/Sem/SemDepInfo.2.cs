@@ -3,7 +3,7 @@ using Keysight.SA.Data;
 using System;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 
 namespace BriroDor.Measurements.Sem
 {

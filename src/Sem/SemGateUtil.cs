@@ -6,7 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Measurements.Lte;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Measurements.Msr;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using BriroDor.Application;
 using BriroDor.Data;
 using BriroDor.Measurement;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Types;
 using Keysight.SA.Data;
 

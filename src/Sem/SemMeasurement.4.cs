@@ -8,7 +8,7 @@ using BriroDor.Instrument.Shared;
 using BriroDor.Licensing;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Physics;
 using BriroDor.Plugin;
 using BriroDor.Utils;

@@ -9,7 +9,7 @@ using Keysight.SA.Data;
 using BriroDor.Hooks;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.SmiTools;
 using BriroDor.Types;
 

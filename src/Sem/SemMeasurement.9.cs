@@ -10,7 +10,7 @@ using BriroDor.GPSA;
 using BriroDor.GPSA.Rules;
 using BriroDor.InstConfInterfaces;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Measure;
 using BriroDor.Types;
 using BriroDor.Utils;

@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using BriroDor.Instrument.Shared;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Application;
 using BriroDor.Dsp;
 using BriroDor.Graph.DrawEngine;

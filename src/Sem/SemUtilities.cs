@@ -10,7 +10,7 @@ using BriroDor.Instrument;
 using BriroDor.Measurements;
 using BriroDor.Measurements.Msr;
 using BriroDor.MAC;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Measurements.LteAdvCommon;
 using BriroDor.Types;
 using BriroDor.Utils;

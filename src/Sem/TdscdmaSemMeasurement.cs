@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.Sem {
     using BriroDor.MAC;
     using BriroDor.MAC.MiscEnums;
     using BriroDor.MAC.PhysicsEnums;
-    using BriroDor.MAC.Sem;
+    using static BriroDor.MAC.Sem;
     using BriroDor.Measurements.Misc;
     using BriroDor.StateMachine;
     using BriroDor.Types;

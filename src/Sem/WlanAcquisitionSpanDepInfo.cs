@@ -1,7 +1,7 @@
 using System;
 
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Application;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.Types;

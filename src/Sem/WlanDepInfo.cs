@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using BriroDor.InstInterfaces;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Application;
 using BriroDor.Types;
 using Keysight.SA.Data;

@@ -8,7 +8,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.MAC;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.Application;
 
 using BriroDor.Instrument.Shared;

@@ -5,7 +5,7 @@ using BriroDor.InstInterfaces;
 using SdfData = Keysight.SA.Data;
 
 using BriroDor.MAC;
-using BriroDor.MAC.SpuriousEmission;
+using static BriroDor.MAC.SpuriousEmission;
 
 
 namespace BriroDor.Measurements.SpuriousEmission

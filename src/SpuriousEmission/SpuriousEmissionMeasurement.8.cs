@@ -12,8 +12,8 @@ using BriroDor.Instrument.Shared.Utils;
 using Keysight.SA.Data;
 
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.SpuriousEmission;
-using BriroDor.MAC.Utilities;
+using static BriroDor.MAC.SpuriousEmission;
+using static BriroDor.MAC.Utilities;
 using BriroDor.Utils;
 using BriroDor.Types;
 

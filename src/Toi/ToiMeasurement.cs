@@ -17,7 +17,7 @@ namespace BriroDor.Measurements.Toi
     using BriroDor.GPSA.Rules;
     using BriroDor.InstInterfaces;
     using BriroDor.MAC;
-    using BriroDor.MAC.Utilities;
+    using static BriroDor.MAC.Utilities;
     using BriroDor.Measurements.MeasurementOperation;
     using BriroDor.Measurements.Misc;
     using BriroDor.Serialize;

@@ -15,6 +15,7 @@ using System.ComponentModel;
 
 namespace BriroDor.Measurements.TxPower
 {
+    using TxPower = BriroDor.MAC.TxPower;
     /// <summary>
     /// This class gets the MAC results and fills them in data dictionary
     /// </summary>

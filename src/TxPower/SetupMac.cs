@@ -12,6 +12,7 @@ using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.TxPower
 {
+    using TxPower = BriroDor.MAC.TxPower;
 	/// <summary>
 	/// Copies the user's measurement settings into the TxPower acquisition object before each
 	/// setup, choosing attenuation, front-end gain or input power range on the way.

@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.TxPower
 {
+    using TxPower = BriroDor.MAC.TxPower;
     class TdscdmaSetupMac : SetupMac
     {
         private IIntParameter m_measuredTimeSlots;

@@ -16,6 +16,7 @@ using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.TxSpur
 {
+    using SpuriousEmission = BriroDor.MAC.SpuriousEmission;
     public class TxSpurMacControl : IArrayManager
     {
         public TxSpurMacControl(TxSpurMeasurement meas, MeasFormat format)

@@ -1,6 +1,6 @@
 using System;
 using BriroDor.MAC;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.MAC.Sequencer;
 using Agilent.Vsa.Measurement.Interop;
 using Keysight.Ccl.Api.UI;

@@ -32,6 +32,7 @@ using Xsa.Measurement.Core;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 namespace BriroDor.Measurements.Waveform
 {
+    using Waveform = BriroDor.MAC.Waveform;
     /// <summary>
     /// This file defines the class for the IQ Waveform measurement.
     /// 

@@ -13,6 +13,7 @@ using BriroDor.Measurements.WlanEvm;
 
 namespace BriroDor.Measurements.WlanEvmMimo
 {
+    using Utilities = BriroDor.Measurements.WlanEvm.Utilities;
     /// <summary>
     /// This class provides additional specialized processing required for 11n EVM measurements, 
     /// starting with an 11n FrameProcessor.

@@ -24,6 +24,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.WlanEvmMimo
 {
+    using Utilities = BriroDor.Measurements.WlanEvm.Utilities;
     public class WlanEvmMimo : WlanEvmMeasurement
     {
         public const string _RADIO_STD_NOT_SUPPORTED = " is not supported.";

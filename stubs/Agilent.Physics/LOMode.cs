@@ -44,5 +44,7 @@ namespace Agilent.Physics
         DirectLockNarrow,
         DirectLockWide,
         Sweep,
+        Legacy,
+        UseGlobalSetting,
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: BtACPMeasurementDescriptor (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class BtACPMeasurementDescriptor
+    public class BtACPMeasurementDescriptor : BriroDor.MAC.MeasurementDescriptorBase
     {
         public float[] GetMeasurementResultArray(int p0) { return default; }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: PVTMeasurementDescriptor (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class PVTMeasurementDescriptor
+    public class PVTMeasurementDescriptor : BriroDor.MAC.MeasurementDescriptorBase
     {
         public float GetMeasurementResult(int p0, object p1) { return default; }
     }

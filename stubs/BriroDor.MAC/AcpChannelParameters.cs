@@ -25,7 +25,7 @@ namespace BriroDor.MAC
         public double ReferenceManualPowerInDbm { get; set; }
         public double ReferenceManualPsdInDbmPerHz { get; set; }
         public int ReferenceToIndex { get; set; }
-        public BriroDor.MAC.SpecifyReferenceType ReferenceType { get; set; }
+        public BriroDor.MAC.AcpReferencePowerKeeper.SpecifyReferenceType ReferenceType { get; set; }
         public double RrcFilterAlpha { get; set; }
         public bool RrcFilterState { get; set; }
         public double VideoBW { get; set; }

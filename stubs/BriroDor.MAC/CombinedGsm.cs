@@ -121,21 +121,9 @@ namespace BriroDor.MAC
         public double MaxRfEnvPower { get; set; }
         public double MeasCycleTime { get; set; }
         public double MeasOffset { get; set; }
-        public enum MeasType
-        {
-            SpectrumOnly,
-            ModulationOnly,
-            TransientOnly,
-            SwitchSpectrum,
-            ModSpectrum,
-        }
-        public BriroDor.MAC.CombinedGsm.MeasType MeasTypeSelection { get; set; }
+        public BriroDor.MAC.Orfs.MeasType MeasTypeSelection { get; set; }
         public double MechAttenuation { get; set; }
-        public enum ModAverage
-        {
-            RMSVoltage,
-        }
-        public BriroDor.MAC.CombinedGsm.ModAverage ModulationAverageMethod { get; set; }
+        public BriroDor.MAC.Orfs.ModAverage ModulationAverageMethod { get; set; }
         public BriroDor.MAC.CombinedGsm.ModAvgTypeLog ModulationAverageMethodLog { get; set; }
         public double[] ModulationOffsetFrequency { get; set; }
         public double[] ModulationOffsetRbw { get; set; }

@@ -64,6 +64,16 @@ namespace BriroDor.MAC
             Transient,
             FullFrameMod,
             ModAndTransient,
+            TxSpectrum,
+            ModAndTxSpectrum,
+            ModSpectrumSwitching,
+            SwitchingTransient,
+            FullFrameModSpectrum,
+            HIGHSPEED,
+            NORMAL,
+            Ali,
+            Fast,
+            Beam,
         }
         public class MicrowavePathStateUtility
         {

@@ -72,7 +72,7 @@ namespace BriroDor.MAC
         public int IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_MagSqr { get; set; }
-        public object IQ_Data_Volts { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_Volts { get; set; }
         public bool IsThresholdLevelAbs { get; set; }
         public double LatestDisplayStartTime { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -87,12 +87,12 @@ namespace BriroDor.MAC
         public int NumOfBurstsFound { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
+        public int PointsInResultTrace { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RequestedCaptureTime { get; set; }
-        public System.Collections.Generic.Dictionary<string, string> StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public BriroDor.MAC.PvT.StepsToExecuteType StepsToExecute { get; set; }
         public enum StepsToExecuteType
         {

@@ -11,17 +11,20 @@ namespace BriroDor.MAC
         internal static double NoiseDbm(double rbw) => -174.0 + NoiseFigureDb + 10.0 * System.Math.Log10(System.Math.Max(rbw, 1.0));
 
         // Power in dBm seen at each of the points of a sweep across the span.
-        internal static double[] SpectrumDbm(double center, double span, double rbw, int points)
+        internal static double[] SpectrumDbm(double center, double span, double rbw, int points) => SegmentDbm(center, center - span / 2, center + span / 2, rbw, points);
+
+        // The same for a sweep from start to stop, with the carrier at the given frequency.
+        internal static double[] SegmentDbm(double carrierFreq, double start, double stop, double rbw, int points)
         {
             if (points < 2) points = 2;
-            if (rbw <= 0) rbw = System.Math.Max(span / 1000.0, 1.0);
+            if (rbw <= 0) rbw = System.Math.Max((stop - start) / 1000.0, 1.0);
             var trace = new double[points];
             double noise = System.Math.Pow(10, NoiseDbm(rbw) / 10), carrier = System.Math.Pow(10, CarrierDbm / 10);
             double sigma = rbw / 2.3548;
             for (int i = 0; i < points; i++)
             {
-                double f = center - span / 2 + span * i / (points - 1);
-                double d = (f - center) / sigma;
+                double f = start + (stop - start) * i / (points - 1);
+                double d = (f - carrierFreq) / sigma;
                 trace[i] = 10 * System.Math.Log10(noise + carrier * System.Math.Exp(-d * d / 2));
             }
             return trace;

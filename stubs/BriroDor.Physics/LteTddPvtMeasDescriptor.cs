@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: LteTddPvtMeasDescriptor (BriroDor.Physics).
 namespace BriroDor.Physics
 {
-    public class LteTddPvtMeasDescriptor
+    public class LteTddPvtMeasDescriptor : BriroDor.MAC.MeasurementDescriptorBase
     {
         public float[] GetMeasurementResultArray(int p0) { return default; }
     }

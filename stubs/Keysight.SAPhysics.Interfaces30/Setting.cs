@@ -1,9 +1,10 @@
-// Stand-in for the host platform's services: Setting (Keysight.SAPhysics.Interfaces30).
+// Stand-in for the host platform's services: Setting (Keysight.SAPhysics.Interfaces30), the keyed facet
+// of a parameter that the code reaches through a cast.
 namespace Keysight.SAPhysics.Interfaces30
 {
-    public class Setting
+    public interface Setting
     {
-        public string Key { get; set; }
-        public object SaveRecallType { get; set; }
+        string Key { get; set; }
+        object SaveRecallType { get; set; }
     }
 }

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's measurement engines and signal processing: CheckSequenceAnalyzerLicense (BriroDor.MAC.Utilities).
-namespace BriroDor.MAC.Utilities
-{
-    public class CheckSequenceAnalyzerLicense
-    {
-    }
-}

@@ -1,0 +1,79 @@
+// Stand-in for the host platform's spurious emission engine (BriroDor.MAC): for each range of its
+// parameter list (all of them, or the one of IndexToExecute) it sweeps the simulated input, keeps the
+// trace, lists the peaks above the peak threshold with their limit and pass/fail, and raises NewData
+// and Completed.
+namespace BriroDor.MAC
+{
+    public partial class SpuriousEmission
+    {
+        public event System.EventHandler NewData;
+        public event System.EventHandler SyncTraceReady;
+        public event System.EventHandler ZeroSpanTraceReady;
+        public void Dispose() { }
+
+        public BriroDor.Types.TraceType[] ActiveTraceTypes { get; set; }
+        public int AverageCount { get; set; }
+        public double FrameTrigOffsetOnce { get; set; }
+        public double FrameTrigPeriod { get; set; }
+        public BriroDor.Types.PeriodTrigSyncSource FrameTrigSync { get; set; }
+        public BriroDor.Types.GateControl GateControl { get; set; }
+        public double GateDelay { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PhysicsGateDelayCompensation GateDelayCompensation { get; set; }
+        public double GateHoldoff { get; set; }
+        public bool GateHoldoffAuto { get; set; }
+        public double GateLength { get; set; }
+        public double GateLevel { get; set; }
+        public Agilent.Physics.GateMethod GateMethod { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
+        public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
+        public bool GateState { get; set; }
+        public double GateViewRbw { get; set; }
+        public BriroDor.MAC.PhysicsEnums.RBWType GateViewRbwFilterType { get; set; }
+        public int GateViewSweepPoints { get; set; }
+        public object ImageProtect { get; set; }
+        public int IndexToExecute { get; set; } = -1;
+        public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
+        public double MaxStopFrequency { get; set; }
+        public double MinStartFrequency { get; set; }
+        public bool NeedZeroSpanTrace { get; set; }
+        public string PhysicsServiceLocation { get; set; }
+        public System.Collections.ArrayList RangeParametersArray { get; set; } = new System.Collections.ArrayList();
+        public System.Collections.Hashtable RangeResultsTable { get; set; } = new System.Collections.Hashtable();
+        public double SecondInputAttenuation { get; set; }
+        public bool SignalIdActive { get; set; }
+        public bool SweepModeAuto { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<double> SyncTrace { get; set; }
+        public double ZeroSpanStartTime { get; set; }
+        public double ZeroSpanSweepTime { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<double> ZeroSpanTrace { get; set; }
+
+        public override void Execute()
+        {
+            RangeResultsTable.Clear();
+            for (int r = 0; r < RangeParametersArray.Count; r++)
+            {
+                if (IndexToExecute >= 0 && r != IndexToExecute) continue;
+                if (!(RangeParametersArray[r] is RangeParameters rp)) continue;
+                int points = rp.Points >= 2 ? (int)rp.Points : 601;
+                double rbw = rp.ResolutionBW > 0 ? rp.ResolutionBW : (rp.StopFrequency - rp.StartFrequency) / 1000;
+                double[] trace = SimulatedInput.SegmentDbm(CenterFrequency, rp.StartFrequency, rp.StopFrequency, rbw, points);
+                var records = new System.Collections.ArrayList();
+                for (int i = 1; i < points - 1; i++)
+                {
+                    if (trace[i] < trace[i - 1] || trace[i] <= trace[i + 1] || trace[i] < rp.PeakThreshold) continue;
+                    double frac = (double)i / (points - 1);
+                    double limit = rp.AbsStartLimit + (rp.AbsStopLimit - rp.AbsStartLimit) * frac;
+                    records.Add(new BriroDor.MAC.SpuriousEmissionEngine.ResultRecord
+                    {
+                        Amplitude = trace[i], Frequency = rp.StartFrequency + (rp.StopFrequency - rp.StartFrequency) * frac,
+                        LimitValue = limit, RangeNumber = r, TestResult = trace[i] <= limit,
+                    });
+                    if (rp.MaxSpuriousNumber > 0 && records.Count >= rp.MaxSpuriousNumber) break;
+                }
+                RangeResultsTable[r] = new RangeResults { ResultTrace = trace, ResultsRecords = records, ValidPoints = points };
+            }
+            NewData?.Invoke(this, System.EventArgs.Empty);
+            OnCompleted();
+        }
+    }
+}

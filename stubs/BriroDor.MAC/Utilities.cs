@@ -1,0 +1,59 @@
+// Stand-in for the host platform's measurement engines' helpers: Utilities (BriroDor.MAC) — power unit
+// conversion, array sizing, the choice of LO mode from frequency span and phase noise option, and the
+// sequence analyzer licence check (no licence is ever granted here).
+namespace BriroDor.MAC
+{
+    public static class Utilities
+    {
+        private const double ImpedanceOhm = 50.0;
+
+        public static double TranslateVoltSqrToDb(double voltSqr, bool relative = false, double offset = 0)
+        {
+            if (voltSqr <= 0) return double.NegativeInfinity;
+            double db = 10 * System.Math.Log10(voltSqr);
+            // An absolute value is a power in dBm across the input impedance.
+            if (!relative) db -= 10 * System.Math.Log10(ImpedanceOhm * 1e-3);
+            return db + offset;
+        }
+
+        public static void AllocateArray<T>(ref T[] array, int length)
+        {
+            if (length < 0) length = 0;
+            if (array == null || array.Length != length) array = new T[length];
+        }
+
+        public static Agilent.Physics.LOMode GetSemLOMode(double closestOffset, double farthestOffset, BriroDor.Types.AcquisitionTech tech, bool dynamicRange, System.Collections.Hashtable platformDatabase)
+        {
+            return ByOffset(System.Math.Min(System.Math.Abs(closestOffset), System.Math.Abs(farthestOffset)), dynamicRange);
+        }
+
+        public static Agilent.Physics.LOMode GetSemLOMode(double centerFreq, double span, double rbw, BriroDor.Types.AcquisitionTech tech, bool dynamicRange, System.Collections.Hashtable platformDatabase)
+        {
+            return ByOffset(span / 2, dynamicRange);
+        }
+
+        public static Agilent.Physics.LOMode GetLoMode(Agilent.Physics.LOMode requested, double startFreq, double stopFreq, double rbw, BriroDor.Types.AcquisitionTech tech, System.Collections.Hashtable platformDatabase, bool dynamicRange)
+        {
+            return IsAutomatic(requested) ? ByOffset(System.Math.Abs(stopFreq - startFreq) / 2, dynamicRange) : requested;
+        }
+
+        public static Agilent.Physics.LOMode GetLoMode(Agilent.Physics.LOMode requested, int phaseNoiseOption, double span, BriroDor.Types.AcquisitionTech tech, System.Collections.Hashtable platformDatabase)
+        {
+            if (!IsAutomatic(requested)) return requested;
+            // Option 1 optimises close-in phase noise, option 2 the noise far out; otherwise the span decides.
+            if (phaseNoiseOption == 1) return Agilent.Physics.LOMode.NARROW;
+            if (phaseNoiseOption == 2) return Agilent.Physics.LOMode.Wide;
+            return ByOffset(span / 2, false);
+        }
+
+        public static bool CheckSequenceAnalyzerLicense(BriroDor.LogicalLicenseInterfaces.SequenceAnalyzerType type) => false;
+
+        private static bool IsAutomatic(Agilent.Physics.LOMode mode) =>
+            mode == Agilent.Physics.LOMode.UseGlobalSetting || mode == Agilent.Physics.LOMode.DEFAULT || mode == Agilent.Physics.LOMode.Legacy;
+
+        // Offsets closer than 1 MHz need the narrow loop's close-in phase noise; a dynamic range sweep
+        // keeps it out to 3 MHz.
+        private static Agilent.Physics.LOMode ByOffset(double offset, bool dynamicRange) =>
+            offset < (dynamicRange ? 3e6 : 1e6) ? Agilent.Physics.LOMode.NARROW : Agilent.Physics.LOMode.Wide;
+    }
+}
