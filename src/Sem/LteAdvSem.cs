@@ -24,6 +24,7 @@ using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
     /// <summary>
     /// Spectrum emission mask measurement for multi-carrier LTE-Advanced. It turns the carrier
     /// table into reference-carrier and offset settings for the measurement engine, and turns the

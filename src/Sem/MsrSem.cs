@@ -1,6 +1,7 @@
 using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
     using System;
     using System.Collections.Generic;
     using System.Linq;

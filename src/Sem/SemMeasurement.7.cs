@@ -15,6 +15,7 @@ using BriroDor.Types;
 
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
     public partial class SemMeasurement:MeasurementBase
     {       
         #region Main Methods

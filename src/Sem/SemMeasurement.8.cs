@@ -14,6 +14,7 @@ using BriroDor.InstInterfaces;
 
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
     public partial class SemMeasurement : MeasurementBase
     {
         #region scpi

@@ -15,7 +15,19 @@ namespace BriroDor.Dsp
 
         public static double sinc(double x) => x == 0 ? 1.0 : System.Math.Sin(System.Math.PI * x) / (System.Math.PI * x);
 
+        public const double Sqrt2 = 1.4142135623730951;
+        public static double Log10(double x) => System.Math.Log10(x);
+
+        // The element of largest magnitude.
+        public static Agilent.TMFrameworkInternal.Complex Max(Agilent.TMFrameworkInternal.Complex[] values)
+        {
+            var best = values[0];
+            foreach (var v in values) if (v.GetMagnitude() > best.GetMagnitude()) best = v;
+            return best;
+        }
+
         // Interleaved I/Q: sample k is (data[2k], data[2k+1]).
+        public static double MagMax(float[] iq) => MagMax(iq, 0, iq.Length / 2);
         public static double MagMax(float[] iq, int offset, int count)
         {
             double max = 0;

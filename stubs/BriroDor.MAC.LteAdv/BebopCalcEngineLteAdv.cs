@@ -1,15 +1,13 @@
 // Stand-in for the host platform's measurement engines and signal processing: BebopCalcEngineLteAdv (BriroDor.MAC.LteAdv).
 namespace BriroDor.MAC.LteAdv
 {
-    public class BebopCalcEngineLteAdv
+    public class BebopCalcEngineLteAdv : BriroDor.MAC.Msr.CalcEngineBase
     {
         public bool AcqInAggregatedBW { get; set; }
+        public int CalcEngineID { get; set; }
         public int AverageMode { get; set; }
-        public int AverageNumber { get; set; }
         public int AverageType { get; set; }
-        public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
-        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] CalcEngineList { get; set; }
-        public System.Collections.Hashtable CalcEngineOutputData { get; set; }
+        public System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv> CalcEngineList { get; set; }
         public double CaptureMargin { get; set; }
         public int CurrentCC { get; set; }
         public bool IsAllocated { get; set; }
@@ -65,9 +63,6 @@ namespace BriroDor.MAC.LteAdv
         public bool IsUlDecodeInfoTableActive { get; set; }
         public int MaxRbIndex { get; set; }
         public System.Collections.Hashtable NonBebopParameterData { get; set; }
-        public System.Collections.Hashtable ParameterData { get; set; }
-        public int RunNumber { get; set; }
-        public object ThreadOutputDataKey { get; set; }
         public double TimeScaleFactor { get; set; }
         public object TriggerSource { get; set; }
     }

@@ -8,7 +8,7 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.Sequencer.AnalysisStepDescriptor PhysicalAnalysisStep(int p0) { return default; }
         public void WaitForResults() { }
         public double AcquisitionDuration { get; set; }
-        public float AcquisitionIntegrity { get; set; }
+        public BriroDor.MAC.IntegrityResult AcquisitionIntegrity { get; set; }
         public float AcquisitionNumber { get; set; }
         public double AcquisitionPassFail { get; set; }
         public int AcquisitionPoints { get; set; }

@@ -5,7 +5,7 @@ namespace BriroDor.MAC.Sequencer
     {
         public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(BriroDor.Types.ListSequencerMeasBitMap p0) { return default; }
         public double ActualAverageCount { get; set; }
-        public float AnalysisStepIntegrity { get; set; }
+        public BriroDor.MAC.IntegrityResult AnalysisStepIntegrity { get; set; }
         public int AnalysisStepNumber { get; set; }
         public double AnalysisStepPassFail { get; set; }
         public float MeasurementBitmap { get; set; }

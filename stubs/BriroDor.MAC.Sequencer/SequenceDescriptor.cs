@@ -12,7 +12,7 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.MeasurementDescriptorBase GetMeasurementAndVerifyRadioStandard(int p0, int p1, BriroDor.Types.ListSequencerMeasBitMap p2, BriroDor.Types.ListSequencerRadioStandard p3) { return default; }
         public void Reset() { }
         public float NumberOfAcquisitions { get; set; }
-        public float SequenceIntegrity { get; set; }
+        public BriroDor.MAC.IntegrityResult SequenceIntegrity { get; set; }
         public double SequencePassFail { get; set; }
         public SequenceDescriptor(object p0, BriroDor.MAC.IVariables p1) { }
         public SequenceDescriptor() { }

@@ -1,9 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: BebopCalcEngine (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class BebopCalcEngine
+    public class BebopCalcEngine : BriroDor.MAC.Msr.CalcEngineBase
     {
-        public BriroDor.Types.MsrBopConfiguration BopConfiguration { get; set; }
-        public System.Collections.Hashtable CalcEngineOutputData { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: DigitalDemod (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class DigitalDemod : BriroDor.MAC.MacEngineBase
+    public class DigitalDemod : MacIQMeasBase
     {
         public object Dispose() { return default; }
         public void SaveCaptureResults(object p0) { }
@@ -9,8 +9,6 @@ namespace BriroDor.MAC
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }
         public int AccumulationPeriod { get; set; }
-        public int AcquisitionPoints { get; set; }
-        public double AcquisitionTime { get; set; }
         public int ActualAcquisitedPoints { get; set; }
         public double ActualAquisitionTime { get; set; }
         public double ActualIfBW { get; set; }
@@ -18,10 +16,7 @@ namespace BriroDor.MAC
         public double ActualSampleInterval { get; set; }
         public double ActualSamplingFrequency { get; set; }
         public float Alpha { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool AutoDetectCpmHIndices { get; set; }
-        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
-        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public int BurstEndIndex { get; set; }
         public bool BurstFound { get; set; }
@@ -29,7 +24,6 @@ namespace BriroDor.MAC
         public int BurstStartIndex { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CarrierFrequencyOffset { get; set; }
-        public double CenterFrequency { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ChannelFrequencyResponseV { get; set; }
         public double ClockAdjustInSymbol { get; set; }
         public double ClockErrorInHz { get; set; }
@@ -44,15 +38,10 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskNumStatesPerRingV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskRelRingMagnitudesV { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
-        public string DataSourceLocation { get; set; }
-        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
-        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DecodeBitsV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsV { get; set; }
         public bool DoSpectrumCalculation { get; set; }
         public double DroopRate { get; set; }
-        public bool ElecAttBypass { get; set; }
-        public double ElecAttenuation { get; set; }
         public float EqualizerAdaptationConstant { get; set; }
         public bool EqualizerHoldOnOff { get; set; }
         public int EqualizerLengthInSymbol { get; set; }
@@ -63,7 +52,6 @@ namespace BriroDor.MAC
         public double EstimatedCarrierAmplitude { get; set; }
         public int EvmCalcEndIndex { get; set; }
         public double EvmCalcStartIndex { get; set; }
-        public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
@@ -76,9 +64,7 @@ namespace BriroDor.MAC
         public double[] FskZeroCrossErrorRms { get; set; }
         public double[] GainImbalance { get; set; }
         public double HwSettlingTime { get; set; }
-        public double IFBW { get; set; }
         public int IFGain { get; set; }
-        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public double[] IQOffset { get; set; }
         public float IfFilterBandwidth { get; set; }
@@ -97,14 +83,11 @@ namespace BriroDor.MAC
         public bool IsSpectralInversionOn { get; set; }
         public bool IsUseClientCodeWords { get; set; }
         public object LOMode { get; set; }
-        public bool LowBandSwitchBypass { get; set; }
         public bool LowSNREnhancementFlag { get; set; }
         public int MaxBurstLengthSymbols { get; set; }
         public int MaxNumberOfSymbols { get; set; }
         public string MeasFilterType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MeasSpectrumV { get; set; }
-        public double MechAttenuation { get; set; }
-        public bool MechanicalAttenuationBypass { get; set; }
         public int MinBurstLengthSymbols { get; set; }
         public double ModulationDepthResult { get; set; }
         public double[] NinetyFifthPercentileEVM { get; set; }
@@ -121,11 +104,8 @@ namespace BriroDor.MAC
         public double PeakMagErrorPos { get; set; }
         public double[] PeakPhaseError { get; set; }
         public double PeakPhaseErrorPos { get; set; }
-        public string PhysicsServerLocation { get; set; }
         public double PilotLevel { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public double PreSelectorOffset { get; set; }
         public double[] QuadError { get; set; }
         public float RefAskModulationDepth { get; set; }
         public string RefFilterType { get; set; }
@@ -160,7 +140,6 @@ namespace BriroDor.MAC
         public double SyncSearchSymbolOffset { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SyncWordBitV { get; set; }
         public bool SyncWordFound { get; set; }
-        public bool UsePreSelector { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedMeasFilterV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedRefFilterV { get; set; }
     }

@@ -1,22 +1,17 @@
 // Stand-in for the host platform's measurement engines and signal processing: EVMDigitalVideoMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EVMDigitalVideoMac : BriroDor.MAC.MacEngineBase
+    public class EVMDigitalVideoMac : MacIQMeasBase
     {
         public void Dispose() { }
         public void SaveCaptureResults(object p0) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AnalysisSymIndex { get; set; }
         public bool AutoTuneFlag { get; set; }
-        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
-        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double ClockError { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
-        public string DataSourceLocation { get; set; }
-        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
-        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public double DvbAI { get; set; }
         public double DvbAIdB { get; set; }
         public int DvbAlpha { get; set; }
@@ -75,25 +70,15 @@ namespace BriroDor.MAC
         public double EVMvsData { get; set; }
         public double EVMvsPilot { get; set; }
         public double EVMvsTPS { get; set; }
-        public bool ElecAttBypass { get; set; }
-        public double ElecAttenuation { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public double IFBW { get; set; }
-        public double IFGain { get; set; }
-        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public object IqRawDataVr { get; set; }
         public object LOMode { get; set; }
-        public bool LowBandSwitchBypass { get; set; }
         public object MERvsCarrierOneSym { get; set; }
         public double MERvsData { get; set; }
         public double MERvsPilot { get; set; }
         public double MERvsTPS { get; set; }
-        public double MechAttenuation { get; set; }
-        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
         public double SymTimeAdj { get; set; }
         public bool TPSState { get; set; }
         public double TriggerHoldoff { get; set; }
@@ -101,6 +86,5 @@ namespace BriroDor.MAC
         public bool TrkAmp { get; set; }
         public bool TrkPhase { get; set; }
         public bool TrkTiming { get; set; }
-        public bool UsePreSelector { get; set; }
     }
 }

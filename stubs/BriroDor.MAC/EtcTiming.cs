@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: EtcTiming (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EtcTiming : BriroDor.MAC.MacEngineBase
+    public class EtcTiming : MacIQMeasBase
     {
         public void Dispose() { }
         public void Initialize() { }
@@ -10,24 +10,13 @@ namespace BriroDor.MAC
         public double AmplitudeRatioDB { get; set; }
         public int BufferCount { get; set; }
         public bool BufferState { get; set; }
-        public double CenterFrequency { get; set; }
-        public string DataSourceLocation { get; set; }
-        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
-        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
-        public bool ElecAttBypass { get; set; }
-        public double ElecAttenuation { get; set; }
-        public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public double IFBW { get; set; }
-        public double IFGain { get; set; }
         public int MaxAcqPoints { get; set; }
-        public double MechAttenuation { get; set; }
         public double ModulationIndexInner { get; set; }
         public double ModulationIndexOuter { get; set; }
         public double OnOffRatioInner { get; set; }
         public double OnOffRatioOuter { get; set; }
         public double PeakPower_dBm { get; set; }
-        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public double[] ResultBuffer { get; set; }
         public int ResultLength { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: FreqScan (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class FreqScan : BriroDor.MAC.MacEngineBase
+    public class FreqScan : MacSweptMeasBase
     {
         public class RangeParameters
         {
@@ -54,12 +54,9 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void StartTuneListen() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
         public int AverageCounter { get; set; }
         public bool AverageState { get; set; }
-        public double CenterFrequency { get; set; }
-        public int DataAmount { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -69,21 +66,15 @@ namespace BriroDor.MAC
         public bool EMIDetInitialSettlingMode { get; set; }
         public BriroDor.Types.EmcStandard EmcStandard { get; set; }
         public int IndexToExecute { get; set; }
-        public double MechanicalAttenuation { get; set; }
         public int NumValidPoints { get; set; }
         public double PercentOverlap { get; set; }
         public int PhaseNoiseOpt { get; set; }
-        public string PhysicsServerLocation { get; set; }
-        public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public double PreSelectorOffset { get; set; }
         public BriroDor.Types.RFPreselBandLock RFPresel_BandLock { get; set; }
         public string RFPresel_CalPath { get; set; }
         public double RFPresel_DDSFrequency { get; set; }
         public double RFPresel_FilterTuningFrequency { get; set; }
         public System.Collections.ArrayList RangeParametersArray { get; set; }
         public BriroDor.MAC.SpuriousEmission.RangeResults[] RangeResultsTable { get; set; }
-        public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] ResultTrace { get; set; }
         public object SaSweepAcqHandler { get; set; }
@@ -98,7 +89,6 @@ namespace BriroDor.MAC
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }
-        public double VideoBW { get; set; }
         public double VideoBW2 { get; set; }
         public double VideoBW3 { get; set; }
     }

@@ -9,7 +9,7 @@ namespace BriroDor.MAC
         public float[] GetMeasurementResultArray(int p0) { return default; }
         public bool ResultsIsArray(int p0) { return default; }
         public object AnalysisStep { get; set; }
-        public float MeasurementIntegrity { get; set; }
+        public BriroDor.MAC.IntegrityResult MeasurementIntegrity { get; set; }
         public string MeasurementName { get; set; }
         public object ModeName { get; set; }
         public BriroDor.Types.ListSequencerMeasBitMap NumericMeasurementType { get; set; }

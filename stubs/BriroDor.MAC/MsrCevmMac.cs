@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
         public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
         public string BebopServer { get; set; }
-        public BriroDor.MAC.Msr.DiagHardbopCalcEngine[] CalcEngines { get; set; }
+        public System.Collections.Generic.List<BriroDor.MAC.Msr.CalcEngineBase> CalcEngines { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.Msr.CalcEngineBase>();
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DiagTraceEnabled { get; set; }
@@ -25,7 +25,7 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public BriroDor.MAC.Msr.DiagHardbopCalcEngine[] InitCalcEngines { get; set; }
+        public BriroDor.MAC.Msr.CalcEngineBase[] InitCalcEngines { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: NoiseFigureMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class NoiseFigureMac : MacEngineBase
+    public class NoiseFigureMac : MacSweptMeasBase
     {
         public enum NFManualMode
         {
@@ -26,9 +26,7 @@ namespace BriroDor.MAC
         public double CalPointPowerOff { get; set; }
         public double CalPointPowerOn { get; set; }
         public double CalTcold { get; set; }
-        public double CenterFrequency { get; set; }
         public bool Corrected { get; set; }
-        public int DataAmount { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool InteralCal { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
@@ -55,11 +53,9 @@ namespace BriroDor.MAC
         public bool PreampOnOff { get; set; }
         public System.Collections.ArrayList PreselectorYTFTableFreqs { get; set; }
         public System.Collections.ArrayList PreselectorYTFTableValues { get; set; }
-        public double ResolutionBW { get; set; }
         public double[] ResultArray { get; set; }
         public bool ResultsValid { get; set; }
         public Agilent.SAPhysics.NoiseSource.NoiseSourceType SourcePreference { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public double SweepTime { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace BriroDor.MAC
         {
             public double AbsFreq { get; set; }
             public double DeltaPower { get; set; }
+            public bool IsInner { get; set; }
             public double OffsetFreq { get; set; }
             public double WorstAbsFreq { get; set; }
             public BandInfo() { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: PulseAnalysis (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class PulseAnalysis : BriroDor.MAC.MacEngineBase
+    public class PulseAnalysis : MacIQMeasBase
     {
         public event System.EventHandler ProgressChanged;
         public object Abort() { return default; }
@@ -20,21 +20,13 @@ namespace BriroDor.MAC
         public void StoreBebopAdhXml(string p0) { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
-        public double AcquisitionTime { get; set; }
         public double ActualHWSettlingLengthInSample { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double ArbitrarySampleRate { get; set; }
         public string BebopServer { get; set; }
         public object CorrelationReference { get; set; }
         public double CurrentPosition { get; set; }
-        public string DataSourceLocation { get; set; }
-        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
-        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public System.Collections.Generic.Dictionary<string, double> DemodOutputData { get; set; }
         public System.Collections.Hashtable DemodParameterData { get; set; }
-        public bool ElecAttBypass { get; set; }
-        public double ElecAttenuation { get; set; }
-        public double ExternalAtten { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
         public int FixedGateLength { get; set; }
         public Agilent.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup FrequencyMaskTriggerSetup { get; set; }
@@ -46,10 +38,8 @@ namespace BriroDor.MAC
         public double GateSourceLevel { get; set; }
         public double GateStartTriggerDelay { get; set; }
         public double GateTimeout { get; set; }
-        public double IFBW { get; set; }
         public int IFGain { get; set; }
         public object IFType { get; set; }
-        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.IList<float> IqRawData { get; set; }
         public bool IsAborted { get; set; }
         public bool IsAllMetricsFullRangeAnalysisEnabled { get; set; }
@@ -64,17 +54,12 @@ namespace BriroDor.MAC
         public bool IsTrendSlopeRemoved { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public System.Collections.Generic.Dictionary<string, object> LongPulseTable { get; set; }
-        public bool LowBandSwitchBypass { get; set; }
         public int MaxAcqPoints { get; set; }
-        public double MechAttenuation { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PdfTrace { get; set; }
         public double PdfXRange { get; set; }
-        public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public double PlaybackStart { get; set; }
         public double PlaybackStop { get; set; }
-        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public double PreSelectorOffset { get; set; }
         public double ProgressPercentage { get; set; }
         public System.Collections.Generic.Dictionary<string, object> PulseTable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> RawTimeTrace { get; set; }
@@ -83,17 +68,12 @@ namespace BriroDor.MAC
         public object RecordingFileLockObject { get; set; }
         public string RecordingFilename { get; set; }
         public System.Guid ResourceLock { get; set; }
-        public double SampleInterval { get; set; }
         public System.Collections.Generic.Dictionary<string, Agilent.Common.MemoryManager.ArraySegmentEx<float>> SpectrumOutputData { get; set; }
         public System.Collections.Generic.Dictionary<string, int> SpectrumParameterData { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
         public int TrendBufferLength { get; set; }
-        public double TriggerDelay { get; set; }
         public Agilent.Physics.TriggerTimeQualificationCriteria TriggerTimeQualificationCriterion { get; set; }
         public double TriggerTimeQualifyDuration1 { get; set; }
         public double TriggerTimeQualifyDuration2 { get; set; }
-        public bool UsePreSelector { get; set; }
-        public int VideoDecimation { get; set; }
         public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
         public int WindowLength { get; set; }
     }

@@ -4,6 +4,9 @@ namespace BriroDor.MAC
     public partial class PvT1xev : PvT
     {
         public new StepsToExecuteType StepsToExecute { get; set; }
+        public int MeasSlotIndex { get; set; }
+        public double IdleSlotThreshold { get; set; }
+        public bool IdleSlotFiltering { get; set; }
         public BriroDor.Dsp.EvdoPvtBebopReturnErrors EventErrorId { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
 

@@ -6,11 +6,32 @@ namespace BriroDor.MAC
 {
     public partial class SpuriousEmission
     {
+        public enum TraceAverageType
+        {
+            Log,
+            RMS,
+            Maximum,
+        }
+
         public event System.EventHandler NewData;
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;
         public void Dispose() { }
 
+        public double AmplitudeAdjustment { get; set; }
+        public Keysight.SA.Data.ExpRepeatParameter.ExpRepeat AverageMode { get; set; }
+        public int AverageNumber { get; set; }
+        public bool AverageState { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PreAmpMode InternalPreAmp { get; set; }
+        public double LimitOffset { get; set; }
+        public bool LimitTest { get; set; }
+        public bool NoiseCorrections { get; set; }
+        public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
+        public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
+        public string PhysicsSourceLocation { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
+        public TraceAverageType TraceAvgType { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public BriroDor.Types.TraceType[] ActiveTraceTypes { get; set; }
         public int AverageCount { get; set; }
         public double FrameTrigOffsetOnce { get; set; }
@@ -62,7 +83,7 @@ namespace BriroDor.MAC
                 {
                     if (trace[i] < trace[i - 1] || trace[i] <= trace[i + 1] || trace[i] < rp.PeakThreshold) continue;
                     double frac = (double)i / (points - 1);
-                    double limit = rp.AbsStartLimit + (rp.AbsStopLimit - rp.AbsStartLimit) * frac;
+                    double limit = rp.AbsStartLimit + (rp.AbsStopLimit - rp.AbsStartLimit) * frac + LimitOffset;
                     records.Add(new BriroDor.MAC.SpuriousEmissionEngine.ResultRecord
                     {
                         Amplitude = trace[i], Frequency = rp.StartFrequency + (rp.StopFrequency - rp.StartFrequency) * frac,

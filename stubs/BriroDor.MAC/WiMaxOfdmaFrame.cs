@@ -3,11 +3,11 @@ namespace BriroDor.MAC
 {
     public class WiMaxOfdmaFrame
     {
-        public void Reset() { }
-        public BriroDor.MAC.WiMaxOfdmaDownlinkZone[] DLZ { get; set; }
-        public int DLZCount { get; set; }
-        public BriroDor.MAC.WiMaxOfdmaUplinkZone[] ULZ { get; set; }
-        public int ULZCount { get; set; }
+        public void Reset() { DLZ.Clear(); ULZ.Clear(); }
+        public System.Collections.Generic.List<BriroDor.MAC.WiMaxOfdmaDownlinkZone> DLZ { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.WiMaxOfdmaDownlinkZone>();
+        public int DLZCount => DLZ.Count;
+        public System.Collections.Generic.List<BriroDor.MAC.WiMaxOfdmaUplinkZone> ULZ { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.WiMaxOfdmaUplinkZone>();
+        public int ULZCount => ULZ.Count;
         public WiMaxOfdmaFrame() { }
     }
 }
