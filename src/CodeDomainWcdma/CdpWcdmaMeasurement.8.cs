@@ -24,6 +24,7 @@ using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.CodeDomainWcdma
 {
+    using WcdmaTestModelEntry = BriroDor.MAC.WcdmaTestModelEntry;
 	/// <summary>
 	/// Measurement class for W-CDMA Code Domain Power
 	/// </summary>

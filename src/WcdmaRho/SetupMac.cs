@@ -18,6 +18,7 @@ using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
 
 namespace BriroDor.Measurements.WcdmaRho
 {
+    using WcdmaTestModelEntry = BriroDor.MAC.WcdmaTestModelEntry;
 	/// <summary>
 	/// Parameters of MAC is set by this class.
 	/// </summary>

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's physics and hardware layer: MixerSetup (Agilent.SAPhysics.ExternalMixing).
 namespace Agilent.SAPhysics.ExternalMixing
 {
-    public enum MixerSetup
+    public class MixerSetup
     {
     }
 }

@@ -1,20 +1,21 @@
-// Stand-in for the host platform's physics and hardware layer: ActiveResults (Agilent.SAPhysics.RealTimeSA).
+// Stand-in for the host platform's physics and hardware layer: ActiveResults (Agilent.SAPhysics.RealTimeSA),
+// the set of results a real-time acquisition is asked to produce.
 namespace Agilent.SAPhysics.RealTimeSA
 {
-    public class ActiveResults
+    [System.Flags]
+    public enum ActiveResults
     {
-        public bool Equals(object p0) { return default; }
-        public bool HasFlag(object p0) { return default; }
-        public static Agilent.SAPhysics.RealTimeSA.ActiveResults Clrw { get; set; }
-        public static Agilent.SAPhysics.RealTimeSA.ActiveResults Density { get; set; }
-        public static object DensityTrace { get; set; }
-        public static Agilent.SAPhysics.RealTimeSA.ActiveResults InternalDensity { get; set; }
-        public static Agilent.SAPhysics.RealTimeSA.ActiveResults LevelTrigger { get; set; }
-        public static object Peaktable { get; set; }
-        public static Agilent.SAPhysics.RealTimeSA.ActiveResults PowerVsTime { get; set; }
-        public static object Powergram { get; set; }
-        public static Agilent.SAPhysics.RealTimeSA.ActiveResults RealTime { get; set; }
-        public static object Spectrogram { get; set; }
-        public static Agilent.SAPhysics.RealTimeSA.ActiveResults Spectrum { get; set; }
+        None = 0,
+        Spectrum = 1 << 0,
+        Density = 1 << 1,
+        InternalDensity = 1 << 2,
+        DensityTrace = 1 << 3,
+        Spectrogram = 1 << 4,
+        Powergram = 1 << 5,
+        PowerVsTime = 1 << 6,
+        Peaktable = 1 << 7,
+        LevelTrigger = 1 << 8,
+        RealTime = 1 << 9,
+        Clrw = 1 << 10,
     }
 }

@@ -3,7 +3,13 @@ namespace BriroDor.MAC.Msr
 {
     public class BebopParameterDataWrapper : System.Collections.Hashtable
     {
-        public void CreateParameterData() { }
+        // The parameters start as a copy of the reference table, with the values set on the wrapper over them.
+        public void CreateParameterData()
+        {
+            ParameterData = ReferenceData != null ? new System.Collections.Hashtable(ReferenceData) : new System.Collections.Hashtable();
+            foreach (System.Collections.DictionaryEntry e in (System.Collections.Hashtable)this) ParameterData[e.Key] = e.Value;
+        }
+        public System.Collections.Hashtable ReferenceData { get; set; }
         public System.Collections.Hashtable ParameterData { get; set; }
         public BebopParameterDataWrapper() { }
         public double this[string key] { get { return base[key] is double v ? v : 0; } set { base[key] = value; } }
