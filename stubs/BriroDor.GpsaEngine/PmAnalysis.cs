@@ -3,5 +3,8 @@ namespace BriroDor.GpsaEngine
 {
     public class PmAnalysis
     {
+        public enum PmMeasState
+        {
+        }
     }
 }

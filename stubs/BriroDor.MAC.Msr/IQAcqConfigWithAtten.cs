@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: IQAcqConfigWithAtten (BriroDor.MAC.Msr).
 namespace BriroDor.MAC.Msr
 {
-    public class IQAcqConfigWithAtten
+    public class IQAcqConfigWithAtten : Keysight.SA.Data.AcqConfigBase
     {
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }

@@ -1,9 +1,12 @@
 // Stand-in for the host platform's measurement engines and signal processing: MacEnumConverter (BriroDor.MAC).
+// The engines and the physics layer share one LO mode enumeration here, so a conversion keeps the value.
 namespace BriroDor.MAC
 {
-    public class MacEnumConverter
+    public static class MacEnumConverter
     {
-        public static object ToMacEnum(object p0) { return default; }
-        public static Agilent.Physics.LOMode ToPhysicsEnum(object p0) { return default; }
+        public static Agilent.Physics.LOMode ToMacEnum(this Agilent.Physics.LOMode mode) => mode;
+        public static Agilent.Physics.LOMode ToPhysicsEnum(this Agilent.Physics.LOMode mode) => mode;
+        public static Agilent.Physics.LOMode ToMacEnum(object mode) => (Agilent.Physics.LOMode)mode;
+        public static Agilent.Physics.LOMode ToPhysicsEnum(object mode) => (Agilent.Physics.LOMode)mode;
     }
 }

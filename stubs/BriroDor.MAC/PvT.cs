@@ -93,12 +93,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double RequestedCaptureTime { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
-        public BriroDor.MAC.PvT.StepsToExecuteType StepsToExecute { get; set; }
-        public enum StepsToExecuteType
-        {
-            OnlyCapture,
-            FindAndAcquire,
-        }
+        public BriroDor.MAC.PvT1xev.StepsToExecuteType StepsToExecute { get; set; }
         public double ThresholdLevel { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public Keysight.SA.Data.TimeRefType TimeRef { get; set; }

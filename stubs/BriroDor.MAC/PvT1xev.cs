@@ -3,7 +3,6 @@ namespace BriroDor.MAC
 {
     public partial class PvT1xev : PvT
     {
-        public new StepsToExecuteType StepsToExecute { get; set; }
         public int MeasSlotIndex { get; set; }
         public double IdleSlotThreshold { get; set; }
         public bool IdleSlotFiltering { get; set; }
