@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: ListSequencerSpectrumFftMethod (BriroDor.GpsaTypes).
 namespace BriroDor.GpsaTypes
 {
-    public class ListSequencerSpectrumFftMethod
+    public enum ListSequencerSpectrumFftMethod
     {
     }
 }

@@ -1,10 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: ErrorStatus (BriroDor.MAC.BTAcpEnums).
 namespace BriroDor.MAC.BTAcpEnums
 {
-    public class ErrorStatus
+    public enum ErrorStatus
     {
-        public bool Contains(string p0) { return default; }
-        public static BriroDor.MAC.BTAcpEnums.ErrorStatus ERROR_STATUS_NO_ERR { get; set; }
-        public static BriroDor.MAC.BTAcpEnums.ErrorStatus NoWarnings { get; set; }
+        ERROR_STATUS_NO_ERR = 0,
+        NoWarnings = 0,
     }
 }

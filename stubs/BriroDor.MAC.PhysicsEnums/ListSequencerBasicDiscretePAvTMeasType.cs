@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerBasicDiscretePAvTMeasType (BriroDor.MAC.PhysicsEnums).
 namespace BriroDor.MAC.PhysicsEnums
 {
-    public class ListSequencerBasicDiscretePAvTMeasType
+    public enum ListSequencerBasicDiscretePAvTMeasType
     {
     }
 }

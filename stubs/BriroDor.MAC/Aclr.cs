@@ -25,7 +25,7 @@ namespace BriroDor.MAC
         public System.Collections.ArrayList ChannelParametersTable { get; set; } = new System.Collections.ArrayList();
         public System.Collections.ArrayList ChannelResultsTable { get; set; } = new System.Collections.ArrayList();
         public int DataAmount { get; set; }
-        public BriroDor.MAC.BTAcpEnums.ErrorStatus ErrorStatus { get; set; }
+        public string ErrorStatus { get; set; } = "";
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }

@@ -10,11 +10,12 @@ namespace BriroDor.MAC
         T SafeGetValue<T>(string name);
     }
 
-    public class MacVariable
+    public class MacVariable : Keysight.SA.Data.IValObject
     {
         public MacVariable(string name, object value) { Name = name; Value = value; }
         public string Name { get; }
         public object Value { get; set; }
+        double Keysight.SA.Data.IValObject.Value { get => Value == null ? 0 : System.Convert.ToDouble(Value); set => Value = value; }
     }
 
     public class MacVariables : System.Collections.Hashtable, IVariables

@@ -33,8 +33,8 @@ namespace BriroDor.MAC
         public double GateEndTime { get; set; }
         public double GateEndTriggerDelay { get; set; }
         public int GateEventsCount { get; set; }
-        public object GateInfo { get; set; }
-        public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
+        public Agilent.SAPhysics.IQPairs.SegmentedCaptureTagBuffer[] GateInfo { get; set; }
+        public BriroDor.Types.TriggerSource GateSource { get; set; }
         public double GateSourceLevel { get; set; }
         public double GateStartTriggerDelay { get; set; }
         public double GateTimeout { get; set; }

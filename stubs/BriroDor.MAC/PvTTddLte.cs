@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public bool AutoTimingAdjust { get; set; }
         public int AverageCount { get; set; }
-        public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
+        public BriroDor.MAC.PvTTddLte.AverageModeSelection AverageMode { get; set; }
         public enum AverageModeSelection
         {
             Exponential,

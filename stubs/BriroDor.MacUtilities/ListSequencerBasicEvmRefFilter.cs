@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerBasicEvmRefFilter (BriroDor.MacUtilities).
 namespace BriroDor.MacUtilities
 {
-    public class ListSequencerBasicEvmRefFilter
+    public enum ListSequencerBasicEvmRefFilter
     {
     }
 }
