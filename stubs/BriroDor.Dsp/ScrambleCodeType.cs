@@ -1,7 +1,8 @@
 // Stand-in for the host platform's measurement engines and signal processing: ScrambleCodeType (BriroDor.Dsp).
 namespace BriroDor.Dsp
 {
-    public class ScrambleCodeType
+    public enum ScrambleCodeType
     {
+        STANDARD,
     }
 }

@@ -1,11 +1,14 @@
-// Stand-in for the host platform's measurement engines and signal processing: TraceOperationID (BriroDor.Dsp).
+// Stand-in for the host platform's measurement engines and signal processing: TraceOperationID (BriroDor.Dsp),
+// the operations on traces, keyed by name.
 namespace BriroDor.Dsp
 {
-    public class TraceOperationID
+    public enum TraceOperationID
     {
-        public enum NoData
-        {
-            CcHash,
-        }
+        NoData,
+    }
+
+    public static class TraceOperationIDExtensions
+    {
+        public static string CcHash(this TraceOperationID id) => id.ToString();
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: BtIbemInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class BtIbemInterface : MeasInterfaceBase
+    public class BtIbemInterface : BriroDor.Types.BtAcpInterface
     {
     }
 }

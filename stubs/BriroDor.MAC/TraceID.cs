@@ -1,47 +1,24 @@
-// Stand-in for the host platform's measurement engines and signal processing: TraceID (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: TraceID (BriroDor.MAC), the
+// traces of the demodulation engines. A trace's key names carrier 0 where its id says "CcX"; the caller
+// puts the carrier it wants in place of "CC0".
 namespace BriroDor.MAC
 {
-    public class TraceID
+    public enum TraceID
     {
-        public enum CcXDemodCcXDetectedAllocations
-        {
-            CcHash,
-        }
-        public enum CcXDemodCcXIQ
-        {
-            CcHash,
-        }
-        public enum CcXLayerCcXDetectedAllocations
-        {
-            CcHash,
-        }
-        public enum CcXLayerCcXIQ
-        {
-            CcHash,
-        }
-        public enum DemodDetectedAllocationsTime1
-        {
-            CcHash,
-        }
-        public enum DemodIQMeas1
-        {
-            CcHash,
-        }
-        public enum InstSpectrum1
-        {
-            CcHash,
-        }
-        public enum LayerDetectedAllocationsTime1
-        {
-            CcHash,
-        }
-        public enum LayerIQMeas1
-        {
-            CcHash,
-        }
-        public enum Spectrum1
-        {
-            CcHash,
-        }
+        CcXDemodCcXDetectedAllocations,
+        CcXDemodCcXIQ,
+        CcXLayerCcXDetectedAllocations,
+        CcXLayerCcXIQ,
+        DemodDetectedAllocationsTime1,
+        DemodIQMeas1,
+        InstSpectrum1,
+        LayerDetectedAllocationsTime1,
+        LayerIQMeas1,
+        Spectrum1,
+    }
+
+    public static class TraceIDExtensions
+    {
+        public static string CcHash(this TraceID id) => id.ToString().Replace("CcX", "CC0");
     }
 }
