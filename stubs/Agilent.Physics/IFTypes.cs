@@ -42,5 +42,6 @@ namespace Agilent.Physics
         Type80High,
         WideBand,
         WIDEIF,
+        IF_AUTO,
     }
 }

@@ -16,5 +16,6 @@ namespace Agilent.SAPhysics.SweptBuckets
         IQPairs,
         RealImag,
         Single,
+        FourBytes,
     }
 }

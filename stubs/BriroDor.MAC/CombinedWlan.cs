@@ -59,7 +59,7 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public bool FartherOffsetEnable { get; set; }
         public double GateLevel { get; set; }
-        public Agilent.Physics.GateMethod GateMethod { get; set; }
+        public BriroDor.MAC.PhysicsEnums.PhysicsGateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.AutoManual GateRecoveryMode { get; set; }
         public Keysight.SA.Data.ListIqInfo[] HWAccListIqConfig { get; set; }
