@@ -4,7 +4,6 @@ namespace BriroDor.MAC
     public class EtcTiming : MacIQMeasBase
     {
         public void Dispose() { }
-        public void Initialize() { }
         public int Actual_AcquisitionPoints { get; set; }
         public double AmplitudeRatio { get; set; }
         public double AmplitudeRatioDB { get; set; }

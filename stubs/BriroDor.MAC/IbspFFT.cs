@@ -4,7 +4,6 @@ namespace BriroDor.MAC
     public class IbspFFT : MacIQMeasBase
     {
         public void Dispose() { }
-        public void Initialize() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public double AcquisitionTime { get; set; }

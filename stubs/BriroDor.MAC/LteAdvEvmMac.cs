@@ -30,7 +30,6 @@ namespace BriroDor.MAC
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public System.Collections.Hashtable GetThreadData(int p0) { return default; }
         public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
-        public void Initialize() { }
         public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
         public void StoreBebopAdhXml(string p0) { }
         public object[] AcqConfigs { get; set; }

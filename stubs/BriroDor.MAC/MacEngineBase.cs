@@ -10,6 +10,7 @@ namespace BriroDor.MAC
         public virtual void Execute() { OnCompleted(); }
         public virtual void Abort() { }
         public virtual void Initialize(object p0) { }
+        public virtual void Initialize() { }
         public BriroDor.MAC.ArrayManagerObserver ParentArrayManagerObserver { get; private set; }
         public void AddParentArrayManagerObserver(object p0) { ParentArrayManagerObserver = p0 as BriroDor.MAC.ArrayManagerObserver; }
         void IMac.AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { ParentArrayManagerObserver = p0; }

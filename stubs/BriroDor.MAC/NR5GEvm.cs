@@ -4,7 +4,6 @@ namespace BriroDor.MAC
     public class NR5GEvm : BriroDor.MAC.MacIQMeasBase
     {
         public event System.Action<int> DoTraceUpdateOnChanged;
-        public void Initialize() { }
         public System.Collections.Generic.List<object> AcqConfigs { get; set; }
         public double ActualAquisitionTime { get; set; }
         public object[] BebopOutputList { get; set; }

@@ -4,7 +4,6 @@ namespace BriroDor.MAC
     public class SpotFrequency : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
-        public void Initialize() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public BriroDor.MAC.CarrierTrackingEngine.AdjustMethod AttenAdjustMethod { get; set; }

@@ -31,7 +31,7 @@ namespace BriroDor.MAC
         public double BluetoothResult_DeltaF2Passes { get; set; }
         public object BluetoothResult_DemodBitsV { get; set; }
         public double BluetoothResult_ErrorBits { get; set; }
-        public BriroDor.MAC.BTAcpEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
+        public BriroDor.MAC.BTEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public double BluetoothResult_GFSKAvgPower { get; set; }
         public double BluetoothResult_GuardInterval { get; set; }
         public double BluetoothResult_HeaderFreqOffset { get; set; }

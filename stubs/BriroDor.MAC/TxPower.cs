@@ -4,7 +4,6 @@ namespace BriroDor.MAC
     public partial class TxPower : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
-        public void Initialize() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AboveThresholdPts { get; set; }
         public double AcquisitionTime { get; set; }

@@ -7,13 +7,32 @@ namespace BriroDor.MAC
     {
         private const double ImpedanceOhm = 50.0;
 
-        public static double TranslateVoltSqrToDb(double voltSqr, bool relative = false, double offset = 0)
+        // An absolute value is a power in dBm: across the input impedance, or by the given dB per volt squared.
+        public static double TranslateVoltSqrToDb(double voltSqr, bool relative = false, double offset = 0, double dbmPerVoltSqr = double.NaN)
         {
             if (voltSqr <= 0) return double.NegativeInfinity;
             double db = 10 * System.Math.Log10(voltSqr);
-            // An absolute value is a power in dBm across the input impedance.
-            if (!relative) db -= 10 * System.Math.Log10(ImpedanceOhm * 1e-3);
+            if (!relative) db += double.IsNaN(dbmPerVoltSqr) ? -10 * System.Math.Log10(ImpedanceOhm * 1e-3) : dbmPerVoltSqr;
             return db + offset;
+        }
+
+        // Each point of the merged traces that falls inside the region takes the region trace's point at that frequency.
+        public static void AddRegionTraceToMergedTrace(BriroDor.Dsp.RegionTraceHolder region, BriroDor.Dsp.RegionTraceHolder merged)
+        {
+            for (int k = 0; k < region.Traces.Length && k < merged.Traces.Length; k++)
+            {
+                var src = region.Traces[k]; var dst = merged.Traces[k];
+                if (src == null || dst == null || src.Length == 0) continue;
+                if (dst.Length == 0) dst.Resize(src.Length);
+                for (int j = 0; j < dst.Length; j++)
+                {
+                    double f = dst.Length > 1 ? merged.TraceStartFreq + (merged.TraceStopFreq - merged.TraceStartFreq) * j / (dst.Length - 1) : merged.TraceStartFreq;
+                    if (f < region.StartFreq || f > region.StopFreq) continue;
+                    double span = region.TraceStopFreq - region.TraceStartFreq;
+                    int i = span > 0 ? (int)System.Math.Round((f - region.TraceStartFreq) / span * (src.Length - 1)) : 0;
+                    dst[j] = src[System.Math.Max(0, System.Math.Min(src.Length - 1, i))];
+                }
+            }
         }
 
         public static void AllocateArray<T>(ref T[] array, int length)
