@@ -19,7 +19,7 @@ namespace BriroDor.MAC
         public void SetArrayManagerMac(object p0) { }
         public void Setup() { }
         public bool ADCOverload { get; set; }
-        public object AudioAcqData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> AudioAcqData { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool AudioAutorangeOn { get; set; }
         public bool AudioDCCoupled { get; set; }
         public float AudioDistortion { get; set; }

@@ -52,7 +52,7 @@ namespace BriroDor.MAC
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MER { get; set; }
-        public object MERVsCarrierV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERVsCarrierV { get; set; }
         public float[] MERvsSlotV { get; set; }
         public double MagErr { get; set; }
         public int[] MeasuredV { get; set; }

@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         }
         public class CwcdResults
         {
-            public object[] BebopTraces { get; set; }
+            public BriroDor.MAC.DemodBebopTrace[] BebopTraces { get; set; }
             public double[] ChannelPowerTable { get; set; }
             public double DpcchSlotFormatSr { get; set; }
             public double FirstPcgIndex { get; set; }

@@ -13,7 +13,7 @@ namespace BriroDor.MAC
         public string BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public string CarrierMode { get; set; }
-        public object ChannelFrequencyResponseV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ChannelFrequencyResponseV { get; set; }
         public int ClientOffset { get; set; }
         public int CodeWordLength { get; set; }
         public string DataModulationFormat { get; set; }
@@ -81,10 +81,10 @@ namespace BriroDor.MAC
         public double UIRmsMagError { get; set; }
         public double UIRmsPhaseError { get; set; }
         public bool UsePreSelector { get; set; }
-        public object channelResponseV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> channelResponseV { get; set; }
         public double clkErrorInHz { get; set; }
         public bool clkEstimation { get; set; }
-        public object dataRefV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> dataRefV { get; set; }
         public enum eModMode
         {
             QPSK,
@@ -94,6 +94,6 @@ namespace BriroDor.MAC
             QAM64,
         }
         public double instSpectrumRBW { get; set; }
-        public object instSpectrumV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> instSpectrumV { get; set; }
     }
 }

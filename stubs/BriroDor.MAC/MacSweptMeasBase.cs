@@ -1,9 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: MacSweptMeasBase (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MacSweptMeasBase : MacEngineBase
+    public class MacSweptMeasBase : MacEngineBase, BriroDor.Instrument.Shared.IMacSweptMeas
     {
-        public object AcqHandler { get; set; }
+        public BriroDor.MAC.SweptAcqHandler AcqHandler { get; set; } = new BriroDor.MAC.SweptAcqHandler();
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ApplyAmplCorrections { get; set; }
         public bool ApplyMPAdapterAmplCorrections { get; set; }

@@ -49,14 +49,14 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
-        public object[] ResultTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] ResultTrace { get; set; }
         public double SecondInputAttenuation { get; set; }
         public bool SignalIdActive { get; set; }
         public Agilent.Physics.SignalPathOptimizationMode SignalPathOptMode { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
-        public object SyncTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; }
         public double TriggerHoldoff { get; set; }
         public bool TriggerHoldoffMode { get; set; }
         public bool UsePreselector { get; set; }

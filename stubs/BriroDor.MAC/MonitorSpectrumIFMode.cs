@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public bool AD_DeEmphasisEnable { get; set; }
         public BriroDor.Types.DemodType AD_DemodType { get; set; }
         public double AD_RBW3dB { get; set; }
-        public object AcqHandler { get; set; }
+        public BriroDor.MAC.SweptAcqHandler AcqHandler { get; set; } = new BriroDor.MAC.SweptAcqHandler();
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double CenterFrequency { get; set; }

@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public int AnalysisMode { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object[] BebopTraces { get; set; }
+        public BriroDor.MAC.DemodBebopTrace[] BebopTraces { get; set; }
         public double[] CalculatingActiveChannelListVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingActiveStateVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingCodeDomainPowerVr { get; set; }

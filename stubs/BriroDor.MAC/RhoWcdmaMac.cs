@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
-        public object[] BebopTraces { get; set; }
+        public BriroDor.MAC.DemodBebopTrace[] BebopTraces { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CaptureBufferOffset { get; set; }
