@@ -34,7 +34,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public object FilterShape { get; set; }
-        public object GlobalDecisionPointV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalDecisionPointV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalEVMV { get; set; }
         public double GlobalIQOffset { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalMagnitudeErrorV { get; set; }

@@ -59,7 +59,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IEnumerable<float> SpectrumTrace3 { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool SupportSteppedBucket { get; set; }
-        public object SyncTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; }
         public double TotalCarrierPSD { get; set; }
         public double TotalCarrierPower { get; set; }
         public object[] TraceUpdateOn { get; set; }

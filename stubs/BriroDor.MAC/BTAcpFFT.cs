@@ -34,7 +34,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public double Impedance { get; set; }
-        public object IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }

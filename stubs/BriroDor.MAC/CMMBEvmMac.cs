@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public bool InvalidLCH { get; set; }
         public bool InvalidSlot { get; set; }
         public int InvalidSlotFirst { get; set; }
-        public object IqRawDataV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataV { get; set; }
         public bool IsFrameSync { get; set; }
         public bool IsLimitFreeRun { get; set; }
         public int LCHIndex { get; set; }

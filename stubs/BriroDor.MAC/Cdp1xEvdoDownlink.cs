@@ -63,7 +63,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.EVDO.IQBranch IQBranchv { get; set; }
         public bool IQCombined { get; set; }
         public object IQSymble { get; set; }
-        public object IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MacIndex { get; set; }

@@ -66,7 +66,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public bool IQCombined { get; set; }
-        public object IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }

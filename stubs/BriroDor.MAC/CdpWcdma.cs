@@ -114,7 +114,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
         public int IorQBurst { get; set; }
-        public object IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }

@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool SupportSteppedBucket { get; set; }
-        public object SyncTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; }
         public bool TriggerAutoState { get; set; }
         public double TriggerAutoTime { get; set; }
         public object WlanRadioStd { get; set; }

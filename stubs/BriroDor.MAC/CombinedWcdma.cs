@@ -126,7 +126,7 @@ namespace BriroDor.MAC
         public bool SkipRxFilter { get; set; }
         public double Span { get; set; }
         public bool SpectralInversion { get; set; }
-        public object SpectrumTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpectrumTrace { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double StepCaptureInterval { get; set; }
         public bool SttdMode { get; set; }

@@ -21,7 +21,7 @@ namespace BriroDor.MAC
         public float[] DvbCentralCarrierV { get; set; }
         public double DvbDataPowerRatio { get; set; }
         public bool DvbDoBlindEQFlag { get; set; }
-        public object DvbEQV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbEQV { get; set; }
         public double DvbEVM { get; set; }
         public string DvbEVMType { get; set; }
         public double DvbFrequencyError { get; set; }
@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public double DvbHPErrPacketafterRS { get; set; }
         public double DvbHPTotalNumbeforeRS { get; set; }
         public double DvbHPTotalNumbeforeViterbi { get; set; }
-        public object DvbImpulseResponseV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbImpulseResponseV { get; set; }
         public string DvbInnerInterleaver { get; set; }
         public string DvbLPCodeRate { get; set; }
         public double DvbLPErrNumafterRS { get; set; }
@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public double DvbLPTotalNumbeforeViterbi { get; set; }
         public double DvbMER { get; set; }
         public object DvbMERvsCarrier { get; set; }
-        public object DvbMeasuredV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbMeasuredV { get; set; }
         public bool DvbMirrorSpectrumFlag { get; set; }
         public int DvbMode { get; set; }
         public int DvbModulationType { get; set; }
@@ -55,13 +55,13 @@ namespace BriroDor.MAC
         public float[] DvbPeakEVMCarrierValuesV { get; set; }
         public float[] DvbPeakEVMValuesV { get; set; }
         public double DvbQE { get; set; }
-        public object DvbReferenceV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbReferenceV { get; set; }
         public double DvbSNR { get; set; }
         public float DvbSampleClockAdjust { get; set; }
         public bool DvbSampleClockAdjustState { get; set; }
         public float DvbSamplingFrequency { get; set; }
         public double DvbSpectrumRBW { get; set; }
-        public object DvbSpectrumV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbSpectrumV { get; set; }
         public int DvbStd { get; set; }
         public int DvbSystemBandwidth { get; set; }
         public double DvbTPSPowerRatio { get; set; }
@@ -72,7 +72,7 @@ namespace BriroDor.MAC
         public double EVMvsTPS { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
-        public object IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public object LOMode { get; set; }
         public object MERvsCarrierOneSym { get; set; }
         public double MERvsData { get; set; }

@@ -31,7 +31,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DoBlindEQFlag { get; set; }
-        public object EVMvsCarrV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> EVMvsCarrV { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public double GuardInterval { get; set; }
@@ -40,18 +40,18 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public double ISDBSampleInterval { get; set; }
-        public object IqRawDataV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataV { get; set; }
         public bool IsISDBTRefConstellation { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MERvsAC2 { get; set; }
-        public object MERvsCarrV { get; set; }
-        public object MERvsSegV { get; set; }
-        public object MERvsSuperSegV { get; set; }
-        public object MagEvsLayerV { get; set; }
-        public object MagEvsSegV { get; set; }
-        public object MagEvsSuperSegV { get; set; }
-        public object MeasV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERvsCarrV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERvsSegV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERvsSuperSegV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagEvsLayerV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagEvsSegV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagEvsSuperSegV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MeasV { get; set; }
         public double MechAttenuation { get; set; }
         public bool MirrorSpectrumFlag { get; set; }
         public float[] ModPerLayerV { get; set; }
@@ -89,13 +89,13 @@ namespace BriroDor.MAC
         public float[] PeakPhaseEvsLayerV { get; set; }
         public object PeakPhaseEvsSegV { get; set; }
         public object PeakPhaseEvsSuperSegV { get; set; }
-        public object PhaseEvsLayerV { get; set; }
-        public object PhaseEvsSegV { get; set; }
-        public object PhaseEvsSuperSegV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseEvsLayerV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseEvsSegV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseEvsSuperSegV { get; set; }
         public double PilotsMER { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public object RefV { get; set; }
-        public object ReferenceV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ReferenceV { get; set; }
         public float SampleClockAdjust { get; set; }
         public float SamplingFrequency { get; set; }
         public float[] SegRefLenV { get; set; }
@@ -111,7 +111,7 @@ namespace BriroDor.MAC
         public double TmmAI { get; set; }
         public double TmmClockError { get; set; }
         public double TmmFreqErr { get; set; }
-        public object TmmMERvsLayerV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> TmmMERvsLayerV { get; set; }
         public double TmmQE { get; set; }
         public bool[] TmmTMCCBits { get; set; }
         public bool UsePreSelector { get; set; }

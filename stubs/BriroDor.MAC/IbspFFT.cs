@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public Agilent.Physics.IFTypes IFType { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double Impedance { get; set; }
-        public object IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MaxIQPoints { get; set; }

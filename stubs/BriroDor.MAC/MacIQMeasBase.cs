@@ -27,7 +27,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public object IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }

@@ -285,7 +285,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public double SweptSpan { get; set; }
-        public object SweptSpectrumTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SweptSpectrumTrace { get; set; }
         public double[] SweptSpectrumTrace2 { get; set; }
         public double[] SweptSpectrumTrace3 { get; set; }
         public double[] SwitchingOffsetFrequency { get; set; }

@@ -61,12 +61,12 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public double DataTimeOffsetSr { get; set; }
         public double DataTotalPowerInDbmSr { get; set; }
-        public object Data_ICDEForAverageVr { get; set; }
-        public object Data_ICDPActiveForAverageVr { get; set; }
-        public object Data_ICDPForAverageVr { get; set; }
-        public object Data_QCDEForAverageVr { get; set; }
-        public object Data_QCDPActiveForAverageVr { get; set; }
-        public object Data_QCDPForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_ICDEForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_ICDPActiveForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_ICDPForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_QCDEForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_QCDPActiveForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_QCDPForAverageVr { get; set; }
         public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public System.Collections.Generic.IList<float> DescrambledIqTrace { get; set; }
@@ -116,12 +116,12 @@ namespace BriroDor.MAC
         public double MacPeakCdeSr { get; set; }
         public double MacTimeOffsetSr { get; set; }
         public double MacTotalPowerInDbmSr { get; set; }
-        public object Mac_ICDEForAverageVr { get; set; }
-        public object Mac_ICDPActiveForAverageVr { get; set; }
-        public object Mac_ICDPForAverageVr { get; set; }
-        public object Mac_QCDEForAverageVr { get; set; }
-        public object Mac_QCDPActiveForAverageVr { get; set; }
-        public object Mac_QCDPForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Mac_ICDEForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Mac_ICDPActiveForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Mac_ICDPForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Mac_QCDEForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Mac_QCDPActiveForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Mac_QCDPForAverageVr { get; set; }
         public BriroDor.MAC.EVDO.MeasSlotType MeasSlotType { get; set; }
         public double MechAttenuation { get; set; }
         public int ModFormatIDMode { get; set; }
@@ -187,8 +187,8 @@ namespace BriroDor.MAC
         public double PilotPeakCdeSr { get; set; }
         public double PilotTimeOffsetSr { get; set; }
         public double PilotTotalPowerInDbmSr { get; set; }
-        public object Pilot_ICDEForAverageVr { get; set; }
-        public object Pilot_QCDEForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Pilot_ICDEForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Pilot_QCDEForAverageVr { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
@@ -225,8 +225,8 @@ namespace BriroDor.MAC
         public double PreamblePeakCdeSr { get; set; }
         public double PreambleTimeOffsetSr { get; set; }
         public double PreambleTotalPowerInDbmSr { get; set; }
-        public object Preamble_ICDEForAverageVr { get; set; }
-        public object Preamble_QCDEForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Preamble_ICDEForAverageVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Preamble_QCDEForAverageVr { get; set; }
         public float RhoIdleSlotThreshold { get; set; }
         public double RmsMagDescrambledChipsSr { get; set; }
         public int SampleTime { get; set; }

@@ -19,7 +19,7 @@ namespace BriroDor.MAC
         public string BebopServer { get; set; }
         public double BluetoothResult_AvgPower { get; set; }
         public double BluetoothResult_BER { get; set; }
-        public object BluetoothResult_BlockFreqErrorV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_BlockFreqErrorV { get; set; }
         public double BluetoothResult_CarrierFreq { get; set; }
         public int BluetoothResult_CurrentBurst { get; set; }
         public double BluetoothResult_DEVM99PassPercent { get; set; }
@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public double BluetoothResult_DeltaF2Avg { get; set; }
         public int BluetoothResult_DeltaF2Groups { get; set; }
         public double BluetoothResult_DeltaF2Passes { get; set; }
-        public object BluetoothResult_DemodBitsV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_DemodBitsV { get; set; }
         public double BluetoothResult_ErrorBits { get; set; }
         public BriroDor.MAC.BTEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public double BluetoothResult_GFSKAvgPower { get; set; }
@@ -52,9 +52,9 @@ namespace BriroDor.MAC
         public object BluetoothResult_PacketType { get; set; }
         public int BluetoothResult_Payload { get; set; }
         public int BluetoothResult_PayloadLength { get; set; }
-        public object BluetoothResult_PeakDEVMV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_PeakDEVMV { get; set; }
         public double BluetoothResult_PeakPower { get; set; }
-        public object BluetoothResult_RmsDEVMV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_RmsDEVMV { get; set; }
         public object BluetoothResult_TraceHz { get; set; }
         public BriroDor.MAC.PvT.BurstSyncType BurstSyncType { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
@@ -70,7 +70,7 @@ namespace BriroDor.MAC
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FftDataUsed { get; set; }
-        public object FftData_MagSqrLog { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqrLog { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double GFSKStartMarker { get; set; }
         public double GFSKStopMarker { get; set; }
@@ -79,7 +79,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public bool IQCompensation { get; set; }
-        public object IQ_Data_MagSqrLog { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_MagSqrLog { get; set; }
         public double Impedance { get; set; }
         public bool Init99DEVM { get; set; }
         public Agilent.Physics.LOMode LOMode { get; set; }

@@ -61,7 +61,7 @@ namespace BriroDor.MAC
         public bool DiagBebopLogOverwrite { get; set; }
         public bool DiagLogBebopParameters { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssDataUnitDemodBitsV { get; set; }
-        public object DsssEvmMeasuredDataV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssEvmMeasuredDataV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssEvmV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssHeaderDemodBitsV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DsssMagErrV { get; set; }
@@ -87,13 +87,13 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public bool IgnoreInvalidBurst { get; set; }
-        public object IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public object IqRawDataVrSeg2 { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double LowerLimitSegmentA { get; set; }
         public double LowerLimitSegmentB { get; set; }
-        public object MACHEADERVector { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MACHEADERVector { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double McFilterPassBW { get; set; }
         public double McFilterTransBW { get; set; }
@@ -180,27 +180,27 @@ namespace BriroDor.MAC
         public int OFDMTrkMode { get; set; }
         public bool OFDMTrkPhase { get; set; }
         public bool OFDMTrkTiming { get; set; }
-        public object Ofdm11NBurstInfoV { get; set; }
-        public object Ofdm11acTXBFCalAngleV { get; set; }
-        public object Ofdm11acTXBFCalMagV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11NBurstInfoV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11acTXBFCalAngleV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11acTXBFCalMagV { get; set; }
         public double Ofdm11acTXBFGain { get; set; }
-        public object Ofdm11acUserInfoV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11acUserInfoV { get; set; }
         public float[] Ofdm11acVhtSigABitV { get; set; }
         public float[] Ofdm11acVhtSigBBitV { get; set; }
         public float[] Ofdm11ahSigABitV { get; set; }
         public float[] Ofdm11ahSigBBitV { get; set; }
-        public object Ofdm11ahSigBitV { get; set; }
-        public object Ofdm11axHESigABitV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11ahSigBitV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11axHESigABitV { get; set; }
         public float[] Ofdm11axHESigBBitV1 { get; set; }
         public float[] Ofdm11axHESigBBitV2 { get; set; }
-        public object Ofdm11axInbandEmissionV { get; set; }
-        public object Ofdm11axUnusedToneErrorV { get; set; }
-        public object Ofdm11nHtSigBitV { get; set; }
-        public object Ofdm11nLSigBitV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11axInbandEmissionV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11axUnusedToneErrorV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11nHtSigBitV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11nLSigBitV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> Ofdm11nStatePos { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmDemodBitsV { get; set; }
         public bool OfdmEnableDecode { get; set; }
-        public object OfdmEvmMeasuredDataV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmEvmMeasuredDataV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmEvmVsCarrierV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmEvmVsSymbolV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> OfdmIqGainImbV { get; set; }
@@ -214,7 +214,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.WLANRadioStandard RadioStd { get; set; }
         public bool RadioStdAuto { get; set; }
-        public object SIGBitsVector { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SIGBitsVector { get; set; }
         public BriroDor.MAC.WlanEvmMac.SegmentType SegmentNum { get; set; }
         public bool SmoothEqFilt { get; set; }
         public int SmoothEqFiltLen { get; set; }
