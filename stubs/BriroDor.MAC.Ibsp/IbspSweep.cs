@@ -13,7 +13,7 @@ namespace BriroDor.MAC.Ibsp
         public BriroDor.Instrument.Shared.IbspEnums.AverageModeSelection AverageMode { get; set; }
         public int AverageNumber { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.AverageTypeSelection AverageType { get; set; }
-        public object[] BandPowers { get; set; }
+        public double[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
         public int DataAmount { get; set; }

@@ -12,7 +12,7 @@ namespace BriroDor.MAC.WlanIbsp
         public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
         public int AverageNumber { get; set; }
         public BriroDor.MAC.AverageTypeSelection AverageType { get; set; }
-        public object[] BandPowers { get; set; }
+        public double[] BandPowers { get; set; }
         public double ChanBW { get; set; }
         public int DataAmount { get; set; }
         public string DataSourceLocation { get; set; }

@@ -37,7 +37,7 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
-        public object[] ImpulseResponseV { get; set; }
+        public double[] ImpulseResponseV { get; set; }
         public bool InvalidLCH { get; set; }
         public bool InvalidSlot { get; set; }
         public int InvalidSlotFirst { get; set; }

@@ -47,7 +47,7 @@ namespace BriroDor.MAC
         public int EqualizerLengthInSymbol { get; set; }
         public bool EqualizerOnOff { get; set; }
         public bool EqualizerReset { get; set; }
-        public object[] EqualizerV { get; set; }
+        public double[] EqualizerV { get; set; }
         public string ErrorVectorSpectrumWindowType { get; set; }
         public double EstimatedCarrierAmplitude { get; set; }
         public int EvmCalcEndIndex { get; set; }
@@ -126,7 +126,7 @@ namespace BriroDor.MAC
         public string StandardSetup { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> StateCodeWordBitV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolDecisionPointV { get; set; }
-        public object[] SymbolErrorTrace { get; set; }
+        public double[] SymbolErrorTrace { get; set; }
         public double SymbolEvmSpectrumRbw { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmSpectrumV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmTrace { get; set; }

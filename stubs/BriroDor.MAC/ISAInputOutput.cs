@@ -1,9 +1,10 @@
-// Stand-in for the host platform's measurement engines and signal processing: ISAInputOutput (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: ISAInputOutput (BriroDor.MAC),
+// an engine that carries its own input and output settings and says how many of them it copies from the system.
 namespace BriroDor.MAC
 {
-    public class ISAInputOutput
+    public interface ISAInputOutput
     {
-        public object CopyFromSystemOnSetup { get; set; }
-        public object SAInputOutputs { get; set; }
+        CopyFromSystemOnSetupType CopyFromSystemOnSetup { get; set; }
+        SAInputOutputProperties SAInputOutputs { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.AverageTypeSelection AverageType { get; set; }
-        public object[] BandPowers { get; set; }
+        public double[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }

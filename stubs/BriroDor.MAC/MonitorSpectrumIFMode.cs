@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: MonitorSpectrumIFMode (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MonitorSpectrumIFMode : BriroDor.MAC.MacEngineBase
+    public class MonitorSpectrumIFMode : BriroDor.MAC.MacEngineBase, ISAInputOutput
     {
         public void Dispose() { }
         public void PrepareResources() { }
@@ -43,7 +43,8 @@ namespace BriroDor.MAC
         public double ResolutionBW { get; set; }
         public double ResolutionBW3dB { get; set; }
         public string ResolutionBWType { get; set; }
-        public object SAInputOutputs { get; set; }
+        public BriroDor.MAC.SAInputOutputProperties SAInputOutputs { get; set; } = new BriroDor.MAC.SAInputOutputProperties();
+        public CopyFromSystemOnSetupType CopyFromSystemOnSetup { get; set; }
         public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public double Span { get; set; }

@@ -71,7 +71,7 @@ namespace BriroDor.MAC
         public bool IsSubframe6Special { get; set; }
         public bool IsTDD { get; set; }
         public double LatestDisplayStartTime { get; set; }
-        public object LinkType { get; set; }
+        public BriroDor.Types.RadioDevice LinkType { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxBTSTransientPeriod { get; set; }
         public double MaxPower { get; set; }

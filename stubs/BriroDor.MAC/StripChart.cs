@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: StripChart (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class StripChart : BriroDor.MAC.MacEngineBase
+    public class StripChart : BriroDor.MAC.MacEngineBase, ISAInputOutput
     {
         public void Dispose() { }
         public void PrepareResources() { }
@@ -32,7 +32,8 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
-        public object SAInputOutputs { get; set; }
+        public BriroDor.MAC.SAInputOutputProperties SAInputOutputs { get; set; } = new BriroDor.MAC.SAInputOutputProperties();
+        public CopyFromSystemOnSetupType CopyFromSystemOnSetup { get; set; }
         public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public double Span { get; set; }

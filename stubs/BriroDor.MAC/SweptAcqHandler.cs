@@ -10,6 +10,7 @@ namespace BriroDor.MAC
             public Engine() : base(0) { }
             public void Setup() { }
             public void Abort() { }
+            public void Execute() { }
         }
 
         public Engine SweepEngine { get; } = new Engine();

@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.WlanIbspEnums AverageType { get; set; }
         public double CenterFrequency { get; set; }
         public double ChanBW { get; set; }
-        public object[] ChanPowers { get; set; }
+        public double[] ChanPowers { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
         public double ResolutionBW { get; set; }
-        public object[] SpecTrace100kHz { get; set; }
+        public double[] SpecTrace100kHz { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double TotalPower { get; set; }
