@@ -11,7 +11,7 @@ namespace Agilent.Physics
         public System.Collections.Hashtable ParameterData { get; set; }
         public int RunNumber { get; set; }
         public BriroDor.Types.MsrBopConfiguration ThreadOutputDataKey { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public BebopCalcEngineLteTdd() { }
     }
 }

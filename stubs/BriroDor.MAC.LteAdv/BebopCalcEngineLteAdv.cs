@@ -64,6 +64,6 @@ namespace BriroDor.MAC.LteAdv
         public int MaxRbIndex { get; set; }
         public System.Collections.Hashtable NonBebopParameterData { get; set; }
         public double TimeScaleFactor { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
     }
 }

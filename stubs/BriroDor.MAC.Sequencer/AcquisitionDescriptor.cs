@@ -16,7 +16,7 @@ namespace BriroDor.MAC.Sequencer
         public bool ActualMPAdapterPreampOn { get; set; }
         public double ActualSampleInterval { get; set; }
         public double AverageCount { get; set; }
-        public object CooperationType { get; set; }
+        public BriroDor.Types.ListSequencerCooperationType CooperationType { get; set; }
         public double InputGain { get; set; }
         public bool IsTheLastCooperatedAcquisition { get; set; }
         public object MPAdapterInputPort { get; set; }
@@ -32,6 +32,6 @@ namespace BriroDor.MAC.Sequencer
         public object TransitionTime { get; set; }
         public object TriggerDelay { get; set; }
         public object TriggerLevel { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
     }
 }

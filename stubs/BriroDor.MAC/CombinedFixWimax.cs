@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public double ModDiffFlatnessLimitLower { get; set; }
         public double ModDiffFlatnessLimitUpper { get; set; }
         public BriroDor.Instrument.InstrumentShared.DataModFmtType ModFormat { get; set; }
-        public object[] ModScalerReslutsTable { get; set; }
+        public double[] ModScalerReslutsTable { get; set; }
         public double[] ModSpecFlatnessLimitLower { get; set; }
         public double[] ModSpecFlatnessLimitUpper { get; set; }
         public double PresetProfile { get; set; }
@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public bool RfEnvelopeOn { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> RfEnvelopeTrace { get; set; }
         public bool SemFreqHopping { get; set; }
-        public object[] SemResultsTable { get; set; }
+        public double[] SemResultsTable { get; set; }
         public double SrchLen { get; set; }
         public int SubcarNum { get; set; }
         public int SubcarSel { get; set; }
@@ -54,7 +54,7 @@ namespace BriroDor.MAC
         public bool TxOutputSpecOn { get; set; }
         public bool TxPowerAverageState { get; set; }
         public object[] TxPowerEnableList { get; set; }
-        public object[] TxPowerResultsTable { get; set; }
+        public double[] TxPowerResultsTable { get; set; }
         public double symTimeAdj { get; set; }
     }
 }

@@ -63,20 +63,20 @@ namespace BriroDor.MAC
         public object[] EachEdgePhasePeak { get; set; }
         public int[] EachFreqLength { get; set; }
         public int[] EachFreqStart { get; set; }
-        public object[] EachIqOffset { get; set; }
+        public double[] EachIqOffset { get; set; }
         public object[] EachPferFrequencyError { get; set; }
         public object[] EachPferPeakPhaseError { get; set; }
         public object[] EachPferPeakPhaseSymbol { get; set; }
         public object[] EachPferRmsPhaseError { get; set; }
-        public object[] EachT0Offset { get; set; }
+        public double[] EachT0Offset { get; set; }
         public double[] EachT0OffsetRaw { get; set; }
-        public object[] EachTSC { get; set; }
+        public double[] EachTSC { get; set; }
         public double[] EdgeAMPMOffset { get; set; }
         public double[] EdgeAmpDroop { get; set; }
         public double[] EdgeEvm95th { get; set; }
         public double[] EdgeEvmPeak { get; set; }
         public double[] EdgeEvmPeakMax { get; set; }
-        public object[] EdgeEvmPeakSym { get; set; }
+        public double[] EdgeEvmPeakSym { get; set; }
         public double[] EdgeEvmRms { get; set; }
         public double[] EdgeEvmRmsMax { get; set; }
         public double[] EdgeFreqErr { get; set; }
@@ -144,13 +144,13 @@ namespace BriroDor.MAC
         public double[] PferAvgFrequencyError { get; set; }
         public double[] PferAvgIqOffset { get; set; }
         public double[] PferAvgPeakPhaseError { get; set; }
-        public object[] PferAvgPeakPhaseSymbol { get; set; }
+        public double[] PferAvgPeakPhaseSymbol { get; set; }
         public double[] PferAvgRmsPhaseError { get; set; }
         public double[] PferAvgT0Offset { get; set; }
         public double[] PferMaxFrequencyError { get; set; }
         public double[] PferMaxIqOffset { get; set; }
-        public object[] PferMaxPeakPhaseError { get; set; }
-        public object[] PferMaxPeakPhaseSymbol { get; set; }
+        public double[] PferMaxPeakPhaseError { get; set; }
+        public double[] PferMaxPeakPhaseSymbol { get; set; }
         public double[] PferMaxRmsPhaseError { get; set; }
         public double[] PferMaxT0Offset { get; set; }
         public object[] PferTSC { get; set; }

@@ -78,7 +78,7 @@ namespace BriroDor.MAC
         public bool ModAccuracyOn { get; set; }
         public int ModAccuracyStartBurst { get; set; }
         public int ModAccuracyStopBurst { get; set; }
-        public object[] ModScalerReslutsTable { get; set; }
+        public double[] ModScalerReslutsTable { get; set; }
         public int NumOfBursts { get; set; }
         public double NumOfOffset { get; set; }
         public double NumOfRealOffset { get; set; }
@@ -107,7 +107,7 @@ namespace BriroDor.MAC
         public bool RfEnvelopeOn { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> RfEnvelopeTrace { get; set; }
         public int SampleInterval { get; set; }
-        public object[] SemResultsTable { get; set; }
+        public double[] SemResultsTable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool TxOutputLimitState { get; set; }
@@ -115,7 +115,7 @@ namespace BriroDor.MAC
         public int TxOutputStartBurst { get; set; }
         public int TxOutputStopBurst { get; set; }
         public bool TxPowerAverageState { get; set; }
-        public object[] TxPowerResultsTable { get; set; }
+        public double[] TxPowerResultsTable { get; set; }
         public int TxPowerStartBurst { get; set; }
         public int TxPowerStopBurst { get; set; }
         public int VideoDecimation { get; set; }

@@ -36,7 +36,7 @@ namespace BriroDor.MAC
         public int Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool StripChartMode { get; set; }
-        public object[] TraceResults { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] TraceResults { get; set; }
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }
         public object VbwAvgType3 { get; set; }

@@ -90,14 +90,14 @@ namespace BriroDor.MAC
         public int SlotSyncMode { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public int SymbolDroopRate { get; set; }
-        public object[] SymbolEvmVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmVr { get; set; }
         public double[] SymbolIQOffset { get; set; }
-        public object[] SymbolMagErrorVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolMagErrorVr { get; set; }
         public double[] SymbolPeakEVM { get; set; }
         public int SymbolPeakEVMIndex { get; set; }
         public double[] SymbolPeakPhaseErrorAbs { get; set; }
         public double SymbolPeakPhaseErrorIndex { get; set; }
-        public object[] SymbolPhaseErrorVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolPhaseErrorVr { get; set; }
         public double SymbolRateSr { get; set; }
         public double[] SymbolRmsEVM { get; set; }
         public double[] SymbolRmsFrequencyError { get; set; }

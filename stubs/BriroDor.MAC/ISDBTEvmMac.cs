@@ -18,7 +18,7 @@ namespace BriroDor.MAC
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CenterFrequency { get; set; }
         public double[] ChanFreqRespV { get; set; }
-        public object[] ChanImpRespV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanImpRespV { get; set; }
         public int[] CtrFreqDiffV { get; set; }
         public float[] CtrSubChannelV { get; set; }
         public double DataMER { get; set; }

@@ -67,7 +67,7 @@ namespace BriroDor.MAC
         public int ProgressPercentage { get; set; }
         public int RecomputeCCNumber { get; set; }
         public double TriggerDelay { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

@@ -50,7 +50,7 @@ namespace BriroDor.MAC
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
-        public object[] TraceResults { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] TraceResults { get; set; }
         public double UncompensatedRBW { get; set; }
         public bool UsePrefilter { get; set; }
         public BriroDor.GPSA.UserTrace[] UserTraces { get; set; }

@@ -37,7 +37,7 @@ namespace BriroDor.MAC
         public double ProgressPercentage { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double TriggerDelay { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

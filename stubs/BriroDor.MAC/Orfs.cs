@@ -227,8 +227,8 @@ namespace BriroDor.MAC
         public BriroDor.Graph.ModAvgTypeLogMs ModAvgMethodLogMs { get; set; }
         public double[] ModCarrRbw { get; set; }
         public System.Collections.Generic.Dictionary<int, object> ModCarrRbwListForSingleOffset { get; set; }
-        public object[] ModCarrRefPowerFor100kRbwList { get; set; }
-        public object[] ModCarrRefPowerFor300kRbwList { get; set; }
+        public double[] ModCarrRefPowerFor100kRbwList { get; set; }
+        public double[] ModCarrRefPowerFor300kRbwList { get; set; }
         public double[] ModCarrRefPowerList { get; set; }
         public double ModCarrierRbw { get; set; }
         public bool ModCarrierRbwAuto { get; set; }
@@ -242,7 +242,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.Orfs.ModAverage ModulationAverageMethod { get; set; }
         public double[] ModulationOffsetFrequency { get; set; }
         public double[] ModulationOffsetRbw { get; set; }
-        public object[] ModulationSection { get; set; }
+        public double[] ModulationSection { get; set; }
         public bool MultiCarrierLimitException { get; set; }
         public BriroDor.Types.MultiOffsetFreqencyList MultiOffsetFrequencyList { get; set; }
         public double[] MultiOffsetResults { get; set; }

@@ -70,7 +70,7 @@ namespace BriroDor.MAC
         public double SamplingFrequency { get; set; }
         public float SignalChipRate { get; set; }
         public bool SpectralInversion { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int SyncConfig { get; set; }
         public int SyncModeSelection { get; set; }
         public double TimeOffset { get; set; }

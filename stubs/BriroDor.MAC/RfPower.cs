@@ -9,7 +9,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public bool RfInputRanging { get; set; }
         public BriroDor.GpsaEngine.Trace Trace { get; set; }
-        public object TracePeak { get; set; }
+        public double TracePeak { get; set; }
         public bool UsePowerMeter { get; set; }
     }
 }
