@@ -46,7 +46,7 @@ namespace BriroDor.MAC
         public int SubcarNum { get; set; }
         public int SubcarSel { get; set; }
         public int SubchanIdx { get; set; }
-        public object[] SubframeInfoVrTable { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] SubframeInfoVrTable { get; set; }
         public bool TrackAmp { get; set; }
         public bool TrackPhase { get; set; }
         public bool TrackTiming { get; set; }

@@ -64,7 +64,7 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
         public bool MpData_Available { get; set; }
-        public object MpData_IQDeltaDb { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MpData_IQDeltaDb { get; set; }
         public object MpData_IQDeltaPhase { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray Phase_Rad { get; set; }
         public string PhysicsServerLocation { get; set; }

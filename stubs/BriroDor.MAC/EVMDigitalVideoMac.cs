@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public double DvbLPTotalNumbeforeRS { get; set; }
         public double DvbLPTotalNumbeforeViterbi { get; set; }
         public double DvbMER { get; set; }
-        public object DvbMERvsCarrier { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbMERvsCarrier { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbMeasuredV { get; set; }
         public bool DvbMirrorSpectrumFlag { get; set; }
         public int DvbMode { get; set; }
@@ -74,7 +74,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public object LOMode { get; set; }
-        public object MERvsCarrierOneSym { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERvsCarrierOneSym { get; set; }
         public double MERvsData { get; set; }
         public double MERvsPilot { get; set; }
         public double MERvsTPS { get; set; }

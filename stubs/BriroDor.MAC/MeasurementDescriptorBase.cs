@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public double GetMeasurementResult(int p0, object p1) { return default; }
         public float[] GetMeasurementResultArray(int p0) { return default; }
         public bool ResultsIsArray(int p0) { return default; }
-        public object AnalysisStep { get; set; }
+        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor AnalysisStep { get; set; }
         public BriroDor.MAC.IntegrityResult MeasurementIntegrity { get; set; }
         public string MeasurementName { get; set; }
         public object ModeName { get; set; }

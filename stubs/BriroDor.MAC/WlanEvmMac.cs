@@ -88,7 +88,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
         public bool IgnoreInvalidBurst { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
-        public object IqRawDataVrSeg2 { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVrSeg2 { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double LowerLimitSegmentA { get; set; }

@@ -38,8 +38,8 @@ namespace BriroDor.MAC
         public object[] OfdmEvmErrorVsSymbolVChanSeg2 { get; set; }
         public object[] OfdmEvmErrorVsSymbolVStrm { get; set; }
         public object[] OfdmEvmErrorVsSymbolVStrmSeg2 { get; set; }
-        public object[] OfdmEvmMeasuredDataVStrm { get; set; }
-        public object[] OfdmEvmMeasuredDataVStrmSeg2 { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] OfdmEvmMeasuredDataVStrm { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] OfdmEvmMeasuredDataVStrmSeg2 { get; set; }
         public object[] SpectralFlatnessListArray { get; set; }
         public object[] SpectralFlatnessSeg2ListArray { get; set; }
         public System.Collections.Generic.List<object> StatusBits { get; set; }

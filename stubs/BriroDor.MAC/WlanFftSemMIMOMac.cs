@@ -9,6 +9,6 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.Types.WlanMimoType SemMIMOType { get; set; }
-        public object[] SemSpectrumMIMOChanV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] SemSpectrumMIMOChanV { get; set; }
     }
 }
