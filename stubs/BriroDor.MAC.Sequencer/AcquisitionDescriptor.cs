@@ -32,6 +32,6 @@ namespace BriroDor.MAC.Sequencer
         public object TransitionTime { get; set; }
         public object TriggerDelay { get; set; }
         public object TriggerLevel { get; set; }
-        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
+        public BriroDor.Types.ListSequencerTriggerInput TriggerSource { get; set; }
     }
 }

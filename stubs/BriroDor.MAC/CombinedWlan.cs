@@ -78,7 +78,7 @@ namespace BriroDor.MAC
         public bool ModAccuracyOn { get; set; }
         public int ModAccuracyStartBurst { get; set; }
         public int ModAccuracyStopBurst { get; set; }
-        public double[] ModScalerReslutsTable { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ModScalerReslutsTable { get; set; }
         public int NumOfBursts { get; set; }
         public double NumOfOffset { get; set; }
         public double NumOfRealOffset { get; set; }
