@@ -1,6 +1,7 @@
 using BriroDor.Measurements.VSA;
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -10,7 +11,7 @@ namespace BriroDor.Measurements.Sem
     using BriroDor.Application;
     using BriroDor.Application.ResourceCatalog.files.Common;
     using BriroDor.GPSA.Rules;
-    using BriroDor.MAC.Sem;
+    using static BriroDor.MAC.Sem;
     using BriroDor.Measurements.Msr;
     using BriroDor.Msr;
     using BriroDor.Serialize;

@@ -9,12 +9,13 @@ using Keysight.SA.Data;
 using BriroDor.Hooks;
 using BriroDor.MAC;
 using BriroDor.MAC.PhysicsEnums;
-using BriroDor.MAC.Sem;
+using static BriroDor.MAC.Sem;
 using BriroDor.SmiTools;
 using BriroDor.Types;
 
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
     public partial class SemMeasurement:MeasurementBase
     {       
         #region Main Methods

@@ -8,7 +8,7 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.Sequencer.AnalysisStepDescriptor PhysicalAnalysisStep(int p0) { return default; }
         public void WaitForResults() { }
         public double AcquisitionDuration { get; set; }
-        public float AcquisitionIntegrity { get; set; }
+        public BriroDor.MAC.IntegrityResult AcquisitionIntegrity { get; set; }
         public float AcquisitionNumber { get; set; }
         public double AcquisitionPassFail { get; set; }
         public int AcquisitionPoints { get; set; }
@@ -16,7 +16,7 @@ namespace BriroDor.MAC.Sequencer
         public bool ActualMPAdapterPreampOn { get; set; }
         public double ActualSampleInterval { get; set; }
         public double AverageCount { get; set; }
-        public object CooperationType { get; set; }
+        public BriroDor.Types.ListSequencerCooperationType CooperationType { get; set; }
         public double InputGain { get; set; }
         public bool IsTheLastCooperatedAcquisition { get; set; }
         public object MPAdapterInputPort { get; set; }
@@ -32,6 +32,6 @@ namespace BriroDor.MAC.Sequencer
         public object TransitionTime { get; set; }
         public object TriggerDelay { get; set; }
         public object TriggerLevel { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.ListSequencerTriggerInput TriggerSource { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }
         public BriroDor.MAC.AverageTypeSelection AverageType { get; set; }
-        public object[] BandPowers { get; set; }
+        public double[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
         public BriroDor.MAC.BTAcpEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
@@ -34,7 +34,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public double Impedance { get; set; }
-        public object IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }

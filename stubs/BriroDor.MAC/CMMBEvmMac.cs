@@ -37,11 +37,11 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
-        public object[] ImpulseResponseV { get; set; }
+        public double[] ImpulseResponseV { get; set; }
         public bool InvalidLCH { get; set; }
         public bool InvalidSlot { get; set; }
         public int InvalidSlotFirst { get; set; }
-        public object IqRawDataV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataV { get; set; }
         public bool IsFrameSync { get; set; }
         public bool IsLimitFreeRun { get; set; }
         public int LCHIndex { get; set; }
@@ -52,7 +52,7 @@ namespace BriroDor.MAC
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MER { get; set; }
-        public object MERVsCarrierV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERVsCarrierV { get; set; }
         public float[] MERvsSlotV { get; set; }
         public double MagErr { get; set; }
         public int[] MeasuredV { get; set; }

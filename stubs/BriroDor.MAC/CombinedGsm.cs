@@ -63,20 +63,20 @@ namespace BriroDor.MAC
         public object[] EachEdgePhasePeak { get; set; }
         public int[] EachFreqLength { get; set; }
         public int[] EachFreqStart { get; set; }
-        public object[] EachIqOffset { get; set; }
+        public double[] EachIqOffset { get; set; }
         public object[] EachPferFrequencyError { get; set; }
         public object[] EachPferPeakPhaseError { get; set; }
         public object[] EachPferPeakPhaseSymbol { get; set; }
         public object[] EachPferRmsPhaseError { get; set; }
-        public object[] EachT0Offset { get; set; }
+        public double[] EachT0Offset { get; set; }
         public double[] EachT0OffsetRaw { get; set; }
-        public object[] EachTSC { get; set; }
+        public double[] EachTSC { get; set; }
         public double[] EdgeAMPMOffset { get; set; }
         public double[] EdgeAmpDroop { get; set; }
         public double[] EdgeEvm95th { get; set; }
         public double[] EdgeEvmPeak { get; set; }
         public double[] EdgeEvmPeakMax { get; set; }
-        public object[] EdgeEvmPeakSym { get; set; }
+        public double[] EdgeEvmPeakSym { get; set; }
         public double[] EdgeEvmRms { get; set; }
         public double[] EdgeEvmRmsMax { get; set; }
         public double[] EdgeFreqErr { get; set; }
@@ -121,21 +121,9 @@ namespace BriroDor.MAC
         public double MaxRfEnvPower { get; set; }
         public double MeasCycleTime { get; set; }
         public double MeasOffset { get; set; }
-        public enum MeasType
-        {
-            SpectrumOnly,
-            ModulationOnly,
-            TransientOnly,
-            SwitchSpectrum,
-            ModSpectrum,
-        }
-        public BriroDor.MAC.CombinedGsm.MeasType MeasTypeSelection { get; set; }
+        public BriroDor.MAC.Orfs.MeasType MeasTypeSelection { get; set; }
         public double MechAttenuation { get; set; }
-        public enum ModAverage
-        {
-            RMSVoltage,
-        }
-        public BriroDor.MAC.CombinedGsm.ModAverage ModulationAverageMethod { get; set; }
+        public BriroDor.MAC.Orfs.ModAverage ModulationAverageMethod { get; set; }
         public BriroDor.MAC.CombinedGsm.ModAvgTypeLog ModulationAverageMethodLog { get; set; }
         public double[] ModulationOffsetFrequency { get; set; }
         public double[] ModulationOffsetRbw { get; set; }
@@ -156,13 +144,13 @@ namespace BriroDor.MAC
         public double[] PferAvgFrequencyError { get; set; }
         public double[] PferAvgIqOffset { get; set; }
         public double[] PferAvgPeakPhaseError { get; set; }
-        public object[] PferAvgPeakPhaseSymbol { get; set; }
+        public double[] PferAvgPeakPhaseSymbol { get; set; }
         public double[] PferAvgRmsPhaseError { get; set; }
         public double[] PferAvgT0Offset { get; set; }
         public double[] PferMaxFrequencyError { get; set; }
         public double[] PferMaxIqOffset { get; set; }
-        public object[] PferMaxPeakPhaseError { get; set; }
-        public object[] PferMaxPeakPhaseSymbol { get; set; }
+        public double[] PferMaxPeakPhaseError { get; set; }
+        public double[] PferMaxPeakPhaseSymbol { get; set; }
         public double[] PferMaxRmsPhaseError { get; set; }
         public double[] PferMaxT0Offset { get; set; }
         public object[] PferTSC { get; set; }

@@ -1,22 +1,17 @@
 // Stand-in for the host platform's measurement engines and signal processing: EVMDigitalVideoMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EVMDigitalVideoMac : BriroDor.MAC.MacEngineBase
+    public class EVMDigitalVideoMac : MacIQMeasBase
     {
         public void Dispose() { }
         public void SaveCaptureResults(object p0) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AnalysisSymIndex { get; set; }
         public bool AutoTuneFlag { get; set; }
-        public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
-        public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double ClockError { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
-        public string DataSourceLocation { get; set; }
-        public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
-        public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public double DvbAI { get; set; }
         public double DvbAIdB { get; set; }
         public int DvbAlpha { get; set; }
@@ -26,7 +21,7 @@ namespace BriroDor.MAC
         public float[] DvbCentralCarrierV { get; set; }
         public double DvbDataPowerRatio { get; set; }
         public bool DvbDoBlindEQFlag { get; set; }
-        public object DvbEQV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbEQV { get; set; }
         public double DvbEVM { get; set; }
         public string DvbEVMType { get; set; }
         public double DvbFrequencyError { get; set; }
@@ -38,7 +33,7 @@ namespace BriroDor.MAC
         public double DvbHPErrPacketafterRS { get; set; }
         public double DvbHPTotalNumbeforeRS { get; set; }
         public double DvbHPTotalNumbeforeViterbi { get; set; }
-        public object DvbImpulseResponseV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbImpulseResponseV { get; set; }
         public string DvbInnerInterleaver { get; set; }
         public string DvbLPCodeRate { get; set; }
         public double DvbLPErrNumafterRS { get; set; }
@@ -48,8 +43,8 @@ namespace BriroDor.MAC
         public double DvbLPTotalNumbeforeRS { get; set; }
         public double DvbLPTotalNumbeforeViterbi { get; set; }
         public double DvbMER { get; set; }
-        public object DvbMERvsCarrier { get; set; }
-        public object DvbMeasuredV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbMERvsCarrier { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbMeasuredV { get; set; }
         public bool DvbMirrorSpectrumFlag { get; set; }
         public int DvbMode { get; set; }
         public int DvbModulationType { get; set; }
@@ -60,13 +55,13 @@ namespace BriroDor.MAC
         public float[] DvbPeakEVMCarrierValuesV { get; set; }
         public float[] DvbPeakEVMValuesV { get; set; }
         public double DvbQE { get; set; }
-        public object DvbReferenceV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbReferenceV { get; set; }
         public double DvbSNR { get; set; }
         public float DvbSampleClockAdjust { get; set; }
         public bool DvbSampleClockAdjustState { get; set; }
         public float DvbSamplingFrequency { get; set; }
         public double DvbSpectrumRBW { get; set; }
-        public object DvbSpectrumV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DvbSpectrumV { get; set; }
         public int DvbStd { get; set; }
         public int DvbSystemBandwidth { get; set; }
         public double DvbTPSPowerRatio { get; set; }
@@ -75,25 +70,15 @@ namespace BriroDor.MAC
         public double EVMvsData { get; set; }
         public double EVMvsPilot { get; set; }
         public double EVMvsTPS { get; set; }
-        public bool ElecAttBypass { get; set; }
-        public double ElecAttenuation { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public double IFBW { get; set; }
-        public double IFGain { get; set; }
-        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
-        public object IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public object LOMode { get; set; }
-        public bool LowBandSwitchBypass { get; set; }
-        public object MERvsCarrierOneSym { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERvsCarrierOneSym { get; set; }
         public double MERvsData { get; set; }
         public double MERvsPilot { get; set; }
         public double MERvsTPS { get; set; }
-        public double MechAttenuation { get; set; }
-        public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
-        public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
         public double SymTimeAdj { get; set; }
         public bool TPSState { get; set; }
         public double TriggerHoldoff { get; set; }
@@ -101,6 +86,5 @@ namespace BriroDor.MAC
         public bool TrkAmp { get; set; }
         public bool TrkPhase { get; set; }
         public bool TrkTiming { get; set; }
-        public bool UsePreSelector { get; set; }
     }
 }

@@ -4,7 +4,6 @@ namespace BriroDor.MAC
     public class IbspFFT : MacIQMeasBase
     {
         public void Dispose() { }
-        public void Initialize() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public double AcquisitionTime { get; set; }
@@ -13,7 +12,7 @@ namespace BriroDor.MAC
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.AverageTypeSelection AverageType { get; set; }
-        public object[] BandPowers { get; set; }
+        public double[] BandPowers { get; set; }
         public double BandPowersStartFreq { get; set; }
         public double BandPowersStopFreq { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
@@ -40,7 +39,7 @@ namespace BriroDor.MAC
         public Agilent.Physics.IFTypes IFType { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double Impedance { get; set; }
-        public object IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MaxIQPoints { get; set; }

@@ -30,7 +30,6 @@ namespace BriroDor.MAC
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public System.Collections.Hashtable GetThreadData(int p0) { return default; }
         public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
-        public void Initialize() { }
         public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
         public void StoreBebopAdhXml(string p0) { }
         public object[] AcqConfigs { get; set; }
@@ -43,7 +42,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable StatusBits { get; set; }
         public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
         public string BebopServer { get; set; }
-        public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] CalcEngines { get; set; }
+        public System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv> CalcEngines { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv>();
         public int CalculatedCCs { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -68,7 +67,7 @@ namespace BriroDor.MAC
         public int ProgressPercentage { get; set; }
         public int RecomputeCCNumber { get; set; }
         public double TriggerDelay { get; set; }
-        public object TriggerSource { get; set; }
+        public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
     }
 }

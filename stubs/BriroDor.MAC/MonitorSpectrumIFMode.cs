@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: MonitorSpectrumIFMode (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class MonitorSpectrumIFMode : BriroDor.MAC.MacEngineBase
+    public class MonitorSpectrumIFMode : BriroDor.MAC.MacEngineBase, ISAInputOutput
     {
         public void Dispose() { }
         public void PrepareResources() { }
@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public bool AD_DeEmphasisEnable { get; set; }
         public BriroDor.Types.DemodType AD_DemodType { get; set; }
         public double AD_RBW3dB { get; set; }
-        public object AcqHandler { get; set; }
+        public BriroDor.MAC.SweptAcqHandler AcqHandler { get; set; } = new BriroDor.MAC.SweptAcqHandler();
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double CenterFrequency { get; set; }
@@ -43,13 +43,14 @@ namespace BriroDor.MAC
         public double ResolutionBW { get; set; }
         public double ResolutionBW3dB { get; set; }
         public string ResolutionBWType { get; set; }
-        public object SAInputOutputs { get; set; }
+        public BriroDor.MAC.SAInputOutputProperties SAInputOutputs { get; set; } = new BriroDor.MAC.SAInputOutputProperties();
+        public CopyFromSystemOnSetupType CopyFromSystemOnSetup { get; set; }
         public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
-        public object[] TraceResults { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] TraceResults { get; set; }
         public double UncompensatedRBW { get; set; }
         public bool UsePrefilter { get; set; }
         public BriroDor.GPSA.UserTrace[] UserTraces { get; set; }

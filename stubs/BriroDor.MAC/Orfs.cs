@@ -7,6 +7,7 @@ namespace BriroDor.MAC
         {
             public double AbsFreq { get; set; }
             public double DeltaPower { get; set; }
+            public bool IsInner { get; set; }
             public double OffsetFreq { get; set; }
             public double WorstAbsFreq { get; set; }
             public BandInfo() { }
@@ -64,6 +65,16 @@ namespace BriroDor.MAC
             Transient,
             FullFrameMod,
             ModAndTransient,
+            TxSpectrum,
+            ModAndTxSpectrum,
+            ModSpectrumSwitching,
+            SwitchingTransient,
+            FullFrameModSpectrum,
+            HIGHSPEED,
+            NORMAL,
+            Ali,
+            Fast,
+            Beam,
         }
         public class MicrowavePathStateUtility
         {
@@ -216,8 +227,8 @@ namespace BriroDor.MAC
         public BriroDor.Graph.ModAvgTypeLogMs ModAvgMethodLogMs { get; set; }
         public double[] ModCarrRbw { get; set; }
         public System.Collections.Generic.Dictionary<int, object> ModCarrRbwListForSingleOffset { get; set; }
-        public object[] ModCarrRefPowerFor100kRbwList { get; set; }
-        public object[] ModCarrRefPowerFor300kRbwList { get; set; }
+        public double[] ModCarrRefPowerFor100kRbwList { get; set; }
+        public double[] ModCarrRefPowerFor300kRbwList { get; set; }
         public double[] ModCarrRefPowerList { get; set; }
         public double ModCarrierRbw { get; set; }
         public bool ModCarrierRbwAuto { get; set; }
@@ -231,7 +242,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.Orfs.ModAverage ModulationAverageMethod { get; set; }
         public double[] ModulationOffsetFrequency { get; set; }
         public double[] ModulationOffsetRbw { get; set; }
-        public object[] ModulationSection { get; set; }
+        public double[] ModulationSection { get; set; }
         public bool MultiCarrierLimitException { get; set; }
         public BriroDor.Types.MultiOffsetFreqencyList MultiOffsetFrequencyList { get; set; }
         public double[] MultiOffsetResults { get; set; }
@@ -274,7 +285,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
         public double SweptSpan { get; set; }
-        public object SweptSpectrumTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SweptSpectrumTrace { get; set; }
         public double[] SweptSpectrumTrace2 { get; set; }
         public double[] SweptSpectrumTrace3 { get; set; }
         public double[] SwitchingOffsetFrequency { get; set; }

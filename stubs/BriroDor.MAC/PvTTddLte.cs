@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public bool AutoTimingAdjust { get; set; }
         public int AverageCount { get; set; }
-        public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
+        public BriroDor.MAC.PvTTddLte.AverageModeSelection AverageMode { get; set; }
         public enum AverageModeSelection
         {
             Exponential,
@@ -71,7 +71,7 @@ namespace BriroDor.MAC
         public bool IsSubframe6Special { get; set; }
         public bool IsTDD { get; set; }
         public double LatestDisplayStartTime { get; set; }
-        public object LinkType { get; set; }
+        public BriroDor.Types.RadioDevice LinkType { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxBTSTransientPeriod { get; set; }
         public double MaxPower { get; set; }

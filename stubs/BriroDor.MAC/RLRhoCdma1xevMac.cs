@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public int AnalysisMode { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public object[] BebopTraces { get; set; }
+        public BriroDor.MAC.DemodBebopTrace[] BebopTraces { get; set; }
         public double[] CalculatingActiveChannelListVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingActiveStateVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingCodeDomainPowerVr { get; set; }
@@ -70,7 +70,7 @@ namespace BriroDor.MAC
         public double SamplingFrequency { get; set; }
         public float SignalChipRate { get; set; }
         public bool SpectralInversion { get; set; }
-        public object StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; }
         public int SyncConfig { get; set; }
         public int SyncModeSelection { get; set; }
         public double TimeOffset { get; set; }
