@@ -17,14 +17,14 @@ namespace BriroDor.Measurements
     /// Translates the shared sync choice into the per-direction sync option of the
     /// modulation-quality measurement, since downlink and uplink accept different subsets.
     /// </summary>
-    public class LteSyncTypeConverter
+    public static class LteSyncTypeConverter
     {
         
         /// <summary>
         /// Only PSS and RS have downlink equivalents; any other value, including uplink-only
         /// choices, falls back to PSS.
         /// </summary>
-        public static LteCevmDlSyncType ConvertDlSyncType(Lte.LteSyncType src)
+        public static LteCevmDlSyncType ConvertDlSyncType(this Lte.LteSyncType src)
         {
             LteCevmDlSyncType result;
             switch (src)
@@ -46,7 +46,7 @@ namespace BriroDor.Measurements
         /// <summary>
         /// PUCCH, PRACH, SRS and RS map one to one; anything else, such as PSS, falls back to RS.
         /// </summary>
-        public static LteCevmUlSyncType ConvertUlSyncType(Lte.LteSyncType src)
+        public static LteCevmUlSyncType ConvertUlSyncType(this Lte.LteSyncType src)
         {
             LteCevmUlSyncType result;
             switch (src)

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Keysight.Ccl.Api.Utility;
 using Keysight.SA.Data;
-using ParameterStateFactory;
+using static BriroDor.Measurements.IbemMeasurement.ParameterStateFactory;
 using MarkerType = BriroDor.Measurements.MarkerDepInfos.MarkerType;
 
 namespace BriroDor.Measurements.IbemMeasurement

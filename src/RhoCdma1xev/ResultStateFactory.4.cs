@@ -166,6 +166,9 @@ namespace BriroDor.Measurements.RhoCdma1xev
 
 		};
 
+		// One entry per RhoVectorResultId, filled by MakeAllTraceTypes.
+		protected TypeInfo[] m_traceTypeInfo;
+
 		// Cannot add new trace types here, BlockTranslationTable specified in StateFactory.cs is defined by the number of
 		// trace types specified. PerChannel traces are special, that they have BlockTranslationTable hard-coded for each
 		// trace defined below. Any new trace cannot use per channel mode without adding per channel BlockTranslationTable

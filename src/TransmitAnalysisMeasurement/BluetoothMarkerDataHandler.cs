@@ -5,7 +5,7 @@ using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using ParameterStateFactory;
+using static BriroDor.Measurements.TransmitAnalysisMeasurement.ParameterStateFactory;
 using Convert = System.Convert;
 using Math = System.Math;
 
