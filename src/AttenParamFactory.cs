@@ -819,7 +819,7 @@ public class AttenParamFactory : StateFactoryBase
         }
     }
 
-    public static IRelativeAmplitudeParameter CreatePeakToAverageRatio(ScpiExtender scpiExtender, double defaultValue, bool isCmd = false)
+    public static IRelativeAmplitudeParameter CreatePeakToAverageRatio(ScpiExtender scpiExtender, double defaultValue = 0, bool isCmd = false)
     {
         IRelativeAmplitudeParameter rap = new RelativeAmplitudeParameter();
         rap.Key = "Peak To Mean Ratio For Standard";

@@ -24,7 +24,7 @@ namespace BriroDor.Measurements
         {
         }
 
-        public DetectorSOAppsDepInfo(IEnumParameter detector, IBooleanParameter detectorAuto, Detector detectorType, Type[] superiors)
+        public DetectorSOAppsDepInfo(IEnumParameter detector, IBooleanParameter detectorAuto, Detector detectorType, params Type[] superiors)
             : base(detector, superiors)
         {
             // Registers under DetectorDepInfo's name, so anything looking dependencies up by name

@@ -16,7 +16,7 @@ namespace BriroDor.Measurements
         private int m_limitIndex;
         private double m_multiplier;
 
-        public LimitXOffsetStepProvider(IDataDictionary data, int limitIndex, double multiplier)
+        public LimitXOffsetStepProvider(IDataDictionary data, int limitIndex, double multiplier = 1)
         {
             m_data = data;
             m_limitIndex = limitIndex;

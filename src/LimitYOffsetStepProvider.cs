@@ -14,7 +14,7 @@ namespace BriroDor.Measurements
         private int m_limitIndex;
         private double m_multiplier;
 
-        public LimitYOffsetStepProvider(IDataDictionary data, int limitIndex, double multiplier)
+        public LimitYOffsetStepProvider(IDataDictionary data, int limitIndex, double multiplier = 1)
         {
             m_state = data;
             m_limitIndex = limitIndex;

@@ -129,6 +129,14 @@ namespace BriroDor.Measurements
             return results.ToArray();
         }
 
+        /// <summary>
+        /// A collection not bound to a data dictionary, such as the metadata read from an imported
+        /// file.
+        /// </summary>
+        public MetaDataCollection() : this(null)
+        {
+        }
+
         public MetaDataCollection(IDataDictionary dataDictionary)
         {
             DataDictionary = dataDictionary;

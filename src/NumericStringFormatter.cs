@@ -242,7 +242,7 @@ namespace BriroDor.Measurements
 
         }
 
-        public static string ToFrequencyDigitsString(double x, int numOfDigits, bool calLessThanOne) 
+        public static string ToFrequencyDigitsString(double x, int numOfDigits, bool calLessThanOne = true) 
         {
             return String.Format("{0} {1}", NumericStringFormatter.ToDigitsStringWithNanHandling(x, numOfDigits, calLessThanOne),
                 NumericStringFormatter.FreqUnitString(x, true));

@@ -565,10 +565,10 @@ namespace BriroDor.Measurements
         public static void BindStepAndRpgProvidersToScalePerDiv(IDataDictionary dict,
             string paramKey,
             string scalePerDivKey,
-            bool logScale)
+            bool useLogScalingForGraph)
         {
             var param = dict[paramKey] as INumericParameter;
-            BindStepAndRpgProvidersToScalePerDiv(param, dict, scalePerDivKey, logScale);
+            BindStepAndRpgProvidersToScalePerDiv(param, dict, scalePerDivKey, useLogScalingForGraph);
         }
 
         /// <summary>

@@ -616,8 +616,8 @@ namespace BriroDor.Measurements
         /// </summary>
         public TriggerParamFactory(bool gateSupport, IDataDictionary dict, string measNode,
             bool useVideoTrigger, bool useRfBurstLevelRelative, bool supportsBBIQ,
-            TriggerSource[] defaultTrigSource, PeriodTrigSyncSource defaultTimerSyncSource,
-            bool defaultAutoTrigState)
+            TriggerSource[] defaultTrigSource, PeriodTrigSyncSource defaultTimerSyncSource = PeriodTrigSyncSource.TimerPeriod,
+            bool defaultAutoTrigState = false)
             : this(gateSupport, dict, measNode, useVideoTrigger, useRfBurstLevelRelative,
                 supportsBBIQ, defaultTrigSource, defaultTimerSyncSource,
                 defaultAutoTrigState, false, false)

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Keysight.Ccl.Api.Utility;
 using Keysight.SA.Data;
-using static BriroDor.Measurements.IbemMeasurement.ParameterStateFactory;
+using RelativeStepProvider = BriroDor.Measurements.IbemMeasurement.ParameterStateFactory.RelativeStepProvider;
 using MarkerType = BriroDor.Measurements.MarkerDepInfos.MarkerType;
 
 namespace BriroDor.Measurements.IbemMeasurement

@@ -843,6 +843,15 @@ namespace BriroDor.Measurements.Misc
         }
         
         /// <summary>
+        /// Without a measured peak power, -999.0 is passed, so a relative level falls back to the
+        /// absolute one.
+        /// </summary>
+        public static double GetRfBurstTrigLevel(IDataDictionary data)
+        {
+            return GetRfBurstTrigLevel(data, -999.0);
+        }
+
+        /// <summary>
         /// This returns the level without writing to the engine. A level type other than ABSOLUTE
         /// or RELATIVE gives 0.0.
         /// </summary>

@@ -861,6 +861,15 @@ namespace BriroDor.Measurements.Rtsa
             return res;
         }
 
+        /// <summary>
+        /// Runs the physics preview for the current sweep time, so the results that depend on it
+        /// (sweep points, minimum signal duration) follow the present settings.
+        /// </summary>
+        public static double GetActualAcqTimeFromPhysics(IDataDictionary data)
+        {
+            return GetActualAcqTimeFromPhysics(data, data.SafeGet<ITimeParameter>("Sweep Time").Value);
+        }
+
         public static double GetActualAcqTimeFromPhysics(IDataDictionary data, double desiredAcqTime)
         {
             Keysight.SA.Data.BooleanParameter ifDuplexing = data.SafeGetIfExists<Keysight.SA.Data.BooleanParameter>("UseWBDIFDuplex");

@@ -5,7 +5,7 @@ using BriroDor.Measurements.MarkerDepInfos;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using static BriroDor.Measurements.TransmitAnalysisMeasurement.ParameterStateFactory;
+using RelativeStepProvider = BriroDor.Measurements.TransmitAnalysisMeasurement.ParameterStateFactory.RelativeStepProvider;
 using Convert = System.Convert;
 using Math = System.Math;
 

@@ -699,7 +699,7 @@ namespace BriroDor.GPSA.Deps
 		/// <summary>
 		/// The caller's superiors are merged with SigID.
 		/// </summary>
-		public TraceMathTypeDepInfo(IDataDictionary info, string[] superiors)
+		public TraceMathTypeDepInfo(IDataDictionary info, params string[] superiors)
 			: base(info, "TraceMathType", DependencyInfo.GenerateMergedSuperiors(s_sups, superiors), typeof(TraceMathTypeDepInfo).Name)
 		{
 			_mathType = (IEnumParameterArray)_externalObj;

@@ -524,7 +524,7 @@ namespace BriroDor.GPSA.Deps
         IBooleanParameter m_coupleTraceMarker;
         IIntParameterArray _markerTraceNum;
 
-        public MarkerZPosUIInfo(IDataDictionary info, Type[] superiors)
+        public MarkerZPosUIInfo(IDataDictionary info, params Type[] superiors)
             : base((IParameterArray)(IIntParameterArray)info["MarkerZPosUI"], info, DependencyInfo.GenerateMergedSuperiors(m_sups, superiors))
         {
             m_markerZPosUI = (IIntParameterArray)_externalObj;

@@ -24,7 +24,7 @@ namespace BriroDor.GPSA.Deps {
         /// Caller superiors are merged with the fixed list below, so view, storage depth, display
         /// trace and spectrogram result are always resolved before marker limits.
         /// </summary>
-        public TraceMarkerDepInfo(IDataDictionary dict, Type[] superiors)
+        public TraceMarkerDepInfo(IDataDictionary dict, params Type[] superiors)
             : base(dict.SafeGet<IIntParameterArray>("TraceMarkers"),
                     dict, DependencyInfo.GenerateMergedSuperiors(_superiors, superiors)) {
 

@@ -12,7 +12,7 @@ namespace BriroDor.GPSA.Deps {
         /// The view rule is always merged in, so the storage depth resolves after
         /// SpectrogramViewDepInfo.
         /// </summary>
-        public TraceStorageDepthDepInfo(BriroDor.InstInterfaces.IDataDictionary data, string[] superiors)
+        public TraceStorageDepthDepInfo(BriroDor.InstInterfaces.IDataDictionary data, params string[] superiors)
             : base(data, DependencyInfo.GenerateMergedSuperiors(_superiors, superiors)) {
         }
         #endregion

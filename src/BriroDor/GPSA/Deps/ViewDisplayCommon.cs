@@ -200,7 +200,7 @@ namespace BriroDor.GPSA.Deps
         // This method sets the minimum span when on the
         // Zone Span view (10 Hz) or the platform minimum otherwise.
         //------------------------------------------------------
-        public static void LockoutZeroSpan(IDataDictionary data, bool isZoneSpan) // Necessary because meas views handle ZeroSpan
+        public static void LockoutZeroSpan(IDataDictionary data, bool isZoneSpan = false) // Necessary because meas views handle ZeroSpan
         {
             IFrequencyParameter span = data.SafeGet<IFrequencyParameter>("Span");
             IFrequencyParameter oldSpan = data.SafeGet<IFrequencyParameter>("LastSpan");
