@@ -605,6 +605,15 @@ public class AttenParamFactory : StateFactoryBase
     }
 
     /// <summary>
+    /// Watches the pre-adjust minimum-clip rule when AddPreAdjustAutoAttenDepInfos has already
+    /// registered it with this resolver.
+    /// </summary>
+    public static void AddAttenAbortAndRestartDepInfos(IDataDictionary dict, DependencyResolver dr, IMeasurement meas)
+    {
+        AddAttenAbortAndRestartDepInfos(dict, dr, meas, dr.GetDependencyInfo(typeof(PreAdjustForMinClipDepInfo)) != null);
+    }
+
+    /// <summary>
     /// Any change in the listed rules aborts and restarts the measurement. The pre-adjust
     /// minimum-clip rule is only watched when pre-adjust auto attenuation exists, because
     /// PreAdjustForMinClipDepInfo is only registered by AddPreAdjustAutoAttenDepInfos.

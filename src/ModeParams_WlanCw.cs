@@ -104,6 +104,14 @@ namespace BriroDor.Measurements
         // Keys of the RF envelope results.
         public const string RfEnvelopeTrace = "RfEnvelopeTrace";
         public const string MaxCurrentRfEnvPwr = "MaxCurrentRfEnvPwr";
+        public const string RfEnvelopeOn = NameStrings.RfEnvelopeOn;
+        public const string TxOutputLimitFailClear = "TxOutputLimitFailClear";
+
+        // Keys of the burst capture settings.
+        public const string BurstCount = "BurstCount";
+        public const string BurstPrefixArray = "BurstPrefixArray";
+        public const string BurstLengthArray = "BurstLengthArray";
+        public const string BurstSuffixArray = "BurstSuffixArray";
 
         /// <summary>
         /// This list holds the instigation names registered in AddDependencyInfo. It must stay in
