@@ -605,6 +605,15 @@ public class AttenParamFactory : StateFactoryBase
     }
 
     /// <summary>
+    /// Watches the pre-adjust minimum-clip rule when AddPreAdjustAutoAttenDepInfos has already
+    /// registered it with this resolver.
+    /// </summary>
+    public static void AddAttenAbortAndRestartDepInfos(IDataDictionary dict, DependencyResolver dr, IMeasurement meas)
+    {
+        AddAttenAbortAndRestartDepInfos(dict, dr, meas, dr.GetDependencyInfo(typeof(PreAdjustForMinClipDepInfo)) != null);
+    }
+
+    /// <summary>
     /// Any change in the listed rules aborts and restarts the measurement. The pre-adjust
     /// minimum-clip rule is only watched when pre-adjust auto attenuation exists, because
     /// PreAdjustForMinClipDepInfo is only registered by AddPreAdjustAutoAttenDepInfos.
@@ -819,7 +828,7 @@ public class AttenParamFactory : StateFactoryBase
         }
     }
 
-    public static IRelativeAmplitudeParameter CreatePeakToAverageRatio(ScpiExtender scpiExtender, double defaultValue, bool isCmd = false)
+    public static IRelativeAmplitudeParameter CreatePeakToAverageRatio(ScpiExtender scpiExtender, double defaultValue = 0, bool isCmd = false)
     {
         IRelativeAmplitudeParameter rap = new RelativeAmplitudeParameter();
         rap.Key = "Peak To Mean Ratio For Standard";
