@@ -48,6 +48,39 @@ namespace BriroDor.Measurements.ADemod
         {
             _autoScale.Execute();
         }
+        public void SetRatioReference()
+        {
+            lock (_stateLock)
+            {
+                var metrics = _results.Metrics;
+                var refState = _dataDictionary["RmsRatioReferenceState"] as Keysight.SA.Data.IBooleanParameter;
+                var refValue = _dataDictionary["RmsRatioReferenceValue"] as Keysight.SA.Data.IDoubleParameter;
+                var setReference = _dataDictionary["SetRatioReference"] as Keysight.SA.Data.IBooleanParameter;
+                var ratioReference = _dataDictionary["RatioReference"] as Keysight.SA.Data.IDoubleParameter;
+                // The references are kept in radians; the metrics and the entered value follow the
+                // PM unit on screen.
+                double toStored = (metrics.IsPM && metrics.IsYAxisUnitInDeg) ? System.Math.PI / 180 : 1;
+                bool capture = setReference != null && setReference.Value;
+                if (refState != null && refValue != null && refState.Value)
+                    metrics.RMSRef = refValue.Value * toStored;
+                else if (capture)
+                    metrics.RMSRef = metrics.RMS * toStored;
+                else if (ratioReference != null)
+                    metrics.RMSRef = ratioReference.Value;
+                if (capture)
+                {
+                    metrics.MPXDevRMSRef = metrics.MPXDevRMS;
+                    metrics.MonoDevRMSRef = metrics.MonoDevRMS;
+                    metrics.StereoDevRMSRef = metrics.StereoDevRMS;
+                    metrics.LeftDevRMSRef = metrics.LeftDevRMS;
+                    metrics.RightDevRMSRef = metrics.RightDevRMS;
+                    metrics.PilotDevRMSRef = metrics.PilotDevRMS;
+                    metrics.RDSDevRMSRef = metrics.RDSDevRMS;
+                }
+                if (ratioReference != null)
+                    ratioReference.Value = metrics.RMSRef * toStored;
+            }
+        }
         public void StoreRefTrace()
         {
             // Nothing is stored until the measurement is prepared, since the result buffers are

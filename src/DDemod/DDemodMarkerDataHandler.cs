@@ -1986,7 +1986,7 @@ namespace BriroDor.Measurements.DDemod
                         rbw,
                         noiseBw,
                         GetVbwValue(index),
-                        GetSweepTime(index), GetSweepPoint(index), GetDetectorType(index), AverageType.Power,
+                        GetSweepTime(index), GetSweepPoint(index), GetDetectorType(index), Types.AverageType.Power,
                         GetMarkerAbsXPosition(index), GetBandSpan(index),
 
                         out average, out correction, out result);
@@ -1997,7 +1997,7 @@ namespace BriroDor.Measurements.DDemod
                         tra,
                         GetCenterFreqValue(index),
                         GetSpanValue(index),
-                        noiseBw, GetSweepPoint(index), AverageType.Power,
+                        noiseBw, GetSweepPoint(index), Types.AverageType.Power,
                         GetMarkerAbsXPosition(index), GetBandSpan(index),
                         out average, out result);
                     correction = 0.0;
@@ -2008,7 +2008,7 @@ namespace BriroDor.Measurements.DDemod
                         tra,
                         GetCenterFreqValue(index),
                         GetSpanValue(index),
-                        noiseBw, GetSweepPoint(index), AverageType.Power,
+                        noiseBw, GetSweepPoint(index), Types.AverageType.Power,
                         GetMarkerAbsXPosition(index), GetBandSpan(index),
                         out average, out result);
                     correction = 0.0;

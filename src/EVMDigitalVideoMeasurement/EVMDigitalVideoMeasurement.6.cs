@@ -139,7 +139,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
                 m_macMeas.DvbMirrorSpectrumFlag = true;
             }
 
-            if ((enumPayload)DataDictionary.SafeGet<IEnumParameter>("PayloadType").Value == enumPayload.Null)
+            if ((enumPayload)DataDictionary.SafeGet<IEnumParameter>("PayloadType").Value == enumPayload.NULL)
             {
                 m_macMeas.DvbNullPacketFlag = true;
             }

@@ -431,6 +431,9 @@ namespace BriroDor.Measurements.VSA
         MinPeakHold,
         StablePeakHold,
         StableMinPeakHold,
+        Fast,
+        Sparta,
+        Continuous,
     }
     #endregion
 
