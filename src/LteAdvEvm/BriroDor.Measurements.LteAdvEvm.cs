@@ -152,6 +152,19 @@ namespace BriroDor.Measurements.LteAdvEvm
                 "DemodNBIoT_DL_U_Index_Array", "DemodNBIoT_DL_U_Count_Array");
         }
 
+        private IValidUiDataProvider<ITwoDimIndex> Provider(Evm.UiDataProviderKey key)
+        {
+            switch (key)
+            {
+                case Evm.UiDataProviderKey.PucchAllocGetter: return PucchIndex();
+                case Evm.UiDataProviderKey.PuschAllocGetter: return PuschIndex();
+                case Evm.UiDataProviderKey.PdschAllocGetter: return PdschIndex();
+                case Evm.UiDataProviderKey.PuschNBIoTAllocGetter: return NBIoTPuschIndex();
+                case Evm.UiDataProviderKey.PdschNBIoTAllocGetter: return NBIoTPdschIndex();
+                default: throw new ArgumentOutOfRangeException("key");
+            }
+        }
+
         #region Preset Value Keys
 
         /// <summary>

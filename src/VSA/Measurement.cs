@@ -109,6 +109,30 @@ namespace BriroDor.Measurements.VSA
 
         protected object _ctrlSync = new object();
 
+        public Measurement(VsaMeasurementBase app, BriroDor.InstInterfaces.IDataDictionary dataDictionary, object ctrlSync)
+        {
+            _app = app;
+            _ctrlSync = ctrlSync ?? _ctrlSync;
+            _measDict = new DataDictionaryAdapter(dataDictionary, app);
+            _rec = new Recording(app);
+        }
+
+        // Stops listening to the data registers and lets go of the engine objects.
+        public void Exit()
+        {
+            lock (_ctrlSync)
+            {
+                if (_app != null && _app.DataRegisters != null)
+                    _app.DataRegisters.OnChange -= DataRegisters_OnChange;
+                _stepFirstMeas = null;
+                _stepFirstMeasold = null;
+                _measState = null;
+                _meas = null;
+                _measEngine = null;
+                _isRunning = false;
+            }
+        }
+
         void SnapLoopCount()
         {
             if (_meas != null)
