@@ -27,7 +27,7 @@ using Keysight.Ccl.Api;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 using results = BriroDor.Measurements.Results;
 using resources = BriroDor.Application.ApplicationResourceHelper;
 

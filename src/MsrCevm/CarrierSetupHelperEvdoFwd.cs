@@ -25,6 +25,8 @@ namespace BriroDor.Measurements.MsrCevm
     internal class CarrierSetupHelperEvdoFwd : CarrierSetupHelperBase
     {
         private const double SAMPLE_FREQUENCY = 1500000.0;
+        // One forward-link slot: 2048 chips at 1.2288 Mcps, 1/600 s.
+        private const double SlotLengthEvdoFwd = 2048 / 1228800.0;
 
         /// <summary>
         /// Constructor of the class

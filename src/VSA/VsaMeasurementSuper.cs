@@ -1662,9 +1662,9 @@ namespace BriroDor.Measurements.VSA
         /// <summary>
         /// Switches the auto-coupled settings on or off and posts or clears the advisory message.
         /// </summary>
-        public sealed override void DoAutoCouple( CoupleType option ) 
+        public sealed override void DoAutoCouple( Types.CoupleType option ) 
         {
-            bool coupleMode = (option == CoupleType.CoupleModeAuto) ? true : false;
+            bool coupleMode = (option == Types.CoupleType.CoupleModeAuto) ? true : false;
             // Resolution is deferred while many coupled parameters are changed, then run once.
             // Without this, each assignment in DoAutoCouple(bool) could trigger its own dependency
             // resolution against a half-updated state.
@@ -1785,6 +1785,7 @@ namespace BriroDor.Measurements.VSA
 
         IApplication IVsaMeasurementBase.ParentApplication
         {
+            get { return base.ParentApplication; }
             set { base.ParentApplication = value; }
         }
     }
