@@ -144,7 +144,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 
             // Handle special case for difference time scale
             double actualSymbolTime;
-            bool isNormalCp = this.DecideIfCpLengthNormal(bebopOutput, dataDictionaryLocal);
+            bool isNormalCp = DecideIfCpLengthNormal(bebopOutput, dataDictionaryLocal);
             // Also returns the symbol time actually used for the X spacing, which depends on the
             // cyclic prefix length.
             double xStart = this.GetMeasurementStartTime(dataDictionary, isNormalCp, ccIndex, bebopOutput, bebopParam, out actualSymbolTime);
