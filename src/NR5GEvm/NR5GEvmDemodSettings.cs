@@ -218,7 +218,7 @@ namespace BriroDor.Measurements.NR5GEvm
         {
             // Maps the enum onto the integer the demodulator expects: Average gives 0, any other
             // mode gives 1.
-            get { return _ccDic.SafeGetValue<EqualizerMode>("NR5GEvmEqMode") == EqualizerMode.Average ? 0 : 1; }
+            get { return _ccDic.SafeGetValue<EqualizerMode>("NR5GEvmEqMode") == EqualizerMode.EqualWeight ? 0 : 1; }
         }
 
         public bool IsInitEqModeAuto  // NR_EVM_MEAS_INIT_EQ_MODE_TYPE; BOOL? 0 = NR_EVM_MEAS_INIT_EQ_MODE_TYPE_MANUAL, 1 = NR_EVM_MEAS_INIT_EQ_MODE_TYPE_AUTO
