@@ -62,7 +62,7 @@ namespace BriroDor.Measurements.ADemod
 
                 // Check to see if Average State and group delay source trace is selected
                 // only when calc group delay state is on.
-                if ((_calcGroupDelayState.Value == true) && (_averageState.Value == false) && ((DemodTrace)_calcGroupDelayTraceSource.Value != DemodTrace.DemodRaw))
+                if ((_calcGroupDelayState.Value == true) && (_averageState.Value == false) && ((DemodTrace)_calcGroupDelayTraceSource.Value != DemodTrace.Demod))
                 {
                     string avgTypeString = string.Empty;
                     // Raw sources are excluded by the condition above, so the default case is not
