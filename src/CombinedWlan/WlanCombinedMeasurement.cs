@@ -2358,15 +2358,15 @@ namespace BriroDor.Measurements.CombinedWlan
             // The reference level is derived from the top-line value and the reference position.
             // For example, at 10 dB/div with the top line at 30, Middle gives 30 − 50 = −20 and
             // TopLine gives 30 − 100 = −70.
-            switch ((YRefPosition)this.m_YScaleRefPos.Value)
+            switch ((BriroDor.Types.YRefPosition)this.m_YScaleRefPos.Value)
             {
-                case YRefPosition.BottomLine:
+                case BriroDor.Types.YRefPosition.BottomLine:
                     this.m_YScaleRefLevel.Value = yPeakValue;
                     break;
-                case YRefPosition.Middle:
+                case BriroDor.Types.YRefPosition.Middle:
                     this.m_YScaleRefLevel.Value = yPeakValue - yScalePerDiv * 5;
                     break;
-                case YRefPosition.TopLine:
+                case BriroDor.Types.YRefPosition.TopLine:
                     this.m_YScaleRefLevel.Value = yPeakValue - yScalePerDiv * 10;
                     break;
             }

@@ -187,7 +187,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             SpectrumType spectrumType = (SpectrumType) m_spectrum.Value;
             // The flag is true unless the spectrum is Inverted. That is, the engine receives the
             // opposite of the user's choice.
-            dm2.SpectralInversion = (spectrumType == SpectrumType.Inverted) ? false : true;
+            dm2.SpectralInversion = (spectrumType == SpectrumType.INVERT) ? false : true;
             dm2.SyncWithInvertedSCH = true;
                                                                        
             //code level are related to number of codes

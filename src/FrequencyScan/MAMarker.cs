@@ -607,7 +607,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 rfInputPort.Enabled = true;
             }
             // Any range input other than the 50 ohm port is mapped to the 300 ohm input.
-            if (((RFInput)this.GetMarkerFrequencyRFInputPort(freq).Value) == RFInput.RF_50_OHM)
+            if (((RFInput)this.GetMarkerFrequencyRFInputPort(freq).Value) == RFInput.Input1)
             {
                 rfInputPort.Value = RfInputPort.RF_50_OHM;
             }
@@ -745,7 +745,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 rfRestore = true;
                 rfInputPort.Enabled = true;
             }
-            if (((RFInput)this.GetMarkerFrequencyRFInputPort(freq).Value) == RFInput.RF_50_OHM)
+            if (((RFInput)this.GetMarkerFrequencyRFInputPort(freq).Value) == RFInput.Input1)
             {
                 rfInputPort.Value = RfInputPort.RF_50_OHM;
             }

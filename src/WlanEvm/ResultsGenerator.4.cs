@@ -346,6 +346,13 @@ namespace BriroDor.Measurements.WlanEvm {
 				}
 			}
 		}
+		// Publishes the acquisition settings the engine actually used for this capture.
+		private void GetActuralResults() {
+			m_actualSampleInterval.Value = m_macMeas.Actual_SampleInterval;
+			m_actualIfbw.Value = m_macMeas.IFBW;
+			m_actualNumOfSamples.Value = m_macMeas.AcquisitionPoints;
+			m_actualAcqTime.Value = m_macMeas.AcquisitionTime;
+		}
 		private void GetModAccuracyResults() {
 			if (m_macMeas.CaptureSuccess) {
 				Average ();

@@ -1606,7 +1606,7 @@ namespace BriroDor.Measurements.WlanEvm
                 this.m_macMeas.OFDMIQTimingSkewCompensation = DDUtil.ExtractBoolVal(m_data, NameStrings.IqTimeSkewCompensation);
 
                 SpectrumType spectrumType = (SpectrumType)DDUtil.ExtractEnumVal(m_data, NameStrings.MirrorFreq);
-                this.m_macMeas.OFDMMirrorFreq = spectrumType == (SpectrumType.Mirroring) ? true : false;
+                this.m_macMeas.OFDMMirrorFreq = spectrumType == (SpectrumType.INVERT) ? true : false;
 
                 ((IEnumParameter)(m_data.SafeGet<IEnumParameter>(NameStrings.InternalSubCarrierSel))).Value
                     = DDUtil.ExtractEnumVal(m_data, NameStrings.SubCarrierSel);
@@ -1726,7 +1726,7 @@ namespace BriroDor.Measurements.WlanEvm
                 this.m_macMeas.DSSSMeasOffset = DDUtil.ExtractIntVal(m_data, NameStrings.MeasOffset);
                 this.m_macMeas.DSSSIQNormalize = DDUtil.ExtractBoolVal(m_data, NameStrings.IQNormalize);
                 SpectrumType spectrumType = (SpectrumType)DDUtil.ExtractEnumVal(m_data, NameStrings.MirrorFreq);
-                this.m_macMeas.DSSSMirrorFreq = spectrumType == (SpectrumType.Mirroring) ? true : false;
+                this.m_macMeas.DSSSMirrorFreq = spectrumType == (SpectrumType.INVERT) ? true : false;
                 this.m_macMeas.DSSSResLenIn = DDUtil.ExtractIntVal(m_data, NameStrings.ResultLengthIn);
                 this.m_macMeas.DSSSResLenMax = DDUtil.ExtractIntVal(m_data, NameStrings.MaxResultLength);
                 bool dsssResultLengthInAuto = DDUtil.ExtractBoolVal(m_data, NameStrings.ResultLengthInAuto);

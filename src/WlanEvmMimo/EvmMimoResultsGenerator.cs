@@ -24,6 +24,9 @@ namespace BriroDor.Measurements.WlanEvmMimo
         private const int MAX_STREAM_NUMBER = 8;
         private const int USERINFO_PARAMETERS = 20;
         private const int InvalidIndex = -1;
+        // Unused-tone error mask: floor in dB, and offsets below the RMS EVM limit for the bands one, two and three RU widths away.
+        private const float UsedToneErrorMin = -35f;
+        private const double UsedToneError_R12 = 2d, UsedToneError_R13 = 12d, UsedToneError_R14 = 22d;
         // Bandwidth limits that the HE-SIG-A bandwidth is compared with.
         private const double MEAS_BW_40e6 = 40e6;
         private const double MEAS_BW_80e6 = 80e6;
