@@ -11,7 +11,7 @@ namespace BriroDor.Measurements.NoiseFigure
 	public interface IFreqResolveRule
 	{
 		//Resolves the frequency param accroding to the parameters.
-		double Resolve(double inputFreq, double fixedFreq, object[] parameters);
+		double Resolve(double inputFreq, double fixedFreq, params object[] parameters);
 	}
 
 	/// <summary>

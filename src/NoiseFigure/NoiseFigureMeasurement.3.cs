@@ -297,8 +297,8 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                     // The top and bottom Y scale values are separate rules that differ only by the
                     // top flag.
-                    DependencyResolver.Add(new YScaleTopBottomValueUiDepInfo(DataDictionary, top: true));
-                    DependencyResolver.Add(new YScaleTopBottomValueUiDepInfo(DataDictionary, top: false));
+                    DependencyResolver.Add(new YScaleTopBottomValueUiDepInfo(DataDictionary, isTop: true));
+                    DependencyResolver.Add(new YScaleTopBottomValueUiDepInfo(DataDictionary, isTop: false));
                 }
             }
 

@@ -602,6 +602,12 @@ namespace BriroDor.Measurements.WlanEvm
             }
         }
 
+        // For callers that keep no full-trace copies; only the OFDM path (is11bg false) runs without them.
+        protected void CalculateIQTrace(ArraySegmentEx<float> iqArray, bool is11bg, ArraySegmentEx<float> iVCopy, ArraySegmentEx<float> qVCopy)
+        {
+            CalculateIQTrace(iqArray, is11bg, iVCopy, qVCopy, null, null);
+        }
+
         protected void CalculateIQTrace(ArraySegmentEx<float> iqArray, bool is11bg, ArraySegmentEx<float> iVCopy, ArraySegmentEx<float> qVCopy, ArraySegmentEx<float> iFullVCopy, ArraySegmentEx<float> qFullVCopy)
         {
             IIntParameter numPj = m_data.SafeGet<IIntParameter>(NameStrings.ViewIQPoints);
