@@ -35,7 +35,6 @@ using Agilent.SAPhysics.Interfaces17;
 using Agilent.SAPhysics;
 using BriroDor.Measurements.MeasurementOperation;
 using WlanCommon;
-using global::.WlanCommon;
 using Xsa.Measurement.Core;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
@@ -391,7 +390,7 @@ namespace BriroDor.Measurements.WlanPvT
 
             if(!_dataDictionary.Parent.Contains("IFPathMode"))
             {
-				stateFactories.Add(new global::.WlanCommon.IFPathSelectionStateFactory(_dataDictionary, /*bAdded:*/false), true);
+				stateFactories.Add(new global::BriroDor.Measurements.IFPathSelectionStateFactory(_dataDictionary, /*bAdded:*/false), true);
 			}
 
             //The TriggerSource is being bound from StateFactoryResults without the TriggerSourceBlocks
@@ -417,7 +416,7 @@ namespace BriroDor.Measurements.WlanPvT
             _preselectorEvents = new PreselectorParamEvents(_dataDictionary, base.EventsManager);
 
             // analog baseband settings.
-            stateFactories.Add(new global::.WlanCommon.MicrowavePathStateFactory(DataDictionary, useSupportFunctions: false
+            stateFactories.Add(new global::BriroDor.Measurements.MicrowavePathStateFactory(DataDictionary, useSupportFunctions: false
                                                                                                                 , useAuxLLO: true
                                                                                                                 , useStartFreq: true), /*bAdded:*/true);
         }
@@ -493,8 +492,8 @@ namespace BriroDor.Measurements.WlanPvT
 
 			if (IoUtils.FeGainAvailable())
 			{
-                global::.WlanCommon.FeGainStateFactory.AddFeGainDepInfo(DataDictionary, DependencyResolver);
-                global::.WlanCommon.FeGainStateFactory.AddFeGainAbortAndRestartDepInfo(DataDictionary, DependencyResolver, this);
+                global::BriroDor.Measurements.FeGainStateFactory.AddFeGainDepInfo(DataDictionary, DependencyResolver);
+                global::BriroDor.Measurements.FeGainStateFactory.AddFeGainAbortAndRestartDepInfo(DataDictionary, DependencyResolver, this);
 			}
 
             // item dependencies
