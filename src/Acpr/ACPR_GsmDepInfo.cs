@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.Acpr
 			// Coupling applies only to an 8 MHz base station. For any other bandwidth or device
 			// type, each offset keeps its own fail condition.
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				Offset offs;
 				offs = (Offset)m_selectedOffset.Value;
@@ -111,7 +111,7 @@ namespace BriroDor.Measurements.Acpr
 		public override void FirstChange()
 		{
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				Offset offs;
 				offs = (Offset)m_selectedOffset.Value;
@@ -174,7 +174,7 @@ namespace BriroDor.Measurements.Acpr
 		public override void FirstChange()
 		{
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				Offset offs;
 				offs = (Offset)m_selectedOffset.Value;
@@ -245,7 +245,7 @@ namespace BriroDor.Measurements.Acpr
 			// Outside an 8 MHz base station, changing one offset's method leaves the other offsets
 			// untouched.
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				Offset offs;
 				offs = (Offset)m_selectedOffset.Value;
@@ -278,7 +278,7 @@ namespace BriroDor.Measurements.Acpr
 			// Adjust also does nothing outside an 8 MHz base station, so in other modes the flags
 			// can differ and the displayed list is not rewritten.
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				DependencyInfo depInfo;
 				ParameterArrayDepInfo paraArray;
@@ -371,7 +371,7 @@ namespace BriroDor.Measurements.Acpr
 		public override void FirstChange()
 		{
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				Offset offs;
 				offs = (Offset)m_selectedOffset.Value;
@@ -402,7 +402,7 @@ namespace BriroDor.Measurements.Acpr
 		public override void Adjust()
 		{
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				DependencyInfo depInfo;
 				ParameterArrayDepInfo paraArray;
@@ -484,7 +484,7 @@ namespace BriroDor.Measurements.Acpr
 		public override void FirstChange()
 		{
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				Offset offs;
 				offs = (Offset)m_selectedOffset.Value;
@@ -515,7 +515,7 @@ namespace BriroDor.Measurements.Acpr
 		public override void Adjust()
 		{
 			if (((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8) &&
-				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BS))
+				((CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter))
 			{
 				DependencyInfo depInfo;
 				ParameterArrayDepInfo paraArray;

@@ -83,7 +83,7 @@ namespace BriroDor.Measurements.Acpr
             // In the new ACP mode only the BS arrays are named, without the suffix. The other mode
             // names both the BS and MS arrays, each with a "(BS)" or "(MS)" suffix, and also adds
             // the carrier and reference entries.
-            if (theMeas.MeasurementMode == AcprMeasurement.MeasMode.NewAcpMode)
+            if (theMeas.MeasurementMode == MeasMode.SAMS)
             {
 
                 NameConversionTable.Add("AcpCarrierCouplingArrayBS", "Carrier Coupling");

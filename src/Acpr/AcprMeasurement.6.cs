@@ -612,7 +612,7 @@ namespace BriroDor.Measurements.Acpr
             {
                 // In legacy mode the device is always treated as a base station, whatever the
                 // selection says.
-                if (MeasurementMode == AcpMeasurementMode.Legacy) return RadioDevice.BaseStation;
+                if (MeasurementMode == MeasMode.SAMS) return RadioDevice.BaseStation;
                 return (RadioDevice)m_deviceSelection.Value;
             }
         }
@@ -621,7 +621,7 @@ namespace BriroDor.Measurements.Acpr
         {
             // This index selects the BS (0) or MS (1) entry in the per-device arrays. Legacy mode
             // always uses 0.
-            if (radioDevice == RadioDevice.BaseStation || MeasurementMode == AcpMeasurementMode.Legacy) return 0;
+            if (radioDevice == RadioDevice.BaseStation || MeasurementMode == MeasMode.SAMS) return 0;
             return 1;
         }
 
@@ -670,7 +670,7 @@ namespace BriroDor.Measurements.Acpr
             {
                 // Outside legacy mode the device selection value is used directly as the array
                 // index, so it must be 0 or 1.
-                if (MeasurementMode == AcpMeasurementMode.Legacy) return m_numberOfCarriers[0];
+                if (MeasurementMode == MeasMode.SAMS) return m_numberOfCarriers[0];
                 return m_numberOfCarriers[(int)m_deviceSelection.Value];
             }
         }
@@ -693,7 +693,7 @@ namespace BriroDor.Measurements.Acpr
             {
                 // This is the same legacy rule as NumberOfCarriers. Derived classes may override
                 // this property.
-                if (MeasurementMode == AcpMeasurementMode.Legacy) return m_referenceCarrierArray[0];
+                if (MeasurementMode == MeasMode.SAMS) return m_referenceCarrierArray[0];
                 return m_referenceCarrierArray[(int)m_deviceSelection.Value];
             }
         }
@@ -727,7 +727,7 @@ namespace BriroDor.Measurements.Acpr
         {
             get
             {
-                if (MeasurementMode == AcpMeasurementMode.Legacy) return CarrierSpacingBS;
+                if (MeasurementMode == MeasMode.SAMS) return CarrierSpacingBS;
                 // A device selection other than base or mobile station returns null, so callers
                 // must handle null.
                 switch ((int)m_deviceSelection.Value)
@@ -759,7 +759,7 @@ namespace BriroDor.Measurements.Acpr
         {
             get
             {
-                if (MeasurementMode == AcpMeasurementMode.Legacy) return CarrierMeasurementNoiseBandwidthBS;
+                if (MeasurementMode == MeasMode.SAMS) return CarrierMeasurementNoiseBandwidthBS;
                 // Null is returned for an unknown device selection, as with CarrierSpacing.
                 switch ((int)m_deviceSelection.Value)
                 {
@@ -790,7 +790,7 @@ namespace BriroDor.Measurements.Acpr
         {
             get
             {
-                if (MeasurementMode == AcpMeasurementMode.Legacy) return CarrierMethodSelectionBS;
+                if (MeasurementMode == MeasMode.SAMS) return CarrierMethodSelectionBS;
                 // Null is returned for an unknown device selection, as with CarrierSpacing.
                 switch ((int)m_deviceSelection.Value)
                 {

@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.Acpr
         public override void FirstChange() // user changed the meas method, adjust the other values to the same one.
         {
             // Neither the copy nor the flag refresh happens outside base station at 8 MHz.
-            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {                            //only for Base Station and BW = 8 M, not visible in other cases
 
                 // In this class only the OffsetB case copies. Selecting C or D here leaves the UI

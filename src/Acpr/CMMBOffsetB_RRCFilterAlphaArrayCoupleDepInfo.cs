@@ -38,7 +38,7 @@ namespace BriroDor.Measurements.Acpr
         {
             // With any other bandwidth or device type the alpha array is left untouched, so
             // offsets may then hold different alphas.
-            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {                            //only for Base Station and BW = 8 M, not visible in other cases
                 
             // The selected offset decides which entry is the source. Its enum value is also used
@@ -75,7 +75,7 @@ namespace BriroDor.Measurements.Acpr
         {
             // Adjust repeats the bandwidth and device gate. It reads the instigator but only
             // checks whether it is an array dependency, and it writes nothing.
-            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {                            //only for Base Station and BW = 8 M, not visible in other cases
 
                 DependencyInfo instigator = this._dependencyResolver.Instigator;

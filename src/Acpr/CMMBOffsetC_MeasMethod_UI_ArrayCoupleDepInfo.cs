@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.Acpr
         public override void FirstChange() // user changed the meas method, adjust the other values to the same one.
         {
             // The coupling and the flag refresh run only for a base station at 8 MHz.
-            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {                            //only for Base Station and BW = 8 M, not visible in other cases
 
                 // Only the OffsetC case copies here. Other selections just refresh the flags.

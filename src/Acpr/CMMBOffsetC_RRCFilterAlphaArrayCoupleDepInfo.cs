@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.Acpr
         {
             // The coupling applies only to a base station with 8 MHz bandwidth. Otherwise the
             // three alphas may differ.
-            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {                            //only for Base Station and BW = 8 M, not visible in other cases
                 
             // The selected offset picks the source entry, and its enum value doubles as the array
@@ -73,7 +73,7 @@ namespace BriroDor.Measurements.Acpr
         public override void Adjust()
         {
             // Adjust only inspects the instigator and changes no values.
-            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {                            //only for Base Station and BW = 8 M, not visible in other cases
 
                 DependencyInfo instigator = this._dependencyResolver.Instigator;

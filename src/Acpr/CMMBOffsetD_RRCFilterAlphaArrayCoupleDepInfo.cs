@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.Acpr
         {
             // The copy runs only for a base station at 8 MHz, and the alphas are left alone in
             // every other mode.
-            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {                            //only for Base Station and BW = 8 M, not visible in other cases
                 
             // The enum value of the selected offset is used directly as the index of the source
@@ -74,7 +74,7 @@ namespace BriroDor.Measurements.Acpr
         {
             // Adjust reads the instigator but writes nothing, so all the coupling happens in
             // FirstChange.
-            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.BaseStation)
+            if ((CMMBModeParamStateFactory.enumRadioBW)m_cmmbRaidoBW.Value == CMMBModeParamStateFactory.enumRadioBW.BW_8 && (CMMBModeParamStateFactory.enumDeviceType)m_cmmbDeviceType.Value == CMMBModeParamStateFactory.enumDeviceType.Transmitter)
             {                            //only for Base Station and BW = 8 M, not visible in other cases
 
                 DependencyInfo instigator = this._dependencyResolver.Instigator;

@@ -44,7 +44,7 @@ namespace BriroDor.Measurements.Acpr
             // Under any other bandwidth or device type, neither the UI methods nor the flags are
             // touched.
             if ((((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value) == DTMBModeParamStateFactory.enumRadioBW.BW_8) && 
-                (((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value) == DTMBModeParamStateFactory.enumDeviceType.BS))
+                (((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value) == DTMBModeParamStateFactory.enumDeviceType.Transmitter))
             {
                 // Unlike the alpha classes, this class copies only when B itself is the selected
                 // offset. Selecting C or D does not trigger a copy here. Their own classes handle
@@ -134,7 +134,7 @@ namespace BriroDor.Measurements.Acpr
         public override void FirstChange()
         {
             if ((((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value) == DTMBModeParamStateFactory.enumRadioBW.BW_8) && 
-                (((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value) == DTMBModeParamStateFactory.enumDeviceType.BS))
+                (((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value) == DTMBModeParamStateFactory.enumDeviceType.Transmitter))
             {
                 // A selected C spreads its method to B (one slot down) and D (one slot up). Any
                 // other selection leaves the UI array unchanged.
@@ -220,7 +220,7 @@ namespace BriroDor.Measurements.Acpr
         public override void FirstChange()
         {
             if ((((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value) == DTMBModeParamStateFactory.enumRadioBW.BW_8) && 
-                (((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value) == DTMBModeParamStateFactory.enumDeviceType.BS))
+                (((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value) == DTMBModeParamStateFactory.enumDeviceType.Transmitter))
             {
                 // D sits at the top of the group, so its neighbours are two slots and one slot
                 // below it.

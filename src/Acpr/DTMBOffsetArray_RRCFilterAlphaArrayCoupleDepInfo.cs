@@ -46,7 +46,7 @@ namespace BriroDor.Measurements.Acpr
         public override void FirstChange()
         {
             if (((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value == DTMBModeParamStateFactory.enumRadioBW.BW_8) &&
-                ((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.BS))
+                ((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.Transmitter))
             {
                 // The Offset enum value is used directly as an index into the alpha array. This
                 // relies on Offset.A..F being numbered the same way as the array slots.
@@ -85,7 +85,7 @@ namespace BriroDor.Measurements.Acpr
         public override void Adjust()
         {
             if ((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value == DTMBModeParamStateFactory.enumRadioBW.BW_8 &&
-                 (DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.BS)
+                 (DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.Transmitter)
             {
                 var sender = _dependencyResolver.Instigator;
                 var senderParameterArray = sender as ParameterArrayDepInfo;
@@ -124,7 +124,7 @@ namespace BriroDor.Measurements.Acpr
         public override void FirstChange()
         {
             if (((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value == DTMBModeParamStateFactory.enumRadioBW.BW_8) &&
-                ((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.BS))
+                ((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.Transmitter))
             {
                 Offset SelectedOffest = (Offset)m_selectedOffset.Value;
                 switch (SelectedOffest)
@@ -153,7 +153,7 @@ namespace BriroDor.Measurements.Acpr
         public override void Adjust()
         {
             if ((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value == DTMBModeParamStateFactory.enumRadioBW.BW_8 &&
-                 (DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.BS)
+                 (DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.Transmitter)
             {
                 var sender = _dependencyResolver.Instigator;
                 var senderParameterArray = sender as ParameterArrayDepInfo;
@@ -191,7 +191,7 @@ namespace BriroDor.Measurements.Acpr
         public override void FirstChange()
         {
             if (((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value == DTMBModeParamStateFactory.enumRadioBW.BW_8) &&
-                ((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.BS))
+                ((DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.Transmitter))
             {
                 Offset SelectedOffest = (Offset)m_selectedOffset.Value;
                 switch (SelectedOffest)
@@ -220,7 +220,7 @@ namespace BriroDor.Measurements.Acpr
         public override void Adjust()
         {
             if ((DTMBModeParamStateFactory.enumRadioBW)m_dtmbRaidoBW.Value == DTMBModeParamStateFactory.enumRadioBW.BW_8 &&
-                 (DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.BS)
+                 (DTMBModeParamStateFactory.enumDeviceType)m_dtmbDeviceType.Value == DTMBModeParamStateFactory.enumDeviceType.Transmitter)
             {
                 var sender = _dependencyResolver.Instigator;
                 var senderParameterArray = sender as ParameterArrayDepInfo;

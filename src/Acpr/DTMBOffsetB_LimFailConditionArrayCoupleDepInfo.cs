@@ -40,7 +40,7 @@ namespace BriroDor.Measurements.Acpr
             // Both conditions must hold. Any other bandwidth or device type leaves each offset's
             // fail condition independent.
             if (((enumRadioBW)m_dtmbRaidoBW.Value) == enumRadioBW.BW_8 &&
-                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.BaseStation)
+                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.Transmitter)
             {
                 Offset selectedOffset = (Offset)m_selectedOffset.Value;
                 // The selected offset is the copy source. Ofst_1, Ofst_2 and Ofst_3 are treated as

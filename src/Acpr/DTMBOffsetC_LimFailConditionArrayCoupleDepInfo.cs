@@ -39,7 +39,7 @@ namespace BriroDor.Measurements.Acpr
             // The copy is skipped for any other bandwidth or device type, which leaves the three
             // fail conditions free to differ.
             if (((enumRadioBW)m_dtmbRaidoBW.Value) == enumRadioBW.BW_8 &&
-                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.BaseStation)
+                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.Transmitter)
             {
                 Offset selectedOffset = (Offset)m_selectedOffset.Value;
                 // The currently selected offset is the source, whichever of B, C or D it is. The

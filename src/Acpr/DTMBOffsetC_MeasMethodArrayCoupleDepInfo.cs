@@ -40,7 +40,7 @@ namespace BriroDor.Measurements.Acpr
         override public void FirstChange()
         {
             if (((enumRadioBW)m_dtmbRaidoBW.Value) == enumRadioBW.BW_8 &&
-                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.BaseStation)
+                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.Transmitter)
             {
                 Offset selectedOffset = (Offset)m_selectedOffset.Value;
                 // The copy runs only when Ofst_2 is selected. B and D are handled by their own
@@ -72,7 +72,7 @@ namespace BriroDor.Measurements.Acpr
         override public void Adjust()
         {
             if (((enumRadioBW)m_dtmbRaidoBW.Value) == enumRadioBW.BW_8 &&
-                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.BaseStation)
+                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.Transmitter)
             {
                 DependencyInfo depInfo = _dependencyResolver.Instigator;
                 var arrayDepInfo = depInfo as ParameterArrayDepInfo;

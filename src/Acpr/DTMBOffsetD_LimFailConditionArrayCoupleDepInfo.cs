@@ -39,7 +39,7 @@ namespace BriroDor.Measurements.Acpr
             // With any other bandwidth or device type, the fail conditions of B, C and D stay
             // independent.
             if (((enumRadioBW)m_dtmbRaidoBW.Value) == enumRadioBW.BW_8 &&
-                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.BaseStation)
+                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.Transmitter)
             {
                 Offset selectedOffset = (Offset)m_selectedOffset.Value;
                 // The source slot comes from the selected offset, not from which class was

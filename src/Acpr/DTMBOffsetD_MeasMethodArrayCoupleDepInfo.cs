@@ -39,7 +39,7 @@ namespace BriroDor.Measurements.Acpr
         override public void FirstChange()
         {
             if (((enumRadioBW)m_dtmbRaidoBW.Value) == enumRadioBW.BW_8 &&
-                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.BaseStation)
+                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.Transmitter)
             {
                 Offset selectedOffset = (Offset)m_selectedOffset.Value;
                 // The copy runs only when Ofst_3 is selected. The other offsets are handled by
@@ -73,7 +73,7 @@ namespace BriroDor.Measurements.Acpr
         override public void Adjust()
         {
             if (((enumRadioBW)m_dtmbRaidoBW.Value) == enumRadioBW.BW_8 &&
-                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.BaseStation)
+                ((enumDeviceType)m_dtmbDeviceType.Value) == enumDeviceType.Transmitter)
             {
                 DependencyInfo depInfo = _dependencyResolver.Instigator;
                 var arrayDepInfo = depInfo as ParameterArrayDepInfo;

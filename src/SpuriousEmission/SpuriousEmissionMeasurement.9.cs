@@ -307,6 +307,32 @@ namespace BriroDor.Measurements.SpuriousEmission
             base.OnMeasInvalidProcessResults();
         }
 
+        private void OnEngineNewData(object source, EventArgs args)
+        {
+            lock (DisplaySyncRoot)
+            {
+                if (m_spuriousEmissionEngine.RangeParametersArray.Count < 1)
+                {
+                    return;
+                }
+                RangeParameters rp = (RangeParameters)m_spuriousEmissionEngine.RangeParametersArray[m_spuriousEmissionEngine.IndexToExecute];
+                RangeResults rr = (RangeResults)m_spuriousEmissionEngine.RangeResultsTable[rp.RangeNumber];
+                if (rr == null || rr.ResultTrace == null)
+                {
+                    return;
+                }
+                int i = rp.RangeNumber - 1;
+                SAListParameterArray<float> resultTrace1 = DataDictionary.SafeGet<SAListParameterArray<float>>(SpuriousEmissionNameStrings.ResultTrace1Array);
+                resultTrace1[i].Value = ListValueUtil.CopyAndGetSAListValue((IArraySegmentEx<float>)rr.ResultTrace, m_trace1HolderArray[i]);
+                if (rr.ResultTrace2 != null)
+                {
+                    SAListParameterArray<float> resultTrace2 = DataDictionary.SafeGet<SAListParameterArray<float>>(SpuriousEmissionNameStrings.ResultTrace2Array);
+                    resultTrace2[i].Value = ListValueUtil.CopyAndGetSAListValue((IArraySegmentEx<float>)rr.ResultTrace2, m_trace2HolderArray[i]);
+                }
+                UpdateDisplaySyncRootTimeStamp();
+            }
+        }
+
         private void OnEngineCompleted(object source, EventArgs args)
         {
             SignalMeasControlEv(MeasControlEv.MeasDone);

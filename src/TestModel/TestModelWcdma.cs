@@ -904,7 +904,7 @@ namespace BriroDor.Measurements.TestModel
                 return TestModelIdOf3gpp.APPLICATIONTM11;
             }
             // Custom lists are treated like application mode for timing purposes.
-            if ((symbolBoundaryBtsType == TestModelWcdmaBsType.APPLICATION) ||
+            if ((symbolBoundaryBtsType == TestModelWcdmaBsType.Auto) ||
                 (symbolBoundaryBtsType == TestModelWcdmaBsType.Custom))
             {
                 testModelIdIndex = TestModelIdOf3gpp.APPLICATIONTM11;
@@ -1007,7 +1007,7 @@ namespace BriroDor.Measurements.TestModel
             {
                 m_activeFlagUserEntryV[codeSlotId] = 0;
             }
-            if (symbolBoundary == TestModelWcdmaBsType.APPLICATION ||
+            if (symbolBoundary == TestModelWcdmaBsType.Auto ||
                 symbolBoundary == TestModelWcdmaBsType.Custom)
             {
                 return m_activeFlagUserEntryV;
@@ -1098,7 +1098,7 @@ namespace BriroDor.Measurements.TestModel
             {
                 m_modFormatUserEntryV[codeSlotId] = 0;
             }
-            if (symbolBoundary == TestModelWcdmaBsType.APPLICATION ||
+            if (symbolBoundary == TestModelWcdmaBsType.Auto ||
                 symbolBoundary == TestModelWcdmaBsType.Custom)
             {
                 return m_modFormatUserEntryV;
