@@ -72,7 +72,7 @@ namespace BriroDor.Measurements.Sem
             SearchClosestCarrier(centerFreq, span,
                 out closestOffsetDeltaFreq, out farthestOffsetDeltaFreq);
 
-            WimaxOfdmaModAnalysisMeasurement.LOMode LoModeFft = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
+            Agilent.Physics.LOMode LoModeFft = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
                 farthestOffsetDeltaFreq, AcquisitionTech.MSR, SweepTypeRule == SemSweepTypeRule.DynamicRange, plDb);
             loModeTypeFft = SweepTimeLimitDepInfo.ConvertToServiceLOMode(LoModeFft);
 

@@ -71,7 +71,7 @@ namespace BriroDor.Measurements.Sem
             SearchClosestCarrier(centerFreq, span,
                 out closestOffsetDeltaFreq, out farthestOffsetDeltaFreq);
 
-            WimaxOfdmaModAnalysisMeasurement.LOMode LoModeSweep = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
+            Agilent.Physics.LOMode LoModeSweep = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
                 farthestOffsetDeltaFreq, AcquisitionTech.IBW, SweepTypeRule == SemSweepTypeRule.DynamicRange, plDb);
             loModeType = SweepTimeLimitDepInfo.ConvertToServiceLOMode(LoModeSweep);
 

@@ -207,7 +207,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             // Check markers to prevent marker peakdetect failure.  In limit test mode, we expect there are failures.
             if (worstRangeNum != 0)
             {
-                if ((MeasTypeSelection)DataDictionary.SafeGet<IEnumParameter>(SpuriousEmissionNameStrings.MeasType).Value == MeasTypeSelection.DiscreteOnly)
+                if ((MeasTypeSelection)DataDictionary.SafeGet<IEnumParameter>(SpuriousEmissionNameStrings.MeasType).Value == MeasTypeSelection.Examine)
                 {
 
 
@@ -284,7 +284,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                 {
                     m_messageService.ClearMsgLine();
                     // if this not preemption measurement, then disable autoranging.
-                    if (ContinuousMode.Value && ((MeasTypeSelection)DataDictionary.SafeGet<IEnumParameter>(SpuriousEmissionNameStrings.MeasType).Value == MeasTypeSelection.DiscreteOnly))
+                    if (ContinuousMode.Value && ((MeasTypeSelection)DataDictionary.SafeGet<IEnumParameter>(SpuriousEmissionNameStrings.MeasType).Value == MeasTypeSelection.Examine))
                     {
                         // Once a continuous DiscreteOnly run has finished, ranging is held, so
                         // later sweeps reuse the copied range results.
@@ -323,11 +323,11 @@ namespace BriroDor.Measurements.SpuriousEmission
                 }
                 int i = rp.RangeNumber - 1;
                 SAListParameterArray<float> resultTrace1 = DataDictionary.SafeGet<SAListParameterArray<float>>(SpuriousEmissionNameStrings.ResultTrace1Array);
-                resultTrace1[i].Value = ListValueUtil.CopyAndGetSAListValue((IArraySegmentEx<float>)rr.ResultTrace, m_trace1HolderArray[i]);
+                resultTrace1[i].Value = ListValueUtil.CopyAndGetSAListValue(rr.ResultTrace, m_trace1HolderArray[i]);
                 if (rr.ResultTrace2 != null)
                 {
                     SAListParameterArray<float> resultTrace2 = DataDictionary.SafeGet<SAListParameterArray<float>>(SpuriousEmissionNameStrings.ResultTrace2Array);
-                    resultTrace2[i].Value = ListValueUtil.CopyAndGetSAListValue((IArraySegmentEx<float>)rr.ResultTrace2, m_trace2HolderArray[i]);
+                    resultTrace2[i].Value = ListValueUtil.CopyAndGetSAListValue(rr.ResultTrace2, m_trace2HolderArray[i]);
                 }
                 UpdateDisplaySyncRootTimeStamp();
             }
