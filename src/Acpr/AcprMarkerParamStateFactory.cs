@@ -20,6 +20,31 @@ namespace BriroDor.Measurements.Acpr
             private readonly IIntParameterArray _markerIntTraceArray;
             #endregion
 
+            private const int MarkerCount = 12;
+
+            public AcprMarkerParamStateFactory(AcprMarkerDataHandler dataHandler, IDataDictionary data)
+                : base("ACPower", MarkerCount, typeof(ExtendedAmplitudeParameterArray), typeof(ExtendedFrequencyParameterArray), MarkerTraceEnum.Trace1, dataHandler, data)
+            {
+                var isMarkerFctnOnArray = new BooleanParameterArray { Key = AcprNameStrings.IsMarkerFctnOnArray, Size = MarkerCount };
+                _isMarkerFctnOnArray = isMarkerFctnOnArray;
+                _continuousPeakSearch = new BooleanParameterArray { Key = AcprNameStrings.ContinuousPeakSearch, Size = MarkerCount };
+                _markerIntTraceArray = new IntParameterArray { Key = AcprNameStrings.MarkerIntTraceArray, Size = MarkerCount };
+                for (int i = 0; i < MarkerCount; i++)
+                {
+                    isMarkerFctnOnArray[i].DefaultValue = false;
+                    isMarkerFctnOnArray[i].Value = false;
+                    _continuousPeakSearch[i].DefaultValue = false;
+                    _continuousPeakSearch[i].Value = false;
+                    _markerIntTraceArray[i].MinValue = (int)MarkerTraceEnum.Trace1;
+                    _markerIntTraceArray[i].MaxValue = (int)MarkerTraceEnum.Trace3;
+                    _markerIntTraceArray[i].DefaultValue = (int)MarkerTraceEnum.Trace1;
+                    _markerIntTraceArray[i].Value = (int)MarkerTraceEnum.Trace1;
+                }
+                Add(_isMarkerFctnOnArray);
+                Add(_continuousPeakSearch);
+                Add(_markerIntTraceArray);
+            }
+
             #region SCPI-only parameter classes
             /// <summary>
             /// SCPI-only.

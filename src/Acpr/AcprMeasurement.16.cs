@@ -87,7 +87,7 @@ namespace BriroDor.Measurements.Acpr
         private void PowerPsdReference_Changed(object sender, EventArgs e)
         {
             // In Spectrum mode the BTS slot is always used, whatever device is selected.
-            RadioDevice device = (this.MeasurementMode == Mode.Spectrum) ? RadioDevice.BTS : m_deviceSelection.Value;
+            RadioDevice device = (this.MeasurementMode == MeasMode.SAMS) ? RadioDevice.BTS : m_deviceSelection.Value;
 
             IBooleanParameterArray pwrPsdRef = DataDictionary.SafeGet<IBooleanParameterArray>("AcpPowerReferenceModeArray");
 

@@ -27,7 +27,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             // In memory mode the UI range arrays are saved as the start and stop frequencies;
             // otherwise the plain arrays are. Either way the output uses the same "Start Freq" and
             // "Stop Freq" names.
-            if (theMeas.MeasurementMode == SpuriousEmissionMeasurement.Mode.Memory)
+            if (theMeas.MeasurementMode == MeasMode.BASIC)
             {
                 NameConversionTable.Add(SpuriousEmissionNameStrings.RangeStartFrequencyUIArray, "Start Freq");
                 NameConversionTable.Add(SpuriousEmissionNameStrings.RangeStopFrequencyUIArray, "Stop Freq");

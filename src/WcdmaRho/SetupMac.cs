@@ -966,7 +966,7 @@ namespace BriroDor.Measurements.WcdmaRho
 
             switch (syncType)
             {
-                case DemodSyncTypeBs.CPICH_A1:
+                case DemodSyncTypeBs.CPICH:
                     id = (int)WcdmaDemodCommon.NextBopSyncModeDownlinkType.NextBopSyncModeDownlinkCpichA1;
                     break;
                 case DemodSyncTypeBs.CPICH_A2:
