@@ -10,6 +10,8 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         /// <summary>restart demod</summary>
         DEMOD_RESTARTING = 0,
         /// <summary>post process only</summary>
-        DEMOD_POSTPROCESS_ONLY = 1
+        DEMOD_POSTPROCESS_ONLY = 1,
+        Long = DEMOD_RESTARTING,
+        Quick = DEMOD_POSTPROCESS_ONLY
     }
 }

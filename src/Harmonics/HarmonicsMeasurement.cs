@@ -36,7 +36,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 
 using Common.DR;
 using BriroDor.Measurements.VSA;
-using CoupleType = BriroDor.Measurements.VSA.CoupleType;
+using CoupleType = BriroDor.Types.CoupleType;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 
