@@ -230,7 +230,7 @@ namespace BriroDor.Measurements.Acpr
                     // may hold either a MeasMode or a RadioStandard, so both kinds are compared
                     // below.
                     if (MeasurementMode == BriroDor.Measurements.MeasMode.DataMode)
-                        currentMeasureMode = DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard).Value;
+                        currentMeasureMode = DataDictionary.SafeGet<IEnumParameter>(BriroDor.Names.RadioStandard).Value;
                     //Only for WCDMA and CDMA2K right now
                     if (currentMeasureMode.Equals(BriroDor.Measurements.MeasMode.WCDMA) || currentMeasureMode.Equals(BriroDor.Types.RadioStandard.WCDMA))
                     {

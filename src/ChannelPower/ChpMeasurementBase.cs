@@ -295,7 +295,7 @@ namespace BriroDor.Measurements.ChannelPower
                 // Only SAMS listens to the external mixer band. Both a real change and a plain
                 // touch run the span preset handler.
                 case MeasMode.SAMS:
-                    this.m_radioStandard = base.DataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
+                    this.m_radioStandard = base.DataDictionary.SafeGet<IEnumParameter>(BriroDor.Names.RadioStandard);
                     this.m_presetProfileWimaxOfdmaIeee802_16e2005 = null;
                     this.m_presetProfileWimaxOfdmaWibro = null;
                     ((IDataObject) base.DataDictionary.SafeGet<IEnumParameter>("ExtMixBand")).ValueChanged += new EventHandler(this.ChpMeasurementBase_ExtMixBandValueChanged);

@@ -56,7 +56,7 @@ namespace BriroDor.Measurements.Orfs
 				null, null);
 
 			// The MEASure, READ and FETCh delegates are hooked up only for the multi-touch UI.
-			if (this.IsMultiTouchUi())
+			if (IsMultiTouchUi())
 			{
 				GsmCommonUtilities.SetMeasReadFetchDelegates(theTree, _measReadFetchAlias,
 					new BriroDor.Application.ScpiListQuery.ListNumericSuffixQueryDelegate(this.MeasCommand),

@@ -72,7 +72,7 @@ namespace BriroDor.Measurements.Sem
             switch ((MeasMode)m_measMode.Value)
             {
                 case MeasMode.SAMS:
-                    m_radioStandard = _dataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
+                    m_radioStandard = _dataDictionary.SafeGet<IEnumParameter>(BriroDor.Names.RadioStandard);
                     break;
 
                 case MeasMode.WiMAXOFDMA:

@@ -17,7 +17,7 @@ namespace BriroDor.Measurements.TxPower
         /// </summary>
         /// <param name="data"></param>
         public RadioStdDepInfo(IDataDictionary data)
-            : base(data.SafeGet<IEnumParameter>(Types.RadioStandard), data, Superiors)
+            : base(data.SafeGet<IEnumParameter>(BriroDor.Names.RadioStandard), data, Superiors)
         {
             ConnectDataTouchedEvent();
         }
