@@ -967,7 +967,7 @@ namespace BriroDor.Measurements.WcdmaRho
 
             switch (syncType)
             {
-                case DemodSyncTypeBs.CPICH_A1:
+                case DemodSyncTypeBs.CPICH:
                     id = (int)WcdmaDemodCommon.NextBopSyncModeDownlinkType.NextBopSyncModeDownlinkCpichA1;
                     break;
                 case DemodSyncTypeBs.CPICH_A2:
