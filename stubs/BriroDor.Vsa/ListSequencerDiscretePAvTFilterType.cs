@@ -1,7 +1,7 @@
 // Stand-in for the host platform's VSA engine: ListSequencerDiscretePAvTFilterType (BriroDor.Vsa).
 namespace BriroDor.Vsa
 {
-    public class ListSequencerDiscretePAvTFilterType
+    public enum ListSequencerDiscretePAvTFilterType
     {
     }
 }

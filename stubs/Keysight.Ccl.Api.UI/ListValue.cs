@@ -33,6 +33,13 @@ namespace Keysight.Ccl.Api.UI
             return result;
         }
 
+        public T[] ToArray<T>()
+        {
+            var result = new T[_values.Length];
+            CopyTo(result, 0);
+            return result;
+        }
+
         public void CopyTo(Array destination, int index)
         {
             Type type = destination.GetType().GetElementType();

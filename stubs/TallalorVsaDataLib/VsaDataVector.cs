@@ -2,7 +2,7 @@
 // data vector's interface.
 namespace TallalorVsaDataLib
 {
-    public interface VsaDataVector : IDataVector, IMultiVector
+    public interface VsaDataVector : AgtVsaDataLib.IDataVector, IMultiVector
     {
     }
 }
