@@ -7,6 +7,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
     public class ListParameter : ScpiParameter
     {
         public ListParameter(ListDataElement dataElement) : base(dataElement) { }
+        public ListParameter(BriroDor.Types.IScpiList dataElement) : base(dataElement as IScpiSetting) { }
         public ListParameter(ListDataElement dataElement, ScpiParameter elementParameter) : base(dataElement)
         {
             InputParameter = elementParameter; OutputParameter = elementParameter;

@@ -7,7 +7,7 @@ using System.Linq;
 namespace Keysight.Ccl.Api.UI
 {
     // A list setting; a SCPI list argument fills it with values of the element type it already holds.
-    public class ListDataElement : TypedDataElement<ListValue>
+    public class ListDataElement : TypedDataElement<ListValue>, BriroDor.Types.IScpiList
     {
         public ListDataElement(ListValue value) : base(value) { }
         public ListDataElement(Array values) : base(new ListValue(values)) { }
