@@ -10,6 +10,10 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
     {
         public CommandUIAction(Delegate handler, IScpiSetting target = null, params IScpiSetting[] parameters) { Handler = handler; Target = target; Settings = parameters ?? new IScpiSetting[0]; }
         public CommandUIAction(Delegate handler, IScpiSetting target = null, DataElement[] dataElements = null) : this(handler, target, (IScpiSetting[])dataElements) { }
+        // The pre-command runs first with the same values; either handler may be null.
+        public CommandUIAction(object preCommand, Delegate handler, IScpiSetting target, params IScpiSetting[] parameters) : this(handler, target, parameters) { PreCommand = preCommand as Delegate; }
+
+        public Delegate PreCommand { get; }
 
         public Delegate Handler { get; }
         public IScpiSetting Target { get; }
@@ -19,6 +23,7 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
         {
             // A handler that takes one value more than the settings give reads the target first.
             var settings = Settings;
+            UIActionInvoker.Invoke(PreCommand, settings);
             if (Target != null && Handler != null && Handler.Method.GetParameters().Length == settings.Length + 1)
                 settings = new[] { Target }.Concat(settings).ToArray();
             object result = UIActionInvoker.Invoke(Handler, settings);
