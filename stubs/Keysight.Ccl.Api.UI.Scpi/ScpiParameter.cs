@@ -1,6 +1,4 @@
 // Stand-in for the host platform's command (SCPI) and UI layer: ScpiParameter (Keysight.Ccl.Api.UI.Scpi).
-using System;
-using System.Globalization;
 
 namespace Keysight.Ccl.Api.UI.Scpi
 {
@@ -8,21 +6,19 @@ namespace Keysight.Ccl.Api.UI.Scpi
     public class ScpiParameter
     {
         public ScpiParameter() { }
-        public ScpiParameter(IScpiSetting dataElement) { DataElement = dataElement; }
+        public ScpiParameter(IScpiSetting dataElement) { DataElement = dataElement as DataElement; }
         public ScpiParameter(ScpiParameter parameter) : this(parameter?.DataElement) { IsOptional = parameter?.IsOptional ?? false; }
-        public IScpiSetting DataElement { get; set; }
+        public DataElement DataElement { get; set; }
         public bool IsOptional { get; set; }
 
         internal virtual void Accept(string text)
         {
-            if (DataElement is DataElement element) element.SetText(text);
-            else if (DataElement != null) DataElement.ObjectValue = text;
+            DataElement?.SetText(text);
         }
 
         internal virtual string Reply()
         {
-            if (DataElement is DataElement element) return element.GetText();
-            return Convert.ToString(DataElement?.ObjectValue, CultureInfo.InvariantCulture);
+            return DataElement?.GetText() ?? string.Empty;
         }
 
         // A single parameter stands where a command or a query takes a list of them.
