@@ -2,7 +2,7 @@
 // conversions between points, values and pixels of its graph, from the graph's scale, data and size.
 namespace BriroDor.Graph.DrawEngine.Wpf
 {
-    public class ScaleConvert
+    public class ScaleConvert : TallalorTrace.ScaleConvert
     {
         internal DrawEngineCtl Owner;
         private Scale Sc { get { return Owner != null ? Owner.CScale : new Scale(); } }
@@ -28,6 +28,14 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public double YAtPix(int pix) { var sc = Sc; double h = PlotHeight; return h > 0 ? sc.YMax - pix * (sc.YMax - sc.YMin) / h : sc.YMax; }
         public double YAtPnt(int pnt, int trace) { var t = Tr(trace); if (t == null) return 0; int i = t.IsComplex ? 2 * pnt : pnt; return i >= 0 && i < t.Values.Length ? t.Values[i] : 0; }
         public double YAtXYPix(System.Windows.Point pix) { return YAtPix((int)pix.Y); }
+        // The trace engine's form of the conversions: points of the first trace, pixels as X and Y.
+        int TallalorTrace.IScaleConvert.PntAtX(double x) { return PntAtX(x, 0); }
+        int TallalorTrace.IScaleConvert.PntAtXYPix(int xPix, int yPix) { return PntAtX(XAtPix(xPix), 0); }
+        double TallalorTrace.IScaleConvert.XAtPnt(int pnt) { return XAtPnt(pnt, 0); }
+        double TallalorTrace.IScaleConvert.YAtPnt(int pnt) { return YAtPnt(pnt, 0); }
+        double TallalorTrace.IScaleConvert.ZAtPnt(int pnt) { return ZAtPnt(pnt, 0); }
+        double TallalorTrace.IScaleConvert.XAtXYPix(int xPix, int yPix) { return XAtPix(xPix); }
+        double TallalorTrace.IScaleConvert.YAtXYPix(int xPix, int yPix) { return YAtPix(yPix); }
         public double ZAtPnt(int pnt, int trace) { var t = Tr(trace); if (t == null || !t.IsComplex) return 0; int i = 2 * pnt + 1; return i >= 0 && i < t.Values.Length ? t.Values[i] : 0; }
     }
 }
