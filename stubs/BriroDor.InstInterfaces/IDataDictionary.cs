@@ -1,22 +1,22 @@
 // Stand-in for the host platform's data model: IDataDictionary (BriroDor.InstInterfaces), the
-// settings of an application or measurement stored by name.
+// settings of an application or measurement stored by name; the project also reads it as a plain dictionary.
 using System;
 using System.Collections;
 
 namespace BriroDor.InstInterfaces
 {
-    public interface IDataDictionary
+    public interface IDataDictionary : IDictionary
     {
         string Name { get; }
         IDataDictionary Parent { get; set; }
         object this[string key] { get; set; }
-        ICollection Keys { get; }
-        int Count { get; }
+        new ICollection Keys { get; }
+        new int Count { get; }
         System.Collections.Generic.List<string> NonClippingList { get; }
         System.Collections.Generic.IDictionary<string, string> KeyConversionTable { get; set; }
         void Add(string key, object value);
         void Remove(string key);
-        void Clear();
+        new void Clear();
         bool Contains(string key);
         bool ContainsKey(string key);
         bool Contains(string key, bool searchUpper);
@@ -33,7 +33,7 @@ namespace BriroDor.InstInterfaces
         object SafeBind(string key, Type type);
         Hashtable GetDataCollection(object policy);
         void SetDataCollection(Hashtable collection);
-        IDictionaryEnumerator GetEnumerator();
+        new IDictionaryEnumerator GetEnumerator();
         event EventHandler Presetting;
         event EventHandler Presetted;
         event EventHandler Recalled;

@@ -16,6 +16,7 @@ namespace Common.DR
         public DataObjDepInfo(object externalObj, IEnumerable superiors) : this(externalObj, null, superiors, null) { }
         public DataObjDepInfo(object externalObj, params System.Type[] superiors) : this(externalObj, null, superiors, null) { }
         public DataObjDepInfo(object externalObj, IEnumerable superiors, string name) : this(externalObj, null, superiors, name) { }
+        public DataObjDepInfo(object externalObj, IDataDictionary data, string name) : this(externalObj, data, (IEnumerable)null, name) { }
         public DataObjDepInfo(object externalObj, IDataDictionary data, object superiors, string name)
             : base(ToSuperiors(superiors), name)
         {

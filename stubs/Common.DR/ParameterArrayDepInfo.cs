@@ -15,6 +15,8 @@ namespace Common.DR
         // The second argument is the data dictionary or the superiors (a rule type or a list of them).
         public ParameterArrayDepInfo(IParameterArray array, object dataOrSuperiors)
             : this(array, dataOrSuperiors as IDataDictionary, dataOrSuperiors is IDataDictionary ? null : ToSuperiors(dataOrSuperiors), null) { }
+        public ParameterArrayDepInfo(IParameterArray array, object dataOrSuperior, params System.Type[] superiors)
+            : this(array, dataOrSuperior as IDataDictionary, dataOrSuperior is System.Type t ? System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Prepend(superiors, t)) : superiors, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, IEnumerable superiors) : this(array, data, superiors, null) { }
         public ParameterArrayDepInfo(IParameterArray array, IDataDictionary data, params System.Type[] superiors) : this(array, data, superiors, null) { }
         public ParameterArrayDepInfo(IDataDictionary data, string arrayName, IEnumerable superiors) : this(data, arrayName, superiors, null) { }

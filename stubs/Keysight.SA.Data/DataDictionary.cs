@@ -138,5 +138,18 @@ namespace Keysight.SA.Data
         }
 
         public IDictionaryEnumerator GetEnumerator() { return _items.GetEnumerator(); }
+
+        // As a plain dictionary its keys are the setting names.
+        object IDictionary.this[object key] { get { return this[key as string]; } set { Add((string)key, value); } }
+        void IDictionary.Add(object key, object value) { Add((string)key, value); }
+        bool IDictionary.Contains(object key) { return Contains(key as string); }
+        void IDictionary.Remove(object key) { if (key is string k) Remove(k); }
+        ICollection IDictionary.Values { get { return _items.Values; } }
+        bool IDictionary.IsFixedSize { get { return false; } }
+        bool IDictionary.IsReadOnly { get { return false; } }
+        void ICollection.CopyTo(Array array, int index) { _items.CopyTo(array, index); }
+        object ICollection.SyncRoot { get { return _items.SyncRoot; } }
+        bool ICollection.IsSynchronized { get { return false; } }
+        IEnumerator IEnumerable.GetEnumerator() { return _items.GetEnumerator(); }
     }
 }

@@ -9,6 +9,7 @@ namespace Keysight.SA.Data
         private readonly System.Array _array;
         public SAListValue() : this(new double[0]) { }
         public SAListValue(System.Array items) : base(items) { _array = items; }
+        public SAListValue(double value) : this(new double[] { value }) { }
         public virtual int Length { get { return _array?.Length ?? 0; } }
         public object this[int index] { get { return _array.GetValue(index); } set { _array.SetValue(value, index); } }
         public AntennaAmplitudeUnit[] AmplitudeUnit { get { return _units != null && _units.Length == Length ? _units : (_units = new AntennaAmplitudeUnit[Length]); } }
