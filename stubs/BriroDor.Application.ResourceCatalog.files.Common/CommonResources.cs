@@ -4,6 +4,8 @@ namespace BriroDor.Application.ResourceCatalog.files.Common
 {
     public enum CommonResources
     {
+        kBadFile,
+        kWrongType,
         AdvancedFeature,
         CoupledSettingHaveBeenRecalculated,
         ENRRead,

@@ -104,29 +104,29 @@ namespace BriroDor.Application.ResourceCatalog
         public static string Time => nameof(Time);
         public class Methods
         {
-            public static string CommonAll => nameof(CommonAll);
-            public static string CommonAmptd => nameof(CommonAmptd);
-            public static string CommonFreq => nameof(CommonFreq);
-            public static string CommonLinearLC => nameof(CommonLinearLC);
-            public static string CommonLogarithmicLC => nameof(CommonLogarithmicLC);
-            public static string CommonMedium => nameof(CommonMedium);
-            public static string CommonNormal => nameof(CommonNormal);
-            public static string CommonOff => nameof(CommonOff);
-            public static string GainAutorange => nameof(GainAutorange);
-            public static string GainHigh => nameof(GainHigh);
-            public static string GainLow => nameof(GainLow);
-            public static string MarkerDelta => nameof(MarkerDelta);
-            public static string NoiseSourceSNS => nameof(NoiseSourceSNS);
-            public static string PkCriteriaHighest => nameof(PkCriteriaHighest);
-            public static string PkCriteriaSameAsNext => nameof(PkCriteriaSameAsNext);
-            public static string PkTblReadoutAboveDL => nameof(PkTblReadoutAboveDL);
-            public static string PkTblReadoutBelowDL => nameof(PkTblReadoutBelowDL);
-            public static string PreampFullRange => nameof(PreampFullRange);
-            public static string PreampLowBand => nameof(PreampLowBand);
-            public static string PreselectorExternal => nameof(PreselectorExternal);
-            public static string PreselectorMWave => nameof(PreselectorMWave);
-            public static string PreselectorMmWave => nameof(PreselectorMmWave);
-            public static string Time => nameof(Time);
+            public static string CommonAll(System.Enum value) => EnumDisplayNames.CommonAll;
+            public static string CommonAmptd(System.Enum value) => EnumDisplayNames.CommonAmptd;
+            public static string CommonFreq(System.Enum value) => EnumDisplayNames.CommonFreq;
+            public static string CommonLinearLC(System.Enum value) => EnumDisplayNames.CommonLinearLC;
+            public static string CommonLogarithmicLC(System.Enum value) => EnumDisplayNames.CommonLogarithmicLC;
+            public static string CommonMedium(System.Enum value) => EnumDisplayNames.CommonMedium;
+            public static string CommonNormal(System.Enum value) => EnumDisplayNames.CommonNormal;
+            public static string CommonOff(System.Enum value) => EnumDisplayNames.CommonOff;
+            public static string GainAutorange(System.Enum value) => EnumDisplayNames.GainAutorange;
+            public static string GainHigh(System.Enum value) => EnumDisplayNames.GainHigh;
+            public static string GainLow(System.Enum value) => EnumDisplayNames.GainLow;
+            public static string MarkerDelta(System.Enum value) => EnumDisplayNames.MarkerDelta;
+            public static string NoiseSourceSNS(System.Enum value) => EnumDisplayNames.NoiseSourceSNS;
+            public static string PkCriteriaHighest(System.Enum value) => EnumDisplayNames.PkCriteriaHighest;
+            public static string PkCriteriaSameAsNext(System.Enum value) => EnumDisplayNames.PkCriteriaSameAsNext;
+            public static string PkTblReadoutAboveDL(System.Enum value) => EnumDisplayNames.PkTblReadoutAboveDL;
+            public static string PkTblReadoutBelowDL(System.Enum value) => EnumDisplayNames.PkTblReadoutBelowDL;
+            public static string PreampFullRange(System.Enum value) => EnumDisplayNames.PreampFullRange;
+            public static string PreampLowBand(System.Enum value) => EnumDisplayNames.PreampLowBand;
+            public static string PreselectorExternal(System.Enum value) => EnumDisplayNames.PreselectorExternal;
+            public static string PreselectorMWave(System.Enum value) => EnumDisplayNames.PreselectorMWave;
+            public static string PreselectorMmWave(System.Enum value) => EnumDisplayNames.PreselectorMmWave;
+            public static string Time(System.Enum value) => EnumDisplayNames.Time;
         }
         public class Other
         {

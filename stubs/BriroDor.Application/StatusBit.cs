@@ -6,6 +6,8 @@ namespace BriroDor.Application
         public StatusBit() { }
         public StatusBit(string name) { Name = name; }
         public string Name { get; }
+        // The code a message posts when it sets this bit: the bit itself, by name.
+        public string BitSetValue => Name;
         public static implicit operator StatusBit(string name) => new StatusBit(name);
         public override bool Equals(object obj) => obj is StatusBit b && (Name != null ? Name == b.Name : ReferenceEquals(this, b));
         public override int GetHashCode() => Name?.GetHashCode() ?? base.GetHashCode();

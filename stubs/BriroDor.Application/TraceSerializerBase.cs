@@ -1,10 +1,8 @@
 // Stand-in for the host platform's services: TraceSerializerBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class TraceSerializerBase : global::BriroDor.Serialize.IDataSerializer
+    public class TraceSerializerBase : global::BriroDor.Serialize.DataSerializerBase
     {
-        public event global::BriroDor.Serialize.DataSerializerEvent Importing;
-        public event global::BriroDor.Serialize.DataSerializerEvent Imported;
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected virtual void AddResults(string path, int index) { }
         protected virtual string[] CreateHeaders() => default;

@@ -50,6 +50,12 @@ namespace BriroDor.Instrument.Shared.Utils
             destination.Resize(src.Length);
             for (int i = 0; i < src.Length; i++) destination[i] = (T)Convert.ChangeType(src.GetValue(i), typeof(T));
         }
-        public static object CopyAndGetListValue(object a0, global::Keysight.NativeMemory.Arrays.SingleArray a1) => default;
+        public static global::Keysight.SA.Data.NativeSingleListValue CopyAndGetListValue(object source, global::Keysight.NativeMemory.Arrays.SingleArray copy)
+        {
+            var src = source is IArraySegmentEx<float> segment ? Head(segment) : Elements(source);
+            copy.Resize(src.Length);
+            for (int i = 0; i < src.Length; i++) copy[i] = Convert.ToSingle(src.GetValue(i));
+            return new global::Keysight.SA.Data.NativeSingleListValue(copy);
+        }
     }
 }

@@ -1,8 +1,14 @@
-// Stand-in for the host platform's services: ResourceCatalog (Keysight.NativeMemory.Arrays).
+// Stand-in for the host platform's services: ResourceCatalog (Keysight.NativeMemory.Arrays), the message keys of the
+// resource catalog as code importing this namespace reaches them; they are those of BriroDor.ResourceCatalog.files.
 namespace Keysight.NativeMemory.Arrays
 {
     public class ResourceCatalog
     {
-        public static object files { get; set; }
+        public class files
+        {
+            public class Common : global::BriroDor.ResourceCatalog.files.Common
+            {
+            }
+        }
     }
 }
