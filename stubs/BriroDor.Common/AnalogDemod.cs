@@ -9,6 +9,18 @@ namespace BriroDor.Common
         public void Execute() { }
         public void Initialize(object a0) { }
         public void Setup() { }
+        public bool Active { get; set; }
+        public bool AnalogOut { get; set; }
+        public bool AudioEnable { get; set; }
+        public double ChannelBandwidth { get; set; }
+        public bool Continuous { get; set; }
+        public double DeEmphasis { get; set; }
+        public bool DeEmphasisEnable { get; set; }
+        public global::BriroDor.Types.DemodType DemodType { get; set; }
+        public global::Agilent.SAPhysics.ExternalMixing.MixerSetup MixerSetup { get; set; }
+        public global::BriroDor.GPSA.RbwShape RbwShape { get; set; }
+        public global::BriroDor.Types.RFSignalInput RFSignalInput { get; set; }
+        public global::BriroDor.Types.RfInputPort RfInputPort { get; set; }
         public object AFRBW { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> AFSpectrum { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public object AFStartFreq { get; set; }
@@ -60,7 +72,7 @@ namespace BriroDor.Common
         public double ModulationRate { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> MonoSpectrum { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> MonoWaveform { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
-        public object ParameterValidity { get; set; }
+        public global::BriroDor.MAC.ParamsValidity ParameterValidity { get; set; }
         public object PhysicsServerLocation { get; set; }
         public object PlatformDatabase { get; set; }
         public object PreAmpMode { get; set; }
@@ -72,7 +84,7 @@ namespace BriroDor.Common
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> RWaveform { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public object RemoveTiggerJitter { get; set; }
         public int ResultOpt { get; set; }
-        public object ResultValidity { get; set; }
+        public global::BriroDor.InstInterfaces.Validity ResultValidity { get; set; }
         public object SAInputOutputs { get; set; }
         public double SINAD { get; set; }
         public object SINADBandwidth { get; set; }

@@ -25,6 +25,16 @@ namespace BriroDor.Instrument.Shared.Utils
             return GetSAListValue(copy);
         }
 
+        // A source the engine hands over untyped: whatever array or list value it holds.
+        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TOut>(object source, IArraySegmentEx<TOut> copy)
+        {
+            var src = Elements(source);
+            copy.Resize(src.Length);
+            var dst = copy.InnerArray();
+            for (int i = 0; i < src.Length; i++) dst[i] = (TOut)Convert.ChangeType(src.GetValue(i), typeof(TOut));
+            return GetSAListValue(copy);
+        }
+
         public static void Fill<T>(IArraySegmentEx<T> segment, T value) { var a = segment.InnerArray(); for (int i = 0; i < segment.Length; i++) a[i] = value; }
         public static void Fill<T>(T[] values, T value) { for (int i = 0; i < values.Length; i++) values[i] = value; }
 

@@ -5,7 +5,8 @@ namespace BriroDor.Utils
     {
         public static double GetCurrentMixerMaxFreq() => default;
         public static double GetCurrentMixerMinFreq() => default;
-        public static object GetUIMixerSetup() => default;
+        // The stand-in instrument has no external mixer: the UI's setup is the default one.
+        public static global::Agilent.SAPhysics.ExternalMixing.MixerSetup GetUIMixerSetup() => default;
         public static bool IsMixerPathAux(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;
     }
 }
