@@ -13,6 +13,10 @@ namespace BriroDor.Application
         {
             _nodeName = nodeName; _maxSuffix = maxSuffix; _isZeroBase = isZeroBase; _update = update;
         }
+        // Results whose values carry their unit prefix.
+        public MeasReadFetch(string nodeName, int maxSuffix, bool needPrefixUnit, ListValueQueryDelagate update, bool isZeroBase = false)
+            : this(nodeName, maxSuffix, isZeroBase, update) { _needPrefixUnit = needPrefixUnit; }
+        protected bool _needPrefixUnit;
         // The handler of the result queries, none when the measurement gave none; an index outside the results answers null.
         public ListValueQueryDelagate OnUpdate => _update == null ? null : new ListValueQueryDelagate(Update);
         global::Keysight.Ccl.Api.UI.ListValue Update(int index)
