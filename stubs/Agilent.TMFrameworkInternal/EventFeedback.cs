@@ -3,5 +3,8 @@ namespace Agilent.TMFrameworkInternal
 {
     public class EventFeedback
     {
+        public enum TPErrorHandeling
+        {
+        }
     }
 }

@@ -13,6 +13,7 @@ namespace BriroDor.Application
         global::Keysight.SA.Data.IBooleanParameter AverageState { get; }
         global::Keysight.SA.Data.IBooleanParameter ContinuousMode { get; }
         bool IsActive { get; }
+        bool IsIdle();
         bool IsCounterSurpassed { get; }
         void Start();
         void Stop();

@@ -202,9 +202,7 @@ namespace BriroDor.Application
         public global::BriroDor.InstInterfaces.IMeasurementInfo MeasurementInfo { get; set; }
         public string Name { get => _name; set => _name = value; }
         public object NoResultsBitsManager { get; set; }
-        // The host's applications all derive from ApplicationBase: the measurement hands its parent on as one.
-        public global::BriroDor.Application.ApplicationBase ParentApplication { get => _parentApp as global::BriroDor.Application.ApplicationBase; set => _parentApp = value; }
-        global::BriroDor.Application.IApplication IMeasurement.ParentApplication => _parentApp;
+        public global::BriroDor.Application.IApplication ParentApplication { get => _parentApp; set => _parentApp = value; }
         public bool PipelinedAcqSuitable { get; set; }
         public global::System.Collections.Generic.IEnumerable<string> ScpiAliasNames => _scpiAliasNames;
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get => _scpiExtender; set => _scpiExtender = value; }

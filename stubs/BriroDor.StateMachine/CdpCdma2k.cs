@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: CdpCdma2k (BriroDor.StateMachine).
 namespace BriroDor.StateMachine
 {
-    public class CdpCdma2k
+    public class CdpCdma2k : global::BriroDor.MAC.MacEngineBase
     {
         public void Abort() { }
         public void AddParentArrayManagerObserver(object a0) { }
