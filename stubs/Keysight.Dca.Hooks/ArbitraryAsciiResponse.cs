@@ -1,10 +1,10 @@
-// Stand-in for the host platform's services: ArbitraryAsciiResponse (Keysight.Dca.Hooks).
+// Stand-in for the host platform's services: ArbitraryAsciiResponse (Keysight.Dca.Hooks), a query reply of free ASCII
+// text, read from its string data element.
 namespace Keysight.Dca.Hooks
 {
-    public class ArbitraryAsciiResponse
+    public class ArbitraryAsciiResponse : global::Keysight.Ccl.Api.UI.Scpi.ScpiParameter
     {
-        public global::Keysight.Ccl.Api.UI.IScpiSetting DataElement { get; set; }
-        public ArbitraryAsciiResponse(global::Keysight.Ccl.Api.UI.StringDataElement a0) { }
+        public ArbitraryAsciiResponse(global::Keysight.Ccl.Api.UI.StringDataElement dataElement) : base(dataElement) { }
         public ArbitraryAsciiResponse() { }
     }
 }
