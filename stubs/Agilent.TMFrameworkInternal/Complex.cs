@@ -3,12 +3,14 @@ using System;
 
 namespace Agilent.TMFrameworkInternal
 {
-    public struct Complex
+    public struct Complex : IComparable<Complex>
     {
         public Complex(double real, double imaginary) { Real = real; Imaginary = imaginary; }
         public double Real { get; set; }
         public double Imaginary { get; set; }
         public double GetMagnitude() => Math.Sqrt(Real * Real + Imaginary * Imaginary);
+        // Complex values order by magnitude.
+        public int CompareTo(Complex other) => GetMagnitude().CompareTo(other.GetMagnitude());
         public static Complex operator *(Complex a, Complex b) => new Complex(a.Real * b.Real - a.Imaginary * b.Imaginary, a.Real * b.Imaginary + a.Imaginary * b.Real);
         public static Complex operator *(Complex a, double b) => new Complex(a.Real * b, a.Imaginary * b);
         public static Complex operator -(Complex a, Complex b) => new Complex(a.Real - b.Real, a.Imaginary - b.Imaginary);

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MeasResultSerializerBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class MeasResultSerializerBase : global::BriroDor.Serialize.DataSerializerBase
+    public class MeasResultSerializerBase : global::BriroDor.Instrument.TrackingResultsSerializer
     {
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
         protected global::BriroDor.Application.DataFileHeader _header = new global::BriroDor.Application.DataFileHeader();
