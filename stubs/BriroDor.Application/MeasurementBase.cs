@@ -219,7 +219,7 @@ namespace BriroDor.Application
             _name = name;
             ScpiName = name;
             DisplayName = name;
-            ParentApplication = parent;
+            _parentApp = parent;
             MeasConfig = measConfig;
             DataDictionary = parent?.DataDictionary as global::Keysight.SA.Data.DataDictionary;
             _dataDictionary = DataDictionary;

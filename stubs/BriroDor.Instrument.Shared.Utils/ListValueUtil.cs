@@ -25,6 +25,16 @@ namespace BriroDor.Instrument.Shared.Utils
             return GetSAListValue(copy);
         }
 
+        // A source the engine hands over untyped: whatever array or list value it holds.
+        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TOut>(object source, IArraySegmentEx<TOut> copy)
+        {
+            var src = Elements(source);
+            copy.Resize(src.Length);
+            var dst = copy.InnerArray();
+            for (int i = 0; i < src.Length; i++) dst[i] = (TOut)Convert.ChangeType(src.GetValue(i), typeof(TOut));
+            return GetSAListValue(copy);
+        }
+
         public static void Fill<T>(IArraySegmentEx<T> segment, T value) { var a = segment.InnerArray(); for (int i = 0; i < segment.Length; i++) a[i] = value; }
         public static void Fill<T>(T[] values, T value) { for (int i = 0; i < values.Length; i++) values[i] = value; }
 
@@ -50,6 +60,12 @@ namespace BriroDor.Instrument.Shared.Utils
             destination.Resize(src.Length);
             for (int i = 0; i < src.Length; i++) destination[i] = (T)Convert.ChangeType(src.GetValue(i), typeof(T));
         }
-        public static object CopyAndGetListValue(object a0, global::Keysight.NativeMemory.Arrays.SingleArray a1) => default;
+        public static global::Keysight.SA.Data.NativeSingleListValue CopyAndGetListValue(object source, global::Keysight.NativeMemory.Arrays.SingleArray copy)
+        {
+            var src = source is IArraySegmentEx<float> segment ? Head(segment) : Elements(source);
+            copy.Resize(src.Length);
+            for (int i = 0; i < src.Length; i++) copy[i] = Convert.ToSingle(src.GetValue(i));
+            return new global::Keysight.SA.Data.NativeSingleListValue(copy);
+        }
     }
 }
