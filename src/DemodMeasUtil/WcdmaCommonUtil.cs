@@ -17,6 +17,12 @@ namespace BriroDor.Measurements.DemodMeasUtil
 {
     public class WcdmaCommonUtil
     {
+        // Chips on each side of the centre covered by the interpolating impulse response.
+        public const int SingleSideSymbolUnits = 8;
+
+        // W-CDMA carrier spacing in Hz (same as the default centre-frequency step).
+        public const double WcdmaChannelSpacing = 5e6;
+
         public static bool CheckWcdmaEnhancedLicenseA()
         {
             return LicenseUtil.IsFlagLicensed("WCDMA", WCDMAType.ENHANCED_OPT_A);

@@ -36,6 +36,7 @@ namespace BriroDor.Measurements.Pulse
       [ScpiName("FMSPectrum"), EnumGuiName("PulseTraceDataFMMeasSpectrum")] FMMeasSpectrum,
       [ScpiName("FRSPectrum"), EnumGuiName("PulseTraceDataFMRefSpectrum")] FMRefSpectrum,
       [ScpiName("FESPectrum"), EnumGuiName("PulseTraceDataFMErrorSpectrum")] FMErrorSpectrum,
+      [ScpiName("PRESidual"), EnumGuiName("PulseTraceDataPhaseResidual")] PhaseResidual,
       /// <summary>
       /// From this point the GUI keys use the PulseResultData prefix instead of PulseTraceData.
       /// Keys must match the resource entries exactly, prefix included.
@@ -196,5 +197,7 @@ namespace BriroDor.Measurements.Pulse
       /// implicit value in the enum.
       /// </summary>
       [ScpiName("PCORrelation"), EnumGuiName("PulseResultDataPowerCorrelation")] PowerCorrelation,
+      [ScpiName("PTTRigger"), EnumGuiName("PulseResultDataPulseTableTrigger")] PulseTableTrigger,
+      [ScpiName("PTCFe"), EnumGuiName("PulseResultDataPulseTableCfe")] PulseTableCfe,
    }
 }

@@ -217,7 +217,11 @@ namespace BriroDor.Measurements.VSA
         [ScpiNameAttribute("MEAN")]
         Mean,
         [ScpiNameAttribute("RMS")]
-        RMS
+        RMS,
+        [ScpiNameAttribute("STANdard")]
+        Standard,
+        [ScpiNameAttribute("LPPM")]
+        LogPpm
     }
     public enum MarkerBandType
     {

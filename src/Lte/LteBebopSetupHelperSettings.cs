@@ -1,9 +1,11 @@
-// Stand-in for the host platform's data model: LteBebopSetupHelperSettings (Keysight.SA.Data).
-namespace Keysight.SA.Data
+namespace BriroDor.Measurements.Lte
 {
+    /// <summary>
+    /// The fixed settings a LteBebopSetupHelper is built from.
+    /// </summary>
     public class LteBebopSetupHelperSettings
     {
-        public object AcquisitionMethod { get; set; }
+        public LteAdvAcquisitionMode AcquisitionMethod { get; set; }
         public bool IsDciDetectEnabled { get; set; }
         public bool IsDlDecodeEnabled { get; set; }
         public bool IsLteAdv { get; set; }
