@@ -1,5 +1,6 @@
 namespace BriroDor.Measurements.ADemod
 {
+    using BriroDor.Types;
     using Keysight.SA.Data;
 
     public partial class ADemodMeasurement
