@@ -49,5 +49,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         [ScpiName("POLar")]
         [EnumGuiName(UIUsage.EvmGroup, "Polar")]
         Polar = 8,
+        // The marker-only trace with no result behind it; it takes the unused value 0.
+        FakeMarkerTrace = 0,
 	}
 }

@@ -219,7 +219,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                     DataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[0].Value = (SpuriousEmissionMarkerStateFactory.MarkerTraceEnum)(worstRangeNum - 1);
 
                     double freqOffset = 0;
-                    if (m_measMode == SpuriousReportType.Standard)
+                    if (m_measMode == MeasMode.SAMS)
                     {
                         IFrequencyParameter freqOffsetParam = DataDictionary.SafeGet("Frequency Offset") as IFrequencyParameter;
                         if (freqOffsetParam != null)
@@ -571,7 +571,7 @@ namespace BriroDor.Measurements.SpuriousEmission
         {
             base.OnPresetted(sender, e);
 
-            if (m_measMode == SpuriousReportType.Standard)
+            if (m_measMode == MeasMode.SAMS)
             {
                 if (m_radioStandard != null)
                 {
@@ -606,7 +606,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                 double freqOffset = 0;
                 
                 // Get global frequency offset value              
-                if (m_measMode == SpuriousReportType.Standard)
+                if (m_measMode == MeasMode.SAMS)
                 {
                     // PDR check: freqOffsetParam is NULL cuz Frequency Offset param is not exist in measurement's local database.
                     IFrequencyParameter freqOffsetParam = DataDictionary.SafeGet("Frequency Offset") as IFrequencyParameter;
@@ -898,7 +898,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             MicrowavePathStateUtility.UpdateValidSettings(_dataDictionary, section);
 
             // update traking source state. MP support.
-            if (m_measMode == SpuriousReportType.Standard)
+            if (m_measMode == MeasMode.SAMS)
             {
                 _escMeasLocalParamEvents.UpdateTrackingState();
             }

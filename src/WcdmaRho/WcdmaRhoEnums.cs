@@ -89,6 +89,8 @@ namespace BriroDor.Measurements.WcdmaRho
         EvmSlot = 9,
         [ScpiName("PCDE"), GuiName("Peak CDE"), EnumGuiName(UIUsage.All, "PeakCde")]
         PeakCde = 10,
+        // The chip-position trace that markers can sit on; it takes the unused value 0.
+        Chip = 0,
     }
 
 }
