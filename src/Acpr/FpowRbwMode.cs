@@ -20,6 +20,12 @@ namespace BriroDor.Measurements.Acpr
         /// </summary>
         [ScpiName("EXPLicit")]
         [EnumGuiName("Explicit")]
-        Explicit
+        Explicit,
+        /// <summary>
+        /// Fpow Auto: the FPOW RBW follows the emissions
+        /// </summary>
+        [ScpiName("FAUTo")]
+        [EnumGuiName("FpowAuto")]
+        FpowAuto
     }
 }

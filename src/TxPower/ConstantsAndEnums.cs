@@ -97,7 +97,12 @@ namespace BriroDor.Measurements.TxPower
         MeasBwidth,
         [Keysight.Ccl.Api.UI.ScpiName("SINGle")][Keysight.Ccl.Api.UI.GuiName("SingleTS")]
         [BriroDor.Types.EnumGuiName("MeasMethSingleTsRB", "MeasMethSingleTsLabel")]
-        SingleTimeSlot
+        SingleTimeSlot,
+        // The methods the TD-SCDMA task rule sets: Optimized for the UE, CalculatedDualTS otherwise.
+        [Keysight.Ccl.Api.UI.ScpiName("OPTimized")][Keysight.Ccl.Api.UI.GuiName("Optimized")]
+        Optimized,
+        [Keysight.Ccl.Api.UI.ScpiName("CDTS")][Keysight.Ccl.Api.UI.GuiName("Calculated Dual TS")]
+        CalculatedDualTS
     }
 
     /// <summary>
