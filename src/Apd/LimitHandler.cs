@@ -323,7 +323,7 @@ namespace BriroDor.Measurements.Apd
 					// Fixed distance mode: find the distance where the trace falls to the
 					// probability limit m_PLimit. The scan runs upward and assumes the trace
 					// decreases.
-					if ((APDMethod)m_apdMethod[i].Value == APDMethod.FixedDistanceX)
+					if ((APDMethod)m_apdMethod[i].Value == APDMethod.DistLevel)
 					{
 						m_POverLimit[i] = m_PLimit[i];
 						for (int j = 0; j < ApdMeasurement.TRACE_SIZE; j++)
@@ -449,7 +449,7 @@ namespace BriroDor.Measurements.Apd
                 return;
             }
 
-			distFlag = ((APDMethod)m_apdMethod[num].Value == APDMethod.FixedDistanceX) ? true : false;
+			distFlag = ((APDMethod)m_apdMethod[num].Value == APDMethod.DistLevel) ? true : false;
 
 			double[] xBuf, yBuf, yBuf2 = null; 
 
@@ -606,7 +606,7 @@ namespace BriroDor.Measurements.Apd
 				return "OFF";
 			}
 
-			bool distFlag = ((APDMethod)m_apdMethod[num].Value == APDMethod.FixedDistanceX) ? true : false;
+			bool distFlag = ((APDMethod)m_apdMethod[num].Value == APDMethod.DistLevel) ? true : false;
 
 			double distance = 0.0;
 			double probability = 0.0;

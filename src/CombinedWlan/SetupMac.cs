@@ -102,7 +102,7 @@ namespace BriroDor.Measurements.CombinedWlan
             // For the other standards the same limits map to {0,0,a,a,b,b,c,c,d,d}, each value
             // repeated as a pair. This needs at least four user entries.
             double[] limitValueArray_F = new double[] { 0, 0, limitArray[0].Value, limitArray[0].Value, limitArray[1].Value, limitArray[1].Value, limitArray[2].Value, limitArray[2].Value, limitArray[3].Value, limitArray[3].Value };
-            if (radioStd == WlanModeParamFactory.RadioStd.G_OFDM || radioStd == WlanModeParamFactory.RadioStd.OFDM)
+            if (radioStd == WlanModeParamFactory.RadioStd.G_OFDM || radioStd == WlanModeParamFactory.RadioStd.STD_A)
             {
                 m_macMeas.LimitValueRelArray = limitValueArray; 
             }
@@ -591,7 +591,7 @@ namespace BriroDor.Measurements.CombinedWlan
 
             // OFDM, G_OFDM and STD_N get OFDM demodulation settings, and every other standard gets
             // DSSS settings.
-            if (radioStd == WlanModeParamFactory.RadioStd.G_OFDM || radioStd == WlanModeParamFactory.RadioStd.OFDM ||
+            if (radioStd == WlanModeParamFactory.RadioStd.G_OFDM || radioStd == WlanModeParamFactory.RadioStd.STD_A ||
                 radioStd == WlanModeParamFactory.RadioStd.STD_N)
             {
                 //Set OFDM measurement parameters

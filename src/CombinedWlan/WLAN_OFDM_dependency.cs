@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.CombinedWlan
             {
                 // OFDM and G_OFDM share one set of limits; every other standard gets the default
                 // limit.
-                case WlanModeParamFactory.RadioStd.OFDM:
+                case WlanModeParamFactory.RadioStd.STD_A:
                 case WlanModeParamFactory.RadioStd.G_OFDM:
                     // Offset A is the only offset whose OFDM limit is 0 relative to the reference;
                     // offsets B to E are set below it.
@@ -70,7 +70,7 @@ namespace BriroDor.Measurements.CombinedWlan
             IRelativeAmplitudeParameter TxOutputOffsetBLimit0 = (IRelativeAmplitudeParameter)_externalObj;
             switch (Standard)
             {
-                case WlanModeParamFactory.RadioStd.OFDM:
+                case WlanModeParamFactory.RadioStd.STD_A:
                 case WlanModeParamFactory.RadioStd.G_OFDM:
                     // Offset B's OFDM limit of -20 is 30 above the -50 used for the other
                     // standards.
@@ -104,7 +104,7 @@ namespace BriroDor.Measurements.CombinedWlan
             IRelativeAmplitudeParameter TxOutputOffsetCLimit0 = (IRelativeAmplitudeParameter)_externalObj;
             switch (Standard)
             {
-                case WlanModeParamFactory.RadioStd.OFDM:
+                case WlanModeParamFactory.RadioStd.STD_A:
                 case WlanModeParamFactory.RadioStd.G_OFDM:
                     // For OFDM, offset C sits between B (-20) and D (-40).
                     TxOutputOffsetCLimit0.Value = -28;
@@ -137,7 +137,7 @@ namespace BriroDor.Measurements.CombinedWlan
             IRelativeAmplitudeParameter TxOutputOffsetDLimit0 = (IRelativeAmplitudeParameter)_externalObj;
             switch (Standard)
             {
-                case WlanModeParamFactory.RadioStd.OFDM:
+                case WlanModeParamFactory.RadioStd.STD_A:
                 case WlanModeParamFactory.RadioStd.G_OFDM:
                     // For OFDM, offsets D and E share the same -40 limit.
                     TxOutputOffsetDLimit0.Value = -40;
@@ -170,7 +170,7 @@ namespace BriroDor.Measurements.CombinedWlan
             IRelativeAmplitudeParameter TxOutputOffsetELimit0 = (IRelativeAmplitudeParameter)_externalObj;
             switch (Standard)
             {
-                case WlanModeParamFactory.RadioStd.OFDM:
+                case WlanModeParamFactory.RadioStd.STD_A:
                 case WlanModeParamFactory.RadioStd.G_OFDM:
                     TxOutputOffsetELimit0.Value = -40;
                     break;

@@ -896,7 +896,7 @@ namespace BriroDor.Measurements.CombinedWlan
                 // The radio standard is read each time the row is shown, not when the row is
                 // built. A change of standard therefore switches between unit1 and unit2 without
                 // rebuilding the manager.
-                if (((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.SHORT_A) || ((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.G_OFDM) || ((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.STD_N))
+                if (((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.STD_A) || ((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.G_OFDM) || ((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.STD_N))
                 {
                     return pdataArr[num2].Value.ToString("F4") + unit1;
                 }

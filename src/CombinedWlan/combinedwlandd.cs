@@ -438,7 +438,7 @@ namespace BriroDor.Measurements.CombinedWlan
                         // standards, or for any standard when the farther offset is enabled.
                         // Otherwise it stays false even on a spaced burst.
                         if (radioStd == WlanModeParamFactory.RadioStd.G_OFDM
-                            || radioStd == WlanModeParamFactory.RadioStd.B_AND_G
+                            || radioStd == WlanModeParamFactory.RadioStd.G_DSSS
                             || fartherOffset.Value)
                         {
                             txOutputCOffsetState[i].Value = true;
@@ -716,7 +716,7 @@ namespace BriroDor.Measurements.CombinedWlan
             WlanModeParamFactory.RadioStd radioStd = (WlanModeParamFactory.RadioStd)DDUtil.ExtractEnumVal(_data, "RadioStd");
             // G_OFDM and B_AND_G use an 18 MHz reference bandwidth. Every other standard uses 22
             // MHz.
-            if (radioStd == WlanModeParamFactory.RadioStd.B_AND_G
+            if (radioStd == WlanModeParamFactory.RadioStd.G_DSSS
                 || radioStd == WlanModeParamFactory.RadioStd.G_OFDM)
             {
                 refChanBandWidth.Value = 18e6;// 18MHz
@@ -828,7 +828,7 @@ namespace BriroDor.Measurements.CombinedWlan
             // G_OFDM and B_AND_G use the stepped 0, -20, -28, -40, -50 dB limits. Every other
             // standard uses -30 followed by four -50 dB values. Only the first five slots are
             // written.
-            if (radioStd == WlanModeParamFactory.RadioStd.B_AND_G
+            if (radioStd == WlanModeParamFactory.RadioStd.G_DSSS
                 || radioStd == WlanModeParamFactory.RadioStd.G_OFDM)
             {
                 limitArray[0].Value = 0d;

@@ -185,7 +185,7 @@ namespace BriroDor.Measurements.CombinedWlan
             {
                 // OFDM, G_OFDM and STD_N are counted in symbols; every other standard is counted
                 // in chips.
-                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.OFDM
+                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_A
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.G_OFDM
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_N)
                 {
@@ -284,7 +284,7 @@ namespace BriroDor.Measurements.CombinedWlan
             // keeps the user's offset unless it has to be clamped.
             if ((_dependencyResolver.Instigator is RadioFormatDepInfo) || (_dependencyResolver.Instigator == null))
             {
-                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.OFDM
+                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_A
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.G_OFDM
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_N)
                 {
@@ -351,7 +351,7 @@ namespace BriroDor.Measurements.CombinedWlan
             IEnumParameter radio_std = (IEnumParameter)_data.SafeGet("RadioStd");
             if ((_dependencyResolver.Instigator is RadioFormatDepInfo) || (_dependencyResolver.Instigator == null))
             {
-                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.OFDM
+                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_A
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.G_OFDM
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_N)
                 {
@@ -408,7 +408,7 @@ namespace BriroDor.Measurements.CombinedWlan
             IEnumParameter radio_std = (IEnumParameter)_data.SafeGet("RadioStd");
             if ((_dependencyResolver.Instigator is RadioFormatDepInfo) || (_dependencyResolver.Instigator == null))
             {
-                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.OFDM
+                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_A
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.G_OFDM
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_N)
                 {
@@ -462,7 +462,7 @@ namespace BriroDor.Measurements.CombinedWlan
             // sets is kept.
             if ((_dependencyResolver.Instigator is RadioFormatDepInfo) || (_dependencyResolver.Instigator == null))
             {
-                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.OFDM
+                if (((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_A
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.G_OFDM
                     || ((WlanModeParamFactory.RadioStd)radio_std.Value) == WlanModeParamFactory.RadioStd.STD_N)
                 {

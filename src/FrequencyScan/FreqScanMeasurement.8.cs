@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using RecallType = Keysight.SA.Data.SettingMeta.RecallType;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;

@@ -367,7 +367,7 @@ namespace BriroDor.Measurements.FrequencyScan
             // Linear scale uses fixed minimums of 1, 11 and 6; other scales take the platform
             // FreqMin. In both cases stop minimum is start minimum plus 10 and centre minimum is
             // start minimum plus 5, keeping the 10 gap that FirstChange enforces.
-            if ((ScaleTypeEnum)m_scaleType.Value == ScaleTypeEnum.Linear)
+            if ((ScaleTypeEnum)m_scaleType.Value == ScaleTypeEnum.Lin)
             {
                 m_startFreq.MinValue = 1;
                 m_stopFreq.MinValue = 11;

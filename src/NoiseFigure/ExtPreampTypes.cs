@@ -369,6 +369,22 @@ namespace BriroDor.Measurements.NoiseFigure
         public float[] PInMaxTable { get; protected set; }
 
         /// <summary>
+        /// For a preamp whose tables are its raw data: takes FreqTable and GainTable from
+        /// _usbPreampRawData (empty when it holds none) and marks POut1dB unknown.
+        /// </summary>
+        protected void InitFromRawData()
+        {
+            FreqTable = (double[])_usbPreampRawData.FreqTable?.Clone() ?? new double[0];
+            GainTable = (float[])_usbPreampRawData.GainTable?.Clone() ?? new float[0];
+            POut1dBTable = new float[FreqTable.Length];
+            for (int i = 0; i < POut1dBTable.Length; i++)
+            {
+                POut1dBTable[i] = float.NaN;
+            }
+            InitPInMaxAndNFTables();
+        }
+
+        /// <summary>
         /// Call this only after FreqTable, GainTable, POut1dBTable and _usbPreampRawData are all
         /// set. It rebuilds PInMaxTable and NFTable from scratch.
         /// </summary>
@@ -419,6 +435,31 @@ namespace BriroDor.Measurements.NoiseFigure
             // This runs last because it reads FreqTable, GainTable, POut1dBTable and the raw data
             // set above.
             InitPInMaxAndNFTables();
+        }
+    }
+
+    /// <summary>
+    /// U7227C: frequency, gain and NF points come from its raw data set. No compression table is
+    /// published with the raw data, so POut1dB (and with it PInMax) is unknown (NaN).
+    /// </summary>
+    public class U7227C : UsbPreampDataBase
+    {
+        public U7227C() : base()
+        {
+            _usbPreampRawData = new U7227CRawData();
+            InitFromRawData();
+        }
+    }
+
+    /// <summary>
+    /// U7227F: built from its raw data set the same way as U7227C.
+    /// </summary>
+    public class U7227F : UsbPreampDataBase
+    {
+        public U7227F() : base()
+        {
+            _usbPreampRawData = new U7227FRawData();
+            InitFromRawData();
         }
     }
 }

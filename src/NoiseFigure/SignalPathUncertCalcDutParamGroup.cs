@@ -1,4 +1,5 @@
 using Keysight.SA.Data;
+using RecallType = Keysight.SA.Data.SettingMeta.RecallType;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 

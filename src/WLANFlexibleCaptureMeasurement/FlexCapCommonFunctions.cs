@@ -1239,11 +1239,11 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType physicalLayerSubtype = (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)parameter.Value;
             switch (physicalLayerSubtype)
             {
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRev0:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01:
                     maxCodelevel = 4;
                     break;
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRevA:
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRevB:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType2:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType3:
                     maxCodelevel = 5;
                     break;
                 default:
@@ -1262,11 +1262,11 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType physicalLayerSubtype = (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)parameter.Value;
             switch (physicalLayerSubtype)
             {
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRev0:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01:
                     minCodelevel = 2;
                     break;
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRevA:
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRevB:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType2:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType3:
                     minCodelevel = 1;
                     break;
                 default:

@@ -1,7 +1,0 @@
-// Stand-in for the host platform's data model: U7227C (Keysight.SA.Data).
-namespace Keysight.SA.Data
-{
-    public class U7227C
-    {
-    }
-}
