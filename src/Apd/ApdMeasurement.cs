@@ -41,7 +41,7 @@ using BriroDor.Vsa.HardwareExtensions;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.Licensing;
 using BriroDor.Measurements.VSA;
-using RBWType = BriroDor.Measurements.VSA.RBWType;
+using RBWType = BriroDor.MAC.PhysicsEnums.RBWType;
 using CoupleType = BriroDor.Types.CoupleType;
 
 namespace BriroDor.Measurements.Apd

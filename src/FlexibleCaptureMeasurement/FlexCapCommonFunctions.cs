@@ -1322,7 +1322,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                     customChannel_codeNumber = (WCDMA_dataDictionary.SafeGet<IIntParameterArray>("Custom Active Ch List Code Number MS"))[i].Value;
                     customChannel_iqPhase = (WCDMA_dataDictionary.SafeGet<IIntParameterArray>("Custom Active Ch List IQ Phase MS"))[i].Value;
 
-                    int Q = ((TestModelEntryIqPhaseType)customChannel_iqPhase == TestModelEntryIqPhaseType.IqPhaseI) ? 0 : 1;
+                    int Q = ((TestModelEntryIqPhaseType)customChannel_iqPhase == TestModelEntryIqPhaseType.IPH) ? 0 : 1;
                     levelOffset = 2 * GetLevelOffset(customChannel_symbolRate, minCodeLevel);
                     int arrayIndex = levelOffset + (2 * customChannel_codeNumber) + Q;
                     actFlags[arrayIndex] = (float)1.0;

@@ -423,7 +423,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             macInterface.EvdoTRhoAlpha = (float)DDUtil.ExtractDoubleVal(m_Dict, "RLRhoCdma1xev_Meas_Filter Alpha");
             macInterface.EvdoTRhoMeasOffset = (float)DDUtil.ExtractDoubleVal(m_Dict, "RLRhoCdma1xev_Meas_Meas Offset");
             // Any code order other than Walsh is displayed as IQ.
-            if ((int)m_EVDO_Rho_CodeOrder.Value == (int)Enum_RhoCdma1xev_Disp_CodeOrder.Walsh)
+            if ((int)m_EVDO_Rho_CodeOrder.Value == (int)Enum_RhoCdma1xev_Disp_CodeOrder.Hadamard)
             {
                 macInterface.EvdoTRhoDispCodeType = BriroDor.MAC.EVDO.CodeOrder.WALSH;
             }

@@ -50,7 +50,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             AcpInterface acpInterface = m_MacInterface as AcpInterface;
 
             PowerRefTypeStateFactory.PowerRefType type = (PowerRefTypeStateFactory.PowerRefType)CarrierPowerRefType.Value;
-            if (type == PowerRefTypeStateFactory.PowerRefType.MaximumCarrier)
+            if (type == PowerRefTypeStateFactory.PowerRefType.MaxPwrCarrier)
             {
                 acpInterface.PowerRefType = (AclrPowerRefTypeSelection)AclrPowerRefType.Automatic;
                 acpInterface.ReferenceAutoMode = false;

@@ -349,13 +349,13 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                         case EnumModFormat.QPSK:
                             m_modeFormatV[((1 << count) - 1) + i] = 0;
                             break;
-                        case EnumModFormat._16QAM:
+                        case EnumModFormat.QAM16:
                             m_modeFormatV[((1 << count) - 1) + i] = 20;
                             break;
-                        case EnumModFormat._64QAM:
+                        case EnumModFormat.QAM64:
                             m_modeFormatV[((1 << count) - 1) + i] = 22;
                             break;
-                        case EnumModFormat._8PSK:
+                        case EnumModFormat.PSK8:
                             m_modeFormatV[((1 << count) - 1) + i] = 32;
                             break;
                         case EnumModFormat._32APSK:

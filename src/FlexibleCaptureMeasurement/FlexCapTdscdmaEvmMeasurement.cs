@@ -218,7 +218,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             IEnumParameter trigSource = m_Dict.SafeGet<IEnumParameter>("TriggerSource");
             // Pilot sync relies on the pilot alone. Trigger sync uses the frame trigger and keeps
             // the pilot. Every other sync type turns the pilot off.
-            if ((StateFactoryTdscdmaModeSetup.EnumSyncType)syncType.Value == StateFactoryTdscdmaModeSetup.EnumSyncType.Sync)
+            if ((StateFactoryTdscdmaModeSetup.EnumSyncType)syncType.Value == StateFactoryTdscdmaModeSetup.EnumSyncType.Pilot)
             {
                 tdscdmaEvmMacInterface.NoPilot = false;
                 tdscdmaEvmMacInterface.FrameTriggerOn = false;

@@ -883,7 +883,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                             TestModelEntryIqPhaseType iqPhaseParam = (TestModelEntryIqPhaseType)((IIntParameterArray)WCDMA_dataDictionary.SafeGet("Custom Active Ch List IQ Phase MS"))[blockIndex].Value;
 
 
-                            int iqOffset = (iqPhaseParam == TestModelEntryIqPhaseType.I ? 0 : 1);
+                            int iqOffset = (iqPhaseParam == TestModelEntryIqPhaseType.IPH ? 0 : 1);
                             int offset = 2 * GetLevelOffset(customActiveChxArrayKey1Param, minCodeLevel);
                             int ActiveChIndex = offset + 2 * customActiveChxArrayKey2Param + iqOffset;
 
