@@ -883,7 +883,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                             TestModelEntryIqPhaseType iqPhaseParam = (TestModelEntryIqPhaseType)((IIntParameterArray)WCDMA_dataDictionary.SafeGet("Custom Active Ch List IQ Phase MS"))[blockIndex].Value;
 
 
-                            int iqOffset = (iqPhaseParam == TestModelEntryIqPhaseType.I ? 0 : 1);
+                            int iqOffset = (iqPhaseParam == TestModelEntryIqPhaseType.IPH ? 0 : 1);
                             int offset = 2 * GetLevelOffset(customActiveChxArrayKey1Param, minCodeLevel);
                             int ActiveChIndex = offset + 2 * customActiveChxArrayKey2Param + iqOffset;
 
@@ -1239,11 +1239,11 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType physicalLayerSubtype = (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)parameter.Value;
             switch (physicalLayerSubtype)
             {
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRev0:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01:
                     maxCodelevel = 4;
                     break;
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRevA:
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRevB:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType2:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType3:
                     maxCodelevel = 5;
                     break;
                 default:
@@ -1262,11 +1262,11 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType physicalLayerSubtype = (Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType)parameter.Value;
             switch (physicalLayerSubtype)
             {
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRev0:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType01:
                     minCodelevel = 2;
                     break;
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRevA:
-                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.CDMA1XEVDO_Mode_PhysicalLayerSubType_EvdoRevB:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType2:
+                case Enum_CDMA1XEVDO_Mode_PhysicalLayerSubType.SubType3:
                     minCodelevel = 1;
                     break;
                 default:
