@@ -3,7 +3,7 @@ namespace AgtVsaDisplayLib
 {
     public class VsaVectorTrace
     {
-        public AgtVsaDataLib.IDataVector DataState { get; set; }
+        public TallalorVsaDataLib.IDataVector DataState { get; set; }
         public short DispCord { get; set; }
         public bool GridVisible { get; set; }
         public Keysight.SA.Data.AgtTrace.ITraceThread IfcTraceThread { get; set; }

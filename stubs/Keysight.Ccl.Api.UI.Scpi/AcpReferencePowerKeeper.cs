@@ -1,15 +1,8 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: AcpReferencePowerKeeper (Keysight.Ccl.Api.UI.Scpi).
+// Stand-in for the host platform's command (SCPI) and UI layer: AcpReferencePowerKeeper (Keysight.Ccl.Api.UI.Scpi);
+// its SpecifyReferenceType is the measurement engines' one (BriroDor.MAC).
 namespace Keysight.Ccl.Api.UI.Scpi
 {
-    public class AcpReferencePowerKeeper
+    public class AcpReferencePowerKeeper : BriroDor.MAC.AcpReferencePowerKeeper
     {
-        public enum SpecifyReferenceType
-        {
-            Carrier,
-            CarrierIndex,
-            Block,
-            BlockIndex,
-            Manual,
-        }
     }
 }
