@@ -5,6 +5,7 @@ namespace AgtVsaAssetsLib
     {
         double Bandwidth { get; set; }
         double CenterFreq { get; set; }
+        double DataSampleRate { get; }
         short TrigType { get; set; }
         bool Zoom { get; set; }
     }
