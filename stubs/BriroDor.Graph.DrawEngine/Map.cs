@@ -5,7 +5,7 @@ namespace BriroDor.Graph.DrawEngine
 {
     public class Map
     {
-        public MapType Appearance { get; set; }
+        public BriroDor.Graph.DrawEngine.Wpf.MapType Appearance { get; set; }
         public short ColorCount { get; set; }
         public TallalorTrace.TrcMapColorType ColorType { get; set; }
         public double[] Colors { get; set; }
