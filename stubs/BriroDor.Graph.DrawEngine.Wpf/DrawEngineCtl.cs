@@ -1,7 +1,7 @@
-// Stand-in for the host platform's graphs and drawing engine: DrawEngineCtl (BriroDor.Graph.DrawEngine.Wpf).
+// Stand-in for the host platform's graphs and drawing engine: DrawEngineCtl (BriroDor.Graph.DrawEngine.Wpf). A WPF element.
 namespace BriroDor.Graph.DrawEngine.Wpf
 {
-    public class DrawEngineCtl : TallalorTrace.IMarkerLink
+    public class DrawEngineCtl : System.Windows.FrameworkElement, TallalorTrace.IMarkerLink
     {
         public bool AutoScroll { get; set; }
         public System.Drawing.Size AutoScrollMinSize { get; set; }
@@ -31,11 +31,11 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public object ForeColor { get; set; }
         public System.Windows.Media.SolidColorBrush Foreground { get; set; }
         public System.IntPtr Handle { get; set; }
-        public float Height { get; set; }
+        public new float Height { get; set; }
         public bool IsChanged { get; set; }
         public bool IsRefreshOnChanged { get; set; }
         public bool IsTopWindowVisible { get; set; }
-        public bool IsVisible { get; set; }
+        public new bool IsVisible { get; set; }
         public bool IsWindowEnabled { get; set; }
         public IMarkerLink MarkerLink { get; set; }
         public int ScrollCountX { get; set; }
@@ -45,9 +45,9 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public int ScrollPosX { get; set; }
         public int ScrollPosY { get; set; }
         public object TraceAbove { get; set; }
-        public System.Windows.Visibility Visibility { get; set; }
+        public new System.Windows.Visibility Visibility { get; set; }
         public bool Visible { get; set; }
-        public float Width { get; set; }
+        public new float Width { get; set; }
         public event System.EventHandler DoubleClick;
         public event DrawAfterBackgroundEventHandler DrawAfterBackground;
         public event DrawAfterDataEventHandler DrawAfterData;
@@ -57,10 +57,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public event DrawBeforeMarkerEventHandler DrawBeforeMarker;
         public event DrawBeforeMarkerInxEventHandler DrawBeforeMarkerInx;
         public event System.Windows.Input.MouseButtonEventHandler MouseDoubleClick;
-        public event System.Windows.Input.MouseButtonEventHandler MouseDown;
-        public event System.Windows.Input.MouseEventHandler MouseMove;
         public event System.EventHandler Resize;
-        public event System.Windows.SizeChangedEventHandler SizeChanged;
         public System.Drawing.Graphics CreateGraphics() { return default; }
         public void CtlBelowClear() { }
         public void Refresh(BriroDor.Graph.DrawEngine.RefreshType what) { Refreshes++; IsChanged = false; }
