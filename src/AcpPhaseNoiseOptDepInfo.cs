@@ -230,7 +230,7 @@ namespace BriroDor.Measurements
             {
                 //required to handle the STB hooking
                 //with the AcpDevice enum that does not have "autodetect" in it
-                if (m_acpMeasurement.MeasurementMode == Acpr.AcprMeasurement.AcpMode.Legacy)
+                if (m_acpMeasurement.MeasurementMode == MeasMode.SAMS)
                 {
                     return RadioDevice.BaseStation;
                 }

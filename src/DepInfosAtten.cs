@@ -10,7 +10,7 @@ namespace BriroDor.Measurements
 {
     internal class SpurElecAttenOnDepInfo : ElecAttenOnDepInfo
     {
-        public SpurElecAttenOnDepInfo(IDataDictionary dic, Type[] superiors)
+        public SpurElecAttenOnDepInfo(IDataDictionary dic, params Type[] superiors)
             : base(dic, dic.SafeGet<IFrequencyParameter>("Center Frequency"),
                  (IFrequencyParameter)null, superiors)
         {
@@ -58,7 +58,7 @@ namespace BriroDor.Measurements
 
     internal class SpurElecAttBypassDepInfo : ElecAttBypassDepInfo
     {
-        public SpurElecAttBypassDepInfo(IDataDictionary dic, Type[] superiors)
+        public SpurElecAttBypassDepInfo(IDataDictionary dic, params Type[] superiors)
             : base(dic, dic.SafeGet<IBooleanParameter>("Electrical Atten Bypass"),
             dic.SafeGet<IBooleanParameter>("Electrical Atten State"),
             dic.SafeGet<IFrequencyParameter>("Center Frequency"),
@@ -78,7 +78,7 @@ namespace BriroDor.Measurements
     public class SpurAttenStepSizeDepInfo : AttenStepSizeDepInfo
     {
         public SpurAttenStepSizeDepInfo(IDataDictionary info, IFrequencyParameter centerFrequency,
-            IFrequencyParameter spanInfoBw, IBooleanParameter preampOn, Type[] m_superiors)
+            IFrequencyParameter spanInfoBw, IBooleanParameter preampOn, params Type[] m_superiors)
             : base(info, centerFrequency, spanInfoBw, preampOn, m_superiors)
         { }
         protected override bool Is10dbAttenStepOnly(IDataDictionary data)

@@ -26,7 +26,7 @@ namespace BriroDor.Measurements
 		/// <summary>
 		/// Custom superiors replace the default three gain nodes rather than adding to them.
 		/// </summary>
-		public ExtGainAbortAndRestartDepInfo(MeasurementBase meas, bool useExtGainBtsMs, Type[] superiors)
+		public ExtGainAbortAndRestartDepInfo(MeasurementBase meas, bool useExtGainBtsMs, params Type[] superiors)
 			: base(superiors)
 		{
 			m_theMeas				= meas;

@@ -32,7 +32,7 @@ namespace BriroDor.Measurements
         /// Reads the LO mapping from the given data dictionary, not from the cached static table,
         /// so each measurement's own platform database is used.
         /// </summary>
-        static public WimaxOfdmaModAnalysisMeasurement.LOMode LOModeForDemodMeas(IDataDictionary data, PhaseNoiseOpt phaseNoiseOpt = PhaseNoiseOpt.PhaseNoiseOptimizationAuto)
+        static public MAC.PhysicsEnums.LOMode LOModeForDemodMeas(IDataDictionary data, PhaseNoiseOpt phaseNoiseOpt = PhaseNoiseOpt.PhaseNoiseOptimizationAuto)
         {
             // give the LOMapping to it since we need eg lowover for LTE etc, because phase noise does not go low over for tech that we need to hi
             var pdb = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");

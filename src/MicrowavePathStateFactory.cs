@@ -73,6 +73,17 @@ namespace BriroDor.Measurements
             m_creatMwPathAuto = creatAutoMicroPath;
             CreateDataObjects(data, createScpi);
         }
+        // Callers that name the analog-baseband flags keep them for the derived factories to read.
+        public MicrowavePathStateFactory(IDataDictionary data, bool useSupportFunctions, bool useAuxLLO, bool useStartFreq, bool createScpi = false) : base("MicrowavePathStateFactory")
+        {
+            m_useSupportFunctions = useSupportFunctions;
+            m_useAuxLLO = useAuxLLO;
+            m_useStartFreq = useStartFreq;
+            CreateDataObjects(data, createScpi);
+        }
+        protected bool m_useSupportFunctions;
+        protected bool m_useAuxLLO;
+        protected bool m_useStartFreq;
         #endregion
         #region Methods
 

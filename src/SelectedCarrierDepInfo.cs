@@ -40,7 +40,7 @@ namespace BriroDor.Measurements
         {
             get
             {
-                if (m_acpMeasurement.MeasurementMode == AcpMeasurementMode.Fast)
+                if (m_acpMeasurement.MeasurementMode == MeasMode.SAMS)
                 {
                     return RadioDevice.BTS;
                 }

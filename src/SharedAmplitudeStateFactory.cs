@@ -68,6 +68,11 @@ namespace BriroDor.Measurements
             // Scale/div
             if (scalePerDivision == null)  this.CreateScalePerDivision();
         }
+        // Measurements that give only their SCPI node get the Y reference value and the default scale keys.
+        public SharedAmplitudeStateFactory(IDataDictionary state, IApplication parent, string measNode)
+            : this(state, parent, measNode, "YRefValue", null)
+        {
+        }
         #endregion
 
         #region Member Functions

@@ -244,7 +244,7 @@ namespace BriroDor.Measurements
             Hashtable platformDb = _data.SafeGet<Hashtable>("PlatformDatabase");
             // PNO is always off here, for both LO mode and sweep type selection.
             int phaseNoiseOpt = (int)PhaseNoiseOpt.Off;  // Spurious Does not support PNO
-            Agilent.Physics.LOMode loMode = MAC.Utilities.GetLoMode(Agilent.Physics.LOMode.Time, startFreq, stopFreq, RangeRbw.Value, AcquisitionTech.Sept, platformDb, false);
+            MAC.PhysicsEnums.LOMode loMode = MAC.Utilities.GetLoMode(MAC.PhysicsEnums.LOMode.Time, startFreq, stopFreq, RangeRbw.Value, AcquisitionTech.Sept, platformDb, false);
             var loModePhastEnumVal = MacEnumConverter.ToPhysicsEnum(loMode);
             ChirpSweepParams chirpParams = new ChirpSweepParams();
             RbwShape shape = RbwShape.Gaussian;

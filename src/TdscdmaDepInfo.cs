@@ -392,7 +392,7 @@ namespace BriroDor.Measurements
         private readonly double[] m_gateLengthArray = { 0.0006625, 50.0e-6, 100.0e-6, 0.0006625, 0.0006625, 0.0006625, 0.0006625, 0.0006625, 0.0006625 };
 
         public TdscdmaGateLengthDepInfo(BriroDor.InstInterfaces.IDataDictionary data,
-                                              String[] superiors)
+                                              params String[] superiors)
             : base(data, superiors)
         {
             m_gateLength = data["GateLength"] as Keysight.SA.Data.ITimeParameter;
