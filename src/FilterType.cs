@@ -23,5 +23,17 @@ namespace BriroDor.Measurements
         /// Flat Top filter.
         /// </summary>
         [ScpiName("FLATtop"), GuiName("Flattop"), EnumGuiName("FilterTypeFlattop")] Flattop = 1, 
+
+        // The third shape the sweep-time rules list, then the shapes the ACP, list-sweep and
+        // flexible-capture code compare against.
+        Synchronous = 2,
+        None,
+        FourierBandwidth,
+        RRC,
+        RrcWin,
+        Gaussian80dB,
+        Gaussian300kHz,
+        Flattop43,
+        FlattopPM,
     };
 }

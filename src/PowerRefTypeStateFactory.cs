@@ -169,6 +169,10 @@ namespace BriroDor.Measurements
             ReferenceCarrier,
             [ScpiName("TMCarriers")]
             TotalMulticarriers,
+            // Reference types the ACP and flexible-capture ACP code compare against.
+            Maximum,
+            OuterBandTotal,
+            MaximumCarrier,
         };
 
         #endregion

@@ -39,7 +39,7 @@ namespace BriroDor.Measurements
         /// <param name="resolver">DR</param>
         /// <param name="dict">Data</param>
         /// <param name="superior">superior</param>
-        public static void AddDeps(DependencyResolver resolver, IDataDictionary dict, System.Type[] superior)
+        public static void AddDeps(DependencyResolver resolver, IDataDictionary dict, params System.Type[] superior)
         {
             // Only the IF dithering dependency receives the superior types. Image protection is
             // added the same way in both overloads.
