@@ -55,8 +55,8 @@ namespace BriroDor.Measurements
             if (!videoAvailable)
             {
                 var EDG = new DisableGroup(CommonResources.NR3ExternalSource);
-                EDG.Add(m_triggerSource.DataElement.GetDisableGroupMember(TriggerSource.Video));
-                EDG.Add(m_triggerSource.DataElement.GetDisableGroupMember(TriggerSource.IFmagnitude));
+                EDG.Add(m_triggerSource.DataElement.GetDisableGroupMember(Types.TriggerSource.Video));
+                EDG.Add(m_triggerSource.DataElement.GetDisableGroupMember(Types.TriggerSource.IFmagnitude));
 
                 EDG.Disabled = true;
             }
@@ -269,7 +269,7 @@ namespace BriroDor.Measurements
                 SetScpiCommand(m_TVStandard, ":TRIGger[:SEQuence]:TV:STANdard");
             }
             else
-                TriggerUtils.SetMeasurementSupportsTriggerSource(dict, TriggerSource.TV, TriggerUtils.MeasurementSupportLevel.DisabledAndInvisible);
+                TriggerUtils.SetMeasurementSupportsTriggerSource(dict, Types.TriggerSource.TV, TriggerUtils.MeasurementSupportLevel.DisabledAndInvisible);
 
             if (m_fmtAvail.Value)
             {
@@ -300,7 +300,7 @@ namespace BriroDor.Measurements
 
             }
             else
-                TriggerUtils.SetMeasurementSupportsTriggerSource(dict, TriggerSource.Fmt, TriggerUtils.MeasurementSupportLevel.DisabledAndInvisible);
+                TriggerUtils.SetMeasurementSupportsTriggerSource(dict, Types.TriggerSource.Fmt, TriggerUtils.MeasurementSupportLevel.DisabledAndInvisible);
 
             if ((m_platform.ContainsKey("Pxi Backplane Trigger Available")) && ((bool)m_platform["Pxi Backplane Trigger Available"]) == true)
             {
@@ -310,7 +310,7 @@ namespace BriroDor.Measurements
                 SetScpiCommand(m_pxiDelayState, ":TRIGger[:SEQuence]:PXI:DELay:STATe");
             }
             else
-                TriggerUtils.SetMeasurementSupportsTriggerSource(dict, TriggerSource.Pxi, TriggerUtils.MeasurementSupportLevel.DisabledAndInvisible);
+                TriggerUtils.SetMeasurementSupportsTriggerSource(dict, Types.TriggerSource.Pxi, TriggerUtils.MeasurementSupportLevel.DisabledAndInvisible);
 
             if ((m_platform.ContainsKey("Internal Trigger Available")) && ((bool)m_platform["Internal Trigger Available"]) == true)
             {
@@ -320,7 +320,7 @@ namespace BriroDor.Measurements
                 SetScpiCommand(m_internalDelayState, ":TRIGger[:SEQuence]:INTernal:DELay:STATe");
             }
             else
-                TriggerUtils.SetMeasurementSupportsTriggerSource(dict, TriggerSource.Internal, TriggerUtils.MeasurementSupportLevel.DisabledAndInvisible);
+                TriggerUtils.SetMeasurementSupportsTriggerSource(dict, Types.TriggerSource.Internal, TriggerUtils.MeasurementSupportLevel.DisabledAndInvisible);
 
         }
 
