@@ -3,8 +3,9 @@ namespace Keysight.SA.Data
 {
     public class ComUtil
     {
-        public class Context
+        public class Context : global::System.IDisposable
         {
+            public void Dispose() { }
         }
         public static void ForceReleaseComObject(object p0) { }
         public static void ForceReleaseComObject(global::Keysight.SA.Data.IMeasStep p0, string p1) { }
