@@ -37,6 +37,7 @@ namespace Keysight.SA.Data
         public static implicit operator SaveRecallType(AppSetting.SaveRecallType value) { return FromEnum(value); }
         public static implicit operator SaveRecallType(DataObject.PersistType value) { return FromEnum(value); }
         public static implicit operator SaveRecallType(SettingMeta.RecallType value) { return FromEnum(value); }
+        public static implicit operator SaveRecallType(RecallType value) { return FromEnum(value); }
         public static implicit operator SaveRecallType(Keysight.SA.Hooks.RegisterValueType value) { return FromEnum(value); }
         public static implicit operator SaveRecallType(BriroDor.Application.ParameterSaveRecallTypes value) { return FromEnum(value); }
         public static implicit operator SaveRecallType(BriroDor.AppCommon.SaveRecallEntryType value) { return FromEnum(value); }
