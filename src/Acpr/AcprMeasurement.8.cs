@@ -554,7 +554,7 @@ namespace BriroDor.Measurements.Acpr
                 #endregion
 
                 m_acprEngine.PhaseNoiseOpt = DataDictionary.SafeGet<IIntParameter>("Phase Noise Opt").Value;
-                m_acprEngine.LOMode = (Agilent.Physics.LOMode)99; //This is to indicate use of Rules.
+                m_acprEngine.LOMode = (BriroDor.MAC.PhysicsEnums.LOMode)99; //This is to indicate use of Rules.
 
                 var tempChannelParametersList = new ArrayList();
 

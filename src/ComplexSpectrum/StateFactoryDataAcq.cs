@@ -10,6 +10,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using Agilent.Physics;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 namespace BriroDor.Measurements.ComplexSpectrum
 {

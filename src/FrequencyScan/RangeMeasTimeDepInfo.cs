@@ -12,6 +12,7 @@ using Agilent.Physics;
 using Keysight.Ccl.Api;
 using Keysight.Physics;
 using BriroDor.MAC.PhysicsEnums;
+using LOMode = Agilent.Physics.LOMode;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -12,6 +12,7 @@ using Keysight.SA.Data;
 using System;
 using System.Collections;
 using System.Diagnostics;
+using LOMode = Agilent.Physics.LOMode;
 
 namespace BriroDor.Measurements.GmskPfer
 {

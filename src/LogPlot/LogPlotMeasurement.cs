@@ -793,7 +793,7 @@ namespace BriroDor.Measurements.LogPlot
             Hashtable platformDatabase = DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
             BriroDor.PlatformDatabase.ILoMapping loMapping = (BriroDor.PlatformDatabase.ILoMapping)platformDatabase["LOMapping"];
             
-            List<WimaxOfdmaModAnalysisMeasurement.LOMode> recommendedLoModes = new List<WimaxOfdmaModAnalysisMeasurement.LOMode>();
+            List<BriroDor.MAC.PhysicsEnums.LOMode> recommendedLoModes = new List<MAC.PhysicsEnums.LOMode>();
             
             foreach (Agilent.Physics.LOMode mode in loMapping.PhaseNoiseLOModeTable)
             {

@@ -15,6 +15,7 @@ using BriroDor.Measurements.WCDMA;
 using BriroDor.Measurements.LteAdvCommon;
 using Agilent.SAPhysics.SweptBuckets;
 using MiscEnums = BriroDor.MAC.MiscEnums;
+using LOMode = Agilent.Physics.LOMode;
 
 namespace BriroDor.Measurements.MeasurementOperation
 {

@@ -11,6 +11,7 @@ using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Utils;
 using Agilent.SAPhysics.SweptBuckets;
+using LOMode = Agilent.Physics.LOMode;
 namespace BriroDor.Measurements.MeasurementOperation
 {
     

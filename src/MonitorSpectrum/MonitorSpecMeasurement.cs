@@ -36,6 +36,7 @@ using Xsa.Measurement.Core;
 using Agilent.Physics;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Types.CoupleType;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 namespace BriroDor.Measurements.MonitorSpectrum
 {

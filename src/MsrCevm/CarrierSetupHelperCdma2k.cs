@@ -130,7 +130,7 @@ namespace BriroDor.Measurements.MsrCevm
 
             Keysight.SA.Data.IQAcqConfig config = new Keysight.SA.Data.IQAcqConfig();
 
-            WimaxOfdmaModAnalysisMeasurement.LOMode internalLoMode =
+            Mac.PhysicsEnums.LOMode internalLoMode =
                MacEnumConverter.ToMacEnum(((Pn.ILoMapping)platformDatabase["LOMapping"]).Mapping(
                    satSubDic.SafeGet<IIntParameter>("Phase Noise Opt").Value, Atype.TimeDomain, 0.0, double.NaN, default(PNOMappingTable))
                    );

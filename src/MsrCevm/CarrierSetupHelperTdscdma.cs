@@ -11,6 +11,7 @@ using BriroDor.PlatformDatabase;
 using MsrKeyStrings = BriroDor.Measurements.MsrKeyStrings;
 using StateFactoryTdscdmaModeSetup = BriroDor.Measurements.StateFactoryTdscdmaModeSetup;
 using Agilent.Physics;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 namespace BriroDor.Measurements.MsrCevm
 {

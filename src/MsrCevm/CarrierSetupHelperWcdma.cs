@@ -15,6 +15,7 @@ using MeasCore;
 using BriroDor.Types;
 using BriroDor.MAC.PhysicsEnums;
 using Agilent.Physics;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 namespace BriroDor.Measurements.MsrCevm
 {

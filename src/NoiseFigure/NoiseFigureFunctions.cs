@@ -24,6 +24,7 @@ using BriroDor.GpsaEngine;
 using BriroDor.MAC;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using BriroDor.PlatformDatabase;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 
 namespace BriroDor.Measurements.NoiseFigure
@@ -1432,13 +1433,13 @@ namespace BriroDor.Measurements.NoiseFigure
 
         }
 
-        static public Agilent.Physics.LOMode GetLOModeFromPlatformDb(Hashtable platformDb)
+        static public PhysicsEnums.LOMode GetLOModeFromPlatformDb(Hashtable platformDb)
         {
 
             ILoMapping aHashLOMapping = platformDb[InstrumentPlatformDatabaseKey.LOMapping] as ILoMapping;
             // The platform LO mapping is queried with fixed arguments. If the database has no
             // ILoMapping, the "as" cast yields null and this line throws.
-            Agilent.Physics.LOMode loMode = MacEnumConverter.ToMacEnum(aHashLOMapping.Mapping(3, AcquisitionTech.Tradit, 0.0, double.NaN, PNOMappingTable.Scalar));
+            PhysicsEnums.LOMode loMode = MacEnumConverter.ToMacEnum(aHashLOMapping.Mapping(3, AcquisitionTech.Tradit, 0.0, double.NaN, PNOMappingTable.Scalar));
             return loMode;
 
         }

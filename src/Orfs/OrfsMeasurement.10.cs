@@ -352,7 +352,7 @@ namespace BriroDor.Measurements.Orfs
             }
             // Platform settings
             m_zeroSpanEngine.PlatformDatabase = m_platformDatabase;
-            m_zeroSpanEngine.LOMode = Utilities.GetLoMode(Agilent.Physics.LOMode.Legacy, m_phaseNoiseOption.Value, 0,
+            m_zeroSpanEngine.LOMode = Utilities.GetLoMode(PhysicsEnums.LOMode.Legacy, m_phaseNoiseOption.Value, 0,
                                                           BriroDor.Types.AcquisitionTech.Super_Slow, m_platformDatabase);
             m_zeroSpanEngine.PhaseNoiseOption = m_phaseNoiseOption.Value;
             // FFT sweeps are allowed only on the UXA and PXA product families.

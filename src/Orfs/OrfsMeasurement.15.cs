@@ -41,6 +41,7 @@ namespace BriroDor.Measurements.Orfs
 {
     using BurstType = BriroDor.MAC.Orfs.BurstType;
     using MeasType = BriroDor.MAC.Orfs.MeasType;
+    using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
     /// <summary>
     /// This class represents one iteration of the the MAC.OrfsMeas (ORFS) Measurement.   
     /// </summary>

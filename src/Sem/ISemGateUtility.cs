@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using BriroDor.MAC.PhysicsEnums;
 using Agilent.Physics;
 using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
+using LOMode = Agilent.Physics.LOMode;
 
 namespace BriroDor.Measurements.Sem
 {

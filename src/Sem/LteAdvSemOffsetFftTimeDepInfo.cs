@@ -9,6 +9,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Keysight.SA.Data;
 using Agilent.Physics;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 namespace BriroDor.Measurements.Sem
 {

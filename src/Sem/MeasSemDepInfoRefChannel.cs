@@ -585,7 +585,7 @@ namespace BriroDor.Measurements.Sem
       // The dynamic range sweep type is passed to the LO mode choice, so changing it can change
       // both the LO mode and the time.
       bool dynamicRangeMode = ((SemSweepTypeRule)sweepTypeParam.Value == SemSweepTypeRule.DynamicRange);
-      Agilent.Physics.LOMode semLOMode =
+      MAC.PhysicsEnums.LOMode semLOMode =
         MAC.Utilities.GetSemLOMode(centerFreq, span, rbw, AcquisitionTech.Fft, dynamicRangeMode, plat);
 
       loModeType = SweepTimeLimitDepInfo.ConvertToServiceLOMode(semLOMode);

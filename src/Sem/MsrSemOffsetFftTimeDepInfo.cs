@@ -72,7 +72,7 @@ namespace BriroDor.Measurements.Sem
             SearchClosestCarrier(centerFreq, span,
                 out closestOffsetDeltaFreq, out farthestOffsetDeltaFreq);
 
-            Agilent.Physics.LOMode LoModeFft = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
+            BriroDor.MAC.PhysicsEnums.LOMode LoModeFft = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
                 farthestOffsetDeltaFreq, AcquisitionTech.MSR, SweepTypeRule == SemSweepTypeRule.DynamicRange, plDb);
             loModeTypeFft = SweepTimeLimitDepInfo.ConvertToServiceLOMode(LoModeFft);
 

@@ -71,7 +71,7 @@ namespace BriroDor.Measurements.Sem
             SearchClosestCarrier(centerFreq, span,
                 out closestOffsetDeltaFreq, out farthestOffsetDeltaFreq);
 
-            Agilent.Physics.LOMode LoModeSweep = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
+            BriroDor.MAC.PhysicsEnums.LOMode LoModeSweep = BriroDor.MAC.Utilities.GetSemLOMode(closestOffsetDeltaFreq,
                 farthestOffsetDeltaFreq, AcquisitionTech.IBW, SweepTypeRule == SemSweepTypeRule.DynamicRange, plDb);
             loModeType = SweepTimeLimitDepInfo.ConvertToServiceLOMode(LoModeSweep);
 

@@ -279,7 +279,7 @@ namespace BriroDor.Measurements.Sem
             bool isDynamicRange = (SemSweepTypeRule)sweepTypeRuleEnum.Value == SemSweepTypeRule.DynamicRange;
             // The LO mode is chosen from the same center, span and resolution bandwidth as the
             // timing, and also depends on whether the sweep rule is dynamic range.
-            Agilent.Physics.LOMode internalLoMode = BriroDor.MAC.Utilities.GetSemLOMode(centerFreq, span, rbw, AcquisitionTech.FFT, isDynamicRange, platformDb);
+            BriroDor.MAC.PhysicsEnums.LOMode internalLoMode = BriroDor.MAC.Utilities.GetSemLOMode(centerFreq, span, rbw, AcquisitionTech.FFT, isDynamicRange, platformDb);
             loModeTypeFft = SweepTimeLimitDepInfo.ConvertToServiceLOMode(internalLoMode);
 
             CalculateCoupledFftTime(dic, centerFreq, span, rbw, vbw, ((FilterType)dic.SafeGet<IEnumParameterArray>("ChanFilterType")[radioDeviceIndex].Value), sweepPoints, ChannelDetector(dic), dic.SafeGet<IBooleanParameter>("GateState").Value, dic.SafeGet<ITimeParameter>("CompensatedGateLength").Value, out minFftTime, out estimatedFftTime);

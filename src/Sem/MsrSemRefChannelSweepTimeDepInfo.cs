@@ -11,6 +11,7 @@ using BriroDor.Utils;
 using Common.DR;
 using Keysight.SA.Data;
 using ServiceLoModeType = BriroDor.Types.ServiceLoModeType;
+using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace BriroDor.Measurements.Sem
 {
@@ -297,7 +298,7 @@ namespace BriroDor.Measurements.Sem
             // chosen.
             bool isDynamicRange = ((SemSweepTypeRule)sweepTypeRuleData.Value == SemSweepTypeRule.DynamicRange);
 
-            Agilent.Physics.LOMode LoModeEnum = MAC.Utilities.GetSemLOMode(centerFreq, span, rbw,
+            PhysicsEnums.LOMode LoModeEnum = MAC.Utilities.GetSemLOMode(centerFreq, span, rbw,
                 AcquisitionTech.FFT, isDynamicRange, hashTable);
 
             // The LO mode is chosen first because the swept-time calculation below takes it as an

@@ -13,6 +13,7 @@ using BriroDor.Types;
 using BriroDor.MAC.PhysicsEnums;
 
 using Keysight.SA.Data;
+using LOMode = Agilent.Physics.LOMode;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -8,6 +8,7 @@ using Agilent.SAPhysics.SweptBuckets;
 using Agilent.Physics;
 
 using Keysight.SA.Data;
+using LOMode = Agilent.Physics.LOMode;
 
 namespace BriroDor.Measurements.Sem
 {

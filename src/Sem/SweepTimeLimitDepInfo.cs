@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using Keysight.Physics;
 using Agilent.SAPhysics.ExternalMixing;
 using Agilent.Physics;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 namespace BriroDor.Measurements.Sem {
 	/// <summary>

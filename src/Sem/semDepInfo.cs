@@ -11,6 +11,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using Common.DR;
 using Agilent.Physics;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 
 namespace BriroDor.Measurements.Sem

@@ -562,7 +562,7 @@ namespace BriroDor.Measurements.SpotFrequency
             BriroDor.PlatformDatabase.ILoMapping loMappingObject = (BriroDor.PlatformDatabase.ILoMapping)platformDatabase["LOMapping"];
 
             // make the conversion from regular enum to MAC enum
-            List<WimaxOfdmaModAnalysisMeasurement.LOMode> macLOModeList = new List<WimaxOfdmaModAnalysisMeasurement.LOMode>();
+            List<MAC.PhysicsEnums.LOMode> macLOModeList = new List<MAC.PhysicsEnums.LOMode>();
             foreach (Agilent.Physics.LOMode modeItem in loMappingObject.PhaseNoiseLOModeTable)
             {
                 macLOModeList.Add(MacEnumConverter.ToMacEnum(modeItem));

@@ -31,6 +31,7 @@ using GatePolarity = BriroDor.MAC.PhysicsEnums.GatePolarity;
 using GateSource = BriroDor.MAC.PhysicsEnums.GateSource;
 using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;
 using BriroDor.Measurements.Misc;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 
 namespace BriroDor.Measurements.SpuriousEmission

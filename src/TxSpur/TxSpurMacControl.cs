@@ -517,7 +517,7 @@ namespace BriroDor.Measurements.TxSpur
                             : Instrument.Shared.DetectorSelection.Peak;
                         rangeParamers.Detector2 = Instrument.Shared.DetectorSelection.AVG;
                         rangeParamers.AutoSweepTimeRule = PhysicsEnums.SweepTimeAutoRule.FFT;
-                        rangeParamers.LOMode = Agilent.Physics.LOMode.Bypass;
+                        rangeParamers.LOMode = PhysicsEnums.LOMode.Bypass;
                         rangeParamers.SweepModeAutoRule = Data.SweepModeAutoRule.FreqRBW;
                         rangeParamers.SweepTime = (double)(m_setupSpurSweepTimeArray[rangeNum]);
                         rangeParamers.Points = NUM_OF_SWEEP_POINTS;

@@ -9,6 +9,7 @@ using BriroDor.Application;
 using BriroDor.Application.ResourceCatalog;
 using BriroDor.MAC.PhysicsEnums;
 using Agilent.Physics;
+using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
 
 namespace BriroDor.Measurements.Waveform
 {

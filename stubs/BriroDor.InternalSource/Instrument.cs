@@ -3,5 +3,6 @@ namespace BriroDor.InternalSource
 {
     public class Instrument
     {
+        public const string PresettedEventName = "Presetted";
     }
 }

@@ -52,7 +52,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public object InitializeMode { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsActive { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public double LongCodeMaskMs { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }

@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public BriroDor.Vsa.UI.PowerResolutionBandwidthMode FpowRbwMode { get; set; }
         public int IFGainOffset { get; set; }
         public BriroDor.MAC.Aclr.InvalidValueType InvalidValueTypeSelection { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public BriroDor.MAC.AclrEnum.MeasurementMethod MeasurementMethod { get; set; }
         public bool NeedGateSupport { get; set; }

@@ -64,7 +64,7 @@ namespace BriroDor.MAC
         public bool IQCombined { get; set; }
         public object IQSymble { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MacIndex { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> MacIndexTrace { get; set; }

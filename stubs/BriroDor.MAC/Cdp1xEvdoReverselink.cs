@@ -68,7 +68,7 @@ namespace BriroDor.MAC
         public bool IQCombined { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public BriroDor.MAC.Cdp1xEvdoReverselink.RLMeasType MeasType { get; set; }

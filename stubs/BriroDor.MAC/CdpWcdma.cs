@@ -116,7 +116,7 @@ namespace BriroDor.MAC
         public int IorQBurst { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxActivePowerSr { get; set; }
         public double MaxInactivePowerSr { get; set; }

@@ -90,7 +90,7 @@ namespace BriroDor.MAC
         public float[] IqRawDataAllVr { get; set; }
         public System.Collections.Generic.IList<float> IqRawDataVr { get; set; }
         public bool IsSettingInvalid { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public double MechAttenuation { get; set; }

@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public bool IQRemovingFlag { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public string MeasFilterType { get; set; }
         public double MechAttenuation { get; set; }

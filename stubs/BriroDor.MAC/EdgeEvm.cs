@@ -50,7 +50,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsSyncFailured { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int ManualSlotIndex { get; set; }
         public int ManualSymbolDelay { get; set; }

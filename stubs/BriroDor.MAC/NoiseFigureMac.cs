@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public bool Corrected { get; set; }
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool InteralCal { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public int LossAfterDUTTemperature { get; set; }
         public double LossAfterDUTValue { get; set; }
         public int LossBeforeDUTTemperature { get; set; }

@@ -52,7 +52,7 @@ namespace BriroDor.MAC
         public bool IsTrendMeanRemoved { get; set; }
         public bool IsTrendSecondOrderRemoved { get; set; }
         public bool IsTrendSlopeRemoved { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public System.Collections.Generic.Dictionary<string, object> LongPulseTable { get; set; }
         public int MaxAcqPoints { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PdfTrace { get; set; }

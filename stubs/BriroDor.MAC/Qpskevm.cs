@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double[] IQOffset { get; set; }
         public double IqRawData { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagErrorTrace { get; set; }
         public int MaxAcqPoints { get; set; }

@@ -72,7 +72,7 @@ namespace BriroDor.MAC
         public double IqRawDataVr { get; set; }
         public bool[] IsActiveSlotVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public double MechAttenuation { get; set; }

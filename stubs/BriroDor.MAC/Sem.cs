@@ -61,7 +61,7 @@ namespace BriroDor.MAC
             public double LimitAbsStop { get; set; }
             public double LimitRelStart { get; set; }
             public double LimitRelStop { get; set; }
-            public Agilent.Physics.LOMode LoMode { get; set; }
+            public global::BriroDor.MAC.PhysicsEnums.LOMode LoMode { get; set; }
             public int MeasBW { get; set; }
             public double NoiseBWRatio { get; set; }
             public BriroDor.MAC.Sem.FilterType RbwFilterType { get; set; }
@@ -150,7 +150,7 @@ namespace BriroDor.MAC
             public double CenterFrequency { get; set; }
             public BriroDor.MAC.Sem.FilterType FilterType { get; set; }
             public double IntegBW { get; set; }
-            public Agilent.Physics.LOMode LoMode { get; set; }
+            public global::BriroDor.MAC.PhysicsEnums.LOMode LoMode { get; set; }
             public double NoiseBWRatio { get; set; }
             public double PeakRef { get; set; }
             public BriroDor.MAC.Sem.PowerReferenceTypeEnum PowerReferenceType { get; set; }

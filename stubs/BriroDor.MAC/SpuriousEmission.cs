@@ -21,7 +21,7 @@ namespace BriroDor.MAC
             public bool IfGainAuto { get; set; }
             public bool IfGainHigh { get; set; }
             public bool IsAmpCorGroupBreak { get; set; }
-            public Agilent.Physics.LOMode LOMode { get; set; }
+            public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
             public int MaxSpuriousNumber { get; set; }
             public bool MeasTimeMode { get; set; }
             public double MechAtten { get; set; }

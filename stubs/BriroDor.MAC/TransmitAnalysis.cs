@@ -82,7 +82,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_MagSqrLog { get; set; }
         public double Impedance { get; set; }
         public bool Init99DEVM { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LicensedBluetooth3FP { get; set; }
         public bool LicensedBluetoothBFP { get; set; }
         public float Limit8DPSK { get; set; }

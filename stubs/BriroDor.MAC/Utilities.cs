@@ -41,38 +41,38 @@ namespace BriroDor.MAC
             if (array == null || array.Length != length) array = new T[length];
         }
 
-        public static Agilent.Physics.LOMode GetSemLOMode(double closestOffset, double farthestOffset, BriroDor.Types.AcquisitionTech tech, bool dynamicRange, System.Collections.Hashtable platformDatabase)
+        public static global::BriroDor.MAC.PhysicsEnums.LOMode GetSemLOMode(double closestOffset, double farthestOffset, BriroDor.Types.AcquisitionTech tech, bool dynamicRange, System.Collections.Hashtable platformDatabase)
         {
             return ByOffset(System.Math.Min(System.Math.Abs(closestOffset), System.Math.Abs(farthestOffset)), dynamicRange);
         }
 
-        public static Agilent.Physics.LOMode GetSemLOMode(double centerFreq, double span, double rbw, BriroDor.Types.AcquisitionTech tech, bool dynamicRange, System.Collections.Hashtable platformDatabase)
+        public static global::BriroDor.MAC.PhysicsEnums.LOMode GetSemLOMode(double centerFreq, double span, double rbw, BriroDor.Types.AcquisitionTech tech, bool dynamicRange, System.Collections.Hashtable platformDatabase)
         {
             return ByOffset(span / 2, dynamicRange);
         }
 
-        public static Agilent.Physics.LOMode GetLoMode(Agilent.Physics.LOMode requested, double startFreq, double stopFreq, double rbw, BriroDor.Types.AcquisitionTech tech, System.Collections.Hashtable platformDatabase, bool dynamicRange)
+        public static global::BriroDor.MAC.PhysicsEnums.LOMode GetLoMode(global::BriroDor.MAC.PhysicsEnums.LOMode requested, double startFreq, double stopFreq, double rbw, BriroDor.Types.AcquisitionTech tech, System.Collections.Hashtable platformDatabase, bool dynamicRange)
         {
             return IsAutomatic(requested) ? ByOffset(System.Math.Abs(stopFreq - startFreq) / 2, dynamicRange) : requested;
         }
 
-        public static Agilent.Physics.LOMode GetLoMode(Agilent.Physics.LOMode requested, int phaseNoiseOption, double span, BriroDor.Types.AcquisitionTech tech, System.Collections.Hashtable platformDatabase)
+        public static global::BriroDor.MAC.PhysicsEnums.LOMode GetLoMode(global::BriroDor.MAC.PhysicsEnums.LOMode requested, int phaseNoiseOption, double span, BriroDor.Types.AcquisitionTech tech, System.Collections.Hashtable platformDatabase)
         {
             if (!IsAutomatic(requested)) return requested;
             // Option 1 optimises close-in phase noise, option 2 the noise far out; otherwise the span decides.
-            if (phaseNoiseOption == 1) return Agilent.Physics.LOMode.NARROW;
-            if (phaseNoiseOption == 2) return Agilent.Physics.LOMode.Wide;
+            if (phaseNoiseOption == 1) return global::BriroDor.MAC.PhysicsEnums.LOMode.NARROW;
+            if (phaseNoiseOption == 2) return global::BriroDor.MAC.PhysicsEnums.LOMode.Wide;
             return ByOffset(span / 2, false);
         }
 
         public static bool CheckSequenceAnalyzerLicense(BriroDor.LogicalLicenseInterfaces.SequenceAnalyzerType type) => false;
 
-        private static bool IsAutomatic(Agilent.Physics.LOMode mode) =>
-            mode == Agilent.Physics.LOMode.UseGlobalSetting || mode == Agilent.Physics.LOMode.DEFAULT || mode == Agilent.Physics.LOMode.Legacy;
+        private static bool IsAutomatic(global::BriroDor.MAC.PhysicsEnums.LOMode mode) =>
+            mode == global::BriroDor.MAC.PhysicsEnums.LOMode.UseGlobalSetting || mode == global::BriroDor.MAC.PhysicsEnums.LOMode.DEFAULT || mode == global::BriroDor.MAC.PhysicsEnums.LOMode.Legacy;
 
         // Offsets closer than 1 MHz need the narrow loop's close-in phase noise; a dynamic range sweep
         // keeps it out to 3 MHz.
-        private static Agilent.Physics.LOMode ByOffset(double offset, bool dynamicRange) =>
-            offset < (dynamicRange ? 3e6 : 1e6) ? Agilent.Physics.LOMode.NARROW : Agilent.Physics.LOMode.Wide;
+        private static global::BriroDor.MAC.PhysicsEnums.LOMode ByOffset(double offset, bool dynamicRange) =>
+            offset < (dynamicRange ? 3e6 : 1e6) ? global::BriroDor.MAC.PhysicsEnums.LOMode.NARROW : global::BriroDor.MAC.PhysicsEnums.LOMode.Wide;
     }
 }

@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public int FrameTrigOffsetOnce { get; set; }
         public double FrameTrigPeriod { get; set; }
         public BriroDor.Types.PeriodTrigSyncSource FrameTrigSync { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MechAttenuation { get; set; }
         public double PeakPower { get; set; }

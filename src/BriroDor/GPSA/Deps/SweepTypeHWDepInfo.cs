@@ -20,6 +20,7 @@ using Agilent.SAPhysics.ExternalMixing;
 
 using Keysight.SA.Data;
 using BriroDor.MAC.PhysicsEnums;
+using LOMode = Agilent.Physics.LOMode;
 
 
 namespace BriroDor.GPSA.Deps
