@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.MAC;
 using static BriroDor.MAC.Aclr;
+using AverageModeSelection = BriroDor.MAC.Aclr.AverageModeSelection;
 using BriroDor.GPSA.Rules;
 using BriroDor.Measurements;
 using BriroDor.UIElementsAndTheirInfo;

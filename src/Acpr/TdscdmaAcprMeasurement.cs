@@ -8,6 +8,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Instrument.Shared;
 using BriroDor.MAC;
 using static BriroDor.MAC.Aclr;
+using AverageModeSelection = BriroDor.MAC.Aclr.AverageModeSelection;
 using BriroDor.MAC.MiscEnums;
 using BriroDor.MAC.PhysicsEnums;
 using BriroDor.Measurements.Misc;

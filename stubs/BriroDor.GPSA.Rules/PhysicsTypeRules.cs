@@ -11,6 +11,15 @@ namespace BriroDor.GPSA.Rules
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.FmtMaskTrigCriteria a0) => default;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::Keysight.SA.Data.FmtTriggerMask a0) => default;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.RfPreselCalibratorType a0) => default;
-        public static object ToPhysics(global::Keysight.SA.Data.SWPreselectionEnum a0, bool a1) => default;
+        public static global::Keysight.Physics.ImageProtectMode ToPhysics(global::Keysight.SA.Data.SWPreselectionEnum a0, bool a1)
+        {
+            if (a1 || a0 == global::Keysight.SA.Data.SWPreselectionEnum.Auto) return global::Keysight.Physics.ImageProtectMode.AutoSegment;
+            switch (a0)
+            {
+                case global::Keysight.SA.Data.SWPreselectionEnum.Off: return global::Keysight.Physics.ImageProtectMode.Off;
+                case global::Keysight.SA.Data.SWPreselectionEnum.OffPreselectorOff: return global::Keysight.Physics.ImageProtectMode.PreselectNone;
+                default: return global::Keysight.Physics.ImageProtectMode.MicrowaveMixerRange;
+            }
+        }
     }
 }

@@ -18,13 +18,13 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public bool ArbitrarySampleRate { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
-        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
+        public global::BriroDor.Instrument.Shared.DemodExecutionModeType DemodExecutionMode { get; set; }
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public bool ElecAttenByPass { get; set; }

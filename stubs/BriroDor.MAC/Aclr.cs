@@ -7,6 +7,14 @@ namespace BriroDor.MAC
         {
             QNaN,
         }
+        public enum AverageModeSelection
+        {
+            Exponential,
+            Cumulative,
+            Repeat,
+            LOG,
+            LINEAR,
+        }
         public event System.EventHandler NewData;
         public event System.EventHandler NewNoiseData;
         public event System.EventHandler SyncTraceReady;
@@ -17,7 +25,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandlerIQ { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCounter { get; set; }
-        public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
+        public AverageModeSelection AverageMode { get; set; }
         public int AverageNumber { get; set; }
         public BriroDor.MAC.AverageTypeSelection[] AverageType { get; set; }
         public double[] BoundaryFrequencyArray { get; set; }

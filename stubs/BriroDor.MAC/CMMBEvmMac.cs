@@ -9,7 +9,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public object[] ByteInterleaveMode { get; set; }
         public double CMMBSampleInterval { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }

@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public int BaseCodeLevelUplink { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int ChanDemodBitLength { get; set; }
         public double ChannelCdeSr { get; set; }

@@ -18,7 +18,7 @@ namespace BriroDor.MAC
         public double AvgInactivePowerSr { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public float ChannelAnalysisPhaseOffset { get; set; }
         public double ChannelCdeSr { get; set; }

@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public int AverageOrfsNumber { get; set; }
         public int AveragePvTNumber { get; set; }
         public bool AverageState { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool BebopState { get; set; }
         public bool BebopStateActive { get; set; }
         public bool[] BebopSuccess { get; set; }

@@ -45,7 +45,7 @@ namespace BriroDor.MAC
         public float Alpha { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public int AnalysisMode { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public double CenterFrequency { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainPowerVr { get; set; }

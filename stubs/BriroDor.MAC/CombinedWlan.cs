@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public double Actual_IFBW { get; set; }
         public int Actual_SampleInterval { get; set; }
         public bool ArbitrarySampleRate { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public object[] BurstLengthTimeArray { get; set; }
         public object[] BurstPrefixTimeArray { get; set; }
         public BriroDor.MAC.CombinedWlan.BurstTypeMode BurstType { get; set; }

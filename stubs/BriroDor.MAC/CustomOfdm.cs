@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.List<object> AcqConfigs { get; set; }
         public double ActualAquisitionTime { get; set; }
         public object[] BebopOutputList { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }

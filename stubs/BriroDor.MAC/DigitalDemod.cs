@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public double ActualSamplingFrequency { get; set; }
         public float Alpha { get; set; }
         public bool AutoDetectCpmHIndices { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public int BurstEndIndex { get; set; }
         public bool BurstFound { get; set; }
         public float BurstSearchThreshold { get; set; }

@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AnalysisSymIndex { get; set; }
         public bool AutoTuneFlag { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double ClockError { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }

@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public bool AutoModFmt_NonTscSync { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public int BurstFormatForNonTsc { get; set; }
         public double BurstThresholdInDB { get; set; }
         public int CodeWordLength { get; set; }

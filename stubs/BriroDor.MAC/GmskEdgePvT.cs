@@ -15,7 +15,7 @@ namespace BriroDor.MAC
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public BriroDor.Types.GsmIncludeExclude AqpskAutoDet { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }
         public double[] BurstFoundArray { get; set; }
         public double[] BurstMidambleMaqSqArray { get; set; }

@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv> CalcEngines { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv>();
         public int CalculatedCCs { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }

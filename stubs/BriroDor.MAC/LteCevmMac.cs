@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public void Setup() { }
         public double AcquisitionTime { get; set; }
         public object BebopHandler { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public double BerBlockErrors { get; set; }
         public double BerErrorBits { get; set; }
         public double BerEvm { get; set; }

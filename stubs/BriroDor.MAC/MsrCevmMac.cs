@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
         public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public System.Collections.Generic.List<BriroDor.MAC.Msr.CalcEngineBase> CalcEngines { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.Msr.CalcEngineBase>();
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }

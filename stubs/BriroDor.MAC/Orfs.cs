@@ -152,7 +152,7 @@ namespace BriroDor.MAC
         public int AverageBursts { get; set; }
         public double AveragePercentage { get; set; }
         public bool AverageState { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public BriroDor.Types.GsmBtsClass BtsClass { get; set; }
         public double BypassElecAttenuation { get; set; }
         public int CarrFreqAllocBreakPt { get; set; }

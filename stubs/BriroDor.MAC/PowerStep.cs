@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public double CenterFrequency { get; set; }
         public string DataSourceLocation { get; set; }

@@ -22,7 +22,7 @@ namespace BriroDor.MAC
         public void StoreBebopParams(string p0) { }
         public double ActualHWSettlingLengthInSample { get; set; }
         public double ArbitrarySampleRate { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public object CorrelationReference { get; set; }
         public double CurrentPosition { get; set; }
         public System.Collections.Generic.Dictionary<string, double> DemodOutputData { get; set; }

@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public int CDMA1XEVDO_PreDefinedIntervalOffset_Length { get; set; }
         public int CDMA1XEVDO_PreDefinedIntervalOffset_Start { get; set; }
         public int CodeWordLength { get; set; }

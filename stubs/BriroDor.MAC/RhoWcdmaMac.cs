@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public int AnalysisMode { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public BriroDor.MAC.DemodBebopTrace[] BebopTraces { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }

@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public bool AverageState { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool CaptureSuccess { get; set; }
         public object ChannelFilterShape { get; set; }
         public string DataSourceLocation { get; set; }

@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public int ActualAcquisitionPoints { get; set; }
         public double ActualIFBw { get; set; }
         public int AnalysisSubFrame { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool[] CalculatedActiveCdFlag { get; set; }
         public int[] CalculatedActiveSlotFlagV { get; set; }
         public double CalculatedCdeIndB { get; set; }

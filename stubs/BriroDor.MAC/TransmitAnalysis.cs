@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public double BluetoothResult_AvgPower { get; set; }
         public double BluetoothResult_BER { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_BlockFreqErrorV { get; set; }

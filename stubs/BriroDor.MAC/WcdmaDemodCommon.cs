@@ -182,7 +182,7 @@ namespace BriroDor.MAC
         }
         public class SaveRecallFlag
         {
-            public static bool State { get; set; }
+            public static global::Keysight.SA.Data.SaveRecallType State { get; set; } = global::Keysight.SA.Data.SaveRecallType.State;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace BriroDor.MAC
         public bool AverageState { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool BebopSuccess { get; set; }
         public int BurstIndex { get; set; }
         public int BurstNumberInOnAcqSegm2 { get; set; }
