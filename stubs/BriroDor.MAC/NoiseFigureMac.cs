@@ -7,6 +7,9 @@ namespace BriroDor.MAC
         {
             MANUAL_OFF,
             Off,
+            None,
+            ManualPc,
+            ManualPh,
         }
         public event System.EventHandler CalStepped;
         public event System.EventHandler TemperatureReadComplete;

@@ -87,23 +87,23 @@ namespace BriroDor.MAC
             RMSVoltage,
             ReplaceAverage,
         }
-        public class NonContiguousRegion
+        public enum NonContiguousRegion
         {
-            public static BriroDor.MAC.Orfs.NonContiguousRegion HighBand { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Inner { get; set; }
-            public static Keysight.SA.Data.IEnumParameterArray InnerAdaptiveOrfs { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion OptimizedOrfs { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Outer { get; set; }
-            public static Keysight.SA.Data.IEnumParameterArray OuterAdaptiveOrfs { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion CONTIGUOUS { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Exclude { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Future { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Insensitive { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion InterCarrier { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Lower { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Off { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Past { get; set; }
-            public static BriroDor.MAC.Orfs.NonContiguousRegion Up { get; set; }
+            HighBand,
+            Inner,
+            InnerAdaptiveOrfs,
+            OptimizedOrfs,
+            Outer,
+            OuterAdaptiveOrfs,
+            CONTIGUOUS,
+            Exclude,
+            Future,
+            Insensitive,
+            InterCarrier,
+            Lower,
+            Off,
+            Past,
+            Up,
         }
         public class PeakSearch
         {
