@@ -3,11 +3,11 @@ namespace BriroDor.MAC
 {
     public class Audio
     {
-        public class MeasFlow
+        public enum MeasFlow
         {
-            public static double MeasAudioDistortion { get; set; }
-            public static double MeasAudioFreq { get; set; }
-            public static double MeasAudioLevel { get; set; }
+            MeasAudioDistortion,
+            MeasAudioFreq,
+            MeasAudioLevel,
         }
         public event System.EventHandler Completed;
         public void Abort() { }
@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public int BebopWarning { get; set; }
         public float CaptureTime { get; set; }
-        public double CurrentMeasurement { get; set; }
+        public BriroDor.MAC.Audio.MeasFlow CurrentMeasurement { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }

@@ -2,9 +2,9 @@
 // synchronously; MacSyncEngine runs the engine it wraps and shares its variables.
 namespace BriroDor.MAC
 {
-    public interface IMacSyncEngine
+    public interface IMacSyncEngine : IMacEngine
     {
-        IVariables Variables { get; }
+        new IVariables Variables { get; }
         object WrappedEngine { get; }
         System.Type WrappedEngineType { get; }
         bool Execute();
@@ -23,6 +23,7 @@ namespace BriroDor.MAC
             _variables = engine?.GetType().GetProperty("Variables")?.GetValue(engine) as IVariables ?? new MacVariables();
         }
 
+        public bool Enabled { get; set; } = true;
         public IVariables Variables => _variables;
         public object WrappedEngine { get; private set; }
         public System.Type WrappedEngineType => WrappedEngine?.GetType();

@@ -38,6 +38,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqr { get; set; }
         public double SampleInterval { get; set; }
         public double StartFrequency { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }

@@ -3,9 +3,9 @@ namespace BriroDor.MacUtilities
 {
     public class DC
     {
-        public enum NameStrings
+        public static class NameStrings
         {
-            IFRBW,
+            public const string IFRBW = "IF RBW";
         }
     }
 }
