@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using BriroDor.Utils;
 using BriroDor.MAC;
 using static BriroDor.MAC.Aclr;
+using AverageModeSelection = BriroDor.MAC.Aclr.AverageModeSelection;
 using BriroDor.GPSA.Rules;
 using BriroDor.Measurements;
 using BriroDor.UIElementsAndTheirInfo;
@@ -554,7 +555,7 @@ namespace BriroDor.Measurements.Acpr
                 #endregion
 
                 m_acprEngine.PhaseNoiseOpt = DataDictionary.SafeGet<IIntParameter>("Phase Noise Opt").Value;
-                m_acprEngine.LOMode = (Agilent.Physics.LOMode)99; //This is to indicate use of Rules.
+                m_acprEngine.LOMode = (BriroDor.MAC.PhysicsEnums.LOMode)99; //This is to indicate use of Rules.
 
                 var tempChannelParametersList = new ArrayList();
 

@@ -18,13 +18,13 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public bool ArbitrarySampleRate { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisPCGInterval { get; set; }
         public int DemodAnalysisPCGOffset { get; set; }
-        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
+        public global::BriroDor.Instrument.Shared.DemodExecutionModeType DemodExecutionMode { get; set; }
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public bool ElecAttenByPass { get; set; }
@@ -52,7 +52,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public object InitializeMode { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsActive { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public double LongCodeMaskMs { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }

@@ -7,6 +7,14 @@ namespace BriroDor.MAC
         {
             QNaN,
         }
+        public enum AverageModeSelection
+        {
+            Exponential,
+            Cumulative,
+            Repeat,
+            LOG,
+            LINEAR,
+        }
         public event System.EventHandler NewData;
         public event System.EventHandler NewNoiseData;
         public event System.EventHandler SyncTraceReady;
@@ -17,7 +25,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandlerIQ { get; set; }
         public double AmplitudeAdjustment { get; set; }
         public int AverageCounter { get; set; }
-        public BriroDor.MAC.AverageModeSelection AverageMode { get; set; }
+        public AverageModeSelection AverageMode { get; set; }
         public int AverageNumber { get; set; }
         public BriroDor.MAC.AverageTypeSelection[] AverageType { get; set; }
         public double[] BoundaryFrequencyArray { get; set; }
@@ -32,7 +40,7 @@ namespace BriroDor.MAC
         public BriroDor.Vsa.UI.PowerResolutionBandwidthMode FpowRbwMode { get; set; }
         public int IFGainOffset { get; set; }
         public BriroDor.MAC.Aclr.InvalidValueType InvalidValueTypeSelection { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public BriroDor.MAC.AclrEnum.MeasurementMethod MeasurementMethod { get; set; }
         public bool NeedGateSupport { get; set; }

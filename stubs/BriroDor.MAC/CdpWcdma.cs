@@ -18,7 +18,7 @@ namespace BriroDor.MAC
         public double AvgInactivePowerSr { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public float ChannelAnalysisPhaseOffset { get; set; }
         public double ChannelCdeSr { get; set; }
@@ -116,7 +116,7 @@ namespace BriroDor.MAC
         public int IorQBurst { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxActivePowerSr { get; set; }
         public double MaxInactivePowerSr { get; set; }

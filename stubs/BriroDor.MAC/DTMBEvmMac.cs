@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public string CarrierMode { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> ChannelFrequencyResponseV { get; set; }
@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
         public bool IQRemovingFlag { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public string MeasFilterType { get; set; }
         public double MechAttenuation { get; set; }

@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public double CenterFrequency { get; set; }
         public string DataSourceLocation { get; set; }
@@ -51,7 +51,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Array IqOffsetResults { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaxAcqPoints { get; set; }
         public int MaxTotalNumSlots { get; set; }

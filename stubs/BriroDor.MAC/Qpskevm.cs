@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public int CDMA1XEVDO_PreDefinedIntervalOffset_Length { get; set; }
         public int CDMA1XEVDO_PreDefinedIntervalOffset_Start { get; set; }
         public int CodeWordLength { get; set; }
@@ -35,7 +35,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double[] IQOffset { get; set; }
         public double IqRawData { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagErrorTrace { get; set; }
         public int MaxAcqPoints { get; set; }

@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public int AnalysisMode { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public BriroDor.MAC.DemodBebopTrace[] BebopTraces { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
@@ -72,7 +72,7 @@ namespace BriroDor.MAC
         public double IqRawDataVr { get; set; }
         public bool[] IsActiveSlotVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MaximumCodeLevel { get; set; }
         public double MechAttenuation { get; set; }

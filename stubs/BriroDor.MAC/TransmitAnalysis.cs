@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public bool ArbitrarySampleRate { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public string BebopServer { get; set; }
+        public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public double BluetoothResult_AvgPower { get; set; }
         public double BluetoothResult_BER { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_BlockFreqErrorV { get; set; }
@@ -82,7 +82,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_MagSqrLog { get; set; }
         public double Impedance { get; set; }
         public bool Init99DEVM { get; set; }
-        public Agilent.Physics.LOMode LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LicensedBluetooth3FP { get; set; }
         public bool LicensedBluetoothBFP { get; set; }
         public float Limit8DPSK { get; set; }
