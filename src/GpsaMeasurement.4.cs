@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Agilent.Physics;
+using LOMode = Agilent.Physics.LOMode;
 using BriroDor.Application;
 using BriroDor.BackusDsp;
 using BriroDor.Dsp;

@@ -1,4 +1,5 @@
 using Agilent.Physics;
+using LOMode = Agilent.Physics.LOMode;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using Agilent.SAPhysics;

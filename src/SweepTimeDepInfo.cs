@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Common.DR;
 using Agilent.Physics;
+using LOMode = Agilent.Physics.LOMode;
 using BriroDor.Application;
 using BriroDor.Dsp;
 using BriroDor.GPSA;

@@ -1,5 +1,6 @@
 using System;
 using Agilent.Physics;
+using LOMode = Agilent.Physics.LOMode;
 using BriroDor.InstInterfaces;
 using Agilent.SAPhysics;
 using Agilent.SAPhysics.SweptBuckets;
