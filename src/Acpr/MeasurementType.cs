@@ -19,6 +19,8 @@ namespace BriroDor.Measurements.Acpr
         /// </summary>
         [ScpiName("PSDRef")]
         [GuiName("PSD Ref")]
-        PSDRef
+        PSDRef,
+
+        WLAN
     }
 }

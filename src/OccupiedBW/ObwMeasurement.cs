@@ -30,6 +30,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.GpsaEngine;
 using BriroDor.Types;
 using Xsa.Measurement.Core;
+using LOMode = Agilent.Physics.LOMode;
 
 namespace BriroDor.Measurements.OccupiedBW
 {

@@ -39,6 +39,7 @@ using Keysight.SAPhysics;
 using InstConfiguration;
 using Xsa.Measurement.Core;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using RecallType = Keysight.SA.Data.SettingMeta.RecallType;
 
 namespace BriroDor.Measurements.SpectralFlatness
 {
