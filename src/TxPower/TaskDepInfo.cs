@@ -680,7 +680,7 @@ namespace BriroDor.Measurements.TxPower
         /// Constructor
         /// </summary>
         public SweepTimeDepInfo(IDataDictionary data, MeasMode measMode,
-            System.Type[] superiors)
+            params System.Type[] superiors)
             : base(data.SafeGet<ITimeParameter>("TXP_SweepTime"), data, superiors)
         {
             m_measMode = measMode;
