@@ -500,6 +500,7 @@ namespace BriroDor.Measurements.FrequencyScan
         Parallel,
         Overlap,
         PerRange,
+        StopsOnSweep,
     }
 
     /// <summary>
