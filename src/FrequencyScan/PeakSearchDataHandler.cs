@@ -14,6 +14,8 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.FrequencyScan
 {
+	using Measurement = BriroDor.Application.IMeasurement;
+
 	public class PeakSearchDataHandler
 	{
 		#region Data
