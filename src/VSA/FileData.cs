@@ -338,7 +338,7 @@ namespace BriroDor.Measurements.VSA {
             }
         }
 
-        public void ReleaseDriver(ref AgtVsaAssetsLib.IFileData driver) {
+        public void ReleaseDriver(ref TallalorVsaAssetsLib.IFileData driver) {
             driver = null;
             ReleaseDriver();
         }
@@ -353,7 +353,7 @@ namespace BriroDor.Measurements.VSA {
                     return;
 
                 try {
-                    _driver = Activator.CreateInstance(type) as AgtVsaAssetsLib.IFileData;
+                    _driver = Activator.CreateInstance(type) as TallalorVsaAssetsLib.IFileData;
                 }
                 catch {
                 }
@@ -362,7 +362,7 @@ namespace BriroDor.Measurements.VSA {
             }
         }
 
-        public AgtVsaAssetsLib.IFileData Driver {
+        public TallalorVsaAssetsLib.IFileData Driver {
             get {
                 if (!_isValidDriver)
                     return null;
@@ -410,7 +410,7 @@ namespace BriroDor.Measurements.VSA {
         private string _progID;
         private bool _canSelectHdr;
         private VsaFileCanDo _canDo;
-        AgtVsaAssetsLib.IFileData _driver;
+        TallalorVsaAssetsLib.IFileData _driver;
         private bool _isValidDriver;
     }
 }

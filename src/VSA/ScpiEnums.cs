@@ -335,7 +335,12 @@ namespace BriroDor.Measurements.VSA
         /// Hexadecimal
         /// </summary>
         [ScpiName("HEXadecimal")]
-        Hexadecimal
+        Hexadecimal,
+        /// <summary>
+        /// Decimal
+        /// </summary>
+        [ScpiName("DECimal")]
+        Decimal
     }
 
     /// <summary>

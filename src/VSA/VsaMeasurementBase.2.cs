@@ -666,7 +666,7 @@ namespace BriroDor.Measurements.VSA
         string DataName { get; set; }
         string DataNameNoData { get; }
         string[] DataNames { get; }
-        AgtVsaDataLib.IState DataState { get; }
+        TallalorVsaDataLib.IState DataState { get; }
         IDataVector DataVector { get; set; }
         IDataVector DataVectorB { get; set; }
         void DebugPrint(string title);
