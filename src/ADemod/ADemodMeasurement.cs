@@ -74,6 +74,8 @@ namespace BriroDor.Measurements.ADemod
         private Hashtable _statusBits;
         private Hashtable _combinedStatusBits;
         private ImmediateAction _storeRefTrace;
+        // The help context id of the current demodulation type, kept in the measurement's HelpContext.
+        private int _helpContext { get { return HelpContext; } set { HelpContext = value; } }
         private IEnumParameter _refTraceSource;
         private IBooleanParameter _isRefTraceEmpty;
 

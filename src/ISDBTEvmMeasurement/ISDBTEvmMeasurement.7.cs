@@ -14,6 +14,7 @@ using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 using Keysight.SA.Data;
 using CaptureBufferEnums = BriroDor.MAC.CaptureBufferEnums;
+using ExpRepeat = Keysight.SA.Data.ExpRepeatParameter.ExpRepeat;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement
 {

@@ -798,7 +798,7 @@ namespace BriroDor.Measurements.VSA
         {
             private DrawEngineCtl _oTrc;
             private CDataTrc[] _oDataTraces;
-            private DrawEngine.Data _oData;
+            private Graph.DrawEngine.Data _oData;
 
             public CData(DrawEngineCtl oTrc)
             {

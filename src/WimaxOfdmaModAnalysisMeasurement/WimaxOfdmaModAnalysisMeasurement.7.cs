@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Keysight.SA.Data;
 using DataObject = Keysight.SA.Data.DataObject;
+using ExpRepeat = Keysight.SA.Data.ExpRepeatParameter.ExpRepeat;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.MAC;
