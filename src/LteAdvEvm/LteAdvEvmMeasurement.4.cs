@@ -19,6 +19,7 @@ using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using BriroDor.GpsaTypes;
 using BriroDor.Application.ResourceCatalog;
+using DisplayTitleScpi = BriroDor.Application.MeasurementViewAdapter.DisplayTitleScpi;
 
 namespace BriroDor.Measurements.LteAdvEvm
 {
