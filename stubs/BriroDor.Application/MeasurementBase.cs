@@ -14,6 +14,11 @@ namespace BriroDor.Application
         protected global::Keysight.SA.Data.IIntParameter _numSetPoints;
         protected global::Keysight.SA.Data.IIntParameter _setPointCounter;
         protected global::Keysight.SA.Data.IBooleanParameter _dirtyMarker;
+        protected global::Keysight.SA.Data.IBooleanParameter _measResultReady;
+        public global::Keysight.SA.Data.IIntParameter NumSetPoints { get => _numSetPoints; set => _numSetPoints = value; }
+        public global::Keysight.SA.Data.IIntParameter SetPointCounter { get => _setPointCounter; set => _setPointCounter = value; }
+        protected global::Keysight.SA.Data.IBooleanParameter IsDirty => _dirtyMarker;
+        public StateFactoryBase.ScpiCommandTable ScpiTable => new StateFactoryBase.ScpiCommandTable(_scpiExtender);
         protected global::BriroDor.Application.MeasurementStatusBitsManager _statusBitsManager;
         protected global::BriroDor.Application.MeasReadFetch _measReadFetch;
         protected global::Common.DR.DependencyResolver _dependencyResolver;
@@ -172,6 +177,7 @@ namespace BriroDor.Application
         public void ResetMacParametersOnSetup() { }
         public void Resume() { IsPaused = false; _measSM?.Resume(); }
         public void SetACCoupled() { }
+        public void SetDCCoupled() { }
         public void SetPausedSCPIBit(bool a0) { }
         public void SetupExtGainStepRpgProviders(string a0) { }
         public void SetupExtGainStepRpgProviders(string a0, string a1) { }
@@ -194,9 +200,11 @@ namespace BriroDor.Application
         public string DisplayName { get; set; }
         public object DisplaySyncRoot { get; } = new object();
         public global::BriroDor.Application.EventConnectionManager EventsManager { get => _eventsManager; set => _eventsManager = value; }
-        public int HelpContext { get; set; }
+        protected int _helpContext;
+        public int HelpContext { get => _helpContext; set => _helpContext = value; }
         protected global::System.Collections.Generic.Dictionary<global::System.Type, object> _interfaceDictionary = new global::System.Collections.Generic.Dictionary<global::System.Type, object>();
         public global::System.Collections.Generic.Dictionary<global::System.Type, object> InterfaceDictionary { get => _interfaceDictionary; set => _interfaceDictionary = value; }
+        public T GetInterface<T>() where T : class => _interfaceDictionary != null && _interfaceDictionary.TryGetValue(typeof(T), out var o) ? o as T : null;
         public bool IsPrepared { get; set; }
         public global::Xsa.Measurement.Core.IMeasConfig MeasConfig { get; set; }
         public global::BriroDor.InstInterfaces.IMeasurementInfo MeasurementInfo { get; set; }
@@ -226,7 +234,14 @@ namespace BriroDor.Application
             _platformDatabase = DataDictionary?.SafeGetIfExists<global::System.Collections.Hashtable>("PlatformDatabase");
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
-        public MeasurementBase() { _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, OnAcquisition, OnProcessResults, OnDone); }
+        public MeasurementBase()
+        {
+            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, OnAcquisition, OnProcessResults, OnDone);
+            _numSetPoints = new global::Keysight.SA.Data.IntParameter { Key = "Number of Set Points", DefaultValue = _measSM.NumSetPoints, Value = _measSM.NumSetPoints };
+            _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;
+            _setPointCounter = new global::Keysight.SA.Data.IntParameter { Key = "Set Point Counter" };
+            _measResultReady = new global::Keysight.SA.Data.BooleanParameter { Key = "Meas Result Ready" };
+        }
         // This host stand-in presents the measurements with Windows Forms, not WPF.
         public static bool IsWpfPresentation() => false;
     }

@@ -31,6 +31,19 @@ namespace BriroDor.Application
         public void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false, bool customerVisible = true, bool displayable = true, bool append = false, bool suppress = false,
             bool isCmdOnly = false, bool isQueryOnly = false, bool isQueryable = true, bool doQuery = true, bool doWrite = true) => RegisterScpi(parameter, command, append);
         public void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false, bool customerVisible = true, bool displayable = true) => RegisterScpi(parameter, command, true);
+        // The parameters given remote commands; removing one takes its commands away.
+        public ScpiCommandTable ScpiTable => new ScpiCommandTable(_scpiExtender);
+        public sealed class ScpiCommandTable
+        {
+            readonly global::Keysight.SA.AppCommon.ScpiExtender _extender;
+            public ScpiCommandTable(global::Keysight.SA.AppCommon.ScpiExtender extender) { _extender = extender; }
+            public void Remove(object parameter)
+            {
+                if (parameter == null) return;
+                lock (_scpiCommands) _scpiCommands.Remove(parameter);
+                _extender?.ScpiTable.Remove(parameter);
+            }
+        }
         public void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { }
         // Presets every element of the array (or of each array given) to the value, or to the value at its index.
         public static void PresetParameterArray(object parameterArray, object value)
