@@ -1,9 +1,8 @@
 // Stand-in for the host platform's measurement engines and signal processing: EventHelper (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public static class EventHelper
+    public class EventHelper
     {
-        // Raises the event when it has handlers.
-        public static void SafeInvokeEvent(this System.EventHandler handler, object sender, System.EventArgs e) { handler?.Invoke(sender, e); }
+        public static void SafeInvokeEvent(System.EventHandler p0, object p1, System.EventArgs p2) { }
     }
 }
