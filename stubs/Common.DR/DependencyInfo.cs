@@ -24,12 +24,12 @@ namespace Common.DR
         public DependencyInfo(params string[] superiors) : this((IEnumerable)superiors, null) { }
         public DependencyInfo(IEnumerable superiors, string name)
         {
-            SuperiorList = new List<string>(ToNames(superiors));
+            SuperiorList = ToNames(superiors);
             _name = name;
         }
 
         public virtual string Name { get { return _name ?? GetType().Name; } }
-        public List<string> SuperiorList { get; protected set; }
+        public string[] SuperiorList { get; protected set; }
         public bool Visited { get; set; }
         public BriroDor.Types.DependencyResolveType ResolveType { get { return _dependencyResolver?.ResolveType ?? default(BriroDor.Types.DependencyResolveType); } }
         public DependencyResolver DependencyResolver { get { return _dependencyResolver; } }
@@ -72,14 +72,6 @@ namespace Common.DR
             var names = new List<string>(ToNames(first));
             foreach (var n in ToNames(second)) if (!names.Contains(n)) names.Add(n);
             return names.ToArray();
-        }
-
-        public static T[] GenerateMergedSuperiors<T>(IEnumerable<T> first, IEnumerable<T> second)
-        {
-            var merged = new List<T>();
-            foreach (var list in new[] { first, second })
-                if (list != null) foreach (var s in list) if (!merged.Contains(s)) merged.Add(s);
-            return merged.ToArray();
         }
 
         // Superiors given as one rule type or name, or as a list of them.
