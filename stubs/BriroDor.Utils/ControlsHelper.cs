@@ -3,8 +3,16 @@ namespace BriroDor.Utils
 {
     public class ControlsHelper
     {
-        public static void SafeBeginInvoke(global::System.Windows.Forms.Form a0, global::System.Windows.Forms.MethodInvoker a1) { }
-        public static void SafeBeginInvoke(global::BriroDor.Application.Controls.ResultControl a0, global::System.Windows.Forms.MethodInvoker a1) { }
-        public static void SafeBeginInvoke(global::BriroDor.Graph.DrawEngine.Wpf.DrawEngineCtl a0, global::System.Windows.Forms.MethodInvoker a1) { }
+        // Queues the method on the control's UI thread; a control without a window (not yet shown or already disposed) drops it.
+        public static void SafeBeginInvoke(global::System.Windows.Forms.Control control, global::System.Windows.Forms.MethodInvoker method)
+        {
+            if (control == null || method == null || control.IsDisposed || !control.IsHandleCreated) return;
+            try { control.BeginInvoke(method); } catch (global::System.InvalidOperationException) { }
+        }
+        public static void SafeBeginInvoke(global::BriroDor.Graph.DrawEngine.Wpf.DrawEngineCtl control, global::System.Windows.Forms.MethodInvoker method)
+        {
+            if (control == null || method == null) return;
+            control.Dispatcher.BeginInvoke(method);
+        }
     }
 }
