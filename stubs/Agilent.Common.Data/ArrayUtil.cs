@@ -12,6 +12,13 @@ namespace Agilent.Common.Data
             array.Resize(length);
             return array;
         }
+        // The largest magnitude in the list; 0 for an empty or missing list.
+        public static double AbsMax(global::Keysight.SA.Data.NativeSingleListValue values)
+        {
+            double max = 0;
+            for (int i = 0; i < (values?.Length ?? 0); i++) max = global::System.Math.Max(max, global::System.Math.Abs(values[i]));
+            return max;
+        }
         public static void Release(ref SingleArray array) { array?.Dispose(); array = null; }
         public static void Copy(global::System.Collections.Generic.IList<double> source, DoubleArray destination)
         {
