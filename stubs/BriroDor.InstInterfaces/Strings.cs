@@ -3,8 +3,8 @@ namespace BriroDor.InstInterfaces
 {
     public class Strings
     {
-        public const string DefaultFormattedValues = "DefaultFormattedValues";
-        public const string Formats = "Formats";
-        public const string Suffixes = "Suffixes";
+        public class DefaultFormattedValues : global::BriroDor.Strings.DefaultFormattedValues { }
+        public class Formats : global::BriroDor.Strings.Formats { }
+        public class Suffixes : global::BriroDor.Strings.Suffixes { }
     }
 }

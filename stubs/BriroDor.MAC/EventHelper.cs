@@ -1,8 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: EventHelper (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EventHelper
+    public static class EventHelper
     {
-        public static void SafeInvokeEvent(System.EventHandler p0, object p1, System.EventArgs p2) { }
+        // Raises the event when it has handlers.
+        public static void SafeInvokeEvent(this System.EventHandler handler, object sender, System.EventArgs e) { handler?.Invoke(sender, e); }
     }
 }

@@ -3,6 +3,13 @@ namespace BriroDor.Types
 {
     public class MeasConstants
     {
-        public const string MeasNode = "MeasNode";
+        // Remote-command names of the analog demodulation measurements.
+        public static class MeasNode
+        {
+            public const string AM = "AM";
+            public const string FM = "FM";
+            public const string PM = "PM";
+            public const string FM_STEREO = "FMSTereo";
+        }
     }
 }

@@ -7,8 +7,9 @@ namespace Common.DR
 {
     public class GeneralAbortAndRestartDepInfo : DependencyInfo
     {
-        public GeneralAbortAndRestartDepInfo(IMeasurement measurement, params System.Type[] superiors) : base(superiors) { Measurement = measurement; }
-        public GeneralAbortAndRestartDepInfo(IMeasurement measurement, IEnumerable superiors) : base(superiors) { Measurement = measurement; }
+        public GeneralAbortAndRestartDepInfo(IMeasurement measurement, params System.Type[] superiors) : base(superiors) { Measurement = _theMeas = measurement; }
+        public GeneralAbortAndRestartDepInfo(IMeasurement measurement, IEnumerable superiors) : base(superiors) { Measurement = _theMeas = measurement; }
+        protected IMeasurement _theMeas;
         public IMeasurement Measurement { get; }
         public int RestartCount { get; private set; }
         public override void Adjust() { RestartCount++; }
