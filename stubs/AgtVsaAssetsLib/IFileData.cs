@@ -8,6 +8,6 @@ namespace AgtVsaAssetsLib
         bool Header { get; set; }
         bool IsMyFile(string p0);
         object Read(string p0);
-        void Write(string p0, TallalorVsaDataLib.IDataVector p1, AgtVsaDataLib.VsaState p2);
+        void Write(string p0, TallalorVsaDataLib.IDataVector p1, TallalorVsaDataLib.VsaState p2);
     }
 }

@@ -6,7 +6,7 @@ using System.Globalization;
 namespace Keysight.Ccl.Api.UI
 {
     // The values of a list argument or a list reply, kept in the array they came in (double, float, int, bool, enum, string).
-    public class ListValue : IScpiListValue, IEnumerable
+    public class ListValue : IScpiListValue, ICollection
     {
         private readonly Array _values;
 
@@ -17,6 +17,9 @@ namespace Keysight.Ccl.Api.UI
         public ListValue(bool value) : this(new[] { value }) { }
 
         public int Length { get { return _values.Length; } }
+        public int Count { get { return _values.Length; } }
+        bool ICollection.IsSynchronized { get { return false; } }
+        object ICollection.SyncRoot { get { return _values; } }
         public Type ElementType { get { return _values.GetType().GetElementType(); } }
 
         // An element as stored; the caller casts it to the type it expects.
@@ -49,6 +52,13 @@ namespace Keysight.Ccl.Api.UI
         public IEnumerator GetEnumerator() { return _values.GetEnumerator(); }
 
         public static implicit operator ListValue(double value) { return new ListValue(value); }
+        public static implicit operator ListValue(Enum value)
+        {
+            if (value == null) return null;
+            Array values = Array.CreateInstance(value.GetType(), 1);
+            values.SetValue(value, 0);
+            return new ListValue(values);
+        }
         public static implicit operator double[](ListValue value)
         {
             if (value == null) return null;
