@@ -36,7 +36,7 @@ namespace BriroDor.Measurements.Ccdf
 		{
             // The serializer is registered under the spec channel plan container so the channel
             // plan is saved and recalled together with the measurement state.
-            _chanPlanSerializer = new Serialize.DigitalVideoChanelPlanSerializer((Keysight.SA.Data.DataDictionary)this.DataDictionary, base.ParentApplication.ApplicationInfo.ScpiName);
+            _chanPlanSerializer = new DigitalVideoChanelPlanSerializer((Keysight.SA.Data.DataDictionary)this.DataDictionary, base.ParentApplication.ApplicationInfo.ScpiName);
             DataSerializers.Add(Serialize.DataContainerType.SpecChannelPlan, _chanPlanSerializer);
 		}
 		#endregion Constructor
