@@ -43,7 +43,8 @@ namespace BriroDor.GPSA
         }
 
         public IXYData Trace { get { return UserTrace?.Result; } }
-        public ITimePlots Plot { get { return UserTrace?.Output; } }
+        private ITimePlots _plot;
+        public ITimePlots Plot { get { return _plot ?? UserTrace?.Output; } set { _plot = value; } }
 
         /// <summary>
         /// The trace's value at the marker's bucket.

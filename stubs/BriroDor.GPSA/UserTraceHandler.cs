@@ -5,7 +5,7 @@ using BriroDor.Utils;
 
 namespace BriroDor.GPSA
 {
-    public class UserTraceHandler
+    public class UserTraceHandler : Keysight.Ccl.Api.UI.IUserTraces
     {
         public void ClearAllTraces()
         {
@@ -34,7 +34,7 @@ namespace BriroDor.GPSA
             }
         }
 
-        public UserTrace this[int traceIndex] => m_userTraces[traceIndex];
+        public UserTrace this[int traceIndex] { get => m_userTraces[traceIndex]; set => m_userTraces[traceIndex] = value; }
 
         public ISpectrum[] AllUserTraces
         {
@@ -49,7 +49,69 @@ namespace BriroDor.GPSA
             }
         }
 
-        public UserTrace[] UserTraces => m_userTraces;
+        public UserTrace[] UserTraces { get => m_userTraces; set => m_userTraces = value; }
+        public int NumOfUserTraces { get => m_userTraces.Length; set { } }
+        public int Count { get; set; }
+        public int CurrentCount { get; set; }
+        public bool ClearTraceHistory { get; set; }
+        public bool LegacyTrace { get; set; }
+        public bool SpectrogramLegacyTraceActionRequired { get; set; }
+        public double YAdjustDb { get; set; }
+
+        // Every trace that is updating and not in clear/write mode follows the average count.
+        public bool AnyTraceDependsUponK()
+        {
+            foreach (UserTrace t in m_userTraces)
+                if (t.Update && t.Mode != TraceTypes.Clear) return true;
+            return false;
+        }
+
+        // Trace numbers of the copy and exchange calls are 1-based.
+        public void Copy(ISpectrum source, int toTrace)
+        {
+            m_userTraces[toTrace - 1].Load(source);
+        }
+
+        // The stand-in keeps no stored slots, so depth (the slot of a spectrogram source) is not used.
+        public void Copy(int fromTrace, int toTrace, int depth)
+        {
+            m_userTraces[toTrace - 1].Load(m_userTraces[fromTrace - 1].Result);
+        }
+
+        public void Exchange(int trace1, int trace2)
+        {
+            ISpectrum first = new Spectrum(m_userTraces[trace1 - 1].Result);
+            m_userTraces[trace1 - 1].Load(m_userTraces[trace2 - 1].Result);
+            m_userTraces[trace2 - 1].Load(first);
+        }
+
+        public void DisplayChange(int traceIndex, bool display)
+        {
+            m_userTraces[traceIndex].Display = display;
+        }
+
+        public void UpdateChange(int traceIndex, bool update)
+        {
+            m_userTraces[traceIndex].Update = update;
+        }
+
+        // Returns whether the mode changed; a changed trace starts again from cleared data.
+        public bool ModeChange(int traceIndex, TraceTypes mode)
+        {
+            UserTrace t = m_userTraces[traceIndex];
+            if (t.Mode == mode) return false;
+            t.Mode = mode;
+            t.Clear();
+            return true;
+        }
+
+        // Restarts the updating traces, or every trace when all is set.
+        public void InitializeTraces(bool all)
+        {
+            CurrentCount = 0;
+            foreach (UserTrace t in m_userTraces)
+                if (all || t.Update) t.Clear();
+        }
         public int[] UiToEngineMapping { get => m_uiToEngineMap; set => m_uiToEngineMap = value; }
         public double MinTraceValue { get; set; }
         public double MaxTraceValue { get; set; }

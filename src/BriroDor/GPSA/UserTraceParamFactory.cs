@@ -1026,7 +1026,7 @@ namespace BriroDor.GPSA
         {
             private IIntParameter m_tracePosition;
             private ITimeParameter m_timeAtPosition;
-            private INumericStepProvider incrementProvider;
+            private IStepProvider incrementProvider;
             private double m_stepValue;
 
             public LinearPositionSequenceProvider(IIntParameter tracePosition, double tracePositionStepValue,

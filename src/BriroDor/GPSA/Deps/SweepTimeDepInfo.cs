@@ -114,9 +114,9 @@ namespace BriroDor.GPSA.Deps
 
         private WideZSpanCalc _wzCalc;
         private INumericQuantizationProvider _normalSetProvider;
-        private INumericStepProvider _normalStepProvider, _normalRpgProvider;
+        private IStepProvider _normalStepProvider, _normalRpgProvider;
         private WideZSpanEntryQuantizer _wideZSetProvider;
-        private INumericStepProvider _wideZStepProvider, _wideZRpgProvider;
+        private IStepProvider _wideZStepProvider, _wideZRpgProvider;
         private ITimeParameter _sweepTimeEst;
         private bool _fftSweepByPhysics;
 
