@@ -25,8 +25,8 @@ namespace BriroDor.GPSA.Rules
         double ISweepTimeRule.CalcSweptAcqSweepTime(double a0, double a1, double a2, double a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6, object a7, bool a8, double a9, global::BriroDor.Types.GateControl a10, object a11, bool a12, object a13, object a14, object a15, object a16, bool a17, object a18, object a19, bool a20, bool a21) { return Estimate(a0, a1, a2, a3); }
         public static double CalcQuantizedSweepTime(double a0, int a1, double a2) => default;
         public static double CalcQuantizedSweepTime(double a0, int a1, double a2, double a3, double a4) => default;
-        public object CalcSourceControlMinTime(double a0, double a1, int a2, global::Agilent.SAPhysics.CompatibleSource a3, double a4, double a5, double a6, double a7, global::Keysight.SA.Data.ExternalSourceTrigger a8, bool a9) => default;
-        public object CalcSourceControlSweepTime(double a0, double a1, int a2, global::Agilent.SAPhysics.CompatibleSource a3, double a4, double a5, double a6, double a7, global::Keysight.SA.Data.ExternalSourceTrigger a8, bool a9) => default;
+        public double CalcSourceControlMinTime(double a0, double a1, int a2, global::Agilent.SAPhysics.CompatibleSource a3, double a4, double a5, double a6, double a7, global::Keysight.SA.Data.ExternalSourceTrigger a8, bool a9) => Estimate(0, a0, a1, 0);
+        public double CalcSourceControlSweepTime(double a0, double a1, int a2, global::Agilent.SAPhysics.CompatibleSource a3, double a4, double a5, double a6, double a7, global::Keysight.SA.Data.ExternalSourceTrigger a8, bool a9) => Estimate(0, a0, a1, 0);
         public double CalcSweptAcqSweepTime(double a0, double a1, object a2, object a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6) => Estimate(a0, a1, D(a2), D(a3));
         public double CalcSweptAcqSweepTime(double a0, double a1, object a2, object a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6, object a7, bool a8, object a9, global::BriroDor.Types.GateControl a10, global::Agilent.Physics.LOMode a11) => Estimate(a0, a1, D(a2), D(a3));
         public double CalcSweptAcqSweepTime(double a0, double a1, double a2, double a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6, object a7, bool a8, double a9, global::BriroDor.Types.GateControl a10, object a11, global::BriroDor.InstInterfaces.ChirpSweepParams a12) => Estimate(a0, a1, a2, a3);
@@ -40,7 +40,7 @@ namespace BriroDor.GPSA.Rules
         public static double EstimateFftSweepTime(double a0, double a1, double a2, object a3, double a4, int a5, global::BriroDor.Types.Detector a6, int a7, bool a8, double a9, object a10, global::BriroDor.Types.LOTechnology a11) => default;
         public static double EstimatedMinimumFftTimePerChunk(double a0, double a1) => default;
         public static bool FftManualSweepTimeEnabled() => default;
-        public object GetMaxErrdB(global::BriroDor.Types.Detector a0, global::BriroDor.GPSA.SwpTimeAutoRule a1) => default;
+        public double GetMaxErrdB(global::BriroDor.Types.Detector a0, global::BriroDor.GPSA.SwpTimeAutoRule a1) => default;
         public static double GetSTQM(int a0) => default;
         public global::BriroDor.Types.Detector GetSlowestDetector(bool[] a0, global::BriroDor.Types.Detector[] a1, global::BriroDor.GPSA.SwpTimeAutoRule a2) => default;
         public static double MAX_SWEEPTIME { get; set; } = 4000;

@@ -102,7 +102,7 @@ namespace BriroDor.GPSA
             public double Rbw { get; set; }
             public double SweepTime { get; set; }
             public double TrigDelay { get; set; }
-            public int TrigHoldOff { get; set; }
+            public double TrigHoldOff { get; set; }
             public double TrigLevel { get; set; }
             public BriroDor.Types.Slope TrigSlope { get; set; }
             public BriroDor.Types.TriggerSource TrigSource { get; set; }
