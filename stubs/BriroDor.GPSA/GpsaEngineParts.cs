@@ -163,18 +163,37 @@ namespace BriroDor.GPSA
         }
 
         /// <summary>
-        /// The peaks, and for each one its distance from the peak before it in the list.
+        /// The peaks, and for each one its distance (Y) from the limit line at the peak's X.
         /// </summary>
-        public void GetTracePeaks(List<XYPair> peaks, UserTrace trace, List<XYPair> deltas, double delimiter)
+        public void GetTracePeaks(List<XYPair> peaks, UserTrace trace, List<XYPair> deltas, BriroDor.Visuals.LimitHandler.Limit limit)
         {
             GetTracePeaks(peaks, trace);
             deltas.Clear();
-            for (int i = 0; i < peaks.Count; i++)
+            foreach (XYPair p in peaks)
             {
-                XYPair prev = i == 0 ? peaks[i] : peaks[i - 1];
-                double dx = peaks[i].X - prev.X, dy = peaks[i].Y - prev.Y;
-                deltas.Add(new XYPair(dx, dy) { X = dx, Y = dy });
+                double dy = p.Y - LimitAt(limit, p.X);
+                deltas.Add(new XYPair(p.X, dy) { X = p.X, Y = dy });
             }
+        }
+
+        // The limit line's value at x: linear between its points, flat beyond its ends, with its offsets.
+        private static double LimitAt(BriroDor.Visuals.LimitHandler.Limit limit, double x)
+        {
+            XYList xy = limit?.XY;
+            if (xy == null || xy.Length == 0) return xy == null ? 0 : xy.DefaultValue;
+            x -= limit.XOffset;
+            int n = xy.Length;
+            double y = xy[n - 1].Y;
+            if (x <= xy[0].X) y = xy[0].Y;
+            else
+                for (int i = 1; i < n; i++)
+                {
+                    XYPair a = xy[i - 1], b = xy[i];
+                    if (x > b.X) continue;
+                    y = b.X == a.X ? b.Y : a.Y + (b.Y - a.Y) * (x - a.X) / (b.X - a.X);
+                    break;
+                }
+            return y + limit.YOffset;
         }
     }
 
