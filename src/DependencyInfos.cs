@@ -29,7 +29,7 @@ namespace BriroDor.Measurements
         private IFrequencyParameter m_stopFreq;
         private IEnumParameter _viewMode;
         private bool m_CalculateStopFreq;
-        public IsBandZeroDepInfo(IDataDictionary info, IFrequencyParameter spanInfoBw, Type[] superiors)
+        public IsBandZeroDepInfo(IDataDictionary info, IFrequencyParameter spanInfoBw, params Type[] superiors)
             : base(info["IsBandZero"], info, superiors)
         {
             m_CalculateStopFreq = true;
@@ -41,7 +41,7 @@ namespace BriroDor.Measurements
             m_CalculateStopFreq = CalculateStopFreq;
             Initialize(info, spanInfoBw);
         }
-        public IsBandZeroDepInfo(IDataDictionary info, IFrequencyParameter cf, IFrequencyParameter spanInfoBw, Type[] superiors)
+        public IsBandZeroDepInfo(IDataDictionary info, IFrequencyParameter cf, IFrequencyParameter spanInfoBw, params Type[] superiors)
             : base(info["IsBandZero"], info, superiors)
         {
             m_CalculateStopFreq = true;
@@ -51,7 +51,7 @@ namespace BriroDor.Measurements
         /// This overload never calculates the stop frequency, so Adjust chooses between the centre
         /// and stop frequencies by view mode.
         /// </summary>
-        public IsBandZeroDepInfo(IDataDictionary info, IFrequencyParameter cf, IFrequencyParameter stopFrequency, IEnumParameter vm, Type[] superiors)
+        public IsBandZeroDepInfo(IDataDictionary info, IFrequencyParameter cf, IFrequencyParameter stopFrequency, IEnumParameter vm, params Type[] superiors)
             : base(info["IsBandZero"], info, superiors)
         {
             m_CalculateStopFreq = false;
@@ -139,7 +139,7 @@ namespace BriroDor.Measurements
         /// </summary>
         private double _hyraxBand7StartFrequency = 50000000000.0;
         public IsHyraxBandDepInfo(IDataDictionary info,
-                     IFrequencyParameter spanInfoBw, Type[] superiors)
+                     IFrequencyParameter spanInfoBw, params Type[] superiors)
             : base(info["OnlyInHyraxBand"], info, superiors)
         {
             m_CalculateStartFreq = true;
@@ -256,6 +256,21 @@ namespace BriroDor.Measurements
 
     public class PureSuperiorDictionaryDepInfo : DependencyInfo
     {
+        // Keys listed one by one (a lone null third argument still means every entry).
+        public PureSuperiorDictionaryDepInfo(IDataDictionary dictionary, string name, string key1, string key2, params string[] keys)
+            : this(dictionary, name, Prepend(key1, key2, keys))
+        {
+        }
+
+        private static string[] Prepend(string first, string second, string[] rest)
+        {
+            var all = new string[rest.Length + 2];
+            all[0] = first;
+            all[1] = second;
+            rest.CopyTo(all, 2);
+            return all;
+        }
+
         public PureSuperiorDictionaryDepInfo(IDataDictionary dictionary, string name, string[] keys = null)
             : base((string[])null, name)
         {
@@ -607,7 +622,7 @@ namespace BriroDor.Measurements
     {
         private ISOAppsGateUtility _soAppsGateUtil;
 
-        public CompensatedGateDelayDepInfo(IDataDictionary dict, Type[] superiors)
+        public CompensatedGateDelayDepInfo(IDataDictionary dict, params Type[] superiors)
             : base(dict.SafeGet<ITimeParameter>("CompensatedGateDelay"), dict, superiors)
         {
         }
@@ -666,7 +681,7 @@ namespace BriroDor.Measurements
         private ISOAppsGateUtility _soAppsGateUtil;
         private IMessageService _messageService;
 
-        public CompensatedGateLengthDepInfo(BriroDor.Application.IMeasurement measurement, Type[] superiors) : base(measurement.DataDictionary.SafeGet<ITimeParameter>("CompensatedGateLength"), measurement.DataDictionary, superiors)
+        public CompensatedGateLengthDepInfo(BriroDor.Application.IMeasurement measurement, params Type[] superiors) : base(measurement.DataDictionary.SafeGet<ITimeParameter>("CompensatedGateLength"), measurement.DataDictionary, superiors)
         {
             ParentMeasurement = measurement;
         }
@@ -773,12 +788,12 @@ namespace BriroDor.Measurements
     {
         private ISOAppsGateUtility _soAppsGateUtil;
 
-        public GateReferenceDepInfo(IDataDictionary dataDictionary, Type[] superiors)
+        public GateReferenceDepInfo(IDataDictionary dataDictionary, params Type[] superiors)
             : base(dataDictionary.SafeGet<ITimeParameter>("GateReference"), dataDictionary, superiors)
         {
         }
 
-        public GateReferenceDepInfo(IDataDictionary dataDictionary, string[] superiors)
+        public GateReferenceDepInfo(IDataDictionary dataDictionary, params string[] superiors)
             : base(dataDictionary.SafeGet<ITimeParameter>("GateReference"), dataDictionary, superiors, typeof(GateReferenceDepInfo).Name)
         {
         }

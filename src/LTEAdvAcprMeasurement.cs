@@ -105,7 +105,7 @@ namespace BriroDor.Measurements
         Keysight.SA.Data.IEnumParameter m_signalInputPort;
 
         //Boolean type: IF Gain State
-        public AdcDitherStateDepInfoBase(Keysight.SA.Data.IParameter param, InstInterfaces.IDataDictionary dict, bool useAdcDitherAutoState, Keysight.SA.Data.IBooleanParameter adcDitherAuto, Keysight.SA.Data.IFrequencyParameter ifBW, Keysight.SA.Data.IBooleanParameter ifGain, Keysight.SA.Data.IEnumParameter signalInputPort, Type[] superiors)
+        public AdcDitherStateDepInfoBase(Keysight.SA.Data.IParameter param, InstInterfaces.IDataDictionary dict, bool useAdcDitherAutoState, Keysight.SA.Data.IBooleanParameter adcDitherAuto, Keysight.SA.Data.IFrequencyParameter ifBW, Keysight.SA.Data.IBooleanParameter ifGain, Keysight.SA.Data.IEnumParameter signalInputPort, params Type[] superiors)
             : this(param, dict, useAdcDitherAutoState, adcDitherAuto, ifBW, (Keysight.SA.Data.IParameter)ifGain, signalInputPort, superiors)
         {
             //IF Gain State = false: "Low"
@@ -116,7 +116,7 @@ namespace BriroDor.Measurements
         }
 
         //Enum type: Auto IF Gain State
-        public AdcDitherStateDepInfoBase(Keysight.SA.Data.IParameter param, InstInterfaces.IDataDictionary dict, bool useAdcDitherAutoState, Keysight.SA.Data.IBooleanParameter adcDitherAuto, Keysight.SA.Data.IFrequencyParameter ifBW, Keysight.SA.Data.IEnumParameter ifGain, Keysight.SA.Data.IEnumParameter signalInputPort, Type[] superiors) : this(param, dict, useAdcDitherAutoState, adcDitherAuto, ifBW, (Keysight.SA.Data.IParameter)ifGain, signalInputPort, superiors)
+        public AdcDitherStateDepInfoBase(Keysight.SA.Data.IParameter param, InstInterfaces.IDataDictionary dict, bool useAdcDitherAutoState, Keysight.SA.Data.IBooleanParameter adcDitherAuto, Keysight.SA.Data.IFrequencyParameter ifBW, Keysight.SA.Data.IEnumParameter ifGain, Keysight.SA.Data.IEnumParameter signalInputPort, params Type[] superiors) : this(param, dict, useAdcDitherAutoState, adcDitherAuto, ifBW, (Keysight.SA.Data.IParameter)ifGain, signalInputPort, superiors)
         {
             //IF Gain State = AutoIfGainState.Low: "Low"
             m_isIFGainLow = delegate (Keysight.SA.Data.IParameter ifGainState)

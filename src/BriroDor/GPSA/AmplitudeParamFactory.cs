@@ -488,7 +488,7 @@ namespace BriroDor.GPSA
 			//Mx68205 add scpi preamp mode control
 			_preampMode = new PreampModeEnumParam();
 			_preampMode.Key = "Internal Preamp Mode";
-			_preampMode.DefaultValue = PreampMode.LowBand;
+			_preampMode.DefaultValue = Keysight.SA.Data.PreampMode.LowBand;
 			if (!enablePreamp)
 			{
 				_preampMode.Enabled = false;
