@@ -50,7 +50,7 @@ namespace BriroDor.GPSA
         public Agilent.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup FMTSetup { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
-        public double FftIfGain { get; set; }
+        public FftIfGainUI FftIfGain { get; set; }
         public bool FftPeakFixes { get; set; }
         public int FftPerSpan { get; set; }
         public double FftWidth { get; set; }
@@ -110,7 +110,7 @@ namespace BriroDor.GPSA
         public Keysight.SA.Data.RfBurstTriggerBandwidth RfBurstTriggerBandwidth { get; set; }
         public BriroDor.Types.RfBurstTriggerLevelType RfBurstTriggerLevelType { get; set; }
         public double RflOffset { get; set; }
-        public double SAInputOutputs { get; set; }
+        public BriroDor.MAC.SAInputOutputProperties SAInputOutputs { get; set; } = new BriroDor.MAC.SAInputOutputProperties();
         public double ScalePerDiv { get; set; }
         public bool ScaleTypeLog { get; set; }
         public double SecondInputAttenuation { get; set; }

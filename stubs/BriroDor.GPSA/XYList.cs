@@ -38,10 +38,10 @@ namespace BriroDor.GPSA
             DefaultValue = other.DefaultValue;
         }
 
-        public void toArray(double[] x, double[] y)
+        public void toArray(out double[] x, out double[] y)
         {
-            _x.CopyTo(0, x, 0, System.Math.Min(x.Length, _x.Count));
-            _y.CopyTo(0, y, 0, System.Math.Min(y.Length, _y.Count));
+            x = _x.ToArray();
+            y = _y.ToArray();
         }
 
         /// <summary>
