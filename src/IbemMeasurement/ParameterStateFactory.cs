@@ -99,7 +99,7 @@ namespace BriroDor.Measurements.IbemMeasurement
         /// <param name="data">The data dictionary used to create states</param>
         /// <param name="app">Application used to create certain states</param>
         /// <param name="MeasNode">measurement node needed to create scpi strings</param>
-        public ParameterStateFactory(IDataDictionary data, ApplicationBase app, string MeasNode)
+        public ParameterStateFactory(IDataDictionary data, IApplication app, string MeasNode)
             : base("IbemParameterStateFactory")
         {
             // Create the platform database

@@ -40,7 +40,7 @@ namespace BriroDor.Measurements.IbemMeasurement {
         /// <summary>
         /// Creates the sense parameters of the measurement.
         /// </summary>
-        public SenseStateFactory(IDataDictionary data, ApplicationBase app, string MeasNode)
+        public SenseStateFactory(IDataDictionary data, IApplication app, string MeasNode)
             : base("IbemSenseStateFactory") {
             Hashtable platformDb = data["PlatformDatabase"] as Hashtable;
             // The RBW table from the platform database is extended with baseband IQ values at six
