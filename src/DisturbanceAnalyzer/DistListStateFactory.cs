@@ -8,6 +8,7 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
+using Agilent.Common.MemoryManager;
 
 namespace BriroDor.Measurements.DisturbanceAnalyzer
 {
