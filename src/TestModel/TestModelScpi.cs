@@ -120,7 +120,12 @@ namespace BriroDor.Measurements.TestModel
 
         [GuiName("TM6/4HSPDSCH/4")]
         [ScpiName("TM6D4")]
-        TM6Dpch4
+        TM6Dpch4,
+
+        // Names callers use for the auto-detect choice (the engine finds the active channels).
+        Auto_Detect = Auto,
+        Recommended_Normal = Auto,
+        ActiveIdUserEntry = Auto
 
     }
     /// <summary>
@@ -135,7 +140,13 @@ namespace BriroDor.Measurements.TestModel
 
         [EnumGuiNameAttribute(UIUsage.All, "Custom")]
         [ScpiName("CUSTom")]
-        Custom
+        Custom,
+
+        // Names callers use for the auto-detect choice (the engine finds the active channels).
+        Auto_Detect = Auto,
+        Recommended_Normal = Auto,
+        ActiveIdUserEntry = Auto,
+        SipBla = Auto
     }
     #endregion
 

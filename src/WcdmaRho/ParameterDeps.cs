@@ -241,7 +241,7 @@ namespace BriroDor.Measurements.WcdmaRho {
 		private IIntParameter m_IqChips;
 		private IIntParameter m_ChipOffset;
 
-		public RhoChipOffsetDepInfo(IIntParameter chipOffset, IIntParameter iqChips, Type[] superiors)
+		public RhoChipOffsetDepInfo(IIntParameter chipOffset, IIntParameter iqChips, params Type[] superiors)
 			: base(chipOffset, superiors) {
 			m_IqChips = iqChips;
 			m_ChipOffset = chipOffset;

@@ -76,6 +76,9 @@ namespace BriroDor.Measurements.WcdmaRho
         private TriggerParamEvents _triggerParamEvents;
         private ParamGroupDiagAcq m_diagDataAcqParamGroup;
 
+        // Lock shared by the result serializer and the readers of SyncRoot.
+        private readonly object ProcSynch = new object();
+
         public object SyncRoot { get { return ProcSynch; } }
         public bool IsAutoRangingEnabled { get { return m_isAutoRangingEnabled.Value; } }
 
