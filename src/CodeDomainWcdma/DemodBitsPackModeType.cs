@@ -14,6 +14,8 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         PACK_OFF = 0,
         /// <summary>Pack Mode 1</summary>
         [ScpiName("PKM1")]
-        PACK_MODE1 = 1
+        PACK_MODE1 = 1,
+        // Name callers use for pack mode off.
+        DEMOD_BITS_PACK_OFF = PACK_OFF
     }
 }

@@ -125,7 +125,8 @@ namespace BriroDor.Measurements.TestModel
         // Names callers use for the auto-detect choice (the engine finds the active channels).
         Auto_Detect = Auto,
         Recommended_Normal = Auto,
-        ActiveIdUserEntry = Auto
+        ActiveIdUserEntry = Auto,
+        BS_NORMAL = Auto
 
     }
     /// <summary>
@@ -146,7 +147,8 @@ namespace BriroDor.Measurements.TestModel
         Auto_Detect = Auto,
         Recommended_Normal = Auto,
         ActiveIdUserEntry = Auto,
-        SipBla = Auto
+        SipBla = Auto,
+        MS_NORMAL = Auto
     }
     #endregion
 

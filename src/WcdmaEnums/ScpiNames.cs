@@ -118,7 +118,10 @@ namespace BriroDor.Measurements.WcdmaEnums
         /// Use STTD
         /// </summary>
         [ScpiName("STTD")]
-        STTD = 6
+        STTD = 6,
+        // Names callers use for sync on the (primary, one-antenna) CPICH.
+        PCPICH = CPICH,
+        CPICH_A1 = CPICH
     }
 
     /// <summary>
