@@ -11,6 +11,7 @@ namespace BriroDor.Graph.DrawEngine
         public bool IsVisible { get; set; }
         public System.Drawing.Point Location { get; set; }
         public object Mode { get; set; }
+        public BriroDor.GPSA.ITimePlots Plot { get; set; }
         public short PixHeight { get; set; }
         public short PixWide { get; set; }
         public short PixYOffset { get; set; }

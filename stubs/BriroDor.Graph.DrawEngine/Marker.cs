@@ -10,6 +10,7 @@ namespace BriroDor.Graph.DrawEngine
         bool IsVisible { get; set; }
         System.Drawing.Point Location { get; set; }
         object Mode { get; set; }
+        BriroDor.GPSA.ITimePlots Plot { get; set; }
         short PixHeight { get; set; }
         short PixWide { get; set; }
         short PixYOffset { get; set; }
