@@ -9,8 +9,4 @@ namespace BriroDor.Measurements.FrequencyScan;
 /// </summary>
 public static class CommonSAUtilities
 {
-    public static void ProcessStatusBits(Hashtable statusbits, IMeasurementStatusBitsManager statusBitsManager)
-    {
-        EmiUtilities.ProcessStatusBits(statusbits, statusBitsManager);
-    }
 }

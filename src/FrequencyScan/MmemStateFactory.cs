@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.FrequencyScan
             if (diskAccessAllowed)
             {
                 this.AddMmemStoreNode(theTree);
-                this.AddMmemLoadNode(theTree);
+                AddMmemLoadNode(theTree);
             }
         }
 

@@ -533,7 +533,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 this.DataDictionary.SafeGet<IBooleanParameter>("Internal Preamp").Enabled = true;
             }
 
-            if (this.m_SNS.SNSAttached && this.m_SNS.NoiseSourcePreference == NFComponentPreference.Preferred)
+            if (this.m_SNS.SNSAttached && this.m_SNS.NoiseSourcePreference == NoiseFigureEnums.NFNoiseSourceType.Smart)
             {
                 this.DataDictionary.SafeGet<IBooleanParameter>(NameStrings.SNSTColdMode).Enabled = true;
 

@@ -367,7 +367,7 @@ namespace BriroDor.Measurements.NoiseFigure
             m_MacMeas.NoiseCorrections = CalDataPrecence;
             m_MacMeas.InteralCal = CalDataPrecence;
 
-            m_MacMeas.SourcePreference = (m_SNS.NoiseSourcePreference == NoiseSourcePreference.Primary) ?
+            m_MacMeas.SourcePreference = (m_SNS.NoiseSourcePreference == NoiseFigureEnums.NFNoiseSourceType.Smart) ?
                 Agilent.SAPhysics.NoiseSource.NoiseSourceType.Primary : Agilent.SAPhysics.NoiseSource.NoiseSourceType.Secondary;
             m_MacMeas.NoiseSourceSettlingTime = m_SNS.NoiseSourceSettlingTime;
 
@@ -543,7 +543,7 @@ namespace BriroDor.Measurements.NoiseFigure
             {
                 if (m_NoiseSourceState.Value != NoiseFigureEnums.NoiseSourceState.Normal)
                 {
-                    var nsType = (m_SNS.NoiseSourcePreference == NoiseSourcePreference.Primary) ?
+                    var nsType = (m_SNS.NoiseSourcePreference == NoiseFigureEnums.NFNoiseSourceType.Smart) ?
                         Agilent.SAPhysics.NoiseSource.NoiseSourceType.Primary : Agilent.SAPhysics.NoiseSource.NoiseSourceType.Secondary;
                     var nsState = turnOff ? NSState.NSOff : GetManualNoiseSourceState();
                     m_MacMeas.UpdateNoiseSourceState(nsType, nsState);
