@@ -362,17 +362,17 @@ namespace BriroDor.Measurements.Audio
             float lpfVal = 0;
             // Each filter maps to an on/off state plus a value in an out parameter; when a filter
             // is off the value carries no meaning.
-            _audioMac.LowPassFilterState = AudioUtils.GetLpfValue(_lowPassFilter.Value, out lpfVal);
+            _audioMac.LowPassFilterState = AudioUtils.GetLpfValue(_lowPassFilter.Value, ref lpfVal);
             _audioMac.LowPassFilterBW = lpfVal;
 
             float hpfVal = 0;
-            _audioMac.HighPassFilterState = AudioUtils.GetHpfValue(_highPassFilter.Value, out hpfVal);
+            _audioMac.HighPassFilterState = AudioUtils.GetHpfValue(_highPassFilter.Value, ref hpfVal);
             _audioMac.HighPassFilterBW = hpfVal;
 
             _audioMac.BandPassFilterType = AudioUtils.GetBpfBebopTypeNumber(_bandPassFilter.Value);
 
             float deepVal = 0;
-            _audioMac.DeEmphasisState = AudioUtils.GetDeEmphasisValue(_deEmphasis.Value, out deepVal);
+            _audioMac.DeEmphasisState = AudioUtils.GetDeEmphasisValue(_deEmphasis.Value, ref deepVal);
             _audioMac.DeEmphasisTao = deepVal;
 
             _audioMac.BebopLogOn = _bebopLogState.Value;

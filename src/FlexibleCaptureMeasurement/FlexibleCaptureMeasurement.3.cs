@@ -74,9 +74,9 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             flexCapScpiBulider.AddAsynchFetchAcqAndStepResultsQuery(AsynchFetchTDPvtTraceResultQuery, "TDPVt:TRACe");
 
             //// Acq Setups
-            flexCapScpiBulider.AddAcquisitionSetupCommand(AcquisitionSetupCmd, AcquisitionSetupQuery);
+            flexCapScpiBulider.AddAcquisitionSetupCommand(new AcquisitionSetupCmdDelegate(AcquisitionSetupCmd), AcquisitionSetupQuery);
             flexCapScpiBulider.AddNumberAnalysisStepsCommand(NumberAnalysisStepsCmd, NumberAnalysisStepsQuery);
-            flexCapScpiBulider.AddAnalysisStepSetupCommand(AnalysisStepSetupCmd, AnalysisStepSetupQuery);
+            flexCapScpiBulider.AddAnalysisStepSetupCommand(new AnalysisStepSetupCmdDelegate(AnalysisStepSetupCmd), AnalysisStepSetupQuery);
             // Each individual acquisition-setup command below takes, in order: setter, query, data
             // type, default, SCPI node, accuracy, minimum and maximum. ENUM and BOOLEAN entries
             // pass null for accuracy and limits because their valid values come from the enum or

@@ -262,11 +262,11 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 
             flexible.AddAsynchFetchAcquisitionResultsQuery(AsynchFetchAcquisitionResultsQuery);
 
-            flexible.AddAcquisitionSetupCommand(AcquisitionSetupCmd, AcquisitionSetupQuery);
+            flexible.AddAcquisitionSetupCommand(new AcquisitionSetupCmdDelegate(AcquisitionSetupCmd), AcquisitionSetupQuery);
 
             flexible.AddNumberAnalysisStepsCommand(NumberAnalysisStepsCmd, NumberAnalysisStepsQuery);
 
-            flexible.AddAnalysisStepSetupCommand(AnalysisStepSetupCmd, AnalysisStepSetupQuery);
+            flexible.AddAnalysisStepSetupCommand(new AnalysisStepSetupCmdDelegate(AnalysisStepSetupCmd), AnalysisStepSetupQuery);
 
             flexible.AddResultsSpecifyCommand(ResultsSpecifyCommand, ResultsSpecifyQuery);
 
