@@ -190,7 +190,16 @@ namespace BriroDor.Application
         public global::BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; }
         public bool AutoAlignAllowed { get; set; }
         public global::Keysight.SA.Data.IBooleanParameter ContinuousMode { get; set; }
-        public bool IsCounterSurpassed { get; set; }
+        // Raised when the counter is marked surpassed (it was not before).
+        public event global::System.EventHandler CounterSurpassed;
+        private bool _isCounterSurpassed;
+        public bool IsCounterSurpassed
+        {
+            get => _isCounterSurpassed;
+            set { bool raise = value && !_isCounterSurpassed; _isCounterSurpassed = value; if (raise) CounterSurpassed?.Invoke(this, global::System.EventArgs.Empty); }
+        }
+        // Held while the results are processed.
+        protected object ProcSynch { get; } = new object();
         public global::Keysight.SA.Data.IIntParameter AverageNumber { get => _averageNumber; set => _averageNumber = value; }
         public global::Keysight.SA.Data.DataDictionary DataDictionary { get; set; }
         global::BriroDor.InstInterfaces.IDataDictionary IMeasurement.DataDictionary { get { return DataDictionary; } }

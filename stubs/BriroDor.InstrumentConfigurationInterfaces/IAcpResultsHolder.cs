@@ -4,9 +4,9 @@ namespace BriroDor.InstrumentConfigurationInterfaces
     public interface IAcpResultsHolder
     {
         global::Keysight.Ccl.Api.UI.Scpi.ICarrierResultsHolder[] CarrierResults { get; set; }
-        global::System.Collections.Generic.IEnumerable<global::Keysight.SA.Data.IOffsetResultsHolder> InnerOffsetResults { get; set; }
+        global::Keysight.SA.Data.IOffsetResultsHolder[] InnerOffsetResults { get; set; }
         bool IsDataReady { get; set; }
         bool IsEntireDataReady { get; set; }
-        global::System.Collections.Generic.IEnumerable<global::Keysight.SA.Data.IOffsetResultsHolder> OffsetResults { get; set; }
+        global::Keysight.SA.Data.IOffsetResultsHolder[] OffsetResults { get; set; }
     }
 }

@@ -2,7 +2,7 @@
 // captured data shared by the forward-link demodulation engines.
 namespace BriroDor.StateMachine
 {
-    public class FwdDemodMacBase
+    public class FwdDemodMacBase : global::BriroDor.MAC.MacEngineBase
     {
         public float Alpha { get; set; }
         public int AnalysisMode { get; set; }

@@ -2,7 +2,7 @@
 // reverse-link demodulation engines: where their data comes from.
 namespace BriroDor.StateMachine
 {
-    public class RevDemodMacBase
+    public class RevDemodMacBase : global::BriroDor.MAC.MacEngineBase
     {
         public string DataSourceLocation { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
