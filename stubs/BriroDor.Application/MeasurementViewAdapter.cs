@@ -30,6 +30,7 @@ namespace BriroDor.Application
             ModAccuracy,
             ModAnalysis,
             Mode,
+            MODE,
             NONE,
             No,
             NoDisplayTitleScpi,
