@@ -1,7 +1,8 @@
 // Stand-in for the host platform's services: QueryNameAttribute (BriroDor.Plugin.VSA).
 namespace BriroDor.Plugin.VSA
 {
-    public class QueryNameAttribute
+    [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = false)]
+    public class QueryNameAttribute : global::System.Attribute
     {
         public string GroupName { get; set; }
         public string ResultName { get; set; }
