@@ -23,7 +23,6 @@ using BriroDor.Vsa.Interfaces;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using Keysight.SA.Graph.DrawEngine.Wpf;
-using Keysight.SA.Measurements.MeasurementOperation;
 using BriroDor.Graph.DrawEngine.Wpf;
 using AgilentPhysics = BriroDor.Physics;
 

@@ -22,6 +22,7 @@ using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 
 namespace Keysight.SA.Measurements.PAvT
 {
+    using MeasurementOperation = BriroDor.Measurements.MeasurementOperation;
     public abstract class PAvTMeasurement : MeasurementBase, IPAvTSetupActions
     {
         public object SyncRoot { get; } = new object();
