@@ -30,6 +30,11 @@ namespace BriroDor.Measurements
         protected IDoubleParameterArray m_markerXIndexArray;
         protected IParameterArray m_markerYArray;
         protected IIntParameter m_selectedMarker;
+        // The traces markers may be placed on, as the derived factory restricts them.
+        protected object m_TraceAllowedEnums;
+        // The number written between the brackets of "MARKer<>" in the per-marker command paths:
+        // the marker count, as in the paths the common commands are given.
+        protected int MarkerArrayCommandFormatterIndex { get; private set; }
 
         /// <summary>
         /// Keys and names for the first MarkerCountDefault markers are built once here, so frequent
@@ -85,6 +90,7 @@ namespace BriroDor.Measurements
             // brackets so commands are accepted with or without it. SetScpiCommands rebuilds the
             // same string, so the two must stay in step.
             string markerscpiPath = m_isMeasNodeOptional ? ":CALCulate[:" + scpiMeasNode + "]:MARKer" + '<' + markerCount + '>' : ":CALCulate:" + scpiMeasNode + ":MARKer" + '<' + markerCount + ">";
+            MarkerArrayCommandFormatterIndex = markerCount;
             m_markerAbsXArray = new DoubleParameterArray
             {
                 Key = "MarkerAbsX",

@@ -31,7 +31,7 @@ namespace BriroDor.Measurements
         /// This works the same way as ConcatTypeArrays but for strings, using ordinal string
         /// equality through Equals.
         /// </summary>
-        public static string[] ConcatStringArrays(string[][] strArrrayList)
+        public static string[] ConcatStringArrays(params string[][] strArrrayList)
         {
             ArrayList mc = new ArrayList();
             foreach (string[] tmp in strArrrayList)

@@ -53,6 +53,12 @@ namespace BriroDor.Measurements
         [ScpiName("CC4")]
         [GuiName("CC4")]
         CC4,
+        // One past the last carrier: the number of carriers.
+        CCLast,
+        // The primary component carrier is CC0.
+        [ScpiName("CC0")]
+        [GuiName("CC0")]
+        PCC = CC0,
     }
 
     /// <summary>

@@ -187,7 +187,10 @@ namespace BriroDor.Measurements
         S3K75 = 0,
         [ScpiName("S15K")]
         [EnumGuiName("S15K")]
-        S15K = 1
+        S15K = 1,
+        [ScpiName("S15K")]
+        [EnumGuiName("S15K")]
+        Fix15kHz = S15K
     };
 
     /// <summary>

@@ -122,7 +122,7 @@ namespace BriroDor.GPSA
         public event EventHandler PauseAborted;
         public event EventHandler EEPROMReadFailure;
         public event UnhandledExceptionEventHandler FatalError;
-        public event BriroDor.Application.ResourceCatalog.PkSearchDelegate PeakSearchComplete;
+        public event PkSearchDelegate PeakSearchComplete;
 
         public void DataChanged(Data what)
         {
@@ -207,7 +207,7 @@ namespace BriroDor.GPSA
             if (mkrNum < 0 || mkrNum >= Markers.Length)
                 return false;
             bool found = Markers[mkrNum].MoveToPeak();
-            PeakSearchComplete?.Invoke();
+            PeakSearchComplete?.Invoke(found, mkrNum + 1, type);
             return found;
         }
 
