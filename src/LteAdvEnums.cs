@@ -18,6 +18,10 @@ namespace BriroDor.Measurements
         [ScpiName("SEQuential")]
         [GuiName("Sequential")]
         Sequenced,
+        // One acquisition over the aggregated bandwidth, i.e. Synchronous.
+        [ScpiName("SIMultaneous")]
+        [GuiName("Simultaneous")]
+        Global = Synchronous,
     }
 
     /// <summary>
@@ -30,7 +34,14 @@ namespace BriroDor.Measurements
         Contiguous,
         [ScpiName("NCONtiguous")]
         [GuiName("Non-Contiguous")]
-        NonContiguous
+        NonContiguous,
+        // Contiguous allocation within one band, under the names the callers use.
+        [ScpiName("CONTiguous")]
+        [GuiName("Contiguous")]
+        ContigInBand = Contiguous,
+        [ScpiName("CONTiguous")]
+        [GuiName("Contiguous")]
+        Intraband_Contiguous = Contiguous
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ namespace BriroDor.Measurements
 		/// </summary>
 		public PredefinedStepProvider() {}
 
-		public PredefinedStepProvider(double[] stepRule)
+		public PredefinedStepProvider(params double[] stepRule)
 		{
 			m_StepRule = stepRule;
 		}
