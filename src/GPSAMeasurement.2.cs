@@ -1,4 +1,3 @@
-extern alias PD_0004_SAInternalSource;
 using Keysight.SA.Data;
 using BriroDor.Application;
 using BriroDor.GPSA;
@@ -16,7 +15,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using global::.Agilent.VSA.InternalSrc;
 using BriroDor.Dsp;
 using Common.DR;
 using System.Linq;
