@@ -99,6 +99,12 @@ namespace BriroDor.Measurements
             : this(dataDictionary, parentApplication, parametersToExclude, false, false)
         { }
 
+        // Nothing excluded.
+        public SharedFreqStateFactory(InstInterfaces.IDataDictionary dataDictionary,
+            Application.IApplication parentApplication)
+            : this(dataDictionary, parentApplication, (Hashtable)null)
+        { }
+
         public SharedFreqStateFactory(InstInterfaces.IDataDictionary dataDictionary, 
             Application.IApplication parentApplication,
             Hashtable parametersToExclude, 

@@ -30,6 +30,10 @@ namespace BriroDor.GPSA
         /// Every adapter shares the measurement's state lock so they serialize with each other on
         /// state changes.
         /// </summary>
+        // The measurement handed in as its base type must be a GPSAMeasurement.
+        public CreateEngineAdapters(GpsaEngine engine, MeasurementBase meas, EventConnectionManager ecManager)
+            : this(engine, (GPSAMeasurement)meas, ecManager) { }
+
         public CreateEngineAdapters(GpsaEngine engine, GPSAMeasurement gpsaMeas, EventConnectionManager ecManager)
         {
             object stateLock = gpsaMeas.StateLock;
