@@ -105,6 +105,13 @@ namespace BriroDor.Measurements
             : this(dataDictionary, parentApplication, (Hashtable)null)
         { }
 
+        public SharedFreqStateFactory(InstInterfaces.IDataDictionary dataDictionary,
+            Application.IApplication parentApplication,
+            Hashtable parametersToExclude,
+            bool supportBbiq)
+            : this(dataDictionary, parentApplication, parametersToExclude, supportBbiq, false)
+        { }
+
         public SharedFreqStateFactory(InstInterfaces.IDataDictionary dataDictionary, 
             Application.IApplication parentApplication,
             Hashtable parametersToExclude, 
