@@ -18,6 +18,10 @@ namespace BriroDor.Measurements
         [ScpiName("SEQuential")]
         [GuiName("Sequential")]
         Sequenced,
+        // One acquisition over the aggregated bandwidth, i.e. Synchronous.
+        [ScpiName("SIMultaneous")]
+        [GuiName("Simultaneous")]
+        Global = Synchronous,
     }
 
     /// <summary>
@@ -30,7 +34,14 @@ namespace BriroDor.Measurements
         Contiguous,
         [ScpiName("NCONtiguous")]
         [GuiName("Non-Contiguous")]
-        NonContiguous
+        NonContiguous,
+        // Contiguous allocation within one band, under the names the callers use.
+        [ScpiName("CONTiguous")]
+        [GuiName("Contiguous")]
+        ContigInBand = Contiguous,
+        [ScpiName("CONTiguous")]
+        [GuiName("Contiguous")]
+        Intraband_Contiguous = Contiguous
     }
 
     /// <summary>
@@ -53,6 +64,12 @@ namespace BriroDor.Measurements
         [ScpiName("CC4")]
         [GuiName("CC4")]
         CC4,
+        // One past the last carrier: the number of carriers.
+        CCLast,
+        // The primary component carrier is CC0.
+        [ScpiName("CC0")]
+        [GuiName("CC0")]
+        PCC = CC0,
     }
 
     /// <summary>
