@@ -13,6 +13,13 @@ namespace BriroDor.Measurements.Pulse
 		/// Held here with no use in the members shown.
 		/// </summary>
 		private PulseSelector _selector;
+
+		public XAutoScaledRangeDepInfo(PulseSelector selector, IDataDictionary data, params System.Type[] superiors)
+			: base(data, "XAutoScaledRange", superiors)
+		{
+			_selector = selector;
+		}
+
         private IDataDictionary DataDictionary
         {
             get { return _data; }

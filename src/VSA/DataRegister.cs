@@ -7,6 +7,8 @@ using Keysight.SA.Data;
 using BriroDor.Vsa.Interfaces;
 //
 using TallalorVsaDataLib;
+using VsaDataVector = AgtVsaDataLib.VsaDataVector;
+using VsaState = AgtVsaDataLib.VsaState;
 using TallalorVsaObjectLib;
 using TallalorVsaAssetsLib;
 using TallalorVsaStepsLib;
