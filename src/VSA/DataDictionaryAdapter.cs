@@ -1425,6 +1425,8 @@ namespace BriroDor.Measurements.VSA
             catch { }
             return name + "." + item;
         }
+        object AgtVsaDataLib.IState.get_Item(string key) { return this[key]; }
+        void AgtVsaDataLib.IState.set_Item(string key, object value) { this[key] = value; }
         public object this[string key]
         {
             get

@@ -110,6 +110,7 @@ namespace BriroDor.Measurements.VSA
         protected object _ctrlSync = new object();
 
         public Measurement(VsaMeasurementBase app, BriroDor.InstInterfaces.IDataDictionary dataDictionary, object ctrlSync)
+            : base(app.ScpiName)
         {
             _app = app;
             _ctrlSync = ctrlSync ?? _ctrlSync;

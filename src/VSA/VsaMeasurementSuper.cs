@@ -42,6 +42,8 @@ namespace BriroDor.Measurements.VSA
 	/// </summary>
     public abstract class VsaMeasurementSuper : MeasurementBase, IVsaMeasurementBase
     {
+        BriroDor.InstInterfaces.IDataDictionary IVsaMeasurementBase.DataDictionary { get { return DataDictionary; } }
+
         /// <summary>
         /// Maximum number of data snapshot and display traces (which includes 1 each
         /// Magnitude and Phase trace and 4 Spectrogram traces)
