@@ -19,6 +19,7 @@ using ComUtil = BriroDor.Vsa.COMUtility;
 using VsaVectorTrace = AgtVsaDisplayLib.VsaVectorTrace;
 using IDisplayTraceInfo = AgtVsaDisplayLib.IDisplayTraceInfo;
 using IDispTable = AgtVsaDisplayLib.IDispTable;
+using IDataVector = AgtVsaDataLib.IDataVector;
 
 namespace BriroDor.Measurements.VSA
 {
