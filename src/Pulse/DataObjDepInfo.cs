@@ -18,6 +18,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.SAPhysics.SweptBuckets;
+using RBWType = BriroDor.MAC.PhysicsEnums.RBWType;
 
 namespace BriroDor.Measurements.Pulse
 {
