@@ -55,7 +55,7 @@ namespace BriroDor.Measurements.VSA
         /// <param name="traceCtls">
         /// The trace ctls.
         /// </param>
-        public TraceViewListBase(IVsaMeasurementBase app, BriroDor.Application.Controls.ResultControl[] resultCtls, Graph.DrawEngine.Wpf.DrawEngineCtl[] traceCtls)
+        public TraceViewListBase(IVsaMeasurementBase app, BriroDor.Application.Controls.ResultControl[] resultCtls, BriroDor.Graph.DrawEngine.DrawEngineCtl[] traceCtls)
             : base(app.ScpiName)
         {
         }
@@ -615,7 +615,7 @@ namespace BriroDor.Measurements.VSA
         /// <param name="app">The app.</param>
         /// <param name="resultCtls">The result CTLS.</param>
         /// <param name="traceCtls">The trace CTLS.</param>
-        public TraceViewListForm(IVsaMeasurementBase app, BriroDor.Application.Controls.ResultControl[] resultCtls, Graph.DrawEngine.Wpf.DrawEngineCtl[] traceCtls)
+        public TraceViewListForm(IVsaMeasurementBase app, BriroDor.Application.Controls.ResultControl[] resultCtls, BriroDor.Graph.DrawEngine.DrawEngineCtl[] traceCtls)
             : base(app, resultCtls, traceCtls)
         {
             // The fields are set here rather than in the base constructor used, which leaves them
