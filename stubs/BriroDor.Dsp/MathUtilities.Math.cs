@@ -28,6 +28,7 @@ namespace BriroDor.Dsp
 
         // Interleaved I/Q: sample k is (data[2k], data[2k+1]).
         public static double MagMax(float[] iq) => MagMax(iq, 0, iq.Length / 2);
+        public static double MagMax(Agilent.Common.MemoryManager.ArraySegmentEx<float> iq) => MagMax(iq.InnerArray(), 0, iq.Length / 2);
         public static double MagMax(float[] iq, int offset, int count)
         {
             double max = 0;

@@ -9,7 +9,7 @@ namespace BriroDor.MAC.Sequencer
         public void WaitForResults() { }
         public double AcquisitionDuration { get; set; }
         public BriroDor.MAC.IntegrityResult AcquisitionIntegrity { get; set; }
-        public float AcquisitionNumber { get; set; }
+        public int AcquisitionNumber { get; set; }
         public double AcquisitionPassFail { get; set; }
         public int AcquisitionPoints { get; set; }
         public double ActualFeGain { get; set; }
@@ -21,7 +21,7 @@ namespace BriroDor.MAC.Sequencer
         public bool IsTheLastCooperatedAcquisition { get; set; }
         public object MPAdapterInputPort { get; set; }
         public bool MPAdapterPreamp { get; set; }
-        public float NumberOfLogicalAnalysisSteps { get; set; }
+        public int NumberOfLogicalAnalysisSteps { get; set; }
         public int NumberOfPhysicalAnalysisSteps { get; set; }
         public object OutputTrigger { get; set; }
         public object PeakPower { get; set; }

@@ -8,10 +8,10 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.IntegrityResult AnalysisStepIntegrity { get; set; }
         public int AnalysisStepNumber { get; set; }
         public double AnalysisStepPassFail { get; set; }
-        public float MeasurementBitmap { get; set; }
+        public int MeasurementBitmap { get; set; }
         public double MeasurementInterval { get; set; }
         public double MeasurementOffset { get; set; }
-        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, object p1, int p2, object p3, object p4, object p5) { AcquisitionNumber = p0 != null ? (int)p0.AcquisitionNumber : 0; }
+        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, object p1, int p2, object p3, object p4, object p5) { AcquisitionNumber = p0 != null ? p0.AcquisitionNumber : 0; }
         public int AcquisitionNumber { get; set; }
         public AnalysisStepDescriptor() { }
         public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, int p1, int p2, double p3, double p4, double p5) { }

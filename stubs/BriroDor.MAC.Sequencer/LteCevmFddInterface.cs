@@ -1,9 +1,8 @@
 // Stand-in for the host platform's measurement engines and signal processing: LteCevmFddInterface (BriroDor.MAC.Sequencer).
 namespace BriroDor.MAC.Sequencer
 {
-    public class LteCevmFddInterface
+    public class LteCevmFddInterface : LteCevmInterface
     {
-        public object BebopHandler { get; set; }
         public bool BerDecoderEnable { get; set; }
         public int BerDecoderIter { get; set; }
         public BriroDor.Types.BerModFormatType BerDecoderModulation { get; set; }

@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public double[] CodeDomainPowerVr { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public bool Composite { get; set; }
-        public double CompositeOffCodeLevel { get; set; }
+        public int CompositeOffCodeLevel { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CorrectedIqVr { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public int DemodAnalysisCodeIndex { get; set; }
@@ -53,18 +53,18 @@ namespace BriroDor.MAC
         public double DpcchBetaMeasuredSr { get; set; }
         public double DpcchBetaNominalSr { get; set; }
         public double DpcchPowerSr { get; set; }
-        public double Dpdch1CodeLevelSr { get; set; }
-        public double Dpdch1CodeNumberSr { get; set; }
-        public double Dpdch2CodeLevelSr { get; set; }
-        public double Dpdch2CodeNumberSr { get; set; }
-        public double Dpdch3CodeLevelSr { get; set; }
-        public double Dpdch3CodeNumberSr { get; set; }
-        public double Dpdch4CodeLevelSr { get; set; }
-        public double Dpdch4CodeNumberSr { get; set; }
-        public double Dpdch5CodeLevelSr { get; set; }
-        public double Dpdch5CodeNumberSr { get; set; }
-        public double Dpdch6CodeLevelSr { get; set; }
-        public double Dpdch6CodeNumberSr { get; set; }
+        public int Dpdch1CodeLevelSr { get; set; }
+        public int Dpdch1CodeNumberSr { get; set; }
+        public int Dpdch2CodeLevelSr { get; set; }
+        public int Dpdch2CodeNumberSr { get; set; }
+        public int Dpdch3CodeLevelSr { get; set; }
+        public int Dpdch3CodeNumberSr { get; set; }
+        public int Dpdch4CodeLevelSr { get; set; }
+        public int Dpdch4CodeNumberSr { get; set; }
+        public int Dpdch5CodeLevelSr { get; set; }
+        public int Dpdch5CodeNumberSr { get; set; }
+        public int Dpdch6CodeLevelSr { get; set; }
+        public int Dpdch6CodeNumberSr { get; set; }
         public double DpdchBeta1MeasuredSr { get; set; }
         public double DpdchBeta2MeasuredSr { get; set; }
         public double DpdchBeta3MeasuredSr { get; set; }
@@ -74,14 +74,14 @@ namespace BriroDor.MAC
         public double DpdchBetaNominalSr { get; set; }
         public double EDpcchBetaMeasuredSr { get; set; }
         public double EDpcchBetaNominalSr { get; set; }
-        public double EDpdch1ICodeLevelSr { get; set; }
-        public double EDpdch1ICodeNumberSr { get; set; }
-        public double EDpdch1QCodeLevelSr { get; set; }
-        public double EDpdch1QCodeNumberSr { get; set; }
-        public double EDpdch2ICodeLevelSr { get; set; }
-        public double EDpdch2ICodeNumberSr { get; set; }
-        public double EDpdch2QCodeLevelSr { get; set; }
-        public double EDpdch2QCodeNumberSr { get; set; }
+        public int EDpdch1ICodeLevelSr { get; set; }
+        public int EDpdch1ICodeNumberSr { get; set; }
+        public int EDpdch1QCodeLevelSr { get; set; }
+        public int EDpdch1QCodeNumberSr { get; set; }
+        public int EDpdch2ICodeLevelSr { get; set; }
+        public int EDpdch2ICodeNumberSr { get; set; }
+        public int EDpdch2QCodeLevelSr { get; set; }
+        public int EDpdch2QCodeNumberSr { get; set; }
         public double EDpdchBeta1IMeasuredSr { get; set; }
         public double EDpdchBeta1QMeasuredSr { get; set; }
         public double EDpdchBeta2IMeasuredSr { get; set; }
@@ -98,13 +98,13 @@ namespace BriroDor.MAC
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public bool FineTimingFlag { get; set; }
         public int FirstPcgIndex { get; set; }
-        public double FirstSlotNumChSr { get; set; }
+        public int FirstSlotNumChSr { get; set; }
         public int HSDPCCHBurst { get; set; }
         public double HsDpcchBetaMeasuredSr { get; set; }
         public double HsDpcchBetaNominalSr { get; set; }
-        public double HsDpcchCodeIqPhaseSr { get; set; }
-        public double HsDpcchCodeLevelSr { get; set; }
-        public double HsDpcchCodeNumberSr { get; set; }
+        public string HsDpcchCodeIqPhaseSr { get; set; }
+        public int HsDpcchCodeLevelSr { get; set; }
+        public int HsDpcchCodeNumberSr { get; set; }
         public double IChanAvgActivePowerSr { get; set; }
         public double IChanAvgInactivePowerSr { get; set; }
         public double IChanMaxInactivePowerSr { get; set; }
@@ -132,11 +132,11 @@ namespace BriroDor.MAC
         public int ModFormatIDModeChannel { get; set; }
         public float[] ModFormatUserEntryV { get; set; }
         public Keysight.SA.Data.NextBopModFormatType ModFormatUserEntryValue { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ModSchemeSlotVr { get; set; }
+        public double[] ModSchemeSlotVr { get; set; }
         public int ModSchemeSr { get; set; }
         public bool MultiCarrierFilter { get; set; }
-        public double NumOfActiveChannelsSr { get; set; }
-        public double NumPilotBitsSr { get; set; }
+        public int NumOfActiveChannelsSr { get; set; }
+        public int NumPilotBitsSr { get; set; }
         public double PSchPowerSr { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
         public string PhysicsServerLocation { get; set; }
@@ -149,7 +149,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
-        public double PreambleSignatureSr { get; set; }
+        public int PreambleSignatureSr { get; set; }
         public double QChanAvgActivePowerSr { get; set; }
         public double QChanAvgInactivePowerSr { get; set; }
         public double QChanMaxInactivePowerSr { get; set; }
@@ -186,8 +186,8 @@ namespace BriroDor.MAC
         public bool SyncWithInvertedSCH { get; set; }
         public int TDPCHDetectionMode { get; set; }
         public int TDPCHUserEntryValue { get; set; }
-        public object TDpchSr { get; set; }
-        public object THsDpcchSr { get; set; }
+        public int TDpchSr { get; set; }
+        public int THsDpcchSr { get; set; }
         public BriroDor.MAC.WcdmaTestModelEntry.TestModelIdOf3gpp TestModelId { get; set; }
         public double TotalActivePowerSr { get; set; }
         public int TotalNumSlots { get; set; }

@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public double ClockErrorInHz { get; set; }
         public int CodeWordLength { get; set; }
         public bool CompensateDroop { get; set; }
-        public double CompensateIqOffset { get; set; }
+        public bool CompensateIqOffset { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CompensatedMeasuredV { get; set; }
         public bool CoupleSPStoGainImbQuadSkew { get; set; }
         public int CpmHIndices { get; set; }
@@ -51,22 +51,22 @@ namespace BriroDor.MAC
         public string ErrorVectorSpectrumWindowType { get; set; }
         public double EstimatedCarrierAmplitude { get; set; }
         public int EvmCalcEndIndex { get; set; }
-        public double EvmCalcStartIndex { get; set; }
+        public int EvmCalcStartIndex { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public string FlexModulationFormat { get; set; }
-        public double[] FrequencyDeviation { get; set; }
+        public double FrequencyDeviation { get; set; }
         public double FskAveragedEnvelope { get; set; }
-        public double[] FskDevOffsetPeak { get; set; }
-        public double[] FskDevOffsetRms { get; set; }
-        public double[] FskZeroCrossErrorPeak { get; set; }
-        public double[] FskZeroCrossErrorRms { get; set; }
-        public double[] GainImbalance { get; set; }
+        public double FskDevOffsetPeak { get; set; }
+        public double FskDevOffsetRms { get; set; }
+        public double FskZeroCrossErrorPeak { get; set; }
+        public double FskZeroCrossErrorRms { get; set; }
+        public double GainImbalance { get; set; }
         public double HwSettlingTime { get; set; }
         public int IFGain { get; set; }
         public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
-        public double[] IQOffset { get; set; }
+        public double IQOffset { get; set; }
         public float IfFilterBandwidth { get; set; }
         public bool InsufficientInputData { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
@@ -90,35 +90,35 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MeasSpectrumV { get; set; }
         public int MinBurstLengthSymbols { get; set; }
         public double ModulationDepthResult { get; set; }
-        public double[] NinetyFifthPercentileEVM { get; set; }
+        public double NinetyFifthPercentileEVM { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedMeasSpectrumV { get; set; }
         public double[] NormalizedMeasV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedRefSpectrumV { get; set; }
         public double[] NormalizedRefV { get; set; }
-        public double[] OffsetPeakEvm { get; set; }
+        public double OffsetPeakEvm { get; set; }
         public double OffsetPeakEvmPos { get; set; }
-        public double[] OffsetRmsEvm { get; set; }
-        public double[] PeakEvm { get; set; }
+        public double OffsetRmsEvm { get; set; }
+        public double PeakEvm { get; set; }
         public double PeakEvmPos { get; set; }
-        public double[] PeakMagError { get; set; }
+        public double PeakMagError { get; set; }
         public double PeakMagErrorPos { get; set; }
-        public double[] PeakPhaseError { get; set; }
+        public double PeakPhaseError { get; set; }
         public double PeakPhaseErrorPos { get; set; }
         public double PilotLevel { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public double[] QuadError { get; set; }
+        public double QuadError { get; set; }
         public float RefAskModulationDepth { get; set; }
         public string RefFilterType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RefSpectrumV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ReferenceV { get; set; }
         public object Res_CPM_H_Indices { get; set; }
         public int ResultLengthInSymbol { get; set; }
-        public double[] Rho { get; set; }
-        public double[] RmsEvm { get; set; }
+        public double Rho { get; set; }
+        public double RmsEvm { get; set; }
         public double RmsFreqError { get; set; }
-        public double[] RmsMagError { get; set; }
-        public double[] RmsPhaseError { get; set; }
-        public double[] SNR { get; set; }
+        public double RmsMagError { get; set; }
+        public double RmsPhaseError { get; set; }
+        public double SNR { get; set; }
         public int SampleInterval { get; set; }
         public int SampleTime { get; set; }
         public int SamplesPerSymbol { get; set; }

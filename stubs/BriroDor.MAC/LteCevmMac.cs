@@ -5,6 +5,7 @@ namespace BriroDor.MAC
     {
         public enum BebopSyncModes
         {
+            HeaderOrDataSync,
         }
         public event System.EventHandler Completed;
         public event System.EventHandler PartialUpdate;

@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public bool BurstSearchOnOff { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public bool CaptureSuccess { get; set; }
-        public static object CarrierSuppression { get; set; }
+        public const int CarrierSuppression = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.CARRIERSUPPRESSION;
         public double CenterFrequency { get; set; }
         public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
         public double DSSSChipRate { get; set; }
@@ -99,39 +99,39 @@ namespace BriroDor.MAC
         public double McFilterTransBW { get; set; }
         public double MechAttenuation { get; set; }
         public bool MechanicalAttenuationBypass { get; set; }
-        public static double ModAvgBurstPower { get; set; }
-        public static object ModAvgInBandEmission { get; set; }
-        public static double ModCPEErrDeg { get; set; }
-        public static object ModCPEErrSpl { get; set; }
-        public static double ModClockError { get; set; }
-        public static object ModDataEvm { get; set; }
-        public static double ModDataEvmByPercent { get; set; }
-        public static double ModFreqError { get; set; }
-        public static object ModGainImbalance { get; set; }
-        public static double ModIqOffset { get; set; }
-        public static object ModMaxInBandEmission { get; set; }
-        public static object ModMaxInBandEmissionRuIdx { get; set; }
-        public static object ModMaxInBandEmissionSymbolIdx { get; set; }
-        public static double ModPeakBurstPower { get; set; }
-        public static object ModPeakEvm { get; set; }
-        public static double ModPeakEvmByPercent { get; set; }
-        public static int ModPeakEvmIndex { get; set; }
-        public static double ModPeakMagError { get; set; }
-        public static int ModPeakMagErrorIndex { get; set; }
-        public static double ModPeakPhaseError { get; set; }
-        public static int ModPeakPhaseErrorIndex { get; set; }
-        public static double ModPeakToAvgRatio { get; set; }
-        public static object ModPilotEvm { get; set; }
-        public static double ModPilotEvmByPercent { get; set; }
-        public static double ModQuadError { get; set; }
-        public static object ModRmsEvm { get; set; }
-        public static double ModRmsEvmByPercent { get; set; }
-        public static double ModRmsMagError { get; set; }
-        public static double ModRmsPhaseError { get; set; }
+        public const int ModAvgBurstPower = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.AVGBURSTPOWER;
+        public const int ModAvgInBandEmission = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.AVG_INBAND_EMISSION;
+        public const int ModCPEErrDeg = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.COMMONPILOTERRORDEGREE;
+        public const int ModCPEErrSpl = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.COMMONPILOTERROR;
+        public const int ModClockError = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.CLOCKERROR;
+        public const int ModDataEvm = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.DATAEVM;
+        public const int ModDataEvmByPercent = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.DATAEVM_IN_PCT;
+        public const int ModFreqError = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.MEANFREQERROR;
+        public const int ModGainImbalance = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.GAINIMBALANCE;
+        public const int ModIqOffset = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.IQOFFSET;
+        public const int ModMaxInBandEmission = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.MAX_INBAND_EMISSION;
+        public const int ModMaxInBandEmissionRuIdx = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.MAX_INBAND_EMISSION_RU_IDX;
+        public const int ModMaxInBandEmissionSymbolIdx = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.MAX_INBAND_EMISSION_SYM_IDX;
+        public const int ModPeakBurstPower = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PEAKBURSTPOWER;
+        public const int ModPeakEvm = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PEAKEVM;
+        public const int ModPeakEvmByPercent = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PEAKEVM_IN_PCT;
+        public const int ModPeakEvmIndex = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.MAX_PEAK_EVM_IDX;
+        public const int ModPeakMagError = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PEAKMAGERROR;
+        public const int ModPeakMagErrorIndex = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PEAKMAGERROR_INDEX;
+        public const int ModPeakPhaseError = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PEAKPHASEERROR;
+        public const int ModPeakPhaseErrorIndex = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PEAKPHASEERROR_INDEX;
+        public const int ModPeakToAvgRatio = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PEAKTOAVGRATIO;
+        public const int ModPilotEvm = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PILOTEVM;
+        public const int ModPilotEvmByPercent = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.PILOTEVM_IN_PCT;
+        public const int ModQuadError = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.QUADRERROR;
+        public const int ModRmsEvm = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.RMSEVM;
+        public const int ModRmsEvmByPercent = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.RMSEVMINPCT;
+        public const int ModRmsMagError = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.RMSMAGERROR;
+        public const int ModRmsPhaseError = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.RMSPHASEERROR;
         public double[] ModScalerReslutsTable { get; set; }
         public double[] ModScalerReslutsTableSegm2 { get; set; }
-        public static double ModTimingError { get; set; }
-        public static object ModTimingError2 { get; set; }
+        public const int ModTimingError = (int)Keysight.SA.Data.ResultsCalc.SEM_OFFSET_NUMBER.IQ_TIMING_SKEW;
+        public static int ModTimingError2 { get; set; }
         public int OFDM11acFreqSync { get; set; }
         public int OFDM11acMIMOUsageType { get; set; }
         public bool OFDM11acTwo80AvoidImage { get; set; }

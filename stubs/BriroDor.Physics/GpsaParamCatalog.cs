@@ -3,44 +3,44 @@ namespace BriroDor.Physics
 {
     public class GpsaParamCatalog
     {
-        public static string KeyMarkerZAnnot { get; set; }
-        public static string keyGpsaDataInjector { get; set; }
-        public static string keyImpedance { get; set; }
-        public static string keyMarkerBWCCMode { get; set; }
-        public static bool keyMarkerCountState { get; set; }
-        public static bool keyMarkerCoupledState { get; set; }
-        public static string keyMarkerDispY { get; set; }
-        public static string keyMarkerFunction { get; set; }
-        public static string keyMarkerLines { get; set; }
-        public static string keyMarkerMode { get; set; }
-        public static bool keyMarkerState { get; set; }
-        public static bool keyMarkerTableState { get; set; }
-        public static string keyMarkerTableY { get; set; }
-        public static bool keyMarkerTraceAuto { get; set; }
-        public static string keyMarkerX { get; set; }
-        public static string keyMarkerXAnnot { get; set; }
-        public static string keyMarkerXBase { get; set; }
-        public static string keyMarkerXPoint { get; set; }
-        public static string keyMarkerXPointBase { get; set; }
-        public static string keyMarkerXReadOut { get; set; }
-        public static string keyMarkerY { get; set; }
-        public static string keyMarkerYBase { get; set; }
-        public static string keyMarkerYContainer { get; set; }
-        public static double keyMarkerYPercent { get; set; }
-        public static string keyMarkerYRelative { get; set; }
-        public static string keyMarkerYType { get; set; }
-        public static string keyMarkerZ { get; set; }
-        public static string keyMarkerZBase { get; set; }
-        public static string keyMarkerZPos { get; set; }
-        public static string keyMarkerZPosUI { get; set; }
-        public static int keyMarkerZSlotNumber { get; set; }
-        public static string keyNumMarkers { get; set; }
-        public static bool keySelectMarkerEnableState { get; set; }
-        public static string keySelectMarkerToNormal { get; set; }
-        public static string keySelectedMarker { get; set; }
-        public static double keySelectedMarkerIsTime { get; set; }
-        public static double keyTraceSpan { get; set; }
-        public static double keyTraceSweepTime { get; set; }
-        public static string keyYScalePerDiv { get; set; }
+        public const string KeyMarkerZAnnot = "MarkerZAnnot";
+        public const string keyGpsaDataInjector = "GpsaDataInjector";
+        public const string keyImpedance = "Impedance";
+        public const string keyMarkerBWCCMode = "MarkerBWCCMode";
+        public const string keyMarkerCountState = "MarkerCountState";
+        public const string keyMarkerCoupledState = "MarkerCoupledState";
+        public const string keyMarkerDispY = "MarkerDispY";
+        public const string keyMarkerFunction = "MarkerFunction";
+        public const string keyMarkerLines = "MarkerLines";
+        public const string keyMarkerMode = "MarkerMode";
+        public const string keyMarkerState = "MarkerState";
+        public const string keyMarkerTableState = "MarkerTableState";
+        public const string keyMarkerTableY = "MarkerTableY";
+        public const string keyMarkerTraceAuto = "MarkerTraceAuto";
+        public const string keyMarkerX = "MarkerX";
+        public const string keyMarkerXAnnot = "MarkerXAnnot";
+        public const string keyMarkerXBase = "MarkerXBase";
+        public const string keyMarkerXPoint = "MarkerXPoint";
+        public const string keyMarkerXPointBase = "MarkerXPointBase";
+        public const string keyMarkerXReadOut = "MarkerXReadOut";
+        public const string keyMarkerY = "MarkerY";
+        public const string keyMarkerYBase = "MarkerYBase";
+        public const string keyMarkerYContainer = "MarkerYContainer";
+        public const string keyMarkerYPercent = "MarkerYPercent";
+        public const string keyMarkerYRelative = "MarkerYRelative";
+        public const string keyMarkerYType = "MarkerYType";
+        public const string keyMarkerZ = "MarkerZ";
+        public const string keyMarkerZBase = "MarkerZBase";
+        public const string keyMarkerZPos = "MarkerZPos";
+        public const string keyMarkerZPosUI = "MarkerZPosUI";
+        public const string keyMarkerZSlotNumber = "MarkerZSlotNumber";
+        public const string keyNumMarkers = "NumMarkers";
+        public const string keySelectMarkerEnableState = "SelectMarkerEnableState";
+        public const string keySelectMarkerToNormal = "SelectMarkerToNormal";
+        public const string keySelectedMarker = "SelectedMarker";
+        public const string keySelectedMarkerIsTime = "SelectedMarkerIsTime";
+        public const string keyTraceSpan = "TraceSpan";
+        public const string keyTraceSweepTime = "TraceSweepTime";
+        public const string keyYScalePerDiv = "YScalePerDiv";
     }
 }
