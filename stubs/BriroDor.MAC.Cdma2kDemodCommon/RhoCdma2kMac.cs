@@ -48,7 +48,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public object InitializeMode { get; set; }
         public double IqRawDataVr { get; set; }
         public bool IsActive { get; set; }

@@ -66,7 +66,7 @@ namespace BriroDor.MAC.Ibsp
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }
         public double VideoBW { get; set; }
-        public double[] ZeroSpanTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ZeroSpanTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool ZeroSpanTrigDelayCompensation { get; set; }
     }
 }

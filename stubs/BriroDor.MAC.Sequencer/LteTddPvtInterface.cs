@@ -9,7 +9,7 @@ namespace BriroDor.MAC.Sequencer
         public double MaxRampUpTime { get; set; }
         public double RampDownEndLevel { get; set; }
         public double RampDownStartLevel { get; set; }
-        public int RampTimeLength { get; set; }
+        public double RampTimeLength { get; set; }
         public double RampUpEndLevel { get; set; }
         public double RampUpStartLevel { get; set; }
         public int SlotNum { get; set; }

@@ -12,11 +12,11 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.MAC.PowerStep.MeasMethodEnum MeasMethod { get; set; }
         public double MeasOffset { get; set; }
         public BriroDor.MAC.PowerStep.MeasTypeEnum MeasType { get; set; }
-        public int MessageLength { get; set; }
+        public double MessageLength { get; set; }
         public double OffPowerInterval { get; set; }
-        public int PCGLength { get; set; }
+        public double PCGLength { get; set; }
         public double PrachNoiseFloor { get; set; }
-        public int PreambleLength { get; set; }
+        public double PreambleLength { get; set; }
         public int PreambleSignature { get; set; }
         public double RRCFilterAlpha { get; set; }
         public float SignalChipRate { get; set; }

@@ -64,7 +64,7 @@ namespace BriroDor.MAC.WlanIbsp
         public double TotalPower { get; set; }
         public double TxFrequency { get; set; }
         public double VideoBW { get; set; }
-        public double[] ZeroSpanTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ZeroSpanTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool ZeroSpanTrigDelayCompensation { get; set; }
     }
 }

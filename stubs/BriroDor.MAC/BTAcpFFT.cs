@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.BTAcpEnums.FftMeasureMethod FftMeasMethod { get; set; }
         public double FftOverlapFactor { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public double Impedance { get; set; }

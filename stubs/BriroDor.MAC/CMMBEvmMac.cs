@@ -36,7 +36,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public double[] ImpulseResponseV { get; set; }
         public bool InvalidLCH { get; set; }
         public bool InvalidSlot { get; set; }

@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> GaussTrace { get; set; }
         public object HwDataHandler { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double[] IQ_Data_MagSqr { get; set; }

@@ -52,10 +52,10 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public int FirstSlotNum { get; set; }
-        public double FrameOffset { get; set; }
+        public int FrameOffset { get; set; }
         public double IAvgActivePow { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double IMaxActivePow { get; set; }
         public double IMaxInactivePow { get; set; }

@@ -62,9 +62,9 @@ namespace BriroDor.MAC
         public double IChanAvgActivePowerSr { get; set; }
         public double IChanMaxInactivePowerSr { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public bool IQCombined { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }

@@ -111,7 +111,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
         public int IorQBurst { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }

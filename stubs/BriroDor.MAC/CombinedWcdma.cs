@@ -19,7 +19,7 @@ namespace BriroDor.MAC
             public bool[] IsActiveSlotVr { get; set; }
             public int NumOfActiveSlotsSr { get; set; }
             public double PeakEvm { get; set; }
-            public double PreambleSignatureSr { get; set; }
+            public int PreambleSignatureSr { get; set; }
             public double RmsEvm { get; set; }
             public double RmsFreqError { get; set; }
             public double RmsMagError { get; set; }
@@ -108,7 +108,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
-        public double PreambleSignatureSr { get; set; }
+        public int PreambleSignatureSr { get; set; }
         public bool Preamp { get; set; }
         public double[] QpskEvmDecisionPoints { get; set; }
         public string RadioLink { get; set; }

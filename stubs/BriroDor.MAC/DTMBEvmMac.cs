@@ -36,9 +36,9 @@ namespace BriroDor.MAC
         public double HeaderRmsPhaseError { get; set; }
         public int Headeroffset { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public bool IQRemovingFlag { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }

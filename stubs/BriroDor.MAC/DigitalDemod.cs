@@ -64,8 +64,8 @@ namespace BriroDor.MAC
         public double FskZeroCrossErrorRms { get; set; }
         public double GainImbalance { get; set; }
         public double HwSettlingTime { get; set; }
-        public int IFGain { get; set; }
-        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public double IFGain { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public double IQOffset { get; set; }
         public float IfFilterBandwidth { get; set; }
         public bool InsufficientInputData { get; set; }

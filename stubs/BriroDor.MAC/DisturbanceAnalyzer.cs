@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public double CaptureTime { get; set; }
         public double CenterFrequency { get; set; }
         public double Correction { get; set; }
-        public double DataLength { get; set; }
+        public int DataLength { get; set; }
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public bool ElectricalAttenuationBypass { get; set; }
         public double MechanicalAttenuation { get; set; }
         public int NumberOfBuckets { get; set; }
-        public double NumberOfValidBuckets { get; set; }
+        public int NumberOfValidBuckets { get; set; }
         public int PhaseNoiseOpt { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }

@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public int DvbAlpha { get; set; }
         public double DvbCS { get; set; }
         public double DvbCarrierSpacing { get; set; }
-        public object DvbCellIDRawData { get; set; }
+        public float[] DvbCellIDRawData { get; set; }
         public float[] DvbCentralCarrierV { get; set; }
         public double DvbDataPowerRatio { get; set; }
         public bool DvbDoBlindEQFlag { get; set; }
@@ -71,7 +71,7 @@ namespace BriroDor.MAC
         public double EVMvsPilot { get; set; }
         public double EVMvsTPS { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
-        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public object LOMode { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERvsCarrierOneSym { get; set; }

@@ -19,8 +19,8 @@ namespace BriroDor.MAC
         public double CenterFrequency { get; set; }
         public double[] ChanFreqRespV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanImpRespV { get; set; }
-        public int[] CtrFreqDiffV { get; set; }
-        public float[] CtrSubChannelV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<int> CtrFreqDiffV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<int>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CtrSubChannelV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double DataMER { get; set; }
         public double DataMagE { get; set; }
         public object DataMeasV { get; set; }
@@ -54,12 +54,12 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MeasV { get; set; }
         public double MechAttenuation { get; set; }
         public bool MirrorSpectrumFlag { get; set; }
-        public float[] ModPerLayerV { get; set; }
-        public float[] ModPerSegV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ModPerLayerV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ModPerSegV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int Mode { get; set; }
         public int NumDemodSymbols { get; set; }
-        public object[] NumSegPerLayerV { get; set; }
-        public int[] NumSegPerSuperSegV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<int> NumSegPerLayerV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<int>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<int> NumSegPerSuperSegV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<int>();
         public int NumSuperSeg { get; set; }
         public int NumTypeA { get; set; }
         public int NumTypeC { get; set; }
@@ -67,7 +67,7 @@ namespace BriroDor.MAC
         public double OverallMER { get; set; }
         public double OverallMagE { get; set; }
         public double OverallPhaseE { get; set; }
-        public int[] PartialReceptionV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<int> PartialReceptionV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<int>();
         public double PeakDataEVM { get; set; }
         public double PeakDataMER { get; set; }
         public double PeakDataMagE { get; set; }
@@ -76,17 +76,17 @@ namespace BriroDor.MAC
         public int PeakEVMIdx { get; set; }
         public double PeakMER { get; set; }
         public int PeakMERIdx { get; set; }
-        public float[] PeakMERvsLayerV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PeakMERvsLayerV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public object PeakMERvsSegV { get; set; }
         public object PeakMERvsSuperSegV { get; set; }
         public double PeakMagE { get; set; }
         public int PeakMagEIdx { get; set; }
-        public float[] PeakMagEvsLayerV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PeakMagEvsLayerV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public object PeakMagEvsSegV { get; set; }
         public object PeakMagEvsSuperSegV { get; set; }
         public double PeakPhaseE { get; set; }
         public int PeakPhaseEIdx { get; set; }
-        public float[] PeakPhaseEvsLayerV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> PeakPhaseEvsLayerV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public object PeakPhaseEvsSegV { get; set; }
         public object PeakPhaseEvsSuperSegV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseEvsLayerV { get; set; }
@@ -102,7 +102,7 @@ namespace BriroDor.MAC
         public int SegmentNum { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public int Std { get; set; }
-        public int[] SuperSegTypeV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<int> SuperSegTypeV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<int>();
         public double SymTimeAdj { get; set; }
         public int SystemBandwidth { get; set; }
         public double TMCCMER { get; set; }

@@ -25,7 +25,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.BTAcpEnums.FftMeasureMethod FftMeasMethod { get; set; }
         public double FftOverlapFactor { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
         public double Impedance { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawData { get; set; }

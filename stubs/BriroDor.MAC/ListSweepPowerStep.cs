@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ResultTrace { get; set; }
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public int SweepTime { get; set; }
+        public double SweepTime { get; set; }
         public bool UsePreselector { get; set; }
         public bool ValidHwAccListSweep { get; set; }
         public double VideoBW { get; set; }

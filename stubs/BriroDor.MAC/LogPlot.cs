@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public double FftAvgNumFactor { get; set; }
         public double HWStartFrequency { get; set; }
         public double HWStopFrequency { get; set; }
-        public System.Collections.Generic.List<object> HwCapabilityTable { get; set; }
+        public System.Collections.Hashtable HwCapabilityTable { get; set; } = new System.Collections.Hashtable();
         public System.Collections.Generic.IEnumerable<object> IqAcqConditionList { get; set; }
         public bool IsOptimizeExtRefLockBWType { get; set; }
         public bool IsPulseMode { get; set; }
@@ -50,10 +50,10 @@ namespace BriroDor.MAC
         }
         public BriroDor.MAC.LogPlot.MeasType MeasurementType { get; set; }
         public double MechAtten { get; set; }
-        public int MechAttenStepSize { get; set; }
+        public double MechAttenStepSize { get; set; }
         public double MinCarrierPower { get; set; }
         public double MinMAttenValue { get; set; }
-        public object Newdata { get; set; }
+        public event System.EventHandler Newdata;
         public bool NoiseCorrections { get; set; }
         public bool OverdriveMAtten { get; set; }
         public System.Collections.Generic.Dictionary<string, object> PeakOffsetFreqAndResultsDictionary { get; set; }
@@ -62,7 +62,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
         public string PhysicsSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-        public int PreSelectorOffset { get; set; }
+        public double PreSelectorOffset { get; set; }
         public double PulseMaxOffset { get; set; }
         public double[] RawTrace { get; set; }
         public double Rbw { get; set; }

@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PhysicsGateDelayCompensation GateDelayCompensation { get; set; }
         public double GateHoldoff { get; set; }
         public bool GateHoldoffAuto { get; set; }
-        public int GateLength { get; set; }
+        public double GateLength { get; set; }
         public double GateLevel { get; set; }
         public Agilent.Physics.GateMethod GateMethod { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }

@@ -61,14 +61,14 @@ namespace BriroDor.MAC
         public double MeasOffset { get; set; }
         public BriroDor.MAC.PowerStep.MeasTypeEnum MeasType { get; set; }
         public double MechAttenuation { get; set; }
-        public int MessageLength { get; set; }
+        public double MessageLength { get; set; }
         public int NumActiveChannels { get; set; }
         public System.Array NumOfActiveChannelsInEachSlot { get; set; }
         public string NumOfPrachMessage { get; set; }
         public int NumOfPrachPreamble { get; set; }
         public int NumOfSlots { get; set; }
         public double OffPowerInterval { get; set; }
-        public int PCGLength { get; set; }
+        public double PCGLength { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseBestFitTrace { get; set; }
         public System.Array PhaseDisconResults { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseDisconTrace { get; set; }
@@ -80,7 +80,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
-        public int PreambleLength { get; set; }
+        public double PreambleLength { get; set; }
         public int PreambleSignature { get; set; }
         public double RRCFilterAlpha { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RfEnvelopeTrace { get; set; }

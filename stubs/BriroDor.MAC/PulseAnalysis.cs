@@ -20,7 +20,7 @@ namespace BriroDor.MAC
         public void StoreBebopAdhXml(string p0) { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
-        public double ActualHWSettlingLengthInSample { get; set; }
+        public int ActualHWSettlingLengthInSample { get; set; }
         public double ArbitrarySampleRate { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public object CorrelationReference { get; set; }
@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.Dictionary<string, double> DemodOutputData { get; set; }
         public System.Collections.Hashtable DemodParameterData { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
-        public int FixedGateLength { get; set; }
+        public double FixedGateLength { get; set; }
         public Agilent.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup FrequencyMaskTriggerSetup { get; set; }
         public double GateEndTime { get; set; }
         public double GateEndTriggerDelay { get; set; }
@@ -38,7 +38,7 @@ namespace BriroDor.MAC
         public double GateSourceLevel { get; set; }
         public double GateStartTriggerDelay { get; set; }
         public double GateTimeout { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public object IFType { get; set; }
         public System.Collections.Generic.IList<float> IqRawData { get; set; }
         public bool IsAborted { get; set; }
@@ -63,7 +63,7 @@ namespace BriroDor.MAC
         public double ProgressPercentage { get; set; }
         public System.Collections.Generic.Dictionary<string, object> PulseTable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> RawTimeTrace { get; set; }
-        public int RecordLength { get; set; }
+        public double RecordLength { get; set; }
         public int RecordPoints { get; set; }
         public object RecordingFileLockObject { get; set; }
         public string RecordingFilename { get; set; }
@@ -75,6 +75,6 @@ namespace BriroDor.MAC
         public double TriggerTimeQualifyDuration1 { get; set; }
         public double TriggerTimeQualifyDuration2 { get; set; }
         public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
-        public int WindowLength { get; set; }
+        public double WindowLength { get; set; }
     }
 }

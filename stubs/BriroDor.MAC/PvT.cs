@@ -69,7 +69,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double FinalTriggerDelay { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_MagSqr { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_Volts { get; set; }

@@ -61,7 +61,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double GuardPeriodWidth { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double[] IqDataMagSqr { get; set; }
         public double[] IqDataMagSqrRaw { get; set; }
@@ -108,7 +108,7 @@ namespace BriroDor.MAC
         public double RampDownStartTime { get; set; }
         public double RampDownStopTime { get; set; }
         public double RampDownTime { get; set; }
-        public int RampTimeLength { get; set; }
+        public double RampTimeLength { get; set; }
         public double RampUpStartTime { get; set; }
         public double RampUpStopTime { get; set; }
         public double RampUpTime { get; set; }
@@ -116,7 +116,7 @@ namespace BriroDor.MAC
         public bool SRSState { get; set; }
         public double[] SlotActiveState { get; set; }
         public bool SlotFound { get; set; }
-        public double SlotNum { get; set; }
+        public int SlotNum { get; set; }
         public double[] SlotPower { get; set; }
         public double[] SlotStartTime { get; set; }
         public double[] SlotWidthTime { get; set; }

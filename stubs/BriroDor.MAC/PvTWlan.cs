@@ -54,7 +54,7 @@ namespace BriroDor.MAC
         public double RampDownStopLevel_dBm { get; set; }
         public double RampDownStopTime { get; set; }
         public double RampDownTime { get; set; }
-        public int RampTimeLength { get; set; }
+        public double RampTimeLength { get; set; }
         public double RampUpStartLevel_dBm { get; set; }
         public double RampUpStartTime { get; set; }
         public double RampUpStopLevel_dBm { get; set; }

@@ -49,7 +49,7 @@ namespace BriroDor.MAC
         public int DataMinActivePowerIndexSr { get; set; }
         public int DataMinActivePowerLevelSr { get; set; }
         public double DataMinActivePowerSr { get; set; }
-        public double DataModFormatSr { get; set; }
+        public int DataModFormatSr { get; set; }
         public int DataNumActiveChSr { get; set; }
         public int DataPeakCdeAxisSr { get; set; }
         public int DataPeakCdeCodeIndexSr { get; set; }
@@ -79,7 +79,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public int HalfslotFlag { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -164,7 +164,7 @@ namespace BriroDor.MAC
         public double PilotCDPVRefPower { get; set; }
         public double PilotCdeDenominatorSr { get; set; }
         public int[] PilotCdpActiveV { get; set; }
-        public double PilotFirstPcgIndexSr { get; set; }
+        public int PilotFirstPcgIndexSr { get; set; }
         public double PilotFrequenceErrorSr { get; set; }
         public System.Collections.Generic.IList<float> PilotGlobalDecisionPointV { get; set; }
         public System.Collections.Generic.IList<float> PilotGlobalDescrambledDecisionPointV { get; set; }

@@ -18,7 +18,7 @@ namespace BriroDor.MAC
         public bool ElecAttenEnable { get; set; }
         public double HWStartFrequency { get; set; }
         public double HWStopFrequency { get; set; }
-        public System.Collections.Generic.List<object> HwCapabilityTable { get; set; }
+        public System.Collections.Hashtable HwCapabilityTable { get; set; } = new System.Collections.Hashtable();
         public bool LowBandSwitchBypass { get; set; }
         public enum MeasType
         {
@@ -27,7 +27,7 @@ namespace BriroDor.MAC
         }
         public BriroDor.MAC.SpotFrequency.MeasType MeasurementType { get; set; }
         public double MechAtten { get; set; }
-        public int MechAttenStepSize { get; set; }
+        public double MechAttenStepSize { get; set; }
         public double MinCarrierPower { get; set; }
         public bool NoiseCorrections { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }

@@ -80,7 +80,7 @@ namespace BriroDor.MAC
         public double GlobalRmsFrequencyError { get; set; }
         public double GlobalRmsMagnitudeError { get; set; }
         public double GlobalRmsPhaseError { get; set; }
-        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IQBackTrace { get; set; }
         public int IQPoints { get; set; }
         public double IQPointsOffset { get; set; }

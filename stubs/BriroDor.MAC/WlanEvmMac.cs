@@ -85,7 +85,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
         public Agilent.Physics.IFTypes IFType { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public bool IgnoreInvalidBurst { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVrSeg2 { get; set; }
