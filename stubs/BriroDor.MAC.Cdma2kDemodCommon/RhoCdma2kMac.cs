@@ -50,7 +50,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public object InitializeMode { get; set; }
-        public double IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool IsActive { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public double LongCodeMaskMs { get; set; }

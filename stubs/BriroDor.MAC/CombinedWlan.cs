@@ -80,8 +80,8 @@ namespace BriroDor.MAC
         public int ModAccuracyStopBurst { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> ModScalerReslutsTable { get; set; }
         public int NumOfBursts { get; set; }
-        public double NumOfOffset { get; set; }
-        public double NumOfRealOffset { get; set; }
+        public int NumOfOffset { get; set; }
+        public int NumOfRealOffset { get; set; }
         public bool OFDMDataModAuto { get; set; }
         public int OFDMDataModFmtIn { get; set; }
         public int OFDMEqTraining { get; set; }

@@ -48,7 +48,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGainOffset { get; set; }
         public bool IFGainState { get; set; }
-        public double IFHighGain { get; set; }
+        public bool IFHighGain { get; set; }
         public Agilent.Physics.IFTypes IFType { get; set; }
         public double[] IQ_Data_MagSqr { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_MagSqrLog { get; set; }

@@ -60,7 +60,7 @@ namespace BriroDor.MAC
         public double MidambleOffset { get; set; }
         public string ModFormatStr { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
-        public double[] NinetyFifthPercentileEVM { get; set; }
+        public double NinetyFifthPercentileEVM { get; set; }
         public int NsrPulseShapeFilter { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
@@ -91,18 +91,18 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable StatusBits { get; set; }
         public int SymbolDroopRate { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmVr { get; set; }
-        public double[] SymbolIQOffset { get; set; }
+        public double SymbolIQOffset { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolMagErrorVr { get; set; }
-        public double[] SymbolPeakEVM { get; set; }
+        public double SymbolPeakEVM { get; set; }
         public int SymbolPeakEVMIndex { get; set; }
-        public double[] SymbolPeakPhaseErrorAbs { get; set; }
+        public double SymbolPeakPhaseErrorAbs { get; set; }
         public double SymbolPeakPhaseErrorIndex { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolPhaseErrorVr { get; set; }
         public double SymbolRateSr { get; set; }
-        public double[] SymbolRmsEVM { get; set; }
-        public double[] SymbolRmsFrequencyError { get; set; }
-        public double[] SymbolRmsMagnitudeError { get; set; }
-        public double[] SymbolRmsPhaseError { get; set; }
+        public double SymbolRmsEVM { get; set; }
+        public double SymbolRmsFrequencyError { get; set; }
+        public double SymbolRmsMagnitudeError { get; set; }
+        public double SymbolRmsPhaseError { get; set; }
         public double T0OffsetSr { get; set; }
         public double TSC { get; set; }
         public string TailBitsHB16QAM_1 { get; set; }

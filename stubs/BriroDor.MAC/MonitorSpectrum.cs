@@ -56,13 +56,13 @@ namespace BriroDor.MAC
         public double Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double SweepTime { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; }
+        public double[] SyncTrace { get; set; }
         public double TriggerHoldoff { get; set; }
         public bool TriggerHoldoffMode { get; set; }
         public bool UsePreselector { get; set; }
         public double VideoBW { get; set; }
         public double ZeroSpanStartTime { get; set; }
         public double ZeroSpanSweepTime { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ZeroSpanTrace { get; set; }
+        public double[] ZeroSpanTrace { get; set; }
     }
 }

@@ -181,14 +181,14 @@ namespace BriroDor.MAC
         public double ElecAttenuation { get; set; }
         public double[] ExceptionLowerFreqArray { get; set; }
         public int[] ExceptionLowerFreqBandModeArray { get; set; }
-        public object[] ExceptionLowerPointModeList { get; set; }
-        public object[] ExceptionLowerStartPoint { get; set; }
-        public object[] ExceptionLowerStopPoint { get; set; }
+        public int[] ExceptionLowerPointModeList { get; set; }
+        public int[] ExceptionLowerStartPoint { get; set; }
+        public int[] ExceptionLowerStopPoint { get; set; }
         public double[] ExceptionUpperFreqArray { get; set; }
         public int[] ExceptionUpperFreqBandModeArray { get; set; }
-        public object[] ExceptionUpperPointModeList { get; set; }
-        public object[] ExceptionUpperStartPoint { get; set; }
-        public object[] ExceptionUpperStopPoint { get; set; }
+        public int[] ExceptionUpperPointModeList { get; set; }
+        public int[] ExceptionUpperStartPoint { get; set; }
+        public int[] ExceptionUpperStopPoint { get; set; }
         public double ExternalAtten { get; set; }
         public bool FastAverage { get; set; }
         public bool FastPeakDet { get; set; }
@@ -226,7 +226,7 @@ namespace BriroDor.MAC
         public BriroDor.Data.ModAvgTypeLogBts ModAvgMethodLogBts { get; set; }
         public BriroDor.Graph.ModAvgTypeLogMs ModAvgMethodLogMs { get; set; }
         public double[] ModCarrRbw { get; set; }
-        public System.Collections.Generic.Dictionary<int, object> ModCarrRbwListForSingleOffset { get; set; }
+        public System.Collections.Generic.Dictionary<int, double> ModCarrRbwListForSingleOffset { get; set; }
         public double[] ModCarrRefPowerFor100kRbwList { get; set; }
         public double[] ModCarrRefPowerFor300kRbwList { get; set; }
         public double[] ModCarrRefPowerList { get; set; }
@@ -297,7 +297,7 @@ namespace BriroDor.MAC
         public bool TimeSlotState { get; set; }
         public double TotalProgressCount { get; set; }
         public double TransCaptureTime { get; set; }
-        public System.Collections.Generic.Dictionary<int, object> TransCarrRbwListForSingleOffset { get; set; }
+        public System.Collections.Generic.Dictionary<int, double> TransCarrRbwListForSingleOffset { get; set; }
         public double[] TransCarrRefPowerList { get; set; }
         public double TransRefPower { get; set; }
         public bool TransRefPowerAuto { get; set; }

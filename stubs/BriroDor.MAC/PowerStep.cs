@@ -64,7 +64,7 @@ namespace BriroDor.MAC
         public double MessageLength { get; set; }
         public int NumActiveChannels { get; set; }
         public System.Array NumOfActiveChannelsInEachSlot { get; set; }
-        public string NumOfPrachMessage { get; set; }
+        public int NumOfPrachMessage { get; set; }
         public int NumOfPrachPreamble { get; set; }
         public int NumOfSlots { get; set; }
         public double OffPowerInterval { get; set; }

@@ -33,15 +33,15 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public double[] IQOffset { get; set; }
-        public double IqRawData { get; set; }
+        public double IQOffset { get; set; }
+        public float[] IqRawData { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MagErrorTrace { get; set; }
         public int MaxAcqPoints { get; set; }
         public string MeasFilterType { get; set; }
         public double MechAttenuation { get; set; }
-        public double[] PeakEvm { get; set; }
+        public double PeakEvm { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> PhaseErrorTrace { get; set; }
         public string PhysicsServerLocation { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
@@ -53,10 +53,10 @@ namespace BriroDor.MAC
         public double QPSKEvmResultIQOffset { get; set; }
         public string RefFilterType { get; set; }
         public int ResultLengthInSymbol { get; set; }
-        public double[] RmsEvm { get; set; }
-        public double[] RmsFreqError { get; set; }
-        public double[] RmsMagError { get; set; }
-        public double[] RmsPhaseError { get; set; }
+        public double RmsEvm { get; set; }
+        public double RmsFreqError { get; set; }
+        public double RmsMagError { get; set; }
+        public double RmsPhaseError { get; set; }
         public double SampleRate { get; set; }
         public double SampleTime { get; set; }
         public int SamplesPerSymbol { get; set; }
