@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BurstSelection { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
-        public int ChanDemodBitLength { get; set; }
+        public double[] ChanDemodBitLength { get; set; }
         public object ChanDemodBitList { get; set; }
         public double[] ChanDemodBitStartp { get; set; }
         public object ChannelType { get; set; }
@@ -79,14 +79,14 @@ namespace BriroDor.MAC
         public int ModFormatIDMode { get; set; }
         public object ModFormatResultList { get; set; }
         public float ModFormatUserEntryV { get; set; }
-        public int MuxDataDemodBitLength { get; set; }
+        public double[] MuxDataDemodBitLength { get; set; }
         public object MuxDataDemodBitList { get; set; }
         public double[] MuxDataDemodBitStartp { get; set; }
         public int NofActiveChannel { get; set; }
-        public int PackedChanDemodBitLength { get; set; }
+        public double[] PackedChanDemodBitLength { get; set; }
         public object PackedChanDemodBitList { get; set; }
         public double[] PackedChanDemodBitStartp { get; set; }
-        public int PackedMuxDataDemodBitLength { get; set; }
+        public double[] PackedMuxDataDemodBitLength { get; set; }
         public object PackedMuxDataDemodBitList { get; set; }
         public double[] PackedMuxDataDemodBitStartp { get; set; }
         public string PhysicsServerLocation { get; set; }

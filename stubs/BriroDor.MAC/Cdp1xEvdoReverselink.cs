@@ -77,8 +77,8 @@ namespace BriroDor.MAC
         public int ModFormatIDMode { get; set; }
         public float[] ModFormatUserEntryV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ModSchemeSlotVr { get; set; }
-        public double ModSchemeSr { get; set; }
-        public double NumOfActiveChannelsSr { get; set; }
+        public int ModSchemeSr { get; set; }
+        public int NumOfActiveChannelsSr { get; set; }
         public string PhysicsServerLocation { get; set; }
         public double PilotPowerSr { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }

@@ -50,24 +50,24 @@ namespace BriroDor.MAC
         public double EAttenBurstOffset { get; set; }
         public double EAttenGateRecovery { get; set; }
         public int[] EachBurstMeasStart { get; set; }
-        public object[] EachEdgeAMPMOffset { get; set; }
-        public object[] EachEdgeAmpDroop { get; set; }
-        public object[] EachEdgeEvm95th { get; set; }
-        public object[] EachEdgeEvmPeak { get; set; }
-        public object[] EachEdgeEvmPeakSym { get; set; }
-        public object[] EachEdgeEvmRms { get; set; }
-        public object[] EachEdgeFreqErr { get; set; }
-        public object[] EachEdgeMagErr { get; set; }
-        public object[] EachEdgeMagPeak { get; set; }
-        public object[] EachEdgePhaseErr { get; set; }
-        public object[] EachEdgePhasePeak { get; set; }
+        public double[] EachEdgeAMPMOffset { get; set; }
+        public double[] EachEdgeAmpDroop { get; set; }
+        public double[] EachEdgeEvm95th { get; set; }
+        public double[] EachEdgeEvmPeak { get; set; }
+        public double[] EachEdgeEvmPeakSym { get; set; }
+        public double[] EachEdgeEvmRms { get; set; }
+        public double[] EachEdgeFreqErr { get; set; }
+        public double[] EachEdgeMagErr { get; set; }
+        public double[] EachEdgeMagPeak { get; set; }
+        public double[] EachEdgePhaseErr { get; set; }
+        public double[] EachEdgePhasePeak { get; set; }
         public int[] EachFreqLength { get; set; }
         public int[] EachFreqStart { get; set; }
         public double[] EachIqOffset { get; set; }
-        public object[] EachPferFrequencyError { get; set; }
-        public object[] EachPferPeakPhaseError { get; set; }
-        public object[] EachPferPeakPhaseSymbol { get; set; }
-        public object[] EachPferRmsPhaseError { get; set; }
+        public double[] EachPferFrequencyError { get; set; }
+        public double[] EachPferPeakPhaseError { get; set; }
+        public double[] EachPferPeakPhaseSymbol { get; set; }
+        public double[] EachPferRmsPhaseError { get; set; }
         public double[] EachT0Offset { get; set; }
         public double[] EachT0OffsetRaw { get; set; }
         public double[] EachTSC { get; set; }
@@ -91,7 +91,7 @@ namespace BriroDor.MAC
         public double[] EdgePhasePeak { get; set; }
         public double[] EdgePhasePeakMax { get; set; }
         public double[] EdgeT0Offset { get; set; }
-        public object[] EdgeTSC { get; set; }
+        public double[] EdgeTSC { get; set; }
         public int EdgeTestBitMap { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
@@ -103,7 +103,7 @@ namespace BriroDor.MAC
         public double HarmonicsInterval { get; set; }
         public bool HarmonicsState { get; set; }
         public bool HarmonicsStateActive { get; set; }
-        public object[] HarmonicsTraces { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float>[] HarmonicsTraces { get; set; }
         public double IFGain { get; set; }
         public float[] IQMagSqr { get; set; }
         public object IqAcqDataFloat { get; set; }
@@ -153,7 +153,7 @@ namespace BriroDor.MAC
         public double[] PferMaxPeakPhaseSymbol { get; set; }
         public double[] PferMaxRmsPhaseError { get; set; }
         public double[] PferMaxT0Offset { get; set; }
-        public object[] PferTSC { get; set; }
+        public double[] PferTSC { get; set; }
         public int PferTestBitMap { get; set; }
         public string PhysicsDataForSweep { get; set; }
         public string PhysicsServerLocation { get; set; }

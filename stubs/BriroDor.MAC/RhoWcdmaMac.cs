@@ -48,7 +48,7 @@ namespace BriroDor.MAC
         public bool DisableSlotBySlotFreqCompen { get; set; }
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public int DownlinkPrimaryScramblingCodeNumber { get; set; }
-        public double DpcchSlotFormatSr { get; set; }
+        public int DpcchSlotFormatSr { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool EnableEHSPAFeatures { get; set; }
@@ -92,7 +92,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public int PreambleSignature { get; set; }
-        public double PreambleSignatureSr { get; set; }
+        public int PreambleSignatureSr { get; set; }
         public bool Preamp { get; set; }
         public string RadioLink { get; set; }
         public bool ReceiverMode { get; set; }

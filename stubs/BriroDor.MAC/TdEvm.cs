@@ -69,7 +69,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalEVMV { get; set; }
-        public double GlobalIqQuadratureSkewInDegs { get; set; }
+        public float GlobalIqQuadratureSkewInDegs { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalMagnitudeErrorV { get; set; }
         public double GlobalPeakEVM { get; set; }
         public double GlobalPeakMagnitudeError { get; set; }

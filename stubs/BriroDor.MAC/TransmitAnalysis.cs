@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public int BluetoothResult_DeltaF2Groups { get; set; }
         public double BluetoothResult_DeltaF2Passes { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_DemodBitsV { get; set; }
-        public double BluetoothResult_ErrorBits { get; set; }
+        public int BluetoothResult_ErrorBits { get; set; }
         public BriroDor.MAC.BTEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public double BluetoothResult_GFSKAvgPower { get; set; }
         public double BluetoothResult_GuardInterval { get; set; }

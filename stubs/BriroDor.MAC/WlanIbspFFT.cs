@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
         public double ResolutionBW { get; set; }
-        public double[] SpecTrace100kHz { get; set; }
+        public float[] SpecTrace100kHz { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double TotalPower { get; set; }
