@@ -10,17 +10,17 @@ namespace BriroDor.MAC.Sequencer
         public bool GsmOrfsSwRMSAvg { get; set; }
         public BriroDor.MAC.Orfs.MeasType MeasTypeSelection { get; set; }
         public BriroDor.MAC.Orfs.ModAverage ModAverageMethod { get; set; }
-        public object ModulationOffsetAbsLimitDelta { get; set; }
-        public object ModulationOffsetApplyLimitDelta { get; set; }
-        public double ModulationOffsetFrequency { get; set; }
-        public object ModulationOffsetRbw { get; set; }
-        public object ModulationOffsetRelLimitDelta { get; set; }
-        public bool ModulationOffsetState { get; set; }
-        public object SwitchingOffsetAbsLimitDelta { get; set; }
-        public object SwitchingOffsetApplyLimitDelta { get; set; }
-        public double SwitchingOffsetFrequency { get; set; }
-        public object SwitchingOffsetRbw { get; set; }
-        public object SwitchingOffsetRelLimitDelta { get; set; }
-        public bool SwitchingOffsetState { get; set; }
+        public double[] ModulationOffsetAbsLimitDelta { get; set; }
+        public bool[] ModulationOffsetApplyLimitDelta { get; set; }
+        public double[] ModulationOffsetFrequency { get; set; }
+        public double[] ModulationOffsetRbw { get; set; }
+        public double[] ModulationOffsetRelLimitDelta { get; set; }
+        public bool[] ModulationOffsetState { get; set; }
+        public double[] SwitchingOffsetAbsLimitDelta { get; set; }
+        public bool[] SwitchingOffsetApplyLimitDelta { get; set; }
+        public double[] SwitchingOffsetFrequency { get; set; }
+        public double[] SwitchingOffsetRbw { get; set; }
+        public double[] SwitchingOffsetRelLimitDelta { get; set; }
+        public bool[] SwitchingOffsetState { get; set; }
     }
 }

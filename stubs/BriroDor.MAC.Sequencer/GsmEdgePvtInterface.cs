@@ -34,10 +34,10 @@ namespace BriroDor.MAC.Sequencer
         public bool IsEstimatedCarrierPwrMode { get; set; }
         public BriroDor.Types.LimitMaskType LimitMaskType { get; set; }
         public bool LimitTest { get; set; }
-        public object LowerMaskAbsAmpList { get; set; }
+        public double[] LowerMaskAbsAmpList { get; set; }
         public int LowerMaskPoints { get; set; }
-        public object LowerMaskRelAmpList { get; set; }
-        public object LowerMaskTimePointsList { get; set; }
+        public double[] LowerMaskRelAmpList { get; set; }
+        public double[] LowerMaskTimePointsList { get; set; }
         public BriroDor.Types.GsmManualMethod ManualMethod { get; set; }
         public bool ManualMethodStateOn { get; set; }
         public object ManualModSchemeForHsr { get; set; }
@@ -84,10 +84,10 @@ namespace BriroDor.MAC.Sequencer
         public int Tsc { get; set; }
         public bool TscStateAutoDet { get; set; }
         public int TscSyncMode { get; set; }
-        public object UpperMaskAbsAmpList { get; set; }
+        public double[] UpperMaskAbsAmpList { get; set; }
         public int UpperMaskPoints { get; set; }
-        public object UpperMaskRelAmpList { get; set; }
-        public object UpperMaskTimePointsList { get; set; }
+        public double[] UpperMaskRelAmpList { get; set; }
+        public double[] UpperMaskTimePointsList { get; set; }
         public double UsefulPartRelLimitMaskForHbQam16 { get; set; }
         public double UsefulPartRelLimitMaskForHbQam32 { get; set; }
         public double UsefulPartRelLimitMaskForNbQam16 { get; set; }

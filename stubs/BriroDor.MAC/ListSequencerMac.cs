@@ -129,9 +129,9 @@ namespace BriroDor.MAC
         public double SemChanSweepTime { get; set; }
         public double SemChanVideoBw { get; set; }
         public BriroDor.MAC.Sem.RefType SemMeasType { get; set; }
-        public double SemOffsetMinMargin { get; set; }
-        public double SemOffsetMinMarginFrequency { get; set; }
-        public double SemOffsetMinMarginLevel { get; set; }
+        public double[] SemOffsetMinMargin { get; set; }
+        public double[] SemOffsetMinMarginFrequency { get; set; }
+        public double[] SemOffsetMinMarginLevel { get; set; }
         public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
         public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodAcp { get; set; }
         public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodObw { get; set; }

@@ -19,7 +19,7 @@ namespace BriroDor.MAC
             for (int sf = (int)(SRATE / System.Math.Max(symbolRate, 1)); sf > 1; sf >>= 1) level++;
             return level;
         }
-        public static double GetSymbolRate(int codeLevel) { return SRATE / System.Math.Pow(2, codeLevel); }
+        public static int GetSymbolRate(int codeLevel) { return SRATE >> codeLevel; }
         // Rounds a time offset (microseconds) to a whole number of chips at the given chip rate.
         public static double AdjustTimeOffset(double timeOffset, double chipRate)
         {
