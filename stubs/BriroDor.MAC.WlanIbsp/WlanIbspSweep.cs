@@ -39,7 +39,7 @@ namespace BriroDor.MAC.WlanIbsp
         public bool GateView { get; set; }
         public double GateViewSweepTime { get; set; }
         public bool IFGain { get; set; }
-        public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_dBm { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int IndexToExecute { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }

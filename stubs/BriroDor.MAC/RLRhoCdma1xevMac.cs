@@ -16,10 +16,10 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public BriroDor.MAC.DemodBebopTrace[] BebopTraces { get; set; }
         public double[] CalculatingActiveChannelListVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingActiveStateVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingCodeDomainPowerVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolRateVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolWidthVr { get; set; }
+        public double[] CalculatingActiveStateVr { get; set; }
+        public double[] CalculatingCodeDomainPowerVr { get; set; }
+        public double[] CalculatingSymbolRateVr { get; set; }
+        public double[] CalculatingSymbolWidthVr { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }

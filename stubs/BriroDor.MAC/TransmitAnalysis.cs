@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
-        public object AcqData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> AcqData { get; set; }
         public double AcquisitionTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
         public double ActualRfSpectrumRBW { get; set; }
