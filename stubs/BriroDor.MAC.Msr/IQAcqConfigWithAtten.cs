@@ -4,6 +4,7 @@ namespace BriroDor.MAC.Msr
     public class IQAcqConfigWithAtten : Keysight.SA.Data.AcqConfigBase
     {
         public int AcquisitionPoints { get; set; }
+        public string DataSourceLocation { get; set; }
         public double AcquisitionTime { get; set; }
         public double CenterFrequency { get; set; }
         public int DiagHardbopOutputSelect { get; set; }

@@ -103,7 +103,7 @@ namespace BriroDor.MAC
         public double HarmonicsInterval { get; set; }
         public bool HarmonicsState { get; set; }
         public bool HarmonicsStateActive { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float>[] HarmonicsTraces { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<double>[] HarmonicsTraces { get; set; }
         public double IFGain { get; set; }
         public float[] IQMagSqr { get; set; }
         public object IqAcqDataFloat { get; set; }

@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
         public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
         public void StoreBebopAdhXml(string p0) { }
-        public System.Collections.Generic.List<object> AcqConfigs { get; set; } = new System.Collections.Generic.List<object>();
+        public System.Collections.Generic.List<BriroDor.MAC.Msr.IQAcqConfigWithAtten> AcqConfigs { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.Msr.IQAcqConfigWithAtten>();
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }

@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public double GetSamplingFrequency(object p0) { return default; }
         public object GetThreadData(int p0) { return default; }
         public void StoreBebopAdhXml(string p0) { }
-        public System.Collections.Generic.List<Keysight.SA.Data.IQAcqConfig> AcqConfigs { get; set; } = new System.Collections.Generic.List<Keysight.SA.Data.IQAcqConfig>();
+        public System.Collections.Generic.List<Keysight.SA.Data.AcqConfigBase> AcqConfigs { get; set; } = new System.Collections.Generic.List<Keysight.SA.Data.AcqConfigBase>();
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }

@@ -226,7 +226,7 @@ namespace BriroDor.MAC
         public BriroDor.Data.ModAvgTypeLogBts ModAvgMethodLogBts { get; set; }
         public BriroDor.Graph.ModAvgTypeLogMs ModAvgMethodLogMs { get; set; }
         public double[] ModCarrRbw { get; set; }
-        public System.Collections.Generic.Dictionary<int, double> ModCarrRbwListForSingleOffset { get; set; }
+        public double[] ModCarrRbwListForSingleOffset { get; set; }
         public double[] ModCarrRefPowerFor100kRbwList { get; set; }
         public double[] ModCarrRefPowerFor300kRbwList { get; set; }
         public double[] ModCarrRefPowerList { get; set; }
@@ -297,7 +297,7 @@ namespace BriroDor.MAC
         public bool TimeSlotState { get; set; }
         public double TotalProgressCount { get; set; }
         public double TransCaptureTime { get; set; }
-        public System.Collections.Generic.Dictionary<int, double> TransCarrRbwListForSingleOffset { get; set; }
+        public double[] TransCarrRbwListForSingleOffset { get; set; }
         public double[] TransCarrRefPowerList { get; set; }
         public double TransRefPower { get; set; }
         public bool TransRefPowerAuto { get; set; }
