@@ -25,7 +25,7 @@ namespace BriroDor.MAC
         public float AudioDistortion { get; set; }
         public float AudioFrequencyCounter { get; set; }
         public float AudioLevel { get; set; }
-        public double AudioSINAD { get; set; }
+        public float AudioSINAD { get; set; }
         public int BandPassFilterType { get; set; }
         public int BebopInitWarning { get; set; }
         public bool BebopLogOn { get; set; }

@@ -36,7 +36,7 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public bool FastCaptureActivated { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
-        public int FastCaptureLength { get; set; }
+        public long FastCaptureLength { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public int FftDataUsed { get; set; }
@@ -47,7 +47,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
         public double IFGainOffset { get; set; }
-        public bool IFGainState { get; set; }
+        public Keysight.SA.Data.IFGainState IFGainState { get; set; }
         public bool IFHighGain { get; set; }
         public Agilent.Physics.IFTypes IFType { get; set; }
         public double[] IQ_Data_MagSqr { get; set; }

@@ -100,7 +100,7 @@ namespace BriroDor.MAC
         public double OneSymbolWidth { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
+        public int PointsInResultTrace { get; set; }
         public BriroDor.MAC.PvTTddLte.PrachPreambleFormat PrachAndSrsSelection { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }

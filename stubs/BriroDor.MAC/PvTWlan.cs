@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
+        public int PointsInResultTrace { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
         public bool PvtEnhancedState { get; set; }

@@ -53,12 +53,12 @@ namespace BriroDor.MAC
         public bool ExtendIfFlatness { get; set; }
         public bool FastCaptureActivated { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
-        public int FastCaptureLength { get; set; }
+        public long FastCaptureLength { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFGainOffset { get; set; }
-        public bool IFGainState { get; set; }
+        public Keysight.SA.Data.IFGainState IFGainState { get; set; }
         public object IFType { get; set; }
         public object IQ_Volts { get; set; }
         public double[] IQ_dBm_Avg { get; set; }
