@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: DiagHardbopCalcEngine (BriroDor.MAC.Msr).
 namespace BriroDor.MAC.Msr
 {
-    public class DiagHardbopCalcEngine : BriroDor.MAC.Msr.CalcEngineBase
+    public class DiagHardbopCalcEngine : Keysight.SA.Data.BebopCalcEngineLteFdd
     {
         public double ActualAcquisitionPoints { get; set; }
         public double ActualIFBW { get; set; }
