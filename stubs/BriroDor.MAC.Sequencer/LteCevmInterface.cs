@@ -16,5 +16,6 @@ namespace BriroDor.MAC.Sequencer
         public BriroDor.Types.ListSequencerLteChannelCondition LteChannelCondition { get; set; }
         public bool LteComputeMagPhaseErr { get; set; }
         public bool LteEnableExtSpecialDMRS { get; set; }
+        public bool LteUseMcFilt { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public void Initialize(object p0) { }
         public void Setup() { }
         public double AcquisitionTime { get; set; }
-        public object BebopHandler { get; set; }
+        public BriroDor.MAC.Sequencer.LteCevmBebopHandler BebopHandler { get; set; } = new BriroDor.MAC.Sequencer.LteCevmBebopHandler();
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public double BerBlockErrors { get; set; }
         public double BerErrorBits { get; set; }

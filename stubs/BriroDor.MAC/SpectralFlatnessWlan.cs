@@ -94,8 +94,8 @@ namespace BriroDor.MAC
             UhrBN,
         }
         public BriroDor.MAC.SpectralFlatnessWlan.RadioStandType RadioStd { get; set; }
-        public static object[] Segment1_subCarr { get; set; }
-        public static object[] Segment2_subCarr { get; set; }
+        public static int[][] Segment1_subCarr { get; set; }
+        public static int[][] Segment2_subCarr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool UsePreSelector { get; set; }

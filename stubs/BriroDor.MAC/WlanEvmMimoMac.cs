@@ -17,15 +17,15 @@ namespace BriroDor.MAC
         public object[] EqImplListArray { get; set; }
         public object[] EqImplSeg2ListArray { get; set; }
         public object[] FlatnessLowerLimitListArray { get; set; }
-        public object[] FlatnessPassFailStrm { get; set; }
-        public object[] FlatnessPassFailStrmSeg2 { get; set; }
+        public bool[] FlatnessPassFailStrm { get; set; }
+        public bool[] FlatnessPassFailStrmSeg2 { get; set; }
         public object[] FlatnessSeg2LowerLimitListArray { get; set; }
         public object[] FlatnessSeg2UpperLimitListArray { get; set; }
         public object[] FlatnessUpperLimitListArray { get; set; }
-        public object[] FlatnessWorstMarginIndexStrm { get; set; }
-        public object[] FlatnessWorstMarginIndexStrmSeg2 { get; set; }
-        public object[] FlatnessWorstMarginStrm { get; set; }
-        public object[] FlatnessWorstMarginStrmSeg2 { get; set; }
+        public int[] FlatnessWorstMarginIndexStrm { get; set; }
+        public int[] FlatnessWorstMarginIndexStrmSeg2 { get; set; }
+        public double[] FlatnessWorstMarginStrm { get; set; }
+        public double[] FlatnessWorstMarginStrmSeg2 { get; set; }
         public object[] FreqRespListArray { get; set; }
         public object[] FreqRespSeg2ListArray { get; set; }
         public bool MimoEvmMultiBurstDetect { get; set; }
