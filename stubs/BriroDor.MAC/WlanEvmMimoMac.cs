@@ -7,27 +7,27 @@ namespace BriroDor.MAC
         public void ConfigRemoteRfAndBbIQAcqHandlers(object p0) { }
         public int AccumulationCount { get; set; }
         public double ActAntThreshHold { get; set; }
-        public object Actual_SampleInterval { get; set; }
+        public double Actual_SampleInterval { get; set; }
         public float[] ChanMatrixList { get; set; }
         public float[] ChanMatrixSeg2List { get; set; }
         public int ChannelNumber { get; set; }
         public float[] ChannelResultList { get; set; }
         public float[] ChannelResultSeg2List { get; set; }
         public int ChannelStreamNumber { get; set; }
-        public object[] EqImplListArray { get; set; }
-        public object[] EqImplSeg2ListArray { get; set; }
-        public object[] FlatnessLowerLimitListArray { get; set; }
+        public float[][] EqImplListArray { get; set; }
+        public float[][] EqImplSeg2ListArray { get; set; }
+        public float[][] FlatnessLowerLimitListArray { get; set; }
         public bool[] FlatnessPassFailStrm { get; set; }
         public bool[] FlatnessPassFailStrmSeg2 { get; set; }
-        public object[] FlatnessSeg2LowerLimitListArray { get; set; }
-        public object[] FlatnessSeg2UpperLimitListArray { get; set; }
-        public object[] FlatnessUpperLimitListArray { get; set; }
+        public float[][] FlatnessSeg2LowerLimitListArray { get; set; }
+        public float[][] FlatnessSeg2UpperLimitListArray { get; set; }
+        public float[][] FlatnessUpperLimitListArray { get; set; }
         public int[] FlatnessWorstMarginIndexStrm { get; set; }
         public int[] FlatnessWorstMarginIndexStrmSeg2 { get; set; }
         public double[] FlatnessWorstMarginStrm { get; set; }
         public double[] FlatnessWorstMarginStrmSeg2 { get; set; }
-        public object[] FreqRespListArray { get; set; }
-        public object[] FreqRespSeg2ListArray { get; set; }
+        public float[][] FreqRespListArray { get; set; }
+        public float[][] FreqRespSeg2ListArray { get; set; }
         public bool MimoEvmMultiBurstDetect { get; set; }
         public bool MimoEvmMultiBurstFilterShort { get; set; }
         public BriroDor.Types.WlanMimoType MimoType { get; set; }
@@ -40,8 +40,8 @@ namespace BriroDor.MAC
         public object[] OfdmEvmErrorVsSymbolVStrmSeg2 { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] OfdmEvmMeasuredDataVStrm { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] OfdmEvmMeasuredDataVStrmSeg2 { get; set; }
-        public object[] SpectralFlatnessListArray { get; set; }
-        public object[] SpectralFlatnessSeg2ListArray { get; set; }
+        public float[][] SpectralFlatnessListArray { get; set; }
+        public float[][] SpectralFlatnessSeg2ListArray { get; set; }
         public System.Collections.Generic.List<object> StatusBits { get; set; }
         public int StreamNumber { get; set; }
         public float[] StreamResultList { get; set; }
