@@ -19,7 +19,7 @@ namespace BriroDor.MAC
         public double CenterFrequency { get; set; }
         public double[] ChanFreqRespV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanImpRespV { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<int> CtrFreqDiffV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<int>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> CtrFreqDiffV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> CtrSubChannelV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double DataMER { get; set; }
         public double DataMagE { get; set; }
