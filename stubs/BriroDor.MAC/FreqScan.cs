@@ -14,7 +14,7 @@ namespace BriroDor.MAC
             public bool IsAmpCorGroupBreak { get; set; }
             public bool MeasTimeMode { get; set; }
             public double MechAttenuation { get; set; }
-            public double Points { get; set; }
+            public int Points { get; set; }
             public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
             public double RangeEndPointIndex { get; set; }
             public double RangeLogPercent { get; set; }

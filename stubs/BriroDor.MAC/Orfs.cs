@@ -261,7 +261,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.RadioDevice RadioDevice { get; set; }
-        public BriroDor.MAC.Sem.RefCarrier RefCarrier { get; set; }
+        public int RefCarrier { get; set; }
         public int ReferencePowerAverage { get; set; }
         public bool ReferencePowerAverageState { get; set; }
         public double ResolutionBW { get; set; }

@@ -119,7 +119,7 @@ namespace BriroDor.MAC
         public int SyncModeSelectionUplink { get; set; }
         public string SyncSlotFormat { get; set; }
         public bool SyncWithInvertedSCH { get; set; }
-        public int TestModelId { get; set; }
+        public BriroDor.MAC.WcdmaTestModelEntry.TestModelIdOf3gpp TestModelId { get; set; }
         public double TimeOffset { get; set; }
         public int TotalNumSlots { get; set; }
         public double TriggerInterpolatorTimeSr { get; set; }

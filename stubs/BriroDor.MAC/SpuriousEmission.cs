@@ -28,7 +28,7 @@ namespace BriroDor.MAC
             public double MechAttenuation { get; set; }
             public double PeakExcursion { get; set; }
             public double PeakThreshold { get; set; }
-            public double Points { get; set; }
+            public int Points { get; set; }
             public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
             public BriroDor.MAC.RFInputPowerRange RFInputPowerRange { get; set; }
             public int RangeEndPointIndex { get; set; }
