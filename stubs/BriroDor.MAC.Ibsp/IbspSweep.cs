@@ -41,7 +41,7 @@ namespace BriroDor.MAC.Ibsp
         public bool GateView { get; set; }
         public double GateViewSweepTime { get; set; }
         public bool IFGain { get; set; }
-        public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_dBm { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int IndexToExecute { get; set; }
         public object LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
@@ -66,7 +66,7 @@ namespace BriroDor.MAC.Ibsp
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }
         public double VideoBW { get; set; }
-        public double[] ZeroSpanTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ZeroSpanTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool ZeroSpanTrigDelayCompensation { get; set; }
     }
 }

@@ -24,7 +24,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BurstSelection { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
-        public int ChanDemodBitLength { get; set; }
+        public double[] ChanDemodBitLength { get; set; }
         public object ChanDemodBitList { get; set; }
         public double[] ChanDemodBitStartp { get; set; }
         public object ChannelType { get; set; }
@@ -52,10 +52,10 @@ namespace BriroDor.MAC
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public int FirstSlotNum { get; set; }
-        public double FrameOffset { get; set; }
+        public int FrameOffset { get; set; }
         public double IAvgActivePow { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public double IMaxActivePow { get; set; }
         public double IMaxInactivePow { get; set; }
@@ -79,14 +79,14 @@ namespace BriroDor.MAC
         public int ModFormatIDMode { get; set; }
         public object ModFormatResultList { get; set; }
         public float ModFormatUserEntryV { get; set; }
-        public int MuxDataDemodBitLength { get; set; }
+        public double[] MuxDataDemodBitLength { get; set; }
         public object MuxDataDemodBitList { get; set; }
         public double[] MuxDataDemodBitStartp { get; set; }
         public int NofActiveChannel { get; set; }
-        public int PackedChanDemodBitLength { get; set; }
+        public double[] PackedChanDemodBitLength { get; set; }
         public object PackedChanDemodBitList { get; set; }
         public double[] PackedChanDemodBitStartp { get; set; }
-        public int PackedMuxDataDemodBitLength { get; set; }
+        public double[] PackedMuxDataDemodBitLength { get; set; }
         public object PackedMuxDataDemodBitList { get; set; }
         public double[] PackedMuxDataDemodBitStartp { get; set; }
         public string PhysicsServerLocation { get; set; }

@@ -44,7 +44,7 @@ namespace BriroDor.MAC
         public double MechAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
+        public int PointsInResultTrace { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
         public bool PvtEnhancedState { get; set; }
@@ -54,7 +54,7 @@ namespace BriroDor.MAC
         public double RampDownStopLevel_dBm { get; set; }
         public double RampDownStopTime { get; set; }
         public double RampDownTime { get; set; }
-        public int RampTimeLength { get; set; }
+        public double RampTimeLength { get; set; }
         public double RampUpStartLevel_dBm { get; set; }
         public double RampUpStartTime { get; set; }
         public double RampUpStopLevel_dBm { get; set; }

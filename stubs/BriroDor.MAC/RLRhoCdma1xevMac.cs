@@ -16,10 +16,10 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public BriroDor.MAC.DemodBebopTrace[] BebopTraces { get; set; }
         public double[] CalculatingActiveChannelListVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingActiveStateVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingCodeDomainPowerVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolRateVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CalculatingSymbolWidthVr { get; set; }
+        public double[] CalculatingActiveStateVr { get; set; }
+        public double[] CalculatingCodeDomainPowerVr { get; set; }
+        public double[] CalculatingSymbolRateVr { get; set; }
+        public double[] CalculatingSymbolWidthVr { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
@@ -42,9 +42,9 @@ namespace BriroDor.MAC
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IFBW { get; set; }
-        public int IFGain { get; set; }
+        public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public System.Collections.Generic.Dictionary<string, double> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public bool IQCombined { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }

@@ -69,7 +69,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalEVMV { get; set; }
-        public double GlobalIqQuadratureSkewInDegs { get; set; }
+        public float GlobalIqQuadratureSkewInDegs { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> GlobalMagnitudeErrorV { get; set; }
         public double GlobalPeakEVM { get; set; }
         public double GlobalPeakMagnitudeError { get; set; }
@@ -80,7 +80,7 @@ namespace BriroDor.MAC
         public double GlobalRmsFrequencyError { get; set; }
         public double GlobalRmsMagnitudeError { get; set; }
         public double GlobalRmsPhaseError { get; set; }
-        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IQBackTrace { get; set; }
         public int IQPoints { get; set; }
         public double IQPointsOffset { get; set; }

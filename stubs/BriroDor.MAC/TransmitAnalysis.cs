@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public void ReprocessResults() { }
         public void SaveCaptureResults(object p0) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
-        public object AcqData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> AcqData { get; set; }
         public double AcquisitionTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
         public double ActualRfSpectrumRBW { get; set; }
@@ -30,7 +30,7 @@ namespace BriroDor.MAC
         public int BluetoothResult_DeltaF2Groups { get; set; }
         public double BluetoothResult_DeltaF2Passes { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_DemodBitsV { get; set; }
-        public double BluetoothResult_ErrorBits { get; set; }
+        public int BluetoothResult_ErrorBits { get; set; }
         public BriroDor.MAC.BTEnums.ErrorStatus BluetoothResult_ErrorStatus { get; set; }
         public double BluetoothResult_GFSKAvgPower { get; set; }
         public double BluetoothResult_GuardInterval { get; set; }
@@ -77,7 +77,7 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public System.Collections.Generic.Dictionary<string, int> IQAcquisitionTable { get; set; }
+        public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
         public bool IQCompensation { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_MagSqrLog { get; set; }
         public double Impedance { get; set; }
