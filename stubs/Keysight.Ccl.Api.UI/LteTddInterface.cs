@@ -4,7 +4,7 @@ namespace Keysight.Ccl.Api.UI
     public class LteTddInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
         public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
-        public object Cevm { get; set; }
+        public global::BriroDor.MAC.Sequencer.LteCevmTddInterface Cevm { get; set; }
         public global::BriroDor.MAC.Sequencer.ObwInterface Obw { get; set; }
         public global::BriroDor.MAC.Sequencer.LteTddPvtInterface Pvt { get; set; }
         public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; }
