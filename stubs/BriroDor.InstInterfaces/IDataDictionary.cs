@@ -29,7 +29,7 @@ namespace BriroDor.InstInterfaces
         bool SafeVGetBool(string key);
         int SafeVGetInt(string key);
         double SafeVGetDouble(string key);
-        object SearchUpper(string key);
+        bool SearchUpper { get; set; }
         object SafeBind(string key, Type type);
         Hashtable GetDataCollection(object policy);
         void SetDataCollection(Hashtable collection);

@@ -1,5 +1,5 @@
 // Stand-in for the host platform's data model: DataDictionary (Keysight.SA.Data). Stores what it
-// is given under a name; a lookup of a name it does not hold (or of another type) gives null.
+// is given under a name; a name it does not hold is looked up in its parents while SearchUpper is set, else gives null.
 // A dictionary added to another gets it as its parent. A recall renames the keys its key conversion
 // table lists. The static names are those of dependency infos that rules name as superiors.
 using System;
@@ -53,7 +53,7 @@ namespace Keysight.SA.Data
 
         public object this[string key]
         {
-            get { return key == null ? null : _items[key]; }
+            get { return key == null ? null : _items.ContainsKey(key) || !SearchUpper || Parent == null ? _items[key] : Parent[key]; }
             set { Add(key, value); }
         }
 
@@ -71,7 +71,7 @@ namespace Keysight.SA.Data
 
         // With searchUpper the parent dictionaries are searched too.
         public bool Contains(string key, bool searchUpper) { return Contains(key) || searchUpper && Parent != null && Parent.Contains(key, true); }
-        public object SafeGet(string key, bool searchUpper) { return searchUpper ? SearchUpper(key) : SafeGet(key); }
+        public object SafeGet(string key, bool searchUpper) { return searchUpper ? FindUpper(key) : key == null ? null : _items[key]; }
         public T SafeGet<T>(string key) { return this[key] is T t ? t : default(T); }
         public T SafeGetIfExists<T>(string key) { return SafeGet<T>(key); }
 
@@ -93,7 +93,10 @@ namespace Keysight.SA.Data
             return o != null && (type == null || type.IsInstanceOfType(o)) ? o : null;
         }
 
-        public object SearchUpper(string key)
+        // While set (the default), a name this dictionary lacks is looked up in its parents.
+        public bool SearchUpper { get; set; } = true;
+
+        private object FindUpper(string key)
         {
             for (IDataDictionary d = this; d != null; d = d.Parent)
                 if (d.Contains(key)) return d[key];

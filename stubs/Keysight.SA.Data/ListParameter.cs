@@ -22,6 +22,8 @@ namespace Keysight.SA.Data
             OutputParameter = elementParameter;
         }
 
+        // The value this parameter holds itself, apart from its data element's.
+        protected ListValue InternalCachedValue { get { return Value; } }
         public IParameter ElementType { get; set; }
         public int MaxLength { get; set; } = int.MaxValue;
         public string MaxLengthErrorMessage { get; set; }
