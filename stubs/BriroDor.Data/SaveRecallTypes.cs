@@ -37,7 +37,7 @@ namespace BriroDor.Data
         TransientMeasSetup = 0x10000000,
         ResultSetup = 0x20000000,
         AppPerSlotData = 0x40000000,
-        Meas = 0x80000000,
+        Meas = Measurement,
         PreferenceOnly = 0x100000000,
         ByInstState = 0x200000000,
         Session = 0x400000000,

@@ -316,5 +316,6 @@ namespace BriroDor.Types
         CountEvent,
         GsmBurst,
         Ext3,
+        IFmagnitude,
     }
 }

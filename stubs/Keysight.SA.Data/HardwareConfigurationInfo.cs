@@ -8,6 +8,6 @@ namespace Keysight.SA.Data
         public void Initialize(global::System.Collections.Generic.List<global::System.Collections.Generic.List<global::BriroDor.Vsa.HardwareInstrumentInfo>> p0) { }
         public bool IsValid(global::System.Collections.Generic.List<global::BriroDor.VsaAssets.LogicalChannelId> p0) { return default(bool); }
         public void SetGroupInfo(global::System.Collections.Generic.List<global::Keysight.SA.Data.HardwareGroupInfo> p0) { }
-        public object ChannelIds { get; set; }
+        public global::BriroDor.Vsa.ChannelId[] ChannelIds { get; set; }
     }
 }
