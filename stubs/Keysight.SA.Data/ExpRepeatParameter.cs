@@ -31,6 +31,7 @@ namespace Keysight.SA.Data
             Rpt,
             Single,
             SingleContinuous,
+            ManualRepeat,
         }
     }
 }

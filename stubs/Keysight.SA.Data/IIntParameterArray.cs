@@ -5,5 +5,7 @@ namespace Keysight.SA.Data
     {
         new IIntParameter this[int index] { get; }
         new IIntParameter ElementType { get; set; }
+        new int MinimumValue { get; set; }
+        new int MaximumValue { get; set; }
     }
 }

@@ -8,12 +8,16 @@ namespace Keysight.SA.Data
 
         public static InputFreqSetParameter CreateInputFreqSetParameter(string scpiRoot, string scpiNode, object activeIF, string key)
         {
-            return new InputFreqSetParameter { Key = key, _scpiCommand = scpiRoot + scpiNode };
+            var p = new InputFreqSetParameter { Key = key, _scpiCommand = scpiRoot + scpiNode };
+            var data = activeIF as global::BriroDor.InstInterfaces.IDataDictionary;
+            p.MinValue = LookupPlatformMinFrequency(data);
+            p.MaxValue = LookupPlatformMaxFrequency(data);
+            return p;
         }
-        public static InputFreqSetParameter CreateInputFreqSetParameter(string scpiRoot, string scpiNode, global::BriroDor.InstInterfaces.IDataDictionary data, object saveRecallType, string prefix)
+        public static InputFreqSetParameter CreateInputFreqSetParameter(string scpiRoot, string scpiNode, global::BriroDor.InstInterfaces.IDataDictionary data, SaveRecallType saveRecallType, string prefix)
         {
             var p = new InputFreqSetParameter { Key = prefix, _scpiCommand = scpiRoot + scpiNode };
-            if (saveRecallType is SaveRecallType type) p.SaveRecallType = type;
+            p.SaveRecallType = saveRecallType;
             p.MinValue = LookupPlatformMinFrequency(data);
             p.MaxValue = LookupPlatformMaxFrequency(data);
             return p;

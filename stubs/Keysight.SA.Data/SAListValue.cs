@@ -23,6 +23,9 @@ namespace Keysight.SA.Data
         private readonly int _count;
         public SAListValue() : this(new T[0]) { }
         public SAListValue(T[] items) : base(items ?? new T[0]) { _items = items ?? new T[0]; _count = _items.Length; }
+        // Over the filled part of a segment's array, sharing it.
+        public SAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment)
+            : this(segment?.InnerArray(), segment?.InnerLowerBound ?? 0, segment?.Length ?? 0, null) { }
         public SAListValue(T[] items, int offset, int count, object p3) : this(items, offset, count, p3, null) { }
         public SAListValue(T[] items, int offset, int count, object p3, object p4) : base(items ?? new T[0])
         {
