@@ -3,7 +3,7 @@ namespace BriroDor.Data
 {
     public class VsaTraceStep
     {
-        public global::Keysight.SA.Data.AgtTrace.ITraceThread IfcTraceThread { get; set; }
+        public global::TallalorTrace.ITraceThread IfcTraceThread { get; set; }
         public bool IsLastStep { get; set; }
         public object InternalKeys { get; set; }
     }

@@ -3,10 +3,11 @@ namespace Keysight.SA.Data
 {
     public class AgtTrace
     {
-        public class ITraceDraw
+        // The trace engine's own draw and thread interfaces.
+        public interface ITraceDraw : global::TallalorTrace.ITraceDraw
         {
         }
-        public class ITraceThread
+        public interface ITraceThread : global::TallalorTrace.ITraceThread
         {
         }
         public enum TrcYCoord : short
