@@ -7,9 +7,10 @@ namespace Keysight.SA.Data
     public class EnumParameter<T> : Parameter<T>, IEnumParameter<T>
     {
         public EnumParameter() { }
-        public EnumParameter(bool autoGenerateMembers, EnumDisplayNameDelegate displayNames = null)
+        // With trimComplexMemberNames the members are made from the enum's values.
+        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null)
         {
-            if (autoGenerateMembers && typeof(T).IsEnum) Members = new EnumMemberInfoHashtable(typeof(T), displayNames);
+            if (trimComplexMemberNames && typeof(T).IsEnum) Members = new EnumMemberInfoHashtable(typeof(T), enumDisplayName);
         }
 
         public EnumMemberInfoHashtable Members { get; set; } = new EnumMemberInfoHashtable();
