@@ -39,6 +39,7 @@ namespace Keysight.SA.Data
         protected override IParameter CreateElement() { return new EnumParameter<T>(); }
         T IEnumParameterArray<T>.DefaultValue { get { return Parameter.ConvertTo<T>(DefaultValue); } set { DefaultValue = value; } }
         public new IEnumParameter<T> this[int index] { get { return (IEnumParameter<T>)base[index]; } }
+        public new System.Collections.Generic.IEnumerator<IEnumParameter<T>> GetEnumerator() { for (int i = 0; i < Size; i++) yield return this[i]; }
 
         public static EnumParameterArray<T> EasyCreateEnumParameterArray(T defaultValue) { return EasyCreateEnumParameterArray(defaultValue, false); }
         public static EnumParameterArray<T> EasyCreateEnumParameterArray(T defaultValue, bool wrapAround)
