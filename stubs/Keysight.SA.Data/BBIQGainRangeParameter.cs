@@ -1,13 +1,12 @@
-// Stand-in for the host platform's data model: BBIQGainRangeParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: BBIQGainRangeParameter (Keysight.SA.Data), the gain
+// range of the baseband I or the Q input, an enum parameter over BbiqGainRange.
 namespace Keysight.SA.Data
 {
-    public class BBIQGainRangeParameter
+    public class BBIQGainRangeParameter : EnumParameter<global::BriroDor.Types.BbiqGainRange>
     {
-        public BBIQGainRangeParameter(bool p0, string p1) { }
-        public void CreateScpi(global::Keysight.SA.AppCommon.ScpiExtender p0) { }
-        public object DefaultValue { get; set; }
-        public string Key { get; set; }
-        public object SaveRecallType { get; set; }
-        public global::BriroDor.Types.BbiqGainRange Value { get; set; }
+        public BBIQGainRangeParameter(bool isIChannel, string name) : base(true) { IsIChannel = isIChannel; Name = name; }
+        public bool IsIChannel { get; }
+        public string Name { get; }
+        public void CreateScpi(global::Keysight.SA.AppCommon.ScpiExtender scpiExtender) { }
     }
 }
