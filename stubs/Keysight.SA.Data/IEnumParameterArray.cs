@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IEnumParameterArray and IEnumParameterArray<T> (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IEnumParameterArray : IParameterArray<object>
+    public interface IEnumParameterArray : IParameterArray<object>, System.Collections.Generic.IEnumerable<IEnumParameter>
     {
         new IEnumParameter this[int index] { get; }
         new IEnumParameter ElementType { get; set; }

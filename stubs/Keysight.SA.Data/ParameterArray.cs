@@ -105,8 +105,9 @@ namespace Keysight.SA.Data
         }
     }
 
-    public abstract class ParameterArray<TElement, T> : ParameterArray where TElement : class, IParameter
+    public abstract class ParameterArray<TElement, T> : ParameterArray, IEnumerable<TElement> where TElement : class, IParameter
     {
+        public new IEnumerator<TElement> GetEnumerator() { foreach (var e in _items) yield return (TElement)e; }
         public new TElement ElementType { get { return (TElement)base.ElementType; } set { base.ElementType = value; } }
         public new TElement this[int index] { get { return (TElement)_items[index]; } }
         public new T DefaultValue { get { return Parameter.ConvertTo<T>(base.DefaultValue); } set { base.DefaultValue = value; } }
