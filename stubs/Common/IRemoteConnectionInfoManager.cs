@@ -6,6 +6,6 @@ namespace Common
         bool RemoteEnabled { get; set; }
         int SelectedCount { get; set; }
         int Count { get; set; }
-        object this[int p0] { get; set; }
+        RemoteConnectionInfo this[int index] { get; set; }
     }
 }
