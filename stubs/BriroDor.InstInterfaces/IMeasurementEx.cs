@@ -3,6 +3,6 @@ namespace BriroDor.InstInterfaces
 {
     public interface IMeasurementEx
     {
-        T GetInterface<T>();
+        T GetInterface<T>() where T : class;
     }
 }
