@@ -2,7 +2,7 @@
 // data for the screen that tells the handlers attached to it (on the given dispatcher) when it changes.
 namespace BriroDor.InstInterfaces
 {
-    public interface IUiDataProvider<T>
+    public interface IUiDataProvider<out T>
     {
         T Data { get; }
         void Attach(System.EventHandler handler, object dispatcher);

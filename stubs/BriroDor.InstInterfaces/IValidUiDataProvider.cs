@@ -2,7 +2,7 @@
 // data provider that also says whether its data is valid.
 namespace BriroDor.InstInterfaces
 {
-    public interface IValidUiDataProvider<T> : IUiDataProvider<T>
+    public interface IValidUiDataProvider<out T> : IUiDataProvider<T>
     {
         bool IsValid { get; }
     }
