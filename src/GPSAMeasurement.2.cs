@@ -54,7 +54,7 @@ namespace BriroDor.Measurements
 
                 stateFactManager.Add(new ControlParamFactory());
 
-                stateFactManager.Add(new DetectorParamFactory(_dataDictionary, _allScpi));
+                stateFactManager.Add(new BriroDor.GPSA.DetectorParamFactory(_dataDictionary, _allScpi));
                 _detectorGroup = new DetectorParamGroup(this);
                 _paramGroups.Add("DetectorGroup", _detectorGroup);
 

@@ -850,6 +850,14 @@ namespace BriroDor.Measurements
             extObj.DisabledErrorMessage = GetChannelFilterFeatureDisabledMessage(data, channelFilter, ifBw);
         }
 
+        public static void ChannelFilterCheckEnabled(IScpiFactoryObject extObj, IDataDictionary data, string channelFilterKey, string ifBwKey)
+        {
+            IEnumParameter channelFilter = data.SafeGet<IEnumParameter>(channelFilterKey);
+            IFrequencyParameter ifBw = data.SafeGet<IFrequencyParameter>(ifBwKey);
+            extObj.Enabled = IFPathStateHelpers.IsChannelFilterFeatureEnabled(data, channelFilter, ifBw);
+            extObj.DisabledErrorMessage = GetChannelFilterFeatureDisabledMessage(data, channelFilter, ifBw);
+        }
+
         /// <summary>
         /// Uses the path-only activity check, without the IF bandwidth rule, so it can return an
         /// empty reason while IsChannelFilterFeatureEnabled reports disabled. When a path lacks

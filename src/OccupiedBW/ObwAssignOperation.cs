@@ -53,10 +53,10 @@ namespace BriroDor.Measurements.OccupiedBW
               // "ResolutionBWType" at its previous value.
               switch ((FilterType)bwType.Value)
               {
-                  case BriroDor.MAC.AclrEnum.FilterType.Gaussian:
+                  case FilterType.Gaussian:
                       setupAssistant.MacVariables["ResolutionBWType"].Value = "Gaussian";
                       break;
-                  case BriroDor.MAC.AclrEnum.FilterType.Flattop:
+                  case FilterType.Flattop:
                       setupAssistant.MacVariables["ResolutionBWType"].Value = "Flattop";
                       break;
               }

@@ -5,6 +5,7 @@ using System;
 
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
     public class ChanRbwFilterTypeDepInfo : DataObjDepInfo
     {
         private static string[] m_superiors = new string[] { typeof(FilterTypeDepInfo).Name };

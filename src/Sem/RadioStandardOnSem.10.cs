@@ -114,7 +114,7 @@ namespace BriroDor.Measurements.Sem
             m_tddLte_DL_Bw_5MHzParams.OffsetLimitRelStopMS = new double[] { -30.0, -30.0, -30.0, -30.0, -30.0, -30.0 };
             m_tddLte_DL_Bw_5MHzParams.OffsetLimitRelStopAutoMS = new bool[] { true, true, true, true, true, true };
             // - Set the limit and the fail mask
-            m_tddLte_DL_Bw_5MHzParams.OffsetLimitFailMaskBTS = new BriroDor.MAC.Sem.FailMask[] { FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute };
+            m_tddLte_DL_Bw_5MHzParams.OffsetLimitFailMaskBTS = new System.Enum[] { FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute };
             // The MS fail mask is the same array object as the BTS one, not a copy, so changing an
             // element of either changes both. The inner MS mask below is built as its own array.
             m_tddLte_DL_Bw_5MHzParams.OffsetLimitFailMaskMS = m_tddLte_DL_Bw_5MHzParams.OffsetLimitFailMaskBTS;
@@ -142,7 +142,7 @@ namespace BriroDor.Measurements.Sem
             m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitRelStartBTS = new double[] { -30.0, -30.0, -30.0, -30.0, -30.0, -30.0 };
             m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitRelStopBTS = new double[] { -30.0, -30.0, -30.0, -30.0, -30.0, -30.0 };
             m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitRelStopAutoBTS = new bool[] { true, true, true, true, true, true };
-            m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitFailMaskBTS = new BriroDor.MAC.Sem.FailMask[] { FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute };
+            m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitFailMaskBTS = new System.Enum[] { FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute };
             // - Set Offset Params for inner offset defined on MS
             m_tddLte_DL_Bw_5MHzParams.InnerOffsetStateMS = new bool[] { true, true, true, false, false, false };
             // The inner MS offsets repeat the outer MS values one for one.
@@ -163,7 +163,7 @@ namespace BriroDor.Measurements.Sem
             m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitRelStopMS = new double[] { -30.0, -30.0, -30.0, -30.0, -30.0, -30.0 };
             m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitRelStopAutoMS = new bool[] { true, true, true, true, true, true };
             // - Set the limit and the fail mask
-            m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitFailMaskMS = new BriroDor.MAC.Sem.FailMask[] { FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute };
+            m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitFailMaskMS = new System.Enum[] { FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute };
             // - Set the Offset Frequency Definition
             m_tddLte_DL_Bw_5MHzParams.InnerOffsetFreqDefineArray = new BriroDor.Types.InnerOffsetFreqDefineType[] { BriroDor.Types.InnerOffsetFreqDefineType.EdgeFreqNand, BriroDor.Types.InnerOffsetFreqDefineType.EdgeFreqNand };
         }

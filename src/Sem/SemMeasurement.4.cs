@@ -22,6 +22,7 @@ using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
 public partial class SemMeasurement : MeasurementBase
 {
 

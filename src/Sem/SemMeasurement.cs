@@ -27,6 +27,7 @@ using Keysight.SA.Data;
 
 namespace BriroDor.Measurements.Sem
 {
+    using FilterType = BriroDor.MAC.Sem.FilterType;
 	public partial class SemMeasurement : MeasurementBase
 	{
 		#region Constants

@@ -1,5 +1,6 @@
 namespace BriroDor.Measurements.SpuriousEmission
 {
+    using SA = global::BriroDor;
     using System.Collections.Generic;
     using BriroDor.Application;
     using BriroDor.Measurements;
