@@ -119,7 +119,7 @@ namespace BriroDor.Measurements.Sem
             // element of either changes both. The inner MS mask below is built as its own array.
             m_tddLte_DL_Bw_5MHzParams.OffsetLimitFailMaskMS = m_tddLte_DL_Bw_5MHzParams.OffsetLimitFailMaskBTS;
             // - Set the Offset Frequency Definition
-            m_tddLte_DL_Bw_5MHzParams.OffsetFreqDefineArray = new OffsetFreqDefineType[] { OffsetFreqDefineType.EdgeFreq, OffsetFreqDefineType.EdgeFreq };
+            m_tddLte_DL_Bw_5MHzParams.OffsetFreqDefineArray = new System.Enum[] { OffsetFreqDefineType.EdgeFreq, OffsetFreqDefineType.EdgeFreq };
 
             // - Set Offset Params for inner offset defined on BTS
             // 6 offset definitions for a 5MHz carrier as per LTE specs
@@ -165,7 +165,7 @@ namespace BriroDor.Measurements.Sem
             // - Set the limit and the fail mask
             m_tddLte_DL_Bw_5MHzParams.InnerOffsetLimitFailMaskMS = new System.Enum[] { FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute, FailMask.Absolute };
             // - Set the Offset Frequency Definition
-            m_tddLte_DL_Bw_5MHzParams.InnerOffsetFreqDefineArray = new BriroDor.Types.InnerOffsetFreqDefineType[] { BriroDor.Types.InnerOffsetFreqDefineType.EdgeFreqNand, BriroDor.Types.InnerOffsetFreqDefineType.EdgeFreqNand };
+            m_tddLte_DL_Bw_5MHzParams.InnerOffsetFreqDefineArray = new System.Enum[] { BriroDor.Types.InnerOffsetFreqDefineType.EdgeFreqNand, BriroDor.Types.InnerOffsetFreqDefineType.EdgeFreqNand };
         }
         #endregion DL for LTE TDD BW=5MHz (specs/05_SEM_Specs/LTE/LTE_ACLR/LTE_SEM_DL_Test_Specification_V35.doc)
 
