@@ -6,7 +6,7 @@ namespace BriroDor.InstInterfaces
         object GetApplication(string p0);
         bool IsPreloaded(string p0);
         void LoadApplication(string p0);
-        global::BriroDor.Application.ParentApplication CurrentApplication { get; set; }
+        global::BriroDor.Application.IApplication CurrentApplication { get; set; }
         global::Keysight.SA.Data.IApplicationInfo CurrentApplicationInfo { get; set; }
     }
 }

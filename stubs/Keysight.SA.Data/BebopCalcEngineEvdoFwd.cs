@@ -1,14 +1,11 @@
 // Stand-in for the host platform's data model: BebopCalcEngineEvdoFwd (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class BebopCalcEngineEvdoFwd
+    public class BebopCalcEngineEvdoFwd : global::BriroDor.MAC.Msr.CalcEngineBase
     {
         public bool ActiveAutoMan { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
         public bool ActiveIDThresholdSettingMode { get; set; }
-        public int AverageNumber { get; set; }
-        public object BopConfiguration { get; set; }
-        public global::System.Collections.Hashtable CalcEngineOutputData { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
         public int HalfslotFlag { get; set; }
         public global::BriroDor.MAC.EVDO.MeasSlotType MeasSlotTypeActive { get; set; }
@@ -17,11 +14,8 @@ namespace Keysight.SA.Data
         public int ModFormatIDMode { get; set; }
         public int ModFormatType { get; set; }
         public bool OverallOnOff { get; set; }
-        public object ParameterData { get; set; }
         public bool PreambleInclude { get; set; }
         public float RhoIdleSlotThreshold { get; set; }
-        public int RunNumber { get; set; }
-        public object ThreadOutputDataKey { get; set; }
         public int TotalAverageNumber { get; set; }
         public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UseMultiChannelEstimator { get; set; }

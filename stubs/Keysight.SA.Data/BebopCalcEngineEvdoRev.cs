@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: BebopCalcEngineEvdoRev (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class BebopCalcEngineEvdoRev
+    public class BebopCalcEngineEvdoRev : global::BriroDor.MAC.Msr.CalcEngineBase
     {
         public bool ACKChan { get; set; }
         public bool ACKDSCChan { get; set; }
@@ -9,10 +9,7 @@ namespace Keysight.SA.Data
         public float ActiveIDPowerThresholdInDB { get; set; }
         public bool ActiveIDThresholdSettingMode { get; set; }
         public bool AuxPilotChan { get; set; }
-        public int AverageNumber { get; set; }
         public int AvgSlots { get; set; }
-        public object BopConfiguration { get; set; }
-        public global::System.Collections.Hashtable CalcEngineOutputData { get; set; }
         public bool DRCChan { get; set; }
         public bool DataChan { get; set; }
         public int DataChanST23 { get; set; }
@@ -20,11 +17,8 @@ namespace Keysight.SA.Data
         public int EvdoUpSubtype { get; set; }
         public int MaximumCodeLevel { get; set; }
         public int MinimumCodeLevel { get; set; }
-        public object ParameterData { get; set; }
         public bool PilotRRIChan { get; set; }
         public bool RRIChan { get; set; }
-        public int RunNumber { get; set; }
-        public object ThreadOutputDataKey { get; set; }
         public int TotalNumSlots { get; set; }
         public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }
     }

@@ -42,6 +42,8 @@ namespace Keysight.SA.Data
         public bool UseSadSingleDoublePatch { get; set; }
 
         protected override void OnCloned() { base.OnCloned(); _scpi = null; }
+        // Checks that the value and its data element agree; derived lists add their own checks.
+        protected virtual void AssertValueIsConsistent() { }
 
         public ScpiParameter AsScpiParameter()
         {

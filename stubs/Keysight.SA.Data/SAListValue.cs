@@ -27,6 +27,14 @@ namespace Keysight.SA.Data
         public SAListValue(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment)
             : this(segment?.InnerArray(), segment?.InnerLowerBound ?? 0, segment?.Length ?? 0, null) { }
         public SAListValue(T[] items, int offset, int count, object p3) : this(items, offset, count, p3, null) { }
+        // A copy of a float segment's elements, each converted to T.
+        public SAListValue(global::Agilent.Common.MemoryManager.IArraySegmentEx<float> segment) : this(ConvertAll(segment)) { }
+        private static T[] ConvertAll(global::Agilent.Common.MemoryManager.IArraySegmentEx<float> segment)
+        {
+            var result = new T[segment == null ? 0 : segment.Length];
+            for (int i = 0; i < result.Length; i++) result[i] = (T)System.Convert.ChangeType(segment[i], typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            return result;
+        }
         public SAListValue(T[] items, int offset, int count, object p3, object p4) : base(items ?? new T[0])
         {
             _items = items ?? new T[0];
