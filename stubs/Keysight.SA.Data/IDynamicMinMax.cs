@@ -1,9 +1,10 @@
-// Stand-in for the host platform's data model: IDynamicMinMax (Keysight.SA.Data).
+// Stand-in for the host platform's data model: IDynamicMinMax (Keysight.SA.Data), the parameters
+// whose values bound a parameter's range while it runs.
 namespace Keysight.SA.Data
 {
     public interface IDynamicMinMax<T1, T2>
     {
-        object DynamicMax { get; set; }
-        object DynamicMin { get; set; }
+        INumericParameter DynamicMax { get; set; }
+        INumericParameter DynamicMin { get; set; }
     }
 }
