@@ -4,7 +4,7 @@ using System;
 
 namespace Agilent.Common.MemoryManager
 {
-    public class ArraySegmentEx<T> : IArraySegmentEx<T>, global::System.Collections.Generic.IEnumerable<T>
+    public class ArraySegmentEx<T> : IArraySegmentEx<T>, global::System.Collections.Generic.IList<T>
     {
         public global::System.Collections.Generic.IEnumerator<T> GetEnumerator() { for (int i = 0; i < _length; i++) yield return _data[i]; }
         global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
@@ -34,6 +34,13 @@ namespace Agilent.Common.MemoryManager
         }
 
         public void Clear() { Array.Clear(_data, 0, _length); }
+        public bool IsReadOnly => false;
+        public int IndexOf(T item) { int i = Array.IndexOf(_data, item, 0, _length); return i; }
+        public bool Contains(T item) => IndexOf(item) >= 0;
+        public void Add(T item) { Resize(_length + 1); _data[_length - 1] = item; }
+        public void Insert(int index, T item) { if ((uint)index > (uint)_length) throw new ArgumentOutOfRangeException(nameof(index)); Resize(_length + 1); Array.Copy(_data, index, _data, index + 1, _length - 1 - index); _data[index] = item; }
+        public void RemoveAt(int index) { if ((uint)index >= (uint)_length) throw new ArgumentOutOfRangeException(nameof(index)); Array.Copy(_data, index + 1, _data, index, _length - 1 - index); Resize(_length - 1); }
+        public bool Remove(T item) { int i = IndexOf(item); if (i < 0) return false; RemoveAt(i); return true; }
         public void Fill(T value) { for (int i = 0; i < _length; i++) _data[i] = value; }
         public T[] InnerArray() => _data;
         public T[] ToArray() { var a = new T[_length]; Array.Copy(_data, a, _length); return a; }
@@ -69,6 +76,7 @@ namespace Agilent.Common.MemoryManager
             if (_length < destIndex + count) Resize(destIndex + count);
             for (int i = 0; i < count; i++) _data[destIndex + i] = (T)Convert.ChangeType(src[srcIndex + i], typeof(T));
         }
+        public void CopyFrom(IArraySegmentEx<T> src) => src.CopyTo(this, 0, 0, src.Length, true);
         public void CopyFrom(IArraySegmentEx<T> src, int srcIndex, int destIndex, int count) => src.CopyTo(this, srcIndex, destIndex, count, false);
         public void CopyFrom(IArraySegmentEx<T> src, int srcIndex, int destIndex, int count, bool truncateTo) => src.CopyTo(this, srcIndex, destIndex, count, truncateTo);
 
@@ -80,6 +88,7 @@ namespace Agilent.Common.MemoryManager
         // Copies the values into the segment given and returns them as a list value.
         public global::Keysight.SA.Data.SAListValue<T> CopyAndGetSAListValue(IArraySegmentEx<T> copy) { CopyTo(copy, 0, 0, _length, true); return copy.GetSAListValue(); }
         public global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TOut>(IArraySegmentEx<TOut> copy) { CopyTo(copy, 0, 0, _length, true); return copy.GetSAListValue(); }
+        public global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TCopy, TOut>(IArraySegmentEx<TCopy> copy) { CopyTo(copy, 0, 0, _length, true); return ListValues.Of(ListValues.Convert<TCopy, TOut>(copy.InnerArray(), copy.Length)); }
         public global::Keysight.SA.Data.SAListValue<T> GetSAListValue() => ListValues.Of(ToArray());
         public global::Keysight.SA.Data.SAListValue<TOut> GetSAListValue<TOut>() => ListValues.Of(ListValues.Convert<T, TOut>(_data, _length));
     }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: MeasurementBase (BriroDor.Application).
 namespace BriroDor.Application
 {
-    public class MeasurementBase : IMeasurement, global::System.IDisposable, global::BriroDor.InstInterfaces.IDataContainer
+    public class MeasurementBase : IMeasurement, global::System.IDisposable, global::BriroDor.InstInterfaces.IDataContainer, global::BriroDor.InstInterfaces.IMeasurementEx
     {
         public bool _isFirstAutoScaling { get; set; }
         protected global::BriroDor.InstInterfaces.IDataDictionary _dataDictionary;
@@ -15,6 +15,7 @@ namespace BriroDor.Application
         protected global::Keysight.SA.Data.IIntParameter _setPointCounter;
         protected global::Keysight.SA.Data.IBooleanParameter _dirtyMarker;
         protected global::Keysight.SA.Data.IBooleanParameter _measResultReady;
+        public global::Keysight.SA.Data.IBooleanParameter MeasurementInvalid { get; } = new global::Keysight.SA.Data.BooleanParameter { Key = "Measurement Invalid" };
         public global::Keysight.SA.Data.IIntParameter NumSetPoints { get => _numSetPoints; set => _numSetPoints = value; }
         public global::Keysight.SA.Data.IIntParameter SetPointCounter { get => _setPointCounter; set => _setPointCounter = value; }
         protected global::Keysight.SA.Data.IBooleanParameter IsDirty => _dirtyMarker;
@@ -156,16 +157,16 @@ namespace BriroDor.Application
         public void CopyToArrayForCalcData(global::Keysight.Ccl.Api.UI.ListValue a0, ref double[] a1) { a1 = a0.ToArray(); }
         public void CreateDependencies(string a0, object a1) { }
         readonly global::System.Collections.Generic.Dictionary<global::System.Type, object> _arrayManagers = new global::System.Collections.Generic.Dictionary<global::System.Type, object>();
-        public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManager<T>()
+        public global::Common.MemoryManager.ArrayManager<T> GetArrayManager<T>()
         {
             lock (_arrayManagers)
             {
-                if (!_arrayManagers.TryGetValue(typeof(T), out var m)) _arrayManagers[typeof(T)] = m = new global::Agilent.Common.MemoryManager.ArrayManager<T>();
-                return (global::Agilent.Common.MemoryManager.ArrayManager<T>)m;
+                if (!_arrayManagers.TryGetValue(typeof(T), out var m)) _arrayManagers[typeof(T)] = m = new global::Common.MemoryManager.ArrayManager<T>();
+                return (global::Common.MemoryManager.ArrayManager<T>)m;
             }
         }
-        public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManagerMac<T>() => GetArrayManager<T>();
-        public global::Agilent.Common.MemoryManager.ArrayManager<T> GetArrayManagerMeas<T>() => GetArrayManager<T>();
+        public global::Common.MemoryManager.ArrayManager<T> GetArrayManagerMac<T>() => GetArrayManager<T>();
+        public global::Common.MemoryManager.ArrayManager<T> GetArrayManagerMeas<T>() => GetArrayManager<T>();
         bool _deferResolve;
         public bool IsDeferResolve() => _deferResolve;
         public void MeasEng_Execute(global::Keysight.SA.Data.IMeasStep a0) { }

@@ -61,7 +61,7 @@ namespace BriroDor.StateMachine
         public object InitializeMode { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool IsPassOnPostProcess { get; set; }
-        public global::System.Func<global::BriroDor.InstInterfaces.IDataDictionary, global::BriroDor.Types.PhaseNoiseOpt, object> LOMode { get; set; }
+        public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool[] LongCodeMaskBitV { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxActivePowerSr { get; set; }
