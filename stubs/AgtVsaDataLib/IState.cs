@@ -13,6 +13,8 @@ namespace AgtVsaDataLib
         void RemoveAll();
         [System.Runtime.CompilerServices.IndexerName("Value")]
         object this[string key] { get; set; }
+        object get_Item(string key);
+        void set_Item(string key, object value);
         string get_StrItem(string key, string defVal);
         double get_DblItem(string key, double defVal);
         float get_FltItem(string key, float defVal);

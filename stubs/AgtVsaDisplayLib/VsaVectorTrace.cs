@@ -6,7 +6,7 @@ namespace AgtVsaDisplayLib
         TallalorVsaDataLib.IDataVector DataState { get; set; }
         short DispCord { get; set; }
         bool GridVisible { get; set; }
-        Keysight.SA.Data.AgtTrace.ITraceThread IfcTraceThread { get; set; }
+        TallalorTrace.ITraceThread IfcTraceThread { get; set; }
         short Index { get; set; }
         BriroDor.Data.VsaTraceStep MkrCounter { get; set; }
         bool MkrMagPhs { get; set; }

@@ -6,7 +6,7 @@ namespace AgtVsaDisplayLib
         public TallalorVsaDataLib.IDataVector DataState { get; set; }
         public short DispCord { get; set; }
         public bool GridVisible { get; set; }
-        public Keysight.SA.Data.AgtTrace.ITraceThread IfcTraceThread { get; set; }
+        public TallalorTrace.ITraceThread IfcTraceThread { get; set; }
         public short Index { get; set; }
         public BriroDor.Data.VsaTraceStep MkrCounter { get; set; }
         public bool MkrMagPhs { get; set; }

@@ -15,8 +15,11 @@ namespace Keysight.Ccl.Api.UI
         {
             Accuracy = accuracy; NanAllowed = nanAllowed; MinValue = minValue; MaxValue = maxValue;
         }
-        public DoubleDataElement(double value, Accuracy accuracy, NumericConstraint minValue, NumericConstraint maxValue) : this(value, accuracy) { }
-        public DoubleDataElement(double value, Accuracy accuracy, bool nanAllowed, NumericConstraint minValue, NumericConstraint maxValue) : this(value, accuracy) { NanAllowed = nanAllowed; }
+        public DoubleDataElement(double value, Accuracy accuracy, NumericConstraint minValue, NumericConstraint maxValue) : this(value, accuracy, false, minValue, maxValue) { }
+        public DoubleDataElement(double value, Accuracy accuracy, bool nanAllowed, NumericConstraint minValue, NumericConstraint maxValue)
+            : this(value, accuracy, nanAllowed, minValue.IsNone ? double.MinValue : minValue.Value, maxValue.IsNone ? double.MaxValue : maxValue.Value) { }
+        public DoubleDataElement(double value, Accuracy accuracy, NumericConstraint minValue, double maxValue)
+            : this(value, accuracy, false, minValue.IsNone ? double.MinValue : minValue.Value, maxValue) { }
 
         public virtual Accuracy Accuracy { get; set; }
         public bool NanAllowed { get; set; }

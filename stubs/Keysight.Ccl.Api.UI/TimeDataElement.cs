@@ -11,5 +11,6 @@ namespace Keysight.Ccl.Api.UI
         public TimeDataElement(double value, Accuracy accuracy, bool nanAllowed, double minValue, double maxValue) : base(value, accuracy, nanAllowed, minValue, maxValue) { }
         public TimeDataElement(double value, Accuracy accuracy, NumericConstraint minValue, NumericConstraint maxValue) : base(value, accuracy, minValue, maxValue) { }
         public TimeDataElement(double value, Accuracy accuracy, bool nanAllowed, NumericConstraint minValue, NumericConstraint maxValue) : base(value, accuracy, nanAllowed, minValue, maxValue) { }
+        public TimeDataElement(double value, Accuracy accuracy, NumericConstraint minValue, double maxValue) : base(value, accuracy, minValue, maxValue) { }
     }
 }

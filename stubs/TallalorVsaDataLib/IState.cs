@@ -3,7 +3,5 @@ namespace TallalorVsaDataLib
 {
     public interface IState : AgtVsaDataLib.IState
     {
-        object get_Item(string key);
-        void set_Item(string key, object value);
     }
 }
