@@ -5,7 +5,7 @@ namespace Agilent.SAPhysics
     {
         public string Manufacturer { get; set; }
         public string Model { get; set; }
-        public int SerialNumber { get; set; }
+        public string SerialNumber { get; set; }
         public string VisaAddress { get; set; }
         public object[] VisaInterfaceTypes { get; set; }
     }

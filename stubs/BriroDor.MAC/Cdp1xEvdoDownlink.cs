@@ -3,27 +3,18 @@ namespace BriroDor.MAC
 {
     public class Cdp1xEvdoDownlink : BriroDor.StateMachine.FwdDemodMacBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
         public object ActiveStateData { get; set; }
         public int ActualAcquisitionPointsSr { get; set; }
-        public float Alpha { get; set; }
-        public int AnalysisMode { get; set; }
         public double AvgInactivePow { get; set; }
         public double AvgactivePow { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public string BurstSelection { get; set; }
-        public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double[] ChanDemodBitLength { get; set; }
         public object ChanDemodBitList { get; set; }
         public double[] ChanDemodBitStartp { get; set; }
@@ -38,17 +29,9 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DemodBitsTriState { get; set; }
-        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
-        public int DesiredSlotIndex { get; set; }
         public BriroDor.MAC.EVDO.CodeOrder DispCodeOrder { get; set; }
-        public int EVDODownSubtype { get; set; }
-        public bool EVDOPreambleAutoDetect { get; set; }
-        public int EVDOPreambleLength { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
-        public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public int FirstSlotNum { get; set; }
@@ -63,7 +46,6 @@ namespace BriroDor.MAC
         public BriroDor.MAC.EVDO.IQBranch IQBranchv { get; set; }
         public bool IQCombined { get; set; }
         public object IQSymble { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public int MacIndex { get; set; }
@@ -72,7 +54,6 @@ namespace BriroDor.MAC
         public double MaxInactivePow { get; set; }
         public double MaxactivePow { get; set; }
         public double MeasInterval { get; set; }
-        public double MeasOffset { get; set; }
         public BriroDor.MAC.EVDO.MeasResultsType MeasType { get; set; }
         public double MechAttenuation { get; set; }
         public double MinActivePow { get; set; }
@@ -91,7 +72,6 @@ namespace BriroDor.MAC
         public double[] PackedMuxDataDemodBitStartp { get; set; }
         public string PhysicsServerLocation { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public double PnOffset { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
@@ -103,17 +83,12 @@ namespace BriroDor.MAC
         public double QMaxInactivePow { get; set; }
         public double QMinActivePow { get; set; }
         public double SampleTime { get; set; }
-        public double SamplingFrequency { get; set; }
-        public float SignalChipRate { get; set; }
         public double SlotPower { get; set; }
-        public bool SpectralInversion { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolRateVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolWidthVr { get; set; }
         public double TotalActivePow { get; set; }
-        public int TotalNumSlots { get; set; }
         public double TotalPower { get; set; }
-        public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }
         public int WalshCodeNum { get; set; }
     }

@@ -6,12 +6,7 @@ namespace BriroDor.MAC
         public enum RLMeasType
         {
         }
-        public event System.EventHandler Completed;
-        public void Abort() { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
@@ -52,7 +47,6 @@ namespace BriroDor.MAC
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }

@@ -106,7 +106,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<double>[] HarmonicsTraces { get; set; }
         public double IFGain { get; set; }
         public float[] IQMagSqr { get; set; }
-        public object IqAcqDataFloat { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqAcqDataFloat { get; set; }
         public int[] IqConfigToFreqIndex { get; set; }
         public bool IqConstellationComputeFlag { get; set; }
         public bool IqOffsetComputeFlag { get; set; }

@@ -48,7 +48,7 @@ namespace BriroDor.MAC
             try { return value == null ? fallback : (T)System.Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture); }
             catch (System.Exception) { return fallback; }
         }
-        public object DataFloatEx2 { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DataFloatEx2 { get; set; }
         public IQAcqHandler(object p0) { }
         public IQAcqHandler() { }
     }

@@ -3,13 +3,7 @@ namespace BriroDor.MAC
 {
     public class RhoCdma1xevMac : BriroDor.StateMachine.FwdDemodMacBase
     {
-        public event System.EventHandler Completed;
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
-        public void Initialize(object p0) { }
-        public void Setup() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public bool ActiveAutoMan { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
@@ -67,13 +61,11 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_QCDEForAverageVr { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_QCDPActiveForAverageVr { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> Data_QCDPForAverageVr { get; set; }
-        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public System.Collections.Generic.IList<float> DescrambledIqTrace { get; set; }
         public bool DisableFilterDelayTruncation { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public int EvmSlotIndex { get; set; }
         public double ExternalAtten { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }

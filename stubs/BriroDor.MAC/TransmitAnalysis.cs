@@ -55,7 +55,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_PeakDEVMV { get; set; }
         public double BluetoothResult_PeakPower { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> BluetoothResult_RmsDEVMV { get; set; }
-        public object BluetoothResult_TraceHz { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> BluetoothResult_TraceHz { get; set; }
         public BriroDor.MAC.PvT.BurstSyncType BurstSyncType { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double DPSKStartMarker { get; set; }

@@ -32,8 +32,8 @@ namespace BriroDor.MAC
         public bool MimoEvmMultiBurstFilterShort { get; set; }
         public BriroDor.Types.WlanMimoType MimoType { get; set; }
         public int Ofdm11AcMatrixType { get; set; }
-        public object[] OfdmEvmErrorVsCarrierVStrm { get; set; }
-        public object[] OfdmEvmErrorVsCarrierVStrmSeg2 { get; set; }
+        public float[][] OfdmEvmErrorVsCarrierVStrm { get; set; }
+        public float[][] OfdmEvmErrorVsCarrierVStrmSeg2 { get; set; }
         public object[] OfdmEvmErrorVsSymbolVChan { get; set; }
         public object[] OfdmEvmErrorVsSymbolVChanSeg2 { get; set; }
         public object[] OfdmEvmErrorVsSymbolVStrm { get; set; }
