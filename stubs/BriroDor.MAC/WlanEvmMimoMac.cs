@@ -34,10 +34,10 @@ namespace BriroDor.MAC
         public int Ofdm11AcMatrixType { get; set; }
         public float[][] OfdmEvmErrorVsCarrierVStrm { get; set; }
         public float[][] OfdmEvmErrorVsCarrierVStrmSeg2 { get; set; }
-        public object[] OfdmEvmErrorVsSymbolVChan { get; set; }
-        public object[] OfdmEvmErrorVsSymbolVChanSeg2 { get; set; }
-        public object[] OfdmEvmErrorVsSymbolVStrm { get; set; }
-        public object[] OfdmEvmErrorVsSymbolVStrmSeg2 { get; set; }
+        public float[][] OfdmEvmErrorVsSymbolVChan { get; set; }
+        public float[][] OfdmEvmErrorVsSymbolVChanSeg2 { get; set; }
+        public float[][] OfdmEvmErrorVsSymbolVStrm { get; set; }
+        public float[][] OfdmEvmErrorVsSymbolVStrmSeg2 { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] OfdmEvmMeasuredDataVStrm { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] OfdmEvmMeasuredDataVStrmSeg2 { get; set; }
         public float[][] SpectralFlatnessListArray { get; set; }

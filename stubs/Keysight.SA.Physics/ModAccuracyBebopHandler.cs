@@ -3,6 +3,6 @@ namespace Keysight.SA.Physics
 {
     public class ModAccuracyBebopHandler
     {
-        public static object DSSSDataModFormat { get; set; }
+        public enum DSSSDataModFormat { modAuto, BARKER1, BARKER2, CCK5_5or11, CCK5_5or11_CE, PBCC5_5, PBCC11, PBCC22, PBCC33 }
     }
 }
