@@ -19,7 +19,7 @@ namespace BriroDor.MAC
             return segment;
         }
 
-        object IArrayManagerObserverImpl.AllocSegment(Agilent.Common.MemoryManager.ArraySegmentEx<float> segment, int maxLength) => AllocSegment(segment, maxLength);
+        Agilent.Common.MemoryManager.ArraySegmentEx<float> IArrayManagerObserverImpl.AllocSegment(Agilent.Common.MemoryManager.ArraySegmentEx<float> segment, int maxLength) => AllocSegment(segment, maxLength);
 
         public void Dispose() { AllocateArraySegments = null; }
 

@@ -211,7 +211,7 @@ namespace BriroDor.MAC
             GetExtGainValue,
         }
         public double[] InterModFreqList { get; set; }
-        public object IqData { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqData { get; set; }
         public int IqRequestIFGain { get; set; }
         public bool[] IsCarrRbwDifferent { get; set; }
         public bool[] IsModExceptionApplied { get; set; }
