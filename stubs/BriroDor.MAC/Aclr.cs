@@ -63,8 +63,8 @@ namespace BriroDor.MAC
         public System.Collections.Generic.IDictionary<object, Keysight.SA.Data.IReferenceCollector> ReferenceCollectors { get; set; }
         public bool SignalIdActive { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
-        public System.Collections.Generic.IEnumerable<float> SpectrumTrace2 { get; set; }
-        public System.Collections.Generic.IEnumerable<float> SpectrumTrace3 { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace2 { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace3 { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool SupportSteppedBucket { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; }
