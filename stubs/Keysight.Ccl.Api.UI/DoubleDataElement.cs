@@ -27,7 +27,7 @@ namespace Keysight.Ccl.Api.UI
         public double MaxValue { get; set; }
         public TypedDataElement<double> MinValueDataElement { get; set; }
         public TypedDataElement<double> MaxValueDataElement { get; set; }
-        public INumericStepProvider<double> StepProvider { get; set; }
+        public IStepProvider StepProvider { get; set; }
         public INumericQuantizationProvider EntryQuantizer { get; set; }
         public Type UnitType { get; set; }
 
