@@ -7,6 +7,7 @@ namespace Keysight.SA.Data
     public class EnumParameter<T> : Parameter<T>, IEnumParameter<T>
     {
         public EnumParameter() { }
+        public EnumParameter(bool convert) : this(convert, null) { }
         // With trimComplexMemberNames the members are made from the enum's values.
         public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null)
         {
