@@ -11,6 +11,8 @@ namespace Common.DR
 {
     public class DependencyInfo
     {
+        // The instigator is also read as its rule's type (compared by type name).
+        public static implicit operator Type(DependencyInfo info) { return info?.GetType(); }
         protected string _name;
         protected DependencyResolver _dependencyResolver;
         protected IDataDictionary _data;
