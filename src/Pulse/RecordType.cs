@@ -6,6 +6,7 @@ namespace BriroDor.Measurements.Pulse
     /// </summary>
     internal enum RecordType : short
     {
+        None = 0,
         FileHeader = 10,
         MeasurementHeader = 11,
         DataHeader = 12,
