@@ -665,7 +665,7 @@ namespace BriroDor.Measurements.Acpr
 			channelParameterLower.InfoBwMode = InnerOffsetRbwMode[offsetIndex].Value;
 			channelParameterLower.InfoBW = InnerOffsetResBwArray_Hw[offsetIndex].Value;
 			channelParameterLower.VideoBW = isCfrMeasurementMethod ? CalcVbw_RbwMethod(channelParameterLower.IntegBW) : InnerOffsetVideoBandwidth[offsetIndex].Value;
-			channelParameterLower.FilterType = InnerOffsetFilterTypeArray[offsetIndex].Value;
+			channelParameterLower.FilterType = ToAclrFilterType(InnerOffsetFilterTypeArray[offsetIndex].Value);
 			channelParameterLower.RrcFilterState = InnerOffsetMethod[offsetIndex].Value;
 			channelParameterLower.RrcFilterAlpha = InnerOffsetFilterAlphaArray[offsetIndex].Value;
 
@@ -685,7 +685,7 @@ namespace BriroDor.Measurements.Acpr
 			channelParameterUpper.InfoBwMode = InnerOffsetRbwMode[offsetIndex].Value;
 			channelParameterUpper.InfoBW = InnerOffsetResBwArray_Hw[offsetIndex].Value;
 			channelParameterUpper.VideoBW = isCfrMeasurementMethod ? CalcVbw_RbwMethod(channelParameterUpper.IntegBW) : InnerOffsetVideoBandwidth[offsetIndex].Value;
-			channelParameterUpper.FilterType = InnerOffsetFilterTypeArray[offsetIndex].Value;
+			channelParameterUpper.FilterType = ToAclrFilterType(InnerOffsetFilterTypeArray[offsetIndex].Value);
 			channelParameterUpper.RrcFilterState = InnerOffsetMethod[offsetIndex].Value;
 			channelParameterUpper.RrcFilterAlpha = InnerOffsetFilterAlphaArray[offsetIndex].Value;
 

@@ -627,7 +627,7 @@ namespace BriroDor.Measurements.Acpr {
 			channelParameter1.InfoBwMode = InnerOffsetRbwMode[channelIndex].Value;
 			channelParameter1.InfoBW = InnerOffsetResBwArray_Hw[channelIndex].Value;
 			channelParameter1.VideoBW = isMeasMethodRBW ? CalcVbw_RbwMethod(channelParameter1.IntegBW) : InnerOffsetVideoBandwidth[channelIndex].Value;
-			channelParameter1.FilterType = InnerOffsetFilterTypeArray[channelIndex].Value;
+			channelParameter1.FilterType = ToAclrFilterType(InnerOffsetFilterTypeArray[channelIndex].Value);
 			channelParameter1.RrcFilterState = InnerOffsetMethod[channelIndex].Value;
 			channelParameter1.RrcFilterAlpha = InnerOffsetFilterAlphaArray[channelIndex].Value;
 			SetupChannelReferenceParameters(channelParameter1, channelIndex, OffsetSideSelection.Pos, true, acprCarrierIndexInfoHolder);
@@ -643,7 +643,7 @@ namespace BriroDor.Measurements.Acpr {
 			channelParameter2.InfoBwMode = InnerOffsetRbwMode[channelIndex].Value;
 			channelParameter2.InfoBW = InnerOffsetResBwArray_Hw[channelIndex].Value;
 			channelParameter2.VideoBW = isMeasMethodRBW ? CalcVbw_RbwMethod(channelParameter2.IntegBW) : InnerOffsetVideoBandwidth[channelIndex].Value;
-			channelParameter2.FilterType = InnerOffsetFilterTypeArray[channelIndex].Value;
+			channelParameter2.FilterType = ToAclrFilterType(InnerOffsetFilterTypeArray[channelIndex].Value);
 			channelParameter2.RrcFilterState = InnerOffsetMethod[channelIndex].Value;
 			channelParameter2.RrcFilterAlpha = InnerOffsetFilterAlphaArray[channelIndex].Value;
 			SetupChannelReferenceParameters(channelParameter2, channelIndex, OffsetSideSelection.Neg, true, acprCarrierIndexInfoHolder);
