@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.OccupiedBW {
       if (ParentApplication.IsStateRecalling) { return; }
       var limit = _dataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Limit State");
       // The limit is on only for BR; every other radio standard turns it off.
-      if ((BtModeStateFactory.RadioStd)m_radioStandard.Value == BtModeStateFactory.RadioStd.BT_BR)
+      if ((BtModeStateFactory.RadioStd)m_radioStandard.Value == BtModeStateFactory.RadioStd.Basic)
       {
         limit.Value = true;
       }

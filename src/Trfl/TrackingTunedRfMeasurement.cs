@@ -18,7 +18,7 @@ using BriroDor.Vsa.Data;
 
 using BriroDor.InternalSource;
 using BriroDor.Measurements.VSA;
-using RBWType = BriroDor.Measurements.VSA.RBWType;
+using RBWType = BriroDor.MAC.PhysicsEnums.RBWType;
 namespace BriroDor.Measurements.Trfl
 {
     /// <summary>
