@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: CustomOfdm (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class CustomOfdm : BriroDor.MAC.MacIQMeasBase
+    public class CustomOfdm : Keysight.SA.FrameworkCommon.MccMacIQMeasBase
     {
         public event System.Action<int> DoTraceUpdateOnChanged;
         public System.Collections.Generic.List<object> AcqConfigs { get; set; }

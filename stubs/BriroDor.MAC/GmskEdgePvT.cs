@@ -17,9 +17,9 @@ namespace BriroDor.MAC
         public BriroDor.Types.GsmIncludeExclude AqpskAutoDet { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }
-        public double[] BurstFoundArray { get; set; }
+        public bool[] BurstFoundArray { get; set; }
         public double[] BurstMidambleMaqSqArray { get; set; }
-        public double[] BurstModeArray { get; set; }
+        public int[] BurstModeArray { get; set; }
         public double BurstSearchAmplitudeDelta { get; set; }
         public double BurstSearchThreshold { get; set; }
         public double[] BurstTailMaqSqArray { get; set; }
@@ -43,16 +43,16 @@ namespace BriroDor.MAC
         public double[] EstimatedMagSqArray { get; set; }
         public BriroDor.MAC.GmskEdgePvT.EventErrorEnum EventErrorId { get; set; }
         public double Gsm1stBurstWidthTime { get; set; }
-        public double[] GsmBurstMidambleStartPointArray { get; set; }
-        public double[] GsmBurstMidambleStopPointArray { get; set; }
-        public double[] GsmBurstUsefulStartPointArray { get; set; }
-        public double[] GsmBurstUsefulStopPointArray { get; set; }
-        public double[] GsmDetectedModSchemeArray { get; set; }
-        public double[] GsmDetectedTscArray { get; set; }
+        public int[] GsmBurstMidambleStartPointArray { get; set; }
+        public int[] GsmBurstMidambleStopPointArray { get; set; }
+        public int[] GsmBurstUsefulStartPointArray { get; set; }
+        public int[] GsmBurstUsefulStopPointArray { get; set; }
+        public int[] GsmDetectedModSchemeArray { get; set; }
+        public int[] GsmDetectedTscArray { get; set; }
         public int GsmSelectedBurstIndex { get; set; }
         public int GsmSelectedSlotStartPoint { get; set; }
         public int GsmSelectedSlotStopPoint { get; set; }
-        public double[] GsmValidBurstForMaskArray { get; set; }
+        public bool[] GsmValidBurstForMaskArray { get; set; }
         public bool HighSymbolRateModeFlag { get; set; }
         public int HsrPulseShapeFilter { get; set; }
         public bool IsEdgeEvo { get; set; }

@@ -2,7 +2,7 @@
 // the base of the engines: setup, execute (raises Completed), abort, and its variables.
 namespace BriroDor.MAC
 {
-    public class MacEngineBase : IMacEngine, IMac
+    public class MacEngineBase : BriroDor.Instrument.Shared.DisposableMarshalByRefBase, IMacEngine, IMac
     {
         public event System.EventHandler Completed;
         protected void OnCompleted() { Completed?.Invoke(this, System.EventArgs.Empty); }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: NR5GEvm (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class NR5GEvm : BriroDor.MAC.MacIQMeasBase
+    public class NR5GEvm : Keysight.SA.FrameworkCommon.MccMacIQMeasBase
     {
         public event System.Action<int> DoTraceUpdateOnChanged;
         public System.Collections.Generic.List<object> AcqConfigs { get; set; }

@@ -81,12 +81,12 @@ namespace BriroDor.MAC
         public double GlobalRmsMagnitudeError { get; set; }
         public double GlobalRmsPhaseError { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IQBackTrace { get; set; }
+        public bool IQBackTrace { get; set; }
         public int IQPoints { get; set; }
         public double IQPointsOffset { get; set; }
         public bool IQRotation { get; set; }
         public bool Interpolation { get; set; }
-        public double IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawData { get; set; }
         public bool Normalize { get; set; }
         public bool PassFail { get; set; }
         public float[] PhaseShiftV { get; set; }
