@@ -53,7 +53,7 @@ namespace BriroDor.MAC
         public int SlotNum { get; set; }
         public double[] SlotStartTime { get; set; }
         public double[] SlotWidthTime { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpectrumTrace { get; set; }
         public int StartSlot { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public bool TDMode { get; set; }

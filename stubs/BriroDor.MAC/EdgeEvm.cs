@@ -48,7 +48,7 @@ namespace BriroDor.MAC
         public int HsrPulseShapeFilter { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool IsSyncFailured { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
         public bool LowBandSwitchBypass { get; set; }

@@ -69,7 +69,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public BriroDor.MAC.WcdmaDemodCommon.InitializeModeType InitializeMode { get; set; }
         public int IorQBurst { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawDataVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; }
         public bool[] IsActiveSlotVr { get; set; }
         public bool IsPassOnPostProcess { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }

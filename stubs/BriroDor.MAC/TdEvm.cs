@@ -86,7 +86,7 @@ namespace BriroDor.MAC
         public double IQPointsOffset { get; set; }
         public bool IQRotation { get; set; }
         public bool Interpolation { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
         public bool Normalize { get; set; }
         public bool PassFail { get; set; }
         public float[] PhaseShiftV { get; set; }
