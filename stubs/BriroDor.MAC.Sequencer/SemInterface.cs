@@ -20,7 +20,7 @@ namespace BriroDor.MAC.Sequencer
         public double[] SemOffsetMinMarginFrequency { get; set; }
         public double[] SemOffsetMinMarginLevel { get; set; }
         public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
-        public bool SemWlanLimitState { get; set; }
+        public BriroDor.MAC.Sem.LimitState SemWlanLimitState { get; set; }
         public BriroDor.Types.WLANRadioStandard SemWlanRadioStd { get; set; }
     }
 }
