@@ -88,7 +88,7 @@ namespace Agilent.Common.MemoryManager
         // Copies the values into the segment given and returns them as a list value.
         public global::Keysight.SA.Data.SAListValue<T> CopyAndGetSAListValue(IArraySegmentEx<T> copy) { CopyTo(copy, 0, 0, _length, true); return copy.GetSAListValue(); }
         public global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TOut>(IArraySegmentEx<TOut> copy) { CopyTo(copy, 0, 0, _length, true); return copy.GetSAListValue(); }
-        public global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TCopy, TOut>(IArraySegmentEx<TCopy> copy) { CopyTo(copy, 0, 0, _length, true); return ListValues.Of(ListValues.Convert<TCopy, TOut>(copy.InnerArray(), copy.Length)); }
+        public global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(IArraySegmentEx<TOut> copy) { CopyTo(copy, 0, 0, _length, true); return copy.GetSAListValue(); }
         public global::Keysight.SA.Data.SAListValue<T> GetSAListValue() => ListValues.Of(ToArray());
         public global::Keysight.SA.Data.SAListValue<TOut> GetSAListValue<TOut>() => ListValues.Of(ListValues.Convert<T, TOut>(_data, _length));
     }

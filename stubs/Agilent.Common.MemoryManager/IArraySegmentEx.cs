@@ -23,5 +23,6 @@ namespace Agilent.Common.MemoryManager
         global::Keysight.SA.Data.SAListValue<T> GetSAListValue();
         global::Keysight.SA.Data.SAListValue<T> CopyAndGetSAListValue(IArraySegmentEx<T> copy);
         global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TOut>(IArraySegmentEx<TOut> copy);
+        global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(IArraySegmentEx<TOut> copy);
     }
 }

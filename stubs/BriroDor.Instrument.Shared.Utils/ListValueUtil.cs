@@ -12,27 +12,27 @@ namespace BriroDor.Instrument.Shared.Utils
         public static global::Keysight.SA.Data.SAListValue<T> GetSAListValue<T>(IArraySegmentEx<T> segment) => ListValues.Of(Head(segment));
         public static global::Keysight.SA.Data.SAListValue<T> GetSAListValue<T>(T[] values) => ListValues.Of((T[])values.Clone());
 
-        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(IArraySegmentEx<TIn> source, IArraySegmentEx<TOut> copy)
+        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(IArraySegmentEx<TIn> source, IArraySegmentEx<TOut> dest)
         {
-            copy.Resize(source.Length);
-            Array.Copy(ListValues.Convert<TIn, TOut>(source.InnerArray(), source.Length), copy.InnerArray(), source.Length);
-            return GetSAListValue(copy);
+            dest.Resize(source.Length);
+            Array.Copy(ListValues.Convert<TIn, TOut>(source.InnerArray(), source.Length), dest.InnerArray(), source.Length);
+            return GetSAListValue(dest);
         }
-        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(TIn[] source, IArraySegmentEx<TOut> copy)
+        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(TIn[] source, IArraySegmentEx<TOut> dest)
         {
-            copy.Resize(source.Length);
-            Array.Copy(ListValues.Convert<TIn, TOut>(source, source.Length), copy.InnerArray(), source.Length);
-            return GetSAListValue(copy);
+            dest.Resize(source.Length);
+            Array.Copy(ListValues.Convert<TIn, TOut>(source, source.Length), dest.InnerArray(), source.Length);
+            return GetSAListValue(dest);
         }
 
         // A source the engine hands over untyped: whatever array or list value it holds.
-        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TOut>(object source, IArraySegmentEx<TOut> copy)
+        public static global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TOut>(object source, IArraySegmentEx<TOut> dest)
         {
             var src = Elements(source);
-            copy.Resize(src.Length);
-            var dst = copy.InnerArray();
+            dest.Resize(src.Length);
+            var dst = dest.InnerArray();
             for (int i = 0; i < src.Length; i++) dst[i] = (TOut)Convert.ChangeType(src.GetValue(i), typeof(TOut));
-            return GetSAListValue(copy);
+            return GetSAListValue(dest);
         }
 
         public static void Fill<T>(IArraySegmentEx<T> segment, T value) { var a = segment.InnerArray(); for (int i = 0; i < segment.Length; i++) a[i] = value; }

@@ -28,7 +28,7 @@ namespace BriroDor.PlatformDatabase
         public object PreAmpMode { get; set; }
         public object PreSelectorOffset { get; set; }
         public object ResolutionBW { get; set; }
-        public object SAInputOutputs { get; set; }
+        public BriroDor.MAC.SAInputOutputProperties SAInputOutputs { get; set; } = new BriroDor.MAC.SAInputOutputProperties();
         public int SimultaneousTraces { get; set; }
         public int Span { get; set; }
         public double SweepTime { get; set; }
