@@ -33,7 +33,7 @@ namespace BriroDor.MAC.Ibsp
         public BriroDor.MAC.PhysicsEnums.PhysicsGateDelayCompensation GateDelayCompensation { get; set; }
         public double GateHoldoff { get; set; }
         public bool GateHoldoffAuto { get; set; }
-        public int GateLength { get; set; }
+        public double GateLength { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }
@@ -60,7 +60,7 @@ namespace BriroDor.MAC.Ibsp
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public double StartFrequency { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
-        public int SweepTime { get; set; }
+        public double SweepTime { get; set; }
         public int TotalChannel { get; set; }
         public double TxFrequency { get; set; }
         public int TxRefIndex { get; set; }

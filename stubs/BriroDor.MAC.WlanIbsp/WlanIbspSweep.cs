@@ -31,7 +31,7 @@ namespace BriroDor.MAC.WlanIbsp
         public BriroDor.MAC.PhysicsEnums.PhysicsGateDelayCompensation GateDelayCompensation { get; set; }
         public double GateHoldoff { get; set; }
         public bool GateHoldoffAuto { get; set; }
-        public int GateLength { get; set; }
+        public double GateLength { get; set; }
         public double GateLevel { get; set; }
         public BriroDor.MAC.PhysicsEnums.GatePolarity GatePolarity { get; set; }
         public BriroDor.MAC.PhysicsEnums.GateSource GateSource { get; set; }

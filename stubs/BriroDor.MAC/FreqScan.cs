@@ -84,7 +84,7 @@ namespace BriroDor.MAC
         public int Span { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.Types.StepTimeControl StepTimeControl { get; set; }
-        public int SweepTime { get; set; }
+        public double SweepTime { get; set; }
         public double UncompensatedRBW { get; set; }
         public object VbwAvgType { get; set; }
         public object VbwAvgType2 { get; set; }

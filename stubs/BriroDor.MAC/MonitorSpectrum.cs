@@ -19,7 +19,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public double ElectricalAttenuation { get; set; }
         public bool ElectricalAttenuationBypass { get; set; }
-        public int FrameTrigSyncHoldoff { get; set; }
+        public double FrameTrigSyncHoldoff { get; set; }
         public double FrameTriggerOffsetOnce { get; set; }
         public double FrameTriggerPeriod { get; set; }
         public object FrameTriggerSyncSource { get; set; }

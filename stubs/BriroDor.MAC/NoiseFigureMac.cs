@@ -22,7 +22,7 @@ namespace BriroDor.MAC
         public void ReadTempFromSNS() { }
         public void ReleaseResources() { }
         public void UpdateNoiseSourceState(Agilent.SAPhysics.NoiseSource.NoiseSourceType p0, object p1) { }
-        public int Attenuation { get; set; }
+        public double Attenuation { get; set; }
         public float CalENRValue { get; set; }
         public bool CalInProgress { get; set; }
         public double CalPointENRValue { get; set; }
@@ -33,9 +33,9 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.DetectorMode DetectorMode { get; set; }
         public bool InteralCal { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
-        public int LossAfterDUTTemperature { get; set; }
+        public double LossAfterDUTTemperature { get; set; }
         public double LossAfterDUTValue { get; set; }
-        public int LossBeforeDUTTemperature { get; set; }
+        public double LossBeforeDUTTemperature { get; set; }
         public double LossBeforeDUTValue { get; set; }
         public BriroDor.MAC.NoiseFigureMac.NFManualMode ManualMode { get; set; }
         public float MeasENRValue { get; set; }

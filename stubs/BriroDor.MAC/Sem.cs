@@ -67,7 +67,7 @@ namespace BriroDor.MAC
             public BriroDor.MAC.Sem.FilterType RbwFilterType { get; set; }
             public int RefCarrierIndex { get; set; }
             public double RelAtten { get; set; }
-            public int ResBW { get; set; }
+            public double ResBW { get; set; }
             public int ResultOffsetIndex { get; set; }
             public double StartFreq { get; set; }
             public double StartFreqMultiRbw { get; set; }
