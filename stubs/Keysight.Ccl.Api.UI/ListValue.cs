@@ -29,12 +29,8 @@ namespace Keysight.Ccl.Api.UI
             set { _values.SetValue(Convert.ChangeType((object)value, ElementType, CultureInfo.InvariantCulture), index); }
         }
 
-        public double[] ToArray()
-        {
-            var result = new double[_values.Length];
-            CopyTo(result, 0);
-            return result;
-        }
+        // A copy of the values in the element type they were stored with; the caller casts it to that array type.
+        public Array ToArray() { return (Array)_values.Clone(); }
 
         public T[] ToArray<T>()
         {
