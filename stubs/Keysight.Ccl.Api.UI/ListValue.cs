@@ -29,8 +29,8 @@ namespace Keysight.Ccl.Api.UI
             set { _values.SetValue(Convert.ChangeType((object)value, ElementType, CultureInfo.InvariantCulture), index); }
         }
 
-        // A copy of the values in the element type they were stored with; the caller casts it to that array type.
-        public Array ToArray() { return (Array)_values.Clone(); }
+        // A copy of the values in the element type they were stored with (double[], int[], bool[], string[] ...).
+        public dynamic ToArray() { return _values.Clone(); }
 
         public T[] ToArray<T>()
         {
