@@ -29,12 +29,8 @@ namespace Keysight.Ccl.Api.UI
             set { _values.SetValue(Convert.ChangeType((object)value, ElementType, CultureInfo.InvariantCulture), index); }
         }
 
-        public double[] ToArray()
-        {
-            var result = new double[_values.Length];
-            CopyTo(result, 0);
-            return result;
-        }
+        // A copy of the values in the element type they were stored with (double[], int[], bool[], string[] ...).
+        public dynamic ToArray() { return _values.Clone(); }
 
         public T[] ToArray<T>()
         {
