@@ -473,7 +473,7 @@ namespace BriroDor.Measurements.ADemod
                 this._afRbw = this.DataDictionary.SafeGet<IFrequencyParameter>("AFResBW");
 
                 // Frequency State Factory
-                stateFactoryManager.Add(new FrequencyStateFactory(this.DataDictionary, this.ScpiName, this.ParentApplication), true);
+                stateFactoryManager.Add(new FrequencyStateFactory(this.DataDictionary, this.ScpiName, (BriroDor.Application.ApplicationBase)this.ParentApplication), true);
 
                 this._centerFreq = this.DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency");
 

@@ -124,7 +124,7 @@ namespace BriroDor.Measurements.Pulse
                 var corrTrace = _data.SafeGet<NativeSingleListParameter>("CorrelationReference");
                 // The buffer is resized and refilled under this lock so that a setup in progress
                 // never sees a half-written reference.
-                lock(_measurement.Mac.BebopSetupLock)
+                lock(_measurement.Mac.BebopSetupLock())
                 {
                     var buffer = corrTrace.Value.RefArray;
                     buffer.Resize(NumberOfSamplesToWrite * 2);

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using BriroDor.Application;
 using Keysight.SA.Data;
 using BriroDor.GPSA;
+using BriroDor.Types;
 using static BriroDor.GPSA.SpanGroup;
 using SpanStepProvider = BriroDor.GPSA.SpanGroup.SpanStepProvider;
 

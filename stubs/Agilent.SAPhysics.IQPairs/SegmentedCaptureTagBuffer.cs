@@ -3,9 +3,9 @@ namespace Agilent.SAPhysics.IQPairs
 {
     public class SegmentedCaptureTagBuffer
     {
-        public double EndSample { get; set; }
-        public double StartSample { get; set; }
-        public double TriggerTime { get; set; }
+        public int EndSample { get; set; }
+        public int StartSample { get; set; }
+        public long TriggerTime { get; set; }
         public SegmentedCaptureTagBuffer() { }
     }
 }

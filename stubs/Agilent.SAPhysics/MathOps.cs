@@ -3,10 +3,10 @@ namespace Agilent.SAPhysics
 {
     public class MathOps
     {
-        public static int Giga { get; set; }
-        public static int Mega { get; set; }
-        public static double Micro { get; set; }
-        public static double Milli { get; set; }
-        public static int Nano { get; set; }
+        public const double Giga = 1e9;
+        public const double Mega = 1e6;
+        public const double Micro = 1e-6;
+        public const double Milli = 1e-3;
+        public const double Nano = 1e-9;
     }
 }

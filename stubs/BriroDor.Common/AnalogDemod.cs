@@ -85,7 +85,7 @@ namespace BriroDor.Common
         public object RemoveTiggerJitter { get; set; }
         public int ResultOpt { get; set; }
         public global::BriroDor.InstInterfaces.Validity ResultValidity { get; set; }
-        public object SAInputOutputs { get; set; }
+        public BriroDor.MAC.SAInputOutputProperties SAInputOutputs { get; set; } = new BriroDor.MAC.SAInputOutputProperties();
         public double SINAD { get; set; }
         public object SINADBandwidth { get; set; }
         public double SNR { get; set; }

@@ -6,7 +6,7 @@ namespace BriroDor.GPSA.Rules
         public static double DeEmphasisToTime(global::BriroDor.Types.Deemphasis a0) => default;
         public static int MapUIBwToWindowLength(global::BriroDor.Types.RtsaBWType a0) => default;
         public static global::BriroDor.Dsp.FftWindow MapUItoCommonFftWindow(global::BriroDor.Types.RtsaFilterType a0) => default;
-        public static object MapUItoPhysicsType(global::BriroDor.Types.RtsaFilterType a0) => default;
+        public static global::BriroDor.Utils.FFTWindowType MapUItoPhysicsType(global::BriroDor.Types.RtsaFilterType a0) => default;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.TriggerSource a0) => a0;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.FmtMaskTrigCriteria a0) => default;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::Keysight.SA.Data.FmtTriggerMask a0) => default;

@@ -11,7 +11,7 @@ namespace BriroDor.GPSA
 
         public bool Active { get; set; }
         public bool AnalogOut { get; set; }
-        public object AnalogOutConflict { get; set; }
+        public bool AnalogOutConflict { get; set; }
         public bool AudioEnable { get; set; }
         public double CenterFrequency { get; set; }
         public double ChannelBandwidth { get; set; }

@@ -136,7 +136,7 @@ namespace BriroDor.GPSA
         public Keysight.SA.Data.TimeQualifiedCriteria TQTCriteria { get; set; }
         public double TQTTime1 { get; set; }
         public double TQTTime2 { get; set; }
-        public double[] TimeDomainTraceIndex { get; set; } = new double[4];
+        public int[] TimeDomainTraceIndex { get; set; } = new int[4];
         public bool TitanHintingEnabled { get; set; }
         public double TotalAtten { get; set; }
         public bool TraceTimeUsesTriggerDelay { get; set; }

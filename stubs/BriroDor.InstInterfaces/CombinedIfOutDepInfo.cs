@@ -9,5 +9,6 @@ namespace BriroDor.InstInterfaces
         public global::BriroDor.Application.IMeasurement Measurement { get; }
         protected virtual bool AcquireSystemResourceLocks(IPhysicsResourceLockProvider iprlp) { return true; }
         protected virtual bool ReleaseFromSystemResourceLocks(IPhysicsResourceLockProvider iprlp) { return true; }
+        protected readonly global::System.Collections.Generic.List<string> _auxIfResourceList = new global::System.Collections.Generic.List<string>();
     }
 }

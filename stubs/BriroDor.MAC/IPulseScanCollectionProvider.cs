@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public interface IPulseScanCollectionProvider
     {
+        global::BriroDor.LogicalLicenseInterfaces.IScanCollection GetSpectrumScans();
     }
 }

@@ -34,7 +34,7 @@ namespace BriroDor.MAC
         public double HWStartFrequency { get; set; }
         public double HWStopFrequency { get; set; }
         public System.Collections.Hashtable HwCapabilityTable { get; set; } = new System.Collections.Hashtable();
-        public System.Collections.Generic.IEnumerable<object> IqAcqConditionList { get; set; }
+        public System.Collections.Generic.List<AcqCondition> IqAcqConditionList { get; set; } = new System.Collections.Generic.List<AcqCondition>();
         public bool IsOptimizeExtRefLockBWType { get; set; }
         public bool IsPulseMode { get; set; }
         public double LicensedMaxIFBw { get; set; }
@@ -56,7 +56,7 @@ namespace BriroDor.MAC
         public event System.EventHandler Newdata;
         public bool NoiseCorrections { get; set; }
         public bool OverdriveMAtten { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> PeakOffsetFreqAndResultsDictionary { get; set; }
+        public System.Collections.Generic.Dictionary<double, SpurResult> PeakOffsetFreqAndResultsDictionary { get; set; } = new System.Collections.Generic.Dictionary<double, SpurResult>();
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
         public string PhysicsServerLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType PhysicsSimulationType { get; set; }
@@ -79,11 +79,23 @@ namespace BriroDor.MAC
         public BriroDor.MAC.LogPlot.StaticLoModeType StaticLoMode { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public double StopOffset { get; set; }
-        public System.Collections.Generic.IEnumerable<object> SweepAcqConditionList { get; set; }
+        public System.Collections.Generic.List<AcqCondition> SweepAcqConditionList { get; set; } = new System.Collections.Generic.List<AcqCondition>();
         public double Threshold { get; set; }
         public int TracePoints { get; set; }
         public double TracePointsMagnifyRatio { get; set; }
         public bool UsePreselector { get; set; }
         public double Vbw { get; set; }
+        // One acquisition region, from its first to its last frequency bucket.
+        public class AcqCondition
+        {
+            public int StartBucket { get; set; }
+            public int StopBucket { get; set; }
+        }
+        // A spur found at an offset frequency: its power and the jitter it adds.
+        public class SpurResult
+        {
+            public double Power { get; set; }
+            public double Jitter { get; set; }
+        }
     }
 }

@@ -5,7 +5,8 @@ namespace BriroDor.MAC
     {
         public event System.EventHandler ProgressChanged;
         public object Abort() { return default; }
-        public object BebopSetupLock() { return default; }
+        public object BebopSetupLock() { return _bebopSetupLock; }
+        private readonly object _bebopSetupLock = new object();
         public void CalculateResults() { }
         public bool CheckVectorLength(string p0, object p1) { return default; }
         public object Dispose() { return default; }
@@ -14,18 +15,34 @@ namespace BriroDor.MAC
         public void GetHistogramTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, out int p2, out float p3, out float p4) { p2 = default; p3 = default; p4 = default; }
         public T GetOutputVectorData<T>(string p0) { return default; }
         public void GetTrendTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1) { }
-        public void ReadAllData(object p0) { }
-        public static object ReadAsDoubleValues(object p0) { return default; }
+        public void ReadAllData(System.Action<float, float> readAction)
+        {
+            var data = IqRawData;
+            if (data == null) return;
+            for (int n = 0; n + 1 < data.Count; n += 2) readAction(data[n], data[n + 1]);
+        }
+        // Each pair of floats holds the bits of one double, low word first.
+        public static System.Collections.Generic.IEnumerable<double> ReadAsDoubleValues(System.Collections.Generic.IEnumerable<float> values)
+        {
+            var bytes = new byte[8];
+            int k = 0;
+            foreach (var f in values)
+            {
+                System.Array.Copy(System.BitConverter.GetBytes(f), 0, bytes, k, 4);
+                k += 4;
+                if (k == 8) { k = 0; yield return System.BitConverter.ToDouble(bytes, 0); }
+            }
+        }
         public void SetVectorParameter(string p0, float[] p1, bool p2) { }
         public void StoreBebopAdhXml(string p0) { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public int ActualHWSettlingLengthInSample { get; set; }
-        public double ArbitrarySampleRate { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public object CorrelationReference { get; set; }
         public double CurrentPosition { get; set; }
-        public System.Collections.Generic.Dictionary<string, double> DemodOutputData { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> DemodOutputData { get; set; }
         public System.Collections.Hashtable DemodParameterData { get; set; }
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
         public double FixedGateLength { get; set; }
@@ -53,7 +70,7 @@ namespace BriroDor.MAC
         public bool IsTrendSecondOrderRemoved { get; set; }
         public bool IsTrendSlopeRemoved { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> LongPulseTable { get; set; }
+        public System.Collections.Generic.Dictionary<string, System.Collections.Generic.IList<float>> LongPulseTable { get; set; }
         public int MaxAcqPoints { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> PdfTrace { get; set; }
         public double PdfXRange { get; set; }
@@ -61,14 +78,14 @@ namespace BriroDor.MAC
         public double PlaybackStart { get; set; }
         public double PlaybackStop { get; set; }
         public double ProgressPercentage { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> PulseTable { get; set; }
+        public System.Collections.Generic.Dictionary<string, System.Collections.Generic.IList<float>> PulseTable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> RawTimeTrace { get; set; }
         public double RecordLength { get; set; }
         public int RecordPoints { get; set; }
         public object RecordingFileLockObject { get; set; }
         public string RecordingFilename { get; set; }
         public System.Guid ResourceLock { get; set; }
-        public System.Collections.Generic.Dictionary<string, Agilent.Common.MemoryManager.ArraySegmentEx<float>> SpectrumOutputData { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> SpectrumOutputData { get; set; }
         public System.Collections.Generic.Dictionary<string, int> SpectrumParameterData { get; set; }
         public int TrendBufferLength { get; set; }
         public Agilent.Physics.TriggerTimeQualificationCriteria TriggerTimeQualificationCriterion { get; set; }

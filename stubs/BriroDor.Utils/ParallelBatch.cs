@@ -3,6 +3,13 @@ namespace BriroDor.Utils
 {
     public class ParallelBatch
     {
-        public static void For(int a0, int a1, global::System.Action a2, global::System.Action<object, object, object> a3, global::System.Action<object> a4) { }
+        // The range is cut into batches run in parallel; each batch folds into its own local value,
+        // which localFinally then receives.
+        public static void For<TLocal>(int fromInclusive, int toExclusive, global::System.Func<TLocal> localInit, global::System.Func<int, int, TLocal, TLocal> body, global::System.Action<TLocal> localFinally)
+        {
+            if (toExclusive <= fromInclusive) return;
+            global::System.Threading.Tasks.Parallel.ForEach(global::System.Collections.Concurrent.Partitioner.Create(fromInclusive, toExclusive), localInit,
+                (range, state, local) => body(range.Item1, range.Item2, local), localFinally);
+        }
     }
 }

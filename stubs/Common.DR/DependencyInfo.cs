@@ -102,5 +102,7 @@ namespace Common.DR
         }
 
         public override string ToString() { return Name; }
+        // True when the resolution was started directly by one of this rule's superiors.
+        protected bool IsInstigator() { var i = Instigator; return i != null && SuperiorList != null && SuperiorList.Contains(i.Name); }
     }
 }

@@ -16,5 +16,6 @@ namespace Keysight.NativeMemory.Arrays
         public void Resize(int length) => Block.Resize(length);
         public void Fill(float value) => Block.Fill(value);
         public void Dispose() => Block.Free();
+        public void At(int index, float value) => Block[index] = value;
     }
 }

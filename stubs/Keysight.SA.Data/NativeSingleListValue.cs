@@ -27,7 +27,7 @@ namespace Keysight.SA.Data
         }
 
         public new int Length { get { return _native != null ? _native.Length : _managed.Length; } }
-        public object RefArray { get { return (object)_native ?? _managed; } }
+        public SingleArray RefArray { get { return _native; } }
         public new float this[int index]
         {
             get { return _native != null ? _native[index] : _managed[index]; }

@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public class RecordingFileReader
     {
-        public static object ReadMiscItems(global::System.IO.BinaryReader p0) { return default(object); }
+        public static System.Collections.Generic.Dictionary<string, double> ReadMiscItems(global::System.IO.BinaryReader p0) { return default; }
         public static global::Agilent.SAPhysics.IQPairs.SegmentedCaptureTagBuffer[] ReadSegmentInfo(global::System.IO.BinaryReader p0) { return default(global::Agilent.SAPhysics.IQPairs.SegmentedCaptureTagBuffer[]); }
         public static void SkipHeader(global::System.IO.BinaryReader p0) { }
         public static void SkipMiscItems(global::System.IO.BinaryReader p0) { }

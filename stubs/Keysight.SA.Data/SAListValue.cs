@@ -11,7 +11,7 @@ namespace Keysight.SA.Data
         public SAListValue(System.Array items) : base(items) { _array = items; }
         public SAListValue(double value) : this(new double[] { value }) { }
         public virtual int Length { get { return _array?.Length ?? 0; } }
-        public object this[int index] { get { return _array.GetValue(index); } set { _array.SetValue(value, index); } }
+        public double this[int index] { get { return System.Convert.ToDouble(_array.GetValue(index)); } set { _array.SetValue(System.Convert.ChangeType(value, _array.GetType().GetElementType()), index); } }
         public AntennaAmplitudeUnit[] AmplitudeUnit { get { return _units != null && _units.Length == Length ? _units : (_units = new AntennaAmplitudeUnit[Length]); } }
         private AntennaAmplitudeUnit[] _units;
     }
