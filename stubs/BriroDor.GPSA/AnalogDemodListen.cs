@@ -25,7 +25,7 @@ namespace BriroDor.GPSA
         public bool IsEnforced { get; set; }
         public object LowPass { get; set; }
         public BriroDor.GPSA.RbwShape RbwShape { get; set; }
-        public int ScaleFactor { get; set; }
+        public double ScaleFactor { get; set; }
 
         public void Execute()
         {

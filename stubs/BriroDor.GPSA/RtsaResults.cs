@@ -13,5 +13,6 @@ namespace BriroDor.GPSA
         public long FftCount { get; set; }
         public long ResultCounter { get; set; }
         public long Edition { get; set; }
+        public object Syncroot { get; } = new object();
     }
 }
