@@ -438,7 +438,7 @@ namespace BriroDor.Measurements
 
 
 
-        static public double[] ExtendSequenceForBBIQ(double[] existingSequence, ActiveIFDatabase activeIFDB, Hashtable pdb, ArrayList masterSequence, bool includeMaxSampleRate)
+        static public double[] ExtendSequenceForBBIQ(double[] existingSequence, ActiveIFDatabase activeIFDB, Hashtable pdb, ArrayList masterSequence, bool includeMaxSampleRate = false)
         {
             // Sorts the caller's array in place, which the BinarySearch and merge below rely on;
             // callers see their array reordered.

@@ -22,6 +22,10 @@ namespace BriroDor.Measurements
         [ScpiName("SIMultaneous")]
         [GuiName("Simultaneous")]
         Global = Synchronous,
+        // The aggregated bandwidth is acquired exactly, in one acquisition, i.e. Synchronous.
+        [ScpiName("SIMultaneous")]
+        [GuiName("Simultaneous")]
+        ExactBW = Synchronous,
     }
 
     /// <summary>

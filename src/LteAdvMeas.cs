@@ -513,5 +513,9 @@ namespace BriroDor.Measurements
         [ScpiName("INNer")]
         [GuiName("Inner")]
         Inner = 1,
+        // The guard region lies beyond the outer carrier edges, i.e. Outer.
+        [ScpiName("OUTer")]
+        [GuiName("Outer")]
+        InGuard = Outer,
     }
 }

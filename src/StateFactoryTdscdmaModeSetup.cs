@@ -295,6 +295,11 @@ namespace BriroDor.Measurements
             [GuiName("Exclude")]
             [EnumGuiName("CommonExclude")]
             Exclude,
+            // The IQ offset stays in the EVM unless excluded, i.e. Standard.
+            [ScpiName("STANdard")]
+            [GuiName("Standard")]
+            [EnumGuiName("CommonStandard")]
+            Included = Standard,
         }
 
         /// <summary>

@@ -384,7 +384,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     // CCNumber is used as an index.
                     _crossCCTraces.Add(v.CCTraceName);
                 }
-                else if (v.CCIndex != ViewCCConfig.ViewCCIndex.Invalid)
+                else if (v.CCIndex != ViewCCConfig.ViewCCIndex.None)
                 {
                     // Duplicate names are skipped, so two views showing the same trace turn on its
                     // computation once.

@@ -27,6 +27,8 @@ namespace BriroDor.Measurements.LteAdvEvm
 {
     public abstract partial class LteAdvEvmMeasurement : VsaMeasurementBaseEx, ISAMMeasurement, ILteAdvEvmCommon, ILteaMeasurementDisplay, ILteAdvUserMappingGetter, ILteAdvUserDataProviders, ILteAdvActionHandlers
     {
+        IDataDictionary ILteaMeasurementDisplay.DataDictionary { get { return DataDictionary; } }
+
         #region Events Connection
         /// <summary>
         /// Connect Events

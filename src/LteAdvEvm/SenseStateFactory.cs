@@ -10,6 +10,7 @@ using BriroDor.Types;
 using Agilent.TMFrameworkInternal;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
+using CFStepProvider = BriroDor.Measurements.VSA.CFStepProvider;
 using System;
 
 namespace BriroDor.Measurements.LteAdvEvm {

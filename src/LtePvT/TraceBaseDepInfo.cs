@@ -61,7 +61,7 @@ namespace BriroDor.Measurements.LtePvT
         /// </summary>
         public override void FirstChange()
         {
-            if (ExternalObject.Value == false)
+            if ((bool)ExternalObject.Value == false)
             {
                 IEnumParameterArray mkT = _data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
                 if (mkT != null)
@@ -100,7 +100,7 @@ namespace BriroDor.Measurements.LtePvT
         /// </summary>
         public override void FirstChange()
         {    
-            if (this.ExternalObject.Value == false)
+            if ((bool)this.ExternalObject.Value == false)
             {
                 IEnumParameterArray mkT = _data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
                 if (mkT != null)
@@ -194,7 +194,7 @@ namespace BriroDor.Measurements.LtePvT
         /// </summary>
         public override void FirstChange()
         {
-            if (ExternalObject.Value == false)
+            if ((bool)ExternalObject.Value == false)
             {
                 IEnumParameterArray mkT = _data.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
                 if (mkT != null)

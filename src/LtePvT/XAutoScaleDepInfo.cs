@@ -29,7 +29,7 @@ namespace BriroDor.Measurements.LtePvT
         public override void FirstChange()
         {
             // Only when it's TRUE do the following code.
-            if (ExternalObject.Value == true)
+            if ((bool)ExternalObject.Value == true)
             {
                 AutoScaling_TDLTE();
             }

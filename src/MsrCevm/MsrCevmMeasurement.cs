@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.MsrCevm
             {
                 factoryManager.Add(new SenseStateFactory());
                 factoryManager.Add(new DisplayStateFactory());
-                factoryManager.Add(new SAMDisplayStateFactory(displayType: null, displayTypeSuffix: null, scpiName: this.ScpiName));
+                factoryManager.Add(new SAMDisplayStateFactory(null, null, this.ScpiName));
                 factoryManager.Add(new ResultStateFactory());
                 factoryManager.Add(new MultiCarrierDiagAcqStateFactory(ScpiName, 100));
                 factoryManager.Add(new AttenParamFactory(_dataDictionary));

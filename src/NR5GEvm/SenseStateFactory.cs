@@ -270,7 +270,7 @@ namespace BriroDor.Measurements.NR5GEvm
 
             // Enables component carrier 1 for the range-optimize choice; the enum also covers
             // other carriers, whose enable state is left to the common dependency info.
-            ComponentCarrierCommonDepInfo.SetCarrierState(_autoRangeForCC, componentCarrier: 1, enable: true);
+            ComponentCarrierCommonDepInfo.SetCarrierState(_autoRangeForCC, numCC: 1, includeDefaultState: true);
 
 
             // The IF path scheme has no save/recall category set and is reached only through a

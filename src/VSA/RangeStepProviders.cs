@@ -34,6 +34,7 @@ namespace BriroDor.Measurements.VSA
 
     public class CFStepProvider : VsaStepBase
     {
+        public CFStepProvider() { }
         public CFStepProvider(bool isRPG)
              : base (isRPG)
         {

@@ -283,6 +283,11 @@ namespace BriroDor.Measurements.VSA
 		{
 		}
 
+		protected VsaDepInfoBase(IDataDictionary dict, string targetKey, string[] dependsOn, string name) :
+			base(dict.SafeGet<IParameter>(targetKey), dict, dependsOn, name)
+		{
+		}
+
 		protected int ActiveTrcInx
 		{
 			get
@@ -369,6 +374,10 @@ namespace BriroDor.Measurements.VSA
 		}
 
 		public PureSuperiorDepInfo(IDataDictionary dict, string targetKey) : base(dict, dict.SafeGet<IParameter>(targetKey))
+		{
+		}
+
+		public PureSuperiorDepInfo(IDataDictionary dict, string targetKey, string name) : base(dict, targetKey, new string[] { }, name)
 		{
 		}
 

@@ -46,6 +46,7 @@ namespace BriroDor.Measurements.VSA
     {
         private double _resolution = 1.0;
 
+        public OneTwoFiveStepProvider() { }
         public OneTwoFiveStepProvider(bool isRPG)
              : base(isRPG)
         {

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's services: CarrierState (Agilent.TMFrameworkInternal).
 namespace Agilent.TMFrameworkInternal
 {
-    public enum CarrierState
+    public static class CarrierState
     {
-        OnlyActiveCC,
+        public const int OnlyActiveCC = 1;
     }
 }

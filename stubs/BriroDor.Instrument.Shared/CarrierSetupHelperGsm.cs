@@ -5,7 +5,7 @@ namespace BriroDor.Instrument.Shared
     {
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public object ParameterDataInvalidFlags { get; set; }
+        public bool[] ParameterDataInvalidFlags { get; set; } = new bool[3];
         public CarrierSetupHelperGsm(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.MAC.MsrCevmMac a1) { }
         public CarrierSetupHelperGsm() { }
     }

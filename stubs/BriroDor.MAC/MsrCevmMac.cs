@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public string GetDiagTrace() { return default; }
         public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
         public double GetSamplingFrequency(object p0) { return default; }
-        public object GetThreadData(int p0) { return default; }
+        public System.Collections.Hashtable GetThreadData(int p0) { System.Collections.Hashtable t; if (!_threadData.TryGetValue(p0, out t)) _threadData[p0] = t = new System.Collections.Hashtable(); return t; }
         public void StoreBebopAdhXml(string p0) { }
         public System.Collections.Generic.List<Keysight.SA.Data.AcqConfigBase> AcqConfigs { get; set; } = new System.Collections.Generic.List<Keysight.SA.Data.AcqConfigBase>();
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
@@ -39,5 +39,6 @@ namespace BriroDor.MAC
         public double TriggerDelay { get; set; }
         public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
+        private readonly System.Collections.Generic.Dictionary<int, System.Collections.Hashtable> _threadData = new System.Collections.Generic.Dictionary<int, System.Collections.Hashtable>();
     }
 }

@@ -114,7 +114,7 @@ namespace BriroDor.MAC
         public double RampUpTime { get; set; }
         public double[] RawData { get; set; }
         public bool SRSState { get; set; }
-        public double[] SlotActiveState { get; set; }
+        public bool[] SlotActiveState { get; set; }
         public bool SlotFound { get; set; }
         public int SlotNum { get; set; }
         public double[] SlotPower { get; set; }

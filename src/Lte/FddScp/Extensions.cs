@@ -81,9 +81,9 @@ namespace BriroDor.Measurements.Lte.FddScp
                         default:
                             return LtePUSCHFreqHopping.PUSCHFreqHoppingOffType2IntraInterSF;
                     }
-                // Interslot shares the default branch, so an unrecognised mode still returns a
+                // InterSubframe shares the default branch, so an unrecognised mode still returns a
                 // valid pattern instead of throwing.
-                case PuschFrequencyHoppingMode.Interslot:
+                case PuschFrequencyHoppingMode.InterSubframe:
                 default:
                     switch (model.PuschFreqHoppingType)
                     {

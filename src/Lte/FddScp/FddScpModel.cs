@@ -38,8 +38,8 @@ namespace BriroDor.Measurements.Lte.FddScp
     /// </summary>
     internal interface IModel
     {
-        decimal FreqOffset { get; set; }
-        decimal Power { get; set; }
+        double FreqOffset { get; set; }
+        double Power { get; set; }
     }
 
     /// <summary>
@@ -138,7 +138,7 @@ namespace BriroDor.Measurements.Lte.FddScp
     internal interface ILteAdvancedBasicDownlinkModel : IBasicDownlinkModel
     {
         bool CSIRSState { get; set; }
-        decimal CSIRSPower { get; set; }
+        double CSIRSPower { get; set; }
         NumberOfCSIRSAntennaPort NumOfCSIRSAntennaPort { get; set; }
         decimal CSIRSConfiguration { get; set; }
         decimal CSIRSSubframeConfiguration { get; set; }

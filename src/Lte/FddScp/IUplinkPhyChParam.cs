@@ -39,6 +39,6 @@ namespace BriroDor.Measurements.Lte.FddScp
         /// <summary>
         /// the value of dmrs power
         /// </summary>
-        decimal DmrsPower { get; set; }
+        double DmrsPower { get; set; }
     }
 }

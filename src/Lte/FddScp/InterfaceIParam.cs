@@ -6,7 +6,7 @@ namespace BriroDor.Measurements.Lte.FddScp
     /// </summary>
     public interface IParam
     {
-        decimal Power { get; set; }
+        double Power { get; set; }
         bool State { get; set; }
     }
 

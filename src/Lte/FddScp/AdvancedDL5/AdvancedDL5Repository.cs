@@ -6,20 +6,20 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL5
 {
     public class Ch_BCH : IParam
     {
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
     public class Ch_CFI : IParam
     {
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
     public class Ch_DCI : IDci
     {
         public int[] PdcchAllocation { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
@@ -32,7 +32,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL5
         public string AssignedHarqProcess { get; set; }
         public int NumberOfHarqProcess { get; set; }
         public int NumberOfRetransmission { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public int StartOffset { get; set; }
         public bool State { get; set; }
         public Ch_PDSCH[] TxParam { get; set; }
@@ -42,7 +42,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL5
     {
         public PhichAllocation PhichAllocation { get; set; }
         public PhichDuration PhichDuration { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
@@ -74,12 +74,12 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL5
         public Ch_DCI Dci { get; set; }
         public DiversityMethod DiversityMethod { get; set; }
         public Ch_DLSCH[] DlSch { get; set; }
-        public decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
         public Ch_HI Hi { get; set; }
         public NumberOfLayers NumberOfLayers { get; set; }
         public NumberOfAntenna NumOfAntenna { get; set; }
         public int NumOfCodeWords { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public PrecodingMethod PrecodingMethod { get; set; }
         public decimal PschPower { get; set; }
         public decimal RefSigPower { get; set; }

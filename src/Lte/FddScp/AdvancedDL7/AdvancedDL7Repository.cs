@@ -6,32 +6,32 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL7
 {
     public class Ch_BCH : IParam
     {
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
     public class Ch_CFI : IParam
     {
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
     public class Ch_DCI : IDci
     {
         public int[] PdcchAllocation { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
     public class Ch_DLSCH : IParam
     {
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
     public class Ch_HI : IParam
     {
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 
@@ -60,10 +60,10 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL7
         public CyclicPrefix CyclicPrefix { get; set; }
         public Ch_DCI Dci { get; set; }
         public Ch_DLSCH[] DlSch { get; set; }
-        public decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
         public Ch_HI Hi { get; set; }
         public NumberOfAntenna NumOfAntenna { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public decimal PschPower { get; set; }
         public decimal RefSigPower { get; set; }
         public decimal SschPower { get; set; }

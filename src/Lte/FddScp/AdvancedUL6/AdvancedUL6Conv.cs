@@ -9,7 +9,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedUL6
     public class Ch_PUCCH : IParam
     {
         #region Members of IPhyCh
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Boolean State { get; set; }
         #endregion
@@ -18,7 +18,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedUL6
     public class Ch_ULSCH : IParam
     {
         #region Members of IPhyCh
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Boolean State { get; set; }
         #endregion

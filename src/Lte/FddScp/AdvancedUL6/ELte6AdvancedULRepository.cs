@@ -13,10 +13,10 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedUL6
     {
         public int CellID { get; set; }
         public CyclicPrefix CyclicPrefix { get; set; }
-        public decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
         public bool HalfSubcarrierShiftState { get; set; }
         public HoppingType Hopping { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public Ch_PUCCH Pucch { get; set; }
         public bool PucchAutoCalc { get; set; }
         public decimal PucchDeltaShift { get; set; }
@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedUL6
         public decimal SRFreqDomainPos { get; set; }
         public bool SRFreqHopping { get; set; }
         public decimal SRHoppingBW { get; set; }
-        public decimal SRPower { get; set; }
+        public double SRPower { get; set; }
         public bool SRState { get; set; }
         public decimal SRSubframeConfiguration { get; set; }
         public decimal SRTransmissionComb { get; set; }

@@ -14,13 +14,13 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedUL7
 
         public CyclicPrefix CyclicPrefix { get; set; }
 
-        public Decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
 
         public Boolean HalfSubcarrierShiftState { get; set; }
 
         public HoppingType Hopping { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Ch_PUCCH Pucch { get; set; }
 
@@ -64,7 +64,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedUL7
 
         public Decimal SRHoppingBW { get; set; }
 
-        public Decimal SRPower { get; set; }
+        public double SRPower { get; set; }
 
         public Boolean SRState { get; set; }
 
@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedUL7
     public class Ch_PUCCH : IParam
     {
         #region Members of IPhyCh
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Boolean State { get; set; }
         #endregion
@@ -100,7 +100,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedUL7
     public class Ch_ULSCH : IParam
     {
         #region Members of IPhyCh
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Boolean State { get; set; }
         #endregion

@@ -17,7 +17,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL5
 
         public CyclicPrefix CyclicPrefix { get; set; }
 
-        public Decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
 
         public NumberOfAntenna NumOfAntenna { get; set; }
 
@@ -29,7 +29,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL5
         [System.Xml.Serialization.XmlIgnore]
         public IDownlinkPhyChParam[] PhyChInternal { get { return PhyCh; } }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Decimal PschPower { get; set; }
 
@@ -74,7 +74,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL5
         public PhichAllocation PhichAllocation { get; set; }
         public PhichDuration PhichDuration { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbGroups { get; set; }
 
@@ -87,7 +87,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL5
         #region Members of IRb
         public ModulationType Modulation { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbFrame { get; set; }
 
@@ -105,7 +105,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL5
         public String Name { get; set; }
         public String PhyChannels { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         Boolean state;
         public Boolean State

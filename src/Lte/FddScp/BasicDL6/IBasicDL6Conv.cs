@@ -17,7 +17,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL6
 
         public CyclicPrefix CyclicPrefix { get; set; }
 
-        public Decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
 
         public NumberOfAntenna NumOfAntenna { get; set; }
 
@@ -29,7 +29,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL6
         [System.Xml.Serialization.XmlIgnore]
         public IDownlinkPhyChParam[] PhyChInternal { get { return PhyCh; } }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Decimal PschPower { get; set; }
 
@@ -75,7 +75,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL6
         public PhichAllocation PhichAllocation { get; set; }
         public PhichDuration PhichDuration { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbGroups { get; set; }
 
@@ -88,7 +88,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL6
         #region Members of IRb
         public ModulationType Modulation { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbFrame { get; set; }
 
@@ -106,7 +106,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL6
         public String Name { get; set; }
         public String PhyChannels { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         Boolean state;
         public Boolean State

@@ -18,7 +18,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL7
 
         public CyclicPrefix CyclicPrefix { get; set; }
 
-        public Decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
 
         public NumberOfAntenna NumOfAntenna { get; set; }
 
@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL7
         [System.Xml.Serialization.XmlIgnore]
         public IDownlinkPhyChParam[] PhyChInternal { get { return PhyCh; } }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Decimal PschPower { get; set; }
 
@@ -76,7 +76,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL7
         public PhichAllocation PhichAllocation { get; set; }
         public PhichDuration PhichDuration { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbGroups { get; set; }
 
@@ -89,7 +89,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL7
         #region Members of IRb
         public ModulationType Modulation { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbFrame { get; set; }
 
@@ -107,7 +107,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDL7
         public String Name { get; set; }
         public String PhyChannels { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         Boolean state;
         public Boolean State

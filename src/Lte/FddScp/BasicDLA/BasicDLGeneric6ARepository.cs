@@ -13,7 +13,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
         public int[] PdcchAllocation { get; set; }
         public PhichAllocation PhichAllocation { get; set; }
         public PhichDuration PhichDuration { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public string RbGroups { get; set; }
         public bool State { get; set; }
     }
@@ -24,7 +24,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
     public class RbParam : IRbParam
     {
         public ModulationType Modulation { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public string RbFrame { get; set; }
         public string RbGroup { get; set; }
         public string RbSlotNumber { get; set; }
@@ -38,7 +38,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
     {
         public string Name { get; set; }
         public string PhyChannels { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 }

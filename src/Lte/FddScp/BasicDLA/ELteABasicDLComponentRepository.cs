@@ -14,10 +14,10 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
         public int CellID { get; set; }
         public PDSCHCellSpecificRatio CellSpecificRatio { get; set; }
         public CyclicPrefix CyclicPrefix { get; set; }
-        public decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
         public NumberOfAntenna NumOfAntenna { get; set; }
         public PhyChParam[] PhyCh { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public decimal PschPower { get; set; }
         public RbParam[] Rbgs { get; set; }
         public decimal RefSigPower { get; set; }
@@ -27,7 +27,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
         public TrChParam[] TrCh { get; set; }
         public WaveformGenerationLength WaveGenLength { get; set; }
         public bool CSIRSState { get; set; }
-        public decimal CSIRSPower { get; set; }
+        public double CSIRSPower { get; set; }
         public NumberOfCSIRSAntennaPort NumOfCSIRSAntennaPort { get; set; }
         public decimal CSIRSConfiguration { get; set; }
         public decimal CSIRSSubframeConfiguration { get; set; }

@@ -14,7 +14,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL5
 
         public CyclicPrefix CyclicPrefix { get; set; }
 
-        public Decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
 
         public Boolean HalfSubcarrierShiftState { get; set; }
 
@@ -28,7 +28,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL5
         [System.Xml.Serialization.XmlIgnore]
         public IUplinkPhyChParam[] PhyChInternal { get { return PhyCh; } }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Boolean PucchAutoCalc { get; set; }
 
@@ -100,7 +100,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL5
 
         public Decimal SRHoppingBW { get; set; }
 
-        public Decimal SRPower { get; set; }
+        public double SRPower { get; set; }
 
         public Boolean SRState { get; set; }
 
@@ -142,7 +142,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL5
 
         public Decimal DmrsGroupIndexForSlot1 { get; set; }
 
-        public Decimal DmrsPower { get; set; }
+        public double DmrsPower { get; set; }
 
         public Decimal DmrsSeqIndexForSlot0 { get; set; }
 
@@ -162,7 +162,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL5
 
         public Decimal OthogonalIndexFor2ndSlot { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbGroups { get; set; }
 
@@ -181,7 +181,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL5
         #region Members of IRb
         public ModulationType Modulation { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbFrame { get; set; }
 
@@ -199,7 +199,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL5
         public String Name { get; set; }
         public String PhyChannels { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         /// <summary>
         /// Field-backed property; it behaves like an auto-property.

@@ -15,7 +15,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL6
 
         public CyclicPrefix CyclicPrefix { get; set; }
 
-        public Decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
 
         public Boolean HalfSubcarrierShiftState { get; set; }
 
@@ -29,7 +29,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL6
         [System.Xml.Serialization.XmlIgnore]
         public IUplinkPhyChParam[] PhyChInternal { get { return PhyCh; } }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Boolean PucchAutoCalc { get; set; }
 
@@ -101,7 +101,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL6
 
         public Decimal SRHoppingBW { get; set; }
 
-        public Decimal SRPower { get; set; }
+        public double SRPower { get; set; }
 
         public Boolean SRState { get; set; }
 
@@ -144,7 +144,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL6
 
         public Decimal DmrsGroupIndexForSlot1 { get; set; }
 
-        public Decimal DmrsPower { get; set; }
+        public double DmrsPower { get; set; }
 
         public Decimal DmrsSeqIndexForSlot0 { get; set; }
 
@@ -164,7 +164,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL6
 
         public Decimal OthogonalIndexFor2ndSlot { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbGroups { get; set; }
 
@@ -183,7 +183,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL6
         #region Members of IRb
         public ModulationType Modulation { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbFrame { get; set; }
 
@@ -201,7 +201,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL6
         public String Name { get; set; }
         public String PhyChannels { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         /// <summary>
         /// Field-backed property; it behaves like an auto-property.

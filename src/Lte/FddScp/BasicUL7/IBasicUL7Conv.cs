@@ -16,7 +16,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL7
 
         public CyclicPrefix CyclicPrefix { get; set; }
 
-        public Decimal FreqOffset { get; set; }
+        public double FreqOffset { get; set; }
 
         public Boolean HalfSubcarrierShiftState { get; set; }
 
@@ -31,7 +31,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL7
         [System.Xml.Serialization.XmlIgnore]
         public IUplinkPhyChParam[] PhyChInternal { get { return PhyCh; } }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public Boolean PucchAutoCalc { get; set; }
 
@@ -104,7 +104,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL7
 
         public Decimal SRHoppingBW { get; set; }
 
-        public Decimal SRPower { get; set; }
+        public double SRPower { get; set; }
 
         public Boolean SRState { get; set; }
 
@@ -147,7 +147,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL7
 
         public Decimal DmrsGroupIndexForSlot1 { get; set; }
 
-        public Decimal DmrsPower { get; set; }
+        public double DmrsPower { get; set; }
 
         public Decimal DmrsSeqIndexForSlot0 { get; set; }
 
@@ -167,7 +167,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL7
 
         public Decimal OthogonalIndexFor2ndSlot { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbGroups { get; set; }
 
@@ -186,7 +186,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL7
         #region Members of IRb
         public ModulationType Modulation { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         public String RbFrame { get; set; }
 
@@ -204,7 +204,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicUL7
         public String Name { get; set; }
         public String PhyChannels { get; set; }
 
-        public Decimal Power { get; set; }
+        public double Power { get; set; }
 
         /// <summary>
         /// A field-backed property; it behaves like the auto-properties around it.

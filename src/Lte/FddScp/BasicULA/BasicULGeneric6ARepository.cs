@@ -14,7 +14,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicULA
         public decimal DmrsCyclicShiftFor2ndSlot { get; set; }
         public decimal DmrsGroupIndexForSlot0 { get; set; }
         public decimal DmrsGroupIndexForSlot1 { get; set; }
-        public decimal DmrsPower { get; set; }
+        public double DmrsPower { get; set; }
         public decimal DmrsSeqIndexForSlot0 { get; set; }
         public decimal DmrsSeqIndexForSlot1 { get; set; }
         public PucchFormat Format { get; set; }
@@ -24,7 +24,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicULA
         public string Name { get; set; }
         public decimal OthogonalIndexFor1stSlot { get; set; }
         public decimal OthogonalIndexFor2ndSlot { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         /// <summary>
         /// RB groups referenced by this channel are held as free text and are parsed elsewhere, not
         /// here.
@@ -43,7 +43,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicULA
     public class RbParam : IRbParam
     {
         public ModulationType Modulation { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public string RbFrame { get; set; }
         public string RbGroup { get; set; }
         public string RbSlotNumber { get; set; }
@@ -57,7 +57,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicULA
     {
         public string Name { get; set; }
         public string PhyChannels { get; set; }
-        public decimal Power { get; set; }
+        public double Power { get; set; }
         public bool State { get; set; }
     }
 }
