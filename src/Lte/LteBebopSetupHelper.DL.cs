@@ -36,7 +36,7 @@ namespace BriroDor.Measurements.Lte
         {
             // This runs before either branch, so both branches write into the vectors it prepares
             // for dlUserCount users.
-            AdjustVectorLenDL(data, bebopVar, dlUserCount, autoDetectGroup: true, isEnhanced: false);
+            AdjustVectorLenDL(data, bebopVar, dlUserCount, true, false);
 
             //data setup based on rb auto detect mode
             if (dlRbAutoDetectMode == LteDLAutoDetectMode.PowerBased)

@@ -962,7 +962,7 @@ namespace BriroDor.Measurements.LteAdvCevm
 		{
 			var measCategory = ((MeasurementCategory)_rowDefs[0]);
 
-			foreach (var measurementInfoItemDefinition in measCategory.Items)
+			foreach (MeasurementInfoItemDefinition measurementInfoItemDefinition in measCategory.Items)
 			{
 				var measurementInfo = new MeasurementInfo(
 					measurementInfoItemDefinition.CategoryName,
@@ -1195,7 +1195,7 @@ namespace BriroDor.Measurements.LteAdvCevm
 			// Misc wideband under LTE CEVM
 			_dependencyResolver.Add(new AutoRangeForCCDepInfo(DataDictionary));
 			_dependencyResolver.Add(new AverageNumberDepInfo(DataDictionary));
-			_dependencyResolver.Add(new AverageStateDepInfo(DataDictionary));
+			_dependencyResolver.Add(new LteAdvEvmCommon.AverageStateDepInfo(DataDictionary));
 			_dependencyResolver.Add(new MirrorSpectrumArrayDepInfo(DataDictionary));
 			_dependencyResolver.Add(new LinkTypeDepInfo(DataDictionary));
 			_dependencyResolver.Add(new MultiCarrierArrayDepInfo(DataDictionary));

@@ -144,7 +144,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             }
         }
 
-        private void CreateTraceNameChangedRecomputation(IStringParameter sp, bool queueOnReq = true)
+        private void CreateTraceNameChangedRecomputation(IStringParameter sp = null, bool queueOnReq = true)
         {
             // Trace info has to reach the component carriers and the trace group has to be updated
             // before the carrier numbers below are read, since those numbers depend on them.

@@ -10,7 +10,6 @@ using BriroDor.Types;
 using Agilent.TMFrameworkInternal;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using CFStepProvider = BriroDor.Measurements.VSA.CFStepProvider;
 using System;
 
 namespace BriroDor.Measurements.LteAdvEvm {
@@ -270,8 +269,8 @@ namespace BriroDor.Measurements.LteAdvEvm {
             // center-frequency step at 48 ticks per turn.
             m_startFrequency.Accuracy = AccuracyFactory.Complex(11);
             m_startFrequency.FormatString = "{0:A11}Hz";
-            m_startFrequency.StepProvider = new CFStepProvider();
-            m_startFrequency.RpgProvider = new CFStepProvider(true);
+            m_startFrequency.StepProvider = new VSA.CFStepProvider();
+            m_startFrequency.RpgProvider = new VSA.CFStepProvider(true);
             m_startFrequency.RpgTicksPerRevolution = 48;
             SetScpiCommand(m_startFrequency, "[:SENSe]:FREQuency:STARt");
 
@@ -280,8 +279,8 @@ namespace BriroDor.Measurements.LteAdvEvm {
             m_stopFrequency.SaveRecallType = SaveRecallType.NeverSaved;
             m_stopFrequency.Accuracy = AccuracyFactory.Complex(11);
             m_stopFrequency.FormatString = "{0:A11}Hz";
-            m_stopFrequency.StepProvider = new CFStepProvider();
-            m_stopFrequency.RpgProvider = new CFStepProvider(true);
+            m_stopFrequency.StepProvider = new VSA.CFStepProvider();
+            m_stopFrequency.RpgProvider = new VSA.CFStepProvider(true);
             m_stopFrequency.RpgTicksPerRevolution = 48;
             SetScpiCommand(m_stopFrequency, "[:SENSe]:FREQuency:STOP");
 

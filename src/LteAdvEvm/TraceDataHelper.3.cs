@@ -54,7 +54,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             bool bIsLetAutoDetectPowWhileRbAutoDetect = false;
 
             // Rb auto detect
-            int rb_auto_detect_mode = bebopParam.Contains("lteRbAutoDetectMode") ? SafegetBebopParamOutput(bebopParam, "lteRbAutoDetectMode", (int)-1) : 2; // UI
+            int rb_auto_detect_mode = bebopParam.Contains("lteRbAutoDetectMode") ? SafegetBebopParamOutput<int>(bebopParam, "lteRbAutoDetectMode", (int)-1) : 2; // UI
 
             bool bIsRbAutoDetectDecodeBased = false;
 

@@ -102,6 +102,15 @@ namespace BriroDor.Measurements.MsrCevm
             _carrierRadioFormatArray = data.SafeGet<IEnumParameterArray>("CarrierRadioFormat");
             this.RadioFormat = radioFormat;
         }
+
+        /// <summary>
+        /// The rows as the list they are added to; the same list the category base holds.
+        /// </summary>
+        public new System.Collections.Generic.List<IRowDefinition> Items
+        {
+            get { return (System.Collections.Generic.List<IRowDefinition>)base.Items; }
+            set { base.Items = value; }
+        }
     }
     #endregion
 

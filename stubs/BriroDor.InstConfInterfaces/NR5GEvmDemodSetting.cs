@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: NR5GEvmDemodSetting (BriroDor.InstConfInterfaces).
 namespace BriroDor.InstConfInterfaces
 {
-    public class NR5GEvmDemodSetting
+    public class NR5GEvmDemodSetting : global::Keysight.SA.Data.IMccDemodSetting
     {
         public int CcNum { get; set; }
         public bool CompensateSymClockError { get; set; }

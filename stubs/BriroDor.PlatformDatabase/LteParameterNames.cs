@@ -3,7 +3,7 @@ namespace BriroDor.PlatformDatabase
 {
     public class LteParameterNames
     {
-        public static string Demod_DemodLTELinkType => nameof(Demod_DemodLTELinkType);
-        public static string LteAdvEvmSelectedComponentCarrier_List => nameof(LteAdvEvmSelectedComponentCarrier_List);
+        public static string Demod_DemodLTELinkType => "DemodLTELinkType";
+        public static global::Keysight.SA.Data.SettingKeyString LteAdvEvmSelectedComponentCarrier_List => new global::Keysight.SA.Data.SettingKeyString("LteAdvEvmSelectedComponentCarrier");
     }
 }

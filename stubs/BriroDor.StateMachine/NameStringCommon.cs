@@ -4,7 +4,7 @@ namespace BriroDor.StateMachine
     public class NameStringCommon
     {
         public static string DemodLTETimeScaleFactor => nameof(DemodLTETimeScaleFactor);
-        public static string LteAdvEvmSammGeneralMeasEnable => nameof(LteAdvEvmSammGeneralMeasEnable);
+        public static global::Keysight.SA.Data.SettingKeyString LteAdvEvmSammGeneralMeasEnable => new global::Keysight.SA.Data.SettingKeyString("LteAdvEvmSammGeneralMeasEnable");
         public static string NumComponentCarriersAtSetup => nameof(NumComponentCarriersAtSetup);
     }
 }

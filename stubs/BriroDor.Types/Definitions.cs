@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: Definitions (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public enum Definitions
+    public static class Definitions
     {
-        DirtyMarker,
+        public const string DirtyMarker = "DirtyMarker";
     }
 }

@@ -3,14 +3,14 @@ namespace Keysight.SA.Data
 {
     public class LteDefinitions
     {
-        public static string GateDelay { get; set; }
-        public static string ModeDemodLTEBW { get; set; }
-        public static string ModeDwGPUpLenConfig { get; set; }
-        public static string ModeLTEPresetToStandardState { get; set; }
-        public static string ModeUlDlAlloc { get; set; }
-        public static string NumComponentCarriers { get; set; }
-        public static string PredefCpLengthMode { get; set; }
-        public static string PresetToDwGPUpLenConfig { get; set; }
-        public static string PresetToUlDlConfig { get; set; }
+        public const string GateDelay = "GateDelay";
+        public const string ModeDemodLTEBW = "ModeDemodLTEBW";
+        public const string ModeDwGPUpLenConfig = "ModeDwGPUpLenConfig";
+        public const string ModeLTEPresetToStandardState = "ModeLTEPresetToStandardState";
+        public const string ModeUlDlAlloc = "ModeUlDlAlloc";
+        public const string NumComponentCarriers = "NumComponentCarriers";
+        public const string PredefCpLengthMode = "PredefCpLengthMode";
+        public const string PresetToDwGPUpLenConfig = "PresetToDwGPUpLenConfig";
+        public const string PresetToUlDlConfig = "PresetToUlDlConfig";
     }
 }

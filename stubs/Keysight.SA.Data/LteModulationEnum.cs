@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public enum LteModulationEnum
     {
-        Geran_PI_OVER_2_BPSK,
-        Geran_PI_OVER_4_QPSK,
+        Geran_PI_OVER_2_BPSK = 1003,
+        Geran_PI_OVER_4_QPSK = 1004,
     }
 }

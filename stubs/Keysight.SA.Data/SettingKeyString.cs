@@ -9,5 +9,7 @@ namespace Keysight.SA.Data
         public static explicit operator SettingKeyString(string key) { return new SettingKeyString(key); }
         public static implicit operator string(SettingKeyString key) { return key?._key; }
         public override string ToString() { return _key; }
+        public string Key { get { return _key; } }
+        public string Name { get { return _key; } }
     }
 }

@@ -153,6 +153,6 @@ namespace BriroDor.Measurements.Lte.FddScp
         
         decimal SRTransmissionComb { get; set; }
         
-        decimal SRPower { get; set; }
+        double SRPower { get; set; }
     }
 }

@@ -450,9 +450,9 @@ namespace BriroDor.Measurements.Lte.TddScp
                 data.SafeGet<IRelativeAmplitudeParameter>("DemodLTECsiRscaleFactor").Value = (double) downlink.CSIRSPower;
                 (data.SafeGet<IEnumParameter>("DemodLTECSIRSNumPorts")).Value = (LteCsiRsAntennaPortNumber)downlink.NumOfCSIRSAntennaPort;
                 data.SafeGet<IIntParameter>("DemodLTECSIRSNonZeroConfigIndex").Value =
-                    downlink.CSIRSConfiguration;
+                    (int)downlink.CSIRSConfiguration;
                 data.SafeGet<IIntParameter>("DemodLTECSIRSNonZeroSubframeConfigIndex").Value =
-                    downlink.CSIRSSubframeConfiguration;
+                    (int)downlink.CSIRSSubframeConfiguration;
 
             }
         }
