@@ -17,6 +17,7 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using BriroDor.Instrument.Shared.Utils;
 using BriroDor.Serialize;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 

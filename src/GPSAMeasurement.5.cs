@@ -27,6 +27,7 @@ using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using MeasStateMachine = BriroDor.StateMachine.MeasStateMachine;
 using IDataObject = Keysight.SA.Data.IDataObject;
 namespace BriroDor.Measurements
 {

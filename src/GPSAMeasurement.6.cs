@@ -23,6 +23,7 @@ using BriroDor.Graph.DrawEngine;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Application.ResourceCatalog.files.Common;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements {

@@ -9,6 +9,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using Keysight.SA.Data.CdfExtensions;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements

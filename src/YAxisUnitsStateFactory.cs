@@ -6,6 +6,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.UIAdapters;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.Measurements
 {

@@ -7,6 +7,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 
 using System.IO;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.Apd

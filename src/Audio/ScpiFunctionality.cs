@@ -10,6 +10,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Hooks;
 using System.Diagnostics.CodeAnalysis;
 using BriroDor.InstInterfaces;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using ListParameter = Keysight.SA.Data.ListParameter;
 
 namespace BriroDor.Measurements.Audio

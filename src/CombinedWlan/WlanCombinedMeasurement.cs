@@ -26,6 +26,7 @@ namespace BriroDor.Measurements.CombinedWlan
     using Keysight.Ccl.Api.UI.Scpi;
     using Keysight.Ccl.Api.UI.UIAdapters;
     using Keysight.SA.Data;
+    using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
     using IDataObject = Keysight.SA.Data.IDataObject;
     using DataObject = Keysight.SA.Data.DataObject;
     using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;

@@ -17,6 +17,7 @@ using BriroDor.StateMachine;
 using System.Threading;
 using BriroDor.Types;
 using BriroDor.Serialize;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using MarkersGroup = BriroDor.Utils.MarkersGroup;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 

@@ -3,6 +3,7 @@ using Keysight.SA.Data;
 using System;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
+using EnumParameter = Keysight.SA.Data.EnumParameter;
 using ListParameter = Keysight.SA.Data.ListParameter;
 using StringParameter = Keysight.SA.Data.StringParameter;
 

@@ -9,6 +9,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.NativeMemory.Arrays;
 using BriroDor.Application;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.Measurements.EdgeEvm {
     public partial class EdgeEvmMeasurement : MeasurementBase {

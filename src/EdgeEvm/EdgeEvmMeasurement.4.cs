@@ -15,6 +15,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Dca.Hooks;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using mk = BriroDor.Types.ExtensionMethods;
 
 namespace BriroDor.Measurements.EdgeEvm

@@ -7,6 +7,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.Data;
 using BriroDor.Application.ScpiListQuery;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 

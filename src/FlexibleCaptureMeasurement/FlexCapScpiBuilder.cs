@@ -10,6 +10,7 @@ using BriroDor.Types;
 using BriroDor.Utils;
 using BriroDor.Application;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using ListParameter = Keysight.SA.Data.ListParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 

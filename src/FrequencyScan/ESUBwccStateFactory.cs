@@ -11,6 +11,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Ccl.Api.UI.Scpi;
 using System.Threading;
 using System.ComponentModel;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 using EmcStandard = BriroDor.Types.EmcStandard;
 

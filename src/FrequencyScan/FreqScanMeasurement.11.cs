@@ -14,6 +14,7 @@ using BriroDor.StateMachine;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.Interfaces;
 using BriroDor.Types;
+using MeasStateMachine = BriroDor.StateMachine.MeasStateMachine;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -17,6 +17,7 @@ using BriroDor.Physics;
 using BriroDor.StateMachine;
 using BriroDor.SystemInternal;
 using Keysight.SA.Hooks;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

@@ -14,6 +14,7 @@ using Keysight.SA.Data;
 using BriroDor.Utils;
 using System.IO;
 using Agilent.TMFrameworkInternal;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.FrequencyScan

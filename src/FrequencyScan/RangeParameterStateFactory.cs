@@ -15,6 +15,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using BriroDor.Instrument.Shared;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Instrument.Shared.Utils;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.Measurements.FrequencyScan
 {

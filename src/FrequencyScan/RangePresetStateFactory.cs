@@ -10,6 +10,7 @@ using Ccl = Keysight.Ccl;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using EmcStandard = BriroDor.Types.EmcStandard;
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -11,6 +11,7 @@ using BriroDor.InstInterfaces;
 using Agilent.Common;
 using Agilent.Common.MemoryManager;
 using BriroDor.Application.ResourceCatalog.files.Common;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -10,6 +10,7 @@ using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 
 namespace BriroDor.Measurements.FrequencyScan

@@ -34,6 +34,7 @@ using BriroDor.Application.ResourceCatalog.files.Common;
 using System.Windows.Forms;
 using BriroDor.Serialize;
 using BriroDor.Measurements.VSA;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using CoupleType = BriroDor.Types.CoupleType;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 

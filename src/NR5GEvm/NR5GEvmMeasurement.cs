@@ -21,6 +21,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.SA.InstConfInterfaces;
 using Xsa.Measurement.Core;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 

@@ -7,6 +7,7 @@ namespace BriroDor.Measurements.NoiseFigure
     using Keysight.SA.Data;
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api.UI.Scpi;
+    using EnumParameter = Keysight.SA.Data.EnumParameter;
     using ListParameter = Keysight.SA.Data.ListParameter;
     using StringParameter = Keysight.SA.Data.StringParameter;
 

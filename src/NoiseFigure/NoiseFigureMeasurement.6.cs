@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
 using Keysight.SA.InstConfInterfaces;
 using Keysight.SA.Hooks;
+using MeasStateMachine = BriroDor.StateMachine.MeasStateMachine;
 using NFManualMode = BriroDor.MAC.NoiseFigureMac.NFManualMode;
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -26,6 +26,7 @@ using ArrayList = System.Collections.Generic.List<Keysight.SA.Data.ITraceData>;
 using Container = Keysight.SA.Data.IContainer;
 using BriroDor.PlatformDatabase;
 using BriroDor.Vsa.HardwareExtensions.Interfaces;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

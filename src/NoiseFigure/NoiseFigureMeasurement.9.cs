@@ -18,6 +18,7 @@ using BriroDor.Utils;
 using Agilent.TMFrameworkInternal.DataAnalysis;
 using Agilent.TMFrameworkInternal.InstrumentIO;
 using Agilent.TMFrameworkInternal.DataVisualization;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.NoiseFigure

@@ -4,6 +4,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Types;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.Measurements.NoiseFigure
 {

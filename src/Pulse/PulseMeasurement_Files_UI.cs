@@ -10,6 +10,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using SADataDictBase = BriroDor.InstInterfaces.IDataDictionary;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 namespace BriroDor.Measurements.Pulse

@@ -19,6 +19,7 @@ namespace BriroDor.Measurements.PvT
 	using Keysight.SA.Data;
 	using BriroDor.Types;
 	using BriroDor.Utils;
+	using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 	using ResourceCatalog = BriroDor.Application.ResourceCatalog.files.Common;
 
 	public class PvTMeasurement : MeasurementBase

@@ -13,6 +13,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using BriroDor.Data;
+using EnumParameter = Keysight.SA.Data.EnumParameter;
 using ListParameter = Keysight.SA.Data.ListParameter;
 
 namespace BriroDor.Measurements.PvT

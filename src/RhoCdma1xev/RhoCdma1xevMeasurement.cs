@@ -1,6 +1,7 @@
 using System;using System.Collections;using System.Runtime.InteropServices;using System.Text;using Agilent.Common.MemoryManager;using BriroDor.Application;using BriroDor.Application.CDMA1XEVDO;using BriroDor.Framework.Internal;using BriroDor.Instrument.Shared;using BriroDor.Instrument.Shared.Utils;using BriroDor.InstInterfaces;using BriroDor.MAC;using BriroDor.MAC.CaptureBufferEnums;using BriroDor.MAC.EVDO;using BriroDor.MAC.MiscEnums;using BriroDor.MAC.PhysicsEnums;using BriroDor.Measurements;using BriroDor.Measurements.MeasurementOperation;using BriroDor.Measurements.Misc;using BriroDor.Serialize;using BriroDor.StateMachine;using BriroDor.Types;using BriroDor.Utils;using Common.DR;using Keysight.Ccl.Api;using Keysight.Ccl.Api.UI;using Keysight.Ccl.Api.UI.Scpi;using Keysight.Ccl.Api.UI.UIAdapters;using Keysight.NativeMemory.Arrays;using Keysight.SA.Data;using Xsa.Measurement.Core;
 using Agilent.SAPhysics.SweptBuckets;
 using BriroDor.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.Measurements.RhoCdma1xev
 {

@@ -16,6 +16,7 @@ using BriroDor.MacUtilities;
 using BriroDor.Types;
 using BriroDor.Vsa.Assets;
 using BriroDor.Vsa.LTE.UI.ObjectModel;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.Measurements.Sem

@@ -7,6 +7,7 @@ using BriroDor.Application;
 using Keysight.SA.AppCommon;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using static BriroDor.MAC.WcdmaTestModelEntry;
 using static BriroDor.MAC.WcdmaDemodCommon;
 

@@ -18,6 +18,7 @@ using BriroDor.Vsa.Data;
 
 using BriroDor.InternalSource;
 using BriroDor.Measurements.VSA;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using RBWType = BriroDor.MAC.PhysicsEnums.RBWType;
 namespace BriroDor.Measurements.Trfl
 {

@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.InstInterfaces;
 using BriroDor.InstInterfaces;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.Measurements.VSA

@@ -11,6 +11,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using BriroDor.Application;
 using BriroDor.MAC;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 

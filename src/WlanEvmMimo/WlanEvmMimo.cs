@@ -21,6 +21,7 @@ using Common;
 using Common.DR;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.SA.Data.EnumParameter;
 
 namespace BriroDor.Measurements.WlanEvmMimo
 {

@@ -7,5 +7,7 @@ namespace BriroDor.StateMachine.MeasStateMachine
         Setup,
         MEASURING,
         Paused,
+        Measuring = MEASURING,
+        DataInvalid,
     }
 }

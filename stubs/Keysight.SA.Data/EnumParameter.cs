@@ -1,23 +1,27 @@
-// Stand-in for the host platform's data model: EnumParameter<T> (Keysight.SA.Data). Its members
-// table holds one EnumMemberInfo per allowed value.
+// Stand-in for the host platform's data model: EnumParameter and EnumParameter<T> (Keysight.SA.Data).
+// Its members table holds one EnumMemberInfo per allowed value. The untyped one takes the enum's
+// type at run time and turns a value it is given into that enum.
 using System;
 
 namespace Keysight.SA.Data
 {
-    public class EnumParameter<T> : Parameter<T>, IEnumParameter<T>
+    public class EnumParameter : Parameter<object>, IEnumParameter
     {
-        public EnumParameter() { }
-        public EnumParameter(bool convert) : this(convert, null) { }
-        // With trimComplexMemberNames the members are made from the enum's values.
-        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null)
+        private readonly Type _enumType;
+
+        public EnumParameter() : this(typeof(object), false, null) { }
+        public EnumParameter(Type enumType) : this(enumType, true, null) { }
+        // With autoGenerateMembers the members are made from the enum's values.
+        public EnumParameter(Type enumType, bool autoGenerateMembers, EnumDisplayNameDelegate displayNameGetMethod = null)
         {
-            if (trimComplexMemberNames && typeof(T).IsEnum) Members = new EnumMemberInfoHashtable(typeof(T), enumDisplayName);
+            _enumType = enumType;
+            Members = autoGenerateMembers && enumType.IsEnum ? new EnumMemberInfoHashtable(enumType, displayNameGetMethod) : new EnumMemberInfoHashtable();
         }
 
-        public EnumMemberInfoHashtable Members { get; set; } = new EnumMemberInfoHashtable();
+        public EnumMemberInfoHashtable Members { get; set; }
         public bool WrapAround { get; set; }
-        public Type EnumType { get { return typeof(T); } }
-        dynamic IEnumParameter.Value { get { return Value; } set { Value = ConvertTo<T>((object)value); } }
+        public virtual Type EnumType { get { return _enumType; } }
+        dynamic IEnumParameter.Value { get { return Value; } set { Value = value; } }
         dynamic IEnumParameter.PreviousValue { get { return PreviousValue; } }
         public Keysight.Ccl.Api.UI.EnumDataElement DataElement
         {
@@ -31,5 +35,42 @@ namespace Keysight.SA.Data
         private Keysight.Ccl.Api.UI.EnumDataElement _dataElement;
         public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }
         public TEnum GetSelection<TEnum>() { return ConvertTo<TEnum>(Value); }
+
+        protected override object Coerce(object value)
+        {
+            var type = EnumType;
+            if (value == null || !type.IsEnum || type.IsInstanceOfType(value)) return value;
+            return Enum.ToObject(type, value is string s ? Enum.Parse(type, s) : value);
+        }
+
+        // A parameter whose members can't be copied gets them from CreateSimilar when cloned.
+        protected virtual bool CanCloneMembers { get { return true; } }
+        protected virtual EnumParameter CreateSimilar(bool autoGenerateMembers, EnumDisplayNameDelegate displayNameGetMethod)
+        {
+            return new EnumParameter(EnumType, autoGenerateMembers, displayNameGetMethod);
+        }
+        public override Parameter Clone()
+        {
+            var copy = (EnumParameter)base.Clone();
+            copy._dataElement = null;
+            if (!CanCloneMembers) copy.Members = CreateSimilar(true, null).Members;
+            return copy;
+        }
+    }
+
+    public class EnumParameter<T> : EnumParameter, IEnumParameter<T>
+    {
+        public EnumParameter() : base(typeof(T), false, null) { }
+        public EnumParameter(bool convert) : this(convert, null) { }
+        // With trimComplexMemberNames the members are made from the enum's values.
+        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { }
+
+        public override Type EnumType { get { return typeof(T); } }
+        public new T Value { get { return ConvertTo<T>(base.Value); } set { base.Value = value; } }
+        public new T DefaultValue { get { return ConvertTo<T>(base.DefaultValue); } set { base.DefaultValue = value; } }
+        public new T PreviousValue { get { return ConvertTo<T>(base.PreviousValue); } }
+        public bool SetIfNeeded(T value) { return SetIfDifferent(value); }
+        public bool SetIfDifferent(T value) { return base.SetIfDifferent(value); }
+        public virtual bool IsValid(T value) { return base.IsValid(value); }
     }
 }

@@ -5,6 +5,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.Ccl.Api.UI.Scpi;
 using BriroDor.Utils;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using StringParameter = Keysight.Ccl.Api.UI.Scpi.StringParameter;
 
 namespace BriroDor.GPSA

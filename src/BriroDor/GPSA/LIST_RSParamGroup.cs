@@ -12,6 +12,7 @@ using System.Threading;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
 using Keysight.SA.Data.CdfExtensions;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.GPSA
 {

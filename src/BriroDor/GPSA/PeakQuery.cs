@@ -11,6 +11,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using SCPI = Keysight.Ccl.Api.UI.Scpi;
 using System.Linq;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using Limit = BriroDor.Visuals.LimitHandler.Limit;
 using ListParameter = Keysight.SA.Data.ListParameter;
 

@@ -6,6 +6,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.GPSA
 {

@@ -12,6 +12,7 @@ using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.SA.Data.CdfExtensions;
 using Keysight.SA.InstConfInterfaces;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
 
 namespace BriroDor.GPSA

@@ -13,6 +13,7 @@ using Keysight.SA.Data;
 using System;
 using System.Collections;
 using System.Linq;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.GPSA
 {

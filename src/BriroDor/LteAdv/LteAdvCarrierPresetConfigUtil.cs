@@ -8,6 +8,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.Ccl.Api.UI.UIAdapters;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.LteAdv
 {

@@ -14,6 +14,7 @@ using Keysight.Ccl.Api.UI.UIAdapters;
 using BriroDor.Measurements.TestModel;
 using Keysight.SA.AppCommon;
 using Keysight.SA.Data;
+using EnumParameter = Keysight.Ccl.Api.UI.Scpi.EnumParameter;
 
 namespace BriroDor.Msr
 {
