@@ -31,7 +31,7 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFPathSelectionScheme IFPathSelectionScheme { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public double[] IQ_Data_MagSqr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_MagSqr { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MeasInterval { get; set; }
         public double MeasOffset { get; set; }
@@ -47,7 +47,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable PlatformDatabase { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
-        public double[] RawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RawData { get; set; }
         public double SampleInterval { get; set; }
         public double SecondInputAttenuation { get; set; }
         public int SlotNum { get; set; }

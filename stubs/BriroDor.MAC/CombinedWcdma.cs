@@ -110,7 +110,7 @@ namespace BriroDor.MAC
         public int PreambleSignature { get; set; }
         public int PreambleSignatureSr { get; set; }
         public bool Preamp { get; set; }
-        public double[] QpskEvmDecisionPoints { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> QpskEvmDecisionPoints { get; set; }
         public string RadioLink { get; set; }
         public double ResolutionBw { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBwType { get; set; }

@@ -92,9 +92,9 @@ namespace BriroDor.MAC
         public double ModulationDepthResult { get; set; }
         public double NinetyFifthPercentileEVM { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedMeasSpectrumV { get; set; }
-        public double[] NormalizedMeasV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedMeasV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedRefSpectrumV { get; set; }
-        public double[] NormalizedRefV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedRefV { get; set; }
         public double OffsetPeakEvm { get; set; }
         public double OffsetPeakEvmPos { get; set; }
         public double OffsetRmsEvm { get; set; }
@@ -126,11 +126,11 @@ namespace BriroDor.MAC
         public string StandardSetup { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> StateCodeWordBitV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolDecisionPointV { get; set; }
-        public double[] SymbolErrorTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolErrorTrace { get; set; }
         public double SymbolEvmSpectrumRbw { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmSpectrumV { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmTrace { get; set; }
-        public double[] SymbolMagErrorTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolMagErrorTrace { get; set; }
         public int[] SymbolNormalizationV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolNormalizedEvmSpectrumV { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolOffsetDecisionPointV { get; set; }

@@ -38,7 +38,7 @@ namespace BriroDor.MAC
         public bool LowBandSwitchBypass { get; set; }
         public BriroDor.GPSA.IMPAdapterAmpcorHandler MPAdapterAmpcorHandler { get; set; }
         public double MechanicalAttenuation { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> NeedZeroSpanTrace { get; set; }
+        public bool NeedZeroSpanTrace { get; set; }
         public bool NoiseCorrections { get; set; }
         public int NumValidBuckets { get; set; }
         public int NumberOfDetectors { get; set; }

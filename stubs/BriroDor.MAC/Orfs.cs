@@ -286,8 +286,8 @@ namespace BriroDor.MAC
         public double SweepTime { get; set; }
         public double SweptSpan { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SweptSpectrumTrace { get; set; }
-        public double[] SweptSpectrumTrace2 { get; set; }
-        public double[] SweptSpectrumTrace3 { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SweptSpectrumTrace2 { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SweptSpectrumTrace3 { get; set; }
         public double[] SwitchingOffsetFrequency { get; set; }
         public double[] SwitchingOffsetRbw { get; set; }
         public bool SyncFailed { get; set; }

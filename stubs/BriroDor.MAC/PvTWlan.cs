@@ -60,7 +60,7 @@ namespace BriroDor.MAC
         public double RampUpStopLevel_dBm { get; set; }
         public double RampUpStopTime { get; set; }
         public double RampUpTime { get; set; }
-        public double[] RawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RawData { get; set; }
         public double RequestedCaptureTime { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }

@@ -62,5 +62,6 @@ namespace Keysight.Ccl.Api.UI
             value.CopyTo(result, 0);
             return result;
         }
+        public ListValue(Agilent.Common.MemoryManager.IArraySegmentEx<float> values) : this(values?.ToArray()) { }
     }
 }
