@@ -3,7 +3,7 @@ namespace Keysight.MCL.VSA.Utilities
 {
     public class SigDigits
     {
-        public const string kdigits10 = "kdigits10";
-        public const string kdigits11 = "kdigits11";
+        public const int kdigits10 = 10;
+        public const int kdigits11 = 11;
     }
 }
