@@ -546,7 +546,7 @@ namespace BriroDor.Measurements
             bool useVideoTrigger, bool useRfBurstLevelRelative, bool supportsBBIQ,
             TriggerSource[] defaultTrigSource, PeriodTrigSyncSource defaultTimerSyncSource,
             bool defaultAutoTrigState,
-            bool supportTriggerHoldoffType, bool supportTvTrigger)
+            bool supportTriggerHoldoffType, bool supportTvTrigger = false)
             : this(dict, measNode, useVideoTrigger, useRfBurstLevelRelative,
                 supportsBBIQ, defaultTrigSource, defaultTimerSyncSource,
                 defaultAutoTrigState, supportTriggerHoldoffType, supportTvTrigger, false)

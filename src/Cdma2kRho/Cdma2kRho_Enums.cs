@@ -66,6 +66,7 @@ namespace BriroDor.Measurements.Cdma2kRho
 
         [ScpiName("IS95")]
         IS95 = 1,
+        RadioConfig1 = CDMA2000,
     }
     
     public enum ViewSelect

@@ -36,7 +36,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             // Base processing runs first; the defaults below then overwrite any limit or bandwidth
             // values carried in with the format change.
             base.FirstChange();
-            if (_externalObj.Value == ListSequencerBasicEvmModulationFormat.EDGE8PSK)
+            if ((ListSequencerBasicEvmModulationFormat)_externalObj.Value == ListSequencerBasicEvmModulationFormat.EDGE8PSK)
             {
                 // fix SD00020852: Limit and IFBW are not set correctly after changing the modulation type
                 m_limitSymbolError.Value = 27;
@@ -45,7 +45,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 // code is just refer to upstream code which is the part of MeasCoreModulation measurement
                 // attention: if upstream code is changed, corresponding code here should also be changed too.
             }
-            else if (_externalObj.Value == ListSequencerBasicEvmModulationFormat.GMSK)
+            else if ((ListSequencerBasicEvmModulationFormat)_externalObj.Value == ListSequencerBasicEvmModulationFormat.GMSK)
             {
                 // fix SD00020852: Limit and IFBW are not set correctly after changing the modulation type
                 m_limitSymbolError.Value = 40;

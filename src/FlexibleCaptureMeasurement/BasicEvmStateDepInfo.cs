@@ -33,7 +33,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         {
             // Turning the state on is refused only when neither license is present; either one
             // alone is enough. Turning it off is never blocked.
-            if (_externalObj.Value == OnOff.On && !FlexCapCommonFunctions.isSeqAnZigBeeLicensed() && !FlexCapCommonFunctions.isSeqAnZWaveLicensed())
+            if ((OnOff)_externalObj.Value == OnOff.On && !FlexCapCommonFunctions.isSeqAnZigBeeLicensed() && !FlexCapCommonFunctions.isSeqAnZWaveLicensed())
             {
                 // Rolls back to the previous value before posting the error, and returns early so
                 // the base rule never propagates the rejected value.

@@ -176,9 +176,9 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             lberInterface.CompensateDroop = m_droopComp.Value;
 
             //Freq Err Tolerance Range
-            if ((FreqErrorTolRange)m_freqErrTolRange.Value == FreqErrorTolRange.Small)
+            if ((FreqErrorTolRange)m_freqErrTolRange.Value == FreqErrorTolRange.Narrow)
             {
-                // The Small tolerance uses the closed-form frequency estimate. Any other range
+                // The Narrow (small) tolerance uses the closed-form frequency estimate. Any other range
                 // uses the binary frequency-to-amplitude method.
                 lberInterface.FreqEstMethodInTscSyncBlock = (int)MEOMethod.ClosedForm;
             }

@@ -7,6 +7,9 @@ using BriroDor.MAC.Sequencer;
 using BriroDor.Types;
 using Keysight.SA.Data;
 using System;
+using DescrType = Keysight.SA.Data.WlanModAccuracyBebopHandler.DescrType;
+using MeasFilterType = Keysight.SA.Data.WlanModAccuracyBebopHandler.MeasFilterType;
+using RefFilterType = Keysight.SA.Data.WlanModAccuracyBebopHandler.RefFilterType;
 
 namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 {

@@ -1538,7 +1538,7 @@ namespace BriroDor.Measurements.FrequencyScan
                             rangeCell = new TableCell();
                             // The auto-rule cell shows points per RBW in PPRBW mode, and the log
                             // percentage in every other mode.
-                            if ((RangeAutoStepMode)m_rangeAutoStepMode.Value[m].Value == RangeAutoStepMode.PPRBW)
+                            if ((RangeAutoStepMode)m_rangeAutoStepMode[m].Value == RangeAutoStepMode.PPRBW)
                                 rangeCell.Text = m_rangePPRBW[m].Value + " Pts/RBW";
                             else
                                 rangeCell.Text = m_rangeLogPercent[m].Value.ToString() + " %";
@@ -1555,7 +1555,7 @@ namespace BriroDor.Measurements.FrequencyScan
                             // The preamp band is shown only when the preamp is on. Otherwise the
                             // cell shows "OFF".
                             if (((IBooleanParameter)m_rangePreampState.Value[m]).Value)
-                                rangeCell.Text = m_rangePreampBand.Value[m].Value.ToString();
+                                rangeCell.Text = m_rangePreampBand[m].Value.ToString();
                             else
                                 rangeCell.Text = "OFF";
                             rangeRow.Cells.Add(rangeCell);

@@ -300,12 +300,12 @@ namespace BriroDor.Measurements.FrequencyScan
 
                         // The value is copied into the amplitude parameter first so that its unit
                         // conversion can produce the reply in the selected unit.
-                        m_markerYScpiArray[markerNumIndex].Value = m_markerYArray[markerNumIndex].Value;
+                        m_markerYScpiArray[markerNumIndex].Value = (double)m_markerYArray[markerNumIndex].Value;
                         return m_markerYScpiArray[markerNumIndex].GetValue(unitParam.Value);
                     }
                 case MarkerType.Absolute:
                     {
-                        return m_markerYArray[markerNumIndex].Value;
+                        return (double)m_markerYArray[markerNumIndex].Value;
                     }
                 case MarkerType.FixedFrequency:
                     {

@@ -947,7 +947,7 @@ namespace BriroDor.Measurements.Misc
         /// <c>true</c>if the trace was in IQ; <c>false</c> otherwise.
         /// </param>
         /// <seealso cref="AdjustRfBurstRel(IMacEngine, IDataDictionary, double)"/>
-        public static void AdjustRfBurstRel<T>(IMacEngine macMeas, IDataDictionary data, IList<T> trace, bool isIQtrace)
+        public static void AdjustRfBurstRel<T>(IMacEngine macMeas, IDataDictionary data, IList<T> trace, bool isIQtrace = false)
         {
             double peakPower = GetPeakPower(trace, isIQtrace);
             // The detected peak is stored in the dictionary before the level is adjusted, so it

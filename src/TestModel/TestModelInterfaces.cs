@@ -32,11 +32,13 @@ namespace BriroDor.Measurements.TestModel
         public int symbolRate;
         public int codeNumber;
         public TestModelEntryModSchemeType modScheme;
+        public bool isIQ2;
         public OvsfCodeStruct3gppDownlink(int symbolRateIn, int codeNumberIn, TestModelEntryModSchemeType modSchemeIn)
         {
             symbolRate = symbolRateIn;
             codeNumber = codeNumberIn;
             modScheme = modSchemeIn;
+            isIQ2 = false;
         }
     }
 }

@@ -126,7 +126,8 @@ namespace BriroDor.Measurements.TestModel
         Auto_Detect = Auto,
         Recommended_Normal = Auto,
         ActiveIdUserEntry = Auto,
-        BS_NORMAL = Auto
+        BS_NORMAL = Auto,
+        None = Auto, Unknown = Auto, NoneTestModel = Auto
 
     }
     /// <summary>

@@ -45,7 +45,7 @@ namespace BriroDor.Measurements.WlanEvm
         protected AutoFeGain m_AutoFeGainMop = null;
         protected IRelativeAmplitudeParameter m_FeGain = null;
         protected IEnumParameter m_FeGainMode = null;
-        protected AutoFeGain.AutoRangeResults m_AutoRangeResults = null;
+        protected AutoFeGain.AutoRangeResults m_AutoRangeResults = default;
         protected AutoFeGain.AutoRangeResults m_AutoRangeResults1;
         protected AutoFeGain.AutoRangeResults m_AutoRangeResults2;
         protected IBooleanParameter m_MPAdapterPreamp = null;
@@ -62,7 +62,7 @@ namespace BriroDor.Measurements.WlanEvm
         protected bool m_fftSemWideSpanNonT80;
 
         protected AutoPowerRanging m_AutoPowerRangingMop = null;
-        protected AutoPowerRanging.AutoRangeResults m_AutoPowerRangingResults = null;
+        protected AutoPowerRanging.AutoRangeResults m_AutoPowerRangingResults = default;
         protected AutoPowerRanging.AutoRangeResults m_AutoPowerRangingResults1;
         protected AutoPowerRanging.AutoRangeResults m_AutoPowerRangingResults2;
         protected IRelativeAmplitudeParameter m_MixerLevelOffset = null;

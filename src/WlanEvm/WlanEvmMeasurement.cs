@@ -98,7 +98,7 @@ namespace BriroDor.Measurements.WlanEvm
 
         protected volatile bool m_isAborted = true;
         protected AutoPowerRanging m_AutoPowerRangingMop = null;
-        protected AutoPowerRanging.AutoRangeResults m_AutoPowerRangingResults = null;
+        protected AutoPowerRanging.AutoRangeResults m_AutoPowerRangingResults = default;
         protected IRelativeAmplitudeParameter m_mixerLevelOffset = null;
         protected AutoBestEvm m_autoBestEvmMop;
         protected RadioStdAutoDetection m_radioStdAutoDetectionMop;

@@ -60,5 +60,6 @@ namespace BriroDor.Application
         Xaxis,
         YAxisRescaling,
         Yaxis,
+        Format,
     }
 }

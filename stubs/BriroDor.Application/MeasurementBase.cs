@@ -254,5 +254,6 @@ namespace BriroDor.Application
         }
         // This host stand-in presents the measurements with Windows Forms, not WPF.
         public static bool IsWpfPresentation() => false;
+        protected global::BriroDor.Application.MeasurementStatusBitsManager StatusBitsManager => _statusBitsManager;
     }
 }

@@ -3,9 +3,8 @@ namespace BriroDor.Instrument.Shared
 {
     public class Rules
     {
-        public enum PhysicsTypeRules
+        public class PhysicsTypeRules : global::BriroDor.GPSA.Rules.PhysicsTypeRules
         {
-            DeEmphasisToTime,
         }
     }
 }

@@ -11,7 +11,7 @@ namespace BriroDor.MAC.Sequencer
         public int CdmaRhoDemodAnalysisPCGOffset { get; set; }
         public object CdmaRhoDemodFlowMode { get; set; }
         public bool CdmaRhoDoPreFrequencyEstimationFlag { get; set; }
-        public double CdmaRhoEvmIncludingIQOffset { get; set; }
+        public bool CdmaRhoEvmIncludingIQOffset { get; set; }
         public double CdmaRhoLongCodeMaskMs { get; set; }
         public int CdmaRhoMaximumCodeLevel { get; set; }
         public int CdmaRhoMinimumCodeLevelDownlink { get; set; }

@@ -29,7 +29,7 @@ namespace BriroDor.MAC.Sequencer
         public object HSDPCCHBurst { get; set; }
         public object IorQBurst { get; set; }
         public int MaximumCodeLevel { get; set; }
-        public BriroDor.MAC.EVDO.MeasResultsType MeasResultsType { get; set; }
+        public object MeasResultsType { get; set; }
         public bool MichCodeEnable { get; set; }
         public int MichCodeIndex { get; set; }
         public int MinimumCodeLevelDownlink { get; set; }

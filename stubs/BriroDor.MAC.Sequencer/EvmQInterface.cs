@@ -9,7 +9,7 @@ namespace BriroDor.MAC.Sequencer
         public string QpskEvmMeasFilterType { get; set; }
         public bool QpskEvmPreFrequencyEstimationFlag { get; set; }
         public string QpskEvmRefFilterType { get; set; }
-        public double QpskEvmResultIQOffset { get; set; }
+        public bool QpskEvmResultIQOffset { get; set; }
         public int QpskEvmResultLengthInSymbol { get; set; }
         public int QpskEvmSamplesPerSymbol { get; set; }
         public BriroDor.MAC.QpskEvmEnum.SpectralInversionType QpskEvmSpectralInversionFlag { get; set; }

@@ -24,7 +24,7 @@ namespace BriroDor.MAC.Sequencer
         public double ExtraTrailingCaptureTime { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public bool GsmPvtDecimateState { get; set; }
-        public double GsmPvtHighSampleRate { get; set; }
+        public bool GsmPvtHighSampleRate { get; set; }
         public bool GsmPvtTOffsetsRefilter { get; set; }
         public double[] GsmPvtTimeOffsets { get; set; }
         public bool HighSymbolRateModeFlag { get; set; }

@@ -20,7 +20,7 @@ namespace BriroDor.MAC.Sequencer
         public int BerOsr { get; set; }
         public BriroDor.Types.BerPNDataType BerPNData { get; set; }
         public bool BerPNSyncAuto { get; set; }
-        public bool BerPNSyncInitState { get; set; }
+        public int BerPNSyncInitState { get; set; }
         public bool EnableBer { get; set; }
     }
 }

@@ -33,7 +33,7 @@ namespace BriroDor.MAC
         public int BebopWarning { get; set; }
         public float CaptureTime { get; set; }
         public BriroDor.MAC.Audio.MeasFlow CurrentMeasurement { get; set; }
-        public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
+        public object DataFormat { get; set; }
         public string DataSourceLocation { get; set; }
         public object DataSourceLocationType { get; set; }
         public bool DeEmphasisState { get; set; }

@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class ListSequencerMac : BriroDor.Application.MacLseqMeasBase
     {
-        public delegate void PostLseqSettingsConflictMessageDelegate();
+        public delegate void PostLseqSettingsConflictMessageDelegate(string errMsg, int acqNumber, int stepNumber);
         public class WLAN11AC40MInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
         {
             public Agilent.Vsa.Measurement.Interop.WLANSemInterface SEM { get; set; }

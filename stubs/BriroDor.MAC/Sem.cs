@@ -91,7 +91,7 @@ namespace BriroDor.MAC
             public double NoiseBwRatio { get; set; }
             public BriroDor.MAC.Sem.OffsetSide OffsetSide { get; set; }
             public BriroDor.MAC.Sem.FilterType RbwFilterType { get; set; }
-            public int RelAtten { get; set; }
+            public double RelAtten { get; set; }
             public double ResBw { get; set; }
             public double Span { get; set; }
             public double SpanForMultiRbw { get; set; }

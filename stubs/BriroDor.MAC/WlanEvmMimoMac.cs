@@ -42,7 +42,6 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] OfdmEvmMeasuredDataVStrmSeg2 { get; set; }
         public float[][] SpectralFlatnessListArray { get; set; }
         public float[][] SpectralFlatnessSeg2ListArray { get; set; }
-        public System.Collections.Generic.List<object> StatusBits { get; set; }
         public int StreamNumber { get; set; }
         public float[] StreamResultList { get; set; }
         public float[] StreamResultSeg2List { get; set; }

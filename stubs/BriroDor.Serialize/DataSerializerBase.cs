@@ -106,5 +106,9 @@ namespace BriroDor.Serialize
         {
             System.Diagnostics.Trace.WriteLine(operation + " '" + fileName + "' [" + index + "]: " + e?.Message);
         }
+
+        public bool Import(string path) => Import(path, FilterIndex);
+
+        public bool Export(string path) => Export(path, FilterIndex);
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: ILoMappingPathType (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public interface ILoMappingPathType
+    public enum ILoMappingPathType
     {
-        int WBIF { get; set; }
+        WBIF,
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.Types
 {
     public class LGlobalConstants
     {
-        public const string LteBerKernelSelect = "LteBerKernelSelect";
+        public enum LteBerKernelSelect { EnableEVM = 8 }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: WLANModulationFormat (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public class WLANModulationFormat
+    public enum WLANModulationFormat
     {
     }
 }

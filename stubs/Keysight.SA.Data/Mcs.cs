@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: Mcs (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class Mcs
+    public enum Mcs
     {
     }
 }

@@ -57,5 +57,6 @@ namespace Keysight.SA.Data
             return string.IsNullOrEmpty(FormatString) || raw ? System.Convert.ToString(item, System.Globalization.CultureInfo.InvariantCulture) : string.Format(FormatString, item);
         }
         public T[] ToArray() { var result = new T[_count]; System.Array.Copy(_items, _offset, result, 0, _count); return result; }
+        public SAListValue(T value) : this(new[] { value }) { }
     }
 }

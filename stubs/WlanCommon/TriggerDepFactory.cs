@@ -3,6 +3,6 @@ namespace WlanCommon
 {
     public class TriggerDepFactory
     {
-        public static void AddDeps(global::Common.DR.DependencyResolver a0, global::Keysight.SA.Data.DataDictionary a1, bool a2, bool a3, bool a4, bool a5) { }
+        public static void AddDeps(global::Common.DR.DependencyResolver resolver, global::Keysight.SA.Data.DataDictionary dict, bool useVideoTrig, bool addTriggerDelayResolution, bool addTriggerDelayLimits, bool addTriggerDelayAbortAndRestart) { }
     }
 }
