@@ -925,7 +925,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             //LISN HPF
             List<string> keyListtest = new List<string>() {"LISNType", "LISNPEarth", "UserPortLine", "HighPassFilterMode"};
             AddPureSuperiorDepInfo(keyListtest);
-            Emi.Data.EmiUtilities.AddLISNDepInfos(this, DependencyResolver);
+            EmiUtilities.AddLISNDepInfos(this, DependencyResolver);
 
             DependencyResolver.Add(new SetupOnlyDepInfo(this, DataDictionary));
 

@@ -25,7 +25,7 @@ namespace BriroDor.Measurements.StripChart
         private StripChartMeasurement m_schMeas;
         private IBooleanParameter _resetMaxHoldOnFreqChange;
 
-        public AbortAndRestartDepInfo(IMeasurement meas, string[] superiors, DataDictionary info)
+        public AbortAndRestartDepInfo(IMeasurement meas, string[] superiors, IDataDictionary info)
             : base((IMeasurement)meas, superiors)
         {
             m_schMeas = meas as StripChartMeasurement;

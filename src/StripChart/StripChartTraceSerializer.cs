@@ -71,7 +71,7 @@ public class StripChartTraceSerializer :
     /// <param name="appName">Name of the app.</param>
     /// <param name="measName">Name of the meas.</param>
     public StripChartTraceSerializer(object measSyncObject, IMeasurement theMeas, string[] keys,
-                                      DataDictionary dic, string appName, string measName)
+                                      IDataDictionary dic, string appName, string measName)
         : base(measSyncObject, keys, dic, appName, measName)                                 
     {
         m_schMeas = theMeas as StripChartMeasurement;

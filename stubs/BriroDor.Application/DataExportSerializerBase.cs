@@ -38,5 +38,6 @@ namespace BriroDor.Application
             _measSyncRoot = measSyncObject; _keys = keys; _dataDictionary = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary;
         }
         public DataExportSerializerBase() { }
+        public global::System.Collections.Hashtable NameConversionTable { get; } = new global::System.Collections.Hashtable();
     }
 }

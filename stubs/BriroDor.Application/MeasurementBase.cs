@@ -254,6 +254,5 @@ namespace BriroDor.Application
         }
         // This host stand-in presents the measurements with Windows Forms, not WPF.
         public static bool IsWpfPresentation() => false;
-        protected global::BriroDor.Application.MeasurementStatusBitsManager StatusBitsManager => _statusBitsManager;
     }
 }

@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public bool Enabled { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType FilterShape { get; set; }
         public double IntegBw { get; set; }
-        public object IqAcqData { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqAcqData { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public bool ManualCalibrate { get; set; }
         public BriroDor.StateMachine.TunedRfLvlMeasMode MeasMode { get; set; }

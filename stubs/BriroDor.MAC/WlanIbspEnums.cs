@@ -1,12 +1,14 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanIbspEnums (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public enum WlanIbspEnums
+    public class WlanIbspEnums
     {
-        AverageTypeNone,
-        AverageTypeSelection,
-        AverageTypeMin,
-        AverageTypeMax,
-        AverageTypeAverage,
+        public enum AverageTypeSelection
+        {
+            AverageTypeNone,
+            AverageTypeMin,
+            AverageTypeMax,
+            AverageTypeAverage,
+        }
     }
 }

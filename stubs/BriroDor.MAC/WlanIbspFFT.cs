@@ -14,7 +14,7 @@ namespace BriroDor.MAC
         public int AverageCounter { get; set; }
         public int AverageNumber { get; set; }
         public bool AverageState { get; set; }
-        public BriroDor.MAC.WlanIbspEnums AverageType { get; set; }
+        public BriroDor.MAC.WlanIbspEnums.AverageTypeSelection AverageType { get; set; }
         public double CenterFrequency { get; set; }
         public double ChanBW { get; set; }
         public double[] ChanPowers { get; set; }

@@ -3,6 +3,6 @@ namespace BriroDor.Utils
 {
     public class AmpcorPhysicsUtil
     {
-        public static object AmpcorDefaultNumber { get; set; }
+        public static int AmpcorDefaultNumber { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace Keysight.SA.Data
     {
         public SystemIOPropertiesAbortRestartDepInfo(global::BriroDor.Application.IMeasurement p0) { }
         public event global::System.EventHandler OnAdjust;
-        public void Adjust() { }
+        public override void Adjust() { OnAdjust?.Invoke(this, global::System.EventArgs.Empty); }
     }
 }
