@@ -56,5 +56,6 @@ namespace BriroDor.GPSA.Rules
             public bool EstimatedIsUseful { get; set; }
             public double SweepTime { get; set; }
         }
+        public double CalcSweptAcqSweepTime(double a0, double a1, double a2, double a3, int a4, global::BriroDor.Types.Detector a5, global::BriroDor.GPSA.SwpTimeAutoRule a6, global::Agilent.Physics.GateMethod a7, bool a8, int a9, global::BriroDor.Types.GateControl a10, global::Agilent.Physics.LOMode a11, bool a12, global::BriroDor.Types.RFPreselBandLock a13, global::BriroDor.Types.RFSignalInput a14, global::BriroDor.Types.RfInputPort a15, global::Agilent.SAPhysics.ExternalMixing.MixerSetup a16, bool a17) => Estimate(a0, a1, a2, a3);
     }
 }

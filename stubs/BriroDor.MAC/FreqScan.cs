@@ -16,7 +16,7 @@ namespace BriroDor.MAC
             public double MechAttenuation { get; set; }
             public int Points { get; set; }
             public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
-            public double RangeEndPointIndex { get; set; }
+            public int RangeEndPointIndex { get; set; }
             public double RangeLogPercent { get; set; }
             public int RangeNumber { get; set; }
             public double ResolutionBW { get; set; }

@@ -62,5 +62,6 @@ namespace Keysight.Ccl.Api.UI
             value.CopyTo(result, 0);
             return result;
         }
+        public object SyncRoot { get { return _values; } }
     }
 }
