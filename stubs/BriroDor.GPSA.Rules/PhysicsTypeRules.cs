@@ -10,7 +10,7 @@ namespace BriroDor.GPSA.Rules
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.TriggerSource a0) => a0;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.FmtMaskTrigCriteria a0) => default;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::Keysight.SA.Data.FmtTriggerMask a0) => default;
-        public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.RfPreselCalibratorType a0) => default;
+        public static global::Agilent.Physics.RFPresel_CalPathEnum ToPhysics(global::BriroDor.Types.RfPreselCalibratorType a0) => default;
         public static global::Keysight.Physics.ImageProtectMode ToPhysics(global::Keysight.SA.Data.SWPreselectionEnum a0, bool a1)
         {
             if (a1 || a0 == global::Keysight.SA.Data.SWPreselectionEnum.Auto) return global::Keysight.Physics.ImageProtectMode.AutoSegment;

@@ -38,7 +38,7 @@ namespace BriroDor.MAC.Sequencer
         public double NoiseFloor { get; set; }
         public float[] PhaseRotateCodeChannelEntryV { get; set; }
         public bool PhaseRotateEstimateFlag { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> PointsInResultTrace { get; set; }
+        public int PointsInResultTrace { get; set; }
         public bool RrcFilterIsUsed { get; set; }
         public int SlotNum { get; set; }
         public bool SpectralInversion { get; set; }

@@ -70,7 +70,7 @@ namespace BriroDor.MAC
         public double PercentOverlap { get; set; }
         public int PhaseNoiseOpt { get; set; }
         public BriroDor.Types.RFPreselBandLock RFPresel_BandLock { get; set; }
-        public string RFPresel_CalPath { get; set; }
+        public Agilent.Physics.RFPresel_CalPathEnum RFPresel_CalPath { get; set; }
         public double RFPresel_DDSFrequency { get; set; }
         public double RFPresel_FilterTuningFrequency { get; set; }
         public System.Collections.ArrayList RangeParametersArray { get; set; }

@@ -22,7 +22,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public BriroDor.Instrument.Shared.IbspEnums.DetectType DetectType { get; set; }
-        public object EDRSyncFound { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> EDRSyncFound { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
         public double ExternalAtten { get; set; }

@@ -19,7 +19,7 @@ namespace BriroDor.MAC
         public float DSSSChipRate { get; set; }
         public float DSSSClockAdjust { get; set; }
         public bool DSSSDataModAuto { get; set; }
-        public Keysight.SA.Data.DSSSDataModFormat DSSSDataModFmtIn { get; set; }
+        public object DSSSDataModFmtIn { get; set; }
         public Keysight.SA.Data.WlanModAccuracyBebopHandler.DescrType DSSSDescramble { get; set; }
         public bool DSSSEqFilt { get; set; }
         public float DSSSEqFiltAlpha { get; set; }
