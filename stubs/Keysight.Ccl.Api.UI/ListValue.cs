@@ -63,5 +63,6 @@ namespace Keysight.Ccl.Api.UI
             return result;
         }
         public ListValue(Agilent.Common.MemoryManager.IArraySegmentEx<float> values) : this(values?.ToArray()) { }
+        public object SyncRoot { get { return _values; } }
     }
 }
