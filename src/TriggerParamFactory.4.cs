@@ -565,7 +565,7 @@ namespace BriroDor.Measurements
         public static void BindStepAndRpgProvidersToScalePerDiv(IDataDictionary dict,
             string paramKey,
             string scalePerDivKey,
-            bool useLogScalingForGraph)
+            bool useLogScalingForGraph = false)
         {
             var param = dict[paramKey] as INumericParameter;
             BindStepAndRpgProvidersToScalePerDiv(param, dict, scalePerDivKey, useLogScalingForGraph);

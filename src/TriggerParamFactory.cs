@@ -499,7 +499,7 @@ namespace BriroDor.Measurements
         /// level are forced on.
         /// </summary>
         public TriggerParamFactory(IDataDictionary dict, string measNode,
-            bool supportsBBIQ, TriggerSource[] defaultTrigSource) :
+            bool supportsBBIQ, params TriggerSource[] defaultTrigSource) :
             this(dict, measNode, true, true, supportsBBIQ, defaultTrigSource)
         {
         }

@@ -32,7 +32,7 @@ namespace BriroDor.Measurements.Common
         {
             return _arrManObserver.AllocSegment<T>(segmentToAllocate, maxLength);
         }
-        protected void GenerateRFEnvelopeTrace(ArraySegmentEx<float> input, ArraySegmentEx<float> output, int numPoints, int offsetPoints, bool averageState, int averageCount)
+        protected void GenerateRFEnvelopeTrace(ArraySegmentEx<float> input, ArraySegmentEx<float> output, int numPoints, int offsetPoints, bool averageState = false, int averageCount = 1)
         {
             int traceLength = numPoints - offsetPoints;
             // Output is resized only when its length differs, so an averaged trace keeps its

@@ -248,6 +248,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
         STD = 0,
         [ScpiName("FAST"), GuiName("Fast")]
         FAST = 1,
+        MEAS_BURST = STD,
     }
     ///////////////////////////////////////////
     ///TPS File Enum

@@ -82,5 +82,16 @@ namespace BriroDor.Dsp
             for (int i = offset; i < offset + count && i < db.Length; i++, n++) sum += DbToLinear(db[i]);
             return n > 0 ? LinearPowerToDb(sum / n) : double.NegativeInfinity;
         }
+
+        // Root raised cosine impulse response at x symbols with roll-off alpha.
+        public static double sinc(double x, double alpha)
+        {
+            double pi = System.Math.PI;
+            if (x == 0) return 1 - alpha + 4 * alpha / pi;
+            if (alpha > 0 && System.Math.Abs(System.Math.Abs(x) - 1 / (4 * alpha)) < 1e-12)
+                return alpha / Sqrt2 * ((1 + 2 / pi) * System.Math.Sin(pi / (4 * alpha)) + (1 - 2 / pi) * System.Math.Cos(pi / (4 * alpha)));
+            return (System.Math.Sin(pi * x * (1 - alpha)) + 4 * alpha * x * System.Math.Cos(pi * x * (1 + alpha)))
+                / (pi * x * (1 - 16 * alpha * alpha * x * x));
+        }
     }
 }

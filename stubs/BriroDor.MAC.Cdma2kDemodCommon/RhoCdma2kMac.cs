@@ -29,7 +29,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public bool ElecAttenByPass { get; set; }
         public double ElecAttenuation { get; set; }
-        public double EvmIncludingIQOffset { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }

@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.WcdmaDemodCommon.DemodBitsPackModeType DemodBitsPackMode { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsPackedVr { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> DemodBitsVr { get; set; }
-        public BriroDor.MAC.EVDO.DemodExecutionMode DemodExecutionMode { get; set; }
+        public System.Enum DemodExecutionMode { get; set; }
         public BriroDor.MAC.DemodFlowModeType DemodFlowMode { get; set; }
         public int DesiredSlotIndex { get; set; }
         public bool DisableFrequencyCompensation { get; set; }

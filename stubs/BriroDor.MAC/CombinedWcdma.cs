@@ -110,11 +110,11 @@ namespace BriroDor.MAC
         public int PreambleSignature { get; set; }
         public int PreambleSignatureSr { get; set; }
         public bool Preamp { get; set; }
-        public double[] QpskEvmDecisionPoints { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> QpskEvmDecisionPoints { get; set; }
         public string RadioLink { get; set; }
         public double ResolutionBw { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBwType { get; set; }
-        public System.Collections.Generic.Dictionary<int, BriroDor.MAC.CombinedWcdma.CwcdResults> ResultsTable { get; set; }
+        public BriroDor.MAC.CombinedWcdma.CwcdResults[] ResultsTable { get; set; }
         public double RhoCalcLength { get; set; }
         public double RhoCalcOffset { get; set; }
         public bool RhoMeasEnabled { get; set; }

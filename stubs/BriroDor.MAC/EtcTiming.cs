@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public double OnOffRatioOuter { get; set; }
         public double PeakPower_dBm { get; set; }
         public double PreFilterBW { get; set; }
-        public double[] ResultBuffer { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<double> ResultBuffer { get; set; }
         public int ResultLength { get; set; }
         public int SamplesPerSymbol { get; set; }
         public double SymbolRate { get; set; }

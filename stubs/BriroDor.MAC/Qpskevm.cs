@@ -50,7 +50,7 @@ namespace BriroDor.MAC
         public double PreFilterBW { get; set; }
         public BriroDor.MAC.PhysicsEnums.PreFilterEnable PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
-        public double QPSKEvmResultIQOffset { get; set; }
+        public bool QPSKEvmResultIQOffset { get; set; }
         public string RefFilterType { get; set; }
         public int ResultLengthInSymbol { get; set; }
         public double RmsEvm { get; set; }

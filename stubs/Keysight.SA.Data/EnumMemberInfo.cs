@@ -4,11 +4,12 @@ namespace Keysight.SA.Data
 {
     public class EnumMemberInfo
     {
-        public EnumMemberInfo(object enumValue, string displayName, string scpiName, int order = 0, bool is64Bit = true, bool valid = true)
+        // Callers name the enable state valid, enable or enabled; the member is enabled when none is false.
+        public EnumMemberInfo(object enumValue, string displayName, string scpiName, int order = 0, bool is64Bit = true, bool valid = true, bool enable = true, bool enabled = true, bool alwaysCreateParam = false)
         {
             EnumValue = enumValue; DisplayName = displayName; ScpiName = scpiName; Order = order;
             Is64Bit = is64Bit;
-            Enabled = DefaultEnableState = valid;
+            Enabled = DefaultEnableState = valid && enable && enabled;
         }
         public EnumMemberInfo(object enumValue, string displayName, string scpiName, bool is64Bit, bool valid = true)
             : this(enumValue, displayName, scpiName, 0, is64Bit, valid) { }

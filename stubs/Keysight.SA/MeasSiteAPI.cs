@@ -3,5 +3,8 @@ namespace Keysight.SA
 {
     public class MeasSiteAPI
     {
+        public static class Utilities
+        {
+        }
     }
 }
