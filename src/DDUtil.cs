@@ -51,6 +51,8 @@ namespace BriroDor.Measurements
             return item;
         }
 
+        public static T SafeGet<T>(IDataDictionary dic, String key) where T : class { return dic.SafeGet<T>(key); }
+
         public static Double ExtractDoubleVal(IDataDictionary data, String key)
         {
             // The direct cast throws if the entry is not a double parameter; a null entry causes a

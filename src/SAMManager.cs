@@ -285,7 +285,7 @@ namespace BriroDor.Measurements {
 			m_data.Add(activeIndex.Key, activeIndex);
 		}
 
-		public void AddImmediateCommandScpi(string name, string command, Delegate callbackDelegate, object[] callbackArgs) {
+		public void AddImmediateCommandScpi(string name, string command, Delegate callbackDelegate, params object[] callbackArgs) {
 			AddImmediateCommandScpiToTable(name, command, callbackDelegate, callbackArgs, m_scpiCommandTable);
 			IncrementRowCount();
 		}

@@ -24,6 +24,7 @@ using BriroDor.Types;
 
 
 using Grid = TallalorTrace.Grid;
+using AttenAndMaxPowerValueResult = BriroDor.Measurements.MeasurementOperation.AutoAttenuator.AttenAndMaxPowerValueResult;
 
 
 using BriroDor.GpsaEngine;

@@ -28,6 +28,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
     using Agilent.SAPhysics.Interfaces;
     using Keysight.SA.InstConfInterfaces;
     using Keysight.SA.Hooks;
+    using DataObject = Keysight.SA.Data.DataObject;
 
     public partial class EVMDigitalVideoMeasurement : MeasurementBase, IIQCaptureMeasurement
     {

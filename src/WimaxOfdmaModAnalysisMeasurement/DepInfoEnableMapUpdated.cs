@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     public class DepInfoEnableMapUpdated:DR.DependencyInfo
     {
         WimaxOfdmaModAnalysisMeasurement m_ParentMeas;
-        public DepInfoEnableMapUpdated(WimaxOfdmaModAnalysisMeasurement meas, Type[] superiors)
+        public DepInfoEnableMapUpdated(WimaxOfdmaModAnalysisMeasurement meas, params Type[] superiors)
             : base(superiors)
         {
             m_ParentMeas = meas;

@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     public class DepInfoMapUpdated:DR.DependencyInfo
     {
         WimaxOfdmaModAnalysisMeasurement m_ParentMeas;
-        public DepInfoMapUpdated(WimaxOfdmaModAnalysisMeasurement meas, Type[] superiors)
+        public DepInfoMapUpdated(WimaxOfdmaModAnalysisMeasurement meas, params Type[] superiors)
             : base(superiors)
         {
             m_ParentMeas = meas;

@@ -10,7 +10,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         /// Fires whenever the measurement raises OfdmaMapUpdating, so dependents can react before
         /// the map is rebuilt.
         /// </summary>
-        public DepInfoMapUpdating(WimaxOfdmaModAnalysisMeasurement meas, Type[] superiors) : base(superiors)
+        public DepInfoMapUpdating(WimaxOfdmaModAnalysisMeasurement meas, params Type[] superiors) : base(superiors)
         {
             meas.OfdmaMapUpdating += OnChanged;                      
         }

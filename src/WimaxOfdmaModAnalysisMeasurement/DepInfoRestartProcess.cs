@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     public class DepInfoRestartProcess : DR.DependencyInfo
     {
         WimaxOfdmaModAnalysisMeasurement m_ParentMeas;
-        public DepInfoRestartProcess(WimaxOfdmaModAnalysisMeasurement meas, Type[] superiors)
+        public DepInfoRestartProcess(WimaxOfdmaModAnalysisMeasurement meas, params Type[] superiors)
             : base(superiors)
         {
             m_ParentMeas = meas;

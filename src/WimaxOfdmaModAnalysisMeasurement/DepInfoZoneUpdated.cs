@@ -7,7 +7,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
     public class DepInfoZoneUpdated:DR.DependencyInfo
     {
         WimaxOfdmaModAnalysisMeasurement m_ParentMeas;
-        public DepInfoZoneUpdated(WimaxOfdmaModAnalysisMeasurement meas, Type[] superiors)
+        public DepInfoZoneUpdated(WimaxOfdmaModAnalysisMeasurement meas, params Type[] superiors)
             : base(superiors)
         {
             m_ParentMeas = meas;

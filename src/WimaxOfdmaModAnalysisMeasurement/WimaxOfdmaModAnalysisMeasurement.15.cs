@@ -164,7 +164,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             // Averaging runs only when it is switched on, the average count is above 1 and
             // auto-detect is inactive. In every other case the else branch copies the
             // single-acquisition values into the Avg and Max parameters instead.
-            if (_averageState.Value && _averageNumber.Value > 1 && !m_AutoDetectActive)
+            if (_averageState.Value && _averageNumber.Value > 1 && !(bool)m_AutoDetectActive)
             {
                 // resVmResRmsRce
                 m_RmsEvmScalarAvg = Averaging.DoAverage(resRmsEvm_tmp.Value, m_RmsEvmScalarAvg, _averageCounter.Value, Averaging.AverageType.Scalar);

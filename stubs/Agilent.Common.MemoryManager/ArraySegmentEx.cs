@@ -91,5 +91,6 @@ namespace Agilent.Common.MemoryManager
         public global::Keysight.SA.Data.SAListValue<TOut> CopyAndGetSAListValue<TIn, TOut>(IArraySegmentEx<TOut> copy) { CopyTo(copy, 0, 0, _length, true); return copy.GetSAListValue(); }
         public global::Keysight.SA.Data.SAListValue<T> GetSAListValue() => ListValues.Of(ToArray());
         public global::Keysight.SA.Data.SAListValue<TOut> GetSAListValue<TOut>() => ListValues.Of(ListValues.Convert<T, TOut>(_data, _length));
+        public static explicit operator T[](ArraySegmentEx<T> segment) => segment?.ToArray();
     }
 }

@@ -24,5 +24,6 @@ namespace Agilent.TMFrameworkInternal
         public static bool operator !=(Complex a, Complex b) => !(a == b);
         public override bool Equals(object obj) => obj is Complex c && this == c;
         public override int GetHashCode() => Real.GetHashCode() ^ Imaginary.GetHashCode();
+        public static Complex operator /(Complex a, double b) => new Complex(a.Real / b, a.Imaginary / b);
     }
 }

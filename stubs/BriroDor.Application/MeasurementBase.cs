@@ -254,5 +254,7 @@ namespace BriroDor.Application
         }
         // This host stand-in presents the measurements with Windows Forms, not WPF.
         public static bool IsWpfPresentation() => false;
+        // The measurement is its own data container.
+        public global::BriroDor.InstInterfaces.IDataContainer DataContainer => this;
     }
 }

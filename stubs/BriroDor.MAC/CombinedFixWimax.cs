@@ -18,7 +18,7 @@ namespace BriroDor.MAC
         public int EqTraining { get; set; }
         public double GuardInt { get; set; }
         public object[] HoppingFreqList { get; set; }
-        public System.Collections.Generic.IList<float> IqRawDataAllVr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataAllVr { get; set; }
         public double[] LimitValueRelArray { get; set; }
         public static int MaxIQPoints { get; set; }
         public double MaxRfEnvPower { get; set; }

@@ -4,7 +4,7 @@ namespace Keysight.SA.Data
     public class PferMeas
     {
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        public object ScpiExtender { get; set; }
+        public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
         public string ScpiName { get; set; }
     }
 }
