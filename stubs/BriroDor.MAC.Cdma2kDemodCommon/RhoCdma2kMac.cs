@@ -49,7 +49,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
-        public object InitializeMode { get; set; }
+        public global::BriroDor.Instrument.Shared.InitializeModeType InitializeMode { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool IsActive { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }

@@ -95,7 +95,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolPhaseErrorVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolPowerVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolRateVr { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolWidthVr { get; set; }
+        public float[] SymbolWidthVr { get; set; }
         public int SyncConfig { get; set; }
         public int SyncModeSelection { get; set; }
         public double TotalActivePowerSr { get; set; }
