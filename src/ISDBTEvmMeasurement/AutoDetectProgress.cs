@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 namespace BriroDor.Measurements.ISDBTEvmMeasurement
 {
+    using Application = System.Windows.Forms.Application;
+
     /// <summary>
     /// Topmost auto detection dialog whose bar advances both on each call and on a one-second
     /// timer, and which hides itself with OK once the bar is full.
