@@ -29,7 +29,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public bool DoPreFrequencyEstimationFlag { get; set; }
         public bool ElecAttenByPass { get; set; }
         public double ElecAttenuation { get; set; }
-        public double EvmIncludingIQOffset { get; set; }
+        public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
         public double FeGain { get; set; }
         public BriroDor.Types.ManualAutoOff FeGainMode { get; set; }
@@ -49,7 +49,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public System.Collections.Hashtable IQAcquisitionTable { get; set; } = new System.Collections.Hashtable();
-        public object InitializeMode { get; set; }
+        public global::BriroDor.Instrument.Shared.InitializeModeType InitializeMode { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawDataVr { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool IsActive { get; set; }
         public global::BriroDor.MAC.PhysicsEnums.LOMode LOMode { get; set; }

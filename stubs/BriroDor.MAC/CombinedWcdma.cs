@@ -114,7 +114,7 @@ namespace BriroDor.MAC
         public string RadioLink { get; set; }
         public double ResolutionBw { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBwType { get; set; }
-        public System.Collections.Generic.Dictionary<int, BriroDor.MAC.CombinedWcdma.CwcdResults> ResultsTable { get; set; }
+        public BriroDor.MAC.CombinedWcdma.CwcdResults[] ResultsTable { get; set; }
         public double RhoCalcLength { get; set; }
         public double RhoCalcOffset { get; set; }
         public bool RhoMeasEnabled { get; set; }
