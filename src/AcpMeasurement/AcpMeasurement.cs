@@ -385,10 +385,10 @@ namespace BriroDor.Measurements.AcpMeasurement
 
             factoryManager.Add(new StateFactoryIF(DataDictionary, this), true);
 
-            factoryManager.Add(new SenseStateFactory(_dataDictionary, ParentApplication, ScpiName), true);
+            factoryManager.Add(new SenseStateFactory(_dataDictionary, (ApplicationBase)ParentApplication, ScpiName), true);
 
             // Parameters Setup
-            factoryManager.Add(new ParameterStateFactory(_dataDictionary, ParentApplication, ScpiName), true);
+            factoryManager.Add(new ParameterStateFactory(_dataDictionary, (ApplicationBase)ParentApplication, ScpiName), true);
 
             factoryManager.Add(new AttenParamFactory(DataDictionary), true);
             factoryManager.Add(new FeGainStateFactory(DataDictionary), true);
@@ -406,7 +406,7 @@ namespace BriroDor.Measurements.AcpMeasurement
             _preselectorEvents = new PreselectorParamEvents(DataDictionary, EventsManager);
 
             factoryManager.Add(new MicrowavePathStateFactory(DataDictionary), true);
-            factoryManager.Add(new BtCFStateFactory(_dataDictionary, ParentApplication, MeasConfig.SupportBBIQ), true);
+            factoryManager.Add(new BtCFStateFactory(_dataDictionary, (ApplicationBase)ParentApplication, MeasConfig.SupportBBIQ), true);
             factoryManager.Add(new ResultStateFactory(_dataDictionary), true);
             factoryManager.Add(new AcpMarkerParamsStateFactory(12, m_markerDataHandler), true);
             factoryManager.Add(new GateParamFactory(DataDictionary, ScpiName, false, DataDictionary.SafeGet<IIntParameter>("Sweep Points"), true, true, false), true);

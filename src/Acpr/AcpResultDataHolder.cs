@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using BriroDor.InstrumentConfigurationInterfaces;
 using BriroDor.Types;
 using BriroDor.UIElementsAndTheirInfo;
 using Keysight.Ccl.Api.UI.Scpi;

@@ -15,7 +15,6 @@ using AverageModeSelection = BriroDor.MAC.Aclr.AverageModeSelection;
 using BriroDor.GPSA.Rules;
 using BriroDor.Measurements;
 using BriroDor.UIElementsAndTheirInfo;
-using BriroDor.InstrumentConfigurationInterfaces;
 using BriroDor.Vsa.UI;
 using BriroDor.Vsa.Interfaces;
 using AclrEnum = BriroDor.MAC.AclrEnum;

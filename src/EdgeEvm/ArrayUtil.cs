@@ -68,6 +68,21 @@ namespace BriroDor.Measurements.EdgeEvm
         }
 
         /// <summary>
+        /// Copy ListValue array to an array of its element type, reallocating only on a length change.
+        /// </summary>
+        public static void CopyToArray<T>(ListValue listValueTrace, ref T[] trace)
+        {
+            if (trace == null || trace.Length != listValueTrace.Length)
+            {
+                trace = listValueTrace.ToArray<T>();
+            }
+            else
+            {
+                listValueTrace.CopyTo(trace, 0);
+            }
+        }
+
+        /// <summary>
         /// Copy ListValue array to double array.
         /// </summary>
         /// <param name="listValueTrace">RISevrer ListValue array.</param>

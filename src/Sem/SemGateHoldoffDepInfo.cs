@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using BriroDor.InstInterfaces;
 using BriroDor.Utils;
 using Agilent.SAPhysics.SweptBuckets;
+using Agilent.Physics;
 using Common.DR;
 using Keysight.SA.Data;
 using ParametersForGate = BriroDor.Measurements.Sem.SemGateUtil.ParametersForGate;

@@ -329,9 +329,9 @@ namespace BriroDor.Measurements.TdEvm
         readonly object m_lock = new object();
 
         /// <summary>
-        /// This flag is held in an object field and is reset to false in the constructor.
+        /// This flag is reset to false in the constructor.
         /// </summary>
-        private object m_justDidAcq = false;
+        private bool m_justDidAcq = false;
 
         private double[] m_PassFailArray = new double[5];
 

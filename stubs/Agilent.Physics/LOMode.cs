@@ -46,5 +46,6 @@ namespace Agilent.Physics
         Sweep,
         Legacy,
         UseGlobalSetting,
+        Cold,
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host platform's services: DisplayNameDelegate (BriroDor.Application.ResourceCatalog).
 namespace BriroDor.Application.ResourceCatalog
 {
-    public delegate void DisplayNameDelegate();
+    public delegate string DisplayNameDelegate();
 }

@@ -222,7 +222,7 @@ namespace BriroDor.Application
         public object NoResultsBitsManager { get; set; }
         public global::BriroDor.Application.IApplication ParentApplication { get => _parentApp; set => _parentApp = value; }
         public bool PipelinedAcqSuitable { get; set; }
-        public global::System.Collections.Generic.IEnumerable<string> ScpiAliasNames => _scpiAliasNames;
+        public string[] ScpiAliasNames => _scpiAliasNames.ToArray();
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get => _scpiExtender; set => _scpiExtender = value; }
         public string ScpiName { get; set; }
         public bool SkipDataCollect { get; set; }

@@ -35,7 +35,8 @@ namespace BriroDor.GPSA
         public int NumValidPoints { get; set; }
         public SpectrumMetaData MetaData { get; set; }
 
-        public int NumPoints => _y.Length;
+        // Setting the point count resizes the trace, keeping the points it already holds.
+        public int NumPoints { get => _y.Length; set { if (value != _y.Length) System.Array.Resize(ref _y, value); } }
         // Setting one edge keeps the other where it is.
         public double StartFreq
         {
@@ -76,7 +77,7 @@ namespace BriroDor.GPSA
         }
         public double XRange => IsFreqDomain ? Span : SweepTime;
         public double BucketSize => NumPoints > 1 ? XRange / (NumPoints - 1) : 0.0;
-        public double[] Y => _y;
+        public double[] Y { get => _y; set => _y = value ?? new double[0]; }
 
         public double[] X
         {

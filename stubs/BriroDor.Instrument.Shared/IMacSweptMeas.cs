@@ -6,5 +6,6 @@ namespace BriroDor.Instrument.Shared
         double CenterFrequency { get; }
         double Span { get; }
         int DataAmount { get; }
+        BriroDor.MAC.SweptAcqHandler AcqHandler { get; }
     }
 }

@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class AcpChannelParameters
     {
         public System.Collections.Generic.List<System.Collections.Generic.IList<int?>> BlockInformationsTable { get; set; }
-        public int CarrierIndex { get; set; }
+        public int? CarrierIndex { get; set; }
         public double CenterFrequency { get; set; }
         public bool ContributeToCarrierTotalPower { get; set; }
         public BriroDor.MAC.AclrEnum.FilterType FilterType { get; set; }

@@ -154,7 +154,7 @@ namespace BriroDor.MAC
         public bool AverageState { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public BriroDor.Types.GsmBtsClass BtsClass { get; set; }
-        public double BypassElecAttenuation { get; set; }
+        public bool BypassElecAttenuation { get; set; }
         public int CarrFreqAllocBreakPt { get; set; }
         public double CarrFreqAllocSeparation { get; set; }
         public BriroDor.Types.GsmCarrFreqAllocation CarrFreqAllocation { get; set; }

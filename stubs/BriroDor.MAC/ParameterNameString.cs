@@ -3,5 +3,6 @@ namespace BriroDor.MAC
 {
     public class ParameterNameString
     {
+        public const string ViewSelect = "View Select";
     }
 }

@@ -62,7 +62,7 @@ namespace BriroDor.MAC
         public double ScaledTraceStartFreq { get; set; }
         public double ScaledTraceStopFreq { get; set; }
         public bool SignalIdActive { get; set; }
-        public double SlotActiveState { get; set; }
+        public bool SlotActiveState { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SupportSteppedBucket { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SyncTrace { get; set; }

@@ -94,7 +94,7 @@ namespace BriroDor.MAC
         public double SampleInterval { get; set; }
         public double SampleRate { get; set; }
         public int SpreadCodeLen { get; set; }
-        public System.Collections.Generic.List<object> StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int TdTimeSlot { get; set; }
     }
 }

@@ -74,5 +74,12 @@ namespace BriroDor.MAC
         // keeps it out to 3 MHz.
         private static global::BriroDor.MAC.PhysicsEnums.LOMode ByOffset(double offset, bool dynamicRange) =>
             offset < (dynamicRange ? 3e6 : 1e6) ? global::BriroDor.MAC.PhysicsEnums.LOMode.NARROW : global::BriroDor.MAC.PhysicsEnums.LOMode.Wide;
+
+        // The physics layer's LO mode names the same modes as the engine's; the two convert by name.
+        public static global::Agilent.Physics.LOMode GetLoMode(global::Agilent.Physics.LOMode requested, int phaseNoiseOption, double span, BriroDor.Types.AcquisitionTech tech, System.Collections.Hashtable platformDatabase)
+        {
+            var mode = (global::BriroDor.MAC.PhysicsEnums.LOMode)System.Enum.Parse(typeof(global::BriroDor.MAC.PhysicsEnums.LOMode), requested.ToString());
+            return (global::Agilent.Physics.LOMode)System.Enum.Parse(typeof(global::Agilent.Physics.LOMode), GetLoMode(mode, phaseNoiseOption, span, tech, platformDatabase).ToString());
+        }
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: DataObjDepInfoType (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public enum DataObjDepInfoType
+    public static class DataObjDepInfoType
     {
-        PostRun,
+        public const DependencyResolveType PostRun = DependencyResolveType.PostRun;
     }
 }

@@ -45,5 +45,7 @@ namespace BriroDor.Types
         ParameterRange,
         Adjusted,
         Uplevelotification,
+        PostRun,
+        ValueChange,
     }
 }

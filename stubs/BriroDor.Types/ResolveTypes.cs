@@ -1,8 +1,8 @@
 // Stand-in for the host platform's data model: ResolveTypes (BriroDor.Types).
 namespace BriroDor.Types
 {
-    public enum ResolveTypes
+    public static class ResolveTypes
     {
-        Adjust,
+        public const DependencyResolveType Adjust = DependencyResolveType.Adjust;
     }
 }

@@ -4,7 +4,7 @@ namespace BriroDor.Utils
 {
     public class EnumParameterNameStrings
     {
-        public static object DemodLTELinkType { get; set; }
+        public static string DemodLTELinkType => nameof(DemodLTELinkType);
         public static string McView => nameof(McView);
         public static string SweepTimeAutoRules => nameof(SweepTimeAutoRules);
     }

@@ -3,10 +3,9 @@ namespace Keysight.Ccl.Api.UI
 {
     public class AllDepInfos
     {
-        public enum ResolveStartMode
+        public static class ResolveStartMode
         {
-            None,
-            ValueChange,
+            public const global::BriroDor.Types.DependencyResolveType ValueChange = global::BriroDor.Types.DependencyResolveType.ValueChange;
         }
     }
 }

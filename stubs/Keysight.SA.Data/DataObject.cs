@@ -19,7 +19,7 @@ namespace Keysight.SA.Data
         public bool DefaultEnableState { get; set; } = true;
         public bool CustomerVisible { get; set; } = true;
         public string DisabledErrorMessage { get; set; }
-        public Func<string> DisplayNameGetMethod { get; set; }
+        public global::BriroDor.Application.ResourceCatalog.DisplayNameDelegate DisplayNameGetMethod { get; set; }
         public object PreviousValue { get; protected set; }
         public bool Enabled
         {

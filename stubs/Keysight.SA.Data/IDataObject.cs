@@ -17,7 +17,7 @@ namespace Keysight.SA.Data
         bool DefaultEnableState { get; set; }
         bool Enabled { get; set; }
         string DisabledErrorMessage { get; set; }
-        Func<string> DisplayNameGetMethod { get; set; }
+        global::BriroDor.Application.ResourceCatalog.DisplayNameDelegate DisplayNameGetMethod { get; set; }
         event EventHandler DefaultValueChanged;
         event EventHandler ValueChanged;
         event EventHandler AfterValueChanged;

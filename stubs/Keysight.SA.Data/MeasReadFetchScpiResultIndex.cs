@@ -1,14 +1,15 @@
-// Stand-in for the host platform's data model: MeasReadFetchScpiResultIndex (Keysight.SA.Data).
+// Stand-in for the host platform's data model: MeasReadFetchScpiResultIndex (Keysight.SA.Data), the SCPI result
+// indices of a read/fetch query (1 to 7).
 namespace Keysight.SA.Data
 {
-    public class MeasReadFetchScpiResultIndex
+    public enum MeasReadFetchScpiResultIndex
     {
-        public static int DVBTHAtten { get; set; }
-        public static int DVBTHFailedPoints { get; set; }
-        public static int DVBTHLeftAtten { get; set; }
-        public static int DVBTHRightAtten { get; set; }
-        public static int DVBTHSpecMask { get; set; }
-        public static int Results { get; set; }
-        public static int Self { get; set; }
+        Self = 1,
+        Results = 2,
+        DVBTHAtten = 3,
+        DVBTHLeftAtten = 4,
+        DVBTHRightAtten = 5,
+        DVBTHSpecMask = 6,
+        DVBTHFailedPoints = 7,
     }
 }

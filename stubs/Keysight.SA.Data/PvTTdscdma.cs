@@ -73,7 +73,7 @@ namespace Keysight.SA.Data
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> RawData { get; set; }
         public double RequestedCaptureTime { get; set; }
         public bool RrcFilterIsUsed { get; set; }
-        public double[] SlotActiveState { get; set; }
+        public bool[] SlotActiveState { get; set; }
         public bool SlotFound { get; set; }
         public int SlotNum { get; set; }
         public double[] SlotPower { get; set; }
