@@ -3,5 +3,8 @@ namespace BriroDor.Platform.Database
 {
     public class Constants
     {
+        public enum ChannelPowerMode
+        {
+        }
     }
 }
