@@ -55,7 +55,7 @@ namespace BriroDor.Physics
         public static string INPUT_PORT { get; set; }
         public static string INTERNAL_PREAMP_BAND { get; set; }
         public static string INTERNAL_PREAMP_STATE { get; set; }
-        public static string ImageProtection { get; set; }
+        public static string ImageProtection { get; set; } = "ImageProtect";
         public static string ImageProtectionEnableState { get; set; } = "ImageProtectState";
         public static string LINE_TRIGGER_DELAY { get; set; }
         public static string LINE_TRIGGER_DELAY_STATE { get; set; }
