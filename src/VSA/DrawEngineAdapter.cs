@@ -1827,6 +1827,8 @@ namespace BriroDor.Measurements.VSA
             public double ZAtPnt(int iPnt) { return _oScaleConvert.ZAtPnt(iPnt); }
             public double XAtPnt(int iPnt) { return _oScaleConvert.XAtPnt(iPnt); }
             public int PntAtXYPix(int XPix, int YPix) { return _oScaleConvert.PntAtXYPix(new Point(XPix, YPix)); }
+            public int PntAtXYPix(Point pix, int iTrc) { return _oScaleConvert.PntAtXYPix(pix, iTrc); }
+            public double YAtPnt(int iPnt, int iTrc) { return _oScaleConvert.YAtPnt(iPnt, iTrc); }
             public int PixAtX(double dX, bool bGridLimit) { return _oScaleConvert.PixAtX(dX, bGridLimit); }
         }
 

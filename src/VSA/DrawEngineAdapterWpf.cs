@@ -1943,6 +1943,8 @@ namespace BriroDor.Measurements.VSA
             public double ZAtPnt(Int32 iPnt)  { return _oScaleConvert.ZAtPnt(iPnt,0); }
             public double XAtPnt(Int32 iPnt) { return _oScaleConvert.XAtPnt(iPnt, 0); }
             public Int32 PntAtXYPix(Int32 XPix, Int32 YPix) { return _oScaleConvert.PntAtXYPix(new System.Windows.Point((double)XPix, (double)YPix), 0); }
+            public Int32 PntAtXYPix(System.Drawing.Point pix, Int32 iTrc) { return _oScaleConvert.PntAtXYPix(new System.Windows.Point(pix.X, pix.Y), iTrc); }
+            public double YAtPnt(Int32 iPnt, Int32 iTrc) { return _oScaleConvert.YAtPnt(iPnt, iTrc); }
             public Int32 PixAtX(double dX, bool bGridLimit) { return _oScaleConvert.PixAtX(dX, bGridLimit); }
             #region IDisposable Members
 

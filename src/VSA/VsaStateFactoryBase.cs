@@ -145,6 +145,17 @@ namespace BriroDor.Measurements.VSA
             SetScpiCommand(obj, node + cmd);
         }
 
+        /// <summary>
+        /// Registers obj under node with a command made from its key: the part after the key's
+        /// first dot, with its other dots as colons. Key "Trace2.Mkr.Carrier" under node
+        /// ":DIAGnostic:VECT:TRACe2" gives ":DIAGnostic:VECT:TRACe2:Mkr:Carrier".
+        /// </summary>
+        protected void MyScpiCommand(IParameter obj, string node)
+        {
+            string key = obj.Key;
+            MyScpiCommand(obj, node, ":" + key.Substring(key.IndexOf('.') + 1).Replace('.', ':'));
+        }
+
         protected void MyScpiCommand(IParameterArray obj, string node, string cmd)
         {
             if (cmd == "")

@@ -3,5 +3,7 @@ namespace TallalorTrace
 {
     public interface ScaleConvert : IScaleConvert
     {
+        int PntAtXYPix(System.Drawing.Point pix, int trace);
+        double YAtPnt(int pnt, int trace);
     }
 }
