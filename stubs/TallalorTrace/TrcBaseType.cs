@@ -1,7 +1,15 @@
-// Stand-in for the host platform's VSA engine: TrcBaseType (TallalorTrace).
+// Stand-in for the host platform's VSA engine: TrcBaseType (TallalorTrace). The graph controls keep this setting
+// as BaseType; the value passes between the two by its number.
 namespace TallalorTrace
 {
-    public enum TrcBaseType
+    public struct TrcBaseType
     {
+        private readonly int _value;
+        private TrcBaseType(int value) { _value = value; }
+        public static explicit operator TrcBaseType(int value) { return new TrcBaseType(value); }
+        public static explicit operator int(TrcBaseType value) { return value._value; }
+        public static implicit operator TrcBaseType(Keysight.SA.Data.BaseType value) { return new TrcBaseType((int)value); }
+        public static implicit operator Keysight.SA.Data.BaseType(TrcBaseType value) { return (Keysight.SA.Data.BaseType)value._value; }
+        public override string ToString() { return _value.ToString(); }
     }
 }

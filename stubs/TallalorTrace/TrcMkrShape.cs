@@ -1,7 +1,15 @@
-// Stand-in for the host platform's VSA engine: TrcMkrShape (TallalorTrace).
+// Stand-in for the host platform's VSA engine: TrcMkrShape (TallalorTrace). The graph controls keep this setting
+// as MkrShapeType; the value passes between the two by its number.
 namespace TallalorTrace
 {
-    public enum TrcMkrShape
+    public struct TrcMkrShape
     {
+        private readonly int _value;
+        private TrcMkrShape(int value) { _value = value; }
+        public static explicit operator TrcMkrShape(int value) { return new TrcMkrShape(value); }
+        public static explicit operator int(TrcMkrShape value) { return value._value; }
+        public static implicit operator TrcMkrShape(BriroDor.Graph.DrawEngine.MkrShapeType value) { return new TrcMkrShape((int)value); }
+        public static implicit operator BriroDor.Graph.DrawEngine.MkrShapeType(TrcMkrShape value) { return (BriroDor.Graph.DrawEngine.MkrShapeType)value._value; }
+        public override string ToString() { return _value.ToString(); }
     }
 }
