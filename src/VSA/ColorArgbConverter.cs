@@ -63,7 +63,7 @@ namespace BriroDor.Measurements.VSA
             return argbList.Select(c => ToFormsColor(c)).ToArray();
         }
 
-        public static Wpf.Color ToWpfColor(int argb)
+        public static Wpf.Color ToWpfColor(this int argb)
         {
             // The int is widened to long against the 0xff000000 mask. The result is the reverse of
             // ToArgb, so -16777216 returns alpha 255 and RGB 0.

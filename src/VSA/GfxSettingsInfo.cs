@@ -144,7 +144,7 @@ namespace BriroDor.Measurements.VSA
 				// With hardware averaging on, the style comes from the average type. The
 				// exponential variant is used only when the exponential flag is set and the mode
 				// is not Repeat.
-				if (avgType == AvgType.Pow)
+				if (avgType == AvgType.RMS)
 				{
 					if (haveExp && avgMode != AvgMode.Repeat)
 						setting.Value = AverageStyle.RmsExp;

@@ -114,6 +114,10 @@ namespace BriroDor.Measurements.VSA {
             get { return _markers[inx]; }
         }
 
+        public System.Collections.Generic.IEnumerator<IMarkerView> GetEnumerator() {
+            return ((System.Collections.Generic.IEnumerable<IMarkerView>)_markers).GetEnumerator();
+        }
+
         public int Length {
             get { return _markers.Length; }
         }

@@ -644,6 +644,10 @@ namespace BriroDor.Measurements.VSA
         /// Returns the marker at position inx in the list.
         /// </summary>
         IMarkerView this[int inx] { get; }
+        /// <summary>
+        /// Walks the markers in index order.
+        /// </summary>
+        IEnumerator<IMarkerView> GetEnumerator();
         void UpdateMarkerPosition(int iTrace1);
         void UpdateUnits(int trcIdx1);
     }

@@ -1,10 +1,11 @@
-// Stand-in for the host platform's data model: PhNoiseOptHw (Keysight.SA.Data).
+// Stand-in for the host platform's data model: PhNoiseOptHw (Keysight.SA.Data), the hardware's
+// phase noise optimisations, in the order of the measurements' own choice of them.
 namespace Keysight.SA.Data
 {
-    public class PhNoiseOptHw
+    public enum PhNoiseOptHw
     {
-        public static int CloseIn { get; set; }
-        public static int FastTuning { get; set; }
-        public static int WideOffset { get; set; }
+        CloseIn,
+        WideOffset,
+        FastTuning,
     }
 }
