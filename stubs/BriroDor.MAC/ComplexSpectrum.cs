@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public double DbFS { get; set; }
         public long DebugReportAtCount { get; set; }
-        public static object DebugSwitch { get; set; }
+        public static System.Diagnostics.TraceSwitch DebugSwitch { get; set; } = new System.Diagnostics.TraceSwitch("ComplexSpectrum", "complex spectrum engine tracing");
         public double ENBW { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }

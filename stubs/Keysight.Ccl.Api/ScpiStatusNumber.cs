@@ -158,5 +158,6 @@ namespace Keysight.Ccl.Api
         MacNoRecoveryNoContinue,
         MEAS_MSR_FREQ_DOES_NOT_CONTAIN_OPERATING_BAND,
         MeasCoreBase,
+        OptRequiredForFunc,
     }
 }
