@@ -9,7 +9,7 @@ namespace Keysight.SA.Data
         int FindIndex(object element);
         IParameterArray CreateSimilarParameterArray();
         IParameterArray CreateSimilarParameterArray(bool withElementType, bool withSize);
-        new System.Collections.IList Value { get; set; }
+        new System.Collections.ArrayList Value { get; set; }
     }
 
     public interface IParameterArray<T> : IParameterArray

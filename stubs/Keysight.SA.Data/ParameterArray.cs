@@ -34,7 +34,7 @@ namespace Keysight.SA.Data
             }
         }
 
-        public new IList Value { get { return (IList)GetValueObject(); } set { SetValueObject(value); } }
+        public new ArrayList Value { get { return new ArrayList((ICollection)GetValueObject()); } set { SetValueObject(value); } }
         public IParameter this[int index] { get { return _items[index]; } }
         public System.Collections.IEnumerator GetEnumerator() { return _items.GetEnumerator(); }
 
