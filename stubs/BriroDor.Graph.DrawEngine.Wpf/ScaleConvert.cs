@@ -36,6 +36,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         double TallalorTrace.IScaleConvert.ZAtPnt(int pnt) { return ZAtPnt(pnt, 0); }
         double TallalorTrace.IScaleConvert.XAtXYPix(int xPix, int yPix) { return XAtPix(xPix); }
         double TallalorTrace.IScaleConvert.YAtXYPix(int xPix, int yPix) { return YAtPix(yPix); }
-        public double ZAtPnt(int pnt, int trace) { var t = Tr(trace); if (t == null || !t.IsComplex) return 0; int i = 2 * pnt + 1; return i >= 0 && i < t.Values.Length ? t.Values[i] : 0; }        public int PntAtXYPix(System.Drawing.Point pix, int trace) { return PntAtX(XAtPix(pix.X), trace); }
+        public double ZAtPnt(int pnt, int trace) { var t = Tr(trace); if (t == null || !t.IsComplex) return 0; int i = 2 * pnt + 1; return i >= 0 && i < t.Values.Length ? t.Values[i] : 0; }
+        public int PntAtXYPix(System.Drawing.Point pix, int trace) { return PntAtX(XAtPix(pix.X), trace); }
     }
 }

@@ -3,9 +3,9 @@ namespace BriroDor.Types
 {
     public class MetricsDisplayBase
     {
-        public delegate void ThemeChangedHandler();
-        public global::System.Windows.Media.Color MetricsBackColor { get; set; }
-        public global::System.Windows.Media.Color MetricsTextColor { get; set; }
+        public delegate void ThemeChangedHandler(object sender, global::System.EventArgs e);
+        public global::System.Drawing.Color MetricsBackColor { get; set; }
+        public global::System.Drawing.Color MetricsTextColor { get; set; }
         public global::System.Drawing.Color[] MetricsTraceColors { get; set; }
         public object Theme { get; set; }
         public global::System.Drawing.Color MetricsSelectColor { get; set; }
