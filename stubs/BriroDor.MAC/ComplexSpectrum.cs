@@ -50,7 +50,7 @@ namespace BriroDor.MAC
         public Keysight.SA.Data.IFGainState IFGainState { get; set; }
         public bool IFHighGain { get; set; }
         public Agilent.Physics.IFTypes IFType { get; set; }
-        public double[] IQ_Data_MagSqr { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_MagSqr { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_MagSqrLog { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_Volts { get; set; }
         public object LOMode { get; set; }
