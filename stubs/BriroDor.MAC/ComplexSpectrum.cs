@@ -28,7 +28,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public double DbFS { get; set; }
         public long DebugReportAtCount { get; set; }
-        public static object DebugSwitch { get; set; }
+        public static System.Diagnostics.TraceSwitch DebugSwitch { get; set; } = new System.Diagnostics.TraceSwitch("ComplexSpectrum", "complex spectrum engine tracing");
         public double ENBW { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
@@ -50,7 +50,7 @@ namespace BriroDor.MAC
         public Keysight.SA.Data.IFGainState IFGainState { get; set; }
         public bool IFHighGain { get; set; }
         public Agilent.Physics.IFTypes IFType { get; set; }
-        public double[] IQ_Data_MagSqr { get; set; }
+        public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_MagSqr { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_MagSqrLog { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray IQ_Data_Volts { get; set; }
         public object LOMode { get; set; }
