@@ -21,7 +21,7 @@ namespace BriroDor.Measurements
     {
         private IFrequencyParameter _infoBw;
 
-        public FrequencyStateFactory(IDataDictionary data, string measNode, ApplicationBase app,
+        public FrequencyStateFactory(IDataDictionary data, string measNode, IApplication app,
             Hashtable parametersToExclude, bool supportBbiq, bool supportExtMixing) :
                 base(data, app, parametersToExclude, supportBbiq, supportExtMixing)
         {

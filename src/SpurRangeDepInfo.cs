@@ -86,7 +86,7 @@ namespace BriroDor.Measurements
         {
             bool returnValue = false;
 
-            Hashtable platformDB = _data.SafeGet<Hashtable>(PlatformDatabase.CommonDataNames.PlatformDatabase);
+            Hashtable platformDB = _data.SafeGet<Hashtable>(BriroDor.PlatformDatabase.CommonDataNames.PlatformDatabase);
             if (platformDB.ContainsKey(BriroDor.PlatformDatabase.CommonDataNames.UWStartFreqMin) && 
                 platformDB.ContainsKey(BriroDor.PlatformDatabase.CommonDataNames.UWStopFreqMin))
             {

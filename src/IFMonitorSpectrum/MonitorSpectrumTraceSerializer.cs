@@ -475,7 +475,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
         ArrayManagerObserver m_arrManObserver;
         private bool m_importPreselector;
         private double m_importRefLevelOffset;
-        private Agilent.TMFrameworkInternal.Types.InputCoupling m_importCoupling;
+        private InputCoupling m_importCoupling;
         private IImpedanceParameter m_importImpedance;
         private double _importRbw;
 

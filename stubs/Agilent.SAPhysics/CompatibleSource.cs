@@ -7,6 +7,6 @@ namespace Agilent.SAPhysics
         public string Model { get; set; }
         public string SerialNumber { get; set; }
         public string VisaAddress { get; set; }
-        public object[] VisaInterfaceTypes { get; set; }
+        public global::BriroDor.Types.VisaInterfaceType[] VisaInterfaceTypes { get; set; }
     }
 }

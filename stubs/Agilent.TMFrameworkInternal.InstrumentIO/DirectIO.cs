@@ -8,7 +8,7 @@ namespace Agilent.TMFrameworkInternal.InstrumentIO
         public string Read() => default;
         public void WriteLine(string a0) { }
         public string Address { get; set; }
-        public object HardwareInterfaceType { get; set; }
+        public global::BriroDor.Types.VisaInterfaceType HardwareInterfaceType { get; set; }
         public int Timeout { get; set; }
         public DirectIO(string a0) { }
         public DirectIO(string a0, bool a1) { }

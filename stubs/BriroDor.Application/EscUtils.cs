@@ -5,7 +5,7 @@ namespace BriroDor.Application
     {
         public static double CalcSourceFreq(object a0, object a1, object a2, double a3) => default;
         public static global::Agilent.SAPhysics.CompatibleSource GetCompatibleSource() => default;
-        public static object GetInterfaceType() => default;
+        public static global::BriroDor.Types.VisaInterfaceType GetInterfaceType() => default;
         public static bool InternalSource() => default;
         public static bool EscLicensed => false;
         public static bool SteppedTgLicensed => false;

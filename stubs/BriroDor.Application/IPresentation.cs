@@ -3,6 +3,6 @@ namespace BriroDor.Application
 {
     public interface IPresentation
     {
-        object CurrentPresentation { get; set; }
+        global::BriroDor.InstInterfaces.UiType CurrentPresentation { get; set; }
     }
 }

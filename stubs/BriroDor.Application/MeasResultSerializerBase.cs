@@ -23,9 +23,9 @@ namespace BriroDor.Application
         protected string[] _keys;
         protected string _appName;
         protected string _measName;
-        public MeasResultSerializerBase(object measSyncObject, string[] keys, object dataDictionary, string appName, string measName)
+        public MeasResultSerializerBase(object measSyncObject, string[] keys, object dataDictionary, string measNode, string measName)
         {
-            _measSyncRoot = measSyncObject; _keys = keys; _dataDictionary = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary; _appName = appName; _measName = measName;
+            _measSyncRoot = measSyncObject; _keys = keys; _dataDictionary = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary; _appName = measNode; _measName = measName;
         }
         public MeasResultSerializerBase() { }
     }

@@ -82,5 +82,13 @@ namespace BriroDor.Dsp
             for (int i = offset; i < offset + count && i < db.Length; i++, n++) sum += DbToLinear(db[i]);
             return n > 0 ? LinearPowerToDb(sum / n) : double.NegativeInfinity;
         }
+
+        // The largest of the first length values of a real trace (double, float or integer samples).
+        public static double Max<T>(System.Collections.Generic.IList<T> trace, int length)
+        {
+            double max = double.NegativeInfinity;
+            for (int i = 0; i < length && i < trace.Count; i++) max = System.Math.Max(max, System.Convert.ToDouble(trace[i]));
+            return max;
+        }
     }
 }

@@ -27,7 +27,7 @@ namespace BriroDor.GPSA
         public int RefMarkerNum { get; set; }
         public double X { get; set; }
         public double Y { get; set; }
-        public int XBucket { get; set; }
+        public double XBucket { get; set; }
         public double Width { get; set; }
         public int ZIndex { get; set; }
         public bool IsFreqDomain { get; set; } = true;
@@ -55,7 +55,7 @@ namespace BriroDor.GPSA
             {
                 IXYData t = Trace;
                 if (t == null || t.NumPoints == 0) return double.NaN;
-                int b = Math.Max(0, Math.Min(t.NumPoints - 1, XBucket));
+                int b = Math.Max(0, Math.Min(t.NumPoints - 1, (int)Math.Round(XBucket)));
                 return t.Y[b];
             }
         }
@@ -79,9 +79,9 @@ namespace BriroDor.GPSA
         public string Text { get; set; }
         public double YCustom { get; set; }
 
-        object BriroDor.Graph.DrawEngine.Marker.Mode { get { return Mode; } set { Mode = (BriroDor.Types.MarkerMode)value; } }
-        object BriroDor.Graph.DrawEngine.Marker.Trace { get { return Trace; } set { } }
-        double BriroDor.Graph.DrawEngine.Marker.XBucket { get { return XBucket; } set { XBucket = (int)System.Math.Round(value); } }
+        BriroDor.Types.MarkerMode BriroDor.Graph.DrawEngine.Marker.Mode { get { return Mode; } set { Mode = value; } }
+        IXYData BriroDor.Graph.DrawEngine.Marker.Trace { get { return Trace; } set { } }
+        double BriroDor.Graph.DrawEngine.Marker.XBucket { get { return XBucket; } set { XBucket = value; } }
         void BriroDor.Graph.DrawEngine.Marker.MoveTo(TallalorTrace.TrcMkrMove p0) { }
         void BriroDor.Graph.DrawEngine.Marker.MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType p0) { }
 
@@ -261,7 +261,7 @@ namespace BriroDor.GPSA
             Valid = false;
             if (t == null || t.NumPoints == 0) return;
             int half = t.BucketSize > 0 ? (int)(marker.Width / t.BucketSize / 2) : 0;
-            int first = Math.Max(0, marker.XBucket - half), last = Math.Min(t.NumPoints - 1, marker.XBucket + half);
+            int bucket = (int)Math.Round(marker.XBucket), first = Math.Max(0, bucket - half), last = Math.Min(t.NumPoints - 1, bucket + half);
             double sum = 0;
             for (int i = first; i <= last; i++) sum += Math.Pow(10, t.Y[i] / 10);
             Result = 10 * Math.Log10(sum / (last - first + 1));

@@ -4,34 +4,34 @@ namespace BriroDor.GPSA
     public class SpectrumMetaData
     {
 
-        public double atten { get; set; }
-        public BriroDor.Types.AverageType averType { get; set; }
-        public BriroDor.Types.Detector detector { get; set; }
-        public double extAmpGain { get; set; }
-        public double extRefFreq { get; set; }
-        public BriroDor.GPSA.FftIfGainUI fftIfGain { get; set; }
-        public double fftWidth { get; set; }
-        public BriroDor.Dsp.FftWindow fftWindowType { get; set; }
-        public bool forceTimeDomain { get; set; }
-        public BriroDor.Types.InputCoupling inputCoupling { get; set; }
-        public BriroDor.Types.PhaseNoiseOpt phaseNoiseOpt { get; set; }
-        public BriroDor.Types.PreampBand preampBand { get; set; }
-        public bool preampState { get; set; }
-        public double rbw { get; set; }
-        public BriroDor.GPSA.RbwFilterBw rbwFilterBW { get; set; }
-        public BriroDor.GPSA.RbwShape rbwShape { get; set; }
-        public double rflOffset { get; set; }
-        public BriroDor.Types.RFSignalInput signalInput { get; set; }
-        public double startFreq { get; set; }
-        public double stopFreq { get; set; }
-        public double sweepTime { get; set; }
-        public BriroDor.Types.AcquisitionTech sweepType { get; set; }
-        public Keysight.SA.Data.LowHigh sweptIfGain { get; set; }
-        public double triggerDelay { get; set; }
-        public double triggerLevel { get; set; }
-        public BriroDor.Types.Slope triggerSlope { get; set; }
-        public BriroDor.Types.TriggerSource triggerSource { get; set; }
-        public double vbw { get; set; }
-        public BriroDor.Types.ScaleType xscaleType { get; set; }
+        public double atten;
+        public BriroDor.Types.AverageType averType;
+        public BriroDor.Types.Detector detector;
+        public double extAmpGain;
+        public double extRefFreq;
+        public BriroDor.GPSA.FftIfGainUI fftIfGain;
+        public double fftWidth;
+        public BriroDor.Dsp.FftWindow fftWindowType;
+        public bool forceTimeDomain;
+        public BriroDor.Types.InputCoupling inputCoupling;
+        public BriroDor.Types.PhaseNoiseOpt phaseNoiseOpt;
+        public BriroDor.Types.PreampBand preampBand;
+        public bool preampState;
+        public double rbw;
+        public BriroDor.GPSA.RbwFilterBw rbwFilterBW;
+        public BriroDor.GPSA.RbwShape rbwShape;
+        public double rflOffset;
+        public BriroDor.Types.RFSignalInput signalInput;
+        public double startFreq;
+        public double stopFreq;
+        public double sweepTime;
+        public BriroDor.Types.AcquisitionTech sweepType;
+        public Keysight.SA.Data.LowHigh sweptIfGain;
+        public double triggerDelay;
+        public double triggerLevel;
+        public BriroDor.Types.Slope triggerSlope;
+        public BriroDor.Types.TriggerSource triggerSource;
+        public double vbw;
+        public BriroDor.Types.ScaleType xscaleType;
     }
 }

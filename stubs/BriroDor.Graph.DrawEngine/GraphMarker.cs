@@ -10,7 +10,7 @@ namespace BriroDor.Graph.DrawEngine
         public bool IsTrackPeak { get; set; }
         public bool IsVisible { get; set; }
         public System.Drawing.Point Location { get; set; }
-        public object Mode { get; set; }
+        public BriroDor.Types.MarkerMode Mode { get; set; }
         public BriroDor.GPSA.ITimePlots Plot { get; set; }
         public short PixHeight { get; set; }
         public short PixWide { get; set; }
@@ -21,7 +21,7 @@ namespace BriroDor.Graph.DrawEngine
         public double Seg { get; set; }
         public BriroDor.Graph.DrawEngine.MkrShapeType Shape { get; set; }
         public string Text { get; set; }
-        public object Trace { get; set; }
+        public BriroDor.GPSA.IXYData Trace { get; set; }
         public int TraceNum { get; set; }
         public bool Visible { get; set; }
         public double X { get; set; }

@@ -9,7 +9,7 @@ namespace BriroDor.Graph.DrawEngine
         bool IsTrackPeak { get; set; }
         bool IsVisible { get; set; }
         System.Drawing.Point Location { get; set; }
-        object Mode { get; set; }
+        BriroDor.Types.MarkerMode Mode { get; set; }
         BriroDor.GPSA.ITimePlots Plot { get; set; }
         short PixHeight { get; set; }
         short PixWide { get; set; }
@@ -20,7 +20,7 @@ namespace BriroDor.Graph.DrawEngine
         double Seg { get; set; }
         BriroDor.Graph.DrawEngine.MkrShapeType Shape { get; set; }
         string Text { get; set; }
-        object Trace { get; set; }
+        BriroDor.GPSA.IXYData Trace { get; set; }
         int TraceNum { get; set; }
         bool Visible { get; set; }
         double X { get; set; }

@@ -13,7 +13,7 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public void ResetSigLow() { }
         public void Setup() { }
-        public double AutoThreshold { get; set; }
+        public bool AutoThreshold { get; set; }
         public double CounterResult { get; set; }
         public bool Enabled { get; set; }
         public double GateTime { get; set; }

@@ -1,8 +1,10 @@
 // Stand-in for the host platform's services: InstrumentFinder (BriroDor.SAApplicationInterfaces).
 namespace BriroDor.SAApplicationInterfaces
 {
-    public class InstrumentFinder
+    public class InstrumentFinder : System.IDisposable
     {
-        public string[] FindResources(string a0) => default;
+        // No instrument bus is attached here, so a search finds nothing.
+        public string[] FindResources(string a0) => new string[0];
+        public void Dispose() { }
     }
 }

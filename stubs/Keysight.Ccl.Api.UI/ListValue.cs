@@ -62,5 +62,7 @@ namespace Keysight.Ccl.Api.UI
             value.CopyTo(result, 0);
             return result;
         }
+        // A one-element list of an enumeration member, kept as its own type.
+        public ListValue(Enum value) : this(((ListValue)value)._values) { }
     }
 }

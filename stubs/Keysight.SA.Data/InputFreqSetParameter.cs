@@ -36,5 +36,10 @@ namespace Keysight.SA.Data
         {
             return data != null && data.Contains("Center Frequency") ? data["Center Frequency"] as IFrequencyParameter : null;
         }
+        // The measurement type names the parameter, as the string key does in the other form.
+        public static InputFreqSetParameter CreateInputFreqSetParameter(string scpiRoot, string scpiNode, object activeIF, System.Enum measurementType)
+        {
+            return CreateInputFreqSetParameter(scpiRoot, scpiNode, activeIF, measurementType.ToString());
+        }
     }
 }

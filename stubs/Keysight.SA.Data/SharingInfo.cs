@@ -7,5 +7,6 @@ namespace Keysight.SA.Data
         public SharingInfo(string p0, bool p1, bool p2) { }
         public SharingInfo(string p0, object p1, bool p2, bool p3) { }
         public SharingInfo(string p0, object p1, bool p2, bool p3, object p4) { }
+        public SharingInfo(string p0, object p1, bool p2) { }
     }
 }

@@ -11,5 +11,8 @@ namespace Keysight.SA.Data
             public int ActiveParameterIndex { get; set; }
             public void AddParameter(IDoubleParameter parameter) { _parameters.Add(parameter); }
         }
+        IDoubleParameter IDoubleParameterArray.this[int index] { get { return this[index]; } }
+        IDoubleParameter IDoubleParameterArray.ElementType { get { return ElementType; } set { ElementType = (ISwitchableParameter)value; } }
+        System.Collections.Generic.IEnumerator<IDoubleParameter> System.Collections.Generic.IEnumerable<IDoubleParameter>.GetEnumerator() { foreach (var e in this) yield return e; }
     }
 }

@@ -131,7 +131,7 @@ namespace BriroDor.GPSA.Deps
         /// <summary>
         /// Initialize instance of TraceZoomBaseDepInfo.
         /// </summary>
-        public TraceZoomBaseDepInfo(IParameter parm, IDataDictionary info, Type[] _superiors) :
+        public TraceZoomBaseDepInfo(object parm, IDataDictionary info, Type[] _superiors) :
             base(parm, info, _superiors)
         {
             _traceZoomViewOn = info.SafeGet<IBooleanParameter>("TraceZoom");

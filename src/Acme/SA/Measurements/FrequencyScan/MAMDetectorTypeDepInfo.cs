@@ -15,6 +15,7 @@ using BriroDor.Application;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using NameStrings = BriroDor.Measurements.FrequencyScan.NameStrings;
+using FreqScanMeasurement = BriroDor.Measurements.FrequencyScan.FreqScanMeasurement;
 
 namespace Acme.SA.Measurements.FrequencyScan
 {

@@ -7,6 +7,7 @@ using BriroDor.Measurements;
 using BriroDor.Platform.FrameworkPresentation.ExplorerBar.MeasurementControlStrip;
 using Keysight.SA.Data;
 using Xsa.Measurement.Core;
+using FrequencyErrorResults = BriroDor.Measurements.MeasurementOperation.FreqErrorEstimator.FrequencyErrorResults;
 
 namespace Keysight.SA.Measurements.PAvT
 {
