@@ -123,7 +123,7 @@ namespace BriroDor.GPSA
         public double StopFrequency { get; set; }
         public double SweepTime { get; set; }
         public SwpTimeAutoRule SweepTimeRule { get; set; }
-        public double SweptIfGain { get; set; }
+        public Keysight.SA.Data.LowHigh SweptIfGain { get; set; }
         public bool SweptTGState { get; set; }
         public double TGAmplitudeStart { get; set; }
         public double TGAmplitudeStop { get; set; }

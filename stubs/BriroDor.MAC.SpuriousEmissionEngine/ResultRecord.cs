@@ -6,7 +6,7 @@ namespace BriroDor.MAC.SpuriousEmissionEngine
         public double Amplitude { get; set; }
         public double Frequency { get; set; }
         public double LimitValue { get; set; }
-        public double RangeNumber { get; set; }
+        public int RangeNumber { get; set; }
         public bool TestResult { get; set; }
     }
 }

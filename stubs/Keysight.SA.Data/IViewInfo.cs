@@ -5,5 +5,7 @@ namespace Keysight.SA.Data
     {
         bool IsUserGen { get; set; }
         string Name { get; set; }
+        bool IsSelectable { get; set; }
+        System.Func<IViewInfo, bool> EnableFunc { get; set; }
     }
 }

@@ -12,6 +12,5 @@ namespace Keysight.SA.Data
         ON,
         Off,
         OffPreselectorOff,
-        ToPhysics,
     }
 }

@@ -131,7 +131,7 @@ namespace BriroDor.GPSA
         /// </summary>
         public GpsaMeasResultSerializer(
 			object measSyncObject,
-			DataDictionary data,
+			IDataDictionary data,
             GpsaEngine engine,
             UserTracesAdapter traceAdapter,
 			string appName,

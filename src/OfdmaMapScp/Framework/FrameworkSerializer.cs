@@ -46,6 +46,13 @@ namespace BriroDor.Measurements.OfdmaMapScp.Framework
 			m_systemSerializer = new XmlSerializer(typeof(CurrentSystem), systemOverrides);
 		}
 
+		/// <summary>
+		/// A file whose hardware system needs no derived system types.
+		/// </summary>
+		public FrameworkSerializer(string filename) : this(filename, Type.EmptyTypes)
+		{
+		}
+
 		#region Data
 
 		private string m_filename				= "";
