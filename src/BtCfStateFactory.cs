@@ -20,7 +20,7 @@ namespace BriroDor.Measurements
         /// The base class builds the shared frequency parameters, leaving out the keys listed by
         /// BuildExcludeList.
         /// </summary>
-        public BtCFStateFactory(IDataDictionary data, ApplicationBase app, bool supportBBIQ) : base(data, app, BuildExcludeList(), supportBBIQ, false)
+        public BtCFStateFactory(IDataDictionary data, IApplication app, bool supportBBIQ) : base(data, app, BuildExcludeList(), supportBBIQ, false)
         { }
 
         /// <summary>

@@ -999,7 +999,7 @@ namespace BriroDor.Measurements
         /// Set If Automation Type
         /// </summary>
         /// <returns>true - FlatTop automation type</returns>
-        public static MiscEnums.IFAutomationType SetIfAutomationType(IDataDictionary data, bool isFlattopOptimized)
+        public static MiscEnums.IFAutomationType SetIfAutomationType(IDataDictionary data, bool isFlattopOptimized = false)
         {
             return SetIfAutomationType(data, true, isFlattopOptimized);
         }

@@ -565,10 +565,15 @@ namespace BriroDor.Measurements
         public static void BindStepAndRpgProvidersToScalePerDiv(IDataDictionary dict,
             string paramKey,
             string scalePerDivKey,
-            bool useLogScalingForGraph)
+            bool? useLogScalingForGraph = null,
+            bool? isMagnitudePowered = null)
         {
             var param = dict[paramKey] as INumericParameter;
-            BindStepAndRpgProvidersToScalePerDiv(param, dict, scalePerDivKey, useLogScalingForGraph);
+            // Unless the caller says, a level kept in volts (the I and Q levels) scales linearly
+            // and a power magnitude level logarithmically.
+            bool logScale = useLogScalingForGraph ?? isMagnitudePowered ??
+                !(param is AmplitudeParameter amplitude && amplitude.InternalUnit == AntennaAmplitudeUnit.VoltUnit);
+            BindStepAndRpgProvidersToScalePerDiv(param, dict, scalePerDivKey, logScale);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace BriroDor.Measurements
         /// </summary>
         /// <param name="data">dictionary</param>
         /// <param name="superiors">strings</param>
-        public WpfSimpleViewSwitchDepInfo(IDataDictionary data, string[] superiors) : base(data, superiors)
+        public WpfSimpleViewSwitchDepInfo(IDataDictionary data, params string[] superiors) : base(data, superiors)
         {
         }
 

@@ -82,21 +82,5 @@ namespace BriroDor.Dsp
             for (int i = offset; i < offset + count && i < db.Length; i++, n++) sum += DbToLinear(db[i]);
             return n > 0 ? LinearPowerToDb(sum / n) : double.NegativeInfinity;
         }
-
-        // The largest of the first length values of a real trace (double, float or integer samples).
-        public static double Max<T>(System.Collections.Generic.IList<T> trace, int length)
-        {
-            double max = double.NegativeInfinity;
-            for (int i = 0; i < length && i < trace.Count; i++) max = System.Math.Max(max, System.Convert.ToDouble(trace[i]));
-            return max;
-        }
-
-        // The sinc pulse shaped by a raised-cosine roll-off alpha; x is in symbols.
-        public static double sinc(double x, double alpha)
-        {
-            double d = 2.0 * alpha * x;
-            if (System.Math.Abs(1.0 - d * d) < 1e-12) return System.Math.PI / 4.0 * sinc(1.0 / (2.0 * alpha));
-            return sinc(x) * System.Math.Cos(System.Math.PI * alpha * x) / (1.0 - d * d);
-        }
     }
 }

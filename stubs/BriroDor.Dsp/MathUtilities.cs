@@ -42,5 +42,12 @@ namespace BriroDor.Dsp
             Minimum,
             Linear,
         }
+        // The largest of the first length values of a real trace (double, float or integer samples).
+        public static double Max<T>(System.Collections.Generic.IList<T> trace, int length)
+        {
+            double max = double.NegativeInfinity;
+            for (int i = 0; i < length && i < trace.Count; i++) max = System.Math.Max(max, System.Convert.ToDouble(trace[i]));
+            return max;
+        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: PhysicsTypeRules (BriroDor.GPSA.Rules).
 namespace BriroDor.GPSA.Rules
 {
-    public static class PhysicsTypeRules
+    public class PhysicsTypeRules
     {
         public static double DeEmphasisToTime(global::BriroDor.Types.Deemphasis a0) => default;
         public static int MapUIBwToWindowLength(global::BriroDor.Types.RtsaBWType a0) => default;
@@ -11,7 +11,7 @@ namespace BriroDor.GPSA.Rules
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.FmtMaskTrigCriteria a0) => default;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::Keysight.SA.Data.FmtTriggerMask a0) => default;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.RfPreselCalibratorType a0) => default;
-        public static global::Keysight.Physics.ImageProtectMode ToPhysics(this global::Keysight.SA.Data.SWPreselectionEnum a0, bool a1)
+        public static global::Keysight.Physics.ImageProtectMode ToPhysics(global::Keysight.SA.Data.SWPreselectionEnum a0, bool a1)
         {
             if (a1 || a0 == global::Keysight.SA.Data.SWPreselectionEnum.Auto) return global::Keysight.Physics.ImageProtectMode.AutoSegment;
             switch (a0)

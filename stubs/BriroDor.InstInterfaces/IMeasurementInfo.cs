@@ -5,6 +5,6 @@ namespace BriroDor.InstInterfaces
     {
         string Name { get; }
         global::Keysight.SA.Data.IViewInfo ActiveViewInfo { get; set; }
-        global::System.Collections.Generic.IEnumerable<global::Keysight.SA.Data.IViewInfo> ViewInfos { get; set; }
+        object ViewInfos { get; set; }
     }
 }

@@ -15,6 +15,7 @@ namespace Keysight.Ccl.Api.UI
         public ListValue(float value) : this(new[] { value }) { }
         public ListValue(int value) : this(new[] { value }) { }
         public ListValue(bool value) : this(new[] { value }) { }
+        public ListValue(Enum value) : this(((ListValue)value)._values) { }
 
         public int Length { get { return _values.Length; } }
         public int Count { get { return _values.Length; } }
@@ -62,7 +63,5 @@ namespace Keysight.Ccl.Api.UI
             value.CopyTo(result, 0);
             return result;
         }
-        // A one-element list of an enumeration member, kept as its own type.
-        public ListValue(Enum value) : this(((ListValue)value)._values) { }
     }
 }

@@ -5,7 +5,5 @@ namespace Keysight.SA.Data
     {
         bool IsUserGen { get; set; }
         string Name { get; set; }
-        bool IsSelectable { get; set; }
-        System.Func<IViewInfo, bool> EnableFunc { get; set; }
     }
 }
