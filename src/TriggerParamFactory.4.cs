@@ -565,10 +565,13 @@ namespace BriroDor.Measurements
         public static void BindStepAndRpgProvidersToScalePerDiv(IDataDictionary dict,
             string paramKey,
             string scalePerDivKey,
-            bool useLogScalingForGraph = true)
+            bool? useLogScalingForGraph = null,
+            bool? isMagnitudePowered = null)
         {
             var param = dict[paramKey] as INumericParameter;
-            BindStepAndRpgProvidersToScalePerDiv(param, dict, scalePerDivKey, useLogScalingForGraph);
+            // The magnitude levels leave the flag out; the I and Q levels pass false.
+            bool logScale = useLogScalingForGraph ?? isMagnitudePowered ?? true;
+            BindStepAndRpgProvidersToScalePerDiv(param, dict, scalePerDivKey, logScale);
         }
 
         /// <summary>
