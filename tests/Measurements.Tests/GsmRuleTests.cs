@@ -20,7 +20,7 @@ public class GsmRuleTests
         dd.Add("NumOfCarriers", new IntParameter { Value = 4 });
         dd.Add("CarrierCouplingArray", coupling);
         dd.Add("SelectedCarrier", selected);
-        intervals.Value = new object[] { 600e3, 600e3, 800e3 };
+        intervals.Value = new System.Collections.ArrayList { 600e3, 600e3, 800e3 };
         coupling[1].Value = true;
         var resolver = new DependencyResolver();
         resolver.Add(new GsmCarrierIntervalListDepInfo(dd));
@@ -37,7 +37,7 @@ public class GsmRuleTests
 
         list.Value = new ListValue(300e3);
         Assert.Equal(new[] { 300e3, 300e3, 800e3 }, list.Value.ToArray());
-        Assert.Equal(new object[] { 300e3, 300e3, 800e3 }, intervals.Value);
+        Assert.Equal(new object[] { 300e3, 300e3, 800e3 }, intervals.Value.ToArray());
 
         list.Value = new ListValue(new[] { 300e3, 400e3 });
         Assert.False(coupling[1].Value);

@@ -10,7 +10,7 @@ public class SemRuleTests
     static FrequencyParameterArray Frequencies(params double[] values)
     {
         var array = new FrequencyParameterArray { Size = values.Length };
-        array.Value = values;
+        array.Value = new System.Collections.ArrayList(values);
         return array;
     }
 

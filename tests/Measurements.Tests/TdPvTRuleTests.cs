@@ -16,8 +16,8 @@ public class TdPvTRuleTests
         var maxHold = new BooleanParameter { Value = true };
         var traces = new EnumParameterArray<MarkerTraceType> { Size = 2 };
         var states = new BooleanParameterArray { Size = 2 };
-        traces.Value = new object[] { MarkerTraceType.Maxhold, MarkerTraceType.Minhold };
-        states.Value = new object[] { true, true };
+        traces.Value = new System.Collections.ArrayList { MarkerTraceType.Maxhold, MarkerTraceType.Minhold };
+        states.Value = new System.Collections.ArrayList { true, true };
         dd.Add("PVT_MaxHoldState", maxHold);
         dd.Add("MarkerTraceEnum", traces);
         dd.Add("MarkerState", states);
@@ -26,7 +26,7 @@ public class TdPvTRuleTests
 
         maxHold.Value = false;
 
-        Assert.Equal(new object[] { MarkerTraceType.Rfenvelope, MarkerTraceType.Minhold }, traces.Value);
-        Assert.Equal(new object[] { false, true }, states.Value);
+        Assert.Equal(new object[] { MarkerTraceType.Rfenvelope, MarkerTraceType.Minhold }, traces.Value.ToArray());
+        Assert.Equal(new object[] { false, true }, states.Value.ToArray());
     }
 }
