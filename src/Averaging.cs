@@ -139,7 +139,7 @@ namespace BriroDor.Measurements
         /// <param name="averaged">.</param>
         /// <param name="count">.</param>
         /// <param name="averageType">.</param>
-        public static void DoAverage(NativeArray<float> input, NativeArray<float> averaged, int count, AverageType averageType)
+        public static void DoAverage(NativeArray<float> input, NativeArray<float> averaged, int count, AverageType averageType = AverageType.Scalar)
         {
             DoAverage(input, averaged, input.Length, count, averageType);
         }

@@ -28,7 +28,7 @@ namespace BriroDor.Measurements
 
         // Trigger dependencies are added before the reflection-built ones, which may refer to them
         // as superiors.
-        TriggerDepFactory.AddDeps(_dependencyResolver, _dataDictionary, skipExportSuperiors: true, skipZSellBand:false, skipSecondLO: true, skipFirstLoPath:true);
+        TriggerDepFactory.AddDeps(_dependencyResolver, _dataDictionary, useVideoTrig: true, supportTriggerHoldoffType:false, useExt3: true, useExt4:true);
         
         BriroDor.SmiTools.DependencyBuilder.BuildDependencies(
             _dependencyResolver,

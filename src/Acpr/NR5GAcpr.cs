@@ -251,8 +251,8 @@ namespace BriroDor.Measurements.Acpr
             IFrequencyParameter nr5gbwCenterFrequency = _dataDictionary.SafeGet<IFrequencyParameter>("NR5GRFBWCenterFrequency");
             // The low band switch bypass reacts to the preamp state, the preamp band and the NR
             // centre frequency.
-            MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, dataDictWPL: null, hasLowBandSwBypass: true, hasUsePremixPath: true,
-                lowBandSwitchBypass: new LowBandSwitchBypassDepInfo(DataDictionary, nr5gbwCenterFrequency,
+            MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, superiors: null, lnpImplemented: true, mpbImplemented: true,
+                argLowBandSwitchBypassDepInfo: new LowBandSwitchBypassDepInfo(DataDictionary, nr5gbwCenterFrequency,
                     new Type[] { 
                         typeof(InternalPreampOnOffDepInfo), 
                         typeof(InternalPreampBandDepInfo), 

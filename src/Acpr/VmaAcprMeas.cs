@@ -55,7 +55,7 @@ namespace BriroDor.Measurements.Acpr
 		{
 			// Trigger dependencies here keep only the slow group; external source menu, real-time
 			// SA and DPX triggers are left out for this measurement.
-			TriggerDepFactory.AddDeps(this.DependencyResolver, this.DataDictionary, slow: true, extSourceMenu: false, rtSa: false, dpx: false);
+			TriggerDepFactory.AddDeps(this.DependencyResolver, this.DataDictionary, useVideoTrig: true, supportTriggerHoldoffType: false, useExt3: false, useExt4: false);
 		}
 
 		/// <summary>

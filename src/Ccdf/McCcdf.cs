@@ -42,9 +42,9 @@ namespace BriroDor.Measurements.Ccdf
       {
          // Changes to trigger level, display or power-distribution points per division restart the
          // measurement and update the info banner.
-         TriggerDepFactory.AddDeps(_dependencyResolver, _dataDictionary, triggerLevelRestart: true,
-                                    displayRestart: true, powerDistPointsPerDivisionRestart: true,
-                                    infoBanner: true);
+         TriggerDepFactory.AddDeps(_dependencyResolver, _dataDictionary, useVideoTrig: true,
+                                    supportTriggerHoldoffType: true, useExt3: true,
+                                    useExt4: true);
       }
       protected override double GetInfoBwDefault(System.Collections.Hashtable platformDB)
       {

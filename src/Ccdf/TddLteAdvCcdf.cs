@@ -112,9 +112,9 @@ namespace BriroDor.Measurements.Ccdf
         protected override void AddDependencyInfos()
         {
             base.AddDependencyInfos();
-            // The predefined TDD parameters are registered with ppsChange enabled, followed by the
+            // The predefined TDD parameters are registered with bHasTrigSrc set, followed by the
             // TDD restart, offset and interval dependencies.
-            TddLteAdvPredefinedParamsDependencyHelper.AddPredefinedParamsDependencyInfo(_dependencyResolver, _dataDictionary, ppsChange: true);
+            TddLteAdvPredefinedParamsDependencyHelper.AddPredefinedParamsDependencyInfo(_dependencyResolver, _dataDictionary, bHasTrigSrc: true);
             LteAdvUtils.AddTddModeSetupParamRestartDepInfos(_dataDictionary, _dependencyResolver);
             _dependencyResolver.Add(new TDDLTEADV_CCDF_MeasOffsetDepInfo(_dataDictionary));
             _dependencyResolver.Add(new TDDLTEADV_CCDF_MeasIntervalDepInfo(_dataDictionary));

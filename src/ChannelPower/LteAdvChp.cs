@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.ChannelPower
             base.CreateStateFactories(factoryManager);
 
             // Shared Carrier settings page
-            factoryManager.Add(new LteAdvSharedCarrierParamsStateFactory(this, isSlave: false, isSeparateConfig: false), true);
+            factoryManager.Add(new LteAdvSharedCarrierParamsStateFactory(this, supportBBIQ: false, supportExtMixing: false), true);
 
             // Master copy.
             //

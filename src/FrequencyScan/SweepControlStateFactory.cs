@@ -1270,6 +1270,12 @@ namespace BriroDor.Measurements.FrequencyScan
             }
         }
 
+        // The one flag is the first one, the abort that also resets the traces; no signal list clear, CF coupling kept, no trace scan.
+        public void DoAbortRestartUI(bool doTracesReset)
+        {
+            DoAbortRestartUI(doTracesReset, false, false, false);
+        }
+
         /// <summary>
         /// Aborts the running sequence and restores the saved RF input port.
         /// </summary>

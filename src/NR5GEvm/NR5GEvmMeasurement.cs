@@ -116,7 +116,7 @@ namespace BriroDor.Measurements.NR5GEvm
                 useMechAttenAuto.Value = false;
 
                 factoryManager.Add(new MeasSetupStateFactory(), true);
-                factoryManager.Add(new NR5GCommon.NR5GSharedCarrierParamsStateFactory(this , createRxDiveristyPathParam: true , createRxPort: true), true);
+                factoryManager.Add(new NR5GCommon.NR5GSharedCarrierParamsStateFactory(this , supportBBIQ: true , supportExtMixing: true), true);
                 factoryManager.Add(new NR5GCenterFreqParamFactory(DataDictionary), true);
                 factoryManager.Add(new PreselectorParamStateFactory(DataDictionary), true);
                 factoryManager.Add(new MicrowavePathStateFactory(DataDictionary), true);
@@ -150,14 +150,14 @@ namespace BriroDor.Measurements.NR5GEvm
             factoryManager.Add(new TriggerParamFactory(
                 DataDictionary,
                 ScpiName,
-                videoTriggerAvailable: true,
-                externalWidebandTriggerParamsAvailable: true,
-                triggerParamsForBBIQAvailable: MeasConfig.SupportBBIQ,
-                triggerSources: new TriggerSource[] { TriggerSource.Immediate }, //MCC Meas doesn't support other trigger sources yet
-                periodTriggerMacroFrameSource: PeriodTrigSyncSource.Immediate,
-                sourceHasRfBurstOption: false,
-                rfBurstAutoSupport: true,
-                pretriggerTimeForDlChannelSupport: false),
+                useVideoTrigger: true,
+                useRfBurstLevelRelative: true,
+                supportsBBIQ: MeasConfig.SupportBBIQ,
+                defaultTrigSource: new TriggerSource[] { TriggerSource.Immediate }, //MCC Meas doesn't support other trigger sources yet
+                defaultTimerSyncSource: PeriodTrigSyncSource.Immediate,
+                defaultAutoTrigState: false,
+                supportTriggerHoldoffType: true,
+                supportTvTrigger: false),
                 true);
             // Must follow the trigger factory, because the handler binds to the trigger parameters
             // that the factory has just created.

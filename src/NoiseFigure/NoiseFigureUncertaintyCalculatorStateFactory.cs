@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
             // Only defined members of NoiseSourceModel are accepted. The default is User, and
             // Value is set from DefaultValue so that a fresh state starts at the default.
-            m_NoiseSourceModel = new EnumParameter<NoiseFigureEnums.NoiseSourceModel>(allowOnlyValuesInEnum: true, enumDisplayName: null);
+            m_NoiseSourceModel = new EnumParameter<NoiseFigureEnums.NoiseSourceModel>(trimComplexMemberNames: true, enumDisplayName: null);
             m_NoiseSourceModel.CustomerVisible = true;
             m_NoiseSourceModel.DefaultValue = NoiseFigureEnums.NoiseSourceModel.User;
             m_NoiseSourceModel.DisabledErrorMessage = "";

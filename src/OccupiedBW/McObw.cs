@@ -91,17 +91,17 @@ namespace BriroDor.Measurements.OccupiedBW
 	    #region Edit Trigger related
         protected override void CreateTriggerParams(StateFactoryManager factoryManager)
         {
-            factoryManager.Add(new TriggerParamFactory( isReferenced: true,
-                                                        theDataDictionary: this.DataDictionary,
-                                                        singleTypeName: ScpiName,
-                                                        referenceApplies: true,
-                                                        delayApplies: true,
-                                                        supportsBbif: MeasConfig.SupportBBIQ,
-                                                        sourceChoices: new TriggerSource[1],
-                                                        periodTriggerSync: PeriodTrigSyncSource.ChannelPower,
-                                                        imRefTriggerIqOnlyCapability: false,
-                                                        initImmediatelyOnPeriodic: true,
-														dataAvailable: false), true);
+            factoryManager.Add(new TriggerParamFactory( gateSupport: true,
+                                                        dict: this.DataDictionary,
+                                                        measNode: ScpiName,
+                                                        useVideoTrigger: true,
+                                                        useRfBurstLevelRelative: true,
+                                                        supportsBBIQ: MeasConfig.SupportBBIQ,
+                                                        defaultTrigSource: new TriggerSource[1],
+                                                        defaultTimerSyncSource: PeriodTrigSyncSource.ChannelPower,
+                                                        defaultAutoTrigState: false,
+                                                        supportTriggerHoldoffType: true,
+														supportsTvTrigger: false), true);
             _triggerParamEvents = new TriggerParamEvents(DataDictionary, EventsManager);
         }
 		#endregion Edit Trigger related
@@ -164,7 +164,7 @@ namespace BriroDor.Measurements.OccupiedBW
 
 		protected override void AddTriggerDependencyInfo()
 		{
-            TriggerDepFactory.AddDeps(_dependencyResolver, this.DataDictionary, isReferenced: true, delayApplies: true, referenceApplies: true, initImmediatelyOnPeriodic: true); 
+            TriggerDepFactory.AddDeps(_dependencyResolver, this.DataDictionary, useVideoTrig: true, supportTriggerHoldoffType: true, useExt3: true, useExt4: true); 
 		}
 
         protected override void AddDependencyInfos()

@@ -150,17 +150,17 @@ namespace BriroDor.Measurements.OccupiedBW
 			{
 				// This is a case of Tunable CLO
 				factoryManager.Add(new TriggerParamFactory(
-					addMeasType: true,
-					dataDictionary: DataDictionary,
-					measName: ScpiName,
-					tvExist: true,
-					freeRunExist: true,
-					supportDVBDvFilter: MeasConfig.SupportBBIQ,
-					supportSource: new TriggerSource[1],
-					defaultPtsyncsrc: PeriodTrigSyncSource.TimerTrigger,
-					isGsmGatedSweep: false,
-					isDvbGate: true,
-					isOfffGateSweep: false), true);
+					gateSupport: true,
+					dict: DataDictionary,
+					measNode: ScpiName,
+					useVideoTrigger: true,
+					useRfBurstLevelRelative: true,
+					supportsBBIQ: MeasConfig.SupportBBIQ,
+					defaultTrigSource: new TriggerSource[1],
+					defaultTimerSyncSource: PeriodTrigSyncSource.TimerTrigger,
+					defaultAutoTrigState: false,
+					supportTriggerHoldoffType: true,
+					supportsTvTrigger: false), true);
 				// This trigger-params events object is created only on the tunable-CLO path, and
 				// the base path handles the other case.
 				_triggerParamEvents = new TriggerParamEvents(DataDictionary, EventsManager);

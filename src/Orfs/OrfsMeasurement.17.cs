@@ -148,7 +148,7 @@ namespace BriroDor.Measurements.Orfs
 		{
 			lock (Keysight.SA.Data.DataObject.SyncRoot)
 			{
-				m_AutoPowerRangingMop.GeneralSetup(m_measMode, m_centerFreq.Value, sweepRangeRequired: false, 1.5e+06);
+				m_AutoPowerRangingMop.GeneralSetup(m_measMode, m_centerFreq.Value, ifGainHigh: false, 1.5e+06);
 				m_AutoPowerRangingMop.PeakPower = m_data.SafeGetValue<double>("RangeInDbm");
 			}
 			BriroDor.Measurements.MeasurementOperation.AutoPowerRanging.AutoRangeResults autoRangeResults = m_AutoPowerRangingMop.Operate();

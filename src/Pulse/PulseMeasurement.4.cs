@@ -274,7 +274,7 @@ namespace BriroDor.Measurements.Pulse
 			// be adjusted to match.
 			if(BriroDor.Measurements.Misc.TriggerUtils.IsRfBurstRel(DataDictionary))
 			{
-				BriroDor.Measurements.Misc.TriggerUtils.AdjustRfBurstRel<float>(_macMeas, DataDictionary, _macMeas.IqRawData, isAdjustRecordLength:true);
+				BriroDor.Measurements.Misc.TriggerUtils.AdjustRfBurstRel<float>(_macMeas, DataDictionary, _macMeas.IqRawData, isIQtrace:true);
 			}
 
             DataDictionary.SafeGet<IDoubleParameter>("CurrentPositionUI").Value = _macMeas.CurrentPosition;

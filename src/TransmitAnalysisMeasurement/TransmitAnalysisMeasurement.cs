@@ -273,7 +273,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 			// Periodic timer sync needs both the timer and the RF burst trigger. Otherwise it
 			// syncs to the trigger event.
 			PeriodTrigSyncSource availableTriggerSyncSource = (flag2 && flag) ? PeriodTrigSyncSource.PeriodicTimerMatch : PeriodTrigSyncSource.TriggerEvent;
-			stateFactoryManager.Add(new TriggerParamFactory(base.DataDictionary, base.ScpiName, burstSyncCommandAvailable: true, applyTriggerPorts: true, base.MeasConfig.SupportBBIQ, availableTriggerSources, availableTriggerSyncSource, enableStandaloneBbiqMagMeasurement: false, enableWavCapTrig: true, false, true), enableOnly: true);
+			stateFactoryManager.Add(new TriggerParamFactory(base.DataDictionary, base.ScpiName, useVideoTrigger: true, useRfBurstLevelRelative: true, base.MeasConfig.SupportBBIQ, availableTriggerSources, availableTriggerSyncSource, defaultAutoTrigState: false, supportTriggerHoldoffType: true, false, true), enableOnly: true);
 			TriggerUtils.SetMeasurementSupportsTriggerSource(base.DataDictionary, TriggerSource.RFBurst, flag);
 			TriggerUtils.SetMeasurementSupportsTriggerSource(base.DataDictionary, TriggerSource.PeriodicTimer, flag2);
 			_triggerParamEvents = new TriggerParamEvents(base.DataDictionary, base.EventsManager);
@@ -293,7 +293,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 			// IFPathMode, to avoid a duplicate.
 			if (!_dataDictionary.Parent.Contains("IFPathMode"))
 			{
-				stateFactoryManager.Add(new IFPathSelectionStateFactory(_dataDictionary, feGainAvailable: false), enableOnly: true);
+				stateFactoryManager.Add(new IFPathSelectionStateFactory(_dataDictionary, createScpi: false), enableOnly: true);
 			}
 			stateFactoryManager.Add(new BtCFStateFactory(_dataDictionary, (ApplicationBase)base.ParentApplication, base.MeasConfig.SupportBBIQ), enableOnly: true);
 			stateFactoryManager.Add(new ResultStateFactory(_dataDictionary), enableOnly: true);
@@ -408,7 +408,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 		{
 			base.DependencyResolver.StateLock = DataObject.SyncRoot;
 			_dependencyResolver.Add(new TXAbortRestartDepInfo(this, _dataDictionary));
-			TriggerDepFactory.AddDeps(_dependencyResolver, base.DataDictionary, pubDepInfo: true, zeroSpanSeparateSetting: true, burstSyncCommandAvailable: true, stqDepInfo: true);
+			TriggerDepFactory.AddDeps(_dependencyResolver, base.DataDictionary, useVideoTrig: true, supportTriggerHoldoffType: true, useExt3: true, useExt4: true);
 			base.DependencyResolver.Add(new ViewEnumDepInfo(m_ViewSelect, m_ViewSelectNum));
 			base.DependencyResolver.Add(new ViewNumDepInfo(m_ViewSelectNum, m_ViewSelect));
 			_dependencyResolver.Add(new IfGainAutoManDepInfo(m_ifGainAutoState));
@@ -431,7 +431,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 				typeof(ElecAttenOnDepInfo)
 			});
 			AttenParamFactory.AddPreAdjustAutoAttenDepInfos(base.DataDictionary, DependencyResolver, m_infoBw);
-			AttenParamFactory.AddAttenAbortAndRestartDepInfos(base.DataDictionary, DependencyResolver, this, trueAlways: true);
+			AttenParamFactory.AddAttenAbortAndRestartDepInfos(base.DataDictionary, DependencyResolver, this, preAdjustAutoAttenAvailable: true);
 			if (IoUtils.FeGainAvailable())
 			{
 				FeGainStateFactory.AddFeGainDepInfo(base.DataDictionary, DependencyResolver);
@@ -452,7 +452,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 				typeof(InternalPreampBandDepInfo),
 				typeof(BTCenterFrequencyDepInfo)
 			};
-			MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, hasPreselector: true, hasNBMode: true, new LowBandSwitchBypassCFSpanDepInfo(base.DataDictionary, bypassCFSpanCheckDepInfos));
+			MicrowavePathStateUtility.AddMACSpecificDepInfos(DependencyResolver, this, null, lnpImplemented: true, mpbImplemented: true, new LowBandSwitchBypassCFSpanDepInfo(base.DataDictionary, bypassCFSpanCheckDepInfos));
 			m_preselAdjust = (IFrequencyParameter)base.DataDictionary.SafeGet("Preselector Adjust");
 			_dependencyResolver.Add(new PreSelectDepInfo(base.DataDictionary));
 			BluetoothModeDepFactory.AddDependencyInfo(_dependencyResolver, base.DataDictionary, this);
@@ -808,7 +808,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 
 		private IEnumParameter CreatePowRagneOptCommand()
 		{
-			IEnumParameter enumParameter = new EnumParameter<PowRfRangeOptCommandType>(programObject: true, null);
+			IEnumParameter enumParameter = new EnumParameter<PowRfRangeOptCommandType>(trimComplexMemberNames: true, null);
 			enumParameter.DefaultValue = PowRfRangeOptCommandType.None;
 			enumParameter.Key = "Optimize Mechanical Atten Range";
 			enumParameter.Value = enumParameter.DefaultValue;
@@ -1053,7 +1053,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 				}
 				m_macMeas.PreSelectorOffset = DDUtil.ExtractDoubleVal(_dataDictionary, "Preselector Adjust");
 				// External gain is passed to the engine as its negative, as attenuation.
-				m_macMeas.ExternalAtten = 0.0 - InputOutputUtility.GetExtGainValue(_dataDictionary, includePreamp: false);
+				m_macMeas.ExternalAtten = 0.0 - InputOutputUtility.GetExtGainValue(_dataDictionary, useExtGainBtsMs: false);
 				m_macMeas.UsePreSelector = MicrowavePathStateUtility.SetupUsePreselector(_dataDictionary);
 				m_macMeas.LowBandSwitchBypass = MicrowavePathStateUtility.SetupLowBandSwitchBypass(_dataDictionary);
 				// The setup assistant runs before the engine's Setup, so amplitude correction and
@@ -1205,7 +1205,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 			m_autoAttenMop.IsPartialCalc = false;
 			m_autoAttenMop.PeakToMeanMode = PeakToMeanType.Measured;
 			m_autoAttenMop.PeakToMeanRatio = 0.1;
-			m_autoAttenMop.AmplitudeAdjustment = InputOutputUtility.GetExtGainValue(_dataDictionary, includePreamp: false);
+			m_autoAttenMop.AmplitudeAdjustment = InputOutputUtility.GetExtGainValue(_dataDictionary, useExtGainBtsMs: false);
 			AutoAttenuator.AttenAndMaxPowerValueResult attenAndMaxPowerValueResult = m_autoAttenMop.Operate();
 			lock (DataObject.SyncRoot)
 			{
@@ -1236,7 +1236,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 				m_AutoFeGainMop.IfBw = 25000000.0;
 				m_AutoFeGainMop.IfGainHigh = m_ifGainState.Value;
 				m_AutoFeGainMop.InfoBw = DDUtil.ExtractDoubleVal(_dataDictionary, "InfoBw");
-				m_AutoFeGainMop.AmplitudeAdjustment = InputOutputUtility.GetExtGainValue(_dataDictionary, includePreamp: false);
+				m_AutoFeGainMop.AmplitudeAdjustment = InputOutputUtility.GetExtGainValue(_dataDictionary, useExtGainBtsMs: false);
 			}
 			m_AutoFeGainMop.AcqDataType = AcquisitionDataType.IQPairs;
 			m_AutoFeGainMop.IqAcqTime = 0.005;

@@ -26,14 +26,14 @@ namespace BriroDor.Measurements.Waveform
         {
             factoryManager.Add(
                 new TriggerParamFactory(_dataDictionary, ScpiName, 
-                    measAppearsInModeScpi:true, 
-                    isNSampleSupported:true, 
-                    supportBBIQ: MeasConfig.SupportBBIQ, 
-                    validTriggerSources: new TriggerSource[1],
-                    periodTrigSyncSource: default(PeriodTrigSyncSource),
-                     supportPostMeasUI:false,
-                supportTrig1913Enhancements:true,
-                removeTriggerSourceFromDialog: false), true);
+                    useVideoTrigger:true, 
+                    useRfBurstLevelRelative:true, 
+                    supportsBBIQ: MeasConfig.SupportBBIQ, 
+                    defaultTrigSource: new TriggerSource[1],
+                    defaultTimerSyncSource: default(PeriodTrigSyncSource),
+                     defaultAutoTrigState:false,
+                supportTriggerHoldoffType:true,
+                supportTvTrigger: false), true);
             // The trigger events object is created after the factory is added, using the same
             // dictionary and events manager.
             _triggerParamEvents = new TriggerParamEvents(base.DataDictionary, base.EventsManager);

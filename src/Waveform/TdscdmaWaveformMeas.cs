@@ -154,14 +154,14 @@ namespace BriroDor.Measurements.Waveform
                 new TriggerParamFactory(
                     DataDictionary,
                     ScpiName,
-                    gateDelay: true,
-                    trigOut: true,
-                    supportBbIq: MeasConfig.SupportBBIQ,
-                    supportedTriggerSources: new[] { TriggerSource.Video },
-                    periodTrigSyncSource: PeriodTrigSyncSource.None,
-                    singleFrameTrigger: false,
-                    trigPointState: true,
-                    syncOutput: false),
+                    useVideoTrigger: true,
+                    useRfBurstLevelRelative: true,
+                    supportsBBIQ: MeasConfig.SupportBBIQ,
+                    defaultTrigSource: new[] { TriggerSource.Video },
+                    defaultTimerSyncSource: PeriodTrigSyncSource.None,
+                    defaultAutoTrigState: false,
+                    supportTriggerHoldoffType: true,
+                    supportTvTrigger: false),
                 true);
 
             //Set Gate and External to Not Supported

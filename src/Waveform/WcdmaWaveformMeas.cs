@@ -32,14 +32,14 @@ namespace BriroDor.Measurements.Waveform
                 new TriggerParamFactory(
                     DataDictionary,
                     ScpiName,
-                    gateDelay: true,
-                    trigOut: true,
-                    supportBbIq: MeasConfig.SupportBBIQ,
-                    supportedTriggerSources: new TriggerSource[1],
-                    periodTrigSyncSource: PeriodTrigSyncSource.None,
-                    singleFrameTrigger: false,
-                    trigPointState: true,
-                    syncOutput: false),
+                    useVideoTrigger: true,
+                    useRfBurstLevelRelative: true,
+                    supportsBBIQ: MeasConfig.SupportBBIQ,
+                    defaultTrigSource: new TriggerSource[1],
+                    defaultTimerSyncSource: PeriodTrigSyncSource.None,
+                    defaultAutoTrigState: false,
+                    supportTriggerHoldoffType: true,
+                    supportTvTrigger: false),
                 true);
 
             _triggerParamEvents = new TriggerParamEvents(DataDictionary, EventsManager);
@@ -55,10 +55,10 @@ namespace BriroDor.Measurements.Waveform
             TriggerDepFactory.AddDeps(
                 DependencyResolver,
                 DataDictionary,
-                checkTrigDelayTime: true,
-                trigOutWidth: true,
-                setGateLengthDelay: true,
-                setTrigOutWidth: true);
+                useVideoTrig: true,
+                supportTriggerHoldoffType: true,
+                useExt3: true,
+                useExt4: true);
         }
     }
 }

@@ -401,7 +401,7 @@ namespace BriroDor.Measurements.WlanPvT
 			IEnumParameter enumParameter = m_data.SafeGet<IEnumParameter>("Pre-Adjust Atten");
 			// When ranging is not needed, the peak power holder is refreshed from the last auto
 			// front-end gain result.
-			bool flag = AttenParamFactory.AutoPowerRangingRequired(m_data.SafeGet<System.Collections.Hashtable>("PlatformDatabase"), booleanParameter.Value, (PreAdjustAttenMethod)enumParameter.Value, firstTimeEquippedWithIq: true);
+			bool flag = AttenParamFactory.AutoPowerRangingRequired(m_data.SafeGet<System.Collections.Hashtable>("PlatformDatabase"), booleanParameter.Value, (PreAdjustAttenMethod)enumParameter.Value, isAutoRangingEnabled: true);
 			if (flag)
 			{
 				DoPowerRanging();
@@ -426,7 +426,7 @@ namespace BriroDor.Measurements.WlanPvT
 			}
 			lock (DataObject.SyncRoot)
 			{
-				m_AutoPowerRangingMop.GeneralSetup(MeasMode.WLAN, m_CenterFrequency.Value, isDiversityEnabled: false, m_InfoBw.Value);
+				m_AutoPowerRangingMop.GeneralSetup(MeasMode.WLAN, m_CenterFrequency.Value, ifGainHigh: false, m_InfoBw.Value);
 				m_AutoPowerRangingMop.AcquisitionTime = m_FrameTimeTD;
 				m_AutoPowerRangingMop.IfTypeAuto = IFAutomationType.Arbitrary_Filter;
 				// Ranging starts from the user's RangeInDbm value as its peak power estimate.
