@@ -47,7 +47,8 @@ namespace BriroDor.Measurements
            [ScpiName("EXCiter")]
             [GuiName("Exciter")]  
             [EnumGuiName("DeviceTypeExciter")]
-           Exciter
+           Exciter,
+           Measurement = Transmitter,
         }
 
         public enum enumModType

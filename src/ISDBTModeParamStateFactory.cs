@@ -541,6 +541,8 @@ namespace BriroDor.Measurements
             ISDBTsb = 1,
 
             ISDBTmm = 2,
+            ISDBTt,
+            ISDBTtb,
         }
         public enum enumRadioBW
         {

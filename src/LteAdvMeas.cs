@@ -517,5 +517,6 @@ namespace BriroDor.Measurements
         [ScpiName("OUTer")]
         [GuiName("Outer")]
         InGuard = Outer,
+        IntraLte = Inner,
     }
 }

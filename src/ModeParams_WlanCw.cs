@@ -163,7 +163,10 @@ namespace BriroDor.Measurements
             STATIC,
             [ScpiName("DYNamic")]
             [GuiName("Dynamic")]
-            DYNAMIC
+            DYNAMIC,
+            NONE,
+            Continuous,
+            Packet,
         }
 
         public enum MeasOptimization

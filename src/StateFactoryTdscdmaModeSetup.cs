@@ -184,6 +184,8 @@ namespace BriroDor.Measurements
             TS5,
             [ScpiName("TS6")]
             TS6,
+            slot23,
+            slot34,
         }
 
         /// <summary>
@@ -198,6 +200,7 @@ namespace BriroDor.Measurements
             Midamble,
             [ScpiName("TRIgger")]
             Trigger,
+            None,
         }
 
         /// <summary>
@@ -252,6 +255,7 @@ namespace BriroDor.Measurements
             [GuiName("64QAM")]
             [EnumGuiName("Modulation64QAM")]
             QAM64,
+            _32APSK,
         }
 
         /// <summary>

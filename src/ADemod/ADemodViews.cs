@@ -44,6 +44,7 @@ namespace BriroDor.Measurements.ADemod
         [ScpiName("RDS")]
         RDS_RBDS,
         [ScpiName("NRESults")]
-        NumericResults
+        NumericResults,
+        RF,
     }
 }

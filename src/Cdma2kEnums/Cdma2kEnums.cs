@@ -33,5 +33,6 @@ namespace BriroDor.Measurements.Cdma2kEnums
 
         [ScpiName("IS95")]
         IS95 = 1,
+        RC1 = CDMA2000,
     }
 }

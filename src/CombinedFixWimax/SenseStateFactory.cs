@@ -80,7 +80,8 @@ namespace BriroDor.Measurements.CombinedFixWimax
 			[ScpiName("BALanced")]
 			Balanced,
 			[ScpiName("ACCuracy")]
-			Accuracy
+			Accuracy,
+			Speed = FAST,
 		}
 
 		public enum GuardIntervalType
@@ -110,7 +111,8 @@ namespace BriroDor.Measurements.CombinedFixWimax
 			[ScpiName("INVert")]
             INVERT,
 			[ScpiName("NORMal")]
-            NORMAL
+            NORMAL,
+            UNKNOWN,
 		}
 		
 		public enum EqTraininType
@@ -128,7 +130,8 @@ namespace BriroDor.Measurements.CombinedFixWimax
 			BPSK,
 			QPSK,
 			QAM16,
-			QAM64
+			QAM64,
+			PRE = AUTO,
 		}
 
         #endregion

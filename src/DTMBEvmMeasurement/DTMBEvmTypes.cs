@@ -96,7 +96,8 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
         Normal,
         [ScpiName("HIGH")]
         [GuiName("High")]
-        High
+        High,
+        LOW = Normal,
     }
 
     public enum VecConstlnEnum
@@ -181,7 +182,8 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
 
         [ScpiName("MAX")]
         [GuiName("Max")]
-        MAX
+        MAX,
+        MEAS,
     }
 
     public enum ScaleType

@@ -18,6 +18,7 @@ namespace BriroDor.Measurements.LtePvT
         /// Accuracy
         /// </summary>
         [ScpiName("ACCuracy"), GuiName("Accuracy"), EnumGuiName(UIUsage.All, "Accuracy")]
-        Accuracy = 1
+        Accuracy = 1,
+        ConfigurablePower = 2,
     }
 }

@@ -17,6 +17,7 @@ namespace BriroDor.Measurements.Msr
 		/// <summary>
 		/// SCPI command text for NCONtiguous
 		/// </summary>
-		[ScpiName("NCONtiguous"), GuiName("Non-Contiguous")] NonContiguous = 1
+		[ScpiName("NCONtiguous"), GuiName("Non-Contiguous")] NonContiguous = 1,
+		OneSlot = Contiguous,
 	}
 }

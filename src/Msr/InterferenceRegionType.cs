@@ -20,6 +20,7 @@ namespace BriroDor.Measurements.Msr
         /// UI text for Inner
         /// </summary>
         [ScpiName("INNer"), GuiName("Inner")]
-        Inner = 1
+        Inner = 1,
+        AcrossCarriers = Inner,
     }
 }

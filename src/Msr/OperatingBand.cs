@@ -61,5 +61,8 @@ namespace BriroDor.Measurements.Msr
         Band24 = 22,
         [ScpiName("BAND25"), GuiName("Band 25")]
         Band25 = 23,
+        Custom = None,
+        User = None,
+        Auto = None,
     }
 }

@@ -63,7 +63,8 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         [ScpiName("SINGle"), GuiName("Single Burst")]
         SingleBurst = 1,
         [ScpiName("UZONe"), GuiName("Uniform Zone")]
-        UniformZone = 2
+        UniformZone = 2,
+        All,
     }
 
     public enum EqualizerTraining
