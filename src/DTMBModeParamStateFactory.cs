@@ -48,6 +48,9 @@ namespace BriroDor.Measurements
             [GuiName("Exciter")]  
             [EnumGuiName("DeviceTypeExciter")]
            Exciter,
+           [ScpiName("TRANsmitter")]
+            [GuiName("Transmitter")] 
+            [EnumGuiName("DeviceTypeTransmitter")]
            Measurement = Transmitter,
         }
 

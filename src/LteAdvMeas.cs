@@ -517,6 +517,8 @@ namespace BriroDor.Measurements
         [ScpiName("OUTer")]
         [GuiName("Outer")]
         InGuard = Outer,
+        [ScpiName("INNer")]
+        [GuiName("Inner")]
         IntraLte = Inner,
     }
 }

@@ -33,6 +33,7 @@ namespace BriroDor.Measurements.Cdma2kEnums
 
         [ScpiName("IS95")]
         IS95 = 1,
+        [ScpiName("CDMA2000")]
         RC1 = CDMA2000,
     }
 }

@@ -81,6 +81,7 @@ namespace BriroDor.Measurements.CombinedFixWimax
 			Balanced,
 			[ScpiName("ACCuracy")]
 			Accuracy,
+			[ScpiName("FAST")]
 			Speed = FAST,
 		}
 

@@ -97,6 +97,8 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
         [ScpiName("HIGH")]
         [GuiName("High")]
         High,
+        [ScpiName("NORMal")]
+        [GuiName("Normal")]
         LOW = Normal,
     }
 

@@ -249,6 +249,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
         [ScpiName("FAST"), GuiName("Fast")]
         FAST = 1,
         MEAS_BURST = STD,
+        [ScpiName("STD"), GuiName("Standard")]
         BluntForce = STD,
     }
     ///////////////////////////////////////////

@@ -18,6 +18,6 @@ namespace BriroDor.Measurements.Msr
 		/// SCPI command text for NCONtiguous
 		/// </summary>
 		[ScpiName("NCONtiguous"), GuiName("Non-Contiguous")] NonContiguous = 1,
-		OneSlot = Contiguous,
+		[ScpiName("CONTiguous"), GuiName("Contiguous")] OneSlot = Contiguous,
 	}
 }

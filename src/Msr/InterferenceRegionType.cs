@@ -21,6 +21,7 @@ namespace BriroDor.Measurements.Msr
         /// </summary>
         [ScpiName("INNer"), GuiName("Inner")]
         Inner = 1,
+        [ScpiName("INNer"), GuiName("Inner")]
         AcrossCarriers = Inner,
     }
 }

@@ -61,8 +61,11 @@ namespace BriroDor.Measurements.Msr
         Band24 = 22,
         [ScpiName("BAND25"), GuiName("Band 25")]
         Band25 = 23,
+        [ScpiName("NONE"), GuiName("None")]
         Custom = None,
+        [ScpiName("NONE"), GuiName("None")]
         User = None,
+        [ScpiName("NONE"), GuiName("None")]
         Auto = None,
     }
 }

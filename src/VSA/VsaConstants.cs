@@ -393,6 +393,7 @@ namespace BriroDor.Measurements.VSA
         Gaussian,
         [Keysight.Ccl.Api.UI.ScpiName("FLATtop")]
         FlatTop,
+        [Keysight.Ccl.Api.UI.ScpiName("UNIForm")]
         Rectangular = Uniform,
     }
     #endregion
