@@ -47,7 +47,11 @@ namespace BriroDor.Measurements
            [ScpiName("EXCiter")]
             [GuiName("Exciter")]  
             [EnumGuiName("DeviceTypeExciter")]
-           Exciter
+           Exciter,
+           [ScpiName("TRANsmitter")]
+            [GuiName("Transmitter")] 
+            [EnumGuiName("DeviceTypeTransmitter")]
+           Measurement = Transmitter,
         }
 
         public enum enumModType

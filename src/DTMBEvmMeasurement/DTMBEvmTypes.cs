@@ -96,7 +96,10 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
         Normal,
         [ScpiName("HIGH")]
         [GuiName("High")]
-        High
+        High,
+        [ScpiName("NORMal")]
+        [GuiName("Normal")]
+        LOW = Normal,
     }
 
     public enum VecConstlnEnum
@@ -181,7 +184,8 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
 
         [ScpiName("MAX")]
         [GuiName("Max")]
-        MAX
+        MAX,
+        MEAS,
     }
 
     public enum ScaleType

@@ -20,6 +20,8 @@ namespace BriroDor.Measurements.Msr
         /// UI text for Inner
         /// </summary>
         [ScpiName("INNer"), GuiName("Inner")]
-        Inner = 1
+        Inner = 1,
+        [ScpiName("INNer"), GuiName("Inner")]
+        AcrossCarriers = Inner,
     }
 }
