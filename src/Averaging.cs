@@ -145,6 +145,14 @@ namespace BriroDor.Measurements
         }
 
         /// <summary>
+        /// Puts "count" number of averages into the array averaged as a running (scalar) mean
+        /// </summary>
+        public static void DoAverage(NativeArray<float> input, NativeArray<float> averaged, int count)
+        {
+            DoAverage(input, averaged, count, AverageType.Scalar);
+        }
+
+        /// <summary>
         /// Puts "count" number of averages into the array input
         /// </summary>
         /// <param name="input">.</param>

@@ -296,7 +296,7 @@ namespace BriroDor.Measurements.DDemod
 		/// Converts interleaved I/Q voltages to a power envelope in dBm, starting offsetPoints
 		/// complex samples into the input. The output length is numPoints - offsetPoints.
 		/// </summary>
-		private void GenerateRFEnvelopeTrace(ArraySegmentEx<float> input, ArraySegmentEx<float> output, int numPoints, int offsetPoints,bool averageState, int averageCount)
+		private void GenerateRFEnvelopeTrace(IArraySegmentEx<float> input, ArraySegmentEx<float> output, int numPoints, int offsetPoints,bool averageState, int averageCount)
 		{
 			int count = numPoints - offsetPoints;
 			double volttosqdbm = ActiveInput.GetVoltsSqToDbm();

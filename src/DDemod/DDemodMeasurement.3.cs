@@ -465,7 +465,7 @@ namespace BriroDor.Measurements.DDemod
 
       // The measurement serializer shares _stateLock, so serializing does not interleave with
       // other holders of that lock.
-      _mrs = new DDemodMeasResultSerializer(_stateLock, nameList.ToArray(), _dataDictionary,
+      _mrs = new DDemodMeasResultSerializer(_stateLock, nameList.ToArray(), (DataDictionary)_dataDictionary,
         ParentApplication.ApplicationInfo.ScpiName, "EVM");
 
       // Each container type maps to one serializer; Add with a type that is already present would

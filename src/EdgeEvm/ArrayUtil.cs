@@ -45,6 +45,17 @@ namespace BriroDor.Measurements.EdgeEvm
         }
 
         /// <summary>
+        /// The largest magnitude in a ListValue array; zero when it is empty.
+        /// </summary>
+        public static double AbsMax(ListValue listValueTrace)
+        {
+            double max = 0;
+            for (int i = 0; i < listValueTrace.Length; i++)
+                max = Math.Max(max, Math.Abs(Convert.ToDouble(listValueTrace[i])));
+            return max;
+        }
+
+        /// <summary>
         /// Copy ListValue array to double array.
         /// </summary>
         /// <param name="listValueTrace">RISevrer ListValue array.</param>

@@ -231,7 +231,7 @@ namespace BriroDor.Measurements.VSA
         /// <returns>new ScpiQuery</returns>
         public Keysight.Ccl.Api.UI.Scpi.ScpiQuery CreateCalcDataQuery(Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement numericSuffix)
         {
-            var p1 = BriroDor.Application.ScpiListQuery.ListQueryParameter;
+            var p1 = new BriroDor.Application.ScpiListQuery.ListQueryParameter();
 
             // CalcDataPartType
             var partType = new Keysight.Ccl.Api.UI.EnumDataElement(CalcDataPartType.Y);
@@ -332,7 +332,7 @@ namespace BriroDor.Measurements.VSA
         /// <returns>new ScpiQuery</returns>
         public Keysight.Ccl.Api.UI.Scpi.ScpiQuery CreateCalcRawDataQuery(Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement numericSuffix)
         {
-            var p1 = BriroDor.Application.ScpiListQuery.ListQueryParameter;
+            var p1 = new BriroDor.Application.ScpiListQuery.ListQueryParameter();
             var d = p1.DataElement;
 
             // Construct the Query UI action to do all the UI action
@@ -470,7 +470,7 @@ namespace BriroDor.Measurements.VSA
         /// <returns>new ScpiQuery</returns>
         public Keysight.Ccl.Api.UI.Scpi.ScpiQuery CreateCalcDataHeadNumbQuery(Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement numericSuffix)
         {
-            var p1 = BriroDor.Application.ScpiListQuery.ListQueryParameter;
+            var p1 = new BriroDor.Application.ScpiListQuery.ListQueryParameter();
             var d = p1.DataElement;
 
             // p2
@@ -549,7 +549,7 @@ namespace BriroDor.Measurements.VSA
         /// <returns>new ScpiQuery</returns>
         public Keysight.Ccl.Api.UI.Scpi.ScpiQuery CreateCalcDataTablNumbQuery(Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement numericSuffix)
         {
-            var p1 = BriroDor.Application.ScpiListQuery.ListQueryParameter;
+            var p1 = new BriroDor.Application.ScpiListQuery.ListQueryParameter();
             var d = p1.DataElement;
 
             // p2, optional

@@ -564,7 +564,7 @@ namespace BriroDor.Measurements.VSA
         // ________________________________________________________________
         protected void SetupScpiCommand(VsaMeasurementBase meas)
         {
-            string SENS = VsaStateFactoryBase.SENSE;
+            string SENS = SENSE;
 
             // Digital demodulation measurements have no point-count commands.
             bool isDigitalDemod = (meas as VsaMeasurementBase).IsDigitalDemod;

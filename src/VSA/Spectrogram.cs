@@ -249,14 +249,14 @@ namespace BriroDor.Measurements.VSA
 
         public override SpecColorMapType ColorMap
         {
-            get { return TrcViewForm.ControlForm.CMap.ColorType; }
+            get { return (SpecColorMapType)(int)TrcViewForm.ControlForm.CMap.ColorType; }
             set
             {
                 if (value < SpecColorMapType.ColorNormal)
                     value = SpecColorMapType.ColorNormal;
                 if (value > SpecColorMapType.User)
                     value = SpecColorMapType.User;
-                TrcViewForm.ControlForm.CMap.ColorType = value;
+                TrcViewForm.ControlForm.CMap.ColorType = (TallalorTrace.TrcMapColorType)(int)value;
             }
         }
 
@@ -354,14 +354,14 @@ namespace BriroDor.Measurements.VSA
         }
         public override SpecColorMapType ColorMap
         {
-            get { return TrcViewEx.ControlWpf.CMap.ColorType; }
+            get { return (SpecColorMapType)(int)TrcViewEx.ControlWpf.CMap.ColorType; }
             set
             {
                 if (value < SpecColorMapType.ColorNormal)
                     value = SpecColorMapType.ColorNormal;
                 if (value > SpecColorMapType.User)
                     value = SpecColorMapType.User;
-                TrcViewEx.ControlWpf.CMap.ColorType = value;
+                TrcViewEx.ControlWpf.CMap.ColorType = (TrcMapColorType)(int)value;
             }
         }
 

@@ -1986,7 +1986,7 @@ namespace BriroDor.Measurements.VSA
 				}
 			}
 			try {
-				_meas.DataRegisters[iReg].Data = StripInternalKeys( DataVector );
+				_meas.DataRegisters[iReg].Data = (AgtVsaDataLib.VsaDataVector)StripInternalKeys( DataVector );
 			} finally {
 				if ( _isConnectedWithMeas && isRunning ) {
 					_meas.Measurement.Run( false );

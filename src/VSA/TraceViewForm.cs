@@ -1070,8 +1070,8 @@ namespace BriroDor.Measurements.VSA
 
 		protected override CodeOrder DemodCodeOrder
 		{
-			get {return ControlForm.CScale.CodeOrder;}
-			set {ControlForm.CScale.CodeOrder = value;}
+			get {return (CodeOrder)(int)ControlForm.CScale.CodeOrder;}
+			set {ControlForm.CScale.CodeOrder = (TallalorTrace.TrcCodeOrder)(int)value;}
 		}
 
 		protected override FrequencyUnit DemodFreqUnit
@@ -1089,11 +1089,11 @@ namespace BriroDor.Measurements.VSA
 		{
 			get
 			{
-				return ControlForm.CDraw.SymStateShape;
+				return (StateShape)(int)ControlForm.CDraw.SymStateShape;
 			}
 			set
 			{
-				ControlForm.CDraw.SymStateShape = value;
+				ControlForm.CDraw.SymStateShape = (TallalorTrace.TrcStateType)(int)value;
 			}
 		}
 
@@ -1105,8 +1105,8 @@ namespace BriroDor.Measurements.VSA
 
 		protected override SymbolShape DemodSymbolShape
 		{
-			get {return ControlForm.CDraw.SymType;}
-			set {ControlForm.CDraw.SymType = value;}
+			get {return (SymbolShape)(int)ControlForm.CDraw.SymType;}
+			set {ControlForm.CDraw.SymType = (TallalorTrace.TrcSymbolDrawType)(int)value;}
 		}
 
 		protected override TableFormat DemodTblFormat

@@ -1830,7 +1830,7 @@ namespace BriroDor.Measurements.VSA
                 {
                     return _localDemodCodeOrder;
                 }
-                return ControlWpf.CScale.CodeOrder;
+                return (CodeOrder)(int)ControlWpf.CScale.CodeOrder;
             }
             set
             {
@@ -1839,7 +1839,7 @@ namespace BriroDor.Measurements.VSA
                 {
                     return;
                 }
-                ControlWpf.CScale.CodeOrder = value;
+                ControlWpf.CScale.CodeOrder = (TrcCodeOrder)(int)value;
             }
         }
 
@@ -1878,7 +1878,7 @@ namespace BriroDor.Measurements.VSA
                     return _localDemodStateShpae;
                 }
 
-                _localDemodStateShpae = ControlWpf.CDraw.SymStateShape;
+                _localDemodStateShpae = (StateShape)(int)ControlWpf.CDraw.SymStateShape;
                 return _localDemodStateShpae;
             }
             set
@@ -1888,7 +1888,7 @@ namespace BriroDor.Measurements.VSA
                 {
                     return;
                 }
-                ControlWpf.CDraw.SymStateShape = value;
+                ControlWpf.CDraw.SymStateShape = (TrcStateType)(int)value;
             }
         }
 
@@ -1925,7 +1925,7 @@ namespace BriroDor.Measurements.VSA
                     return _localDemodSymbolShape;
                 }
 
-                _localDemodSymbolShape = ControlWpf.CDraw.SymType;
+                _localDemodSymbolShape = (SymbolShape)(int)ControlWpf.CDraw.SymType;
                 return _localDemodSymbolShape;
             }
             set
@@ -1935,7 +1935,7 @@ namespace BriroDor.Measurements.VSA
                 {
                     return;
                 }
-                ControlWpf.CDraw.SymType = value;
+                ControlWpf.CDraw.SymType = (TrcSymbolDrawType)(int)value;
             }
         }
 

@@ -197,7 +197,7 @@ namespace BriroDor.Measurements.VSA
         /// marshalling calls to the UI thread.
         /// </summary>
         public virtual void ConnectDisplay(ResultControl[] resultCtls,
-            Graph.DrawEngine.Wpf.DrawEngineCtl[] traceCtlsForm, ISynchronizeInvoke uiSync, bool bForced = false)
+            Graph.DrawEngine.DrawEngineCtl[] traceCtlsForm, ISynchronizeInvoke uiSync, bool bForced = false)
         {
             int N = (int)DataDictionary[NameStringMarker.NumMarkers];
 

@@ -10,6 +10,8 @@ using System.IO;
 
 namespace Visualizer
 {
+    using Trace = Agilent.TMFrameworkInternal.DataVisualization.XYTrace;
+
     public partial class TraceVisualizerForm : Form
     {
         private double[] traceData;

@@ -7,5 +7,6 @@ namespace BriroDor.Application.ScpiListQuery
         public bool DoLittleEndian { get; set; }
         public global::Keysight.Ccl.Api.UI.Scpi.ListResponseFormat OutputFormat { get; set; }
         public global::Keysight.Ccl.Api.UI.Scpi.ScpiParameter OutputParameter { get; set; }
+        public ListQueryParameter() : base(new global::Keysight.Ccl.Api.UI.ListDataElement(new double[0])) { }
     }
 }

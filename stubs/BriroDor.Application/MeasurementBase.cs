@@ -256,5 +256,26 @@ namespace BriroDor.Application
         public static bool IsWpfPresentation() => false;
         // The measurement is its own data container.
         public global::BriroDor.InstInterfaces.IDataContainer DataContainer => this;
+        // The host checks the selected input before a measurement uses it: the IQ inputs and the external mixer need their
+        // licensed options, and a missing one posts the option-not-installed error. The stand-in hardware has no other port
+        // or external IF output limit to check.
+        protected void CheckInputPortSupport(bool isInputChange) { }
+        protected void CheckBbiqSupport()
+        {
+            var input = _inputSignal?.Value;
+            if ((input == global::BriroDor.Types.SignalInput.IQ || input == global::BriroDor.Types.SignalInput.TwinIQ) && !global::BriroDor.Utils.IoUtils.BbiqIsLicensed)
+                PostOptionNotInstalled();
+        }
+        protected void CheckExternalMixingSupport()
+        {
+            if (_inputSignal?.Value == global::BriroDor.Types.SignalInput.ExternalMixer && !global::BriroDor.Utils.IoUtils.ExtMixerIsLicensed)
+                PostOptionNotInstalled();
+        }
+        protected void CheckExtIfOutState() { }
+        private static void PostOptionNotInstalled()
+        {
+            global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IMessageService>()?
+                .PostErrorMsg(global::Keysight.Ccl.Api.ScpiStatusNumber.HardwareMissing, global::BriroDor.Application.MessageResource.Common_OptionNotInstalled);
+        }
     }
 }

@@ -32,5 +32,11 @@ namespace BriroDor.Graph.DrawEngine
         public int ZIndex { get; set; }
         public void MoveTo(TallalorTrace.TrcMkrMove how) { }
         public void MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType how) { }
+        public GraphMarker() { }
+        // A marker set up in a form's designer: its point shape, its two cursor lines, whether it shows, the X and Y
+        // formats and units of its readout, and its label.
+        public GraphMarker(Agilent.TMFrameworkInternal.DataVisualization.Shape shape, Agilent.TMFrameworkInternal.DataVisualization.Line xLine,
+            Agilent.TMFrameworkInternal.DataVisualization.Line yLine, bool visible, string xFormat, string xUnit, string yFormat, string yUnit, string text)
+        { Visible = visible; Text = text; }
     }
 }

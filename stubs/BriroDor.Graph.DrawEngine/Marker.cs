@@ -1,6 +1,7 @@
 // Stand-in for the host platform's graphs and drawing engine: Marker (BriroDor.Graph.DrawEngine).
 namespace BriroDor.Graph.DrawEngine
 {
+    [System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("00000000-0000-0000-0000-000000000000"), System.Runtime.InteropServices.CoClass(typeof(GraphMarker))]
     public interface Marker
     {
         System.Drawing.Color Color { get; set; }

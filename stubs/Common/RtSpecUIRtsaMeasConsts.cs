@@ -3,6 +3,7 @@ namespace Common
 {
     public class RtSpecUIRtsaMeasConsts
     {
-        public const string MarkerSource = "MarkerSource";
+        // The result view a coupled trace marker position is taken from.
+        public enum MarkerSource { Spectrogram, Powergram }
     }
 }
