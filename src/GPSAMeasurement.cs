@@ -177,6 +177,7 @@ namespace BriroDor.Measurements
         protected DetectorFunctionality _detectorActions = null;
         protected InternalDiagFunctionality _diagFunctionality = null;
         protected ServiceParamFunctionality _serviceFunctionality = null;
+        protected SourceMathFunctionality _sourceMathFunctionality = null;
 
         public BriroDor.GPSA.GpsaEngine GpsaEngine
         {
@@ -375,6 +376,7 @@ namespace BriroDor.Measurements
             DataDictionary.Add("AutoLevelSupported", _autoLevel != null);
             _detectorActions = new DetectorFunctionality(_dataDictionary);
             _serviceFunctionality = new ServiceParamFunctionality(_dataDictionary, EventsManager, _engine.Sweep);
+            _sourceMathFunctionality = new SourceMathFunctionality(_dataDictionary);
 
             ImmediateAction gatePreset = DataDictionary["m_gatePreset"] as ImmediateAction;
             // The gate preset action is optional, so its callback is wired only when the key holds

@@ -320,7 +320,7 @@ namespace BriroDor.Measurements
                                 activeTraceCount++;
                             }
                         }
-                        parm.ActiveTraceTypes = activeTraceType;
+                        parm.ActiveTraceTypes = activeTraceType.Cast<object>().ToArray();
                         parm.DetectorNums = detNums;
                         parm.ActiveTraces = activeTraceCount;
                     }

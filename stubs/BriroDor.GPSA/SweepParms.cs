@@ -116,7 +116,7 @@ namespace BriroDor.GPSA
         public double SecondInputAttenuation { get; set; }
         public object SetupOnly { get; set; }
         public bool SignalIdActive { get; set; }
-        public BriroDor.MAC.PhysicsEnums.SimulationType SimulationType { get; set; }
+        public object SimulationType { get; set; }
         public int SimultaneousTraces { get; set; }
         public double Span { get; set; }
         public double StartFrequency { get; set; }

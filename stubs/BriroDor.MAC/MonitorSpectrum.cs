@@ -49,7 +49,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double ResolutionBW { get; set; }
         public string ResolutionBWType { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] ResultTrace { get; set; }
+        public ResultTraceSegment[] ResultTrace { get; set; }
         public double SecondInputAttenuation { get; set; }
         public bool SignalIdActive { get; set; }
         public Agilent.Physics.SignalPathOptimizationMode SignalPathOptMode { get; set; }
@@ -64,5 +64,11 @@ namespace BriroDor.MAC
         public double ZeroSpanStartTime { get; set; }
         public double ZeroSpanSweepTime { get; set; }
         public double[] ZeroSpanTrace { get; set; }
+        // One result trace: the engine's segment it fills, held so the measurement can read it.
+        public class ResultTraceSegment
+        {
+            public Agilent.Common.MemoryManager.ArraySegmentEx<float> InnerObject { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            public int Length => InnerObject.Length;
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace BriroDor.PlatformDatabase
         int AutoRule_PhaseNoiseOptDefaultValue(int a0);
         int AutoRule_RTSA(double a0);
         global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1);
-        global::Agilent.Physics.LOMode Mapping(object a0, object a1, double a2);
+        LoModeMapping Mapping(object a0, object a1, double a2);
         global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3);
         global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3, global::BriroDor.Types.PNOMappingTable a4);
         global::Agilent.Physics.LOMode Mapping(global::BriroDor.Application.MeasurementSelect a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3, global::BriroDor.Types.PNOMappingTable a4);

@@ -1,5 +1,6 @@
 using BriroDor.Application;
 using BriroDor.Data;
+using BriroDor.InstInterfaces;
 using BriroDor.GpsaTypes;
 using BriroDor.Physics;
 using BriroDor.Types;
@@ -91,5 +92,46 @@ namespace BriroDor.GPSA
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// Creates the display line parameters under the DisplayLinesNameStrings keys; the marker
+        /// noise line uses the DisplayLineValue and DisplayLineState keys its readers look up. No
+        /// remote commands are settled for these parameters, so allScpi registers none.
+        /// </summary>
+        public DisplayLinesStateFactory(IDataDictionary data, bool allScpi)
+            : base("DisplayLines")
+        {
+            DataDictionary = data;
+
+            _displayLinesEnabled = new BooleanParameter { Key = DisplayLinesNameStrings.DisplayLinesEnabled };
+
+            _dLinesArray = new AmplitudeParameterArray { Key = DisplayLinesNameStrings.DefinedLineArray };
+            _dLinesStateArray = new BooleanParameterArray { Key = DisplayLinesNameStrings.DefinedLineStateArray };
+            _dLinesSelection = new IntParameter { Key = "Defined Line Selection" };
+
+            _fLinesArray = new FrequencyParameterArray { Key = DisplayLinesNameStrings.FrequencyLineArray };
+            _fLinesStateArray = new BooleanParameterArray { Key = DisplayLinesNameStrings.FrequencyLineStateArray };
+            _fLinesSelection = new IntParameter { Key = "Frequency Line Selection" };
+
+            _tLinesArray = new TimeParameterArray { Key = DisplayLinesNameStrings.TimeLineArray };
+            _tLinesStateArray = new BooleanParameterArray { Key = DisplayLinesNameStrings.TimeLineStateArray };
+            _tLinesSelection = new IntParameter { Key = "Time Line Selection" };
+
+            _peakSearchLimitState = new BooleanParameter { Key = DisplayLinesNameStrings.PeakSearchLimitState };
+            _peakSearchLimitLeft = new TimeFreqParameter { Key = DisplayLinesNameStrings.PeakSearchLimitLeft };
+            _peakSearchLimitRight = new TimeFreqParameter { Key = DisplayLinesNameStrings.PeakSearchLimitRight };
+
+            _pnoiseVertLine = new FrequencyParameter { Key = DisplayLinesNameStrings.PnoiseVertLine };
+            _pnoiseHorzLine = new AmplitudeParameter { Key = DisplayLinesNameStrings.PnoiseHorzLine };
+            _pnoiseHorzVertStateArray = new BooleanParameterArray { Key = DisplayLinesNameStrings.PnoiseHorzVertStates };
+
+            _mainChVertDLFreqsArray = new DoubleParameterArray { Key = DisplayLinesNameStrings.MainChVertDLFreqs };
+            _mainChVertDLStatesArray = new BooleanParameterArray { Key = DisplayLinesNameStrings.MainChVertDLStates };
+            _subChVertDLFreqsArray = new DoubleParameterArray { Key = DisplayLinesNameStrings.SubChVertDLFreqs };
+            _subChVertDLStatesArray = new BooleanParameterArray { Key = DisplayLinesNameStrings.SubChVertDLStates };
+
+            _displayLineVal = new AmplitudeParameter { Key = "DisplayLineValue" };
+            _displayLineState = new BooleanParameter { Key = "DisplayLineState" };
+        }
     }
 }

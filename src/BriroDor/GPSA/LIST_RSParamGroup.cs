@@ -429,7 +429,7 @@ namespace BriroDor.GPSA
                 m_freqList[i] = listPowerEntries[i].AnalyzerFrequency;
                 m_mAttList[i] = listPowerEntries[i].ReferenceAttenuation;
                 m_eAttList[i] = listPowerEntries[i].ElectronicAttenuation;
-                m_rbwTypeList[i] = MapToRBWType(listPowerEntries[i].FilterType);
+                m_rbwTypeList[i] = MapToRBWType((FilterType)listPowerEntries[i].FilterType);
                 m_rbwList[i] = listPowerEntries[i].Rbw;
                 m_vbwList[i] = listPowerEntries[i].Vbw;
                 m_swpTimeList[i] = listPowerEntries[i].MeasurementTime;

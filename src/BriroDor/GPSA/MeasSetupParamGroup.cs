@@ -212,6 +212,49 @@ namespace BriroDor.GPSA
         IBooleanParameter m_phaseNoiseOptionBalanceLow;
         #endregion
 
+        /// <summary>
+        /// Creates the setup parameters under the keys MeasSetupParamGroup and the other readers
+        /// look up, and registers their commands for the named measurement. The phase noise option
+        /// and its balance-low flag follow PhaseNoiseOptionStateFactory.
+        /// </summary>
+        public MeasSetupParamFactory(IDataDictionary data, string measName, bool usePhaseNoiseBalanceLow)
+            : base("MeasSetupParamFactory")
+        {
+            DataDictionary = data;
+            var loMapping = data.SafeGet<System.Collections.Hashtable>("PlatformDatabase")?["LOMapping"] as BriroDor.PlatformDatabase.ILoMapping;
+            bool spurAvoidance = loMapping != null && loMapping.HasSpurAvoidance;
+
+            m_sweptIFGain = new SweptIFGainEnumParam { Key = "Swept IF Gain" };
+            m_sweptIFGainScpi = new BooleanParameter { Key = "SweptIFGainScpi" };
+            m_sweptIFGainAuto = new BooleanParameter { Key = "Swept IF Gain Auto" };
+
+            m_fftIFGain = new FftIFGainEnumParam { Key = "FftIFGain" };
+            m_fftIFGainAuto = new BooleanParameter { Key = "FftIFGainAuto" };
+
+            m_adcDither = new AdcDitherEnumParam { Key = "Adc Dither" };
+            m_adcDitherAuto = new BooleanParameter { Key = "Adc Dither Auto" };
+
+            m_phNoiseOpt = new IntParameter { Key = "Phase Noise Opt", MinValue = 1, MaxValue = spurAvoidance ? 5 : 3, DefaultValue = 3, Value = 3 };
+            m_phNoiseOptAuto = new BooleanParameter { Key = "Phase Noise Opt Auto", DefaultValue = true, Value = true };
+            m_phaseNoiseOptionBalanceLow = new BooleanParameter { Key = "Phase Noise Option Balance Low", DefaultValue = spurAvoidance && usePhaseNoiseBalanceLow };
+            m_phaseNoiseOptionBalanceLow.Value = m_phaseNoiseOptionBalanceLow.DefaultValue;
+
+            m_noiseSourceType = new NoiseSourceTypeEnumParam { Key = "NoiseSourceType" };
+            m_noiseSourceState = new OnOffParameter { Key = "NoiseSourceState" };
+            m_SNSAttached = new BooleanParameter { Key = "SNS Attached" };
+
+            m_ndbValue = new RelativeAmplitudeParameter { Key = "NdBValue" };
+            m_ndbState = new BooleanParameter { Key = "NdBState" };
+            m_ndbResult = new TimeFreqParameter { Key = "NdBResult" };
+            m_ndbLeftX = new TimeFreqParameter { Key = "NdBLeftX" };
+            m_ndbRightX = new TimeFreqParameter { Key = "NdBRightX" };
+
+            m_acpFilterState = new BooleanParameter { Key = "Acp Filter State" };
+            m_measPreset = new BooleanParameter { Key = "Meas Preset" };
+
+            ConnectScpi(measName);
+        }
+
         // Local helper function -- connects state to scpi parser
         void ConnectScpi(string measName)
         {
