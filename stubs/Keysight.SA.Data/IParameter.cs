@@ -10,6 +10,7 @@ namespace Keysight.SA.Data
         string FormattedValueSuffix { get; set; }
         bool SetIfNeeded(object value);
         TValue GetValue<TValue>();
+        ISADataElement DataElement { get; }
     }
 
     public interface IParameter<T> : IParameter

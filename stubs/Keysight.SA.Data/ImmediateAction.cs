@@ -33,5 +33,7 @@ namespace Keysight.SA.Data
         protected override void SetValueObject(object value) { _lastResult = value; }
         protected override object GetDefaultObject() { return null; }
         protected override void SetDefaultObject(object value) { }
+        private DataObjectElement _element;
+        ISADataElement IParameter.DataElement { get { return _element ?? (_element = new DataObjectElement(this)); } }
     }
 }

@@ -60,6 +60,8 @@ namespace Keysight.SA.Data
             if (value is IConvertible) return (T)Convert.ChangeType(value, type);
             return (T)value;
         }
+        private DataObjectElement _element;
+        ISADataElement IParameter.DataElement { get { return _element ?? (_element = new DataObjectElement(this)); } }
     }
 
     public class Parameter<T> : Parameter, IParameter<T>
