@@ -67,7 +67,8 @@ namespace BriroDor.Measurements.SpuriousEmission
         /// </summary>
         [ScpiName("RMS")]
         [GuiName("RMS")]
-        RMS
+        RMS,
+        PeakSampleSweep
     }
 
     /// <summary> 
