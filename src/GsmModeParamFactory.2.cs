@@ -135,8 +135,8 @@ namespace BriroDor.Measurements
 
         /// <summary>
         /// Multi-carrier settings: the carriers are counted from 1, up to MaxNumOfCarriers, and each
-        /// per-carrier array holds one element a carrier. The SCPI lists start as long as the
-        /// default carrier count.
+        /// per-carrier array holds one element a carrier. The coupling and power present lists
+        /// start as long as the default carrier count.
         /// </summary>
         private void CreateMultiCarrierDataObjects(IDataDictionary data)
         {
@@ -168,13 +168,14 @@ namespace BriroDor.Measurements
             m_carrierIntervalArray = carrierIntervalArray;
             Register(data, m_carrierIntervalArray, NameStrings.CarrierIntervalArray, null);
 
-            double[] intervalDefaults = new double[m_numOfCarriers.DefaultValue];
+            // The interval list holds one interval fewer than the carriers (GsmCarrierIntervalListDepInfo).
+            double[] intervalDefaults = new double[m_numOfCarriers.DefaultValue - 1];
             for (int i = 0; i < intervalDefaults.Length; i++)
             {
                 intervalDefaults[i] = m_carrierIntervalArray[i].DefaultValue;
             }
             m_carrierIntervalList = new ListParameter(new FrequencyParameter());
-            m_carrierIntervalList.MaxLength = MaxNumOfCarriers;
+            m_carrierIntervalList.MaxLength = MaxNumOfCarriers - 1;
             m_carrierIntervalList.DefaultValue = new ListValue(intervalDefaults);
             m_carrierIntervalList.Value = m_carrierIntervalList.DefaultValue;
             Register(data, m_carrierIntervalList, NameStrings.CarrierIntervalList, ScpiStrings.CarrierIntervalList);
@@ -332,11 +333,6 @@ namespace BriroDor.Measurements
             m_aqpskAlpha.Value = m_aqpskAlpha.DefaultValue;
             Register(data, m_aqpskAlpha, NameStrings.AlphaOfAlphaQpsk, null);
 
-            m_tanAqpskAlpha = new DoubleParameter();
-            m_tanAqpskAlpha.DefaultValue = 0.0;
-            m_tanAqpskAlpha.Value = m_tanAqpskAlpha.DefaultValue;
-            Register(data, m_tanAqpskAlpha, NameStrings.TanAqpskAlpha, null);
-
             m_aqpskAutoDet = new EnumParameter<GsmIncludeExclude>(true);
             m_aqpskAutoDet.DefaultValue = default(GsmIncludeExclude);
             m_aqpskAutoDet.Value = m_aqpskAutoDet.DefaultValue;
@@ -346,6 +342,12 @@ namespace BriroDor.Measurements
             m_aqpskAlphaScpir.DefaultValue = 0.0;
             m_aqpskAlphaScpir.Value = m_aqpskAlphaScpir.DefaultValue;
             Register(data, m_aqpskAlphaScpir, NameStrings.AqpskAlphaScpir, null);
+
+            // The ratio TanAqpskAlphaDepInfo derives from the SCPIR, 10^(dB/20), so the two start in step.
+            m_tanAqpskAlpha = new DoubleParameter();
+            m_tanAqpskAlpha.DefaultValue = Math.Pow(10, m_aqpskAlphaScpir.DefaultValue / 20);
+            m_tanAqpskAlpha.Value = m_tanAqpskAlpha.DefaultValue;
+            Register(data, m_tanAqpskAlpha, NameStrings.TanAqpskAlpha, null);
 
             m_hsrPulseShapeFilter = new EnumParameter<GsmHsrPulseShapeFilter>(true);
             m_hsrPulseShapeFilter.DefaultValue = default(GsmHsrPulseShapeFilter);
