@@ -31,7 +31,7 @@ namespace BriroDor.Measurements.ADemod
         {
             if (_demodType == DemodType.Pm)
             {
-                double refVal = _referenceLevel3.Value;
+                double refVal = (double)_referenceLevel3.Value;
 
                 if (_afSpectrumUnitPm.Value == AfSpectrumUnitPM.Degree || _afSpectrumUnitPm.Value == AfSpectrumUnitPM.DbDeg)
                 {
@@ -328,8 +328,8 @@ namespace BriroDor.Measurements.ADemod
         /// </summary>
         private void DemodWfmTraceUnit_ValueChanged(Object sender, EventArgs e)
         {
-            double refVal = _referenceLevel2.Value;
-            double divVal = _scaleDiv2.Value;
+            double refVal = (double)_referenceLevel2.Value;
+            double divVal = (double)_scaleDiv2.Value;
 
             if (_demodWfmUnitPm.Value == DemodWfmUnitPM.Degree)
             {

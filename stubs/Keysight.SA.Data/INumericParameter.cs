@@ -15,6 +15,7 @@ namespace Keysight.SA.Data
         void Step(int count);
         void RpgStep(int count);
         void StepUp();
+        new double Value { get; set; }
     }
 
     public interface INumericParameter<T> : INumericParameter, IParameter<T>
@@ -29,5 +30,6 @@ namespace Keysight.SA.Data
         bool IsValid(T value);
         event System.EventHandler MinValueChanged;
         event System.EventHandler MaxValueChanged;
+        new T Value { get; set; }
     }
 }

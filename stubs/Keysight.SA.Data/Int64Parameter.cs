@@ -6,5 +6,6 @@ namespace Keysight.SA.Data
         public Int64Parameter() : base(long.MinValue, long.MaxValue) { }
         double INumericParameter.MinValue { get { return MinValue; } set { MinValue = (long)value; } }
         double INumericParameter.MaxValue { get { return MaxValue; } set { MaxValue = (long)value; } }
+        double INumericParameter.Value { get { return Value; } set { Value = (long)value; } }
     }
 }
