@@ -980,5 +980,32 @@ namespace BriroDor.Measurements.ADemod
             int destOffset = dest.InnerLowerBound;
             DoAverage(orgSrc, orgDest, srcOffset, destOffset, length, averType, K);
         }
+
+        /// <summary>
+        /// Fills the RF envelope trace in dBm from the first count interleaved I/Q pairs. With
+        /// averaging on, each point is averaged in power with the trace of the earlier results,
+        /// as the RF spectrum is; the first result of an average seeds the trace.
+        /// </summary>
+        private void GenerateRFEnvelopeTrace(ArraySegmentEx<float> iqData, ArraySegmentEx<float> envelope, int count, bool averageOn, int averageCount)
+        {
+            bool average = averageOn && averageCount > 1 && envelope.Length == count;
+            if (!average)
+            {
+                envelope.Resize(count);
+            }
+            float dbmConversionFactor = BriroDor.Utils.IoUtils.GetVoltsSqToDbmForInputAsFloat();
+            for (int i = 0; i < count; i++)
+            {
+                float x = iqData[2 * i];
+                float y = iqData[2 * i + 1];
+                double now = 10.0 * Math.Log10(x * x + y * y) + dbmConversionFactor;
+                if (average)
+                {
+                    double avg = Math.Pow(10.0, envelope[i] / 10.0);
+                    now = 10.0 * Math.Log10(avg + (Math.Pow(10.0, now / 10.0) - avg) / averageCount);
+                }
+                envelope[i] = (float)now;
+            }
+        }
     }
 }

@@ -991,5 +991,93 @@ namespace BriroDor.Measurements.Lte
                 bebopVar["ltePucchCqiPmiInfoSizeAuto"] = data.SafeGet<IBooleanParameter>("DemodLTEPucchCqiPmiInfoSizeAuto").Value;
             }
         }
+
+        /// <summary>
+        /// Sizes the uplink vectors of bebopVar before SetupUplink writes them. The per-user
+        /// vectors hold one entry a user; the data-burst and PUCCH vectors one entry a PUSCH or
+        /// PUCCH instance; the RB and slot vectors one entry a resource block. The counts follow
+        /// the rules of the writes (an inactive channel writes nothing, RBs are held at
+        /// MaxRbIndex), and every vector keeps at least one entry. A vector of the right length
+        /// is kept as it is.
+        /// </summary>
+        private void AdjustVectorLenUL(IDataDictionary data, IDictionary bebopVar, int userLen, bool isAutoRB)
+        {
+            int numUsers = Math.Max(userLen, 1);
+            int numDataBurst = 0, numDataBurstRb = 0, numCtlBurst = 0;
+            int rbMax = data.SafeGet<IIntParameter>("MaxRbIndex").Value;
+            if (isAutoRB)
+            {
+                // Auto-detect writes one burst of each kind; PUCCH takes a single RB.
+                numDataBurst = 1;
+                numCtlBurst = 1;
+                numDataBurstRb = 1;
+                if (data.SafeGet<IBooleanParameter>("DemodLTE_Auto_UL_U1_PUSCH_Active").Value)
+                {
+                    int rbStart = Math.Min(data.SafeGet<IIntParameter>("DemodLTE_Auto_UL_U1_PUSCH_RbStart").Value, rbMax);
+                    int rbEnd = Math.Min(data.SafeGet<IIntParameter>("DemodLTE_Auto_UL_U1_PUSCH_RbEnd").Value, rbMax);
+                    numDataBurstRb = Math.Abs(rbEnd - rbStart) + 1;
+                }
+            }
+            else
+            {
+                for (int ulUser = 0; ulUser < userLen; ulUser++)
+                {
+                    if (data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_Active_Array")[ulUser].Value)
+                    {
+                        int pxschCnt = data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUSCH_Count_Array")[ulUser].Value;
+                        bool rbStartC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_RbStartCpl_Array")[ulUser].Value;
+                        bool rbEndC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_RbEndCpl_Array")[ulUser].Value;
+                        int rbStart = rbStartC ? Math.Min(data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUSCH_RbStart_Array")[ulUser].Value, rbMax) : 0;
+                        int rbEnd = rbEndC ? Math.Min(data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUSCH_RbEnd_Array")[ulUser].Value, rbMax) : 0;
+                        for (int i = 0; i < pxschCnt; i++)
+                        {
+                            if (!rbStartC)
+                                rbStart = Math.Min((int)data.SafeGet<IListParameterArray>("DemodLTE_UL_U_Slot_PUSCH_RbStart_Array")[ulUser].Value[i], rbMax);
+                            if (!rbEndC)
+                                rbEnd = Math.Min((int)data.SafeGet<IListParameterArray>("DemodLTE_UL_U_Slot_PUSCH_RbEnd_Array")[ulUser].Value[i], rbMax);
+                            numDataBurstRb += Math.Abs(rbEnd - rbStart) + 1;
+                        }
+                        numDataBurst += Math.Max(pxschCnt, 0);
+                    }
+                    if (data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUCCH_Active_Array")[ulUser].Value)
+                    {
+                        numCtlBurst += Math.Max(data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUCCH_Count_Array")[ulUser].Value, 0);
+                    }
+                }
+                numDataBurst = Math.Max(numDataBurst, 1);
+                numDataBurstRb = Math.Max(numDataBurstRb, 1);
+                numCtlBurst = Math.Max(numCtlBurst, 1);
+            }
+
+            AdjustVectorLen(bebopVar, numUsers, "lteULUserCellIDV", "lteULUserRntiV", "lteULUserSystemFrameNumberV", "lteULUserGrpHopV", "lteULUserSeqHopV",
+                "ltePUSCHUseChannelParamsV", "ltePUSCHnDMRS1V", "ltePUSCHnDMRS2V", "ltePUSCHDeltaSSV", "ltePUSCHUseCSFieldIndexV", "ltePUSCHCSFieldIndexV",
+                "ltePUSCHDmrsLayerV", "ltePUSCHDMRSOCCV", "ltePUSCHFreqHoppingV", "ltePUSCHFreqHoppingOffsetV", "ltePUSCHFreqHoppingNsbV",
+                "ltePUSCHSyncSlotModeV", "ltePUSCHSyncSlotV", "lteDataBurstActiveV",
+                "ltePUCCHUseChannelParamsV", "lteAutoDetectPUCCHV", "ltePUCCHNRB2V", "ltePUCCHNCS1V", "ltePUCCHDeltaShiftV", "ltePUCCHN2V",
+                "ltePUCCHSyncSlotModeV", "ltePUCCHSyncSlotV", "ltePUCCHActiveV",
+                "lteSRSActiveV", "lteSRSBandwidthConfigV", "lteSRSBandwidthV", "lteSRSConfigurationIndexV", "lteSRSCyclicShiftV", "lteSRSFreqDomainPositionV",
+                "lteSRSHoppingBandwidthV", "lteSRSMaxUpPtsV", "lteSRSNraS1V", "lteSRSNraS6V", "lteSRSScaleFactorV", "lteSRSSubcarOffsetV",
+                "lteSRSSubframeConfigV", "lteSRSSyncSlotModeV", "lteSRSSyncSlotV",
+                "ltePRACHActiveV", "ltePRACHConfigIdxV", "ltePRACHCyclicShiftConfigV", "ltePRACHCyclicShiftSetV", "ltePRACHFirstRBV",
+                "ltePRACHLogicalRootSeqIdxV", "ltePRACHPreambleIDV", "ltePRACHScaleFactorV", "ltePRACHSyncResourceV");
+            AdjustVectorLen(bebopVar, numDataBurst, "lteDataBurstEnabledV", "lteDataBurstLengthV", "lteDataBurstModFormatV", "lteDataBurstScaleFactorV",
+                "lteDataBurstUserAllocV", "ltePUSCHDmrsAlphaV", "ltePUSCHDmrsGroupNumberV", "ltePUSCHDmrsSeqNumberV", "ltePUSCHDmrsScaleFactorV", "ltePUSCHMirroringV");
+            AdjustVectorLen(bebopVar, numDataBurstRb, "lteDataBurstRBV", "lteDataBurstSlotV");
+            AdjustVectorLen(bebopVar, numCtlBurst, "ltePUCCHEnabledV", "ltePUCCHLengthV", "ltePUCCHFormatV", "ltePUCCHAlphaV", "ltePUCCHOSIdxV",
+                "ltePUCCHScaleFactorV", "ltePUCCHDmrsGroupNumberV", "ltePUCCHDmrsScaleFactorV", "ltePUCCHN1V", "ltePUCCHN3V", "ltePUCCHUserAllocV",
+                "ltePUCCHRBV", "ltePUCCHSlotV");
+        }
+
+        private static void AdjustVectorLen(IDictionary bebopVar, int length, params string[] keys)
+        {
+            foreach (string key in keys)
+            {
+                float[] vector = bebopVar[key] as float[];
+                if (vector == null || vector.Length != length)
+                {
+                    bebopVar[key] = new float[length];
+                }
+            }
+        }
     }
 }

@@ -256,5 +256,6 @@ namespace BriroDor.Application
         public static bool IsWpfPresentation() => false;
         // The measurement is its own data container.
         public global::BriroDor.InstInterfaces.IDataContainer DataContainer => this;
+        public global::BriroDor.Application.MeasurementStatusBitsManager StatusBitsManager => _statusBitsManager;
     }
 }

@@ -43,5 +43,7 @@ namespace BriroDor.Application
         public void Publish() { }
         public void PublishAdcOverloadStatus() { }
         public void PublishBurstNotFoundStatus() { }
+        public bool SlotErrorState { get => Get("SlotError"); set => _bits["SlotError"] = value; }
+        public void PublishSlotErrorStatus() { }
     }
 }

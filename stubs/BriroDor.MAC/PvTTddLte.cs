@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public int DecimatedAcquisitionPoints { get; set; }
         public double DecimatedAcquisitionTime { get; set; }
         public double DecimatedSampleInterval { get; set; }
-        public double[] DecimatedUpperLimitLine { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> DecimatedUpperLimitLine { get; set; }
         public double DisplayMarginTime { get; set; }
         public double DownEndLevel { get; set; }
         public double DownStartLevel { get; set; }
@@ -63,8 +63,8 @@ namespace BriroDor.MAC
         public double IFBW { get; set; }
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
-        public double[] IqDataMagSqr { get; set; }
-        public double[] IqDataMagSqrRaw { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqDataMagSqr { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqDataMagSqrRaw { get; set; }
         public bool IsFeldSparActive { get; set; }
         public bool IsFixedOnePassPvT { get; set; }
         public bool IsNbIot { get; set; }
@@ -94,7 +94,7 @@ namespace BriroDor.MAC
         public int NumOfSlotsFound { get; set; }
         public double OffPower { get; set; }
         public double OffPowerAfter { get; set; }
-        public double[] OffPowerLimitLine { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> OffPowerLimitLine { get; set; }
         public double OffPowerMeasurementBW { get; set; }
         public double OffPowerTime { get; set; }
         public double OneSymbolWidth { get; set; }
@@ -112,7 +112,7 @@ namespace BriroDor.MAC
         public double RampUpStartTime { get; set; }
         public double RampUpStopTime { get; set; }
         public double RampUpTime { get; set; }
-        public double[] RawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RawData { get; set; }
         public bool SRSState { get; set; }
         public bool[] SlotActiveState { get; set; }
         public bool SlotFound { get; set; }
