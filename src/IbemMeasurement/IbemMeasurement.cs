@@ -1753,6 +1753,34 @@ namespace BriroDor.Measurements.IbemMeasurement
     }
 
         /// <summary>
+        /// Sets the FFT engine's IF bandwidth from the span, held at the widest information
+        /// bandwidth and rounded down to an odd whole number of MHz, so the span splits into 1 MHz
+        /// channels centred on the carrier. The rounded bandwidth is written back to InfoBw, and
+        /// the span only shrinks to it.
+        /// </summary>
+        private void SetupFftIFBwParameters()
+        {
+            if (IFPathStateHelpers.IsArbitrarySampleRateAvailable)
+            {
+                m_fftMacMeas.ArbitrarySampleRate = true;
+            }
+            m_fftMacMeas.IFTypeAuto = BriroDor.MAC.MiscEnums.IFAutomationType.Auto;
+            m_fftMacMeas.ChannelFilterShape = PhysicsEnums.ChannelFilterShapeEnum.Normal;
+
+            m_fftMacMeas.IFBW = System.Math.Min(m_span.Value, m_infoBw.MaxValue);
+            int bandNum = (int)((m_fftMacMeas.IFBW - 1E6) / 2E6);
+            m_fftMacMeas.IFBW = bandNum * 2E6 + 1E6;
+            m_infoBw.Value = m_fftMacMeas.IFBW;
+            m_fftMacMeas.TotalChannel = 2 * bandNum + 1;
+
+            if (m_fftMacMeas.IFBW < m_span.Value)
+            {
+                m_span.Value = m_fftMacMeas.IFBW;
+            }
+            m_StartFrequency.Value = m_fftMacMeas.StartFrequency;
+        }
+
+        /// <summary>
         /// Sets up the FFT engine in three stages, locking only the parameter-reading stages so
         /// auto attenuation and ranging run without the state lock.
         /// </summary>

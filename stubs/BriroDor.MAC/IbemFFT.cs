@@ -47,5 +47,10 @@ namespace BriroDor.MAC
         public double TxRefPower { get; set; }
         public int VideoDecimation { get; set; }
         public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }
+        public bool ArbitrarySampleRate { get; set; }
+        public BriroDor.MAC.PhysicsEnums.ChannelFilterShapeEnum ChannelFilterShape { get; set; }
+        public double IFBW { get; set; }
+        public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
+        public int TotalChannel { get; set; }
     }
 }
