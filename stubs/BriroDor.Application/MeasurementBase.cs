@@ -277,5 +277,6 @@ namespace BriroDor.Application
             global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IMessageService>()?
                 .PostErrorMsg(global::Keysight.Ccl.Api.ScpiStatusNumber.HardwareMissing, global::BriroDor.Application.MessageResource.Common_OptionNotInstalled);
         }
+        public global::BriroDor.Application.MeasurementStatusBitsManager StatusBitsManager => _statusBitsManager;
     }
 }
