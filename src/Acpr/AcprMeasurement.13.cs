@@ -45,7 +45,7 @@ namespace BriroDor.Measurements.Acpr
             // upper. Other standards fall through to the general layouts below.
             if ((AclrEnum.MeasurementMethod)MeasurementMethod.Value == (AclrEnum.MeasurementMethod.DualCarrier))
             {
-                if (measurementMode.Equals(MeasMode.WCDMA) || measurementMode.Equals(RadioStandard.WcdmaDl))
+                if (measurementMode.Equals(MeasMode.WCDMA) || measurementMode.Equals(BriroDor.Types.RadioStandard.WcdmaDl))
                 {
                     scpiResult = new double[5];
 
@@ -64,7 +64,7 @@ namespace BriroDor.Measurements.Acpr
             // A user-defined standard with one carrier and only offset 0 enabled returns 3 values:
             // reference power, offset 0 lower relative and offset 0 upper relative. All other
             // cases use the 28-value layout.
-            if (MeasurementMode == MeasMode.REPEAT && (RadioStandard)m_radioStandard.Value == RadioStandard.UserDefined 
+            if (MeasurementMode == MeasMode.REPEAT && (RadioStandard)m_radioStandard.Value == BriroDor.Types.RadioStandard.UserDefined 
                                                                                         && numberOfChannels == 1
                 && OffsetFrequencyState[0].Value && OffsetFrequencyState[1].Value == false && OffsetFrequencyState[2].Value == false
                 && OffsetFrequencyState[3].Value == false && OffsetFrequencyState[4].Value == false && OffsetFrequencyState[5].Value == false

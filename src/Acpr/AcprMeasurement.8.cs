@@ -527,7 +527,7 @@ namespace BriroDor.Measurements.Acpr
                     // The Measured method maps to NonSa for cdma2000, both in its own mode and in
                     // BASE mode with the cdma2000 standard.
                     if(MeasurementMode == MeasMode.CDMA2K ||
-                        (MeasurementMode == MeasMode.BASE && m_radioStandard.Value.Equals(RadioStandard.CDMAcdma2000)) )
+                        (MeasurementMode == MeasMode.BASE && m_radioStandard.Value.Equals(BriroDor.Types.RadioStandard.CDMAcdma2000)) )
                     {
                         m_acprEngine.MeasurementMethod = AclrEnum.MeasurementMethod.NonSa;
                     }

@@ -25,7 +25,7 @@ namespace BriroDor.Measurements.CustomOfdm
         {
             _dataDictionary = meas.DataDictionary;
             _folder = SaveRecallHelper.GetDataDefaultDirectory(meas.ParentApplication.ApplicationInfo.ScpiName);
-            _radioStd = _dataDictionary.SafeGet<IEnumParameter>(Types.RadioStandard);
+            _radioStd = _dataDictionary.SafeGet<IEnumParameter>(Names.RadioStandard);
             _radioStd.ValueChanged += new EventHandler(RadioStandardChanged);
             // Also listening to DataTouched reloads the file when the same standard is chosen
             // again.

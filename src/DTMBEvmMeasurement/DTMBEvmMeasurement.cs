@@ -230,7 +230,7 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
         protected AutoAttenuator m_AutoAttenMop = null;
         protected IRelativeAmplitudeParameter m_PeakToMeanRatio = null;
         protected IBooleanParameter m_EnforceAutoAtten = null;
-        protected AutoAttenuator.AttenAndMaxPowerValueResult m_AttenAndMaxPower = null;
+        protected AutoAttenuator.AttenAndMaxPowerValueResult m_AttenAndMaxPower = default;
         protected IDoubleParameter m_AutoCalcElecAtten = null;
         protected IDoubleParameter m_AutoCalcMechAtten = null;
         private IRelativeAmplitudeParameter m_extGainPreamp = null;

@@ -218,7 +218,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
         protected AutoAttenuator m_AutoAttenMop;
         protected IRelativeAmplitudeParameter m_PeakToMeanRatio;
         protected IBooleanParameter m_EnforceAutoAtten;
-        protected AutoAttenuator.AttenAndMaxPowerValueResult m_AttenAndMaxPower = null;
+        protected AutoAttenuator.AttenAndMaxPowerValueResult m_AttenAndMaxPower = default;
 
         protected IDoubleParameter m_AutoCalcElecAtten;
         protected IDoubleParameter m_AutoCalcMechAtten;

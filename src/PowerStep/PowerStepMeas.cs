@@ -160,7 +160,7 @@ namespace BriroDor.Measurements.PowerStep
         public MultiportAdapterInputPort MPAdapterGlobalInputPort { get; set; }
         protected bool m_AutoRangeState;
 
-        private Measurements.MeasurementOperation.AutoFeGain.AutoRangeResults m_AutoRangeResults = null;
+        private Measurements.MeasurementOperation.AutoFeGain.AutoRangeResults m_AutoRangeResults = default;
         private Measurements.MeasurementOperation.AutoFeGain m_AutoFeGainMop;
 
         #region parameter for view tab

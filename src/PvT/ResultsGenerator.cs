@@ -739,7 +739,7 @@ namespace BriroDor.Measurements.PvT
 		/// <summary>
 		/// Constructor for Scope
 		/// </summary>
-		public ResultsGenerator(MAC.PvT macMeas, IDataDictionary data, BriroDor.Application.IApplication parentApp, IMeasurementStatusBitsManager statusBitsMgr, int maxNumOfRegions, MeasMode measMode, int maxTracePoints, ArrayManager<double> arrayManagerDouble, ArrayManager<float> arrayManagerFloat)
+		public ResultsGenerator(MAC.PvT macMeas, IDataDictionary data, BriroDor.Application.IApplication parentApp, IMeasurementStatusBitsManager statusBitsMgr, int maxNumOfRegions, MeasMode measMode, int maxTracePoints, IArrayManagerMeas<double> arrayManagerDouble, IArrayManagerMeas<float> arrayManagerFloat)
 		{
 			m_MacMeas = macMeas;
 			m_MeasMode = measMode;
@@ -770,8 +770,8 @@ namespace BriroDor.Measurements.PvT
 
 			// The memory managers are supplied by the caller and shared; this class does not
 			// create them.
-			m_ArrayManagerDouble = arrayManagerDouble;
-			m_ArrayManagerFloat = arrayManagerFloat;
+			m_ArrayManagerDouble = (ArrayManager<double>)arrayManagerDouble;
+			m_ArrayManagerFloat = (ArrayManager<float>)arrayManagerFloat;
 		}
 	}
 }

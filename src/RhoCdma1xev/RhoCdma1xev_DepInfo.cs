@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
    }
 
 
-   public class AdcDitherStateDepInfo : BriroDor.Vsa.LTE.UI.ObjectModel.AdcDitherStateDepInfoBase
+   public class AdcDitherStateDepInfo : AdcDitherStateDepInfoBase
    {
       public AdcDitherStateDepInfo(IDataDictionary data)
          : base(data.SafeGet<IBooleanParameter>("EVDO Rho AdcDitherState"), data, 

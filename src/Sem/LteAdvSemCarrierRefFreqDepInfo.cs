@@ -55,7 +55,7 @@ namespace BriroDor.Measurements.Sem
       double deviceCenterFreq = LteAdvEntireCarrierInfo.RFBWCenterFrequency;
       IFrequencyParameter carrierRefFreqParam = this.ExternalObject as IFrequencyParameter;
 
-      MeasurementsUtil.FreqAdj.FreqAdjUtilitiesMc.AdjustCarrierRefFreq(carrierRefFreqParam, deviceCenterFreq,
+      FreqAdjUtilitiesMc.AdjustCarrierRefFreq(carrierRefFreqParam, deviceCenterFreq,
          spanParam, plat);
     }
   }

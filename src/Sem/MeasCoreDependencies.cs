@@ -16,6 +16,7 @@ using Keysight.SAPhysics;
 using Keysight.SAPhysics.Interfaces30;
 
 using Keysight.Ccl.Api;
+using ResolveType = BriroDor.Types.DependencyResolveType;
 
 namespace BriroDor.Measurements.Sem
     {

@@ -5,6 +5,7 @@ using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using static BriroDor.MAC.Sem;
 using BriroDor.Measurements.Msr;
+using ResolveType = BriroDor.Types.DependencyResolveType;
 
 namespace BriroDor.Measurements.Sem
 {

@@ -145,7 +145,7 @@ namespace BriroDor.Measurements.Sem
                 // With start and stop set, the start frequency is used; otherwise half the span is
                 // passed.
                 double centerFreq = m_startFreq != null ? m_startFreq.Value : m_span.Value / 2;
-                InfoBwUtils.AdjustIfDithering(m_rbw, rbwType, ifDithering, centerFreq);
+                InfoBwUtils.AdjustIfDithering(m_rbw, (BriroDor.GPSA.RbwShape)Enum.Parse(typeof(BriroDor.GPSA.RbwShape), rbwType.ToString()), ifDithering, centerFreq);
             }
         }
     }

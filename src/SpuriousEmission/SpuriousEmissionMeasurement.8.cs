@@ -624,7 +624,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                     var isPreselActive = (DataDictionary.SafeGet<IBooleanParameter>("ImageProtectState")).Value;
                     m_spuriousEmissionEngine.ImageProtect = PhysicsTypeRules.ToPhysics(swProState, isPreselActive);
                     //To improve SW preselector measurement speed during a sweep.
-                    m_spuriousEmissionEngine.ActiveTraceTypes = _activeTraceTypes;
+                    m_spuriousEmissionEngine.ActiveTraceTypes = (BriroDor.Types.TraceType[])(Array)_activeTraceTypes;
                 }
             }
 

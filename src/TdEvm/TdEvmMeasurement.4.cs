@@ -31,7 +31,7 @@ namespace BriroDor.Measurements.TdEvm
 
     private void CreateMeasReadFetch()
     {
-      _measReadFetch = new BriroDor.Application.MeasReadFetch(ScpiName, (int)ReadCommand.FetchMeasureResults, true, new BriroDor.Application.MeasReadFetch.ListValueQueryDelagate(this.UpdateMeasReadFetchData));
+      _measReadFetch = new BriroDor.Application.MeasReadFetch(ScpiName, (int)BriroDor.GpsaEngine.ReadCommand.FetchMeasureResults, true, new BriroDor.Application.MeasReadFetch.ListValueQueryDelagate(this.UpdateMeasReadFetchData));
     }
 
     protected override bool GetCalcDataParameters(CalcDataCommandType commandType, int index, out double xMagnifier, out bool isComplex)

@@ -1191,7 +1191,7 @@ namespace BriroDor.Measurements.WcdmaRho
 
         // Power Ranging member 
         private AutoPowerRanging m_autoPowerRangingMop = null;
-        private AutoPowerRanging.AutoRangeResults m_autoPowerRangingResults = null;
+        private AutoPowerRanging.AutoRangeResults m_autoPowerRangingResults = default;
 
         protected IBooleanParameter m_MPAdapterPreamp;
         private bool m_IsBasePrevious = true;

@@ -2,7 +2,7 @@
 // Hands out array segments: an allocated segment gets its maximum length reserved.
 namespace Agilent.Common.MemoryManager
 {
-    public class ArrayManager<T>
+    public class ArrayManager<T> : BriroDor.Types.IArrayManagerMeas<T>
     {
         public void ClearSegments() { }
         readonly T[] _pool;

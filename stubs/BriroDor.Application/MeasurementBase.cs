@@ -148,7 +148,7 @@ namespace BriroDor.Application
         protected virtual int MeasInvalidIdleWait { get; set; }
         public virtual bool UseStandardPhysicsLocks { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<T> AllocSegment<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) => GetArrayManager<T>().AllocSegment(segment, maxLength);
-        public void AllocSegment(global::Common.MemoryManager.ArraySegmentEx<float> a0, int a1) { }
+        public global::Common.MemoryManager.ArraySegmentEx<T> AllocSegment<T>(global::Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) { GetArrayManager<T>().AllocSegment(segment, maxLength); return segment; }
         public void ClaimPhysicsLocks() { }
         public void ReleasePhysicsLocks() { }
         public void ClearACCoupled() { }

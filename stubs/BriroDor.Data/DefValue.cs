@@ -5,6 +5,6 @@ namespace BriroDor.Data
     {
         public static int MAX_LENGTH_IQ_RAWDATA;
         public static int MAX_LENGTH_SYMBOL_TRACE;
-        public const string MAX_LENGTH_DEMOD_BITS_TRACE = "MAX_LENGTH_DEMOD_BITS_TRACE";
+        public static int MAX_LENGTH_DEMOD_BITS_TRACE;
     }
 }

@@ -11,6 +11,7 @@ namespace BriroDor.MAC
         public static bool IsMultiCarrier(object p0, object p1) { return default; }
         public static bool IsSingleCarrier(object p0, object p1) { return default; }
         public static double TranslateToModScheme(BriroDor.Types.GsmBurstMode p0) { return default; }
-        public static object[] BurstTimes { get; set; }
+        public static BurstTime[] BurstTimes { get; set; }
+        public struct BurstTime { public double Time; public double Tolerance; }
     }
 }

@@ -20,5 +20,8 @@ namespace BriroDor.Types
         NONE,
         Std_None_UWB,
         Std_FCC15,
+        WcdmaDl,
+        UserDefined,
+        CDMAcdma2000,
     }
 }
