@@ -392,8 +392,8 @@ namespace BriroDor.Measurements.Wimax
         protected void SetupScpiCommand()
         {
             string sense = SENSE;
-            string disp = BriroDor.Measurements.VSA.VsaStateFactoryBase.DISP;
-            string calc = BriroDor.Measurements.VSA.VsaStateFactoryBase.CALC;
+            string disp = base.DISP;
+            string calc = base.CALC;
 
             MyScpiCommand(_BW, sense, ":BANDwidth[:CONFigure]:VALue");
             MyScpiCommand(_BWRatio, sense, ":BANDwidth[:CONFigure]:BWRatio");
