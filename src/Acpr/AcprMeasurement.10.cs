@@ -160,7 +160,7 @@ namespace BriroDor.Measurements.Acpr
 				if (m_flagRestarted)
 				{
 					// New sweep: AutoScaling on
-					IParameter autoScaling = DataDictionary.SafeGet("AcpAutoScaling");
+					IParameter autoScaling = DataDictionary.SafeGet("AcpAutoScaling") as IParameter;
 					if (autoScaling is IBooleanParameter && ((IBooleanParameter) autoScaling).Value)
 					{
 						// scaling has to be carried out with waiting the first data.

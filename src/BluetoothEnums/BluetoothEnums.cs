@@ -70,6 +70,7 @@ namespace BriroDor.Measurements.BluetoothEnums
         LongRBW = 4,
         FScan = 5,
         Basic = 6,
+        PERC_WITH_SLIDING_SWEEP = 7,
     }
     /// <summary>
     /// Uses 0, 1, 2, unlike the CMMB and cdma2000 XRefPosition that use 0, 5, 10 for the same

@@ -94,6 +94,7 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
         [ScpiName("SWEep")]
         [GuiName("Sweep")]
         Sweep = 2,
+        Power = 3,
     }
 
     /// <summary>
