@@ -27,7 +27,7 @@ namespace BriroDor.MAC
         public double IFGain { get; set; }
         public BriroDor.MAC.MiscEnums.IFAutomationType IFTypeAuto { get; set; }
         public float[] IQ_Volts { get; set; }
-        public double[] IQ_dBm_Avg { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> IQ_dBm_Avg { get; set; }
         public bool LowBandSwitchBypass { get; set; }
         public double MaxCurRfEnvPwr { get; set; }
         public double MeanAvgPwr { get; set; }
