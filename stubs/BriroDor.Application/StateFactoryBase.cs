@@ -8,7 +8,12 @@ namespace BriroDor.Application
         static readonly global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.List<string>> _scpiCommands = new global::System.Collections.Generic.Dictionary<object, global::System.Collections.Generic.List<string>>();
         protected const double GigaHertzToHertz = 1e9;
         public StateFactoryBase() : this(null) { }
-        public StateFactoryBase(string key) { Key = key; }
+        public StateFactoryBase(string key)
+        {
+            Key = key;
+            var manager = StateFactoryManager.Current;
+            if (manager != null) { DataDictionary = manager.DataDictionary; _scpiExtender = manager.ScpiExtender; _setUpBy = manager; }
+        }
         public string Key { get; set; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
         public global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender { get; set; }
@@ -84,5 +89,19 @@ namespace BriroDor.Application
         public virtual void Dispose() { _parameters.Clear(); }
         protected virtual void InitializeFactory() { }
         public bool SkipDataCollect { get; set; }
+        // The manager being set up when this factory was built; it handed over its dictionary and extender.
+        internal StateFactoryManager _setUpBy;
+        bool _initialized;
+        internal void Initialize() { if (_initialized) return; _initialized = true; InitializeFactory(); }
+        // The settings this factory added and those its fields hold, alone or in arrays.
+        internal global::System.Collections.Generic.IEnumerable<global::Keysight.SA.Data.ISetting> Settings()
+        {
+            var found = new global::System.Collections.Generic.List<object>(_parameters);
+            const global::System.Reflection.BindingFlags flags = global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public
+                | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly;
+            for (var t = GetType(); t != typeof(StateFactoryBase); t = t.BaseType)
+                foreach (var f in t.GetFields(flags)) found.Add(f.GetValue(this));
+            return found.SelectMany(o => o is global::System.Array a ? a.Cast<object>() : new[] { o }).OfType<global::Keysight.SA.Data.ISetting>().Distinct();
+        }
     }
 }

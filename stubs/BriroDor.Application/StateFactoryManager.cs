@@ -1,6 +1,7 @@
 // Stand-in for the host platform's services: StateFactoryManager (BriroDor.Application).
 // Keeps a measurement's state factories in the order they are added, hands each the data dictionary
-// and SCPI extender, and keeps the parameter names each factory is subscribed to.
+// and SCPI extender (also to a factory built while the manager is being set up), initializes it, stores its keyed
+// settings in the data dictionary, and keeps the parameter names each factory is subscribed to.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,7 @@ namespace BriroDor.Application
         {
             DataDictionary = dataDictionary;
             ScpiExtender = scpiExtender;
+            _current = this;
         }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
         public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; }
@@ -24,9 +26,12 @@ namespace BriroDor.Application
         public void Add(StateFactoryBase factory, bool subscribe = true, bool enableOnly = false, bool wantDefaultsIssued = false)
         {
             if (factory == null || _factories.Contains(factory)) return;
-            if (factory.DataDictionary == null) factory.DataDictionary = DataDictionary;
-            if (factory._scpiExtender == null) factory._scpiExtender = ScpiExtender;
+            bool handOver = factory._setUpBy != null && factory._setUpBy != this;
+            if (factory.DataDictionary == null || handOver) factory.DataDictionary = DataDictionary;
+            if (factory._scpiExtender == null || handOver) factory._scpiExtender = ScpiExtender;
             _factories.Add(factory);
+            factory.Initialize();
+            Register(factory);
             _subscriptions[factory] = new HashSet<string>();
             if (subscribe) foreach (var p in factory.Parameters) { var n = NameOf(p); if (n != null) _subscriptions[factory].Add(n); }
         }
@@ -50,6 +55,17 @@ namespace BriroDor.Application
             foreach (var f in _factories) f.Dispose();
             _factories.Clear();
             _subscriptions.Clear();
+            if (_current == this) _current = null;
+        }
+        [System.ThreadStatic] static StateFactoryManager _current;
+        internal static StateFactoryManager Current => _current;
+        // Stores each keyed setting of the factory in the dictionary, unless the dictionary holds that key already
+        // or finds this very setting in a parent.
+        void Register(StateFactoryBase factory)
+        {
+            if (DataDictionary == null) return;
+            foreach (var s in factory.Settings())
+                if (!string.IsNullOrEmpty(s.Key) && !DataDictionary.Contains(s.Key) && DataDictionary.SafeGet(s.Key, true) != s) DataDictionary.Add(s.Key, s);
         }
     }
 }
