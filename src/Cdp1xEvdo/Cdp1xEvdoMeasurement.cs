@@ -1545,9 +1545,9 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 				this._macMeas.DemodBitsTriState = false;
 			}
 
-			switch ((MAC.Orfs.BurstType)this._chanType.Value)
+			switch ((BurstType)this._chanType.Value)
 			{
-				case MAC.Orfs.BurstType.Data:
+				case BurstType.Data:
 					this._macMeas.BurstSelection = "Data";
 					// Active data channel 0 keeps the active-set handling. Any other value forces
 					// the user-entry mode with a fixed active flag of 1.
@@ -1602,13 +1602,13 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 					}
 
 					break;
-				case MAC.Orfs.BurstType.MAC:
+				case BurstType.MAC:
 					this._macMeas.BurstSelection = "MAC";
 					break;
-				case MAC.Orfs.BurstType.Pilot:
+				case BurstType.Pilot:
 					this._macMeas.BurstSelection = "Pilot";
 					break;
-				case MAC.Orfs.BurstType.Preamble:
+				case BurstType.Preamble:
 					this._macMeas.BurstSelection = "Preamble";
 					// Preamble always uses active mode 2. The threshold comes from the user only
 					// when the active-set flag is off; otherwise it is fixed at -10 dB.

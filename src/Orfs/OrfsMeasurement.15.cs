@@ -21,7 +21,7 @@ using GateControl = BriroDor.Types.GateControl;
 using PeriodTrigSyncSource = BriroDor.Types.PeriodTrigSyncSource;
 using static BriroDor.MAC.Orfs;
 using BriroDor.InstInterfaces;
-using BurstType = BriroDor.MAC.Orfs.BurstType;
+using BurstType = BriroDor.Types.GsmBurstType;
 using PhysicsUtil = BriroDor.GPSA.PhysicsUtil;
 using EarlyTermUtil = BriroDor.MAC.Orfs.EarlyTermUtil;
 using PeakSearch = BriroDor.MAC.Orfs.PeakSearch;
@@ -39,7 +39,7 @@ using BriroDor.MAC.MiscEnums;
 
 namespace BriroDor.Measurements.Orfs
 {
-    using BurstType = BriroDor.MAC.Orfs.BurstType;
+    using BurstType = BriroDor.Types.GsmBurstType;
     using MeasType = BriroDor.MAC.Orfs.MeasType;
     using LOMode = BriroDor.MAC.PhysicsEnums.LOMode;
     /// <summary>

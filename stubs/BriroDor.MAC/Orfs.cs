@@ -12,13 +12,6 @@ namespace BriroDor.MAC
             public double WorstAbsFreq { get; set; }
             public BandInfo() { }
         }
-        public enum BurstType
-        {
-            Data,
-            Pilot,
-            Preamble,
-            MAC,
-        }
         public class EarlyTermUtil
         {
         }
@@ -313,5 +306,6 @@ namespace BriroDor.MAC
         public double VideoBW { get; set; }
         public bool WidebandNoise { get; set; }
         public double WidebandSweptStartFreq { get; set; }
+        public BriroDor.Types.GsmBurstType BurstType { get; set; }
     }
 }
