@@ -25,8 +25,6 @@ namespace BriroDor.Measurements.Orfs
     [DesignerCategory("")]
     public class OrfsMeasSetupParamStateFactory : StateFactoryBase
     {
-        private IDataDictionary m_data;
-
         #region Data Members
 
         private IEnumParameter<MeasType> m_measType;
@@ -122,7 +120,6 @@ namespace BriroDor.Measurements.Orfs
         public OrfsMeasSetupParamStateFactory(string measNode, string measAliasNode, IDataDictionary dic)
             : base("OrfsMeasSetupParamStateFactory")
         {
-            m_data = dic;
             CreateDataObjects(dic);
         }
 
