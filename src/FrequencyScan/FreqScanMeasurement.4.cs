@@ -13,6 +13,8 @@ using static BriroDor.MAC.SpuriousEmission;
 namespace BriroDor.Measurements.FrequencyScan
 {
     using TraceType = BriroDor.Types.TraceType;
+    using RangeParameters = BriroDor.MAC.FreqScan.RangeParameters;
+    using RangeResults = BriroDor.MAC.FreqScan.RangeResults;
     /// <summary>
     /// FreqScanMeasurement partial implementation for Utility implementation
     /// 

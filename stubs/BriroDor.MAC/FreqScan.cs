@@ -43,6 +43,7 @@ namespace BriroDor.MAC
             public BriroDor.Types.AverageType VbwAvgType3 { get; set; }
             public double VideoBandwidth { get; set; }
             public RangeParameters() { }
+            public object Clone() { return MemberwiseClone(); }
         }
         public enum ScanType
         {
@@ -74,7 +75,7 @@ namespace BriroDor.MAC
         public double RFPresel_DDSFrequency { get; set; }
         public double RFPresel_FilterTuningFrequency { get; set; }
         public System.Collections.ArrayList RangeParametersArray { get; set; }
-        public BriroDor.MAC.SpuriousEmission.RangeResults[] RangeResultsTable { get; set; }
+        public BriroDor.MAC.FreqScan.RangeResults[] RangeResultsTable { get; set; }
         public string ResolutionBWType { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] ResultTrace { get; set; }
         public object SaSweepAcqHandler { get; set; }
@@ -91,5 +92,10 @@ namespace BriroDor.MAC
         public object VbwAvgType3 { get; set; }
         public double VideoBW2 { get; set; }
         public double VideoBW3 { get; set; }
+        public class RangeResults
+        {
+            public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] ResultTrace { get; set; }
+            public int ValidPoints { get; set; }
+        }
     }
 }
