@@ -143,6 +143,12 @@ namespace BriroDor.Measurements.VSA
             }
         }
 
+        // The data key kept for one enum type; another type has none.
+        private string DataKeyOf(Type enumType)
+        {
+            return enumType == _infoType ? _infoDataKey : null;
+        }
+
         // index : ChannelSelect.H2
         public double IndexedValueAsDouble(Enum index)
         {
