@@ -12,8 +12,12 @@ public class ResourceClassTests
     public void EveryResourceClassFindsItsEntries()
     {
         var assembly = Assembly.Load("BriroDor.Measurements");
-        var resourceClasses = assembly.GetTypes()
-            .Where(t => t.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)?.PropertyType == typeof(ResourceManager))
+        // A resource class is named after its embedded .resources file; looking types up by those
+        // names keeps away the display classes whose WPF members the Mono runtime cannot load.
+        var resourceClasses = assembly.GetManifestResourceNames()
+            .Where(n => n.EndsWith(".resources"))
+            .Select(n => assembly.GetType(n.Substring(0, n.Length - ".resources".Length)))
+            .Where(t => t != null && t.GetProperty("ResourceManager", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)?.PropertyType == typeof(ResourceManager))
             .ToList();
         Assert.True(resourceClasses.Count >= 7);
         foreach (var type in resourceClasses)
