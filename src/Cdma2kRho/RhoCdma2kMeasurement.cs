@@ -486,11 +486,11 @@ namespace BriroDor.Measurements.Cdma2kRho {
             _averageMode.FormattedValue = "Repeat";
             _averageMode.DefaultValue = ExpRepeatParameter.ExpRepeat.Repeat;
             _averageMode.Value = ExpRepeatParameter.ExpRepeat.Repeat;
-            _numSetPoints.SaveRecallType = DataObject.SaveRecallType.Measurement;
+            _numSetPoints.SaveRecallType = SaveRecallType.Measurement;
             ScpiExtender.SetScpiCommand(_numSetPoints, null);
             ScpiExtender.SetScpiQuery(_numSetPoints, null);
             _numSetPoints.Key = "Number of Set Points";
-            _setPointCounter.SaveRecallType = DataObject.SaveRecallType.Measurement;
+            _setPointCounter.SaveRecallType = SaveRecallType.Measurement;
             ScpiExtender.SetScpiCommand(_setPointCounter, null);
             ScpiExtender.SetScpiQuery(_setPointCounter, null);
             _setPointCounter.Key = "Counter of Set Points";
@@ -615,7 +615,7 @@ namespace BriroDor.Measurements.Cdma2kRho {
 
             IFrequencyParameter mockspan = new FrequencyParameter();
             mockspan.Key = "dummySpan";
-            mockspan.SaveRecallType = DataObject.SaveRecallType.NotRequired;
+            mockspan.SaveRecallType = SaveRecallType.NotRequired;
             // Dependency updates share the data-object lock, so they do not interleave with the
             // lock-protected parameter writes elsewhere.
             DependencyResolver.StateLock = DataObject.SyncRoot;

@@ -87,31 +87,31 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
 		private void InitializeComponent()
 		{
 
-            _averageMode.SaveRecallType = IParameter.SaveRecallType.Int;
+            _averageMode.SaveRecallType = SaveRecallType.Int;
             _averageMode.DefaultValue = ExpRepeatParameter.ExpRepeat.Repeat;
             _averageMode.Value = ExpRepeatParameter.ExpRepeat.Repeat;
             this.ScpiExtender.SetScpiCommand(_averageMode, "[:SENSe]:EVM:AVERage:TCONtrol");
             this.ScpiExtender.SetScpiQuery(_averageMode, "[:SENSe]:EVM:AVERage:TCONtrol");
 
-            _averageState.SaveRecallType = IParameter.SaveRecallType.Int;
+            _averageState.SaveRecallType = SaveRecallType.Int;
             _averageState.DefaultValue = false;
             _averageState.Value = false;
             this.ScpiExtender.SetScpiCommand(_averageState, "[:SENSe]:EVM:AVERage[:STATe]");
             this.ScpiExtender.SetScpiQuery(_averageState, "[:SENSe]:EVM:AVERage[:STATe]");
 
-            _averageNumber.SaveRecallType = IParameter.SaveRecallType.Int;
+            _averageNumber.SaveRecallType = SaveRecallType.Int;
             this.ScpiExtender.SetScpiCommand(_averageNumber, "[:SENSe]:EVM:AVERage:COUNt");
             this.ScpiExtender.SetScpiQuery(_averageNumber, "[:SENSe]:EVM:AVERage:COUNt");
 
-            _averageCounter.SaveRecallType = IParameter.SaveRecallType.Integer_machine_dependent;
+            _averageCounter.SaveRecallType = SaveRecallType.Integer_machine_dependent;
             this.ScpiExtender.SetScpiCommand(_averageCounter, null);
             this.ScpiExtender.SetScpiQuery(_averageCounter, null);
 
-            _numSetPoints.SaveRecallType = IParameter.SaveRecallType.Int;
+            _numSetPoints.SaveRecallType = SaveRecallType.Int;
             this.ScpiExtender.SetScpiCommand(_numSetPoints, null);
             this.ScpiExtender.SetScpiQuery(_numSetPoints, null);
 
-            _setPointCounter.SaveRecallType = IParameter.SaveRecallType.Integer_machine_dependent;
+            _setPointCounter.SaveRecallType = SaveRecallType.Integer_machine_dependent;
             this.ScpiExtender.SetScpiCommand(_setPointCounter, null);
             this.ScpiExtender.SetScpiQuery(_setPointCounter, null);
 		}

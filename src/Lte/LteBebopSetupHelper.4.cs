@@ -501,10 +501,10 @@ namespace BriroDor.Measurements.Lte
                             }
 
                             bool modTypeC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_ModTypeCpl_Array")[ulUser].Value;
-                            // When the flag is off, these defaults (BPSK, gain 1, alpha 1, group
-                            // and sequence 0, current mirroring) are replaced by per-slot list
-                            // values on the first instance.
-                            LteModFmt modType = modTypeC ? (LteModFmt)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUSCH_ModType_Array")[ulUser].Value : LteModFmt.BPSK;
+                            // When the flag is off, these defaults (a placeholder modulation,
+                            // gain 1, alpha 1, group and sequence 0, a placeholder mirroring) are
+                            // replaced by per-slot list values on the first instance.
+                            LteModFmt modType = modTypeC ? (LteModFmt)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUSCH_ModType_Array")[ulUser].Value : default(LteModFmt);
 
                             bool boostC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_BoostCpl_Array")[ulUser].Value;
                             float ampLinear1 = boostC ? (float)Math.Pow(10.0, data.SafeGet<IRelativeAmplitudeParameterArray>("DemodLTE_UL_U_PUSCH_Boost_Array")[ulUser].Value / 20.0) : 1;
@@ -521,7 +521,7 @@ namespace BriroDor.Measurements.Lte
                             float ampLinear2 = powC ? (float)Math.Pow(10.0, data.SafeGet<IRelativeAmplitudeParameterArray>("DemodLTE_UL_U_PUSCH_DmrsPower_Array")[ulUser].Value / 20.0) : 1;
 
                             bool alpC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_MirroringCpl_Array")[ulUser].Value;
-                            LteCurrentTxNbType mirroring = alpC ? (LteCurrentTxNbType)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUSCH_Mirroring_Array")[ulUser].Value : LteCurrentTxNbType.Current;
+                            LteCurrentTxNbType mirroring = alpC ? (LteCurrentTxNbType)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUSCH_Mirroring_Array")[ulUser].Value : default(LteCurrentTxNbType);
 
                             // Each PUSCH instance adds one entry to the per-burst vectors at
                             // dataBurstCnt. It also adds one RB/slot pair per RB at
@@ -658,14 +658,14 @@ namespace BriroDor.Measurements.Lte
                                     rbStart = rbMax;
                             }
                             bool pucchFormatC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUCCH_PucchFormatCpl_Array")[ulUser].Value;
-                            // When the flag is off, these defaults (Format1, alpha 1, OS index
-                            // off, gain 1, DMRS group 1, N1 and N3 of 0) are replaced per instance
-                            // from the slot lists.
+                            // When the flag is off, these defaults (Format1, alpha 1, a placeholder
+                            // OS index, gain 1, DMRS group 1, N1 and N3 of 0) are replaced per
+                            // instance from the slot lists.
                             LteAFormatType pucchFormat = pucchFormatC ? (LteAFormatType)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUCCH_PucchFormat_Array")[ulUser].Value : LteAFormatType.Type1;
                             bool alphaC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUCCH_AlphaCpl_Array")[ulUser].Value;
                             int alpha = alphaC ? data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUCCH_Alpha_Array")[ulUser].Value : 1;
                             bool osIdxC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUCCH_OsCpl_Array")[ulUser].Value;
-                            LteOsIndexType osIdx = osIdxC ? (LteOsIndexType)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUCCH_Os_Array")[ulUser].Value : LteOsIndexType.Off;
+                            LteOsIndexType osIdx = osIdxC ? (LteOsIndexType)data.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUCCH_Os_Array")[ulUser].Value : default(LteOsIndexType);
                             bool boostC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUCCH_BoostCpl_Array")[ulUser].Value;
                             float ampLinear1 = 1;
                             if (boostC)

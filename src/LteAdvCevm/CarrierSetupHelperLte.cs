@@ -114,7 +114,7 @@ namespace BriroDor.Measurements.LteAdvCevm
 
             // The margin depends on the sync type Execute wrote into the cached parameters, so
             // this must run after the block above.
-            double captureMargin = MacSetupCommonHelper.GetCaptureMargin((int)bebopWrapper["lteSyncType"] == (int)LteSyncType.SYNC_LTE_OFDM);
+            double captureMargin = MacSetupCommonHelper.GetCaptureMargin((int)bebopWrapper["lteSyncType"] == (int)LteSyncType.PRACH);
             double captureTime = MacSetupCommonHelper.LteGetCaptureTime(LteAdvCCParamSet, m_IsTDD);
 
             IQAcqConfigWithAtten mycfg = new IQAcqConfigWithAtten();

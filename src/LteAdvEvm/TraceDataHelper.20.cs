@@ -171,10 +171,10 @@ namespace BriroDor.Measurements.LteAdvEvm
                 dataDictionary.SafeGetValue<LtePhichDuration>("DemodLTEPhichDurationMode");
             LtePBCHDecodeType pbchDecodeType =
                 dataDictionary.SafeGetValue<LtePBCHDecodeType>("DemodLTEPBCHBitVectorSelect");
-            // A PHICH allocation or duration of None also counts as decoded, not only a PBCH bit
-            // vector selection.
-            carrierInfo.IsPbchDecoded = PHICHTCTDescriptorBits == LtePhichAlloc.None ||
-                                        PHICHTCTDuration == LtePhichDuration.None ||
+            // A PHICH allocation or duration left to auto-detect also counts as decoded (both are
+            // carried by the PBCH), not only a PBCH bit vector selection.
+            carrierInfo.IsPbchDecoded = PHICHTCTDescriptorBits == LtePhichAlloc.AutoDetect ||
+                                        PHICHTCTDuration == LtePhichDuration.AutoDetect ||
                                         pbchDecodeType != LtePBCHDecodeType.None;
             // PCFICH was decoded
             bool isAutoDetectPDCCHAlloc = dataDictionary.SafeGetValue<bool>("DemodLTEPDCCHAllocAutoDetect");

@@ -246,7 +246,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 					{
 						bool setStatusBit = false;
 						//set the error message as needed.
-						if ((Version)DataDictionary.SafeGet<IEnumParameter>("Version").Value == Version.V103)
+						if ((int)DataDictionary.SafeGet<IEnumParameter>("Version").Value == 0)
 						{
 							if (DataDictionary.SafeGet<IBooleanParameter>("DVB-T2 Auto Tune Flag").Value == true && DataDictionary.SafeGet<IIntParameter>("PLP Num").Value > 1)
 							{

@@ -338,7 +338,7 @@ namespace BriroDor.Measurements.TdPvT
             // Trace list
             m_traceList.Size = 12;
             ((ScpiFactoryObject)/**/m_traceList).CustomerVisible = true;
-            ((SaveRecall)/**/m_traceList).SaveRecallType = SaveRecallTypes.None;
+            ((Keysight.SA.Data.ISetting)/**/m_traceList).SaveRecallType = SaveRecallTypes.None;
             ((Setting)/**/m_traceList).Key = "ResultTraceArray";
             for (int i = 0; i < m_traceList.Size; ++i)
             {

@@ -88,6 +88,15 @@ namespace BriroDor.Measurements.VSA
         }
 
         /// <summary>
+        /// The key of a trace's LED state. Every trace format keeps it under the one key that the
+        /// trace data reads its status from (see MeasData.Status).
+        /// </summary>
+        public static string KeyTrcLed(BriroDor.Instrument.Shared.TraceFormatType format)
+        {
+            return StateKey.TRC_LED_BITS;
+        }
+
+        /// <summary>
         /// Return the TraecInx from VSA key "Trace1.SOMEPROP"
         /// key must be of the form as that returned by KeyTrc above with TrcTrace1 begin "Trace"
         /// and TrcInx1 providing the one based, integer offset.

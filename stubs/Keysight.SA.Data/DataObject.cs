@@ -5,8 +5,9 @@ using System;
 
 namespace Keysight.SA.Data
 {
-    public abstract class DataObject : IDataObject
+    public abstract class DataObject : IDataObject, global::Keysight.SAPhysics.Interfaces30.Setting
     {
+        object global::Keysight.SAPhysics.Interfaces30.Setting.SaveRecallType { get { return SaveRecallType; } set { SaveRecallType = (System.Enum)value; } }
         private bool _enabled = true;
         public static object SyncRoot { get; } = new object();
         public string Key { get; set; }

@@ -381,5 +381,8 @@ namespace Keysight.SA.Data
         public static readonly SaveRecallType SequenceOnly = 268;
         public static readonly SaveRecallType Current = 269;
         public static readonly SaveRecallType CheckWithinRange = 270;
+        public static readonly SaveRecallType NotRequired = 271;
+        public static readonly SaveRecallType Int = 272;
+        public static readonly SaveRecallType Integer_machine_dependent = 273;
     }
 }
