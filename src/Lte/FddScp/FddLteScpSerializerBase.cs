@@ -752,6 +752,91 @@ namespace BriroDor.Measurements.Lte.FddScp
         }
 
         /// <summary>
+        /// The overload for the advanced downlink of versions 6 and 7. Their DL-SCH entries carry
+        /// only a state and a power, with no RB allocation, so the users are found by RB auto
+        /// detection, as the version 5 overload does when it cannot list the allocations.
+        /// </summary>
+        private static void RecallAdvancedDownlinkParameters(IDataDictionary data, IAdvancedDownlinkModel model)
+        {
+            // Recall param by model
+            RecallDownlinkCommonParameters(data, model);
+
+            data.SafeGet<IRelativeAmplitudeParameter>("DemodLTEPCFICHScaleFactor").Value = model.CfiInternal.Power;
+            data.SafeGet<IRelativeAmplitudeParameter>("DemodLTEPDCCHScaleFactor").Value = model.DciInternal.Power;
+            data.SafeGet<IRelativeAmplitudeParameter>("DemodLTEPBCHScaleFactor").Value = model.BchInternal.Power;
+            data.SafeGet<IRelativeAmplitudeParameter>("DemodLTEPHICHScaleFactor").Value = model.HiInternal.Power;
+
+            data.SafeGet<IBooleanParameter>("DemodLTEPDCCHAllocAutoDetect").Value = false;
+            IIntParameterArray detectedPdcchAllocations = data.SafeGet<IIntParameterArray>("DemodLTEPDCCHAllocV");
+            int firstAlloc = model.DciInternal.PdcchAllocation[0];
+            for (int i = 0; i < 10; i++)
+            {
+                int currVal = model.DciInternal.PdcchAllocation[i];
+                detectedPdcchAllocations[i].Value = currVal;
+                if (firstAlloc != currVal)
+                {
+                    data.SafeGet<IBooleanParameter>("DemodLTEPdcchAllocConst").Value = false;
+                }
+            }
+
+            data.SafeGet<IIntParameter>("DemodLTE_DL_Count").Value = 0;
+            data.SafeGet<IBooleanParameter>("DemodLTERbAutoDetectEnabled").Value = true;
+            data.SafeGet<IEnumParameter>("DemodLTERbAutoDetectMode").Value = LteDLAutoDetectMode.PowerBased;
+        }
+
+        /// <summary>
+        /// Fills in the downlink settings that every downlink model holds: the cell ID (as a
+        /// manual cell ID), the C-RS ports, the sync signal port, the PDSCH power ratio, the
+        /// cyclic prefix, the bandwidth and the P-SS, S-SS and RS power boosts. A model value with
+        /// no matching measurement value (8 antennas, antenna 5 to 8) leaves that setting as it
+        /// was.
+        /// </summary>
+        private static void RecallDownlinkCommonParameters(IDataDictionary data, IDownlinkModel model)
+        {
+            data.SafeGet<IBooleanParameter>("CellIdModeLocal").Value = false;
+            data.SafeGet<IEnumParameter>("DemodLTECellIdMode").Value = LteCellIdMode.Man;
+            data.SafeGet<IIntParameter>("ManualCellId").Value = model.CellID;
+            data.SafeGet<IIntParameter>("DemodLTECellId").Value = model.CellID;
+
+            // NumberOfAntenna and LteNumTxAntenna share the values 1, 2 and 3 for 1, 2 and 4
+            // ports; AntennaNumber and LteAntennaPort share 1 to 4 for ports 0 to 3.
+            if (Enum.IsDefined(typeof(LteNumTxAntenna), (int)model.NumOfAntenna))
+            {
+                data.SafeGet<IEnumParameter>("DemodLTENumTxAntenna").Value = (LteNumTxAntenna)model.NumOfAntenna;
+            }
+            if (Enum.IsDefined(typeof(LteAntennaPort), (int)model.Antenna))
+            {
+                data.SafeGet<IBooleanParameter>("LTEAntennaAutoLocal").Value = false;
+                data.SafeGet<IEnumParameter>("DemodLTEAntennaPort").Value = (LteAntennaPort)model.Antenna;
+            }
+            data.SafeGet<IEnumParameter>("DemodLTESyncSigAntennaPort").Value = (LteSyncSigAntennaPort)model.SSTransAntennaPort;
+            data.SafeGet<IEnumParameter>("DemodLTEPDSCHCellSpecificRatio").Value = (LtePdschCellSpecificRatio)model.CellSpecificRatio;
+
+            RecallCyclicPrefixAndBandwidth(data, (int)model.CyclicPrefix, (int)model.TransBW);
+
+            data.SafeGet<IRelativeAmplitudeParameter>("DemodLTEPSCHScaleFactor").Value = (double)model.PschPower;
+            data.SafeGet<IRelativeAmplitudeParameter>("DemodLTESSCHScaleFactor").Value = (double)model.SschPower;
+            data.SafeGet<IRelativeAmplitudeParameter>("DemodLTEDLRSScaleFactor").Value = (double)model.RefSigPower;
+        }
+
+        /// <summary>
+        /// The cyclic prefix values (2 normal, 3 extended) are those of LteCpLengthMode. The
+        /// bandwidth is converted through its integer value as in the carrier recalls above; a
+        /// dictionary without the bandwidth parameter keeps its own.
+        /// </summary>
+        private static void RecallCyclicPrefixAndBandwidth(IDataDictionary data, int cyclicPrefix, int transBW)
+        {
+            data.SafeGet<IEnumParameter>("DemodLTECpLengthMode").Value = (LteCpLengthMode)cyclicPrefix;
+
+            IEnumParameter bwParameter = data.SafeGetIfExists<IEnumParameter>("DemodLTEBW");
+            BriroDor.Types.LteBWType bw;
+            if (bwParameter != null && Enum.TryParse<BriroDor.Types.LteBWType>(transBW.ToString(), out bw))
+            {
+                bwParameter.Value = bw;
+            }
+        }
+
+        /// <summary>
         /// This does the basic uplink recall first. Then, only when RB auto detection is off and
         /// some PUCCH is active, it fills in the PUCCH n3 values for each slot. It also sets the
         /// frequency offset and bandwidth for this carrier.
@@ -1587,6 +1672,19 @@ namespace BriroDor.Measurements.Lte.FddScp
                 data.SafeGet<IIntParameter>("DemodLTE_Auto_UL_U1_SRS_ConfigIdx").Value = (int)model.SRConfigurationIndex;
                 data.SafeGet<IIntParameter>("DemodLTE_Auto_UL_U1_SRS_FreqDomainPos").Value = (int)model.SRFreqDomainPos;
             }
+        }
+
+        /// <summary>
+        /// Fills in the uplink settings that every uplink model holds: the half subcarrier shift,
+        /// the PUSCH DFT swap, the cyclic prefix and the bandwidth. The cell ID, RNTI and hopping
+        /// go with each user and are written by the callers.
+        /// </summary>
+        private static void RecallUplinkCommonParameters(IDataDictionary data, IUplinkModel model)
+        {
+            data.SafeGet<IBooleanParameter>("DemodLTEULHalfSubcarShift").Value = model.HalfSubcarrierShiftState;
+            data.SafeGet<IBooleanParameter>("DemodLTEPuschDftSwap").Value = model.PuschDFTswap;
+
+            RecallCyclicPrefixAndBandwidth(data, (int)model.CyclicPrefix, (int)model.TransBW);
         }
         #endregion
 
