@@ -473,5 +473,24 @@ namespace BriroDor.Measurements.Lte
                 SetNBIoTRBsToLte(data, bebopVar);
             }
         }
+
+        /// <summary>
+        /// Passes on the RBs of this LTE carrier that in-band or guard-band NB-IoT carriers use,
+        /// as the carrier offset dependency records them in DemodNBIoTRBIndexArray. An unused
+        /// entry is -1 and goes on as -1.
+        /// </summary>
+        private static void SetNBIoTRBsToLte(IDataDictionary data, IDictionary bebopVar)
+        {
+            IIntParameterArray nbiotRBIndexArray = data.SafeGet<IIntParameterArray>("DemodNBIoTRBIndexArray");
+            if (bebopVar["lteNBIoTRBIndexV"] == null || ((float[])bebopVar["lteNBIoTRBIndexV"]).Length != nbiotRBIndexArray.Size)
+            {
+                bebopVar["lteNBIoTRBIndexV"] = new float[nbiotRBIndexArray.Size];
+            }
+            float[] lteNBIoTRBIndexV = (float[])bebopVar["lteNBIoTRBIndexV"];
+            for (int i = 0; i < nbiotRBIndexArray.Size; i++)
+            {
+                lteNBIoTRBIndexV[i] = nbiotRBIndexArray[i].Value;
+            }
+        }
     }
 }
