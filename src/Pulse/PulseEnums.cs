@@ -316,7 +316,15 @@ namespace BriroDor.Measurements.Pulse
         MainlobeWidth,
         [ScpiName("SCORe")]
         [EnumGuiName("PulseTableMetricScore")]
-        Score
+        Score,
+        /// <summary>
+        /// Labels and X follow the NumberOfTableMetrics table columns: query keywords only, with
+        /// no column and no display-text key.
+        /// </summary>
+        [ScpiName("LABels")]
+        Labels,
+        [ScpiName("X")]
+        X
 
     }
 

@@ -167,7 +167,7 @@ namespace BriroDor.Measurements.Pulse
             {
                 // The default for a scatter marker is the middle pulse number: half the pulse
                 // count, using integer division.
-                return GetPulseTable()[(int)TableMetric.Trigger].Value.Length / 2;
+                return GetPulseTable()[(int)TableMetric.PulseNumber].Value.Length / 2;
             }
 
             int resultIndex = GetResultIndex(traceData);
@@ -560,8 +560,8 @@ namespace BriroDor.Measurements.Pulse
 
         /// <summary>
         /// An example condition is that samples inside an emitter pulse is only valid.
-        /// This method also considers the looseness limit imposed by <see cref="PulseHighlightInfoGenerator"/>,
-        /// so that unacceptably small valid segments are masked.
+        /// It takes the valid regions of every pulse from <see cref="PulseHighlightInfoGenerator"/>;
+        /// the caller clips them to the selected pulses.
         /// </summary>
         private IEnumerable<PulseHighlightInfo> GenerateIntermittentHighlightInfos(TraceData traceData)
         {
@@ -580,10 +580,10 @@ namespace BriroDor.Measurements.Pulse
                 validPart = SelectedPulsesPart.FrequencyPhaseAnalysis;
             }
 
-            // Looseness is applied for a user to easily place a marker.
-            return _highlightInfoGenerator.GenerateHighlightInfos(ResultData.AmplitudeTime, minimumMaskLength: 1,
-                maximumMaskLength: int.MaxValue, validPart: validPart,
-                isAttackDecayIgnored: false, isAllFrequencySupported: traceData == TraceData.PhaseMeasTime);
+            // Looseness is applied for a user to easily place a marker: every pulse from the first.
+            return _highlightInfoGenerator.GenerateHighlightInfos(ResultData.AmplitudeTime, startPulseNumber: 1,
+                selectedPulseCount: int.MaxValue, part: validPart,
+                isNumberVisible: false, treatBarkerPhaseAsTop: traceData == TraceData.PhaseMeasTime);
         }
 
         private static bool IsPeakSearchRangeLimitedTrace(TraceData traceData)
@@ -686,7 +686,7 @@ namespace BriroDor.Measurements.Pulse
                     {
                         // The scatter X axis holds 1-based pulse numbers. With no pulses the range
                         // collapses to [1, 1].
-                        int numScatterPlots = GetPulseTable()[(int)TableMetric.Trigger].Value.Length;
+                        int numScatterPlots = GetPulseTable()[(int)TableMetric.PulseNumber].Value.Length;
                         if (numScatterPlots > 0)
                         {
                             xStart = 1;

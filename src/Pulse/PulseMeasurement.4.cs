@@ -246,7 +246,8 @@ namespace BriroDor.Measurements.Pulse
 				DataDictionary.SafeGet<IBooleanParameter>("IsLongPulseTableAvailable").Value = true;
 
 				var longPulseTableResultArray = DataDictionary.SafeGet<IListParameterArray>("LongPulseTableResultArray");
-				var enumerable = ((IParameter<ListValue>)longPulseTableResultArray[(int)ResultData.Level]).Value.Cast<float>();
+				// The pulse levels are the TopLevel column, the one the long table also counts its pulses by.
+				var enumerable = ((IParameter<ListValue>)longPulseTableResultArray[(int)TableMetric.TopLevel]).Value.Cast<float>();
 
 				// Max and Min throw on an empty sequence, so scaling is skipped when no long-table
 				// levels exist.

@@ -719,9 +719,9 @@ namespace BriroDor.Measurements.Pulse
          switch (resultData)
          {
             case ResultData.LongPulseTable:
-            case ResultData.FrequencyTable:
-            case ResultData.PhaseTable:
-            case ResultData.AmplitudeTable:
+            case ResultData.PulseTable:
+            case ResultData.CurrentStats:
+            case ResultData.CumulativeStats:
                return true;
             default:
                return false;

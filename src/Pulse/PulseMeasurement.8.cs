@@ -141,13 +141,13 @@ namespace BriroDor.Measurements.Pulse
             var edgeStart = DataDictionary.SafeGet<ITimeParameter>(DataDictionaryProperties.DemodPulseFreqPhaseMeasEdgeStart).Value;
             var edgeStop = DataDictionary.SafeGet<ITimeParameter>(DataDictionaryProperties.DemodPulseFreqPhaseMeasEdgeStop).Value;
 
-            // These codes are compared with the FpResult column for each end pulse: 2 selects
+            // These codes are compared with the Modulation column for each end pulse: 2 selects
             // region width, 3 or more selects chip-based timing, and anything else uses the plain
             // edge adjustment.
             const int FpRegionValue = 2;
             const int FpChipsValue = 3;
 
-            float fpStartValue = pulseTable[(int)TableMetric.FpResult].Value[startPulseIndex];
+            float fpStartValue = pulseTable[(int)TableMetric.Modulation].Value[startPulseIndex];
 
             if (fpStartValue == FpRegionValue) {
                 measWidth = DataDictionary.SafeGetValue<double>(DataDictionaryProperties.DemodPulseFreqPhaseRegionMeasWidth) / 100;
@@ -168,7 +168,7 @@ namespace BriroDor.Measurements.Pulse
                 adjustedStartTime = PulseMeasurement.AdjustStartTime(startTime, stopTimeData[startPulseIndex], measWidth, deltaTime, edgeStart, measReference);
             }
 
-            float fpStopValue = pulseTable[(int)TableMetric.FpResult].Value[stopPulseIndex];
+            float fpStopValue = pulseTable[(int)TableMetric.Modulation].Value[stopPulseIndex];
 
             if (fpStopValue == FpRegionValue) {
                 measWidth = DataDictionary.SafeGetValue<double>(DataDictionaryProperties.DemodPulseFreqPhaseRegionMeasWidth) / 100;
@@ -189,9 +189,9 @@ namespace BriroDor.Measurements.Pulse
         private void GetChipsCenterWidthOffset(out double center, out double width, out double offset, int pulseIndex
             , float[] startTimeData, float[] stopTimeData, SAListParameterArray<float> pulseTable)
         {
-            var chipsInteger = pulseTable[(int)TableMetric.ChipsInteger].Value[pulseIndex];
-            var chipsOffset = pulseTable[(int)TableMetric.ChipsOffset].Value[pulseIndex];
-            var modClkRate = pulseTable[(int)TableMetric.ModClkRate].Value[pulseIndex];
+            var chipsInteger = pulseTable[(int)TableMetric.ChipCount].Value[pulseIndex];
+            var chipsOffset = pulseTable[(int)TableMetric.ChipOffset].Value[pulseIndex];
+            var modClkRate = pulseTable[(int)TableMetric.ChipWidth].Value[pulseIndex];
             // A NaN chip offset is treated as 0, so the centre falls back to the pulse midpoint
             // rather than turning NaN.
             if (float.IsNaN(chipsOffset)) {
@@ -200,8 +200,8 @@ namespace BriroDor.Measurements.Pulse
             var measWidth = DataDictionary.SafeGetValue<double>(DataDictionaryProperties.DemodPulseFreqPhaseChipMeasWidth) / 100;
 
             center = (startTimeData[pulseIndex] + stopTimeData[pulseIndex]) / 2 + chipsOffset;
-            // Chip span is the chip count times the ModClkRate column, so that column has to hold
-            // a time per chip for this to yield a time.
+            // Chip span is the chip count times the ChipWidth column, which holds a time per
+            // chip.
             width = chipsInteger * modClkRate;
             offset = width * (1 - measWidth) / 2;
         }
