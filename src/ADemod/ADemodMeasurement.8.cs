@@ -689,5 +689,78 @@ namespace BriroDor.Measurements.ADemod
 			//Execute the listen engine here
 			_listen.Execute();
 		}
+
+		// The listen engine takes the filter choice itself (its LowPass/HighPass are untyped).
+		private object ConvertLPtoPhysicsLP(LPFilter lpFilter)
+		{
+			return lpFilter;
+		}
+
+		private double ConvertLPtoDouble(LPFilter lpFilter)
+		{
+			switch (lpFilter)
+			{
+				case LPFilter.Filter300Hz:      return 300.0;
+				case LPFilter.Filter3kHz:       return 3e3;
+				case LPFilter.Filter15kHz:      return 15e3;
+				case LPFilter.Filter30kHz:      return 30e3;
+				case LPFilter.Filter80kHz:      return 80e3;
+				case LPFilter.Filter300kHz:     return 300e3;
+				case LPFilter.Filter20to100kHz: return 100e3;    // SCPI "LPF100K"
+				case LPFilter.Manual:           return _lpCutoffFreq.Value;
+				default:                        return 0.0;
+			}
+		}
+
+		// Nothing gives per-filter order, type or pre-wrap codes: the values OnSetup writes with the filter off.
+		private int GetLPFilterOrder(LPFilter lpFilter)
+		{
+			return 3;
+		}
+
+		private int GetLPFilterType(LPFilter lpFilter)
+		{
+			return 0;
+		}
+
+		private bool GetLPFilterPreWrapFlag(LPFilter lpFilter)
+		{
+			return false;
+		}
+
+		// A band-pass filter takes over from the high-pass filter, as in the engine variables.
+		private object ConvertHPBPtoHBP(HPFilter hpFilter, BPFilter bpFilter)
+		{
+			return bpFilter != BPFilter.OFF ? (object)bpFilter : hpFilter;
+		}
+
+		private object ConvertHPBPtoHBP_FMStereo(HPFilter hpFilter, BPFilter_Stereo bpFilter)
+		{
+			return bpFilter != BPFilter_Stereo.OFF ? (object)bpFilter : hpFilter;
+		}
+
+		private double ConvertHPtoDouble(HPFilter hpFilter)
+		{
+			switch (hpFilter)
+			{
+				case HPFilter.Filter20Hz:       return 20.0;
+				case HPFilter.Filter50Hz:       return 50.0;
+				case HPFilter.Filter300Hz:      return 300.0;
+				case HPFilter.Filter400Hz:      return 400.0;
+				case HPFilter.Filter10to100kHz: return _hpCutoffFreq.Value;    // the manual HPF
+				default:                        return 0.0;
+			}
+		}
+
+		// As for the low-pass filter: the values OnSetup writes with the filter off.
+		private int GetHPFilterOrder(HPFilter hpFilter)
+		{
+			return 2;
+		}
+
+		private int GetHPFilterType(HPFilter hpFilter)
+		{
+			return 0;
+		}
     }
 }

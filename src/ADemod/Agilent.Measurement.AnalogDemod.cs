@@ -386,6 +386,198 @@ namespace BriroDor.Measurements.ADemod
             CalculateGroupDelay(_results);
         }
 
+        // FM stereo: the engine hands its stereo/RDS results as named variables, under the names the
+        // metrics carry; the sample counts, RF envelope and group delay exist for AM, FM and PM only.
+        private void GetMeasResults_FMStereo()
+        {
+            _results.Metrics.CarrierFreqError = _macMeas.CarrierFreqError;
+            _results.Metrics.StereoFreqErr = StereoResult("StereoFreqErr");
+            _results.Metrics.StereoPhaseErr = StereoResult("StereoPhaseErr");
+            _results.Metrics.LeftToRightInDB = StereoResult("LeftToRightInDB");
+            _results.Metrics.MonoToStereoInDB = StereoResult("MonoToStereoInDB");
+            _results.Metrics.PilotDetected = _macMeas.Variables.SafeGetValue<bool>("PilotDetected");
+            _results.Metrics.RDSDetected = _macMeas.Variables.SafeGetValue<bool>("RDSDetected");
+
+            if (_results.Metrics.ModulationRateState)
+            {
+                _results.Metrics.MPXModFreq = StereoResult("MPXModFreq");
+                _results.Metrics.MonoModFreq = StereoResult("MonoModFreq");
+                _results.Metrics.StereoModFreq = StereoResult("StereoModFreq");
+                _results.Metrics.LeftModFreq = StereoResult("LeftModFreq");
+                _results.Metrics.RightModFreq = StereoResult("RightModFreq");
+                _results.Metrics.PilotModFreq = StereoResult("PilotModFreq");
+            }
+
+            if (_results.Metrics.DistortionState)
+            {
+                _results.Metrics.MPXSINAD = StereoResult("MPXSINAD");
+                _results.Metrics.MPXDistortion = StereoResult("MPXDistortion");
+                _results.Metrics.MPXTHD = StereoResult("MPXTHD");
+                _results.Metrics.MonoSINAD = StereoResult("MonoSINAD");
+                _results.Metrics.MonoDistortion = StereoResult("MonoDistortion");
+                _results.Metrics.MonoTHD = StereoResult("MonoTHD");
+                _results.Metrics.LeftSINAD = StereoResult("LeftSINAD");
+                _results.Metrics.LeftDistortion = StereoResult("LeftDistortion");
+                _results.Metrics.LeftTHD = StereoResult("LeftTHD");
+                _results.Metrics.RightSINAD = StereoResult("RightSINAD");
+                _results.Metrics.RightDistortion = StereoResult("RightDistortion");
+                _results.Metrics.RightTHD = StereoResult("RightTHD");
+            }
+
+            _results.Metrics.MPXDevPosPk = StereoResult("MPXDevPosPk");
+            _results.Metrics.MPXDevNegPk = StereoResult("MPXDevNegPk");
+            _results.Metrics.MPXDevRMS = StereoResult("MPXDevRMS");
+            _results.Metrics.MonoDevPosPk = StereoResult("MonoDevPosPk");
+            _results.Metrics.MonoDevNegPk = StereoResult("MonoDevNegPk");
+            _results.Metrics.MonoDevRMS = StereoResult("MonoDevRMS");
+            _results.Metrics.StereoDevPosPk = StereoResult("StereoDevPosPk");
+            _results.Metrics.StereoDevNegPk = StereoResult("StereoDevNegPk");
+            _results.Metrics.StereoDevRMS = StereoResult("StereoDevRMS");
+            _results.Metrics.LeftDevPosPk = StereoResult("LeftDevPosPk");
+            _results.Metrics.LeftDevNegPk = StereoResult("LeftDevNegPk");
+            _results.Metrics.LeftDevRMS = StereoResult("LeftDevRMS");
+            _results.Metrics.RightDevPosPk = StereoResult("RightDevPosPk");
+            _results.Metrics.RightDevNegPk = StereoResult("RightDevNegPk");
+            _results.Metrics.RightDevRMS = StereoResult("RightDevRMS");
+            _results.Metrics.PilotDevPosPk = StereoResult("PilotDevPosPk");
+            _results.Metrics.PilotDevNegPk = StereoResult("PilotDevNegPk");
+            _results.Metrics.PilotDevRMS = StereoResult("PilotDevRMS");
+            _results.Metrics.RDSDevPosPk = StereoResult("RDSDevPosPk");
+            _results.Metrics.RDSDevNegPk = StereoResult("RDSDevNegPk");
+            _results.Metrics.RDSDevRMS = StereoResult("RDSDevRMS");
+
+            // The same hold rules as GetMeasResults: NaN seeds a hold, the positive, RMS and ratio
+            // holds keep the largest value and the negative hold the smallest; averaging off drops them.
+            if (_averageState.Value)
+            {
+                _results.Metrics.MPXDevPosPkMaxhold = HoldMax(_results.Metrics.MPXDevPosPkMaxhold, StereoResult("MPXDevPosPk"));
+                _results.Metrics.MPXDevNegPkMaxhold = HoldMin(_results.Metrics.MPXDevNegPkMaxhold, StereoResult("MPXDevNegPk"));
+                _results.Metrics.MPXDevRMSMaxhold = HoldMax(_results.Metrics.MPXDevRMSMaxhold, StereoResult("MPXDevRMS"));
+                _results.Metrics.MPXDevRMSRatioMaxhold = HoldMax(_results.Metrics.MPXDevRMSRatioMaxhold, _results.Metrics.MPXDevRMSRatio);
+                _results.Metrics.MonoDevPosPkMaxhold = HoldMax(_results.Metrics.MonoDevPosPkMaxhold, StereoResult("MonoDevPosPk"));
+                _results.Metrics.MonoDevNegPkMaxhold = HoldMin(_results.Metrics.MonoDevNegPkMaxhold, StereoResult("MonoDevNegPk"));
+                _results.Metrics.MonoDevRMSMaxhold = HoldMax(_results.Metrics.MonoDevRMSMaxhold, StereoResult("MonoDevRMS"));
+                _results.Metrics.MonoDevRMSRatioMaxhold = HoldMax(_results.Metrics.MonoDevRMSRatioMaxhold, _results.Metrics.MonoDevRMSRatio);
+                _results.Metrics.StereoDevPosPkMaxhold = HoldMax(_results.Metrics.StereoDevPosPkMaxhold, StereoResult("StereoDevPosPk"));
+                _results.Metrics.StereoDevNegPkMaxhold = HoldMin(_results.Metrics.StereoDevNegPkMaxhold, StereoResult("StereoDevNegPk"));
+                _results.Metrics.StereoDevRMSMaxhold = HoldMax(_results.Metrics.StereoDevRMSMaxhold, StereoResult("StereoDevRMS"));
+                _results.Metrics.StereoDevRMSRatioMaxhold = HoldMax(_results.Metrics.StereoDevRMSRatioMaxhold, _results.Metrics.StereoDevRMSRatio);
+                _results.Metrics.LeftDevPosPkMaxhold = HoldMax(_results.Metrics.LeftDevPosPkMaxhold, StereoResult("LeftDevPosPk"));
+                _results.Metrics.LeftDevNegPkMaxhold = HoldMin(_results.Metrics.LeftDevNegPkMaxhold, StereoResult("LeftDevNegPk"));
+                _results.Metrics.LeftDevRMSMaxhold = HoldMax(_results.Metrics.LeftDevRMSMaxhold, StereoResult("LeftDevRMS"));
+                _results.Metrics.LeftDevRMSRatioMaxhold = HoldMax(_results.Metrics.LeftDevRMSRatioMaxhold, _results.Metrics.LeftDevRMSRatio);
+                _results.Metrics.RightDevPosPkMaxhold = HoldMax(_results.Metrics.RightDevPosPkMaxhold, StereoResult("RightDevPosPk"));
+                _results.Metrics.RightDevNegPkMaxhold = HoldMin(_results.Metrics.RightDevNegPkMaxhold, StereoResult("RightDevNegPk"));
+                _results.Metrics.RightDevRMSMaxhold = HoldMax(_results.Metrics.RightDevRMSMaxhold, StereoResult("RightDevRMS"));
+                _results.Metrics.RightDevRMSRatioMaxhold = HoldMax(_results.Metrics.RightDevRMSRatioMaxhold, _results.Metrics.RightDevRMSRatio);
+                _results.Metrics.PilotDevPosPkMaxhold = HoldMax(_results.Metrics.PilotDevPosPkMaxhold, StereoResult("PilotDevPosPk"));
+                _results.Metrics.PilotDevNegPkMaxhold = HoldMin(_results.Metrics.PilotDevNegPkMaxhold, StereoResult("PilotDevNegPk"));
+                _results.Metrics.PilotDevRMSMaxhold = HoldMax(_results.Metrics.PilotDevRMSMaxhold, StereoResult("PilotDevRMS"));
+                _results.Metrics.PilotDevRMSRatioMaxhold = HoldMax(_results.Metrics.PilotDevRMSRatioMaxhold, _results.Metrics.PilotDevRMSRatio);
+                _results.Metrics.RDSDevPosPkMaxhold = HoldMax(_results.Metrics.RDSDevPosPkMaxhold, StereoResult("RDSDevPosPk"));
+                _results.Metrics.RDSDevNegPkMaxhold = HoldMin(_results.Metrics.RDSDevNegPkMaxhold, StereoResult("RDSDevNegPk"));
+                _results.Metrics.RDSDevRMSMaxhold = HoldMax(_results.Metrics.RDSDevRMSMaxhold, StereoResult("RDSDevRMS"));
+                _results.Metrics.RDSDevRMSRatioMaxhold = HoldMax(_results.Metrics.RDSDevRMSRatioMaxhold, _results.Metrics.RDSDevRMSRatio);
+            }
+            else
+            {
+                _results.Metrics.MPXDevPosPkMaxhold = _results.Metrics.MPXDevNegPkMaxhold = double.NaN;
+                _results.Metrics.MPXDevRMSMaxhold = _results.Metrics.MPXDevRMSRatioMaxhold = double.NaN;
+                _results.Metrics.MonoDevPosPkMaxhold = _results.Metrics.MonoDevNegPkMaxhold = double.NaN;
+                _results.Metrics.MonoDevRMSMaxhold = _results.Metrics.MonoDevRMSRatioMaxhold = double.NaN;
+                _results.Metrics.StereoDevPosPkMaxhold = _results.Metrics.StereoDevNegPkMaxhold = double.NaN;
+                _results.Metrics.StereoDevRMSMaxhold = _results.Metrics.StereoDevRMSRatioMaxhold = double.NaN;
+                _results.Metrics.LeftDevPosPkMaxhold = _results.Metrics.LeftDevNegPkMaxhold = double.NaN;
+                _results.Metrics.LeftDevRMSMaxhold = _results.Metrics.LeftDevRMSRatioMaxhold = double.NaN;
+                _results.Metrics.RightDevPosPkMaxhold = _results.Metrics.RightDevNegPkMaxhold = double.NaN;
+                _results.Metrics.RightDevRMSMaxhold = _results.Metrics.RightDevRMSRatioMaxhold = double.NaN;
+                _results.Metrics.PilotDevPosPkMaxhold = _results.Metrics.PilotDevNegPkMaxhold = double.NaN;
+                _results.Metrics.PilotDevRMSMaxhold = _results.Metrics.PilotDevRMSRatioMaxhold = double.NaN;
+                _results.Metrics.RDSDevPosPkMaxhold = _results.Metrics.RDSDevNegPkMaxhold = double.NaN;
+                _results.Metrics.RDSDevRMSMaxhold = _results.Metrics.RDSDevRMSRatioMaxhold = double.NaN;
+            }
+
+            // RDS: OnSetup clears the block counts, so they add up over the runs of one setting.
+            _results.Metrics.RDSFreqError = StereoResult("RDSFreqError");
+            _results.Metrics.RDSPhaseError = StereoResult("RDSPhaseError");
+            _results.Metrics.RDSMsgVLen = _macMeas.Variables.SafeGetValue<int>("RDSMsgVLen");
+            _results.Metrics.RDSMsgBits = _macMeas.Variables.SafeGetValue<string>("RDSMsgBits");
+            _results.Metrics.RDSTotalBlockCount += _macMeas.Variables.SafeGetValue<double>("RDSTotalBlockCount");
+            _results.Metrics.RDSErrBlockCount += _macMeas.Variables.SafeGetValue<double>("RDSErrBlockCount");
+            _results.Metrics.RDSBLER = _results.Metrics.RDSTotalBlockCount > 0 ? _results.Metrics.RDSErrBlockCount / _results.Metrics.RDSTotalBlockCount : 0.0;
+            _results.Metrics.RDS_GroupType0_TA = StereoText("RDS_GroupType0_TA", _results.Metrics.RDS_GroupType0_TA);
+            _results.Metrics.RDS_GroupType0_MS = StereoText("RDS_GroupType0_MS", _results.Metrics.RDS_GroupType0_MS);
+            _results.Metrics.RDS_GroupType0_PS = StereoText("RDS_GroupType0_PS", _results.Metrics.RDS_GroupType0_PS);
+            _results.Metrics.RDS_GroupType0_AFS = StereoText("RDS_GroupType0_AFS", _results.Metrics.RDS_GroupType0_AFS);
+            _results.Metrics.RDS_GroupType0_AF = StereoText("RDS_GroupType0_AF", _results.Metrics.RDS_GroupType0_AF);
+            _results.Metrics.RDS_GroupType0_PTY = StereoText("RDS_GroupType0_PTY", _results.Metrics.RDS_GroupType0_PTY);
+            _results.Metrics.RDS_GroupType0_Compress = StereoText("RDS_GroupType0_Compress", _results.Metrics.RDS_GroupType0_Compress);
+            _results.Metrics.RDS_GroupType0_Artificial = StereoText("RDS_GroupType0_Artificial", _results.Metrics.RDS_GroupType0_Artificial);
+            _results.Metrics.RDS_GroupType0_Stereo = StereoText("RDS_GroupType0_Stereo", _results.Metrics.RDS_GroupType0_Stereo);
+            _results.Metrics.RDS_GroupType1_LA = StereoText("RDS_GroupType1_LA", _results.Metrics.RDS_GroupType1_LA);
+            _results.Metrics.RDS_GroupType1_ECC = StereoText("RDS_GroupType1_ECC", _results.Metrics.RDS_GroupType1_ECC);
+            _results.Metrics.RDS_GroupType1_PINC = StereoText("RDS_GroupType1_PINC", _results.Metrics.RDS_GroupType1_PINC);
+            _results.Metrics.RDS_GroupType1_Langurage = StereoText("RDS_GroupType1_Langurage", _results.Metrics.RDS_GroupType1_Langurage);
+            _results.Metrics.RDS_GroupType2_Text = StereoText("RDS_GroupType2_Text", _results.Metrics.RDS_GroupType2_Text);
+            _results.Metrics.RDS_GroupType4_MJD = StereoText("RDS_GroupType4_MJD", _results.Metrics.RDS_GroupType4_MJD);
+            _results.Metrics.RDS_GroupType4_UTCH = StereoText("RDS_GroupType4_UTCH", _results.Metrics.RDS_GroupType4_UTCH);
+            _results.Metrics.RDS_GroupType4_UTCM = StereoText("RDS_GroupType4_UTCM", _results.Metrics.RDS_GroupType4_UTCM);
+            _results.Metrics.RDS_GroupType4_LTO = StereoText("RDS_GroupType4_LTO", _results.Metrics.RDS_GroupType4_LTO);
+
+            DoTraceAverage_FMStereo();
+
+            _rfSpectrumX.Value = ListValueUtil.GetSAListValue<double>(_results.RFSpectrumX);
+            _rfSpectrumY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.RFSpectrumY, _results.RFSpectrumY_Float);
+            _afSpectrumX.Value = ListValueUtil.GetSAListValue<double>(_results.AFSpectrumX);
+            _afSpectrumY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.AFSpectrumY, _results.AFSpectrumY_Float);
+            _demodTraceX.Value = ListValueUtil.GetSAListValue<double>(_results.DemodTraceX);
+            _demodTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodTraceY, _results.DemodTraceY_Float);
+            _demodMaxTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodMaxTraceY, _results.DemodMaxTraceY_Float);
+            _demodMinTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodMinTraceY, _results.DemodMinTraceY_Float);
+            _demodAvgTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.DemodAvgTraceY, _results.DemodAvgTraceY_Float);
+            _monoSpectrumY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.MonoSpectrumY, _results.MonoSpectrumY_Float);
+            _stereoSpectrumY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.StereoSpectrumY, _results.StereoSpectrumY_Float);
+            _lSpectrumY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.LSpectrumY, _results.LSpectrumY_Float);
+            _rSpectrumY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.RSpectrumY, _results.RSpectrumY_Float);
+            _monoDemodTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.MonoDemodTraceY, _results.MonoDemodTraceY_Float);
+            _monoDemodMaxTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.MonoDemodMaxTraceY, _results.MonoDemodMaxTraceY_Float);
+            _monoDemodMinTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.MonoDemodMinTraceY, _results.MonoDemodMinTraceY_Float);
+            _monoDemodAvgTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.MonoDemodAvgTraceY, _results.MonoDemodAvgTraceY_Float);
+            _stereoDemodTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.StereoDemodTraceY, _results.StereoDemodTraceY_Float);
+            _stereoDemodMaxTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.StereoDemodMaxTraceY, _results.StereoDemodMaxTraceY_Float);
+            _stereoDemodMinTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.StereoDemodMinTraceY, _results.StereoDemodMinTraceY_Float);
+            _stereoDemodAvgTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.StereoDemodAvgTraceY, _results.StereoDemodAvgTraceY_Float);
+            _lDemodTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.LDemodTraceY, _results.LDemodTraceY_Float);
+            _lDemodMaxTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.LDemodMaxTraceY, _results.LDemodMaxTraceY_Float);
+            _lDemodMinTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.LDemodMinTraceY, _results.LDemodMinTraceY_Float);
+            _lDemodAvgTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.LDemodAvgTraceY, _results.LDemodAvgTraceY_Float);
+            _rDemodTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.RDemodTraceY, _results.RDemodTraceY_Float);
+            _rDemodMaxTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.RDemodMaxTraceY, _results.RDemodMaxTraceY_Float);
+            _rDemodMinTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.RDemodMinTraceY, _results.RDemodMinTraceY_Float);
+            _rDemodAvgTraceY.Value = ListValueUtil.CopyAndGetSAListValue<double, float>(_results.RDemodAvgTraceY, _results.RDemodAvgTraceY_Float);
+        }
+
+        // A result the engine did not give reads as NaN, the metrics' "no value".
+        private double StereoResult(string key)
+        {
+            return _macMeas.Variables.Contains(key) ? Convert.ToDouble(_macMeas.Variables[key].Value) : double.NaN;
+        }
+
+        private string StereoText(string key, string current)
+        {
+            return _macMeas.Variables.SafeGetValue<string>(key) ?? current;
+        }
+
+        private static double HoldMax(double hold, double value)
+        {
+            return (Double.IsNaN(hold) || hold < value) ? value : hold;
+        }
+
+        private static double HoldMin(double hold, double value)
+        {
+            return (Double.IsNaN(hold) || hold > value) ? value : hold;
+        }
+
         #endregion
     }
 }

@@ -205,6 +205,17 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             }
             return slotRRIChannelPowerST01InVSqr;
         }
+
+        /// <summary>
+        /// read the total power of one half slot (an index into BebopTraces) in V^2
+        /// </summary>
+        private double getSlotTotalPwrInVSqr(int slotIndex)
+        {
+            // The engine gives the half slot's total power in dBm; 1 V^2 reads as
+            // TranslateVoltSqrToDb(1.0) dBm, so this is the exact inverse of that conversion.
+            double totalPowerInDBm = m_MacMeas.BebopTraces[slotIndex].TotalPowerInThisSlotInDBm;
+            return Math.Pow(10.0, (totalPowerInDBm - BriroDor.MAC.Utilities.TranslateVoltSqrToDb(1.0)) / 10.0);
+        }
         /// <summary>
         /// Calculates the level offset for the number of channels of the given level
         /// </summary>

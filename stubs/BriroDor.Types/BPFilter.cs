@@ -4,7 +4,8 @@ namespace BriroDor.Types
     public enum BPFilter
     {
         Off,
-        OFF,
+        OFF = Off,
+        BpfOff = Off,
         CCITT,
         ART,
         ARCH,
@@ -12,7 +13,6 @@ namespace BriroDor.Types
         ARTExpand,
         CCITTCompress,
         CCITTExpand,
-        BpfOff,
         AWeighting,
         CWeighting,
         CMessage,

@@ -4,8 +4,8 @@ namespace BriroDor.Types
     public enum HPFilter
     {
         Off,
-        OFF,
-        HpfOff,
+        OFF = Off,
+        HpfOff = Off,
         Filter20Hz,
         Filter50Hz,
         Filter300Hz,

@@ -4,7 +4,7 @@ namespace BriroDor.Types
     public enum LPFilter
     {
         Off,
-        OFF,
+        OFF = Off,
         Filter300Hz,
         Filter3kHz,
         Filter15kHz,
