@@ -60,7 +60,7 @@ namespace BriroDor.Measurements
                     {
                         double freqOffset = 0.0;
                         if (m_spurMeasurement.MeasurementMode == 
-                            SpuriousEmissionMeasurement.MeasurementModes.Real_Time)
+                            MeasMode.SAMS)
                         {
                             var freqOffsetParam = _data.SafeGet("Frequency Offset")
                                 as IFrequencyParameter;

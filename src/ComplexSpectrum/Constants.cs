@@ -15,6 +15,18 @@ namespace BriroDor.Measurements.ComplexSpectrum
         public const double MAX_SAMPLE_RATE = 300000000.0; // 300MHz
     }
 
+    public class Constants
+    {
+        /// <summary>
+        /// 3 dB bandwidth of each FFT window in FFT bins (times the window length gives the
+        /// bandwidth in Hz), indexed by the window shape's value; the shape enum holds only
+        /// FlatTop. The flat top figure is the project's own: its flat top noise bandwidth of
+        /// 3.8193596326113513 bins (FLATTOP_ENBW of the marker handlers) over its flat top
+        /// noise-to-3 dB bandwidth ratio of 1.013 (FFT_NormFactor_Flattop), about 3.770 bins.
+        /// </summary>
+        public static readonly double[] WindowBw3dB = { 3.8193596326113513 / 1.013 };
+    }
+
     public class Defaults
     {
         public const double DEFAULT_CENTERFREQ = 1e9;

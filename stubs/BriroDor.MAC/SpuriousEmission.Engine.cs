@@ -91,7 +91,9 @@ namespace BriroDor.MAC
                     });
                     if (rp.MaxSpuriousNumber > 0 && records.Count >= rp.MaxSpuriousNumber) break;
                 }
-                RangeResultsTable[r] = new RangeResults { ResultTrace = trace, ResultsRecords = records, ValidPoints = points };
+                var segment = new Agilent.Common.MemoryManager.ArraySegmentEx<double>();
+                segment.CopyFrom(trace);
+                RangeResultsTable[r] = new RangeResults { ResultTrace = segment, ResultsRecords = records, ValidPoints = points };
             }
             NewData?.Invoke(this, System.EventArgs.Empty);
             OnCompleted();

@@ -58,7 +58,7 @@ namespace BriroDor.MAC
         }
         public class RangeResults
         {
-            public double[] ResultTrace { get; set; }
+            public Agilent.Common.MemoryManager.ArraySegmentEx<double> ResultTrace { get; set; }
             public double[] ResultTrace2 { get; set; }
             public System.Collections.ArrayList ResultsRecords { get; set; }
             public int ValidPoints { get; set; }
