@@ -175,13 +175,13 @@ namespace BriroDor.Measurements.MotoTalk {
         }
 
         protected override void OnAppPresetted(object sender, EventArgs e) {
-            Debug.WriteLine("[DemodMotoTalkMeasurement: OnAppPresetted()] - " + _display.Visible);
+            Debug.WriteLine("[DemodMotoTalkMeasurement: OnAppPresetted()] - " + _displayEnable.Value);
             base.OnAppPresetted(sender, e);
         }
 
         protected override void OnPresetted(object sender, EventArgs e)
         {
-            Debug.WriteLine("[DemodMotoTalkMeasurement: OnPresetted()] - " + _display.Visible);
+            Debug.WriteLine("[DemodMotoTalkMeasurement: OnPresetted()] - " + _displayEnable.Value);
             base.OnPresetted(sender, e);
         }
 
