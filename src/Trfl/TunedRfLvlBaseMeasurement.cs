@@ -947,7 +947,7 @@ namespace BriroDor.Measurements.Trfl
             {
                 IMessageService messageService = InstrumentServiceProvider.GetService<IMessageService>();
                 messageService.PostErrorMsg(ScpiStatusNumber.MacNoRecoveryNoContinue, 
-                    ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.StatusText.measureOutOfDate));
+                    ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.measureOutOfDate));
                 return;
             }
 
@@ -991,7 +991,7 @@ namespace BriroDor.Measurements.Trfl
 
 		public void GetZeroPowerMeter(out Int32 success)
 		{
-			_messageService.PostPopupAdvisoryMsg(ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.StatusText.PmZeroing));
+			_messageService.PostPopupAdvisoryMsg(ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.PmZeroing));
 
             PreMeterOperation();
             success = _pwrMtrController.Zero();
@@ -1002,7 +1002,7 @@ namespace BriroDor.Measurements.Trfl
 
 		public void GetCalPowerMeter(out Int32 success)
 		{
-			_messageService.PostPopupAdvisoryMsg(ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.StatusText.PmCalibrating));
+			_messageService.PostPopupAdvisoryMsg(ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.PmCalibrating));
 
 			PreMeterOperation();
             success = _pwrMtrController.Cal();
@@ -1013,7 +1013,7 @@ namespace BriroDor.Measurements.Trfl
 
 		public void GetZeroAndCalPowerMeter(out ListValue success)
 		{
-			_messageService.PostPopupAdvisoryMsg(ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.StatusText.PmZeroingAndCalibrating));
+			_messageService.PostPopupAdvisoryMsg(ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.PmZeroingAndCalibrating));
 
 			PreMeterOperation();
             success = _pwrMtrController.ZeroAndCal();

@@ -81,7 +81,6 @@ namespace BriroDor.ResourceCatalog.files
             ds_9_Autocoupled,
             xRelUInotAvailable,
             _9,
-            StatusText,
             Available,
         }
     }

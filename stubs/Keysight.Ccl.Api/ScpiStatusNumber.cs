@@ -159,5 +159,6 @@ namespace Keysight.Ccl.Api
         MEAS_MSR_FREQ_DOES_NOT_CONTAIN_OPERATING_BAND,
         MeasCoreBase,
         OptRequiredForFunc,
+        DataSetEnable_H1GNotInstalled,
     }
 }
