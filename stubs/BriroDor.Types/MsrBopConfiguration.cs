@@ -27,5 +27,6 @@ namespace BriroDor.Types
         WCDMA_RX,
         WCDMA_TX,
         WCDMA_TX_SYNC_EVM,
+        GSM,
     }
 }
