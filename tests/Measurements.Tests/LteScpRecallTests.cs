@@ -1,0 +1,67 @@
+using System.Collections;
+using BriroDor.Application;
+using BriroDor.Measurements.Lte;
+using Keysight.SA.AppCommon;
+using Keysight.SA.Data;
+using Xunit;
+using Fdd = BriroDor.Measurements.Lte.FddScp;
+
+namespace BriroDor.Measurements.Tests;
+
+public class LteScpRecallTests
+{
+    // A signal-creation downlink setup recalled into the LTE modulation analysis settings: the
+    // cell, frame and antenna settings and the PDSCH allocation land on the keys the measurement
+    // reads.
+    [Fact]
+    public void FddDownlinkSetupIsRecalledIntoTheSettings()
+    {
+        var dd = new DataDictionary();
+        var pdb = new Hashtable();
+        foreach (var key in new[] { "MaxInfoBWForIQMeas", "MaxInfoBwForIQMeasExceptForAuxWbdif", "MaxInfoBWForExtMixing", "MaxInfoBW", "BbiqComplexChanMaxBW", "BbiqRealOnlyChanMaxBW", "MaxInfoBw", "MaxIFBw", "NarrowIFBwMax", "MaxIFBW" })
+            pdb[key] = 2.5e8;
+        pdb["LOMapping"] = new LoMapping();
+        dd.Add("PlatformDatabase", pdb);
+        var manager = new StateFactoryManager(dd, new ScpiExtender());
+        manager.Add(new LteCevmSetupStateFactory(dd, "EVM", true, new LteCevmSetupStateFactorySettings { IncludeBandWidth = true }), true);
+
+        var model = new Fdd.BasicDL6.ELte6BasicDLRepository
+        {
+            Antenna = Fdd.AntennaNumber.Antenna2, CellID = 77, CyclicPrefix = Fdd.CyclicPrefix.Extended, NumOfAntenna = Fdd.NumberOfAntenna.AT2,
+            PschPower = -3, TransBW = Fdd.TransmissionBandwidth.F10MHz_50RB,
+            PhyCh = new[] { new Fdd.BasicDL6.PhyChParam { Name = "PDSCH", State = true, Power = -1, RbGroups = "1" } },
+            Rbgs = new[] { new Fdd.BasicDL6.RbParam { RbGroup = "5-9", RbSlotNumber = "3", Modulation = Fdd.ModulationType.QAM16 } },
+            TrCh = new[] { new Fdd.BasicDL6.TrChParam { Name = "DL-SCH", State = true, Power = 0, PhyChannels = "1" } },
+        };
+        Fdd.FddLteScpSerializerBase.RecallData(dd, model, true, true, 6);
+
+        Assert.Equal(77, dd.SafeGetValue<int>("DemodLTECellId"));
+        Assert.Equal(LteCpLengthMode.Extended, dd.SafeGetValue<LteCpLengthMode>("DemodLTECpLengthMode"));
+        Assert.Equal(LteNumTxAntenna.Two, dd.SafeGetValue<LteNumTxAntenna>("DemodLTENumTxAntenna"));
+        Assert.Equal(-3.0, dd.SafeGetValue<double>("DemodLTEPSCHScaleFactor"));
+        Assert.Equal(1, dd.SafeGetValue<int>("DemodLTE_DL_Count"));
+        Assert.Equal(5.0, System.Convert.ToDouble(dd.SafeGet<IListParameterArray>("DemodLTE_DL_U_Alloc_RbStart_Array")[0].Value[0]));
+        Assert.Equal(9.0, System.Convert.ToDouble(dd.SafeGet<IListParameterArray>("DemodLTE_DL_U_Alloc_RbEnd_Array")[0].Value[0]));
+        manager.Dispose();
+    }
+
+    // The host's LO mapping, which the platform database hands the settings factory.
+    private class LoMapping : BriroDor.PlatformDatabase.ILoMapping
+    {
+        public int AutoRule(double a0, double a1, double a2) => 1;
+        public int AutoRule_ACP(double a0, double a1) => 1;
+        public int AutoRule_IQA(object a0) => 1;
+        public int AutoRule_PhaseNoiseOptDefaultValue(int a0) => 1;
+        public int AutoRule_RTSA(double a0) => 1;
+        public Agilent.Physics.LOMode Mapping(int a0, BriroDor.Types.AcquisitionTech a1) => default;
+        public BriroDor.PlatformDatabase.LoModeMapping Mapping(object a0, object a1, double a2) => default;
+        public Agilent.Physics.LOMode Mapping(int a0, BriroDor.Types.AcquisitionTech a1, double a2, double a3) => default;
+        public Agilent.Physics.LOMode Mapping(int a0, BriroDor.Types.AcquisitionTech a1, double a2, double a3, BriroDor.Types.PNOMappingTable a4) => default;
+        public Agilent.Physics.LOMode Mapping(BriroDor.Application.MeasurementSelect a0, BriroDor.Types.AcquisitionTech a1, double a2, double a3, BriroDor.Types.PNOMappingTable a4) => default;
+        public double BoundaryForBestPhaseNoise { get; set; }
+        public bool HasSpurAvoidance { get; set; }
+        public System.Collections.Generic.IEnumerable<Agilent.Physics.LOMode> PhaseNoiseLOModeTable { get; set; }
+        public double PhaseNoiseMaxDriveLevel { get; set; }
+        public bool PhaseNoiseOverDrive { get; set; }
+    }
+}
