@@ -14,16 +14,22 @@ namespace BriroDor.Application
 
         public string Name { get; set; }
         public object ApplicationName { get => Name; set => Name = value as string; }
-        public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
+        public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; } = new global::Keysight.SA.Data.DataDictionary();
         public global::BriroDor.InstInterfaces.IDataContainer DataContainer => this;
         public global::Keysight.SA.Data.IApplicationInfo ApplicationInfo { get; set; }
         public global::Keysight.Ccl.Api.UI.Scpi.ScpiTree ApplicationTree { get; set; }
-        public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; }
-        public global::Common.DR.DependencyResolver DependencyResolver { get; set; }
+        public global::Keysight.SA.AppCommon.ScpiExtender ScpiExtender { get; set; } = new global::Keysight.SA.AppCommon.ScpiExtender();
+        public global::Common.DR.DependencyResolver DependencyResolver { get; set; } = new global::Common.DR.DependencyResolver();
         public global::BriroDor.Application.StateSharingManager StateSharingManager { get; set; } = new global::BriroDor.Application.StateSharingManager();
         public bool IsStateRecalling { get; protected set; }
         public bool IsSequenceRecalling { get; protected set; }
         public IDictionary<string, IMeasurement> Measurements => _measurementContainer;
+
+        // The host hands the application its data dictionary holding the instrument's platform database.
+        public ApplicationBase()
+        {
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
+        }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }
         public IMeasurement GetMeasurement(string name) => name != null && _measurementContainer.TryGetValue(name, out var m) ? m : null;

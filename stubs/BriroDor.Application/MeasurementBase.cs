@@ -242,6 +242,8 @@ namespace BriroDor.Application
             DataDictionary = parent?.DataDictionary as global::Keysight.SA.Data.DataDictionary;
             _dataDictionary = DataDictionary;
             _platformDatabase = DataDictionary?.SafeGetIfExists<global::System.Collections.Hashtable>("PlatformDatabase");
+            // The host hands each measurement its application's SCPI extender.
+            _scpiExtender = (parent as ApplicationBase)?.ScpiExtender ?? new global::Keysight.SA.AppCommon.ScpiExtender();
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
@@ -251,6 +253,17 @@ namespace BriroDor.Application
             _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;
             _setPointCounter = new global::Keysight.SA.Data.IntParameter { Key = "Set Point Counter" };
             _measResultReady = new global::Keysight.SA.Data.BooleanParameter { Key = "Meas Result Ready" };
+            // The settings, services and view that every measurement inherits from the host's base.
+            _averageCounter = new global::Keysight.SA.Data.IntParameter { Key = "Average Counter" };
+            _averageNumber = new global::Keysight.SA.Data.IntParameter { Key = "Average Number" };
+            _averageState = new global::Keysight.SA.Data.BooleanParameter { Key = "Average State" };
+            _averageMode = new global::Keysight.SA.Data.ExpRepeatParameter { Key = "Average Mode" };
+            _dirtyMarker = new global::Keysight.SA.Data.BooleanParameter { Key = "DirtyMarker" };
+            _isPausing = new global::Keysight.SA.Data.BooleanParameter();
+            _dependencyResolver = new global::Common.DR.DependencyResolver();
+            _messageServiceRef = global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IMessageService>();
+            _statusBitsManager = new global::BriroDor.Application.MeasurementStatusBitsManager();
+            _viewAdapter = new global::BriroDor.Application.MeasurementViewAdapter();
         }
         // This host stand-in presents the measurements with Windows Forms, not WPF.
         public static bool IsWpfPresentation() => false;

@@ -1,0 +1,36 @@
+// Stand-in for the host platform's services: the platform database, the table of the instrument's
+// capabilities that the host puts into each application's data dictionary under "PlatformDatabase".
+// The instrument is the simulated one (SimulatedInput); each entry holds the plainest value of the
+// type its readers take, and an option or licence entry is always absent or off.
+namespace BriroDor.PlatformDatabase
+{
+    public static class SimulatedPlatformDatabase
+    {
+        public static global::System.Collections.Hashtable Create()
+        {
+            var db = new global::System.Collections.Hashtable();
+            db["LOMapping"] = new SimulatedLoMapping();
+            return db;
+        }
+    }
+
+    // The simulated instrument has one LO path: every rule picks it.
+    public class SimulatedLoMapping : ILoMapping
+    {
+        public int AutoRule(double a0, double a1, double a2) => 1;
+        public int AutoRule_ACP(double a0, double a1) => 1;
+        public int AutoRule_IQA(object a0) => 1;
+        public int AutoRule_PhaseNoiseOptDefaultValue(int a0) => 1;
+        public int AutoRule_RTSA(double a0) => 1;
+        public global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1) => default;
+        public LoModeMapping Mapping(object a0, object a1, double a2) => default;
+        public global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3) => default;
+        public global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3, global::BriroDor.Types.PNOMappingTable a4) => default;
+        public global::Agilent.Physics.LOMode Mapping(global::BriroDor.Application.MeasurementSelect a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3, global::BriroDor.Types.PNOMappingTable a4) => default;
+        public double BoundaryForBestPhaseNoise { get; set; }
+        public bool HasSpurAvoidance { get; set; }
+        public global::System.Collections.Generic.IEnumerable<global::Agilent.Physics.LOMode> PhaseNoiseLOModeTable { get; set; } = new global::Agilent.Physics.LOMode[0];
+        public double PhaseNoiseMaxDriveLevel { get; set; }
+        public bool PhaseNoiseOverDrive { get; set; }
+    }
+}
