@@ -12,7 +12,7 @@ namespace BriroDor.Application
         MeasurementBase _current;
         int _deferDepth;
 
-        public string Name { get; set; }
+        public string Name { get => ((global::Keysight.SA.Data.DataDictionary)DataDictionary)?.Name; set { if (DataDictionary is global::Keysight.SA.Data.DataDictionary d) d.Name = value; } }
         public object ApplicationName { get => Name; set => Name = value as string; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; } = new global::Keysight.SA.Data.DataDictionary();
         public global::BriroDor.InstInterfaces.IDataContainer DataContainer => this;
@@ -29,6 +29,15 @@ namespace BriroDor.Application
         public ApplicationBase()
         {
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
+            // h3: the host keeps the selected input port (the RF input at first) in the application's dictionary.
+            var inputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
+            inputPort.DefaultValue = inputPort.Value = global::BriroDor.Types.SignalInput.Rf;
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", inputPort);
+            // The external mixer's frequency limits: the simulated instrument has no mixer, so they stay unset.
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ExtMixFreqLimits", new global::Keysight.SA.Data.FrequencyParameter { Key = "ExtMixFreqLimits" });
+            // The display's markers and (Windows Forms) traces a measurement may use.
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumMarkers", 12);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumTraces", 6);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -244,8 +244,15 @@ namespace BriroDor.Application
             _platformDatabase = DataDictionary?.SafeGetIfExists<global::System.Collections.Hashtable>("PlatformDatabase");
             // The host hands each measurement its application's SCPI extender.
             _scpiExtender = (parent as ApplicationBase)?.ScpiExtender ?? new global::Keysight.SA.AppCommon.ScpiExtender();
+            // h3: the measurement follows the input port its application keeps.
+            _inputSignal = DataDictionary?.SafeGet<global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.SignalInput>>("Input Port");
+            // Each measurement keeps its settings in a data dictionary of its own whose parent is its application's
+            // dictionary: a key it lacks is looked up there.
+            if (DataDictionary != null) _dataDictionary = DataDictionary = new global::Keysight.SA.Data.DataDictionary(name) { Parent = DataDictionary };
+            // The host hands the measurement's configuration to its factories through the dictionary.
+            if (DataDictionary != null && measConfig != null) DataDictionary["MeasConfig"] = measConfig;
         }
-        public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
+        public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
         {
             _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, OnAcquisition, OnProcessResults, OnDone);

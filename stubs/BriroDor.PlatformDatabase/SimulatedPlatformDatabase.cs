@@ -10,6 +10,30 @@ namespace BriroDor.PlatformDatabase
         {
             var db = new global::System.Collections.Hashtable();
             db["LOMapping"] = new SimulatedLoMapping();
+            // h3: the simulated instrument's frequency limits (RF and baseband IQ inputs).
+            db["FreqMax"] = 3.6e9;
+            db["BbiqFreqMax"] = 40e6;
+            db["PhaseNoiseOptAvail"] = false;
+            db["SingleAttenuator"] = false;
+            db["MechAttenStepSize"] = 10.0;
+            db["RFBurst Trigger Available"] = false;
+            db["MaxIFBW"] = 10e6;
+            // Trigger delay limits in seconds: 150 ms before the trigger to 500 ms after it.
+            db["TriggerDelayMinMax"] = global::System.Tuple.Create(-0.15, 0.5);
+            db["FreqMin"] = 0.0;
+            db["CFDefault"] = 1e9;
+            db["SpanMax"] = 3.6e9;
+            db["BbiqFreqMin"] = -40e6;
+            // No front-end gain stage, real-time option, external or burst trigger hardware.
+            db["MaxFeGain"] = 0.0;
+            db["MinFeGain"] = 0.0;
+            db["RtsaSpanMax"] = 0.0;
+            db["Periodic Timer Available"] = false;
+            db["RfBurstTriggerBandwidthAvail"] = false;
+            for (int i = 1; i <= 4; i++) { db["External" + i + " Trigger Available"] = false; db["External" + i + "ZeroSpanDelayCompsAvail"] = false; }
+            db["AuxWBDIFAvailable"] = false;
+            db["WBDIFAvailable"] = false;
+            db["DIFB40MAvailable"] = false;
             return db;
         }
     }

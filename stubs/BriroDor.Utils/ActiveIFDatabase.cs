@@ -38,8 +38,9 @@ namespace BriroDor.Utils
         public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> TrigSrcListRfAll { get; set; }
         public global::System.Collections.Hashtable WBPath { get; set; }
         public global::System.Collections.Hashtable WB_Extended { get; set; }
-        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1) { }
-        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) { }
+        // The IF paths are those of the platform database the dictionary holds.
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1) { PDB = a0?["PlatformDatabase"] as global::System.Collections.Hashtable; }
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
         public ActiveIFDatabase() { }
     }
 }

@@ -1,11 +1,12 @@
 // Stand-in for the host platform's data model: EnumParameter and EnumParameter<T> (Keysight.SA.Data).
-// Its members table holds one EnumMemberInfo per allowed value. The untyped one takes the enum's
+// Its members table holds one EnumMemberInfo per allowed value; a typed one made without arguments
+// has every value of its enum. The untyped one takes the enum's
 // type at run time and turns a value it is given into that enum.
 using System;
 
 namespace Keysight.SA.Data
 {
-    public class EnumParameter : Parameter<object>, IEnumParameter
+    public class EnumParameter : Parameter<object>, IEnumParameter, IWrapAround
     {
         private readonly Type _enumType;
 
@@ -60,7 +61,7 @@ namespace Keysight.SA.Data
 
     public class EnumParameter<T> : EnumParameter, IEnumParameter<T>
     {
-        public EnumParameter() : base(typeof(T), false, null) { }
+        public EnumParameter() : base(typeof(T), true, null) { }
         public EnumParameter(bool convert) : this(convert, null) { }
         // With trimComplexMemberNames the members are made from the enum's values.
         public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { }

@@ -97,9 +97,12 @@ namespace Keysight.SA.Data
                 foreach (var e in _items) e.Value = value;
         }
 
-        protected override object GetDefaultObject() { return ElementType.DefaultValue; }
+        // Until its element type is made, the array holds its default itself: an element made from the array reads it.
+        private object _defaultValue;
+        protected override object GetDefaultObject() { return _elementType != null ? _elementType.DefaultValue : _defaultValue; }
         protected override void SetDefaultObject(object value)
         {
+            _defaultValue = value;
             ElementType.DefaultValue = value;
             foreach (var e in _items) e.DefaultValue = value;
         }
