@@ -29,15 +29,17 @@ namespace BriroDor.Application
         public ApplicationBase()
         {
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
-            // h3: the host keeps the selected input port (the RF input at first) in the application's dictionary.
-            var inputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
-            inputPort.DefaultValue = inputPort.Value = global::BriroDor.Types.SignalInput.Rf;
-            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", inputPort);
+            // h3: the application sees the instrument's selected input port, a system-wide setting.
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", global::BriroDor.InstInterfaces.SystemDataService.Current["Input Port"]);
             // The external mixer's frequency limits: the simulated instrument has no mixer, so they stay unset.
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ExtMixFreqLimits", new global::Keysight.SA.Data.FrequencyParameter { Key = "ExtMixFreqLimits" });
             // The display's markers and (Windows Forms) traces a measurement may use.
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumMarkers", 12);
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumTraces", 6);
+            // The simulated instrument has its RF input alone (no baseband IQ).
+            var supportedInputs = new global::Keysight.SA.Data.SupportedInputParameter();
+            supportedInputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("SupportedInputs", supportedInputs);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -12,7 +12,7 @@ namespace BriroDor.PlatformDatabase
             db["LOMapping"] = new SimulatedLoMapping();
             // h3: the simulated instrument's frequency limits (RF and baseband IQ inputs).
             db["FreqMax"] = 3.6e9;
-            db["BbiqFreqMax"] = 40e6;
+            db["BbiqFreqMax"] = 5e6;
             db["PhaseNoiseOptAvail"] = false;
             db["SingleAttenuator"] = false;
             db["MechAttenStepSize"] = 10.0;
@@ -23,7 +23,7 @@ namespace BriroDor.PlatformDatabase
             db["FreqMin"] = 0.0;
             db["CFDefault"] = 1e9;
             db["SpanMax"] = 3.6e9;
-            db["BbiqFreqMin"] = -40e6;
+            db["BbiqFreqMin"] = -5e6;
             // No front-end gain stage, real-time option, external or burst trigger hardware.
             db["MaxFeGain"] = 0.0;
             db["MinFeGain"] = 0.0;
@@ -34,6 +34,25 @@ namespace BriroDor.PlatformDatabase
             db["AuxWBDIFAvailable"] = false;
             db["WBDIFAvailable"] = false;
             db["DIFB40MAvailable"] = false;
+            db["Pxi Backplane Trigger Available"] = false;
+            db["Internal Trigger Available"] = false;
+            // No microwave preselector or low-band switch.
+            db["PreselHwExists"] = false;
+            db["LowBand Switch Bypass"] = false;
+            db["Preselector Bypass"] = false;
+            // One IF path: every information bandwidth limit is its bandwidth.
+            db["NarrowIFBwMax"] = 10e6;
+            db["MaxInfoBWForIQMeas"] = 10e6;
+            db["MaxInfoBwForIQMeasExceptForAuxWbdif"] = 10e6;
+            db["MaxInfoBWForExtMixing"] = 10e6;
+            db["StopDefault"] = 3.6e9;
+            db["BbiqCFDefault"] = 0.0;
+            db["MaxRefLevel"] = 30.0;
+            // The baseband IQ channels have the IF path's bandwidth; no internal preamp (its top frequency 0).
+            db["BbiqComplexChanMaxBW"] = 10e6;
+            db["BbiqRealOnlyChanMaxBW"] = 10e6;
+            db["PreampMaxFreq"] = 0.0;
+            db["Mechanical Atten Bypass"] = false;
             return db;
         }
     }
