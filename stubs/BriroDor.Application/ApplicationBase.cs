@@ -40,6 +40,16 @@ namespace BriroDor.Application
             var supportedInputs = new global::Keysight.SA.Data.SupportedInputParameter();
             supportedInputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("SupportedInputs", supportedInputs);
+            // The input settings the host keeps: coupling, the baseband IQ connectors and their impedances, the impedance
+            // correction and the baseband reference impedance.
+            var data = (global::Keysight.SA.Data.DataDictionary)DataDictionary;
+            data.Add("Input Coupling", HostEnum("Input Coupling", global::BriroDor.Types.InputCoupling.DC));
+            data.Add("BBIQ InputConfig I", HostEnum("BBIQ InputConfig I", global::Keysight.SA.Data.BbiqInputConfig.Single));
+            data.Add("BBIQ InputConfig Q", HostEnum("BBIQ InputConfig Q", global::Keysight.SA.Data.BbiqInputConfig.Single));
+            data.Add("BBIQ InputImpedance I", HostEnum("BBIQ InputImpedance I", global::BriroDor.Types.BbiqInputImpedance.Single));
+            data.Add("BBIQ InputImpedance Q", HostEnum("BBIQ InputImpedance Q", global::BriroDor.Types.BbiqInputImpedance.Single));
+            data.Add("InputZCorrection", HostEnum("InputZCorrection", global::BriroDor.Types.InputImpedance.Ri50));
+            data.Add("BBIQ RefImpedance", new global::Keysight.SA.Data.DoubleParameter { Key = "BBIQ RefImpedance", DefaultValue = 50.0, Value = 50.0 });
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }
@@ -92,5 +102,13 @@ namespace BriroDor.Application
 
         public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
         protected virtual void Dispose(bool disposing) { if (disposing) _measurementContainer.Clear(); }
+    
+        // h3: a host setting of an enum type, at its first value.
+        static global::Keysight.SA.Data.EnumParameter<T> HostEnum<T>(string key, T value)
+        {
+            var p = new global::Keysight.SA.Data.EnumParameter<T>(true) { Key = key };
+            p.DefaultValue = p.Value = value;
+            return p;
+        }
     }
 }

@@ -3,6 +3,6 @@ namespace Common
 {
     public class MeasUtil
     {
-        public static string KeyArray(string key, int index) => key + "[" + index + "]";
+        public static string KeyArray(string key, int index) => key + "__" + index;
     }
 }

@@ -3,7 +3,7 @@ namespace Common
 {
     public class NameStringFastCapt
     {
-        public const string FastCaptureBitPacking = "FastCaptureBitPacking";
+        public const string FastCaptureBitPacking = "CaptureBitPacking";
         public const string FastCaptureLength = "FastCaptureLength";
         public const string FastCaptureBlockMax = "FastCaptureBlockMax";
         public const string FastCaptureBlock = "FastCaptureBlock";

@@ -3,7 +3,7 @@ namespace Common
 {
     public class NameStringIFPath
     {
-        public const string IFBwCurrent = "IFBwCurrent";
+        public const string IFBwCurrent = "VsaMaxIfBw";
         public const string VsaIFPathMode = "VsaIFPathMode";
         public const string IFType = "IFType";
     }

@@ -61,10 +61,10 @@ namespace Keysight.SA.Data
 
     public class EnumParameter<T> : EnumParameter, IEnumParameter<T>
     {
-        public EnumParameter() : base(typeof(T), true, null) { }
+        public EnumParameter() : base(typeof(T), true, null) { StartAtDefault(); }
         public EnumParameter(bool convert) : this(convert, null) { }
         // With trimComplexMemberNames the members are made from the enum's values.
-        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { }
+        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { StartAtDefault(); }
 
         public override Type EnumType { get { return typeof(T); } }
         public new T Value { get { return ConvertTo<T>(base.Value); } set { base.Value = value; } }
@@ -73,5 +73,7 @@ namespace Keysight.SA.Data
         public bool SetIfNeeded(T value) { return SetIfDifferent(value); }
         public bool SetIfDifferent(T value) { return base.SetIfDifferent(value); }
         public virtual bool IsValid(T value) { return base.IsValid(value); }
+        // A new parameter holds its type's default value, typed or not.
+        private void StartAtDefault() { base.DefaultValue = default(T); base.Value = default(T); }
     }
 }
