@@ -50,6 +50,8 @@ namespace BriroDor.Application
             data.Add("BBIQ InputImpedance Q", HostEnum("BBIQ InputImpedance Q", global::BriroDor.Types.BbiqInputImpedance.Single));
             data.Add("InputZCorrection", HostEnum("InputZCorrection", global::BriroDor.Types.InputImpedance.Ri50));
             data.Add("BBIQ RefImpedance", new global::Keysight.SA.Data.DoubleParameter { Key = "BBIQ RefImpedance", DefaultValue = 50.0, Value = 50.0 });
+            // The measurements run continuously until told otherwise.
+            data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

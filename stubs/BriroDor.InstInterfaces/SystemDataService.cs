@@ -1,9 +1,9 @@
 // Stand-in for the host platform's services: the system data service (BriroDor.InstInterfaces), the data
 // container of the settings the whole instrument shares: its platform database and the selected input port
-// (the RF input at first).
+// (the RF input at first). It is also the system application that holds them.
 namespace BriroDor.InstInterfaces
 {
-    public class SystemDataService : ISystemDataService
+    public class SystemDataService : ISystemDataService, ISystemApplication
     {
         public SystemDataService()
         {
@@ -17,6 +17,12 @@ namespace BriroDor.InstInterfaces
 
         public IDataDictionary DataDictionary { get; set; }
         public object this[string key] { get { return DataDictionary[key]; } set { DataDictionary[key] = value; } }
+        // As the system application it names no particular model.
+        public string Model { get; set; }
+        public string ModelName { get; set; }
+        public string ModuleModelNumber { get; set; }
+        public global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum ProductFamily { get; set; }
+        public global::System.Globalization.CultureInfo[] SupportedCultures { get; set; }
 
         // The one the host runs, made when first asked for.
         public static ISystemDataService Current
@@ -24,7 +30,12 @@ namespace BriroDor.InstInterfaces
             get
             {
                 var s = InstrumentServiceProvider.GetService<ISystemDataService>();
-                if (s == null) InstrumentServiceProvider.AddService<ISystemDataService>(s = new SystemDataService());
+                if (s == null)
+                {
+                    var system = new SystemDataService();
+                    InstrumentServiceProvider.AddService<ISystemDataService>(s = system);
+                    InstrumentServiceProvider.AddService<ISystemApplication>(system);
+                }
                 return s;
             }
         }

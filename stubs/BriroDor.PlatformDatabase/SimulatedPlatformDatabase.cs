@@ -53,6 +53,10 @@ namespace BriroDor.PlatformDatabase
             db["BbiqRealOnlyChanMaxBW"] = 10e6;
             db["PreampMaxFreq"] = 0.0;
             db["Mechanical Atten Bypass"] = false;
+            db["RFBurstTriggerBandwidthSwitchover"] = 0.0;
+            // One-entry resolution bandwidth tables.
+            db["RbwSetTenPercent"] = new[] { 1e6 };
+            db["RbwFlattopTable"] = new[] { 1e6 };
             return db;
         }
     }

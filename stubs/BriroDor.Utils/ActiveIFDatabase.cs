@@ -39,7 +39,13 @@ namespace BriroDor.Utils
         public global::System.Collections.Hashtable WBPath { get; set; }
         public global::System.Collections.Hashtable WB_Extended { get; set; }
         // The IF paths are those of the platform database the dictionary holds.
-        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1) { PDB = a0?["PlatformDatabase"] as global::System.Collections.Hashtable; }
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1)
+        {
+            PDB = a0?["PlatformDatabase"] as global::System.Collections.Hashtable;
+            // One IF path, current and widest, of the platform's IF bandwidth.
+            CurrentPath = MaxBwPath = new global::System.Collections.Hashtable { { "MaxIFBw", PDB?["MaxIFBW"] } };
+            if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
+        }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
         public ActiveIFDatabase() { }
     }
