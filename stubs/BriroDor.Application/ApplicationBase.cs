@@ -51,6 +51,17 @@ namespace BriroDor.Application
             data.Add("InputZCorrection", HostEnum("InputZCorrection", global::BriroDor.Types.InputImpedance.Ri50));
             data.Add("BBIQ RefImpedance", new global::Keysight.SA.Data.DoubleParameter { Key = "BBIQ RefImpedance", DefaultValue = 50.0, Value = 50.0 });
             // The measurements run continuously until told otherwise.
+            data.Add("ExtFreqRefLockBW", HostEnum("ExtFreqRefLockBW", global::BriroDor.PlatformDatabase.ExtRefLockBwType.Narrow));
+            data.Add("RF Input Port", HostEnum("RF Input Port", global::BriroDor.Types.RfInputPort.RF));
+            data.Add("RF Signal Input", HostEnum("RF Signal Input", global::BriroDor.Types.RFSignalInput.FpMainRF));
+            // The centre frequency limits the host works out for the set-up: the simulated instrument's range, and no
+            // external mixer range.
+            var active = new global::Keysight.SA.Data.ActiveDatabase();
+            active["CurrentCfUiClipMin"] = 0.0;
+            active["CurrentCfUiClipMax"] = 3.6e9;
+            active["ExmCfUiClipMin"] = 0.0;
+            active["ExmCfUiClipMax"] = 0.0;
+            data.Add("ActiveDB", active);
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
         }
 
@@ -104,8 +115,8 @@ namespace BriroDor.Application
 
         public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
         protected virtual void Dispose(bool disposing) { if (disposing) _measurementContainer.Clear(); }
-    
-        // h3: a host setting of an enum type, at its first value.
+
+        // h3: a host setting of an enum type, at the given value.
         static global::Keysight.SA.Data.EnumParameter<T> HostEnum<T>(string key, T value)
         {
             var p = new global::Keysight.SA.Data.EnumParameter<T>(true) { Key = key };

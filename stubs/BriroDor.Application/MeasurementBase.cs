@@ -251,6 +251,11 @@ namespace BriroDor.Application
             if (DataDictionary != null) _dataDictionary = DataDictionary = new global::Keysight.SA.Data.DataDictionary(name) { Parent = DataDictionary };
             // The host hands the measurement's configuration to its factories through the dictionary.
             if (DataDictionary != null && measConfig != null) DataDictionary["MeasConfig"] = measConfig;
+            // The averaging settings every measurement inherits are in its dictionary for its factories to take up.
+            if (DataDictionary != null)
+                foreach (var p in new global::Keysight.SA.Data.Parameter[] { (global::Keysight.SA.Data.Parameter)_averageNumber, (global::Keysight.SA.Data.Parameter)_averageState, (global::Keysight.SA.Data.Parameter)_averageMode, (global::Keysight.SA.Data.Parameter)_averageCounter })
+                    DataDictionary.Add(p.Key, p);
+            ContinuousMode = DataDictionary?.SafeGet<global::Keysight.SA.Data.IBooleanParameter>("Continuous Mode");
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()

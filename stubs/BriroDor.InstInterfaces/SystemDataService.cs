@@ -18,7 +18,7 @@ namespace BriroDor.InstInterfaces
         public IDataDictionary DataDictionary { get; set; }
         public object this[string key] { get { return DataDictionary[key]; } set { DataDictionary[key] = value; } }
         // As the system application it names no particular model.
-        public string Model { get; set; }
+        public string Model { get; set; } = "";
         public string ModelName { get; set; }
         public string ModuleModelNumber { get; set; }
         public global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum ProductFamily { get; set; }

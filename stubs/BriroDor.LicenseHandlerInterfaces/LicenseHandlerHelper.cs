@@ -14,7 +14,9 @@ namespace BriroDor.LicenseHandlerInterfaces
         sealed class RefusingLicenseHandler : ILogicalLicenseHandler, ILicenseHandler
         {
             readonly Dictionary<string, EventHandler> _subscribers = new Dictionary<string, EventHandler>();
-            public global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo GetLicenseInfo(string application) => new NoLicenseInfo();
+            // A feature with licence details of its own answers with them, all refused.
+            public global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo GetLicenseInfo(string application) =>
+                application == "ExternalDigitizerControl" ? new global::BriroDor.LogicalLicenses.ExternalDigitizerControl() : (global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo)new NoLicenseInfo();
             public bool IsValid(string application) => false;
             public bool IsLicenseInstalled(string feature, object option) => false;
             public string GetModelNumber() => "";

@@ -57,6 +57,19 @@ namespace BriroDor.PlatformDatabase
             // One-entry resolution bandwidth tables.
             db["RbwSetTenPercent"] = new[] { 1e6 };
             db["RbwFlattopTable"] = new[] { 1e6 };
+            db["VbwSetRpgTenPercent"] = new[] { 1e6 };
+            db["RfBurstTriggerNarrowAllowedOnWbdif"] = false;
+            db["LOCanSweep"] = false;
+            // Complex baseband samples at its channel bandwidth.
+            db["BbiqMaxSampleRate"] = 10e6;
+            // The electronic attenuator covers the whole range; no gate video source, line trigger or audio input.
+            db["ElectricalAttenMaxFreq"] = 3.6e9;
+            db["GateSourceVideoAvail"] = false;
+            db["Line Trigger Available"] = false;
+            db["AudioSamplingRate"] = 0.0;
+            // One 50 ohm RF input, no video trigger.
+            db["RFInput2_75ohm_Available"] = false;
+            db["Video Trigger Available"] = false;
             return db;
         }
     }
