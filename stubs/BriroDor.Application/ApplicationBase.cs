@@ -62,6 +62,11 @@ namespace BriroDor.Application
             active["ExmCfUiClipMin"] = 0.0;
             active["ExmCfUiClipMax"] = 0.0;
             data.Add("ActiveDB", active);
+            // No external gain or loss ahead of the inputs.
+            data.Add("ExternalGainValueSelection", HostEnum("ExternalGainValueSelection", global::BriroDor.Types.ExtGain.Off));
+            foreach (var key in new[] { "ExtGainDb", "ExtGainPreampDb", "ExtGainMsDb", "ExtGainBtsDb", "BBIQ ExtIGain", "BBIQ ExtQGain" })
+                data.Add(key, new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = key });
+            data.Add("BBIQ QgainCoupled", new global::Keysight.SA.Data.BooleanParameter { Key = "BBIQ QgainCoupled" });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
         }
 

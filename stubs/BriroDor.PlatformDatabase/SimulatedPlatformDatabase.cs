@@ -70,6 +70,18 @@ namespace BriroDor.PlatformDatabase
             // One 50 ohm RF input, no video trigger.
             db["RFInput2_75ohm_Available"] = false;
             db["Video Trigger Available"] = false;
+            db["RF Preselector Avail"] = false;
+            db["RbwChannelTable"] = new[] { 1e6 };
+            // No zero-span delay range beyond the usual one; no other digital IF paths; no trigger holdoff extras.
+            db["TriggerDelayZSpanMinMax"] = db["TriggerDelayMinMax"];
+            db["DIFB25MAvailable"] = false;
+            db["ExternalWBDIFAvailable"] = false;
+            db["WBDIF_ExtendedAvailable"] = false;
+            db["SweptDIFT1Available"] = false;
+            db["External1 Trigger Holdoff Type Limited"] = false;
+            db["Trig Auto-Holdoff Available"] = false;
+            db["External3 Trigger Out Available"] = false;
+            db["WLAN11nLicense"] = false;
             return db;
         }
     }
