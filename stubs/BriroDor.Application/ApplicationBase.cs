@@ -67,6 +67,17 @@ namespace BriroDor.Application
             foreach (var key in new[] { "ExtGainDb", "ExtGainPreampDb", "ExtGainMsDb", "ExtGainBtsDb", "BBIQ ExtIGain", "BBIQ ExtQGain" })
                 data.Add(key, new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = key });
             data.Add("BBIQ QgainCoupled", new global::Keysight.SA.Data.BooleanParameter { Key = "BBIQ QgainCoupled" });
+            // The external mixer settings, with no mixer: no bias, no cable loss, a custom band of the first harmonic.
+            data.Add("ExtMixBias", new global::Keysight.SA.Data.DoubleParameter { Key = "ExtMixBias" });
+            data.Add("ExtMixBiasState", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtMixBiasState" });
+            data.Add("ExtMixCableIFLoss", new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = "ExtMixCableIFLoss" });
+            data.Add("ExtMixBand", HostEnum("ExtMixBand", global::BriroDor.Types.ExtMixSelection.Custom));
+            data.Add("HarmonicTableType", HostEnum("HarmonicTableType", default(global::Keysight.SA.InstInterfaces.HarmonicTableType)));
+            data.Add("Harmonic", new global::Keysight.SA.Data.IntParameter { Key = "Harmonic", DefaultValue = 1, Value = 1 });
+            data.Add("LoDoubler", new global::Keysight.SA.Data.BooleanParameter { Key = "LoDoubler" });
+            // The host's physics layer for the measurements' hardware requests.
+            if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IPhysicsRequestFactories>() == null)
+                global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::BriroDor.InstInterfaces.IPhysicsRequestFactories>(new global::BriroDor.InstInterfaces.PhysicsRequestFactories());
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
         }
 
