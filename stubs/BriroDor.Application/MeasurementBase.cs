@@ -251,9 +251,9 @@ namespace BriroDor.Application
             if (DataDictionary != null) _dataDictionary = DataDictionary = new global::Keysight.SA.Data.DataDictionary(name) { Parent = DataDictionary };
             // The host hands the measurement's configuration to its factories through the dictionary.
             if (DataDictionary != null && measConfig != null) DataDictionary["MeasConfig"] = measConfig;
-            // The averaging settings every measurement inherits are in its dictionary for its factories to take up.
+            // The averaging settings and dirty marker every measurement inherits are in its dictionary for its factories to take up.
             if (DataDictionary != null)
-                foreach (var p in new global::Keysight.SA.Data.Parameter[] { (global::Keysight.SA.Data.Parameter)_averageNumber, (global::Keysight.SA.Data.Parameter)_averageState, (global::Keysight.SA.Data.Parameter)_averageMode, (global::Keysight.SA.Data.Parameter)_averageCounter })
+                foreach (var p in new global::Keysight.SA.Data.Parameter[] { (global::Keysight.SA.Data.Parameter)_averageNumber, (global::Keysight.SA.Data.Parameter)_averageState, (global::Keysight.SA.Data.Parameter)_averageMode, (global::Keysight.SA.Data.Parameter)_averageCounter, (global::Keysight.SA.Data.Parameter)_dirtyMarker })
                     DataDictionary.Add(p.Key, p);
             ContinuousMode = DataDictionary?.SafeGet<global::Keysight.SA.Data.IBooleanParameter>("Continuous Mode");
         }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: BebopCalcEngineLteAdv (BriroDor.MAC.LteAdv).
 namespace BriroDor.MAC.LteAdv
 {
-    public class BebopCalcEngineLteAdv : BriroDor.MAC.Msr.CalcEngineBase
+    public class BebopCalcEngineLteAdv : global::BriroDor.MAC.BebopCalcEngine
     {
         public bool AcqInAggregatedBW { get; set; }
         public int CalcEngineID { get; set; }

@@ -14,8 +14,8 @@ namespace BriroDor.MAC
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
-        public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
-        public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
+        public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; } = new System.Collections.Generic.List<System.Collections.Hashtable>();
+        public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; } = NewReferenceTable();
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public System.Collections.Generic.List<BriroDor.MAC.Msr.CalcEngineBase> CalcEngines { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.Msr.CalcEngineBase>();
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
@@ -40,5 +40,12 @@ namespace BriroDor.MAC
         public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
         private readonly System.Collections.Generic.Dictionary<int, System.Collections.Hashtable> _threadData = new System.Collections.Generic.Dictionary<int, System.Collections.Hashtable>();
+        // The engine's reference data for each configuration; the stand-in engine has none to add.
+        private static System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> NewReferenceTable()
+        {
+            var table = new System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable>();
+            foreach (BriroDor.Types.MsrBopConfiguration c in System.Enum.GetValues(typeof(BriroDor.Types.MsrBopConfiguration))) table[c] = new System.Collections.Hashtable();
+            return table;
+        }
     }
 }

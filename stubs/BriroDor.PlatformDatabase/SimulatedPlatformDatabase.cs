@@ -82,6 +82,10 @@ namespace BriroDor.PlatformDatabase
             db["Trig Auto-Holdoff Available"] = false;
             db["External3 Trigger Out Available"] = false;
             db["WLAN11nLicense"] = false;
+            db["WLAN11ahLicense"] = false;
+            db["WLAN11afLicense"] = false;
+            db["WLAN11axLicense"] = false;
+            db["WLAN11acLicense"] = false;
             return db;
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: BebopCalcEngineEvdoFwd (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class BebopCalcEngineEvdoFwd : global::BriroDor.MAC.Msr.CalcEngineBase
+    public class BebopCalcEngineEvdoFwd : global::BriroDor.MAC.BebopCalcEngine
     {
         public bool ActiveAutoMan { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: BebopCalcEngineEvdoRev (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class BebopCalcEngineEvdoRev : global::BriroDor.MAC.Msr.CalcEngineBase
+    public class BebopCalcEngineEvdoRev : global::BriroDor.MAC.BebopCalcEngine
     {
         public bool ACKChan { get; set; }
         public bool ACKDSCChan { get; set; }

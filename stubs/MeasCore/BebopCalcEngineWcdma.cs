@@ -1,7 +1,7 @@
 // Stand-in for the host platform's services: BebopCalcEngineWcdma (MeasCore).
 namespace MeasCore
 {
-    public class BebopCalcEngineWcdma : global::BriroDor.MAC.Msr.CalcEngineBase
+    public class BebopCalcEngineWcdma : global::BriroDor.MAC.BebopCalcEngine
     {
         public int MeasOffset { get; set; }
         public bool ScrambleCodeAuto { get; set; }
