@@ -2,7 +2,7 @@
 // the base of the arrays of numeric parameters.
 namespace BriroDor.Instrument.Shared
 {
-    public abstract class NumericParameterArray<T1, T2> : Keysight.SA.Data.ParameterArray<T2, T1> where T2 : class, Keysight.SA.Data.IParameter
+    public abstract class NumericParameterArray<T1, T2> : Keysight.SA.Data.ParameterArray<T2, T1>, Keysight.SA.Data.INumericParameterArray<T1> where T2 : class, Keysight.SA.Data.IParameter
     {
     }
 }
