@@ -78,6 +78,7 @@ namespace BriroDor.Application
             // The host's physics layer for the measurements' hardware requests.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IPhysicsRequestFactories>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::BriroDor.InstInterfaces.IPhysicsRequestFactories>(new global::BriroDor.InstInterfaces.PhysicsRequestFactories());
+            ApplicationInfo = new HostApplicationInfo(this);
             data.Add("LowNoisePathLock", HostEnum("LowNoisePathLock", global::BriroDor.Types.LowNoisePathLockEnum.None));
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
         }

@@ -86,6 +86,7 @@ namespace BriroDor.PlatformDatabase
             db["WLAN11afLicense"] = false;
             db["WLAN11axLicense"] = false;
             db["WLAN11acLicense"] = false;
+            db["RFInputPowerRangingExists"] = false;
             return db;
         }
     }
