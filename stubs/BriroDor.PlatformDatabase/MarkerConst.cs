@@ -3,6 +3,6 @@ namespace BriroDor.PlatformDatabase
 {
     public class MarkerConst
     {
-        public static int ActiveMarkerCount { get; set; }
+        public static int ActiveMarkerCount { get; set; } = 12;
     }
 }

@@ -23,8 +23,18 @@ namespace BriroDor.Utils
         public static bool ExtMixerIsLicensed => false;
         public static bool FastCaptureIsLicensed => false;
         public static bool IFGainIsAvailable { get; set; }
-        public static global::Keysight.SA.Data.IEnumParameter InputPort { get; set; }
-        public static global::BriroDor.Types.SignalInput InputPortValue { get; set; }
+        // The selected input is the system's input port unless one is given.
+        public static global::Keysight.SA.Data.IEnumParameter InputPort
+        {
+            get { return _inputPort ?? global::BriroDor.InstInterfaces.SystemDataService.Current["Input Port"] as global::Keysight.SA.Data.IEnumParameter; }
+            set { _inputPort = value; }
+        }
+        private static global::Keysight.SA.Data.IEnumParameter _inputPort;
+        public static global::BriroDor.Types.SignalInput InputPortValue
+        {
+            get { return InputPort?.Value is global::BriroDor.Types.SignalInput s ? s : default(global::BriroDor.Types.SignalInput); }
+            set { if (InputPort != null) InputPort.Value = value; }
+        }
         public static bool InputRequiresImpedanceCorrection { get; set; }
         public static bool InternalPreampAvailable { get; set; }
         public static object IsArbitrarySampleRateSupported { get; set; }
