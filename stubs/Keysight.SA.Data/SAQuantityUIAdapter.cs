@@ -11,7 +11,8 @@ namespace Keysight.SA.Data
         public SAEnumDataElement ExternalUnitDataElement { get; set; }
         public bool SuppressUnitDisplay { get; set; }
         public string Unit { get; set; }
-        public IEnumParameter UnitDataElement { get; set; }
+        // The unit that entered text is parsed in.
+        public IEnumParameter UnitDataElement { get; set; } = new EnumParameter();
 
         public override string FormattedValue
         {
