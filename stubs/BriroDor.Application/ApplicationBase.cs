@@ -81,6 +81,9 @@ namespace BriroDor.Application
             ApplicationInfo = new HostApplicationInfo(this);
             // The input's impedance: 50 ohm.
             data.Add("Impedance", new global::Keysight.SA.Data.ImpedanceParameter { Key = "Impedance", DefaultValue = 50.0, Value = 50.0 });
+            data.Add("Reference Oscillator", HostEnum("Reference Oscillator", global::BriroDor.Types.ReferenceOscillator.Internal));
+            // The frequency of an external reference, 10 MHz.
+            data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef", DefaultValue = 10e6, Value = 10e6 });
             data.Add("LowNoisePathLock", HostEnum("LowNoisePathLock", global::BriroDor.Types.LowNoisePathLockEnum.None));
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
         }
