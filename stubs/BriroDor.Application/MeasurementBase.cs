@@ -256,6 +256,9 @@ namespace BriroDor.Application
                 foreach (var p in new global::Keysight.SA.Data.Parameter[] { (global::Keysight.SA.Data.Parameter)_averageNumber, (global::Keysight.SA.Data.Parameter)_averageState, (global::Keysight.SA.Data.Parameter)_averageMode, (global::Keysight.SA.Data.Parameter)_averageCounter, (global::Keysight.SA.Data.Parameter)_dirtyMarker })
                     DataDictionary.Add(p.Key, p);
             ContinuousMode = DataDictionary?.SafeGet<global::Keysight.SA.Data.IBooleanParameter>("Continuous Mode");
+            MeasurementInfo = new HostMeasurementInfo(name);
+            // The name of the measurement's view on show, none yet.
+            DataDictionary?.Add("ActiveViewName", new global::Keysight.SA.Data.StringParameter { Key = "ActiveViewName" });
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
