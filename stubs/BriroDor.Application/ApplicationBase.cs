@@ -29,6 +29,8 @@ namespace BriroDor.Application
         public ApplicationBase()
         {
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
+            // h4: the host keeps its description of the application.
+            ApplicationInfo = new SimulatedApplicationInfo(this);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

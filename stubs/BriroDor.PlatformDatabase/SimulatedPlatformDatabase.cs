@@ -10,6 +10,31 @@ namespace BriroDor.PlatformDatabase
         {
             var db = new global::System.Collections.Hashtable();
             db["LOMapping"] = new SimulatedLoMapping();
+            // h4:
+            // Trigger delay limits in seconds: the range the code itself gives the baseband triggers.
+            db["TriggerDelayMinMax"] = new global::System.Tuple<double, double>(-2.5, 10.0);
+            // One mechanical attenuator (no electrical one) with a fixed 10 dB step.
+            db["SingleAttenuator"] = true;
+            db["MechAttenStepSize"] = 10.0;
+            // Tuning range: a plain 10 Hz to 3.6 GHz input.
+            db["FreqMin"] = 10.0;
+            db["FreqMax"] = 3.6e9;
+            db["CFDefault"] = 1.8e9;
+            // The baseband IQ inputs tune from 0 Hz to 40 MHz and are centred at 0 Hz.
+            db["BbiqFreqMin"] = 0.0;
+            db["BbiqFreqMax"] = 40e6;
+            db["BbiqCFDefault"] = 0.0;
+            // No front-end gain stage: its gain range is 0 dB.
+            db["MinFeGain"] = 0.0;
+            db["MaxFeGain"] = 0.0;
+            // The resolution bandwidths are the plain 1-3-10 series up to an 8 MHz widest filter,
+            // within a 10 MHz IF path; no wideband or auxiliary digitizer.
+            db["RbwSetTenPercent"] = new double[] { 1, 3, 10, 30, 100, 300, 1e3, 3e3, 1e4, 3e4, 1e5, 3e5, 1e6, 3e6, 8e6 };
+            db["MaxIFBW"] = 10e6;
+            db["AuxWBDIFAvailable"] = false;
+            db["NarrowIFBwMax"] = 10e6;
+            db["RtsaSpanMax"] = 10e6;
+            db["StopDefault"] = 3.6e9;
             return db;
         }
     }

@@ -5,7 +5,7 @@ using System;
 
 namespace Keysight.SA.Data
 {
-    public class EnumParameter : Parameter<object>, IEnumParameter
+    public class EnumParameter : Parameter<object>, IEnumParameter, IWrapAround
     {
         private readonly Type _enumType;
 
