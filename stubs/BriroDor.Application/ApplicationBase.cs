@@ -31,6 +31,10 @@ namespace BriroDor.Application
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
             // h4: the host keeps its description of the application.
             ApplicationInfo = new SimulatedApplicationInfo(this);
+            // The host's system-wide settings are there before any application; the application
+            // sees the instrument's input port.
+            var systemData = global::BriroDor.InstInterfaces.SimulatedSystemDataService.Register();
+            if (!DataDictionary.Contains("Input Port")) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", systemData["Input Port"]);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -35,6 +35,24 @@ namespace BriroDor.PlatformDatabase
             db["NarrowIFBwMax"] = 10e6;
             db["RtsaSpanMax"] = 10e6;
             db["StopDefault"] = 3.6e9;
+            db["MaxInfoBWForIQMeas"] = 10e6;
+            db["MaxInfoBWForExtMixing"] = 10e6;
+            db["BbiqComplexChanMaxBW"] = 40e6;
+            db["BbiqRealOnlyChanMaxBW"] = 40e6;
+            // No external trigger inputs.
+            db["External1 Trigger Available"] = false;
+            db["External2 Trigger Available"] = false;
+            db["External3 Trigger Available"] = false;
+            db["External4 Trigger Available"] = false;
+            db["External1ZeroSpanDelayCompsAvail"] = false;
+            db["External2ZeroSpanDelayCompsAvail"] = false;
+            db["External3ZeroSpanDelayCompsAvail"] = false;
+            db["External4ZeroSpanDelayCompsAvail"] = false;
+            db["RfBurstTriggerBandwidthAvail"] = false;
+            // No preselector.
+            db["PreselHwExists"] = false;
+            db["LowBand Switch Bypass"] = false;
+            db["Preselector Bypass"] = false;
             return db;
         }
     }

@@ -24,7 +24,7 @@ namespace BriroDor.Utils
         public static bool FastCaptureIsLicensed => false;
         public static bool IFGainIsAvailable { get; set; }
         public static global::Keysight.SA.Data.IEnumParameter InputPort { get; set; }
-        public static global::BriroDor.Types.SignalInput InputPortValue { get; set; }
+        public static global::BriroDor.Types.SignalInput InputPortValue { get; set; } = global::BriroDor.Types.SignalInput.Rf;
         public static bool InputRequiresImpedanceCorrection { get; set; }
         public static bool InternalPreampAvailable { get; set; }
         public static object IsArbitrarySampleRateSupported { get; set; }

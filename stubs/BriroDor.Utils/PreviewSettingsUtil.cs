@@ -3,7 +3,8 @@ namespace BriroDor.Utils
 {
     public class PreviewSettingsUtil
     {
-        public static object GetRequest(string a0) => default;
-        public static object RunPreviewSettings(string a0, global::Agilent.SAPhysics.IQPairs.IQPairsRequest a1) => default;
+        // A request for the named acquisition, and the settings the hardware would take for it.
+        public static object GetRequest(string a0) => a0 == "IQPairs" ? new global::Agilent.SAPhysics.IQPairs.IQPairsRequest() : null;
+        public static object RunPreviewSettings(string a0, global::Agilent.SAPhysics.IQPairs.IQPairsRequest a1) => a1?.PreviewSettings();
     }
 }
