@@ -246,6 +246,8 @@ namespace BriroDor.Application
             _scpiExtender = (parent as ApplicationBase)?.ScpiExtender ?? new global::Keysight.SA.AppCommon.ScpiExtender();
             // h4: the host keeps the measurement's configuration in the data dictionary.
             if (measConfig != null) DataDictionary?.Add("MeasConfig", measConfig);
+            // The inputs the measurement supports, as its configuration gives them.
+            DataDictionary?.Add("SupportedInputs", new global::Keysight.SA.Data.SupportedInputParameter { SupportsBBIQ = measConfig != null && measConfig.SupportBBIQ });
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
@@ -266,6 +268,8 @@ namespace BriroDor.Application
             _messageServiceRef = global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IMessageService>();
             _statusBitsManager = new global::BriroDor.Application.MeasurementStatusBitsManager();
             _viewAdapter = new global::BriroDor.Application.MeasurementViewAdapter();
+            // h4: the inherited average mode is the one setting the base keeps.
+            AverageMode = _averageMode;
         }
         // This host stand-in presents the measurements with Windows Forms, not WPF.
         public static bool IsWpfPresentation() => false;

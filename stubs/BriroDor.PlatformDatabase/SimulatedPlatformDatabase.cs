@@ -31,6 +31,7 @@ namespace BriroDor.PlatformDatabase
             // within a 10 MHz IF path; no wideband or auxiliary digitizer.
             db["RbwSetTenPercent"] = new double[] { 1, 3, 10, 30, 100, 300, 1e3, 3e3, 1e4, 3e4, 1e5, 3e5, 1e6, 3e6, 8e6 };
             db["MaxIFBW"] = 10e6;
+            db["RbwFlattopTable"] = db["RbwSetTenPercent"];
             db["AuxWBDIFAvailable"] = false;
             db["NarrowIFBwMax"] = 10e6;
             db["RtsaSpanMax"] = 10e6;
@@ -39,6 +40,8 @@ namespace BriroDor.PlatformDatabase
             db["MaxInfoBWForExtMixing"] = 10e6;
             db["BbiqComplexChanMaxBW"] = 40e6;
             db["BbiqRealOnlyChanMaxBW"] = 40e6;
+            // The simulated digitizer samples at 1.25 times the bandwidth.
+            db["BbiqMaxSampleRate"] = 50e6;
             // No external trigger inputs.
             db["External1 Trigger Available"] = false;
             db["External2 Trigger Available"] = false;
@@ -49,10 +52,18 @@ namespace BriroDor.PlatformDatabase
             db["External3ZeroSpanDelayCompsAvail"] = false;
             db["External4ZeroSpanDelayCompsAvail"] = false;
             db["RfBurstTriggerBandwidthAvail"] = false;
+            // Without the bandwidth hardware the RF burst trigger is always wide: no narrow band below any frequency.
+            db["RFBurstTriggerBandwidthSwitchover"] = 0.0;
+            db["RfBurstTriggerNarrowAllowedOnWbdif"] = false;
+            // The sound card input samples at the common 48 kHz audio rate.
+            db["AudioSamplingRate"] = 48e3;
             // No preselector.
             db["PreselHwExists"] = false;
             db["LowBand Switch Bypass"] = false;
             db["Preselector Bypass"] = false;
+            db["Mechanical Atten Bypass"] = false;
+            db["Pxi Backplane Trigger Available"] = false;
+            db["Internal Trigger Available"] = false;
             return db;
         }
     }

@@ -43,7 +43,8 @@ namespace BriroDor.Utils
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1)
         {
             PDB = a0?.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
-            CurrentPath = MaxBwPath = new global::System.Collections.Hashtable { ["MaxIFBw"] = PDB?["MaxIFBW"] };
+            var maxIFBw = PDB?["MaxIFBW"] as double?;
+            CurrentPath = MaxBwPath = new global::System.Collections.Hashtable { ["MaxIFBw"] = maxIFBw, ["MaxSampleRate"] = 1.25 * maxIFBw };
         }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
         public ActiveIFDatabase() { }

@@ -11,7 +11,6 @@ namespace Keysight.Ccl.Api.UI
         FrequencyPeakToPeakDeviation,
         FrequencyRange,
         Modulation,
-        NumColumns,
         OffsetFromTrigger,
         PeakLevel,
         PhaseMean,
@@ -22,5 +21,7 @@ namespace Keysight.Ccl.Api.UI
         RiseTime,
         TopLevel,
         Width,
+        // The count of the columns above: it stays the last member.
+        NumColumns,
     }
 }

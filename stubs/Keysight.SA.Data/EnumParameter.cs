@@ -16,6 +16,8 @@ namespace Keysight.SA.Data
         {
             _enumType = enumType;
             Members = autoGenerateMembers && enumType.IsEnum ? new EnumMemberInfoHashtable(enumType, displayNameGetMethod) : new EnumMemberInfoHashtable();
+            // A parameter of an enum type holds a value of it from the start: the enum's default.
+            if (enumType.IsEnum) DefaultValue = Value = Activator.CreateInstance(enumType);
         }
 
         public EnumMemberInfoHashtable Members { get; set; }

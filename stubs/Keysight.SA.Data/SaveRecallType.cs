@@ -92,7 +92,8 @@ namespace Keysight.SA.Data
             foreach (string name in value.ToString().Split(new[] { ", " }, System.StringSplitOptions.None))
             {
                 System.Reflection.FieldInfo field = typeof(SaveRecallType).GetField(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-                if (field == null) return System.Convert.ToInt32(value);
+                // A flag of no known name keeps its bits; those of a 64-bit enum above 32 bits fold into the low ones.
+                if (field == null) { long bits = System.Convert.ToInt64(value); return unchecked((int)(bits | bits >> 32)); }
                 result |= ((SaveRecallType)field.GetValue(null))._value;
             }
             return result;
