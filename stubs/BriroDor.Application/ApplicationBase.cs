@@ -34,6 +34,7 @@ namespace BriroDor.Application
             // The host's system-wide settings are there before any application; the application
             // sees the instrument's input port.
             var systemData = global::BriroDor.InstInterfaces.SimulatedSystemDataService.Register();
+            if (DataDictionary.Parent == null) DataDictionary.Parent = systemData.DataDictionary;
             if (!DataDictionary.Contains("Input Port")) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", systemData["Input Port"]);
         }
 

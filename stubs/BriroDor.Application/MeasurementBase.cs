@@ -248,6 +248,10 @@ namespace BriroDor.Application
             if (measConfig != null) DataDictionary?.Add("MeasConfig", measConfig);
             // The inputs the measurement supports, as its configuration gives them.
             DataDictionary?.Add("SupportedInputs", new global::Keysight.SA.Data.SupportedInputParameter { SupportsBBIQ = measConfig != null && measConfig.SupportBBIQ });
+            // The base's dirty marker is the one the measurement's settings mark.
+            DataDictionary?.Add(_dirtyMarker.Key, _dirtyMarker);
+            // The measurement follows the instrument's input port.
+            _inputSignal = DataDictionary?.SafeGet<global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.SignalInput>>("Input Port");
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()

@@ -1,6 +1,6 @@
 // Stand-in for the host platform's services: the system data service that the host registers with
 // the InstrumentServiceProvider as ISystemDataService, the data container of the instrument-wide
-// settings. It holds the selected input port, the RF input at first.
+// settings. It holds the selected input port, the RF input at first, and the low noise path lock.
 namespace BriroDor.InstInterfaces
 {
     public class SimulatedSystemDataService : ISystemDataService
@@ -10,6 +10,9 @@ namespace BriroDor.InstInterfaces
             var inputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
             inputPort.DefaultValue = inputPort.Value = global::BriroDor.Types.SignalInput.Rf;
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", inputPort);
+            // No lock on the low noise path.
+            var lowNoisePathLock = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.LowNoisePathLockEnum>(true) { Key = "LowNoisePathLock" };
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("LowNoisePathLock", lowNoisePathLock);
         }
 
         public IDataDictionary DataDictionary { get; set; } = new global::Keysight.SA.Data.DataDictionary();

@@ -1,5 +1,6 @@
 // Stand-in for the host platform's services: LicenseHandlerHelper (BriroDor.LicenseHandlerInterfaces).
-// Hands out the licence handler stand-in, which always refuses.
+// Hands out the licence handler stand-in, which always refuses: the licence info of an application
+// (of its own type where the caller asks for one) grants nothing.
 using System;
 using System.Collections.Generic;
 
@@ -14,7 +15,7 @@ namespace BriroDor.LicenseHandlerInterfaces
         sealed class RefusingLicenseHandler : ILogicalLicenseHandler, ILicenseHandler
         {
             readonly Dictionary<string, EventHandler> _subscribers = new Dictionary<string, EventHandler>();
-            public global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo GetLicenseInfo(string application) => new NoLicenseInfo();
+            public global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo GetLicenseInfo(string application) => application == "ExternalDigitizerControl" ? new global::BriroDor.LogicalLicenses.ExternalDigitizerControl() : (global::BriroDor.LogicalLicenseInterfaces.ILogicalLicenseInfo)new NoLicenseInfo();
             public bool IsValid(string application) => false;
             public bool IsLicenseInstalled(string feature, object option) => false;
             public string GetModelNumber() => "";

@@ -13,6 +13,8 @@ namespace BriroDor.PlatformDatabase
             // h4:
             // Trigger delay limits in seconds: the range the code itself gives the baseband triggers.
             db["TriggerDelayMinMax"] = new global::System.Tuple<double, double>(-2.5, 10.0);
+            // No extended zero-span delay range: it is the nominal one.
+            db["TriggerDelayZSpanMinMax"] = db["TriggerDelayMinMax"];
             // One mechanical attenuator (no electrical one) with a fixed 10 dB step.
             db["SingleAttenuator"] = true;
             db["MechAttenStepSize"] = 10.0;
@@ -31,12 +33,21 @@ namespace BriroDor.PlatformDatabase
             // within a 10 MHz IF path; no wideband or auxiliary digitizer.
             db["RbwSetTenPercent"] = new double[] { 1, 3, 10, 30, 100, 300, 1e3, 3e3, 1e4, 3e4, 1e5, 3e5, 1e6, 3e6, 8e6 };
             db["MaxIFBW"] = 10e6;
+            db["VbwSetRpgTenPercent"] = db["RbwSetTenPercent"];
+            // No electrical attenuator: its top frequency is 0 Hz.
+            db["ElectricalAttenMaxFreq"] = 0.0;
             db["RbwFlattopTable"] = db["RbwSetTenPercent"];
             db["AuxWBDIFAvailable"] = false;
+            db["WBDIFAvailable"] = false;
+            db["WBDIF_ExtendedAvailable"] = false;
+            db["DIFB25MAvailable"] = false;
+            db["DIFB40MAvailable"] = false;
+            db["SweptDIFT1Available"] = false;
             db["NarrowIFBwMax"] = 10e6;
             db["RtsaSpanMax"] = 10e6;
             db["StopDefault"] = 3.6e9;
             db["MaxInfoBWForIQMeas"] = 10e6;
+            db["MaxInfoBwForIQMeasExceptForAuxWbdif"] = 10e6;
             db["MaxInfoBWForExtMixing"] = 10e6;
             db["BbiqComplexChanMaxBW"] = 40e6;
             db["BbiqRealOnlyChanMaxBW"] = 40e6;
@@ -64,6 +75,11 @@ namespace BriroDor.PlatformDatabase
             db["Mechanical Atten Bypass"] = false;
             db["Pxi Backplane Trigger Available"] = false;
             db["Internal Trigger Available"] = false;
+            db["RFBurst Trigger Available"] = false;
+            db["Video Trigger Available"] = false;
+            db["Periodic Timer Available"] = false;
+            // No internal preamplifier: its top frequency is 0 Hz.
+            db["PreampMaxFreq"] = 0.0;
             return db;
         }
     }
