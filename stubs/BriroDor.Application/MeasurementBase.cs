@@ -250,6 +250,9 @@ namespace BriroDor.Application
             DataDictionary?.Add("SupportedInputs", new global::Keysight.SA.Data.SupportedInputParameter { SupportsBBIQ = measConfig != null && measConfig.SupportBBIQ });
             // The base's dirty marker is the one the measurement's settings mark.
             DataDictionary?.Add(_dirtyMarker.Key, _dirtyMarker);
+            // The inherited average settings are there for the measurement's own factories to find.
+            foreach (var setting in new global::Keysight.SA.Data.Parameter[] { (global::Keysight.SA.Data.Parameter)_averageCounter, (global::Keysight.SA.Data.Parameter)_averageNumber, (global::Keysight.SA.Data.Parameter)_averageState, (global::Keysight.SA.Data.Parameter)_averageMode })
+                if (DataDictionary != null && !DataDictionary.Contains(setting.Key)) DataDictionary.Add(setting.Key, setting);
             // The measurement follows the instrument's input port.
             _inputSignal = DataDictionary?.SafeGet<global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.SignalInput>>("Input Port");
         }

@@ -1,6 +1,7 @@
 // Stand-in for the host platform's services: the system data service that the host registers with
 // the InstrumentServiceProvider as ISystemDataService, the data container of the instrument-wide
-// settings. It holds the selected input port, the RF input at first, and the low noise path lock.
+// settings. It holds the selected input port, the RF input at first, the low noise path lock, the
+// external digitizer's state and the instrument's platform database.
 namespace BriroDor.InstInterfaces
 {
     public class SimulatedSystemDataService : ISystemDataService
@@ -13,6 +14,10 @@ namespace BriroDor.InstInterfaces
             // No lock on the low noise path.
             var lowNoisePathLock = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.LowNoisePathLockEnum>(true) { Key = "LowNoisePathLock" };
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("LowNoisePathLock", lowNoisePathLock);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
+            // No external digitizer: none available, none selected.
+            foreach (var key in new[] { "ExternalDifAvailable", "ExternalDifSelected" })
+                ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
         }
 
         public IDataDictionary DataDictionary { get; set; } = new global::Keysight.SA.Data.DataDictionary();

@@ -80,6 +80,9 @@ namespace BriroDor.PlatformDatabase
             db["Periodic Timer Available"] = false;
             // No internal preamplifier: its top frequency is 0 Hz.
             db["PreampMaxFreq"] = 0.0;
+            // The LO sweeps; the band-7 start is the 50 GHz the code itself assumes before reading it.
+            db["LOCanSweep"] = true;
+            db["HyraxBand7StartFreq"] = 50e9;
             return db;
         }
     }

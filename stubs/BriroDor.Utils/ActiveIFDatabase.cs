@@ -45,6 +45,7 @@ namespace BriroDor.Utils
             PDB = a0?.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
             var maxIFBw = PDB?["MaxIFBW"] as double?;
             CurrentPath = MaxBwPath = new global::System.Collections.Hashtable { ["MaxIFBw"] = maxIFBw, ["MaxSampleRate"] = 1.25 * maxIFBw };
+            DifCapabilities = new[] { CurrentPath };
         }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
         public ActiveIFDatabase() { }
