@@ -35,6 +35,17 @@ namespace BriroDor.Application
             // sees the instrument's input port.
             var systemData = global::BriroDor.InstInterfaces.SimulatedSystemDataService.Register();
             if (DataDictionary.Parent == null) DataDictionary.Parent = systemData.DataDictionary;
+            // The values the host works out for the active set-up: the centre frequency limits are the
+            // instrument's tuning range (for the external mixer too, none being set up), with no added RF loss.
+            var platformDatabase = (global::System.Collections.Hashtable)DataDictionary["PlatformDatabase"];
+            var activeDB = new global::Keysight.SA.Data.ActiveDatabase();
+            foreach (var prefix in new[] { "CurrentCfUiClip", "CurrentCfHw", "CurrentCfHwClip", "ExmCfUiClip", "ExmCfHw" })
+            {
+                activeDB[prefix + "Min"] = (double)platformDatabase["FreqMin"];
+                activeDB[prefix + "Max"] = (double)platformDatabase["FreqMax"];
+            }
+            activeDB["AdditionalRfLoss"] = 0.0;
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ActiveDB", activeDB);
             if (!DataDictionary.Contains("Input Port")) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", systemData["Input Port"]);
         }
 

@@ -82,6 +82,13 @@ namespace BriroDor.PlatformDatabase
             db["PreampMaxFreq"] = 0.0;
             // The LO sweeps; the band-7 start is the 50 GHz the code itself assumes before reading it.
             db["LOCanSweep"] = true;
+            db["PhaseNoiseOptAvail"] = false;
+            db["GateSourceVideoAvail"] = false;
+            db["Line Trigger Available"] = false;
+            db["External3 Trigger Out Available"] = false;
+            // One 50 ohm RF input, no preselector on it.
+            db["RFInput2_75ohm_Available"] = false;
+            db["RF Preselector Avail"] = false;
             db["HyraxBand7StartFreq"] = 50e9;
             return db;
         }

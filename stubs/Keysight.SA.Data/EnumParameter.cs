@@ -62,7 +62,8 @@ namespace Keysight.SA.Data
 
     public class EnumParameter<T> : EnumParameter, IEnumParameter<T>
     {
-        public EnumParameter() : base(typeof(T), false, null) { }
+        // A typed enum parameter lists the members of its enum; callers may replace or disable them.
+        public EnumParameter() : base(typeof(T), typeof(T).IsEnum, null) { }
         public EnumParameter(bool convert) : this(convert, null) { }
         // With trimComplexMemberNames the members are made from the enum's values.
         public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { }
