@@ -34,6 +34,7 @@ namespace BriroDor.Application
             // The host's system-wide settings are there before any application; the application
             // sees the instrument's input port.
             var systemData = global::BriroDor.InstInterfaces.SimulatedSystemDataService.Register();
+            global::BriroDor.InstInterfaces.SimulatedPhysicsRequestFactories.Register();
             if (DataDictionary.Parent == null) DataDictionary.Parent = systemData.DataDictionary;
             // The values the host works out for the active set-up: the centre frequency limits are the
             // instrument's tuning range (for the external mixer too, none being set up), with no added RF loss.

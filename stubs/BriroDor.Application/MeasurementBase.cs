@@ -253,6 +253,9 @@ namespace BriroDor.Application
             // The inherited average settings are there for the measurement's own factories to find.
             foreach (var setting in new global::Keysight.SA.Data.Parameter[] { (global::Keysight.SA.Data.Parameter)_averageCounter, (global::Keysight.SA.Data.Parameter)_averageNumber, (global::Keysight.SA.Data.Parameter)_averageState, (global::Keysight.SA.Data.Parameter)_averageMode })
                 if (DataDictionary != null && !DataDictionary.Contains(setting.Key)) DataDictionary.Add(setting.Key, setting);
+            // The host's description of the measurement, and the name of its active view (none yet).
+            MeasurementInfo = new SimulatedMeasurementInfo(name);
+            if (DataDictionary != null && !DataDictionary.Contains("ActiveViewName")) DataDictionary.Add("ActiveViewName", new global::Keysight.SA.Data.StringParameter { Key = "ActiveViewName", Value = "" });
             // The measurement follows the instrument's input port.
             _inputSignal = DataDictionary?.SafeGet<global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.SignalInput>>("Input Port");
         }

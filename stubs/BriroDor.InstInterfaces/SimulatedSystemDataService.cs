@@ -24,9 +24,11 @@ namespace BriroDor.InstInterfaces
             var extMixFreqLimits = new global::Keysight.SA.Data.FrequencyParameter { Key = "ExtMixFreqLimits", MinValue = (double)platformDatabase["FreqMin"], MaxValue = (double)platformDatabase["FreqMax"] };
             extMixFreqLimits.DefaultValue = extMixFreqLimits.Value = (double)platformDatabase["CFDefault"];
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ExtMixFreqLimits", extMixFreqLimits);
-            // No amplitude corrections applied, none described.
-            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("AmpcorApplyCorrections", new global::Keysight.SA.Data.BooleanParameter { Key = "AmpcorApplyCorrections" });
-            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("AmpcorDescription", new global::Keysight.SA.Data.ListParameter { Key = "AmpcorDescription" });
+            // No amplitude corrections (nor correction groups) applied, none described, for the RF input or an adapter.
+            foreach (var key in new[] { "AmpcorApplyCorrections", "AmpcorGroupState", "AmpcorGroupBreakState", "MPAdapterAmpcorApplyCorrections" })
+                ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
+            foreach (var key in new[] { "AmpcorDescription", "MPAdapterAmpcorDescription" })
+                ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, new global::Keysight.SA.Data.ListParameter { Key = key });
             // No external digitizer: none available, none selected.
             foreach (var key in new[] { "ExternalDifAvailable", "ExternalDifSelected" })
                 ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
