@@ -83,6 +83,8 @@ namespace BriroDor.PlatformDatabase
             // The LO sweeps; the band-7 start is the 50 GHz the code itself assumes before reading it.
             db["LOCanSweep"] = true;
             db["PhaseNoiseOptAvail"] = false;
+            db["RFInputPowerRangingExists"] = false;
+            foreach (var standard in new[] { "11n", "11ac", "11ah", "11af", "11ax" }) db["WLAN" + standard + "License"] = false;
             db["GateSourceVideoAvail"] = false;
             db["Line Trigger Available"] = false;
             db["External3 Trigger Out Available"] = false;

@@ -15,7 +15,6 @@ namespace BriroDor.Types
         WBDIF140or160MHz,
         WBDIF160MHzExtended,
         AuxWBDIF1GHz,
-        Ext,
         WBDIF255MHz,
         WBDIF510MHz,
         WBDIF2100MHz,
@@ -37,6 +36,8 @@ namespace BriroDor.Types
         Bin510MHz,
         Bin1GHz,
         External,
+        // The external IF path under its short name: the same member.
+        Ext = External,
         Bin2GHz,
         WidebandIF,
         WidebandIF2_1GHz,
