@@ -36,8 +36,10 @@ namespace BriroDor.Application
             var systemData = global::BriroDor.InstInterfaces.SimulatedSystemDataService.Register();
             global::BriroDor.InstInterfaces.SimulatedPhysicsRequestFactories.Register();
             if (DataDictionary.Parent == null) DataDictionary.Parent = systemData.DataDictionary;
+            if (!DataDictionary.Contains("Input Port")) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", systemData["Input Port"]);
             // The values the host works out for the active set-up: the centre frequency limits are the
-            // instrument's tuning range (for the external mixer too, none being set up), with no added RF loss.
+            // instrument's tuning range (for the external mixer too, none being set up), with no
+            // added RF loss.
             var platformDatabase = (global::System.Collections.Hashtable)DataDictionary["PlatformDatabase"];
             var activeDB = new global::Keysight.SA.Data.ActiveDatabase();
             foreach (var prefix in new[] { "CurrentCfUiClip", "CurrentCfHw", "CurrentCfHwClip", "ExmCfUiClip", "ExmCfHw" })
@@ -47,7 +49,6 @@ namespace BriroDor.Application
             }
             activeDB["AdditionalRfLoss"] = 0.0;
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ActiveDB", activeDB);
-            if (!DataDictionary.Contains("Input Port")) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", systemData["Input Port"]);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }
