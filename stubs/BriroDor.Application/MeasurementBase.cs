@@ -279,6 +279,8 @@ namespace BriroDor.Application
             _messageServiceRef = global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IMessageService>();
             _statusBitsManager = new global::BriroDor.Application.MeasurementStatusBitsManager();
             _viewAdapter = new global::BriroDor.Application.MeasurementViewAdapter();
+            // h4: the inherited average mode is the one setting the base keeps.
+            AverageMode = _averageMode;
         }
         // This host stand-in presents the measurements with Windows Forms, not WPF.
         public static bool IsWpfPresentation() => false;

@@ -1,5 +1,6 @@
 // Stand-in for the host platform's services: LicenseHandlerHelper (BriroDor.LicenseHandlerInterfaces).
-// Hands out the licence handler stand-in, which always refuses.
+// Hands out the licence handler stand-in, which always refuses: the licence info of an application
+// (of its own type where the caller asks for one) grants nothing.
 using System;
 using System.Collections.Generic;
 

@@ -14,7 +14,13 @@ namespace Keysight.SA.Data
 
         public IParameter ElementType
         {
-            get { return _elementType ?? (_elementType = CreateParameter()); }
+            get
+            {
+                if (_elementType != null || _creatingElementType) return _elementType;
+                _creatingElementType = true;
+                try { return _elementType = CreateParameter(); }
+                finally { _creatingElementType = false; }
+            }
             set { _elementType = value; }
         }
 
@@ -106,6 +112,7 @@ namespace Keysight.SA.Data
             ElementType.DefaultValue = value;
             foreach (var e in _items) e.DefaultValue = value;
         }
+        private bool _creatingElementType;
     }
 
     public abstract class ParameterArray<TElement, T> : ParameterArray, IEnumerable<TElement> where TElement : class, IParameter
