@@ -29,6 +29,12 @@ namespace BriroDor.Application
         public ApplicationBase()
         {
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
+            // h2: the host's system application is registered before any application is made.
+            global::BriroDor.InstInterfaces.SimulatedSystemApplication.Register();
+            // The host keeps the selected input port (the RF input at first) in the application's dictionary.
+            var h2InputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
+            h2InputPort.DefaultValue = h2InputPort.Value = global::BriroDor.Types.SignalInput.Rf;
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", h2InputPort);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -10,6 +10,24 @@ namespace BriroDor.PlatformDatabase
         {
             var db = new global::System.Collections.Hashtable();
             db["LOMapping"] = new SimulatedLoMapping();
+            // h2: one mechanical attenuator in fixed 10 dB steps.
+            db["SingleAttenuator"] = true;
+            db["MechAttenStepSize"] = 10.0;
+            // The bandwidth sets: the plain 1-3-10 series up to the 8 MHz widest filter.
+            var h2BwSet = new double[] { 1, 3, 10, 30, 100, 300, 1e3, 3e3, 1e4, 3e4, 1e5, 3e5, 1e6, 3e6, 8e6 };
+            db["RbwSetTenPercent"] = h2BwSet;
+            db["VbwSetRpgTenPercent"] = h2BwSet;
+            // A swept analyzer: its LO sweeps.
+            db["LOCanSweep"] = true;
+            // No video gate, power-line or backplane trigger hardware.
+            db["GateSourceVideoAvail"] = false;
+            db["Line Trigger Available"] = false;
+            db["Pxi Backplane Trigger Available"] = false;
+            // No preselector, low-band switch or preselector bypass in the signal path.
+            db["PreselHwExists"] = false;
+            db["LowBand Switch Bypass"] = false;
+            db["Preselector Bypass"] = false;
+            db["Mechanical Atten Bypass"] = false;
             return db;
         }
     }

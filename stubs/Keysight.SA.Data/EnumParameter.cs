@@ -5,7 +5,7 @@ using System;
 
 namespace Keysight.SA.Data
 {
-    public class EnumParameter : Parameter<object>, IEnumParameter
+    public class EnumParameter : Parameter<object>, IEnumParameter, IWrapAround
     {
         private readonly Type _enumType;
 
@@ -33,7 +33,7 @@ namespace Keysight.SA.Data
             }
         }
         private Keysight.Ccl.Api.UI.EnumDataElement _dataElement;
-        public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }
+        public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return MembersOrAll()[enumValue]; }
         public TEnum GetSelection<TEnum>() { return ConvertTo<TEnum>(Value); }
 
         protected override object Coerce(object value)
@@ -55,6 +55,12 @@ namespace Keysight.SA.Data
             copy._dataElement = null;
             if (!CanCloneMembers) copy.Members = CreateSimilar(true, null).Members;
             return copy;
+        }
+        // A parameter that was given no members offers every value of its enum.
+        private EnumMemberInfoHashtable MembersOrAll()
+        {
+            if (Members.Count == 0 && EnumType.IsEnum) Members = new EnumMemberInfoHashtable(EnumType, null);
+            return Members;
         }
     }
 
