@@ -31,10 +31,26 @@ namespace BriroDor.Application
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
             // h2: the host's system application is registered before any application is made.
             global::BriroDor.InstInterfaces.SimulatedSystemApplication.Register();
+            global::BriroDor.InstInterfaces.SimulatedPhysicsRequestFactories.Register();
             // The host keeps the selected input port (the RF input at first) in the application's dictionary.
-            var h2InputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
-            h2InputPort.DefaultValue = h2InputPort.Value = global::BriroDor.Types.SignalInput.Rf;
-            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", h2InputPort);
+            if (!DataDictionary.Contains("Input Port"))
+            {
+                var h2InputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
+                h2InputPort.DefaultValue = h2InputPort.Value = global::BriroDor.Types.SignalInput.Rf;
+                ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", h2InputPort);
+            }
+            // The host keeps its description of the application.
+            if (ApplicationInfo == null) ApplicationInfo = new SimulatedApplicationInfo(this);
+            // The host's own input settings: the RF input, AC coupled, on the internal frequency reference (no external one).
+            var h2Data = (global::Keysight.SA.Data.DataDictionary)DataDictionary;
+            if (!h2Data.Contains("RF Signal Input"))
+                h2Data.Add("RF Signal Input", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RFSignalInput>(true) { Key = "RF Signal Input", DefaultValue = global::BriroDor.Types.RFSignalInput.RF, Value = global::BriroDor.Types.RFSignalInput.RF });
+            if (!h2Data.Contains("Input Coupling"))
+                h2Data.Add("Input Coupling", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.InputCoupling>(true) { Key = "Input Coupling", DefaultValue = global::BriroDor.Types.InputCoupling.AC, Value = global::BriroDor.Types.InputCoupling.AC });
+            if (!h2Data.Contains("Reference Oscillator"))
+                h2Data.Add("Reference Oscillator", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.ReferenceOscillator>(true) { Key = "Reference Oscillator", DefaultValue = global::BriroDor.Types.ReferenceOscillator.Internal, Value = global::BriroDor.Types.ReferenceOscillator.Internal });
+            if (!h2Data.Contains("Ext. FreqRef"))
+                h2Data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef" });
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -144,7 +144,7 @@ namespace BriroDor.Application
         public virtual void WaitMeasureDone() { }
         public virtual bool WaitMeasureDone(int msTimeout) => default;
         public virtual bool IsActive { get; set; }
-        protected global::Keysight.SA.Data.IExpRepeatParameter AverageMode { get; set; }
+        protected global::Keysight.SA.Data.IExpRepeatParameter AverageMode { get => _averageMode; set => _averageMode = value; }
         protected virtual int MeasInvalidIdleWait { get; set; }
         public virtual bool UseStandardPhysicsLocks { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<T> AllocSegment<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) => GetArrayManager<T>().AllocSegment(segment, maxLength);

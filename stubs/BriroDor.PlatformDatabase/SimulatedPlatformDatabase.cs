@@ -28,6 +28,24 @@ namespace BriroDor.PlatformDatabase
             db["LowBand Switch Bypass"] = false;
             db["Preselector Bypass"] = false;
             db["Mechanical Atten Bypass"] = false;
+            // A plain 10 Hz to 3.6 GHz input, centred by default, with a full span.
+            db["FreqMin"] = 10.0;
+            db["FreqMax"] = 3.6e9;
+            db["SpanMax"] = 3.6e9;
+            db["CFDefault"] = 1.8e9;
+            db["StopDefault"] = 3.6e9;
+            // Triggers: the delay limits the trigger factory itself gives a delay without them; no external trigger
+            // inputs, RF burst bandwidth or real-time hardware (its span is the 160 MHz of the factory's own example).
+            db["TriggerDelayMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
+            db["TriggerDelayZSpanMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
+            db["RtsaSpanMax"] = 160e6;
+            db["RfBurstTriggerBandwidthAvail"] = false;
+            for (int i = 1; i <= 4; i++) { db["External" + i + " Trigger Available"] = false; db["External" + i + "ZeroSpanDelayCompsAvail"] = false; }
+            db["RFBurst Trigger Available"] = false;
+            db["Periodic Timer Available"] = false;
+            // No front-end gain stage.
+            db["MaxFeGain"] = 0.0;
+            db["MinFeGain"] = 0.0;
             return db;
         }
     }

@@ -23,9 +23,9 @@ namespace BriroDor.Utils
         public static string GetGuiName(object value, object context) => GuiName(value);
         public static string GetScpiName(System.Enum value) => ScpiName(value);
         public static string GetScpiName(System.Enum value, object context) => ScpiName(value);
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, bool a1) => default;
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => default;
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => default;
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, bool a1) => CreateEnumMemberInfo(a0, 0, a1);
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => CreateEnumMemberInfo(a0, a1, true);
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => new global::Keysight.SA.Data.EnumMemberInfo(a0, GuiName(a0), ScpiName(a0), a1, true, a2);
         public static global::BriroDor.InstInterfaces.UiType CurrentUiType { get; set; }
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetEnumNullableDisplayName { get; set; }
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetGuiInvariantName { get; set; }

@@ -14,7 +14,13 @@ namespace Keysight.SA.Data
 
         public IParameter ElementType
         {
-            get { return _elementType ?? (_elementType = CreateParameter()); }
+            get
+            {
+                if (_elementType != null || _creatingElementType) return _elementType;
+                _creatingElementType = true;
+                try { return _elementType = CreateParameter(); }
+                finally { _creatingElementType = false; }
+            }
             set { _elementType = value; }
         }
 
@@ -97,12 +103,15 @@ namespace Keysight.SA.Data
                 foreach (var e in _items) e.Value = value;
         }
 
-        protected override object GetDefaultObject() { return ElementType.DefaultValue; }
+        // While the element type is being made (a CreateParameter that reads the array's default),
+        // the array has no default of its own yet.
+        protected override object GetDefaultObject() { return _elementType == null && _creatingElementType ? null : ElementType.DefaultValue; }
         protected override void SetDefaultObject(object value)
         {
             ElementType.DefaultValue = value;
             foreach (var e in _items) e.DefaultValue = value;
         }
+        private bool _creatingElementType;
     }
 
     public abstract class ParameterArray<TElement, T> : ParameterArray, IEnumerable<TElement> where TElement : class, IParameter
