@@ -51,6 +51,18 @@ namespace BriroDor.Application
                 h2Data.Add("Reference Oscillator", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.ReferenceOscillator>(true) { Key = "Reference Oscillator", DefaultValue = global::BriroDor.Types.ReferenceOscillator.Internal, Value = global::BriroDor.Types.ReferenceOscillator.Internal });
             if (!h2Data.Contains("Ext. FreqRef"))
                 h2Data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef" });
+            // The simulated instrument has its RF input alone (no baseband IQ).
+            if (!h2Data.Contains("SupportedInputs"))
+            {
+                var h2Inputs = new global::Keysight.SA.Data.SupportedInputParameter();
+                h2Inputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });
+                h2Data.Add("SupportedInputs", h2Inputs);
+            }
+            // Signal identification (external mixing) is off; its mode stays at the enum's first value.
+            if (!h2Data.Contains("SigID"))
+                h2Data.Add("SigID", new global::Keysight.SA.Data.BooleanParameter { Key = "SigID" });
+            if (!h2Data.Contains("SigIDMode"))
+                h2Data.Add("SigIDMode", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SigIDMode>(true) { Key = "SigIDMode", DefaultValue = default(global::BriroDor.Types.SigIDMode), Value = default(global::BriroDor.Types.SigIDMode) });
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -244,10 +244,12 @@ namespace BriroDor.Application
             _platformDatabase = DataDictionary?.SafeGetIfExists<global::System.Collections.Hashtable>("PlatformDatabase");
             // The host hands each measurement its application's SCPI extender.
             _scpiExtender = (parent as ApplicationBase)?.ScpiExtender ?? new global::Keysight.SA.AppCommon.ScpiExtender();
-            // h2: the host keeps the measurement's configuration table in its data dictionary.
+            // h2: each measurement keeps its settings in a data dictionary of its own whose parent is its application's
+            // dictionary (a key it lacks is looked up there), with the measurement's configuration table.
+            if (DataDictionary != null && DataDictionary.Parent == null) _dataDictionary = DataDictionary = new global::Keysight.SA.Data.DataDictionary(name) { Parent = DataDictionary };
             if (measConfig != null) DataDictionary?.Add("MeasConfig", measConfig);
         }
-        public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
+        public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
         {
             _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, OnAcquisition, OnProcessResults, OnDone);

@@ -46,6 +46,20 @@ namespace BriroDor.PlatformDatabase
             // No front-end gain stage.
             db["MaxFeGain"] = 0.0;
             db["MinFeGain"] = 0.0;
+            // A 10 MHz IF path, no wideband or auxiliary digitizer, no internal trigger.
+            db["MaxIFBW"] = 10e6;
+            db["NarrowIFBwMax"] = 10e6;
+            db["AuxWBDIFAvailable"] = false;
+            db["Internal Trigger Available"] = false;
+            // The baseband IQ channels have the IF path's bandwidth; no internal preamp (its top frequency 0).
+            db["BbiqComplexChanMaxBW"] = 10e6;
+            db["BbiqRealOnlyChanMaxBW"] = 10e6;
+            db["PreampMaxFreq"] = 0.0;
+            // No electrical attenuator: its top frequency is 0.
+            db["ElectricalAttenMaxFreq"] = 0.0;
+            // No external trigger output; no RF burst trigger bandwidth to switch over.
+            db["External3 Trigger Out Available"] = false;
+            db["RFBurstTriggerBandwidthSwitchover"] = 0.0;
             return db;
         }
     }

@@ -3,7 +3,9 @@ namespace Keysight.SA.Data
 {
     public class SupportedInputParameter
     {
-        public bool SupportsInput(global::BriroDor.Types.SignalInput p0) { return default(bool); }
+        public bool SupportsInput(global::BriroDor.Types.SignalInput p0) { return Inputs.Contains(p0); }
         public bool SupportsBBIQ { get; set; }
+        // The inputs the instrument has.
+        public global::System.Collections.Generic.List<global::BriroDor.Types.SignalInput> Inputs { get; } = new global::System.Collections.Generic.List<global::BriroDor.Types.SignalInput>();
     }
 }

@@ -12,7 +12,9 @@ namespace Keysight.SA.Data
 
         public static TriggerSourceSetParameter CreateTriggerSourceSetParameter(string nodeName, string scpiName, BriroDor.InstInterfaces.IDataDictionary data)
         {
-            return new TriggerSourceSetParameter { Key = nodeName };
+            var set = new TriggerSourceSetParameter { Key = nodeName, _data = data };
+            set.FollowSelectedInput();
+            return set;
         }
 
         public void CreateScpi(object p0) { }
@@ -32,5 +34,18 @@ namespace Keysight.SA.Data
         }
 
         public bool SelectedKeyChangeInProcess { get; set; }
+
+        // The set shows the trigger source of the selected input port: that input's parameter is made with the set,
+        // and the set follows its value.
+        private BriroDor.InstInterfaces.IDataDictionary _data;
+        private object SelectedInput => (_data?["Input Port"] as IEnumParameter)?.Value;
+        private void FollowSelectedInput()
+        {
+            var key = SelectedInput;
+            if (key == null) return;
+            var p = GetTrigSrcParm(key);
+            Value = p.Value;
+            p.ValueChanged += (s, e) => { if (Equals(SelectedInput, key)) Value = p.Value; };
+        }
     }
 }
