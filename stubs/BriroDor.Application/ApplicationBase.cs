@@ -31,7 +31,6 @@ namespace BriroDor.Application
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
             // h2: the host's system application is registered before any application is made.
             global::BriroDor.InstInterfaces.SimulatedSystemApplication.Register();
-            global::BriroDor.InstInterfaces.SimulatedPhysicsRequestFactories.Register();
             // The host keeps the selected input port (the RF input at first) in the application's dictionary.
             if (!DataDictionary.Contains("Input Port"))
             {
@@ -58,6 +57,22 @@ namespace BriroDor.Application
                 h2Inputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });
                 h2Data.Add("SupportedInputs", h2Inputs);
             }
+            // The values the host works out for the active set-up: the RF input's centre frequency limits, in the user
+            // interface and in the hardware, are the instrument's frequency range.
+            if (!h2Data.Contains("ActiveDB"))
+            {
+                var h2Platform = h2Data.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
+                var h2ActiveDb = new global::Keysight.SA.Data.ActiveDatabase();
+                foreach (var limit in new[] { "CurrentCfUiClip", "CurrentCfHwClip", "CurrentCfHw" })
+                {
+                    h2ActiveDb[limit + "Min"] = (double)h2Platform["FreqMin"];
+                    h2ActiveDb[limit + "Max"] = (double)h2Platform["FreqMax"];
+                }
+                h2Data.Add("ActiveDB", h2ActiveDb);
+            }
+            // The low-noise path is not locked.
+            if (!h2Data.Contains("LowNoisePathLock"))
+                h2Data.Add("LowNoisePathLock", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.LowNoisePathLockEnum>(true) { Key = "LowNoisePathLock", DefaultValue = global::BriroDor.Types.LowNoisePathLockEnum.None, Value = global::BriroDor.Types.LowNoisePathLockEnum.None });
             // Signal identification (external mixing) is off; its mode stays at the enum's first value.
             if (!h2Data.Contains("SigID"))
                 h2Data.Add("SigID", new global::Keysight.SA.Data.BooleanParameter { Key = "SigID" });

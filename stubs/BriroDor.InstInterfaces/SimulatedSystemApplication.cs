@@ -2,6 +2,7 @@
 // the InstrumentServiceProvider as ISystemApplication. It describes the simulated instrument and holds
 // the instrument's data dictionary with its platform database under "PlatformDatabase". The same
 // object is the system data service (ISystemDataService), the container of the system-wide settings.
+// Beside it the host registers its physics request factories (IPhysicsRequestFactories) of the local instrument.
 namespace BriroDor.InstInterfaces
 {
     public class SimulatedSystemApplication : ISystemApplication, ISystemDataService, IDataContainer
@@ -27,6 +28,13 @@ namespace BriroDor.InstInterfaces
             var system = new SimulatedSystemApplication();
             InstrumentServiceProvider.AddService<ISystemApplication>(system);
             if (InstrumentServiceProvider.GetService<ISystemDataService>() == null) InstrumentServiceProvider.AddService<ISystemDataService>(system);
+            if (InstrumentServiceProvider.GetService<IPhysicsRequestFactories>() == null) InstrumentServiceProvider.AddService<IPhysicsRequestFactories>(new SimulatedPhysicsRequestFactories());
         }
+    }
+
+    public class SimulatedPhysicsRequestFactories : IPhysicsRequestFactories
+    {
+        public string HostName { get; set; } = "localhost";
+        public global::Agilent.Physics.PhysicsRequestFactory SAPhysicsRequestFactory { get; set; } = new global::Agilent.Physics.PhysicsRequestFactory();
     }
 }

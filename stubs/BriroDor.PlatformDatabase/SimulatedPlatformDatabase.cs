@@ -60,6 +60,9 @@ namespace BriroDor.PlatformDatabase
             // No external trigger output; no RF burst trigger bandwidth to switch over.
             db["External3 Trigger Out Available"] = false;
             db["RFBurstTriggerBandwidthSwitchover"] = 0.0;
+            db["RfBurstTriggerNarrowAllowedOnWbdif"] = false;
+            // No high band 7: its start is the 50 GHz the code itself assumes before it reads the entry.
+            db["HyraxBand7StartFreq"] = 50e9;
             return db;
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for the host platform's data model: EnumParameter and EnumParameter<T> (Keysight.SA.Data).
-// Its members table holds one EnumMemberInfo per allowed value. The untyped one takes the enum's
+// Its members table holds one EnumMemberInfo per allowed value; a typed one made without arguments
+// has every value of its enum. The untyped one takes the enum's
 // type at run time and turns a value it is given into that enum.
 using System;
 
@@ -33,7 +34,7 @@ namespace Keysight.SA.Data
             }
         }
         private Keysight.Ccl.Api.UI.EnumDataElement _dataElement;
-        public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return MembersOrAll()[enumValue]; }
+        public EnumMemberInfo GetEnumMemberInfo(object enumValue) { return Members[enumValue]; }
         public TEnum GetSelection<TEnum>() { return ConvertTo<TEnum>(Value); }
 
         protected override object Coerce(object value)
@@ -56,20 +57,14 @@ namespace Keysight.SA.Data
             if (!CanCloneMembers) copy.Members = CreateSimilar(true, null).Members;
             return copy;
         }
-        // A parameter that was given no members offers every value of its enum.
-        private EnumMemberInfoHashtable MembersOrAll()
-        {
-            if (Members.Count == 0 && EnumType.IsEnum) Members = new EnumMemberInfoHashtable(EnumType, null);
-            return Members;
-        }
     }
 
     public class EnumParameter<T> : EnumParameter, IEnumParameter<T>
     {
-        public EnumParameter() : base(typeof(T), false, null) { }
+        public EnumParameter() : base(typeof(T), true, null) { StartAtDefault(); }
         public EnumParameter(bool convert) : this(convert, null) { }
         // With trimComplexMemberNames the members are made from the enum's values.
-        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { }
+        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { StartAtDefault(); }
 
         public override Type EnumType { get { return typeof(T); } }
         public new T Value { get { return ConvertTo<T>(base.Value); } set { base.Value = value; } }
@@ -78,5 +73,7 @@ namespace Keysight.SA.Data
         public bool SetIfNeeded(T value) { return SetIfDifferent(value); }
         public bool SetIfDifferent(T value) { return base.SetIfDifferent(value); }
         public virtual bool IsValid(T value) { return base.IsValid(value); }
+        // A new parameter holds its type's default value, typed or not.
+        private void StartAtDefault() { base.DefaultValue = default(T); base.Value = default(T); }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: ExpRepeatParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public class ExpRepeatParameter : Parameter<ExpRepeatParameter.ExpRepeat>, IExpRepeatParameter
+    public class ExpRepeatParameter : Parameter<ExpRepeatParameter.ExpRepeat>, IExpRepeatParameter, IWrapAround
     {
         public bool WrapAround { get; set; }
 
