@@ -12,7 +12,9 @@ namespace Agilent.SAPhysics.SweptBuckets
         public void Dispose() { }
         public object GetRequestInterface(System.Type p0) { return default; }
         public void ParsePropertyFromString(string p0, string p1) { }
-        public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return default; }
+        // The simulated hardware sweeps the request's settings as they are: its preview adds no gate delay reference,
+        // minimum gate time or other constraint.
+        public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return new Agilent.SAPhysics.SweptBuckets.CompleteEventArgs(); }
         public void Recall(string p0) { }
         public void Save(string p0) { }
         public Agilent.Physics.ADCAutoRangeMode ADCAutoRangeMode { get; set; }

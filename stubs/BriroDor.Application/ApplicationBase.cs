@@ -70,6 +70,12 @@ namespace BriroDor.Application
                 }
                 h2Data.Add("ActiveDB", h2ActiveDb);
             }
+            // The host serves its active database to the utilities that ask for it.
+            if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::Keysight.SA.Data.IActiveDatabase>() == null && h2Data["ActiveDB"] is global::Keysight.SA.Data.IActiveDatabase h2Adb)
+                global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::Keysight.SA.Data.IActiveDatabase>(h2Adb);
+            // The RF signal comes in at the first RF input.
+            if (!h2Data.Contains("RF Input Port"))
+                h2Data.Add("RF Input Port", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port", DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1, Value = global::BriroDor.Types.RfInputPort.RfInput1 });
             // The low-noise path is not locked.
             if (!h2Data.Contains("LowNoisePathLock"))
                 h2Data.Add("LowNoisePathLock", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.LowNoisePathLockEnum>(true) { Key = "LowNoisePathLock", DefaultValue = global::BriroDor.Types.LowNoisePathLockEnum.None, Value = global::BriroDor.Types.LowNoisePathLockEnum.None });

@@ -63,6 +63,10 @@ namespace BriroDor.PlatformDatabase
             db["RfBurstTriggerNarrowAllowedOnWbdif"] = false;
             // No high band 7: its start is the 50 GHz the code itself assumes before it reads the entry.
             db["HyraxBand7StartFreq"] = 50e9;
+            // One RF input: no second (75 ohm, preselected or millimetre-wave) RF input.
+            db["RFInput2_75ohm_Available"] = false;
+            db["RF Preselector Avail"] = false;
+            db["RFInput2mmWaveAvailable"] = false;
             return db;
         }
     }
