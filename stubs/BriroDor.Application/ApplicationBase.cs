@@ -73,6 +73,12 @@ namespace BriroDor.Application
             // The host serves its active database to the utilities that ask for it.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::Keysight.SA.Data.IActiveDatabase>() == null && h2Data["ActiveDB"] is global::Keysight.SA.Data.IActiveDatabase h2Adb)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::Keysight.SA.Data.IActiveDatabase>(h2Adb);
+            // The host serves its resource managers.
+            if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.ISAResourceManagerFactory>() == null)
+                global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService(new global::BriroDor.InstInterfaces.ISAResourceManagerFactory());
+            // No external gain in front of the input: preamp, mobile and base station gains of 0 dB.
+            foreach (var h2Gain in new[] { "ExtGainPreampDb", "ExtGainMsDb", "ExtGainBtsDb" })
+                if (!h2Data.Contains(h2Gain)) h2Data.Add(h2Gain, new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = h2Gain });
             // The RF signal comes in at the first RF input.
             if (!h2Data.Contains("RF Input Port"))
                 h2Data.Add("RF Input Port", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port", DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1, Value = global::BriroDor.Types.RfInputPort.RfInput1 });

@@ -248,6 +248,9 @@ namespace BriroDor.Application
             // dictionary (a key it lacks is looked up there), with the measurement's configuration table.
             if (DataDictionary != null && DataDictionary.Parent == null) _dataDictionary = DataDictionary = new global::Keysight.SA.Data.DataDictionary(name) { Parent = DataDictionary };
             if (measConfig != null) DataDictionary?.Add("MeasConfig", measConfig);
+            // The average settings every measurement inherits sit in its dictionary under their keys.
+            foreach (var inherited in new global::Keysight.SA.Data.ISetting[] { (global::Keysight.SA.Data.ISetting)_averageMode, (global::Keysight.SA.Data.ISetting)_averageState, (global::Keysight.SA.Data.ISetting)_averageNumber, (global::Keysight.SA.Data.ISetting)_averageCounter })
+                if (DataDictionary != null && !DataDictionary.Contains(inherited.Key)) DataDictionary.Add(inherited.Key, inherited);
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()

@@ -32,6 +32,7 @@ namespace BriroDor.PlatformDatabase
             db["FreqMin"] = 10.0;
             db["FreqMax"] = 3.6e9;
             db["SpanMax"] = 3.6e9;
+            db["SpanDefault"] = 3.6e9;
             db["CFDefault"] = 1.8e9;
             db["StopDefault"] = 3.6e9;
             // Triggers: the delay limits the trigger factory itself gives a delay without them; no external trigger
