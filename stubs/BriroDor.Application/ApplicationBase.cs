@@ -79,6 +79,13 @@ namespace BriroDor.Application
             // No external gain in front of the input: preamp, mobile and base station gains of 0 dB.
             foreach (var h2Gain in new[] { "ExtGainPreampDb", "ExtGainMsDb", "ExtGainBtsDb" })
                 if (!h2Data.Contains(h2Gain)) h2Data.Add(h2Gain, new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = h2Gain });
+            // Amplitude-correction limit lines are a licensed feature: not allowed.
+            if (!h2Data.Contains("AmpcorLLAllowed")) h2Data.Add("AmpcorLLAllowed", false);
+            // The host's amplitude corrections (its own and the multiport adapter's): none defined, none applied, no groups.
+            foreach (var h2Key in new[] { "AmpcorApplyCorrections", "AmpcorGroupState", "AmpcorGroupBreakState", "MPAdapterAmpcorApplyCorrections" })
+                if (!h2Data.Contains(h2Key)) h2Data.Add(h2Key, new global::Keysight.SA.Data.BooleanParameter { Key = h2Key });
+            foreach (var h2Key in new[] { "AmpcorDescription", "MPAdapterAmpcorDescription" })
+                if (!h2Data.Contains(h2Key)) h2Data.Add(h2Key, new global::Keysight.SA.Data.ListParameter { Key = h2Key });
             // The RF signal comes in at the first RF input.
             if (!h2Data.Contains("RF Input Port"))
                 h2Data.Add("RF Input Port", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port", DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1, Value = global::BriroDor.Types.RfInputPort.RfInput1 });

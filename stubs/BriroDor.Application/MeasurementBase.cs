@@ -82,7 +82,8 @@ namespace BriroDor.Application
         public virtual global::Keysight.Ccl.Api.UI.ListValue GetFastCaptureData() => default;
         protected virtual global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> GetRequiredPhysicsResourceList(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> requiredPhysicsResourceList) => default;
         protected virtual double GetStartFrequency(double cf) => default;
-        protected virtual void Initialize() { }
+        // The host's base puts the measurement's own settings (its parameter fields) into its data dictionary under their keys.
+        protected virtual void Initialize() { global::BriroDor.InstInterfaces.DataCollector.Collect(this, this, false, _scpiExtender); }
         public virtual void InitiateMeasurement() { _measSM?.SignalInitiateMeas(); }
         protected virtual bool IsACFrequencyLowerThan10MHz() => default;
         public virtual bool IsIdle() => _measSM == null || _measSM.IsIdle;

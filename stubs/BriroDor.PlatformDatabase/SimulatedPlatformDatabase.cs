@@ -68,6 +68,13 @@ namespace BriroDor.PlatformDatabase
             db["RFInput2_75ohm_Available"] = false;
             db["RF Preselector Avail"] = false;
             db["RFInput2mmWaveAvailable"] = false;
+            // No high band: no FFT width of its own there (-1, as the FFT width rule reads it), its threshold at the top of
+            // the range.
+            db["HighBandThreshold"] = 3.6e9;
+            db["FftWidthHi"] = -1.0;
+            // No electrical attenuator; no EMC (receiver scan) option.
+            db["Electrical Atten"] = false;
+            db["EMCSupportAvail"] = false;
             return db;
         }
     }
