@@ -252,6 +252,8 @@ namespace BriroDor.Application
             // The average settings every measurement inherits sit in its dictionary under their keys.
             foreach (var inherited in new global::Keysight.SA.Data.ISetting[] { (global::Keysight.SA.Data.ISetting)_averageMode, (global::Keysight.SA.Data.ISetting)_averageState, (global::Keysight.SA.Data.ISetting)_averageNumber, (global::Keysight.SA.Data.ISetting)_averageCounter })
                 if (DataDictionary != null && !DataDictionary.Contains(inherited.Key)) DataDictionary.Add(inherited.Key, inherited);
+            // The state factories the measurement builds while it is being made take its dictionary and SCPI extender.
+            if (DataDictionary != null) new StateFactoryManager(DataDictionary, _scpiExtender);
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()

@@ -75,6 +75,12 @@ namespace BriroDor.PlatformDatabase
             // No electrical attenuator; no EMC (receiver scan) option.
             db["Electrical Atten"] = false;
             db["EMCSupportAvail"] = false;
+            // The mechanical attenuator spans the 0 to 70 dB the attenuation code itself gives as its range.
+            db["MinMechAttenuation"] = 0.0;
+            db["MaxMechAttenuation"] = 70.0;
+            // Ideal filters: every bandwidth definition (6 dB, noise, impulse, flat top, channel) has the same set.
+            foreach (var h2Table in new[] { "RbwSixdBTable", "RbwNoiseTable", "RbwImpulseTable", "RbwFlattopTable", "RbwChannelTable" })
+                db[h2Table] = h2BwSet;
             return db;
         }
     }

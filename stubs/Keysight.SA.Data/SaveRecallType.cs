@@ -92,7 +92,8 @@ namespace Keysight.SA.Data
             foreach (string name in value.ToString().Split(new[] { ", " }, System.StringSplitOptions.None))
             {
                 System.Reflection.FieldInfo field = typeof(SaveRecallType).GetField(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-                if (field == null) return System.Convert.ToInt32(value);
+                // A value of a wider flag enum keeps the flags it shares with these.
+                if (field == null) return unchecked((int)System.Convert.ToInt64(value));
                 result |= ((SaveRecallType)field.GetValue(null))._value;
             }
             return result;
