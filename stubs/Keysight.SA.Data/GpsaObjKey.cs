@@ -1,4 +1,5 @@
-// Stand-in for the host platform's data model: GpsaObjKey (Keysight.SA.Data).
+// Stand-in for the host platform's data model: GpsaObjKey (Keysight.SA.Data), the keys of the shared frequency and
+// input settings.
 namespace Keysight.SA.Data
 {
     public class GpsaObjKey
@@ -11,5 +12,16 @@ namespace Keysight.SA.Data
         public static string SpanString { get; set; }
         public static string StartFreqString { get; set; }
         public static string StopFreqString { get; set; }
+        // The keys of the settings in the data dictionaries.
+        static GpsaObjKey()
+        {
+            CenterFrequencyString = "Center Frequency";
+            CenterFrequencyUiString = "Center Frequency UI";
+            FrequencyOffsetString = "Frequency Offset";
+            InputPort = "Input Port";
+            SpanString = "Span";
+            StartFreqString = "Start Frequency";
+            StopFreqString = "Stop Frequency";
+        }
     }
 }
