@@ -1,10 +1,10 @@
 // Stand-in for the host platform's services: PdString (BriroDor.PlatformDatabase).
-// Each key reads as its own name.
+// Each key is the key of the setting in the data dictionaries.
 namespace BriroDor.PlatformDatabase
 {
     public class PdString
     {
-        public static string InputPort => nameof(InputPort);
+        public static string InputPort => "Input Port";
         public static string Span => nameof(Span);
     }
 }

@@ -36,6 +36,8 @@ namespace BriroDor.PlatformDatabase
             db["CFDefault"] = 1.8e9;
             db["StopDefault"] = 3.6e9;
             db["StopDefaultNominal"] = 3.6e9;
+            // No second (preselected) RF input: its frequency range ends where the first input's does.
+            db["RFPreselFreqRangePort2"] = 3.6e9;
             // Triggers: the delay limits the trigger factory itself gives a delay without them; no external trigger
             // inputs, RF burst bandwidth or real-time hardware (its span is the 160 MHz of the factory's own example).
             db["TriggerDelayMinMax"] = global::System.Tuple.Create(-2.5, 10.0);

@@ -38,8 +38,16 @@ namespace BriroDor.Utils
         public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> TrigSrcListRfAll { get; set; }
         public global::System.Collections.Hashtable WBPath { get; set; }
         public global::System.Collections.Hashtable WB_Extended { get; set; }
-        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1) { }
-        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) { }
+        // The active IF database reads the instrument's platform database out of the data dictionary.
+        // The simulated instrument has one IF path, as wide as its IF.
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1)
+        {
+            PDB = a0?.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
+            var maxIFBw = PDB?["MaxIFBW"] as double?;
+            CurrentPath = MaxBwPath = new global::System.Collections.Hashtable { ["MaxIFBw"] = maxIFBw, ["MaxSampleRate"] = 1.25 * maxIFBw };
+            DifCapabilities = new[] { CurrentPath };
+        }
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
         public ActiveIFDatabase() { }
     }
 }
