@@ -86,6 +86,8 @@ namespace BriroDor.Application
                 if (!h2Data.Contains(h2Key)) h2Data.Add(h2Key, new global::Keysight.SA.Data.BooleanParameter { Key = h2Key });
             foreach (var h2Key in new[] { "AmpcorDescription", "MPAdapterAmpcorDescription" })
                 if (!h2Data.Contains(h2Key)) h2Data.Add(h2Key, new global::Keysight.SA.Data.ListParameter { Key = h2Key });
+            // No preselector in the receiver's signal path: its state is off.
+            if (!h2Data.Contains("EMIPreselectorState")) h2Data.Add("EMIPreselectorState", new global::Keysight.SA.Data.BooleanParameter { Key = "EMIPreselectorState" });
             // The RF signal comes in at the first RF input.
             if (!h2Data.Contains("RF Input Port"))
                 h2Data.Add("RF Input Port", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port", DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1, Value = global::BriroDor.Types.RfInputPort.RfInput1 });

@@ -38,6 +38,12 @@ namespace BriroDor.PlatformDatabase
             db["StopDefaultNominal"] = 3.6e9;
             // No second (preselected) RF input: its frequency range ends where the first input's does.
             db["RFPreselFreqRangePort2"] = 3.6e9;
+            // The information bandwidth of IQ and external mixing measurements is the IF path's; no preamp band.
+            db["MaxInfoBWForIQMeas"] = 10e6;
+            db["MaxInfoBwForIQMeasExceptForAuxWbdif"] = 10e6;
+            db["MaxInfoBWForExtMixing"] = 10e6;
+            db["PreampMinFreq"] = 0.0;
+            db["RFPreampRFPreselMinFreq"] = 0.0;
             // Triggers: the delay limits the trigger factory itself gives a delay without them; no external trigger
             // inputs, RF burst bandwidth or real-time hardware (its span is the 160 MHz of the factory's own example).
             db["TriggerDelayMinMax"] = global::System.Tuple.Create(-2.5, 10.0);

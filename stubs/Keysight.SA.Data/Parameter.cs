@@ -19,7 +19,7 @@ namespace Keysight.SA.Data
         {
             if (value == null) return "";
             if (string.IsNullOrEmpty(FormatString)) return Convert.ToString(value, FormatProvider);
-            return string.Format(FormatProvider, FormatString, value);
+            return FormatHost(FormatProvider, FormatString, value);
         }
 
         public bool SetIfNeeded(object value)
@@ -62,6 +62,25 @@ namespace Keysight.SA.Data
         }
         private DataObjectElement _element;
         ISADataElement IParameter.DataElement { get { return _element ?? (_element = new DataObjectElement(this)); } }
+        // The host's own "A<n>" format writes a number with n significant digits and an SI prefix: "{0:A5}Hz" gives
+        // "3.6 GHz" for 3.6e9.
+        internal static string FormatHost(IFormatProvider provider, string format, object value)
+        {
+            format = System.Text.RegularExpressions.Regex.Replace(format, @"\{0:A(\d+)\}", m => WithSiPrefix(value, int.Parse(m.Groups[1].Value), provider).Replace("{", "{{").Replace("}", "}}"));
+            return string.Format(provider, format, value);
+        }
+        static string WithSiPrefix(object value, int digits, IFormatProvider provider)
+        {
+            double v;
+            try { v = Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture); } catch (Exception) { return Convert.ToString(value, provider); }
+            if (v == 0 || double.IsNaN(v) || double.IsInfinity(v)) return v.ToString(provider) + " ";
+            const string prefixes = "afpnum kMGTPE";
+            int exp = (int)Math.Floor(Math.Log10(Math.Abs(v)) / 3);
+            exp = Math.Max(-6, Math.Min(6, exp));
+            double mantissa = v / Math.Pow(1000, exp);
+            char prefix = prefixes[exp + 6];
+            return mantissa.ToString("G" + Math.Max(1, digits), provider) + " " + (prefix == ' ' ? "" : (prefix == 'u' ? "\u00b5" : prefix.ToString()));
+        }
     }
 
     public class Parameter<T> : Parameter, IParameter<T>
