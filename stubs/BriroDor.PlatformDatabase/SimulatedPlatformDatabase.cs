@@ -44,6 +44,15 @@ namespace BriroDor.PlatformDatabase
             db["MaxInfoBWForExtMixing"] = 10e6;
             db["PreampMinFreq"] = 0.0;
             db["RFPreampRFPreselMinFreq"] = 0.0;
+            // The baseband channels sample at 1.25 times their bandwidth; no preamp gain; the reference level tops out at the
+            // +30 dBm the amplitude display code gives as its top.
+            db["BbiqMaxSampleRate"] = 12.5e6;
+            db["PreampLowBandGainDb"] = 0.0;
+            db["PreampHighBandGainDb"] = 0.0;
+            db["MaxRefLevel"] = 30.0;
+            // No sound card input (its sampling rate 0); no RF preselector, its range ending at the top of the input's.
+            db["AudioSamplingRate"] = 0.0;
+            db["RFPreselFreqRange"] = 3.6e9;
             // Triggers: the delay limits the trigger factory itself gives a delay without them; no external trigger
             // inputs, RF burst bandwidth or real-time hardware (its span is the 160 MHz of the factory's own example).
             db["TriggerDelayMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
