@@ -88,6 +88,9 @@ namespace BriroDor.Application
                 if (!h2Data.Contains(h2Key)) h2Data.Add(h2Key, new global::Keysight.SA.Data.ListParameter { Key = h2Key });
             // No preselector in the receiver's signal path: its state is off.
             if (!h2Data.Contains("EMIPreselectorState")) h2Data.Add("EMIPreselectorState", new global::Keysight.SA.Data.BooleanParameter { Key = "EMIPreselectorState" });
+            // The input impedance the amplitudes refer to (50 ohm); limit lines are not per MHz.
+            if (!h2Data.Contains("Impedance")) h2Data.Add("Impedance", new global::Keysight.SA.Data.ImpedanceParameter { Key = "Impedance" });
+            if (!h2Data.Contains("PerMHzState")) h2Data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
             // The RF signal comes in at the first RF input.
             if (!h2Data.Contains("RF Input Port"))
                 h2Data.Add("RF Input Port", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port", DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1, Value = global::BriroDor.Types.RfInputPort.RfInput1 });
