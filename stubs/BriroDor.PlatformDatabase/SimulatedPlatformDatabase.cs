@@ -48,32 +48,57 @@ namespace BriroDor.PlatformDatabase
             db["StopDefault"] = 3.6e9;
             db["BbiqCFDefault"] = 0.0;
             db["MaxRefLevel"] = 30.0;
+            // h2: one mechanical attenuator in fixed 10 dB steps.
+            // The bandwidth sets: the plain 1-3-10 series up to the 8 MHz widest filter.
+            var h2BwSet = new double[] { 1, 3, 10, 30, 100, 300, 1e3, 3e3, 1e4, 3e4, 1e5, 3e5, 1e6, 3e6, 8e6 };
+            db["RbwSetTenPercent"] = h2BwSet;
+            db["VbwSetRpgTenPercent"] = h2BwSet;
+            // A swept analyzer: its LO sweeps.
+            db["LOCanSweep"] = true;
+            // No video gate, power-line or backplane trigger hardware.
+            db["GateSourceVideoAvail"] = false;
+            db["Line Trigger Available"] = false;
+            // No preselector, low-band switch or preselector bypass in the signal path.
+            db["Mechanical Atten Bypass"] = false;
+            // A plain 10 Hz to 3.6 GHz input, centred by default, with a full span.
+            db["SpanDefault"] = 3.6e9;
+            db["StopDefaultNominal"] = 3.6e9;
+            // No second (preselected) RF input: its frequency range ends where the first input's does.
+            db["RFPreselFreqRangePort2"] = 3.6e9;
+            // The information bandwidth of IQ and external mixing measurements is the IF path's; no preamp band.
+            db["PreampMinFreq"] = 0.0;
+            db["RFPreampRFPreselMinFreq"] = 0.0;
+            // The baseband channels sample at 1.25 times their bandwidth; no preamp gain; the reference level tops out at the
+            // +30 dBm the amplitude display code gives as its top.
+            db["BbiqMaxSampleRate"] = 12.5e6;
+            db["PreampLowBandGainDb"] = 0.0;
+            db["PreampHighBandGainDb"] = 0.0;
+            // No sound card input (its sampling rate 0); no RF preselector, its range ending at the top of the input's.
+            db["AudioSamplingRate"] = 0.0;
+            db["RFPreselFreqRange"] = 3.6e9;
+            // Triggers: the delay limits the trigger factory itself gives a delay without them; no external trigger
+            // inputs, RF burst bandwidth or real-time hardware (its span is the 160 MHz of the factory's own example).
+            db["TriggerDelayZSpanMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
+            for (int i = 1; i <= 4; i++) { db["External" + i + " Trigger Available"] = false; db["External" + i + "ZeroSpanDelayCompsAvail"] = false; }
+            // No front-end gain stage.
+            // A 10 MHz IF path, no wideband or auxiliary digitizer, no internal trigger.
             // The baseband IQ channels have the IF path's bandwidth; no internal preamp (its top frequency 0).
             db["BbiqComplexChanMaxBW"] = 10e6;
             db["BbiqRealOnlyChanMaxBW"] = 10e6;
             db["PreampMaxFreq"] = 0.0;
-            db["Mechanical Atten Bypass"] = false;
             db["RFBurstTriggerBandwidthSwitchover"] = 0.0;
             // One-entry resolution bandwidth tables.
-            db["RbwSetTenPercent"] = new[] { 1e6 };
             db["RbwFlattopTable"] = new[] { 1e6 };
-            db["VbwSetRpgTenPercent"] = new[] { 1e6 };
             db["RfBurstTriggerNarrowAllowedOnWbdif"] = false;
-            db["LOCanSweep"] = false;
             // Complex baseband samples at its channel bandwidth.
-            db["BbiqMaxSampleRate"] = 10e6;
             // The electronic attenuator covers the whole range; no gate video source, line trigger or audio input.
             db["ElectricalAttenMaxFreq"] = 3.6e9;
-            db["GateSourceVideoAvail"] = false;
-            db["Line Trigger Available"] = false;
-            db["AudioSamplingRate"] = 0.0;
             // One 50 ohm RF input, no video trigger.
             db["RFInput2_75ohm_Available"] = false;
             db["Video Trigger Available"] = false;
             db["RF Preselector Avail"] = false;
             db["RbwChannelTable"] = new[] { 1e6 };
             // No zero-span delay range beyond the usual one; no other digital IF paths; no trigger holdoff extras.
-            db["TriggerDelayZSpanMinMax"] = db["TriggerDelayMinMax"];
             db["DIFB25MAvailable"] = false;
             db["ExternalWBDIFAvailable"] = false;
             db["WBDIF_ExtendedAvailable"] = false;
@@ -87,6 +112,25 @@ namespace BriroDor.PlatformDatabase
             db["WLAN11axLicense"] = false;
             db["WLAN11acLicense"] = false;
             db["RFInputPowerRangingExists"] = false;
+            // No electrical attenuator: its top frequency is 0.
+            // No external trigger output; no RF burst trigger bandwidth to switch over.
+            // No high band 7: its start is the 50 GHz the code itself assumes before it reads the entry.
+            db["HyraxBand7StartFreq"] = 50e9;
+            // One RF input: no second (75 ohm, preselected or millimetre-wave) RF input.
+            db["RFInput2mmWaveAvailable"] = false;
+            // No high band: no FFT width of its own there (-1, as the FFT width rule reads it), its threshold at the top of
+            // the range.
+            db["HighBandThreshold"] = 3.6e9;
+            db["FftWidthHi"] = -1.0;
+            // No electrical attenuator; no EMC (receiver scan) option.
+            db["Electrical Atten"] = false;
+            db["EMCSupportAvail"] = false;
+            // The mechanical attenuator spans the 0 to 70 dB the attenuation code itself gives as its range.
+            db["MinMechAttenuation"] = 0.0;
+            db["MaxMechAttenuation"] = 70.0;
+            // Ideal filters: every bandwidth definition (6 dB, noise, impulse, flat top, channel) has the same set.
+            foreach (var h2Table in new[] { "RbwSixdBTable", "RbwNoiseTable", "RbwImpulseTable", "RbwFlattopTable", "RbwChannelTable" })
+                db[h2Table] = h2BwSet;
             return db;
         }
     }
