@@ -260,6 +260,8 @@ namespace BriroDor.Application
             MeasurementInfo = new HostMeasurementInfo(name);
             // The name of the measurement's view on show, none yet.
             DataDictionary?.Add("ActiveViewName", new global::Keysight.SA.Data.StringParameter { Key = "ActiveViewName" });
+            // The state factories the measurement builds while it is being made take its dictionary and SCPI extender.
+            if (DataDictionary != null) new StateFactoryManager(DataDictionary, _scpiExtender);
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
