@@ -1,4 +1,3 @@
-using System.Collections;
 using BriroDor.Application;
 using BriroDor.Measurements.Lte;
 using Keysight.SA.AppCommon;
@@ -16,12 +15,8 @@ public class LteScpRecallTests
     [Fact]
     public void FddDownlinkSetupIsRecalledIntoTheSettings()
     {
-        var dd = new DataDictionary();
-        var pdb = new Hashtable();
-        foreach (var key in new[] { "MaxInfoBWForIQMeas", "MaxInfoBwForIQMeasExceptForAuxWbdif", "MaxInfoBWForExtMixing", "MaxInfoBW", "BbiqComplexChanMaxBW", "BbiqRealOnlyChanMaxBW", "MaxInfoBw", "MaxIFBw", "NarrowIFBwMax", "MaxIFBW" })
-            pdb[key] = 2.5e8;
-        pdb["LOMapping"] = new LoMapping();
-        dd.Add("PlatformDatabase", pdb);
+        // The measurement's settings live in its application's dictionary, which holds the instrument's platform database.
+        var dd = (DataDictionary)new ApplicationBase().DataDictionary;
         var manager = new StateFactoryManager(dd, new ScpiExtender());
         manager.Add(new LteCevmSetupStateFactory(dd, "EVM", true, new LteCevmSetupStateFactorySettings { IncludeBandWidth = true }), true);
 
@@ -43,25 +38,5 @@ public class LteScpRecallTests
         Assert.Equal(5.0, System.Convert.ToDouble(dd.SafeGet<IListParameterArray>("DemodLTE_DL_U_Alloc_RbStart_Array")[0].Value[0]));
         Assert.Equal(9.0, System.Convert.ToDouble(dd.SafeGet<IListParameterArray>("DemodLTE_DL_U_Alloc_RbEnd_Array")[0].Value[0]));
         manager.Dispose();
-    }
-
-    // The host's LO mapping, which the platform database hands the settings factory.
-    private class LoMapping : BriroDor.PlatformDatabase.ILoMapping
-    {
-        public int AutoRule(double a0, double a1, double a2) => 1;
-        public int AutoRule_ACP(double a0, double a1) => 1;
-        public int AutoRule_IQA(object a0) => 1;
-        public int AutoRule_PhaseNoiseOptDefaultValue(int a0) => 1;
-        public int AutoRule_RTSA(double a0) => 1;
-        public Agilent.Physics.LOMode Mapping(int a0, BriroDor.Types.AcquisitionTech a1) => default;
-        public BriroDor.PlatformDatabase.LoModeMapping Mapping(object a0, object a1, double a2) => default;
-        public Agilent.Physics.LOMode Mapping(int a0, BriroDor.Types.AcquisitionTech a1, double a2, double a3) => default;
-        public Agilent.Physics.LOMode Mapping(int a0, BriroDor.Types.AcquisitionTech a1, double a2, double a3, BriroDor.Types.PNOMappingTable a4) => default;
-        public Agilent.Physics.LOMode Mapping(BriroDor.Application.MeasurementSelect a0, BriroDor.Types.AcquisitionTech a1, double a2, double a3, BriroDor.Types.PNOMappingTable a4) => default;
-        public double BoundaryForBestPhaseNoise { get; set; }
-        public bool HasSpurAvoidance { get; set; }
-        public System.Collections.Generic.IEnumerable<Agilent.Physics.LOMode> PhaseNoiseLOModeTable { get; set; }
-        public double PhaseNoiseMaxDriveLevel { get; set; }
-        public bool PhaseNoiseOverDrive { get; set; }
     }
 }
