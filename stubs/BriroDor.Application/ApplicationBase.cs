@@ -29,6 +29,13 @@ namespace BriroDor.Application
         public ApplicationBase()
         {
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
+            // h1: the host's system application (the instrument's description and data dictionary) is there before any application.
+            global::BriroDor.InstInterfaces.SimulatedSystemApplication.Register();
+            // h1: the host's input settings: the signal comes in at the RF input.
+            var inputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
+            inputPort.DefaultValue = global::BriroDor.Types.SignalInput.RF;
+            inputPort.Value = inputPort.DefaultValue;
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(inputPort.Key, inputPort);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -244,6 +244,8 @@ namespace BriroDor.Application
             _platformDatabase = DataDictionary?.SafeGetIfExists<global::System.Collections.Hashtable>("PlatformDatabase");
             // The host hands each measurement its application's SCPI extender.
             _scpiExtender = (parent as ApplicationBase)?.ScpiExtender ?? new global::Keysight.SA.AppCommon.ScpiExtender();
+            // h1: the host keeps the measurement's configuration in its data dictionary, where its state factories read it.
+            if (measConfig != null) DataDictionary?.Add(global::BriroDor.InstInterfaces.SaSweepMethodStrings.MeasConfig, measConfig);
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()

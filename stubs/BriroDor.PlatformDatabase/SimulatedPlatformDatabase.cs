@@ -10,6 +10,41 @@ namespace BriroDor.PlatformDatabase
         {
             var db = new global::System.Collections.Hashtable();
             db["LOMapping"] = new SimulatedLoMapping();
+            // h1: the simulated instrument's bandwidth sets are the plain 1-3-10 series up to its 8 MHz widest filter.
+            var h1BwSet = new double[] { 1, 3, 10, 30, 100, 300, 1e3, 3e3, 1e4, 3e4, 1e5, 3e5, 1e6, 3e6, 8e6 };
+            db["RbwSetTenPercent"] = h1BwSet;
+            db["VbwSetRpgTenPercent"] = h1BwSet;
+            // h1: a plain 10 Hz to 3.6 GHz input, centred by default, with a full span.
+            db["FreqMin"] = 10.0;
+            db["FreqMax"] = 3.6e9;
+            db["SpanMax"] = 3.6e9;
+            db["CFDefault"] = 1.8e9;
+            db["StopDefault"] = 3.6e9;
+            // h1: the simulated instrument sweeps its LO across the span.
+            db["LOCanSweep"] = true;
+            // h1: triggers: the delay limits the trigger factory itself gives a delay without them; no external
+            // trigger inputs, RF burst bandwidth or real-time hardware (its span is the 160 MHz of the factory's own example).
+            db["TriggerDelayMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
+            db["TriggerDelayZSpanMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
+            db["RtsaSpanMax"] = 160e6;
+            db["RfBurstTriggerBandwidthAvail"] = false;
+            for (int i = 1; i <= 4; i++) { db["External" + i + " Trigger Available"] = false; db["External" + i + "ZeroSpanDelayCompsAvail"] = false; }
+            db["RFBurst Trigger Available"] = false;
+            db["Periodic Timer Available"] = false;
+            db["GateSourceVideoAvail"] = false;
+            db["Line Trigger Available"] = false;
+            db["Pxi Backplane Trigger Available"] = false;
+            // h1: one mechanical attenuator in fixed 10 dB steps.
+            db["SingleAttenuator"] = true;
+            db["MechAttenStepSize"] = 10.0;
+            // h1: no front-end gain stage.
+            db["MaxFeGain"] = 0.0;
+            db["MinFeGain"] = 0.0;
+            // h1: no preselector and no microwave path switches.
+            db["PreselHwExists"] = false;
+            db["LowBand Switch Bypass"] = false;
+            db["Preselector Bypass"] = false;
+            db["Mechanical Atten Bypass"] = false;
             return db;
         }
     }

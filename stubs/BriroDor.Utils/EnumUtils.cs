@@ -23,9 +23,10 @@ namespace BriroDor.Utils
         public static string GetGuiName(object value, object context) => GuiName(value);
         public static string GetScpiName(System.Enum value) => ScpiName(value);
         public static string GetScpiName(System.Enum value, object context) => ScpiName(value);
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, bool a1) => default;
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => default;
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => default;
+        // A member named by the value's attributes, at the given order (else its place in its enum), enabled unless told otherwise.
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, bool a1) => CreateEnumMemberInfo(a0, a0 is System.Enum e ? System.Array.IndexOf(System.Enum.GetValues(e.GetType()), e) : 0, a1);
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => CreateEnumMemberInfo(a0, a1, true);
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => new global::Keysight.SA.Data.EnumMemberInfo(a0, GuiName(a0), ScpiName(a0), a1, enabled: a2);
         public static global::BriroDor.InstInterfaces.UiType CurrentUiType { get; set; }
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetEnumNullableDisplayName { get; set; }
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetGuiInvariantName { get; set; }

@@ -5,7 +5,7 @@ using System;
 
 namespace Keysight.SA.Data
 {
-    public class EnumParameter : Parameter<object>, IEnumParameter
+    public class EnumParameter : Parameter<object>, IEnumParameter, IWrapAround
     {
         private readonly Type _enumType;
 
@@ -60,7 +60,8 @@ namespace Keysight.SA.Data
 
     public class EnumParameter<T> : EnumParameter, IEnumParameter<T>
     {
-        public EnumParameter() : base(typeof(T), false, null) { }
+        // A typed parameter made without arguments has one member per value of its enum; callers give some of them other names.
+        public EnumParameter() : base(typeof(T), true, null) { }
         public EnumParameter(bool convert) : this(convert, null) { }
         // With trimComplexMemberNames the members are made from the enum's values.
         public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { }

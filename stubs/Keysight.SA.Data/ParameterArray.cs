@@ -97,9 +97,11 @@ namespace Keysight.SA.Data
                 foreach (var e in _items) e.Value = value;
         }
 
-        protected override object GetDefaultObject() { return ElementType.DefaultValue; }
+        // Until its element type is made, the array keeps its own default, which the element type is made with.
+        protected override object GetDefaultObject() { return _elementType != null ? _elementType.DefaultValue : base.GetDefaultObject(); }
         protected override void SetDefaultObject(object value)
         {
+            base.SetDefaultObject(value);
             ElementType.DefaultValue = value;
             foreach (var e in _items) e.DefaultValue = value;
         }

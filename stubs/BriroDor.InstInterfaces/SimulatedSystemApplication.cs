@@ -1,0 +1,40 @@
+// Stand-in for the host platform's services: the system application that the host registers with
+// the InstrumentServiceProvider as ISystemApplication. It describes the simulated instrument and holds
+// the instrument's data dictionary with its platform database under "PlatformDatabase". The same
+// object is the system data service (ISystemDataService), the container of the system-wide settings.
+// Beside it the host registers its physics request factories (IPhysicsRequestFactories) of the local instrument.
+namespace BriroDor.InstInterfaces
+{
+    public class SimulatedSystemApplication : ISystemApplication, ISystemDataService, IDataContainer
+    {
+        public SimulatedSystemApplication()
+        {
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
+        }
+
+        public IDataDictionary DataDictionary { get; set; } = new global::Keysight.SA.Data.DataDictionary();
+        public string Model { get; set; } = "Simulated";
+        public string ModelName { get; set; } = "Simulated";
+        public string ModuleModelNumber { get; set; } = "";
+        public global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum ProductFamily { get; set; }
+        public global::System.Globalization.CultureInfo[] SupportedCultures { get; set; } = { global::System.Globalization.CultureInfo.InvariantCulture };
+
+        public object this[string key] { get => DataDictionary[key]; set => ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, value); }
+
+        // The host registers its system application once, before it creates any application.
+        public static void Register()
+        {
+            if (InstrumentServiceProvider.GetService<ISystemApplication>() != null) return;
+            var system = new SimulatedSystemApplication();
+            InstrumentServiceProvider.AddService<ISystemApplication>(system);
+            if (InstrumentServiceProvider.GetService<ISystemDataService>() == null) InstrumentServiceProvider.AddService<ISystemDataService>(system);
+            if (InstrumentServiceProvider.GetService<IPhysicsRequestFactories>() == null) InstrumentServiceProvider.AddService<IPhysicsRequestFactories>(new SimulatedPhysicsRequestFactories());
+        }
+    }
+
+    public class SimulatedPhysicsRequestFactories : IPhysicsRequestFactories
+    {
+        public string HostName { get; set; } = "localhost";
+        public global::Agilent.Physics.PhysicsRequestFactory SAPhysicsRequestFactory { get; set; } = new global::Agilent.Physics.PhysicsRequestFactory();
+    }
+}
