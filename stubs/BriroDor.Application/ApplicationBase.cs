@@ -31,11 +31,20 @@ namespace BriroDor.Application
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
             // h1: the host's system application (the instrument's description and data dictionary) is there before any application.
             global::BriroDor.InstInterfaces.SimulatedSystemApplication.Register();
-            // h1: the host's input settings: the signal comes in at the RF input.
-            var inputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
-            inputPort.DefaultValue = global::BriroDor.Types.SignalInput.RF;
-            inputPort.Value = inputPort.DefaultValue;
-            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(inputPort.Key, inputPort);
+            // h1: the application sees the host's system-wide input settings (port, coupling, reference) as its own.
+            var h1System = global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.ISystemDataService>();
+            foreach (var key in global::BriroDor.InstInterfaces.SimulatedSystemApplication.InputSettingKeys)
+                if (h1System?[key] != null) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, h1System[key]);
+            // h1: the values the host works out for the active set-up: the RF input's centre frequency limits, in the user
+            // interface and in the hardware, are the instrument's frequency range.
+            var h1Platform = DataDictionary.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
+            var activeDb = new global::Keysight.SA.Data.ActiveDatabase();
+            foreach (var limit in new[] { "CurrentCfUiClip", "CurrentCfHwClip", "CurrentCfHw" })
+            {
+                activeDb[limit + "Min"] = (double)h1Platform["FreqMin"];
+                activeDb[limit + "Max"] = (double)h1Platform["FreqMax"];
+            }
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ActiveDB", activeDb);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -82,7 +82,8 @@ namespace BriroDor.Application
         public virtual global::Keysight.Ccl.Api.UI.ListValue GetFastCaptureData() => default;
         protected virtual global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> GetRequiredPhysicsResourceList(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> requiredPhysicsResourceList) => default;
         protected virtual double GetStartFrequency(double cf) => default;
-        protected virtual void Initialize() { }
+        // The host's base puts the measurement's own settings (its parameter fields) into its data dictionary under their keys.
+        protected virtual void Initialize() { global::BriroDor.InstInterfaces.DataCollector.Collect(this, this, false, _scpiExtender); }
         public virtual void InitiateMeasurement() { _measSM?.SignalInitiateMeas(); }
         protected virtual bool IsACFrequencyLowerThan10MHz() => default;
         public virtual bool IsIdle() => _measSM == null || _measSM.IsIdle;
@@ -246,6 +247,9 @@ namespace BriroDor.Application
             _scpiExtender = (parent as ApplicationBase)?.ScpiExtender ?? new global::Keysight.SA.AppCommon.ScpiExtender();
             // h1: the host keeps the measurement's configuration in its data dictionary, where its state factories read it.
             if (measConfig != null) DataDictionary?.Add(global::BriroDor.InstInterfaces.SaSweepMethodStrings.MeasConfig, measConfig);
+            // h1: and the average settings every measurement inherits, under their keys.
+            foreach (var inherited in new global::Keysight.SA.Data.ISetting[] { (global::Keysight.SA.Data.ISetting)_averageMode, (global::Keysight.SA.Data.ISetting)_averageState, (global::Keysight.SA.Data.ISetting)_averageNumber, (global::Keysight.SA.Data.ISetting)_averageCounter })
+                DataDictionary?.Add(inherited.Key, inherited);
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, null) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()

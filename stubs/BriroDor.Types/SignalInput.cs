@@ -26,7 +26,6 @@ namespace BriroDor.Types
         mmWave,
         MMIMBInput,
         DigIQ,
-        RFInput,
         SingleEnded,
         ExternalMix,
         Baseband,
@@ -154,5 +153,7 @@ namespace BriroDor.Types
         Available_RF_In,
         InputRf,
         MainRF,
+        // The RF input, under the name the trigger and frequency utilities give it.
+        RFInput = RF,
     }
 }

@@ -3,6 +3,8 @@ namespace BriroDor.Types
 {
     public enum TriggerSource
     {
+        // The default source (an array of one new source) is free run: the first member.
+        Free_Run,
         None,
         Bbiq,
         FreeRun,
@@ -70,7 +72,6 @@ namespace BriroDor.Types
         BaseBandSync,
         RS232_GPIB,
         External3,
-        Free_Run,
         Aux,
         IQMag,
         ExternalDigital,

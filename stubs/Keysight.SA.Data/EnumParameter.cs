@@ -61,10 +61,12 @@ namespace Keysight.SA.Data
     public class EnumParameter<T> : EnumParameter, IEnumParameter<T>
     {
         // A typed parameter made without arguments has one member per value of its enum; callers give some of them other names.
-        public EnumParameter() : base(typeof(T), true, null) { }
+        public EnumParameter() : base(typeof(T), true, null) { StartAtDefault(); }
         public EnumParameter(bool convert) : this(convert, null) { }
         // With trimComplexMemberNames the members are made from the enum's values.
-        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { }
+        public EnumParameter(bool trimComplexMemberNames, EnumDisplayNameDelegate enumDisplayName = null) : base(typeof(T), trimComplexMemberNames, enumDisplayName) { StartAtDefault(); }
+        // Like any enum, a typed parameter holds a value of its enum from the start: the enum's default.
+        private void StartAtDefault() { if (typeof(T).IsEnum) { base.DefaultValue = default(T); base.Value = default(T); } }
 
         public override Type EnumType { get { return typeof(T); } }
         public new T Value { get { return ConvertTo<T>(base.Value); } set { base.Value = value; } }

@@ -1,6 +1,7 @@
 // Stand-in for the host platform's data model: TriggerSourceSetParameter (Keysight.SA.Data), a
 // trigger source parameter with, besides its own value, one trigger source parameter per key (per
-// signal input), made when first asked for.
+// signal input), made when first asked for. The key of the input the host's "Input Port" selects is made
+// with the set; its value and default are the set's own, both ways.
 using System.Collections.Generic;
 using BriroDor.Types;
 
@@ -12,7 +13,10 @@ namespace Keysight.SA.Data
 
         public static TriggerSourceSetParameter CreateTriggerSourceSetParameter(string nodeName, string scpiName, BriroDor.InstInterfaces.IDataDictionary data)
         {
-            return new TriggerSourceSetParameter { Key = nodeName };
+            var set = new TriggerSourceSetParameter { Key = nodeName };
+            var port = (data?["Input Port"] ?? (BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<BriroDor.InstInterfaces.ISystemDataService>()?["Input Port"])) as IEnumParameter;
+            if (port?.Value is SignalInput input) set.Select(input);
+            return set;
         }
 
         public void CreateScpi(object p0) { }
@@ -32,5 +36,16 @@ namespace Keysight.SA.Data
         }
 
         public bool SelectedKeyChangeInProcess { get; set; }
+
+        private IEnumParameter<TriggerSource> _selected;
+        private void Select(object key)
+        {
+            _selected = GetTrigSrcParm(key);
+            var selected = (EnumParameter<TriggerSource>)_selected;
+            selected.ValueChanged += (s, e) => Value = selected.Value;
+            selected.DefaultValueChanged += (s, e) => DefaultValue = selected.DefaultValue;
+            ValueChanged += (s, e) => selected.Value = Value;
+            DefaultValueChanged += (s, e) => selected.DefaultValue = DefaultValue;
+        }
     }
 }
