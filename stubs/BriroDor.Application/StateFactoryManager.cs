@@ -17,6 +17,7 @@ namespace BriroDor.Application
         {
             DataDictionary = dataDictionary;
             ScpiExtender = scpiExtender;
+            _outer = _current;
             _current = this;
         }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; }
@@ -55,9 +56,11 @@ namespace BriroDor.Application
             foreach (var f in _factories) f.Dispose();
             _factories.Clear();
             _subscriptions.Clear();
-            if (_current == this) _current = null;
+            if (_current == this) _current = _outer;
         }
+        // A manager made while another is current hands the current place back to it when disposed.
         [System.ThreadStatic] static StateFactoryManager _current;
+        readonly StateFactoryManager _outer;
         internal static StateFactoryManager Current => _current;
         // Stores each keyed setting of the factory in the dictionary, unless the dictionary holds that key already
         // or finds this very setting in a parent.

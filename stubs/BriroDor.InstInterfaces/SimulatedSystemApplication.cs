@@ -10,7 +10,7 @@ namespace BriroDor.InstInterfaces
         public SimulatedSystemApplication()
         {
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
-            // The input settings: the signal comes in at the RF input, AC coupled (the default the project's own stored
+            // The input settings: the signal comes in at the RF input (its first port), AC coupled (the default the project's own stored
             // coupling takes), no external mixer band chosen, on the internal reference oscillator, with a 10 MHz external
             // reference for when it is chosen.
             var inputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
@@ -19,18 +19,20 @@ namespace BriroDor.InstInterfaces
             coupling.DefaultValue = global::BriroDor.Types.InputCoupling.AC;
             var rfSignalInput = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RFSignalInput>(true) { Key = "RF Signal Input" };
             rfSignalInput.DefaultValue = global::BriroDor.Types.RFSignalInput.FpMainRF;
+            var rfInputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port" };
+            rfInputPort.DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1;
             var extMixBand = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.ExtMixSelection>(true) { Key = "ExtMixBand" };
             var refOsc = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.ReferenceOscillator>(true) { Key = "Reference Oscillator" };
             refOsc.DefaultValue = global::BriroDor.Types.ReferenceOscillator.Internal;
             var extRef = new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef", DefaultValue = 10e6 };
-            foreach (var setting in new global::Keysight.SA.Data.DataObject[] { inputPort, coupling, rfSignalInput, extMixBand, refOsc, extRef })
+            foreach (var setting in new global::Keysight.SA.Data.DataObject[] { inputPort, rfInputPort, coupling, rfSignalInput, extMixBand, refOsc, extRef })
             {
                 setting.Value = setting.DefaultValue;
                 this[setting.Key] = setting;
             }
         }
 
-        public static readonly string[] InputSettingKeys = { "Input Port", "Input Coupling", "RF Signal Input", "ExtMixBand", "Reference Oscillator", "Ext. FreqRef" };
+        public static readonly string[] InputSettingKeys = { "Input Port", "RF Input Port", "Input Coupling", "RF Signal Input", "ExtMixBand", "Reference Oscillator", "Ext. FreqRef" };
 
         public IDataDictionary DataDictionary { get; set; } = new global::Keysight.SA.Data.DataDictionary();
         public string Model { get; set; } = "Simulated";

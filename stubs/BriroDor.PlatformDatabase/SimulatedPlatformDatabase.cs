@@ -28,6 +28,8 @@ namespace BriroDor.PlatformDatabase
             db["TriggerDelayZSpanMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
             db["RtsaSpanMax"] = 160e6;
             db["RfBurstTriggerBandwidthAvail"] = false;
+            db["RFBurstTriggerBandwidthSwitchover"] = 0.0;
+            db["RfBurstTriggerNarrowAllowedOnWbdif"] = false;
             for (int i = 1; i <= 4; i++) { db["External" + i + " Trigger Available"] = false; db["External" + i + "ZeroSpanDelayCompsAvail"] = false; }
             db["RFBurst Trigger Available"] = false;
             db["Periodic Timer Available"] = false;
@@ -46,6 +48,11 @@ namespace BriroDor.PlatformDatabase
             db["LowBand Switch Bypass"] = false;
             db["Preselector Bypass"] = false;
             db["Mechanical Atten Bypass"] = false;
+            // h1: one RF input, no second 75 ohm input, no RF preselector.
+            db["RFInput2_75ohm_Available"] = false;
+            db["RF Preselector Avail"] = false;
+            // h1: the start of the millimetre band is the 50 GHz the project's own dependency starts with, beyond this input.
+            db["HyraxBand7StartFreq"] = 50e9;
             return db;
         }
     }
