@@ -1,4 +1,5 @@
 // Stand-in for the host platform's services: Names (BriroDor), the data dictionary's key strings, with the nested types under that name.
+// A key that the project's own factories create under another spelling is given as they spell it.
 namespace BriroDor
 {
     public static partial class Names
@@ -34,8 +35,8 @@ namespace BriroDor
         public const string BargraphUpdate = nameof(BargraphUpdate);
         public const string BluetoothPacketType = nameof(BluetoothPacketType);
         public const string CenterFrequency = nameof(CenterFrequency);
-        public const string CenterFrequencyStep = nameof(CenterFrequencyStep);
-        public const string CenterFrequencyStepState = nameof(CenterFrequencyStepState);
+        public const string CenterFrequencyStep = "Center Frequency Step";
+        public const string CenterFrequencyStepState = "Center Frequency Step State";
         public const string CurrDetectorBarPower = nameof(CurrDetectorBarPower);
         public const string CurrDetectorPower = nameof(CurrDetectorPower);
         public const string DetectedPeakPowerLevelRFBurstRel = nameof(DetectedPeakPowerLevelRFBurstRel);
@@ -46,8 +47,8 @@ namespace BriroDor
         public const string EmcStandardMonitor = nameof(EmcStandardMonitor);
         public const string EmcStandardPresetTo = nameof(EmcStandardPresetTo);
         public const string EventPresetted = nameof(EventPresetted);
-        public const string FrontendGain = nameof(FrontendGain);
-        public const string FrontendGainMode = nameof(FrontendGainMode);
+        public const string FrontendGain = "FrontEnd Gain";
+        public const string FrontendGainMode = "FrontEnd Gain Mode";
         public const string GateDelay = nameof(GateDelay);
         public const string GateDelayCompensation = nameof(GateDelayCompensation);
         public const string GateFrameSyncHoldoff = nameof(GateFrameSyncHoldoff);
@@ -56,7 +57,7 @@ namespace BriroDor
         public const string GateSource = nameof(GateSource);
         public const string GateViewSweepTime = nameof(GateViewSweepTime);
         public const string IdnModel = nameof(IdnModel);
-        public const string InputCoupling = nameof(InputCoupling);
+        public const string InputCoupling = "Input Coupling";
         public const string InternalPreamp = nameof(InternalPreamp);
         public const string InternalPreampBand = nameof(InternalPreampBand);
         public const string Is97d98dBandClass = nameof(Is97d98dBandClass);
@@ -75,10 +76,10 @@ namespace BriroDor
         public const string MaxDetectorPower = nameof(MaxDetectorPower);
         public const string MaxDetectorPowerFreq = nameof(MaxDetectorPowerFreq);
         public const string MeasTime = nameof(MeasTime);
-        public const string MechanicalAtten = nameof(MechanicalAtten);
-        public const string MechanicalAttenAuto = nameof(MechanicalAttenAuto);
+        public const string MechanicalAtten = "Mechanical Atten";
+        public const string MechanicalAttenAuto = "Mechanical Atten Auto";
         public const string MechanicalAttenStepEnum = nameof(MechanicalAttenStepEnum);
-        public const string MechanicalAttenStepSize = nameof(MechanicalAttenStepSize);
+        public const string MechanicalAttenStepSize = "Mechanical Atten Step Size";
         public const string MinSearchAction = nameof(MinSearchAction);
         public const string NFSysLOFreqMode = nameof(NFSysLOFreqMode);
         public const string NextPeakAction = nameof(NextPeakAction);
@@ -88,15 +89,15 @@ namespace BriroDor
         public const string NoiseFigureLOFixedFreqFake = nameof(NoiseFigureLOFixedFreqFake);
         public const string NoiseFigureLOFixedFreqMultiStage = nameof(NoiseFigureLOFixedFreqMultiStage);
         public const string PeakSearchAction = nameof(PeakSearchAction);
-        public const string PeakToMeanRatioForStandard = nameof(PeakToMeanRatioForStandard);
+        public const string PeakToMeanRatioForStandard = "Peak To Mean Ratio For Standard";
         public const string PeakToPeakAction = nameof(PeakToPeakAction);
-        public const string PeriodicTimerPeriod = nameof(PeriodicTimerPeriod);
-        public const string PeriodicTimerSyncSource = nameof(PeriodicTimerSyncSource);
-        public const string PhaseNoiseOpt = nameof(PhaseNoiseOpt);
+        public const string PeriodicTimerPeriod = "Periodic Timer Period";
+        public const string PeriodicTimerSyncSource = "Periodic Timer Sync Source";
+        public const string PhaseNoiseOpt = "Phase Noise Opt";
         public const string PlatformDatabase = nameof(PlatformDatabase);
         public const string PreselectorAdjust = nameof(PreselectorAdjust);
         public const string PreselectorCenter = nameof(PreselectorCenter);
-        public const string PsdUnit = nameof(PsdUnit);
+        public const string PsdUnit = "PSD Unit";
         public const string RFInputPort = nameof(RFInputPort);
         public const string RadioDevice = nameof(RadioDevice);
         public const string RadioDeviceIndex = nameof(RadioDeviceIndex);
@@ -114,14 +115,14 @@ namespace BriroDor
         public const string RbwSixdBTable = nameof(RbwSixdBTable);
         public const string ResetMaxHoldOnFreqChange = nameof(ResetMaxHoldOnFreqChange);
         public const string ResultTraceArray = nameof(ResultTraceArray);
-        public const string RfSignalInput = nameof(RfSignalInput);
+        public const string RfSignalInput = "RF Signal Input";
         public const string SelectedSignal = nameof(SelectedSignal);
         public const string SignalListFrequency = nameof(SignalListFrequency);
         public const string SweepPoints = nameof(SweepPoints);
         public const string TriggerSource = nameof(TriggerSource);
         public const string UseLimitLine = nameof(UseLimitLine);
         public const string UseMechAttenAuto = nameof(UseMechAttenAuto);
-        public const string VideoBandwidth = nameof(VideoBandwidth);
+        public const string VideoBandwidth = "Video Bandwidth";
         public const string YScalePerDiv = nameof(YScalePerDiv);
         public const string ZeroSpanSyncTrace = nameof(ZeroSpanSyncTrace);
         public const string ZeroSpanTrace = nameof(ZeroSpanTrace);

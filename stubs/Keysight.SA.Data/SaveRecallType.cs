@@ -92,7 +92,8 @@ namespace Keysight.SA.Data
             foreach (string name in value.ToString().Split(new[] { ", " }, System.StringSplitOptions.None))
             {
                 System.Reflection.FieldInfo field = typeof(SaveRecallType).GetField(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-                if (field == null) return System.Convert.ToInt32(value);
+                // A kind with no name here keeps its number; one of a 64-bit kind past int's range has its high word folded onto the low.
+                if (field == null) { long number = System.Convert.ToInt64(value); return unchecked((int)(number | number >> 32)); }
                 result |= ((SaveRecallType)field.GetValue(null))._value;
             }
             return result;
