@@ -45,6 +45,8 @@ namespace BriroDor.Application
                 activeDb[limit + "Max"] = (double)h1Platform["FreqMax"];
             }
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ActiveDB", activeDb);
+            // h1: the host's info on the application it made.
+            ApplicationInfo = new global::Keysight.SA.Data.ApplicationInfo(this);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

@@ -69,9 +69,9 @@ namespace BriroDor.Application
         static global::System.Collections.IEnumerable Elements(object parameterArray) => parameterArray as global::System.Collections.IEnumerable ?? new object[0];
         static void SetProperty(object target, string name, object value)
         {
-            var p = target?.GetType().GetProperty(name);
-            if (p == null || !p.CanWrite) return;
-            try { p.SetValue(target, global::System.Convert.ChangeType(value, p.PropertyType)); } catch (global::System.InvalidCastException) { }
+            // Through the element's data object facet: a typed element hides Value and DefaultValue under its own type.
+            if (!(target is global::Keysight.SA.Data.IDataObject element)) return;
+            try { if (name == "Value") element.Value = value; else element.DefaultValue = value; } catch (global::System.InvalidCastException) { }
         }
         // The values of the array's elements, the first count of them when a count is given.
         public T[] GetValues<T>(global::Keysight.SA.Data.IParameterArray<T> array) => GetValues(array, int.MaxValue);
@@ -81,7 +81,7 @@ namespace BriroDor.Application
             foreach (var element in Elements(array))
             {
                 if (result.Count >= count) break;
-                var v = element?.GetType().GetProperty("Value")?.GetValue(element);
+                var v = (element as global::Keysight.SA.Data.IDataObject)?.Value;
                 result.Add(v is T t ? t : default);
             }
             return result.ToArray();
