@@ -37,6 +37,7 @@ namespace BriroDor.PlatformDatabase
             db["Line Trigger Available"] = false;
             db["Pxi Backplane Trigger Available"] = false;
             db["Internal Trigger Available"] = false;
+            db["External3 Trigger Out Available"] = false;
             // h1: one mechanical attenuator in fixed 10 dB steps.
             db["SingleAttenuator"] = true;
             db["MechAttenStepSize"] = 10.0;

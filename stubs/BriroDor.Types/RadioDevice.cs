@@ -3,14 +3,13 @@ namespace BriroDor.Types
 {
     public enum RadioDevice
     {
+        // The base station and the mobile station index the two-element (BS, MS) arrays: 0 and 1.
+        BTS,
+        MS,
         Base,
         Mobile,
-        BaseStation,
-        MobileStation,
         Ms,
-        MS,
         BS,
-        BTS,
         AUT,
         Bts,
         Device1,
@@ -54,5 +53,7 @@ namespace BriroDor.Types
         Std,
         SA,
         UX,
+        BaseStation = BTS,
+        MobileStation = MS,
     }
 }
