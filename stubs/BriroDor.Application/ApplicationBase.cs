@@ -33,6 +33,7 @@ namespace BriroDor.Application
             global::BriroDor.InstInterfaces.SimulatedSystemApplication.Register();
             // h1: the application sees the host's system-wide input settings (port, coupling, reference) as its own.
             var h1System = global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.ISystemDataService>();
+            DataDictionary.Parent = h1System?.DataDictionary;
             foreach (var key in global::BriroDor.InstInterfaces.SimulatedSystemApplication.InputSettingKeys)
                 if (h1System?[key] != null) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, h1System[key]);
             // h1: the values the host works out for the active set-up: the RF input's centre frequency limits, in the user

@@ -38,9 +38,11 @@ namespace BriroDor.PlatformDatabase
             db["Pxi Backplane Trigger Available"] = false;
             db["Internal Trigger Available"] = false;
             db["External3 Trigger Out Available"] = false;
-            // h1: one mechanical attenuator in fixed 10 dB steps.
+            // h1: one mechanical attenuator in fixed 10 dB steps; no electronic attenuator (a zero top frequency), no input power ranging.
             db["SingleAttenuator"] = true;
             db["MechAttenStepSize"] = 10.0;
+            db["ElectricalAttenMaxFreq"] = 0.0;
+            db["RFInputPowerRangingExists"] = false;
             // h1: no front-end gain stage.
             db["MaxFeGain"] = 0.0;
             db["MinFeGain"] = 0.0;
@@ -52,6 +54,9 @@ namespace BriroDor.PlatformDatabase
             // h1: one RF input, no second 75 ohm input, no RF preselector.
             db["RFInput2_75ohm_Available"] = false;
             db["RF Preselector Avail"] = false;
+            db["RFInput2mmWaveAvailable"] = false;
+            // h1: no internal preamplifier (a zero top frequency).
+            db["PreampMaxFreq"] = 0.0;
             // h1: the start of the millimetre band is the 50 GHz the project's own dependency starts with, beyond this input.
             db["HyraxBand7StartFreq"] = 50e9;
             return db;
