@@ -46,6 +46,18 @@ namespace BriroDor.Application
                 activeDb[limit + "Max"] = (double)h1Platform["FreqMax"];
             }
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ActiveDB", activeDb);
+            // h1: the frequency settings one instance of the platform shares across its measurements: the frequency offset (with
+            // the slot that keeps it while another input is chosen) and the centre frequency the user sets, inside the
+            // instrument's range less the 5 Hz half of the smallest span at each end, starting at the platform default.
+            var freqOffset = new global::Keysight.SA.Data.FrequencyParameter { Key = "Frequency Offset", MinValue = -5e11, MaxValue = 5e11, DefaultValue = 0.0, Value = 0.0 };
+            var freqOffsetRf = new global::Keysight.SA.Data.FrequencyParameter { Key = "Frequency Offset RF", DefaultValue = 0.0, Value = 0.0 };
+            var centerUi = global::Keysight.SA.Data.InputFreqSetParameter.CreateInputFreqSetParameter("[:SENSe]:FREQuency", "", DataDictionary, global::Keysight.SA.Data.SaveRecallType.BothSave, "Center Frequency UI");
+            centerUi.MinValue = (double)h1Platform["FreqMin"] + 5;
+            centerUi.MaxValue = (double)h1Platform["FreqMax"] - 5;
+            centerUi.DefaultValue = (double)h1Platform["CFDefault"];
+            centerUi.Value = centerUi.DefaultValue;
+            foreach (var shared in new global::Keysight.SA.Data.ISetting[] { freqOffset, freqOffsetRf, centerUi })
+                ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(shared.Key, shared);
             // h1: the host's info on the application it made.
             ApplicationInfo = new global::Keysight.SA.Data.ApplicationInfo(this);
         }

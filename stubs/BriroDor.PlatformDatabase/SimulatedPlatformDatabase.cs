@@ -22,6 +22,9 @@ namespace BriroDor.PlatformDatabase
             db["StopDefault"] = 3.6e9;
             // h1: the simulated instrument sweeps its LO across the span.
             db["LOCanSweep"] = true;
+            // h1: one 10 MHz IF path (the width the project's own IF examples take).
+            db["MaxIFBW"] = 10e6;
+            db["NarrowIFBwMax"] = 10e6;
             // h1: triggers: the delay limits the trigger factory itself gives a delay without them; no external
             // trigger inputs, RF burst bandwidth or real-time hardware (its span is the 160 MHz of the factory's own example).
             db["TriggerDelayMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
