@@ -31,10 +31,10 @@ namespace BriroDor.Application
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
             // h1: the host's system application (the instrument's description and data dictionary) is there before any application.
             global::BriroDor.InstInterfaces.SimulatedSystemApplication.Register();
-            // h1: the application sees the host's system-wide input settings (port, coupling, reference) as its own.
+            // h1: the application sees the host's system-wide input settings (port, coupling, reference) and amplitude corrections as its own.
             var h1System = global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.ISystemDataService>();
             DataDictionary.Parent = h1System?.DataDictionary;
-            foreach (var key in global::BriroDor.InstInterfaces.SimulatedSystemApplication.InputSettingKeys)
+            foreach (var key in global::System.Linq.Enumerable.Concat(global::BriroDor.InstInterfaces.SimulatedSystemApplication.InputSettingKeys, global::BriroDor.InstInterfaces.SimulatedSystemApplication.CorrectionSettingKeys))
                 if (h1System?[key] != null) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, h1System[key]);
             // h1: the values the host works out for the active set-up: the RF input's centre frequency limits, in the user
             // interface and in the hardware, are the instrument's frequency range.

@@ -2,6 +2,7 @@
 // the InstrumentServiceProvider as ISystemApplication. It describes the simulated instrument and holds
 // the instrument's data dictionary with its platform database under "PlatformDatabase". The same
 // object is the system data service (ISystemDataService), the container of the system-wide settings.
+// It also holds the instrument-wide amplitude correction settings.
 // Beside it the host registers its physics request factories (IPhysicsRequestFactories) of the local instrument.
 namespace BriroDor.InstInterfaces
 {
@@ -30,7 +31,17 @@ namespace BriroDor.InstInterfaces
                 setting.Value = setting.DefaultValue;
                 this[setting.Key] = setting;
             }
+            // The amplitude corrections of the instrument and of the multiport adapter: none described, none applied.
+            foreach (var prefix in new[] { "Ampcor", "MPAdapterAmpcor" })
+            {
+                this[prefix + "Description"] = new global::Keysight.SA.Data.ListParameter { Key = prefix + "Description" };
+                this[prefix + "ApplyCorrections"] = new global::Keysight.SA.Data.BooleanParameter { Key = prefix + "ApplyCorrections" };
+            }
+            this["AmpcorGroupState"] = new global::Keysight.SA.Data.BooleanParameter { Key = "AmpcorGroupState" };
+            this["AmpcorGroupBreakState"] = new global::Keysight.SA.Data.BooleanParameter { Key = "AmpcorGroupBreakState" };
         }
+
+        public static readonly string[] CorrectionSettingKeys = { "AmpcorDescription", "AmpcorApplyCorrections", "MPAdapterAmpcorDescription", "MPAdapterAmpcorApplyCorrections", "AmpcorGroupState", "AmpcorGroupBreakState" };
 
         public static readonly string[] InputSettingKeys = { "Input Port", "RF Input Port", "Input Coupling", "RF Signal Input", "ExtMixBand", "Reference Oscillator", "Ext. FreqRef" };
 
