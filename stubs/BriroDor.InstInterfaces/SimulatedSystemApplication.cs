@@ -26,7 +26,9 @@ namespace BriroDor.InstInterfaces
             var refOsc = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.ReferenceOscillator>(true) { Key = "Reference Oscillator" };
             refOsc.DefaultValue = global::BriroDor.Types.ReferenceOscillator.Internal;
             var extRef = new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef", DefaultValue = 10e6 };
-            foreach (var setting in new global::Keysight.SA.Data.DataObject[] { inputPort, rfInputPort, coupling, rfSignalInput, extMixBand, refOsc, extRef })
+            // No low noise path to lock: the lock is off and cannot be changed.
+            var lowNoisePathLock = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.LowNoisePathLockEnum>(true) { Key = "LowNoisePathLock", DefaultEnableState = false, Enabled = false };
+            foreach (var setting in new global::Keysight.SA.Data.DataObject[] { inputPort, rfInputPort, coupling, rfSignalInput, extMixBand, refOsc, extRef, lowNoisePathLock })
             {
                 setting.Value = setting.DefaultValue;
                 this[setting.Key] = setting;
@@ -43,7 +45,7 @@ namespace BriroDor.InstInterfaces
 
         public static readonly string[] CorrectionSettingKeys = { "AmpcorDescription", "AmpcorApplyCorrections", "MPAdapterAmpcorDescription", "MPAdapterAmpcorApplyCorrections", "AmpcorGroupState", "AmpcorGroupBreakState" };
 
-        public static readonly string[] InputSettingKeys = { "Input Port", "RF Input Port", "Input Coupling", "RF Signal Input", "ExtMixBand", "Reference Oscillator", "Ext. FreqRef" };
+        public static readonly string[] InputSettingKeys = { "Input Port", "RF Input Port", "Input Coupling", "RF Signal Input", "ExtMixBand", "Reference Oscillator", "Ext. FreqRef", "LowNoisePathLock" };
 
         public IDataDictionary DataDictionary { get; set; } = new global::Keysight.SA.Data.DataDictionary();
         public string Model { get; set; } = "Simulated";
