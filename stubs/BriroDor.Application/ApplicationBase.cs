@@ -36,15 +36,9 @@ namespace BriroDor.Application
             DataDictionary.Parent = h1System?.DataDictionary;
             foreach (var key in global::System.Linq.Enumerable.Concat(global::BriroDor.InstInterfaces.SimulatedSystemApplication.InputSettingKeys, global::BriroDor.InstInterfaces.SimulatedSystemApplication.CorrectionSettingKeys))
                 if (h1System?[key] != null) ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(key, h1System[key]);
-            // h1: the values the host works out for the active set-up: the RF input's centre frequency limits, in the user
-            // interface and in the hardware, are the instrument's frequency range.
+            // h1: the values the host works out for the active set-up.
             var h1Platform = DataDictionary.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
-            var activeDb = new global::Keysight.SA.Data.ActiveDatabase();
-            foreach (var limit in new[] { "CurrentCfUiClip", "CurrentCfHwClip", "CurrentCfHw" })
-            {
-                activeDb[limit + "Min"] = (double)h1Platform["FreqMin"];
-                activeDb[limit + "Max"] = (double)h1Platform["FreqMax"];
-            }
+            var activeDb = (h1System as global::BriroDor.InstInterfaces.SimulatedSystemApplication)?.ActiveDatabase ?? new global::Keysight.SA.Data.ActiveDatabase();
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ActiveDB", activeDb);
             // h1: the frequency settings one instance of the platform shares across its measurements: the frequency offset (with
             // the slot that keeps it while another input is chosen) and the centre frequency the user sets, inside the
@@ -56,6 +50,7 @@ namespace BriroDor.Application
             centerUi.MaxValue = (double)h1Platform["FreqMax"] - 5;
             centerUi.DefaultValue = (double)h1Platform["CFDefault"];
             centerUi.Value = centerUi.DefaultValue;
+            centerUi.SelectedKey = (DataDictionary["Input Port"] as global::Keysight.SA.Data.IEnumParameter)?.Value;
             foreach (var shared in new global::Keysight.SA.Data.ISetting[] { freqOffset, freqOffsetRf, centerUi })
                 ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add(shared.Key, shared);
             // h1: the host's info on the application it made.

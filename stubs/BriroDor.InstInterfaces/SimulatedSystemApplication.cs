@@ -2,7 +2,7 @@
 // the InstrumentServiceProvider as ISystemApplication. It describes the simulated instrument and holds
 // the instrument's data dictionary with its platform database under "PlatformDatabase". The same
 // object is the system data service (ISystemDataService), the container of the system-wide settings.
-// It also holds the instrument-wide amplitude correction settings.
+// It also holds the instrument-wide amplitude correction settings, and the active set-up's values (IActiveDatabase).
 // Beside it the host registers its physics request factories (IPhysicsRequestFactories) of the local instrument.
 namespace BriroDor.InstInterfaces
 {
@@ -41,7 +41,17 @@ namespace BriroDor.InstInterfaces
             }
             this["AmpcorGroupState"] = new global::Keysight.SA.Data.BooleanParameter { Key = "AmpcorGroupState" };
             this["AmpcorGroupBreakState"] = new global::Keysight.SA.Data.BooleanParameter { Key = "AmpcorGroupBreakState" };
+            // The values the platform works out for the active set-up: the RF input's centre frequency limits, in the user
+            // interface and in the hardware, are the instrument's frequency range.
+            var platform = (global::System.Collections.Hashtable)DataDictionary["PlatformDatabase"];
+            foreach (var limit in new[] { "CurrentCfUiClip", "CurrentCfHwClip", "CurrentCfHw" })
+            {
+                ActiveDatabase[limit + "Min"] = (double)platform["FreqMin"];
+                ActiveDatabase[limit + "Max"] = (double)platform["FreqMax"];
+            }
         }
+
+        public global::Keysight.SA.Data.ActiveDatabase ActiveDatabase { get; } = new global::Keysight.SA.Data.ActiveDatabase();
 
         public static readonly string[] CorrectionSettingKeys = { "AmpcorDescription", "AmpcorApplyCorrections", "MPAdapterAmpcorDescription", "MPAdapterAmpcorApplyCorrections", "AmpcorGroupState", "AmpcorGroupBreakState" };
 
@@ -63,6 +73,7 @@ namespace BriroDor.InstInterfaces
             var system = new SimulatedSystemApplication();
             InstrumentServiceProvider.AddService<ISystemApplication>(system);
             if (InstrumentServiceProvider.GetService<ISystemDataService>() == null) InstrumentServiceProvider.AddService<ISystemDataService>(system);
+            if (InstrumentServiceProvider.GetService<global::Keysight.SA.Data.IActiveDatabase>() == null) InstrumentServiceProvider.AddService<global::Keysight.SA.Data.IActiveDatabase>(system.ActiveDatabase);
             if (InstrumentServiceProvider.GetService<IPhysicsRequestFactories>() == null) InstrumentServiceProvider.AddService<IPhysicsRequestFactories>(new SimulatedPhysicsRequestFactories());
         }
     }

@@ -1,10 +1,10 @@
 // Stand-in for the host platform's services: PdString (BriroDor.PlatformDatabase).
-// Each key reads as its own name.
+// The data dictionary keys of the input port and the span settings, as the project's factories name them.
 namespace BriroDor.PlatformDatabase
 {
     public class PdString
     {
-        public static string InputPort => nameof(InputPort);
+        public static string InputPort => "Input Port";
         public static string Span => nameof(Span);
     }
 }

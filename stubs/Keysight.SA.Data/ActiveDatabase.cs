@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Keysight.SA.Data
 {
-    public class ActiveDatabase
+    public class ActiveDatabase : IActiveDatabase
     {
         public class ActiveDatabaseEventArgs : EventArgs
         {

@@ -1,5 +1,6 @@
 // Stand-in for the host platform's data model: InputFreqSetParameter (Keysight.SA.Data), the center
-// frequency kept per signal input; its limits are those of the platform's frequency range.
+// frequency kept per signal input; its limits are those of the platform's frequency range. One made for a
+// data dictionary selects the input its "Input Port" names.
 namespace Keysight.SA.Data
 {
     public class InputFreqSetParameter : FrequencySetParameter
@@ -20,6 +21,7 @@ namespace Keysight.SA.Data
             p.SaveRecallType = saveRecallType;
             p.MinValue = LookupPlatformMinFrequency(data);
             p.MaxValue = LookupPlatformMaxFrequency(data);
+            p.FollowInputPort(data);
             return p;
         }
         public void CreateScpi(global::Keysight.SA.AppCommon.ScpiExtender scpiExtender) { scpiExtender?.SetScpiCommand(this, _scpiCommand); }
@@ -40,6 +42,14 @@ namespace Keysight.SA.Data
         public static InputFreqSetParameter CreateInputFreqSetParameter(string scpiRoot, string scpiNode, object activeIF, System.Enum measurementType)
         {
             return CreateInputFreqSetParameter(scpiRoot, scpiNode, activeIF, measurementType.ToString());
+        }
+
+        // The selected key is the signal input the host's "Input Port" names, now and when it changes.
+        private void FollowInputPort(global::BriroDor.InstInterfaces.IDataDictionary data)
+        {
+            if (!(data?["Input Port"] is IEnumParameter port)) return;
+            if (port.Value is global::BriroDor.Types.SignalInput input) SelectedKey = input;
+            port.ValueChanged += (s, e) => { if (port.Value is global::BriroDor.Types.SignalInput changed) SelectedKey = changed; };
         }
     }
 }
