@@ -12,7 +12,8 @@ namespace Agilent.SAPhysics.SweptBuckets
         public void Dispose() { }
         public object GetRequestInterface(System.Type p0) { return default; }
         public void ParsePropertyFromString(string p0, string p1) { }
-        public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return default; }
+        // The settings the simulated hardware would take: the gate as asked, timed from the trigger, with its holdoff as set.
+        public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return new Agilent.SAPhysics.SweptBuckets.CompleteEventArgs { CompensatedGateDelaySec = GateDelay, CompensatedGateDurationSec = GateDuration, AutoGateHoldOffValueSec = GateHoldOff }; }
         public void Recall(string p0) { }
         public void Save(string p0) { }
         public Agilent.Physics.ADCAutoRangeMode ADCAutoRangeMode { get; set; }
