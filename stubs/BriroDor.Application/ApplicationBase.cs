@@ -155,6 +155,20 @@ namespace BriroDor.Application
                 h2Data.Add("SigID", new global::Keysight.SA.Data.BooleanParameter { Key = "SigID" });
             if (!h2Data.Contains("SigIDMode"))
                 h2Data.Add("SigIDMode", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SigIDMode>(true) { Key = "SigIDMode", DefaultValue = default(global::BriroDor.Types.SigIDMode), Value = default(global::BriroDor.Types.SigIDMode) });
+            // h1: the frequency settings one instance of the platform shares across its measurements: the frequency offset (with
+            // the slot that keeps it while another input is chosen) and the centre frequency the user sets, inside the
+            // instrument's range less the 5 Hz half of the smallest span at each end, starting at the platform default.
+            var h1Platform = h2Data.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
+            var freqOffset = new global::Keysight.SA.Data.FrequencyParameter { Key = "Frequency Offset", MinValue = -5e11, MaxValue = 5e11, DefaultValue = 0.0, Value = 0.0 };
+            var freqOffsetRf = new global::Keysight.SA.Data.FrequencyParameter { Key = "Frequency Offset RF", DefaultValue = 0.0, Value = 0.0 };
+            var centerUi = global::Keysight.SA.Data.InputFreqSetParameter.CreateInputFreqSetParameter("[:SENSe]:FREQuency", "", DataDictionary, global::Keysight.SA.Data.SaveRecallType.BothSave, "Center Frequency UI");
+            centerUi.MinValue = (double)h1Platform["FreqMin"] + 5;
+            centerUi.MaxValue = (double)h1Platform["FreqMax"] - 5;
+            centerUi.DefaultValue = (double)h1Platform["CFDefault"];
+            centerUi.Value = centerUi.DefaultValue;
+            centerUi.SelectedKey = (DataDictionary["Input Port"] as global::Keysight.SA.Data.IEnumParameter)?.Value;
+            foreach (var shared in new global::Keysight.SA.Data.ISetting[] { freqOffset, freqOffsetRf, centerUi })
+                if (!h2Data.Contains(shared.Key)) h2Data.Add(shared.Key, shared);
         }
 
         public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }

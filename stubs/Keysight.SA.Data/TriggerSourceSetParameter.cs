@@ -1,6 +1,7 @@
 // Stand-in for the host platform's data model: TriggerSourceSetParameter (Keysight.SA.Data), a
 // trigger source parameter with, besides its own value, one trigger source parameter per key (per
-// signal input), made when first asked for.
+// signal input), made when first asked for. The key of the input the host's "Input Port" selects is made
+// with the set; its value and default are the set's own, both ways.
 using System.Collections.Generic;
 using BriroDor.Types;
 
