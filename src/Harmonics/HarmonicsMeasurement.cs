@@ -38,6 +38,7 @@ using Common.DR;
 using BriroDor.Measurements.VSA;
 using CoupleType = BriroDor.Types.CoupleType;
 using ListParameter = Keysight.Ccl.Api.UI.Scpi.ListParameter;
+using AmplitudeStateFactory = BriroDor.Measurements.Toi.AmplitudeStateFactory;
 
 
 namespace BriroDor.Measurements.Harmonics
