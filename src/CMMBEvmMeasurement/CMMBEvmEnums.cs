@@ -46,6 +46,14 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
         [ScpiName("NRESults")]
         [GuiName("Result Metrics")]
         NumericResults = 6,
+        // Views that only the "no result" status switch names; no command or display name is
+        // given for them.
+        Spectrum = 7,
+        AmpvsFreq = 8,
+        PhasevsFreq = 9,
+        GDvsFreq = 10,
+        EVMvsCarrier = 11,
+        MERvsCarrier = 12,
     }
     //========================================================================
 

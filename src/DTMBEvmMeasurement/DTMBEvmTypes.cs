@@ -150,6 +150,12 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
         [ScpiName("NRESults")]
         [GuiName("Numeric Results Summary")]
         NumericResults,
+
+        // Views that only the "no result" status switch names; no command or display name is
+        // given for them.
+        EqResp,
+        Constellation,
+        Error,
     }
 
     /// <summary>

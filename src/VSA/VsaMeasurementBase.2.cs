@@ -298,9 +298,9 @@ namespace BriroDor.Measurements.VSA
         TestStandard = 0
     }
     /// <summary>
-    /// The first five members take implicit values 0 to 4, and the rest are fixed at 6 to 9,
+    /// The first five members take implicit values 0 to 4, and the next four are fixed at 6 to 9,
     /// leaving 5 unused. Adding a member after OutWiden without a value would make it 5; adding one
-    /// after InResE61 would make it 9 and clash with InWiden.
+    /// after InResE61 would make it 9 and clash with InWiden. The last four are fixed at 10 to 13.
     /// </summary>
     public enum IdenSlotFormat
     {
@@ -322,6 +322,12 @@ namespace BriroDor.Measurements.VSA
         InResNew61_T = 7,
         [ScpiNameAttribute("TCHE61")]
         InResE61 = 8,
+        // Formats that only the iDEN power measurement compares with; no SCPI name is given for
+        // them, and their numbers follow the highest present one.
+        Auto = 10,
+        BpskI = 11,
+        BpskQ = 12,
+        InResNew61_D = 13,
     }
     public enum IdenSubchan
     {

@@ -22,6 +22,8 @@ namespace BriroDor.MAC
         public double[] CalculatingSymbolWidthVr { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public int CodeLevelForPkCDE { get; set; }
+        // The despread symbol powers of the capture, two values a symbol (the results generator sums the first).
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> ChannelAnalysisDespreadSymbolPowerV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
         public string DataSourceLocation { get; set; }
