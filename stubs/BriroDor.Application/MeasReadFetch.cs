@@ -26,7 +26,23 @@ namespace BriroDor.Application
             return _update(index);
         }
         protected static readonly global::BriroDor.Application.ScpiListQuery.ListQueryParameter ListQueryParameter = new global::BriroDor.Application.ScpiListQuery.ListQueryParameter();
-        public virtual void ConnectScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
+        // Builds :MEASure:<node>[n]?, :READ:<node>[n]? and :FETCh:<node>[n]? with the handlers attached by then.
+        public virtual void ConnectScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree)
+        {
+            Connect(theTree, "MEASure", OnMeasureQuery);
+            Connect(theTree, "READ", OnReadQuery);
+            Connect(theTree, "FETCh", OnFetchQuery);
+        }
+        void Connect(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree, string root, global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate query)
+        {
+            if (query == null || string.IsNullOrEmpty(_nodeName)) return;
+            var parent = ApplicationBase.FindOrCreateScpiNode(theTree.Root, root);
+            var old = parent.FindChild(_nodeName);
+            if (old != null) parent.DeleteGrandchild(old);
+            var node = global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.CreateScpiNode(_nodeName, _isZeroBase, System.Math.Max(_maxSuffix, _isZeroBase ? 0 : 1), query);
+            if (old != null) foreach (var child in old.Children.ToArray()) node.AddChild(child);
+            parent.AddChild(node);
+        }
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnFetchQuery;
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnMeasureQuery;
         public event global::Keysight.Ccl.Api.UI.Scpi.ScpiListQuery.ListNumericSuffixQueryDelegate OnReadQuery;

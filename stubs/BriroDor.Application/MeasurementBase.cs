@@ -52,7 +52,15 @@ namespace BriroDor.Application
         public virtual void AbortAndRestart() => AbortAndRestart(false);
         public virtual void AbortAndRestart(bool forceRestart) => AbortAndRestartFired?.Invoke(this, global::System.EventArgs.Empty);
         protected virtual void AddRadioDeviceRestrictDepInfos() { }
-        public virtual void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
+        // The host's base joins the measurement's MEASure/READ/FETCh queries to its own commands.
+        public virtual void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree)
+        {
+            if (_measReadFetch == null) return;
+            _measReadFetch.OnMeasureQuery += MeasCommand;
+            _measReadFetch.OnReadQuery += ReadCommand;
+            _measReadFetch.OnFetchQuery += FetchCommand;
+            _measReadFetch.ConnectScpi(theTree);
+        }
         protected virtual void AddSystemIOPropertyDepInfos() { }
         protected virtual global::Keysight.Ccl.Api.UI.ListValue CalcDataCompress(int index, global::BriroDor.Graph.DrawEngine.CalcDataCompressType compType, double soffset, double length, double roffset, int rlimit, global::Keysight.Ccl.Api.UI.ListValue trace, double xMagnifier, bool isComplex) => default;
         protected virtual global::Keysight.Ccl.Api.UI.ListValue CalcDataPeak(int index, double threshold, double excursion, global::BriroDor.Types.CalcDataPeakType peakType, global::BriroDor.Application.CalcDataPeakLineType lineType, global::Keysight.Ccl.Api.UI.ListValue trace, double xMagnifier, bool isComplex) => default;
@@ -76,7 +84,8 @@ namespace BriroDor.Application
         protected virtual void ExitMeasOff() { }
         protected virtual void ExitProcessResults() { }
         protected virtual void ExitSetup() { }
-        protected virtual global::Keysight.Ccl.Api.UI.ListValue FetchCommand(int index) => default;
+        // FETCh answers the results of the last cycle; READ runs a cycle first; MEASure also restarts from the settings.
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue FetchCommand(int index) => _measReadFetch?.OnUpdate?.Invoke(index);
         protected virtual bool GetCalcDataParameters(global::BriroDor.Application.CalcDataCommandType commandType, int index, out double xMagnifier, out bool isComplex) { xMagnifier = default; isComplex = default; return default; }
         public virtual global::Keysight.Ccl.Api.UI.ListValue GetCalcDataPeakTrace(int index, double threshold, double excursion, global::BriroDor.Types.CalcDataPeakType peakType, global::BriroDor.Application.CalcDataPeakLineType lineType) => default;
         public virtual global::Keysight.Ccl.Api.UI.ListValue GetFastCaptureData() => default;
@@ -88,7 +97,7 @@ namespace BriroDor.Application
         protected virtual bool IsACFrequencyLowerThan10MHz() => default;
         public virtual bool IsIdle() => _measSM == null || _measSM.IsIdle;
         protected virtual void LeaveDone(object sender, global::System.EventArgs e) { }
-        protected virtual global::Keysight.Ccl.Api.UI.ListValue MeasCommand(int index) => default;
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue MeasCommand(int index) => ReadCommand(index);
         protected virtual void OnAbort(global::BriroDor.Types.MeasStateMachine.MeasState lastState) { }
         protected virtual void OnAbort(global::BriroDor.StateMachine.MeasStateMachine.MeasState lastState) { }
         protected virtual void OnAcquisition() { }
@@ -125,7 +134,7 @@ namespace BriroDor.Application
         public virtual void PrepareResources() { }
         public virtual void Preset() { }
         public virtual void Preset(global::Keysight.SA.Data.SaveRecallType type) { }
-        protected virtual global::Keysight.Ccl.Api.UI.ListValue ReadCommand(int index) => default;
+        protected virtual global::Keysight.Ccl.Api.UI.ListValue ReadCommand(int index) { InitiateMeasurement(); return FetchCommand(index); }
         public virtual void RecallingState(global::System.Collections.Hashtable data) { }
         public virtual void ReleaseResources() { }
         protected virtual void RemoteMeasStart() { }
@@ -140,6 +149,9 @@ namespace BriroDor.Application
         protected virtual void SubscribeToExtMixingInputChanges() { }
         protected virtual void SubscribeToInputPortRelatedChanges() { }
         protected virtual void SwappedIn() { }
+        // What the host does when it makes the measurement current, and on *RST.
+        internal void HostSwapIn() { SwappedIn(); OnAllocateArraySegments(this, global::System.EventArgs.Empty); PrepareResources(); Start(); }
+        internal void HostPreset() { OnPresetting(this, global::System.EventArgs.Empty); Preset(); OnPresetted(this, global::System.EventArgs.Empty); }
         protected virtual global::Keysight.Ccl.Api.UI.ListValue TraceDump(int index) => default;
         protected virtual void WaitMeasCompleted() { }
         public virtual void WaitMeasureDone() { }

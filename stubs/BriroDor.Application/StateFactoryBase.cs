@@ -24,6 +24,8 @@ namespace BriroDor.Application
         {
             lock (_scpiCommands) return _scpiCommands.TryGetValue(parameter, out var l) ? l.ToArray() : new string[0];
         }
+        // The settings given remote commands, in the order they were given them (the host joins them).
+        internal static object[] ScpiRegistered() { lock (_scpiCommands) return _scpiCommands.Keys.ToArray(); }
         internal static void RegisterScpi(object parameter, string command, bool alias)
         {
             if (parameter == null || command == null) return;

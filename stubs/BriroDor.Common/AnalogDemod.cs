@@ -100,7 +100,7 @@ namespace BriroDor.Common
         public SimulationType SimulationSignal { get; set; }
         public enum SimulationType { Baseband, Cable, Receiver }
         public object StabilizeWaveform { get; set; }
-        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; } = new global::System.Collections.Hashtable();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> StereoSpectrum { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<double> StereoWaveform { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<double>();
         public double THD { get; set; }

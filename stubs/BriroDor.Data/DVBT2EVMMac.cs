@@ -201,7 +201,7 @@ namespace BriroDor.Data
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanImpV { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanFreq2V { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ChanImp2V { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
-        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; } = new global::System.Collections.Hashtable();
         public global::System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public bool UseExtTrig { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }

@@ -27,7 +27,7 @@ namespace BriroDor.Data
         public enum WiMaxModAccMode { Mode_SpectrumAndEvm, Mode_RceAndPower }
         public int MaxAcqPoints { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
-        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; } = new global::System.Collections.Hashtable();
         public float[] MeasV { get; set; }
         public double NormFactor { get; set; }
         public float[] ErrVectV { get; set; }

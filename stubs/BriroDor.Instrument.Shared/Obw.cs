@@ -34,7 +34,7 @@ namespace BriroDor.Instrument.Shared
         public object SignalIdActive { get; set; }
         public double Span { get; set; }
         public global::Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
-        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; } = new global::System.Collections.Hashtable();
         public object SupportSteppedBucket { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double TotalPowerResult { get; set; }

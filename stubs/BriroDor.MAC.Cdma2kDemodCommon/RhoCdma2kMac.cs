@@ -85,7 +85,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         public float SignalChipRate { get; set; }
         public bool SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SuppressSCHFlag { get; set; }
         public int SyncModeSelectionDownlink { get; set; }
         public string SyncSlotFormat { get; set; }

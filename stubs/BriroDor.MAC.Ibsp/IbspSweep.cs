@@ -59,7 +59,7 @@ namespace BriroDor.MAC.Ibsp
         public int Span { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public double StartFrequency { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double SweepTime { get; set; }
         public int TotalChannel { get; set; }
         public double TxFrequency { get; set; }

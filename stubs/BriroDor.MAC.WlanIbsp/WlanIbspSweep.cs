@@ -55,7 +55,7 @@ namespace BriroDor.MAC.WlanIbsp
         public double Span { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public double StartFrequency { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public BriroDor.MAC.PhysicsEnums.DetectorMode SweepDetectorMode { get; set; }
         public double SweepResolutionBW { get; set; }
         public string SweepResolutionBWType { get; set; }

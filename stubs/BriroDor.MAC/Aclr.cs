@@ -65,7 +65,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace2 { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace3 { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SupportSteppedBucket { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; }
         public double TotalCarrierPSD { get; set; }

@@ -32,7 +32,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public bool SetupOnly { get; set; }
         public bool SingleCapture { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool UsePreSelector { get; set; }
     }
 }

@@ -49,7 +49,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RF_Envelope { get; set; }
         public double SampleInterval { get; set; }
         public double StartFrequency { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int TotalChannel { get; set; }
         public double TxFrequency { get; set; }
         public int TxRefIndex { get; set; }

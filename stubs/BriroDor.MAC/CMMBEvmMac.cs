@@ -79,7 +79,7 @@ namespace BriroDor.MAC
         public double ScatPilotEVM { get; set; }
         public double ScatPilotMER { get; set; }
         public object[] ScrambleMode { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double SymTimeAdj { get; set; }
         public int SyncCurrentSlot { get; set; }
         public bool SyncTrigAgain { get; set; }

@@ -55,7 +55,7 @@ namespace BriroDor.MAC
         public double[] SlotWidthTime { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpectrumTrace { get; set; }
         public int StartSlot { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool TDMode { get; set; }
         public int TargetCounts { get; set; }
         public bool TddlteMode { get; set; }

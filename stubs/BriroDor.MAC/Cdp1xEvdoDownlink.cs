@@ -84,7 +84,7 @@ namespace BriroDor.MAC
         public double QMinActivePow { get; set; }
         public double SampleTime { get; set; }
         public double SlotPower { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolRateVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolWidthVr { get; set; }
         public double TotalActivePow { get; set; }

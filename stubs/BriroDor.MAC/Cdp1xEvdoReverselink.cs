@@ -85,7 +85,7 @@ namespace BriroDor.MAC
         public double SamplingFrequency { get; set; }
         public float SignalChipRate { get; set; }
         public bool SpectralInversion { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double SymbolEvmPeakSr { get; set; }
         public double SymbolEvmRmsSr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmVr { get; set; }

@@ -164,7 +164,7 @@ namespace BriroDor.MAC
         public bool SkipRxFilter { get; set; }
         public Keysight.Ccl.Api.UI.ListValue SlotHarqCqiVr { get; set; }
         public bool SpectralInversion { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SuppressSCHFlag { get; set; }
         public int SymbolBasedSyncCodeIndex { get; set; }
         public int SymbolBasedSyncCodeLevel { get; set; }

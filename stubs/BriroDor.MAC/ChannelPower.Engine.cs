@@ -2,8 +2,10 @@
 // across its span, integrates the power within the integration bandwidth and raises Completed.
 namespace BriroDor.MAC
 {
-    public partial class ChannelPower
+    public partial class ChannelPower : BriroDor.Instrument.Shared.IMacSweptMeas
     {
+        // The swept acquisition it runs: every bucket of the sweep is valid.
+        public SweptAcqHandler AcqHandler { get; } = new SweptAcqHandler();
         private const int SweepPoints = 1001;
         private volatile bool _aborted;
         private double _powerSumMw;
@@ -25,9 +27,15 @@ namespace BriroDor.MAC
             }
             else _powerSumMw = System.Math.Pow(10, power / 10);
             if (_aborted) return;
+            var spectrum = new float[trace.Length];
+            for (int i = 0; i < trace.Length; i++) spectrum[i] = (float)trace[i];
+            var segment = SpectrumTrace as Agilent.Common.MemoryManager.ArraySegmentEx<float> ?? new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            segment.CopyFrom(spectrum);
+            SpectrumTrace = segment;
             ChannelPowerResult = power;
             PowerSpecralDensityResult = power - 10 * System.Math.Log10(band);
             DataAmount = SweepPoints;
+            AcqHandler.NumValidBuckets = SweepPoints;
             DataValid = true;
             OnCompleted();
         }

@@ -40,7 +40,7 @@ namespace BriroDor.MAC
         public bool SignalIdActive { get; set; }
         public double Span { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SupportSteppedBucket { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; }
         public bool TriggerAutoState { get; set; }

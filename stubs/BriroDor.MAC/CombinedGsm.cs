@@ -175,7 +175,7 @@ namespace BriroDor.MAC
         public int SampleInterval { get; set; }
         public int SingleAcqSamples { get; set; }
         public int SlotSyncMode { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int SweepPoints { get; set; }
         public double SweepTime { get; set; }
         public double[] SwitchingOffsetFrequency { get; set; }

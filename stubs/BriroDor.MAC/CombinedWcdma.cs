@@ -127,7 +127,7 @@ namespace BriroDor.MAC
         public double Span { get; set; }
         public bool SpectralInversion { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpectrumTrace { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double StepCaptureInterval { get; set; }
         public bool SttdMode { get; set; }
         public bool SuppressSCHFlag { get; set; }

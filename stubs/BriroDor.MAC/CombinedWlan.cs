@@ -109,7 +109,7 @@ namespace BriroDor.MAC
         public int SampleInterval { get; set; }
         public double[] SemResultsTable { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool TxOutputLimitState { get; set; }
         public bool TxOutputSpecOn { get; set; }
         public int TxOutputStartBurst { get; set; }

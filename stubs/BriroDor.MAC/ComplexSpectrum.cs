@@ -78,7 +78,7 @@ namespace BriroDor.MAC
         public double SampleInterval { get; set; }
         public double SecondInputAttenuation { get; set; }
         public double Span { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double TriggerInterpolatorTime { get; set; }
         public bool UsePreSelector { get; set; }
         public double Used_Span { get; set; }

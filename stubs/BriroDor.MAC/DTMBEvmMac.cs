@@ -73,7 +73,7 @@ namespace BriroDor.MAC
         public int SamplesPerSymbol { get; set; }
         public float SamplingFrequency { get; set; }
         public int SegmentSizeInChips { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public float SymbolRate { get; set; }
         public double TriggerHoldoff { get; set; }
         public bool TriggerHoldoffMode { get; set; }

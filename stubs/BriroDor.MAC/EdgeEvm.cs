@@ -88,7 +88,7 @@ namespace BriroDor.MAC
         public bool SelectiveSyncForNonTscSyncFlag { get; set; }
         public bool SelectiveSyncForTscSyncFlag { get; set; }
         public int SlotSyncMode { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int SymbolDroopRate { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmVr { get; set; }
         public double SymbolIQOffset { get; set; }

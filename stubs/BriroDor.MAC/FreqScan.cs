@@ -83,7 +83,7 @@ namespace BriroDor.MAC
         public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public int Span { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public BriroDor.Types.StepTimeControl StepTimeControl { get; set; }
         public double SweepTime { get; set; }
         public double UncompensatedRBW { get; set; }

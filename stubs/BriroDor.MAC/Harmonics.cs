@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public double MechanicalAttenuation { get; set; }
         public string PhysicsServerLocation { get; set; }
         public bool SignalIdActive { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SupportSteppedBucket { get; set; }
         public double SweepTime { get; set; }
     }

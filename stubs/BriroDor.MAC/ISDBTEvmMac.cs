@@ -100,7 +100,7 @@ namespace BriroDor.MAC
         public float SamplingFrequency { get; set; }
         public float[] SegRefLenV { get; set; }
         public int SegmentNum { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int Std { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<int> SuperSegTypeV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<int>();
         public double SymTimeAdj { get; set; }

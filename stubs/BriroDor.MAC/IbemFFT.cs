@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> FftData_MagSqr { get; set; }
         public double SampleInterval { get; set; }
         public double StartFrequency { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double TxFrequency { get; set; }
         public int TxRefIndex { get; set; }
         public double TxRefPower { get; set; }

@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreFilterBW { get; set; }
         public double PreSelectorOffset { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public bool UsePreSelector { get; set; }
     }

@@ -146,7 +146,7 @@ namespace BriroDor.MAC
         public int SlowIQAcqNumber { get; set; }
         public string SlowIQStoringPath { get; set; }
         public bool SpectrumTimeStampState { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public BriroDor.UtilsCommon.TdscdmaInterface Tdscdma { get; set; }
         public bool TrigHoldoffState { get; set; }
         public double TrigHoldoffTime { get; set; }

@@ -41,7 +41,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBWType { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ResultTrace { get; set; }
         public double Span { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double SweepTime { get; set; }
         public bool UsePreselector { get; set; }
         public bool ValidHwAccListSweep { get; set; }

@@ -77,7 +77,7 @@ namespace BriroDor.MAC
         public double SpurThresholdFactor { get; set; }
         public double StartOffset { get; set; }
         public BriroDor.MAC.LogPlot.StaticLoModeType StaticLoMode { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double StopOffset { get; set; }
         public System.Collections.Generic.List<AcqCondition> SweepAcqConditionList { get; set; } = new System.Collections.Generic.List<AcqCondition>();
         public double Threshold { get; set; }

@@ -39,7 +39,7 @@ namespace BriroDor.MAC
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] BebopCalcEnginePool { get; set; }
         public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv> CalcEngines { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv>();

@@ -15,6 +15,8 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(object p0) { ParentArrayManagerObserver = p0 as BriroDor.MAC.ArrayManagerObserver; }
         void IMac.AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { ParentArrayManagerObserver = p0; }
         public bool Enabled { get; set; }
-        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
+        // An engine's variables are its settings: a variable named like one of its properties is that property.
+        private BriroDor.MAC.IVariables _variables;
+        public BriroDor.MAC.IVariables Variables { get => _variables ?? (_variables = new BriroDor.MAC.MacVariables(this)); set => _variables = value; }
     }
 }

@@ -11,12 +11,13 @@ namespace BriroDor.MAC
 
         public IMacSyncEngine CreateSyncMeasurement(string typeName, string name, string science, params object[] args)
         {
-            return new MacSyncEngine(Create(typeName));
+            return new MacSyncEngine(Create(typeName, args));
         }
 
         public BriroDor.Instrument.Shared.ErrorsAndWarningsTable GetErrorsAndWarnignsTable() => _errorsAndWarnings;
 
-        private static object Create(string typeName)
+        // The engine's constructor takes the arguments given; those it has beyond them take their defaults.
+        private static object Create(string typeName, params object[] args)
         {
             var type = typeof(MacFactory).Assembly.GetType(typeName, false);
             if (type == null)
@@ -25,6 +26,22 @@ namespace BriroDor.MAC
                 if (dot > 0) type = typeof(MacFactory).Assembly.GetType(typeName.Substring(0, dot) + "+" + typeName.Substring(dot + 1), false);
             }
             if (type == null) throw new System.ArgumentException("No engine named " + typeName, nameof(typeName));
+            args = args ?? new object[0];
+            foreach (var constructor in type.GetConstructors())
+            {
+                var parameters = constructor.GetParameters();
+                if (parameters.Length == 0 || parameters.Length < args.Length) continue;
+                var values = new object[parameters.Length];
+                bool fits = true;
+                for (int i = 0; i < parameters.Length && fits; i++)
+                {
+                    var t = parameters[i].ParameterType;
+                    if (i < args.Length && (args[i] == null ? !t.IsValueType : t.IsInstanceOfType(args[i]))) values[i] = args[i];
+                    else if (i < args.Length) fits = false;
+                    else values[i] = t.IsValueType ? System.Activator.CreateInstance(t) : null;
+                }
+                if (fits && (type.GetConstructor(System.Type.EmptyTypes) == null || args.Length > 0)) return constructor.Invoke(values);
+            }
             return System.Activator.CreateInstance(type);
         }
     }

@@ -37,7 +37,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
         public double SampleInterval { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double TriggerDelay { get; set; }
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }

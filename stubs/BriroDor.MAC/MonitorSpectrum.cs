@@ -54,7 +54,7 @@ namespace BriroDor.MAC
         public bool SignalIdActive { get; set; }
         public Agilent.Physics.SignalPathOptimizationMode SignalPathOptMode { get; set; }
         public double Span { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double SweepTime { get; set; }
         public double[] SyncTrace { get; set; }
         public double TriggerHoldoff { get; set; }

@@ -48,7 +48,7 @@ namespace BriroDor.MAC
         public bool SetupOnly { get; set; }
         public int SimultaneousTraces { get; set; }
         public double Span { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double SweepTime { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float>[] TraceResults { get; set; }
         public double UncompensatedRBW { get; set; }

@@ -59,6 +59,6 @@ namespace BriroDor.MAC
         public double[] ResultArray { get; set; }
         public bool ResultsValid { get; set; }
         public Agilent.SAPhysics.NoiseSource.NoiseSourceType SourcePreference { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
     }
 }

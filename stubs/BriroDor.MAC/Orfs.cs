@@ -275,7 +275,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SingleOffsetModulationTrace { get; set; }
         public double[] SingleOffsetResults { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SingleOffsetSwitchingTrace { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double SweepTime { get; set; }
         public double SweptSpan { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SweptSpectrumTrace { get; set; }

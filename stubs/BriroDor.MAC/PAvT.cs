@@ -36,7 +36,7 @@ namespace BriroDor.MAC
         public double RFCenterFrequency { get; set; }
         public BriroDor.MAC.RFInputPowerRange RFInputPowerRange { get; set; }
         public double SampleTime { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int StepCount { get; set; }
         public object TimeArray { get; set; }
         public bool UsePreSelector { get; set; }

@@ -121,7 +121,7 @@ namespace BriroDor.MAC
         public double[] SlotStartTime { get; set; }
         public double[] SlotWidthTime { get; set; }
         public int StartSlot { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double[] SubframePower { get; set; }
         public double[] SubframeWidthTime { get; set; }
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }

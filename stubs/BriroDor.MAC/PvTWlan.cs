@@ -62,7 +62,7 @@ namespace BriroDor.MAC
         public double RampUpTime { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> RawData { get; set; }
         public double RequestedCaptureTime { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double UpEndLevel { get; set; }
         public double UpStartLevel { get; set; }

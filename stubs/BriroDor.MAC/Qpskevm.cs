@@ -62,7 +62,7 @@ namespace BriroDor.MAC
         public int SamplesPerSymbol { get; set; }
         public BriroDor.MAC.QpskEvmEnum.SpectralInversionType SpectralInversionFlag { get; set; }
         public string StandardSetup { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmTrace { get; set; }
         public float SymbolRate { get; set; }
         public int SyncMode { get; set; }

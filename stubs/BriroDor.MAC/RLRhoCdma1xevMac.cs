@@ -72,7 +72,7 @@ namespace BriroDor.MAC
         public double SamplingFrequency { get; set; }
         public float SignalChipRate { get; set; }
         public bool SpectralInversion { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int SyncConfig { get; set; }
         public int SyncModeSelection { get; set; }
         public double TimeOffset { get; set; }

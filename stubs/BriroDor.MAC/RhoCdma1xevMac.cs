@@ -224,7 +224,7 @@ namespace BriroDor.MAC
         public int SampleTime { get; set; }
         public bool SlotActive { get; set; }
         public bool SlotMeasured { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool UsePreSelector { get; set; }
         public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }

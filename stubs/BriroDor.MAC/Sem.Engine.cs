@@ -110,7 +110,7 @@ namespace BriroDor.MAC
                 double start = System.Math.Min(op.StartFreq, op.StopFreq), stop = System.Math.Max(op.StartFreq, op.StopFreq);
                 double span = System.Math.Max(stop - start, 1.0), center = (start + stop) / 2;
                 double orbw = op.ResBW > 0 ? op.ResBW : span / 100;
-                double[] trace = SimulatedInput.SegmentDbm(carrierCenter, start, start + span, orbw, SegmentPoints);
+                double[] trace = SimulatedInput.SegmentDbm(start, start + span, orbw, SegmentPoints);
                 OffsetIntegLevel[slot] = SimulatedInput.BandPowerDbm(trace, center, span, orbw, op.NoiseBWRatio, span);
                 OffsetPSD[slot] = OffsetIntegLevel[slot] - 10 * System.Math.Log10(span);
                 double margin = double.PositiveInfinity, marginLevel = double.NaN, marginFreq = center;

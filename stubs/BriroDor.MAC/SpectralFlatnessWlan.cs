@@ -97,7 +97,7 @@ namespace BriroDor.MAC
         public static int[][] Segment1_subCarr { get; set; }
         public static int[][] Segment2_subCarr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectralFlatnessV { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool UsePreSelector { get; set; }
     }
 }

@@ -42,7 +42,7 @@ namespace BriroDor.MAC
         public double SearchSpan { get; set; }
         public double SecondInputAtten { get; set; }
         public double SpotOffset { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public double SweepTime { get; set; }
         public bool UsePreSelector { get; set; }
         public double Vbw { get; set; }

@@ -77,7 +77,7 @@ namespace BriroDor.MAC
                 if (!(RangeParametersArray[r] is RangeParameters rp)) continue;
                 int points = rp.Points >= 2 ? (int)rp.Points : 601;
                 double rbw = rp.ResolutionBW > 0 ? rp.ResolutionBW : (rp.StopFrequency - rp.StartFrequency) / 1000;
-                double[] trace = SimulatedInput.SegmentDbm(CenterFrequency, rp.StartFrequency, rp.StopFrequency, rbw, points);
+                double[] trace = SimulatedInput.SegmentDbm(rp.StartFrequency, rp.StopFrequency, rbw, points);
                 var records = new System.Collections.ArrayList();
                 for (int i = 1; i < points - 1; i++)
                 {

@@ -101,7 +101,7 @@ namespace BriroDor.MAC
         public double PreSelectorOffset { get; set; }
         public double SampleInterval { get; set; }
         public double Span { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool UsePreSelector { get; set; }
         public int VideoDecimation { get; set; }
         public BriroDor.MAC.PhysicsEnums.AutoManual VideoDecimationMode { get; set; }

@@ -64,6 +64,6 @@ namespace BriroDor.MAC
         public string PhysicsServerLocation { get; set; }
         public bool PipelinedAcqEnabled { get; set; }
         public System.Collections.Hashtable PlatformDatabase { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
     }
 }

@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.Sequencer.SequenceDescriptor Sequence { get; set; }
         public bool SetupAllParameters { get; set; }
         public int SlowIQAcqNumber { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public Keysight.Instrument.WLAN11AC20MInterface WLAN11AC20M { get; set; }
         public BriroDor.MAC.ListSequencerMac.WLAN11AC40MInterface WLAN11AC40M { get; set; }

@@ -219,7 +219,7 @@ namespace BriroDor.MAC
         public bool SmoothEqFilt { get; set; }
         public int SmoothEqFiltLen { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SpectralFlatnessV { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int SumBurstNumber { get; set; }
         public bool SymClkErrComp { get; set; }
         public double UpperLimitSegmentA { get; set; }

@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public double RFCenterFrequency { get; set; }
         public double ResolutionBW { get; set; }
         public float[] SpecTrace100kHz { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public BriroDor.MAC.MiscEnums.OnOff TimeCorrections { get; set; }
         public double TotalPower { get; set; }
         public double TotalSpan { get; set; }

@@ -38,7 +38,7 @@ namespace BriroDor.MAC
         public double PowerCalcThresh { get; set; }
         public double ResolutionBandwidth { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBandwidthType { get; set; }
-        public System.Collections.Hashtable StatusBits { get; set; }
+        public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SweepAllowFft { get; set; }
         public double SweepTime { get; set; }
         public double[] TraceData { get; set; }

@@ -98,7 +98,7 @@ namespace BriroDor.StateMachine
         public float SignalChipRate { get; set; }
         public bool SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
-        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; } = new global::System.Collections.Hashtable();
         public double SymbolEvmPeakSr { get; set; }
         public double SymbolEvmRmsSr { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmVr { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();

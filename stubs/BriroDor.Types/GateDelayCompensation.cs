@@ -1,4 +1,5 @@
-// Stand-in for the host platform's data model: GateDelayCompensation (BriroDor.Types).
+// Stand-in for the host platform's data model: GateDelayCompensation (BriroDor.Types), the enum into which the
+// platform's gate delay compensation types were merged; each caller's values keep their meaning.
 namespace BriroDor.Types
 {
     public enum GateDelayCompensation
@@ -9,7 +10,6 @@ namespace BriroDor.Types
         CompensationEdge,
         Sweep,
         RBW,
-        Span,
         Auto,
         Manual,
         Disabled,
@@ -25,5 +25,8 @@ namespace BriroDor.Types
         GateDelay,
         LcF1,
         DataLength,
+        // The gate parameter factory's span-dependent compensation, its default: the automatic choice of the
+        // gate utilities and assign operations that read the setting (Auto, Fast, Fine; Auto, Manual, Off; Auto, On, Off).
+        Span = Auto,
     }
 }

@@ -5,7 +5,7 @@ namespace BriroDor.Types
     {
         public int IndexToExecute { get; set; }
         public int TotalChannel { get; set; }
-        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; } = new global::System.Collections.Hashtable();
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> ZeroSpanTrace { get; set; } = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double GateViewSweepTime { get; set; }
         public double TxFrequency { get; set; }

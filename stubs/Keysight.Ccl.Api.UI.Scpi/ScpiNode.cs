@@ -69,7 +69,14 @@ namespace Keysight.Ccl.Api.UI.Scpi
         // an optional child may be left out. The suffixes met on the way are collected for the handler.
         internal ScpiNode Resolve(IList<string> segments, int index, List<KeyValuePair<ScpiNode, int?>> suffixes)
         {
-            if (index == segments.Count) return this;
+            if (index == segments.Count)
+            {
+                // A header that ends here reaches the command of an optional child ("INITiate[:IMMediate]").
+                if (Command != null || Query != null) return this;
+                foreach (var child in Children)
+                    if (child.IsOptional && child.Resolve(segments, index, suffixes) is ScpiNode found && (found.Command != null || found.Query != null)) return found;
+                return this;
+            }
             string segment = segments[index];
             foreach (var child in Children)
             {

@@ -92,6 +92,8 @@ namespace Keysight.Ccl.Api.UI.Scpi
             int depth = 0;
             foreach (char c in path.Trim())
             {
+                // "FILTer[:RRC][:STATe]": an optional node after a mnemonic is a node of its own.
+                if (c == '[' && depth == 0 && current.Length > 0) { parts.Add(current.ToString()); current.Clear(); }
                 if (c == '[') depth++;
                 if (c == ']') depth--;
                 if (c == ':' && depth == 0)

@@ -19,7 +19,7 @@ namespace Keysight.Ccl.Api.UI.UIAdapters
                 args[i] = Convert(value, parameters[i].ParameterType);
             }
             try { return handler.DynamicInvoke(args); }
-            catch (TargetInvocationException e) when (e.InnerException != null) { throw e.InnerException; }
+            catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         }
 
         private static object Convert(object value, Type type)

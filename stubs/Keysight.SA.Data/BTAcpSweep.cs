@@ -57,7 +57,7 @@ namespace Keysight.SA.Data
         public int Span { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<float> SpecTraceOut { get; set; }
         public object StartFrequency { get; set; }
-        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; } = new global::System.Collections.Hashtable();
         public double SweepTime { get; set; }
         public object TotalChannel { get; set; }
         public global::BriroDor.Types.TriggerSource TriggerSource { get; set; }

@@ -80,7 +80,7 @@ namespace Keysight.SA.Data
         public double[] SlotStartTime { get; set; }
         public double[] SlotWidthTime { get; set; }
         public int StartSlot { get; set; }
-        public global::System.Collections.Hashtable StatusBits { get; set; }
+        public global::System.Collections.Hashtable StatusBits { get; set; } = new global::System.Collections.Hashtable();
         public object TimeCorrections { get; set; }
         public double TriggerDiffTime { get; set; }
         public bool UsePreSelector { get; set; }

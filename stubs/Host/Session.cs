@@ -1,0 +1,242 @@
+// Stand-in for the host platform's program: the SCPI session of the start. It creates a mode's application
+// (ApplicationBase with the mode's set-up state factories from src/) on :INSTrument:SELect, creates a
+// measurement of src/ on :CONFigure:<meas> and makes it current, joins the SCPI commands that its settings
+// were given, its AddScpi and its MEASure/READ/FETCh queries, runs a measurement cycle through the
+// measurement's state machine on :INITiate, and answers :SYSTem:ERRor? from the posted errors.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using BriroDor.Application;
+using BriroDor.InstInterfaces;
+using Keysight.Ccl.Api;
+using Keysight.Ccl.Api.UI;
+using Keysight.Ccl.Api.UI.Scpi;
+using Keysight.Ccl.Api.UI.UIAdapters;
+
+namespace Host
+{
+    public class Session
+    {
+        readonly Dictionary<string, ApplicationBase> _applications = new Dictionary<string, ApplicationBase>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<object, HashSet<object>> _owned = new Dictionary<object, HashSet<object>>();
+        readonly MessageService _messages = (MessageService)InstrumentServiceProvider.GetService<IMessageService>();
+        Mode _mode;
+        ApplicationBase _application;
+        ScpiTree _tree;
+
+        // The program starts in the spectrum analyzer mode.
+        public Session() { Select(Modes.All[0].Name); }
+
+        // The measurement engines that the measurements load as "MeasScience" are the stand-ins' engines.
+        static Session()
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+                new AssemblyName(e.Name).Name == "MeasScience" ? typeof(BriroDor.MAC.MacEngineBase).Assembly : null;
+        }
+
+        public ApplicationBase Application => _application;
+        public MeasurementBase Measurement => _application.CurrentMeasurement;
+
+        // Runs one line; returns the answer of a query, or null.
+        public string Execute(string line)
+        {
+            string text = (line ?? "").Trim();
+            if (text.Length == 0) return null;
+            try { return _tree.Execute(text); }
+            catch (InstrumentException e) { Post(e.StatusNumber, e.InnerException?.Message ?? e.Message); if (Environment.GetEnvironmentVariable("HOST_DEBUG") != null) Console.Error.WriteLine(e); }
+            catch (FormatException e) { Post(-104, e.Message); }
+            catch (Exception e) { Post(ScpiStatusNumber.ExecutionError, e.Message); if (Environment.GetEnvironmentVariable("HOST_DEBUG") != null) Console.Error.WriteLine(e); }
+            return null;
+        }
+
+        void Post(object code, string text) => _messages.PostErrorMsg(code, text);
+
+        // The mode's application, created once with its set-up factories.
+        void Select(string name)
+        {
+            var mode = Modes.All.FirstOrDefault(m => string.Equals(m.Name, name.Trim('"', '\''), StringComparison.OrdinalIgnoreCase));
+            if (mode == null) throw new InstrumentException(ScpiStatusNumber.IllegalParameterValue, new ArgumentException(name + " is not a mode"));
+            if (!_applications.TryGetValue(mode.Name, out var application))
+            {
+                application = new ApplicationBase { Name = mode.Name };
+                var before = Registered();
+                var manager = new StateFactoryManager(application.DataDictionary, application.ScpiExtender);
+                foreach (var type in mode.SetUpFactories)
+                    manager.Add((StateFactoryBase)Construct(type, application, mode, null), true);
+                // The mode's radio standard, where its set-up gives none: none selected.
+                if (!application.DataDictionary.Contains(BriroDor.Names.RadioStandard))
+                    ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.RadioStandard,
+                        new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioStandard>(true) { Key = BriroDor.Names.RadioStandard, DefaultValue = BriroDor.Types.RadioStandard.None, Value = BriroDor.Types.RadioStandard.None });
+                _owned[application] = new HashSet<object>(Registered().Except(before));
+                _applications[mode.Name] = application;
+            }
+            _mode = mode;
+            _application = application;
+            Join();
+        }
+
+        // The measurement, created once in the current mode, made current as the host swaps one in.
+        void Configure(string header)
+        {
+            string name = header.Substring(header.LastIndexOf(':') + 1);
+            var entry = _mode.Measurements.FirstOrDefault(e => ScpiMnemonicMatches(e.ScpiName, name));
+            if (entry == null) throw new InstrumentException(ScpiStatusNumber.UndefinedHeader);
+            var measurement = _application.Measurements.Values.OfType<MeasurementBase>().FirstOrDefault(m => m.GetType().FullName == entry.TypeName);
+            if (measurement == null)
+            {
+                var type = typeof(BriroDor.Measurements.MeasMode).Assembly.GetType(entry.TypeName, true);
+                var before = Registered();
+                measurement = (MeasurementBase)Construct(type, _application, _mode, entry.ScpiName);
+                // The host joins a measurement to its engine by the application's name.
+                try { type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { _application.Name }); }
+                catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+                _owned[measurement] = new HashSet<object>(Registered().Except(before));
+                _application.AddMeasurement(measurement);
+            }
+            _application.CurrentMeasurement = measurement;
+            measurement.HostSwapIn();
+            Join();
+        }
+
+        static bool ScpiMnemonicMatches(string mixed, string text)
+        {
+            string t = text.ToUpperInvariant(), shortForm = new string(mixed.Where(c => !char.IsLower(c)).ToArray());
+            return t == mixed.ToUpperInvariant() || t == shortForm;
+        }
+
+        // The commands of the current mode and measurement: the host's own, the settings' registered commands
+        // (the application's and the current measurement's), the measurement's AddScpi and its result queries.
+        void Join()
+        {
+            var tree = new ScpiTree();
+            _application.ApplicationTree = tree;
+            var measurement = _application.CurrentMeasurement;
+            foreach (var parameter in Registered())
+            {
+                bool mine = _owned[_application].Contains(parameter) || (measurement != null && _owned[measurement].Contains(parameter));
+                bool other = _owned.Any(o => o.Value.Contains(parameter));
+                if (mine || !other) JoinSetting(tree, parameter);
+            }
+            measurement?.AddScpi(tree);
+            AddHostCommands(tree);
+            _tree = tree;
+        }
+
+        // Every setting given a remote command, by the state factories or the SCPI extender.
+        List<object> Registered()
+        {
+            var list = StateFactoryBase.ScpiRegistered().ToList();
+            foreach (var key in _application?.ScpiExtender.ScpiTable.Keys.Cast<object>() ?? Enumerable.Empty<object>())
+                if (!list.Contains(key)) list.Add(key);
+            foreach (var application in _applications.Values)
+                foreach (var key in application.ScpiExtender.ScpiTable.Keys.Cast<object>())
+                    if (!list.Contains(key)) list.Add(key);
+            return list;
+        }
+
+        void JoinSetting(ScpiTree tree, object setting)
+        {
+            if (!(setting is Keysight.SA.Data.IParameter parameter)) return;
+            var commands = new List<string>(StateFactoryBase.GetScpiCommands(setting));
+            string query = null;
+            foreach (var application in _applications.Values)
+            {
+                var extender = application.ScpiExtender;
+                if (extender.GetScpiCommand(setting) is string command) commands.Insert(0, command);
+                query = query ?? extender.GetScpiQuery(setting);
+                commands.AddRange(extender.GetScpiAlias(setting).OfType<string>());
+            }
+            var element = new ParameterElement(parameter);
+            foreach (var path in commands.Distinct())
+                tree.AddNodeToRoot(path, new ScpiCommand(new ScpiParameter(element), null), new ScpiQuery(null, null, new ScpiParameter(element)));
+            if (query != null && !commands.Contains(query.TrimEnd('?')))
+                tree.AddNodeToRoot(query.TrimEnd('?'), null, new ScpiQuery(null, null, new ScpiParameter(element)));
+        }
+
+        void AddHostCommands(ScpiTree tree)
+        {
+            var text = new StringDataElement();
+            var reply = new RawText();
+            tree.AddNodeToRoot(":INSTrument[:SELect]", new ScpiCommand(new ScpiParameter(text), new CommandUIAction(new Action(() => Select(text.Value)))),
+                new ScpiQuery(null, new QueryUIAction(new Func<string>(() => _mode.Name), reply), new ScpiParameter(reply)));
+            var conf = tree.AddNodeToRoot(":CONFigure");
+            foreach (var entry in _mode.Measurements)
+            {
+                string header = entry.ScpiName;
+                conf.AddChild(header, new ScpiCommand(new CommandUIAction(new Action(() => Configure(header)))));
+            }
+            tree.AddNodeToRoot(":INITiate[:IMMediate]", new ScpiCommand(new CommandUIAction(new Action(Initiate))));
+            var mode = _application.DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Continuous Mode");
+            if (mode != null)
+            {
+                var element = new ParameterElement(mode);
+                tree.AddNodeToRoot(":INITiate:CONTinuous", new ScpiCommand(new ScpiParameter(element), null), new ScpiQuery(null, null, new ScpiParameter(element)));
+            }
+            tree.AddNodeToRoot("*OPC", null, new ScpiQuery(null, new QueryUIAction(new Func<string>(() => { Measurement?.WaitMeasureDone(); return "1"; }), reply), new ScpiParameter(reply)));
+            tree.AddNodeToRoot("*RST", new ScpiCommand(new CommandUIAction(new Action(() => Measurement?.HostPreset()))));
+            tree.AddNodeToRoot(":SYSTem:ERRor[:NEXT]", null, new ScpiQuery(null, new QueryUIAction(new Func<string>(NextError), reply), new ScpiParameter(reply)));
+        }
+
+        void Initiate()
+        {
+            if (Measurement == null) throw new InstrumentException(ScpiStatusNumber.ExecutionError, new InvalidOperationException("No measurement is configured"));
+            Measurement.InitiateMeasurement();
+        }
+
+        // The oldest posted error, taken off the queue.
+        string NextError()
+        {
+            lock (_messages)
+            {
+                var error = _messages.Messages.FirstOrDefault(m => m.Kind == "Error");
+                if (error == null) return "+0,\"No error\"";
+                _messages.Messages.Remove(error);
+                int number = ErrorNumbers.Of(error.Code);
+                return number.ToString(CultureInfo.InvariantCulture) + ",\"" + (string.IsNullOrEmpty(error.Text) ? ErrorNumbers.Text(error.Code) : error.Text).Replace("\"", "'") + "\"";
+            }
+        }
+
+        // The arguments the host hands a constructor: the application, its mode, the name, the host services and
+        // the measurement configuration object that the class asks for; the others at their defaults.
+        static object Construct(Type type, ApplicationBase application, Mode mode, string name)
+        {
+            var constructor = type.GetConstructors().Where(c => c.GetParameters().Any(p => IsApplication(p.ParameterType)))
+                .OrderBy(c => c.GetParameters().Length).FirstOrDefault() ?? type.GetConstructors().OrderBy(c => c.GetParameters().Length).First();
+            var arguments = constructor.GetParameters().Select(p => Argument(p, application, mode, name)).ToArray();
+            try { return constructor.Invoke(arguments); }
+            catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+        }
+
+        static bool IsApplication(Type type) => type.IsAssignableFrom(typeof(ApplicationBase)) && type != typeof(object);
+
+        static object Argument(ParameterInfo parameter, ApplicationBase application, Mode mode, string name)
+        {
+            var type = Nullable.GetUnderlyingType(parameter.ParameterType) ?? parameter.ParameterType;
+            if (mode.Arguments.TryGetValue(parameter.Name, out var given)) return given;
+            if (IsApplication(type)) return application;
+            if (type == typeof(BriroDor.Measurements.MeasMode)) return mode.MeasMode;
+            if (type == typeof(string)) return name ?? (parameter.HasDefaultValue ? parameter.DefaultValue : null);
+            if (typeof(IDataDictionary).IsAssignableFrom(type)) return application.DataDictionary;
+            if (type == typeof(Hashtable)) return application.DataDictionary["PlatformDatabase"];
+            if (typeof(Xsa.Measurement.Core.IMeasConfig).IsAssignableFrom(type))
+                return type.IsInterface || type.IsAbstract ? new Xsa.Measurement.Core.MeasConfig() : Activator.CreateInstance(type);
+            if (parameter.HasDefaultValue) return parameter.DefaultValue;
+            var service = InstrumentServiceProvider.GetService(type);
+            if (service != null) return service;
+            if (type == typeof(int)) return 1;
+            if (type.IsValueType) return Activator.CreateInstance(type);
+            if (!type.IsAbstract && !type.IsInterface && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
+            return null;
+        }
+
+        // A reply the host writes as it is (the mode's name, "1", an error entry).
+        sealed class RawText : DataElement
+        {
+            public override object ObjectValue { get; set; }
+            internal override string GetText() => ObjectValue as string;
+        }
+    }
+}
