@@ -257,7 +257,7 @@ namespace BriroDor.Application
             _platformDatabase = DataDictionary?.SafeGetIfExists<global::System.Collections.Hashtable>("PlatformDatabase");
             // The host hands each measurement its application's SCPI extender.
             _scpiExtender = (parent as ApplicationBase)?.ScpiExtender ?? new global::Keysight.SA.AppCommon.ScpiExtender();
-            // h3: the measurement follows the input port its application keeps.
+            // The measurement follows the input port its application keeps.
             _inputSignal = DataDictionary?.SafeGet<global::Keysight.SA.Data.IEnumParameter<global::BriroDor.Types.SignalInput>>("Input Port");
             // Each measurement keeps its settings in a data dictionary of its own whose parent is its application's
             // dictionary: a key it lacks is looked up there.
@@ -294,7 +294,7 @@ namespace BriroDor.Application
             _messageServiceRef = global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IMessageService>();
             _statusBitsManager = new global::BriroDor.Application.MeasurementStatusBitsManager();
             _viewAdapter = new global::BriroDor.Application.MeasurementViewAdapter();
-            // h4: the inherited average mode is the one setting the base keeps.
+            // The inherited average mode is the one setting the base keeps.
             AverageMode = _averageMode;
         }
         // This host stand-in presents the measurements with Windows Forms, not WPF.
