@@ -10,7 +10,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         public global::Agilent.TMFrameworkInternal.DataVisualization.Line Line { get; set; }
         public global::System.Collections.Generic.List<object> Markers { get; } = new global::System.Collections.Generic.List<object>();
         public global::Agilent.TMFrameworkInternal.DataVisualization.Shape Points { get; set; }
-        public YTrace(global::Agilent.TMFrameworkInternal.DataVisualization.Line a0, global::Agilent.TMFrameworkInternal.DataVisualization.FillBar a1, global::Agilent.TMFrameworkInternal.DataVisualization.Shape a2, bool a3, string a4) { }
+        public YTrace(global::Agilent.TMFrameworkInternal.DataVisualization.Line a0, global::Agilent.TMFrameworkInternal.DataVisualization.FillBar a1, global::Agilent.TMFrameworkInternal.DataVisualization.Shape a2, bool a3, string a4) { Line = a0; FillBarStyle = a1; Points = a2; Visible = a3; DisplayName = a4; }
         public YTrace() { }
     }
 }

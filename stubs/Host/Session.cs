@@ -94,6 +94,9 @@ namespace Host
                 try { type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { _application.Name }); }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
                 _owned[measurement] = new HashSet<object>(Registered().Except(before));
+                // The host hands the ISDB-T modulation analysis its auto-detect progress dialog where there is a display.
+                if (measurement is BriroDor.Measurements.ISDBTEvmMeasurement.ISDBTEvmMeasurement isdbt && Display.Available)
+                    isdbt.AutoDetectProgressDialog = Display.Create(() => new BriroDor.Measurements.ISDBTEvmMeasurement.AutoDetectProgress());
                 _application.AddMeasurement(measurement);
             }
             _application.CurrentMeasurement = measurement;
