@@ -18,7 +18,7 @@ namespace Host
         {
             if (_loop == null) Start();
             T form = null;
-            _loop.Invoke(new MethodInvoker(() => { form = make(); form.CreateControl(); _ = form.Handle; }));
+            _loop.Invoke(new MethodInvoker(() => { form = make(); _ = form.Handle; }));
             return form;
         }
 

@@ -96,7 +96,7 @@ namespace Host
                 _owned[measurement] = new HashSet<object>(Registered().Except(before));
                 // The host hands the ISDB-T modulation analysis its auto-detect progress dialog where there is a display.
                 if (measurement is BriroDor.Measurements.ISDBTEvmMeasurement.ISDBTEvmMeasurement isdbt && Display.Available)
-                    isdbt.AutoDetectProgressDialog = Display.Create(() => new BriroDor.Measurements.ISDBTEvmMeasurement.AutoDetectProgress());
+                    isdbt.AutoDetectProgressDialog = Display.Create(() => new BriroDor.Measurements.ISDBTEvmMeasurement.AutoDetectProgress(true));
                 _application.AddMeasurement(measurement);
             }
             _application.CurrentMeasurement = measurement;
