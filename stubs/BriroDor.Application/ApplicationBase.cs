@@ -36,6 +36,8 @@ namespace BriroDor.Application
             // The display's markers and (Windows Forms) traces a measurement may use.
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumMarkers", 12);
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumTraces", 6);
+            // The vector analysis's data registers (D1 to D8).
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumDataRegisters", 8);
             // The simulated instrument has its RF input alone (no baseband IQ).
             var supportedInputs = new global::Keysight.SA.Data.SupportedInputParameter();
             supportedInputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });

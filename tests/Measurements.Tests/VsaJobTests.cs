@@ -1,0 +1,24 @@
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+public class VsaJobTests
+{
+    // The VSA mode's measurements are configured by the SCPI names their constructors set (VECTor, W11A, ...).
+    // They do not run here: their base names WPF types (Mono cannot load them) and registers its file formats
+    // through COM; the rule checked is that the mode knows their headers and refuses an unknown one.
+    [Fact]
+    public void VsaModeKnowsItsMeasurementHeaders()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL VSA");
+        Assert.Equal("VSA", session.Execute(":INST?"));
+        foreach (var header in new[] { "VECT", "DDEM", "IDEM", "IPOW", "MOT", "EVM", "W11B", "W11A", "ADEM" })
+        {
+            session.Execute(":CONF:" + header);
+            Assert.DoesNotContain("-113", session.Execute(":SYST:ERR?"));
+        }
+        session.Execute(":CONF:NOSuch");
+        Assert.StartsWith("-113", session.Execute(":SYST:ERR?"));
+    }
+}
