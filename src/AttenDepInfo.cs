@@ -727,7 +727,8 @@ namespace BriroDor.Measurements
 
     public override void Adjust()
     {
-      FreqAdjUtilities.AdjustCenterFreq(_data);
+      // The centre-frequency-only form (CenterFreqDepInfo.cs) has no dictionary and adjusts nothing.
+      if (_data != null) FreqAdjUtilities.AdjustCenterFreq(_data);
     }
   }
 

@@ -1,12 +1,12 @@
-// Stand-in for the host platform's measurement engines and signal processing: Ccdf (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: Ccdf (BriroDor.MAC), the power
+// statistics engine (its computation is in Ccdf.Engine.cs).
 namespace BriroDor.MAC
 {
-    public class Ccdf : BriroDor.MAC.MacEngineBase
+    public partial class Ccdf : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void SetupCcdfEngine() { }
         public int AcquisitionPoints { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AveragePower { get; set; }

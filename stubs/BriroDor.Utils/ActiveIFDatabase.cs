@@ -12,7 +12,8 @@ namespace BriroDor.Utils
         public double GetMaxSampleRate() => default;
         public double GetOverSampleRatio(object a0, bool a1) => default;
         public double GetOverSampleRatio(double a0, bool a1, bool a2) => default;
-        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> GetSupportedTrigSourceList() => default;
+        // The trigger sources of the current IF path: those of the RF input (TrigSrcListRfAll).
+        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> GetSupportedTrigSourceList() => TrigSrcListRfAll;
         public bool IsDualDIF() => default;
         public bool IsExternalDifAvailable() => default;
         public bool IsFeatureAvailableForCurrentPath(object a0) => default;
@@ -35,7 +36,8 @@ namespace BriroDor.Utils
         public global::System.Collections.Generic.IEnumerable<global::System.Collections.Hashtable> DifCapabilities { get; set; }
         public global::System.Collections.Hashtable MaxBwPath { get; set; }
         public global::System.Collections.Hashtable PDB { get; set; }
-        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> TrigSrcListRfAll { get; set; }
+        // The simulated instrument triggers on the RF input by free run alone (its platform database has no trigger hardware).
+        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> TrigSrcListRfAll { get; set; } = new global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> { global::BriroDor.Types.TriggerSource.Free_Run };
         public global::System.Collections.Hashtable WBPath { get; set; }
         public global::System.Collections.Hashtable WB_Extended { get; set; }
         // The IF paths are those of the platform database the dictionary holds.

@@ -43,7 +43,7 @@ namespace Host
                     new Entry("FCOunter", "FreqCounter.FreqCounterMeasurement"),
                     new Entry("CHPower", "ChannelPower.ChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.ObwMeasurement"),
-                    new Entry("CcdfMeasurement", "Ccdf.CcdfMeasurement"),
+                    new Entry("PSTatistic", "Ccdf.CcdfMeasurement"),
                     new Entry("ApdMeasurement", "Apd.ApdMeasurement"),
                     new Entry("AcpMeasurement", "AcpMeasurement.AcpMeasurement"),
                     new Entry("AcprMeasurement", "Acpr.AcprMeasurement"),
@@ -90,7 +90,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("WcdmaWaveformMeas", "Waveform.WcdmaWaveformMeas"),
-                    new Entry("WcdmaCcdfMeasurement", "Ccdf.WcdmaCcdfMeasurement"),
+                    new Entry("PSTatistic", "Ccdf.WcdmaCcdfMeasurement"),
                     new Entry("CdpWcdmaMeasurement", "CodeDomainWcdma.CdpWcdmaMeasurement"),
                     new Entry("RhoWcdmaMeasurement", "WcdmaRho.RhoWcdmaMeasurement"),
                     new Entry("CombinedWcdmaMeasurement", "CombinedWcdma.CombinedWcdmaMeasurement"),
@@ -130,8 +130,8 @@ namespace Host
                 {
                     new Entry("TdscdmaMonitorSpectrum", "MonitorSpectrum.TdscdmaMonitorSpectrum"),
                     new Entry("TdscdmaWaveformMeas", "Waveform.TdscdmaWaveformMeas"),
-                    new Entry("TdscdmaObwMeasurement", "OccupiedBW.TdscdmaObwMeasurement"),
-                    new Entry("TdscdmaCcdfMeasurement", "Ccdf.TdscdmaCcdfMeasurement"),
+                    new Entry("OBWidth", "OccupiedBW.TdscdmaObwMeasurement"),
+                    new Entry("PSTatistic", "Ccdf.TdscdmaCcdfMeasurement"),
                     new Entry("TdscdmaAcprMeasurement", "Acpr.TdscdmaAcprMeasurement"),
                     new Entry("TdscdmaSemMeasurement", "Sem.TdscdmaSemMeasurement"),
                     new Entry("TdscdmaSpuriousEmissionMeasurement", "SpuriousEmission.TdscdmaSpuriousEmissionMeasurement"),
@@ -149,9 +149,9 @@ namespace Host
                 {
                     new Entry("LteAdvMonitorSpectrum", "MonitorSpectrum.LteAdvMonitorSpectrum"),
                     new Entry("LteAdvWaveform", "Waveform.LteAdvWaveform"),
-                    new Entry("LteAdvChp", "ChannelPower.LteAdvChp"),
-                    new Entry("LteAdvObw", "OccupiedBW.LteAdvObw"),
-                    new Entry("LteAdvCcdf", "Ccdf.LteAdvCcdf"),
+                    new Entry("CHPower", "ChannelPower.LteAdvChp"),
+                    new Entry("OBWidth", "OccupiedBW.LteAdvObw"),
+                    new Entry("PSTatistic", "Ccdf.LteAdvCcdf"),
                     new Entry("FddLteAdvAcpr", "Acpr.FddLteAdvAcpr"),
                     new Entry("LteAdvSem", "Sem.LteAdvSem"),
                     new Entry("LteAdvSpur", "SpuriousEmission.LteAdvSpur"),
@@ -170,9 +170,9 @@ namespace Host
                 {
                     new Entry("TddLteAdvMonitorSpec", "MonitorSpectrum.TddLteAdvMonitorSpec"),
                     new Entry("TddLteAdvWaveform", "Waveform.TddLteAdvWaveform"),
-                    new Entry("TddLteAdvChp", "ChannelPower.TddLteAdvChp"),
-                    new Entry("TddLteAdvObw", "OccupiedBW.TddLteAdvObw"),
-                    new Entry("TddLteAdvCcdf", "Ccdf.TddLteAdvCcdf"),
+                    new Entry("CHPower", "ChannelPower.TddLteAdvChp"),
+                    new Entry("OBWidth", "OccupiedBW.TddLteAdvObw"),
+                    new Entry("PSTatistic", "Ccdf.TddLteAdvCcdf"),
                     new Entry("TddLteAdvAcpr", "Acpr.TddLteAdvAcpr"),
                     new Entry("TddLteAdvSem", "Sem.TddLteAdvSem"),
                     new Entry("TddLteAdvSpur", "SpuriousEmission.TddLteAdvSpur"),
@@ -188,9 +188,9 @@ namespace Host
                 {
                     new Entry("MsrMonitorSpectrum", "MonitorSpectrum.MsrMonitorSpectrum"),
                     new Entry("MsrWaveform", "Waveform.MsrWaveform"),
-                    new Entry("MsrChp", "ChannelPower.MsrChp"),
-                    new Entry("MsrObw", "OccupiedBW.MsrObw"),
-                    new Entry("MsrCcdf", "Ccdf.MsrCcdf"),
+                    new Entry("CHPower", "ChannelPower.MsrChp"),
+                    new Entry("OBWidth", "OccupiedBW.MsrObw"),
+                    new Entry("PSTatistic", "Ccdf.MsrCcdf"),
                     new Entry("MsrAcpr", "Acpr.MsrAcpr"),
                     new Entry("MsrSem", "Sem.MsrSem"),
                     new Entry("MsrSpur", "SpuriousEmission.MsrSpur"),
@@ -218,7 +218,7 @@ namespace Host
                     new Entry("WlanWaveformMeas", "Waveform.WlanWaveformMeas"),
                     new Entry("CHPower", "ChannelPower.WlanChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.WlanObwMeasurement"),
-                    new Entry("WlanCcdf", "Ccdf.WlanCcdf"),
+                    new Entry("PSTatistic", "Ccdf.WlanCcdf"),
                     new Entry("WlanSemMeasurement", "Sem.WlanSemMeasurement"),
                     new Entry("IbspMeasurement", "WlanIbspMeasurement.IbspMeasurement"),
                     new Entry("WlanPvTMeasurement", "WlanPvT.WlanPvTMeasurement"),
@@ -246,7 +246,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("BTMonitorSpecMeasurement", "MonitorSpectrum.BTMonitorSpecMeasurement"),
-                    new Entry("BTObwMeasurement", "OccupiedBW.BTObwMeasurement"),
+                    new Entry("OBWidth", "OccupiedBW.BTObwMeasurement"),
                 },
             },
             new Mode
@@ -256,7 +256,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("CHPower", "ChannelPower.ZigBeeChpMeasurement"),
-                    new Entry("ZigBeeCcdfMeasurement", "Ccdf.ZigBeeCcdfMeasurement"),
+                    new Entry("PSTatistic", "Ccdf.ZigBeeCcdfMeasurement"),
                     new Entry("ZigBeeAcprMeasurement", "Acpr.ZigBeeAcprMeasurement"),
                     new Entry("ZigBeeSemMeasurement", "Sem.ZigBeeSemMeasurement"),
                     new Entry("ZigBeeDDemod", "DDemod.ZigBeeDDemod"),
@@ -272,7 +272,7 @@ namespace Host
                     new Entry("VmaWaveformMeas", "Waveform.VmaWaveformMeas"),
                     new Entry("CHPower", "ChannelPower.VmaChpMeas"),
                     new Entry("OBWidth", "OccupiedBW.VmaObwMeas"),
-                    new Entry("VmaCcdfMeas", "Ccdf.VmaCcdfMeas"),
+                    new Entry("PSTatistic", "Ccdf.VmaCcdfMeas"),
                     new Entry("VmaAcprMeas", "Acpr.VmaAcprMeas"),
                     new Entry("VmaSemMeas", "Sem.VmaSemMeas"),
                     new Entry("VmaSpurMeas", "SpuriousEmission.VmaSpurMeas"),
@@ -286,8 +286,8 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("McMonitorSpectrum", "MonitorSpectrum.McMonitorSpectrum"),
-                    new Entry("McChp", "ChannelPower.McChp"),
-                    new Entry("McCcdf", "Ccdf.McCcdf"),
+                    new Entry("CHPower", "ChannelPower.McChp"),
+                    new Entry("PSTatistic", "Ccdf.McCcdf"),
                     new Entry("McAcpr", "Acpr.McAcpr"),
                     new Entry("McSpur", "SpuriousEmission.McSpur"),
                 },
@@ -300,9 +300,9 @@ namespace Host
                 {
                     new Entry("CMMBMonitorSpectrum", "MonitorSpectrum.CMMBMonitorSpectrum"),
                     new Entry("CMMBWaveform", "Waveform.CMMBWaveform"),
-                    new Entry("CMMBChpMeasurement", "ChannelPower.CMMBChpMeasurement"),
-                    new Entry("CMMBObw", "OccupiedBW.CMMBObw"),
-                    new Entry("CMMBCcdf", "Ccdf.CMMBCcdf"),
+                    new Entry("CHPower", "ChannelPower.CMMBChpMeasurement"),
+                    new Entry("OBWidth", "OccupiedBW.CMMBObw"),
+                    new Entry("PSTatistic", "Ccdf.CMMBCcdf"),
                     new Entry("CMMBAcpr", "Acpr.CMMBAcpr"),
                     new Entry("CMMBSem", "Sem.CMMBSem"),
                     new Entry("CMMBEvmMeasurement", "CMMBEvmMeasurement.CMMBEvmMeasurement"),
@@ -316,8 +316,8 @@ namespace Host
                 {
                     new Entry("DTMBMonitorSpectrum", "MonitorSpectrum.DTMBMonitorSpectrum"),
                     new Entry("DTMBWaveform", "Waveform.DTMBWaveform"),
-                    new Entry("DTMBChpMeasurement", "ChannelPower.DTMBChpMeasurement"),
-                    new Entry("DTMBCcdf", "Ccdf.DTMBCcdf"),
+                    new Entry("CHPower", "ChannelPower.DTMBChpMeasurement"),
+                    new Entry("PSTatistic", "Ccdf.DTMBCcdf"),
                     new Entry("DTMBAcpr", "Acpr.DTMBAcpr"),
                     new Entry("DTMBSem", "Sem.DTMBSem"),
                     new Entry("DTMBEvmMeasurement", "DTMBEvmMeasurement.DTMBEvmMeasurement"),
@@ -331,9 +331,9 @@ namespace Host
                 {
                     new Entry("ISDBTMonitorSpectrum", "MonitorSpectrum.ISDBTMonitorSpectrum"),
                     new Entry("ISDBTWaveform", "Waveform.ISDBTWaveform"),
-                    new Entry("ISDBTChpMeasurement", "ChannelPower.ISDBTChpMeasurement"),
-                    new Entry("ISDBTObw", "OccupiedBW.ISDBTObw"),
-                    new Entry("ISDBTCcdf", "Ccdf.ISDBTCcdf"),
+                    new Entry("CHPower", "ChannelPower.ISDBTChpMeasurement"),
+                    new Entry("OBWidth", "OccupiedBW.ISDBTObw"),
+                    new Entry("PSTatistic", "Ccdf.ISDBTCcdf"),
                     new Entry("ISDBTAcpr", "Acpr.ISDBTAcpr"),
                     new Entry("ISDBTSem", "Sem.ISDBTSem"),
                     new Entry("ISDBTEvmMeasurement", "ISDBTEvmMeasurement.ISDBTEvmMeasurement"),
@@ -347,8 +347,8 @@ namespace Host
                 {
                     new Entry("DigitalCATVMonitorSpectrum", "MonitorSpectrum.DigitalCATVMonitorSpectrum"),
                     new Entry("DigitalCATVWaveform", "Waveform.DigitalCATVWaveform"),
-                    new Entry("DigitalCATVChp", "ChannelPower.DigitalCATVChp"),
-                    new Entry("DigitalCATVCcdf", "Ccdf.DigitalCATVCcdf"),
+                    new Entry("CHPower", "ChannelPower.DigitalCATVChp"),
+                    new Entry("PSTatistic", "Ccdf.DigitalCATVCcdf"),
                     new Entry("DigitalCATVAcpr", "Acpr.DigitalCATVAcpr"),
                     new Entry("DigitalCATVSem", "Sem.DigitalCATVSem"),
                     new Entry("DigitalCATVEvmMeasurement", "DigitalCATVEvmMeasurement.DigitalCATVEvmMeasurement"),
@@ -362,8 +362,8 @@ namespace Host
                 {
                     new Entry("DigitalVideoMonitorSpectrum", "MonitorSpectrum.DigitalVideoMonitorSpectrum"),
                     new Entry("DigitalVideoWaveform", "Waveform.DigitalVideoWaveform"),
-                    new Entry("DigitalVideoChpMeasurement", "ChannelPower.DigitalVideoChpMeasurement"),
-                    new Entry("DigitalVideoCcdf", "Ccdf.DigitalVideoCcdf"),
+                    new Entry("CHPower", "ChannelPower.DigitalVideoChpMeasurement"),
+                    new Entry("PSTatistic", "Ccdf.DigitalVideoCcdf"),
                     new Entry("DigitalVideoAcpr", "Acpr.DigitalVideoAcpr"),
                     new Entry("DigitalVideoSem", "Sem.DigitalVideoSem"),
                     new Entry("DigitalVideoSpuriousEmission", "SpuriousEmission.DigitalVideoSpuriousEmission"),

@@ -1,0 +1,66 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issue 21: channel power, occupied bandwidth, CCDF and APD run from the start on the simulated carrier
+// (1 GHz, -10 dBm).
+public class PowerStatisticsJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    static double[] Run(Host.Session session, string fetch)
+    {
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        return Values(session.Execute(fetch));
+    }
+
+    // Configuring leaves no error (the trigger source fits the RF input); the power follows the carrier.
+    [Fact]
+    public void ChannelPowerConfiguresCleanlyAndMeasuresTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:CHP");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        Assert.InRange(Run(session, ":FETC:CHP?")[0], -10.5, -9.5);
+    }
+
+    // OBW of a CW carrier is the width of the resolution filter: it follows RBW and the percentage; the
+    // total power is the carrier's; the x dB (-3 dB) bandwidth of the Gaussian filter is the RBW.
+    [Fact]
+    public void OccupiedBandwidthFollowsResolutionBandwidthAndPercentage()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:OBW");
+        session.Execute(":OBW:FREQ:SPAN 1 MHz");
+        session.Execute(":OBW:BAND 100 kHz");
+        session.Execute(":OBW:XDB -3");
+        var wide = Run(session, ":FETC:OBW?");
+        Assert.InRange(wide[1], -10.5, -9.5);
+        Assert.InRange(wide[6], 95e3, 105e3);
+        session.Execute(":OBW:PERC 90");
+        var narrow = Run(session, ":FETC:OBW?");
+        Assert.True(narrow[0] < wide[0] && narrow[0] > 50e3);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
+    // A CW carrier has no peaks above its average; noise alone (carrier outside the band) follows the
+    // Gaussian curve: 36.8 % above average, 3.6 dB at 10 %.
+    [Fact]
+    public void CcdfOfTheCarrierAndOfNoise()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:PST");
+        session.Execute(":PST:COUN 100000");
+        var carrier = Run(session, ":FETC:PST1?");
+        Assert.InRange(carrier[0], -10.5, -9.5);
+        Assert.InRange(carrier[2], 0, 0.05);
+        session.Execute(":FREQ:CENT 1.1 GHz");
+        var noise = Run(session, ":FETC:PST1?");
+        Assert.InRange(noise[1], 34, 40);
+        Assert.InRange(noise[2], 3.3, 4.0);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+}
