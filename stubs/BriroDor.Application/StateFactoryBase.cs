@@ -19,7 +19,7 @@ namespace BriroDor.Application
         public global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender { get; set; }
         public global::System.Collections.Generic.IList<object> Parameters => _parameters;
         public void Add(object parameter) { if (parameter != null && !_parameters.Contains(parameter)) _parameters.Add(parameter); }
-        // Remote commands given to a parameter: the first is its command, the others its aliases.
+        // Remote commands given to a parameter: the first is its command, the others (a second command, an alias) answer as well.
         public static global::System.Collections.Generic.IList<string> GetScpiCommands(object parameter)
         {
             lock (_scpiCommands) return _scpiCommands.TryGetValue(parameter, out var l) ? l.ToArray() : new string[0];
@@ -32,7 +32,7 @@ namespace BriroDor.Application
             lock (_scpiCommands)
             {
                 if (!_scpiCommands.TryGetValue(parameter, out var l)) _scpiCommands[parameter] = l = new global::System.Collections.Generic.List<string>();
-                if (alias || l.Count == 0) l.Add(command); else l[0] = command;
+                if (!l.Contains(command)) l.Add(command);
             }
         }
         public void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false, bool customerVisible = true, bool displayable = true, bool append = false, bool suppress = false,

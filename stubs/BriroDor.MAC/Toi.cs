@@ -1,6 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: Toi (BriroDor.MAC), the
 // third-order intercept engine. It sweeps the simulated input across its span, takes the two strongest
-// peaks as the tones and reads the third-order products at 2f1-f2 and 2f2-f1 from the same trace.
+// peaks as the tones (with the tone search off: the tones at the frequencies given) and reads the
+// third-order products at 2f1-f2 and 2f2-f1 from the same trace.
 namespace BriroDor.MAC
 {
     public class Toi : BriroDor.MAC.MacSweptMeasBase
@@ -12,12 +13,16 @@ namespace BriroDor.MAC
             double[] trace = SimulatedInput.SpectrumDbm(CenterFrequency, span, rbw, points);
             MainTrace = trace;
             MainTraceValid = points;
-            int first = Peak(trace, -1), second = Peak(trace, first);
-            int lower = System.Math.Min(first, second), upper = System.Math.Max(first, second);
             System.Func<int, double> freq = i => start + span * i / (points - 1);
             System.Func<double, double> level = f => trace[System.Math.Max(0, System.Math.Min(points - 1, (int)System.Math.Round((f - start) / span * (points - 1))))];
-            LowerToneFreq = freq(lower); LowerToneAmpl = trace[lower];
-            UpperToneFreq = freq(upper); UpperToneAmpl = trace[upper];
+            if (AutoToneScan)
+            {
+                int first = Peak(trace, -1), second = Peak(trace, first);
+                LowerToneFreq = freq(System.Math.Min(first, second));
+                UpperToneFreq = freq(System.Math.Max(first, second));
+            }
+            LowerToneAmpl = level(LowerToneFreq);
+            UpperToneAmpl = level(UpperToneFreq);
             LowerThirdFreq = 2 * LowerToneFreq - UpperToneFreq; LowerThirdAmpl = level(LowerThirdFreq);
             UpperThirdFreq = 2 * UpperToneFreq - LowerToneFreq; UpperThirdAmpl = level(UpperThirdFreq);
             TOILower = LowerToneAmpl + (UpperToneAmpl - LowerThirdAmpl) / 2;
@@ -43,6 +48,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
+        public bool AutoToneScan { get; set; } = true;
         public double FreqCountTime { get; set; }
         public object ImageProtect { get; set; }
         public double LowerThirdAmpl { get; set; }

@@ -70,6 +70,9 @@ namespace Host
                 if (!application.DataDictionary.Contains(BriroDor.Names.RadioStandard))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.RadioStandard,
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioStandard>(true) { Key = BriroDor.Names.RadioStandard, DefaultValue = BriroDor.Types.RadioStandard.None, Value = BriroDor.Types.RadioStandard.None });
+                // The peak-to-average ratio of the mode's standard, where its set-up gives none: 0 dB (no standard).
+                if (!application.DataDictionary.Contains("Peak To Mean Ratio For Standard"))
+                    ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Peak To Mean Ratio For Standard", BriroDor.Measurements.AttenParamFactory.CreatePeakToAverageRatio(application.ScpiExtender));
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
             }

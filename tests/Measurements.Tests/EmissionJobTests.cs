@@ -1,0 +1,42 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issue 22: the adjacent channel, emission mask, spurious, harmonics, intercept and in-band emission jobs,
+// each a user's session through the start on the simulated carrier (1 GHz, -10 dBm).
+public class EmissionJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    static double[] Run(Host.Session session, string fetch)
+    {
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        return Values(session.Execute(fetch));
+    }
+
+    // Third-order intercept: the tone search finds the carrier as the upper tone; with the tones given, the
+    // tones are read where they are set.
+    [Fact]
+    public void ToiFindsTheCarrierAsATone()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:TOI");
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":TOI:FREQ:SPAN 10 MHz");
+        var r = Run(session, ":FETC:TOI2?");
+        Assert.Equal(13, r.Length);
+        Assert.InRange(r[5], 0.9999e9, 1.0001e9);
+        Assert.InRange(r[6], -10.5, -9.5);
+
+        session.Execute(":TOI:FREQ:BASE:LOW:AUTO OFF");
+        session.Execute(":TOI:FREQ:BASE:LOW 999 MHz");
+        session.Execute(":TOI:FREQ:BASE:UPP 1 GHz");
+        r = Run(session, ":FETC:TOI2?");
+        Assert.Equal(999e6, r[3], 0);
+        Assert.True(r[4] < -60);
+        Assert.InRange(r[6], -10.5, -9.5);
+    }
+}
