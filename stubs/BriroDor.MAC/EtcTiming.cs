@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: EtcTiming (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class EtcTiming : MacIQMeasBase
+    public partial class EtcTiming : MacIQMeasBase
     {
         public void Dispose() { }
         public int Actual_AcquisitionPoints { get; set; }

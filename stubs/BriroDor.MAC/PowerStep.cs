@@ -29,7 +29,7 @@ namespace BriroDor.MAC
         public System.Array ActiveChannelListResults { get; set; }
         public float[] ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }
         public double CenterFrequency { get; set; }
