@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the PowerStep engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class PowerStep : BriroDor.MAC.MacEngineBase
+    public partial class PowerStep : BriroDor.MAC.MacEngineBase
     {
         public enum MeasMethodEnum
         {
@@ -22,7 +22,7 @@ namespace BriroDor.MAC
             None,
         }
         public void Dispose() { }
-        public void PostCalcSlotPowerResult() { }
+        public void PostCalcSlotPowerResult() { CalcSlotPower(); }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public System.Array AbsPhaseResults { get; set; }
         public double AcquisitionTime { get; set; }
@@ -96,7 +96,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PowerStep.SlotFormatEnum SlotFormat { get; set; }
         public double SlotOffset { get; set; }
         public System.Array SlotRelResults { get; set; }
-        public System.Collections.Generic.Dictionary<BriroDor.Application.StatusBit, object> StatusBits { get; set; }
+        public System.Collections.Generic.Dictionary<BriroDor.Application.StatusBit, object> StatusBits { get; set; } = new System.Collections.Generic.Dictionary<BriroDor.Application.StatusBit, object>();
         public int SyncSlotFormatUsed { get; set; }
         public int SyncStartSlot { get; set; }
         public bool SyncStartSlotState { get; set; }
