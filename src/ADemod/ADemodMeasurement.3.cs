@@ -37,8 +37,8 @@ namespace BriroDor.Measurements.ADemod
             _demodMinTraceY.Value = new SAListValue<float>(new float[] { -999 });
             _afSpectrumY.Value = new SAListValue<float>(new float[] { -999 });
 
-            //only for FM
-            if (_demodType == DemodType.FM)
+            //only for AM
+            if (_demodType == DemodType.AM)
             {
                 // Traces for a demod type other than the current one keep whatever they held
                 // before, so switching _demodType can leave old values in traces that were not

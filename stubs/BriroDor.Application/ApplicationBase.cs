@@ -86,6 +86,9 @@ namespace BriroDor.Application
             data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef", DefaultValue = 10e6, Value = 10e6 });
             data.Add("LowNoisePathLock", HostEnum("LowNoisePathLock", global::BriroDor.Types.LowNoisePathLockEnum.None));
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
+            // No external USB preamplifier is connected.
+            data.Add("External Usb Preamp Connected", new global::Keysight.SA.Data.BooleanParameter { Key = "External Usb Preamp Connected" });
+            data.Add("USB Ext Preamp Serial", new global::Keysight.SA.Data.StringParameter { Key = "USB Ext Preamp Serial", Value = "" });
             // The host keeps the selected input port (the RF input at first) in the application's dictionary.
             if (!DataDictionary.Contains("Input Port"))
             {

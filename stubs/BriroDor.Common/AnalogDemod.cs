@@ -1,14 +1,70 @@
-// Stand-in for the host platform's services: AnalogDemod (BriroDor.Common).
+// Stand-in for the host platform's services: AnalogDemod (BriroDor.Common), the analog demodulation engine.
+// A plain stand-in: it demodulates the simulated signal (SimulatedInput), one unmodulated carrier and the
+// noise floor. From the signal it gives the carrier's power and frequency error in the channel bandwidth
+// around the centre frequency and the RF spectrum of the span; an unmodulated carrier has no modulation, so
+// the demodulated waveform, deviation/depth, modulation rate and distortion are those of an ideal signal (zero)
+// and the AF spectrum is the noise floor of the AF resolution bandwidth.
 namespace BriroDor.Common
 {
     public class AnalogDemod : global::BriroDor.MAC.MacEngineBase
     {
-        public void Abort() { }
+        const int SpectrumPoints = 1001;
+        public new void Abort() { }
         public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
         public void Dispose() { }
-        public void Execute() { }
-        public void Initialize(object a0) { }
-        public void Setup() { }
+        public new void Execute()
+        {
+            double center = CenterFrequency, channel = ChannelBW > 0 ? ChannelBW : ChannelBandwidth;
+            double span = ToDouble(RFSpectrumSpan, channel * 2), rbw = ToDouble(RFSpectrumRBW, span / 100);
+            bool inChannel = System.Math.Abs(global::BriroDor.MAC.SimulatedInput.CarrierHz - center) <= channel / 2;
+            double carrier = inChannel ? System.Math.Pow(10, global::BriroDor.MAC.SimulatedInput.CarrierDbm / 10) : 0;
+            CarrierPower = 10 * System.Math.Log10(carrier + System.Math.Pow(10, global::BriroDor.MAC.SimulatedInput.NoiseDbm(channel) / 10));
+            CarrierFreqError = inChannel ? global::BriroDor.MAC.SimulatedInput.CarrierHz - center : 0;
+            RFSpectrum = Segment(global::BriroDor.MAC.SimulatedInput.SpectrumDbm(center, span, rbw, SpectrumPoints));
+            double afRbw = ToDouble(AFRBW, 100), afNoise = global::BriroDor.MAC.SimulatedInput.NoiseDbm(afRbw) - CarrierPower;
+            var af = new double[SpectrumPoints];
+            for (int i = 0; i < af.Length; i++) af[i] = afNoise;
+            AFSpectrum = Segment(af);
+            int points = System.Math.Max(1, (int)ToDouble(WaveformPoints, SpectrumPoints));
+            double sweep = ToDouble(WaveformSweepTime, 1e-3);
+            Waveform = Segment(new double[points]);
+            SampleInterval_PostDemod = sweep / points;
+            SampleInterval_PreDemod = channel > 0 ? 1 / (1.25 * channel) : SampleInterval_PostDemod;
+            if (DemodTime <= 0) DemodTime = sweep;
+            DemodRawDataSegment = Segment(new float[points]);
+            // The carrier's IQ samples: its amplitude in volts (50 ohm) at its frequency offset.
+            double volts = System.Math.Sqrt(carrier * 1e-3 * 50);
+            var iq = new float[2 * points];
+            for (int n = 0; n < points; n++)
+            {
+                double phase = 2 * System.Math.PI * CarrierFreqError * n * SampleInterval_PostDemod;
+                iq[2 * n] = (float)(volts * System.Math.Cos(phase));
+                iq[2 * n + 1] = (float)(volts * System.Math.Sin(phase));
+            }
+            IqRawDataSegment = Segment(iq);
+            AlignedIqDataSegment = Segment(iq);
+            ActualIFBw = channel;
+            DepthPosPeak = DepthNegPeak = DepthRMS = DepthPosPeakAvg = DepthNegPeakAvg = 0;
+            DeviationPosPeak = DeviationNegPeak = DeviationRMS = DeviationPosPeakAvg = DeviationNegPeakAvg = 0;
+            ModulationRate = 0;
+            SINAD = SNR = THD = DistOverTotalPower = 0;
+            ResultValidity = global::BriroDor.InstInterfaces.Validity.NoMod;
+            Completed?.Invoke(this, global::System.EventArgs.Empty);
+        }
+        static double ToDouble(object value, double fallback)
+        {
+            try { return value == null ? fallback : System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture); }
+            catch (System.Exception) { return fallback; }
+        }
+        static global::Agilent.Common.MemoryManager.ArraySegmentEx<T> Segment<T>(T[] values)
+        {
+            var segment = new global::Agilent.Common.MemoryManager.ArraySegmentEx<T>();
+            segment.Resize(values.Length);
+            for (int i = 0; i < values.Length; i++) segment[i] = values[i];
+            return segment;
+        }
+        public new void Initialize(object a0) { }
+        public new void Setup() { }
         public bool Active { get; set; }
         public bool AnalogOut { get; set; }
         public bool AudioEnable { get; set; }
@@ -112,6 +168,6 @@ namespace BriroDor.Common
         public bool enableFMStereo { get; set; }
         public bool enableRDSDecode { get; set; }
         public bool estimateStereoFreq { get; set; }
-        public event global::System.EventHandler Completed;
+        public new event global::System.EventHandler Completed;
     }
 }

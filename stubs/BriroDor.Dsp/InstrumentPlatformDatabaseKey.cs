@@ -1,11 +1,12 @@
-// Stand-in for the host platform's measurement engines and signal processing: InstrumentPlatformDatabaseKey (BriroDor.Dsp).
+// Stand-in for the host platform's measurement engines and signal processing: InstrumentPlatformDatabaseKey (BriroDor.Dsp),
+// the keys of the platform database's entries (SimulatedPlatformDatabase), each the entry's name.
 namespace BriroDor.Dsp
 {
     public class InstrumentPlatformDatabaseKey
     {
-        public static object InstrumentNoiseFigureData { get; set; }
-        public static object LOMapping { get; set; }
-        public static object PreampMaxFreq { get; set; }
-        public static object StopDefaultNominal { get; set; }
+        public const string InstrumentNoiseFigureData = "InstrumentNoiseFigureData";
+        public const string LOMapping = "LOMapping";
+        public const string PreampMaxFreq = "PreampMaxFreq";
+        public const string StopDefaultNominal = "StopDefaultNominal";
     }
 }

@@ -16,6 +16,12 @@ namespace BriroDor.MAC
 
         public BriroDor.Instrument.Shared.ErrorsAndWarningsTable GetErrorsAndWarnignsTable() => _errorsAndWarnings;
 
+        private static System.Type[] EngineTypes()
+        {
+            try { return typeof(MacFactory).Assembly.GetTypes(); }
+            catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types; }
+        }
+
         // The engine's constructor takes the arguments given; those it has beyond them take their defaults.
         private static object Create(string typeName, params object[] args)
         {
@@ -25,6 +31,8 @@ namespace BriroDor.MAC
                 int dot = typeName.LastIndexOf('.');
                 if (dot > 0) type = typeof(MacFactory).Assembly.GetType(typeName.Substring(0, dot) + "+" + typeName.Substring(dot + 1), false);
             }
+            // An engine that the platform names under its engines' namespace but that the code declares in another one.
+            if (type == null) type = System.Array.Find(EngineTypes(), t => t != null && t.Name == typeName.Substring(typeName.LastIndexOf('.') + 1) && typeof(MacEngineBase).IsAssignableFrom(t));
             if (type == null) throw new System.ArgumentException("No engine named " + typeName, nameof(typeName));
             args = args ?? new object[0];
             foreach (var constructor in type.GetConstructors())

@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public object CorrelationReference { get; set; }
         public double CurrentPosition { get; set; }
         public System.Collections.Generic.Dictionary<string, object> DemodOutputData { get; set; }
-        public System.Collections.Hashtable DemodParameterData { get; set; }
+        public System.Collections.Hashtable DemodParameterData { get; set; } = new System.Collections.Hashtable();
         public BriroDor.Types.FastCaptureDataFormatType FastCaptureDataFormat { get; set; }
         public double FixedGateLength { get; set; }
         public Agilent.SAPhysics.FrequencyMaskTrigger.FrequencyMaskTriggerSetup FrequencyMaskTriggerSetup { get; set; }

@@ -1,4 +1,6 @@
-// Stand-in for the host platform's data model: DemodType (BriroDor.Types).
+// Stand-in for the host platform's data model: DemodType (BriroDor.Types). Several spellings of one
+// demodulation (AM, Am, am; FM, Fm, fm; PM, Pm, pm; FM stereo) are one value: the analog demod
+// measurement names each of them in different files.
 namespace BriroDor.Types
 {
     public enum DemodType
@@ -9,16 +11,6 @@ namespace BriroDor.Types
         AM,
         FM,
         PM,
-        Am,
-        Pm,
-        Fm,
-        FmStereo,
-        am,
-        fm,
-        pm,
-        fmstereo,
-        FMStereo,
-        FM_STEREO,
         FmDemod,
         AmDemod,
         FmVideo,
@@ -32,5 +24,15 @@ namespace BriroDor.Types
         FMDemod,
         Lte,
         demodTypeLteUplink,
+        Am = AM,
+        Pm = PM,
+        Fm = FM,
+        FmStereo = Stereo,
+        am = AM,
+        fm = FM,
+        pm = PM,
+        fmstereo = Stereo,
+        FMStereo = Stereo,
+        FM_STEREO = Stereo,
     }
 }

@@ -1,8 +1,8 @@
-// Stand-in for the host platform's services: DataKeys (BriroDor.Utils).
+// Stand-in for the host platform's services: DataKeys (BriroDor.Utils), the keys of common settings.
 namespace BriroDor.Utils
 {
     public class DataKeys
     {
-        public static string SampleRate { get; set; }
+        public const string SampleRate = "SampleRate";
     }
 }

@@ -19,6 +19,8 @@ namespace Host
     {
         public readonly string ScpiName, TypeName;
         public Entry(string scpiName, string typeName) { ScpiName = scpiName; TypeName = typeName.StartsWith("Keysight.") ? typeName : "BriroDor.Measurements." + typeName; }
+        // Constructor arguments of this entry's own (a class that the host creates once for each of several names).
+        public Dictionary<string, object> Arguments;
     }
 
     public static class Modes
@@ -61,7 +63,9 @@ namespace Host
                     new Entry("PCONtrol", "PowerStep.PowerStepMeas"),
                     new Entry("TIMing", "EtcTiming.EtcTimingMeas"),
                     new Entry("OrfsMeasurement", "Orfs.OrfsMeasurement"),
-                    new Entry("ADemodMeasurement", "ADemod.ADemodMeasurement"),
+                    new Entry("AM", "ADemod.ADemodMeasurement") { Arguments = new Dictionary<string, object> { { "demodType", BriroDor.Types.DemodType.AM } } },
+                    new Entry("FM", "ADemod.ADemodMeasurement") { Arguments = new Dictionary<string, object> { { "demodType", BriroDor.Types.DemodType.FM } } },
+                    new Entry("PM", "ADemod.ADemodMeasurement") { Arguments = new Dictionary<string, object> { { "demodType", BriroDor.Types.DemodType.PM } } },
                     new Entry("AUDLevel", "Audio.AudioAcLevelMeasurement"),
                     new Entry("AUDDist", "Audio.AudioDistortionMeasurement"),
                     new Entry("AUDFreq", "Audio.AudioFreqMeasurement"),

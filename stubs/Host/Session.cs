@@ -70,6 +70,18 @@ namespace Host
                 if (!application.DataDictionary.Contains(BriroDor.Names.RadioStandard))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.RadioStandard,
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioStandard>(true) { Key = BriroDor.Names.RadioStandard, DefaultValue = BriroDor.Types.RadioStandard.None, Value = BriroDor.Types.RadioStandard.None });
+                // The noise figure settings of the mode that no set-up factory makes: its second-frequency-plan
+                // licence (the licence stand-ins refuse), no strip chart view, the first uncertainty calculator.
+                foreach (var key in new[] { "2FPLicense", "StripChartViewEnabled", "EnableNewUncertaintyCalculator" })
+                    if (!application.DataDictionary.Contains(key))
+                        ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(key, new Keysight.SA.Data.BooleanParameter { Key = key });
+                // The analog demod mode's diagnostics that no set-up factory makes: no simulated data, no engine
+                // logging or speed diagnostics, arbitrary sample rates allowed.
+                var diagnostics = (Keysight.SA.Data.DataDictionary)application.DataDictionary;
+                foreach (var key in new[] { "DiagDemodSim", "DiagBebop", "DiagSpeed", "DisableArbitrarySample" })
+                    if (!diagnostics.Contains(key)) diagnostics.Add(key, new Keysight.SA.Data.BooleanParameter { Key = key });
+                if (!diagnostics.Contains("DiagSimData")) diagnostics.Add("DiagSimData", new Keysight.SA.Data.IntParameter { Key = "DiagSimData" });
+                if (!diagnostics.Contains("DiagSimDataGroupDelayT")) diagnostics.Add("DiagSimDataGroupDelayT", new Keysight.SA.Data.DoubleParameter { Key = "DiagSimDataGroupDelayT" });
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
             }
@@ -84,14 +96,19 @@ namespace Host
             string name = header.Substring(header.LastIndexOf(':') + 1);
             var entry = _mode.Measurements.FirstOrDefault(e => ScpiMnemonicMatches(e.ScpiName, name));
             if (entry == null) throw new InstrumentException(ScpiStatusNumber.UndefinedHeader);
-            var measurement = _application.Measurements.Values.OfType<MeasurementBase>().FirstOrDefault(m => m.GetType().FullName == entry.TypeName);
+            var measurement = _application.Measurements.Values.OfType<MeasurementBase>().FirstOrDefault(m => m.GetType().FullName == entry.TypeName && (entry.Arguments == null || m.ScpiName == entry.ScpiName));
             if (measurement == null)
             {
                 var type = typeof(BriroDor.Measurements.MeasMode).Assembly.GetType(entry.TypeName, true);
                 var before = Registered();
                 measurement = (MeasurementBase)Construct(type, _application, _mode, entry.ScpiName);
                 // The host joins a measurement to its engine by the application's name.
-                try { type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { _application.Name }); }
+                try
+                {
+                    type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { _application.Name });
+                    // or with the engines' assembly, where the measurement asks for it
+                    type.GetMethod("ConstructRelationWithMac", new[] { typeof(string), typeof(Assembly) })?.Invoke(measurement, new object[] { _application.Name, typeof(BriroDor.MAC.MacEngineBase).Assembly });
+                }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
                 _owned[measurement] = new HashSet<object>(Registered().Except(before));
                 _application.AddMeasurement(measurement);
@@ -216,6 +233,7 @@ namespace Host
         {
             var type = Nullable.GetUnderlyingType(parameter.ParameterType) ?? parameter.ParameterType;
             if (mode.Arguments.TryGetValue(parameter.Name, out var given)) return given;
+            if (mode.Measurements.FirstOrDefault(e => e.ScpiName == name)?.Arguments?.TryGetValue(parameter.Name, out given) == true) return given;
             if (IsApplication(type)) return application;
             if (type == typeof(BriroDor.Measurements.MeasMode)) return mode.MeasMode;
             if (type == typeof(string)) return name ?? (parameter.HasDefaultValue ? parameter.DefaultValue : null);

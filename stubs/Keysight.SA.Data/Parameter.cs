@@ -97,7 +97,8 @@ namespace Keysight.SA.Data
             {
                 T v = Coerce(value);
                 bool changed = !EqualityComparer<T>.Default.Equals(_value, v);
-                if (changed) { base.PreviousValue = _value; _value = v; }
+                // A parameter's first value is also its previous one (a list is never without a value).
+                if (changed) { base.PreviousValue = (object)_value == null ? v : _value; _value = v; }
                 OnTouched(changed);
             }
         }

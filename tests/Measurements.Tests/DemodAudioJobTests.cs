@@ -1,0 +1,57 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// The jobs of analog demodulation and audio analysis, each a session through the start on the simulated
+// carrier (1 GHz, -10 dBm).
+public class DemodAudioJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
+
+    // FM demodulation tuned 10 kHz above the carrier: the carrier's power in the channel and its frequency
+    // error; tuned 100 MHz away, no carrier in the channel.
+    [Fact]
+    public void FmDemodulationMeasuresTheCarrierPowerAndFrequencyError()
+    {
+        var session = new Host.Session();
+        Assert.Null(session.Execute(":CONF:FM"));
+        session.Execute(":FM:BAND:CHAN 100 kHz");
+        Assert.Equal("100000", session.Execute(":FM:BAND:CHAN?"));
+        session.Execute(":FREQ:CENT 1.00001 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var metrics = Values(session.Execute(":FETC:FM1?"));
+        Assert.Equal(1.00001e9, metrics[0], 0);
+        Assert.InRange(metrics[1], -10.5, -9.5);
+        Assert.InRange(metrics[2], -10000.5, -9999.5);
+
+        session.Execute(":FREQ:CENT 1.1 GHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        Assert.True(Values(session.Execute(":FETC:FM1?"))[1] < -60);
+    }
+
+    // The audio input sees no tone from a 1 GHz carrier: the counter reads nothing, the level is the noise
+    // of the audio band, all of it noise (100 % distortion).
+    [Fact]
+    public void AudioAnalysisOfACarrierOutsideTheAudioBandReadsOnlyNoise()
+    {
+        var session = new Host.Session();
+        Assert.Null(session.Execute(":CONF:AUDF"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(0, Values(session.Execute(":FETC:AUDF1?"))[0]);
+
+        session.Execute(":CONF:AUDL");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        Assert.InRange(Values(session.Execute(":FETC:AUDL1?"))[0], 1e-9, 1e-5);
+
+        session.Execute(":CONF:AUDD");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        Assert.InRange(Values(session.Execute(":FETC:AUDD1?"))[0], -0.1, 0.1);
+    }
+}
