@@ -88,6 +88,9 @@ namespace BriroDor.Application
             data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef", DefaultValue = 10e6, Value = 10e6 });
             data.Add("LowNoisePathLock", HostEnum("LowNoisePathLock", global::BriroDor.Types.LowNoisePathLockEnum.None));
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
+            // No external USB preamplifier is connected.
+            data.Add("External Usb Preamp Connected", new global::Keysight.SA.Data.BooleanParameter { Key = "External Usb Preamp Connected" });
+            data.Add("USB Ext Preamp Serial", new global::Keysight.SA.Data.StringParameter { Key = "USB Ext Preamp Serial", Value = "" });
             // The host serves its active database to the utilities that ask for it.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::Keysight.SA.Data.IActiveDatabase>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::Keysight.SA.Data.IActiveDatabase>(active);
