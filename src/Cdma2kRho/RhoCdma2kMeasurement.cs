@@ -742,6 +742,7 @@ namespace BriroDor.Measurements.Cdma2kRho {
             // Auto ranging is turned off when the platform lacks a peak-to-mean ratio or an
             // optimize range parameter. This needs m_isAutoRangingEnabled, which is set in
             // ConstructRelationWithMac.
+            this.m_isAutoRangingEnabled = this._dataDictionary.SafeGet<IBooleanParameter>("_IsAutoAttenEnabled");
             if (m_PeakToMeanRatio == null || m_OptAttenMinClip == null) {
                 this.m_isAutoRangingEnabled.Value = false;
             }

@@ -861,6 +861,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
 			_peakToMeanRatio = DataDictionary.SafeGet<IRelativeAmplitudeParameter>("Peak To Mean Ratio For Standard");
 			_optAttenMinClip = DataDictionary.SafeGet<IEnumParameter>("Optimize Mechanical Atten Range");
 
+			_isAutoRangingEnabled = this.DataDictionary.SafeGet<IBooleanParameter>("_IsAutoAttenEnabled");
 			if (_peakToMeanRatio == null || _optAttenMinClip == null) {
 				_isAutoRangingEnabled.Value = false;
 			}

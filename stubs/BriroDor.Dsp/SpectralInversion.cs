@@ -1,8 +1,10 @@
-// Stand-in for the host platform's measurement engines and signal processing: SpectralInversion (BriroDor.Dsp).
+// Stand-in for the host platform's measurement engines and signal processing: SpectralInversion (BriroDor.Dsp),
+// the spectrum orientation a demodulator assumes (numbered as the measurements' own enums of that name).
 namespace BriroDor.Dsp
 {
-    public class SpectralInversion
+    public enum SpectralInversion
     {
-        public static object Normal { get; set; }
+        Normal = 0,
+        Invert = 1,
     }
 }

@@ -5,7 +5,8 @@ namespace BriroDor.MAC
     {
         public enum SpectralInversionType
         {
-            NOT_INVERTED,
+            NOT_INVERTED = 0,
+            INVERTED = 1,
         }
     }
 }

@@ -1,15 +1,39 @@
-// Stand-in for the host platform's measurement engines and signal processing: Qpskevm (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: Qpskevm (BriroDor.MAC), the
+// QPSK EVM demodulator. A plain stand-in: it demodulates nothing; it fills what the measurement reads with what
+// an ideal QPSK signal of the configured length gives (decision points, no error), and the frequency error
+// of the simulated carrier against the tuned frequency.
 namespace BriroDor.MAC
 {
     public class Qpskevm : BriroDor.MAC.MacEngineBase
     {
+        public double CenterFrequency { get; set; }
+
+        public override void Execute()
+        {
+            int symbols = System.Math.Max(ResultLengthInSymbol, 1), sps = System.Math.Max(SamplesPerSymbol, 1);
+            float[] points = IdealModulation.PskSymbols(symbols, 4);
+            DecisionPoints = IdealModulation.Segment(DecisionPoints, points);
+            float[] samples = IdealModulation.Oversampled(points, sps);
+            CompensatedMeasured = IdealModulation.Segment(CompensatedMeasured, samples);
+            IqRawData = IdealModulation.Scaled(samples, IdealModulation.PowerDbm(CenterFrequency, SymbolRate * (1 + Alpha)));
+            SymbolEvmTrace = IdealModulation.Zeros(SymbolEvmTrace, symbols * sps);
+            MagErrorTrace = IdealModulation.Zeros(MagErrorTrace, symbols * sps);
+            PhaseErrorTrace = IdealModulation.Zeros(PhaseErrorTrace, symbols * sps);
+            SampleRate = SymbolRate * sps;
+            SampleTime = SampleRate > 0 ? 1.0 / SampleRate : 0;
+            AcquisitedPoints = symbols * sps;
+            RmsEvm = PeakEvm = RmsMagError = RmsPhaseError = 0;
+            IQOffset = IdealModulation.NoOffsetDb;
+            RmsFreqError = IdealModulation.FrequencyErrorHz(CenterFrequency);
+            OnCompleted();
+        }
         public void Dispose() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AcquisitedPoints { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
         public float Alpha { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }

@@ -1,0 +1,34 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issue 25: the modulation accuracy measurements of the cellular standards, each job as a user's session
+// through the start on the simulated carrier (1 GHz, -10 dBm).
+public class ModulationAccuracyJobTests
+{
+    static double[] Fetch(Host.Session session, string query) =>
+        session.Execute(query).Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    static Host.Session Run(string mode, params string[] lines)
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL " + mode);
+        foreach (var line in lines) session.Execute(line);
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        return session;
+    }
+
+    // QPSK EVM: an ideal signal has no error; the frequency error is the carrier's offset from the tuning.
+    [Fact]
+    public void QpskEvmAnswersNoErrorAndTheCarriersFrequencyOffset()
+    {
+        var session = Run("SA", ":CONF:EVMQ", ":FREQ:CENT 1.0001 GHz");
+        var values = Fetch(session, ":FETC:EVMQ1?");
+        Assert.Equal(11, values.Length);
+        Assert.Equal(0, values[0]);
+        Assert.Equal(-100e3, values[8], 0);
+    }
+}
