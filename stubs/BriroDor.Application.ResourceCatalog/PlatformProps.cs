@@ -1,13 +1,14 @@
 // Stand-in for the host platform's services: PlatformProps (BriroDor.Application.ResourceCatalog).
-// Its resource strings are not here: each reads as its own resource name.
+// Its resource strings are not here: each reads as its own resource name; the platform keys name the entries of
+// the platform database.
 namespace BriroDor.Application.ResourceCatalog
 {
     public class PlatformProps
     {
-        public static string keyArrayMaxStorage => nameof(keyArrayMaxStorage);
-        public static string keySpanDefault => nameof(keySpanDefault);
-        public static string keySpanMax => nameof(keySpanMax);
-        public static string keySpanMin => nameof(keySpanMin);
-        public static string keySweepTimeDefault => nameof(keySweepTimeDefault);
+        public static string keyArrayMaxStorage => "ArrayMaxStorage";
+        public static string keySpanDefault => "SpanDefault";
+        public static string keySpanMax => "SpanMax";
+        public static string keySpanMin => "SpanMin";
+        public static string keySweepTimeDefault => "SweepTimeDefault";
     }
 }

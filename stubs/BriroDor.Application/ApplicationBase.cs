@@ -36,6 +36,12 @@ namespace BriroDor.Application
             // The display's markers and (Windows Forms) traces a measurement may use.
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumMarkers", 12);
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumTraces", 6);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NUM_TRACES", 6);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NUM_SPECTRUM_TRACES", 6);
+            // The display's peak table rows and the sweep points a trace may have (1001 at first).
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PeakTableSize", 10);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("MaxPoints", 100001);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("DefaultPoints", 1001);
             // The simulated instrument has its RF input alone (no baseband IQ).
             var supportedInputs = new global::Keysight.SA.Data.SupportedInputParameter();
             supportedInputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });
@@ -61,6 +67,10 @@ namespace BriroDor.Application
             active["CurrentCfUiClipMax"] = 3.6e9;
             active["ExmCfUiClipMin"] = 0.0;
             active["ExmCfUiClipMax"] = 0.0;
+            active["CurrentCfHwClipMin"] = 0.0;
+            active["CurrentCfHwClipMax"] = 3.6e9;
+            active["ExmCfHwClipMin"] = 0.0;
+            active["ExmCfHwClipMax"] = 0.0;
             data.Add("ActiveDB", active);
             // No external gain or loss ahead of the inputs.
             data.Add("ExternalGainValueSelection", HostEnum("ExternalGainValueSelection", global::BriroDor.Types.ExtGain.Off));
@@ -85,7 +95,15 @@ namespace BriroDor.Application
             // The frequency of an external reference, 10 MHz.
             data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef", DefaultValue = 10e6, Value = 10e6 });
             data.Add("LowNoisePathLock", HostEnum("LowNoisePathLock", global::BriroDor.Types.LowNoisePathLockEnum.None));
+            // The format and byte order of the data that queries answer (:FORMat:DATA, :FORMat:BORDer).
+            data.Add("FormatData", HostEnum("FormatData", global::BriroDor.Types.DataFormatType.Ascii));
+            data.Add("ByteOrder", HostEnum("ByteOrder", global::BriroDor.Types.ByteOrderType.Normal));
+            // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
+            data.Add("EditHarmonicTableCheckBoxAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "EditHarmonicTableCheckBoxAvailable", DefaultValue = true, Value = true });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
+            // The microwave paths the simulated hardware has: the standard path alone.
+            data.Add("Microwave Path Implemented", new global::System.Collections.Hashtable { [global::BriroDor.Types.MicrowavePathEnum.MWPath_StdPath] = true,
+                [global::BriroDor.Types.MicrowavePathEnum.MWPath_LnpPath] = false, [global::BriroDor.Types.MicrowavePathEnum.MWPath_MpbPath] = false, [global::BriroDor.Types.MicrowavePathEnum.MWPath_FullPath] = false });
             // The host keeps the selected input port (the RF input at first) in the application's dictionary.
             if (!DataDictionary.Contains("Input Port"))
             {

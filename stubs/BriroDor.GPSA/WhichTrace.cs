@@ -1,12 +1,16 @@
 // Stand-in for the host platform's services: WhichTrace (BriroDor.GPSA), which trace a setting
-// names. The measurements name the same trace in several ways.
+// names, one of the six traces. The measurements name the same trace in several ways.
 namespace BriroDor.GPSA
 {
     public enum WhichTrace
     {
         Trace1,
         Trace2,
-        Three,
+        Trace3,
+        Trace4,
+        Trace5,
+        Trace6,
+        Three = Trace3,
         One = Trace1,
         T1 = Trace1,
         Two = Trace2,

@@ -1,4 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: FreqCounter (BriroDor.MAC).
+// It counts the simulated signal (SimulatedInput) seen through its resolution filter at the tuning
+// frequency: when that power reaches the threshold (in auto, 10 dB above the filter's noise floor), the
+// count is the carrier's frequency, resolved to one cycle of the gate time; otherwise the signal is low.
 namespace BriroDor.MAC
 {
     public class FreqCounter
@@ -7,11 +10,20 @@ namespace BriroDor.MAC
         public void Abort() { }
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        public void Execute()
+        {
+            double rbw = ResolutionBW > 0 ? ResolutionBW : 1e3;
+            MaxPower = SimulatedInput.SpectrumDbm(TuningFreq, 0, rbw, 2)[0];
+            SigLow = MaxPower < (AutoThreshold ? SimulatedInput.NoiseDbm(rbw) + 10 : Threshold);
+            double gate = GateTime > 0 ? GateTime : 0.1;
+            CounterResult = SigLow ? double.NaN : System.Math.Round(SimulatedInput.CarrierHz * gate) / gate;
+            TuningFreqError = SigLow ? double.NaN : CounterResult - TuningFreq;
+            Completed?.Invoke(this, System.EventArgs.Empty);
+        }
         public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void ResetSigLow() { }
+        public void ResetSigLow() { SigLow = false; }
         public void Setup() { }
         public bool AutoThreshold { get; set; }
         public double CounterResult { get; set; }

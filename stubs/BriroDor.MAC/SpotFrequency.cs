@@ -1,8 +1,31 @@
 // Stand-in for the host platform's measurement engines and signal processing: SpotFrequency (BriroDor.MAC).
+// It looks for the simulated carrier (SimulatedInput) within the search span around its centre; found (at
+// or above the minimum carrier power, and 10 dB above the noise floor), it follows it when tracking, and reads the single sideband noise at
+// the spot offset from it: the power seen through the resolution filter there, per hertz of the filter's
+// noise bandwidth, relative to the carrier (dBc/Hz).
 namespace BriroDor.MAC
 {
     public class SpotFrequency : BriroDor.MAC.MacEngineBase
     {
+        public override void Execute()
+        {
+            double rbw = ResolutionBW > 0 ? ResolutionBW : 1e3;
+            double search = System.Math.Max(SearchSpan, rbw);
+            CarrierFound = false;
+            if (System.Math.Abs(SimulatedInput.CarrierHz - CenterFrequency) <= search / 2)
+            {
+                CarrierPower = SimulatedInput.SpectrumDbm(SimulatedInput.CarrierHz, 0, rbw, 2)[0];
+                CarrierFound = CarrierPower >= System.Math.Max(MinCarrierPower, SimulatedInput.NoiseDbm(rbw) + 10);
+            }
+            if (CarrierFound)
+            {
+                DeltaFrequency = CarrierTracking ? SimulatedInput.CarrierHz - CenterFrequency : 0;
+                if (CarrierTracking) CenterFrequency = SimulatedInput.CarrierHz;
+                double spot = SimulatedInput.SpectrumDbm(SimulatedInput.CarrierHz + SpotOffset, 0, rbw, 2)[0];
+                SSB = spot - 10 * System.Math.Log10(rbw * 1.0645) - CarrierPower;
+            }
+            OnCompleted();
+        }
         public void Dispose() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double AmplitudeAdjustment { get; set; }
@@ -28,7 +51,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.SpotFrequency.MeasType MeasurementType { get; set; }
         public double MechAtten { get; set; }
         public double MechAttenStepSize { get; set; }
-        public double MinCarrierPower { get; set; }
+        public double MinCarrierPower { get; set; } = double.NegativeInfinity;
         public bool NoiseCorrections { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType PhysicsLocationType { get; set; }
         public string PhysicsServerLocation { get; set; }

@@ -131,6 +131,45 @@ namespace BriroDor.PlatformDatabase
             // Ideal filters: every bandwidth definition (6 dB, noise, impulse, flat top, channel) has the same set.
             foreach (var h2Table in new[] { "RbwSixdBTable", "RbwNoiseTable", "RbwImpulseTable", "RbwFlattopTable", "RbwChannelTable" })
                 db[h2Table] = h2BwSet;
+            // The swept analyzer's limits: its narrowest span, its first sweep time and the number of arrays it stores.
+            db["SpanMin"] = 10.0;
+            db["SweepTimeDefault"] = 0.1;
+            db["ArrayMaxStorage"] = 10000;
+            // Its installed options: the frequency range option alone (up to 3.6 GHz, no preselector).
+            db["Options"] = new[] { "503" };
+            // Its detectors: one a trace (six), each taking one of its detector and video filter points.
+            db["MaxNumDetectors"] = 6;
+            db["TotalDetectorPoints"] = 6;
+            db["TotalVbwPoints"] = 6;
+            var h20Points = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, int>();
+            var h20Sharable = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, bool>();
+            foreach (global::BriroDor.Types.Detector h20Det in global::System.Enum.GetValues(typeof(global::BriroDor.Types.Detector))) { h20Points[h20Det] = 1; h20Sharable[h20Det] = false; }
+            db["PointsPerDetector"] = h20Points;
+            db["VbwPointsPerDetector"] = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, int>(h20Points);
+            db["SharableVbw"] = h20Sharable;
+            // Its FFT widths (up to its 10 MHz IF) and trace storage widths; no ADC dither, LO band lock, stepped buckets,
+            // wideband IF, external mixer, tracking generator or 2 dB attenuator steps.
+            db["FftWidths"] = new global::System.Collections.Generic.List<double> { 1e6, 10e6 };
+            db["MaxStorageWidth"] = 100001;
+            db["RtsaMaxStorageWidth"] = 100001;
+            db["ADCDitherHighAvail"] = false;
+            db["LoBandLockAvail"] = false;
+            db["SteppedBucketsAvailable"] = false;
+            db["WBDIFHwResource"] = false;
+            db["SingleLimitedAttenuator"] = false;
+            db["TwodbStepMaxFrequency"] = 0.0;
+            db["ExmCfHwMin"] = 0.0;
+            db["ExmCfHwMax"] = 0.0;
+            db["TGCutOffPoint"] = 0.0;
+            db["TGOverSweptLimitFreq"] = 0.0;
+            db["RFInputACCoupling"] = false;
+            db["SweptTgAvailable"] = false;
+            db["SteppedTgAvailable"] = false;
+            db["PreampLowBandMaxFreq"] = 0.0;
+            // Its resolution filters are Gaussian: noise bandwidth 1.0645 times the 3 dB bandwidth.
+            var h20Nbw = new global::System.Collections.Hashtable();
+            foreach (double h20Rbw in h2BwSet) h20Nbw[h20Rbw] = 1.0645;
+            db["RbwGaussianNoiseBwFactor"] = h20Nbw;
             return db;
         }
     }

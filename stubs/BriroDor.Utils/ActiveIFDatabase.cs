@@ -44,6 +44,13 @@ namespace BriroDor.Utils
             PDB = a0?["PlatformDatabase"] as global::System.Collections.Hashtable;
             // One IF path, current and widest, of the platform's IF bandwidth.
             CurrentPath = MaxBwPath = new global::System.Collections.Hashtable { { "MaxIFBw", PDB?["MaxIFBW"] } };
+            // Its name and IF type, the narrowest bandwidth, and sample rates 1.25 times the bandwidth.
+            CurrentPath["Name"] = "DIF10MHz";
+            CurrentPath["IFType"] = global::Agilent.Physics.IFTypes.IF50.ToString();
+            CurrentPath["MinIFBw"] = 10.0;
+            CurrentPath["OverSampleRatio"] = 1.25;
+            CurrentPath["MinSampleRate"] = 12.5;
+            if (PDB?["MaxIFBW"] is double h20Bw) CurrentPath["MaxSampleRate"] = h20Bw * 1.25;
             if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
         }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }

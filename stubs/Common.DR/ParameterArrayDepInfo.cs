@@ -32,7 +32,8 @@ namespace Common.DR
         }
 
         public new IParameterArray ExternalObject { get { return _externalObj; } }
-        public int ChangedIndex { get; protected set; } = -1;
+        // Before any element changed (the resolver's first pass), the first element.
+        public int ChangedIndex { get; protected set; }
 
         public override void OnChanged(object sender, System.EventArgs e)
         {

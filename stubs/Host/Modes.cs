@@ -32,13 +32,13 @@ namespace Host
                 {
                     new Entry("SA", "GPSAMeasurement"),
                     new Entry("LIST", "ListSweepMeasurement"),
-                    new Entry("ComplexSpectrumMeas", "ComplexSpectrum.ComplexSpectrumMeas"),
+                    new Entry("SPECtrum", "ComplexSpectrum.ComplexSpectrumMeas"),
                     new Entry("MonitorSpectrumMeasurement", "IFMonitorSpectrum.MonitorSpectrumMeasurement"),
-                    new Entry("MonitorSpecMeasurement", "MonitorSpectrum.MonitorSpecMeasurement"),
+                    new Entry("MONitor", "MonitorSpectrum.MonitorSpecMeasurement"),
                     new Entry("RTSA", "Rtsa.RtsaMeasurement"),
-                    new Entry("LogPlotMeasurement", "LogPlot.LogPlotMeasurement"),
-                    new Entry("StripChartMeasurement", "StripChart.StripChartMeasurement"),
-                    new Entry("WaveformMeas", "Waveform.WaveformMeas"),
+                    new Entry("LPLot", "LogPlot.LogPlotMeasurement"),
+                    new Entry("SCHart", "StripChart.StripChartMeasurement"),
+                    new Entry("WAVeform", "Waveform.WaveformMeas"),
                     new Entry("SFRequency", "SpotFrequency.SpotFrequencyMeasurement"),
                     new Entry("FCOunter", "FreqCounter.FreqCounterMeasurement"),
                     new Entry("CHPower", "ChannelPower.ChpMeasurement"),
@@ -89,7 +89,7 @@ namespace Host
                 Name = "WCDMA", MeasMode = MeasMode.WCDMA,
                 Measurements = new[]
                 {
-                    new Entry("WcdmaWaveformMeas", "Waveform.WcdmaWaveformMeas"),
+                    new Entry("WAVeform", "Waveform.WcdmaWaveformMeas"),
                     new Entry("WcdmaCcdfMeasurement", "Ccdf.WcdmaCcdfMeasurement"),
                     new Entry("CdpWcdmaMeasurement", "CodeDomainWcdma.CdpWcdmaMeasurement"),
                     new Entry("RhoWcdmaMeasurement", "WcdmaRho.RhoWcdmaMeasurement"),
@@ -102,8 +102,8 @@ namespace Host
                 Name = "GSM", MeasMode = MeasMode.GMSK,
                 Measurements = new[]
                 {
-                    new Entry("GsmMonitorSpectrum", "MonitorSpectrum.GsmMonitorSpectrum"),
-                    new Entry("GsmWaveformMeas", "Waveform.GsmWaveformMeas"),
+                    new Entry("MONitor", "MonitorSpectrum.GsmMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.GsmWaveformMeas"),
                     new Entry("GsmListPowerStep", "ListPowerStep.GsmListPowerStep"),
                     new Entry("GsmCombinedMeasurement", "CombinedGsm.GsmCombinedMeasurement"),
                 },
@@ -113,8 +113,8 @@ namespace Host
                 Name = "Cdma1xev", MeasMode = MeasMode.CDMA1XEVDO,
                 Measurements = new[]
                 {
-                    new Entry("Cdma1xevMonitorSpectrum", "MonitorSpectrum.Cdma1xevMonitorSpectrum"),
-                    new Entry("Cdma1xevWaveformMeas", "Waveform.Cdma1xevWaveformMeas"),
+                    new Entry("MONitor", "MonitorSpectrum.Cdma1xevMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.Cdma1xevWaveformMeas"),
                     new Entry("RLRhoCdma1xevMeasurement", "RLRhoCdma1xev.RLRhoCdma1xevMeasurement"),
                     new Entry("RhoCdma1xevMeasurement", "RhoCdma1xev.RhoCdma1xevMeasurement"),
                     new Entry("PVTime", "PvT1xev.PvTMeasurement"),
@@ -128,8 +128,8 @@ namespace Host
                 SetUpFactories = new[] { typeof(StateFactoryTdscdmaModeSetup) },
                 Measurements = new[]
                 {
-                    new Entry("TdscdmaMonitorSpectrum", "MonitorSpectrum.TdscdmaMonitorSpectrum"),
-                    new Entry("TdscdmaWaveformMeas", "Waveform.TdscdmaWaveformMeas"),
+                    new Entry("MONitor", "MonitorSpectrum.TdscdmaMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.TdscdmaWaveformMeas"),
                     new Entry("TdscdmaObwMeasurement", "OccupiedBW.TdscdmaObwMeasurement"),
                     new Entry("TdscdmaCcdfMeasurement", "Ccdf.TdscdmaCcdfMeasurement"),
                     new Entry("TdscdmaAcprMeasurement", "Acpr.TdscdmaAcprMeasurement"),
@@ -147,8 +147,8 @@ namespace Host
                 Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = false },
                 Measurements = new[]
                 {
-                    new Entry("LteAdvMonitorSpectrum", "MonitorSpectrum.LteAdvMonitorSpectrum"),
-                    new Entry("LteAdvWaveform", "Waveform.LteAdvWaveform"),
+                    new Entry("MONitor", "MonitorSpectrum.LteAdvMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.LteAdvWaveform"),
                     new Entry("LteAdvChp", "ChannelPower.LteAdvChp"),
                     new Entry("LteAdvObw", "OccupiedBW.LteAdvObw"),
                     new Entry("LteAdvCcdf", "Ccdf.LteAdvCcdf"),
@@ -168,8 +168,8 @@ namespace Host
                 Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = true },
                 Measurements = new[]
                 {
-                    new Entry("TddLteAdvMonitorSpec", "MonitorSpectrum.TddLteAdvMonitorSpec"),
-                    new Entry("TddLteAdvWaveform", "Waveform.TddLteAdvWaveform"),
+                    new Entry("MONitor", "MonitorSpectrum.TddLteAdvMonitorSpec"),
+                    new Entry("WAVeform", "Waveform.TddLteAdvWaveform"),
                     new Entry("TddLteAdvChp", "ChannelPower.TddLteAdvChp"),
                     new Entry("TddLteAdvObw", "OccupiedBW.TddLteAdvObw"),
                     new Entry("TddLteAdvCcdf", "Ccdf.TddLteAdvCcdf"),
@@ -186,8 +186,8 @@ namespace Host
                 Name = "MSR", MeasMode = MeasMode.MSR,
                 Measurements = new[]
                 {
-                    new Entry("MsrMonitorSpectrum", "MonitorSpectrum.MsrMonitorSpectrum"),
-                    new Entry("MsrWaveform", "Waveform.MsrWaveform"),
+                    new Entry("MONitor", "MonitorSpectrum.MsrMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.MsrWaveform"),
                     new Entry("MsrChp", "ChannelPower.MsrChp"),
                     new Entry("MsrObw", "OccupiedBW.MsrObw"),
                     new Entry("MsrCcdf", "Ccdf.MsrCcdf"),
@@ -214,8 +214,8 @@ namespace Host
                 SetUpFactories = new[] { typeof(StateFactoryWlanModeSetup) },
                 Measurements = new[]
                 {
-                    new Entry("WlanMonitorSpectrumMeasurement", "MonitorSpectrum.WlanMonitorSpectrumMeasurement"),
-                    new Entry("WlanWaveformMeas", "Waveform.WlanWaveformMeas"),
+                    new Entry("MONitor", "MonitorSpectrum.WlanMonitorSpectrumMeasurement"),
+                    new Entry("WAVeform", "Waveform.WlanWaveformMeas"),
                     new Entry("CHPower", "ChannelPower.WlanChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.WlanObwMeasurement"),
                     new Entry("WlanCcdf", "Ccdf.WlanCcdf"),
@@ -235,7 +235,7 @@ namespace Host
                 SetUpFactories = new[] { typeof(StateFactory_CFWiMAX_Mode_ModeSetup) },
                 Measurements = new[]
                 {
-                    new Entry("WimaxMonitorSpectrum", "MonitorSpectrum.WimaxMonitorSpectrum"),
+                    new Entry("MONitor", "MonitorSpectrum.WimaxMonitorSpectrum"),
                     new Entry("WimaxOfdmaModAnalysisMeasurement", "WimaxOfdmaModAnalysisMeasurement.WimaxOfdmaModAnalysisMeasurement"),
                 },
             },
@@ -245,7 +245,7 @@ namespace Host
                 SetUpFactories = new[] { typeof(BtModeStateFactory) },
                 Measurements = new[]
                 {
-                    new Entry("BTMonitorSpecMeasurement", "MonitorSpectrum.BTMonitorSpecMeasurement"),
+                    new Entry("MONitor", "MonitorSpectrum.BTMonitorSpecMeasurement"),
                     new Entry("BTObwMeasurement", "OccupiedBW.BTObwMeasurement"),
                 },
             },
@@ -268,8 +268,8 @@ namespace Host
                 SetUpFactories = new[] { typeof(VmaModeStateFactory) },
                 Measurements = new[]
                 {
-                    new Entry("VmaMonitorSpectrumMeas", "MonitorSpectrum.VmaMonitorSpectrumMeas"),
-                    new Entry("VmaWaveformMeas", "Waveform.VmaWaveformMeas"),
+                    new Entry("MONitor", "MonitorSpectrum.VmaMonitorSpectrumMeas"),
+                    new Entry("WAVeform", "Waveform.VmaWaveformMeas"),
                     new Entry("CHPower", "ChannelPower.VmaChpMeas"),
                     new Entry("OBWidth", "OccupiedBW.VmaObwMeas"),
                     new Entry("VmaCcdfMeas", "Ccdf.VmaCcdfMeas"),
@@ -285,7 +285,7 @@ namespace Host
                 Arguments = { ["maxNumCarriers"] = 12 },
                 Measurements = new[]
                 {
-                    new Entry("McMonitorSpectrum", "MonitorSpectrum.McMonitorSpectrum"),
+                    new Entry("MONitor", "MonitorSpectrum.McMonitorSpectrum"),
                     new Entry("McChp", "ChannelPower.McChp"),
                     new Entry("McCcdf", "Ccdf.McCcdf"),
                     new Entry("McAcpr", "Acpr.McAcpr"),
@@ -298,8 +298,8 @@ namespace Host
                 SetUpFactories = new[] { typeof(CMMBModeParamStateFactory) },
                 Measurements = new[]
                 {
-                    new Entry("CMMBMonitorSpectrum", "MonitorSpectrum.CMMBMonitorSpectrum"),
-                    new Entry("CMMBWaveform", "Waveform.CMMBWaveform"),
+                    new Entry("MONitor", "MonitorSpectrum.CMMBMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.CMMBWaveform"),
                     new Entry("CMMBChpMeasurement", "ChannelPower.CMMBChpMeasurement"),
                     new Entry("CMMBObw", "OccupiedBW.CMMBObw"),
                     new Entry("CMMBCcdf", "Ccdf.CMMBCcdf"),
@@ -314,8 +314,8 @@ namespace Host
                 SetUpFactories = new[] { typeof(DTMBModeParamStateFactory) },
                 Measurements = new[]
                 {
-                    new Entry("DTMBMonitorSpectrum", "MonitorSpectrum.DTMBMonitorSpectrum"),
-                    new Entry("DTMBWaveform", "Waveform.DTMBWaveform"),
+                    new Entry("MONitor", "MonitorSpectrum.DTMBMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.DTMBWaveform"),
                     new Entry("DTMBChpMeasurement", "ChannelPower.DTMBChpMeasurement"),
                     new Entry("DTMBCcdf", "Ccdf.DTMBCcdf"),
                     new Entry("DTMBAcpr", "Acpr.DTMBAcpr"),
@@ -329,8 +329,8 @@ namespace Host
                 SetUpFactories = new[] { typeof(ISDBTModeParamStateFactory) },
                 Measurements = new[]
                 {
-                    new Entry("ISDBTMonitorSpectrum", "MonitorSpectrum.ISDBTMonitorSpectrum"),
-                    new Entry("ISDBTWaveform", "Waveform.ISDBTWaveform"),
+                    new Entry("MONitor", "MonitorSpectrum.ISDBTMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.ISDBTWaveform"),
                     new Entry("ISDBTChpMeasurement", "ChannelPower.ISDBTChpMeasurement"),
                     new Entry("ISDBTObw", "OccupiedBW.ISDBTObw"),
                     new Entry("ISDBTCcdf", "Ccdf.ISDBTCcdf"),
@@ -345,8 +345,8 @@ namespace Host
                 SetUpFactories = new[] { typeof(DigitalCATVModeParamStateFactory) },
                 Measurements = new[]
                 {
-                    new Entry("DigitalCATVMonitorSpectrum", "MonitorSpectrum.DigitalCATVMonitorSpectrum"),
-                    new Entry("DigitalCATVWaveform", "Waveform.DigitalCATVWaveform"),
+                    new Entry("MONitor", "MonitorSpectrum.DigitalCATVMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.DigitalCATVWaveform"),
                     new Entry("DigitalCATVChp", "ChannelPower.DigitalCATVChp"),
                     new Entry("DigitalCATVCcdf", "Ccdf.DigitalCATVCcdf"),
                     new Entry("DigitalCATVAcpr", "Acpr.DigitalCATVAcpr"),
@@ -360,8 +360,8 @@ namespace Host
                 SetUpFactories = new[] { typeof(StateFactoryDigitalVideoModeSetup) },
                 Measurements = new[]
                 {
-                    new Entry("DigitalVideoMonitorSpectrum", "MonitorSpectrum.DigitalVideoMonitorSpectrum"),
-                    new Entry("DigitalVideoWaveform", "Waveform.DigitalVideoWaveform"),
+                    new Entry("MONitor", "MonitorSpectrum.DigitalVideoMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.DigitalVideoWaveform"),
                     new Entry("DigitalVideoChpMeasurement", "ChannelPower.DigitalVideoChpMeasurement"),
                     new Entry("DigitalVideoCcdf", "Ccdf.DigitalVideoCcdf"),
                     new Entry("DigitalVideoAcpr", "Acpr.DigitalVideoAcpr"),
@@ -385,8 +385,8 @@ namespace Host
                 Name = "PhaseNoise", MeasMode = MeasMode.PhaseNoise,
                 Measurements = new[]
                 {
-                    new Entry("PhaseNoiseMonitorSpectrum", "MonitorSpectrum.PhaseNoiseMonitorSpectrum"),
-                    new Entry("PhaseNoiseWaveformMeas", "Waveform.PhaseNoiseWaveformMeas"),
+                    new Entry("MONitor", "MonitorSpectrum.PhaseNoiseMonitorSpectrum"),
+                    new Entry("WAVeform", "Waveform.PhaseNoiseWaveformMeas"),
                 },
             },
             new Mode
@@ -394,7 +394,7 @@ namespace Host
                 Name = "IQAnalyzer", MeasMode = MeasMode.BASIC,
                 Measurements = new[]
                 {
-                    new Entry("IQAnalyzerWaveformMeas", "Waveform.IQAnalyzerWaveformMeas"),
+                    new Entry("WAVeform", "Waveform.IQAnalyzerWaveformMeas"),
                 },
             },
             new Mode

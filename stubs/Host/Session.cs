@@ -70,6 +70,10 @@ namespace Host
                 if (!application.DataDictionary.Contains(BriroDor.Names.RadioStandard))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.RadioStandard,
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioStandard>(true) { Key = BriroDor.Names.RadioStandard, DefaultValue = BriroDor.Types.RadioStandard.None, Value = BriroDor.Types.RadioStandard.None });
+                // The mode's y axis unit, where its set-up gives none: dBm.
+                if (!application.DataDictionary.Contains("Y Axis Unit"))
+                    ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Y Axis Unit",
+                        new Keysight.SA.Data.AmplitudeUnitParameter { Key = "Y Axis Unit", DefaultValue = Keysight.SA.Data.AntennaAmplitudeUnit.dBm, Value = Keysight.SA.Data.AntennaAmplitudeUnit.dBm });
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
             }
@@ -90,6 +94,9 @@ namespace Host
                 var type = typeof(BriroDor.Measurements.MeasMode).Assembly.GetType(entry.TypeName, true);
                 var before = Registered();
                 measurement = (MeasurementBase)Construct(type, _application, _mode, entry.ScpiName);
+                // The host initializes a measurement that asks for it (Init) once it is constructed.
+                try { type.GetMethod("Init", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null)?.Invoke(measurement, null); }
+                catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
                 // The host joins a measurement to its engine by the application's name.
                 try { type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { _application.Name }); }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
@@ -97,8 +104,9 @@ namespace Host
                 _application.AddMeasurement(measurement);
             }
             _application.CurrentMeasurement = measurement;
-            measurement.HostSwapIn();
+            // The host builds the measurement's commands before it swaps the measurement in.
             Join();
+            measurement.HostSwapIn();
         }
 
         static bool ScpiMnemonicMatches(string mixed, string text)
@@ -121,6 +129,8 @@ namespace Host
                 if (mine || !other) JoinSetting(tree, parameter);
             }
             measurement?.AddScpi(tree);
+            // A measurement's raw commands (its own tree of the analyzer's, such as :LIST).
+            measurement?.GetType().GetMethod("AddRawScpi", new[] { typeof(ScpiTree) })?.Invoke(measurement, new object[] { tree });
             AddHostCommands(tree);
             _tree = tree;
         }

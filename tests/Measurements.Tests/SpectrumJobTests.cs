@@ -1,0 +1,32 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issue 20: spectrum, waveform and frequency measurements run from the start on the simulated carrier
+// (1 GHz, -10 dBm).
+public class SpectrumJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power
+    // through the 1 kHz filter); tuned far away, the signal is too low to count.
+    [Fact]
+    public void FrequencyCounterCountsTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:FCO");
+        session.Execute(":FCO:TFR 1.0000005 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var values = Values(session.Execute(":FETC:FCO?"));
+        Assert.Equal(1e9, values[0]);
+        Assert.InRange(values[1], -501, -499);
+        Assert.InRange(values[4], -13.5, -12.5);
+
+        session.Execute(":FCO:TFR 1.1 GHz");
+        session.Execute(":INIT");
+        Assert.True(double.IsNaN(Values(session.Execute(":FETC:FCO?"))[0]));
+    }
+}
