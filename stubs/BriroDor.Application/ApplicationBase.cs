@@ -38,6 +38,12 @@ namespace BriroDor.Application
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumTraces", 6);
             // The vector analysis's data registers (D1 to D8).
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumDataRegisters", 8);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NUM_TRACES", 6);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NUM_SPECTRUM_TRACES", 6);
+            // The display's peak table rows and the sweep points a trace may have (1001 at first).
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PeakTableSize", 10);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("MaxPoints", 100001);
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("DefaultPoints", 1001);
             // The simulated instrument has its RF input alone (no baseband IQ).
             var supportedInputs = new global::Keysight.SA.Data.SupportedInputParameter();
             supportedInputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });
@@ -63,6 +69,10 @@ namespace BriroDor.Application
             active["CurrentCfUiClipMax"] = 3.6e9;
             active["ExmCfUiClipMin"] = 0.0;
             active["ExmCfUiClipMax"] = 0.0;
+            active["CurrentCfHwClipMin"] = 0.0;
+            active["CurrentCfHwClipMax"] = 3.6e9;
+            active["ExmCfHwClipMin"] = 0.0;
+            active["ExmCfHwClipMax"] = 0.0;
             data.Add("ActiveDB", active);
             // No external gain or loss ahead of the inputs.
             data.Add("ExternalGainValueSelection", HostEnum("ExternalGainValueSelection", global::BriroDor.Types.ExtGain.Off));
@@ -87,10 +97,18 @@ namespace BriroDor.Application
             // The frequency of an external reference, 10 MHz.
             data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef", DefaultValue = 10e6, Value = 10e6 });
             data.Add("LowNoisePathLock", HostEnum("LowNoisePathLock", global::BriroDor.Types.LowNoisePathLockEnum.None));
+            // The format and byte order of the data that queries answer (:FORMat:DATA, :FORMat:BORDer).
+            data.Add("FormatData", HostEnum("FormatData", global::BriroDor.Types.DataFormatType.Ascii));
+            data.Add("ByteOrder", HostEnum("ByteOrder", global::BriroDor.Types.ByteOrderType.Normal));
+            // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
+            data.Add("EditHarmonicTableCheckBoxAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "EditHarmonicTableCheckBoxAvailable", DefaultValue = true, Value = true });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
             // No external USB preamplifier is connected.
             data.Add("External Usb Preamp Connected", new global::Keysight.SA.Data.BooleanParameter { Key = "External Usb Preamp Connected" });
             data.Add("USB Ext Preamp Serial", new global::Keysight.SA.Data.StringParameter { Key = "USB Ext Preamp Serial", Value = "" });
+            // The microwave paths the simulated hardware has: the standard path alone.
+            data.Add("Microwave Path Implemented", new global::System.Collections.Hashtable { [global::BriroDor.Types.MicrowavePathEnum.MWPath_StdPath] = true,
+                [global::BriroDor.Types.MicrowavePathEnum.MWPath_LnpPath] = false, [global::BriroDor.Types.MicrowavePathEnum.MWPath_MpbPath] = false, [global::BriroDor.Types.MicrowavePathEnum.MWPath_FullPath] = false });
             // The host serves its active database to the utilities that ask for it.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::Keysight.SA.Data.IActiveDatabase>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::Keysight.SA.Data.IActiveDatabase>(active);
