@@ -3,7 +3,8 @@ namespace BriroDor.InstInterfaces
 {
     public class CommonNameStrings
     {
-        public const string CenterFrequency = "CenterFrequency";
+        // The key of the centre frequency in a measurement's dictionary.
+        public const string CenterFrequency = "Center Frequency";
         public const string IntegBw = "IntegBw";
     }
 }

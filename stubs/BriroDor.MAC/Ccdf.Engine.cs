@@ -4,7 +4,7 @@
 // floor), adds their powers to the counts of the run since Setup, and gives the statistics of all of them:
 // average power, the share above it, the levels above average that 10 % ... 0.0001 % of the samples
 // exceed, the peak, the CCDF trace (percent of samples above average + x dB, x = 0 to 50 dB in 0.01 dB)
-// and the same curve of Gaussian noise.
+// and the same curve of Gaussian noise; a time-division frame's slots are where they are expected.
 namespace BriroDor.MAC
 {
     public partial class Ccdf
@@ -60,6 +60,10 @@ namespace BriroDor.MAC
             }
             _count += n;
             CurrentCounts = (int)System.Math.Min(int.MaxValue, _count);
+            // The slots of a time-division frame lie where they are expected (an ideal signal's timing).
+            SlotStartTime = (double[])(ExpectSlotStartTime ?? new double[9]).Clone();
+            SlotWidthTime = (double[])(ExpectSlotWidthTime ?? new double[9]).Clone();
+            TriggerDiffTime = 0;
             RawData = Segment(raw);
             IQ_Data_MagSqr = Segment(magSqr);
             Statistics();

@@ -131,6 +131,8 @@ namespace BriroDor.PlatformDatabase
             // Ideal filters: every bandwidth definition (6 dB, noise, impulse, flat top, channel) has the same set.
             foreach (var h2Table in new[] { "RbwSixdBTable", "RbwNoiseTable", "RbwImpulseTable", "RbwFlattopTable", "RbwChannelTable" })
                 db[h2Table] = h2BwSet;
+            // The TD-SCDMA HSDPA 8PSK licence is off.
+            db["HSDPA8PSKLicense"] = false;
             return db;
         }
     }

@@ -1,46 +1,47 @@
-// Stand-in for the host platform's data model: DVBConstants (BriroDor.Types).
+// Stand-in for the host platform's data model: DVBConstants (BriroDor.Types), the keys of the digital video
+// channel power views' settings (as DVBChpCommonStateFactory makes them).
 namespace BriroDor.Types
 {
     public class DVBConstants
     {
-        public const string SPANFORSPECVIEW = "SPANFORSPECVIEW";
-        public const string DETECTORFORSPECVIEW = "DETECTORFORSPECVIEW";
-        public const string DETECTORSTATEFORSPECVIEW = "DETECTORSTATEFORSPECVIEW";
-        public const string TRACETYPEFORSPECVIEW = "TRACETYPEFORSPECVIEW";
-        public const string SWEEPPOINTSFORSPECVIEW = "SWEEPPOINTSFORSPECVIEW";
-        public const string RESBWFORSPECVIEW = "RESBWFORSPECVIEW";
-        public const string RESBWSTATEFORSPECVIEW = "RESBWSTATEFORSPECVIEW";
-        public const string VIDEOBWFORSPECVIEW = "VIDEOBWFORSPECVIEW";
-        public const string VIDEOBWSTATEFORSPECVIEW = "VIDEOBWSTATEFORSPECVIEW";
-        public const string INTEGBWFORSPECVIEW = "INTEGBWFORSPECVIEW";
-        public const string RRCFILTERONOFFFORSPECVIEW = "RRCFILTERONOFFFORSPECVIEW";
-        public const string RRCFILTERBWFORSPECVIEW = "RRCFILTERBWFORSPECVIEW";
-        public const string RRCFILTERALPHAFORSPECVIEW = "RRCFILTERALPHAFORSPECVIEW";
-        public const string SPANFORSHOUVIEW = "SPANFORSHOUVIEW";
-        public const string DETECTORFORSHOUVIEW = "DETECTORFORSHOUVIEW";
-        public const string DETECTORSTATEFORSHOUVIEW = "DETECTORSTATEFORSHOUVIEW";
-        public const string TRACETYPEFORSHOUVIEW = "TRACETYPEFORSHOUVIEW";
-        public const string SWEEPPOINTSFORSHOUVIEW = "SWEEPPOINTSFORSHOUVIEW";
-        public const string RESBWFORSHOUVIEW = "RESBWFORSHOUVIEW";
-        public const string RESBWSTATEFORSHOUVIEW = "RESBWSTATEFORSHOUVIEW";
-        public const string VIDEOBWFORSHOUVIEW = "VIDEOBWFORSHOUVIEW";
-        public const string VIDEOBWSTATEFORSHOUVIEW = "VIDEOBWSTATEFORSHOUVIEW";
-        public const string INTEGBWFORSHOUVIEW = "INTEGBWFORSHOUVIEW";
-        public const string RRCFILTERONOFFFORSHOUVIEW = "RRCFILTERONOFFFORSHOUVIEW";
-        public const string RRCFILTERBWFORSHOUVIEW = "RRCFILTERBWFORSHOUVIEW";
-        public const string RRCFILTERALPHAFORSHOUVIEW = "RRCFILTERALPHAFORSHOUVIEW";
-        public const string SPANFORMASKVIEW = "SPANFORMASKVIEW";
-        public const string DETECTORSTATEFORMASKVIEW = "DETECTORSTATEFORMASKVIEW";
-        public const string DETECTORFORMASKVIEW = "DETECTORFORMASKVIEW";
-        public const string TRACETYPEFORMASKVIEW = "TRACETYPEFORMASKVIEW";
-        public const string SWEEPPOINTSFORMASKVIEW = "SWEEPPOINTSFORMASKVIEW";
-        public const string RESBWFORMASKVIEW = "RESBWFORMASKVIEW";
-        public const string RESBWSTATEFORMASKVIEW = "RESBWSTATEFORMASKVIEW";
-        public const string VIDEOBWFORMASKVIEW = "VIDEOBWFORMASKVIEW";
-        public const string VIDEOBWSTATEFORMASKVIEW = "VIDEOBWSTATEFORMASKVIEW";
-        public const string INTEGBWFORMASKVIEW = "INTEGBWFORMASKVIEW";
-        public const string RRCFILTERONOFFFORMASKVIEW = "RRCFILTERONOFFFORMASKVIEW";
-        public const string RRCFILTERBWFORMASKVIEW = "RRCFILTERBWFORMASKVIEW";
-        public const string RRCFILTERALPHAFORMASKVIEW = "RRCFILTERALPHAFORMASKVIEW";
+        public const string SPANFORSPECVIEW = "SpanForSpecView";
+        public const string DETECTORFORSPECVIEW = "DetectorForSpecView";
+        public const string DETECTORSTATEFORSPECVIEW = "DetectorStateForSpecView";
+        public const string TRACETYPEFORSPECVIEW = "TraceTypeForSpecView";
+        public const string SWEEPPOINTSFORSPECVIEW = "SweepPointsForSpecView";
+        public const string RESBWFORSPECVIEW = "ResBWForSpecView";
+        public const string RESBWSTATEFORSPECVIEW = "ResBWStateForSpecView";
+        public const string VIDEOBWFORSPECVIEW = "VideoBWForSpecView";
+        public const string VIDEOBWSTATEFORSPECVIEW = "VideoBWStateForSpecView";
+        public const string INTEGBWFORSPECVIEW = "IntegBWForSpecView";
+        public const string RRCFILTERONOFFFORSPECVIEW = "RRCFilterOnOffForSpecView";
+        public const string RRCFILTERBWFORSPECVIEW = "RRCFilterBWForSpecView";
+        public const string RRCFILTERALPHAFORSPECVIEW = "RRCFilterAlphaForSpecView";
+        public const string SPANFORSHOUVIEW = "SpanForShouView";
+        public const string DETECTORFORSHOUVIEW = "DetectorForShouView";
+        public const string DETECTORSTATEFORSHOUVIEW = "DetectorStateForShouView";
+        public const string TRACETYPEFORSHOUVIEW = "TraceTypeForShouView";
+        public const string SWEEPPOINTSFORSHOUVIEW = "SweepPointsForShouView";
+        public const string RESBWFORSHOUVIEW = "ResBWForShouView";
+        public const string RESBWSTATEFORSHOUVIEW = "ResBWStateForShouView";
+        public const string VIDEOBWFORSHOUVIEW = "VideoBWForShouView";
+        public const string VIDEOBWSTATEFORSHOUVIEW = "VideoBWStateForShouView";
+        public const string INTEGBWFORSHOUVIEW = "IntegBWForShouView";
+        public const string RRCFILTERONOFFFORSHOUVIEW = "RRCFilterOnOffForShouView";
+        public const string RRCFILTERBWFORSHOUVIEW = "RRCFilterBWForShouView";
+        public const string RRCFILTERALPHAFORSHOUVIEW = "RRCFilterAlphaForShouView";
+        public const string SPANFORMASKVIEW = "SpanForMaskView";
+        public const string DETECTORSTATEFORMASKVIEW = "DetectorStateForMaskView";
+        public const string DETECTORFORMASKVIEW = "DetectorForMaskView";
+        public const string TRACETYPEFORMASKVIEW = "TraceTypeForMaskView";
+        public const string SWEEPPOINTSFORMASKVIEW = "SweepPointsForMaskView";
+        public const string RESBWFORMASKVIEW = "ResBWForMaskView";
+        public const string RESBWSTATEFORMASKVIEW = "ResBWStateForMaskView";
+        public const string VIDEOBWFORMASKVIEW = "VideoBWForMaskView";
+        public const string VIDEOBWSTATEFORMASKVIEW = "VideoBWStateForMaskView";
+        public const string INTEGBWFORMASKVIEW = "IntegBWForMaskView";
+        public const string RRCFILTERONOFFFORMASKVIEW = "RRCFilterOnOffForMaskView";
+        public const string RRCFILTERBWFORMASKVIEW = "RRCFilterBWForMaskView";
+        public const string RRCFILTERALPHAFORMASKVIEW = "RRCFilterAlphaForMaskView";
     }
 }

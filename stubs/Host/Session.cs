@@ -70,8 +70,23 @@ namespace Host
                 if (!application.DataDictionary.Contains(BriroDor.Names.RadioStandard))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.RadioStandard,
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioStandard>(true) { Key = BriroDor.Names.RadioStandard, DefaultValue = BriroDor.Types.RadioStandard.None, Value = BriroDor.Types.RadioStandard.None });
+                // The WLAN mode's peak-to-mean ratio of its standard, which its set-up does not make (made as other modes' set-ups make it).
+                if (mode.MeasMode == BriroDor.Measurements.MeasMode.WLAN && !application.DataDictionary.Contains("Peak To Mean Ratio For Standard"))
+                    ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Peak To Mean Ratio For Standard", BriroDor.Measurements.AttenParamFactory.CreatePeakToAverageRatio(application.ScpiExtender));
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
+            }
+            // The LTE-Advanced modes' application: the carrier list of the selected duplex mode and the adapter through which
+            // its measurements read the common carrier settings.
+            if (mode.MeasMode == BriroDor.Measurements.MeasMode.FDDLTEADV || mode.MeasMode == BriroDor.Measurements.MeasMode.TDDLTEADV)
+            {
+                BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.Mode = mode.MeasMode == BriroDor.Measurements.MeasMode.TDDLTEADV ? BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.LteAdvMode.TDD : BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.LteAdvMode.FDD;
+                if (!application.DataDictionary.Contains("CommonParametersAdapterRef"))
+                {
+                    BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.CreateLteAdvEntireCarrierInfo(application, BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum);
+                    BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.CreateLteAdvAscendingOrderEntireCarrierInfo();
+                    ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("CommonParametersAdapterRef", new BriroDor.Measurements.LteAdvCommon.LteAdvParametersAdapter(application.DataDictionary));
+                }
             }
             _mode = mode;
             _application = application;
