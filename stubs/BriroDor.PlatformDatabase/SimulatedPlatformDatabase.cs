@@ -172,6 +172,8 @@ namespace BriroDor.PlatformDatabase
             var h20Nbw = new global::System.Collections.Hashtable();
             foreach (double h20Rbw in h2BwSet) h20Nbw[h20Rbw] = 1.0645;
             db["RbwGaussianNoiseBwFactor"] = h20Nbw;
+            // The TD-SCDMA HSDPA 8PSK licence is off.
+            db["HSDPA8PSKLicense"] = false;
             return db;
         }
     }
