@@ -111,6 +111,7 @@ namespace BriroDor.PlatformDatabase
             db["WLAN11afLicense"] = false;
             db["WLAN11axLicense"] = false;
             db["WLAN11acLicense"] = false;
+            db["HSDPA8PSKLicense"] = false;
             db["RFInputPowerRangingExists"] = false;
             // No electrical attenuator: its top frequency is 0.
             // No external trigger output; no RF burst trigger bandwidth to switch over.

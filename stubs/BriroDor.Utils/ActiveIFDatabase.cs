@@ -45,6 +45,7 @@ namespace BriroDor.Utils
             // One IF path, current and widest, of the platform's IF bandwidth.
             CurrentPath = MaxBwPath = new global::System.Collections.Hashtable { { "MaxIFBw", PDB?["MaxIFBW"] } };
             if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
+            DifCapabilities = new[] { CurrentPath };
         }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
         public ActiveIFDatabase() { }
