@@ -1,0 +1,51 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issue 23: power vs time, transmit power, power steps, timing and ORFS, each run as a user runs it through
+// the start on the simulated carrier (1 GHz, -10 dBm).
+public class PowerTimingJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    static Host.Session Run(string mode, string meas)
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL " + mode);
+        Assert.Null(session.Execute(":CONF:" + meas));
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        return session;
+    }
+
+    // Transmit power: the mean power of the carrier in the information bandwidth.
+    [Fact]
+    public void TransmitPowerAnswersTheCarrierPower()
+    {
+        var values = Values(Run("SA", "TXP").Execute(":FETC:TXP1?"));
+        Assert.InRange(values[1], -10.5, -9.5);
+    }
+
+    // Timing: an unmodulated carrier peaks at its power, with no modulation and no on/off ratio.
+    [Fact]
+    public void TimingAnswersAnUnmodulatedCarrier()
+    {
+        var values = Values(Run("SA", "TIM").Execute(":FETC:TIM1?"));
+        Assert.Equal(1.0, values[0], 6);
+        Assert.Equal(0.0, values[3], 6);
+        Assert.InRange(values[8], -10.5, -9.5);
+    }
+
+    // Power steps: 10 ms of a steady carrier is 15 WCDMA slots of -10 dBm with no step between them.
+    [Fact]
+    public void PowerStepsAnswerTheSlotPowers()
+    {
+        var session = Run("WCDMA", "PCON");
+        Assert.Equal(15, Values(session.Execute(":FETC:PCON1?"))[0]);
+        Assert.All(Values(session.Execute(":FETC:PCON3?")), p => Assert.InRange(p, -10.5, -9.5));
+        Assert.All(Values(session.Execute(":FETC:PCON5?")), d => Assert.InRange(d, -0.01, 0.01));
+    }
+}
