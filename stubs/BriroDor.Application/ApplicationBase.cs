@@ -147,11 +147,13 @@ namespace BriroDor.Application
             // The RF signal comes in at the first RF input.
             if (!h2Data.Contains("RF Input Port"))
                 h2Data.Add("RF Input Port", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port", DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1, Value = global::BriroDor.Types.RfInputPort.RfInput1 });
-            // The rear trigger outputs are off, of positive polarity; no external digital IF is available or selected.
+            // The rear trigger outputs are off, of positive polarity; the main IF path; no external digital IF is available or selected.
             foreach (var h23 in new[] { "Trig1Out", "Trig2Out" })
                 if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.TrigOutMode>(true) { Key = h23, DefaultValue = global::BriroDor.Types.TrigOutMode.Off, Value = global::BriroDor.Types.TrigOutMode.Off });
             foreach (var h23 in new[] { "Trig1OutPolarity", "Trig2OutPolarity" })
                 if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.EnumParameter<global::BriroDor.MAC.PhysicsEnums.TriggerSlope>(true) { Key = h23, DefaultValue = global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive, Value = global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive });
+            if (!h2Data.Contains("IFPathSelection"))
+                h2Data.Add("IFPathSelection", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.IFPathSelection>(true) { Key = "IFPathSelection", DefaultValue = global::BriroDor.Types.IFPathSelection.Main, Value = global::BriroDor.Types.IFPathSelection.Main });
             foreach (var h23 in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
                 if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.BooleanParameter { Key = h23 });
             // The low-noise path is not locked.

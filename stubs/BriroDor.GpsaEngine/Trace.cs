@@ -3,7 +3,9 @@ namespace BriroDor.GpsaEngine
 {
     public class Trace
     {
-        public System.Array ToArray() { return default; }
+        // The points an engine filled, in their unit.
+        internal double[] Values = new double[0];
+        public System.Array ToArray() { return (double[])Values.Clone(); }
         public void Clear() { }
         public void DataSet(object p0, bool p1, bool p2, int p3, int p4) { }
         public void DataSet(System.IntPtr p0, int p1, bool p2, bool p3, int p4, int p5) { }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: RfPower (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class RfPower : MacSweptMeasBase
+    public partial class RfPower : MacSweptMeasBase
     {
         public void PrepareResources() { }
         public void ReleaseResources() { }
