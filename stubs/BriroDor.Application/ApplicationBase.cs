@@ -154,6 +154,9 @@ namespace BriroDor.Application
                 if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.EnumParameter<global::BriroDor.MAC.PhysicsEnums.TriggerSlope>(true) { Key = h23, DefaultValue = global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive, Value = global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive });
             if (!h2Data.Contains("IFPathSelection"))
                 h2Data.Add("IFPathSelection", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.IFPathSelection>(true) { Key = "IFPathSelection", DefaultValue = global::BriroDor.Types.IFPathSelection.Main, Value = global::BriroDor.Types.IFPathSelection.Main });
+            // The peak-to-mean ratio that the ranging allows for the selected standard's signal: 10 dB until a mode sets it.
+            if (!h2Data.Contains("Peak To Mean Ratio For Standard"))
+                h2Data.Add("Peak To Mean Ratio For Standard", new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = "Peak To Mean Ratio For Standard", DefaultValue = 10.0, Value = 10.0 });
             foreach (var h23 in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
                 if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.BooleanParameter { Key = h23 });
             // The low-noise path is not locked.
