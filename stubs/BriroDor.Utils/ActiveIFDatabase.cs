@@ -54,6 +54,7 @@ namespace BriroDor.Utils
             CurrentPath["MinSampleRate"] = 12.5;
             if (PDB?["MaxIFBW"] is double h20Bw) CurrentPath["MaxSampleRate"] = h20Bw * 1.25;
             if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
+            DifCapabilities = new[] { CurrentPath };
         }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
         public ActiveIFDatabase() { }
