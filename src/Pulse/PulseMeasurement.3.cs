@@ -170,8 +170,8 @@ public partial class PulseMeasurement :
         float centerFrequencyValue = GetSingleValue("Center Frequency");
         // The target emitter frequency limits are entered relative to the center frequency and
         // sent as absolute frequencies by adding it.
-        _macMeas.SetVectorParameter("pulseDeinterleaveMinFrequencyV", GetTargetEmitterRuleValues("TargetEmitterLowerFrequency", value => (float)value + centerFrequencyValue), true);
-        _macMeas.SetVectorParameter("pulseDeinterleaveMaxFrequencyV", GetTargetEmitterRuleValues("TargetEmitterUpperFrequency", value => (float)value + centerFrequencyValue), true);
+        _macMeas.SetVectorParameter("pulseDeinterleaveMinFrequencyV", GetTargetEmitterRuleValues("TargetEmitterLowerFrequency", value => (float)(double)value + centerFrequencyValue), true);
+        _macMeas.SetVectorParameter("pulseDeinterleaveMaxFrequencyV", GetTargetEmitterRuleValues("TargetEmitterUpperFrequency", value => (float)(double)value + centerFrequencyValue), true);
 
         _macMeas.DemodParameterData["pulseDeinterleaveModulationTypeEnabled"] = GetTargetEmitterEnabledFlags("TargetEmitterModulationEnable");
         // Modulation rules are sent as the numeric value of ModType in a float vector.

@@ -78,6 +78,9 @@ namespace BriroDor.Application
             // The host's physics layer for the measurements' hardware requests.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IPhysicsRequestFactories>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::BriroDor.InstInterfaces.IPhysicsRequestFactories>(new global::BriroDor.InstInterfaces.PhysicsRequestFactories());
+            // The simulated instrument needs no alignments.
+            if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IAlignmentService>() == null)
+                global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::BriroDor.InstInterfaces.IAlignmentService>(new global::BriroDor.InstInterfaces.AlignmentService());
             ApplicationInfo = new HostApplicationInfo(this);
             // The input's impedance: 50 ohm.
             data.Add("Impedance", new global::Keysight.SA.Data.ImpedanceParameter { Key = "Impedance", DefaultValue = 50.0, Value = 50.0 });

@@ -162,8 +162,9 @@ namespace BriroDor.Application
         public virtual bool UseStandardPhysicsLocks { get; set; }
         public global::Agilent.Common.MemoryManager.ArraySegmentEx<T> AllocSegment<T>(global::Agilent.Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) => GetArrayManager<T>().AllocSegment(segment, maxLength);
         public global::Common.MemoryManager.ArraySegmentEx<T> AllocSegment<T>(global::Common.MemoryManager.ArraySegmentEx<T> segment, int maxLength) { GetArrayManager<T>().AllocSegment(segment, maxLength); return segment; }
-        public void ClaimPhysicsLocks() { }
-        public void ReleasePhysicsLocks() { }
+        // The simulated hardware is the measurement's alone: a claim always gets a lock, kept under "ResourceLock".
+        public void ClaimPhysicsLocks() { ((global::Keysight.SA.Data.DataDictionary)DataDictionary)["ResourceLock"] = global::System.Guid.NewGuid(); }
+        public void ReleasePhysicsLocks() { ((global::Keysight.SA.Data.DataDictionary)DataDictionary)["ResourceLock"] = global::System.Guid.Empty; }
         public void ClearACCoupled() { }
         public void ClearDCCoupled() { }
         protected double[] _traceCalcDataPeak;

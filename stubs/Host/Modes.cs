@@ -71,7 +71,7 @@ namespace Host
                     new Entry("AUDFreq", "Audio.AudioFreqMeasurement"),
                     new Entry("AUDSinad", "Audio.AudioSinadMeasurement"),
                     new Entry("NoiseFigureMeasurement", "NoiseFigure.NoiseFigureMeasurement"),
-                    new Entry("PulseMeasurement", "Pulse.PulseMeasurement"),
+                    new Entry("PULSe", "Pulse.PulseMeasurement"),
                     new Entry("FreqScanMeasurement", "FrequencyScan.FreqScanMeasurement"),
                     new Entry("DanMeasurement", "DisturbanceAnalyzer.DanMeasurement"),
                     new Entry("TrackingTunedRfMeasurement", "Trfl.TrackingTunedRfMeasurement"),

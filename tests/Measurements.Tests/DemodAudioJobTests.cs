@@ -54,4 +54,18 @@ public class DemodAudioJobTests
         session.Execute("*OPC?");
         Assert.InRange(Values(session.Execute(":FETC:AUDD1?"))[0], -0.1, 0.1);
     }
+
+    // Pulse analysis of the always-on carrier: no pulse edge, so no pulse; the levels are the carrier's.
+    [Fact]
+    public void PulseAnalysisOfTheCarrierFindsNoPulseAndItsLevel()
+    {
+        var session = new Host.Session();
+        Assert.Null(session.Execute(":CONF:PULS"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var summary = Values(session.Execute(":FETC:PULS1?"));
+        Assert.Equal(0, summary[0]);
+        Assert.InRange(summary[1], -10.5, -9.5);
+        Assert.InRange(summary[2], -10.5, -9.5);
+    }
 }
