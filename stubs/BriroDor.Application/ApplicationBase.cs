@@ -86,6 +86,14 @@ namespace BriroDor.Application
             data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef", DefaultValue = 10e6, Value = 10e6 });
             data.Add("LowNoisePathLock", HostEnum("LowNoisePathLock", global::BriroDor.Types.LowNoisePathLockEnum.None));
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
+            // Where the demodulating measurements take their data from: the instrument's input (not a capture buffer).
+            data.Add("DataSource", HostEnum("DataSource", global::BriroDor.Types.DataSourceSoapp.InstIF));
+            // The rear-panel trigger outputs 1 and 2: off, positive polarity.
+            foreach (var n in new[] { "1", "2" })
+            {
+                data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
+                data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive));
+            }
             // The host keeps the selected input port (the RF input at first) in the application's dictionary.
             if (!DataDictionary.Contains("Input Port"))
             {

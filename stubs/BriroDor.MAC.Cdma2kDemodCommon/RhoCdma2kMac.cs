@@ -1,8 +1,53 @@
-// Stand-in for the host platform's measurement engines and signal processing: RhoCdma2kMac (BriroDor.MAC.Cdma2kDemodCommon).
+// Stand-in for the host platform's measurement engines and signal processing: RhoCdma2kMac
+// (BriroDor.MAC.Cdma2kDemodCommon), the cdma2000 modulation accuracy engine. A plain stand-in: it demodulates
+// nothing; it synchronises when the simulated carrier lies in the channel around the tuned frequency, and
+// then fills what the measurement reads with what an ideal signal gives (pilot only, rho 1, no error) and the
+// carrier's frequency error.
 namespace BriroDor.MAC.Cdma2kDemodCommon
 {
     public class RhoCdma2kMac : BriroDor.MAC.MacEngineBase
     {
+        public double CenterFrequency { get; set; }
+
+        public override void Execute()
+        {
+            bool downlink = RadioLink != "cdma2kUplink";
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : 1.2288e6;
+            int samplesPerChip = 2, chips = System.Math.Max(TotalNumSlots, 1) * 1536;
+            SampleRateSr = samplesPerChip * chipRate;
+            SampleTime = 1 / SampleRateSr;
+            ActualAcquisitionPointsSr = chips * samplesPerChip;
+            double power = IdealModulation.PowerDbm(CenterFrequency, chipRate * 1.25);
+            float[] chipsIq = IdealModulation.PskSymbols(chips, 4);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(IdealModulation.Oversampled(chipsIq, samplesPerChip), power));
+            IsActive = System.Math.Abs(IdealModulation.FrequencyErrorHz(CenterFrequency)) <= chipRate / 2;
+            if (!IsActive) { OnCompleted(); return; }
+            GlobalDecisionPointV = IdealModulation.Segment(GlobalDecisionPointV, chipsIq);
+            GlobalEVMV = IdealModulation.Zeros(GlobalEVMV, chips);
+            GlobalMagnitudeErrorV = IdealModulation.Zeros(GlobalMagnitudeErrorV, chips);
+            GlobalPhaseErrorV = IdealModulation.Zeros(GlobalPhaseErrorV, chips);
+            GlobalRho = 1.0;
+            GlobalRmsEVM = GlobalPeakEVM = GlobalRmsMagnitudeError = GlobalRmsPhaseError = TimeOffset = 0;
+            GlobalIQOffset = IdealModulation.NoOffsetDb;
+            GlobalRmsFrequencyError = IdealModulation.FrequencyErrorHz(CenterFrequency);
+            // The code domain of the levels from the lowest to the highest, normalised: the pilot (Walsh 0) holds
+            // all of the power at every level; a mobile's vector holds I and Q of each code.
+            int minLevel = downlink ? MinimumCodeLevelDownlink : MinimumCodeLevelUplink, maxLevel = System.Math.Max(MaximumCodeLevel, minLevel);
+            int width = downlink ? 1 : 2, length = 0;
+            for (int level = minLevel; level <= maxLevel; level++) length += (1 << level) * width;
+            var cdp = new float[System.Math.Max(length, 2)];
+            for (int level = minLevel, offset = 0; level <= maxLevel; offset += (1 << level) * width, level++) cdp[offset] = 1;
+            NormalizedCDPV = cdp;
+            NormalizedCDEV = new float[cdp.Length];
+            NumActiveChannels = 1;
+            ActiveChannelListV = new float[] { 6, 0, 0 };
+            ActiveChannelTauV = new float[System.Math.Max(TotalNumSlots, 1)];
+            ActiveChannelThetaV = new float[System.Math.Max(TotalNumSlots, 1)];
+            PeakCdeCodeLevel = maxLevel;
+            PeakCdeCodeIndex = 0;
+            PeakCdeValue = 1e-12;
+            OnCompleted();
+        }
         public void Dispose() { }
         public void Initialize() { }
         public void SaveCaptureResults(object p0) { }

@@ -1,14 +1,71 @@
-// Stand-in for the host platform's services: CdpCdma2k (BriroDor.StateMachine).
-namespace BriroDor.StateMachine
+// Stand-in for the host platform's measurement engines: CdpCdma2k (BriroDor.MAC), the cdma2000 code domain
+// engine. A plain stand-in: it despreads nothing; it fills what the measurement reads with what an ideal
+// signal of the configured link gives (all of its power in the pilot, Walsh code 0; no error), at the power
+// of the simulated carrier where it lies in the channel around the tuned frequency, else at the noise.
+namespace BriroDor.MAC
 {
     public class CdpCdma2k : global::BriroDor.MAC.MacEngineBase
     {
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object a0) { }
         public void Dispose() { }
-        public void Execute() { }
-        public void Initialize(object a0) { }
-        public void Setup() { }
+        // The power of a code that carries nothing, relative to the total (dB).
+        const double InactiveDb = -100.0;
+
+        public override void Execute()
+        {
+            bool downlink = RadioLink != "cdma2kUplink";
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : 1.2288e6;
+            double sampleRate = SamplingFrequency > 0 ? SamplingFrequency : 2 * chipRate;
+            int samplesPerChip = System.Math.Max(1, (int)System.Math.Round(sampleRate / chipRate));
+            int chips = (TotalNumSlots + 1) * 1536, points = chips * samplesPerChip;
+            int codes = 1 << System.Math.Max(downlink ? MaximumCodeLevelDownlink : MaximumCodeLevelUplink, 5);
+            double center = System.Convert.ToDouble(CenterFrequency ?? 0.0, System.Globalization.CultureInfo.InvariantCulture);
+            double total = IdealModulation.PowerDbm(center, chipRate * 1.25);
+
+            var cdp = new float[codes];
+            var active = new float[codes];
+            var rate = new float[codes];
+            var width = new float[codes];
+            for (int i = 0; i < codes; i++) { cdp[i] = (float)InactiveDb; rate[i] = (float)(chipRate / codes); width[i] = 1; }
+            cdp[0] = 0; active[0] = 1; rate[0] = (float)(chipRate / 64); width[0] = codes / 64f;
+            CodeDomainPowerVr = IdealModulation.Segment(CodeDomainPowerVr, cdp);
+            ActiveStateVr = IdealModulation.Segment(ActiveStateVr, active);
+            SymbolRateVr = IdealModulation.Segment(SymbolRateVr, rate);
+            SymbolWidthVr = IdealModulation.Segment(SymbolWidthVr, width);
+            CodeDomainErrorVr = IdealModulation.Segment(CodeDomainErrorVr, Filled(codes, (float)InactiveDb));
+
+            float[] unit = IdealModulation.Oversampled(IdealModulation.PskSymbols(chips, 4), samplesPerChip);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(unit, total));
+            CorrectedIqVr = IdealModulation.Segment(CorrectedIqVr, IdealModulation.PskSymbols(chips, 4));
+            ChipPowerVr = IdealModulation.Segment(ChipPowerVr, Filled(chips, (float)total));
+            int symbols = System.Math.Max(1, chips / 64);
+            SymbolPowerVr = IdealModulation.Segment(SymbolPowerVr, Filled(symbols, 0f));
+            SymbolEvmVr = IdealModulation.Zeros(SymbolEvmVr, symbols);
+            SymbolMagErrorVr = IdealModulation.Zeros(SymbolMagErrorVr, symbols);
+            SymbolPhaseErrorVr = IdealModulation.Zeros(SymbolPhaseErrorVr, symbols);
+            DemodBitsVr = IdealModulation.Zeros(DemodBitsVr, symbols);
+            DemodBitsAllVr = IdealModulation.Zeros(DemodBitsAllVr, 2 * symbols);
+            DemodBitsIorQVr = IdealModulation.Zeros(DemodBitsIorQVr, symbols);
+
+            SampleRateSr = samplesPerChip * chipRate;
+            ActualAcquisitionPointsSr = points;
+            SymbolEvmRmsSr = SymbolEvmPeakSr = SymbolMagErrorSr = SymbolPhaseErrorSr = TimeOffsetSr = 0;
+            TotalPowerByChipSr = TotalPowerByCdpSr = total;
+            PilotPowerSr = AvgChanPowerSr = TotalActivePowerSr = MaxActivePowerSr = AvgActivePowerSr = 0;
+            IChanAvgActivePowerSr = QChanAvgActivePowerSr = 0;
+            MaxInactivePowerSr = AvgInactivePowerSr = InactiveDb;
+            IChanMaxInactivePowerSr = QChanMaxInactivePowerSr = IChanAvgInactivePowerSr = QChanAvgInactivePowerSr = InactiveDb;
+            PSchPowerSr = InactiveDb;
+            NumOfActiveChannelsSr = 1;
+            IsPassOnPostProcess = true;
+            OnCompleted();
+        }
+
+        static float[] Filled(int count, float value)
+        {
+            var a = new float[count];
+            for (int i = 0; i < count; i++) a[i] = value;
+            return a;
+        }
         public object ADCDither { get; set; }
         public object ActiveIDMode { get; set; }
         public float ActiveIDPowerThresholdInDB { get; set; }
@@ -45,7 +102,6 @@ namespace BriroDor.StateMachine
         public object ElecAttBypass { get; set; }
         public object ElecAttenuation { get; set; }
         public bool EnableMultiChannelTimingCompensation { get; set; }
-        public bool Enabled { get; set; }
         public bool EvmIncludingIQOffset { get; set; }
         public double ExternalAtten { get; set; }
         public object FeGain { get; set; }
@@ -117,6 +173,5 @@ namespace BriroDor.StateMachine
         public double TotalPowerByChipSr { get; set; }
         public bool UseMultiChannelEstimator { get; set; }
         public bool UsePreSelector { get; set; }
-        public event global::System.EventHandler Completed;
     }
 }

@@ -12,7 +12,7 @@ namespace BriroDor.MAC
         void Dispose();
     }
 
-    public class MacSyncEngine : IMacSyncEngine
+    public class MacSyncEngine : IMacSyncEngine, global::BriroDor.Utils.IArrayManager
     {
         private readonly IVariables _variables;
         private IArrayManagerObserver _parentObserver;

@@ -25,6 +25,13 @@ namespace BriroDor.MAC
                 int dot = typeName.LastIndexOf('.');
                 if (dot > 0) type = typeof(MacFactory).Assembly.GetType(typeName.Substring(0, dot) + "+" + typeName.Substring(dot + 1), false);
             }
+            // An engine the platform names by its namespace that the stand-ins keep in a namespace below it.
+            if (type == null)
+            {
+                int dot = typeName.LastIndexOf('.');
+                string space = typeName.Substring(0, System.Math.Max(dot, 0)) + ".", name = typeName.Substring(dot + 1);
+                type = System.Linq.Enumerable.FirstOrDefault(typeof(MacFactory).Assembly.GetTypes(), t => t.Name == name && (t.Namespace ?? "").StartsWith(space));
+            }
             if (type == null) throw new System.ArgumentException("No engine named " + typeName, nameof(typeName));
             args = args ?? new object[0];
             foreach (var constructor in type.GetConstructors())

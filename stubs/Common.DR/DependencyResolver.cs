@@ -67,9 +67,13 @@ namespace Common.DR
             if (resolveType != BriroDor.Types.DependencyResolveType.NoFireOnCompletion) DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
         }
 
+        // The rules whose object a rule changed while the resolver runs.
+        private readonly HashSet<string> _changedWhileResolving = new HashSet<string>();
+
         internal void Changed(DependencyInfo info, object sender)
         {
-            if (IsDisabled || _resolving) return;
+            if (_resolving) { _changedWhileResolving.Add(info.Name); return; }
+            if (IsDisabled) return;
             if (IsDeferResolve) { if (!_pending.Contains(info)) _pending.Add(info); return; }
             Run(info, true);
             DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
@@ -85,7 +89,8 @@ namespace Common.DR
                 if (firstChange) instigator.FirstChange(); else instigator.Adjust();
                 instigator.Visited = true;
                 var done = new HashSet<string> { instigator.Name };
-                Instigator = instigator;
+                // At Init no setting changed: the rules that follow run with no instigator.
+                Instigator = firstChange ? instigator : null;
                 bool more = true;
                 while (more)
                 {
@@ -94,8 +99,10 @@ namespace Common.DR
                     {
                         if (info.Visited || !Follows(info, done)) continue;
                         info.Visited = true;
+                        _changedWhileResolving.Clear();
                         info.Adjust();
-                        done.Add(info.Name);
+                        // A rule that watches an object and left it as it was changes nothing for the rules that follow it.
+                        if (info.ExternalObject == null || _changedWhileResolving.Contains(info.Name)) done.Add(info.Name);
                         more = true;
                     }
                 }

@@ -28,6 +28,7 @@ namespace Host
             new Mode
             {
                 Name = "SA", MeasMode = MeasMode.SAMS,
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory) },
                 Measurements = new[]
                 {
                     new Entry("SA", "GPSAMeasurement"),
@@ -72,8 +73,8 @@ namespace Host
                     new Entry("DanMeasurement", "DisturbanceAnalyzer.DanMeasurement"),
                     new Entry("TrackingTunedRfMeasurement", "Trfl.TrackingTunedRfMeasurement"),
                     new Entry("TunedRfLvlMeasurement", "Trfl.TunedRfLvlMeasurement"),
-                    new Entry("CdpCdma2kMeasurement", "CodeDomainCdma2k.CdpCdma2kMeasurement"),
-                    new Entry("RhoCdma2kMeasurement", "Cdma2kRho.RhoCdma2kMeasurement"),
+                    new Entry("CDPower", "CodeDomainCdma2k.CdpCdma2kMeasurement"),
+                    new Entry("RHO", "Cdma2kRho.RhoCdma2kMeasurement"),
                     new Entry("EdgeEvmMeasurement", "EdgeEvm.EdgeEvmMeasurement"),
                     new Entry("EVMQpsk", "QpskEvm.QpskEvmMeasurement"),
                     new Entry("CustomOfdmMeasurement", "CustomOfdm.CustomOfdmMeasurement"),
@@ -87,6 +88,7 @@ namespace Host
             new Mode
             {
                 Name = "WCDMA", MeasMode = MeasMode.WCDMA,
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory) },
                 Measurements = new[]
                 {
                     new Entry("WcdmaWaveformMeas", "Waveform.WcdmaWaveformMeas"),
@@ -111,11 +113,12 @@ namespace Host
             new Mode
             {
                 Name = "Cdma1xev", MeasMode = MeasMode.CDMA1XEVDO,
+                SetUpFactories = new[] { typeof(BriroDor.Application.CDMA1XEVDO.StateFactory_CDMA1XEVDO_Mode) },
                 Measurements = new[]
                 {
                     new Entry("Cdma1xevMonitorSpectrum", "MonitorSpectrum.Cdma1xevMonitorSpectrum"),
                     new Entry("Cdma1xevWaveformMeas", "Waveform.Cdma1xevWaveformMeas"),
-                    new Entry("RLRhoCdma1xevMeasurement", "RLRhoCdma1xev.RLRhoCdma1xevMeasurement"),
+                    new Entry("TRHO", "RLRhoCdma1xev.RLRhoCdma1xevMeasurement"),
                     new Entry("RhoCdma1xevMeasurement", "RhoCdma1xev.RhoCdma1xevMeasurement"),
                     new Entry("PVTime", "PvT1xev.PvTMeasurement"),
                     new Entry("Cdp1xEvdoMeasurement", "Cdp1xEvdo.Cdp1xEvdoMeasurement"),
@@ -205,7 +208,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("NR5GAcpr", "Acpr.NR5GAcpr"),
-                    new Entry("NR5GEvmMeasurement", "NR5GEvm.NR5GEvmMeasurement"),
+                    new Entry("EVM", "NR5GEvm.NR5GEvmMeasurement"),
                 },
             },
             new Mode

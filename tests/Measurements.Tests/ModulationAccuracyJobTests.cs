@@ -31,4 +31,18 @@ public class ModulationAccuracyJobTests
         Assert.Equal(0, values[0]);
         Assert.Equal(-100e3, values[8], 0);
     }
+
+    // Code domain power (cdma2000): an ideal base station signal has all of its power in the pilot (code 0);
+    // the total power is the carrier's when it lies in the channel.
+    [Fact]
+    public void CodeDomainPowerPutsTheCarriersPowerInThePilot()
+    {
+        var session = Run("SA", ":CONF:CDP", ":FREQ:CENT 1 GHz");
+        var scalars = Fetch(session, ":FETC:CDP1?");
+        Assert.InRange(scalars[4], -10.5, -9.5);
+        Assert.Equal(1, scalars[13]);
+        var codes = Fetch(session, ":FETC:CDP2?");
+        Assert.Equal(0, codes[0]);
+        Assert.True(codes.Skip(1).All(c => c <= -100));
+    }
 }
