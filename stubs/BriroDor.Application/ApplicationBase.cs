@@ -112,6 +112,51 @@ namespace BriroDor.Application
             // The microwave paths the simulated hardware has: the standard path alone.
             data.Add("Microwave Path Implemented", new global::System.Collections.Hashtable { [global::BriroDor.Types.MicrowavePathEnum.MWPath_StdPath] = true,
                 [global::BriroDor.Types.MicrowavePathEnum.MWPath_LnpPath] = false, [global::BriroDor.Types.MicrowavePathEnum.MWPath_MpbPath] = false, [global::BriroDor.Types.MicrowavePathEnum.MWPath_FullPath] = false });
+            // Where the demodulating measurements take their data from: the instrument's input (not a capture buffer).
+            data.Add("DataSource", HostEnum("DataSource", global::BriroDor.Types.DataSourceSoapp.InstIF));
+            // The rear-panel trigger outputs 1 and 2: off, positive polarity.
+            foreach (var n in new[] { "1", "2" })
+            {
+                data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
+                data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive));
+            }
+            // The host keeps the selected input port (the RF input at first) in the application's dictionary.
+            if (!DataDictionary.Contains("Input Port"))
+            {
+                var h2InputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
+                h2InputPort.DefaultValue = h2InputPort.Value = global::BriroDor.Types.SignalInput.Rf;
+                ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", h2InputPort);
+            }
+            // The host's own input settings: the RF input, AC coupled, on the internal frequency reference (no external one).
+            var h2Data = (global::Keysight.SA.Data.DataDictionary)DataDictionary;
+            if (!h2Data.Contains("RF Signal Input"))
+                h2Data.Add("RF Signal Input", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RFSignalInput>(true) { Key = "RF Signal Input", DefaultValue = global::BriroDor.Types.RFSignalInput.RF, Value = global::BriroDor.Types.RFSignalInput.RF });
+            if (!h2Data.Contains("Input Coupling"))
+                h2Data.Add("Input Coupling", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.InputCoupling>(true) { Key = "Input Coupling", DefaultValue = global::BriroDor.Types.InputCoupling.AC, Value = global::BriroDor.Types.InputCoupling.AC });
+            if (!h2Data.Contains("Reference Oscillator"))
+                h2Data.Add("Reference Oscillator", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.ReferenceOscillator>(true) { Key = "Reference Oscillator", DefaultValue = global::BriroDor.Types.ReferenceOscillator.Internal, Value = global::BriroDor.Types.ReferenceOscillator.Internal });
+            if (!h2Data.Contains("Ext. FreqRef"))
+                h2Data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef" });
+            // The simulated instrument has its RF input alone (no baseband IQ).
+            if (!h2Data.Contains("SupportedInputs"))
+            {
+                var h2Inputs = new global::Keysight.SA.Data.SupportedInputParameter();
+                h2Inputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });
+                h2Data.Add("SupportedInputs", h2Inputs);
+            }
+            // The values the host works out for the active set-up: the RF input's centre frequency limits, in the user
+            // interface and in the hardware, are the instrument's frequency range.
+            if (!h2Data.Contains("ActiveDB"))
+            {
+                var h2Platform = h2Data.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
+                var h2ActiveDb = new global::Keysight.SA.Data.ActiveDatabase();
+                foreach (var limit in new[] { "CurrentCfUiClip", "CurrentCfHwClip", "CurrentCfHw" })
+                {
+                    h2ActiveDb[limit + "Min"] = (double)h2Platform["FreqMin"];
+                    h2ActiveDb[limit + "Max"] = (double)h2Platform["FreqMax"];
+                }
+                h2Data.Add("ActiveDB", h2ActiveDb);
+            }
             // The host serves its active database to the utilities that ask for it.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::Keysight.SA.Data.IActiveDatabase>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::Keysight.SA.Data.IActiveDatabase>(active);

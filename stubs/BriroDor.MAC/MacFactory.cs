@@ -33,6 +33,13 @@ namespace BriroDor.MAC
             }
             // An engine that the platform names under its engines' namespace but that the code declares in another one.
             if (type == null) type = System.Array.Find(EngineTypes(), t => t != null && t.Name == typeName.Substring(typeName.LastIndexOf('.') + 1) && typeof(MacEngineBase).IsAssignableFrom(t));
+            // An engine the platform names by its namespace that the stand-ins keep in a namespace below it.
+            if (type == null)
+            {
+                int dot = typeName.LastIndexOf('.');
+                string space = typeName.Substring(0, System.Math.Max(dot, 0)) + ".", name = typeName.Substring(dot + 1);
+                type = System.Linq.Enumerable.FirstOrDefault(typeof(MacFactory).Assembly.GetTypes(), t => t.Name == name && (t.Namespace ?? "").StartsWith(space));
+            }
             if (type == null) throw new System.ArgumentException("No engine named " + typeName, nameof(typeName));
             args = args ?? new object[0];
             foreach (var constructor in type.GetConstructors())
