@@ -120,43 +120,6 @@ namespace BriroDor.Application
                 data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
                 data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive));
             }
-            // The host keeps the selected input port (the RF input at first) in the application's dictionary.
-            if (!DataDictionary.Contains("Input Port"))
-            {
-                var h2InputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
-                h2InputPort.DefaultValue = h2InputPort.Value = global::BriroDor.Types.SignalInput.Rf;
-                ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", h2InputPort);
-            }
-            // The host's own input settings: the RF input, AC coupled, on the internal frequency reference (no external one).
-            var h2Data = (global::Keysight.SA.Data.DataDictionary)DataDictionary;
-            if (!h2Data.Contains("RF Signal Input"))
-                h2Data.Add("RF Signal Input", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RFSignalInput>(true) { Key = "RF Signal Input", DefaultValue = global::BriroDor.Types.RFSignalInput.RF, Value = global::BriroDor.Types.RFSignalInput.RF });
-            if (!h2Data.Contains("Input Coupling"))
-                h2Data.Add("Input Coupling", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.InputCoupling>(true) { Key = "Input Coupling", DefaultValue = global::BriroDor.Types.InputCoupling.AC, Value = global::BriroDor.Types.InputCoupling.AC });
-            if (!h2Data.Contains("Reference Oscillator"))
-                h2Data.Add("Reference Oscillator", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.ReferenceOscillator>(true) { Key = "Reference Oscillator", DefaultValue = global::BriroDor.Types.ReferenceOscillator.Internal, Value = global::BriroDor.Types.ReferenceOscillator.Internal });
-            if (!h2Data.Contains("Ext. FreqRef"))
-                h2Data.Add("Ext. FreqRef", new global::Keysight.SA.Data.FrequencyParameter { Key = "Ext. FreqRef" });
-            // The simulated instrument has its RF input alone (no baseband IQ).
-            if (!h2Data.Contains("SupportedInputs"))
-            {
-                var h2Inputs = new global::Keysight.SA.Data.SupportedInputParameter();
-                h2Inputs.Inputs.AddRange(new[] { global::BriroDor.Types.SignalInput.Rf, global::BriroDor.Types.SignalInput.RF });
-                h2Data.Add("SupportedInputs", h2Inputs);
-            }
-            // The values the host works out for the active set-up: the RF input's centre frequency limits, in the user
-            // interface and in the hardware, are the instrument's frequency range.
-            if (!h2Data.Contains("ActiveDB"))
-            {
-                var h2Platform = h2Data.SafeGet<global::System.Collections.Hashtable>("PlatformDatabase");
-                var h2ActiveDb = new global::Keysight.SA.Data.ActiveDatabase();
-                foreach (var limit in new[] { "CurrentCfUiClip", "CurrentCfHwClip", "CurrentCfHw" })
-                {
-                    h2ActiveDb[limit + "Min"] = (double)h2Platform["FreqMin"];
-                    h2ActiveDb[limit + "Max"] = (double)h2Platform["FreqMax"];
-                }
-                h2Data.Add("ActiveDB", h2ActiveDb);
-            }
             // The host serves its active database to the utilities that ask for it.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::Keysight.SA.Data.IActiveDatabase>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::Keysight.SA.Data.IActiveDatabase>(active);
@@ -174,28 +137,10 @@ namespace BriroDor.Application
             data.Add("EMIPreselectorState", new global::Keysight.SA.Data.BooleanParameter { Key = "EMIPreselectorState" });
             // Limit lines are not per MHz.
             data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
-            if (!h2Data.Contains("EMIPreselectorState")) h2Data.Add("EMIPreselectorState", new global::Keysight.SA.Data.BooleanParameter { Key = "EMIPreselectorState" });
-            // The input impedance the amplitudes refer to (50 ohm); limit lines are not per MHz.
-            if (!h2Data.Contains("Impedance")) h2Data.Add("Impedance", new global::Keysight.SA.Data.ImpedanceParameter { Key = "Impedance" });
-            if (!h2Data.Contains("PerMHzState")) h2Data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
-            // The RF signal comes in at the first RF input.
-            if (!h2Data.Contains("RF Input Port"))
-                h2Data.Add("RF Input Port", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port", DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1, Value = global::BriroDor.Types.RfInputPort.RfInput1 });
-            // The rear trigger outputs are off, of positive polarity; the main IF path; no external digital IF is available or selected.
-            foreach (var h23 in new[] { "Trig1Out", "Trig2Out" })
-                if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.TrigOutMode>(true) { Key = h23, DefaultValue = global::BriroDor.Types.TrigOutMode.Off, Value = global::BriroDor.Types.TrigOutMode.Off });
-            foreach (var h23 in new[] { "Trig1OutPolarity", "Trig2OutPolarity" })
-                if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.EnumParameter<global::BriroDor.MAC.PhysicsEnums.TriggerSlope>(true) { Key = h23, DefaultValue = global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive, Value = global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive });
-            if (!h2Data.Contains("IFPathSelection"))
-                h2Data.Add("IFPathSelection", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.IFPathSelection>(true) { Key = "IFPathSelection", DefaultValue = global::BriroDor.Types.IFPathSelection.Main, Value = global::BriroDor.Types.IFPathSelection.Main });
-            // The peak-to-mean ratio that the ranging allows for the selected standard's signal: 10 dB until a mode sets it.
-            if (!h2Data.Contains("Peak To Mean Ratio For Standard"))
-                h2Data.Add("Peak To Mean Ratio For Standard", new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = "Peak To Mean Ratio For Standard", DefaultValue = 10.0, Value = 10.0 });
-            foreach (var h23 in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
-                if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.BooleanParameter { Key = h23 });
-            // The low-noise path is not locked.
-            if (!h2Data.Contains("LowNoisePathLock"))
-                h2Data.Add("LowNoisePathLock", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.LowNoisePathLockEnum>(true) { Key = "LowNoisePathLock", DefaultValue = global::BriroDor.Types.LowNoisePathLockEnum.None, Value = global::BriroDor.Types.LowNoisePathLockEnum.None });
+            // The main IF path; no external digital IF is available or selected.
+            data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Main));
+            foreach (var key in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
+                data.Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
             // Signal identification (external mixing) is off; its mode stays at the enum's first value.
             data.Add("SigID", new global::Keysight.SA.Data.BooleanParameter { Key = "SigID" });
             data.Add("SigIDMode", HostEnum("SigIDMode", default(global::BriroDor.Types.SigIDMode)));

@@ -93,9 +93,6 @@ namespace Host
                 if (!application.DataDictionary.Contains("Y Axis Unit"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Y Axis Unit",
                         new Keysight.SA.Data.AmplitudeUnitParameter { Key = "Y Axis Unit", DefaultValue = Keysight.SA.Data.AntennaAmplitudeUnit.dBm, Value = Keysight.SA.Data.AntennaAmplitudeUnit.dBm });
-                // The WLAN mode's peak-to-mean ratio of its standard, which its set-up does not make (made as other modes' set-ups make it).
-                if (mode.MeasMode == BriroDor.Measurements.MeasMode.WLAN && !application.DataDictionary.Contains("Peak To Mean Ratio For Standard"))
-                    ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Peak To Mean Ratio For Standard", BriroDor.Measurements.AttenParamFactory.CreatePeakToAverageRatio(application.ScpiExtender));
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
             }
