@@ -63,4 +63,18 @@ public class PowerStatisticsJobTests
         Assert.InRange(noise[2], 3.3, 4.0);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // The settings these jobs rest on keep to their limits: the OBW percentage at most 99.99 %, the CCDF
+    // counts at least 1000.
+    [Fact]
+    public void PercentageAndCountsKeepToTheirLimits()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:OBW");
+        session.Execute(":OBW:PERC 200");
+        Assert.Equal("99.99", session.Execute(":OBW:PERC?"));
+        session.Execute(":CONF:PST");
+        session.Execute(":PST:COUN 10");
+        Assert.Equal("1000", session.Execute(":PST:COUN?"));
+    }
 }
