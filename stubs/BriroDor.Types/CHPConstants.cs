@@ -3,8 +3,9 @@ namespace BriroDor.Types
 {
     public class CHPConstants
     {
-        public const string SHOULDEROFFSETSTARTFREQUENCYKEY = "SHOULDEROFFSETSTARTFREQUENCYKEY";
-        public const string SHOULDEROFFSETSTOPFREQUENCYKEY = "SHOULDEROFFSETSTOPFREQUENCYKEY";
+        // The keys of the shoulder offsets in the dictionary (as DVBChpCommonStateFactory makes them).
+        public const string SHOULDEROFFSETSTARTFREQUENCYKEY = "ShoulderOffsetStartFrequency";
+        public const string SHOULDEROFFSETSTOPFREQUENCYKEY = "ShoulderOffsetStopFrequency";
         public const string ISDBTCURRENTVIEW = "ISDBTCURRENTVIEW";
         public const string SHOULDEROFFSETSTARTFREQ = "SHOULDEROFFSETSTARTFREQ";
         public const string SHOULDEROFFSETSTOPFREQ = "SHOULDEROFFSETSTOPFREQ";
