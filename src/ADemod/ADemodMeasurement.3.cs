@@ -86,8 +86,8 @@ namespace BriroDor.Measurements.ADemod
                 // _demodType is Stereo.
                 _demodRawDataTrace.Value = new SAListValue<float>(new float[] { -999 });
             }
-            //only for AM
-            if (_demodType == DemodType.AM)
+            //only for FM
+            if (_demodType == DemodType.FM)
             {
                 _rfEnvelopeTrace.Value = new SAListValue<float>(new float[] { -999 });
             }

@@ -92,6 +92,14 @@ namespace BriroDor.Application
             // No external USB preamplifier is connected.
             data.Add("External Usb Preamp Connected", new global::Keysight.SA.Data.BooleanParameter { Key = "External Usb Preamp Connected" });
             data.Add("USB Ext Preamp Serial", new global::Keysight.SA.Data.StringParameter { Key = "USB Ext Preamp Serial", Value = "" });
+            // No smart noise source, so none was connected or taken away.
+            data.Add("IsSNSChanged", new global::Keysight.SA.Data.BooleanParameter { Key = "IsSNSChanged" });
+            // The trigger outputs: off, positive polarity.
+            foreach (var n in new[] { 1, 2 })
+            {
+                data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
+                data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.Types.Slope.Positive));
+            }
             // The host keeps the selected input port (the RF input at first) in the application's dictionary.
             if (!DataDictionary.Contains("Input Port"))
             {
