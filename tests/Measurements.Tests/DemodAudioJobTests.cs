@@ -68,4 +68,20 @@ public class DemodAudioJobTests
         Assert.InRange(summary[1], -10.5, -9.5);
         Assert.InRange(summary[2], -10.5, -9.5);
     }
+
+    // The rule the demodulations share their results by: AM reports the carrier's power but no frequency
+    // error, where FM, tuned the same, reports one.
+    [Fact]
+    public void AmDemodulationReportsNoCarrierFrequencyError()
+    {
+        var session = new Host.Session();
+        Assert.Null(session.Execute(":CONF:AM"));
+        session.Execute(":AM:BAND:CHAN 100 kHz");
+        session.Execute(":FREQ:CENT 1.00002 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var metrics = Values(session.Execute(":FETC:AM1?"));
+        Assert.InRange(metrics[1], -10.5, -9.5);
+        Assert.Equal(0, metrics[2]);
+    }
 }
