@@ -116,6 +116,16 @@ namespace BriroDor.Application
             data.Add("DataSource", HostEnum("DataSource", global::BriroDor.Types.DataSourceSoapp.InstIF));
             // The rear-panel trigger outputs 1 and 2: off, positive polarity.
             foreach (var n in new[] { "1", "2" })
+            // No smart noise source, so none was connected or taken away.
+            data.Add("IsSNSChanged", new global::Keysight.SA.Data.BooleanParameter { Key = "IsSNSChanged" });
+            // The trigger outputs: off, positive polarity.
+            foreach (var n in new[] { 1, 2 })
+            {
+                data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
+                data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.Types.Slope.Positive));
+            }
+            // The host keeps the selected input port (the RF input at first) in the application's dictionary.
+            if (!DataDictionary.Contains("Input Port"))
             {
                 data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
                 data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive));
