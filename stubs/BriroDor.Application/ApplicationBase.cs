@@ -114,18 +114,10 @@ namespace BriroDor.Application
                 [global::BriroDor.Types.MicrowavePathEnum.MWPath_LnpPath] = false, [global::BriroDor.Types.MicrowavePathEnum.MWPath_MpbPath] = false, [global::BriroDor.Types.MicrowavePathEnum.MWPath_FullPath] = false });
             // Where the demodulating measurements take their data from: the instrument's input (not a capture buffer).
             data.Add("DataSource", HostEnum("DataSource", global::BriroDor.Types.DataSourceSoapp.InstIF));
-            // The rear-panel trigger outputs 1 and 2: off, positive polarity.
-            foreach (var n in new[] { "1", "2" })
             // No smart noise source, so none was connected or taken away.
             data.Add("IsSNSChanged", new global::Keysight.SA.Data.BooleanParameter { Key = "IsSNSChanged" });
-            // The trigger outputs: off, positive polarity.
-            foreach (var n in new[] { 1, 2 })
-            {
-                data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
-                data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.Types.Slope.Positive));
-            }
-            // The host keeps the selected input port (the RF input at first) in the application's dictionary.
-            if (!DataDictionary.Contains("Input Port"))
+            // The rear-panel trigger outputs 1 and 2: off, positive polarity.
+            foreach (var n in new[] { "1", "2" })
             {
                 data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
                 data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive));

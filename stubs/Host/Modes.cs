@@ -64,8 +64,6 @@ namespace Host
                     new Entry("TXPower", "TxPower.TxPowerMeas"),
                     new Entry("LPSMeasurement", "ListPowerStep.LPSMeasurement"),
                     new Entry("TIMing", "EtcTiming.EtcTimingMeas"),
-                    new Entry("PM", "ADemod.ADemodMeasurement") { Arguments = new Dictionary<string, object> { { "demodType", BriroDor.Types.DemodType.PM } } },
-                    new Entry("OrfsMeasurement", "Orfs.OrfsMeasurement"),
                     new Entry("AUDLevel", "Audio.AudioAcLevelMeasurement"),
                     new Entry("AUDDist", "Audio.AudioDistortionMeasurement"),
                     new Entry("AUDFreq", "Audio.AudioFreqMeasurement"),
