@@ -159,6 +159,7 @@ namespace BriroDor.Measurements.CustomOfdm
                 phaseNoiseAuto.Value = false;
 
                 CreateTriggerParams(mgr);
+                mgr.Add(new BBIQRangeParamFactory(DataDictionary, false, ScpiName), true);
 
                 // _diagAcqParamsEvents is created after its factory has been added, inside the
                 // factory manager scope.

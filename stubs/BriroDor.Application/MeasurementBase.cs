@@ -201,7 +201,7 @@ namespace BriroDor.Application
         public void SynchAbortAndRestart(bool a0) { }
         public static global::System.Collections.Generic.List<System.Enum> ToListEnum(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> a0) => default;
         public void UpdateDisplaySyncRootTimeStamp() { }
-        public global::BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; }
+        public global::BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; } = new global::BriroDor.MAC.ArrayManagerObserver();
         public bool AutoAlignAllowed { get; set; }
         public global::Keysight.SA.Data.IBooleanParameter ContinuousMode { get; set; }
         // Raised when the counter is marked surpassed (it was not before).

@@ -3,6 +3,7 @@ namespace BriroDor.MAC
 {
     public class ActiveInput
     {
-        public static double GetVoltsSqToDbm() { return default; }
+        // Volts squared into 50 ohm to dBm.
+        public static double GetVoltsSqToDbm() { return 10 * System.Math.Log10(1000.0 / 50.0); }
     }
 }

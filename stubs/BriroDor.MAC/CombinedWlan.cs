@@ -6,8 +6,11 @@ namespace BriroDor.MAC
         public enum BurstTypeMode
         {
         }
-        public class MeasOpt
+        public enum MeasOpt
         {
+            Fast,
+            Balanced,
+            Accuracy,
         }
         public enum RadioStandType
         {

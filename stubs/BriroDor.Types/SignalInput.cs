@@ -34,7 +34,6 @@ namespace BriroDor.Types
         ExternalMixing,
         RFINPUT,
         RfIfAll,
-        Input1,
         BbIQ,
         RfPrimary,
         BbIq,
@@ -155,5 +154,7 @@ namespace BriroDor.Types
         MainRF,
         // The RF input, under the name the trigger and frequency utilities give it.
         RFInput = RF,
+        // The first RF input, under the name the frequency set-ups key their centre frequency by: the RF input the host's "Input Port" selects.
+        Input1 = Rf,
     }
 }
