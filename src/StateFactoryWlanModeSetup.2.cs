@@ -15,8 +15,12 @@ namespace BriroDor.Measurements
         /// save/recall type and remote command. Each parameter's Value is set to its DefaultValue
         /// straight after the default, so a new instance starts in the preset state.
         /// </summary>
+        private IRelativeAmplitudeParameter m_peakToMeanRatio;
+
         public StateFactoryWlanModeSetup(IDataDictionary data, IApplication application) : base("StateFactoryWlanModeSetup")
         {
+            // The peak-to-average ratio of the mode's signal, as the other modes' set-ups give it; the auto attenuation reads it.
+            this.m_peakToMeanRatio = AttenParamFactory.CreatePeakToAverageRatio(this._scpiExtender);
             // The radio standard is stored and recalled as part of the sequence state. It defaults
             // to 802.11a, so the 11a/g settings below are the ones in effect at preset.
             this.m_radioStd = new EnumParameter<WLANRadioStandard>(true);

@@ -13,6 +13,11 @@ namespace BriroDor.Measurements.CombinedWlan
     [System.ComponentModel.DesignerCategory("")]
     public class DisplayStateFactory : StateFactoryBase
     {
+        // The Y scale of the result trace that the measurement's auto scaling reads and sets.
+        private IBooleanParameter m_YScaleAutoScale = new BooleanParameter { Key = DD.YScaleAutoScale };
+        private IRelativeAmplitudeParameter m_YScaleDiv = new RelativeAmplitudeParameter { Key = DD.YScaleDiv, MinValue = 0.1, MaxValue = 20, DefaultValue = 10, Value = 10 };
+        private IDoubleParameter m_YScaleRef = new DoubleParameter { Key = DD.YScaleRef };
+        private IEnumParameter m_YScaleRefPos = new EnumParameter<YRefPosition>(true, null) { Key = DD.YScaleRefPos, DefaultValue = YRefPosition.Top, Value = YRefPosition.Top };
         public DisplayStateFactory()
             : base("DisplayStateFactory")
         {

@@ -32,6 +32,8 @@ namespace BriroDor.MAC
             Variables.Add("DataFloat", data);
             Variables.Add("ActualAcquisitionPoints", points);
             Variables.Add("SampleInterval", interval);
+            // The simulated input neither overloads the ADC nor raises other errors or warnings.
+            Variables.Add("ErrorsAndWarnings", new System.Collections.Hashtable());
             return true;
         }
 

@@ -28,6 +28,8 @@ namespace Host
             new Mode
             {
                 Name = "SA", MeasMode = MeasMode.SAMS,
+                // The digital demodulation measurement's settings available in the mode: all (the class's own defaults).
+                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
                 Measurements = new[]
                 {
                     new Entry("SA", "GPSAMeasurement"),
@@ -253,6 +255,7 @@ namespace Host
             {
                 Name = "ZigBee", MeasMode = MeasMode.ZigBee,
                 SetUpFactories = new[] { typeof(ZigBeeModeStateFactory) },
+                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
                 Measurements = new[]
                 {
                     new Entry("CHPower", "ChannelPower.ZigBeeChpMeasurement"),

@@ -24,4 +24,24 @@ public class ModulationAccuracyJobTests
         Assert.InRange(summary[0], 0, 0.1);
         Assert.Equal(0, summary[5]);
     }
+    // WLAN combined: transmit power, output spectrum and modulation accuracy of burst 1. The burst's frequency
+    // holds no carrier here, so its power is the noise of the IF band; the mod accuracy row is that of an ideal
+    // signal (no frequency error, spectral flatness passes).
+    [Fact]
+    public void WlanCombinedAnswersPowerAndModulationOfBurstOne()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":CONF:CWLan");
+        session.Execute(":CWLan:EVM ON");
+        Assert.Equal("1", session.Execute(":CWLan:EVM?"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var all = Values(session.Execute(":FETC:CWLan1?"));
+        Assert.Equal(904, all.Length);
+        Assert.InRange(all[0], -100, -60);
+        Assert.Equal(all[0], all[72], 6);
+        Assert.Equal(0, all[508]);
+        Assert.Equal(1, all[508 + 4]);
+    }
 }
