@@ -190,19 +190,21 @@ namespace BriroDor.MAC
             table.CopyFrom(mod);
             ModScalerReslutsTable = table;
             SpectralFlatnessV = SpectralFlatnessV ?? new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
-            float[] iq = SimulatedIq.Samples(CenterFrequency, rate, Points);
+            // The acquisition spans the bursts' time at the sample rate.
+            int points = AcquisitionTime > 0 ? (int)System.Math.Min(4000000, System.Math.Max(Points, System.Math.Ceiling(AcquisitionTime * rate))) : Points;
+            float[] iq = SimulatedIq.Samples(CenterFrequency, rate, points);
             var raw = IqRawDataAllVr as Agilent.Common.MemoryManager.ArraySegmentEx<float> ?? new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
             raw.CopyFrom(iq);
             IqRawDataAllVr = raw;
-            var envelope = new float[Points];
-            for (int k = 0; k < Points; k++) envelope[k] = (float)(10 * System.Math.Log10(iq[2 * k] * iq[2 * k] + iq[2 * k + 1] * iq[2 * k + 1]) + SimulatedIq.VoltsSqToDbm);
+            var envelope = new float[points];
+            for (int k = 0; k < points; k++) envelope[k] = (float)(10 * System.Math.Log10(iq[2 * k] * iq[2 * k] + iq[2 * k + 1] * iq[2 * k + 1]) + SimulatedIq.VoltsSqToDbm);
             var env = RfEnvelopeTrace as Agilent.Common.MemoryManager.ArraySegmentEx<float> ?? new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
             env.CopyFrom(envelope);
             RfEnvelopeTrace = env;
             MaxRfEnvPower = System.Math.Pow(10, (SimulatedIq.BandDbm(CenterFrequency, band) - 30) / 10);
             SampleInterval = Actual_SampleInterval = 1 / rate;
-            ActualAcquisitionPoints = Points;
-            ActualAcqTime = Actual_AcquisitionTime = AcquisitionTime > 0 ? AcquisitionTime : Points / rate;
+            ActualAcquisitionPoints = points;
+            ActualAcqTime = Actual_AcquisitionTime = (double)points / rate;
             ActualIFBw = Actual_IFBW = band;
             CaptureSuccess = true;
             OnCompleted();

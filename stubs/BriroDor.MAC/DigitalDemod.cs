@@ -1,4 +1,8 @@
-// Stand-in for the host platform's measurement engines and signal processing: DigitalDemod (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: DigitalDemod (BriroDor.MAC), the
+// digital demodulator. A plain stand-in: it acquires the simulated input at its centre frequency across its IF
+// bandwidth (the IQ samples, from which the measurement computes the power) and fills the outputs of an ideal
+// signal of the configured format: no modulation error beyond the noise of the band, the carrier's offset as
+// the frequency error, the burst and sync word found; then raises Completed.
 namespace BriroDor.MAC
 {
     public class DigitalDemod : MacIQMeasBase
@@ -24,22 +28,22 @@ namespace BriroDor.MAC
         public int BurstStartIndex { get; set; }
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public double CarrierFrequencyOffset { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ChannelFrequencyResponseV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ChannelFrequencyResponseV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double ClockAdjustInSymbol { get; set; }
         public double ClockErrorInHz { get; set; }
         public int CodeWordLength { get; set; }
         public bool CompensateDroop { get; set; }
         public bool CompensateIqOffset { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CompensatedMeasuredV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CompensatedMeasuredV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool CoupleSPStoGainImbQuadSkew { get; set; }
         public int CpmHIndices { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskInitialPhasePerRingV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskInitialPhasePerRingV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int CustomApskNumRings { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskNumStatesPerRingV { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskRelRingMagnitudesV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskNumStatesPerRingV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> CustomApskRelRingMagnitudesV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public BriroDor.MAC.CaptureBufferEnums.DataSourceType DataSource { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DecodeBitsV { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DecodeBitsV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> DemodBitsV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool DoSpectrumCalculation { get; set; }
         public double DroopRate { get; set; }
         public float EqualizerAdaptationConstant { get; set; }
@@ -47,7 +51,7 @@ namespace BriroDor.MAC
         public int EqualizerLengthInSymbol { get; set; }
         public bool EqualizerOnOff { get; set; }
         public bool EqualizerReset { get; set; }
-        public double[] EqualizerV { get; set; }
+        public double[] EqualizerV { get; set; } = new double[0];
         public string ErrorVectorSpectrumWindowType { get; set; }
         public double EstimatedCarrierAmplitude { get; set; }
         public int EvmCalcEndIndex { get; set; }
@@ -69,10 +73,10 @@ namespace BriroDor.MAC
         public double IQOffset { get; set; }
         public float IfFilterBandwidth { get; set; }
         public bool InsufficientInputData { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawData { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double IqRawSpectrumEnbw { get; set; }
         public double IqRawSpectrumRbw { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawSpectrumV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IqRawSpectrumV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double IqRotationInRadians { get; set; }
         public bool IsAntiAliasingFilterOn { get; set; }
         public bool IsDecodePacketFailed { get; set; }
@@ -87,14 +91,14 @@ namespace BriroDor.MAC
         public int MaxBurstLengthSymbols { get; set; }
         public int MaxNumberOfSymbols { get; set; }
         public string MeasFilterType { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MeasSpectrumV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> MeasSpectrumV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public int MinBurstLengthSymbols { get; set; }
         public double ModulationDepthResult { get; set; }
         public double NinetyFifthPercentileEVM { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedMeasSpectrumV { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedMeasV { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedRefSpectrumV { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedRefV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedMeasSpectrumV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedMeasV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedRefSpectrumV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> NormalizedRefV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double OffsetPeakEvm { get; set; }
         public double OffsetPeakEvmPos { get; set; }
         public double OffsetRmsEvm { get; set; }
@@ -109,8 +113,8 @@ namespace BriroDor.MAC
         public double QuadError { get; set; }
         public float RefAskModulationDepth { get; set; }
         public string RefFilterType { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RefSpectrumV { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ReferenceV { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> RefSpectrumV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> ReferenceV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public object Res_CPM_H_Indices { get; set; }
         public int ResultLengthInSymbol { get; set; }
         public double Rho { get; set; }
@@ -124,23 +128,72 @@ namespace BriroDor.MAC
         public int SamplesPerSymbol { get; set; }
         public object SettingsValidityStatus { get; set; }
         public string StandardSetup { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> StateCodeWordBitV { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolDecisionPointV { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolErrorTrace { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> StateCodeWordBitV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolDecisionPointV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolErrorTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double SymbolEvmSpectrumRbw { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmSpectrumV { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmTrace { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolMagErrorTrace { get; set; }
-        public int[] SymbolNormalizationV { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolNormalizedEvmSpectrumV { get; set; }
-        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolOffsetDecisionPointV { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolPhaseErrorTrace { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolEvmSpectrumV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolEvmTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolMagErrorTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public int[] SymbolNormalizationV { get; set; } = new int[0];
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolNormalizedEvmSpectrumV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> SymbolOffsetDecisionPointV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SymbolPhaseErrorTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double SymbolRate { get; set; }
         public int SyncMode { get; set; }
         public double SyncSearchSymbolOffset { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SyncWordBitV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SyncWordBitV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public bool SyncWordFound { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedMeasFilterV { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedRefFilterV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedMeasFilterV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedRefFilterV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+
+        private volatile bool _aborted;
+        public override void Setup() { _aborted = false; }
+        public override void Abort() { _aborted = true; }
+
+        public override void Execute()
+        {
+            _aborted = false;
+            double band = IFBW > 0 ? IFBW : (SymbolRate > 0 ? SymbolRate * 1.5 : 1e6);
+            double rate = band * 1.25;
+            int symbols = ResultLengthInSymbol > 0 ? System.Math.Min(ResultLengthInSymbol, 10000) : 100;
+            double perSymbol = SymbolRate > 0 ? rate / SymbolRate : 1;
+            int points = System.Math.Max(symbols, (int)System.Math.Ceiling(symbols * perSymbol));
+            points = System.Math.Min(points, 1000000);
+            float[] iq = SimulatedIq.Samples(CenterFrequency, rate, points);
+            IqRawData.CopyFrom(iq);
+            double residual = SimulatedIq.NoiseToSignal(CenterFrequency, band);
+            double evm = 100 * System.Math.Sqrt(residual);
+            RmsEvm = evm; PeakEvm = evm; RmsMagError = evm / System.Math.Sqrt(2); PeakMagError = RmsMagError;
+            RmsPhaseError = evm / System.Math.Sqrt(2) * 180 / (100 * System.Math.PI); PeakPhaseError = RmsPhaseError;
+            OffsetRmsEvm = evm; OffsetPeakEvm = evm;
+            RmsFreqError = SimulatedIq.OffsetHz(CenterFrequency, band);
+            SNR = -10 * System.Math.Log10(residual);
+            Rho = 1 / (1 + residual);
+            IQOffset = 10 * System.Math.Log10(residual);
+            ClockErrorInHz = 0; QuadError = 0; GainImbalance = 0; DroopRate = 0;
+            BurstFound = true; SyncWordFound = true; InsufficientInputData = false;
+            BurstStartIndex = 0; BurstEndIndex = points - 1; EvmCalcStartIndex = 0; EvmCalcEndIndex = points - 1;
+            ActualIfBW = band; ActualSamplingFrequency = rate; ActualSampleInterval = 1 / rate;
+            ActualAcquisitedPoints = points; ActualAquisitionTime = points / rate; ActualResultLengthInSymbol = symbols;
+            // The measured and reference symbols of an ideal signal coincide: the acquired tone's symbols normalised to unit power.
+            var symbolsIq = new float[2 * symbols];
+            double scale = 0;
+            for (int k = 0; k < points; k++) scale += iq[2 * k] * iq[2 * k] + iq[2 * k + 1] * iq[2 * k + 1];
+            scale = scale > 0 ? System.Math.Sqrt(points / scale) : 0;
+            for (int k = 0; k < symbols; k++)
+            {
+                int at = System.Math.Min(points - 1, (int)(k * perSymbol));
+                symbolsIq[2 * k] = (float)(iq[2 * at] * scale); symbolsIq[2 * k + 1] = (float)(iq[2 * at + 1] * scale);
+            }
+            NormalizedMeasV.CopyFrom(symbolsIq);
+            NormalizedRefV.CopyFrom(symbolsIq);
+            SymbolDecisionPointV.CopyFrom(symbolsIq);
+            var zeros = new float[symbols];
+            SymbolErrorTrace.CopyFrom(zeros);
+            SymbolMagErrorTrace.CopyFrom(zeros);
+            if (_aborted) return;
+            OnCompleted();
+        }
     }
 }
