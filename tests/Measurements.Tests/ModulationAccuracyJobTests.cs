@@ -23,6 +23,8 @@ public class ModulationAccuracyJobTests
         Assert.Equal(15, summary.Length);
         Assert.InRange(summary[0], 0, 0.1);
         Assert.Equal(0, summary[5]);
+        // Configuring and running it on the RF input left no conflict (the trigger source suits the input).
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
     // WLAN combined: transmit power, output spectrum and modulation accuracy of burst 1. The burst's frequency
     // holds no carrier here, so its power is the noise of the IF band; the mod accuracy row is that of an ideal
