@@ -32,7 +32,6 @@ namespace BriroDor.Types
         RfPort,
         ExternalMixing,
         RfIfAll,
-        Input1,
         BbIQ,
         BbIq,
         Main,
@@ -156,5 +155,11 @@ namespace BriroDor.Types
         MainRF = RF,
         InputRf = RF,
         RfPrimary = RF,
+        InputRf,
+        MainRF,
+        // The RF input, under the name the trigger and frequency utilities give it.
+        RFInput = Rf,
+        // The first RF input, under the name the frequency set-ups key their centre frequency by: the RF input the host's "Input Port" selects.
+        Input1 = Rf,
     }
 }

@@ -31,6 +31,8 @@ namespace Host
             {
                 Name = "SA", MeasMode = MeasMode.SAMS,
                 SetUpFactories = new[] { typeof(RadioDeviceStateFactory) },
+                // The digital demodulation measurement's settings available in the mode: all (the class's own defaults).
+                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
                 Measurements = new[]
                 {
                     new Entry("SA", "GPSAMeasurement"),
@@ -260,6 +262,7 @@ namespace Host
             {
                 Name = "ZigBee", MeasMode = MeasMode.ZigBee,
                 SetUpFactories = new[] { typeof(ZigBeeModeStateFactory) },
+                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
                 Measurements = new[]
                 {
                     new Entry("CHPower", "ChannelPower.ZigBeeChpMeasurement"),
