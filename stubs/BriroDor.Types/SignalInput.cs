@@ -155,10 +155,6 @@ namespace BriroDor.Types
         MainRF = RF,
         InputRf = RF,
         RfPrimary = RF,
-        InputRf,
-        MainRF,
-        // The RF input, under the name the trigger and frequency utilities give it.
-        RFInput = Rf,
         // The first RF input, under the name the frequency set-ups key their centre frequency by: the RF input the host's "Input Port" selects.
         Input1 = Rf,
     }

@@ -4,13 +4,13 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-<<<<<<< HEAD
 // Issue 25: the modulation accuracy measurements of the cellular standards, each job as a user's session
 // through the start on the simulated carrier (1 GHz, -10 dBm).
 public class ModulationAccuracyJobTests
 {
+    // The answer's values; one past the range of a double (a -MaxValue "no result" rounded to 15 digits) as NaN.
     static double[] Fetch(Host.Session session, string query) =>
-        session.Execute(query).Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+        session.Execute(query).Split(',').Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
 
     static Host.Session Run(string mode, params string[] lines)
     {
@@ -45,48 +45,21 @@ public class ModulationAccuracyJobTests
         var codes = Fetch(session, ":FETC:CDP2?");
         Assert.Equal(0, codes[0]);
         Assert.True(codes.Skip(1).All(c => c <= -100));
-=======
-// Issue 26: the modulation accuracy measurements of WLAN, WiMAX, broadcast video, digital demodulation and
-// flexible capture, each a session through the start on the simulated carrier (1 GHz, -10 dBm).
-public class ModulationAccuracyJobTests
-{
-    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-
-    // Custom OFDM: the error summary of carrier 0 (at 1 GHz, 100 MHz wide) of an ideal signal: the EVM is the
-    // noise of the band (well below 1 %), no frequency error.
-    [Fact]
-    public void CustomOfdmErrorSummaryOfTheSimulatedCarrier()
-    {
-        var session = new Host.Session();
-        session.Execute(":CONF:CustomOfdmMeasurement");
-        session.Execute(":INIT");
-        Assert.Equal("1", session.Execute("*OPC?"));
-        var summary = Values(session.Execute(":FETC:CustomOfdmMeasurement1?"));
-        Assert.Equal(15, summary.Length);
-        Assert.InRange(summary[0], 0, 0.1);
-        Assert.Equal(0, summary[5]);
-        // Configuring and running it on the RF input left no conflict (the trigger source suits the input).
-        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
-    // WLAN combined: transmit power, output spectrum and modulation accuracy of burst 1. The burst's frequency
-    // holds no carrier here, so its power is the noise of the IF band; the mod accuracy row is that of an ideal
-    // signal (no frequency error, spectral flatness passes).
+
+    // Modulation accuracy (rho): an ideal signal has rho 1 and no error (cdma2000); the 1xEV-DO reverse link
+    // measures the carrier's power in its slots.
     [Fact]
-    public void WlanCombinedAnswersPowerAndModulationOfBurstOne()
+    public void RhoIsOneForTheCarrierInTheChannel()
     {
-        var session = new Host.Session();
-        session.Execute(":INST:SEL WLAN");
-        session.Execute(":CONF:CWLan");
-        session.Execute(":CWLan:EVM ON");
-        Assert.Equal("1", session.Execute(":CWLan:EVM?"));
-        session.Execute(":INIT");
-        Assert.Equal("1", session.Execute("*OPC?"));
-        var all = Values(session.Execute(":FETC:CWLan1?"));
-        Assert.Equal(904, all.Length);
-        Assert.InRange(all[0], -100, -60);
-        Assert.Equal(all[0], all[72], 6);
-        Assert.Equal(0, all[508]);
-        Assert.Equal(1, all[508 + 4]);
->>>>>>> i26
+        var session = Run("SA", ":CONF:RHO", ":FREQ:CENT 1 GHz");
+        var values = Fetch(session, ":FETC:RHO1?");
+        Assert.Equal(1, values[6]);
+        Assert.Equal(0, values[0]);
+
+        session = Run("Cdma1xev", ":CONF:TRHO", ":RAD:STAN:DEV MS", ":FREQ:CENT 1 GHz");
+        values = Fetch(session, ":FETC:TRHO1?");
+        Assert.Equal(1, values[6]);
+        Assert.InRange(values[20], -10.5, -9.5);
     }
 }

@@ -1,0 +1,49 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issue 26: the modulation accuracy measurements of WLAN, WiMAX, broadcast video, digital demodulation and
+// flexible capture, each a session through the start on the simulated carrier (1 GHz, -10 dBm).
+public class OfdmModulationJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    // Custom OFDM: the error summary of carrier 0 (at 1 GHz, 100 MHz wide) of an ideal signal: the EVM is the
+    // noise of the band (well below 1 %), no frequency error.
+    [Fact]
+    public void CustomOfdmErrorSummaryOfTheSimulatedCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:CustomOfdmMeasurement");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var summary = Values(session.Execute(":FETC:CustomOfdmMeasurement1?"));
+        Assert.Equal(15, summary.Length);
+        Assert.InRange(summary[0], 0, 0.1);
+        Assert.Equal(0, summary[5]);
+        // Configuring and running it on the RF input left no conflict (the trigger source suits the input).
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+    // WLAN combined: transmit power, output spectrum and modulation accuracy of burst 1. The burst's frequency
+    // holds no carrier here, so its power is the noise of the IF band; the mod accuracy row is that of an ideal
+    // signal (no frequency error, spectral flatness passes).
+    [Fact]
+    public void WlanCombinedAnswersPowerAndModulationOfBurstOne()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":CONF:CWLan");
+        session.Execute(":CWLan:EVM ON");
+        Assert.Equal("1", session.Execute(":CWLan:EVM?"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var all = Values(session.Execute(":FETC:CWLan1?"));
+        Assert.Equal(904, all.Length);
+        Assert.InRange(all[0], -100, -60);
+        Assert.Equal(all[0], all[72], 6);
+        Assert.Equal(0, all[508]);
+        Assert.Equal(1, all[508 + 4]);
+    }
+}
