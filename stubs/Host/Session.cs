@@ -28,7 +28,12 @@ namespace Host
         ScpiTree _tree;
 
         // The program starts in the spectrum analyzer mode.
-        public Session() { Select(Modes.All[0].Name); }
+        public Session()
+        {
+            // A new session starts with an empty error queue.
+            lock (_messages) _messages.Messages.RemoveAll(m => m.Kind == "Error");
+            Select(Modes.All[0].Name);
+        }
 
         // The measurement engines that the measurements load as "MeasScience" are the stand-ins' engines.
         static Session()
