@@ -699,6 +699,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             m_OptAttenMinClip = DataDictionary.SafeGet<IEnumParameter>("Optimize Mechanical Atten Range");
             // Auto ranging is disabled when the peak-to-mean ratio or the optimize-range parameter
             // is absent, because DoAutoAttenation reads the ratio.
+            m_isAutoRangingEnabled = DataDictionary.SafeGet<IBooleanParameter>("_IsAutoAttenEnabled");
             if ((null == m_PeakToMeanRatio) || (null == m_OptAttenMinClip))
             {
                 m_isAutoRangingEnabled.Value = false;

@@ -5,7 +5,7 @@ using System.Collections;
 
 namespace BriroDor.Application
 {
-    public class MeasurementStatusBitsManager : global::Keysight.SA.Data.IMeasurementStatusBitsManager
+    public class MeasurementStatusBitsManager : global::Keysight.SA.Data.IMeasurementStatusBitsManager, global::Keysight.SA.Data.IStatusBitsManager
     {
         readonly Hashtable _bits = new Hashtable();
         readonly Hashtable _messages = new Hashtable();

@@ -30,7 +30,10 @@ namespace BriroDor.MAC
             {
                 int dot = typeName.LastIndexOf('.');
                 string space = typeName.Substring(0, System.Math.Max(dot, 0)) + ".", name = typeName.Substring(dot + 1);
-                type = System.Linq.Enumerable.FirstOrDefault(typeof(MacFactory).Assembly.GetTypes(), t => t.Name == name && (t.Namespace ?? "").StartsWith(space));
+                System.Type[] types;
+                try { types = typeof(MacFactory).Assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(e.Types, t => t != null)); }
+                type = System.Linq.Enumerable.FirstOrDefault(types, t => t.Name == name && (t.Namespace ?? "").StartsWith(space));
             }
             if (type == null) throw new System.ArgumentException("No engine named " + typeName, nameof(typeName));
             args = args ?? new object[0];

@@ -8,7 +8,7 @@ namespace BriroDor.MAC
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
         public double ActualIFBw { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public double BBCenterFrequency { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }

@@ -1,8 +1,61 @@
-// Stand-in for the host platform's measurement engines and signal processing: RLRhoCdma1xevMac (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: RLRhoCdma1xevMac (BriroDor.MAC),
+// the 1xEV-DO reverse link modulation accuracy engine. A plain stand-in: it demodulates nothing; it
+// synchronises when the simulated carrier lies in the channel around the tuned frequency, and then fills
+// what the measurement reads with what an ideal signal gives (the pilot alone, rho 1, no error), slot by
+// half slot, at the carrier's power and with the carrier's frequency error.
 namespace BriroDor.MAC
 {
     public class RLRhoCdma1xevMac : BriroDor.MAC.MacEngineBase
     {
+        public double CenterFrequency { get; set; }
+        const int ChipsPerHalfSlot = 1024;
+
+        public override void Execute()
+        {
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : 1.2288e6;
+            int slots = System.Math.Max(TotalNumSlots, 1), halfSlots = 2 * slots, samplesPerChip = 2;
+            SampleRateSr = samplesPerChip * chipRate;
+            ActualAcquisitionPointsSr = halfSlots * ChipsPerHalfSlot * samplesPerChip;
+            TriggerInterpolatorTimeSr = 0;
+            double power = IdealModulation.PowerDbm(CenterFrequency, chipRate * 1.25);
+            float[] chips = IdealModulation.PskSymbols(ChipsPerHalfSlot, 4);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(IdealModulation.Oversampled(IdealModulation.PskSymbols(halfSlots * ChipsPerHalfSlot, 4), samplesPerChip), power));
+            PassFail = System.Math.Abs(IdealModulation.FrequencyErrorHz(CenterFrequency)) <= chipRate / 2;
+            NumOfActiveSlotsSr = PassFail ? slots : 0;
+            IsPassOnPostProcess = true;
+            if (!PassFail) { BebopTraces = new DemodBebopTrace[0]; OnCompleted(); return; }
+            var traces = new DemodBebopTrace[halfSlots];
+            for (int i = 0; i < halfSlots; i++)
+            {
+                var t = new DemodBebopTrace();
+                t.GlobalDecisionPointV.CopyFrom(chips);
+                t.GlobalEVMV.Resize(ChipsPerHalfSlot);
+                t.GlobalMagnitudeErrorV.Resize(ChipsPerHalfSlot);
+                t.GlobalPhaseErrorV.Resize(ChipsPerHalfSlot);
+                t.GlobalRho = 1.0;
+                t.GlobalIQOffset = IdealModulation.NoOffsetDb;
+                t.GlobalRmsFrequencyError = IdealModulation.FrequencyErrorHz(CenterFrequency);
+                t.PeakCdeValue = 1e-12;
+                t.NumActiveChannels = 1;
+                t.FirstPcgIndex = i;
+                t.TotalPowerInThisSlotInDBm = t.TotalPowerFullLengthInDBm = power;
+                traces[i] = t;
+            }
+            BebopTraces = traces;
+            // The code domain of the analysed slot: the pilot (Walsh 0 of 16) holds all of the power.
+            var cdp = new double[16];
+            for (int i = 1; i < cdp.Length; i++) cdp[i] = -100;
+            CalculatingCodeDomainPowerVr = cdp;
+            CalculatingSymbolWidthVr = new double[cdp.Length];
+            CalculatingSymbolRateVr = new double[cdp.Length];
+            CalculatingActiveStateVr = new double[cdp.Length];
+            CalculatingActiveStateVr[0] = 1;
+            // One active channel, seven values: the reverse traffic pilot (type 4, variation 4, id 0), level 4, code 0, weight 1.
+            CalculatingActiveChannelListVr = new double[] { 4, 4, 0, 4, 0, 1, 0 };
+            NumActiveChannels = 1;
+            ChannelAnalysisDespreadSymbolPowerV = IdealModulation.Segment(ChannelAnalysisDespreadSymbolPowerV, new float[2 * ChipsPerHalfSlot / 16]);
+            OnCompleted();
+        }
         public void Dispose() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public bool ActiveAutoMan { get; set; }

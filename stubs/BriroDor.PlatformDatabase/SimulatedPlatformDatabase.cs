@@ -111,6 +111,8 @@ namespace BriroDor.PlatformDatabase
             db["WLAN11afLicense"] = false;
             db["WLAN11axLicense"] = false;
             db["WLAN11acLicense"] = false;
+            // The TD-SCDMA HSDPA 8PSK option: not licensed.
+            db["HSDPA8PSKLicense"] = false;
             db["RFInputPowerRangingExists"] = false;
             // No electrical attenuator: its top frequency is 0.
             // No external trigger output; no RF burst trigger bandwidth to switch over.

@@ -113,7 +113,7 @@ namespace Host
             new Mode
             {
                 Name = "Cdma1xev", MeasMode = MeasMode.CDMA1XEVDO,
-                SetUpFactories = new[] { typeof(BriroDor.Application.CDMA1XEVDO.StateFactory_CDMA1XEVDO_Mode) },
+                SetUpFactories = new[] { typeof(BriroDor.Application.CDMA1XEVDO.StateFactory_CDMA1XEVDO_Mode), typeof(RadioDeviceStateFactory) },
                 Measurements = new[]
                 {
                     new Entry("Cdma1xevMonitorSpectrum", "MonitorSpectrum.Cdma1xevMonitorSpectrum"),

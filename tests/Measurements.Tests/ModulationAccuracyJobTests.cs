@@ -45,4 +45,15 @@ public class ModulationAccuracyJobTests
         Assert.Equal(0, codes[0]);
         Assert.True(codes.Skip(1).All(c => c <= -100));
     }
+
+    // Modulation accuracy (cdma2000 rho): an ideal signal has rho 1 and no error; with the carrier out of the
+    // channel the demodulator does not synchronise and the results are refused.
+    [Fact]
+    public void RhoIsOneForTheCarrierInTheChannel()
+    {
+        var session = Run("SA", ":CONF:RHO", ":FREQ:CENT 1 GHz");
+        var values = Fetch(session, ":FETC:RHO1?");
+        Assert.Equal(1, values[6]);
+        Assert.Equal(0, values[0]);
+    }
 }
