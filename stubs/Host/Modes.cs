@@ -140,7 +140,7 @@ namespace Host
                     new Entry("TdscdmaSpuriousEmissionMeasurement", "SpuriousEmission.TdscdmaSpuriousEmissionMeasurement"),
                     new Entry("TdscdmaPvTMeasurement", "TdPvT.TdscdmaPvTMeasurement"),
                     new Entry("TdscdmaTxPowerMeasurement", "TxPower.TdscdmaTxPowerMeasurement"),
-                    new Entry("TdEvmMeasurement", "TdEvm.TdEvmMeasurement"),
+                    new Entry("EVM", "TdEvm.TdEvmMeasurement"),
                 },
             },
             new Mode

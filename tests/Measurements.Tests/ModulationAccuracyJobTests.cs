@@ -8,8 +8,9 @@ namespace BriroDor.Measurements.Tests;
 // through the start on the simulated carrier (1 GHz, -10 dBm).
 public class ModulationAccuracyJobTests
 {
+    // The answer's values; one past the range of a double (a -MaxValue "no result" rounded to 15 digits) as NaN.
     static double[] Fetch(Host.Session session, string query) =>
-        session.Execute(query).Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+        session.Execute(query).Split(',').Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
 
     static Host.Session Run(string mode, params string[] lines)
     {
@@ -46,8 +47,8 @@ public class ModulationAccuracyJobTests
         Assert.True(codes.Skip(1).All(c => c <= -100));
     }
 
-    // Modulation accuracy (cdma2000 rho): an ideal signal has rho 1 and no error; with the carrier out of the
-    // channel the demodulator does not synchronise and the results are refused.
+    // Modulation accuracy (rho): an ideal signal has rho 1 and no error (cdma2000); the 1xEV-DO reverse link
+    // measures the carrier's power in its slots.
     [Fact]
     public void RhoIsOneForTheCarrierInTheChannel()
     {
@@ -55,5 +56,10 @@ public class ModulationAccuracyJobTests
         var values = Fetch(session, ":FETC:RHO1?");
         Assert.Equal(1, values[6]);
         Assert.Equal(0, values[0]);
+
+        session = Run("Cdma1xev", ":CONF:TRHO", ":RAD:STAN:DEV MS", ":FREQ:CENT 1 GHz");
+        values = Fetch(session, ":FETC:TRHO1?");
+        Assert.Equal(1, values[6]);
+        Assert.InRange(values[20], -10.5, -9.5);
     }
 }
