@@ -1,11 +1,107 @@
-// Stand-in for the host platform's measurement engines and signal processing: TdEvm (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: TdEvm (BriroDor.MAC), the
+// TD-SCDMA modulation analysis engine. A plain stand-in: it demodulates nothing; it synchronises when the
+// simulated carrier lies in the channel around the tuned frequency, and then fills what the measurement reads
+// with what an ideal signal gives (every timeslot at the carrier's power, one code channel holding it all,
+// QPSK points, rho 1, no error) and the carrier's frequency error.
 namespace BriroDor.MAC
 {
     public class TdEvm : MacEngineBase
     {
         public event System.EventHandler BebopReport;
         public event System.EventHandler IQErrorReport;
-        public void ReprocessResults() { }
+        public double CenterFrequency { get; set; }
+        const double ChipRate = 1.28e6;
+        const int Slots = 7, Codes = 16, SubframeChips = 6400, DataChips = 704;
+
+        public override void Execute() { Analyse(); OnCompleted(); }
+
+        // The analysis again on the same capture: the same ideal results.
+        public void ReprocessResults() { Analyse(); }
+
+        void Analyse()
+        {
+            double power = IdealModulation.PowerDbm(CenterFrequency, ChipRate * 1.25);
+            PassFail = System.Math.Abs(IdealModulation.FrequencyErrorHz(CenterFrequency)) <= ChipRate / 2;
+            SampleRate = 2 * ChipRate;
+            SampleInterval = 1 / SampleRate;
+            ActualAcquisitionPoints = 2 * SubframeChips;
+            ActualAcqTime = SubframeChips / ChipRate;
+            float[] chips = IdealModulation.PskSymbols(SubframeChips, 4);
+            IqRawData = IdealModulation.Segment(IqRawData, IdealModulation.Scaled(IdealModulation.Oversampled(chips, 2), power));
+            var magSqr = new float[2 * SubframeChips];
+            for (int i = 0; i < magSqr.Length; i++) magSqr[i] = (float)power;
+            CalculatedIQDataMagSqrLogV = IdealModulation.Segment(CalculatedIQDataMagSqrLogV, magSqr);
+            CalculatedFilteredSubFrameV = IdealModulation.Segment(CalculatedFilteredSubFrameV, magSqr);
+            float[] i1 = Part(chips, 0), q1 = Part(chips, 1);
+            CalculatedUnnormalizedITraceV = IdealModulation.Segment(CalculatedUnnormalizedITraceV, i1);
+            CalculatedUnnormalizedQTraceV = IdealModulation.Segment(CalculatedUnnormalizedQTraceV, q1);
+            CalculatedNormalizedITraceV = IdealModulation.Segment(CalculatedNormalizedITraceV, i1);
+            CalculatedNormalizedQTraceV = IdealModulation.Segment(CalculatedNormalizedQTraceV, q1);
+            int points = System.Math.Max(1, System.Math.Min(IQPoints > 0 ? IQPoints : DataChips, DataChips));
+            float[] symbols = IdealModulation.PskSymbols(points, 4);
+            CalculatedITrace = IdealModulation.Segment(CalculatedITrace, Part(symbols, 0));
+            CalculatedQTrace = IdealModulation.Segment(CalculatedQTrace, Part(symbols, 1));
+            CalculatedIFullTrace = IdealModulation.Segment(CalculatedIFullTrace, Part(symbols, 0));
+            CalculatedQFullTrace = IdealModulation.Segment(CalculatedQFullTrace, Part(symbols, 1));
+            GlobalEVMV = IdealModulation.Zeros(GlobalEVMV, points);
+            GlobalMagnitudeErrorV = IdealModulation.Zeros(GlobalMagnitudeErrorV, points);
+            GlobalPhaseErrorV = IdealModulation.Zeros(GlobalPhaseErrorV, points);
+
+            CalculatedTotalPwrV = Filled(Slots, power);
+            CalculatedMidPwrV = Filled(Slots, power);
+            CalculatedLHDatPwrV = Filled(Slots, power);
+            CalculatedRHDatPwrV = Filled(Slots, power);
+            CalculatedTimeOffsetV = new double[Slots];
+            CalculatedActiveSlotFlagV = new int[Slots];
+            for (int i = 0; i < Slots; i++) CalculatedActiveSlotFlagV[i] = 1;
+            // The code domain (spreading factor 16): code 0 holds all of the slot's power.
+            CalculatedDispCDP = Filled(Codes, -100);
+            CalculatedDispCDP[0] = 0;
+            CalculatedUnnormalizeCDP = Filled(Codes, power - 100);
+            CalculatedUnnormalizeCDP[0] = power;
+            CalculatedNormalizeCDP = (double[])CalculatedDispCDP.Clone();
+            CalculatedNormalizeCDE = Filled(Codes, -100);
+            CalculatedDispActFlag = new bool[Codes];
+            CalculatedActiveCdFlag = new bool[Codes];
+            CalculatedDispActFlag[0] = CalculatedActiveCdFlag[0] = true;
+            CalculatedCodeBarWidth = new int[Codes];
+            for (int i = 0; i < Codes; i++) CalculatedCodeBarWidth[i] = 1;
+            CalculatedCodeLength = new[] { Codes };
+            CalculatedChannelListCodeLevelV = new[] { 4 };
+            CalculatedChannelListCodeIndexV = new[] { 0 };
+            CalculatedChannelListCdpInDbmV = new[] { power };
+            CalculatedChannelListCdpInDbV = new[] { 0.0 };
+            CalculatedChannelListCdeInDbV = new[] { -100.0 };
+            CalculatedMidambleShift = new[] { 0.0 };
+            CalculatedPhaseShiftV = new float[1];
+            CalculatedCdpIndBm = CalculatedTotalPower = power;
+            CalculatedCdpIndB = 0;
+            CalculatedCdeIndBm = power - 100;
+            CalculatedCdeIndB = CalculatedValueOfPeakCDE = CalculatedValueOfPeakActiveCDE = CalculatedPeakCdeValue = CalculatedPeakActiveCdeValue = -100;
+            CalculatedLevelOfPeakCDE = CalculatedLevelOfPeakActiveCDE = CalculatedPeakCdeCodeLevel = CalculatedPeakActiveCdeCodeLevel = 4;
+            CalculatedNoOfPeakCDE = CalculatedNoOfPeakActiveCDE = CalculatedPeakCdeCodeIndex = CalculatedPeakActiveCdeCodeIndex = 0;
+            CalculatedNumOfActiveChannel = CalculatedNumUser = 1;
+            CalculatedSlotTimeOffset = CalculatedGlobalGainImb = 0;
+            CalculatedGlobalIQOffset = IdealModulation.NoOffsetDb;
+            GlobalRho = 1.0;
+            GlobalRmsEVM = GlobalPeakEVM = GlobalRmsMagnitudeError = GlobalPeakMagnitudeError = GlobalRmsPhaseError = GlobalPeakPhaseError = 0;
+            GlobalIqQuadratureSkewInDegs = 0;
+            GlobalRmsFrequencyError = IdealModulation.FrequencyErrorHz(CenterFrequency);
+        }
+
+        static float[] Part(float[] iq, int part)
+        {
+            var a = new float[iq.Length / 2];
+            for (int i = 0; i < a.Length; i++) a[i] = iq[2 * i + part];
+            return a;
+        }
+
+        static double[] Filled(int count, double value)
+        {
+            var a = new double[count];
+            for (int i = 0; i < count; i++) a[i] = value;
+            return a;
+        }
         public double ActualAcqTime { get; set; }
         public int ActualAcquisitionPoints { get; set; }
         public double ActualIFBw { get; set; }
