@@ -550,6 +550,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 
 			// Without the peak-to-mean or optimize-range parameters, auto ranging is switched off.
 			// This reads the field assigned in ConstructRelationWithMac.
+			_isAutoRangingEnabled = base.DataDictionary.SafeGet<IBooleanParameter>("_IsAutoAttenEnabled");
 			if ((_peakToMeanRatio == null) || (_optAttenMinClip == null))
 			{
 				_isAutoRangingEnabled.Value = false;

@@ -636,6 +636,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			} 
 			m_PeakToMeanRatio = DataDictionary.SafeGet<IRelativeAmplitudeParameter>("Peak To Mean Ratio For Standard"); 
 			m_OptAttenMinClip = DataDictionary.SafeGet<IEnumParameter>("Optimize Mechanical Atten Range");
+			m_isAutoRangingEnabled = DataDictionary.SafeGet<IBooleanParameter>("_IsAutoAttenEnabled");
 			if(m_PeakToMeanRatio == null || m_OptAttenMinClip == null)
 			{
 				// m_isAutoRangingEnabled is only assigned in ConstructRelationWithMac, so this

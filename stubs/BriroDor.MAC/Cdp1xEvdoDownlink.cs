@@ -1,9 +1,58 @@
-// Stand-in for the host platform's measurement engines and signal processing: Cdp1xEvdoDownlink (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: Cdp1xEvdoDownlink (BriroDor.MAC),
+// the 1xEV-DO forward link code domain engine. A plain stand-in: it despreads nothing; it fills what the
+// measurement reads with what an ideal signal gives (all of its power in code 0 of the I branch, no error),
+// at the power of the simulated carrier where it lies in the channel around the tuned frequency.
 namespace BriroDor.MAC
 {
     public class Cdp1xEvdoDownlink : BriroDor.StateMachine.FwdDemodMacBase
     {
         public void Dispose() { }
+        public double CenterFrequency { get; set; }
+        const int ChipsPerSlot = 2048, Codes = 32;
+
+        public override void Execute()
+        {
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : 1.2288e6;
+            if (SamplingFrequency <= 0) SamplingFrequency = 2 * chipRate;
+            int samplesPerChip = System.Math.Max(1, (int)System.Math.Round(SamplingFrequency / chipRate));
+            int chips = (TotalNumSlots + 1) * ChipsPerSlot;
+            ActualAcquisitionPointsSr = chips * samplesPerChip;
+            SampleTime = 1 / SamplingFrequency;
+            double power = IdealModulation.PowerDbm(CenterFrequency, chipRate * 1.25);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(IdealModulation.Oversampled(IdealModulation.PskSymbols(chips, 4), samplesPerChip), power));
+            // Code powers (dB relative to the total) of the I and Q branches, code by code.
+            var cdp = new float[2 * Codes];
+            for (int i = 0; i < cdp.Length; i++) cdp[i] = -100;
+            cdp[0] = 0;
+            CodeDomainIQPowerVr = IdealModulation.Segment(CodeDomainIQPowerVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, cdp);
+            var error = new float[2 * Codes];
+            for (int i = 0; i < error.Length; i++) error[i] = -100;
+            CodeDomainErrorVr = IdealModulation.Segment(CodeDomainErrorVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, error);
+            var rate = new float[2 * Codes];
+            for (int i = 0; i < rate.Length; i++) rate[i] = (float)(chipRate / Codes);
+            SymbolRateVr = IdealModulation.Segment(SymbolRateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, rate);
+            var width = new float[2 * Codes];
+            for (int i = 0; i < width.Length; i++) width[i] = 1;
+            SymbolWidthVr = IdealModulation.Segment(SymbolWidthVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, width);
+            var active = new float[2 * Codes];
+            active[0] = 1;
+            ActiveStateData = active;
+            ModFormatResultList = new float[2 * Codes];
+            IQSymble = IdealModulation.PskSymbols(ChipsPerSlot / Codes, 4);
+            ChannelType = new float[2 * Codes];
+            ChipPower = SlotPower = power;
+            ChanDemodBitList = MuxDataDemodBitList = PackedChanDemodBitList = PackedMuxDataDemodBitList = new float[0];
+            ChanDemodBitStartp = ChanDemodBitLength = MuxDataDemodBitStartp = MuxDataDemodBitLength = new double[0];
+            PackedChanDemodBitStartp = PackedChanDemodBitLength = PackedMuxDataDemodBitStartp = PackedMuxDataDemodBitLength = new double[0];
+            PreambleLengthTrace = IdealModulation.Zeros(PreambleLengthTrace as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 1);
+            MacIndexTrace = IdealModulation.Zeros(MacIndexTrace as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 1);
+            TotalPower = TotalActivePow = power;
+            NofActiveChannel = 1;
+            MaxactivePow = AvgactivePow = MinActivePow = IMaxActivePow = IMinActivePow = IAvgActivePow = 0;
+            MaxInactivePow = AvgInactivePow = IMaxInactivePow = QMaxInactivePow = -100;
+            QAvgActivePow = QMaxActivePow = QMinActivePow = -100;
+            OnCompleted();
+        }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int ActiveFlagUserEntryV { get; set; }
         public int ActiveIDMode { get; set; }

@@ -121,7 +121,7 @@ namespace Host
                     new Entry("TRHO", "RLRhoCdma1xev.RLRhoCdma1xevMeasurement"),
                     new Entry("RhoCdma1xevMeasurement", "RhoCdma1xev.RhoCdma1xevMeasurement"),
                     new Entry("PVTime", "PvT1xev.PvTMeasurement"),
-                    new Entry("Cdp1xEvdoMeasurement", "Cdp1xEvdo.Cdp1xEvdoMeasurement"),
+                    new Entry("CDPower", "Cdp1xEvdo.Cdp1xEvdoMeasurement"),
                     new Entry("CdpRL1xEvdoMeasurement", "Cdp1xEvdo.CdpRL1xEvdoMeasurement"),
                 },
             },

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IIntParameterArray (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IIntParameterArray : IParameterArray<int>, INumericParameterArray
+    public interface IIntParameterArray : IParameterArray<int>, INumericParameterArray<int>
     {
         new IIntParameter this[int index] { get; }
         new IIntParameter ElementType { get; set; }

@@ -45,6 +45,12 @@ public class ModulationAccuracyJobTests
         var codes = Fetch(session, ":FETC:CDP2?");
         Assert.Equal(0, codes[0]);
         Assert.True(codes.Skip(1).All(c => c <= -100));
+
+        // 1xEV-DO forward link: the total power and the one active channel.
+        session = Run("Cdma1xev", ":CONF:CDP", ":FREQ:CENT 1 GHz");
+        scalars = Fetch(session, ":FETC:CDP1?");
+        Assert.InRange(scalars[0], -10.5, -9.5);
+        Assert.Equal(1, scalars[6]);
     }
 
     // Modulation accuracy (rho): an ideal signal has rho 1 and no error (cdma2000); the 1xEV-DO reverse link
