@@ -1,8 +1,59 @@
-// Stand-in for the host platform's measurement engines and signal processing: Cdp1xEvdoReverselink (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: Cdp1xEvdoReverselink (BriroDor.MAC),
+// the 1xEV-DO reverse link code domain engine. A plain stand-in: it despreads nothing; it fills what the
+// measurement reads with what an ideal signal gives (all of its power in the pilot, code 0 of the I branch;
+// no error), at the power of the simulated carrier where it lies in the channel around the tuned frequency.
 namespace BriroDor.MAC
 {
     public class Cdp1xEvdoReverselink : BriroDor.StateMachine.RevDemodMacBase
     {
+        public double CenterFrequency { get; set; }
+        const int ChipsPerSlot = 2048, Codes = 16;
+
+        public override void Execute()
+        {
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : 1.2288e6;
+            if (SamplingFrequency <= 0) SamplingFrequency = 2 * chipRate;
+            int samplesPerChip = System.Math.Max(1, (int)System.Math.Round(SamplingFrequency / chipRate));
+            int chips = (TotalNumSlots + 1) * ChipsPerSlot, symbols = ChipsPerSlot / Codes;
+            double power = IdealModulation.PowerDbm(CenterFrequency, chipRate * 1.25);
+            float[] chipIq = IdealModulation.PskSymbols(chips, 4);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(IdealModulation.Oversampled(chipIq, samplesPerChip), power));
+            // Code powers (dB relative to the total) of the I and Q branches, code by code.
+            var cdp = Filled(2 * Codes, -100);
+            cdp[0] = 0;
+            CodeDomainPowerVr = IdealModulation.Segment(CodeDomainPowerVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, cdp);
+            CodeDomainErrorVr = IdealModulation.Segment(CodeDomainErrorVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, Filled(2 * Codes, -100));
+            SymbolRateVr = IdealModulation.Segment(SymbolRateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, Filled(2 * Codes, (float)(chipRate / Codes)));
+            var active = new float[2 * Codes];
+            active[0] = 1;
+            ActiveStateVr = IdealModulation.Segment(ActiveStateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, active);
+            SymbolWidthVr = Filled(2 * Codes, 1);
+            SymbolEvmVr = IdealModulation.Zeros(SymbolEvmVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, symbols);
+            SymbolMagErrorVr = IdealModulation.Zeros(SymbolMagErrorVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, symbols);
+            SymbolPhaseErrorVr = IdealModulation.Zeros(SymbolPhaseErrorVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, symbols);
+            SymbolPowerVr = IdealModulation.Zeros(SymbolPowerVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, symbols);
+            CorrectedIqVr = IdealModulation.Segment(CorrectedIqVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, IdealModulation.PskSymbols(symbols, 4));
+            ChipPowerVr = IdealModulation.Segment(ChipPowerVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, Filled(ChipsPerSlot, (float)power));
+            DemodBitsAllVr = IdealModulation.Zeros(DemodBitsAllVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 0);
+            DemodBitsVr = IdealModulation.Zeros(DemodBitsVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 0);
+            DemodBitsPackedVr = IdealModulation.Zeros(DemodBitsPackedVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 0);
+            ModSchemeSlotVr = IdealModulation.Zeros(ModSchemeSlotVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, TotalNumSlots + 1);
+            SymbolEvmRmsSr = SymbolEvmPeakSr = SymbolMagErrorSr = SymbolPhaseErrorSr = 0;
+            TotalPowerByChipSr = TotalSlotPowerByChipSr = power;
+            TotalActivePowerSr = PilotPowerSr = AvgChanPowerSr = IChanAvgActivePowerSr = 0;
+            IChanMaxInactivePowerSr = QChanMaxInactivePowerSr = QChanAvgActivePowerSr = ChannelCdeSr = -100;
+            NumOfActiveChannelsSr = 1;
+            IsPassOnPostProcess = true;
+            OnCompleted();
+        }
+
+        static float[] Filled(int count, float value)
+        {
+            var a = new float[count];
+            for (int i = 0; i < count; i++) a[i] = value;
+            return a;
+        }
+
         public enum RLMeasType
         {
         }
