@@ -98,7 +98,7 @@ namespace Host
                     new Entry("PSTatistic", "Ccdf.WcdmaCcdfMeasurement"),
                     new Entry("CdpWcdmaMeasurement", "CodeDomainWcdma.CdpWcdmaMeasurement"),
                     new Entry("RhoWcdmaMeasurement", "WcdmaRho.RhoWcdmaMeasurement"),
-                    new Entry("CombinedWcdmaMeasurement", "CombinedWcdma.CombinedWcdmaMeasurement"),
+                    new Entry("CWCDma", "CombinedWcdma.CombinedWcdmaMeasurement"),
                     new Entry("EVMQpsk", "QpskEvm.WcdmaQpskEvmMeasurement"),
                     new Entry("PCONtrol", "PowerStep.PowerStepMeas"),
                 },
@@ -119,16 +119,16 @@ namespace Host
             new Mode
             {
                 Name = "Cdma1xev", MeasMode = MeasMode.CDMA1XEVDO,
-                SetUpFactories = new[] { typeof(BriroDor.Application.CDMA1XEVDO.StateFactory_CDMA1XEVDO_Mode) },
+                SetUpFactories = new[] { typeof(BriroDor.Application.CDMA1XEVDO.StateFactory_CDMA1XEVDO_Mode), typeof(RadioDeviceStateFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.Cdma1xevMonitorSpectrum"),
                     new Entry("WAVeform", "Waveform.Cdma1xevWaveformMeas"),
                     new Entry("TRHO", "RLRhoCdma1xev.RLRhoCdma1xevMeasurement"),
-                    new Entry("RhoCdma1xevMeasurement", "RhoCdma1xev.RhoCdma1xevMeasurement"),
+                    new Entry("RHO", "RhoCdma1xev.RhoCdma1xevMeasurement"),
                     new Entry("PVTime", "PvT1xev.PvTMeasurement"),
-                    new Entry("Cdp1xEvdoMeasurement", "Cdp1xEvdo.Cdp1xEvdoMeasurement"),
-                    new Entry("CdpRL1xEvdoMeasurement", "Cdp1xEvdo.CdpRL1xEvdoMeasurement"),
+                    new Entry("CDPower", "Cdp1xEvdo.Cdp1xEvdoMeasurement"),
+                    new Entry("TCDPower", "Cdp1xEvdo.CdpRL1xEvdoMeasurement"),
                 },
             },
             new Mode
@@ -146,7 +146,7 @@ namespace Host
                     new Entry("TdscdmaSpuriousEmissionMeasurement", "SpuriousEmission.TdscdmaSpuriousEmissionMeasurement"),
                     new Entry("TdscdmaPvTMeasurement", "TdPvT.TdscdmaPvTMeasurement"),
                     new Entry("TdscdmaTxPowerMeasurement", "TxPower.TdscdmaTxPowerMeasurement"),
-                    new Entry("TdEvmMeasurement", "TdEvm.TdEvmMeasurement"),
+                    new Entry("EVM", "TdEvm.TdEvmMeasurement"),
                 },
             },
             new Mode

@@ -45,6 +45,28 @@ public class ModulationAccuracyJobTests
         var codes = Fetch(session, ":FETC:CDP2?");
         Assert.Equal(0, codes[0]);
         Assert.True(codes.Skip(1).All(c => c <= -100));
+
+        // 1xEV-DO forward link: the total power and the one active channel.
+        session = Run("Cdma1xev", ":CONF:CDP", ":FREQ:CENT 1 GHz");
+        scalars = Fetch(session, ":FETC:CDP1?");
+        Assert.InRange(scalars[0], -10.5, -9.5);
+        Assert.Equal(1, scalars[6]);
+    }
+
+    // Modulation accuracy (rho): an ideal signal has rho 1 and no error (cdma2000); the 1xEV-DO reverse link
+    // measures the carrier's power in its slots.
+    [Fact]
+    public void RhoIsOneForTheCarrierInTheChannel()
+    {
+        var session = Run("SA", ":CONF:RHO", ":FREQ:CENT 1 GHz");
+        var values = Fetch(session, ":FETC:RHO1?");
+        Assert.Equal(1, values[6]);
+        Assert.Equal(0, values[0]);
+
+        session = Run("Cdma1xev", ":CONF:TRHO", ":RAD:STAN:DEV MS", ":FREQ:CENT 1 GHz");
+        values = Fetch(session, ":FETC:TRHO1?");
+        Assert.Equal(1, values[6]);
+        Assert.InRange(values[20], -10.5, -9.5);
     }
 
     // Modulation accuracy (rho): an ideal signal has rho 1 and no error (cdma2000); the 1xEV-DO reverse link
