@@ -98,6 +98,10 @@ namespace BriroDor.Application
             // The format and byte order of the data that queries answer (:FORMat:DATA, :FORMat:BORDer).
             data.Add("FormatData", HostEnum("FormatData", global::BriroDor.Types.DataFormatType.Ascii));
             data.Add("ByteOrder", HostEnum("ByteOrder", global::BriroDor.Types.ByteOrderType.Normal));
+            // The LO mode of the service settings: automatic.
+            data.Add("ServiceLoMode", HostEnum("ServiceLoMode", global::BriroDor.Types.ServiceLoModeType.Auto));
+            // No external IF output.
+            data.Add("ExtIFOut", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtIFOut" });
             // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
             data.Add("EditHarmonicTableCheckBoxAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "EditHarmonicTableCheckBoxAvailable", DefaultValue = true, Value = true });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });

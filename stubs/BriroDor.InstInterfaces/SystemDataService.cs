@@ -12,6 +12,8 @@ namespace BriroDor.InstInterfaces
             var inputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
             inputPort.DefaultValue = inputPort.Value = global::BriroDor.Types.SignalInput.Rf;
             data.Add("Input Port", inputPort);
+            // The display is on (:DISPlay:ENABle).
+            data.Add("DisplayEnable", new global::Keysight.SA.Data.BooleanParameter { Key = "DisplayEnable", DefaultValue = true, Value = true });
             DataDictionary = data;
         }
 

@@ -1,8 +1,28 @@
 // Stand-in for the host platform's measurement engines and signal processing: MonitorSpectrum (BriroDor.MAC).
+// It sweeps the simulated input (SimulatedInput) across its span in as many points as its data amount and
+// fills each of its result traces with that spectrum (the simulated carrier reads the same through every
+// detector).
 namespace BriroDor.MAC
 {
     public class MonitorSpectrum : BriroDor.MAC.MacEngineBase
     {
+        private const int Traces = 6;
+        public override void Execute()
+        {
+            int points = DataAmount > 1 ? DataAmount : 1001;
+            double[] trace = SimulatedInput.SpectrumDbm(CenterFrequency, Span, ResolutionBW, points);
+            var spectrum = new float[points];
+            for (int i = 0; i < points; i++) spectrum[i] = (float)trace[i];
+            if (ResultTrace == null || ResultTrace.Length < Traces)
+            {
+                ResultTrace = new ResultTraceSegment[Traces];
+                for (int t = 0; t < Traces; t++) ResultTrace[t] = new ResultTraceSegment();
+            }
+            foreach (var segment in ResultTrace) segment.InnerObject.CopyFrom(spectrum);
+            NumValidBuckets = points;
+            Newdata?.Invoke(this, System.EventArgs.Empty);
+            OnCompleted();
+        }
         public event System.EventHandler Newdata;
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;

@@ -1,5 +1,5 @@
 // Stand-in for the host platform's measurement engines and signal processing: SpotFrequency (BriroDor.MAC).
-// It looks for the simulated carrier (SimulatedInput) within the search span around its centre; found (at
+// At setup and on each run it looks for the simulated carrier (SimulatedInput) within the search span around its centre; found (at
 // or above the minimum carrier power, and 10 dB above the noise floor), it follows it when tracking, and reads the single sideband noise at
 // the spot offset from it: the power seen through the resolution filter there, per hertz of the filter's
 // noise bandwidth, relative to the carrier (dBc/Hz).
@@ -7,7 +7,20 @@ namespace BriroDor.MAC
 {
     public class SpotFrequency : BriroDor.MAC.MacEngineBase
     {
+        // Setup searches for the carrier (and tunes to it); each run searches again and reads the noise at the spot offset.
+        public override void Setup() { Search(); }
         public override void Execute()
+        {
+            if (Search())
+            {
+                double rbw = ResolutionBW > 0 ? ResolutionBW : 1e3;
+                double spot = SimulatedInput.SpectrumDbm(SimulatedInput.CarrierHz + SpotOffset, 0, rbw, 2)[0];
+                SSB = spot - 10 * System.Math.Log10(rbw * 1.0645) - CarrierPower;
+            }
+            OnCompleted();
+        }
+
+        private bool Search()
         {
             double rbw = ResolutionBW > 0 ? ResolutionBW : 1e3;
             double search = System.Math.Max(SearchSpan, rbw);
@@ -21,10 +34,8 @@ namespace BriroDor.MAC
             {
                 DeltaFrequency = CarrierTracking ? SimulatedInput.CarrierHz - CenterFrequency : 0;
                 if (CarrierTracking) CenterFrequency = SimulatedInput.CarrierHz;
-                double spot = SimulatedInput.SpectrumDbm(SimulatedInput.CarrierHz + SpotOffset, 0, rbw, 2)[0];
-                SSB = spot - 10 * System.Math.Log10(rbw * 1.0645) - CarrierPower;
             }
-            OnCompleted();
+            return CarrierFound;
         }
         public void Dispose() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }

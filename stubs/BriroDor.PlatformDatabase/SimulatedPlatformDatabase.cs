@@ -165,6 +165,7 @@ namespace BriroDor.PlatformDatabase
             db["RFInputACCoupling"] = false;
             db["SweptTgAvailable"] = false;
             db["SteppedTgAvailable"] = false;
+            db["RFBurst Trigger Rel Available"] = false;
             db["PreampLowBandMaxFreq"] = 0.0;
             // Its resolution filters are Gaussian: noise bandwidth 1.0645 times the 3 dB bandwidth.
             var h20Nbw = new global::System.Collections.Hashtable();

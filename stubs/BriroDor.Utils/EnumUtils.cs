@@ -28,8 +28,9 @@ namespace BriroDor.Utils
         public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => CreateEnumMemberInfo(a0, a1, true);
         public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => new global::Keysight.SA.Data.EnumMemberInfo(a0, GuiName(a0), ScpiName(a0), a1, true, a2);
         public static global::BriroDor.InstInterfaces.UiType CurrentUiType { get; set; }
-        public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetEnumNullableDisplayName { get; set; }
-        public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetGuiInvariantName { get; set; }
+        // The display names of enum members: the names their attributes give.
+        public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetEnumNullableDisplayName { get; set; } = value => GuiName(value);
+        public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetGuiInvariantName { get; set; } = value => GuiName(value);
         public static bool IsTouchUI { get; set; }
     }
 }

@@ -28,6 +28,7 @@ namespace Host
             new Mode
             {
                 Name = "SA", MeasMode = MeasMode.SAMS,
+                SetUpFactories = new[] { typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("SA", "GPSAMeasurement"),

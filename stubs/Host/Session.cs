@@ -230,6 +230,7 @@ namespace Host
             if (type == typeof(BriroDor.Measurements.MeasMode)) return mode.MeasMode;
             if (type == typeof(string)) return name ?? (parameter.HasDefaultValue ? parameter.DefaultValue : null);
             if (typeof(IDataDictionary).IsAssignableFrom(type)) return application.DataDictionary;
+            if (type == typeof(Keysight.SA.AppCommon.ScpiExtender)) return application.ScpiExtender;
             if (type == typeof(Hashtable)) return application.DataDictionary["PlatformDatabase"];
             if (typeof(Xsa.Measurement.Core.IMeasConfig).IsAssignableFrom(type))
                 return type.IsInterface || type.IsAbstract ? new Xsa.Measurement.Core.MeasConfig() : Activator.CreateInstance(type);

@@ -19,13 +19,13 @@ namespace Keysight.SA.Data
         }
         public static class Configuration
         {
-            public const string ActiveDBTag = "Configuration.ActiveDBTag";
+            public const string ActiveDBTag = "ActiveDB";
         }
         public static class Input
         {
-            public const string CenterFrequencyTag = "Input.CenterFrequencyTag";
-            public const string InputPortTag = "Input.InputPortTag";
-            public const string RFInputPortTag = "Input.RFInputPortTag";
+            public const string CenterFrequencyTag = "Center Frequency";
+            public const string InputPortTag = "Input Port";
+            public const string RFInputPortTag = "RF Input Port";
             public const string StartFrequency = "Input.StartFrequency";
         }
         public static class Sweep

@@ -29,4 +29,21 @@ public class SpectrumJobTests
         session.Execute(":INIT");
         Assert.True(double.IsNaN(Values(session.Execute(":FETC:FCO?"))[0]));
     }
+
+    // Spot frequency: the carrier is found at 1 GHz, -10 dBm; 10 kHz off it the simulated signal has only its noise
+    // floor, -174 dBm/Hz plus the 15 dB noise figure, 149 dB below the carrier.
+    [Fact]
+    public void SpotFrequencyReadsTheNoiseBesideTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:SFR");
+        session.Execute(":FREQ:CARR 1 GHz");
+        session.Execute(":SFR:SOFF 10 kHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var values = Values(session.Execute(":FETC:SFR1?"));
+        Assert.InRange(values[0], -10.5, -9.5);
+        Assert.Equal(1e9, values[1]);
+        Assert.InRange(values[4], -150, -148);
+    }
 }
