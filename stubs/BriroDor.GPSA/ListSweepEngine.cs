@@ -1,6 +1,7 @@
 // Stand-in for the host platform's services: ListSweepEngine (BriroDor.GPSA), the engine that
 // measures a list of points, each with its own settings. The settings and the per-point lists
-// are kept; the list is sized by ListLength.
+// are kept; the list is sized by ListLength. Each point reads the simulated input (SimulatedInput) at its
+// frequency through its resolution filter.
 namespace BriroDor.GPSA
 {
     public class ListSweepEngine
@@ -46,6 +47,8 @@ namespace BriroDor.GPSA
                 Triggered?.Invoke(this, global::System.EventArgs.Empty);
                 if (ParamList[CurrentIndex].PreselectorCenter)
                     ListRunPreselectorCenter?.Invoke(this, new ListPreselectorCenterEventArgs { CenterFrequency = ParamList[CurrentIndex].Freq });
+                // The point's power: the simulated input seen at its frequency through its resolution filter.
+                Result[CurrentIndex] = global::BriroDor.MAC.SimulatedInput.SpectrumDbm(ParamList[CurrentIndex].Freq, 0, ParamList[CurrentIndex].Rbw, 2)[0];
             }
             if (_abort) return;
             CurrentIndex = global::System.Math.Max(0, ListLength - 1);

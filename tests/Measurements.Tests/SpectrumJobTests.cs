@@ -46,4 +46,20 @@ public class SpectrumJobTests
         Assert.Equal(1e9, values[1]);
         Assert.InRange(values[4], -150, -148);
     }
+
+    // List sweep: each point of the list reads the simulated input at its frequency; the carrier at 1 GHz, the
+    // noise floor at 1.1 GHz.
+    [Fact]
+    public void ListSweepMeasuresEachPoint()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:LIST");
+        session.Execute(":LIST:FREQ 1 GHz,1.1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var values = Values(session.Execute(":FETC:LIST?"));
+        Assert.Equal(2, values.Length);
+        Assert.InRange(values[0], -10.5, -9.5);
+        Assert.True(values[1] < -100);
+    }
 }
