@@ -102,6 +102,9 @@ namespace BriroDor.Application
             data.Add("ServiceLoMode", HostEnum("ServiceLoMode", global::BriroDor.Types.ServiceLoModeType.Auto));
             // No external IF output.
             data.Add("ExtIFOut", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtIFOut" });
+            // No external digital IF: neither available nor selected.
+            data.Add("ExternalDifAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "ExternalDifAvailable" });
+            data.Add("ExternalDifSelected", new global::Keysight.SA.Data.BooleanParameter { Key = "ExternalDifSelected" });
             // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
             data.Add("EditHarmonicTableCheckBoxAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "EditHarmonicTableCheckBoxAvailable", DefaultValue = true, Value = true });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });

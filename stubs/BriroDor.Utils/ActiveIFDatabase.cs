@@ -51,6 +51,7 @@ namespace BriroDor.Utils
             CurrentPath["OverSampleRatio"] = 1.25;
             CurrentPath["MinSampleRate"] = 12.5;
             if (PDB?["MaxIFBW"] is double h20Bw) CurrentPath["MaxSampleRate"] = h20Bw * 1.25;
+            DifCapabilities = new[] { CurrentPath };
             if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
         }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
