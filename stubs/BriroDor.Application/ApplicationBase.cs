@@ -105,6 +105,8 @@ namespace BriroDor.Application
             // No external digital IF: neither available nor selected.
             data.Add("ExternalDifAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "ExternalDifAvailable" });
             data.Add("ExternalDifSelected", new global::Keysight.SA.Data.BooleanParameter { Key = "ExternalDifSelected" });
+            // The IF path in use: chosen automatically, the 10 MHz path (the simulated instrument's one).
+            data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Auto10));
             // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
             data.Add("EditHarmonicTableCheckBoxAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "EditHarmonicTableCheckBoxAvailable", DefaultValue = true, Value = true });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });

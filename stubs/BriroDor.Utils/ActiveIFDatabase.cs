@@ -12,7 +12,8 @@ namespace BriroDor.Utils
         public double GetMaxSampleRate() => default;
         public double GetOverSampleRatio(object a0, bool a1) => default;
         public double GetOverSampleRatio(double a0, bool a1, bool a2) => default;
-        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> GetSupportedTrigSourceList() => default;
+        // The simulated instrument has no trigger inputs: free run alone.
+        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> GetSupportedTrigSourceList() => new global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> { global::BriroDor.Types.TriggerSource.Free_Run };
         public bool IsDualDIF() => default;
         public bool IsExternalDifAvailable() => default;
         public bool IsFeatureAvailableForCurrentPath(object a0) => default;
@@ -52,6 +53,7 @@ namespace BriroDor.Utils
             CurrentPath["MinSampleRate"] = 12.5;
             if (PDB?["MaxIFBW"] is double h20Bw) CurrentPath["MaxSampleRate"] = h20Bw * 1.25;
             DifCapabilities = new[] { CurrentPath };
+            TrigSrcListRfAll = GetSupportedTrigSourceList();
             if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
         }
         public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
