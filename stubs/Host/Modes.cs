@@ -33,6 +33,7 @@ namespace Host
                 SetUpFactories = new[] { typeof(RadioDeviceStateFactory) },
                 // The digital demodulation measurement's settings available in the mode: all (the class's own defaults).
                 Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
+                SetUpFactories = new[] { typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("SA", "GPSAMeasurement"),

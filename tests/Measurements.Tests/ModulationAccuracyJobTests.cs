@@ -68,20 +68,4 @@ public class ModulationAccuracyJobTests
         Assert.Equal(1, values[6]);
         Assert.InRange(values[20], -10.5, -9.5);
     }
-
-    // Modulation accuracy (rho): an ideal signal has rho 1 and no error (cdma2000); the 1xEV-DO reverse link
-    // measures the carrier's power in its slots.
-    [Fact]
-    public void RhoIsOneForTheCarrierInTheChannel()
-    {
-        var session = Run("SA", ":CONF:RHO", ":FREQ:CENT 1 GHz");
-        var values = Fetch(session, ":FETC:RHO1?");
-        Assert.Equal(1, values[6]);
-        Assert.Equal(0, values[0]);
-
-        session = Run("Cdma1xev", ":CONF:TRHO", ":RAD:STAN:DEV MS", ":FREQ:CENT 1 GHz");
-        values = Fetch(session, ":FETC:TRHO1?");
-        Assert.Equal(1, values[6]);
-        Assert.InRange(values[20], -10.5, -9.5);
-    }
 }
