@@ -14,8 +14,6 @@ namespace BriroDor.Utils
         public double GetOverSampleRatio(double a0, bool a1, bool a2) => default;
         // The trigger sources of the current IF path: those of the RF input (TrigSrcListRfAll).
         public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> GetSupportedTrigSourceList() => TrigSrcListRfAll;
-        // The simulated instrument has no trigger inputs: free run alone.
-        public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> GetSupportedTrigSourceList() => new global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> { global::BriroDor.Types.TriggerSource.Free_Run };
         public bool IsDualDIF() => default;
         public bool IsExternalDifAvailable() => default;
         public bool IsFeatureAvailableForCurrentPath(object a0) => default;
@@ -56,7 +54,6 @@ namespace BriroDor.Utils
             CurrentPath["MinSampleRate"] = 12.5;
             if (PDB?["MaxIFBW"] is double h20Bw) CurrentPath["MaxSampleRate"] = h20Bw * 1.25;
             DifCapabilities = new[] { CurrentPath };
-            TrigSrcListRfAll = GetSupportedTrigSourceList();
             if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
             DifCapabilities = new[] { CurrentPath };
         }

@@ -30,10 +30,9 @@ namespace Host
             new Mode
             {
                 Name = "SA", MeasMode = MeasMode.SAMS,
-                SetUpFactories = new[] { typeof(RadioDeviceStateFactory) },
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
                 // The digital demodulation measurement's settings available in the mode: all (the class's own defaults).
                 Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
-                SetUpFactories = new[] { typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("SA", "GPSAMeasurement"),
