@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.PvT1xev {
                 bool break_flag = false;
                 while (break_flag == false) {
                     double ret = yrefval - 10;
-                    if (powerMax < yrefval && powerMax > ret) {
+                    if (powerMax < yrefval && powerMax >= ret) {
                         break_flag = true;
                     } else {
                         yrefval -= 10;
@@ -174,7 +174,7 @@ namespace BriroDor.Measurements.PvT1xev {
                 bool break_flag = false;
                 while (break_flag == false) {
                     double ret = yrefval - 10;
-                    if (powerMax < yrefval && powerMax > ret) {
+                    if (powerMax < yrefval && powerMax >= ret) {
                         break_flag = true;
                     } else {
                         yrefval -= 10;
@@ -296,7 +296,7 @@ namespace BriroDor.Measurements.PvT1xev {
             bool break_flag = false;
             while (break_flag == false) {
                 double ret = yrefval - 10;
-                if (powerMax < yrefval && powerMax > ret) {
+                if (powerMax < yrefval && powerMax >= ret) {
                     break_flag = true;
                 } else {
                     yrefval -= 10;
@@ -346,7 +346,7 @@ namespace BriroDor.Measurements.PvT1xev {
                 bool break_flag = false;
                 while (break_flag == false){
                     double ret = yrefval - 10;
-                    if (pMaxPower.Value < yrefval && pMaxPower.Value > ret) {
+                    if (pMaxPower.Value < yrefval && pMaxPower.Value >= ret) {
                         break_flag = true;
                     } else {
                         yrefval -= 10;

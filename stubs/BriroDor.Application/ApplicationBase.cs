@@ -157,6 +157,8 @@ namespace BriroDor.Application
             // The peak-to-mean ratio that the ranging allows for the selected standard's signal: 10 dB until a mode sets it.
             if (!h2Data.Contains("Peak To Mean Ratio For Standard"))
                 h2Data.Add("Peak To Mean Ratio For Standard", new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = "Peak To Mean Ratio For Standard", DefaultValue = 10.0, Value = 10.0 });
+            // The limit test's verdict that a measurement publishes: not failed.
+            if (!h2Data.Contains("Calculate Climits Fail")) h2Data.Add("Calculate Climits Fail", new global::Keysight.SA.Data.BooleanParameter { Key = "Calculate Climits Fail" });
             foreach (var h23 in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
                 if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.BooleanParameter { Key = h23 });
             // The low-noise path is not locked.

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: the PvT engine (BriroDor.MAC), with its types.
 namespace BriroDor.MAC
 {
-    public class PvT : MacSweptMeasBase
+    public partial class PvT : MacSweptMeasBase
     {
         public enum BurstSyncType
         {
@@ -26,7 +26,8 @@ namespace BriroDor.MAC
             StartTimesTable,
             ActiveSlot,
             Burst,
-            RfAmptd,
+            // The 1xEV-DO idle slot's sync on the RF amplitude is the engine's burst sync.
+            RfAmptd = Burst,
         }
         public enum GsmPvtCustomMaskType
         {

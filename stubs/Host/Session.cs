@@ -70,8 +70,8 @@ namespace Host
                 if (!application.DataDictionary.Contains(BriroDor.Names.RadioStandard))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.RadioStandard,
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioStandard>(true) { Key = BriroDor.Names.RadioStandard, DefaultValue = BriroDor.Types.RadioStandard.None, Value = BriroDor.Types.RadioStandard.None });
-                // The WCDMA mode's radio device, which no set-up factory of src/ makes: the base station.
-                if (mode.MeasMode == BriroDor.Measurements.MeasMode.WCDMA && !application.DataDictionary.Contains("Radio Device"))
+                // The WCDMA and 1xEV-DO modes' radio device, which no set-up factory of src/ makes: the base station.
+                if ((mode.MeasMode == BriroDor.Measurements.MeasMode.WCDMA || mode.MeasMode == BriroDor.Measurements.MeasMode.CDMA1XEVDO) && !application.DataDictionary.Contains("Radio Device"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Radio Device",
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioDevice>(true) { Key = "Radio Device", DefaultValue = BriroDor.Types.RadioDevice.BTS, Value = BriroDor.Types.RadioDevice.BTS });
                 _owned[application] = new HashSet<object>(Registered().Except(before));
