@@ -48,4 +48,13 @@ public class PowerTimingJobTests
         Assert.All(Values(session.Execute(":FETC:PCON3?")), p => Assert.InRange(p, -10.5, -9.5));
         Assert.All(Values(session.Execute(":FETC:PCON5?")), d => Assert.InRange(d, -0.01, 0.01));
     }
+
+    // Power vs time: the idle slot of a steady carrier holds its power all through the captured 182 us burst.
+    [Fact]
+    public void PowerVsTimeAnswersTheCarrierEnvelope()
+    {
+        var values = Values(Run("Cdma1xev", "PVT").Execute(":FETC:PVT1?"));
+        Assert.InRange(values[1], -10.5, -9.5);
+        Assert.InRange(values[7], 180e-6, 185e-6);
+    }
 }
