@@ -5,7 +5,7 @@ namespace BriroDor.MAC
     {
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public object AmplitudeArray { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public Agilent.SAPhysics.SweptBuckets.DataFormat DataFormat { get; set; }
