@@ -152,30 +152,8 @@ namespace BriroDor.Application
             data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Main));
             foreach (var key in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
                 data.Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
-            if (!h2Data.Contains("EMIPreselectorState")) h2Data.Add("EMIPreselectorState", new global::Keysight.SA.Data.BooleanParameter { Key = "EMIPreselectorState" });
-            // The input impedance the amplitudes refer to (50 ohm); limit lines are not per MHz.
-            if (!h2Data.Contains("Impedance")) h2Data.Add("Impedance", new global::Keysight.SA.Data.ImpedanceParameter { Key = "Impedance" });
-            if (!h2Data.Contains("PerMHzState")) h2Data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
-            // The RF signal comes in at the first RF input.
-            if (!h2Data.Contains("RF Input Port"))
-                h2Data.Add("RF Input Port", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.RfInputPort>(true) { Key = "RF Input Port", DefaultValue = global::BriroDor.Types.RfInputPort.RfInput1, Value = global::BriroDor.Types.RfInputPort.RfInput1 });
-            // The rear trigger outputs are off, of positive polarity; the main IF path; no external digital IF is available or selected.
-            foreach (var h23 in new[] { "Trig1Out", "Trig2Out" })
-                if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.TrigOutMode>(true) { Key = h23, DefaultValue = global::BriroDor.Types.TrigOutMode.Off, Value = global::BriroDor.Types.TrigOutMode.Off });
-            foreach (var h23 in new[] { "Trig1OutPolarity", "Trig2OutPolarity" })
-                if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.EnumParameter<global::BriroDor.MAC.PhysicsEnums.TriggerSlope>(true) { Key = h23, DefaultValue = global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive, Value = global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive });
-            if (!h2Data.Contains("IFPathSelection"))
-                h2Data.Add("IFPathSelection", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.IFPathSelection>(true) { Key = "IFPathSelection", DefaultValue = global::BriroDor.Types.IFPathSelection.Main, Value = global::BriroDor.Types.IFPathSelection.Main });
-            // The peak-to-mean ratio that the ranging allows for the selected standard's signal: 10 dB until a mode sets it.
-            if (!h2Data.Contains("Peak To Mean Ratio For Standard"))
-                h2Data.Add("Peak To Mean Ratio For Standard", new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = "Peak To Mean Ratio For Standard", DefaultValue = 10.0, Value = 10.0 });
             // The limit test's verdict that a measurement publishes: not failed.
-            if (!h2Data.Contains("Calculate Climits Fail")) h2Data.Add("Calculate Climits Fail", new global::Keysight.SA.Data.BooleanParameter { Key = "Calculate Climits Fail" });
-            foreach (var h23 in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
-                if (!h2Data.Contains(h23)) h2Data.Add(h23, new global::Keysight.SA.Data.BooleanParameter { Key = h23 });
-            // The low-noise path is not locked.
-            if (!h2Data.Contains("LowNoisePathLock"))
-                h2Data.Add("LowNoisePathLock", new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.LowNoisePathLockEnum>(true) { Key = "LowNoisePathLock", DefaultValue = global::BriroDor.Types.LowNoisePathLockEnum.None, Value = global::BriroDor.Types.LowNoisePathLockEnum.None });
+            data.Add("Calculate Climits Fail", new global::Keysight.SA.Data.BooleanParameter { Key = "Calculate Climits Fail" });
             // Signal identification (external mixing) is off; its mode stays at the enum's first value.
             data.Add("SigID", new global::Keysight.SA.Data.BooleanParameter { Key = "SigID" });
             data.Add("SigIDMode", HostEnum("SigIDMode", default(global::BriroDor.Types.SigIDMode)));
