@@ -51,9 +51,9 @@ namespace Host
             string text = (line ?? "").Trim();
             if (text.Length == 0) return null;
             try { return _tree.Execute(text); }
-            catch (InstrumentException e) { Post(e.StatusNumber, e.InnerException?.Message ?? e.Message); if (Environment.GetEnvironmentVariable("HOST_DEBUG") != null) Console.Error.WriteLine(e); }
+            catch (InstrumentException e) { Post(e.StatusNumber, e.InnerException?.Message ?? e.Message); }
             catch (FormatException e) { Post(-104, e.Message); }
-            catch (Exception e) { Post(ScpiStatusNumber.ExecutionError, e.Message); if (Environment.GetEnvironmentVariable("HOST_DEBUG") != null) Console.Error.WriteLine(e); }
+            catch (Exception e) { Post(ScpiStatusNumber.ExecutionError, e.Message); }
             return null;
         }
 
