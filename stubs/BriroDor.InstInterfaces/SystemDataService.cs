@@ -22,7 +22,8 @@ namespace BriroDor.InstInterfaces
         public string ModelName { get; set; }
         public string ModuleModelNumber { get; set; }
         public global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum ProductFamily { get; set; }
-        public global::System.Globalization.CultureInfo[] SupportedCultures { get; set; }
+        // The instrument's user interface languages: English.
+        public global::System.Globalization.CultureInfo[] SupportedCultures { get; set; } = { global::System.Globalization.CultureInfo.GetCultureInfo("en-US") };
 
         // The one the host runs, made when first asked for.
         public static ISystemDataService Current

@@ -1,4 +1,5 @@
-// Stand-in for the host platform's measurement engines and signal processing: the Aclr engine (BriroDor.MAC), with its types.
+// Stand-in for the host platform's measurement engines and signal processing: the Aclr engine (BriroDor.MAC), with its types;
+// the per-trace settings are for its three traces.
 namespace BriroDor.MAC
 {
     public partial class Aclr : BriroDor.MAC.MacEngineBase
@@ -27,7 +28,7 @@ namespace BriroDor.MAC
         public int AverageCounter { get; set; }
         public AverageModeSelection AverageMode { get; set; }
         public int AverageNumber { get; set; }
-        public BriroDor.MAC.AverageTypeSelection[] AverageType { get; set; }
+        public BriroDor.MAC.AverageTypeSelection[] AverageType { get; set; } = new BriroDor.MAC.AverageTypeSelection[3];
         public double[] BoundaryFrequencyArray { get; set; }
         public double CenterFrequency { get; set; }
         public System.Collections.ArrayList ChannelParametersTable { get; set; } = new System.Collections.ArrayList();
@@ -60,7 +61,7 @@ namespace BriroDor.MAC
         public bool ReferenceAutoMode { get; set; }
         public double ReferenceCarrierPSD { get; set; }
         public double ReferenceCarrierPower { get; set; }
-        public System.Collections.Generic.IDictionary<object, Keysight.SA.Data.IReferenceCollector> ReferenceCollectors { get; set; }
+        public System.Collections.Generic.IDictionary<object, Keysight.SA.Data.IReferenceCollector> ReferenceCollectors { get; set; } = new System.Collections.Generic.Dictionary<object, Keysight.SA.Data.IReferenceCollector>();
         public bool SignalIdActive { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace2 { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
@@ -70,7 +71,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> SyncTrace { get; set; }
         public double TotalCarrierPSD { get; set; }
         public double TotalCarrierPower { get; set; }
-        public object[] TraceUpdateOn { get; set; }
+        public object[] TraceUpdateOn { get; set; } = new object[3];
         public double ZeroSpanSweepTime { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ZeroSpanTrace { get; set; }
     }

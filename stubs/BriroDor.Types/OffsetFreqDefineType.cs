@@ -17,9 +17,7 @@ namespace BriroDor.Types
         Upper,
         Edge,
         Span,
-        OffsetLimitCenter,
-        OffsetLimitEdge,
-        CenterFrequency,
+        CenterFrequency = 16,
         FreqSpacingFromCarrier,
         CenterFreq,
         StartFreq,
@@ -73,5 +71,9 @@ namespace BriroDor.Types
         Rbw3,
         Rbw4,
         EdgeToEdge,
+        // The offset limit table's definitions are the offset centre frequency calculator's: the offset frequency runs from the
+        // carrier centre to the offset's centre, or to its inner edge.
+        OffsetLimitCenter = AbsoluteFromCarrier,
+        OffsetLimitEdge = BandEdgesAreAtOffsetFrequencyTimesTwo,
     }
 }

@@ -6,12 +6,7 @@ namespace BriroDor.Types
         // The base station and the mobile station index the two-element (BS, MS) arrays: 0 and 1.
         BTS,
         MS,
-        Base,
-        Mobile,
-        Ms,
-        BS,
-        AUT,
-        Bts,
+        Bts = 7,
         Device1,
         Device2,
         Inbound,
@@ -44,8 +39,7 @@ namespace BriroDor.Types
         X_Series,
         W2053A,
         W2051A,
-        Bs,
-        EXTERNAL,
+        EXTERNAL = 41,
         Receive,
         NOKIA_TD_SCDMA_UE,
         W2101A,
@@ -55,5 +49,14 @@ namespace BriroDor.Types
         UX,
         BaseStation = BTS,
         MobileStation = MS,
+        // The analyzer's own device (the spectrum analyzer mode's, which has no radio device) takes the
+        // base station's element.
+        AUT = BTS,
+        // The other spellings of the base and mobile station index the same elements.
+        BS = BTS,
+        Bs = BTS,
+        Ms = MS,
+        Base = BTS,
+        Mobile = MS,
     }
 }

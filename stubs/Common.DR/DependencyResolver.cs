@@ -85,7 +85,8 @@ namespace Common.DR
                 if (firstChange) instigator.FirstChange(); else instigator.Adjust();
                 instigator.Visited = true;
                 var done = new HashSet<string> { instigator.Name };
-                Instigator = instigator;
+                // Init adjusts every rule with no change being resolved: no instigator.
+                Instigator = firstChange ? instigator : null;
                 bool more = true;
                 while (more)
                 {

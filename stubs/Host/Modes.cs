@@ -46,7 +46,7 @@ namespace Host
                     new Entry("CcdfMeasurement", "Ccdf.CcdfMeasurement"),
                     new Entry("ApdMeasurement", "Apd.ApdMeasurement"),
                     new Entry("AcpMeasurement", "AcpMeasurement.AcpMeasurement"),
-                    new Entry("AcprMeasurement", "Acpr.AcprMeasurement"),
+                    new Entry("ACPower", "Acpr.AcprMeasurement"),
                     new Entry("SemMeasurement", "Sem.SemMeasurement"),
                     new Entry("SpuriousEmissionMeasurement", "SpuriousEmission.SpuriousEmissionMeasurement"),
                     new Entry("TxSpurMeasurement", "TxSpur.TxSpurMeasurement"),

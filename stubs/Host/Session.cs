@@ -73,6 +73,10 @@ namespace Host
                 // The peak-to-average ratio of the mode's standard, where its set-up gives none: 0 dB (no standard).
                 if (!application.DataDictionary.Contains("Peak To Mean Ratio For Standard"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Peak To Mean Ratio For Standard", BriroDor.Measurements.AttenParamFactory.CreatePeakToAverageRatio(application.ScpiExtender));
+                // Whether the cdma2000 presets follow the 97/98 band class tables, where the set-up gives no such setting: off.
+                if (!application.DataDictionary.Contains(BriroDor.Names.Is97d98dBandClass))
+                    ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.Is97d98dBandClass,
+                        new Keysight.SA.Data.EnumParameter<OffOn>(true) { Key = BriroDor.Names.Is97d98dBandClass, DefaultValue = OffOn.Off, Value = OffOn.Off });
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
             }
@@ -234,6 +238,8 @@ namespace Host
             if (!type.IsAbstract && !type.IsInterface && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
             return null;
         }
+
+        enum OffOn { Off, On }
 
         // A reply the host writes as it is (the mode's name, "1", an error entry).
         sealed class RawText : DataElement

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IMeasurementStatusBitsManager (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IMeasurementStatusBitsManager
+    public interface IMeasurementStatusBitsManager : IStatusBitsManager
     {
         void Publish();
         void PublishAdcOverloadStatus();

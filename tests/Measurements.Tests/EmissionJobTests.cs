@@ -39,4 +39,20 @@ public class EmissionJobTests
         Assert.True(r[4] < -60);
         Assert.InRange(r[6], -10.5, -9.5);
     }
+
+    // Adjacent channel power: the carrier's power in its integration bandwidth, the first offset's far below it.
+    [Fact]
+    public void AcpMeasuresTheCarrierAndItsOffsets()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:ACP");
+        session.Execute(":FREQ:CENT 1 GHz");
+        var r = Run(session, ":FETC:ACP?");
+        Assert.InRange(r[1], -10.5, -9.5);
+        Assert.True(r[4] < -60 && r[5] < -70);
+
+        session.Execute(":FREQ:CENT 1.1 GHz");
+        r = Run(session, ":FETC:ACP?");
+        Assert.True(r[1] < -60);
+    }
 }
