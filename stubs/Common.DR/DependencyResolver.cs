@@ -5,6 +5,7 @@
 // by Resolve.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Common.DR
 {
@@ -45,9 +46,24 @@ namespace Common.DR
         public void DeferResolve() { IsDeferResolve = true; }
         public void DeferResolve(BriroDor.Types.DependencyDeferType deferType) { DeferResolve(); }
 
+        // Adjusts every rule once, superiors before the rules that follow them, with no change being resolved.
         public void Init()
         {
-            foreach (var info in _infos.ToArray()) Run(info, false);
+            _resolving = true;
+            Instigator = null;
+            try
+            {
+                var left = new List<DependencyInfo>(_infos);
+                var pending = new HashSet<string>(left.Select(i => i.Name));
+                while (left.Count > 0)
+                {
+                    var next = left.FirstOrDefault(i => !(i.SuperiorList?.Any(n => n != i.Name && pending.Contains(n)) ?? false)) ?? left[0];
+                    left.Remove(next);
+                    if (!left.Any(i => i.Name == next.Name)) pending.Remove(next.Name);
+                    next.Adjust();
+                }
+            }
+            finally { _resolving = false; }
             DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
         }
 
@@ -85,8 +101,7 @@ namespace Common.DR
                 if (firstChange) instigator.FirstChange(); else instigator.Adjust();
                 instigator.Visited = true;
                 var done = new HashSet<string> { instigator.Name };
-                // Init adjusts every rule with no change being resolved: no instigator.
-                Instigator = firstChange ? instigator : null;
+                Instigator = instigator;
                 bool more = true;
                 while (more)
                 {
