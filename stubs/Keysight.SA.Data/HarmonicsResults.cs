@@ -28,7 +28,11 @@ namespace Keysight.SA.Data
         public void TraceUpdate(global::BriroDor.MAC.Harmonics mac)
         {
             if (mac?.HarmonicFrequency == null) return;
-            for (int i = 0; i < MaxTones && i < mac.HarmonicFrequency.Length; i++) Tone[i].Frequency = mac.HarmonicFrequency[i];
+            for (int i = 0; i < MaxTones && i < mac.HarmonicFrequency.Length; i++)
+            {
+                Tone[i].Frequency = mac.HarmonicFrequency[i];
+                if (mac.HarmonicAmplitude != null && i < mac.HarmonicAmplitude.Length) Tone[i].Amplitude = mac.HarmonicAmplitude[i];
+            }
         }
 
         private void Compute()

@@ -55,4 +55,20 @@ public class EmissionJobTests
         r = Run(session, ":FETC:ACP?");
         Assert.True(r[1] < -60);
     }
+
+    // Harmonics: with the fundamental given (search off), the simulated input has no harmonics: the
+    // distortion is the noise floor's, far below the carrier.
+    [Fact]
+    public void HarmonicsFindNoDistortionOnAPureCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:HARM");
+        session.Execute(":HARM:FREQ:FUND 1 GHz");
+        session.Execute(":HARM:FREQ:FUND:AUTO OFF");
+        session.Execute(":HARM:BAND:AUTO OFF");
+        Assert.Equal("1000000000", session.Execute(":HARM:FREQ:FUND?"));
+        var percent = Run(session, ":FETC:HARM1?");
+        Assert.InRange(percent[0], 0, 0.1);
+        Assert.True(Values(session.Execute(":FETC:HARM2?"))[0] < -60);
+    }
 }
