@@ -98,6 +98,10 @@ namespace Host
                 if (!application.DataDictionary.Contains("Y Axis Unit"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Y Axis Unit",
                         new Keysight.SA.Data.AmplitudeUnitParameter { Key = "Y Axis Unit", DefaultValue = Keysight.SA.Data.AntennaAmplitudeUnit.dBm, Value = Keysight.SA.Data.AntennaAmplitudeUnit.dBm });
+                // Whether the cdma2000 presets follow the 97/98 band class tables, where the set-up gives no such setting: off.
+                if (!application.DataDictionary.Contains(BriroDor.Names.Is97d98dBandClass))
+                    ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.Is97d98dBandClass,
+                        new Keysight.SA.Data.EnumParameter<OffOn>(true) { Key = BriroDor.Names.Is97d98dBandClass, DefaultValue = OffOn.Off, Value = OffOn.Off });
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
             }
@@ -287,6 +291,8 @@ namespace Host
             if (!type.IsAbstract && !type.IsInterface && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
             return null;
         }
+
+        enum OffOn { Off, On }
 
         // A reply the host writes as it is (the mode's name, "1", an error entry).
         sealed class RawText : DataElement
