@@ -137,11 +137,8 @@ namespace BriroDor.Application
             // The host serves its resource managers.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.ISAResourceManagerFactory>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService(new global::BriroDor.InstInterfaces.ISAResourceManagerFactory());
-            // No external gain in front of the input: preamp, mobile and base station gains of 0 dB.
-            foreach (var h2Gain in new[] { "ExtGainPreampDb", "ExtGainMsDb", "ExtGainBtsDb" })
-                if (!h2Data.Contains(h2Gain)) h2Data.Add(h2Gain, new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = h2Gain });
             // The simulated instrument sends no signal out of its external IF output.
-            if (!h2Data.Contains("ExtIFOut")) h2Data.Add("ExtIFOut", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtIFOut" });
+            data.Add("ExtIFOut", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtIFOut" });
             // Amplitude-correction limit lines are a licensed feature: not allowed.
             data.Add("AmpcorLLAllowed", false);
             // The host's amplitude corrections (its own and the multiport adapter's): none defined, none applied, no groups.
