@@ -32,6 +32,8 @@ namespace Host
         {
             // A new session starts with an empty error queue.
             lock (_messages) _messages.Messages.RemoveAll(m => m.Kind == "Error");
+            // and the instrument-wide settings of a new instrument.
+            InstrumentServiceProvider.AddService(typeof(ISystemDataService), null);
             Select(Modes.All[0].Name);
         }
 

@@ -21,10 +21,8 @@ namespace Keysight.SA.Data
                 try { return _elementType = CreateParameter(); }
                 finally { _creatingElementType = false; }
             }
-            set { _elementType = value; _elementTypeGiven = true; }
+            set { _elementType = value; }
         }
-        // Elements are copies of an element type given to the array; otherwise each is made by CreateParameter.
-        private bool _elementTypeGiven;
 
         public int Size
         {
@@ -34,7 +32,7 @@ namespace Keysight.SA.Data
                 while (_items.Count > value) _items.RemoveAt(_items.Count - 1);
                 while (_items.Count < value)
                 {
-                    var e = _elementTypeGiven && _elementType is Parameter p ? p.Clone() : CreateParameter();
+                    var e = ElementType is Parameter p ? p.Clone() : CreateParameter();
                     e.ValueChanged += Element_ValueChanged;
                     if (e is Parameter owned) owned.ParameterArray = this;
                     _items.Add(e);
