@@ -22,6 +22,7 @@ namespace Host
     {
         readonly Dictionary<string, ApplicationBase> _applications = new Dictionary<string, ApplicationBase>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<object, HashSet<object>> _owned = new Dictionary<object, HashSet<object>>();
+        readonly HashSet<object> _earlier;
         readonly MessageService _messages = (MessageService)InstrumentServiceProvider.GetService<IMessageService>();
         Mode _mode;
         ApplicationBase _application;
@@ -32,8 +33,9 @@ namespace Host
         {
             // A new session starts with an empty error queue.
             lock (_messages) _messages.Messages.RemoveAll(m => m.Kind == "Error");
-            // and the instrument-wide settings of a new instrument.
+            // and the instrument-wide settings of a new instrument; the settings of an earlier session are not its own.
             InstrumentServiceProvider.AddService(typeof(ISystemDataService), null);
+            _earlier = new HashSet<object>(StateFactoryBase.ScpiRegistered());
             Select(Modes.All[0].Name);
         }
 
@@ -188,7 +190,7 @@ namespace Host
         // Every setting given a remote command, by the state factories or the SCPI extender.
         List<object> Registered()
         {
-            var list = StateFactoryBase.ScpiRegistered().ToList();
+            var list = StateFactoryBase.ScpiRegistered().Where(p => !_earlier.Contains(p)).ToList();
             foreach (var key in _application?.ScpiExtender.ScpiTable.Keys.Cast<object>() ?? Enumerable.Empty<object>())
                 if (!list.Contains(key)) list.Add(key);
             foreach (var application in _applications.Values)
