@@ -48,18 +48,32 @@ public class SpectrumJobTests
     }
 
     // List sweep: each point of the list reads the simulated input at its frequency; the carrier at 1 GHz, the
-    // noise floor at 1.1 GHz.
+    // noise floor at 1.1 GHz. It runs in a program of its own, as a user starts it: the list sweep's dependency
+    // builder reads every type of the project's assembly, which Mono refuses in a process that has already
+    // failed to set up a class that names WPF types (as the VSA tests do).
     [Fact]
     public void ListSweepMeasuresEachPoint()
     {
-        var session = new Host.Session();
-        session.Execute(":CONF:LIST");
-        session.Execute(":LIST:FREQ 1 GHz,1.1 GHz");
-        session.Execute(":INIT");
-        Assert.Equal("1", session.Execute("*OPC?"));
-        var values = Values(session.Execute(":FETC:LIST?"));
-        Assert.Equal(2, values.Length);
-        Assert.InRange(values[0], -10.5, -9.5);
-        Assert.True(values[1] < -100);
+        var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
+        };
+        // The program's own environment, not the test host's runtime settings.
+        foreach (var key in start.EnvironmentVariables.Keys.Cast<string>().Where(k => k.StartsWith("MONO_") && k != "MONO_IOMAP").ToList())
+            start.EnvironmentVariables.Remove(key);
+        using (var program = System.Diagnostics.Process.Start(start))
+        {
+            try { program.StandardInput.Write(":CONF:LIST\n:LIST:FREQ 1 GHz,1.1 GHz\n:INIT\n*OPC?\n:FETC:LIST?\n"); program.StandardInput.Close(); }
+            catch (System.IO.IOException) { }
+            var answers = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("Could not load")).ToArray();
+            var errors = program.StandardError.ReadToEnd();
+            program.WaitForExit();
+            Assert.True(answers.Length >= 2, errors);
+            Assert.Equal("1", answers[0]);
+            var values = Values(answers[1]);
+            Assert.Equal(2, values.Length);
+            Assert.InRange(values[0], -10.5, -9.5);
+            Assert.True(values[1] < -100);
+        }
     }
 }
