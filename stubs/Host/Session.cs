@@ -57,7 +57,7 @@ namespace Host
             try { return _tree.Execute(text); }
             catch (InstrumentException e) { Post(e.StatusNumber, e.InnerException?.Message ?? e.Message); }
             catch (FormatException e) { Post(-104, e.Message); }
-            catch (Exception e) { Post(ScpiStatusNumber.ExecutionError, e.Message); }
+            catch (Exception e) { Post(ScpiStatusNumber.ExecutionError, e.Message); Console.Error.WriteLine(e); }
             return null;
         }
 
