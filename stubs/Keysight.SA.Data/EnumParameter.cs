@@ -18,7 +18,7 @@ namespace Keysight.SA.Data
             _enumType = enumType;
             Members = autoGenerateMembers && enumType.IsEnum ? new EnumMemberInfoHashtable(enumType, displayNameGetMethod) : new EnumMemberInfoHashtable();
             // A parameter of an enum type holds a value of it from the start: the enum's default.
-            if (enumType.IsEnum) DefaultValue = Value = Activator.CreateInstance(enumType);
+            if (enumType.IsEnum) DefaultValue = Activator.CreateInstance(enumType);
         }
 
         public EnumMemberInfoHashtable Members { get; set; }
@@ -76,6 +76,6 @@ namespace Keysight.SA.Data
         public bool SetIfDifferent(T value) { return base.SetIfDifferent(value); }
         public virtual bool IsValid(T value) { return base.IsValid(value); }
         // A new parameter holds its type's default value, typed or not.
-        private void StartAtDefault() { base.DefaultValue = default(T); base.Value = default(T); }
+        private void StartAtDefault() { base.DefaultValue = default(T); }
     }
 }

@@ -4,7 +4,7 @@ namespace Keysight.SA.Data
 {
     public class GpsaObjKey
     {
-        public const string CenterFreqStepString = "CenterFreqStepString";
+        public const string CenterFreqStepString = "Center Frequency Step";
         public static string CenterFrequencyString { get; set; }
         public static string CenterFrequencyUiString { get; set; }
         public static string FrequencyOffsetString { get; set; }

@@ -89,6 +89,8 @@ namespace Keysight.SA.Data
         public virtual bool IsValid(T value) { return true; }
         private T _value;
         private T _default;
+        // Whether the value was ever set; until it is, the parameter holds its default (the host issues the defaults).
+        private bool _valueSet;
 
         public new T Value
         {
@@ -96,6 +98,7 @@ namespace Keysight.SA.Data
             set
             {
                 T v = Coerce(value);
+                _valueSet = true;
                 bool changed = !EqualityComparer<T>.Default.Equals(_value, v);
                 // A parameter's first value is also its previous one (a list is never without a value).
                 if (changed) { base.PreviousValue = (object)_value == null ? v : _value; _value = v; }
@@ -110,6 +113,7 @@ namespace Keysight.SA.Data
             {
                 if (EqualityComparer<T>.Default.Equals(_default, value)) return;
                 _default = value;
+                if (!_valueSet) { _value = value; base.PreviousValue = value; }
                 OnDefaultValueChanged();
             }
         }
