@@ -12,8 +12,11 @@ namespace Host
 {
     sealed class ParameterElement : DataElement
     {
-        readonly IParameter _parameter;
-        public ParameterElement(IParameter parameter) { _parameter = parameter; }
+        readonly Func<IParameter> _select;
+        public ParameterElement(IParameter parameter) { _select = () => parameter; }
+        // An element of a parameter array, chosen when a command or query runs (by the header's numeric suffix).
+        public ParameterElement(Func<IParameter> select) { _select = select; }
+        IParameter _parameter => _select();
 
         public override object ObjectValue { get => _parameter.Value; set => _parameter.Value = value; }
 

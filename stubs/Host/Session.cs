@@ -201,7 +201,7 @@ namespace Host
 
         void JoinSetting(ScpiTree tree, object setting)
         {
-            if (!(setting is Keysight.SA.Data.IParameter parameter)) return;
+            if (!(setting is Keysight.SA.Data.IParameter) && !(setting is Keysight.SA.Data.IParameterArray)) return;
             var commands = new List<string>(StateFactoryBase.GetScpiCommands(setting));
             string query = null;
             foreach (var application in _applications.Values)
@@ -211,11 +211,43 @@ namespace Host
                 query = query ?? extender.GetScpiQuery(setting);
                 commands.AddRange(extender.GetScpiAlias(setting).OfType<string>());
             }
-            var element = new ParameterElement(parameter);
             foreach (var path in commands.Distinct())
-                tree.AddNodeToRoot(path, new ScpiCommand(new ScpiParameter(element), null), new ScpiQuery(null, null, new ScpiParameter(element)));
+                JoinPath(tree, path, setting, true);
             if (query != null && !commands.Contains(query.TrimEnd('?')))
-                tree.AddNodeToRoot(query.TrimEnd('?'), null, new ScpiQuery(null, null, new ScpiParameter(element)));
+                JoinPath(tree, query.TrimEnd('?'), setting, false);
+        }
+
+        // A node written with a numeric suffix ("MARKer<>", "WINDow<6>", "TRACe<0,7>": any number, 1 to 6, 0 to 7) takes
+        // one in the header; the last suffix picks the element of a parameter array, counted from the lowest suffix.
+        static void JoinPath(ScpiTree tree, string path, object setting, bool command)
+        {
+            var suffixes = new List<KeyValuePair<string, int[]>>();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(path, @"<(\d*)(?:,(\d+))?>"))
+            {
+                int min = m.Groups[2].Success ? int.Parse(m.Groups[1].Value) : 1;
+                int max = m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : m.Groups[1].Length > 0 ? int.Parse(m.Groups[1].Value)
+                    : setting is Keysight.SA.Data.IParameterArray sized && sized.Size > 0 ? sized.Size : int.MaxValue;
+                suffixes.Add(new KeyValuePair<string, int[]>(System.Text.RegularExpressions.Regex.Replace(path.Substring(0, m.Index), "<[^>]*>", ""), new[] { min, max }));
+            }
+            var array = setting as Keysight.SA.Data.IParameterArray;
+            if (array != null && suffixes.Count == 0) return;
+            string bare = System.Text.RegularExpressions.Regex.Replace(path, "<[^>]*>", "");
+            ScpiNode chooser = null;
+            ParameterElement element = array == null ? new ParameterElement((Keysight.SA.Data.IParameter)setting) : new ParameterElement(() =>
+            {
+                int index = chooser.NumericSuffix.Value - suffixes[suffixes.Count - 1].Value[0];
+                if (index < 0 || index >= array.Size) throw new InstrumentException(ScpiStatusNumber.HeaderSuffixOutOfRange);
+                return array[index];
+            });
+            tree.AddNodeToRoot(bare, command ? new ScpiCommand(new ScpiParameter(element), null) : null, new ScpiQuery(null, null, new ScpiParameter(element)));
+            foreach (var suffix in suffixes)
+            {
+                var node = tree.FindNode(suffix.Key);
+                var given = node.NumericSuffix;
+                if (given == null || given.MinValue > suffix.Value[0] || given.MaxValue < suffix.Value[1])
+                    node.NumericSuffix = new NumericSuffixDataElement(Math.Max(suffix.Value[1], given?.MaxValue ?? 0)) { MinValue = Math.Min(suffix.Value[0], given?.MinValue ?? int.MaxValue) };
+                chooser = node;
+            }
         }
 
         void AddHostCommands(ScpiTree tree)
