@@ -18,7 +18,7 @@ namespace Keysight.SA.Data
             {
                 if (_elementType != null || _creatingElementType) return _elementType;
                 _creatingElementType = true;
-                try { return _elementType = CreateParameter(); }
+                try { return _elementType = MakesOwnElements ? CreateElement() : CreateParameter(); }
                 finally { _creatingElementType = false; }
             }
             set { _elementType = value; }
@@ -32,7 +32,7 @@ namespace Keysight.SA.Data
                 while (_items.Count > value) _items.RemoveAt(_items.Count - 1);
                 while (_items.Count < value)
                 {
-                    var e = ElementType is Parameter p ? p.Clone() : CreateParameter();
+                    var e = !MakesOwnElements && ElementType is Parameter p ? p.Clone() : CreateParameter();
                     e.ValueChanged += Element_ValueChanged;
                     if (e is Parameter owned) owned.ParameterArray = this;
                     _items.Add(e);
@@ -65,6 +65,9 @@ namespace Keysight.SA.Data
         public int FindIndex(object element) { return _items.IndexOf(element as IParameter); }
         protected abstract IParameter CreateElement();
         protected virtual IParameter CreateParameter() { return CreateElement(); }
+        // An array of the project's that makes its parameters itself (overrides CreateParameter) makes each element
+        // with it; the others' elements are copies of their element type.
+        private bool MakesOwnElements => GetType().GetMethod("CreateParameter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).DeclaringType.Assembly != typeof(ParameterArray).Assembly;
 
         // A new empty array of the same kind, with this one's element type and size.
         protected virtual IParameterArray CreateSimilar() { return (IParameterArray)Activator.CreateInstance(GetType()); }
