@@ -60,8 +60,7 @@ namespace BriroDor.Measurements.Acpr
             OffsetELower = 8,
             OffsetEUpper = 9,
             OffsetFLower = 10,
-            OffsetFUpper = 11,
-            InnerABLower = 12
+            OffsetFUpper = 11
         }
 
         /// <summary>

@@ -649,14 +649,14 @@ namespace BriroDor.Measurements.Acpr {
 			SetupChannelReferenceParameters(channelParameter2, channelIndex, OffsetSideSelection.Neg, true, acprCarrierIndexInfoHolder);
 			channelParametersTable.Add(channelParameter2);
 
-			// Result slots come in pairs per offset: offset A maps to InnerABLower and
-			// InnerABLower+1, offset B to the next two, and so on. Names that are already present
+			// Result slots come in pairs per offset: offset A maps to OffsetALower and
+			// OffsetALower+1, offset B to the next two, and so on. Names that are already present
 			// keep their first slot, so repeated setups add nothing.
 			if ( !InnerOffsetNameDictionary.ContainsKey( channelParameter1.Name ) ) {
-				InnerOffsetNameDictionary.Add( channelParameter1.Name, InnerResultIndex.InnerABLower + channelIndex * 2 );
+				InnerOffsetNameDictionary.Add( channelParameter1.Name, InnerResultIndex.OffsetALower + channelIndex * 2 );
 			}
 			if ( !InnerOffsetNameDictionary.ContainsKey( channelParameter2.Name ) ) {
-				InnerOffsetNameDictionary.Add( channelParameter2.Name, InnerResultIndex.InnerABLower + channelIndex * 2 + 1 );
+				InnerOffsetNameDictionary.Add( channelParameter2.Name, InnerResultIndex.OffsetALower + channelIndex * 2 + 1 );
 			}
 		}
 

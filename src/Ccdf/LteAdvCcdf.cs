@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.Ccdf
         {
             // The allowed trigger list holds only the enum's default value, and the periodic timer
             // syncs to External Frame 1.
-            factoryManager.Add(new BriroDor.Application.StateFactories.TriggerParamFactory(false, base.DataDictionary, ScpiName,
+            factoryManager.Add(new TriggerParamFactory(false, base.DataDictionary, ScpiName,
                true, true, MeasConfig.SupportBBIQ, new TriggerSource[] { default(TriggerSource) },
                PeriodTrigSyncSource.ExternalFrame1, false, true, false), true);
 

@@ -88,7 +88,7 @@ namespace BriroDor.Measurements.Ccdf
                 trigSrc = TriggerSource.ExternalFrame1;
 
             // The first argument is true here, whereas LteAdvCcdf passes false.
-            factoryManager.Add(new BriroDor.Application.StateFactories.TriggerParamFactory(true, base.DataDictionary, ScpiName,
+            factoryManager.Add(new TriggerParamFactory(true, base.DataDictionary, ScpiName,
                 true, true, MeasConfig.SupportBBIQ, new TriggerSource[] { trigSrc },
                 PeriodTrigSyncSource.ExternalFrame1, false, true, false), true);
 

@@ -175,7 +175,14 @@ namespace BriroDor.Application
                 data.Add(shared.Key, shared);
         }
 
-        public void AddMeasurement(IMeasurement measurement) { if (measurement != null) _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement; }
+        public void AddMeasurement(IMeasurement measurement)
+        {
+            if (measurement == null) return;
+            _measurementContainer[measurement.Name ?? measurement.ScpiName ?? ""] = measurement;
+            // The application's dictionary holds each measurement's dictionary under the measurement's name.
+            if (measurement.Name != null && (measurement as MeasurementBase)?.DataDictionary is global::Keysight.SA.Data.DataDictionary data && DataDictionary is global::Keysight.SA.Data.DataDictionary own && !own.Contains(measurement.Name))
+                own.Add(measurement.Name, data);
+        }
         public IMeasurement GetMeasurement(string name) => name != null && _measurementContainer.TryGetValue(name, out var m) ? m : null;
 
         public MeasurementBase CurrentMeasurement

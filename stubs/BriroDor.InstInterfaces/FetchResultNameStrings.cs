@@ -3,6 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class FetchResultNameStrings
     {
-        public const string Results = "Results";
+        // The key of a measurement's MEASure/READ/FETCh results, as its result state factory names them.
+        public const string Results = "MEAS/READ/FETC Results";
     }
 }

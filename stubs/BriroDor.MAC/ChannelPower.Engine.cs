@@ -1,5 +1,6 @@
 // Stand-in for the host platform's channel power engine (BriroDor.MAC): it sweeps the simulated input
-// across its span, integrates the power within the integration bandwidth and raises Completed.
+// across its span, integrates the power within the integration bandwidth (and within each carrier's, for a
+// multi-carrier measurement) and raises Completed.
 namespace BriroDor.MAC
 {
     public partial class ChannelPower : BriroDor.Instrument.Shared.IMacSweptMeas
@@ -32,6 +33,17 @@ namespace BriroDor.MAC
             var segment = SpectrumTrace as Agilent.Common.MemoryManager.ArraySegmentEx<float> ?? new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
             segment.CopyFrom(spectrum);
             SpectrumTrace = segment;
+            if (MultiCarrierMeasEnabled && InfoPerCarrierCollection != null)
+            {
+                ChannelPowerPerCarrier = new System.Collections.Generic.List<float>();
+                PsdPerCarrier = new System.Collections.Generic.List<float>();
+                foreach (var carrier in InfoPerCarrierCollection)
+                {
+                    double carrierPower = SimulatedInput.BandPowerDbm(trace, CenterFrequency, span, rbw, NoiseBwRatio, carrier.IntegrationBW, carrier.Frequency);
+                    ChannelPowerPerCarrier.Add((float)carrierPower);
+                    PsdPerCarrier.Add((float)(carrierPower - 10 * System.Math.Log10(carrier.IntegrationBW)));
+                }
+            }
             ChannelPowerResult = power;
             PowerSpecralDensityResult = power - 10 * System.Math.Log10(band);
             DataAmount = SweepPoints;

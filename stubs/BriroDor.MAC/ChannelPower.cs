@@ -5,9 +5,12 @@ namespace BriroDor.MAC
     {
         public class InfoPerCarrier
         {
-            public InfoPerCarrier(bool p0, double p1, double p2, double p3, bool p4, double p5, double p6, int p7, int p8) { }
+            // Whether the carrier is measured, its frequency and its integration bandwidth.
+            public InfoPerCarrier(bool p0, double p1, double p2, double p3, bool p4, double p5, double p6, int p7, int p8) { MeasureOn = p0; Frequency = p1; IntegrationBW = p2; }
             public InfoPerCarrier() { }
-            public InfoPerCarrier(bool p0, double p1, double p2, int p3) { }
+            public InfoPerCarrier(bool p0, double p1, double p2, int p3) { MeasureOn = p0; Frequency = p1; IntegrationBW = p2; }
+            public bool MeasureOn;
+            public double Frequency, IntegrationBW;
         }
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;
@@ -39,6 +42,9 @@ namespace BriroDor.MAC
         public double ResolutionBW { get; set; }
         public bool SignalIdActive { get; set; }
         public double Span { get; set; }
+        // The power and power spectral density of each carrier of a multi-carrier measurement, in the order of its carriers.
+        public System.Collections.Generic.List<float> ChannelPowerPerCarrier { get; set; }
+        public System.Collections.Generic.List<float> PsdPerCarrier { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SupportSteppedBucket { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: PvTTddLte (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class PvTTddLte : BriroDor.MAC.MacEngineBase
+    public partial class PvTTddLte : BriroDor.MAC.MacEngineBase
     {
         public enum PrachPreambleFormat
         {
@@ -19,7 +19,7 @@ namespace BriroDor.MAC
         public double ActualIFBw { get; set; }
         public double ActualSampleInterval { get; set; }
         public bool AllOffPowerState { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public bool ArbitrarySampleRate { get; set; }
         public bool AutoTimingAdjust { get; set; }
         public int AverageCount { get; set; }

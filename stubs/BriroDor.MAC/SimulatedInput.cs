@@ -39,14 +39,16 @@ namespace BriroDor.MAC
         }
 
         // Power in dBm within a band of the given width around the centre frequency, from a spectrum of bins.
-        internal static double BandPowerDbm(double[] spectrumDbm, double center, double span, double rbw, double noiseBwRatio, double band)
+        // A band of its own centre (bandCenter) within the spectrum, where given.
+        internal static double BandPowerDbm(double[] spectrumDbm, double center, double span, double rbw, double noiseBwRatio, double band, double bandCenter = double.NaN)
         {
+            double middle = double.IsNaN(bandCenter) ? center : bandCenter;
             int n = spectrumDbm.Length;
             double binWidth = span / (n - 1), enbw = rbw * (noiseBwRatio > 0 ? noiseBwRatio : 1.0), sum = 0;
             for (int i = 0; i < n; i++)
             {
                 double f = center - span / 2 + binWidth * i;
-                if (System.Math.Abs(f - center) <= band / 2) sum += System.Math.Pow(10, spectrumDbm[i] / 10) * binWidth / enbw;
+                if (System.Math.Abs(f - middle) <= band / 2) sum += System.Math.Pow(10, spectrumDbm[i] / 10) * binWidth / enbw;
             }
             return sum > 0 ? 10 * System.Math.Log10(sum) : double.NegativeInfinity;
         }

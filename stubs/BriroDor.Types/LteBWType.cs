@@ -1,6 +1,8 @@
 // Stand-in for the host platform's data model: LteBWType (BriroDor.Types).
 namespace BriroDor.Types
 {
+    // The LTE-Advanced carrier info's channel bandwidths (Ch...) and the mode set-up's bandwidths (BW20000kHz, BW1400kHz) are
+    // numbered as the bandwidths that the LTE-Advanced utilities map to spacings (Bw...); the members after them keep their numbers.
     public enum LteBWType
     {
         Null,
@@ -43,14 +45,14 @@ namespace BriroDor.Types
         BW_15MHz,
         BW_20MHz,
         NBIOT,
-        Ch1P4Mhz,
-        Ch3MHz,
-        Ch5MHz,
-        Ch10MHz,
-        Ch15MHz,
-        Ch20MHz,
-        Ch200kHz,
-        NB20,
+        Ch1P4Mhz = Bw1_4,
+        Ch3MHz = Bw3,
+        Ch5MHz = Bw5,
+        Ch10MHz = Bw10,
+        Ch15MHz = Bw15,
+        Ch20MHz = Bw20,
+        Ch200kHz = Bw0_2,
+        NB20 = 47,
         Bw1_4_MHz,
         Bw3_MHz,
         Bw5_MHz,
@@ -147,8 +149,8 @@ namespace BriroDor.Types
         G5M,
         MHz1_4,
         MHz5,
-        BW20000kHz,
-        BW1400kHz,
-        _2017_10_10,
+        BW20000kHz = Bw20,
+        BW1400kHz = Bw1_4,
+        _2017_10_10 = 146,
     }
 }

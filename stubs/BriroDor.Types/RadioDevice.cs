@@ -28,9 +28,10 @@ namespace BriroDor.Types
         NativeLCL,
         NativeLCU,
         Internal,
-        BaseStationRadio,
-        MobileStationRadio,
-        UPLINK,
+        // The LTE power vs time engine's link types are the base and the mobile station.
+        BaseStationRadio = BTS,
+        MobileStationRadio = MS,
+        UPLINK = 31,
         DOWNLINK,
         DUT,
         Source,

@@ -152,7 +152,7 @@ namespace Host
             new Mode
             {
                 Name = "LTEADVFDD", MeasMode = MeasMode.FDDLTEADV,
-                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryFddLteAdvCommonModeSetup) },
+                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryFddLteAdvCommonModeSetup), typeof(RadioDeviceStateFactory), typeof(BriroDor.Measurements.VSA.AppStateFactory) },
                 Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = false },
                 Measurements = new[]
                 {
@@ -173,7 +173,7 @@ namespace Host
             new Mode
             {
                 Name = "LTEADVTDD", MeasMode = MeasMode.TDDLTEADV,
-                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryTddLteAdvCommonModeSetup), typeof(StateFactoryTddLteModeSetup) },
+                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryTddLteAdvCommonModeSetup), typeof(StateFactoryTddLteModeSetup), typeof(RadioDeviceStateFactory), typeof(BriroDor.Measurements.VSA.AppStateFactory) },
                 Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = true },
                 Measurements = new[]
                 {
@@ -209,7 +209,7 @@ namespace Host
             new Mode
             {
                 Name = "NR5G", MeasMode = MeasMode.NR5G,
-                SetUpFactories = new[] { typeof(NR5GModeSetupStateFactory) },
+                SetUpFactories = new[] { typeof(NR5GModeSetupStateFactory), typeof(RadioDeviceStateFactory) },
                 Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.NR5GEvm.NR5GEvmMeasurement.MaxCarrierNum },
                 Measurements = new[]
                 {
@@ -292,6 +292,7 @@ namespace Host
             new Mode
             {
                 Name = "MC", MeasMode = MeasMode.SAMS,
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory) },
                 Arguments = { ["maxNumCarriers"] = 12 },
                 Measurements = new[]
                 {

@@ -98,6 +98,10 @@ namespace Host
                     if (!diagnostics.Contains(key)) diagnostics.Add(key, new Keysight.SA.Data.BooleanParameter { Key = key });
                 if (!diagnostics.Contains("DiagSimData")) diagnostics.Add("DiagSimData", new Keysight.SA.Data.IntParameter { Key = "DiagSimData" });
                 if (!diagnostics.Contains("DiagSimDataGroupDelayT")) diagnostics.Add("DiagSimDataGroupDelayT", new Keysight.SA.Data.DoubleParameter { Key = "DiagSimDataGroupDelayT" });
+                // The noise floor extension of the multi-carrier modes, which their set-ups do not make: the project's own, off.
+                if (mode.Name == "LTEADVFDD" || mode.Name == "LTEADVTDD" || mode.Name == "MSR" || mode.Name == "NR5G" || mode.Name == "MC")
+                    if (!application.DataDictionary.Contains("NoiseCorrections"))
+                        ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("NoiseCorrections", BriroDor.Measurements.NoiseReducStateFactory.CreateNfeState());
                 // The mode's y axis unit, where its set-up gives none: dBm.
                 if (!application.DataDictionary.Contains("Y Axis Unit"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Y Axis Unit",
@@ -119,6 +123,23 @@ namespace Host
                     BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.CreateLteAdvEntireCarrierInfo(application, BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum);
                     BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.CreateLteAdvAscendingOrderEntireCarrierInfo();
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("CommonParametersAdapterRef", new BriroDor.Measurements.LteAdvCommon.LteAdvParametersAdapter(application.DataDictionary));
+                    // The power measurements' settings of each component carrier: its bandwidth (the mode's), the channel power
+                    // integration bandwidth and the ACP noise and SEM integration bandwidths of the base and the mobile station.
+                    var bandwidths = application.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameterArray>("ModeDemodLTEBW");
+                    for (int i = 0; i < BriroDor.Measurements.LteAdvNameStrings.LteAdvPowerMeasParamSet.Length; i++)
+                    {
+                        var set = new Keysight.SA.Data.DataDictionary(BriroDor.Measurements.LteAdvNameStrings.LteAdvPowerMeasParamSet[i]);
+                        set.Add("DemodLTEBW", bandwidths[i]);
+                        set.Add(BriroDor.Measurements.LteAdvNameStrings.CHPIntegrationBW, new Keysight.SA.Data.FrequencyParameter { Key = BriroDor.Measurements.LteAdvNameStrings.CHPIntegrationBW, Value = BriroDor.LteAdv.LteAdvUtils.GetChannelSpacing(bandwidths[i]) });
+                        foreach (var key in new[] { BriroDor.Measurements.LteAdvNameStrings.ACPMeasurementNoiseBW, BriroDor.Measurements.LteAdvNameStrings.SEMIntegrationBW })
+                        {
+                            var pair = new Keysight.SA.Data.FrequencyParameterArray { Key = key, Size = 2 };
+                            pair[0].Value = BriroDor.LteAdv.LteAdvUtils.GetBsTransmissionBandwidth(bandwidths[i]);
+                            pair[1].Value = BriroDor.LteAdv.LteAdvUtils.GetMsTransmissionBandwidth(bandwidths[i]);
+                            set.Add(key, pair);
+                        }
+                        ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(set.Name, set);
+                    }
                 }
             }
             _mode = mode;

@@ -3,7 +3,9 @@ namespace Keysight.SA.Data
 {
     public class ResultArrayIndex
     {
-        public static int CarrierPowerIndex { get; set; }
-        public static int PsdIndex { get; set; }
+        // The slots of a multi-carrier channel power's FETCh results after the total (1) and the trace (2): each
+        // carrier's power (3) and power spectral density (4).
+        public static int CarrierPowerIndex { get; set; } = 3;
+        public static int PsdIndex { get; set; } = 4;
     }
 }

@@ -1,0 +1,57 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issues 21-23: the LTE-Advanced modes' measurements, each run as a user runs it through the start on the
+// simulated carrier (1 GHz, -10 dBm), which sits in the mode's one 20 MHz component carrier.
+public class LteJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    static Host.Session Run(string mode, string meas)
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL " + mode);
+        Assert.Null(session.Execute(":CONF:" + meas));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        return session;
+    }
+
+    // Power vs time: the steady carrier's mean power over the frame.
+    [Fact]
+    public void LteAdvancedPowerVsTimeAnswersTheCarrierPower()
+    {
+        var values = Values(Run("LTEADVFDD", "FddLteAdvPvTMeasurement").Execute(":FETC:PVT1?"));
+        Assert.InRange(values[2], -10.5, -9.5);
+    }
+
+    // Channel power of each component carrier (FETCh 3), beside the total (FETCh 1).
+    [Fact]
+    public void LteAdvancedChannelPowerAnswersEachCarrier()
+    {
+        var session = Run("LTEADVFDD", "CHP");
+        Assert.InRange(Values(session.Execute(":FETC:CHP1?"))[0], -10.5, -9.5);
+        Assert.InRange(Values(session.Execute(":FETC:CHP3?")).Single(), -10.5, -9.5);
+    }
+
+    // ACP with the inner offsets of the carrier aggregation: the bars of every inner offset are numbered
+    // once, and the carrier's power is reported.
+    [Fact]
+    public void LteAdvancedAcpAnswersTheCarrierPower()
+    {
+        var values = Values(Run("LTEADVFDD", "FddLteAdvAcpr").Execute(":FETC:ACP?"));
+        Assert.InRange(values[1], -10.5, -9.5);
+    }
+
+    // CCDF with the LTE-Advanced frame trigger set-up: the carrier's average power.
+    [Fact]
+    public void LteAdvancedCcdfAnswersTheAveragePower()
+    {
+        var values = Values(Run("LTEADVFDD", "PST").Execute(":FETC:PST1?"));
+        Assert.InRange(values[0], -10.5, -9.5);
+    }
+}
