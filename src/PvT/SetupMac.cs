@@ -910,12 +910,12 @@ namespace BriroDor.Measurements.PvT
 					break;
 				case MeasMode.GMSK:
 				case MeasMode.EDGE:
-					bool triggerHoldoffState2 = (m_appData.SafeBind("Trigger Holdoff State",
+					bool triggerHoldoffState2 = (m_data.SafeBind("Trigger Holdoff State",
 											typeof(IBooleanParameter)) as IBooleanParameter).Value;
 					double triggerHoldoffTime2 = 0;
 					if (triggerHoldoffState2)
 					{
-						triggerHoldoffTime2 = (m_appData.SafeBind("Trigger Holdoff",
+						triggerHoldoffTime2 = (m_data.SafeBind("Trigger Holdoff",
 							typeof(ITimeParameter)) as ITimeParameter).Value;
 					}
 					m_MacMeas.TriggerHoldoff = triggerHoldoffTime2;
@@ -926,7 +926,7 @@ namespace BriroDor.Measurements.PvT
 					m_MacMeas.MaxNumOfBurstsToFind = ncfri;
 					m_MacMeas.ExpectedBurstSlotTime = m_SlotTime;
 
-					GsmBurstType gbt = (GsmBurstType)((IEnumParameter)(m_appData.SafeBind("BurstType", 
+					GsmBurstType gbt = (GsmBurstType)((IEnumParameter)(m_data.SafeBind("BurstType", 
 						typeof(IEnumParameter)) as IEnumParameter)).Value;
 					//note that if "track", 2nd burst is input as "Hsr"
 					((GmskEdgePvT)m_MacMeas).BurstType = gbt;

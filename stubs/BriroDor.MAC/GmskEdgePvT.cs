@@ -1,8 +1,72 @@
-// Stand-in for the host platform's measurement engines and signal processing: GmskEdgePvT (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: GmskEdgePvT (BriroDor.MAC), the
+// GSM/EDGE power vs time engine. On the captured envelope it lays the slots of 576.9 us from the start of the
+// capture, each holding a normal GMSK burst (147 useful symbols of 48/13 us, centred in the slot, midamble at
+// symbols 61 to 86, three tail symbols at each end), with the configured training sequence: the simulated
+// carrier is on all the time. A slot's burst is found when its useful part is above the burst search threshold
+// (dB below the strongest slot); the slot powers are the mean squared volts of those parts.
 namespace BriroDor.MAC
 {
     public class GmskEdgePvT : PvT
     {
+        const double SlotTime = 15e-3 / 26, SymbolTime = 48e-6 / 13;
+
+        protected override void FindBursts(Agilent.Common.MemoryManager.IArraySegmentEx<float> magSqr, double dt)
+        {
+            base.FindBursts(magSqr, dt);
+            int points = magSqr == null ? 0 : magSqr.Length;
+            int slots = (int)System.Math.Floor(points * dt / SlotTime + 1e-6);
+            if (MaxNumOfBurstsToFind > 0) slots = System.Math.Min(slots, MaxNumOfBurstsToFind);
+            BurstFoundArray = new bool[slots]; GsmValidBurstForMaskArray = new bool[slots]; BurstModeArray = new int[slots];
+            BurstUsefulMaqSqArray = new double[slots]; BurstMidambleMaqSqArray = new double[slots]; BurstTailMaqSqArray = new double[slots]; EstimatedMagSqArray = new double[slots];
+            GsmBurstUsefulStartPointArray = new int[slots]; GsmBurstUsefulStopPointArray = new int[slots];
+            GsmBurstMidambleStartPointArray = new int[slots]; GsmBurstMidambleStopPointArray = new int[slots];
+            GsmDetectedModSchemeArray = new int[slots]; GsmDetectedTscArray = new int[slots];
+            System.Func<double, int> point = t => System.Math.Min(points - 1, System.Math.Max(0, (int)System.Math.Round(t / dt)));
+            double peak = 0;
+            for (int i = 0; i < slots; i++)
+            {
+                double burstStart = i * SlotTime + (SlotTime - 147 * SymbolTime) / 2;
+                GsmBurstUsefulStartPointArray[i] = point(burstStart); GsmBurstUsefulStopPointArray[i] = point(burstStart + 147 * SymbolTime) - 1;
+                GsmBurstMidambleStartPointArray[i] = point(burstStart + 61 * SymbolTime); GsmBurstMidambleStopPointArray[i] = point(burstStart + 87 * SymbolTime) - 1;
+                BurstUsefulMaqSqArray[i] = EstimatedMagSqArray[i] = Mean(magSqr, GsmBurstUsefulStartPointArray[i], GsmBurstUsefulStopPointArray[i]);
+                BurstMidambleMaqSqArray[i] = Mean(magSqr, GsmBurstMidambleStartPointArray[i], GsmBurstMidambleStopPointArray[i]);
+                int tail = System.Math.Max(1, point(3 * SymbolTime));
+                BurstTailMaqSqArray[i] = (Mean(magSqr, GsmBurstUsefulStartPointArray[i], GsmBurstUsefulStartPointArray[i] + tail - 1) + Mean(magSqr, GsmBurstUsefulStopPointArray[i] - tail + 1, GsmBurstUsefulStopPointArray[i])) / 2;
+                peak = System.Math.Max(peak, BurstUsefulMaqSqArray[i]);
+            }
+            int found = 0, first = -1;
+            for (int i = 0; i < slots; i++)
+            {
+                BurstFoundArray[i] = GsmValidBurstForMaskArray[i] = BurstUsefulMaqSqArray[i] > 0 && BurstUsefulMaqSqArray[i] >= peak * System.Math.Pow(10, BurstSearchThreshold / 10);
+                BurstModeArray[i] = (int)(BurstFoundArray[i] ? BriroDor.Types.GsmBurstMode.GmskNormal : BriroDor.Types.GsmBurstMode.Unknown);
+                GsmDetectedModSchemeArray[i] = BurstFoundArray[i] ? (int)BriroDor.Types.GsmModSchemeType.Gmsk : -1;
+                GsmDetectedTscArray[i] = BurstFoundArray[i] ? Tsc : -1;
+                if (BurstFoundArray[i]) { found++; if (first < 0) first = i; }
+            }
+            NumOfBurstsFound = found;
+            BurstFound = found > 0;
+            // The start, width and threshold of each burst found, in the order found.
+            var starts = new System.Collections.Generic.List<double>();
+            for (int i = 0; i < slots; i++) if (BurstFoundArray[i]) starts.Add(GsmBurstUsefulStartPointArray[i] * dt);
+            BurstStartTime = starts.ToArray();
+            BurstWidthTime = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(147 * SymbolTime, found));
+            BurstThresholdResult = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(10 * System.Math.Log10(peak * System.Math.Pow(10, BurstSearchThreshold / 10) / 50 * 1e3), found));
+            EventErrorId = found > 0 ? EventErrorEnum.None : EventErrorEnum.BurstNotFound;
+            DetectedTsc = Tsc;
+            Gsm1stBurstWidthTime = 147 * SymbolTime;
+            // The selected slot: the time slot set, else the first burst found.
+            int selected = TimeSlotStateOn && TimeSlot < slots ? TimeSlot : System.Math.Max(first, 0);
+            GsmSelectedBurstIndex = first < 0 ? -1 : 0;
+            GsmSelectedSlotStartPoint = point(selected * SlotTime); GsmSelectedSlotStopPoint = point((selected + 1) * SlotTime) - 1;
+            IsLastSlotValid = slots > 0 && BurstFoundArray[slots - 1];
+        }
+
+        static double Mean(Agilent.Common.MemoryManager.IArraySegmentEx<float> magSqr, int from, int to)
+        {
+            double sum = 0;
+            for (int i = from; i <= to; i++) sum += magSqr[i];
+            return to >= from ? sum / (to - from + 1) : 0;
+        }
         public enum EventErrorEnum
         {
             BurstNotFound,

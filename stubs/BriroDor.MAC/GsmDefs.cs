@@ -6,12 +6,23 @@ namespace BriroDor.MAC
         public static double GetHighestFreqInTxBand(BriroDor.Types.GsmRadioBand p0) { return default; }
         public static System.Collections.Generic.List<double> GetInterModFreqList(int p0, int p1, System.Collections.Generic.List<double> p2, double p3, double p4) { return default; }
         public static double GetLowestFreqInTxBand(BriroDor.Types.GsmRadioBand p0) { return default; }
-        public static double GetTailbitsTimeFromBurstMode(BriroDor.Types.GsmBurstMode p0) { return default; }
-        public static double GetUsefulTimeFromBurstMode(BriroDor.Types.GsmBurstMode p0) { return default; }
+        // The GSM symbol time (48/13 us; the higher symbol rate's is 1.2 times shorter) and the useful part and tail
+        // bits of a burst: 147 symbols and 3 (normal), 87 and 8 (access), 169 and 4 (higher symbol rate).
+        const double SymbolTime = 48e-6 / 13;
+        public static double GetTailbitsTimeFromBurstMode(BriroDor.Types.GsmBurstMode p0) => Has(p0, BriroDor.Types.GsmBurstMode.Access) ? 8 * SymbolTime : Has(p0, BriroDor.Types.GsmBurstMode.Hsr) ? 4 * SymbolTime / 1.2 : 3 * SymbolTime;
+        public static double GetUsefulTimeFromBurstMode(BriroDor.Types.GsmBurstMode p0) => Has(p0, BriroDor.Types.GsmBurstMode.Access) ? 87 * SymbolTime : Has(p0, BriroDor.Types.GsmBurstMode.Hsr) ? 169 * SymbolTime / 1.2 : 147 * SymbolTime;
+        static bool Has(BriroDor.Types.GsmBurstMode mode, BriroDor.Types.GsmBurstMode flag) => (mode & flag) == flag;
         public static bool IsMultiCarrier(object p0, object p1) { return default; }
         public static bool IsSingleCarrier(object p0, object p1) { return default; }
         public static double TranslateToModScheme(BriroDor.Types.GsmBurstMode p0) { return default; }
-        public static BurstTime[] BurstTimes { get; set; }
+        // The useful burst width and its tolerance by burst type, in the order of the stand-in GsmBurstType (None, Normal,
+        // Access): a normal burst where none is given, the access burst's 87 symbols.
+        public static BurstTime[] BurstTimes { get; set; } =
+        {
+            new BurstTime { Time = 147 * SymbolTime, Tolerance = SymbolTime },
+            new BurstTime { Time = 147 * SymbolTime, Tolerance = SymbolTime },
+            new BurstTime { Time = 87 * SymbolTime, Tolerance = SymbolTime },
+        };
         public struct BurstTime { public double Time; public double Tolerance; }
     }
 }

@@ -4,7 +4,7 @@ namespace BriroDor.MAC
     public class ListSweepPowerStep : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public double AmplitudeAdjustment { get; set; }
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }

@@ -3,6 +3,7 @@ namespace BriroDor.MAC
 {
     public class ParameterNameString
     {
-        public const string ViewSelect = "View Select";
+        // The key under which the display state factory keeps the view selection.
+        public const string ViewSelect = "ViewSelect";
     }
 }

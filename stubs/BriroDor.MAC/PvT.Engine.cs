@@ -38,7 +38,7 @@ namespace BriroDor.MAC
         protected double ThresholdVoltsSquared(double peak) => IsThresholdLevelAbs ? System.Math.Pow(10, ThresholdLevel / 10) * 1e-3 * ImpedanceOhm : peak * System.Math.Pow(10, ThresholdLevel / 10);
 
         // The first burst of a trace of squared volts: the run of points above the threshold.
-        protected void FindBursts(Agilent.Common.MemoryManager.IArraySegmentEx<float> magSqr, double dt)
+        protected virtual void FindBursts(Agilent.Common.MemoryManager.IArraySegmentEx<float> magSqr, double dt)
         {
             double peak = 0;
             for (int i = 0; magSqr != null && i < magSqr.Length; i++) peak = System.Math.Max(peak, magSqr[i]);

@@ -1,5 +1,5 @@
 // Stand-in for the host platform's services: MessageLogger (BriroDor.SystemInternal), the system log.
-// Keeps the entries published (source text with %1.. filled from the arguments, and their type) and writes them to the trace.
+// Keeps the entries published (source text with %1.. filled from the arguments, the others after it, and their type) and writes them to the trace.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -16,7 +16,8 @@ namespace BriroDor.SystemInternal
         public void Publish(string message, EventLogEntryType type, params string[] args)
         {
             var text = message ?? "";
-            if (args != null) for (int i = 0; i < args.Length; i++) text = text.Replace("%" + (i + 1), args[i]);
+            // An argument that the text does not name follows it (a caller's exception text).
+            if (args != null) for (int i = 0; i < args.Length; i++) text = text.Contains("%" + (i + 1)) ? text.Replace("%" + (i + 1), args[i]) : text + ": " + args[i];
             lock (_entries) _entries.Add((type, text));
             Trace.WriteLine(text, type.ToString());
         }

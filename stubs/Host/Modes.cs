@@ -106,6 +106,9 @@ namespace Host
             new Mode
             {
                 Name = "GSM", MeasMode = MeasMode.GMSK,
+                // The mode's radio device and trigger settings; the GSM/EDGE settings (GsmModeParamFactory) each
+                // measurement adds for itself.
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.GsmMonitorSpectrum"),

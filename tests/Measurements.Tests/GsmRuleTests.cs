@@ -59,4 +59,21 @@ public class GsmRuleTests
         Assert.False(coupling[1].Value);
         Assert.Equal(new[] { 200e3, 250e3, 800e3 }, list.Value.ToArray());
     }
+
+    // GSM power vs time measures each slot of its capture: four slots of the steady carrier hold its
+    // power, the slots not captured answer -999.
+    [Fact]
+    public void PowerVsTimeMeasuresEachCapturedSlot()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL GSM");
+        session.Execute(":CONF:PVT");
+        session.Execute(":PVT:SWE:TIME 4");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var slots = System.Array.ConvertAll(session.Execute(":FETC:PVT7?").Split(','), v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+        Assert.All(System.Linq.Enumerable.Take(slots, 4), p => Assert.InRange(p, -10.5, -9.5));
+        Assert.All(System.Linq.Enumerable.Skip(slots, 4), p => Assert.Equal(-999, p));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
