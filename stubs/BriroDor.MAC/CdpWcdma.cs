@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ActiveStateVr { get; set; }
         public int ActualAcquisitionPointsSr { get; set; }
         public float Alpha { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public int AnalysisMode { get; set; }
         public double AvgActivePowerSr { get; set; }
         public double AvgChanPowerSr { get; set; }

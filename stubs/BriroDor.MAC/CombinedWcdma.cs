@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ActiveStateVr { get; set; }
         public int ActualAcquisitionPoints { get; set; }
         public float Alpha { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public int AnalysisMode { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public bool CalculateEVMWithoutHeadAndTail { get; set; }

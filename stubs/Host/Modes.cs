@@ -11,6 +11,8 @@ namespace Host
         public string Name;
         public MeasMode MeasMode;
         public System.Type[] SetUpFactories = new System.Type[0];
+        // The class of the mode's application (a mode that keeps an I/Q capture buffer has its own).
+        public System.Type Application = typeof(BriroDor.Application.ApplicationBase);
         public Dictionary<string, object> Arguments = new Dictionary<string, object>();
         public Entry[] Measurements = new Entry[0];
     }
@@ -90,14 +92,14 @@ namespace Host
             },
             new Mode
             {
-                Name = "WCDMA", MeasMode = MeasMode.WCDMA,
-                SetUpFactories = new[] { typeof(RadioDeviceStateFactory) },
+                Name = "WCDMA", MeasMode = MeasMode.WCDMA, Application = typeof(BriroDor.Application.IQCaptureApplication),
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(WcdmaRhoSetupStateFactory) },
                 Measurements = new[]
                 {
                     new Entry("WAVeform", "Waveform.WcdmaWaveformMeas"),
                     new Entry("PSTatistic", "Ccdf.WcdmaCcdfMeasurement"),
-                    new Entry("CdpWcdmaMeasurement", "CodeDomainWcdma.CdpWcdmaMeasurement"),
-                    new Entry("RhoWcdmaMeasurement", "WcdmaRho.RhoWcdmaMeasurement"),
+                    new Entry("CDPower", "CodeDomainWcdma.CdpWcdmaMeasurement"),
+                    new Entry("RHO", "WcdmaRho.RhoWcdmaMeasurement"),
                     new Entry("CWCDma", "CombinedWcdma.CombinedWcdmaMeasurement"),
                     new Entry("EVMQpsk", "QpskEvm.WcdmaQpskEvmMeasurement"),
                     new Entry("PCONtrol", "PowerStep.PowerStepMeas"),
@@ -144,7 +146,7 @@ namespace Host
                     new Entry("TdscdmaAcprMeasurement", "Acpr.TdscdmaAcprMeasurement"),
                     new Entry("TdscdmaSemMeasurement", "Sem.TdscdmaSemMeasurement"),
                     new Entry("TdscdmaSpuriousEmissionMeasurement", "SpuriousEmission.TdscdmaSpuriousEmissionMeasurement"),
-                    new Entry("TdscdmaPvTMeasurement", "TdPvT.TdscdmaPvTMeasurement"),
+                    new Entry("PVTime", "TdPvT.TdscdmaPvTMeasurement"),
                     new Entry("TXPower", "TxPower.TdscdmaTxPowerMeasurement"),
                     new Entry("EVM", "TdEvm.TdEvmMeasurement"),
                 },

@@ -70,7 +70,7 @@ namespace Host
             if (mode == null) throw new InstrumentException(ScpiStatusNumber.IllegalParameterValue, new ArgumentException(name + " is not a mode"));
             if (!_applications.TryGetValue(mode.Name, out var application))
             {
-                application = new ApplicationBase { Name = mode.Name };
+                application = (ApplicationBase)Activator.CreateInstance(mode.Application); application.Name = mode.Name;
                 var before = Registered();
                 var manager = new StateFactoryManager(application.DataDictionary, application.ScpiExtender);
                 foreach (var type in mode.SetUpFactories)

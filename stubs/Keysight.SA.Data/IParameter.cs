@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: IParameter (Keysight.SA.Data).
 namespace Keysight.SA.Data
 {
-    public interface IParameter : IScpiFactoryObject
+    public interface IParameter : IScpiFactoryObject, IParameterLwr
     {
         string FormattedValue { get; set; }
         ParameterArray ParameterArray { get; }
