@@ -31,6 +31,8 @@ namespace BriroDor.Application
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PlatformDatabase", global::BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create());
             // The application sees the instrument's selected input port, a system-wide setting.
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("Input Port", global::BriroDor.InstInterfaces.SystemDataService.Current["Input Port"]);
+            // And whether the display is on, another.
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("DisplayEnable", global::BriroDor.InstInterfaces.SystemDataService.Current["DisplayEnable"]);
             // The external mixer's frequency limits: the simulated instrument has no mixer, so they stay unset.
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("ExtMixFreqLimits", new global::Keysight.SA.Data.FrequencyParameter { Key = "ExtMixFreqLimits" });
             // The display's markers and (Windows Forms) traces a measurement may use.
@@ -62,6 +64,8 @@ namespace BriroDor.Application
             data.Add("ExtFreqRefLockBW", HostEnum("ExtFreqRefLockBW", global::BriroDor.PlatformDatabase.ExtRefLockBwType.Narrow));
             data.Add("RF Input Port", HostEnum("RF Input Port", global::BriroDor.Types.RfInputPort.RF));
             data.Add("RF Signal Input", HostEnum("RF Signal Input", global::BriroDor.Types.RFSignalInput.FpMainRF));
+            // No multiport adapter on the simulated instrument.
+            if (!data.Contains("Multiport Adapter Used")) data.Add("Multiport Adapter Used", new global::Keysight.SA.Data.BooleanParameter { Key = "Multiport Adapter Used" });
             // The centre frequency limits the host works out for the set-up: the simulated instrument's range, and no
             // external mixer range.
             var active = new global::Keysight.SA.Data.ActiveDatabase();

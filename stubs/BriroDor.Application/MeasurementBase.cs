@@ -100,7 +100,13 @@ namespace BriroDor.Application
         protected virtual global::Keysight.Ccl.Api.UI.ListValue MeasCommand(int index) => ReadCommand(index);
         protected virtual void OnAbort(global::BriroDor.Types.MeasStateMachine.MeasState lastState) { }
         protected virtual void OnAbort(global::BriroDor.StateMachine.MeasStateMachine.MeasState lastState) { }
-        protected virtual void OnAcquisition() { }
+        // The host runs the engines that the measurement holds and has enabled (where it runs none itself).
+        protected virtual void OnAcquisition()
+        {
+            for (var t = GetType(); t != null && t != typeof(MeasurementBase); t = t.BaseType)
+                foreach (var f in t.GetFields(global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly))
+                    if (f.GetValue(this) is global::BriroDor.MAC.MacEngineBase engine && engine.Enabled) engine.Execute();
+        }
         protected virtual void OnAllocateArraySegments(object sender, global::System.EventArgs args) { }
         protected virtual void OnAppPresetted(object sender, global::System.EventArgs e) { }
         protected virtual void OnAppPresetting(object sender, global::System.EventArgs e) { }
@@ -279,7 +285,8 @@ namespace BriroDor.Application
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
         {
-            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, OnAcquisition, OnProcessResults, OnDone);
+            // The measurement is ready (armed) before each acquisition.
+            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { OnReady(); OnAcquisition(); }, OnProcessResults, OnDone);
             _numSetPoints = new global::Keysight.SA.Data.IntParameter { Key = "Number of Set Points", DefaultValue = _measSM.NumSetPoints, Value = _measSM.NumSetPoints };
             _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;
             _setPointCounter = new global::Keysight.SA.Data.IntParameter { Key = "Set Point Counter" };

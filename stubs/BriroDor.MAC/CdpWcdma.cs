@@ -1,8 +1,61 @@
-// Stand-in for the host platform's measurement engines and signal processing: CdpWcdma (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: CdpWcdma (BriroDor.MAC), the
+// W-CDMA code domain engine. A plain stand-in: it demodulates nothing; it synchronises when the simulated
+// carrier lies in the channel around the tuned frequency, and then fills what the measurement reads with what
+// an ideal signal gives: code 0 holding all of the carrier's power (powers in dB relative to the total, the
+// total in dBm), no code domain or symbol error, QPSK symbols and bits of the analysed channel.
 namespace BriroDor.MAC
 {
     public class CdpWcdma : BriroDor.MAC.MacEngineBase
     {
+        public double CenterFrequency { get; set; }
+
+        public override void Execute()
+        {
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : WcdmaDemodCommon.SRATE;
+            int chips = (WcdmaDemodCommon.MaxNumOfSlotsPerCapture + 1) * WcdmaDemodCommon.NumOfChipsInSlot, codes = WcdmaDemodCommon.MaxNumOfCodesForCodeDomain, symbols = 10;
+            SampleRateSr = WcdmaDemodCommon.ChipOverSampling * chipRate;
+            ActualAcquisitionPointsSr = chips * WcdmaDemodCommon.ChipOverSampling;
+            double power = IdealModulation.PowerDbm(CenterFrequency, chipRate * 1.25);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(IdealModulation.Oversampled(IdealModulation.PskSymbols(chips, 4), WcdmaDemodCommon.ChipOverSampling), power));
+            IsPassOnPostProcess = System.Math.Abs(IdealModulation.FrequencyErrorHz(CenterFrequency)) <= chipRate / 2;
+            var cdp = new double[codes];
+            for (int i = 1; i < codes; i++) cdp[i] = -100;
+            CodeDomainPowerVr = cdp;
+            var cde = new float[codes]; var rate = new float[codes]; var width = new float[codes]; var active = new float[codes];
+            for (int i = 0; i < codes; i++) { cde[i] = -100; rate[i] = (float)(chipRate / codes); width[i] = 1; }
+            active[0] = 1;
+            CodeDomainErrorVr = IdealModulation.Segment(CodeDomainErrorVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, cde);
+            SymbolRateVr = IdealModulation.Segment(SymbolRateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, rate);
+            SymbolWidthVr = IdealModulation.Segment(SymbolWidthVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, width);
+            ActiveStateVr = IdealModulation.Segment(ActiveStateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, active);
+            SymbolEvmVr = IdealModulation.Zeros(SymbolEvmVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, symbols);
+            SymbolMagErrorVr = IdealModulation.Zeros(SymbolMagErrorVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, symbols);
+            SymbolPhaseErrorVr = IdealModulation.Zeros(SymbolPhaseErrorVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, symbols);
+            CorrectedIqVr = IdealModulation.Segment(CorrectedIqVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, IdealModulation.PskSymbols(symbols, 4));
+            var symbolPower = new float[symbols]; var chipPower = new float[WcdmaDemodCommon.NumOfChipsInSlot];
+            for (int i = 0; i < symbols; i++) symbolPower[i] = (float)power;
+            for (int i = 0; i < chipPower.Length; i++) chipPower[i] = (float)power;
+            SymbolPowerVr = IdealModulation.Segment(SymbolPowerVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, symbolPower);
+            ChipPowerVr = IdealModulation.Segment(ChipPowerVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, chipPower);
+            // The bits of the QPSK symbols: two a symbol.
+            var bits = new float[2 * symbols];
+            for (int i = 0; i < bits.Length; i++) bits[i] = (i / 2 + i) % 2;
+            DemodBitsVr = IdealModulation.Segment(DemodBitsVr, bits);
+            DemodBitsAllVr = IdealModulation.Segment(DemodBitsAllVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, bits);
+            DemodBitsIorQVr = IdealModulation.Segment(DemodBitsIorQVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, bits);
+            DemodBitsPackedVr = IdealModulation.Segment(DemodBitsPackedVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, bits);
+            ModSchemeSlotVr = new double[WcdmaDemodCommon.SLOTS_PER_FRAME];
+            SlotHarqCqiVr = new Keysight.Ccl.Api.UI.ListValue(new double[0]);
+            TotalPowerByChipSr = TotalPowerByCdpSr = TotalActivePowerSr = AvgChanPowerSr = power;
+            PilotPowerSr = MaxActivePowerSr = AvgActivePowerSr = IChanAvgActivePowerSr = QChanAvgActivePowerSr = 0;
+            MaxInactivePowerSr = AvgInactivePowerSr = IChanMaxInactivePowerSr = QChanMaxInactivePowerSr = IChanAvgInactivePowerSr = QChanAvgInactivePowerSr = -100;
+            PSchPowerSr = SSchPowerSr = ChannelCdeSr = -100;
+            SymbolEvmRmsSr = SymbolEvmPeakSr = SymbolMagErrorSr = SymbolPhaseErrorSr = 0;
+            NumOfActiveChannelsSr = 1;
+            FirstPcgIndex = 0;
+            OnCompleted();
+        }
+
         public void ChangeDeviceType() { }
         public void Dispose() { }
         public float[] ActiveFlagUserEntryV { get; set; }

@@ -1,8 +1,31 @@
-// Stand-in for the host platform's measurement engines and signal processing: PAvT (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: PAvT (BriroDor.MAC), the
+// phase and amplitude vs time engine. It captures the simulated input in the IF bandwidth around the RF centre
+// frequency for the acquisition time, in as many steps as asked, and raises Completed: the initial amplitude is
+// the in-band power (dBm), the amplitude stays at 0 dB relative to it (the carrier is unmodulated), and the
+// phase (degrees, relative to the initial phase) turns with the carrier's offset from the centre frequency
+// less the frequency error removed.
 namespace BriroDor.MAC
 {
     public class PAvT : BriroDor.MAC.MacEngineBase
     {
+        public override void Execute()
+        {
+            int steps = System.Math.Max(StepCount, 2);
+            double time = AcquisitionTime > 0 ? AcquisitionTime : 1e-3, bandwidth = IFBW > 0 ? IFBW : 1e6;
+            bool inBand = System.Math.Abs(SimulatedInput.CarrierHz - RFCenterFrequency) <= bandwidth / 2;
+            double offset = inBand ? SimulatedInput.CarrierHz - RFCenterFrequency - FreqOffset : 0;
+            var t = new float[steps]; var phase = new float[steps]; var amplitude = new float[steps];
+            for (int i = 0; i < steps; i++)
+            {
+                t[i] = (float)(time * i / (steps - 1));
+                double degrees = 360.0 * offset * t[i] % 360.0;
+                phase[i] = (float)(degrees > 180 ? degrees - 360 : degrees <= -180 ? degrees + 360 : degrees);
+            }
+            TimeArray = t; PhaseArray = phase; AmplitudeArray = amplitude;
+            InitAmplitude = SimulatedEnvelope.InBandDbm(RFCenterFrequency, bandwidth, -ExternalAtten);
+            InitPhase = 0;
+            OnCompleted();
+        }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);

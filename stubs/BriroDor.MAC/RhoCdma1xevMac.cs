@@ -1,8 +1,75 @@
-// Stand-in for the host platform's measurement engines and signal processing: RhoCdma1xevMac (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: RhoCdma1xevMac (BriroDor.MAC),
+// the 1xEV-DO forward link modulation accuracy engine. A plain stand-in: it demodulates nothing; it
+// synchronises when the simulated carrier lies in the channel around the tuned frequency, and then fills what
+// the measurement reads with what an ideal signal gives for each part of the slot (pilot, MAC, data, preamble
+// and the overall parts): code 0 holding all of the carrier's power, rho 1, no error, QPSK points, and the
+// carrier's frequency error.
 namespace BriroDor.MAC
 {
     public class RhoCdma1xevMac : BriroDor.StateMachine.FwdDemodMacBase
     {
+        public double CenterFrequency { get; set; }
+        const int ChipsPerSlot = 2048;
+
+        public override void Execute()
+        {
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : 1.2288e6;
+            if (SamplingFrequency <= 0) SamplingFrequency = 2 * chipRate;
+            int samplesPerChip = System.Math.Max(1, (int)System.Math.Round(SamplingFrequency / chipRate));
+            ActualAcquisitionPointsSr = (System.Math.Max(TotalNumSlots, 1) + 1) * ChipsPerSlot * samplesPerChip;
+            double power = IdealModulation.PowerDbm(CenterFrequency, chipRate * 1.25), vSq = System.Math.Pow(10, power / 10) * 1e-3 * 50;
+            double frequencyError = IdealModulation.FrequencyErrorHz(CenterFrequency);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(IdealModulation.Oversampled(IdealModulation.PskSymbols(ActualAcquisitionPointsSr / samplesPerChip, 4), samplesPerChip), power));
+            PassFail = SlotActive = SlotMeasured = System.Math.Abs(frequencyError) <= chipRate / 2;
+            PilotFirstPcgIndexSr = 0;
+            var chipPower = new float[ChipsPerSlot];
+            for (int i = 0; i < chipPower.Length; i++) chipPower[i] = (float)vSq;
+            ChipPowerTraceV = IdealModulation.Segment(ChipPowerTraceV, chipPower);
+            float[] chips = IdealModulation.PskSymbols(ChipsPerSlot, 4), errors = new float[ChipsPerSlot];
+            DescrambledIqTrace = chips;
+            PilotGlobalDecisionPointV = PilotGlobalDescrambledDecisionPointV = MacGlobalDecisionPointV = MacGlobalDescrambledDecisionPointV = chips;
+            DataGlobalDecisionPointV = DataGlobalDescrambledDecisionPointV = PreambleGlobalDecisionPointV = PreambleGlobalDescrambledDecisionPointV = chips;
+            Overall1GlobalDecisionPointV = Overall1GlobalDescrambledDecisionPointV = Overall2GlobalDecisionPointV = Overall2GlobalDescrambledDecisionPointV = chips;
+            PilotGlobalEVMV = PilotGlobalMagnitudeErrorV = PilotGlobalPhaseErrorV = MacGlobalEVMV = MacGlobalMagnitudeErrorV = MacGlobalPhaseErrorV = errors;
+            DataGlobalEVMV = DataGlobalMagnitudeErrorV = DataGlobalPhaseErrorV = PreambleGlobalEVMV = PreambleGlobalMagnitudeErrorV = PreambleGlobalPhaseErrorV = errors;
+            Overall1GlobalEVMV = Overall1GlobalMagnitudeErrorV = Overall1GlobalPhaseErrorV = Overall2GlobalEVMV = Overall2GlobalMagnitudeErrorV = Overall2GlobalPhaseErrorV = errors;
+            // Rho, EVM, magnitude, phase and I/Q origin errors of an ideal signal; its frequency error and power.
+            PilotGlobalRhoNumeratorSr = PilotGlobalRhoDenominatorSr = MacGlobalRhoNumeratorSr = MacGlobalRhoDenominatorSr = vSq;
+            DataGlobalRhoNumeratorSr = DataGlobalRhoDenominatorSr = PreambleGlobalRhoNumeratorSr = PreambleGlobalRhoDenominatorSr = vSq;
+            Overall1GlobalRhoNumeratorSr = Overall1GlobalRhoDenominatorSr = Overall2GlobalRhoNumeratorSr = Overall2GlobalRhoDenominatorSr = vSq;
+            PilotGlobalIqOffsetSr = MacGlobalIqOffsetSr = DataGlobalIqOffsetSr = PreambleGlobalIqOffsetSr = Overall1GlobalIqOffsetSr = Overall2GlobalIqOffsetSr = IdealModulation.NoOffsetDb;
+            PilotFrequenceErrorSr = MacFrequenceErrorSr = DataFrequenceErrorSr = PreambleFrequenceErrorSr = Overall1FrequenceErrorSr = Overall2FrequenceErrorSr = frequencyError;
+            PilotTotalPowerInDbmSr = MacTotalPowerInDbmSr = DataTotalPowerInDbmSr = PreambleTotalPowerInDbmSr = OverallTotalPowerInDbmSr = power;
+            RmsMagDescrambledChipsSr = System.Math.Sqrt(vSq);
+            // The code domain of each part: code 0 holds the power (squared volts), the others none; no code domain error.
+            PilotCDPV = Codes(64, vSq); PilotCdpActiveV = Active(64); PilotActChListV = Channel(vSq);
+            MacCDPV = Codes(128, vSq); MacCdpActiveV = Active(128); MacActChListV = Channel(vSq);
+            DataCDPV = Codes(32, vSq); DataCdpActiveV = Active(32); DataActChListV = Channel(vSq);
+            PreambleCDPV = Codes(64, vSq); PreambleCdpActiveV = Active(64); PreambleActChListV = Channel(vSq);
+            PilotCDPVRefPower = MacCDPVRefPower = DataCDPVRefPower = PreambleCDPVRefPower = vSq;
+            PilotCDEVRefPower = MacCDEVRefPower = DataCDEVRefPower = PreambleCDEVRefPower = vSq;
+            PilotCdeDenominatorSr = MacCdeDenominatorSr = DataCdeDenominatorSr = PreambleCdeDenominatorSr = vSq;
+            MacIrefCDPowerSr = DataIrefCDPowerSr = vSq;
+            PilotPeakCdeSr = MacPeakCdeSr = DataPeakCdeSr = PreamblePeakCdeSr = vSq * 1e-10;
+            PilotNumActiveChSr = MacNumActiveChSr = DataNumActiveChSr = PreambleNumActiveChSr = 1;
+            MacMaxInactivePowerSr = vSq * 1e-10;
+            DataMinActivePowerSr = DataMaxActivePowerSr = vSq;
+            Pilot_ICDEForAverageVr = IdealModulation.Zeros(Pilot_ICDEForAverageVr, 32); Pilot_QCDEForAverageVr = IdealModulation.Zeros(Pilot_QCDEForAverageVr, 32);
+            Preamble_ICDEForAverageVr = IdealModulation.Zeros(Preamble_ICDEForAverageVr, 32); Preamble_QCDEForAverageVr = IdealModulation.Zeros(Preamble_QCDEForAverageVr, 32);
+            Mac_ICDEForAverageVr = IdealModulation.Zeros(Mac_ICDEForAverageVr, 64); Mac_QCDEForAverageVr = IdealModulation.Zeros(Mac_QCDEForAverageVr, 64);
+            Mac_ICDPForAverageVr = IdealModulation.Zeros(Mac_ICDPForAverageVr, 64); Mac_QCDPForAverageVr = IdealModulation.Zeros(Mac_QCDPForAverageVr, 64);
+            Mac_ICDPActiveForAverageVr = IdealModulation.Zeros(Mac_ICDPActiveForAverageVr, 64); Mac_QCDPActiveForAverageVr = IdealModulation.Zeros(Mac_QCDPActiveForAverageVr, 64);
+            Data_ICDEForAverageVr = IdealModulation.Zeros(Data_ICDEForAverageVr, 16); Data_QCDEForAverageVr = IdealModulation.Zeros(Data_QCDEForAverageVr, 16);
+            Data_ICDPForAverageVr = IdealModulation.Zeros(Data_ICDPForAverageVr, 16); Data_QCDPForAverageVr = IdealModulation.Zeros(Data_QCDPForAverageVr, 16);
+            Data_ICDPActiveForAverageVr = IdealModulation.Zeros(Data_ICDPActiveForAverageVr, 16); Data_QCDPActiveForAverageVr = IdealModulation.Zeros(Data_QCDPActiveForAverageVr, 16);
+            OnCompleted();
+        }
+
+        static double[] Codes(int count, double vSq) { var v = new double[count]; v[0] = vSq; return v; }
+        static int[] Active(int count) { var v = new int[count]; v[0] = 1; return v; }
+        // One active channel, seven values: code 0 at its level on the I branch, with all of the power and no error.
+        static double[] Channel(double vSq) => new double[] { 0, 0, 0, 0, vSq, 0, 0 };
+
         public void Dispose() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public bool ActiveAutoMan { get; set; }

@@ -1,8 +1,71 @@
-// Stand-in for the host platform's measurement engines and signal processing: RhoWcdmaMac (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: RhoWcdmaMac (BriroDor.MAC),
+// the W-CDMA modulation accuracy engine. A plain stand-in: it demodulates nothing; it synchronises when the
+// simulated carrier lies in the channel around the tuned frequency, and then fills what the measurement reads
+// with what an ideal signal gives, slot by slot: one channel (code 0 at the pilot's spreading level) holding
+// all of the carrier's power, rho 1, no error, QPSK points, and the carrier's frequency error.
 namespace BriroDor.MAC
 {
     public class RhoWcdmaMac : MacEngineBase
     {
+        public double CenterFrequency { get; set; }
+        const int ChipsPerSlot = 2560, PilotLevel = 8, CodeVectorLength = 2048;
+
+        public override void Execute()
+        {
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : 3.84e6;
+            int slots = System.Math.Max(TotalNumSlots, 1), samplesPerChip = 2;
+            SampleRateSr = samplesPerChip * chipRate;
+            ActualAcquisitionPointsSr = (slots + 1) * ChipsPerSlot * samplesPerChip;
+            TriggerInterpolatorTimeSr = 0;
+            double power = IdealModulation.PowerDbm(CenterFrequency, chipRate * 1.25), frequencyError = IdealModulation.FrequencyErrorHz(CenterFrequency);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(IdealModulation.Oversampled(IdealModulation.PskSymbols((slots + 1) * ChipsPerSlot, 4), samplesPerChip), power));
+            bool locked = System.Math.Abs(frequencyError) <= chipRate / 2;
+            IsPassOnPostProcess = true;
+            NumOfActiveSlotsSr = locked ? slots : 0;
+            IsActiveSlotVr = new bool[slots];
+            ActiveChannelListV = ActiveChannelListAdjusted = new float[] { PilotLevel, 0, 0 };
+            var traces = new DemodBebopTrace[locked ? slots : 0];
+            float[] points = IdealModulation.PskSymbols(ChipsPerSlot, 4);
+            for (int i = 0; i < traces.Length; i++)
+            {
+                IsActiveSlotVr[i] = true;
+                var t = new DemodBebopTrace();
+                t.GlobalDecisionPointV.CopyFrom(points);
+                t.GlobalEVMV.Resize(ChipsPerSlot);
+                t.GlobalMagnitudeErrorV.Resize(ChipsPerSlot);
+                t.GlobalPhaseErrorV.Resize(ChipsPerSlot);
+                t.RelativeCDEV.Resize(CodeVectorLength);
+                t.NormalizedCDEV.Resize(CodeVectorLength);
+                t.NormalizedCDPV.Resize(CodeVectorLength);
+                t.ModFormatListV = new float[CodeVectorLength];
+                t.ActiveChannelListV = ActiveChannelListV;
+                t.GlobalRho = 1.0;
+                t.GlobalIQOffset = IdealModulation.NoOffsetDb;
+                t.GlobalRmsFrequencyError = frequencyError;
+                t.PeakCdeValue = t.PeakActiveCdeValue = 1e-12;
+                t.NumActiveChannels = 1;
+                t.FirstPcgIndex = i;
+                t.TotalPowerInThisSlotInDBm = t.TotalPowerFullLengthInDBm = power;
+                t.UnnormalizedPSCHPowerInDBm = t.UnnormalizedSSCHPowerInDBm = IdealModulation.NoOffsetDb;
+                traces[i] = t;
+            }
+            BebopTraces = traces;
+            // The code domain of the analysed slot: code 0 holds all of the power (dB relative to the total).
+            var cdp = new float[WcdmaDemodCommon.MaxNumOfCodesForCodeDomain];
+            for (int i = 1; i < cdp.Length; i++) cdp[i] = -100;
+            CodeDomainPowerVr = IdealModulation.Segment(CodeDomainPowerVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, cdp);
+            var active = new float[cdp.Length];
+            active[0] = 1;
+            ActiveStateVr = IdealModulation.Segment(ActiveStateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, active);
+            var rate = new float[cdp.Length];
+            for (int i = 0; i < rate.Length; i++) rate[i] = (float)(chipRate / 256);
+            SymbolRateVr = IdealModulation.Segment(SymbolRateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, rate);
+            var width = new float[cdp.Length];
+            for (int i = 0; i < width.Length; i++) width[i] = 1;
+            SymbolWidthVr = IdealModulation.Segment(SymbolWidthVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, width);
+            OnCompleted();
+        }
+
         public enum DemodFlowModeType
         {
             PhysicsExample,
@@ -106,7 +169,7 @@ namespace BriroDor.MAC
         public float SignalChipRate { get; set; }
         public bool SkipRxFilter { get; set; }
         public bool SpectralInversion { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> StatusBits { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> StatusBits { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
         public bool SttdDiffResultValid { get; set; }
         public bool SttdMode { get; set; }
         public bool SuppressSCHFlag { get; set; }

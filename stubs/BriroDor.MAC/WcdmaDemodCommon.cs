@@ -11,7 +11,8 @@ namespace BriroDor.MAC
         public const int MaxNumOfIQChips = 2;
         public const int MaxNumOfCodesForCodeDomain = 512;
         public const int ScalarResultNPeakCde = 4;
-        public const int CPICH_SF = 256;
+        // The code level of the common pilot channel (spreading factor 256).
+        public const int CPICH_SF = 8;
         public const double DEFAULT_SAMPLING_RATE = SRATE * (double)ChipOverSampling;
         public static int GetCodeLevel(double symbolRate)
         {

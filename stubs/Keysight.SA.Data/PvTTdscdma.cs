@@ -1,18 +1,52 @@
-// Stand-in for the host platform's data model: PvTTdscdma (Keysight.SA.Data).
+// Stand-in for the host platform's TD-SCDMA power vs time engine (PvTTdscdma, created as BriroDor.MAC.PvTTdscdma):
+// it captures the envelope of the simulated input in the IF bandwidth for the requested capture time (and the
+// extra heading and trailing time) at 1.25 times that bandwidth, as I/Q volts and squared volts into 50 ohms,
+// no more points than the result trace holds, and raises Completed. The simulated carrier is on all the time,
+// so each of the sub-frame's slots is found where the engine expects it, at the carrier's in-band power.
 namespace Keysight.SA.Data
 {
     public class PvTTdscdma : BriroDor.MAC.MacEngineBase
     {
-        public event global::System.EventHandler Completed;
-        public global::BriroDor.MAC.IVariables Variables { get; } = new global::BriroDor.MAC.MacVariables();
-        public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
+        public override void Execute()
+        {
+            double capture = (RequestedCaptureTime > 0 ? RequestedCaptureTime : 0.01) + ExtraHeadingCaptureTime + ExtraTrailingCaptureTime;
+            int points = (int)System.Math.Round(capture * 1.25 * (IFBW > 0 ? IFBW : 1.28e6));
+            if (PointsInResultTrace > 0) points = System.Math.Min(points, PointsInResultTrace);
+            points = System.Math.Max(points, 2);
+            double dt = capture / points, vSq = 50 * BriroDor.MAC.SimulatedEnvelope.InBandWatts(CenterFrequency, IFBW, -ExternalAtten);
+            var raw = RawData ?? new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            var magSqr = IqDataMagSqr ?? new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            raw.Resize(2 * points); magSqr.Resize(points);
+            for (int i = 0; i < points; i++) { raw[2 * i] = (float)System.Math.Sqrt(vSq); raw[2 * i + 1] = 0; magSqr[i] = (float)vSq; }
+            RawData = raw; IqDataMagSqr = magSqr;
+            ActualAcquisitionPoints = DecimatedAcquisitionPoints = points;
+            ActualSampleInterval = DecimatedSampleInterval = dt;
+            DecimatedAcquisitionTime = ActualAcqTime = points * dt;
+            ActualIFBw = IFBW;
+            MeanPower = 10 * System.Math.Log10(vSq / 50 * 1e3);
+            int slots = ExpectSlotStartTime?.Length ?? 0;
+            SlotFound = slots > 0;
+            NumOfSlotsFound = slots;
+            SlotActiveState = new bool[slots];
+            SlotPower = new double[slots];
+            SlotStartTime = new double[slots];
+            SlotWidthTime = new double[slots];
+            for (int i = 0; i < slots; i++)
+            {
+                SlotActiveState[i] = true;
+                SlotPower[i] = MeanPower;
+                SlotStartTime[i] = ExpectSlotStartTime[i];
+                SlotWidthTime[i] = ExpectSlotWidthTime != null && i < ExpectSlotWidthTime.Length ? ExpectSlotWidthTime[i] : 0;
+            }
+            // The carrier has no ramps: they take no time, at the start and the end of the capture.
+            RampUpStartTime = RampUpStopTime = 0;
+            RampDownStartTime = RampDownStopTime = DecimatedAcquisitionTime;
+            RampUpTime = RampDownTime = 0;
+            OnCompleted();
+        }
         public void Dispose() { }
-        public void Execute() { }
-        public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void Setup() { }
         public object ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }
@@ -40,7 +74,6 @@ namespace Keysight.SA.Data
         public double DisplayMarginTime { get; set; }
         public bool ElecAttBypass { get; set; }
         public double ElecAttenuation { get; set; }
-        public bool Enabled { get; set; }
         public double[] ExpectSlotStartTime { get; set; }
         public double[] ExpectSlotWidthTime { get; set; }
         public double ExternalAtten { get; set; }
