@@ -234,6 +234,33 @@ namespace BriroDor.Measurements.Orfs
         private OrfsMarkerDataHandler m_markerDataHandler;
 
         /// <summary>
+        /// Creates the measurement of a GMSK or EDGE mode: its settings, their bindings, events and
+        /// dependencies, and its MEASure/READ/FETCh results.
+        /// </summary>
+        public OrfsMeasurement(string name, IApplication parent, Xsa.Measurement.Core.IMeasConfig measConfig, MeasMode measMode)
+            : base(name, parent, measConfig)
+        {
+            m_measMode = measMode;
+            ScpiName = measMode == MeasMode.EDGE ? OrfsNameStrings.OrfsScpiNodeForEdge : OrfsNameStrings.OrfsScpiNodeForGmsk;
+            DisplayName = "Output RF Spectrum";
+            m_messageService = InstrumentServiceProvider.GetService<IMessageService>();
+            m_data = DataDictionary;
+            m_platformDatabase = DataDictionary.SafeGet("PlatformDatabase") as Hashtable;
+            m_markerDataHandler = new OrfsMarkerDataHandler(NUM_OF_MARKERS, DataDictionary);
+            CreateDataObjects();
+            InitializeDataObject();
+            _measReadFetch = new MeasReadFetch(ScpiName, NUM_OF_SCPI_TRACES, true, new MeasReadFetch.ListValueQueryDelagate(UpdateMeasReadFetchData));
+            Initialize();
+        }
+
+        protected override void Initialize()
+        {
+            base.Initialize();
+            InitializeEvents();
+            InitializeDependencyResolver();
+        }
+
+        /// <summary>
         /// These references are kept so the same handler objects stay reachable for the
         /// measurement's lifetime.
         /// </summary>

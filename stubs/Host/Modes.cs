@@ -106,16 +106,16 @@ namespace Host
             new Mode
             {
                 Name = "GSM", MeasMode = MeasMode.GMSK,
-                // The mode's radio device and trigger settings; the GSM/EDGE settings (GsmModeParamFactory) each
-                // measurement adds for itself.
-                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
+                // The mode's radio device, trigger and shared frequency settings (the centre frequency its measurements
+                // share); the GSM/EDGE settings (GsmModeParamFactory) each measurement adds for itself.
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory), typeof(SharedFreqStateFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.GsmMonitorSpectrum"),
                     new Entry("WAVeform", "Waveform.GsmWaveformMeas"),
                     new Entry("GsmListPowerStep", "ListPowerStep.GsmListPowerStep"),
                     new Entry("PVTime", "PvT.PvTMeasurement"),
-                    new Entry("OrfsMeasurement", "Orfs.OrfsMeasurement"),
+                    new Entry("ORFSpectrum", "Orfs.OrfsMeasurement"),
                     new Entry("GsmCombinedMeasurement", "CombinedGsm.GsmCombinedMeasurement"),
                 },
             },
