@@ -157,7 +157,7 @@ namespace BriroDor.Measurements.SpuriousEmission
 			#endregion
 
 			#region Local Oscillator
-			if (m_measMode == MeasMode.BASIC)
+			if (m_measMode == MeasMode.SAMS)
 			{
 				manager.Add(new EscMeasLocalParamFactory(this, _dataDictionary), true);
 				_escMeasLocalParamEvents = new EscMeasLocalParamEvents(this, DataDictionary, EventsManager);

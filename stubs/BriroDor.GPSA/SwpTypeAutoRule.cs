@@ -7,8 +7,6 @@ namespace BriroDor.GPSA
         Accuracy,
         Auto,
         AutoB,
-        Avoidance,
-        Best,
         DynamicRange,
         FFTRule,
         Fast,
@@ -22,5 +20,9 @@ namespace BriroDor.GPSA
         SweptWhenNonEMIDetAndInCmprsMeasSync,
         Throughput,
         VBWdependent,
+        // The rules that the spurious emission ranges give the FFT width rule favour dynamic range: the width that
+        // depends on the RBW.
+        Avoidance = RBWdependent,
+        Best = RBWdependent,
     }
 }

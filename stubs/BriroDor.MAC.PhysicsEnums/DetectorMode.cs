@@ -1,20 +1,18 @@
-// Stand-in for the host platform's measurement engines and signal processing: DetectorMode (BriroDor.MAC.PhysicsEnums).
+// Stand-in for the host platform's measurement engines and signal processing: DetectorMode (BriroDor.MAC.PhysicsEnums),
+// into which several platform enums of detectors were merged.
 namespace BriroDor.MAC.PhysicsEnums
 {
     public enum DetectorMode
     {
         Average,
-        Peak,
         Sample,
         Normal,
         Negative,
         Positive,
-        Rms,
         NormalSampling,
         MaxPeak,
         MinPeak,
         NegPeak,
-        RmsAverage,
         VoltAverage,
         modeSampDetect,
         PEAK,
@@ -44,13 +42,8 @@ namespace BriroDor.MAC.PhysicsEnums
         Max,
         AVERAGE,
         peak,
-        RMS,
         Log,
         Uncalibrated,
-        RosAvg,
-        PosPeak,
-        RmsNormal,
-        AdaptiveNegativePeak,
         RmsPowerAverage,
         VoltageAverage,
         PositivePeak,
@@ -81,6 +74,16 @@ namespace BriroDor.MAC.PhysicsEnums
         modes_gtod_Average,
         CispAvg,
         QuasiPeak,
-        UpPosPeak,
+        // The detectors of the emission mask's settings and radio standards, under the names the gate calculation knows:
+        // the peak detectors are the positive peak, the RMS ones the average, the adaptive one the negative peak.
+        Peak = PositivePeak,
+        PosPeak = PositivePeak,
+        UpPosPeak = PositivePeak,
+        RosAvg = Average,
+        Rms = Average,
+        RMS = Average,
+        RmsAverage = Average,
+        RmsNormal = Average,
+        AdaptiveNegativePeak = NegativePeak,
     }
 }

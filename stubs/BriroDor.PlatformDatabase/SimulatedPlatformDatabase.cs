@@ -175,6 +175,10 @@ namespace BriroDor.PlatformDatabase
             var h20Nbw = new global::System.Collections.Hashtable();
             foreach (double h20Rbw in h2BwSet) h20Nbw[h20Rbw] = 1.0645;
             db["RbwGaussianNoiseBwFactor"] = h20Nbw;
+            // Its flat-top resolution filters: noise bandwidth equal to the 3 dB bandwidth.
+            var flattopNbw = new global::System.Collections.Hashtable();
+            foreach (double rbw in h2BwSet) flattopNbw[rbw] = 1.0;
+            db["RbwFlattopNoiseBwRatio"] = flattopNbw;
             // The TD-SCDMA HSDPA 8PSK licence is off.
             db["HSDPA8PSKLicense"] = false;
             return db;

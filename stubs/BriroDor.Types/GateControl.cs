@@ -1,4 +1,4 @@
-// Stand-in for the host platform's data model: GateControl (BriroDor.Types).
+// Stand-in for the host platform's data model: GateControl (BriroDor.Types), into which several platform enums were merged.
 namespace BriroDor.Types
 {
     public enum GateControl
@@ -13,10 +13,11 @@ namespace BriroDor.Types
         Inverting,
         EDGE,
         LEVEL,
-        OFF,
-        ON,
         kNone,
         edge,
         level,
+        // The emission mask's gate types for the gate control's edge and level.
+        OFF = Edge,
+        ON = Level,
     }
 }

@@ -9,7 +9,6 @@ namespace BriroDor.Types
         CompensationCenter,
         CompensationEdge,
         Sweep,
-        RBW,
         Auto,
         Manual,
         Disabled,
@@ -20,13 +19,16 @@ namespace BriroDor.Types
         On,
         PreampOnly,
         Compensated,
-        Fast,
-        Fine,
         GateDelay,
         LcF1,
         DataLength,
         // The gate parameter factory's span-dependent compensation, its default: the automatic choice of the
         // gate utilities and assign operations that read the setting (Auto, Fast, Fine; Auto, Manual, Off; Auto, On, Off).
         Span = Auto,
+        // The gate utility's compensation modes (Auto, Fast, Fine) for the settings of the measurements that hand it theirs:
+        // no compensation is the fast mode; compensation on, and the RBW-dependent compensation, the fine mode.
+        Fast = Off,
+        Fine = On,
+        RBW = On,
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the host platform's data model: PeriodTrigSyncSource (BriroDor.Types).
+// Stand-in for the host platform's data model: PeriodTrigSyncSource (BriroDor.Types), into which several platform
+// enums of trigger and sync sources were merged.
 namespace BriroDor.Types
 {
     public enum PeriodTrigSyncSource
@@ -11,10 +12,6 @@ namespace BriroDor.Types
         SubframeTriggerSignal,
         MarkerTransition,
         NONE,
-        RefIn,
-        Frame1,
-        FRFBurst,
-        Continuous,
         Frame,
         ExternalFrame1,
         FramePhase,
@@ -57,7 +54,6 @@ namespace BriroDor.Types
         EXT1,
         EXT2,
         RFBURST,
-        PXI,
         SlaveOfFA,
         Burst,
         Line,
@@ -70,11 +66,6 @@ namespace BriroDor.Types
         SyncToTriggerPosition,
         HardwareTrigger,
         TriggerConnector,
-        Q,
-        I,
-        RF1,
-        RF0,
-        Free,
         Slot,
         PreEvent,
         DISable,
@@ -86,7 +77,6 @@ namespace BriroDor.Types
         Gate,
         PeriodicTimerMatch,
         TriggerEvent,
-        TimerPeriod,
         NightJar_FrameSync,
         WlanSync,
         PeriodTrigger,
@@ -132,5 +122,18 @@ namespace BriroDor.Types
         SignalDetect0,
         SignalDetect1,
         Pretzel,
+        // The sources of the periodic timer sync under the names its several platform enums give them: free run,
+        // external 1 and 2, RF burst, video and the PXI backplane share a number each, so that each caller maps its own.
+        TimerPeriod = Free_Run,
+        Free = Free_Run,
+        Continuous = Free_Run,
+        I = External1,
+        RefIn = External1,
+        Q = External2,
+        Frame1 = External2,
+        RF1 = RFBurst,
+        FRFBurst = RFBurst,
+        RF0 = Video,
+        PXI = PxiBackplane,
     }
 }

@@ -40,7 +40,6 @@ namespace BriroDor.Types
         W2053A,
         W2051A,
         EXTERNAL = 41,
-        Receive,
         NOKIA_TD_SCDMA_UE,
         W2101A,
         BtsNB,
@@ -58,5 +57,7 @@ namespace BriroDor.Types
         Ms = MS,
         Base = BTS,
         Mobile = MS,
+        // The emission mask's selector starts at the receiving end of the link under test: the base station's element.
+        Receive = BTS,
     }
 }

@@ -75,7 +75,6 @@ namespace BriroDor.Types
         Aux,
         IQMag,
         ExternalDigital,
-        External,
         Lte,
         NR5G,
         Nr5gheaderdect,
@@ -231,7 +230,6 @@ namespace BriroDor.Types
         LteFrame,
         RfBurst_3,
         RfBurstBelow,
-        Alternate,
         Rfburst,
         BurstStrt,
         CDP,
@@ -318,5 +316,9 @@ namespace BriroDor.Types
         GsmBurst,
         Ext3,
         IFmagnitude,
+        // The gate's sources under the names other platform enums give them: the external input is the first one;
+        // the TD-SCDMA base station's alternate gate is the RF burst.
+        External = External1,
+        Alternate = RfBurst,
     }
 }

@@ -1,10 +1,9 @@
-// Stand-in for the host platform's data model: ExpRepeatParameter (Keysight.SA.Data).
+// Stand-in for the host platform's data model: ExpRepeatParameter (Keysight.SA.Data), an enum parameter of the
+// averaging modes.
 namespace Keysight.SA.Data
 {
-    public class ExpRepeatParameter : Parameter<ExpRepeatParameter.ExpRepeat>, IExpRepeatParameter, IWrapAround
+    public class ExpRepeatParameter : EnumParameter<ExpRepeatParameter.ExpRepeat>, IExpRepeatParameter
     {
-        public bool WrapAround { get; set; }
-
         public enum ExpRepeat
         {
             Exponential,
