@@ -154,6 +154,9 @@ namespace BriroDor.Application
             data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Main));
             foreach (var key in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
                 data.Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
+            // The internal preamplifier that the application keeps for the engines it sets up: off, its low band.
+            data.Add("Internal Preamp", new global::Keysight.SA.Data.BooleanParameter { Key = "Internal Preamp" });
+            data.Add("Internal Preamp Band", HostEnum("Internal Preamp Band", global::BriroDor.Types.PreampBand.Low));
             // The limit test's verdict that a measurement publishes: not failed.
             data.Add("Calculate Climits Fail", new global::Keysight.SA.Data.BooleanParameter { Key = "Calculate Climits Fail" });
             // Signal identification (external mixing) is off; its mode stays at the enum's first value.

@@ -6,7 +6,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AI { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }

@@ -7,7 +7,7 @@ namespace BriroDor.MAC
         public void SaveCaptureResults(object p0) { }
         public double ACMER { get; set; }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public bool AutoDetectFlag { get; set; }
         public int AutoFFTSize { get; set; }
         public object AutoGI { get; set; }

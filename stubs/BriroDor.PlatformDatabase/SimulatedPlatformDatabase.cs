@@ -190,7 +190,7 @@ namespace BriroDor.PlatformDatabase
         public int AutoRule_PhaseNoiseOptDefaultValue(int a0) => 1;
         public int AutoRule_RTSA(double a0) => 1;
         public global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1) => default;
-        public LoModeMapping Mapping(object a0, object a1, double a2) => default;
+        public LoModeMapping Mapping(object a0, object a1, double a2) => new LoModeMapping(default);
         public global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3) => default;
         public global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3, global::BriroDor.Types.PNOMappingTable a4) => default;
         public global::Agilent.Physics.LOMode Mapping(global::BriroDor.Application.MeasurementSelect a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3, global::BriroDor.Types.PNOMappingTable a4) => default;

@@ -3,15 +3,18 @@ namespace BriroDor.Types
 {
     public class CHPConstants
     {
-        // The keys of the shoulder offsets in the dictionary (as DVBChpCommonStateFactory makes them).
+        // The keys of the shoulder offsets in the dictionary (as DVBChpCommonStateFactory makes them), of the view, the
+        // useful signal bandwidth (as ISDBTChpStateFactory makes them) and of the ISDB-T mode's standard and segment
+        // count (as ISDBTModeParamStateFactory makes them); the shoulder offsets' commands (as the other broadcast
+        // video channel power measurements give them).
         public const string SHOULDEROFFSETSTARTFREQUENCYKEY = "ShoulderOffsetStartFrequency";
         public const string SHOULDEROFFSETSTOPFREQUENCYKEY = "ShoulderOffsetStopFrequency";
-        public const string ISDBTCURRENTVIEW = "ISDBTCURRENTVIEW";
-        public const string SHOULDEROFFSETSTARTFREQ = "SHOULDEROFFSETSTARTFREQ";
-        public const string SHOULDEROFFSETSTOPFREQ = "SHOULDEROFFSETSTOPFREQ";
-        public const string ISDBTUSEFULSIGBW = "ISDBTUSEFULSIGBW";
-        public const string ISDBTRADIOSTANDARD = "ISDBTRADIOSTANDARD";
-        public const string ISDBTSEGNUMBER = "ISDBTSEGNUMBER";
+        public const string ISDBTCURRENTVIEW = "View Selection";
+        public const string SHOULDEROFFSETSTARTFREQ = "[:SENSe]:CHPower:SHOUlder:OFFSet:FREQuency:STARt";
+        public const string SHOULDEROFFSETSTOPFREQ = "[:SENSe]:CHPower:SHOUlder:OFFSet:FREQuency:STOP";
+        public const string ISDBTUSEFULSIGBW = "ISDBTUsefulSignalBW";
+        public const string ISDBTRADIOSTANDARD = "Radio Std";
+        public const string ISDBTSEGNUMBER = "Segment Num";
         public const string OVERALLISDBTSHOUALLATENRESULT = "OVERALLISDBTSHOUALLATENRESULT";
         public const string LOWERSHOUALLATENRESULT = "LOWERSHOUALLATENRESULT";
         public const string UPPERSHOUALLATENRESULT = "UPPERSHOUALLATENRESULT";

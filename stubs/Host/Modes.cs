@@ -25,6 +25,10 @@ namespace Host
 
     public static class Modes
     {
+        // The broadcast video modes (CMMB, DTMB, ISDB-T, digital CATV, digital video).
+        public static bool BroadcastVideo(MeasMode measMode) =>
+            measMode == MeasMode.CMMB || measMode == MeasMode.DTMB || measMode == MeasMode.ISDBT || measMode == MeasMode.DigitalCATV || measMode == MeasMode.DigitalVideo;
+
         public static readonly Mode[] All =
         {
             new Mode
@@ -81,7 +85,7 @@ namespace Host
                     new Entry("EdgeEvmMeasurement", "EdgeEvm.EdgeEvmMeasurement"),
                     new Entry("EVMQpsk", "QpskEvm.QpskEvmMeasurement"),
                     new Entry("CustomOfdmMeasurement", "CustomOfdm.CustomOfdmMeasurement"),
-                    new Entry("T2EVMMeasurement", "T2EVMMeasurement.T2EVMMeasurement"),
+                    new Entry("EVMTtwo", "T2EVMMeasurement.T2EVMMeasurement"),
                     new Entry("DDemodMeasurement", "DDemod.DDemodMeasurement"),
                     new Entry("SpectralFlatnessMeasurement", "SpectralFlatness.SpectralFlatnessMeasurement"),
                     new Entry("TransmitAnalysisMeasurement", "TransmitAnalysisMeasurement.TransmitAnalysisMeasurement"),
@@ -313,9 +317,9 @@ namespace Host
                     new Entry("CHPower", "ChannelPower.CMMBChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.CMMBObw"),
                     new Entry("PSTatistic", "Ccdf.CMMBCcdf"),
-                    new Entry("CMMBAcpr", "Acpr.CMMBAcpr"),
+                    new Entry("ACPower", "Acpr.CMMBAcpr"),
                     new Entry("CMMBSem", "Sem.CMMBSem"),
-                    new Entry("CMMBEvmMeasurement", "CMMBEvmMeasurement.CMMBEvmMeasurement"),
+                    new Entry("EVM", "CMMBEvmMeasurement.CMMBEvmMeasurement"),
                 },
             },
             new Mode
@@ -328,9 +332,9 @@ namespace Host
                     new Entry("WAVeform", "Waveform.DTMBWaveform"),
                     new Entry("CHPower", "ChannelPower.DTMBChpMeasurement"),
                     new Entry("PSTatistic", "Ccdf.DTMBCcdf"),
-                    new Entry("DTMBAcpr", "Acpr.DTMBAcpr"),
+                    new Entry("ACPower", "Acpr.DTMBAcpr"),
                     new Entry("DTMBSem", "Sem.DTMBSem"),
-                    new Entry("DTMBEvmMeasurement", "DTMBEvmMeasurement.DTMBEvmMeasurement"),
+                    new Entry("EVM", "DTMBEvmMeasurement.DTMBEvmMeasurement"),
                 },
             },
             new Mode
@@ -344,9 +348,9 @@ namespace Host
                     new Entry("CHPower", "ChannelPower.ISDBTChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.ISDBTObw"),
                     new Entry("PSTatistic", "Ccdf.ISDBTCcdf"),
-                    new Entry("ISDBTAcpr", "Acpr.ISDBTAcpr"),
+                    new Entry("ACPower", "Acpr.ISDBTAcpr"),
                     new Entry("ISDBTSem", "Sem.ISDBTSem"),
-                    new Entry("ISDBTEvmMeasurement", "ISDBTEvmMeasurement.ISDBTEvmMeasurement"),
+                    new Entry("EVM", "ISDBTEvmMeasurement.ISDBTEvmMeasurement"),
                 },
             },
             new Mode
@@ -359,7 +363,7 @@ namespace Host
                     new Entry("WAVeform", "Waveform.DigitalCATVWaveform"),
                     new Entry("CHPower", "ChannelPower.DigitalCATVChp"),
                     new Entry("PSTatistic", "Ccdf.DigitalCATVCcdf"),
-                    new Entry("DigitalCATVAcpr", "Acpr.DigitalCATVAcpr"),
+                    new Entry("ACPower", "Acpr.DigitalCATVAcpr"),
                     new Entry("DigitalCATVSem", "Sem.DigitalCATVSem"),
                     new Entry("DigitalCATVEvmMeasurement", "DigitalCATVEvmMeasurement.DigitalCATVEvmMeasurement"),
                 },
@@ -374,10 +378,10 @@ namespace Host
                     new Entry("WAVeform", "Waveform.DigitalVideoWaveform"),
                     new Entry("CHPower", "ChannelPower.DigitalVideoChpMeasurement"),
                     new Entry("PSTatistic", "Ccdf.DigitalVideoCcdf"),
-                    new Entry("DigitalVideoAcpr", "Acpr.DigitalVideoAcpr"),
+                    new Entry("ACPower", "Acpr.DigitalVideoAcpr"),
                     new Entry("DigitalVideoSem", "Sem.DigitalVideoSem"),
                     new Entry("DigitalVideoSpuriousEmission", "SpuriousEmission.DigitalVideoSpuriousEmission"),
-                    new Entry("EVMDigitalVideoMeasurement", "EVMDigitalVideoMeasurement.EVMDigitalVideoMeasurement"),
+                    new Entry("EVM", "EVMDigitalVideoMeasurement.EVMDigitalVideoMeasurement"),
                 },
             },
             new Mode
