@@ -1,8 +1,52 @@
-// Stand-in for the host platform's measurement engines and signal processing: ISDBTEvmMac (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: ISDBTEvmMac (BriroDor.MAC), the ISDB-T
+// modulation analysis engine. A plain stand-in: it demodulates nothing; it fills what the measurement reads with what
+// an ideal ISDB-T signal of the configured segments gives (a flat channel, the QPSK reference points), at the
+// modulation error ratio of the simulated carrier against the noise in the band, with the carrier's frequency error.
 namespace BriroDor.MAC
 {
     public class ISDBTEvmMac : BriroDor.MAC.MacEngineBase
     {
+        public override void Execute()
+        {
+            int segments = System.Math.Max(SegmentNum, 1), perSegment = Mode == 1 ? 108 : Mode == 2 ? 216 : 432, carriers = segments * perSegment + 1;
+            double mer = IdealModulation.MerDb(CenterFrequency, 6e6 * 14 / 15 * segments / 13), evm = IdealModulation.EvmPercent(mer);
+            double mag = IdealModulation.MagErrorPercent(mer), phase = IdealModulation.PhaseErrorDeg(mer);
+            OverallMER = PeakMER = DataMER = PeakDataMER = PilotsMER = TMCCMER = ACMER = MERvsAC2 = mer;
+            OverallEVM = PeakEVM = PeakDataEVM = evm;
+            OverallMagE = PeakMagE = DataMagE = PeakDataMagE = mag;
+            OverallPhaseE = PeakPhaseE = DataPhaseE = PeakDataPhaseE = phase;
+            PeakMERIdx = PeakEVMIdx = PeakMagEIdx = PeakPhaseEIdx = 0;
+            TmmFreqErr = IdealModulation.FrequencyErrorHz(CenterFrequency);
+            TmmClockError = TmmQE = TmmAI = 0;
+            MERvsCarrV = IdealModulation.Filled(MERvsCarrV, carriers, mer);
+            EVMvsCarrV = IdealModulation.Filled(EVMvsCarrV, carriers, evm);
+            MERvsSegV = IdealModulation.Filled(MERvsSegV, segments, mer);
+            MagEvsSegV = IdealModulation.Filled(MagEvsSegV, segments, mag);
+            PhaseEvsSegV = IdealModulation.Filled(PhaseEvsSegV, segments, phase);
+            int superSegments = System.Math.Max(NumSuperSeg, 1);
+            MERvsSuperSegV = IdealModulation.Filled(MERvsSuperSegV, superSegments, mer);
+            MagEvsSuperSegV = IdealModulation.Filled(MagEvsSuperSegV, superSegments, mag);
+            PhaseEvsSuperSegV = IdealModulation.Filled(PhaseEvsSuperSegV, superSegments, phase);
+            // The three hierarchical layers (A, B, C).
+            TmmMERvsLayerV = IdealModulation.Filled(TmmMERvsLayerV, 3, mer);
+            MagEvsLayerV = IdealModulation.Filled(MagEvsLayerV, 3, mag);
+            PhaseEvsLayerV = IdealModulation.Filled(PhaseEvsLayerV, 3, phase);
+            PeakMERvsLayerV = IdealModulation.Filled(PeakMERvsLayerV, 3, mer);
+            PeakMagEvsLayerV = IdealModulation.Filled(PeakMagEvsLayerV, 3, mag);
+            PeakPhaseEvsLayerV = IdealModulation.Filled(PeakPhaseEvsLayerV, 3, phase);
+            // A flat channel: unit response at every carrier, one path in the impulse response over the noise.
+            ChanFreqRespV = new double[2 * carriers];
+            for (int i = 0; i < carriers; i++) ChanFreqRespV[2 * i] = 1;
+            var impulse = new float[2 * carriers];
+            for (int i = 0; i < carriers; i++) impulse[2 * i] = i == 0 ? 1f : (float)System.Math.Pow(10, -mer / 20);
+            ChanImpRespV = IdealModulation.Segment(ChanImpRespV, impulse);
+            float[] points = IdealModulation.PskSymbols(carriers, 4);
+            MeasV = IdealModulation.Segment(MeasV, points);
+            ReferenceV = IdealModulation.Segment(ReferenceV, points);
+            ISDBSampleInterval = SamplingFrequency > 0 ? 1.0 / SamplingFrequency : 63.0 / 512e6;
+            IqRawDataV = IdealModulation.Segment(IqRawDataV, IdealModulation.Scaled(IdealModulation.PskSymbols(1024, 4), IdealModulation.PowerDbm(CenterFrequency, 6e6)));
+            OnCompleted();
+        }
         public void Dispose() { }
         public void SaveCaptureResults(object p0) { }
         public double ACMER { get; set; }

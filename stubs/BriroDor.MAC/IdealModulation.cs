@@ -58,6 +58,24 @@ namespace BriroDor.MAC
             return segment;
         }
 
+        // The modulation error ratio the receiver sees: the power in the band around the tuned frequency against the
+        // noise in that band (0 dB when the carrier lies outside the band).
+        internal static double MerDb(double centerHz, double bandHz) => PowerDbm(centerHz, bandHz) - SimulatedInput.NoiseDbm(bandHz);
+
+        // The EVM (% rms) of a signal at that modulation error ratio; its magnitude error (%) and phase error (degrees),
+        // the noise's share of each.
+        internal static double EvmPercent(double merDb) => 100 * System.Math.Pow(10, -merDb / 20);
+        internal static double MagErrorPercent(double merDb) => EvmPercent(merDb) / System.Math.Sqrt(2);
+        internal static double PhaseErrorDeg(double merDb) => EvmPercent(merDb) / 100 / System.Math.Sqrt(2) * 180 / System.Math.PI;
+
+        // A segment of the given length, each element at the value.
+        internal static Agilent.Common.MemoryManager.ArraySegmentEx<float> Filled(Agilent.Common.MemoryManager.ArraySegmentEx<float> segment, int count, double value)
+        {
+            var values = new float[System.Math.Max(count, 0)];
+            for (int i = 0; i < values.Length; i++) values[i] = (float)value;
+            return Segment(segment, values);
+        }
+
         internal static Agilent.Common.MemoryManager.ArraySegmentEx<float> Zeros(Agilent.Common.MemoryManager.ArraySegmentEx<float> segment, int count) =>
             Segment(segment, new float[System.Math.Max(count, 0)]);
     }

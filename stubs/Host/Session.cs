@@ -211,6 +211,13 @@ namespace Host
                 query = query ?? extender.GetScpiQuery(setting);
                 commands.AddRange(extender.GetScpiAlias(setting).OfType<string>());
             }
+            // An immediate action: a command with no value that runs it.
+            if (setting is Keysight.SA.Data.ImmediateAction action)
+            {
+                foreach (var path in commands.Distinct())
+                    tree.AddNodeToRoot(path, new ScpiCommand(new CommandUIAction(new Action(() => action.Execute()))));
+                return;
+            }
             var element = new ParameterElement(parameter);
             foreach (var path in commands.Distinct())
                 tree.AddNodeToRoot(path, new ScpiCommand(new ScpiParameter(element), null), new ScpiQuery(null, null, new ScpiParameter(element)));
