@@ -1,8 +1,46 @@
-// Stand-in for the host platform's measurement engines and signal processing: CMMBEvmMac (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: CMMBEvmMac (BriroDor.MAC), the CMMB
+// modulation analysis engine. A plain stand-in: it demodulates nothing; it fills what the measurement reads with what
+// an ideal CMMB signal gives (a flat channel, the QPSK reference points, one logical channel, every time slot), at the
+// modulation error ratio of the simulated carrier against the noise in the band, with the carrier's frequency error.
 namespace BriroDor.MAC
 {
     public class CMMBEvmMac : BriroDor.MAC.MacEngineBase
     {
+        public override void Execute()
+        {
+            // The subcarriers of the 8 MHz (4K) or 2 MHz (1K) signal, 2.44140625 kHz apart.
+            int carriers = IFBW > 0 && IFBW < 4e6 ? 628 : 3076;
+            double mer = IdealModulation.MerDb(CenterFrequency, carriers * 2.44140625e3);
+            MER = PeakMER = DataMER = ContPilotMER = ScatPilotMER = mer;
+            EVM = PeakEVM = DataEVM = ContPilotEVM = ScatPilotEVM = IdealModulation.EvmPercent(mer);
+            MagErr = PeakMagErr = IdealModulation.MagErrorPercent(mer);
+            PhaseErr = PeakPhaseErr = IdealModulation.PhaseErrorDeg(mer);
+            PeakMERIndex = PeakEVMIndex = PeakMagErrIndex = PeakPhaseErrIndex = 0;
+            FreqErr = IdealModulation.FrequencyErrorHz(CenterFrequency);
+            AI = QE = TimingSkew = TriggerDelayCalc = 0;
+            SyncCurrentSlot = RegionIndex = TransIndex = 0;
+            IsFrameSync = true;
+            LCHNum = 1;
+            RSCodeRate = new object[] { 0 }; ByteInterleaveMode = new object[] { 0 }; LDPCCodeRate = new object[] { 0 };
+            ModType = new object[] { 0 }; ScrambleMode = new object[] { 0 }; LCHLen = new object[] { 1 }; LCHStart = new object[] { 0 };
+            MERVsCarrierV = IdealModulation.Filled(MERVsCarrierV as Agilent.Common.MemoryManager.ArraySegmentEx<float>, carriers, mer);
+            EVMVsCarrierV = IdealModulation.Filled(EVMVsCarrierV as Agilent.Common.MemoryManager.ArraySegmentEx<float>, carriers, EVM);
+            MERvsSlotV = new float[40];
+            for (int i = 0; i < MERvsSlotV.Length; i++) MERvsSlotV[i] = (float)mer;
+            // A flat channel: unit response at every carrier, one path in the impulse response over the noise.
+            ChanFreqV = new double[2 * carriers];
+            ImpulseResponseV = new double[2 * carriers];
+            for (int i = 0; i < carriers; i++)
+            {
+                ChanFreqV[2 * i] = 1;
+                ImpulseResponseV[2 * i] = i == 0 ? 1 : System.Math.Pow(10, -mer / 20);
+            }
+            MeasuredV = IdealModulation.PskSymbols(carriers, 4);
+            ReferenceV = MeasuredV;
+            CMMBSampleInterval = SamplingFrequency > 0 ? 1 / SamplingFrequency : 1e-7;
+            IqRawDataV = IdealModulation.Segment(IqRawDataV, IdealModulation.ScaledPeak(IdealModulation.PskSymbols(1024, 4), IdealModulation.PowerDbm(CenterFrequency, carriers * 2.44140625e3)));
+            OnCompleted();
+        }
         public void Dispose() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AI { get; set; }
@@ -55,7 +93,7 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> MERVsCarrierV { get; set; }
         public float[] MERvsSlotV { get; set; }
         public double MagErr { get; set; }
-        public int[] MeasuredV { get; set; }
+        public float[] MeasuredV { get; set; }
         public double MechAttenuation { get; set; }
         public bool MirrorSpectrumFlag { get; set; }
         public int ModFormat { get; set; }
@@ -73,7 +111,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double QE { get; set; }
         public object[] RSCodeRate { get; set; }
-        public int[] ReferenceV { get; set; }
+        public float[] ReferenceV { get; set; }
         public int RegionIndex { get; set; }
         public double SamplingFrequency { get; set; }
         public double ScatPilotEVM { get; set; }

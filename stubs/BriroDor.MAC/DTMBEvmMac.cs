@@ -1,8 +1,52 @@
-// Stand-in for the host platform's measurement engines and signal processing: DTMBEvmMac (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: DTMBEvmMac (BriroDor.MAC), the DTMB
+// modulation analysis engine. A plain stand-in: it demodulates nothing; it fills what the measurement reads with what
+// an ideal DTMB signal gives (a flat channel, the QPSK reference points, the occupied spectrum), at the modulation
+// error ratio of the simulated carrier against the noise in the band, with the carrier's frequency error.
 namespace BriroDor.MAC
 {
     public class DTMBEvmMac : MacEngineBase
     {
+        public double CenterFrequency { get; set; }
+
+        public override void Execute()
+        {
+            // The 3780 subcarriers of a frame body, for each frame the measurement asks for; the 16384-point spectrum of each.
+            const int carriers = 3780, fftSize = 16384;
+            int frames = System.Math.Max(RequiredNumbOfFrame, 1), symbols = carriers * frames;
+            double band = SymbolRate > 0 ? SymbolRate : 7.56e6, mer = IdealModulation.MerDb(CenterFrequency, band);
+            RmsEVM = PeakEVM = UIRmsEVM = SIRmsEVM = HeaderRmsEVM = IdealModulation.EvmPercent(mer);
+            RmsMagError = PeakMagError = UIRmsMagError = SIRmsMagError = HeaderRmsMagError = IdealModulation.MagErrorPercent(mer);
+            RmsPhaseError = PeakPhaseError = UIRmsPhaseError = SIRmsPhaseError = HeaderRmsPhaseError = IdealModulation.PhaseErrorDeg(mer);
+            PeakEVMIndex = 0;
+            RmsFreqError = IdealModulation.FrequencyErrorHz(CenterFrequency);
+            clkErrorInHz = AI = QE = 0;
+            float[] points = IdealModulation.PskSymbols(symbols, 4);
+            dataRefV = IdealModulation.Segment(dataRefV, points);
+            EqualizedDataV = IdealModulation.Segment(EqualizedDataV as Agilent.Common.MemoryManager.ArraySegmentEx<float>, points);
+            double power = IdealModulation.PowerDbm(CenterFrequency, band);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, IdealModulation.ScaledPeak(IdealModulation.PskSymbols(4096, 4), power));
+            // A flat channel: unit response at every carrier, one path in the impulse response over the noise.
+            var frequencyResponse = new float[2 * carriers];
+            var impulse = new float[2 * carriers];
+            for (int i = 0; i < carriers; i++)
+            {
+                frequencyResponse[2 * i] = 1;
+                impulse[2 * i] = i == carriers / 2 ? 1f : (float)System.Math.Pow(10, -mer / 20);
+            }
+            ChannelFrequencyResponseV = IdealModulation.Segment(ChannelFrequencyResponseV, frequencyResponse);
+            channelResponseV = IdealModulation.Segment(channelResponseV, impulse);
+            // Each frame's spectrum (peak volts per bin): the signal spread over the occupied bins.
+            double sampling = SamplingFrequency > 0 ? SamplingFrequency : 2 * band;
+            int occupied = System.Math.Min(fftSize, System.Math.Max(1, (int)(fftSize * band / sampling)));
+            float bin = IdealModulation.ScaledPeak(new[] { 1f }, power - 10 * System.Math.Log10(occupied))[0];
+            var spectrum = new float[fftSize * frames];
+            for (int f = 0; f < frames; f++)
+                for (int i = (fftSize - occupied) / 2; i < (fftSize + occupied) / 2; i++) spectrum[f * fftSize + i] = bin;
+            instSpectrumV = IdealModulation.Segment(instSpectrumV, spectrum);
+            instSpectrumRBW = sampling / fftSize;
+            OnCompleted();
+        }
+
         public void Dispose() { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AI { get; set; }

@@ -44,7 +44,7 @@ namespace BriroDor.MAC
             MeasV = IdealModulation.Segment(MeasV, points);
             ReferenceV = IdealModulation.Segment(ReferenceV, points);
             ISDBSampleInterval = SamplingFrequency > 0 ? 1.0 / SamplingFrequency : 63.0 / 512e6;
-            IqRawDataV = IdealModulation.Segment(IqRawDataV, IdealModulation.Scaled(IdealModulation.PskSymbols(1024, 4), IdealModulation.PowerDbm(CenterFrequency, 6e6)));
+            IqRawDataV = IdealModulation.Segment(IqRawDataV, IdealModulation.ScaledPeak(IdealModulation.PskSymbols(1024, 4), IdealModulation.PowerDbm(CenterFrequency, 6e6)));
             OnCompleted();
         }
         public void Dispose() { }

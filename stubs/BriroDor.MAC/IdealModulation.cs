@@ -51,6 +51,10 @@ namespace BriroDor.MAC
             return iq;
         }
 
+        // I/Q samples in peak volts of the given power (into 50 ohms, 10 dB above a squared volt) from unit-magnitude
+        // points, as the broadcast video analyses take their raw data.
+        internal static float[] ScaledPeak(float[] unit, double powerDbm) => Scaled(unit, powerDbm + 10 * System.Math.Log10(2));
+
         internal static Agilent.Common.MemoryManager.ArraySegmentEx<float> Segment(Agilent.Common.MemoryManager.ArraySegmentEx<float> segment, float[] values)
         {
             segment = segment ?? new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
