@@ -18,8 +18,10 @@ namespace BriroDor.MAC
             foreach (object o in ChannelParametersTable ?? new System.Collections.ArrayList())
                 if (o is AcpChannelParameters c) channels.Add(c);
             double lo = CenterFrequency, hi = CenterFrequency, narrowest = double.MaxValue;
+            // The sweep covers the enabled channels; a disabled one sets neither its span nor its resolution.
             foreach (var c in channels)
             {
+                if (!c.IsEnable) continue;
                 double bw = c.IntegBW > 0 ? c.IntegBW : 1e6;
                 lo = System.Math.Min(lo, c.CenterFrequency - bw / 2); hi = System.Math.Max(hi, c.CenterFrequency + bw / 2);
                 narrowest = System.Math.Min(narrowest, bw);
