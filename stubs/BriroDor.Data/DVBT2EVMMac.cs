@@ -205,7 +205,7 @@ namespace BriroDor.Data
         public global::System.Collections.Hashtable IQAcquisitionTable { get; set; }
         public bool UseExtTrig { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
-        public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new global::BriroDor.GPSA.EngineAmpcorHandler(0);
         public bool DynamicDecodeError { get; set; }
         public void Setup() { }
         public void Dispose() { }

@@ -85,7 +85,6 @@ namespace Host
                     new Entry("EdgeEvmMeasurement", "EdgeEvm.EdgeEvmMeasurement"),
                     new Entry("EVMQpsk", "QpskEvm.QpskEvmMeasurement"),
                     new Entry("CustomOfdmMeasurement", "CustomOfdm.CustomOfdmMeasurement"),
-                    new Entry("EVMTtwo", "T2EVMMeasurement.T2EVMMeasurement"),
                     new Entry("DDemodMeasurement", "DDemod.DDemodMeasurement"),
                     new Entry("SpectralFlatnessMeasurement", "SpectralFlatness.SpectralFlatnessMeasurement"),
                     new Entry("TransmitAnalysisMeasurement", "TransmitAnalysisMeasurement.TransmitAnalysisMeasurement"),
@@ -382,6 +381,7 @@ namespace Host
                     new Entry("DigitalVideoSem", "Sem.DigitalVideoSem"),
                     new Entry("DigitalVideoSpuriousEmission", "SpuriousEmission.DigitalVideoSpuriousEmission"),
                     new Entry("EVM", "EVMDigitalVideoMeasurement.EVMDigitalVideoMeasurement"),
+                    new Entry("EVMTtwo", "T2EVMMeasurement.T2EVMMeasurement"),
                 },
             },
             new Mode
