@@ -82,9 +82,9 @@ namespace Host
                 // The peak-to-average ratio of the mode's standard, where its set-up gives none: 0 dB (no standard).
                 if (!application.DataDictionary.Contains("Peak To Mean Ratio For Standard"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Peak To Mean Ratio For Standard", BriroDor.Measurements.AttenParamFactory.CreatePeakToAverageRatio(application.ScpiExtender));
-                // The WCDMA, 1xEV-DO, VMA and ZigBee modes' radio device, which no set-up factory of src/ makes: the base station.
+                // The WCDMA, 1xEV-DO, VMA, ZigBee and broadcast video modes' radio device, which no set-up factory of src/ makes: the base station.
                 if ((mode.MeasMode == BriroDor.Measurements.MeasMode.WCDMA || mode.MeasMode == BriroDor.Measurements.MeasMode.CDMA1XEVDO
-                    || mode.MeasMode == BriroDor.Measurements.MeasMode.Vma || mode.MeasMode == BriroDor.Measurements.MeasMode.ZigBee) && !application.DataDictionary.Contains("Radio Device"))
+                    || mode.MeasMode == BriroDor.Measurements.MeasMode.Vma || mode.MeasMode == BriroDor.Measurements.MeasMode.ZigBee || Modes.BroadcastVideo(mode.MeasMode)) && !application.DataDictionary.Contains("Radio Device"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Radio Device",
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioDevice>(true) { Key = "Radio Device", DefaultValue = BriroDor.Types.RadioDevice.BTS, Value = BriroDor.Types.RadioDevice.BTS });
                 // The noise figure settings of the mode that no set-up factory makes: its second-frequency-plan
@@ -232,6 +232,13 @@ namespace Host
                 if (extender.GetScpiCommand(setting) is string command) commands.Insert(0, command);
                 query = query ?? extender.GetScpiQuery(setting);
                 commands.AddRange(extender.GetScpiAlias(setting).OfType<string>());
+            }
+            // An immediate action: a command with no value that runs it.
+            if (setting is Keysight.SA.Data.ImmediateAction action)
+            {
+                foreach (var path in commands.Distinct())
+                    tree.AddNodeToRoot(path, new ScpiCommand(new CommandUIAction(new Action(() => action.Execute()))));
+                return;
             }
             foreach (var path in commands.Distinct())
                 JoinPath(tree, path, setting, true);
