@@ -62,6 +62,8 @@ namespace BriroDor.Application
             data.Add("ExtFreqRefLockBW", HostEnum("ExtFreqRefLockBW", global::BriroDor.PlatformDatabase.ExtRefLockBwType.Narrow));
             data.Add("RF Input Port", HostEnum("RF Input Port", global::BriroDor.Types.RfInputPort.RF));
             data.Add("RF Signal Input", HostEnum("RF Signal Input", global::BriroDor.Types.RFSignalInput.FpMainRF));
+            // The internal amplitude reference (calibrator) on the input: off.
+            data.Add("Input Aref", HostEnum("Input Aref", global::BriroDor.Application.RFCalibrator.OFF));
             // The centre frequency limits the host works out for the set-up: the simulated instrument's range, and no
             // external mixer range.
             var active = new global::Keysight.SA.Data.ActiveDatabase();
@@ -148,6 +150,7 @@ namespace BriroDor.Application
                 data.Add(key, new global::Keysight.SA.Data.ListParameter { Key = key });
             // No preselector in the receiver's signal path: its state is off.
             data.Add("EMIPreselectorState", new global::Keysight.SA.Data.BooleanParameter { Key = "EMIPreselectorState" });
+            data.Add("RF Presel Band Lock", HostEnum("RF Presel Band Lock", global::BriroDor.Types.RFPreselBandLock.Off));
             // Limit lines are not per MHz.
             data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
             // The main IF path; no external digital IF is available or selected.

@@ -271,6 +271,7 @@ namespace BriroDor.Application
                     DataDictionary.Add(p.Key, p);
             ContinuousMode = DataDictionary?.SafeGet<global::Keysight.SA.Data.IBooleanParameter>("Continuous Mode");
             MeasurementInfo = new HostMeasurementInfo(name);
+            _viewAdapter.MeasurementInfo = MeasurementInfo;
             // The name of the measurement's view on show, none yet.
             DataDictionary?.Add("ActiveViewName", new global::Keysight.SA.Data.StringParameter { Key = "ActiveViewName" });
             // The state factories the measurement builds while it is being made take its dictionary and SCPI extender.

@@ -64,7 +64,16 @@ namespace BriroDor.Application
         public string DisplayTitle { get; private set; }
         public DisplayTitleScpi TitleScpi { get; private set; }
         public int SelectedWindow { get; set; }
-        public void Add(string viewName, object selector) => _views.Add(new KeyValuePair<string, object>(viewName, selector));
+        // The host registers each view added with the measurement's info; the first is the one on show.
+        internal global::BriroDor.InstInterfaces.IMeasurementInfo MeasurementInfo;
+        public void Add(string viewName, object selector)
+        {
+            _views.Add(new KeyValuePair<string, object>(viewName, selector));
+            if (MeasurementInfo == null) return;
+            var view = new HostViewInfo { Name = viewName };
+            MeasurementInfo.ViewInfos.Add(view);
+            if (MeasurementInfo.ActiveViewInfo == null) MeasurementInfo.ActiveViewInfo = view;
+        }
         public void InitializeDisplayTitle(string title, DisplayTitleScpi scpi = default) { DisplayTitle = title; TitleScpi = scpi; }
         public void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
     }

@@ -133,6 +133,10 @@ namespace BriroDor.PlatformDatabase
             // Ideal filters: every bandwidth definition (6 dB, noise, impulse, flat top, channel) has the same set.
             foreach (var h2Table in new[] { "RbwSixdBTable", "RbwNoiseTable", "RbwImpulseTable", "RbwFlattopTable", "RbwChannelTable" })
                 db[h2Table] = h2BwSet;
+            // The EMC standards' bandwidths: MIL-STD (the same with ideal filters at 3 dB) and CISPR.
+            db["RbwMilTable"] = new double[] { 10, 100, 1e3, 1e4, 1e5, 1e6 };
+            db["RbwMil3dbTable"] = new double[] { 10, 100, 1e3, 1e4, 1e5, 1e6 };
+            db["RbwCisprTable"] = new double[] { 200, 9e3, 120e3, 1e6 };
             // No RF input/output port pair (RFIO).
             db["RFIOAvailable"] = false;
             // The swept analyzer's limits: its narrowest span, its first sweep time and the number of arrays it stores.

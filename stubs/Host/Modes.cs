@@ -11,6 +11,8 @@ namespace Host
         public string Name;
         public MeasMode MeasMode;
         public System.Type[] SetUpFactories = new System.Type[0];
+        // The class of the mode's application.
+        public System.Type Application = typeof(BriroDor.Application.ApplicationBase);
         public Dictionary<string, object> Arguments = new Dictionary<string, object>();
         public Entry[] Measurements = new Entry[0];
     }
@@ -397,6 +399,18 @@ namespace Host
                 {
                     new Entry("MONitor", "MonitorSpectrum.PhaseNoiseMonitorSpectrum"),
                     new Entry("WAVeform", "Waveform.PhaseNoiseWaveformMeas"),
+                },
+            },
+            new Mode
+            {
+                Name = "EMI", MeasMode = MeasMode.SAMS, Application = typeof(EmiApplication),
+                SetUpFactories = new[] { typeof(YAxisUnitsStateFactory), typeof(EmiCommonStateFactory), typeof(EmiSignalListStateFactory), typeof(EmiSignalListKeyStateFactory) },
+                Measurements = new[]
+                {
+                    new Entry("FSCan", "FrequencyScan.FreqScanMeasurement"),
+                    new Entry("DANalyzer", "DisturbanceAnalyzer.DanMeasurement"),
+                    new Entry("APD", "Apd.ApdMeasurement"),
+                    new Entry("SCHart", "StripChart.StripChartMeasurement"),
                 },
             },
             new Mode

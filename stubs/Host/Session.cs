@@ -70,11 +70,17 @@ namespace Host
             if (mode == null) throw new InstrumentException(ScpiStatusNumber.IllegalParameterValue, new ArgumentException(name + " is not a mode"));
             if (!_applications.TryGetValue(mode.Name, out var application))
             {
-                application = new ApplicationBase { Name = mode.Name };
+                application = (ApplicationBase)Activator.CreateInstance(mode.Application);
+                application.Name = mode.Name;
                 var before = Registered();
                 var manager = new StateFactoryManager(application.DataDictionary, application.ScpiExtender);
                 foreach (var type in mode.SetUpFactories)
-                    manager.Add((StateFactoryBase)Construct(type, application, mode, null), true);
+                {
+                    var factory = (StateFactoryBase)Construct(type, application, mode, null);
+                    manager.Add(factory, true);
+                    // The EMI receiver application keeps its signal list set-up.
+                    if (application is EmiApplication emi && factory is BriroDor.Measurements.EmiSignalListStateFactory signalList) emi.EmiSignalListStateFactory = signalList;
+                }
                 // The mode's radio standard, where its set-up gives none: none selected.
                 if (!application.DataDictionary.Contains(BriroDor.Names.RadioStandard))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(BriroDor.Names.RadioStandard,
@@ -87,8 +93,8 @@ namespace Host
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Radio Device",
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioDevice>(true) { Key = "Radio Device", DefaultValue = BriroDor.Types.RadioDevice.BTS, Value = BriroDor.Types.RadioDevice.BTS });
                 // The noise figure settings of the mode that no set-up factory makes: its second-frequency-plan
-                // licence (the licence stand-ins refuse), no strip chart view, the first uncertainty calculator.
-                foreach (var key in new[] { "2FPLicense", "StripChartViewEnabled", "EnableNewUncertaintyCalculator" })
+                // licence (the licence stand-ins refuse), no strip chart view, the first uncertainty calculator, no smart noise source attached.
+                foreach (var key in new[] { "2FPLicense", "StripChartViewEnabled", "EnableNewUncertaintyCalculator", "Thread SNS Attached" })
                     if (!application.DataDictionary.Contains(key))
                         ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add(key, new Keysight.SA.Data.BooleanParameter { Key = key });
                 // The analog demod mode's diagnostics that no set-up factory makes: no simulated data, no engine
@@ -98,6 +104,8 @@ namespace Host
                     if (!diagnostics.Contains(key)) diagnostics.Add(key, new Keysight.SA.Data.BooleanParameter { Key = key });
                 if (!diagnostics.Contains("DiagSimData")) diagnostics.Add("DiagSimData", new Keysight.SA.Data.IntParameter { Key = "DiagSimData" });
                 if (!diagnostics.Contains("DiagSimDataGroupDelayT")) diagnostics.Add("DiagSimDataGroupDelayT", new Keysight.SA.Data.DoubleParameter { Key = "DiagSimDataGroupDelayT" });
+                // The mode's noise floor extension, where its set-up gives none: off (the licence stand-in refuses it).
+                if (!diagnostics.Contains("NoiseCorrections")) diagnostics.Add("NoiseCorrections", BriroDor.Measurements.NoiseReducStateFactory.CreateNfeState());
                 // The mode's y axis unit, where its set-up gives none: dBm.
                 if (!application.DataDictionary.Contains("Y Axis Unit"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Y Axis Unit",
