@@ -411,6 +411,18 @@ namespace Host
             },
             new Mode
             {
+                Name = "EMI", MeasMode = MeasMode.SAMS, Application = typeof(EmiApplication),
+                SetUpFactories = new[] { typeof(YAxisUnitsStateFactory), typeof(EmiCommonStateFactory), typeof(EmiSignalListStateFactory), typeof(EmiSignalListKeyStateFactory) },
+                Measurements = new[]
+                {
+                    new Entry("FSCan", "FrequencyScan.FreqScanMeasurement"),
+                    new Entry("DANalyzer", "DisturbanceAnalyzer.DanMeasurement"),
+                    new Entry("APD", "Apd.ApdMeasurement"),
+                    new Entry("SCHart", "StripChart.StripChartMeasurement"),
+                },
+            },
+            new Mode
+            {
                 Name = "IQAnalyzer", MeasMode = MeasMode.BASIC,
                 Measurements = new[]
                 {
