@@ -93,6 +93,9 @@ namespace BriroDor.Application
             // The simulated instrument needs no alignments.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IAlignmentService>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::BriroDor.InstInterfaces.IAlignmentService>(new global::BriroDor.InstInterfaces.AlignmentService());
+            // The instrument's configuration service: the simulated instrument's product family.
+            if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::Keysight.SA.InstConfInterfaces.IxSAConfiguration>() == null)
+                global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService(new global::Keysight.SA.InstConfInterfaces.IxSAConfiguration());
             ApplicationInfo = new HostApplicationInfo(this);
             // The input's impedance: 50 ohm.
             data.Add("Impedance", new global::Keysight.SA.Data.ImpedanceParameter { Key = "Impedance", DefaultValue = 50.0, Value = 50.0 });

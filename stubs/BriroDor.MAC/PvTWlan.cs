@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: PvTWlan (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class PvTWlan : BriroDor.MAC.MacEngineBase
+    public partial class PvTWlan : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
         public void PrepareResources() { }
