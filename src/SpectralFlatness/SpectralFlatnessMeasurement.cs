@@ -387,7 +387,7 @@ namespace BriroDor.Measurements.SpectralFlatness
         {
             _dependencyResolver.StateLock = DataObject.SyncRoot;
             _dependencyResolver.TracingOff();
-            TriggerDepFactory.AddDeps(DependencyResolver, DataDictionary, true, true, true, true);
+            TriggerDepFactory.AddDeps(DependencyResolver, DataDictionary, DataDictionary.Contains("Video Trigger Level"), true, true, true);
 
             _dependencyResolver.Add(new InternalPreampOnOffDepInfo(DataDictionary));
             _dependencyResolver.Add(new InternalPreampBandDepInfo(DataDictionary));

@@ -123,7 +123,7 @@ namespace BriroDor.MAC
         public double RmsMagError { get; set; }
         public double RmsPhaseError { get; set; }
         public double SNR { get; set; }
-        public int SampleInterval { get; set; }
+        public double SampleInterval { get; set; }
         public int SampleTime { get; set; }
         public int SamplesPerSymbol { get; set; }
         public object SettingsValidityStatus { get; set; }
@@ -147,34 +147,39 @@ namespace BriroDor.MAC
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedMeasFilterV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> UserDefinedRefFilterV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
 
+        private static Agilent.Common.MemoryManager.ArraySegmentEx<float> Segment(float[] values) { var segment = new Agilent.Common.MemoryManager.ArraySegmentEx<float>(); segment.CopyFrom(values); return segment; }
         private volatile bool _aborted;
-        public override void Setup() { _aborted = false; }
+        // Setup settles the sampling: 1.25 times the IF bandwidth.
+        public override void Setup() { _aborted = false; SampleInterval = 1 / (1.25 * Band); }
+        private double Band => IFBW > 0 ? IFBW : (SymbolRate > 0 ? SymbolRate * 1.5 : 1e6);
         public override void Abort() { _aborted = true; }
 
         public override void Execute()
         {
             _aborted = false;
-            double band = IFBW > 0 ? IFBW : (SymbolRate > 0 ? SymbolRate * 1.5 : 1e6);
+            double band = Band;
             double rate = band * 1.25;
             int symbols = ResultLengthInSymbol > 0 ? System.Math.Min(ResultLengthInSymbol, 10000) : 100;
             double perSymbol = SymbolRate > 0 ? rate / SymbolRate : 1;
             int points = System.Math.Max(symbols, (int)System.Math.Ceiling(symbols * perSymbol));
             points = System.Math.Min(points, 1000000);
-            float[] iq = SimulatedIq.Samples(CenterFrequency, rate, points);
+            // The RF centre frequency, where the set-up gave one (an input frequency set), else the centre frequency.
+            double center = RFCenterFrequency > 0 ? RFCenterFrequency : CenterFrequency;
+            float[] iq = SimulatedIq.Samples(center, rate, points);
             IqRawData.CopyFrom(iq);
-            double residual = SimulatedIq.NoiseToSignal(CenterFrequency, band);
+            double residual = SimulatedIq.NoiseToSignal(center, band);
             double evm = 100 * System.Math.Sqrt(residual);
             RmsEvm = evm; PeakEvm = evm; RmsMagError = evm / System.Math.Sqrt(2); PeakMagError = RmsMagError;
             RmsPhaseError = evm / System.Math.Sqrt(2) * 180 / (100 * System.Math.PI); PeakPhaseError = RmsPhaseError;
             OffsetRmsEvm = evm; OffsetPeakEvm = evm;
-            RmsFreqError = SimulatedIq.OffsetHz(CenterFrequency, band);
+            RmsFreqError = SimulatedIq.OffsetHz(center, band);
             SNR = -10 * System.Math.Log10(residual);
             Rho = 1 / (1 + residual);
             IQOffset = 10 * System.Math.Log10(residual);
             ClockErrorInHz = 0; QuadError = 0; GainImbalance = 0; DroopRate = 0;
             BurstFound = true; SyncWordFound = true; InsufficientInputData = false;
             BurstStartIndex = 0; BurstEndIndex = points - 1; EvmCalcStartIndex = 0; EvmCalcEndIndex = points - 1;
-            ActualIfBW = band; ActualSamplingFrequency = rate; ActualSampleInterval = 1 / rate;
+            ActualIfBW = band; ActualSamplingFrequency = rate; ActualSampleInterval = SampleInterval = 1 / rate;
             ActualAcquisitedPoints = points; ActualAquisitionTime = points / rate; ActualResultLengthInSymbol = symbols;
             // The measured and reference symbols of an ideal signal coincide: the acquired tone's symbols normalised to unit power.
             var symbolsIq = new float[2 * symbols];
@@ -189,9 +194,22 @@ namespace BriroDor.MAC
             NormalizedMeasV.CopyFrom(symbolsIq);
             NormalizedRefV.CopyFrom(symbolsIq);
             SymbolDecisionPointV.CopyFrom(symbolsIq);
+            // The measured and reference traces at the measurement's points per symbol (the same for an ideal signal).
+            int sps = System.Math.Max(1, SamplesPerSymbol);
+            int tracePoints = (symbols - 1) * sps + 1;
+            var traceIq = new float[2 * tracePoints];
+            for (int j = 0; j < tracePoints; j++)
+            {
+                int at = System.Math.Min(points - 1, (int)(j * perSymbol / sps));
+                traceIq[2 * j] = (float)(iq[2 * at] * scale); traceIq[2 * j + 1] = (float)(iq[2 * at + 1] * scale);
+            }
+            CompensatedMeasuredV = Segment(traceIq);
+            ReferenceV = Segment(traceIq);
             var zeros = new float[symbols];
             SymbolErrorTrace.CopyFrom(zeros);
             SymbolMagErrorTrace.CopyFrom(zeros);
+            SymbolPhaseErrorTrace = Segment(zeros);
+            SymbolEvmTrace = Segment(zeros);
             if (_aborted) return;
             OnCompleted();
         }

@@ -34,7 +34,7 @@ namespace BriroDor
         public const string BargraphState = nameof(BargraphState);
         public const string BargraphUpdate = nameof(BargraphUpdate);
         public const string BluetoothPacketType = nameof(BluetoothPacketType);
-        public const string CenterFrequency = nameof(CenterFrequency);
+        public const string CenterFrequency = "Center Frequency";
         public const string CenterFrequencyStep = "Center Frequency Step";
         public const string CenterFrequencyStepState = "Center Frequency Step State";
         public const string CurrDetectorBarPower = nameof(CurrDetectorBarPower);

@@ -13,7 +13,6 @@ namespace BriroDor.Types
         RF,
         InputI,
         ExternalMixer,
-        Imm,
         BBIQ,
         AUDIOMONO,
         AUDIOSTEREO,
@@ -144,6 +143,8 @@ namespace BriroDor.Types
         // The RF input, under the names its callers give it (one input: the trigger utilities
         // test RFInput, the host's input port holds Rf, frequency sets are keyed by any of them).
         RFInput = RF,
+        // the RF input whose frequency the IQ engines' set-up reads
+        Imm = RF,
         Rf = RF,
         RfInput = RF,
         RFIn = RF,

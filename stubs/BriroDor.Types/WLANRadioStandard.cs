@@ -234,7 +234,7 @@ namespace BriroDor.Types
         Dsss_Ofdm_4M,
         Dsss_Ofdm_8M,
         Dsss_Ofdm_16M,
-        Ieee80211a,
+        [Keysight.Ccl.Api.UI.ScpiName("AG")] Ieee80211a,
         a11nOFDM,
         a11axOFDM,
         a11axOFDM40Mhz,

@@ -84,7 +84,6 @@ namespace Host
                     new Entry("T2EVMMeasurement", "T2EVMMeasurement.T2EVMMeasurement"),
                     new Entry("DDemodMeasurement", "DDemod.DDemodMeasurement"),
                     new Entry("SpectralFlatnessMeasurement", "SpectralFlatness.SpectralFlatnessMeasurement"),
-                    new Entry("TransmitAnalysisMeasurement", "TransmitAnalysisMeasurement.TransmitAnalysisMeasurement"),
                     new Entry("FlexibleCaptureMeasurement", "FlexibleCaptureMeasurement.FlexibleCaptureMeasurement"),
                 },
             },
@@ -256,13 +255,16 @@ namespace Host
                 {
                     new Entry("MONitor", "MonitorSpectrum.BTMonitorSpecMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.BTObwMeasurement"),
+                    // The transmit analysis of a Bluetooth burst, with the mode's settings (its geography among them).
+                    new Entry("TX", "TransmitAnalysisMeasurement.TransmitAnalysisMeasurement"),
                 },
             },
             new Mode
             {
                 Name = "ZigBee", MeasMode = MeasMode.ZigBee,
                 SetUpFactories = new[] { typeof(ZigBeeModeStateFactory) },
-                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
+                // The digital demodulation's settings in the mode: the class's own defaults, with no limit lines (ZigBee has none).
+                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig { IsLimitLineAvailable = false } },
                 Measurements = new[]
                 {
                     new Entry("CHPower", "ChannelPower.ZigBeeChpMeasurement"),

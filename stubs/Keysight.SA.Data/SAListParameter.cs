@@ -6,6 +6,8 @@ namespace Keysight.SA.Data
 {
     public class SAListParameter<T> : Parameter<SAListValue<T>>, IListParameter
     {
+        // A new list parameter holds an empty list.
+        public SAListParameter() { DefaultValue = Value = new SAListValue<T>(new T[0]); }
         public IParameter ElementType { get; set; }
         public int MaxLength { get; set; } = int.MaxValue;
         public string MaxLengthErrorMessage { get; set; }

@@ -46,4 +46,21 @@ public class OfdmModulationJobTests
         Assert.Equal(0, all[508]);
         Assert.Equal(1, all[508 + 4]);
     }
+
+    // Digital demodulation (ZigBee's offset QPSK): the power of the carrier tuned to, and the EVM of an ideal
+    // signal, which is the noise of the band (well below 1 %).
+    [Fact]
+    public void DigitalDemodulationAnswersTheCarrierPowerAndItsEvm()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL ZigBee");
+        session.Execute(":CONF:ZigBeeDDemod");
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var scalars = Values(session.Execute(":FETC:ZigBeeDDemod1?"));
+        Assert.InRange(scalars[0], -10.5, -9.5);
+        Assert.InRange(scalars[1], 0, 0.1);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
