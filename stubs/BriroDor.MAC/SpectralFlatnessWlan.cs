@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: SpectralFlatnessWlan (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class SpectralFlatnessWlan : MacEngineBase
+    public partial class SpectralFlatnessWlan : MacEngineBase
     {
         public void Dispose() { }
         public void ReCalcaulteLimits() { }

@@ -63,4 +63,20 @@ public class OfdmModulationJobTests
         Assert.InRange(scalars[1], 0, 0.1);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // Spectral flatness (WLAN): the captured IQ holds the carrier (its magnitude is the -10 dBm into 50 ohm),
+    // and an ideal signal is flat, inside both segments' limits: the result is 0 dB at most and least, a pass.
+    [Fact]
+    public void SpectralFlatnessAnswersTheCapturedCarrierAndAPass()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":CONF:WlanSpectralFlatnessMeasurement");
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var iq = Values(session.Execute(":FETC:FLAT?"));
+        Assert.InRange(System.Math.Sqrt(iq[0] * iq[0] + iq[1] * iq[1]), 0.068, 0.073);
+        Assert.Equal(new[] { 0.0, 0.0, 1.0 }, Values(session.Execute(":FETC:FLAT1?")));
+    }
 }
