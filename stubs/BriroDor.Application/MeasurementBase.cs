@@ -275,6 +275,8 @@ namespace BriroDor.Application
             DataDictionary?.Add("ActiveViewName", new global::Keysight.SA.Data.StringParameter { Key = "ActiveViewName" });
             // The state factories the measurement builds while it is being made take its dictionary and SCPI extender.
             if (DataDictionary != null) new StateFactoryManager(DataDictionary, _scpiExtender);
+            // A mode always shows a measurement: the first one the host makes in a mode is its current one from the start.
+            if (parent is ApplicationBase application && application.CurrentMeasurement == null) application.CurrentMeasurement = this;
         }
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()

@@ -137,7 +137,9 @@ namespace Host
             {
                 var type = typeof(BriroDor.Measurements.MeasMode).Assembly.GetType(entry.TypeName, true);
                 var before = Registered();
-                measurement = (MeasurementBase)Construct(type, _application, _mode, entry.ScpiName);
+                // A measurement that could not be made is not the mode's current one.
+                try { measurement = (MeasurementBase)Construct(type, _application, _mode, entry.ScpiName); }
+                catch { if (!_application.Measurements.Values.Contains(_application.CurrentMeasurement)) _application.CurrentMeasurement = null; throw; }
                 // The host initializes a measurement that asks for it (Init) once it is constructed.
                 try { type.GetMethod("Init", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null)?.Invoke(measurement, null); }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
