@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: WlanEvmMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class WlanEvmMac : MacEngineBase
+    public partial class WlanEvmMac : MacEngineBase
     {
         public enum SegmentType
         {

@@ -43,7 +43,7 @@ namespace BriroDor.MAC
         public object PreFilterEnable { get; set; }
         public double PreSelectorOffset { get; set; }
         public BriroDor.Types.WLANRadioStandard RadioStandard { get; set; }
-        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SemSpectrumV { get; set; }
+        public Agilent.Common.MemoryManager.IArraySegmentEx<float> SemSpectrumV { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
         public double TraceSpan { get; set; }
         public double TriggerDelay { get; set; }
         public bool TriggerDelayState { get; set; }
