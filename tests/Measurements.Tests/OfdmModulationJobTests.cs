@@ -46,4 +46,37 @@ public class OfdmModulationJobTests
         Assert.Equal(0, all[508]);
         Assert.Equal(1, all[508 + 4]);
     }
+
+    // Digital demodulation (ZigBee's offset QPSK): the power of the carrier tuned to, and the EVM of an ideal
+    // signal, which is the noise of the band (well below 1 %).
+    [Fact]
+    public void DigitalDemodulationAnswersTheCarrierPowerAndItsEvm()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL ZigBee");
+        session.Execute(":CONF:ZigBeeDDemod");
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var scalars = Values(session.Execute(":FETC:ZigBeeDDemod1?"));
+        Assert.InRange(scalars[0], -10.5, -9.5);
+        Assert.InRange(scalars[1], 0, 0.1);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
+    // Spectral flatness (WLAN): the captured IQ holds the carrier (its magnitude is the -10 dBm into 50 ohm),
+    // and an ideal signal is flat, inside both segments' limits: the result is 0 dB at most and least, a pass.
+    [Fact]
+    public void SpectralFlatnessAnswersTheCapturedCarrierAndAPass()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":CONF:WlanSpectralFlatnessMeasurement");
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var iq = Values(session.Execute(":FETC:FLAT?"));
+        Assert.InRange(System.Math.Sqrt(iq[0] * iq[0] + iq[1] * iq[1]), 0.068, 0.073);
+        Assert.Equal(new[] { 0.0, 0.0, 1.0 }, Values(session.Execute(":FETC:FLAT1?")));
+    }
 }
