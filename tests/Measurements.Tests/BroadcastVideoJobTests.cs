@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Concurrent;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issues 26 and 28: the broadcast video modulation analysis, as a user's session through the start on the simulated
+// carrier (1 GHz, -10 dBm).
+public class BroadcastVideoJobTests
+{
+    static double[] Fetch(Host.Session session, string query) =>
+        session.Execute(query).Split(',').Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
+
+    static double[] Measure(Host.Session session, string centre)
+    {
+        session.Execute(":FREQ:CENT " + centre);
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        return Fetch(session, ":FETC:EVM1?");
+    }
+
+    // ISDB-T: the modulation error ratio is the carrier's against the noise in the band, the EVM follows it, and the
+    // frequency error is the carrier's offset from the tuning; tuned away from the carrier, the ratio falls to nothing.
+    [Fact]
+    public void IsdbtModulationAnalysisFollowsTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL ISDBT");
+        session.Execute(":CONF:EVM");
+        var tuned = Measure(session, "1 GHz");
+        Assert.InRange(tuned[3], 60, 100);
+        Assert.Equal(100 * Math.Pow(10, -tuned[3] / 20), tuned[0], 6);
+        Assert.Equal(0, tuned[12]);
+        Assert.Equal(-100e3, Measure(session, "1.0001 GHz")[12], 0);
+        Assert.InRange(Measure(session, "1.1 GHz")[3], -1, 1);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
+    // ISDB-T auto-detect: with a display the host hands the measurement its progress dialog, which the auto-detect
+    // shows with the ISDB-T text and hides when the pass ends; with no display it hands none.
+    [Fact]
+    public void IsdbtAutoDetectShowsAndHidesItsProgressDialog()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL ISDBT");
+        session.Execute(":CONF:EVM");
+        var dialog = (ISDBTEvmMeasurement.AutoDetectProgress)typeof(ISDBTEvmMeasurement.ISDBTEvmMeasurement)
+            .GetField("m_AutoDetectProgressDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session.Measurement);
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+        {
+            Assert.Null(dialog);
+            return;
+        }
+        var shown = new ConcurrentQueue<bool>();
+        dialog.VisibleChanged += (sender, e) => shown.Enqueue(dialog.Visible);
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":EVM:DET:IMM");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        for (int i = 0; i < 100 && !shown.Contains(false); i++) System.Threading.Thread.Sleep(50);
+        Assert.Equal(new[] { true, false }, shown.ToArray());
+        Assert.StartsWith("In the progress of auto-detecting TMCC parameters", dialog.TextBox1.Text);
+    }
+}
