@@ -211,12 +211,12 @@ namespace Host
                 query = query ?? extender.GetScpiQuery(setting);
                 commands.AddRange(extender.GetScpiAlias(setting).OfType<string>());
             }
-            // An immediate action: a command with no value that runs it.
-            if (setting is Keysight.SA.Data.ImmediateAction action)
+            // An immediate action that takes no arguments: a command with no value that runs it.
+            if (setting is Keysight.SA.Data.ImmediateAction action && action.CallbackDelegate?.Method.GetParameters().Length == 0)
             {
                 foreach (var path in commands.Distinct())
                     tree.AddNodeToRoot(path, new ScpiCommand(new CommandUIAction(new Action(() => action.Execute()))));
-                return;
+                commands.Clear();
             }
             var element = new ParameterElement(parameter);
             foreach (var path in commands.Distinct())
