@@ -93,7 +93,8 @@ namespace BriroDor.Application
         protected virtual double GetStartFrequency(double cf) => default;
         // The host's base puts the measurement's own settings (its parameter fields) into its data dictionary under their keys.
         protected virtual void Initialize() { global::BriroDor.InstInterfaces.DataCollector.Collect(this, this, false, _scpiExtender); }
-        public virtual void InitiateMeasurement() { _measSM?.SignalInitiateMeas(); }
+        // An initiate starts the averaging afresh: the counter that the measurement sees starts at 0, as the machine's does.
+        public virtual void InitiateMeasurement() { if (_averageCounter != null && _measSM != null && _measSM.IsIdle) _averageCounter.Value = 0; _measSM?.SignalInitiateMeas(); }
         protected virtual bool IsACFrequencyLowerThan10MHz() => default;
         public virtual bool IsIdle() => _measSM == null || _measSM.IsIdle;
         protected virtual void LeaveDone(object sender, global::System.EventArgs e) { }
@@ -103,9 +104,13 @@ namespace BriroDor.Application
         // The host runs the engines that the measurement holds and has enabled (where it runs none itself).
         protected virtual void OnAcquisition()
         {
+            foreach (var engine in Engines()) if (engine.Enabled) engine.Execute();
+        }
+        System.Collections.Generic.IEnumerable<global::BriroDor.MAC.MacEngineBase> Engines()
+        {
             for (var t = GetType(); t != null && t != typeof(MeasurementBase); t = t.BaseType)
                 foreach (var f in t.GetFields(global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.DeclaredOnly))
-                    if (f.GetValue(this) is global::BriroDor.MAC.MacEngineBase engine && engine.Enabled) engine.Execute();
+                    if (f.GetValue(this) is global::BriroDor.MAC.MacEngineBase engine) yield return engine;
         }
         protected virtual void OnAllocateArraySegments(object sender, global::System.EventArgs args) { }
         protected virtual void OnAppPresetted(object sender, global::System.EventArgs e) { }
@@ -195,7 +200,12 @@ namespace BriroDor.Application
         public bool IsPaused { get; private set; }
         public bool IsRemoteMeasurement { get; set; }
         public void Pause() { IsPaused = true; _measSM?.Pause(); }
-        public void ResetMacParametersOnSetup() { }
+        // The host hands the engines that the measurement holds the centre frequency it tunes to.
+        public void ResetMacParametersOnSetup()
+        {
+            if (DataDictionary?.SafeGet("Center Frequency") is global::Keysight.SA.Data.IFrequencyParameter center)
+                foreach (var engine in Engines()) if (engine.Variables.Contains("CenterFrequency")) engine.Variables["CenterFrequency"].Value = center.Value;
+        }
         public void Resume() { IsPaused = false; _measSM?.Resume(); }
         public void SetACCoupled() { }
         public void SetDCCoupled() { }
@@ -285,8 +295,9 @@ namespace BriroDor.Application
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
         {
-            // The measurement is ready (armed) before each acquisition.
-            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { OnReady(); OnAcquisition(); }, OnProcessResults, OnDone);
+            // The measurement is ready (armed) before each acquisition; its average counter follows the machine's.
+            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { OnReady(); OnAcquisition(); },
+                () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); }, OnDone);
             _numSetPoints = new global::Keysight.SA.Data.IntParameter { Key = "Number of Set Points", DefaultValue = _measSM.NumSetPoints, Value = _measSM.NumSetPoints };
             _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;
             _setPointCounter = new global::Keysight.SA.Data.IntParameter { Key = "Set Point Counter" };

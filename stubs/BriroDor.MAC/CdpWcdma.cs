@@ -75,7 +75,7 @@ namespace BriroDor.MAC
         public Keysight.NativeMemory.Arrays.SingleArray CaptureBuffer { get; set; }
         public float ChannelAnalysisPhaseOffset { get; set; }
         public double ChannelCdeSr { get; set; }
-        public double ChannelTypeSr { get; set; }
+        public int ChannelTypeSr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ChipPowerVr { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> CodeDomainErrorVr { get; set; }
         public double[] CodeDomainPowerVr { get; set; }

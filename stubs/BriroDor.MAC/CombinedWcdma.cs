@@ -1,8 +1,84 @@
 // Stand-in for the host platform's measurement engines and signal processing: the CombinedWcdma engine (BriroDor.MAC), with its types.
+// A plain stand-in: it demodulates nothing. It measures at the centre frequency and at each enabled hopping
+// frequency: the channel powers (the carrier's where it lies in the 3.84 MHz channel, else the noise) at the
+// channel and at the ACP offsets, and, where the carrier lies in the channel, what an ideal signal gives for
+// each slot of the frame (one channel holding all of the power, rho 1, no error) and the carrier's frequency error.
 namespace BriroDor.MAC
 {
     public class CombinedWcdma : BriroDor.MAC.MacEngineBase
     {
+        public override void Execute()
+        {
+            double chipRate = SignalChipRate > 0 ? SignalChipRate : WcdmaDemodCommon.SRATE, band = 3.84e6;
+            // The slots it analyses: those of the rho calculation length, else a frame.
+            int slots = RhoCalcLength > 0 ? System.Math.Max(1, (int)System.Math.Round(RhoCalcLength * chipRate / WcdmaDemodCommon.NumOfChipsInSlot)) : WcdmaDemodCommon.SLOTS_PER_FRAME;
+            int chips = (slots + 1) * WcdmaDemodCommon.NumOfChipsInSlot;
+            TotalNumSlots = slots;
+            SampleRateSr = WcdmaDemodCommon.ChipOverSampling * chipRate;
+            ActualAcquisitionPoints = chips * WcdmaDemodCommon.ChipOverSampling;
+            TriggerInterpolatorTimeSr = 0;
+            var frequencies = new System.Collections.Generic.List<double> { CenterFrequency };
+            for (int i = 0; HoppingFreqList != null && HoppingStateList != null && i < HoppingFreqList.Length && i < HoppingStateList.Length; i++)
+                if (HoppingStateList[i]) frequencies.Add(HoppingFreqList[i]);
+            double[] offsets = AcpOffsetList ?? new double[0];
+            double Offset(int i) => i < offsets.Length ? offsets[i] : 0;
+            var table = new CwcdResults[frequencies.Count];
+            for (int r = 0; r < table.Length; r++)
+            {
+                double f = frequencies[r], power = IdealModulation.PowerDbm(f, band), frequencyError = IdealModulation.FrequencyErrorHz(f);
+                bool locked = System.Math.Abs(frequencyError) <= chipRate / 2;
+                var record = new CwcdResults
+                {
+                    // The channel, the first offset above and below it, then the second offset below and above it.
+                    ChannelPowerTable = new[] { power, IdealModulation.PowerDbm(f + Offset(0), band), IdealModulation.PowerDbm(f - Offset(0), band), IdealModulation.PowerDbm(f - Offset(1), band), IdealModulation.PowerDbm(f + Offset(1), band) },
+                    IqOffset = IdealModulation.NoOffsetDb,
+                    RmsFreqError = frequencyError,
+                    NumOfActiveSlotsSr = locked ? slots : 0,
+                    IsActiveSlotVr = new bool[slots],
+                    SlotCpichPower = new double[slots],
+                    BebopTraces = new DemodBebopTrace[locked ? slots : 0],
+                };
+                for (int i = 0; i < record.BebopTraces.Length; i++)
+                {
+                    record.IsActiveSlotVr[i] = true;
+                    record.SlotCpichPower[i] = power;
+                    var t = new DemodBebopTrace();
+                    t.GlobalDecisionPointV.CopyFrom(IdealModulation.PskSymbols(WcdmaDemodCommon.NumOfChipsInSlot, 4));
+                    t.GlobalEVMV.Resize(WcdmaDemodCommon.NumOfChipsInSlot);
+                    t.GlobalMagnitudeErrorV.Resize(WcdmaDemodCommon.NumOfChipsInSlot);
+                    t.GlobalPhaseErrorV.Resize(WcdmaDemodCommon.NumOfChipsInSlot);
+                    t.RelativeCDEV.Resize(2048);
+                    t.NormalizedCDEV.Resize(2048);
+                    t.NormalizedCDPV.Resize(2048);
+                    t.ModFormatListV = new float[2048];
+                    t.ActiveChannelListV = new float[] { WcdmaDemodCommon.CPICH_SF, 0, 0 };
+                    t.GlobalRho = 1.0;
+                    t.GlobalIQOffset = IdealModulation.NoOffsetDb;
+                    t.GlobalRmsFrequencyError = frequencyError;
+                    t.PeakCdeValue = t.PeakActiveCdeValue = 1e-12;
+                    t.NumActiveChannels = 1;
+                    t.FirstPcgIndex = i;
+                    t.TotalPowerInThisSlotInDBm = t.TotalPowerFullLengthInDBm = power;
+                    record.BebopTraces[i] = t;
+                }
+                table[r] = record;
+            }
+            ResultsTable = table;
+            ActiveChannelListV = ActiveChannelListAdjusted = new float[] { WcdmaDemodCommon.CPICH_SF, 0, 0 };
+            double centrePower = IdealModulation.PowerDbm(CenterFrequency, band);
+            IqRawDataVr = IdealModulation.Scaled(IdealModulation.Oversampled(IdealModulation.PskSymbols(chips, 4), WcdmaDemodCommon.ChipOverSampling), centrePower);
+            IqRawDataAllVr = (float[])IqRawDataVr;
+            QpskEvmDecisionPoints = IdealModulation.Segment(QpskEvmDecisionPoints as Agilent.Common.MemoryManager.ArraySegmentEx<float>, IdealModulation.PskSymbols(WcdmaDemodCommon.NumOfChipsInSlot, 4));
+            var cdp = new float[WcdmaDemodCommon.MaxNumOfCodesForCodeDomain]; var active = new float[cdp.Length]; var rate = new float[cdp.Length]; var width = new float[cdp.Length];
+            for (int i = 0; i < cdp.Length; i++) { cdp[i] = i == 0 ? 0 : -100; rate[i] = (float)(chipRate / 256); width[i] = 1; }
+            active[0] = 1;
+            CodeDomainPowerVr = IdealModulation.Segment(CodeDomainPowerVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, cdp);
+            ActiveStateVr = IdealModulation.Segment(ActiveStateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, active);
+            SymbolRateVr = IdealModulation.Segment(SymbolRateVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, rate);
+            SymbolWidthVr = IdealModulation.Segment(SymbolWidthVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, width);
+            OnCompleted();
+        }
+
         public enum AcqMethod
         {
             OneFrame,

@@ -57,7 +57,8 @@ namespace BriroDor.MAC
         public BriroDor.MAC.PhysicsEnums.PreAmpMode PreAmpMode { get; set; }
         public double PreSelectorOffset { get; set; }
         public double RFCenterFrequency { get; set; }
-        public BriroDor.MAC.RFInputPowerRange RFInputPowerRange { get; set; }
+        // The input power range of its one acquisition.
+        public BriroDor.MAC.RFInputPowerRange RFInputPowerRange { get; set; } = new BriroDor.MAC.RFInputPowerRange { NumAcquistions = 1, CenterFrequency = new double[1], PeakPower = new double[1], PeakToAveragePowerRatio = new double[1], MixerLevelOffset = new double[1], ExternalAtten = new object[1], RangingMode = new BriroDor.MAC.PowerRangingMode[1] };
         public double SampleTime { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public int StepCount { get; set; }

@@ -9,6 +9,8 @@ namespace BriroDor.MAC
     public class RhoCdma1xevMac : BriroDor.StateMachine.FwdDemodMacBase
     {
         public double CenterFrequency { get; set; }
+        // Whether the analysed slot holds a preamble: the simulated signal has none.
+        public bool PreambleMeasured { get; set; }
         const int ChipsPerSlot = 2048;
 
         public override void Execute()
@@ -293,6 +295,5 @@ namespace BriroDor.MAC
         public bool SlotMeasured { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool UsePreSelector { get; set; }
-        public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
     }
 }

@@ -51,6 +51,13 @@ public class ModulationAccuracyJobTests
         scalars = Fetch(session, ":FETC:CDP1?");
         Assert.InRange(scalars[0], -10.5, -9.5);
         Assert.Equal(1, scalars[6]);
+
+        // W-CDMA: the total power by chips and by code domain, and the one active channel.
+        session = Run("WCDMA", ":CONF:CDP", ":FREQ:CENT 1 GHz");
+        scalars = Fetch(session, ":FETC:CDP1?");
+        Assert.InRange(scalars[4], -10.5, -9.5);
+        Assert.InRange(scalars[5], -10.5, -9.5);
+        Assert.Equal(1, scalars[14]);
     }
 
     // Modulation accuracy (rho): an ideal signal has rho 1 and no error (cdma2000); the 1xEV-DO reverse link
@@ -67,5 +74,32 @@ public class ModulationAccuracyJobTests
         values = Fetch(session, ":FETC:TRHO1?");
         Assert.Equal(1, values[6]);
         Assert.InRange(values[20], -10.5, -9.5);
+
+        // W-CDMA: rho 1 and the carrier's power; off the channel nothing synchronises.
+        session = Run("WCDMA", ":CONF:RHO", ":FREQ:CENT 1 GHz");
+        values = Fetch(session, ":FETC:RHO1?");
+        Assert.Equal(1, values[6]);
+        Assert.InRange(values[12], -10.5, -9.5);
+        session = Run("WCDMA", ":CONF:RHO", ":FREQ:CENT 1.1 GHz");
+        Assert.NotEqual(1, Fetch(session, ":FETC:RHO1?")[6]);
+    }
+
+    // TD-SCDMA modulation: an ideal signal in the channel has rho 1, at the carrier's power.
+    [Fact]
+    public void TdscdmaModulationAnswersRhoAndTheCarriersPower()
+    {
+        var values = Fetch(Run("TD-SCDMA", ":CONF:EVM", ":FREQ:CENT 1 GHz"), ":FETC:EVM1?");
+        Assert.Equal(1, values[1]);
+        Assert.InRange(values[33], -10.5, -9.5);
+    }
+
+    // Combined W-CDMA: with its rho part on, rho 1 and the carrier's power at each frequency measured.
+    [Fact]
+    public void CombinedWcdmaAnswersRhoAndPowerOfTheCarrier()
+    {
+        var session = Run("WCDMA", ":CONF:CWCD", ":FREQ:CENT 1 GHz", ":CWCD:RHO ON");
+        var values = Fetch(session, ":FETC:CWCD1?");
+        Assert.Equal(1, values[6]);
+        Assert.InRange(values[11], -10.5, -9.5);
     }
 }
