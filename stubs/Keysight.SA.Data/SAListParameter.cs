@@ -1,18 +1,18 @@
-// Stand-in for the host platform's data model: SAListParameter<T> (Keysight.SA.Data), a parameter
-// whose value is a typed list.
+// Stand-in for the host platform's data model: SAListParameter<T> (Keysight.SA.Data), a list parameter
+// whose value is a typed list (its users read it as a list parameter as well).
 using Keysight.Ccl.Api.UI;
 
 namespace Keysight.SA.Data
 {
-    public class SAListParameter<T> : Parameter<SAListValue<T>>, IListParameter
+    public class SAListParameter<T> : ListParameter
     {
-        public IParameter ElementType { get; set; }
-        public int MaxLength { get; set; } = int.MaxValue;
-        public string MaxLengthErrorMessage { get; set; }
-        ListValue IParameter<ListValue>.Value { get { return Value; } set { Value = (SAListValue<T>)value; } }
-        bool IParameter<ListValue>.SetIfNeeded(ListValue value) { return SetIfNeeded((SAListValue<T>)value); }
-        bool IParameter<ListValue>.IsValid(ListValue value) { return value is SAListValue<T> v && IsValid(v); }
-        ListValue IParameter<ListValue>.DefaultValue { get { return DefaultValue; } set { DefaultValue = (SAListValue<T>)value; } }
-        ListValue IParameter<ListValue>.PreviousValue { get { return PreviousValue; } }
+        // A typed list parameter that its factory gives no value holds none.
+        public SAListParameter() { base.DefaultValue = base.Value = null; }
+        public new SAListValue<T> Value { get { return base.Value as SAListValue<T>; } set { base.Value = value; } }
+        public new SAListValue<T> DefaultValue { get { return base.DefaultValue as SAListValue<T>; } set { base.DefaultValue = value; } }
+        public new SAListValue<T> PreviousValue { get { return base.PreviousValue as SAListValue<T>; } }
+        public bool SetIfNeeded(SAListValue<T> value) { return base.SetIfNeeded(value); }
+        public bool SetIfDifferent(SAListValue<T> value) { return base.SetIfDifferent(value); }
+        public bool IsValid(SAListValue<T> value) { return base.IsValid(value); }
     }
 }
