@@ -28,7 +28,12 @@ namespace Keysight.SA.Data
         public double GetPlatformMaxFrequency(object key, global::BriroDor.Utils.ActiveIFDatabase activeIF) { return GetFreqParm(key).MaxValue; }
         public double GetPlatformMinFrequency(object key, global::BriroDor.Utils.ActiveIFDatabase activeIF) { return GetFreqParm(key).MinValue; }
         public void Preset() { foreach (var info in _items.Values) info.TypedParm.Value = info.TypedParm.DefaultValue; Value = DefaultValue; Refresh(); }
-        public void Refresh() { if (_selectedKey != null) Value = GetFreqParm(_selectedKey).Value; }
+        // A set that no one has given an input takes the instrument's input port.
+        public void Refresh()
+        {
+            if (_selectedKey == null) _selectedKey = ((global::BriroDor.InstInterfaces.SystemDataService.Current as global::BriroDor.InstInterfaces.SystemDataService)?.DataDictionary?["Input Port"] as IEnumParameter)?.Value;
+            if (_selectedKey != null) Value = GetFreqParm(_selectedKey).Value;
+        }
         public object SelectedKey { get { return _selectedKey; } set { _selectedKey = value; Refresh(); } }
     }
 }
