@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issues 21-23: the LTE-Advanced modes' measurements, each run as a user runs it through the start on the
+// Issues 21-23 and 25: the LTE-Advanced and NR5G modes' measurements, each run as a user runs it through the start on the
 // simulated carrier (1 GHz, -10 dBm), which sits in the mode's one 20 MHz component carrier.
 public class LteJobTests
 {
@@ -53,5 +53,16 @@ public class LteJobTests
     {
         var values = Values(Run("LTEADVFDD", "PST").Execute(":FETC:PST1?"));
         Assert.InRange(values[0], -10.5, -9.5);
+    }
+
+    // NR5G modulation analysis: the first carrier's error summary of the ideal carrier at its reference
+    // frequency (no EVM, no frequency error).
+    [Fact]
+    public void Nr5gModulationAnalysisAnswersTheCarrierErrorSummary()
+    {
+        var values = Values(Run("NR5G", "EVM").Execute(":FETC:EVM1?"));
+        Assert.Equal(13, values.Length);
+        Assert.Equal(0.0, values[0], 6);
+        Assert.InRange(values[5], -1.0, 1.0);
     }
 }
