@@ -3,6 +3,44 @@ namespace BriroDor.MAC
 {
     public class EdgeEvm : BriroDor.MAC.MacEngineBase
     {
+        // The tuned frequency, the engine's CenterFrequency variable.
+        public double CenterFrequency { get; set; }
+
+        // A plain stand-in for the EDGE EVM demodulator: it fills the outputs the measurement reads with what an ideal
+        // normal 8PSK burst gives (142 symbols with no error, its bits zero, no I/Q offset), with the simulated carrier's
+        // frequency error against the tuning; a carrier outside the 200 kHz channel does not synchronise.
+        public override void Execute()
+        {
+            const int symbols = 142;
+            const double symbolRate = 13e6 / 48;
+            TotalNumSymbols = symbols;
+            IsSyncFailured = System.Math.Abs(IdealModulation.FrequencyErrorHz(CenterFrequency)) > 100e3;
+            ModFormatStr = "NB 8PSK";
+            TSC = ManualTscIndex;
+            var iq = IdealModulation.PskSymbols(symbols, 8, 0);
+            SymbolEvmVr = IdealModulation.Zeros(SymbolEvmVr, symbols);
+            SymbolMagErrorVr = IdealModulation.Zeros(SymbolMagErrorVr, symbols);
+            SymbolPhaseErrorVr = IdealModulation.Zeros(SymbolPhaseErrorVr, symbols);
+            CorrectedIqVr = IdealModulation.Segment(CorrectedIqVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, iq);
+            CorrectedDerotaedIqVr = IdealModulation.Segment(CorrectedDerotaedIqVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, iq);
+            IqRawDataVr = IdealModulation.Segment(IqRawDataVr, IdealModulation.Scaled(IdealModulation.Oversampled(iq, 4), IdealModulation.PowerDbm(CenterFrequency, 200e3)));
+            DemodBitsVr = IdealModulation.Zeros(DemodBitsVr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 3 * symbols);
+            DemodBitsOsc0Vr = IdealModulation.Zeros(DemodBitsOsc0Vr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 0);
+            DemodBitsOsc1Vr = IdealModulation.Zeros(DemodBitsOsc1Vr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 0);
+            DemodBitsPayLoadOsc0Vr = IdealModulation.Zeros(DemodBitsPayLoadOsc0Vr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 0);
+            DemodBitsPayLoadOsc1Vr = IdealModulation.Zeros(DemodBitsPayLoadOsc1Vr as Agilent.Common.MemoryManager.ArraySegmentEx<float>, 0);
+            SymbolRmsEVM = SymbolPeakEVM = NinetyFifthPercentileEVM = 0;
+            SymbolPeakEVMIndex = 0;
+            SymbolRmsMagnitudeError = SymbolRmsPhaseError = SymbolPeakPhaseErrorAbs = SymbolPeakPhaseErrorIndex = 0;
+            SymbolRmsFrequencyError = IdealModulation.FrequencyErrorHz(CenterFrequency);
+            SymbolIQOffset = IdealModulation.NoOffsetDb;
+            SymbolDroopRate = 0;
+            T0OffsetSr = AMPMOffsetSr = 0;
+            SymbolRateSr = symbolRate;
+            SampleRateSr = 4 * symbolRate;
+            OnCompleted();
+        }
+
         public void Dispose() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }

@@ -1,8 +1,36 @@
-// Stand-in for the host platform's measurement engines and signal processing: ListSweepPowerStep (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: ListSweepPowerStep (BriroDor.MAC), the
+// zero-span list sweep of the power steps. It sweeps the simulated input in the resolution bandwidth through the
+// list's steps, each its buckets at its frequency: the data amount of points, in dBm and in milliwatts.
 namespace BriroDor.MAC
 {
     public class ListSweepPowerStep : BriroDor.MAC.MacEngineBase
     {
+        public override void Execute()
+        {
+            // The list's steps in order, each its buckets at its frequency; without a list, the centre frequency.
+            int points = System.Math.Max(DataAmount, 0);
+            var trace = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            var linear = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            trace.Resize(points); linear.Resize(points);
+            int step = 0, left = HWAccListSweepConfig != null && HWAccListSweepConfig.Length > 0 ? HWAccListSweepConfig[0].NBuckets : points;
+            double sum = 0, max = double.MinValue, min = double.MaxValue;
+            for (int i = 0; i < points; i++)
+            {
+                while (left <= 0 && HWAccListSweepConfig != null && step + 1 < HWAccListSweepConfig.Length) left = HWAccListSweepConfig[++step].NBuckets;
+                double frequency = HWAccListSweepConfig != null && step < HWAccListSweepConfig.Length ? System.Convert.ToDouble(HWAccListSweepConfig[step].Frequency) : CenterFrequency;
+                double dbm = SimulatedEnvelope.InBandDbm(frequency, ResolutionBW);
+                trace[i] = (float)dbm; linear[i] = (float)System.Math.Pow(10, dbm / 10);
+                sum += linear[i]; max = System.Math.Max(max, dbm); min = System.Math.Min(min, dbm);
+                left--;
+            }
+            ResultTrace = trace; LinerResultTrace = linear;
+            double mean = points > 0 ? 10 * System.Math.Log10(sum / points) : SimulatedEnvelope.InBandDbm(CenterFrequency, ResolutionBW);
+            MeanCurPwr = MeanAvgPwr = mean;
+            MaxCurRfEnvPwr = points > 0 ? max : mean; MinCurRfEnvPwr = points > 0 ? min : mean;
+            PeakToMeanRatio = MaxCurRfEnvPwr - mean;
+            OnCompleted();
+        }
+
         public void Dispose() { }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public double AmplitudeAdjustment { get; set; }

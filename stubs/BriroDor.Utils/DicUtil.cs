@@ -16,6 +16,8 @@ namespace BriroDor.Utils
         internal static object Lookup(object data, string key)
         {
             if (data == null || key == null) return null;
+            // A data dictionary binds as it looks names up: in its parents too.
+            if (data is Keysight.SA.Data.DataDictionary dictionary) return dictionary[key];
             if (data is IDictionary d) return d.Contains(key) ? d[key] : null;
             var indexer = data.GetType().GetProperty("Item", new[] { typeof(string) });
             if (indexer == null)
