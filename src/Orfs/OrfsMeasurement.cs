@@ -247,6 +247,13 @@ namespace BriroDor.Measurements.Orfs
             m_data = DataDictionary;
             m_platformDatabase = DataDictionary.SafeGet("PlatformDatabase") as Hashtable;
             m_markerDataHandler = new OrfsMarkerDataHandler(NUM_OF_MARKERS, DataDictionary);
+            // The offset results grow with the offsets measured; the carrier results hold 16 + 10 values a carrier, for
+            // up to 8 carriers.
+            m_scpiIndex6 = new double[0];
+            m_scpiIndex8 = new double[0];
+            m_scpiIndex10 = new double[0];
+            m_scpiIndex9 = new double[16 + 10 * 8];
+            m_scpiIndex11 = new double[16 + 10 * 8];
             CreateDataObjects();
             InitializeDataObject();
             _measReadFetch = new MeasReadFetch(ScpiName, NUM_OF_SCPI_TRACES, true, new MeasReadFetch.ListValueQueryDelagate(UpdateMeasReadFetchData));
