@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: TransmitAnalysis (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class TransmitAnalysis : BriroDor.MAC.MacEngineBase
+    public partial class TransmitAnalysis : BriroDor.MAC.MacEngineBase
     {
         public void PrepareResources() { }
         public void ReleaseResources() { }

@@ -79,4 +79,21 @@ public class OfdmModulationJobTests
         Assert.InRange(System.Math.Sqrt(iq[0] * iq[0] + iq[1] * iq[1]), 0.068, 0.073);
         Assert.Equal(new[] { 0.0, 0.0, 1.0 }, Values(session.Execute(":FETC:FLAT1?")));
     }
+
+    // Transmit analysis (Bluetooth, an EDR packet): the GFSK power of the burst is the carrier's, its frequency
+    // offset the carrier's (none at the tuned frequency), its DEVM the noise of the band.
+    [Fact]
+    public void TransmitAnalysisAnswersTheBurstPowerAndOffset()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:TX");
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var results = Values(session.Execute(":FETC:TX1?"));
+        Assert.Equal(0, results[13], 3);
+        Assert.InRange(results[16], 0, 0.1);
+        Assert.InRange(results[19], -10.5, -9.5);
+    }
 }
