@@ -231,8 +231,9 @@ namespace Host
                     new Entry("IbspMeasurement", "WlanIbspMeasurement.IbspMeasurement"),
                     new Entry("WlanPvTMeasurement", "WlanPvT.WlanPvTMeasurement"),
                     new Entry("CWLan", "CombinedWlan.WlanCombinedMeasurement"),
-                    new Entry("WlanEvmMeasurement", "WlanEvm.WlanEvmMeasurement"),
-                    new Entry("WlanEvmMimo", "WlanEvmMimo.WlanEvmMimo"),
+                    // The modulation analyses under the names their code gives them (EVM, and EVMM for MIMO).
+                    new Entry("EVM", "WlanEvm.WlanEvmMeasurement"),
+                    new Entry("EVMM", "WlanEvmMimo.WlanEvmMimo"),
                     new Entry("WlanSpectralFlatnessMeasurement", "SpectralFlatness.WlanSpectralFlatnessMeasurement"),
                     new Entry("WLSequence", "WLANFlexibleCaptureMeasurement.FlexibleCaptureMeasurement"),
                 },
