@@ -263,6 +263,8 @@ namespace BriroDor.Application
             // Each measurement keeps its settings in a data dictionary of its own whose parent is its application's
             // dictionary: a key it lacks is looked up there.
             if (DataDictionary != null) _dataDictionary = DataDictionary = new global::Keysight.SA.Data.DataDictionary(name) { Parent = DataDictionary };
+            // and the application's dictionary holds it under the measurement's name.
+            if (DataDictionary?.Parent is global::Keysight.SA.Data.DataDictionary applicationData && name != null && !applicationData.Contains(name)) applicationData.Add(name, DataDictionary);
             // The host hands the measurement's configuration to its factories through the dictionary.
             if (DataDictionary != null && measConfig != null) DataDictionary["MeasConfig"] = measConfig;
             // The averaging settings and dirty marker every measurement inherits are in its dictionary for its factories to take up.

@@ -138,8 +138,9 @@ namespace Host
                 var type = typeof(BriroDor.Measurements.MeasMode).Assembly.GetType(entry.TypeName, true);
                 var before = Registered();
                 // A measurement that could not be made is not the mode's current one.
-                try { measurement = (MeasurementBase)Construct(type, _application, _mode, entry.ScpiName); }
-                catch { if (!_application.Measurements.Values.Contains(_application.CurrentMeasurement)) _application.CurrentMeasurement = null; throw; }
+                var current = _application.CurrentMeasurement;
+                try {
+                measurement = (MeasurementBase)Construct(type, _application, _mode, entry.ScpiName);
                 // The host initializes a measurement that asks for it (Init) once it is constructed.
                 try { type.GetMethod("Init", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null)?.Invoke(measurement, null); }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
@@ -151,6 +152,8 @@ namespace Host
                     type.GetMethod("ConstructRelationWithMac", new[] { typeof(string), typeof(Assembly) })?.Invoke(measurement, new object[] { _application.Name, typeof(BriroDor.MAC.MacEngineBase).Assembly });
                 }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+                }
+                catch { _application.CurrentMeasurement = current; throw; }
                 _owned[measurement] = new HashSet<object>(Registered().Except(before));
                 // The host hands the ISDB-T modulation analysis its auto-detect progress dialog where there is a display.
                 if (measurement is BriroDor.Measurements.ISDBTEvmMeasurement.ISDBTEvmMeasurement isdbt && Display.Available)
