@@ -80,7 +80,7 @@ public class OfdmModulationJobTests
         Assert.Equal(new[] { 0.0, 0.0, 1.0 }, Values(session.Execute(":FETC:FLAT1?")));
     }
 
-    // Transmit analysis (Bluetooth, an EDR packet): the GFSK power of the burst is the carrier's, its frequency
+    // Transmit analysis (Bluetooth, the packet type at preset): the GFSK power of the burst is the carrier's, its frequency
     // offset the carrier's (none at the tuned frequency), its DEVM the noise of the band.
     [Fact]
     public void TransmitAnalysisAnswersTheBurstPowerAndOffset()
