@@ -109,7 +109,7 @@ namespace BriroDor.MAC
         public double AcpCalcLength { get; set; }
         public double AcpCalcOffset { get; set; }
         public bool AcpMeasEnabled { get; set; }
-        public double[] AcpOffsetList { get; set; }
+        public double[] AcpOffsetList { get; set; } = new double[2];
         public BriroDor.MAC.CombinedWcdma.AcqMethod AcquisitionMethod { get; set; }
         public float[] ActiveChannelListAdjusted { get; set; }
         public float[] ActiveChannelListV { get; set; }
