@@ -1,6 +1,6 @@
 // Stand-in for the host platform's spurious emission engine (BriroDor.MAC): for each range of its
 // parameter list (all of them, or the one of IndexToExecute) it sweeps the simulated input, keeps the
-// trace, lists the peaks above the peak threshold with their limit and pass/fail, and raises NewData
+// trace, lists the peaks above the peak threshold with their limit and pass/fail under the range's number, and raises NewData
 // and Completed.
 namespace BriroDor.MAC
 {
@@ -76,7 +76,9 @@ namespace BriroDor.MAC
                 if (IndexToExecute >= 0 && r != IndexToExecute) continue;
                 if (!(RangeParametersArray[r] is RangeParameters rp)) continue;
                 int points = rp.Points >= 2 ? (int)rp.Points : 601;
-                double rbw = rp.ResolutionBW > 0 ? rp.ResolutionBW : (rp.StopFrequency - rp.StartFrequency) / 1000;
+                double rbw = rp.ResolutionBandwith > 0 ? rp.ResolutionBandwith : rp.ResolutionBW > 0 ? rp.ResolutionBW : (rp.StopFrequency - rp.StartFrequency) / 1000;
+                // A range's results are kept under the number its caller gives it.
+                int number = rp.RangeNumber;
                 double[] trace = SimulatedInput.SegmentDbm(rp.StartFrequency, rp.StopFrequency, rbw, points);
                 var records = new System.Collections.ArrayList();
                 for (int i = 1; i < points - 1; i++)
@@ -87,13 +89,13 @@ namespace BriroDor.MAC
                     records.Add(new BriroDor.MAC.SpuriousEmissionEngine.ResultRecord
                     {
                         Amplitude = trace[i], Frequency = rp.StartFrequency + (rp.StopFrequency - rp.StartFrequency) * frac,
-                        LimitValue = limit, RangeNumber = r, TestResult = trace[i] <= limit,
+                        LimitValue = limit, RangeNumber = number, TestResult = trace[i] <= limit,
                     });
                     if (rp.MaxSpuriousNumber > 0 && records.Count >= rp.MaxSpuriousNumber) break;
                 }
                 var segment = new Agilent.Common.MemoryManager.ArraySegmentEx<double>();
                 segment.CopyFrom(trace);
-                RangeResultsTable[r] = new RangeResults { ResultTrace = segment, ResultsRecords = records, ValidPoints = points };
+                RangeResultsTable[number] = new RangeResults { ResultTrace = segment, ResultsRecords = records, ValidPoints = points };
             }
             NewData?.Invoke(this, System.EventArgs.Empty);
             OnCompleted();

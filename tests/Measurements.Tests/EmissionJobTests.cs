@@ -71,4 +71,22 @@ public class EmissionJobTests
         Assert.InRange(percent[0], 0, 0.1);
         Assert.True(Values(session.Execute(":FETC:HARM2?"))[0] < -60);
     }
+
+    // Spectrum emission mask: the reference channel holds the carrier; moved 3 MHz off the centre, the carrier
+    // leaves the reference channel and its power is the lower offset B's (the third offset result).
+    [Fact]
+    public void SemFindsTheCarrierInTheReferenceOrTheOffset()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:SemMeasurement");
+        session.Execute(":FREQ:CENT 1 GHz");
+        var r = Run(session, ":FETC:SEM?");
+        Assert.InRange(r[1], -10.5, -9.5);
+        Assert.True(r[11] < -60 && r[21] < -60);
+
+        session.Execute(":FREQ:CENT 1.003 GHz");
+        r = Run(session, ":FETC:SEM?");
+        Assert.True(r[1] < -60);
+        Assert.InRange(r[21], -10.5, -9.5);
+    }
 }
