@@ -32,7 +32,6 @@ namespace BriroDor.Types
         OffsetFromChSpcAndIntegBw,
         OffsetFromChSpcAndCarrier,
         CarrierBandModulationSpectrumBandwidth,
-        Absolute,
         OffsetCenter,
         LowerWingStart,
         CarrierEdge,
@@ -75,5 +74,7 @@ namespace BriroDor.Types
         // carrier centre to the offset's centre, or to its inner edge.
         OffsetLimitCenter = AbsoluteFromCarrier,
         OffsetLimitEdge = BandEdgesAreAtOffsetFrequencyTimesTwo,
+        // The ZigBee offsets' absolute definition: from the carrier centre.
+        Absolute = AbsoluteFromCarrier,
     }
 }
