@@ -4,7 +4,8 @@ namespace BriroDor.MAC
     public class MacSweptMeasBase : MacEngineBase, BriroDor.Instrument.Shared.IMacSweptMeas
     {
         public BriroDor.MAC.SweptAcqHandler AcqHandler { get; set; } = new BriroDor.MAC.SweptAcqHandler();
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        // The engine's amplitude corrections: none defined, as the other engines'.
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public bool ApplyAmplCorrections { get; set; }
         public bool ApplyMPAdapterAmplCorrections { get; set; }
         public double CenterFrequency { get; set; }

@@ -262,7 +262,8 @@ namespace Host
             {
                 Name = "ZigBee", MeasMode = MeasMode.ZigBee,
                 SetUpFactories = new[] { typeof(ZigBeeModeStateFactory) },
-                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
+                // The emission mask's offsets in the mode: six, as in the other modes.
+                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig(), ["numOfOffsets"] = 6 },
                 Measurements = new[]
                 {
                     new Entry("CHPower", "ChannelPower.ZigBeeChpMeasurement"),
@@ -276,6 +277,8 @@ namespace Host
             {
                 Name = "VMA", MeasMode = MeasMode.Vma,
                 SetUpFactories = new[] { typeof(VmaModeStateFactory) },
+                // The emission mask's offsets in the mode: six, as in the other modes.
+                Arguments = { ["numOfOffsets"] = 6 },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.VmaMonitorSpectrumMeas"),
