@@ -82,9 +82,11 @@ namespace Host
                 // The peak-to-average ratio of the mode's standard, where its set-up gives none: 0 dB (no standard).
                 if (!application.DataDictionary.Contains("Peak To Mean Ratio For Standard"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Peak To Mean Ratio For Standard", BriroDor.Measurements.AttenParamFactory.CreatePeakToAverageRatio(application.ScpiExtender));
-                // The WCDMA, 1xEV-DO, VMA and ZigBee modes' radio device, which no set-up factory of src/ makes: the base station.
-                if ((mode.MeasMode == BriroDor.Measurements.MeasMode.WCDMA || mode.MeasMode == BriroDor.Measurements.MeasMode.CDMA1XEVDO
-                    || mode.MeasMode == BriroDor.Measurements.MeasMode.Vma || mode.MeasMode == BriroDor.Measurements.MeasMode.ZigBee) && !application.DataDictionary.Contains("Radio Device"))
+                // The WCDMA, 1xEV-DO, VMA, ZigBee and digital video modes' radio device, which no set-up factory of src/ makes:
+                // the base station.
+                if (new[] { BriroDor.Measurements.MeasMode.WCDMA, BriroDor.Measurements.MeasMode.CDMA1XEVDO, BriroDor.Measurements.MeasMode.Vma, BriroDor.Measurements.MeasMode.ZigBee,
+                        BriroDor.Measurements.MeasMode.CMMB, BriroDor.Measurements.MeasMode.DTMB, BriroDor.Measurements.MeasMode.ISDBT, BriroDor.Measurements.MeasMode.DigitalCATV,
+                        BriroDor.Measurements.MeasMode.DigitalVideo }.Contains(mode.MeasMode) && !application.DataDictionary.Contains("Radio Device"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Radio Device",
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioDevice>(true) { Key = "Radio Device", DefaultValue = BriroDor.Types.RadioDevice.BTS, Value = BriroDor.Types.RadioDevice.BTS });
                 // The noise figure settings of the mode that no set-up factory makes: its second-frequency-plan
