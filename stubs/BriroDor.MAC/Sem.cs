@@ -176,8 +176,6 @@ namespace BriroDor.MAC
             PSD,
             None,
             Both,
-            AbsPower,
-            Psd,
             ChanPwr,
             TotalPower,
             Absolute,
@@ -211,6 +209,8 @@ namespace BriroDor.MAC
             Unknown = Absolute,
             IEEE_D_2_0 = Absolute,
             Ref3_AlignTx = Absolute,
+            AbsPower = Absolute,
+            Psd = Normalized,
         }
     }
 }
