@@ -65,4 +65,19 @@ public class SemRuleTests
         Calculate();
         Assert.Equal(201, points.Value);
     }
+
+    // The TD-SCDMA mode's gated mask: its RF burst frame sync, its alternate gate source and its peak
+    // detectors pass the gate calculation, and the mask measures the carrier.
+    [Fact]
+    public void TdscdmaGatedMaskPassesTheGateCalculation()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL TD-SCDMA");
+        session.Execute(":CONF:TdscdmaSemMeasurement");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var reference = double.Parse(session.Execute(":FETC:SEM?").Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
+        Assert.InRange(reference, -10.5, -9.5);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
