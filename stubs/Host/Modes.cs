@@ -272,8 +272,9 @@ namespace Host
             {
                 Name = "ZigBee", MeasMode = MeasMode.ZigBee,
                 SetUpFactories = new[] { typeof(ZigBeeModeStateFactory) },
-                // The digital demodulation's settings in the mode: the class's own defaults, with no limit lines (ZigBee has none).
-                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig { IsLimitLineAvailable = false } },
+                // The digital demodulation's settings in the mode: the class's own defaults, with no limit lines (ZigBee has none);
+                // the emission mask's offsets: six, as in the other modes.
+                Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig { IsLimitLineAvailable = false }, ["numOfOffsets"] = 6 },
                 Measurements = new[]
                 {
                     new Entry("CHPower", "ChannelPower.ZigBeeChpMeasurement"),
@@ -287,6 +288,8 @@ namespace Host
             {
                 Name = "VMA", MeasMode = MeasMode.Vma,
                 SetUpFactories = new[] { typeof(VmaModeStateFactory) },
+                // The emission mask's offsets in the mode: six, as in the other modes.
+                Arguments = { ["numOfOffsets"] = 6 },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.VmaMonitorSpectrumMeas"),
