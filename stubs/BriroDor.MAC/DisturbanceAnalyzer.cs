@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: DisturbanceAnalyzer (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class DisturbanceAnalyzer : BriroDor.MAC.MacEngineBase
+    public partial class DisturbanceAnalyzer : BriroDor.MAC.MacEngineBase
     {
         public void Dispose() { }
         public void PrepareResources() { }

@@ -50,6 +50,8 @@ namespace Host
             data.Add("UserPortLine", Setting("UserPortLine", Agilent.Physics.UserPortLine.NONE));
             data.Add("HighPassFilterMode", new BooleanParameter { Key = "HighPassFilterMode" });
             for (int i = 0; i < 8; i++) data.Add("LISN Data " + i, new BooleanParameter { Key = "LISN Data " + i });
+            // The mode's diagnostic that sets the hardware up without measuring: off.
+            data.Add("SetupOnly", new BooleanParameter { Key = "SetupOnly" });
             TraceDisplayFreqScan = new BooleanParameterArray { Key = "TraceDisplayFreqScan", Size = 3 };
         }
 
