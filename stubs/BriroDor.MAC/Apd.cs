@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public void ReleaseResources() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
+        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; } = new BriroDor.GPSA.AnalogDemodListen(null); // the engine's own audio demodulation (listen)
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> ApdXTrace { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> ApdYTrace { get; set; }
         public int CenterAmptd { get; set; }

@@ -55,7 +55,7 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void StartTuneListen() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
-        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
+        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; } = new BriroDor.GPSA.AnalogDemodListen(null); // the engine's own audio demodulation (listen)
         public int AverageCounter { get; set; }
         public bool AverageState { get; set; }
         public string DataSourceLocation { get; set; }

@@ -1,14 +1,14 @@
 // Stand-in for the host platform's measurement engines and signal processing: StripChart (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class StripChart : BriroDor.MAC.MacEngineBase, ISAInputOutput
+    public partial class StripChart : BriroDor.MAC.MacEngineBase, ISAInputOutput
     {
         public void Dispose() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
-        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; }
+        public BriroDor.GPSA.AnalogDemodListen AnalogDemod { get; set; } = new BriroDor.GPSA.AnalogDemodListen(null); // the engine's own audio demodulation (listen)
         public double CaptureTime { get; set; }
         public double CenterFrequency { get; set; }
         public int DataLength { get; set; }

@@ -188,6 +188,14 @@ namespace Host
                 bool other = _owned.Any(o => o.Value.Contains(parameter));
                 if (mine || !other) JoinSetting(tree, parameter);
             }
+            // The platform's commands that measurements hang theirs on: :INITiate:<meas> (which runs the measurement),
+            // :CONFigure, :TRACe:<meas>, :MMEMory:STORe and :LOAD, :DISPlay.
+            foreach (var path in new[] { ":CONFigure", ":TRACe", ":MMEMory:STORe", ":MMEMory:LOAD", ":DISPlay" }) tree.AddNodeToRoot(path);
+            if (measurement?.ScpiName is string own)
+            {
+                tree.AddNodeToRoot(":INITiate:" + own, new ScpiCommand(new CommandUIAction(new Action(Initiate))));
+                tree.AddNodeToRoot(":TRACe:" + own);
+            }
             measurement?.AddScpi(tree);
             // A measurement's raw commands (its own tree of the analyzer's, such as :LIST).
             measurement?.GetType().GetMethod("AddRawScpi", new[] { typeof(ScpiTree) })?.Invoke(measurement, new object[] { tree });

@@ -78,6 +78,8 @@ namespace Keysight.SA.Data
         public T SafeGetValue<T>(string key)
         {
             object o = this[key];
+            // Asked for the kind of object it holds (a parameter), it hands the object itself.
+            if (o is T held) return held;
             if (o is IDataObject d) o = d.Value;
             return o == null ? default(T) : Parameter.ConvertTo<T>(o);
         }
