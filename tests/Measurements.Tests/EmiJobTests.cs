@@ -1,0 +1,51 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// The jobs of the EMI receiver mode, each a session through the start on the simulated carrier (1 GHz, -10 dBm).
+public class EmiJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
+
+    // The disturbance analyzer dwelling on the carrier: no clicks, and its trace (time, level pairs) at the
+    // carrier's level; dwelling 100 MHz away, the trace goes on at the noise.
+    [Fact]
+    public void DisturbanceAnalysisOfTheCarrierCountsNoClicksAndTracesItsLevel()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:DAN"));
+        session.Execute(":DAN:FREQ:MAN 1 GHz");
+        Assert.Equal("1000000000", session.Execute(":DAN:FREQ:MAN?"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(0, Values(session.Execute(":FETC:DAN1?"))[1]);
+        Assert.InRange(Values(session.Execute(":FETC:DAN4?"))[1], -10.5, -9.5);
+
+        session.Execute(":DAN:FREQ:MAN 1.1 GHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        Assert.True(Values(session.Execute(":FETC:DAN4?")).Last() < -60);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
+    // The strip chart tuned to the carrier: each detector reads the carrier's level; tuned 100 MHz away, the noise.
+    [Fact]
+    public void StripChartOfTheCarrierReadsItsLevelOnEachDetector()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:SCH"));
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.All(Values(session.Execute(":FETC:SCH?")), v => Assert.InRange(v, -10.5, -9.5));
+
+        session.Execute(":FREQ:CENT 1.1 GHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        Assert.All(Values(session.Execute(":FETC:SCH?")), v => Assert.True(v < -60));
+    }
+}
