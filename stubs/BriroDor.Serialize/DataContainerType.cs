@@ -97,7 +97,6 @@ namespace BriroDor.Serialize
         Graph,
         Calibration,
         UncertaintyTrace,
-        Cal,
         DVBEventTrigger,
         Data,
         scalar,
@@ -146,5 +145,7 @@ namespace BriroDor.Serialize
         DemodOfdmaMap,
         Wlan11axCfg,
         Config11ax,
+        // The noise figure's calibration data, under its two names (last, so the others keep their numbers).
+        Cal = Calibration,
     }
 }
