@@ -208,10 +208,10 @@ namespace BriroDor.Measurements.RhoCdma1xev
         /// <param name="codeLength">The length of the spread code.</param>
         private void UpdataCodeDomainPowerTrace_disp(int codeLength)
         {
-            // With IQ combined bars On every code holds two fields, so all traces are codeLength *
+            // With IQ combined bars Off every code holds two fields, so all traces are codeLength *
             // 2 long.
             int fieldLength;
-            if (m_IQCombinedBar.Value == OnOffValue.Off)
+            if (m_IQCombinedBar.Value == OnOffValue.ON)
             {
                 fieldLength = 1;
             }
