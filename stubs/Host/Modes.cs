@@ -35,7 +35,7 @@ namespace Host
         {
             new Mode
             {
-                Name = "SA", MeasMode = MeasMode.SAMS,
+                Name = "SA", MeasMode = MeasMode.SAMS, Application = typeof(BriroDor.Application.ApplicationBaseEx),
                 SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
                 // The digital demodulation measurement's settings available in the mode: all (the class's own defaults).
                 Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig() },
@@ -223,7 +223,7 @@ namespace Host
             },
             new Mode
             {
-                Name = "WLAN", MeasMode = MeasMode.WLAN,
+                Name = "WLAN", MeasMode = MeasMode.WLAN, Application = typeof(BriroDor.Application.ApplicationBaseEx),
                 SetUpFactories = new[] { typeof(StateFactoryWlanModeSetup) },
                 Measurements = new[]
                 {

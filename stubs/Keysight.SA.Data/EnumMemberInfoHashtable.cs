@@ -12,8 +12,9 @@ namespace Keysight.SA.Data
 
         public EnumMemberInfoHashtable(System.Type enumType, EnumDisplayNameDelegate displayNames)
         {
-            int order = 0;
-            foreach (System.Enum v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, displayNames != null ? displayNames(v) : v.ToString(), v.ToString(), order++));
+            // A member's order is its enum value: view lists that start at 1 match their view
+            // numbers by it, and those that start at 0 add 1 to it.
+            foreach (System.Enum v in System.Enum.GetValues(enumType)) Add(new EnumMemberInfo(v, displayNames != null ? displayNames(v) : v.ToString(), v.ToString(), unchecked((int)System.Convert.ToInt64(v))));
         }
 
         public void Add(EnumMemberInfo info) { this[info.EnumValue] = info; }
