@@ -47,6 +47,19 @@ public class OfdmModulationJobTests
         Assert.Equal(1, all[508 + 4]);
     }
 
+    // WLAN EVM: view number 1 is the first view (the polar graph), which every standard shows, so a run posts
+    // no error.
+    [Fact]
+    public void WlanEvmRunsOnItsFirstViewWithoutError()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":CONF:EVM");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // Digital demodulation (ZigBee's offset QPSK): the power of the carrier tuned to, and the EVM of an ideal
     // signal, which is the noise of the band (well below 1 %).
     [Fact]
