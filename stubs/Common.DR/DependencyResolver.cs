@@ -64,6 +64,10 @@ namespace Common.DR
                 }
             }
             finally { _resolving = false; }
+            // A rule whose superiors are none of this resolver's follows settings changed outside it: it instigates the
+            // rules that follow it, as a change of those settings would.
+            foreach (var info in _infos.ToArray())
+                if (info.SuperiorList != null && info.SuperiorList.Count > 0 && !info.SuperiorList.Any(Contains)) Run(info, false);
             DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
         }
 
@@ -105,8 +109,7 @@ namespace Common.DR
                 if (firstChange) instigator.FirstChange(); else instigator.Adjust();
                 instigator.Visited = true;
                 var done = new HashSet<string> { instigator.Name };
-                // At Init no setting changed: the rules that follow run with no instigator.
-                Instigator = firstChange ? instigator : null;
+                Instigator = instigator;
                 bool more = true;
                 while (more)
                 {

@@ -39,12 +39,15 @@ public class LteJobTests
     }
 
     // ACP with the inner offsets of the carrier aggregation: the bars of every inner offset are numbered
-    // once, and the carrier's power is reported.
+    // once, and the carrier's power is reported, measured over the 20 MHz carrier's transmission bandwidth.
     [Fact]
     public void LteAdvancedAcpAnswersTheCarrierPower()
     {
-        var values = Values(Run("LTEADVFDD", "FddLteAdvAcpr").Execute(":FETC:ACP?"));
+        var session = Run("LTEADVFDD", "FddLteAdvAcpr");
+        var values = Values(session.Execute(":FETC:ACP?"));
         Assert.InRange(values[1], -10.5, -9.5);
+        Assert.Equal("18015000", session.Execute(":ACP:CARR:LIST:BAND?"));
+        Assert.Equal("20000000", session.Execute(":ACP:CARR:LIST:WIDT?"));
     }
 
     // CCDF with the LTE-Advanced frame trigger set-up: the carrier's average power.
