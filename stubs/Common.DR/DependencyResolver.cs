@@ -2,7 +2,8 @@
 // when a rule's object changes it runs that rule's FirstChange, then Adjust on every rule that
 // names it (directly or through others) as a superior, in the order they were added. Changes made
 // by the rules while resolving start no new resolution. While deferred, changes are kept and run
-// by Resolve.
+// by Resolve. Init adjusts every rule once with no instigator; then each rule whose superiors are
+// all outside the resolver instigates the rules that follow it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
