@@ -2,7 +2,8 @@
 // when a rule's object changes it runs that rule's FirstChange, then Adjust on every rule that
 // names it (directly or through others) as a superior, in the order they were added. Changes made
 // by the rules while resolving start no new resolution. While deferred, changes are kept and run
-// by Resolve.
+// by Resolve. Init adjusts every rule once with no instigator; then each rule whose superiors are
+// all outside the resolver instigates the rules that follow it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,6 +65,10 @@ namespace Common.DR
                 }
             }
             finally { _resolving = false; }
+            // A rule whose superiors are none of this resolver's follows settings changed outside it: it instigates the
+            // rules that follow it, as a change of those settings would.
+            foreach (var info in _infos.ToArray())
+                if (info.SuperiorList != null && info.SuperiorList.Count > 0 && !info.SuperiorList.Any(Contains)) Run(info, false);
             DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
         }
 
@@ -105,8 +110,7 @@ namespace Common.DR
                 if (firstChange) instigator.FirstChange(); else instigator.Adjust();
                 instigator.Visited = true;
                 var done = new HashSet<string> { instigator.Name };
-                // At Init no setting changed: the rules that follow run with no instigator.
-                Instigator = firstChange ? instigator : null;
+                Instigator = instigator;
                 bool more = true;
                 while (more)
                 {
