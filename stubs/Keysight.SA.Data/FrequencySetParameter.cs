@@ -10,7 +10,12 @@ namespace Keysight.SA.Data
         private readonly Dictionary<object, SetItemInfo<IFrequencyParameter>> _items = new Dictionary<object, SetItemInfo<IFrequencyParameter>>();
         private object _selectedKey;
 
-        public FrequencySetParameter() { ValueChanged += (s, e) => { if (_selectedKey != null) GetFreqParm(_selectedKey).Value = Value; }; }
+        public FrequencySetParameter()
+        {
+            ValueChanged += (s, e) => { if (_selectedKey != null) GetFreqParm(_selectedKey).Value = Value; };
+            // Each item takes the set's default (an item never set holds it).
+            DefaultValueChanged += (s, e) => { foreach (var info in _items.Values) info.TypedParm.DefaultValue = DefaultValue; };
+        }
 
         public SetItemInfo<IFrequencyParameter> GetFreqItemInfo(object key)
         {
