@@ -112,6 +112,10 @@ namespace BriroDor.Application
             data.Add("ExternalDifSelected", new global::Keysight.SA.Data.BooleanParameter { Key = "ExternalDifSelected" });
             // The IF path in use: chosen automatically, the 10 MHz path (the simulated instrument's one).
             data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Auto10));
+            // The direct ADC path (a licensed hardware path that bypasses the IF): off.
+            data.Add("DirectADC", new global::Keysight.SA.Data.BooleanParameter { Key = "DirectADC" });
+            // No LVDS output on the digital bus.
+            data.Add("Digital Bus LVDS Out", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus LVDS Out" });
             // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
             data.Add("EditHarmonicTableCheckBoxAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "EditHarmonicTableCheckBoxAvailable", DefaultValue = true, Value = true });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });

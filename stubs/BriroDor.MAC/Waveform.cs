@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: Waveform (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Waveform : MacIQMeasBase
+    public partial class Waveform : MacIQMeasBase
     {
         public void Dispose() { }
         // The engine's settings, one "name=value" line each, or as the elements of one XML document.

@@ -25,6 +25,9 @@ namespace Host
 
     public static class Modes
     {
+        // The configuration of a waveform measurement whose mode sets its centre frequency step (its code reads the step).
+        static Dictionary<string, object> StepWaveform() => new Dictionary<string, object> { ["measConfig"] = new Xsa.Measurement.Core.WaveformMeasConfig { UseCFStep = true } };
+
         public static readonly Mode[] All =
         {
             new Mode
@@ -123,7 +126,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.Cdma1xevMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.Cdma1xevWaveformMeas"),
+                    new Entry("WAVeform", "Waveform.Cdma1xevWaveformMeas") { Arguments = StepWaveform() },
                     new Entry("TRHO", "RLRhoCdma1xev.RLRhoCdma1xevMeasurement"),
                     new Entry("RHO", "RhoCdma1xev.RhoCdma1xevMeasurement"),
                     new Entry("PVTime", "PvT1xev.PvTMeasurement"),
@@ -138,7 +141,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.TdscdmaMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.TdscdmaWaveformMeas"),
+                    new Entry("WAVeform", "Waveform.TdscdmaWaveformMeas") { Arguments = StepWaveform() },
                     new Entry("OBWidth", "OccupiedBW.TdscdmaObwMeasurement"),
                     new Entry("PSTatistic", "Ccdf.TdscdmaCcdfMeasurement"),
                     new Entry("TdscdmaAcprMeasurement", "Acpr.TdscdmaAcprMeasurement"),
@@ -157,7 +160,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.LteAdvMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.LteAdvWaveform"),
+                    new Entry("WAVeform", "Waveform.LteAdvWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.LteAdvChp"),
                     new Entry("OBWidth", "OccupiedBW.LteAdvObw"),
                     new Entry("PSTatistic", "Ccdf.LteAdvCcdf"),
@@ -178,7 +181,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.TddLteAdvMonitorSpec"),
-                    new Entry("WAVeform", "Waveform.TddLteAdvWaveform"),
+                    new Entry("WAVeform", "Waveform.TddLteAdvWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.TddLteAdvChp"),
                     new Entry("OBWidth", "OccupiedBW.TddLteAdvObw"),
                     new Entry("PSTatistic", "Ccdf.TddLteAdvCcdf"),
@@ -224,7 +227,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.WlanMonitorSpectrumMeasurement"),
-                    new Entry("WAVeform", "Waveform.WlanWaveformMeas"),
+                    new Entry("WAVeform", "Waveform.WlanWaveformMeas") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.WlanChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.WlanObwMeasurement"),
                     new Entry("PSTatistic", "Ccdf.WlanCcdf"),
