@@ -63,12 +63,17 @@ namespace BriroDor.Application
         readonly StateFactoryManager _outer;
         internal static StateFactoryManager Current => _current;
         // Stores each keyed setting of the factory in the dictionary, unless the dictionary holds that key already
-        // or finds this very setting in a parent.
+        // or finds this very setting in a parent; a later factory of the same manager that gives a key again replaces it.
         void Register(StateFactoryBase factory)
         {
             if (DataDictionary == null) return;
             foreach (var s in factory.Settings())
-                if (!string.IsNullOrEmpty(s.Key) && !DataDictionary.Contains(s.Key) && DataDictionary.SafeGet(s.Key, true) != s) DataDictionary.Add(s.Key, s);
+            {
+                if (string.IsNullOrEmpty(s.Key) || DataDictionary.SafeGet(s.Key, true) == s) continue;
+                if (!DataDictionary.Contains(s.Key)) { DataDictionary.Add(s.Key, s); _registered.Add(s.Key); }
+                else if (_registered.Contains(s.Key) && DataDictionary is global::Keysight.SA.Data.DataDictionary d) d[s.Key] = s;
+            }
         }
+        readonly HashSet<string> _registered = new HashSet<string>();
     }
 }

@@ -1,21 +1,21 @@
-// Stand-in for the host platform's data model: CE (Keysight.SA.Data): the data dictionary key names of the complex-spectrum measurement.
+// Stand-in for the host platform's data model: CE (Keysight.SA.Data): the data dictionary key names of the complex-spectrum measurement, as its state factories give them.
 namespace Keysight.SA.Data
 {
     public class CE
     {
         public static class Acq
         {
-            public const string AdcCorrectionStateTag = "Acq.AdcCorrectionStateTag";
-            public const string AdcDitherAutoTag = "Acq.AdcDitherAutoTag";
-            public const string AdcDitherStateTag = "Acq.AdcDitherStateTag";
-            public const string AnalogFilterBwccAutoTag = "Acq.AnalogFilterBwccAutoTag";
-            public const string AnalogFilterBwccStateTag = "Acq.AnalogFilterBwccStateTag";
-            public const string ChannelFilterBw = "Acq.ChannelFilterBw";
-            public const string ChannelFilterBwAuto = "Acq.ChannelFilterBwAuto";
-            public const string ChannelFilterBwRatio = "Acq.ChannelFilterBwRatio";
-            public const string IFBwTag = "Acq.IFBwTag";
-            public const string IFFilterShapeTag = "Acq.IFFilterShapeTag";
-            public const string InternalBW = "Acq.InternalBW";
+            public const string AdcCorrectionStateTag = "SPEC_AdcCorrectionState";
+            public const string AdcDitherAutoTag = "SPEC_AdcDitherAuto";
+            public const string AdcDitherStateTag = "SPEC_AdcDitherState";
+            public const string AnalogFilterBwccAutoTag = "SPEC_AnalogFilterBwccAuto";
+            public const string AnalogFilterBwccStateTag = "SPEC_AnalogFilterBwccState";
+            public const string ChannelFilterBw = "SPEC_ChannelFilterBw";
+            public const string ChannelFilterBwAuto = "SPEC_ChannelFilterBwAuto";
+            public const string ChannelFilterBwRatio = "SPEC_ChannelFilterBwRatio";
+            public const string IFBwTag = "SPEC_Pre-FFT BW";
+            public const string IFFilterShapeTag = "SPEC_IFFilterShape";
+            public const string InternalBW = "SPEC_Pre-FFT BW";
         }
         public static class Configuration
         {
@@ -26,15 +26,15 @@ namespace Keysight.SA.Data
             public const string CenterFrequencyTag = "Center Frequency";
             public const string InputPortTag = "Input Port";
             public const string RFInputPortTag = "RF Input Port";
-            public const string StartFrequency = "Input.StartFrequency";
+            public const string StartFrequency = "SPEC_StartFreq";
         }
         public static class Sweep
         {
-            public const string Span = "Sweep.Span";
+            public const string Span = "SPEC_Span";
         }
         public static class Traces
         {
-            public const string FilterAlpha = "Traces.FilterAlpha";
+            public const string FilterAlpha = "FilterAlpha";
         }
     }
 }
