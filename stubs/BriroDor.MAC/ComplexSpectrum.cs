@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ComplexSpectrum (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ComplexSpectrum : BriroDor.MAC.MacIQMeasBase
+    public partial class ComplexSpectrum : BriroDor.MAC.MacIQMeasBase
     {
         public void DebugResetTiming() { }
         public void Dispose() { }
