@@ -30,4 +30,27 @@ public class HostSessionTests
         while ((error = session.Execute(":SYST:ERR?")) != "+0,\"No error\"" && !error.StartsWith("-113")) { }
         Assert.StartsWith("-113", error);
     }
+    // The host issues the factory defaults: the monitor spectrum's centre frequency, which its factory gives only a
+    // default (1 GHz), holds it before anything sets it.
+    [Fact]
+    public void ASettingHoldsItsFactoryDefaultUntilSet()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:MON");
+        Assert.Equal("1000000000", session.Execute(":FREQ:CENT?"));
+    }
+
+    // A setting array's command written with a numeric suffix (MARKer<12>) takes the suffix in the header: it picks
+    // the element (no suffix is 1), and a suffix past the array is refused.
+    [Fact]
+    public void ANumericSuffixPicksTheElementOfASettingArray()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:MON");
+        session.Execute(":CALC:MON:MARK2:FUNC:BAND:SPAN 3 MHz");
+        Assert.Equal("3000000", session.Execute(":CALC:MON:MARK2:FUNC:BAND:SPAN?"));
+        Assert.Equal("0", session.Execute(":CALC:MON:MARK:FUNC:BAND:SPAN?"));
+        Assert.Null(session.Execute(":CALC:MON:MARK13:FUNC:BAND:SPAN?"));
+        Assert.StartsWith("-114", session.Execute(":SYST:ERR?"));
+    }
 }

@@ -76,4 +76,40 @@ public class SpectrumJobTests
             Assert.True(values[1] < -100);
         }
     }
+    // Waveform (signal versus time): the mean power of the capture is the carrier's when it falls in the
+    // information bandwidth (100 kHz around the centre), the noise of that bandwidth when the centre is tuned away.
+    [Fact]
+    public void WaveformMeanPowerFollowsTheCarrierInTheBandwidth()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:WAV");
+        session.Execute(":FREQ:CENT 1.00002 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var inBand = Values(session.Execute(":FETC:WAV?"));
+        Assert.InRange(inBand[1], -10.5, -9.5);
+        Assert.Equal(8e-6, inBand[0], 9);
+        session.Execute(":FREQ:CENT 1.1 GHz");
+        session.Execute(":INIT");
+        Assert.InRange(Values(session.Execute(":FETC:WAV?"))[1], -112, -105);
+    }
+
+    // Complex spectrum: the FFT peak is the carrier's power, at its frequency (within a bin of the 8 across the span);
+    // tuned 2 MHz up, the span starts 2 MHz higher and the peak stays at the carrier.
+    [Fact]
+    public void ComplexSpectrumFindsTheCarrierPeak()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:SPEC");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var values = Values(session.Execute(":FETC:SPEC?"));
+        Assert.InRange(values[0], -11.5, -9.5);
+        Assert.InRange(values[1], 0.998e9, 1.002e9);
+        session.Execute(":FREQ:CENT 1.002 GHz");
+        session.Execute(":INIT");
+        var moved = Values(session.Execute(":FETC:SPEC?"));
+        Assert.Equal(values[3] + 2e6, moved[3], 0);
+        Assert.InRange(moved[1], 0.999e9, 1.0015e9);
+    }
 }
