@@ -29,6 +29,8 @@ namespace BriroDor.GPSA
             SourceTrace = source;
             Update = update;
             Result = source == null ? new Spectrum(0) : new Spectrum(source);
+            // A trace kept in trace storage has its time plots there.
+            if (storage != null) Output = new TimePlots(Result);
         }
 
         public ISpectrum SourceTrace { get; set; }
