@@ -312,7 +312,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.CMMBMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.CMMBWaveform"),
+                    new Entry("WAVeform", "Waveform.CMMBWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.CMMBChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.CMMBObw"),
                     new Entry("PSTatistic", "Ccdf.CMMBCcdf"),
@@ -328,7 +328,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.DTMBMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.DTMBWaveform"),
+                    new Entry("WAVeform", "Waveform.DTMBWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.DTMBChpMeasurement"),
                     new Entry("PSTatistic", "Ccdf.DTMBCcdf"),
                     new Entry("DTMBAcpr", "Acpr.DTMBAcpr"),
@@ -374,7 +374,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.DigitalVideoMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.DigitalVideoWaveform"),
+                    new Entry("WAVeform", "Waveform.DigitalVideoWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.DigitalVideoChpMeasurement"),
                     new Entry("PSTatistic", "Ccdf.DigitalVideoCcdf"),
                     new Entry("DigitalVideoAcpr", "Acpr.DigitalVideoAcpr"),
