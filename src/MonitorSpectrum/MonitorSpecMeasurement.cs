@@ -2218,13 +2218,13 @@ namespace BriroDor.Measurements.MonitorSpectrum
 		}
 
         /// <summary>
-        /// An Average trace displays the trace it is passed, which is the MAC result, copied into
-        /// the display buffer. Max and min hold traces display the linear output of
+        /// A Write trace displays the trace it is passed, which is the MAC result, copied into
+        /// the display buffer. Average, max and min hold traces display the linear output of
         /// ExecuteTraceMath converted back to dBm. For those, the trace argument is not read.
         /// </summary>
         private void UpdateDisplayTrace(int traceNum, ArraySegmentEx<float> trace)
 		{
-			if (GetTraceType(traceNum) == TraceType.Average)
+			if (GetTraceType(traceNum) == TraceType.Write)
 			{
                 m_traceArray[traceNum].Value = ListValueUtil.CopyAndGetSAListValue(trace, _displayTraceArray[traceNum]);
 				return;

@@ -112,4 +112,23 @@ public class SpectrumJobTests
         Assert.Equal(values[3] + 2e6, moved[3], 0);
         Assert.InRange(moved[1], 0.999e9, 1.0015e9);
     }
+    // Monitor spectrum: the clear-write trace shows the carrier at its frequency in the 1 MHz span around 1 GHz
+    // (its middle point of 1001) and the noise floor elsewhere; tuned 200 kHz down, the carrier moves 200 points up.
+    [Fact]
+    public void MonitorSpectrumShowsTheCarrierInItsTrace()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:MON");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var trace = Values(session.Execute(":FETC:MON?"));
+        Assert.Equal(1001, trace.Length);
+        Assert.Equal(500, System.Array.IndexOf(trace, trace.Max()));
+        Assert.InRange(trace.Max(), -10.5, -9.5);
+        Assert.True(trace[0] < -100);
+        session.Execute(":FREQ:CENT 999.8 MHz");
+        session.Execute(":INIT");
+        trace = Values(session.Execute(":FETC:MON?"));
+        Assert.Equal(700, System.Array.IndexOf(trace, trace.Max()));
+    }
 }
