@@ -30,6 +30,8 @@ namespace Host
         // The broadcast video modes (CMMB, DTMB, ISDB-T, digital CATV, digital video).
         public static bool BroadcastVideo(MeasMode measMode) =>
             measMode == MeasMode.CMMB || measMode == MeasMode.DTMB || measMode == MeasMode.ISDBT || measMode == MeasMode.DigitalCATV || measMode == MeasMode.DigitalVideo;
+        // The configuration of a waveform measurement whose mode sets its centre frequency step (its code reads the step).
+        static Dictionary<string, object> StepWaveform() => new Dictionary<string, object> { ["measConfig"] = new Xsa.Measurement.Core.WaveformMeasConfig { UseCFStep = true } };
 
         public static readonly Mode[] All =
         {
@@ -127,7 +129,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.Cdma1xevMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.Cdma1xevWaveformMeas"),
+                    new Entry("WAVeform", "Waveform.Cdma1xevWaveformMeas") { Arguments = StepWaveform() },
                     new Entry("TRHO", "RLRhoCdma1xev.RLRhoCdma1xevMeasurement"),
                     new Entry("RHO", "RhoCdma1xev.RhoCdma1xevMeasurement"),
                     new Entry("PVTime", "PvT1xev.PvTMeasurement"),
@@ -142,7 +144,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.TdscdmaMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.TdscdmaWaveformMeas"),
+                    new Entry("WAVeform", "Waveform.TdscdmaWaveformMeas") { Arguments = StepWaveform() },
                     new Entry("OBWidth", "OccupiedBW.TdscdmaObwMeasurement"),
                     new Entry("PSTatistic", "Ccdf.TdscdmaCcdfMeasurement"),
                     new Entry("TdscdmaAcprMeasurement", "Acpr.TdscdmaAcprMeasurement"),
@@ -161,7 +163,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.LteAdvMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.LteAdvWaveform"),
+                    new Entry("WAVeform", "Waveform.LteAdvWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.LteAdvChp"),
                     new Entry("OBWidth", "OccupiedBW.LteAdvObw"),
                     new Entry("PSTatistic", "Ccdf.LteAdvCcdf"),
@@ -182,7 +184,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.TddLteAdvMonitorSpec"),
-                    new Entry("WAVeform", "Waveform.TddLteAdvWaveform"),
+                    new Entry("WAVeform", "Waveform.TddLteAdvWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.TddLteAdvChp"),
                     new Entry("OBWidth", "OccupiedBW.TddLteAdvObw"),
                     new Entry("PSTatistic", "Ccdf.TddLteAdvCcdf"),
@@ -228,7 +230,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.WlanMonitorSpectrumMeasurement"),
-                    new Entry("WAVeform", "Waveform.WlanWaveformMeas"),
+                    new Entry("WAVeform", "Waveform.WlanWaveformMeas") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.WlanChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.WlanObwMeasurement"),
                     new Entry("PSTatistic", "Ccdf.WlanCcdf"),
@@ -324,7 +326,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.CMMBMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.CMMBWaveform"),
+                    new Entry("WAVeform", "Waveform.CMMBWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.CMMBChpMeasurement"),
                     new Entry("OBWidth", "OccupiedBW.CMMBObw"),
                     new Entry("PSTatistic", "Ccdf.CMMBCcdf"),
@@ -340,7 +342,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.DTMBMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.DTMBWaveform"),
+                    new Entry("WAVeform", "Waveform.DTMBWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.DTMBChpMeasurement"),
                     new Entry("PSTatistic", "Ccdf.DTMBCcdf"),
                     new Entry("ACPower", "Acpr.DTMBAcpr"),
@@ -386,7 +388,7 @@ namespace Host
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.DigitalVideoMonitorSpectrum"),
-                    new Entry("WAVeform", "Waveform.DigitalVideoWaveform"),
+                    new Entry("WAVeform", "Waveform.DigitalVideoWaveform") { Arguments = StepWaveform() },
                     new Entry("CHPower", "ChannelPower.DigitalVideoChpMeasurement"),
                     new Entry("PSTatistic", "Ccdf.DigitalVideoCcdf"),
                     new Entry("ACPower", "Acpr.DigitalVideoAcpr"),
