@@ -158,7 +158,5 @@ namespace BriroDor.Types
         RfPrimary = RF,
         // The first RF input, under the name the frequency set-ups key their centre frequency by: the RF input the host's "Input Port" selects.
         Input1 = Rf,
-        // The RF input, as the IQ engines' set-up names the frequency of the input that is not the external mixer.
-        Imm = RF,
     }
 }
