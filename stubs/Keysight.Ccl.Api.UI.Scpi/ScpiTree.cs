@@ -68,8 +68,8 @@ namespace Keysight.Ccl.Api.UI.Scpi
             {
                 var element = pair.Key.NumericSuffix;
                 if (element == null) continue;
-                // A header without a suffix gives 1, as SCPI has it (the lowest suffix where 1 is out of range).
-                int value = pair.Value ?? (element.UseMinimumAsDefault ? (element.MinValue <= 1 && element.MaxValue >= 1 ? 1 : element.MinValue) : element.Value);
+                // A header without a suffix gives 1, as SCPI has it; the minimum where the node asks for it or 1 is out of range.
+                int value = pair.Value ?? (!element.UseMinimumAsDefault && element.MinValue <= 1 && element.MaxValue >= 1 ? 1 : element.MinValue);
                 if (value < element.MinValue || value > element.MaxValue) throw new InstrumentException(ScpiStatusNumber.HeaderSuffixOutOfRange);
                 element.Value = value;
             }

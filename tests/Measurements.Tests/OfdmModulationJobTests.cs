@@ -88,7 +88,7 @@ public class OfdmModulationJobTests
         session.Execute(":FREQ:CENT 1 GHz");
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
-        var iq = Values(session.Execute(":FETC:FLAT?"));
+        var iq = Values(session.Execute(":FETC:FLAT0?"));
         Assert.InRange(System.Math.Sqrt(iq[0] * iq[0] + iq[1] * iq[1]), 0.068, 0.073);
         Assert.Equal(new[] { 0.0, 0.0, 1.0 }, Values(session.Execute(":FETC:FLAT1?")));
     }
