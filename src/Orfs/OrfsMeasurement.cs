@@ -254,10 +254,28 @@ namespace BriroDor.Measurements.Orfs
             m_scpiIndex10 = new double[0];
             m_scpiIndex9 = new double[16 + 10 * 8];
             m_scpiIndex11 = new double[16 + 10 * 8];
+            // The offset tables (41 offsets, a column for the extended and one for the standard list): the GSM
+            // modulation offsets and the switching offsets, the carrier first; the multi-carrier tables take the same.
+            m_modOffsetFrequencyTable = OffsetTable(0, 100e3, 200e3, 250e3, 400e3, 600e3, 800e3, 1000e3, 1200e3, 1400e3, 1600e3, 1800e3, 3000e3, 6000e3);
+            m_transOffsetFrequencyTable = OffsetTable(0, 400e3, 600e3, 1200e3, 1800e3);
+            m_modOffsetFrequencyTableForMcWithMultipleCarriers = m_modOffsetFrequencyTable;
+            m_modOffsetFrequencyTableForMcWithOneCarrier = m_modOffsetFrequencyTable;
+            m_modOffsetFrequencyTableForMCBTS_NonContiguous = m_modOffsetFrequencyTable;
             CreateDataObjects();
             InitializeDataObject();
             _measReadFetch = new MeasReadFetch(ScpiName, NUM_OF_SCPI_TRACES, true, new MeasReadFetch.ListValueQueryDelagate(UpdateMeasReadFetchData));
             Initialize();
+        }
+
+        static double[,] OffsetTable(params double[] offsets)
+        {
+            double[,] table = new double[41, 2];
+            for (int i = 0; i < offsets.Length; i++)
+            {
+                table[i, 0] = offsets[i];
+                table[i, 1] = offsets[i];
+            }
+            return table;
         }
 
         protected override void Initialize()

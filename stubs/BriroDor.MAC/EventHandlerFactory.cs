@@ -3,6 +3,7 @@ namespace BriroDor.MAC
 {
     public class EventHandlerFactory
     {
-        public static System.EventHandler Create(object p0, bool p1) { return default; }
+        // The handler itself: the host's engines raise their events on the measurement's own thread here.
+        public static System.EventHandler Create(object p0, bool p1) { return p0 as System.EventHandler; }
     }
 }

@@ -1,4 +1,8 @@
 // Stand-in for the host platform's measurement engines and signal processing: the Orfs engine (BriroDor.MAC), with its types.
+// Execute measures the simulated signal (SimulatedInput): each carrier's reference power at its frequency, and at each
+// offset of the multi-offset lists, the single offset or across the swept span the power in the offset's bandwidth
+// (modulation and switching alike, the simulated carrier being steady), absolute and relative to the reference.
+// Its demodulation is a plain stand-in: an ideal burst, synchronised.
 namespace BriroDor.MAC
 {
     public class Orfs : BriroDor.MAC.MacEngineBase
@@ -15,28 +19,31 @@ namespace BriroDor.MAC
         public class EarlyTermUtil
         {
         }
+        // The ORFS method: the multi-offset method (Multi, Multiple, DiscreteMethod) first, as the
+        // measurement's default; the single offset; the swept method (SweptList for its settings,
+        // SweptMethod). The other names are other measurements' methods.
         public enum MeasMethod
         {
-            Swept,
-            SweptSwitching,
-            MultiOffset,
-            SingleOffset,
-            Adaptive,
-            Multi,
-            Single,
-            Normal,
+            MultiOffset = 0,
+            Multi = 0,
+            Multiple = 0,
+            DiscreteMethod = 0,
+            SingleOffset = 1,
+            Single = 1,
+            Swept = 2,
+            SweptList = 2,
+            SweptMethod = 2,
+            SweptSwitching = 3,
+            Adaptive = 4,
+            Normal = 5,
             Time,
             Beam,
             SINGLEBURSTSLOT,
             MULTIBURSTSYNCHOPPING,
             StandardOrfs,
             ModFilterSweep,
-            SweptList,
             Noise,
-            Multiple,
             UserOffset,
-            DiscreteMethod,
-            SweptMethod,
             DiscreteSingleOffset,
         }
         public enum MeasType
@@ -133,10 +140,87 @@ namespace BriroDor.MAC
             PowerVsTime,
             RMS,
         }
+        const double NoResult = -999.0;
+
+        public override void Execute()
+        {
+            int carriers = System.Math.Max(NumOfCarriers, 1);
+            ModCarrRefPowerList = new double[carriers];
+            ModCarrRefPowerFor100kRbwList = new double[carriers];
+            ModCarrRefPowerFor300kRbwList = new double[carriers];
+            TransCarrRefPowerList = new double[carriers];
+            for (int c = 0; c < carriers; c++)
+            {
+                double f = CarrierFrequency(c);
+                ModCarrRefPowerList[c] = PowerAt(f, Rbw(ModCarrRbw, 0, 30e3));
+                ModCarrRefPowerFor100kRbwList[c] = PowerAt(f, 100e3);
+                ModCarrRefPowerFor300kRbwList[c] = PowerAt(f, 300e3);
+                TransCarrRefPowerList[c] = PowerAt(f, Rbw(SwitchingOffsetRbw, 0, 300e3));
+            }
+            int refIndex = RefCarrier >= 1 && RefCarrier <= carriers ? RefCarrier - 1 : 0;
+            ActualRefCarrier = refIndex + 1;
+            double modRef = ModRefPowerAuto ? ModCarrRefPowerList[refIndex] : ModRefPower;
+            double transRef = TransRefPowerAuto ? TransCarrRefPowerList[refIndex] : TransRefPower;
+            if (ModRefPowerAuto) ModRefPower = modRef;
+            if (TransRefPowerAuto) TransRefPower = transRef;
+            double center = CarrierFrequency(refIndex);
+
+            // Multi-offset: four values an offset (lower relative, lower absolute, upper relative, upper absolute),
+            // the modulation block of all offsets first, then the switching block.
+            int offsets = MultiCarrierLimitException && MultiOffsetFrequencyList == BriroDor.Types.MultiOffsetFreqencyList.LimitedCustom ? 41 : 15;
+            MultiOffsetResults = new double[offsets * 8];
+            for (int i = 0; i < offsets; i++)
+            {
+                FillOffset(MultiOffsetResults, i * 4, i < NumModOffsets, center, Value(ModulationOffsetFrequency, i), Rbw(ModulationOffsetRbw, i, 30e3), modRef);
+                FillOffset(MultiOffsetResults, (offsets + i) * 4, i < NumTransOffsets, center, Value(SwitchingOffsetFrequency, i), Rbw(SwitchingOffsetRbw, i, 30e3), transRef);
+            }
+
+            // Single offset: modulation relative and absolute, switching relative and absolute, at the offset.
+            double single = PowerAt(center + SingleOffsetFrequency, Rbw(ModulationOffsetRbw, 1, 30e3));
+            double singleTrans = PowerAt(center + SingleOffsetFrequency, Rbw(SwitchingOffsetRbw, 1, 30e3));
+            SingleOffsetResults = new double[] { single - modRef, single, singleTrans - transRef, singleTrans };
+
+            // Swept: the spectrum across the span around the carrier.
+            int points = DtdSweptPoints > 1 ? DtdSweptPoints : 1001;
+            double[] spectrum = SimulatedInput.SpectrumDbm(center, SweptSpan > 0 ? SweptSpan : 1.8e6, ResolutionBW > 0 ? ResolutionBW : 30e3, points);
+            SweptSpectrumTrace = Trace(spectrum);
+            SweptSpectrumTrace2 = Trace(spectrum);
+            SweptSpectrumTrace3 = Trace(spectrum);
+            AveragePercentage = 100;
+            base.Execute();
+        }
+
+        // The carrier list holds each carrier's frequency; the reference carrier sits at the centre frequency.
+        double CarrierFrequency(int carrier) => CenterFrequency + Value(CarrierFrequencyOffsetList, carrier) - Value(CarrierFrequencyOffsetList, RefCarrier > 0 ? RefCarrier - 1 : 0);
+
+        static double Value(double[] list, int index) => list != null && index < list.Length ? list[index] : 0.0;
+
+        static double Rbw(double[] list, int index, double fallback) => Value(list, index) > 0 ? list[index] : fallback;
+
+        static double PowerAt(double frequency, double rbw) => SimulatedInput.SegmentDbm(frequency, frequency, rbw, 2)[0];
+
+        static void FillOffset(double[] results, int at, bool measured, double center, double offset, double rbw, double reference)
+        {
+            double lower = measured ? PowerAt(center - offset, rbw) : NoResult, upper = measured ? PowerAt(center + offset, rbw) : NoResult;
+            results[at] = measured ? lower - reference : NoResult;
+            results[at + 1] = lower;
+            results[at + 2] = measured ? upper - reference : NoResult;
+            results[at + 3] = upper;
+        }
+
+        static Agilent.Common.MemoryManager.ArraySegmentEx<float> Trace(double[] values)
+        {
+            var trace = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            trace.Resize(values.Length);
+            for (int i = 0; i < values.Length; i++) trace[i] = (float)values[i];
+            return trace;
+        }
+
         public event System.EventHandler AvgCounterUpdated;
         public event System.EventHandler DemodCompleted;
         public event System.EventHandler PartialUpdate;
-        public void ExecuteDemod() { }
+        // The demodulation of an ideal burst: it finds its sync and reports done.
+        public void ExecuteDemod() { SyncFailed = false; DemodCompleted?.Invoke(this, System.EventArgs.Empty); }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }
         public int ActualRefCarrier { get; set; }

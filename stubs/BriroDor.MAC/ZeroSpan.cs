@@ -1,10 +1,25 @@
 // Stand-in for the host platform's measurement engines and signal processing: ZeroSpan (BriroDor.MAC).
+// Execute records the simulated signal (SimulatedInput) at the centre frequency in the resolution bandwidth over the
+// sweep time; CalcPower and CalcPeakPower give the trace's mean and peak power.
 namespace BriroDor.MAC
 {
     public class ZeroSpan : MacSweptMeasBase
     {
-        public void CalcPeakPower() { }
-        public void CalcPower() { }
+        public override void Execute()
+        {
+            double level = SimulatedInput.SegmentDbm(CenterFrequency, CenterFrequency, ResolutionBandwidth > 0 ? ResolutionBandwidth : 300e3, 2)[0];
+            TraceData = new double[System.Math.Max(DataAmount, 2)];
+            for (int i = 0; i < TraceData.Length; i++) TraceData[i] = level;
+            base.Execute();
+        }
+        public void CalcPeakPower() { PeakPower = TraceData == null ? double.NaN : System.Linq.Enumerable.Max(TraceData); }
+        public void CalcPower()
+        {
+            if (TraceData == null) { Power = double.NaN; return; }
+            double sum = 0;
+            foreach (double p in TraceData) sum += System.Math.Pow(10, p / 10);
+            Power = 10 * System.Math.Log10(sum / TraceData.Length);
+        }
         public void Dispose() { }
         public double AmplitudeAdjustment { get; set; }
         public bool AutoTrigger { get; set; }
