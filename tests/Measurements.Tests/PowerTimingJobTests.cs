@@ -57,4 +57,17 @@ public class PowerTimingJobTests
         Assert.InRange(values[1], -10.5, -9.5);
         Assert.InRange(values[7], 180e-6, 185e-6);
     }
+
+    // ORFS: the transmit power is the carrier's power in zero span; the multi-offset results give the carrier
+    // at offset 0 and the noise floor of the 30 kHz bandwidth at the 100 kHz offset.
+    [Fact]
+    public void OrfsAnswersTheCarrierAndTheOffsetPowers()
+    {
+        var session = Run("GSM", "ORFS");
+        Assert.InRange(Values(session.Execute(":FETC:ORFS7?"))[0], -10.5, -9.5);
+        var offsets = Values(session.Execute(":FETC:ORFS1?"));
+        Assert.Equal(120, offsets.Length);
+        Assert.InRange(offsets[1], -10.5, -9.5);
+        Assert.InRange(offsets[5], -120, -100);
+    }
 }
