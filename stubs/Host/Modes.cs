@@ -25,6 +25,14 @@ namespace Host
         public Dictionary<string, object> Arguments;
     }
 
+    // The GSM/EDGE mode's shared frequency settings: the mode takes baseband I/Q input as well as RF, so its
+    // centre frequency is kept per input (the EDGE EVM limits read its RF value); the centre the user sets is the host's.
+    public sealed class GsmSharedFreqStateFactory : SharedFreqStateFactory
+    {
+        public GsmSharedFreqStateFactory(BriroDor.InstInterfaces.IDataDictionary dataDictionary, BriroDor.Application.IApplication parentApplication)
+            : base(dataDictionary, parentApplication, new System.Collections.Hashtable { { "Center Frequency UI", true } }, true) { }
+    }
+
     public static class Modes
     {
         // The broadcast video modes (CMMB, DTMB, ISDB-T, digital CATV, digital video).
@@ -108,7 +116,7 @@ namespace Host
                 Name = "GSM", MeasMode = MeasMode.GMSK,
                 // The mode's radio device, trigger and shared frequency settings (the centre frequency its measurements
                 // share); the GSM/EDGE settings (GsmModeParamFactory) each measurement adds for itself.
-                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory), typeof(SharedFreqStateFactory) },
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory), typeof(GsmSharedFreqStateFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.GsmMonitorSpectrum"),
