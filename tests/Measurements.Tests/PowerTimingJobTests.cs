@@ -59,7 +59,8 @@ public class PowerTimingJobTests
     }
 
     // ORFS: the transmit power is the carrier's power in zero span; the multi-offset results give the carrier
-    // at offset 0 and the noise floor of the 30 kHz bandwidth at the 100 kHz offset.
+    // at offset 0 and the noise floor of the 30 kHz bandwidth at the 100 kHz offset. Tuned 200 kHz above the
+    // carrier, the carrier shows at the lower 200 kHz offset instead.
     [Fact]
     public void OrfsAnswersTheCarrierAndTheOffsetPowers()
     {
@@ -69,5 +70,10 @@ public class PowerTimingJobTests
         Assert.Equal(120, offsets.Length);
         Assert.InRange(offsets[1], -10.5, -9.5);
         Assert.InRange(offsets[5], -120, -100);
+        session.Execute(":FREQ:CENT 1.0002 GHz");
+        session.Execute(":INIT");
+        offsets = Values(session.Execute(":FETC:ORFS1?"));
+        Assert.InRange(offsets[1], -120, -100);
+        Assert.InRange(offsets[9], -10.5, -9.5);
     }
 }
