@@ -78,7 +78,7 @@ public class EmissionJobTests
     public void SemFindsTheCarrierInTheReferenceOrTheOffset()
     {
         var session = new Host.Session();
-        session.Execute(":CONF:SemMeasurement");
+        session.Execute(":CONF:SEM");
         session.Execute(":FREQ:CENT 1 GHz");
         var r = Run(session, ":FETC:SEM?");
         Assert.InRange(r[1], -10.5, -9.5);

@@ -25,7 +25,7 @@ public class LteJobTests
     [Fact]
     public void LteAdvancedPowerVsTimeAnswersTheCarrierPower()
     {
-        var values = Values(Run("LTEADVFDD", "FddLteAdvPvTMeasurement").Execute(":FETC:PVT1?"));
+        var values = Values(Run("LTEADVFDD", "PVT").Execute(":FETC:PVT1?"));
         Assert.InRange(values[2], -10.5, -9.5);
     }
 
@@ -43,7 +43,7 @@ public class LteJobTests
     [Fact]
     public void LteAdvancedAcpAnswersTheCarrierPower()
     {
-        var session = Run("LTEADVFDD", "FddLteAdvAcpr");
+        var session = Run("LTEADVFDD", "ACP");
         var values = Values(session.Execute(":FETC:ACP?"));
         Assert.InRange(values[1], -10.5, -9.5);
         Assert.Equal("18015000", session.Execute(":ACP:CARR:LIST:BAND?"));

@@ -84,7 +84,7 @@ public class OfdmModulationJobTests
     {
         var session = new Host.Session();
         session.Execute(":INST:SEL WLAN");
-        session.Execute(":CONF:WlanSpectralFlatnessMeasurement");
+        session.Execute(":CONF:FLAT");
         session.Execute(":FREQ:CENT 1 GHz");
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));

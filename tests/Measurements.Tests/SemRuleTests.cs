@@ -73,7 +73,7 @@ public class SemRuleTests
     {
         var session = new Host.Session();
         session.Execute(":INST:SEL TD-SCDMA");
-        session.Execute(":CONF:TdscdmaSemMeasurement");
+        session.Execute(":CONF:SEM");
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
         var reference = double.Parse(session.Execute(":FETC:SEM?").Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
