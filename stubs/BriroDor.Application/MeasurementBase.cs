@@ -301,7 +301,8 @@ namespace BriroDor.Application
         public MeasurementBase()
         {
             // The measurement is ready (armed) before each acquisition; its average counter follows the machine's.
-            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { OnReady(); OnAcquisition(); },
+            // With several set points, the set point counter counts them from 1 at each acquisition.
+            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { if (_measSM.NumSetPoints > 1) _setPointCounter.Value = _measSM.SetPointCounter + 1; OnReady(); OnAcquisition(); },
                 () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); }, OnDone);
             _numSetPoints = new global::Keysight.SA.Data.IntParameter { Key = "Number of Set Points", DefaultValue = _measSM.NumSetPoints, Value = _measSM.NumSetPoints };
             _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;

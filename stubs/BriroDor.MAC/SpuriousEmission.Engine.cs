@@ -1,7 +1,7 @@
 // Stand-in for the host platform's spurious emission engine (BriroDor.MAC): for each range of its
 // parameter list (all of them, or the one of IndexToExecute) it sweeps the simulated input, keeps the
-// trace, lists the peaks above the peak threshold with their limit and pass/fail under the range's number, and raises NewData
-// and Completed.
+// trace, lists the peaks above the peak threshold that stand out by the peak excursion with their limit and pass/fail
+// under the range's number, and raises NewData and Completed.
 namespace BriroDor.MAC
 {
     public partial class SpuriousEmission
@@ -70,7 +70,8 @@ namespace BriroDor.MAC
 
         public override void Execute()
         {
-            RangeResultsTable.Clear();
+            // A pass starts anew at its first range; the ranges it sweeps one at a time keep their results until then.
+            if (IndexToExecute <= 0) RangeResultsTable.Clear();
             for (int r = 0; r < RangeParametersArray.Count; r++)
             {
                 if (IndexToExecute >= 0 && r != IndexToExecute) continue;
@@ -81,9 +82,9 @@ namespace BriroDor.MAC
                 int number = rp.RangeNumber;
                 double[] trace = SimulatedInput.SegmentDbm(rp.StartFrequency, rp.StopFrequency, rbw, points);
                 var records = new System.Collections.ArrayList();
-                for (int i = 1; i < points - 1; i++)
+                for (int i = 0; i < points; i++)
                 {
-                    if (trace[i] < trace[i - 1] || trace[i] <= trace[i + 1] || trace[i] < rp.PeakThreshold) continue;
+                    if (trace[i] < rp.PeakThreshold || !Falls(trace, i, -1, rp.PeakExcursion) || !Falls(trace, i, 1, rp.PeakExcursion)) continue;
                     double frac = (double)i / (points - 1);
                     double limit = rp.AbsStartLimit + (rp.AbsStopLimit - rp.AbsStartLimit) * frac + LimitOffset;
                     records.Add(new BriroDor.MAC.SpuriousEmissionEngine.ResultRecord
@@ -99,6 +100,19 @@ namespace BriroDor.MAC
             }
             NewData?.Invoke(this, System.EventArgs.Empty);
             OnCompleted();
+        }
+
+        // A peak falls by the excursion on this side before the trace rises above it again; at the trace's end it has no side.
+        static bool Falls(double[] trace, int i, int step, double excursion)
+        {
+            if (i + step < 0 || i + step >= trace.Length) return true;
+            for (int j = i + step; j >= 0 && j < trace.Length; j += step)
+            {
+                // Of a flat top, the first point is the peak.
+                if (trace[j] > trace[i] || (step > 0 && trace[j] == trace[i])) return false;
+                if (trace[i] - trace[j] >= excursion) return true;
+            }
+            return false;
         }
     }
 }

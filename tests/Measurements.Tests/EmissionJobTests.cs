@@ -89,4 +89,18 @@ public class EmissionJobTests
         Assert.True(r[1] < -60);
         Assert.InRange(r[21], -10.5, -9.5);
     }
+
+    // Spurious emissions: of the default ranges, the one from 800 MHz to 1 GHz holds the carrier, listed as its one
+    // spur at its frequency and level, over the range's -50 dBm limit.
+    [Fact]
+    public void SpuriousListsTheCarrierAsASpur()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:SpuriousEmissionMeasurement");
+        var r = Run(session, ":FETC:SPUR?");
+        Assert.Equal(7, r.Length);
+        Assert.Equal(new double[] { 1, 1, 5, 1e9 }, r.Take(4));
+        Assert.InRange(r[4], -10.5, -9.5);
+        Assert.Equal(0, r[6]);
+    }
 }
