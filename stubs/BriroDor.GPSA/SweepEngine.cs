@@ -1,8 +1,7 @@
 // Stand-in for the host platform's swept analyzer engine: SweepEngine (BriroDor.GPSA), one swept
 // acquisition. Its settings are Inputs; Setup sizes and places the result traces (Data) on the
 // span the settings give; Execute runs one sweep and reports Completed, or Aborted if Abort came
-// first. No hardware stands behind it here, so the traces keep what the acquisition source last
-// wrote into them.
+// first. Each sweep fills the traces with the simulated input.
 using System;
 using System.Collections;
 using Agilent.Physics;
@@ -78,8 +77,13 @@ namespace BriroDor.GPSA
                 Aborted?.Invoke(this, EventArgs.Empty);
                 return;
             }
+            // The sweep sees the simulated input across its span through its resolution bandwidth.
             foreach (ISpectrum s in Data)
+            {
+                if (s.NumPoints > 1 && s.Y.Length >= s.NumPoints)
+                    Array.Copy(BriroDor.MAC.SimulatedInput.SpectrumDbm(Inputs.CenterFrequency, Inputs.Span, Inputs.ResolutionBW, s.NumPoints), s.Y, s.NumPoints);
                 s.NumValidPoints = s.NumPoints;
+            }
             Completed?.Invoke(this, EventArgs.Empty);
         }
 
