@@ -96,7 +96,7 @@ public class EmissionJobTests
     public void SpuriousListsTheCarrierAsASpur()
     {
         var session = new Host.Session();
-        session.Execute(":CONF:SpuriousEmissionMeasurement");
+        session.Execute(":CONF:SPUR");
         var r = Run(session, ":FETC:SPUR?");
         Assert.Equal(7, r.Length);
         Assert.Equal(new double[] { 1, 1, 5, 1e9 }, r.Take(4));
