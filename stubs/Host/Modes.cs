@@ -97,7 +97,7 @@ namespace Host
             new Mode
             {
                 Name = "WCDMA", MeasMode = MeasMode.WCDMA, Application = typeof(BriroDor.Application.IQCaptureApplication),
-                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(WcdmaRhoSetupStateFactory) },
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(WcdmaRhoSetupStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("WAVeform", "Waveform.WcdmaWaveformMeas"),
@@ -129,7 +129,7 @@ namespace Host
             new Mode
             {
                 Name = "Cdma1xev", MeasMode = MeasMode.CDMA1XEVDO,
-                SetUpFactories = new[] { typeof(BriroDor.Application.CDMA1XEVDO.StateFactory_CDMA1XEVDO_Mode), typeof(RadioDeviceStateFactory) },
+                SetUpFactories = new[] { typeof(BriroDor.Application.CDMA1XEVDO.StateFactory_CDMA1XEVDO_Mode), typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.Cdma1xevMonitorSpectrum"),
@@ -144,7 +144,7 @@ namespace Host
             new Mode
             {
                 Name = "TD-SCDMA", MeasMode = MeasMode.TDSCDMA,
-                SetUpFactories = new[] { typeof(StateFactoryTdscdmaModeSetup) },
+                SetUpFactories = new[] { typeof(StateFactoryTdscdmaModeSetup), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.TdscdmaMonitorSpectrum"),
@@ -162,7 +162,7 @@ namespace Host
             new Mode
             {
                 Name = "LTEADVFDD", MeasMode = MeasMode.FDDLTEADV,
-                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryFddLteAdvCommonModeSetup), typeof(RadioDeviceStateFactory), typeof(BriroDor.Measurements.VSA.AppStateFactory) },
+                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryFddLteAdvCommonModeSetup), typeof(RadioDeviceStateFactory), typeof(BriroDor.Measurements.VSA.AppStateFactory), typeof(ModeTriggerParamFactory) },
                 Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = false },
                 Measurements = new[]
                 {
@@ -183,7 +183,7 @@ namespace Host
             new Mode
             {
                 Name = "LTEADVTDD", MeasMode = MeasMode.TDDLTEADV,
-                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryTddLteAdvCommonModeSetup), typeof(StateFactoryTddLteModeSetup), typeof(RadioDeviceStateFactory), typeof(BriroDor.Measurements.VSA.AppStateFactory) },
+                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryTddLteAdvCommonModeSetup), typeof(StateFactoryTddLteModeSetup), typeof(RadioDeviceStateFactory), typeof(BriroDor.Measurements.VSA.AppStateFactory), typeof(ModeTriggerParamFactory) },
                 Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = true },
                 Measurements = new[]
                 {
@@ -203,6 +203,7 @@ namespace Host
             new Mode
             {
                 Name = "MSR", MeasMode = MeasMode.MSR,
+                SetUpFactories = new[] { typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.MsrMonitorSpectrum"),
@@ -219,7 +220,7 @@ namespace Host
             new Mode
             {
                 Name = "NR5G", MeasMode = MeasMode.NR5G,
-                SetUpFactories = new[] { typeof(NR5GModeSetupStateFactory), typeof(RadioDeviceStateFactory) },
+                SetUpFactories = new[] { typeof(NR5GModeSetupStateFactory), typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
                 Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.NR5GEvm.NR5GEvmMeasurement.MaxCarrierNum },
                 Measurements = new[]
                 {
@@ -230,7 +231,7 @@ namespace Host
             new Mode
             {
                 Name = "WLAN", MeasMode = MeasMode.WLAN, Application = typeof(BriroDor.Application.ApplicationBaseEx),
-                SetUpFactories = new[] { typeof(StateFactoryWlanModeSetup) },
+                SetUpFactories = new[] { typeof(StateFactoryWlanModeSetup), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.WlanMonitorSpectrumMeasurement"),
@@ -252,7 +253,7 @@ namespace Host
             new Mode
             {
                 Name = "WiMAX", MeasMode = MeasMode.WiMAXOFDMA,
-                SetUpFactories = new[] { typeof(StateFactory_CFWiMAX_Mode_ModeSetup) },
+                SetUpFactories = new[] { typeof(StateFactory_CFWiMAX_Mode_ModeSetup), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.WimaxMonitorSpectrum"),
@@ -262,7 +263,7 @@ namespace Host
             new Mode
             {
                 Name = "Bluetooth", MeasMode = MeasMode.BLUETOOTH,
-                SetUpFactories = new[] { typeof(BtModeStateFactory) },
+                SetUpFactories = new[] { typeof(BtModeStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.BTMonitorSpecMeasurement"),
@@ -277,7 +278,7 @@ namespace Host
             new Mode
             {
                 Name = "ZigBee", MeasMode = MeasMode.ZigBee,
-                SetUpFactories = new[] { typeof(ZigBeeModeStateFactory) },
+                SetUpFactories = new[] { typeof(ZigBeeModeStateFactory), typeof(ModeTriggerParamFactory) },
                 // The digital demodulation's settings in the mode: the class's own defaults, with no limit lines (ZigBee has none);
                 // the emission mask's offsets: six, as in the other modes.
                 Arguments = { ["measParamsConfig"] = new BriroDor.Measurements.DDemod.MeasParamsConfig { IsLimitLineAvailable = false }, ["numOfOffsets"] = 6 },
@@ -293,7 +294,7 @@ namespace Host
             new Mode
             {
                 Name = "VMA", MeasMode = MeasMode.Vma,
-                SetUpFactories = new[] { typeof(VmaModeStateFactory) },
+                SetUpFactories = new[] { typeof(VmaModeStateFactory), typeof(ModeTriggerParamFactory) },
                 // The emission mask's offsets in the mode: six, as in the other modes.
                 Arguments = { ["numOfOffsets"] = 6 },
                 Measurements = new[]
@@ -312,7 +313,7 @@ namespace Host
             new Mode
             {
                 Name = "MC", MeasMode = MeasMode.SAMS,
-                SetUpFactories = new[] { typeof(RadioDeviceStateFactory) },
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
                 Arguments = { ["maxNumCarriers"] = 12 },
                 Measurements = new[]
                 {
@@ -326,7 +327,7 @@ namespace Host
             new Mode
             {
                 Name = "CMMB", MeasMode = MeasMode.CMMB,
-                SetUpFactories = new[] { typeof(CMMBModeParamStateFactory) },
+                SetUpFactories = new[] { typeof(CMMBModeParamStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.CMMBMonitorSpectrum"),
@@ -342,7 +343,7 @@ namespace Host
             new Mode
             {
                 Name = "DTMB", MeasMode = MeasMode.DTMB,
-                SetUpFactories = new[] { typeof(DTMBModeParamStateFactory) },
+                SetUpFactories = new[] { typeof(DTMBModeParamStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.DTMBMonitorSpectrum"),
@@ -357,7 +358,7 @@ namespace Host
             new Mode
             {
                 Name = "ISDBT", MeasMode = MeasMode.ISDBT,
-                SetUpFactories = new[] { typeof(ISDBTModeParamStateFactory) },
+                SetUpFactories = new[] { typeof(ISDBTModeParamStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.ISDBTMonitorSpectrum"),
@@ -373,7 +374,7 @@ namespace Host
             new Mode
             {
                 Name = "DigitalCATV", MeasMode = MeasMode.DigitalCATV,
-                SetUpFactories = new[] { typeof(DigitalCATVModeParamStateFactory) },
+                SetUpFactories = new[] { typeof(DigitalCATVModeParamStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.DigitalCATVMonitorSpectrum"),
@@ -388,7 +389,7 @@ namespace Host
             new Mode
             {
                 Name = "DigitalVideo", MeasMode = MeasMode.DigitalVideo,
-                SetUpFactories = new[] { typeof(StateFactoryDigitalVideoModeSetup) },
+                SetUpFactories = new[] { typeof(StateFactoryDigitalVideoModeSetup), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.DigitalVideoMonitorSpectrum"),
@@ -405,16 +406,17 @@ namespace Host
             new Mode
             {
                 Name = "AnalogCATV", MeasMode = MeasMode.AnalogCATV,
-                SetUpFactories = new[] { typeof(AnalogCATVModeParamStateFactory) },
+                SetUpFactories = new[] { typeof(AnalogCATVModeParamStateFactory), typeof(ModeTriggerParamFactory) },
             },
             new Mode
             {
                 Name = "MediaFLO", MeasMode = MeasMode.SAMS,
-                SetUpFactories = new[] { typeof(MediaFLOModeParamStateFactory) },
+                SetUpFactories = new[] { typeof(MediaFLOModeParamStateFactory), typeof(ModeTriggerParamFactory) },
             },
             new Mode
             {
                 Name = "PhaseNoise", MeasMode = MeasMode.PhaseNoise,
+                SetUpFactories = new[] { typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.PhaseNoiseMonitorSpectrum"),
@@ -424,7 +426,7 @@ namespace Host
             new Mode
             {
                 Name = "EMI", MeasMode = MeasMode.SAMS, Application = typeof(EmiApplication),
-                SetUpFactories = new[] { typeof(YAxisUnitsStateFactory), typeof(EmiCommonStateFactory), typeof(EmiSignalListStateFactory), typeof(EmiSignalListKeyStateFactory) },
+                SetUpFactories = new[] { typeof(YAxisUnitsStateFactory), typeof(EmiCommonStateFactory), typeof(EmiSignalListStateFactory), typeof(EmiSignalListKeyStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("FSCan", "FrequencyScan.FreqScanMeasurement"),
@@ -444,7 +446,7 @@ namespace Host
             new Mode
             {
                 Name = "VSA", MeasMode = MeasMode.SAMS,
-                SetUpFactories = new[] { typeof(BriroDor.Measurements.VSA.AppStateFactory) },
+                SetUpFactories = new[] { typeof(BriroDor.Measurements.VSA.AppStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("DDEMod", "DemodDig.DemodDigMeasurement"),
