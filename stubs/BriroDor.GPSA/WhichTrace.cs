@@ -1,5 +1,5 @@
 // Stand-in for the host platform's services: WhichTrace (BriroDor.GPSA), which trace a setting
-// names, one of the six traces. The measurements name the same trace in several ways.
+// names, one of the eight traces (the six spectrum traces and the real-time analyzer's two power vs time traces). The measurements name the same trace in several ways.
 namespace BriroDor.GPSA
 {
     public enum WhichTrace
@@ -10,6 +10,8 @@ namespace BriroDor.GPSA
         Trace4,
         Trace5,
         Trace6,
+        Trace7,
+        Trace8,
         Three = Trace3,
         One = Trace1,
         T1 = Trace1,

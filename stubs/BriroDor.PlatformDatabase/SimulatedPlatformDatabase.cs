@@ -28,6 +28,8 @@ namespace BriroDor.PlatformDatabase
             db["MaxFeGain"] = 0.0;
             db["MinFeGain"] = 0.0;
             db["RtsaSpanMax"] = 0.0;
+            db["RFBurst Trigger Rel Available"] = false;
+            db["FmtAvailable"] = false;
             db["Periodic Timer Available"] = false;
             db["RfBurstTriggerBandwidthAvail"] = false;
             for (int i = 1; i <= 4; i++) { db["External" + i + " Trigger Available"] = false; db["External" + i + "ZeroSpanDelayCompsAvail"] = false; }
