@@ -114,10 +114,14 @@ public class SpectrumJobTests
     }
     // Monitor spectrum: the clear-write trace shows the carrier at its frequency in the 1 MHz span around 1 GHz
     // (its middle point of 1001) and the noise floor elsewhere; tuned 200 kHz down, the carrier moves 200 points up.
-    [Fact]
-    public void MonitorSpectrumShowsTheCarrierInItsTrace()
+    // The other modes' monitor spectra read the mode's trigger set-up as well (LTE TDD: its own class, gated set-up).
+    [Theory]
+    [InlineData("SA")]
+    [InlineData("LTEADVTDD")]
+    public void MonitorSpectrumShowsTheCarrierInItsTrace(string mode)
     {
         var session = new Host.Session();
+        session.Execute(":INST:SEL " + mode);
         session.Execute(":CONF:MON");
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
