@@ -5,7 +5,6 @@ namespace BriroDor.MAC.PhysicsEnums
     {
         Gaussian,
         RBWTypeFlatTopWin,
-        RBWTypeGaussWin,
         Xdb,
         MIL_STD_461e,
         GaussianWithBandLimit,
@@ -40,5 +39,7 @@ namespace BriroDor.MAC.PhysicsEnums
         GaussianBW,
         GAUSS_3_4MHZ,
         KaiserBessel,
+        // The adjacent channel measurement's Gaussian shape, which the gate utility reads as the RBW filter shape (Gaussian 0, flat top 1).
+        RBWTypeGaussWin = Gaussian,
     }
 }

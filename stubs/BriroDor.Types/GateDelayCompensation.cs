@@ -5,13 +5,11 @@ namespace BriroDor.Types
     public enum GateDelayCompensation
     {
         Off,
-        CompensationOff,
         CompensationCenter,
         CompensationEdge,
         Sweep,
         Auto,
         Manual,
-        Disabled,
         Linear,
         RfFrontEnd,
         PartialCompensation,
@@ -30,5 +28,8 @@ namespace BriroDor.Types
         Fast = Off,
         Fine = On,
         RBW = On,
+        // The adjacent channel measurement's and the in-band emission's 'no compensation' (their defaults): the others' Off.
+        CompensationOff = Off,
+        Disabled = Off,
     }
 }

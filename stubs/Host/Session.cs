@@ -178,7 +178,7 @@ namespace Host
                 }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
                 }
-                catch { _application.CurrentMeasurement = current; throw; }
+                catch { try { _application.CurrentMeasurement = current; } catch { } throw; }
                 _owned[measurement] = new HashSet<object>(Registered().Except(before));
                 // The host hands the ISDB-T modulation analysis its auto-detect progress dialog where there is a display.
                 if (measurement is BriroDor.Measurements.ISDBTEvmMeasurement.ISDBTEvmMeasurement isdbt && Display.Available)
