@@ -1631,7 +1631,7 @@ namespace BriroDor.Measurements.AcpMeasurement
         #region Setup MAC Parameters
         private void SetupSweepIFBwParameters()
         {
-            IFPathSelection ifPath = (IFPathSelection)_dataDictionary.SafeGet<IEnumParameter>("IFPath").Value;
+            IFPathSelection ifPath = (IFPathSelection)_dataDictionary.SafeGet<IEnumParameter>("IFPathSelection").Value;
             if (ifPath == IFPathSelection.Arbitrary)
             {
                 m_sweepMacMeas.ArbitrarySampleRate = true;
