@@ -1,4 +1,6 @@
-// Stand-in for the host platform's measurement engines and signal processing: IbspFFT (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: IbspFFT (BriroDor.MAC). Its execution
+// measures the simulated input: the power of each 1 MHz channel around the centre (dBm), the transmit channel's, the
+// half megahertz beyond each of its edges, the spectrum and the envelope (volts squared); no EDR sync word (an unmodulated carrier).
 namespace BriroDor.MAC
 {
     public class IbspFFT : MacIQMeasBase
@@ -6,6 +8,34 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
+        public override void Execute()
+        {
+            int channels = System.Math.Max(TotalChannel, 1), points = 1001;
+            double start = RFCenterFrequency - (channels - 1) / 2.0 * 1e6, rbw = 100e3, toVoltsSq = 10 * System.Math.Log10(1000.0 / 50.0);
+            System.Func<double, double, double> band = (f, width) => SimulatedInput.BandPowerDbm(SimulatedInput.SpectrumDbm(f, width, rbw, 101), f, width, rbw, 1.0, width);
+            BandPowers = new double[channels];
+            for (int i = 0; i < channels; i++) BandPowers[i] = band(start + i * 1e6, 1e6);
+            TxRefIndex = System.Math.Min(System.Math.Max((int)System.Math.Round((TxFrequency - start) / 1e6), 0), channels - 1);
+            TxRefPower = BandPowers[TxRefIndex];
+            double tx = start + TxRefIndex * 1e6;
+            Pos500kHzTxPower = band(tx + 0.75e6, 0.5e6);
+            Neg500kHzTxPower = band(tx - 0.75e6, 0.5e6);
+            BandPowersStartFreq = start - 0.5e6;
+            BandPowersStopFreq = start + (channels - 0.5) * 1e6;
+            var spectrum = SimulatedInput.SegmentDbm(BandPowersStartFreq, BandPowersStopFreq, rbw, points);
+            FftData_MagSqr = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            FftData_MagSqr.Resize(points);
+            for (int i = 0; i < points; i++) FftData_MagSqr[i] = (float)System.Math.Pow(10, (spectrum[i] - toVoltsSq) / 10);
+            RF_Envelope = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            RF_Envelope.Resize(points);
+            for (int i = 0; i < points; i++) RF_Envelope[i] = (float)System.Math.Pow(10, (SimulatedInput.CarrierDbm - toVoltsSq) / 10);
+            MaxRfEnvPower = RF_Envelope[0];
+            IqRawData = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            var sync = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            sync.Resize(1);
+            EDRSyncFound = sync;
+            base.Execute();
+        }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public bool ArbitrarySampleRate { get; set; }
