@@ -212,7 +212,16 @@ namespace BriroDor.Application
         public void SetPausedSCPIBit(bool a0) { }
         public void SetupExtGainStepRpgProviders(string a0) { }
         public void SetupExtGainStepRpgProviders(string a0, string a1) { }
-        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { }
+        // A measurement signals the host when its acquisition has completed (or moved on); the host waits for it after OnAcquisition.
+        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { _measControlSignalled.Set(); }
+        readonly global::System.Threading.ManualResetEvent _measControlSignalled = new global::System.Threading.ManualResetEvent(false);
+        static int BusyPoolThreads() { global::System.Threading.ThreadPool.GetMaxThreads(out int max, out _); global::System.Threading.ThreadPool.GetAvailableThreads(out int free, out _); return max - free; }
+        // An acquisition that left work running on another thread is waited for (up to a timeout) until the measurement signals or that work ends.
+        void WaitAcquisitionSignalled(int busyBefore)
+        {
+            var watch = global::System.Diagnostics.Stopwatch.StartNew();
+            while (!_measControlSignalled.WaitOne(10) && BusyPoolThreads() > busyBefore && watch.ElapsedMilliseconds < 30000) { }
+        }
         public void SubscribeToFrequencyChangeEvents(global::Keysight.SA.Data.IFrequencyParameter a0, global::Keysight.SA.Data.IFrequencyParameter a1) { }
         public void SubscribeToFrequencyChangeEvents(global::Keysight.SA.Data.InputFreqSetParameter a0, global::Keysight.SA.Data.IFrequencyParameter a1) { }
         public void SynchAbortAndRestart(bool a0) { }
@@ -302,8 +311,8 @@ namespace BriroDor.Application
         {
             // The measurement is ready (armed) before each acquisition; its average counter follows the machine's.
             // With several set points, the set point counter counts them from 1 at each acquisition.
-            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { if (_measSM.NumSetPoints > 1) _setPointCounter.Value = _measSM.SetPointCounter + 1; OnReady(); OnAcquisition(); },
-                () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); }, OnDone);
+            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { if (_measSM.NumSetPoints > 1) _setPointCounter.Value = _measSM.SetPointCounter + 1; OnReady(); _measControlSignalled.Reset(); int busy = BusyPoolThreads(); OnAcquisition(); WaitAcquisitionSignalled(busy); },
+                () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); }, () => { OnDone(); OnMeasureCompleted(this, global::System.EventArgs.Empty); });
             _numSetPoints = new global::Keysight.SA.Data.IntParameter { Key = "Number of Set Points", DefaultValue = _measSM.NumSetPoints, Value = _measSM.NumSetPoints };
             _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;
             _setPointCounter = new global::Keysight.SA.Data.IntParameter { Key = "Set Point Counter" };
