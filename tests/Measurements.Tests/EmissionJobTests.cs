@@ -72,6 +72,20 @@ public class EmissionJobTests
         Assert.True(Values(session.Execute(":FETC:HARM2?"))[0] < -60);
     }
 
+    // Harmonics with the fundamental searched: the search runs in the background and the results wait for it;
+    // it moves the fundamental from where it was set to the carrier.
+    [Fact]
+    public void HarmonicsSearchFindsTheCarrierAsTheFundamental()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:HARM");
+        session.Execute(":HARM:FREQ:FUND 500 MHz");
+        session.Execute(":HARM:FREQ:FUND:AUTO ON");
+        var percent = Run(session, ":FETC:HARM1?");
+        Assert.Equal(1e9, Values(session.Execute(":HARM:FREQ:FUND?"))[0], 0);
+        Assert.InRange(percent[0], 0, 0.1);
+    }
+
     // Spectrum emission mask: the reference channel holds the carrier; moved 3 MHz off the centre, the carrier
     // leaves the reference channel and its power is the lower offset B's (the third offset result).
     [Fact]
