@@ -1,6 +1,6 @@
 // Stand-in for the host platform's channel power engine (BriroDor.MAC): it sweeps the simulated input
-// across its span, integrates the power within the integration bandwidth (and within each carrier's, for a
-// multi-carrier measurement) and raises Completed.
+// across its span, integrates the power within the integration bandwidth (and within each carrier's, and each format's
+// carriers', for a multi-carrier measurement) and raises Completed.
 namespace BriroDor.MAC
 {
     public partial class ChannelPower : BriroDor.Instrument.Shared.IMacSweptMeas
@@ -37,12 +37,16 @@ namespace BriroDor.MAC
             {
                 ChannelPowerPerCarrier = new System.Collections.Generic.List<float>();
                 PsdPerCarrier = new System.Collections.Generic.List<float>();
+                var formatMw = new double[System.Math.Max(NumberOfFormats, 1)];
                 foreach (var carrier in InfoPerCarrierCollection)
                 {
                     double carrierPower = SimulatedInput.BandPowerDbm(trace, CenterFrequency, span, rbw, NoiseBwRatio, carrier.IntegrationBW, carrier.Frequency);
                     ChannelPowerPerCarrier.Add((float)carrierPower);
                     PsdPerCarrier.Add((float)(carrierPower - 10 * System.Math.Log10(carrier.IntegrationBW)));
+                    if (carrier.MeasureOn && carrier.Format >= 0 && carrier.Format < formatMw.Length) formatMw[carrier.Format] += System.Math.Pow(10, carrierPower / 10);
                 }
+                ChannelPowerPerFormat = new System.Collections.Generic.List<float>();
+                foreach (var mw in formatMw) ChannelPowerPerFormat.Add(mw > 0 ? (float)(10 * System.Math.Log10(mw)) : -999f);
             }
             ChannelPowerResult = power;
             PowerSpecralDensityResult = power - 10 * System.Math.Log10(band);

@@ -5,12 +5,13 @@ namespace BriroDor.MAC
     {
         public class InfoPerCarrier
         {
-            // Whether the carrier is measured, its frequency and its integration bandwidth.
-            public InfoPerCarrier(bool p0, double p1, double p2, double p3, bool p4, double p5, double p6, int p7, int p8) { MeasureOn = p0; Frequency = p1; IntegrationBW = p2; }
+            // Whether the carrier is measured, its frequency, its integration bandwidth and (of a measurement with several formats) its format.
+            public InfoPerCarrier(bool p0, double p1, double p2, double p3, bool p4, double p5, double p6, int p7, int p8) { MeasureOn = p0; Frequency = p1; IntegrationBW = p2; Format = p7; }
             public InfoPerCarrier() { }
             public InfoPerCarrier(bool p0, double p1, double p2, int p3) { MeasureOn = p0; Frequency = p1; IntegrationBW = p2; }
             public bool MeasureOn;
             public double Frequency, IntegrationBW;
+            public int Format;
         }
         public event System.EventHandler SyncTraceReady;
         public event System.EventHandler ZeroSpanTraceReady;
@@ -45,6 +46,8 @@ namespace BriroDor.MAC
         // The power and power spectral density of each carrier of a multi-carrier measurement, in the order of its carriers.
         public System.Collections.Generic.List<float> ChannelPowerPerCarrier { get; set; }
         public System.Collections.Generic.List<float> PsdPerCarrier { get; set; }
+        // The total power of the measured carriers of each format (-999 where none), in the order of the formats.
+        public System.Collections.Generic.List<float> ChannelPowerPerFormat { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> SpectrumTrace { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
         public bool SupportSteppedBucket { get; set; }

@@ -203,7 +203,7 @@ namespace Host
             new Mode
             {
                 Name = "MSR", MeasMode = MeasMode.MSR,
-                SetUpFactories = new[] { typeof(ModeTriggerParamFactory) },
+                SetUpFactories = new[] { typeof(BriroDor.Measurements.Msr.MsrModeSetupStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.MsrMonitorSpectrum"),

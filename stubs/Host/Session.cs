@@ -146,6 +146,9 @@ namespace Host
                     }
                 }
             }
+            // The MSR mode's application: the carrier list its measurements read, over the mode's carrier set-up.
+            if (mode.MeasMode == BriroDor.Measurements.MeasMode.MSR && BriroDor.Measurements.Msr.MsrEntireCarrierInfo.DataDictionary != application.DataDictionary)
+                BriroDor.Measurements.Msr.MsrEntireCarrierInfo.CreateMsrEntireCarrierInfo(application, BriroDor.Measurements.Msr.MsrModeSetupStateFactory.MaxNumCarriers);
             _mode = mode;
             _application = application;
             Join();
