@@ -312,9 +312,10 @@ namespace Host
             },
             new Mode
             {
+                // The multi-carrier measurements read their carriers through the common carrier set-up of the project (the LTE-Advanced one).
                 Name = "MC", MeasMode = MeasMode.SAMS,
-                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
-                Arguments = { ["maxNumCarriers"] = 12 },
+                SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryFddLteAdvCommonModeSetup), typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
+                Arguments = { ["maxNumCarriers"] = 12, ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = false },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.McMonitorSpectrum"),

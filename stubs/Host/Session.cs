@@ -117,9 +117,9 @@ namespace Host
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
             }
-            // The LTE-Advanced modes' application: the carrier list of the selected duplex mode and the adapter through which
+            // The LTE-Advanced modes' (and the multi-carrier mode's) application: the carrier list of the selected duplex mode and the adapter through which
             // its measurements read the common carrier settings.
-            if (mode.MeasMode == BriroDor.Measurements.MeasMode.FDDLTEADV || mode.MeasMode == BriroDor.Measurements.MeasMode.TDDLTEADV)
+            if (mode.MeasMode == BriroDor.Measurements.MeasMode.FDDLTEADV || mode.MeasMode == BriroDor.Measurements.MeasMode.TDDLTEADV || mode.Name == "MC")
             {
                 BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.Mode = mode.MeasMode == BriroDor.Measurements.MeasMode.TDDLTEADV ? BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.LteAdvMode.TDD : BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.LteAdvMode.FDD;
                 if (!application.DataDictionary.Contains("CommonParametersAdapterRef"))
@@ -146,6 +146,9 @@ namespace Host
                     }
                 }
             }
+            // The NR5G mode's application: its carriers, as its measurements read them.
+            if (mode.MeasMode == BriroDor.Measurements.MeasMode.NR5G && !application.DataDictionary.Contains("EntireCarrierInfo"))
+                ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("EntireCarrierInfo", new BriroDor.Measurements.NR5GCommon.NR5GEntireCarrierInfo(application));
             // The MSR mode's application: the carrier list its measurements read, over the mode's carrier set-up.
             if (mode.MeasMode == BriroDor.Measurements.MeasMode.MSR && BriroDor.Measurements.Msr.MsrEntireCarrierInfo.DataDictionary != application.DataDictionary)
                 BriroDor.Measurements.Msr.MsrEntireCarrierInfo.CreateMsrEntireCarrierInfo(application, BriroDor.Measurements.Msr.MsrModeSetupStateFactory.MaxNumCarriers);
