@@ -96,6 +96,8 @@ namespace BriroDor.Measurements.SpuriousEmission
                 new RangeParameters{ State=false, StartFrequency=c_RangeStartFrequencyDef, StopFrequency=c_RangeStopFrequencyDef, Rbw=c_RangeRbwDef,
                     RbwMode=true, Vbw=c_RangeVbwDef, VbwMode=true, StartLimit=c_RangeStartLimitDef, StopLimit=c_RangeStopLimitDef, SweepTime=c_RangeSweepTimeDef, PointsMode=true },
                 new RangeParameters{ State=false, StartFrequency=c_RangeStartFrequencyDef, StopFrequency=c_RangeStopFrequencyDef, Rbw=c_RangeRbwDef,
+                    RbwMode=true, Vbw=c_RangeVbwDef, VbwMode=true, StartLimit=c_RangeStartLimitDef, StopLimit=c_RangeStopLimitDef, SweepTime=c_RangeSweepTimeDef, PointsMode=true },
+                new RangeParameters{ State=false, StartFrequency=c_RangeStartFrequencyDef, StopFrequency=c_RangeStopFrequencyDef, Rbw=c_RangeRbwDef,
                     RbwMode=true, Vbw=c_RangeVbwDef, VbwMode=true, StartLimit=c_RangeStartLimitDef, StopLimit=c_RangeStopLimitDef, SweepTime=c_RangeSweepTimeDef, PointsMode=true }
             };
         }

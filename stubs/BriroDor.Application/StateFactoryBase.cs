@@ -16,7 +16,9 @@ namespace BriroDor.Application
         }
         public string Key { get; set; }
         public global::BriroDor.InstInterfaces.IDataDictionary DataDictionary { get; set; }
-        public global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender { get; set; }
+        // Its own extender, holding the commands of its settings, passes them on to the one it was handed (none: no extender).
+        public global::Keysight.SA.AppCommon.ScpiExtender _scpiExtender { get => _ownExtender.Forward == null ? null : _ownExtender; set => _ownExtender.Forward = value; }
+        readonly global::Keysight.SA.AppCommon.ScpiExtender _ownExtender = new global::Keysight.SA.AppCommon.ScpiExtender();
         public global::System.Collections.Generic.IList<object> Parameters => _parameters;
         public void Add(object parameter) { if (parameter != null && !_parameters.Contains(parameter)) _parameters.Add(parameter); }
         // Remote commands given to a parameter: the first is its command, the others (a second command, an alias) answer as well.
@@ -36,8 +38,8 @@ namespace BriroDor.Application
             }
         }
         public void SetScpiCommand(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false, bool customerVisible = true, bool displayable = true, bool append = false, bool suppress = false,
-            bool isCmdOnly = false, bool isQueryOnly = false, bool isQueryable = true, bool doQuery = true, bool doWrite = true) => RegisterScpi(parameter, command, append);
-        public void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false, bool customerVisible = true, bool displayable = true) => RegisterScpi(parameter, command, true);
+            bool isCmdOnly = false, bool isQueryOnly = false, bool isQueryable = true, bool doQuery = true, bool doWrite = true) { RegisterScpi(parameter, command, append); _ownExtender.Keep(parameter, command, append); }
+        public void SetScpiCommandAlias(object parameter, string command, bool a2 = false, bool a3 = false, bool a4 = false, bool customerVisible = true, bool displayable = true) { RegisterScpi(parameter, command, true); _ownExtender.Keep(parameter, command, true); }
         // The parameters given remote commands; removing one takes its commands away.
         public ScpiCommandTable ScpiTable => new ScpiCommandTable(_scpiExtender);
         public sealed class ScpiCommandTable
@@ -49,6 +51,7 @@ namespace BriroDor.Application
                 if (parameter == null) return;
                 lock (_scpiCommands) _scpiCommands.Remove(parameter);
                 _extender?.ScpiTable.Remove(parameter);
+                _extender?.Forward?.ScpiTable.Remove(parameter);
             }
         }
         public void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { }

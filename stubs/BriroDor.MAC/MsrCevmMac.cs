@@ -11,7 +11,7 @@ namespace BriroDor.MAC
         public System.Collections.Hashtable GetThreadData(int p0) { System.Collections.Hashtable t; if (!_threadData.TryGetValue(p0, out t)) _threadData[p0] = t = new System.Collections.Hashtable(); return t; }
         public void StoreBebopAdhXml(string p0) { }
         public System.Collections.Generic.List<Keysight.SA.Data.AcqConfigBase> AcqConfigs { get; set; } = new System.Collections.Generic.List<Keysight.SA.Data.AcqConfigBase>();
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; } = new System.Collections.Generic.List<System.Collections.Hashtable>();

@@ -1,8 +1,14 @@
-// Stand-in for the host platform's services: LDemBebopStrings (BriroDor.PlatformDatabaseInterfaces).
+// Stand-in for the host platform's services: LDemBebopStrings (BriroDor.PlatformDatabaseInterfaces), the names
+// of the LTE demodulator's results; each string names its result by its own name.
 namespace BriroDor.PlatformDatabaseInterfaces
 {
     public class LDemBebopStrings
     {
+        static LDemBebopStrings()
+        {
+            foreach (var p in typeof(LDemBebopStrings).GetProperties(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
+                if (p.PropertyType == typeof(string)) p.SetValue(null, p.Name);
+        }
         public static string BerBlerResult { get; set; }
         public static string BerBlockErrors { get; set; }
         public static string BerErrorBits { get; set; }

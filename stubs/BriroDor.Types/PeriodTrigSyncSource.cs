@@ -38,7 +38,6 @@ namespace BriroDor.Types
         PxiBackplane,
         RfBurstRisingEdge,
         TriggerSystem,
-        FrameTrigger,
         Exter3Gpp,
         PassingMask,
         Free_Run,
@@ -65,7 +64,6 @@ namespace BriroDor.Types
         ZC,
         SyncToTriggerPosition,
         HardwareTrigger,
-        TriggerConnector,
         Slot,
         PreEvent,
         DISable,
@@ -135,5 +133,8 @@ namespace BriroDor.Types
         FRFBurst = RFBurst,
         RF0 = Video,
         PXI = PxiBackplane,
+        // The LTE-Advanced emission mask's default sync sources: the frame trigger on the trigger 1 connector.
+        TriggerConnector = External1,
+        FrameTrigger = External1,
     }
 }

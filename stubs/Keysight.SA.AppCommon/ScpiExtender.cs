@@ -1,6 +1,7 @@
 // Stand-in for the host platform's services: ScpiExtender (Keysight.SA.AppCommon).
 // Keeps the remote command, query and aliases given to each parameter or parameter array (its SCPI table)
-// and answers them back; a null command leaves the parameter without one.
+// and answers them back; a null command leaves the parameter without one. A state factory's extender holds the
+// commands of that factory's settings and passes each on to the extender of the measurement it was built for.
 using System.Collections;
 
 namespace Keysight.SA.AppCommon
@@ -16,6 +17,8 @@ namespace Keysight.SA.AppCommon
         }
 
         public Hashtable ScpiTable { get; } = new Hashtable();
+        // The extender that each command given here is passed on to (a state factory's: its measurement's).
+        internal ScpiExtender Forward;
 
         Entry For(object parameter)
         {
@@ -30,18 +33,29 @@ namespace Keysight.SA.AppCommon
         {
             if (parameter == null) return;
             var e = For(parameter); e.Command = command; if (e.Query == null) e.Query = QueryOf(command);
+            Forward?.SetScpiCommand(parameter, command);
+        }
+        // Keeps a command given through the state factory itself, which the host joins on its own.
+        internal void Keep(object parameter, string command, bool alias)
+        {
+            if (parameter == null || command == null) return;
+            var e = For(parameter);
+            if (alias) { if (!e.Aliases.Contains(command)) e.Aliases.Add(command); }
+            else if (e.Command == null) { e.Command = command; e.Query = QueryOf(command); }
         }
         public void SetScpiQuery(object parameter) => SetScpiQuery(parameter, null);
         public void SetScpiQuery(object parameter, string query, bool a2 = false, bool a3 = false, bool a4 = false)
         {
             if (parameter != null) For(parameter).Query = query;
+            Forward?.SetScpiQuery(parameter, query);
         }
         public void SetScpiAlias(object parameter, string alias, bool a2 = false, bool a3 = false, bool a4 = false)
         {
             if (parameter != null && alias != null) For(parameter).Aliases.Add(alias);
+            Forward?.SetScpiAlias(parameter, alias);
         }
         public void SetImmediateActionCommand(object action, string command) => SetScpiCommand(action, command);
-        public void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { if (parameter != null) For(parameter).SuppressCollisionWarning = true; }
+        public void SuppressAmbiguousMnemonicCollisionWarning(object parameter) { if (parameter != null) For(parameter).SuppressCollisionWarning = true; Forward?.SuppressAmbiguousMnemonicCollisionWarning(parameter); }
 
         public void SetArrayScpiCommand(object array) => SetScpiCommand(array, null);
         public void SetArrayScpiCommand(object array, string command, bool a2 = false, bool a3 = false, bool a4 = false) => SetScpiCommand(array, command);
