@@ -68,4 +68,23 @@ public class LteJobTests
         Assert.Equal(0.0, values[0], 6);
         Assert.InRange(values[5], -1.0, 1.0);
     }
+
+    // Emission mask with the TDD frame trigger set-up (its periodic timer synced to the frame trigger): the
+    // carrier is the reference channel's power, the offsets hold the noise floor.
+    [Fact]
+    public void LteAdvancedTddSemAnswersTheCarrierInTheReference()
+    {
+        var values = Values(Run("LTEADVTDD", "SEM").Execute(":FETC:SEM?"));
+        Assert.InRange(values[0], -10.5, -9.5);
+        Assert.True(values[10] < -60);
+    }
+
+    // Spurious emissions with the TDD range table (twenty ranges): the carrier is listed as a spur at its frequency.
+    [Fact]
+    public void LteAdvancedTddSpuriousListsTheCarrier()
+    {
+        var values = Values(Run("LTEADVTDD", "SPUR").Execute(":FETC:SPUR?"));
+        Assert.Equal(1e9, values[3], 0);
+        Assert.InRange(values[4], -10.5, -9.5);
+    }
 }
