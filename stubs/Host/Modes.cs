@@ -175,7 +175,6 @@ namespace Host
                     new Entry("SEMask", "Sem.LteAdvSem"),
                     new Entry("SPURious", "SpuriousEmission.LteAdvSpur"),
                     new Entry("PVTime", "LtePvT.FddLteAdvPvTMeasurement"),
-                    new Entry("LteAdvPvTMeasurement", "LtePvT.LteAdvPvTMeasurement"),
                     new Entry("LteAdvCevmMeasurementFdd", "LteAdvCevm.LteAdvCevmMeasurementFdd"),
                     new Entry("LteAdvEvmMeasurementFdd", "LteAdvEvm.LteAdvEvmMeasurementFdd"),
                 },
