@@ -139,7 +139,7 @@ namespace BriroDor.Measurements.Orfs
         private void CreateMeasurementDataObjects(IDataDictionary data)
         {
             EnumParameter<MeasType> measType = new EnumParameter<MeasType>(true);
-            measType.DefaultValue = default(MeasType);
+            measType.DefaultValue = MeasType.ModAndTxSpectrum;
             measType.Value = measType.DefaultValue;
             m_measType = measType;
             Register(data, measType, OrfsNameStrings.MeasType);

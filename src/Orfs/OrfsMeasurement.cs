@@ -261,6 +261,8 @@ namespace BriroDor.Measurements.Orfs
             m_modOffsetFrequencyTableForMcWithMultipleCarriers = m_modOffsetFrequencyTable;
             m_modOffsetFrequencyTableForMcWithOneCarrier = m_modOffsetFrequencyTable;
             m_modOffsetFrequencyTableForMCBTS_NonContiguous = m_modOffsetFrequencyTable;
+            ConstructLimitTable(out m_SpecTable);
+            ConstructOffsetElements(out m_ModOffsetElements, out m_TransOffsetElements);
             CreateDataObjects();
             InitializeDataObject();
             _measReadFetch = new MeasReadFetch(ScpiName, NUM_OF_SCPI_TRACES, true, new MeasReadFetch.ListValueQueryDelagate(UpdateMeasReadFetchData));

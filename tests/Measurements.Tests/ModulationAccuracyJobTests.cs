@@ -33,6 +33,19 @@ public class ModulationAccuracyJobTests
         Assert.Equal(-100e3, values[8], 0);
     }
 
+    // EDGE EVM: an ideal 8PSK burst has no error; the frequency error is the carrier's offset from the tuning and
+    // fails its 20 kHz off limit test.
+    [Fact]
+    public void EdgeEvmAnswersNoErrorAndTheCarriersFrequencyOffset()
+    {
+        var session = Run("GSM", ":CONF:EEVM", ":FREQ:CENT 0.99998 GHz");
+        var summary = Fetch(session, ":FETC:EEVM1?");
+        Assert.Equal(15, summary.Length);
+        Assert.Equal(0, summary[1]);
+        Assert.Equal(20e3, summary[10], 0);
+        Assert.Equal(1, Fetch(session, ":FETC:EEVM6?")[4]);
+    }
+
     // Code domain power (cdma2000): an ideal base station signal has all of its power in the pilot (code 0);
     // the total power is the carrier's when it lies in the channel.
     [Fact]

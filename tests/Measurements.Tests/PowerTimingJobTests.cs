@@ -59,7 +59,8 @@ public class PowerTimingJobTests
     }
 
     // ORFS: the transmit power is the carrier's power in zero span; the multi-offset results give the carrier
-    // at offset 0 and the noise floor of the 30 kHz bandwidth at the 100 kHz offset. Tuned 200 kHz above the
+    // at offset 0 and the noise floor of the 30 kHz bandwidth at the 100 kHz offset, tested against the
+    // standard's limits (-30 dB at 200 kHz, -60 dB at 400 kHz). Tuned 200 kHz above the
     // carrier, the carrier shows at the lower 200 kHz offset instead.
     [Fact]
     public void OrfsAnswersTheCarrierAndTheOffsetPowers()
@@ -70,6 +71,11 @@ public class PowerTimingJobTests
         Assert.Equal(120, offsets.Length);
         Assert.InRange(offsets[1], -10.5, -9.5);
         Assert.InRange(offsets[5], -120, -100);
+        // The limits of the GSM standard's table at each offset (four values an offset: margins, relative, absolute).
+        var limits = Values(session.Execute(":FETC:ORFS6?"));
+        Assert.Equal(-30, limits[2 * 4 + 2]);
+        Assert.Equal(-60, limits[4 * 4 + 2]);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
         session.Execute(":FREQ:CENT 1.0002 GHz");
         session.Execute(":INIT");
         offsets = Values(session.Execute(":FETC:ORFS1?"));
