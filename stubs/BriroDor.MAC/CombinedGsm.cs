@@ -3,11 +3,16 @@ namespace BriroDor.MAC
 {
     public class CombinedGsm : BriroDor.MAC.MacEngineBase
     {
-        public class ModAvgTypeLog
+        // The modulation average method in log and the ORFS filter: enums the measurement's settings hold.
+        public enum ModAvgTypeLog
         {
+            Log,
+            Power,
         }
-        public class OrfsFilterType
+        public enum OrfsFilterType
         {
+            Gaussian,
+            Flattop,
         }
         public enum RadioFormatType
         {
