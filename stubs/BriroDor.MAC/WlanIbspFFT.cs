@@ -1,4 +1,6 @@
-// Stand-in for the host platform's measurement engines and signal processing: WlanIbspFFT (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: WlanIbspFFT (BriroDor.MAC). Its execution
+// measures the simulated input over the total span from the first acquisition's lower edge: the spectrum at one point a
+// resolution bandwidth (dBm), the power of each channel of the channel bandwidth and the total power (dBm).
 namespace BriroDor.MAC
 {
     public class WlanIbspFFT : BriroDor.MAC.MacEngineBase
@@ -7,6 +9,18 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
+        public override void Execute()
+        {
+            double rbw = ResolutionBW > 0 ? ResolutionBW : 100e3, start = CenterFrequency - IFBW / 2;
+            int points = System.Math.Max((int)(TotalSpan / rbw) + 1, 2), channels = System.Math.Max((int)(TotalSpan / ChanBW), 1);
+            var spectrum = SimulatedInput.SegmentDbm(start, start + TotalSpan, rbw, points);
+            SpecTrace100kHz = new float[points];
+            for (int i = 0; i < points; i++) SpecTrace100kHz[i] = (float)spectrum[i];
+            ChanPowers = new double[channels];
+            for (int i = 0; i < channels; i++) ChanPowers[i] = SimulatedInput.BandPowerDbm(spectrum, start + TotalSpan / 2, TotalSpan, rbw, 1.0, ChanBW, start + (i + 0.5) * ChanBW);
+            TotalPower = SimulatedInput.BandPowerDbm(spectrum, start + TotalSpan / 2, TotalSpan, rbw, 1.0, TotalSpan);
+            FftSpectrumCompleted?.Invoke(this, System.EventArgs.Empty);
+        }
         public int AcquisitionNumber { get; set; }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }

@@ -109,4 +109,27 @@ public class OfdmModulationJobTests
         Assert.InRange(results[16], 0, 0.1);
         Assert.InRange(results[19], -10.5, -9.5);
     }
+
+    // WLAN in-band spurious (FFT method, a TV-band standard): the channels of 6 MHz from the start frequency hold
+    // the carrier in the first (998-1004 MHz) and noise beside it; the total follows the carrier; with the
+    // channel number outside the span, the strongest channel is the reference.
+    [Fact]
+    public void WlanInBandSpuriousAnswersTheChannelPowers()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":RAD:STAN WLAN_802_11_40MHzChBw");
+        session.Execute(":CONF:ACLR");
+        session.Execute(":ACLR:FREQ:STAR 997 MHz");
+        session.Execute(":ACLR:FREQ:STOP 1015 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var channels = Values(session.Execute(":FETC:ACLR1?"));
+        Assert.InRange(channels[0], -10.6, -9.4);
+        Assert.InRange(channels[1], -10.6, -9.4);
+        Assert.InRange(channels[2], -95, -85);
+        var adjacent = Values(session.Execute(":FETC:ACLR2?"));
+        Assert.Equal(channels[1], adjacent[1], 6);
+        Assert.Equal(channels[2], adjacent[2], 6);
+    }
 }
