@@ -69,6 +69,8 @@ namespace BriroDor.Application
             if (!data.Contains("Multiport Adapter Used")) data.Add("Multiport Adapter Used", new global::Keysight.SA.Data.BooleanParameter { Key = "Multiport Adapter Used" });
             // The internal amplitude reference (calibrator) on the input: off.
             data.Add("Input Aref", HostEnum("Input Aref", global::BriroDor.Application.RFCalibrator.OFF));
+            // The host measurement core's mechanical attenuation range optimization (its SCPI command): none asked for.
+            data.Add("Optimize Mechanical Atten Range", HostEnum("Optimize Mechanical Atten Range", global::BriroDor.Types.PowRfRangeOptCommandType.None));
             // The centre frequency limits the host works out for the set-up: the simulated instrument's range, and no
             // external mixer range.
             var active = new global::Keysight.SA.Data.ActiveDatabase();

@@ -1,4 +1,5 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerWLANEVMResults (BriroDor.MAC).
+// Its DSSS RMS EVM (the WLAN sequence's) is queried under a name of its own, apart from the OFDM RMSEVM.
 namespace BriroDor.MAC
 {
     public enum ListSequencerWLANEVMResults
@@ -52,6 +53,7 @@ namespace BriroDor.MAC
         PassFailCFL,
         PassFailCS,
         PassFailRMSEvm,
+        [BriroDor.Plugin.VSA.QueryName(ResultName = "DSSSRMSEVM")]
         RMSEvm,
         PeakEvmToAll,
         PassFailPeakEvmTo1KChips,

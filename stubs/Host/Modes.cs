@@ -90,7 +90,6 @@ namespace Host
                     new Entry("EVMQpsk", "QpskEvm.QpskEvmMeasurement"),
                     new Entry("CustomOfdmMeasurement", "CustomOfdm.CustomOfdmMeasurement"),
                     new Entry("DDemodMeasurement", "DDemod.DDemodMeasurement"),
-                    new Entry("SpectralFlatnessMeasurement", "SpectralFlatness.SpectralFlatnessMeasurement"),
                     new Entry("FlexibleCaptureMeasurement", "FlexibleCaptureMeasurement.FlexibleCaptureMeasurement"),
                 },
             },
@@ -247,6 +246,8 @@ namespace Host
                     new Entry("EVM", "WlanEvm.WlanEvmMeasurement"),
                     new Entry("EVMM", "WlanEvmMimo.WlanEvmMimo"),
                     new Entry("FLATness", "SpectralFlatness.WlanSpectralFlatnessMeasurement"),
+                    // The spectral flatness of WLAN signals that the WLAN one builds on: it reads the WLAN set-up.
+                    new Entry("SpectralFlatnessMeasurement", "SpectralFlatness.SpectralFlatnessMeasurement"),
                     new Entry("WLSequence", "WLANFlexibleCaptureMeasurement.FlexibleCaptureMeasurement"),
                 },
             },
