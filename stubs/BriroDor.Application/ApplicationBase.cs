@@ -141,8 +141,8 @@ namespace BriroDor.Application
             data.Add("DataSource", HostEnum("DataSource", global::BriroDor.Types.DataSourceSoapp.InstIF));
             // No smart noise source, so none was connected or taken away.
             data.Add("IsSNSChanged", new global::Keysight.SA.Data.BooleanParameter { Key = "IsSNSChanged" });
-            // The rear-panel trigger outputs 1 and 2: off, positive polarity.
-            foreach (var n in new[] { "1", "2" })
+            // The rear-panel trigger outputs 1 to 3: off, positive polarity.
+            foreach (var n in new[] { "1", "2", "3" })
             {
                 data.Add("Trig" + n + "Out", HostEnum("Trig" + n + "Out", global::BriroDor.Types.TrigOutMode.Off));
                 data.Add("Trig" + n + "OutPolarity", HostEnum("Trig" + n + "OutPolarity", global::BriroDor.MAC.PhysicsEnums.TriggerSlope.Positive));
