@@ -225,7 +225,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                 // For version 0, the dynamic L1-post fields are refreshed only when auto tune is
                 // on and there is more than one PLP. For other versions they are refreshed unless
                 // the static flag is already set in the signal processor.
-                if (((IDataObject)DataDictionary.SafeGet<IEnumParameter>("Version").Value).IntegerValue == 0)
+                if (((IDataObject)DataDictionary.SafeGet<IEnumParameter>("Version")).IntegerValue == 0)
                 {
                     if (DataDictionary.SafeGet<IBooleanParameter>("DVB-T2 Auto Tune Flag").Value && DataDictionary.SafeGet<IIntParameter>("PLP Num").Value > 1)
                     {
@@ -505,7 +505,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                     m_BERTotalBits_target = DataDictionary.SafeGet<IDoubleParameter>("BERBitCount").Value;
                     // m_BERTotalBits is read before this pass's bits are added below. It therefore
                     // holds the total up to the previous pass.
-                    switch ((enumBERCountType)(DataDictionary.SafeGet<IEnumParameter>("BERCountType").Value as IDataObject).IntegerValue)
+                    switch ((enumBERCountType)(DataDictionary.SafeGet<IEnumParameter>("BERCountType") as IDataObject).IntegerValue)
                     {
                         case enumBERCountType.BLDPC:
                             {
@@ -906,12 +906,12 @@ namespace BriroDor.Measurements.T2EVMMeasurement
             if(m_macMeas.ChanFreqV != null)
             {
                 //Cal GD
-                int FFTSize = (int)(DataDictionary.SafeGet<IEnumParameter>("FFTSize").Value as IDataObject).IntegerValue;
+                int FFTSize = (int)(DataDictionary.SafeGet<IEnumParameter>("FFTSize") as IDataObject).IntegerValue;
                 // SymbLen is the useful symbol time in seconds for the FFT size at the channel
                 // bandwidth. For example, 8192 points at 8 MHz give 8192*7/64 = 896 µs. A
                 // bandwidth not listed leaves it at 0, which makes every group delay 0.
                 double SymbLen = 0;
-                switch ((int)(DataDictionary.SafeGet<IEnumParameter>("Radio BW").Value as IDataObject).IntegerValue)
+                switch ((int)(DataDictionary.SafeGet<IEnumParameter>("Radio BW") as IDataObject).IntegerValue)
                 {
                     case 1700000:
                         SymbLen = FFTSize * 71 / 131.0 * 1e-6;
@@ -1042,9 +1042,9 @@ namespace BriroDor.Measurements.T2EVMMeasurement
             if (m_macMeas.ChanFreq2V != null)
             {
                 //Cal GD
-                int FFTSize = (int)(DataDictionary.SafeGet<IEnumParameter>("FFTSize").Value as IDataObject).IntegerValue;
+                int FFTSize = (int)(DataDictionary.SafeGet<IEnumParameter>("FFTSize") as IDataObject).IntegerValue;
                 double SymbLen = 0;
-                switch ((int)(DataDictionary.SafeGet<IEnumParameter>("Radio BW").Value as IDataObject).IntegerValue)
+                switch ((int)(DataDictionary.SafeGet<IEnumParameter>("Radio BW") as IDataObject).IntegerValue)
                 {
                     case 1700000:
                         SymbLen = FFTSize * 71 / 131.0 * 1e-6;

@@ -1,8 +1,73 @@
-// Stand-in for the host platform's data model: DVBT2EVMMac (BriroDor.Data).
+// Stand-in for the host platform's data model: DVBT2EVMMac (BriroDor.Data), the DVB-T2 modulation analysis engine
+// (the code names it among the engines). A plain stand-in: it demodulates nothing; it fills what the measurement reads
+// with what an ideal DVB-T2 signal of the configured FFT size, guard interval, symbols and data pipes gives (P1 and L1
+// checks passed, the frame of the configured profile found, a flat channel, no bit errors, the QPSK reference points),
+// at the modulation error ratio of the simulated carrier against the noise in the band, with the carrier's frequency
+// error and its power.
 namespace BriroDor.Data
 {
     public class DVBT2EVMMac : global::BriroDor.MAC.MacEngineBase
     {
+        public override void Execute()
+        {
+            int fft = FFTSize > 0 ? FFTSize : 32768, carriers = fft * 213 / 256 + 1, pipes = System.Math.Max(PLPNum, 1);
+            double band = carriers * SampleRate() / fft;
+            double mer = global::BriroDor.MAC.IdealModulation.MerDb(CenterFrequency, band), evm = global::BriroDor.MAC.IdealModulation.EvmPercent(mer);
+            double mag = global::BriroDor.MAC.IdealModulation.MagErrorPercent(mer), phase = global::BriroDor.MAC.IdealModulation.PhaseErrorDeg(mer);
+            if (SamplingFrequency <= 0) SamplingFrequency = SampleRate();
+            P1Check = L1PreCRC = L1PostCRC = true;
+            L1DecodeErrFlag = false;
+            IsMixed = false;
+            HasBaseL1Flag = BaseProfileAnalysis;
+            HasLiteL1Flag = !BaseProfileAnalysis;
+            FrameLenBase = FrameLenLite = CalcFrameLen();
+            MER = MERpk = OverallDataMER = L1PreMER = L1PostMER = P2PilotsMER = CPMER = SPMER = FCPilotsMER = mer;
+            EVM = EVMpk = OverallDataEVM = L1PreEVM = L1PostEVM = P2PilotsEVM = CPEVM = SPEVM = FCPilotsEVM = evm;
+            MagErr = MagErrPk = mag;
+            PErr = PErrPk = phase;
+            MERpkPos = EVMpkPos = MagErrPkPos = PErrPkPos = 0;
+            FreqErr = global::BriroDor.MAC.IdealModulation.FrequencyErrorHz(CenterFrequency);
+            QE = AIdB = TimingSkew = ClockErr = ClockErrFromDecode = TriggerDiff = 0;
+            // Error-free decoding in one LDPC iteration: every bit the data cells carry, and every packet, is good.
+            AvgLDPCIterNum = L1PreAvgLDPCIterNum = L1PostAvgLDPCIterNum = L1PostAvgLDPCIterNum_Dynamic = 1;
+            int bitsPerCell = 2 * ((PLPMod.Length > 0 ? (int)PLPMod[0] : 0) + 1);
+            InfoBitsBeforeLDPC = (double)System.Math.Max(NumDataSymbols, 1) * carriers * bitsPerCell;
+            InfoBitsBeforeBCH = InfoBitsAfterBCH = InfoBitsBeforeLDPC * CodeRate(PLPCodeRate.Length > 0 ? (int)PLPCodeRate[0] : 0);
+            InfoPackets = System.Math.Floor(InfoBitsAfterBCH / (188 * 8));
+            ErrBitsBeforeLDPC = ErrBitsBeforeBCH = ErrBitsAfterBCH = ErrPackets = 0;
+            DataMERV = global::BriroDor.MAC.IdealModulation.Filled(DataMERV, pipes, mer);
+            PeakDataMERV = global::BriroDor.MAC.IdealModulation.Filled(PeakDataMERV, pipes, mer);
+            DataEVMV = global::BriroDor.MAC.IdealModulation.Filled(DataEVMV, pipes, evm);
+            PeakDataEVMV = global::BriroDor.MAC.IdealModulation.Filled(PeakDataEVMV, pipes, evm);
+            DataMagErrV = global::BriroDor.MAC.IdealModulation.Filled(DataMagErrV, pipes, mag);
+            PeakDataMagErrV = global::BriroDor.MAC.IdealModulation.Filled(PeakDataMagErrV, pipes, mag);
+            DataPErrV = global::BriroDor.MAC.IdealModulation.Filled(DataPErrV, pipes, phase);
+            PeakDataPErrV = global::BriroDor.MAC.IdealModulation.Filled(PeakDataPErrV, pipes, phase);
+            MERPerSubV = global::BriroDor.MAC.IdealModulation.Filled(MERPerSubV, carriers, mer);
+            EVMPerSubV = global::BriroDor.MAC.IdealModulation.Filled(EVMPerSubV, carriers, evm);
+            // A flat channel from each transmitter: unit response at every carrier, one path in the impulse response over the noise.
+            var response = new float[2 * carriers];
+            for (int k = 0; k < carriers; k++) response[2 * k] = 1;
+            var impulse = new float[2 * fft];
+            for (int i = 0; i < fft; i++) impulse[2 * i] = i == 0 ? 1f : (float)System.Math.Pow(10, -mer / 20);
+            ChanFreqV = global::BriroDor.MAC.IdealModulation.Segment(ChanFreqV, response);
+            ChanFreq2V = global::BriroDor.MAC.IdealModulation.Segment(ChanFreq2V, response);
+            ChanImpV = global::BriroDor.MAC.IdealModulation.Segment(ChanImpV, impulse);
+            ChanImp2V = global::BriroDor.MAC.IdealModulation.Segment(ChanImp2V, impulse);
+            float[] points = global::BriroDor.MAC.IdealModulation.PskSymbols(1024, 4);
+            TruncMeasV = global::BriroDor.MAC.IdealModulation.Segment(TruncMeasV as global::Agilent.Common.MemoryManager.ArraySegmentEx<float>, points);
+            TruncRefV = global::BriroDor.MAC.IdealModulation.Segment(TruncRefV as global::Agilent.Common.MemoryManager.ArraySegmentEx<float>, points);
+            IqRawDataVr = global::BriroDor.MAC.IdealModulation.Segment(IqRawDataVr, global::BriroDor.MAC.IdealModulation.ScaledPeak(points, global::BriroDor.MAC.IdealModulation.PowerDbm(CenterFrequency, band)));
+            OnCompleted();
+        }
+
+        // The sample rate of the signal: 8/7 of its channel bandwidth (an elementary period of 7/64 us at 8 MHz).
+        double SampleRate() => (SystemBandwidth > 0 ? SystemBandwidth : 8e6) * 8 / 7;
+
+        // The data pipe's LDPC code rate: 1/2, 3/5, 2/3, 3/4, 4/5, 5/6.
+        static double CodeRate(int code) => new[] { 1.0 / 2, 3.0 / 5, 2.0 / 3, 3.0 / 4, 4.0 / 5, 5.0 / 6 }[System.Math.Min(System.Math.Max(code, 0), 5)];
+
+        public double CenterFrequency { get; set; }
         public bool HasBaseL1Flag { get; set; }
         public bool HasLiteL1Flag { get; set; }
         public bool IsMixed { get; set; }
@@ -209,9 +274,18 @@ namespace BriroDor.Data
         public bool DynamicDecodeError { get; set; }
         public void Setup() { }
         public void Dispose() { }
-        public double CalcFrameLen() { return default; }
-        public bool CheckSettings() { return default; }
-        public double CalcPeriod() { return default; }
+        // A frame: the P1 symbol (2048 elementary periods), the P2 symbols of the FFT size and the data symbols, each
+        // with its guard interval.
+        public double CalcFrameLen()
+        {
+            int fft = FFTSize > 0 ? FFTSize : 32768;
+            double[] guard = { 1.0 / 32, 1.0 / 16, 1.0 / 8, 1.0 / 4, 1.0 / 128, 19.0 / 128, 19.0 / 256 };
+            double period = 1 / SampleRate(), symbol = fft * (1 + guard[GuardInterval >= 0 && GuardInterval < guard.Length ? GuardInterval : 3]) * period;
+            return 2048 * period + (System.Math.Max(16384 / fft, 1) + NumDataSymbols) * symbol;
+        }
+        public bool CheckSettings() { return FFTSize > 0 && NumDataSymbols > 0; }
+        // The frame trigger comes once a frame.
+        public double CalcPeriod() { return CalcFrameLen(); }
         public void SaveCaptureResults(object p0) { }
         public void SetL1ParameterByProfile(bool p0) { }
         public void SetBebopParameterFromP1P2(bool p0) { }

@@ -23,6 +23,8 @@ namespace Keysight.SA.Data
             {
                 var item = new FrequencyParameter { Key = Key + ":" + key, MinValue = MinValue, MaxValue = MaxValue, DefaultValue = DefaultValue };
                 item.Value = DefaultValue;
+                // The set's value is its selected item's: a change of that item shows in the set.
+                item.ValueChanged += (s, e) => Refresh();
                 _items[key] = info = new SetItemInfo<IFrequencyParameter> { TypedParm = item };
             }
             return info;
