@@ -890,6 +890,18 @@ namespace BriroDor.Measurements.IbemMeasurement
             return enumParam;
         }
 
+        // The host calls this once it has made the measurement: the two engines, their results managers and set-up assistants.
+        public void ConstructRelationWithMac(string appName, System.Reflection.Assembly assembly)
+        {
+            MacFactory pureFactory = MacMetaFactory.Create();
+            m_sweepMacMeas = (IbemSweep)pureFactory.CreateMeasurement("BriroDor.MAC.IbemSweep", appName, assembly);
+            m_fftMacMeas = (IbemFFT)pureFactory.CreateMeasurement("BriroDor.MAC.IbemFFT", appName, assembly);
+            m_IbemSweepResultsManager = new IbemSweepResultsManager(_dataDictionary, m_sweepMacMeas, _messageServiceRef, GetArrayManagerMeas<float>(), GetArrayManagerMeas<double>());
+            m_IbemFftResultsManager = new IbemFftResultsManager(_dataDictionary, m_fftMacMeas, _messageServiceRef, GetArrayManagerMac<float>(), GetArrayManagerMac<double>());
+            m_setupAssistantSweepMac = new SetupAssistant(this, m_sweepMacMeas);
+            m_setupAssistantFftMac = new SetupAssistant(this, m_fftMacMeas);
+        }
+
         private void DiagDataAcqParamGroup_UpdateDiagAcqData(object sender, EventArgs e)
         {
             AbortAndRestart();

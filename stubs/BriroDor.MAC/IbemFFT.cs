@@ -1,4 +1,6 @@
-// Stand-in for the host platform's measurement engines and signal processing: IbemFFT (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: IbemFFT (BriroDor.MAC). Its execution
+// measures the simulated input: the power of each 1 MHz channel around the transmit frequency (dBm), the transmit
+// channel's, the channels 1 MHz either side of it, the spectrum and the envelope (volts squared).
 namespace BriroDor.MAC
 {
     public class IbemFFT : BriroDor.MAC.MacEngineBase
@@ -6,6 +8,31 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
+        public override void Execute()
+        {
+            int channels = System.Math.Max(TotalChannel, 1), points = 1001;
+            double start = TxFrequency - (channels - 1) / 2 * 1e6, rbw = 100e3, toVoltsSq = 10 * System.Math.Log10(1000.0 / 50.0);
+            System.Func<double, double> band = f => SimulatedInput.BandPowerDbm(SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
+            BandPowers = new double[channels];
+            for (int i = 0; i < channels; i++) BandPowers[i] = band(start + i * 1e6);
+            TxRefIndex = (channels - 1) / 2;
+            TxRefPower = BandPowers[TxRefIndex];
+            Pos1MHzTxPower = band(TxFrequency + 1e6);
+            Neg1MHzTxPower = band(TxFrequency - 1e6);
+            BandPowersStartFreq = start - 0.5e6;
+            BandPowersStopFreq = start + (channels - 0.5) * 1e6;
+            var spectrum = SimulatedInput.SegmentDbm(BandPowersStartFreq, BandPowersStopFreq, rbw, points);
+            FftData_MagSqr = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            FftData_MagSqr.Resize(points);
+            for (int i = 0; i < points; i++) FftData_MagSqr[i] = (float)System.Math.Pow(10, (spectrum[i] - toVoltsSq) / 10);
+            RF_Envelope = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            RF_Envelope.Resize(points);
+            for (int i = 0; i < points; i++) RF_Envelope[i] = (float)System.Math.Pow(10, (SimulatedInput.CarrierDbm - toVoltsSq) / 10);
+            MaxRfEnvPower = RF_Envelope[0];
+            IQ_Data_dBm = RF_Envelope;
+            IqRawData = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            base.Execute();
+        }
         public double AcquisitionTime { get; set; }
         public int AverageCount { get; set; }
         public int AverageNumber { get; set; }
@@ -26,7 +53,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.BTAcpEnums.FftMeasureMethod FftMeasMethod { get; set; }
         public double FftOverlapFactor { get; set; }
         public double IFGain { get; set; }
-        public System.Collections.Generic.List<object> IQ_Data_dBm { get; set; }
+        public Agilent.Common.MemoryManager.ArraySegmentEx<float> IQ_Data_dBm { get; set; }
         public double Impedance { get; set; }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> IqRawData { get; set; }
         public double MaxIQPoints { get; set; }
