@@ -113,6 +113,7 @@ namespace BriroDor.Measurements
                 InterfaceDictionary.Add(typeof(IEscOpenShortCalHandler), _userTraceUI);
 
                 stateFactManager.Add(new ViewDisplayParamFactory(this, _dataDictionary, _allScpi));
+                stateFactManager.Add(new MeasResultTypeParamFactory(_dataDictionary));
                 _viewDisplayUI = new ViewDisplayGroup(this, _dataDictionary);
                 _paramGroups.Add("ViewDisplayGroup", _viewDisplayUI);
 

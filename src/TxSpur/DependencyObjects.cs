@@ -199,7 +199,7 @@ namespace BriroDor.Measurements.TxSpur
 
         private void doAutoScaling(int traceIndex)
         {
-            IListParameter arrayList = (IListParameter)m_traceListArray.Value[traceIndex];
+            IListParameter arrayList = m_traceListArray[traceIndex];
             if (arrayList == null)
             {
                 return;

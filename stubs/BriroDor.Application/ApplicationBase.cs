@@ -165,6 +165,8 @@ namespace BriroDor.Application
             data.Add("RF Presel Band Lock", HostEnum("RF Presel Band Lock", global::BriroDor.Types.RFPreselBandLock.Off));
             // Limit lines are not per MHz.
             data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
+            // The system's legacy averaging of hold traces: off.
+            data.Add("LegacyAverageHold", new global::Keysight.SA.Data.BooleanParameter { Key = "LegacyAverageHold" });
             // The main IF path; no external digital IF is available or selected.
             data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Main));
             foreach (var key in new[] { "ExternalDifSelected", "ExternalDifAvailable" })

@@ -1,8 +1,31 @@
 // Stand-in for the host platform's measurement engines and signal processing: LogPlot (BriroDor.MAC).
+// The swept phase noise engine: it looks for the simulated carrier (SimulatedInput) within its search span around
+// the centre, 10 dB above the noise in its resolution bandwidth, and, where found, gives its power and a trace of the noise at each offset relative to the carrier
+// (dBc/Hz): a clean carrier's phase noise is the input's noise floor in 1 Hz below the carrier.
 namespace BriroDor.MAC
 {
     public class LogPlot : BriroDor.MAC.MacEngineBase
     {
+        public override void Setup() { FindCarrier(); }
+        public override void Execute()
+        {
+            FindCarrier();
+            int points = TracePoints > 1 ? TracePoints : 601;
+            var trace = new double[points];
+            double level = CarrierFound ? SimulatedInput.NoiseDbm(1.0) - CarrierPower : 0;
+            for (int i = 0; i < points; i++) trace[i] = level;
+            RawTrace = trace;
+            Newdata?.Invoke(this, System.EventArgs.Empty);
+            OnCompleted();
+        }
+        private void FindCarrier()
+        {
+            double half = System.Math.Max(SearchSpan, 2 * StartOffset) / 2;
+            CarrierFound = System.Math.Abs(SimulatedInput.CarrierHz - CenterFrequency) <= half && SimulatedInput.CarrierDbm >= SimulatedInput.NoiseDbm(Rbw) + 10;
+            if (!CarrierFound) return;
+            CarrierPower = SimulatedInput.CarrierDbm;
+            if (AutoTune || CarrierTracking) CenterFrequency = SimulatedInput.CarrierHz;
+        }
         public enum StaticLoModeType
         {
         }

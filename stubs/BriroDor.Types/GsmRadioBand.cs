@@ -1,6 +1,7 @@
 // Stand-in for the host platform's data model: GsmRadioBand (BriroDor.Types).
 namespace BriroDor.Types
 {
+    // The transmit band spurs' names of the bands are the same bands as the mode's: numbered alike.
     public enum GsmRadioBand
     {
         EGSM,
@@ -19,14 +20,14 @@ namespace BriroDor.Types
         GSM300,
         R1800,
         R1900,
-        Radio850,
-        Radio900E,
-        Radio900P,
-        Radio1800,
-        Radio1900,
-        Radio800,
-        Radio750,
-        Radio700,
-        Custom,
+        Radio850 = GSM850,
+        Radio900E = EGSM,
+        Radio900P = PGSM,
+        Radio1800 = DCS1800,
+        Radio1900 = PCS1900,
+        Radio800 = 101,
+        Radio750 = 100,
+        Radio700 = GSM700,
+        Custom = 102,
     }
 }

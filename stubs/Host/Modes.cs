@@ -54,7 +54,6 @@ namespace Host
                     new Entry("SA", "GPSAMeasurement"),
                     new Entry("LIST", "ListSweepMeasurement"),
                     new Entry("SPECtrum", "ComplexSpectrum.ComplexSpectrumMeas"),
-                    new Entry("MonitorSpectrumMeasurement", "IFMonitorSpectrum.MonitorSpectrumMeasurement"),
                     new Entry("MONitor", "MonitorSpectrum.MonitorSpecMeasurement"),
                     new Entry("RTSA", "Rtsa.RtsaMeasurement"),
                     new Entry("LPLot", "LogPlot.LogPlotMeasurement"),
@@ -70,7 +69,6 @@ namespace Host
                     new Entry("ACPower", "Acpr.AcprMeasurement"),
                     new Entry("SEMask", "Sem.SemMeasurement"),
                     new Entry("SPURious", "SpuriousEmission.SpuriousEmissionMeasurement"),
-                    new Entry("TxSpurMeasurement", "TxSpur.TxSpurMeasurement"),
                     new Entry("HARMonics", "Harmonics.HarmonicsMeasurement"),
                     new Entry("TOI", "Toi.ToiMeasurement"),
                     new Entry("RFPower", "RfPower.RfPowerMeasurement"),
@@ -124,6 +122,7 @@ namespace Host
                     new Entry("ORFSpectrum", "Orfs.OrfsMeasurement"),
                     new Entry("CGSM", "CombinedGsm.GsmCombinedMeasurement"),
                     new Entry("EEVM", "EdgeEvm.EdgeEvmMeasurement"),
+                    new Entry("TSPur", "TxSpur.TxSpurMeasurement"),
                 },
             },
             new Mode
@@ -433,6 +432,7 @@ namespace Host
                     new Entry("DANalyzer", "DisturbanceAnalyzer.DanMeasurement"),
                     new Entry("APD", "Apd.ApdMeasurement"),
                     new Entry("SCHart", "StripChart.StripChartMeasurement"),
+                    new Entry("MONitor", "IFMonitorSpectrum.MonitorSpectrumMeasurement"),
                 },
             },
             new Mode

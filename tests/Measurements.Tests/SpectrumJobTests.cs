@@ -135,4 +135,22 @@ public class SpectrumJobTests
         trace = Values(session.Execute(":FETC:MON?"));
         Assert.Equal(700, System.Array.IndexOf(trace, trace.Max()));
     }
+
+    // Log plot (swept phase noise): the carrier is found at 1 GHz, -10 dBm; a clean carrier's phase noise is the
+    // noise floor in 1 Hz (-174 dBm/Hz plus the 15 dB noise figure) below it, -149 dBc/Hz at every offset.
+    [Fact]
+    public void LogPlotReadsTheNoiseRelativeToTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:LPL");
+        session.Execute(":TRAC2:LPL:TYPE SMO");
+        session.Execute(":FREQ:CARR 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var values = Values(session.Execute(":FETC:LPL?"));
+        Assert.Equal(-10, values[0]);
+        Assert.Equal(1e9, values[1]);
+        Assert.Equal(-149, values[5]);
+        Assert.Equal(-149, values[6]);
+    }
 }
