@@ -126,8 +126,6 @@ namespace BriroDor.Application
             data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Auto10));
             // The direct ADC path (a licensed hardware path that bypasses the IF): off.
             data.Add("DirectADC", new global::Keysight.SA.Data.BooleanParameter { Key = "DirectADC" });
-            // The attenuation's range optimization for the least clipping: none.
-            data.Add("Optimize Mechanical Atten Range", HostEnum("Optimize Mechanical Atten Range", global::BriroDor.Types.PowRfRangeOptCommandType.None));
             // No LVDS output on the digital bus.
             data.Add("Digital Bus LVDS Out", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus LVDS Out" });
             // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
