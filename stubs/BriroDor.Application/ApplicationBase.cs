@@ -117,13 +117,6 @@ namespace BriroDor.Application
             data.Add("ByteOrder", HostEnum("ByteOrder", global::BriroDor.Types.ByteOrderType.Normal));
             // The LO mode of the service settings: automatic.
             data.Add("ServiceLoMode", HostEnum("ServiceLoMode", global::BriroDor.Types.ServiceLoModeType.Auto));
-            // No external IF output.
-            data.Add("ExtIFOut", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtIFOut" });
-            // No external digital IF: neither available nor selected.
-            data.Add("ExternalDifAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "ExternalDifAvailable" });
-            data.Add("ExternalDifSelected", new global::Keysight.SA.Data.BooleanParameter { Key = "ExternalDifSelected" });
-            // The IF path in use: chosen automatically, the 10 MHz path (the simulated instrument's one).
-            data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Auto10));
             // The direct ADC path (a licensed hardware path that bypasses the IF): off.
             data.Add("DirectADC", new global::Keysight.SA.Data.BooleanParameter { Key = "DirectADC" });
             // No LVDS output on the digital bus.
