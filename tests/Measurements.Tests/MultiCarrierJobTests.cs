@@ -1,0 +1,37 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issues 21 and 22: the MSR mode's measurements over its carrier set-up, run through the start on the simulated carrier
+// (1 GHz, -10 dBm).
+public class MultiCarrierJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    // Channel power of each carrier (FETCh 3) and of each radio format's carriers (FETCh 4): two W-CDMA carriers 5 MHz
+    // apart above the reference frequency; the carrier holds the signal that sits on it.
+    [Fact]
+    public void MsrChannelPowerAnswersEachCarrierAndFormat()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL MSR");
+        Assert.Null(session.Execute(":CONF:CHP"));
+        session.Execute(":CARR:COUN 2");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var carriers = Values(session.Execute(":FETC:CHP3?"));
+        Assert.InRange(carriers[0], -10.5, -9.5);
+        Assert.True(carriers[1] < -60);
+        session.Execute(":CARR:REF 995 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        carriers = Values(session.Execute(":FETC:CHP3?"));
+        Assert.True(carriers[0] < -60);
+        Assert.InRange(carriers[1], -10.5, -9.5);
+        var formats = Values(session.Execute(":FETC:CHP4?"));
+        Assert.InRange(formats[(int)Msr.MsrRadioFormat.WCDMA - 1], -10.5, -9.5);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+}
