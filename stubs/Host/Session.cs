@@ -204,8 +204,15 @@ namespace Host
             var tree = new ScpiTree();
             _application.ApplicationTree = tree;
             var measurement = _application.CurrentMeasurement;
+            // The settings of the measurement's parameter sets (dictionaries in its own, one per component carrier, say),
+            // whose commands the measurement joins itself in its AddScpi.
+            var sets = new HashSet<object>();
+            if (measurement?.DataDictionary is Keysight.SA.Data.DataDictionary data)
+                foreach (var set in data.Keys.Cast<string>().Select(k => data[k]).OfType<Keysight.SA.Data.DataDictionary>().Where(d => d.Parent == data))
+                    foreach (var key in set.Keys.Cast<string>()) if (data[key] != set[key]) sets.Add(set[key]);
             foreach (var parameter in Registered())
             {
+                if (sets.Contains(parameter)) continue;
                 bool mine = _owned[_application].Contains(parameter) || (measurement != null && _owned[measurement].Contains(parameter));
                 bool other = _owned.Any(o => o.Value.Contains(parameter));
                 if (mine || !other) JoinSetting(tree, parameter);
