@@ -113,7 +113,6 @@ namespace BriroDor.Types
         InputA,
         InputIQ,
         BaseBandI,
-        SIGNAL_INPUT_RF_50_OHM,
         SIGNAL_INPUT_INTERNAL_BBOUT,
         RfPrimaryPort,
         CustomFE,
@@ -158,5 +157,7 @@ namespace BriroDor.Types
         RfPrimary = RF,
         // The first RF input, under the name the frequency set-ups key their centre frequency by: the RF input the host's "Input Port" selects.
         Input1 = Rf,
+        // The RF input under the name of the 50-ohm input, by which the DVB-T2 set-up keys its centre frequency.
+        SIGNAL_INPUT_RF_50_OHM = RF,
     }
 }

@@ -14,12 +14,12 @@ public class BroadcastVideoJobTests
     static double[] Fetch(Host.Session session, string query) =>
         session.Execute(query).Split(',').Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
 
-    static double[] Measure(Host.Session session, string centre)
+    static double[] Measure(Host.Session session, string centre, string meas = "EVM")
     {
         session.Execute(":FREQ:CENT " + centre);
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
-        return Fetch(session, ":FETC:EVM1?");
+        return Fetch(session, ":FETC:" + meas + "1?");
     }
 
     // ISDB-T: the modulation error ratio is the carrier's against the noise in the band, the EVM follows it, and the
@@ -36,6 +36,29 @@ public class BroadcastVideoJobTests
         Assert.Equal(0, tuned[12]);
         Assert.Equal(-100e3, Measure(session, "1.0001 GHz")[12], 0);
         Assert.InRange(Measure(session, "1.1 GHz")[3], -1, 1);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
+    // DVB-T and DVB-T2 (the digital video mode): each starts at its own channel's centre (474 MHz); the DVB-T analysis
+    // computes its EVM from the cells its engine hands it, at the carrier's error ratio, with the frequency error of the
+    // tuning; the DVB-T2 analysis gives the carrier's error ratio and power in the band.
+    [Fact]
+    public void DigitalVideoModulationAnalysesFollowTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL DigitalVideo");
+        session.Execute(":CONF:EVM");
+        Assert.Equal("474000000", session.Execute(":FREQ:CENT?"));
+        var tuned = Measure(session, "1 GHz");
+        Assert.InRange(tuned[3], 60, 100);
+        Assert.Equal(100 * Math.Pow(10, -tuned[3] / 20), tuned[0], 4);
+        Assert.Equal(-100e3, Measure(session, "1.0001 GHz")[12], 0);
+        Assert.InRange(Measure(session, "1.1 GHz")[3], -1, 1);
+        session.Execute(":CONF:EVMT");
+        Assert.Equal("474000000", session.Execute(":FREQ:CENT?"));
+        var t2 = Measure(session, "1 GHz", "EVMT");
+        Assert.InRange(t2[3], 60, 100);
+        Assert.Equal(-10, t2[29], 1);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
