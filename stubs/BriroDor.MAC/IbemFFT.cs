@@ -1,6 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: IbemFFT (BriroDor.MAC). Its execution
-// measures the simulated input: the power of each 1 MHz channel around the transmit frequency (dBm), the transmit
-// channel's, the channels 1 MHz either side of it, the spectrum and the envelope (volts squared).
+// measures the simulated input over its IF bandwidth centred on the transmit frequency: the power of each 1 MHz
+// channel (dBm, the transmit channel in the middle), the channels 1 MHz either side of the transmit frequency,
+// the spectrum and the envelope (volts squared); it reports where its channels start.
 namespace BriroDor.MAC
 {
     public class IbemFFT : BriroDor.MAC.MacEngineBase
@@ -11,16 +12,17 @@ namespace BriroDor.MAC
         public override void Execute()
         {
             int channels = System.Math.Max(TotalChannel, 1), points = 1001;
-            double start = TxFrequency - (channels - 1) / 2 * 1e6, rbw = 100e3, toVoltsSq = 10 * System.Math.Log10(1000.0 / 50.0);
+            double rbw = 100e3, toVoltsSq = 10 * System.Math.Log10(1000.0 / 50.0);
             System.Func<double, double> band = f => SimulatedInput.BandPowerDbm(SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
+            StartFrequency = TxFrequency - channels * 0.5e6;
             BandPowers = new double[channels];
-            for (int i = 0; i < channels; i++) BandPowers[i] = band(start + i * 1e6);
-            TxRefIndex = (channels - 1) / 2;
+            for (int i = 0; i < channels; i++) BandPowers[i] = band(StartFrequency + (i + 0.5) * 1e6);
+            TxRefIndex = channels / 2;
             TxRefPower = BandPowers[TxRefIndex];
             Pos1MHzTxPower = band(TxFrequency + 1e6);
             Neg1MHzTxPower = band(TxFrequency - 1e6);
-            BandPowersStartFreq = start - 0.5e6;
-            BandPowersStopFreq = start + (channels - 0.5) * 1e6;
+            BandPowersStartFreq = StartFrequency;
+            BandPowersStopFreq = StartFrequency + channels * 1e6;
             var spectrum = SimulatedInput.SegmentDbm(BandPowersStartFreq, BandPowersStopFreq, rbw, points);
             FftData_MagSqr = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
             FftData_MagSqr.Resize(points);

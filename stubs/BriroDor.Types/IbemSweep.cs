@@ -1,4 +1,8 @@
-// Stand-in for the host platform's data model: IbemSweep (BriroDor.Types).
+// Stand-in for the host platform's data model: IbemSweep (BriroDor.Types), the in-band emission swept engine. Its
+// execution measures the simulated input in the 1 MHz channel it is given (the channels run up from its start
+// frequency): the channel's power (dBm) among the channels', the transmit channel's (the one holding the transmit
+// frequency), the channels 1 MHz either side of the transmit frequency, the spectrum (volts squared) and the
+// channel's envelope (dBm).
 namespace BriroDor.Types
 {
     public class IbemSweep : global::BriroDor.MAC.MacEngineBase
@@ -63,5 +67,29 @@ namespace BriroDor.Types
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public void Setup() { }
+        public override void Execute()
+        {
+            int channels = System.Math.Max(TotalChannel, 1), points = 1001;
+            double rbw = 100e3, toVoltsSq = 10 * System.Math.Log10(1000.0 / 50.0);
+            System.Func<double, double> band = f => global::BriroDor.MAC.SimulatedInput.BandPowerDbm(global::BriroDor.MAC.SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
+            if (BandPowers == null || BandPowers.Length != channels) BandPowers = new double[channels];
+            int index = System.Math.Min(System.Math.Max(IndexToExecute, 0), channels - 1);
+            BandPowers[index] = band(StartFrequency + (index + 0.5) * 1e6);
+            TxRefIndex = System.Math.Min(System.Math.Max((int)System.Math.Floor((TxFrequency - StartFrequency) / 1e6), 0), channels - 1);
+            TxRefPower = BandPowers[TxRefIndex];
+            Pos1MHzTxPower = band(TxFrequency + 1e6);
+            Neg1MHzTxPower = band(TxFrequency - 1e6);
+            BandPowersStartFreq = StartFrequency;
+            BandPowersStopFreq = StartFrequency + channels * 1e6;
+            var spectrum = global::BriroDor.MAC.SimulatedInput.SegmentDbm(BandPowersStartFreq, BandPowersStopFreq, rbw, points);
+            SpecTraceOut = new global::Common.MemoryManager.ArraySegmentEx<float>();
+            SpecTraceOut.Resize(points);
+            for (int i = 0; i < points; i++) SpecTraceOut[i] = (float)System.Math.Pow(10, (spectrum[i] - toVoltsSq) / 10);
+            IQ_Data_dBm = new global::Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            IQ_Data_dBm.Resize(points);
+            for (int i = 0; i < points; i++) IQ_Data_dBm[i] = (float)BandPowers[index];
+            MaxRfEnvPower = System.Math.Pow(10, (BandPowers[index] - toVoltsSq) / 10);
+            base.Execute();
+        }
     }
 }

@@ -117,4 +117,36 @@ public class EmissionJobTests
         Assert.InRange(r[4], -10.5, -9.5);
         Assert.Equal(0, r[6]);
     }
+
+    // In-band emission (Bluetooth): the power of each 1 MHz channel around the transmit channel (channel 0, 2402 MHz).
+    // The carrier is put there, at -20 dBm, in a program of its own (the simulated carrier is set once a process):
+    // it fills the middle channel, then the channel 2 MHz below when the transmit channel moves up one.
+    [Fact]
+    public void InBandEmissionMeasuresTheChannelsAroundTheTransmitChannel()
+    {
+        var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
+        };
+        foreach (var key in start.EnvironmentVariables.Keys.Cast<string>().Where(k => k.StartsWith("MONO_") && k != "MONO_IOMAP").ToList())
+            start.EnvironmentVariables.Remove(key);
+        start.EnvironmentVariables["SIMULATED_CARRIER"] = "2.402e9,-20";
+        using (var program = System.Diagnostics.Process.Start(start))
+        {
+            program.StandardInput.Write(":INST:SEL Bluetooth\n:CONF:IBEM\n:INIT\n*OPC?\n:FETC:IBEM1?\n:FETC:IBEM2?\n:CHAN 1\n:INIT\n*OPC?\n:FETC:IBEM1?\n:SYST:ERR?\n");
+            program.StandardInput.Close();
+            var answers = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("Could not load")).ToArray();
+            var errors = program.StandardError.ReadToEnd();
+            program.WaitForExit();
+            Assert.True(answers.Length == 6, errors);
+            var channels = Values(answers[1]);
+            Assert.InRange(channels[4], -20.5, -19.5);
+            Assert.True(channels[3] < -60 && channels[5] < -60);
+            Assert.InRange(Values(answers[2])[1], -20.5, -19.5);
+            channels = Values(answers[4]);
+            Assert.InRange(channels[2], -20.5, -19.5);
+            Assert.True(channels[4] < -60);
+            Assert.Equal("+0,\"No error\"", answers[5]);
+        }
+    }
 }
