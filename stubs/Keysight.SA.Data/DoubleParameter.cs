@@ -1,5 +1,6 @@
 // Stand-in for the host platform's data model: DoubleParameter (Keysight.SA.Data). NaN is kept
-// as given when NanAllowed; other values are held inside the range. Its data element and its
+// as given when NanAllowed; other values are held inside the range, an infinity as given where the range
+// is open on its side (the whole of the doubles, as made without a range). Its data element and its
 // formatting adapter are of the kind that suits the parameter (a unit quantity for amplitudes,
 // frequencies and times); the element is brought up to the parameter's value and range each time
 // either is asked for.
@@ -44,6 +45,7 @@ namespace Keysight.SA.Data
         protected override double Coerce(double value)
         {
             if (double.IsNaN(value)) return NanAllowed ? value : Value;
+            if (double.IsInfinity(value) && (value < 0 ? MinValue == double.MinValue : MaxValue == double.MaxValue)) return value;
             return base.Coerce(value);
         }
     }
