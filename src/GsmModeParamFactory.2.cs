@@ -257,8 +257,9 @@ namespace BriroDor.Measurements
             m_bmtFrequencyArray = bmtFrequencyArray;
             Register(data, m_bmtFrequencyArray, NameStrings.BmtFrequency, nodeBmt + ":FREQuency");
 
+            // GSM channels are 200 kHz apart in every band; the band table sets the rest.
             m_channelSpacing = new DoubleParameter();
-            m_channelSpacing.DefaultValue = 0.0;
+            m_channelSpacing.DefaultValue = 200e3;
             m_channelSpacing.Value = m_channelSpacing.DefaultValue;
             Register(data, m_channelSpacing, NameStrings.ChannelSpacing, nodeBmt + ":SPACing");
 

@@ -6,8 +6,7 @@ namespace BriroDor.Types
         // The base station and the mobile station index the two-element (BS, MS) arrays: 0 and 1.
         BTS,
         MS,
-        Bts = 7,
-        Device1,
+        Device1 = 8,
         Device2,
         Inbound,
         Outbound,
@@ -55,6 +54,7 @@ namespace BriroDor.Types
         // The other spellings of the base and mobile station index the same elements.
         BS = BTS,
         Bs = BTS,
+        Bts = BTS,
         Ms = MS,
         Base = BTS,
         Mobile = MS,

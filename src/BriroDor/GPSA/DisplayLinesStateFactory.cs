@@ -105,8 +105,8 @@ namespace BriroDor.GPSA
 
             _displayLinesEnabled = new BooleanParameter { Key = DisplayLinesNameStrings.DisplayLinesEnabled };
 
-            _dLinesArray = new AmplitudeParameterArray { Key = DisplayLinesNameStrings.DefinedLineArray };
-            _dLinesStateArray = new BooleanParameterArray { Key = DisplayLinesNameStrings.DefinedLineStateArray };
+            _dLinesArray = new AmplitudeParameterArray { Key = DisplayLinesNameStrings.DefinedLineArray, Size = 1 };
+            _dLinesStateArray = new BooleanParameterArray { Key = DisplayLinesNameStrings.DefinedLineStateArray, Size = 1 };
             _dLinesSelection = new IntParameter { Key = "Defined Line Selection" };
 
             _fLinesArray = new FrequencyParameterArray { Key = DisplayLinesNameStrings.FrequencyLineArray };
