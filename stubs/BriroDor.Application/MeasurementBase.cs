@@ -142,12 +142,12 @@ namespace BriroDor.Application
         protected virtual void OnStateRecalled(object sender, global::System.EventArgs e) { }
         protected virtual void OnStateRecalling(object sender, global::System.EventArgs e) { }
         public virtual void PostInitialize() { }
-        public virtual void PrepareResources() { }
+        public virtual void PrepareResources() { IsPrepared = true; }
         public virtual void Preset() { }
         public virtual void Preset(global::Keysight.SA.Data.SaveRecallType type) { }
         protected virtual global::Keysight.Ccl.Api.UI.ListValue ReadCommand(int index) { InitiateMeasurement(); return FetchCommand(index); }
         public virtual void RecallingState(global::System.Collections.Hashtable data) { }
-        public virtual void ReleaseResources() { }
+        public virtual void ReleaseResources() { IsPrepared = false; }
         protected virtual void RemoteMeasStart() { }
         protected virtual void RemoteMeasStop() { }
         public virtual void Resolve() { _deferResolve = false; }
@@ -309,9 +309,9 @@ namespace BriroDor.Application
         public MeasurementBase(string name, global::BriroDor.Application.IApplication parent, bool isRemote, global::Xsa.Measurement.Core.MeasConfig measConfig) : this(name, parent, measConfig) { IsRemoteMeasurement = isRemote; }
         public MeasurementBase()
         {
-            // The measurement is ready (armed) before each acquisition; its average counter follows the machine's.
+            // The measurement is readied and its set point armed before each acquisition; its average counter follows the machine's.
             // With several set points, the set point counter counts them from 1 at each acquisition.
-            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { if (_measSM.NumSetPoints > 1) _setPointCounter.Value = _measSM.SetPointCounter + 1; OnReady(); _measControlSignalled.Reset(); int busy = BusyPoolThreads(); OnAcquisition(); WaitAcquisitionSignalled(busy); },
+            _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { if (_measSM.NumSetPoints > 1) _setPointCounter.Value = _measSM.SetPointCounter + 1; OnReady(); OnSetPointArm(); _measControlSignalled.Reset(); int busy = BusyPoolThreads(); OnAcquisition(); WaitAcquisitionSignalled(busy); },
                 () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); }, () => { OnDone(); OnMeasureCompleted(this, global::System.EventArgs.Empty); });
             _numSetPoints = new global::Keysight.SA.Data.IntParameter { Key = "Number of Set Points", DefaultValue = _measSM.NumSetPoints, Value = _measSM.NumSetPoints };
             _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;

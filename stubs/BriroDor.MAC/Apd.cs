@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: Apd (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class Apd : BriroDor.MAC.MacEngineBase
+    public partial class Apd : BriroDor.MAC.MacEngineBase
     {
         public event System.EventHandler ADCOverload;
         public event System.EventHandler NewDataReady;

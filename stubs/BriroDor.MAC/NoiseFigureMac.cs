@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: NoiseFigureMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class NoiseFigureMac : MacSweptMeasBase
+    public partial class NoiseFigureMac : MacSweptMeasBase
     {
         public enum NFManualMode
         {
@@ -19,7 +19,8 @@ namespace BriroDor.MAC
         public void ClearManualPowers() { }
         public void Dispose() { }
         public void PrepareResources() { }
-        public void ReadTempFromSNS() { }
+        // The simulated instrument has no smart noise source: a temperature read completes with no reading (0).
+        public void ReadTempFromSNS() { TemperatureReadComplete?.Invoke(this, new Agilent.SAPhysics.SweptBuckets.CompleteEventArgs()); }
         public void ReleaseResources() { }
         public void UpdateNoiseSourceState(Agilent.SAPhysics.NoiseSource.NoiseSourceType p0, object p1) { }
         public double Attenuation { get; set; }

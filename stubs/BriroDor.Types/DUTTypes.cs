@@ -1,4 +1,5 @@
-// Stand-in for the host platform's data model: DUTTypes (BriroDor.Types).
+// Stand-in for the host platform's data model: DUTTypes (BriroDor.Types). Several platform enums were merged
+// here: the names that stand for one device under test (amplifier, down/up converter, multi-stage converter) share a number.
 namespace BriroDor.Types
 {
     public enum DUTTypes
@@ -8,19 +9,13 @@ namespace BriroDor.Types
         NonConverting,
         ReceiverMode,
         External,
-        Downconverter,
         ExternalPreLNA,
         Internal,
         ElcMeasurements,
         ConvertingGain,
         FrequencyConvertingDevice,
-        DownConverter,
         ConvertingFixed,
         ABSOLUTEGO,
-        UPCONVERTOR,
-        DOWNCONVERTOR,
-        AMPLIFIER,
-        MCON,
         SweptLO,
         Eightsixty,
         Systems,
@@ -30,19 +25,26 @@ namespace BriroDor.Types
         Upconv,
         Converter,
         ActiveDUT,
-        MultiStageDUT,
-        Stage,
-        UpConverter,
-        NoConv,
         LO2LO,
-        DownConv,
-        UpConv,
         Mechanical,
-        Amp,
         MixerExtInput,
-        Upconverter,
         Accessory,
         Preamplifier,
         UserList,
+        // The names other callers give the DUT set-up's types share their numbers.
+        AMPLIFIER = Amplifier,
+        Amp = Amplifier,
+        NoConv = Amplifier,
+        DOWNCONVERTOR = Downconv,
+        Downconverter = Downconv,
+        DownConverter = Downconv,
+        DownConv = Downconv,
+        UPCONVERTOR = Upconv,
+        Upconverter = Upconv,
+        UpConverter = Upconv,
+        UpConv = Upconv,
+        MCON = Converter,
+        MultiStageDUT = Converter,
+        Stage = Converter,
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the host platform's data model: ExtLOMode (BriroDor.Types).
+// Stand-in for the host platform's data model: ExtLOMode (BriroDor.Types). Several platform enums were merged
+// here: the names of a fixed LO (the LO fixed, the IF swept) share a number.
 namespace BriroDor.Types
 {
     public enum ExtLOMode
@@ -6,8 +7,6 @@ namespace BriroDor.Types
         Off,
         ExtLOIsFixedRFFreq,
         External,
-        Fixed,
-        FIXEDLO,
         OUTPUTLO,
         OneLO,
         List,
@@ -20,10 +19,13 @@ namespace BriroDor.Types
         Auto,
         On,
         Coupled,
-        Internal,
         BoardMixer,
         ExternalMixer,
         LoTo3GHz,
         SingleFixed,
+        // The names other callers give the noise figure LO mode's fixed LO share its number.
+        Fixed = FixedOnly,
+        FIXEDLO = FixedOnly,
+        Internal = FixedOnly,
     }
 }

@@ -48,4 +48,31 @@ public class EmiJobTests
         session.Execute("*OPC?");
         Assert.All(Values(session.Execute(":FETC:SCH?")), v => Assert.True(v < -60));
     }
+    // The amplitude probability distribution tuned to the carrier: the level that half the samples exceed is the
+    // carrier's; tuned 100 MHz away, it is the noise's.
+    [Fact]
+    public void AmplitudeProbabilityOfTheCarrierFallsThroughItsLevel()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:APD"));
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.InRange(MedianLevel(session.Execute(":FETC:APD2?")), -10.5, -9.5);
+
+        session.Execute(":FREQ:CENT 1.1 GHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        Assert.True(MedianLevel(session.Execute(":FETC:APD2?")) < -60);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
+    // The first level of the (level, probability) pairs that half the samples or fewer exceed.
+    static double MedianLevel(string answer)
+    {
+        var v = Values(answer);
+        Assert.Equal(2048, v.Length);
+        return Enumerable.Range(0, v.Length / 2).Where(i => v[2 * i + 1] <= 0.5).Select(i => v[2 * i]).First();
+    }
 }

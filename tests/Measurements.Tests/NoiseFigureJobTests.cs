@@ -1,0 +1,39 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// The noise figure job, a session through the start: the noise source straight at the analyzer's input (no
+// device under test), on the simulated input (its noise figure 15 dB).
+public class NoiseFigureJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, NumberStyles.Float, CultureInfo.InvariantCulture)).ToArray();
+
+    // The preset resolves the amplifier's frequency list; with the spot ENR the sweep is valid and runs: the
+    // uncorrected noise figure is the analyzer's, the corrected one (its own noise taken out) 0 dB, and the cold
+    // power follows the resolution bandwidth (a third of it: 4.8 dB less).
+    [Fact]
+    public void NoiseFigureOfTheAnalyzerFollowsItsNoiseAndBandwidth()
+    {
+        var session = new Host.Session();
+        Assert.Null(session.Execute(":CONF:NFIG"));
+        session.Execute("*RST");
+        session.Execute(":NFIG:CORR:ENR:MODE SPOT");
+        session.Execute(":NFIG:BWID 3 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var wide = Values(session.Execute(":FETC:NFIG?"));
+        Assert.Equal(13, wide.Length);
+        Assert.InRange(wide[7], 14.9, 15.1);
+        Assert.InRange(wide[1], -0.1, 0.1);
+
+        session.Execute(":NFIG:BWID 1 MHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        var narrow = Values(session.Execute(":FETC:NFIG?"));
+        Assert.InRange(wide[12] - narrow[12], 4.7, 4.85);
+        Assert.InRange(narrow[7], 14.9, 15.1);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+}
