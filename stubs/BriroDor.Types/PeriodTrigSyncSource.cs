@@ -41,7 +41,6 @@ namespace BriroDor.Types
         FrameTrigger,
         Exter3Gpp,
         PassingMask,
-        Free_Run,
         Internal,
         FrameSync,
         Immediate,
@@ -124,6 +123,8 @@ namespace BriroDor.Types
         Pretzel,
         // The sources of the periodic timer sync under the names its several platform enums give them: free run,
         // external 1 and 2, RF burst, video and the PXI backplane share a number each, so that each caller maps its own.
+        // Free run is the periodic timer with no sync source.
+        Free_Run = None,
         TimerPeriod = Free_Run,
         Free = Free_Run,
         Continuous = Free_Run,
