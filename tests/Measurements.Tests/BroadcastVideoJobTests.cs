@@ -40,8 +40,8 @@ public class BroadcastVideoJobTests
     }
 
     // DVB-T and DVB-T2 (the digital video mode): each starts at its own channel's centre (474 MHz); the DVB-T analysis
-    // computes its EVM from the cells its engine hands it, at the carrier's error ratio, with the frequency error of the
-    // tuning; the DVB-T2 analysis gives the carrier's error ratio and power in the band.
+    // gives the carrier's error ratio and EVM, the magnitude error it computes from the cells its engine hands it, and
+    // the frequency error of the tuning; the DVB-T2 analysis gives the carrier's error ratio and power in the band.
     [Fact]
     public void DigitalVideoModulationAnalysesFollowTheCarrier()
     {
@@ -52,6 +52,7 @@ public class BroadcastVideoJobTests
         var tuned = Measure(session, "1 GHz");
         Assert.InRange(tuned[3], 60, 100);
         Assert.Equal(100 * Math.Pow(10, -tuned[3] / 20), tuned[0], 4);
+        Assert.Equal(tuned[0] / Math.Sqrt(2), tuned[6], 3);
         Assert.Equal(-100e3, Measure(session, "1.0001 GHz")[12], 0);
         Assert.InRange(Measure(session, "1.1 GHz")[3], -1, 1);
         session.Execute(":CONF:EVMT");
