@@ -12,6 +12,8 @@ namespace BriroDor.MAC.Msr
         public System.Collections.Hashtable ReferenceData { get; set; }
         public System.Collections.Hashtable ParameterData { get; set; }
         public BebopParameterDataWrapper() { }
-        public double this[string key] { get { return base[key] is double v ? v : 0; } set { base[key] = value; } }
+        public double this[string key] { get { return base[key] is double v ? v : 0; } set { this[(object)key] = value; } }
+        // A value set on the wrapper once the parameters are made is set in them too.
+        public override object this[object key] { get { return base[key]; } set { base[key] = value; if (ParameterData != null) ParameterData[key] = value; } }
     }
 }

@@ -6,7 +6,8 @@ namespace BriroDor.MAC
         public event System.EventHandler ProgressChanged;
         public void Dispose() { }
         public string GetDiagTrace() { return default; }
-        public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
+        // The hardware's acquisition for the configuration: its IF bandwidth, sampled at 1.25 times it.
+        public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return new Keysight.SA.Data.RealAcqSetting { ActualIFBW = p0.IFBW, ActualSamplingFrequency = 1.25 * p0.IFBW }; }
         public double GetSamplingFrequency(object p0) { return default; }
         public System.Collections.Hashtable GetThreadData(int p0) { System.Collections.Hashtable t; if (!_threadData.TryGetValue(p0, out t)) _threadData[p0] = t = new System.Collections.Hashtable(); return t; }
         public void StoreBebopAdhXml(string p0) { }
@@ -39,6 +40,28 @@ namespace BriroDor.MAC
         public double TriggerDelay { get; set; }
         public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
+        // The demodulator of each measured carrier (a plain stand-in): an ideal carrier, no error, at the simulated
+        // carrier's power and with its frequency error against the carrier's tuning; a carrier whose band the
+        // simulated one is outside of does not synchronise.
+        public override void Execute()
+        {
+            for (int i = 0; i < CalcEngines.Count && i < AcqConfigs.Count; i++)
+            {
+                var output = CalcEngines[i]?.CalcEngineOutputData;
+                if (output == null || !(AcqConfigs[i] is BriroDor.MAC.Msr.IQAcqConfigWithAtten config)) continue;
+                bool locked = System.Math.Abs(IdealModulation.FrequencyErrorHz(config.CenterFrequency)) <= config.IFBW / 2;
+                double power = IdealModulation.PowerDbm(config.CenterFrequency, config.IFBW);
+                int subcarriers = 12 * ((CalcEngines[i] as Keysight.SA.Data.BebopCalcEngineLteFdd)?.MaxRbIndex + 1 ?? 1);
+                output["fofdmFreqErr"] = locked ? IdealModulation.FrequencyErrorHz(config.CenterFrequency) : 0.0;
+                output["fofdmSyncCorr"] = locked ? 100.0 : 0.0;
+                output["lteOSTP"] = power;
+                output["lteRSSI"] = power;
+                output["lteRSTP"] = power - 10 * System.Math.Log10(subcarriers);
+                output["lteRSRP"] = power - 10 * System.Math.Log10(subcarriers);
+                output["CarrierErrorStatus"] = locked ? BriroDor.MAC.Msr.ErrorStatusBits.ERROR_NONE : BriroDor.MAC.Msr.ErrorStatusBits.SyncError;
+            }
+            base.Execute();
+        }
         private readonly System.Collections.Generic.Dictionary<int, System.Collections.Hashtable> _threadData = new System.Collections.Generic.Dictionary<int, System.Collections.Hashtable>();
         // The engine's reference data for each configuration; the stand-in engine has none to add.
         private static System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> NewReferenceTable()

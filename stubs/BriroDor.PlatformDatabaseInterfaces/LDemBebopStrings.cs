@@ -1,5 +1,5 @@
 // Stand-in for the host platform's services: LDemBebopStrings (BriroDor.PlatformDatabaseInterfaces), the names
-// of the LTE demodulator's results; each string names its result by its own name.
+// of the LTE demodulator's results (keys of its output tables); each names its result by its own name.
 namespace BriroDor.PlatformDatabaseInterfaces
 {
     public class LDemBebopStrings
@@ -7,7 +7,7 @@ namespace BriroDor.PlatformDatabaseInterfaces
         static LDemBebopStrings()
         {
             foreach (var p in typeof(LDemBebopStrings).GetProperties(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
-                if (p.PropertyType == typeof(string)) p.SetValue(null, p.Name);
+                p.SetValue(null, p.Name);
         }
         public static string BerBlerResult { get; set; }
         public static string BerBlockErrors { get; set; }

@@ -87,4 +87,22 @@ public class LteJobTests
         Assert.Equal(1e9, values[3], 0);
         Assert.InRange(values[4], -10.5, -9.5);
     }
+
+    // Composite EVM: the first carrier's error summary of the ideal carrier (no EVM), its symbol power (OSTP) the
+    // carrier's and its frequency error none, at the carrier reference frequency the user sets.
+    [Fact]
+    public void LteAdvancedCompositeEvmAnswersTheCarrierErrorSummary()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL LTEADVFDD");
+        Assert.Null(session.Execute(":CONF:CEVM"));
+        session.Execute(":CCAR:REF 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var values = Values(session.Execute(":FETC:CEVM?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        Assert.Equal(0.0, values[0], 6);
+        Assert.InRange(values[11], -10.5, -9.5);
+        Assert.Equal(0.0, values[12], 3);
+    }
 }
