@@ -76,11 +76,13 @@ public class ModulationAccuracyJobTests
         Assert.InRange(values[20], -10.5, -9.5);
 
         // 1xEV-DO forward link (I and Q bars combined, the default): rho 1, the carrier's offset from the tuning as
-        // frequency error, and a code domain display that takes one field a code.
+        // frequency error, no result (NaN) for the results over all channels, which a display of one channel type leaves
+        // out, and a code domain display that takes one field a code.
         session = Run("Cdma1xev", ":CONF:RHO", ":FREQ:CENT 1.00001 GHz");
         values = Fetch(session, ":FETC:RHO1?");
         Assert.Equal(1, values[6]);
         Assert.Equal(-10e3, values[5], 0);
+        Assert.Equal("NaN", session.Execute(":FETC:RHO1?").Split(',')[9]);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
 
         // W-CDMA: rho 1 and the carrier's power; off the channel nothing synchronises.
