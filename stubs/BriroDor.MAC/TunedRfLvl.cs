@@ -1,4 +1,5 @@
-// Stand-in for the host platform's measurement engines and signal processing: TunedRfLvl (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: TunedRfLvl (BriroDor.MAC). Its
+// Execute measures the simulated input at the centre frequency.
 namespace BriroDor.MAC
 {
     public class TunedRfLvl
@@ -18,7 +19,17 @@ namespace BriroDor.MAC
         public void Abort() { }
         public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
         public void Dispose() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        // The level at the centre frequency in the integration bandwidth (chirp) or the resolution bandwidth: the
+        // simulated input's carrier where it falls in that band, and its noise floor; the signal-to-noise ratio
+        // against the noise at the noise offset.
+        public void Execute()
+        {
+            double bw = IntegBw > 0 ? IntegBw : Rbw > 0 ? Rbw : 1e3;
+            AveragePower = SimulatedInput.SegmentDbm(CenterFrequency, CenterFrequency, bw, 2)[0];
+            RfTunedLevel = AveragePower;
+            SnrMeasured = AveragePower - SimulatedInput.SegmentDbm(CenterFrequency + NoiseOffsetFreq, CenterFrequency + NoiseOffsetFreq, bw, 2)[0];
+            Completed?.Invoke(this, System.EventArgs.Empty);
+        }
         public void Initialize() { }
         public void PrepareResources() { }
         public void ReleaseResources() { }

@@ -2,8 +2,9 @@
 // when a rule's object changes it runs that rule's FirstChange, then Adjust on every rule that
 // names it (directly or through others) as a superior, in the order they were added. Changes made
 // by the rules while resolving start no new resolution. While deferred, changes are kept and run
-// by Resolve. Init adjusts every rule once with no instigator; then each rule whose superiors are
-// all outside the resolver instigates the rules that follow it.
+// by Resolve. Init adjusts every rule once with no instigator (a rule that fails for what the measurement
+// is not yet joined to is left for later changes); then each rule whose superiors are all outside the
+// resolver instigates the rules that follow it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,7 +62,9 @@ namespace Common.DR
                     var next = left.FirstOrDefault(i => !(i.SuperiorList?.Any(n => n != i.Name && pending.Contains(n)) ?? false)) ?? left[0];
                     left.Remove(next);
                     if (!left.Any(i => i.Name == next.Name)) pending.Remove(next.Name);
-                    next.Adjust();
+                    // A rule that reaches what is joined to the measurement after it is built (its engine) is left
+                    // for the changes that follow.
+                    try { next.Adjust(); } catch (NullReferenceException) { }
                 }
             }
             finally { _resolving = false; }
