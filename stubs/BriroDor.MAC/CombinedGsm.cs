@@ -14,13 +14,70 @@ namespace BriroDor.MAC
             Gaussian,
             Flattop,
         }
+        // The phase and frequency error format is GSM to the results and RadioFormatPfer to the set-up; EDGE alike.
         public enum RadioFormatType
         {
-            GSM,
-            EDGE,
-            RadioFormatPfer,
-            RadioFormatEdge,
-            Gsm,
+            GSM = 0,
+            EDGE = 1,
+            RadioFormatPfer = 0,
+            RadioFormatEdge = 1,
+            Gsm = 0,
+        }
+
+        // A plain stand-in for the combined GSM engine: it captures the simulated input at each frequency of the
+        // list (a burst of 156.25 symbols at 4 samples a symbol) and demodulates it as an ideal burst: no phase,
+        // EVM or magnitude error, the training sequence asked for, and the carrier's frequency error against each
+        // frequency; the power envelope is the carrier's power in the 510 kHz band. It makes no power vs time,
+        // ORFS, harmonics or zero span results.
+        public CombinedGsm()
+        {
+            IqConfigToFreqIndex = new int[8];
+            ListFrequency = new double[8];
+            RadioFormat = new RadioFormatType[8];
+            NumModOffsets = new int[8];
+            NumTransOffsets = new int[8];
+            PvTBitMap = new int[2];
+            PvTBitMapBackup = new int[2];
+        }
+
+        public override void Execute()
+        {
+            const double symbolRate = 13e6 / 48;
+            int n = System.Math.Max(NumOfSweep, 1), samples = (int)(4 * 156.25);
+            SampleInterval = 1 / (4 * symbolRate);
+            ActualIFBw = 510e3;
+            SingleAcqSamples = samples;
+            ActualAcquisitionPoints = n * samples;
+            EachFreqStart = new int[n];
+            EachFreqLength = new int[n];
+            IQMagSqr = new float[n * samples];
+            BebopSuccess = new bool[n];
+            BebopStateActive = BebopState && (PferTestBitMap != 0 || EdgeTestBitMap != 0);
+            PvtStateActive = OrfsStateActive = HarmonicsStateActive = ZeroSpanStateActive = false;
+            CaptureSuccess = BebopStateActive;
+            MaxRfEnvPower = 0;
+            double[] frequencyError = new double[n], zeros = new double[n], iqOffset = new double[n], tsc = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                double power = System.Math.Pow(10, (IdealModulation.PowerDbm(ListFrequency[i], 510e3) - BriroDor.Utils.IoUtils.GetVoltsSqToDbmForInput()) / 10);
+                EachFreqStart[i] = i * samples;
+                EachFreqLength[i] = samples;
+                for (int j = 0; j < samples; j++) IQMagSqr[i * samples + j] = (float)power;
+                MaxRfEnvPower = System.Math.Max(MaxRfEnvPower, power);
+                frequencyError[i] = IdealModulation.FrequencyErrorHz(ListFrequency[i]);
+                BebopSuccess[i] = System.Math.Abs(frequencyError[i]) <= 100e3;
+                iqOffset[i] = IdealModulation.NoOffsetDb;
+                tsc[i] = ManualTscIndex;
+            }
+            PferAvgRmsPhaseError = PferMaxRmsPhaseError = PferAvgPeakPhaseError = PferMaxPeakPhaseError = zeros;
+            PferAvgPeakPhaseSymbol = PferMaxPeakPhaseSymbol = PferAvgT0Offset = PferMaxT0Offset = zeros;
+            PferAvgFrequencyError = PferMaxFrequencyError = EdgeFreqErr = EdgeFreqErrMax = frequencyError;
+            PferAvgIqOffset = PferMaxIqOffset = EdgeIqOffset = iqOffset;
+            PferTSC = EdgeTSC = tsc;
+            EdgeEvmRms = EdgeEvmRmsMax = EdgeEvmPeak = EdgeEvmPeakMax = EdgeEvmPeakSym = EdgeEvm95th = zeros;
+            EdgeMagErr = EdgeMagErrMax = EdgeMagPeak = EdgeMagPeakMax = EdgePhaseErr = EdgePhaseErrMax = zeros;
+            EdgePhasePeak = EdgePhasePeakMax = EdgeAmpDroop = EdgeT0Offset = EdgeAMPMOffset = zeros;
+            OnCompleted();
         }
         public void Dispose() { }
         public void StoreBebopOutputs(string p0) { }
@@ -177,7 +234,7 @@ namespace BriroDor.MAC
         public BriroDor.MAC.CombinedGsm.RadioFormatType[] RadioFormat { get; set; }
         public double ResolutionBW { get; set; }
         public BriroDor.MAC.PhysicsEnums.RBWType ResolutionBWType { get; set; }
-        public int SampleInterval { get; set; }
+        public double SampleInterval { get; set; }
         public int SingleAcqSamples { get; set; }
         public int SlotSyncMode { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();

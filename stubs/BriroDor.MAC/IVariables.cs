@@ -59,6 +59,6 @@ namespace BriroDor.MAC
         public bool Contains(string name) => base.ContainsKey(name) || Property(name) != null;
         public override bool Contains(object key) => key is string name ? Contains(name) : base.ContainsKey(key);
         public void Add(string name, object value) => base[name] = new MacVariable(name, value);
-        public T SafeGetValue<T>(string name) => base[name] is MacVariable v && v.Value is T t ? t : default;
+        public T SafeGetValue<T>(string name) => Contains(name) && this[name].Value is T t ? t : default;
     }
 }

@@ -46,6 +46,18 @@ public class ModulationAccuracyJobTests
         Assert.Equal(1, Fetch(session, ":FETC:EEVM6?")[4]);
     }
 
+    // Combined GSM: the phase and frequency error of an ideal burst at the list's first frequency (1 GHz, the
+    // carrier's): no phase error, no frequency error, no I/Q offset.
+    [Fact]
+    public void CombinedGsmAnswersThePhaseAndFrequencyErrorOfTheCarrier()
+    {
+        var session = Run("GSM", ":CONF:CGSM");
+        var values = Fetch(session, ":FETC:CGSM1?");
+        Assert.Equal(new double[] { 0, 0, 0, 0, 0, 0, 0, 0, -100, -100 }, values.Take(10));
+        Assert.Equal(1e9, Fetch(session, ":FETC:CGSM2?")[25]);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // Code domain power (cdma2000): an ideal base station signal has all of its power in the pilot (code 0);
     // the total power is the carrier's when it lies in the channel.
     [Fact]
