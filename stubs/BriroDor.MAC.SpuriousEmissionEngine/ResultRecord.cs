@@ -1,12 +1,9 @@
 // Stand-in for the host platform's measurement engines and signal processing: ResultRecord (BriroDor.MAC.SpuriousEmissionEngine).
 namespace BriroDor.MAC.SpuriousEmissionEngine
 {
-    public class ResultRecord
+    // The engine's record is the one the instrument configuration's spurious engine names, with its range's number.
+    public class ResultRecord : global::Keysight.SA.InstConfInterfaces.SpuriousEmissionEngine.ResultRecord
     {
-        public double Amplitude { get; set; }
-        public double Frequency { get; set; }
-        public double LimitValue { get; set; }
         public int RangeNumber { get; set; }
-        public bool TestResult { get; set; }
     }
 }

@@ -4,6 +4,11 @@ namespace BriroDor.MAC
     public class EventHandlerFactory
     {
         // The handler itself: the host's engines raise their events on the measurement's own thread here.
-        public static System.EventHandler Create(object p0, bool p1) { return p0 as System.EventHandler; }
+        // A method handed as an object comes as a delegate of its own natural type: it is made an event handler.
+        public static System.EventHandler Create(object p0, bool p1)
+        {
+            if (p0 is System.EventHandler handler || !(p0 is System.Delegate method)) return p0 as System.EventHandler;
+            return (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), method.Target, method.Method);
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the host platform's measurement engines and signal processing: ZeroSpan (BriroDor.MAC).
 // Execute records the simulated signal (SimulatedInput) at the centre frequency in the resolution bandwidth over the
-// sweep time; CalcPower and CalcPeakPower give the trace's mean and peak power.
+// sweep time (its average power); CalcPower and CalcPeakPower give the trace's mean and peak power.
 namespace BriroDor.MAC
 {
     public class ZeroSpan : MacSweptMeasBase
@@ -10,6 +10,7 @@ namespace BriroDor.MAC
             double level = SimulatedInput.SegmentDbm(CenterFrequency, CenterFrequency, ResolutionBandwidth > 0 ? ResolutionBandwidth : 300e3, 2)[0];
             TraceData = new double[System.Math.Max(DataAmount, 2)];
             for (int i = 0; i < TraceData.Length; i++) TraceData[i] = level;
+            AvgPower = level;
             base.Execute();
         }
         public void CalcPeakPower() { PeakPower = TraceData == null ? double.NaN : System.Linq.Enumerable.Max(TraceData); }

@@ -117,4 +117,32 @@ public class EmissionJobTests
         Assert.InRange(r[4], -10.5, -9.5);
         Assert.Equal(0, r[6]);
     }
+
+    // Transmit band spurs (GSM mode, E-GSM base station at its middle channel, 942.6 MHz): a carrier of -30 dBm at
+    // 950 MHz, inside the transmit band, is the worst spur, 7.4 MHz above the centre and 6 dB over the -36 dBm limit.
+    // It runs in a program of its own, for the simulated carrier is a setting of the program.
+    [Fact]
+    public void TxBandSpursFindTheCarrierInTheBand()
+    {
+        var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
+        };
+        foreach (var key in start.EnvironmentVariables.Keys.Cast<string>().Where(k => k.StartsWith("MONO_") && k != "MONO_IOMAP").ToList())
+            start.EnvironmentVariables.Remove(key);
+        start.EnvironmentVariables["SIMULATED_CARRIER"] = "950e6,-30";
+        using (var program = System.Diagnostics.Process.Start(start))
+        {
+            try { program.StandardInput.Write(":INST:SEL GSM\n:CONF:TSP\n:FREQ:CENT 942.6 MHz\n:INIT\n*OPC?\n:FETC:TSP1?\n"); program.StandardInput.Close(); }
+            catch (System.IO.IOException) { }
+            var answers = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("Could not load")).ToArray();
+            var errors = program.StandardError.ReadToEnd();
+            program.WaitForExit();
+            Assert.True(answers.Length >= 2, errors);
+            Assert.Equal("1", answers[0]);
+            var values = Values(answers[1]);
+            Assert.InRange(values[0], 7.3, 7.5);
+            Assert.InRange(values[1], 5.5, 6.5);
+        }
+    }
 }
