@@ -69,7 +69,8 @@ namespace BriroDor.GPSA
             FreqCntHandler = new FreqCntHandler(this);
             DRITraceHandler = new DRITraceHandler();
             PhysicsStatusProvider = new PhysicsStatusProvider();
-            LimitHandler = new BriroDor.Visuals.LimitHandler(numUserTraces);
+            // The analyzer's six limit lines (as many as its limit settings have), whatever its number of traces.
+            LimitHandler = new BriroDor.Visuals.LimitHandler(6);
             HwData = new BriroDor.Types.HwDataProvider();
             AnalogDemod = new BriroDor.Common.AnalogDemod();
         }
