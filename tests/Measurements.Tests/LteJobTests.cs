@@ -105,4 +105,18 @@ public class LteJobTests
         Assert.InRange(values[11], -10.5, -9.5);
         Assert.Equal(0.0, values[12], 3);
     }
+
+    // The composite EVM's carrier settings are parameter sets, one per component carrier, which the measurement
+    // joins under :CCARrier<n> itself: a value set for one carrier leaves the others'.
+    [Fact]
+    public void CompositeEvmCarrierSettingsAreKeptPerCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL LTEADVFDD");
+        Assert.Null(session.Execute(":CONF:CEVM"));
+        session.Execute(":CEVM:CCAR2:DLIN:SYNC:CID 7");
+        Assert.Equal("7", session.Execute(":CEVM:CCAR2:DLIN:SYNC:CID?"));
+        Assert.Equal("0", session.Execute(":CEVM:CCAR0:DLIN:SYNC:CID?"));
+        Assert.Equal("\"LTE-A FDD CC 1\"", session.Execute(":CEVM:CCAR1:PSET:NAME?"));
+    }
 }
