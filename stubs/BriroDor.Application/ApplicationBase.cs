@@ -156,7 +156,7 @@ namespace BriroDor.Application
             // Amplitude-correction limit lines are a licensed feature: not allowed.
             data.Add("AmpcorLLAllowed", false);
             // The host's amplitude corrections (its own and the multiport adapter's): none defined, none applied, no groups.
-            foreach (var key in new[] { "AmpcorApplyCorrections", "AmpcorGroupState", "AmpcorGroupBreakState", "MPAdapterAmpcorApplyCorrections" })
+            foreach (var key in new[] { "AmpcorApplyCorrections", "AmpcorGroupState", "AmpcorGroupBreakState", "IsAmpcorGroupBreak", "MPAdapterAmpcorApplyCorrections" })
                 data.Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
             foreach (var key in new[] { "AmpcorDescription", "MPAdapterAmpcorDescription" })
                 data.Add(key, new global::Keysight.SA.Data.ListParameter { Key = key });
@@ -167,6 +167,12 @@ namespace BriroDor.Application
             data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
             // The system's legacy averaging of hold traces: off.
             data.Add("LegacyAverageHold", new global::Keysight.SA.Data.BooleanParameter { Key = "LegacyAverageHold" });
+            // No frequency scan range handed to the swept analyzer (its range to SA): off.
+            data.Add("SA Use Range Settings", new global::Keysight.SA.Data.BooleanParameter { Key = "SA Use Range Settings" });
+            // The system's extension of the band limits applies to no measurement: off.
+            data.Add("UseGlobalExtendBandLimit", new global::Keysight.SA.Data.BooleanParameter { Key = "UseGlobalExtendBandLimit" });
+            // The simulated instrument's mixing is not locked for image shift.
+            data.Add("ImageShiftMixingLock", HostEnum("ImageShiftMixingLock", global::BriroDor.Types.ImageShiftMixingLockEnum.UnlockedMixing));
             // The main IF path; no external digital IF is available or selected.
             data.Add("IFPathSelection", HostEnum("IFPathSelection", global::BriroDor.Types.IFPathSelection.Main));
             foreach (var key in new[] { "ExternalDifSelected", "ExternalDifAvailable" })
