@@ -3,13 +3,10 @@ namespace BriroDor.MAC
 {
     public class WiMaxOfdmaDownlinkZone : WiMaxOfdmaZone
     {
-        public void Add(Keysight.SA.Data.WiMaxOfdmaDownlinkBurst p0) { }
-        public void Clear() { }
         public void Preset(object p0) { }
         public void Update() { }
         public bool Active { get; set; }
         public BriroDor.MAC.WiMaxVsaOFDMAAmcType AmcType { get; set; }
-        public int Count { get; set; }
         public bool DedicatedPilots { get; set; }
         public Keysight.SA.Data.WiMaxVsaOFDMAFftSize FftSize { get; set; }
         public bool IdCellCouple { get; set; }

@@ -3,13 +3,10 @@ namespace BriroDor.MAC
 {
     public class WiMaxOfdmaUplinkZone : WiMaxOfdmaZone
     {
-        public void Add(Keysight.SA.Data.WiMaxOfdmaUplinkBurst p0) { }
-        public void Clear() { }
         public void Preset(object p0) { }
         public void Update() { }
         public bool Active { get; set; }
         public BriroDor.MAC.WiMaxVsaOFDMAAmcType AmcType { get; set; }
-        public int Count { get; set; }
         public Keysight.SA.Data.WiMaxVsaOFDMAFftSize FftSize { get; set; }
         public int Gap { get; set; }
         public int Index { get; set; }

@@ -21,7 +21,8 @@ namespace Common.DR
         public bool IsDeferResolve { get; private set; }
         public bool IsDisabled { get { return _disabled > 0; } }
         public bool IsResolving { get { return _resolving; } }
-        public object StateLock { get; set; }
+        // The lock callers take around a deferred resolve: the resolver's own until one is given.
+        public object StateLock { get; set; } = new object();
         public BriroDor.Types.DependencyResolveType ResolveType { get; set; }
         public event EventHandler DoneResolvingEvent;
 

@@ -33,6 +33,16 @@ namespace Host
             : base(dataDictionary, parentApplication, new System.Collections.Hashtable { { "Center Frequency UI", true } }, true) { }
     }
 
+    // The WiMAX OFDMA mode's two burst map parameter sets, the manual one and the auto-detected one (keys prefixed "Manual"/"Auto").
+    public sealed class WimaxManualMapStateFactory : MapParametersStateFactory
+    {
+        public WimaxManualMapStateFactory(Keysight.SA.Data.DataDictionary dic) : base("Manual", dic) { }
+    }
+    public sealed class WimaxAutoMapStateFactory : MapParametersStateFactory
+    {
+        public WimaxAutoMapStateFactory(Keysight.SA.Data.DataDictionary dic) : base("Auto", dic) { }
+    }
+
     public static class Modes
     {
         // The broadcast video modes (CMMB, DTMB, ISDB-T, digital CATV, digital video).
@@ -254,7 +264,7 @@ namespace Host
             new Mode
             {
                 Name = "WiMAX", MeasMode = MeasMode.WiMAXOFDMA,
-                SetUpFactories = new[] { typeof(StateFactory_CFWiMAX_Mode_ModeSetup), typeof(ModeTriggerParamFactory) },
+                SetUpFactories = new[] { typeof(StateFactory_CFWiMAX_Mode_ModeSetup), typeof(StateFactoryWimaxOfdmaModeSetup), typeof(WimaxManualMapStateFactory), typeof(WimaxAutoMapStateFactory), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.WimaxMonitorSpectrum"),

@@ -13,7 +13,7 @@ namespace Keysight.SA.Data
         private ScpiParameter _scpi;
 
         // A list parameter that its factory gives no value holds an empty list.
-        public ListParameter() { DefaultValue = Value = new ListValue(new double[0]); }
+        public ListParameter() { DefaultValue = new ListValue(new double[0]); }
         public ListParameter(IParameter elementType) : this() { ElementType = elementType; }
         public ListParameter(IScpiSetting dataElement) { _element = dataElement; }
         public ListParameter(IScpiSetting dataElement, ScpiParameter elementParameter)

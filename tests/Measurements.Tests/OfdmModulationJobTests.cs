@@ -26,6 +26,28 @@ public class OfdmModulationJobTests
         // Configuring and running it on the RF input left no conflict (the trigger source suits the input).
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+    // WiMAX OFDMA modulation analysis in the mode's 802.16e-2005 10 MHz set-up: the RCE of the simulated carrier against
+    // the noise of the band, its power, and its frequency error against the tuning (10 kHz below it: 10 kHz).
+    [Fact]
+    public void WimaxOfdmaModAnalysisFollowsTheCarrierAndTheTuning()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WiMAX");
+        session.Execute(":CONF:WimaxOfdmaModAnalysisMeasurement");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var results = Values(session.Execute(":FETC:EVM1?"));
+        Assert.InRange(results[0], -90, -60);
+        Assert.Equal(0, results[26], 3);
+        Assert.Equal(-10, results[44], 1);
+        session.Execute(":FREQ:CENT 999.99 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(10000, Values(session.Execute(":FETC:EVM1?"))[26], 0);
+    }
+
     // WLAN combined: transmit power, output spectrum and modulation accuracy of burst 1. The burst's frequency
     // holds no carrier here, so its power is the noise of the IF band; the mod accuracy row is that of an ideal
     // signal (no frequency error, spectral flatness passes).
