@@ -29,6 +29,27 @@ public class PowerTimingJobTests
         Assert.InRange(values[1], -10.5, -9.5);
     }
 
+    // RF power: the simulated USB power meter at its address is found and selected; a run reads the carrier's
+    // power from it and refers it back through the external loss (10 dB of loss reads 10 dB more).
+    [Fact]
+    public void RfPowerReadsThePowerMeter()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL SA");
+        Assert.Null(session.Execute(":CONF:RFP"));
+        session.Execute(":SYST:COMM:PMET:ADDR \"USB0::4660::4096::SIM0001::0::INSTR\"");
+        Assert.Equal("\"N1911A\"", session.Execute(":SYST:COMM:PMET:MOD?"));
+        var power = session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeParameter>("RfPower");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.InRange(power.Value, -10.01, -9.99);
+        session.Execute(":CORR:LOSS 10");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.InRange(power.Value, -0.01, 0.01);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // Timing: an unmodulated carrier peaks at its power, with no modulation and no on/off ratio.
     [Fact]
     public void TimingAnswersAnUnmodulatedCarrier()
