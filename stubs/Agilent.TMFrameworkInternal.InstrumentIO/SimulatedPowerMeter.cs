@@ -29,7 +29,6 @@ namespace Agilent.TMFrameworkInternal.InstrumentIO
                 else if (cmd == "SYST:ERR?") reply = "+0,\"No error\"";
                 else if (cmd == "STAT:OPER:MEAS:SUMM:COND?") reply = "0";
                 else if (cmd == "FETCH?" || cmd == "FETCH2?") reply = ReadingDbm().ToString("E8", System.Globalization.CultureInfo.InvariantCulture);
-                else if (cmd.EndsWith("?")) throw new BriroDor.InstInterfaces.VisaException();
                 if (reply != null) answer = answer == null ? reply : answer + ";" + reply;
             }
             return answer;
