@@ -158,6 +158,12 @@ namespace BriroDor.Application
             // No preselector in the receiver's signal path: its state is off.
             data.Add("EMIPreselectorState", new global::Keysight.SA.Data.BooleanParameter { Key = "EMIPreselectorState" });
             data.Add("RF Presel Band Lock", HostEnum("RF Presel Band Lock", global::BriroDor.Types.RFPreselBandLock.Off));
+            // The RF preselector's calibrator is off and its DDS and tuned frequencies are unset; no DRI, no tracking generator temperature gain switch.
+            data.Add("Rf Presel Calibrator", HostEnum("Rf Presel Calibrator", global::BriroDor.Types.RfPreselCalibratorType.Off));
+            foreach (var key in new[] { "RF Presel DDS Frequency", "RF Presel TunedFrequency" })
+                data.Add(key, new global::Keysight.SA.Data.FrequencyParameter { Key = key });
+            foreach (var key in new[] { "DRIState", "TGTemperatureGainAndTilt" })
+                data.Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
             // Limit lines are not per MHz.
             data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
             // The system's legacy averaging of hold traces: off.

@@ -301,6 +301,8 @@ namespace BriroDor.Application
             _viewAdapter.MeasurementInfo = MeasurementInfo;
             // The name of the measurement's view on show, none yet.
             DataDictionary?.Add("ActiveViewName", new global::Keysight.SA.Data.StringParameter { Key = "ActiveViewName" });
+            // The host's request to set the measurement up without running it: off.
+            DataDictionary?.Add("SetupOnly", new global::Keysight.SA.Data.BooleanParameter { Key = "SetupOnly" });
             // The state factories the measurement builds while it is being made take its dictionary and SCPI extender.
             if (DataDictionary != null) new StateFactoryManager(DataDictionary, _scpiExtender);
             // A mode always shows a measurement: the first one the host makes in a mode is its current one from the start.

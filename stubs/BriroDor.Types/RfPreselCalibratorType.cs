@@ -1,8 +1,14 @@
-// Stand-in for the host platform's data model: RfPreselCalibratorType (BriroDor.Types).
+// Stand-in for the host platform's data model: RfPreselCalibratorType (BriroDor.Types), an enum the
+// measurements cast from the host's "Rf Presel Calibrator" setting; its physics mapping below.
 namespace BriroDor.Types
 {
-    public class RfPreselCalibratorType
+    public enum RfPreselCalibratorType
     {
-        public object ToPhysics() { return default; }
+        Off,
+    }
+
+    public static class RfPreselCalibratorTypeExtensions
+    {
+        public static global::Agilent.Physics.RFPresel_CalPathEnum ToPhysics(this RfPreselCalibratorType a) { return default; }
     }
 }

@@ -249,7 +249,7 @@ namespace BriroDor.GPSA
             m_ndbLeftX = new TimeFreqParameter { Key = "NdBLeftX" };
             m_ndbRightX = new TimeFreqParameter { Key = "NdBRightX" };
 
-            m_acpFilterState = new BooleanParameter { Key = "Acp Filter State" };
+            m_acpFilterState = new BooleanParameter { Key = "ACPFilterState" };
             m_measPreset = new BooleanParameter { Key = "Meas Preset" };
 
             ConnectScpi(measName);
