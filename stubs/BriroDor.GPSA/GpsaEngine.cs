@@ -189,6 +189,9 @@ namespace BriroDor.GPSA
             foreach (UserTrace t in UserTraces)
                 if (t.Update && t.SourceTrace != null)
                     Accumulate(t, Sweep.AverHoldCount);
+            // A trace kept in storage holds the sweep's result as its one time slot.
+            foreach (UserTrace t in UserTraces)
+                t.Output?.Copy(t.Result, 0, t.Result.NumPoints, true);
             DataChanged(Data.Trace);
             for (int i = 0; i < Markers.Length; i++)
             {
@@ -267,6 +270,7 @@ namespace BriroDor.GPSA
             ISpectrum src = t.SourceTrace, dst = t.Result;
             int n = Math.Min(src.NumPoints, dst.NumPoints);
             bool first = dst.NumValidPoints == 0;
+            dst.Copy(src, 0, 0, true); // the sweep's axis
             for (int i = 0; i < n; i++)
             {
                 double v = src.Y[i];

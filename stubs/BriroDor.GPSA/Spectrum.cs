@@ -3,7 +3,7 @@
 // span). X follows the axis settings; Y holds the values it is given.
 namespace BriroDor.GPSA
 {
-    public class Spectrum : ISpectrum
+    public class Spectrum : global::Keysight.SA.Data.SpectrumCollection, ISpectrum
     {
         private double[] _y;
 

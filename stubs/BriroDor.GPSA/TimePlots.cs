@@ -4,7 +4,7 @@ using Keysight.NativeMemory.Arrays;
 
 namespace BriroDor.GPSA
 {
-    public class TimePlots : Spectrum, ITimePlots
+    public class TimePlots : Spectrum, ITimePlots, Keysight.SA.Data.IXYZData
     {
         public TimePlots(ISpectrum source) : base(source) { }
         public int NumSlots => 1;

@@ -1,8 +1,8 @@
-// Stand-in for the host platform's data model: IXYZData (Keysight.SA.Data).
+// Stand-in for the host platform's data model: IXYZData (Keysight.SA.Data), a trace's y arrays by time slot.
 namespace Keysight.SA.Data
 {
-    public class IXYZData
+    public interface IXYZData
     {
-        public global::Keysight.NativeMemory.Arrays.DoubleArray FindYArrayFromZIndex(int p0) { return default(global::Keysight.NativeMemory.Arrays.DoubleArray); }
+        global::Keysight.NativeMemory.Arrays.DoubleArray FindYArrayFromZIndex(int p0);
     }
 }
