@@ -1321,9 +1321,9 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 			IAmplitudeParameter refLevelFS = DataDictionary.SafeGet<IAmplitudeParameter>(NameStrings.ReferenceLevelFS);
 			IRelativeAmplitudeParameter scalePerDivFS = DataDictionary.SafeGet<IRelativeAmplitudeParameter>(NameStrings.ScalePerDivisonFS);
 
-			refLevelFS.Value = DataDictionary.SafeGet<IAmplitudeParameter>("ReferenceLevel").Value;
+			refLevelFS.Value = DataDictionary.SafeGet<IAmplitudeParameter>(NameStrings.ReferenceLevel).Value;
 			// The frequency scan view uses twice the normal scale per division.
-			scalePerDivFS.Value = 2 * DataDictionary.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv").Value;
+			scalePerDivFS.Value = 2 * DataDictionary.SafeGet<IRelativeAmplitudeParameter>(NameStrings.ScalePerDivison).Value;
 		}
 
 		public override void PrepareResources()

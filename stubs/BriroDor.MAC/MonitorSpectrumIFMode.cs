@@ -1,9 +1,36 @@
 // Stand-in for the host platform's measurement engines and signal processing: MonitorSpectrumIFMode (BriroDor.MAC).
+// A run sees the simulated input across the span through the resolution bandwidth (trace 0 and the first user
+// trace) and gives each detector the level at the centre frequency (the value vector; no lower bars); then Completed.
 namespace BriroDor.MAC
 {
     public class MonitorSpectrumIFMode : BriroDor.MAC.MacEngineBase, ISAInputOutput
     {
         public void Dispose() { }
+        public override void Execute()
+        {
+            const int points = 1001;
+            double rbw = ResolutionBW > 0 ? ResolutionBW : 100e3;
+            var spectrum = new BriroDor.GPSA.Spectrum(points);
+            spectrum.SetCFSpan(CenterFrequency, Span);
+            System.Array.Copy(SimulatedInput.SpectrumDbm(CenterFrequency, Span, rbw, points), spectrum.Y, points);
+            double level = SimulatedInput.SegmentDbm(CenterFrequency, CenterFrequency, rbw, 2)[0];
+            var vector = new double[7];
+            for (int i = 0; i < vector.Length; i++) vector[i] = i < 3 ? level : i < 6 ? double.PositiveInfinity : 0.0;
+            if (TraceResults == null || TraceResults.Length < 2) TraceResults = new Agilent.Common.MemoryManager.ArraySegmentEx<float>[2];
+            TraceResults[0] = Fill(TraceResults[0], spectrum.Y);
+            TraceResults[1] = Fill(TraceResults[1], vector);
+            if (UserTraces == null) UserTraces = new[] { new BriroDor.GPSA.UserTrace(1, spectrum, true, null, 1) };
+            UserTraces[0].Load(spectrum);
+            UserTraces[0].Output = new BriroDor.GPSA.TimePlots(spectrum);
+            OnCompleted();
+        }
+        private static Agilent.Common.MemoryManager.ArraySegmentEx<float> Fill(Agilent.Common.MemoryManager.ArraySegmentEx<float> trace, double[] values)
+        {
+            trace = trace ?? new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+            trace.Resize(values.Length);
+            for (int i = 0; i < values.Length; i++) trace[i] = (float)values[i];
+            return trace;
+        }
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public bool AD_AudioEnable { get; set; }

@@ -69,9 +69,11 @@ namespace Common.DR
             }
             finally { _resolving = false; }
             // A rule whose superiors are none of this resolver's follows settings changed outside it: it instigates the
-            // rules that follow it, as a change of those settings would.
+            // rules that follow it, as a change of those settings would; a pass that reaches what is joined to the
+            // measurement after it is built (its engine, a restart) is left there, as above.
             foreach (var info in _infos.ToArray())
-                if (info.SuperiorList != null && info.SuperiorList.Count > 0 && !info.SuperiorList.Any(Contains)) Run(info, false);
+                if (info.SuperiorList != null && info.SuperiorList.Count > 0 && !info.SuperiorList.Any(Contains))
+                    try { Run(info, false); } catch (NullReferenceException) { }
             DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
         }
 
