@@ -9,6 +9,27 @@ public class EmiJobTests
 {
     static double[] Values(string answer) => answer.Split(',').Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
 
+    // The IF monitor spectrum tuned to the carrier: each detector reads -10 dBm and the trace peaks at 1 GHz; tuned
+    // 100 MHz away, the detectors read the noise.
+    [Fact]
+    public void MonitorSpectrumMeasuresTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:MON"));
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.All(Values(session.Execute(":FETC:MON?")), v => Assert.InRange(v, -10.5, -9.5));
+        var trace = Values(session.Execute(":FETC:MON3?"));
+        Assert.Equal(1e9, trace[Enumerable.Range(0, trace.Length / 2).OrderByDescending(i => trace[2 * i + 1]).First() * 2]);
+
+        session.Execute(":FREQ:CENT 1.1 GHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        Assert.All(Values(session.Execute(":FETC:MON?")), v => Assert.True(v < -60));
+    }
+
     // The disturbance analyzer dwelling on the carrier: no clicks, and its trace (time, level pairs) at the
     // carrier's level; dwelling 100 MHz away, the trace goes on at the noise.
     [Fact]

@@ -10,6 +10,27 @@ public class SpectrumJobTests
 {
     static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
 
+    // Swept spectrum: the trace (frequency, level pairs) over the span shows the carrier at 1 GHz, -10 dBm, and its
+    // axis follows the span (each span in a session of its own).
+    [Fact]
+    public void SweptSpectrumTracesTheCarrier()
+    {
+        foreach (var (span, first) in new[] { ("10 MHz", 995e6), ("20 MHz", 990e6) })
+        {
+            var session = new Host.Session();
+            session.Execute(":CONF:SA");
+            session.Execute(":FREQ:CENT 1 GHz");
+            session.Execute(":FREQ:SPAN " + span);
+            session.Execute(":INIT");
+            Assert.Equal("1", session.Execute("*OPC?"));
+            var trace = Values(session.Execute(":FETC:SAN1?"));
+            Assert.Equal(first, trace[0]);
+            int peak = Enumerable.Range(0, trace.Length / 2).OrderByDescending(i => trace[2 * i + 1]).First();
+            Assert.Equal(1e9, trace[2 * peak]);
+            Assert.InRange(trace[2 * peak + 1], -10.5, -9.5);
+        }
+    }
+
     // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power
     // through the 1 kHz filter); tuned far away, the signal is too low to count.
     [Fact]
