@@ -136,7 +136,6 @@ namespace BriroDor.Measurements
 		Spectrum,
 		SMS,
 		UIMode,
-		SpuriousEmissions,
 		ACP_N9067A,
 		Normal,
 		EGPRS,

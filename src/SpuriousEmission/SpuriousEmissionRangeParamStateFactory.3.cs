@@ -83,10 +83,10 @@ namespace BriroDor.Measurements.SpuriousEmission
 
 		    // This mode test must match the one inside the loop. If they drift apart, the loop
 		    // would index UI arrays that were never built in this method.
-		    if (measMode == MeasMode.SpuriousEmissions)
+		    if (measMode == MeasMode.MSR)
 	            {
 
-		            // The UI frequency arrays exist only in SpuriousEmissions mode. In other modes
+		            // The UI frequency arrays exist only in MSR mode. In other modes
 		            // these fields are left as they were, which is why the loop below touches them
 		            // only under the same mode check.
 		            _rangeStartFrequencyUIArray = new FrequencyParameterArray()
@@ -342,7 +342,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                 _rangeStopFrequencyArray[rangeNum].RpgProvider = new StartStopFrequencyRpgProvider(_rangeStartFrequencyArray[rangeNum], _rangeStopFrequencyArray[rangeNum]);
                 _rangeStopFrequencyArray[rangeNum].StepProvider = new StartStopFrequencyStepProvider(_rangeStartFrequencyArray[rangeNum], _rangeStopFrequencyArray[rangeNum]);
 
-                if (measMode == MeasMode.SpuriousEmissions)
+                if (measMode == MeasMode.MSR)
                 {
 					_rangeStartFrequencyUIArray[rangeNum].Accuracy = AccuracyFactory.Complex(12, 0);
 					_rangeStartFrequencyUIArray[rangeNum].CustomerVisible = true;

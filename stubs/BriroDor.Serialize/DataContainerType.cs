@@ -122,7 +122,6 @@ namespace BriroDor.Serialize
         DisplaySpecial,
         ResultData,
         Cascade,
-        SpurResults,
         Scalar,
         PLPConfigTable,
         Capture,
@@ -147,5 +146,7 @@ namespace BriroDor.Serialize
         Config11ax,
         // The noise figure's calibration data, under its two names (last, so the others keep their numbers).
         Cal = Calibration,
+        // The spurious measurement's results serializer: registered as SpurResults, read as Trace by the MSR variant.
+        SpurResults = Trace,
     }
 }

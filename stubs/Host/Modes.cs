@@ -322,15 +322,15 @@ namespace Host
             new Mode
             {
                 // The multi-carrier measurements read their carriers through the common carrier set-up of the project (the LTE-Advanced one).
+                // Its ACP class (Acpr.McAcpr) is a base only: its power reference setting and limit preset come from its LTE-Advanced and NR5G subclasses.
                 Name = "MC", MeasMode = MeasMode.SAMS,
                 SetUpFactories = new[] { typeof(StateFactoryLteAdvModeSetup), typeof(StateFactoryFddLteAdvCommonModeSetup), typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
-                Arguments = { ["maxNumCarriers"] = 12, ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = false },
+                Arguments = { ["maxNumberOfComponentCarriers"] = BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum, ["isTDD"] = false },
                 Measurements = new[]
                 {
                     new Entry("MONitor", "MonitorSpectrum.McMonitorSpectrum"),
                     new Entry("CHPower", "ChannelPower.McChp"),
                     new Entry("PSTatistic", "Ccdf.McCcdf"),
-                    new Entry("ACPower", "Acpr.McAcpr"),
                     new Entry("SPURious", "SpuriousEmission.McSpur"),
                 },
             },

@@ -146,9 +146,11 @@ namespace Host
                     }
                 }
             }
-            // The NR5G mode's application: its carriers, as its measurements read them.
+            // The NR5G mode's application: its carriers, as its measurements read them, and its common carrier settings' adapter.
             if (mode.MeasMode == BriroDor.Measurements.MeasMode.NR5G && !application.DataDictionary.Contains("EntireCarrierInfo"))
                 ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("EntireCarrierInfo", new BriroDor.Measurements.NR5GCommon.NR5GEntireCarrierInfo(application));
+            if (mode.MeasMode == BriroDor.Measurements.MeasMode.NR5G && !application.DataDictionary.Contains("CommonParametersAdapterRef"))
+                ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("CommonParametersAdapterRef", new BriroDor.Measurements.NR5GCommon.NR5GParametersAdapter(application.DataDictionary));
             // The MSR mode's application: the carrier list its measurements read, over the mode's carrier set-up.
             if (mode.MeasMode == BriroDor.Measurements.MeasMode.MSR && BriroDor.Measurements.Msr.MsrEntireCarrierInfo.DataDictionary != application.DataDictionary)
                 BriroDor.Measurements.Msr.MsrEntireCarrierInfo.CreateMsrEntireCarrierInfo(application, BriroDor.Measurements.Msr.MsrModeSetupStateFactory.MaxNumCarriers);

@@ -58,6 +58,23 @@ public class LteJobTests
         Assert.InRange(values[0], -10.5, -9.5);
     }
 
+    // NR5G ACP (its carrier allocation read through the mode's parameters adapter): the carrier's power, the offsets at the
+    // noise floor; with the carrier reference frequency 10 MHz lower, the signal falls in the upper offset B.
+    [Fact]
+    public void Nr5gAcpAnswersTheCarrierAndFollowsTheReferenceFrequency()
+    {
+        var session = Run("NR5G", "ACP");
+        var values = Values(session.Execute(":FETC:ACP?"));
+        Assert.InRange(values[1], -10.5, -9.5);
+        Assert.True(values[4] < -60);
+        session.Execute(":CCAR:REF 990 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        values = Values(session.Execute(":FETC:ACP?"));
+        Assert.True(values[1] < -60);
+        Assert.InRange(values[11], -10.5, -9.5);
+    }
+
     // NR5G modulation analysis: the first carrier's error summary of the ideal carrier at its reference
     // frequency (no EVM, no frequency error).
     [Fact]

@@ -34,4 +34,20 @@ public class MultiCarrierJobTests
         Assert.InRange(formats[(int)Msr.MsrRadioFormat.WCDMA - 1], -10.5, -9.5);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // Spurious emissions in MSR (its range display arrays and results serializer): the carrier is the spur in its ranges.
+    [Fact]
+    public void MsrSpuriousListsTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL MSR");
+        Assert.Null(session.Execute(":CONF:MsrSpur"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var values = Values(session.Execute(":FETC:SPUR?"));
+        Assert.True(values[0] >= 1);
+        Assert.Equal(1e9, values[3], 0);
+        Assert.InRange(values[4], -10.5, -9.5);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
