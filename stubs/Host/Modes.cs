@@ -220,7 +220,7 @@ namespace Host
                     new Entry("PSTatistic", "Ccdf.MsrCcdf"),
                     new Entry("MsrAcpr", "Acpr.MsrAcpr"),
                     new Entry("MsrSem", "Sem.MsrSem"),
-                    new Entry("MsrSpur", "SpuriousEmission.MsrSpur"),
+                    new Entry("SPURious", "SpuriousEmission.MsrSpur"),
                     new Entry("MsrCevmMeasurement", "MsrCevm.MsrCevmMeasurement"),
                 },
             },

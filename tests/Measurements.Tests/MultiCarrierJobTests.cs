@@ -41,7 +41,7 @@ public class MultiCarrierJobTests
     {
         var session = new Host.Session();
         session.Execute(":INST:SEL MSR");
-        Assert.Null(session.Execute(":CONF:MsrSpur"));
+        Assert.Null(session.Execute(":CONF:SPUR"));
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
         var values = Values(session.Execute(":FETC:SPUR?"));
