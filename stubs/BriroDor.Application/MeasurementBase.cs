@@ -213,7 +213,8 @@ namespace BriroDor.Application
         public void SetupExtGainStepRpgProviders(string a0) { }
         public void SetupExtGainStepRpgProviders(string a0, string a1) { }
         // A measurement signals the host when its acquisition has completed (or moved on); the host waits for it after OnAcquisition.
-        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { _measControlSignalled.Set(); }
+        // Its initiate event (Meas_Init) starts a cycle.
+        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { _measControlSignalled.Set(); if (a0 == global::BriroDor.Application.MeasControlEv.Meas_Init) InitiateMeasurement(); }
         readonly global::System.Threading.ManualResetEvent _measControlSignalled = new global::System.Threading.ManualResetEvent(false);
         static int BusyPoolThreads() { global::System.Threading.ThreadPool.GetMaxThreads(out int max, out _); global::System.Threading.ThreadPool.GetAvailableThreads(out int free, out _); return max - free; }
         // An acquisition that left work running on another thread is waited for (up to a timeout) until the measurement signals or that work ends.
@@ -313,8 +314,9 @@ namespace BriroDor.Application
         {
             // The measurement is readied and its set point armed before each acquisition; its average counter follows the machine's.
             // With several set points, the set point counter counts them from 1 at each acquisition.
+            // A finished cycle leaves its done state and signals its exit (for those who wait on it) on its way to idle.
             _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { if (_measSM.NumSetPoints > 1) _setPointCounter.Value = _measSM.SetPointCounter + 1; OnReady(); OnSetPointArm(); _measControlSignalled.Reset(); int busy = BusyPoolThreads(); OnAcquisition(); WaitAcquisitionSignalled(busy); },
-                () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); }, () => { OnDone(); OnMeasureCompleted(this, global::System.EventArgs.Empty); });
+                () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); }, () => { OnDone(); OnMeasureCompleted(this, global::System.EventArgs.Empty); LeaveDone(this, global::System.EventArgs.Empty); _waitMeasExit.Set(); EnterIdle(this, global::System.EventArgs.Empty); });
             _numSetPoints = new global::Keysight.SA.Data.IntParameter { Key = "Number of Set Points", DefaultValue = _measSM.NumSetPoints, Value = _measSM.NumSetPoints };
             _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;
             _setPointCounter = new global::Keysight.SA.Data.IntParameter { Key = "Set Point Counter" };

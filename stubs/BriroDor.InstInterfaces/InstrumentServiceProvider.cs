@@ -1,6 +1,6 @@
 // Stand-in for the host platform's instrument services: InstrumentServiceProvider
 // (BriroDor.InstInterfaces), the registry of services by interface. The message service and the code
-// timer (profiling marks) are there from the start; others are registered by whoever provides them.
+// timer (profiling marks) and the acquisition status are there from the start; others are registered by whoever provides them.
 using System;
 using System.Collections.Generic;
 
@@ -11,7 +11,8 @@ namespace BriroDor.InstInterfaces
         private static readonly Dictionary<Type, object> _services = new Dictionary<Type, object>
         {
             { typeof(IMessageService), new MessageService() },
-            { typeof(CodeTimer.Timer), new CodeTimer.Timer() }
+            { typeof(CodeTimer.Timer), new CodeTimer.Timer() },
+            { typeof(BriroDor.Instrument.Shared.IAcqStatusNotifier), new BriroDor.Instrument.Shared.AcqStatusNotifier() }
         };
 
         public static void AddService(Type type, object service) { lock (_services) _services[type] = service; }

@@ -1,4 +1,7 @@
-// Stand-in for the host platform's measurement engines and signal processing: FreqScan (BriroDor.MAC).
+// Stand-in for the host platform's measurement engines and signal processing: FreqScan (BriroDor.MAC). Execute scans the
+// range it is given (IndexToExecute) from its start to its stop frequency at its points, and fills that range's results
+// (and ResultTrace) with the level of the simulated input seen through the range's resolution bandwidth at each point,
+// for each detector: an unmodulated carrier reads the same level with the peak, quasi-peak and average detectors.
 namespace BriroDor.MAC
 {
     public class FreqScan : MacSweptMeasBase
@@ -51,6 +54,32 @@ namespace BriroDor.MAC
             Step,
             Swept,
             TimeDomain,
+        }
+        public override void Execute()
+        {
+            if (RangeParametersArray == null || IndexToExecute < 0 || IndexToExecute >= RangeParametersArray.Count) { OnCompleted(); return; }
+            var range = (RangeParameters)RangeParametersArray[IndexToExecute];
+            int points = System.Math.Max(range.Points, 1);
+            double[] levels = SimulatedInput.SegmentDbm(range.StartFrequency, points > 1 ? range.StopFrequency : range.StartFrequency, range.ResolutionBW, System.Math.Max(points, 2));
+            int traces = System.Math.Max(3, System.Math.Max(range.TraceMap, System.Math.Max(range.TraceMap2, range.TraceMap3)) + 1);
+            var results = new RangeResults { ResultTrace = new Agilent.Common.MemoryManager.ArraySegmentEx<float>[traces], ValidPoints = points };
+            for (int d = 0; d < traces; d++)
+            {
+                var trace = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
+                trace.Resize(points);
+                for (int i = 0; i < points; i++) trace[i] = (float)levels[i];
+                results.ResultTrace[d] = trace;
+            }
+            if (RangeResultsTable == null || RangeResultsTable.Length <= range.RangeNumber)
+            {
+                var table = new RangeResults[System.Math.Max(range.RangeNumber + 1, RangeParametersArray.Count)];
+                RangeResultsTable?.CopyTo(table, 0);
+                RangeResultsTable = table;
+            }
+            RangeResultsTable[range.RangeNumber] = results;
+            ResultTrace = results.ResultTrace;
+            NumValidPoints = points;
+            OnCompleted();
         }
         public void Dispose() { }
         public void StartTuneListen() { }

@@ -21,7 +21,6 @@ namespace BriroDor.Types
         Max_Hold,
         Min_Hold,
         View,
-        Clear,
         write,
         maxhold,
         minhold,
@@ -53,5 +52,7 @@ namespace BriroDor.Types
         Minimum,
         Store,
         MinimumHold,
+        // The frequency scan's default, clear (write), is its normal trace.
+        Clear = Normal,
     }
 }

@@ -335,7 +335,14 @@ namespace Host
         void Initiate()
         {
             if (Measurement == null) throw new InstrumentException(ScpiStatusNumber.ExecutionError, new InvalidOperationException("No measurement is configured"));
-            Measurement.InitiateMeasurement();
+            // A measurement with its own INIT handling (the EMI receiver's) starts its current part there.
+            var own = Measurement.GetType().GetMethod("HandleInitImmediateScpi", new[] { typeof(int) });
+            if (own != null)
+            {
+                try { own.Invoke(Measurement, new object[] { (int)BriroDor.GPSA.InitImmediateComponent.Current }); }
+                catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            }
+            else Measurement.InitiateMeasurement();
         }
 
         // The oldest posted error, taken off the queue.
