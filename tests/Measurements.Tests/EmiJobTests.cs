@@ -9,6 +9,32 @@ public class EmiJobTests
 {
     static double[] Values(string answer) => answer.Split(',').Select(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : double.NaN).ToArray();
 
+    // The frequency scan over its default range (30 MHz to 1 GHz), started by INIT: its first trace (frequency, level
+    // pairs) reads the carrier's level at its last point, 1 GHz, and the noise at every other point; scanning up to
+    // 500 MHz, the noise everywhere.
+    [Fact]
+    public void FrequencyScanTracesTheCarrierOverTheRange()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:FSC"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var trace = Values(session.Execute(":FETC:FSC2?"));
+        Assert.Equal(30e6, trace[0]);
+        Assert.Equal(1e9, trace[trace.Length - 2]);
+        Assert.InRange(trace[trace.Length - 1], -10.5, -9.5);
+        Assert.All(Enumerable.Range(0, trace.Length / 2 - 1), i => Assert.True(trace[2 * i + 1] < -60));
+
+        session.Execute(":FREQ:STOP 500 MHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        trace = Values(session.Execute(":FETC:FSC2?"));
+        Assert.Equal(500e6, trace[trace.Length - 2]);
+        Assert.All(Enumerable.Range(0, trace.Length / 2), i => Assert.True(trace[2 * i + 1] < -60));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // The IF monitor spectrum tuned to the carrier: each detector reads -10 dBm and the trace peaks at 1 GHz; tuned
     // 100 MHz away, the detectors read the noise.
     [Fact]
