@@ -204,14 +204,14 @@ namespace BriroDor.GPSA
         }
 
         /// <summary>
-        /// Puts the marker on the highest point of its trace.
+        /// Puts the marker (numbered from 1) on the highest point of its trace.
         /// </summary>
         public bool PeakSearch(int mkrNum, PeakSearchType type)
         {
-            if (mkrNum < 0 || mkrNum >= Markers.Length)
+            if (mkrNum < 1 || mkrNum > Markers.Length)
                 return false;
-            bool found = Markers[mkrNum].MoveToPeak();
-            PeakSearchComplete?.Invoke(found, mkrNum + 1, type);
+            bool found = Markers[mkrNum - 1].MoveToPeak();
+            PeakSearchComplete?.Invoke(found, mkrNum, type);
             return found;
         }
 

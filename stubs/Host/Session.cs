@@ -269,6 +269,22 @@ namespace Host
                     tree.AddNodeToRoot(path, new ScpiCommand(new CommandUIAction(new Action(() => action.Execute()))));
                 commands.Clear();
             }
+            // One that takes the number of its array's element (a marker's): the header's last suffix.
+            if (setting is Keysight.SA.Data.ImmediateAction indexed && indexed.IsArray && indexed.CallbackDelegate?.Method.GetParameters().Length == 1)
+            {
+                foreach (var path in commands.Distinct())
+                {
+                    var m = System.Text.RegularExpressions.Regex.Matches(path, @"<(\d*)>").Cast<System.Text.RegularExpressions.Match>().LastOrDefault();
+                    if (m == null) continue;
+                    string owner = System.Text.RegularExpressions.Regex.Replace(path.Substring(0, m.Index), "<[^>]*>", "");
+                    ScpiNode chooser = null;
+                    tree.AddNodeToRoot(System.Text.RegularExpressions.Regex.Replace(path, "<[^>]*>", ""), new ScpiCommand(new CommandUIAction(new Action(() => indexed.Execute(chooser?.NumericSuffix?.Value ?? 1)))));
+                    chooser = tree.FindNode(owner);
+                    int max = m.Groups[1].Length > 0 ? int.Parse(m.Groups[1].Value) : int.MaxValue;
+                    if (chooser != null && (chooser.NumericSuffix == null || chooser.NumericSuffix.MaxValue < max)) chooser.NumericSuffix = new NumericSuffixDataElement(max) { MinValue = 1 };
+                }
+                commands.Clear();
+            }
             foreach (var path in commands.Distinct())
                 JoinPath(tree, path, setting, true);
             if (query != null && !commands.Contains(query.TrimEnd('?')))

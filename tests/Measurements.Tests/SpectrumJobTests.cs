@@ -28,6 +28,9 @@ public class SpectrumJobTests
             int peak = Enumerable.Range(0, trace.Length / 2).OrderByDescending(i => trace[2 * i + 1]).First();
             Assert.Equal(1e9, trace[2 * peak]);
             Assert.InRange(trace[2 * peak + 1], -10.5, -9.5);
+            // A peak search turns the marker it names on.
+            session.Execute(":CALC:MARK1:MAX");
+            Assert.Equal("1", session.Execute(":CALC:MARK1:STAT?"));
         }
     }
 
