@@ -40,7 +40,8 @@ namespace Keysight.SA.Data
             }
         }
 
-        public new ArrayList Value { get { return new ArrayList((ICollection)GetValueObject()); } set { SetValueObject(value); } }
+        // Value lists the element parameters themselves, as its callers index it (a parameter per element); set, it takes plain values.
+        public new ArrayList Value { get { return new ArrayList(_items); } set { SetValueObject(value); } }
         public IParameter this[int index] { get { return _items[index]; } }
         public System.Collections.IEnumerator GetEnumerator() { return _items.GetEnumerator(); }
 

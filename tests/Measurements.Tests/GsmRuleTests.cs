@@ -37,7 +37,7 @@ public class GsmRuleTests
 
         list.Value = new ListValue(300e3);
         Assert.Equal(new[] { 300e3, 300e3, 800e3 }, list.Value.ToArray());
-        Assert.Equal(new object[] { 300e3, 300e3, 800e3 }, intervals.Value.ToArray());
+        Assert.Equal(new object[] { 300e3, 300e3, 800e3 }, new object[] { intervals[0].Value, intervals[1].Value, intervals[2].Value });
 
         list.Value = new ListValue(new[] { 300e3, 400e3 });
         Assert.False(coupling[1].Value);

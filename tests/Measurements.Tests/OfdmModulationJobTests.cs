@@ -38,6 +38,8 @@ public class OfdmModulationJobTests
         session.Execute(":FREQ:CENT 1 GHz");
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
+        // The run's limit test read its limits (a parameter per element of each limit array) and left no error.
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
         var results = Values(session.Execute(":FETC:EVM1?"));
         Assert.InRange(results[0], -90, -60);
         Assert.Equal(0, results[26], 3);

@@ -26,7 +26,7 @@ public class TdPvTRuleTests
 
         maxHold.Value = false;
 
-        Assert.Equal(new object[] { MarkerTraceType.Rfenvelope, MarkerTraceType.Minhold }, traces.Value.ToArray());
-        Assert.Equal(new object[] { false, true }, states.Value.ToArray());
+        Assert.Equal(new object[] { MarkerTraceType.Rfenvelope, MarkerTraceType.Minhold }, new object[] { traces[0].Value, traces[1].Value });
+        Assert.Equal(new object[] { false, true }, new object[] { states[0].Value, states[1].Value });
     }
 }
