@@ -191,7 +191,7 @@ namespace BriroDor.Measurements.Msr
         }
 
         // One dictionary per set of the format: its name, radio device, the LTE bandwidth where the
-        // format has one, and the channel bandwidths of the power measurements.
+        // format has one, the channel bandwidths of the power measurements, and W-CDMA's demodulation settings.
         private void AddParameterSets(string[] keys, string scpiRoot, double bw, double chpBw, bool lte)
         {
             for (int i = 0; i < keys.Length; i++)
@@ -208,7 +208,11 @@ namespace BriroDor.Measurements.Msr
                     ChpIntegBw = new MsrChannelInfoParameterArg { Default = chpBw, Min = 1e3, Max = 100e6 },
                 };
                 using (var manager = new StateFactoryManager(set, _scpiExtender))
+                {
                     manager.Add(new MsrChannelInfoParameterFactory(scpiRoot + (i + 1).ToString(), keys[i], args), true);
+                    if (keys == MsrKeyStrings.WcdmaParamSet)
+                        manager.Add(new WcdmaRhoSetupStateFactory(set, scpiRoot + (i + 1).ToString()), true);
+                }
                 DataDictionary.Add(set.Name, set);
             }
         }

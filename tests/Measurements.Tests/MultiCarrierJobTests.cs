@@ -34,4 +34,18 @@ public class MultiCarrierJobTests
         Assert.InRange(formats[(int)Msr.MsrRadioFormat.WCDMA - 1], -10.5, -9.5);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // MSR composite EVM: the carrier set-up reads each W-CDMA carrier's demodulation settings from its parameter
+    // set and runs; the licence stand-in refuses every format, so no carrier is measured and the fetch is empty.
+    [Fact]
+    public void MsrCompositeEvmRunsWithEveryFormatUnlicensed()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL MSR");
+        session.Execute(":CONF:MsrCevmMeasurement");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        Assert.Equal("", session.Execute(":FETC:CEVM?"));
+    }
 }
