@@ -24,11 +24,14 @@ namespace BriroDor.MAC
             Gsm = 0,
         }
 
-        // A plain stand-in for the combined GSM engine: it captures the simulated input at each frequency of the
-        // list (a burst of 156.25 symbols at 4 samples a symbol) and demodulates it as an ideal burst: no phase,
-        // EVM or magnitude error, the training sequence asked for, and the carrier's frequency error against each
-        // frequency; the power envelope is the carrier's power in the 510 kHz band. It makes no power vs time,
-        // ORFS, harmonics or zero span results.
+        // A plain stand-in for the combined GSM engine: at each frequency of the list it captures the envelope of the
+        // simulated input in the 510 kHz IF band (as the power vs time engine does), one slot of 156.25 symbols at 4
+        // samples a symbol for each burst measured; each slot holds a normal burst of 147 useful symbols centred in it,
+        // its T0 at the midamble's centre (the simulated carrier is on all the time). It demodulates each burst as an
+        // ideal one: no phase, EVM or magnitude error, the training sequence asked for, and the carrier's frequency
+        // error against the frequency. The burst power is the steady envelope over its useful part; the ORFS offsets' powers are
+        // those of the simulated spectrum at each offset in its bandwidth (as the ORFS engine measures them), the
+        // modulation and switching spectra alike. It makes no harmonics or zero span results.
         public CombinedGsm()
         {
             IqConfigToFreqIndex = new int[8];
@@ -40,26 +43,39 @@ namespace BriroDor.MAC
             PvTBitMapBackup = new int[2];
         }
 
+        const int SlotSamples = 625, Offsets = 15, OffsetValues = 60, SwitchingValues = 30;
+        const double UsefulStart = (156.25 - 147) / 2 * 4, T0 = UsefulStart + 74 * 4;
+
         public override void Execute()
         {
             const double symbolRate = 13e6 / 48;
-            int n = System.Math.Max(NumOfSweep, 1), samples = (int)(4 * 156.25);
+            int n = System.Math.Max(NumOfSweep, 1), bursts = System.Math.Min(System.Math.Max(NumOfBursts, 1), 16), samples = bursts * SlotSamples;
             SampleInterval = 1 / (4 * symbolRate);
+            SymbolRate = symbolRate;
             ActualIFBw = 510e3;
             SingleAcqSamples = samples;
             ActualAcquisitionPoints = n * samples;
+            BurstLengthInSample = SlotSamples;
             EachFreqStart = new int[n];
             EachFreqLength = new int[n];
             IQMagSqr = new float[n * samples];
             BebopSuccess = new bool[n];
             BebopStateActive = BebopState && (PferTestBitMap != 0 || EdgeTestBitMap != 0);
-            PvtStateActive = OrfsStateActive = HarmonicsStateActive = ZeroSpanStateActive = false;
-            CaptureSuccess = BebopStateActive;
+            PvtStateActive = PvtState && (PvTBitMap[0] | PvTBitMap[1] | PvTBitMapBackup[0] | PvTBitMapBackup[1]) != 0;
+            OrfsStateActive = OrfsState && ORFSBitMap != 0;
+            HarmonicsStateActive = ZeroSpanStateActive = false;
+            CaptureSuccess = BebopStateActive || PvtStateActive || OrfsStateActive;
             MaxRfEnvPower = 0;
             double[] frequencyError = new double[n], zeros = new double[n], iqOffset = new double[n], tsc = new double[n];
+            double[] eachFrequencyError = new double[16 * n], eachZeros = new double[16 * n], eachIqOffset = new double[16 * n], eachTsc = new double[16 * n];
+            UsefulPartMagSq = new double[16 * n];
+            EachT0OffsetRaw = new double[16 * n];
+            EachBurstMeasStart = new int[16 * n];
+            var multiOffset = new double[OffsetValues * n];
+            var multiOffsetAll = new double[OffsetValues * 16 * n];
             for (int i = 0; i < n; i++)
             {
-                double power = System.Math.Pow(10, (IdealModulation.PowerDbm(ListFrequency[i], 510e3) - BriroDor.Utils.IoUtils.GetVoltsSqToDbmForInput()) / 10);
+                double power = SimulatedEnvelope.InBandWatts(ListFrequency[i], ActualIFBw, -ExternalAtten) * 50;
                 EachFreqStart[i] = i * samples;
                 EachFreqLength[i] = samples;
                 for (int j = 0; j < samples; j++) IQMagSqr[i * samples + j] = (float)power;
@@ -68,7 +84,29 @@ namespace BriroDor.MAC
                 BebopSuccess[i] = System.Math.Abs(frequencyError[i]) <= 100e3;
                 iqOffset[i] = IdealModulation.NoOffsetDb;
                 tsc[i] = ManualTscIndex;
+                for (int b = 0; b < 16; b++)
+                {
+                    int index = 16 * i + b;
+                    eachFrequencyError[index] = frequencyError[i];
+                    eachIqOffset[index] = iqOffset[i];
+                    eachTsc[index] = tsc[i];
+                    EachBurstMeasStart[index] = EachFreqStart[i] + System.Math.Min(b, bursts - 1) * SlotSamples;
+                    EachT0OffsetRaw[index] = T0;
+                    UsefulPartMagSq[index] = power;
+                }
+
+                // ORFS: the lower and upper power of each modulation offset, then (30 values on) of each switching offset.
+                for (int k = 0; k < SwitchingValues; k++) multiOffset[OffsetValues * i + k] = multiOffset[OffsetValues * i + SwitchingValues + k] = -999;
+                for (int k = 0; OrfsStateActive && k < System.Math.Min(NumModOffsets[i], Offsets); k++)
+                    OffsetPowers(multiOffset, OffsetValues * i + 2 * k, ListFrequency[i], ModulationOffsetFrequency[Offsets * i + k], ModulationOffsetRbw[Offsets * i + k]);
+                for (int k = 0; OrfsStateActive && k < System.Math.Min(NumTransOffsets[i], Offsets); k++)
+                    OffsetPowers(multiOffset, OffsetValues * i + SwitchingValues + 2 * k, ListFrequency[i], SwitchingOffsetFrequency[Offsets * i + k], SwitchingOffsetRbw[Offsets * i + k]);
+                // Each burst under the ORFS test, in the order tested, sees the same steady carrier.
+                for (int b = 0, tested = 0; b < 16; b++)
+                    if ((ORFSBitMap & (1 << b)) != 0) System.Array.Copy(multiOffset, OffsetValues * i, multiOffsetAll, OffsetValues * (16 * i + tested++), OffsetValues);
             }
+            MultiOffsetResults = Segment(multiOffset);
+            MultiOffsetAllResults = Segment(multiOffsetAll);
             PferAvgRmsPhaseError = PferMaxRmsPhaseError = PferAvgPeakPhaseError = PferMaxPeakPhaseError = zeros;
             PferAvgPeakPhaseSymbol = PferMaxPeakPhaseSymbol = PferAvgT0Offset = PferMaxT0Offset = zeros;
             PferAvgFrequencyError = PferMaxFrequencyError = EdgeFreqErr = EdgeFreqErrMax = frequencyError;
@@ -77,8 +115,30 @@ namespace BriroDor.MAC
             EdgeEvmRms = EdgeEvmRmsMax = EdgeEvmPeak = EdgeEvmPeakMax = EdgeEvmPeakSym = EdgeEvm95th = zeros;
             EdgeMagErr = EdgeMagErrMax = EdgeMagPeak = EdgeMagPeakMax = EdgePhaseErr = EdgePhaseErrMax = zeros;
             EdgePhasePeak = EdgePhasePeakMax = EdgeAmpDroop = EdgeT0Offset = EdgeAMPMOffset = zeros;
+            // Each burst's demodulated results.
+            EachPferRmsPhaseError = EachPferPeakPhaseError = EachPferPeakPhaseSymbol = EachT0Offset = eachZeros;
+            EachEdgeEvm95th = EachEdgeEvmRms = EachEdgeEvmPeak = EachEdgeEvmPeakSym = EachEdgeMagErr = EachEdgeMagPeak = eachZeros;
+            EachEdgePhaseErr = EachEdgePhasePeak = EachEdgeAmpDroop = EachEdgeAMPMOffset = eachZeros;
+            EachPferFrequencyError = EachEdgeFreqErr = eachFrequencyError;
+            EachIqOffset = eachIqOffset;
+            EachTSC = eachTsc;
             OnCompleted();
         }
+
+        // The power (dBm) below and above the frequency at the offset, in the offset's bandwidth.
+        static void OffsetPowers(double[] results, int at, double frequency, double offset, double rbw)
+        {
+            results[at] = Orfs.PowerAt(frequency - offset, rbw > 0 ? rbw : 30e3);
+            results[at + 1] = Orfs.PowerAt(frequency + offset, rbw > 0 ? rbw : 30e3);
+        }
+
+        static Agilent.Common.MemoryManager.ArraySegmentEx<double> Segment(double[] values)
+        {
+            var segment = new Agilent.Common.MemoryManager.ArraySegmentEx<double>();
+            segment.CopyFrom(values);
+            return segment;
+        }
+
         public void Dispose() { }
         public void StoreBebopOutputs(string p0) { }
         public void StoreBebopParams(string p0) { }

@@ -197,7 +197,7 @@ namespace BriroDor.MAC
 
         static double Rbw(double[] list, int index, double fallback) => Value(list, index) > 0 ? list[index] : fallback;
 
-        static double PowerAt(double frequency, double rbw) => SimulatedInput.SegmentDbm(frequency, frequency, rbw, 2)[0];
+        internal static double PowerAt(double frequency, double rbw) => SimulatedInput.SegmentDbm(frequency, frequency, rbw, 2)[0];
 
         static void FillOffset(double[] results, int at, bool measured, double center, double offset, double rbw, double reference)
         {

@@ -47,14 +47,18 @@ public class ModulationAccuracyJobTests
     }
 
     // Combined GSM: the phase and frequency error of an ideal burst at the list's first frequency (1 GHz, the
-    // carrier's): no phase error, no frequency error, no I/Q offset.
+    // carrier's): no phase error, no frequency error, no I/Q offset; the burst's power and the ORFS carrier power
+    // are the carrier's (their places in the results are in the header's section of the frequency).
     [Fact]
     public void CombinedGsmAnswersThePhaseAndFrequencyErrorOfTheCarrier()
     {
         var session = Run("GSM", ":CONF:CGSM");
         var values = Fetch(session, ":FETC:CGSM1?");
         Assert.Equal(new double[] { 0, 0, 0, 0, 0, 0, 0, 0, -100, -100 }, values.Take(10));
-        Assert.Equal(1e9, Fetch(session, ":FETC:CGSM2?")[25]);
+        var header = Fetch(session, ":FETC:CGSM2?");
+        Assert.Equal(1e9, header[25]);
+        Assert.Equal(-10, values[(int)header[21]], 3);
+        Assert.Equal(-10, values[(int)header[23] + 2], 3);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
