@@ -29,9 +29,9 @@ namespace BriroDor.MAC
         // samples a symbol for each burst measured; each slot holds a normal burst of 147 useful symbols centred in it,
         // its T0 at the midamble's centre (the simulated carrier is on all the time). It demodulates each burst as an
         // ideal one: no phase, EVM or magnitude error, the training sequence asked for, and the carrier's frequency
-        // error against the frequency. The burst power is the steady envelope over its useful part; the ORFS offsets' powers are
-        // those of the simulated spectrum at each offset in its bandwidth (as the ORFS engine measures them), the
-        // modulation and switching spectra alike. It makes no harmonics or zero span results.
+        // error against the frequency. The burst power is the steady envelope over its useful part; the ORFS
+        // offsets' powers are those of the simulated spectrum at each offset in its bandwidth (as the ORFS engine
+        // measures them), the modulation and switching spectra alike. It makes no harmonics or zero span results.
         public CombinedGsm()
         {
             IqConfigToFreqIndex = new int[8];
