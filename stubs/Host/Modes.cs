@@ -393,7 +393,7 @@ namespace Host
                     new Entry("PSTatistic", "Ccdf.DigitalCATVCcdf"),
                     new Entry("ACPower", "Acpr.DigitalCATVAcpr"),
                     new Entry("SEMask", "Sem.DigitalCATVSem"),
-                    new Entry("DigitalCATVEvmMeasurement", "DigitalCATVEvmMeasurement.DigitalCATVEvmMeasurement"),
+                    new Entry("EVM", "DigitalCATVEvmMeasurement.DigitalCATVEvmMeasurement"),
                 },
             },
             new Mode

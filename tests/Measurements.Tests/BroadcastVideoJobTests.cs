@@ -63,6 +63,27 @@ public class BroadcastVideoJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // Digital cable TV (J.83 QAM): the error ratio is the carrier's against the noise in the symbol-rate band, the EVM
+    // follows it, the channel power is the carrier's and the frequency error the tuning's offset; the J.83/B standard's
+    // symbol rate narrows the band, so the ratio rises by the ratio of the rates.
+    [Fact]
+    public void DigitalCatvModulationAnalysisFollowsTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL DigitalCATV");
+        session.Execute(":CONF:EVM");
+        var tuned = Measure(session, "1 GHz");
+        Assert.InRange(tuned[3], 60, 100);
+        Assert.Equal(100 * Math.Pow(10, -tuned[3] / 20), tuned[0], 6);
+        Assert.Equal(0, tuned[12]);
+        Assert.Equal(-10, tuned[18], 1);
+        Assert.Equal(-100e3, Measure(session, "1.0001 GHz")[12], 0);
+        session.Execute(":RAD:STAN J83B");
+        Assert.Equal("5056941", session.Execute(":SRAT?"));
+        Assert.Equal(tuned[3] + 10 * Math.Log10(6.9e6 / 5056941), Measure(session, "1 GHz")[3], 3);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // ISDB-T auto-detect: with a display the host hands the measurement its progress dialog, which the auto-detect
     // shows with the ISDB-T text and hides when the pass ends; with no display it hands none.
     [Fact]
