@@ -52,10 +52,10 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             NameStrings.ResChannelPower
         };
 
-        // The scalars that are averaged as they are (the channel power is averaged as a power).
+        // The scalars that are averaged as they are.
         private static readonly string[] s_averagedKeys = new string[]
         {
-            NameStrings.ResEvmRms, NameStrings.ResMerRms, NameStrings.ResMagErrRms, NameStrings.ResPhaseErrRms,
+            NameStrings.ResEvmRms, NameStrings.ResMagErrRms, NameStrings.ResPhaseErrRms,
             NameStrings.ResFreqErr, NameStrings.ResIqOffset, NameStrings.ResQuadErr, NameStrings.ResGainImb,
             NameStrings.ResSNR, NameStrings.ResClkErr
         };
@@ -384,10 +384,6 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         protected override void OnReady()
         {
             _measSM.AverageState = _averageState.Value;
-            if (_averageState.Value && _averageMode.Value == ExpRepeatParameter.ExpRepeat.Repeat && _averageCounter.Value == 0)
-            {
-                m_averaged.Clear();
-            }
         }
 
         protected override void OnAcquisition()
@@ -492,7 +488,8 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             SetScalar(afterRS ? NameStrings.ResBERAfterRS : NameStrings.ResBERBeforeRS, m_macMeas.BitCount > 0 ? m_macMeas.BitErrorCount / m_macMeas.BitCount : 0);
         }
 
-        // With averaging on, each scalar is averaged over the average counter's results; the channel power as a power.
+        // With averaging on, each scalar is averaged over the average counter's results (the first result starts
+        // afresh); the MER follows the averaged EVM, and the channel power is averaged as a power.
         private void Average()
         {
             if (!_averageState.Value)
@@ -503,14 +500,12 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             foreach (string key in s_averagedKeys)
             {
                 IDoubleParameter result = DataDictionary.SafeGet<IDoubleParameter>(key);
-                double averaged = m_averaged.ContainsKey(key) ? Averaging.DoAverage(result.Value, (double)m_averaged[key], count, Averaging.AverageType.Scalar) : result.Value;
-                m_averaged[key] = averaged;
-                result.Value = averaged;
+                result.Value = Averaging.DoAverage(result.Value, m_averaged[key] is double averaged ? averaged : 0, count, Averaging.AverageType.Scalar);
+                m_averaged[key] = result.Value;
             }
+            SetScalar(NameStrings.ResMerRms, -20 * Math.Log10(DataDictionary.SafeGet<IDoubleParameter>(NameStrings.ResEvmRms).Value / 100));
             IDoubleParameter channelPower = DataDictionary.SafeGet<IDoubleParameter>(NameStrings.ResChannelPower);
-            double linear = Math.Pow(10, channelPower.Value / 10);
-            m_powerAvg = m_averaged.ContainsKey(NameStrings.ResChannelPower) ? Averaging.DoAverage(linear, m_powerAvg, count, Averaging.AverageType.Scalar) : linear;
-            m_averaged[NameStrings.ResChannelPower] = m_powerAvg;
+            m_powerAvg = Averaging.DoAverage(Math.Pow(10, channelPower.Value / 10), m_powerAvg, count, Averaging.AverageType.Scalar);
             channelPower.Value = 10 * Math.Log10(m_powerAvg);
         }
 
