@@ -67,7 +67,6 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
         private bool m_AcqCompleted;
         private Hashtable m_platformDB;
         private DigitalCATVEvmMac m_macMeas;
-        private IMessageService m_messageService;
         private MarkerDataHandler m_markerDataHandler;
         private DigitalCATVEvmMeasResultSerializer m_xsb;
         private IFrequencyParameter m_CenterFreq;
@@ -98,7 +97,6 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             DisplayName = "Mod Accuracy";
             Initialize();
 
-            m_messageService = InstrumentServiceProvider.GetService<IMessageService>();
             m_platformDB = DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
 
             CreateDataObjects();
