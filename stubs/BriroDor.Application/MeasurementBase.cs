@@ -213,8 +213,9 @@ namespace BriroDor.Application
         public void SetupExtGainStepRpgProviders(string a0) { }
         public void SetupExtGainStepRpgProviders(string a0, string a1) { }
         // A measurement signals the host when its acquisition has completed (or moved on); the host waits for it after OnAcquisition.
-        // Its initiate event (Meas_Init) starts a cycle.
-        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { _measControlSignalled.Set(); if (a0 == global::BriroDor.Application.MeasControlEv.Meas_Init) InitiateMeasurement(); }
+        // Its initiate event (Meas_Init) starts a cycle on the machine's own thread, after the cycles asked for before it.
+        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { _measControlSignalled.Set(); if (a0 == global::BriroDor.Application.MeasControlEv.Meas_Init) lock (_measControlSignalled) _cycles = _cycles.ContinueWith(t => InitiateMeasurement()); }
+        global::System.Threading.Tasks.Task _cycles = global::System.Threading.Tasks.Task.FromResult(0);
         readonly global::System.Threading.ManualResetEvent _measControlSignalled = new global::System.Threading.ManualResetEvent(false);
         static int BusyPoolThreads() { global::System.Threading.ThreadPool.GetMaxThreads(out int max, out _); global::System.Threading.ThreadPool.GetAvailableThreads(out int free, out _); return max - free; }
         // An acquisition that left work running on another thread is waited for (up to a timeout) until the measurement signals or that work ends.

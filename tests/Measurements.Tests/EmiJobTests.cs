@@ -11,7 +11,7 @@ public class EmiJobTests
 
     // The frequency scan over its default range (30 MHz to 1 GHz), started by INIT: its first trace (frequency, level
     // pairs) reads the carrier's level at its last point, 1 GHz, and the noise at every other point; scanning up to
-    // 500 MHz, the noise everywhere.
+    // 500 MHz (READ runs the scan and answers its trace), the noise everywhere.
     [Fact]
     public void FrequencyScanTracesTheCarrierOverTheRange()
     {
@@ -27,9 +27,7 @@ public class EmiJobTests
         Assert.All(Enumerable.Range(0, trace.Length / 2 - 1), i => Assert.True(trace[2 * i + 1] < -60));
 
         session.Execute(":FREQ:STOP 500 MHz");
-        session.Execute(":INIT");
-        session.Execute("*OPC?");
-        trace = Values(session.Execute(":FETC:FSC2?"));
+        trace = Values(session.Execute(":READ:FSC2?"));
         Assert.Equal(500e6, trace[trace.Length - 2]);
         Assert.All(Enumerable.Range(0, trace.Length / 2), i => Assert.True(trace[2 * i + 1] < -60));
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
