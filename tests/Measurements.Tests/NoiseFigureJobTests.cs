@@ -10,15 +10,16 @@ public class NoiseFigureJobTests
 {
     static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, NumberStyles.Float, CultureInfo.InvariantCulture)).ToArray();
 
-    // The preset resolves the amplifier's frequency list; with the spot ENR the sweep is valid and runs: the
-    // uncorrected noise figure is the analyzer's, the corrected one (its own noise taken out) 0 dB, and the cold
-    // power follows the resolution bandwidth (a third of it: 4.8 dB less).
+    // The stop frequency (swept mode, RF context) resolves the amplifier's frequency list; with the spot ENR the sweep
+    // is valid and runs: the uncorrected noise figure is the analyzer's, the corrected one (its own noise taken out)
+    // 0 dB, and the cold power follows the resolution bandwidth (a third of it: 4.8 dB less). At a fixed frequency on
+    // the carrier, the carrier's power swamps the noise: the noise figure goes up past 90 dB.
     [Fact]
     public void NoiseFigureOfTheAnalyzerFollowsItsNoiseAndBandwidth()
     {
         var session = new Host.Session();
         Assert.Null(session.Execute(":CONF:NFIG"));
-        session.Execute("*RST");
+        session.Execute(":NFIG:FREQ:STOP 2 GHz");
         session.Execute(":NFIG:CORR:ENR:MODE SPOT");
         session.Execute(":NFIG:BWID 3 MHz");
         session.Execute(":INIT");
@@ -34,6 +35,12 @@ public class NoiseFigureJobTests
         var narrow = Values(session.Execute(":FETC:NFIG?"));
         Assert.InRange(wide[12] - narrow[12], 4.7, 4.85);
         Assert.InRange(narrow[7], 14.9, 15.1);
+
+        session.Execute(":NFIG:FREQ:MODE FIX");
+        session.Execute(":NFIG:FREQ:FIX 1 GHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        Assert.True(Values(session.Execute(":FETC:NFIG?"))[7] > 90);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 }
