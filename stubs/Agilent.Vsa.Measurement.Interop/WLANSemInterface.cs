@@ -18,7 +18,7 @@ namespace Agilent.Vsa.Measurement.Interop
         public double[] SemOffsetMinMargin { get; set; }
         public double[] SemOffsetMinMarginFrequency { get; set; }
         public double[] SemOffsetMinMarginLevel { get; set; }
-        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
+        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; } = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 12), i => new BriroDor.MAC.Sem.OffsetParameters()));
         public bool WLANSEMLimitOn { get; set; }
     }
 }

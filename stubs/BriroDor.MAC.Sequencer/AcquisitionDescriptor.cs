@@ -3,8 +3,9 @@ namespace BriroDor.MAC.Sequencer
 {
     public class AcquisitionDescriptor
     {
-        public void AddAnalysisStep(BriroDor.MAC.Sequencer.AnalysisStepDescriptor p0) { }
-        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor LogicalAnalysisStep(int p0) { return default; }
+        public void AddAnalysisStep(BriroDor.MAC.Sequencer.AnalysisStepDescriptor p0) { Steps.Add(p0); }
+        internal System.Collections.Generic.List<AnalysisStepDescriptor> Steps { get; } = new System.Collections.Generic.List<AnalysisStepDescriptor>();
+        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor LogicalAnalysisStep(int p0) { return p0 >= 0 && p0 < Steps.Count ? Steps[p0] : null; }
         public BriroDor.MAC.Sequencer.AnalysisStepDescriptor PhysicalAnalysisStep(int p0) { return default; }
         public void WaitForResults() { }
         public double AcquisitionDuration { get; set; }

@@ -3,7 +3,8 @@ namespace BriroDor.MAC.Sequencer
 {
     public class AnalysisStepDescriptor
     {
-        public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(BriroDor.Types.ListSequencerMeasBitMap p0) { return default; }
+        public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(BriroDor.Types.ListSequencerMeasBitMap p0) { return Measurements.Find(m => m.NumericMeasurementType == p0); }
+        internal System.Collections.Generic.List<BriroDor.MAC.MeasurementDescriptorBase> Measurements { get; } = new System.Collections.Generic.List<BriroDor.MAC.MeasurementDescriptorBase>();
         public double ActualAverageCount { get; set; }
         public BriroDor.MAC.IntegrityResult AnalysisStepIntegrity { get; set; }
         public int AnalysisStepNumber { get; set; }

@@ -1,8 +1,11 @@
-// Stand-in for the host platform's measurement engines and signal processing: WLANAcquisitionDescriptor (BriroDor.MAC.Sequencer).
+// Stand-in for the host platform's measurement engines and signal processing: WLANAcquisitionDescriptor (BriroDor.MAC.Sequencer),
+// one capture of the WLAN list sequence: its tuning and expected power, and its analysis steps.
 namespace BriroDor.MAC.Sequencer
 {
-    public class WLANAcquisitionDescriptor
+    public class WLANAcquisitionDescriptor : AcquisitionDescriptor
     {
-        public void AddAnalysisStep(Keysight.Ccl.Api.UI.Scpi.WLANAnalysisStepDescriptor p0) { }
+        public void AddAnalysisStep(Keysight.Ccl.Api.UI.Scpi.WLANAnalysisStepDescriptor p0) { base.AddAnalysisStep(p0); }
+        public double Frequency { get; set; }
+        public double ExpectedPower { get; set; }
     }
 }

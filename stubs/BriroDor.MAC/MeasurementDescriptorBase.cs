@@ -3,9 +3,11 @@ namespace BriroDor.MAC
 {
     public class MeasurementDescriptorBase
     {
-        public string GetFormattedMeasurementResult(int p0, object p1) { return default; }
+        public string GetFormattedMeasurementResult(int p0, object p1) { return GetMeasurementResult(p0, p1).ToString(System.Globalization.CultureInfo.InvariantCulture); }
         public double GetMeasurementResult(object p0) { return default; }
-        public double GetMeasurementResult(int p0, object p1) { return default; }
+        public double GetMeasurementResult(int p0, object p1) { return Results.TryGetValue(p0, out double value) ? value : -999; }
+        // The results the engine filled, by result id; one it did not fill reads -999.
+        internal System.Collections.Generic.Dictionary<int, double> Results { get; } = new System.Collections.Generic.Dictionary<int, double>();
         public float[] GetMeasurementResultArray(int p0) { return default; }
         public bool ResultsIsArray(int p0) { return default; }
         public BriroDor.MAC.Sequencer.AnalysisStepDescriptor AnalysisStep { get; set; }

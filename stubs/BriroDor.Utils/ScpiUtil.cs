@@ -21,8 +21,9 @@ namespace BriroDor.Utils
         {
             if (parent == null || path == null) return parent;
             var node = parent;
-            foreach (var part in path.Split(new[] { ':' }, global::System.StringSplitOptions.RemoveEmptyEntries))
-                node = node.FindChild(part) ?? node.AddChild(part);
+            // An optional node ("[:SENSe]") is one part, its colon within it, as the tree writes it.
+            foreach (global::System.Text.RegularExpressions.Match part in global::System.Text.RegularExpressions.Regex.Matches(path, @"\[[^\]]*\]|[^:\[]+"))
+                node = node.FindChild(part.Value) ?? node.AddChild(part.Value);
             return node;
         }
         public static bool IsScpiBwccEnabled(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;

@@ -183,6 +183,8 @@ namespace Host
                     type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { _application.Name });
                     // or with the engines' assembly, where the measurement asks for it
                     type.GetMethod("ConstructRelationWithMac", new[] { typeof(string), typeof(Assembly) })?.Invoke(measurement, new object[] { _application.Name, typeof(BriroDor.MAC.MacEngineBase).Assembly });
+                    // and the WLAN flexible capture's radio standards to that engine's mode interfaces
+                    type.GetMethod("InitialRadioStandardInterface", Type.EmptyTypes)?.Invoke(measurement, null);
                 }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
                 }

@@ -9,8 +9,9 @@ namespace Keysight.Ccl.Api.UI.Scpi
         public delegate ListValue ListNumericSuffixQueryDelegate(int numericSuffix);
         public delegate ListValue ListQueryDelegate();
 
-        // A new list reply parameter each time, for the caller to set up.
-        public static ListParameter ListQueryParameter { get { return new ListParameter(new ListDataElement(new double[0])); } }
+        // The list reply parameter, one shared by every caller: each sets it up before it builds a query on it, and hands
+        // its data element to the query's action, which the reply then reads.
+        public static ListParameter ListQueryParameter { get; } = new ListParameter(new ListDataElement(new double[0]));
 
         public static ScpiNode CreateScpiNode(string name, System.Delegate query)
         {

@@ -156,4 +156,30 @@ public class OfdmModulationJobTests
         Assert.Equal(channels[1], adjacent[1], 6);
         Assert.Equal(channels[2], adjacent[2], 6);
     }
+
+    // WLAN flexible capture (the list sequence, `:CONF:WLS`): burst 1's transmit power, modulation accuracy and combined
+    // SEM, as its all-results list gives them (its length, then 3 power, 19 modulation and 46 SEM values a burst), with
+    // the burst on the carrier and 10 kHz below it.
+    [Fact]
+    public void WlanFlexibleCaptureAnswersTheBurstPowerModulationAndMask()
+    {
+        foreach (var (frequency, error) in new[] { ("1e9", 0.0), ("999.99e6", 10000.0) })
+        {
+            var session = new Host.Session();
+            session.Execute(":INST:SEL WLAN");
+            session.Execute(":CONF:WLS");
+            session.Execute(":WLS:CAPT:BURS:FREQ " + frequency);
+            session.Execute(":INIT");
+            Assert.Equal("1", session.Execute("*OPC?"));
+            var results = Values(session.Execute(":FETC:WLS?"));
+            Assert.Equal(69, results.Length);
+            Assert.Equal(69, results[0]);
+            Assert.Equal(-10, results[1], 1);
+            Assert.InRange(results[4], 0, 0.1);
+            Assert.Equal(error, results[18], 0);
+            Assert.Equal(-10, results[23], 1);
+            Assert.InRange(results[32], -100, 0);
+            Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        }
+    }
 }
