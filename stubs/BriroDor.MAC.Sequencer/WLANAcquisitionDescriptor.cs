@@ -5,7 +5,6 @@ namespace BriroDor.MAC.Sequencer
     public class WLANAcquisitionDescriptor : AcquisitionDescriptor
     {
         public void AddAnalysisStep(Keysight.Ccl.Api.UI.Scpi.WLANAnalysisStepDescriptor p0) { base.AddAnalysisStep(p0); }
-        public double Frequency { get; set; }
         public double ExpectedPower { get; set; }
     }
 }

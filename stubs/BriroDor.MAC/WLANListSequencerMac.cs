@@ -89,26 +89,25 @@ namespace BriroDor.MAC
             }
             else if (type == BriroDor.Types.ListSequencerMeasBitMap.Evm)
             {
-                if (System.Math.Abs(offset) <= bandwidth / 2)
-                {
-                    double snr = SimulatedInput.CarrierDbm - SimulatedInput.NoiseDbm(bandwidth), evm = 100 * System.Math.Pow(10, -snr / 20);
-                    foreach (var id in new[] { ListSequencerWLANEVMResults.RmsData, ListSequencerWLANEVMResults.ComponentRmsPilots, ListSequencerWLANEVMResults.DataRms,
-                        ListSequencerWLANEVMResults.ComponentRmsDataMax, ListSequencerWLANEVMResults.ComponentRmsPilotsMax, ListSequencerWLANEVMResults.PeakData,
-                        ListSequencerWLANEVMResults.ComponentPeakPilots, ListSequencerWLANEVMResults.DataPeak, ListSequencerWLANEVMResults.ComponentPeakDataMax,
-                        ListSequencerWLANEVMResults.ComponentPeakPilotsMax })
-                        measurement.Results[(int)id] = evm;
-                    foreach (var id in new[] { ListSequencerWLANEVMResults.DataSnr, ListSequencerWLANEVMResults.ComponentSnrDataMin, ListSequencerWLANEVMResults.ComponentSnrPilotsMin,
-                        ListSequencerWLANEVMResults.ComponentSnrMin })
-                        measurement.Results[(int)id] = snr;
-                    measurement.Results[(int)ListSequencerWLANEVMResults.DataEvm] = -snr;
-                    measurement.Results[(int)ListSequencerWLANEVMResults.FreqError] = offset;
-                    measurement.Results[(int)ListSequencerWLANEVMResults.SymbolClockError] = 0;
-                    measurement.Results[(int)ListSequencerWLANEVMResults.IPhaseOffset] = 0;
-                    measurement.Results[(int)ListSequencerWLANEVMResults.QPhaseOffset] = 0;
-                }
+                // A carrier outside the channel does not synchronise: the step has no modulation results.
+                if (System.Math.Abs(offset) > bandwidth / 2) return;
+                double snr = SimulatedInput.CarrierDbm - SimulatedInput.NoiseDbm(bandwidth), evm = 100 * System.Math.Pow(10, -snr / 20);
+                foreach (var id in new[] { ListSequencerWLANEVMResults.RmsData, ListSequencerWLANEVMResults.ComponentRmsPilots, ListSequencerWLANEVMResults.DataRms,
+                    ListSequencerWLANEVMResults.ComponentRmsDataMax, ListSequencerWLANEVMResults.ComponentRmsPilotsMax, ListSequencerWLANEVMResults.PeakData,
+                    ListSequencerWLANEVMResults.ComponentPeakPilots, ListSequencerWLANEVMResults.DataPeak, ListSequencerWLANEVMResults.ComponentPeakDataMax,
+                    ListSequencerWLANEVMResults.ComponentPeakPilotsMax })
+                    measurement.Results[(int)id] = evm;
+                foreach (var id in new[] { ListSequencerWLANEVMResults.DataSnr, ListSequencerWLANEVMResults.ComponentSnrDataMin, ListSequencerWLANEVMResults.ComponentSnrPilotsMin,
+                    ListSequencerWLANEVMResults.ComponentSnrMin })
+                    measurement.Results[(int)id] = snr;
+                measurement.Results[(int)ListSequencerWLANEVMResults.DataEvm] = -snr;
+                measurement.Results[(int)ListSequencerWLANEVMResults.FreqError] = offset;
+                measurement.Results[(int)ListSequencerWLANEVMResults.SymbolClockError] = 0;
+                measurement.Results[(int)ListSequencerWLANEVMResults.IPhaseOffset] = 0;
+                measurement.Results[(int)ListSequencerWLANEVMResults.QPhaseOffset] = 0;
             }
             else return;
-            step.Measurements.Add(measurement);
+            step.Measurements[(int)type] = measurement;
         }
     }
 }
