@@ -40,8 +40,8 @@ namespace BriroDor.Application
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumTraces", 6);
             // The vector analysis's data registers (D1 to D8).
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NumDataRegisters", 8);
-            // All user traces (the six spectrum traces and the real-time analyzer's two power vs time traces after them), and the spectrum traces alone.
-            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NUM_TRACES", 8);
+            // All user traces (the six spectrum traces and the real-time analyzer's six power vs time traces after them), and the spectrum traces alone.
+            ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NUM_TRACES", 12);
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("NUM_SPECTRUM_TRACES", 6);
             // The display's peak table rows and the sweep points a trace may have (1001 at first).
             ((global::Keysight.SA.Data.DataDictionary)DataDictionary).Add("PeakTableSize", 10);

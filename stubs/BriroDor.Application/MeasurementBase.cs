@@ -291,6 +291,8 @@ namespace BriroDor.Application
             if (DataDictionary != null) _dataDictionary = DataDictionary = new global::Keysight.SA.Data.DataDictionary(name) { Parent = DataDictionary };
             // The application's dictionary holds it under the measurement's name from the start.
             if (name != null && DataDictionary?.Parent is global::Keysight.SA.Data.DataDictionary applicationData) applicationData[name] = DataDictionary;
+            // The host gives the measurement its own count of spectrum traces (the traces after them are power vs time traces).
+            if (DataDictionary?.Parent?["NUM_SPECTRUM_TRACES"] is int spectrumTraces) DataDictionary.Add("NUM_SPECTRUM_TRACES", spectrumTraces);
             // The host hands the measurement's configuration to its factories through the dictionary.
             if (DataDictionary != null && measConfig != null) DataDictionary["MeasConfig"] = measConfig;
             // The averaging settings and dirty marker every measurement inherits are in its dictionary for its factories to take up.

@@ -24,10 +24,9 @@ namespace BriroDor.PlatformDatabase
             db["CFDefault"] = 1e9;
             db["SpanMax"] = 3.6e9;
             db["BbiqFreqMin"] = -5e6;
-            // No front-end gain stage, real-time option, external or burst trigger hardware.
+            // No front-end gain stage, external or burst trigger hardware.
             db["MaxFeGain"] = 0.0;
             db["MinFeGain"] = 0.0;
-            db["RtsaSpanMax"] = 0.0;
             db["RFBurst Trigger Rel Available"] = false;
             db["FmtAvailable"] = false;
             db["Periodic Timer Available"] = false;
@@ -79,7 +78,7 @@ namespace BriroDor.PlatformDatabase
             db["AudioSamplingRate"] = 0.0;
             db["RFPreselFreqRange"] = 3.6e9;
             // Triggers: the delay limits the trigger factory itself gives a delay without them; no external trigger
-            // inputs, RF burst bandwidth or real-time hardware (its span is the 160 MHz of the factory's own example).
+            // inputs or RF burst bandwidth.
             db["TriggerDelayZSpanMinMax"] = global::System.Tuple.Create(-2.5, 10.0);
             for (int i = 1; i <= 4; i++) { db["External" + i + " Trigger Available"] = false; db["External" + i + "ZeroSpanDelayCompsAvail"] = false; }
             // No front-end gain stage.
@@ -185,6 +184,27 @@ namespace BriroDor.PlatformDatabase
             var flattopNbw = new global::System.Collections.Hashtable();
             foreach (double rbw in h2BwSet) flattopNbw[rbw] = 1.0;
             db["RbwFlattopNoiseBwRatio"] = flattopNbw;
+            // The real-time hardware: its FFTs run over the 10 MHz IF path (span, time-domain bandwidth and the width above
+            // which a wider path would take over are that bandwidth; the narrowest span is the swept one's); no minimum
+            // acquisition time table (the code's own defaults apply); its flat-top windows give the span to RBW ratio of
+            // the code's own default, 106 at 512 points, in proportion to their length; its trace storage is the swept
+            // analyzer's; its hardware updates no faster than the code's shortest acquisition (100 us) and its display interval is
+            // the 1 s the sweep control gives without an entry.
+            db["RtsaSpanMax"] = 10e6;
+            db["RtsaSpanDef"] = 10e6;
+            db["RtsaSpanMin"] = 10.0;
+            db["MaxTimeDomainIFBW"] = 10e6;
+            db["RTSAIFBW255"] = 10e6;
+            db["RtsaMaxStepWhileStreaming"] = 10e6;
+            db["MaxRBW"] = 8e6;
+            db["ExportAllowed"] = false;
+            var rtsaWindows = new global::System.Collections.Generic.List<object>();
+            for (int len = 32; len <= 1024; len *= 2)
+                rtsaWindows.Add(new global::System.Collections.Hashtable { ["Enum"] = global::BriroDor.Utils.FFTWindowType.FlatTop, ["MaxIFBW"] = 10e6, ["Length"] = len, ["RBWRatio"] = 106.0 * len / 512 });
+            db["RTSAWindows"] = rtsaWindows.ToArray();
+            db["PvtStorageSize"] = 10000;
+            db["HardwareUpdateLimit"] = 1e-4;
+            db["MinimumUpdateInterval"] = 1.0;
             // The TD-SCDMA HSDPA 8PSK licence is off.
             db["HSDPA8PSKLicense"] = false;
             return db;
