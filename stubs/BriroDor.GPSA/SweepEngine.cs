@@ -52,7 +52,8 @@ namespace BriroDor.GPSA
         public BriroDor.Types.FftConfigType FftConfigType { get; set; }
         public bool SWPreselected { get; set; }
         public bool OverloadState { get; private set; }
-        public RtsaResults RtsaResults { get; set; }
+        // The real-time results: one more result (one FFT of the span) each sweep.
+        public RtsaResults RtsaResults { get; set; } = new RtsaResults();
 
         public event EventHandler Completed;
         public event EventHandler Aborted;
@@ -84,6 +85,7 @@ namespace BriroDor.GPSA
                     Array.Copy(BriroDor.MAC.SimulatedInput.SpectrumDbm(Inputs.CenterFrequency, Inputs.Span, Inputs.ResolutionBW, s.NumPoints), s.Y, s.NumPoints);
                 s.NumValidPoints = s.NumPoints;
             }
+            lock (RtsaResults.Syncroot) { RtsaResults.FftCount++; RtsaResults.ResultCounter++; RtsaResults.Edition++; }
             Completed?.Invoke(this, EventArgs.Empty);
         }
 
