@@ -793,13 +793,13 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 m_AcqAvgNumber[i].Value = m_AcqAvgNumber[i].DefaultValue;
             }
 
-            m_AcqRadioStandard = new SimpleEnumParameterArray<ListSequencerRadioStandard>(ListSequencerRadioStandard.IEEE80211b_g_Mixed);
+            m_AcqRadioStandard = new SimpleEnumParameterArray<ListSequencerRadioStandard>(ListSequencerRadioStandard.DEFAULT);
             m_AcqRadioStandard.Key = NameStrings.AcqRadioStandard;
             m_AcqRadioStandard.SaveRecallType = SettingSaveRecall.FreqParameters;
             m_AcqRadioStandard.Size = 135;
             for (int i = 0; i < m_AcqRadioStandard.Size; i++)
             {
-                m_AcqRadioStandard[i].DefaultValue = ListSequencerRadioStandard.IEEE80211b_g_Mixed;
+                m_AcqRadioStandard[i].DefaultValue = ListSequencerRadioStandard.DEFAULT;
                 m_AcqRadioStandard[i].Value = m_AcqRadioStandard[i].DefaultValue;
             }
 
@@ -989,7 +989,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
             m_AcquisitionActive = new IntParameter();
             m_AcquisitionActive.Key = NameStrings.AcquisitionActive;
-            m_AcquisitionActive.DefaultValue = 0;
+            m_AcquisitionActive.DefaultValue = 1;
+            m_AcquisitionActive.MinValue = 1;
             m_AcquisitionActive.SaveRecallType = SettingSaveRecall.FreqParameters;
             m_AcquisitionActive.Value = m_AcquisitionActive.DefaultValue;
 

@@ -12,6 +12,10 @@ namespace BriroDor.InstInterfaces
             var inputPort = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.SignalInput>(true) { Key = "Input Port" };
             inputPort.DefaultValue = inputPort.Value = global::BriroDor.Types.SignalInput.Rf;
             data.Add("Input Port", inputPort);
+            // Auto alignment: the normal one.
+            var autoAlign = new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.AutoAlignType>(true) { Key = "Auto Align Type" };
+            autoAlign.DefaultValue = autoAlign.Value = global::BriroDor.Types.AutoAlignType.Standard;
+            data.Add("Auto Align Type", autoAlign);
             // The display is on (:DISPlay:ENABle).
             data.Add("DisplayEnable", new global::Keysight.SA.Data.BooleanParameter { Key = "DisplayEnable", DefaultValue = true, Value = true });
             DataDictionary = data;
@@ -19,9 +23,9 @@ namespace BriroDor.InstInterfaces
 
         public IDataDictionary DataDictionary { get; set; }
         public object this[string key] { get { return DataDictionary[key]; } set { DataDictionary[key] = value; } }
-        // As the system application it names no particular model.
+        // As the system application it names no particular model (nor model name).
         public string Model { get; set; } = "";
-        public string ModelName { get; set; }
+        public string ModelName { get; set; } = "";
         public string ModuleModelNumber { get; set; }
         public global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum ProductFamily { get; set; }
         // The instrument's user interface languages: English.

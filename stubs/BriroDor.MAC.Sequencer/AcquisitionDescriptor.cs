@@ -1,14 +1,19 @@
 // Stand-in for the host platform's measurement engines and signal processing: AcquisitionDescriptor (BriroDor.MAC.Sequencer).
+// One acquisition of the list sequencer: its settings as the factory gave them and its analysis steps.
 namespace BriroDor.MAC.Sequencer
 {
     public class AcquisitionDescriptor
     {
-        public void AddAnalysisStep(BriroDor.MAC.Sequencer.AnalysisStepDescriptor p0) { }
-        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor LogicalAnalysisStep(int p0) { return default; }
-        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor PhysicalAnalysisStep(int p0) { return default; }
+        readonly System.Collections.Generic.List<AnalysisStepDescriptor> _steps = new System.Collections.Generic.List<AnalysisStepDescriptor>();
+        internal System.Collections.Generic.List<AnalysisStepDescriptor> Steps => _steps;
+        // The frequency the acquisition is tuned to (Hz).
+        internal double Frequency { get; set; }
+        public void AddAnalysisStep(BriroDor.MAC.Sequencer.AnalysisStepDescriptor p0) { _steps.Add(p0); p0.AcquisitionNumber = AcquisitionNumber; NumberOfLogicalAnalysisSteps = NumberOfPhysicalAnalysisSteps = _steps.Count; }
+        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor LogicalAnalysisStep(int p0) { return p0 >= 0 && p0 < _steps.Count ? _steps[p0] : null; }
+        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor PhysicalAnalysisStep(int p0) { return LogicalAnalysisStep(p0); }
         public void WaitForResults() { }
         public double AcquisitionDuration { get; set; }
-        public BriroDor.MAC.IntegrityResult AcquisitionIntegrity { get; set; }
+        public BriroDor.MAC.IntegrityResult AcquisitionIntegrity { get; set; } = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
         public int AcquisitionNumber { get; set; }
         public double AcquisitionPassFail { get; set; }
         public int AcquisitionPoints { get; set; }

@@ -1,11 +1,13 @@
 // Stand-in for the host platform's measurement engines and signal processing: AnalysisStepDescriptor (BriroDor.MAC.Sequencer).
+// One analysis step of an acquisition: its measurement bits, and the measurements the list sequencer engine made.
 namespace BriroDor.MAC.Sequencer
 {
     public class AnalysisStepDescriptor
     {
-        public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(BriroDor.Types.ListSequencerMeasBitMap p0) { return default; }
+        internal readonly System.Collections.Generic.Dictionary<int, BriroDor.MAC.MeasurementDescriptorBase> Measurements = new System.Collections.Generic.Dictionary<int, BriroDor.MAC.MeasurementDescriptorBase>();
+        public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(BriroDor.Types.ListSequencerMeasBitMap p0) { return Measurements.TryGetValue((int)p0, out var m) ? m : null; }
         public double ActualAverageCount { get; set; }
-        public BriroDor.MAC.IntegrityResult AnalysisStepIntegrity { get; set; }
+        public BriroDor.MAC.IntegrityResult AnalysisStepIntegrity { get; set; } = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
         public int AnalysisStepNumber { get; set; }
         public double AnalysisStepPassFail { get; set; }
         public int MeasurementBitmap { get; set; }
@@ -13,7 +15,13 @@ namespace BriroDor.MAC.Sequencer
         public double MeasurementOffset { get; set; }
         public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, object p1, int p2, object p3, object p4, object p5) { AcquisitionNumber = p0 != null ? p0.AcquisitionNumber : 0; }
         public int AcquisitionNumber { get; set; }
+        // The power the step expects of the signal (dBm), that its limits are relative to.
+        internal double ExpectedPower { get; set; }
         public AnalysisStepDescriptor() { }
-        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, int p1, int p2, double p3, double p4, double p5) { }
+        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, int p1, int p2, double p3, double p4, double p5)
+        {
+            AcquisitionNumber = p0 != null ? p0.AcquisitionNumber : 0;
+            MeasurementBitmap = p1; AnalysisStepNumber = p2; MeasurementOffset = p3; MeasurementInterval = p4; ExpectedPower = p5;
+        }
     }
 }

@@ -19,7 +19,63 @@ namespace BriroDor.MAC
         public void AddParentArrayManagerObserver(object p0) { }
         public void Dispose() { }
         public void DoReadyForAcquisition() { }
-        public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
+        // Runs the sequence on the simulated signal: each acquisition, tuned to its frequency, and each of its analysis
+        // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
+        // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
+        // an unmodulated carrier's phase error of none). A step's other measurements are not made here.
+        public void Execute()
+        {
+            if (Sequence != null)
+            {
+                Sequence.SequencePassFail = 0;
+                foreach (var acquisition in Sequence.Acquisitions)
+                {
+                    double span = BasicTxPowerNoneDigitalIFBW > 0 ? BasicTxPowerNoneDigitalIFBW : 10e6, rbw = span / 100;
+                    double power = SimulatedInput.BandPowerDbm(SimulatedInput.SpectrumDbm(acquisition.Frequency, span, rbw, 1001), acquisition.Frequency, span, rbw, 1.0, span);
+                    bool inBand = System.Math.Abs(SimulatedInput.CarrierHz - acquisition.Frequency) <= span / 2;
+                    acquisition.AcquisitionPassFail = 0;
+                    foreach (var step in acquisition.Steps)
+                    {
+                        step.Measurements.Clear();
+                        step.AnalysisStepPassFail = 0;
+                        if ((step.MeasurementBitmap & 0x1) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x1, BriroDor.Types.ListSequencerMeasBitMap.SequencerMeas_Basic);
+                            m.Results[(int)BriroDor.PlatformDatabase.ListSequencerBasicTxPowerResults.SequencerResult_ocXdBc_Avg] = power;
+                            m.Results[(int)BriroDor.PlatformDatabase.ListSequencerBasicTxPowerResults.SequencerResult_ocXdBc_Peak] = power;
+                            m.Results[(int)BriroDor.PlatformDatabase.ListSequencerBasicTxPowerResults.BasicAvgPowerResult] = power;
+                            // Its limits, relative to the step's expected power, where they are on.
+                            double relative = power - step.ExpectedPower;
+                            bool fail = (BasicTxPowerUpperLimitState && relative > BasicTxPowerUpperLimit) || (BasicTxPowerLowerLimitState && relative < BasicTxPowerLowerLimit);
+                            if (fail) step.AnalysisStepPassFail = acquisition.AcquisitionPassFail = Sequence.SequencePassFail = BriroDor.MAC.MeasurementResult.Fail;
+                        }
+                        if ((step.MeasurementBitmap & 0x2) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x2, BriroDor.Types.ListSequencerMeasBitMap.SequencerMeas_BasicPhaseFreqErr);
+                            double error = inBand ? SimulatedInput.CarrierHz - acquisition.Frequency : 0;
+                            m.Results[(int)Keysight.NativeMemory.Arrays.ListSequencerBasicPhaseFreqResults.SequencerResult_FreqErrorAverage] = error;
+                            m.Results[(int)Keysight.NativeMemory.Arrays.ListSequencerBasicPhaseFreqResults.SequencerResult_FreqErrorTransmit] = error;
+                            m.Results[(int)Keysight.NativeMemory.Arrays.ListSequencerBasicPhaseFreqResults.BasicAvgFrequencyErrorResult] = error;
+                            if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        step.AnalysisStepIntegrity = BriroDor.MAC.IntegrityResult.Complete;
+                        step.ActualAverageCount = System.Math.Max(1, acquisition.AverageCount);
+                        AnalysisStepCompleted?.Invoke(this, new BriroDor.Application.AnalysisStepCompletedEventArgs { AcquisitionNumber = acquisition.AcquisitionNumber, AnalysisStepNumber = step.AnalysisStepNumber });
+                    }
+                    acquisition.AcquisitionIntegrity = BriroDor.MAC.IntegrityResult.Complete;
+                    acquisition.ResultAvailable = true;
+                }
+                Sequence.SequenceIntegrity = BriroDor.MAC.IntegrityResult.Complete;
+            }
+            Completed?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        static BriroDor.MAC.MeasurementDescriptorBase NewMeasurement(BriroDor.MAC.Sequencer.AnalysisStepDescriptor step, int bit, BriroDor.Types.ListSequencerMeasBitMap type)
+        {
+            var m = new BriroDor.MAC.MeasurementDescriptorBase { AnalysisStep = step, MeasurementName = type.ToString(), NumericMeasurementType = type, MeasurementIntegrity = BriroDor.MAC.IntegrityResult.Valid };
+            step.Measurements[bit] = m;
+            return m;
+        }
         public void InitResume() { }
         public void Initialize(object p0) { }
         public void Setup() { }
@@ -82,19 +138,19 @@ namespace BriroDor.MAC
         public double BasicTxPowerWcdmaHspaFilterAlpha { get; set; }
         public double BasicTxPowerWcdmaHspaFilterBW { get; set; }
         public bool BasicTxPowerWcdmaHspaRRCFilterState { get; set; }
-        public BriroDor.MAC.Sequencer.BluetoothInterface Bluetooth { get; set; }
-        public BriroDor.Types.Cdma2kInterface Cdma2k { get; set; }
+        public BriroDor.MAC.Sequencer.BluetoothInterface Bluetooth { get; set; } = new BriroDor.MAC.Sequencer.BluetoothInterface();
+        public BriroDor.Types.Cdma2kInterface Cdma2k { get; set; } = new BriroDor.Types.Cdma2kInterface();
         public string DataSourceLocation { get; set; }
         public BriroDor.MAC.PhysicsEnums.LocationType DataSourceLocationType { get; set; }
         public BriroDor.MAC.PhysicsEnums.SimulationType DataSourceSimulationType { get; set; }
         public bool DiagLogBebopParameters { get; set; }
         public bool Enabled { get; set; }
-        public BriroDor.Types.EvdoInterface Evdo { get; set; }
+        public BriroDor.Types.EvdoInterface Evdo { get; set; } = new BriroDor.Types.EvdoInterface();
         public double Ext1TrigLevel { get; set; }
         public BriroDor.Types.Slope Ext1TrigSlope { get; set; }
         public double Ext2TrigLevel { get; set; }
         public BriroDor.Types.Slope Ext2TrigSlope { get; set; }
-        public BriroDor.Hooks.GsmEdgeInterface GsmEdge { get; set; }
+        public BriroDor.Hooks.GsmEdgeInterface GsmEdge { get; set; } = new BriroDor.Hooks.GsmEdgeInterface();
         public bool GsmIgnorErrorInAverage { get; set; }
         public BriroDor.Types.YesNo IncludeSource { get; set; }
         public bool InitPreparingState { get; set; }
@@ -103,8 +159,8 @@ namespace BriroDor.MAC
         public object ListSequencerLOMode { get; set; }
         public double ListSequencerMechAtten { get; set; }
         public bool ListSequencerUsePreselector { get; set; }
-        public Keysight.Ccl.Api.UI.LteFddInterface LteFdd { get; set; }
-        public Keysight.Ccl.Api.UI.LteTddInterface LteTdd { get; set; }
+        public Keysight.Ccl.Api.UI.LteFddInterface LteFdd { get; set; } = new Keysight.Ccl.Api.UI.LteFddInterface();
+        public Keysight.Ccl.Api.UI.LteTddInterface LteTdd { get; set; } = new Keysight.Ccl.Api.UI.LteTddInterface();
         public BriroDor.MAC.Sequencer.ListSequencerParmMode MPAdapterInputMode { get; set; }
         public double MaxMixerLevel { get; set; }
         public double MechAttenuation { get; set; }
@@ -132,7 +188,8 @@ namespace BriroDor.MAC
         public double[] SemOffsetMinMargin { get; set; }
         public double[] SemOffsetMinMarginFrequency { get; set; }
         public double[] SemOffsetMinMarginLevel { get; set; }
-        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
+        // The basic PSD's offsets, A to F.
+        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; } = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 6), i => new BriroDor.MAC.Sem.OffsetParameters()));
         public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodAcp { get; set; }
         public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodObw { get; set; }
         public BriroDor.GpsaTypes.ListSequencerSpectrumFftMethod SepctrumMeasFftMethodSem { get; set; }
@@ -147,7 +204,7 @@ namespace BriroDor.MAC
         public string SlowIQStoringPath { get; set; }
         public bool SpectrumTimeStampState { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
-        public BriroDor.UtilsCommon.TdscdmaInterface Tdscdma { get; set; }
+        public BriroDor.UtilsCommon.TdscdmaInterface Tdscdma { get; set; } = new BriroDor.UtilsCommon.TdscdmaInterface();
         public bool TrigHoldoffState { get; set; }
         public double TrigHoldoffTime { get; set; }
         public BriroDor.Types.ListSequencerTrigHoldoffType TrigHoldoffType { get; set; }
@@ -155,7 +212,7 @@ namespace BriroDor.MAC
         public bool TriggerTimeoutState { get; set; }
         public BriroDor.MAC.IVariables Variables { get; set; } = new BriroDor.MAC.MacVariables();
         public BriroDor.Types.Slope VideoTrigSlope { get; set; }
-        public BriroDor.Application.WcdmaInterface Wcdma { get; set; }
-        public BriroDor.Types.WlanInterface Wlan { get; set; }
+        public BriroDor.Application.WcdmaInterface Wcdma { get; set; } = new BriroDor.Application.WcdmaInterface();
+        public BriroDor.Types.WlanInterface Wlan { get; set; } = new BriroDor.Types.WlanInterface();
     }
 }

@@ -3,6 +3,7 @@ namespace BriroDor.MAC
 {
     public class MeasurementResult
     {
-        public static double Fail { get; set; }
+        // A pass/fail result: 0 passed, Fail failed.
+        public static double Fail { get; set; } = 1;
     }
 }

@@ -4,8 +4,9 @@ namespace BriroDor.Types
     public class FlexCapConstants
     {
         public static bool OPTIMIZED_MEMORY;
-        public static int MAX_NUM_OF_ACQUISITIONS;
-        public static int MAX_NUM_OF_ANALYSIS_STEPS;
+        // The list sequencer's limits: 135 acquisitions, 405 analysis steps in all (as its settings are sized).
+        public static int MAX_NUM_OF_ACQUISITIONS = 135;
+        public static int MAX_NUM_OF_ANALYSIS_STEPS = 405;
         public static readonly bool[] DEFAULT_TDSCDMA_LBER_PATTERN = new bool[244];
         public static readonly bool[] DEFAULT_WCDMA_LBER_PATTERN = new bool[244];
         public const string FETCH_SPECIFIED_MEAS_RESULT_DEFAULT = "FETCH_SPECIFIED_MEAS_RESULT_DEFAULT";

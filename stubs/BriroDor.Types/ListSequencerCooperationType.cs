@@ -3,17 +3,19 @@ namespace BriroDor.Types
 {
     public enum ListSequencerCooperationType
     {
+        // An acquisition on its own (its setting's default), named Independent where the sequence is built and
+        // Primary where its cooperations are checked.
+        Independent,
+        Primary = Independent,
         None,
         NotRelated,
         UnCooperated,
-        Primary,
         Slave,
         CooperatedSlave,
         CoolerationUpper,
         CoolerationLowerFrequency,
         CooperatedSwitchMIMO,
         CooperationDone,
-        Independent,
         CooperateReceive,
         NoUse,
         FLEXCAP_MIMO_2RX_1RX_1RX,

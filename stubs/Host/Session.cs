@@ -35,6 +35,8 @@ namespace Host
             lock (_messages) _messages.Messages.RemoveAll(m => m.Kind == "Error");
             // and the instrument-wide settings of a new instrument; the settings of an earlier session are not its own.
             InstrumentServiceProvider.AddService(typeof(ISystemDataService), null);
+            // Its application container holds the modes' applications this session makes.
+            InstrumentServiceProvider.AddService(typeof(IApplicationContainer), new ApplicationContainer(_applications, () => _application));
             _earlier = new HashSet<object>(StateFactoryBase.ScpiRegistered());
             Select(Modes.All[0].Name);
         }
@@ -183,6 +185,8 @@ namespace Host
                     type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { _application.Name });
                     // or with the engines' assembly, where the measurement asks for it
                     type.GetMethod("ConstructRelationWithMac", new[] { typeof(string), typeof(Assembly) })?.Invoke(measurement, new object[] { _application.Name, typeof(BriroDor.MAC.MacEngineBase).Assembly });
+                    // and the flexible capture's radio standards to that engine's mode interfaces
+                    type.GetMethod("InitialLegacyModeInterface", Type.EmptyTypes)?.Invoke(measurement, null);
                 }
                 catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
                 }

@@ -1,0 +1,37 @@
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+namespace BriroDor.Measurements.Tests;
+
+// Issue 26: the flexible capture (list sequencer) of the SA mode, a session through the start on the simulated
+// carrier (1 GHz, -10 dBm).
+public class FlexibleCaptureJobTests
+{
+    static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+
+    // Its default sequence, one acquisition with one analysis step measuring the basic transmit power: the results of
+    // all the sequence (length, valid, sequence integrity, acquisitions; the acquisition's integrity and steps; the
+    // step's integrity and measurement bits; the measurement's integrity, result count and results). Tuned to the
+    // carrier the step's power is the carrier's; at the acquisition's default 2.412 GHz it is the noise.
+    [Fact]
+    public void BasicTransmitPowerFollowsTheAcquisitionFrequency()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var noise = Values(session.Execute(":FETC:LSEQ?"));
+        Assert.Equal(new double[] { 14, 1, 0, 1, 0, 1, 0, 1, 0, 4 }, noise.Take(10));
+        Assert.InRange(noise[12], -120, -60);
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var carrier = Values(session.Execute(":FETC:LSEQ?"));
+        Assert.Equal(-10, carrier[12], 0);
+        // The sequence passed: no first failing acquisition.
+        Assert.Equal("0", session.Execute(":FETC:LSEQ2?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+}
