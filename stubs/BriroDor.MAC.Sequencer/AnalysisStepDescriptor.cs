@@ -15,11 +15,13 @@ namespace BriroDor.MAC.Sequencer
         public double MeasurementOffset { get; set; }
         public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, object p1, int p2, object p3, object p4, object p5) { AcquisitionNumber = p0 != null ? p0.AcquisitionNumber : 0; }
         public int AcquisitionNumber { get; set; }
+        // The power the step expects of the signal (dBm), that its limits are relative to.
+        internal double ExpectedPower { get; set; }
         public AnalysisStepDescriptor() { }
         public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, int p1, int p2, double p3, double p4, double p5)
         {
             AcquisitionNumber = p0 != null ? p0.AcquisitionNumber : 0;
-            MeasurementBitmap = p1; AnalysisStepNumber = p2; MeasurementOffset = p3; MeasurementInterval = p4;
+            MeasurementBitmap = p1; AnalysisStepNumber = p2; MeasurementOffset = p3; MeasurementInterval = p4; ExpectedPower = p5;
         }
     }
 }
