@@ -430,7 +430,7 @@ namespace BriroDor.Measurements.IbspMeasurement
                 // Example: display time 2 ms gives Left 0, Center 1 ms, Right 2 ms.
                 double centerRef = m_ActualAcqTime.Value * 0.5;
                 double rightRef = m_ActualAcqTime.Value;
-                int xRefPos = m_xScaleRefPos.Value;
+                int xRefPos = (int)m_xScaleRefPos.Value;
                 double ref_x = 0;
 
                 switch ((BluetoothEnums.XRefPosition)m_xScaleRefPos.Value)

@@ -150,6 +150,23 @@ public class EmissionJobTests
         }
     }
 
+    // In-band spurious (Bluetooth): its display rule runs on each INIT with no error, and the channel at the
+    // centre holds the carrier while the channels beside it hold noise.
+    [Fact]
+    public void BluetoothInBandSpuriousRunsWithoutAnErrorAndFindsTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:IBSP");
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        var channels = Values(session.Execute(":FETC:IBSP?"));
+        Assert.InRange(channels[4], -10.5, -9.5);
+        Assert.True(channels[3] < -60 && channels[5] < -60);
+    }
+
     // Transmit band spurs (GSM mode, E-GSM base station at its middle channel, 942.6 MHz): a carrier of -30 dBm at
     // 950 MHz, inside the transmit band, is the worst spur, 7.4 MHz above the centre and 6 dB over the -36 dBm limit.
     // It runs in a program of its own, for the simulated carrier is a setting of the program.
