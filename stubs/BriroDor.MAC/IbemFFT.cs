@@ -1,6 +1,6 @@
 // Stand-in for the host platform's measurement engines and signal processing: IbemFFT (BriroDor.MAC). Its execution
 // measures the simulated input over its IF bandwidth centred on the transmit frequency: the power of each 1 MHz
-// channel (dBm, the transmit channel in the middle), the channels 1 MHz either side of the transmit frequency,
+// channel (dBm in single precision, the transmit channel in the middle), the channels 1 MHz either side of the transmit frequency,
 // the spectrum and the envelope (volts squared); it reports where its channels start.
 namespace BriroDor.MAC
 {
@@ -16,7 +16,7 @@ namespace BriroDor.MAC
             System.Func<double, double> band = f => SimulatedInput.BandPowerDbm(SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
             StartFrequency = TxFrequency - channels * 0.5e6;
             BandPowers = new double[channels];
-            for (int i = 0; i < channels; i++) BandPowers[i] = band(StartFrequency + (i + 0.5) * 1e6);
+            for (int i = 0; i < channels; i++) BandPowers[i] = (float)band(StartFrequency + (i + 0.5) * 1e6);
             TxRefIndex = channels / 2;
             TxRefPower = BandPowers[TxRefIndex];
             Pos1MHzTxPower = band(TxFrequency + 1e6);

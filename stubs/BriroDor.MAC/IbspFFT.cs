@@ -1,5 +1,5 @@
 // Stand-in for the host platform's measurement engines and signal processing: IbspFFT (BriroDor.MAC). Its execution
-// measures the simulated input: the power of each 1 MHz channel around the centre (dBm), the transmit channel's, the
+// measures the simulated input: the power of each 1 MHz channel around the centre (dBm in single precision), the transmit channel's, the
 // half megahertz beyond each of its edges, the spectrum and the envelope (volts squared); no EDR sync word (an unmodulated carrier).
 namespace BriroDor.MAC
 {
@@ -14,7 +14,7 @@ namespace BriroDor.MAC
             double start = RFCenterFrequency - (channels - 1) / 2.0 * 1e6, rbw = 100e3, toVoltsSq = 10 * System.Math.Log10(1000.0 / 50.0);
             System.Func<double, double, double> band = (f, width) => SimulatedInput.BandPowerDbm(SimulatedInput.SpectrumDbm(f, width, rbw, 101), f, width, rbw, 1.0, width);
             BandPowers = new double[channels];
-            for (int i = 0; i < channels; i++) BandPowers[i] = band(start + i * 1e6, 1e6);
+            for (int i = 0; i < channels; i++) BandPowers[i] = (float)band(start + i * 1e6, 1e6);
             TxRefIndex = System.Math.Min(System.Math.Max((int)System.Math.Round((TxFrequency - start) / 1e6), 0), channels - 1);
             TxRefPower = BandPowers[TxRefIndex];
             double tx = start + TxRefIndex * 1e6;

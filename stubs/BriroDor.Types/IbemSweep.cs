@@ -1,6 +1,6 @@
 // Stand-in for the host platform's data model: IbemSweep (BriroDor.Types), the in-band emission swept engine. Its
 // execution measures the simulated input in the 1 MHz channel it is given (the channels run up from its start
-// frequency): the channel's power (dBm) among the channels', the transmit channel's (the one holding the transmit
+// frequency): the channel's power (dBm in single precision) among the channels', the transmit channel's (the one holding the transmit
 // frequency), the channels 1 MHz either side of the transmit frequency, the spectrum (volts squared) and the
 // channel's envelope (dBm).
 namespace BriroDor.Types
@@ -74,7 +74,7 @@ namespace BriroDor.Types
             System.Func<double, double> band = f => global::BriroDor.MAC.SimulatedInput.BandPowerDbm(global::BriroDor.MAC.SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
             if (BandPowers == null || BandPowers.Length != channels) BandPowers = new double[channels];
             int index = System.Math.Min(System.Math.Max(IndexToExecute, 0), channels - 1);
-            BandPowers[index] = band(StartFrequency + (index + 0.5) * 1e6);
+            BandPowers[index] = (float)band(StartFrequency + (index + 0.5) * 1e6);
             TxRefIndex = System.Math.Min(System.Math.Max((int)System.Math.Floor((TxFrequency - StartFrequency) / 1e6), 0), channels - 1);
             TxRefPower = BandPowers[TxRefIndex];
             Pos1MHzTxPower = band(TxFrequency + 1e6);

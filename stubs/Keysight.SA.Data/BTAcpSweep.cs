@@ -1,6 +1,7 @@
 // Stand-in for the host platform's data model: BTAcpSweep (Keysight.SA.Data). Its execution measures the simulated
-// input in zero span at each 1 MHz channel from the start frequency: the channel powers (dBm), the transmit channel's
-// and its neighbours', and the envelope of the transmit channel.
+// input in zero span at each 1 MHz channel from the start frequency (the first 100 kHz step of the first channel, 450 kHz
+// below its centre): the channel powers (dBm, in single precision like the instrument's traces), the transmit channel's and its neighbours', and the envelope of the
+// transmit channel.
 namespace Keysight.SA.Data
 {
     public class BTAcpSweep : global::BriroDor.MAC.MacEngineBase
@@ -14,15 +15,15 @@ namespace Keysight.SA.Data
             BandPowers = new double[channels];
             for (int i = 0; i < channels; i++)
             {
-                double f = start + i * 1e6;
-                BandPowers[i] = global::BriroDor.MAC.SimulatedInput.BandPowerDbm(global::BriroDor.MAC.SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
+                double f = start + 0.45e6 + i * 1e6;
+                BandPowers[i] = (float)global::BriroDor.MAC.SimulatedInput.BandPowerDbm(global::BriroDor.MAC.SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
             }
-            TxRefIndex = System.Math.Min(System.Math.Max((int)System.Math.Round((tx - start) / 1e6), 0), channels - 1);
+            TxRefIndex = System.Math.Min(System.Math.Max((int)System.Math.Round((tx - start - 0.45e6) / 1e6), 0), channels - 1);
             TxRefPower = BandPowers[TxRefIndex];
             Pos1MHzTxPower = BandPowers[System.Math.Min(TxRefIndex + 1, channels - 1)];
             Neg1MHzTxPower = BandPowers[System.Math.Max(TxRefIndex - 1, 0)];
-            BandPowersStartFreq = start;
-            BandPowersStopFreq = start + (channels - 1) * 1e6;
+            BandPowersStartFreq = start + 0.45e6;
+            BandPowersStopFreq = start + 0.45e6 + (channels - 1) * 1e6;
             IQ_Data_dBm.Resize(points);
             for (int i = 0; i < points; i++) IQ_Data_dBm[i] = (float)TxRefPower;
             MaxRfEnvPower = System.Math.Pow(10, (TxRefPower - 10) / 10);

@@ -120,7 +120,8 @@ public class EmissionJobTests
 
     // In-band emission (Bluetooth): the power of each 1 MHz channel around the transmit channel (channel 0, 2402 MHz).
     // The carrier is put there, at -20 dBm, in a program of its own (the simulated carrier is set once a process):
-    // it fills the middle channel, then the channel 2 MHz below when the transmit channel moves up one.
+    // it fills the middle channel, then the channel 2 MHz below when the transmit channel moves up one; no channel
+    // breaks its limit. The Bluetooth ACP finds it in the transmit channel, none in the channel above, and no exception.
     [Fact]
     public void InBandEmissionMeasuresTheChannelsAroundTheTransmitChannel()
     {
@@ -133,20 +134,25 @@ public class EmissionJobTests
         start.EnvironmentVariables["SIMULATED_CARRIER"] = "2.402e9,-20";
         using (var program = System.Diagnostics.Process.Start(start))
         {
-            program.StandardInput.Write(":INST:SEL Bluetooth\n:CONF:IBEM\n:INIT\n*OPC?\n:FETC:IBEM1?\n:FETC:IBEM2?\n:CHAN 1\n:INIT\n*OPC?\n:FETC:IBEM1?\n:SYST:ERR?\n");
+            program.StandardInput.Write(":INST:SEL Bluetooth\n:CONF:IBEM\n:INIT\n*OPC?\n:FETC:IBEM1?\n:FETC:IBEM2?\n:CHAN 1\n:INIT\n*OPC?\n:FETC:IBEM1?\n:SYST:ERR?\n:CHAN 0\n:CONF:ACP\n:INIT\n*OPC?\n:FETC:ACP2?\n");
             program.StandardInput.Close();
             var answers = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("Could not load")).ToArray();
             var errors = program.StandardError.ReadToEnd();
             program.WaitForExit();
-            Assert.True(answers.Length == 6, errors);
+            Assert.True(answers.Length == 8, errors);
             var channels = Values(answers[1]);
             Assert.InRange(channels[4], -20.5, -19.5);
             Assert.True(channels[3] < -60 && channels[5] < -60);
             Assert.InRange(Values(answers[2])[1], -20.5, -19.5);
+            Assert.Equal(0, Values(answers[2])[4]);
             channels = Values(answers[4]);
             Assert.InRange(channels[2], -20.5, -19.5);
             Assert.True(channels[4] < -60);
             Assert.Equal("+0,\"No error\"", answers[5]);
+            var acp = Values(answers[7]);
+            Assert.InRange(acp[1], -20.5, -19.5);
+            Assert.True(acp[2] < -60);
+            Assert.Equal(0, acp[4]);
         }
     }
 
