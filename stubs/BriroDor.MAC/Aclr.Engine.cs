@@ -27,7 +27,8 @@ namespace BriroDor.MAC
                 narrowest = System.Math.Min(narrowest, bw);
             }
             double span = hi - lo > 0 ? (hi - lo) * 1.1 : 1e6, start = (lo + hi) / 2 - span / 2;
-            double rbw = narrowest < double.MaxValue ? narrowest / 100.0 : span / 1000.0;
+            // The resolution spans a few points at least, so that a carrier between two points is not lost.
+            double rbw = System.Math.Max(narrowest < double.MaxValue ? narrowest / 100.0 : span / 1000.0, 2.5 * span / (SweepPoints - 1));
             // The carrier of the simulated input sits at the engine's centre frequency.
             double[] trace = SimulatedInput.SpectrumDbm(CenterFrequency, span, rbw, SweepPoints);
             double shift = (lo + hi) / 2 - CenterFrequency;

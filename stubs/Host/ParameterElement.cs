@@ -1,6 +1,7 @@
 // Stand-in for the host platform's program: the data element through which the host joins a setting of the
 // data model to its SCPI command and query. A command's text becomes the setting's value as the setting
-// takes it (a number with its unit, clipped to the setting's range; an enum member by its SCPI name; ON/OFF);
+// takes it (a number with its unit, clipped to the setting's range; an enum member by its SCPI name; ON/OFF; a list,
+// element by element, comma-separated);
 // a text the setting refuses raises the SCPI error that the host posts.
 using System;
 using System.Globalization;
@@ -23,6 +24,15 @@ namespace Host
         internal override void SetText(string text)
         {
             string t = text.Trim(), upper = t.ToUpperInvariant();
+            if (_parameter.Value is ListValue list)
+            {
+                // A list setting takes its elements in the element type it holds.
+                string[] items = t.Split(',');
+                Array values = Array.CreateInstance(list.ElementType, items.Length);
+                for (int i = 0; i < items.Length; i++) values.SetValue(Element(list.ElementType, items[i].Trim()), i);
+                _parameter.Value = new ListValue(values);
+                return;
+            }
             switch (_parameter)
             {
                 case IBooleanParameter flag:
@@ -47,11 +57,22 @@ namespace Host
             }
         }
 
-        internal override string GetText()
+        static object Element(Type type, string t)
         {
-            object value = _parameter.Value;
+            string upper = t.ToUpperInvariant();
+            if (type == typeof(bool)) return upper == "ON" || upper == "1" ? true : upper == "OFF" || upper == "0" ? false : throw Illegal(t);
+            if (type.IsEnum) return ScpiNameAttribute.ParseEnum(type, t);
+            if (type == typeof(string)) return t.Trim('"', '\'');
+            return Convert.ChangeType(DoubleDataElement.ParseNumber(upper), type, CultureInfo.InvariantCulture);
+        }
+
+        internal override string GetText() => Text(_parameter.Value);
+
+        static string Text(object value)
+        {
             switch (value)
             {
+                case ListValue list: return string.Join(",", System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<object>(list), Text));
                 case bool flag: return flag ? "1" : "0";
                 case Enum member: return ScpiNameAttribute.ShortName(member);
                 case string words: return "\"" + words + "\"";

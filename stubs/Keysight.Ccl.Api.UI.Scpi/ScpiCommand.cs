@@ -24,7 +24,7 @@ namespace Keysight.Ccl.Api.UI.Scpi
 
     internal static class ScpiArguments
     {
-        // Each parameter takes the next argument; a list parameter takes all that are left.
+        // Each parameter takes the next argument; a list parameter, or a setting that holds a list, takes all that are left.
         internal static void Read(ScpiParameter[] parameters, IList<string> arguments)
         {
             int next = 0;
@@ -41,6 +41,11 @@ namespace Keysight.Ccl.Api.UI.Scpi
                     var rest = new List<string>();
                     for (; next < arguments.Count; next++) rest.Add(arguments[next]);
                     list.SetTexts(rest);
+                }
+                else if (parameter.DataElement?.ObjectValue is ListValue)
+                {
+                    parameter.Accept(string.Join(",", System.Linq.Enumerable.Skip(arguments, next)));
+                    next = arguments.Count;
                 }
                 else parameter.Accept(arguments[next++]);
             }

@@ -54,6 +54,15 @@ public class EmissionJobTests
         session.Execute(":FREQ:CENT 1.1 GHz");
         r = Run(session, ":FETC:ACP?");
         Assert.True(r[1] < -60);
+
+        // A second offset, 10 MHz out, turned on through the offset lists: it holds the carrier 10 MHz above the centre.
+        session.Execute(":ACP:OFFS:LIST 3 MHz,10 MHz,0,0,0,0");
+        session.Execute(":ACP:OFFS:LIST:STAT ON,ON,OFF,OFF,OFF,OFF");
+        Assert.Equal("1,1,0,0,0,0", session.Execute(":ACP:OFFS:LIST:STAT?"));
+        session.Execute(":FREQ:CENT 990 MHz");
+        r = Run(session, ":FETC:ACP?");
+        Assert.InRange(r[11], -10.5, -9.5);
+        Assert.True(r[1] < -60 && r[9] < -60);
     }
 
     // Harmonics: with the fundamental given (search off), the simulated input has no harmonics: the
