@@ -91,7 +91,7 @@ namespace BriroDor.MAC
             double carrierCenter = rc != null ? rc.CenterFrequency : CenterFrequency;
             double integBw = rc != null && rc.IntegBW > 0 ? rc.IntegBW : (Span > 0 ? Span : 1e6);
             double rbw = rc != null && rc.ResBW > 0 ? rc.ResBW : integBw / 100;
-            double[] carrier = SimulatedInput.SpectrumDbm(carrierCenter, integBw, rbw, SegmentPoints);
+            double[] carrier = SimulatedInput.SpectrumDbm(carrierCenter, integBw, rbw, Points(integBw, rbw));
             OffsetIntegLevel[0] = SimulatedInput.BandPowerDbm(carrier, carrierCenter, integBw, rbw, rc != null ? rc.NoiseBWRatio : 1, integBw);
             OffsetPSD[0] = OffsetIntegLevel[0] - 10 * System.Math.Log10(integBw);
             Peak(carrier, carrierCenter - integBw / 2, integBw, out OffsetMinMarginLevel[0], out OffsetMinMarginFrequency[0]);
@@ -111,7 +111,7 @@ namespace BriroDor.MAC
                 double span = System.Math.Max(stop - start, 1.0), center = (start + stop) / 2;
                 double orbw = op.ResBW > 0 ? op.ResBW : span / 100;
                 double[] trace = SimulatedInput.SegmentDbm(start, start + span, orbw, SegmentPoints);
-                OffsetIntegLevel[slot] = SimulatedInput.BandPowerDbm(trace, center, span, orbw, op.NoiseBWRatio, span);
+                OffsetIntegLevel[slot] = SimulatedInput.BandPowerDbm(SimulatedInput.SegmentDbm(start, start + span, orbw, Points(span, orbw)), center, span, orbw, op.NoiseBWRatio, span);
                 OffsetPSD[slot] = OffsetIntegLevel[slot] - 10 * System.Math.Log10(span);
                 double margin = double.PositiveInfinity, marginLevel = double.NaN, marginFreq = center;
                 for (int i = 0; i < trace.Length; i++)
@@ -140,6 +140,10 @@ namespace BriroDor.MAC
             PartialUpdate?.Invoke(this, System.EventArgs.Empty);
             OnCompleted();
         }
+
+        // A segment integrates over points no farther apart than the resolution allows (a carrier between two points is
+        // not lost), an odd number so that one lies at the centre; its trace keeps SegmentPoints.
+        private static int Points(double span, double rbw) => (int)System.Math.Max(SegmentPoints, 2 * System.Math.Ceiling(System.Math.Min(5e5, 1.25 * span / rbw)) + 1);
 
         private static void Peak(double[] trace, double start, double span, out double level, out double freq)
         {

@@ -111,6 +111,12 @@ public class EmissionJobTests
         r = Run(session, ":FETC:SEM?");
         Assert.True(r[1] < -60);
         Assert.InRange(r[21], -10.5, -9.5);
+
+        // With a reference resolution of 3 kHz, narrower than the carrier trace's point spacing, the power is the same.
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":SEM:BAND 3 kHz");
+        r = Run(session, ":FETC:SEM?");
+        Assert.InRange(r[1], -10.5, -9.5);
     }
 
     // Spurious emissions: of the default ranges, the one from 800 MHz to 1 GHz holds the carrier, listed as its one
