@@ -171,6 +171,21 @@ public class EmissionJobTests
         }
     }
 
+    // Bluetooth ACP by its FFT method: the 1 MHz channels around the centre, the carrier in the middle one.
+    [Fact]
+    public void BluetoothAcpFftMethodMeasuresTheChannelsAroundTheCentre()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:ACP");
+        session.Execute(":ACP:METH FFT");
+        session.Execute(":FREQ:CENT 1 GHz");
+        var channels = Run(session, ":FETC:ACP?");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        Assert.InRange(channels[4], -10.5, -9.5);
+        Assert.True(channels[3] < -60 && channels[5] < -60);
+    }
+
     // In-band spurious (Bluetooth): its display rule runs on each INIT with no error, and the channel at the
     // centre holds the carrier while the channels beside it hold noise.
     [Fact]
