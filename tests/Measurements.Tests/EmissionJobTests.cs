@@ -187,7 +187,7 @@ public class EmissionJobTests
     }
 
     // In-band spurious (Bluetooth): its display rule runs on each INIT with no error, and the channel at the
-    // centre holds the carrier while the channels beside it hold noise.
+    // centre holds the carrier while the channels beside it hold noise, by its FFT method and by its sweep.
     [Fact]
     public void BluetoothInBandSpuriousRunsWithoutAnErrorAndFindsTheCarrier()
     {
@@ -199,6 +199,13 @@ public class EmissionJobTests
         Assert.Equal("1", session.Execute("*OPC?"));
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
         var channels = Values(session.Execute(":FETC:IBSP?"));
+        Assert.InRange(channels[4], -10.5, -9.5);
+        Assert.True(channels[3] < -60 && channels[5] < -60);
+
+        // By its sweep method: the channels of the span that the FFT method left (9 MHz), one at a time.
+        session.Execute(":IBSP:METH SWE");
+        channels = Run(session, ":FETC:IBSP?");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
         Assert.InRange(channels[4], -10.5, -9.5);
         Assert.True(channels[3] < -60 && channels[5] < -60);
     }
