@@ -1,5 +1,5 @@
 // Stand-in for the host platform's spurious emission engine (BriroDor.MAC): for each range of its
-// parameter list (all of them, or the one of IndexToExecute) it sweeps the simulated input, keeps the
+// parameter list (all of them, or the one of IndexToExecute) it sweeps the simulated input (its points peak-detected), keeps the
 // trace, lists the peaks above the peak threshold that stand out by the peak excursion with their limit and pass/fail
 // under the range's number, and raises NewData and Completed.
 namespace BriroDor.MAC
@@ -81,6 +81,9 @@ namespace BriroDor.MAC
                 // A range's results are kept under the number its caller gives it.
                 int number = rp.RangeNumber;
                 double[] trace = SimulatedInput.SegmentDbm(rp.StartFrequency, rp.StopFrequency, rbw, points);
+                // A peak detector: the point whose bucket holds the carrier shows the carrier, however narrow the resolution.
+                int bucket = (int)System.Math.Round((SimulatedInput.CarrierHz - rp.StartFrequency) / (rp.StopFrequency - rp.StartFrequency) * (points - 1));
+                if (bucket >= 0 && bucket < points) trace[bucket] = System.Math.Max(trace[bucket], 10 * System.Math.Log10(System.Math.Pow(10, SimulatedInput.CarrierDbm / 10) + System.Math.Pow(10, SimulatedInput.NoiseDbm(rbw) / 10)));
                 var records = new System.Collections.ArrayList();
                 for (int i = 0; i < points; i++)
                 {

@@ -16,12 +16,13 @@ namespace BriroDor.Utils
         }
         public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateChildNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree tree, string path) => tree?.AddNodeToRoot(path);
         public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreateChildNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string path) => FindOrCreate(parent, path);
-        // Walks the ':'-separated path below the parent, adding the nodes that are not there yet.
+        // Walks the ':'-separated path below the parent, adding the nodes that are not there yet; an optional node keeps
+        // its brackets ("[:SENSe]" is the node [SENSe]).
         public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode FindOrCreate(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string path)
         {
             if (parent == null || path == null) return parent;
             var node = parent;
-            foreach (var part in path.Split(new[] { ':' }, global::System.StringSplitOptions.RemoveEmptyEntries))
+            foreach (var part in path.Replace("[:", ":[").Split(new[] { ':' }, global::System.StringSplitOptions.RemoveEmptyEntries))
                 node = node.FindChild(part) ?? node.AddChild(part);
             return node;
         }

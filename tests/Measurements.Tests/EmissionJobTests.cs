@@ -131,6 +131,16 @@ public class EmissionJobTests
         Assert.Equal(new double[] { 1, 1, 5, 1e9 }, r.Take(4));
         Assert.InRange(r[4], -10.5, -9.5);
         Assert.Equal(0, r[6]);
+
+        // The fifth range set through the range lists, 900.1234 MHz to 1.1 GHz at 100 kHz: its points miss 1 GHz, and the
+        // point whose bucket holds the carrier shows it at its level.
+        session.Execute(":SPUR:FREQ:STAR 1920 MHz,1893.5 MHz,2100 MHz,2175 MHz,900.1234 MHz");
+        session.Execute(":SPUR:FREQ:STOP 1980 MHz,1919.6 MHz,2101.5 MHz,2180 MHz,1100 MHz");
+        session.Execute(":SPUR:BAND 1.2 MHz,510 kHz,100 kHz,100 kHz,100 kHz");
+        r = Run(session, ":FETC:SPUR?");
+        Assert.Equal(7, r.Length);
+        Assert.InRange(r[3], 0.9998e9, 1.0002e9);
+        Assert.InRange(r[4], -10.5, -9.5);
     }
 
     // In-band emission (Bluetooth): the power of each 1 MHz channel around the transmit channel (channel 0, 2402 MHz).
