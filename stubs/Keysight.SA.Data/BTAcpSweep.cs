@@ -1,7 +1,7 @@
 // Stand-in for the host platform's data model: BTAcpSweep (Keysight.SA.Data). Its execution measures the simulated
 // input in zero span at each 1 MHz channel from the start frequency (the first 100 kHz step of the first channel, 450 kHz
-// below its centre): the channel powers (dBm, in single precision like the instrument's traces), the transmit channel's and its neighbours', and the envelope of the
-// transmit channel.
+// below its centre): the channel powers (dBm, in single precision like the instrument's traces), the transmit channel's
+// and the channels 1 MHz either side of it, and the envelope of the transmit channel.
 namespace Keysight.SA.Data
 {
     public class BTAcpSweep : global::BriroDor.MAC.MacEngineBase
@@ -12,16 +12,13 @@ namespace Keysight.SA.Data
         {
             int channels = System.Math.Max(System.Convert.ToInt32(TotalChannel ?? 1), 1), points = System.Math.Max(System.Convert.ToInt32(DataAmount ?? 1001), 2);
             double start = System.Convert.ToDouble(StartFrequency ?? 0.0), tx = System.Convert.ToDouble(TxFrequency ?? start), rbw = ResolutionBW > 0 ? ResolutionBW : 1e6;
+            System.Func<double, double> band = f => (float)global::BriroDor.MAC.SimulatedInput.BandPowerDbm(global::BriroDor.MAC.SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
             BandPowers = new double[channels];
-            for (int i = 0; i < channels; i++)
-            {
-                double f = start + 0.45e6 + i * 1e6;
-                BandPowers[i] = (float)global::BriroDor.MAC.SimulatedInput.BandPowerDbm(global::BriroDor.MAC.SimulatedInput.SpectrumDbm(f, 1e6, rbw, 101), f, 1e6, rbw, 1.0, 1e6);
-            }
+            for (int i = 0; i < channels; i++) BandPowers[i] = band(start + 0.45e6 + i * 1e6);
             TxRefIndex = System.Math.Min(System.Math.Max((int)System.Math.Round((tx - start - 0.45e6) / 1e6), 0), channels - 1);
             TxRefPower = BandPowers[TxRefIndex];
-            Pos1MHzTxPower = BandPowers[System.Math.Min(TxRefIndex + 1, channels - 1)];
-            Neg1MHzTxPower = BandPowers[System.Math.Max(TxRefIndex - 1, 0)];
+            Pos1MHzTxPower = band(start + 0.45e6 + (TxRefIndex + 1) * 1e6);
+            Neg1MHzTxPower = band(start + 0.45e6 + (TxRefIndex - 1) * 1e6);
             BandPowersStartFreq = start + 0.45e6;
             BandPowersStopFreq = start + 0.45e6 + (channels - 1) * 1e6;
             IQ_Data_dBm.Resize(points);

@@ -146,7 +146,7 @@ public class EmissionJobTests
     // In-band emission (Bluetooth): the power of each 1 MHz channel around the transmit channel (channel 0, 2402 MHz).
     // The carrier is put there, at -20 dBm, in a program of its own (the simulated carrier is set once a process):
     // it fills the middle channel, then the channel 2 MHz below when the transmit channel moves up one; no channel
-    // breaks its limit. The Bluetooth ACP finds it in the transmit channel, none in the channel above, and no exception.
+    // breaks its limit. The Bluetooth ACP finds it in the transmit channel, none 1 MHz either side, and no exception.
     [Fact]
     public void InBandEmissionMeasuresTheChannelsAroundTheTransmitChannel()
     {
@@ -176,7 +176,7 @@ public class EmissionJobTests
             Assert.Equal("+0,\"No error\"", answers[5]);
             var acp = Values(answers[7]);
             Assert.InRange(acp[1], -20.5, -19.5);
-            Assert.True(acp[2] < -60);
+            Assert.True(acp[2] < -60 && acp[3] < -60);
             Assert.Equal(0, acp[4]);
         }
     }
