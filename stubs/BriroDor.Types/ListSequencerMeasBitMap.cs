@@ -54,7 +54,6 @@ namespace BriroDor.Types
         LteModAccuracy,
         Evmsummary,
         SpectrumEmissionMask,
-        MeasureRFEnvelope = 0x40000000,
         BasicTxPower,
         BasicPhaseFreq,
         BasicIQData,
@@ -114,5 +113,7 @@ namespace BriroDor.Types
         TdscdmaModAcc,
         TdPvt,
         TdscdmaCdp,
+        // The highest bit of the bitmap setting; the names above it stay below it, within the setting's range.
+        MeasureRFEnvelope = 0x40000000,
     }
 }

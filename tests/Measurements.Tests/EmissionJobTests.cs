@@ -54,6 +54,15 @@ public class EmissionJobTests
         session.Execute(":FREQ:CENT 1.1 GHz");
         r = Run(session, ":FETC:ACP?");
         Assert.True(r[1] < -60);
+
+        // A second offset, 10 MHz out, turned on through the offset lists: it holds the carrier 10 MHz above the centre.
+        session.Execute(":ACP:OFFS:LIST 3 MHz,10 MHz,0,0,0,0");
+        session.Execute(":ACP:OFFS:LIST:STAT ON,ON,OFF,OFF,OFF,OFF");
+        Assert.Equal("1,1,0,0,0,0", session.Execute(":ACP:OFFS:LIST:STAT?"));
+        session.Execute(":FREQ:CENT 990 MHz");
+        r = Run(session, ":FETC:ACP?");
+        Assert.InRange(r[11], -10.5, -9.5);
+        Assert.True(r[1] < -60 && r[9] < -60);
     }
 
     // Harmonics: with the fundamental given (search off), the simulated input has no harmonics: the
@@ -102,6 +111,12 @@ public class EmissionJobTests
         r = Run(session, ":FETC:SEM?");
         Assert.True(r[1] < -60);
         Assert.InRange(r[21], -10.5, -9.5);
+
+        // With a reference resolution of 3 kHz, narrower than the carrier trace's point spacing, the power is the same.
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":SEM:BAND 3 kHz");
+        r = Run(session, ":FETC:SEM?");
+        Assert.InRange(r[1], -10.5, -9.5);
     }
 
     // Spurious emissions: of the default ranges, the one from 800 MHz to 1 GHz holds the carrier, listed as its one
@@ -116,11 +131,22 @@ public class EmissionJobTests
         Assert.Equal(new double[] { 1, 1, 5, 1e9 }, r.Take(4));
         Assert.InRange(r[4], -10.5, -9.5);
         Assert.Equal(0, r[6]);
+
+        // The fifth range set through the range lists, 900.1234 MHz to 1.1 GHz at 100 kHz: its points miss 1 GHz, and the
+        // point whose bucket holds the carrier shows it at its level.
+        session.Execute(":SPUR:FREQ:STAR 1920 MHz,1893.5 MHz,2100 MHz,2175 MHz,900.1234 MHz");
+        session.Execute(":SPUR:FREQ:STOP 1980 MHz,1919.6 MHz,2101.5 MHz,2180 MHz,1100 MHz");
+        session.Execute(":SPUR:BAND 1.2 MHz,510 kHz,100 kHz,100 kHz,100 kHz");
+        r = Run(session, ":FETC:SPUR?");
+        Assert.Equal(7, r.Length);
+        Assert.InRange(r[3], 0.9998e9, 1.0002e9);
+        Assert.InRange(r[4], -10.5, -9.5);
     }
 
     // In-band emission (Bluetooth): the power of each 1 MHz channel around the transmit channel (channel 0, 2402 MHz).
     // The carrier is put there, at -20 dBm, in a program of its own (the simulated carrier is set once a process):
-    // it fills the middle channel, then the channel 2 MHz below when the transmit channel moves up one.
+    // it fills the middle channel, then the channel 2 MHz below when the transmit channel moves up one; no channel
+    // breaks its limit. The Bluetooth ACP finds it in the transmit channel, none 1 MHz either side, and no exception.
     [Fact]
     public void InBandEmissionMeasuresTheChannelsAroundTheTransmitChannel()
     {
@@ -133,21 +159,65 @@ public class EmissionJobTests
         start.EnvironmentVariables["SIMULATED_CARRIER"] = "2.402e9,-20";
         using (var program = System.Diagnostics.Process.Start(start))
         {
-            program.StandardInput.Write(":INST:SEL Bluetooth\n:CONF:IBEM\n:INIT\n*OPC?\n:FETC:IBEM1?\n:FETC:IBEM2?\n:CHAN 1\n:INIT\n*OPC?\n:FETC:IBEM1?\n:SYST:ERR?\n");
+            program.StandardInput.Write(":INST:SEL Bluetooth\n:CONF:IBEM\n:INIT\n*OPC?\n:FETC:IBEM1?\n:FETC:IBEM2?\n:CHAN 1\n:INIT\n*OPC?\n:FETC:IBEM1?\n:SYST:ERR?\n:CHAN 0\n:CONF:ACP\n:INIT\n*OPC?\n:FETC:ACP2?\n");
             program.StandardInput.Close();
             var answers = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("Could not load")).ToArray();
             var errors = program.StandardError.ReadToEnd();
             program.WaitForExit();
-            Assert.True(answers.Length == 6, errors);
+            Assert.True(answers.Length == 8, errors);
             var channels = Values(answers[1]);
             Assert.InRange(channels[4], -20.5, -19.5);
             Assert.True(channels[3] < -60 && channels[5] < -60);
             Assert.InRange(Values(answers[2])[1], -20.5, -19.5);
+            Assert.Equal(0, Values(answers[2])[4]);
             channels = Values(answers[4]);
             Assert.InRange(channels[2], -20.5, -19.5);
             Assert.True(channels[4] < -60);
             Assert.Equal("+0,\"No error\"", answers[5]);
+            var acp = Values(answers[7]);
+            Assert.InRange(acp[1], -20.5, -19.5);
+            Assert.True(acp[2] < -60 && acp[3] < -60);
+            Assert.Equal(0, acp[4]);
         }
+    }
+
+    // Bluetooth ACP by its FFT method: the 1 MHz channels around the centre, the carrier in the middle one.
+    [Fact]
+    public void BluetoothAcpFftMethodMeasuresTheChannelsAroundTheCentre()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:ACP");
+        session.Execute(":ACP:METH FFT");
+        session.Execute(":FREQ:CENT 1 GHz");
+        var channels = Run(session, ":FETC:ACP?");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        Assert.InRange(channels[4], -10.5, -9.5);
+        Assert.True(channels[3] < -60 && channels[5] < -60);
+    }
+
+    // In-band spurious (Bluetooth): its display rule runs on each INIT with no error, and the channel at the
+    // centre holds the carrier while the channels beside it hold noise, by its FFT method and by its sweep.
+    [Fact]
+    public void BluetoothInBandSpuriousRunsWithoutAnErrorAndFindsTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:IBSP");
+        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        var channels = Values(session.Execute(":FETC:IBSP?"));
+        Assert.InRange(channels[4], -10.5, -9.5);
+        Assert.True(channels[3] < -60 && channels[5] < -60);
+
+        // By its sweep method: the channels of the span that the FFT method left (9 MHz), one at a time.
+        session.Execute(":IBSP:METH SWE");
+        channels = Run(session, ":FETC:IBSP?");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        Assert.InRange(channels[4], -10.5, -9.5);
+        Assert.True(channels[3] < -60 && channels[5] < -60);
     }
 
     // Transmit band spurs (GSM mode, E-GSM base station at its middle channel, 942.6 MHz): a carrier of -30 dBm at
