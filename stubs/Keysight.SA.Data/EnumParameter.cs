@@ -6,7 +6,7 @@ using System;
 
 namespace Keysight.SA.Data
 {
-    public class EnumParameter : Parameter<object>, IEnumParameter, IWrapAround
+    public class EnumParameter : Parameter<object>, IEnumParameter, IParameter<int>, IWrapAround
     {
         private readonly Type _enumType;
 
@@ -26,6 +26,12 @@ namespace Keysight.SA.Data
         public virtual Type EnumType { get { return _enumType; } }
         dynamic IEnumParameter.Value { get { return Value; } set { Value = value; } }
         dynamic IEnumParameter.PreviousValue { get { return PreviousValue; } }
+        // The code also reads and sets a selection as its enum's number, through the parameter's int interface.
+        int IParameter<int>.Value { get { return Convert.ToInt32(Value); } set { Value = value; } }
+        int IParameter<int>.DefaultValue { get { return Convert.ToInt32(DefaultValue); } set { DefaultValue = Coerce(value); } }
+        int IParameter<int>.PreviousValue { get { return Convert.ToInt32(PreviousValue); } }
+        bool IParameter<int>.SetIfNeeded(int value) { return SetIfDifferent(Coerce(value)); }
+        bool IParameter<int>.IsValid(int value) { return IsValid(Coerce(value)); }
         public Keysight.Ccl.Api.UI.EnumDataElement DataElement
         {
             get
