@@ -577,7 +577,7 @@ namespace BriroDor.Measurements
         /// </summary>
         protected virtual void CreateDependencies()
         {
-            base.CreateDependencies("BriroDor.GPSA.Deps", null);
+            CreateDependencies("BriroDor.GPSA.Deps", null);
 
             GpsaGateDepFactory.AddDeps(DependencyResolver, DataDictionary);
             PhNoiseOptDepFactory.AddDeps(DependencyResolver, DataDictionary);

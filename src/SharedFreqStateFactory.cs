@@ -99,10 +99,11 @@ namespace BriroDor.Measurements
             : this(dataDictionary, parentApplication, parametersToExclude, false, false)
         { }
 
-        // Nothing excluded.
+        // Nothing excluded; the center is kept per signal input, external mixing's included (the swept
+        // analyzer's frequency rules read it so).
         public SharedFreqStateFactory(InstInterfaces.IDataDictionary dataDictionary,
             Application.IApplication parentApplication)
-            : this(dataDictionary, parentApplication, (Hashtable)null)
+            : this(dataDictionary, parentApplication, null, false, true)
         { }
 
         public SharedFreqStateFactory(InstInterfaces.IDataDictionary dataDictionary,

@@ -88,7 +88,7 @@ namespace BriroDor.Application
             foreach (var key in new[] { "ExtGainDb", "ExtGainPreampDb", "ExtGainMsDb", "ExtGainBtsDb", "BBIQ ExtIGain", "BBIQ ExtQGain" })
                 data.Add(key, new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = key });
             data.Add("BBIQ QgainCoupled", new global::Keysight.SA.Data.BooleanParameter { Key = "BBIQ QgainCoupled" });
-            // The external mixer settings, with no mixer: no bias, no cable loss, a custom band of the first harmonic.
+            // The external mixer settings, with no mixer: no bias, no cable loss, a custom band of the first harmonic, no user IF.
             data.Add("ExtMixBias", new global::Keysight.SA.Data.DoubleParameter { Key = "ExtMixBias" });
             data.Add("ExtMixBiasState", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtMixBiasState" });
             data.Add("ExtMixCableIFLoss", new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = "ExtMixCableIFLoss" });
@@ -96,6 +96,7 @@ namespace BriroDor.Application
             data.Add("HarmonicTableType", HostEnum("HarmonicTableType", default(global::Keysight.SA.InstInterfaces.HarmonicTableType)));
             data.Add("Harmonic", new global::Keysight.SA.Data.IntParameter { Key = "Harmonic", DefaultValue = 1, Value = 1 });
             data.Add("LoDoubler", new global::Keysight.SA.Data.BooleanParameter { Key = "LoDoubler" });
+            data.Add("ExternalMixerUserIFFreq", new global::Keysight.SA.Data.FrequencyParameter { Key = "ExternalMixerUserIFFreq" });
             // The host's physics layer for the measurements' hardware requests.
             if (global::BriroDor.InstInterfaces.InstrumentServiceProvider.GetService<global::BriroDor.InstInterfaces.IPhysicsRequestFactories>() == null)
                 global::BriroDor.InstInterfaces.InstrumentServiceProvider.AddService<global::BriroDor.InstInterfaces.IPhysicsRequestFactories>(new global::BriroDor.InstInterfaces.PhysicsRequestFactories());
@@ -166,8 +167,9 @@ namespace BriroDor.Application
                 data.Add(key, new global::Keysight.SA.Data.BooleanParameter { Key = key });
             // Limit lines are not per MHz.
             data.Add("PerMHzState", new global::Keysight.SA.Data.BooleanParameter { Key = "PerMHzState" });
-            // The system's legacy averaging of hold traces: off.
+            // The system's legacy averaging of hold traces and legacy peak detector: off.
             data.Add("LegacyAverageHold", new global::Keysight.SA.Data.BooleanParameter { Key = "LegacyAverageHold" });
+            data.Add("LegacyPeakDetector", new global::Keysight.SA.Data.BooleanParameter { Key = "LegacyPeakDetector" });
             // No frequency scan range handed to the swept analyzer (its range to SA): off.
             data.Add("SA Use Range Settings", new global::Keysight.SA.Data.BooleanParameter { Key = "SA Use Range Settings" });
             // The system's extension of the band limits applies to no measurement: off.
@@ -181,6 +183,11 @@ namespace BriroDor.Application
             // The internal preamplifier that the application keeps for the engines it sets up: off, its low band.
             data.Add("Internal Preamp", new global::Keysight.SA.Data.BooleanParameter { Key = "Internal Preamp" });
             data.Add("Internal Preamp Band", HostEnum("Internal Preamp Band", global::BriroDor.Types.PreampBand.Low));
+            // No EMC standard: the analyzer's own filters and detectors; no standard monitoring.
+            data.Add(global::BriroDor.Names.EmcStandard, HostEnum(global::BriroDor.Names.EmcStandard, global::BriroDor.Types.EmcStandard.None));
+            data.Add(global::BriroDor.Names.EmcStandardMonitor, new global::Keysight.SA.Data.BooleanParameter { Key = global::BriroDor.Names.EmcStandardMonitor });
+            // The analog output (a system output setting): off.
+            data.Add("Analog Out", HostEnum("Analog Out", global::BriroDor.Types.AnalogOutMode.Off));
             // The limit test's verdict that a measurement publishes: not failed.
             data.Add("Calculate Climits Fail", new global::Keysight.SA.Data.BooleanParameter { Key = "Calculate Climits Fail" });
             // Signal identification (external mixing) is off; its mode stays at the enum's first value.

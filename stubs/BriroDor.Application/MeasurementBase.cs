@@ -180,7 +180,6 @@ namespace BriroDor.Application
         public void ClearDCCoupled() { }
         protected double[] _traceCalcDataPeak;
         public void CopyToArrayForCalcData(global::Keysight.Ccl.Api.UI.ListValue a0, ref double[] a1) { a1 = a0.ToArray<double>(); }
-        public void CreateDependencies(string a0, object a1) { }
         readonly global::System.Collections.Generic.Dictionary<global::System.Type, object> _arrayManagers = new global::System.Collections.Generic.Dictionary<global::System.Type, object>();
         public global::Common.MemoryManager.ArrayManager<T> GetArrayManager<T>()
         {

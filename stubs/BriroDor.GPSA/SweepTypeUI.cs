@@ -7,8 +7,9 @@ namespace BriroDor.GPSA
         Auto,
         FFT,
         None,
-        Normal,
         Sweep,
         Swept,
+        // The swept analyzer's rules name its swept sweep type (the "Swept" button, SWEep) Normal as well.
+        Normal = Sweep,
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the host platform's data model: AverageType (BriroDor.Types).
+// Stand-in for the host platform's data model: AverageType (BriroDor.Types). Several platform enums were merged into
+// it: the swept analyzer's log-power, power (RMS) and voltage averaging go by several names, which share numbers.
 namespace BriroDor.Types
 {
     public enum AverageType
@@ -9,10 +10,10 @@ namespace BriroDor.Types
         Power,
         Rms,
         Scalar,
-        LogPwrAvg,
-        Vrms,
-        LogPower,
-        LogScale,
+        LogPwrAvg = Log,
+        Vrms = Rms,
+        LogPower = Log,
+        LogScale = 9,
         Average,
         RMS,
         View,
@@ -28,9 +29,9 @@ namespace BriroDor.Types
         LinearFeedback,
         VideoLinear,
         NoAverage,
-        rms,
-        log,
-        linear,
-        VOLTage,
+        rms = Rms,
+        log = Log,
+        linear = Scalar,
+        VOLTage = 28,
     }
 }

@@ -1,19 +1,20 @@
-// Stand-in for the host platform's data model: EmcStandard (BriroDor.Types).
+// Stand-in for the host platform's data model: EmcStandard (BriroDor.Types). Several platform enums were merged
+// into it: their "no standard" members (None, Off, OFF, NONE) share one number.
 namespace BriroDor.Types
 {
     public enum EmcStandard
     {
         None,
-        Off,
-        Invalid,
+        Off = None,
+        Invalid = 2,
         Cispr,
         Mil,
         Custom,
         NoEMI,
         CISPR_14_1_2005_QP,
         EmcCispr,
-        OFF,
-        Emi,
+        OFF = None,
+        Emi = 10,
         CisprMilCert,
         Q_Cispr16_1_1_2012,
         CISPR,
@@ -23,8 +24,8 @@ namespace BriroDor.Types
         Vde0873PulseRbw,
         PulseRbw,
         MIL,
-        NONE,
-        Cispr2020,
+        NONE = None,
+        Cispr2020 = 21,
         Sa,
         UserDefined,
         Other,

@@ -2,7 +2,8 @@
 // when a rule's object changes it runs that rule's FirstChange, then Adjust on every rule that
 // names it (directly or through others) as a superior, in the order they were added. Changes made
 // by the rules while resolving start no new resolution. While deferred, changes are kept and run
-// by Resolve. Init adjusts every rule once with no instigator (a rule that fails for what the measurement
+// by Resolve. Before Init (the rules may still be being added) a resolution that reaches what the measurement is not yet
+// joined to is left there. Init adjusts every rule once with no instigator (a rule that fails for what the measurement
 // is not yet joined to is left for later changes); then each rule whose superiors are all outside the
 // resolver instigates the rules that follow it.
 using System;
@@ -17,6 +18,7 @@ namespace Common.DR
         private readonly List<DependencyInfo> _pending = new List<DependencyInfo>();
         private bool _resolving;
         private int _disabled;
+        private bool _initialized;
 
         public DependencyInfo Instigator { get; private set; }
         public bool IsDeferResolve { get; private set; }
@@ -52,6 +54,7 @@ namespace Common.DR
         // Adjusts every rule once, superiors before the rules that follow them, with no change being resolved.
         public void Init()
         {
+            _initialized = true;
             _resolving = true;
             Instigator = null;
             try
@@ -102,7 +105,8 @@ namespace Common.DR
             if (_resolving) { _changedWhileResolving.Add(info.Name); return; }
             if (IsDisabled) return;
             if (IsDeferResolve) { if (!_pending.Contains(info)) _pending.Add(info); return; }
-            Run(info, true);
+            try { Run(info, true); }
+            catch (NullReferenceException) when (!_initialized) { return; }
             DoneResolvingEvent?.Invoke(this, EventArgs.Empty);
         }
 
@@ -116,6 +120,8 @@ namespace Common.DR
                 if (firstChange) instigator.FirstChange(); else instigator.Adjust();
                 instigator.Visited = true;
                 var done = new HashSet<string> { instigator.Name };
+                var doneOrder = new List<string> { instigator.Name };
+                var adjustedAt = new Dictionary<DependencyInfo, int>();
                 Instigator = instigator;
                 bool more = true;
                 while (more)
@@ -124,11 +130,14 @@ namespace Common.DR
                     foreach (var info in _infos.ToArray())
                     {
                         if (info.Visited || !Follows(info, done)) continue;
+                        // A rule that cleared its Visited to be visited again runs again once another of its superiors has changed.
+                        if (adjustedAt.TryGetValue(info, out int at) && !info.SuperiorList.Any(n => doneOrder.IndexOf(n) >= at)) continue;
                         info.Visited = true;
                         _changedWhileResolving.Clear();
                         info.Adjust();
+                        adjustedAt[info] = doneOrder.Count;
                         // A rule that watches an object and left it as it was changes nothing for the rules that follow it.
-                        if (info.ExternalObject == null || _changedWhileResolving.Contains(info.Name)) done.Add(info.Name);
+                        if ((info.ExternalObject == null || _changedWhileResolving.Contains(info.Name)) && done.Add(info.Name)) doneOrder.Add(info.Name);
                         more = true;
                     }
                 }

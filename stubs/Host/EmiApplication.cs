@@ -14,16 +14,13 @@ namespace Host
         public EmiApplication()
         {
             var data = (DataDictionary)DataDictionary;
-            // No EMC standard: the analyzer's own filters and detectors.
-            foreach (var key in new[] { BriroDor.Names.EmcStandard, BriroDor.Names.EmcStandardPresetTo })
-                data.Add(key, Setting(key, BriroDor.Types.EmcStandard.None));
-            // The meters: no standard monitoring, no minimum attenuation protection on auto range.
-            foreach (var key in new[] { BriroDor.Names.EmcStandardMonitor, BriroDor.Names.AutoRangeAttenProtection })
-                data.Add(key, new BooleanParameter { Key = key });
-            // The mode's filter bandwidth (-3 dB, the analyzer's normal filters) and analog output (off).
+            // No EMC standard to preset to (the standard itself is the host's).
+            data.Add(BriroDor.Names.EmcStandardPresetTo, Setting(BriroDor.Names.EmcStandardPresetTo, BriroDor.Types.EmcStandard.None));
+            // The meters: no minimum attenuation protection on auto range.
+            data.Add(BriroDor.Names.AutoRangeAttenProtection, new BooleanParameter { Key = BriroDor.Names.AutoRangeAttenProtection });
+            // The mode's filter bandwidth (-3 dB, the analyzer's normal filters).
             data.Add("Resolution Bandwidth Filter Bandwidth", Setting("Resolution Bandwidth Filter Bandwidth", BriroDor.GPSA.RbwFilterBw.Threedb));
             data.Add("BW Type Bwcc", Setting("BW Type Bwcc", BriroDor.Types.BWTypeBwcc.Norm));
-            data.Add("Analog Out", Setting("Analog Out", BriroDor.Types.AnalogOutMode.Off));
             // The mode's three meters: on, with the detectors of src/'s meter default (peak, quasi peak, EMI average), their
             // bar graphs updating and their readings; 100 ms meas time; auto range and auto preamp off.
             var detectors = new EnumParameterArray<BriroDor.Types.Detector>(DetectorCoupling.GetDetectorMembers()) { Key = BriroDor.Names.BargraphDetector, Size = 3 };

@@ -10,28 +10,23 @@ public class SpectrumJobTests
 {
     static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
 
-    // Swept spectrum: the trace (frequency, level pairs) over the span shows the carrier at 1 GHz, -10 dBm, and its
-    // axis follows the span (each span in a session of its own).
+    // Swept spectrum: the trace (frequency, level pairs) over the span shows the carrier at 1 GHz, -10 dBm; its axis
+    // follows a centre set before the first sweep and a new span within the session. It runs in a program of its own,
+    // as the list sweep does: its dependency rules are built from the types of the project's assembly.
     [Fact]
     public void SweptSpectrumTracesTheCarrier()
     {
-        foreach (var (span, first) in new[] { ("10 MHz", 995e6), ("20 MHz", 990e6) })
+        var answers = RunProgram(":CONF:SA\n:FREQ:CENT 1.002 GHz\n:FREQ:SPAN 10 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:FREQ:SPAN 20 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:CALC:MARK1:MAX\n:CALC:MARK1:STAT?\n");
+        Assert.Equal(5, answers.Length);
+        foreach (var (trace, first) in new[] { (Values(answers[1]), 997e6), (Values(answers[3]), 992e6) })
         {
-            var session = new Host.Session();
-            session.Execute(":CONF:SA");
-            session.Execute(":FREQ:CENT 1 GHz");
-            session.Execute(":FREQ:SPAN " + span);
-            session.Execute(":INIT");
-            Assert.Equal("1", session.Execute("*OPC?"));
-            var trace = Values(session.Execute(":FETC:SAN1?"));
             Assert.Equal(first, trace[0]);
             int peak = Enumerable.Range(0, trace.Length / 2).OrderByDescending(i => trace[2 * i + 1]).First();
             Assert.Equal(1e9, trace[2 * peak]);
             Assert.InRange(trace[2 * peak + 1], -10.5, -9.5);
-            // A peak search turns the marker it names on.
-            session.Execute(":CALC:MARK1:MAX");
-            Assert.Equal("1", session.Execute(":CALC:MARK1:STAT?"));
         }
+        // A peak search turns the marker it names on.
+        Assert.Equal("1", answers[4]);
     }
 
     // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power
@@ -78,6 +73,18 @@ public class SpectrumJobTests
     [Fact]
     public void ListSweepMeasuresEachPoint()
     {
+        var answers = RunProgram(":CONF:LIST\n:LIST:FREQ 1 GHz,1.1 GHz\n:INIT\n*OPC?\n:FETC:LIST?\n");
+        Assert.True(answers.Length >= 2);
+        Assert.Equal("1", answers[0]);
+        var values = Values(answers[1]);
+        Assert.Equal(2, values.Length);
+        Assert.InRange(values[0], -10.5, -9.5);
+        Assert.True(values[1] < -100);
+    }
+
+    // Runs the start as a program of its own with the session's lines and gives its answers.
+    static string[] RunProgram(string session)
+    {
         var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
@@ -87,17 +94,12 @@ public class SpectrumJobTests
             start.EnvironmentVariables.Remove(key);
         using (var program = System.Diagnostics.Process.Start(start))
         {
-            try { program.StandardInput.Write(":CONF:LIST\n:LIST:FREQ 1 GHz,1.1 GHz\n:INIT\n*OPC?\n:FETC:LIST?\n"); program.StandardInput.Close(); }
+            try { program.StandardInput.Write(session); program.StandardInput.Close(); }
             catch (System.IO.IOException) { }
             var answers = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("Could not load")).ToArray();
-            var errors = program.StandardError.ReadToEnd();
+            program.StandardError.ReadToEnd();
             program.WaitForExit();
-            Assert.True(answers.Length >= 2, errors);
-            Assert.Equal("1", answers[0]);
-            var values = Values(answers[1]);
-            Assert.Equal(2, values.Length);
-            Assert.InRange(values[0], -10.5, -9.5);
-            Assert.True(values[1] < -100);
+            return answers;
         }
     }
     // Waveform (signal versus time): the mean power of the capture is the carrier's when it falls in the

@@ -249,6 +249,7 @@ namespace BriroDor.GPSA
             m_ndbLeftX = new TimeFreqParameter { Key = "NdBLeftX" };
             m_ndbRightX = new TimeFreqParameter { Key = "NdBRightX" };
 
+            m_acpEnhancedDynamicRange = new BooleanParameter { Key = "ACPEnhancedDynamicRange" };
             m_acpFilterState = new BooleanParameter { Key = "ACPFilterState" };
             m_measPreset = new BooleanParameter { Key = "Meas Preset" };
 
