@@ -80,7 +80,6 @@ namespace BriroDor.Measurements.WlanEvmMimo
         #endregion
         private IRemoteConnectionInfoManager _remoteManager = null;
         private EvmMimoParameterStateFactory _parStateFactory;
-        protected WlanMimoEVMMarkerDataHandler m_markerDataHandler;
         private Hashtable _dbSystem = null;
         private bool _WBDIFAvailable = false;
         private bool _DIFB40MAvailable = false;

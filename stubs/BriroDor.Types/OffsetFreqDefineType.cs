@@ -69,7 +69,9 @@ namespace BriroDor.Types
         ReferenceSpanAndRbw,
         Rbw3,
         Rbw4,
-        EdgeToEdge,
+        // The digital CATV offsets' definition: each offset channel as wide as the carrier's, its edges one offset
+        // frequency from the carrier's, as its centre is from the carrier centre.
+        EdgeToEdge = AbsoluteFromCarrier,
         // The offset limit table's definitions are the offset centre frequency calculator's: the offset frequency runs from the
         // carrier centre to the offset's centre, or to its inner edge.
         OffsetLimitCenter = AbsoluteFromCarrier,
