@@ -168,6 +168,7 @@ namespace Host
             var entry = _mode.Measurements.FirstOrDefault(e => ScpiMnemonicMatches(e.ScpiName, name));
             if (entry == null) throw new InstrumentException(ScpiStatusNumber.UndefinedHeader);
             var measurement = _application.Measurements.Values.OfType<MeasurementBase>().FirstOrDefault(m => m.GetType().FullName == entry.TypeName && (entry.Arguments == null || m.ScpiName == entry.ScpiName));
+            bool created = measurement == null;
             if (measurement == null)
             {
                 var type = typeof(BriroDor.Measurements.MeasMode).Assembly.GetType(entry.TypeName, true);
@@ -202,6 +203,8 @@ namespace Host
             // The host builds the measurement's commands before it swaps the measurement in.
             Join();
             measurement.HostSwapIn();
+            // A measurement the host creates starts from its preset state (its standard's settings, a noise figure's frequency list).
+            if (created) measurement.HostPreset();
         }
 
         static bool ScpiMnemonicMatches(string mixed, string text)

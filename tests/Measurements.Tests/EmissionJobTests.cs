@@ -65,6 +65,26 @@ public class EmissionJobTests
         Assert.True(r[1] < -60 && r[9] < -60);
     }
 
+    // Digital cable TV ACP, preset to its J.83/A standard as the host creates it: its 8 MHz offsets, defined edge to
+    // edge, are the adjacent 8 MHz channels; with the centre 8 MHz below the carrier the first upper offset holds it.
+    [Fact]
+    public void DigitalCatvAcpMeasuresTheAdjacentChannelsOfItsStandard()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL DigitalCATV");
+        session.Execute(":CONF:ACP");
+        session.Execute(":FREQ:CENT 1 GHz");
+        var r = Run(session, ":FETC:ACP?");
+        Assert.InRange(r[1], -10.5, -9.5);
+        Assert.True(r[5] < -70 && r[7] < -70);
+
+        session.Execute(":FREQ:CENT 992 MHz");
+        r = Run(session, ":FETC:ACP?");
+        Assert.InRange(r[7], -10.5, -9.5);
+        Assert.True(r[1] < -60);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // Harmonics: with the fundamental given (search off), the simulated input has no harmonics: the
     // distortion is the noise floor's, far below the carrier.
     [Fact]

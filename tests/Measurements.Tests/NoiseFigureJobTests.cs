@@ -10,8 +10,8 @@ public class NoiseFigureJobTests
 {
     static double[] Values(string answer) => answer.Split(',').Select(v => double.Parse(v, NumberStyles.Float, CultureInfo.InvariantCulture)).ToArray();
 
-    // The stop frequency (swept mode, RF context) resolves the amplifier's frequency list; with the spot ENR the sweep
-    // is valid and runs: the uncorrected noise figure is the analyzer's, the corrected one (its own noise taken out)
+    // The host presets the measurement it creates, which resolves the amplifier's frequency list; with the spot ENR the
+    // sweep is valid and runs: the uncorrected noise figure is the analyzer's, the corrected one (its own noise taken out)
     // 0 dB, and the cold power follows the resolution bandwidth (a third of it: 4.8 dB less). At a fixed frequency on
     // the carrier, the carrier's power swamps the noise: the noise figure goes up past 90 dB.
     [Fact]
@@ -19,7 +19,6 @@ public class NoiseFigureJobTests
     {
         var session = new Host.Session();
         Assert.Null(session.Execute(":CONF:NFIG"));
-        session.Execute(":NFIG:FREQ:STOP 2 GHz");
         session.Execute(":NFIG:CORR:ENR:MODE SPOT");
         session.Execute(":NFIG:BWID 3 MHz");
         session.Execute(":INIT");
