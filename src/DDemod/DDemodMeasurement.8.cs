@@ -19,11 +19,14 @@ namespace BriroDor.Measurements.DDemod
       {
         if (this._isAborted)
           return;
-        // An equalizer reset applies to this pass only: the flag is cleared and the results are published.
+        // An equalizer reset consumes this result pass. The flag is cleared and nothing is
+        // published, so the next pass will process normally.
         if (DDemodMeasUtils.IsSupportEqualizer(this.DataDictionary) && ((IParameter<bool>) this._eqFilterReset).Value)
         {
           ((IParameter<bool>) this._eqFilterReset).Value = false;
+          return;
         }
+        else
         {
           // Hold the demod engine lock while reading its results and status so they come from a
           // single acquisition.

@@ -93,6 +93,9 @@ public class OfdmModulationJobTests
         session.Execute(":INST:SEL ZigBee");
         session.Execute(":CONF:ZigBeeDDemod");
         session.Execute(":FREQ:CENT 1 GHz");
+        // The preset at configure resets the equalizer, whose first pass publishes nothing (its own rule).
+        session.Execute(":INIT");
+        Assert.Equal("-999", session.Execute(":FETC:ZigBeeDDemod1?").Split(',')[0]);
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
         var scalars = Values(session.Execute(":FETC:ZigBeeDDemod1?"));
