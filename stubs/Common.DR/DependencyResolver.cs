@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: DependencyResolver (Common.DR). Holds the rules;
 // when a rule's object changes it runs that rule's FirstChange, then Adjust on every rule that
 // names it (directly or through others) as a superior, in the order they were added. Changes made
-// by the rules while resolving start no new resolution. While deferred, changes are kept and run
+// by the rules while resolving start no new resolution: the rules that follow the changed object's
+// rule run in the same pass. While deferred, changes are kept and run
 // by Resolve. Init adjusts every rule once with no instigator (a rule that fails for what the measurement
 // is not yet joined to is left for later changes); then each rule whose superiors are all outside the
 // resolver instigates the rules that follow it.
@@ -113,9 +114,10 @@ namespace Common.DR
             {
                 foreach (var i in _infos) i.Visited = false;
                 Instigator = null;
+                _changedWhileResolving.Clear();
                 if (firstChange) instigator.FirstChange(); else instigator.Adjust();
                 instigator.Visited = true;
-                var done = new HashSet<string> { instigator.Name };
+                var done = new HashSet<string>(_changedWhileResolving) { instigator.Name };
                 Instigator = instigator;
                 bool more = true;
                 while (more)
@@ -127,8 +129,10 @@ namespace Common.DR
                         info.Visited = true;
                         _changedWhileResolving.Clear();
                         info.Adjust();
-                        // A rule that watches an object and left it as it was changes nothing for the rules that follow it.
-                        if (info.ExternalObject == null || _changedWhileResolving.Contains(info.Name)) done.Add(info.Name);
+                        // A rule that watches an object and left it as it was changes nothing for the rules that follow it;
+                        // an object a rule changed starts the rules that follow that object's rule.
+                        if (info.ExternalObject == null) done.Add(info.Name);
+                        done.UnionWith(_changedWhileResolving);
                         more = true;
                     }
                 }

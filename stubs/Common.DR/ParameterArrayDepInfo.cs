@@ -1,5 +1,6 @@
 // Stand-in for the host platform's data model: ParameterArrayDepInfo (Common.DR), a dependency rule
-// bound to a parameter array: ChangedIndex tells which element's change started the resolution.
+// bound to a parameter array: ChangedIndex tells which element's change started the resolution; a
+// direct change of an element leaves the array as it is.
 using System.Collections;
 using BriroDor.InstInterfaces;
 using Keysight.SA.Data;
@@ -49,6 +50,6 @@ namespace Common.DR
         }
 
         public virtual void ElementChanged(int indexThatChanged) { }
-        public virtual void ElementFirstChanged(int indexThatChanged) { Adjust(); }
+        public virtual void ElementFirstChanged(int indexThatChanged) { }
     }
 }

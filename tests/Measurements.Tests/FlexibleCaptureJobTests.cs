@@ -32,6 +32,11 @@ public class FlexibleCaptureJobTests
         Assert.Equal(-10, carrier[12], 0);
         // The sequence passed: no first failing acquisition.
         Assert.Equal("0", session.Execute(":FETC:LSEQ2?"));
+        // The step's measurement bits set remotely are kept by the run (transmit power and frequency error).
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 3");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(3, Values(session.Execute(":FETC:LSEQ?"))[7]);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 }

@@ -163,11 +163,12 @@ public class OfdmModulationJobTests
     [Fact]
     public void WlanFlexibleCaptureAnswersTheBurstPowerModulationAndMask()
     {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":CONF:WLS");
+        // The second burst frequency is set in the same session: the next run captures at it.
         foreach (var (frequency, error) in new[] { ("1e9", 0.0), ("999.99e6", 10000.0) })
         {
-            var session = new Host.Session();
-            session.Execute(":INST:SEL WLAN");
-            session.Execute(":CONF:WLS");
             session.Execute(":WLS:CAPT:BURS:FREQ " + frequency);
             session.Execute(":INIT");
             Assert.Equal("1", session.Execute("*OPC?"));
