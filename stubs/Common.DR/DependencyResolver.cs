@@ -1,7 +1,8 @@
 // Stand-in for the host platform's data model: DependencyResolver (Common.DR). Holds the rules;
 // when a rule's object changes it runs that rule's FirstChange, then Adjust on every rule that
 // names it (directly or through others) as a superior, in the order they were added. Changes made
-// by the rules while resolving start no new resolution. While deferred, changes are kept and run
+// by the rules while resolving start no new resolution: the rules that follow the changed object's
+// rule run in the same pass. While deferred, changes are kept and run
 // by Resolve. Before Init (the rules may still be being added) a resolution that reaches what the measurement is not yet
 // joined to is left there. Init adjusts every rule once with no instigator (a rule that fails for what the measurement
 // is not yet joined to is left for later changes); then each rule whose superiors are all outside the
@@ -117,10 +118,11 @@ namespace Common.DR
             {
                 foreach (var i in _infos) i.Visited = false;
                 Instigator = null;
+                _changedWhileResolving.Clear();
                 if (firstChange) instigator.FirstChange(); else instigator.Adjust();
                 instigator.Visited = true;
-                var done = new HashSet<string> { instigator.Name };
-                var doneOrder = new List<string> { instigator.Name };
+                var done = new HashSet<string>(_changedWhileResolving) { instigator.Name };
+                var doneOrder = new List<string>(done);
                 var adjustedAt = new Dictionary<DependencyInfo, int>();
                 Instigator = instigator;
                 bool more = true;
@@ -136,8 +138,10 @@ namespace Common.DR
                         _changedWhileResolving.Clear();
                         info.Adjust();
                         adjustedAt[info] = doneOrder.Count;
-                        // A rule that watches an object and left it as it was changes nothing for the rules that follow it.
-                        if ((info.ExternalObject == null || _changedWhileResolving.Contains(info.Name)) && done.Add(info.Name)) doneOrder.Add(info.Name);
+                        // A rule that watches an object and left it as it was changes nothing for the rules that follow it;
+                        // an object a rule changed starts the rules that follow that object's rule.
+                        if (info.ExternalObject == null && done.Add(info.Name)) doneOrder.Add(info.Name);
+                        foreach (var name in _changedWhileResolving) if (done.Add(name)) doneOrder.Add(name);
                         more = true;
                     }
                 }
