@@ -50,7 +50,12 @@ namespace BriroDor.Application
         public void SetScpiCommandAndQuery(object parameter, object command) => StateFactoryBase.RegisterScpi(parameter, command as string, false);
         public virtual void Abort() { _measSM?.Abort(); }
         public virtual void AbortAndRestart() => AbortAndRestart(false);
-        public virtual void AbortAndRestart(bool forceRestart) => AbortAndRestartFired?.Invoke(this, global::System.EventArgs.Empty);
+        // In continuous mode the restarted cycle runs here only when a caller waits for it (it reset the exit event, as a READ does).
+        public virtual void AbortAndRestart(bool forceRestart)
+        {
+            AbortAndRestartFired?.Invoke(this, global::System.EventArgs.Empty);
+            if (ContinuousMode?.Value == true && IsIdle() && !_waitMeasExit.WaitOne(0)) InitiateMeasurement();
+        }
         protected virtual void AddRadioDeviceRestrictDepInfos() { }
         // The host's base joins the measurement's MEASure/READ/FETCh queries to its own commands.
         public virtual void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree)
@@ -226,7 +231,9 @@ namespace BriroDor.Application
         }
         public void SubscribeToFrequencyChangeEvents(global::Keysight.SA.Data.IFrequencyParameter a0, global::Keysight.SA.Data.IFrequencyParameter a1) { }
         public void SubscribeToFrequencyChangeEvents(global::Keysight.SA.Data.InputFreqSetParameter a0, global::Keysight.SA.Data.IFrequencyParameter a1) { }
-        public void SynchAbortAndRestart(bool a0) { }
+        // The host aborts the cycle in progress and starts a new one at once, in single mode too: its callers (READ and MEASure
+        // queries, calibrations) then wait for that cycle's results.
+        public void SynchAbortAndRestart(bool a0) { _measSM?.Abort(); InitiateMeasurement(); }
         public static global::System.Collections.Generic.List<System.Enum> ToListEnum(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> a0) => default;
         public void UpdateDisplaySyncRootTimeStamp() { }
         public global::BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; } = new global::BriroDor.MAC.ArrayManagerObserver();

@@ -43,4 +43,25 @@ public class NoiseFigureJobTests
         Assert.True(Values(session.Execute(":FETC:NFIG?"))[7] > 90);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // READ and MEASure run a sweep of their own, in continuous mode as in single: READ follows a bandwidth change
+    // without an INIT (the cold power a third lower), and MEASure answers after its preset of the measurement.
+    [Fact]
+    public void ReadAndMeasureRunASweepOfTheirOwn()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:NFIG");
+        session.Execute(":NFIG:FREQ:STOP 2 GHz");
+        session.Execute(":NFIG:CORR:ENR:MODE SPOT");
+        session.Execute(":NFIG:BWID 3 MHz");
+        var wide = Values(session.Execute(":READ:NFIG?"));
+        Assert.InRange(wide[7], 14.9, 15.1);
+
+        session.Execute(":INIT:CONT OFF");
+        session.Execute(":NFIG:BWID 1 MHz");
+        var narrow = Values(session.Execute(":READ:NFIG?"));
+        Assert.InRange(wide[12] - narrow[12], 4.7, 4.85);
+        Assert.InRange(Values(session.Execute(":MEAS:NFIG?"))[7], 14.9, 15.1);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
