@@ -1,6 +1,7 @@
 // Stand-in for the host platform's services: the measurement state machine (BriroDor.StateMachine) that a
 // measurement holds. An initiate runs setup, then acquisition and result processing for every set point,
-// for as many averages as asked (or once), then returns to idle; abort and pause stop it between steps.
+// for as many averages as asked (or once), then returns to idle; abort and pause stop it between steps. It enters its
+// done state after each set point too (the measurement's done handler, before the next set point's acquisition).
 using System;
 using BriroDor.StateMachine.MeasStateMachine;
 
@@ -8,12 +9,12 @@ namespace BriroDor.StateMachine
 {
     public class MeasurementStateMachine
     {
-        readonly Action _setup, _acquisition, _processResults, _done;
+        readonly Action _setup, _acquisition, _processResults, _done, _setPointDone;
         bool _abortRequested;
 
-        public MeasurementStateMachine(Action setup, Action acquisition, Action processResults, Action done)
+        public MeasurementStateMachine(Action setup, Action acquisition, Action processResults, Action done, Action setPointDone = null)
         {
-            _setup = setup; _acquisition = acquisition; _processResults = processResults; _done = done;
+            _setup = setup; _acquisition = acquisition; _processResults = processResults; _done = done; _setPointDone = setPointDone;
         }
 
         public MeasState CurState { get; private set; } = MeasState.Idle;
@@ -51,6 +52,7 @@ namespace BriroDor.StateMachine
                         if (!Proceed()) return;
                         _acquisition?.Invoke();
                         SetPointCounter++;
+                        if (p < NumSetPoints - 1) _setPointDone?.Invoke();
                     }
                     if (!Proceed()) return;
                     if (AverageAutoIncrement) { AverageCounterNoLimit++; if (AverageCounter < Math.Max(1, AverageNumber)) AverageCounter++; }

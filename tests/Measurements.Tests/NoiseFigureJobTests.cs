@@ -63,4 +63,19 @@ public class NoiseFigureJobTests
         Assert.InRange(Values(session.Execute(":MEAS:NFIG?"))[7], 14.9, 15.1);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // Sweep averaging takes every average in one sweep's set points and counts one at each pass over the frequency
+    // list, in the done state after each set point: over three sweeps FETCh answers after INIT.
+    [Fact]
+    public void SweepAveragingOverThreeSweepsCompletes()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:NFIG");
+        session.Execute(":NFIG:CORR:ENR:MODE SPOT");
+        session.Execute(":NFIG:AVER ON");
+        session.Execute(":NFIG:AVER:COUN 3");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.InRange(Values(session.Execute(":FETC:NFIG?"))[7], 14.9, 15.1);
+    }
 }
