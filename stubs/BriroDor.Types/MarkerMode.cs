@@ -1,4 +1,6 @@
 // Stand-in for the host platform's data model: MarkerMode (BriroDor.Types).
+// Several platform enums are merged here; the swept SA's marker rules spell its marker modes OFF, NORMAL,
+// DELTA and FIXED where its set-up and the other rules say Off, Normal, Delta and Fixed: those share a number.
 namespace BriroDor.Types
 {
     public enum MarkerMode
@@ -15,11 +17,11 @@ namespace BriroDor.Types
         Marker1,
         RefTarg,
         ZeroDelta,
-        OFF,
-        NORMAL,
-        OPTIMIZE,
-        DELTA,
-        PositionAndValue,
+        OFF = Off,
+        NORMAL = Normal,
+        OPTIMIZE = 14,
+        DELTA = Delta,
+        PositionAndValue = 16,
         Position,
         POSITION,
         NOISE,
@@ -31,8 +33,8 @@ namespace BriroDor.Types
         Boolean,
         Discrete,
         Function,
-        FIXED,
-        none,
+        FIXED = Fixed,
+        none = 29,
         off,
         normal,
     }

@@ -73,6 +73,8 @@ namespace Keysight.SA.Data
             finally { if (outer) DataEventInProgress = false; }
         }
 
+        protected void RaiseDataTouched(object sender) { DataTouched?.Invoke(sender, EventArgs.Empty); }
+
         protected void RaiseValueChanged(object sender)
         {
             ValueChanged?.Invoke(sender, EventArgs.Empty);

@@ -34,6 +34,7 @@ namespace Keysight.SA.Data
                 {
                     var e = !MakesOwnElements && ElementType is Parameter p ? p.Clone() : CreateParameter();
                     e.ValueChanged += Element_ValueChanged;
+                    e.DataTouched += Element_DataTouched;
                     if (e is Parameter owned) owned.ParameterArray = this;
                     _items.Add(e);
                 }
@@ -85,6 +86,8 @@ namespace Keysight.SA.Data
         protected virtual global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery OnCreateScpiQuery(global::Keysight.Ccl.Api.UI.Scpi.ScpiParameterArray parameterArray, CdfExtensions.SANumericSuffixDataElement numericSuffixDataElement) { return null; }
 
         private void Element_ValueChanged(object sender, EventArgs e) { RaiseValueChanged(sender); }
+        // A rule that watches the array's touches hears each element's.
+        private void Element_DataTouched(object sender, EventArgs e) { RaiseDataTouched(sender); }
 
         public override void Preset()
         {

@@ -16,8 +16,8 @@ public class SpectrumJobTests
     [Fact]
     public void SweptSpectrumTracesTheCarrier()
     {
-        var answers = RunProgram(":CONF:SA\n:FREQ:CENT 1.002 GHz\n:FREQ:SPAN 10 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:FREQ:SPAN 20 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:CALC:MARK1:MAX\n:CALC:MARK1:STAT?\n");
-        Assert.Equal(5, answers.Length);
+        var answers = RunProgram(":CONF:SA\n:FREQ:CENT 1.002 GHz\n:FREQ:SPAN 10 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:FREQ:SPAN 20 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:CALC:MARK1:MAX\n:CALC:MARK1:STAT?\n:CALC:MARK1:MODE?\n");
+        Assert.Equal(6, answers.Length);
         foreach (var (trace, first) in new[] { (Values(answers[1]), 997e6), (Values(answers[3]), 992e6) })
         {
             Assert.Equal(first, trace[0]);
@@ -25,8 +25,9 @@ public class SpectrumJobTests
             Assert.Equal(1e9, trace[2 * peak]);
             Assert.InRange(trace[2 * peak + 1], -10.5, -9.5);
         }
-        // A peak search turns the marker it names on.
+        // A peak search turns the marker it names on, and its mode follows its state.
         Assert.Equal("1", answers[4]);
+        Assert.Equal("NORMAL", answers[5]);
     }
 
     // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power
