@@ -2,7 +2,8 @@
 // acquires the simulated input at its centre frequency across its IF bandwidth (the IQ samples, their power
 // envelope and spectrum) and fills the results of the burst it holds: its power from the signal, the carrier's
 // offset as the frequency offset, no frequency deviation (the carrier is unmodulated) and the noise of the band
-// as the DEVM; the packet type is the one configured; no bit was demodulated. Then it raises Completed.
+// as the DEVM; the packet type is the one configured (with auto-detect none is found in the unmodulated carrier:
+// Unknown); no bit was demodulated. Then it raises Completed.
 namespace BriroDor.MAC
 {
     public partial class TransmitAnalysis
@@ -28,9 +29,9 @@ namespace BriroDor.MAC
             double devm = 100 * System.Math.Sqrt(SimulatedIq.NoiseToSignal(CenterFrequency, band));
             BluetoothResult_AvgPower = BluetoothResult_PeakPower = BluetoothResult_GFSKAvgPower = BluetoothResult_DPSKAvgPower = power;
             MaxRfEnvPower = System.Math.Pow(10, (power - 30) / 10);
-            BluetoothResult_CarrierFreq = BluetoothResult_HeaderFreqOffset = SimulatedIq.OffsetHz(CenterFrequency, band);
+            BluetoothResult_CarrierFreq = BluetoothResult_HeaderFreqOffset = BluetoothResult_MaxFreq = SimulatedIq.OffsetHz(CenterFrequency, band);
             BluetoothResult_MaxRmsDEVM = BluetoothResult_MaxPeakDEVM = BluetoothResult_NinetyNinthPercentileDEVM = devm;
-            BluetoothResult_PacketType = PacketTypeInput;
+            BluetoothResult_PacketType = PacketTypeInput == BriroDor.MAC.BTEnums.PacketTypeEnum.TRANSMIT ? BriroDor.MAC.BTEnums.PacketTypeEnum.Unknown : PacketTypeInput;
             BluetoothResult_ErrorStatus = BriroDor.MAC.BTEnums.ErrorStatus.ERR_NONE;
             BluetoothResult_TraceHz = Segment(new float[points]);
             foreach (var property in GetType().GetProperties())

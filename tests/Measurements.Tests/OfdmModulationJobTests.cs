@@ -50,24 +50,25 @@ public class OfdmModulationJobTests
         Assert.Equal(10000, Values(session.Execute(":FETC:EVM1?"))[26], 0);
     }
 
-    // WLAN combined: transmit power, output spectrum and modulation accuracy of burst 1. The burst's frequency
-    // holds no carrier here, so its power is the noise of the IF band; the mod accuracy row is that of an ideal
-    // signal (no frequency error, spectral flatness passes).
+    // WLAN combined: transmit power and modulation accuracy of burst 1, its frequency (`:CWLan:CAPT:BURS:FREQ`) 10 kHz
+    // below the carrier: its power is the carrier's, the mod accuracy row that of an ideal signal (its frequency error
+    // the carrier's offset, spectral flatness passes).
     [Fact]
     public void WlanCombinedAnswersPowerAndModulationOfBurstOne()
     {
         var session = new Host.Session();
         session.Execute(":INST:SEL WLAN");
         session.Execute(":CONF:CWLan");
+        session.Execute(":CWLan:CAPT:BURS:FREQ 999.99 MHz");
         session.Execute(":CWLan:EVM ON");
         Assert.Equal("1", session.Execute(":CWLan:EVM?"));
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
         var all = Values(session.Execute(":FETC:CWLan1?"));
         Assert.Equal(904, all.Length);
-        Assert.InRange(all[0], -100, -60);
+        Assert.Equal(-10, all[0], 1);
         Assert.Equal(all[0], all[72], 6);
-        Assert.Equal(0, all[508]);
+        Assert.Equal(10000, all[508], 0);
         Assert.Equal(1, all[508 + 4]);
     }
 
@@ -120,21 +121,32 @@ public class OfdmModulationJobTests
         Assert.Equal(new[] { 0.0, 0.0, 1.0 }, Values(session.Execute(":FETC:FLAT1?")));
     }
 
-    // Transmit analysis (Bluetooth, the packet type at preset): the GFSK power of the burst is the carrier's, its frequency
-    // offset the carrier's (none at the tuned frequency), its DEVM the noise of the band.
+    // Transmit analysis (Bluetooth), tuned 10 kHz below the carrier. Its packet type detected (at preset): the basic
+    // rate results, the burst's power and carrier frequency offset the carrier's, the EDR ones not given; an EDR
+    // packet type set: the EDR results instead, the initial offset the carrier's, the DEVM the noise of the band.
     [Fact]
     public void TransmitAnalysisAnswersTheBurstPowerAndOffset()
     {
         var session = new Host.Session();
         session.Execute(":INST:SEL Bluetooth");
         session.Execute(":CONF:TX");
-        session.Execute(":FREQ:CENT 1 GHz");
+        session.Execute(":FREQ:CENT 999.99 MHz");
         session.Execute(":INIT");
         Assert.Equal("1", session.Execute("*OPC?"));
-        var results = Values(session.Execute(":FETC:TX1?"));
-        Assert.Equal(0, results[13], 3);
-        Assert.InRange(results[16], 0, 0.1);
-        Assert.InRange(results[19], -10.5, -9.5);
+        var basic = Values(session.Execute(":FETC:TX1?"));
+        Assert.Equal(-10, basic[0], 1);
+        Assert.Equal(10000, basic[10], 0);
+        Assert.True(double.IsNaN(basic[13]));
+        session.Execute(":TX:PACK:TYPE _2DH1");
+        Assert.Equal("EDR", session.Execute(":RAD:STAN?"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var edr = Values(session.Execute(":FETC:TX1?"));
+        Assert.True(double.IsNaN(edr[0]));
+        Assert.Equal(10000, edr[13], 0);
+        Assert.InRange(edr[16], 0, 0.1);
+        Assert.Equal(-10, edr[19], 1);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
     // WLAN in-band spurious (FFT method, a TV-band standard): the channels of 6 MHz from the start frequency hold
