@@ -26,10 +26,12 @@ namespace Agilent.Common.MemoryManager
         public bool IsAllocated => _s.Data.Length > 0;
         public bool KeepAlive { get => _s.KeepAlive; set => _s.KeepAlive = value; }
 
+        // An element is reached anywhere in the storage the segment holds, also past its length (as in a segment
+        // the array manager reserved, which a copy truncated and the caller resizes back).
         public T this[int index]
         {
-            get { if ((uint)index >= (uint)_s.Length) throw new IndexOutOfRangeException(); return _s.Data[index]; }
-            set { if ((uint)index >= (uint)_s.Length) throw new IndexOutOfRangeException(); _s.Data[index] = value; }
+            get { if ((uint)index >= (uint)_s.Data.Length) throw new IndexOutOfRangeException(); return _s.Data[index]; }
+            set { if ((uint)index >= (uint)_s.Data.Length) throw new IndexOutOfRangeException(); _s.Data[index] = value; }
         }
 
         public void Resize(int length)

@@ -50,16 +50,19 @@ public class OfdmModulationJobTests
         Assert.Equal(10000, Values(session.Execute(":FETC:EVM1?"))[26], 0);
     }
 
-    // WLAN combined: transmit power and modulation accuracy of burst 1, its frequency (`:CWLan:CAPT:BURS:FREQ`) 10 kHz
-    // below the carrier: its power is the carrier's, the mod accuracy row that of an ideal signal (its frequency error
-    // the carrier's offset, spectral flatness passes).
+    // WLAN combined: transmit power of two bursts and modulation accuracy of burst 1. Burst 1's frequency
+    // (`:CWLan:CAPT:BURS:FREQ`) is 10 kHz below the carrier: its power is the carrier's, its mod accuracy row that of
+    // an ideal signal (its frequency error the carrier's offset, spectral flatness passes); burst 2 holds only noise,
+    // and the average of the two is 3 dB below the carrier.
     [Fact]
     public void WlanCombinedAnswersPowerAndModulationOfBurstOne()
     {
         var session = new Host.Session();
         session.Execute(":INST:SEL WLAN");
         session.Execute(":CONF:CWLan");
-        session.Execute(":CWLan:CAPT:BURS:FREQ 999.99 MHz");
+        session.Execute(":CWLan:CAPT:BURS:NUMB 2");
+        session.Execute(":CWLan:CAPT:BURS:FREQ 999.99 MHz, 1.1 GHz");
+        session.Execute(":CWLan:TXP:BURS:STOP 2");
         session.Execute(":CWLan:EVM ON");
         Assert.Equal("1", session.Execute(":CWLan:EVM?"));
         session.Execute(":INIT");
@@ -67,9 +70,11 @@ public class OfdmModulationJobTests
         var all = Values(session.Execute(":FETC:CWLan1?"));
         Assert.Equal(904, all.Length);
         Assert.Equal(-10, all[0], 1);
-        Assert.Equal(all[0], all[72], 6);
+        Assert.InRange(all[2], -100, -60);
+        Assert.Equal(-13, all[72], 1);
         Assert.Equal(10000, all[508], 0);
         Assert.Equal(1, all[508 + 4]);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
     // WLAN EVM: view number 1 is the first view (the polar graph), which every standard shows, so a run posts
