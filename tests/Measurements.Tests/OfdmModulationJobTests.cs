@@ -142,6 +142,8 @@ public class OfdmModulationJobTests
         Assert.Equal(-10, basic[0], 1);
         Assert.Equal(10000, basic[10], 0);
         Assert.True(double.IsNaN(basic[13]));
+        // The basic rate summary holds the power's maximum, minimum and average slots.
+        Assert.Equal(-10, Values(session.Execute(":FETC:TX6?"))[4], 1);
         session.Execute(":TX:PACK:TYPE _2DH1");
         Assert.Equal("EDR", session.Execute(":RAD:STAN?"));
         session.Execute(":INIT");
