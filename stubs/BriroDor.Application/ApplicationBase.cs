@@ -122,6 +122,12 @@ namespace BriroDor.Application
             data.Add("DirectADC", new global::Keysight.SA.Data.BooleanParameter { Key = "DirectADC" });
             // No LVDS output on the digital bus.
             data.Add("Digital Bus LVDS Out", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus LVDS Out" });
+            // Nor wideband streaming on it, and its marks 1 and 2 are off.
+            data.Add("Digital Bus Wideband", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus Wideband" });
+            data.Add("Digital Bus Wideband Data", HostEnum("Digital Bus Wideband Data", default(global::BriroDor.GpsaEngine.DigitalBusData)));
+            data.Add("Digital Bus Wideband Scale", new global::Keysight.SA.Data.DoubleParameter { Key = "Digital Bus Wideband Scale", DefaultValue = 1.0, Value = 1.0 });
+            data.Add("Digital Bus Mark 1 State", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus Mark 1 State" });
+            data.Add("Digital Bus Mark 2 State", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus Mark 2 State" });
             // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
             data.Add("EditHarmonicTableCheckBoxAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "EditHarmonicTableCheckBoxAvailable", DefaultValue = true, Value = true });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });

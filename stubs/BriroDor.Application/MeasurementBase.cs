@@ -311,8 +311,13 @@ namespace BriroDor.Application
             _viewAdapter.MeasurementInfo = MeasurementInfo;
             // The name of the measurement's view on show, none yet.
             DataDictionary?.Add("ActiveViewName", new global::Keysight.SA.Data.StringParameter { Key = "ActiveViewName" });
+            // Nor of its active window.
+            DataDictionary?.Add("ActiveWindowName", new global::Keysight.SA.Data.StringParameter { Key = "ActiveWindowName", Value = "" });
             // The host's request to set the measurement up without running it: off.
             DataDictionary?.Add("SetupOnly", new global::Keysight.SA.Data.BooleanParameter { Key = "SetupOnly" });
+            // The trigger sources of the digital bus's marks 1 and 2 (which the measurement's trigger settings follow): free run.
+            foreach (var n in new[] { "1", "2" })
+                DataDictionary?.Add("Digital Bus Mark " + n, new global::Keysight.SA.Data.EnumParameter<global::BriroDor.Types.TriggerSource>(true) { Key = "Digital Bus Mark " + n, Value = global::BriroDor.Types.TriggerSource.Free_Run });
             // The state factories the measurement builds while it is being made take its dictionary and SCPI extender.
             if (DataDictionary != null) new StateFactoryManager(DataDictionary, _scpiExtender);
             // A mode always shows a measurement: the first one the host makes in a mode is its current one from the start.

@@ -4,7 +4,20 @@ namespace BriroDor.GPSA.Rules
     public class PhysicsTypeRules
     {
         public static double DeEmphasisToTime(global::BriroDor.Types.Deemphasis a0) => default;
-        public static int MapUIBwToWindowLength(global::BriroDor.Types.RtsaBWType a0) => default;
+        // The FFT window length of a real-time RBW choice: BW6, BW5 and BW4 take 32, 64 and 128 points (as the code
+        // says), each narrower choice twice the one before; the others the whole 1024-point window.
+        public static int MapUIBwToWindowLength(global::BriroDor.Types.RtsaBWType a0)
+        {
+            switch (a0)
+            {
+                case global::BriroDor.Types.RtsaBWType.BW6: return 32;
+                case global::BriroDor.Types.RtsaBWType.BW5: return 64;
+                case global::BriroDor.Types.RtsaBWType.BW4: return 128;
+                case global::BriroDor.Types.RtsaBWType.BW3: return 256;
+                case global::BriroDor.Types.RtsaBWType.BW2: return 512;
+                default: return 1024;
+            }
+        }
         public static global::BriroDor.Dsp.FftWindow MapUItoCommonFftWindow(global::BriroDor.Types.RtsaFilterType a0) => default;
         public static global::BriroDor.Utils.FFTWindowType MapUItoPhysicsType(global::BriroDor.Types.RtsaFilterType a0) => default;
         public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.TriggerSource a0) => a0;

@@ -85,6 +85,20 @@ namespace BriroDor.GPSA
                     Array.Copy(BriroDor.MAC.SimulatedInput.SpectrumDbm(Inputs.CenterFrequency, Inputs.Span, Inputs.ResolutionBW, s.NumPoints), s.Y, s.NumPoints);
                 s.NumValidPoints = s.NumPoints;
             }
+            // The real-time density: the share of the sweep's spectra (all alike here) at each of 100 levels over the ten
+            // divisions below the reference level, a row a level (the lowest first), a column a point of the span.
+            if (Inputs.DoHistogram && Data[0].NumPoints > 0)
+            {
+                int w = Data[0].NumPoints, h = 100;
+                var map = new Agilent.Common.MemoryManager.ArraySegmentEx<float> { Length = w * h };
+                double bottom = Inputs.RefLevel - 10 * Inputs.ScalePerDiv, step = 10 * Inputs.ScalePerDiv / h;
+                for (int x = 0; x < w; x++)
+                {
+                    double row = Math.Floor((Data[0].Y[x] - bottom) / step);
+                    if (row >= 0 && row < h) map[(int)row * w + x] = 1f;
+                }
+                lock (RtsaResults.Syncroot) { RtsaResults.Histogram = new BriroDor.Types.RtsaHistogram { DensityMap = map, Width = w, Height = h }; RtsaResults.Width = w; RtsaResults.Height = h; }
+            }
             lock (RtsaResults.Syncroot) { RtsaResults.FftCount++; RtsaResults.ResultCounter++; RtsaResults.Edition++; }
             Completed?.Invoke(this, EventArgs.Empty);
         }

@@ -111,7 +111,8 @@ namespace BriroDor.GPSA
         public BriroDor.Types.RfBurstTriggerLevelType RfBurstTriggerLevelType { get; set; }
         public double RflOffset { get; set; }
         public BriroDor.MAC.SAInputOutputProperties SAInputOutputs { get; set; } = new BriroDor.MAC.SAInputOutputProperties();
-        public double ScalePerDiv { get; set; }
+        // The display's scale until the measurement gives its own: 10 dB a division (below a 0 dBm reference level).
+        public double ScalePerDiv { get; set; } = 10.0;
         public bool ScaleTypeLog { get; set; }
         public double SecondInputAttenuation { get; set; }
         public object SetupOnly { get; set; }

@@ -1,7 +1,8 @@
-// Stand-in for the host platform's measurement engines and signal processing: DigitalBusData (BriroDor.GpsaEngine).
+// Stand-in for the host platform's measurement engines and signal processing: DigitalBusData (BriroDor.GpsaEngine),
+// the kind of data the wideband digital bus streams; the code reads it from an enum setting.
 namespace BriroDor.GpsaEngine
 {
-    public class DigitalBusData
+    public enum DigitalBusData
     {
     }
 }
