@@ -93,6 +93,8 @@ namespace BriroDor.Application
             data.Add("ExtMixBiasState", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtMixBiasState" });
             data.Add("ExtMixCableIFLoss", new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = "ExtMixCableIFLoss" });
             data.Add("ExtMixBand", HostEnum("ExtMixBand", global::BriroDor.Types.ExtMixSelection.Custom));
+            // The IF path the mixer's signal takes: the standard one.
+            data.Add("ExtMixIFType", HostEnum("ExtMixIFType", global::BriroDor.Types.IFPathMode.Std));
             data.Add("HarmonicTableType", HostEnum("HarmonicTableType", default(global::Keysight.SA.InstInterfaces.HarmonicTableType)));
             data.Add("Harmonic", new global::Keysight.SA.Data.IntParameter { Key = "Harmonic", DefaultValue = 1, Value = 1 });
             data.Add("LoDoubler", new global::Keysight.SA.Data.BooleanParameter { Key = "LoDoubler" });
