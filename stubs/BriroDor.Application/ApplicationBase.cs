@@ -93,6 +93,8 @@ namespace BriroDor.Application
             data.Add("ExtMixBiasState", new global::Keysight.SA.Data.BooleanParameter { Key = "ExtMixBiasState" });
             data.Add("ExtMixCableIFLoss", new global::Keysight.SA.Data.RelativeAmplitudeParameter { Key = "ExtMixCableIFLoss" });
             data.Add("ExtMixBand", HostEnum("ExtMixBand", global::BriroDor.Types.ExtMixSelection.Custom));
+            // The IF path the mixer's signal takes: the standard one.
+            data.Add("ExtMixIFType", HostEnum("ExtMixIFType", global::BriroDor.Types.IFPathMode.Std));
             data.Add("HarmonicTableType", HostEnum("HarmonicTableType", default(global::Keysight.SA.InstInterfaces.HarmonicTableType)));
             data.Add("Harmonic", new global::Keysight.SA.Data.IntParameter { Key = "Harmonic", DefaultValue = 1, Value = 1 });
             data.Add("LoDoubler", new global::Keysight.SA.Data.BooleanParameter { Key = "LoDoubler" });
@@ -122,6 +124,12 @@ namespace BriroDor.Application
             data.Add("DirectADC", new global::Keysight.SA.Data.BooleanParameter { Key = "DirectADC" });
             // No LVDS output on the digital bus.
             data.Add("Digital Bus LVDS Out", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus LVDS Out" });
+            // Nor wideband streaming on it, and its marks 1 and 2 are off.
+            data.Add("Digital Bus Wideband", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus Wideband" });
+            data.Add("Digital Bus Wideband Data", HostEnum("Digital Bus Wideband Data", default(global::BriroDor.GpsaEngine.DigitalBusData)));
+            data.Add("Digital Bus Wideband Scale", new global::Keysight.SA.Data.DoubleParameter { Key = "Digital Bus Wideband Scale", DefaultValue = 1.0, Value = 1.0 });
+            data.Add("Digital Bus Mark 1 State", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus Mark 1 State" });
+            data.Add("Digital Bus Mark 2 State", new global::Keysight.SA.Data.BooleanParameter { Key = "Digital Bus Mark 2 State" });
             // The external mixer's harmonic table may be edited (a measurement may hide the choice while it runs).
             data.Add("EditHarmonicTableCheckBoxAvailable", new global::Keysight.SA.Data.BooleanParameter { Key = "EditHarmonicTableCheckBoxAvailable", DefaultValue = true, Value = true });
             data.Add("Continuous Mode", new global::Keysight.SA.Data.BooleanParameter { Key = "Continuous Mode", DefaultValue = true, Value = true });
