@@ -8,12 +8,15 @@ namespace Host
     {
         public static int Main()
         {
+            // The answers keep standard output; what the code itself prints to the console goes to standard error.
+            var answers = Console.Out;
+            Console.SetOut(Console.Error);
             var session = new Session();
             string line;
             while ((line = Console.ReadLine()) != null)
             {
                 string answer = session.Execute(line);
-                if (answer != null) Console.WriteLine(answer);
+                if (answer != null) answers.WriteLine(answer);
             }
             return 0;
         }
