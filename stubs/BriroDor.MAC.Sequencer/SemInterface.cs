@@ -1,4 +1,5 @@
 // Stand-in for the host platform's measurement engines and signal processing: SemInterface (BriroDor.MAC.Sequencer).
+using System.Linq;
 namespace BriroDor.MAC.Sequencer
 {
     public class SemInterface : MeasInterfaceBase
@@ -19,7 +20,8 @@ namespace BriroDor.MAC.Sequencer
         public double[] SemOffsetMinMargin { get; set; }
         public double[] SemOffsetMinMarginFrequency { get; set; }
         public double[] SemOffsetMinMarginLevel { get; set; }
-        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; }
+        // The engine's table of offsets, one entry an offset the measurement sets up.
+        public BriroDor.MAC.Sem.OffsetParameters[] SemOffsetParametersTable { get; set; } = System.Linq.Enumerable.Range(0, 12).Select(i => new BriroDor.MAC.Sem.OffsetParameters()).ToArray();
         public BriroDor.MAC.Sem.LimitState SemWlanLimitState { get; set; }
         public BriroDor.Types.WLANRadioStandard SemWlanRadioStd { get; set; }
     }

@@ -22,7 +22,8 @@ namespace BriroDor.MAC
         // Runs the sequence on the simulated signal: each acquisition, tuned to its frequency, and each of its analysis
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
-        // an unmodulated carrier's phase error of none). A step's other measurements are not made here.
+        // an unmodulated carrier's phase error of none), and of a W-CDMA acquisition, its modulation accuracy. A step's other
+        // measurements are not made here.
         public void Execute()
         {
             if (Sequence != null)
@@ -56,6 +57,22 @@ namespace BriroDor.MAC
                             m.Results[(int)Keysight.NativeMemory.Arrays.ListSequencerBasicPhaseFreqResults.SequencerResult_FreqErrorAverage] = error;
                             m.Results[(int)Keysight.NativeMemory.Arrays.ListSequencerBasicPhaseFreqResults.SequencerResult_FreqErrorTransmit] = error;
                             m.Results[(int)Keysight.NativeMemory.Arrays.ListSequencerBasicPhaseFreqResults.BasicAvgFrequencyErrorResult] = error;
+                            if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        // W-CDMA modulation accuracy (bit 0x1000 of a W-CDMA acquisition's step), a demodulating measurement of the
+                        // leased W-CDMA mode: what an ideal W-CDMA signal at the simulated carrier gives, in its 3.84 MHz channel (rho
+                        // and EVM from its signal to noise, its frequency error against the tuning), under the mode's results.
+                        if (acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA && (step.MeasurementBitmap & 0x1000) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x1000, BriroDor.Types.ListSequencerMeasBitMap.SequencerMeas_CDMA2000_ModulationAccuracy);
+                            m.ModeName = "WCDMA Mode";
+                            double mer = IdealModulation.MerDb(acquisition.Frequency, 3.84e6);
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_Rho] = 1 / (1 + System.Math.Pow(10, -mer / 10));
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_PeakCodeDomainErrorDb] = IdealModulation.NoOffsetDb;
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_WcdmaRms] = IdealModulation.EvmPercent(mer);
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_WcdmaPeak] = IdealModulation.EvmPercent(mer);
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_FreqError] = inBand ? IdealModulation.FrequencyErrorHz(acquisition.Frequency) : 0;
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_IqOriginOffset] = IdealModulation.NoOffsetDb;
                             if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
                         }
                         step.AnalysisStepIntegrity = BriroDor.MAC.IntegrityResult.Complete;

@@ -83,7 +83,6 @@ namespace BriroDor.Types
         SequencerMeas_Pvt,
         SequencerMeas_Orfs,
         SequencerMeas_QPSK_EVM,
-        SequencerMeas_CDMA2000_ModulationAccuracy,
         TD_SCDMA_MOD_ACC,
         WCDMA_CDP,
         PHASE_DISC,
@@ -113,6 +112,9 @@ namespace BriroDor.Types
         TdscdmaModAcc,
         TdPvt,
         TdscdmaCdp,
+        // The modulation accuracy of the code-division standards (cdma2000, 1xEV-DO, W-CDMA, LTE): the results reader keys
+        // it by its mode where its type is Cdma2000, as each mode registers its results under this name.
+        SequencerMeas_CDMA2000_ModulationAccuracy = Cdma2000,
         // The highest bit of the bitmap setting; the names above it stay below it, within the setting's range.
         MeasureRFEnvelope = 0x40000000,
     }

@@ -32,10 +32,6 @@ namespace BriroDor.Types
         OffsetFromChSpcAndIntegBw,
         OffsetFromChSpcAndCarrier,
         CarrierBandModulationSpectrumBandwidth,
-        OffsetCenter,
-        LowerWingStart,
-        CarrierEdge,
-        NextCarrierEdge,
         FoffsetCenter,
         FoffsetEdge,
         Cumulative,
@@ -78,5 +74,11 @@ namespace BriroDor.Types
         OffsetLimitEdge = BandEdgesAreAtOffsetFrequencyTimesTwo,
         // The ZigBee offsets' absolute definition: from the carrier centre.
         Absolute = AbsoluteFromCarrier,
+        // The flexible capture's leased ACP reads the ACP's definitions by its own names, each the same offset centre:
+        // from the carrier centre, its inner edge from there, and both from the carrier's edge.
+        OffsetCenter = AbsoluteFromCarrier,
+        LowerWingStart = BandEdgesAreAtOffsetFrequencyTimesTwo,
+        CarrierEdge = CenterToBlockCenter,
+        NextCarrierEdge = CenterToBlockEdge,
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the host platform's services: KeyStrings (BriroDor.Utils.DataDictionary).
-// Each key reads as its own name.
+// Each key reads as its own name; the radio device as the mode set-up's key for it (RadioDeviceStateFactory).
 namespace BriroDor.Utils.DataDictionary
 {
     public class KeyStrings
@@ -7,7 +7,7 @@ namespace BriroDor.Utils.DataDictionary
         public static string PlatformDatabase => nameof(PlatformDatabase);
         public static string PreambleSignature => nameof(PreambleSignature);
         public static string PreambleSignatureAuto => nameof(PreambleSignatureAuto);
-        public static string RadioDevice => nameof(RadioDevice);
+        public static string RadioDevice => "Radio Device";
         public static string SlotFormat => nameof(SlotFormat);
     }
 }

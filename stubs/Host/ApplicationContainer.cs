@@ -1,6 +1,9 @@
 // Stand-in for the host platform's program: its application container, which hands a measurement the
-// application of a mode by name. Here it holds the modes' applications the session has created; a mode
-// that has not been selected in the session is not loaded, and the container answers none for it.
+// application of a mode by name. It holds the modes' applications the session has created; and, as every
+// installed mode's application and its measurements exist in the host to be leased, a mode that a measurement
+// leases (the flexible capture's radio standards, by the names the code asks for) is created on its first
+// request, with the measurements it leases. Any other mode that has not been selected in the session is not
+// loaded, and the container answers none for it.
 using System;
 using System.Collections.Generic;
 using BriroDor.Application;
@@ -10,16 +13,31 @@ namespace Host
 {
     class ApplicationContainer : IApplicationContainer
     {
+        // The leased modes by the code's names: the start's mode, and each leased measurement's dictionary name (the
+        // name the code reads it by) with its class. The GSM mode leases its phase and frequency error ("PFER"), whose
+        // measurement class the code lacks, so the start has no GSM application to lease.
+        public static readonly Dictionary<string, KeyValuePair<string, Dictionary<string, string>>> Leased = new Dictionary<string, KeyValuePair<string, Dictionary<string, string>>>
+        {
+            ["WCDMA"] = new KeyValuePair<string, Dictionary<string, string>>("WCDMA", new Dictionary<string, string>
+            {
+                ["SEM"] = "Sem.SemMeasurement", ["ACP"] = "Acpr.AcprMeasurement", ["OBW"] = "OccupiedBW.ObwMeasurement",
+                ["RHO"] = "WcdmaRho.RhoWcdmaMeasurement", ["EVMQ"] = "QpskEvm.WcdmaQpskEvmMeasurement",
+                ["CDP"] = "CodeDomainWcdma.CdpWcdmaMeasurement", ["PCON"] = "PowerStep.PowerStepMeas",
+            }),
+        };
+
         readonly IDictionary<string, ApplicationBase> _applications;
         readonly Func<ApplicationBase> _current;
+        readonly Func<string, ApplicationBase> _lease;
 
-        public ApplicationContainer(IDictionary<string, ApplicationBase> applications, Func<ApplicationBase> current)
+        public ApplicationContainer(IDictionary<string, ApplicationBase> applications, Func<ApplicationBase> current, Func<string, ApplicationBase> lease)
         {
             _applications = applications;
             _current = current;
+            _lease = lease;
         }
 
-        public object GetApplication(string name) => _applications.TryGetValue(name, out var application) ? application : null;
+        public object GetApplication(string name) => Leased.ContainsKey(name) ? _lease(name) : _applications.TryGetValue(name, out var application) ? application : null;
         public bool IsPreloaded(string name) => _applications.ContainsKey(name);
         public void LoadApplication(string name) { }
         public IApplication CurrentApplication { get => _current(); set { } }

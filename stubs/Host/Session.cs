@@ -26,6 +26,7 @@ namespace Host
         readonly MessageService _messages = (MessageService)InstrumentServiceProvider.GetService<IMessageService>();
         Mode _mode;
         ApplicationBase _application;
+        readonly Dictionary<string, ApplicationBase> _leased = new Dictionary<string, ApplicationBase>();
         ScpiTree _tree;
 
         // The program starts in the spectrum analyzer mode.
@@ -36,7 +37,7 @@ namespace Host
             // and the instrument-wide settings of a new instrument; the settings of an earlier session are not its own.
             InstrumentServiceProvider.AddService(typeof(ISystemDataService), null);
             // Its application container holds the modes' applications this session makes.
-            InstrumentServiceProvider.AddService(typeof(IApplicationContainer), new ApplicationContainer(_applications, () => _application));
+            InstrumentServiceProvider.AddService(typeof(IApplicationContainer), new ApplicationContainer(_applications, () => _application, Lease));
             _earlier = new HashSet<object>(StateFactoryBase.ScpiRegistered());
             Select(Modes.All[0].Name);
         }
@@ -70,6 +71,11 @@ namespace Host
         {
             var mode = Modes.All.FirstOrDefault(m => string.Equals(m.Name, name.Trim('"', '\''), StringComparison.OrdinalIgnoreCase));
             if (mode == null) throw new InstrumentException(ScpiStatusNumber.IllegalParameterValue, new ArgumentException(name + " is not a mode"));
+            Select(Open(mode), mode);
+        }
+
+        ApplicationBase Open(Mode mode)
+        {
             if (!_applications.TryGetValue(mode.Name, out var application))
             {
                 application = (ApplicationBase)Activator.CreateInstance(mode.Application); application.Name = mode.Name;
@@ -119,6 +125,35 @@ namespace Host
                 _owned[application] = new HashSet<object>(Registered().Except(before));
                 _applications[mode.Name] = application;
             }
+            return application;
+        }
+
+        // The installed mode's application that a measurement leases (the flexible capture's radio standards), by the
+        // name the code asks for: created as :INSTrument:SELect creates it, not made current, with the measurements the
+        // code leases under the names it reads them by. A mode the start lacks, or one whose leased measurements it cannot make, has none.
+        ApplicationBase Lease(string name)
+        {
+            if (!ApplicationContainer.Leased.TryGetValue(name, out var lease)) return null;
+            if (_leased.TryGetValue(name, out var leased)) return leased;
+            var mode = Modes.All.First(m => m.Name == lease.Key);
+            var application = Open(mode);
+            var data = (Keysight.SA.Data.DataDictionary)application.DataDictionary;
+            try
+            {
+                foreach (var meas in lease.Value)
+                {
+                    if (data.Contains(meas.Key)) continue;
+                    var entry = mode.Measurements.FirstOrDefault(e => e.TypeName == "BriroDor.Measurements." + meas.Value) ?? new Entry(meas.Key, meas.Value);
+                    var measurement = application.Measurements.Values.OfType<MeasurementBase>().FirstOrDefault(m => m.GetType().FullName == entry.TypeName) ?? Create(mode, application, entry);
+                    if (!data.Contains(meas.Key)) data.Add(meas.Key, measurement.DataDictionary);
+                }
+            }
+            catch (Exception e) { Console.Error.WriteLine("The " + mode.Name + " mode's measurements cannot be leased: " + e); application = null; }
+            return _leased[name] = application;
+        }
+
+        void Select(ApplicationBase application, Mode mode)
+        {
             // The LTE-Advanced modes' (and the multi-carrier mode's) application: the carrier list of the selected duplex mode and the adapter through which
             // its measurements read the common carrier settings.
             if (mode.MeasMode == BriroDor.Measurements.MeasMode.FDDLTEADV || mode.MeasMode == BriroDor.Measurements.MeasMode.TDDLTEADV || mode.Name == "MC")
@@ -169,42 +204,47 @@ namespace Host
             if (entry == null) throw new InstrumentException(ScpiStatusNumber.UndefinedHeader);
             var measurement = _application.Measurements.Values.OfType<MeasurementBase>().FirstOrDefault(m => m.GetType().FullName == entry.TypeName && (entry.Arguments == null || m.ScpiName == entry.ScpiName));
             bool created = measurement == null;
-            if (measurement == null)
-            {
-                var type = typeof(BriroDor.Measurements.MeasMode).Assembly.GetType(entry.TypeName, true);
-                var before = Registered();
-                // A measurement that could not be made is not the mode's current one.
-                var current = _application.CurrentMeasurement;
-                try {
-                measurement = (MeasurementBase)Construct(type, _application, _mode, entry.ScpiName);
-                // The host initializes a measurement that asks for it (Init) once it is constructed.
-                try { type.GetMethod("Init", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null)?.Invoke(measurement, null); }
-                catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-                // The host joins a measurement to its engine by the application's name.
-                try
-                {
-                    type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { _application.Name });
-                    // or with the engines' assembly, where the measurement asks for it
-                    type.GetMethod("ConstructRelationWithMac", new[] { typeof(string), typeof(Assembly) })?.Invoke(measurement, new object[] { _application.Name, typeof(BriroDor.MAC.MacEngineBase).Assembly });
-                    // and the flexible captures' radio standards to that engine's mode interfaces (WLAN, and the SA's legacy ones)
-                    type.GetMethod("InitialRadioStandardInterface", Type.EmptyTypes)?.Invoke(measurement, null);
-                    type.GetMethod("InitialLegacyModeInterface", Type.EmptyTypes)?.Invoke(measurement, null);
-                }
-                catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-                }
-                catch { try { _application.CurrentMeasurement = current; } catch { } throw; }
-                _owned[measurement] = new HashSet<object>(Registered().Except(before));
-                // The host hands the ISDB-T modulation analysis its auto-detect progress dialog where there is a display.
-                if (measurement is BriroDor.Measurements.ISDBTEvmMeasurement.ISDBTEvmMeasurement isdbt && Display.Available)
-                    isdbt.AutoDetectProgressDialog = Display.Create(() => new BriroDor.Measurements.ISDBTEvmMeasurement.AutoDetectProgress(true));
-                _application.AddMeasurement(measurement);
-            }
+            if (measurement == null) measurement = Create(_mode, _application, entry);
             _application.CurrentMeasurement = measurement;
             // The host builds the measurement's commands before it swaps the measurement in.
             Join();
             measurement.HostSwapIn();
             // A measurement the host creates starts from its preset state (its standard's settings, a noise figure's frequency list).
             if (created) measurement.HostPreset();
+        }
+
+        // The measurement of an entry, created in a mode's application and added to it.
+        MeasurementBase Create(Mode mode, ApplicationBase application, Entry entry)
+        {
+            var type = typeof(BriroDor.Measurements.MeasMode).Assembly.GetType(entry.TypeName, true);
+            var before = Registered();
+            MeasurementBase measurement;
+            // A measurement that could not be made is not the mode's current one.
+            var current = application.CurrentMeasurement;
+            try {
+            measurement = (MeasurementBase)Construct(type, application, mode, entry.ScpiName);
+            // The host initializes a measurement that asks for it (Init) once it is constructed.
+            try { type.GetMethod("Init", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null)?.Invoke(measurement, null); }
+            catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            // The host joins a measurement to its engine by the application's name.
+            try
+            {
+                type.GetMethod("ConstructRelationWithMac", new[] { typeof(string) })?.Invoke(measurement, new object[] { application.Name });
+                // or with the engines' assembly, where the measurement asks for it
+                type.GetMethod("ConstructRelationWithMac", new[] { typeof(string), typeof(Assembly) })?.Invoke(measurement, new object[] { application.Name, typeof(BriroDor.MAC.MacEngineBase).Assembly });
+                // and the flexible captures' radio standards to that engine's mode interfaces (WLAN, and the SA's legacy ones)
+                type.GetMethod("InitialRadioStandardInterface", Type.EmptyTypes)?.Invoke(measurement, null);
+                type.GetMethod("InitialLegacyModeInterface", Type.EmptyTypes)?.Invoke(measurement, null);
+            }
+            catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            }
+            catch { try { application.CurrentMeasurement = current; } catch { } throw; }
+            _owned[measurement] = new HashSet<object>(Registered().Except(before));
+            // The host hands the ISDB-T modulation analysis its auto-detect progress dialog where there is a display.
+            if (measurement is BriroDor.Measurements.ISDBTEvmMeasurement.ISDBTEvmMeasurement isdbt && Display.Available)
+                isdbt.AutoDetectProgressDialog = Display.Create(() => new BriroDor.Measurements.ISDBTEvmMeasurement.AutoDetectProgress(true));
+            application.AddMeasurement(measurement);
+            return measurement;
         }
 
         static bool ScpiMnemonicMatches(string mixed, string text)

@@ -3,6 +3,8 @@ namespace Keysight.SA.Data
 {
     public enum ListSequencerRadioBand
     {
+        // An acquisition's band starts as the custom band (its setting's default is the enum's zero), which every radio standard takes.
+        Custom,
         BAND_34,
         BAND_39,
         BAND_40,
@@ -38,7 +40,6 @@ namespace Keysight.SA.Data
         CDMA_EXT_800,
         CDMA_INT_800,
         CDMA_J_STD_008,
-        Custom,
         DCS,
         DefinedByFrequency,
         EGSM,
