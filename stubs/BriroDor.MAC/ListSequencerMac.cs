@@ -22,7 +22,8 @@ namespace BriroDor.MAC
         // Runs the sequence on the simulated signal: each acquisition, tuned to its frequency, and each of its analysis
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
-        // an unmodulated carrier's phase error of none), and of a W-CDMA acquisition, its modulation accuracy. A step's other
+        // an unmodulated carrier's phase error of none), and of a W-CDMA acquisition, its modulation accuracy and occupied
+        // bandwidth. A step's other
         // measurements are not made here.
         public void Execute()
         {
@@ -74,6 +75,25 @@ namespace BriroDor.MAC
                             m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_FreqError] = inBand ? IdealModulation.FrequencyErrorHz(acquisition.Frequency) : 0;
                             m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_IqOriginOffset] = IdealModulation.NoOffsetDb;
                             if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        // Its occupied bandwidth (bit 0x800), over the leased W-CDMA OBW's span, resolution bandwidth and power
+                        // percentage: the acquisition's spectrum's total power, the band that holds that percentage of it (equal
+                        // shares outside on each side) and that band's centre.
+                        if (acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA && (step.MeasurementBitmap & 0x800) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x800, BriroDor.Types.ListSequencerMeasBitMap.OBW);
+                            var obw = Wcdma.Obw;
+                            double obwSpan = obw.ObwSpan > 0 ? obw.ObwSpan : 10e6, obwRbw = obw.ObwResolutionBW > 0 ? obw.ObwResolutionBW : obwSpan / 100, bin = obwSpan / 1000;
+                            double[] trace = SimulatedInput.SpectrumDbm(acquisition.Frequency, obwSpan, obwRbw, 1001), cumulative = new double[trace.Length];
+                            double sum = 0;
+                            for (int i = 0; i < trace.Length; i++) cumulative[i] = sum += System.Math.Pow(10, trace[i] / 10) * bin / (obwRbw * (obw.ObwNoiseBwRatio > 0 ? obw.ObwNoiseBwRatio : 1));
+                            double outside = sum * (1 - (obw.ObwOBWPercentagePwr > 0 ? obw.ObwOBWPercentagePwr : 99) / 100) / 2;
+                            double lower = Obw.Crossing(cumulative, outside), upper = Obw.Crossing(cumulative, sum - outside);
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.TotalAvgPower] = 10 * System.Math.Log10(sum);
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.Obw] = bin * (upper - lower);
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.Frequency] = acquisition.Frequency - obwSpan / 2 + bin * (lower + upper) / 2;
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.ObwOccupiedBw] = bin * (upper - lower);
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.ObwTransmitFreqError] = bin * (lower + upper) / 2 - obwSpan / 2;
                         }
                         step.AnalysisStepIntegrity = BriroDor.MAC.IntegrityResult.Complete;
                         step.ActualAverageCount = System.Math.Max(1, acquisition.AverageCount);

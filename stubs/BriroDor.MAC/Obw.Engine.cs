@@ -78,7 +78,7 @@ namespace BriroDor.MAC
         }
 
         // The fractional bin at which the cumulative power reaches the given amount.
-        static double Crossing(double[] cumulative, double amount)
+        internal static double Crossing(double[] cumulative, double amount)
         {
             for (int i = 0; i < cumulative.Length; i++)
             {

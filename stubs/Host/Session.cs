@@ -144,7 +144,9 @@ namespace Host
                 {
                     if (data.Contains(meas.Key)) continue;
                     var entry = mode.Measurements.FirstOrDefault(e => e.TypeName == "BriroDor.Measurements." + meas.Value) ?? new Entry(meas.Key, meas.Value);
-                    var measurement = application.Measurements.Values.OfType<MeasurementBase>().FirstOrDefault(m => m.GetType().FullName == entry.TypeName) ?? Create(mode, application, entry);
+                    var measurement = application.Measurements.Values.OfType<MeasurementBase>().FirstOrDefault(m => m.GetType().FullName == entry.TypeName);
+                    // A measurement the host creates starts from its preset state (its standard's settings).
+                    if (measurement == null) (measurement = Create(mode, application, entry)).HostPreset();
                     if (!data.Contains(meas.Key)) data.Add(meas.Key, measurement.DataDictionary);
                 }
             }

@@ -8,10 +8,11 @@ namespace Keysight.SA.Hooks
         TotalAvgPower,
         Obw,
         Frequency,
+        MaxValue,
+        // Those the display reads.
         ObwPassFail,
         ObwOccupiedBw,
         ObwTransmitFreqError,
         ObwXdBBwith,
-        MaxValue,
     }
 }

@@ -39,4 +39,31 @@ public class FlexibleCaptureJobTests
         Assert.Equal(3, Values(session.Execute(":FETC:LSEQ?"))[7]);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // A W-CDMA acquisition's step with modulation accuracy: the flexible capture leases the W-CDMA mode's measurements
+    // (the start creates that mode's application for it) and reads the step's results under that mode: after the
+    // basic transmit power, the modulation accuracy's integrity, result count, rho, peak code domain error, ..., EVM,
+    // frequency error.
+    [Fact]
+    public void WcdmaStepMeasuresModulationAccuracyOfTheLeasedMode()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 1 GHz");
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN WCDMA");
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 4097");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var results = Values(session.Execute(":FETC:LSEQ?"));
+        Assert.Equal(4097, results[7]);
+        Assert.Equal(-10, results[12], 0);
+        Assert.Equal(new double[] { 0, 25 }, results.Skip(14).Take(2));
+        Assert.Equal(1, results[16], 3);
+        Assert.Equal(0, results[24]);
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 999.99 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(10000, Values(session.Execute(":FETC:LSEQ?"))[24], 0);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
