@@ -14,8 +14,11 @@ namespace Host
     class ApplicationContainer : IApplicationContainer
     {
         // The leased modes by the code's names: the start's mode, and each leased measurement's dictionary name (the
-        // name the code reads it by) with its class. The GSM mode leases its phase and frequency error ("PFER"), whose
-        // measurement class the code lacks, so the start has no GSM application to lease.
+        // name the code reads it by) with its class. Not leased: GSM, whose phase and frequency error ("PFER") has no
+        // measurement class in the code; TD-SCDMA, whose code domain power ("CDPower") has none either; cdma2000, which
+        // the start has no mode for; 1xEV-DO, whose SEM stops at construction in its gate rule (its frame trigger sync
+        // source, Slot, is not one the SEM gate takes); and the LTE-Advanced modes, whose carrier list is one for the
+        // program (LteAdvEntireCarrierInfo), made for the selected LTE mode only.
         public static readonly Dictionary<string, KeyValuePair<string, Dictionary<string, string>>> Leased = new Dictionary<string, KeyValuePair<string, Dictionary<string, string>>>
         {
             ["WCDMA"] = new KeyValuePair<string, Dictionary<string, string>>("WCDMA", new Dictionary<string, string>
@@ -23,6 +26,15 @@ namespace Host
                 ["SEM"] = "Sem.SemMeasurement", ["ACP"] = "Acpr.AcprMeasurement", ["OBW"] = "OccupiedBW.ObwMeasurement",
                 ["RHO"] = "WcdmaRho.RhoWcdmaMeasurement", ["EVMQ"] = "QpskEvm.WcdmaQpskEvmMeasurement",
                 ["CDP"] = "CodeDomainWcdma.CdpWcdmaMeasurement", ["PCON"] = "PowerStep.PowerStepMeas",
+            }),
+            ["WLAN"] = new KeyValuePair<string, Dictionary<string, string>>("WLAN", new Dictionary<string, string>
+            {
+                ["SEM"] = "Sem.WlanSemMeasurement", ["OBW"] = "OccupiedBW.WlanObwMeasurement", ["EVM"] = "WlanEvm.WlanEvmMeasurement",
+            }),
+            ["Bluetooth"] = new KeyValuePair<string, Dictionary<string, string>>("Bluetooth", new Dictionary<string, string>
+            {
+                ["ACP"] = "AcpMeasurement.AcpMeasurement", ["TX"] = "TransmitAnalysisMeasurement.TransmitAnalysisMeasurement",
+                ["OBW"] = "OccupiedBW.BTObwMeasurement", ["IBEM"] = "IbemMeasurement.IbemMeasurement", ["IBSP"] = "IbspMeasurement.IbspMeasurement",
             }),
         };
 
