@@ -22,8 +22,8 @@ namespace BriroDor.MAC
         // Runs the sequence on the simulated signal: each acquisition, tuned to its frequency, and each of its analysis
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
-        // an unmodulated carrier's phase error of none), and of a W-CDMA acquisition, its modulation accuracy and occupied
-        // bandwidth. A step's other
+        // an unmodulated carrier's phase error of none), and of a W-CDMA acquisition, its modulation accuracy, QPSK EVM and
+        // occupied bandwidth. A step's other
         // measurements are not made here.
         public void Execute()
         {
@@ -74,6 +74,19 @@ namespace BriroDor.MAC
                             m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_WcdmaPeak] = IdealModulation.EvmPercent(mer);
                             m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_FreqError] = inBand ? IdealModulation.FrequencyErrorHz(acquisition.Frequency) : 0;
                             m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_IqOriginOffset] = IdealModulation.NoOffsetDb;
+                            if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        // Its QPSK EVM (bit 0x2000), as an ideal QPSK signal at the simulated carrier gives it: the EVM of its signal
+                        // to noise in the channel, no I/Q origin offset.
+                        if (acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA && (step.MeasurementBitmap & 0x2000) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x2000, BriroDor.Types.ListSequencerMeasBitMap.SequencerMeas_QPSK_EVM);
+                            double evm = IdealModulation.EvmPercent(IdealModulation.MerDb(acquisition.Frequency, 3.84e6));
+                            foreach (var result in new[] { ListSequencerQpskEvmResults.SequencerResult_RmsEvmWithoutDelay, ListSequencerQpskEvmResults.SequencerResult_RmsEvmWithDelay,
+                                ListSequencerQpskEvmResults.SequencerResult_PeakMevmWithoutDelay, ListSequencerQpskEvmResults.SequencerResult_PeakMevmWithDelay,
+                                ListSequencerQpskEvmResults.SequencerResult_RmsMevmWithoutDelay, ListSequencerQpskEvmResults.SequencerResult_RmsMevmWithDelay })
+                                m.Results[(int)result] = evm;
+                            m.Results[(int)ListSequencerQpskEvmResults.SequencerResult_IqOriginOffset] = IdealModulation.NoOffsetDb;
                             if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
                         }
                         // Its occupied bandwidth (bit 0x800), over the leased W-CDMA OBW's span, resolution bandwidth and power

@@ -66,4 +66,21 @@ public class FlexibleCaptureJobTests
         Assert.Equal(10000, Values(session.Execute(":FETC:LSEQ?"))[24], 0);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // The W-CDMA step follows the leased mode's radio device: with the sequence analyzer's licences refused, a mobile
+    // station's step is refused.
+    [Fact]
+    public void WcdmaStepOfAMobileStationIsRefusedWithoutItsLicence()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WCDMA");
+        session.Execute(":RAD:STAN:DEV MS");
+        session.Execute(":INST:SEL SA");
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN WCDMA");
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 4097");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Contains("not supported", session.Execute(":SYST:ERR?"));
+    }
 }
