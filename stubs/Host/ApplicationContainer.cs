@@ -30,6 +30,8 @@ namespace Host
             ["WLAN"] = new KeyValuePair<string, Dictionary<string, string>>("WLAN", new Dictionary<string, string>
             {
                 ["SEM"] = "Sem.WlanSemMeasurement", ["OBW"] = "OccupiedBW.WlanObwMeasurement", ["EVM"] = "WlanEvm.WlanEvmMeasurement",
+                // whose limits the leased EVM reads from the spectral flatness
+                ["FLAT"] = "SpectralFlatness.WlanSpectralFlatnessMeasurement",
             }),
             ["Bluetooth"] = new KeyValuePair<string, Dictionary<string, string>>("Bluetooth", new Dictionary<string, string>
             {

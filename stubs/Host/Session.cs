@@ -95,8 +95,8 @@ namespace Host
                 // The peak-to-average ratio of the mode's standard, where its set-up gives none: 0 dB (no standard).
                 if (!application.DataDictionary.Contains("Peak To Mean Ratio For Standard"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Peak To Mean Ratio For Standard", BriroDor.Measurements.AttenParamFactory.CreatePeakToAverageRatio(application.ScpiExtender));
-                // The WCDMA, 1xEV-DO, VMA, ZigBee and broadcast video modes' radio device, which no set-up factory of src/ makes: the base station.
-                if ((mode.MeasMode == BriroDor.Measurements.MeasMode.WCDMA || mode.MeasMode == BriroDor.Measurements.MeasMode.CDMA1XEVDO
+                // The WCDMA, 1xEV-DO, VMA, ZigBee, WLAN, Bluetooth and broadcast video modes' radio device, which no set-up factory of src/ makes: the base station.
+                if ((mode.MeasMode == BriroDor.Measurements.MeasMode.WCDMA || mode.MeasMode == BriroDor.Measurements.MeasMode.CDMA1XEVDO || mode.MeasMode == BriroDor.Measurements.MeasMode.WLAN || mode.MeasMode == BriroDor.Measurements.MeasMode.BLUETOOTH
                     || mode.MeasMode == BriroDor.Measurements.MeasMode.Vma || mode.MeasMode == BriroDor.Measurements.MeasMode.ZigBee || Modes.BroadcastVideo(mode.MeasMode)) && !application.DataDictionary.Contains("Radio Device"))
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("Radio Device",
                         new Keysight.SA.Data.EnumParameter<BriroDor.Types.RadioDevice>(true) { Key = "Radio Device", DefaultValue = BriroDor.Types.RadioDevice.BTS, Value = BriroDor.Types.RadioDevice.BTS });
