@@ -22,8 +22,8 @@ namespace BriroDor.MAC
         // Runs the sequence on the simulated signal: each acquisition, tuned to its frequency, and each of its analysis
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
-        // an unmodulated carrier's phase error of none), and of a W-CDMA acquisition, its modulation accuracy, QPSK EVM and
-        // occupied bandwidth. A step's other
+        // an unmodulated carrier's phase error of none); of a W-CDMA acquisition its modulation accuracy and QPSK EVM, and of a
+        // W-CDMA, WLAN or Bluetooth one its occupied bandwidth. A step's other
         // measurements are not made here.
         public void Execute()
         {
@@ -89,13 +89,15 @@ namespace BriroDor.MAC
                             m.Results[(int)ListSequencerQpskEvmResults.SequencerResult_IqOriginOffset] = IdealModulation.NoOffsetDb;
                             if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
                         }
-                        // Its occupied bandwidth (bit 0x800), over the leased W-CDMA OBW's span, resolution bandwidth and power
-                        // percentage: the acquisition's spectrum's total power, the band that holds that percentage of it (equal
-                        // shares outside on each side) and that band's centre.
-                        if (acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA && (step.MeasurementBitmap & 0x800) != 0)
+                        // The occupied bandwidth of a W-CDMA, WLAN or Bluetooth step (bit 0x800), over its leased OBW's span, resolution
+                        // bandwidth and power percentage: the acquisition's spectrum's total power, the band that holds that
+                        // percentage of it (equal shares outside on each side) and that band's centre.
+                        var obw = acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA ? Wcdma.Obw
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 ? Wlan.Obw
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.BLUETOOTH ? Bluetooth.BtObw : null;
+                        if (obw != null && (step.MeasurementBitmap & 0x800) != 0)
                         {
                             var m = NewMeasurement(step, 0x800, BriroDor.Types.ListSequencerMeasBitMap.OBW);
-                            var obw = Wcdma.Obw;
                             double obwSpan = obw.ObwSpan > 0 ? obw.ObwSpan : 10e6, obwRbw = obw.ObwResolutionBW > 0 ? obw.ObwResolutionBW : obwSpan / 100, bin = obwSpan / 1000;
                             double[] trace = SimulatedInput.SpectrumDbm(acquisition.Frequency, obwSpan, obwRbw, 1001), cumulative = new double[trace.Length];
                             double sum = 0;

@@ -83,4 +83,17 @@ public class FlexibleCaptureJobTests
         Assert.Equal("1", session.Execute("*OPC?"));
         Assert.Contains("not supported", session.Execute(":SYST:ERR?"));
     }
+
+    // A standard whose mode the start cannot lease (GSM: its phase and frequency error has no measurement class) is
+    // refused as not loaded; a leased one is taken.
+    [Fact]
+    public void StandardOfAModeNotLeasedIsRefused()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN GSM");
+        Assert.Contains("not loaded", session.Execute(":SYST:ERR?"));
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN WCDMA");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
