@@ -22,8 +22,8 @@ namespace BriroDor.MAC
         // Runs the sequence on the simulated signal: each acquisition, tuned to its frequency, and each of its analysis
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
-        // an unmodulated carrier's phase error of none); of a W-CDMA acquisition its modulation accuracy and QPSK EVM, and of a
-        // W-CDMA, WLAN or Bluetooth one its occupied bandwidth. A step's other
+        // an unmodulated carrier's phase error of none); of a W-CDMA acquisition its modulation accuracy and QPSK EVM, of a WLAN
+        // one its modulation accuracy, and of a W-CDMA, WLAN or Bluetooth one its occupied bandwidth. A step's other
         // measurements are not made here.
         public void Execute()
         {
@@ -87,6 +87,21 @@ namespace BriroDor.MAC
                                 ListSequencerQpskEvmResults.SequencerResult_RmsMevmWithoutDelay, ListSequencerQpskEvmResults.SequencerResult_RmsMevmWithDelay })
                                 m.Results[(int)result] = evm;
                             m.Results[(int)ListSequencerQpskEvmResults.SequencerResult_IqOriginOffset] = IdealModulation.NoOffsetDb;
+                            if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        // The modulation accuracy of a WLAN step (bit 0x1000): what an ideal OFDM signal at the simulated carrier gives
+                        // in its 20 MHz channel (the EVM of its signal to noise, in all, data and pilot carriers; its frequency error
+                        // against the tuning; no DC offset), under the WLAN mode's results.
+                        if (acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 && (step.MeasurementBitmap & 0x1000) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x1000, BriroDor.Types.ListSequencerMeasBitMap.WLAN_MOD_ACC);
+                            m.ModeName = "WLAN Mode";
+                            double evm = IdealModulation.EvmPercent(IdealModulation.MerDb(acquisition.Frequency, 20e6));
+                            foreach (var result in new[] { ListSequencerWLANEVMResults.Evm, ListSequencerWLANEVMResults.Evm_Pk, ListSequencerWLANEVMResults.EvmDataCarriers,
+                                ListSequencerWLANEVMResults.EvmDataCarriers_Pk, ListSequencerWLANEVMResults.EvmPilotCarriers, ListSequencerWLANEVMResults.EvmPilotCarriers_Pk })
+                                m.Results[(int)result] = evm;
+                            m.Results[(int)ListSequencerWLANEVMResults.FreqError] = inBand ? IdealModulation.FrequencyErrorHz(acquisition.Frequency) : 0;
+                            m.Results[(int)ListSequencerWLANEVMResults.DCOffset_dB] = IdealModulation.NoOffsetDb;
                             if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
                         }
                         // The occupied bandwidth of a W-CDMA, WLAN or Bluetooth step (bit 0x800), over its leased OBW's span, resolution

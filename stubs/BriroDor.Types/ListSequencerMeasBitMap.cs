@@ -92,7 +92,6 @@ namespace BriroDor.Types
         SEM,
         PVT,
         TD_SCDMA_CDP,
-        WLAN_MOD_ACC,
         BluetoothAcp,
         BtIbsp,
         BtIbem,
@@ -115,6 +114,8 @@ namespace BriroDor.Types
         // The modulation accuracy of the code-division standards (cdma2000, 1xEV-DO, W-CDMA, LTE): the results reader keys
         // it by its mode where its type is Cdma2000, as each mode registers its results under this name.
         SequencerMeas_CDMA2000_ModulationAccuracy = Cdma2000,
+        // and the WLAN modulation accuracy, keyed by its mode where its type is FftWifi.
+        WLAN_MOD_ACC = FftWifi,
         // The highest bit of the bitmap setting; the names above it stay below it, within the setting's range.
         MeasureRFEnvelope = 0x40000000,
     }
