@@ -22,7 +22,9 @@ namespace BriroDor.MAC
         // Runs the sequence on the simulated signal: each acquisition, tuned to its frequency, and each of its analysis
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
-        // an unmodulated carrier's phase error of none). A step's other measurements are not made here.
+        // an unmodulated carrier's phase error of none); of a W-CDMA acquisition its modulation accuracy and QPSK EVM, of a WLAN
+        // one its modulation accuracy, and of a W-CDMA, WLAN or Bluetooth one its occupied bandwidth. A step's other
+        // measurements are not made here.
         public void Execute()
         {
             if (Sequence != null)
@@ -57,6 +59,71 @@ namespace BriroDor.MAC
                             m.Results[(int)Keysight.NativeMemory.Arrays.ListSequencerBasicPhaseFreqResults.SequencerResult_FreqErrorTransmit] = error;
                             m.Results[(int)Keysight.NativeMemory.Arrays.ListSequencerBasicPhaseFreqResults.BasicAvgFrequencyErrorResult] = error;
                             if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        // W-CDMA modulation accuracy (bit 0x1000 of a W-CDMA acquisition's step), a demodulating measurement of the
+                        // leased W-CDMA mode: what an ideal W-CDMA signal at the simulated carrier gives, in its 3.84 MHz channel (rho
+                        // and EVM from its signal to noise, its frequency error against the tuning), under the mode's results.
+                        if (acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA && (step.MeasurementBitmap & 0x1000) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x1000, BriroDor.Types.ListSequencerMeasBitMap.SequencerMeas_CDMA2000_ModulationAccuracy);
+                            m.ModeName = "WCDMA Mode";
+                            double mer = IdealModulation.MerDb(acquisition.Frequency, 3.84e6);
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_Rho] = 1 / (1 + System.Math.Pow(10, -mer / 10));
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_PeakCodeDomainErrorDb] = IdealModulation.NoOffsetDb;
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_WcdmaRms] = IdealModulation.EvmPercent(mer);
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_WcdmaPeak] = IdealModulation.EvmPercent(mer);
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_FreqError] = inBand ? IdealModulation.FrequencyErrorHz(acquisition.Frequency) : 0;
+                            m.Results[(int)ListSequencerWcdmaModAccResults.SequencerResult_IqOriginOffset] = IdealModulation.NoOffsetDb;
+                            if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        // Its QPSK EVM (bit 0x2000), as an ideal QPSK signal at the simulated carrier gives it: the EVM of its signal
+                        // to noise in the channel, no I/Q origin offset.
+                        if (acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA && (step.MeasurementBitmap & 0x2000) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x2000, BriroDor.Types.ListSequencerMeasBitMap.SequencerMeas_QPSK_EVM);
+                            double evm = IdealModulation.EvmPercent(IdealModulation.MerDb(acquisition.Frequency, 3.84e6));
+                            foreach (var result in new[] { ListSequencerQpskEvmResults.SequencerResult_RmsEvmWithoutDelay, ListSequencerQpskEvmResults.SequencerResult_RmsEvmWithDelay,
+                                ListSequencerQpskEvmResults.SequencerResult_PeakMevmWithoutDelay, ListSequencerQpskEvmResults.SequencerResult_PeakMevmWithDelay,
+                                ListSequencerQpskEvmResults.SequencerResult_RmsMevmWithoutDelay, ListSequencerQpskEvmResults.SequencerResult_RmsMevmWithDelay })
+                                m.Results[(int)result] = evm;
+                            m.Results[(int)ListSequencerQpskEvmResults.SequencerResult_IqOriginOffset] = IdealModulation.NoOffsetDb;
+                            if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        // The modulation accuracy of a WLAN step (bit 0x1000): what an ideal OFDM signal at the simulated carrier gives
+                        // in its 20 MHz channel (the EVM of its signal to noise, in all, data and pilot carriers; its frequency error
+                        // against the tuning; no DC offset), under the WLAN mode's results.
+                        if (acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 && (step.MeasurementBitmap & 0x1000) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x1000, BriroDor.Types.ListSequencerMeasBitMap.WLAN_MOD_ACC);
+                            m.ModeName = "WLAN Mode";
+                            double evm = IdealModulation.EvmPercent(IdealModulation.MerDb(acquisition.Frequency, 20e6));
+                            foreach (var result in new[] { ListSequencerWLANEVMResults.Evm, ListSequencerWLANEVMResults.Evm_Pk, ListSequencerWLANEVMResults.EvmDataCarriers,
+                                ListSequencerWLANEVMResults.EvmDataCarriers_Pk, ListSequencerWLANEVMResults.EvmPilotCarriers, ListSequencerWLANEVMResults.EvmPilotCarriers_Pk })
+                                m.Results[(int)result] = evm;
+                            m.Results[(int)ListSequencerWLANEVMResults.FreqError] = inBand ? IdealModulation.FrequencyErrorHz(acquisition.Frequency) : 0;
+                            m.Results[(int)ListSequencerWLANEVMResults.DCOffset_dB] = IdealModulation.NoOffsetDb;
+                            if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
+                        }
+                        // The occupied bandwidth of a W-CDMA, WLAN or Bluetooth step (bit 0x800), over its leased OBW's span, resolution
+                        // bandwidth and power percentage: the acquisition's spectrum's total power, the band that holds that
+                        // percentage of it (equal shares outside on each side) and that band's centre.
+                        var obw = acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA ? Wcdma.Obw
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 ? Wlan.Obw
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.BLUETOOTH ? Bluetooth.BtObw : null;
+                        if (obw != null && (step.MeasurementBitmap & 0x800) != 0)
+                        {
+                            var m = NewMeasurement(step, 0x800, BriroDor.Types.ListSequencerMeasBitMap.OBW);
+                            double obwSpan = obw.ObwSpan > 0 ? obw.ObwSpan : 10e6, obwRbw = obw.ObwResolutionBW > 0 ? obw.ObwResolutionBW : obwSpan / 100, bin = obwSpan / 1000;
+                            double[] trace = SimulatedInput.SpectrumDbm(acquisition.Frequency, obwSpan, obwRbw, 1001), cumulative = new double[trace.Length];
+                            double sum = 0;
+                            for (int i = 0; i < trace.Length; i++) cumulative[i] = sum += System.Math.Pow(10, trace[i] / 10) * bin / (obwRbw * (obw.ObwNoiseBwRatio > 0 ? obw.ObwNoiseBwRatio : 1));
+                            double outside = sum * (1 - (obw.ObwOBWPercentagePwr > 0 ? obw.ObwOBWPercentagePwr : 99) / 100) / 2;
+                            double lower = Obw.Crossing(cumulative, outside), upper = Obw.Crossing(cumulative, sum - outside);
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.TotalAvgPower] = 10 * System.Math.Log10(sum);
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.Obw] = bin * (upper - lower);
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.Frequency] = acquisition.Frequency - obwSpan / 2 + bin * (lower + upper) / 2;
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.ObwOccupiedBw] = bin * (upper - lower);
+                            m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.ObwTransmitFreqError] = bin * (lower + upper) / 2 - obwSpan / 2;
                         }
                         step.AnalysisStepIntegrity = BriroDor.MAC.IntegrityResult.Complete;
                         step.ActualAverageCount = System.Math.Max(1, acquisition.AverageCount);

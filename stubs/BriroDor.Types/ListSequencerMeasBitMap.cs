@@ -83,7 +83,6 @@ namespace BriroDor.Types
         SequencerMeas_Pvt,
         SequencerMeas_Orfs,
         SequencerMeas_QPSK_EVM,
-        SequencerMeas_CDMA2000_ModulationAccuracy,
         TD_SCDMA_MOD_ACC,
         WCDMA_CDP,
         PHASE_DISC,
@@ -93,7 +92,6 @@ namespace BriroDor.Types
         SEM,
         PVT,
         TD_SCDMA_CDP,
-        WLAN_MOD_ACC,
         BluetoothAcp,
         BtIbsp,
         BtIbem,
@@ -113,6 +111,11 @@ namespace BriroDor.Types
         TdscdmaModAcc,
         TdPvt,
         TdscdmaCdp,
+        // The modulation accuracy of the code-division standards (cdma2000, 1xEV-DO, W-CDMA, LTE): the results reader keys
+        // it by its mode where its type is Cdma2000, as each mode registers its results under this name.
+        SequencerMeas_CDMA2000_ModulationAccuracy = Cdma2000,
+        // and the WLAN modulation accuracy, keyed by its mode where its type is FftWifi.
+        WLAN_MOD_ACC = FftWifi,
         // The highest bit of the bitmap setting; the names above it stay below it, within the setting's range.
         MeasureRFEnvelope = 0x40000000,
     }
