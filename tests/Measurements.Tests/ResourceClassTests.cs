@@ -12,8 +12,7 @@ public class ResourceClassTests
     public void EveryResourceClassFindsItsEntries()
     {
         var assembly = Assembly.Load("BriroDor.Measurements");
-        // A resource class is named after its embedded .resources file; looking types up by those
-        // names keeps away the display classes whose WPF members the Mono runtime cannot load.
+        // A resource class is named after its embedded .resources file.
         var resourceClasses = assembly.GetManifestResourceNames()
             .Where(n => n.EndsWith(".resources"))
             .Select(n => assembly.GetType(n.Substring(0, n.Length - ".resources".Length)))

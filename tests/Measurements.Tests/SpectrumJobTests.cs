@@ -68,19 +68,38 @@ public class SpectrumJobTests
     }
 
     // List sweep: each point of the list reads the simulated input at its frequency; the carrier at 1 GHz, the
-    // noise floor at 1.1 GHz. It runs in a program of its own, as a user starts it: the list sweep's dependency
-    // builder reads every type of the project's assembly, which Mono refuses in a process that has already
-    // failed to set up a class that names WPF types (as the VSA tests do).
+    // noise floor at 1.1 GHz. It runs in a program of its own, as a user starts it, after the swept SA: both build
+    // their dependency rules from the types of the project's assembly, one scan after the other.
     [Fact]
     public void ListSweepMeasuresEachPoint()
     {
-        var answers = RunProgram(":CONF:LIST\n:LIST:FREQ 1 GHz,1.1 GHz\n:INIT\n*OPC?\n:FETC:LIST?\n");
+        var answers = RunProgram(":CONF:SA\n:CONF:LIST\n:LIST:FREQ 1 GHz,1.1 GHz\n:INIT\n*OPC?\n:FETC:LIST?\n");
         Assert.True(answers.Length >= 2);
         Assert.Equal("1", answers[0]);
         var values = Values(answers[1]);
         Assert.Equal(2, values.Length);
         Assert.InRange(values[0], -10.5, -9.5);
         Assert.True(values[1] < -100);
+    }
+
+    // Real-time spectrum: the density map (100 levels, 1 dB each below the 0 dBm reference, the lowest first, by 821
+    // points of the 5 MHz span) has its highest hit at the carrier's level and frequency, and follows the centre.
+    [Fact]
+    public void RealTimeDensityMapShowsTheCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:RTSA");
+        session.Execute(":FREQ:SPAN 5 MHz");
+        foreach (var (centre, column) in new[] { ("1 GHz", 410), ("998 MHz", 738) })
+        {
+            session.Execute(":FREQ:CENT " + centre);
+            session.Execute(":INIT");
+            Assert.Equal("1", session.Execute("*OPC?"));
+            var map = Values(session.Execute(":CALC:DATA:RTDensity?"));
+            Assert.Equal(100 * 821, map.Length);
+            int top = Enumerable.Range(0, map.Length).Where(i => map[i] > 0).Max();
+            Assert.Equal((90, column), (top / 821, top % 821));
+        }
     }
 
     // Runs the start as a program of its own with the session's lines and gives its answers.

@@ -5,8 +5,8 @@ namespace BriroDor.Measurements.Tests;
 public class VsaJobTests
 {
     // The VSA mode's measurements are configured by the SCPI names their constructors set (VECTor, W11A, ...).
-    // They do not run here: their base names WPF types (Mono cannot load them) and registers its file formats
-    // through COM; the rule checked is that the mode knows their headers and refuses an unknown one.
+    // They do not run here: their base registers its file formats through COM; the rule checked is that the mode
+    // knows their headers and refuses an unknown one.
     [Fact]
     public void VsaModeKnowsItsMeasurementHeaders()
     {
