@@ -17,9 +17,10 @@ namespace BriroDor.GPSA
     {
         public const int NumMarkers = 12;
 
+        // Ordered from the widest change to the narrowest: a listener takes every change up to its own
+        // (the traces up to SpectrumState, the limits up to LimitMC, the marker readings up to MarkerYPos).
         public enum Data
         {
-            MarkerYPos,
             Settings,
             Trace,
             AnalysisTrace,
@@ -27,6 +28,7 @@ namespace BriroDor.GPSA
             SpectrumState,
             LimitMC,
             Markers,
+            MarkerYPos,
             NdBPoints,
             DRIChanged,
         }
@@ -63,6 +65,7 @@ namespace BriroDor.GPSA
                 Markers[i] = new GpsaMarker(this, i);
                 NdBPoints[i] = new BriroDor.Data.NdBPoint();
                 BandFunctions[i] = new BandFunction();
+                BandFunctionModes[i] = BandFunctionMode.Normal;
             }
             PkSearchHandler = new PeakSearchHandler(this);
             SignalTrack = new SignalTrack(this);
@@ -127,6 +130,12 @@ namespace BriroDor.GPSA
 
         public void DataChanged(Data what)
         {
+            if (what <= Data.Markers)
+                foreach (GpsaMarker m in Markers)
+                    if (m.Mode != BriroDor.Types.MarkerMode.Delta) m.Read();
+            if (what <= Data.Markers)
+                foreach (GpsaMarker m in Markers)
+                    if (m.Mode == BriroDor.Types.MarkerMode.Delta) m.Read();
             ResultsChanged?.Invoke(this, new DataChangeEventArgs(what));
         }
 
@@ -212,6 +221,7 @@ namespace BriroDor.GPSA
                 return false;
             bool found = Markers[mkrNum - 1].MoveToPeak();
             PeakSearchComplete?.Invoke(found, mkrNum, type);
+            if (found) DataChanged(Data.Markers);
             return found;
         }
 

@@ -85,6 +85,23 @@ namespace BriroDor.GPSA
         void BriroDor.Graph.DrawEngine.Marker.MoveTo(TallalorTrace.TrcMkrMove p0) { }
         void BriroDor.Graph.DrawEngine.Marker.MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType p0) { }
 
+        /// <summary>
+        /// The marker reads its trace at its X: a delta marker its level less its reference's, a fixed one keeps its Y.
+        /// </summary>
+        internal void Read()
+        {
+            IXYData t = Trace;
+            if (Mode == BriroDor.Types.MarkerMode.Off || Mode == BriroDor.Types.MarkerMode.Fixed || double.IsNaN(X) || t == null || t.NumPoints == 0) return;
+            int b = 0;
+            for (int i = 1; i < t.NumPoints; i++)
+                if (Math.Abs(t.X[i] - X) < Math.Abs(t.X[b] - X)) b = i;
+            XBucket = b;
+            Y = t.Y[b];
+            GpsaMarker reference = RefMarkerNum >= 1 && RefMarkerNum <= _engine.Markers.Length ? _engine.Markers[RefMarkerNum - 1] : null;
+            if (Mode == BriroDor.Types.MarkerMode.Delta && reference != null && reference != this)
+                Y -= reference.Mode == BriroDor.Types.MarkerMode.Delta ? reference.YFromTrace : reference.Y;
+        }
+
         internal bool MoveToPeak()
         {
             IXYData t = Trace;

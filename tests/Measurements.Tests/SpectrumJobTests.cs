@@ -16,8 +16,9 @@ public class SpectrumJobTests
     [Fact]
     public void SweptSpectrumTracesTheCarrier()
     {
-        var answers = RunProgram(":CONF:SA\n:FREQ:CENT 1.002 GHz\n:FREQ:SPAN 10 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:FREQ:SPAN 20 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:CALC:MARK1:MAX\n:CALC:MARK1:STAT?\n:CALC:MARK1:MODE?\n");
-        Assert.Equal(6, answers.Length);
+        var answers = RunProgram(":CONF:SA\n:FREQ:CENT 1.002 GHz\n:FREQ:SPAN 10 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:FREQ:SPAN 20 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:CALC:MARK1:MAX\n:CALC:MARK1:STAT?\n:CALC:MARK1:MODE?\n" +
+            ":CALC:MARK1:X?\n:CALC:MARK1:Y?\n:CALC:MARK2:REF 1\n:CALC:MARK2:MODE DELT\n:CALC:MARK2:X?\n:CALC:MARK2:Y?\n");
+        Assert.Equal(10, answers.Length);
         foreach (var (trace, first) in new[] { (Values(answers[1]), 997e6), (Values(answers[3]), 992e6) })
         {
             Assert.Equal(first, trace[0]);
@@ -28,6 +29,11 @@ public class SpectrumJobTests
         // A peak search turns the marker it names on, and its mode follows its state.
         Assert.Equal("1", answers[4]);
         Assert.Equal("NORMAL", answers[5]);
+        // It sits on the carrier; a delta marker turned on at the centre reads its offset from it.
+        Assert.Equal(1e9, Values(answers[6])[0]);
+        Assert.InRange(Values(answers[7])[0], -10.5, -9.5);
+        Assert.Equal(2e6, Values(answers[8])[0]);
+        Assert.InRange(Values(answers[9])[0], -110, -80);
     }
 
     // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power

@@ -53,7 +53,7 @@ namespace BriroDor.GPSA
             _bucketSize = new double[_numMarkers];
             for (int i = 0; i < _numMarkers; i++)
             {
-                // A value of -1 means no bucket size has been seen yet, so the first non-Normal
+                // A value of -1 means no bucket size has been seen yet, so the first on-marker
                 // refresh always formats the X result.
                 _bucketSize[i] = -1; //-1 indicates that marker bucket size hasn't been initialized
             }
@@ -401,7 +401,7 @@ namespace BriroDor.GPSA
                 // A reference marker that is off is turned on as a fixed normal marker, first in
                 // the engine and then in the parameter. This order means ModeChanged finds the
                 // engine already matching and returns early.
-                if ((MarkerMode)_marker.MarkerModes[refMkrIndex].Value == MarkerMode.Normal)
+                if ((MarkerMode)_marker.MarkerModes[refMkrIndex].Value == MarkerMode.Off)
                 {
                     //turn on marker normal in engine
                     lock (_engine)
@@ -500,7 +500,7 @@ namespace BriroDor.GPSA
                     pMarker.Plot = _engine.UserTraces[curIndex].Output;
 
                     // Rescale the bucket to the new trace and set the Z slot number.
-                    if (paramMode != MarkerMode.Normal && pMarker.Trace != null)
+                    if (paramMode != MarkerMode.Off && pMarker.Trace != null)
                     {
                         // The bucket is scaled to the new trace's point count so the marker keeps
                         // its relative position. For example, bucket 100 of 1001 points moved to a
@@ -604,9 +604,9 @@ namespace BriroDor.GPSA
                         _marker.State[refMrkIndex].Value = false;
                         lock (_engine)
                         {
-                            _engine.Markers[refMrkIndex].Mode = MarkerMode.Normal;
+                            _engine.Markers[refMrkIndex].Mode = MarkerMode.Off;
                         }
-                        _marker.MarkerModes[refMrkIndex].Value = MarkerMode.Normal;
+                        _marker.MarkerModes[refMrkIndex].Value = MarkerMode.Off;
                         _marker.BWCCMode[refMrkIndex].Value = MarkerBWCCMode.Off;
                         _engine.Markers[refMrkIndex].Y = double.NaN;
                         _marker.MarkerXBase[refMrkIndex].Value = double.NaN;
@@ -647,7 +647,7 @@ namespace BriroDor.GPSA
 
                     // setting the marker normal value to the middle screen.  Need to use the default Xbase
                     // value while keeping engine states updated
-                    if (prevMode == MarkerMode.Normal)
+                    if (prevMode == MarkerMode.Off)
                     {
                         SetMarkerXToCenter(theIndex);
                         if (_engine.Markers[theIndex].Mode == MarkerMode.NormalFix)
@@ -665,7 +665,7 @@ namespace BriroDor.GPSA
                 int refMkrIndex = _marker.RefMarker[theIndex].Value - 1;
                 MarkerMode oldRefMarkerMode = (MarkerMode)_marker.MarkerModes[refMkrIndex].Value;
                 // delta mode was just turned on and reference marker is off
-                if (_paramMode == MarkerMode.DeltaFix && oldRefMarkerMode == MarkerMode.Normal)
+                if (_paramMode == MarkerMode.DeltaFix && oldRefMarkerMode == MarkerMode.Off)
                 {
                     MoveRefMarker(theIndex);
                 }
@@ -1081,7 +1081,7 @@ namespace BriroDor.GPSA
                             }
 
                             //SPA-3863 - Sync MarkerZ to MarkerZBase
-                            if (curMarker.Mode != MarkerMode.Normal)
+                            if (curMarker.Mode != MarkerMode.Off)
                             {
                                 // Z values are copied only while a gram view is on. Delta markers
                                 // report DeltaZ, and others report Z.
@@ -1127,7 +1127,7 @@ namespace BriroDor.GPSA
         /// </summary>
         private void SyncComputedXStates(int i, Marker curMarker)
         {
-            if (curMarker.Mode != MarkerMode.Normal)
+            if (curMarker.Mode != MarkerMode.Off)
             {
                 var pX = _marker.MarkerXBase[i];
                 double x = curMarker.X;
@@ -1138,7 +1138,7 @@ namespace BriroDor.GPSA
 
                 SyncBucketBase(i, curMarker);
 
-                // This assumes a non-Normal marker always has a trace, and that the trace is a
+                // This assumes a marker that is on always has a trace, and that the trace is a
                 // Spectrum, as the cast below requires.
                 var markerBucketSize = curMarker.Trace.BucketSize;
                 if (markerBucketSize != _bucketSize[i])
@@ -1158,7 +1158,7 @@ namespace BriroDor.GPSA
             }
             else
             {
-                // A Normal marker resets to the uninitialised size so its X result is formatted
+                // A marker that is off resets to the uninitialised size so its X result is formatted
                 // again when it turns back on.
                 _bucketSize[i] = -1;
             }
