@@ -1,5 +1,6 @@
 // Stand-in for the host platform's services: RbwFilterBw (BriroDor.GPSA), the resolution bandwidth filter bandwidth definitions. The members are the
-// names the measurements use.
+// names the measurements use. The swept SA's set-up says Three_dB and Six_dB, its RBW rule G3db and G6db, its trace
+// files ThreeDB and SixDB, the shared RBW rules Threedb and Sixdb for the same filters: those share a number.
 namespace BriroDor.GPSA
 {
     public enum RbwFilterBw
@@ -22,9 +23,9 @@ namespace BriroDor.GPSA
         Digital,
         FairlyNarrow,
         FastPulse,
-        G3db,
-        G6db,
-        Gauss,
+        G3db = Three_dB,
+        G6db = Six_dB,
+        Gauss = 20,
         Impulse,
         MHz_Point_1,
         MHz_Point_2,
@@ -41,13 +42,13 @@ namespace BriroDor.GPSA
         Rbw_9kHz,
         Rbw_csiprBandB,
         Rbw_csiprBandC_D,
-        SixDB,
-        Six_dB,
-        Sixdb,
-        ThreeDB,
-        Three_dB,
-        Threedb,
-        UserDef3dB,
+        SixDB = Six_dB,
+        Six_dB = 38,
+        Sixdb = Six_dB,
+        ThreeDB = Three_dB,
+        Three_dB = 41,
+        Threedb = Three_dB,
+        UserDef3dB = 43,
         UserDef6dB,
     }
 }
