@@ -17,7 +17,7 @@ public class SpectrumJobTests
     public void SweptSpectrumTracesTheCarrier()
     {
         var answers = RunProgram(":CONF:SA\n:FREQ:CENT 1.002 GHz\n:FREQ:SPAN 10 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:FREQ:SPAN 20 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:CALC:MARK1:MAX\n:CALC:MARK1:STAT?\n:CALC:MARK1:MODE?\n" +
-            ":CALC:MARK1:X?\n:CALC:MARK1:Y?\n:CALC:MARK2:REF 1\n:CALC:MARK2:MODE DELT\n:CALC:MARK2:X?\n:CALC:MARK2:Y?\n");
+            ":CALC:MARK1:X?\n:CALC:MARK1:Y?\n:CALC:MARK2:REF 1\n:CALC:MARK2:MODE DELTA\n:CALC:MARK2:X?\n:CALC:MARK2:Y?\n");
         Assert.Equal(10, answers.Length);
         foreach (var (trace, first) in new[] { (Values(answers[1]), 997e6), (Values(answers[3]), 992e6) })
         {
