@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerMac : BriroDor.Application.MacLseqMeasBase
+    public partial class ListSequencerMac : BriroDor.Application.MacLseqMeasBase
     {
         public delegate void PostLseqSettingsConflictMessageDelegate(string errMsg, int acqNumber, int stepNumber);
         public class WLAN11AC40MInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
@@ -23,8 +23,8 @@ namespace BriroDor.MAC
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
         // an unmodulated carrier's phase error of none); of a W-CDMA acquisition its modulation accuracy and QPSK EVM, of a WLAN
-        // one its modulation accuracy, and of a W-CDMA, WLAN or Bluetooth one its occupied bandwidth. A step's other
-        // measurements are not made here.
+        // one its modulation accuracy, and of a W-CDMA, WLAN or Bluetooth one its occupied bandwidth; a W-CDMA step's ACP,
+        // SEM, code domain power, phase discontinuity and loop-back BER, and a WLAN step's SEM (ListSequencerMac.Wcdma.cs).
         public void Execute()
         {
             if (Sequence != null)
@@ -125,6 +125,11 @@ namespace BriroDor.MAC
                             m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.ObwOccupiedBw] = bin * (upper - lower);
                             m.Results[(int)Keysight.SA.Hooks.ListSequencerObwResults.ObwTransmitFreqError] = bin * (lower + upper) / 2 - obwSpan / 2;
                         }
+                        WcdmaAcp(acquisition, step);
+                        StepSem(acquisition, step);
+                        WcdmaCdp(acquisition, step);
+                        WcdmaPhaseDiscon(acquisition, step);
+                        WcdmaLoopbackBer(acquisition, step);
                         step.AnalysisStepIntegrity = BriroDor.MAC.IntegrityResult.Complete;
                         step.ActualAverageCount = System.Math.Max(1, acquisition.AverageCount);
                         AnalysisStepCompleted?.Invoke(this, new BriroDor.Application.AnalysisStepCompletedEventArgs { AcquisitionNumber = acquisition.AcquisitionNumber, AnalysisStepNumber = step.AnalysisStepNumber });

@@ -84,7 +84,6 @@ namespace BriroDor.Types
         SequencerMeas_Orfs,
         SequencerMeas_QPSK_EVM,
         TD_SCDMA_MOD_ACC,
-        WCDMA_CDP,
         PHASE_DISC,
         LB_BER,
         OBW,
@@ -116,6 +115,8 @@ namespace BriroDor.Types
         SequencerMeas_CDMA2000_ModulationAccuracy = Cdma2000,
         // and the WLAN modulation accuracy, keyed by its mode where its type is FftWifi.
         WLAN_MOD_ACC = FftWifi,
+        // and the W-CDMA code domain power, registered under the W-CDMA mode: keyed by its mode where its type is FftIsdb.
+        WCDMA_CDP = FftIsdb,
         // The highest bit of the bitmap setting; the names above it stay below it, within the setting's range.
         MeasureRFEnvelope = 0x40000000,
     }

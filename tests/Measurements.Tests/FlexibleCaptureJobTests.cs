@@ -67,6 +67,36 @@ public class FlexibleCaptureJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // A W-CDMA step's ACP and SEM, over the leased measurements' channel and offsets: tuned to the carrier, the channel
+    // holds its power, the offsets A (5 MHz) below and above it the noise, the mask's reference is the channel's power
+    // and the sequence passes; tuned 5 MHz below it, the carrier lies in the upper offset A and in the mask's offsets,
+    // and the sequence fails.
+    [Fact]
+    public void WcdmaStepMeasuresAcpAndSemOfTheLeasedMode()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 1 GHz");
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN WCDMA");
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 1537");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var results = Values(session.Execute(":FETC:LSEQ?"));
+        Assert.Equal(new double[] { 0, 75 }, results.Skip(14).Take(2));
+        Assert.Equal(-10, results[17], 0);
+        Assert.InRange(results[21], -100, -60);
+        Assert.InRange(results[59], -100, -60);
+        Assert.Equal(-10, Values(session.Execute(":FETC:LSEQ:ASYN:ACQ1:AST1:MEAS? SEM,\"TOTALPOWERREF\""))[0], 0);
+        Assert.Equal("0", session.Execute(":FETC:LSEQ2?"));
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 995 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        results = Values(session.Execute(":FETC:LSEQ?"));
+        Assert.Equal(-10, results[60], 0);
+        Assert.Equal("1", session.Execute(":FETC:LSEQ2?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // The W-CDMA step follows the leased mode's radio device: with the sequence analyzer's licences refused, a mobile
     // station's step is refused.
     [Fact]
