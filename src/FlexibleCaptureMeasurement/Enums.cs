@@ -61,9 +61,9 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         WLAN_FLATNESS_TRACE = 27,
         WLAN_SEM_TRACE = 28,
         LTE_TIMINGOFFSETPERANT_TRACE = 29,
-        FLEXCAP_FETCH_IPLC,
-        FLEXCAP_FETCH_RESULTS_ALL,
-        FLEXCAP_FETCH_SPECIFIED_RESULT,
+        FLEXCAP_FETCH_IPLC = WCDMA_ILPC,
+        FLEXCAP_FETCH_RESULTS_ALL = ACQ_SPECIFIED,
+        FLEXCAP_FETCH_SPECIFIED_RESULT = SPECIFIED_RESULT,
     }
 
     public enum FlexCapViewSelect

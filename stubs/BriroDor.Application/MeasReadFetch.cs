@@ -17,12 +17,13 @@ namespace BriroDor.Application
         public MeasReadFetch(string nodeName, int maxSuffix, bool needPrefixUnit, ListValueQueryDelagate update, bool isZeroBase = false)
             : this(nodeName, maxSuffix, isZeroBase, update) { _needPrefixUnit = needPrefixUnit; }
         protected bool _needPrefixUnit;
-        // The handler of the result queries, none when the measurement gave none; an index outside the results answers null.
+        // The handler of the result queries, none when the measurement gave none; an index below the first answers null. The
+        // SCPI nodes take suffixes up to the highest; the measurement's own calls may ask for any of its fetch kinds.
         public ListValueQueryDelagate OnUpdate => _update == null ? null : new ListValueQueryDelagate(Update);
         global::Keysight.Ccl.Api.UI.ListValue Update(int index)
         {
             int first = _isZeroBase ? 0 : 1;
-            if (index < first || index > _maxSuffix) return null;
+            if (index < first) return null;
             return _update(index);
         }
         protected static readonly global::BriroDor.Application.ScpiListQuery.ListQueryParameter ListQueryParameter = new global::BriroDor.Application.ScpiListQuery.ListQueryParameter();

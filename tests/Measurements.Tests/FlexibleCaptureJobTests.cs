@@ -86,7 +86,7 @@ public class FlexibleCaptureJobTests
         Assert.Equal(-10, results[17], 0);
         Assert.InRange(results[21], -100, -60);
         Assert.InRange(results[59], -100, -60);
-        Assert.Equal(-10, Values(session.Execute(":FETC:LSEQ:ASYN:ACQ1:AST1:MEAS? SEM,\"TOTALPOWERREF\""))[0], 0);
+        Assert.Equal(-10, Values(session.Execute(":FETC:LSEQ:ACQ1:AST1:MEAS? SEM,\"TOTALPOWERREF\""))[0], 0);
         Assert.Equal("0", session.Execute(":FETC:LSEQ2?"));
         session.Execute(":LSEQ:ACQ1:SET:FREQ 995 MHz");
         session.Execute(":INIT");
