@@ -1,7 +1,7 @@
 // Stand-in for the host platform's measurement engines and signal processing: ListSequencerMac (BriroDor.MAC).
 namespace BriroDor.MAC
 {
-    public class ListSequencerMac : BriroDor.Application.MacLseqMeasBase
+    public partial class ListSequencerMac : BriroDor.Application.MacLseqMeasBase
     {
         public delegate void PostLseqSettingsConflictMessageDelegate(string errMsg, int acqNumber, int stepNumber);
         public class WLAN11AC40MInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
@@ -23,8 +23,8 @@ namespace BriroDor.MAC
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
         // an unmodulated carrier's phase error of none); of a W-CDMA acquisition its modulation accuracy and QPSK EVM, of a WLAN
-        // one its modulation accuracy, and of a W-CDMA, WLAN or Bluetooth one its occupied bandwidth. A step's other
-        // measurements are not made here.
+        // one its modulation accuracy, and of a W-CDMA, WLAN, 1xEV-DO or Bluetooth one its occupied bandwidth, of a Bluetooth one its ACP, transmit analysis,
+        // in-band emission and spurious (ListSequencerMac.Bluetooth.cs). A step's other measurements are not made here.
         public void Execute()
         {
             if (Sequence != null)
@@ -104,11 +104,16 @@ namespace BriroDor.MAC
                             m.Results[(int)ListSequencerWLANEVMResults.DCOffset_dB] = IdealModulation.NoOffsetDb;
                             if (!inBand) m.MeasurementIntegrity = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
                         }
-                        // The occupied bandwidth of a W-CDMA, WLAN or Bluetooth step (bit 0x800), over its leased OBW's span, resolution
+                        MakeBluetoothAcp(acquisition, step);
+                        MakeBluetoothEvm(acquisition, step);
+                        MakeBluetoothIbem(acquisition, step);
+                        MakeBluetoothIbsp(acquisition, step);
+                        // The occupied bandwidth of a W-CDMA, WLAN, 1xEV-DO or Bluetooth step (bit 0x800), over its leased OBW's span, resolution
                         // bandwidth and power percentage: the acquisition's spectrum's total power, the band that holds that
                         // percentage of it (equal shares outside on each side) and that band's centre.
                         var obw = acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA ? Wcdma.Obw
                             : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 ? Wlan.Obw
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.EvDO ? Evdo.Obw
                             : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.BLUETOOTH ? Bluetooth.BtObw : null;
                         if (obw != null && (step.MeasurementBitmap & 0x800) != 0)
                         {

@@ -19,7 +19,8 @@ namespace BriroDor.Types
         public static readonly bool[] DEFAULT_EDGE_LBER_PATTERN_II = new bool[306];
         public static readonly bool[] DEFAULT_EDGE_LBER_PATTERN_III = new bool[306];
         public static readonly bool[] DEFAULT_EDGE_LBER_PATTERN_IV = new bool[306];
-        public const string BT_MODE_NAME = "BT_MODE_NAME";
+        // The Bluetooth mode's name, under which the flexible capture registers its Bluetooth results.
+        public const string BT_MODE_NAME = "BLUETOOTH Mode";
         public const string FETCH_SPECIFIED_MEAS_RESULT_INTEGRITY = "FETCH_SPECIFIED_MEAS_RESULT_INTEGRITY";
     }
 }

@@ -63,7 +63,6 @@ namespace BriroDor.Types
         ZC,
         SyncToTriggerPosition,
         HardwareTrigger,
-        Slot,
         PreEvent,
         DISable,
         MeasurePoint,
@@ -134,6 +133,9 @@ namespace BriroDor.Types
         FRFBurst = RFBurst,
         RF0 = Video,
         PXI = PxiBackplane,
+        // The 1xEV-DO emission mask's sync source, its slot timing: the periodic timer's own period (16 slots), with no
+        // external sync source.
+        Slot = Free_Run,
         // The LTE-Advanced emission mask's default sync sources: the frame trigger on the trigger 1 connector.
         TriggerConnector = External1,
         FrameTrigger = External1,

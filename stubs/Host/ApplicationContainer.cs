@@ -16,9 +16,8 @@ namespace Host
         // The leased modes by the code's names: the start's mode, and each leased measurement's dictionary name (the
         // name the code reads it by) with its class. Not leased: GSM, whose phase and frequency error ("PFER") has no
         // measurement class in the code; TD-SCDMA, whose code domain power ("CDPower") has none either; cdma2000, which
-        // the start has no mode for; 1xEV-DO, whose SEM stops at construction in its gate rule (its frame trigger sync
-        // source, Slot, is not one the SEM gate takes); and the LTE-Advanced modes, whose carrier list is one for the
-        // program (LteAdvEntireCarrierInfo), made for the selected LTE mode only.
+        // the start has no mode for (the code gives no cdma2000 mode set-up); and the LTE-Advanced modes, whose carrier
+        // list is one for the program (LteAdvEntireCarrierInfo), made for the selected LTE mode only.
         public static readonly Dictionary<string, KeyValuePair<string, Dictionary<string, string>>> Leased = new Dictionary<string, KeyValuePair<string, Dictionary<string, string>>>
         {
             ["WCDMA"] = new KeyValuePair<string, Dictionary<string, string>>("WCDMA", new Dictionary<string, string>
@@ -32,6 +31,11 @@ namespace Host
                 ["SEM"] = "Sem.WlanSemMeasurement", ["OBW"] = "OccupiedBW.WlanObwMeasurement", ["EVM"] = "WlanEvm.WlanEvmMeasurement",
                 // whose limits the leased EVM reads from the spectral flatness
                 ["FLAT"] = "SpectralFlatness.WlanSpectralFlatnessMeasurement",
+            }),
+            ["Cdma1xev"] = new KeyValuePair<string, Dictionary<string, string>>("Cdma1xev", new Dictionary<string, string>
+            {
+                ["SEM"] = "Sem.SemMeasurement", ["ACP"] = "Acpr.AcprMeasurement", ["OBW"] = "OccupiedBW.ObwMeasurement",
+                ["TRHO"] = "RLRhoCdma1xev.RLRhoCdma1xevMeasurement",
             }),
             ["Bluetooth"] = new KeyValuePair<string, Dictionary<string, string>>("Bluetooth", new Dictionary<string, string>
             {

@@ -96,4 +96,38 @@ public class FlexibleCaptureJobTests
         session.Execute(":LSEQ:ACQ1:SET:RAD:STAN WCDMA");
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // A Bluetooth acquisition's step with ACP (bit 512): the powers of the 1 MHz channels around the acquisition (after
+    // the integrity, result count, failed, passed, the transmit channel's power, ..., the first lower channel's), which
+    // follow the tuning: at 1 GHz the carrier is in the middle channel, at 1.002 GHz two channels below it. Its transmit
+    // analysis (bit 4096) reads the carrier's frequency offset.
+    [Fact]
+    public void BluetoothStepMeasuresChannelPowersAndFrequencyOffset()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 1 GHz");
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN BLUETOOTH");
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 512");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var centred = Values(session.Execute(":FETC:LSEQ?"));
+        Assert.Equal(new double[] { 512, 0, 85, 0, 1 }, centred.Skip(7).Take(5));
+        Assert.Equal(-10, centred[12], 0);
+        var channels = centred.Skip(16).ToArray();
+        int middle = channels.Length / 2;
+        Assert.Equal(-10, channels[middle], 0);
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 1.002 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        channels = Values(session.Execute(":FETC:LSEQ?")).Skip(16).ToArray();
+        Assert.Equal(-10, channels[middle - 2], 0);
+        Assert.InRange(channels[middle], -120, -60);
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 999.99 MHz");
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 4096");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(10000, Values(session.Execute(":FETC:LSEQ?"))[11], 0);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
