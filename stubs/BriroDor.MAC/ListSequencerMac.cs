@@ -23,7 +23,7 @@ namespace BriroDor.MAC
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
         // an unmodulated carrier's phase error of none); of a W-CDMA acquisition its modulation accuracy and QPSK EVM, of a WLAN
-        // one its modulation accuracy, and of a W-CDMA, WLAN, 1xEV-DO or Bluetooth one its occupied bandwidth, of a Bluetooth one its ACP, transmit analysis,
+        // one its modulation accuracy, and of a W-CDMA, WLAN, cdma2000, 1xEV-DO or Bluetooth one its occupied bandwidth, of a Bluetooth one its ACP, transmit analysis,
         // in-band emission and spurious (ListSequencerMac.Bluetooth.cs). A step's other measurements are not made here.
         public void Execute()
         {
@@ -108,12 +108,13 @@ namespace BriroDor.MAC
                         MakeBluetoothEvm(acquisition, step);
                         MakeBluetoothIbem(acquisition, step);
                         MakeBluetoothIbsp(acquisition, step);
-                        // The occupied bandwidth of a W-CDMA, WLAN, 1xEV-DO or Bluetooth step (bit 0x800), over its leased OBW's span, resolution
+                        // The occupied bandwidth of a W-CDMA, WLAN, cdma2000, 1xEV-DO or Bluetooth step (bit 0x800), over its leased OBW's span, resolution
                         // bandwidth and power percentage: the acquisition's spectrum's total power, the band that holds that
                         // percentage of it (equal shares outside on each side) and that band's centre.
                         var obw = acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA ? Wcdma.Obw
                             : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 ? Wlan.Obw
                             : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.EvDO ? Evdo.Obw
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.CDMA2K ? Cdma2k.Obw
                             : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.BLUETOOTH ? Bluetooth.BtObw : null;
                         if (obw != null && (step.MeasurementBitmap & 0x800) != 0)
                         {

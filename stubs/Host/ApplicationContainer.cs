@@ -15,9 +15,9 @@ namespace Host
     {
         // The leased modes by the code's names: the start's mode, and each leased measurement's dictionary name (the
         // name the code reads it by) with its class. Not leased: GSM, whose phase and frequency error ("PFER") has no
-        // measurement class in the code; TD-SCDMA, whose code domain power ("CDPower") has none either; cdma2000, which
-        // the start has no mode for (the code gives no cdma2000 mode set-up); and the LTE-Advanced modes, whose carrier
-        // list is one for the program (LteAdvEntireCarrierInfo), made for the selected LTE mode only.
+        // measurement class in the code; TD-SCDMA, whose code domain power ("CDPower") has none either; and the
+        // LTE-Advanced modes, whose carrier list is one for the program (LteAdvEntireCarrierInfo), made for the selected
+        // LTE mode only.
         public static readonly Dictionary<string, KeyValuePair<string, Dictionary<string, string>>> Leased = new Dictionary<string, KeyValuePair<string, Dictionary<string, string>>>
         {
             ["WCDMA"] = new KeyValuePair<string, Dictionary<string, string>>("WCDMA", new Dictionary<string, string>
@@ -31,6 +31,11 @@ namespace Host
                 ["SEM"] = "Sem.WlanSemMeasurement", ["OBW"] = "OccupiedBW.WlanObwMeasurement", ["EVM"] = "WlanEvm.WlanEvmMeasurement",
                 // whose limits the leased EVM reads from the spectral flatness
                 ["FLAT"] = "SpectralFlatness.WlanSpectralFlatnessMeasurement",
+            }),
+            ["Cdma2k"] = new KeyValuePair<string, Dictionary<string, string>>("Cdma2k", new Dictionary<string, string>
+            {
+                ["SEM"] = "Sem.SemMeasurement", ["ACP"] = "Acpr.AcprMeasurement", ["OBW"] = "OccupiedBW.ObwMeasurement",
+                ["RHO"] = "Cdma2kRho.RhoCdma2kMeasurement", ["EVMQ"] = "QpskEvm.QpskEvmMeasurement",
             }),
             ["Cdma1xev"] = new KeyValuePair<string, Dictionary<string, string>>("Cdma1xev", new Dictionary<string, string>
             {

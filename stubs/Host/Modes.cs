@@ -151,6 +151,19 @@ namespace Host
             },
             new Mode
             {
+                // cdma2000: the code names its application ("Cdma2k") and measurement mode, and gives no mode set-up of its
+                // own; its measurements carry their standard's settings (as in the SA mode's list).
+                Name = "Cdma2k", MeasMode = MeasMode.CDMA2K,
+                SetUpFactories = new[] { typeof(RadioDeviceStateFactory), typeof(ModeTriggerParamFactory) },
+                Measurements = new[]
+                {
+                    new Entry("CDPower", "CodeDomainCdma2k.CdpCdma2kMeasurement"),
+                    new Entry("RHO", "Cdma2kRho.RhoCdma2kMeasurement"),
+                    new Entry("EVMQpsk", "QpskEvm.QpskEvmMeasurement"),
+                },
+            },
+            new Mode
+            {
                 Name = "TD-SCDMA", MeasMode = MeasMode.TDSCDMA,
                 SetUpFactories = new[] { typeof(StateFactoryTdscdmaModeSetup), typeof(ModeTriggerParamFactory) },
                 Measurements = new[]
