@@ -23,8 +23,9 @@ namespace BriroDor.MAC
         // steps' measurements that the engine makes from the signal: basic transmit power (bit 0x1: the power in the
         // acquisition's IF bandwidth) and basic phase and frequency error (bit 0x2: the carrier's offset from the tuning,
         // an unmodulated carrier's phase error of none); of a W-CDMA acquisition its modulation accuracy and QPSK EVM, of a WLAN
-        // one its modulation accuracy, and of a W-CDMA, WLAN, cdma2000, 1xEV-DO or Bluetooth one its occupied bandwidth, of a Bluetooth one its ACP, transmit analysis,
-        // in-band emission and spurious (ListSequencerMac.Bluetooth.cs). A step's other measurements are not made here.
+        // one its modulation accuracy, of a W-CDMA, WLAN, cdma2000, 1xEV-DO or Bluetooth one its occupied bandwidth, and of a
+        // Bluetooth one its ACP, transmit analysis, in-band emission and spurious (ListSequencerMac.Bluetooth.cs). A step's
+        // other measurements are not made here.
         public void Execute()
         {
             if (Sequence != null)
