@@ -1,6 +1,7 @@
 // Stand-in for the host platform's program: the data element through which the host joins a setting of the
 // data model to its SCPI command and query. A command's text becomes the setting's value as the setting
-// takes it (a number with its unit, clipped to the setting's range; an enum member by its SCPI name; ON/OFF; a list,
+// takes it (a number with its unit, clipped to the setting's range; an enum member by the SCPI name its members table gives,
+// else by its enum's; ON/OFF; a list,
 // element by element, comma-separated);
 // a text the setting refuses raises the SCPI error that the host posts.
 using System;
@@ -41,7 +42,7 @@ namespace Host
                     else throw Illegal(t);
                     break;
                 case IEnumParameter choice:
-                    choice.Value = ScpiNameAttribute.ParseEnum(choice.EnumType, t);
+                    choice.Value = CodeMember(choice, m => Keysight.Ccl.Api.UI.Scpi.ScpiMnemonic.Matches(m.ScpiName, t))?.EnumValue ?? ScpiNameAttribute.ParseEnum(choice.EnumType, t);
                     break;
                 case IStringParameter words:
                     words.Value = t.Length >= 2 && (t[0] == '"' || t[0] == '\'') && t[t.Length - 1] == t[0] ? t.Substring(1, t.Length - 2) : t;
@@ -66,7 +67,13 @@ namespace Host
             return Convert.ChangeType(DoubleDataElement.ParseNumber(upper), type, CultureInfo.InvariantCulture);
         }
 
-        internal override string GetText() => Text(_parameter.Value);
+        internal override string GetText() => _parameter is IEnumParameter choice && CodeMember(choice, m => Equals(m.EnumValue, _parameter.Value)) is EnumMemberInfo member
+            ? Keysight.Ccl.Api.UI.Scpi.ScpiMnemonic.ShortForm(member.ScpiName) : Text(_parameter.Value);
+
+        // The member of an enum setting's table whose SCPI name the code gave (one that is not just the enum member's name).
+        static EnumMemberInfo CodeMember(IEnumParameter choice, Func<EnumMemberInfo, bool> match) =>
+            System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<EnumMemberInfo>(choice.Members?.Values ?? (System.Collections.ICollection)new object[0]),
+                m => !string.IsNullOrEmpty(m.ScpiName) && m.ScpiName != m.EnumValue?.ToString() && match(m));
 
         static string Text(object value)
         {

@@ -31,10 +31,11 @@ namespace Keysight.Ccl.Api.UI
             throw new InstrumentException(ScpiStatusNumber.IllegalParameterValue, new ArgumentException(text + " is not a valid choice"));
         }
 
-        // The short form of an enum member's SCPI name, as a query answers it.
+        // The short form of an enum member's SCPI name, as a query answers it; of members that share a value, the one that has a SCPI name.
         internal static string ShortName(Enum value)
         {
-            FieldInfo field = value.GetType().GetField(value.ToString());
+            FieldInfo field = value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(f => f.IsDefined(typeof(ScpiNameAttribute)) && value.Equals(f.GetValue(null))) ?? value.GetType().GetField(value.ToString());
             var attribute = field?.GetCustomAttribute<ScpiNameAttribute>();
             return attribute == null ? value.ToString().ToUpperInvariant() : ScpiMnemonic.ShortForm(attribute.MixedName);
         }

@@ -17,8 +17,8 @@ public class SpectrumJobTests
     public void SweptSpectrumTracesTheCarrier()
     {
         var answers = RunProgram(":CONF:SA\n:FREQ:CENT 1.002 GHz\n:FREQ:SPAN 10 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:FREQ:SPAN 20 MHz\n:INIT\n*OPC?\n:FETC:SAN1?\n:CALC:MARK1:MAX\n:CALC:MARK1:STAT?\n:CALC:MARK1:MODE?\n" +
-            ":CALC:MARK1:X?\n:CALC:MARK1:Y?\n:CALC:MARK2:REF 1\n:CALC:MARK2:MODE DELTA\n:CALC:MARK2:X?\n:CALC:MARK2:Y?\n");
-        Assert.Equal(10, answers.Length);
+            ":CALC:MARK1:X?\n:CALC:MARK1:Y?\n:CALC:MARK2:REF 1\n:CALC:MARK2:MODE DELT\n:CALC:MARK2:MODE?\n:CALC:MARK2:X?\n:CALC:MARK2:Y?\n");
+        Assert.Equal(11, answers.Length);
         foreach (var (trace, first) in new[] { (Values(answers[1]), 997e6), (Values(answers[3]), 992e6) })
         {
             Assert.Equal(first, trace[0]);
@@ -28,12 +28,13 @@ public class SpectrumJobTests
         }
         // A peak search turns the marker it names on, and its mode follows its state.
         Assert.Equal("1", answers[4]);
-        Assert.Equal("NORMAL", answers[5]);
+        Assert.Equal("POS", answers[5]);
         // It sits on the carrier; a delta marker turned on at the centre reads its offset from it.
         Assert.Equal(1e9, Values(answers[6])[0]);
         Assert.InRange(Values(answers[7])[0], -10.5, -9.5);
-        Assert.Equal(2e6, Values(answers[8])[0]);
-        Assert.InRange(Values(answers[9])[0], -110, -80);
+        Assert.Equal("DELT", answers[8]);
+        Assert.Equal(2e6, Values(answers[9])[0]);
+        Assert.InRange(Values(answers[10])[0], -110, -80);
     }
 
     // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power
