@@ -26,7 +26,8 @@ namespace BriroDor.MAC
         // one its modulation accuracy, and of a W-CDMA, WLAN, cdma2000, 1xEV-DO or Bluetooth one its occupied bandwidth; a
         // W-CDMA step's ACP, SEM, code domain power, phase discontinuity and loop-back BER, and a WLAN step's SEM
         // (ListSequencerMac.Wcdma.cs); a Bluetooth step's ACP, transmit analysis, in-band emission and spurious
-        // (ListSequencerMac.Bluetooth.cs). A step's other measurements are not made here.
+        // (ListSequencerMac.Bluetooth.cs); a cdma2000 or 1xEV-DO step's ACP, SEM, rho and cdma2000 QPSK EVM
+        // (ListSequencerMac.Cdma.cs). A step's other measurements are not made here.
         public void Execute()
         {
             if (Sequence != null)
@@ -138,6 +139,7 @@ namespace BriroDor.MAC
                         WcdmaCdp(acquisition, step);
                         WcdmaPhaseDiscon(acquisition, step);
                         WcdmaLoopbackBer(acquisition, step);
+                        CdmaStep(acquisition, step);
                         step.AnalysisStepIntegrity = BriroDor.MAC.IntegrityResult.Complete;
                         step.ActualAverageCount = System.Math.Max(1, acquisition.AverageCount);
                         AnalysisStepCompleted?.Invoke(this, new BriroDor.Application.AnalysisStepCompletedEventArgs { AcquisitionNumber = acquisition.AcquisitionNumber, AnalysisStepNumber = step.AnalysisStepNumber });

@@ -160,4 +160,35 @@ public class FlexibleCaptureJobTests
         Assert.Equal(10000, Values(session.Execute(":FETC:LSEQ?"))[11], 0);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // A cdma2000 step's ACP, rho and QPSK EVM (bits 512, 4096, 8192) over the leased cdma2000 measurements, and a 1xEV-DO
+    // step's rho: the carrier's power in the ACP's channel, rho of the signal to noise, the frequency error against the
+    // tuning, read by name.
+    [Fact]
+    public void CdmaStepsMeasureAcpAndRhoOfTheLeasedModes()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 1 GHz");
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN CDMA2K");
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 12801");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(-10, Values(session.Execute(":FETC:LSEQ:ACQ1:AST1:MEAS? ACP,\"TOTALAVGPOWER\""))[0], 0);
+        Assert.Equal(new double[] { 1, 0 }, Values(session.Execute(":FETC:LSEQ:ACQ1:AST1:MEAS? MODACC,\"RHO,FREQERROR\"")).Select(v => System.Math.Round(v, 3)));
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 999.99 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(10000, Values(session.Execute(":FETC:LSEQ:ACQ1:AST1:MEAS? QPSKEVM,\"FREQERROR\""))[0], 0);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        session = new Host.Session();
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 999.99 MHz");
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN EVDO");
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 4097");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(new double[] { 1, 10000 }, Values(session.Execute(":FETC:LSEQ:ACQ1:AST1:MEAS? MODACC,\"RHO,FREQERROR\"")).Select(v => System.Math.Round(v, 3)));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
