@@ -30,8 +30,12 @@ namespace BriroDor.MAC
         // the carriers, each offset's power absolute and relative to the reference carrier.
         void WcdmaAcp(BriroDor.MAC.Sequencer.AcquisitionDescriptor acquisition, BriroDor.MAC.Sequencer.AnalysisStepDescriptor step)
         {
-            var acp = Wcdma.Acp;
-            if (!IsWcdmaStep(acquisition, step, 0x200) || acp.ChannelParametersTable == null) return;
+            if (IsWcdmaStep(acquisition, step, 0x200)) StepAcp(acquisition, step, Wcdma.Acp);
+        }
+
+        void StepAcp(BriroDor.MAC.Sequencer.AcquisitionDescriptor acquisition, BriroDor.MAC.Sequencer.AnalysisStepDescriptor step, BriroDor.MAC.Sequencer.AcpInterface acp)
+        {
+            if (acp.ChannelParametersTable == null) return;
             var m = NewMeasurement(step, 0x200, BriroDor.Types.ListSequencerMeasBitMap.ACP);
             double total = 0, reference = double.NaN;
             var offsets = new System.Collections.Generic.List<AcpChannelParameters>();
@@ -55,14 +59,16 @@ namespace BriroDor.MAC
             }
         }
 
-        // SEM (of a W-CDMA or WLAN step): the reference channel's power in its integration bandwidth (or the leased SEM's manual reference), its
+        // SEM (of a W-CDMA, WLAN or LTE step): the reference channel's power in its integration bandwidth (or the leased SEM's manual reference), its
         // density and peak; of each offset on, on each side, its integrated and peak power (absolute, and relative to the
         // reference), the peak's frequency and its margin to the limits (the lower of the absolute and relative one,
         // each running from the offset's start to its stop); the step passes where every margin is positive.
         void StepSem(BriroDor.MAC.Sequencer.AcquisitionDescriptor acquisition, BriroDor.MAC.Sequencer.AnalysisStepDescriptor step)
         {
             var sem = acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WCDMA ? Wcdma.Sem
-                : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 ? Wlan.Sem : null;
+                : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 ? Wlan.Sem
+                : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.LTE_FDD ? LteFdd.Sem
+                : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.LTE_TDD ? LteTdd.Sem : null;
             if (sem == null || (step.MeasurementBitmap & 0x400) == 0) return;
             var m = NewMeasurement(step, 0x400, BriroDor.Types.ListSequencerMeasBitMap.SEM);
             double f0 = acquisition.Frequency, integ = sem.SemChanIntegBw > 0 ? sem.SemChanIntegBw : 3.84e6, chanRbw = sem.SemChanResBw > 0 ? sem.SemChanResBw : integ / 100;

@@ -26,7 +26,8 @@ namespace BriroDor.MAC
         // one its modulation accuracy, and of a W-CDMA, WLAN, cdma2000, 1xEV-DO or Bluetooth one its occupied bandwidth; a
         // W-CDMA step's ACP, SEM, code domain power, phase discontinuity and loop-back BER, and a WLAN step's SEM
         // (ListSequencerMac.Wcdma.cs); a Bluetooth step's ACP, transmit analysis, in-band emission and spurious
-        // (ListSequencerMac.Bluetooth.cs). A step's other measurements are not made here.
+        // (ListSequencerMac.Bluetooth.cs); an LTE FDD or TDD step's occupied bandwidth, ACP, SEM, modulation accuracy and,
+        // of TDD, power vs time (ListSequencerMac.Lte.cs). A step's other measurements are not made here.
         public void Execute()
         {
             if (Sequence != null)
@@ -117,7 +118,9 @@ namespace BriroDor.MAC
                             : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.WLAN20 ? Wlan.Obw
                             : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.EvDO ? Evdo.Obw
                             : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.CDMA2K ? Cdma2k.Obw
-                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.BLUETOOTH ? Bluetooth.BtObw : null;
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.BLUETOOTH ? Bluetooth.BtObw
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.LTE_FDD ? LteFdd.Obw
+                            : acquisition.RadioStandard == BriroDor.Types.ListSequencerRadioStandard.LTE_TDD ? LteTdd.Obw : null;
                         if (obw != null && (step.MeasurementBitmap & 0x800) != 0)
                         {
                             var m = NewMeasurement(step, 0x800, BriroDor.Types.ListSequencerMeasBitMap.OBW);
@@ -138,6 +141,7 @@ namespace BriroDor.MAC
                         WcdmaCdp(acquisition, step);
                         WcdmaPhaseDiscon(acquisition, step);
                         WcdmaLoopbackBer(acquisition, step);
+                        LteSteps(acquisition, step);
                         step.AnalysisStepIntegrity = BriroDor.MAC.IntegrityResult.Complete;
                         step.ActualAverageCount = System.Math.Max(1, acquisition.AverageCount);
                         AnalysisStepCompleted?.Invoke(this, new BriroDor.Application.AnalysisStepCompletedEventArgs { AcquisitionNumber = acquisition.AcquisitionNumber, AnalysisStepNumber = step.AnalysisStepNumber });

@@ -3,6 +3,5 @@ namespace BriroDor.Physics
 {
     public class LteTddPvtMeasDescriptor : BriroDor.MAC.MeasurementDescriptorBase
     {
-        public float[] GetMeasurementResultArray(int p0) { return default; }
     }
 }

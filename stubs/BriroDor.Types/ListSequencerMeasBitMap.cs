@@ -89,7 +89,6 @@ namespace BriroDor.Types
         OBW,
         ACP,
         SEM,
-        PVT,
         TD_SCDMA_CDP,
         BluetoothAcp,
         BtIbsp,
@@ -117,6 +116,8 @@ namespace BriroDor.Types
         WLAN_MOD_ACC = FftWifi,
         // and the W-CDMA code domain power, registered under the W-CDMA mode: keyed by its mode where its type is FftIsdb.
         WCDMA_CDP = FftIsdb,
+        // and the LTE TDD (and TD-SCDMA) power vs time, registered under each mode: keyed by its mode where its type is FftIsdb.
+        PVT = FftIsdb,
         // The highest bit of the bitmap setting; the names above it stay below it, within the setting's range.
         MeasureRFEnvelope = 0x40000000,
     }

@@ -15,9 +15,8 @@ namespace Host
     {
         // The leased modes by the code's names: the start's mode, and each leased measurement's dictionary name (the
         // name the code reads it by) with its class. Not leased: GSM, whose phase and frequency error ("PFER") has no
-        // measurement class in the code; TD-SCDMA, whose code domain power ("CDPower") has none either; and the
-        // LTE-Advanced modes, whose carrier list is one for the program (LteAdvEntireCarrierInfo), made for the selected
-        // LTE mode only.
+        // measurement class in the code; TD-SCDMA, whose code domain power ("CDPower") has none either. The LTE modes
+        // are the LTE-Advanced ones the code names without the legacy LTE licences.
         public static readonly Dictionary<string, KeyValuePair<string, Dictionary<string, string>>> Leased = new Dictionary<string, KeyValuePair<string, Dictionary<string, string>>>
         {
             ["WCDMA"] = new KeyValuePair<string, Dictionary<string, string>>("WCDMA", new Dictionary<string, string>
@@ -46,6 +45,15 @@ namespace Host
             {
                 ["ACP"] = "AcpMeasurement.AcpMeasurement", ["TX"] = "TransmitAnalysisMeasurement.TransmitAnalysisMeasurement",
                 ["OBW"] = "OccupiedBW.BTObwMeasurement", ["IBEM"] = "IbemMeasurement.IbemMeasurement", ["IBSP"] = "IbspMeasurement.IbspMeasurement",
+            }),
+            ["LTEADVFDD"] = new KeyValuePair<string, Dictionary<string, string>>("LTEADVFDD", new Dictionary<string, string>
+            {
+                ["SEM"] = "Sem.LteAdvSem", ["ACP"] = "Acpr.FddLteAdvAcpr", ["OBW"] = "OccupiedBW.LteAdvObw", ["CEVM"] = "LteAdvCevm.LteAdvCevmMeasurementFdd",
+            }),
+            ["LTEADVTDD"] = new KeyValuePair<string, Dictionary<string, string>>("LTEADVTDD", new Dictionary<string, string>
+            {
+                ["SEM"] = "Sem.TddLteAdvSem", ["ACP"] = "Acpr.TddLteAdvAcpr", ["OBW"] = "OccupiedBW.TddLteAdvObw", ["CEVM"] = "LteAdvCevm.LteAdvCevmMeasurementTdd",
+                ["PVT"] = "LtePvT.TddLteAdvPvTMeasurement",
             }),
         };
 

@@ -140,6 +140,7 @@ namespace Host
             var data = (Keysight.SA.Data.DataDictionary)application.DataDictionary;
             try
             {
+                LteAdvCarriers(application, mode);
                 foreach (var meas in lease.Value)
                 {
                     if (data.Contains(meas.Key)) continue;
@@ -151,20 +152,26 @@ namespace Host
                 }
             }
             catch (Exception e) { Console.Error.WriteLine("The " + mode.Name + " mode's measurements cannot be leased: " + e); application = null; }
+            // The selected LTE-Advanced mode's carrier list is current again.
+            if (_mode != null) LteAdvCarriers(_application, _mode);
             return _leased[name] = application;
         }
 
-        void Select(ApplicationBase application, Mode mode)
+        void LteAdvCarriers(ApplicationBase application, Mode mode)
         {
-            // The LTE-Advanced modes' (and the multi-carrier mode's) application: the carrier list of the selected duplex mode and the adapter through which
+            // The LTE-Advanced modes' (and the multi-carrier mode's) application, selected or leased: the carrier list of its duplex mode and the adapter through which
             // its measurements read the common carrier settings.
             if (mode.MeasMode == BriroDor.Measurements.MeasMode.FDDLTEADV || mode.MeasMode == BriroDor.Measurements.MeasMode.TDDLTEADV || mode.Name == "MC")
             {
                 BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.Mode = mode.MeasMode == BriroDor.Measurements.MeasMode.TDDLTEADV ? BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.LteAdvMode.TDD : BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.LteAdvMode.FDD;
-                if (!application.DataDictionary.Contains("CommonParametersAdapterRef"))
+                // The code keeps one carrier list for each duplex mode: made (again) where another application's list holds the slot.
+                if (BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.DataDictionary != application.DataDictionary)
                 {
                     BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.CreateLteAdvEntireCarrierInfo(application, BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.MaxCarrierNum);
                     BriroDor.Measurements.LteAdvCommon.LteAdvEntireCarrierInfo.CreateLteAdvAscendingOrderEntireCarrierInfo();
+                }
+                if (!application.DataDictionary.Contains("CommonParametersAdapterRef"))
+                {
                     ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("CommonParametersAdapterRef", new BriroDor.Measurements.LteAdvCommon.LteAdvParametersAdapter(application.DataDictionary));
                     // The power measurements' settings of each component carrier: its bandwidth (the mode's), the channel power
                     // integration bandwidth and the ACP noise and SEM integration bandwidths of the base and the mobile station.
@@ -185,6 +192,11 @@ namespace Host
                     }
                 }
             }
+        }
+
+        void Select(ApplicationBase application, Mode mode)
+        {
+            LteAdvCarriers(application, mode);
             // The NR5G mode's application: its carriers, as its measurements read them, and its common carrier settings' adapter.
             if (mode.MeasMode == BriroDor.Measurements.MeasMode.NR5G && !application.DataDictionary.Contains("EntireCarrierInfo"))
                 ((Keysight.SA.Data.DataDictionary)application.DataDictionary).Add("EntireCarrierInfo", new BriroDor.Measurements.NR5GCommon.NR5GEntireCarrierInfo(application));

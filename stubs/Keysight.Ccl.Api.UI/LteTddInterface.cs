@@ -1,12 +1,13 @@
-// Stand-in for the host platform's command (SCPI) and UI layer: LteTddInterface (Keysight.Ccl.Api.UI).
+// Stand-in for the host platform's command (SCPI) and UI layer: LteTddInterface (Keysight.Ccl.Api.UI). The list
+// sequencer engine's LTE mode interface: it holds one interface a measurement, which the leased LTE measurements set up.
 namespace Keysight.Ccl.Api.UI
 {
     public class LteTddInterface : BriroDor.MAC.Sequencer.ModeInterfaceBase
     {
-        public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; }
-        public global::BriroDor.MAC.Sequencer.LteCevmTddInterface Cevm { get; set; }
-        public global::BriroDor.MAC.Sequencer.ObwInterface Obw { get; set; }
-        public global::BriroDor.MAC.Sequencer.LteTddPvtInterface Pvt { get; set; }
-        public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; }
+        public global::BriroDor.MAC.Sequencer.AcpInterface Acp { get; set; } = new global::BriroDor.MAC.Sequencer.AcpInterface();
+        public global::BriroDor.MAC.Sequencer.LteCevmTddInterface Cevm { get; set; } = new global::BriroDor.MAC.Sequencer.LteCevmTddInterface();
+        public global::BriroDor.MAC.Sequencer.ObwInterface Obw { get; set; } = new global::BriroDor.MAC.Sequencer.ObwInterface();
+        public global::BriroDor.MAC.Sequencer.LteTddPvtInterface Pvt { get; set; } = new global::BriroDor.MAC.Sequencer.LteTddPvtInterface();
+        public global::BriroDor.MAC.Sequencer.SemInterface Sem { get; set; } = new global::BriroDor.MAC.Sequencer.SemInterface();
     }
 }
