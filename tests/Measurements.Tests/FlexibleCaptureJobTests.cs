@@ -160,4 +160,31 @@ public class FlexibleCaptureJobTests
         Assert.Equal(10000, Values(session.Execute(":FETC:LSEQ?"))[11], 0);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // An LTE TDD step, leased from the LTE-Advanced TDD mode (the code's LTE mode without the legacy LTE licence): its
+    // power vs time (on power the carrier's; the carrier is continuous, so the off power too, over its limit: the
+    // sequence fails) and its modulation accuracy under the mode's results (an ideal signal's small EVM, then the
+    // frequency error of a tuning 10 kHz below the carrier).
+    [Fact]
+    public void LteTddStepMeasuresPowerVsTimeAndModulationAccuracyOfTheLeasedMode()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:FlexibleCaptureMeasurement");
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 1 GHz");
+        session.Execute(":LSEQ:ACQ1:SET:RAD:STAN LTE_TDD");
+        session.Execute(":LSEQ:ACQ1:AST1:SET:MBIT 4113");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var results = Values(session.Execute(":FETC:LSEQ?"));
+        Assert.Equal(new double[] { 0, 36 }, results.Skip(14).Take(2));
+        Assert.Equal(-10, results[18], 0);
+        Assert.Equal("1", session.Execute(":FETC:LSEQ2?"));
+        Assert.Equal(new double[] { 0, 31 }, results.Skip(34).Take(2));
+        Assert.InRange(results[43], 0, 0.1);
+        session.Execute(":LSEQ:ACQ1:SET:FREQ 999.99 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(10000, Values(session.Execute(":FETC:LSEQ?"))[54], 0);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
