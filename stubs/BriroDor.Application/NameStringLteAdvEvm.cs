@@ -1,15 +1,16 @@
-// Stand-in for the host platform's services: NameStringLteAdvEvm (BriroDor.Application).
+// Stand-in for the host platform's services: NameStringLteAdvEvm (BriroDor.Application), the keys of the
+// LTE-Advanced modulation analysis's settings, as the rest of its code spells them.
 namespace BriroDor.Application
 {
     public class NameStringLteAdvEvm
     {
-        public static string CCFrequencyOffsetArray => nameof(CCFrequencyOffsetArray);
-        public static string CarrierAllocated => nameof(CarrierAllocated);
-        public static string CarrierRefFreq => nameof(CarrierRefFreq);
-        public static string InfoBw => nameof(InfoBw);
-        public static string LTEAdvAcquisitionMode => nameof(LTEAdvAcquisitionMode);
-        public static string LTEAdvAggregatedBW => nameof(LTEAdvAggregatedBW);
-        public static string LTEDemodLTELinkType => nameof(LTEDemodLTELinkType);
-        public static string NumberOfCarriersAtSetup => nameof(NumberOfCarriersAtSetup);
+        public static string CCFrequencyOffsetArray => "ComponentCarrierFreqOffsetArray";
+        public static string CarrierAllocated => "DemodLTECarrierAllocated";
+        public static string CarrierRefFreq => "CarrierRefFreq";
+        public static string InfoBw => "InfoBw";
+        public static string LTEAdvAcquisitionMode => "LteAdvAcquisitionMode";
+        public static string LTEAdvAggregatedBW => "LteAdvEvmAggregatedBW";
+        public static string LTEDemodLTELinkType => "DemodLTELinkType";
+        public static string NumberOfCarriersAtSetup => "NumComponentCarriersAtSetup";
     }
 }

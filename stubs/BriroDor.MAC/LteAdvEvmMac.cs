@@ -33,14 +33,14 @@ namespace BriroDor.MAC
         public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
         public void StoreBebopAdhXml(string p0) { }
         public System.Collections.Generic.List<BriroDor.MAC.Msr.IQAcqConfigWithAtten> AcqConfigs { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.Msr.IQAcqConfigWithAtten>();
-        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
+        public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqQRange { get; set; }
         public BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv[] BebopCalcEnginePool { get; set; }
         public System.Collections.Generic.List<System.Collections.Hashtable> BebopOutputList { get; set; }
         public System.Collections.Hashtable StatusBits { get; set; } = new System.Collections.Hashtable();
-        public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; }
+        public System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> BebopReferenceTable { get; set; } = NewReferenceTable();
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv> CalcEngines { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.LteAdv.BebopCalcEngineLteAdv>();
         public int CalculatedCCs { get; set; }
@@ -69,5 +69,12 @@ namespace BriroDor.MAC
         public double TriggerDelay { get; set; }
         public BriroDor.Types.TriggerSource TriggerSource { get; set; }
         public bool UsePreSelector { get; set; }
+        // The engine's reference data for each configuration; the stand-in engine has none to add.
+        private static System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable> NewReferenceTable()
+        {
+            var table = new System.Collections.Generic.Dictionary<BriroDor.Types.MsrBopConfiguration, System.Collections.Hashtable>();
+            foreach (BriroDor.Types.MsrBopConfiguration c in System.Enum.GetValues(typeof(BriroDor.Types.MsrBopConfiguration))) table[c] = new System.Collections.Hashtable();
+            return table;
+        }
     }
 }

@@ -88,7 +88,6 @@ namespace BriroDor.Serialize
         ListPwrStep,
         SubCarrier,
         LteAdvanced,
-        TraceData,
         FormatParameterSet,
         DigitalVideoChannelPlans,
         ISDBTChanPlan,
@@ -148,5 +147,7 @@ namespace BriroDor.Serialize
         Cal = Calibration,
         // The spurious measurement's results serializer: registered as SpurResults, read as Trace by the MSR variant.
         SpurResults = Trace,
+        // The LTE-Advanced modulation analysis's trace serializer: added as GpsaTraceData by its base, read as TraceData.
+        TraceData = GpsaTraceData,
     }
 }

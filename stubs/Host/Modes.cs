@@ -197,7 +197,7 @@ namespace Host
                     new Entry("SPURious", "SpuriousEmission.LteAdvSpur"),
                     new Entry("PVTime", "LtePvT.FddLteAdvPvTMeasurement"),
                     new Entry("CEVM", "LteAdvCevm.LteAdvCevmMeasurementFdd"),
-                    new Entry("LteAdvEvmMeasurementFdd", "LteAdvEvm.LteAdvEvmMeasurementFdd"),
+                    new Entry("EVM", "LteAdvEvm.LteAdvEvmMeasurementFdd"),
                 },
             },
             new Mode
@@ -217,7 +217,7 @@ namespace Host
                     new Entry("SPURious", "SpuriousEmission.TddLteAdvSpur"),
                     new Entry("PVTime", "LtePvT.TddLteAdvPvTMeasurement"),
                     new Entry("CEVM", "LteAdvCevm.LteAdvCevmMeasurementTdd"),
-                    new Entry("LteAdvEvmMeasurementTdd", "LteAdvEvm.LteAdvEvmMeasurementTdd"),
+                    new Entry("EVM", "LteAdvEvm.LteAdvEvmMeasurementTdd"),
                 },
             },
             new Mode

@@ -136,4 +136,18 @@ public class LteJobTests
         Assert.Equal("0", session.Execute(":CEVM:CCAR0:DLIN:SYNC:CID?"));
         Assert.Equal("\"LTE-A FDD CC 1\"", session.Execute(":CEVM:CCAR1:PSET:NAME?"));
     }
+
+    // The modulation analysis of each duplex mode is made with its engine and settings; it does not run here (its trace
+    // views make COM data vectors, README), so its configuration is what is checked.
+    [Fact]
+    public void LteAdvancedModulationAnalysisConfiguresInBothDuplexModes()
+    {
+        foreach (var mode in new[] { "LTEADVFDD", "LTEADVTDD" })
+        {
+            var session = new Host.Session();
+            session.Execute(":INST:SEL " + mode);
+            Assert.Null(session.Execute(":CONF:EVM"));
+            Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+        }
+    }
 }
