@@ -660,7 +660,7 @@ namespace BriroDor.Measurements.ADemod
                             for (int i = 0; i < _results.XYTrace.Length; i += 2)
                             {
                                 _results.XYTrace[i] = _results.AFSpectrumX[i / 2];
-                                _results.XYTrace[i + 1] = _results.LSpectrumY[i / 2];
+                                _results.XYTrace[i + 1] = _results.RSpectrumY[i / 2];
                             }
                             return _results.XYTrace.GetSAListValue<double>();
                         case 27:  //"Result Metrics 2"
