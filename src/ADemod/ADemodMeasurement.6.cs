@@ -239,6 +239,8 @@ namespace BriroDor.Measurements.ADemod
             }
             else
             {
+                bool yScaleTypeChanged = _isYScaleTypeChanged;
+
                 for (int markerIndex = 0; markerIndex < 12; markerIndex++)
                 {
                     AssignYUnits(markerIndex);
@@ -254,7 +256,7 @@ namespace BriroDor.Measurements.ADemod
                             // change of scale type.
                             if (IsAfSpectrumTraceInLogScale())
                             {
-                                if (!_isYScaleTypeChanged)
+                                if (!yScaleTypeChanged)
                                 {
                                     if (_demodType == DemodType.Am)
                                     {
@@ -269,15 +271,14 @@ namespace BriroDor.Measurements.ADemod
                                     {
                                         _markerY[markerIndex].Value = Math.Log10(tempVal) * 20.0;
                                     }
-                                    // Set inside the marker loop, so after the first fixed
-                                    // AF-spectrum marker is converted, later fixed markers in the
-                                    // same pass are not converted.
+                                    // Set inside the marker loop; the state read before the loop
+                                    // still governs every fixed marker in this pass.
                                     _isYScaleTypeChanged = true;
                                 }
                             }
                             else
                             {
-                                if (_isYScaleTypeChanged)
+                                if (yScaleTypeChanged)
                                 {
                                     if (_demodType == DemodType.Am)
                                     {
