@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.ADemod
 				// ModulationSignalType defaults to true when "ModulationType" is missing or not
 				// boolean.
 				_macMeas.Variables["ModulationSignalType"].Value = (_dataDictionary["ModulationType"] as IBooleanParameter)?.Value??true;
-			    _macMeas.StabilizeWaveform = (_dataDictionary["ModulationType"] as IBooleanParameter).Value;
+			    _macMeas.StabilizeWaveform = (_dataDictionary["ModulationType"] as IBooleanParameter)?.Value??true;
                 
 				//
 				//Low Pass Filter
