@@ -524,6 +524,8 @@ namespace BriroDor.Measurements.ADemod
 							m_rightDistortion = ConvertToDB(m_rightDistortion);
 
 							m_leftTHD = ConvertToDB(m_leftTHD);
+							m_MPXTHD = ConvertToDB(m_MPXTHD);
+							m_monoTHD = ConvertToDB(m_monoTHD);
 							m_rightTHD = ConvertToDB(m_rightTHD);
 
 						}
@@ -538,6 +540,8 @@ namespace BriroDor.Measurements.ADemod
 							m_rightDistortion = ConvertToPct(m_rightDistortion);
 
 							m_leftTHD = ConvertToPct(m_leftTHD);
+							m_MPXTHD = ConvertToPct(m_MPXTHD);
+							m_monoTHD = ConvertToPct(m_monoTHD);
 							m_rightTHD = ConvertToPct(m_rightTHD);
 						}
 					}
@@ -830,7 +834,7 @@ namespace BriroDor.Measurements.ADemod
 					{
 						return Double.NaN;
 					}
-					return 20d * Math.Log10(RDSDevNegPk / RefDeviation);
+					return 20d * Math.Log10(RDSDevNegPk / (-RefDeviation));
 				}
 			}
 			public double RDSDevMidPk_dBFS
@@ -885,7 +889,7 @@ namespace BriroDor.Measurements.ADemod
 					{
 						return Double.NaN;
 					}
-					return 20d * Math.Log10(RDSDevNegPkMaxhold / RefDeviation);
+					return 20d * Math.Log10(RDSDevNegPkMaxhold / (-RefDeviation));
 				}
 			}
 			public double RDSDevMidPkMaxhold_dBFS
