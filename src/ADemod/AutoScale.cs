@@ -303,8 +303,11 @@ namespace BriroDor.Measurements.ADemod
                 measResult = _parent.DataDictionary.SafeGet<ADemodResults>("Metrics");
                 double modRate = measResult.Metrics.ModulationRate;
                 // Set sweep time to two modulation cycles
-                double candTime = 2 / modRate;
-                sweepTimeParameter.Value = candTime;
+                if (modRate > 0)
+                {
+                    double candTime = 2 / modRate;
+                    sweepTimeParameter.Value = candTime;
+                }
                 demodTimeAutoParam.Value = true;
             }
 
