@@ -1332,6 +1332,7 @@ namespace BriroDor.Measurements.ADemod
                     }
                     else
                     {
+                        index = i;
                         if (i + 1 < traceX.Length)
                         {
                             deltaHighPt = (traceX[i] - markerXAbsVal) * (traceX[i] - markerXAbsVal);
@@ -1384,6 +1385,7 @@ namespace BriroDor.Measurements.ADemod
 					}
 					else
 					{
+						index = i;
 						if (i + 1 < traceLength)
 						{
 							deltaHighPt = ((xStart + ((i) * sampleIntvl)) - markerXAbsVal) * ((xStart + ((i) * sampleIntvl)) - markerXAbsVal);
