@@ -182,6 +182,7 @@ namespace BriroDor.Measurements.ADemod
             // The registered action is the first instance; the next line replaces the field, so
             // the dictionary entry and the field refer to different objects.
             m_data.Add(EMINameStrings.DeleteCurrentLimit, m_deleteLimit);
+            m_deleteLimit.CallbackDelegate = new ImmediateActionDelegate(() => DeleteLimit(m_selectedLimit.Value));
             // The field now holds the indexed action that calls DeleteLimit with a limit number,
             // which is what the SCPI delete command binds to.
             m_deleteLimit = HppCclUtil.ImmediateActionArray(new HppCclUtil.Delegate_int(DeleteLimit));

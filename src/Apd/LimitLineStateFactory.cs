@@ -143,6 +143,7 @@ namespace BriroDor.Measurements.Apd
             // SCPI command.
             m_deleteLimit = new ImmediateAction();
             m_data.Add("Delete Current Limit", m_deleteLimit);
+            m_deleteLimit.CallbackDelegate = new ImmediateActionDelegate(() => DeleteLimit(m_selectLimit.Value));
             m_deleteLimit = HppCclUtil.ImmediateActionArray(DeleteLimit);
             SetScpiCommand(m_deleteLimit, ":CALCulate:" + m_measNode + ":LLINe:DELete");
 
