@@ -438,12 +438,11 @@ namespace BriroDor.Measurements.ADemod
             IIntParameterArray markerRefArray = _data.SafeGet<IIntParameterArray>("MarkerRef");
             for (int i = 0; i < markerRefArray.Size; i++)
             {
-                // Only the first delta marker that references this one is demoted to Norm. Any
-                // later delta markers keeping the same reference are left as they are.
+                // Every delta marker that references this one is demoted to Norm.
                 if (markerRefArray[i].Value - 1 == _mkrIndex && (MarkerMode)(markerModeArray[i].Value) == MarkerMode.Delta)
                 {
                     markerModeArray[i].Value = MarkerMode.Norm;
-                    return;
+                    continue;
                 }
             }
         }
