@@ -673,6 +673,7 @@ namespace BriroDor.Measurements.ADemod
                         case MarkerTrace.DemodMax:
                         case MarkerTrace.DemodMin:
                         case MarkerTrace.DemodAvg:
+                        case MarkerTrace.DemodRef:
                             double demodStep = ((INumericParameter)m_data.SafeGet<INumericParameter>("YScalePerDiv2")).Value;
                             return curVal + (demodStep * delta);
 
@@ -697,7 +698,7 @@ namespace BriroDor.Measurements.ADemod
                             double drStep = ((INumericParameter)m_data.SafeGet<INumericParameter>("YScalePerDiv5")).Value;
                             return curVal + (drStep * delta);
 
-                        // Trace types with no case here, such as DemodRef, return 0.0 instead of
+                        // Trace types with no case here return 0.0 instead of
                         // the current value, so stepping on them moves the marker Y to zero.
                         default:
                             return 0.0;
