@@ -190,10 +190,9 @@ namespace BriroDor.Measurements.ADemod
             // check if currentMarkerSpan.TheMarkerX is within current trace span
             if (!double.IsNaN(markerXAbs.Value))
             {
-                // Upper bound uses sampleIntvl * Length - xStart, which differs from the X formula
-                // used below for a peak index.
+                // Upper bound uses xStart + sampleIntvl * Length.
                 if ((markerXAbs.Value < xStart) ||
-                    (markerXAbs.Value > (sampleIntvl * traceY.Length) - xStart))
+                    (markerXAbs.Value > xStart + (sampleIntvl * traceY.Length)))
                 {
                     return;     // not in trace range, return without changing marker
                 }
@@ -234,11 +233,11 @@ namespace BriroDor.Measurements.ADemod
             {
                 int currentIndex = _peakIndexCollection[i];
 
-                // A peak's X here is index * sampleIntvl - xStart, matching the value written back
+                // A peak's X here is xStart + index * sampleIntvl, matching the value written back
                 // to the marker.
                 if ((traceY[currentIndex] < markerYValue) &&            // normal range check
                     (traceY[currentIndex] >= currentYVal) &&            // note ">=", instead of ">"
-                    ((currentIndex * sampleIntvl) - xStart != markerXValue))     // not equal x-axis value
+                    (xStart + (currentIndex * sampleIntvl) != markerXValue))     // not equal x-axis value
                 {
                     currentYVal = traceY[currentIndex];
                     searchXIndex = currentIndex;
@@ -253,7 +252,7 @@ namespace BriroDor.Measurements.ADemod
                 return;
             }
 
-            markerXAbs.Value = (searchXIndex * sampleIntvl) - xStart;
+            markerXAbs.Value = xStart + (searchXIndex * sampleIntvl);
         }
 
         private bool BuildPeakList(ArraySegmentEx<double> trace)
