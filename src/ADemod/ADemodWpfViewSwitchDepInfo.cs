@@ -84,6 +84,7 @@ namespace BriroDor.Measurements.ADemod
                 {
                     // External1 is used because the attack view needs a trigger source other than
                     // Free Run.
+                    reg.Value = tSource.Value;
                     tSource.Value = TriggerSource.External1;
                     changed.Value = true;
                 }
@@ -122,6 +123,7 @@ namespace BriroDor.Measurements.ADemod
             {
                 if (avgState.Value == true)
                 {
+                    reg.Value = avgState.Value;
                     avgState.Value = false;
                     changed.Value = true;
                 }
@@ -156,6 +158,7 @@ namespace BriroDor.Measurements.ADemod
             {
                 if (contState.Value == true)
                 {
+                    reg.Value = contState.Value;
                     contState.Value = false;
                     changed.Value = true;
                 }

@@ -87,6 +87,7 @@ namespace BriroDor.Measurements.ADemod
                 {
                     if ((BriroDor.Types.TriggerSource)trigSource.Value == BriroDor.Types.TriggerSource.Immediate)
                     {
+                        trigReg.Value = trigSource.Value;
                         trigSource.Value = BriroDor.Types.TriggerSource.IF;
                         trigSourceChanged.Value = true;
                     }
@@ -123,6 +124,7 @@ namespace BriroDor.Measurements.ADemod
                 {
                     if (avergaeState.Value)
                     {
+                        avergaeReg.Value = avergaeState.Value;
                         avergaeState.Value = false;
                         avergaeStateChanged.Value = true;
                     }
@@ -158,6 +160,7 @@ namespace BriroDor.Measurements.ADemod
                 {
                     if (continuousMode.Value)
                     {
+                        continuousModeReg.Value = continuousMode.Value;
                         continuousMode.Value = false;
                         continuousModeChanged.Value = true;
                     }
