@@ -66,9 +66,9 @@ namespace BriroDor.Measurements
         ///</summary>
         public override void FirstChange()
         {
-            // Any centre frequency change marks the selected device's reference carrier frequency
-            // state as on.
-            m_referenceCarrierFrequencyStateArray[(int)m_deviceSelection.Value].Value = true;
+            // Any centre frequency change marks the reference carrier frequency state of the
+            // device that Adjust uses as on.
+            m_referenceCarrierFrequencyStateArray[((int)m_measMode) == 0 ? (int)RadioDevice.Base : (int)m_deviceSelection.Value].Value = true;
         }
 
         ///<summary>
