@@ -337,7 +337,7 @@ namespace BriroDor.Measurements.AcpMeasurement
                     m_BandPowersArray[i] = m_mac.BandPowers[i];
                 }
 
-                for (int i = m_mac.BandPowers.Length; i < m_BandPowers_Copy.Length; i++)
+                for (int i = m_mac.BandPowers.Length; i < m_BandPowersArray.Length; i++)
                 {
                     m_BandPowersArray[i] = Double.NaN;
                 }

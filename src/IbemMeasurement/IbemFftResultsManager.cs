@@ -294,7 +294,7 @@ namespace BriroDor.Measurements.IbemMeasurement
                 }
                 // Pads unused slots up to 81 with NaN; this assumes the MAC array holds no more
                 // than 81 entries.
-                for (int index = m_mac.BandPowers.Length; index < m_BandPowers_Copy.Length; index++)
+                for (int index = m_mac.BandPowers.Length; index < m_BandPowersArray.Length; index++)
                 {
                     m_BandPowersArray[index] = double.NaN;
                 }

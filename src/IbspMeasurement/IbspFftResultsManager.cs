@@ -312,9 +312,8 @@ namespace BriroDor.Measurements.IbspMeasurement
                     m_BandPowersArray[i] = m_mac.BandPowers[i];
                 }
 
-                // Upper bound is the copy buffer's current length, which sets how many trailing
-                // slots become NaN.
-                for (int j = m_mac.BandPowers.Length; j < m_BandPowers_Copy.Length; j++ )
+                // Upper bound is the buffer's full length, so every trailing slot becomes NaN.
+                for (int j = m_mac.BandPowers.Length; j < m_BandPowersArray.Length; j++ )
                 {
                     m_BandPowersArray[j] = Double.NaN;
                 }

@@ -216,6 +216,19 @@ public class EmissionJobTests
         Assert.True(channels[3] < -60 && channels[5] < -60);
     }
 
+    // Bluetooth ACP by its FFT method, on its first run: the channels past those it measured hold no power (NaN).
+    [Fact]
+    public void BluetoothAcpFftMethodLeavesTheChannelsItDidNotMeasureEmpty()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:ACP");
+        session.Execute(":ACP:METH FFT");
+        var channels = Run(session, ":FETC:ACP?");
+        Assert.Equal(79, channels.Length);
+        Assert.True(double.IsNaN(channels[78]));
+    }
+
     // In-band spurious (Bluetooth): its display rule runs on each INIT with no error, and the channel at the
     // centre holds the carrier while the channels beside it hold noise, by its FFT method and by its sweep.
     [Fact]
