@@ -143,7 +143,7 @@ namespace BriroDor.Measurements.AcpMeasurement
 
 			// After any trace change, the marker is moved to the default position of the newly
 			// selected domain.
-			SetMarkerAbsXPosition(index, MarkerDefaultPosition(), true);
+			SetMarkerAbsXPosition(index, DefaultPositionForMarker(index), true);
 
 		}
 		/// <summary>
@@ -153,7 +153,12 @@ namespace BriroDor.Measurements.AcpMeasurement
 		/// </summary>
 		protected override double MarkerDefaultPosition()
 		{
-			int traceIndex = GetMarkerTrace(SelectedMarker.Value - 1);
+			return DefaultPositionForMarker(SelectedMarker.Value - 1);
+		}
+
+		private double DefaultPositionForMarker(int markerIndex)
+		{
+			int traceIndex = GetMarkerTrace(markerIndex);
 
 			if (traceIndex != 0)
 			{	
@@ -333,10 +338,10 @@ namespace BriroDor.Measurements.AcpMeasurement
 
 				case 1:
 					endX = _dataDictionary.SafeGet<IFrequencyParameter>("Span").Value;
-					// The start point here is shifted by 50000 relative to GetMarkerXValues and
-					// GetMarkerXIndex, so converting an index to an x and back does not return the
-					// same value on the spectrum trace.
-					absX = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value - endX / 2.0 + 50000;
+					// The start point here matches GetMarkerXValues and GetMarkerXIndex, so
+					// converting an index to an x and back returns the same value on the
+					// spectrum trace.
+					absX = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value - endX / 2.0;
 					traceLen = ((SAListValue<float>)_dataDictionary.SafeGet<SAListParameter<float>>("SpectrumTrace").Value).Length;
 					break;
 

@@ -143,16 +143,19 @@ namespace BriroDor.Measurements.IbemMeasurement
             }
 
             //Define MarkerXIndex value with right step size 
-            SetMarkerAbsXPosition(index, MarkerDefaultPosition(), true);
+            SetMarkerAbsXPosition(index, DefaultPositionForMarker(index), true);
         }
 
          
         protected override double MarkerDefaultPosition()
         {
-            // The default position follows the trace of the selected marker, not of the marker
-            // being moved.
-            int selectedMarker = GetMarkerTrace(SelectedMarker.Value - 1);
-            if (selectedMarker != (int)MarkerTrace.RfEnvelope)
+            return DefaultPositionForMarker(SelectedMarker.Value - 1);
+        }
+
+        private double DefaultPositionForMarker(int markerIndex)
+        {
+            // The default position follows the trace of the given marker.
+            if (GetMarkerTrace(markerIndex) != (int)MarkerTrace.RfEnvelope)
             {
                 // Example: with centre 2.44 GHz, a spectrum marker defaults to 2.44005 GHz, 50 kHz
                 // right of centre.

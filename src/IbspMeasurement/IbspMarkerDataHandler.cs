@@ -162,16 +162,19 @@ namespace BriroDor.Measurements.IbspMeasurement
             }
 
             // Each trace change, including a repeated one, moves the marker to the default
-            // position for the selected marker's trace.
-            SetMarkerAbsXPosition(index, MarkerDefaultPosition(), true);
+            // position for its own trace.
+            SetMarkerAbsXPosition(index, DefaultPositionForMarker(index), true);
         }
 
         protected override double MarkerDefaultPosition()
         {
             // SelectedMarker is 1-based, while the trace lookup uses 0-based indices.
-            int selectedMkr = SelectedMarker.Value - 1;
+            return DefaultPositionForMarker(SelectedMarker.Value - 1);
+        }
 
-            if ((MarkerTrace)GetMarkerTrace(selectedMkr) != MarkerTrace.RfEnvelope)
+        private double DefaultPositionForMarker(int markerIndex)
+        {
+            if ((MarkerTrace)GetMarkerTrace(markerIndex) != MarkerTrace.RfEnvelope)
                 return (_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value + 50000);
             else
                 return (_dataDictionary.SafeGet<ITimeParameter>("DisplayTime").Value / 2);

@@ -218,13 +218,18 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
             }
             // The marker is always re-centred on the new trace: the middle of the time record, or
             // the center frequency.
-            SetMarkerAbsXPosition(index, MarkerDefaultPosition(), true);
+            SetMarkerAbsXPosition(index, DefaultPositionForMarker(index), true);
         }
 
         protected override double MarkerDefaultPosition()
         {
             // SelectedMarker is 1-based, hence the - 1.
-            switch ((MarkerTrace)GetMarkerTrace(SelectedMarker.Value - 1))
+            return DefaultPositionForMarker(SelectedMarker.Value - 1);
+        }
+
+        private double DefaultPositionForMarker(int markerIndex)
+        {
+            switch ((MarkerTrace)GetMarkerTrace(markerIndex))
             {
                 case MarkerTrace.RfEnvelope:
                     return _dataDictionary.SafeGet<ITimeParameter>("BTModeAcqTime").Value / 2;
