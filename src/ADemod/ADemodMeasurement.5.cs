@@ -399,8 +399,8 @@ namespace BriroDor.Measurements.ADemod
             
             _commonIqAcq = (IMacSyncEngine)macFactory.CreateSyncMeasurement("BriroDor.MAC.IQAcqHandler", appName, "MeasScience", new object[] { physicsRequestFactories.HostName });
             // Auto ranging is enabled only when the IQ acquisition engine could be created. Front
-            // end gain is tried first, then RF input power ranging, then the attenuator. Exactly
-            // one of these objects is built.
+            // end gain and RF input power ranging objects are built when available, and the
+            // attenuator always.
             if (_commonIqAcq != null)
             {
                 _commonIqAcq.AddParentArrayManagerObserver(ArrayManagerObserver);
@@ -409,12 +409,11 @@ namespace BriroDor.Measurements.ADemod
                     _autoFeGainMop = new AutoFeGain(_commonIqAcq, DataDictionary);
                     _isAutoRangingEnabled = true;
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     _autoPowerRangingMop = new AutoPowerRanging(_commonIqAcq, DataDictionary);
                     _isAutoRangingEnabled = true;                    
                 }
-                else
                 {
                     _autoAtten = new AutoAttenuator(_commonIqAcq, _dataDictionary);
                     _isAutoRangingEnabled = true;

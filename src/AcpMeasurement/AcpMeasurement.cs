@@ -1100,9 +1100,9 @@ namespace BriroDor.Measurements.AcpMeasurement
             this.m_commonIQAcq = (IMacSyncEngine)f.CreateSyncMeasurement("BriroDor.MAC.IQAcqHandler", appName, "MeasScience", phyFactories.HostName);
             this.m_commonSweepAcq = (IMacSyncEngine)f.CreateSyncMeasurement("BriroDor.MAC.SASweepAcqHandler", appName, "MeasScience", phyFactories.HostName);
 
-            // Only one ranging helper is created, in order of preference: front-end gain, then RF
-            // input power ranging, then auto attenuation. Auto ranging counts as enabled only when
-            // both shared acquisition engines exist.
+            // A front-end gain helper and an RF input power ranging helper are created when the
+            // platform offers them, and the auto attenuator is always created. Auto ranging counts
+            // as enabled only when both shared acquisition engines exist.
             if (this.m_commonIQAcq != null && this.m_commonSweepAcq != null)
             {
                 this.m_commonIQAcq.AddParentArrayManagerObserver((FactoryObserver)this.ArrayManagerObserver);
@@ -1113,7 +1113,7 @@ namespace BriroDor.Measurements.AcpMeasurement
                     m_AutoFeGainMop = new AutoFeGain(this.m_commonSweepAcq, DataDictionary);
                     m_isAutoRangingEnabled = true;
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_autoPowerRangingMop = new AutoPowerRanging(this.m_commonIQAcq,
                                                                  DataDictionary);
@@ -1121,7 +1121,6 @@ namespace BriroDor.Measurements.AcpMeasurement
                                            m_autoPowerRangingMop != null);
                     m_isAutoRangingEnabled = true;
                 }
-                else
                 {
                     m_autoAttenMop = new AutoAttenuator(this.m_commonSweepAcq, DataDictionary);
                     m_isAutoRangingEnabled = true;
@@ -2488,12 +2487,20 @@ namespace BriroDor.Measurements.AcpMeasurement
             {
                 // The band count comes from whichever engine the current method uses, and it sizes
                 // both result arrays for this pass.
+                if (m_sweepMacMeas.BandPowers == null)
+                {
+                    return;
+                }
                 bandCount = m_sweepMacMeas.BandPowers.Length;
 
 
             }
             else
             {
+                if (m_fftMacMeas.BandPowers == null)
+                {
+                    return;
+                }
                 bandCount = m_fftMacMeas.BandPowers.Length;
 
             }

@@ -234,27 +234,27 @@ namespace BriroDor.Measurements.Acpr
                 m_commonIQAcq.AddParentArrayManagerObserver(ArrayManagerObserver);
                 m_commonSweepAcq.AddParentArrayManagerObserver(ArrayManagerObserver);
 
-                // The ranging modules are tried in priority order: front-end gain, then RF input
-                // power ranging, then the attenuator. Only the first one available is created.
+                // Each ranging module the hardware offers is created: front-end gain, RF input
+                // power ranging and the attenuator.
                 if (IoUtils.AutoFeGainAvailable())
                 {
                     m_AutoFeGainMop = new AutoFeGain(m_commonSweepAcq, DataDictionary);
                     m_isAutoRangingEnabled.Value = true;
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     // Power ranging runs on the IQ acquisition handler, while front-end gain and
                     // auto attenuation run on the sweep handler.
                     m_autoPowerRangingMop = new AutoPowerRanging(m_commonIQAcq, DataDictionary);
                     m_isAutoRangingEnabled.Value = true;
                 }
-                else if (IoUtils.AttenIsAvailable)
+                if (IoUtils.AttenIsAvailable)
                 {
                     // Create AutoAtten module
                     m_autoAttenMop = new AutoAttenuator(m_commonSweepAcq, DataDictionary);
                     m_isAutoRangingEnabled.Value = true;
                 }
-                else
+                else if (!IoUtils.AutoFeGainAvailable() && !IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_isAutoRangingEnabled.Value = false;
                 }

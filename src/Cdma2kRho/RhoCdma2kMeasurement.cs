@@ -882,8 +882,8 @@ namespace BriroDor.Measurements.Cdma2kRho {
             m_isAutoRangingEnabled = this._dataDictionary.SafeGet<IBooleanParameter>("_IsAutoAttenEnabled");
 
             // Without the sync engine no ranging operator exists, and auto ranging is disabled.
-            // Otherwise exactly one ranging operator is created: auto front-end gain first, then
-            // power ranging, then attenuation.
+            // Otherwise auto front-end gain and power ranging are created when offered, and
+            // attenuation always.
             m_CommonIqAcq = (IMacSyncEngine)factory.CreateSyncMeasurement("BriroDor.MAC.IQAcqHandler", appName, "MeasScience", physicsRequestFactories.HostName);
             if (m_CommonIqAcq != null) {
                 m_CommonIqAcq.AddParentArrayManagerObserver(this.ArrayManagerObserver);
@@ -891,10 +891,10 @@ namespace BriroDor.Measurements.Cdma2kRho {
                 if (IoUtils.AutoFeGainAvailable()) {
                     m_AutoFeGainMop = new AutoFeGain(m_CommonIqAcq, this._dataDictionary);
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable) {
+                if (IoUtils.RFInputPowerRangingAvailable) {
                     m_autoPowerRangingMop = new AutoPowerRanging(m_CommonIqAcq, this._dataDictionary);
                 }
-                else {
+                {
                     m_AutoAttenMop = new AutoAttenuator(m_CommonIqAcq, this._dataDictionary);
                     AssertUtil.DebugAssert("Unable to create m_AutoAttenMop in RhoCdma2KMeas.", m_AutoAttenMop != null);
                 }

@@ -1878,8 +1878,8 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
 			if (_commonIQAcq != null)
 			{
 				((IArrayManager)_commonIQAcq).AddParentArrayManagerObserver(ArrayManagerObserver);
-				// Exactly one ranging helper is created, chosen by hardware capability: FE gain,
-				// then RF input power ranging, then attenuation. Without an IQ engine, auto
+				// FE gain and RF input power ranging helpers are created when the hardware offers
+				// them, and the attenuation helper always. Without an IQ engine, auto
 				// ranging is disabled.
 				if (IoUtils.AutoFeGainAvailable())
 				{
@@ -1887,11 +1887,10 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
 					AssertUtil.DebugAssert("Unable to create _AutoFeGainMop in CdpCdma2KMeas.",
 						_autoFeGainMop != null);
 				}
-				else if (IoUtils.RFInputPowerRangingAvailable)
+				if (IoUtils.RFInputPowerRangingAvailable)
 				{
 					_autoPowerRangingMop = new AutoPowerRanging(_commonIQAcq, DataDictionary);
 				}
-				else
 				{
 					_autoAttenMop = new AutoAttenuator(_commonIQAcq, DataDictionary);
 					AssertUtil.DebugAssert("Unable to create _autoAttenMop in CdpCdma2KMeas.",

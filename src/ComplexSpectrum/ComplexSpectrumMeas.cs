@@ -258,17 +258,17 @@ namespace BriroDor.Measurements.ComplexSpectrum
 				{
 					m_isAutoRangingEnabled.Value = true;
 				}
-				else if (IoUtils.RFInputPowerRangingAvailable)
+				if (IoUtils.RFInputPowerRangingAvailable)
 				{
 					m_autoPowerRangingMop = new AutoPowerRanging(m_commonIQAcq, base.DataDictionary);
 					m_isAutoRangingEnabled.Value = true;
 				}
-				else if (IoUtils.AttenIsAvailable)
+				if (IoUtils.AttenIsAvailable)
 				{
 					m_autoAttenMop = new AutoAttenuator(m_commonIQAcq, base.DataDictionary);
 					m_isAutoRangingEnabled.Value = true;
 				}
-				else
+				else if (!IoUtils.AutoFeGainAvailable() && !IoUtils.RFInputPowerRangingAvailable)
 				{
 					m_isAutoRangingEnabled.Value = false;
 				}

@@ -88,12 +88,11 @@ namespace BriroDor.Measurements.DDemod
 					_autoFeGainMop = new AutoFeGain(_commonIqAcq, DataDictionary);
 					_isAutoRangingEnabled = true;
 				}
-				else if (IoUtils.RFInputPowerRangingAvailable)
+				if (IoUtils.RFInputPowerRangingAvailable)
 				{
 					_autoPowerRangingMop = new AutoPowerRanging(_commonIqAcq, DataDictionary);
 					_isAutoRangingEnabled = true;
 				}
-				else
 				{
 					_autoAtten = new AutoAttenuator(_commonIqAcq, DataDictionary); 
 					_isAutoRangingEnabled = true;

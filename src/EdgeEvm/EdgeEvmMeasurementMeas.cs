@@ -249,8 +249,8 @@ namespace BriroDor.Measurements.EdgeEvm
                 m_commonIqAcq.AddParentArrayManagerObserver(ArrayManagerObserver);
                 m_commonSweptAcq.AddParentArrayManagerObserver(ArrayManagerObserver);
 
-                // Auto-ranging helpers are mutually exclusive, chosen in priority order: front-end
-                // gain, then RF input power ranging, then auto attenuation.
+                // Front-end gain and RF input power ranging helpers are created when available,
+                // and the auto attenuation helper always.
                 if (IoUtils.AutoFeGainAvailable())
                 {
                     // This branch does not set m_isAutoRangingEnabled, so it keeps whatever value
@@ -258,14 +258,13 @@ namespace BriroDor.Measurements.EdgeEvm
                     m_AutoFeGainMop = new AutoFeGain(m_commonSweptAcq as IMacSyncEngine, this.DataDictionary);
                     AssertUtil.DebugAssert("Unable to create m_AutoFeGainMop in EdgeEvmMeas.", m_AutoFeGainMop != null);
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     // Power ranging always runs on the IQ acquisition handler.
                     m_AutoPowerRangingMop = new AutoPowerRanging(m_commonIqAcq as IMacSyncEngine, this.DataDictionary);
                     m_isAutoRangingEnabled.Value = true;
                     AssertUtil.DebugAssert("Unable to create m_AutoPowerRangingMop in EdgeEvmMeas.", m_AutoPowerRangingMop != null);
                 }
-                else
                 {
                     // The cast throws if the platform database lacks "LOCanSweep" or holds a
                     // non-boolean there.

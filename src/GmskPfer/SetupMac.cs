@@ -80,12 +80,11 @@ namespace BriroDor.Measurements.GmskPfer
                     m_AutoFeGainMop = new AutoFeGain(m_commonSweptAcq, m_data);
                     AssertUtil.DebugAssert("Unable to create m_autoAttenMop in GmskPferMeas.", m_AutoFeGainMop != null);
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_autoPowerRangingMop = new AutoPowerRanging(m_commonIqAcq, m_data);
                     AssertUtil.DebugAssert("Unable to create m_autoPowerRangingMop in GmskPferMeas.", m_autoPowerRangingMop != null);
                 }
-                else
                 {
                     m_autoAttenMop = new AutoAttenuator(m_commonSweptAcq, m_data);
                     AssertUtil.DebugAssert("Unable to create m_autoAttenMop in GmskPferMeas.", m_autoAttenMop != null);

@@ -2074,10 +2074,18 @@ namespace BriroDor.Measurements.IbemMeasurement
 
             if ((MeasureMethod)m_measMethod.Value == MeasureMethod.Sweep)
             {
+                if (m_sweepMacMeas.BandPowers == null)
+                {
+                    return;
+                }
                 siBandPowers = m_sweepMacMeas.BandPowers.Length;
             }
             else
             {
+                if (m_fftMacMeas.BandPowers == null)
+                {
+                    return;
+                }
                 siBandPowers = m_fftMacMeas.BandPowers.Length;
             }
 

@@ -838,12 +838,11 @@ namespace BriroDor.Measurements.IbspMeasurement
                     m_AutoFeGainMop = new AutoFeGain(m_commonIQAcq, this.DataDictionary);
                     m_isAutoRangingEnabled = true;
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_autoPowerRangingMop = new AutoPowerRanging(m_commonIQAcq, this.DataDictionary);
                     m_isAutoRangingEnabled = true;
                 }
-                else
                 {
                     m_autoAttenMop = new AutoAttenuator(m_commonIQAcq, this.DataDictionary);
                     m_isAutoRangingEnabled = true;
@@ -2022,11 +2021,18 @@ namespace BriroDor.Measurements.IbspMeasurement
             int dataPointCnt = 0;
             if ((BriroDor.Measurements.BluetoothEnums.MeasureMethod)m_measMethod.Value == BriroDor.Measurements.BluetoothEnums.MeasureMethod.Sweep)
             {
+                if (m_sweepMacMeas.BandPowers == null)
+                {
+                    return;
+                }
                 dataPointCnt = m_sweepMacMeas.BandPowers.Length;
             }
             else
             {
-
+                if (m_fftMacMeas.BandPowers == null)
+                {
+                    return;
+                }
                 dataPointCnt = m_fftMacMeas.BandPowers.Length;
             }
             int errCnt = 0;

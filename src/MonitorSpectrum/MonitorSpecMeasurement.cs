@@ -1407,8 +1407,8 @@ namespace BriroDor.Measurements.MonitorSpectrum
 			// You can't get the MAC factory until the context is initialized
 			var macFactory = MacMetaFactory.Create();
 
-            // The IQ acquirer decides auto ranging. The priority is auto front end gain first,
-            // then RF input power ranging, then the auto attenuator. If none of these is
+            // The IQ acquirer decides auto ranging. Each of auto front end gain, RF input power
+            // ranging and the auto attenuator is set up when available. If none of these is
             // available, or the acquirer was not created, auto ranging is disabled.
             m_commonIQAcq = (IMacSyncEngine)macFactory.CreateSyncMeasurement("BriroDor.MAC.IQAcqHandler", appName, "MeasScience", phyFactory.HostName);
 			if (m_commonIQAcq != null)
@@ -1418,18 +1418,18 @@ namespace BriroDor.Measurements.MonitorSpectrum
 			    {
 			        m_isAutoRangingEnabled.Value = true;
                 }
-			   else if (IoUtils.RFInputPowerRangingAvailable)
+			   if (IoUtils.RFInputPowerRangingAvailable)
 			   {
 			        // create the algorithim to determine where to set the range
 			        m_autoPowerRangingMop = new MeasurementOperation.AutoPowerRanging(m_commonIQAcq, DataDictionary);
 			        m_isAutoRangingEnabled.Value = true;
 			    }
-			    else if (IoUtils.AttenIsAvailable)
+			    if (IoUtils.AttenIsAvailable)
 			    {
 			        m_autoAttenMop = new AutoAttenuator(m_commonIQAcq, DataDictionary);
 			        m_isAutoRangingEnabled.Value = true;
 			    }
-			    else
+			    else if (!IoUtils.AutoFeGainAvailable() && !IoUtils.RFInputPowerRangingAvailable)
 			    {
 			        m_isAutoRangingEnabled.Value = false;
 			    }

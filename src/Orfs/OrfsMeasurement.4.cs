@@ -651,21 +651,19 @@ namespace BriroDor.Measurements.Orfs
 			{
 				m_commonIqAcq.AddParentArrayManagerObserver(this.ArrayManagerObserver);
 				m_commonSweptAcq.AddParentArrayManagerObserver(this.ArrayManagerObserver);
-				// Exactly one ranging operation is created, chosen in priority order. Auto
-				// front-end gain comes first, then RF input power ranging on the IQ engine, then
-				// auto attenuation on the swept engine. The front-end gain branch does not set
+				// Auto front-end gain and RF input power ranging on the IQ engine are created
+				// when available, and auto attenuation on the swept engine always. The front-end gain branch does not set
 				// m_isAutoRangingEnabled.
 				if (IoUtils.AutoFeGainAvailable())
 				{
 					m_AutoFeGainMop = new AutoFeGain(m_commonSweptAcq, this._dataDictionary);
 				}
-				else if (IoUtils.RFInputPowerRangingAvailable) // Autorange RF Attenuation and Preamp Gain
+				if (IoUtils.RFInputPowerRangingAvailable) // Autorange RF Attenuation and Preamp Gain
 				{
 					m_AutoPowerRangingMop = new AutoPowerRanging(m_commonIqAcq, this._dataDictionary);
 					m_isAutoRangingEnabled.Value = true;
 					AssertUtil.DebugAssert("Unable to create m_AutoPowerRangingMop in OrfsMeas.", m_AutoPowerRangingMop != null);
 				}
-				else	// Autorange RF Attenuation Only
 				{
 					//Create automatic attenuation operation so that the mechanical and electronic attenuators get autoranged
 					m_autoAttenMop = new AutoAttenuator(m_commonSweptAcq, this._dataDictionary);

@@ -108,15 +108,15 @@ namespace BriroDor.Measurements.PvT
 			// Instantiate the Auto Attenuator MOP
 			if(m_CommonSweptAcq != null && m_CommonIqAcq != null)
 			{
-				// Only one ranging object is created, in this priority: FE gain, then RF power
-				// ranging, then attenuator. The attenuator uses the IQ engine unless the platform
+				// FE gain and RF power ranging objects are created when available; the attenuator
+				// only when RF power ranging is not. The attenuator uses the IQ engine unless the platform
 				// LO can sweep.
 				if (IoUtils.AutoFeGainAvailable())
 				{
 					m_AutoFeGainMop = new AutoFeGain(m_CommonSweptAcq, m_data);
 					AssertUtil.DebugAssert("Unable to create " + "m_AutoFeGainMop" + " in " + "PvtMeas" + ".", m_AutoFeGainMop != null);
 				}
-				else if (IoUtils.RFInputPowerRangingAvailable)
+				if (IoUtils.RFInputPowerRangingAvailable)
 				{
 					m_autoPowerRangingMop = new AutoPowerRanging(m_CommonIqAcq, m_data);
 					AssertUtil.DebugAssert("Unable to create " + "m_autoPowerRangingMop" + " in " + "PvtMeas" + ".", m_autoPowerRangingMop != null);

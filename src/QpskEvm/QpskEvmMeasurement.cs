@@ -590,8 +590,8 @@ namespace BriroDor.Measurements.QpskEvm
             m_CommonIqAcq = (BriroDor.MAC.IMacSyncEngine)req.CreateSyncMeasurement(
                 "BriroDor.MAC.IQAcqHandler", appName, "MeasScience", reqfact.HostName);
 
-            // One ranging operator is chosen, in this order of preference: front-end gain, then RF
-            // input power ranging, then the attenuator. If no sync engine is available, none of
+            // Front-end gain and RF input power ranging operators are created when available,
+            // and the attenuator always. If no sync engine is available, none of
             // them is created and auto ranging is turned off.
             if (m_CommonIqAcq != null)
             {
@@ -602,12 +602,11 @@ namespace BriroDor.Measurements.QpskEvm
                     m_AutoFeGainMop = new AutoFeGain(m_CommonIqAcq, base.DataDictionary);
                     m_IsAutoRangingEnabled.Value = true;
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_autoPowerRangingMop = new AutoPowerRanging(m_CommonIqAcq, base.DataDictionary);
                     m_IsAutoRangingEnabled.Value = true;
                 }
-                else
                 {
                     m_AutoAtten = new AutoAttenuator(m_CommonIqAcq, base.DataDictionary);
                     m_IsAutoRangingEnabled.Value = true;

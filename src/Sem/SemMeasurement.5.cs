@@ -256,26 +256,26 @@ namespace BriroDor.Measurements.Sem
             {
                 m_commonSweepAcq.AddParentArrayManagerObserver(ArrayManagerObserver);
 
-                // Only one auto-ranging helper is created, checked in order: front-end gain, then
-                // input power ranging, then attenuator; when none is available, auto attenuation
+                // Each available auto-ranging helper is created: front-end gain, input power
+                // ranging and attenuator; when none is available, auto attenuation
                 // is reported as disabled.
                 if (IoUtils.AutoFeGainAvailable())
                 {
                     m_AutoFeGainMop = new AutoFeGain(m_commonSweepAcq, DataDictionary);
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     // Power ranging is tied to the IQ engine, not the sweep engine, even though
                     // this branch is taken only when the sweep engine exists.
                     m_AutoPowerRangingMop = new AutoPowerRanging(m_commonIQAcq, DataDictionary);
                     AssertUtil.DebugAssert("Unable to create m_AutoPowerRangingMop in ChpMeas.", m_AutoPowerRangingMop != null);
                 }
-                else if (IoUtils.AttenIsAvailable)
+                if (IoUtils.AttenIsAvailable)
                 {
                     m_autoAttenMop = new AutoAttenuator(m_commonSweepAcq, DataDictionary);
                     AssertUtil.DebugAssert("Unable to create m_autoAttenMop in SemMeas.", m_autoAttenMop != null);
                 }
-                else
+                else if (!IoUtils.AutoFeGainAvailable() && !IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_isAutoAttenEnabled.Value = false;
                 }

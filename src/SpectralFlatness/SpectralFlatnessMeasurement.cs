@@ -745,9 +745,9 @@ namespace BriroDor.Measurements.SpectralFlatness
             if (m_commonIQAcq != null)
             {
                 m_commonIQAcq.AddParentArrayManagerObserver(ArrayManagerObserver);
-                // Exactly one ranging helper is created, checked in this order: automatic
-                // front-end gain first, then RF input power ranging, then the auto attenuator. The
-                // others stay null and SetupMac gets them as null.
+                // Automatic front-end gain or else RF input power ranging is created when
+                // available, and the auto attenuator always. A helper not created stays null and
+                // SetupMac gets it as null.
                 if (IoUtils.AutoFeGainAvailable())
                 {
                     m_AutoFeGainMop = new AutoFeGain(m_commonIQAcq, _dataDictionary);
@@ -759,7 +759,6 @@ namespace BriroDor.Measurements.SpectralFlatness
                     AssertUtil.DebugAssert("Unable to create m_AutoPowerRangingMop in ChpMeas.", m_AutoPowerRangingMop != null);
                     m_isAutoAttenEquipped = true;
                 }
-                else
                 {
                     m_autoAttenMop = new AutoAttenuator(m_commonIQAcq, DataDictionary);
                     m_radioStdAutoDetectionMop = new RadioStdAutoDetection(m_commonIQAcq, DataDictionary);

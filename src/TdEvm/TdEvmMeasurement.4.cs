@@ -248,19 +248,18 @@ namespace BriroDor.Measurements.TdEvm
       if(m_commonIQAcq != null)
       {
         m_commonIQAcq.AddParentArrayManagerObserver(this.ArrayManagerObserver);
-        // Only one auto-ranging operation is built, in this order of preference: auto FE gain,
-        // then RF input power ranging, then the auto attenuator.
+        // Auto FE gain and RF input power ranging operations are built when available, and
+        // the auto attenuator always.
         if (IoUtils.AutoFeGainAvailable())
         {
           m_AutoFeGainMop = new BriroDor.Measurements.MeasurementOperation.AutoFeGain(m_commonIQAcq, DataDictionary);
           m_isAutoRangingEnabled = true;
         }
-        else if (IoUtils.RFInputPowerRangingAvailable)
+        if (IoUtils.RFInputPowerRangingAvailable)
         {
           m_autoPowerRangingMop = new BriroDor.Measurements.MeasurementOperation.AutoPowerRanging(m_commonIQAcq, DataDictionary);
           m_isAutoRangingEnabled = true;
         }
-        else
         {
           m_autoAttenMop = new BriroDor.Measurements.MeasurementOperation.AutoAttenuator(m_commonIQAcq, DataDictionary);
           m_isAutoRangingEnabled = true;

@@ -823,8 +823,8 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 			m_macMeas = (BriroDor.MAC.TransmitAnalysis)macFactory.CreateMeasurement("BriroDor.MAC.TransmitAnalysis", appName, assembly);
 			m_macMeas.AddParentArrayManagerObserver(base.ArrayManagerObserver);
 			m_bluetoothResultsManager = new BluetoothResultsManager(_dataDictionary, m_macMeas, _messageServiceRef, GetArrayManagerMac<float>(), GetArrayManagerMac<double>(), this);
-			// This becomes true only when an auto-attenuator or power-ranging operator is created
-			// below. The auto front-end gain path leaves it false.
+			// This becomes true when an auto-attenuator or power-ranging operator is created
+			// below, which the auto-attenuator always is.
 			m_isAutoAttenEquipped = false;
 			m_commonIQAcq = (IMacSyncEngine)macFactory.CreateSyncMeasurement("BriroDor.MAC.IQAcqHandler", appName, "MeasScience", service.HostName);
 			// The ranging operators need the I/Q sync engine, so none of them exist if it could
@@ -842,7 +842,6 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
 					AssertUtil.DebugAssert("Unable to create m_AutoPowerRangingMop in ChpMeas.", m_AutoPowerRangingMop != null);
 					m_isAutoAttenEquipped = true;
 				}
-				else
 				{
 					m_autoAttenMop = new AutoAttenuator(m_commonIQAcq, base.DataDictionary);
 					m_isAutoAttenEquipped = true;

@@ -398,30 +398,29 @@ namespace BriroDor.Measurements.Waveform
                                                                                  appName,
                                                                                  "MeasScience",
                                                                                  physicsSvcRqstFactory.HostName);
-            // Only one range mechanism is set up, in this order: hardware auto front-end gain
-            // needs no helper object, then RF input power ranging, then the attenuator.
+            // Each available range mechanism is set up: hardware auto front-end gain needs no
+            // helper object, RF input power ranging and the attenuator do.
             if (null != m_commonIQAcq)
             {
                 (m_commonIQAcq as IArrayManager).AddParentArrayManagerObserver(ArrayManagerObserver);
                 
-                // In this branch no helper object is created, so m_autoAttenMop and
-                // m_autoPowerRangingMop both stay null.
+                // This branch creates no helper object.
                 if (IoUtils.AutoFeGainAvailable())
                 {
                     //Hardware supports auto power ranging
                     m_isAutoRangingEnabled.Value = true;
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_autoPowerRangingMop = new AutoPowerRanging(m_commonIQAcq, _dataDictionary);
                     m_isAutoRangingEnabled.Value = true;
                 }
-                else if (IoUtils.AttenIsAvailable)
+                if (IoUtils.AttenIsAvailable)
                 {
                     m_autoAttenMop = new AutoAttenuator(m_commonIQAcq, _dataDictionary);
                     m_isAutoRangingEnabled.Value = true;
                 }
-                else
+                else if (!IoUtils.AutoFeGainAvailable() && !IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_isAutoRangingEnabled.Value = false;
                 }

@@ -79,17 +79,16 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             {
                 m_commonIqAcq.AddParentArrayManagerObserver(this.ArrayManagerObserver);
                 m_commonSweptAcq.AddParentArrayManagerObserver(this.ArrayManagerObserver); 
-                // Only one ranging operation is built, chosen in priority order: front-end gain
-                // first, then RF input power ranging, then the attenuator.
+                // Front-end gain and RF input power ranging operations are built when available,
+                // and the attenuator always.
                 if (IoUtils.AutoFeGainAvailable())
                 {
                     m_AutoFeGainMop = new AutoFeGain(m_commonSweptAcq, _dataDictionary);
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_autoPowerRangingMop = new AutoPowerRanging( m_commonIqAcq, _dataDictionary);
                 }
-                else
                 {
                     // The attenuator runs on the swept engine when the LO can sweep and on the IQ
                     // engine otherwise.

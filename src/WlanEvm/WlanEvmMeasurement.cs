@@ -2096,14 +2096,14 @@ namespace BriroDor.Measurements.WlanEvm
             if (m_commonIQAcq != null)
             {
                 m_commonIQAcq.AddParentArrayManagerObserver(ArrayManagerObserver);
-                // Only one auto-level helper family is built, in order of preference: FE gain,
-                // then RF power ranging, then attenuator with best-EVM. Without an IQ sync engine,
+                // FE gain and RF power ranging helper families are built when available, and the
+                // attenuator with best-EVM always. Without an IQ sync engine,
                 // auto attenuation is reported as not equipped.
                 if (IoUtils.AutoFeGainAvailable())
                 {
                     m_AutoFeGainMop = new AutoFeGain(m_commonIQAcq, DataDictionary);
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     m_AutoPowerRangingMop = new AutoPowerRanging(m_commonIQAcq, DataDictionary);
                     m_radioStdAutoDetectionPowerRangingMop = new RadioStdAutoDetectionPowerRanging(m_commonIQAcq, DataDictionary);
@@ -2113,7 +2113,6 @@ namespace BriroDor.Measurements.WlanEvm
                     m_isAutoAttenEquipped = true;
                     CreateAutoLeveling();
                 }
-                else
                 {
                     m_autoBestEvmMop = new AutoBestEvm(m_commonIQAcq, DataDictionary);
                     m_autoAttenMop = new AutoAttenuator(m_commonIQAcq, DataDictionary);

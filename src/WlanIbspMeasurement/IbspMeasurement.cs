@@ -1142,20 +1142,19 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             if (m_commonIQAcq != null)
             {
                 m_commonIQAcq.AddParentArrayManagerObserver(this.ArrayManagerObserver);
-                // Ranging priority is FE gain, then RF input power ranging, then the attenuator.
-                // None is created, and auto ranging stays disabled, if the IQ acquisition engine
+                // FE gain and RF input power ranging are created when available, and the attenuator
+                // always. None is created, and auto ranging stays disabled, if the IQ acquisition engine
                 // could not be created.
                 if (IoUtils.AutoFeGainAvailable())
                 {
                     this.m_AutoFeGainMop = new AutoFeGain(m_commonIQAcq, DataDictionary);
                     m_isAutoRangingEnabled = true;
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     this.m_autoPowerRangingMop = new AutoPowerRanging(m_commonIQAcq, this.DataDictionary);
                     m_isAutoRangingEnabled = true;
                 }
-                else
                 {
                     this.m_autoAttenMop = new AutoAttenuator(m_commonIQAcq, DataDictionary);
                     m_isAutoRangingEnabled = true;

@@ -144,12 +144,11 @@ namespace Keysight.SA.Measurements.PAvT
                     _autoFeGainMop = new MeasurementOperation.AutoFeGain(_commonIqAcq, DataDictionary);
                     _isAutoRangingEnabled = true;
                 }
-                else if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable)
                 {
                     _autoPowerRangingMop = new BriroDor.Measurements.MeasurementOperation.AutoPowerRanging(_commonIqAcq, DataDictionary);
                     _isAutoRangingEnabled = true;
                 }
-                else
                 {
                     _autoAtten = new BriroDor.Measurements.MeasurementOperation.AutoAttenuator(_commonIqAcq, DataDictionary);
                     _isAutoRangingEnabled = true;
