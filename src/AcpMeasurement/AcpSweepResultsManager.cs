@@ -278,9 +278,8 @@ namespace BriroDor.Measurements.AcpMeasurement
                 {
                     m_BandPowersArray[i] = m_mac.BandPowers[i];
                 }
-                // The bound is the copy's current length, not MAX_CHANNEL_NUM. While the copy is
-                // still empty, the tail keeps whatever values it held before.
-                for (int i = m_mac.BandPowers.Length; i < m_BandPowers_Copy.Length; i++)
+                // The bound is MAX_CHANNEL_NUM, so every unreported channel is set to NaN.
+                for (int i = m_mac.BandPowers.Length; i < Constants.MAX_CHANNEL_NUM; i++)
                 {
                     m_BandPowersArray[i] = Double.NaN;
                 }
