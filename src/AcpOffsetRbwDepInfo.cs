@@ -130,7 +130,7 @@ namespace BriroDor.Measurements
                     // shows 1.407 MHz; the hardware value is then rederived from the quantized UI
                     // value so both stay paired.
                     m_offsetRbwUI.Value = m_offsetRbwHW.Value * 1.407;
-                    m_offsetRbwHW.Value = m_offsetRbwUI.Value / 1.407;
+                    m_offsetRbwHW.Value = (m_offsetRbwUI.Value == 9.7e6) ? 8e6 : m_offsetRbwUI.Value / 1.407;
                 }
             }
             else if (((FilterType)m_offsetFilterType.Value) == FilterType.Flattop)

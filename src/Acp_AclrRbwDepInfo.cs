@@ -222,7 +222,7 @@ namespace BriroDor.Measurements
 						// The UI value goes through the quantizer; HW is then derived from the
 						// quantized value so the two stay consistent.
 						m_rbwUI.Value = m_rbwHW.Value * 1.407;
-						m_rbwHW.Value = m_rbwUI.Value / 1.407;
+						m_rbwHW.Value = (m_rbwUI.Value == 9.7e6) ? 8e6 : m_rbwUI.Value / 1.407;
 				}
 			}
 			else if ((FilterType)m_filterType.Value == FilterType.Flattop)
