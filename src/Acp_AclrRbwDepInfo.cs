@@ -26,6 +26,7 @@ namespace BriroDor.Measurements
           	typeof(RbwAutoDepInfo),
 			typeof(AcpRbwFilterTypeDepInfo),
 			typeof(AcpRbwFilterBwDepInfo),
+			typeof(AcpMethodDepInfo),
             typeof(CenterFreqDepInfo)})
 		{
 			// Registers under the RbwDepInfo name so lookups by that name find this class.

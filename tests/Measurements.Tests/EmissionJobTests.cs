@@ -229,6 +229,17 @@ public class EmissionJobTests
         Assert.True(double.IsNaN(channels[78]));
     }
 
+    // ACP switched to its FFT method with a 100 kHz RBW: the RBW comes down to the method's 30 kHz.
+    [Fact]
+    public void AcpFftMethodBringsTheRbwDownTo30kHz()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:ACP");
+        session.Execute(":ACP:BAND 100 kHz");
+        session.Execute(":ACP:METH FFT");
+        Assert.Equal("30000", session.Execute(":ACP:BAND?"));
+    }
+
     // In-band spurious (Bluetooth): its display rule runs on each INIT with no error, and the channel at the
     // centre holds the carrier while the channels beside it hold noise, by its FFT method and by its sweep.
     [Fact]
