@@ -43,6 +43,11 @@ namespace BriroDor.Measurements.Acpr
             double candidate = currentVal + rawTicks* delta;
 
             double newCandidate = SweepTimeRule.CalcQuantizedSweepTime(candidate, m_sweepPoints.Value);
+            while (rawTicks < 0 && newCandidate >= currentVal && candidate > 0)
+            {
+                candidate += rawTicks * delta;
+                newCandidate = SweepTimeRule.CalcQuantizedSweepTime(candidate, m_sweepPoints.Value);
+            }
             return newCandidate;
 		}
 
