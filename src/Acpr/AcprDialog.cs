@@ -206,9 +206,9 @@ namespace BriroDor.Measurements.Acpr
             }
 
             int i;
-            // The value must equal a table entry exactly, because the search compares with != and
-            // has no bound.
-            for (i = 0; currentValue != table[i]; i++)
+            // The search stops at the first entry not below the value, or at the last entry, so a
+            // value between entries starts from the next higher entry.
+            for (i = 0; i < table.Length - 1 && currentValue > table[i]; i++)
             {
             }
 
@@ -262,8 +262,9 @@ namespace BriroDor.Measurements.Acpr
 
             double[] table = (double[])platformDatabase["VbwSetRpgTenPercent"];
             int i;
-            // As with RBW, the current VBW must be an exact table entry for the search to stop.
-            for (i = 0; currentValue != table[i]; i++)
+            // As with RBW, the search stops at the first entry not below the current VBW, or at
+            // the last entry.
+            for (i = 0; i < table.Length - 1 && currentValue > table[i]; i++)
             {
             }
 
