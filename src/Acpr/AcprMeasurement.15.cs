@@ -22,7 +22,7 @@ namespace BriroDor.Measurements.Acpr
                 OffsetRbwModeBS[n].Value = true;
                 OffsetRbwModeMS[n].Value = true;
                 OffsetVideoBandwidthStateBS[n].Value = true;
-                OffsetVideoBandwidthStateBS[n].Value = true;                
+                OffsetVideoBandwidthStateMS[n].Value = true;                
             }
 
             radioStandardSaved =
@@ -155,6 +155,7 @@ namespace BriroDor.Measurements.Acpr
                         // covers every mode listed above, so none of the presets below run for
                         // them.
                         MeasurementMethod.Value = MeasurementMethod.PreviousValue;
+                        break;
                     }
                         else if(MeasurementMode == BriroDor.Measurements.MeasMode.CDMA1XEVDO)
                     {
