@@ -370,14 +370,14 @@ namespace BriroDor.Measurements.Acpr
 
             tmpFreq = tmpLowerEdgeFreq + tmpCount;
             // The reference carrier frequency is the lower band edge, plus the spacings of the
-            // carriers before the reference carrier, plus half of the spacing at the index equal
-            // to the reference carrier value. For example, with a 1 GHz default center, a total
+            // carriers before the reference carrier, plus half of the reference carrier's own
+            // spacing. For example, with a 1 GHz default center, a total
             // width of 15 MHz and 5 MHz spacings, the lower edge is 992.5 MHz. Reference carrier 2
             // adds one spacing to give 997.5 MHz, and half a spacing gives 1000 MHz.
-            m_referenceCarrierFrequencyArray[0].DefaultValue = (tmpFreq + (CarrierSpacingBS[m_referenceCarrierArray[0].Value].Value / 2));
+            m_referenceCarrierFrequencyArray[0].DefaultValue = (tmpFreq + (CarrierSpacingBS[m_referenceCarrierArray[0].Value - 1].Value / 2));
             // Value and DefaultValue are both set, so the computed frequency takes effect now and
             // is also what a later reset returns to.
-            m_referenceCarrierFrequencyArray[0].Value = (tmpFreq + (CarrierSpacingBS[m_referenceCarrierArray[0].Value].Value / 2));
+            m_referenceCarrierFrequencyArray[0].Value = (tmpFreq + (CarrierSpacingBS[m_referenceCarrierArray[0].Value - 1].Value / 2));
 
             // The running sum is cleared so the mobile-station offset does not include the
             // base-station spacings.
@@ -397,8 +397,8 @@ namespace BriroDor.Measurements.Acpr
             }
 
             tmpFreq = tmpLowerEdgeFreq + tmpCount;
-            m_referenceCarrierFrequencyArray[1].DefaultValue = (tmpFreq + (CarrierSpacingMS[m_referenceCarrierArray[1].Value].Value / 2));
-            m_referenceCarrierFrequencyArray[1].Value = (tmpFreq + (CarrierSpacingMS[m_referenceCarrierArray[1].Value].Value / 2));
+            m_referenceCarrierFrequencyArray[1].DefaultValue = (tmpFreq + (CarrierSpacingMS[m_referenceCarrierArray[1].Value - 1].Value / 2));
+            m_referenceCarrierFrequencyArray[1].Value = (tmpFreq + (CarrierSpacingMS[m_referenceCarrierArray[1].Value - 1].Value / 2));
         }
         
         
