@@ -133,7 +133,7 @@ namespace BriroDor.Measurements.Acpr
             var acpReferenceCarrierFrequencyUiArray = _dic["AcpReferenceCarrierFrequencyUiArray"] as IFrequencyParameterArray;
             for (int i = 0; i < acpReferenceCarrierFrequencyArray.Size; i++)
             {
-                FreqAdjUtilities.SafeSetMinMaxValue(acpReferenceCarrierFrequencyArray[i], clipMin, clipMax);
+                FreqAdjUtilities.SafeSetMinMaxValue(acpReferenceCarrierFrequencyArray[i], clipMin - freqOffset.Value, clipMax - freqOffset.Value);
                 if (acpReferenceCarrierFrequencyUiArray != null &&
                     i < acpReferenceCarrierFrequencyUiArray.Size)
                 {
