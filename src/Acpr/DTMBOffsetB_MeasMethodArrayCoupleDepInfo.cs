@@ -78,10 +78,10 @@ namespace BriroDor.Measurements.Acpr
                 // OffsetMethodListArray 三个值的联动
                 if (arrayDepInfo != null && arrayDepInfo is OffsetMethodListArrayDepInfo)
                 {
-                    // The three flags are combined with AND. For example, if slots 1 to 3 are
-                    // true, false and true, all three become false, because a single false flag
-                    // wins.
-                    bool tmpTripleIndex = m_offsetMeasMethodArray[1].Value && m_offsetMeasMethodArray[2].Value && m_offsetMeasMethodArray[3].Value;
+                    // The flag that differs from the other two wins, so an edit to any one of the
+                    // three is applied to all of them. For example, if slots 1 to 3 are true,
+                    // false and true, all three become false.
+                    bool tmpTripleIndex = m_offsetMeasMethodArray[1].Value ^ m_offsetMeasMethodArray[2].Value ^ m_offsetMeasMethodArray[3].Value;
                     m_offsetMeasMethodArray[1].Value = tmpTripleIndex;
                     m_offsetMeasMethodArray[2].Value = tmpTripleIndex;
                     m_offsetMeasMethodArray[3].Value = tmpTripleIndex;

@@ -79,9 +79,9 @@ namespace BriroDor.Measurements.Acpr
                 // OffsetMethodListArray 三个值的联动
                 if (arrayDepInfo != null && arrayDepInfo is OffsetMethodListArrayDepInfo)
                 {
-                    // The flags are combined with AND. For example, true, true, false becomes
-                    // false everywhere, so a single IBW choice switches all three offsets to IBW.
-                    bool tmpTripleIndex = m_offsetMeasMethodArray[1].Value && m_offsetMeasMethodArray[2].Value && m_offsetMeasMethodArray[3].Value;
+                    // The flag that differs from the other two wins, so an edit to any one of the
+                    // three, to RRC or to IBW, is applied to all of them.
+                    bool tmpTripleIndex = m_offsetMeasMethodArray[1].Value ^ m_offsetMeasMethodArray[2].Value ^ m_offsetMeasMethodArray[3].Value;
                     m_offsetMeasMethodArray[1].Value = tmpTripleIndex;
                     m_offsetMeasMethodArray[2].Value = tmpTripleIndex;
                     m_offsetMeasMethodArray[3].Value = tmpTripleIndex;

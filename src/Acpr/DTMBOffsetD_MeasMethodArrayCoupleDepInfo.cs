@@ -80,9 +80,9 @@ namespace BriroDor.Measurements.Acpr
                 // OffsetMethodListArray 三个值的联动
                 if (arrayDepInfo != null && arrayDepInfo is OffsetMethodListArrayDepInfo)
                 {
-                    // The flags are combined with AND. For example, false, true, true becomes
-                    // false in all three slots, so one false flag makes the whole group IBW.
-                    bool tmpTripleIndex = m_offsetMeasMethodArray[1].Value && m_offsetMeasMethodArray[2].Value && m_offsetMeasMethodArray[3].Value;
+                    // The flag that differs from the other two wins, so an edit to any one of the
+                    // three, to RRC or to IBW, is applied to all of them.
+                    bool tmpTripleIndex = m_offsetMeasMethodArray[1].Value ^ m_offsetMeasMethodArray[2].Value ^ m_offsetMeasMethodArray[3].Value;
                     m_offsetMeasMethodArray[1].Value = tmpTripleIndex;
                     m_offsetMeasMethodArray[2].Value = tmpTripleIndex;
                     m_offsetMeasMethodArray[3].Value = tmpTripleIndex;
