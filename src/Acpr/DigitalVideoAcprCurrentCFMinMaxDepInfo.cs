@@ -45,10 +45,11 @@ public class DigitalVideoAcprCurrentCFMinMaxDepInfo : ActiveCFMinMaxDepInfo
         double carrierFreqCFDefault = (double) platformDatabase["CFDefault"];
         double freqmax = (double) platformDatabase["FreqMax"];
 
-        // RF mode means the RF signal input on RF input port 1; the 75-ohm and preselector flags
+        // RF mode means the RF signal input on either RF input port; the 75-ohm and preselector flags
         // below are only true in that mode.
-        var inRfInputMode = ((IDataObject) inputPort).Value.Equals(SignalInput.Rf) && ((IDataObject) rfInputPort).Value.Equals(RfInputPort.RFINPUT1);
-        var secRfInputPortOpted = (bool) platformDatabase["RFInput2_75ohm_Available"] & inRfInputMode;
+        var inRfInputMode = ((IDataObject) inputPort).Value.Equals(SignalInput.Rf);
+        var onSecondRfPort = !((IDataObject) rfInputPort).Value.Equals(RfInputPort.RFINPUT1);
+        var secRfInputPortOpted = (bool) platformDatabase["RFInput2_75ohm_Available"] & inRfInputMode & onSecondRfPort;
         var rfPreselectorAvailability = (bool) platformDatabase["RF Preselector Avail"] & inRfInputMode;
 
         if (inRfInputMode)
@@ -68,7 +69,7 @@ public class DigitalVideoAcprCurrentCFMinMaxDepInfo : ActiveCFMinMaxDepInfo
             {
                 carrierFreqCFDefault = (double) platformDatabase["RF2_75ohm_CFDefault"];
             }
-            else
+            else if (onSecondRfPort)
             {
                 MessageLogger.Instance.PublishException(new InvalidOperationException(
                                                "The selected RF Input Port is not valid. Could not set center frequency."));
@@ -78,7 +79,7 @@ public class DigitalVideoAcprCurrentCFMinMaxDepInfo : ActiveCFMinMaxDepInfo
         //center channel
         FreqAdjUtilities.SafeSetMinMaxValue(centerFreq, clipMin, clipMax);
         // The default stays the platform CFDefault unless the 75-ohm second RF input is available
-        // in RF mode.
+        // and selected in RF mode.
         centerFreq.DefaultValue = carrierFreqCFDefault;
 
         //carrier

@@ -30,8 +30,8 @@ namespace BriroDor.Measurements.ChannelPower
             // These casts throw if the platform database lacks these keys or holds another type.
             double newCFDefault = (double)platformDatabase["CFDefault"];
             double freqMax = (double)platformDatabase["FreqMax"];
-            // The limits below only apply when the RF input is on port 1.
-            bool rf1check = ((SignalInput)inputPort.Value).Equals(SignalInput.RF) && ((RfInputPort)rfInputPortEnum.Value).Equals(RfInputPort.RfInput1);
+            // The limits below only apply when the RF input is on port 2, the 75-ohm port.
+            bool rf1check = ((SignalInput)inputPort.Value).Equals(SignalInput.RF) && ((RfInputPort)rfInputPortEnum.Value).Equals(RfInputPort.RfInput2);
 
             bool rf2_75ohmCheck = (bool)platformDatabase["RFInput2_75ohm_Available"] && rf1check;
             bool rfPresel = (bool)platformDatabase["RF Preselector Avail"] && rf1check;
@@ -67,7 +67,7 @@ namespace BriroDor.Measurements.ChannelPower
             FreqAdjUtilities.SafeSetMinMaxValue(centerFreq, clipMin, clipMax);
             centerFreq.DefaultValue = newCFDefault;
 
-            // The span range runs from 10 Hz up to freqMax, which is clipMax only on RF port 1.
+            // The span range runs from 10 Hz up to freqMax, which is clipMax only on RF port 2.
             FreqAdjUtilities.SafeSetMinMaxValue(span, 10.0, freqMax);
         }
     }

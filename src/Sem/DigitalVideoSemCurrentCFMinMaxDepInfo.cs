@@ -33,7 +33,7 @@ namespace BriroDor.Measurements.Sem
 
             bool isRfInputSelected =
                        ((SignalInput)signalInputValue.Value).Equals(SignalInput.RF) &&
-                   ((RfInputPort)rfInputPort.Value).Equals(RfInputPort.Rf);
+                   ((RfInputPort)rfInputPort.Value).Equals(RfInputPort.Rf2);
 
             bool isRfPort2_75Ohm_Available =
                 (bool)platformDatabase["RFInput2_75ohm_Available"] &&

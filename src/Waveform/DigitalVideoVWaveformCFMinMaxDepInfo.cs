@@ -27,9 +27,9 @@ namespace BriroDor.Measurements.Waveform
             var activeDB = _dic.SafeGet<Keysight.SA.Data.ActiveDatabase>("ActiveDB");
 
             double defaultCF = (double)platform["CFDefault"];
-            // Only the RF input on the RF port counts as RF; any other port skips the 75 ohm
-            // default and the clipping step.
-            bool isRFInput = ((SignalInput)inputType.Value).Equals(SignalInput.RF) && ((RfInputPort)rfPort.Value).Equals(RfInputPort.RF);
+            // Only the RF input on the second RF port, the 75 ohm port, counts as RF; any other
+            // port skips the 75 ohm default and the clipping step.
+            bool isRFInput = ((SignalInput)inputType.Value).Equals(SignalInput.RF) && ((RfInputPort)rfPort.Value).Equals(RfInputPort.RF2);
             bool is75ohm = (bool)platform["RFInput2_75ohm_Available"] && isRFInput;
             bool isPreselector = (bool)platform["RF Preselector Avail"] && isRFInput;
 
