@@ -323,7 +323,7 @@ namespace BriroDor.Measurements.Acpr
 
                 carrierParamTable.Add(channelParams);
 
-                double chSpacingStartFrequency = _carrierInfoCollection.CurrentCarrierInfo.McAcpCarrierInfoList[ccCount].ChSpacingStartFrequency;
+                double chSpacingStartFrequency = singleCarrierInfo.ChSpacingStartFrequency;
 
                 // Each carrier adds two boundaries, at the channel-spacing midpoint minus and plus
                 // half the noise bandwidth. For example, with a start of 1000 MHz, a spacing of 20

@@ -107,7 +107,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 carrierParamTable.Add(carrierParameter.Name, carrierParameter);
 
                 // Add boundary frequencies for all the carriers
-                double carrierRefFrequency = _carrierInfoCollection.CurrentCarrierInfo.McAcpCarrierInfoList[i].ChSpacingStartFrequency;
+                double carrierRefFrequency = carrierInfo.ChSpacingStartFrequency;
                 // Adds the lower and upper edges of the integration band around the channel
                 // center. Example: a reference at 0 Hz, spacing 20 MHz and noise bandwidth 18 MHz
                 // give 1 MHz and 19 MHz.
