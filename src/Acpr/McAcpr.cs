@@ -1417,10 +1417,10 @@ namespace BriroDor.Measurements.Acpr
 
 				// The carrier's boundary is the midpoint of its channel spacing, with half the
 				// noise bandwidth on each side. For example, a start of 100 MHz, a spacing of 20
-				// MHz and a noise bandwidth of 18 MHz give 101 MHz to 119 MHz. Note that this
-				// reads list entry i, while the other fields come from ascending index
+				// MHz and a noise bandwidth of 18 MHz give 101 MHz to 119 MHz. Like the other
+				// fields, this reads the carrier at ascending index
 				// currentCarrIndex.
-				var carrierFrequency = _carrierInfoCollection.CurrentCarrierInfo.McAcpCarrierInfoList[i].ChSpacingStartFrequency; // This is to calc the left edge of left carrier in Non-contiguous allocation. With this, we could calc left edge freq for other allocation(such as sub-block gap) as similar way.
+				var carrierFrequency = currentCarrierInfo.ChSpacingStartFrequency; // This is to calc the left edge of left carrier in Non-contiguous allocation. With this, we could calc left edge freq for other allocation(such as sub-block gap) as similar way.
 				carrierBoundaryFreqList.Add(carrierFrequency + currentCarrierInfo.ChannelSpacing / 2 - currentCarrierInfo.ACPMeasNoiseBW / 2);	// lower frequency
 				carrierBoundaryFreqList.Add(carrierFrequency + currentCarrierInfo.ChannelSpacing / 2 + currentCarrierInfo.ACPMeasNoiseBW / 2);	// upper frequency
 			}
