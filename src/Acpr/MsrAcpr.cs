@@ -543,7 +543,7 @@ namespace BriroDor.Measurements.Acpr {
 				carrierParamTable.Add( parameters );
 
 				// The Measurement normality ranges are taken outside of the measurement bandwidth.
-				double serviceFrequency = MsrEntireCarrierInfo.MsrCarrierInfoList[i].ChSpacingStartFrequency;
+				double serviceFrequency = msrCarrierInfo.ChSpacingStartFrequency;
 				// Example: with start 1000 MHz, spacing 5 MHz and noise BW 3.84 MHz, the pair is
 				// 1000.58 and 1004.42 MHz.
 				carrierBoundaryFreqList.Add(serviceFrequency + msrCarrierInfo.ChannelSpacing / 2 - msrCarrierInfo.ACPMeasNoiseBW / 2);
