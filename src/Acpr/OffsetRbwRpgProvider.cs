@@ -38,10 +38,19 @@ namespace BriroDor.Measurements.Acpr
             else if ((FilterType)this._offsetFilterType.Value == FilterType.Flattop)
                 numArray = (double[])this._platformDatabase["RbwFlattopTable"];
             int index;
-            // The current value must match a table entry within 1e-6. With no match, the index
-            // runs past the end and the array access throws.
-            for (index = 0; Math.Abs(currentValue - numArray[index]) > 1E-06; ++index)
+            // The current value is matched to a table entry within 1e-6. With no match, the
+            // nearest table entry is used.
+            for (index = 0; index < numArray.Length && Math.Abs(currentValue - numArray[index]) > 1E-06; ++index)
             {
+            }
+            if (index == numArray.Length)
+            {
+                index = 0;
+                for (int i = 1; i < numArray.Length; ++i)
+                {
+                    if (Math.Abs(currentValue - numArray[i]) < Math.Abs(currentValue - numArray[index]))
+                        index = i;
+                }
             }
             // Clamped to the table bounds, so for example index 2 with -5 ticks returns the first
             // entry.
