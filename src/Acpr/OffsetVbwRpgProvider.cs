@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.ComponentModel;
 using BriroDor.InstInterfaces;
@@ -24,10 +25,12 @@ namespace BriroDor.Measurements.Acpr
                 return currentValue;
             double[] numArray = (double[])hashtable["VbwSetRpgTenPercent"];
             int index;
-            // This is an exact floating-point match, so a value that is not exactly a table entry
-            // runs past the end and throws.
-            for (index = 0; currentValue != numArray[index]; ++index)
+            // Starts from the table entry nearest the current value.
+            index = 0;
+            for (int i = 1; i < numArray.Length; ++i)
             {
+                if (Math.Abs(numArray[i] - currentValue) < Math.Abs(numArray[index] - currentValue))
+                    index = i;
             }
             // Clamped to the table's first and last entries.
             int num = index + stepCount;
