@@ -54,7 +54,7 @@ namespace BriroDor.Measurements
 
         {
             m_ts = dict.SafeGet<IEnumParameter<TriggerSource>>("TriggerSource");
-            // Per-source parameters may be absent; a source whose parameter is missing would fail
+            // Per-source parameters may be absent; a source whose parameter is missing is skipped
             // in FirstChange.
             _fmtAptr = dict.SafeGetIfExists<IIntParameter>("FmtAcqPerTrigger");
             _videoAptr = dict.SafeGetIfExists<IIntParameter>("VideoTriggerAcqPerTrigger");
@@ -81,31 +81,31 @@ namespace BriroDor.Measurements
             // current source; other sources keep theirs.
             if ((m_ts.Value == TriggerSource.Line))
             {
-                _lineAptr.Value = newVal;
+                if (_lineAptr != null) _lineAptr.Value = newVal;
             }
             else if ((m_ts.Value == TriggerSource.Ext1))
             {
-                _ext1Aptr.Value = newVal;
+                if (_ext1Aptr != null) _ext1Aptr.Value = newVal;
             }
             else if ((m_ts.Value == TriggerSource.Ext2))
             {
-                _ext2Aptr.Value = newVal;
+                if (_ext2Aptr != null) _ext2Aptr.Value = newVal;
             }
             else if ((m_ts.Value == TriggerSource.Video))
             {
-                _videoAptr.Value = newVal;
+                if (_videoAptr != null) _videoAptr.Value = newVal;
             }
             else if ((m_ts.Value == TriggerSource.RFBurst))
             {
-                _rfbAptr.Value = newVal;
+                if (_rfbAptr != null) _rfbAptr.Value = newVal;
             }
             else if ((m_ts.Value == TriggerSource.PeriodicTimer))
             {
-                _periodicAptr.Value = newVal;
+                if (_periodicAptr != null) _periodicAptr.Value = newVal;
             }
             else if ((m_ts.Value == TriggerSource.FMT))
             {
-                _fmtAptr.Value = newVal;
+                if (_fmtAptr != null) _fmtAptr.Value = newVal;
             }
 
             //when the external dependency is an IIntParameter, we need to update the max property to give feedback to the operator that 
