@@ -199,9 +199,8 @@ public class StringUtil
 
 		try
 		{
-			// Parses with the current culture, so the dot may not be the decimal separator on
-			// every machine.
-			return double.Parse(sVersion);
+			// Parses with the invariant culture, so the dot is always the decimal separator.
+			return double.Parse(sVersion, CultureInfo.InvariantCulture);
 		} 
 		catch
 		{
@@ -222,10 +221,9 @@ public class StringUtil
 	{
 		string [] vUnits = MeasMpyUnit(sUnit);
 		double [] retVal;
-		// Prefix letters and multipliers are matched by position; "p" is not listed, so a "p" unit
-		// from MeasMpyUnit would index -1 and throw.
-		string sMulPrefixes = "GMkmun";
-		double [] mulValues = {1e9, 1e6, 1e3, 1e-3, 1e-6, 1e-9};
+		// Prefix letters and multipliers are matched by position.
+		string sMulPrefixes = "GMkmunp";
+		double [] mulValues = {1e9, 1e6, 1e3, 1e-3, 1e-6, 1e-9, 1e-12};
 
 		// A unit with no prefixes scales by 1 alone.
 		if (vUnits == null)
