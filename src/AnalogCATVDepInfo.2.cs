@@ -42,9 +42,9 @@ namespace BriroDor.Measurements
         {
             m_ChanNum = data.SafeGet<IDoubleParameter>("DVB Channel Number");
             m_Audio1Freq = data.SafeGet<IFrequencyParameter>("audio1 frequency offset");
-            // The auto-state flag is looked up under the key "chroma frequency auto state", so
+            // The auto-state flag is looked up under the key "audio1 frequency auto state", so
             // this class reads and clears that parameter.
-            m_Audio1FreqAutoState = data.SafeGet<IBooleanParameter>("chroma frequency auto state");
+            m_Audio1FreqAutoState = data.SafeGet<IBooleanParameter>("audio1 frequency auto state");
 
             m_DataDic = data;
             m_DVBUtilities = new DVBUtilities();
