@@ -244,7 +244,7 @@ namespace BriroDor.Measurements.Apd
         /// </summary>
         public void UpdateMeasureResult()
         {
-            double traceFreqMeas = 0, traceDistLevMeas = 0;
+            double traceFreqMeas = double.NaN, traceDistLevMeas = 0;
             double dbValue, traceValue1, traceValue2, traceFreqValue1, traceFreqValue2, dbFreqValue;
 
             // Method: Distribution Limit
@@ -536,10 +536,11 @@ namespace BriroDor.Measurements.Apd
         /// <param name="comment">Command to assisgn in the comment list</param>
         public void ModifyComment(int index, string comment)
         {
-            // After an out-of-range prompt the code still goes on and writes at index - 1.
-            if (index > this.m_numberOfSignals.Value)
+            // An out-of-range index gives a prompt and nothing is written.
+            if (index > this.m_numberOfSignals.Value || index < 1)
             {
                 this.PromptSignalSelectedNotInList();
+                return;
             }
             m_apdSignalListUnsortedComment.Value[index - 1] = comment;
             this.m_apdSignalListComment.Value[index - 1] = comment;
@@ -552,9 +553,10 @@ namespace BriroDor.Measurements.Apd
         /// <param name="index">Index of the signal</param>
         public string GetComment(int index)
         {
-            if (index > this.m_numberOfSignals.Value)
+            if (index > this.m_numberOfSignals.Value || index < 1)
             {
                 this.PromptSignalSelectedNotInList();
+                return string.Empty;
             }
             return m_apdSignalListComment.Value[index - 1];
         }
