@@ -229,6 +229,10 @@ namespace BriroDor.Measurements.Apd
                 tokens = regex0.Split(lines[6].Trim());
                 rbw = Convert.ToDouble(tokens[1]);
             }
+            else if (regex0.Split(lines[6].Trim())[0].ToLower() == "rbw")
+            {
+                dataStartRow++;
+            }
 
             double[] RRT = new double[ApdMeasurement.TRACE_SIZE];
             double[] amplitude = new double[ApdMeasurement.TRACE_SIZE];
