@@ -446,6 +446,7 @@ namespace BriroDor.Measurements.Apd
             if (m_limitDisplay[num].Value == false)
             {
                 m_limitOn[num] = false;
+                ResetLimitResult(num);
                 return;
             }
 
@@ -572,7 +573,20 @@ namespace BriroDor.Measurements.Apd
                 m_yPos[num][1] = 0;
             }
 
+            if (!m_limitOn[num])
+            {
+                ResetLimitResult(num);
+            }
+
             CheckPassFail();
+		}
+
+		/// <summary>Clears the pass/fail state of limit num back to not tested.</summary>
+		private void ResetLimitResult(int num)
+		{
+			m_limitPass[num] = 0;
+			m_tracePass[(int)m_limitTrace[num].Value - 1] = 0;
+			m_data.SafeGet<IBooleanParameter>("Calculate Climits Fail").Value = false;
 		}
 
 		/// <summary>When pass fail occurs, update trace 3</summary>
