@@ -455,8 +455,8 @@ namespace BriroDor.Measurements.Apd
 
             for (int i = 0; i < ApdMeasurement.LIMIT_NUM; i++)
             {
-                // This loop reads from m_absoluteLimitAmpls, not from m_absoluteLimitPblty.
-                IDoubleParameter par = m_absoluteLimitAmpls[i];
+                // This loop sets the accuracy of the probability elements.
+                IDoubleParameter par = m_absoluteLimitPblty[i];
                 par.Accuracy = AccuracyFactory.Fixed(9);
             }
 
@@ -922,8 +922,8 @@ namespace BriroDor.Measurements.Apd
 
                         // An amplitude unit line fails the whole import if its per-MHz state
                         // differs from the instrument's current state. Otherwise it resets the
-                        // limit, which clears anything set by earlier lines, so this line must
-                        // come before the method, level and point lines.
+                        // limit, which clears anything set by earlier method, level and point
+                        // lines, so this line must come before them. Description and comment are kept.
                         if (label == "amplitude unit")
                         {
                             ampUnit = YAxisUnitsStateFactory.ConvertStringToYAxisUnit(parameterString);
@@ -933,6 +933,8 @@ namespace BriroDor.Measurements.Apd
                                 throw new Exception(String.Format(MessageResource.MsgImportRelUnitMismatch, (isPerMHz) ? EnumDisplayNames.CommonOff : EnumDisplayNames.CommonOn));
 
                             DeleteLimit(limit + 1);
+                            DescriptionCommand(limit + 1, lines[1].Trim(new char[] { ' ', '\"', '\t' }));
+                            CommentCommand(limit + 1, lines[2].Trim(new char[] { ' ', '\"', '\t' }));
                         }
                         else if (String.Compare(label, "apd method") == 0)
                         {
