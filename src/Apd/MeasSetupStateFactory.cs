@@ -601,7 +601,7 @@ namespace BriroDor.Measurements.Apd
                 sw.Write(prob + ",");
                 string distLvlDelta = ((double.IsNaN(m_signalListDistLevelDelta.Value[i]) ? "---" : GetDetExportDeltaString(m_signalListDistLevelDelta.Value[i])));
                 sw.Write(distLvlDelta + ",");
-                string probDelta = ((double.IsNaN(m_signalListProbabilityDelta.Value[i]) ? "---" : GetDetExportDeltaString(m_signalListProbabilityDelta.Value[i])));
+                string probDelta = ((double.IsNaN(m_signalListProbabilityDelta.Value[i]) ? "---" : m_signalListProbabilityDelta.Value[i].ToString()));
                 sw.Write(probDelta + ",");
                 string rbw = (double.IsNaN(m_signalListRbw.Value[i]) ? "---" : m_signalListRbw.Value[i].ToString("R"));
                 sw.Write(rbw + ",");
@@ -687,10 +687,10 @@ namespace BriroDor.Measurements.Apd
 
                 string[] FREQ1 = signals[3].Split(' ');
                 int sameFreqIndex = 0;
-                // Counts how many of the first entries, as many as there are sorted signals,
-                // already have this exact frequency; the count is stored only when it is not zero,
+                // Counts how many of the earlier rows in the unsorted list already have this
+                // exact frequency; the count is stored only when it is not zero,
                 // so a first occurrence leaves its slot unchanged.
-                for (int j = 0; j < (int)this.m_numberOfSignals.Value; j++)
+                for (int j = 0; j < (int)this.m_numberOfUnsortedSignals.Value - 1; j++)
                 {
                     if (m_signalListUnsortedFreq.Value[j] == System.Convert.ToDouble(FREQ1[0]))
                     {
