@@ -307,6 +307,10 @@ namespace BriroDor.Measurements.Apd
             // Reset before starting so the wait below lasts until this run finishes or is stopped.
             m_finishEvent.Reset();
             DoStartStop(false);
+            if (m_isStopped.Value == true)
+            {
+                m_finishEvent.Set();
+            }
 
             if (overlappedOperationEvent != null)
             {

@@ -113,6 +113,19 @@ public class EmiJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // Starting the APD signal list measurement with an empty list reports the empty list and returns, instead of
+    // waiting for a run that never starts.
+    [Fact]
+    public void AmplitudeProbabilityListStartWithNoSignalsReturns()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:APD"));
+        var start = System.Threading.Tasks.Task.Run(() => session.Execute(":INIT:APD:SME"));
+        Assert.True(start.Wait(20000));
+        Assert.StartsWith("-200,", session.Execute(":SYST:ERR?"));
+    }
+
     // The first level of the (level, probability) pairs that half the samples or fewer exceed.
     static double MedianLevel(string answer)
     {
