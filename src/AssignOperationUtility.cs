@@ -98,9 +98,9 @@ namespace BriroDor.Measurements
                 var phaseNosieVar = setupAssistant.MacVariables["PhaseNoiseOpt"];
                 if (phaseNosieVar != null)
                 {
-                    // This assigns the parameter object itself, not its Value, unlike the LOMode
+                    // This assigns the parameter's Value, like the LOMode
                     // assignment above.
-                    phaseNosieVar.Value = optValueParm;
+                    phaseNosieVar.Value = optValueParm.Value;
                 }
             }
         }
