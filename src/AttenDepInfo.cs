@@ -638,9 +638,9 @@ namespace BriroDor.Measurements
           return BBIQGainRangeDBmParameter.ToIQGainRange(Keysight.Ccl.Api.UnitConversions.ConvertAmplitudeAndPower.AmpereToDbm(absAmpl, BBIQGainRangeDBmParameter.BbiqReferenceZ.Value));
 
         case AntennaAmplitudeUnit.Dbmv:
-          // Converts the dB level to watts, e.g. a reference level of 30 gives 10^3 / 1000 = 1,
+          // Converts the dBmV level to volts, e.g. a reference level of 60 gives 10^3 / 1000 = 1,
           // and that value goes to the volt-based range mapping.
-          watt = Math.Pow(10, refLevel / 10.0) / 1000.0;
+          watt = Math.Pow(10, refLevel / 20.0) / 1000.0;
           return BBIQGainRangeVoltParameter.ToIQGainRange(watt);
 
         case AntennaAmplitudeUnit.Dbma:
