@@ -31,6 +31,7 @@ namespace BriroDor.Measurements
         private double m_mechMax = 0.0;
         private double m_elecMax = 0.0;
         private int _saveMechAtten;
+        private bool _mechAttenSaved;
 
         private bool _RFInput2mmWaveAvailable;
 
@@ -138,13 +139,17 @@ namespace BriroDor.Measurements
                         // Keeps the value in use before the switch so that auto mode can restore
                         // it when the second input is left.
                         _saveMechAtten = (int)m_mechAtten.Value;
+                        _mechAttenSaved = true;
                         m_mechAtten.Value = curMechAtten;
                     }
                     else
                     {
                         if (m_mechAttenAuto.Value)
                         {
-                            m_mechAtten.Value = _saveMechAtten;
+                            if (_mechAttenSaved)
+                            {
+                                m_mechAtten.Value = _saveMechAtten;
+                            }
                         }
                         else if (m_mechAtten.Value < defaultAtten)
                         {
