@@ -61,6 +61,9 @@ namespace BriroDor.Measurements.Audio
             // least 1.
             AvgCounter++;
 
+            // Attenuation is in dB: 6 dB multiplies the level by about 2.
+            level = (float)(level * Math.Pow(10.0, _audioAtten.Value / 20));
+
             //Exponential averaging after average counter reached the average number
             if (_averageMode.Value == ExpRepeatParameter.ExpRepeat.Exponential
                 && AvgCounter > _averageNumber.Value)

@@ -55,6 +55,22 @@ public class DemodAudioJobTests
         Assert.InRange(Values(session.Execute(":FETC:AUDD1?"))[0], -0.1, 0.1);
     }
 
+    // The audio level with a 20 dB attenuation: averaging on reads the same corrected level as averaging off.
+    [Fact]
+    public void AudioLevelAveragedKeepsTheAttenuationCorrection()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:AUDL");
+        session.Execute(":MREC:AUD:ATT 20");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        double single = Values(session.Execute(":FETC:AUDL1?"))[0];
+        session.Execute(":AUDL:AVER ON");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.InRange(Values(session.Execute(":FETC:AUDL1?"))[0] / single, 0.9, 1.1);
+    }
+
     // Pulse analysis of the always-on carrier: no pulse edge, so no pulse; the levels are the carrier's.
     [Fact]
     public void PulseAnalysisOfTheCarrierFindsNoPulseAndItsLevel()
