@@ -401,11 +401,12 @@ namespace BriroDor.Measurements.Audio
         protected virtual void OnMacCompleted(object sender, EventArgs e)        
         {
             NumOfMacComplete++;
-            // A gain/Vrms request wakes DoVrmsRequest, which is waiting, but the result still goes
-            // through averaging like any other.
+            // A gain/Vrms request wakes DoVrmsRequest, which is waiting, and its result is kept
+            // out of averaging and results signalling.
             if (_audioMac.MeasurementMode == MMRXInputMeasurementMode.GetSetTheGain)
             {
                 m_vrmsAutoReset.Set();
+                return;
             }
 
             _audioAveraging.DoAverage(GetFrequencyResultFromBebop(), GetLevelResultFromBebop(), GetDistortionResultFromBebop(), GetSinadDbResult());
