@@ -145,11 +145,11 @@ namespace BriroDor.Measurements
 
 				if (attribute.Name.Trim().Equals(AutoStateFactoryNodeStrings.ParaEnableAttibuteName, StringComparison.OrdinalIgnoreCase))
 				{
-					if (attribute.Name.Trim().Equals(AutoStateFactoryNodeStrings.ParaValueAttributeYesValue, StringComparison.OrdinalIgnoreCase))
+					if (attribute.Value.Trim().Equals(AutoStateFactoryNodeStrings.ParaValueAttributeNoValue, StringComparison.OrdinalIgnoreCase))
 					{
 						skip = true;
 					}
-					else if (attribute.Name.Trim().Equals(AutoStateFactoryNodeStrings.ParaValueAttributeYesValue, StringComparison.OrdinalIgnoreCase))
+					else if (attribute.Value.Trim().Equals(AutoStateFactoryNodeStrings.ParaValueAttributeYesValue, StringComparison.OrdinalIgnoreCase))
 					{
 						skip = false;
 					}
@@ -221,11 +221,11 @@ namespace BriroDor.Measurements
 
 				if (attribute.Name.Trim().Equals(AutoStateFactoryNodeStrings.ParaEnableAttibuteName, StringComparison.OrdinalIgnoreCase))
 				{
-					if (attribute.Name.Trim().Equals(AutoStateFactoryNodeStrings.ParaValueAttributeYesValue, StringComparison.OrdinalIgnoreCase))
+					if (attribute.Value.Trim().Equals(AutoStateFactoryNodeStrings.ParaValueAttributeNoValue, StringComparison.OrdinalIgnoreCase))
 					{
 						skip = true;
 					}
-					else if (attribute.Name.Trim().Equals(AutoStateFactoryNodeStrings.ParaValueAttributeYesValue, StringComparison.OrdinalIgnoreCase))
+					else if (attribute.Value.Trim().Equals(AutoStateFactoryNodeStrings.ParaValueAttributeYesValue, StringComparison.OrdinalIgnoreCase))
 					{
 						skip = false;
 					}
