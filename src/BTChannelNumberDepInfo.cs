@@ -114,11 +114,11 @@ namespace BriroDor.Measurements
 
                 if (radio != BtModeStateFactory.RadioStd.LowEnergy)
                 {
-                    channelNum = 78;
+                    channelNum = geography == BtModeStateFactory.Geography.Others ? 78 : (2480000000.0 - 2454000000.0) / 1000000;
                 }
                 else
                 {
-                    channelNum = 39;
+                    channelNum = geography == BtModeStateFactory.Geography.Others ? 39 : (2480000000.0 - 2454000000.0) / 2000000;
                 }
 
 

@@ -156,6 +156,19 @@ public class OfdmModulationJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // Transmit analysis (Bluetooth) in France, whose channel 0 is at 2454 MHz: a centre above the band reads the
+    // top channel of that geography, 26 (2480 MHz).
+    [Fact]
+    public void TransmitAnalysisChannelAboveTheBandIsTheGeographysTopChannel()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:TX");
+        session.Execute(":FREQ:GEOG FRAN");
+        session.Execute(":FREQ:CENT 2.5 GHz");
+        Assert.Equal(26, Values(session.Execute(":CHAN?"))[0]);
+    }
+
     // WLAN in-band spurious (FFT method, a TV-band standard): the channels of 6 MHz from the start frequency hold
     // the carrier in the first (998-1004 MHz) and noise beside it; the total follows the carrier; with the
     // channel number outside the span, the strongest channel is the reference.
