@@ -88,7 +88,7 @@ namespace BriroDor.GPSA
             // Valid false.
             if (candidates.Count == 0)
                 return;
-            var bestCandidate = candidates[0];
+            ComparisonItem bestCandidate = null;
 
             // The score is noise figure plus required attenuation, so 900 works as a ceiling that
             // any real path beats.
@@ -104,6 +104,8 @@ namespace BriroDor.GPSA
                     minNf = nf;
                 }
             }
+            if (bestCandidate == null)
+                return;
             _results.AttenSettings = bestCandidate.RequiredAtten;
             _results.SigPath = bestCandidate.Spec.SignalPath;
 
@@ -248,9 +250,9 @@ namespace BriroDor.GPSA
 
             public double OverloadForRange(double userStart, double userStop)
             {
-                // The larger of the two end values is kept. It is narrowed to float, so callers
+                // The smaller of the two end values is kept. It is narrowed to float, so callers
                 // get single precision.
-                return (float)Math.Max(MathUtilities.LinearInterpolation(MinFreq, MaxFreq, OverloadAtStart, OverloadAtStop, userStart),
+                return (float)Math.Min(MathUtilities.LinearInterpolation(MinFreq, MaxFreq, OverloadAtStart, OverloadAtStop, userStart),
                                        MathUtilities.LinearInterpolation(MinFreq, MaxFreq, OverloadAtStart, OverloadAtStop, userStop));
             }
 
@@ -304,9 +306,10 @@ namespace BriroDor.GPSA
                 // setting.
                 gain += platInfo.IfHighGain(true);
                 AttenSettings required;
-                // Attenuation is rounded up to whole dB. The bool result is ignored, so when the
-                // limits can't be met the settings stay at zero.
-                attenModel.RealizeAttenuation(userConfig, sp, Math.Ceiling(powerMeas.InputPower + gain - maxInputLevel), out required);
+                // Attenuation is rounded up to whole dB. When the limits can't be met the path
+                // scores as infinite and is never chosen.
+                if (!attenModel.RealizeAttenuation(userConfig, sp, Math.Ceiling(powerMeas.InputPower + gain - maxInputLevel), out required))
+                    NoiseFigure = double.PositiveInfinity;
                 RequiredAtten = required;
             }
         }
