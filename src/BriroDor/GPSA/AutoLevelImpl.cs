@@ -57,20 +57,25 @@ namespace BriroDor.GPSA
 
         public AutoLevelResults Execute(SweepParms instrumentState)
         {
-            // Only one run may be active at a time. _running is a plain field with no lock, and an
-            // exception from the base run leaves it set.
+            // Only one run may be active at a time. _running is a plain field with no lock, and it
+            // is cleared even if the base run throws.
             if (_running)
                 throw new ApplicationException("AutoLevel already running");
 
             _running = true;
-            _userState = instrumentState;
+            try
+            {
+                _userState = instrumentState;
 
-            _acq.InputsBlock = instrumentState.DataStore;
+                _acq.InputsBlock = instrumentState.DataStore;
 
-            _aborted = false;
-            Execute();
-
-            _running = false;
+                _aborted = false;
+                Execute();
+            }
+            finally
+            {
+                _running = false;
+            }
             return _results;
         }
 
