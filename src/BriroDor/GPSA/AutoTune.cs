@@ -347,7 +347,7 @@ namespace BriroDor.GPSA
                 // occupied bandwidths.
                 _chp.IntegrationBW = spa.Span;
                 _chp.ResolutionBW = spa.Rbw;
-                _chp.NoiseBW = _engine.HwData.GetNoiseBWFactor(RbwShape.Gaussian, spa.Rbw);
+                _chp.NoiseBW = spa.Rbw * _engine.HwData.GetNoiseBWFactor(RbwShape.Gaussian, spa.Rbw);
                 _chp.PsdBW = spa.Span;
                 _chp.Setup();
                 _chp.Execute();
