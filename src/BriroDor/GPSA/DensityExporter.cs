@@ -49,6 +49,7 @@ namespace BriroDor.GPSA
             sw.WriteLine();
             for (int i = 0; i < height; i++)
             {
+                index = i * histogram.Width;
                 // Row 0 is the screen bottom, so the rows climb toward the reference level.
                 var ampl = (float)(bottomAmplitude + i * scalePerPixel);
                 sw.Write(string.Format("{0} dBm", DataExportSerializerBase.ConvertFloatToScpiEquivalent(ampl)));
