@@ -166,7 +166,7 @@ namespace BriroDor.GPSA.Deps
             }
 
             // Fallback when no rule above applies.
-            SetIfDifferent(AverageType.Vrms);
+            SetIfDifferent(detIsEMC ? AverageType.LogPower : AverageType.Vrms);
         }
 
 
