@@ -303,7 +303,7 @@ namespace BriroDor.GPSA.Deps
 			// correct the start stop if needed
 			if (stopFrequency.Value - startFrequency.Value < span.Value) //minspan
 			{
-				startFrequency.Value =  spanMax - span.Value;
+				startFrequency.Value =  stopFrequency.Value - span.Value;
 				forceEndChange = true;
 			}
 
