@@ -237,7 +237,7 @@ namespace BriroDor.GPSA.Deps
             // We must enable all detectors after WBW has changed
             // The next call to ConstrainDetectors() should set the proper
             // detector state
-            if (WideBandwidthDepInfo.HasWideBandwidthChanged(Instigator, _data) | startOrImploding)
+            if (_wideBandwidth != null && (WideBandwidthDepInfo.HasWideBandwidthChanged(Instigator, _data) | startOrImploding))
             {
                 StateHelpers.SetWbwDetectorsState(_data, !_wideBandwidth.Value);
             }
