@@ -34,14 +34,15 @@ namespace BriroDor.GPSA.Deps
             // nothing is disabled in that case.
             if (!whiteList.Any()) return;
             Type enumType = whiteList.First().GetType();
-            // Every member of the enum type outside the list is disabled, including ones not named
-            // by the caller.
+            // Every member of the enum type outside the list that the parameter lists is disabled,
+            // including ones not named by the caller.
             var toDisable =
                 from Enum possibleVal in enumType.GetEnumValues()
                 where !whiteList.Contains(possibleVal)
                 select parm.GetEnumMemberInfo(possibleVal);
             foreach(EnumMemberInfo disableVal in toDisable)
             {
+                if (disableVal == null) continue;
                 disableVal.Enabled = false;
                 disableVal.DefaultEnableState = false;
                 disableVal.DisabledErrorMessage = errorMessage;
