@@ -138,7 +138,7 @@ public class FreqMaxMinDepInfo : DependencyInfo
                 ((InputFreqSetParameter)_cfUI).GetFreqParm(_inputPort.Value).MinValue = LimitMinValue + _freqOff.Value + cfPad;
                 FreqAdjUtilities.SafeSetMinMaxValue(_startFreqUI, _startFreq.MinValue, _startFreq.MaxValue + _freqOff.Value);
                 FreqAdjUtilities.SafeSetMinMaxValue(_stopFreqUI, _stopFreq.MinValue, _stopFreq.MaxValue + _freqOff.Value);
-                FreqAdjUtilities.OffsetMinValueFromDbMin(_cfUI, _pdb, cfPad, _data);
+                FreqAdjUtilities.OffsetMinValueFromDbMin(_cfUI, _pdb, _freqOff.Value + cfPad, _data);
             }
             else if (_freqOff.Value < 0)
             {
