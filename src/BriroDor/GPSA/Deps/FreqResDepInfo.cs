@@ -62,9 +62,9 @@ public class FreqResDepInfo : DependencyInfo
                 ++internalCalDelta;
             }
 
-            // Only a negative result changes accuracy; otherwise the current accuracy is kept. A
+            // Only a result of 0 or less changes accuracy; otherwise the current accuracy is kept. A
             // resolution of 0 or less never ends this loop.
-            if (internalCalDelta < 0)
+            if (internalCalDelta <= 0)
             {
                 _startFreq.Accuracy = new ComplexAccuracy((ulong)12, (int)internalCalDelta);
                 _startFreqUI.Accuracy = new ComplexAccuracy((ulong)12, (int)internalCalDelta); ;
