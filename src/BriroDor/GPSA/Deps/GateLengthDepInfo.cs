@@ -87,8 +87,8 @@ namespace BriroDor.GPSA.Deps
                 enable = false;
             }
 
-            // Only raises the minimum, never lowers it.
-            if (_gateLength.MinValue < minToUse)
+            // Keeps the minimum in step with the current mode, raising or lowering it.
+            if (_gateLength.MinValue != minToUse)
             {
                 _gateLength.MinValue = minToUse;
             }
