@@ -55,11 +55,11 @@ namespace BriroDor.GPSA.Deps
             }
             else
             {
-                // Span is restored from PreviousValue only when it is still 0, so a span the user
+                // Span is restored from the saved span only when it is still 0, so a span the user
                 // has changed in the meantime is kept.
                 if (_span.Value == 0.0)
                 {
-                    _span.Value = _span.PreviousValue;
+                    _span.Value = _saveSpan.Value;
                 }
 
                 _swTime.Enabled = true;
