@@ -46,6 +46,9 @@ namespace BriroDor.GPSA.Deps
  
         private void AdjustDLandPkT()
         {
+            if (_refLevelOffsetUI == null)
+                return;
+
             // The effective offset is zero while the offset state is off, so turning the state off
             // undoes the shift on display lines and threshold in the same way as setting the
             // offset to zero.
