@@ -224,7 +224,7 @@ public class MarkerCountDepInfo : ParameterArrayDepInfo
         {
             ((IParameter<double>)m_markerCountResults[mkrIndex]).Value = double.NaN;
         }
-        if (((IParameterArray)m_markerMode).Value.Equals(MarkerMode.Delta))
+        if ((MarkerMode)(int)((IDataObject)m_markerMode[mkrIndex]).Value == MarkerMode.Delta)
         {
             // MarkerRef is 1-based.
             int index = ((IParameter<int>)m_refMarker[mkrIndex]).Value - 1;
