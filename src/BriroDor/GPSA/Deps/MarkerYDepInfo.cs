@@ -82,14 +82,14 @@ namespace BriroDor.GPSA.Deps
     private IBooleanParameter _normState;
 
     /// <summary>
-    /// Both linear volts and dBμV count as voltage units for the delta ratio.
+    /// Only linear volts count as a voltage unit for the delta ratio; dBμV stays in dB.
     /// </summary>
     private bool IsYUnitV
     {
       get
       {
         AntennaAmplitudeUnit selectedYAxisUnit = (AntennaAmplitudeUnit)_yUnit.Value;
-        if (selectedYAxisUnit == AntennaAmplitudeUnit.V || selectedYAxisUnit == AntennaAmplitudeUnit.Voltage_dBμV)
+        if (selectedYAxisUnit == AntennaAmplitudeUnit.V)
         {
           return true;
         }
