@@ -36,7 +36,7 @@ namespace BriroDor.GPSA.Deps
       // The cursor always moves to marker 1, since only marker 1's relative Y is handled here.
       _selectMkr.Value = 1;
       // While relative Y is on, marker 1's mode and function are locked.
-      if (_yType.Value > 1)
+      if (_yType.Value > 0)
       {
         if (_mode[0].Enabled)
         {
