@@ -11,7 +11,7 @@ namespace BriroDor.GPSA.Deps
   public class PeakThreshLineStateDepInfo : DataObjDepInfo
   {
     public PeakThreshLineStateDepInfo(IDataDictionary info)
-      : base(info["PeakThreshLineState"], info, new Type[0])
+      : base(info["PeakThreshLineState"], info, _superiors)
     {
       _lineState = _externalObj as IBooleanParameter;
       _threshState = _data.SafeGet<IBooleanParameter>("PeakThresholdOn");
