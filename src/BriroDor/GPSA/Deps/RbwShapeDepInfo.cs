@@ -57,7 +57,7 @@ namespace BriroDor.GPSA.Deps
             bool wbwChanged = WideBandwidthDepInfo.HasWideBandwidthChanged(ins, this._data);
             // A null instigator also enters this block, but only the wideband-on branch acts then.
             // Restoring the saved shape needs a real change.
-            if (wbwChanged || (ins == null))
+            if ((wbwChanged || (ins == null)) && _wideBandwidth != null)
             {
                 if (_wideBandwidth.Value)
                 {
