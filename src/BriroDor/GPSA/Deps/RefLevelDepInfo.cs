@@ -148,7 +148,7 @@ namespace BriroDor.GPSA.Deps
         /// </summary>
         public override void FirstChange()
         {
-            double tmpOffset = _offsetUI.Value;
+            double tmpOffset = (_offsetUI != null) ? _offsetUI.Value : 0.0;
             _refLevel.Value = _refLevelUI.Value - tmpOffset;
             Visited = false;
         }	//End Of FirstChange
@@ -160,7 +160,7 @@ namespace BriroDor.GPSA.Deps
             // External gain only counts while its parameter is enabled. Otherwise it is taken as 0
             // dB.
             double ExtGainPreampDbAmeasValue = 0.0;
-            double tmpOffset = _offsetUI.Value;
+            double tmpOffset = (_offsetUI != null) ? _offsetUI.Value : 0.0;
             if (_extGainPreampDb.Enabled)
             {
                 ExtGainPreampDbAmeasValue = _extGainPreampDb.Value; //external scalar gain
