@@ -13,7 +13,7 @@ namespace BriroDor.GPSA.Deps
 {
     /// <summary>
     /// Keeps center/span mode in step with the X axis scale. A log axis is shown by start and stop,
-    /// so center/span mode is turned off.
+    /// so center/span mode is turned off outside zero span.
     /// </summary>
     public class ScaleTypeDepInfo : DataObjDepInfo
     {
@@ -43,7 +43,7 @@ namespace BriroDor.GPSA.Deps
                     _startFreq.Value = 10.0;
                 }
 
-                _centerSpanMode.Value = false;
+                _centerSpanMode.Value = _isZeroSpan.Value;
             }
             else
             {
