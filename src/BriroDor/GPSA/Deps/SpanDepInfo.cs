@@ -556,7 +556,7 @@ namespace BriroDor.GPSA.Deps
             if (WideBandwidthDepInfo.HasWideBandwidthChanged(Instigator, _data))
             {
                 double rbwVal = _spanRbwSaved.Value;
-                bool ratioMode = _spanRbwRatioMode.Value;
+                bool ratioMode = _spanRbwModeSaved.Value;
                 _spanRbwSaved.Value = _spanRbwRatio.Value;
                 _spanRbwModeSaved.Value = _spanRbwRatioMode.Value;
                 _spanRbwRatio.Value = rbwVal;
