@@ -51,8 +51,9 @@ public class StartDepInfo : DataObjDepInfo
             if (!_zeroSpan.Value && calcedSpan >= 0 && calcedSpan < 10)
             {
                 // A span between 0 and 10 is raised to 10 when not in zero span. For example,
-                // start 995 and stop 1000 give a span of 10.
+                // start 995 and stop 1000 give a span of 10 and a start of 990.
                 calcedSpan = 10;
+                _start.Value = _stop.Value - calcedSpan;
             }
             _span.Value = calcedSpan;
 

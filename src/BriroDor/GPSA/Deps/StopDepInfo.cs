@@ -47,10 +47,11 @@ public class StopDepInfo : DataObjDepInfo
         {
             _lastSpan.Value = _span.Value;
             // A span between 0 and 10 outside zero span becomes 10, and the previous span goes to
-            // LastSpan first.
+            // LastSpan first; stop moves to start + 10.
             if (!_zeroSpan.Value && calcedSpan >= 0 && calcedSpan < 10)
             {
                 calcedSpan = 10;
+                _stop.Value = _start.Value + calcedSpan;
             }
             _span.Value = calcedSpan;
 
