@@ -174,6 +174,7 @@ namespace BriroDor.GPSA.Deps
         /// lives only in this instance and is not persisted.
         /// </summary>
         int _sweepPointsEsc;
+        bool _sweepPointsEscStored;
 
         public SweepPointsDepInfo(IDataDictionary info)
             : base(info["Sweep Points"], info, _sups)
@@ -291,6 +292,7 @@ namespace BriroDor.GPSA.Deps
                     // restore it. For example, with 1001 points, 1001 is stored and the sweep runs
                     // at 201 while tracking.
                     _sweepPointsEsc = externalObj.Value;
+                    _sweepPointsEscStored = true;
 
                     // and limit to what the external source can handle
                     // 
@@ -328,8 +330,11 @@ namespace BriroDor.GPSA.Deps
                 // 
                 // don't do this for the internal source, because it technically never had tracking turned on in the first
                 // place
-                if (!source.Contains("ILB"))
+                if (!source.Contains("ILB") && _sweepPointsEscStored)
+                {
                     externalObj.Value = _sweepPointsEsc;
+                    _sweepPointsEscStored = false;
+                }
             }
         }
     }
