@@ -305,10 +305,10 @@ namespace BriroDor.GPSA
                         string modeString = ModeCell(i);
                         string traceString = _dataDictionary.SafeGet<IIntParameterArray>("MarkerTraceNum")[i].Value.ToString(CultureInfo.InvariantCulture);
                         string scaleString = ScaleCell(i);
-                        string xString = string.Format("{0:E4}",XCell(i));
+                        string xString = string.Format(CultureInfo.InvariantCulture, "{0:E4}",XCell(i));
                         string yString = string.Format("{0:E2}",YCell(i));
                         string funcString = FuncCell(i);
-                        string funcWidthString = string.Format("{0:E4}",FuncWidthCell(i));
+                        string funcWidthString = string.Format(CultureInfo.InvariantCulture, "{0:E4}",FuncWidthCell(i));
                         string funcValueString = FuncValueCell(i);
                         string funcUnitString = FuncUnitCell(i);
 
@@ -474,10 +474,10 @@ namespace BriroDor.GPSA
                         stream.Write(modeString + ",");
                         stream.Write(traceString + ",");
                         stream.Write(scaleString + ",");
-                        stream.Write("{0:E4},", Xdouble);
+                        stream.Write(string.Format(CultureInfo.InvariantCulture, "{0:E4},", Xdouble));
                         stream.Write("{0:E2},", yDouble);
                         stream.Write(funcString + ",");
-                        stream.Write("{0:E4},", funcWidthDouble);
+                        stream.Write(string.Format(CultureInfo.InvariantCulture, "{0:E4},", funcWidthDouble));
                         stream.Write(funcValueString + ",");
                         stream.WriteLine(funcUnitString);
                     }
