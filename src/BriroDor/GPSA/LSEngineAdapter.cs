@@ -103,14 +103,18 @@ namespace BriroDor.GPSA
         }
 
         /// <summary>
-        /// Only element 0 of the trigger source list is ever used, so every step gets the same
-        /// source. An empty list gives FreeRun.
+        /// Same fallback rule as GetVal, but an empty list gives FreeRun.
         /// </summary>
         private LSTrigSource GetTrigSource(int index)
         {
             if (m_param.TrigSourceList.Value.Length <= 0)
             {
                 return LSTrigSource.FreeRun;
+            }
+
+            if (index < m_param.TrigSourceList.Value.Length)
+            {
+                return (LSTrigSource)m_param.TrigSourceList.Value[index];
             }
 
             return (LSTrigSource)m_param.TrigSourceList.Value[0];
