@@ -346,6 +346,8 @@ namespace BriroDor.GPSA
                     bool oldDetectorAuto = _detectorAuto[MAM_TRACE_NUM].Value;
                     Detector oldDetector = (Detector)_detector[MAM_TRACE_NUM].Value;
 
+                    try
+                    {
                     // Set side effects
                     _mamActive.Value = true;
                     _mamTotallyActive.Value = true;
@@ -375,6 +377,9 @@ namespace BriroDor.GPSA
                     {
                         _mamDetValue[intDetector].Value = DoMamWithDetector(intDetector);
                     }
+                    }
+                    finally
+                    {
 
                     // Disable side effects
                     _mamActive.Value = false;
@@ -414,10 +419,11 @@ namespace BriroDor.GPSA
                     _averageTypeAuto.Value = oldAverageTypeAuto;
                     _measurementBase.ContinuousMode.Value = oldContinuousMode;
 
-                    // Cleared only on the success path; if an exception is thrown this flag and
-                    // MAMTotallyActive stay as they were, and only MAMActive is reset in finally.
+                    // Cleared together with MAMTotallyActive whether or not the detector sweeps
+                    // succeed.
                     _dataDictionary["SuppressPointChangeMessage"] = false;
                     _mamTotallyActive.Value = false;
+                    }
 
                     if (_dataDictionary["SuppressMAMmsg"] == null || (false == (bool)_dataDictionary["SuppressMAMmsg"]))
                     {
@@ -534,7 +540,7 @@ namespace BriroDor.GPSA
             }
 
             // zero-based indexing of trace
-            int traceNum = markerTraceNum[selectedMarker.Value].Value - 1;
+            int traceNum = markerTraceNum[selectedMarker.Value - 1].Value - 1;
 
             double startFreq = startFreqParam.Value;
 
