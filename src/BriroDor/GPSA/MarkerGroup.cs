@@ -476,7 +476,7 @@ namespace BriroDor.GPSA
             IMarkerYParameterArray yStuff = data.SafeGet<IMarkerYParameterArray>("MarkerY");
             IEnumParameter<AntennaAmplitudeUnit> yUnits = data.SafeGet<IEnumParameter<AntennaAmplitudeUnit>>("Y Axis Unit");
             IImpedanceParameter impedance = data.SafeGet<IImpedanceParameter>("Impedance");
-            // Conversion of the X column is applied only when the Y axis unit is not the enum's
+            // Conversion of the Y column is applied only when the Y axis unit is not the enum's
             // default value.
             bool convert = yUnits.Value != default(AntennaAmplitudeUnit);
 
@@ -486,9 +486,9 @@ namespace BriroDor.GPSA
                 {
                     tmp[outIdx] = i + 1;
                     tmp[outIdx + 1] = MarkerTrace[i].Value;
-                    tmp[outIdx + 2] = convert ? YAxisConversion.ConvertFromDbm(this.MarkerXPos[i].Value, yUnits.Value, impedance)
-                        : this.MarkerXPos[i].Value;
-                    tmp[outIdx + 3] = MarkerYPos[i].Value;
+                    tmp[outIdx + 2] = this.MarkerXPos[i].Value;
+                    tmp[outIdx + 3] = convert ? YAxisConversion.ConvertFromDbm(MarkerYPos[i].Value, yUnits.Value, impedance)
+                        : MarkerYPos[i].Value;
 
                     //Only add width and key for a band function marker.
                     BandFunctionMode mode = (BandFunctionMode)markerFuntions[i].Value;
