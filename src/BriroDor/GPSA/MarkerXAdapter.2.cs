@@ -104,7 +104,7 @@ namespace BriroDor.GPSA
 						baseValue = theTrace.XStart + (invDeltaTime / theTrace.SweepTime) * theTrace.Span;
 						break;
 					case MarkerReadOutType.InverseDeltaFrequency:
-						baseValue = 1 / (readValue - freqOffset);
+						baseValue = (1 / readValue) - freqOffset;
 						break;
 					default:
 						break;
@@ -538,11 +538,11 @@ namespace BriroDor.GPSA
 
 			// Fire the change event only if the value is different.
 			if (result != _ndbResult.Value)
-			{
 				_ndbResult.Value    = result;
+			if (leftX != _ndbLeftX.Value)
 				_ndbLeftX.Value     = leftX;
+			if (rightX != _ndbRightX.Value)
 				_ndbRightX.Value    = rightX;
-			}
 		}
 	}
 }
