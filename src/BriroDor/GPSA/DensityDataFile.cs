@@ -35,8 +35,8 @@ namespace BriroDor.GPSA
             base.WritePreData(sw);
 
             // also add fft count and density type
-            sw.WriteLine("Reference Level" + "," + m_engine.SweepParms.RefLevel.ToString());
-            sw.WriteLine("ScalePerDiv" + "," + m_engine.SweepParms.ScalePerDiv.ToString());
+            sw.WriteLine("Reference Level" + "," + m_engine.SweepParms.RefLevel.ToString(CultureInfo.InvariantCulture));
+            sw.WriteLine("ScalePerDiv" + "," + m_engine.SweepParms.ScalePerDiv.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("Number of FFTs" + "," + m_engine.Sweep.RtsaResults.FftCount.ToString());
         }
 
@@ -69,7 +69,7 @@ namespace BriroDor.GPSA
             }
             if (includeTimeOfData)
             {
-                headerStr.Append("," + _dataStartTimes[historicalTraceNum].ToString());
+                headerStr.Append("," + _dataStartTimes[historicalTraceNum].ToString(CultureInfo.InvariantCulture));
             }
 
             sw.WriteLine(headerStr.ToString());
@@ -119,7 +119,7 @@ namespace BriroDor.GPSA
                     sb.Append(",");
                     // The density map is read row by row, width values per row, so it needs
                     // width*height entries.
-                    sb.Append(densityMap[index].ToString());
+                    sb.Append(densityMap[index].ToString(CultureInfo.InvariantCulture));
                     ++index;
                 }
                 line = sb.ToString();

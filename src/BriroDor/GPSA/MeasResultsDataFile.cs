@@ -261,20 +261,20 @@ namespace BriroDor.GPSA
                 {
                     sIndex = traceIndex;
                     eIndex = traceIndex + 1;
-                    str[j] = "DATA" + traceIndex + "," + _dataStartTimes[traceIndex];
+                    str[j] = "DATA" + traceIndex + "," + _dataStartTimes[traceIndex].ToString(CultureInfo.InvariantCulture);
                     j++;
                 }
                 else
                 {
-                    str[j] = "DATA" + "," + _dataStartTimes[traceIndex];
+                    str[j] = "DATA" + "," + _dataStartTimes[traceIndex].ToString(CultureInfo.InvariantCulture);
                     j++;
                 }
 
                 for (int k = 0; k < _xLength; k++)
                 {
-                    // The X value uses the current culture, while the Y value goes through the
+                    // The X value uses the invariant culture, while the Y value goes through the
                     // SCPI number format.
-                    stringBuilder = new StringBuilder(_xData[k].ToString());
+                    stringBuilder = new StringBuilder(_xData[k].ToString(CultureInfo.InvariantCulture));
                     // sIndex..eIndex always covers a single trace, so each line holds exactly one
                     // Y column.
                     for (int l = sIndex; l < eIndex; l++)

@@ -696,7 +696,7 @@ namespace BriroDor.GPSA
 			if (historicalTraceNum > 0)
 				sbHead.Append(historicalTraceNum.ToString());
 			if (includeTimeOfData)
-				sbHead.Append("," + _dataStartTimes[historicalTraceNum].ToString());
+				sbHead.Append("," + _dataStartTimes[historicalTraceNum].ToString(CultureInfo.InvariantCulture));
 
 			sb.AppendLine(sbHead.ToString());
 
@@ -1040,7 +1040,7 @@ namespace BriroDor.GPSA
 			if (historicalTraceNum > 0)
 				sbHead.Append(historicalTraceNum.ToString());
 			if (includeTimeOfData)
-				sbHead.Append("," + _dataStartTimes[historicalTraceNum].ToString());
+				sbHead.Append("," + _dataStartTimes[historicalTraceNum].ToString(CultureInfo.InvariantCulture));
 
 			sw.WriteLine(sbHead.ToString());
 
