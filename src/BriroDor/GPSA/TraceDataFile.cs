@@ -729,21 +729,18 @@ namespace BriroDor.GPSA
 		{
 			StringBuilder sb = new StringBuilder();
 
-			// Numbers on these lines are concatenated with the current culture, unlike the trigger
-			// values. In a culture that uses a comma as the decimal separator, an extra field is
-			// added and the invariant-culture parse on reload fails.
 			sb.AppendLine(_pointsLabel + "," + _metaData._points);
 			// A non-empty alternate label replaces "Sweep Time" in the output. LoadFromFile does
 			// not recognise that label, so such files fail the completeness check on the sweep
 			// time slot.
 			if (_stAlternateLabel == "")		//compatibility issues
-				sb.AppendLine(_sweepTimeLabel + "," + _metaData._spectrumMetaData.sweepTime);
+				sb.AppendLine(_sweepTimeLabel + "," + _metaData._spectrumMetaData.sweepTime.ToString(CultureInfo.InvariantCulture));
 			else
 			{
-				sb.AppendLine(_stAlternateLabel + "," + _metaData._spectrumMetaData.sweepTime);
+				sb.AppendLine(_stAlternateLabel + "," + _metaData._spectrumMetaData.sweepTime.ToString(CultureInfo.InvariantCulture));
 			}
-			sb.AppendLine(_startLabel + "," + _metaData._spectrumMetaData.startFreq);
-			sb.AppendLine(_stopLabel + "," + _metaData._spectrumMetaData.stopFreq);
+			sb.AppendLine(_startLabel + "," + _metaData._spectrumMetaData.startFreq.ToString(CultureInfo.InvariantCulture));
+			sb.AppendLine(_stopLabel + "," + _metaData._spectrumMetaData.stopFreq.ToString(CultureInfo.InvariantCulture));
 			sb.AppendLine(_averCountLabel + "," + _metaData._averCount);
 			// This is needed for old files.
 			string aver;
@@ -763,7 +760,7 @@ namespace BriroDor.GPSA
 					break;
 			}			
 			sb.AppendLine(_averTypeLabel + "," + aver);
-			sb.AppendLine(_rbwLabel + "," + _metaData._spectrumMetaData.rbw);
+			sb.AppendLine(_rbwLabel + "," + _metaData._spectrumMetaData.rbw.ToString(CultureInfo.InvariantCulture));
 			sb.AppendLine(_rbwFilterTypeLabel + "," + _metaData._spectrumMetaData.rbwShape.ToString());
 			// This is needed for old files.
 			string filterType;
@@ -780,7 +777,7 @@ namespace BriroDor.GPSA
 					break;
 			}
 			sb.AppendLine(_rbwFilterBWLabel + "," + filterType);
-			sb.AppendLine(_vbwLabel + "," + _metaData._spectrumMetaData.vbw);
+			sb.AppendLine(_vbwLabel + "," + _metaData._spectrumMetaData.vbw.ToString(CultureInfo.InvariantCulture));
 			sb.AppendLine(_sweepTypeLabel + "," + _metaData._spectrumMetaData.sweepType.ToString());
 			sb.AppendLine(_xscaleTypeLabel + "," + _metaData._spectrumMetaData.xscaleType.ToString());
 			string state;
@@ -850,8 +847,8 @@ namespace BriroDor.GPSA
 			}
 			sb.AppendLine(_fftIfGainLabel + "," + autorange);
 			sb.AppendLine(_inputCouplingLabel + "," + _metaData._spectrumMetaData.inputCoupling.ToString());
-			sb.AppendLine(_fftWidthLabel + "," + _metaData._spectrumMetaData.fftWidth);
-			sb.AppendLine(_extFreqRefLabel + "," + _metaData._spectrumMetaData.extRefFreq);
+			sb.AppendLine(_fftWidthLabel + "," + _metaData._spectrumMetaData.fftWidth.ToString(CultureInfo.InvariantCulture));
+			sb.AppendLine(_extFreqRefLabel + "," + _metaData._spectrumMetaData.extRefFreq.ToString(CultureInfo.InvariantCulture));
 
 			// This is needed for old files.
 			string inputType;
@@ -895,9 +892,9 @@ namespace BriroDor.GPSA
 			}			
 			sb.AppendLine(_signalInputLabel + "," + inputType);
 			sb.AppendLine(_rfCalLabel + "," + rfCalValue);
-			sb.AppendLine(_attenLabel + "," + _metaData._spectrumMetaData.atten);
-			sb.AppendLine(_rflOffsetLabel + "," + _metaData._spectrumMetaData.rflOffset);
-			sb.AppendLine(_extAmpGainLabel + "," + _metaData._spectrumMetaData.extAmpGain);
+			sb.AppendLine(_attenLabel + "," + _metaData._spectrumMetaData.atten.ToString(CultureInfo.InvariantCulture));
+			sb.AppendLine(_rflOffsetLabel + "," + _metaData._spectrumMetaData.rflOffset.ToString(CultureInfo.InvariantCulture));
+			sb.AppendLine(_extAmpGainLabel + "," + _metaData._spectrumMetaData.extAmpGain.ToString(CultureInfo.InvariantCulture));
 
 			return sb.ToString();
 		}
@@ -1082,13 +1079,13 @@ namespace BriroDor.GPSA
 		{
 			sw.WriteLine(_pointsLabel + "," + _metaData._points);
 			if (_stAlternateLabel == "")		//compatibility issues
-				sw.WriteLine(_sweepTimeLabel + "," + _metaData._spectrumMetaData.sweepTime);
+				sw.WriteLine(_sweepTimeLabel + "," + _metaData._spectrumMetaData.sweepTime.ToString(CultureInfo.InvariantCulture));
 			else
 			{
-				sw.WriteLine(_stAlternateLabel + "," + _metaData._spectrumMetaData.sweepTime);
+				sw.WriteLine(_stAlternateLabel + "," + _metaData._spectrumMetaData.sweepTime.ToString(CultureInfo.InvariantCulture));
 			}
-			sw.WriteLine(_startLabel + "," + _metaData._spectrumMetaData.startFreq);
-			sw.WriteLine(_stopLabel + "," + _metaData._spectrumMetaData.stopFreq);
+			sw.WriteLine(_startLabel + "," + _metaData._spectrumMetaData.startFreq.ToString(CultureInfo.InvariantCulture));
+			sw.WriteLine(_stopLabel + "," + _metaData._spectrumMetaData.stopFreq.ToString(CultureInfo.InvariantCulture));
 			sw.WriteLine(_averCountLabel + "," + _metaData._averCount);
 			// This is needed for old files.
 			string aver;
@@ -1105,7 +1102,7 @@ namespace BriroDor.GPSA
 					break;
 			}			
 			sw.WriteLine(_averTypeLabel + "," + aver);
-			sw.WriteLine(_rbwLabel + "," + _metaData._spectrumMetaData.rbw);
+			sw.WriteLine(_rbwLabel + "," + _metaData._spectrumMetaData.rbw.ToString(CultureInfo.InvariantCulture));
 			sw.WriteLine(_rbwFilterTypeLabel + "," + _metaData._spectrumMetaData.rbwShape.ToString());
 			// This is needed for old files.
 			string filterType;
@@ -1122,7 +1119,7 @@ namespace BriroDor.GPSA
 					break;
 			}
 			sw.WriteLine(_rbwFilterBWLabel + "," + filterType);
-			sw.WriteLine(_vbwLabel + "," + _metaData._spectrumMetaData.vbw);
+			sw.WriteLine(_vbwLabel + "," + _metaData._spectrumMetaData.vbw.ToString(CultureInfo.InvariantCulture));
 			sw.WriteLine(_sweepTypeLabel + "," + _metaData._spectrumMetaData.sweepType.ToString());
 			sw.WriteLine(_xscaleTypeLabel + "," + _metaData._spectrumMetaData.xscaleType.ToString());
 			string state;
@@ -1191,8 +1188,8 @@ namespace BriroDor.GPSA
 			}
 			sw.WriteLine(_fftIfGainLabel + "," + autorange);
 			sw.WriteLine(_inputCouplingLabel + "," + _metaData._spectrumMetaData.inputCoupling.ToString());
-			sw.WriteLine(_fftWidthLabel + "," + _metaData._spectrumMetaData.fftWidth);
-			sw.WriteLine(_extFreqRefLabel + "," + _metaData._spectrumMetaData.extRefFreq);
+			sw.WriteLine(_fftWidthLabel + "," + _metaData._spectrumMetaData.fftWidth.ToString(CultureInfo.InvariantCulture));
+			sw.WriteLine(_extFreqRefLabel + "," + _metaData._spectrumMetaData.extRefFreq.ToString(CultureInfo.InvariantCulture));
 
 			//this is written to set rf cal state and so that we can use this state when reading from file
 			//to set the rf input state
@@ -1236,9 +1233,9 @@ namespace BriroDor.GPSA
 			sw.WriteLine(_signalInputLabel + "," + inputType);
 			sw.WriteLine(_rfCalLabel + "," + rfCalValue);
 			
-			sw.WriteLine(_attenLabel + "," + _metaData._spectrumMetaData.atten);
-			sw.WriteLine(_rflOffsetLabel + "," + _metaData._spectrumMetaData.rflOffset);
-			sw.WriteLine(_extAmpGainLabel + "," + _metaData._spectrumMetaData.extAmpGain);
+			sw.WriteLine(_attenLabel + "," + _metaData._spectrumMetaData.atten.ToString(CultureInfo.InvariantCulture));
+			sw.WriteLine(_rflOffsetLabel + "," + _metaData._spectrumMetaData.rflOffset.ToString(CultureInfo.InvariantCulture));
+			sw.WriteLine(_extAmpGainLabel + "," + _metaData._spectrumMetaData.extAmpGain.ToString(CultureInfo.InvariantCulture));
 		}
 		
 		protected void WriteXYAxisUnits(StreamWriter sw)
