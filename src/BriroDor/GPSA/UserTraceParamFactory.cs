@@ -215,11 +215,11 @@ namespace BriroDor.GPSA
             _traceViewBlank.Key = "TraceViewBlank";
             for (int i = 0; i < _traceViewBlank.Size; i++)
             {
-                _traceViewBlank[i].DefaultValue = TraceViewBlank.Math;
+                _traceViewBlank[i].DefaultValue = TraceViewBlank.Blank;
             }
-            // This runs after the loop so that only the first trace defaults to Blank and every
-            // other trace defaults to Math.
-            _traceViewBlank[0].DefaultValue = TraceViewBlank.Blank;
+            // This runs after the loop so that only the first trace defaults to View and every
+            // other trace defaults to Blank.
+            _traceViewBlank[0].DefaultValue = TraceViewBlank.View;
 
             // Clear all traces.
             _clearAllTraces = new ImmediateAction();
