@@ -746,7 +746,7 @@ namespace BriroDor.GPSA
             {
               // With the spectrogram on, UI result 0 shows the current slot of the first display
               // trace, not trace 0's spectrum.
-              if (((IParameter<bool>) m_spectrogramOn).Value)
+              if (trace == 0 && ((IParameter<bool>) m_spectrogramOn).Value)
               {
                 SetTraceResultsToSpectrogram(_traceNumberDisplayTrace[0].Value);
                 SetTraceUiResults(0,
@@ -1329,7 +1329,7 @@ namespace BriroDor.GPSA
 
             int nPoints = spectrum.NumPoints;
             traceResults[i].NumberOfPoints = nPoints;
-            traceResults[i].ResultType = (TraceResultType) traceResultTypes[i].Value;
+            traceResults[i].ResultType = (TraceResultType) traceResultTypes[trace].Value;
             // PVT results switch the spectrum to the time domain before copying, so X holds time
             // values.
             if (traceResults[i].ResultType == TraceResultType.PowerVsTime && spectrum is Spectrum)
@@ -1682,7 +1682,6 @@ namespace BriroDor.GPSA
           return;
         }
         OnImportTraceHelper(ref noErrors, whichTrace, file.FullName);
-        noErrors = true;
       }
       catch (Exception e)
       {
@@ -1762,6 +1761,7 @@ namespace BriroDor.GPSA
       }
 
       m_engine.DataChanged(GpsaEngine.Data.SpectrumState);
+      noErrors = true;
 
       return;
     }
@@ -1875,8 +1875,8 @@ namespace BriroDor.GPSA
               traceDisplay[traceOffset].Value = true;
             }
 
-            SetTraceUiResults(i,
-              new SAListValue<double>(m_userTraces[i].Result.Y, 0, m_userTraces[i].Result.NumPoints, null));
+            SetTraceUiResults(traceOffset,
+              new SAListValue<double>(m_userTraces[traceOffset].Result.Y, 0, m_userTraces[traceOffset].Result.NumPoints, null));
           } // for: i -> Trace
         } // lock (m_engine)
         // Unlike the other handlers, recall raises DataChanged while still holding m_stateLock.
@@ -2542,7 +2542,7 @@ namespace BriroDor.GPSA
             if (m_timeChangedBySlot == false)
             {
               // get which trace index this change pertains to
-              int traceIndex = m_traceMarkerTimeQuery.FindIndex(sender);
+              int traceIndex = m_traceMarkerTimeUI.FindIndex(sender);
 
               //Get the plot information for the trace
               SpectrumCollection spectrum = (SpectrumCollection)m_userTraces[traceIndex].Output;
