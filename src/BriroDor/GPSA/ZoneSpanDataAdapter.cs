@@ -359,7 +359,7 @@ namespace BriroDor.GPSA
             }
             foreach (string dataName in zoneParamList)
             {                
-                if (dataName != "zoneSaveTopTraces" && dataName != "zoneSaveBottomTraces")
+                if (dataName != "ZoneSavedTraces" && dataName != "zoneSaveTopTraces" && dataName != "zoneSaveBottomTraces")
                 {
                     IParameterArray iParamArray = data[dataName] as IParameterArray;
                     // Each array element is restored from its index-suffixed key, and a null entry
@@ -426,8 +426,8 @@ namespace BriroDor.GPSA
                             engine.Setup();//Need to initialize.
                         }
 
-                        //if all the traces are invalid, return
-                        if (engine.UserTraceHandler[i].Result.NumValidPoints == 0) return;                           
+                        //if this trace is invalid, skip it
+                        if (engine.UserTraceHandler[i].Result.NumValidPoints == 0) continue;                           
 
                         if (sweepNumPoints != arySpectrum[i].X.Length)
                         {
