@@ -186,7 +186,10 @@ public class MuxDep
 		}
 		else if (m_itemsSuperiors.ContainsKey(instigator) && m_itemsSuperiors[instigator].Equals(m_selector.Value))
 		{
-			m_shadowObject.Value = m_selected.Value;
+			if (m_selected != null)
+			{
+				m_shadowObject.Value = m_selected.Value;
+			}
 		}
 	}
 
