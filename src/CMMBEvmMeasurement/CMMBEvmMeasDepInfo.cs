@@ -400,12 +400,15 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
 
         #region Adjust
         /// <summary>
-        /// Whenever the sample rate state changes, the sample rate is reset to its default value,
-        /// whatever the state is now.
+        /// Turning the sample rate state on resets the sample rate to its default value. Turning
+        /// it off keeps the current sample rate.
         /// </summary>
         public override void Adjust()
         {
-            m_SampleRate.Value = m_SampleRate.DefaultValue;
+            if (m_SampleRateState.Value == true)
+            {
+                m_SampleRate.Value = m_SampleRate.DefaultValue;
+            }
         }
         #endregion
 
