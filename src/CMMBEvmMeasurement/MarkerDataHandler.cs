@@ -293,7 +293,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                         {
                             xIndex = (int)((IParameter<double>)MarkerXDataArray[index]).Value;
                         }
-                        ((IParameter<double>)MarkerXDataArray[index]).Value = (int)xIndex * xDeltaStep;
+                        ((IParameter<double>)MarkerXDataArray[index]).Value = (int)xIndex * xDeltaStep * (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time) ? 1 : 3e8);
                         if (subcarrUpdateFlag)
                         {
                             ((IParameter<int>)m_markerXSubCarrierArray[index]).Value = (int)xIndex + (mode / 2);
