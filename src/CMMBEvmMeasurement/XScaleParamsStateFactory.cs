@@ -401,7 +401,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             m_XScaleDivAmpVsDistance.Key = "XScaleDivAmpVsDistance";
             m_XScaleDivAmpVsDistance.MinValue = 15;
             m_XScaleDivAmpVsDistance.MaxValue = 3e8;
-            m_XScaleDivAmpVsDistance.DefaultValue = 0.0000001;
+            m_XScaleDivAmpVsDistance.DefaultValue = 3e8 * 0.00004095;
             m_XScaleDivAmpVsDistance.Value = m_XScaleDivAmpVsDistance.DefaultValue;
             m_XScaleDivAmpVsDistance.RpgProvider = new ThreePPDStepProvider();
             m_XScaleDivAmpVsDistance.StepProvider = new ThreePPDStepProvider();

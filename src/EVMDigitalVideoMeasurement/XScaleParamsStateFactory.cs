@@ -364,7 +364,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             m_XScaleDivErrVsDistance.Key = "XScaleDivErrVsDistance";
             m_XScaleDivErrVsDistance.MinValue = 15.0;
             m_XScaleDivErrVsDistance.MaxValue = 3.0e8;
-            m_XScaleDivErrVsDistance.DefaultValue = 1.0e-07;
+            m_XScaleDivErrVsDistance.DefaultValue = 3e8 * 1.0e-07;
             m_XScaleDivErrVsDistance.Value = m_XScaleDivErrVsDistance.DefaultValue;
             m_XScaleDivErrVsDistance.RpgProvider = new ThreePPDStepProvider();
             m_XScaleDivErrVsDistance.StepProvider = new ThreePPDStepProvider();

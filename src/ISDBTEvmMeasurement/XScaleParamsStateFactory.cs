@@ -341,12 +341,10 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
 
             m_XScaleDivErrVsDistance.SaveRecallType = SaveRecallProperties.Normal;
             m_XScaleDivErrVsDistance.Key = "XScaleDivAmpVsDistance";
-            // The minimum per division is 15 m. The default assigned below is 1e-7, which is under
-            // that minimum, so the value used depends on how the parameter treats a default
-            // outside its limits.
+            // The minimum per division is 15 m. The default is the time default times 3e8, 30 m.
             m_XScaleDivErrVsDistance.MinValue = 15;
             m_XScaleDivErrVsDistance.MaxValue = 300000000;
-            m_XScaleDivErrVsDistance.DefaultValue = 0.0000001;
+            m_XScaleDivErrVsDistance.DefaultValue = 3e8 * 0.0000001;
             m_XScaleDivErrVsDistance.Value = m_XScaleDivErrVsDistance.DefaultValue;
             m_XScaleDivErrVsDistance.RpgProvider = new ThreePPDStepProvider();
             m_XScaleDivErrVsDistance.StepProvider = new ThreePPDStepProvider();

@@ -361,7 +361,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
             m_XScaleDivAmpVsDistance.MinValue = 15;
             m_XScaleDivAmpVsDistance.MaxValue = 3e8;
             // Keep the default in mind when editing these limits, since the minimum below is 15 m.
-            m_XScaleDivAmpVsDistance.DefaultValue = 100e-9;
+            m_XScaleDivAmpVsDistance.DefaultValue = 3e8 * 100e-9;
             m_XScaleDivAmpVsDistance.Value = m_XScaleDivAmpVsDistance.DefaultValue;
             m_XScaleDivAmpVsDistance.RpgProvider = new ThreePPDStepProvider();
             m_XScaleDivAmpVsDistance.StepProvider = new ThreePPDStepProvider();

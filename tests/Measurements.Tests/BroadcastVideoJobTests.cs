@@ -109,4 +109,15 @@ public class BroadcastVideoJobTests
         Assert.Equal(new[] { true, false }, shown.ToArray());
         Assert.StartsWith("In the progress of auto-detecting TMCC parameters", dialog.TextBox1.Text);
     }
+
+    // CMMB: the impulse response's distance scale per division starts at the time scale's default (40.95 us) times
+    // the speed of light, inside its 15 m minimum.
+    [Fact]
+    public void CmmbDistanceScaleDefaultsToTheTimeScaleInMetres()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL CMMB");
+        session.Execute(":CONF:EVM");
+        Assert.Equal("12285", session.Execute(":DISP:EVM:VIEW4:WIND1:TRAC:X:DIST:PDIV?"));
+    }
 }
