@@ -1027,8 +1027,8 @@ namespace BriroDor.Measurements.Cdma2kRho
                 iqChips = m_IqChips.Value;
             }
 
-            // If the trace is empty, totalLength - 1 is -1 and the window is empty.
-            iqChipOffset = Math.Min(iqChipOffset, totalLength - 1);
+            // If the trace is empty, the offset is held at 0 and the window is empty.
+            iqChipOffset = Math.Max(0, Math.Min(iqChipOffset, totalLength - 1));
             iqChips = Math.Min(iqChips, totalLength - iqChipOffset);
 
             m_iqTraceComplex.Resize(2 * iqChips);

@@ -2002,16 +2002,16 @@ namespace BriroDor.Measurements.CombinedWcdma
                 outputOffsetPoints = m_ChipOffset.Value * 8;
                 outputLengthPoints = m_IqChips.Value * 8;
                 // The offset is clamped to the last valid point and the length to what remains, so
-                // an out-of-range setting still shows at least one point. An empty trace makes the
-                // offset -1.
-                outputOffsetPoints = Math.Min(outputOffsetPoints, traceLength * 8 - 1);
+                // an out-of-range setting still shows at least one point. An empty trace holds the
+                // offset at 0 and gives an empty window.
+                outputOffsetPoints = Math.Max(0, Math.Min(outputOffsetPoints, traceLength * 8 - 1));
                 outputLengthPoints = Math.Min(outputLengthPoints, traceLength * 8 - outputOffsetPoints);
             }
             else
             {
                 outputOffsetPoints = m_ChipOffset.Value;
                 outputLengthPoints = m_IqChips.Value;
-                outputOffsetPoints = Math.Min(outputOffsetPoints, traceLength - 1);
+                outputOffsetPoints = Math.Max(0, Math.Min(outputOffsetPoints, traceLength - 1));
                 outputLengthPoints = Math.Min(outputLengthPoints, traceLength - outputOffsetPoints);
             }
             // The size set here is provisional when interpolating, because InterpolatedTrace

@@ -1485,9 +1485,9 @@ namespace BriroDor.Measurements.QpskEvm
                 tracelenPointsInput = (m_IqChips.Value - 1) *
                                                    m_PointsPerChip.Value + 1;
                 offsetPointsInput =
-                    Math.Min(offsetPointsInput,
+                    Math.Max(0, Math.Min(offsetPointsInput,
                               indexInputSize *
-                              m_PointsPerChip.Value - 1);
+                              m_PointsPerChip.Value - 1));
                 tracelenPointsInput =
                     Math.Min(tracelenPointsInput,
                               indexInputSize *
@@ -1500,7 +1500,7 @@ namespace BriroDor.Measurements.QpskEvm
                 // are clamped so that offset + length never goes past the end of the input.
                 offsetPointsInput = m_ChipOffset.Value;
                 tracelenPointsInput = m_IqChips.Value;
-                offsetPointsInput = Math.Min(offsetPointsInput, indexInputSize - 1);
+                offsetPointsInput = Math.Max(0, Math.Min(offsetPointsInput, indexInputSize - 1));
                 tracelenPointsInput = Math.Min(tracelenPointsInput, indexInputSize - offsetPointsInput);
             }
 

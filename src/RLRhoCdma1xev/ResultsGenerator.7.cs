@@ -431,8 +431,8 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
                 length = ((int) m_IqChips.Value * 8);
                 // Adjust the value to make sure that calculation will not exceed the Trace range.
                 offsetChipPoints =
-                    System.Math.Min(offsetChipPoints,
-                                    iqTraceLengthAtOneSampleRate * 8 - 1);
+                    System.Math.Max(0, System.Math.Min(offsetChipPoints,
+                                    iqTraceLengthAtOneSampleRate * 8 - 1));
                 length = System.Math.Min(length,
                                             iqTraceLengthAtOneSampleRate * 8 - offsetChipPoints);
             }
@@ -444,7 +444,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
                 offsetChipPoints = (int)m_ChipOffset.Value;
                 length = (int)m_IqChips.Value;
                 // Adjust the value to make sure that calculation will not exceed the Trace range.
-                offsetChipPoints = System.Math.Min(offsetChipPoints, iqTraceLengthAtOneSampleRate - 1);
+                offsetChipPoints = System.Math.Max(0, System.Math.Min(offsetChipPoints, iqTraceLengthAtOneSampleRate - 1));
                 length = System.Math.Min(length, iqTraceLengthAtOneSampleRate - offsetChipPoints);
             }
 

@@ -2661,7 +2661,7 @@ namespace BriroDor.Measurements.WcdmaRho
                 partialDataLength = m_IqChips.Value * WcdmaDemodCommon.ChipOverSampling;
 
                 // Truncate the partial data region within the Length of Interpolation IQ Data oversampled
-                partialDataOffs = Math.Min(partialDataOffs, totalNumData * WcdmaDemodCommon.ChipOverSampling - 1);
+                partialDataOffs = Math.Max(0, Math.Min(partialDataOffs, totalNumData * WcdmaDemodCommon.ChipOverSampling - 1));
                 partialDataLength = Math.Min(partialDataLength, totalNumData * WcdmaDemodCommon.ChipOverSampling - partialDataOffs);
             }
             else
@@ -2669,7 +2669,7 @@ namespace BriroDor.Measurements.WcdmaRho
                 partialDataOffs = m_ChipOffset.Value;
                 partialDataLength = m_IqChips.Value;
 
-                partialDataOffs = Math.Min(partialDataOffs, totalNumData - 1);
+                partialDataOffs = Math.Max(0, Math.Min(partialDataOffs, totalNumData - 1));
                 partialDataLength = Math.Min(partialDataLength, totalNumData - partialDataOffs);
             }
 
