@@ -104,19 +104,19 @@ namespace BriroDor.Measurements.Cdma2kRho
 
                         int relToXValue;
                         // The reference marker's X is scaled by this marker's trace, not the
-                        // reference's. The value is cast to int before doubling, so a reference X
-                        // of 3.5 becomes index 6, not 7.
+                        // reference's. The value is doubled before the cast to int, so a reference X
+                        // of 3.5 becomes index 7.
                         switch (markerTraceIndex)
                         {
                             case 8:
                                 if ((RadioDevice)m_radioDevice.Value == RadioDevice.Mobile)
-                                    relToXValue = (int)_markerAbsXArray[relTo].Value * 2;
+                                    relToXValue = (int)(_markerAbsXArray[relTo].Value * 2);
                                 else
                                     relToXValue = (int)_markerAbsXArray[relTo].Value;
                                 break;
                             default:
                                 if (((RadioConfig)m_rc1Rc2.Value == RadioConfig.IS95) && ((RadioDevice)m_radioDevice.Value == RadioDevice.Mobile))
-                                    relToXValue = (int)_markerAbsXArray[relTo].Value * 2;
+                                    relToXValue = (int)(_markerAbsXArray[relTo].Value * 2);
                                 else
                                     relToXValue = (int)_markerAbsXArray[relTo].Value;
                                 break;
