@@ -124,7 +124,7 @@ namespace BriroDor.Measurements.Cdma2kRho
         private readonly IBooleanParameter m_YAutoScaling;
 
         public YScaleRefMagErrorDepInfo(IDoubleParameter YScaleRef, IDoubleParameter YScaleDiv, IEnumParameter YScaleRefPos, IBooleanParameter YAutoScaling)
-            : base(YScaleRef, new Type[] { typeof(YScaleRefPosMagErrorDepInfo), typeof(YAutoScalingMagErrorDepInfo) })
+            : base(YScaleRef, new Type[] { typeof(YScaleRefPosMagErrorDepInfo), typeof(YAutoScalingMagErrorDepInfo), typeof(YScaleDivMagErrorDepInfo) })
         {
             m_YScaleRef = YScaleRef;
             m_YScaleRefPos = YScaleRefPos;
@@ -151,7 +151,7 @@ namespace BriroDor.Measurements.Cdma2kRho
         private readonly IBooleanParameter m_YAutoScaling;
 
         public YScaleRefPhaseErrorDepInfo(IDoubleParameter YScaleRef, IDoubleParameter YScaleDiv, IEnumParameter YScaleRefPos, IBooleanParameter YAutoScaling)
-            : base(YScaleRef, new Type[] { typeof(YScaleRefPosPhaseErrorDepInfo), typeof(YAutoScalingPhaseErrorDepInfo) })
+            : base(YScaleRef, new Type[] { typeof(YScaleRefPosPhaseErrorDepInfo), typeof(YAutoScalingPhaseErrorDepInfo), typeof(YScaleDivPhaseErrorDepInfo) })
         {
             m_YScaleRef = YScaleRef;
             m_YScaleRefPos = YScaleRefPos;
@@ -176,7 +176,7 @@ namespace BriroDor.Measurements.Cdma2kRho
         private readonly IBooleanParameter m_YAutoScaling;
 
         public YScaleRefEvmDepInfo(IDoubleParameter YScaleRef, IDoubleParameter YScaleDiv, IEnumParameter YScaleRefPos, IBooleanParameter YAutoScaling)
-            : base(YScaleRef, new Type[] { typeof(YScaleRefPosEvmDepInfo), typeof(YAutoScalingEvmDepInfo) })
+            : base(YScaleRef, new Type[] { typeof(YScaleRefPosEvmDepInfo), typeof(YAutoScalingEvmDepInfo), typeof(YScaleDivEvmDepInfo) })
         {
             m_YScaleRef = YScaleRef;
             m_YScaleRefPos = YScaleRefPos;
