@@ -79,12 +79,13 @@ namespace BriroDor.Measurements.Cdp1xEvdo
             }
             else if (_markerTypeArray[index].Value.Equals(MarkerType.Delta))
             {
-                // The relative-to marker is one-based as well; its X is scaled by the same rule as
-                // this marker's trace.
+                // The relative-to marker is one-based as well; its X is scaled by the rule of its
+                // own trace.
                 int reference = _relativeToArray[index].Value - 1;
+                int referenceTraceIndex = _markerTraceArray[reference].Value - 1;
 
                 int referenceAbsX;
-                if (selectedTrace == 2 || selectedTrace == 13) // corresponds to TraceType.IQConst or TraceType.ErrConst )
+                if (referenceTraceIndex == 2 || referenceTraceIndex == 13) // corresponds to TraceType.IQConst or TraceType.ErrConst )
                 {
                     if (!m_IQCombined.Value)
                     {

@@ -89,7 +89,8 @@ namespace BriroDor.Measurements.Cdp1xEvdo
                         // When IQ Combined of the IQ Select is off.
                         // MarkerX and RefX = 0.0 ~ 32.0 
                         // Max Index = memories - 1 = 63
-                        Double refCompensatedMarkerX = _markerAbsXArray[refIndex].Value * 2; // Compensating.
+                        Int32 refTraceNum = _markerTraceArray[refIndex].Value - 1;
+                        Double refCompensatedMarkerX = (refTraceNum == 2 || refTraceNum == 8) ? _markerAbsXArray[refIndex].Value * 2 : _markerAbsXArray[refIndex].Value; // Compensating.
 
                         ListValue refTrace = null;
                         // A delta marker on another trace is read against that trace's own length.
@@ -142,7 +143,8 @@ namespace BriroDor.Measurements.Cdp1xEvdo
                 Int32 refIndex = _relativeToArray[index].Value - 1;
 
                 // Trace Length = 64, Marker range = 0~63 : Trace
-                Double refAbsX = _markerAbsXArray[refIndex].Value;
+                Int32 refTraceNum = _markerTraceArray[refIndex].Value - 1;
+                Double refAbsX = ((refTraceNum == 2 || refTraceNum == 8) && !_iqCombined.Value) ? _markerAbsXArray[refIndex].Value * 2 : _markerAbsXArray[refIndex].Value;
 
                 ListValue refTrace = null;
 
