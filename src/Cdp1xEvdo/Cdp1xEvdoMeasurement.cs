@@ -947,8 +947,8 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			bool isScalarResults = (index == CDM_VRES_SCALAR_RESULTS);
 			bool isScalarResultsOrTraceData = isScalarResults || (index == CDM_VRES_IQ_TRACE_DATA);
 			// Only indices 0..18 are accepted for calculated or read trace data.
-			isOkay &= ((commandType == CalcDataCommandType.CalculateTrace) && isScalarResults);
-			isOkay &= ((commandType == CalcDataCommandType.ReadTrace) && isScalarResultsOrTraceData);
+			isOkay &= ((commandType == CalcDataCommandType.CalculateTrace) && isScalarResults)
+				|| ((commandType == CalcDataCommandType.ReadTrace) && isScalarResultsOrTraceData);
 
 			return isOkay;
 		}

@@ -639,8 +639,8 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			m_isAutoRangingEnabled = DataDictionary.SafeGet<IBooleanParameter>("_IsAutoAttenEnabled");
 			if(m_PeakToMeanRatio == null || m_OptAttenMinClip == null)
 			{
-				// m_isAutoRangingEnabled is only assigned in ConstructRelationWithMac, so this
-				// line depends on that method having run first.
+				// m_isAutoRangingEnabled is fetched above because ConstructRelationWithMac has not
+				// run yet during construction.
 				m_isAutoRangingEnabled.Value = false;
 			}
 
@@ -1087,13 +1087,13 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			xMagnifier = GetXMagnifierOfTrace(index);
 			isComplex = IsComplexTrace(index);
 
-			// Both Read and Fetch conditions are ANDed in, and one command type cannot satisfy
-			// both, so this method always returns false.
+			// A Read is valid for the scalar results, and a Fetch for the scalar results or the
+			// I/Q trace.
 			bool validIndex = index >= 0 && index < NUM_OF_MEAS_TRACES;
 			bool isReadReyIqCombined = (index == CDM_VRES_SCALAR_RESULTS);//Scalar results
 			bool isFetchedIqCombined = isReadReyIqCombined || index == CDM_VRES_IQ_TRACE_DATA;//Trace I/Q 
-			validIndex &= (commandType == CalcDataCommandType.Read) && isReadReyIqCombined;
-			validIndex &= (commandType == CalcDataCommandType.Fetch) && isFetchedIqCombined;
+			validIndex &= ((commandType == CalcDataCommandType.Read) && isReadReyIqCombined)
+				|| ((commandType == CalcDataCommandType.Fetch) && isFetchedIqCombined);
 			return validIndex;
 		}
 		/// <summary>
