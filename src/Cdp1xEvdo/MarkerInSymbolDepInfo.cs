@@ -79,11 +79,6 @@ namespace BriroDor.Measurements.Cdp1xEvdo
         {
             ParameterArrayDepInfo instigator = _dependencyResolver.Instigator as ParameterArrayDepInfo;
 
-            if (instigator == null)
-            {
-                return;
-            }
-
             // A marker newly moved to trace value 5 starts at position 0.
             if (instigator is FakeMarkerTraceArrayDepInfo)
             {

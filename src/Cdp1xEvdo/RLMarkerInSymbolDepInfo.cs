@@ -21,7 +21,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
         IIntParameterArray m_markerTraceArray;       
 
         public RLMarkerInSymbolDepInfo(IIntParameter codeLength, IDoubleParameter measInterval, IDoubleParameterArray markerInSymbol, IIntParameterArray markerTraceArray)
-            : base(markerInSymbol, null, new System.Type[] { typeof(MeasIntervalDepInfo) , typeof(MarkerDepInfos.MarkerTraceArrayDepInfo)})
+            : base(markerInSymbol, null, new System.Type[] { typeof(RLMeasIntervalDepInfo) , typeof(MarkerDepInfos.MarkerTraceArrayDepInfo)})
         {
             m_codeLength = codeLength;
             m_measInterval = measInterval;
@@ -54,13 +54,9 @@ namespace BriroDor.Measurements.Cdp1xEvdo
         public override void Adjust()
         {
             ParameterArrayDepInfo arrayInstigator = _dependencyResolver.Instigator as ParameterArrayDepInfo;
-            if (arrayInstigator == null)
-            {
-                return;
-            }
             // A marker newly moved onto the Symbol trace starts at symbol 0. The clamp below then
             // runs on all markers, because an interval change can push any of them out of range.
-            if (arrayInstigator is FakeMarkerTraceArrayDepInfo)
+            if (arrayInstigator != null && arrayInstigator is FakeMarkerTraceArrayDepInfo)
             {
                 int traceIndex = m_markerTraceArray[arrayInstigator.ChangedIndex].Value - 1;
                 if (traceIndex == (int)MeasCoreCommon.Traces.Symbol)
