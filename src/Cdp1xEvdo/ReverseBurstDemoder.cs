@@ -326,7 +326,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo {
             m_IQBranch.FormatProvider = null;
             m_IQBranch.Key = "IQBranch";
             m_IQBranch.SaveRecallType = Keysight.SA.Data.SettingMeta.RecallType.GroupBehaviorAutoPersistMeasurement;
-            m_IQBranch.Value = RLIQBranch.IQC;
+            m_IQBranch.Value = RLIQBranch.IPH;
             m_IQBranch.WrapAround = true;
             //ST2 modify, MeasInterval
             m_MeasInterval.DisabledErrorMessage = (BriroDor.Application.ApplicationResourceHelper
