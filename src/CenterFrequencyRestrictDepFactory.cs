@@ -33,12 +33,19 @@ namespace BriroDor.Measurements
                 }
                 
                 Type[] superiors = { typeof(RFInputPortDepInfo), typeof(UIFrequencyDepInfo) };
-                // Here iis is dereferenced with no null check, unlike the guarded registration
-                // above.
-                IFrequencyParameter uiFrequency = iis.DataDictionary.SafeGet<IFrequencyParameter>("UIFrequency");
-                // This overload also receives the UI frequency parameter, which links the
-                // restriction to the internal source frequency.
-                resolver.Add(new CenterFrequencyRestrictDepInfo(dict, uiFrequency, superiors));
+                // Here iis is dereferenced only when the internal source service is available,
+                // like the guarded registration above.
+                if (iis != null)
+                {
+                    IFrequencyParameter uiFrequency = iis.DataDictionary.SafeGet<IFrequencyParameter>("UIFrequency");
+                    // This overload also receives the UI frequency parameter, which links the
+                    // restriction to the internal source frequency.
+                    resolver.Add(new CenterFrequencyRestrictDepInfo(dict, uiFrequency, superiors));
+                }
+                else
+                {
+                    resolver.Add(new CenterFrequencyRestrictDepInfo(dict, superiors));
+                }
             }
             resolver.Add(new IfVaildCenterFrequencyDepInfo(dict, new Type[] { typeof(CenterFrequencyRestrictDepInfo)}));
             resolver.Add(new RfLowVaildCenterFrequencyDepInfo(dict, new Type[] { typeof(CenterFrequencyRestrictDepInfo) }));
