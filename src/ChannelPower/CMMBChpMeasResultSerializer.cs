@@ -74,12 +74,10 @@ namespace BriroDor.Measurements.ChannelPower
 			double[] _resultdouble3 = new double[4];
 			if (_dataDictionary.Contains("Y Axis Unit"))
 			{
-				_resultdouble3[0] = YAxisConversion.ConvertFromDbm(maxShoulderFreqLower.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-													 _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+				_resultdouble3[0] = maxShoulderFreqLower.Value;
 				_resultdouble3[1] = YAxisConversion.ConvertFromDbm(maxShoulderPowerLower.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
 														 _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-				_resultdouble3[2] = YAxisConversion.ConvertFromDbm(maxShoulderFreqUpper.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-														 _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+				_resultdouble3[2] = maxShoulderFreqUpper.Value;
 				_resultdouble3[3] = YAxisConversion.ConvertFromDbm(maxShoulderPowerUpper.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
 														 _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
 			}
@@ -115,9 +113,9 @@ namespace BriroDor.Measurements.ChannelPower
 					AddMeasResult(1, passFail.Value);
 					// Order is overall, lower, then upper shoulder attenuation.
 					AddMeasResult(2, _resultdouble2);
-					// Order is lower frequency, lower power, upper frequency, upper power; every
-					// entry, frequencies included, goes through the same unit conversion when a Y
-					// axis unit is present.
+					// Order is lower frequency, lower power, upper frequency, upper power; the power
+					// entries go through the unit conversion when a Y axis unit is present, while
+					// the frequencies are reported as stored.
 					AddMeasResult(3, _resultdouble3);
 					break;
 			}

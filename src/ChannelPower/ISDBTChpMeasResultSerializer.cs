@@ -83,24 +83,18 @@ namespace BriroDor.Measurements.ChannelPower
             IDoubleParameter upperMaxShouFreqResult = _dataDictionary.SafeGet<IDoubleParameter>("UpperMaxShouFreqResult");
             IDoubleParameter upperMaxShouPowerResult = _dataDictionary.SafeGet<IDoubleParameter>("UpperMaxShouPowerResult");
 
-            // Order is lower frequency, lower power, upper frequency, upper power; the frequency
-            // entries go through the same amplitude conversion as the powers.
+            // Order is lower frequency, lower power, upper frequency, upper power; only the power
+            // entries go through the amplitude conversion.
             double[] maxShouParams = new double[4] { 0, 0, 0, 0 };
 
             if (_dataDictionary.Contains("Y Axis Unit"))
             {
-                maxShouParams[0] = YAxisConversion.ConvertFromDbm(
-                    lowerMaxShouFreqResult.Value,
-                    _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+                maxShouParams[0] = lowerMaxShouFreqResult.Value;
                 maxShouParams[1] = YAxisConversion.ConvertFromDbm(
                     lowerMaxShouPowerResult.Value,
                     _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
                     _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-                maxShouParams[2] = YAxisConversion.ConvertFromDbm(
-                    upperMaxShouFreqResult.Value,
-                    _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+                maxShouParams[2] = upperMaxShouFreqResult.Value;
                 maxShouParams[3] = YAxisConversion.ConvertFromDbm(
                     upperMaxShouPowerResult.Value,
                     _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
