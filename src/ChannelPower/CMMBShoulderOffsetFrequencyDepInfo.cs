@@ -60,8 +60,8 @@ namespace BriroDor.Measurements.ChannelPower
         {
             // bound it
             DataObjDepInfo instigator = _dependencyResolver.Instigator as DataObjDepInfo;
-            // Only a span change re-clamps here; the lower bound is enforced in FirstChange only.
-            if (instigator is SpanDepInfo&&(enumViewSelectCMMB)m_currentView.Value == enumViewSelectCMMB.ShoulderAtten&&m_offsetFreq.Value > m_span.Value / 2)
+            // Only a span or view change re-clamps here; the lower bound is enforced in FirstChange only.
+            if ((instigator is SpanDepInfo || instigator is CMMBChpViewSwitchDepInfo)&&(enumViewSelectCMMB)m_currentView.Value == enumViewSelectCMMB.ShoulderAtten&&m_offsetFreq.Value > m_span.Value / 2)
             {
                     m_offsetFreq.Value = m_span.Value / 2;
             }
