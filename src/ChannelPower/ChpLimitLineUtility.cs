@@ -364,6 +364,10 @@ namespace BriroDor.Measurements.ChannelPower
             {
                 // Below 24 MHz the full ±12 MHz mask can't fit, so the mask stays all-unlimited
                 // and the point check passes.
+                this.m_startIndexDouble = -1;
+                this.m_indexUpperEndOfLowerMask = -1;
+                this.m_indexLowerEndOfUpperMask = -1;
+                this.m_stopIndexDouble = -1;
                 return;
             }
 
