@@ -483,6 +483,12 @@ namespace BriroDor.Measurements.ChannelPower
 
         private void FindFailedPoint(bool resultPass, double centerFreq, double span, ArraySegmentEx<float> signalTrace, double[] corretedMaskArray, int dataLength)
         {
+            if (signalTrace == null || corretedMaskArray == null || signalTrace.Length != dataLength || corretedMaskArray.Length != dataLength)
+            {
+                m_NumOfFailPoints = 0;
+                return;
+            }
+
             if (resultPass == false)
             {
                 int count = 0;
