@@ -949,9 +949,11 @@ namespace BriroDor.Measurements.ChannelPower
         /// </summary>
         void OnPreExecuteCompleted(object sender, EventArgs e)
         {
-            // This copy runs before the null check below, so the SyncTrace must not be null at
-            // this point.
-            m_gateSyncTrace.Value = m_MacMeas.SyncTrace.CopyAndGetSAListValue(m_gateSyncTraceArraySegment);
+            // The copy is made only when the engine supplies a sync trace.
+            if (m_MacMeas.SyncTrace != null)
+            {
+                m_gateSyncTrace.Value = m_MacMeas.SyncTrace.CopyAndGetSAListValue(m_gateSyncTraceArraySegment);
+            }
 
             if (m_MacMeas.SyncTrace == null || m_MacMeas.SyncTrace.Length == 0)
             {
