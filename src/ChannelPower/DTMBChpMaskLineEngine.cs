@@ -465,7 +465,7 @@ namespace BriroDor.Measurements.ChannelPower
         {
             // Counts the failures, records frequency, absolute power and margin over the limit for
             // each, then keeps the worst ones.
-            if (!resultPass)
+            if (!resultPass && signalTrace != null && correctedMaskArray != null && signalTrace.Length == dataLength && correctedMaskArray.Length == dataLength)
             {
                 int ii;
                 int failedPointsNumber = 0;
