@@ -77,17 +77,15 @@ namespace BriroDor.Measurements.ChannelPower
             var lowermaxpowerP = _dataDictionary.SafeGet<IDoubleParameter>("LowerMaxShouPowerResult");
             var uppermaxfreqP = _dataDictionary.SafeGet<IDoubleParameter>("UpperMaxShouFreqResult");
             var uppermaxpowerP = _dataDictionary.SafeGet<IDoubleParameter>("UpperMaxShouPowerResult");
-            // Order is lower frequency, lower power, upper frequency, upper power, and all four
-            // pass through the same amplitude conversion, the frequencies included.
+            // Order is lower frequency, lower power, upper frequency, upper power; only the two
+            // powers pass through the amplitude conversion.
             double[] maxlpower = new double[4];
             if (_dataDictionary.Contains("Y Axis Unit"))
             {
-                maxlpower[0] = YAxisConversion.ConvertFromDbm(lowermaxfreqP.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+                maxlpower[0] = lowermaxfreqP.Value;
                 maxlpower[1] = YAxisConversion.ConvertFromDbm(lowermaxpowerP.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
                     _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-                maxlpower[2] = YAxisConversion.ConvertFromDbm(uppermaxfreqP.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+                maxlpower[2] = uppermaxfreqP.Value;
                 maxlpower[3] = YAxisConversion.ConvertFromDbm(uppermaxpowerP.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
                     _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
             }
