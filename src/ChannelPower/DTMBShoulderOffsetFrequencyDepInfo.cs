@@ -53,12 +53,12 @@ namespace BriroDor.Measurements.ChannelPower
 		}
 
 		/// <summary>
-		/// When the span alone is the instigator, only the span/2 upper bound is reapplied.
+		/// When the span or the view is the instigator, only the span/2 upper bound is reapplied.
 		/// </summary>
 		public override void Adjust()
 		{
 			DataObjDepInfo dep = _dependencyResolver.Instigator as DataObjDepInfo;
-			if ( dep is SpanDepInfo )
+			if ( dep is SpanDepInfo || dep is DTMBChpViewSwitchDepInfo )
 			{
 				if ( ( enumViewSelectDTMB )m_currentView.Value == enumViewSelectDTMB.ShoulderAtten )
 				{
