@@ -52,12 +52,9 @@ namespace BriroDor.Measurements.ChannelPower
 			// The same unit check is repeated for each group so all groups share one unit.
 			if (_dataDictionary.Contains("Y Axis Unit"))
 			{
-				_resultdouble2[0] = YAxisConversion.ConvertFromDbm(shoulderAttenOverall.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-													 _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-				_resultdouble2[1] = YAxisConversion.ConvertFromDbm(shoulderAttenLower.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-														 _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-				_resultdouble2[2] = YAxisConversion.ConvertFromDbm(shoulderAttenUpper.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-														 _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+				_resultdouble2[0] = shoulderAttenOverall.Value;
+				_resultdouble2[1] = shoulderAttenLower.Value;
+				_resultdouble2[2] = shoulderAttenUpper.Value;
 			}
 			else
 			{

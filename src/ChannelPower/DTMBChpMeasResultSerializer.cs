@@ -59,12 +59,9 @@ namespace BriroDor.Measurements.ChannelPower
             double[] shouatten = new double[3];
             if (_dataDictionary.Contains("Y Axis Unit"))
             {
-                shouatten[0] = YAxisConversion.ConvertFromDbm(shouattenP.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-                shouatten[1] = YAxisConversion.ConvertFromDbm(lowershouattenP.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-                shouatten[2] = YAxisConversion.ConvertFromDbm(uppershouattenP.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+                shouatten[0] = shouattenP.Value;
+                shouatten[1] = lowershouattenP.Value;
+                shouatten[2] = uppershouattenP.Value;
             }
             else
             {

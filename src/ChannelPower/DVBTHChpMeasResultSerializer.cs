@@ -47,13 +47,13 @@ namespace BriroDor.Measurements.ChannelPower
             IDoubleParameter lowerShouAttenResult = _dataDictionary.SafeGet<IDoubleParameter>("LowerShouAttenResult");
             IDoubleParameter upperShouAttenResult = _dataDictionary.SafeGet<IDoubleParameter>("UpperShouAttenResult");
             double[] shoulderAttenResult = new double[3];
-            // Unlike the remote query, export passes the shoulder attenuations through the
-            // amplitude conversion too.
+            // Like the remote query, export keeps the shoulder attenuations as relative dB values,
+            // without amplitude conversion.
             if (_dataDictionary.Contains("Y Axis Unit"))
             {
-                shoulderAttenResult[0] = YAxisConversion.ConvertFromDbm(overAllShouAttenResult.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"), _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-                shoulderAttenResult[1] = YAxisConversion.ConvertFromDbm(lowerShouAttenResult.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"), _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-                shoulderAttenResult[2] = YAxisConversion.ConvertFromDbm(upperShouAttenResult.Value, _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"), _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+                shoulderAttenResult[0] = overAllShouAttenResult.Value;
+                shoulderAttenResult[1] = lowerShouAttenResult.Value;
+                shoulderAttenResult[2] = upperShouAttenResult.Value;
             }
             else
             {

@@ -57,18 +57,9 @@ namespace BriroDor.Measurements.ChannelPower
             double[] shoulderAttenResult = new double[] { 0, 0, 0 };
             if (_dataDictionary.Contains("Y Axis Unit"))
             {
-                shoulderAttenResult[0] = YAxisConversion.ConvertFromDbm(
-                    overallShouAttenResult.Value,
-                    _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-                shoulderAttenResult[1] = YAxisConversion.ConvertFromDbm(
-                    lowerShouAttenResult.Value,
-                    _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
-                shoulderAttenResult[2] = YAxisConversion.ConvertFromDbm(
-                    upperShouAttenResult.Value,
-                    _dataDictionary.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit"),
-                    _dataDictionary.SafeGet<IImpedanceParameter>("Impedance"));
+                shoulderAttenResult[0] = overallShouAttenResult.Value;
+                shoulderAttenResult[1] = lowerShouAttenResult.Value;
+                shoulderAttenResult[2] = upperShouAttenResult.Value;
             }
             else
             {
