@@ -257,10 +257,10 @@ namespace BriroDor.Measurements.ChannelPower
             double lowerShoulderStopPoint = (numDataPoints - 1) / 2.0 - offsetStartPoints;
             int lowerShoulderStartIndex = (int) Math.Ceiling(lowerShoulderStartPoint);
             int lowerShoulderStopIndex = (int) Math.Ceiling(lowerShoulderStopPoint);
-            int lowerShoulderCount = lowerShoulderStopIndex - lowerShoulderStartIndex;
+            int lowerShoulderCount = lowerShoulderStopIndex - lowerShoulderStartIndex + 1;
             // If the lower shoulder falls off the left end of the trace, or the offsets are
             // reversed, nothing is computed and the previous results stay as they are.
-            if ((lowerShoulderStartIndex < 0) || (lowerShoulderCount < 0))
+            if ((lowerShoulderStartIndex < 0) || (lowerShoulderCount < 1))
             {
                 return;
             }
@@ -270,10 +270,10 @@ namespace BriroDor.Measurements.ChannelPower
                 double upperShoulderStopPoint = (numDataPoints - 1) / 2.0 + offsetStopPoints;
                 int upperShoulderStartIndex = (int) Math.Ceiling(upperShoulderStartPoint);
                 int upperShoulderStopIndex = (int) Math.Ceiling(upperShoulderStopPoint);
-                int upperShoulderCount = upperShoulderStopIndex - upperShoulderStartIndex;
+                int upperShoulderCount = upperShoulderStopIndex - upperShoulderStartIndex + 1;
                 // Mirror check for the upper shoulder. If it runs past the last trace point, or
                 // the offsets are reversed, the method returns with every result left unchanged.
-                if ((upperShoulderStopIndex > (numDataPoints - 1)) || (upperShoulderCount < 0))
+                if ((upperShoulderStopIndex > (numDataPoints - 1)) || (upperShoulderCount < 1))
                 {
                     return;
                 }
@@ -323,8 +323,7 @@ namespace BriroDor.Measurements.ChannelPower
                         {
                             this.m_lowerAssistantLineArraySegment.Resize(lowerShoulderCount);
                         }
-                        // The assistant line covers shoulder indices start through stop minus one.
-                        // The stop point itself is never written to it.
+                        // The assistant line covers shoulder indices start through stop inclusive.
                         for (int i = 0; i < lowerShoulderCount; i++)
                         {
                             double linePower = lowerLineStart + (i * lowerSlope);

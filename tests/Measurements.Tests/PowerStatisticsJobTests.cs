@@ -77,4 +77,19 @@ public class PowerStatisticsJobTests
         session.Execute(":PST:COUN 10");
         Assert.Equal("1000", session.Execute(":PST:COUN?"));
     }
+
+    // DVB-T/H shoulder attenuation: the carrier at the lower shoulder's inner edge (the start offset, 4.105 MHz, below
+    // the centre) is that shoulder's peak, at its power and frequency.
+    [Fact]
+    public void DvbtShoulderPeakTakesTheShouldersInnerEdge()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL DigitalVideo");
+        session.Execute(":CONF:CHP");
+        session.Execute(":DISP:CHP:VIEW1 SHOU");
+        session.Execute(":FREQ:CENT 1.0041 GHz");
+        var shoulder = Run(session, ":FETC:CHP3?");
+        Assert.InRange(shoulder[3], -10.05, -9.95);
+        Assert.Equal(1e9, shoulder[4], 0);
+    }
 }
