@@ -135,9 +135,9 @@ namespace BriroDor.Measurements.ChannelPower
                     m_ResBWAutoMan.Value = DataDictionary.SafeGet<IBooleanParameter>("ResBWStateForShouView").Value;
                     m_videoBw.Value = DataDictionary.SafeGet<IFrequencyParameter>("VideoBWForShouView").Value;
                     m_videoBwAutoMan.Value = DataDictionary.SafeGet<IBooleanParameter>("VideoBWStateForShouView").Value;
-                    // Unlike the other two views, shoulder attenuation restores no IntegBW, so the
-                    // integration bandwidth carried over from the previous view stays in effect
-                    // even though it is saved under IntegBWForShouView.
+                    // Like the other two views, shoulder attenuation restores the integration
+                    // bandwidth saved under IntegBWForShouView.
+                    m_IntegBW.Value = DataDictionary.SafeGet<IFrequencyParameter>("IntegBWForShouView").Value;
                     Span.Value = DataDictionary.SafeGet<IFrequencyParameter>("SpanForShouView").Value;
                     m_RRCFilterOnOff.Value = DataDictionary.SafeGet<IBooleanParameter>("RRCFilterOnOffForShouView").Value;
                     m_RRCFilterBW.Value = DataDictionary.SafeGet<IFrequencyParameter>("RRCFilterBWForShouView").Value;

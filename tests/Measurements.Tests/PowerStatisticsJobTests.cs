@@ -92,4 +92,19 @@ public class PowerStatisticsJobTests
         Assert.InRange(shoulder[3], -10.05, -9.95);
         Assert.Equal(1e9, shoulder[4], 0);
     }
+
+    // DVB-T/H: each view keeps its own integration bandwidth; one set in the RF spectrum view does not carry over to
+    // the shoulder attenuation view, whose power spectral density stays over its 7.61 MHz.
+    [Fact]
+    public void DvbtShoulderViewRestoresItsIntegrationBandwidth()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL DigitalVideo");
+        session.Execute(":CONF:CHP");
+        session.Execute(":CHP:BAND:INT 2 MHz");
+        session.Execute(":DISP:CHP:VIEW1 SHOU");
+        session.Execute(":FREQ:CENT 1 GHz");
+        var power = Run(session, ":FETC:CHP1?");
+        Assert.Equal(power[0] - 10 * System.Math.Log10(7.61e6), power[1], 2);
+    }
 }
