@@ -678,7 +678,7 @@ namespace BriroDor.Measurements.ChannelPower
             // A negative count means the start offset lies above the stop offset. An index below
             // zero means the shoulder falls off the left end of the trace. In either case nothing
             // is written this pass.
-            if ((currentLowerLeftEdge < 0) || (numPointsLeftShoulder < 0))
+            if ((currentHighLeftEdge < 0) || (numPointsLeftShoulder < 0))
             {
                 return;
             }
