@@ -170,10 +170,9 @@ namespace BriroDor.Measurements.ChannelPower
                     {
                         // 2. second call to do auto attenuation for the second segment broadband.
                         IFrequencyParameter cfParam = DataDictionary.SafeGet<IFrequencyParameter>("CarrierFreqSegment2");
-                        // The second setup passes false for IF gain, while the first passes
-                        // m_IfGainOnOff. The two segments are therefore ranged with different
-                        // IF-gain settings.
-                        m_AutoAttenMop.GeneralSetup(m_measMode.Value, cfParam.Value, m_MechAtten.Value, m_PeakToMeanRatio.Value, false, InputOutputUtility.GetExtGainValue(DataDictionary), channelBW.Value);
+                        // The second setup passes m_IfGainOnOff for IF gain, as the first does.
+                        // The two segments are therefore ranged with the same IF-gain setting.
+                        m_AutoAttenMop.GeneralSetup(m_measMode.Value, cfParam.Value, m_MechAtten.Value, m_PeakToMeanRatio.Value, m_IfGainOnOff.Value, InputOutputUtility.GetExtGainValue(DataDictionary), channelBW.Value);
                     }
 
                     // m_AutoAttenMop is reused for both segments, so resultSeg1 must be captured
