@@ -86,7 +86,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k {
                     int markerRefs;
                     if (isCodeDomainTrace && (RadioDevice)_radioDevice.Value == RadioDevice.Bts)
                     {
-                        markerRefs = (int)_markerAbsXArray[markerRef].Value * 2;
+                        markerRefs = (int)(_markerAbsXArray[markerRef].Value * 2);
                     }
                     else
                     {

@@ -89,6 +89,21 @@ public class ModulationAccuracyJobTests
         Assert.Equal(1, scalars[14]);
     }
 
+    // cdma2000 code domain markers: a base station's code domain trace has two points a code, so a marker at
+    // X 0.5 reads point 1 (no power); a delta marker on top of its reference reads no difference.
+    [Fact]
+    public void CodeDomainDeltaMarkerOnItsHalfCodeReferenceReadsNoDifference()
+    {
+        var session = Run("SA", ":CONF:CDP", ":FREQ:CENT 1 GHz");
+        session.Execute(":CALC:CDP:MARK1:MODE POS");
+        session.Execute(":CALC:CDP:MARK1:X 0.5");
+        Assert.Equal(-100, Fetch(session, ":CALC:CDP:MARK1:Y?")[0]);
+        session.Execute(":CALC:CDP:MARK2:MODE DELT");
+        session.Execute(":CALC:CDP:MARK2:REF 1");
+        session.Execute(":CALC:CDP:MARK2:X 0");
+        Assert.Equal(0, Fetch(session, ":CALC:CDP:MARK2:Y?")[0]);
+    }
+
     // Modulation accuracy (rho): an ideal signal has rho 1 and no error (cdma2000); the 1xEV-DO reverse link
     // measures the carrier's power in its slots.
     [Fact]
