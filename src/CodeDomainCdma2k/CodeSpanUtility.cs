@@ -18,8 +18,8 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         }
 
         /// <summary>
-        /// Pulls the start and stop code numbers back into 0..baseCodeLength - 1 using a fixed
-        /// 64-code window. Only the first rule that matches is applied.
+        /// Pulls the start and stop code numbers back into 0..baseCodeLength - 1 using a window
+        /// of up to 64 codes. Only the first rule that matches is applied.
         /// </summary>
         public static void AdjustStartStopCodeNumberInRange(ref int startCodeNumber, ref int stopCodeNumber,
             int baseCodeLength)
@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
             // Example: with baseCodeLength 64 and stop 70, the window becomes 0..63.
             if (stopCodeNumber > baseCodeLength - 1)
             {
-                startCodeNumber = baseCodeLength - 64;
+                startCodeNumber = baseCodeLength > 64 ? baseCodeLength - 64 : 0;
                 stopCodeNumber = baseCodeLength - 1;
                 return;
             }
