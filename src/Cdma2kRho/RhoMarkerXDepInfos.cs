@@ -103,10 +103,10 @@ namespace BriroDor.Measurements.Cdma2kRho
                         int relTo = _relativeToArray[index].Value - 1;
 
                         int relToXValue;
-                        // The reference marker's X is scaled by this marker's trace, not the
-                        // reference's. The value is doubled before the cast to int, so a reference X
-                        // of 3.5 becomes index 7.
-                        switch (markerTraceIndex)
+                        // The reference marker's X is scaled by the reference's own trace. The
+                        // value is doubled before the cast to int, so a reference X of 3.5 becomes
+                        // index 7.
+                        switch (_markerTraceArray[relTo].Value - 1)
                         {
                             case 8:
                                 if ((RadioDevice)m_radioDevice.Value == RadioDevice.Mobile)

@@ -80,11 +80,13 @@ namespace BriroDor.Measurements.CodeDomainCdma2k {
                 }
                 else if(_markerTypeArray[index].Value.Equals(MarkerType.Delta))
                 {
-                    // The reference marker number is 1-based. The reference X is doubled under the
-                    // same rule as this marker's X, not by the reference's own trace type.
+                    // The reference marker number is 1-based. The reference X is doubled by the
+                    // reference's own trace type.
                     int markerRef = _relativeToArray[index].Value - 1;
+                    int refTrace = _markerTraceArray[markerRef].Value - 1;
                     int markerRefs;
-                    if (isCodeDomainTrace && (RadioDevice)_radioDevice.Value == RadioDevice.Bts)
+                    if ((refTrace == (int)MarkerTrace.CodeDomainPower || refTrace == (int)MarkerTrace.CodeDomainError)
+                        && (RadioDevice)_radioDevice.Value == RadioDevice.Bts)
                     {
                         markerRefs = (int)(_markerAbsXArray[markerRef].Value * 2);
                     }

@@ -76,14 +76,15 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             else if (_markerTypeArray[index].Value.Equals(MarkerType.Differential))
             {
 
-                // The reference marker is 1-based as well. Its X is scaled by this marker's trace
-                // type, not by the reference marker's own trace type.
+                // The reference marker is 1-based as well. Its X is scaled by the reference
+                // marker's own trace type.
                 int refIndex = _relativeToArray[index].Value - 1;
+                int refTraceIndex = _markerTraceArray[refIndex].Value - 1;
                 ListValue refTrace = null;
                 double refX;
 
-                if (traceIndex == (int)MarkerTrace.CodeDomainPower ||
-                    traceIndex == (int)MarkerTrace.CodeDomainError)
+                if (refTraceIndex == (int)MarkerTrace.CodeDomainPower ||
+                    refTraceIndex == (int)MarkerTrace.CodeDomainError)
                 {
                     if (_radioDevice.Value == RadioDevice.MS)
                     {

@@ -97,7 +97,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
 
                     // Get mkr x
                     // we have to set the m_RelMkrX twice the original one, if I/Q combined is On.
-                    if (traceIndex == (int)MarkerTrace.Evm && m_iqCombined.Value == OnOffValue.On)
+                    if (_markerTraceArray[traindex2Val].Value - 1 == (int)MarkerTrace.Evm && m_iqCombined.Value == OnOffValue.On)
                     {
                         m_RelMkrX = _markerAbsXArray[traindex2Val].Value * 2;
                     }

@@ -207,12 +207,11 @@ namespace BriroDor.Measurements.RhoCdma1xev
                     else if (_markerTypeArray[index].Value.Equals(MarkerType.Delta))
                     {
                         // RelativeTo is one-based like the trace numbers. The reference marker's X
-                        // gets the same doubling rule, but that rule is decided by this marker's
-                        // trace, not the reference marker's own trace.
+                        // gets the same doubling rule, decided by the reference marker's own trace.
                         int refIndex = _relativeToArray[index].Value - 1;
 
                         double refX;
-                        if ((_markerTraceArray[index].Value - 1 == 78) && (m_iqCombined.Value == OnOffValue.On))
+                        if ((_markerTraceArray[refIndex].Value - 1 == 78) && (m_iqCombined.Value == OnOffValue.On))
                         {
                             refX = _markerAbsXArray[refIndex].Value * 2;
                         }

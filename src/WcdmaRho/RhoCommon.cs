@@ -882,11 +882,10 @@ namespace BriroDor.Measurements.WcdmaRho
         if (_markerTypeArray[index].Value.Equals(MarkerType.DELTA))
         {
           // RelativeTo is 1-based and names the reference marker. Its X is doubled under the same
-          // trace-9 mobile rule, but it uses this marker's trace number, not the reference
-          // marker's.
+          // trace-9 mobile rule, using the reference marker's own trace number.
           int relativeIndex = _relativeToArray[index].Value - 1;
           int relativeOffset;
-          if (8 == offset && RadioDevice.MS == (RadioDevice)m_radioDevice.Value)
+          if (8 == _markerTraceArray[relativeIndex].Value - 1 && RadioDevice.MS == (RadioDevice)m_radioDevice.Value)
           {
             relativeOffset = (int)(_markerAbsXArray[relativeIndex].Value * 2);
           }

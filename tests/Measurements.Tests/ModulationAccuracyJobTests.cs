@@ -62,6 +62,21 @@ public class ModulationAccuracyJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // cdma2000 code domain markers: a delta marker on the chip power trace (the carrier's -10 dBm at every chip)
+    // whose reference sits at X 0.5 on the code domain trace (point 1, no power) reads the reference's point.
+    [Fact]
+    public void CodeDomainDeltaMarkerReadsItsReferenceOnTheReferencesTrace()
+    {
+        var session = Run("SA", ":CONF:CDP", ":FREQ:CENT 1 GHz");
+        session.Execute(":CALC:CDP:MARK1:MODE POS");
+        session.Execute(":CALC:CDP:MARK1:X 0.5");
+        session.Execute(":CALC:CDP:MARK2:TRAC CPOW");
+        session.Execute(":CALC:CDP:MARK2:MODE DELT");
+        session.Execute(":CALC:CDP:MARK2:REF 1");
+        session.Execute(":CALC:CDP:MARK2:X 0");
+        Assert.Equal(90, Fetch(session, ":CALC:CDP:MARK2:Y?")[0], 3);
+    }
+
     // Code domain power (cdma2000): an ideal base station signal has all of its power in the pilot (code 0);
     // the total power is the carrier's when it lies in the channel.
     [Fact]
