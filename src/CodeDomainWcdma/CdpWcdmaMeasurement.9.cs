@@ -164,11 +164,11 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 
         public void MarkerAOff()
         {
-            // Turning all markers off sets every marker back to Normal type instead of removing
-            // them, then asks for a status update so the display reflects the change.
+            // Turning all markers off sets every marker to Off type, then asks for a status
+            // update so the display reflects the change.
             foreach (Keysight.SA.Data.IEnumParameter markerType in m_markerType)
             {
-                markerType.Value = MarkerDepInfos.MarkerType.MarkerNormal;
+                markerType.Value = MarkerDepInfos.MarkerType.MarkerOff;
             }
             SetStatusForUpdate();
         }
