@@ -51,7 +51,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 
         /// <summary>
         /// On the first change the start code is pulled below the last full window. For downlink,
-        /// with 512 codes and a window of 64, any start of 449 or more becomes 449.
+        /// with 512 codes and a window of 64, any start of 449 or more becomes 448.
         /// </summary>
         public override void FirstChange()
         {
@@ -59,7 +59,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             int baseCodeLength = CodeSpanUtility.GetBaseCodeLength((RadioDevice)_deviceSelection.Value);
             if (_startCodeNumber.Value >= baseCodeLength - CodeSpanUtility.DEFAULT_CODE_RANGE + 1)
             {
-                _startCodeNumber.Value = baseCodeLength - CodeSpanUtility.DEFAULT_CODE_RANGE + 1;
+                _startCodeNumber.Value = baseCodeLength - CodeSpanUtility.DEFAULT_CODE_RANGE;
             }
         }
 

@@ -108,11 +108,11 @@ namespace BriroDor.Measurements.WcdmaRho
             // each first change.
             int baseCodeLength = CodeSpanUtility.GetBaseCodeLength((RadioDevice) m_deviceSelection.Value);
 
-            // Caps the start code at the base length minus 63. For a base length of 256, any start
-            // of 193 or more becomes 193. Lower values are left unchanged.
+            // Caps the start code at the base length minus 64. For a base length of 256, any start
+            // of 193 or more becomes 192. Lower values are left unchanged.
             if (m_startCodeNumber.Value >= baseCodeLength - 64 + 1)
             {
-                m_startCodeNumber.Value = baseCodeLength - 64 + 1;
+                m_startCodeNumber.Value = baseCodeLength - 64;
             }
         }
 
