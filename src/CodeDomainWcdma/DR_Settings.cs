@@ -428,7 +428,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             : base(yScaleDiv,
             new Type[]
             {
-            typeof(YScaleAutoDualSymbolPower1DepInfo),
+            typeof(YScaleAutoDualSymbolPower2DepInfo),
             typeof(MeasRestartedDepInfo)
             }
             )
@@ -489,10 +489,10 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             : base(yScaleRef,
             new Type[]
             {
-            typeof(YScaleAutoDualSymbolPower1DepInfo),
+            typeof(YScaleAutoDualSymbolPower2DepInfo),
             typeof(MeasRestartedDepInfo),
-            typeof(YScaleRefPosDualSymbolPower1DepInfo),
-            typeof(YScaleDivDualSymbolPower1DepInfo),
+            typeof(YScaleRefPosDualSymbolPower2DepInfo),
+            typeof(YScaleDivDualSymbolPower2DepInfo),
             }
             )
         {
@@ -605,7 +605,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             : base(yScaleDiv,
             new Type[]
             {
-            typeof(YScaleAutoDualSymbolPower1DepInfo),
+            typeof(YScaleAutoDualSymbolPower3DepInfo),
             typeof(MeasRestartedDepInfo)
             }
             )
@@ -665,10 +665,10 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             : base(yScaleRef,
             new Type[]
             {
-            typeof(YScaleAutoDualSymbolPower1DepInfo),
+            typeof(YScaleAutoDualSymbolPower3DepInfo),
             typeof(MeasRestartedDepInfo),
-            typeof(YScaleRefPosDualSymbolPower1DepInfo),
-            typeof(YScaleDivDualSymbolPower1DepInfo),
+            typeof(YScaleRefPosDualSymbolPower3DepInfo),
+            typeof(YScaleDivDualSymbolPower3DepInfo),
             }
             )
         {
