@@ -42,8 +42,8 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         /// </summary>
         public override void ElementFirstChanged(int indexThatChanged)
         {
-            // This trace value is compared without the -1 offset that Adjust uses.
-            int traceIndex = _markerTraceArray[indexThatChanged].Value;
+            // This trace value is compared with the same -1 offset that Adjust uses.
+            int traceIndex = _markerTraceArray[indexThatChanged].Value - 1;
 
             if ((MarkerTrace)traceIndex != MarkerTrace.FakeMarkerTrace)
             {
