@@ -186,10 +186,10 @@ namespace BriroDor.Measurements.CombinedFixWimax
 	public class TxOutputStopBurstDepInfo : DataObjDepInfo
 	{
 		/// <summary>
-		/// Only the burst count is listed here, so this stop is not ordered after
+		/// The start burst is a superior so that this stop is ordered after
 		/// TxOutputStartBurstDepInfo.
 		/// </summary>
-		new static Type[] m_superiors = { typeof(NumberOfBurstsDepInfo) };
+		new static Type[] m_superiors = { typeof(NumberOfBurstsDepInfo), typeof(TxOutputStartBurstDepInfo) };
 
 		public TxOutputStopBurstDepInfo(IDataDictionary data) :
 			base((Keysight.SA.Data.IParameter)data.SafeGet<IIntParameter>("TxOutputStopBurst"), data, m_superiors) { }
