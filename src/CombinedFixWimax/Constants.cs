@@ -66,29 +66,29 @@ namespace BriroDor.Measurements.CombinedFixWimax
 		// Limits
 		public const int INDEX_PASSFAIL_OVERALL = 0;
 		public const int INDEX_PASSFAIL_BURST1_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST2_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST3_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST4_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST5_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST6_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST7_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST8_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST9_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST10_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST11_OUT = 1;
-		public const int INDEX_PASSFAIL_BURST12_OUT = 1;
+		public const int INDEX_PASSFAIL_BURST2_OUT = 2;
+		public const int INDEX_PASSFAIL_BURST3_OUT = 3;
+		public const int INDEX_PASSFAIL_BURST4_OUT = 4;
+		public const int INDEX_PASSFAIL_BURST5_OUT = 5;
+		public const int INDEX_PASSFAIL_BURST6_OUT = 6;
+		public const int INDEX_PASSFAIL_BURST7_OUT = 7;
+		public const int INDEX_PASSFAIL_BURST8_OUT = 8;
+		public const int INDEX_PASSFAIL_BURST9_OUT = 9;
+		public const int INDEX_PASSFAIL_BURST10_OUT = 10;
+		public const int INDEX_PASSFAIL_BURST11_OUT = 11;
+		public const int INDEX_PASSFAIL_BURST12_OUT = 12;
 		public const int INDEX_PASSFAIL_BURST1_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST2_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST3_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST4_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST5_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST6_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST7_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST8_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST9_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST10_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST11_PEAK = 1;
-		public const int INDEX_PASSFAIL_BURST12_PEAK = 1;
+		public const int INDEX_PASSFAIL_BURST2_PEAK = 2;
+		public const int INDEX_PASSFAIL_BURST3_PEAK = 3;
+		public const int INDEX_PASSFAIL_BURST4_PEAK = 4;
+		public const int INDEX_PASSFAIL_BURST5_PEAK = 5;
+		public const int INDEX_PASSFAIL_BURST6_PEAK = 6;
+		public const int INDEX_PASSFAIL_BURST7_PEAK = 7;
+		public const int INDEX_PASSFAIL_BURST8_PEAK = 8;
+		public const int INDEX_PASSFAIL_BURST9_PEAK = 9;
+		public const int INDEX_PASSFAIL_BURST10_PEAK = 10;
+		public const int INDEX_PASSFAIL_BURST11_PEAK = 11;
+		public const int INDEX_PASSFAIL_BURST12_PEAK = 12;
 		/// <summary>
 		/// Length of the pass/fail array: the overall entry at index 0 plus twelve more.
 		/// </summary>
