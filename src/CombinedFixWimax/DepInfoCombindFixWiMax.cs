@@ -269,7 +269,7 @@ namespace BriroDor.Measurements.CombinedFixWimax
 
                     // A magnitude above 500 is treated as an implausible power reading, so the
                     // reference level falls back to its default instead of being derived from it.
-                    if (Math.Abs(maxPowerLevel) > 500)
+                    if (double.IsNaN(maxPowerLevel) || Math.Abs(maxPowerLevel) > 500)
                     {
                         m_YScaleRefLevel.Value = m_YScaleRefLevel.DefaultValue;
                         return;
