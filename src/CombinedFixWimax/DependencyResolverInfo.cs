@@ -333,12 +333,14 @@ namespace BriroDor.Measurements.CombinedFixWimax
 		    if(m_semState.Value&&(Enum_CFWiMAX_Mode_PresetProfile)m_presetProfile.Value>Enum_CFWiMAX_Mode_PresetProfile.MHz10
                 && m_semStop.Value-m_semStart.Value+1<3)
 			{
-				((Keysight.SA.Data.IParameter)_externalObj).Value = true;
-				// When there are too few bursts, the target is set and an advisory message is
-				// posted. When there are enough, Adjust leaves the target unchanged.
+				((Keysight.SA.Data.IParameter)_externalObj).Value = false;
+				// When there are too few bursts, the target is cleared and an advisory message is
+				// posted. Otherwise, Adjust sets the target.
 				IMessageService service = InstrumentServiceProvider.GetService<IMessageService>();
 				service.PostAdvisoryMsg("Burst number not enough fo TX Output Spectrum measurement");
 			}
+			else
+				((Keysight.SA.Data.IParameter)_externalObj).Value = true;
 		}
 
 
