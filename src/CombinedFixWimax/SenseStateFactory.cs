@@ -371,9 +371,10 @@ namespace BriroDor.Measurements.CombinedFixWimax
             m_ModSearchLength.MinValue = 1E-6;
             m_ModSearchLength.DefaultValue = 4800E-6;
             m_ModSearchLength.FormatString = "{0:A4}s";
-            // The formatted value is set to a fixed text before any Value is assigned, and no
-            // Value line follows for this parameter.
+            // The formatted value is set to a fixed text before any Value is assigned, and the
+            // Value line that follows replaces it with the default.
             m_ModSearchLength.FormattedValue = "1.000s";
+            m_ModSearchLength.Value = m_ModSearchLength.DefaultValue;
             // A fixed accuracy of 9 digits keeps 1 ns resolution in seconds, finer than the 1 µs
             // knob step.
             m_ModSearchLength.Accuracy = AccuracyFactory.Fixed(9);
