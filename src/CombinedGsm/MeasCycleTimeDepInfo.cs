@@ -61,7 +61,7 @@ namespace BriroDor.Measurements.CombinedGsm
                 {
                     // we'd like to give preference to continuous bursts.
                     int trailingSlot = (int)((measCycleTime_External.Value - measOffset.Value - maxBurstNum * burstInterval.Value) / Constants.SLOTTIME_SHORT);
-                    int bottleneckMaxValue = maxBurstNum * numOfContBursts.Value + trailingSlot;
+                    int bottleneckMaxValue = maxBurstNum * numOfContBursts.Value + (trailingSlot < numOfContBursts.Value ? trailingSlot : numOfContBursts.Value);
 
                     // don't increase const parameter, i.e. burst num
                     if (numOfBursts.Value > bottleneckMaxValue)

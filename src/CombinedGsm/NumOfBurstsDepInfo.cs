@@ -37,10 +37,10 @@ namespace BriroDor.Measurements.CombinedGsm
             {
                 // we'd like to give preference to continuous bursts.
                 int trailingSlot = (int)((measCycleWithoutOffset - burstNum * burstInterval.Value) / Constants.SLOTTIME_SHORT);
-                // Capacity is whole intervals times continuous bursts, plus single slots in the
-                // leftover time. For example, 5 intervals x 2 continuous bursts + 3 slots gives
-                // 13.
-                int bottleneckMaxValue = burstNum * numOfContBursts.Value + trailingSlot;
+                // Capacity is whole intervals times continuous bursts, plus the leftover slots up
+                // to the continuous count. For example, 5 intervals x 2 continuous bursts + 3 slots
+                // gives 12.
+                int bottleneckMaxValue = burstNum * numOfContBursts.Value + (trailingSlot < numOfContBursts.Value ? trailingSlot : numOfContBursts.Value);
 
                 // don't increase const parameter, i.e. burst num
                 if (numOfBursts.Value > bottleneckMaxValue)

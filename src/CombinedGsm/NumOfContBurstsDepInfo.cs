@@ -46,7 +46,7 @@ namespace BriroDor.Measurements.CombinedGsm
             {
                 // we'd like to give preference to continuous bursts.
                 int trailingSlot = (int)((measCycleWithoutOffset - burstNum * burstInterval.Value) / Constants.SLOTTIME_SHORT);
-                int bottleneckMaxValue = burstNum * numOfContBursts.Value + trailingSlot;
+                int bottleneckMaxValue = burstNum * numOfContBursts.Value + (trailingSlot < numOfContBursts.Value ? trailingSlot : numOfContBursts.Value);
 
                 // don't increase const parameter, i.e. burst num
                 if (numOfBursts.Value > bottleneckMaxValue)

@@ -76,4 +76,23 @@ public class GsmRuleTests
         Assert.All(System.Linq.Enumerable.Skip(slots, 4), p => Assert.Equal(-999, p));
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // Combined GSM: a new burst interval caps the burst count at what the longest cycle holds; the
+    // slots left after the whole intervals (4 here) take only the continuous bursts (2) of the next.
+    [Fact]
+    public void BurstIntervalCapsTheBurstsOfTheCyclesTail()
+    {
+        var dd = new DataDictionary();
+        var interval = new TimeParameter { Value = 4.615e-3 };
+        var bursts = new IntParameter { MaxValue = 16, Value = 16 };
+        dd.Add("MeasCycleTime", new TimeParameter { MaxValue = 7.5e-3 });
+        dd.Add("MeasOffset", new TimeParameter());
+        dd.Add("NumOfBursts", bursts);
+        dd.Add("NumOfContBursts", new IntParameter { Value = 2 });
+        dd.Add("BurstInterval", interval);
+        new DependencyResolver().Add(new CombinedGsm.BurstIntervalDepInfo(dd));
+
+        interval.Value = 4.616e-3;
+        Assert.Equal(4, bursts.Value);
+    }
 }
