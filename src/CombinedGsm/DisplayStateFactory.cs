@@ -109,7 +109,7 @@ namespace BriroDor.Measurements.CombinedGsm
             m_zeroSpanScalePerDiv.Key = "ZeroSpanScalePerDiv";
             m_zeroSpanScalePerDiv.DisplayName = "Marker Meas. Scale/Div";
             m_zeroSpanScalePerDiv.DefaultValue = 10;
-            m_zeroSpanScalePerDiv.Value = 0;
+            m_zeroSpanScalePerDiv.Value = 10;
             m_zeroSpanScalePerDiv.MinValue = 0.1;
             m_zeroSpanScalePerDiv.MaxValue = 20;
             m_zeroSpanScalePerDiv.SaveRecallType = SaveRecallObjectType.TestResult;
