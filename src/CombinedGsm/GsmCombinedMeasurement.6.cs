@@ -26,8 +26,8 @@ namespace BriroDor.Measurements.CombinedGsm
         /// <summary>
         /// Mirrors a list written by a remote command into the actual harmonics frequency list.
         /// Only the leading entries the command supplied are overwritten, so a shorter list keeps
-        /// the existing trailing values. A command list longer than the actual list makes the
-        /// indexed write throw, because the array length comes from the actual list.
+        /// the existing trailing values. Command entries beyond the length of the actual list are
+        /// ignored, because the array length comes from the actual list.
         /// </summary>
         private void HarmonicsFreqListSCPI_ValueChanged(object sender, EventArgs e)
         {
@@ -36,7 +36,7 @@ namespace BriroDor.Measurements.CombinedGsm
             // The copy keeps the length of the actual list, so the number of harmonic frequencies
             // never changes here, only their values.
             double[] actualFreqVals = (double[])harmonicsFreqListActual.Value.ToArray();
-            for (int i = 0; i < harmonicsFreqListScpi.Value.Length; i++)
+            for (int i = 0; i < Math.Min(harmonicsFreqListScpi.Value.Length, actualFreqVals.Length); i++)
             {
                 actualFreqVals[i] = (double)harmonicsFreqListScpi.Value[i];
             }
