@@ -2087,28 +2087,29 @@ namespace BriroDor.Measurements.CombinedGsm
                      else
                      {
                         int BurstDropCenter = 0;
+                        int clippedLength = singleMeasLength;
                         if (InitialModBurstStart < 0)
                         {
-                           // singleMeasLength is changed here and not reset. Later bursts in this
-                           // configuration then use the shortened length.
-                           singleMeasLength = singleMeasLength + InitialModBurstStart;
+                           // The clipped length is kept per burst. Later bursts in this
+                           // configuration still use the full length.
+                           clippedLength = clippedLength + InitialModBurstStart;
                            BurstDropCenter = -InitialModBurstStart;
                            InitialModBurstStart = 0;
                         }
-                        if (InitialModBurstStart + singleMeasLength > m_IQ_MagSqr[iConfig].Length)
+                        if (InitialModBurstStart + clippedLength > m_IQ_MagSqr[iConfig].Length)
                         {
-                           singleMeasLength = m_IQ_MagSqr[iConfig].Length - InitialModBurstStart;
+                           clippedLength = m_IQ_MagSqr[iConfig].Length - InitialModBurstStart;
                         }
-                        if (singleMeasLength > 0)
+                        if (clippedLength > 0)
                         {
                            if ((AverageTypePvT)m_PvtAverageType.Value == AverageTypePvT.RMS)
                            {
-                              AverageTrace(m_IQ_MagSqr[iConfig], InitialModBurstStart, m_IQ_MagSqr_PvT[iConfig][burst], BurstDropCenter, singleMeasLength, averageCounter);
+                              AverageTrace(m_IQ_MagSqr[iConfig], InitialModBurstStart, m_IQ_MagSqr_PvT[iConfig][burst], BurstDropCenter, clippedLength, averageCounter);
                            }
                            else
                            {
-                              ConvertMagSqrToDbmTrace(m_IQ_MagSqr[iConfig], InitialModBurstStart, m_IQ_MagSqr_PvT[iConfig][burst], BurstDropCenter, singleMeasLength, false);
-                              AverageTrace(m_IQ_MagSqr_PvT[iConfig][burst], BurstDropCenter, m_IQ_dBm_PvT[iConfig][burst], BurstDropCenter, singleMeasLength, averageCounter);
+                              ConvertMagSqrToDbmTrace(m_IQ_MagSqr[iConfig], InitialModBurstStart, m_IQ_MagSqr_PvT[iConfig][burst], BurstDropCenter, clippedLength, false);
+                              AverageTrace(m_IQ_MagSqr_PvT[iConfig][burst], BurstDropCenter, m_IQ_dBm_PvT[iConfig][burst], BurstDropCenter, clippedLength, averageCounter);
                            }                           
                         }
                         else if ((AverageTypePvT)m_PvtAverageType.Value == AverageTypePvT.RMS)
