@@ -54,14 +54,21 @@ namespace BriroDor.Measurements.CombinedGsm
 
             if (numTicks >= 0)
             {
-                // An upward move counts the snapped entry as the first tick, so a value already on
-                // the table rises by numTicks-1. For example, 3 with one tick returns 3, while 2
-                // with one tick returns 3.
-                nextIndex--;
+                // An upward move from a value off the table counts the snapped entry as the first
+                // tick, while a value already on the table rises by numTicks. For example, 3 with
+                // one tick returns 10, while 2 with one tick returns 3.
+                if (index == vbwRbwTable.Length || currentValue < vbwRbwTable[index])
+                {
+                    nextIndex--;
+                }
 
                 if (nextIndex >= vbwRbwTable.Length)
                 {
                     nextIndex = vbwRbwTable.Length - 1;
+                }
+                else if (nextIndex < 0)
+                {
+                    nextIndex = 0;
                 }
             }
             else

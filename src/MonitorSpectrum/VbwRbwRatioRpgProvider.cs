@@ -57,9 +57,10 @@ namespace BriroDor.Measurements.MonitorSpectrum
 
             if (numTicks >= 0)
             {
-                // Moving up subtracts one because the search already landed on the next larger
-                // entry.
-                rpgValue = rpgValue - 1;
+                // Moving up from a value between entries subtracts one because the search already
+                // landed on the next larger entry.
+                if (currentValue < vbwRbwTable[rpgValue - numTicks])
+                    rpgValue = rpgValue - 1;
                 if (rpgValue >= vbwRbwTable.Length)
                 {
                     // The index is clamped to the ends of the table, so the result stays between
