@@ -1406,11 +1406,13 @@ namespace BriroDor.Measurements.CombinedWcdma
                 // since the last pass. It is then cleared, so a restart of processing alone
                 // (offset or index change) reuses the captured data.
                 m_ResultsGenerator.Go(m_isAcquisitionExecuted);
+                SetupTraceArray();
                 m_isAcquisitionExecuted = false;
             }
             // This is set outside the lock so that listeners woken by it can take the lock
             // themselves.
             m_samManager.ResultsUpdated = true;
+            FireAutoScalingEvent();
 
             // reset dirty marker after results update
             _dirtyMarker.Value = false;
@@ -1426,7 +1428,7 @@ namespace BriroDor.Measurements.CombinedWcdma
             m_traceArray[5].Value = m_IqTraceVector.Value;
             m_traceArray[8].Value = m_SingleSlotCdpVector.Value;
             m_traceArray[9].Value = m_RmsEvmVectorPerSlot.Value;
-            m_traceArray[10].Value = _dataDictionary.SafeGet<SAListParameter<double>>("Slot Peak CDE Value").Value;
+            m_traceArray[10].Value = _dataDictionary.SafeGet<IListParameter>("Slot Peak CDE Value").Value;
             m_traceArray[11].Value = m_FreqErrorVectorPerSlot.Value;
         }
 
