@@ -101,6 +101,7 @@ namespace BriroDor.Measurements.CombinedWcdma
             // address view-level settings, not one trace's scale.
             SetScpiCommand(m_ViewSwitchNum, ":DISPlay:" + scpiName + ":VIEW1:NSELect");
             SetScpiCommand(m_FrequencyIndex, ":DISPlay:" + scpiName + ":VIEW1:FREQuency");
+            SetScpiCommands(scpiName);
         }
 
         /// <summary>

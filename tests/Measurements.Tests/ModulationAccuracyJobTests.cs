@@ -171,4 +171,16 @@ public class ModulationAccuracyJobTests
         Assert.Equal(1, values[6]);
         Assert.InRange(values[11], -10.5, -9.5);
     }
+
+    // Combined W-CDMA: its display settings take their remote commands, e.g. the I/Q chips of the constellation.
+    [Fact]
+    public void CombinedWcdmaDisplaySettingsTakeTheirCommands()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WCDMA");
+        session.Execute(":CONF:CWCD");
+        session.Execute(":DISP:CWCD:VIEW1:WIND2:TRAC:IQCH 1000");
+        Assert.Equal("1000", session.Execute(":DISP:CWCD:VIEW1:WIND2:TRAC:IQCH?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
