@@ -2037,7 +2037,7 @@ namespace BriroDor.Measurements.CombinedWcdma
 
         /// <summary>
         /// Full-vector variant: starts at offset 0 and keeps the whole trace. With interpolation,
-        /// InterpolatedTrace ignores the requested length when the offset is 0, so the output is
+        /// InterpolatedTrace stops at the end of the interpolated data, so the output is
         /// (N-1)*8+1 points.
         /// </summary>
         private void CalculateFullTrace(ArraySegmentEx<float> iqTrace, ArraySegmentEx<float> iqTraceInterpolated)
@@ -2136,10 +2136,9 @@ namespace BriroDor.Measurements.CombinedWcdma
 
                 // Load requested portion of interpolated data
                 int numPoints = interpolatedTraceLength;
-                // With offset 0, the whole interpolated trace is kept, whatever the requested
-                // length. With an offset, the window is shifted to the front in place. This only
+                // The requested window is shifted to the front in place. This only
                 // works because each copy reads an index at or after the one it writes.
-                if (outputOffsetPoints > 0)
+                if (outputOffsetPoints >= 0)
                 {
                     numPoints = 0;
                     // The loop also stops at interpolatedTraceLength. The caller clamps against

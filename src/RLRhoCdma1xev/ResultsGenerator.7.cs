@@ -490,8 +490,8 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             int length;
             if ((OnOffValue)m_Interpolation.Value == OnOffValue.On)
             {
-                // The full trace starts at chip 0. With an offset of 0, InterpolatedTrace keeps
-                // all 8 * (N - 1) + 1 points whatever this length says.
+                // The full trace starts at chip 0. InterpolatedTrace stops at the end of the
+                // interpolated data, so it keeps all 8 * (N - 1) + 1 points.
                 length = iqTraceLengthAtOneSampleRate * 8;
             }
             else
@@ -581,9 +581,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
 
                 // This method will return the trace with a length that is set by user and available trace length. 
                 int pointsForTracing = calculationLength;
-                // With an offset of 0 the whole calculationLength is kept and outputLengthPoints
-                // is not applied. CalculateFullTrace relies on this to get every point.
-                if (outputOffsetPoints > 0)
+                if (outputOffsetPoints >= 0)
                 {
                     pointsForTracing = 0;
                     // The shift is in place. The source index j is never behind the destination

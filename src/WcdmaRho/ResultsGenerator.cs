@@ -2727,8 +2727,8 @@ namespace BriroDor.Measurements.WcdmaRho
         /// <summary>
         /// Resamples the chip-rate I/Q by ChipOverSampling through the stored impulse response.
         /// Near the ends the tap window is cut so p + j stays inside the source. n chips give
-        /// OS*(n-1)+1 points, for example 397 for n = 100 and OS = 4. A positive output offset then
-        /// shifts the requested window to the front.
+        /// OS*(n-1)+1 points, for example 397 for n = 100 and OS = 4. The requested window is then
+        /// shifted to the front.
         /// </summary>
         private void InterpolatedTrace(ArraySegmentEx<float> iqTrace, int outputOffsetPoints, int outputLengthPoints, ArraySegmentEx<float> iqTraceInterpolated)
         {
@@ -2783,8 +2783,8 @@ namespace BriroDor.Measurements.WcdmaRho
                 }
 
                 // Partial Data Selection
-                int partialSize = outsz;	// Partial oputput includes all points when optput offset is 0
-                if (outputOffsetPoints > 0)
+                int partialSize = outsz;
+                if (outputOffsetPoints >= 0)
                 {
                     partialSize = 0;
                     for (int i = outputOffsetPoints; i < (outputOffsetPoints + outputLengthPoints) && i < outsz; i++)
