@@ -332,6 +332,8 @@ namespace BriroDor.Measurements.CombinedWlan
         m_ActualIFBW.Value = m_MacMeas.Actual_IFBW;
         m_ActualSampleInterval.Value = m_MacMeas.Actual_SampleInterval;
         m_ActualAcqTime.Value = m_MacMeas.Actual_AcquisitionTime;
+        m_RfEnvelopeTraceall.Resize(m_MacMeas.RfEnvelopeTrace.Count);
+        m_MacMeas.RfEnvelopeTrace.CopyTo(m_RfEnvelopeTraceall, 0, 0, m_MacMeas.RfEnvelopeTrace.Count, true);
         m_RfEnvelopeTrace.Value = m_MacMeas.RfEnvelopeTrace.GetSAListValue();
       }
       else
@@ -399,10 +401,9 @@ namespace BriroDor.Measurements.CombinedWlan
 
         lastIndex = 0;
         indexType = 0;
-        // Walks the cumulative time through each burst's prefix, length and suffix. indexType ends
-        // up holding the state of the last suffix checked: 3 means it stayed below 0.0885, and 0,
-        // 1 or 2 mean a prefix, length or suffix reached it. lastIndex is the last burst where any
-        // segment reached it.
+        // Walks the cumulative time through each burst's prefix, length and suffix, stopping at the
+        // first segment that reaches 0.0885. indexType 3 means none reached it, and 0, 1 or 2 mean
+        // a prefix, length or suffix reached it. lastIndex is the burst where that happened.
         for (i = 0; i < burstCount; i++)
         {
           remainder = remainder + burstPrixArray[i].Value;
@@ -410,6 +411,7 @@ namespace BriroDor.Measurements.CombinedWlan
           {
             lastIndex = i;
             indexType = 0;
+            break;
           }
           else
           {
@@ -421,6 +423,7 @@ namespace BriroDor.Measurements.CombinedWlan
           {
             lastIndex = i;
             indexType = 1;
+            break;
           }
           else
           {
@@ -432,6 +435,7 @@ namespace BriroDor.Measurements.CombinedWlan
           {
             lastIndex = i;
             indexType = 2;
+            break;
           }
           else
           {
@@ -586,7 +590,7 @@ namespace BriroDor.Measurements.CombinedWlan
         m_RfEnvelopeTrace.Value = m_RfEnvelopeTraceall.GetSAListValue();
       }
       // Starts at the -999 sentinel, so a trace holding only the -999 marker reports -999. For the
-      // continuous path the scan covers m_RfEnvelopeTraceall, not the trace just published.
+      // continuous path m_RfEnvelopeTraceall holds a copy of the trace just published.
       m_MaxCurrentRfEnvPwr.Value = -999;
       for (int i = 0; i < m_RfEnvelopeTraceall.Count; i++)
       {
