@@ -624,7 +624,7 @@ namespace BriroDor.Measurements.CombinedWlan
                 m_EvmUpperLimitArray[Index].MaxValue = 999;
                 m_EvmUpperLimitArray[Index].MinValue = -998;
                 m_EvmUpperLimitArray[Index].FormatString = "{0:F2}dBm";
-                m_EvmUpperLimitArray[Index].FormattedValue = "-10.000 dBm";
+                m_EvmUpperLimitArray[Index].FormattedValue = "30.000 dBm";
             }
             // Define Evm Lower Limit            
             m_EvmLowerLimitArray = new AmplitudeParameterArray();
