@@ -697,15 +697,15 @@ namespace BriroDor.Measurements.CombinedWlan
                         m_macMeas.DSSSDataModFmtIn = 0;//dsss_DataModulation_Barker1
                         break;
                     case SenseStateFactory.ModFormatType.BAKER2:
-                        m_macMeas.DSSSDataModAuto =  true;
+                        m_macMeas.DSSSDataModAuto = false;
                         m_macMeas.DSSSDataModFmtIn = 1;//dsss_DataModulation_Barker2
                         break;
                     case SenseStateFactory.ModFormatType.CCK11:
-                        m_macMeas.DSSSDataModAuto = true;
+                        m_macMeas.DSSSDataModAuto = false;
                         m_macMeas.DSSSDataModFmtIn = 3;//dsss_DataModulation_CCK11Mbs
                         break;
                     case SenseStateFactory.ModFormatType.CCK5_5:
-                        m_macMeas.DSSSDataModAuto = true;
+                        m_macMeas.DSSSDataModAuto = false;
                         m_macMeas.DSSSDataModFmtIn = 2;//dsss_DataModulation_CCK5_5Mbs
                         break;
                     case SenseStateFactory.ModFormatType.PBCC5_5:
@@ -713,15 +713,15 @@ namespace BriroDor.Measurements.CombinedWlan
                         m_macMeas.DSSSDataModFmtIn = 4;//dsss_DataModulation_PBCC5_5Mbs
                         break;
                     case SenseStateFactory.ModFormatType.PBCC11:
-                        m_macMeas.DSSSDataModAuto = true;
+                        m_macMeas.DSSSDataModAuto = false;
                         m_macMeas.DSSSDataModFmtIn = 5;//dsss_DataModulation_PBCC11Mbs
                         break;
                     case SenseStateFactory.ModFormatType.PBCC22:
-                        m_macMeas.DSSSDataModAuto = true;
+                        m_macMeas.DSSSDataModAuto = false;
                         m_macMeas.DSSSDataModFmtIn = 6;//dsss_DataModulation_PBCC22Mbs
                         break;
                     case SenseStateFactory.ModFormatType.PBCC33:
-                        m_macMeas.DSSSDataModAuto = true;
+                        m_macMeas.DSSSDataModAuto = false;
                         m_macMeas.DSSSDataModFmtIn = 7;//dsss_DataModulation_PBCC33Mbs
                         break;
                     default:
