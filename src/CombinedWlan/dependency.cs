@@ -255,12 +255,11 @@ namespace BriroDor.Measurements.CombinedWlan
             m_ResultSel = (IBooleanParameter)_data.SafeGet("ResultLengthInAuto");
             m_ResultLengthMax = (IIntParameter)_data.SafeGet("MaxResultLength");
 
-            // In auto mode this clamps MeasInterval rather than MeasOffset, and the offset is not
-            // limited there.
+            // In auto mode the offset is capped at MaxResultLength - MeasInterval.
             if (m_ResultSel.Value)
             {
-                if (m_MeasInterval.Value > m_ResultLengthMax.Value)
-                    m_MeasInterval.Value = m_ResultLengthMax.Value;
+                if (m_MeasOffset.Value > (m_ResultLengthMax.Value - m_MeasInterval.Value))
+                    m_MeasOffset.Value = m_ResultLengthMax.Value - m_MeasInterval.Value;
             }
             else
             {
@@ -312,8 +311,8 @@ namespace BriroDor.Measurements.CombinedWlan
             m_ResultLengthMax = (IIntParameter)_data.SafeGet("MaxResultLength");
             if (m_ResultSel.Value)
             {
-                if (m_MeasInterval.Value > m_ResultLengthMax.Value)
-                    m_MeasInterval.Value = m_ResultLengthMax.Value;
+                if (m_MeasOffset.Value > (m_ResultLengthMax.Value - m_MeasInterval.Value))
+                    m_MeasOffset.Value = m_ResultLengthMax.Value - m_MeasInterval.Value;
             }
             else
             {

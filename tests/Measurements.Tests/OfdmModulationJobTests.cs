@@ -77,6 +77,19 @@ public class OfdmModulationJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // WLAN combined: with the result length in auto, the modulation accuracy offset is capped at the maximum result
+    // length (60 symbols) less the interval, so offset and interval stay inside the result.
+    [Fact]
+    public void WlanCombinedCapsTheOffsetAtTheMaximumResultLengthLessTheInterval()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":CONF:CWLan");
+        session.Execute(":CWLan:EVM:TIME:INT 40");
+        session.Execute(":CWLan:EVM:TIME:OFFS 100");
+        Assert.Equal("20", session.Execute(":CWLan:EVM:TIME:OFFS?"));
+    }
+
     // WLAN EVM: view number 1 is the first view (the polar graph), which every standard shows, so a run posts
     // no error.
     [Fact]
