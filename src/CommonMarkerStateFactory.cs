@@ -231,7 +231,7 @@ namespace BriroDor.Measurements
             {
                 Key = "ReferenceTo",
                 Size = markerCount,
-                MaximumValue = MarkerCountDefault,
+                MaximumValue = markerCount,
                 MinimumValue = 1,
                 SaveRecallType = RecallType.FromNamePhysics
             };
