@@ -167,7 +167,7 @@ namespace BriroDor.Measurements
             }
 
             // more than this range and the value won't change,
-            if ((res >= 1) && (val == 1 && !stepUp) || (val == -1 && stepUp))
+            if ((res >= 1) && ((val == 1 && !stepUp) || (val == -1 && stepUp)))
             {
                 return 0;
             }
