@@ -224,9 +224,9 @@ namespace BriroDor.Measurements.ComplexSpectrum
             double totalPower = 0;
             double avgPower = 0;
             int indexStart = 1;            
-            // indexEnd sits one past the right bin, so the loop covers xPosRight - xPosLeft + 2
-            // points. The extra point is clamped to the last trace bin.
-            int indexEnd = xPosRight - xPosLeft + 1 + indexStart;
+            // indexEnd maps to the right bin, so the loop covers xPosRight - xPosLeft + 1
+            // points.
+            int indexEnd = xPosRight - xPosLeft + indexStart;
             _PtsInBand = (indexEnd - indexStart + 1);
             if (_PtsInBand < 0)
             {
@@ -330,7 +330,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
             double totalPower = 0;
             double avgPower = 0;
             int indexStart = 1;            
-            int indexEnd = xPosRight - xPosLeft + 1 + indexStart;
+            int indexEnd = xPosRight - xPosLeft + indexStart;
             _PtsInBand = (indexEnd - indexStart + 1);
             if (_PtsInBand < 0)
             {

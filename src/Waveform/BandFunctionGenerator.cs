@@ -282,9 +282,8 @@ namespace BriroDor.Measurements.Waveform
             double meanLinearSumPower = 0.0;
             double powerSum = 0.0;
             int initIdx = 1;
-            // The loop runs from 1 to endIdx, so it covers rightIndex - leftIndex + 2 points. The
-            // last index is clamped to the final point when rightIndex is the last index.
-            int endIdx = (rightIndex - leftIndex + 1) + initIdx;
+            // The loop runs from 1 to endIdx, so it covers rightIndex - leftIndex + 1 points.
+            int endIdx = (rightIndex - leftIndex) + initIdx;
 
             for (int idx = initIdx; idx <= endIdx; idx++)
             {
@@ -310,7 +309,7 @@ namespace BriroDor.Measurements.Waveform
                 powerSum += powerLinear;
             }
 
-            // Always at least 2 here, because rightIndex >= leftIndex was checked above.
+            // Always at least 1 here, because rightIndex >= leftIndex was checked above.
             int validPtsForPower = (endIdx - initIdx + 1);
 
             if (validPtsForPower <= 0)
@@ -367,7 +366,7 @@ namespace BriroDor.Measurements.Waveform
             double sdev = 0.0;
             double avgLinearSumPower = 0.0;
             int initIdx = 1;
-            int endIdx = (rightIndex - leftIndex + 1) + initIdx;
+            int endIdx = (rightIndex - leftIndex) + initIdx;
 
             for (int idx = initIdx; idx <= endIdx; idx++)
             {
