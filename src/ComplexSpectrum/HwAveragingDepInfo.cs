@@ -115,7 +115,9 @@ namespace BriroDor.Measurements.ComplexSpectrum
             // parameter, so a bandwidth change is reflected here right away.
             double acqTime = _acqCombinedMgr.AcqTime;
             double sampleRate = IFBwUtilities.GetSampleRateFromIFBW(_activeIFDB, _ifBw.Value);
-            bool enable = HwAvgUtilities.CheckHwAvgCondition(_data, sampleRate, acqTime) ? true : false;
+            bool enable = IFPathStateHelpers.IsHWVectorAverageAvailable
+                && _activeIFDB.IsFeatureAvailableForCurrentPath(BriroDor.Utils.ActiveIFDatabase.AvailableFeatures.DIGITIZER)
+                && HwAvgUtilities.CheckHwAvgCondition(_data, sampleRate, acqTime);
 
             // The advisory is posted only when averaging was on and is now being switched off, not
             // every time it stays disabled.

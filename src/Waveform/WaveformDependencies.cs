@@ -98,7 +98,8 @@ namespace BriroDor.Measurements.Waveform
         {
             base.Adjust();
 
-            bool newHwAvgEnabled = HwAvgUtilities.CheckHwAvgCondition(_data, "WAV_SampleRate", "WAV_CaptureTime");
+            bool newHwAvgEnabled = IFPathStateHelpers.IsHWVectorAverageAvailable
+                && HwAvgUtilities.CheckHwAvgCondition(_data, "WAV_SampleRate", "WAV_CaptureTime");
 
             // A warning is posted only when hardware averaging is currently on and the new
             // conditions no longer allow it. Losing an averaging setting that was off produces no
