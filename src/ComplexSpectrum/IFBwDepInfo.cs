@@ -204,7 +204,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
                 // the default.
                 if ((cur == IFPathSelection.ExtDifOn || cur == IFPathSelection.ExtDACOn))
                 {
-                    _IFBw.Value = _IFBw.MaxValue;
+                    ifBw = _IFBw.MaxValue;
                     _IFBw.DefaultValue = _IFBw.MaxValue;
                 }
                 else
@@ -217,7 +217,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
                     // otherwise the user value is kept.
                     if (pre == IFPathSelection.ExtDifOn || pre == IFPathSelection.ExtDACOn)
                     {
-                        _IFBw.Value = _DefaultSpan;
+                        ifBw = _DefaultSpan;
                     }
                 }
             }
