@@ -85,6 +85,15 @@ namespace BriroDor.Measurements.ComplexSpectrum
                 if ( newBandFuncType != eBandFunctionType.Off )
                 {
                     DisableBandFunctionInIQ(index);
+                    if ((eBandFunctionType)_BandFunctionType[index].Value == eBandFunctionType.Off)
+                    {
+                        _HasChanged = true;
+                        if (MarkerFunctionTypeChanged != null)
+                        {
+                            MarkerTraceType newTrace = (MarkerTraceType)_MarkerTrace[index].Value;
+                            MarkerFunctionTypeChanged(this, new MarkerFunctionTypeEventArgs( index, eBandFunctionType.Off, newTrace ));
+                        }
+                    }
                 }
             }
             else if (_StateDepInfo.HasChanged)

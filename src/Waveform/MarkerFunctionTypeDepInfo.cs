@@ -93,6 +93,7 @@ namespace BriroDor.Measurements.Waveform
                     // Posts the I/Q conflict message when the marker is on, then SetBandFuncOFF
                     // raises the change event.
                     DisableBandFunctionInIQ(mDefinedIndex);
+                    m_HasChanged = true;
                     SetBandFuncOFF(mDefinedIndex);
                 }
             }

@@ -165,6 +165,23 @@ public class SpectrumJobTests
         Assert.Equal(values[3] + 2e6, moved[3], 0);
         Assert.InRange(moved[1], 0.999e9, 1.0015e9);
     }
+
+    // Complex spectrum: a band power marker on the carrier spans 5 % of the span; moved to the I trace, its
+    // function turns off and its band width goes to 0 with it.
+    [Fact]
+    public void ComplexSpectrumMarkerMovedToTheITraceDropsItsBand()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:SPEC");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        session.Execute(":CALC:SPEC:MARK1:MAX");
+        session.Execute(":CALC:SPEC:MARK1:FUNC BPOW");
+        Assert.Equal(400e3, Values(session.Execute(":CALC:SPEC:MARK1:FUNC:BAND:SPAN?"))[0]);
+        session.Execute(":CALC:SPEC:MARK1:TRAC I");
+        Assert.Equal("OFF", session.Execute(":CALC:SPEC:MARK1:FUNC?"));
+        Assert.Equal(0, Values(session.Execute(":CALC:SPEC:MARK1:FUNC:BAND:SPAN?"))[0]);
+    }
     // Monitor spectrum: the clear-write trace shows the carrier at its frequency in the 1 MHz span around 1 GHz
     // (its middle point of 1001) and the noise floor elsewhere; tuned 200 kHz down, the carrier moves 200 points up.
     // The other modes' monitor spectra read the mode's trigger set-up as well (LTE TDD: its own class, gated set-up).
