@@ -258,14 +258,6 @@ namespace BriroDor.Measurements.ComplexSpectrum
             int xPosIndex = 0;
             for (int index = 0; index < peakLen; index++)
             {
-                int tempIndex = peakList[index];
-                if (inputTrace.Value[tempIndex] > maxVal)
-                {
-                    xPosIndex = tempIndex;
-                    maxVal = inputTrace.Value[tempIndex];
-                    foundMax = true;
-                }
-
                 // The peak list is zero-padded after the last peak. Two zeros in a row end the
                 // scan. A single leading 0 can still be a real peak at bin 0.
                 if (index + 1 < peakLen)
@@ -274,6 +266,14 @@ namespace BriroDor.Measurements.ComplexSpectrum
                     {
                         break;
                     }
+                }
+
+                int tempIndex = peakList[index];
+                if (inputTrace.Value[tempIndex] > maxVal)
+                {
+                    xPosIndex = tempIndex;
+                    maxVal = inputTrace.Value[tempIndex];
+                    foundMax = true;
                 }
             }
 
@@ -327,6 +327,8 @@ namespace BriroDor.Measurements.ComplexSpectrum
             float markerAmplitude = Convert.ToSingle(markerYPos[indexZero].Value);
 
             IDoubleParameterArray markerXPosAbs = data.SafeGet<IDoubleParameterArray>("SPEC_MarkerXPositionAbs");
+            IEnumParameterArray markerTrace = data.SafeGet<IEnumParameterArray>("SPEC_MarkerTrace");
+            GetXPosAbsXValAbs(data, markerXPosAbs, (MarkerTraceType)(Enum)markerTrace[indexZero].Value, indexZero);
             int markerIndex = Convert.ToInt32(markerXPosAbs[indexZero].Value);
 
             // A list that begins with 0 but is not "0, 0" (that case was rejected while building
