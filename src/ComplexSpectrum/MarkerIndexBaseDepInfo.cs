@@ -128,11 +128,6 @@ namespace BriroDor.Measurements.ComplexSpectrum
         private void dependencyResolver_DoneResolvingEvent(object sender, EventArgs e)
         {
             _HasChanged = false;
-            // The resolver is turned back on after each pass in case a handler disabled it.
-            if (_dependencyResolver.IsDisabled)
-            {
-                _dependencyResolver.Enable();
-            }
         }
         #endregion
     }

@@ -121,13 +121,6 @@ namespace BriroDor.Measurements.Waveform
         {
             // Reset has changed.
             m_HasChanged = false;
-
-            // Once resolving is finished, the resolver is re-enabled if something disabled it
-            // during resolution.
-            if (_dependencyResolver.IsDisabled)
-            {
-                _dependencyResolver.Enable();
-            }
         }
     }
 }
