@@ -172,12 +172,15 @@ namespace BriroDor.Measurements.ComplexSpectrum
                             if (_MarkerTrace[i].Value != _MarkerTrace[index].Value)
                             {
                                 SetModeNORM(i);
+                            }
+                            else
+                            {
                                 otherDELTAMarkerIsRelativetoThisOne = true;
                             }
                         }
                     }
-                    // When no delta marker was released by the trace move, the reference flag is
-                    // cleared.
+                    // When no delta marker on the same trace still refers to this one, the
+                    // reference flag is cleared.
                     if (!otherDELTAMarkerIsRelativetoThisOne)
                     {
                         _IsRelativeTo[index].Value = false;

@@ -142,13 +142,16 @@ namespace BriroDor.Measurements.Waveform
                                 if (this.m_MarkerTrace[i].Value != this.m_MarkerTrace[mDefinedIndex].Value)
                                 {
                                     SetModeNORM(i);
+                                }
+                                else
+                                {
                                     isReference = true;
                                 }
                             }
                         }
                     }
-                    // The flag is cleared when no delta marker on another trace was found. A delta
-                    // marker on the same trace does not keep it set.
+                    // The flag is cleared when no delta marker on the same trace still refers to
+                    // this one.
                     if (isReference == false)
                     {
                         this.m_IsRelativeTo[mDefinedIndex].Value = false;
