@@ -109,7 +109,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
             int index = _IndexInAdjust;
 
             // No single marker index: update every active marker.
-            if (index < 0)
+            if (index < 0 && _ScalarAllowed && !_IsPresettingFlag)
             {
                 // Fixed count of 12 markers, matching the loops in MarkerXPositionDepInfo.
                 for (int i = 0; i < 12; i++)
