@@ -113,11 +113,9 @@ namespace BriroDor.Measurements.ComplexSpectrum
 
         protected override void app_Presetted(object sender, EventArgs e)
         {
-            // Only the first 10 markers get a unit here, while Adjust and the coupling loops cover
-            // 12.
             base.app_Presetted(sender, e);
             // Initialized as HZ unit is better instead of overlapping with base class  
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < 12; i++)
             {
                 _MarkerXValueAbs[i].InternalUnit = TimeFrequencyUnit.HZ;
             }

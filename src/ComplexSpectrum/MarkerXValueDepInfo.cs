@@ -98,7 +98,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
         {
             base.app_Presetted(sender, e);
             // Initialized as HZ unit is better instead of overlapping with base class  
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < 12; i++)
             {
                 _MarkerXValue[i].InternalUnit = TimeFrequencyUnit.HZ;
             }
