@@ -138,7 +138,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
             // skip the writes.
             for (int adjIndex = 0; adjIndex < 12; ++adjIndex)
             {
-                if (!_MarkerState[adjIndex].Value)
+                if (!_MarkerState[adjIndex].Value || (eMarkerMode)_MarkerMode[adjIndex].Value == eMarkerMode.Off)
                 {
                     // Set marker to NaN if store on until marker state is on
                     if (!Double.IsNaN(_MarkerYValue[adjIndex].Value))

@@ -147,7 +147,7 @@ namespace BriroDor.Measurements.Waveform
 			// on their trace.
 			for(int index = 0; index < 12; index++)
 			{
-				if (m_MarkerState[index].Value == false)
+				if (m_MarkerState[index].Value == false || (eMarkerMode)m_MarkerMode[index].Value == eMarkerMode.Off)
 				{
 					if (!Double.IsNaN(m_MarkerYValue[index].Value))	
 						SetNaN_DataObjects(index);
