@@ -43,8 +43,8 @@ namespace BriroDor.Measurements.ComplexSpectrum
 
         /// <summary>
         /// These keys name shared frequency settings that this measurement leaves out. The center
-        /// frequency step pair is dropped unless useCfStep is true, and in that case
-        /// FreqStepProvider cannot find it.
+        /// frequency step pair is dropped unless useCfStep is true; without it the center frequency
+        /// steps with CFStepProvider instead of FreqStepProvider.
         /// </summary>
         private static Hashtable BuildExcludeList(bool useCfStep)
         {
@@ -74,7 +74,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
                 Accuracy = AccuracyFactory.Complex(11, 0),
                 FormatString = "{0:A11}Hz",
                 Key = NameStringFreq.Used_CenterFreq,
-                StepProvider = new FreqStepProvider(data),
+                StepProvider = useCfStep ? (INumericStepProvider<double>)new FreqStepProvider(data) : new CFStepProvider(data),
                 RpgProvider = new FreqRpgProvider(data),
                 RpgTicksPerRevolution = _freqRpgRate,
                 DefaultValue = _centerHW.DefaultValue,
@@ -245,8 +245,8 @@ namespace BriroDor.Measurements.ComplexSpectrum
 
             public double GetNextValue(double curVal, int stepCount)
             {
-                // The step is read from the shared "Center Frequency Step" entry. The cast fails
-                // if useCfStep was false and that key was excluded.
+                // The step is read from the shared "Center Frequency Step" entry, which is kept
+                // only when useCfStep is true.
                 IFrequencyParameter stepSizeP = (IFrequencyParameter)_parms["Center Frequency Step"];
 
                 // A stepCount of zero counts as an up step, and the magnitude of stepCount is
