@@ -219,10 +219,10 @@ namespace BriroDor.Measurements.ComplexSpectrum {
                 messageService.PostWarningMsg(StatusQuestionableIntegrity.SettingModified.BitSetValue, "Point Quantities Limited");
             }
 
-            // AcquisitionPoints gets the clamped value. The window and FFT lengths are read again
-            // from the dictionary.
+            // AcquisitionPoints and the window length get the clamped value. The FFT length is
+            // read again from the dictionary.
             _MacMeas.AcquisitionPoints = fftWindowLength;
-            _MacMeas.WindowLengthInPoints = _data.SafeGet<IIntParameter>("SPEC_FftWindowLength").Value;
+            _MacMeas.WindowLengthInPoints = fftWindowLength;
             _MacMeas.FftLengthInPoints = _data.SafeGet<IIntParameter>("SPEC_FftLengthInPoints").Value;
             // Runs again here with the sample rate settled by the predicted settings, after
             // SetupOtherParameters ran it with the earlier rate.
