@@ -351,9 +351,6 @@ public class StateFactoryDisplay : StateFactoryBase
         _YRefLevelIQ.StepProvider = new RefLevelStepProvider(_YScalePerDivIQ);
         _YScalePerDiv.RpgProvider = new ScaleDivRpgProvider();
         _YScalePerDivIQ.RpgProvider = new ScaleDivRpgProvider();
-        // This replaces the constant 2e-07 knob provider set earlier, so the X reference knob now
-        // moves by a tenth of its current value. The StepProvider keeps the constant step.
-        _XRefLevelIQ.RpgProvider = new ScaleDivRpgProvider();
         _XScalePerDivIQ.RpgProvider = new ScaleDivRpgProvider();
 
         // All SCPI commands are rooted at the spectrum VIEW1 node. Subclasses or callers can
