@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using BriroDor.Application;
 using BriroDor.Serialize;
@@ -57,11 +58,11 @@ namespace BriroDor.Measurements.CustomOfdm
                 {
                     // Must stay the first line, because import rejects the file unless line one is
                     // exactly this key and one value.
-                    writer.WriteLine("SampleRatio," + sampleRatio.Value);
+                    writer.WriteLine("SampleRatio," + Convert.ToString(sampleRatio.Value, CultureInfo.InvariantCulture));
                     ListValue ciqList = (ListValue)customCoefs.Value;
                     for (int i = 0; i < ciqList.Length; i++)
                     {
-                        writer.WriteLine(ciqList[i]);
+                        writer.WriteLine(Convert.ToString(ciqList[i], CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -104,7 +105,7 @@ namespace BriroDor.Measurements.CustomOfdm
                     foreach (string s in line.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         double val;
-                        bool isDouble = Double.TryParse(s.Trim(), out val);
+                        bool isDouble = Double.TryParse(s.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val);
                         if (isDouble)
                         {
                             vals.Add(val);
@@ -168,7 +169,7 @@ namespace BriroDor.Measurements.CustomOfdm
                 return false;
             }
 
-            bool isDouble = Double.TryParse(tokens[1], out val);
+            bool isDouble = Double.TryParse(tokens[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val);
             if (!isDouble)
             {
                 IMessageService msgSvc = InstrumentServiceProvider.GetService<IMessageService>();

@@ -26,6 +26,38 @@ public class OfdmModulationJobTests
         // Configuring and running it on the RF input left no conflict (the trigger source suits the input).
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // Custom OFDM filter coefficients saved and loaded again where the decimal separator is a comma: the sample
+    // ratio and the coefficients come back as they were.
+    [Fact]
+    public void CustomOfdmFilterCoefficientsRoundTripUnderACommaDecimalCulture()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:CustomOfdmMeasurement");
+        var set = session.Measurement.DataDictionary.SafeGet<BriroDor.InstInterfaces.IDataDictionary>("DemodFlexOfdmParamSet0");
+        var coefs = set.SafeGet<Keysight.SA.Data.ListParameter>("DemodFlexOfdmMulticarrierFiltArbCoefs");
+        var ratio = set.SafeGet<Keysight.SA.Data.DoubleParameter>("DemodFlexOfdmMulticarrierFiltArbCoefsSmpRatio");
+        coefs.Value = new Keysight.Ccl.Api.UI.ListValue(new double[] { 0.75, 0.25 });
+        ratio.Value = 0.5;
+        var serializer = new CustomOfdm.CustomOfdmFilterCoefSerializer(session.Measurement);
+        var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".csv");
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        try
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            Assert.True(serializer.Export(path, 0));
+            coefs.Value = new Keysight.Ccl.Api.UI.ListValue(new double[] { 1.0 });
+            ratio.Value = 1;
+            Assert.True(serializer.Import(path, 0));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            System.IO.File.Delete(path);
+        }
+        Assert.Equal(0.5, ratio.Value);
+        Assert.Equal(new[] { 0.75, 0.25 }, ((Keysight.Ccl.Api.UI.ListValue)coefs.Value).ToArray<double>());
+    }
     // WiMAX OFDMA modulation analysis in the mode's 802.16e-2005 10 MHz set-up: the RCE of the simulated carrier against
     // the noise of the band, its power, and its frequency error against the tuning (10 kHz below it: 10 kHz).
     [Fact]
