@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using BriroDor.Application;
 using BriroDor.InstInterfaces;
@@ -64,7 +65,7 @@ namespace BriroDor.Measurements.CustomOfdm
                     AssertUtil.DebugAssert("Export IQ values", ciqList.Length % 2 == 0);
                     for (int i = 0; i < ciqList.Length / 2; i++)
                     {
-                        writer.WriteLine(ciqList[i * 2] + "," + ciqList[i * 2 + 1]);
+                        writer.WriteLine(Convert.ToString(ciqList[i * 2], CultureInfo.InvariantCulture) + "," + Convert.ToString(ciqList[i * 2 + 1], CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -105,7 +106,7 @@ namespace BriroDor.Measurements.CustomOfdm
                         {
                             double val;
                             // Unlike the filter import, tokens are not trimmed before parsing.
-                            bool isDouble = Double.TryParse(s, out val);
+                            bool isDouble = Double.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val);
                             if (isDouble)
                             {
                                 vals.Add(val);
