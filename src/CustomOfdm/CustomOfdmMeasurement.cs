@@ -333,12 +333,13 @@ namespace BriroDor.Measurements.CustomOfdm
         public override void ReleaseResources()
         {
             base.ReleaseResources();
-            // Completed is unsubscribed here but DoTraceUpdateOnChanged stays subscribed, so each
-            // PrepareResources adds that handler again.
+            // Completed and DoTraceUpdateOnChanged are unsubscribed here, so each
+            // PrepareResources adds them once again.
             ClearArraySegmentReference();
 
             _macMeas.Enabled = false;
             _macMeas.Completed -= OnMacCompleted;
+            _macMeas.DoTraceUpdateOnChanged -= DoUpdateTraceOnChanged;
         }
 
         private void AllocArraySegments()

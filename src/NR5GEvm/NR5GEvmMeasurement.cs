@@ -295,8 +295,7 @@ namespace BriroDor.Measurements.NR5GEvm
         {
             base.PrepareResources();
             AllocArraySegments();
-            // Handlers are attached here and detached in ReleaseResources. Note that
-            // DoTraceUpdateOnChanged is not detached there.
+            // Handlers are attached here and detached in ReleaseResources.
             _macMeas.Completed += OnMacCompleted;
             _macMeas.DoTraceUpdateOnChanged += DoUpdateTraceOnChanged;
             _macMeas.Enabled = true;
@@ -309,6 +308,7 @@ namespace BriroDor.Measurements.NR5GEvm
             ClearArraySegmentReference();
             _macMeas.Enabled = false;
             _macMeas.Completed -= OnMacCompleted;
+            _macMeas.DoTraceUpdateOnChanged -= DoUpdateTraceOnChanged;
         }
 
         private void AllocArraySegments()
