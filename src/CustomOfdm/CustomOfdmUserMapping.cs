@@ -75,12 +75,12 @@ namespace BriroDor.Measurements.CustomOfdm
             _userNames = dataDictionary.SafeGet<IStringParameter>("DemodFlexOfdmUserNames");
 
             _userArray = dataDictionary.SafeGet<IStringParameterArray>("DemodFlexOfdmUsersArray");
-            // This takes the same ModBoostLvl parameter names as the resource mapping, so the two
-            // tables share one boost array and saved copy.
-            _userBoostLvlArray = dataDictionary.SafeGet<IDoubleParameterArray>("DemodFlexOfdmModBoostLvlArray");
+            // This takes its own UserBoostLvl parameter names, separate from the resource mapping's
+            // boost array and saved copy.
+            _userBoostLvlArray = dataDictionary.SafeGet<IDoubleParameterArray>("DemodFlexOfdmUserBoostLvlArray");
             _userArraySaved = dataDictionary.SafeGet<IStringParameterArray>("DemodFlexOfdmUsersArraySaved");
             _userBoostLvlArraySaved =
-                dataDictionary.SafeGet<IDoubleParameterArray>("DemodFlexOfdmModBoostLvlArraySaved");
+                dataDictionary.SafeGet<IDoubleParameterArray>("DemodFlexOfdmUserBoostLvlArraySaved");
 
             _resAllocCount = dataDictionary.SafeGet<IIntParameter>("DemodFlexOfdmResourceAllocCount");
             _resSymbolIndexArray = dataDictionary.SafeGet<IStringParameterArray>("DemodFlexOfdmSymbolIndexArray");
