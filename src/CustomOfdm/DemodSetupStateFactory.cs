@@ -563,7 +563,7 @@ namespace BriroDor.Measurements.CustomOfdm
 
             _syncRefOffset = new IntParameter();
             _syncRefOffset.Key = "DemodFlexOfdmSyncRefOffset";
-            _syncRefOffset.MinValue = 1;
+            _syncRefOffset.MinValue = 0;
             _syncRefOffset.MaxValue = 158014;
             _syncRefOffset.DefaultValue = 0;
             _syncRefOffset.Value = _syncRefOffset.DefaultValue;

@@ -564,7 +564,7 @@ namespace BriroDor.Measurements.NR5GEvm
 
             _syncRefOffset = new IntParameter();
             _syncRefOffset.Key = "NR5GEvmSyncRefOffset";
-            _syncRefOffset.MinValue = 1;
+            _syncRefOffset.MinValue = 0;
             _syncRefOffset.MaxValue = 158014;
             _syncRefOffset.DefaultValue = 0;
             _syncRefOffset.Value = _syncRefOffset.DefaultValue;
@@ -579,7 +579,6 @@ namespace BriroDor.Measurements.NR5GEvm
             _syncSearchOffset = new IntParameter();
             _syncSearchOffset.Key = "NR5GEvmSyncSearchOffset";
             _syncSearchOffset.MinValue = 0;
-            // This is the only sync setting whose minimum is 0.
             _syncSearchOffset.MaxValue = 158015;
             _syncSearchOffset.DefaultValue = 0;
             _syncSearchOffset.Value = _syncSearchOffset.DefaultValue;
