@@ -570,7 +570,7 @@ namespace BriroDor.Measurements.DDemod
         /// Points are stored as I, Q pairs: four points at unit radius for offset QPSK, since
         /// 0.7071 squared twice sums to about 1.
         /// </summary>
-        private static double[] OffsetQpskIqPoints = new double[] { 0.7071, 0.0, 0.0, 0.7071, -0.7071, 0.0, 0.0, -0.7071 };
+        private static double[] OffsetQpskIqPoints = new double[] { 0.7071, 0.7071, -0.7071, 0.7071, -0.7071, -0.7071, 0.7071, -0.7071 };
         private static double[] BpskIqPoints = new double[] { 1.0, 0.0, -1.0, 0.0 };
         /// <summary>
         /// The same two points as BPSK, one for each of the two FSK symbols.
