@@ -109,14 +109,13 @@ namespace BriroDor.Measurements.DDemod
                 case XScaleTimeUnit.Second:
                     xMax = (rawMainLength + rawMainOffset);
                     xMin = rawMainOffset;
-                    // This is half of the end point, not the centre between start and end, so it
-                    // matches the centre only when the offset is zero.
-                    xMid = (rawMainLength + rawMainOffset) / 2;
+                    // This is the centre between start and end.
+                    xMid = rawMainOffset + rawMainLength / 2;
                     break;
                 case XScaleTimeUnit.Symbol:
                     xMax = (rawMainLengthSymbol + rawMainOffsetSymbol);
                     xMin = rawMainOffsetSymbol;
-                    xMid = (rawMainLengthSymbol + rawMainOffsetSymbol) / 2;
+                    xMid = rawMainOffsetSymbol + rawMainLengthSymbol / 2;
                     break;
                 default:
                     break;
@@ -135,12 +134,12 @@ namespace BriroDor.Measurements.DDemod
                 case XScaleTimeUnit.Second:
                     xMax = (searchLength + searchOffset);
                     xMin = searchOffset;
-                    xMid = (searchLength + searchOffset) / 2;
+                    xMid = searchOffset + searchLength / 2;
                     break;
                 case XScaleTimeUnit.Symbol:
                     xMax = (searchLengthSymbol + searchOffsetSymbol);
                     xMin = searchOffsetSymbol;
-                    xMid = (searchLengthSymbol + searchOffsetSymbol) / 2;
+                    xMid = searchOffsetSymbol + searchLengthSymbol / 2;
                     break;
                 default:
                     break;
@@ -159,12 +158,12 @@ namespace BriroDor.Measurements.DDemod
                 case XScaleTimeUnit.Second:
                     xMax = (timeLength + timeOffset);
                     xMin = timeOffset;
-                    xMid = (timeLength + timeOffset) / 2;
+                    xMid = timeOffset + timeLength / 2;
                     break;
                 case XScaleTimeUnit.Symbol:
                     xMax = (timeLengthSymbol + timeOffsetSymbol);
                     xMin = timeOffsetSymbol;
-                    xMid = (timeLengthSymbol + timeOffsetSymbol) / 2;
+                    xMid = timeOffsetSymbol + timeLengthSymbol / 2;
                     break;
                 default:
                     break;
