@@ -1327,12 +1327,12 @@ namespace BriroDor.Measurements.DDemod
                         // into a bit index; e.g. symbol 3 at 2 bits per symbol starts at bit 6.
                         double sample = ((x_value * bitsPerSymbol) - traceXOffset) / intrval;
                         int int_sample = (int)Math.Round(sample);
-                        if (int_sample < 0 || int_sample >= src.Length)
+                        if (int_sample < 0 || int_sample + bitsPerSymbol > src.Length)
                             return Double.NaN;
                         // Packs bitsPerSymbol consecutive bit samples MSB-first into one integer;
-                        // e.g. bits 1,0,1 with 3 bits per symbol give 4+0+1 = 5. Only int_sample
-                        // itself is range-checked, so the run of bits from int_sample to
-                        // int_sample+bitsPerSymbol-1 must fit inside src.
+                        // e.g. bits 1,0,1 with 3 bits per symbol give 4+0+1 = 5. The check above
+                        // ensures the run of bits from int_sample to int_sample+bitsPerSymbol-1
+                        // fits inside src.
                         double bitVal = 0.0;
                         for (int k = 0; k < bitsPerSymbol; k++)
                         {
