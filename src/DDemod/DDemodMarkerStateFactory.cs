@@ -262,7 +262,7 @@ namespace BriroDor.Measurements.DDemod
             {
                 Key = "ReferenceTo",
                 Size = markerCount,
-                MaximumValue = MarkerCountDefault,
+                MaximumValue = markerCount,
                 MinimumValue = 1,
                 SaveRecallType = SaveRecallTypes.AppState | SaveRecallTypes.Measurement,
             };
