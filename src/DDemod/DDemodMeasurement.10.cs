@@ -65,12 +65,12 @@ namespace BriroDor.Measurements.DDemod
                     // The response vector holds interleaved I/Q pairs, so freqPoints is the number
                     // of complex bins. The gate drops gateWidth bins at each edge. For example,
                     // 256 values give 128 bins, gateWidth = floor(128/1.28/2) = 50, to = 77, from
-                    // = 28, and count = 50 bins (indices 50..99 after the gateWidth offset in the
+                    // = 50, and count = 28 bins (indices 50..77 after the gateWidth offset in the
                     // loop).
                     freqPoints = (int)tempLength / 2;
                     gateWidth = (int)Math.Floor(freqPoints / 1.28 / 2);
                     to = freqPoints - 1 - gateWidth;
-                    from = to - gateWidth + 1;
+                    from = gateWidth;
                     count = to - from + 1;
 
                     if (_resSymbolCfrAmptdArraySegment.Length != count)
