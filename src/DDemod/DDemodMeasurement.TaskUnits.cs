@@ -240,9 +240,9 @@ namespace BriroDor.Measurements.DDemod
                             _fskDeviationRefAuto.Value = false;
                             _syncSearchOffset.Value = 32;
                             _symbolRate.Value = 300000.0;
-                            // 300000 / 4 = 75 kHz. The search length is 5750 / 300000, about 19.2
+                            // 300000 / 2 = 150 kHz. The search length is 5750 / 300000, about 19.2
                             // ms.
-                            _fskDeviationRef.Value = _symbolRate.Value / 2.0 / 2.0;
+                            _fskDeviationRef.Value = _symbolRate.Value / 2.0;
                             _minBurstLengthInSymbol.Value = 2875;
                             _burstSearchLength.Value = 2.0 * (double)_measInterval.Value / _symbolRate.Value;
                             break;
