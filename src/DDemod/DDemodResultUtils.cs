@@ -142,9 +142,8 @@ namespace BriroDor.Measurements.DDemod
 
             // Add IqPhaseError
             System.Collections.Generic.List<TraceFormatType> iqPhaseErrorFormats = new System.Collections.Generic.List<TraceFormatType>();
-            // IqPhaseError offers only WrapPhase here, while IsFormatAvailable returns true only
-            // for LinMag on this trace; GetAvailableFormats and GetDefaultTraceFormat use
-            // WrapPhase.
+            // IqPhaseError offers only WrapPhase here; IsFormatAvailable, GetAvailableFormats and
+            // GetDefaultTraceFormat use WrapPhase as well.
             iqPhaseErrorFormats.Add(TraceFormatType.WrapPhase);
             traceCollection.Add(TraceDataType.IqPhaseError, iqPhaseErrorFormats);
 
@@ -213,7 +212,7 @@ namespace BriroDor.Measurements.DDemod
                 case TraceDataType.IqMagError:
                     return format == TraceFormatType.LinMag;
                 case TraceDataType.IqPhaseError:
-                    return format == TraceFormatType.LinMag;
+                    return format == TraceFormatType.WrapPhase;
                 case TraceDataType.ErrorVectorSpectrum:
                     return format == TraceFormatType.LogMag;
                 case TraceDataType.ChFreqResponse:
@@ -366,8 +365,8 @@ namespace BriroDor.Measurements.DDemod
                 case TraceDataType.IqMagError:
                     traceFormatTypes.Add(TraceFormatType.LinMag);
                     break;
-                // IqPhaseError is offered as WrapPhase here, while IsFormatAvailable only accepts
-                // LinMag for this trace.
+                // IqPhaseError is offered as WrapPhase here, the only format IsFormatAvailable
+                // accepts for this trace.
                 case TraceDataType.IqPhaseError:
                     traceFormatTypes.Add(TraceFormatType.WrapPhase);
                     break;
