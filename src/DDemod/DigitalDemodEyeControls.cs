@@ -56,7 +56,7 @@ namespace BriroDor.Measurements.DDemod
             double magVal = Math.Abs(curVal);
             double magOrder = Math.Floor(Math.Log10(magVal));
             double inc = Math.Pow(10, magOrder); // 1 dB inc if curVal between 0 & 10
-            int firstDigit = (int)(curVal / inc);
+            int firstDigit = (int)(magVal / inc);
 
             if (curVal < 0)
             {
@@ -107,7 +107,7 @@ namespace BriroDor.Measurements.DDemod
                 }
             }
 
-            return inc;
+            return (curVal < 0) ? -inc : inc;
         }
     }
 }

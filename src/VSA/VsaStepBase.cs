@@ -238,7 +238,7 @@ namespace BriroDor.Measurements.VSA
         /// <summary>
         /// Snaps to the next value in the 1, 2, 5 sequence, up or down. For example, 3 goes up to 5
         /// and down to 2, and 2.5 goes down to 2. For negative values the direction is flipped, and
-        /// the result is always positive.
+        /// the result keeps the sign.
         /// </summary>
         public override double GetNextValue(double curVal, int stepCount)
         {
@@ -246,7 +246,7 @@ namespace BriroDor.Measurements.VSA
 
             double exp = Math.Floor(Math.Log10(absVal));     // determine order of magnitude
             double newVal = Math.Pow(10.0, exp);
-            int n = (int)(curVal / newVal);    // the first decimal digit
+            int n = (int)(absVal / newVal);    // the first decimal digit
 
             if (curVal < 0)
             {
@@ -294,7 +294,7 @@ namespace BriroDor.Measurements.VSA
                 }
             }
             //Traces format can be both dB or linear. Otherwise you'd want to cap the min.
-            return (newVal);
+            return (curVal < 0) ? -newVal : newVal;
         }
     }
 
