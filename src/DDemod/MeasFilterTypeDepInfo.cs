@@ -33,7 +33,7 @@ namespace BriroDor.Measurements.DDemod
             // The pair is refused if a cosine meas filter meets a Gaussian reference, or a
             // Gaussian meas filter meets a cosine reference.
             if ((DDemodMeasUtils.IsCosineMeasFilter(inputType)
-                && (_refFilter.Value).Equals(MeasFilterType.Gaussian)) ||
+                && (_refFilter.Value).Equals(RefFilterType.Gaussian)) ||
                 DDemodMeasUtils.IsGaussianMeasFilter(inputType)
                 && DDemodMeasUtils.IsCosineRefFilter((RefFilterType)(_refFilter.Value)))
             {
