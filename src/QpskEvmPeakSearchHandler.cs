@@ -53,7 +53,10 @@ namespace BriroDor.Measurements
 			parMarkerTypeEnum[selectedMarkerIndex.Value - 1].Value = MarkerDepInfos.MarkerType.Ref;
 			ExecutePeakSearch(index, MarkerPeakSearchType.Max);
 			// The marker named in ReferenceTo receives the minimum, forming the peak-to-peak pair.
+			// It is selected for its own search, since the search reads the selected marker's trace.
+			selectedMarkerIndex.Value = parReferenceTo[index - 1].Value;
 			ExecutePeakSearch(parReferenceTo[index - 1].Value, MarkerPeakSearchType.Min);
+			selectedMarkerIndex.Value = index;
 		}
 	
 		int FindPeakIndex(ListValue input, MarkerPeakSearchType type, int currentIndexRequested)
@@ -81,9 +84,8 @@ namespace BriroDor.Measurements
 
 			bool doesMarkerTraceRepresentError = false;
 
-			// The trace kind is read from the SelectedMarker entry, not from the marker passed to
-			// ExecutePeakSearch, so during a peak-to-peak search the second marker is searched
-			// with the selected marker's trace kind.
+			// The trace kind is read from the SelectedMarker entry, so a peak-to-peak search selects
+			// each marker before it is searched.
 			switch ((MarkerTrace)parMarkerTrace[selectedMarkerIndex.Value - 1].Value)
 			{
 				case MarkerTrace.Evm:

@@ -91,6 +91,8 @@ namespace BriroDor.Measurements.DDemod
             ExecutePeakSearch(index, MarkerPeakSearchType.Max);
             // ReferenceTo holds 1-based marker numbers and is indexed 0-based, hence index - 1.
             // That number is passed on as a marker number, so it is never -1 here.
+            // The reference marker is selected for its own search for the same reason.
+            mrkSelected.Value = mrkReferenceTo[index - 1].Value;
             ExecutePeakSearch(mrkReferenceTo[index - 1].Value, MarkerPeakSearchType.Min);
             // The selection is set again afterwards so the marker at index ends up selected.
             mrkSelected.Value = index;
