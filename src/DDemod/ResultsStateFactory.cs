@@ -290,10 +290,10 @@ namespace BriroDor.Measurements.DDemod
             _pkEvm.NanAllowed = true;
 
 
-            // This position is a double printed with the integer format "{0:D}". It has no
+            // This position is a double printed with no decimals, "{0:F0}". It has no
             // NanAllowed line, unlike the metric it goes with.
             _pkEvmPos.Key = "ResPkEvmPos";
-            _pkEvmPos.FormatString = "{0:D}";
+            _pkEvmPos.FormatString = "{0:F0}";
             _pkEvmPos.DefaultValue = -999;
             _pkEvmPos.Value = _pkEvmPos.DefaultValue;
             _pkEvmPos.SaveRecallType = SaveRecallTypes.RecallableForAllModes;
@@ -315,7 +315,7 @@ namespace BriroDor.Measurements.DDemod
 
 
             _pkOffsetEvmPos.Key = "ResPkOffsetEvmPos";
-            _pkOffsetEvmPos.FormatString = "{0:D}";
+            _pkOffsetEvmPos.FormatString = "{0:F0}";
             _pkOffsetEvmPos.DefaultValue = -999;
             _pkOffsetEvmPos.Value = _pkOffsetEvmPos.DefaultValue;
             _pkOffsetEvmPos.SaveRecallType = SaveRecallTypes.RecallableForAllModes;
@@ -337,7 +337,7 @@ namespace BriroDor.Measurements.DDemod
 
 
             _merPkPos.Key = "ResPkMerPos";
-            _merPkPos.FormatString = "{0:D}";
+            _merPkPos.FormatString = "{0:F0}";
             _merPkPos.DefaultValue = -999;
             _merPkPos.Value = _merPkPos.DefaultValue;
             _merPkPos.SaveRecallType = SaveRecallTypes.RecallableForAllModes;
@@ -359,7 +359,7 @@ namespace BriroDor.Measurements.DDemod
 
 
             _pkMagErrPos.Key = "ResPkMagErrPos";
-            _pkMagErrPos.FormatString = "{0:D}";
+            _pkMagErrPos.FormatString = "{0:F0}";
             _pkMagErrPos.DefaultValue = -999;
             _pkMagErrPos.Value = _pkMagErrPos.DefaultValue;
             _pkMagErrPos.SaveRecallType = SaveRecallTypes.RecallableForAllModes;
@@ -381,7 +381,7 @@ namespace BriroDor.Measurements.DDemod
 
 
             _pkPhaseErrPos.Key = "ResPkPhaseErrPos";
-            _pkPhaseErrPos.FormatString = "{0:D}";
+            _pkPhaseErrPos.FormatString = "{0:F0}";
             _pkPhaseErrPos.DefaultValue = -999;
             _pkPhaseErrPos.Value = _pkPhaseErrPos.DefaultValue;
             _pkPhaseErrPos.SaveRecallType = SaveRecallTypes.RecallableForAllModes;
