@@ -289,10 +289,17 @@ namespace BriroDor.Measurements.DDemod
                     }
                 }
                 // A format with no matching lines keeps its current map. A partial file only
-                // replaces the formats it names, and the number of states read is not compared
-                // with the expected count.
+                // replaces the formats it names, and each format it names must list every state.
                 if (symbolMap.Count > 0)
                 {
+                    if (symbolMap.Count != 1 << stateDefDescription.Value.BitsPerSym)
+                    {
+                        isStateMapChanged = false;
+                        throw new FileFormatException(new Uri(string.Format("file://{0}", sFileName)),
+                            string.Format("State definition file {0} format {1} contains {2} states, expected {3}.",
+                            sFileName, stateDefDescription.Value.Key,
+                            symbolMap.Count.ToString(), (1 << stateDefDescription.Value.BitsPerSym).ToString()));
+                    }
                     int[] orderedStates = ReorderInputStateBits(stateDefDescription.Key, symbolMap);
                     //Update the dictionary here
                     if (_stateDefs.ContainsKey(stateDefDescription.Key))
