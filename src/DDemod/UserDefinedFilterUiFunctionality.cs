@@ -109,8 +109,8 @@ namespace BriroDor.Measurements.DDemod
             double[] data = (selectedFilter == 1) ? (double[])_refFilterCoef.Value.ToArray() : (double[])_measFilterCoef.Value.ToArray();
             for (int i = 0; i < data.Length; i++)
             {
-                // ToString uses the current culture, unlike the invariant parse on import.
-                sw.WriteLine(data[i].ToString());
+                // ToString uses the invariant culture, matching the invariant parse on import.
+                sw.WriteLine(data[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 
