@@ -23,7 +23,7 @@ namespace BriroDor.Measurements.DDemod
         /// Per-division depends on auto-scale, so an auto-scale change is resolved before this
         /// value is adjusted.
         /// </summary>
-        private static Type[] _superiors = new Type[] { typeof(YScaleAutoRfSpecDepInfo) };
+        private static Type[] _superiors = new Type[] { typeof(YScaleAutoIqRefSpecDepInfo) };
 
         public YScaleDivIqRefSpecDepInfo(IDataDictionary data, string yScaleDiv, string yAutoScale)
             : base(data.SafeGet<IDoubleParameter>(yScaleDiv), data, _superiors)
