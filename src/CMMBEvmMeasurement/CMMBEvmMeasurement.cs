@@ -625,7 +625,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             }
             else
             {
-                m_CenterFreq = new FrequencyParameter();
+                m_CenterFreq = DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency");
                 m_CenterFreq.Accuracy = AccuracyFactory.Complex(11);
                 m_CenterFreq.Key = "Center Frequency";
                 m_CenterFreq.FormatString = "{0:A11}Hz";

@@ -686,7 +686,7 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
             else
             {
                 // keep old code way if we are not using platform
-                m_CenterFreq = new FrequencyParameter();
+                m_CenterFreq = DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency");
                 m_CenterFreq.Accuracy = AccuracyFactory.Complex(ComplexAllocation.Modulation);
                 m_CenterFreq.Key = "Center Frequency";
                 m_CenterFreq.FormatString = "{0:A11}Hz";

@@ -102,10 +102,9 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             }
             else
             {
-                // Reached when the parameter is not an input frequency set. A new plain parameter
-                // replaces m_CenterFreq with a platform default and range. It is not added to the
-                // dictionary here, so the dictionary entry keeps pointing at the earlier object.
-                m_CenterFreq = new FrequencyParameter();
+                // Reached when the parameter is not an input frequency set. The dictionary's plain
+                // parameter gets a platform default and range.
+                m_CenterFreq = DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency");
                 m_CenterFreq.Accuracy = AccuracyFactory.Complex(11, 0);
                 m_CenterFreq.Key = "Center Frequency";
                 m_CenterFreq.FormatString = "{0:A11}Hz";

@@ -121,9 +121,9 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
             }
             else
             {
-                // In this fallback the parameter is not re-added to the dictionary and is not
-                // saved or recalled. Its remote command is set up separately below.
-                m_CenterFreq = new FrequencyParameter();
+                // In this fallback the dictionary's parameter is not saved or recalled. Its remote
+                // command is set up separately below.
+                m_CenterFreq = DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency");
                 m_CenterFreq.Accuracy = AccuracyFactory.Complex(11, 0);
                 m_CenterFreq.Key = "Center Frequency";
                 m_CenterFreq.FormatString = "{0:A11}Hz";

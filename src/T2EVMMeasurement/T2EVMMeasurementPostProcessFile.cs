@@ -95,7 +95,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
             else
             {
                 //create basic acquisiton soften parameter
-                m_CenterFreq = new FrequencyParameter();
+                m_CenterFreq = DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency");
                 m_CenterFreq.Accuracy = (Accuracy)AccuracyFactory.Complex(11, 0);
                 m_CenterFreq.Key = "Center Frequency";
                 m_CenterFreq.FormatString = "{0:A11}Hz";
