@@ -60,6 +60,9 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
         /// </summary>
         public override void Adjust()
         {
+            // A manual limit (state off) is kept as the user set it.
+            if (!m_MERLimitState.Value)
+                return;
             // The enum value is cast straight to the factory's device type. A value matching
             // neither case leaves the limit as it was.
             DTMBModeParamStateFactory.enumDeviceType type = (DTMBModeParamStateFactory.enumDeviceType)m_deviceType.Value;
