@@ -841,7 +841,11 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                 if (peakIndex >= traceLen / 2)
                     peakIndex++;
 
-                ((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = MarkerAbsXFromXIndex(markrNum - 1, peakIndex);
+                // A delta marker's x is its offset from its reference marker.
+                double peakX = MarkerAbsXFromXIndex(markrNum - 1, peakIndex);
+                if (((IEnumParameter)MarkerTypeDataArray[markrNum - 1]).Value.Equals((object)MarkerType.Delta))
+                    peakX -= ((IParameter<double>)MarkerAbsXArray[this.GetMarkerReference(markrNum - 1) - 1]).Value;
+                ((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = peakX;
                 return;
             }
 

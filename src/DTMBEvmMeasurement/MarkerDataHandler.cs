@@ -842,9 +842,16 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
 
                 double constellationPeakIndex = GetPeakIndex(markPos, searchMode, calcTrace);
                 // The constellation branch returns before the delta-marker handling below, so a
-                // delta marker on this trace is set to the absolute peak position, not an offset
-                // from its reference.
-                SetMarkerX(markrNum - 1, MarkerAbsXFromXIndex(markrNum - 1, constellationPeakIndex));
+                // delta marker on this trace is set here to its offset from its reference.
+                if (IsDeltaMarker(markrNum - 1))
+                {
+                    int markX = GetMarkerReference(markrNum - 1);
+                    SetMarkerX(markrNum - 1, MarkerAbsXFromXIndex(markrNum - 1, constellationPeakIndex) - GetMarkerAbsX(markX - 1));
+                }
+                else
+                {
+                    SetMarkerX(markrNum - 1, MarkerAbsXFromXIndex(markrNum - 1, constellationPeakIndex));
+                }
                 return;
             }
 

@@ -1191,7 +1191,11 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 
                 ListValue polarTrace = new ListValue(polar);
                 int pos = GetPeakIndex(markPos, searchMode, polarTrace);
-                ((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = MarkerAbsXFromXIndex(markrNum - 1, pos);
+                // A relative marker's x is its offset from its reference marker.
+                double posX = MarkerAbsXFromXIndex(markrNum - 1, pos);
+                if (((MarkerType)MarkerTypeDataArray[markrNum - 1].Value).Equals(MarkerType.Relative))
+                    posX -= ((IParameter<double>)MarkerAbsXArray[GetMarkerReference(markrNum - 1) - 1]).Value;
+                ((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = posX;
                 return;
             }
 

@@ -978,7 +978,11 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                 ListValue ylist = new ListValue(trace);
 
                 double newIndex = this.GetPeakIndex(markPos, searchMode, ylist);
-                this.MarkerXDataArray[markrNum - 1].Value = this.MarkerAbsXFromXIndex(markrNum - 1, newIndex);
+                // A delta marker's x is its offset from its reference marker.
+                double newX = this.MarkerAbsXFromXIndex(markrNum - 1, newIndex);
+                if (this.MarkerTypeDataArray[(markrNum-1)].Value.Equals(MarkerType.Difference))
+                    newX -= this.MarkerAbsXArray[this.GetMarkerReference(markrNum - 1) - 1].Value;
+                this.MarkerXDataArray[markrNum - 1].Value = newX;
             }
             else
             {

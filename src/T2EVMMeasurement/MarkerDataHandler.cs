@@ -814,7 +814,11 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 
 				double index = GetPeakIndex(markPos, searchMode, polarTrace);
 
-				MarkerXDataArray[markrNum - 1].Value = MarkerAbsXFromXIndex(markrNum - 1, index);
+				// A delta marker's x is its offset from its reference marker.
+				double x = MarkerAbsXFromXIndex(markrNum - 1, index);
+				if (MarkerTypeDataArray[markrNum - 1].Value.Equals(MarkerType.Delta))
+					x -= MarkerAbsXArray[GetMarkerReference(markrNum - 1) - 1].Value;
+				MarkerXDataArray[markrNum - 1].Value = x;
 			}
 			else
 			{
