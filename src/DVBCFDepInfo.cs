@@ -72,9 +72,9 @@ namespace BriroDor.Measurements
                 int delta = (int)Math.Ceiling(m_ChanNum.Value);
 
                 int startChanNum = (int)planTable[planKey + "." + DVBUtilities.Name_StartChan];
-                int endChanNum = (int)planTable[planKey + "." + DVBUtilities.Name_StartChan] + (int)planTable[planKey + "." + DVBUtilities.Name_ChanNum];
-                // The upper bound is inclusive here, while DVBChanNumDepInfo scans with an
-                // exclusive end. Outside the range the center frequency is left unchanged.
+                int endChanNum = (int)planTable[planKey + "." + DVBUtilities.Name_StartChan] + (int)planTable[planKey + "." + DVBUtilities.Name_ChanNum] - 1;
+                // endChanNum is the last channel in the table. Outside the range the center
+                // frequency is left unchanged.
                 if (delta >= startChanNum && delta <= endChanNum)
                 {
                     Hashtable cmTable = (Hashtable)planTable[planKey + "." + delta.ToString()];

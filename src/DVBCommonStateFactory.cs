@@ -328,9 +328,8 @@ namespace BriroDor.Measurements
             // The unboxing casts require the plan table to store these entries as int; a missing
             // key gives null and the cast throws.
             int startChan = (int)dic[EnumStr + "." + DVBUtilities.Name_StartChan];
-            // endChan is start plus count, so the range test below admits one channel past the
-            // last: with start 21 and 17 channels, 38 passes the check.
-            int endChan = (int)dic[EnumStr + "." + DVBUtilities.Name_StartChan] + (int)dic[EnumStr + "." + DVBUtilities.Name_ChanNum];
+            // endChan is the last channel in the table: with start 21 and 17 channels, it is 37.
+            int endChan = (int)dic[EnumStr + "." + DVBUtilities.Name_StartChan] + (int)dic[EnumStr + "." + DVBUtilities.Name_ChanNum] - 1;
 
             if (userimput >= startChan && userimput <= endChan)
             {
