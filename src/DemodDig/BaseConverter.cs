@@ -119,8 +119,8 @@ namespace BriroDor.Measurements.DemodDig
             {
                 return input;
             }
-            // Works only for up to ten padding digits; a longer gap would throw from Substring.
-            return "0000000000".Substring(0, len - input.Length) + input;
+            // Prepends as many zeros as needed to reach the requested width.
+            return new string('0', len - input.Length) + input;
         }
 
         /// <summary>
