@@ -296,10 +296,10 @@ namespace BriroDor.Measurements.DemodDig
                             if (def.Defs[k] == symbol)
                             {
                                 // One repeated symbol in any format rejects the whole file:
-                                // nothing is applied to the measurement. The method still returns
-                                // without an exception, so DoImport reports success and copies the
-                                // file to Current.csd.
-                                return;
+                                // nothing is applied to the measurement. The exception reaches the
+                                // catch in DoImport, which returns false without copying the file
+                                // to Current.csd.
+                                throw new FormatException("Repeated symbol value in state definition " + def.Name);
                             }
                         }
                     }
