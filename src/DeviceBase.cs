@@ -34,6 +34,11 @@ namespace BriroDor.Measurements
         protected bool _initialized;
 
         /// <summary>
+        /// Whether Connect is identifying the device
+        /// </summary>
+        protected bool _isConnecting;
+
+        /// <summary>
         /// Message to display if not responding
         /// </summary>
         protected string _deviceNotRespondingMsg;
@@ -222,6 +227,12 @@ namespace BriroDor.Measurements
             catch (VisaException)
             {
                 _messageService.PostWarningMsg(SAScpiStatusNumber.ENOSENS, _deviceNotRespondingMsg);
+
+                // While connecting, let Connect see the failure so the device is not marked connected.
+                if (_isConnecting)
+                {
+                    throw;
+                }
             }
         }
 
@@ -322,7 +333,15 @@ namespace BriroDor.Measurements
 
                     // Identification and settings sync must both succeed before the device is
                     // marked connected.
-                    UpdateIdnInfo();
+                    _isConnecting = true;
+                    try
+                    {
+                        UpdateIdnInfo();
+                    }
+                    finally
+                    {
+                        _isConnecting = false;
+                    }
 
                     // Sync all device settings
                     SyncDeviceSettings();
