@@ -89,7 +89,7 @@ namespace BriroDor.Measurements
             bool foundValidIdn = false;
             for (int i = 0; i < usbInstrs.Length; ++i)
             {
-                DirectIO directIO;
+                DirectIO directIO = null;
                 string model = string.Empty;
                 try
                 {
@@ -114,6 +114,12 @@ namespace BriroDor.Measurements
                 }
                 catch (Exception ex)
                 {
+                    if (directIO != null)
+                    {
+                        directIO.Close();
+                        directIO.Dispose();
+                    }
+
                     if (ex is VisaException)
                     {
                         _messageService.PostAdvisoryMsg(_deviceNotRespondingMsg);
@@ -139,6 +145,11 @@ namespace BriroDor.Measurements
                     AddDeviceToDevicePool(device, usbInstrs[i]);
 
                     device.Disconnect();
+                }
+                else
+                {
+                    directIO.Close();
+                    directIO.Dispose();
                 }
             }
 
