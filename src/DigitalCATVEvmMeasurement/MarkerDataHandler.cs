@@ -90,7 +90,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 		}
 		/// <summary>
 		/// Turns a trace sample index into the X value shown for the marker's current trace.
-		/// Time-domain traces give symbols, frequency traces give Hz and AmpVsTime gives seconds.
+		/// Time-domain traces give sample indices, frequency traces give Hz and AmpVsTime gives seconds.
 		/// </summary>
 		protected override double MarkerAbsXFromXIndex(int markerIndex, double xIndex) {
 			IEnumParameter traceType = MarkerTraceDataArray[markerIndex];
@@ -113,11 +113,10 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 				case MarkerTrace.EVM:
 				case MarkerTrace.MagError:
 				case MarkerTrace.PhaseError:
-					// Each symbol holds outputPts samples, so index 10 at 4 points per symbol is
-					// symbol 2.5. A zero points-per-symbol count yields NaN instead of a division
-					// by zero.
+					// The X value is the sample index itself, with outputPts samples per symbol.
+					// A zero points-per-symbol count yields NaN.
 					if(outputPts != 0) {
-						xPosition = xIndex / outputPts;
+						xPosition = xIndex;
 					} else {
 						xPosition = double.NaN;
 					}
@@ -409,7 +408,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 				if (( index == refIndex) &&
 					((MarkerType)((IParameter<int>)MarkerTypeDataArray[idx]).Value == MarkerType.Delta) &&
 					((MarkerType)((IParameter<int>)MarkerTypeDataArray[idx]).PreviousValue == MarkerType.Delta)){
-					updateXSymbolArrayFromXArray(index);
+					updateXSymbolArrayFromXArray(idx);
 				}
 			}
 		}
@@ -756,7 +755,10 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 				ListValue iqPolarTraceData = new ListValue(fdatas);
 
 				double peakIndex = GetPeakIndex(markPos, searchMode, iqPolarTraceData);
-				((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = MarkerAbsXFromXIndex(markrNum-1, peakIndex);
+				double peakX = MarkerAbsXFromXIndex(markrNum-1, peakIndex);
+				if(((MarkerType)((IParameter<int>)MarkerTypeDataArray[markrNum-1]).Value).Equals(MarkerType.Delta))
+					peakX -= ((IParameter<double>)MarkerAbsXArray[GetMarkerReference(markrNum - 1) - 1]).Value;
+				((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = peakX;
 				return;
 			}
 			double tempPeakIndexValue = GetPeakIndex(markPos, searchMode, traceData);
@@ -765,6 +767,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 			if(!((MarkerType)((IParameter<int>)MarkerTypeDataArray[markrNum-1]).Value).Equals(MarkerType.Delta))
 				((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = MarkerAbsXFromXIndex(markrNum-1, tempPeakIndexValue);
 			switch(measResIdx) {
+				case INDEX_MERTrace:
 				case INDEX_EVMTrace:
 				case INDEX_MagErrorTrace:
 				case INDEX_PhaseErrorTrace:
@@ -934,11 +937,11 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 					}
 					break;
 				case MarkerTrace.AmpVsTime:
-					// On AmpVsTime the shift is removed but the result stays in seconds and is not
-					// divided by the symbol period.
+					// On AmpVsTime the shift is removed and the result is divided by the symbol
+					// period.
 					double shiftTime = -(equalizerLength.Value - 1)/2*(1.0/symbolRate.Value);
 					double xPosition = absX - shiftTime;
-					indexVal = xPosition;
+					indexVal = xPosition*symbolRate.Value;
 						break;
 				default:
 					indexVal = 0.0;
