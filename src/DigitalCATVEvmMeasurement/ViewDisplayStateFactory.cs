@@ -1128,8 +1128,8 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             m_xScaleWidthCIRAmpVsTime.MinValue = 5E-08;
             m_xScaleWidthCIRAmpVsTime.Key = "XScaleWidthCIRAmpVsTime";
             m_xScaleWidthCIRAmpVsTime.RpgTicksPerRevolution = 1;
-            m_xScaleWidthCIRAmpVsTime.StepProvider = new ConstantStepProvider(10.0);
-            m_xScaleWidthCIRAmpVsTime.RpgProvider = new ConstantStepProvider(1.0);
+            m_xScaleWidthCIRAmpVsTime.StepProvider = new ThreePPDStepProvider();
+            m_xScaleWidthCIRAmpVsTime.RpgProvider = new ThreePPDStepProvider();
             // Eight decimals are needed because the values are in seconds and reach down to 5E-08.
             m_xScaleWidthCIRAmpVsTime.Accuracy = AccuracyFactory.Fixed(8);
             m_xScaleWidthCIRAmpVsTime.DisplayName = "X Scale Width";
