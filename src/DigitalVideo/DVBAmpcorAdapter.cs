@@ -57,6 +57,7 @@ namespace BriroDor.Measurements.DigitalVideo
             for (int i = 0; i < NumCorrections; i++)
             {
                 m_ampcorHandler[i].On = m_correctionState[i].Value;
+                m_ampcorHandler[i].LogFreq = (EnumLogLin)m_frequencyInterpolation[i].Value == EnumLogLin.Log;
             }
             // Each handler is called once by hand before it is subscribed, so the current value is
             // pushed even if no change event ever fires.
