@@ -59,6 +59,7 @@ namespace BriroDor.Measurements.DigitalVideo
             for (int i = 0; i < NumCorrections; i++)
             {
                 m_ampcorHandler[i].On = m_correctionState[i].Value;
+                m_ampcorHandler[i].LogFreq = (EnumLogLin)m_frequencyInterpolation[i].Value == EnumLogLin.Log;
                 UpdateAmpcor(i);
             }
             Cf_ValueChanged(null, null);
