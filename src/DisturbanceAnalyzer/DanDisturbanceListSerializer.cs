@@ -173,8 +173,8 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                 // Date and time share one cell separated by a space. The importer splits on that
                 // space, so neither formatted part may contain one.
                 writer.Write(((ColumnData<int>)m_distListDate.Value).GetFormattedValue(typeof(DateParameter), i, 0.0, false) + " " + ((ColumnData<double>)m_distListTime.Value).GetFormattedValue(typeof(ITimeOfDayParameter), i, 0.0, true) + ",");
-                // The comment is the last column. The importer's comma split would produce extra
-                // fields if a comment contains a comma.
+                // The comment is the last column. The importer splits each row into at most seven
+                // fields, so commas in a comment are kept.
                 writer.WriteLine(m_distListComment.Value[i].ToString());
             }
 
@@ -222,7 +222,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                 m_numOfDisturbances.Value += 1;
                 m_numOfUnsortedDists.Value += 1;
 
-                string[] recordPieces = re1.Split(fileStrings[i].Trim());
+                string[] recordPieces = re1.Split(fileStrings[i].Trim(), 7);
 
                 string[] durationPieces = recordPieces[1].Split(new Char[] { ' ' });
                 // The duration cell was written as a formatted time with a unit suffix. Only the
