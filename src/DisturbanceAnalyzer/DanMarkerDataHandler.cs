@@ -166,7 +166,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             {
                 // Reads one sample past currentPos, matching the +1 offset used when reading the
                 // marker's Y value.
-                float fcurrentAmpl = (float)resultTraceArrayValue[(int)currentPos + 1];
+                float fcurrentAmpl = (float)resultTraceArrayValue[Math.Min((int)currentPos + 1, resultTraceArrayValue.Length - 1)];
                 float fNextLowerAmpl = Single.MinValue;
                 int lowerSample = -1;
                 int startindex = resultTraceArrayValue.Length - m_currentSegment[0].Value + (int)(m_xRefLevel.Value / m_usedCaptureTime.Value);
@@ -431,8 +431,8 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
 
             m_xRefLevel = _dataDictionary.SafeGet<IDoubleParameter>(NameStrings.XRefLevel);
             m_xScalePerDiv = _dataDictionary.SafeGet<ITimeParameter>(NameStrings.XScalePerDiv);
-            m_startTime = -(m_xScalePerDiv.Value * 10);
-            m_stopTime = m_xRefLevel.Value;
+            m_startTime = m_xRefLevel.Value;
+            m_stopTime = m_xRefLevel.Value + (m_xScalePerDiv.Value * 10);
 
 
             if (GetMarkerType(index).Equals(MarkerType.Normal))
