@@ -35,7 +35,6 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
         private IBooleanParameter m_distListState;
         private IBooleanParameter m_traceState;
         private IAmplitudeUnitParameter m_yUnit;
-        private AntennaAmplitudeUnit unit;
 
 
         private IBooleanParameter m_mechAttenAuto;
@@ -132,12 +131,6 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             // This is the only parameter here looked up by a literal name rather than a
             // NameStrings constant.
             m_impedance = _dataDictionary.SafeGet<IImpedanceParameter>("Impedance");
-
-            // The unit is captured once, when the serializer is built. Later changes to the Y-axis
-            // unit do not affect the limit value written under Measurement Setup, while other
-            // lines read m_yUnit each time they run.
-            unit = default(AntennaAmplitudeUnit);
-            unit = m_yUnit.Value;
         }
         #endregion
 
@@ -356,16 +349,15 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
 
                                 HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Frequency, " + m_freq.FormattedValue);
                                 HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Terminal, " + m_terminalType.Value.ToString());
-                                HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Limit, " + limitAutoState + ", " + m_limit.GetValue(unit).ToString("F2") + " " + YAxisUnitsStateFactory.ConvertYAxisUnitToString(m_yUnit));
+                                HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Limit, " + limitAutoState + ", " + m_limit.GetValue(m_yUnit.Value).ToString("F2") + " " + YAxisUnitsStateFactory.ConvertYAxisUnitToString(m_yUnit));
                                 HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Attenuation, " + attenAutoState + ", " + m_mechAtten.FormattedValue);
-                                // This line and the Factor F line print the parameter objects
-                                // themselves, not their Value. The Test Result section, by
-                                // contrast, compares against Value.
-                                HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Click Rate, " + m_cliclRateLqType.ToString() + ", " + m_clickRateLq.Value.ToString("F0"));
+                                // This line and the Factor F line print the Value of their
+                                // parameters, as the Test Result section compares against Value.
+                                HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Click Rate, " + m_cliclRateLqType.Value.ToString() + ", " + m_clickRateLq.Value.ToString("F0"));
                                 HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Duration (hh:mm:ss), " + m_hours.Value.ToString("D2") + ":" + m_minutes.Value.ToString("D2") + ":" + m_seconds.Value.ToString("D2"));
                                 HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Click Correction, " + m_correction.Value + " dB");
                                 HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Click Count, " + isClickLimitOn + ", " + m_clickLimit.Value.ToString());
-                                HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Factor F, " + m_factorF.ToString());
+                                HtmlWriteText(htmlWriter, HtmlTextWriterTag.Li, "Factor F, " + m_factorF.Value.ToString());
                                 htmlWriter.WriteBreak();
                             }
 
