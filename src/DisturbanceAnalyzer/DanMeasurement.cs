@@ -1398,16 +1398,16 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             {
                 Thread.Sleep(250);
             }
-            while (m_isStart.Value &&
+            while (m_isStart.Value && !_isPausing.Value &&
                    m_currentSegment[1].Value < totalSegment &&
                    m_currentSegment[1].Value - _partialDataReturned < _partialTracePoint.Value);
 
             lock (SyncRoot)
             {
-                // While a run is in progress (m_isStart true) the whole planned length is the
-                // target. Otherwise only the segments actually acquired count, which is
-                // currentSegment[1] - 1.
-                int dataLeft = m_isStart.Value ? totalSegment : m_currentSegment[1].Value - 1;
+                // While a run is in progress (m_isStart true and not paused) the whole planned
+                // length is the target. Otherwise only the segments actually acquired count, which
+                // is currentSegment[1] - 1.
+                int dataLeft = m_isStart.Value && !_isPausing.Value ? totalSegment : m_currentSegment[1].Value - 1;
 
                 int pointLeft = dataLeft - _partialDataReturned;
                 int pointTobeReturned = pointLeft < _partialTracePoint.Value
@@ -1460,10 +1460,10 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
 
             for (int i = startIndex; i < endIndex; i++)
             {
-                // For Real64 output the stored value is scaled by 1000 and the y-unit conversion
+                // For Int32 output the stored value is scaled by 1000 and the y-unit conversion
                 // is skipped. Every other format is converted from dBm to the current y unit and
                 // impedance.
-                if (_formatType.Value == DataFormatType.Real64)
+                if (_formatType.Value == DataFormatType.Int32)
                 {
                     result[j] = Convert.ToDouble(peakTrace[i]) * 1000;
                 }
@@ -1477,7 +1477,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
 
             for (int i = startIndex; i < endIndex; i++)
             {
-                if (_formatType.Value == DataFormatType.Real64)
+                if (_formatType.Value == DataFormatType.Int32)
                 {
                     result[j] = Convert.ToDouble(qpTrace[i]) * 1000;
                 }
