@@ -101,19 +101,19 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                     {
                         // Trace time
                         xValue = 0.0005 * i; 	
-                        string xValueStr = xValue.ToString();
+                        string xValueStr = xValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                         // Trace 1 - Peak
                         double valueDBM0 = m_resultTraceArray[0].Value[j];
                         // Traces are held in dBm; the file stores dBuV at the current impedance,
                         // and import converts back with DbuvToDbm.
                         double valueDbuv0 = ConvertAmplitudeAndPower.DbmToDbuv(valueDBM0, m_impedance.Value);
-                        string yValueStr0 = valueDbuv0.ToString();
+                        string yValueStr0 = valueDbuv0.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                         // Trace 2 - Quasi Peak 
                         double valueDBM1 = m_resultTraceArray[1].Value[j];
                         double valueDbuv1 = ConvertAmplitudeAndPower.DbmToDbuv(valueDBM1, m_impedance.Value);
-                        string yValueStr1 = valueDbuv1.ToString();
+                        string yValueStr1 = valueDbuv1.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                         // Column order must stay time, peak, quasi-peak; ReadAndConvert reads
                         // columns 1 and 2 only and ignores the time.
@@ -195,14 +195,6 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             m_meas.DoStop();
             m_meas.ClearTraces();
             
-            for (int i = 0; i < DanMeasurement.TRACE_NUM; i++)
-            {
-                // Each trace gets one slot per segment plus one, and every slot starts at -1000 so
-                // points missing from the file stay far below any real level.
-                m_storeTraceData[i].Resize(m_totalSegment.Value + 1);
-                ListValueUtil.Fill(m_storeTraceData[i], -1000.0f);
-            }
-
             {
                 int lineCount = 0;
                 string strLine;
@@ -233,14 +225,24 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                 {
                     IMessageService msgService = InstrumentServiceProvider.GetService<IMessageService>();
                     msgService.PostErrorMsg(ScpiStatusNumber.DataOutOfRange, ApplicationResourceHelper.GetResourceManager(CommonResources.cUnsupportedFileFormatDueToIncompatibleVersioning), CommonResources.cUnsupportedFileFormatDueToIncompatibleVersioning);
+                    RestoreTraces();
                     noError = false;
                     return;
                 }
                 else if (lineCount <= 11)
                 {
                     PostFileEmptyErrorMsg(path);
+                    RestoreTraces();
                     noError = false;
                     return;
+                }
+
+                for (int i = 0; i < DanMeasurement.TRACE_NUM; i++)
+                {
+                    // Each trace gets one slot per segment plus one, and every slot starts at -1000 so
+                    // points missing from the file stay far below any real level.
+                    m_storeTraceData[i].Resize(m_totalSegment.Value + 1);
+                    ListValueUtil.Fill(m_storeTraceData[i], -1000.0f);
                 }
 
                 {
@@ -342,8 +344,8 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                     // marks the import as failed. All tasks write the shared noError field without
                     // locking.
                     if (firstIndex < 0 || firstIndex >= traceSize || s.Length < 3 ||
-                        !Double.TryParse(s[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.NumberFormatInfo.CurrentInfo, out dbuvPeak) ||
-                        !Double.TryParse(s[2], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.NumberFormatInfo.CurrentInfo, out dbuvQuasiPeak))
+                        !Double.TryParse(s[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.NumberFormatInfo.InvariantInfo, out dbuvPeak) ||
+                        !Double.TryParse(s[2], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.NumberFormatInfo.InvariantInfo, out dbuvQuasiPeak))
                     {
                         noError = false;
                         isfinish = true;
@@ -384,6 +386,15 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
         {
             IMessageService msgService = InstrumentServiceProvider.GetService<IMessageService>();
             msgService.PostErrorMsg(ScpiStatusNumber.MassStorageError, ApplicationResourceHelper.GetResourceManager(CommonResources.cFileIsEmpty), CommonResources.cFileIsEmpty, path);
+        }
+
+        private void RestoreTraces()
+        {
+            for (int k = 0; k < DanMeasurement.TRACE_NUM; k++)
+            {
+                m_currentSegment[k].Value = m_storeCurrentSepment[k];
+                m_resultTraceArray[k].Value = ListValueUtil.GetSAListValue(m_storeTraceData[k]);
+            }
         }
 
         #endregion
