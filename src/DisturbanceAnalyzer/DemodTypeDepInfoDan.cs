@@ -72,7 +72,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
         /// <summary>
         /// For Ret, FM, PM and relative-frequency analog out are marked possibly unsupported once
         /// any enabled trace uses a detector that PossibleDetectorConflict reports. Otherwise they
-        /// are marked unsupported. Every other demod type marks all three as supported.
+        /// are marked supported. Every other demod type marks all three as supported.
         /// </summary>
         public override void Adjust()
         {
@@ -81,7 +81,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             if (lDemodType == DemodType.Ret)
             {
                 // Warning regarding possible conflict with average detector
-                var possWarn = MeasEnumSupportLevel.Unsupported;
+                var possWarn = MeasEnumSupportLevel.Supported;
 
                 // The loop counts by the detector array, so the trace-state array must be at least
                 // as long. The loop stops at the first conflict, because one is enough to raise
