@@ -976,10 +976,21 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                 _msgService.PostErrorMsg(ScpiStatusNumber.ExecutionError, m_resources.GetMessage("EMIReceiver.DisturbanceSelectedNotInList"));
                 return;
             }
-            // The comment is written to the same zero-based row of both the unsorted and sorted
-            // tables, then persisted so it survives power cycles. Valid numbers run from 1 to the
+            // The comment is written to the sorted row and to the unsorted row holding the same
+            // disturbance, then persisted so it survives power cycles. Valid numbers run from 1 to the
             // sorted disturbance count; anything else posts an error and changes nothing.
-            m_unsortedDistListComment.Value[index - 1] = comment;
+            int sortedRow = index - 1;
+            for (int row = 0; row < m_numOfUnsortedDists.Value; row++)
+            {
+                if (m_unsortedDistLocation.Value[row] == m_distLocation.Value[sortedRow]
+                    && m_unsortedDistListDate.Value[row] == m_distListDate.Value[sortedRow]
+                    && m_unsortedDistListTime.Value[row] == m_distListTime.Value[sortedRow]
+                    && m_unsortedMilisecond.Value[row] == m_milisecond.Value[sortedRow])
+                {
+                    m_unsortedDistListComment.Value[row] = comment;
+                    break;
+                }
+            }
             m_distListComment.Value[index - 1] = comment;
             m_danMeas.SavePowerOnPersistents();
         }
