@@ -907,7 +907,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                                     // peak and starts the gap.
                                     if (m_dataTrace_Copy[2][k - 500] >= m_limit.Value && (m_meas.DanClickAnalysis.Peak - m_dataTrace_Copy[2][k - 500]) > 3)
                                     {
-                                        if (m_dataTrace_Copy[1][k - m_meas.DanClickAnalysis.MacTraceCount] >= m_limit.Value && m_meas.DanClickAnalysis.DetectPeakDisturbance2)
+                                        if (m_dataTrace_Copy[1][k - m_meas.DanClickAnalysis.MacTraceCount - 1] >= m_limit.Value && m_meas.DanClickAnalysis.DetectPeakDisturbance2)
                                         {
                                             if (m_meas.DanClickAnalysis.DistQpd2 < m_dataTrace_Copy[1][k - m_meas.DanClickAnalysis.MacTraceCount - 1])
                                             {
