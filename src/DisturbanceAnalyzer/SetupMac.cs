@@ -127,14 +127,14 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
             IEnumParameter analogOut = m_data.SafeGet<IEnumParameter>("Analog Out");
             IEnumParameter demodMeasDemodType = m_data.SafeGet<IEnumParameter>("DemodType");
 
-            // Outside AM audio output only trace 0's detector is used, whether or not that trace
-            // is on. Every trace with the same detector is mapped to MAC channel 0.
+            // Outside AM audio output the detector of every trace that is on is used. Every trace
+            // with the same detector is mapped to the same MAC channel.
             if ((DemodType)demodMeasDemodType.Value != DemodType.AM || (AnalogOutMode)analogOut.Value != AnalogOutMode.Audio)
             {
                 ListDictionary dictionary = new ListDictionary();
                 for (int index = 0; index < detectorArray.Size; index++)
                 {
-                    if (index == 0)
+                    if (tracesState[index].Value)
                     {
                         Detector det = (Detector)detectorArray[index].Value;
                         dictionary[det] = true;
