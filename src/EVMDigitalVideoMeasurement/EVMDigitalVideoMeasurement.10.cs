@@ -84,6 +84,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 			IDoubleParameter iepvf = DataDictionary.SafeGet<IDoubleParameter>("EVMvsPilotNAvg");
 			IDoubleParameter ietvm = DataDictionary.SafeGet<IDoubleParameter>("EVMvsTPS");
 			IDoubleParameter ietvf = DataDictionary.SafeGet<IDoubleParameter>("EVMvsTPSNAvg");
+			bool ampNormalized = false;
 
 			// Averaging runs only when averaging is on and the average number is above one;
 			// otherwise every result is copied straight from its per-acquisition ("NAvg") value in
@@ -255,8 +256,8 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 
 					// With normalize on, the averaged amplitude response is stored as the current
 					// trace and then has the stored reference subtracted from it. The per-carrier
-					// difference leaves the averaged buffer, so any later read of m_AmpvsFreqV_Avg
-					// sees normalized data.
+					// difference is held in the averaged buffer until the vectors are built, and the
+					// un-normalized average is then put back for the next pass.
 					if(m_NormalizeState.Value)
 					{
 						if(m_RefTraceExistFlag.Value)
@@ -280,6 +281,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 									minAmp = m_AmpvsFreqV_Avg[j];
 								}
 							}
+							ampNormalized = true;
 
 							// The Y reference is placed only once, on the first pass after the
 							// flag is set to Wait. It is the midpoint of the normalized range; for
@@ -493,6 +495,11 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 
 			if (this.m_AmpvsFreqV_Avg != null)
 				m_AmpvsCarVector.Value = ListValueUtil.GetSAListValue(this.m_AmpvsFreqV_Avg);
+
+			// Restore the un-normalized running average so the next pass averages like with like.
+			if (ampNormalized)
+				for (int j = 0; j < m_MERvsCarrier.Length; j++)
+					m_AmpvsFreqV_Avg[j] = (float)m_CurrentCFRTrace[j];
 
 			if (this.m_PhasevsFreqV_Avg != null)
 				m_PhasevsCarVector.Value = ListValueUtil.GetSAListValue(this.m_PhasevsFreqV_Avg);

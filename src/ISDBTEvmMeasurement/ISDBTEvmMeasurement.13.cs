@@ -26,6 +26,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
         /// </summary>
         private void Average()
         {
+            bool ampNormalized = false;
             IDoubleParameter ChannelPower = DataDictionary.SafeGet<IDoubleParameter>("ChannelPower");
             IDoubleParameter ChannelPowerNAvg = DataDictionary.SafeGet<IDoubleParameter>("ChannelPowerNAvg");
             IDoubleParameter MER = DataDictionary.SafeGet<IDoubleParameter>("MER");
@@ -282,6 +283,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                                     refMin = m_AmpvsFreqV_Avg[i];
                                 }
                             }
+                            ampNormalized = true;
 
                             // The Y reference is recentred only while the flag is Wait. Setting it
                             // to On right after means later captures leave the user's axis alone.
@@ -553,6 +555,14 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
             if (m_AmpvsFreqV_Avg != null)
             {
                 Ampt.Value = ListValueUtil.GetSAListValue(m_AmpvsFreqV_Avg);
+            }
+            // The un-normalized running average is put back so the next pass averages like with like.
+            if (ampNormalized)
+            {
+                for (int i = 0; i < m_AmpvsFreqV_Avg.Length; i++)
+                {
+                    m_AmpvsFreqV_Avg[i] = m_CurrentCFRTrace[i];
+                }
             }
             if (m_PreviousCFRTrace != null)
             {

@@ -27,6 +27,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
     {
         private void Average()
         {
+            bool ampNormalized = false;
             #region Skew, BB Power, and Scalar Measurement Results
             var fetchTrigDelay = DataDictionary.SafeGet<IDoubleParameter>("TrigDelay");
             var fetchTrigDelayNAvg = DataDictionary.SafeGet<IDoubleParameter>("TrigDelayNAvg");
@@ -298,6 +299,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                                 if (m_AmpvsFreq2V_Avg[i] < ampMinVal2)
                                     ampMinVal2 = m_AmpvsFreq2V_Avg[i];
                             }
+                            ampNormalized = true;
 
                             // The y-axis reference is set only while the flag is Wait. Setting the
                             // flag to On afterwards means later passes leave the user's axis
@@ -563,6 +565,15 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                 m_AmpvsTimeVector.Value = ListValueUtil.GetSAListValue(m_AmpvsTimeV_Avg);
             if (m_AmpvsFreq2V_Avg != null)
                 m_AmpvsCar2Vector.Value = ListValueUtil.GetSAListValue(m_AmpvsFreq2V_Avg);
+            // The un-normalized running averages are put back so the next pass averages like with like.
+            if (ampNormalized)
+            {
+                for (int i = 0; i < m_AmpvsFreqV_Avg.Length; ++i)
+                {
+                    m_AmpvsFreqV_Avg[i] = m_CurrentCFRTrace[i];
+                    m_AmpvsFreq2V_Avg[i] = m_CurrentCFR2Trace[i];
+                }
+            }
             if (m_PhasevsFreq2V_Avg != null)
                 m_PhasevsCar2Vector.Value = ListValueUtil.GetSAListValue(m_PhasevsFreq2V_Avg);
             if (m_GDvsFreq2V_Avg != null)
