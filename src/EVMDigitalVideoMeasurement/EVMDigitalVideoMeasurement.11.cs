@@ -226,9 +226,10 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             // sees consistent totals.
             CalcTotalTime(thisCalcTime);
 
+            StreamWriter sw = null;
             try
             {
-                StreamWriter sw = File.AppendText( m_MERLogFile);
+                sw = File.AppendText( m_MERLogFile);
                 if ( DataDictionary.SafeGet<IBooleanParameter>("MERLimitLineState").Value
                     && (MERvsTimeValue < DataDictionary.SafeGet<IDoubleParameter>("MERvsTimeLimit").Value) )
                 {
@@ -293,6 +294,10 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             {
                 Console.WriteLine(e.Message);
             }
+            finally
+            {
+                if (sw != null) sw.Close();
+            }
 
             if (m_MERTotalNum.Value > 0)
             {
@@ -316,8 +321,9 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
                 {
                     m_dayRecord = time.Day;
                     m_dayCount++;
-                    m_MERTotalTime_D.Value += m_dayCount;
+                    m_MERTotalTime_D.Value += 1;
                 }
+                m_MERTotalTime_D.Value = (time.Date - m_dateTime.Date).Days;
             }
             else
             {
@@ -529,10 +535,14 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
                 {
                     m_MagErrV[ii] += (float)Math.Abs(m_MagMeasuredV[jj * numCarriers + ii] - m_MagReferenceV[jj * numCarriers + ii]);
                     // A phase difference below -180° is wrapped by adding 360. Differences above
-                    // +180° are not wrapped here.
+                    // +180° are wrapped by subtracting 360.
                     if ((m_PhaseMeasuredV[jj * numCarriers + ii] - m_PhaseReferenceV[jj * numCarriers + ii]) < -180f)
                     {
                         m_PhaseErrV[ii] += (float)Math.Abs(m_PhaseMeasuredV[jj * numCarriers + ii] - m_PhaseReferenceV[jj * numCarriers + ii] + 360f);
+                    }
+                    else if ((m_PhaseMeasuredV[jj * numCarriers + ii] - m_PhaseReferenceV[jj * numCarriers + ii]) > 180f)
+                    {
+                        m_PhaseErrV[ii] += (float)Math.Abs(m_PhaseMeasuredV[jj * numCarriers + ii] - m_PhaseReferenceV[jj * numCarriers + ii] - 360f);
                     }
                     else
                     {

@@ -100,9 +100,10 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 
             this.CalcTotalTime(currentTime);
 
+            StreamWriter streamWriter = null;
             try
             {
-                StreamWriter streamWriter = File.AppendText(m_MERLogFile);
+                streamWriter = File.AppendText(m_MERLogFile);
 
                 if (DataDictionary.SafeGet<IBooleanParameter>("MERLimitLineState").Value
                     && (DataMERN_Avg < DataDictionary.SafeGet<IDoubleParameter>("MERvsTimeLimit").Value))
@@ -176,6 +177,10 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                 // keeps running.
                 Console.WriteLine(e.Message);
             }
+            finally
+            {
+                if (streamWriter != null) streamWriter.Close();
+            }
 
             // Trace vectors are republished only when at least one point exists.
             if (m_MERTotalNum.Value > 0)
@@ -195,7 +200,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
         private void CalcTotalTime(DateTime time)
         {
             // Within the start month, days are a plain difference of day numbers. In a later month
-            // a day counter goes up once each time the day number changes.
+            // they are the difference of the dates.
             if (time.Month != m_dateTime.Month)
             {
                 if (m_dayRecord == 0)
@@ -215,6 +220,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         m_MERTotalTime_D.Value += m_dayCount;
                     }
                 }
+                m_MERTotalTime_D.Value = (double)(time.Date - m_dateTime.Date).Days;
             }
             else
             {
