@@ -591,7 +591,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             }
             if ((int)((enumIQMismatchEstType)DataDictionary.SafeGet<IEnumParameter>("IQMismatchEstType").Value) == (int)enumIQMismatchEstType.BluntForce)
             {
-                if (iqCenterCarrArray == null || iqCenterCarrArray.Length != m_ConstlnArray.Length * 2)
+                if (iqCenterCarrArray == null || iqCenterCarrArray.Length != (m_ConstlnArray.Length + 4) * 2)
                     iqCenterCarrArray.Resize((m_ConstlnArray.Length + 4) * 2);
                 if (m_ConstlnArray != null)
                 {
@@ -654,9 +654,11 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             for (int pos = 0; pos < len; pos++)
             {
                 // Phase differences below -180 degrees are wrapped by +360. Differences above +180
-                // are not wrapped.
+                // are wrapped by -360.
                 if ((array_m[pos] - array_r[pos]) < -180)
                     sum += Math.Pow(array_m[pos] - array_r[pos] + 360, 2);
+                else if ((array_m[pos] - array_r[pos]) > 180)
+                    sum += Math.Pow(array_m[pos] - array_r[pos] - 360, 2);
                 else
                     sum += Math.Pow(array_m[pos] - array_r[pos], 2);
             }
