@@ -212,9 +212,9 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 				DriveInfo driveInfo = new DriveInfo("D:");
 				long fbytes = driveInfo.AvailableFreeSpace;	//Get the number of bytes on your drive
 
-				// Space needed is 825000 bytes per demod symbol per raw file, in int arithmetic.
+				// Space needed is 825000 bytes per demod symbol per raw file, in long arithmetic.
 				// For example, 10 symbols and 5 files need 41,250,000 bytes.
-				int numBytes = 825000*DataDictionary.SafeGet<IIntParameter>("NumDemodSymbols").Value*
+				long numBytes = 825000L*DataDictionary.SafeGet<IIntParameter>("NumDemodSymbols").Value*
 					DataDictionary.SafeGet<IIntParameter>("MaxRawDataFileNum").Value;
 				// Monitoring starts only when free bytes are strictly greater than the estimate.
 				// Equal space counts as not enough.
