@@ -646,7 +646,9 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
                 }
             }
 
-            m_macMeas.Enabled = false; // When MEAS stopped, disable the MAC.
+            if (m_macMeas != null){
+                m_macMeas.Enabled = false; // When MEAS stopped, disable the MAC.
+            }
 
             // Attempt to keep autorange user preference when switch to EVM
             BBIQRangeParamFactory.RestoreRangeAutoFromShadow(DataDictionary);
