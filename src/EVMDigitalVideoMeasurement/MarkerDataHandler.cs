@@ -359,7 +359,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
                             else
                             {
                                 double subcarDeltaFreq = (2048.0 / fftSize) * radioBW / 1792.0; //freq spacing between 2 subcarriers
-                                m_markerXSubCarrierArray[index].Value = (int)((((IParameter<double>)MarkerXDataArray[index]).Value - centFreq) / subcarDeltaFreq);
+                                m_markerXSubCarrierArray[index].Value = (fftSize * 213 / 256 + 1) / 2 - (int)Math.Round((centFreq - ((IParameter<double>)MarkerXDataArray[index]).Value) / subcarDeltaFreq);
                             }
                         }
 
