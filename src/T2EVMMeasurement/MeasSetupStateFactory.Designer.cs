@@ -587,22 +587,22 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 			m_MERTotalPoints.SaveRecallType = SaveRecallTypes.None;
 
 			m_MERTotalTime_D.Key = "MERTotalTime_D";
-			m_MERTotalTime_D.FormatString = "{0:D}";
+			m_MERTotalTime_D.FormatString = "{0:F0}";
 			m_MERTotalTime_D.FormattedValueSuffix = "d";
 			m_MERTotalTime_D.SaveRecallType = SaveRecallTypes.None;
 
 			m_MERTotalTime_H.Key = "MERTotalTime_H";
-			m_MERTotalTime_H.FormatString = "{0:D}";
+			m_MERTotalTime_H.FormatString = "{0:F0}";
 			m_MERTotalTime_H.FormattedValueSuffix = "h";
 			m_MERTotalTime_H.SaveRecallType = SaveRecallTypes.None;
 
 			m_MERTotalTime_M.Key = "MERTotalTime_M";
-			m_MERTotalTime_M.FormatString = "{0:D}";
+			m_MERTotalTime_M.FormatString = "{0:F0}";
 			m_MERTotalTime_M.FormattedValueSuffix = "m";
 			m_MERTotalTime_M.SaveRecallType = SaveRecallTypes.None;
 
 			m_MERTotalTime_S.Key = "MERTotalTime_S";
-			m_MERTotalTime_S.FormatString = "{0:D}";
+			m_MERTotalTime_S.FormatString = "{0:F0}";
 			m_MERTotalTime_S.FormattedValueSuffix = "s";
 			m_MERTotalTime_S.SaveRecallType = SaveRecallTypes.None;
 

@@ -63,6 +63,17 @@ public class BroadcastVideoJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // DVB-T: the MER monitor's elapsed time fields are double settings shown as whole numbers; from the start they
+    // show zero days.
+    [Fact]
+    public void DigitalVideoMonitorTimeShowsWholeDays()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL DigitalVideo");
+        session.Execute(":CONF:EVM");
+        Assert.Equal("0", session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("MERTotalTime_D").FormattedValue);
+    }
+
     // Digital cable TV (J.83 QAM): the error ratio is the carrier's against the noise in the symbol-rate band, the EVM
     // follows it, the channel power is the carrier's and the frequency error the tuning's offset; the J.83/B standard's
     // symbol rate narrows the band, so the ratio rises by the ratio of the rates.
