@@ -162,9 +162,9 @@ namespace BriroDor.Measurements.EdgeEvm
                 {
                     return double.NaN;
                 }
-                // The bound is checked before rounding, so a product of 99.6 on a 100-point trace
-                // passes here and is then rounded to index 100.
-                if (absXPosition >= 0 && (absXPosition * m_dispPointsPerSymbol.Value) < waveForm.Length)
+                // The bound is checked on the rounded index, so a product of 99.6 on a 100-point
+                // trace rounds to index 100 and reads NaN.
+                if (absXPosition >= 0 && Math.Round(absXPosition * m_dispPointsPerSymbol.Value) < waveForm.Length)
                 {
                     return waveForm[((int)(Math.Round(absXPosition * m_dispPointsPerSymbol.Value)))];
                 }
@@ -645,10 +645,9 @@ namespace BriroDor.Measurements.EdgeEvm
             if (((MarkerType)(MarkerTypeDataArray[markerIndex - 1].Value)) != MarkerType.Discrete &&
                 !(MarkerTraceDataArray[markerIndex - 1].Value).Equals(MarkerTrace.IQPolar))
             {
-                // Uses the trace of the selected marker, which can differ from markerIndex when
-                // the command names another marker.
+                // Uses the trace of the marker named by markerIndex.
                 int markerPosition = (int)GetMarkerAbsXPosition(markerIndex - 1);
-                int traceIndex = MarkerTraceToIndex(GetTraceSelected());
+                int traceIndex = MarkerTraceToIndex((MarkerTrace)MarkerTraceDataArray[markerIndex - 1].Value);
 
                 double peakValue = 0;
 
