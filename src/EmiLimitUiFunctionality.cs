@@ -481,9 +481,12 @@ namespace BriroDor.Measurements
                 // power. The first and last points use only one side.
                 deltaLinear[i] = (System.Math.Abs(yline[i + 1] - yline[i]) + System.Math.Abs(yline[i] - yline[i - 1])) / 2.0;
             }
-            deltaLinear[0] = System.Math.Abs(yline[1] - yline[0]);
-            // Needs count of at least 4. With count 3 this index is -1.
-            deltaLinear[count - 3] = System.Math.Abs(yline[count - 3] - yline[count - 4]);
+            if (count > 3)
+            {
+                deltaLinear[0] = System.Math.Abs(yline[1] - yline[0]);
+                // Needs count of at least 4. With count 3 this index is -1.
+                deltaLinear[count - 3] = System.Math.Abs(yline[count - 3] - yline[count - 4]);
+            }
             for (int i = 0; i < count - 2; i++)
             {
                 // Sets a floor of 1% of the local power, so Log10 never sees 0 and flat traces
