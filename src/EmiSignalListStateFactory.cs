@@ -1931,9 +1931,10 @@ namespace BriroDor.Measurements
                 // converted, so it must be set before those columns are read.
                 var amptdUnit = (useAntUnit ? AntennaAmplitudeUnit.dBm : SignalListYAxisUnit);
 
-                GetDetAmplitude(_unsortedDet1AmptdList.Value, _unsortedDet1Lisn.Value, sLine[4], amptdUnit, Convert.ToDouble(rbwAndStatus[0]));
-                GetDetAmplitude(_unsortedDet2AmptdList.Value, _unsortedDet2Lisn.Value, sLine[5], amptdUnit, Convert.ToDouble(rbwAndStatus[0]));
-                GetDetAmplitude(_unsortedDet3AmptdList.Value, _unsortedDet3Lisn.Value, sLine[6], amptdUnit, Convert.ToDouble(rbwAndStatus[0]));
+                var rowRbw = rbwAndStatus[0] == "---" ? double.NaN : Convert.ToDouble(rbwAndStatus[0]);
+                GetDetAmplitude(_unsortedDet1AmptdList.Value, _unsortedDet1Lisn.Value, sLine[4], amptdUnit, rowRbw);
+                GetDetAmplitude(_unsortedDet2AmptdList.Value, _unsortedDet2Lisn.Value, sLine[5], amptdUnit, rowRbw);
+                GetDetAmplitude(_unsortedDet3AmptdList.Value, _unsortedDet3Lisn.Value, sLine[6], amptdUnit, rowRbw);
 
                 GetDetLimitDelta(_unsortedDet1DeltaList.Value, sLine[7], amptdUnit);
                 GetDetLimitDelta(_unsortedDet2DeltaList.Value, sLine[8], amptdUnit);

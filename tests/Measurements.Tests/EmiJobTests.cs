@@ -33,6 +33,24 @@ public class EmiJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // A signal list file whose signal has no RBW (written as "---", as the export writes it) imports: the signal
+    // comes in with its detector level and no RBW.
+    [Fact]
+    public void SignalListImportTakesASignalWithoutRbw()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        session.Execute(":CONF:FSC");
+        var signalList = ((IEMIReceiverApp)session.Application).EmiSignalListStateFactory;
+        signalList.ImportSignalListString(-1, string.Join("\r\n", "Signal List", "FSCAN", "B.09.00", "", "Y Axis Unit,dBm", "",
+            "SIG,MRK,TRC,FREQ,PEAK AMPL,OFF,OFF,OFF,OFF,OFF,COMPOSITE AMPCOR,RBW,RBW TYPE,TIMESTAMP,COMMENT,USE ANTENNA UNIT",
+            "1,False,1,1000000000,-10,---,---,---,---,---,---,---,---,2026/12/14 11:00:00,,False", ""));
+        var data = (Keysight.SA.Data.DataDictionary)session.Application.DataDictionary;
+        Assert.Equal(1, ((Keysight.SA.Data.IntParameter)data["Signal List Number Of Signal"]).Value);
+        Assert.Equal(-10.0, ((Keysight.SA.Data.SAListParameter<double>)data["Signal List Unsorted Det1 Amptd"]).Value[0], 6);
+        Assert.True(double.IsNaN(((Keysight.SA.Data.SAListParameter<double>)data["Signal List Unsorted RBW"]).Value[0]));
+    }
+
     // The IF monitor spectrum tuned to the carrier: each detector reads -10 dBm and the trace peaks at 1 GHz; tuned
     // 100 MHz away, the detectors read the noise.
     [Fact]
