@@ -662,10 +662,9 @@ namespace BriroDor.Measurements
                 }
                 else if (depPoint == parentRegionStart) //if matches, make sure the intersected limit segment is gone
                 {
-                    // List.Remove drops only the first entry equal to depPoint, so the parent
-                    // segment starts one point later instead.
-                    parentLimDRegion.Remove(depPoint);
-                    parentLimDRegion.Add(depPoint + 1); //break at this point as child limit begins at once greater
+                    // The parent segment start is moved in place, so the segment starts one
+                    // point later instead.
+                    parentLimDRegion[index] = depPoint + 1; //break at this point as child limit begins at once greater
                 }
                 else if (depPoint > parentRegionEnd) //both points already passed, should be no need to check anymore
                 {
