@@ -74,15 +74,15 @@ namespace BriroDor.Measurements
 	}
 
 	/// <summary>
-	/// Same forcing rule as the other outputs, but keyed on SourceTrigOut4 while bound to the
-	/// "Trig2Out" entry of the dictionary.
+	/// Same forcing rule as the other outputs, keyed on SourceTrigOut4 and bound to the
+	/// "Trig4Out" entry of the dictionary.
 	/// </summary>
 	public class Trig4OutDepInfo : global::Common.DR.DataObjDepInfo
 	{
 		private static System.Type[] m_sups = new System.Type[] { typeof(EscTrackingEnabledDepInfo) };
 		private IBooleanParameter m_escTrackingEnabled;
 		private IEnumParameter m_escTrigger;
-		public Trig4OutDepInfo(IDataDictionary dict) : base(dict["Trig2Out"], dict, m_sups, null)
+		public Trig4OutDepInfo(IDataDictionary dict) : base(dict["Trig4Out"], dict, m_sups, null)
 		{
 			m_escTrackingEnabled = dict.SafeGetIfExists<IBooleanParameter>("SourceTrackingEnabled");
 			m_escTrigger = dict.SafeGet<IEnumParameter>("SourceTriggerType");
