@@ -34,6 +34,10 @@ namespace BriroDor.Measurements.EtcTiming
 			{
 				SetupOtherParameters();
 
+				SetupIFBwParameters();
+
+				SetupIFGain();
+
 				SetupAttenParameters();
 
 				SetMacTriggerParams();

@@ -60,6 +60,18 @@ public class PowerTimingJobTests
         Assert.InRange(values[8], -10.5, -9.5);
     }
 
+    // Timing: the capture takes the information bandwidth (10 MHz by default), so a carrier 2 MHz off the tuning
+    // is in it.
+    [Fact]
+    public void TimingCapturesItsInformationBandwidth()
+    {
+        var session = Run("SA", "TIM");
+        session.Execute(":FREQ:CENT 1.002 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.InRange(Values(session.Execute(":FETC:TIM1?"))[8], -10.5, -9.5);
+    }
+
     // Power steps: 10 ms of a steady carrier is 15 WCDMA slots of -10 dBm with no step between them.
     [Fact]
     public void PowerStepsAnswerTheSlotPowers()
