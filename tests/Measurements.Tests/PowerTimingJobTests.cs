@@ -60,6 +60,16 @@ public class PowerTimingJobTests
         Assert.InRange(values[8], -10.5, -9.5);
     }
 
+    // Timing: the internal preamp takes the standard sense commands, as in the other measurements.
+    [Fact]
+    public void TimingTakesTheInternalPreampCommands()
+    {
+        var session = Run("SA", "TIM");
+        session.Execute(":POW:GAIN ON");
+        Assert.Equal("1", session.Execute(":POW:GAIN?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // Timing: the capture takes the information bandwidth (10 MHz by default), so a carrier 2 MHz off the tuning
     // is in it.
     [Fact]

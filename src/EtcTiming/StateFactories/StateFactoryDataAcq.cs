@@ -143,8 +143,8 @@ namespace BriroDor.Measurements.EtcTiming.StateFactories
 
 		private void Initialize()
 		{
-			// Every command below begins with this node. The preamp commands append a second
-			// "[:SENSe]" after it.
+			// Every command below except the preamp commands begins with this node. The preamp
+			// commands use the standard sense root.
 			string node = "[:SENSe]:TIMing";
 			SetupScpiCommand(node);
 		}
@@ -153,8 +153,8 @@ namespace BriroDor.Measurements.EtcTiming.StateFactories
 		{
 			// The preamp commands have no aliases. The other settings each accept a short form and
 			// a long-form alias.
-			SetScpiCommand(_InternalPreampOnOff, node + "[:SENSe]:POWer[:RF]:GAIN[:STATe]", true, true);
-			SetScpiCommand(_InternalPreampBand, node + "[:SENSe]:POWer[:RF]:GAIN:BAND", true, true);
+			SetScpiCommand(_InternalPreampOnOff, "[:SENSe]:POWer[:RF]:GAIN[:STATe]", true, true);
+			SetScpiCommand(_InternalPreampBand, "[:SENSe]:POWer[:RF]:GAIN:BAND", true, true);
 			SetScpiCommand(_ResultLength, node + ":RLENgth", true, true);
 			SetScpiCommandAlias(_ResultLength, node + ":RESultlength", true, true);
 			SetScpiCommand(_SymbolRate, node + ":SRATe", true, true);
