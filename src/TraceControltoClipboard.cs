@@ -85,12 +85,18 @@ namespace BriroDor.Measurements
                     // Set inside the lock before the callback so a nested read on this thread
                     // takes the early return above.
                     _getterInProgress = true;
-                    // The parameter's zero-based position in its array is what the query callback
-                    // expects as its index.
-                    int iIndex = ((Keysight.SA.Data.IParameter)this).ParameterArray.FindIndex(this);
-                    Keysight.Ccl.Api.UI.ListValue retValue = _queryDelegatre(iIndex);
-                    _getterInProgress = false;
-                    return retValue;
+                    try
+                    {
+                        // The parameter's zero-based position in its array is what the query callback
+                        // expects as its index.
+                        int iIndex = ((Keysight.SA.Data.IParameter)this).ParameterArray.FindIndex(this);
+                        Keysight.Ccl.Api.UI.ListValue retValue = _queryDelegatre(iIndex);
+                        return retValue;
+                    }
+                    finally
+                    {
+                        _getterInProgress = false;
+                    }
                 }
             }
 
