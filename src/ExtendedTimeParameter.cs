@@ -117,12 +117,18 @@ namespace BriroDor.Measurements
                         return base.ValueAsObject;
                     }
                     _getterInProgress = true;
-                    var index = ParameterArray.FindIndex(this);
-                    // If the delegate throws, the flag stays set, and later reads return only the
-                    // stored value.
-                    double value = _queryDelegate(Convert.ToInt32(index));
-                    _getterInProgress = false;
-                    return value;
+                    try
+                    {
+                        var index = ParameterArray.FindIndex(this);
+                        // If the delegate throws, the flag is still cleared, so later reads fetch
+                        // again.
+                        double value = _queryDelegate(Convert.ToInt32(index));
+                        return value;
+                    }
+                    finally
+                    {
+                        _getterInProgress = false;
+                    }
                 }
             }
             set { base.ValueAsObject = value; }
