@@ -47,9 +47,9 @@ namespace BriroDor.Measurements
             }
             else
             {
-                // With an extension the result becomes fi.FullName, taken from the original name,
-                // so the AutoFileDirectory prefix added above is dropped.
-                fileName = fi.FullName;
+                // With an extension the result becomes the full name of the path built above,
+                // so the AutoFileDirectory prefix added above is kept.
+                fileName = new FileInfo(fileName).FullName;
             }
         }
         //----------------------------------------------------------------------------
