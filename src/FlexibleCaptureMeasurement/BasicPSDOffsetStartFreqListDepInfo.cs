@@ -36,8 +36,8 @@ using BriroDor.InstInterfaces;
 			m_offsetStartFreqList = (_data.SafeGet<IListParameter>("Basic PSD Offset Start Frequency List"));
 			m_offsetStopFreqList = (_data.SafeGet<IListParameter>("Basic PSD Offset Stop Frequency List"));
 
-			// The arrays are cached once here and then edited in place, so later edits build on
-			// these copies, not on a fresh read of the list.
+			// The start array is cached once here and then edited in place, so later edits build on
+			// this copy, not on a fresh read of the list.
 			offsetStartFreqArray = (double[])m_offsetStartFreqList.Value.ToArray();
 			offsetStopFreqArray = (double[])m_offsetStopFreqList.Value.ToArray();
 		}
@@ -64,6 +64,7 @@ using BriroDor.InstInterfaces;
 			else if (_dependencyResolver.Instigator is BasicPSDOffsetStopFreqListDepInfo)
 			{
 				// Loop bound 6 matches the six offsets; both lists must hold at least six entries.
+				offsetStopFreqArray = (double[])m_offsetStopFreqList.Value.ToArray();
 				for (int i = 0; i < 6; i++)
 				{
 					if (offsetStopFreqArray[i] <= offsetStartFreqArray[i])
