@@ -63,6 +63,7 @@ using BriroDor.InstInterfaces;
 			{
 				// Walks all six offsets when the whole start list changed; the lists need at least
 				// six entries.
+				offsetStartFreqArray = (double[])m_offsetStartFreqList.Value.ToArray();
 				for (int i = 0; i < 6; i++)
 				{
 					if (offsetStartFreqArray[i] >= offsetStopFreqArray[i])
