@@ -500,7 +500,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             // The active registers hold current result, if cooperation type is changed, all the cooperated acquisitions
             // will turn into normal, but all the active registers cannot be updated.
             // So, acquisition paramters have to be replaced here.
-            if (analysisStepIndex == m_AcqActive.Value - 1)
+            if (index == m_AcqActive.Value - 1)
             {
                 m_AcqActiveAvgNumber.Enabled = state;
                 m_AcqActiveRadioStandard.Enabled = state;
