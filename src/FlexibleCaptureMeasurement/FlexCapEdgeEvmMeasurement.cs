@@ -694,16 +694,16 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 if ((GsmManualMethod)m_manualMethod.Value == GsmManualMethod.Selective)
                 {
                     macInterface.SelectiveSyncForNonTscSyncFlag = true;
-                    // The 16QAM and 32QAM NSR flags are cleared twice here; that does no harm,
-                    // since only the final value is kept.
+                    // Every selective-sync flag is cleared first, because the branches below
+                    // only set them to true.
                     macInterface.SSyncNonTsc_selectNsrGmskFlag = false;
                     macInterface.SSyncNonTsc_selectNsr8PskFlag = false;
                     macInterface.SSyncNonTsc_selectNsr16QamFlag = false;
                     macInterface.SSyncNonTsc_selectNsr32QamFlag = false;
                     macInterface.SSyncNonTsc_selectNsrOscDlFlag = false;
                     macInterface.SSyncNonTsc_selectHsrQpskFlag = false;
-                    macInterface.SSyncNonTsc_selectNsr16QamFlag = false;
-                    macInterface.SSyncNonTsc_selectNsr32QamFlag = false;
+                    macInterface.SSyncNonTsc_selectHsr16QamFlag = false;
+                    macInterface.SSyncNonTsc_selectHsr32QamFlag = false;
 
                     if ((GsmBurstType)m_burstType.Value == GsmBurstType.Normal || (GsmBurstType)m_burstType.Value == GsmBurstType.Beat)
                     {
@@ -748,21 +748,17 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                     {
                         if (m_modSchemeHsrAuto.Value)
                         {
-                            // In this non-TSC block the HSR 16QAM and 32QAM choices set the NSR
-                            // 16QAM and 32QAM flags, because there are no separate HSR QAM flags
-                            // in this set. A beat burst therefore shares those two flags between
-                            // its normal and HSR paths.
                             macInterface.SSyncNonTsc_selectHsrQpskFlag = EvoFeatures;
-                            macInterface.SSyncNonTsc_selectNsr16QamFlag = EvoFeatures;
-                            macInterface.SSyncNonTsc_selectNsr32QamFlag = EvoFeatures;
+                            macInterface.SSyncNonTsc_selectHsr16QamFlag = EvoFeatures;
+                            macInterface.SSyncNonTsc_selectHsr32QamFlag = EvoFeatures;
                         }
                         else if (EvoFeatures)
                         {
                             switch ((GsmHsrModSchemeType)m_modSchemeHsr.Value)
                             {
                                 case GsmHsrModSchemeType.QPSK: macInterface.SSyncNonTsc_selectHsrQpskFlag = true; break;
-                                case GsmHsrModSchemeType.QAM16: macInterface.SSyncNonTsc_selectNsr16QamFlag = true; break;
-                                case GsmHsrModSchemeType.QAM32: macInterface.SSyncNonTsc_selectNsr32QamFlag = true; break;
+                                case GsmHsrModSchemeType.QAM16: macInterface.SSyncNonTsc_selectHsr16QamFlag = true; break;
+                                case GsmHsrModSchemeType.QAM32: macInterface.SSyncNonTsc_selectHsr32QamFlag = true; break;
                             }
                         }
                     }

@@ -631,16 +631,16 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                     // Sync block parameters for manual method selection
                     lberInterface.SelectiveSyncForNonTscSyncFlag = true;
 
-                    // The 16QAM and 32QAM flags are cleared twice in this list, so eight lines
-                    // clear six distinct flags.
+                    // Every selective-sync flag is cleared first, because the branches below
+                    // only set them to true.
                     lberInterface.SSyncNonTsc_selectNsrGmskFlag = false;
                     lberInterface.SSyncNonTsc_selectNsr8PskFlag = false;
                     lberInterface.SSyncNonTsc_selectNsr16QamFlag = false;
                     lberInterface.SSyncNonTsc_selectNsr32QamFlag = false;
                     lberInterface.SSyncNonTsc_selectNsrOscDlFlag = false;
                     lberInterface.SSyncNonTsc_selectHsrQpskFlag = false;
-                    lberInterface.SSyncNonTsc_selectNsr16QamFlag = false;
-                    lberInterface.SSyncNonTsc_selectNsr32QamFlag = false;
+                    lberInterface.SSyncNonTsc_selectHsr16QamFlag = false;
+                    lberInterface.SSyncNonTsc_selectHsr32QamFlag = false;
 
                     // Normal and Mixed burst mode
                     if ((GsmBurstType)m_burstType.Value == GsmBurstType.NormalAndMixed ||
@@ -698,8 +698,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                         if (m_modSchemeHsrAuto.Value)
                         {
                             lberInterface.SSyncNonTsc_selectHsrQpskFlag = evoElementAvailable;
-                            lberInterface.SSyncNonTsc_selectNsr16QamFlag = evoElementAvailable;
-                            lberInterface.SSyncNonTsc_selectNsr32QamFlag = evoElementAvailable;
+                            lberInterface.SSyncNonTsc_selectHsr16QamFlag = evoElementAvailable;
+                            lberInterface.SSyncNonTsc_selectHsr32QamFlag = evo32qamAvailable;
                         }
                         else
                         {
@@ -711,10 +711,10 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                                         lberInterface.SSyncNonTsc_selectHsrQpskFlag = true;
                                         break;
                                     case GsmHsrModSchemeType.QAM16:
-                                        lberInterface.SSyncNonTsc_selectNsr16QamFlag = true;
+                                        lberInterface.SSyncNonTsc_selectHsr16QamFlag = true;
                                         break;
                                     case GsmHsrModSchemeType.QAM32:
-                                        lberInterface.SSyncNonTsc_selectNsr32QamFlag = true;
+                                        lberInterface.SSyncNonTsc_selectHsr32QamFlag = true;
                                         break;
                                     default:
                                         // Ignore all other values

@@ -31,6 +31,8 @@ namespace BriroDor.MAC.Sequencer
         public int ManualSymbolDelay { get; set; }
         public int ManualTscIndex { get; set; }
         public bool MultiCarrierTolerantFilterOnFlag { get; set; }
+        public bool SSyncNonTsc_selectHsr16QamFlag { get; set; }
+        public bool SSyncNonTsc_selectHsr32QamFlag { get; set; }
         public bool SSyncNonTsc_selectHsrQpskFlag { get; set; }
         public bool SSyncNonTsc_selectNsr16QamFlag { get; set; }
         public bool SSyncNonTsc_selectNsr32QamFlag { get; set; }
