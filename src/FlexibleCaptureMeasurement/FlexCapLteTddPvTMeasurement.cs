@@ -38,8 +38,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             // on every run.
             m_InfoBw = m_Dict.SafeGet<IFrequencyParameter>("PVT_InfoBw");
             m_AnalysisSlot = m_Dict.SafeGet<IEnumParameter>("AnalysisSlot");
-            // The start slot is read as a plain value, so an AnalysisSlot change after Initialize
-            // never reaches the engine unless Initialize runs again.
+            // The start slot is read as a plain value here and read again from AnalysisSlot in
+            // SetupToMac on every run.
             m_StartSlot = (int)(TddLteAnalysisSlotSelection)m_AnalysisSlot.Value;
             m_SlotNum = m_Dict.SafeGet<IIntParameter>("LTEPowerMeasureInterval");
             m_RampTimeLength = m_Dict.SafeGet<IDoubleParameter>("PvT_RampTimeLength");
@@ -59,6 +59,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             // next line would then throw.
             LteTddPvtInterface macInterface = m_MacInterface as LteTddPvtInterface;
             macInterface.InfoBW = m_InfoBw.Value;
+            m_StartSlot = (int)(TddLteAnalysisSlotSelection)m_AnalysisSlot.Value;
             macInterface.StartSlot = m_StartSlot;
             macInterface.SlotNum = m_SlotNum.Value;
             macInterface.RampTimeLength = m_RampTimeLength.Value;
