@@ -110,8 +110,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         }
 
         /// <summary>
-        /// The stored value is converted to dBm/Hz when the PSD unit is dBm/kHz. Example: -30
-        /// dBm/kHz becomes -90 dBm/Hz, because 1 kHz is 30 dB above 1 Hz.
+        /// The stored value is converted to dBm/Hz when the PSD unit is dBm/MHz. Example: -30
+        /// dBm/MHz becomes -90 dBm/Hz, because 1 MHz is 60 dB above 1 Hz.
         /// </summary>
         protected double GetManualPsdReferenceInDbmPerHz(RadioDevice deviceSelection)
         {
@@ -119,7 +119,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
             double psd = paramArray[(int)deviceSelection].Value;
 
-            if ((PowerSpectralDensityUnit)this.m_psdUnit.Value == PowerSpectralDensityUnit.dBmPerKHz)
+            if ((PowerSpectralDensityUnit)this.m_psdUnit.Value == PowerSpectralDensityUnit.dBm_MHz)
             {
                 psd -= 60.0;
             }
