@@ -146,6 +146,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                     m_RfEnvelopeTrace.Resize(0);
                     m_RfEnvelopeMaxHoldTrace.Resize(0);
                     m_RfEnvelopeMinHoldTrace.Resize(0);
+                    m_RfEnvelopeMaxHoldReset = true;
+                    m_RfEnvelopeMinHoldReset = true;
                     }
                 else
                     {
@@ -191,6 +193,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 m_MaxValueXAxis = 0;
                 m_MinDbmValue = double.MaxValue;
                 m_MinValueXAxis = 0;
+                m_RfEnvelopeMaxHoldReset = true;
+                m_RfEnvelopeMinHoldReset = true;
                 // Set even though the data is cleared, so readers still pick up the now-empty
                 // result.
                 m_ResultsUpdated = true;
