@@ -208,7 +208,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 // make it reserch trigger signal - frame/slot
                 berMeasurement.NoPilot        = true;// used in synch_trigger, make it not pilot
-                berMeasurement.FrameTriggerOn = false;// used in synch_auto
+                berMeasurement.FrameTriggerOn = true;// used in synch_trigger
             }
             else // pilot or preamble
             {
