@@ -420,8 +420,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             // The cached limit arrays from Initialize are converted and sent to the interface
             // here. They must not be null at this point.
             m_wlanInterface.LimitAxCommonRmsEvmArray = FlexCapCommonFunctions.SetParameterArrayToMac<double>(m_LimitAxCommonRmsEvmArray, m_wlanInterface.LimitAxCommonRmsEvmArray);
-            m_wlanInterface.LimitAxTriggerBasedRmsEvmArray = FlexCapCommonFunctions.SetParameterArrayToMac<double>(m_LimitAxTriggerBasedRmsEvmArray, m_wlanInterface.LimitAxCommonRmsEvmArray);
-            m_wlanInterface.LimitAxTriggerBasedMcs7RmsEvmArray = FlexCapCommonFunctions.SetParameterArrayToMac<double>(m_LimitAxTriggerBasedMcs7RmsEvmArray, m_wlanInterface.LimitAxCommonRmsEvmArray);
+            m_wlanInterface.LimitAxTriggerBasedRmsEvmArray = FlexCapCommonFunctions.SetParameterArrayToMac<double>(m_LimitAxTriggerBasedRmsEvmArray, m_wlanInterface.LimitAxTriggerBasedRmsEvmArray);
+            m_wlanInterface.LimitAxTriggerBasedMcs7RmsEvmArray = FlexCapCommonFunctions.SetParameterArrayToMac<double>(m_LimitAxTriggerBasedMcs7RmsEvmArray, m_wlanInterface.LimitAxTriggerBasedMcs7RmsEvmArray);
             // This value stays a double. The other limits in this method are converted to float.
             m_wlanInterface.MaxPowerOfMcs7 = DDUtil.ExtractDoubleVal(m_Dict, NameStrings.MaxPowerofMcs7);
 
