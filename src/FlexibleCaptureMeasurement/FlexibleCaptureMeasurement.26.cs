@@ -1337,7 +1337,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
 				m_SAMManager.AddMeasInfo(GetMeasurementInfo(
 					strCategoryLabel,
-					m_ResourceManager.GetString("Upper_OffsetF_Abs_Int_Pwr"),
+					m_ResourceManager.GetString("Upper_OffsetF_Rel_Int_Pwr"),
 					m_TrueParameter,
 					m_TrueParameter,
 					m_FalseParameter,
@@ -1415,6 +1415,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 								 BriroDor.MAC.ListSequencerSemResults.FUpUcl,
 								 AcquisitionIndex,
 								 AnalysisStepIndex}));
+			}
 
 				// Offsets G to L exist only in offset state tables of exactly twelve entries. A
 				// shorter table skips them all, even though their flags would read false anyway.
@@ -1541,7 +1542,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
 						m_SAMManager.AddMeasInfo(GetMeasurementInfo(
 							strCategoryLabel,
-							m_ResourceManager.GetString("Upper_OffsetG_Abs_Int_Pwr"),
+							m_ResourceManager.GetString("Upper_OffsetG_Rel_Int_Pwr"),
 							m_TrueParameter,
 							m_TrueParameter,
 							m_FalseParameter,
@@ -1742,7 +1743,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
 						m_SAMManager.AddMeasInfo(GetMeasurementInfo(
 							strCategoryLabel,
-							m_ResourceManager.GetString("Upper_OffsetH_Abs_Int_Pwr"),
+							m_ResourceManager.GetString("Upper_OffsetH_Rel_Int_Pwr"),
 							m_TrueParameter,
 							m_TrueParameter,
 							m_FalseParameter,
@@ -1940,7 +1941,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
 						m_SAMManager.AddMeasInfo(GetMeasurementInfo(
 							strCategoryLabel,
-							m_ResourceManager.GetString("Upper_OffsetI_Abs_Int_Pwr"),
+							m_ResourceManager.GetString("Upper_OffsetI_Rel_Int_Pwr"),
 							m_TrueParameter,
 							m_TrueParameter,
 							m_FalseParameter,
@@ -2141,7 +2142,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
 						m_SAMManager.AddMeasInfo(GetMeasurementInfo(
 							strCategoryLabel,
-							m_ResourceManager.GetString("Upper_OffsetJ_Abs_Int_Pwr"),
+							m_ResourceManager.GetString("Upper_OffsetJ_Rel_Int_Pwr"),
 							m_TrueParameter,
 							m_TrueParameter,
 							m_FalseParameter,
@@ -2342,7 +2343,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
 						m_SAMManager.AddMeasInfo(GetMeasurementInfo(
 							strCategoryLabel,
-							m_ResourceManager.GetString("Upper_OffsetK_Abs_Int_Pwr"),
+							m_ResourceManager.GetString("Upper_OffsetK_Rel_Int_Pwr"),
 							m_TrueParameter,
 							m_TrueParameter,
 							m_FalseParameter,
@@ -2543,7 +2544,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
 						m_SAMManager.AddMeasInfo(GetMeasurementInfo(
 							strCategoryLabel,
-							m_ResourceManager.GetString("Upper_OffsetL_Abs_Int_Pwr"),
+							m_ResourceManager.GetString("Upper_OffsetL_Rel_Int_Pwr"),
 							m_TrueParameter,
 							m_TrueParameter,
 							m_FalseParameter,
@@ -2623,7 +2624,6 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 								 AnalysisStepIndex}));
 					}
 				}
-			}
 		}
 	}
 }
