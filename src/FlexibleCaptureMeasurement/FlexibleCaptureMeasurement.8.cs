@@ -447,7 +447,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         private void LoadTdscdmaLBerBitPatternStringCommand(string patternString)
         {
             //Update the flag for data preparation.
-            DataDictionary.SafeGet<IBooleanParameter>("Wcdma LBer Update Pattern Flag").Value = LoadTdscdmaBitPatternFromSCPI(patternString);
+            DataDictionary.SafeGet<IBooleanParameter>("Tdscdma LBer Update Pattern Flag").Value = LoadTdscdmaBitPatternFromSCPI(patternString);
 
             //Restart to make the command affect.
             AbortAndRestart();
