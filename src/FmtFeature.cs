@@ -615,7 +615,7 @@ namespace BriroDor.Measurements
         {
             IIntParameter p1 = DataDictionary.SafeGet<IIntParameter>("SelectedTrace");
             IAmplitudeParameter p2 = DataDictionary.SafeGet<IAmplitudeParameter>("YRefValue");
-            BuildFromTrace(p1.Value - 1, (int)m_fmtTrigMask.Value, p2.Value);
+            BuildFromTrace(p1.Value - 1, (int)m_fmtMaskType.Value, p2.Value);
         }
 
         public void BuildMaskFromTrace(int mask)
@@ -658,8 +658,8 @@ namespace BriroDor.Measurements
         /// </summary>
         public bool IsEmpty(int mask)
         {
-            if ((m_fmtAbsFreqValues[(int)Mask.eUpperMask].Value.Length == 0
-                   && m_fmtAbsAmplValues[(int)Mask.eUpperMask].Value.Length == 0))
+            if ((m_fmtAbsFreqValues[mask].Value.Length == 0
+                   && m_fmtAbsAmplValues[mask].Value.Length == 0))
             {
                 return true;
             }
