@@ -100,8 +100,8 @@ namespace BriroDor.Measurements
             {
                 // Non-RMS averages use only the points whose full position lies inside the band,
                 // and the edges are not weighted.
-                startIndex = (int)Math.Ceiling(startBucket) + 1;
-                endIndex = (int)Math.Floor(stopBucket) - 1;
+                startIndex = (int)Math.Ceiling(startBucket);
+                endIndex = (int)Math.Floor(stopBucket);
                 average = GetAveragePowerInDBm(avgType, Types.Detector.Normal, startIndex, endIndex, trace);
             }
 		}
@@ -140,8 +140,10 @@ namespace BriroDor.Measurements
             }
             else
             {
-                // Unlike BandPower, this reuses the rounded indices here and does not recompute
-                // them with Ceiling and Floor.
+                // As in BandPower, non-RMS averages use the points whose position lies inside
+                // the band.
+                startIndex = (int)Math.Ceiling(startBucket);
+                endIndex = (int)Math.Floor(stopBucket);
                 average = GetAveragePowerInDBm(avgType, Types.Detector.Normal, startIndex, endIndex, trace);
             }
 		}
