@@ -24,14 +24,17 @@ namespace BriroDor.Measurements.FrequencyScan
 
         public override void FirstChange()
         {
-            // The bar is made visible only; this never hides it, so it stays visible when the
-            // conditions no longer hold.
+            // The bar is made visible when the conditions hold and hidden otherwise.
             if (m_detectorBarOn.Value
                 && (m_isScanStopped.Value || m_isScanPaused.Value)
                 && m_isFMStopped.Value
                 && m_isRemeasStopped.Value)
             {
                 m_detBarVisible.Value = true; 
+            }
+            else
+            {
+                m_detBarVisible.Value = false;
             }
         }
 
