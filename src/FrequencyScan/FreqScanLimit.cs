@@ -593,7 +593,7 @@ namespace BriroDor.Measurements.FrequencyScan
                         m_displayRegions.Add(i - 1);
                         skip = true;
                     }
-                    else if (skip)
+                    if (skip)
                     {
                         if (i == yArray.Length - 1 || yArray[i + 1] < 1000)
                         {
