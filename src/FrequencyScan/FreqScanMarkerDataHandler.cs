@@ -737,6 +737,7 @@ namespace BriroDor.Measurements.FrequencyScan
         protected override void MarkerXDataTouchedOrChanged(object sender, System.EventArgs args)
         {
             int index = MarkerXDataArray.FindIndex(sender);
+            if (index < 0) index = MarkerYDataArray.FindIndex(sender);
             bool ascendingOrder = true;
 
             if (GetMarkerState(index))
@@ -857,8 +858,8 @@ namespace BriroDor.Measurements.FrequencyScan
         }
 
         /// <summary>
-        /// This does nothing when the start/stop window runs past the trace. In that case m_pkList
-        /// keeps its previous contents, because the return comes before the Clear.
+        /// This finds nothing when the start/stop window runs past the trace. In that case m_pkList
+        /// is left empty, because the Clear comes before the return.
         /// </summary>
         private void FindFullTracePeaks(int traceNum, bool sortByY, bool zoom)
         {
@@ -866,12 +867,12 @@ namespace BriroDor.Measurements.FrequencyScan
             IIntParameter stopIndex = _dataDictionary.SafeGet<IIntParameter>(NameStrings.StopFreqTraceIndex);
             int traceLength = stopIndex.Value - startIndex.Value + 1;
 
+            m_pkList.Clear();
+
             if (startIndex.Value + traceLength > m_fullSpectrum[traceNum].Value.Length)
             {
                 return;
             }
-
-            m_pkList.Clear();
 
             // Build the temporary arrays of the valid length range (windowed arrays).
             ListValueUtil.Copy<float, float>(m_fullSpectrum[traceNum].Value, m_freqScanMeas.SrcArraySeg);
@@ -1169,7 +1170,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 // 515 MHz, snapped to a point.
                 double foundFreq = (GetTraceXStartValue(index) + GetTraceXStopValue(index)) / 2;
                 int tIndex = GetMarkerAbsXIndex(index, foundFreq);
-                return (double)m_fullTraceX.Value[tIndex];
+                return MarkerAbsXFromXIndex(index, tIndex);
             }
         }
 
