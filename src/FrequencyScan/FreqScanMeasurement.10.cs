@@ -317,21 +317,20 @@ namespace BriroDor.Measurements.FrequencyScan
                                     }
                                 }
 
-                                // The peak and its frequency are recorded from the raw value,
-                                // before any per-MHz conversion. After conversion the peak is only
-                                // raised again, never lowered.
-                                if (_maxDetPower[i].Value < _finalMeterResult[i])
-                                {
-                                    _maxDetPower[i].Value = _finalMeterResult[i];
-                                    _maxDetPowerFreq[i].Value = _centerFreqUi.Value;
-                                }
-
                                 _currDetPower[i].Value = _finalMeterResult[i];
 
                                 if (_perMHzState.Value)
                                 {
                                     _currDetPower[i].Value =
                                         PerMHzUtilities.ConvertToPerMHzValue(_rbw.Value, _currDetPower[i].Value);
+                                }
+
+                                // The peak and its frequency are recorded from the value after any
+                                // per-MHz conversion. The peak is only raised, never lowered.
+                                if (_maxDetPower[i].Value < _currDetPower[i].Value)
+                                {
+                                    _maxDetPower[i].Value = _currDetPower[i].Value;
+                                    _maxDetPowerFreq[i].Value = _centerFreqUi.Value;
                                 }
 
                                 // A NaN peak never compares greater, so it is checked explicitly
