@@ -707,22 +707,23 @@ namespace BriroDor.Measurements.FrequencyScan
                     // Trace numbers are stored zero-based and reported one-based.
                     measReadFetch[9 * intcount + 2] = Sigtrace.Value[intcount] + 1;
                     measReadFetch[9 * intcount + 3] = _freqList.Value[intcount];
-                    // _unit is replaced per signal by the last antenna or non-antenna unit, and
+                    // The last antenna or non-antenna unit is chosen per signal, and
                     // that unit is used for the limit deltas of this signal.
+                    IAmplitudeUnitParameter signalUnit;
                     if (unit.Value[intcount])
                     {
-                        _unit = lastAntennaUnit;
+                        signalUnit = lastAntennaUnit;
                     }
                     else
                     {
-                        _unit = lastNoAntennaUnit;
+                        signalUnit = lastNoAntennaUnit;
                     }
                     measReadFetch[9 * intcount + 4] = YAxisConversion.ConvertFromDbm(det1.Value[intcount], this._yAxisUnit, this._impedance);
                     measReadFetch[9 * intcount + 5] = YAxisConversion.ConvertFromDbm(det2.Value[intcount], this._yAxisUnit, this._impedance);
                     measReadFetch[9 * intcount + 6] = YAxisConversion.ConvertFromDbm(det3.Value[intcount], this._yAxisUnit, this._impedance);
-                    measReadFetch[9 * intcount + 7] = GetLimitDelta(delta1.Value[intcount], _unit);
-                    measReadFetch[9 * intcount + 8] = GetLimitDelta(delta2.Value[intcount], _unit);
-                    measReadFetch[9 * intcount + 9] = GetLimitDelta(delta3.Value[intcount], _unit);
+                    measReadFetch[9 * intcount + 7] = GetLimitDelta(delta1.Value[intcount], signalUnit);
+                    measReadFetch[9 * intcount + 8] = GetLimitDelta(delta2.Value[intcount], signalUnit);
+                    measReadFetch[9 * intcount + 9] = GetLimitDelta(delta3.Value[intcount], signalUnit);
                 }
                 return new ListValue(measReadFetch);
             }
