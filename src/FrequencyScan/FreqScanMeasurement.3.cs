@@ -438,9 +438,8 @@ namespace BriroDor.Measurements.FrequencyScan
             rangeAccPoints[0] = 0; // first range points start from 0
             for (var i = 1; i < _recallTraceHolder.RangePoints.Length; i++)
             {
-                // This uses the previous entry of RangePoints, not the running total. That matches
-                // the accumulated index only when at most two ranges are recalled.
-                rangeAccPoints[i] = _recallTraceHolder.RangePoints[i - 1] - 1; // other range points start from previous range ending point index
+                // This adds the previous range's points to the running total of start offsets.
+                rangeAccPoints[i] = rangeAccPoints[i - 1] + _recallTraceHolder.RangePoints[i - 1] - 1; // other range points start from previous range ending point index
             }
             _recallTraceHolder.RangeAccPoints = rangeAccPoints;
             for (var i = 0; i < _recallTraceHolder.RangeRBW.Length; i++)
