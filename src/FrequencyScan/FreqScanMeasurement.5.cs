@@ -713,6 +713,7 @@ namespace BriroDor.Measurements.FrequencyScan
 					if (_resultTraceHolder.IsRangeInLogScan[i])
 					{
 						//for log scan, recalculate the xleft and xright for the current bucket
+						if (index < 0) return true;
 						bucketWidth = this._traceX.Value[index] * _resultTraceHolder.RangeLogPercentage[i] / 100;
 					}
 					else
