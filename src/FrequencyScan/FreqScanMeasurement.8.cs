@@ -72,16 +72,15 @@ namespace BriroDor.Measurements.FrequencyScan
             double[] rangeStepSize = new double[1];
             double[] rangeMeasTime = new double[1];
 
-            // Both trace buffers are sized to DEFAULT_POINT before the x axis is built. The Y fill
-            // loop below writes exactly DEFAULT_POINT entries, and the x loop writes up to
-            // _rangeScanPoints[4] entries.
-            _traceXArraySeg.Resize(DEFAULT_POINT);
-            _traceYArraySeg.Resize(DEFAULT_POINT);
+            // Both trace buffers are sized to the point count of range 4 before the x axis is
+            // built. The Y fill loop below and the x loop both write that many entries.
+            int defaultRangePoints = _rangeScanPoints[4].Value;
+            _traceXArraySeg.Resize(defaultRangePoints);
+            _traceYArraySeg.Resize(defaultRangePoints);
 
-            // The total point count published to the rest of the measurement is DEFAULT_POINT. It
-            // is not the point count of range 4, so the two can differ when range 4 holds fewer
-            // points.
-            _totalRangePoints.Value = DEFAULT_POINT;
+            // The total point count published to the rest of the measurement is the point count
+            // of range 4, matching the length of the x axis and the traces.
+            _totalRangePoints.Value = defaultRangePoints;
 
             int count = 0, ii;
 
@@ -112,8 +111,7 @@ namespace BriroDor.Measurements.FrequencyScan
                     // The start index comes from accPoints[0], which is always 0 here because a
                     // freshly allocated int array is zero-filled. This loop writes
                     // _rangeScanPoints[4].Value entries into _traceXArraySeg. That array was
-                    // resized to DEFAULT_POINT above, so range 4 must not have more points than
-                    // DEFAULT_POINT, or the index runs past the end.
+                    // resized to that same count above, so the index stays within it.
                     for (ii = accPoints[count]; ii < _rangeScanPoints[iRange].Value; ii++)
                     {
                         // Gives a linear frequency axis. For example, a start of 150 kHz with a 50
@@ -171,13 +169,12 @@ namespace BriroDor.Measurements.FrequencyScan
                 }
             }
 
-            // The x axis is published only after the loop has filled it. Any entries past range
-            // 4's point count keep whatever the resized buffer held.
+            // The x axis is published only after the loop has filled it.
             _traceX.Value = ListValueUtil.GetSAListValue(_traceXArraySeg);
 
             // -1000 is used as a level far below any real measurement, which gives a flat trace
             // that reads as "no signal" until the first scan replaces it.
-            for (int i = 0; i < DEFAULT_POINT; i++)
+            for (int i = 0; i < defaultRangePoints; i++)
                 _traceYArraySeg[i] = -1000f;
 
             // The same flat Y data goes into every one of the TRACE_NUM segment buffers and
