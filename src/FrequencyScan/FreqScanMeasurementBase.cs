@@ -246,8 +246,8 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             for (int i = 0; i < TRACE_NUM; i++)
             {
-                // Only the newest valid point is compared for the max; NumValidPoints of 0 leaves
-                // no valid index, which is why the update is skipped in that case.
+                // The new points since the last update are compared for the max; NumValidPoints of 0
+                // leaves no valid index, which is why the update is skipped in that case.
                 int newestValidIndex = _freqScanEngine.NumValidPoints - 1;
                 ArraySegmentEx<float> trace = traceResults[_bargraphDetMapping[i].Value];
                 if (_bargraphState[i].Value)
@@ -255,9 +255,11 @@ namespace BriroDor.Measurements.FrequencyScan
                     if (_bargraphUpdate[i].Value && (_freqScanEngine.NumValidPoints != 0))
                     {
                         // assign the max value
-                        if (_maxDetPower[i].Value < trace[newestValidIndex])
+                        double newPointsPower = Math.Max(trace[newestValidIndex],
+                            FindCurrentPower(trace, _prevNumValidBucket, newestValidIndex));
+                        if (_maxDetPower[i].Value < newPointsPower)
                         {
-                            _maxDetPower[i].Value = trace[newestValidIndex];
+                            _maxDetPower[i].Value = newPointsPower;
                             // The frequency of a new max is taken from the UI center frequency,
                             // not from the trace.
                             _maxDetPowerFreq[i].Value = _centerFreqUi.Value;
