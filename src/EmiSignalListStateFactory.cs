@@ -1760,7 +1760,7 @@ namespace BriroDor.Measurements
             // the third line. For example, "A.08.20..." gives "A" and Substring(2, 5) = "08.20",
             // which converts to 8.2. A line shorter than seven characters throws.
             string firstWord = text1[2].Substring(0, 1); //First word in the 3rd line of the CSV file.
-            double instFirmwareVer = Convert.ToDouble(text1[2].Substring(2, 5));
+            double instFirmwareVer = Convert.ToDouble(text1[2].Substring(2, 5), System.Globalization.CultureInfo.InvariantCulture);
 
             string[] SignalListYAxisUnit_ExportString;
 

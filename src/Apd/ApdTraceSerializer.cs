@@ -201,7 +201,7 @@ namespace BriroDor.Measurements.Apd
             // Line 2 is read by fixed character positions: the band letter at 0 and a
             // five-character start frequency from position 2. Shorter lines throw.
             string band = lines[2].Substring(0, 1);
-            double startFreq = Convert.ToDouble(lines[2].Substring(2, 5));
+            double startFreq = Convert.ToDouble(lines[2].Substring(2, 5), System.Globalization.CultureInfo.InvariantCulture);
 
             // Line 5 holds the amplitude unit as its second comma-separated token.
             tokens = regex0.Split(lines[5].Trim().ToLower());

@@ -209,7 +209,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                         if (lineCount == 3 && strLine.Length >= 7)
                         {
                             m_mainVersion = strLine.Substring(0, 1);
-                            m_subVersion = Convert.ToDouble(strLine.Substring(2, 5));
+                            m_subVersion = Convert.ToDouble(strLine.Substring(2, 5), System.Globalization.CultureInfo.InvariantCulture);
                         }
                         if (lineCount == 8)
                         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Collections;
 using System.Text;
@@ -410,7 +411,7 @@ namespace BriroDor.Measurements.FrequencyScan
             // The revision is read from fixed character positions. For a line starting "A.08.50",
             // position 0 gives "A" and positions 2 to 6 give "08.50", which parses as 8.5. A
             // shorter line or non-numeric text at those positions throws.
-            double fileRevision = Convert.ToDouble(lines[2].Substring(2, 5));
+            double fileRevision = Convert.ToDouble(lines[2].Substring(2, 5), CultureInfo.InvariantCulture);
             if ((fileRevisionPrefix == "A") && (fileRevision < 8.5))
             {
                 // This is an old "A" file.  We have to handle it in the old way.

@@ -242,7 +242,7 @@ namespace BriroDor.Measurements.FrequencyScan
             }
 
             m_mainVersion = m_lines[2].Substring(0, 1);
-            m_subVersion = Convert.ToDouble(m_lines[2].Substring(2, 5));
+            m_subVersion = Convert.ToDouble(m_lines[2].Substring(2, 5), System.Globalization.CultureInfo.InvariantCulture);
 
             // Files with main version "A" below 8.5 use the short header with data from row 11;
             // later files have more settings rows and data from row 16.

@@ -297,7 +297,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
             // for example "A.18.00". Version 18.0 or higher on platform "A" adds one header line
             // (RBW).
             platform = splitData[2].Substring(0, 1);
-            version = Convert.ToDouble(splitData[2].Substring(2, 5));
+            version = Convert.ToDouble(splitData[2].Substring(2, 5), System.Globalization.CultureInfo.InvariantCulture);
             pre7 = ((platform == "A") && (version >= 18.0)) ? true : false;
             offset1 = (pre7) ? 1 : 0;
             // offset2 counts the non-point lines: 15 normally, or 16 with the RBW line. The last
