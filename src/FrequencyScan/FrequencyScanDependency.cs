@@ -293,10 +293,10 @@ namespace BriroDor.Measurements.FrequencyScan
                 #endregion
 
                 #region Calcuting Signal stop pos
-                // A stop beyond the last trace point maps to the last index; a stop below the
-                // first point is marked -1.
+                // A stop beyond the last trace point maps to the last index, or to -1 when start
+                // is also beyond it; a stop below the first point is marked -1.
                 if (m_stopFreq.Value > (double)m_traceX.Value[m_traceX.Value.Length - 1])
-                    sig_stop_pos = m_traceX.Value.Length - 1;
+                    sig_stop_pos = sig_start_pos == -1 ? -1 : m_traceX.Value.Length - 1;
                 else if (m_stopFreq.Value < (double)m_traceX.Value[0])
                     sig_stop_pos = -1;
                 else
@@ -435,7 +435,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
                 #region Calcuting Signal stop pos
                 if (m_stopFreq.Value > (double)m_traceX.Value[m_traceX.Value.Length - 1])
-                    sig_stop_pos = m_traceX.Value.Length - 1;
+                    sig_stop_pos = sig_start_pos == -1 ? -1 : m_traceX.Value.Length - 1;
                 else if (m_stopFreq.Value < (double)m_traceX.Value[0])
                     sig_stop_pos = -1;
                 else
