@@ -217,8 +217,12 @@ namespace BriroDor.Measurements.FrequencyScan
             {
                 IIntParameter lastSignal = m_data.SafeGet<IIntParameter>("Signal List Number Of Unsorted Signals");
                 SAListParameter<double> freq = m_data.SafeGet<SAListParameter<double>>(Names.SignalListFrequency);
-                // If the signal list is empty, the index becomes -1 and the list lookup fails.
+                // If the signal list is empty, the index becomes -1 and nothing is measured.
                 int index = lastSignal.Value - 1;
+                if (index < 0)
+                {
+                    return;
+                }
                 m_mamFrequency.Value = freq.Value[index];
                 m_freqScanMeas.DoMAMarker(index);
             }
