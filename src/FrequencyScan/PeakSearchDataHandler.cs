@@ -252,10 +252,10 @@ namespace BriroDor.Measurements.FrequencyScan
 				threshold = double.MinValue;
 			}
 
-			// Upper bound on peaks: each peak needs a rise and a fall, so at most one per two
-			// points after the first three. A 3-point trace gives 1, 11 points give 5; below 3
-			// points it clamps to 0.
-			int maxNumOfPeaks = Math.Max(0, (m_traceData.Length - 3) / 2 + 1);
+			// Upper bound on peaks: peaks are at least two points apart and the first and last
+			// points can be peaks, so at most one per two points, rounded up. A 4-point trace
+			// gives 2, 11 points give 6.
+			int maxNumOfPeaks = Math.Max(0, (m_traceData.Length + 1) / 2);
 			// The buffer only grows and is reused across calls, so m_peaksLength, not
 			// m_peaks.Length, gives the count of valid entries.
 			if (m_peaks.Length < maxNumOfPeaks)
