@@ -51,7 +51,7 @@ namespace BriroDor.Measurements.FrequencyScan
             if (direction == StepDirection.StepDown)
             {
                 // Adding back the quantization step and rounding through a 12-decimal string
-                // removes binary rounding error. If that sum still reaches curVal, the step down
+                // removes binary rounding error. If that sum still reaches the total time of curVal, the step down
                 // had no effect, so the value is stepped down once more.
                 double qm = SweepTimeRule.GetSTQM(m_pts.Value);
                 double stPPD = ST_Raw_Num_Quant + qm;
@@ -59,7 +59,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 // cast to string and parse back prevents that:
                 String testVal1 = stPPD.ToString("F12");
                 stPPD = Double.Parse(testVal1);
-                if (stPPD >= curVal)
+                if (stPPD >= curVal * (m_pts.Value - 1))
                 {
                     // In this case original number is 1000.0000000001
                     // Current result of nextVal is                1000.0000000000
