@@ -648,7 +648,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 m_rangeScanPoints[i].DisabledErrorMessage = m_resources.GetMessage("EMIReceiver.NoScanTimePoints");
 
                 // Scan Points Mode
-                m_rangeScanPointsMode[i].DefaultValue = m_rangeStepMode[i].Value = true; // default to Auto ON
+                m_rangeScanPointsMode[i].DefaultValue = m_rangeScanPointsMode[i].Value = true; // default to Auto ON
                 m_rangeScanPointsMode[i].WrapAround = true;
                 m_rangeScanPointsMode[i].DisabledErrorMessage = m_resources.GetMessage("EMIReceiver.NoScanTimePoints");
 
@@ -668,7 +668,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 m_rangeScanTime[i].DisabledErrorMessage = m_resources.GetMessage("EMIReceiver.NoScanTimePoints");
 
                 // Scan Time Mode
-                m_rangeScanTimeMode[i].DefaultValue = m_rangeMeasTimeMode[i].Value = true; // default to Auto ON
+                m_rangeScanTimeMode[i].DefaultValue = m_rangeScanTimeMode[i].Value = true; // default to Auto ON
                 m_rangeScanTimeMode[i].WrapAround = true;
                 m_rangeScanTimeMode[i].DisabledErrorMessage = m_resources.GetMessage("EMIReceiver.NoScanTimePoints");
 
