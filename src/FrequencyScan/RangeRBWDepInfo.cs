@@ -645,21 +645,21 @@ namespace BriroDor.Measurements.FrequencyScan
                         }
                         else
                         {
-                            // The count is taken back to the number of intervals, and the step is
+                            // The number of intervals is taken from the count, and the step is
                             // widened so those intervals cover the span exactly. In the example, 3
                             // intervals give a step of 333.33 kHz, and the point count written
                             // below is again floor(span / step) + 1. A single point is left at 1,
                             // and the step then equals the whole span.
-                            scanpoints = scanpoints == 1 ? scanpoints : scanpoints - 1;
+                            int intervals = scanpoints == 1 ? scanpoints : scanpoints - 1;
                             if (m_rangeStep.Enabled == false)
                             {
                                 m_rangeStep.Enabled = true;
-                                m_rangeStep.Value = (m_rangeStopFreq.Value - m_rangeStartFreq.Value) / (scanpoints);
+                                m_rangeStep.Value = (m_rangeStopFreq.Value - m_rangeStartFreq.Value) / (intervals);
                                 m_rangeStep.Enabled = false;
                             }
                             else
                             {
-                                m_rangeStep.Value = (m_rangeStopFreq.Value - m_rangeStartFreq.Value) / (scanpoints);
+                                m_rangeStep.Value = (m_rangeStopFreq.Value - m_rangeStartFreq.Value) / (intervals);
                             }
                         }
 
