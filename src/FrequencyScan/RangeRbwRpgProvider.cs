@@ -91,12 +91,14 @@ namespace BriroDor.Measurements.FrequencyScan
                 }
             }
 
-            // curVal must equal a table entry exactly. Otherwise the search runs past the end of
-            // the array and throws.
+            // curVal is matched to the nearest table entry.
             int j = 0;
-            while (curVal != RBWSet[j])
+            for (int k = 1; k < RBWSet.Length; k++)
             {
-                j++;
+                if (System.Math.Abs(RBWSet[k] - curVal) < System.Math.Abs(RBWSet[j] - curVal))
+                {
+                    j = k;
+                }
             }
 
             // One tick moves one table entry, clamped to the first or last entry.
