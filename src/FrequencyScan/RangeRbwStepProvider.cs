@@ -94,11 +94,11 @@ namespace BriroDor.Measurements.FrequencyScan
             double valueToUse;
 
             // When an EMC standard is active, each step calls GetNextValueDown/Up with the
-            // original currentValue, not the result of the previous call. For a stepCount of zero
-            // this branch returns 0.0.
+            // result of the previous call. For a stepCount of zero this branch returns
+            // currentValue.
             if (emcStandard != EmcStandard.NONE)
             {
-                valueToUse = 0.0;
+                valueToUse = currentValue;
 
                 if (emcStandard == EmcStandard.CISPR)
                 {
@@ -113,14 +113,14 @@ namespace BriroDor.Measurements.FrequencyScan
                 {
                     for (int i = 0; i < (stepCount * -1); i++)
                     {
-                        valueToUse = this.GetNextValueDown(currentValue, emcStandard);
+                        valueToUse = this.GetNextValueDown(valueToUse, emcStandard);
                     }
                 }
                 else if (stepCount > 0)
                 {
                     for (int i = 0; i < stepCount; i++)
                     {
-                        valueToUse = this.GetNextValueUp(currentValue, emcStandard);
+                        valueToUse = this.GetNextValueUp(valueToUse, emcStandard);
                     }
                 }
                 return valueToUse;
@@ -129,9 +129,9 @@ namespace BriroDor.Measurements.FrequencyScan
             {
                 double[] flatTopRBWSet = (double[])GPSADB["RbwFlattopTable"];
                 int currentIndex = 0;
-                // This scans for the first flattop entry not below currentValue. It runs past the
-                // end of the table if currentValue exceeds every entry.
-                while (currentValue > flatTopRBWSet[currentIndex])
+                // This scans for the first flattop entry not below currentValue. It stops at the
+                // last entry if currentValue exceeds every entry.
+                while (currentIndex < flatTopRBWSet.Length - 1 && currentValue > flatTopRBWSet[currentIndex])
                 {
                     currentIndex++;
                 }
