@@ -68,7 +68,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 // the lowest edge.
                 var isLowestFreq = m_rangeStartFreq[indexThatChanged].Value == (double)_platformDatabase["FreqMin"];
 
-                if (isLowestFreq)
+                if (isLowestFreq && m_rangeState[indexThatChanged].Value)
                 {
                     // turn off all table entries below, because they are disjoint
                     for (int i = indexThatChanged; i > 0; i--)
@@ -83,7 +83,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 // The top edge depends on the input; Input 2 uses its own smaller range limit.
                 var isHighestFrequency = (RFInput)m_rangeInput[indexThatChanged].Value == RFInput.Input2 ? (double)_platformDatabase["RFPreselFreqRangePort2"] : (double)_platformDatabase["FreqMax"];
 
-                if (m_rangeStopFreq[indexThatChanged].Value == isHighestFrequency)
+                if (m_rangeState[indexThatChanged].Value && m_rangeStopFreq[indexThatChanged].Value == isHighestFrequency)
                 {
                     // turn off all table entries above, because they are disjoint
                     for (int i = indexThatChanged; i < (int)RangeParameterStateFactory.numberOfRanges - 1; i++)
