@@ -336,15 +336,15 @@ namespace BriroDor.Measurements.FrequencyScan
                 IImpedanceParameter imp = m_state.SafeGet<IImpedanceParameter>("Impedance");
                 YAxisConversion.ConvertToDbm(
                     traceData, ref returnedTrace, yUnit.Value, imp);
-                // The converted values go through the measurement's source segment, which is
-                // resized to the loaded length, and are then published as the result trace.
-                m_freqScanMeas.SrcArraySeg.Resize(returnedTrace.Length);
-                for (int n = 0; n < returnedTrace.Length; n++)
-                {
-                    m_freqScanMeas.SrcArraySeg[n] = (float)returnedTrace[n];
-                }
-                this.m_resultTrace[(int)traceNum].Value = m_freqScanMeas.SrcArraySeg.GetSAListValue();
             }
+            // The converted values go through the measurement's source segment, which is
+            // resized to the loaded length, and are then published as the result trace.
+            m_freqScanMeas.SrcArraySeg.Resize(returnedTrace.Length);
+            for (int n = 0; n < returnedTrace.Length; n++)
+            {
+                m_freqScanMeas.SrcArraySeg[n] = (float)returnedTrace[n];
+            }
+            this.m_resultTrace[(int)traceNum].Value = m_freqScanMeas.SrcArraySeg.GetSAListValue();
         }
 
         /// <summary>
@@ -459,6 +459,11 @@ namespace BriroDor.Measurements.FrequencyScan
                         index = i + 6;
                     }
                 }
+                else
+                {
+                    dataArray[6] = 0;
+                    index = 6;
+                }
                 // The next block starts right after the last element written by the previous
                 // block.
                 m = index + 1;
@@ -475,6 +480,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 else
                 {
                     dataArray[m] = 0;
+                    index = m;
                 }
                 // The same rule applies to the third block: it starts after the last element
                 // written so far.

@@ -33,6 +33,26 @@ public class EmiJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // The scan data query with only trace 3 updating: six header words (the update flags 0, 0, 1 at 2 to 4), a 0 in
+    // place of each of traces 1 and 2, then trace 3's points.
+    [Fact]
+    public void FrequencyScanScanQueryKeepsAPlaceForEachDisabledTrace()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:FSC"));
+        session.Execute(":TRAC1:FSC:UPD OFF");
+        session.Execute(":TRAC2:FSC:UPD OFF");
+        session.Execute(":TRAC3:FSC:UPD ON");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var scan = Values(session.Execute(":TRAC:FSC? SCAN"));
+        int points = Values(session.Execute(":TRAC:FSC? TRACE3")).Length;
+        Assert.Equal(8 + points, scan.Length);
+        Assert.Equal(new double[] { 0, 0, 1, 0, 0, 0 }, scan.Skip(2).Take(6));
+        Assert.All(scan.Skip(8), v => Assert.NotEqual(0, v));
+    }
+
     // A signal list file whose signal has no RBW (written as "---", as the export writes it) imports: the signal
     // comes in with its detector level and no RBW.
     [Fact]
