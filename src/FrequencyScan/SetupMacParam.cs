@@ -806,6 +806,7 @@ namespace BriroDor.Measurements.FrequencyScan
                                     m_userSweepPoints = Convert.ToInt32(((m_uiStopFreq - m_uiStartFreq) / (double)(((IParameter<double>)m_rangeStepSize[i]).Value))) + 1;
                                     m_userMeasTime = ((IParameter<double>)rangeMeasTime[i]).Value;
                                 }
+                            m_userMeasTime = ((IParameter<double>)rangeMeasTime[i]).Value;
 
 
                             // Calculate the sweep time
@@ -871,6 +872,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
                             double sweepTimeMaxValue = 0.1;
 
+                            m_userScanTime = ((IParameter<double>)rangeSweepTime[i]).Value;
                             if (((IParameter<bool>)rangeSweepTimeMode[i]).Value)
                             {
                                 for (int j = 0; j < m_traceDetector.Size; j++)
@@ -1016,6 +1018,8 @@ namespace BriroDor.Measurements.FrequencyScan
                             rangeParam.VideoBandwidth = 10 * ((IParameter<double>)rangeRBWX[i]).Value;
                             rangeParam.Points = param.Points;
                             rangeParam.SweepTime = param.SweepTime;
+                            if (j < _acgParams.Count - 1)
+                                m_totalRangeTime += param.SweepTime;
                             rangeParam.StepSize = ((IParameter<double>)m_rangeStepSize[i]).Value;
                             rangeParam.StepMeasTime = ((IParameter<double>)rangeMeasTime[i]).Value;
                             rangeParam.StepSizeMode = ((IParameter<bool>)m_rangeStepSizeMode[i]).Value;
@@ -1215,7 +1219,8 @@ namespace BriroDor.Measurements.FrequencyScan
                     // above. Example: ranges of 101 and 201 points that meet at a shared frequency
                     // give 101 + 201 - 1 = 301 points in total, and the second range ends at index
                     // 300. When the range was split into amp-cor chunks, only the last chunk built
-                    // receives this index and adds its sweep time to the total.
+                    // receives this index and adds its sweep time here; earlier chunks add theirs
+                    // in the chunk loop.
                     rangeParam.RangeEndPointIndex = m_totalPoints - 1;
                     prevRangeState = i;
                     m_totalRangeTime += rangeParam.SweepTime;
