@@ -461,7 +461,7 @@ namespace BriroDor.Measurements.FrequencyScan
         public void DoSignalZoom(int selectedSignal)
         {
             // Callers pass a 1-based signal number, which is converted to a 0-based list index
-            // here. The list is only checked for being empty, not for the index being in range.
+            // here. The list is checked for being empty and for the index being in range.
             int targetSignal = selectedSignal - 1; //selectedSignal = 1 ~ m_numSignals => targetSignal = 0 ~ (m_numSignals -1)
 
             double newStartFreq,newStopFreq,halfRange;
@@ -469,6 +469,12 @@ namespace BriroDor.Measurements.FrequencyScan
             if (m_numSignals.Value == 0)
             {
                 PromptSignalListIsEmptyMsg();
+                return;
+            }
+
+            if (targetSignal < 0 || targetSignal >= m_numSignals.Value)
+            {
+                PromptSignalNotInListMsg();
                 return;
             }
 
