@@ -60,7 +60,13 @@ namespace BriroDor.Measurements.FrequencyScan
 
             // The value is snapped so the span splits into whole intervals. Example: span 100 kHz
             // with new_val 30 kHz gives 4 points, so 33.33 kHz is returned.
+            if (new_val <= 0)
+                return curVal;
             int numSteps = (int)((m_stopFrequency.Value - m_startFrequency.Value) / new_val) + 1;
+            if (numSteps < 2)
+            {
+                numSteps = 2;
+            }
             double correctedVal = (m_stopFrequency.Value - m_startFrequency.Value) / (numSteps - 1);
 
             return correctedVal;
