@@ -61,8 +61,12 @@ namespace BriroDor.Measurements.FrequencyScan
             // The requested step is turned into a whole number of intervals across the span, and
             // the span is then divided evenly. Example: span 10 MHz with new_val 3 MHz gives
             // (int)3.33 + 1 = 4 points, so the result is 10/3 ≈ 3.333 MHz.
+            if (new_val <= 0)
+                return curVal;
             int numSteps = (int)((m_stopFrequency.Value - m_startFrequency.Value) / new_val) + 1;
-            // If new_val is larger than the span, numSteps is 1 and this divides by zero.
+            // If new_val is larger than the span, one step covers the whole span.
+            if (numSteps < 2)
+                numSteps = 2;
             double correctedVal = (m_stopFrequency.Value - m_startFrequency.Value) / (numSteps - 1);
 
             return correctedVal;
