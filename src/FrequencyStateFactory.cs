@@ -57,7 +57,7 @@ namespace BriroDor.Measurements
             _infoBw.Value = _infoBw.DefaultValue;
             _infoBw.FormatString = "{0:A5}Hz";
             _infoBw.DisplayName = "Information BW";
-            _infoBw.FormattedValue = "1.0000 kHz";
+            _infoBw.FormattedValue = "5.0000 MHz";
             _infoBw.RpgTicksPerRevolution = 24;
 
 
