@@ -1384,15 +1384,15 @@ namespace BriroDor.Measurements
                 _oldValue = curVal;
             }
 
-	    // Each pass of the loop steps from curVal, never from the last retVal, so a stepCount of 3
-	    // moves one sequence point, the same as 1. When the step crosses the value held before the
+	    // Each pass of the loop steps from the last retVal, so a stepCount of 3 moves three
+	    // sequence points. When the step crosses the value held before the
 	    // last jump (_oldValue), it is pulled back onto that value.
 	    if ((m_type == SequenceTypeEnum.SixPPD) || (m_type == SequenceTypeEnum.ThreePPD) ||
                 (m_type == SequenceTypeEnum.TwoPPD) || (m_type == SequenceTypeEnum.Rpg24PPD))
             {
                 for (int i = 0; i < Math.Abs(stepCount); i++)
                 {
-                    retVal = PPDNextValue(curVal, direction);
+                    retVal = PPDNextValue(retVal, direction);
 
 		    if (((retVal < _oldValue) && (_lastValue > _oldValue) && (curVal != _oldValue) && (direction.Equals(StepDirection.StepDown))) ||
                         ((retVal > _oldValue) && (_lastValue < _oldValue) && (curVal != _oldValue) && (direction.Equals(StepDirection.StepUp))))
@@ -1406,7 +1406,7 @@ namespace BriroDor.Measurements
             {
                 for (int i = 0; i < Math.Abs(stepCount); i++)
                 {
-                    retVal = PowerOfTwoNextValue(curVal, direction);
+                    retVal = PowerOfTwoNextValue(retVal, direction);
 
 		    if (((retVal < _oldValue) && (_lastValue > _oldValue) && (curVal != _oldValue) && (direction.Equals(StepDirection.StepDown))) ||
                         ((retVal > _oldValue) && (_lastValue < _oldValue) && (curVal != _oldValue) && (direction.Equals(StepDirection.StepUp))))
@@ -1420,7 +1420,7 @@ namespace BriroDor.Measurements
             {
                 for (int i = 0; i < Math.Abs(stepCount); i++)
                 {
-                    retVal = HighResRpgNextValue(curVal, direction);
+                    retVal = HighResRpgNextValue(retVal, direction);
 		    if (((retVal < _oldValue) && (_lastValue > _oldValue) && (curVal != _oldValue) && (direction.Equals(StepDirection.StepDown))) ||
                         ((retVal > _oldValue) && (_lastValue < _oldValue) && (curVal != _oldValue) && (direction.Equals(StepDirection.StepUp))))
                     {
