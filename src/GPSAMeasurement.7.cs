@@ -55,9 +55,9 @@ namespace BriroDor.Measurements
             int stepNum = (int)Math.Floor((chunkStopFreq - sweepStartFreqFixed) / pointStep);
             chunkStopFreq = sweepStartFreqFixed + stepNum * pointStep;
             // Truncating the ratio plus one counts both end points; a chunk whose snapped stop
-            // falls below its start by less than one step gives 0 here and is dropped.
+            // lands on a trace point below its start is dropped.
             int chunkPoints = (int)((chunkStopFreq - chunkStartFreq) / pointStep) + 1;
-            if (chunkPoints == 0)
+            if (chunkPoints == 0 || stepNum < Math.Round((chunkStartFreq - sweepStartFreqFixed) / pointStep))
             {
                 return;
             }
