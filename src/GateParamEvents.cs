@@ -52,7 +52,7 @@ namespace BriroDor.Measurements
             /// </summary>
             public void GateLevelLegacyChanged(object sender, EventArgs e)
             {
-                if (GateLevelLegacy == null)
+                if (GateLevelLegacy == null || GateLevelPolarity == null)
                     return;
 
                 if ((LowHigh)GateLevelLegacy.Value == LowHigh.Low)
