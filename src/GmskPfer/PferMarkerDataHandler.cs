@@ -261,7 +261,7 @@ namespace BriroDor.Measurements.GmskPfer
             double locPoint = GetMarkerXIndex(index);
             if (GetMarkerType(index) == MarkerType.Normal)
             {
-                if (locPoint > totalPoints - 1 || locPoint < 0)
+                if (double.IsNaN(locPoint) || locPoint > totalPoints - 1 || locPoint < 0)
                 {
                     return double.NaN;
                 }
@@ -270,7 +270,8 @@ namespace BriroDor.Measurements.GmskPfer
             int mkrReferenceIdx = GetMarkerReference(index) - 1;
             double locRef = GetMarkerAbsXPosition(mkrReferenceIdx);
             double locRefPoint = GetMarkerXIndex(mkrReferenceIdx);
-            if (locPoint > totalPoints - 1 || locPoint < 0
+            if (double.IsNaN(locPoint) || double.IsNaN(locRefPoint)
+                    || locPoint > totalPoints - 1 || locPoint < 0
                     || locRefPoint > totalPoints - 1 || locRefPoint < 0)
             {
                 return double.NaN;
@@ -484,9 +485,8 @@ namespace BriroDor.Measurements.GmskPfer
                 // The search starts from the truncated absolute X position, which is passed
                 // unconverted to the search.
                 int searchStartPoint = (int)GetMarkerAbsXPosition(markerIndex - 1);
-                // The trace searched is the one belonging to the selected marker, which may differ
-                // from the marker being moved.
-                int traceIdx = (int)GetTraceSelected();
+                // The trace searched is the one belonging to the marker being moved.
+                int traceIdx = (int)GetMarkerTrace(markerIndex - 1);
 
                 // The search runs on a copied array held in a reused field.
                 WcdmaCommonUtil.CopyToArray(m_resultTraceArray[traceIdx].Value, ref m_peakSearchTrace);
