@@ -81,7 +81,7 @@ namespace BriroDor.Measurements
 
                     buffer[i] = currentCarrierInterval;
                 }
-                else if(carrierCouplingArray[i].Value) // Maintain backward compatibility
+                else if((0 < clientProvidedDataPointsCount) && carrierCouplingArray[i].Value) // Maintain backward compatibility
                 {
                     buffer[i] = (double)sourceList.Value[0]; // New crrier will get as carrier interval the same value as the first
                 }
