@@ -1073,12 +1073,13 @@ namespace BriroDor.Measurements.Harmonics
             m_mac.SweepTime = base.DataDictionary.SafeGet<ITimeParameter>("DwellTime").Value;
 
             // Auto attenuation runs only when the platform database and the current attenuation,
-            // preamp and enforce flags call for it; otherwise the MAC gets -999 as peak power.
+            // preamp and enforce flags call for it and the auto attenuator exists; otherwise the
+            // MAC gets -999 as peak power.
             bool performAutoAtten = AttenParamFactory.AutoAttenRequired(base.DataDictionary["PlatformDatabase"] as Hashtable,
                 m_ElecAttenAvailable.Value, m_ElecAttenEnable.Value, m_EnforceAutoAtten.Value,
                 (PreAdjustAttenMethod)m_PreAdjustAtten.Value, m_InternalPreampOnOff.Value, m_IsAutoAttenEnabled.Value);
 
-            if (performAutoAtten)
+            if (performAutoAtten && m_AutoAttenMop != null)
             {
                 DoAutoAttenation();
 
