@@ -27,9 +27,9 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 			
 			// Search for closest RBW
 			int currentIndex = 0;
-        	// Finds the first entry >= currentValue. A value above the last entry runs past the
-        	// end of the array.
-        	for (; currentValue > rbwFlattopTable[currentIndex]; currentIndex++);
+        	// Finds the first entry >= currentValue. A value above the last entry stops at the
+        	// last entry of the array.
+        	for (; currentIndex < rbwFlattopTable.Length - 1 && currentValue > rbwFlattopTable[currentIndex]; currentIndex++);
 			
 			// Adjust RBW by 7 steps in requested direction
 			int nextIndex = currentIndex + (stepCount * 7);
