@@ -87,7 +87,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
                 else if (index == -2)
                 {
                     _value = 0;
-                    m_markerDataHandler.SetMarkerAbsXPosition(_value, m_markerDataHandler.GetMarkerAbsXPosition(_value), true);
+                    m_markerDataHandler.SetMarkerAbsXPosition(m_index, m_traceX.Value[_value], false);
                     return curVal;
                 }
                 // The new index is clamped to 0..Length-1 before use, so a large tick count cannot
