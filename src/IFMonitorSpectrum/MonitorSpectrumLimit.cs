@@ -98,9 +98,9 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
                 double span = m_data.SafeGet<IFrequencyParameter>("Span").Value;
                 double centFreq = m_data.SafeGet<IFrequencyParameter>("Center Frequency").Value;
 
-                if (m_spectrum == null)
+                if (m_spectrum == null || m_spectrum.NumPoints != m_traceX.Value.Length)
                 {
-                    //Try to build m_spectrum if it has not been instantiated
+                    //Try to build m_spectrum if it has not been instantiated or its size differs from the trace
                     span = m_traceX.Value[m_traceX.Value.Length - 1] - m_traceX.Value[0];
                     // Midpoint of the trace X range, e.g. X from 100 to 300 gives span 200 and
                     // center 200.
@@ -188,9 +188,8 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 
             if (m_relToCF)
             {
-                // Relative to CF, the passed frequency itself is added, so repFreq becomes
-                // -m_xOffset no matter which freq is passed.
-                xOffset += freq;
+                // Relative to CF, the center frequency is added to the offset.
+                xOffset += m_data.SafeGet<IFrequencyParameter>("Center Frequency").Value;
             }
             if (m_relToRL)
             {
