@@ -2624,13 +2624,12 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 
 				// find the max of the current bargraph
 				double max = -999;
-				// Only the first m_numDetectors entries are scanned. These are not necessarily the
-				// enabled detectors when the active ones are not contiguous.
+				// Only the enabled detectors, listed in m_activeDetectorIdx, are scanned.
 				for (int i = 0; i < m_numDetectors; i++)
 				{
-					if (m_currPower[i].Value > max)
+					if (m_currPower[m_activeDetectorIdx[i]].Value > max)
 					{
-						max = m_currPower[i].Value;
+						max = m_currPower[m_activeDetectorIdx[i]].Value;
 					}
 				}
 				// A maximum still at -999 means no detector produced a value above the sentinel,
