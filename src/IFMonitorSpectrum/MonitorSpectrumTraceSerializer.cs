@@ -349,14 +349,10 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
                 _importRbw = Convert.ToDouble(kvPair[1]);
             }
  
-            // This must run after all settings are parsed. When a recalled setting differs from
-            // the live one, the graph is marked dirty, but the live settings are not changed.
-            CheckImportParametersChanged();
-
             // The detector line is two lines before the data, right after the "Trace,n" line. Enum
             // parsing ignores case.
             kvPair = commaRegex.Split(splitData[offset2 - 2].Trim());
-            m_traceDet[index].Value = (Detector)Enum.Parse(typeof(Detector), kvPair[1], true);
+            Detector importDetector = (Detector)Enum.Parse(typeof(Detector), kvPair[1], true);
 
             retrievedTraceData.Resize(offset3);
             retrievedTraceX.Resize(offset3);
@@ -385,6 +381,11 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 
             if (freqsMatch == true)
             {
+                // This must run after all settings are parsed. When a recalled setting differs from
+                // the live one, the graph is marked dirty, but the live settings are not changed.
+                CheckImportParametersChanged();
+                m_traceDet[index].Value = importDetector;
+
                 // Frequencies Match, set trace
                 if (PerMHzUtilities.PerMHzConversionNeeded(importAmpUnit.Value, m_yAxisUnit.Value) && pre7 == false)
                 {
