@@ -228,6 +228,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
             // Applies the current format to the parameters just built; the format event may fire
             // before this method runs, so it cannot be relied on for the initial state.
             OnFormatTypeChange(this, null);
+            OnByteOrderChange(this, null);
         }
 
 
@@ -283,9 +284,8 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
                 m_retrievedTraceData[i] = (float)convertedData[i];
             }
 
-            // Indexed by the enum value directly, while the query path subtracts one, so load and
-            // query may address different slots for the same trace name.
-            m_dataTrace[(int)traceNum].Value = ListValueUtil.GetSAListValue((IArraySegmentEx<float>)m_retrievedTraceData);
+            // Trace1..Trace3 map to indices 0..2, the same slots the query path reads.
+            m_dataTrace[(int)traceNum - 1].Value = ListValueUtil.GetSAListValue((IArraySegmentEx<float>)m_retrievedTraceData);
 
         }
 
@@ -449,6 +449,11 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
                 m_isNew[i] = true;
             }
 
+            if (m_traceResponseP == null || m_traceLoadP == null)
+            {
+                return;
+            }
+
             // Load and response are switched together so a trace read back can be loaded again in
             // the same format.
             switch (dft)
@@ -507,6 +512,11 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 
         void OnByteOrderChange(object sender, EventArgs e)
         {
+            if (m_traceResponseP == null || m_traceLoadP == null)
+            {
+                return;
+            }
+
             //Byte order Normal = Least significant byte first(LittleEndian)
             //Byte order Swapped = Most significant byte first(BigEndian)
             if (m_byteOrder.Value.Equals(ByteOrderType.LittleEndian))

@@ -92,6 +92,18 @@ public class EmiJobTests
         Assert.All(Values(session.Execute(":FETC:MON?")), v => Assert.True(v < -60));
     }
 
+    // A trace loaded into the IF monitor spectrum's trace 3 reads back from trace 3.
+    [Fact]
+    public void MonitorSpectrumTraceLoadReadsBackFromItsTrace()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        session.Execute(":CONF:MON");
+        session.Execute(":TRAC:MON TRACE3," + string.Join(",", Enumerable.Repeat("-50", 2001)));
+        Assert.All(Values(session.Execute(":TRAC:MON? TRACE3")), v => Assert.Equal(-50, v));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // The disturbance analyzer dwelling on the carrier: no clicks, and its trace (time, level pairs) at the
     // carrier's level; dwelling 100 MHz away, the trace goes on at the noise.
     [Fact]
