@@ -44,7 +44,6 @@ namespace BriroDor.Measurements
             if (scpiNodeSENSe == null)
             {
                 scpiNodeSENSe = scpiRoot.AddChild(@"SENSe");
-                scpiRoot.AddChild(scpiNodeSENSe);
             }
 
             var scpiNode = CreateScpiNode();
