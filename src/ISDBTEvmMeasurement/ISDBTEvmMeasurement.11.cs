@@ -186,7 +186,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                             this.m_macMeas.PeakMERvsSegV, this.m_PkMERvsSegment);
                     }
 
-                    if (this.m_MagEvsSegmentNAvg.Length != this.m_macMeas.MagEvsSegV.Length)
+                    if (this.m_macMeas.MagEvsSegV != null && this.m_MagEvsSegmentNAvg.Length != this.m_macMeas.MagEvsSegV.Length)
                     {
                         this.m_MagEvsSegmentNAvg.Resize(this.m_macMeas.MagEvsSegV.Length);
                         this.m_MagEvsSegment.Resize(this.m_macMeas.MagEvsSegV.Length);
@@ -450,7 +450,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                 }
 
                 // Segment Amplitude Error
-                if (this.m_MagEvsSegmentNAvg.Length != this.m_macMeas.MagEvsSegV.Length)
+                if (this.m_macMeas.MagEvsSegV != null && this.m_MagEvsSegmentNAvg.Length != this.m_macMeas.MagEvsSegV.Length)
                 {
                     this.m_MagEvsSegmentNAvg.Resize(this.m_macMeas.MagEvsSegV.Length);
                     this.m_MagEvsSegment.Resize(this.m_macMeas.MagEvsSegV.Length);
@@ -747,7 +747,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                 ResAmpvsFreqMinSubCF.Value = m_AmpvsFreqMin - m_AmpvsFreqCF;
 
                 //ChanImpRespV
-                if (m_ChannelImpulseResp.Length != this.m_macMeas.ChanImpRespV.Length / 2)
+                if (this.m_macMeas.ChanImpRespV != null && m_ChannelImpulseResp.Length != this.m_macMeas.ChanImpRespV.Length / 2)
                 {
                     m_ChannelImpulseResp.Resize(this.m_macMeas.ChanImpRespV.Length / 2);
                     m_ChannelImpulseResp_Avg.Resize(this.m_macMeas.ChanImpRespV.Length / 2);
@@ -906,7 +906,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                 }
 
                 //ChanImpRespV
-                if (m_ChannelImpulseResp.Length != m_macMeas.ChanImpRespV.Length / 2)
+                if (m_macMeas.ChanImpRespV != null && m_ChannelImpulseResp.Length != m_macMeas.ChanImpRespV.Length / 2)
                 {
                     m_ChannelImpulseResp.Resize(m_macMeas.ChanImpRespV.Length / 2);
                     m_ChannelImpulseResp_Avg.Resize(m_macMeas.ChanImpRespV.Length / 2);
