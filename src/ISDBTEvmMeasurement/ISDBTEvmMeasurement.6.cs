@@ -251,7 +251,8 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                 m_macMeas.NumSegPerSuperSegV.Resize(m_macMeas.NumSuperSeg);
                 // The type list must match SuperSeg Num exactly. The vectors checked below only
                 // need to be at least as long as required, and any extra entries are ignored.
-                if (((ListValue)base.DataDictionary.SafeGet<SAListParameter<int>>("SuperSeg Type").Value).Length == m_macMeas.NumSuperSeg)
+                if (((ListValue)base.DataDictionary.SafeGet<SAListParameter<int>>("SuperSeg Type").Value).Length == m_macMeas.NumSuperSeg
+                    && ((ListValue)base.DataDictionary.SafeGet<SAListParameter<int>>("Vector-Seg Num Per SuperSeg").Value).Length >= m_macMeas.NumSuperSeg)
                 {
                     // Counts how many entries each user vector must supply. A type-1 super-segment
                     // adds one sub-channel, one frequency offset and one modulation entry per
