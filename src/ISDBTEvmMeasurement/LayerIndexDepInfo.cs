@@ -79,8 +79,9 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                     m_Layer.Enabled = false;
                     break;
             }
-            // Indexes the type list without the length check used above.
-            if (m_superSegTypeV.Value[m_superSegIndex.Value] == 0)
+            // Indexes the type list with the same length check used above.
+            if (m_superSegTypeV.Value.Length > m_superSegIndex.Value &&
+                m_superSegTypeV.Value[m_superSegIndex.Value] == 0)
             {
                 // A layer with no segments can't be selected, so B or C falls back to A when its
                 // segment count is 0.
