@@ -997,6 +997,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                 switch (resultIndex)
                 {
                     case 3:
+                    case 21:
                         if (this.MarkerTypeDataArray[(markrNum-1)].Value.Equals(MarkerType.Difference))
                         {
                             int refIndex = this.GetMarkerReference(markrNum - 1);
@@ -1397,6 +1398,11 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                                 break;
 
                             case MarkerTrace.MERVsCarr:
+
+                                if (this._dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value.Equals(XScaleType.Freq))
+                                {
+                                    absX = (this.m_numSubcarr / 2) + (int)Math.Round((absX - this.m_centerFreq) / this.m_carrSpacing_Hz, 0);
+                                }
 
                                 this.m_markerXSubCarrierArray[i].Value = (int)absX - this.m_traceStart;
                                 break;
