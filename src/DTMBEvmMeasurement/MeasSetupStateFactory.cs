@@ -194,9 +194,9 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
 			m_PhNoiseOpt.MaxValue = loMapping.HasSpurAvoidance ? 5 : 3;
 			m_PhNoiseOpt.MinValue = 1;
 			// The default comes from the LO mapping's rule, with 2 as the argument. The current
-			// value, however, starts at 1, not at that default.
+			// value starts at that default, as a preset leaves it.
 			m_PhNoiseOpt.DefaultValue = loMapping.AutoRule_PhaseNoiseOptDefaultValue(2);
-			m_PhNoiseOpt.Value = 1;
+			m_PhNoiseOpt.Value = m_PhNoiseOpt.DefaultValue;
 
 
 			// Measurement Bandwidth

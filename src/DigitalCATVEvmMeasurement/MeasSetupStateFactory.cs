@@ -567,9 +567,9 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement
             m_PhNoiseOpt.MaxValue = mapping.HasSpurAvoidance ? 5 : 3;
             m_PhNoiseOpt.MinValue = 1;
             // The default comes from the LO mapping rule, with 2 passed in. The current value
-            // still starts at 1, so the first value need not equal the default.
+            // starts at that default, as a preset leaves it.
             m_PhNoiseOpt.DefaultValue = mapping.AutoRule_PhaseNoiseOptDefaultValue(2);
-            m_PhNoiseOpt.Value = 1;
+            m_PhNoiseOpt.Value = m_PhNoiseOpt.DefaultValue;
 
             // The remote command is registered only when phase-noise optimization is present or
             // can be added by upgrade. Otherwise this setting has no SCPI command.

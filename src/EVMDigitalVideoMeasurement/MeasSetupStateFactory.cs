@@ -354,9 +354,9 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             m_PhNoiseOpt.MaxValue = loMapping.HasSpurAvoidance ? 5 : 3;
             m_PhNoiseOpt.MinValue = 1;
             // The default is taken from the LO mapping's auto rule, so it can differ between
-            // instruments. The current value starts at 1, which is inside both possible ranges.
+            // instruments. The current value starts at that default, as a preset leaves it.
             m_PhNoiseOpt.DefaultValue = loMapping.AutoRule_PhaseNoiseOptDefaultValue((int)YesNoAuto_Values.Auto);
-            m_PhNoiseOpt.Value = 1;
+            m_PhNoiseOpt.Value = m_PhNoiseOpt.DefaultValue;
 
             //MER vs time
             m_MERMonitorAutoStart.Key = "MERMonitorAutoStart";

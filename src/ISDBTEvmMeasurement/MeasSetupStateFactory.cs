@@ -331,10 +331,9 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                 m_PhNoiseOpt.MaxValue = loMapping.HasSpurAvoidance ? 5 : 3;
                 m_PhNoiseOpt.MinValue = 1;
                 m_PhNoiseOpt.DefaultValue = loMapping.AutoRule_PhaseNoiseOptDefaultValue(2);
-                // Value starts at 1, the minimum, while DefaultValue comes from the LO mapping
-                // rule with 2 passed in, so a preset can move this setting away from its
-                // construction value.
-                m_PhNoiseOpt.Value = 1;
+                // Value starts at DefaultValue, which comes from the LO mapping rule with 2
+                // passed in, so construction and preset give the same setting.
+                m_PhNoiseOpt.Value = m_PhNoiseOpt.DefaultValue;
             }
             #endregion Phase Noise Optimization
         }

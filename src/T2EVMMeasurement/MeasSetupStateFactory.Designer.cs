@@ -490,7 +490,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 			m_PhNoiseOpt.DefaultValue = loMapping.AutoRule_PhaseNoiseOptDefaultValue(2);
 
 			//it looks like we have to set this parameter manually
-			m_PhNoiseOpt.Value = 1;
+			m_PhNoiseOpt.Value = m_PhNoiseOpt.DefaultValue;
 
 			m_MERvsTimeState.Key = "MERvsTimeState";
 			m_MERvsTimeState.DisplayName = "MERvsTimeState";
