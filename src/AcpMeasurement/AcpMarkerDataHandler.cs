@@ -618,9 +618,6 @@ namespace BriroDor.Measurements.AcpMeasurement
 			{
 				noiseBWFactor = NOISEBW_FACTOR_DEFAULT;
 			}
-			// This assignment overrides whichever factor the branches above chose, so the noise
-			// bandwidth used below always equals the RBW.
-			noiseBWFactor = 1.0;
 			double noisebw = noiseBWFactor * m_rbw.Value;
 
 			SAListValue<float> markerTraceValues = GetMarkerTraceValues(index);

@@ -322,9 +322,9 @@ namespace BriroDor.Measurements.IbemMeasurement
                     break;
                 case (int) MarkerTrace.RfSpectrum:
                     span = _dataDictionary.SafeGet<IFrequencyParameter>("Span").Value;
-                    // For the spectrum trace the first point here is offset 50 kHz above the
-                    // span's left edge, so this is not the exact inverse of GetMarkerXIndex.
-                    left = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value - span / 2 + 50000.0;
+                    // For the spectrum trace the first point here is the span's left edge, so
+                    // this is the inverse of GetMarkerXIndex.
+                    left = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value - span / 2;
                     numPoints = _dataDictionary.SafeGet<SAListParameter<float>>("SpectrumTrace").Value.Length;
                     break;
                 default:
@@ -612,11 +612,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             {
                 normFactor = NOISEBW_FACTOR_DEFAULT;
             }
-            // This assignment overrides every branch above, so the noise bandwidth used below
-            // always equals the RBW; the FFT, table and default factors have no effect on the
-            // result.
-            normFactor = 1;
-            // Example: with normFactor 1 and RBW 100 kHz, noiseBW is 100 kHz.
+            // Example: with normFactor 1.06 and RBW 100 kHz, noiseBW is 106 kHz.
             double noiseBW = normFactor * m_rbw.Value;
             var resultY = GetMarkerYValues(index);
 
@@ -716,8 +712,10 @@ namespace BriroDor.Measurements.IbemMeasurement
             if (yValues.Length == 0) { return; }
 
             // Next lower finds the highest point strictly below the current level, anywhere on the
-            // trace; with none, the marker stays.
-            float peakInThisDirection = yValues[(int)GetMarkerXIndex(index)];
+            // trace; with none, or with the marker outside the trace, the marker stays.
+            int currentIndex = (int)GetMarkerXIndex(index);
+            if (currentIndex < 0 || currentIndex >= yValues.Length) { return; }
+            float peakInThisDirection = yValues[currentIndex];
             float maxValue = float.MinValue;
             int xIndex = -1;
 

@@ -230,9 +230,6 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
                 noiseBWFactor = NOISEBW_FACTOR_DEFAULT;
             }
 
-            // important note -- we are forcing NBW factor to 1 here so it doesn't apply
-            noiseBWFactor = 1.0;
-
             double noisebw = noiseBWFactor * m_rbw.Value;
 
             SAListValue<float> val = GetMarkerYValues(index);
