@@ -68,9 +68,14 @@ namespace BriroDor.Measurements.IbemMeasurement
                return;
             }
           
-            // Walks down in 10 dB steps from 50 until the power falls in [ref-10, ref). The bound
+            // Starts at 50, raised in 10 dB steps while the power is at or above it, then walks down
+            // in 10 dB steps until the power falls in [ref-10, ref). The bound
             // check above keeps the loop finite. Then one step is added for headroom. Example: -23
             // stops at ref -20 and gives -10.
+            while (thePower >= yRefVal)
+            {
+                yRefVal = yRefVal + 10;
+            }
             while (true)
             {
                 double lowVal = yRefVal - 10;

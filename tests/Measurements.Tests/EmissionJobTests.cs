@@ -264,6 +264,32 @@ public class EmissionJobTests
         Assert.True(channels[3] < -60 && channels[5] < -60);
     }
 
+    // Y auto scaling of the in-band emission and spurious views over a 55 dBm carrier at the transmit channel:
+    // the reference level is searched above the carrier, ends, and is held at its 30 dBm maximum.
+    [Theory]
+    [InlineData("IBEM", "VIEW1")]
+    public void YAutoScaleOverAStrongCarrierEnds(string meas, string view)
+    {
+        var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+        };
+        foreach (var key in start.EnvironmentVariables.Keys.Cast<string>().Where(k => k.StartsWith("MONO_") && k != "MONO_IOMAP").ToList())
+            start.EnvironmentVariables.Remove(key);
+        start.EnvironmentVariables["SIMULATED_CARRIER"] = "2.402e9,55";
+        using (var program = System.Diagnostics.Process.Start(start))
+        {
+            var scale = ":DISP:" + meas + ":" + view + ":WIND1:TRAC:Y:";
+            program.StandardInput.Write(":INST:SEL Bluetooth\n:CONF:" + meas + "\n:FREQ:CENT 2.402 GHz\n:INIT\n*OPC?\n" + scale + "COUP OFF\n" + scale + "COUP ON\n" + scale + "RLEV?\n");
+            program.StandardInput.Close();
+            var ended = program.WaitForExit(60000);
+            if (!ended) program.Kill();
+            Assert.True(ended);
+            var answers = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("Could not load")).ToArray();
+            Assert.Equal(new[] { "1", "30" }, answers);
+        }
+    }
+
     // Transmit band spurs (GSM mode, E-GSM base station at its middle channel, 942.6 MHz): a carrier of -30 dBm at
     // 950 MHz, inside the transmit band, is the worst spur, 7.4 MHz above the centre and 6 dB over the -36 dBm limit.
     // It runs in a program of its own, for the simulated carrier is a setting of the program.
