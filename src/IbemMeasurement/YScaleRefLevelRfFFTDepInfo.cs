@@ -80,15 +80,14 @@ namespace BriroDor.Measurements.IbemMeasurement
 
                 // Values beyond +/-500 mean no usable peak; falling back to the default also keeps
                 // the downward search from running for a very long time.
-                if (Math.Abs(targetRefLevel) > 500)
+                if (double.IsNaN(targetRefLevel) || Math.Abs(targetRefLevel) > 500)
                 {
                     m_YScaleRefLevel.Value = m_YScaleRefLevel.DefaultValue;
                     return;
                 }
 
-                // Steps down in 10 dB bands from 50 until the target falls in [powerBase-10,
-                // powerBase); a target at or above 50 is never matched, so the loop only ends for
-                // targets below 50.
+                // Steps in 10 dB bands from 50 (up for targets at or above the band, down otherwise)
+                // until the target falls in [powerBase-10, powerBase).
                 while (true)
                 {
                     double lowerLimit = powerBase - 10;
@@ -99,7 +98,7 @@ namespace BriroDor.Measurements.IbemMeasurement
                     }
                     else
                     {
-                        powerBase = powerBase - 10;
+                        powerBase = targetRefLevel >= powerBase ? powerBase + 10 : powerBase - 10;
                     }
                 }
 

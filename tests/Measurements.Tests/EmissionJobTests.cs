@@ -268,6 +268,7 @@ public class EmissionJobTests
     // the reference level is searched above the carrier, ends, and is held at its 30 dBm maximum.
     [Theory]
     [InlineData("IBEM", "VIEW1")]
+    [InlineData("IBEM", "VIEW2")]
     public void YAutoScaleOverAStrongCarrierEnds(string meas, string view)
     {
         var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
