@@ -53,24 +53,24 @@ namespace BriroDor.Measurements.IbspMeasurement
             }
             if (bTrigger && m_YAutoScaling.Value)
             {
-                // Search starts at 50 and walks down, so a peak of 50 or more is never matched
-                // inside the loop.
+                // Search starts at 50 and walks down; a peak of 50 or more is matched by the
+                // first window.
                 double refLvl_tmp = 50.0;
                 bool isMaxPwrFound = false;
                 double newPwr      = m_MaxCurPwr.Value;
 
                 //If Power Value is out of range (detection issue, return to defaults)
-                if (Math.Abs(newPwr) > 500.0)
+                if (Math.Abs(newPwr) > 500.0 || double.IsNaN(newPwr))
                 {
                     m_YScaleRefLevel.Value = m_YScaleRefLevel.DefaultValue;
                 }
                 else{ 
                     while (!isMaxPwrFound)
                     {
-                        // Each step tests the window [refLvl_tmp - 10, refLvl_tmp); for example a
-                        // peak of -23 stops at refLvl_tmp -20.
+                        // Each step tests the window [refLvl_tmp - 10, refLvl_tmp), the first one
+                        // having no upper bound; for example a peak of -23 stops at refLvl_tmp -20.
                         double minPwr = refLvl_tmp - 10.0;
-                        if ((newPwr < refLvl_tmp) && newPwr >= minPwr)
+                        if ((newPwr < refLvl_tmp || refLvl_tmp == 50.0) && newPwr >= minPwr)
                         {
                             isMaxPwrFound = true;
                         }

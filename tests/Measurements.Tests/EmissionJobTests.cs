@@ -269,6 +269,7 @@ public class EmissionJobTests
     [Theory]
     [InlineData("IBEM", "VIEW1")]
     [InlineData("IBEM", "VIEW2")]
+    [InlineData("IBSP", "VIEW1")]
     public void YAutoScaleOverAStrongCarrierEnds(string meas, string view)
     {
         var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
