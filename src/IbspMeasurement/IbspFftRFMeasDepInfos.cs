@@ -53,7 +53,7 @@ namespace BriroDor.Measurements.IbspMeasurement {
                 double newPwr = m_MaxCurPwr.Value + 10.0; //add 10 dB headroom
 
                 //If Power Value is out of range (detection issue, return to defaults)
-                if (Math.Abs(newPwr) > 500.0)
+                if (Math.Abs(newPwr) > 500.0 || double.IsNaN(newPwr))
                 {
                     m_YScaleRefLevel.Value = m_YScaleRefLevel.DefaultValue;
                 }
@@ -67,6 +67,10 @@ namespace BriroDor.Measurements.IbspMeasurement {
                         if ((newPwr < refLvl_tmp) && newPwr >= minPwr)
                         {
                             isMaxPwrFound = true;
+                        }
+                        else if (newPwr >= refLvl_tmp)
+                        {
+                            refLvl_tmp = refLvl_tmp + 10.0;
                         }
                         else
                         {

@@ -270,6 +270,7 @@ public class EmissionJobTests
     [InlineData("IBEM", "VIEW1")]
     [InlineData("IBEM", "VIEW2")]
     [InlineData("IBSP", "VIEW1")]
+    [InlineData("IBSP", "VIEW2")]
     public void YAutoScaleOverAStrongCarrierEnds(string meas, string view)
     {
         var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
