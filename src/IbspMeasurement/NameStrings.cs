@@ -186,10 +186,10 @@ namespace BriroDor.Measurements.IbspMeasurement
     {
         public const string InfoBw = "InfoBw";
         /// <summary>
-        /// This value is FGainForScpi, not prefixed with IF like the constant name, and matches no
-        /// key set in StateFactoryIF.
+        /// This value is IFGainForScpi, prefixed with IF like the constant name. StateFactoryIF
+        /// sets no key of that name (its IF gain keys are IFGain and IFGainAuto).
         /// </summary>
-        public const string IFGainForScpi = "FGainForScpi";
+        public const string IFGainForScpi = "IFGainForScpi";
         public const string IFFlatnessOnOff = "IFFlatnessOnOff";
         public const string PreAdcFilterBw = "PreAdcFilterBw";
         public const string PreAdcFilterBwOnOff = "PreAdcFilterBwOnOff";
