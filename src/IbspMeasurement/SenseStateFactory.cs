@@ -211,9 +211,9 @@ namespace BriroDor.Measurements.IbspMeasurement {
             // The gate delay must fall within ±126 µs and starts at -5 µs.
             m_TimeGuardDelay.MinValue = -126e-6;
             m_TimeGuardDelay.MaxValue = 126e-6;
-            m_TimeGuardDelay.RpgProvider = new ConstantStepProvider(0.01);
+            m_TimeGuardDelay.RpgProvider = new ConstantStepProvider(0.01e-6);
             m_TimeGuardDelay.SaveRecallType = SaveRecallTypes.SweepMeasurementSettings; // For BT only; previously "none"
-            m_TimeGuardDelay.StepProvider = new ConstantStepProvider(0.1);
+            m_TimeGuardDelay.StepProvider = new ConstantStepProvider(0.1e-6);
             m_TimeGuardDelay.Value = -5e-6;
             // The two extra flags passed here, as for sweep time, sync interval and sweep points,
             // are not used for the other commands.
