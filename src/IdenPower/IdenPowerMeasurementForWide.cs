@@ -591,17 +591,17 @@ namespace BriroDor.Measurements.IdenPower
                 if ((slotFmt == IdenSlotFormat.InRand) || (slotFmt == IdenSlotFormat.InResNew61_T)
                     || (slotFmt == IdenSlotFormat.InResNew61_D))
                 {
-                    // The ungated branch selects on gateWindowType just like the gated one.
-                    // windowType is passed in but is never read in this method.
-                    if (gateWindowType == FftWindowType.Rectangular)
+                    // The ungated branch selects on windowType, while the gated one uses gateWindowType.
+                    // gateWindowType is not read in this branch.
+                    if (windowType == FftWindowType.Rectangular)
                     {
                         resBW = 133.34;
                     }
-                    else if (gateWindowType == FftWindowType.Hanning)
+                    else if (windowType == FftWindowType.Hanning)
                     {
                         resBW = 200.0;
                     }
-                    else if (gateWindowType == FftWindowType.FlatTop)
+                    else if (windowType == FftWindowType.FlatTop)
                     {
                         resBW = 509.25;
                     }
@@ -612,15 +612,15 @@ namespace BriroDor.Measurements.IdenPower
                 }
                 else
                 {  // all the others use the low value
-                    if (gateWindowType == FftWindowType.Rectangular)
+                    if (windowType == FftWindowType.Rectangular)
                     {
                         resBW = 50.0;
                     }
-                    else if (gateWindowType == FftWindowType.Hanning)
+                    else if (windowType == FftWindowType.Hanning)
                     {
                         resBW = 75.0;
                     }
-                    else if (gateWindowType == FftWindowType.FlatTop)
+                    else if (windowType == FftWindowType.FlatTop)
                     {
                         resBW = 190.97;
                     }
