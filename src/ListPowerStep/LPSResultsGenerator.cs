@@ -153,7 +153,7 @@ namespace BriroDor.Measurements.ListPowerStep
             m_IQ_MagSqr_Avg.Resize(m_AcqPoints.Value);
 
             m_RawIQDataTrace_Copy.CopyFrom(m_MacMeas.IQ_Volts, 0, 0, 2 * m_AcqPoints.Value);
-            m_MacMeas.IQ_dBm_Avg.CopyTo(m_RfEnvelopeTrace_Copy, 0);
+            m_RfEnvelopeTrace_Copy.CopyFrom(m_MacMeas.IQ_dBm_Avg, 0, 0, m_AcqPoints.Value);
             // The averaged dBm trace is copied again so Go can convert the copy to power without
             // changing the displayed trace.
             m_RfEnvelopeTrace_Copy.CopyTo(m_IQ_MagSqr_Avg, 0);
