@@ -68,14 +68,14 @@ namespace BriroDor.Measurements.ListPowerStep
             // manual reference level is left as is.
             if (doAdjustment && m_YAutoScaling.Value)
             {
-                // The search starts at 50 and steps down by 10, so the reference level always
+                // The search starts at 50 and steps by 10, so the reference level always
                 // lands on a multiple of 10.
                 double resultYRefLevel = 50.0;
                 bool stop = false;
                 double maxPower = m_MaxCurPwr.Value;
 
                 // Invalid max power - gets set to a big negative number. Use default in this case.
-                if (Math.Abs(maxPower) > 500)
+                if (Math.Abs(maxPower) > 500 || double.IsNaN(maxPower))
                 {
                     m_YScaleRefLevel.Value = m_YScaleRefLevel.DefaultValue;
                     return;
@@ -91,10 +91,14 @@ namespace BriroDor.Measurements.ListPowerStep
                     {
                         stop = true;
                     }
+                    else if (maxPower >= resultYRefLevel)
+                    {
+                        // Steps up while the max power is above the band and down while it is
+                        // below; the check above must stay in front of it.
+                        resultYRefLevel += 10;
+                    }
                     else
                     {
-                        // Only steps down, so a max power at or above 50 never stops the loop; the
-                        // check above must stay in front of it.
                         resultYRefLevel -= 10;
                     }
                 } while (!stop);
