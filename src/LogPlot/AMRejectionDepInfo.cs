@@ -10,6 +10,7 @@ namespace BriroDor.Measurements.LogPlot
         IBooleanParameter m_amRejection;
         IEnumParameter m_measType;
         bool m_previousState = false;
+        bool m_inDanl = false;
 
         public AMRejectionDepInfo(IBooleanParameter amRejection, IEnumParameter measType)
             : base(amRejection, typeof(MeasTypeDepInfo))
@@ -37,10 +38,15 @@ namespace BriroDor.Measurements.LogPlot
             {
                 m_previousState = m_amRejection.Value;
                 m_amRejection.Value = false;
+                m_inDanl = true;
             }
             else
             {
-                m_amRejection.Value = m_previousState;
+                if (m_inDanl)
+                {
+                    m_amRejection.Value = m_previousState;
+                }
+                m_inDanl = false;
             }
 
         }
