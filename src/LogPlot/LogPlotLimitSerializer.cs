@@ -99,7 +99,7 @@ namespace BriroDor.Measurements.LogPlot
             tw.WriteLine("Amplitude Unit, dBc/Hz");
             // The offset is written separately, so the exported Y values stay raw and the offset
             // is not applied twice on import.
-            tw.WriteLine("Y Offset, " + _yOffset[index].Value);
+            tw.WriteLine("Y Offset, " + Convert.ToString(_yOffset[index].Value, CultureInfo.InvariantCulture));
             tw.WriteLine(Data);
             var arrayx = _xArray[index];
             var arrayy = _yArray[index];
@@ -107,9 +107,9 @@ namespace BriroDor.Measurements.LogPlot
             var yData = (double[])arrayy.Value.ToArray();
             for (var i = 0; i < xData.Length; i++)
             {
-                // Each value is formatted with the current culture, while import parses with the
+                // Each value is formatted with the invariant culture, as import parses with the
                 // invariant culture. The number format must therefore match for a round trip.
-                var r = string.Format("{0}, {1}", xData[i], yData[i]);
+                var r = string.Format(CultureInfo.InvariantCulture, "{0}, {1}", xData[i], yData[i]);
                 tw.WriteLine(r);
             }
         }
