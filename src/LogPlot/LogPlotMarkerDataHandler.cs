@@ -777,11 +777,10 @@ namespace BriroDor.Measurements.LogPlot
         {
             int startIndex = (int)Math.Round(LogPlotMeasurement.ConvertFreqToIndex(trace.StartOffset, trace.StopOffset, bandLeft));
             int stopIndex = (int)Math.Round(LogPlotMeasurement.ConvertFreqToIndex(trace.StartOffset, trace.StopOffset, bandRight));
-            // The averaging width spans from half an index below startIndex to half an index above
-            // stopIndex. This is one bin wider than the summed range, so the average is slightly
-            // lower than the power divided by the summed bins.
+            // The averaging width spans from half an index below startIndex to half an index below
+            // stopIndex. This matches the summed range, since stopIndex itself is excluded.
             double hzleft = LogPlotMeasurement.ConvertIndexToFreq(trace.StartOffset, trace.StopOffset, startIndex - 0.5);
-            double hzright = LogPlotMeasurement.ConvertIndexToFreq(trace.StartOffset, trace.StopOffset, stopIndex + 0.5);
+            double hzright = LogPlotMeasurement.ConvertIndexToFreq(trace.StartOffset, trace.StopOffset, stopIndex - 0.5);
 
             // This divides total linear power by bandwidth in Hz and returns to dB. A zero power
             // sum gives negative infinity.
