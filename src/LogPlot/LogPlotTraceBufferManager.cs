@@ -18,10 +18,9 @@ namespace BriroDor.Measurements.LogPlot
         {
             lock (m_lock)
             {
-                // The buffers are rebuilt only when none exist or the point count changed. A
-                // change in trace count alone keeps the old array, so traceNum must not grow while
-                // the display point count stays the same.
-                if (m_traceBuffer == null || m_traceBuffer[0].Length != displayPoints)
+                // The buffers are rebuilt when none exist, the point count changed, or more
+                // traces are needed than the current array holds.
+                if (m_traceBuffer == null || m_traceBuffer[0].Length != displayPoints || m_traceBuffer.Length < traceNum)
                 {
                     m_traceBuffer = new double[traceNum][];
 
