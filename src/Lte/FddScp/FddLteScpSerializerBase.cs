@@ -457,7 +457,7 @@ namespace BriroDor.Measurements.Lte.FddScp
                                 if (rbGroupOffset != lastRbSlotNumber + 1)
                                 {
                                     needUseMergedRb = false;
-                                    break;
+                                    continue;
                                 }
                             }
                             lastRbSlotNumber = rbGroupOffset;
