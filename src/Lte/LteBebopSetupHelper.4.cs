@@ -514,8 +514,8 @@ namespace BriroDor.Measurements.Lte
 
                             bool seqNoC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_DmrsGroupCpl_Array")[ulUser].Value;
                             int dmrsGrp = seqNoC ? data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUSCH_DmrsGroup_Array")[ulUser].Value : 0;
-                            bool cycC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_DmrsGroupCpl_Array")[ulUser].Value; //JIRA HALO-3616
-                            int dmrsSeq = cycC ? data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUSCH_DmrsGroup_Array")[ulUser].Value : 0;
+                            bool cycC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_DmrsSeqCpl_Array")[ulUser].Value; //JIRA HALO-3616
+                            int dmrsSeq = cycC ? data.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUSCH_DmrsSeq_Array")[ulUser].Value : 0;
 
                             bool powC = data.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_DmrsPowerCpl_Array")[ulUser].Value;
                             float ampLinear2 = powC ? (float)Math.Pow(10.0, data.SafeGet<IRelativeAmplitudeParameterArray>("DemodLTE_UL_U_PUSCH_DmrsPower_Array")[ulUser].Value / 20.0) : 1;
