@@ -366,10 +366,10 @@ namespace BriroDor.Measurements.Lte
             {
                 try
                 {
-                    // This uses the current culture, unlike the invariant-culture conversions
-                    // beside it. On failure RangeInDbm is not set, yet InputRange is still
+                    // This uses the invariant culture, like the conversions beside it.
+                    // On failure RangeInDbm is not set, yet InputRange is still
                     // removed.
-                    state[RangeInDbm] = ConvertVpkToDbm(Convert.ToDouble(state[LteVsaSetupSerializerBase.InputRange]), impedance);
+                    state[RangeInDbm] = ConvertVpkToDbm(Convert.ToDouble(state[LteVsaSetupSerializerBase.InputRange], CultureInfo.InvariantCulture), impedance);
                 }
                 catch (Exception)
                 {
@@ -474,11 +474,11 @@ namespace BriroDor.Measurements.Lte
             }
 
             IEnumParameter dupLinkType = dataDictionaries[0].SafeGet<IEnumParameter>("DemodLTELinkType");
-            // Carrier 0's link type drives both link and duplex settings in the first dictionary.
+            // Carrier 0's link type and duplex mode drive the link and duplex settings in the first dictionary.
             dupLinkType.Value = (LteLinkType)state["DemodLTEACC0LinkType"];
 
            IEnumParameter  duplexType = dataDictionaries[0].SafeGet<IEnumParameter>("DemodLTEDuplexMode");
-            (duplexType).Value = (LteDuplexDivisionMode)state["DemodLTEACC0LinkType"];
+            (duplexType).Value = (LteDuplexDivisionMode)state["DemodLTEACC0DuplexMode"];
 
             if (recallIndex == LteAdvExtendedCarrier.All)
             {
