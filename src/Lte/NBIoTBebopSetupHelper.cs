@@ -605,7 +605,7 @@ namespace BriroDor.Measurements.Lte
                         bool puschOrDmrsInc = false;
                         bool includeValid = false;
                         currentUserUplinkActive
-                            = data.SafeGet<IBooleanParameterArray>("DemodNBIoT_UL_U_PUSCH_Active_Array")[0].Value;
+                            = data.SafeGet<IBooleanParameterArray>("DemodNBIoT_UL_U_PUSCH_Active_Array")[i].Value;
 
                         // NPUSCH is reported active as soon as any pass sees an active flag.
                         activeU1PUSCH |= currentUserUplinkActive;
@@ -647,16 +647,20 @@ namespace BriroDor.Measurements.Lte
                             bebopVar["nbiotNpuschScIndicationField"] = 
                                 data.SafeGet<IIntParameterArray>("DemodNBIoT_UL_U_Pusch_SubCarrier_IndicationField_Array")[0].Value;
 
-                            int numSlots = data.SafeGet<IIntParameterArray>("DemodNBIoT_UL_U_Pusch_SlotCount_Array")[0].Value;
-                            bebopVar["nbiotDataBurstSlotV"] = new float[numSlots];
-                            bebopVar["nbiotDataBurstUserAllocV"] = new float[numSlots];
+                            int numSlots = data.SafeGet<IIntParameterArray>("DemodNBIoT_UL_U_Pusch_SlotCount_Array")[i].Value;
+                            if (userSlotV == 0)
+                            {
+                                int numBursts = ((float[])bebopVar["nbiotDataBurstEnabledV"]).Length;
+                                bebopVar["nbiotDataBurstSlotV"] = new float[numBursts];
+                                bebopVar["nbiotDataBurstUserAllocV"] = new float[numBursts];
+                            }
                             for (int j = 0; j < numSlots; j++)
                             {
                                 ((float[])bebopVar["nbiotDataBurstEnabledV"])[userSlotV] = 
                                     (dmrsInc || puschInc) ? 1 : 0;
 
                                 int npuschSlot =
-                                    (int)data.SafeGet<IListParameterArray>("DemodNBIoT_UL_U_Slot_PUSCH_SlotStart_Array")[0].Value[j];
+                                    (int)data.SafeGet<IListParameterArray>("DemodNBIoT_UL_U_Slot_PUSCH_SlotStart_Array")[i].Value[j];
 
                                 ((float[])bebopVar["nbiotDataBurstSlotV"])[userSlotV] = npuschSlot;
 
@@ -692,6 +696,7 @@ namespace BriroDor.Measurements.Lte
                 // With no uplink users, both burst analysis and NPUSCH are switched off.
                 bebopVar["nbiotUseDataBurstAnalysis"] = false;
                 bebopVar["nbiotNpuschActive"] = false;
+                bebopVar["nbiotEVMIncludeV"] = new float[3];
             }
 
             // The PRACH setup writes element 2 of nbiotEVMIncludeV, so it runs after the user
