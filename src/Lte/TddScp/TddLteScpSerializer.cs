@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -271,11 +272,11 @@ namespace BriroDor.Measurements.Lte.TddScp
                 // the same name test as above.
                 var sgModel = GetSGModelNode(applicationNode);
                 // Example: a generator frequency of 2.6e9 and a FreqOffset of 1000 give a centre
-                // frequency of 2600001000. Parsing uses the current culture.
-                centerFreq = double.Parse(sgModel["EsgFrequency"].InnerText) + (double) repo.FreqOffset;
+                // frequency of 2600001000. Parsing uses the invariant culture.
+                centerFreq = double.Parse(sgModel["EsgFrequency"].InnerText, CultureInfo.InvariantCulture) + (double) repo.FreqOffset;
                 // Example: a generator amplitude of -20 and a repository Power of 0 give -10,
                 // because 10 dB is always added.
-                amplitude = double.Parse(sgModel["EsgAmplitude"].InnerText) + (double) repo.Power + 10;
+                amplitude = double.Parse(sgModel["EsgAmplitude"].InnerText, CultureInfo.InvariantCulture) + (double) repo.Power + 10;
             }
             catch (InstrumentException) // throw instrument exception although this is not an instrument
             {
@@ -399,9 +400,8 @@ namespace BriroDor.Measurements.Lte.TddScp
             switch (model)
             {
                 case 0: // Basic
-                    // Version 3 basic repositories also get the CSI-RS settings. The version 4
-                    // aggregation type takes the plain basic path here.
-                    if (version == 3)
+                    // Version 3 and version 4 basic repositories also get the CSI-RS settings.
+                    if (version == 3 || version == 4)
                     {
                         RecallLteABasicParameters(data, (IBasicModel) repository);
                     }
