@@ -80,12 +80,12 @@ namespace BriroDor.Measurements.LteAdvCevm
         /// </summary>
         public void ReleaseResources()
         {
-            // Clears every cached parameter and sets all flags true; setup clears the flags again
-            // before use.
+            // Clears every cached parameter and marks every cache invalid so it is rebuilt before
+            // use.
             for (int i = 0; i < 5; i++)
             {
                 BebopParamCache[i].Clear();
-                CacheValidFlags[i] = true;
+                CacheValidFlags[i] = false;
             }
         }
     }
