@@ -58,7 +58,7 @@ namespace BriroDor.Measurements.LteAdvCevm
                 Key = "ProgressPercentage",
                 MinValue = 0,
                 MaxValue = 100,
-                FormatString = "{0:D}",
+                FormatString = "{0:F0}",
                 FormattedValueSuffix = "%",
                 SaveRecallType = SaveRecallTypeFlags.None,
             };
