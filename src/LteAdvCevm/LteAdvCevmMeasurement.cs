@@ -1882,8 +1882,9 @@ namespace BriroDor.Measurements.LteAdvCevm
 						var dblParam = DataDictionary.SafeGet<IDoubleParameter>("TriggerDelayResult");
 						dblParam.Value = _macMeas.TriggerDelay;
 
-						// This line runs even when LteUsed is null, because only the sample count
-						// update above checks for null.
+						// The trace and peak power updates below run only when LteUsed is available.
+						if (LteUsed != null)
+						{
 						LteUsed.CopyTo(m_RawIqDataFloat);
 						var ltUsedSaT = DataDictionary.SafeGet<SAListParameter<float>>("TraceIQFloat");
 						ltUsedSaT.Value = ListValueUtil.GetSAListValue(m_RawIqDataFloat);
@@ -1925,6 +1926,7 @@ namespace BriroDor.Measurements.LteAdvCevm
 						var dtectedPeakPwT = DataDictionary.SafeGet<SAListParameter<float>>("TraceMagSqr");
 						dtectedPeakPwT.Value = ListValueUtil.GetSAListValue(m_MagSquaredData);
 						#endregion
+						}
 					}
 				}
 

@@ -123,6 +123,19 @@ public class LteJobTests
         Assert.Equal(0.0, values[12], 3);
     }
 
+    // Composite EVM in the RF envelope view, whose engine gives no pre-demod time vector: the run still ends cleanly.
+    [Fact]
+    public void LteAdvancedCompositeEvmRunsInTheRfEnvelopeView()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL LTEADVFDD");
+        Assert.Null(session.Execute(":CONF:CEVM"));
+        session.Execute(":DISP:CEVM:VIEW RFEN");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // The composite EVM's carrier settings are parameter sets, one per component carrier, which the measurement
     // joins under :CCARrier<n> itself: a value set for one carrier leaves the others'.
     [Fact]
