@@ -278,8 +278,7 @@ namespace BriroDor.Measurements.LteAdvCommon
                             // The index is cast straight to a carrier value. -1 is passed through
                             // unchanged, and the aggregation imports compare it against
                             // LteAdvExtendedCarrier.All.
-                            ImportLteAdvGlacierSetup(path, (LteAdvExtendedCarrier)index); // the actual recordnumber
-                            break;
+                            return ImportLteAdvGlacierSetup(path, (LteAdvExtendedCarrier)index); // the actual recordnumber
                         }
                         imported = ImportLteGlacierSetup(path, measDataDictionary);
                         break;
@@ -292,8 +291,7 @@ namespace BriroDor.Measurements.LteAdvCommon
                             imported = ImportLteSignalStudioSetup(path, measDataDictionary, index == -1 ? LteUserMappings[0] : LteUserMappings[index]);
                             break;
                         }
-                        ImportLteAdvSignalStudioSetup(path, (LteAdvExtendedCarrier)index);// the actual recordnumber
-                        break;
+                        return ImportLteAdvSignalStudioSetup(path, (LteAdvExtendedCarrier)index);// the actual recordnumber
 
                     default:
                         PostError(ScpiStatusNumber.CouldNotOpenFileRecallCancelled);
@@ -363,11 +361,6 @@ namespace BriroDor.Measurements.LteAdvCommon
                     PostError(ScpiStatusNumber.DataCorruptOrStale);
                     return false;
                 }
-            }
-            else
-            {
-                PostError(ScpiStatusNumber.DataCorruptOrStale);
-                return false;
             }
 
             foreach (var eachMeasurement in _measurementNames)
