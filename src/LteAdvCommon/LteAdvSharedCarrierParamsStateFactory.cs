@@ -84,8 +84,8 @@ public class LteAdvSharedCarrierParamsStateFactory : StateFactoryBase
 			bbiqCFDefault = (double)aIfdb.PDB["BbiqCFDefault"];
 		}
 
-		// Fetches an existing CarrierRefFreq, but the branches below replace it either way. Only
-		// the input-switching variant is skipped when one exists.
+		// Fetches an existing CarrierRefFreq. The branches below only create a new one when
+		// none exists.
 		_refCarrierFreq = data.SafeGetIfExists<IFrequencyParameter>("CarrierRefFreq");
 
         // Reference Frequency for Carrier
@@ -96,7 +96,7 @@ public class LteAdvSharedCarrierParamsStateFactory : StateFactoryBase
             _refCarrierFreq = InputFreqSetParameter.CreateInputFreqSetParameter(
                 "[:SENSe]:CCARrier<>", ":REFerence", aIfdb, "LTEA");
 		}
-        else
+        else if (_refCarrierFreq == null)
         {
             _refCarrierFreq = new FrequencyParameter();
         }
