@@ -45,7 +45,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 			if (_selectedAllocCount != null)
 			{
 				_selectedAllocCount.AfterValueChanged += AfterAllocationCountChanged;
-				AfterAllocationChanged(_selectedAllocCount, null);
+				AfterAllocationCountChanged(_selectedAllocCount, null);
 			}
 		}
 
