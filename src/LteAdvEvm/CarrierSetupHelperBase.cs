@@ -375,6 +375,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             {
                 l.Clear();
             }
+            _crossCCTraces.Clear();
 
             foreach (ViewCCConfig v in _viewCCCfgs)
             {
