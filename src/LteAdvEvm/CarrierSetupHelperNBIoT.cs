@@ -245,6 +245,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     var refCcParamSet = _data.SafeGet<DataDictionary>(LteAdvCevmNameStrings.LteAdvParamSet[(int)refCc]);
                     _nbIoTBebopSetupHelper.NBIoTNumCrsPorts = (LteNumTxAntenna)refCcParamSet.SafeGet<IEnumParameter>("DemodLTENumTxAntenna").Value;
                 }
+                _nbIoTBebopSetupHelper.AcquisitionMethod = acqMode == LteAdvAcquisitionMode.Sequenced ? LteAdvAcquisitionMode.Sequenced : LteAdvAcquisitionMode.Synchronous;
                 _nbIoTBebopSetupHelper.Execute(paramSet, paramCache);
                 // Must follow Execute so it sees the parameters Execute has written.
                 MoveUserEnabledV(ccID, paramCache); // must call after Execute()
