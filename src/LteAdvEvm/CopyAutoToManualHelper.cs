@@ -1179,7 +1179,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 
                             ((IParameter<bool>)curCarrierDataDict.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUSCH_DmrsAlphaCpl_Array")[ueIndex - 1]).Value = true;
                             int pschDmrsAlpha = curCarrierDataDict.SafeGetValue<int>("DemodLTE_Auto_UL_U1_PUSCH_DmrsAlpha");
-                            ((IParameter<int>)curCarrierDataDict.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUSCH_DmrsSeq_Array")[ueIndex - 1]).Value = pschDmrsAlpha;
+                            ((IParameter<int>)curCarrierDataDict.SafeGet<IIntParameterArray>("DemodLTE_UL_U_PUSCH_DmrsAlpha_Array")[ueIndex - 1]).Value = pschDmrsAlpha;
 
                         }
 
@@ -1294,7 +1294,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                         ((IParameter<bool>)curCarrierDataDict.SafeGet<IBooleanParameterArray>("DemodLTE_UL_U_PUCCH_Active_Array")[ueIndex - 1]).Value = true;
 
                         LteInclude pucchInclude = curCarrierDataDict.SafeGetValue<LteInclude>("PucchAutoInclude");
-                        ((IDataObject)curCarrierDataDict.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUSCH_Include_Array")[ueIndex - 1]).Value = pucchInclude;
+                        ((IDataObject)curCarrierDataDict.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUCCH_Include_Array")[ueIndex - 1]).Value = pucchInclude;
                         pucchInclude = curCarrierDataDict.SafeGetValue<LteInclude>("PuschDmrsAutoInclude");
                         ((IDataObject)curCarrierDataDict.SafeGet<IEnumParameterArray>("DemodLTE_UL_U_PUSCH_IncludeDmrs_Array")[ueIndex - 1]).Value = pucchInclude;
                         bool tempValueAutoSync = curCarrierDataDict.SafeGetValue<bool>("DemodLTE_Auto_UL_U1_PUCCH_AutoSync");
@@ -1397,9 +1397,9 @@ namespace BriroDor.Measurements.LteAdvEvm
                             {
                                 int tempValueRow = pucchRow[ueIndex - 1, allocIndex - 1];
                                 int tempPucchFormat = (int)vectorLtePucchFormatPerSlot[tempValueRow];
-                                // The format is stored at the slot index, not at the allocation
-                                // index like the other lists.
-                                valueLteDemodULSlotPucchPucchFormat.SetValue((LteAFormatType)tempPucchFormat, tempValueRow);
+                                // The format is stored at the allocation index, like the other
+                                // lists.
+                                valueLteDemodULSlotPucchPucchFormat.SetValue((LteAFormatType)tempPucchFormat, allocIndex - 1);
 
                                 tempValuePucchFormatUseChannel = curCarrierDataDict.SafeGetValue<bool>("DemodLTE_Auto_UL_U1_PUCCH_UseChParams");
                                 if (tempValuePucchFormatUseChannel)
@@ -1427,6 +1427,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                         ((IParameter<ListValue>)demodUlBoostPucch[ueIndex - 1]).Value = new ListValue((System.Array)valueLteDemodULSlotPucchBoost);
                         ((IParameter<ListValue>)demodUlDmrsPowerPucch[ueIndex - 1]).Value = new ListValue((System.Array)valueLteDemodULSlotPucchDmrsPower);
                         ((IParameter<ListValue>)demodUlN1Pucch[ueIndex - 1]).Value = new ListValue((System.Array)valueLteDemodULSlotPucchN1);
+                        ((IParameter<ListValue>)demodUlN3Pucch[ueIndex - 1]).Value = new ListValue((System.Array)valueLteDemodULSlotPucchN3);
                     }
                 }
                 else
