@@ -83,7 +83,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 Key = "LteAdvEvmProgressPercentage",
                 MinValue = 0,
                 MaxValue = 100,
-                FormatString = "{0:D}",
+                FormatString = "{0:F0}",
                 FormattedValueSuffix = "%",
                 SaveRecallType = SRLayerType.None
             };
