@@ -172,6 +172,12 @@ namespace BriroDor.Measurements.LteAdvEvm
                     removeCharIndex = enumName.IndexOf('-');
                 }
 
+                // The downlink enum member for the cross-carrier in-band emission trace is singular.
+                if (enumName == "CrossCC_Inband_Emissions1")
+                {
+                    enumName = LteAdvEvmDownlinkResult.CrossCC_Inband_Emission1.ToString();
+                }
+
                 LteAdvEvmDownlinkResult tempDownlinkResultEnum = LteAdvEvmDownlinkResult.No_Data;
                 try
                 {
