@@ -655,9 +655,9 @@ namespace BriroDor.Measurements.LteAdvEvm
       {
 
          // Attaching happens only once per trace index; ReleaseWpfResources clears the flag.
-         if (!_actionsInit[index])
+         if (index == -1 || !_actionsInit[index])
          {
-            if (Traces != null)
+            if (Traces != null && index >= 0)
             {
                VsaImmediateAction[] immAct = DataDictionary.SafeGet<VsaImmediateAction[]>(NameStringTrace.YAutoScale);
 
