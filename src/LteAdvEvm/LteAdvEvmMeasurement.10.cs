@@ -735,6 +735,13 @@ namespace BriroDor.Measurements.LteAdvEvm
 
 
                         UpdateScalarResults();
+
+                        // Requests for other carriers still queued are served in turn.
+                        if (!IsRecomputationRequestEmpty())
+                        {
+                            this._inRecomputation = true;
+                            this.OnProcessResults();
+                        }
                     }
                 }
                 else

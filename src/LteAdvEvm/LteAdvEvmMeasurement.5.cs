@@ -869,19 +869,9 @@ namespace BriroDor.Measurements.LteAdvEvm
                 if (this.IsRecomputationRequestEmpty())
                     return null;
 
-                // Drains the whole queue and keeps only the last request; Enqueue has already
-                // folded same-carrier requests into it, so any other requests still queued are
-                // dropped here, not served later.
-                var rr = _recomputationReqQueue.Dequeue();                
-                RecomputationRequest latest = null;
-                while (rr != null)
-                {
-                    latest = rr;
-                    if (_recomputationReqQueue.Count > 0)
-                        rr = _recomputationReqQueue.Dequeue();
-                    else
-                        rr = null;
-                }
+                // Takes only the oldest request; Enqueue has already folded same-carrier requests
+                // together, so any other requests stay queued and are served by later calls.
+                RecomputationRequest latest = _recomputationReqQueue.Dequeue();
 
                 // The history is trimmed before the add, so it can hold MAX_RECOMP_HISTORY_COUNT +
                 // 1 entries, not MAX_RECOMP_HISTORY_COUNT.
