@@ -722,8 +722,8 @@ namespace BriroDor.Measurements.LteAdvEvm
                                     // is marked invalid and left unbound.
                                     if (!this.IsNBIotEnabledTrace(currCfg.CCNumber, currCfg.CCTraceName, dialogLinkType == LteLinkType.Uplink))
                                     {
-                                        // Passes the carrier number as the trace index.
-                                        SetInvalidData(ViewCCConfig.ViewCCIndex.None, currCfg.CCNumber);
+                                        // Marks only the trace at this index.
+                                        SetInvalidData(ViewCCConfig.ViewCCIndex.None, traceIndex);
                                         continue;
                                     }
                                 }
