@@ -186,7 +186,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         {
             LteLinkType dir = (LteLinkType)this.DataDictionary.SafeGet<IEnumParameter>("DemodLTELinkType").Value;
             int i = s.IndexOf("CC");
-            string s2 = "";
+            string s2 = s;
             if (i >= 0) { s2 = s.Substring(0, i + 2) + "n" + s.Substring(i + 3); }
 
             if (s == "Marker Table" || s == "No Data")
