@@ -296,7 +296,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             _mac.BebopOutputList.Clear();
 
             var lteAdvAcqMode = _data.SafeGetValue<LteAdvAcquisitionMode>("LteAdvAcquisitionMode");
-            var enableNlen = _data.SafeGetValue<IBooleanParameter>("NMeasureEnabled").Value;
+            var enableNlen = _data.SafeGet<IBooleanParameter>("NMeasureEnabled").Value;
 
             _carrierSetupHelperNBIoT.UpdateTraceGroup();
             _carrierSetupHelperLte.UpdateTraceGroup();
@@ -382,12 +382,12 @@ namespace BriroDor.Measurements.LteAdvEvm
 
                     if (lteAdvAcqMode == LteAdvAcquisitionMode.Sequenced)
                     {
-                        // In sequenced mode only the first measured carrier adds an acquisition
-                        // config and becomes master. Every engine shares the CalcEngines list, so
-                        // the master can reach the other carriers.
+                        // In sequenced mode each measured carrier adds an acquisition config, and
+                        // only the first becomes master. Every engine shares the CalcEngines list,
+                        // so the master can reach the other carriers.
+                        _mac.AcqConfigs.Add(acqCfg);
                         if (masterIndex < 1)
                         {
-                            _mac.AcqConfigs.Add(acqCfg);
                             calcEngine.IsMaster = true;
                             masterIndex++;
                         }
