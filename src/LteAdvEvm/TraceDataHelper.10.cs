@@ -104,15 +104,12 @@ namespace BriroDor.Measurements.LteAdvEvm
                 int colorIndex = 0;
                 for (int i = 0; i < respColor.Length; i++)
                 {
-                    // Integer division of i by respColor.Length, with i always below that length,
-                    // gives colorIndex 0 on every pass, so mask stays 0 and each entry is written
-                    // as 33.
-                    colorIndex = (int)(i / respColor.Length);
+                    // colorIndex is taken from the color value reported for each subcarrier.
+                    colorIndex = (int)respColor[i];
                     mask = colorIndex;
 
                     // The four thresholds step mask past 6, 15, 24 and 33, so an index of 6
-                    // becomes 7 and an index of 30 becomes 34. With colorIndex stuck at 0, none of
-                    // them fire here.
+                    // becomes 7 and an index of 30 becomes 34.
                     if (mask >= 6)
                     {
                         mask += 1;
@@ -376,9 +373,9 @@ namespace BriroDor.Measurements.LteAdvEvm
 
                 for (int i = 0; i < respColor.Length; i++)
                 {
-                    // As in the arbitrary response, this division is always 0 within the loop, so
-                    // every type entry becomes 33.
-                    colorIndex = (int)(i / respColor.Length);
+                    // As in the arbitrary response, colorIndex is taken from each subcarrier's
+                    // color value.
+                    colorIndex = (int)respColor[i];
                     mask = colorIndex;
 
                     if (mask >= 6)
