@@ -121,6 +121,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             // analysis start and the measurement offset, so a marker slot earlier than both gives
             // a negative row.
             int symIdx = markerSlot - AnalysisStartSlotIdx - offsetInSlots;
+            if (symIdx >= numSyms)
+                symIdx = numSyms - 1;
+            if (symIdx < 0)
+                symIdx = 0;
             // Calculate boundary number
             int boundaryNum = 0;
             for (int rbIdx = 0; rbIdx < numRB; rbIdx++)
@@ -618,9 +622,6 @@ namespace BriroDor.Measurements.LteAdvEvm
                 state["XSegmentLen"] = numRB;
             state["XOffset"] = 3.0 * symbolAdjust;
             state["XSegmentOffset"] = 3.0 * symbolAdjust;
-            // Overwrites the segment step set two lines earlier with the symbol adjustment; PRACH
-            // uplink overrides it again below.
-            state["XSegmentDelta"] = symbolAdjust;
 
             if (!isDownlink && !IsNBIoTCarriers[ccIndex] && isPrachAnalysis)
                 state["XSegmentDelta"] = GetFrameDuration(dataDictionary, bebopParam, ccIndex);
