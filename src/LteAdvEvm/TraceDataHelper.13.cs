@@ -501,8 +501,8 @@ namespace BriroDor.Measurements.LteAdvEvm
                                     // The loop stops at the first -999 entry or at the end of the
                                     // decoded range, so a short subframe prints only its leading
                                     // values.
-                                    if (lteDetPhichAckNackCA[dataSetIndex] == -999
-                                        || dataSetIndex >= numDecodedPhichSF)
+                                    if (dataSetIndex >= numDecodedPhichSF
+                                        || lteDetPhichAckNackCA[dataSetIndex] == -999)
                                     {
                                         break;
                                     }
@@ -523,10 +523,10 @@ namespace BriroDor.Measurements.LteAdvEvm
                                     newLine = true;
                                     dataSetIndex++;
                                 }
-                                // This lookup happens before the index check, so it reads one
-                                // element past the last printed value.
-                                if (lteDetPhichAckNackCA[dataSetIndex] == -999
-                                    || dataSetIndex >= numDecodedPhichSF)
+                                // The index check comes before the lookup, so nothing past the
+                                // decoded range is read.
+                                if (dataSetIndex >= numDecodedPhichSF
+                                    || lteDetPhichAckNackCA[dataSetIndex] == -999)
                                 {
                                     break;
                                 }
