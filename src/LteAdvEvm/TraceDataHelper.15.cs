@@ -279,13 +279,9 @@ namespace BriroDor.Measurements.LteAdvEvm
                         int iStartCqi = startIndex * procPucchCqiVecSize;
 
                         // A negative index (before the measurement start) or one past the decoded
-                        // count skips the entry. Because this continue acts on the sfn loop, the
-                        // PUSCH part for this subframe is skipped as well.
-                        if (startIndex < 0 || startIndex >= nPucchSf)
-                        {
-                            continue;
-                        }
-
+                        // count skips the PUCCH entries. The PUSCH part for this subframe still
+                        // runs.
+                        if (startIndex >= 0 && startIndex < nPucchSf)
                         for (int j = 0; j < maxMumberOfDecodedPucchPerSF; j++)
                         {
                             // -999 marks a missing value. The first unused RNTI slot ends this
@@ -671,6 +667,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                             uplinkDecodeInfoStaticUnits += @",";
                             // Advances to the next entry of this subframe's reserved block.
                             startIndex++;
+                            iStartCqi += procPucchCqiVecSize;
                         }
                     }
 
@@ -1030,6 +1027,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                             uplinkDecodeInfoStaticNames += string.Format(@",PUSCH_F{0}_SF{1}IE#{2}", i, sfn, j);
                             uplinkDecodeInfoStaticUnits += @",";
                             startIndex++;
+                            iStartCqi += procCqiVecSize;
                         }
                     }
                 }
