@@ -313,8 +313,9 @@ namespace BriroDor.Measurements.LteAdvEvm
             state[BriroDor.Measurements.VSA.TraceState.TrcLedBits] = 32;
 
             // Marker search range
-            int fdSpanValidMin = Convert.ToInt32(Math.Floor(freqValidMin - xStart) / resolution + 0.4999999);
-            int fdSpanValidMax = Convert.ToInt32(Math.Floor(freqValidMax - xStart) / resolution + 0.5000001);
+            // With a zero bin spacing the limits fall outside the bin bounds, so both are removed.
+            int fdSpanValidMin = (resolution != 0.0) ? Convert.ToInt32(Math.Floor(freqValidMin - xStart) / resolution + 0.4999999) : int.MinValue;
+            int fdSpanValidMax = (resolution != 0.0) ? Convert.ToInt32(Math.Floor(freqValidMax - xStart) / resolution + 0.5000001) : int.MaxValue;
             // specLen is the part of the trace inside the IF bandwidth without the 1.28 margin.
             // For traceSize 1048 it is 819, so binBoundMin = 114 and binBoundMax = 933.
             int specLen = Convert.ToInt32(traceSize / 1.28 + 0.51); // 1.28 margin is for IF filter usage
