@@ -131,7 +131,7 @@ namespace BriroDor.Measurements.LteAdvEvm {
             // max/min block is omitted, so the array must still hold the per-CC entries plus the
             // four emissions entries.
             if ((true == isNonAllocatedCarrierExist) && (0 <= nonAllocatedCarrierIdx)) {
-                summarySize = 4;
+                summarySize = Enumerable.Range(0, numComponentCarriers).Count(k => (k != refCC) && (false == (bool)bebopParams[k][NameStringBP.SummaryParam.lteNonAllocatedCarrier])) * 2 + 4;
             }
 
             short[] summaryIdxs = new short[summarySize];
