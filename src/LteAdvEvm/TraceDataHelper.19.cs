@@ -136,9 +136,8 @@ namespace BriroDor.Measurements.LteAdvEvm
                         }
                         else
                         {
-                            // This keeps the value of the last allocated point in the row, not the
-                            // largest one, because each assignment overwrites the previous value.
-                            maxTraceData = traceData[displayedSlot * rowSize + jj];
+                            // This keeps the largest value among the allocated points in the row.
+                            maxTraceData = System.Math.Max(maxTraceData, traceData[displayedSlot * rowSize + jj]);
                         }
                     }
 
