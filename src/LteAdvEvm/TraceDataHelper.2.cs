@@ -593,7 +593,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 
                 // The SIB1-BR indexes are placed at fixed steps from this base value, skipping one
                 // position for the heading row.
-                var lastValidFrameSummaryKpiIdx = newIndex[iT];
+                var lastValidFrameSummaryKpiIdx = newIndex[iT - 1];
 
                 for (int frameId = 0; frameId < maxSib1Frames; frameId++)
                 {
@@ -632,7 +632,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             if (isDownlink)
             {
 				// If the scale factor is missing, 1.0 is used, which gives a log value of 0.
-				frame_summary_row_info.RsScaleFactor = Math.Log10(SafegetBebopParamOutput<double>(bebopParam, "lteDLRSScaleFactor", 1.00, ccIndex));
+				frame_summary_row_info.RsScaleFactor = 20.0 * Math.Log10(SafegetBebopParamOutput<double>(bebopParam, "lteDLRSScaleFactor", 1.00, ccIndex));
                 // Each update call writes the next row's values and advances idxRow. The calls
                 // must follow the exact order of the setup calls above.
                 UpdateOneRowInFrameSummary(xState, frame_summary_row_info, bebopOutput, "ltePSCHEVM", ref idxRow, "Z-Chu", ccIndex);
@@ -890,7 +890,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                                 if (isRbAutoDetectPowerBased && MathUtil.IsDoubleEqual(allocFlag[userIdx], (double)1.00))
                                 {
                                     checkNums = detPucchFormatPerSlotArray.Count;
-                                    float firstFormat = detPucchFormatPerSlotArray[0];
+                                    float firstFormat = checkNums > 0 ? detPucchFormatPerSlotArray[0] : -999f;
                                     for (int ik = 1; ik < checkNums; ik++)
                                     {
                                         if (!MathUtil.IsDoubleEqual(detPucchFormatPerSlotArray[ik], (double)-999))
