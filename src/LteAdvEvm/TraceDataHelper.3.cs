@@ -89,6 +89,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             int gUsersCount = 1; //Uplink has always one user by default
 
             float[] nprachActiveGroup = null;
+            List<int> userHeadingRows = new List<int>(); // counted rows before each uplink user heading
             string summaryRowNameStrings = string.Empty;
 
             string summaryRowUnitStrings = string.Empty;
@@ -247,8 +248,9 @@ namespace BriroDor.Measurements.LteAdvEvm
                 if (isNprach)
                 {
                     colorIdx[colorIdx_ctr] = 5;
-                    // The NPRACH row is not added to gSummaryAllocationCount. The only counted row
-                    // then is the inactive row.
+                    // The NPRACH row is counted in gSummaryAllocationCount, followed by the
+                    // inactive row.
+                    gSummaryAllocationCount++;
                     SetupOneRowInFrameSummaryUplink(dataState, rowInfo, ref rowSummaryCtr, colorIdx[colorIdx_ctr], "NPRACHUser", "  - NPRACH");
                     summaryRowNameStrings += rowInfo.Names;
                     summaryRowUnitStrings += rowInfo.Units;
@@ -265,6 +267,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                         // Each user gets a label-only heading line before its data rows. This slot
                         // has no counted value, and its value slot is later filled with a blank.
                         dataState[dataState.get_SubKey("SummaryValueAttrib", "Idx", rowSummaryCtr++)] = UserNames[iUser] + ",,0,8,2";
+                        userHeadingRows.Add(gSummaryAllocationCount);
 
                         // A user has rows only when its data burst flag is 1.0. This same test is
                         // repeated in the update loop so the two loops stay in step.
@@ -326,29 +329,30 @@ namespace BriroDor.Measurements.LteAdvEvm
 
             // Each row owns 4 summary values, or 5 when the RNTI column is on. So 7 rows give 28
             // entries, or 35 with decode-based detection.
-            int nNValues = bIsRbAutoDetectDecodeBased ? 5 * gSummaryAllocationCount : 4 * gSummaryAllocationCount;
+            int nNValues = rowInfo.IsRbAutoDetectDecodeBased ? 5 * gSummaryAllocationCount : 4 * gSummaryAllocationCount;
             short[] summaryValueIdxs = new short[nNValues]; // 4 or 5 items for each row
             int pCtr = 0;
             
             // The first value index depends on how many header slots were written before the rows.
-            // Downlink without decode-based detection starts at 7. Uplink and decode-based
-            // downlink start at 8.
-            int start = 8;
-            if (isDownlink)
-                start = bIsRbAutoDetectDecodeBased ? 8 : 7;
+            // It is 7, or 8 when the RNTI header column is shown. Uplink user heading slots are
+            // added per row below.
+            int start = bIsRbAutoDetectDecodeBased ? 8 : 7;
 
             // The stride per row is one more than the value count because each row's first slot is
             // its label cell. For example, with stride 5 and start 7, row 2 uses 17..20.
-            int offset = bIsRbAutoDetectDecodeBased ? 6 : 5;
+            int offset = rowInfo.IsRbAutoDetectDecodeBased ? 6 : 5;
 
-            int count = bIsRbAutoDetectDecodeBased ? 5 : 4;
+            int count = rowInfo.IsRbAutoDetectDecodeBased ? 5 : 4;
 
             // The values are flattened row by row. Row i covers indices i*offset+start through
-            // i*offset+start+count-1.
+            // i*offset+start+count-1, plus one for each uplink user heading slot before it.
             for (short i = 0; i < gSummaryAllocationCount; i++)
             {
+                int headings = 0;
+                foreach (int h in userHeadingRows)
+                    if (h <= i) headings++;
                 for (short j = 0; j < count; j++)
-                    summaryValueIdxs[pCtr++] = (short)(i * offset + start + j);
+                    summaryValueIdxs[pCtr++] = (short)(i * offset + start + headings + j);
             }
 
             dataState["SummaryValueIdxs"] = summaryValueIdxs;
@@ -384,9 +388,9 @@ namespace BriroDor.Measurements.LteAdvEvm
 
             if (isDownlink)
             {
-                // RsScaleFactor is a log10 of a linear factor and is added to relative power in
-                // dB. A factor of 1.0 adds 0.
-                rowInfo.RsScaleFactor = Math.Log10(SafegetBebopParamOutput(bebopParam, "lteDLRSScaleFactor", (double)1.0, ccIndex));
+                // RsScaleFactor is a linear amplitude factor converted to dB and is added to
+                // relative power in dB. A factor of 1.0 adds 0.
+                rowInfo.RsScaleFactor = 20.0 * Math.Log10(SafegetBebopParamOutput(bebopParam, "lteDLRSScaleFactor", (double)1.0, ccIndex));
 
                 #region SYNCH
 
