@@ -524,6 +524,23 @@ namespace BriroDor.Measurements.LteAdvEvm
 
             numRow += 2;
 
+            // DL-only info
+            if (bIsDL)
+            {
+                tmpValues += ",RSTP";
+                tmpValues += ",OSTP";
+                tmpValues += ",RSRP";
+                tmpValues += ",RSSI";
+                tmpValues += ",RSRQ";
+
+                tmpUnits += ",dBm/subcar";
+                tmpUnits += ",dBm";
+                tmpUnits += ",dBm/subcar";
+                tmpUnits += ",dBm";
+                tmpUnits += ",dB";
+                numRow += 5;
+            }
+
 
             // Error Summary section (common)
             tmpValues += ",FreqErr";
@@ -593,8 +610,8 @@ namespace BriroDor.Measurements.LteAdvEvm
             // DL-only power rows
             if (bIsDL)
             {
-                // These five downlink power rows are added even though the NB-IoT names list above
-                // has no RSTP through RSRQ entries.
+                // These five downlink power rows match the RSTP through RSRQ entries in the NB-IoT
+                // names list above.
                 dataState[dataState.get_SubKey("SummaryValueAttrib", "Idx", rowIdx++)] = "RS Tx. Power (Avg),dBm,0,0,1";
                 dataState[dataState.get_SubKey("SummaryValueAttrib", "Idx", rowIdx++)] = "OFDM Sym. Tx. Power,dBm,0,0,1";
                 dataState[dataState.get_SubKey("SummaryValueAttrib", "Idx", rowIdx++)] = "RS Rx. Power (Avg),dBm,0,0,1";
