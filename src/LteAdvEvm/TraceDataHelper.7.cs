@@ -795,6 +795,12 @@ namespace BriroDor.Measurements.LteAdvEvm
 
             ArraySegmentEx<float> iqMeas = (IsNBIoTCarriers[ccIndex]) ? ((ArraySegmentEx<float>)bebopOutput["nbiotMeasLayer0V"]) : ((ArraySegmentEx<float>)bebopOutput["fofdmMeasV"]);
 
+            if (iqMeas == null || iqMeas.Length < 1)
+            {
+                ClearTrace(trace);
+                return;
+            }
+
             // fofdm Ref trace is setup in fofdm meas trace ..
             UpdateIqMeasTraceCore(trace, dataDictionary, bebopOutput, bebopParam, ccIndex, iqMeas);
         }
@@ -811,6 +817,12 @@ namespace BriroDor.Measurements.LteAdvEvm
 
             // NB-IoT uses its own reference vector. LTE uses the fOFDM reference vector.
             ArraySegmentEx<float> iqRef = (IsNBIoTCarriers[ccIndex]) ? ((ArraySegmentEx<float>)bebopOutput["nbiotRefV"]) : ((ArraySegmentEx<float>)bebopOutput["fofdmRefV"]);
+
+            if (iqRef == null || iqRef.Length < 1)
+            {
+                ClearTrace(trace);
+                return;
+            }
 
             // fofdm Ref trace is setup in fofdm meas trace ..
             UpdateIqMeasTraceCore(trace, dataDictionary, bebopOutput, bebopParam, ccIndex, iqRef);
