@@ -286,8 +286,8 @@ namespace BriroDor.Measurements.LteAdvEvm
             {
                 for (int i = 0; i < count; ++i)
                 {
-                    // A NaN from the analyzer displays as "---". A NaN from the convertor instead
-                    // means "leave unconverted", and the raw value is shown.
+                    // A NaN from the analyzer displays as "---". A NaN from the convertor also
+                    // displays as "---".
                     if (Single.IsNaN(ase[i]))
                     {
                         state[state.SubKey("SummaryValue", "Idx", (idx++))] = "---";
@@ -303,7 +303,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                             var out1 = convertor(ase[i], aseCmp, i);
                             if (float.IsNaN(out1))
                             {
-                                state[state.SubKey("SummaryValue", "Idx", (idx++))] = ase[i];
+                                state[state.SubKey("SummaryValue", "Idx", (idx++))] = "---";
                             }
                             else
                             {
