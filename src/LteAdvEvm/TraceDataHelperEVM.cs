@@ -70,7 +70,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             bool isPrachAnalysis = IsPrachAnalysis(bebopParam, ccIndex);
 
             // The subframe X-axis flag follows the same rule as the allocation trace. Uplink cases
-            // other than non-NB-IoT PRACH keep the prior value.
+            // other than non-NB-IoT PRACH clear it.
             if (isDL)
             {
                 dataState.Remove("DemodLTEXAxisSubframeTraces");
@@ -78,6 +78,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             else if (!this.IsNBIoTCarriers[ccIndex] && isPrachAnalysis)
             {
                 dataState["DemodLTEXAxisSubframeTraces"] = true;
+            }
+            else
+            {
+                dataState.Remove("DemodLTEXAxisSubframeTraces");
             }
 
             // HACK: backdoor trick to get LTE UpdateHooks to do our Shuffle2DDataReadAllocation, which takes twice the number
@@ -212,6 +216,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             else if (!this.IsNBIoTCarriers[ccIndex] && isPrachAnalysis)
             {
                 dataState["DemodLTEXAxisSubframeTraces"] = true;
+            }
+            else
+            {
+                dataState.Remove("DemodLTEXAxisSubframeTraces");
             }
 
             dataState["DemodBitsPerSymbol"] = 0;
@@ -403,6 +411,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             else if (!this.IsNBIoTCarriers[ccIndex] && isPrachAnalysis)
             {
                 dataState["DemodLTEXAxisSubframeTraces"] = true;
+            }
+            else
+            {
+                dataState.Remove("DemodLTEXAxisSubframeTraces");
             }
 
             dataState["DemodBitsPerSymbol"] = 0;

@@ -66,8 +66,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             bool isPrachAnalysis = IsPrachAnalysis(bebopParam, ccIndex);
 
             // Downlink always clears the subframe flag. Uplink sets it only for a non-NB-IoT
-            // carrier under PRACH analysis; in any other uplink case it keeps whatever value the
-            // state already held.
+            // carrier under PRACH analysis; in any other uplink case it clears the flag.
             if (isDL)
             {
                 dataState.Remove("DemodLTEXAxisSubframeTraces");
@@ -75,6 +74,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             else if (!this.IsNBIoTCarriers[ccIndex] && isPrachAnalysis)
             {
                 dataState["DemodLTEXAxisSubframeTraces"] = true;
+            }
+            else
+            {
+                dataState.Remove("DemodLTEXAxisSubframeTraces");
             }
 
             dataState["DemodOutPtsPerSym"] = 1;
