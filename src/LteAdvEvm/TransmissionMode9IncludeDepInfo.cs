@@ -11,11 +11,10 @@ namespace BriroDor.Measurements.LteAdvEvm
     public class TransmissionMode9IncludeDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
-        /// TM9 conflicts with TM3. It lists no superiors here, so only the resolver's own
-        /// triggering runs this check.
+        /// TM9 conflicts with TM3, so a TM3 change re-runs this check.
         /// </summary>
         public TransmissionMode9IncludeDepInfo(IDataDictionary dic, string suffixStr)
-            : base(dic.SafeGet<IParameter>("TM9Include"), dic, null,
+            : base(dic.SafeGet<IParameter>("TM9Include"), dic, new string[] { string.Concat("TransmissionMode3IncludeDepInfo", suffixStr) },
             string.Concat("TransmissionMode9IncludeDepInfo", suffixStr))
         {
         }
