@@ -376,9 +376,8 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
                         if (p_CarrierFreqOffset_AutoCalc.Value == true)
                         {
                             int numEUTRARBs = GetNumberOfEUTRARBs((LteBWType)p_ModeDemodLTEBW[referenceCC].Value);
-                            // The reference carrier's own offset is read here but is not added
-                            // into the result below, so the result is relative to the reference
-                            // carrier's center.
+                            // The reference carrier's own offset is read here and added into the
+                            // result below, so the result includes the reference carrier's offset.
                             double refCarrierFreqOffset = (double)_externalObj[referenceCC].Value;
                             // temp counts RBs from the middle of the reference carrier. For
                             // example, 10 MHz gives 50 RBs, and an offset of 30 gives temp = 30 -
@@ -401,7 +400,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
                                 // and offset 7 gives temp 0, so the result is +7500 Hz.
                                 carrierFreqOffset = temp >= 0 ? temp * 180000.0 + 7500.0 : temp * 180000.0 - 7500.0;
                             }
-                            _externalObj[Index].Value = carrierFreqOffset;
+                            _externalObj[Index].Value = refCarrierFreqOffset + carrierFreqOffset;
                         }
                     }
                 }
