@@ -1355,9 +1355,11 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
             var cat = (MeasurementCategory)this._resultCategories[category];
             foreach (MeasurementInfoItemDefinition item in cat.Items)
             {
+                sameNameResultIndex = ResultCount;
+                var itemIndex = item.Appendix as ResultIndex;
                 for (int j = 0; j < ResultCount; j++)
                 {
-                    if (this._ResultSpecList[j].Label == item.Name)
+                    if (itemIndex != null && itemIndex.Index == j)
                     {
                         if (this._ResultSpecList[j].Label == "In-band Emissions worst RB" ||
                             this._ResultSpecList[j].Label == "In-band Emissions worst subcarrier")
