@@ -49,6 +49,14 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
             if (type == LteCevmUlSyncType.PRACH && !prach.Value)
                 type = LteCevmUlSyncType.RS;
 
+            if (type == LteCevmUlSyncType.RS && !pusch.Value)
+            {
+                if (pucch.Value)
+                    type = LteCevmUlSyncType.PUCCH;
+                else if (srs.Value)
+                    type = LteCevmUlSyncType.SRS;
+            }
+
             // It writes only on a real change, to avoid touching the parameter without need.
             if ((LteCevmUlSyncType)ulSyncType.Value != type)
                 ulSyncType.Value = type;
