@@ -744,7 +744,7 @@ namespace BriroDor.Measurements
             for (int userIndex = ulUserCount - 1; userIndex >= 0; userIndex--)
             {
                 int pucchAllocCount = userAllocPucchArray[userIndex].Value;
-                for (int allocIndex = pucchAllocCount - 1; allocIndex > 0; allocIndex--)
+                for (int allocIndex = pucchAllocCount - 1; allocIndex > 0; allocIndex -= 2)
                 {
                     // PUCCH slots are stored in pairs, so the count drops by 2 and two elements
                     // are removed at each step.
