@@ -158,9 +158,9 @@ namespace BriroDor.Measurements.LtePvT
                 else
                 {
                     yMax = yScaleRefLevel.Value;
-                    // If the minimum already lies above the bottom of the ten-division screen, the
-                    // 10 dB per division is kept.
-                    if (minPowerLevel.Value > yMax - 10 * yScaleDiv.Value)
+                    // If the minimum already lies at or above the bottom of the ten-division screen,
+                    // the 10 dB per division is kept.
+                    if (minPowerLevel.Value >= yMax - 10 * yScaleDiv.Value)
                         return;
 
                     // Searches down from the screen bottom for the 10 dB band that holds the
