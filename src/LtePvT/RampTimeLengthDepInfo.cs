@@ -19,6 +19,7 @@ namespace BriroDor.Measurements.LtePvT
         {
             m_bwType = data["ModeLTEPresetToStandardState"] as IEnumParameter;
             m_radioDevice = data["DemodLTELinkType"] as IEnumParameter;
+            m_initialDefault = (_externalObj as ITimeParameter).DefaultValue;
         }
 
         public override void Adjust()
@@ -26,8 +27,8 @@ namespace BriroDor.Measurements.LtePvT
             base.Adjust();
             var observer = _externalObj as ITimeParameter;
 
-            // NB-IoT at 200 kHz uses 40 us and downlink uses 17 us; other cases keep whatever
-            // default was set before.
+            // NB-IoT at 200 kHz uses 40 us and downlink uses 17 us; other cases use the
+            // parameter's original default.
             if ((LteBWType)this.m_bwType.Value == LteBWType.BW_200khz && (LteLinkType)m_radioDevice.Value == LteLinkType.NB_IOT)
             {
                 observer.DefaultValue = 40e-6;
@@ -36,12 +37,17 @@ namespace BriroDor.Measurements.LtePvT
             {
                 observer.DefaultValue = 17e-6;
             }
+            else
+            {
+                observer.DefaultValue = m_initialDefault;
+            }
 
             observer.Value = observer.DefaultValue;
         }
 
         private IEnumParameter m_bwType;
         private IEnumParameter m_radioDevice;
+        private double m_initialDefault;
         #endregion
     }
 }
