@@ -508,7 +508,7 @@ namespace BriroDor.Measurements.LtePvT
             {
                 //Cache the value of PeakPower in case we re-use the generated ACP trace without acquiring new data.
                 //Then a non-zero PeakPower value is needed to pass into Mop for non-autorange modes
-                m_peakPowerHolder.Value = m_autoRangeResults.PeakPower;
+                m_peakPowerHolder.Value = m_autoPowerRangingResults.PeakPower;
             }
         }
 
@@ -531,7 +531,8 @@ namespace BriroDor.Measurements.LtePvT
 
             //LteAdvEntireCarrierInfo at CaCommonDataCreator.CreateCaCommonData cannot garantee m_centerFrequency get updated before the method calling precedes  
             m_autoPowerRangingMop.CentFreq = LteAdvEntireCarrierInfo.ChpCenterFrequency;
-            AutoPowerRanging.AutoRangeResults results = m_autoPowerRangingMop.Operate();
+            m_autoPowerRangingResults = m_autoPowerRangingMop.Operate();
+            AutoPowerRanging.AutoRangeResults results = m_autoPowerRangingResults;
             
             //Cache the value of PeakPower in case we re-use the generated ACP trace without acquiring new data.
             //Then a non-zero PeakPower value is needed to pass into Mop for non-autorange modes
