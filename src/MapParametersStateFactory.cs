@@ -186,8 +186,9 @@ namespace BriroDor.Measurements
 
                 m_MapDlIdCellCouple.Key = prefix + "DemodOfdmaMap_DL_IDCellCouple";
                 m_MapDlIdCellCouple.ElementType = boolElementType;
-                // Only the current value is set here, to a single true entry.
-                m_MapDlIdCellCouple.Value = new ListValue(new bool[] { true });
+                // The default and the current value are both a single true entry.
+                m_MapDlIdCellCouple.DefaultValue = new ListValue(new bool[] { true });
+                m_MapDlIdCellCouple.Value = m_MapDlIdCellCouple.DefaultValue;
 
                 m_MapDlZoneLen.Key = prefix + "DemodOfdmaMap_DL_Len";
                 m_MapDlZoneLen.ElementType = elementType;
