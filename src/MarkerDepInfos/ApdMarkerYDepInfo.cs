@@ -171,7 +171,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
                 int relativeToIndex = (_relativeToArray[index] as IParameter<int>).Value - 1;
                 double RelativeResIndex = 0;
                 if ((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value != firstFreq)
-                    RelativeResIndex = (trace.Length - 1) * ((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value - firstFreq) / (_span as IParameter<double>).Value;
+                    RelativeResIndex = ((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value - firstFreq) / (_span as IParameter<double>).Value;
                 if (HelperFunctions.IsInTheFrequencyRange((_markerAbsXArray[index] as IParameter<double>).Value, (_centerFrequency as IParameter<double>).Value, (_span as IParameter<double>).Value) && HelperFunctions.IsInTheFrequencyRange((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value, (_centerFrequency as IParameter<double>).Value, (_span as IParameter<double>).Value))
                 {
                     Ccl.Api.UI.ListValue relativeToTrace = null;
@@ -186,11 +186,11 @@ namespace BriroDor.Measurements.MarkerDepInfos
                         relativeToTrace = (_traceArray[(_markerTraceArray[relativeToIndex] as IParameter<int>).Value - 1] as IParameter<Ccl.Api.UI.ListValue>).Value;
                     }
                     int mResIndex = (int)Math.Round(resIndex);
-                    int rResIndex = (int)Math.Round(RelativeResIndex);
+                    int rResIndex = (int)Math.Round(Math.Max(0, relativeToTrace.Length - 1) * RelativeResIndex);
                     // Rounded indices are bounds-checked because the two traces may differ in
                     // length.
                     if (mResIndex < trace.Length && rResIndex < relativeToTrace.Length)
-                        (_markerYArray[index] as IParameter<double>).Value = trace[(int)Math.Round(resIndex)] - relativeToTrace[(int)Math.Round(RelativeResIndex)];
+                        (_markerYArray[index] as IParameter<double>).Value = trace[(int)Math.Round(resIndex)] - relativeToTrace[rResIndex];
                     else
                         (_markerYArray[index] as IParameter<double>).Value = double.NaN;
                 }
