@@ -164,8 +164,6 @@ namespace BriroDor.Measurements.MarkerDepInfos
                 // The reference marker's index is derived from its one-based RelativeTo value.
                 int relativeToIndex = (_relativeToArray[index] as IParameter<int>).Value - 1;
                 double RelativeResIndex = 0;
-                if((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value != firstFreq)
-                    RelativeResIndex = (trace.Length - 1) * ((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value - firstFreq) / (_span as IParameter<double>).Value;
                 if(HelperFunctions.IsInTheFrequencyRange((_markerAbsXArray[index] as IParameter<double>).Value, (_centerFrequency as IParameter<double>).Value, (_span as IParameter<double>).Value) && HelperFunctions.IsInTheFrequencyRange((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value, (_centerFrequency as IParameter<double>).Value, (_span as IParameter<double>).Value))
                 {
                     Ccl.Api.UI.ListValue relativeToTrace = null;
@@ -180,6 +178,8 @@ namespace BriroDor.Measurements.MarkerDepInfos
                     {
                         relativeToTrace = (_traceArray[(_markerTraceArray[relativeToIndex] as IParameter<int>).Value - 1] as IParameter<Ccl.Api.UI.ListValue>).Value;
                     }
+                    if((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value != firstFreq)
+                        RelativeResIndex = Math.Max(relativeToTrace.Length - 1, 0) * ((_markerAbsXArray[relativeToIndex] as IParameter<double>).Value - firstFreq) / (_span as IParameter<double>).Value;
                     int mResIndex = (int)Math.Round(resIndex);
                     int rResIndex = (int)Math.Round(RelativeResIndex);
                     // Rounding can reach one past the last point when the two traces differ in
