@@ -155,11 +155,10 @@ namespace BriroDor.Measurements.MarkerDepInfos
 				{
 					if (stopTime != 0)
 					{
-						// Index scales the offset from startTime by stopTime rather than by
-						// (stopTime - startTime), so it lands on the right sample only when
-						// startTime is 0. Example: 1001 points, startTime 0, stopTime 2e-3, absX
-						// 1e-3 gives index 500.
-						index = (trace.Length - 1) * ((absX - startTime) / stopTime);
+						// Index scales the offset from startTime by the span
+						// (stopTime - startTime). Example: 1001 points, startTime 0, stopTime
+						// 2e-3, absX 1e-3 gives index 500.
+						index = (trace.Length - 1) * ((absX - startTime) / (stopTime - startTime));
 					}
 					else
 					{
@@ -194,13 +193,6 @@ namespace BriroDor.Measurements.MarkerDepInfos
 					int		refIndex = m_relativeToArray[markerIndex].Value - 1;
 					double	index2 = 0;
 
-					if (m_markerAbsXArray[refIndex].Value != startTime)
-					{
-						// The reference marker's sample index is computed on its own trace's
-						// length scale using the same formula; the reference trace is assumed to
-						// have as many points as this one.
-						index2 = (trace.Length - 1) * (m_markerAbsXArray[refIndex].Value - startTime) / stopTime;
-					}
 					if (HelperFunctions.IsInTheTimeRange(m_markerAbsXArray[markerIndex].Value, startTime, stopTime)
 						&& HelperFunctions.IsInTheTimeRange(m_markerAbsXArray[refIndex].Value, startTime, stopTime))
 					{
@@ -216,6 +208,12 @@ namespace BriroDor.Measurements.MarkerDepInfos
 						else
 						{
 							refTrace = m_traceArray[m_markerTraceArray[refIndex].Value - 1].Value;
+						}
+						// The reference marker's sample index is computed on its own trace's
+						// length scale using the same formula.
+						if (m_markerAbsXArray[refIndex].Value != startTime)
+						{
+							index2 = (refTrace.Length - 1) * (m_markerAbsXArray[refIndex].Value - startTime) / (stopTime - startTime);
 						}
 
 						// If either trace is empty, the previous Y is left unchanged rather than
