@@ -252,7 +252,7 @@ namespace BriroDor.Measurements
                 // In the paired layout, the scan skips to the end of the doubled block unless this
                 // is an even index whose odd partner is active. Reading currentIndex + 1 needs a
                 // following element.
-                if (isOdd || !(activeState[currentIndex + 1] > 0))
+                if (isOdd || currentIndex + 1 >= activeState.Length || !(activeState[currentIndex + 1] > 0))
                 {
                     if (isOdd)
                     {
