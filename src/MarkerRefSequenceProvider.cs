@@ -38,9 +38,9 @@ namespace BriroDor.Measurements
             //see if we want to do some range limiting
             if (nextValue < m_param.MinValue || nextValue > m_param.MaxValue)
             {
-                // Out-of-range results fall back to the parameter's previous value and post a SCPI
+                // Out-of-range results keep the parameter's current value and post a SCPI
                 // data-out-of-range error.
-                nextValue = m_param.PreviousValue;
+                nextValue = m_param.Value;
 
                 //throw a -222 error on scpi values beyond range.
                 IMessageService msgService = InstrumentServiceProvider.GetService<IMessageService>();
