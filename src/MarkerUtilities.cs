@@ -141,7 +141,7 @@ namespace BriroDor.Measurements
                 ResetDelta(state.SafeGet<IDoubleParameterArray>(keyMap["MarkerY"]), selNum, refNum);
             }
             // now, do the normal marker changing, which takes care of the delta case
-            ParameterUtility.SetIfNeeded(selMkrParam, selNum);
+            ParameterUtility.SetIfNeeded(selMkrParam, selNum + 1);
         }
 
         private static bool IsMarkerModeDelta(IEnumParameterArray markerModeArray, int selectedMkr)
@@ -162,6 +162,7 @@ namespace BriroDor.Measurements
             IDoubleParameter refParam = markerValParam[refNum];
             double selVal = selParam.Value;
             refParam.Value += selVal;
+            selParam.Value = 0;
         }
     }
 }
