@@ -357,7 +357,7 @@ namespace BriroDor.Measurements.MeasurementOperation
             // ceiling stops it.
             while (MathUtil.IsDoubleLess(rfAttn + TOLERANCE, rfMinAttLimit))
             {	/* Increase IF gain */
-                if (rfMixerGainLim < ifGainLim)
+                if (rfMixerGainLim < ifGainLim && ifGainMin > 0)
                 {
                     rfAttn = rfAttn + ifGainMin;	/* RF Attenuator */
                     rfMixerGainLim += ifGainMin;
@@ -370,7 +370,7 @@ namespace BriroDor.Measurements.MeasurementOperation
 
             // Lowers IF gain while attenuation exceeds the maximum, down to the lowest table
             // entry.
-            while (MathUtil.IsDoubleGreater(rfAttn - TOLERANCE, rfMaxAttLimit) && rfMixerGainLim > minimumIFValue)
+            while (MathUtil.IsDoubleGreater(rfAttn - TOLERANCE, rfMaxAttLimit) && rfMixerGainLim > minimumIFValue && ifGainMin > 0)
             {	/* Decrease IF gain */
                 rfAttn = rfAttn - ifGainMin;
                 rfMixerGainLim -= ifGainMin;
@@ -390,12 +390,14 @@ namespace BriroDor.Measurements.MeasurementOperation
             {
                 rfAttn = rfAttn + ifGainMin;
                 success = rfAttn >= rfMinAttLimit;
+                if (ifGainMin <= 0) break;
             }
-            // With a zero step this loop never ends if rfAttn is above the maximum.
+            // With a zero step the limit cannot be reached, so the loop stops after one pass.
             while (MathUtil.IsDoubleGreater(rfAttn - TOLERANCE, rfMaxAttLimit))
             {
                 success = false;
                 rfAttn = rfAttn - ifGainMin;
+                if (ifGainMin <= 0) break;
             }
 
             // Reset all gain factors based on corrected mechAttn
@@ -446,7 +448,7 @@ namespace BriroDor.Measurements.MeasurementOperation
             }
             // Steps back to the last entry at or below the target; if the first entry already
             // exceeds it, index 0 is used.
-            index--;    // current value is too high, revert to last value which fell at or below input value
+            index -= (val > rangeMixIn && index > 1) ? 2 : 1;    // current value is too high, revert to last value which fell at or below input value
             
             ifGain = ifTable[index];
 
@@ -459,7 +461,7 @@ namespace BriroDor.Measurements.MeasurementOperation
         /// Preamp band info to identify the range is hit or not. 
         /// PreampBand is determined by freq,
         /// if freq is not above the preamp low band max freq, use lowband,
-        /// otherwise using highband.
+        /// otherwise using highband when a high band preamp exists.
         /// </summary>
         /// <param name="rangeInDbm"></param>
         /// <param name="currentFreq"></param>
@@ -470,8 +472,8 @@ namespace BriroDor.Measurements.MeasurementOperation
             
             // relative mixer level should be found by the freq
             PreampBand band = PreampBand.Lowband;
-            // Band choice ignores whether a high band preamp exists.
-            if(currentFreq > m_preampLowbandMaxFreq)
+            // Band choice follows whether a high band preamp exists.
+            if(m_preampHighbandExist && currentFreq > m_preampLowbandMaxFreq)
             {
                 band = PreampBand.Highband;
             }            
