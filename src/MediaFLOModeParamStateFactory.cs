@@ -78,7 +78,7 @@ namespace BriroDor.Measurements
             StreamReader fileReader = new StreamReader(ticketsFile);
 
             //Get the number of mobile tv modulation formats;
-            string streamString = fileReader.ReadToEnd().Replace("\r\n", ",");
+            string streamString = fileReader.ReadToEnd().TrimEnd('\r', '\n').Replace("\r\n", ",");
             fileReader.Close();
             string delimStr = ",";
             char[] delimiter = delimStr.ToCharArray();
@@ -89,8 +89,8 @@ namespace BriroDor.Measurements
             for (int i = 0; i < streamArray.Length; i++)
             {
                 // Each field is parsed as an int, so a decimal point, a space or an empty field
-                // throws a FormatException; an empty field appears when the file ends with a line
-                // break or has a blank line.
+                // throws a FormatException; an empty field appears when the file has a blank line
+                // between rows.
                 streamArrayInt[i] = int.Parse(streamArray[i]);
             }
             m_ModFormatsV = new SAListParameter<float>();
