@@ -326,10 +326,9 @@ namespace BriroDor.Measurements
 
         public override int GetHashCode()
         {
-            // The key is compared case-sensitively. The hash also includes the State, so equal
-            // objects can hash differently, and State is null after Dispose, which makes this
-            // throw.
-            return GetType().GetHashCode() ^ Key.GetHashCode() ^ State.GetHashCode();
+            // The key is compared case-sensitively. The hash uses only the type and the key, so it
+            // does not depend on State.
+            return GetType().GetHashCode() ^ Key.GetHashCode();
         }
 
         public override bool Equals(object obj)
