@@ -362,7 +362,7 @@ namespace BriroDor.Measurements
                     throw new KeyNotFoundException(string.Format("{0} key not found", key));
                 }
 
-                if (sourceIndex != index)
+                if (sourceIndex != index && !fromItems.Contains(_metaDataList[sourceIndex]))
                 {
                     fromItems.Add(_metaDataList[sourceIndex]);
                 }
