@@ -144,9 +144,8 @@ namespace BriroDor.Measurements.Misc
             SetRfBurstTrigLevel(data, macMeas, peakPower);
 
             IBooleanParameter triggerDelayState = data.SafeGet<IBooleanParameter>("RFBurst Trigger Delay State");
-            // This stores the parameter object itself, while SetTriggerDelay stores its bool
-            // Value.
-            macMeas.Variables["TriggerDelayState"].Value = triggerDelayState;
+            // This stores the bool Value, as SetTriggerDelay does.
+            macMeas.Variables["TriggerDelayState"].Value = triggerDelayState.Value;
             // When the RF Burst delay is off, the engine delay is forced to 0.0. The delay time is
             // still read from the shared "Trigger Delay" entry.
             macMeas.Variables["TriggerDelay"].Value = triggerDelayState.Value ? 
@@ -167,7 +166,7 @@ namespace BriroDor.Measurements.Misc
             SetTriggerLevel(data, macMeas, TriggerSource.Video, peakPower);
 
             IBooleanParameter triggerDelayState = data.SafeGet<IBooleanParameter>("Video Trigger Delay State");
-            macMeas.Variables["TriggerDelayState"].Value = triggerDelayState;
+            macMeas.Variables["TriggerDelayState"].Value = triggerDelayState.Value;
             // When the Video delay is off, the engine delay is forced to 0.0. The delay time is
             // still read from the shared "Trigger Delay" entry.
             macMeas.Variables["TriggerDelay"].Value = triggerDelayState.Value ?
@@ -400,10 +399,10 @@ namespace BriroDor.Measurements.Misc
             }
             else if (trigSource == TriggerSource.Periodic)
             {
-                IEnumParameter<TriggerSource> periodicTimerSyncSource = data["Periodic Timer Sync Source"] as IEnumParameter<TriggerSource>;
-                // A periodic trigger synced to External2 takes the absolute RF Burst level instead
+                IEnumParameter<PeriodTrigSyncSource> periodicTimerSyncSource = data["Periodic Timer Sync Source"] as IEnumParameter<PeriodTrigSyncSource>;
+                // A periodic trigger synced to RF Burst takes the absolute RF Burst level instead
                 // of the generic trigger level.
-                if (periodicTimerSyncSource != null && periodicTimerSyncSource.Value == TriggerSource.External2)
+                if (periodicTimerSyncSource != null && periodicTimerSyncSource.Value == PeriodTrigSyncSource.RFBurst)
                 {
                     SetRfBurstTrigLevelAbs(data, macMeas);
                 }
@@ -885,10 +884,10 @@ namespace BriroDor.Measurements.Misc
                     }
                     else
                     {
-                        // The absolute level is read here through the relative-amplitude
+                        // The absolute level is read here through the amplitude
                         // interface, while GetRfBurstTrigLevelAbs reads the "Hw" variant. The two
                         // paths can therefore return different absolute values.
-                        retVal = data.SafeGet<IRelativeAmplitudeParameter>("RFBurst Trigger Level Abs").Value;
+                        retVal = data.SafeGet<IAmplitudeParameter>("RFBurst Trigger Level Abs").Value;
                     }
                     break;
                 }
