@@ -98,7 +98,7 @@ namespace BriroDor.Measurements
         {
             ISaveRecallService saveRecall = InstrumentServiceProvider.GetService<ISaveRecallService>();
             string filepath = Path.Combine(saveRecall.GetDataDefaultDirectory(type, null), filename);
-            saveRecall.DoImportDataFromFile(filename, type, index);
+            saveRecall.DoImportDataFromFile(filepath, type, index);
         }
     }
 }
