@@ -74,11 +74,12 @@ namespace BriroDor.Measurements
             "DisplayMode",
             "RatioMode",
             "Impedance",
+            typeof(MmrRatioReferenceDepInfo).Name,
             typeof(MmrAmplitudeUnitDepInfo).Name
             })
         {
             // The superiors passed to the base are the result key, the display mode, the ratio
-            // mode, the impedance and the amplitude unit rule.
+            // mode, the impedance, the ratio reference rule and the amplitude unit rule.
             _result = dic.SafeGet<IAmplitudeParameter>(resultKey);
             _displayMode = dic.SafeGet<IEnumParameter<DisplayMode>>("DisplayMode");
             _ratioMode = dic.SafeGet<IEnumParameter<EnumLogLin>>("RatioMode");
