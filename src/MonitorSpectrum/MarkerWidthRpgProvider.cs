@@ -24,7 +24,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
             // With one sweep point this divides by zero and the result is infinite.
             double delta = m_span.Value / (m_sweepPoints.Value - 1);
             if (curVal <= 0)
-                return delta * 3 * rawTicks;
+                return Math.Max(0, delta * 3 * rawTicks);
             return Math.Max(0, curVal + delta * 2 * rawTicks);
         }
 
