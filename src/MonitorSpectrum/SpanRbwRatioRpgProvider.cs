@@ -50,9 +50,12 @@ namespace BriroDor.Measurements.MonitorSpectrum
 
             if (numTicks >= 0)
             {
-                // Moving up subtracts one because the search already landed on the next larger
+                // Moving up subtracts one when the search already landed on the next larger
                 // entry.
-                rpgValue = rpgValue - 1;
+                if (curVal < spanRbwTable[rpgValue - numTicks])
+                {
+                    rpgValue = rpgValue - 1;
+                }
                 if (rpgValue >= spanRbwTable.Length)
                 {
                     // The index is clamped to the ends of the table, so the result stays between 2
