@@ -28,7 +28,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
 
             // Only the gate defaults change; their current values come into effect at the next
             // preset.
-            m_gateSource.DefaultValue = TriggerSource.Video;
+            m_gateSource.DefaultValue = TriggerSource.PeriodicTimer;
 
             m_gateDelay.DefaultValue = 71e-6;
 

@@ -206,6 +206,16 @@ public class SpectrumJobTests
         Assert.Equal(700, System.Array.IndexOf(trace, trace.Max()));
     }
 
+    // The WiMAX monitor spectrum's preset gates on the periodic timer, which it syncs to the frame.
+    [Fact]
+    public void WimaxMonitorSpectrumGatesOnThePeriodicTimer()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WiMAX");
+        session.Execute(":CONF:MON");
+        Assert.Equal("PERIODICTIMER", session.Execute(":SWE:EGAT:SOUR?"));
+    }
+
     // Log plot (swept phase noise): the carrier is found at 1 GHz, -10 dBm; a clean carrier's phase noise is the
     // noise floor in 1 Hz (-174 dBm/Hz plus the 15 dB noise figure) below it, -149 dBc/Hz at every offset.
     [Fact]
