@@ -168,7 +168,7 @@ namespace BriroDor.Measurements.MsrCevm
                     Key = "ProgressPercentage",
                     MinValue = 0.0,
                     MaxValue = 100.0,
-                    FormatString = "{0:D}",
+                    FormatString = "{0:F0}",
                     FormattedValueSuffix = "%",
                     SaveRecallType = Agilent.SAPhysics.Interfaces17.RecallType.None
                 };
