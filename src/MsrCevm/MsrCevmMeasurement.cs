@@ -816,7 +816,7 @@ namespace BriroDor.Measurements.MsrCevm
         }
 
         /// <summary>
-        /// Codes 0 and 1 are both shown as "Pass". Any other code shows "---".
+        /// Code 0 is shown as "Pass" and code 1 as "Fail". Any other code shows "---".
         /// </summary>
         private string LteResultPassFailConverter(int passFail)
         {
@@ -825,7 +825,7 @@ namespace BriroDor.Measurements.MsrCevm
                 case 0:
                     return "Pass";
                 case 1:
-                    return "Pass";
+                    return "Fail";
                 default:
                     return "---";
             }
