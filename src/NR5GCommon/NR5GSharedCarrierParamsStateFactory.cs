@@ -78,14 +78,14 @@ namespace BriroDor.Measurements.NR5GCommon
             // create a plain frequency parameter.
             _refCarrierFreq = data.SafeGetIfExists<IFrequencyParameter>("CarrierRefFreq");
             // An input freq set parameter holds a separate value per input and is only created
-            // when one is not already in the dictionary. When one is found, it is still replaced
-            // below, by a plain frequency parameter if neither input is supported.
+            // when one is not already in the dictionary. When one is found, it is kept and
+            // configured below.
             if (null == _refCarrierFreq && (m_supportBBIQ || m_supportExtMixing))
             {
                 _refCarrierFreq = InputFreqSetParameter.CreateInputFreqSetParameter("[:SENSe]:CCARrier<>", ":REFerence",
                     activeIFDB, "NR5G") as IFrequencyParameter;
             }
-            else
+            else if (null == _refCarrierFreq)
             {
                 _refCarrierFreq = new FrequencyParameter();
             }
