@@ -157,7 +157,7 @@ namespace BriroDor.Measurements
         /// <summary>
         /// Fixed EQ mode
         /// </summary>
-        public const string FixedEQMode = "MirrorSpectrum";
+        public const string FixedEQMode = "FixedEQMode";
 
         /// <summary>
         /// Specifies the enable category for the SAMM Chart.
