@@ -176,10 +176,13 @@ namespace BriroDor.Measurements
                         _nfeAdaptive.Value = OnOffValue.On;
                     }
                     break;
-                // Unlike the other cases, this one has no null check on _nfeAdaptive.
+                // Like the other cases, this one writes _nfeAdaptive only when it exists.
                 case FullAdaptiveOff.Adaptive:
                     _nfe.Value = OnOffValue.Off;
-                    _nfeAdaptive.Value = OnOffValue.Off;
+                    if (_nfeAdaptive != null)
+                    {
+                        _nfeAdaptive.Value = OnOffValue.Off;
+                    }
                     break;
                 case FullAdaptiveOff.Full:
                     _nfe.Value = OnOffValue.On;
@@ -226,10 +229,13 @@ namespace BriroDor.Measurements
                 }
                 else
                 {
-                    _nfe.Enabled = true;
-                    _nfeAdaptive.Enabled = true;
-                    _nfe.Value = _shadowNFE.Value;
-                    _nfeAdaptive.Value = _shadowNFEAdaptive.Value;
+                    if (!_nfe.Enabled)
+                    {
+                        _nfe.Enabled = true;
+                        _nfeAdaptive.Enabled = true;
+                        _nfe.Value = _shadowNFE.Value;
+                        _nfeAdaptive.Value = _shadowNFEAdaptive.Value;
+                    }
                     SyncToRealStates();
                 }
             }
