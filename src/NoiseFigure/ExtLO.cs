@@ -1,3 +1,4 @@
+using System.Globalization;
 using BriroDor.InstInterfaces;
 using Agilent.TMFrameworkInternal;
 using Agilent.TMFrameworkInternal.InstrumentIO;
@@ -76,7 +77,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 string response = Read();
                 if (response != null)
                 {
-                    double maxFreq = double.Parse(response);
+                    double maxFreq = double.Parse(response, CultureInfo.InvariantCulture);
                     m_ParameterGroup.LOMaxFreq = maxFreq;
                 }
 
@@ -84,7 +85,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 response = Read();
                 if (response != null)
                 {
-                    double minFreq = double.Parse(response);
+                    double minFreq = double.Parse(response, CultureInfo.InvariantCulture);
                     m_ParameterGroup.LOMinFreq = minFreq;
                 }
             }
@@ -122,9 +123,9 @@ namespace BriroDor.Measurements.NoiseFigure
                     sufix = " " + m_ParameterGroup.FreqSuffix;
                 }
 
-                // The double is formatted with the current culture, so the decimal separator
-                // follows the system locale.
-                string cmd = prefix + freq + sufix;
+                // The double is formatted with the invariant culture, so the decimal separator
+                // is always a dot.
+                string cmd = prefix + freq.ToString(CultureInfo.InvariantCulture) + sufix;
                 try
                 {
                     WriteCommond(cmd);
@@ -164,7 +165,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			    onCmd = m_ParameterGroup.AuxiliaryCommand;
 			}
             double Power = m_ParameterGroup.LOPower;
-            string cmd1 = power + Power + sufix;
+            string cmd1 = power + Power.ToString(CultureInfo.InvariantCulture) + sufix;
             string auxCmd = onCmd;
             try
             {
