@@ -85,6 +85,7 @@ namespace BriroDor.Measurements.NoiseFigure
 					m_ExtLOIPAddress.Value = string.Empty;
 					m_SysLOAddress.Value = string.Empty;
 				}
+				m_ExtLOController.SelectingSysLO = false;
 			}
 			else
 			{
@@ -102,6 +103,7 @@ namespace BriroDor.Measurements.NoiseFigure
 						m_ExtLOIPAddress.Value = string.Empty;
 						m_ExtLOAddress.Value = string.Empty;
 					}
+					m_ExtLOController.SelectingDUTLO = false;
 				}
 				else
 				{
