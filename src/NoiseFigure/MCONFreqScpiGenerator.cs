@@ -65,13 +65,12 @@ namespace BriroDor.Measurements.NoiseFigure
         {
             //Default Values
             double defaultStop = NoiseFigureFunctions.GetDefaultStopFreq(m_Data);
-            // Every default below except RF fixed is limited to plus or minus 3.25E11 Hz, which is
+            // Every default below is limited to plus or minus 3.25E11 Hz, which is
             // 325 GHz, and negative values inside that range are allowed.
             const double freqLimit = 3.25E11;
-            // This is the only default built without explicit limits, so the RF fixed value does
-            // not get the plus or minus freqLimit range. Its default of 15.05E11 is 1.505 THz,
-            // which lies outside the freqLimit used by the other defaults.
-            FrequencyDataElement theDefaultRFFixed = new FrequencyDataElement(15.05E11, AccuracyFactory.Fixed(12));
+            // The RF fixed default of 15.05E8 is 1.505 GHz, which lies inside freqLimit like the
+            // IF and LO fixed defaults.
+            FrequencyDataElement theDefaultRFFixed = new FrequencyDataElement(15.05E8, AccuracyFactory.Fixed(12), false, -freqLimit, freqLimit);
             FrequencyDataElement theDefaultRFStart = new FrequencyDataElement(10E6, AccuracyFactory.Fixed(12), false, -freqLimit, freqLimit);
             // All three stop defaults share one value read from the measurement data when the tree
             // is generated, not each time a command runs.
