@@ -290,7 +290,7 @@ namespace BriroDor.Measurements.NoiseFigure
             // An empty measurement list skips this range check entirely.
             if (levelScpiMeasurementFrequencyList.Length > 0)
             {
-                if (levelScpiMeasurementFrequencyList[0] > levelScpiMeasurementFrequencyList[levelScpiMeasurementFrequencyList.Length - 1])
+                if (levelScpiMeasurementFrequencyList[0] < levelScpiMeasurementFrequencyList[levelScpiMeasurementFrequencyList.Length - 1])
                 {
                     minFrequency = levelScpiMeasurementFrequencyList[0];
                     maxFrequency = levelScpiMeasurementFrequencyList[levelScpiMeasurementFrequencyList.Length - 1];

@@ -78,4 +78,21 @@ public class NoiseFigureJobTests
         Assert.Equal("1", session.Execute("*OPC?"));
         Assert.InRange(Values(session.Execute(":FETC:NFIG?"))[7], 14.9, 15.1);
     }
+
+    // An upconverter with a 2 GHz LO measures at 2.01 to 5 GHz, partly above the analyzer's 3.6 GHz: only a list
+    // wholly outside its range is refused, so the sweep runs and FETCh answers (it waits for a skipped sweep).
+    [Fact]
+    public void UpconverterListPartlyInRangeRuns()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:NFIG");
+        session.Execute(":NFIG:CORR:ENR:MODE SPOT");
+        session.Execute(":NFIG:MODE:DUT UPC");
+        session.Execute(":NFIG:MODE:UPC:LOSC:FREQ 2 GHz");
+        session.Execute(":INIT");
+        session.Execute("*OPC?");
+        var fetch = System.Threading.Tasks.Task.Run(() => session.Execute(":FETC:NFIG?"));
+        Assert.True(fetch.Wait(60000));
+        Assert.Equal(13, Values(fetch.Result).Length);
+    }
 }
