@@ -92,6 +92,11 @@ namespace BriroDor.Measurements.NoiseFigure
             // them that are still null.
             InitDataObject(dic);
 
+            if (m_SweepParamType != null)
+            {
+                m_SweepDutParams.SweepParamType = (NoiseFigureEnums.UncertaintyCalcSweepParamType)m_SweepParamType.Value;
+            }
+
             ConnectEvents();
         }
 
