@@ -396,7 +396,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     // the data compares as coded against this band, a fresh scale is calculated.
                     max = calculateRef + 4 * mantScale * expScale;
                     min = calculateRef - 4 * mantScale * expScale;
-                    if (maxTraceValue < max || minTraceValue > min)
+                    if (maxTraceValue < max && minTraceValue > min)
                     {
                         m_CurrentAutoScaleFlag.Value = false;
                         DoAutoScale();
