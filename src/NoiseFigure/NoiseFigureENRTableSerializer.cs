@@ -135,12 +135,11 @@ namespace BriroDor.Measurements.NoiseFigure
 			int count = Frequencies.Length;
 			for (int i = 0; i < count; ++i)
 			{
-				// ToString uses the current culture while import parses the value column with the
-				// invariant culture; under a comma-decimal culture the written line gains extra
-				// commas.
-				tw.Write(Frequencies[i].ToString());
+				// ToString uses the invariant culture, matching how import parses the value
+				// column, so no extra commas appear in the written line.
+				tw.Write(Frequencies[i].ToString(CultureInfo.InvariantCulture));
 				tw.Write(COMMA);
-				tw.Write(Values[i].ToString());
+				tw.Write(Values[i].ToString(CultureInfo.InvariantCulture));
 				tw.Write(NEWLINE);
 
 			}
@@ -216,9 +215,9 @@ namespace BriroDor.Measurements.NoiseFigure
                         }
                         else
                         {
-                            // Plain frequencies are parsed in the current culture while ENR values
-                            // use the invariant culture.
-                            FrequencyArray.Add(Convert.ToDouble(spliter[0]));
+                            // Plain frequencies are parsed in the invariant culture, like ENR
+                            // values.
+                            FrequencyArray.Add(Convert.ToDouble(spliter[0], CultureInfo.InvariantCulture));
                         }
                         // A row without a second field throws IndexOutOfRangeException, and the
                         // whole import stops before any parameter is changed.
@@ -236,7 +235,7 @@ namespace BriroDor.Measurements.NoiseFigure
                         }
                         else
                         {
-                            FrequencyArray.Add(Convert.ToDouble(spliter[0]));
+                            FrequencyArray.Add(Convert.ToDouble(spliter[0], CultureInfo.InvariantCulture));
                         }
                         EnrValuesArray.Add(Convert.ToDouble(spliter[1], CultureInfo.InvariantCulture));
                     }
@@ -253,7 +252,7 @@ namespace BriroDor.Measurements.NoiseFigure
                         }
                         else
                         {
-                            FrequencyArray.Add(Convert.ToDouble(spliter[0]));
+                            FrequencyArray.Add(Convert.ToDouble(spliter[0], CultureInfo.InvariantCulture));
                             EnrValuesArray.Add(Convert.ToDouble(spliter[1], CultureInfo.InvariantCulture));
                         }
                     }
