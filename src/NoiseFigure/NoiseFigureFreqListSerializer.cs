@@ -125,7 +125,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			
 			for (int i = 0; i < count; ++i)
 			{
-				tw.Write(userFreqList[i].ToString());
+				tw.Write(userFreqList[i].ToString(CultureInfo.InvariantCulture));
                 tw.Write(Newline);
 			}
 
@@ -142,7 +142,7 @@ namespace BriroDor.Measurements.NoiseFigure
             count = rfUserFreqList.Length;
             for (int i = 0; i < count; ++i)
             {
-                tw.Write(rfUserFreqList[i].ToString());
+                tw.Write(rfUserFreqList[i].ToString(CultureInfo.InvariantCulture));
                 tw.Write(Newline);
             }
 
@@ -151,7 +151,7 @@ namespace BriroDor.Measurements.NoiseFigure
             count = loUserFreqList.Length;
             for (int i = 0; i < count; ++i)
             {
-                tw.Write(loUserFreqList[i].ToString());
+                tw.Write(loUserFreqList[i].ToString(CultureInfo.InvariantCulture));
                 tw.Write(Newline);
             }
 
@@ -160,7 +160,7 @@ namespace BriroDor.Measurements.NoiseFigure
             count = ifUserFreqList.Length;
             for (int i = 0; i < count; ++i)
             {
-                tw.Write(ifUserFreqList[i].ToString());
+                tw.Write(ifUserFreqList[i].ToString(CultureInfo.InvariantCulture));
                 tw.Write(Newline);
             }
 		}
