@@ -88,7 +88,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			// or removal throws.
 			try
 			{
-				m_Tree.AcquireReaderLock();
+				m_Tree.AcquireWriterLock();
 				// Node paths here are written without the optional brackets used in the SetScpi
 				// strings above.
 				var node = m_Tree.FindNode(":SENSe:NFIGure:FREQuency:STARt");
@@ -111,7 +111,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			}
 			finally
 			{
-				m_Tree.ReleaseReaderLock();
+				m_Tree.ReleaseWriterLock();
 			}
 		}
 		// Switches the SCPI command for RF fixed freq.
@@ -141,7 +141,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			ext.SetScpiQuery(fixedParam, "[:SENSe][:NFIGure]:FREQuency:FIXed");
 			try
 			{
-				m_Tree.AcquireReaderLock();
+				m_Tree.AcquireWriterLock();
 				var node = m_Tree.FindNode(":SENSe:NFIGure:FREQuency:FIXed");
 				if (node != null)
 					m_Tree.RemoveNode(node);
@@ -150,7 +150,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			}
 			finally
 			{
-				m_Tree.ReleaseReaderLock();
+				m_Tree.ReleaseWriterLock();
 			}
 		}
 		#endregion

@@ -16,6 +16,8 @@ namespace Keysight.Ccl.Api.UI.Scpi
 
         public void AcquireReaderLock() { _lock.AcquireReaderLock(Timeout.Infinite); }
         public void ReleaseReaderLock() { _lock.ReleaseReaderLock(); }
+        public void AcquireWriterLock() { _lock.AcquireWriterLock(Timeout.Infinite); }
+        public void ReleaseWriterLock() { _lock.ReleaseWriterLock(); }
 
         public ScpiNode AddNodeToRoot(ScpiNode node) { return Root.AddChild(node); }
         public ScpiNode AddNodeToRoot(string path) { return AddNodeToRoot(path, null, null); }
