@@ -1023,7 +1023,7 @@ namespace BriroDor.Measurements.NoiseFigure
       m_ListModeLocalStopFreq.FormatString = "{0:A13}Hz";
       m_ListModeLocalStopFreq.FormattedValue = "3.00000000000 GHz";
       m_ListModeLocalStopFreq.NanAllowed = false;
-      m_ListModeLocalStopFreq.Value = 10e6;
+      m_ListModeLocalStopFreq.Value = m_ListModeLocalStopFreq.DefaultValue;
       m_ListModeLocalStopFreq.Accuracy = Keysight.Ccl.Api.UI.AccuracyFactory.Complex(11);
       // Lowest stop is 10010 Hz, matching the RF stop limit.
       m_ListModeLocalStopFreq.MinValue = 1e4 + MIN_START_STOP_SPAN;
