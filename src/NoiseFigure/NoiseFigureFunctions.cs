@@ -1279,14 +1279,14 @@ namespace BriroDor.Measurements.NoiseFigure
                 // anything after it is dropped.
                 if (double.IsNaN(tableArray[j]))
                 {
-                    // Returning here skips the column writes below, so col1 and col2 keep their
-                    // previous contents.
-                    return;
+                    // Leaving the loop here still runs the column writes below with the pairs
+                    // read so far.
+                    break;
                 }
 
                 if (double.IsNaN(tableArray[j + 1]))
                 {
-                    return;
+                    break;
                 }
 
                 xyPair.Add(new XYPair(tableArray[j], tableArray[j + 1]));
