@@ -50,9 +50,11 @@ namespace BriroDor.Measurements.NoiseFigure
                 ((IDataObject)m_Data.SafeGet<IListParameterArray>("LimitUpper")[i]).ValueChanged += UpperValueChanged;
                 ((IDataObject)m_Data.SafeGet<IListParameterArray>("LimitX")[i]).ValueChanged += XValueChanged;
 
-                // Run once per limit at hookup so the upper/lower lists and the Upper flag match
+                // Run once per limit at hookup so the Upper flag and the limit trace match
                 // the stored type before any change event fires.
-                TypeValueChanged(m_Data.SafeGet<IEnumParameterArray>("LimitType")[i], EventArgs.Empty);
+                LimitUpperLower limitType = (LimitUpperLower)((IDataObject)m_Data.SafeGet<IEnumParameterArray>("LimitType")[i]).Value;
+                m_LimitHandler[i].Upper = limitType == LimitUpperLower.Upper;
+                UpdateLimitTrace(i, m_LimitHandler[i].Upper);
             }
 
             m_Measurement.ResultsChanged += UpdateDataResults;
