@@ -129,9 +129,9 @@ namespace BriroDor.Measurements.NoiseFigure
             int count = LimitX.Length;
             for (int i = 0; i < count; ++i)
             {
-                tw.Write(LimitX[i].ToString());
+                tw.Write(LimitX[i].ToString(CultureInfo.InvariantCulture));
                 tw.Write(COMMA);
-                tw.Write(LimitY[i].ToString());
+                tw.Write(LimitY[i].ToString(CultureInfo.InvariantCulture));
                 tw.Write(NEWLINE);
             }
         }
