@@ -144,11 +144,11 @@ namespace BriroDor.Measurements.NoiseFigure
             int dataLen = freqs.Length;
             for (int i = 0; i < dataLen; i++)
             {
-                // ToString uses the current culture, while import parses with the invariant
-                // culture; a decimal comma would also collide with the field separator.
-                tw.Write(freqs[i].ToString());
+                // Numbers are written with the invariant culture, matching how import parses
+                // them and keeping the decimal separator apart from the field separator.
+                tw.Write(freqs[i].ToString(CultureInfo.InvariantCulture));
                 tw.Write(COMMA);
-                tw.Write(values[i].ToString());
+                tw.Write(values[i].ToString(CultureInfo.InvariantCulture));
                 tw.Write(NEWLINE);
             }
         }
