@@ -31,8 +31,8 @@ namespace BriroDor.Measurements.NoiseFigure
             m_displayFrequencyList.ValueChanged += new EventHandler(frequencyList_ValueChanged);
         }
         /// <summary>
-        /// The step table is rebuilt only when the list changes, so GetNextValue depends on at
-        /// least one change having arrived first.
+        /// The step table is rebuilt when the list changes, and GetNextValue builds it on first use
+        /// if no change has arrived yet.
         /// </summary>
         void frequencyList_ValueChanged(object sender, EventArgs e)
         {
@@ -80,6 +80,10 @@ namespace BriroDor.Measurements.NoiseFigure
             {
                 // With a step count of zero the marker stays on its current entry.
                 targetIndex = (int)markerIndex;
+            }
+            if (m_StepRule == null)
+            {
+                frequencyList_ValueChanged(m_displayFrequencyList, EventArgs.Empty);
             }
             // Stepping past either end of the list leaves the value unchanged.
             if (targetIndex < 0 || targetIndex >= m_StepRule.Length)
