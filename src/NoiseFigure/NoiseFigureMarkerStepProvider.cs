@@ -30,9 +30,9 @@ namespace BriroDor.Measurements.NoiseFigure
 			m_relativeToArray = dd.SafeGet<IIntParameterArray>("ReferenceTo");
 			m_markerAbsXArray = dd.SafeGet<IDoubleParameterArray>("MarkerAbsX");
 			m_markerXIndex = dd.SafeGet<IDoubleParameterArray>("MarkerXPosition");
-			// The step table is filled only when the frequency list changes, so GetNextValue needs
-			// at least one change first.
+			// The step table is filled here and refreshed whenever the frequency list changes.
 			m_displayFrequencyList.ValueChanged += new EventHandler(frequencyList_ValueChanged);
+			frequencyList_ValueChanged(this, EventArgs.Empty);
 		}
 
 		private void frequencyList_ValueChanged(object sender, EventArgs e)
@@ -93,11 +93,11 @@ namespace BriroDor.Measurements.NoiseFigure
 			// Out-of-range indices clamp to the first or last frequency.
 			if (index < 0)
 			{
-				return m_StepRule[0];
+				index = 0;
 			}
 			if (index >= m_StepRule.Length)
 			{
-				return m_StepRule[m_StepRule.Length - 1];
+				index = m_StepRule.Length - 1;
 			}
 
 			//if marker type is relative, the x index should be relative to the referenceTo index
