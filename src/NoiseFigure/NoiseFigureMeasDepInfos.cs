@@ -56,9 +56,9 @@ namespace BriroDor.Measurements.NoiseFigure
             // if reminder is 0, no need round off
             if (reminder != 0)
             {
-                // This is integer division, so an odd step truncates the threshold. Example: step
-                // 5 gives 2, not 2.5, so a remainder of 2 already rounds up.
-                double divisor   = attenuation_step / 2;// find the value which used to compare the reminder, that is was-used to identify whether it's need to round-off the quotient
+                // Half the step is computed in floating point, so an odd step keeps its exact
+                // midpoint. Example: step 5 gives 2.5, so a remainder of 2 rounds down.
+                double divisor   = attenuation_step / 2.0;// find the value which used to compare the reminder, that is was-used to identify whether it's need to round-off the quotient
                 
                 // the reminder will determine whether to round-off the quotient
                 if (reminder >= divisor)
@@ -134,7 +134,7 @@ namespace BriroDor.Measurements.NoiseFigure
             // if reminder is 0, no need round off
             if (reminder != 0)
             {
-                double divisor   = attenuation_step / 2;// find the value which used to compare the reminder, that is was-used to identify whether it's need to round-off the quotient
+                double divisor   = attenuation_step / 2.0;// find the value which used to compare the reminder, that is was-used to identify whether it's need to round-off the quotient
                 
                 // the reminder will determine whether to round-off the quotient
                 if (reminder >= divisor)
@@ -511,6 +511,7 @@ namespace BriroDor.Measurements.NoiseFigure
             NameStrings.Trace1DataType,
             NameStrings.Trace2DataType,
             NameStrings.SelectedTrace,
+            NameStrings.Layout,
         };
     }
 
