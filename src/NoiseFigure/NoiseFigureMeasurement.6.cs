@@ -334,7 +334,7 @@ namespace BriroDor.Measurements.NoiseFigure
             if (m_CalInProgress)
             {
                 // The calibration ENR is looked up only while calibrating; otherwise calEnrFreq
-                // stays 0, and the table-based loss after the DUT below is looked up at 0.
+                // stays 0 and is not used for the loss after the DUT below.
                 calEnrFreq = NoiseFigureFunctions.GetEnrFreq(DataDictionary, 0, true);
                 m_MacMeas.CalENRValue = (float)m_ENR.GetENR(calEnrFreq, m_MeasValid.Value);
             }
@@ -399,7 +399,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
             if (m_LossAfterDUTMode.Value == LossCompMode.TableBased)
             {
-                m_MacMeas.LossAfterDUTValue = NoiseFigureFunctions.DbmToMWatt(GetLossCompValue(false, calEnrFreq));
+                m_MacMeas.LossAfterDUTValue = NoiseFigureFunctions.DbmToMWatt(GetLossCompValue(false, correctionFreq));
             }
             else if (m_LossAfterDUTMode.Value == LossCompMode.Fixed)
             {
