@@ -156,10 +156,12 @@ namespace BriroDor.Measurements.NoiseFigure
             {
 
                 // Only one CONTinue is handled at a time. A second request that arrives while one
-                // is pending returns without setting oe, so it stays pending until the flag is
-                // re-armed.
+                // is pending completes its operation at once and is otherwise ignored.
                 if (m_AcceptContScpi == false)
+                {
+                    oe.Set();
                     return;
+                }
 
                 m_AcceptContScpi = false;
 
