@@ -307,7 +307,8 @@ namespace BriroDor.Measurements.NoiseFigure
             GetDeltaAmpltudeDelegate deltaUncorrected = GetUncorrectedDeltaAmplitude;
 
             // These are parameters required by all forms
-            ScpiNumericParameter freqParam2 = new ScpiNumericParameter(freqData);
+            DoubleDataElement freqData2 = new DoubleDataElement(0, AccuracyFactory.Fixed(5));
+            ScpiNumericParameter freqParam2 = new ScpiNumericParameter(freqData2);
             DoubleDataElement resultDataDelta = new DoubleDataElement(0, AccuracyFactory.Fixed(5));
             ScpiNumericParameter resultParamDelta = new ScpiNumericParameter(resultDataDelta);
             UIAction getDeltaVOn = new QueryUIAction(null, deltaCorrected, null);
