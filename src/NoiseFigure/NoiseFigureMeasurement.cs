@@ -303,15 +303,14 @@ namespace BriroDor.Measurements.NoiseFigure {
         bool m_RBWAutoAdjusting;
 
         /// <summary>
-        /// The setter always flags the ExtLO controller as recalling, even when false is assigned;
-        /// it never clears that flag.
+        /// The setter passes the assigned recalling state on to the ExtLO controller.
         /// </summary>
         public bool Recalling {
             get { return m_Recalling; }
             set {
                 m_Recalling = value;
                 if (m_ExtLOController != null) {
-                    m_ExtLOController.IsRecalling = true;
+                    m_ExtLOController.IsRecalling = value;
                 }
             }
         }
