@@ -270,7 +270,7 @@ namespace BriroDor.Measurements.NoiseFigure
             {
                 m_DUTLO.SetFrequency(freq);
             }
-            else if ((ExtLOMode)m_SysLOFreqMode.Value == ExtLOMode.Coupled)
+            if ((ExtLOMode)m_SysLOFreqMode.Value == ExtLOMode.Coupled && SysDownconvLOCtlEnabled())
             {
                 m_SysLO.SetFrequency(freq);
             }
