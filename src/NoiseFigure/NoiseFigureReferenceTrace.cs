@@ -388,6 +388,10 @@ namespace BriroDor.Measurements.NoiseFigure
             // The same neighbour frequencies are used for both traces.
             double x1 = freqList[indexToInsert - 1];
             double x2 = freqList[indexToInsert + 1];
+            if (Array.IndexOf(m_RefTraceFreqList, x2) < 0)
+            {
+                x2 = freqList[indexToInsert + 2];
+            }
 
             double y1 = newTrace1List[indexToInsert - 1];
             double y2 = newTrace1List[indexToInsert + 1];
