@@ -204,10 +204,10 @@ namespace BriroDor.Measurements.NoiseFigure
             // Double buffering for sweep average requirements
             if (m_SweepAverageState.Value)
             {
-                // The averaged buffer is rebuilt only at the start of an averaging run (counter 1)
-                // or for single runs with more than one average; otherwise the existing buffer and
-                // its running mean are kept.
-                if (!continuousMode && m_SweepAverageNumber.Value > 1)
+                // The averaged buffer is rebuilt only at the start of an averaging run (counter 1),
+                // in single and continuous runs alike; otherwise the existing buffer and its running
+                // mean are kept.
+                if (!continuousMode && m_SweepAverageNumber.Value > 1 && m_SweepAverageCounter.Value == 1)
                 {
                     m_AveragedTotalResultsArray = new double[points][];
                 }
