@@ -147,7 +147,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 this.NF.Value = (double)nfArray[0];
                 this.NF.Enabled = false;    // Enable back to false so scpi can read properly
                 this.Gain.Enabled = true;    // set Enabled to true here to disable the SCPI command so that local call has effect; we don't want this read back to instrument
-                this.Gain.Value = (double)gainArray[0];
+                this.Gain.Value = corrected ? (double)gainArray[0] : Double.NaN;
                 this.Gain.Enabled = false;   // Enable back to false so scpi can read properly
                 return;
             }
