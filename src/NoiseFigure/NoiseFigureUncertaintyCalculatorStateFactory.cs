@@ -141,9 +141,8 @@ namespace BriroDor.Measurements.NoiseFigure
             m_InstrNoiseFigure.MinValue = -100.0;
             m_InstrNoiseFigure.MaxValue = 100.0;
             m_InstrNoiseFigure.Value = m_InstrNoiseFigure.DefaultValue;
-            // This text is fixed and does not come from the model-dependent default above. It
-            // matches only the else branch of GetInstrumentNF (11.0).
-            m_InstrNoiseFigure.FormattedValue = "11.00";
+            // This text comes from the model-dependent default above, shown to two decimals.
+            m_InstrNoiseFigure.FormattedValue = string.Format("{0:F2}", m_InstrNoiseFigure.DefaultValue);
             m_InstrNoiseFigure.RpgProvider = new LinearSequenceProvider(0.01);
             m_InstrNoiseFigure.StepProvider = new LinearSequenceProvider(0.1);
             SetScpiCommand(m_InstrNoiseFigure, ":CALCulate:UNCertainty:INSTrument:NFIGure", true, true);
@@ -198,9 +197,9 @@ namespace BriroDor.Measurements.NoiseFigure
             m_InstrGainUncertainty.MinValue = 0.0;
             m_InstrGainUncertainty.MaxValue = 100.0;
             m_InstrGainUncertainty.Value = m_InstrGainUncertainty.DefaultValue;
-            // This text is fixed and matches only the else branch of GetInstrumentGainUncertainty
-            // (0.10).
-            m_InstrGainUncertainty.FormattedValue = "0.10";
+            // This text comes from the default returned by GetInstrumentGainUncertainty, shown to
+            // two decimals.
+            m_InstrGainUncertainty.FormattedValue = string.Format("{0:F2}", m_InstrGainUncertainty.DefaultValue);
             m_InstrGainUncertainty.RpgProvider = new LinearSequenceProvider(0.01);
             m_InstrGainUncertainty.StepProvider = new LinearSequenceProvider(0.1);
             SetScpiCommand(m_InstrGainUncertainty, ":CALCulate:UNCertainty:INSTrument:GAIN", true, true);
@@ -411,8 +410,7 @@ namespace BriroDor.Measurements.NoiseFigure
             }
             else
             {
-                // This covers every other type and a null database. It is the value the fixed
-                // "11.00" text in the constructor shows.
+                // This covers every other type and a null database.
                 netInstNF = 11.0;
             }
             return netInstNF;
