@@ -44,6 +44,7 @@ namespace BriroDor.Measurements.NoiseFigure
             {
                 snsSpec.UpdateTables();
             }
+            NoiseSourceOnValueChanged(sender, eventArgs);
         }
 
         /// <summary>
