@@ -158,7 +158,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     ResolveRFFixed();
                     ResolveRFStart();
                     ResolveRFStop();
-                    ResolveIFCfAndSpan();
+                    ResolveRFCfAndSpan();
                     ResolveLOFixed();
                     ResolveLOStart();
                     ResolveLOStop();

@@ -95,4 +95,20 @@ public class NoiseFigureJobTests
         Assert.True(fetch.Wait(60000));
         Assert.Equal(13, Values(fetch.Result).Length);
     }
+
+    // A down-converter's IF range, set in the IF context, gives the RF range its span and centre as well as its start
+    // and stop: with the LO at 30 GHz, the IF 30.1 to 30.3 GHz is the RF 100 to 300 MHz.
+    [Fact]
+    public void IfRangeOfADownConverterResolvesTheRfRange()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:NFIG");
+        session.Execute(":NFIG:MODE:DUT DOWN");
+        session.Execute(":NFIG:MODE:FREQ:CONT IF");
+        session.Execute(":NFIG:FREQ:STAR 30.1 GHz");
+        session.Execute(":NFIG:FREQ:STOP 30.3 GHz");
+        session.Execute(":NFIG:MODE:FREQ:CONT RF");
+        Assert.InRange(Values(session.Execute(":NFIG:FREQ:STAR?"))[0], 99.9e6, 100.1e6);
+        Assert.InRange(Values(session.Execute(":NFIG:FREQ:SPAN?"))[0], 199.9e6, 200.1e6);
+    }
 }
