@@ -213,6 +213,8 @@ namespace BriroDor.Measurements
         {
             if (d == 0)
                 return "0.0";
+            if (double.IsNaN(d))
+                return "---";
 
             int num = 0;
             //Three digits accuracy for timeStamp
@@ -245,13 +247,28 @@ namespace BriroDor.Measurements
         public static string ToFrequencyDigitsString(double x, int numOfDigits, bool calLessThanOne = true) 
         {
             return String.Format("{0} {1}", NumericStringFormatter.ToDigitsStringWithNanHandling(x, numOfDigits, calLessThanOne),
-                NumericStringFormatter.FreqUnitString(x, true));
+                (calLessThanOne && x != 0 && Math.Abs(x) < 1) ? SubHzUnitString(x) : NumericStringFormatter.FreqUnitString(x, true));
         }
 
         public static string ToFrequencyFourDigitsString(double x, bool calLessThanOne = true)
         {
             return String.Format("{0} {1}", ToFourDigitsStringWithNanHandling(x, calLessThanOne),
-                NumericStringFormatter.FreqUnitString(x, true));
+                (calLessThanOne && x != 0 && Math.Abs(x) < 1) ? SubHzUnitString(x) : NumericStringFormatter.FreqUnitString(x, true));
+        }
+
+        private static string SubHzUnitString(double f)
+        {
+            switch ((int)Math.Floor(Math.Log10(Math.Abs(f)) / 3))
+            {
+                case -1:
+                    return "mHz";
+                case -2:
+                    return "uHz";
+                case -3:
+                    return "nHz";
+                default:
+                    return "Hz";
+            }
         }
     }
 }
