@@ -324,10 +324,9 @@ namespace BriroDor.Measurements.OccupiedBW
 							lowBandFreq = MsrEntireCarrierInfo.MsrCarrierInfoList[i].CarrierFrequency;
 							lowBandCarrierIndex = i;
 						}
-						// The upper edge is tested against StopFrequencyDefinedByFoffsetRAT, but
-						// the carrier frequency is what gets stored in upperBandFreq. Later
-						// comparisons therefore mix the two quantities.
-						if (MsrEntireCarrierInfo.MsrCarrierInfoList[i].StopFrequencyDefinedByFoffsetRAT > upperBandFreq)
+						// The upper edge is tested against the carrier frequency, the same
+						// quantity that gets stored in upperBandFreq.
+						if (MsrEntireCarrierInfo.MsrCarrierInfoList[i].CarrierFrequency > upperBandFreq)
 						{
 							upperBandFreq = MsrEntireCarrierInfo.MsrCarrierInfoList[i].CarrierFrequency;
 							upperBandCarrierIndex = i;

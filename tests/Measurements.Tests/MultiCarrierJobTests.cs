@@ -35,6 +35,21 @@ public class MultiCarrierJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // Occupied bandwidth's auto span over the active carriers: a second carrier 1 MHz below the first, both on the
+    // signal, widens the span of one carrier (10 MHz) by the 1 MHz between them, whatever the carriers' order.
+    [Fact]
+    public void MsrObwSpanCoversALowerLaterCarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL MSR");
+        session.Execute(":CARR:COUN 2");
+        session.Execute(":CARR1:FREQ:OFFS -1 MHz");
+        Assert.Null(session.Execute(":CONF:OBW"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(11e6, Values(session.Execute(":FETC:OBW?"))[2]);
+    }
+
     // Spurious emissions in MSR (its range display arrays and results serializer): the carrier is the spur in its ranges.
     [Fact]
     public void MsrSpuriousListsTheCarrier()
