@@ -106,6 +106,8 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                 SubMAP_Burst[i].Copy(src.SubMAP_Burst[i]);
             DCDCount = src.DCDCount;
             BSID = src.BSID;
+            DlmSource = src.DlmSource;
+            DlmFile = src.DlmFile;
             UCDCount = src.UCDCount;
             RngBackOffStart = src.RngBackOffStart;
             RngBackOffEnd = src.RngBackOffEnd;
