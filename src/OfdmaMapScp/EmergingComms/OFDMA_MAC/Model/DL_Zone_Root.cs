@@ -89,6 +89,22 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
         }
         #endregion
 
+        private static readonly System.Collections.Generic.Dictionary<Type, XmlSerializer> s_serializers = new System.Collections.Generic.Dictionary<Type, XmlSerializer>();
+
+        private static XmlSerializer GetSerializer(Type t)
+        {
+            lock (s_serializers)
+            {
+                XmlSerializer s;
+                if (!s_serializers.TryGetValue(t, out s))
+                {
+                    s = new XmlSerializer(t, new Type[]{typeof(DL_Burst), typeof(DL_HARQ_Burst), typeof(DL_HARQ_SubBurst), typeof(DL_HARQ_Chase_SubBurst)});
+                    s_serializers[t] = s;
+                }
+                return s;
+            }
+        }
+
         #region Serialized Accessors
         /// <summary>
         /// use XML, with the zone derivation to export Downlink Root
@@ -110,9 +126,9 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                         try
                         {
                             // The extra types let the serializer handle these burst classes beyond
-                            // the declared member types. The setter passes the same list, and the
-                            // two lists must stay identical or written XML may not read back.
-                            XmlSerializer xmlSerial = new XmlSerializer(tempPUSC.GetType(), new Type[]{typeof(DL_Burst), typeof(DL_HARQ_Burst), typeof(DL_HARQ_SubBurst), typeof(DL_HARQ_Chase_SubBurst)});
+                            // the declared member types. The setter reads with the same cached
+                            // serializer, so written XML reads back.
+                            XmlSerializer xmlSerial = GetSerializer(tempPUSC.GetType());
                             xmlSerial.Serialize(xw, tempPUSC, ns);
                         }
                         catch (System.Exception exc)
@@ -129,7 +145,7 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                         ns3.Add(new XmlQualifiedName().Name, new XmlQualifiedName().Namespace);
                         try
                         {
-                            XmlSerializer xmlSerial = new XmlSerializer(tempFUSC.GetType(), new Type[] { typeof(DL_Burst), typeof(DL_HARQ_Burst), typeof(DL_HARQ_SubBurst), typeof(DL_HARQ_Chase_SubBurst) });
+                            XmlSerializer xmlSerial = GetSerializer(tempFUSC.GetType());
                             xmlSerial.Serialize(xw, tempFUSC, ns3);
                         }
                         catch (System.Exception exc)
@@ -144,7 +160,7 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                         ns2.Add(new XmlQualifiedName().Name, new XmlQualifiedName().Namespace);
                         try
                         {
-                            XmlSerializer xmlSerial = new XmlSerializer(tempAMC.GetType(), new Type[] { typeof(DL_Burst), typeof(DL_HARQ_Burst), typeof(DL_HARQ_SubBurst), typeof(DL_HARQ_Chase_SubBurst) });
+                            XmlSerializer xmlSerial = GetSerializer(tempAMC.GetType());
                             xmlSerial.Serialize(xw, tempAMC, ns2);
                         }
                         catch (System.Exception exc)
@@ -174,19 +190,19 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                         // This instance only supplies the type. If Deserialize throws, m_db keeps
                         // this default zone.
                         m_db = new DL_Zone_PUSC();
-                        XmlSerializer xmlSerialPUSC = new XmlSerializer(m_db.GetType(), new Type[]{typeof(DL_Burst), typeof(DL_HARQ_Burst), typeof(DL_HARQ_SubBurst), typeof(DL_HARQ_Chase_SubBurst)});
+                        XmlSerializer xmlSerialPUSC = GetSerializer(m_db.GetType());
                         m_db = (DL_Zone_PUSC)xmlSerialPUSC.Deserialize(xr);
                         break;
 
                     case DlZoneType.FUSC:
                         m_db = new DL_Zone_FUSC();
-                        XmlSerializer xmlSerialFUSC = new XmlSerializer(m_db.GetType(), new Type[] { typeof(DL_Burst), typeof(DL_HARQ_Burst), typeof(DL_HARQ_SubBurst), typeof(DL_HARQ_Chase_SubBurst) });
+                        XmlSerializer xmlSerialFUSC = GetSerializer(m_db.GetType());
                         m_db = (DL_Zone_FUSC)xmlSerialFUSC.Deserialize(xr);
                         break;
 
                     case DlZoneType.AMC:
                         m_db = new DL_Zone_AMC();
-                        XmlSerializer xmlSerialAMC = new XmlSerializer(m_db.GetType(), new Type[] { typeof(DL_Burst), typeof(DL_HARQ_Burst), typeof(DL_HARQ_SubBurst), typeof(DL_HARQ_Chase_SubBurst) });
+                        XmlSerializer xmlSerialAMC = GetSerializer(m_db.GetType());
                         m_db = (DL_Zone_AMC)xmlSerialAMC.Deserialize(xr);
                         break;
                     default:
