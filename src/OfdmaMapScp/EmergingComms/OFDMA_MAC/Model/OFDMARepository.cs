@@ -856,6 +856,23 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
         }
         #endregion
 
+        private static readonly System.Collections.Generic.Dictionary<System.Type, System.Xml.Serialization.XmlSerializer> s_serializers =
+            new System.Collections.Generic.Dictionary<System.Type, System.Xml.Serialization.XmlSerializer>();
+
+        private static System.Xml.Serialization.XmlSerializer GetSerializer(System.Type type, System.Type[] extraTypes)
+        {
+            lock (s_serializers)
+            {
+                System.Xml.Serialization.XmlSerializer serializer;
+                if (!s_serializers.TryGetValue(type, out serializer))
+                {
+                    serializer = new System.Xml.Serialization.XmlSerializer(type, extraTypes);
+                    s_serializers.Add(type, serializer);
+                }
+                return serializer;
+            }
+        }
+
         /// <summary>
         /// Type must be set before this property is read or written, because it selects the
         /// concrete class cast from m_db and the class built on read. m_db must already match Type,
@@ -884,9 +901,9 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                                 // sub-burst behind the abstract UL_HARQ_SubBurst slot. A burst
                                 // class that is not listed makes serialization throw.
                                 System.Xml.Serialization.XmlSerializer xmlSerializer =
-                                    new System.Xml.Serialization.XmlSerializer(b.GetType(),
+                                    GetSerializer(b.GetType(),
                                                                                new Type[] {
-				            typeof(UL_Burst), typeof(UL_HARQ_Burst), typeof(UL_HARQ_SubBurst), typeof(UL_HARQ_Chase_SubBurst)});
+				            typeof(UL_Burst), typeof(UL_HARQ_Burst), typeof(UL_HARQ_SubBurst), typeof(UL_HARQ_Chase_SubBurst), typeof(UL_Ack_Channel)});
                                 xmlSerializer.Serialize(writer, b, namespaces);
                             }
                             catch (Exception ex)
@@ -904,7 +921,7 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                             namespaces.Add("", "");
                             try
                             {
-                                System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(b.GetType(),
+                                System.Xml.Serialization.XmlSerializer xmlSerializer = GetSerializer(b.GetType(),
                                     new Type[] {
 				            typeof(UL_Burst), typeof(UL_HARQ_Burst), typeof(UL_HARQ_SubBurst), typeof(UL_HARQ_Chase_SubBurst)});
                                 xmlSerializer.Serialize(writer, b, namespaces);
@@ -922,7 +939,7 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                             namespaces.Add("", "");
                             try
                             {
-                                System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(b.GetType(),
+                                System.Xml.Serialization.XmlSerializer xmlSerializer = GetSerializer(b.GetType(),
                                     new Type[] {
 				            typeof(UL_Burst), typeof(UL_HARQ_Burst), typeof(UL_HARQ_SubBurst), typeof(UL_HARQ_Chase_SubBurst)});
                                 xmlSerializer.Serialize(writer, b, namespaces);
@@ -971,17 +988,17 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                             // Deserialize throws, m_db is left as this fresh default zone and the
                             // previous zone is lost.
                             m_db = new UL_Zone_PUSC();
-                            System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(
+                            System.Xml.Serialization.XmlSerializer xmlSerializer = GetSerializer(
                                 m_db.GetType(),
                                 new Type[] {
-				            typeof(UL_Burst), typeof(UL_HARQ_Burst), typeof(UL_HARQ_SubBurst), typeof(UL_HARQ_Chase_SubBurst)});
+				            typeof(UL_Burst), typeof(UL_HARQ_Burst), typeof(UL_HARQ_SubBurst), typeof(UL_HARQ_Chase_SubBurst), typeof(UL_Ack_Channel)});
                             m_db = (UL_Zone_PUSC)xmlSerializer.Deserialize(reader);
                             break;
                         }
                     case UlZoneType.OPUSC:
                         {
                             m_db = new UL_Zone_OPUSC();
-                            System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(
+                            System.Xml.Serialization.XmlSerializer xmlSerializer = GetSerializer(
                                 m_db.GetType(),
                                 new Type[] {
 				            typeof(UL_Burst), typeof(UL_HARQ_Burst), typeof(UL_HARQ_SubBurst), typeof(UL_HARQ_Chase_SubBurst)});
@@ -991,7 +1008,7 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                     case UlZoneType.AMC:
                         {
                             m_db = new UL_Zone_AMC();
-                            System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(
+                            System.Xml.Serialization.XmlSerializer xmlSerializer = GetSerializer(
                                 m_db.GetType(),
                                 new Type[] {
 				            typeof(UL_Burst), typeof(UL_HARQ_Burst), typeof(UL_HARQ_SubBurst), typeof(UL_HARQ_Chase_SubBurst)});
@@ -1004,7 +1021,7 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_MAC.Model
                             // The sounding symbol and CID types are listed here, although they are
                             // not listed when writing. Both match the declared array element
                             // types.
-                            System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(
+                            System.Xml.Serialization.XmlSerializer xmlSerializer = GetSerializer(
                                 m_db.GetType(),
                                 new Type[] { typeof(UL_Sounding_Symbol), typeof(UL_Sounding_CID) });
                             m_db = (UL_Zone_Sounding)xmlSerializer.Deserialize(reader);
