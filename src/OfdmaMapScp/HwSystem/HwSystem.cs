@@ -29,6 +29,7 @@ namespace BriroDor.Measurements.OfdmaMapScp.HwSystem
         public abstract bool IsSimulation { get; }
 
         ///////////////////////////////////////////////
+        [XmlIgnore]
         public string Name
         {
             get
@@ -47,6 +48,15 @@ namespace BriroDor.Measurements.OfdmaMapScp.HwSystem
             {
                 m_name = value;
             }
+        }
+
+        // Written as the Name element so the stored name is saved and restored
+        // whether or not the system is simulating.
+        [XmlElement("Name")]
+        public string StoredName
+        {
+            get { return m_name; }
+            set { m_name = value; }
         }
 
         [XmlIgnore]
