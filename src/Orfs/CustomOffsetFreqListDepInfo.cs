@@ -48,8 +48,8 @@ namespace BriroDor.Measurements.Orfs
 			//assign new value for displaying purposes
 			m_list.Value = new ListValue(tempArray);
 
-			// An empty list reaches this index with no length guard.
-			if (((double)(m_list.Value[0]) != 0) && !(double.IsNaN((double)(m_list.Value[0]))))
+			// An empty list has no first offset to check.
+			if (m_list.Value.Length > 0 && ((double)(m_list.Value[0]) != 0) && !(double.IsNaN((double)(m_list.Value[0]))))
 			{
 			        if (m_messageService != null)
 			                m_messageService.PostErrorMsg(SCPI_ERRORS.ValueClipped, "");
