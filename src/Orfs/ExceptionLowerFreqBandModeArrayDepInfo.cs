@@ -159,6 +159,7 @@ namespace BriroDor.Measurements.Orfs
                                                 typeof(MultiCarrierLimitExceptionDepInfo),
                                                 typeof(TestLimitExceptionTypeDepInfo),
                                                 typeof(GsmBtsClassDepInfo),
-                                                typeof(CustomExceptionBandListDepInfo)};
+                                                typeof(CustomExceptionBandListDepInfo),
+                                                typeof(ExceptionLowerFreqArrayDepInfo)};
     }
 }

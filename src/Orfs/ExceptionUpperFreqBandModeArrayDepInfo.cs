@@ -52,7 +52,8 @@ namespace BriroDor.Measurements.Orfs
 			typeof(MultiCarrierLimitExceptionDepInfo),
 			typeof(TestLimitExceptionTypeDepInfo),
 			typeof(GsmBtsClassDepInfo),
-			typeof(CustomExceptionBandListDepInfo)
+			typeof(CustomExceptionBandListDepInfo),
+			typeof(ExceptionUpperFreqArrayDepInfo)
 		};
 		IDataDictionary _dic;
 
