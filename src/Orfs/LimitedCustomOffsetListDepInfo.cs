@@ -21,7 +21,7 @@ namespace BriroDor.Measurements.Orfs
 		/// LimitedCustomOffsetListDepInfo Advisor
 		/// </summary>
 		public LimitedCustomOffsetListDepInfo(IDataDictionary dict, IMessageService messageService)
-			 : base(dict.SafeGet<IListParameter>("CustomExceptionBandList"), m_superiors)
+			 : base(dict.SafeGet<IListParameter>("LimitedCustomOffsetList"), m_superiors)
 		{
 			_dic = dict;
 			_messageService = messageService;
