@@ -46,7 +46,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
             int rpgValue = 0;
 
             //this loop is for adjusting the parameters to the closest value above the tabled values
-            while (rpgValue <= vbwRbwTable.Length && currentValue > vbwRbwTable[rpgValue])
+            while (rpgValue < vbwRbwTable.Length && currentValue > vbwRbwTable[rpgValue])
             {
                 rpgValue++;
             }
@@ -59,7 +59,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
             {
                 // Moving up from a value between entries subtracts one because the search already
                 // landed on the next larger entry.
-                if (currentValue < vbwRbwTable[rpgValue - numTicks])
+                if (rpgValue - numTicks == vbwRbwTable.Length || currentValue < vbwRbwTable[rpgValue - numTicks])
                     rpgValue = rpgValue - 1;
                 if (rpgValue >= vbwRbwTable.Length)
                 {
