@@ -344,11 +344,10 @@ namespace BriroDor.Measurements.IbspMeasurement
                     break;
                 case MarkerTrace.RfSpectrum:
                     traceSpan = _dataDictionary.SafeGet<IFrequencyParameter>("DisplaySpan").Value;
-                    // The spectrum start here includes the same 50 kHz offset used by
-                    // MarkerDefaultPosition, while GetMarkerXValues and GetMarkerXIndex use the
-                    // plain left edge, so the index-to-X and X-to-index conversions do not invert
-                    // each other on the spectrum trace.
-                    start =(_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value - (traceSpan / 2) + 50000) ;
+                    // The spectrum start here is the plain left edge, as in GetMarkerXValues and
+                    // GetMarkerXIndex, so the index-to-X and X-to-index conversions invert each
+                    // other on the spectrum trace.
+                    start =(_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value - (traceSpan / 2)) ;
                     numPoints = _dataDictionary.SafeGet<SAListParameter<float>>("SpectrumTrace").Value.Length;
                     break;
                 default: return 0.0;
@@ -619,10 +618,7 @@ namespace BriroDor.Measurements.IbspMeasurement
                 noiseBwFactor = NOISEBW_FACTOR_DEFAULT;
             }
 
-            // This assignment overrides whichever factor the branches above chose, so the RBW
-            // passed on as rbwInHz always equals m_rbw.Value, whatever the sweep type or table
-            // contents.
-            noiseBwFactor = 1;
+            // The factor chosen above scales the RBW passed on as rbwInHz.
             double rbwInHz = noiseBwFactor * m_rbw.Value;
 
             SAListValue<float> daten = GetMarkerYValues(index);
@@ -755,8 +751,12 @@ namespace BriroDor.Measurements.IbspMeasurement
             if (data.Length != 0)
             {
                 // Next lower picks the largest value strictly below the current one, and ties go
-                // to the first index. If no lower value exists, the marker stays where it is.
-                float currentYValue = data[(int)GetMarkerXIndex(i)],
+                // to the first index. If no lower value exists, or the marker lies outside the
+                // trace, the marker stays where it is.
+                int currentIndex = (int)GetMarkerXIndex(i);
+                if (currentIndex < 0 || currentIndex >= data.Length) return;
+
+                float currentYValue = data[currentIndex],
                        nextValue = float.MinValue;
 
                 int nextIndex = -1;
