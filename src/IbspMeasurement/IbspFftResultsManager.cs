@@ -210,10 +210,9 @@ namespace BriroDor.Measurements.IbspMeasurement
             m_SampleInterval.Value = m_mac.FirstSample;
             GetFFTData();
             GetIBSperiousResults();
-            // Runs after GetFFTData but before GetIQData, so the envelope entry still holds the
-            // previous value until the next refresh.
-            GetTraceArray();
             GetIQData();
+            // Runs after GetFFTData and GetIQData, so both entries hold the current values.
+            GetTraceArray();
             GetRawData();
             // update ruling trigger level if necessary
             UpdateTriggerLevel();
