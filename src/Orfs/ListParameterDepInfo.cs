@@ -98,7 +98,7 @@ namespace BriroDor.Measurements.Orfs
 
 			Array newListValue;
 			// When filling, the result always has m_length slots. Slots past the user's entries
-			// get defaults only if the previous list was at least m_length long; otherwise they
+			// get defaults only if the default list is at least m_length long; otherwise they
 			// stay at the element type's zero value.
 			if (m_fillUnsetElement)
 			{
@@ -108,7 +108,7 @@ namespace BriroDor.Measurements.Orfs
 					newListValue.SetValue(DoSpecialHandling(i, m_list.Value[i]), i);
 				}
 
-				if (m_list.PreviousValue != null && m_list.PreviousValue.Length >= m_length)
+				if (m_list.DefaultValue != null && m_list.DefaultValue.Length >= m_length)
 				{
 					for (int i = numOfElement; i < m_length; ++i)
 					{
