@@ -128,7 +128,12 @@ namespace BriroDor.Measurements.Orfs
 			{
 				double stepX;
 				double relX = m_markerXIndexArray[index].Value;
-				int traceLength = m_traceArray[(int)m_markerTraceArray[index].Value - 1].Value.Length;
+				var traceData = m_traceArray[(int)m_markerTraceArray[index].Value - 1].Value;
+				if (traceData == null)
+				{
+					return;
+				}
+				int traceLength = traceData.Length;
 
 				if (GetUnit(index) == TimeFrequencyUnit.TimeDomain)
 				{
@@ -189,7 +194,13 @@ namespace BriroDor.Measurements.Orfs
 			if (m_markerStateArray[index].Value)
 			{
 				double stepX;
-				int traceLength = m_traceArray[(int)m_markerTraceArray[index].Value - 1].Value.Length;
+				var traceData = m_traceArray[(int)m_markerTraceArray[index].Value - 1].Value;
+				if (traceData == null)
+				{
+					m_markerXIndexArray[index].Value = double.NaN;
+					return;
+				}
+				int traceLength = traceData.Length;
 
 				if (traceLength == 1)
 				{
@@ -330,8 +341,9 @@ namespace BriroDor.Measurements.Orfs
 							traceValue = m_traceArray[(int)m_markerTraceArray[Ref_Index].Value - 1].Value;
 						}
 
-						if (traceObject.Length == 0 || traceValue.Length == 0)  //Also, make sure that the trace is not empty. The CCl will crash if we do so otherwise.
+						if (traceValue == null || traceObject.Length == 0 || traceValue.Length == 0)  //Also, make sure that the trace is not empty. The CCl will crash if we do so otherwise.
 						{
+							m_markerYArray[index].Value = double.NaN;
 							return;
 						}
 
@@ -401,7 +413,7 @@ namespace BriroDor.Measurements.Orfs
 
 						}
 
-						if (HasSameUnit(index, Ref_Index))
+						if (traceValue != null && HasSameUnit(index, Ref_Index))
 						{
 							m_markerYArray[index].Value = traceObject[(int)Math.Round(norIndex)] - traceValue[(int)Math.Round(ref_NorIndex)];
 						}
