@@ -172,7 +172,7 @@ namespace BriroDor.Measurements.Orfs {
                                 // The sum is divided only when it was accumulated. A peak-hold
                                 // value from the PowerVsTime reference pass is left as is. For
                                 // example, RMS sums 0.01 + 0.03 over N = 2 give 0.02.
-                                if (m_isRefPowerMeasuredForSweptSwitching || (TransRefPowerType) m_transRefPowerType.Value == TransRefPowerType.RMS)
+                                if (!IsSweptAndSwitching() || m_isRefPowerMeasuredForSweptSwitching || (TransRefPowerType) m_transRefPowerType.Value != TransRefPowerType.PowerVsTime)
                                 {
                                     m_zeroSpanAverageCarrierPower /= (double)m_zeroSpanCarrierPowerMeasAverageNumber;
                                 }
