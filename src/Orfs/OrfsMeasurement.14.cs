@@ -77,12 +77,11 @@ namespace BriroDor.Measurements.Orfs
                                 {
                                     if (i < this.m_customModAbsLimList.Value.Length)
                                     {
-                                        // The absolute adjustment is indexed by i, not by num2, so
-                                        // the two indexes only match until the first skipped
-                                        // offset.
-                                        IAmplitudeParameter local3 = this.m_multiOffsetModAbsLimits[i];
+                                        // The absolute adjustment is indexed by num2, the same
+                                        // compacted slot as the relative adjustment.
+                                        IAmplitudeParameter local3 = this.m_multiOffsetModAbsLimits[num2];
                                         local3.Value += (double) this.m_customModAbsLimList.Value[i];
-                                        IAmplitudeParameter local4 = this.m_multiOffsetModLowerAbsLimits[i];
+                                        IAmplitudeParameter local4 = this.m_multiOffsetModLowerAbsLimits[num2];
                                         local4.Value += (double) this.m_customModAbsLimList.Value[i];
                                     }
                                 }
