@@ -705,10 +705,10 @@ namespace BriroDor.Measurements.Orfs
 			m_macMeas.ModCloseOffsetRbw = this.m_modCloseOffsetRbw.Value;
 			m_macMeas.ModFarOffsetRbw = this.m_modFarOffsetRbw.Value;
 			m_macMeas.ModFar2OffsetRbw = this.m_modFar2OffsetRbw.Value;
-			// Noise corrections are enabled when the noise floor extension is Off. If the
+			// Noise corrections are enabled when the noise floor extension is On. If the
 			// extension parameter does not exist, the engine setting is left unchanged.
 			if (m_noiseFloorExtension != null)
-				m_macMeas.NoiseCorrections = m_noiseFloorExtension.Value.Equals(Keysight.SA.Data.OnOffValue.Off);
+				m_macMeas.NoiseCorrections = m_noiseFloorExtension.Value.Equals(Keysight.SA.Data.OnOffValue.On);
         }
     }
 
