@@ -50,9 +50,9 @@ namespace BriroDor.Measurements.Orfs
             // Currently there is no corresponding flag to instruct DSP neither to do EVM measurement nor demod.
             BriroDor.Types.GsmIncludeExclude oscDecision; // for Gsm537
 
-            // The GMSK mode returns early. ManualMethodStateOn, both pulse-shape filters and the
+            // Any mode other than GMSK (the EDGE mode) returns early. ManualMethodStateOn, both pulse-shape filters and the
             // selective sync flags are then left as they were before this call.
-            if (m_measMode == MeasMode.GMSK)
+            if (m_measMode != MeasMode.GMSK)
             {
                 m_macMeas.DemodGsmNormalSlot = true;  // We need to do the Gmsk demod because we want to measure the EVM too.
                 m_macMeas.DemodGsmAccessSlot = false;
