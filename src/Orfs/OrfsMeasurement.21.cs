@@ -443,15 +443,14 @@ namespace BriroDor.Measurements.Orfs
         }
 
         /// <summary>
-        /// Waits while a sub-thread is still marked running, then claims the flag. The wait happens
-        /// only once, under m_abortLock, so this relies on ResetSubThreadRunningFlag being the only
-        /// code that pulses the lock.
+        /// Waits while a sub-thread is still marked running, then claims the flag. The flag is
+        /// rechecked under m_abortLock after every wake-up before it is claimed.
         /// </summary>
         private void SetSubThreadRunningFlag()
         {
             lock (m_abortLock)
             {
-                if (m_subThreadRunning)
+                while (m_subThreadRunning)
                 {
                     Monitor.Wait(m_abortLock);
                 }
@@ -467,9 +466,9 @@ namespace BriroDor.Measurements.Orfs
                 if (m_subThreadRunning)
                 {
                     m_subThreadRunning = false;
-                    // Pulse wakes a single waiter. If both SetSubThreadRunningFlag and
-                    // WaitForSubThreadTerminated are waiting, only one of them is released.
-                    Monitor.Pulse(m_abortLock);
+                    // PulseAll wakes every waiter, so both SetSubThreadRunningFlag and
+                    // WaitForSubThreadTerminated are released if both are waiting.
+                    Monitor.PulseAll(m_abortLock);
                 }
             }
         }
