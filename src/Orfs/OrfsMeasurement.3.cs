@@ -548,7 +548,7 @@ namespace BriroDor.Measurements.Orfs
 				"CustomTransAbsLimListDepInfo",
 				"CustomTransApplyListDepInfo",
 				"RefPowerAverageDepInfo",
-				"RefPowerAverageStateDepInfo;",
+				"RefPowerAverageStateDepInfo",
 				"ModAverageMethodDepInfo",
 				"TransAverageMethodDepInfo",
 				"MinFreqUsingDtdDepInfo;",
