@@ -133,7 +133,7 @@ namespace BriroDor.Measurements.Orfs
               double powerType = 10.0 * Math.Log10((double) this.m_numOfActiveCarriers);
               double relAtten = 999.0;
               double absAtten = 999.0;
-              if (this.m_multiCarrierLimitException.Value)
+              if (this.m_multiCarrierLimitException.Value && this.m_singleOffsetIsException.Value)
               {
                 if (this.m_singleOffsetIsException.Value)
                 {
