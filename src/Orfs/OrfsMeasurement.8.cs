@@ -1102,7 +1102,7 @@ namespace BriroDor.Measurements.Orfs
                         {
                             m_worstOffsetFrequency.Value = m_worstFrequency.Value - freqAllocBreakPointMinusOneBandFreq;
                         }
-                        else if (m_worstFrequency.Value <= freqAllocBreakPointFreq && m_worstFrequency.Value >= (freqAllocBreakPointFreq - (m_carrFreqAllocSeparation.Value / 2.0)))
+                        else if (m_worstFrequency.Value <= freqAllocBreakPointPlusOneBandFreq && m_worstFrequency.Value >= (freqAllocBreakPointPlusOneBandFreq - (m_carrFreqAllocSeparation.Value / 2.0)))
                         {
                             m_worstOffsetFrequency.Value = m_worstFrequency.Value - freqAllocBreakPointPlusOneBandFreq;
                         }
