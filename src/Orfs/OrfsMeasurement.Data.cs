@@ -560,8 +560,8 @@ namespace BriroDor.Measurements.Orfs
                     this.m_scpiIndex8[(int)result8_ + (loop * 8) + 4] = ((IParameter<double>)this.m_multiOffsetTransUpperDeltaResults[loop]).Value;
                     this.m_scpiIndex8[(int)result8_ + (loop * 8) + 5] = ((IParameter<double>)this.m_multiOffsetTransRelLimits[loop]).Value;
                     this.m_scpiIndex8[(int)result8_ + (loop * 8) + 6] = ((IParameter<double>)this.m_multiOffsetTransAbsLimits[loop]).Value;
-                    // The upper switching code reuses the lower sideband's applied code. No
-                    // separate code is computed from the upper flags.
+                    // The upper switching code is computed from the upper sideband's applied flags.
+                    result9_ = (((IParameter<bool>)this.m_multiOffsetTransUpperIsAbsAppliedResults[loop]).Value ? 1 : 0) + (((IParameter<bool>)this.m_multiOffsetTransUpperIsRelAppliedResults[loop]).Value ? 2 : 0);
                     this.m_scpiIndex8[(int)result8_ + (loop * 8) + 7] = result9_;
 
                     if (loop > 0)
@@ -595,6 +595,7 @@ namespace BriroDor.Measurements.Orfs
                         this.m_scpiIndex10[(int)result8_ + ((loop - 1) * 16) + 12] = ((IParameter<double>)this.m_multiOffsetTransUpperAbsResults[loop]).Value;
                         this.m_scpiIndex10[(int)result8_ + ((loop - 1) * 16) + 13] = ((IParameter<double>)this.m_multiOffsetTransRelLimits[loop]).Value;
                         this.m_scpiIndex10[(int)result8_ + ((loop - 1) * 16) + 14] = ((IParameter<double>)this.m_multiOffsetTransAbsLimits[loop]).Value;
+                        result9_ = (((IParameter<bool>)this.m_multiOffsetTransUpperIsAbsAppliedResults[loop]).Value ? 1 : 0) + (((IParameter<bool>)this.m_multiOffsetTransUpperIsRelAppliedResults[loop]).Value ? 2 : 0);
                         this.m_scpiIndex10[(int)result8_ + ((loop - 1) * 16) + 15] = result9_;
                     }
                 }
