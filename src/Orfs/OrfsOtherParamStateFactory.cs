@@ -480,7 +480,7 @@ namespace BriroDor.Measurements.Orfs
 
              m_ifGainState.SaveRecallType = SaveRecallLevel.Measurement;
 
-            m_burstSyncType = new EnumParameter<GsmBurstSyncType>(false, (EnumDisplayNameDelegate)null);
+            m_burstSyncType = new EnumParameter<GsmBurstSyncType>(true, (EnumDisplayNameDelegate)null);
 
              m_burstSyncType.Key = "Burst Sync";
 
