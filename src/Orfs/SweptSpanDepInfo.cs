@@ -93,10 +93,10 @@ namespace BriroDor.Measurements.Orfs
           }
           break;
         case MeasType.Transient:
-          // Contiguous multi-carrier layout: the carrier offsets add up from zero. At the break
+          // Non-contiguous multi-carrier layout: the carrier offsets add up from zero. At the break
           // point, the allocation separation replaces the interval.
           if (BriroDor.MAC.GsmDefs.IsMultiCarrier((GsmBtsClass)btsClass.Value, (int)numOfCarriers.Value) &&
-            (GsmCarrFreqAllocation)carrFreqAlloc.Value == GsmCarrFreqAllocation.Contiguous)
+            (GsmCarrFreqAllocation)carrFreqAlloc.Value != GsmCarrFreqAllocation.Contiguous)
           {
             // If numOfCarriers is 0, indexing element 0 throws. Each carrier i reads the interval
             // at i, so the array needs at least numOfCarriers - 1 entries.
