@@ -398,9 +398,9 @@ namespace BriroDor.Measurements
 				return;
 			}
 
-            // The item is built with the Scpi field name, but it is stored in the table under the
-            // StepProvider name.
-            paraItem = new StepTypeValueParaItem(subNode, _keyInfo.Key, _translator, AutoStateFactoryNodeStrings.ParaScpiNodeName); 
+            // The item is built with the StepProvider field name, and it is stored in the table under
+            // the same name.
+            paraItem = new StepTypeValueParaItem(subNode, _keyInfo.Key, _translator, AutoStateFactoryNodeStrings.ParaStepProviderNodeName); 
 
 			if (!paraItem.Valid)
 			{
