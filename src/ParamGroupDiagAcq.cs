@@ -249,8 +249,8 @@ namespace BriroDor.Measurements
         }
         /// <summary>
         /// Rebuilds the full file path as BaseDirectory + "\" + FileSourceName, for example
-        /// "C:\data" and "rawdata1.txt" give "C:\data\rawdata1.txt". The guard stops the nested set
-        /// of m_FileSourceName from running this handler again.
+        /// "C:\data" and "rawdata1.txt" give "C:\data\rawdata1.txt". The guard stops nested
+        /// parameter changes from running this handler again.
         /// </summary>
         private void FileSourceLocation_ValueChanged(object sender, EventArgs e)
         {
@@ -259,11 +259,12 @@ namespace BriroDor.Measurements
                 m_InFileSourceLocationEventHandler = true;
                 // An empty name falls back to the numbered default, so the path never ends in a
                 // bare backslash.
-                if (m_FileSourceName.Value == "")
+                String fileName = m_FileSourceName.Value;
+                if (fileName == "")
                 {
-                    m_FileSourceName.Value = m_FileSourceNumberName.Value;
+                    fileName = m_FileSourceNumberName.Value;
                 }
-                m_FileSourceLocation.Value = m_BaseDirectory.Value + "\\" + m_FileSourceName.Value;
+                m_FileSourceLocation.Value = m_BaseDirectory.Value + "\\" + fileName;
                 if ((LocationType)m_PhysicsSourceLocationType.Value == LocationType.File)
                 {
                     if (File.Exists(m_FileSourceLocation.Value))
@@ -308,6 +309,7 @@ namespace BriroDor.Measurements
                 }
                 else if ((LocationType)m_PhysicsSourceLocationType.Value == LocationType.File)
                 {
+                    m_FileSourceLocation.Value = m_BaseDirectory.Value + "\\" + (m_FileSourceName.Value != "" ? m_FileSourceName.Value : m_FileSourceNumberName.Value);
                     // Both branches accept the same path. In effect the only condition is that the
                     // file at m_FileSourceLocation exists.
                     if (m_FileSourceName.Value != "" && File.Exists(m_FileSourceLocation.Value))
