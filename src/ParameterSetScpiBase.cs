@@ -229,7 +229,10 @@ namespace BriroDor.Measurements
             bool isCommand = true, bool isQuery = true, bool lastIndexZeroBased = false, bool customerVisible = true)
         {
             // For @Interfaces
-            commandList.Add(mnemonic, new DoubleIndexedFormatParameter(MinNodeIndex, dictionaries, key, isCommand, isQuery) { HasZeroBasedIndex3 = lastIndexZeroBased, CustomerVisible = customerVisible});
+            int outerMax;
+            bool outerZeroBased;
+            ValidateNumericSuffix(mnemonic.Substring(mnemonic.IndexOf('>') + 1), out outerMax, out outerZeroBased);
+            commandList.Add(mnemonic, new DoubleIndexedFormatParameter(MinNodeIndex, dictionaries, key, isCommand, isQuery) { HasZeroBasedIndex2 = outerZeroBased, HasZeroBasedIndex3 = lastIndexZeroBased, CustomerVisible = customerVisible});
 
             // Hidden entries stay in commandList, so they still get a tree node, but they are kept
             // out of the SAM tables.
@@ -1371,6 +1374,12 @@ namespace BriroDor.Measurements
             private readonly bool _isCommand;
             private readonly bool _isQuery;
 
+            public bool HasZeroBasedIndex2
+            {
+                get;
+                set;
+            }
+
             public bool HasZeroBasedIndex3
             {
                 get;
@@ -1411,8 +1420,8 @@ namespace BriroDor.Measurements
                 {
                     index3--;
                 }
-                // index2 is always treated as one-based; only index3 follows HasZeroBasedIndex3.
-                var parameter = _dictionaries[MapIndex(index1)].SafeGet<IListParameterArray>(_key)[index2 - 1];
+                // index2 follows HasZeroBasedIndex2 and index3 follows HasZeroBasedIndex3.
+                var parameter = _dictionaries[MapIndex(index1)].SafeGet<IListParameterArray>(_key)[HasZeroBasedIndex2 ? index2 : index2 - 1];
                 // The list is copied, changed and assigned back as a new ListValue, so the change
                 // happens through the parameter's Value setter.
                 var array = parameter.Value.ToArray();
@@ -1427,7 +1436,7 @@ namespace BriroDor.Measurements
                     index3--;
                 }
                 // Reads the list item in place without copying it.
-                return _dictionaries[MapIndex(index1)].SafeGet<IListParameterArray>(_key)[index2 - 1].Value[index3];
+                return _dictionaries[MapIndex(index1)].SafeGet<IListParameterArray>(_key)[HasZeroBasedIndex2 ? index2 : index2 - 1].Value[index3];
             }
         }
 
