@@ -16,9 +16,9 @@ namespace BriroDor.Measurements
         public PeriodicTriggerSyncBandwidthDepInfo(IDataDictionary dict):
             base(dict.SafeGet<IParameter>("Period Timer RfBurst Trigger Bandwidth"), m_sups)
         {
-            // The auto flag read here is the RF burst one, so a manual edit here turns off RF
-            // burst auto.
-            m_auto = dict.SafeGet<IBooleanParameter>("RFBurst Trigger Bandwidth Auto");
+            // The auto flag read here is the periodic timer one, so a manual edit here turns off
+            // periodic timer auto.
+            m_auto = dict.SafeGet<IBooleanParameter>("Period Timer RfBurst Trigger Bandwidth Auto");
             m_cf = dict["Center Frequency"] as IFrequencyParameter;
             m_span = dict["Span"] as IFrequencyParameter;
             Hashtable h = dict.SafeGet<Hashtable>("PlatformDatabase");
