@@ -47,8 +47,9 @@ namespace BriroDor.Measurements
         /// </summary>
         private void InitializeComponent()
         {
-            var platformDb = m_data.SafeGet<Hashtable>("PlatformDatabase");
-            var loMapping = platformDb["LOMapping"] as ILoMapping;
+            var platformDb = m_data?.SafeGet<Hashtable>("PlatformDatabase");
+            var loMapping = platformDb?["LOMapping"] as ILoMapping;
+            bool hasSpurAvoidance = loMapping != null && loMapping.HasSpurAvoidance;
             //
             // m_phNoiseOpt
             // 
@@ -63,7 +64,7 @@ namespace BriroDor.Measurements
                 FormattedValue = "3",
                 Key = "m_phNoiseOpt",
                 // Determine the max phase noise option from the LO mapping
-                MaxValue = (loMapping.HasSpurAvoidance) ? 5 : 3, 
+                MaxValue = (hasSpurAvoidance) ? 5 : 3, 
                 MinValue = 1, 
                 SaveRecallType = SaveRecallType.FrameworkOnly,
                 Value = 3, };
@@ -96,7 +97,7 @@ namespace BriroDor.Measurements
             this.m_phaseNoiseOptionBalanceLow = new BooleanParameter
             {
                 Key = "Phase Noise Option Balance Low",
-                DefaultValue = loMapping.HasSpurAvoidance && m_usePhaseNoiseBalanceLow, //this is balancing the LO start high or low for farther out IF spurs
+                DefaultValue = hasSpurAvoidance && m_usePhaseNoiseBalanceLow, //this is balancing the LO start high or low for farther out IF spurs
 
                 SaveRecallType = SaveRecallType.GuiOnly,
             };
