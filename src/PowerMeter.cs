@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using BriroDor.Types;
 using BriroDor.Utils;
@@ -335,12 +336,12 @@ namespace BriroDor.Measurements
                     case PowerMeterError.NeedsZero:
                         _messageService.PostErrorMsg(Keysight.Ccl.Api.ScpiStatusNumber.SYSTEM_ERROR,
                             CommonResources.pwr_mtr_zero_error);
-                        status[1] = 1;
+                        status[0] = 1;
                         break;
                     case PowerMeterError.NeedsCalibration:
                         _messageService.PostErrorMsg(Keysight.Ccl.Api.ScpiStatusNumber.SYSTEM_ERROR,
                           CommonResources.pwr_mtr_cal_error2);
-                        status[0] = 1;
+                        status[1] = 1;
                         break;
                     case PowerMeterError.NeedsZeroAndCalibrationParsed:
                         _messageService.PostErrorMsg(Keysight.Ccl.Api.ScpiStatusNumber.SYSTEM_ERROR,
@@ -397,7 +398,7 @@ namespace BriroDor.Measurements
                 //set format to ascii
                 WriteCommond(":FORM ASC");
                 //measure power
-                reading = Convert.ToDouble(MeasPower());
+                reading = Convert.ToDouble(MeasPower(), CultureInfo.InvariantCulture);
                 //parse error
                 PowerMeterError err = ParseReadError();
                 switch (err)
@@ -624,13 +625,13 @@ namespace BriroDor.Measurements
             //Channel is 1
             if (channel == PowerMeterChannel.Channel1)
             {
-                // The value is appended using the current culture's number formatting.
-                WriteCommond("CAL:RCF " + _refCalFactor.Value);
+                // The value is appended using invariant number formatting.
+                WriteCommond("CAL:RCF " + _refCalFactor.Value.ToString(CultureInfo.InvariantCulture));
             }
                 //Channel is 2
             else
             {
-                WriteCommond("CAL2:RCF " + _refCalFactor.Value);
+                WriteCommond("CAL2:RCF " + _refCalFactor.Value.ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -639,7 +640,7 @@ namespace BriroDor.Measurements
         /// </summary>
         private void SetActiveCalFactor()
         {
-           WriteCommond("SENS:CORR:CFAC " + _activeCalFactor.Value);
+           WriteCommond("SENS:CORR:CFAC " + _activeCalFactor.Value.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>

@@ -50,6 +50,30 @@ public class PowerTimingJobTests
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
 
+    // RF power on a system whose culture writes a decimal comma: the meter's reading, written with a dot, is still
+    // the carrier's power.
+    [Fact]
+    public void RfPowerReadsThePowerMeterUnderADecimalCommaCulture()
+    {
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var session = new Host.Session();
+            session.Execute(":INST:SEL SA");
+            Assert.Null(session.Execute(":CONF:RFP"));
+            session.Execute(":SYST:COMM:PMET:ADDR \"USB0::4660::4096::SIM0001::0::INSTR\"");
+            var power = session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IAmplitudeParameter>("RfPower");
+            session.Execute(":INIT");
+            Assert.Equal("1", session.Execute("*OPC?"));
+            Assert.InRange(power.Value, -10.01, -9.99);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
     // Timing: an unmodulated carrier peaks at its power, with no modulation and no on/off ratio.
     [Fact]
     public void TimingAnswersAnUnmodulatedCarrier()
