@@ -648,11 +648,12 @@ namespace BriroDor.Measurements.PowerStep
         {
             int num = trace.Length;
             // Integer division: a 10000-point trace gives step 5, so each of the 2000 output
-            // points covers 5 input samples. A trace shorter than 2000 points gives step 0.
-            int step = num / DECIMATED_LENGTH;
-            // The output always holds exactly DECIMATED_LENGTH points. The input is never left at
-            // its own length, even when it is shorter.
-            decimatedTrace.Resize(DECIMATED_LENGTH);
+            // points covers 5 input samples. A trace shorter than 2000 points is kept whole at step 1.
+            int length = Math.Min(num, DECIMATED_LENGTH);
+            int step = Math.Max(1, num / DECIMATED_LENGTH);
+            // The output holds DECIMATED_LENGTH points, or the input length when the input is
+            // shorter.
+            decimatedTrace.Resize(length);
 
             if (isPower)
             {
@@ -661,15 +662,14 @@ namespace BriroDor.Measurements.PowerStep
                 // and dips still show after thinning.
                 int switchRowsCol = 0;
 
-                for (int i = 0; i < DECIMATED_LENGTH; i++)
+                for (int i = 0; i < length; i++)
                 {
                     switchRowsCol = i % 2;
                     if (switchRowsCol == 0)
                     {
-                        // With step 0 the window is empty and the result is the -999 seed. With a
-                        // step that does not divide the length, up to step-1 trailing samples are
-                        // never looked at. For example, 10003 points at step 5 leave the last 3
-                        // samples out.
+                        // With a step that does not divide the length, up to step-1 trailing
+                        // samples are never looked at. For example, 10003 points at step 5 leave
+                        // the last 3 samples out.
                         decimatedTrace[i] = PickupMax(trace, i * step, i * step + step);
                     }
                     else
@@ -682,20 +682,19 @@ namespace BriroDor.Measurements.PowerStep
             {
                 // Non-power traces such as phase are point-sampled, not enveloped, because taking
                 // max or min of a signed phase would skew the plotted curve.
-                for (int i = 0; i < DECIMATED_LENGTH; i++)
+                for (int i = 0; i < length; i++)
                 {
-                    // Takes the first sample of each window. With step 0 every output point
-                    // repeats trace[0].
+                    // Takes the first sample of each window.
                     decimatedTrace[i] = trace[i * step];
                 }
             }
 
             // The acquisition-points and sample-interval parameters are overwritten on every call,
             // so they describe the thinned display trace rather than the capture.
-            m_acqPoints.Value = DECIMATED_LENGTH;
-            // The interval spans start to stop over 2000 points. For example, a 10 ms span gives 5
-            // µs per display point. The literal 2000 must stay equal to DECIMATED_LENGTH.
-            m_sampleInterval.Value = (m_stopTime.Value - m_startTime.Value) / (double)2000;
+            m_acqPoints.Value = length;
+            // The interval spans start to stop over the output points. For example, a 10 ms span
+            // over 2000 points gives 5 µs per display point.
+            m_sampleInterval.Value = (m_stopTime.Value - m_startTime.Value) / (double)Math.Max(length, 1);
         }
 
         private float PickupMax(ArraySegmentEx<float> trace, int start, int stop)
