@@ -590,11 +590,11 @@ namespace BriroDor.Measurements
 			{
 				if (currentValue > m_MaxGauss3dB)
 				{
-					newRBW = m_MaxGauss6dB;
+					newRBW = m_MaxGaussNoise;
 				}
 				else if(currentValue < m_MinGauss3dB)
 				{
-					newRBW = m_MinGauss6dB;
+					newRBW = m_MinGaussNoise;
 				}
 				else
 				{
@@ -607,11 +607,11 @@ namespace BriroDor.Measurements
 			{
 				if (currentValue > m_MaxGauss3dB)
 				{
-					newRBW = m_MaxGauss6dB;
+					newRBW = m_MaxGaussImpulse;
 				}
 				else if(currentValue < m_MinGauss3dB)
 				{
-					newRBW = m_MinGauss6dB;
+					newRBW = m_MinGaussImpulse;
 				}
 				else
 				{
