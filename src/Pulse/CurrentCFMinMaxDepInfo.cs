@@ -24,14 +24,15 @@ namespace BriroDor.Measurements.Pulse {
             System.Collections.Hashtable DB = _dic.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
             ActiveDatabase activeDB = _dic.SafeGet<ActiveDatabase>("ActiveDB");
 
-            // Platform default; replaced below for RF input 1 with a 75 ohm or preselector path,
+            // Platform default; replaced below for RF input 2 with a 75 ohm or preselector path,
             // and for the Aux input.
             double chg = (double)DB["CFDefault"];
             bool isRfInput1 = inputPortKey.Value.Equals(SignalInput.Rf) && rfInputPortKey.Value.Equals(RfInputPort.RfInput1);
-            bool is75OhmAvailable = (bool)DB["RFInput2_75ohm_Available"] & isRfInput1;
-            bool isPreselectorAvailable = (bool)DB["RF Preselector Avail"] & isRfInput1;
+            bool isRfInput2 = inputPortKey.Value.Equals(SignalInput.Rf) && rfInputPortKey.Value.Equals(RfInputPort.RfInput2);
+            bool is75OhmAvailable = (bool)DB["RFInput2_75ohm_Available"] & isRfInput2;
+            bool isPreselectorAvailable = (bool)DB["RF Preselector Avail"] & isRfInput2;
 
-            if (isRfInput1) {
+            if (isRfInput2) {
                 // The 75 ohm default takes priority over the preselector default when both are
                 // available.
                 if (is75OhmAvailable) {
@@ -39,6 +40,9 @@ namespace BriroDor.Measurements.Pulse {
                 } else if (isPreselectorAvailable) {
                     chg = (double)DB["RFPreselPort2CFDef"];
                 }
+            }
+
+            if (isRfInput1) {
 
                 // Only on RF input 1 is an over-range value reset, and it goes to half the maximum
                 // rather than to the maximum itself.
