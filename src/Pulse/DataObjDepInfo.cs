@@ -257,11 +257,10 @@ namespace BriroDor.Measurements.Pulse
                 }
             }
 
-            // This checks the value captured before any preview adjustment, so it tests the
-            // requested rate, not the adjusted one.
+            // This checks the current value, so it tests the rate after any preview adjustment.
             if ( _data.SafeGetValue<bool>( "GateState" ) )
             {
-                if ( sampleRate > 300000000 )
+                if ( ( double )_externalObj.Value > 300000000 )
                 {
                     // Gated acquisition caps the rate at 300000000 Hz.
                     _externalObj.Value = 300000000d;
