@@ -14,6 +14,8 @@ namespace BriroDor.Measurements.Pulse
     {
         private BinaryReader _reader;
         private bool _skipReadingData;
+        private Array _complexRealData;
+        private Array _complexImaginaryData;
 
         public string CurrentArrayName { get; set; }
         public int CurrentArrayLength { get; set; }
@@ -62,7 +64,7 @@ namespace BriroDor.Measurements.Pulse
                 if (tag.DataType == MatlabData.Matrix)
                 {
                     MatlabMatrix matrix = ReadMatrix(tag.Size);
-                    // An empty name list collects every matrix in the file.
+                    // An empty name list collects every named matrix in the file.
                     if (names.Length > 0)
                     {
                         int index = Array.IndexOf(names, matrix.Name);
@@ -78,7 +80,7 @@ namespace BriroDor.Measurements.Pulse
                             }
                         }
                     }
-                    else
+                    else if (matrix.Name != null)
                     {
                         matrices.Add(matrix);
                     }
@@ -187,6 +189,8 @@ namespace BriroDor.Measurements.Pulse
             if (isComplex)
             {
                 this.ReadComplexArrayData();
+                matrix.RealData = this._complexRealData;
+                matrix.ImaginaryData = this._complexImaginaryData;
             }
             else
             {
@@ -219,7 +223,9 @@ namespace BriroDor.Measurements.Pulse
 
         private int[] ReadDimensionsArray()
         {
+            long tagStart = this._reader.BaseStream.Position;
             MatlabTag tag = this.ReadTag();
+            long tagLength = this._reader.BaseStream.Position - tagStart;
             this.EnsureAvailable(tag.Size);
             int count = (int)(tag.Size / 4);
             int[] dimensions = new int[count];
@@ -234,18 +240,22 @@ namespace BriroDor.Measurements.Pulse
                 }
             }
 
+            // The dimensions are padded to the element boundary, so three dimensions take 16 bytes.
+            this._reader.BaseStream.Seek(GetPaddedLength(tag.Size, tagLength) - tag.Size, SeekOrigin.Current);
             return dimensions;
         }
 
         private string ReadArrayName()
         {
+            long tagStart = this._reader.BaseStream.Position;
             MatlabTag tag = this.ReadTag();
             if (tag.Size > 0)
             {
                 this.EnsureAvailable(tag.Size);
-                // Names are padded to an 8-byte boundary, so a 5-character name occupies 8 bytes.
+                // Names are padded to an 8-byte boundary, so a 5-character name occupies 8 bytes,
+                // while a packed name of up to 4 characters occupies 4.
                 // Only the first tag.Size characters are kept.
-                int length = (int)((tag.Size + 7) & ~(long)7);
+                int length = GetPaddedLength(tag.Size, this._reader.BaseStream.Position - tagStart);
                 return new string(this._reader.ReadChars(length), 0, (int)tag.Size);
             }
             return string.Empty;
@@ -347,7 +357,9 @@ namespace BriroDor.Measurements.Pulse
 
         private Array ReadArrayData()
         {
+            long tagStart = this._reader.BaseStream.Position;
             MatlabTag tag = ReadTag();
+            long tagLength = this._reader.BaseStream.Position - tagStart;
             Type elementType;
             int elementSize;
             Func<byte[], object> convertFunc;
@@ -371,8 +383,8 @@ namespace BriroDor.Measurements.Pulse
                     DataReadAction(obj);
                 }
             }
-            // Data is padded to a multiple of 8 bytes, and the padding is consumed here.
-            int padLength = (int)(tag.Size % 8);
+            // Data is padded to fill its 8-byte or packed 4-byte slot, and the padding is consumed here.
+            int padLength = GetPaddedLength(tag.Size, tagLength) - (int)tag.Size;
             if (padLength > 0)
             {
                 this._reader.ReadBytes(padLength);
@@ -382,20 +394,26 @@ namespace BriroDor.Measurements.Pulse
 
         private void ReadComplexArrayData()
         {
+            long tagStart = this._reader.BaseStream.Position;
             MatlabTag tag = ReadTag();
             // The real and imaginary parts are two consecutive elements. Both start positions are
             // recorded so the loop can alternate between them.
             long pos1 = this._reader.BaseStream.Position;
             this.EnsureAvailable(tag.Size);
-            this._reader.BaseStream.Seek(tag.Size, SeekOrigin.Current);
+            this._reader.BaseStream.Seek(GetPaddedLength(tag.Size, pos1 - tagStart), SeekOrigin.Current);
+            long tag2Start = this._reader.BaseStream.Position;
             MatlabTag tag2 = ReadTag();
             long pos2 = this._reader.BaseStream.Position;
             this.EnsureAvailable(tag2.Size);
+            long endPosition = pos2 + GetPaddedLength(tag2.Size, pos2 - tag2Start);
             Type elementType;
             int elementSize;
             Func<byte[], object> convertFunc;
             GetDataTypeAttributes(tag.DataType, out elementType, out elementSize, out convertFunc);
             int count = (int)((long)tag.Size / elementSize);
+            // Without a handler, both parts are collected into arrays instead.
+            this._complexRealData = ComplexDataReadAction == null ? Array.CreateInstance(elementType, count) : null;
+            this._complexImaginaryData = ComplexDataReadAction == null ? Array.CreateInstance(elementType, count) : null;
             for (int i = 0; i < count; i++)
             {
                 // The stream jumps between the two parts for each index, so the handler receives
@@ -409,7 +427,25 @@ namespace BriroDor.Measurements.Pulse
                 pos2 = this._reader.BaseStream.Position;
                 if (ComplexDataReadAction != null)
                     ComplexDataReadAction(real, imag);
+                else
+                {
+                    this._complexRealData.SetValue(real, i);
+                    this._complexImaginaryData.SetValue(imag, i);
+                }
             }
+            this._reader.BaseStream.Position = endPosition;
+        }
+
+        private static int GetPaddedLength(uint size, long tagLength)
+        {
+            // A tag and its data end on an 8-byte boundary, so a packed 4-byte tag leaves a
+            // 4-byte data slot and a full tag pads its data to a multiple of 8.
+            return (int)(((tagLength + size + 7) & ~7L) - tagLength);
+        }
+
+        private static bool HasValues(MatlabMatrix cell)
+        {
+            return cell.RealData != null && cell.RealData.Length > 0;
         }
 
         public void Close()
@@ -478,7 +514,7 @@ namespace BriroDor.Measurements.Pulse
             switch (matrix.ArrayType)
             {
                 case MatlabArray.Cell:
-                    return this.GenerateTable(matrix.Cells);
+                    return matrix.Cells.Select(cell => this.GenerateContent(cell)).ToArray();
                 case MatlabArray.Structure:
                     return this.GenerateStructureContent(matrix);
                 case MatlabArray.Double:
@@ -516,8 +552,9 @@ namespace BriroDor.Measurements.Pulse
             for (int j = 0; j < fieldCount; j++)
             {
                 // Each field array takes its element type from the first element's cell for that
-                // field.
-                fieldContents[j] = Array.CreateInstance(matrix.Cells[j].RealData.GetType().GetElementType(), length);
+                // field; a field with an empty or nested value in any element holds objects.
+                bool allValues = Enumerable.Range(0, length).All(k => HasValues(matrix.Cells[(k * fieldCount) + j]));
+                fieldContents[j] = Array.CreateInstance(allValues ? matrix.Cells[j].RealData.GetType().GetElementType() : typeof(object), length);
                 structureContent.Add(matrix.FieldNames[j], fieldContents[j]);
             }
 
@@ -526,9 +563,10 @@ namespace BriroDor.Measurements.Pulse
                 for (int j = 0; j < fieldCount; j++)
                 {
                     int cellIndex = (i * fieldCount) + j;
-                    // Only the first value of each cell is taken, so each field gathers one scalar
-                    // per structure element.
-                    fieldContents[j].SetValue(matrix.Cells[cellIndex].RealData.GetValue(0), i);
+                    // Only the first value of each numeric cell is taken, so each field gathers one
+                    // scalar per structure element; other cells give their whole content.
+                    MatlabMatrix cell = matrix.Cells[cellIndex];
+                    fieldContents[j].SetValue(HasValues(cell) ? cell.RealData.GetValue(0) : this.GenerateContent(cell), i);
                 }
             }
 

@@ -85,6 +85,40 @@ public class DemodAudioJobTests
         Assert.InRange(summary[2], -10.5, -9.5);
     }
 
+    // Pulse playback of a recording saved as a MAT-file elsewhere: its segments are a cell array of unnamed complex
+    // arrays, and every sample of both segments reaches the reader's handler.
+    [Fact]
+    public void PulseRecordingReaderStreamsEverySegmentOfAMatFile()
+    {
+        static byte[] Element(int type, byte[] data) =>
+            System.BitConverter.GetBytes(type).Concat(System.BitConverter.GetBytes(data.Length)).Concat(data)
+                .Concat(new byte[(8 - data.Length % 8) % 8]).ToArray();
+        static byte[] Matrix(int flags, int columns, string name, params byte[][] parts) =>
+            Element(14, Element(6, System.BitConverter.GetBytes(flags).Concat(new byte[4]).ToArray())
+                .Concat(Element(5, System.BitConverter.GetBytes(1).Concat(System.BitConverter.GetBytes(columns)).ToArray()))
+                .Concat(Element(1, System.Text.Encoding.ASCII.GetBytes(name))).Concat(parts.SelectMany(p => p)).ToArray());
+        static byte[] Doubles(params double[] values) => Element(9, values.SelectMany(v => System.BitConverter.GetBytes(v)).ToArray());
+
+        string path = System.IO.Path.GetTempFileName();
+        try
+        {
+            System.IO.File.WriteAllBytes(path, new byte[128].Concat(Matrix(1, 2, "Segments",
+                Matrix(0x0806, 2, "", Doubles(1, 2), Doubles(-1, -2)), Matrix(0x0806, 1, "", Doubles(3), Doubles(-3)))).ToArray());
+            using (var reader = new Pulse.MatlabFileReader())
+            {
+                reader.Open(path);
+                var samples = new System.Collections.Generic.List<double>();
+                reader.ComplexDataReadAction = (i, q) => samples.AddRange(new[] { (double)i, (double)q });
+                reader.ReadData("Segments");
+                Assert.Equal(new double[] { 1, -1, 2, -2, 3, -3 }, samples);
+            }
+        }
+        finally
+        {
+            System.IO.File.Delete(path);
+        }
+    }
+
     // The rule the demodulations share their results by: AM reports the carrier's power but no frequency
     // error, where FM, tuned the same, reports one.
     [Fact]
