@@ -255,7 +255,7 @@ namespace BriroDor.Measurements.Pulse {
                     Part = SelectedPulsesPart.FrequencyPhaseAnalysis,
                     Number = ReadDetectedBit(bits, chipIndex, chipCount),
                     IsNumberVisible = isSignVisible,
-                    BarkerState = chipIndex % 2 == 0 ? 1 : -1
+                    BarkerState = ReadDetectedBit(bits, chipIndex, chipCount) == 1 ? 1 : -1
                 };
             });
         }
@@ -282,9 +282,9 @@ namespace BriroDor.Measurements.Pulse {
             // The first chip is the most significant of chipCount bits.
             int shift = chipCount - 1 - chipIndex;
             const byte MASK = 0b00000001;
-            // Shifting an int means the shift count is reduced to its low five bits, so chips more
-            // than 32 positions from the last one read other bits.
-            var maskedValue = bits & (MASK << shift);
+            // The mask is widened to a long before shifting, so every one of the 64 bits can be
+            // read.
+            var maskedValue = bits & ((long)MASK << shift);
             return (maskedValue == 0 ? 0 : 1);
         }
     }
