@@ -507,13 +507,13 @@ namespace BriroDor.Measurements.Pulse
                         {
                             // Ceiling and floor keep indexes inside the span. For example, 3.05 us
                             // to 7.98 us at a 0.1 us interval gives indexes 31 to 79. The end
-                            // index is capped at the last sample, but the start index has no lower
-                            // clamp.
-                            int indexStart = (int)Math.Ceiling(spanStart / sampleInterval);
+                            // index is capped at the last sample, and the start index is clamped
+                            // at the first sample.
+                            int indexStart = Math.Max(0, (int)Math.Ceiling(spanStart / sampleInterval));
                             int indexEnd = (int)Math.Floor(Math.Min(spanEnd / sampleInterval, (double)trace.Length - 1));
                             // The end is inclusive, hence the +1. The overlapping spans from
                             // different regions are concatenated, so an index can appear twice.
-                            return Enumerable.Range(indexStart, indexEnd - indexStart + 1);
+                            return Enumerable.Range(indexStart, Math.Max(0, indexEnd - indexStart + 1));
                         }
                         else
                         {
