@@ -567,9 +567,9 @@ namespace BriroDor.Measurements.Pulse
                     playbackStartParameter.Value = playbackStart;
                 }
                 var playbackStop = DataDictionary.SafeGet<IDoubleParameter>(DataParameterNames.PlaybackStop);
-                if (playbackStop.Value < playbackStart)
+                if (playbackStop.Value < playbackStart + playbackWindow)
                 {
-                    playbackStop.Value = playbackStart;
+                    playbackStop.Value = playbackStart + playbackWindow;
                 }
             }
 
