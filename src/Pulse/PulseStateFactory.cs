@@ -2057,8 +2057,8 @@ namespace BriroDor.Measurements.Pulse
         /// <summary>
         /// Builds the bandwidth and sample-rate parameters from the installed digitizer's
         /// capability tables in the platform database. It must run before SetupScpi, which
-        /// registers commands on _infoBandwidth and _sampleRate. The database must contain
-        /// "AuxWBDIFAvailable" as a bool, because it is cast directly at the read further down.
+        /// registers commands on _infoBandwidth and _sampleRate. A missing "AuxWBDIFAvailable"
+        /// entry counts as not installed.
         /// </summary>
         private void InitializeIFParameters(IDataDictionary data)
         {
@@ -2090,7 +2090,7 @@ namespace BriroDor.Measurements.Pulse
 
             // This value is exposed separately from the selected key. The aux-wideband limits stay
             // available to other code even when a different digitizer table is selected.
-            var isAuxWbdifAvailable = (bool) platformDatabase["AuxWBDIFAvailable"];
+            var isAuxWbdifAvailable = platformDatabase.Contains("AuxWBDIFAvailable") && (bool) platformDatabase["AuxWBDIFAvailable"];
             _isAuxWidebandDifAvailable = new BooleanParameter
             {
                 Key = "IsAuxWBDIFAvailable",
