@@ -1204,7 +1204,7 @@ namespace BriroDor.Measurements.Pulse
                 {
                     var numberOfPaddingSamples = maxSegmentLength - (tag.EndSample - tag.StartSample + 1);
                     if (numberOfPaddingSamples > 0)
-                        list.Add(new Tuple<int, int>(tag.EndSample, numberOfPaddingSamples));
+                        list.Add(new Tuple<int, int>(tag.EndSample + 1, numberOfPaddingSamples));
                 }
                 return list;
             }
