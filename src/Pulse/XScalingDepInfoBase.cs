@@ -80,12 +80,13 @@ namespace BriroDor.Measurements.Pulse
         // Returns the superior keys
         private static string[] GetSuperiors( int resultIndex )
         {
-            // XAutoScaleMax is not listed here, so a change to the maximum alone does not trigger
+            // XAutoScaleMax is listed here, so a change to the maximum alone also triggers
             // this adjustment.
             return new string[] {
                 "XRefPosition" + resultIndex,
                 "XAutoScaling" + resultIndex,
                 "XAutoScaleMin",
+                "XAutoScaleMax",
                 "WindowResultSelection" + resultIndex,
                 "ScatterMax",
                 "ScatterMin",
@@ -140,6 +141,7 @@ namespace BriroDor.Measurements.Pulse
             return new string[] {
                 "XAutoScaling" + resultIndex,
                 "XAutoScaleMin",
+                "XAutoScaleMax",
                 "WindowResultSelection" + resultIndex,
                 "ScatterMax",
                 "ScatterMin",
