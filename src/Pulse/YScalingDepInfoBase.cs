@@ -74,12 +74,13 @@ namespace BriroDor.Measurements.Pulse
         // Returns the superior keys
         private static string[] GetSuperiors( int resultIndex )
         {
-            // YAutoScaleMax is not listed, so a change to the maximum alone does not start this
+            // YAutoScaleMax is listed, so a change to the maximum alone also starts this
             // adjustment.
             return new string[] {
                 "YRefPosition" + resultIndex,
                 "YAutoScaling" + resultIndex,
                 "YAutoScaleMin",
+                "YAutoScaleMax",
                 "WindowResultSelection" + resultIndex,
                 "ScatterMax",
                 "ScatterMin",
@@ -132,6 +133,7 @@ namespace BriroDor.Measurements.Pulse
             return new string[] {
                 "YAutoScaling" + resultIndex,
                 "YAutoScaleMin",
+                "YAutoScaleMax",
                 "WindowResultSelection" + resultIndex,
                 "ScatterMax",
                 "ScatterMin",
