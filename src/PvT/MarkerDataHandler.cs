@@ -426,10 +426,17 @@ namespace BriroDor.Measurements.PvT
             ITimeParameter xinc = _dataDictionary["PVT_SampleInterval"] as ITimeParameter;
             if (null == xinc) return false;
 
-            // The window is half-open, [0, interval × length). It uses absolute time with no burst
-            // offset, so in GSM/EDGE it can differ from the bounds GetMarkerXIndex applies.
-            if (0 <= GetMarkerAbsXPosition(index) &&
-                GetMarkerAbsXPosition(index) < xinc.Value * ((SAListValue<float>)traceData.Value).Length)
+            // The window is half-open, [0, interval × length). In GSM/EDGE the time is shifted by
+            // the first burst start, as GetMarkerXIndex does.
+            double offset = 0;
+            if (m_measMode == MeasMode.GMSK || m_measMode == MeasMode.EDGE)
+            {
+                IIntParameter firstBurstStartPoint = _dataDictionary["PVT_FirstBurstStartPoint"] as IIntParameter;
+                if (null == firstBurstStartPoint) return false;
+                offset = firstBurstStartPoint.Value * xinc.Value;
+            }
+            if (0 <= GetMarkerAbsXPosition(index) + offset &&
+                GetMarkerAbsXPosition(index) + offset < xinc.Value * ((SAListValue<float>)traceData.Value).Length)
             {
                 return true;
             }
