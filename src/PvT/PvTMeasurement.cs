@@ -1654,7 +1654,8 @@ namespace BriroDor.Measurements.PvT
 		/// Runs on every results pass, and also after a limit edit starts post-processing. The
 		/// whole body holds m_lockValue, the same object exposed as SyncRoot and given to the
 		/// result serializer. This keeps saving from overlapping with a results update. The
-		/// autoscale objects are created before the lock is taken. They are null whenever
+		/// autoscale objects are normally created before the lock is taken, and are created under
+		/// the lock if the flag was set in between. They are null whenever
 		/// m_isAutoScaleNeeded is false, and they are only used under that same flag.
 		/// </summary>
 		protected override void OnProcessResults()
@@ -1758,6 +1759,11 @@ namespace BriroDor.Measurements.PvT
 					
 								if (m_isAutoScaleNeeded == true)
 								{
+									if (pvtXAutoScale == null || pvtYAutoScale == null)
+									{
+										pvtXAutoScale = (m_MeasMode == MeasMode.WiMAXOFDMA) ? (PvtXAutoScaling) new WiMaxPvtXAutoScaling() : new GsmPvtXAutoScaling();
+										pvtYAutoScale = (m_MeasMode == MeasMode.WiMAXOFDMA) ? (PvtYAutoScaling) new WiMaxPvtYAutoScaling() : new GsmPvtYAutoScaling();
+									}
 									// Update Trace X-Axis Auto Scale
 									// deferadding when meas setup or state machine is in pvt mid level SCPI.
 									// If not defer addng, the texts in graticule would be updated many times,
