@@ -301,8 +301,9 @@ namespace BriroDor.Measurements.PvT
 						double tailBitsTime = GsmDefs.GetTailbitsTimeFromBurstMode(burstMode);
 						// The tail-bit duration is turned into a sample count. For example, 3.7 µs
 						// at a 0.1 µs interval rounds to 37 points taken from each end of the
-						// useful part. The two loops do not check bounds, so the useful part must
-						// hold at least that many points inside the trace.
+						// useful part. The second loop starts no later than the trace end, but
+						// neither loop checks other bounds, so the useful part must hold at least
+						// that many points inside the trace.
 						int tailBitPointsNum = Convert.ToInt32(tailBitsTime / m_SampleInterval.Value);
 
 						int count = 0;
@@ -313,7 +314,7 @@ namespace BriroDor.Measurements.PvT
 						}
 
 						int count2 = 0;
-						for ( int j=0, point=usfulStopPoint; j<tailBitPointsNum; j++, point--)
+						for ( int j=0, point=Math.Min(usfulStopPoint, m_IQ_MagSqr_Avg.Length - 1); j<tailBitPointsNum; j++, point--)
 						{
 							tailBitsPower += m_IQ_MagSqr_Avg[point];
 							count2++;
