@@ -226,11 +226,10 @@ namespace BriroDor.Measurements.PvT
             // calculate absolute reference power of each burst
             for (int i = 0; i < m_AbsPwrInReferenceRegionValidArray.Length; i++)
             {
-                // Reference powers are computed in order up to the first burst without a valid
-                // reference region. Later bursts keep the values from the allocation.
+                // Bursts without a valid reference region keep the values from the allocation.
                 if (!m_AbsPwrInReferenceRegionValidArray[i])
                 {
-                    break;
+                    continue;
                 }
 
                 float refPower = calcGsmAbsRefPower(
@@ -687,7 +686,7 @@ namespace BriroDor.Measurements.PvT
                                 // points reached by a neighbouring burst above the noise floor keep the default limits
                                 bool overlapsForwardBurst = burstIndex == m_NumOfBurstsFound - 1
                                     && fPvtFowardBurstPwr > fNoiseFloorVoltsSq
-                                    && i >= mergeBound && rfSyncDelaySec == 0;
+                                    && mergeBound >= 0 && i >= mergeBound && rfSyncDelaySec == 0;
                                 bool overlapsBackBurst = burstIndex == 0
                                     && fPvtBackBurstPwr > fNoiseFloorVoltsSq
                                     && i < mergeBound2 && rfSyncDelaySec == 0;
