@@ -596,8 +596,8 @@ namespace BriroDor.Measurements.PvT
                 // before the regions are read below.
                 if ((this.m_RadioDevice.Value == RadioDevice.BTS) && this.m_PowerCtrlLvlState.Value)
                 {
-                    var regionList = GetRegionParameterList(timeSlotISxistBurstOrNot, this.m_BurstModeArray);
-                    GsmLimitMask.SetUpperRelLimitWithPcl((GsmRadioBand)this.m_RadioBand.Value, (GsmBurstMode)this.m_BurstModeArray[timeSlotISxistBurstOrNot], GsmCommonUtilities.GetPclFromPower(this.m_data, m_AbsRefPwrSlotBaseArray[timeSlotISxistBurstOrNot]), regionList);
+                    var regionList = GetRegionParameterList(timeSlotISxistBurstOrNot, burstMode);
+                    GsmLimitMask.SetUpperRelLimitWithPcl((GsmRadioBand)this.m_RadioBand.Value, (GsmBurstMode)burstMode[timeSlotISxistBurstOrNot], GsmCommonUtilities.GetPclFromPower(this.m_data, m_AbsRefPwrSlotBaseArray[timeSlotISxistBurstOrNot]), regionList);
                 }
                 for (int region = 0; region < this.m_NumOfRegionsInBurst; region++)
                 {
