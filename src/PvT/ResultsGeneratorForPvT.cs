@@ -292,8 +292,8 @@ namespace BriroDor.Measurements.PvT
         public void GetMacResults()
         {
             // Max/min hold data is restarted when either the hold logic asks for it or
-            // m_NeedToInitMaxMin is set; both the found-hold and mode-hold arrays are emptied here
-            // so the resize below starts them fresh.
+            // m_NeedToInitMaxMin is set; the found-hold, mask-valid-hold and mode-hold arrays are
+            // emptied here so the resize below starts them fresh.
             bool needToInitialize = NeedToInitializeMaxMinHold() || m_NeedToInitMaxMin;
 
             if (m_MeasMode == MeasMode.WiMAXOFDMA)
@@ -306,6 +306,7 @@ namespace BriroDor.Measurements.PvT
                 if (needToInitialize)
                 {
                     m_BurstFoundHoldArray = new bool[0];
+                    m_ValidBurstForMaskHoldArray = new bool[0];
                     m_BurstModeHoldArray = new int[0];
                 }
 
