@@ -1401,10 +1401,9 @@ namespace BriroDor.Measurements.PvT
                 // In GSM/EDGE the measurement time is also reachable through MTIMe, which writes
                 // the same capture length as SWEep:TIME.
                 this.SetScpiCommandAlias(m_CaptureNumFrames, scpiMnemonic + ":MTIMe");
-                // Built from m_Meas.ScpiName rather than scpiNode, so the alias pass binds this
-                // parameter under the measurement's own node again instead of under the alias
-                // node.
-                this.SetScpiCommand(m_SlotMarginTime, "[:SENSe]:" + m_Meas.ScpiName + ":SLOT:MARGin");
+                // Built from scpiNode like the other commands, so the alias pass binds this
+                // parameter under the alias node.
+                this.SetScpiCommand(m_SlotMarginTime, scpiMnemonic + ":SLOT:MARGin");
                 this.SetScpiCommand(m_TimeSlotLength, scpiMnemonic + ":BSYNc:SLENgth"); // Time slot length
                 this.SetScpiCommand(m_MaskRefPowerAuto, scpiMnemonic + ":MASK:RPOWer:AUTO[:STATe]"); // Mask Reference Power Auto & Type
                 this.SetScpiCommand(m_MaskRefPowerType, scpiMnemonic + ":MASK:RPOWer:TYPE");
