@@ -31,9 +31,12 @@ namespace BriroDor.Measurements.PvT1xev
 
         public override void Adjust()
         {
-            // Adjust copies the level back into the buffer, so both hold the same number
-            // afterwards.
-            m_AbsAmpThresholdInputBuffer.Value = m_ThresholdLvl.Value;
+            // With an absolute threshold type, Adjust copies the level back into the buffer, so
+            // both hold the same number afterwards.
+            if ((AbsRelType) m_ThresholdType.Value == AbsRelType.ABS)
+            {
+                m_AbsAmpThresholdInputBuffer.Value = m_ThresholdLvl.Value;
+            }
         }
 
         private static Type[] m_superiors = new Type[] {typeof(ThresholdLvlDepInfo)};

@@ -30,4 +30,29 @@ public class Cdma1xEvdoRuleTests
         mask.Value = 5e12;
         Assert.Equal("3FFFFFFFFFF", hex.Value);
     }
+
+    // Power vs time: with a relative threshold, a new relative threshold becomes the burst search
+    // level and leaves the absolute threshold the user stored alone.
+    [Fact]
+    public void ThresholdOfOneTypeKeepsTheOtherTypesStoredValue()
+    {
+        var dd = new DataDictionary();
+        var type = new EnumParameter<AbsRelType>(false) { Value = AbsRelType.REL };
+        var level = new DoubleParameter();
+        var abs = new AmplitudeParameter { Value = -20 };
+        var rel = new RelativeAmplitudeParameter { Value = -10 };
+        dd.Add("PvT_ThresholdType", type);
+        dd.Add("PvT_ThresholdLvl", level);
+        dd.Add("PvT_AbsAmpThresholdInputBuffer", abs);
+        dd.Add("PvT_RelAmpThresholdInputBuffer", rel);
+        var resolver = new DependencyResolver();
+        resolver.Add(new PvT1xev.ThresholdLvlDepInfo(dd));
+        resolver.Add(new PvT1xev.AbsAmplitudeThresholdLvlInputBufferDepInfo(dd));
+        resolver.Add(new PvT1xev.RelAmplitudeThresholdLvlInputBufferDepInfo(dd));
+
+        rel.Value = -25;
+
+        Assert.Equal(-25, level.Value);
+        Assert.Equal(-20, abs.Value);
+    }
 }
