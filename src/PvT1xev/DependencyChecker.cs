@@ -229,7 +229,7 @@ namespace BriroDor.Measurements.PvT1xev
         private ITimeParameter m_resultCaptureTime;
 
         public StopTimeDepInfo(IDataDictionary data)
-            : base((IParameter)data.SafeGet<ITimeParameter>("Stop Frequency"), data)
+            : base((IParameter)data.SafeGet<ITimeParameter>("Stop Frequency"), data, m_superiors)
         {
             m_StopTime = DicUtil.SafeBind(data, "Stop Frequency", typeof(ITimeParameter)) as ITimeParameter;
             m_resultCaptureTime = DicUtil.SafeBind(data, "PVT_CaptureTime", typeof(ITimeParameter)) as ITimeParameter;
