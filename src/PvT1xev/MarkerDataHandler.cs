@@ -232,8 +232,8 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         /// <summary>
-        /// Tests the marker's X time against [0, interval × length). The time reference offset is
-        /// not applied here.
+        /// Tests the marker's X time plus PvT_TimeRefTime against [0, interval × length), matching
+        /// the index mapping in GetMarkerXIndex.
         /// </summary>
         private bool IsMarkerInRange(int index) {
             SAListParameter<float> pData = GetTraceData(index);
@@ -244,7 +244,9 @@ namespace BriroDor.Measurements.PvT1xev {
             if (pInterval == null) {
                 return false;
             }
-            if (0 <= this.GetMarkerAbsXPosition(index) && this.GetMarkerAbsXPosition(index) < pInterval.Value * pData.Value.Length) {
+            ITimeParameter pPvt_TimeRefTime = _dataDictionary.SafeGet<ITimeParameter>("PvT_TimeRefTime");
+            double xTime = this.GetMarkerAbsXPosition(index) + (pPvt_TimeRefTime != null ? pPvt_TimeRefTime.Value : 0);
+            if (0 <= xTime && xTime < pInterval.Value * pData.Value.Length) {
                 return true;
             }
             return false;
