@@ -53,7 +53,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Traces served by MeasReadFetch. GetCalcDataParameters treats indexes from 0 up to this
         /// value minus one as valid.
         /// </summary>
-        private const Int32 NUM_OF_MEAS_TRACES = 6;
+        private const Int32 NUM_OF_MEAS_TRACES = 7;
         #endregion
 
         #region Private Members
