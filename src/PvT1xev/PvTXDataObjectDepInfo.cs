@@ -189,8 +189,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         public override void FirstChange() {
-            // The envelope, region, Rise and Fall edits all clear PVT_YAutoScale_RfEnv, not the
-            // flag of their own view.
+            // The envelope, region, Rise and Fall edits each clear the flag of their own view.
             IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnv");
             if (yAutoScale_Rri != null) { yAutoScale_Rri.Value = false; }
         }
@@ -225,7 +224,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         public override void FirstChange() {
-            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnv");
+            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnvRegion");
             if (yAutoScale_Rri != null) { yAutoScale_Rri.Value = false; }
         }
     }
@@ -242,7 +241,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         public override void FirstChange() {
-            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnv");
+            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnvRegion");
             if (yAutoScale_Rri != null) { yAutoScale_Rri.Value = false; }
         }
     }
@@ -259,7 +258,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         public override void FirstChange() {
-            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnv");
+            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_Rise");
             if (yAutoScale_Rri != null) { yAutoScale_Rri.Value = false; }
         }
     }
@@ -276,7 +275,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         public override void FirstChange() {
-            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnv");
+            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_Rise");
             if (yAutoScale_Rri != null) { yAutoScale_Rri.Value = false; }
         }
     }
@@ -293,7 +292,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         public override void FirstChange() {
-            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnv");
+            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_Fall");
             if (yAutoScale_Rri != null) { yAutoScale_Rri.Value = false; }
         }
     }
@@ -310,7 +309,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         public override void FirstChange() {
-            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_RfEnv");
+            IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_Fall");
             if (yAutoScale_Rri != null) { yAutoScale_Rri.Value = false; }
         }
     }
@@ -327,7 +326,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         public override void FirstChange() {
-            // Only the multi-slot edit clears its own flag.
+            // The multi-slot edit clears its own flag.
             IBooleanParameter yAutoScale_Rri = _data.SafeGet<IBooleanParameter>("PVT_YAutoScale_Multi");
             if (yAutoScale_Rri != null) { yAutoScale_Rri.Value = false; }
         }

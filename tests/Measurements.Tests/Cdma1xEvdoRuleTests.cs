@@ -55,4 +55,24 @@ public class Cdma1xEvdoRuleTests
         Assert.Equal(-25, level.Value);
         Assert.Equal(-20, abs.Value);
     }
+
+    // Power vs time: a reference level entered in the Rise view turns off that view's Y auto
+    // scale, so the next auto pass keeps it, and leaves the RF envelope's auto scale on.
+    [Fact]
+    public void RiseReferenceLevelEditTurnsOffRiseAutoScale()
+    {
+        var dd = new DataDictionary();
+        var refLevel = new AmplitudeParameter();
+        var riseAuto = new BooleanParameter { Value = true };
+        var envelopeAuto = new BooleanParameter { Value = true };
+        dd.Add("PVT_YRefLevel_Rise", refLevel);
+        dd.Add("PVT_YAutoScale_Rise", riseAuto);
+        dd.Add("PVT_YAutoScale_RfEnv", envelopeAuto);
+        new DependencyResolver().Add(new PvT1xev.YScaleRefLevelRiseDepInfo(dd));
+
+        refLevel.Value = -5;
+
+        Assert.False(riseAuto.Value);
+        Assert.True(envelopeAuto.Value);
+    }
 }
