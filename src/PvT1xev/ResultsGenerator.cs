@@ -1471,9 +1471,9 @@ namespace BriroDor.Measurements.PvT1xev
 							// subtracted. For example, 1234.56789 ns becomes 1234.5679 ns. The
 							// cast to int overflows for times past about 0.21 s.
 							int tmpvalue = (int)(tmpErrorTime * 1e10 + 0.5);
-							// timeRefTime holds the last value written in CalcTimeRefPoint, which
-							// is the last burst's reference in Burst sync and 0 in Slot sync.
-							m_1stErrorTime.Value = tmpvalue/1e10 - timeRefTime.Value;
+							// The error time is relative to the first burst's time reference,
+							// which is 0 in Slot sync.
+							m_1stErrorTime.Value = tmpvalue/1e10 - m_BurstTimeRefTimeArray[0];
 						}
 					}
                     
