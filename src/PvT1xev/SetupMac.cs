@@ -274,9 +274,9 @@ namespace BriroDor.Measurements.PvT1xev
 
         private void DoAutoAttenuation(AttenCombinationType attCombType)
         {
-            // m_appData is null when no parent app was given, so this line depends on the
-            // constructor having received one.
-            var peakToMeanRatioP = m_appData["Peak To Mean Ratio For Standard"] as IRelativeAmplitudeParameter;
+            // m_appData is null when no parent app was given, and the peak-to-mean parameter is
+            // then treated as missing.
+            var peakToMeanRatioP = m_appData != null ? m_appData["Peak To Mean Ratio For Standard"] as IRelativeAmplitudeParameter : null;
             // When either the helper or the peak-to-mean parameter is missing, nothing runs and
             // the previous peak power stays in place.
             if (m_AutoAttenMop != null && peakToMeanRatioP != null)
