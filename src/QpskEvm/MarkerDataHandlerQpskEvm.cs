@@ -56,7 +56,7 @@ namespace BriroDor.Measurements.QpskEvm
                 if (GetMarkerType(index).Equals(Type.Delta))
                 {
                     int referenceMarkerIndex = GetMarkerReference(index) - 1;
-                    SetMarkerAbsXPosition(index, GetMarkerAbsXPosition(referenceMarkerIndex) + MarkerXDataArray[index].Value);
+                    SetMarkerAbsXPosition(index, GetMarkerAbsXPosition(referenceMarkerIndex) + MarkerXIndexDataArray[index].Value);
                 }
                 else
                 {
@@ -115,7 +115,7 @@ namespace BriroDor.Measurements.QpskEvm
                 }
                 // Positions outside the trace give NaN. Positions inside are rounded to the
                 // nearest point.
-                if (absXPos < 0 || absXPos >= markerTrace.Length)
+                if (absXPos < 0 || Math.Round(absXPos) >= markerTrace.Length)
                 {
                     return Double.NaN;
                 }
