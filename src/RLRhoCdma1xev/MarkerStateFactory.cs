@@ -352,6 +352,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             // number. These assignments need the actions from InitializeImmediateActions to exist
             // already.
             this.m_MarkerMax.CallbackDelegate = new PeakSearchDelegate(this.m_theMeas.MarkerMax);
+            this.m_MarkerNext.CallbackDelegate = new PeakSearchDelegate(this.m_theMeas.MarkerNextLower);
             this.m_MarkerNextLower.CallbackDelegate = new PeakSearchDelegate(this.m_theMeas.MarkerNextLower);
             this.m_MarkerNextHigher.CallbackDelegate = new PeakSearchDelegate(this.m_theMeas.MarkerNextHigher);
             this.m_MarkerNextLeft.CallbackDelegate = new PeakSearchDelegate(this.m_theMeas.MarkerNextLeft);
