@@ -910,8 +910,8 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             // Enable  Y-Axis Rescaling after Acq trigger state
             bool bYRescalingEnabled = bAfterTrigOnly || (index == 0);
 
-            res &= (commandType == BriroDor.Application.CalcDataCommandType.XAxisRescaling) && bAfterTrigOnly;
-            res &= (commandType == BriroDor.Application.CalcDataCommandType.YAxisRescaling) && bYRescalingEnabled;
+            res &= ((commandType == BriroDor.Application.CalcDataCommandType.XAxisRescaling) && bAfterTrigOnly)
+                || ((commandType == BriroDor.Application.CalcDataCommandType.YAxisRescaling) && bYRescalingEnabled);
 
             return res;
         }
