@@ -325,7 +325,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
                     // timeOffset
                     double chanTimeOffset = m_CalcActiveChannelList[activeChanId * 7 + 5] - m_CalcActiveChannelList[refActiveChanId * 7 + 5];
                     double lTimeInUsec = TimeInChipToUsec(chanTimeOffset);
-                    timeOffsetInUsec = lTimeInUsec * 1000.0;
+                    timeOffsetInUsec = lTimeInUsec;
                     timeOffsetInSec = lTimeInUsec * RATIO_USEC_TO_SEC;
 
                     // final slot timeoffset
