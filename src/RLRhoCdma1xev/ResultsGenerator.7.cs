@@ -609,9 +609,9 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         /// </summary>
         private double[] GetImpulseResponse()
         {
-            // "stepSize" gives 9 points per unit, starting at -6.
-            double stepSize = 1.0/9.0;
-            // The filter is sampled at 9 points per unit from -6 upward, that is, sinc(i / 9 - 6)
+            // "stepSize" gives 8 points per unit, starting at -6.
+            double stepSize = 1.0/8.0;
+            // The filter is sampled at 8 points per unit from -6 upward, that is, sinc(i / 8 - 6)
             // with roll-off m_Alpha. The step is added repeatedly, so later points carry
             // accumulated rounding.
             double currentValue = -6.0;
