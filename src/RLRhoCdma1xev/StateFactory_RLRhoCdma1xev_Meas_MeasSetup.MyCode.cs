@@ -1323,7 +1323,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev {
 			// command.
 			if( IoUtils.IFGainIsAvailable )
 			{
-				base.SetScpiCommand(m_IFGainAutoMan, "[:SENSe]:RHO:MS:IF:GAIN[:STATe]", true, true);
+				base.SetScpiCommand(m_IFGainAutoMan, "[:SENSe]:RHO:MS:IF:GAIN:AUTO[:STATe]", true, true);
 				base.SetScpiCommandAlias(m_IFGainAutoMan, "[:SENSe]:TRHO:IF:GAIN:AUTO[:STATe]", true, true);
 			}
 
@@ -1341,7 +1341,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev {
 			m_IFGainState.WrapAround = true;
 			if( IoUtils.IFGainIsAvailable )
 			{
-				base.SetScpiCommand(m_IFGainState, "[:SENSe]:RHO:MS:IF:GAIN:AUTO[:STATe]", true, true);
+				base.SetScpiCommand(m_IFGainState, "[:SENSe]:RHO:MS:IF:GAIN[:STATe]", true, true);
 				base.SetScpiCommandAlias(m_IFGainState, "[:SENSe]:TRHO:IF:GAIN[:STATe]", true, true);
 			}
 
