@@ -242,7 +242,7 @@ namespace BriroDor.Measurements
             double refCache = refValue.Value;
             // Adds the offset only when there is no instigator and measurement preset is on. The
             // offset comes from ReferenceLevelOffsetUI, which is read with SafeGetIfExists.
-            if (_dependencyResolver.Instigator == null && measPreset.Value)
+            if (_dependencyResolver.Instigator == null && measPreset.Value && offset != null)
             {
                 refValue.Value = refCache + offset.Value;
             }
