@@ -24,9 +24,9 @@ namespace BriroDor.Measurements
         public bool MustForceWideband()
         {
             bool forceWide = false;
-            // Forcing can happen only when the platform flag is set and the measurement has an IF
+            // Forcing can happen only when the platform flag is not set and the measurement has an IF
             // path parameter; otherwise the result is always false.
-            if (m_allowNarrowOnWbdif && m_ifSelection != null)
+            if (!m_allowNarrowOnWbdif && m_ifSelection != null)
             {
                 var pathSelection = (IFPathSelection)m_ifSelection.Value;
 
