@@ -462,10 +462,15 @@ namespace BriroDor.Measurements.RfPower
         public void ConstructRelationWithMac(string appName)
         {
             MacFactory factory = MacMetaFactory.Create();
+            if (null != _macMeas)
+            {
+                ((MacEngineBase)_macMeas).Completed -= new EventHandler(OnMacCompleted);
+                ((DisposableMarshalByRefBase)_macMeas).Dispose();
+            }
             _macMeas = (BriroDor.MAC.RfPower)factory.CreateMeasurement("BriroDor.MAC.RfPower", appName, "MeasScience");
             _macMeas.AddParentArrayManagerObserver(ArrayManagerObserver);
-            // This handler is removed in Dispose; each call here creates a new engine and adds
-            // another subscription.
+            // This handler is removed in Dispose; each call here first unhooks and disposes any
+            // previous engine before subscribing to the new one.
             _macMeas.Completed += new EventHandler(OnMacCompleted);
 
             IPhysicsRequestFactories onlineOrOffline = InstrumentServiceProvider.GetService<IPhysicsRequestFactories>();
