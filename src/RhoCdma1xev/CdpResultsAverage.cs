@@ -564,15 +564,15 @@ namespace BriroDor.Measurements.RhoCdma1xev
                 //
                 // Clear All CDP Results
                 //
-                clearCDPResult(this.maxActiveAbsPowerAvg);
-                clearCDPResult(this.minActiveAbsPowerAvg);
-                clearCDPResult(this.maxActiveRelPowerAvg);
-                clearCDPResult(this.minActiveRelPowerAvg);
+                clearCDPResult(ref this.maxActiveAbsPowerAvg);
+                clearCDPResult(ref this.minActiveAbsPowerAvg);
+                clearCDPResult(ref this.maxActiveRelPowerAvg);
+                clearCDPResult(ref this.minActiveRelPowerAvg);
 
-                clearCDPResult(this.maxInactiveAbsPowerAvg);
-                clearCDPResult(this.minInactiveAbsPowerAvg);
-                clearCDPResult(this.maxInactiveRelPowerAvg);
-                clearCDPResult(this.minInactiveRelPowerAvg);
+                clearCDPResult(ref this.maxInactiveAbsPowerAvg);
+                clearCDPResult(ref this.minInactiveAbsPowerAvg);
+                clearCDPResult(ref this.maxInactiveRelPowerAvg);
+                clearCDPResult(ref this.minInactiveRelPowerAvg);
 
                 for (int data_index = 0;
                         data_index < MAX_NUMBER_OF_DATA_EVDO_CDP; data_index++)
@@ -600,7 +600,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
             }
 
 
-            public void clearCDPResult(CDPResult cdpResult)
+            public void clearCDPResult(ref CDPResult cdpResult)
             {
                 cdpResult.power = Double.NegativeInfinity;
                 cdpResult.level = Int32.MinValue;
