@@ -1014,7 +1014,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
                 maxMACInactivePwrLimitRef.Value = -29.5;
             }
             maxDataActivePwrLimitRef.Value = -14.56;
-            minDataActivePwrLimitRef.Value = -29.5;
+            minDataActivePwrLimitRef.Value = -15.55;
             rhoOverallLimitRef.Value = 0.9;
             rhoPreambleLimitRef.Value = 0.9;
             rmsEVMLimitRef.Value = 50;

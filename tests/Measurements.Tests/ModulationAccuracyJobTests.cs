@@ -153,6 +153,18 @@ public class ModulationAccuracyJobTests
         Assert.NotEqual(1, Fetch(session, ":FETC:RHO1?")[6]);
     }
 
+    // 1xEV-DO forward link rho: a limit preset other than the default sets the data channel's lower active power
+    // limit to the standard's -15.55 dB, its default.
+    [Fact]
+    public void RhoLimitPresetSetsTheStandardsDataActivePowerLimit()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Cdma1xev");
+        session.Execute(":CONF:RHO");
+        session.Execute(":CALC:RHO:LIM:PRES ANOR");
+        Assert.Equal(-15.55, Fetch(session, ":CALC:RHO:LIM:DATA:LOW?")[0]);
+    }
+
     // TD-SCDMA modulation: an ideal signal in the channel has rho 1, at the carrier's power.
     [Fact]
     public void TdscdmaModulationAnswersRhoAndTheCarriersPower()
