@@ -28,14 +28,10 @@ namespace BriroDor.Measurements.RhoCdma1xev
             int filterLength = 24;
             int length = filterLength * 2 + 1;
             double[] impulseData = new double[length];
-            // The time step per tap is 1 / (points per chip + 1), so a larger points-per-chip
-            // value packs the 49 taps into a shorter time span.
-            double ot = 1.0 / (m_PointsPerChip.Value + 1);
-            // This is integer division, so -24 / 4 gives -6 before it is widened to double, and
-            // the sweep starts at t = -6.0. With 2 points per chip the step is 1/3 and the last
-            // tap lands at -6 + 48/3 = 10, so the taps are not centred on t = 0 unless the step
-            // happens to be 1/4.
-            double t = -filterLength / 4;
+            // InterpolatedTrace reads tap (points per chip) * (6 + t), so the taps run from
+            // t = -6 chips in steps of 1 / (points per chip) and its centre tap lands on t = 0.
+            double ot = 1.0 / m_PointsPerChip.Value;
+            double t = -6.0;
             for (int i = 0; i < length; i++)
             {
                 // The 0.22 passed with t is the roll-off factor of the root raised cosine shape.
