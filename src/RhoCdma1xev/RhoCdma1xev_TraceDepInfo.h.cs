@@ -467,7 +467,8 @@ namespace BriroDor.Measurements.RhoCdma1xev
                     step = 1;
                     // For whole steps, any leftover fractional X is truncated so the marker sits
                     // on an integer position.
-                    m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
+                    if (!Double.IsNaN(m_markerXArray[i].Value))
+                        m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
                 }
                 m_markerXArray[i].StepProvider = new ConstantStepProvider(step);
                 m_markerXArray[i].RpgProvider = new ConstantStepProvider(step);
@@ -688,7 +689,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
 
         public override void ElementFirstChanged(int indexThatChanged)
         {
-            int trace = m_markerTraceArray[indexThatChanged].Value;
+            int trace = m_markerTraceArray[indexThatChanged].Value - 1;
             
             if(trace != (int)MarkerTrace. XAxis)
             {

@@ -153,6 +153,21 @@ public class ModulationAccuracyJobTests
         Assert.NotEqual(1, Fetch(session, ":FETC:RHO1?")[6]);
     }
 
+    // 1xEV-DO rho markers: a marker that is off has no X (NaN); moving another marker to another trace refreshes
+    // every marker's X step and leaves it so (forward and reverse link).
+    [Fact]
+    public void RhoMarkerThatIsOffKeepsNoXWhenAnotherMarkerChangesTrace()
+    {
+        var session = Run("Cdma1xev", ":CONF:RHO", ":FREQ:CENT 1 GHz");
+        session.Execute(":CALC:RHO:MARK1:TRAC MERR");
+        Assert.Equal("NaN", session.Execute(":CALC:RHO:MARK2:X?"));
+
+        session = Run("Cdma1xev", ":CONF:TRHO", ":RAD:STAN:DEV MS", ":FREQ:CENT 1 GHz");
+        session.Execute(":CALC:TRHO:MARK1:MODE POS");
+        session.Execute(":CALC:TRHO:MARK1:TRAC MERR");
+        Assert.Equal("NaN", session.Execute(":CALC:TRHO:MARK3:X?"));
+    }
+
     // 1xEV-DO forward link rho: a limit preset other than the default sets the data channel's lower active power
     // limit to the standard's -15.55 dB, its default.
     [Fact]
