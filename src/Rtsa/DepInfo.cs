@@ -161,9 +161,9 @@ namespace BriroDor.Measurements.Rtsa
                 bool anyActiveNoiseOrPowerMarker = false;
                 Detector value = (Detector) m_pvtDetector.Value;
 
-                // The loop covers the half-open range from the start index to the end index, so
-                // the end index itself is not scanned.
-                for (int k = RtsaCommon.GetPvtStartIndex(); k < RtsaCommon.GetPvtEndIndex(); k++)
+                // The loop covers the closed range from the start index to the end index, so
+                // the end index itself is scanned.
+                for (int k = RtsaCommon.GetPvtStartIndex(); k <= RtsaCommon.GetPvtEndIndex(); k++)
                 {
                     if (StateHelpers.AnyNoiseOrPowerMarkers(_data, k))
                     {
@@ -185,8 +185,7 @@ namespace BriroDor.Measurements.Rtsa
                     // MarkerTraceNum is one-based, so it is shifted to match the trace indices.
                     traceNum--;
 
-                    // This check includes the end index, unlike the marker scan above, which
-                    // excludes it.
+                    // This check includes the end index, like the marker scan above.
                     if (traceNum >= RtsaCommon.GetPvtStartIndex()
                         && traceNum <= RtsaCommon.GetPvtEndIndex())
                     {
