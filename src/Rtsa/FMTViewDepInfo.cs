@@ -119,13 +119,12 @@ namespace BriroDor.Measurements.Rtsa
                 }
             }
 
-            // The flag depends only on whether the list contains the zone span view, not on
-            // whether that view is on.
+            // The flag depends on whether the zone span view in the list is on.
             var enable = false;
             // Rules for enabling/disabling Zero Span.
             foreach (var otherView in list)
             {
-                if (otherView.Key == "ZoneSpanViewOn")
+                if (otherView.Key == "ZoneSpanViewOn" && otherView.Value)
                 {
                     enable = true;
                 }
