@@ -401,7 +401,7 @@ namespace BriroDor.Measurements.Rtsa
             RtsaViewMenu prevRtsaViewMenu = (RtsaViewMenu)rtsaModeParam.PreviousValue;
 
             //used for Swept but may be shared
-            if ((forceNonPvt || prevRtsaViewMenu.ToString().ToUpper().Contains("PVT")) &&
+            if ((forceNonPvt || prevRtsaViewMenu.ToString().ToUpper().Contains("PVT") || IsPvtView(prevRtsaViewMenu)) &&
                 IsPvtTraceOneBase(currSelectedTraceVal))
             {
                 // restore rtsaSavedTrace and Corresponding rtsaSelectedTrace
@@ -979,7 +979,7 @@ namespace BriroDor.Measurements.Rtsa
             double hwUpdateLimit = (double)platformData["HardwareUpdateLimit"];
             double updateInterval = acqTime;
             int tracesPerTrigger = GetUpdatesPerTrigger(data);
-            if (IsSpectrogramRelatedView(data))
+            if (IsSpectrogramRelatedView(data) && !IsHistogramSpectrogramView(data))
             {
                 if (updateFreqAuto.Value)
                 {
