@@ -66,9 +66,9 @@ namespace BriroDor.Measurements.Rtsa
             else
             {
                 m_viewType.Value = m_pvtViewType.Value;
-                // The menu default is changed only for the spectrum branch; in PvT mode it keeps
-                // its current value.
+                // The menu default follows the view default, as in the spectrum branch.
                 m_viewType.DefaultValue = GpsaViewType.PhasorManualMeas;
+                m_viewMenu.DefaultValue = RtsaViewMenu.PvtOn;
             }
 
             switch ((GpsaViewType) m_viewType.Value)
