@@ -128,8 +128,8 @@ namespace BriroDor.Measurements {
 					measInfo.PassFailEnableData.ValueChanged -= new System.EventHandler(PassFailEnableData_ValueChanged);
 				}
 			}
-            // m_invocationList is not cleared here. A later AddMeasInfo for the same key finds it
-            // already listed and skips resubscribing.
+            // m_invocationList is cleared after unsubscribing, so a later AddMeasInfo for the same
+            // key subscribes it again.
             foreach (object o in m_invocationList)
             {
                 if (o is Keysight.SA.Data.IParameter)
@@ -142,6 +142,7 @@ namespace BriroDor.Measurements {
                         p.ValueChanged -= new System.EventHandler(UpdateDisplayKeys_ValueChanged);
             }
 
+			m_invocationList.Clear();
 			m_subscribedCatList.Clear();
 			m_measList.Clear();
 		}
@@ -184,9 +185,9 @@ namespace BriroDor.Measurements {
 			}
 			// Update max row num
 			Keysight.SA.Data.IIntParameter selRowNum = m_data.SafeGet<Keysight.SA.Data.IIntParameter>((Keysight.SA.Data.SettingKeyString)SAMParameterNameString.SelectedRowNum);
-            // Rows added earlier through the Add*Command methods are not in Count when the limit
-            // was unbounded. m_additionalCount puts them back into the maximum.
-            selRowNum.MaxValue = m_scpiCommandTable.Count + m_additionalCount;
+            // Rows added earlier through the Add*Command methods are already in Count, so Count
+            // alone gives the maximum.
+            selRowNum.MaxValue = m_scpiCommandTable.Count;
 		}
 
 		public void AddParameterToTable(Keysight.SA.Data.IParameter param, string command, SortedList commandTable) {
@@ -452,8 +453,8 @@ namespace BriroDor.Measurements {
 		private void IncrementRowCount() {
 			var count = m_data.SafeGet<Keysight.SA.Data.IIntParameter>((Keysight.SA.Data.SettingKeyString)SAMParameterNameString.SelectedRowNum);
 			// Int32.MaxValue means no row limit. The extra count is then kept in
-			// m_additionalCount, which AddScpiCommands later adds onto Count when it sets
-			// MaxValue.
+			// m_additionalCount; AddScpiCommands later sets MaxValue from Count, which already
+			// holds these rows.
 			if (count.MaxValue != Int32.MaxValue) {
 				count.MaxValue++;
 			}
