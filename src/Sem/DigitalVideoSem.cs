@@ -569,8 +569,8 @@ namespace BriroDor.Measurements.Sem
                     MacMeas.IsDVBTHModeB7M = false;
                     // Assigning the limit type can raise DigitalVideoLimitType_ValueChanged, which
                     // calls SetOffsetLimitParams_DigitalVideo and clears the flag set above. When
-                    // that happens, the explicit call at the end of this method runs a second time
-                    // with the flag already false.
+                    // that happens, the flag is set again before the explicit call at the end of
+                    // this method runs a second time.
                     this.m_limitType.Value = enumLimitTypeForDVBTH.NonCritical;
                     break;
                 case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_7:
@@ -587,6 +587,7 @@ namespace BriroDor.Measurements.Sem
                     this.m_limitType.Value = enumLimitTypeForDVBTH.Manual;
                     break;
             }
+            m_causedByModeSetupChanging = true;
             SetOffsetLimitParams_DigitalVideo();
         }
         /// <summary>
