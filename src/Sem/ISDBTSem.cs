@@ -29,7 +29,7 @@ namespace BriroDor.Measurements.Sem
         private IEnumParameter m_JEITAStandard;
         /// <summary>
         /// Picks which relative limit row SetRelLimits_ISDBT writes for JEITA and ISDB-Tsb.
-        /// Changing it alone does nothing beyond the mode check in its handler.
+        /// Changing it reapplies those rows through its handler in ISDBT mode.
         /// </summary>
         private IEnumParameter m_outputPwrLevel_ISDBT;
 
@@ -715,6 +715,7 @@ namespace BriroDor.Measurements.Sem
                     m_limitType_ISDBT.Value = LimitTypeForISDBT.Manual;
                     break;
             }
+            m_causedByModeSetupChanging = false;
         }
 
 
@@ -732,12 +733,14 @@ namespace BriroDor.Measurements.Sem
         }
 
         /// <summary>
-        /// Only guards on mode. A new power level does not reapply limits by itself.
+        /// Guards on mode, then reapplies the relative limits for the new power level.
         /// </summary>
         private void OutputPwrLevelForISDBT_ValueChanged(object sender, EventArgs e)
         {
             if ((MeasMode)m_measMode.Value != MeasMode.ISDBT)
                 return;
+
+            SetRelLimits_ISDBT();
         }
         /// <summary>
         /// Writes the relative start and stop limits straight into the live offsets for JEITA and

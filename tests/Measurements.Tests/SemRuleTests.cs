@@ -41,6 +41,19 @@ public class SemRuleTests
         Assert.Equal(8192, points.Value);
     }
 
+    // The ISDB-T mask's output power level picks its JEITA relative limits: at high power the fourth offset's limit
+    // is -77.4 dB, not the low power -57.4 dB.
+    [Fact]
+    public void IsdbtOutputPowerLevelSetsJeitaLimits()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL ISDBT");
+        session.Execute(":CONF:SEM");
+        ((IEnumParameter)session.Measurement.DataDictionary["OutputPwrLevelForISDBT"]).Value = enumOutputPwrLevelForISDBT.HighPower;
+        var start = session.Execute(":SEM:OFFS:LIST:STAR:RCAR?").Split(',');
+        Assert.Equal("-77.4", start[3]);
+    }
+
     // The channel's points come from the widest enabled offset (at least half the channel span),
     // and never fewer than 201.
     [Fact]
