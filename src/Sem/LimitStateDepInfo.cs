@@ -118,9 +118,9 @@ namespace BriroDor.Measurements.Sem
 
         public override void FirstChange()
         {
-            // A BTS device undoes the change by putting back the previous limit state, and nothing
-            // is saved or loaded.
-            if (m_radioDevice.Value == RadioDevice.BTS)
+            // A device other than BTS undoes the change by putting back the previous limit state,
+            // and nothing is saved or loaded.
+            if (m_radioDevice.Value != RadioDevice.BTS)
                 m_limitState.Value = m_limitState.PreviousValue;
             else if ((LimitState)m_limitState.PreviousValue == LimitState.Custom)
             {

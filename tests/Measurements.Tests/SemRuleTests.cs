@@ -93,4 +93,16 @@ public class SemRuleTests
         Assert.InRange(reference, -10.5, -9.5);
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // The TD-SCDMA mask's limit state is the base station's: on the mode's default device, the base station, the
+    // standard limits are taken.
+    [Fact]
+    public void TdscdmaBaseStationTakesStandardLimits()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL TD-SCDMA");
+        session.Execute(":CONF:SEM");
+        session.Execute(":SEM:LIM STD");
+        Assert.Equal("STD", session.Execute(":SEM:LIM?"));
+    }
 }
