@@ -915,7 +915,7 @@ namespace BriroDor.Measurements.Sem
             }
             else
             {
-                // In this branch both the sweep and the FFT infos take m_sweepPointsInnerMs[i] and
+                // In this branch both the sweep and the FFT infos take m_sweepPointsMs[i + 1] and
                 // append the gate delay to their lists.
                 List<string> sweepTimeLimitDependencies = new List<string>(dependencies);
                 sweepTimeLimitDependencies.Add("OffsetStartFreqDepInfo_MS" + i.ToString());
@@ -939,7 +939,7 @@ namespace BriroDor.Measurements.Sem
                             DataDictionary.SafeGet<IEnumParameterArray>("OffsetFreqDefineArray")[1],
                             DataDictionary.SafeGet<IEnumParameterArray>("OffsetResolutionBWFilterTypeMS")[i],
                             DataDictionary.SafeGet<IFrequencyParameterArray>("OffsetVideoBWMS")[i],
-                            m_sweepPointsInnerMs[i],
+                            m_sweepPointsMs[i + 1],
                             m_OffsetDetector,
                             DataDictionary.SafeGet<IBooleanParameter>("GateState"),
                             DataDictionary.SafeGet<ITimeParameter>("CompensatedGateDelay"),
@@ -966,7 +966,7 @@ namespace BriroDor.Measurements.Sem
                             DataDictionary.SafeGet<IEnumParameterArray>("OffsetFreqDefineArray")[1],
                             DataDictionary.SafeGet<IEnumParameterArray>("OffsetResolutionBWFilterTypeMS")[i],
                             DataDictionary.SafeGet<IFrequencyParameterArray>("OffsetVideoBWMS")[i],
-                            m_sweepPointsInnerMs[i],
+                            m_sweepPointsMs[i + 1],
                             m_OffsetDetector,
                             DataDictionary.SafeGet<IBooleanParameter>("GateState"),
                             DataDictionary.SafeGet<ITimeParameter>("CompensatedGateLength"),
@@ -1652,7 +1652,14 @@ namespace BriroDor.Measurements.Sem
                 {
                     // UIの表示用情報を入れておくために上位層のオブジェクトから取得する。ただし，Results Command側から見るべきCarrierIndexは一つ下のCarrier
                     var lowerSubblockLowerCarrier = LteAdvEntireCarrierInfo.GetSubblockHighestCarrierInfo(1);
-                    lowerSubblockCarrierIndex = lowerSubblockLowerCarrier.Index;
+                    if (lowerSubblockLowerCarrier != null)
+                    {
+                        lowerSubblockCarrierIndex = lowerSubblockLowerCarrier.Index;
+                    }
+                    else
+                    {
+                        lowerSubblockCarrierIndex = LteAdvEntireCarrierInfo.LowerCarrierIndex;
+                    }
                 }
 
                 maxCarrierPowerIndexDataObject.Value = lowerSubblockCarrierIndex;
@@ -2417,8 +2424,10 @@ namespace BriroDor.Measurements.Sem
                     upperSubblockCenterFrequency = LteAdvEntireCarrierInfo.SubBlockCenterFreq(2);
                     lowerSubblockBw = LteAdvEntireCarrierInfo.SubBlockBw(1);
                     upperSubblockBw = LteAdvEntireCarrierInfo.SubBlockBw(2);
-                    lowerSubblockTopCarrierIndex = LteAdvEntireCarrierInfo.GetSubblockHighestCarrierInfo(1).Index;
-                    upperSubblockBottomCarrierIndex = LteAdvEntireCarrierInfo.GetSubblockLowestCarrierInfo(2).Index;
+                    var lowerSubblockTopCarrier = LteAdvEntireCarrierInfo.GetSubblockHighestCarrierInfo(1);
+                    lowerSubblockTopCarrierIndex = (lowerSubblockTopCarrier != null) ? lowerSubblockTopCarrier.Index : LteAdvEntireCarrierInfo.LowerCarrierIndex;
+                    var upperSubblockBottomCarrier = LteAdvEntireCarrierInfo.GetSubblockLowestCarrierInfo(2);
+                    upperSubblockBottomCarrierIndex = (upperSubblockBottomCarrier != null) ? upperSubblockBottomCarrier.Index : LteAdvEntireCarrierInfo.UpperCarrierIndex;
                 }
             }
             else
