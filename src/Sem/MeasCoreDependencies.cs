@@ -284,10 +284,10 @@ namespace BriroDor.Measurements.Sem
                 // the previous value.
                 if (m_startFreq.Value != m_startFreq.PreviousValue || m_stopFreq.Value != m_stopFreq.PreviousValue)
                     {
-                    // For example, start 1 MHz and stop 3 MHz give a 2 MHz span and a center of 1
+                    // For example, start 1 MHz and stop 3 MHz give a 2 MHz span and a center of 2
                     // MHz.
                     m_span.Value      = m_stopFreq.Value - m_startFreq.Value;
-                    m_centerFreq.Value  = m_span.Value/2;
+                    m_centerFreq.Value  = m_startFreq.Value + m_span.Value/2;
                     }
 
                 // The span that includes the measurement bandwidth is derived only when both the
