@@ -41,9 +41,9 @@ namespace BriroDor.Measurements.Sem
             m_dtmbBw8MHzParams.FilterAlpha                   = 0.05;
             m_dtmbBw8MHzParams.ViewSelection                 = ViewSelectionEnum.AbsPwrFreq;
             m_dtmbBw8MHzParams.ViewNumSelection              = 1;
-            // A peak detector is used on the channel and RMS on the offsets, so the channel
-            // reference and the offset readings are taken differently.
-            m_dtmbBw8MHzParams.ChannelDetector               = DetectorMode.PosPeak;
+            // An RMS detector is used on both the channel and the offsets, so the channel
+            // reference and the offset readings are taken the same way.
+            m_dtmbBw8MHzParams.ChannelDetector               = DetectorMode.Rms;
             m_dtmbBw8MHzParams.OffsetDetector                = DetectorMode.Rms;
             // Offsets to Base Station Emission Mask
             m_dtmbBw8MHzParams.OffsetStateBTS                = new bool[] { true, true, true, false, false, false };
@@ -126,7 +126,7 @@ namespace BriroDor.Measurements.Sem
             m_dtmbBw6MHzParams.FilterAlpha = 0.05;
             m_dtmbBw6MHzParams.ViewSelection = ViewSelectionEnum.AbsPwrFreq;
             m_dtmbBw6MHzParams.ViewNumSelection = 1;
-            m_dtmbBw6MHzParams.ChannelDetector = DetectorMode.PosPeak;
+            m_dtmbBw6MHzParams.ChannelDetector = DetectorMode.Rms;
             m_dtmbBw6MHzParams.OffsetDetector = DetectorMode.Rms;
             // Offsets to Base Station Emission Mask
             m_dtmbBw6MHzParams.OffsetStateBTS = new bool[] { true, true, true, false, false, false };
