@@ -212,13 +212,12 @@ namespace BriroDor.Measurements.Sem
 
         private static void setIsdbtEmission1Segment_HighPwr_Params()
         {
-            // Unlike the other power classes, offset four here has both start and stop at 1.17
-            // MHz, giving it zero width.
+            // As in the other power classes, offset four here runs from 1.17 MHz to 3 MHz.
             setIsdbtCommonParams(m_isdbtsb_1Segment_HighPwr_Params, RefType.AbsPower, 4.33e5, 2.0e6,
                 null,
                 new bool[] { true, true, true, true, false, false },
                 new double[] { 220000, 290000, 360000, 1.17e6, 6.00e+6, 6.00e+6 },
-                new double[] { 290000, 360000, 1.17e6, 1.17e6, 1.50e+7, 1.50e+7 },
+                new double[] { 290000, 360000, 1.17e6, 3.00e+6, 1.50e+7, 1.50e+7 },
                 null,
                 new double[] { -16.3, -36.3, -46.3, -57.6, 50.0, 50.0 },
                 new double[] { -36.3, -46.3, -57.6, -57.6, 50.0, 50.0 });
