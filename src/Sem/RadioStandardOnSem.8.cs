@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.Sem {
       m_cmmbBw8MHzParams.ViewSelection = ViewSelectionEnum.AbsPwrFreq;
       m_cmmbBw8MHzParams.ViewNumSelection = 1;
       m_cmmbBw8MHzParams.ChannelDetector = DetectorMode.Rms;
-      m_cmmbBw8MHzParams.OffsetDetector = DetectorMode.AdaptiveNegativePeak;
+      m_cmmbBw8MHzParams.OffsetDetector = DetectorMode.Rms;
 
       // Six offset segments, indexed in parallel across every Offset array below; only the first
       // three are switched on, the last three carry placeholder ranges.
