@@ -95,7 +95,7 @@ namespace BriroDor.Measurements.Sem
         {
             IEnumParameter measType = _data.SafeGet<IEnumParameter>("MeasType");
             IBooleanParameter chanPwrRefAuto = _data.SafeGet<IBooleanParameter>("ChanPwrRefAuto");
-            if ((RefType)measType.Value == RefType.TotalPower && !chanPwrRefAuto.Value)
+            if ((RefType)measType.Value != RefType.TotalPower && !chanPwrRefAuto.Value)
             {
                 IAmplitudeParameter depInfoPsdRef = (IAmplitudeParameter)this.ExternalObject;
                 IAmplitudeParameter psdRef = _data.SafeGet<IAmplitudeParameter>("PSDReference");
