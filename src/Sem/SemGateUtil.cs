@@ -620,9 +620,9 @@ namespace BriroDor.Measurements.Sem {
                         break;
                     }
                 case PowerRefTypeStateFactory.PowerRefType.LandRCarriers: {
-                        // This tests the multi-standard inner-offset condition, not IsInnerMc,
-                        // while the carrier data comes from the LTE-Advanced list.
-                        if (SemUtilities.IsInnerMsr(dic)) {
+                        // This tests the multi-carrier inner-offset condition, matching the
+                        // carrier data taken from the LTE-Advanced list.
+                        if (SemUtilities.IsInnerMc(dic)) {
                             double bw = 0.0;
                             LteAdvSingleCarrierInfo lowerInfo = LteAdvEntireCarrierInfo.GetSubblockHighestActiveCarrierInfo(1);
                             if (lowerInfo != null) {
