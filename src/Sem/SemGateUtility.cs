@@ -52,7 +52,7 @@ namespace BriroDor.Measurements.Sem
             // by both gate reference and gate fast, so MeasureMode only exists if additional data objects
             // have been created.
             IEnumParameter measMode = dataDictionary.SafeGet<IEnumParameter>("MeasMode");
-            if ((MeasMode)measMode.Value != MeasMode.SingleCarrier)
+            if (measMode != null && (MeasMode)measMode.Value != MeasMode.SingleCarrier)
             {
                 IEnumParameter<RadioDevice> SEMData_RadioDevice = dataDictionary.SafeGet<IEnumParameter<RadioDevice>>("Radio Device");
                 radioDeviceValue = SEMData_RadioDevice.Value;
