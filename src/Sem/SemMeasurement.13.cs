@@ -274,7 +274,7 @@ namespace BriroDor.Measurements.Sem
                     // A saved mobile setup is recalled into an analyzer limited to base station
                     // use by moving each mobile value into the base station slot or key before the
                     // base class applies the data.
-                    if (((IEnumParameter<RadioDevice>)data["Radio Device"]).Value == RadioDevice.MS)
+                    if ((RadioDevice)data["Radio Device"] == RadioDevice.MS)
                     {
                         CopyMsToBts(data, "ChanIntegBW");
                         CopyMsToBts(data, "ChanSpan");
