@@ -159,9 +159,6 @@ namespace BriroDor.Measurements.Sem
 				}
 			}
 
-			m_AutoCalcElecAtten.Value = results.EAttenValue;
-			m_AutoCalcMechAtten.Value = results.MAttenValue;
-
 		}
 
 		#endregion
