@@ -580,48 +580,63 @@ namespace BriroDor.Measurements.Sem
                 }
 
                 #region fill in First trace
-                // This dereferences m_traceSegmentArray[0] without a null check, so the segment is
-                // expected to exist once results are processed; the other three segments below
-                // carry the same expectation.
-                if (m_traceSegmentArray[0].Length != length)
+                // A segment that has not been allocated yet is skipped; the other three segments
+                // below are handled the same way.
+                if (m_traceSegmentArray[0] != null)
                 {
-                    m_traceSegmentArray[0].Resize(length);
+                    if (m_traceSegmentArray[0].Length != length)
+                    {
+                        m_traceSegmentArray[0].Resize(length);
+                    }
+                    // Set trace to -999 when measurement invalid.
+                    ListValueUtil.Fill(m_traceSegmentArray[0], -999f); 
                 }
-                // Set trace to -999 when measurement invalid.
-                ListValueUtil.Fill(m_traceSegmentArray[0], -999f); 
 
                 #endregion
 
                 #region fill in Peak (2nd) trace
-                if (m_traceSegmentArray[1].Length != length)
+                if (m_traceSegmentArray[1] != null)
                 {
-                    m_traceSegmentArray[1].Resize(length);
+                    if (m_traceSegmentArray[1].Length != length)
+                    {
+                        m_traceSegmentArray[1].Resize(length);
+                    }
+                    ListValueUtil.Fill(m_traceSegmentArray[1], -40f);   
                 }
-                ListValueUtil.Fill(m_traceSegmentArray[1], -40f);   
                 #endregion
 
                 #region fill in Positive Peak (3rd) trace
-                if (m_traceSegmentArray[2].Length != length)
+                if (m_traceSegmentArray[2] != null)
                 {
-                    m_traceSegmentArray[2].Resize(length);
+                    if (m_traceSegmentArray[2].Length != length)
+                    {
+                        m_traceSegmentArray[2].Resize(length);
+                    }
+                    ListValueUtil.Fill(m_traceSegmentArray[2], -40f);   
                 }
-                ListValueUtil.Fill(m_traceSegmentArray[2], -40f);   
                 #endregion
 
                 #region fill in Negative Peak (4th) trace
-                if (m_traceSegmentArray[3].Length != length)
+                if (m_traceSegmentArray[3] != null)
                 {
+                    if (m_traceSegmentArray[3].Length != length)
+                    {
 
-                    m_traceSegmentArray[3].Resize(length);
+                        m_traceSegmentArray[3].Resize(length);
+                    }
+                    ListValueUtil.Fill(m_traceSegmentArray[3], -40f);
                 }
-                ListValueUtil.Fill(m_traceSegmentArray[3], -40f);
                 #endregion
 
                 // set trace value in data objects
-                m_ResultTraceArray[0].Value = ListValueUtil.GetSAListValue(m_traceSegmentArray[0]);
-                m_ResultTraceArray[1].Value = ListValueUtil.GetSAListValue(m_traceSegmentArray[1]);
-                m_ResultTraceArray[2].Value = ListValueUtil.GetSAListValue(m_traceSegmentArray[2]);
-                m_ResultTraceArray[3].Value = ListValueUtil.GetSAListValue(m_traceSegmentArray[3]);
+                if (m_traceSegmentArray[0] != null)
+                    m_ResultTraceArray[0].Value = ListValueUtil.GetSAListValue(m_traceSegmentArray[0]);
+                if (m_traceSegmentArray[1] != null)
+                    m_ResultTraceArray[1].Value = ListValueUtil.GetSAListValue(m_traceSegmentArray[1]);
+                if (m_traceSegmentArray[2] != null)
+                    m_ResultTraceArray[2].Value = ListValueUtil.GetSAListValue(m_traceSegmentArray[2]);
+                if (m_traceSegmentArray[3] != null)
+                    m_ResultTraceArray[3].Value = ListValueUtil.GetSAListValue(m_traceSegmentArray[3]);
 
                 // update number of points in trace holders
                 m_resultTraceHolders.NumberOfPoints = length;
