@@ -195,7 +195,7 @@ namespace BriroDor.Measurements.Sem
                 {
                     if (_counterParamAutoArray == null)
                     {
-                        SemUtilities.GetOffsetList<bool>(_counterParamArray, btsList);
+                        SemUtilities.GetOffsetList<double>(_counterParamArray, btsList);
                     }
                     else
                     {
