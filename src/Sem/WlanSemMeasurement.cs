@@ -244,9 +244,6 @@ namespace BriroDor.Measurements.Sem
                     ((IParameter<double>)m_AutoCalcMechAtten).Value = result.MAttenValue;
                 }
             }
-
-            ((IParameter<double>)m_AutoCalcElecAtten).Value = result.EAttenValue;
-            ((IParameter<double>)m_AutoCalcMechAtten).Value = result.MAttenValue;
         }
 
         protected override void AutoPowerRanging()
