@@ -246,15 +246,15 @@ namespace BriroDor.Measurements
 
         private void LockEmixPropertiesIfNeeded(IFrequencyParameter cf)
         {
-            // Only a FrequencySetParameter has per-input items, so for any other type, or without
-            // external mixing, nothing changes.
-            if (cf is FrequencySetParameter && SupportExtMixing)
+            // Only a FrequencySetParameter has per-input items, and the external mixer item exists
+            // only with licensed external mixing; otherwise nothing changes.
+            if (cf is FrequencySetParameter && SupportExtMixing && Utils.IoUtils.ExtMixerIsLicensed)
             {
                 FrequencySetParameter inputParam = (FrequencySetParameter)cf;
 
-                // The RF2 item stops receiving broadcast center frequency settings, so the
+                // The external mixer item stops receiving broadcast center frequency settings, so the
                 // external mixer center keeps its own value.
-                inputParam.GetFreqItemInfo(SignalInput.RF2).ReceiveBroadcastSettings = false;
+                inputParam.GetFreqItemInfo(SignalInput.Extmix).ReceiveBroadcastSettings = false;
                 //De-pending on receive of EMIX Center frequency setting (as for in HSA688-691)
             }
         }
@@ -303,9 +303,9 @@ namespace BriroDor.Measurements
                 _centerUI.MaxValue = freqMax - HalfMinSpan;
                 _centerUI.MinValue = freqMin + HalfMinSpan;
                 _centerUI.DefaultValue = cfDefault;
-                // This Value is set after DefaultValue and differs from cfDefault, so a freshly
-                // built parameter starts at 50.5 MHz rather than at the platform default.
-                _centerUI.Value = 5.05e+07;
+                // This Value is set after DefaultValue and matches cfDefault, so a freshly
+                // built parameter starts at the platform default.
+                _centerUI.Value = cfDefault;
             }
 
             _centerUI.FormatString = "{0:A13}Hz";
