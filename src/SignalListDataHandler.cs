@@ -439,7 +439,7 @@ namespace BriroDor.Measurements
                         if (currentAmptdVal >= maxAmptd)
                         {
                             indexToMark = (int)dupList[index];
-                            maxAmptd = m_signalListRecord[(int)dupList[index]].Amplitude1;
+                            maxAmptd = currentAmptdVal;
                         }
                     }
                     else
@@ -451,7 +451,7 @@ namespace BriroDor.Measurements
                         if (currentAmptdVal <= minAmptd)
                         {
                             indexToMark = (int)dupList[index];
-                            minAmptd = m_signalListRecord[(int)dupList[index]].Amplitude1;
+                            minAmptd = currentAmptdVal;
                         }
                     }
                     if (index < amptdList.Count - 1)
