@@ -57,6 +57,7 @@ namespace BriroDor.Measurements.SpectralFlatness
                 case BriroDor.Types.WLANRadioStandard.Ofdm11ba:
                 case BriroDor.Types.WLANRadioStandard.Ofdm80MHz:
                 case BriroDor.Types.WLANRadioStandard.Ofdm11ay:
+                case BriroDor.Types.WLANRadioStandard.Ofdm11aj:
                     m_NFFT.Value = 256;
                     break;
                 case BriroDor.Types.WLANRadioStandard.Ofdm11g:
