@@ -51,8 +51,8 @@ namespace BriroDor.Measurements.SpectralFlatness
         {
             base.Adjust();
 
-            // The null check covers only _loDither here; the final Enabled line reads it with no
-            // such guard.
+            // The null check covers only _loDither here; the final Enabled line repeats the same
+            // guard.
             if (_loDither != null && _loDither.Value && _loDither.Enabled)
             {
                 // Values 1 and 4 are kept under dither; any other value is forced to 4.
@@ -84,7 +84,7 @@ namespace BriroDor.Measurements.SpectralFlatness
             }
             // The final Enabled state overrides the true set above: the control stays disabled
             // whenever dither is on and enabled.
-            m_PhaseNoiseOpt.Enabled = (_loDither.Value && _loDither.Enabled) ? false : true;
+            m_PhaseNoiseOpt.Enabled = (_loDither != null && _loDither.Value && _loDither.Enabled) ? false : true;
 
         }
         #endregion
