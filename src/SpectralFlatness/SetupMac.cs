@@ -379,6 +379,7 @@ namespace BriroDor.Measurements.SpectralFlatness
             this.m_AutoPowerRangingMop.CentFreq = DDUtil.ExtractDoubleVal(this.m_data, "Center Frequency");
 
             BriroDor.Measurements.MeasurementOperation.AutoPowerRanging.AutoRangeResults itemAutoRangeResults = this.m_AutoPowerRangingMop.Operate();
+            this.m_AutoPowerRangingResults = itemAutoRangeResults;
             var autoCalcRangeParam = this.m_data.SafeGet<IDoubleParameter>("AutoCalcRFInputPowerRange");
             autoCalcRangeParam.Value = itemAutoRangeResults.PeakPower;
 
