@@ -372,9 +372,9 @@ namespace BriroDor.Measurements.SpectralFlatness
             {
                 case MarkerNextPeakSearchMode.AllMax:
                     start = 0;
-                    // The search runs up to the subcarrier count, not the trace length. A trace
-                    // shorter than that count would be indexed out of range.
-                    end = m_SubCarrierNumber.Value;
+                    // The search runs up to the subcarrier count, or to the trace length when the
+                    // trace is shorter.
+                    end = Math.Min(m_SubCarrierNumber.Value, trace.Length);
                     // With MaxValue as the ceiling, AllMax just finds the overall maximum.
                     targetValue = Double.MaxValue;
                     break;
@@ -382,22 +382,22 @@ namespace BriroDor.Measurements.SpectralFlatness
                 case MarkerNextPeakSearchMode.AllMin:
                     bIsMinSearch = true;
                     start = 0;
-                    end = m_SubCarrierNumber.Value;
+                    end = Math.Min(m_SubCarrierNumber.Value, trace.Length);
                     targetValue = Double.MaxValue;
                     break;
 
                 case MarkerNextPeakSearchMode.NextAll:
                     start = 0;
-                    end = m_SubCarrierNumber.Value;
-                    // The ceiling is the current value. Ties pass the test with >=, so the marker
-                    // can stay on the same point.
+                    end = Math.Min(m_SubCarrierNumber.Value, trace.Length);
+                    // The ceiling is the current value. Ties pass the test with >=; the current
+                    // point itself is skipped.
                     targetValue = trace[index];
                     break;
 
                 case MarkerNextPeakSearchMode.NextRight:
                     // Searches only the points to the right of the current index.
                     start = index + 1;
-                    end = m_SubCarrierNumber.Value;
+                    end = Math.Min(m_SubCarrierNumber.Value, trace.Length);
                     targetValue = trace[index];
                     break;
 
@@ -435,6 +435,8 @@ namespace BriroDor.Measurements.SpectralFlatness
                 for (int i = start; i < end; i++)
                 {
                     double tmpTrace = (double)trace[i];
+                    if (mode == MarkerNextPeakSearchMode.NextAll && i == index)
+                        continue;
                     if (tmpTrace >= currMax && tmpTrace <= targetValue)
                     {
                         retVal = i;
