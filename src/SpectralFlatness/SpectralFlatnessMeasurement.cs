@@ -89,6 +89,7 @@ namespace BriroDor.Measurements.SpectralFlatness
 
         private volatile bool m_isAborted;
         private volatile bool m_statusForUpdate;
+        private bool m_restoringSyncTrain;
 
         private IDoubleParameter m_YScaleRefLevel;
         private IEnumParameter m_YScaleRefPos;
@@ -1091,6 +1092,8 @@ namespace BriroDor.Measurements.SpectralFlatness
         /// </summary>
         private void OnSyncTrainChanged(object sender, EventArgs e)
         {
+            if (m_restoringSyncTrain)
+                return;
             IEnumParameter syncseq = DataDictionary.SafeGet<IEnumParameter>(NameStrings.SycnSequence);
 
             // Only these four OFDM standards accept a sync training sequence change. For any other
@@ -1102,9 +1105,17 @@ namespace BriroDor.Measurements.SpectralFlatness
             {
                 m_messageService.PostErrorMsg(ScpiStatusNumber.SettingsConflict,
                                            "Sync Training Sequence is not available for current Radio Setting");
-                // Putting the old value back fires ValueChanged again and re-enters this handler.
-                // DoAbortAndRestart is also subscribed to the same event.
-                syncseq.Value = syncseq.PreviousValue;
+                // Putting the old value back fires ValueChanged again; the flag makes that
+                // re-entry return at once. DoAbortAndRestart is also subscribed to the same event.
+                m_restoringSyncTrain = true;
+                try
+                {
+                    syncseq.Value = syncseq.PreviousValue;
+                }
+                finally
+                {
+                    m_restoringSyncTrain = false;
+                }
                 return;
             }
         }

@@ -171,6 +171,20 @@ public class OfdmModulationJobTests
         Assert.Equal(new[] { 0.0, 0.0, 1.0 }, Values(session.Execute(":FETC:FLAT1?")));
     }
 
+    // Spectral flatness: a sync training sequence that the radio standard (802.11a at preset) does not take is put
+    // back once, with one error.
+    [Fact]
+    public void SpectralFlatnessPutsBackARefusedSyncTrainingSequenceOnce()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WLAN");
+        session.Execute(":CONF:FLAT");
+        session.Execute(":FLAT:STS LONG");
+        Assert.Equal("SHOR", session.Execute(":FLAT:STS?"));
+        Assert.StartsWith("-200,", session.Execute(":SYST:ERR?"));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // Transmit analysis (Bluetooth), tuned 10 kHz below the carrier. Its packet type detected (at preset): the basic
     // rate results, the burst's power and carrier frequency offset the carrier's, the EDR ones not given; an EDR
     // packet type set: the EDR results instead, the initial offset the carrier's, the DEVM the noise of the band.
