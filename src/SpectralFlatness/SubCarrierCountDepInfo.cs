@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.SpectralFlatness
                 numSubcarriers = 53;  //standard is 53
             }
 
-            else if ((WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.N_11N || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.N_11N_2)
+            else if ((WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.N_11N || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.N_11N_2 || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Ac20M)
             {
                 numSubcarriers = 57;  //standard is 53 (OFDM) 57 (HT)
                 // An OFDM standard out of 0 drops 11n to the legacy 53-tone count.
@@ -57,7 +57,7 @@ namespace BriroDor.Measurements.SpectralFlatness
                     numSubcarriers = 53;
             }
 
-            else if ((WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.N_11N40M || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.N_11N40M_2 || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Af_6M || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Af_7M || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Af_8M)   //40 MHz tone plan
+            else if ((WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.N_11N40M || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.N_11N40M_2 || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Ac40M || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Af_6M || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Af_7M || (WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Af_8M)   //40 MHz tone plan
             {numSubcarriers = 117;}
             
             else if ((WLANRadioStandard)(m_RadioStd.Value) == WLANRadioStandard.Ac80M) //80 MHz
@@ -145,7 +145,7 @@ namespace BriroDor.Measurements.SpectralFlatness
             { numSubcarriers = 2025;}
             else
             {
-                // Any standard not listed, OFDMAuto and Ac20M/Ac40M included, falls back to 53, so
+                // Any standard not listed, OFDMAuto included, falls back to 53, so
                 // adding a standard needs a new branch here.
                 numSubcarriers = 53;  //standard is 53
             }

@@ -605,5 +605,7 @@ namespace BriroDor.Types
         AC160,
         AX160,
         M,
+        Ac20M,
+        Ac40M,
     }
 }
