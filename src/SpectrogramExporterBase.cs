@@ -31,6 +31,7 @@ namespace BriroDor.Measurements
             var msgSvc = InstrumentServiceProvider.GetService<IMessageService>();
             bool bSucceeded = true;
             StreamWriterEx sw = null;
+            double[] originalXData = null;
 
             try
             {
@@ -49,10 +50,12 @@ namespace BriroDor.Measurements
                 var freqOfferset = _freqOffset.Value;
                 if (freqOfferset != 0)
                 {
-                    // This modifies the caller's XData in place, so the offset stays in the result
+                    // This modifies the caller's XData in place; the original values are restored
                     // after export.
+                    originalXData = new double[spectrogramResult.XData.Length];
                     for (int i = 0; i < spectrogramResult.XData.Length; i++)
                     {
+                        originalXData[i] = spectrogramResult.XData[i];
                         spectrogramResult.XData[i] = spectrogramResult.XData[i] + freqOfferset;
                     }
                 }
@@ -72,6 +75,13 @@ namespace BriroDor.Measurements
             }
             finally
             {
+                if (originalXData != null)
+                {
+                    for (int i = 0; i < originalXData.Length; i++)
+                    {
+                        spectrogramResult.XData[i] = originalXData[i];
+                    }
+                }
                 if (sw != null)
                 {
                     sw.Close();
