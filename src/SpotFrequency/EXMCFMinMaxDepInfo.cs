@@ -38,7 +38,7 @@ namespace BriroDor.Measurements.SpotFrequency
                 cf.Value + spotOffset.Value > clipMax)
             {
                 spotOffset.Value = clipMax - cf.Value;
-                span.Value = (spotOffset.Value - cf.Value) * 2;
+                span.Value = spotOffset.Value * 2;
             }
         }
     }
