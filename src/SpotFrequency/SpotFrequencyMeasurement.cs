@@ -1215,6 +1215,10 @@ namespace BriroDor.Measurements.SpotFrequency
             Tuple<double, double> minMax = GetMinMax(m_deltaFreqTrace);
             double min = minMax.Item1;
             double max = minMax.Item2;
+            if (max == double.MinValue)
+            {
+                return;
+            }
 
             IDoubleParameter yRefValue = DataDictionary.SafeGet<IDoubleParameter>(NameStrings.FreqDeltaYRefValue);
             IDoubleParameter scalePerDiv = DataDictionary.SafeGet<IDoubleParameter>(NameStrings.FreqDeltaScalePerDiv);
@@ -1356,12 +1360,17 @@ namespace BriroDor.Measurements.SpotFrequency
                     }
                     return new ListValue(trace2Value);
                 case 4:
-                    // The carrier-power trace is read from the array, not a list parameter. It
-                    // will throw if queried after ReleaseResources has nulled it.
-                    double[] trace3Value = new Double[m_carrierPowerTrace.Length];
+                    // The carrier-power trace is read from the array, not a list parameter. After
+                    // ReleaseResources has nulled it, an empty list is returned.
+                    double[] carrierPowerTrace = m_carrierPowerTrace;
+                    if (carrierPowerTrace == null)
+                    {
+                        return new ListValue(new Double[] { });
+                    }
+                    double[] trace3Value = new Double[carrierPowerTrace.Length];
                     for (int i = 0; i < trace3Value.Length; i++)
                     {
-                        double trace3Val = m_carrierPowerTrace[i];
+                        double trace3Val = carrierPowerTrace[i];
                         // Magic behavior from sa app...
                         if (trace3Val == Double.MinValue)
                         {

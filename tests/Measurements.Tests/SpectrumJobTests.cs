@@ -74,6 +74,20 @@ public class SpectrumJobTests
         Assert.InRange(values[4], -150, -148);
     }
 
+    // Spot frequency with carrier tracking off: the delta-frequency trace holds no point, so its auto scaling keeps
+    // the scale it has (10 Hz a division).
+    [Fact]
+    public void SpotFrequencyDeltaScaleStaysWithoutTracking()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:SFR");
+        session.Execute(":FREQ:CARR:TRAC OFF");
+        session.Execute(":DISP:SFR:WIND2:TRAC:Y:COUP ON");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(10, Values(session.Execute(":DISP:SFR:WIND2:TRAC:Y:PDIV?"))[0]);
+    }
+
     // List sweep: each point of the list reads the simulated input at its frequency; the carrier at 1 GHz, the
     // noise floor at 1.1 GHz. It runs in a program of its own, as a user starts it, after the swept SA: both build
     // their dependency rules from the types of the project's assembly, one scan after the other.
