@@ -16,7 +16,7 @@ namespace BriroDor.Measurements.SpotFrequency
         private IDoubleParameter m_rbw;
         private IDoubleParameter m_vbwRbwRatio;
         public VbwDepInfo(IDoubleParameter vbw, IDoubleParameter rbw, IDoubleParameter vbwRbwRatio)
-            : base(rbw, new Type[] { typeof(RbwDepInfo), typeof(VbwRbwRatioDepInfo) })
+            : base(vbw, new Type[] { typeof(RbwDepInfo), typeof(VbwRbwRatioDepInfo) })
         {
             m_vbw = vbw;
             m_rbw = rbw;
