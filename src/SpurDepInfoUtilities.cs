@@ -24,11 +24,11 @@ namespace BriroDor.Measurements
             {
 			    Span.Value = (CenterFrequencyHW.Value - StartFrequency.MinValue) * 2;
             }
-            // Checked after the start clamp, so when both ends overflow the span taken is the one
-            // from the stop side, even if it is the wider of the two.
+            // Checked after the start clamp, so when both ends overflow the narrower of the two
+            // spans is kept.
             if (TempStop > StopFrequency.MaxValue) 
             {
-			    Span.Value = (StopFrequency.MaxValue - CenterFrequencyHW.Value) * 2; 
+			    Span.Value = Math.Min(Span.Value, (StopFrequency.MaxValue - CenterFrequencyHW.Value) * 2);
             }
 
 			// Both ends are recomputed from the final span, so they stay centered on the center

@@ -40,4 +40,28 @@ public class SpuriousRangeRuleTests
         Assert.False(rbwAuto[0].Value);
         Assert.Equal(2000, points[0].Value);
     }
+
+    // A range's centre moved close to the lowest frequency while its span overflows both edges: the span narrows
+    // to the one that keeps both edges inside (the low edge's), centred on the new centre.
+    [Fact]
+    public void RangeCentreNearTheLowestFrequencyNarrowsTheSpanToFit()
+    {
+        var dd = new DataDictionary();
+        FrequencyParameterArray Frequencies(string key) { var a = new FrequencyParameterArray { Size = 1 }; a[0].MinValue = 0; a[0].MaxValue = 3.6e9; dd.Add(key, a); return a; }
+        var start = Frequencies(SpuriousEmissionNameStrings.RangeStartFrequencyArray);
+        var stop = Frequencies(SpuriousEmissionNameStrings.RangeStopFrequencyArray);
+        var centre = Frequencies(SpuriousEmissionNameStrings.RangeCenterFrequencyArray);
+        var span = Frequencies(SpuriousEmissionNameStrings.RangeSpanArray);
+        span[0].MaxValue = 8e9;
+        span[0].Value = 8e9;
+        var resolver = new DependencyResolver();
+        resolver.Add(new DataObjDepInfo(start[0], dd, null, "RangeStartFrequencyDepInfo_0"));
+        resolver.Add(new DataObjDepInfo(stop[0], dd, null, "RangeStopFrequencyDepInfo_0"));
+        resolver.Add(new SpurRangeCenterFrequencyDepInfo(0, dd));
+
+        centre[0].Value = 100e6;
+        Assert.Equal(200e6, span[0].Value);
+        Assert.Equal(0, start[0].Value);
+        Assert.Equal(200e6, stop[0].Value);
+    }
 }
