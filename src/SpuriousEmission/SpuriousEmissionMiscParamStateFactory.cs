@@ -440,11 +440,11 @@ namespace BriroDor.Measurements.SpuriousEmission
             }
             else
             {
-                // When FreqMax reaches 12.75 GHz this branch gives 4 MHz, not the 12.75 GHz minus
-                // 9 kHz used by the WCDMA branch. Just below that frequency the span is FreqMax
+                // When FreqMax reaches 12.75 GHz this branch gives 12.75 GHz minus 9 kHz, as the
+                // WCDMA branch does. Just below that frequency the span is FreqMax
                 // minus 9 kHz instead.
-                m_span.DefaultValue = 4000000; // This is 4MHz
-                m_span.Value = 4000000; // This is 4MHz
+                m_span.DefaultValue = 12749991000; // This is (12.75GHz - 9kHz)
+                m_span.Value = 12749991000; // This is (12.75GHz - 9kHz)
             }
         }
         #endregion
