@@ -1162,26 +1162,26 @@ namespace BriroDor.Measurements.SpuriousEmission
                     SetDetector2Value (m_measurement.RangeDetector2[18], m_radioStdFCC15, Name_RangeDetector2_18);
                     SetDetector2Value (m_measurement.RangeDetector2[19], m_radioStdFCC15, Name_RangeDetector2_19);
 
-                    SetIntValue(m_measurement.RangePointsArray[0], m_radioStdUWB, Name_RangePoints00);
-                    SetIntValue(m_measurement.RangePointsArray[1], m_radioStdUWB, Name_RangePoints01);
-                    SetIntValue(m_measurement.RangePointsArray[2], m_radioStdUWB, Name_RangePoints02);
-                    SetIntValue(m_measurement.RangePointsArray[3], m_radioStdUWB, Name_RangePoints03);
-                    SetIntValue(m_measurement.RangePointsArray[4], m_radioStdUWB, Name_RangePoints04);
-                    SetIntValue(m_measurement.RangePointsArray[5], m_radioStdUWB, Name_RangePoints05);
-                    SetIntValue(m_measurement.RangePointsArray[6], m_radioStdUWB, Name_RangePoints06);
-                    SetIntValue(m_measurement.RangePointsArray[7], m_radioStdUWB, Name_RangePoints07);
-                    SetIntValue(m_measurement.RangePointsArray[8], m_radioStdUWB, Name_RangePoints08);
-                    SetIntValue(m_measurement.RangePointsArray[9], m_radioStdUWB, Name_RangePoints09);
-                    SetIntValue(m_measurement.RangePointsArray[10], m_radioStdUWB, Name_RangePoints10);
-                    SetIntValue(m_measurement.RangePointsArray[11], m_radioStdUWB, Name_RangePoints11);
-                    SetIntValue(m_measurement.RangePointsArray[12], m_radioStdUWB, Name_RangePoints12);
-                    SetIntValue(m_measurement.RangePointsArray[13], m_radioStdUWB, Name_RangePoints13);
-                    SetIntValue(m_measurement.RangePointsArray[14], m_radioStdUWB, Name_RangePoints14);
-                    SetIntValue(m_measurement.RangePointsArray[15], m_radioStdUWB, Name_RangePoints15);
-                    SetIntValue(m_measurement.RangePointsArray[16], m_radioStdUWB, Name_RangePoints16);
-                    SetIntValue(m_measurement.RangePointsArray[17], m_radioStdUWB, Name_RangePoints17);
-                    SetIntValue(m_measurement.RangePointsArray[18], m_radioStdUWB, Name_RangePoints18);
-                    SetIntValue(m_measurement.RangePointsArray[19], m_radioStdUWB, Name_RangePoints19);
+                    SetIntValue(m_measurement.RangePointsArray[0], m_radioStdFCC15, Name_RangePoints00);
+                    SetIntValue(m_measurement.RangePointsArray[1], m_radioStdFCC15, Name_RangePoints01);
+                    SetIntValue(m_measurement.RangePointsArray[2], m_radioStdFCC15, Name_RangePoints02);
+                    SetIntValue(m_measurement.RangePointsArray[3], m_radioStdFCC15, Name_RangePoints03);
+                    SetIntValue(m_measurement.RangePointsArray[4], m_radioStdFCC15, Name_RangePoints04);
+                    SetIntValue(m_measurement.RangePointsArray[5], m_radioStdFCC15, Name_RangePoints05);
+                    SetIntValue(m_measurement.RangePointsArray[6], m_radioStdFCC15, Name_RangePoints06);
+                    SetIntValue(m_measurement.RangePointsArray[7], m_radioStdFCC15, Name_RangePoints07);
+                    SetIntValue(m_measurement.RangePointsArray[8], m_radioStdFCC15, Name_RangePoints08);
+                    SetIntValue(m_measurement.RangePointsArray[9], m_radioStdFCC15, Name_RangePoints09);
+                    SetIntValue(m_measurement.RangePointsArray[10], m_radioStdFCC15, Name_RangePoints10);
+                    SetIntValue(m_measurement.RangePointsArray[11], m_radioStdFCC15, Name_RangePoints11);
+                    SetIntValue(m_measurement.RangePointsArray[12], m_radioStdFCC15, Name_RangePoints12);
+                    SetIntValue(m_measurement.RangePointsArray[13], m_radioStdFCC15, Name_RangePoints13);
+                    SetIntValue(m_measurement.RangePointsArray[14], m_radioStdFCC15, Name_RangePoints14);
+                    SetIntValue(m_measurement.RangePointsArray[15], m_radioStdFCC15, Name_RangePoints15);
+                    SetIntValue(m_measurement.RangePointsArray[16], m_radioStdFCC15, Name_RangePoints16);
+                    SetIntValue(m_measurement.RangePointsArray[17], m_radioStdFCC15, Name_RangePoints17);
+                    SetIntValue(m_measurement.RangePointsArray[18], m_radioStdFCC15, Name_RangePoints18);
+                    SetIntValue(m_measurement.RangePointsArray[19], m_radioStdFCC15, Name_RangePoints19);
 
                     // End of the Std_FCC15 section; every case ends in a break, as C# requires.
                     break;
