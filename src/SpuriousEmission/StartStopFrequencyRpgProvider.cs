@@ -327,9 +327,9 @@ namespace BriroDor.Measurements.SpuriousEmission
 
 			// Find the current RBW in the table
 			Int32 i = 0;
-			// currentValue must equal a table entry exactly; a value not in the table runs past
-			// the end and throws.
-			while (currentValue != rbwTable[i])
+			// The table is ascending; a value not in the table lands on the next entry above it,
+			// or on the last entry.
+			while (i < rbwTable.Length - 1 && currentValue > rbwTable[i])
 			{
 				i++;
 			}
@@ -499,9 +499,9 @@ namespace BriroDor.Measurements.SpuriousEmission
 
 			// Find the current VBW in the table
 			Int32 i = 0;
-			// currentValue must exactly match a table entry, or the scan runs off the end of the
-			// table.
-			while (currentValue != vbwTable[i])
+			// The table is ascending; a value not in the table lands on the next entry above it,
+			// or on the last entry.
+			while (i < vbwTable.Length - 1 && currentValue > vbwTable[i])
 			{
 				i++;
 			}
