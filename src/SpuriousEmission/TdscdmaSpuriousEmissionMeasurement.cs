@@ -162,10 +162,10 @@ namespace BriroDor.Measurements.SpuriousEmission
             if (info.Enabled == false)
                 return;
 
-            // After the switch to DC, both coupled flags are cleared.
+            // After the switch to DC, the AC coupled flag is cleared and the DC coupled flag is set.
             m_inputCoupling.Value = InputCoupling.DC;
             this.ClearACCoupled();
-            this.ClearDCCoupled();
+            this.SetDCCoupled();
         }
 
         public override void PrepareResources()
