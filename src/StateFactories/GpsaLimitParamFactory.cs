@@ -279,21 +279,23 @@ namespace BriroDor.Measurements.StateFactories
                 string displayName;
                 IListParameter upper = m_upper[i];
                 IListParameter lower = m_lower[i];
-                // These are aliases of the same list objects, not separate copies. The element
-                // type and length set here therefore apply to m_upper and m_lower themselves, and
-                // m_upperOriginal and m_lowerOriginal stay unconfigured.
-                IListParameter upperOriginal = upper;
-                IListParameter lowerOriginal = lower;
+                // The original lists are separate objects from m_upper and m_lower; each gets the
+                // same element type, length and default here.
+                IListParameter upperOriginal = m_upperOriginal[i];
+                IListParameter lowerOriginal = m_lowerOriginal[i];
 
                 IAmplitudeParameter amplitude = m_absoluteLimitAmpls[i];
                 IParameter amplitudeParam = amplitude;
-                lowerOriginal.ElementType = amplitude;
-                upperOriginal.ElementType = amplitudeParam;
+                lowerOriginal.ElementType = lower.ElementType = amplitude;
+                upperOriginal.ElementType = upper.ElementType = amplitudeParam;
                 // Each line is capped at 2000 points and starts empty.
-                upper.MaxLength = lower.MaxLength = 2000;
+                upper.MaxLength = lower.MaxLength = upperOriginal.MaxLength = lowerOriginal.MaxLength = 2000;
                 upper.DefaultValue = lower.DefaultValue = new ListValue(new double[0]);
+                upperOriginal.DefaultValue = lowerOriginal.DefaultValue = new ListValue(new double[0]);
                 upper.Value = upper.DefaultValue;
                 lower.Value = lower.DefaultValue;
+                upperOriginal.Value = upperOriginal.DefaultValue;
+                lowerOriginal.Value = lowerOriginal.DefaultValue;
                 IListParameter upperAmplitude = upper;
                 lower.DisplayName = displayName = "Amplitude";
                 upperAmplitude.DisplayName = displayName;
