@@ -779,15 +779,15 @@ namespace BriroDor.Measurements.StateFactories
         delegate bool bool_Delegate();
         delegate bool bool_Delegate_int(int limitNum);
         /// <summary>
-        /// Any pass/fail state other than Off counts as true, so a limit that is on and passing
-        /// also reports true.
+        /// A failing limit or one within its margin counts as true, so a limit that is off or
+        /// passing reports false.
         /// </summary>
         public bool QueryLimitFail(int limitNum)
         {
-            return m_engine.LimitHandler[limitNum - 1].PassFail != LimitPassEnum.Off;
+            return m_engine.LimitHandler[limitNum - 1].PassFail == LimitPassEnum.Fail || m_engine.LimitHandler[limitNum - 1].PassFail == LimitPassEnum.Margin;
         }
         /// <summary>
-        /// True if any limit assigned to this trace number has a pass/fail state other than Off.
+        /// True if any limit assigned to this trace number fails or is within its margin.
         /// The trace number is compared directly with the LimitTrace value, without index
         /// adjustment.
         /// </summary>
@@ -797,7 +797,7 @@ namespace BriroDor.Measurements.StateFactories
 
             for (int i = 0; i < NumLimits; i++)
             {
-                if (m_limitTrace[i].Value == traceNum && m_engine.LimitHandler[i].PassFail != LimitPassEnum.Off)
+                if (m_limitTrace[i].Value == traceNum && (m_engine.LimitHandler[i].PassFail == LimitPassEnum.Fail || m_engine.LimitHandler[i].PassFail == LimitPassEnum.Margin))
                 {
                     fail = true;
                 }
@@ -926,9 +926,8 @@ namespace BriroDor.Measurements.StateFactories
                         break;
 
                     default:
-                        // This writes the parameter object itself, not its Value, so the text
-                        // depends on that type's ToString.
-                        sw.WriteLine("Amplitude Unit, " + (m_state["Y Axis Unit"] as IAmplitudeUnitParameter));
+                        // This writes the name of the current unit value.
+                        sw.WriteLine("Amplitude Unit, " + (m_state["Y Axis Unit"] as IAmplitudeUnitParameter).Value);
                         break;
                 }
             }
@@ -941,15 +940,15 @@ namespace BriroDor.Measurements.StateFactories
 
             if (m_marginState[limit].Value)
             {
-                sw.WriteLine("Margin, " + m_marginVal[limit].Value.ToString());
+                sw.WriteLine("Margin, " + m_marginVal[limit].Value.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             else
             {
                 sw.WriteLine("Margin, 0");
             }
 
-            sw.WriteLine("X Offset, " + (unit * m_xOffset[limit].Value).ToString());
-            sw.WriteLine("Y Offset, " + m_yOffset[limit].Value.ToString());
+            sw.WriteLine("X Offset, " + (unit * m_xOffset[limit].Value).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            sw.WriteLine("Y Offset, " + m_yOffset[limit].Value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             sw.WriteLine("DATA");
 
@@ -965,7 +964,7 @@ namespace BriroDor.Measurements.StateFactories
             }
 
             bool needSep = false;
-            for (int i = 0; i < x.Length; i++)
+            for (int i = 0; i < x.Length && i < y.Length; i++)
             {
                 if (raw[i] == def)
                 {
@@ -976,7 +975,7 @@ namespace BriroDor.Measurements.StateFactories
                     }
                     continue;
                 }
-                sw.WriteLine((x[i] * unit).ToString() + ", " + y[i]);
+                sw.WriteLine((x[i] * unit).ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + y[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 needSep = false;
             }
 
