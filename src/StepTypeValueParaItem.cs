@@ -114,9 +114,9 @@ namespace BriroDor.Measurements
         }
         private void CreateTwoPPDStepProvider(string[] args)
         {
-            // Split never yields zero elements, so this check always fails and these providers are
-            // never built from the value; the same holds for the three providers below.
-            if (args.Length != 0)
+            // Split never yields zero elements, so an empty value arrives as one empty argument; the
+            // same holds for the three providers below.
+            if (args.Length != 1 || args[0].Trim().Length != 0)
             {
                 _step = null;
                 return;
@@ -133,7 +133,7 @@ namespace BriroDor.Measurements
         }
         private void CreateThreePPDStepProvider(string[] args)
         {
-            if (args.Length != 0)
+            if (args.Length != 1 || args[0].Trim().Length != 0)
             {
                 _step = null;
                 return;
@@ -150,7 +150,7 @@ namespace BriroDor.Measurements
         }
         private void CreateSixPPDStepProvider(string[] args)
         {
-            if (args.Length != 0)
+            if (args.Length != 1 || args[0].Trim().Length != 0)
             {
                 _step = null;
                 return;
@@ -167,7 +167,7 @@ namespace BriroDor.Measurements
         }
         private void CreateSixPPDRpgProvider(string[] args)
         {
-            if (args.Length != 0)
+            if (args.Length != 1 || args[0].Trim().Length != 0)
             {
                 _step = null;
                 return;
