@@ -44,7 +44,8 @@ namespace BriroDor.Measurements.StripChart
                                                 m_sweepTime.Value) * m_sweepTime.Value;
             // An exact multiple is left unchanged. A zero sweep time gives NaN here, and NaN != 0
             // is true.
-            if (timeMod != 0)
+            double ratio = m_xScaleDiv.Value * 10 / m_sweepTime.Value;
+            if (timeMod != 0 && !(Math.Abs(ratio - Math.Round(ratio)) <= 1e-9 * Math.Abs(ratio)))
             {
                 newXScaleDiv = 
                     Math.Round(Math.Ceiling(m_xScaleDiv.Value * 10 /

@@ -143,6 +143,17 @@ public class EmiJobTests
         session.Execute("*OPC?");
         Assert.All(Values(session.Execute(":FETC:SCH?")), v => Assert.True(v < -60));
     }
+    // A strip chart scale that spans a whole number of dwell times (0.81 s a division, ten divisions of 0.1 s dwells)
+    // stays as set, though 8.1 / 0.1 is not exact in floating point.
+    [Fact]
+    public void StripChartKeepsAScaleThatSpansWholeDwellTimes()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:SCH"));
+        session.Execute(":DISP:SCH:VIEW:WIND:TRAC:X:PDIV 0.81");
+        Assert.Equal(0.81, Values(session.Execute(":DISP:SCH:VIEW:WIND:TRAC:X:PDIV?"))[0], 9);
+    }
     // The amplitude probability distribution tuned to the carrier: the level that half the samples exceed is the
     // carrier's; tuned 100 MHz away, it is the noise's.
     [Fact]
