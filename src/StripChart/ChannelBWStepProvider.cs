@@ -21,9 +21,9 @@ namespace BriroDor.Measurements.StripChart {
 		{
 			double[] rbwTable = (double[])m_gpsadb["RbwFlattopTable"];
 			int	bwc_index= 0;
-			// Finds the first table entry at or above the current value, so a value between
-			// entries starts from the next larger one.
-			while (currentValue > rbwTable[bwc_index])
+			// Finds the first table entry at or above the current value, or the last entry if none is,
+			// so a value between entries starts from the next larger one.
+			while (bwc_index < rbwTable.Length - 1 && currentValue > rbwTable[bwc_index])
 			{
 				++bwc_index;
 			}
