@@ -293,7 +293,7 @@ namespace BriroDor.Measurements.StripChart
             if (m_singleAtten)
             {
                 // For Single Attenuator, 20 dB attenuation is fixed when ATT 15 dB or ATT 20 dB
-                double singleAtt = (mechAtten >= 20 ? 20 : 0);
+                double singleAtt = (mechAtten >= 15 ? 20 : 0);
                 double fixedAttnLimited = 18 + singleAtt + m_offset.Value - ifGain;
                 maxRefLevel = Math.Min(maxRefLevel, fixedAttnLimited);
             }
