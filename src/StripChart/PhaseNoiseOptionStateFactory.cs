@@ -34,8 +34,8 @@ namespace BriroDor.Measurements.StripChart
         private void InitializeComponent()
         {
 
-            Hashtable platformDatabase = m_data.SafeGet<Hashtable>("PlatformDatabase");
-            ILoMapping _loMap = platformDatabase["LOMapping"] as ILoMapping;
+            Hashtable platformDatabase = m_data != null ? m_data.SafeGet<Hashtable>("PlatformDatabase") : null;
+            ILoMapping _loMap = platformDatabase != null ? platformDatabase["LOMapping"] as ILoMapping : null;
 
             this.m_phNoiseOpt = new IntParameter();
             this.m_phNoiseOptAuto = new BooleanParameter();
@@ -51,7 +51,7 @@ namespace BriroDor.Measurements.StripChart
             m_phNoiseOpt.FormatString = "{0:D}";
             m_phNoiseOpt.FormattedValue = "3";
             m_phNoiseOpt.Key = "Phase Noise Opt";
-            m_phNoiseOpt.MaxValue = _loMap.HasSpurAvoidance ? 5 : 3;
+            m_phNoiseOpt.MaxValue = _loMap != null && _loMap.HasSpurAvoidance ? 5 : 3;
             m_phNoiseOpt.MinValue = 1;
             m_phNoiseOpt.SaveRecallType = SaveRecallType.Meas;
             this._scpiExtender.SetScpiCommand(this.m_phNoiseOpt, null);
