@@ -209,9 +209,8 @@ namespace BriroDor.Measurements.StripChart
             m_dataPosition = m_MacMeas.NumberOfValidBuckets - m_MacMeas.DataLength;
             ArraySegmentEx<float>[] macTraceResults = m_MacMeas.TraceResults;
             // Samples per time slot, taking 0.01 as the sample spacing in seconds. A measurement
-            // time of 1 gives 100 samples per slot. A time below 0.01 gives zero, and the slot
-            // loop below is skipped whenever the count is zero.
-            m_numberOfData = (int)(measTime / 0.01);           
+            // time of 1 gives 100 samples per slot. A time below 0.01 gives one sample per slot.
+            m_numberOfData = Math.Max(1, (int)(measTime / 0.01));           
             for (int i = 0; i < m_traceNum; i++)
             {                
                 m_rawDataTrace[i].Resize(10001);
@@ -252,7 +251,7 @@ namespace BriroDor.Measurements.StripChart
                     //Per MHz
                     if (_perMHzState.Value)
                     {
-                        PerMHzUtilities.ConvertToPerMHzValue(_rbw.Value, m_macDataTrace[i], m_MacMeas.DataLength, 0);
+                        PerMHzUtilities.ConvertToPerMHzValue(_rbw.Value, m_macDataTrace[i], m_MacMeas.DataLength, m_macTraceCount[i]);
                     }
                 }
             }
@@ -276,8 +275,8 @@ namespace BriroDor.Measurements.StripChart
                 if (m_traceStateArray[i].Value && macTraceResults[detectorMapping[i].Value] != null)
                 {
                     m_validDataCount = 0;
-                    // Also needs a nonzero count so that a zero slot size cannot make the while
-                    // loop below run forever.
+                    // Also needs a nonzero count; the slot size is at least one sample, so the
+                    // while loop below ends.
                     if ((m_macTraceCount[i] >= m_numberOfData) && m_macTraceCount[i] != 0)
                     {            
                         // Each pass consumes one full slot of m_numberOfData samples and shifts
