@@ -76,7 +76,7 @@ namespace BriroDor.Measurements.StripChart
                     int right = tempValue.Length + (int)(m_xRefLevel.Value / m_usedCaptureTime.Value);
                     // Ten divisions of XScalePerDiv in trace points: 1 s per division at 0.1 s per
                     // point spans 100 points, so left = 880.
-                    int left = right - (int)(10.0 * m_xScalePerDiv.Value / m_usedCaptureTime.Value);
+                    int left = Math.Max(0, right - (int)(10.0 * m_xScalePerDiv.Value / m_usedCaptureTime.Value));
                     for (int i = left; i < right; i++)
                     {
                         // Zero samples are skipped as unfilled trace points, so a window with only
@@ -97,8 +97,7 @@ namespace BriroDor.Measurements.StripChart
             }
             catch (Exception e)
             {
-                // Any failure in the search, including a window index outside the trace, is shown
-                // in a dialog box instead of propagating.
+                // Any failure in the search is shown in a dialog box instead of propagating.
                 System.Windows.Forms.MessageBox.Show(e.ToString());
             }
         }
@@ -134,7 +133,7 @@ namespace BriroDor.Measurements.StripChart
                 float max = float.MinValue;
                 int maxindex = -1;
                 int right = yParamValue.Length + (int)(m_xRefLevel.Value / m_usedCaptureTime.Value);
-                int left = right - (int)(10.0 * m_xScalePerDiv.Value / m_usedCaptureTime.Value);
+                int left = Math.Max(0, right - (int)(10.0 * m_xScalePerDiv.Value / m_usedCaptureTime.Value));
                 for (int i = left; i < right; i++)
                 {
                     if ((float)yParamValue[i] < startX && (float)yParamValue[i] > max && (float)yParamValue[i] != 0)
@@ -176,13 +175,13 @@ namespace BriroDor.Measurements.StripChart
 
                 int minindex = -1;
                 int right = yParamValue.Length + (int)(m_xRefLevel.Value / m_usedCaptureTime.Value);
-                int left = right - (int)(10.0 * m_xScalePerDiv.Value / m_usedCaptureTime.Value);
+                int left = Math.Max(0, right - (int)(10.0 * m_xScalePerDiv.Value / m_usedCaptureTime.Value));
                 for (int i = left; i < right; i++)
                 {
                    
-                        // Unlike max and next-lower, zeros are not excluded here, so an unfilled
-                        // point can be picked as the minimum.
-                        if ((float)yParamValue[i] < min)
+                        // Like max and next-lower, zeros are excluded here, so an unfilled
+                        // point is not picked as the minimum.
+                        if ((float)yParamValue[i] < min && (float)yParamValue[i] != 0)
                         {
                             min = (float)yParamValue[i];
                             minindex = i;
@@ -353,9 +352,9 @@ namespace BriroDor.Measurements.StripChart
         {
             m_xRefLevel = _dataDictionary.SafeGet<IDoubleParameter>(NameStrings.XRefLevel);
             m_xScalePerDiv = _dataDictionary.SafeGet<ITimeParameter>(NameStrings.XScalePerDiv);
-            // The range checks below use the visible window from -10 divisions to the reference
-            // level.
-            m_startTime = -(m_xScalePerDiv.Value * 10);
+            // The range checks below use the visible window from 10 divisions before the reference
+            // level to the reference level.
+            m_startTime = m_xRefLevel.Value - (m_xScalePerDiv.Value * 10);
             m_stopTime = m_xRefLevel.Value;
 
             if (GetMarkerType(index).Equals(MarkerType.Normal) )//Marker
