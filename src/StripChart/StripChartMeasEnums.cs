@@ -41,7 +41,7 @@ namespace BriroDor.Measurements.StripChart
         /// <summary> 
         /// Select detector type as average 
         /// </summary> 
-        [ScpiName("NORMal")]
+        [ScpiName("AVERage")]
         Average,
 
         /// <summary> 
