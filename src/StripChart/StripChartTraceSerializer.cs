@@ -315,12 +315,12 @@ public class StripChartTraceSerializer :
             return false;
         }
         var sr = new StreamReader(path, Encoding.ASCII);
+        m_noError = true;
         // Converts to a 0-based trace index for ImportTraceString.
         ImportTraceString(index - 1, sr.ReadToEnd());
         sr.Close();
         sr.Dispose();
-        // Reports the result of this import and any earlier one, because m_noError is never set
-        // back to true.
+        // Reports the result of this import only, because m_noError is set back to true first.
         return m_noError;
     }
 
@@ -437,9 +437,8 @@ public class StripChartTraceSerializer :
         isStop.Value = true;
         m_schMeas.ResultsGen.ClearTrace(index);
         currDetectorPower[index].Value = retrievedTraceData[index][totalSegment.Value];
-        // Uses the same formula as the size check above, so the maximum-frequency line and the
-        // last line are counted as points as well.
-        m_currentSegment[index].Value = line.Length - 23;
+        // Counts only the data lines read in the loop above.
+        m_currentSegment[index].Value = line.Length - 1 - i2;
         m_dataTrace[index].Value = ListValueUtil.GetSAListValue(retrievedTraceData[index]);
         clearTraceImport.Value = true;
 
