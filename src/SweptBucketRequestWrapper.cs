@@ -15,7 +15,7 @@ namespace BriroDor.Measurements
         /// <summary>
         /// The wrapped swept buckets request.
         /// </summary>
-        private static SweptBucketsRequest _sweptBucketsRequest;
+        private SweptBucketsRequest _sweptBucketsRequest;
 
         /// <summary>
         /// The SweptBucketRequestWrapper constructor.
@@ -29,9 +29,8 @@ namespace BriroDor.Measurements
             // called on that type. If the service returns a different implementation, this line
             // throws InvalidCastException before any field is touched.
             PhysicsRequestFactory physicsFactory = (PhysicsRequestFactory)(instrumentServices.SAPhysicsRequestFactory);
-            // The field is static, so this assignment replaces the request for every wrapper
-            // instance in the process. After a second wrapper is constructed, the first one's
-            // getters, setters, events, Save, Recall and Dispose all act on the new request.
+            // Each wrapper instance keeps its own request, so constructing another wrapper leaves
+            // this one's getters, setters, events, Save, Recall and Dispose on its own request.
             _sweptBucketsRequest = (SweptBucketsRequest)physicsFactory.ConstructRequest("SweptBuckets");
             // The snapshot is taken right after construction, so Reset returns the request to the
             // factory's initial values. It does not return to whatever the caller set later. The
@@ -748,8 +747,7 @@ namespace BriroDor.Measurements
         /// </summary>
         public void Abort() 
         { 
-            // Stops the shared request, which affects every wrapper instance because the request
-            // field is static.
+            // Stops this wrapper's own request; other wrapper instances are not affected.
             _sweptBucketsRequest.Abort();
         }
         
@@ -812,8 +810,8 @@ namespace BriroDor.Measurements
         /// </summary>
         public void Dispose() 
         { 
-            // Disposes the shared static request. Any other wrapper instance still holds the same
-            // disposed object, and so does a later Reset on this one.
+            // Disposes this wrapper's request. A later Reset on this one still uses the disposed
+            // object.
             _sweptBucketsRequest.Dispose();
         }
         #endregion IDisposable
@@ -871,14 +869,13 @@ namespace BriroDor.Measurements
         {
             add
             {
-                // Handlers are attached to the request itself. A later constructor swaps in a new
-                // request, and handlers added before that stay on the old one.
+                // Handlers are attached to this wrapper's own request, which stays the same for
+                // the life of the instance.
                 _sweptBucketsRequest.BaseComplete += value;
             }
             remove
             {
-                // Removal only works against the request that is current now. If a new wrapper has
-                // been built since the handler was added, nothing is removed from the old request.
+                // Removal acts on the same request the handler was added to.
                 _sweptBucketsRequest.BaseComplete -= value;
             }
         }
@@ -896,7 +893,7 @@ namespace BriroDor.Measurements
             }
             remove
             {
-                // Removal targets the current request, with the same limit as BaseComplete.
+                // Removal targets this wrapper's request, as with BaseComplete.
                 _sweptBucketsRequest.AbortComplete -= value;
             }
         }
@@ -3261,15 +3258,13 @@ namespace BriroDor.Measurements
         {
             add
             {
-                // The handler is added to the current static request. Building another wrapper
-                // swaps that request, so the handler no longer receives completions from the new
-                // one.
+                // The handler is added to this wrapper's own request. Building another wrapper
+                // does not change it.
                 _sweptBucketsRequest.Complete += value;
             }
             remove
             {
-                // Removal targets the current request, which may not be the one the handler was
-                // added to.
+                // Removal targets the same request the handler was added to.
                 _sweptBucketsRequest.Complete -= value;
             }
         }
