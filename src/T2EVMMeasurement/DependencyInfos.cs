@@ -196,7 +196,8 @@ namespace BriroDor.Measurements.T2EVMMeasurement
         }
         /// <summary>
         /// Runs after a Radio BW or SampleRateState change. It sets the allowed sample-rate range
-        /// for the chosen bandwidth and overwrites the value with that bandwidth's default.
+        /// for the chosen bandwidth and, while SampleRateState is true, overwrites the value with
+        /// that bandwidth's default.
         /// Bandwidths outside these cases leave range and value untouched.
         /// </summary>
         public override void Adjust()
@@ -221,7 +222,8 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                     }
                     // Reset to this bandwidth's default, which lies inside the 1 to 3 MHz range
                     // just set.
-                    m_sampleRate.Value = 1.84507e+6;
+                    if (m_sampleRateState.Value)
+                        m_sampleRate.Value = 1.84507e+6;
                     break;
                 case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_5:
                     // Same ordering rule as for 1.7 MHz. The range is Floor(5.14…) = 5 MHz to
@@ -236,7 +238,8 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         m_sampleRate.MaxValue = Math.Ceiling(6.2857142857142865) * 1e+6;
                         m_sampleRate.MinValue = Math.Floor(5.142857142857143) * 1e+6;
                     }
-                    m_sampleRate.Value = 5.714285e+6;
+                    if (m_sampleRateState.Value)
+                        m_sampleRate.Value = 5.714285e+6;
                     break;
                 case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_6:
                     // Range is 6 MHz to 8 MHz after rounding outward.
@@ -250,7 +253,8 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         m_sampleRate.MaxValue = Math.Ceiling(7.542857142857143) * 1e+6;
                         m_sampleRate.MinValue = Math.Floor(6.171428571428571) * 1e+6;
                     }
-                    m_sampleRate.Value = 6.857142e+6;
+                    if (m_sampleRateState.Value)
+                        m_sampleRate.Value = 6.857142e+6;
                     break;
                 case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_7:
                     // Range is Floor(7.2) = 7 MHz to Ceiling(8.8) = 9 MHz, with a default of
@@ -265,7 +269,8 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         m_sampleRate.MaxValue = Math.Ceiling(8.8) * 1e+6;
                         m_sampleRate.MinValue = Math.Floor(7.2) * 1e+6;
                     }
-                    m_sampleRate.Value = 8 * 1e+6;
+                    if (m_sampleRateState.Value)
+                        m_sampleRate.Value = 8 * 1e+6;
                     break;
                 case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_8:
                     // Range is 8 MHz to 11 MHz after rounding outward.
@@ -279,7 +284,8 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         m_sampleRate.MaxValue = Math.Ceiling(10.057142857142857) * 1e+6;
                         m_sampleRate.MinValue = Math.Floor(8.228571428571428) * 1e+6;
                     }
-                    m_sampleRate.Value = 9.142857e+6;
+                    if (m_sampleRateState.Value)
+                        m_sampleRate.Value = 9.142857e+6;
                     break;
                 case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_10:
                     // Range is 10 MHz to 13 MHz after rounding outward.
@@ -293,7 +299,8 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                         m_sampleRate.MaxValue = Math.Ceiling(12.571428571428573) * 1e+6;
                         m_sampleRate.MinValue = Math.Floor(10.285714285714286) * 1e+6;
                     }
-                    m_sampleRate.Value = 1.1428571e+7;                    
+                    if (m_sampleRateState.Value)
+                        m_sampleRate.Value = 1.1428571e+7;
                     break;
             }
         }
@@ -573,6 +580,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
              typeof (TimeILLenDepInfo),
              typeof (FECBlockNumDepInfo),
              typeof (SubSlicesNumDepInfo),
+             typeof (SubSlicesIntvlDepInfo),
              typeof (PLPNumDepInfo),
              typeof (MirrorSpecFlagDepInfo),
              typeof (EqualizationFlagDepInfo),
