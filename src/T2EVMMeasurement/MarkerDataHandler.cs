@@ -463,7 +463,14 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 					break;
 				case MarkerTrace.AmpVsTime:
 				case MarkerTrace.Amp2VsTime:
-					MarkerXDataArray[index].Value = (double)(-fftsize / 2) * tsamp;
+					if (_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Time))
+					{
+						MarkerXDataArray[index].Value = (double)(-fftsize / 2) * tsamp;
+					}
+					else
+					{
+						MarkerXDataArray[index].Value = (double)(-fftsize / 2) * tsamp * 3e8;
+					}
 					m_markerXSubCarrierArray[index].Value = 0;
 					break;
 				default:
@@ -670,9 +677,9 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 						}
 						else
 						{
-							// The subcarrier is taken relative to centerFreq here, not offset by
-							// the centre carrier, and it is truncated rather than rounded.
-							m_markerXSubCarrierArray[index].Value = (int)((MarkerXDataArray[index].Value - centerFreq) / coefFreq);
+							// The subcarrier is the centre carrier offset by the rounded number of
+							// carriers between the frequency and centerFreq.
+							m_markerXSubCarrierArray[index].Value = center - (int)Math.Round((centerFreq - MarkerXDataArray[index].Value) / coefFreq);
 						}
 					}
 					break;
@@ -705,7 +712,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 							{
 								m_markerXSubCarrierArray[index].Value = subc;
 							}
-							MarkerXDataArray[index].Value = (double)(subc - fftsize / 2) * tsamp;
+							MarkerXDataArray[index].Value = (double)(subc - fftsize / 2) * tsamp * (_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Time) ? 1.0 : 3e8);
 						}
 						else
 						{
@@ -714,7 +721,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 							{
 								m_markerXSubCarrierArray[index].Value = subcFromMarkerTrace;
 							}
-							MarkerXDataArray[index].Value = (double)(subcFromMarkerTrace - fftsize / 2) * tsamp;
+							MarkerXDataArray[index].Value = (double)(subcFromMarkerTrace - fftsize / 2) * tsamp * (_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value.Equals(XScaleTypeForCIR.Time) ? 1.0 : 3e8);
 						}
 					}
 					break;
@@ -857,6 +864,9 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 					case 5:
 					case 6:
 					case 7:
+					case 27:
+					case 28:
+					case 29:
 						if (MarkerTypeDataArray[markrNum - 1].Value.Equals(MarkerType.Delta))
 						{
 							int refNum = GetMarkerReference(markrNum - 1);
@@ -869,6 +879,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 						break;
 
 					case 8:
+					case 30:
 						if (MarkerTypeDataArray[markrNum - 1].Value.Equals(MarkerType.Delta))
 						{
 							int refNum = GetMarkerReference(markrNum - 1);
