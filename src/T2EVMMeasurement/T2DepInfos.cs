@@ -61,10 +61,6 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                 {
                     preSelectorDefault = (double)hintsTable["RF2_75ohm_CFDefault"];
                 }
-                else
-                {
-                    MessageLogger.Instance.PublishException(new System.InvalidOperationException("The selected RF Input Port is not valid. Could not set center frequency."));
-                }
 
                 // if current value is above clipMax, move it down within the limit
                 if (freqParam.Value > clipMax)
