@@ -234,9 +234,8 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                 DriveInfo drive = new DriveInfo("D:");
                 long freesize = drive.AvailableFreeSpace;
                 // The required size is 825000 bytes per data symbol per raw-data file, e.g. 100
-                // symbols and 10 files need 825,000,000 bytes; the product is an int, so it wraps
-                // negative past int.MaxValue.
-                int sizeforRawdata = 825000 * DataDictionary.SafeGet<IIntParameter>("Data Symbols").Value * DataDictionary.SafeGet<IIntParameter>("MaxRawDataFileNum").Value;
+                // symbols and 10 files need 825,000,000 bytes; the product is computed as a long.
+                long sizeforRawdata = 825000L * DataDictionary.SafeGet<IIntParameter>("Data Symbols").Value * DataDictionary.SafeGet<IIntParameter>("MaxRawDataFileNum").Value;
                 if (freesize > sizeforRawdata)
                 {
                     if (m_messageService != null)
