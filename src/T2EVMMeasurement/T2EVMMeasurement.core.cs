@@ -276,7 +276,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                             {
                                 if (m_macMeas.FrameLenLite != 0)
                                 {
-                                    m_macMeas.LiteTrigDelay = m_macMeas.LiteTrigDelay - m_macMeas.FrameLenBase * 1e6 * m_macMeas.FEFIntvlBase_L1 - m_macMeas.FrameLenLite;
+                                    m_macMeas.LiteTrigDelay = m_macMeas.LiteTrigDelay - m_macMeas.FrameLenBase * 1e6 * m_macMeas.FEFIntvlBase_L1 - m_macMeas.FrameLenLite * 1e6;
                                 }
                                 else
                                 {
@@ -307,7 +307,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                             {
                                 if (m_macMeas.FrameLenBase != 0)
                                 {
-                                    m_macMeas.BaseTrigDelay = m_macMeas.BaseTrigDelay - m_macMeas.FrameLenLite * 1e6 * m_macMeas.FEFIntvlLite_L1 - m_macMeas.FrameLenBase;
+                                    m_macMeas.BaseTrigDelay = m_macMeas.BaseTrigDelay - m_macMeas.FrameLenLite * 1e6 * m_macMeas.FEFIntvlLite_L1 - m_macMeas.FrameLenBase * 1e6;
                                 }
                                 else
                                 {
@@ -1082,10 +1082,9 @@ namespace BriroDor.Measurements.T2EVMMeasurement
                 {
                     previousPhase = Math.Atan2(m_macMeas.ChanFreq2V[(i - ApertureEdge) * 2 + 1], m_macMeas.ChanFreq2V[(i - ApertureEdge) * 2]) * 180 / Math.PI;
                     currentPhase = Math.Atan2(m_macMeas.ChanFreq2V[(i + ApertureEdge) * 2 + 1], m_macMeas.ChanFreq2V[(i + ApertureEdge) * 2]) * 180 / Math.PI;
-                    // This group delay has no leading minus, unlike the first trace, so the two
-                    // traces have opposite sign conventions. Its peak-to-peak value covers only
-                    // the centred points.
-                    deltaPhase = (currentPhase - previousPhase) / 360 * 1e9 * SymbLen / (Aperture - 1);
+                    // This group delay uses the same sign convention as the first trace. Its
+                    // peak-to-peak value covers only the centred points.
+                    deltaPhase = -(currentPhase - previousPhase) / 360 * 1e9 * SymbLen / (Aperture - 1);
                     m_GDvsFreq2V[i] = (float)deltaPhase;
                     if (max < deltaPhase)
                         max = deltaPhase;
