@@ -605,10 +605,12 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 
             #endregion
 
-            // Unlike the guarded call above, this dereference has no null check, so
-            // ReleaseResources throws NullReferenceException when m_macMeas was never set. The
-            // restore call and base.ReleaseResources below would then not run.
-            m_macMeas.Enabled = false;
+            // Like the call above, this dereference is guarded, so the restore call and
+            // base.ReleaseResources below still run when m_macMeas was never set.
+            if (m_macMeas != null)
+            {
+                m_macMeas.Enabled = false;
+            }
             // Restores the automatic range state saved by SaveRangeAutoShadow in PrepareResources.
             // It must stay paired with that call and run before the base release.
             BBIQRangeParamFactory.RestoreRangeAutoFromShadow(DataDictionary);
