@@ -208,7 +208,7 @@ namespace BriroDor.Measurements.TdCdp
                     // chips to trace points, e.g. 3 chips becomes point 24.
                     if (GetMarkerTrace(index) == (int)MarkerTrace.ComplexIQ && _interpolation.Value)
                     {
-                        SetMarkerAbsXPosition(index, (tempXPos) * PointsPerChip);
+                        SetMarkerAbsXPosition(index, GetMarkerAbsXPosition(referenceIndex) + _markerXChipDataArray[index].Value * PointsPerChip);
                     }
                     else
                     {
@@ -315,9 +315,9 @@ namespace BriroDor.Measurements.TdCdp
                 return Double.NaN;
             }
 
-            // Checking against the raw position keeps the rounded index in range: 4.6 on a 5-point
-            // trace is rejected, where rounding would give 5.
-            if (absXPos < 0 || absXPos >= absYValueArray.Length)
+            // Checking the rounded position keeps the index in range: 4.6 on a 5-point
+            // trace is rejected, since rounding gives 5.
+            if (absXPos < 0 || Math.Round(absXPos) >= absYValueArray.Length)
             {
                 return Double.NaN;
             }
@@ -508,7 +508,7 @@ namespace BriroDor.Measurements.TdCdp
                 return Double.NaN;
             }
 
-            if (xPos < 0 || xPos >= cdeValues.Length)
+            if (xPos < 0 || Math.Round(xPos) >= cdeValues.Length)
             {
                 return Double.NaN;
             }
@@ -525,7 +525,7 @@ namespace BriroDor.Measurements.TdCdp
                 return Double.NaN;
             }
 
-            if (xPos < 0 || xPos >= cdpValues.Length)
+            if (xPos < 0 || Math.Round(xPos) >= cdpValues.Length)
             {
                 return Double.NaN;
             }
@@ -606,11 +606,11 @@ namespace BriroDor.Measurements.TdCdp
                  || GetMarkerTrace(index) == (int)MarkerTrace.SymbolPower
                  || GetMarkerTrace(index) == (int)MarkerTrace.EVMSymbol
                  || GetMarkerTrace(index) == (int)MarkerTrace.CDEfull) && 
-                 (GetMarkerTrace(refIndex) == (int) MarkerTrace.SymbolPower 
+                 ((GetMarkerTrace(refIndex) == (int) MarkerTrace.SymbolPower 
                   || GetMarkerTrace(refIndex) == (int) MarkerTrace.Symbols)
                  ||
                  (GetMarkerTrace(refIndex) == (int) MarkerTrace.EVMSymbol 
-                  || GetMarkerTrace(refIndex) == (int) MarkerTrace.CDEfull))
+                  || GetMarkerTrace(refIndex) == (int) MarkerTrace.CDEfull)))
             {
                 return true;
             }
