@@ -252,10 +252,6 @@ namespace BriroDor.Measurements.TdEvm
                                 typeof(TdscdmaEDCHFRChannelDepInfo)}) 
         {
             m_theMeas = meas;
-            // The constructor drives its own FirstChange and Adjust, so building this object
-            // already aborts and restarts the measurement once.
-            this.FirstChange();
-            this.Adjust();
         }
     
         /// <summary>
