@@ -228,14 +228,13 @@ namespace BriroDor.Measurements.TdEvm
             if (GetMarkerType(index).Equals(MarkerType.Delta))
             {
                 // Data value-coupled with Abs X Pos
-                double markerXPos = GetMarkerAbsXPosition(GetMarkerReference(index) - 1)
+                double markerXPos = GetMarkerAbsXPosition(GetMarkerReference(index) - 1) / ChipScale(GetMarkerReference(index) - 1)
                                     + m_markerXChipDataArray[index].Value;
                 if (GetMarkerTrace(index) == (int)MarkerTrace.Chip && m_interpolation.Value)
                 {
                     // With interpolation on, the chip value is scaled by 8 to get a sample index.
-                    // Example: reference at chip 2 plus delta 1.5 gives index 28. This assumes the
-                    // reference position is in chips; if it is already in samples, the scaled
-                    // result differs.
+                    // Example: reference at chip 2 plus delta 1.5 gives index 28. The reference
+                    // position is first converted to chips according to its own trace.
                     SetMarkerAbsXPosition(index, markerXPos * PointsPerChip);
                 }
                 else
@@ -380,9 +379,8 @@ namespace BriroDor.Measurements.TdEvm
                 return double.NaN;
             }
 
-            // The position is range-checked before rounding. A position of length - 0.4 passes
-            // this check but rounds to length, past the last point.
-            if (markerXPos < 0 || markerXPos >= array.Length)
+            // The rounded position is range-checked, so it never lands past the last point.
+            if (markerXPos < 0 || System.Math.Round(markerXPos) >= array.Length)
             {
                 return double.NaN;
             }
@@ -523,10 +521,9 @@ namespace BriroDor.Measurements.TdEvm
                 return double.NaN;
             }
             double GetMarkerXRef = GetMarkerAbsXPosition(refIndex);
-            // The reference uses the same divisor as the marker, chosen from the marker's own
-            // trace and the interpolation flag. A reference on another chip-like trace is
-            // therefore divided the same way.
-            double markerRefScpiX = GetMarkerXRef / count;
+            // The reference uses its own divisor, chosen from the reference's own trace and the
+            // interpolation flag.
+            double markerRefScpiX = GetMarkerXRef / ChipScale(refIndex);
             return markerScpiX - markerRefScpiX;
         }
 
@@ -661,11 +658,16 @@ namespace BriroDor.Measurements.TdEvm
             return false;
         }
 
+        private double ChipScale(int index)
+        {
+            return GetMarkerTrace(index) == (int)MarkerTrace.Chip && m_interpolation.Value ? PointsPerChip : 1.0;
+        }
+
         public double GetMarkerComplexReal(int index)
         {
-            double GetMarkerXPos = GetMarkerAbsXPosition(index);
+            double GetMarkerXPos = GetMarkerAbsXPosition(index) / ChipScale(index);
 
-            // The raw X position is compared against the chip window from ChipOffset to ChipOffset
+            // The X position, converted to chips, is compared against the chip window from ChipOffset to ChipOffset
             // + IqChips - 1, so this window is in chips, not in interpolated points. Example:
             // offset 10 and 864 chips accept positions 10 through 873.
             if (m_chipOffset.Value > GetMarkerXPos || m_chipOffset.Value + m_iqChips.Value -1 < GetMarkerXPos)
@@ -691,7 +693,7 @@ namespace BriroDor.Measurements.TdEvm
 
         public double GetMarkerComplexImag(int index)
         {
-            double GetMarkerXPos = GetMarkerAbsXPosition(index);
+            double GetMarkerXPos = GetMarkerAbsXPosition(index) / ChipScale(index);
 
             if (m_chipOffset.Value > GetMarkerXPos || m_chipOffset.Value + m_iqChips.Value - 1 < GetMarkerXPos)
             {
