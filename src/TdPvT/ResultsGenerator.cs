@@ -1050,13 +1050,17 @@ namespace BriroDor.Measurements.TdPvT
                 nextSlotIdx = tSlotIdx == TdscdmaUtilities.SlotNumber - 1 ? 0 : tSlotIdx + 1;
                 // The BTS per-slot mask rounds the slot start down, while the MS mask rounds it
                 // up. A rising edge moves the mask start earlier by 8 chips (5 + 3), which is 6.25
-                // µs. At the very start of the trace this can make the start negative.
+                // µs. At the very start of the trace this is clamped to the first point.
                 idleSlotIdx = (int)Math.Floor(StartTimeArray[tSlotIdx] / sampleInterval); // if signal is detected
                 if (m_slotStateArray[tSlotIdx] == true)
                 {
                     if (m_slotStateArray[beforeSlotIdx] == false)
                     {
                         idleSlotIdx -= (int)Math.Ceiling((SlotStartTr + SlotStartTpon) * chipTime / sampleInterval);
+                        if (idleSlotIdx < 0)
+                        {
+                            idleSlotIdx = 0;
+                        }
                     }
 
                     // slot burst mask
@@ -1305,15 +1309,23 @@ namespace BriroDor.Measurements.TdPvT
                         {
                             maxIndex = m_acqPoints.Value;
                         }
+                        if (idleSlotIdx < 0)
+                        {
+                            idleSlotIdx = 0;
+                        }
                         for (int i = idleSlotIdx; i < maxIndex; i++)
                         {
                             m_upperLimitMaskArray[i] = TransientMaskLevel;
                         }
 
                         idleSlotIdx = maxIndex;
-                        // This end index is not clamped to the acquisition length, unlike the
+                        // This end index is clamped to the acquisition length, like the
                         // other MS slot-end indices.
                         maxIndex = (int)Math.Ceiling((StartTimeArray[tSlotIdx] + WidthTimeArray[tSlotIdx]) / sampleInterval);
+                        if (maxIndex > m_acqPoints.Value)
+                        {
+                            maxIndex = m_acqPoints.Value;
+                        }
                         for (int i = idleSlotIdx; i < maxIndex; i++)
                         {
                             m_upperLimitMaskArray[i] = m_maxPower.Value + 0.01;
