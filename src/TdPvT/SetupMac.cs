@@ -40,6 +40,7 @@ namespace BriroDor.Measurements.TdPvT
         private IEnumParameter m_FeGainMode;
         private AutoFeGain m_AutoFeGainMop;
         private AutoFeGain.AutoRangeResults m_AutoRangeResults;
+        private bool m_autoFeGainHasRun;
         protected AutoPowerRanging m_AutoPowerRangingMop;
         protected AutoPowerRanging.AutoRangeResults m_AutoPowerRangingResults;
         protected AutoPowerRanging.AutoRangeResults m_AutoPowerRangingResults1;
@@ -137,11 +138,19 @@ namespace BriroDor.Measurements.TdPvT
 
             if (IoUtils.HwRxCFreqAndPwrRangeSettable())
             {
-                // Auto gain mode uses the auto attenuation path. Manual mode reuses the stored
-                // peak power without ranging.
+                // Auto gain mode uses automatic front-end gain when it is kept, otherwise the auto
+                // attenuation path. Manual mode reuses the stored peak power without ranging.
                 if ((ManualAutoOff)m_FeGainMode.Value == ManualAutoOff.Auto)
                 {
-                    AutoAtten();
+                    if (m_AutoFeGainMop != null)
+                    {
+                        AutoFeGain();
+                        TriggerUtils.SetMacParameters(m_macMeas, m_data, m_peakPowerHolder.Value);
+                    }
+                    else
+                    {
+                        AutoAtten();
+                    }
                 }
                 else if ((ManualAutoOff)m_FeGainMode.Value == ManualAutoOff.Manual)
                 {
@@ -431,6 +440,7 @@ namespace BriroDor.Measurements.TdPvT
             m_AutoFeGainMop.IqAcqTime = SUBFRAME_LENGTH;
 
             m_AutoRangeResults = m_AutoFeGainMop.Operate();
+            m_autoFeGainHasRun = true;
             bool rangeSuccess = m_AutoRangeResults.RangeSuccess;
 
             m_FeGain.Value = m_AutoRangeResults.FeGain;
@@ -459,7 +469,10 @@ namespace BriroDor.Measurements.TdPvT
             {
                 // When no ranging is needed, the last front-end gain result supplies the peak
                 // power. It is assigned only when automatic front-end gain has run before.
-                m_peakPowerHolder.Value = m_AutoRangeResults.PeakPower;
+                if (m_autoFeGainHasRun)
+                {
+                    m_peakPowerHolder.Value = m_AutoRangeResults.PeakPower;
+                }
             }
         }
 
