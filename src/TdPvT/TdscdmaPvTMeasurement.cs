@@ -36,7 +36,7 @@ namespace BriroDor.Measurements.TdPvT
     public class TdscdmaPvTMeasurement : MeasurementBase
 	{
 		public const int ACQ_POINTS_MEM_LIMIT = 1900000;
-		public const int NUM_OF_MEAS_TRACES = 8;
+		public const int NUM_OF_MEAS_TRACES = 9;
 		
 		private PvTMeasurementResultSerializer m_xsb;
 		private PvTTdscdma             m_macMeas;
