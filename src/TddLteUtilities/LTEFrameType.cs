@@ -261,7 +261,7 @@ namespace BriroDor.Measurements.TddLteUtilities
                                     {3, 7,  2},
                                     {8, 2,  2},
                                     {9, 1,  2},
-                                    {5, 4,  2},
+                                    {5, 5,  2},
                                     {9, 1,  2},
                                 };
             SpecialSubframeConfig sfConfig;
