@@ -433,6 +433,7 @@ namespace BriroDor.Measurements.WlanPvT
 				m_AutoPowerRangingMop.PeakPower = DDUtil.ExtractDoubleVal(m_data, "RangeInDbm");
 			}
 			AutoPowerRanging.AutoRangeResults autoRangeResults = m_AutoPowerRangingMop.Operate();
+			m_AutoPowerRangingResults = autoRangeResults;
 			m_peakPowerHolder.Value = autoRangeResults.PeakPower;
 			IDoubleParameter doubleParameter = m_data.SafeGet<IDoubleParameter>("AutoCalcRFInputPowerRange");
 			// The measured peak power becomes the auto-calculated input power range.
