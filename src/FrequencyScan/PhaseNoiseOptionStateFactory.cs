@@ -33,14 +33,15 @@ namespace BriroDor.Measurements.FrequencyScan
         #endregion
 
         /// <summary>
-        /// Requires m_data to hold "PlatformDatabase" with an "LOMapping" entry. The option's
-        /// maximum is 5 with spur avoidance, otherwise 3, so the allowed range is 1..3 or 1..5.
+        /// Reads "LOMapping" from m_data's "PlatformDatabase"; with no dictionary (the empty
+        /// constructor) there is none. The option's maximum is 5 with spur avoidance, otherwise 3,
+        /// so the allowed range is 1..3 or 1..5.
         /// Both values start at their defaults, 2 and false.
         /// </summary>
         private void InitializeComponent()
         {
-            System.Collections.Hashtable pd = m_data.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
-            BriroDor.PlatformDatabase.ILoMapping lomap = pd["LOMapping"] as BriroDor.PlatformDatabase.ILoMapping;
+            System.Collections.Hashtable pd = m_data?.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
+            BriroDor.PlatformDatabase.ILoMapping lomap = pd?["LOMapping"] as BriroDor.PlatformDatabase.ILoMapping;
 
             this.m_phNoiseOpt = new Keysight.SA.Data.IntParameter();
             this.m_phNoiseOptAuto = new Keysight.SA.Data.BooleanParameter();
@@ -53,7 +54,7 @@ namespace BriroDor.Measurements.FrequencyScan
             ((Keysight.SA.Data.IDataObject)(this.m_phNoiseOpt)).FormatString = "{0:D}";
             ((Keysight.SA.Data.IParameter)(this.m_phNoiseOpt)).FormattedValue = "3";
             ((Keysight.SA.Data.ISetting)(this.m_phNoiseOpt)).Key = "Phase Noise Opt";
-            ((Keysight.SA.Data.INumericParameter<System.Int32>)(this.m_phNoiseOpt)).MaxValue = (System.Int32)(lomap.HasSpurAvoidance ? 5 : 3);
+            ((Keysight.SA.Data.INumericParameter<System.Int32>)(this.m_phNoiseOpt)).MaxValue = (System.Int32)(lomap != null && lomap.HasSpurAvoidance ? 5 : 3);
             ((Keysight.SA.Data.INumericParameter<System.Int32>)(this.m_phNoiseOpt)).MinValue = (System.Int32)(1);
             ((Keysight.SA.Data.ISetting)(this.m_phNoiseOpt)).SaveRecallType = Keysight.SA.Data.SaveRecallType.MeasurementSettings;
             this._scpiExtender.SetScpiCommand(this.m_phNoiseOpt, null);
