@@ -40,9 +40,9 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
     /// </summary>
     private void InitializeComponent()
     {
-      Hashtable hashtablePlatformDatabase = this.m_data.SafeGet<Hashtable>("PlatformDatabase");
+      Hashtable hashtablePlatformDatabase = this.m_data?.SafeGet<Hashtable>("PlatformDatabase");
 
-      var loMapping = hashtablePlatformDatabase["LOMapping"] as ILoMapping;
+      var loMapping = hashtablePlatformDatabase?["LOMapping"] as ILoMapping;
 
       this.m_phNoiseOpt = new IntParameter();
       this.m_phNoiseOpt.CustomerVisible = true;
@@ -53,7 +53,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
       this.m_phNoiseOpt.FormatString = "{0:D}";
       this.m_phNoiseOpt.FormattedValue = "3";
       this.m_phNoiseOpt.Key = "Phase Noise Opt";
-      this.m_phNoiseOpt.MaxValue = loMapping.HasSpurAvoidance ? 5 : 3;
+      this.m_phNoiseOpt.MaxValue = loMapping != null && loMapping.HasSpurAvoidance ? 5 : 3;
       this.m_phNoiseOpt.MinValue = 1;
       this.m_phNoiseOpt.SaveRecallType = SaveRecallTypes.Meas;
 
