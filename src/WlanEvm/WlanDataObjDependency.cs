@@ -85,8 +85,8 @@ namespace BriroDor.Measurements.WlanEvm
         m_PhaseNoiseOpt.DisabledErrorMessage = _orgDisabledMsg;
       }
       // Runs on both branches: Phase Noise Opt is locked whenever LO dither is on and enabled, and
-      // unlocked otherwise. Unlike the first check, this one has no null guard on _loDither.
-      m_PhaseNoiseOpt.Enabled = (_loDither.Value && _loDither.Enabled) ? false : true;
+      // unlocked otherwise. Like the first check, this one guards against a missing _loDither.
+      m_PhaseNoiseOpt.Enabled = (_loDither != null && _loDither.Value && _loDither.Enabled) ? false : true;
     }
   }
 
