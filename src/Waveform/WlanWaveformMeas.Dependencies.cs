@@ -257,7 +257,7 @@ namespace              BriroDor.Measurements.Waveform
             }
             // The lock is applied last, after the value has been written, because writing to a
             // disabled parameter would otherwise be blocked.
-            m_PhaseNoiseOpt.Enabled = (_loDither.Value && _loDither.Enabled) ? false : true;   ///< This must locked      at the end of this walk. 
+            m_PhaseNoiseOpt.Enabled = (_loDither != null && _loDither.Value && _loDither.Enabled) ? false : true;   ///< This must locked      at the end of this walk. 
         }
     }
 
