@@ -70,7 +70,8 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
                         stepSize = 1;
                         // In every other case X is truncated to a whole number, so 3.5 becomes 3
                         // when leaving that combination.
-                        m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
+                        if (!Double.IsNaN(m_markerXArray[i].Value))
+                            m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
                     }
 
                     ((INumericParameter)m_markerXArray[i]).StepProvider = new ConstantStepProvider(stepSize);
