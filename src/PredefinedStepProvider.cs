@@ -697,9 +697,9 @@ namespace BriroDor.Measurements
 
             // This figures out the current position in the step array
             int tableIndex = 0;
-			// The current value must exactly equal a table entry; any other value runs past the
-			// array.
-			while (currentValue != table[tableIndex])
+			// The table is ascending; a value not in the table lands on the next entry above it,
+			// or on the last entry.
+			while (tableIndex < table.Length - 1 && currentValue > table[tableIndex])
 			{
 				tableIndex++;
 			}
