@@ -1539,7 +1539,8 @@ namespace BriroDor.Measurements.Cdma2kRho {
                 }
                 else {
                     step = 1.0;
-                    this.m_markerXArray[i].Value = (int)this.m_markerXArray[i].Value;
+                    if (!double.IsNaN(this.m_markerXArray[i].Value))
+                        this.m_markerXArray[i].Value = (int)this.m_markerXArray[i].Value;
                 }
                 this.m_markerXArray[i].StepProvider = new ConstantStepProvider(step);
                 this.m_markerXArray[i].RpgProvider = new ConstantStepProvider(step);
