@@ -186,7 +186,8 @@ namespace BriroDor.Measurements.Cdma2kRho
                 else
                 {
                     stepValue = 1;
-                    m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
+                    if (!double.IsNaN(m_markerXArray[i].Value))
+                        m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
                 }
 
                 m_markerXArray[i].StepProvider = new ConstantStepProvider(stepValue);
