@@ -233,13 +233,15 @@ namespace BriroDor.Measurements.Cdp1xEvdo
                     else
                     {
                         step = 1.0;
-                        m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
+                        if (!double.IsNaN(m_markerXArray[i].Value))
+                            m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
                     }
                 }
                 else
                 {
                     step = 1.0;
-                    m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
+                    if (!double.IsNaN(m_markerXArray[i].Value))
+                        m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
                 }
                 m_markerXArray[i].StepProvider=new ConstantStepProvider(step);
                 m_markerXArray[i].RpgProvider = new ConstantStepProvider(step);
