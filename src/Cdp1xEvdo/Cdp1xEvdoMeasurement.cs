@@ -2354,7 +2354,8 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 					stepSize = 1;
 					// Whole steps: a marker left on a half code from the split view is truncated
 					// to its code number, so it lands on a valid point.
-					this._markerXArray[i].Value = (double)(int)this._markerXArray[i].Value;
+					if (!double.IsNaN(this._markerXArray[i].Value))
+						this._markerXArray[i].Value = (double)(int)this._markerXArray[i].Value;
 				}
 				this._markerXArray[i].StepProvider = new ConstantStepProvider(stepSize);
 				this._markerXArray[i].RpgProvider = new ConstantStepProvider(stepSize);
