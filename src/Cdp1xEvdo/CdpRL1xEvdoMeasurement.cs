@@ -2448,7 +2448,8 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 				}
 				else
 				{
-					m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
+					if (!double.IsNaN(m_markerXArray[i].Value))
+						m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
 
 					m_markerXArray[i].StepProvider = new ConstantStepProvider(1.0);
 					m_markerXArray[i].RpgProvider = new ConstantStepProvider(1.0);
