@@ -46,7 +46,8 @@ namespace BriroDor.Measurements.CodeDomainCdma2k {
                 else
                 {
                     Step = 1;
-                    _markerXArray[i].Value = (int)_markerXArray[i].Value;
+                    if (!double.IsNaN(_markerXArray[i].Value))
+                        _markerXArray[i].Value = (int)_markerXArray[i].Value;
                 }
                 _markerXArray[i].StepProvider = new ConstantStepProvider(Step);
                 _markerXArray[i].RpgProvider = new ConstantStepProvider(Step);
