@@ -53,7 +53,8 @@ namespace BriroDor.Measurements.CodeDomainWcdma
                     minVal = 1;
                     // Other traces step by whole numbers, so any fractional X is truncated to keep
                     // the marker on a point.
-                    _markerXArray[i].Value = (int)_markerXArray[i].Value;
+                    if (!double.IsNaN(_markerXArray[i].Value))
+                        _markerXArray[i].Value = (int)_markerXArray[i].Value;
                 }
 
                 ((INumericParameter)_markerXArray[i]).StepProvider = new ConstantStepProvider(minVal);
