@@ -75,7 +75,8 @@ namespace BriroDor.Measurements.WcdmaRho {
 						 // Truncating to an integer drops a half-step position left over from the
 						 // MS code-domain-power trace, so the marker sits on a whole point of the
 						 // newly selected trace.
-						 m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
+						 if (!double.IsNaN(m_markerXArray[i].Value))
+						     m_markerXArray[i].Value = (int)m_markerXArray[i].Value;
 				}
 				m_markerXArray[i].StepProvider = new ConstantStepProvider(markerXStepSize);
 				m_markerXArray[i].RpgProvider = new ConstantStepProvider(markerXStepSize);
