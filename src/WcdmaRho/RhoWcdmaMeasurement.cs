@@ -1529,7 +1529,8 @@ namespace BriroDor.Measurements.WcdmaRho
                     step = 1.0;
                     // With whole steps, the marker X value is truncated to an integer so it lands
                     // on a code.
-                    m_markerXArray[i].Value = (int)m_markerXArray[i].Value; // To lose a digit
+                    if (!double.IsNaN(m_markerXArray[i].Value))
+                        m_markerXArray[i].Value = (int)m_markerXArray[i].Value; // To lose a digit
                 }
 
                 ((INumericParameter)m_markerXArray[i]).StepProvider = new ConstantStepProvider(step);
