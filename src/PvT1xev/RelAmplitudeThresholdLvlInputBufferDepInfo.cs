@@ -31,8 +31,12 @@ namespace BriroDor.Measurements.PvT1xev
 
         public override void Adjust()
         {
-            // Adjust copies the level back into the buffer, whatever the threshold type is.
-            m_RelAmpThresholdInputBuffer.Value = m_ThresholdLvl.Value;
+            // With a relative threshold type, Adjust copies the level back into the buffer, so
+            // both hold the same number afterwards.
+            if ((AbsRelType) m_ThresholdType.Value == AbsRelType.REL)
+            {
+                m_RelAmpThresholdInputBuffer.Value = m_ThresholdLvl.Value;
+            }
         }
 
         private static Type[] m_superiors = new Type[] { typeof (ThresholdLvlDepInfo) };

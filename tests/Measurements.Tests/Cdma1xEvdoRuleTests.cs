@@ -54,6 +54,12 @@ public class Cdma1xEvdoRuleTests
 
         Assert.Equal(-25, level.Value);
         Assert.Equal(-20, abs.Value);
+
+        type.Value = AbsRelType.ABS;
+        abs.Value = -30;
+
+        Assert.Equal(-30, level.Value);
+        Assert.Equal(-25, rel.Value);
     }
 
     // Power vs time: a reference level entered in the Rise view turns off that view's Y auto
