@@ -15,7 +15,7 @@ namespace BriroDor.Measurements.PvT
         ITimeParameter m_StopTime;
         ITimeParameter m_resultCaptureTime;
         public StopTimeDepInfo(IDataDictionary data)
-            : base(data.SafeGet<ITimeParameter>("PVT_StopTime"), data)
+            : base(data.SafeGet<ITimeParameter>("PVT_StopTime"), data, m_superiors)
         {
                 m_StopTime = DicUtil.SafeBind(data, "PVT_StopTime",
                                typeof(ITimeParameter))as ITimeParameter;
