@@ -32,10 +32,6 @@ namespace BriroDor.Measurements.TdCdp
 		    typeof(TdscdmaEDCHFRChannelDepInfo)})
 		{
 			this._theMeas = meas;
-			// The first change and adjust run once at construction, so the measurement restarts as
-			// soon as this dependency is created.
-			FirstChange();
-			this.Adjust();
 		}
 
 		public override void Adjust()
