@@ -62,6 +62,7 @@ namespace BriroDor.Measurements.QpskEvm
         // flags
         private bool m_AcqCompleted = false;
         private object m_JustDidAcq = false;
+        private readonly object m_acqFlagLock = new object();
 
         // Ranging and Attenuator and MOP
         private BriroDor.Measurements.MeasurementOperation.AutoFeGain m_AutoFeGainMop;
@@ -453,7 +454,7 @@ namespace BriroDor.Measurements.QpskEvm
             ScpiName = "EVMQpsk";
             DisplayName = "QPSK EVM";
             HelpContext = 17563;  //QPSK EVM
-            // The flag is a boxed bool because it is also used as the lock object in
+            // The flag is a boxed bool. It is read and set under m_acqFlagLock in
             // OnProcessResults and OnMacCompleted.
             m_JustDidAcq = false;
 
@@ -1204,7 +1205,7 @@ namespace BriroDor.Measurements.QpskEvm
             }
 
             // Completion flags are read under the same lock that OnMacCompleted uses to set them.
-            lock (m_JustDidAcq)
+            lock (m_acqFlagLock)
             {
                 if (m_AcqCompleted)
                 {
@@ -1390,7 +1391,7 @@ namespace BriroDor.Measurements.QpskEvm
                 // needs (N-1)·sps+1 samples; for example, 512 symbols at 4 samples per symbol need
                 // 2045. A shorter source reduces the number of points copied.
                 if (src.Length < ((howMany - 1) * m_MacMeas.SamplesPerSymbol) + 1) // Have we got enough data to entire trace recover, with Rx filter                             
-                    howMany = (int)(src.Length / m_MacMeas.SamplesPerSymbol) + 1;
+                    howMany = (int)((src.Length - 1) / m_MacMeas.SamplesPerSymbol) + 1;
 
                 for (int i = 0; i < howMany; i++)										// Load trace data, throw aways in between to decimate
                 {
@@ -1761,7 +1762,7 @@ namespace BriroDor.Measurements.QpskEvm
         /// </summary>
         private void OnMacCompleted(object sender, EventArgs e)
         {
-            lock (m_JustDidAcq)
+            lock (m_acqFlagLock)
             {
                 m_JustDidAcq = true;
                 m_AcqCompleted = true;
