@@ -20,7 +20,7 @@ namespace BriroDor.Measurements.Orfs
 {
 	/// <summary>
 	/// Apply list built with fillUnsetElement set, so the stored list is padded out to the full
-	/// length when the previous list was that long.
+	/// length, with the defaults when the default list is that long.
 	/// </summary>
 	public class CustomApplyListDepInfo : ListParameterDepInfo
 	{
