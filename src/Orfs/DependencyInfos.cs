@@ -380,7 +380,7 @@ namespace BriroDor.Measurements.Orfs
             Keysight.SA.Data.SAListValue<double> traceList = m_resultTraceArray[GetMarkerTrace(index) - 1].Value;
             // A marker that is off or a trace with no points gives NaN instead of indexing an
             // empty list.
-            if (!GetMarkerState(index) || traceList.Length == 0)
+            if (!GetMarkerState(index) || traceList == null || traceList.Length == 0)
             {
                 return double.NaN;
             }
@@ -560,7 +560,7 @@ namespace BriroDor.Measurements.Orfs
             }
 
             Keysight.SA.Data.SAListValue<double> yList = m_resultTraceArray[(int)MarkerTraceDataArray[Count].Value - 1].Value;
-            if (yList.Length > 0)
+            if (yList != null && yList.Length > 0)
             {
                 for (int x = 0; x < yList.Length; x++)
                 {
@@ -588,7 +588,7 @@ namespace BriroDor.Measurements.Orfs
             }
 
             Keysight.SA.Data.SAListValue<double> yList = m_resultTraceArray[(int)MarkerTraceDataArray[Count].Value - 1].Value;
-            if (yList.Length > 0)
+            if (yList != null && yList.Length > 0)
             {
                 for (int x = 0; x < yList.Length; x++)
                 {
