@@ -41,7 +41,7 @@ public class TdscdmaAmpCorrAppYAxisUnitAntennaDepInfo : DataObjDepInfo
 	{
 		// Only a user-instigated change is copied back, and only while the antenna factor is
 		// EquivNearFieldCurrent, so the chosen unit is remembered per scale.
-		if (_dependencyResolver.Instigator != null && (AntennaUnit)m_antennaFactorState.Value == AntennaUnit.EquivNearFieldCurrent)
+		if (_dependencyResolver.Instigator == null && (AntennaUnit)m_antennaFactorState.Value == AntennaUnit.EquivNearFieldCurrent)
 		{
 			// Same log-versus-linear test as Adjust, so the value saved here is the one Adjust
 			// reads back.
