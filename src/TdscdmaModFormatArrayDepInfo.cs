@@ -73,12 +73,12 @@ namespace BriroDor.Measurements
 
 			// Only an edit to the element of the currently selected code channel is copied into
 			// Mod Format; edits to other channels are stored without touching it.
-			if (m_codeChannel.Value == indexThatChanged)
+			// The current code channel maps through the same spread-code-length lookup as the
+			// forward direction, giving the flat array index to compare against.
+			int index = TdscdmaMidambleShiftDepInfo.GetArrayIndex(m_spreadCodeLength.Value, m_codeChannel.Value);
+			if (index == indexThatChanged)
 			{
-				// The changed index is passed as the channel number, so it maps through the same
-				// spread-code-length lookup as the forward direction.
-				int index = TdscdmaMidambleShiftDepInfo.GetArrayIndex(m_spreadCodeLength.Value, indexThatChanged);
-				m_modFormat.Value = m_modFormatArray[index].Value;
+				m_modFormat.Value = m_modFormatArray[indexThatChanged].Value;
 			}			
 		}
 

@@ -35,4 +35,24 @@ public class TdscdmaRuleTests
         Assert.Equal(7, channel.Value);
         Assert.Equal(Format.Psk8, modFormat.Value);
     }
+
+    // With HSDPA/8PSK on, an edit to the array element of the current spread code length and code
+    // channel (length 8, channel 3: element 51) is copied into Mod Format.
+    [Fact]
+    public void ModFormatArrayEditOfCurrentChannelSetsModFormat()
+    {
+        var dd = new DataDictionary();
+        var modFormat = new EnumParameter<object> { Value = Format.Auto };
+        var formats = new EnumParameterArray { Size = 80 };
+        dd.Add("HSDPA/8PSK", new BooleanParameter { Value = true });
+        dd.Add("Spread Code Length", new IntParameter { Value = 8 });
+        dd.Add("Code Channel", new IntParameter { Value = 3 });
+        dd.Add("Mod Format", modFormat);
+        var resolver = new DependencyResolver();
+        resolver.Add(new TdscdmaModFormatArrayDepInfo(formats, dd));
+
+        formats[3 * 16 + 3].Value = Format.Psk8;
+
+        Assert.Equal(Format.Psk8, modFormat.Value);
+    }
 }
