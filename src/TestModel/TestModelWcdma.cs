@@ -629,6 +629,7 @@ namespace BriroDor.Measurements.TestModel
             // The map is cleared only after validation passes, so a rejected INIT leaves the old
             // list and map in place.
             ResetActiveChannelMap(true);
+            SetActiveChannelMap(symbolRate, codeNumber, true, TestModelEntryIqPhaseType.QPH, true);
 
             //Applies specified parameters to ch entry and changes channel count to 1
             m_numberOfCustomActiveChannelsBs.Value = 1;
@@ -699,10 +700,14 @@ namespace BriroDor.Measurements.TestModel
                 return;
             }
 
-            // The map is checked against the new codes but the old entry's codes are not released,
-            // so they stay marked.
+            // The old entry's codes are released before the new codes are checked, and marked
+            // again if the new codes are refused.
+            int oldSymbolRate = m_customActiveChListBsSymbolRate[entryIndex - 1].Value;
+            int oldCodeNumber = m_customActiveChListBsCodeNumber[entryIndex - 1].Value;
+            SetActiveChannelMap(oldSymbolRate, oldCodeNumber, true, TestModelEntryIqPhaseType.QPH, false);
             if (!CheckAndSetActiveChannelMap(symbolRate, codeNumber, true, TestModelEntryIqPhaseType.QPH))
             {
+                SetActiveChannelMap(oldSymbolRate, oldCodeNumber, true, TestModelEntryIqPhaseType.QPH, true);
                 return;
             }
 
@@ -757,8 +762,11 @@ namespace BriroDor.Measurements.TestModel
 
             //Applies specified parameters to ch entry and changes channel count
             m_numberOfCustomActiveChannelsBs.Value = numberOfCh;
+            ResetActiveChannelMap(true);
             for (int entryIndex = 0; entryIndex < numberOfCh; entryIndex++)
             {
+                SetActiveChannelMap(symbolRcList[entryIndex].symbolRate, symbolRcList[entryIndex].codeNumber,
+                                    true, TestModelEntryIqPhaseType.QPH, true);
                 m_customActiveChListBsSymbolRate[entryIndex].Value = symbolRcList[entryIndex].symbolRate;
                 m_customActiveChListBsCodeNumber[entryIndex].Value = symbolRcList[entryIndex].codeNumber;
                 m_customActiveChListBsModScheme[entryIndex].Value = symbolRcList[entryIndex].modScheme;
@@ -783,6 +791,7 @@ namespace BriroDor.Measurements.TestModel
             }
 
             ResetActiveChannelMap(false);
+            SetActiveChannelMap(symbolRate, codeNumber, false, iqPhase, true);
 
             //Applies specified parameters to ch entry and changes channel count to 1
             m_numberOfCustomActiveChannelsMs.Value = 1;
@@ -834,8 +843,8 @@ namespace BriroDor.Measurements.TestModel
         }
 
         /// <summary>
-        /// Overwrites one mobile-station entry at a one-based index. The old entry's codes stay
-        /// marked in the map.
+        /// Overwrites one mobile-station entry at a one-based index. The old entry's codes are
+        /// released in the map before the new codes are checked.
         /// </summary>
         private void ExecReplaceMs(int entryIndex, int symbolRate, int codeNumber,
                                    TestModelEntryIqPhaseType iqPhase)
@@ -850,8 +859,14 @@ namespace BriroDor.Measurements.TestModel
                 return;
             }
 
+            int oldSymbolRate = m_customActiveChListMsSymbolRate[entryIndex - 1].Value;
+            int oldCodeNumber = m_customActiveChListMsCodeNumber[entryIndex - 1].Value;
+            TestModelEntryIqPhaseType oldIqPhase
+                = (TestModelEntryIqPhaseType)m_customActiveChListMsIqPhase[entryIndex - 1].Value;
+            SetActiveChannelMap(oldSymbolRate, oldCodeNumber, false, oldIqPhase, false);
             if (!CheckAndSetActiveChannelMap(symbolRate, codeNumber, false, iqPhase))
             {
+                SetActiveChannelMap(oldSymbolRate, oldCodeNumber, false, oldIqPhase, true);
                 return;
             }
 
@@ -1471,6 +1486,28 @@ namespace BriroDor.Measurements.TestModel
                 m_activeChannelMapUplinkQPhase[i] = false;
             }
             return;
+        }
+
+        private void SetActiveChannelMap(int symbolRate, int codeNumber, bool isBase,
+                                         TestModelEntryIqPhaseType iqPhase, bool isActive)
+        {
+            int symbolWidth = GetSymbolWidth(symbolRate);
+            int codeBase = codeNumber * symbolWidth;
+            for (int widthCount = 0; widthCount < symbolWidth; widthCount++)
+            {
+                if (isBase)
+                {
+                    m_activeChannelMapDownlink[codeBase + widthCount] = isActive;
+                }
+                else if (iqPhase == TestModelEntryIqPhaseType.IPH)
+                {
+                    m_activeChannelMapUplinkIPhase[codeBase + widthCount] = isActive;
+                }
+                else
+                {
+                    m_activeChannelMapUplinkQPhase[codeBase + widthCount] = isActive;
+                }
+            }
         }
 
         /// <summary>

@@ -104,6 +104,21 @@ public class ModulationAccuracyJobTests
         Assert.Equal(1, scalars[14]);
     }
 
+    // W-CDMA symbol boundary list: a channel under the INIT entry's code (code 2 at 15 ksps lies in code 1 at
+    // 30 ksps) is refused as a conflict; replacing an entry with its own code is not.
+    [Fact]
+    public void CodeDomainChannelListChecksOverlapsAgainstItsEntries()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WCDMA");
+        session.Execute(":CONF:CDP");
+        session.Execute(":CDP:SBO:LIST:INIT 30000,1,QPSK");
+        session.Execute(":CDP:SBO:LIST:APP 15000,2,QPSK");
+        Assert.StartsWith("-200,", session.Execute(":SYST:ERR?"));
+        session.Execute(":CDP:SBO:LIST:REPL 1,30000,1,QPSK");
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
+
     // cdma2000 code domain markers: a base station's code domain trace has two points a code, so a marker at
     // X 0.5 reads point 1 (no power); a delta marker on top of its reference reads no difference.
     [Fact]
