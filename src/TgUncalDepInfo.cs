@@ -129,6 +129,9 @@ namespace BriroDor.Measurements
             }
             else
             {
+                // the amplitude check does not apply here
+                ClearTgUncalAmp();
+
                 // when this is true we want to put up the warning, otherwise clear it
                 double stepx = 0.5 * m_span.Value / (m_sweepPoints.Value - 1);
                 double tgFreqStep = m_startFreq.Value - stepx;
