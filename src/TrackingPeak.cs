@@ -120,8 +120,7 @@ namespace BriroDor.Measurements
             IPhysicsRequestFactories servicePhysics = InstrumentServiceProvider.GetService<IPhysicsRequestFactories>();
             PhysicsRequestFactory physicsFactory = (PhysicsRequestFactory)servicePhysics.SAPhysicsRequestFactory;
             AlignmentRequest calReq = (AlignmentRequest)physicsFactory.ConstructAlignment("TGDelayAdjustAlgorithm");
-            // When no alignment can be built nothing runs and TrackPeakInProgress stays true, so
-            // every later tracking peak returns early.
+            // When no alignment can be built nothing runs and TrackPeakInProgress is cleared here.
             if (calReq != null)
             {
                 // The arguments are:
@@ -148,6 +147,10 @@ namespace BriroDor.Measurements
                 // finally block.
                 m_wait.WaitOne();
                 calReq.Complete -= m_complete;
+            }
+            else
+            {
+                m_state.SafeGet<IBooleanParameter>("TrackPeakInProgress").Value = false;
             }
         }
 
