@@ -53,9 +53,13 @@ namespace BriroDor.Measurements
                 }
                 else
                 {
-                    // With gate off, the minimum is reset to 10 kHz, while the default set under
-                    // gating is left as it was.
+                    // With gate off, the minimum is reset to 10 kHz, and a default set under
+                    // gating that lies below it is raised to it.
                     m_trackingSpan.MinValue = 10000; // 10 kHz
+                    if (m_trackingSpan.DefaultValue < m_trackingSpan.MinValue)
+                    {
+                        m_trackingSpan.DefaultValue = m_trackingSpan.MinValue;
+                    }
                 }
             }
 
