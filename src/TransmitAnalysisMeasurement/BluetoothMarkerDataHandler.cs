@@ -867,15 +867,16 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
             }
             float max = float.MinValue;
             int xIndex = (int)GetMarkerXIndex(index);
+            int peakIndex = xIndex;
             for (int i = 0; i < xIndex; i++)
             {
                 if ((float)traceArray[i] > max)
                 {
                     max = (float)traceArray[i];
-                    xIndex = i;
+                    peakIndex = i;
                 }
             }
-            MarkerXIndexDataArray[index].Value = xIndex;
+            MarkerXIndexDataArray[index].Value = peakIndex;
         }
 
         /// <summary>
