@@ -564,7 +564,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
             // forced to the target number and clrAvg makes DoAverage overwrite the slots with this
             // burst alone.
             if (m_averageState.Value && ((BTEnums.PacketTypeEnum)m_PacketType.Value == BTEnums.PacketTypeEnum.EMPTY
-                || m_PayloadLength[0].Value < 0))
+                || m_PayloadLength[m_CurrentBurst.Value].Value < 0))
             {
                 m_averageCounter.Value = m_averageNumber.Value;
                 clrAvg = true;
@@ -771,7 +771,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
             {
                 m_HoldDF1Avg.Value = double.NaN;
             }
-            else if ((HoldResultType)m_HoldResultType.Value != HoldResultType.DF2)
+            if ((HoldResultType)m_HoldResultType.Value != HoldResultType.DF2)
             {
                 m_HoldDF2Avg.Value = double.NaN;
             }
