@@ -280,8 +280,8 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement {
             m_ICFTLower.FormatString = "{0:A5}Hz";
             m_ICFTLower.Key = "ICFTLower";
             m_ICFTLower.DisplayName = "ICFT Lower";
-            // The knob step is relative to the current value, so its sign follows the value. At
-            // -75 kHz one positive click adds -750 Hz, giving -75.75 kHz.
+            // The knob step is relative to the size of the current value, so a positive click
+            // always raises it. At -75 kHz one positive click adds 750 Hz, giving -74.25 kHz.
             m_ICFTLower.RpgProvider = new RelativeStepProvider(0.01, "ICFTLower", DataDictionary);
             m_ICFTLower.StepProvider = new ConstantStepProvider(5.0E3);
             m_ICFTLower.SaveRecallType = Keysight.SA.Data.SaveRecallType.AutoSaveAndAutoRecall;
@@ -1068,7 +1068,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement {
         #region Inner Classes
         /// <summary>
         /// Step provider whose increment scales with a value rather than being fixed. It adds
-        /// multiplier × reference value × stepCount to the current value.
+        /// multiplier × the size of a reference value × stepCount to the current value.
         /// </summary>
         public class RelativeStepProvider : Keysight.Ccl.Api.UI.INumericStepProvider, Keysight.Ccl.Api.UI.INumericStepProvider<Double>
         {
@@ -1107,9 +1107,15 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement {
                 if (m_relativeToParameter != null && m_data[m_relativeToParameter] != null)
                 {
                     // Example: with a reference value of 175 kHz, a multiplier of 0.01 and
-                    // stepCount 2, the result is currentValue + 3.5 kHz. A reference value of zero
-                    // gives a zero step.
-                    val = currentValue + (m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>(m_relativeToParameter).Value * m_multiplier * stepCount);
+                    // stepCount 2, the result is currentValue + 3.5 kHz. The size of the reference
+                    // is used, and a reference value of zero scales by the maximum value instead.
+                    Keysight.SA.Data.IDoubleParameter reference = m_data.SafeGet<Keysight.SA.Data.IDoubleParameter>(m_relativeToParameter);
+                    double scale = Math.Abs(reference.Value);
+                    if (scale == 0)
+                    {
+                        scale = Math.Abs(reference.MaxValue);
+                    }
+                    val = currentValue + (scale * m_multiplier * stepCount);
                 }
                 else
                 {
