@@ -132,10 +132,10 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
             // FreqRpg
             m_FreqRpg = new FrequencyParameter();
             m_FreqRpg.Key = NameStringIF.FreqRpg;
-            // The limits are copied once as numbers. Later changes to Info BW limits do not reach
-            // FreqRpg.
+            // The limits are derived once as numbers from the Info BW limits. Later changes to Info BW
+            // limits do not reach FreqRpg.
             m_FreqRpg.MaxValue = m_InfoBw.MaxValue;     //use minBW and maxBW given by m_InfoBw
-            m_FreqRpg.MinValue = m_InfoBw.MinValue;
+            m_FreqRpg.MinValue = m_InfoBw.MinValue / 20;
             // The default is one twentieth of Info BW at this point, for example 4 MHz / 20 = 200
             // kHz.
             m_FreqRpg.DefaultValue = m_InfoBw.Value / 20;
