@@ -39,7 +39,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
                 bool inRange = false;
                 double YMax = m_MaxCurPwr.Value;
 
-                // The loop below steps down by 10 from 50, so a value under about -500 or NaN
+                // The loop below steps by 10 from 50 toward the peak, so a value beyond ±500 or NaN
                 // would loop very long or never end; such values fall back to the default level.
                 if (Math.Abs(YMax) > 500 || double.IsNaN(Math.Abs(YMax)))
                 {
@@ -52,8 +52,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
                     double minValue = curValue - 10;
 
                     // Finds the 10 dB band [curValue - 10, curValue) containing the peak; the loop
-                    // only steps down, so a peak at or above 50 never matches and is caught only
-                    // by the 500 limit if beyond it.
+                    // steps up or down toward the peak until a band matches.
                     if (YMax < curValue && YMax >= minValue)
                     {
                         inRange = true;
@@ -61,7 +60,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
                     }
                     else
                     {
-                        curValue -= 10;
+                        curValue += YMax >= curValue ? 10 : -10;
                     }
                 }
 
@@ -198,7 +197,7 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
                     }
                     else
                     {
-                        curValue -= 10;
+                        curValue += YMax >= curValue ? 10 : -10;
                     }
                 }
 

@@ -228,6 +228,31 @@ public class OfdmModulationJobTests
         Assert.Equal(26, Values(session.Execute(":CHAN?"))[0]);
     }
 
+    // Transmit analysis (Bluetooth) over a 75 dBm carrier, its detected peak above 50: Y auto scaling of the RF
+    // envelope searches the reference level up to the peak, ends, and holds it at its 30 dBm maximum.
+    [Fact]
+    public void TransmitAnalysisYAutoScaleOverAVeryStrongCarrierEnds()
+    {
+        var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Host.exe") + "\"")
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false
+        };
+        foreach (var key in start.EnvironmentVariables.Keys.Cast<string>().Where(k => k.StartsWith("MONO_") && k != "MONO_IOMAP").ToList())
+            start.EnvironmentVariables.Remove(key);
+        start.EnvironmentVariables["SIMULATED_CARRIER"] = "2.402e9,75";
+        using (var program = System.Diagnostics.Process.Start(start))
+        {
+            var scale = ":DISP:TX:VIEW1:WIND1:TRAC:Y:";
+            program.StandardInput.Write(":INST:SEL Bluetooth\n:CONF:TX\n:FREQ:CENT 2.402 GHz\n:INIT\n*OPC?\n" + scale + "COUP OFF\n" + scale + "COUP ON\n" + scale + "RLEV?\n");
+            program.StandardInput.Close();
+            var ended = program.WaitForExit(60000);
+            if (!ended) program.Kill();
+            Assert.True(ended);
+            var answers = program.StandardOutput.ReadToEnd().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("Could not load")).ToArray();
+            Assert.Equal(new[] { "1", "30" }, answers);
+        }
+    }
+
     // WLAN in-band spurious (FFT method, a TV-band standard): the channels of 6 MHz from the start frequency hold
     // the carrier in the first (998-1004 MHz) and noise beside it; the total follows the carrier; with the
     // channel number outside the span, the strongest channel is the reference.
