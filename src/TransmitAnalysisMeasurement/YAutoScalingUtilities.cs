@@ -112,8 +112,13 @@ namespace BriroDor.Measurements.TransmitAnalysisMeasurement
                 diff *= 10;
             }
 
-            // If nothing matched, for example a range of zero, negative or beyond the cap, this
-            // returns the last candidate tried rather than a fitting value.
+            // If nothing matched for a range beyond the cap, this returns the last candidate tried;
+            // a range of zero, negative, tiny or not finite falls back to the smallest candidate.
+            if (!found && !(range > PossibleYScaleDivs[0] && range < double.MaxValue))
+            {
+                scaleAdjustor = PossibleYScaleDivs[0] * 0.1;
+            }
+
             return scaleAdjustor;
         }
 

@@ -253,6 +253,21 @@ public class OfdmModulationJobTests
         }
     }
 
+    // Transmit analysis (Bluetooth) on the unmodulated carrier: Y auto scaling of the demod view over its flat zero
+    // trace (a range of 0) takes the smallest scale, held at its 1 Hz per division minimum.
+    [Fact]
+    public void TransmitAnalysisDemodYAutoScaleOverAFlatTraceTakesTheSmallestScale()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:TX");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        session.Execute(":DISP:TX:VIEW2:WIND1:TRAC:Y:COUP OFF");
+        session.Execute(":DISP:TX:VIEW2:WIND1:TRAC:Y:COUP ON");
+        Assert.Equal(1, Values(session.Execute(":DISP:TX:VIEW2:WIND1:TRAC:Y:PDIV?"))[0]);
+    }
+
     // WLAN in-band spurious (FFT method, a TV-band standard): the channels of 6 MHz from the start frequency hold
     // the carrier in the first (998-1004 MHz) and noise beside it; the total follows the carrier; with the
     // channel number outside the span, the strongest channel is the reference.
