@@ -73,9 +73,9 @@ namespace BriroDor.Measurements
                 SetScpiCommand(m_triggerDelay, ":TRIGger[:SEQuence]:DELay");
                 SetScpiCommand(m_triggerDelayState, ":TRIGger[:SEQuence]:DELay:STATe");
                 SetScpiCommand(m_triggerOffset, ":TRIGger[:SEQuence]:OFFSet");
-                // The offset state is registered under its query form only, with "?" appended,
-                // unlike every other command in this block.
-                SetScpiCommand(m_triggerOffsetState, ":TRIGger[:SEQuence]:OFFSet:STATe" + "?");
+                // The offset state is registered in its set and query form, like every other
+                // command in this block.
+                SetScpiCommand(m_triggerOffsetState, ":TRIGger[:SEQuence]:OFFSet:STATe");
             }
 
             //

@@ -37,6 +37,14 @@ public class SpectrumJobTests
         Assert.InRange(Values(answers[10])[0], -110, -80);
     }
 
+    // Swept spectrum: the trigger offset state takes its set command, not only its query.
+    [Fact]
+    public void SweptSpectrumSetsTheTriggerOffsetState()
+    {
+        var answers = RunProgram(":CONF:SA\n:TRIG:OFFS:STAT ON\n:TRIG:OFFS:STAT?\n");
+        Assert.Equal(new[] { "1" }, answers);
+    }
+
     // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power
     // through the 1 kHz filter); tuned far away, the signal is too low to count.
     [Fact]
