@@ -927,8 +927,8 @@ namespace BriroDor.Measurements.TxPower
             {
                 // A hold trace is reseeded from the current trace when its length no longer
                 // matches the acquisition or its first point holds -999.999, so a changed point
-                // count never indexes past the old buffer. The -999 fill used for invalid results
-                // does not match this marker, so it is treated as real data.
+                // count never indexes past the old buffer. For max hold the -999 fill used for
+                // invalid results does not match this marker, so it is treated as real data.
                 if (m_MaxHold_IQ_dBm.Length != input.Length || m_MaxHold_IQ_dBm[0] == -999.999f)
                 {
                     m_MaxHold_IQ_dBm.Resize(input.Length);
@@ -938,9 +938,10 @@ namespace BriroDor.Measurements.TxPower
             if (m_MinHoldState.Value)
             {
 
-                // Same reseed rule as max hold; reseeding copies the current trace, so on that
+                // Same reseed rule as max hold, except that the -999 invalid fill also reseeds;
+                // reseeding copies the current trace, so on that
                 // pass the compare loop below leaves every point unchanged.
-                if (m_MinHold_IQ_dBm.Length != input.Length || m_MinHold_IQ_dBm[0] == -999.999f)
+                if (m_MinHold_IQ_dBm.Length != input.Length || m_MinHold_IQ_dBm[0] == -999.999f || m_MinHold_IQ_dBm[0] == -999f)
                 {
                     m_MinHold_IQ_dBm.Resize(input.Length);
                     input.CopyTo(m_MinHold_IQ_dBm);
