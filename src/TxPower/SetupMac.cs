@@ -342,7 +342,7 @@ namespace BriroDor.Measurements.TxPower
 						                                    m_ElecAttenAvailable.Value,
 						                                    m_ElecAttenEnable.Value,
 						                                    m_EnforceAutoAtten.Value,
-						                                    (PreAdjustAttenMethod) m_PreAdjustAtten.Value,
+						                                    m_PreAdjustAtten != null ? (PreAdjustAttenMethod) m_PreAdjustAtten.Value : PreAdjustAttenMethod.None,
 						                                    m_InternalPreampOnOff.Value,
                                                             m_IsAutoAttenEnabled.Value);
 
