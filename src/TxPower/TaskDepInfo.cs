@@ -861,7 +861,7 @@ namespace BriroDor.Measurements.TxPower
         /// </summary>
         /// <param name="data">Data Dictionary</param>
         public StopTimeDepInfo(IDataDictionary data)
-            : base(data.SafeGet<ITimeParameter>("Stop Frequency"), data)
+            : base(data.SafeGet<ITimeParameter>("Stop Frequency"), data, m_superiors)
         {
             m_StopTime = data.SafeGet<ITimeParameter>("Stop Frequency");
             m_UsedCaptureTime = data.SafeGet<ITimeParameter>("TXP_Used_CaptureTime");
