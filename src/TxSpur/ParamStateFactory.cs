@@ -258,7 +258,7 @@ namespace BriroDor.Measurements.TxSpur
             {
                 Key = "DiagSpurUserDataFileSelect",
                 DefaultValue = false,
-                Value = m_restartAutoScale.DefaultValue,
+                Value = false,
                 SaveRecallType = SaveRecallType.ScpiCommand
             };
             // One file name per region, matching the four-entry region lists. An empty entry is
