@@ -162,13 +162,15 @@ namespace BriroDor.Measurements.TxSpur
 
             // Execute ATT planning function
             var attMode = m_data.SafeGetValue<ManualAutoOff>("FrontEnd Gain Mode");
-            // Only one of the two ranging operations runs. Auto mode uses attenuator planning; any
-            // mode other than Off and Auto uses input power ranging, but only on hardware that
-            // supports it.
+            // Only one of the two ranging operations runs, and only in Auto mode: input power
+            // ranging on hardware that supports it, attenuator planning otherwise.
             if (attMode == ManualAutoOff.Auto)
-                AutoAtten();
-            else if (attMode != ManualAutoOff.Off && IoUtils.RFInputPowerRangingAvailable)
-                AutoPowerRanging();
+            {
+                if (IoUtils.RFInputPowerRangingAvailable)
+                    AutoPowerRanging();
+                else
+                    AutoAtten();
+            }
 
             // Ranging must finish before either engine is set up, because both read the
             // attenuation and power-range values that ranging can change.
