@@ -376,7 +376,7 @@ namespace BriroDor.Measurements
                 {
                     // Invariant culture makes "1.5" parse the same on every system locale; "1,5"
                     // is rejected.
-                    _doubleValue = double.Parse(_stringValue, CultureInfo.InvariantCulture);
+                    _doubleValue = double.Parse(_stringValue, NumberStyles.Float, CultureInfo.InvariantCulture);
                 }
                 catch (Exception)
                 {
