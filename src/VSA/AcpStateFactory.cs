@@ -89,7 +89,7 @@ namespace BriroDor.Measurements.VSA
                     // Each offset element gets its own key derived from the array key, so the five
                     // offsets are saved separately.
                     _AcpAlpha[iTrace][i].Key = MeasUtil.KeyArray(_AcpAlpha[iTrace].Key, i);
-                    _AcpAlpha[iTrace][i].DisplayName = String.Format(resourceManager.GetString(string.Format("_AcpAlpha{0}_DisplayName", (i == 0) ? "" : "Trace" + (i + 1).ToString(CultureInfo.InvariantCulture))), OffsetName(i));
+                    _AcpAlpha[iTrace][i].DisplayName = String.Format(resourceManager.GetString(string.Format("_AcpAlpha{0}_DisplayName", (iTrace == 0) ? "" : "Trace" + (iTrace + 1).ToString(CultureInfo.InvariantCulture))), OffsetName(i));
                     _AcpAlpha[iTrace][i].FormatString = "{0:F2}";
                     // The roll-off factor is limited to 0 through 1, with a default of 0.35 for
                     // every offset.
