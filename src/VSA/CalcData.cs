@@ -592,7 +592,9 @@ namespace BriroDor.Measurements.VSA
 
         private bool CorrFeqRelQuery()
         {
-            var param = (_data[NameStringMeas.EqualizeFreqRelative] as IBooleanParameter).Value;
+            var vsaMeas = _app.CurrentMeasurement as IVsaMeasurementBase;
+            var data = vsaMeas != null ? vsaMeas.DataDictionary : _data;
+            var param = (data[NameStringMeas.EqualizeFreqRelative] as IBooleanParameter).Value;
 
             return param;
         }
