@@ -1444,10 +1444,9 @@ namespace BriroDor.Measurements.VSA
                 }
                 try
                 {
-                    // The Get bit is stored under the key exactly as the caller gave it, not under
-                    // the mapped key. Reading a proxied or remapped name therefore records the
-                    // read under the caller's name.
-                    _oAttr[key] = GetAttribute(key) | ValueAttr.Get;
+                    // The Get bit is stored under the mapped key, the same key that flag queries
+                    // read, so reading a proxied or remapped name is reported under that name.
+                    _oAttr[MappedKey(key)] = GetAttribute(key) | ValueAttr.Get;
                     if (_paramProxies.ContainsKey(key))
                     {
                         ParamProxy proxy = _paramProxies[key];
@@ -1455,9 +1454,9 @@ namespace BriroDor.Measurements.VSA
                     }
                     if (_keyMaps.ContainsKey(key))
                         nakey = _keyMaps[key];
-                    // The lookup uses the mapped or array base key (nakey). The typed getters
-                    // below are passed the original key and resolve it again through
-                    // GetExistingValue.
+                    // The lookup uses the mapped or array base key (nakey). The array getters
+                    // below are passed nakey; the scalar getters are passed the original key and
+                    // resolve it again through GetExistingValue.
                     object val = _oDict[nakey];
                     if (val == null)
                         return null;
@@ -1472,11 +1471,11 @@ namespace BriroDor.Measurements.VSA
                     if (val is IParameterArray)
                     {
                         if (val is IDoubleParameterArray)
-                            return GetDoubleArray(key);
+                            return GetDoubleArray(nakey);
                         if (val is IBooleanParameterArray)
-                            return GetBoolArray(key);
+                            return GetBoolArray(nakey);
                         if (val is IIntParameterArray)
-                            return GetIntArray(key);
+                            return GetIntArray(nakey);
                     }
                     else
                     {
@@ -1492,8 +1491,8 @@ namespace BriroDor.Measurements.VSA
                             return GetString(key);
                     }
                     // This is reached for values of no known parameter type, such as wrappers
-                    // stored by the setter. It indexes with the unmapped key.
-                    return _oDict[key];
+                    // stored by the setter. It returns the value looked up above.
+                    return val;
                 }
                 catch (Exception)
                 {
