@@ -53,7 +53,7 @@ namespace BriroDor.Measurements.VSA
 		// AnDemodStateFactory,DemodStateFactory.
         private static readonly string[] StateFactoryPrefixes =
             {
-				"Demod1xEV", "Demod3GPP", "DemodC2k", "DemodDSSS", "DemodOFDM", "DemodOfdma", "DemodTDS", "DemodWMAN", "DemodMbofdm",
+				"Demod1xEV", "Demod3GPP", "DemodC2k", "DemodDSSS", "DemodOfdma", "DemodOFDM", "DemodTDS", "DemodWMAN", "DemodMbofdm",
 				"DemodHPD", "DemodSAM", "DemodTEDS", "DemodIDEN", "DemodLTE", "AnDemod", "Demod"
             };
 
@@ -555,6 +555,7 @@ namespace BriroDor.Measurements.VSA
         }
         private void SaveDoubleParameterTo(string key, IDoubleParameter parm, IDoubleParameter parmRef, int iKey)
         {
+            if (parm == null) return;
             string name = PrivateName(key);
             string property = PropertyName(key);
             if (parmRef == null) {
@@ -632,6 +633,7 @@ namespace BriroDor.Measurements.VSA
         }
         private void SaveIntParameterTo(string key, IIntParameter parm, IIntParameter parmRef, int iKey)
         {
+            if (parm == null) return;
             string name = PrivateName(key);
             string property = PropertyName(key);
             string enumName = "";
@@ -677,6 +679,7 @@ namespace BriroDor.Measurements.VSA
 
         private void SaveBooleanParameterTo(string key, IBooleanParameter parm, IBooleanParameter parmRef, int iKey)
         {
+            if (parm == null) return;
             string name = PrivateName(key);
             string property = PropertyName(key);
             if (parmRef == null) {
@@ -715,11 +718,11 @@ namespace BriroDor.Measurements.VSA
             // Array types are tested before single parameters because an array object could also
             // satisfy a single-parameter interface check further down.
             if ((type == typeof(IDoubleParameterArray) || typeof(IDoubleParameterArray).IsAssignableFrom(type))) {
-                SaveDoubleParameterArrayTo(key, value as IDoubleParameterArray);
+                if (valueRef == null) SaveDoubleParameterArrayTo(key, value as IDoubleParameterArray);
             } else if ((type == typeof(IIntParameterArray) || typeof(IIntParameterArray).IsAssignableFrom(type))) {
-                SaveIntParameterArrayTo(key, value as IIntParameterArray);
+                if (valueRef == null) SaveIntParameterArrayTo(key, value as IIntParameterArray);
             } else if ((type == typeof(IBooleanParameterArray) || typeof(IBooleanParameterArray).IsAssignableFrom(type))) {
-                SaveBooleanParameterArrayTo(key, value as IBooleanParameterArray);
+                if (valueRef == null) SaveBooleanParameterArrayTo(key, value as IBooleanParameterArray);
             } else if ((type == typeof(IStringParameter) || typeof(IStringParameter).IsAssignableFrom(type))) {
                 SaveStringParameterTo(key, value as IStringParameter, valueRef as IStringParameter, iKey);
             } else if ((type == typeof(IDoubleParameter) || typeof(IDoubleParameter).IsAssignableFrom(type))) {
@@ -808,12 +811,11 @@ namespace BriroDor.Measurements.VSA
 
         private void SavePrivate(IDataDictionary oDict)
         {
+            string[] keys = StrKeys(oDict);
+            // Returns before the region start when the dictionary is empty.
+            if (keys == null) return;
             WriteLine(@"#region --- Private Members ---");
             WriteLine(@"");
-            string[] keys = StrKeys(oDict);
-            // Returns after the region start when the dictionary is empty, so that region header
-            // is left without its end marker.
-            if (keys == null) return;
             for (int i = 0; i < keys.Length; ++i) {
                 string key = keys[i];
                 object value = oDict[key];
@@ -1221,8 +1223,8 @@ namespace BriroDor.Measurements.VSA
                     // Order matters: "Demod" is listed last because its pattern "^Demod(.+)" also
                     // matches every longer Demod prefix; extracting the specific prefixes first
                     // removes their keys so the plain "Demod" class gets only what is left.
-                    // Likewise "DemodOFDM" runs before "DemodOfdma" with IgnoreCase, so OFDMA keys
-                    // are taken by the OFDM class.
+                    // Likewise "DemodOfdma" runs before "DemodOFDM" because the OFDM pattern,
+                    // matched with IgnoreCase, also matches OFDMA keys.
                     oDictPrefix[i] = ExtractPrefixDictionary(oDictCopy, StateFactoryPrefixes[i]);
                 }
                 OpenClassFile(fileName, MeasStateFactory);
