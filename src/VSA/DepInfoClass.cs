@@ -319,8 +319,8 @@ namespace BriroDor.Measurements.VSA
 						case HarmonicTableType.Single:
 							order.Value = 2;
 							hrmOrder1.Value = hrmOrder2.Value = displayOffset;
-							doubleOn.Value = false;
-							doubleOn.Value = true;
+							doubleOn.Value = fdBand;
+							doubleOnB.Value = fdBand;
 							break;
 						case HarmonicTableType.Dual:
 							order.Value = 2;
