@@ -1806,7 +1806,7 @@ namespace BriroDor.Measurements.VSA
             public double YAtXYPix(int XPix, int YPix) { return _oScaleConvert.YAtXYPix(new Point(XPix, YPix)); }
             public int PntAtX(double dX) { return _oScaleConvert.PntAtX(dX); }
             public double CoordAtY(double dY) { return _oScaleConvert.CoordAtY(dY); }
-            public double CoordAtX(double dX) { return _oScaleConvert.CoordAtY(dX); }
+            public double CoordAtX(double dX) { return _oScaleConvert.CoordAtX(dX); }
             public int PixAtScan(int iScan) { return _oScaleConvert.PixAtScan(iScan); }
             public double XAtXYPix(int XPix, int YPix) { return _oScaleConvert.XAtXYPix(new Point(XPix, YPix)); }
             public double DensityAtXYPix(int XPix, int YPix)
