@@ -757,6 +757,8 @@ namespace BriroDor.Measurements.VSA
 		{
             if (isDisposing)
             {
+                IfcTraceDraw = null;
+                IfcDataScan = null;
                 if (_oMap != null)
                 {
                     _oMap.Dispose();
