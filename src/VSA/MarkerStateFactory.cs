@@ -93,9 +93,9 @@ namespace BriroDor.Measurements.VSA
 		public MarkerStateFactory(BriroDor.Application.MeasurementBase meas, bool createMarkerWindowAlias = false)
 			: base(meas, "MarkerStateFactory")
 		{
-			// GetType() returns the runtime type, so a derived factory looks up the display-name
-			// strings in its own resources, not in this class's resources.
-			System.Resources.ResourceManager mgr = new System.Resources.ResourceManager(this.GetType());
+			// typeof names this class, so a derived factory also looks up the display-name
+			// strings in this class's resources.
+			System.Resources.ResourceManager mgr = new System.Resources.ResourceManager(typeof(MarkerStateFactory));
 
 			// Both counts are read from the shared data store, so whatever fills
 			// NameStringMarker.NumMarkers and NameStringTrace.NumTraces must run before this
@@ -593,7 +593,7 @@ namespace BriroDor.Measurements.VSA
 			MyScpiCommand(_MarkerYImag, arrayDimensions, ":Y:IMAGinary");
 
 			// marker array :Z
-			MyScpiCommand(_MarkerZ, arrayDimensions, ":Z");
+			MyScpiCommand(_MarkerZScpi, arrayDimensions, ":Z");
 			
 			// single scpi node for :marker:aoff
 			MyScpiCommand(_AllOffMarker, node + "<>", ":AOFF");
