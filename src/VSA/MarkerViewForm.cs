@@ -325,8 +325,10 @@ namespace BriroDor.Measurements.VSA
                 int binPlus = TryPointNearest(iBin, nIncr + 1, iMin, iMax);
                 int binMinus = TryPointNearest(iBin, nIncr - 1, iMin, iMax);
 
-                // Ties go to the higher bin; a side that found nothing returns -1, whose distance
-                // is usually larger, so the side that found a bin normally wins.
+                // Ties go to the higher bin; a side that found nothing returns -1, so the side
+                // that found a bin wins.
+                if (binMinus < 0) return binPlus;
+                if (binPlus < 0) return binMinus;
                 return Math.Abs(binPlus - iBin) <= Math.Abs(binMinus - iBin) ? binPlus : binMinus;
             }
 
