@@ -607,8 +607,11 @@ namespace BriroDor.Measurements.VSA {
             _isZeroDelta = true;
             try {
                 IIntParameter selectedMkr = _meas.DataDictionary[NameStringMarker.SelectedMarker] as IIntParameter;
-                // SelectedMarker is 1-based. A value of 0 would index -1 here.
+                // SelectedMarker is 1-based. A value of 0 means no marker is selected.
                 int index = selectedMkr.Value - 1;
+                if (index < 0) {
+                    return;
+                }
                 if (this[index].ModeValue != MarkerMode.Delta) {
                     this[index].ModeValue = MarkerMode.Delta;
                 }
