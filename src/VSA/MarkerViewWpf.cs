@@ -283,7 +283,7 @@ namespace BriroDor.Measurements.VSA
             get
             {
                 if ( !Trace.IsConnectedWithCtrl )
-                    return true;
+                    return false;
                 if ( ((Marker)MkrControl).Reference == MkrRefType.Absolute ) return false;
                 if ( !MkrRef.IsVisible ) return false;
                 return true;
@@ -380,12 +380,13 @@ namespace BriroDor.Measurements.VSA
                     return iBin;
                 }
 
-                // When the step is zero, both calls get a step of zero and so test only iBin.
-                int iPnt1 = TryPointNearest( iBin, nIncr, iMin, iMax );
-                int iPnt2 = TryPointNearest( iBin, -nIncr, iMin, iMax );
+                // When the step is zero, both sides are searched, forward and backward.
+                int iPnt1 = TryPointNearest( iBin, 1, iMin, iMax );
+                int iPnt2 = TryPointNearest( iBin, -1, iMin, iMax );
 
-                // A tie goes to iPnt1. A miss of -1 counts as a distance like any other index.
-                if ( Math.Abs( iPnt1 - iBin ) > Math.Abs( iPnt2 - iBin ) )
+                // A tie goes to iPnt1. A miss of -1 on one side gives the other side's result.
+                if ( iPnt1 < 0 ) return iPnt2;
+                if ( iPnt2 >= 0 && Math.Abs( iPnt1 - iBin ) > Math.Abs( iPnt2 - iBin ) )
                 {
                     return iPnt2;
                 }
