@@ -172,7 +172,11 @@ namespace BriroDor.Measurements.VSA
             {
                 bool isPendingEvent = (_list.Count > 0);
 
-                if (!_isEnable) return isPendingEvent;
+                if (!_isEnable)
+                {
+                    _status = newStatus;
+                    return isPendingEvent;
+                }
 
                 // Rising edges are bits clear in the old status and set in the new one, filtered
                 // by the positive mask; old 0b0101 and new 0b0110 give a rising 0b0010 and a
@@ -200,7 +204,12 @@ namespace BriroDor.Measurements.VSA
         {
             lock (_lock)
             {
-                if (_list.Count == 0) return;
+                if (_list.Count == 0)
+                {
+                    if (!uiSync.InvokeRequired)
+                        _isInNotify = false;
+                    return;
+                }
                 // When the caller is off the UI thread, delivery is re-posted to the UI thread;
                 // _isInNotify ensures only one such post is pending at a time.
                 if (uiSync.InvokeRequired)
