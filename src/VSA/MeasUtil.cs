@@ -506,7 +506,7 @@ namespace BriroDor.Measurements.VSA
                     if (regKey != null)
                     {
                         // .NET
-                        strFile = (string)regKey.GetValue("CodeBase");
+                        strFile = (string)regKey.GetValue("CodeBase") ?? "";
                         regKey.Close();
 
                         // A CodeBase is a file URI. Removing the scheme leaves a plain Windows
