@@ -199,9 +199,9 @@ namespace BriroDor.Measurements.VSA
                 MyScpiCommand(_PhsOffset, sTrcHierarchyPath, ":FORMat:PHASe:OFFSet");
                 MyScpiCommand(_UnwrapRef, sTrcHierarchyPath, ":FORMat:PHASe:UNWRap:REFerence");
                 MyScpiCommand(_YRefVisible, sTrcHierarchyPath, ":RLINe");
-                // Under the window tree the Y coordinate is reached through ":TRACe:FORmat". Under
+                // Under the window tree the Y coordinate is reached through ":TRACe:FORMat". Under
                 // the trace tree it is reached through ":FORMat".
-                MyScpiCommand(_YCoordinate, sTrcHierarchyPath, ":TRACe:FORmat");
+                MyScpiCommand(_YCoordinate, sTrcHierarchyPath, ":TRACe:FORMat");
                 MyScpiCommand(_VectXCtr, sTrcHierarchyPath, ":VHCenter");
                 MyScpiCommand(_XScaleAuto, sTrcHierarchyPath, ":X[:SCALe]:COUPle");
                 MyScpiCommand(_XRefValue, sTrcHierarchyPath, ":X[:SCALe]:RLEVel");
