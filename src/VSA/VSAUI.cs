@@ -247,12 +247,12 @@ namespace BriroDor.Measurements.VSA
             if (ifPathModeAuto != null && ifPathModeAuto.Value && actualDigitalDataSampleRate != null)
             {
                 double val = actualDigitalDataSampleRate.Value; //Hz
-                // This assignment is overwritten by the chain below for any value above 140 MHz,
-                // so a rate above 160 MHz still ends with B160M.
+                // A rate above 160 MHz takes the widest path, and the chain below is then skipped,
+                // so it ends with B255M.
                 if (val > 160000000) ExternalObject.Value = VsaIFPathMode.B255M;
                 // Thresholds are checked widest first so each rate picks the narrowest path that
                 // covers it, e.g. 30 MHz is above 25 MHz but not 40 MHz and gives B40M.
-                if (val > 140000000) //140MHz
+                else if (val > 140000000) //140MHz
                     ExternalObject.Value = VsaIFPathMode.B160M; //160MHz
                 else if (val > 125000000) //125MHz
                     ExternalObject.Value = VsaIFPathMode.B140M; //140MHz

@@ -1,3 +1,4 @@
+using Keysight.SA.Data;
 using Xunit;
 
 namespace BriroDor.Measurements.Tests;
@@ -20,5 +21,20 @@ public class VsaJobTests
         }
         session.Execute(":CONF:NOSuch");
         Assert.StartsWith("-113", session.Execute(":SYST:ERR?"));
+    }
+
+    // With the IF path on auto, a current IF bandwidth above 160 MHz selects the 255 MHz path.
+    [Fact]
+    public void AutoIfPathTakesWidestPathAbove160MHz()
+    {
+        var data = new DataDictionary("VSA");
+        var mode = new EnumParameter<VSA.VsaIFPathMode> { Key = global::Common.NameStringIFPath.VsaIFPathMode };
+        data.Add(mode.Key, mode);
+        data.Add("IFPathModeAuto", new BooleanParameter { Value = true });
+        data.Add(global::Common.NameStringIFPath.IFBwCurrent, new DoubleParameter { Value = 200e6 });
+
+        new VSA.VsaIFPathModeDepInfo(data, mode.Key, new[] { global::Common.NameStringIFPath.IFBwCurrent }).Adjust();
+
+        Assert.Equal(VSA.VsaIFPathMode.B255M, (VSA.VsaIFPathMode)mode.Value);
     }
 }
