@@ -445,7 +445,7 @@ namespace BriroDor.Measurements
             float[] trace = (float[])TraceData.ToArray();
             double[] limit = _limitTraceY;
             // Trace and limit must have equal lengths, or the default Pass stands.
-            if (trace.Length != limit.Length)
+            if (limit == null || trace.Length != limit.Length)
                 return;
 
             // Check trace against limit.
