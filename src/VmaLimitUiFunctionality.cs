@@ -547,9 +547,10 @@ namespace BriroDor.Measurements
             var y = (double[])(isUpper ? _upper[limit] : _lower[limit]).Value.ToArray();
             for (int i = 0; i < x.Length; i++)
             {
-                // The values are formatted with the current culture, while import parses with the
-                // invariant culture. X is written in stored units without any MHz scaling.
-                sw.WriteLine(x[i] + ", " + y[i]);
+                // The values are formatted with the invariant culture, as import parses them. X is
+                // written in stored units without any MHz scaling.
+                sw.WriteLine(x[i].ToString(CultureInfo.InvariantCulture) + ", " +
+                             (i < y.Length ? y[i] : defaultY).ToString(CultureInfo.InvariantCulture));
             }
             return str.ToString();
         }
