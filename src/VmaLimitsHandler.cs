@@ -993,8 +993,8 @@ namespace BriroDor.Measurements
             get { return _vmaLimits[i]; }
         }
         /// <summary>
-        /// Sets the overall fail flag when any limit reports Fail. Hidden limits are not
-        /// re-evaluated, but their last PassFail still counts.
+        /// Sets the overall fail flag when any displayed limit reports Fail. Hidden limits are
+        /// neither re-evaluated nor counted.
         /// </summary>
         public void CheckPassFail()
         {
@@ -1006,7 +1006,7 @@ namespace BriroDor.Measurements
             {
                 if (limit.LimitDisplayOn)
                     limit.CheckPassFail();
-                if (limit.PassFail == LimitPassEnum.Fail)
+                if (limit.LimitDisplayOn && limit.PassFail == LimitPassEnum.Fail)
                     overall_pass_fail.Value = true;
 
             }
