@@ -449,15 +449,14 @@ namespace BriroDor.Measurements
                     Array array = Array.CreateInstance(eType, strArray.Length);
                     for (int i = 0; i < strArray.Length; i++)
                     {
-                        // Convert.ChangeType uses the current culture, so decimal separators
-                        // depend on the machine.
-                        array.SetValue(Convert.ChangeType(strArray[i], eType), i);
+                        // Invariant culture keeps decimal separators independent of the machine.
+                        array.SetValue(Convert.ChangeType(strArray[i], eType, CultureInfo.InvariantCulture), i);
                     }
                     value = array;
                 }
                 else
                 {
-                    value = Convert.ChangeType(reader["value"], type);
+                    value = Convert.ChangeType(reader["value"], type, CultureInfo.InvariantCulture);
                 }
             }
             catch (Exception)
@@ -504,9 +503,8 @@ namespace BriroDor.Measurements
                 }
                 
                 Type eType = System.Type.GetType("System." + typeIdentifier);
-                // An unknown element name in an array throws a NullReferenceException here; the
-                // caller does not catch it.
-                return eType.MakeArrayType();
+                // An unknown element name in an array gives null, and the caller skips it.
+                return eType == null ? null : eType.MakeArrayType();
             }
 
             Type type = System.Type.GetType("System." + typeIdentifier);
@@ -516,6 +514,10 @@ namespace BriroDor.Measurements
         private static String[] ReadStringArray(XmlReader reader)
         {
             List<String> array = new List<string>();
+            if (reader.IsEmptyElement)
+            {
+                return array.ToArray();
+            }
             // This advances the shared reader, so the outer loop continues after the last Item.
             while (reader.Read())
             {

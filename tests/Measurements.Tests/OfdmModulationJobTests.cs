@@ -58,6 +58,30 @@ public class OfdmModulationJobTests
         Assert.Equal(0.5, ratio.Value);
         Assert.Equal(new[] { 0.75, 0.25 }, ((Keysight.Ccl.Api.UI.ListValue)coefs.Value).ToArray<double>());
     }
+    // A Custom OFDM carrier setup file (setx) read where the decimal separator is a comma: a decimal value keeps
+    // its point, and an empty string list does not swallow the value after it.
+    [Fact]
+    public void CustomOfdmCarrierSetupFileIsReadUnderACommaDecimalCulture()
+    {
+        var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".setx");
+        System.IO.File.WriteAllText(path, "<Setup><Measurement><State><Double key=\"Span\" value=\"1.5\" />" +
+            "<StringArray key=\"Names\" /><Int32 key=\"Count\" value=\"3\" /></State></Measurement></Setup>");
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Collections.Hashtable data;
+        try
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            data = VsaSetupSerializerBase.Deserialize(path, null);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            System.IO.File.Delete(path);
+        }
+        Assert.Equal(1.5, data["Span"]);
+        Assert.Equal(3, data["Count"]);
+    }
+
     // WiMAX OFDMA modulation analysis in the mode's 802.16e-2005 10 MHz set-up: the RCE of the simulated carrier against
     // the noise of the band, its power, and its frequency error against the tuning (10 kHz below it: 10 kHz).
     [Fact]
