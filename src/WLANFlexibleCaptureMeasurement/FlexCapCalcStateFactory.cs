@@ -262,10 +262,12 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 			for (int i = 0; i < 45; i++)
 			{
 				m_TXOutputStateArray[i].DefaultValue = false;
+				m_TXOutputStateArray[i].Value = m_TXOutputStateArray[i].DefaultValue;
 			}
-			// Only burst 1 is marked by default, as in the Tx power and EVM state arrays. Unlike
-			// those arrays, this loop sets DefaultValue and leaves Value as it is.
+			// Only burst 1 is marked by default, as in the Tx power and EVM state arrays. As in
+			// those arrays, both DefaultValue and Value are set.
 			m_TXOutputStateArray[0].DefaultValue = true;
+			m_TXOutputStateArray[0].Value = m_TXOutputStateArray[0].DefaultValue;
 			
             m_TXOutputFail = new ListParameter();
 			m_TXOutputFail.Key = "TXOutput Fail";
