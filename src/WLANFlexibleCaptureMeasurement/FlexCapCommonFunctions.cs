@@ -2174,7 +2174,12 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 if (paramArray is IListParameterArray)
                     value = GetParameterArrayValue(paramArray as IListParameterArray);
                 else
-                    value = Array.CreateInstance(paramArray[0].Value.GetType(), paramArray.Size);
+                {
+                    Array valueArray = Array.CreateInstance(paramArray[0].Value.GetType(), paramArray.Size);
+                    for (int index = 0; index < paramArray.Size; index++)
+                        valueArray.SetValue(paramArray[index].Value, index);
+                    value = valueArray;
+                }
             }
             return value;
         }
