@@ -254,9 +254,9 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
                 m_SemMacInterface.SemOffsetMinMarginFrequency = minMarginFrequencyStart;
                 m_SemMacInterface.SemMeasType = RefType.Pwr;
                 m_SemMacInterface.SemChanIntegBw = 18000000;
-                // The channel span differs here from the 18 MHz integration bandwidth set on the
-                // line above.
-                m_SemMacInterface.SemChanSpan = 10000000;
+                // The channel span matches the 18 MHz integration bandwidth set on the line
+                // above.
+                m_SemMacInterface.SemChanSpan = 18000000;
                 m_SemMacInterface.SemChanSweepTime = 0.00641;
                 m_SemMacInterface.SemChanResBw = 100000;
                 m_SemMacInterface.SemChanVideoBw = 30000;
