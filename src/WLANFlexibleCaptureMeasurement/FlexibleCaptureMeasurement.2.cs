@@ -398,7 +398,8 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             // This overload is the SCPI path. The shared overload only writes the per-acquisition
             // parameters, so the shadow list must be synced here afterwards, using the same
             // 0-based index, or list queries would return stale values.
-            this.SyncAcqSetupToShadow(index - 1);
+            if (index <= (m_NumberOfBursts as IParameter<int>).Value)
+                this.SyncAcqSetupToShadow(index - 1);
         }
 
         //Wrote a new acquisitionSetup command that will allow a generic control like Jumpstart to set
