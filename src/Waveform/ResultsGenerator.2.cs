@@ -134,10 +134,9 @@ namespace BriroDor.Measurements.Waveform
         {
             if (_arrayManagerMeas.LatestSweepAggregate != null)
             {
-                // An empty sweep list gives -1, and the next line would then throw before the
-                // check.
+                // An empty sweep list gives -1, and the point count is then taken as zero.
                 int last = _arrayManagerMeas.LatestSweepAggregate.SweepsInformation.Length - 1;
-                int pointCount = _arrayManagerMeas.LatestSweepAggregate.SweepsInformation[last].PointsCountInData;
+                int pointCount = last >= 0 ? _arrayManagerMeas.LatestSweepAggregate.SweepsInformation[last].PointsCountInData : 0;
                 if (last >= 0 && pointCount > 0)
                 {
                     //unsafe sample to land
