@@ -148,8 +148,8 @@ namespace BriroDor.Measurements.Waveform
 
         #region Prepare and Release
         /// <summary>
-        /// Allocates one-element copy buffers. GetMacResults resizes the trace buffers before
-        /// copying into them, but the DPD buffers are not resized by this class. Every call here
+        /// Allocates one-element copy buffers. GetMacResults resizes the trace and DPD buffers
+        /// before copying into them. Every call here
         /// must be paired with a call to ReleaseResources.
         /// </summary>
         public void PrepareResources()
@@ -190,6 +190,9 @@ namespace BriroDor.Measurements.Waveform
             IBooleanParameter dpdEnable = m_data.SafeGet<IBooleanParameter>("dpdEnable");
             if (dpdEnable.Value)
             {
+                _dpdLutAmAmV_Copy.Resize(m_MacMeas.DpdLutAmAmV.Length);
+                _dpdLutAmPmV_Copy.Resize(m_MacMeas.DpdLutAmPmV.Length);
+                _dpdLutXV_Copy.Resize(m_MacMeas.DpdLutXV.Length);
                 _dpdLutAmAmV.Value = ListValueUtil.CopyAndGetListValue(m_MacMeas.DpdLutAmAmV, _dpdLutAmAmV_Copy);
                 _dpdLutAmPmV.Value = ListValueUtil.CopyAndGetListValue(m_MacMeas.DpdLutAmPmV, _dpdLutAmPmV_Copy);
                 _dpdLutXV.Value = ListValueUtil.CopyAndGetListValue(m_MacMeas.DpdLutXV, _dpdLutXV_Copy);
