@@ -104,8 +104,13 @@ namespace BriroDor.Measurements.Waveform
 			// by the range computed in SetupFeGainParameters.
 			double rfInputPowerRangeInDbm = m_data.SafeGetValue<double>("WAV_MaxCurPwr");
 
-			// Off uses the manual attenuator and preamp settings. Manual mode writes neither
-			// attenuation nor front-end gain here. Any other mode runs automatic front-end gain.
+			// External gain is passed as negative attenuation. AutoFeGain reads this value back,
+			// so it must already hold the value for this setup when front-end gain runs
+			// below.
+			m_MacMeas.ExternalAtten = -InputOutputUtility.GetExtGainValue(m_data, m_useExtGainBtsMs);
+
+			// Off uses the manual attenuator and preamp settings. Manual mode writes the user's
+			// front-end gain and mode but no attenuation. Any other mode runs automatic front-end gain.
 			if ((ManualAutoOff)m_FeGainMode.Value == ManualAutoOff.Off)
 			{
 				SetupAttenParameters();
@@ -118,11 +123,12 @@ namespace BriroDor.Measurements.Waveform
 				if (IoUtils.RFInputPowerRangingAvailable)
 					rfInputPowerRangeInDbm = m_rfPowerRange;
 			}
-
-            // External gain is passed as negative attenuation. AutoFeGain reads this value back,
-            // so it must already hold the value from the previous setup when front-end gain runs
-            // above.
-            m_MacMeas.ExternalAtten = -InputOutputUtility.GetExtGainValue(m_data, m_useExtGainBtsMs);
+			else
+			{
+				m_FeGain = m_data.SafeGet<IRelativeAmplitudeParameter>("FrontEnd Gain");
+				m_MacMeas.FeGain = m_FeGain.Value;
+				m_MacMeas.FeGainMode = (ManualAutoOff)m_FeGainMode.Value;
+			}
 
 			SetupIFGain();
 
