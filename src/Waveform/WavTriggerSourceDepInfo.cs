@@ -97,7 +97,8 @@ namespace BriroDor.Measurements.Waveform
                     else
                     {
                         // Restore the old trigger source if applicable
-                        if (dependencyInstigatorName == typeof(HwAveragingDepInfo).Name && m_HwAvgAuto.Value)
+                        if (dependencyInstigatorName == typeof(HwAveragingDepInfo).Name && m_HwAvgAuto.Value &&
+                            m_TrigSource.Value == TriggerSource.PERIODIC)
                         {
                             // When averaging is turned off in auto, PreviousValue is taken to be
                             // the source from before PERIODIC was forced.
