@@ -130,8 +130,8 @@ namespace BriroDor.Measurements.WcdmaRho
 			m_FrequencyError.MaxValue = 500.0;
 			m_FrequencyError.MinValue = 0.0;
 			m_FrequencyError.DefaultValue = 100.0;
-			// Unlike the other limits, the starting value 0.0 differs from the default 100.0.
-			m_FrequencyError.Value = 0.0;
+			// Like the other limits, the starting value matches the default 100.0.
+			m_FrequencyError.Value = 100.0;
 			m_FrequencyError.FormatString = "{0:F1}Hz";
 			// Accuracy is whole hertz while the format prints one decimal, so values display as,
 			// for example, 100.0Hz.
