@@ -246,10 +246,10 @@ namespace BriroDor.Measurements.WcdmaRho
                     this.m_PeakRCdeMax.FormatString = "{0:F2}dB";
                     this.m_PeakRCdeMaxSymbolRate = new DoubleParameter();
                     this.m_PeakRCdeMaxSymbolRate.Key = "Peak RCDE Max Symbol Rate";
-                    this.m_PeakRCdeMaxSymbolRate.FormatString = "{0:D}";
+                    this.m_PeakRCdeMaxSymbolRate.FormatString = "{0:F0}";
                     this.m_PeakRCdeMaxCodeIndex = new DoubleParameter();
                     this.m_PeakRCdeMaxCodeIndex.Key = "Peak RCDE Max Code Index";
-                    this.m_PeakRCdeMaxCodeIndex.FormatString = "{0:D}";
+                    this.m_PeakRCdeMaxCodeIndex.FormatString = "{0:F0}";
                     this.m_PeakRCdeMaxIqPart = new DoubleParameter();
                     this.m_PeakRCdeMaxIqPart.Key = "Peak RCDE Max IQ Part";
                     this.m_PeakRCdeMaxIqPart.FormatString = "{0:F2}";
@@ -260,7 +260,7 @@ namespace BriroDor.Measurements.WcdmaRho
                     // "nothing detected" stay distinct from a real code value.
                     this.m_DetectedPScrmableCode = new DoubleParameter();
                     this.m_DetectedPScrmableCode.Key = "Detected Primary Scrmable Code";
-                    this.m_DetectedPScrmableCode.FormatString = "{0:D}";
+                    this.m_DetectedPScrmableCode.FormatString = "{0:F0}";
                     // NaN is allowed before the NaN default is assigned on the next line; keep
                     // that order.
                     this.m_DetectedPScrmableCode.NanAllowed = true;
