@@ -150,10 +150,9 @@ namespace BriroDor.Measurements.WcdmaRho
                 }
                 else  // Auto
                 {
-                    // Both checks run independently. If power ranging and auto FE gain are both
-                    // available, both execute and each sets the MAC trigger parameters, with the
-                    // FE gain result applied last.
-                    if (IoUtils.RFInputPowerRangingAvailable)
+                    // Auto FE gain takes priority, matching the ranging object created by the
+                    // constructor. Power ranging runs only when auto FE gain is not available.
+                    if (IoUtils.RFInputPowerRangingAvailable && !IoUtils.AutoFeGainAvailable())
                     {
                         AutoPowerRanging();
                     }
