@@ -550,7 +550,7 @@ namespace BriroDor.Measurements
                     throw new Exception("Invalid API");
                 }
                 DL_Zone_Root[] dlZones = api.Repository.DownlinkDb.Zone;
-                for (int zi = 0; zi < m_MapDlZoneCount[ci]; ++ zi)
+                for (int zi = 0; zi < dlZones.Length; ++ zi)
                 {
                     // The count starts from the zone's own bursts. The extra downlink map bursts
                     // are then added only to a carrier's first zone. Those extras are FCH, DL-MAP,
@@ -581,15 +581,18 @@ namespace BriroDor.Measurements
                     }
 
                     // A zone with no bursts is dropped from the totals and from the carrier's zone
-                    // count. zoneIndex still advances, so positions in m_DlZoneBurstCount stay
-                    // aligned with the zones as they were read.
+                    // count. zoneIndex does not advance for it, so m_DlZoneBurstCount holds only
+                    // the kept zones, in reading order.
                     if( m_DlZoneBurstCount[zoneIndex] == 0)
                     {
                         //  Remove empty zone.
                         --totalDlZoneCount;
                         --m_MapDlZoneCount[ci];
                     }
-                    ++zoneIndex;
+                    else
+                    {
+                        ++zoneIndex;
+                    }
 
                 }
             }
@@ -634,9 +637,12 @@ namespace BriroDor.Measurements
                     throw new Exception("Invalid API");
                 }
                 DL_Zone_Root[] dlZones = api.Repository.DownlinkDb.Zone;
-                for (int zi = 0; zi < m_MapDlZoneCount[ci]; ++zi)
+                DLFP dlfp = api.Repository.DownlinkDb.Dlfp;
+                bool hasMapBurst = dlfp.FCH_State || dlfp.DLMAP_State != MapType.OFF || dlfp.ULMAP_State == MapType.NORMAL
+                                   || dlfp.DCD_State || dlfp.UCD_State;
+                for (int zi = 0; zi < dlZones.Length; ++zi)
                 {
-                    if (m_DlZoneBurstCount[ci] > 0)
+                    if (dlZones[zi].DlZone.Burst.Length > 0 || (zi == 0 && hasMapBurst))
                     {
                         m_DlZoneActive[zoneIndex]       = true;
                         m_DlZoneAmcType[zoneIndex]      = VsaOFDMAZoneAMCType.Type2_3;
@@ -720,6 +726,7 @@ namespace BriroDor.Measurements
                 }
                 DL_Zone_Root[] dlZones = api.Repository.DownlinkDb.Zone;
                 DLFP dlfp = api.Repository.DownlinkDb.Dlfp;
+                int carrierBurstStart = burstIndex;
                 //
                 //  Treat DL-MAP-BUrst
                 //
@@ -830,7 +837,7 @@ namespace BriroDor.Measurements
                 //
                 //  Treat Burst in DL-Zone
                 //
-                for (int zi = 0; zi < m_MapDlZoneCount[ci]; ++zi)
+                for (int zi = 0; zi < dlZones.Length; ++zi)
                 {
                     DL_Zone zoneRoot = dlZones[zi].DlZone;
                     int extraburstCount = 0;
@@ -839,15 +846,15 @@ namespace BriroDor.Measurements
                     // zoneRoot.Burst.
                     if(zi == 0)
                     {
-                        extraburstCount = burstIndex;
+                        extraburstCount = burstIndex - carrierBurstStart;
                     }
                     else
                     {
                         extraburstCount = 0;
                     }
-                    // A zone with no bursts of its own neither writes bursts nor advances
-                    // zoneIndex.
-                    if(zoneRoot.Burst.Length > 0)
+                    // A zone with no bursts, counting the map bursts, neither writes bursts nor
+                    // advances zoneIndex.
+                    if(zoneRoot.Burst.Length > 0 || extraburstCount > 0)
                     {
                         for (int bi = 0; bi < (m_DlZoneBurstCount[zoneIndex] - extraburstCount); ++bi)
                         {
@@ -899,7 +906,7 @@ namespace BriroDor.Measurements
                     throw new Exception("Invalid API");
                 }
                 UL_Zone_Root[] dlZones = api.Repository.UplinkDb.Zone;
-                for (int zi = 0; zi < m_MapUlZoneCount[ci]; ++zi)
+                for (int zi = 0; zi < dlZones.Length; ++zi)
                 {
                     m_UlZoneBurstCount[zoneIndex] = dlZones[zi].UlZone.Burst.Length;
 
@@ -911,7 +918,7 @@ namespace BriroDor.Measurements
                         //
                         //  Additional burst count.
                         //
-                        UL_Zone_PUSC ulzoneroot = dlZones[0].UlZone as UL_Zone_PUSC;
+                        UL_Zone_PUSC ulzoneroot = dlZones[zi].UlZone as UL_Zone_PUSC;
                         if(zi == 0)
                         {
                             if(ulzoneroot.Ranging[0].State)
@@ -932,7 +939,10 @@ namespace BriroDor.Measurements
                         --totalUlZoneCount;
                         --m_MapUlZoneCount[ci];
                     }
-                    ++zoneIndex;
+                    else
+                    {
+                        ++zoneIndex;
+                    }
                 }
             }
             if( m_UlZoneBurstCount != null)
@@ -972,11 +982,15 @@ namespace BriroDor.Measurements
                     throw new Exception("Invalid API");
                 }
                 UL_Zone_Root[] dlZones = api.Repository.UplinkDb.Zone;
-                for (int zi = 0; zi < m_MapUlZoneCount[ci]; ++zi)
+                for (int zi = 0; zi < dlZones.Length; ++zi)
                 {
+                    UL_Zone_PUSC ulPusc = dlZones[zi].UlZone as UL_Zone_PUSC;
+                    bool hasPlaceholder = dlZones[zi].Type == UlZoneType.PUSC
+                                          && ((zi == 0 && (ulPusc.Ranging[0].State || ulPusc.Ranging[1].State))
+                                              || ulPusc.FastFeedback.State || ulPusc.AckRegion.State);
                     // This keeps writes within the per-zone arrays, which are sized to the count
-                    // left after empty zones were removed.
-                    if(zoneIndex < totalUlZoneCount)
+                    // left after empty zones were removed, and skips the empty zones.
+                    if(zoneIndex < totalUlZoneCount && (dlZones[zi].UlZone.Burst.Length > 0 || hasPlaceholder))
                     {
                         m_UlZoneActive[zoneIndex]      = true;
                         m_UlZoneAmcType[zoneIndex]     = VsaOFDMAZoneAMCType.Type2_3;
@@ -1037,14 +1051,14 @@ namespace BriroDor.Measurements
                     throw new Exception("Invalid API");
                 }
                 UL_Zone_Root[] ulZones = api.Repository.UplinkDb.Zone;
-                for (int zi = 0; zi < m_MapUlZoneCount[ci]; ++zi)
+                for (int zi = 0; zi < ulZones.Length; ++zi)
                 {
                     UL_Zone_Root dlZoneRoot = ulZones[zi];
                     UL_Zone zone = dlZoneRoot.UlZone;
                     //
                     //  Treat UL-zone(Burst)
                     //
-                    if(zone.Burst.Length != 0)
+                    if(zone.Burst.Length != 0 || ulZones[zi].Type == UlZoneType.PUSC)
                     {
                         // Uplink bursts for each zone are written in a fixed order. The zone's own
                         // bursts come first, then ranging, then fast feedback, then ACK. This
@@ -1168,7 +1182,7 @@ namespace BriroDor.Measurements
                             }
                         }
 
-                        // zoneIndex advances only for zones with at least one burst of their own.
+                        // zoneIndex advances for zones with at least one burst of their own and for PUSC zones.
                         ++zoneIndex;
 
                     }
