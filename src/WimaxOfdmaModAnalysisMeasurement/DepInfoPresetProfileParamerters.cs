@@ -43,7 +43,8 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                         case WimaxOfdmaPredefBW05.BW5_10_1024: m_fftSize.Value = 1024; break;
                         case WimaxOfdmaPredefBW05.BW5_14_1024: m_fftSize.Value = 1024; break;
                         case WimaxOfdmaPredefBW05.BW5_15_1024: m_fftSize.Value = 1024; break;
-                        // This profile gets 2048, unlike the other 1024 cases around it.
+                        // This profile gets 2048, as its profile name in the mode set-up says
+                        // (5ms 17.5MHz 2048FFT).
                         case WimaxOfdmaPredefBW05.BW5_17_5_1024: m_fftSize.Value = 2048; break;
                         case WimaxOfdmaPredefBW05.BW5_20_2048: m_fftSize.Value = 2048; break;
                         // An unknown 802.16e profile gets 2048, matching the bandwidth fallback to
@@ -88,10 +89,13 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
         }
 
 		/// <summary>
-		/// This rule has no instigator check, so it runs on every resolve, including the first one.
+		/// Runs only when triggered, so a stored guard time is not replaced on an initial resolve.
 		/// </summary>
 		public override void Adjust()
 		{
+            if (null == _dependencyResolver.Instigator)
+                return;
+
             if (m_RadioStd.Value.Equals(WimaxOfdmaRadioStandard.IEEE80216_2005))
             {
                 WimaxOfdmaPredefBW05 predef = (WimaxOfdmaPredefBW05) m_PresetProfile80216.Value;
