@@ -427,9 +427,8 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                                     listValBool.SetValue(burstActive.Value[i+offset], i);
                                 }
                                 // The panel index is one-based; 0 means no burst is picked. The
-                                // length test is made against the previous selection list, not the
-                                // new one.
-                                if ((panelDataBurstSelectIndex > 0) && (setupDataBurstSelect.Value.Length >= panelDataBurstSelectIndex))
+                                // length test is made against the new selection list.
+                                if ((panelDataBurstSelectIndex > 0) && (listValBool.Length >= panelDataBurstSelectIndex))
                                 {
                                     listValBool[panelDataBurstSelectIndex-1] = panelDataBurstSelectState;
                                 }
@@ -488,7 +487,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 							}
 							// The panel choice is applied before the burst-type mask, so a panel
 							// selection of a non-Normal burst is cleared again by the loop below.
-							if (panelDataBurstSelectIndex > 0 && setupDataBurstSelect.Value.Length >= panelDataBurstSelectIndex)
+							if (panelDataBurstSelectIndex > 0 && listValBool.Length >= panelDataBurstSelectIndex)
 							{
 								listValBool[panelDataBurstSelectIndex-1] = panelDataBurstSelectState;
 							}
