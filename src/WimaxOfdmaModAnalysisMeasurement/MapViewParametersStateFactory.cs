@@ -168,6 +168,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 			this.m_MapZoneNumSubchannel.Key = "MapZoneNumSubchannel";
 			this.m_MapBurstCollidedSubchList.Key = "MapBurstCollidedSubchList";
 			this.m_MapBurstCollidedSymList.Key = "MapBurstCollidedSymbolList";
+			this.m_IsMapCollided.Key = "IsMapCollided";
 			this.m_MapBurstIndexList = new Keysight.SA.Data.ListParameter();
 			this.m_MapBurstIndexList.Key = "MapBurstIndexList";
 			this.m_MapBurstIndexList.SaveRecallType = Keysight.SA.Data.SaveRecallType.None;
