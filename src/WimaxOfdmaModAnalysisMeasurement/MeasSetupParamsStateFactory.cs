@@ -294,7 +294,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             //IRelativeAmplitudeParameter m_RmsRceQpsk1by2Limit
             m_RmsRceQpsk1by2Limit.Key = "SetupRmsRceQpsk1by2Limit";
             // The per-modulation defaults are -15 / -18 dB for QPSK 1/2 and 3/4, -20.5 / -24 dB
-            // for 16QAM 1/2 and 3/4, and -15 / -18 / -18 dB for 64QAM 1/2, 2/3 and 3/4.
+            // for 16QAM 1/2 and 3/4, and -26 / -28 / -30 dB for 64QAM 1/2, 2/3 and 3/4.
             m_RmsRceQpsk1by2Limit.DefaultValue = -15.0;
             m_RmsRceQpsk1by2Limit.MaximumValue = 0.0;
             m_RmsRceQpsk1by2Limit.MinimumValue = -100.0;
@@ -327,7 +327,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             SetScpiCommand(m_RmsRce16Qam3by4Limit, ":CALCulate:EVM:LIMit<2>:RRCE:QA16:R3B4", false);
             //IRelativeAmplitudeParameter m_RmsRce64Qam1by2Limit
             m_RmsRce64Qam1by2Limit.Key = "SetupRmsRce64Qam1by2Limit";
-            m_RmsRce64Qam1by2Limit.DefaultValue = -15.0;
+            m_RmsRce64Qam1by2Limit.DefaultValue = -26.0;
             m_RmsRce64Qam1by2Limit.MaximumValue = 0.0;
             m_RmsRce64Qam1by2Limit.MinimumValue = -100.0;
             m_RmsRce64Qam1by2Limit.Size = 2;
@@ -335,7 +335,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             SetScpiCommand(m_RmsRce64Qam1by2Limit, ":CALCulate:EVM:LIMit<2>:RRCE:QA64:R1B2", false);
             //IRelativeAmplitudeParameter m_RmsRce64Qam2by3Limit
             m_RmsRce64Qam2by3Limit.Key = "SetupRmsRce64Qam2by3Limit";
-            m_RmsRce64Qam2by3Limit.DefaultValue = -18.0;
+            m_RmsRce64Qam2by3Limit.DefaultValue = -28.0;
             m_RmsRce64Qam2by3Limit.MaximumValue = 0.0;
             m_RmsRce64Qam2by3Limit.MinimumValue = -100.0;
             m_RmsRce64Qam2by3Limit.Size = 2;
@@ -343,7 +343,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             SetScpiCommand(m_RmsRce64Qam2by3Limit, ":CALCulate:EVM:LIMit<2>:RRCE:QA64:R2B3", false);
             //IRelativeAmplitudeParameter m_RmsRce64Qam3by4Limit
             m_RmsRce64Qam3by4Limit.Key = "SetupRmsRce64Qam3by4Limit";
-            m_RmsRce64Qam3by4Limit.DefaultValue = -18.0;
+            m_RmsRce64Qam3by4Limit.DefaultValue = -30.0;
             m_RmsRce64Qam3by4Limit.MaximumValue = 0.0;
             m_RmsRce64Qam3by4Limit.MinimumValue = -100.0;
             m_RmsRce64Qam3by4Limit.Size = 2;
