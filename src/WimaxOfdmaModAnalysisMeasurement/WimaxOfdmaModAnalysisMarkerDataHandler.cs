@@ -274,8 +274,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                     break;
                 case MarkerTrace.DiffFlatness:
                     // The differential flatness trace starts one subcarrier later than absolute
-                    // flatness. TraceIndexFromAbsX uses the same +N/2 offset for both traces,
-                    // without the +1.
+                    // flatness. TraceIndexFromAbsX removes the +1 again for this trace.
                     ret = xIndex - m_numOfSubCarriers.Value / 2 + 1;
                     break;
                 case MarkerTrace.PvT:
@@ -331,7 +330,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                 case MarkerTrace.DiffFlatness:
                     // Inverse of the flatness mapping in MarkerAbsXFromXIndex: X = -N/2 becomes
                     // index 0.
-                    ret = absX + (m_numOfSubCarriers.Value / 2);
+                    ret = absX + (m_numOfSubCarriers.Value / 2) - (trace == MarkerTrace.DiffFlatness ? 1 : 0);
                     break;
                 case MarkerTrace.PvT:
                     var SetupSamplingIntervalParam = _dataDictionary.SafeGet<ITimeParameter>("SetupSamplingInterval");
@@ -439,8 +438,8 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                     break;
                 case MarkerTrace.RmsErrVsCarr:
                     // RMS-vs-carrier traces have one entry per subcarrier, so the flat index is
-                    // reduced to its subcarrier column. A subcarrier count of zero throws here.
-                    var subcarrier = x % m_numOfSubCarriers.Value;
+                    // reduced to its subcarrier column. A subcarrier count of zero gives NaN.
+                    var subcarrier = m_numOfSubCarriers.Value != 0 ? x % m_numOfSubCarriers.Value : -1;
                     ret = CheckTraceLengthAndGetData(rErrVsCarr.Value, subcarrier, true);
                     break;
                 case MarkerTrace.ErrVsSym:
@@ -449,21 +448,21 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                 case MarkerTrace.RmsErrVsSym:
                     // RMS-vs-symbol traces have one entry per symbol, so the flat index is divided
                     // down to its row.
-                    var symbol = x / m_numOfSubCarriers.Value;
+                    var symbol = m_numOfSubCarriers.Value != 0 ? x / m_numOfSubCarriers.Value : -1;
                     ret = CheckTraceLengthAndGetData(rErrVsSym.Value, symbol, true);
                     break;
                 case MarkerTrace.PowerVsCarr:
                     ret = CheckTraceLengthAndGetData(powVsCarr.Value, x, false);
                     break;
                 case MarkerTrace.RmsPowerVsCarr:
-                    var subcarrier1 = x % m_numOfSubCarriers.Value;
+                    var subcarrier1 = m_numOfSubCarriers.Value != 0 ? x % m_numOfSubCarriers.Value : -1;
                     ret = CheckTraceLengthAndGetData(rpowVsCarr.Value, subcarrier1, false);
                     break;
                 case MarkerTrace.PowerVsSym:
                     ret = CheckTraceLengthAndGetData(powVsCarr.Value, x, false);
                     break;
                 case MarkerTrace.RmsPowerVsSym:
-                    var symbol1 = x / m_numOfSubCarriers.Value;
+                    var symbol1 = m_numOfSubCarriers.Value != 0 ? x / m_numOfSubCarriers.Value : -1;
                     ret = CheckTraceLengthAndGetData(rpowVsSym.Value, symbol1, false);
                     break;
                 case MarkerTrace.AbsFlatness:
