@@ -461,12 +461,14 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                     // ResVmResPwmblNumOfErrors
                     m_PreambleNumOfErrorsAvg = Averaging.DoAverage(resPmblNumOfErrors_tmp.Value, m_PreambleNumOfErrorsAvg, _averageCounter.Value,
                         Averaging.AverageType.Scalar);
-                    // This maximum is kept only in the member field. The Avg and Max parameters
-                    // are not written in this branch.
+                    // The running maximum is kept in the member field and copied to the Max
+                    // parameter, as the average is copied to the Avg parameter.
                     if (resPmblNumOfErrors_tmp.Value > m_PreambleNumOfErrorsMax)
                     {
                         m_PreambleNumOfErrorsMax = resPmblNumOfErrors_tmp.Value;
                     }
+                    resPmblNumOfErrorsAvg_tmp.Value = m_PreambleNumOfErrorsAvg;
+                    resPmblNumOfErrorsMax_tmp.Value = (int)m_PreambleNumOfErrorsMax;
                 }
                 else
                 {
