@@ -75,9 +75,9 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 
 			IDoubleParameter pkEvmAvg = DataDictionary.SafeGet<IDoubleParameter>( "ResPkEvmAvg" );
 			pkEvmAvg.Value = 0;
-			IDoubleParameter pkEvmMax = DataDictionary.SafeGet<IDoubleParameter>( "ResRmsEvmMax" );
+			IDoubleParameter pkEvmMax = DataDictionary.SafeGet<IDoubleParameter>( "ResPkEvmMax" );
 			pkEvmMax.Value = -999;
-			IDoubleParameter pkEvmSD = DataDictionary.SafeGet<IDoubleParameter>( "ResRmsEVMSD" );
+			IDoubleParameter pkEvmSD = DataDictionary.SafeGet<IDoubleParameter>( "ResPkEvmSD" );
 			pkEvmSD.Value = 0;
 
 			IIntParameter pkPosSymbAvg = DataDictionary.SafeGet<IIntParameter>( "ResPkRcePosSymb" );
