@@ -443,7 +443,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 
             if (isLimitFreqErr.Value)
             {
-                if (resultFreqErrInHz > resultFreqErr.Value)
+                if (resultFreqErrInHz > Math.Abs(resultFreqErr.Value))
                 {
                     resultFreqErrorLimit.Value = LimitTestResult.Pass;
                 }

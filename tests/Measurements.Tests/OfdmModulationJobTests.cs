@@ -106,6 +106,22 @@ public class OfdmModulationJobTests
         Assert.Equal(10000, Values(session.Execute(":FETC:EVM1?"))[26], 0);
     }
 
+    // WiMAX OFDMA modulation analysis tuned 10 kHz above the carrier: the frequency error is -10 kHz, well past the
+    // 2 ppm limit (about 2 kHz at 1 GHz), so its limit test fails whatever the sign of the error.
+    [Fact]
+    public void WimaxOfdmaModAnalysisFailsALargeNegativeFrequencyError()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WiMAX");
+        session.Execute(":CONF:WimaxOfdmaModAnalysisMeasurement");
+        session.Execute(":FREQ:CENT 1000.01 MHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        Assert.Equal(-10000, Values(session.Execute(":FETC:EVM1?"))[26], 0);
+        var limit = session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("LimitTestFreqErr");
+        Assert.Equal(WimaxOfdmaModAnalysisMeasurement.LimitTestResult.Fail, limit.Value);
+    }
+
     // WLAN combined: transmit power of two bursts and modulation accuracy of burst 1. Burst 1's frequency
     // (`:CWLan:CAPT:BURS:FREQ`) is 10 kHz below the carrier: its power is the carrier's, its mod accuracy row that of
     // an ideal signal (its frequency error the carrier's offset, spectral flatness passes); burst 2 holds only noise,
