@@ -235,7 +235,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                 m_gridAllV.SetValue(-1, indG);
             }
             // first pass looking for FCH, this is the simplest, most restricted, most likely to survive a collision
-            if (oZ.NumBursts >= nBursts)
+            if (oZ.Count >= nBursts)
             {
                 m_FchSymAllV.Clear();
                 m_FchSubchAllV.Clear();
@@ -675,9 +675,9 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             int pairCount = 0;
             for (int indSlot = 0; indSlot < slotsInSym; indSlot++)
             {
-                // The band index is scaled by allocatedSubchInZone, not by subchPerBand. So indScb
-                // is a grid column only when firstScbO is 0.
-                indScb = firstScbO*allocatedSubchInZone + firstScbRO;
+                // The band index is scaled by subchPerBand, so indScb is the grid column of the
+                // slot.
+                indScb = firstScbO*subchPerBand + firstScbRO;
                 // sym is firstSymO + the sym offset in the slot
                 indSym = firstSymO*slotLen;
                 
