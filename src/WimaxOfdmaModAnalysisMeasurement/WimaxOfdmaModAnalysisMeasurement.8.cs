@@ -221,7 +221,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                     evmResValue = Convert.ToSingle(Math.Sqrt(tempResult));
                     m_SymbolEvmArray[i] = evmResValue;
 
-                    if (dataBurstVec[i] > 0)
+                    if (dataBurstVec[i] > 0 && numSubcarrs != 0)
                     {
                         int subcarr = i % numSubcarrs;
                         int symb = i / numSubcarrs;
