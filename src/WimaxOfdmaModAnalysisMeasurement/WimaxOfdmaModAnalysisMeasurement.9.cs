@@ -213,7 +213,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                         m_SpectralFlatnessOffsetResults[section * 16 + 3] = -999f;
 
                     }
-                    else if (absmaxMaskIndex >= 0 && m_AbsSpecFlatnessArray.Length > absmaxMaskIndex)
+                    else if (maxValueOffset >= 0 && m_AbsSpecFlatnessArray.Length > maxValueOffset)
                     {
                         m_SpectralFlatnessOffsetResults[section * 16 + 0] = m_AbsSpecFlatnessArray[maxValueOffset] + totalOffset + normFactor;
                         m_SpectralFlatnessOffsetResults[section * 16 + 1] = m_AbsSpecFlatnessArray[maxValueOffset];
@@ -291,8 +291,9 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                     {
                         m_SpectralFlatnessOffsetResults[section * 16 + 12] = m_AbsSpecFlatnessArray[negValueOffset] + totalOffset + normFactor;
                         m_SpectralFlatnessOffsetResults[section * 16 + 13] = m_AbsSpecFlatnessArray[negValueOffset];
-                        // The negative-side result reports the lower limit only when the upper
-                        // side is not Neg.
+                        // negValue is the positive band's minimum (minSpecPos of
+                        // CalcSpecFlatnessInfoPerOffset), so its lower limit is reported only when
+                        // the section's side is not Neg.
                         if (Convert.ToBoolean(setupAbsSpecLowerMaskList.Value[section]) && !setupAbsSpecSideList.Value[section].Equals(LimitOffsetSide.Neg))
                         {
                             m_SpectralFlatnessOffsetResults[section * 16 + 14] = negValue;
