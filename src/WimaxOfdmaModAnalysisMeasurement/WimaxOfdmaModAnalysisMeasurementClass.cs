@@ -236,6 +236,8 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement {
             // every slot has been written, so readers never see a half-filled vector.
             m_ResultsVectors[1].Value = new SAListValue<float>(m_ScalarResultsArray);  //T-data
 		}
+		private readonly object m_AutoDetectLock = new object();
+
 		/// <summary>
 		/// fires auto detection of signal
 		/// </summary>
@@ -247,10 +249,10 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement {
             if (ParentApplication.CurrentMeasurement.GetType() == this.GetType() &&
                 Utilities.IsBase(this.DataDictionary))
             {
-                // Every caller locks on the same m_AutoDetectActive object, so only one auto
+                // Every caller locks on the same m_AutoDetectLock object, so only one auto
                 // detection sequence runs at a time. The flags are set before the restart so the
                 // rerun sees both the updated map and active auto detection.
-                lock (m_AutoDetectActive)
+                lock (m_AutoDetectLock)
                 {
                     m_MapUpdated = true;
                     m_AutoDetectActive = true;
