@@ -216,10 +216,10 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
                 {
                     // The limit is interpolated linearly from maskStart at startIndex, adding
                     // stepLinear for each subcarrier step.
-                    stepLinear = (Convert.ToSingle(maskStop[i])
+                    stepLinear = (int)stopIndex[i] == (int)startIndex[i] ? 0 : (Convert.ToSingle(maskStop[i])
                         - Convert.ToSingle(maskStart[i]))
                         / ((int)stopIndex[i]
-                        - (int)startIndex[i] - 1);
+                        - (int)startIndex[i]);
 
                     // Indexes j run directly into the half arrays. The first loop sized them from
                     // the stop indices of enabled segments, so startIndex must not be negative and

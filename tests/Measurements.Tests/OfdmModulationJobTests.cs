@@ -122,6 +122,26 @@ public class OfdmModulationJobTests
         Assert.Equal(WimaxOfdmaModAnalysisMeasurement.LimitTestResult.Fail, limit.Value);
     }
 
+    // WiMAX OFDMA absolute flatness upper mask of offset 1 sloped from 2 dB at subcarrier 1 to 4 dB at subcarrier
+    // 210: the mask rises 2/209 dB a subcarrier, so subcarrier 209 sits at 2 + 2*208/209 dB.
+    [Fact]
+    public void WimaxOfdmaModAnalysisSlopedFlatnessMaskReachesItsStopAtTheStopSubcarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WiMAX");
+        session.Execute(":CONF:WimaxOfdmaModAnalysisMeasurement");
+        var dd = session.Measurement.DataDictionary;
+        foreach (var row in new[] { 0, 1 })
+        {
+            dd.SafeGet<Keysight.SA.Data.IListParameterArray>("SetupAbsSpecUpperMaskStopAuto")[row].Value = new Keysight.Ccl.Api.UI.ListValue(Enumerable.Repeat(WimaxOfdmaModAnalysisMeasurement.ManualAuto.Manual, 6).ToArray());
+            dd.SafeGet<Keysight.SA.Data.IListParameterArray>("SetupAbsSpecUpperMaskStop")[row].Value = new Keysight.Ccl.Api.UI.ListValue(new double[] { 4.0, 2.0, 0.0, 0.0, 0.0, 0.0 });
+        }
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var mask = dd.SafeGet<Keysight.SA.Data.SAListParameter<float>>("ResAbsSpecFlatnesUpperMaskVec").Value.ToArray();
+        Assert.Equal(2 + 2.0 * 208 / 209, mask[mask.Length / 2 + 209], 3);
+    }
+
     // WLAN combined: transmit power of two bursts and modulation accuracy of burst 1. Burst 1's frequency
     // (`:CWLan:CAPT:BURS:FREQ`) is 10 kHz below the carrier: its power is the carrier's, its mod accuracy row that of
     // an ideal signal (its frequency error the carrier's offset, spectral flatness passes); burst 2 holds only noise,
