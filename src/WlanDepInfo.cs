@@ -34,7 +34,7 @@ namespace BriroDor.Measurements
         /// Constructor for WLAN OperMode Dependency
         /// </summary>
         public WLANOperModeDepInfo(IDataDictionary data)
-            : base((IParameter)data.SafeGet<IEnumParameter>("ModFormat"),
+            : base((IParameter)data.SafeGet<IEnumParameter>("OperMode"),
             data, m_superiors)
         {
             m_radioStd = data.SafeGet<IEnumParameter>("RadioStd");
