@@ -580,7 +580,8 @@ namespace BriroDor.Measurements.WlanEvm
         /// <summary>
         /// Second pass with the preamp forced on and the electrical attenuator at 0. Starting from
         /// mech 0, mechanical attenuation rises 2 dB per capture until the data no longer
-        /// overloads. The IF gain is then raised 1 dB per capture from the band's starting value,
+        /// overloads, a capture fails, or LIMIT_M_ATTEN_ONLY_VALUE is reached. The IF gain is then
+        /// raised 1 dB per capture from the band's starting value,
         /// and on the first overload it backs off 3 dB. The powers, band, maximum power and status
         /// are carried over from the first pass.
         /// </summary>
@@ -596,10 +597,11 @@ namespace BriroDor.Measurements.WlanEvm
 
             CaptureIqRawData(mAttenValue, ifGainValue, preampStateValue);
 
-            while (m_isIfOverload)
+            while (m_isIfOverload && mAttenValue + 2 <= LIMIT_M_ATTEN_ONLY_VALUE)
             {
                 mAttenValue += 2;
-                CaptureIqRawData(mAttenValue, ifGainValue, preampStateValue);
+                if (!CaptureIqRawData(mAttenValue, ifGainValue, preampStateValue))
+                    break;
             }
 
             while (ifGainValue <= Extended_MAXIFGIAN && !m_isIfOverload)
@@ -1023,7 +1025,7 @@ namespace BriroDor.Measurements.WlanEvm
                 {
                     mAttenValue = 0.0;
                     //Take IF gain as negative when we are over ADC Clipping Level
-                    ifGainValue = AdcClipLevel() - peakAvgAndAtten.PeakPower;
+                    ifGainValue = Math.Min(AdcClipLevel() - peakAvgAndAtten.PeakPower, MAXIFGIAN);
                 }
                 else       // Reference level is NOT achievable
                 {
@@ -1070,7 +1072,7 @@ namespace BriroDor.Measurements.WlanEvm
                     }
                     // Each shifted total is re-quantized to the hardware steps, so the attenuation
                     // actually applied can exceed the plain sum.
-                    AdjustAttenValueToHwConfig(mAttenValue, out mAttenValue, out eAttenValue);
+                    AdjustAttenValueToHwConfig(mAttenValue + eAttenValue, out mAttenValue, out eAttenValue);
                 }
             }
 
