@@ -128,7 +128,7 @@ namespace BriroDor.Measurements.WlanEvm
         private IIntParameter m_acTxChan;
 
         public OfdmAcTxChansDepInfo(IDataDictionary data)
-            : base(data.SafeGet<IIntParameter>("ofdm11acTxChans"), data)
+            : base(data.SafeGet<IIntParameter>("ofdm11acTxChans"), data, m_superiors)
         {
             m_radioStd = data.SafeGet<IEnumParameter>("WLANRadioStd");
             m_mimoUsageType = data.SafeGet<IEnumParameter>("ofdm11acMIMOUsageType");
