@@ -506,9 +506,9 @@ namespace BriroDor.Measurements.WlanEvm
             Keysight.SA.Data.IEnumParameter wlanRadioStd = _data.SafeGet<Keysight.SA.Data.IEnumParameter>("WLANRadioStd");
             Keysight.SA.Data.IEnumParameter modeFormat = _data.SafeGet<Keysight.SA.Data.IEnumParameter>(NameStrings.ModFormat);
             Keysight.SA.Data.IEnumParameter modFormatBG = _data.SafeGet<Keysight.SA.Data.IEnumParameter>("ModFormatBG");
-            if ((BriroDor.Types.WLANRadioStandard)wlanRadioStd.Value == BriroDor.Types.WLANRadioStandard.A)
+            if (BriroDor.Utils.EnumUtils.GetScpiName((BriroDor.Types.WLANRadioStandard)wlanRadioStd.Value, null) == "BG")
             {
-                // For standard A, the value comes from ModFormatBG. OFDM maps directly, and any
+                // For the b/g standard, the value comes from ModFormatBG. OFDM maps directly, and any
                 // other value is shifted by seven in WLANModulationFormat numbering.
                 if ((BriroDor.Types.WLAN11bgModFormat)modFormatBG.Value == BriroDor.Types.WLAN11bgModFormat.ModeOFDM)
                     modeFormat.Value = (int)(BriroDor.Types.WLANModulationFormat)modFormatBG.Value;
