@@ -385,7 +385,7 @@ namespace BriroDor.Measurements.WlanEvm
             this.m_YScaleDivPFE.EntryQuantizer = null;
             this.m_YScaleDivPFE.FormattedValue = "1.50";
             this.m_YScaleDivPFE.MaxValue = 5000.0;
-            this.m_YScaleDivPFE.MinValue = -5000.0;
+            this.m_YScaleDivPFE.MinValue = double.Epsilon;
             this.m_YScaleDivPFE.Key = NameStrings.YScaleDivPFE;
             this.m_YScaleDivPFE.RpgTicksPerRevolution = 1;
             this.m_YScaleDivPFE.DisplayName = "Y Scale/Div";
