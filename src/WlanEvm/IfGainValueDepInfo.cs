@@ -59,9 +59,13 @@ namespace BriroDor.Measurements.WlanEvm
 			{
 				pathSelection = IFPathSelection.DifPathSelection25M;
 			}
+			else if (difb40Caps != null && ifBw <= (double)(difb40Caps["MaxIFBw"]))
+			{
+				pathSelection = IFPathSelection.DifPathSelection40M;
+			}
 			else if(wbdifCaps != null)
 			{
-				// Above both limits, the wideband path is used if present, and otherwise the RF
+				// Above all these limits, the wideband path is used if present, and otherwise the RF
 				// wide IF path.
 				pathSelection = IFPathSelection.WBDifPath;
 			}

@@ -93,5 +93,6 @@ namespace BriroDor.Types
         RFWideIfPath,
         Standard,
         Unset,
+        DifPathSelection40M,
     }
 }
