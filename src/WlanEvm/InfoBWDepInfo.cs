@@ -89,7 +89,7 @@ namespace BriroDor.Measurements.WlanEvm
 				case BriroDor.Types.WLANRadioStandard.Standard11ac_40_80:
 				case BriroDor.Types.WLANRadioStandard.Standard11ac_80:
 				case BriroDor.Types.WLANRadioStandard.Standard11ac_80_80:
-					spacing11b = 128 * m_subcarrierSpacing.Value;
+					spacing11b = 256 * m_subcarrierSpacing.Value;
 					break;
 				default:
 					break;
