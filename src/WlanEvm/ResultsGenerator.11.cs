@@ -413,7 +413,7 @@ namespace BriroDor.Measurements.WlanEvm
                     m_acturalDataRate.Value = m_lDataRate.Value;
                 }
                 else if ((m_ofdm11NStd.Value == Ofdm11nStd.Std80211n20MM
-                    || m_ofdm11NStd.Value == Ofdm11nStd.Std80211n20GF) && m_mcsIndex.Value < 32)
+                    || m_ofdm11NStd.Value == Ofdm11nStd.Std80211n20GF) && m_mcsIndex.Value >= 0 && m_mcsIndex.Value < 32)
                 {
                     dataCarrierNum = 52;
                     int spatialStream;
@@ -436,7 +436,7 @@ namespace BriroDor.Measurements.WlanEvm
                     || m_ofdm11NStd.Value == Ofdm11nStd.Std80211n40MM)
                 {
                     // MCS above 32 is left at the -999 set by ComputeDataRate.
-                    if (m_mcsIndex.Value < 32)
+                    if (m_mcsIndex.Value >= 0 && m_mcsIndex.Value < 32)
                     {
                         dataCarrierNum = 108;
                         int spatialStream;
