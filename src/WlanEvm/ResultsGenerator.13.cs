@@ -47,9 +47,8 @@ namespace BriroDor.Measurements.WlanEvm
                     }
                     if (offsetIndex == 3)
                     {
-                        // Only the 11a/11j group uses -45 dB at offset 3. The other groups stop at
-                        // -40 dB.
-                        relAmpLimitStart = -45.0;
+                        // Offset 3 reaches the -40 dB floor, as in the other groups.
+                        relAmpLimitStart = -40.0;
                         relAmpLimitStop = -28.0;
                         return;
                     }
