@@ -847,8 +847,9 @@ namespace BriroDor.Measurements.WlanEvm
                 {
                     avgTable[NameStrings.RmsEvmMaxByPercent] = Averaging.DoAverage(currentResult, avgTable[NameStrings.RmsEvmMaxByPercent], averageCount, Averaging.AverageType.Maximum);
                     // The percentage EVM values use the plain scalar average, and the Avg entry is
-                    // not reset from the sentinel. After an invalid burst, the sentinel takes part
+                    // reset from the sentinel first, so an earlier invalid burst does not take part
                     // in the next average.
+                    if (avgTable[NameStrings.RmsEvmAvgByPercent] == ErrorCode.DBL_NON_4AMBLE_BURST) { avgTable[NameStrings.RmsEvmAvgByPercent] = 0.0; }
                     avgTable[NameStrings.RmsEvmAvgByPercent] = Averaging.DoAverage(currentResult, avgTable[NameStrings.RmsEvmAvgByPercent], averageCount, Averaging.AverageType.Scalar);
                 }
                 else
@@ -874,6 +875,7 @@ namespace BriroDor.Measurements.WlanEvm
                 if (currentResult != ErrorCode.DBL_NON_4AMBLE_BURST)
                 {
                     avgTable[NameStrings.PeakEvmMaxByPercent] = Averaging.DoAverage(currentResult, avgTable[NameStrings.PeakEvmMaxByPercent], averageCount, Averaging.AverageType.Maximum);
+                    if (avgTable[NameStrings.PeakEvmAvgByPercent] == ErrorCode.DBL_NON_4AMBLE_BURST) { avgTable[NameStrings.PeakEvmAvgByPercent] = 0.0; }
                     avgTable[NameStrings.PeakEvmAvgByPercent] = Averaging.DoAverage(currentResult, avgTable[NameStrings.PeakEvmAvgByPercent], averageCount, Averaging.AverageType.Scalar);
                 }
                 else
@@ -899,6 +901,7 @@ namespace BriroDor.Measurements.WlanEvm
                 if (currentResult != ErrorCode.DBL_NON_4AMBLE_BURST)
                 {
                     avgTable[NameStrings.PilotEvmMaxByPercent] = Averaging.DoAverage(currentResult, avgTable[NameStrings.PilotEvmMaxByPercent], averageCount, Averaging.AverageType.Maximum);
+                    if (avgTable[NameStrings.PilotEvmAvgByPercent] == ErrorCode.DBL_NON_4AMBLE_BURST) { avgTable[NameStrings.PilotEvmAvgByPercent] = 0.0; }
                     avgTable[NameStrings.PilotEvmAvgByPercent] = Averaging.DoAverage(currentResult, avgTable[NameStrings.PilotEvmAvgByPercent], averageCount, Averaging.AverageType.Scalar);
                 }
                 else
@@ -924,6 +927,7 @@ namespace BriroDor.Measurements.WlanEvm
                 if (currentResult != ErrorCode.DBL_NON_4AMBLE_BURST)
                 {
                     avgTable[NameStrings.DataEvmMaxByPercent] = Averaging.DoAverage(currentResult, avgTable[NameStrings.DataEvmMaxByPercent], averageCount, Averaging.AverageType.Maximum);
+                    if (avgTable[NameStrings.DataEvmAvgByPercent] == ErrorCode.DBL_NON_4AMBLE_BURST) { avgTable[NameStrings.DataEvmAvgByPercent] = 0.0; }
                     avgTable[NameStrings.DataEvmAvgByPercent] = Averaging.DoAverage(currentResult, avgTable[NameStrings.DataEvmAvgByPercent], averageCount, Averaging.AverageType.Scalar);
                 }
                 else
@@ -949,8 +953,9 @@ namespace BriroDor.Measurements.WlanEvm
                 {
                     if (avgTable[NameStrings.IqTimingSkewMax] == ErrorCode.DBL_NON_4AMBLE_BURST) { avgTable[NameStrings.IqTimingSkewMax] = 0.0; }
                     avgTable[NameStrings.IqTimingSkewMax] = Averaging.DoAbsAverage(currentResult, avgTable[NameStrings.IqTimingSkewMax], averageCount, Averaging.AverageType.AbsMax);
-                    // Unlike the Max entry, the timing skew Avg entry is not cleared of the
+                    // Like the Max entry, the timing skew Avg entry is cleared of the
                     // sentinel before averaging.
+                    if (avgTable[NameStrings.IqTimingSkewAvg] == ErrorCode.DBL_NON_4AMBLE_BURST) { avgTable[NameStrings.IqTimingSkewAvg] = 0.0; }
                     avgTable[NameStrings.IqTimingSkewAvg] = Averaging.DoAverage(currentResult, avgTable[NameStrings.IqTimingSkewAvg], averageCount, Averaging.AverageType.Scalar);
                 }
                 else
