@@ -267,8 +267,8 @@ namespace BriroDor.Measurements.WlanEvm
                         if (Utilities.Is11ac(m_radioStd) || Utilities.Is11af(m_radioStd))
                         {
                             // Both the SIG-A and SIG-B copies are gated on the SIG-A status. When
-                            // a condition fails, the buffer is not cleared, unlike the 11ah path.
-                            // The join below can then include bits from an earlier burst.
+                            // a condition fails, the buffer is resized to 0, as in the 11ah path.
+                            // The join below then never carries bits from an earlier burst.
                             if (m_macMeas.Ofdm11acVhtSigABitV != null && m_macMeas.Ofdm11acVhtSigABitV.Length > 0
                                 && (HdrState11nHTSig)m_ofdm11acVhtSigAStat.Value == HdrState11nHTSig.HdrStatOK)
                             {
@@ -278,6 +278,10 @@ namespace BriroDor.Measurements.WlanEvm
                                     m_ofdm11acVhtSigABitVCopy.Resize(tempSize);
                                 }
                                 m_ofdm11acVhtSigABitVCopy.CopyFrom(m_macMeas.Ofdm11acVhtSigABitV);
+                            }
+                            else
+                            {
+                                m_ofdm11acVhtSigABitVCopy.Resize(0);
                             }
 
                             if (m_macMeas.Ofdm11acVhtSigBBitV != null && m_macMeas.Ofdm11acVhtSigBBitV.Length > 0
@@ -289,6 +293,10 @@ namespace BriroDor.Measurements.WlanEvm
                                     m_ofdm11acVhtSigBBitVCopy.Resize(tempSize);
                                 }
                                 m_ofdm11acVhtSigBBitVCopy.CopyFrom(m_macMeas.Ofdm11acVhtSigBBitV);
+                            }
+                            else
+                            {
+                                m_ofdm11acVhtSigBBitVCopy.Resize(0);
                             }
 
                             // The published VHT-SIG trace is SIG-A followed by SIG-B. For example,
