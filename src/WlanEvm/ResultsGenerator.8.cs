@@ -345,8 +345,8 @@ namespace BriroDor.Measurements.WlanEvm
         private void ComposeMacHeader()
         {
             // The header bytes arrive as floats. The frame type is taken from bits 2-3 and the
-            // subtype from bits 4-7 of the first byte as stored, without bit reversal.
-            int fCtrl = (int)(float)m_macHeaderVector.Value[0];
+            // subtype from bits 4-7 of the first byte after bit reversal.
+            int fCtrl = ReverseByte((int)(float)m_macHeaderVector.Value[0]);
             int fType = (fCtrl & 0xC) >> 2;
             int fSubType = (fCtrl & 0xF0) >> 4;
 
