@@ -1895,14 +1895,14 @@ namespace BriroDor.Measurements.WlanEvm
                     int[] streamNumPerUser = new int[ruSizeLength];
                     for (int i = 0; i < ruSizeLength; i++)
                     {
-                        userNumPerRu[i] = 0;
+                        userNumPerRu[i] = 1;
                         streamNumPerRu[i] = 1;
                         streamNumPerUser[i] = 1;
                     }
 
-                    numOfStreamPerRu.Value = new SAListValue<int>(userNumPerRu);
-                    numOfStreamPerUser.Value = new SAListValue<int>(streamNumPerRu);
-                    numberOfUserPerRu.Value = new SAListValue<int>(streamNumPerUser);
+                    numOfStreamPerRu.Value = new SAListValue<int>(streamNumPerRu);
+                    numOfStreamPerUser.Value = new SAListValue<int>(streamNumPerUser);
+                    numberOfUserPerRu.Value = new SAListValue<int>(userNumPerRu);
                 }
                 else
                 {
