@@ -405,7 +405,7 @@ namespace BriroDor.Measurements.WlanEvm
         {
             var idx = MarkerTraceDataArray[index];
             MarkerTrace traceType = (MarkerTrace)idx.Value;
-            int xindex = (int)Math.Round(TraceIndexFromAbsX(traceType, GetMarkerAbsXPosition(index)));
+            int xindex;
 
             SAListParameter<float> iqPolarVParam = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.IQPolarV);
             SAListParameter<float> magErrorVParam = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.MagErrorV);
@@ -419,9 +419,10 @@ namespace BriroDor.Measurements.WlanEvm
             SAListParameter<float> iqQuar = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.OFDMIqQuarErrorV);
             SAListParameter<float> iqTS = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.OFDMIqTimeSkewV);
             SAListParameter<float> ofdm11axPowerVsSubCariorV = _dataDictionary.SafeGet<SAListParameter<float>>("Ofdm11axPowerVsSubCarrierV");
-            // Refreshed before use, because the pre-FFT index conversion above depends on the
+            // Refreshed before use, because the pre-FFT index conversion below depends on the
             // current trace length.
             m_PFETraceLength = preFreqErrParam.Value.Length;
+            xindex = (int)Math.Round(TraceIndexFromAbsX(traceType, GetMarkerAbsXPosition(index)));
             switch (traceType)
             {
                 case MarkerTrace.EVMVsChip: {
@@ -625,6 +626,7 @@ namespace BriroDor.Measurements.WlanEvm
                 return;
             }
             MarkerTrace trace = (MarkerTrace)GetMarkerTrace(markNum - 1);
+            m_PFETraceLength = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.OFDMPreFreqErrV).Value.Length;
             double currentIndex = TraceIndexFromAbsX(trace, currentX);
 
             // The current position becomes a whole trace index. Math.Round rounds halves to the
@@ -645,6 +647,7 @@ namespace BriroDor.Measurements.WlanEvm
                 return;
             }
             MarkerTrace trace = (MarkerTrace)GetMarkerTrace(markNum - 1);
+            m_PFETraceLength = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.OFDMPreFreqErrV).Value.Length;
             double currentIndex = TraceIndexFromAbsX(trace, currentX);
 
             PeakSearch(markNum, GetMarkerPosIndex(currentIndex), MarkerNextPeakSearchMode.NextRight);
@@ -662,6 +665,7 @@ namespace BriroDor.Measurements.WlanEvm
                 return;
             }
             MarkerTrace trace = (MarkerTrace)GetMarkerTrace(markNum - 1);
+            m_PFETraceLength = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.OFDMPreFreqErrV).Value.Length;
             double currentIndex = TraceIndexFromAbsX(trace, currentX);
 
             PeakSearch(markNum, GetMarkerPosIndex(currentIndex), MarkerNextPeakSearchMode.NextLeft);
@@ -704,7 +708,7 @@ namespace BriroDor.Measurements.WlanEvm
             SAListParameter<float> evmCarrierVParam = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.EvmCarrierV);
             SAListParameter<float> preFreqErrParam = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.OFDMPreFreqErrV);
             // m_PFETraceLength must be current before any trace-index conversion for the pre-FFT
-            // trace. It is refreshed only here and in GetMarkerAbsYPosList.
+            // trace. It is refreshed here, in GetMarkerAbsYPosList and in the next-peak searches.
             m_PFETraceLength = preFreqErrParam.Value.Length;
             SAListParameter<float> iqGain = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.OFDMIqGainImbV);
             SAListParameter<float> iqQuar = _dataDictionary.SafeGet<SAListParameter<float>>(NameStrings.OFDMIqQuarErrorV);
