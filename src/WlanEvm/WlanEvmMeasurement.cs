@@ -1725,8 +1725,6 @@ namespace BriroDor.Measurements.WlanEvm
                 m_fireScaleEvent = false;
 
                 DoMultiBurstLoop();
-
-                m_didAcquisition = false;
             }
             // Clearing the dirty marker re-enables the change handlers. Each handler returns early
             // while the marker is set.
