@@ -110,7 +110,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             // This local check runs on the raw enum values because Adjust has to test the previous
             // value too. Utilities.IsTwo80 takes the parameter itself and is used where only the
             // current value matters.
-            if (radioStd == WLANRadioStandard.IEEE80211ac160 || radioStd == WLANRadioStandard.IEEE80211ad)
+            if (radioStd == WLANRadioStandard.IEEE80211ac160)
                 return true;
 
             return false;
