@@ -91,6 +91,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         /// The IQ raw date of segment 2 when the MIMO measurement is a 80M one.
         /// </summary>
         protected SAListParameter<float> m_iqRawDataSeg2V;
+        private ArraySegmentEx<float> m_iqRawDataVCopySeg2 = new ArraySegmentEx<float>();
 
         /// <summary>
         /// EVM results for segment 2.
@@ -800,17 +801,16 @@ namespace BriroDor.Measurements.WlanEvmMimo
             {
                 if (m_macMeas.IqRawDataVrSeg2 != null && m_macMeas.IqRawDataVrSeg2.Length != 0)
                 {
-                    // Segment 2 raw data is copied into m_iqRawDataVCopy, the same buffer used for
-                    // segment 1.
+                    // Segment 2 raw data is copied into its own buffer, separate from segment 1.
                     len = m_macMeas.IqRawDataVrSeg2.Length;
-                    if (m_iqRawDataVCopy.Length != len)
+                    if (m_iqRawDataVCopySeg2.Length != len)
                     {
-                        m_iqRawDataVCopy.Resize(len);
+                        m_iqRawDataVCopySeg2.Resize(len);
                     }
 
                     m_iqRawDataSeg2V.Value =
                         ListValueUtil.CopyAndGetSAListValue(
-                           m_macMeas.IqRawDataVrSeg2, m_iqRawDataVCopy);
+                           m_macMeas.IqRawDataVrSeg2, m_iqRawDataVCopySeg2);
                 }
                 else
                 {
@@ -1520,9 +1520,9 @@ namespace BriroDor.Measurements.WlanEvmMimo
                     {
                         _fftSemSpectrumVSChanListArray[i].Value = new SAListValue<float>(new float[] { InvalidData });
                         _fftSemSpectrumVSChanListRelLimitArray[i].Value = new SAListValue<float>(new float[] { InvalidData });
-                        // Replaces only the local reference. m_fftSemMimoInfo still wraps the
-                        // array created earlier.
-                        fftSemTestResult = new double[] { InvalidData };
+                        // Publishes the invalid marker. The local array stays full size for the
+                        // remaining streams.
+                        m_fftSemMimoInfo.Value = new SAListValue<double>(new double[] { InvalidData });
                     }
                 }
             }
@@ -1627,6 +1627,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             // Capacities are reserved once and the lengths set to zero. The later Resize calls
             // then stay within the reserved space.
             AllocSegment(m_iqRawDataVCopy, 16000016).Resize(0);
+            AllocSegment(m_iqRawDataVCopySeg2, 16000016).Resize(0);
 
             AllocSegment(m_ofdm11nHtSigBitVCopy, 48).Resize(0);
             AllocSegment(m_ofdm11acVhtSigABitVCopy, 48).Resize(0);
@@ -1675,6 +1676,10 @@ namespace BriroDor.Measurements.WlanEvmMimo
             if (m_iqRawDataVCopy != null)
             {
                 m_iqRawDataVCopy.Resize(0);
+            }
+            if (m_iqRawDataVCopySeg2 != null)
+            {
+                m_iqRawDataVCopySeg2.Resize(0);
             }
 
             for (int i = 0; i < MAX_STREAM_NUMBER; i++)
@@ -1994,9 +1999,9 @@ namespace BriroDor.Measurements.WlanEvmMimo
             {
                 for (int i = 0; i < streamNumber; i++)
                 {
-                    // Indexes SemSpectrumMIMOChanV without a null check on the element. Only the
-                    // array itself is checked above.
-                    if (WlanFftSemMIMOMacInstance.SemSpectrumMIMOChanV[i].Length != 0) // if length is 0, it means arrays is empty.
+                    // A null or empty element is reported as NoTest.
+                    if (WlanFftSemMIMOMacInstance.SemSpectrumMIMOChanV[i] != null
+                        && WlanFftSemMIMOMacInstance.SemSpectrumMIMOChanV[i].Length != 0) // if length is 0, it means arrays is empty.
                     {
                         // semFailedArray is filled by GetFFTSemResults, which must run before
                         // this.
