@@ -171,9 +171,9 @@ namespace BriroDor.Measurements.WlanEvmMimo
             for (Int32 i = 0; i < _numOfMarkers; i++)
             {
                 // When any centre or segment frequency changes, or the radio standard changes,
-                // every SEM marker returns to the centre of the new SEM span, whether it was a
-                // normal or a delta marker.
-                _markerXSemSpectrumArray[i].Value = semCenterFreq;
+                // every SEM marker returns to the centre of the new SEM span; a delta marker
+                // gets a zero offset so it sits on its reference.
+                _markerXSemSpectrumArray[i].Value = (GetMarkerType(i) == MarkerDepInfos.MarkerType.Delta) ? 0.0 : semCenterFreq;
                 updateAbsXPosFromSemSpectrum(i);
             }
         }
@@ -187,7 +187,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         /// <summary>
         /// Converts a trace point index to the marker's physical X unit for the current view. This
         /// must remain the inverse of TraceIndexFromAbsX, except for the symbol offset in symbol
-        /// views.
+        /// views and the time scaling in the equalizer impulse view.
         /// </summary>
         protected override double MarkerAbsXFromTraceIndex(int markerIndex, double xIndex)
         {
@@ -230,7 +230,8 @@ namespace BriroDor.Measurements.WlanEvmMimo
                                 break;
 
                             case ViewSelect.EIMimo:
-                                absX = xIndex;
+                                _eiMimoV = _dataDictionary.SafeGet<SAListParameterArray<float>>(NameStrings.TraceStrmChListArray_ + WlanEvmMimo.TRACE_VIEW_NAMES[(Int32)WlanEvmMimo.TRACE_VIEW_NAME_EQIMPL]);
+                                absX = xIndex * 3.2e-6 / _eiMimoV[0].Value.Length - 1.6e-6;
                                 break;
 
                             case ViewSelect.SEMMimo:
@@ -269,8 +270,9 @@ namespace BriroDor.Measurements.WlanEvmMimo
                             case ViewSelect.IQPMimo:
                             case ViewSelect.EVSMimo:
                                 // IQ polar and EVM-vs-symbol positions stay in absolute symbol
-                                // units here. The caller removes m_MeasOffset itself, in the EVS
-                                // branch of GetMarkerAbsYPosList, before it indexes the trace.
+                                // units here. The caller removes m_MeasOffset itself, in the IQ
+                                // polar and EVS branches of GetMarkerAbsYPosList, before it
+                                // indexes the trace.
                                 index = absX;
                                 break;
 
@@ -435,6 +437,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
                                     markerXStream+=2;
                                 else if((WlanMimoType)mimoType.Value == (WlanMimoType)8 && (Int32)viewPageNumber.Value == 2)
                                     markerXStream+=4;
+                                w = w - m_MeasOffset.Value;
                                 if ((_iqPolarMimoV[markerXStream].Value.Length / 2) > w && w >= 0)
                                 {
                                     yval[0] = _iqPolarMimoV[markerXStream].Value[w*2]; // consider size of complex (2) I and Q ?;
@@ -738,10 +741,9 @@ namespace BriroDor.Measurements.WlanEvmMimo
                                 markerXStream = ary_markerXFreqRespStream[windowIndex].Value;
                                 markerXChennel = ary_markerXFreqRespChannel[windowIndex].Value;
                                 markerXSegment = ary_markerXFreqRespSegment[windowIndex].Value;
-                                // The index here is built with channel first and stream second,
-                                // the reverse of the order GetMarkerAbsYPosList uses for the same
-                                // view.
-                                Int32 markerChannelEqiIndex = (markerXChennel - 1) * iMaximumChanStrms + markerXStream;
+                                // The index here is built stream-major, the same order
+                                // GetMarkerAbsYPosList uses for the same view.
+                                Int32 markerChannelEqiIndex = (markerXStream - 1) * iMaximumChanStrms + markerXChennel;
                                 if (ary_markerXFreqRespSegment[windowIndex].Value == 2)
                                 {
                                     _eiMimoV = _dataDictionary.SafeGet<SAListParameterArray<float>>(NameStrings.TraceStrmChSeg2ListArray_ + WlanEvmMimo.TRACE_VIEW_NAMES[(Int32)WlanEvmMimo.TRACE_VIEW_NAME_EQIMPL]);
@@ -788,7 +790,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
                                     if (curPage == MarkerTrace.Trace2)
                                         windowIndex = 0;
-                                    else
+                                    else if (curPage == MarkerTrace.Trace4)
                                         windowIndex = 1;
                                 }
 
@@ -1202,8 +1204,8 @@ namespace BriroDor.Measurements.WlanEvmMimo
                                             if (CheckXDiffMarkerValid(traceEnum, traceTypeXRef))
                                             {
                                                 // Refresh Eq Pt
-                                                double absPos = (int)GetMarkerAbsXPosition(index);
-                                                double absPosXRef = (int)GetMarkerAbsXPosition(markerXRef);
+                                                double absPos = GetMarkerAbsXPosition(index);
+                                                double absPosXRef = GetMarkerAbsXPosition(markerXRef);
 
                                                 _markerXEqImplArray[markerXRef].ValueChanged -= _eventHanderEqImplChanged;
                                                 // Times are rounded to whole picoseconds, so
