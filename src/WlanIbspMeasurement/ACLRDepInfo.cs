@@ -109,7 +109,8 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
         { 
             typeof(StartFrequencyDepInfo), 
             typeof(StopFrequencyDepInfo), 
-            typeof(MeasMethodDepInfo)
+            typeof(MeasMethodDepInfo),
+            typeof(WlanModeSetupRadioStdDepInfo)
         };
 
         public NumSetPointDepInfo(IDataDictionary dd)
