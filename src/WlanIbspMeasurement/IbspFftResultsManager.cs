@@ -447,10 +447,10 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             {
                 m_LimitBandPowers_Copy[i] = (float)Math.Max(refPower - m_currAclr3.Value, -84);
             }
-            // The reference channel's span of trace points. stop assumes 10 kHz per point, so it
-            // matches the channel only when the RBW is 10 kHz.
+            // The reference channel's span of trace points, one point per RBW step across the
+            // channel.
             int start = (refIndex * calcChanBW()) / (int)m_rbw.Value;
-            int stop = start + (calcChanBW()) / 10000;
+            int stop = start + (calcChanBW()) / (int)m_rbw.Value;
             max100kPSD = -999;
             for (int i = start; i < stop; i++)
             {
