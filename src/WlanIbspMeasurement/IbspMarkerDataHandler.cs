@@ -418,10 +418,9 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             if (trace == 1)
             {
                 stopX = _dataDictionary.SafeGet<IFrequencyParameter>("StopFrequency").Value;
-                // The X axis here starts half an RBW above the start frequency. Span and spacing
-                // still use the unshifted start, so with an RBW of 1 MHz, index 0 maps to start +
-                // 500 kHz.
-                startX = _dataDictionary.SafeGet<IFrequencyParameter>("StartFrequency").Value + 0.5 * _dataDictionary.SafeGet<IFrequencyParameter>("Resolution Band Width").Value;
+                // The X axis here starts at the start frequency, the same origin used by
+                // GetMarkerXIndex and GetMarkerAbsYPosition, so index 0 maps to start.
+                startX = _dataDictionary.SafeGet<IFrequencyParameter>("StartFrequency").Value;
                 span = stopX - _dataDictionary.SafeGet<IFrequencyParameter>("StartFrequency").Value;
                 indexLength = _dataDictionary.SafeGet<SAListParameter<float>>("SpectrumTrace").Value.Length;
             }
