@@ -181,11 +181,11 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             m_TimeGuardDelay.Key = "TimeGuardDelay";
             m_TimeGuardDelay.MinValue = -126e-6;
             m_TimeGuardDelay.MaxValue = 126e-6;
-            // The knob moves 0.01 s per tick and the step keys 0.1 s, both far larger than the
-            // ±126 us range, so a single step reaches a limit.
-            m_TimeGuardDelay.RpgProvider = new ConstantStepProvider(0.01);
+            // The knob moves 0.01 us per tick and the step keys 0.1 us, both small against the
+            // ±126 us range.
+            m_TimeGuardDelay.RpgProvider = new ConstantStepProvider(0.01e-6);
             m_TimeGuardDelay.SaveRecallType = SaveRecallRestoreTypes.RunOnly;
-            m_TimeGuardDelay.StepProvider = new ConstantStepProvider(0.1);
+            m_TimeGuardDelay.StepProvider = new ConstantStepProvider(0.1e-6);
             m_TimeGuardDelay.Value = -5e-6;
             // This command has a fixed ACLRatio node instead of MeasNode, so it is the same
             // command whichever measurement node builds this factory.
