@@ -71,8 +71,8 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
                     return;
                 }
                 
-                // Steps down by 10 from 50 until the 10-wide band [TestVal-10, TestVal) holds the
-                // peak; a peak at or above 50 is never found.
+                // Steps by 10 from 50 toward the peak until the 10-wide band [TestVal-10, TestVal)
+                // holds the peak.
                 do
                 {
                     double minTest = TestVal - 10;
@@ -81,6 +81,10 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
                         (maxPwr >= minTest))
                     {
                         bPassed = true;
+                    }
+                    else if (maxPwr >= TestVal)
+                    {
+                        TestVal += 10;
                     }
                     else
                     {
