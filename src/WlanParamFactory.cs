@@ -157,7 +157,7 @@ namespace BriroDor.Measurements
             m_operMode.DisplayName = "Oper Mode";
             m_operMode.Value = m_operMode.DefaultValue;
             m_operMode.SaveRecallType = SaveRecallType_FlagsEx.Setup;
-            SetScpiCommand(m_operMode, "[:SENSe]:Radio:STANdard:OPMode", true, true);
+            SetScpiCommand(m_operMode, "[:SENSe]:RADio:STANdard:OPMode", true, true);
 
             // An existing "Center Frequency" object is reused and reconfigured rather than
             // replaced, so the settings below also change that shared object. If the entry holds a
