@@ -15,7 +15,7 @@ namespace BriroDor.Measurements
     {
         private IAmplitudeUnitParameter m_units;
         private IAmplitudeUnitParameter m_logYAxisUnit;
-        private static IDataDictionary m_state;
+        private IDataDictionary m_state;
         // The state object for converting which amplitude unit you want for log or linear
         private IAmplitudeParameter parameterForUnitConversion;
         #region constructors
