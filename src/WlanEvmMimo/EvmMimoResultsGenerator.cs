@@ -1074,6 +1074,10 @@ namespace BriroDor.Measurements.WlanEvmMimo
                     // SIG-A followed by SIG-B.
                     m_ofdm11acVhtSigABitVCopy.CopyFrom(m_macMeas.Ofdm11acVhtSigABitV);
                 }
+                else
+                {
+                    m_ofdm11acVhtSigABitVCopy.Resize(0);
+                }
 
                 if (m_macMeas.Ofdm11acVhtSigBBitV != null
                     && m_macMeas.Ofdm11acVhtSigBBitV.Length != 0
@@ -1085,6 +1089,10 @@ namespace BriroDor.Measurements.WlanEvmMimo
                         m_ofdm11acVhtSigBBitVCopy.Resize(len);
                     }
                     m_ofdm11acVhtSigBBitVCopy.CopyFrom(m_macMeas.Ofdm11acVhtSigBBitV);
+                }
+                else
+                {
+                    m_ofdm11acVhtSigBBitVCopy.Resize(0);
                 }
 
                 // The combined vector is SIG-A then SIG-B. Example: 48 + 48 = 96, which matches
