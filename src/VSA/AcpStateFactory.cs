@@ -111,7 +111,7 @@ namespace BriroDor.Measurements.VSA
                 for (int i = 0; i < _AcpBw[iTrace].Size; i++)
                 {
                     _AcpBw[iTrace][i].Key = MeasUtil.KeyArray(_AcpBw[iTrace].Key, i);
-                    _AcpBw[iTrace][i].DisplayName = String.Format(resourceManager.GetString(string.Format("_AcpBw{0}_DisplayName", (i == 0) ? "" : "Trace" + (i + 1).ToString(CultureInfo.InvariantCulture))), OffsetName(i));
+                    _AcpBw[iTrace][i].DisplayName = String.Format(resourceManager.GetString(string.Format("_AcpBw{0}_DisplayName", (iTrace == 0) ? "" : "Trace" + (iTrace + 1).ToString(CultureInfo.InvariantCulture))), OffsetName(i));
                     // Every offset bandwidth starts at 0 here, and only offset A is given a real
                     // default after the loop.
                     _AcpBw[iTrace][i].DefaultValue = 0;
@@ -137,7 +137,7 @@ namespace BriroDor.Measurements.VSA
                     _AcpLimits[iTrace][i].Key = MeasUtil.KeyArray(_AcpLimits[iTrace].Key, i);
                     // Unlike the other arrays, the limit display name has no offset letter filled
                     // in, so the resource string is used as it stands.
-                    _AcpLimits[iTrace][i].DisplayName = resourceManager.GetString(string.Format("_AcpLimits{0}_DisplayName", (i == 0) ? "" : "Trace" + (i + 1).ToString(CultureInfo.InvariantCulture)));
+                    _AcpLimits[iTrace][i].DisplayName = resourceManager.GetString(string.Format("_AcpLimits{0}_DisplayName", (iTrace == 0) ? "" : "Trace" + (iTrace + 1).ToString(CultureInfo.InvariantCulture)));
                     _AcpLimits[iTrace][i].FormattedValueSuffix = "dB";
                     _AcpLimits[iTrace][i].FormatString = "{0:A4}";
                     // Relative limits are kept between -200 dB and -1 dB, and the default of -120
@@ -175,7 +175,7 @@ namespace BriroDor.Measurements.VSA
                 for (int i = 0; i < _AcpOffset[iTrace].Size; i++)
                 {
                     _AcpOffset[iTrace][i].Key = MeasUtil.KeyArray(_AcpOffset[iTrace].Key, i);
-                    _AcpOffset[iTrace][i].DisplayName = String.Format(resourceManager.GetString(string.Format("_AcpOffset{0}_DisplayName", (i == 0) ? "" : "Trace" + (i + 1).ToString(CultureInfo.InvariantCulture))), OffsetName(i));
+                    _AcpOffset[iTrace][i].DisplayName = String.Format(resourceManager.GetString(string.Format("_AcpOffset{0}_DisplayName", (iTrace == 0) ? "" : "Trace" + (iTrace + 1).ToString(CultureInfo.InvariantCulture))), OffsetName(i));
                     // Offset frequencies start at 0, and only offset A gets a non-zero default
                     // below.
                     _AcpOffset[iTrace][i].DefaultValue = 0;
