@@ -830,10 +830,10 @@ namespace BriroDor.Measurements.VSA
         }
         private void SavePublic(IDataDictionary oDict)
         {
-            WriteLine(@"#region --- Public Properties ---");
-            WriteLine(@"");
             string[] keys = StrKeys(oDict);
             if (keys == null) return;
+            WriteLine(@"#region --- Public Properties ---");
+            WriteLine(@"");
             for (int i = 0; i < keys.Length; ++i) {
                 string key = keys[i];
                 object value = oDict[key];
