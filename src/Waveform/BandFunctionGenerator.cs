@@ -166,9 +166,10 @@ namespace BriroDor.Measurements.Waveform
             double bandPower = GetBandPower(index);
 
             //Boundary condition to avoid NAN
-            if (bandPower == 0)
+            if (bandPower == 0 || double.IsNaN(bandPower))
             {
                 m_BandPower = double.NaN;
+                m_AvgBandPower = double.NaN;
                 m_BandDensity = double.NaN;
                 m_BandNoise = double.NaN;
                 return;
@@ -319,8 +320,8 @@ namespace BriroDor.Measurements.Waveform
 
             meanLinearSumPower = powerSum / validPtsForPower;
 
-            // The two properties are set only when a mean is computed; on the early returns they
-            // keep their previous values.
+            // The two properties are set only when a mean is computed; on the early returns
+            // DoBandCalculation sets them to NaN.
             m_BandPower = m_AvgBandPower = CalcUtilities.ConvertWattToDBm(meanLinearSumPower, m_ImpedanceFactor);
 
             bandPower = meanLinearSumPower;

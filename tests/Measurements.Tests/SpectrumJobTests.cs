@@ -169,6 +169,24 @@ public class SpectrumJobTests
         Assert.InRange(Values(session.Execute(":FETC:WAV?"))[1], -112, -105);
     }
 
+    // Waveform: a band power marker on the carrier reads its power; moved with a band that reaches past the capture, it
+    // has none, rather than the power of the band before.
+    [Fact]
+    public void WaveformBandPowerPastTheCaptureIsNotKept()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:WAV");
+        session.Execute(":FREQ:CENT 1.00002 GHz");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        session.Execute(":CALC:WAV:MARK1:STAT ON");
+        session.Execute(":CALC:WAV:MARK1:FUNC BPOW");
+        Assert.InRange(Values(session.Execute(":CALC:WAV:MARK1:FUNC:RES?"))[0], -10.5, -9.5);
+        session.Execute(":CALC:WAV:MARK1:FUNC:BAND:SPAN 100 ms");
+        session.Execute(":CALC:WAV:MARK1:X 1.5 ms");
+        Assert.Equal("NaN", session.Execute(":CALC:WAV:MARK1:FUNC:RES?"));
+    }
+
     // Complex spectrum: the FFT peak is the carrier's power, at its frequency (within a bin of the 8 across the span);
     // tuned 2 MHz up, the span starts 2 MHz higher and the peak stays at the carrier.
     [Fact]
