@@ -241,7 +241,8 @@ namespace BriroDor.Measurements.ComplexSpectrum
 					else
 					{
 						// return trigger source to value when HWAveragingAuto was enabled.
-						if (instigatorName == typeof(HwAveragingDepInfo).Name && _HwAvgAuto.Value)
+						if (instigatorName == typeof(HwAveragingDepInfo).Name && _HwAvgAuto.Value &&
+							_TrigSource.Value == TriggerSource.BaseBandSync)
 						{
 							// When hardware averaging turns off with auto on, this reverts to the
 							// trigger source that was in use before the automatic switch.
