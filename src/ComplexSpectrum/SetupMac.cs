@@ -138,8 +138,8 @@ namespace BriroDor.Measurements.ComplexSpectrum {
             SetupFftParams();
             double maxCurrentFftPwr = _data.SafeGetValue<double>("SPEC_MaxCurrentFftPwr"); //Initialize the FFT pwr with the highest FFT pwr acquired, so far.
             // The mode is read once so all branches below act on the same value. Off sets
-            // attenuation and preamp. Manual sets neither attenuation nor front-end gain here. Any
-            // other mode runs the automatic front-end gain path.
+            // attenuation and preamp. Manual sets the user's front-end gain and mode but no
+            // attenuation. Any other mode runs the automatic front-end gain path.
             ManualAutoOff LocalFeGainMode = (ManualAutoOff) ((IDataObject) _FeGainMode).Value; //Store the current mode to see if it changes.
             if (LocalFeGainMode == ManualAutoOff.Off) {
                 SetupAttenParameters();
@@ -153,6 +153,10 @@ namespace BriroDor.Measurements.ComplexSpectrum {
                     // range instead of the largest FFT power measured so far.
                     maxCurrentFftPwr = _rfPowerRange;
                 }
+            } else {
+                _FeGain = _data.SafeGet<IDoubleParameter>("FrontEnd Gain");
+                _MacMeas.FeGain = _FeGain.Value;
+                _MacMeas.FeGainMode = LocalFeGainMode;
             }     
             // External gain goes to the MAC as negative attenuation, so an ExtGainDb of 10 becomes
             // an ExternalAtten of -10.
