@@ -21,7 +21,7 @@ namespace BriroDor.Measurements
         protected override Keysight.SA.Data.IParameterArray CreateSimilar()
         {
             var tInstance = typeof(ExtendedAmplitudeParameterArray);
-            return new ExtendedDoubleParameterArray(_queryDelegate);
+            return new ExtendedAmplitudeParameterArray(_queryDelegate);
         }
 
         protected override Keysight.SA.Data.IParameter CreateParameter()
