@@ -548,8 +548,8 @@ namespace BriroDor.Measurements.ADemod
             double[] yList2 = (double[])yList.Clone();
 
             bool addBlank = false;
-            // Assumes the y list is at least as long as the x list; a shorter y list throws.
-            for (int i = 0; i < xList.Length; i++)
+            // Only points that have both an x and a y value are written.
+            for (int i = 0; i < xList.Length && i < yList.Length; i++)
             {
                 if (yList2[i] == unsetPoints)
                 {
