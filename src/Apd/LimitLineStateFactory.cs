@@ -825,7 +825,7 @@ namespace BriroDor.Measurements.Apd
                 YAxisConversion.ConvertFromDbm(yPoints, ay, m_data.SafeGet<IImpedanceParameter>("Impedance"));
 
             bool prevPointClipped = false;
-            for (int j = 0; j < xPoints.Length; j++)
+            for (int j = 0; j < xPoints.Length && j < yPoints.Length; j++)
             {
                 // A stored 1000 marks a gap point. Each run of consecutive gap points becomes a
                 // single blank line, which ImportLimitString reads back as a gap. For example, Y
