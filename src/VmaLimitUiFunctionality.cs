@@ -536,11 +536,11 @@ namespace BriroDor.Measurements
             sw.WriteLine("X Control, " + GetXRefString((LimitXReference)_xReference[limit].Value));
             // When margin is off, the file gets 0, and import turns that back into margin off.
             if (_marginState[limit].Value)
-                sw.WriteLine("Margin, " + _marginVal[limit].Value);
+                sw.WriteLine("Margin, " + _marginVal[limit].Value.ToString(CultureInfo.InvariantCulture));
             else
                 sw.WriteLine("Margin, 0");
-            sw.WriteLine("X Offset, " + _xOffset[limit].Value);
-            sw.WriteLine("Y Offset, " + _yOffset[limit].Value);
+            sw.WriteLine("X Offset, " + _xOffset[limit].Value.ToString(CultureInfo.InvariantCulture));
+            sw.WriteLine("Y Offset, " + _yOffset[limit].Value.ToString(CultureInfo.InvariantCulture));
             sw.WriteLine("DATA");
             double defaultY = isUpper ? 1000 : -1000;
             var x = (double[])_x[limit].Value.ToArray();
