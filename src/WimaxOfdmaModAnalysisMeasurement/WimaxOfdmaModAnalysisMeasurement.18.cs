@@ -371,7 +371,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
             }
 
             // form exclusion burst list
-            if (oZ.NumBursts >= nBursts)
+            if (oZ.Count >= nBursts)
             {
                 for (int indB = 0; indB < nBursts; indB++)
                 {
