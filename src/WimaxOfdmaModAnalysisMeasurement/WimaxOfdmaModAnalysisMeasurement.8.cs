@@ -90,7 +90,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 
                         // Only points flagged as belonging to a data burst (mask value above zero)
                         // contribute to the RMS power per subcarrier and per symbol.
-                        if (dataBurstVec != null && dataBurstVec[i] > 0)
+                        if (dataBurstVec != null && dataBurstVec[i] > 0 && numSubcarrs != 0)
                         {
                             // Points are laid out symbol by symbol with numSubcarrs entries each;
                             // with 1024 subcarriers, point 2050 is subcarrier 2 of symbol 2.
