@@ -37,11 +37,11 @@ namespace BriroDor.Measurements
         }
         /// <summary>
         /// Copies a user-chosen Y axis unit back into the log or linear unit, but only when the
-        /// change has an instigator and the antenna factor is in use.
+        /// change has no instigator (a direct choice) and the antenna factor is in use.
         /// </summary>
         public override void FirstChange()
         {
-            if (_dependencyResolver.Instigator != null)
+            if (_dependencyResolver.Instigator == null)
             {
                 if ((AntennaUnit)(object)m_antennaFactorState.Value == AntennaUnit.AntennaFactorInUse)
                 {
