@@ -999,8 +999,8 @@ namespace BriroDor.Measurements.WcdmaRho
             double _avgValueOfAvgRcde = 0;
 
             // Reallocation keys only on firstPcgIndexSlot, so every array in this block must be
-            // sized together. The chip traces are resized only here, which assumes the preamble
-            // and slot paths keep their own totalNumSlots.
+            // sized together. The chip traces are resized after this block on every call, since
+            // the preamble and slot paths can share the same totalNumSlots.
             if (firstPcgIndexSlot == null || firstPcgIndexSlot.Length != totalNumSlots)
             {
                 firstPcgIndexSlot = new double[totalNumSlots];
@@ -1040,12 +1040,12 @@ namespace BriroDor.Measurements.WcdmaRho
 
                 iOffset = new double[totalNumSlots];
                 qOffset = new double[totalNumSlots];
-
-                //sparam arrays
-                m_chipEvm.Resize(numChip);
-                m_chipMagError.Resize(numChip);
-                m_chipPhaseError.Resize(numChip);
             }
+
+            //sparam arrays
+            m_chipEvm.Resize(numChip);
+            m_chipMagError.Resize(numChip);
+            m_chipPhaseError.Resize(numChip);
 
             int numOfActiveSlots = m_MacMeas.NumOfActiveSlotsSr;
 
@@ -1139,8 +1139,8 @@ namespace BriroDor.Measurements.WcdmaRho
                             //10logPs: Calc avg PeakRCde for the Speficfied Slot 
                             m_numOf64QamSlots++;
                             _avgValueOfPeakRCde += _linearValueOfPeakRCde;
-                            // On slot 0 the running maxima are seeded directly, not compared.
-                            if (i == 0)
+                            // On the first slot with 64QAM the running maxima are seeded directly, not compared.
+                            if (m_numOf64QamSlots == 1)
                             {
                                 _avgValueOfAvgRcde = _linearValueOfAnc64QamRCde / _numOfChannelof64QamRCde;
                                 _maxValueOfPeakRCde = _linearValueOfPeakRCde;
@@ -1450,7 +1450,7 @@ namespace BriroDor.Measurements.WcdmaRho
             }
             m_SlotAverageTotalPowerVector.Value = new SAListValue<double>(slotTotalPower);
 
-            // Slot numbers within the frame are counted from the first slot's PCG index, not from
+            // Slot numbers within the frame are counted from the first active slot's PCG index, not from
             // the raw per-slot values.
             m_FirstPcgIndexVectorSlot.Value = new SAListValue<double>(CreateSlotIndexArray(firstPcgIndexSlot, totalNumSlots));
         }
@@ -1526,8 +1526,15 @@ namespace BriroDor.Measurements.WcdmaRho
                 }
                 if (m_numOf64QamSlots > 0)          // number of 64 QAM stats
                 {
-                    m_Avg64QamRCdeAvg.Value = Averaging.DoAverage(m_RCde64QamAvgSlot, m_Avg64QamRCdeAvg.Value, averageCount, Averaging.AverageType.Scalar);
-                    m_Avg64QamRCdeMax.Value = Averaging.DoAverage(m_RCde64QamAvgSlot, m_Avg64QamRCdeMax.Value, averageCount, Averaging.AverageType.Maximum);
+                    if (m_Avg64QamRCdeAvg.Value == IGNORE_DOUBLE_VALUE)
+                    {
+                        m_Avg64QamRCdeAvg.Value = m_RCde64QamAvgSlot;
+                    }
+                    else
+                    {
+                        m_Avg64QamRCdeAvg.Value = Averaging.DoAverage(m_RCde64QamAvgSlot, m_Avg64QamRCdeAvg.Value, averageCount, Averaging.AverageType.Scalar);
+                    }
+                    m_Avg64QamRCdeMax.Value = Averaging.DoAverage(m_RCde64QamMaxSlot, m_Avg64QamRCdeMax.Value, averageCount, Averaging.AverageType.Maximum);
                 }
 
                 m_PeakRCdeAvg.Value = Averaging.DoAverage(m_PeakRCdeAvgSlot, m_PeakRCdeAvg.Value, averageCount, Averaging.AverageType.Scalar);
@@ -2389,14 +2396,20 @@ namespace BriroDor.Measurements.WcdmaRho
         }
 
         /// <summary>
-        /// Numbers slots from the first slot's index, wrapping each frame. For example, with 15
+        /// Numbers slots from the first active slot's index, wrapping each frame. For example, with 15
         /// slots per frame, offset 13 and 4 slots give 13, 14, 0, 1.
         /// </summary>
         private double[] CreateSlotIndexArray(double[] indexSlot, int numSlots)
         {
             double[] result = new double[numSlots];
 
-            int offset = (int)(indexSlot[0]);
+            int first = 0;
+            while (first < numSlots - 1 && indexSlot[first] == IGNORE_DOUBLE_VALUE)
+            {
+                first++;
+            }
+            int offset = (int)(indexSlot[first]) - first;
+            offset = ((offset % WcdmaDemodCommon.SLOTS_PER_FRAME) + WcdmaDemodCommon.SLOTS_PER_FRAME) % WcdmaDemodCommon.SLOTS_PER_FRAME;
 
             for (int i = 0; i < numSlots; i++)
             {

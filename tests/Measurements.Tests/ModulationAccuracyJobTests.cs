@@ -168,6 +168,18 @@ public class ModulationAccuracyJobTests
         Assert.NotEqual(1, Fetch(session, ":FETC:RHO1?")[6]);
     }
 
+    // W-CDMA rho: when the capture's first slot is inactive (its PCG index the -999 marker), the published slot
+    // numbers count on from the first active slot's index, within the 15-slot frame.
+    [Fact]
+    public void WcdmaRhoSlotNumbersCountFromTheFirstActiveSlot()
+    {
+        var session = Run("WCDMA", ":CONF:RHO", ":FREQ:CENT 1 GHz");
+        const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        var generator = typeof(WcdmaRho.RhoWcdmaMeasurement).GetField("m_ResultsGenerator", flags).GetValue(session.Measurement);
+        var slots = (double[])generator.GetType().GetMethod("CreateSlotIndexArray", flags).Invoke(generator, new object[] { new double[] { -999, 14, 0 }, 3 });
+        Assert.Equal(new double[] { 13, 14, 0 }, slots);
+    }
+
     // 1xEV-DO rho markers: a marker that is off has no X (NaN); moving another marker to another trace refreshes
     // every marker's X step and leaves it so (forward and reverse link).
     [Fact]
