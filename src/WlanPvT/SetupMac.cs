@@ -399,8 +399,8 @@ namespace BriroDor.Measurements.WlanPvT
 		{
 			IBooleanParameter booleanParameter = m_data.SafeGet<IBooleanParameter>("_EnforceAutoAtten");
 			IEnumParameter enumParameter = m_data.SafeGet<IEnumParameter>("Pre-Adjust Atten");
-			// When ranging is not needed, the peak power holder is refreshed from the last auto
-			// front-end gain result.
+			// When ranging is not needed, the peak power holder is refreshed from the last power
+			// ranging result, once one exists.
 			bool flag = AttenParamFactory.AutoPowerRangingRequired(m_data.SafeGet<System.Collections.Hashtable>("PlatformDatabase"), booleanParameter.Value, (PreAdjustAttenMethod)enumParameter.Value, isAutoRangingEnabled: true);
 			if (flag)
 			{
@@ -409,9 +409,9 @@ namespace BriroDor.Measurements.WlanPvT
 				// still counts if ranging fails.
 				booleanParameter.Value = false;
 			}
-			else
+			else if (m_AutoPowerRangingResults.RFInputPowerRange != null)
 			{
-				m_peakPowerHolder.Value = m_AutoRangeResults.PeakPower;
+				m_peakPowerHolder.Value = m_AutoPowerRangingResults.PeakPower;
 			}
 		}
 
