@@ -440,6 +440,7 @@ namespace BriroDor.Measurements.WlanEvm
                     return new Ccl.ListValue(CheckTraceLengthAndGetData(phaseErrorVParam.Value, xindex, false));
                 }
                 case MarkerTrace.Polar: {
+                    xindex = xindex - (int)m_MeasOffset.Value;
                     double[] result;
                     //IQMeaVector
                     if((iqPolarVParam.Value.Length / 2 > xindex) && (xindex >= 0) ) {
