@@ -58,7 +58,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
                 }
                 else
                 {
-                    if (IoUtils.RFInputPowerRangingAvailable)
+                    if (IoUtils.RFInputPowerRangingAvailable && !IoUtils.AutoFeGainAvailable())
                     {
                         AutoPowerRanging();
                     }
