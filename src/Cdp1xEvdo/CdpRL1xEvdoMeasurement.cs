@@ -1684,7 +1684,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 				//AutoFeGain. This needed to be move back in front of the AutoAtten and AutoPowerToleranceRange methods since analyzer was shutting
 				//itself down. Preamp was turning on with auto atten and MechAtten was going to 12 then gettime invalid operation exception was occurring
 				//This does not happen every time though.
-                if (IoUtils.RFInputPowerRangingAvailable)
+                if (IoUtils.RFInputPowerRangingAvailable && !IoUtils.AutoFeGainAvailable())
 				{
 					AutoPowerRanging();
 				}
