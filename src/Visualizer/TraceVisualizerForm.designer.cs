@@ -28,7 +28,7 @@ namespace Visualizer
         /// </summary>
         private void InitializeComponent()
         {
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(TraceVisualizerForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TraceVisualizerForm));
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.imagTraceVisibleCheck = new System.Windows.Forms.CheckBox();
