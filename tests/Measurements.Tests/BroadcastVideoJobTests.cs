@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issues 26 and 28: the broadcast video modulation analysis, as a user's session through the start on the simulated
+// The broadcast video modulation analysis, as a user's session through the start on the simulated
 // carrier (1 GHz, -10 dBm).
 public class BroadcastVideoJobTests
 {

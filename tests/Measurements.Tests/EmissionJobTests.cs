@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issue 22: the adjacent channel, emission mask, spurious, harmonics, intercept and in-band emission jobs,
+// The adjacent channel, emission mask, spurious, harmonics, intercept and in-band emission jobs,
 // each a user's session through the start on the simulated carrier (1 GHz, -10 dBm).
 public class EmissionJobTests
 {

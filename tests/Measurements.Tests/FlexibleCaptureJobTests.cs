@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issue 26: the flexible capture (list sequencer) of the SA mode, a session through the start on the simulated
+// The flexible capture (list sequencer) of the SA mode, a session through the start on the simulated
 // carrier (1 GHz, -10 dBm).
 public class FlexibleCaptureJobTests
 {

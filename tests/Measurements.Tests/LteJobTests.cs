@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issues 21-23 and 25: the LTE-Advanced and NR5G modes' measurements, each run as a user runs it through the start on the
+// The LTE-Advanced and NR5G modes' measurements, each run as a user runs it through the start on the
 // simulated carrier (1 GHz, -10 dBm), which sits in the mode's one 20 MHz component carrier.
 public class LteJobTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issue 25: the modulation accuracy measurements of the cellular standards, each job as a user's session
+// The modulation accuracy measurements of the cellular standards, each job as a user's session
 // through the start on the simulated carrier (1 GHz, -10 dBm).
 public class ModulationAccuracyJobTests
 {

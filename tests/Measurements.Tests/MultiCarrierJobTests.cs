@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issues 21 and 22: the MSR mode's measurements over its carrier set-up, run through the start on the simulated carrier
+// The MSR mode's measurements over its carrier set-up, run through the start on the simulated carrier
 // (1 GHz, -10 dBm).
 public class MultiCarrierJobTests
 {

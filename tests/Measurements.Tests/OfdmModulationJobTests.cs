@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issue 26: the modulation accuracy measurements of WLAN, WiMAX, broadcast video, digital demodulation and
+// The modulation accuracy measurements of WLAN, WiMAX, broadcast video, digital demodulation and
 // flexible capture, each a session through the start on the simulated carrier (1 GHz, -10 dBm).
 public class OfdmModulationJobTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issue 21: channel power, occupied bandwidth, CCDF and APD run from the start on the simulated carrier
+// Channel power, occupied bandwidth, CCDF and APD run from the start on the simulated carrier
 // (1 GHz, -10 dBm).
 public class PowerStatisticsJobTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issue 23: power vs time, transmit power, power steps, timing and ORFS, each run as a user runs it through
+// Power vs time, transmit power, power steps, timing and ORFS, each run as a user runs it through
 // the start on the simulated carrier (1 GHz, -10 dBm).
 public class PowerTimingJobTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BriroDor.Measurements.Tests;
 
-// Issue 20: spectrum, waveform and frequency measurements run from the start on the simulated carrier
+// Spectrum, waveform and frequency measurements run from the start on the simulated carrier
 // (1 GHz, -10 dBm).
 public class SpectrumJobTests
 {
