@@ -5,7 +5,7 @@ namespace BriroDor.PlatformDatabase
     {
         public double Start { get; set; }
         public double Stop { get; set; }
-        public FreqRange(double a0, double a1) { }
+        public FreqRange(double startFreq, double stopFreq) { }
         public FreqRange() { }
     }
 }

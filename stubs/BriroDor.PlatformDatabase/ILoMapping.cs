@@ -3,11 +3,11 @@ namespace BriroDor.PlatformDatabase
 {
     public interface ILoMapping
     {
-        int AutoRule(double a0, double a1, double a2);
-        int AutoRule_ACP(double a0, double a1);
-        int AutoRule_IQA(object a0);
-        int AutoRule_PhaseNoiseOptDefaultValue(int a0);
-        int AutoRule_RTSA(double a0);
+        int AutoRule(double centerFrequency, double span, double rbw);
+        int AutoRule_ACP(double freqLower, double freqUpper);
+        int AutoRule_IQA(object bandwidth);
+        int AutoRule_PhaseNoiseOptDefaultValue(int pathType);
+        int AutoRule_RTSA(double span);
         global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1);
         LoModeMapping Mapping(object a0, object a1, double a2);
         global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3);

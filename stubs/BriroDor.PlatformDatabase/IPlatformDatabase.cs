@@ -4,6 +4,6 @@ namespace BriroDor.PlatformDatabase
     public interface IPlatformDatabase
     {
         global::System.Collections.Hashtable Items { get; set; }
-        bool this[string a0] { get; set; }
+        bool this[string key] { get; set; }
     }
 }

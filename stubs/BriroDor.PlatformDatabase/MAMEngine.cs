@@ -4,9 +4,9 @@ namespace BriroDor.PlatformDatabase
     public class MAMEngine : global::BriroDor.MAC.MacEngineBase
     {
         public void Abort() { }
-        public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
+        public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver observer) { }
         public void Dispose() { }
-        public void Initialize(global::BriroDor.MAC.IMac a0) { }
+        public void Initialize(global::BriroDor.MAC.IMac mac) { }
         public global::BriroDor.MAC.IAmpcorGroupHandler[] AmpcorGroupHandler { get; set; }
         public global::BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }
         public double CenterFrequency { get; set; }

@@ -214,11 +214,11 @@ namespace BriroDor.PlatformDatabase
     // The simulated instrument has one LO path: every rule picks it.
     public class SimulatedLoMapping : ILoMapping
     {
-        public int AutoRule(double a0, double a1, double a2) => 1;
-        public int AutoRule_ACP(double a0, double a1) => 1;
-        public int AutoRule_IQA(object a0) => 1;
-        public int AutoRule_PhaseNoiseOptDefaultValue(int a0) => 1;
-        public int AutoRule_RTSA(double a0) => 1;
+        public int AutoRule(double centerFrequency, double span, double rbw) => 1;
+        public int AutoRule_ACP(double freqLower, double freqUpper) => 1;
+        public int AutoRule_IQA(object bandwidth) => 1;
+        public int AutoRule_PhaseNoiseOptDefaultValue(int pathType) => 1;
+        public int AutoRule_RTSA(double span) => 1;
         public global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1) => default;
         public LoModeMapping Mapping(object a0, object a1, double a2) => new LoModeMapping(default);
         public global::Agilent.Physics.LOMode Mapping(int a0, global::BriroDor.Types.AcquisitionTech a1, double a2, double a3) => default;

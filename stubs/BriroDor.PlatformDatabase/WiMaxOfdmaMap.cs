@@ -4,11 +4,11 @@ namespace BriroDor.PlatformDatabase
     public class WiMaxOfdmaMap
     {
         private readonly System.Collections.Generic.List<global::BriroDor.MAC.WiMaxOfdmaFrame> _frames = new System.Collections.Generic.List<global::BriroDor.MAC.WiMaxOfdmaFrame>();
-        public void Add(global::BriroDor.MAC.WiMaxOfdmaFrame a0) { _frames.Add(a0); }
-        public void RemoveAt(int a0) { _frames.RemoveAt(a0); }
+        public void Add(global::BriroDor.MAC.WiMaxOfdmaFrame frame) { _frames.Add(frame); }
+        public void RemoveAt(int index) { _frames.RemoveAt(index); }
         public void Reset() { _frames.Clear(); }
         public int Count { get { return _frames.Count; } }
         public object Name { get; set; }
-        public global::BriroDor.MAC.WiMaxOfdmaFrame this[int a0] { get => _frames[a0]; set { _frames[a0] = value; } }
+        public global::BriroDor.MAC.WiMaxOfdmaFrame this[int index] { get => _frames[index]; set { _frames[index] = value; } }
     }
 }
