@@ -4,9 +4,9 @@ namespace BriroDor.Application.Controls
     public class AmpcorAdapter
     {
         public void OnSetup() { }
-        public AmpcorAdapter(global::BriroDor.GPSA.IAmpcorHandler a0, global::BriroDor.InstInterfaces.IDataDictionary a1) { }
-        public AmpcorAdapter(global::BriroDor.GPSA.IAmpcorHandler a0, global::BriroDor.InstInterfaces.IDataDictionary a1, string a2) { }
-        public AmpcorAdapter(global::BriroDor.GPSA.GpsaEngine a0, global::BriroDor.InstInterfaces.IDataDictionary a1, object a2, object a3) { }
+        public AmpcorAdapter(global::BriroDor.GPSA.IAmpcorHandler ampcorHandler, global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { }
+        public AmpcorAdapter(global::BriroDor.GPSA.IAmpcorHandler ampcorHandler, global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, string spanName) { }
+        public AmpcorAdapter(global::BriroDor.GPSA.GpsaEngine engine, global::BriroDor.InstInterfaces.IDataDictionary state, object app, object stateLock) { }
         public AmpcorAdapter() { }
     }
 }

@@ -4,10 +4,10 @@ namespace Keysight.Ccl.Api.UI.Scpi
 {
     public class WLANAnalysisStepDescriptor : global::BriroDor.MAC.Sequencer.AnalysisStepDescriptor
     {
-        public WLANAnalysisStepDescriptor(global::BriroDor.MAC.Sequencer.WLANAcquisitionDescriptor a0, int a1, int a2, double a3, double a4, double a5)
+        public WLANAnalysisStepDescriptor(global::BriroDor.MAC.Sequencer.WLANAcquisitionDescriptor acquisition, int measurementBitmap, int analysisStepNumber, double measurementOffset, double measurementInterval, double expectedPower)
         {
-            AcquisitionNumber = a0 != null ? a0.AcquisitionNumber : 0;
-            MeasurementBitmap = a1; AnalysisStepNumber = a2; MeasurementOffset = a3; MeasurementInterval = a4;
+            AcquisitionNumber = acquisition != null ? acquisition.AcquisitionNumber : 0;
+            MeasurementBitmap = measurementBitmap; AnalysisStepNumber = analysisStepNumber; MeasurementOffset = measurementOffset; MeasurementInterval = measurementInterval;
         }
     }
 }

@@ -3,7 +3,7 @@ namespace Keysight.Dca.Hooks
 {
     public class ImpedanceDataElement
     {
-        public ImpedanceDataElement(int a0, object a1) { }
+        public ImpedanceDataElement(int value, object accuracy) { }
         public ImpedanceDataElement() { }
     }
 }

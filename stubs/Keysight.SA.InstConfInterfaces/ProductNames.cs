@@ -3,6 +3,6 @@ namespace Keysight.SA.InstConfInterfaces
 {
     public class ProductNames
     {
-        public static bool ProductFamilyHasAttribute(global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum a0, object a1) => default;
+        public static bool ProductFamilyHasAttribute(global::Keysight.SA.InstConfInterfaces.ProductFamilyEnum productFamily, object attribute) => default;
     }
 }
