@@ -3,7 +3,7 @@ namespace BriroDor.GPSA.Rules
 {
     public class DetectorRule
     {
-        public static bool IsEmi(global::BriroDor.Types.Detector a0) => default;
-        public static global::BriroDor.Types.Detector LowestNumberedDetector(bool[] a0, global::BriroDor.Types.Detector[] a1) => default;
+        public static bool IsEmi(global::BriroDor.Types.Detector detector) => default;
+        public static global::BriroDor.Types.Detector LowestNumberedDetector(bool[] traceUpdate, global::BriroDor.Types.Detector[] detectors) => default;
     }
 }

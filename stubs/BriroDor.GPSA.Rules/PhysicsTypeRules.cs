@@ -3,12 +3,12 @@ namespace BriroDor.GPSA.Rules
 {
     public class PhysicsTypeRules
     {
-        public static double DeEmphasisToTime(global::BriroDor.Types.Deemphasis a0) => default;
+        public static double DeEmphasisToTime(global::BriroDor.Types.Deemphasis deemphasis) => default;
         // The FFT window length of a real-time RBW choice: BW6, BW5 and BW4 take 32, 64 and 128 points (as the code
         // says), each narrower choice twice the one before; the others the whole 1024-point window.
-        public static int MapUIBwToWindowLength(global::BriroDor.Types.RtsaBWType a0)
+        public static int MapUIBwToWindowLength(global::BriroDor.Types.RtsaBWType bwType)
         {
-            switch (a0)
+            switch (bwType)
             {
                 case global::BriroDor.Types.RtsaBWType.BW6: return 32;
                 case global::BriroDor.Types.RtsaBWType.BW5: return 64;
@@ -18,16 +18,16 @@ namespace BriroDor.GPSA.Rules
                 default: return 1024;
             }
         }
-        public static global::BriroDor.Dsp.FftWindow MapUItoCommonFftWindow(global::BriroDor.Types.RtsaFilterType a0) => default;
-        public static global::BriroDor.Utils.FFTWindowType MapUItoPhysicsType(global::BriroDor.Types.RtsaFilterType a0) => default;
-        public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.TriggerSource a0) => a0;
-        public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.FmtMaskTrigCriteria a0) => default;
-        public static global::BriroDor.Types.TriggerSource ToPhysics(global::Keysight.SA.Data.FmtTriggerMask a0) => default;
-        public static global::Agilent.Physics.RFPresel_CalPathEnum ToPhysics(global::BriroDor.Types.RfPreselCalibratorType a0) => default;
-        public static global::Keysight.Physics.ImageProtectMode ToPhysics(global::Keysight.SA.Data.SWPreselectionEnum a0, bool a1)
+        public static global::BriroDor.Dsp.FftWindow MapUItoCommonFftWindow(global::BriroDor.Types.RtsaFilterType filterType) => default;
+        public static global::BriroDor.Utils.FFTWindowType MapUItoPhysicsType(global::BriroDor.Types.RtsaFilterType filterType) => default;
+        public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.TriggerSource triggerSource) => triggerSource;
+        public static global::BriroDor.Types.TriggerSource ToPhysics(global::BriroDor.Types.FmtMaskTrigCriteria criteria) => default;
+        public static global::BriroDor.Types.TriggerSource ToPhysics(global::Keysight.SA.Data.FmtTriggerMask mask) => default;
+        public static global::Agilent.Physics.RFPresel_CalPathEnum ToPhysics(global::BriroDor.Types.RfPreselCalibratorType calPath) => default;
+        public static global::Keysight.Physics.ImageProtectMode ToPhysics(global::Keysight.SA.Data.SWPreselectionEnum swPreselection, bool swPreselectionAuto)
         {
-            if (a1 || a0 == global::Keysight.SA.Data.SWPreselectionEnum.Auto) return global::Keysight.Physics.ImageProtectMode.AutoSegment;
-            switch (a0)
+            if (swPreselectionAuto || swPreselection == global::Keysight.SA.Data.SWPreselectionEnum.Auto) return global::Keysight.Physics.ImageProtectMode.AutoSegment;
+            switch (swPreselection)
             {
                 case global::Keysight.SA.Data.SWPreselectionEnum.Off: return global::Keysight.Physics.ImageProtectMode.Off;
                 case global::Keysight.SA.Data.SWPreselectionEnum.OffPreselectorOff: return global::Keysight.Physics.ImageProtectMode.PreselectNone;

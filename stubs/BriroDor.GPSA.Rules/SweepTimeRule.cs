@@ -38,11 +38,11 @@ namespace BriroDor.GPSA.Rules
         public static double EstimateFftSweepTime(global::Keysight.SA.Data.FftDirective a0, global::BriroDor.GPSA.SweepParms a1, global::BriroDor.Types.LOTechnology a2) => default;
         public static double EstimateFftSweepTime(int a0, double a1, double a2, double a3, double a4, global::BriroDor.Types.PhaseNoiseOpt a5, global::BriroDor.Types.LOTechnology a6) => default;
         public static double EstimateFftSweepTime(double a0, double a1, double a2, object a3, double a4, int a5, global::BriroDor.Types.Detector a6, int a7, bool a8, double a9, object a10, global::BriroDor.Types.LOTechnology a11) => default;
-        public static double EstimatedMinimumFftTimePerChunk(double a0, double a1) => default;
+        public static double EstimatedMinimumFftTimePerChunk(double rbw, double vbw) => default;
         public static bool FftManualSweepTimeEnabled() => default;
-        public double GetMaxErrdB(global::BriroDor.Types.Detector a0, global::BriroDor.GPSA.SwpTimeAutoRule a1) => default;
-        public static double GetSTQM(int a0) => default;
-        public global::BriroDor.Types.Detector GetSlowestDetector(bool[] a0, global::BriroDor.Types.Detector[] a1, global::BriroDor.GPSA.SwpTimeAutoRule a2) => default;
+        public double GetMaxErrdB(global::BriroDor.Types.Detector detector, global::BriroDor.GPSA.SwpTimeAutoRule autoRule) => default;
+        public static double GetSTQM(int sweepPoints) => default;
+        public global::BriroDor.Types.Detector GetSlowestDetector(bool[] traceUpdate, global::BriroDor.Types.Detector[] detectors, global::BriroDor.GPSA.SwpTimeAutoRule autoRule) => default;
         public static double MAX_SWEEPTIME { get; set; } = 4000;
         public static double MAX_SWEEPTIME_ZEROSPAN { get; set; } = 6000;
         public static double MIN_SWEEPTIME { get; set; } = 1e-3;
