@@ -3,8 +3,8 @@ namespace BriroDor.Instrument.Shared
 {
     public class ListMapping
     {
-        public void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree a0) { }
-        public ListMapping(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public void AddScpi(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree theTree) { }
+        public ListMapping(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { }
         public ListMapping() { }
     }
 }

@@ -4,7 +4,7 @@ namespace BriroDor.Instrument.Shared
     public class RestartEventArg : global::System.EventArgs
     {
         public bool ForceRestart { get; set; }
-        public RestartEventArg(bool a0) { }
+        public RestartEventArg(bool forceRestart) { }
         public RestartEventArg() { }
     }
 }

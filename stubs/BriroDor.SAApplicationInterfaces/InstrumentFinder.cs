@@ -4,7 +4,7 @@ namespace BriroDor.SAApplicationInterfaces
     public class InstrumentFinder : System.IDisposable
     {
         // No instrument bus is attached here, so a search finds nothing.
-        public string[] FindResources(string a0) => new string[0];
+        public string[] FindResources(string pattern) => new string[0];
         public void Dispose() { }
     }
 }
