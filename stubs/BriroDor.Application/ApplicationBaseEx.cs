@@ -4,6 +4,6 @@ namespace BriroDor.Application
 {
     public class ApplicationBaseEx : ApplicationBase
     {
-        public object GetLeasedMeasurement(string a0, string a1) => default;
+        public object GetLeasedMeasurement(string appName, string measName) => default;
     }
 }

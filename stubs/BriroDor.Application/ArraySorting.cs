@@ -3,6 +3,6 @@ namespace BriroDor.Application
 {
     public class ArraySorting
     {
-        public void StableIncremental(double[] a0, double[] a1) { }
+        public void StableIncremental(double[] x, double[] y) { }
     }
 }

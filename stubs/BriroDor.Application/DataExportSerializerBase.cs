@@ -11,7 +11,7 @@ namespace BriroDor.Application
         protected virtual bool DoExport(string path, int index) => default;
         protected virtual bool DoImport(string path, int index, global::System.Collections.Generic.List<global::BriroDor.Serialize.IRecallWarning> warnings) => default;
         protected virtual void WriteFileHeaders(global::System.IO.TextWriter tw) { }
-        public void ConvertCollectionToStringRaw(global::System.IO.TextWriter a0, global::System.Collections.SortedList a1, string[] a2) { }
+        public void ConvertCollectionToStringRaw(global::System.IO.TextWriter writer, global::System.Collections.SortedList collection, string[] headers) { }
         public static string ConvertDoubleToScpiEquivalent(double value) => double.IsNaN(value) ? "9.91E+37" : value.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture);
         public static string ConvertFloatToScpiEquivalent(float value) => ConvertDoubleToScpiEquivalent(value);
         protected bool _importable;

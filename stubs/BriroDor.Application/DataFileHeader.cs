@@ -11,7 +11,7 @@ namespace BriroDor.Application
         public string DataHeaderLine3 { get; set; }
         public string DataHeaderLine4 { get; set; }
         public string FileDescription { get; set; }
-        public DataFileHeader(global::BriroDor.Types.DataFileType a0) { }
+        public DataFileHeader(global::BriroDor.Types.DataFileType fileType) { }
         public DataFileHeader() { }
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.Application
 {
     public class EscUtils
     {
-        public static double CalcSourceFreq(object a0, object a1, object a2, double a3) => default;
+        public static double CalcSourceFreq(object freq, object numerator, object denominator, double offset) => default;
         public static global::Agilent.SAPhysics.CompatibleSource GetCompatibleSource() => default;
         public static global::BriroDor.Types.VisaInterfaceType GetInterfaceType() => default;
         public static bool InternalSource() => default;

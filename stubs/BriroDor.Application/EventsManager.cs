@@ -3,13 +3,13 @@ namespace BriroDor.Application
 {
     public class EventsManager
     {
-        public static void Add(global::Keysight.SA.Data.IEnumParameter a0, global::System.EventHandler a1) { }
-        public static void Add(global::BriroDor.MAC.MonitorSpectrumIFMode a0, global::System.EventHandler a1, string a2) { }
-        public static void Add(global::BriroDor.MAC.FreqScan a0, object a1, string a2) { }
-        public static void Add(global::BriroDor.MAC.DisturbanceAnalyzer a0, global::System.EventHandler a1, string a2) { }
-        public static void Add(global::BriroDor.PlatformDatabase.MAMEngine a0, object a1, string a2) { }
-        public static void Add(global::BriroDor.Application.ParentApplication a0, global::System.EventHandler a1, string a2) { }
-        public static void Remove(global::Keysight.SA.Data.IEnumParameter a0, global::System.EventHandler a1, string a2) { }
-        public static void Remove(global::Keysight.SA.Data.IFrequencyParameter a0, global::System.EventHandler a1, string a2) { }
+        public static void Add(global::Keysight.SA.Data.IEnumParameter source, global::System.EventHandler handler) { }
+        public static void Add(global::BriroDor.MAC.MonitorSpectrumIFMode source, global::System.EventHandler handler, string eventName) { }
+        public static void Add(global::BriroDor.MAC.FreqScan source, object handler, string eventName) { }
+        public static void Add(global::BriroDor.MAC.DisturbanceAnalyzer source, global::System.EventHandler handler, string eventName) { }
+        public static void Add(global::BriroDor.PlatformDatabase.MAMEngine source, object handler, string eventName) { }
+        public static void Add(global::BriroDor.Application.ParentApplication source, global::System.EventHandler handler, string eventName) { }
+        public static void Remove(global::Keysight.SA.Data.IEnumParameter source, global::System.EventHandler handler, string eventName) { }
+        public static void Remove(global::Keysight.SA.Data.IFrequencyParameter source, global::System.EventHandler handler, string eventName) { }
     }
 }

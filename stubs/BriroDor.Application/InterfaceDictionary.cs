@@ -3,7 +3,7 @@ namespace BriroDor.Application
 {
     public class InterfaceDictionary
     {
-        public static void Add(global::System.Type a0, global::BriroDor.Application.MeasurementBase a1) { }
-        public static void Add(global::System.Type a0, global::Keysight.SA.Data.IZeroSpanTraceHolder a1) { }
+        public static void Add(global::System.Type interfaceType, global::BriroDor.Application.MeasurementBase implementation) { }
+        public static void Add(global::System.Type interfaceType, global::Keysight.SA.Data.IZeroSpanTraceHolder implementation) { }
     }
 }

@@ -17,7 +17,7 @@ namespace BriroDor.Application
         public void AddMeasResult(int index, object results) { _measResults[index] = results; }
         public void AddMeasResult<T>(int index, global::Agilent.Common.MemoryManager.ArraySegmentEx<T> results) => AddMeasResult(index, global::System.Array.ConvertAll(results.ToArray(), v => global::System.Convert.ToDouble(v)));
         public void AddMeasResult(int index, global::Keysight.NativeMemory.Arrays.SingleArray results) { var a = new double[results.Length]; for (int i = 0; i < a.Length; i++) a[i] = results[i]; AddMeasResult(index, a); }
-        public void ConstructJustHeadersAndParams(global::System.IO.StreamWriter a0) { }
+        public void ConstructJustHeadersAndParams(global::System.IO.StreamWriter writer) { }
         public global::System.Collections.Generic.Dictionary<string, string> NameConversionTable { get; } = new global::System.Collections.Generic.Dictionary<string, string>();
         protected object _measSyncRoot;
         protected string[] _keys;

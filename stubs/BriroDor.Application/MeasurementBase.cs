@@ -184,7 +184,7 @@ namespace BriroDor.Application
         public void ClearACCoupled() { }
         public void ClearDCCoupled() { }
         protected double[] _traceCalcDataPeak;
-        public void CopyToArrayForCalcData(global::Keysight.Ccl.Api.UI.ListValue a0, ref double[] a1) { a1 = a0.ToArray<double>(); }
+        public void CopyToArrayForCalcData(global::Keysight.Ccl.Api.UI.ListValue trace, ref double[] calcData) { calcData = trace.ToArray<double>(); }
         readonly global::System.Collections.Generic.Dictionary<global::System.Type, object> _arrayManagers = new global::System.Collections.Generic.Dictionary<global::System.Type, object>();
         public global::Common.MemoryManager.ArrayManager<T> GetArrayManager<T>()
         {
@@ -198,9 +198,9 @@ namespace BriroDor.Application
         public global::Common.MemoryManager.ArrayManager<T> GetArrayManagerMeas<T>() => GetArrayManager<T>();
         bool _deferResolve;
         public bool IsDeferResolve() => _deferResolve;
-        public void MeasEng_Execute(global::Keysight.SA.Data.IMeasStep a0) { }
-        public void OnACCouplingFrequencyChanged(object a0, global::System.EventArgs a1) { }
-        public void OnFrequencyChanged(object a0, global::System.EventArgs a1) { }
+        public void MeasEng_Execute(global::Keysight.SA.Data.IMeasStep step) { }
+        public void OnACCouplingFrequencyChanged(object sender, global::System.EventArgs e) { }
+        public void OnFrequencyChanged(object sender, global::System.EventArgs e) { }
         public bool IsPaused { get; private set; }
         public bool IsRemoteMeasurement { get; set; }
         public void Pause() { IsPaused = true; _measSM?.Pause(); }
@@ -213,12 +213,12 @@ namespace BriroDor.Application
         public void Resume() { IsPaused = false; _measSM?.Resume(); }
         public void SetACCoupled() { }
         public void SetDCCoupled() { }
-        public void SetPausedSCPIBit(bool a0) { }
-        public void SetupExtGainStepRpgProviders(string a0) { }
-        public void SetupExtGainStepRpgProviders(string a0, string a1) { }
+        public void SetPausedSCPIBit(bool paused) { }
+        public void SetupExtGainStepRpgProviders(string scalePerDivName) { }
+        public void SetupExtGainStepRpgProviders(string scalePerDivName, string scaleTypeName) { }
         // A measurement signals the host when its acquisition has completed (or moved on); the host waits for it after OnAcquisition.
         // Its initiate event (Meas_Init) starts a cycle on the machine's own thread, after the cycles asked for before it.
-        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv a0) { _measControlSignalled.Set(); if (a0 == global::BriroDor.Application.MeasControlEv.Meas_Init) lock (_measControlSignalled) _cycles = _cycles.ContinueWith(t => InitiateMeasurement()); }
+        public void SignalMeasControlEv(global::BriroDor.Application.MeasControlEv ev) { _measControlSignalled.Set(); if (ev == global::BriroDor.Application.MeasControlEv.Meas_Init) lock (_measControlSignalled) _cycles = _cycles.ContinueWith(t => InitiateMeasurement()); }
         global::System.Threading.Tasks.Task _cycles = global::System.Threading.Tasks.Task.FromResult(0);
         readonly global::System.Threading.ManualResetEvent _measControlSignalled = new global::System.Threading.ManualResetEvent(false);
         static int BusyPoolThreads() { global::System.Threading.ThreadPool.GetMaxThreads(out int max, out _); global::System.Threading.ThreadPool.GetAvailableThreads(out int free, out _); return max - free; }
@@ -233,7 +233,7 @@ namespace BriroDor.Application
         // The host aborts the cycle in progress and starts a new one at once, in single mode too: its callers (READ and MEASure
         // queries, calibrations) then wait for that cycle's results.
         public void SynchAbortAndRestart(bool a0) { _measSM?.Abort(); InitiateMeasurement(); }
-        public static global::System.Collections.Generic.List<System.Enum> ToListEnum(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> a0) => default;
+        public static global::System.Collections.Generic.List<System.Enum> ToListEnum(global::System.Collections.Generic.List<global::Agilent.SAPhysics.ResourceLock.ResourcesToAcquireEnum> resourceList) => default;
         public void UpdateDisplaySyncRootTimeStamp() { }
         public global::BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; } = new global::BriroDor.MAC.ArrayManagerObserver();
         public bool AutoAlignAllowed { get; set; }

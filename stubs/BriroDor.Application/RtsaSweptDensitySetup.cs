@@ -5,15 +5,15 @@ namespace BriroDor.Application
     public class RtsaSweptDensitySetup
     {
         private readonly double _maxWidth = 10e6;
-        public void Setup(object a0, object a1, bool a2, object a3)
+        public void Setup(object spanValue, object centerFrequency, bool usePreselector, object digitalBusWideband)
         {
-            double span = System.Convert.ToDouble(a0);
+            double span = System.Convert.ToDouble(spanValue);
             NumChunks = System.Math.Max(1, (int)System.Math.Ceiling(span / _maxWidth));
             ChunkSpacing = span > 0 ? span / NumChunks : _maxWidth;
         }
         public double ChunkSpacing { get; set; }
         public int NumChunks { get; set; }
-        public RtsaSweptDensitySetup(object a0) { if (a0 is System.Collections.Hashtable db && db["RtsaSpanMax"] is double max) _maxWidth = max; }
+        public RtsaSweptDensitySetup(object platformDatabase) { if (platformDatabase is System.Collections.Hashtable db && db["RtsaSpanMax"] is double max) _maxWidth = max; }
         public RtsaSweptDensitySetup() { }
     }
 }
