@@ -3,7 +3,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class ComplexGraph : global::System.Windows.Forms.Control
     {
-        public void AutoScaleXY(XYTrace a0) { }
+        public void AutoScaleXY(XYTrace trace) { }
         public void PlotAll() { }
         public global::System.Collections.Generic.List<object> DefaultMarkers { get; } = new global::System.Collections.Generic.List<object>();
         public int MarginLeft { get; set; }

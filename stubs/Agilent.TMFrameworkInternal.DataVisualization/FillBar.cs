@@ -3,7 +3,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class FillBar
     {
-        public FillBar(global::System.Drawing.Color a0, int a1, global::Agilent.TMFrameworkInternal.DataVisualization.Line a2, bool a3, double a4, int a5, bool a6) { }
+        public FillBar(global::System.Drawing.Color color, int a1, global::Agilent.TMFrameworkInternal.DataVisualization.Line line, bool a3, double a4, int a5, bool a6) { }
         public FillBar() { }
     }
 }

@@ -3,7 +3,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class Shape
     {
-        public Shape(global::System.Drawing.Color a0, object a1, object a2, float a3, bool a4, bool a5, bool a6) { }
+        public Shape(global::System.Drawing.Color color, object style, object size, float a3, bool a4, bool a5, bool a6) { }
         public Shape() { }
     }
 }

@@ -3,7 +3,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class XYGraph : global::System.Windows.Forms.Control
     {
-        public void PlotDefaultTrace(double[] a0, double[] a1) { }
+        public void PlotDefaultTrace(double[] xValues, double[] yValues) { }
         public global::System.Collections.Generic.List<object> DefaultMarkers { get; } = new global::System.Collections.Generic.List<object>();
         public int MarginBottom { get; set; }
         public int MarginLeft { get; set; }

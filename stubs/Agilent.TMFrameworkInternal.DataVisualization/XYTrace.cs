@@ -3,13 +3,13 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
 {
     public class XYTrace
     {
-        public void SetData(global::Agilent.TMFrameworkInternal.Complex[] a0) { }
+        public void SetData(global::Agilent.TMFrameworkInternal.Complex[] data) { }
         public bool Visible { get; set; }
         public global::Agilent.TMFrameworkInternal.DataVisualization.FillBar FillBarStyle { get; set; }
         public global::Agilent.TMFrameworkInternal.DataVisualization.Line Line { get; set; }
         public global::System.Collections.Generic.List<object> Markers { get; } = new global::System.Collections.Generic.List<object>();
         public global::Agilent.TMFrameworkInternal.DataVisualization.Shape Points { get; set; }
-        public XYTrace(global::Agilent.TMFrameworkInternal.DataVisualization.Line a0, global::Agilent.TMFrameworkInternal.DataVisualization.FillBar a1, global::Agilent.TMFrameworkInternal.DataVisualization.Shape a2, bool a3, string a4) { }
+        public XYTrace(global::Agilent.TMFrameworkInternal.DataVisualization.Line line, global::Agilent.TMFrameworkInternal.DataVisualization.FillBar fillBarStyle, global::Agilent.TMFrameworkInternal.DataVisualization.Shape points, bool visible, string displayName) { }
         public XYTrace() { }
     }
 }

@@ -7,7 +7,7 @@ namespace Agilent.TMFrameworkInternal.DataVisualization
         public void AutoScaleXY() { }
         public void PlotAll() { }
         double[] _data;
-        public void PlotDefaultTrace(double[] a0) { _data = a0; Invalidate(); }
+        public void PlotDefaultTrace(double[] data) { _data = data; Invalidate(); }
         protected override void OnPaint(global::System.Windows.Forms.PaintEventArgs e)
         {
             base.OnPaint(e);

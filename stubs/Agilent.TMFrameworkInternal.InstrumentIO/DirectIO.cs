@@ -15,14 +15,14 @@ namespace Agilent.TMFrameworkInternal.InstrumentIO
             _answer = null;
             return answer;
         }
-        public void WriteLine(string a0) { _answer = SimulatedPowerMeter.Execute(a0); }
+        public void WriteLine(string command) { _answer = SimulatedPowerMeter.Execute(command); }
         public string Address { get; set; }
         public global::BriroDor.Types.VisaInterfaceType HardwareInterfaceType { get; set; }
         public int Timeout { get; set; }
-        public DirectIO(string a0) : this(a0, true) { }
-        public DirectIO(string a0, bool a1)
+        public DirectIO(string address) : this(address, true) { }
+        public DirectIO(string address, bool a1)
         {
-            if (!SimulatedPowerMeter.IsAt(a0)) throw new global::BriroDor.InstInterfaces.VisaException();
+            if (!SimulatedPowerMeter.IsAt(address)) throw new global::BriroDor.InstInterfaces.VisaException();
             Address = SimulatedPowerMeter.Address;
             HardwareInterfaceType = global::BriroDor.Types.VisaInterfaceType.USB;
         }

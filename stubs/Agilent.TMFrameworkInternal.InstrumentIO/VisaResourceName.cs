@@ -3,6 +3,6 @@ namespace Agilent.TMFrameworkInternal.InstrumentIO
 {
     public class VisaResourceName
     {
-        public static bool IsValid(string a0) => default;
+        public static bool IsValid(string address) => default;
     }
 }

@@ -3,7 +3,7 @@ namespace Agilent.TMFrameworkInternal
 {
     public class VisaInteropUtil
     {
-        public static bool Failed(object a0) => default;
-        public static bool Succeeded(int a0) => default;
+        public static bool Failed(object status) => default;
+        public static bool Succeeded(int status) => default;
     }
 }
