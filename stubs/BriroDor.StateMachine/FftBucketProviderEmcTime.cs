@@ -3,6 +3,6 @@ namespace BriroDor.StateMachine
 {
     public class FftBucketProviderEmcTime
     {
-        public static object GetBandLock(object a0) => default;
+        public static object GetBandLock(object centerFrequency) => default;
     }
 }

@@ -3,9 +3,9 @@ namespace BriroDor.StateMachine
 {
     public class HardbopFPGAImageLteControl
     {
-        public bool IsCurrentLoadedFPGAImangeEqualTo(int a0) => default;
+        public bool IsCurrentLoadedFPGAImangeEqualTo(int imageIndex) => default;
         public void ListFpgaImage() { }
-        public void LoadFPGAImage(int a0) { }
-        public void StoreFPGAImage(int a0, string a1) { }
+        public void LoadFPGAImage(int imageIndex) { }
+        public void StoreFPGAImage(int imageIndex, string imageName) { }
     }
 }

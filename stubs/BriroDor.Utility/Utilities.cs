@@ -3,6 +3,6 @@ namespace BriroDor.Utility
 {
     public class Utilities
     {
-        public static bool IsBase(global::Keysight.SA.Data.DataDictionary a0) => default;
+        public static bool IsBase(global::Keysight.SA.Data.DataDictionary data) => default;
     }
 }

@@ -5,20 +5,20 @@ namespace Keysight.Ccl.Api.UI
     {
         bool AnyTraceDependsUponK();
         bool ClearTraceHistory { get; set; }
-        void Copy(global::BriroDor.GPSA.ISpectrum a0, int a1);
-        void Copy(int a0, int a1, int a2);
+        void Copy(global::BriroDor.GPSA.ISpectrum source, int toTrace);
+        void Copy(int fromTrace, int toTrace, int depth);
         int Count { get; set; }
         int CurrentCount { get; set; }
-        void DisplayChange(int a0, bool a1);
-        void Exchange(int a0, int a1);
-        void InitializeTraces(bool a0);
+        void DisplayChange(int traceIndex, bool display);
+        void Exchange(int trace1, int trace2);
+        void InitializeTraces(bool all);
         bool LegacyTrace { get; set; }
-        bool ModeChange(int a0, global::BriroDor.GPSA.TraceTypes a1);
+        bool ModeChange(int traceIndex, global::BriroDor.GPSA.TraceTypes mode);
         int NumOfUserTraces { get; set; }
         bool SpectrogramLegacyTraceActionRequired { get; set; }
-        global::BriroDor.GPSA.UserTrace this[int a0] { get; set; }
+        global::BriroDor.GPSA.UserTrace this[int traceIndex] { get; set; }
         bool TraceClearing { get; set; }
-        void UpdateChange(int a0, bool a1);
+        void UpdateChange(int traceIndex, bool update);
         global::BriroDor.GPSA.UserTrace[] UserTraces { get; set; }
         double YAdjustDb { get; set; }
     }

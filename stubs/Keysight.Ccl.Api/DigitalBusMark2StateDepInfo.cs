@@ -4,6 +4,6 @@ namespace Keysight.Ccl.Api
 {
     public class DigitalBusMark2StateDepInfo : global::Common.DR.DependencyInfo
     {
-        public DigitalBusMark2StateDepInfo(object a0) { }
+        public DigitalBusMark2StateDepInfo(object dataDictionary) { }
     }
 }

@@ -3,11 +3,11 @@ namespace Xsa.InstConfiguration
 {
     public class RegHelper
     {
-        public static bool TryGetKeyValue(object a0, string a1, out bool a2) { a2 = default; return default; }
-        public static bool TryGetKeyValue(object a0, string a1, out int a2) { a2 = default; return default; }
-        public static bool TryGetKeyValue(object a0, string a1, out string a2) { a2 = default; return default; }
-        public static bool TryGetKeyValue<T>(object a0, string a1, out T a2) { a2 = default; return default; }
-        public static void TryGetKeyValue<T>(object a0, string a1, out T a2, T a3) { a2 = default; }
-        public static void TryGetKeyValue<T>(object a0, T a1, out T a2, T a3) { a2 = default; }
+        public static bool TryGetKeyValue(object key, string valueName, out bool value) { value = default; return default; }
+        public static bool TryGetKeyValue(object key, string valueName, out int value) { value = default; return default; }
+        public static bool TryGetKeyValue(object key, string valueName, out string value) { value = default; return default; }
+        public static bool TryGetKeyValue<T>(object key, string valueName, out T value) { value = default; return default; }
+        public static void TryGetKeyValue<T>(object key, string valueName, out T value, T defaultValue) { value = default; }
+        public static void TryGetKeyValue<T>(object key, T valueName, out T value, T defaultValue) { value = default; }
     }
 }
