@@ -3,9 +3,9 @@ namespace BriroDor.Hooks
 {
     public class IFPathStateHelpers
     {
-        public static bool IsArbitrarySampleRateActive(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;
-        public static bool IsAuxWbDIF1GHz(global::System.Collections.Hashtable a0) => default;
-        public static bool IsWBDIF255MHz(global::System.Collections.Hashtable a0) => default;
-        public static bool IsWBDIF510MHz(global::System.Collections.Hashtable a0) => default;
+        public static bool IsArbitrarySampleRateActive(global::BriroDor.InstInterfaces.IDataDictionary data) => default;
+        public static bool IsAuxWbDIF1GHz(global::System.Collections.Hashtable platformDatabase) => default;
+        public static bool IsWBDIF255MHz(global::System.Collections.Hashtable platformDatabase) => default;
+        public static bool IsWBDIF510MHz(global::System.Collections.Hashtable platformDatabase) => default;
     }
 }

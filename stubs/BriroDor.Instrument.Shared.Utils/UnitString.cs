@@ -6,6 +6,6 @@ namespace BriroDor.Instrument.Shared.Utils
         public const string Hertz = "Hz";
         public const string Seconds = "s";
         public const string Volts = "V";
-        public static double Convert(string a0) => default;
+        public static double Convert(string unit) => default;
     }
 }

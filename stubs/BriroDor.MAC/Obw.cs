@@ -34,7 +34,7 @@ namespace BriroDor.MAC
         public event global::System.EventHandler ZeroSpanTraceReady;
         public class InfoPerCarrier
         {
-            public InfoPerCarrier(bool a0, double a1, double a2, int a3) { }
+            public InfoPerCarrier(bool measureOn, double carrierFrequency, double channelSpacing, int radioFormat) { }
             public InfoPerCarrier() { }
         }
     }

@@ -7,7 +7,7 @@ namespace CodeTimer
         public void Start() { }
         public void Stop() { }
         public long ReportAtCount { get; set; }
-        public CodeSectionTimer(string a0, object a1) { }
+        public CodeSectionTimer(string name, object debugSwitch) { }
         public CodeSectionTimer() { }
     }
 }

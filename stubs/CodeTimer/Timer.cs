@@ -3,6 +3,6 @@ namespace CodeTimer
 {
     public class Timer
     {
-        public void Mark(string a0) { }
+        public void Mark(string entry) { }
     }
 }
