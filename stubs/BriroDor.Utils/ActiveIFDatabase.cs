@@ -3,11 +3,11 @@ namespace BriroDor.Utils
 {
     public class ActiveIFDatabase : global::System.Collections.Hashtable
     {
-        public long GetMaxFastCapturePoints(global::BriroDor.Types.FastCaptureDataFormatType a0, double a1) => default;
+        public long GetMaxFastCapturePoints(global::BriroDor.Types.FastCaptureDataFormatType dataFormat, double sampleRate) => default;
         public double GetDualDIFTransitionBW() => default;
         public double GetDualDIFTransitionSampleRate() => default;
         public int GetHwAvgAcqPointLimit() => default;
-        public global::BriroDor.Types.IFPathSelection GetIfPathFromBw(object a0) => default;
+        public global::BriroDor.Types.IFPathSelection GetIfPathFromBw(object bandwidth) => default;
         public double GetMaxHwAvgSampleRate() => default;
         public double GetMaxSampleRate() => default;
         public double GetOverSampleRatio(object a0, bool a1) => default;
@@ -16,8 +16,8 @@ namespace BriroDor.Utils
         public global::System.Collections.Generic.List<global::BriroDor.Types.TriggerSource> GetSupportedTrigSourceList() => TrigSrcListRfAll;
         public bool IsDualDIF() => default;
         public bool IsExternalDifAvailable() => default;
-        public bool IsFeatureAvailableForCurrentPath(object a0) => default;
-        public void SetValueToAllDifCapabilities<T>(string a0, T a1) { }
+        public bool IsFeatureAvailableForCurrentPath(object feature) => default;
+        public void SetValueToAllDifCapabilities<T>(string name, T value) { }
         public double AbsMaxBw { get; set; }
         public double AbsMaxSampleRate { get; set; }
         public global::System.Collections.Hashtable AuxWB { get; set; }
@@ -41,9 +41,9 @@ namespace BriroDor.Utils
         public global::System.Collections.Hashtable WBPath { get; set; }
         public global::System.Collections.Hashtable WB_Extended { get; set; }
         // The IF paths are those of the platform database the dictionary holds.
-        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, bool a1)
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, bool a1)
         {
-            PDB = a0?["PlatformDatabase"] as global::System.Collections.Hashtable;
+            PDB = dataDictionary?["PlatformDatabase"] as global::System.Collections.Hashtable;
             // One IF path, current and widest, of the platform's IF bandwidth.
             CurrentPath = MaxBwPath = new global::System.Collections.Hashtable { { "MaxIFBw", PDB?["MaxIFBW"] } };
             // Its name and IF type, the narrowest bandwidth, and sample rates 1.25 times the bandwidth.
@@ -59,7 +59,7 @@ namespace BriroDor.Utils
             if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
             DifCapabilities = new[] { CurrentPath };
         }
-        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary a0, global::BriroDor.Types.IFPathSelection a1, bool a2 = false) : this(a0, a2) { }
+        public ActiveIFDatabase(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, global::BriroDor.Types.IFPathSelection ifPath, bool a2 = false) : this(dataDictionary, a2) { }
         public ActiveIFDatabase() { }
     }
 }

@@ -4,10 +4,10 @@ namespace BriroDor.Utils
 {
     public class CalculateUtil
     {
-        public static int[] GetBinLongCodeMask(long a0)
+        public static int[] GetBinLongCodeMask(long longCodeMask)
         {
             var bits = new int[42];
-            for (int i = 0; i < bits.Length; i++) bits[bits.Length - 1 - i] = (int)((a0 >> i) & 1);
+            for (int i = 0; i < bits.Length; i++) bits[bits.Length - 1 - i] = (int)((longCodeMask >> i) & 1);
             return bits;
         }
     }

@@ -3,7 +3,7 @@ namespace BriroDor.Utils
 {
     public class ChannelPowerEngine
     {
-        public void AddParentArrayManagerObserver(object a0) { }
+        public void AddParentArrayManagerObserver(object observer) { }
         public void Dispose() { }
         public void Execute() { }
         public void Setup() { }

@@ -24,9 +24,9 @@ namespace BriroDor.Utils
         public static string GetScpiName(System.Enum value) => ScpiName(value);
         public static string GetScpiName(System.Enum value, object context) => ScpiName(value);
         // A member named by its attributes; without an order given it keeps the enum's own order.
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, bool a1) => CreateEnumMemberInfo(a0, a0 is System.Enum ? System.Array.IndexOf(System.Enum.GetValues(a0.GetType()), a0) : 0, a1);
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1) => CreateEnumMemberInfo(a0, a1, true);
-        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object a0, int a1, bool a2) => new global::Keysight.SA.Data.EnumMemberInfo(a0, GuiName(a0), ScpiName(a0), a1, true, a2);
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object enumValue, bool valid) => CreateEnumMemberInfo(enumValue, enumValue is System.Enum ? System.Array.IndexOf(System.Enum.GetValues(enumValue.GetType()), enumValue) : 0, valid);
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object enumValue, int order) => CreateEnumMemberInfo(enumValue, order, true);
+        public static global::Keysight.SA.Data.EnumMemberInfo CreateEnumMemberInfo(object enumValue, int order, bool valid) => new global::Keysight.SA.Data.EnumMemberInfo(enumValue, GuiName(enumValue), ScpiName(enumValue), order, true, valid);
         public static global::BriroDor.InstInterfaces.UiType CurrentUiType { get; set; }
         // The display names of enum members: the names their attributes give.
         public static global::Keysight.SA.Data.EnumDisplayNameDelegate GetEnumNullableDisplayName { get; set; } = value => GuiName(value);

@@ -7,6 +7,6 @@ namespace BriroDor.Utils
         public static double GetCurrentMixerMinFreq() => default;
         // The stand-in instrument has no external mixer: the UI's setup is the default one.
         public static global::Agilent.SAPhysics.ExternalMixing.MixerSetup GetUIMixerSetup() => default;
-        public static bool IsMixerPathAux(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;
+        public static bool IsMixerPathAux(global::BriroDor.InstInterfaces.IDataDictionary data) => default;
     }
 }

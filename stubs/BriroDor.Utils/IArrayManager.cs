@@ -3,6 +3,6 @@ namespace BriroDor.Utils
 {
     public interface IArrayManager
     {
-        void AddParentArrayManagerObserver(global::BriroDor.MAC.IArrayManagerObserver a0);
+        void AddParentArrayManagerObserver(global::BriroDor.MAC.IArrayManagerObserver observer);
     }
 }

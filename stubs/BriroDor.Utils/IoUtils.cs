@@ -5,15 +5,15 @@ namespace BriroDor.Utils
     {
         public static bool AutoFeGainAvailable() => default;
         public static bool AutoRFRangeAvailable() => default;
-        public static string ConvertInputPortValueToMaxFreqPdbKey(global::BriroDor.Types.RfInputPort a0) => default;
+        public static string ConvertInputPortValueToMaxFreqPdbKey(global::BriroDor.Types.RfInputPort inputPort) => default;
         public static bool FeGainAvailable() => default;
-        public static double GetRFInputVoltageCorrectionFactor(object a0) => default;
+        public static double GetRFInputVoltageCorrectionFactor(object impedance) => default;
         // dBm of one volt squared across the input's 50 ohm: 10 log10(1 V^2 / 50 ohm / 1 mW).
         public static double GetVoltsSqToDbmForInput() => 10 * System.Math.Log10(1000.0 / 50.0);
         public static float GetVoltsSqToDbmForInputAsFloat() => (float)GetVoltsSqToDbmForInput();
         public static bool HwRxCFreqAndPwrRangeSettable() => default;
         public static bool SignalInputIsLicensed(global::BriroDor.Types.SignalInput a0) => false;
-        public static void SubscribeToSignalPathValueChanges(global::System.EventHandler a0) { }
+        public static void SubscribeToSignalPathValueChanges(global::System.EventHandler handler) { }
         public static bool AttenIsAvailable { get; set; }
         public static bool BbiqIsLicensed => false;
         public static double BbiqRefImpedanceValue { get; set; }

@@ -3,10 +3,10 @@ namespace BriroDor.Utils
 {
     public class SaveRecallHelper
     {
-        public static string GetDataDefaultDirectory(object a0) => default;
+        public static string GetDataDefaultDirectory(object modeName) => default;
         public static string GetPersonalFolder() => default;
-        public static string GetPersonalFolder(global::System.Environment.SpecialFolderOption a0) => default;
-        public static string GetStateDefaultDirectory(string a0) => default;
+        public static string GetPersonalFolder(global::System.Environment.SpecialFolderOption option) => default;
+        public static string GetStateDefaultDirectory(string modeName) => default;
         public static string PonPersistentFile { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.Utils
 {
     public class ScpiUtil
     {
-        public static void AddScpiExtender(global::Keysight.SA.AppCommon.SAScpiFactory a0, global::Keysight.SA.AppCommon.ScpiExtender a1, string a2, string a3) { }
+        public static void AddScpiExtender(global::Keysight.SA.AppCommon.SAScpiFactory scpiFactory, global::Keysight.SA.AppCommon.ScpiExtender scpiExtender, string typeName, string extenderName) { }
         public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode CreateOrUpdateNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiTree tree, string path, global::Keysight.Ccl.Api.UI.Scpi.ScpiCommand command, global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery query)
             => tree?.AddNodeToRoot(path, command, query);
         public static global::Keysight.Ccl.Api.UI.Scpi.ScpiNode CreateOrUpdateNode(global::Keysight.Ccl.Api.UI.Scpi.ScpiNode parent, string path, global::Keysight.Ccl.Api.UI.Scpi.ScpiCommand command, global::Keysight.Ccl.Api.UI.Scpi.ScpiQuery query)
@@ -26,6 +26,6 @@ namespace BriroDor.Utils
                 node = node.FindChild(part.Value) ?? node.AddChild(part.Value);
             return node;
         }
-        public static bool IsScpiBwccEnabled(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;
+        public static bool IsScpiBwccEnabled(global::BriroDor.InstInterfaces.IDataDictionary data) => default;
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.Utils
 {
     public class ViewUtil
     {
-        public static bool IsTraceZoomOn(global::BriroDor.InstInterfaces.IDataDictionary a0) => default;
+        public static bool IsTraceZoomOn(global::BriroDor.InstInterfaces.IDataDictionary data) => default;
         public static bool IsUserView() => default;
     }
 }
