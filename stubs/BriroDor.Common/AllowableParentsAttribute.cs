@@ -3,7 +3,7 @@ namespace BriroDor.Common
 {
     public class AllowableParentsAttribute : System.Attribute
     {
-        public AllowableParentsAttribute(string[] a0) { }
+        public AllowableParentsAttribute(string[] parents) { }
         public AllowableParentsAttribute() { }
     }
 }

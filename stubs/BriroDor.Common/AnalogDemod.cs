@@ -10,7 +10,7 @@ namespace BriroDor.Common
     {
         const int SpectrumPoints = 1001;
         public new void Abort() { }
-        public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
+        public void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver observer) { }
         public void Dispose() { }
         public new void Execute()
         {

@@ -3,6 +3,6 @@ namespace BriroDor.Common
 {
     public class PowerCalcUtil
     {
-        public static float MagSqTodBmOffset(float a0) => default;
+        public static float MagSqTodBmOffset(float referenceImpedance) => default;
     }
 }

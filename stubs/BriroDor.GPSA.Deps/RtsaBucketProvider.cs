@@ -3,7 +3,7 @@ namespace BriroDor.GPSA.Deps
 {
     public class RtsaBucketProvider
     {
-        public void DIAGLoad(string a0) { }
-        public void DIAGStore(string a0) { }
+        public void DIAGLoad(string path) { }
+        public void DIAGStore(string path) { }
     }
 }

@@ -6,7 +6,7 @@ namespace BriroDor.MeasUI.Rtsa
         public static global::Agilent.SAPhysics.RealTimeSA.ActiveResults GetActiveResultsHistogram() => default;
         public static global::Agilent.SAPhysics.RealTimeSA.ActiveResults GetActiveResultsHistogramSpectrogram() => default;
         public static global::Agilent.SAPhysics.RealTimeSA.ActiveResults GetActiveResultsPowergram() => default;
-        public static global::Agilent.SAPhysics.RealTimeSA.ActiveResults GetActiveResultsRealtimeSpectrum(object a0) => default;
+        public static global::Agilent.SAPhysics.RealTimeSA.ActiveResults GetActiveResultsRealtimeSpectrum(object triggerMode) => default;
         public static global::Agilent.SAPhysics.RealTimeSA.ActiveResults GetActiveResultsRtSpectrogramPowergram() => default;
         public static global::Agilent.SAPhysics.RealTimeSA.ActiveResults GetActiveResultsSpectrogram() => default;
         public static global::Agilent.SAPhysics.RealTimeSA.ActiveResults GetActiveResultsSpectrogramPowergram() => default;

@@ -3,6 +3,6 @@ namespace BriroDor.MethodMgr
 {
     public class SpanZoomRules
     {
-        public static double Ratio(object a0, object a1, object a2, object a3, object a4) => default;
+        public static double Ratio(object sweepPoints, object spanRequest, object previousSpan, object rbwRatio, object rbwRatioMode) => default;
     }
 }

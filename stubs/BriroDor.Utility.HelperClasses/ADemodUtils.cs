@@ -3,7 +3,7 @@ namespace BriroDor.Utility.HelperClasses
 {
     public class ADemodUtils
     {
-        public static void CalcGroupDelay(global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a0, global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a1, double a2, ref double a3) { }
-        public static void CalcUnwrapPhaseTrace(global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a0, double a1, double a2, double a3, global::Agilent.Common.MemoryManager.ArraySegmentEx<double> a4) { }
+        public static void CalcGroupDelay(global::Agilent.Common.MemoryManager.ArraySegmentEx<double> measUnwrapPhaseTrace, global::Agilent.Common.MemoryManager.ArraySegmentEx<double> refUnwrapPhaseTrace, double fm, ref double groupDelay) { }
+        public static void CalcUnwrapPhaseTrace(global::Agilent.Common.MemoryManager.ArraySegmentEx<double> demodTrace, double t, double period, double normalizeFactor, global::Agilent.Common.MemoryManager.ArraySegmentEx<double> unwrapPhaseTrace) { }
     }
 }
