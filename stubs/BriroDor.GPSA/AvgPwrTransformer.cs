@@ -3,6 +3,6 @@ namespace BriroDor.GPSA
 {
     public class AvgPwrTransformer
     {
-        public void Transform(object a0, int a1, int a2, object a3, int a4, double a5, bool a6) { }
+        public void Transform(object inTrace, int a1, int a2, object outTrace, int averageCount, double ampOffset, bool a6) { }
     }
 }

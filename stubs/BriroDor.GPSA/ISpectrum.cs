@@ -4,7 +4,7 @@ namespace BriroDor.GPSA
 {
     public interface ISpectrum : IXYData
     {
-        int FindIFromVal(double a0);
+        int FindIFromVal(double val);
         double MinY();
         int MaxStorageWidth { get; set; }
         bool AlwaysReallocOnResize { get; set; }

@@ -3,7 +3,7 @@ namespace BriroDor.GPSA
 {
     public class PdwSerializer : global::BriroDor.Serialize.IDataSerializer
     {
-        public PdwSerializer(global::BriroDor.InstInterfaces.IDataDictionary a0) { }
+        public PdwSerializer(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { }
         public PdwSerializer() { }
         public event global::BriroDor.Serialize.DataSerializerEvent Importing;
         public event global::BriroDor.Serialize.DataSerializerEvent Imported;

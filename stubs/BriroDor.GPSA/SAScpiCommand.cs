@@ -3,7 +3,7 @@ namespace BriroDor.GPSA
 {
     public class SAScpiCommand
     {
-        public SAScpiCommand(global::Keysight.SA.Data.StringParameter a0, global::Keysight.Ccl.Api.ListPowerParameter a1, global::Keysight.Ccl.Api.UI.UIAdapters.CommandUIAction a2) { }
+        public SAScpiCommand(global::Keysight.SA.Data.StringParameter stringParameter, global::Keysight.Ccl.Api.ListPowerParameter listPowerParameter, global::Keysight.Ccl.Api.UI.UIAdapters.CommandUIAction commandUIAction) { }
         public SAScpiCommand() { }
     }
 }

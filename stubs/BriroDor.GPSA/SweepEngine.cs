@@ -11,7 +11,7 @@ namespace BriroDor.GPSA
     public class SweepEngine : IDisposable
     {
         public void ClearOverload() { }
-        public void SetDataOffset(int a0, int a1, global::BriroDor.Types.StoredGramType a2) { }
+        public void SetDataOffset(int offsetIndex, int offsetValue, global::BriroDor.Types.StoredGramType storageType) { }
         public int AverHoldCount { get; set; }
         public object DIAGProvider { get; set; }
         public bool Enabled { get; set; } = true;

@@ -5,7 +5,7 @@ namespace BriroDor.GPSA
     public class TdscdmaIq : global::BriroDor.MAC.MacEngineBase
     {
         public new void Abort() { }
-        public new void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver a0) { }
+        public new void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver observer) { }
         public new void Dispose() { }
         public new void Execute() { IQCompleted?.Invoke(this, global::System.EventArgs.Empty); }
         public new void Initialize() { }
