@@ -10,7 +10,7 @@ namespace BriroDor.PlatformDatabase
         {
             var db = new global::System.Collections.Hashtable();
             db["LOMapping"] = new SimulatedLoMapping();
-            // h3: the simulated instrument's frequency limits (RF and baseband IQ inputs).
+            // The simulated instrument's frequency limits (RF and baseband IQ inputs).
             db["FreqMax"] = 3.6e9;
             db["BbiqFreqMax"] = 5e6;
             db["PhaseNoiseOptAvail"] = false;
@@ -49,11 +49,11 @@ namespace BriroDor.PlatformDatabase
             db["StopDefault"] = 3.6e9;
             db["BbiqCFDefault"] = 0.0;
             db["MaxRefLevel"] = 30.0;
-            // h2: one mechanical attenuator in fixed 10 dB steps.
+            // One mechanical attenuator in fixed 10 dB steps.
             // The bandwidth sets: the plain 1-3-10 series up to the 8 MHz widest filter.
-            var h2BwSet = new double[] { 1, 3, 10, 30, 100, 300, 1e3, 3e3, 1e4, 3e4, 1e5, 3e5, 1e6, 3e6, 8e6 };
-            db["RbwSetTenPercent"] = h2BwSet;
-            db["VbwSetRpgTenPercent"] = h2BwSet;
+            var bwSet = new double[] { 1, 3, 10, 30, 100, 300, 1e3, 3e3, 1e4, 3e4, 1e5, 3e5, 1e6, 3e6, 8e6 };
+            db["RbwSetTenPercent"] = bwSet;
+            db["VbwSetRpgTenPercent"] = bwSet;
             // A swept analyzer: its LO sweeps.
             db["LOCanSweep"] = true;
             // No video gate, power-line or backplane trigger hardware.
@@ -132,8 +132,8 @@ namespace BriroDor.PlatformDatabase
             db["MinMechAttenuation"] = 0.0;
             db["MaxMechAttenuation"] = 70.0;
             // Ideal filters: every bandwidth definition (6 dB, noise, impulse, flat top, channel) has the same set.
-            foreach (var h2Table in new[] { "RbwSixdBTable", "RbwNoiseTable", "RbwImpulseTable", "RbwFlattopTable", "RbwChannelTable" })
-                db[h2Table] = h2BwSet;
+            foreach (var table in new[] { "RbwSixdBTable", "RbwNoiseTable", "RbwImpulseTable", "RbwFlattopTable", "RbwChannelTable" })
+                db[table] = bwSet;
             // The EMC standards' bandwidths: MIL-STD (the same with ideal filters at 3 dB) and CISPR.
             db["RbwMilTable"] = new double[] { 10, 100, 1e3, 1e4, 1e5, 1e6 };
             db["RbwMil3dbTable"] = new double[] { 10, 100, 1e3, 1e4, 1e5, 1e6 };
@@ -150,12 +150,12 @@ namespace BriroDor.PlatformDatabase
             db["MaxNumDetectors"] = 6;
             db["TotalDetectorPoints"] = 6;
             db["TotalVbwPoints"] = 6;
-            var h20Points = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, int>();
-            var h20Sharable = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, bool>();
-            foreach (global::BriroDor.Types.Detector h20Det in global::System.Enum.GetValues(typeof(global::BriroDor.Types.Detector))) { h20Points[h20Det] = 1; h20Sharable[h20Det] = false; }
-            db["PointsPerDetector"] = h20Points;
-            db["VbwPointsPerDetector"] = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, int>(h20Points);
-            db["SharableVbw"] = h20Sharable;
+            var pointsPerDetector = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, int>();
+            var sharableVbw = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, bool>();
+            foreach (global::BriroDor.Types.Detector detector in global::System.Enum.GetValues(typeof(global::BriroDor.Types.Detector))) { pointsPerDetector[detector] = 1; sharableVbw[detector] = false; }
+            db["PointsPerDetector"] = pointsPerDetector;
+            db["VbwPointsPerDetector"] = new global::System.Collections.Generic.Dictionary<global::BriroDor.Types.Detector, int>(pointsPerDetector);
+            db["SharableVbw"] = sharableVbw;
             // Its FFT widths (up to its 10 MHz IF) and trace storage widths; no ADC dither, LO band lock, stepped buckets,
             // wideband IF, external mixer, tracking generator or 2 dB attenuator steps.
             db["FftWidths"] = new global::System.Collections.Generic.List<double> { 1e6, 10e6 };
@@ -177,12 +177,12 @@ namespace BriroDor.PlatformDatabase
             db["RFBurst Trigger Rel Available"] = false;
             db["PreampLowBandMaxFreq"] = 0.0;
             // Its resolution filters are Gaussian: noise bandwidth 1.0645 times the 3 dB bandwidth.
-            var h20Nbw = new global::System.Collections.Hashtable();
-            foreach (double h20Rbw in h2BwSet) h20Nbw[h20Rbw] = 1.0645;
-            db["RbwGaussianNoiseBwFactor"] = h20Nbw;
+            var gaussianNbw = new global::System.Collections.Hashtable();
+            foreach (double rbw in bwSet) gaussianNbw[rbw] = 1.0645;
+            db["RbwGaussianNoiseBwFactor"] = gaussianNbw;
             // Its flat-top resolution filters: noise bandwidth equal to the 3 dB bandwidth.
             var flattopNbw = new global::System.Collections.Hashtable();
-            foreach (double rbw in h2BwSet) flattopNbw[rbw] = 1.0;
+            foreach (double rbw in bwSet) flattopNbw[rbw] = 1.0;
             db["RbwFlattopNoiseBwRatio"] = flattopNbw;
             // The real-time hardware: its FFTs run over the 10 MHz IF path (span, time-domain bandwidth and the width above
             // which a wider path would take over are that bandwidth; the narrowest span is the swept one's); no minimum

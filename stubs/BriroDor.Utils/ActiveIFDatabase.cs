@@ -54,7 +54,7 @@ namespace BriroDor.Utils
             CurrentPath["MinSampleRate"] = 12.5;
             // The IF gain the path can add: 10 dB.
             CurrentPath["MaxIFGain"] = 10.0;
-            if (PDB?["MaxIFBW"] is double h20Bw) CurrentPath["MaxSampleRate"] = h20Bw * 1.25;
+            if (PDB?["MaxIFBW"] is double maxIfBw) CurrentPath["MaxSampleRate"] = maxIfBw * 1.25;
             DifCapabilities = new[] { CurrentPath };
             if (PDB?["MaxIFBW"] is double bw) AbsMaxBw = bw;
             DifCapabilities = new[] { CurrentPath };
