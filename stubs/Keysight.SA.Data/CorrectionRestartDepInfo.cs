@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class CorrectionRestartDepInfo : global::Common.DR.DependencyInfo
     {
-        public CorrectionRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
+        public CorrectionRestartDepInfo(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { _dic = _data = dataDictionary; }
     }
 }

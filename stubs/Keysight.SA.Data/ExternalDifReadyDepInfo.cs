@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ExternalDifReadyDepInfo : global::Common.DR.DependencyInfo
     {
-        public ExternalDifReadyDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
+        public ExternalDifReadyDepInfo(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { _dic = _data = dataDictionary; }
     }
 }

@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MPAdapterCorrectionOnDepInfo : global::Common.DR.DependencyInfo
     {
-        public MPAdapterCorrectionOnDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
+        public MPAdapterCorrectionOnDepInfo(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { _dic = _data = dataDictionary; }
     }
 }

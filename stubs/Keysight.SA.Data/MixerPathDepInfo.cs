@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MixerPathDepInfo : global::Common.DR.DependencyInfo
     {
-        public MixerPathDepInfo(global::BriroDor.InstInterfaces.IDataDictionary p0) { _dic = _data = p0; }
+        public MixerPathDepInfo(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { _dic = _data = dataDictionary; }
     }
 }
