@@ -6,7 +6,7 @@ namespace BriroDor.MAC
 {
     public class BTAcpFFT : BriroDor.MAC.MacEngineBase
     {
-        public void AddParentArrayManagerObserver(BriroDor.MAC.IArrayManagerObserver p0) { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.IArrayManagerObserver observer) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public override void Execute()

@@ -8,7 +8,7 @@ namespace BriroDor.MAC
     {
         public event System.EventHandler Completed;
         public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
+        public void AddParentArrayManagerObserver(object observer) { }
         public void Dispose() { }
         public void Execute()
         {

@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public interface IMac
     {
-        void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0);
+        void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver observer);
     }
 }

@@ -16,7 +16,7 @@ namespace BriroDor.MAC
         public event System.EventHandler Completed;
         public event System.EventHandler PostSetup;
         public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
+        public void AddParentArrayManagerObserver(object observer) { }
         public void Dispose() { }
         public void DoReadyForAcquisition() { }
         // Runs the sequence on the simulated signal: each acquisition, tuned to its frequency, and each of its analysis

@@ -10,7 +10,7 @@ namespace BriroDor.MAC
         public event System.EventHandler Completed;
         public event System.EventHandler PartialUpdate;
         public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver observer) { }
         public void Dispose() { }
         public void Execute() { Completed?.Invoke(this, System.EventArgs.Empty); }
         public void Initialize(object p0) { }

@@ -12,8 +12,8 @@ namespace BriroDor.MAC
         public virtual void Initialize(object p0) { }
         public virtual void Initialize() { }
         public BriroDor.MAC.ArrayManagerObserver ParentArrayManagerObserver { get; private set; }
-        public void AddParentArrayManagerObserver(object p0) { ParentArrayManagerObserver = p0 as BriroDor.MAC.ArrayManagerObserver; }
-        void IMac.AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { ParentArrayManagerObserver = p0; }
+        public void AddParentArrayManagerObserver(object observer) { ParentArrayManagerObserver = observer as BriroDor.MAC.ArrayManagerObserver; }
+        void IMac.AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver observer) { ParentArrayManagerObserver = observer; }
         public bool Enabled { get; set; }
         // An engine's variables are its settings: a variable named like one of its properties is that property.
         private BriroDor.MAC.IVariables _variables;

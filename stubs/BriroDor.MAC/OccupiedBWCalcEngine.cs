@@ -5,7 +5,7 @@ namespace BriroDor.MAC
 {
     public class OccupiedBWCalcEngine
     {
-        public void AddParentArrayManagerObserver(object p0) { }
+        public void AddParentArrayManagerObserver(object observer) { }
         public void Dispose() { }
         public void Execute()
         {

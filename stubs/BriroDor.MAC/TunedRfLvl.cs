@@ -17,7 +17,7 @@ namespace BriroDor.MAC
         public event System.EventHandler SwitchingLevelReady;
         public event System.EventHandler TunedFreqNeeded;
         public void Abort() { }
-        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public void AddParentArrayManagerObserver(BriroDor.MAC.ArrayManagerObserver observer) { }
         public void Dispose() { }
         // The level at the centre frequency in the integration bandwidth (chirp) or the resolution bandwidth: the
         // simulated input's carrier where it falls in that band, and its noise floor; the signal-to-noise ratio

@@ -9,7 +9,7 @@ namespace BriroDor.MAC
     public class WLANListSequencerMac : ListSequencerMac
     {
         public void Abort() { }
-        public void AddParentArrayManagerObserver(object p0) { }
+        public void AddParentArrayManagerObserver(object observer) { }
         public void Dispose() { }
         public void DoReadyForAcquisition() { }
         public void Execute()
