@@ -5,6 +5,7 @@ using BriroDor.GPSA.Rules;
 using BriroDor.InstInterfaces;
 using BriroDor.Types;
 using Common.DR;
+using JetBrains.Annotations;
 using BriroDor.GpsaTypes;
 using Keysight.NativeMemory.Arrays;
 using System;

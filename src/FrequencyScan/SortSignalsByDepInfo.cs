@@ -1,4 +1,5 @@
 using System;
+using JetBrains.Annotations;
 using BriroDor.InstInterfaces;
 using Common.DR;
 using Keysight.SA.Data;
