@@ -777,7 +777,6 @@ namespace BriroDor.Measurements.FrequencyScan
                     {
                         if (val > _traceX.Value[centerIndex])
                         {
-                            // Bug fix #8485
                             if (val == _traceX.Value[topIndex])
                             {
                                 //Found exact top match
@@ -796,7 +795,6 @@ namespace BriroDor.Measurements.FrequencyScan
                         }
                         else if (val < _traceX.Value[centerIndex])
                         {
-                            // Bug fix #8485
                             if (val == _traceX.Value[startIndex])
                             {
                                 //Found exact bottom match
@@ -812,7 +810,6 @@ namespace BriroDor.Measurements.FrequencyScan
                         }
                         else
                         {
-                            // Bug fix #8485 
                             // Change: returnIndex = bottomindex to returnindex = centerIndex, 
                             //because it is possible centerIndex is not equal to topIndex if N is even
                             //Found exact match

@@ -654,7 +654,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 _doPreset = false;
             }
 
-            //SA-7827 waiting for support of CXA from the old ADC architecture group
+            // Waiting for support of CXA from the old ADC architecture group
             if (_measSetupStateFactory.IsCXA())
             {
                 _scanType.GetEnumMemberInfo(ScanType.Stepped).Enabled = false;

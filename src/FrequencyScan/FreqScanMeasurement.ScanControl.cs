@@ -406,7 +406,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 }
                 else
                 {
-                    SignalInitiateMeas();      //here to fix Bug 12119 sweep detectors case. This line wouldn't hurt Bug 12107 Meter detectors case.
+                    SignalInitiateMeas();      // Needed for the sweep detectors case; harmless for the meter detectors case.
                 }
             }
             else

@@ -29,7 +29,6 @@ namespace BriroDor.Measurements.FrequencyScan
         /// </summary> 
         protected override void OnSetup()
         {
-            //Bug#31697
             lock(_stateLock)
             {
                 if (_immPauseTriggered)
@@ -317,7 +316,7 @@ namespace BriroDor.Measurements.FrequencyScan
                     _firstTimeMeters = true;
                     _messageService.ClearStatusBit(StatusQuestionableIntegrity.ADCOverRange);
                     _messageService.ClearStatusBit(StatusQuestionableIntegrity.RFPreselectorOverRange);
-                    _dontClearGraphDirtyMarker = false;  // reset -- only used for Bug#22616
+                    _dontClearGraphDirtyMarker = false;  // reset
                     _dataDictionary.SafeGet<IBooleanParameter>("Continuous Mode").Value = _scanCont.Value;
 
                     // When initialization is skipped, the average count from the abort is restored
