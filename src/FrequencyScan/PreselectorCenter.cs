@@ -29,7 +29,7 @@ namespace BriroDor.Measurements.FrequencyScan
 			// Check if maximum display detector bar is active. If it's active, check if the selected marker is off the screen (not within Start/Stop freqs).
 			if ((bool)_state.SafeGet<IBooleanParameter>("MAMActive").Value || 
 				!(bool)_state.SafeGet<IBooleanParameter>(NameStrings.DetecteorBarOn).Value ||
-				((ViewMode)_state.SafeGet<IEnumParameter>(NameStrings.ViewMode).Value == ViewMode.Span))  // for SPAN VM we always return MKR value. bugs 32731 & 32732
+				((ViewMode)_state.SafeGet<IEnumParameter>(NameStrings.ViewMode).Value == ViewMode.Span))  // for SPAN VM we always return MKR value.
 			{
 				// Marker numbers start at 1 while the arrays start at 0, hence the - 1 below.
 				int selectedMarker	= _state.SafeGet<IIntParameter>("SelectedMarker").Value;
