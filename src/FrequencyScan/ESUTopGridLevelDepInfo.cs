@@ -12,7 +12,6 @@ namespace BriroDor.Measurements.FrequencyScan
     {
         /// <summary>
         /// Constructor for this class
-        /// GER-2677 Supported adding superiors
         /// </summary>
         public ESUTopGridLevelDepInfo(IDataDictionary info)
             : base(info[NameStrings.ESUGridTopLevel] as IAmplitudeParameter,
