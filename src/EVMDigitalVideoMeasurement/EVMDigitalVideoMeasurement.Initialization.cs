@@ -190,7 +190,6 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 
             DVBUtilities.AddDependencyInfo(this, _dependencyResolver, DataDictionary);
 
-            // CUSTDEV-5204, CUSTDEV-5837
             DVB_THUtilities.AddDependencyInfo(_dependencyResolver, DataDictionary, this);
 
             AmplitudeCorrectionUtilities.AddDepInfos(base.MeasConfig, this, DependencyResolver);
@@ -265,7 +264,6 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             _dependencyResolver.Add(new SampleRateDefaultDepInfo(DataDictionary));
 
             _dependencyResolver.Add(new InfoBWDepInfo(DataDictionary));
-            //Custdev6815 Start
             DependencyResolver.Add(new GeneralAbortAndRestartDepInfo(this, new Type[] {typeof(CenterFreqIqMeasDepInfo), typeof(TriggerRestartDepInfo),typeof(InternalPreampOnOffDepInfo),typeof(InternalPreampBandDepInfo)}));
             base._dependencyResolver.Add(new AdcDitherStateDepInfo(DataDictionary));
             base._dependencyResolver.Add(new SignalInputPortDepInfo(DataDictionary));
@@ -277,10 +275,8 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
             BBIQRangeParamFactory.AddBbiqRangeDepInfos(DataDictionary, _dependencyResolver);
             BBIQRangeParamFactory.AddBbiqRangeAbortAndRestartDepInfos(DataDictionary, _dependencyResolver, this);
 
-            //CUSTDEV-7763
             _dependencyResolver.Add(new PeakThresholdLineStateDepInfo(DataDictionary));
             _dependencyResolver.Add(new PeakThresholdOnDepInfo(DataDictionary));
-            //Custdev6815 End
             base.DependencyResolver.Init();
         }
         #endregion

@@ -659,7 +659,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
 
         protected void BindTriggerLevelsToScalePerDiv()
         {
-            // Keysight BBIQ Measurement Mag Trigger Level Story#9630
+            // Keysight BBIQ Measurement Mag Trigger Level
             // We pass true because we want the mag trigger to have an upper limit between 10 and 12 on the steps
             // For I and Q and Aux Q input.  
             // They are named wrong, but the storyboard is specific.
