@@ -458,7 +458,6 @@ namespace BriroDor.Measurements.NoiseFigure
             else
             {
                 // For instruments with ranging, atten is always zero at safety so we always show the Zero-Atten NF in this dialog
-                // See PD-42919
                 InstNF.Value = m_InstNoiseFigureData.GetInstNF(instFreq, true);
             }
 
