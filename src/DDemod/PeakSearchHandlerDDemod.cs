@@ -19,9 +19,9 @@ namespace BriroDor.Measurements.DDemod
 
         protected override void ExecutePeakSearch(int markerIndex, MarkerPeakSearchType type)
         {
-            IEnumParameterArray mrkSelectedType = (IEnumParameterArray)_dataDictionary.SafeGet<IEnumParameterArray>("MarkerTypeEnum");
-            IIntParameter mrkSelected = (IIntParameter)_dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
-            IEnumParameterArray mrkSelectedTrace = (IEnumParameterArray)_dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
+            IEnumParameterArray mrkSelectedType = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTypeEnum");
+            IIntParameter mrkSelected = _dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
+            IEnumParameterArray mrkSelectedTrace = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
             
             // A markerIndex of -1 means "use the currently selected marker". Both paths go from
             // the 1-based marker number to the 0-based array slot.
@@ -81,9 +81,9 @@ namespace BriroDor.Measurements.DDemod
         /// </summary>
         public override void SearchPeakToPeak(int index)
         {
-            IEnumParameterArray mrkMode = (IEnumParameterArray)_dataDictionary.SafeGet<IEnumParameterArray>("MarkerTypeEnum");
-            IIntParameter mrkSelected = (IIntParameter)_dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
-            IIntParameterArray mrkReferenceTo = (IIntParameterArray)_dataDictionary.SafeGet<IIntParameterArray>("ReferenceTo");
+            IEnumParameterArray mrkMode = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTypeEnum");
+            IIntParameter mrkSelected = _dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
+            IIntParameterArray mrkReferenceTo = _dataDictionary.SafeGet<IIntParameterArray>("ReferenceTo");
             // The marker is selected before the searches run, because the trace lookups in the
             // helpers use the selected marker's trace.
             mrkSelected.Value = index;
@@ -116,8 +116,8 @@ namespace BriroDor.Measurements.DDemod
         /// </summary>
         private double FindPeakIndex(SAListValue<float> input, MarkerPeakSearchType type, int currentIndexRequested)
         {
-            IIntParameter mrkSelected = (IIntParameter)_dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
-            IEnumParameterArray mrkSelectedTrace = (IEnumParameterArray)_dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
+            IIntParameter mrkSelected = _dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
+            IEnumParameterArray mrkSelectedTrace = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
             // An empty trace returns position 0 without searching.
             int listCount = ((ListValue)input).Length;
             if (listCount <= 0)
@@ -152,7 +152,7 @@ namespace BriroDor.Measurements.DDemod
             double pointsPerSym = (double)1;
             double indexOffset = 0;
 
-            IIntParameter pointsPerSymbol = (IIntParameter)_dataDictionary.SafeGet<IIntParameter>("PointsPerSymbol");
+            IIntParameter pointsPerSymbol = _dataDictionary.SafeGet<IIntParameter>("PointsPerSymbol");
             switch ((MarkerTrace)mrkSelectedTrace[mrkSelected.Value - 1].Value)
             {
                 case MarkerTrace.MagError:
@@ -297,8 +297,8 @@ namespace BriroDor.Measurements.DDemod
         private double ConvertIndexToMarkerXAbsValue(double index, int traceLength)
         {
             double resultInMarkerXAbs;
-            IIntParameter mrkSelected = (IIntParameter)_dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
-            IEnumParameterArray mrkSelectedTrace = (IEnumParameterArray)_dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
+            IIntParameter mrkSelected = _dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
+            IEnumParameterArray mrkSelectedTrace = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
             
             switch ((MarkerTrace)mrkSelectedTrace[mrkSelected.Value - 1].Value)
             {
@@ -306,16 +306,16 @@ namespace BriroDor.Measurements.DDemod
                     // The RF spectrum span is the info bandwidth around the instrument centre
                     // frequency. The demod spectra below use the demod bandwidth and demod centre
                     // instead.
-                    double bwInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("InfoBandwidth")).Value;
-                    double centerInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
+                    double bwInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("InfoBandwidth").Value;
+                    double centerInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
                     double startFreqInputMkrAbsVal = centerInputMkrAbsVal - bwInputMkrAbsVal / 2;
                     resultInMarkerXAbs = (startFreqInputMkrAbsVal + index * (bwInputMkrAbsVal / (traceLength - 1)));
                     break;
                 case MarkerTrace.IqMeasSpectrum:
                 case MarkerTrace.IqRefSpectrum:
                 case MarkerTrace.EvmSpectrum:
-                    bwInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth")).Value;
-                    startFreqInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodCenterFreq")).Value - bwInputMkrAbsVal / 2;
+                    bwInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth").Value;
+                    startFreqInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodCenterFreq").Value - bwInputMkrAbsVal / 2;
                     resultInMarkerXAbs = (startFreqInputMkrAbsVal + index * (bwInputMkrAbsVal / (traceLength - 1)));
                     break;
                 case MarkerTrace.ChFreqRespAmptd:
@@ -324,23 +324,23 @@ namespace BriroDor.Measurements.DDemod
                     // Channel frequency response traces use the demod bandwidth but the instrument
                     // centre frequency. This must stay consistent with the same pairing in
                     // ConvertMarkerXAbsValueToIndex.
-                    bwInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth")).Value;
-                    startFreqInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value - bwInputMkrAbsVal / 2;
+                    bwInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth").Value;
+                    startFreqInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value - bwInputMkrAbsVal / 2;
                     resultInMarkerXAbs = (startFreqInputMkrAbsVal + index * (bwInputMkrAbsVal / (traceLength - 1)));
                     break;
                 case MarkerTrace.RfEnvelope:
-                    double rangeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResRfEnvelopeTraceLength")).Value;
-                    double startTimeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResRfEnvelopeTraceOffset")).Value;
+                    double rangeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResRfEnvelopeTraceLength").Value;
+                    double startTimeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResRfEnvelopeTraceOffset").Value;
                     resultInMarkerXAbs = (startTimeInputMkrAbsVal + index * (rangeInputMkrAbsVal / (traceLength - 1)));
                     break;
                 case MarkerTrace.SearchTime:
-                    rangeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResSearchTimeTraceLength")).Value;
-                    startTimeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResSearchTimeTraceOffset")).Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResSearchTimeTraceLength").Value;
+                    startTimeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResSearchTimeTraceOffset").Value;
                     resultInMarkerXAbs = (startTimeInputMkrAbsVal + index * (rangeInputMkrAbsVal / (traceLength - 1)));
                     break;
                 case MarkerTrace.Time:
-                    rangeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResTimeTraceLength")).Value;
-                    startTimeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResTimeTraceOffset")).Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResTimeTraceLength").Value;
+                    startTimeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResTimeTraceOffset").Value;
                     resultInMarkerXAbs = (startTimeInputMkrAbsVal + index * (rangeInputMkrAbsVal / (traceLength - 1)));
                     break;
                 default:
@@ -360,14 +360,14 @@ namespace BriroDor.Measurements.DDemod
         private double ConvertMarkerXAbsValueToIndex(double mkrXAbs)
         {
             double mkrIndex;           
-            double centerInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
+            double centerInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
             // This is overwritten with 1 for traces whose x axis is frequency or time, and for
             // non-interpolated I/Q data.
-            int pointPerSymbol = ((IIntParameter)_dataDictionary.SafeGet<IIntParameter>("PointsPerSymbol")).Value;
-            bool interpolation = ((IBooleanParameter)_dataDictionary.SafeGet<IBooleanParameter>("Interpolation")).Value;
-            bool isIqNormState = ((IBooleanParameter)_dataDictionary.SafeGet<IBooleanParameter>("IqNormalizeState")).Value;
-            IIntParameter mrkSelectedParam = (IIntParameter)_dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
-            IEnumParameterArray mrkSelectedTraceEnumArray = (IEnumParameterArray)_dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
+            int pointPerSymbol = _dataDictionary.SafeGet<IIntParameter>("PointsPerSymbol").Value;
+            bool interpolation = _dataDictionary.SafeGet<IBooleanParameter>("Interpolation").Value;
+            bool isIqNormState = _dataDictionary.SafeGet<IBooleanParameter>("IqNormalizeState").Value;
+            IIntParameter mrkSelectedParam = _dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
+            IEnumParameterArray mrkSelectedTraceEnumArray = _dataDictionary.SafeGet<IEnumParameterArray>("MarkerTraceEnum");
             MarkerTrace mrkSelectedTrace = (MarkerTrace)mrkSelectedTraceEnumArray[mrkSelectedParam.Value - 1].Value;
             SAListValue<float> sampledData;
             double rangeInputMkrAbsVal = double.NaN;
@@ -382,14 +382,14 @@ namespace BriroDor.Measurements.DDemod
                     if (interpolation)
                     {
                         sampledData = (isIqNormState == true) ?
-                            ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqNormalizedMeasDataV")).Value
-                           : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqMeasDataV")).Value;
+                            _dataDictionary.SafeGet<SAListParameter<float>>("ResIqNormalizedMeasDataV").Value
+                           : _dataDictionary.SafeGet<SAListParameter<float>>("ResIqMeasDataV").Value;
                     }
                     else
                     {
                         // Without interpolation the I/Q trace holds one decision point per symbol,
                         // so points per symbol is forced to 1.
-                        sampledData = ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqDecisionDataV")).Value;
+                        sampledData = _dataDictionary.SafeGet<SAListParameter<float>>("ResIqDecisionDataV").Value;
                         pointPerSymbol = 1;
                     }
 
@@ -405,12 +405,12 @@ namespace BriroDor.Measurements.DDemod
                     if (interpolation)
                     {
                         sampledData = (isIqNormState == true) ?
-                            ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqNormalziedRefDataV")).Value
-                            : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqRefDataV")).Value;
+                            _dataDictionary.SafeGet<SAListParameter<float>>("ResIqNormalziedRefDataV").Value
+                            : _dataDictionary.SafeGet<SAListParameter<float>>("ResIqRefDataV").Value;
                     }
                     else
                     {
-                        sampledData = ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqDecisionDataV")).Value;
+                        sampledData = _dataDictionary.SafeGet<SAListParameter<float>>("ResIqDecisionDataV").Value;
                         pointPerSymbol = 1;
                     }
 
@@ -420,132 +420,132 @@ namespace BriroDor.Measurements.DDemod
                     break;
                 case MarkerTrace.RfEnvelope:
                     sampledData = 
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqRawDataEnvelopeV")).Value;
-                    rangeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResRfEnvelopeTraceLength")).Value;
-                    startTimeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResRfEnvelopeTraceOffset")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResIqRawDataEnvelopeV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResRfEnvelopeTraceLength").Value;
+                    startTimeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResRfEnvelopeTraceOffset").Value;
                     pointPerSymbol = 1;
                     break;                               
                 case MarkerTrace.SearchTime:
                     sampledData = 
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqSearchTimeDataEnvelopeV")).Value;
-                    rangeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResSearchTimeTraceLength")).Value;
-                    startTimeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResSearchTimeTraceOffset")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResIqSearchTimeDataEnvelopeV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResSearchTimeTraceLength").Value;
+                    startTimeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResSearchTimeTraceOffset").Value;
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.Time:
                     sampledData =
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqTimeDataEnvelopeV")).Value;
-                    rangeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResTimeTraceLength")).Value;
-                    startTimeInputMkrAbsVal = ((ITimeParameter)_dataDictionary.SafeGet<ITimeParameter>("ResTimeTraceOffset")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResIqTimeDataEnvelopeV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResTimeTraceLength").Value;
+                    startTimeInputMkrAbsVal = _dataDictionary.SafeGet<ITimeParameter>("ResTimeTraceOffset").Value;
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.RfSpectrum:
-                    sampledData = ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqRawDataSpectrumV")).Value;
-                    rangeInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("InfoBandwidth")).Value;
+                    sampledData = _dataDictionary.SafeGet<SAListParameter<float>>("ResIqRawDataSpectrumV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("InfoBandwidth").Value;
                     startTimeInputMkrAbsVal = (centerInputMkrAbsVal - rangeInputMkrAbsVal / 2);
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.EVM:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResEvmV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResSymbolErrorV")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResEvmV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResSymbolErrorV").Value;
 
                     rangeInputMkrAbsVal = ((ListValue)sampledData).Length - 1;
                     startTimeInputMkrAbsVal = 0.0;
                     break;
                 case MarkerTrace.MagError:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResMagErrV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResMagErrAbsV")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResMagErrV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResMagErrAbsV").Value;
 
                     rangeInputMkrAbsVal = ((ListValue)sampledData).Length - 1;
                     startTimeInputMkrAbsVal = 0.0;
                     break;
                 case MarkerTrace.PhaseError:
-                    sampledData = ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResPhaseErrV")).Value;
+                    sampledData = _dataDictionary.SafeGet<SAListParameter<float>>("ResPhaseErrV").Value;
                     rangeInputMkrAbsVal = ((ListValue)sampledData).Length - 1;
                     startTimeInputMkrAbsVal = 0.0;
                     break;                    
                 case MarkerTrace.IMeasEyeDiagram:   //  goes trough
                 case MarkerTrace.IMeasTime:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResINormalizedMeasDataV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIMeasDataV")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResINormalizedMeasDataV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResIMeasDataV").Value;
                     rangeInputMkrAbsVal = ((ListValue)sampledData).Length - 1;
                     startTimeInputMkrAbsVal = 0.0;
                     break;
                 case MarkerTrace.QMeasEyeDiagram:   //  goes trough
                 case MarkerTrace.QMeasTime:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResQNormalizedMeasDataV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResQMeasDataV")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResQNormalizedMeasDataV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResQMeasDataV").Value;
                     rangeInputMkrAbsVal = ((ListValue)sampledData).Length - 1;
                     startTimeInputMkrAbsVal = 0.0;
                     break;
                 case MarkerTrace.IRefEyeDiagram://  goes trough
                 case MarkerTrace.IRefTime:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResINormalizedRefDataV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIRefDataV")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResINormalizedRefDataV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResIRefDataV").Value;
                     rangeInputMkrAbsVal = ((ListValue)sampledData).Length - 1;
                     startTimeInputMkrAbsVal = 0.0;
                     break;
                 case MarkerTrace.QRefEyeDiagram://  goes trough
                 case MarkerTrace.QRefTime:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResQNormalizedRefDataV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResQRefDataV")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResQNormalizedRefDataV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResQRefDataV").Value;
                     rangeInputMkrAbsVal = ((ListValue)sampledData).Length - 1;
                     startTimeInputMkrAbsVal = 0.0;
                     break;
                 case MarkerTrace.IqMeasSpectrum:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResNormalizedIqMeasDataSpectrumV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqMeasDataSpectrumV")).Value;
-                    rangeInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResNormalizedIqMeasDataSpectrumV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResIqMeasDataSpectrumV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth").Value;
                     startTimeInputMkrAbsVal = 
-                        ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodCenterFreq")).Value - rangeInputMkrAbsVal / 2;
+                        _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodCenterFreq").Value - rangeInputMkrAbsVal / 2;
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.IqRefSpectrum:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResNormalizedIqRefDataSpectrumV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResIqRefDataSpectrumV")).Value;
-                    rangeInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResNormalizedIqRefDataSpectrumV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResIqRefDataSpectrumV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth").Value;
                     startTimeInputMkrAbsVal = 
-                        ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodCenterFreq")).Value - rangeInputMkrAbsVal / 2;
+                        _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodCenterFreq").Value - rangeInputMkrAbsVal / 2;
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.EvmSpectrum:
                     sampledData = (isIqNormState == true) ?
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResNormalizedEvmSpectrumV")).Value
-                        : ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResEvmSpectrumV")).Value;
-                    rangeInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResNormalizedEvmSpectrumV").Value
+                        : _dataDictionary.SafeGet<SAListParameter<float>>("ResEvmSpectrumV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth").Value;
                     startTimeInputMkrAbsVal = 
-                        ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodCenterFreq")).Value - rangeInputMkrAbsVal / 2;
+                        _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodCenterFreq").Value - rangeInputMkrAbsVal / 2;
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.ChFreqRespAmptd:                    
-                    sampledData = ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResAmptdVsFreqV")).Value;
-                    rangeInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth")).Value;
+                    sampledData = _dataDictionary.SafeGet<SAListParameter<float>>("ResAmptdVsFreqV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth").Value;
                     startTimeInputMkrAbsVal = centerInputMkrAbsVal - rangeInputMkrAbsVal / 2;
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.ChFreqRespPhase:
-                    sampledData = ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResPhaseVsFreqV")).Value;
-                    rangeInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth")).Value;
+                    sampledData = _dataDictionary.SafeGet<SAListParameter<float>>("ResPhaseVsFreqV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth").Value;
                     startTimeInputMkrAbsVal = centerInputMkrAbsVal - rangeInputMkrAbsVal / 2;
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.ChFreqRespGroupDelay:
-                    sampledData = ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResGroupDelayVsFreqV")).Value;
-                    rangeInputMkrAbsVal = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth")).Value;
+                    sampledData = _dataDictionary.SafeGet<SAListParameter<float>>("ResGroupDelayVsFreqV").Value;
+                    rangeInputMkrAbsVal = _dataDictionary.SafeGet<IFrequencyParameter>("ResDemodBandwidth").Value;
                     startTimeInputMkrAbsVal = centerInputMkrAbsVal - rangeInputMkrAbsVal / 2;
                     pointPerSymbol = 1;
                     break;
                 case MarkerTrace.EqImpulse:
                     sampledData = 
-                        ((SAListParameter<float>)_dataDictionary.SafeGet<SAListParameter<float>>("ResEqImpulseResponseV")).Value;
+                        _dataDictionary.SafeGet<SAListParameter<float>>("ResEqImpulseResponseV").Value;
                     rangeInputMkrAbsVal = ((ListValue)sampledData).Length - 1;
                     // The start of -(length - 1) / 2 undoes the centring offset in FindPeakIndex.
                     // For example, with 81 points, x = 5 and 4 points per symbol, index = 20 + 40
