@@ -123,20 +123,20 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
                 {
                     case 0:
                         {
-                            IStringParameter para = (IStringParameter)m_data.SafeGet<IStringParameter>("DiviPreVitBer");
+                            IStringParameter para = m_data.SafeGet<IStringParameter>("DiviPreVitBer");
                             para.Value = sbuf;
                             break;
                         }
                     case 1:
                         {
-                            IStringParameter para = (IStringParameter)m_data.SafeGet<IStringParameter>("DiviPreRsBer");
+                            IStringParameter para = m_data.SafeGet<IStringParameter>("DiviPreRsBer");
                             para.Value = sbuf;
                             break;
 
                         }
                     case 2:
                         {
-                            IStringParameter para = (IStringParameter)m_data.SafeGet<IStringParameter>("DiviPostRsBer");
+                            IStringParameter para = m_data.SafeGet<IStringParameter>("DiviPostRsBer");
                             para.Value = sbuf;                            
                             break;
 
