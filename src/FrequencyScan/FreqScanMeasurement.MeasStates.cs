@@ -471,7 +471,7 @@ namespace BriroDor.Measurements.FrequencyScan
                         ProcessStatusBits(_monSpecEngine.StatusBits, _statusBitsManager);
                         // The preselector is tuned to the same center frequency that the engine is
                         // measuring.
-                        _monSpecEngine.CenterFrequency = ((IFrequencyParameter)base.DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
+                        _monSpecEngine.CenterFrequency = base.DataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
                         _monSpecEngine.RFPresel_FilterTuningFrequency = _monSpecEngine.CenterFrequency;
                         SetupAnalogDemod();
                         bool isOverload = GetMeterResultFromMonSpecEng();
