@@ -186,7 +186,7 @@ namespace BriroDor.Measurements.FrequencyScan
             m_msgService = InstrumentServiceProvider.GetService<IMessageService>();
             // The platform database supplies every frequency limit used here. A missing key or a
             // wrongly typed value throws on the unboxing casts below.
-            m_platform = (Hashtable)m_data.SafeGet<Hashtable>("PlatformDatabase");
+            m_platform = m_data.SafeGet<Hashtable>("PlatformDatabase");
 
             double stopDefaultNominal = (double)m_platform["StopDefaultNominal"];
             // Range 6 stops at 18 GHz or at the platform's nominal default stop, whichever is
@@ -758,11 +758,11 @@ namespace BriroDor.Measurements.FrequencyScan
 
         private void SetFeedInput(int range, RFInput si)
         {
-            IBooleanParameter isScanStopped = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>(NameStrings.IsScanStopped);
-            IBooleanParameter isFMStopped = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>(NameStrings.IsFMStopped);
-            IBooleanParameter isRemeasStopped = (IBooleanParameter)m_data.SafeGet<IBooleanParameter>(NameStrings.IsRemeasStopped);
-            IIntParameter rangeNumberStateOn = (IIntParameter)m_data.SafeGet<IIntParameter>(NameStrings.RangeNumberStateOn);
-            IEnumParameter scanSequence = (IEnumParameter)m_data.SafeGet<IEnumParameter>(NameStrings.ScanSequence);
+            IBooleanParameter isScanStopped = m_data.SafeGet<IBooleanParameter>(NameStrings.IsScanStopped);
+            IBooleanParameter isFMStopped = m_data.SafeGet<IBooleanParameter>(NameStrings.IsFMStopped);
+            IBooleanParameter isRemeasStopped = m_data.SafeGet<IBooleanParameter>(NameStrings.IsRemeasStopped);
+            IIntParameter rangeNumberStateOn = m_data.SafeGet<IIntParameter>(NameStrings.RangeNumberStateOn);
+            IEnumParameter scanSequence = m_data.SafeGet<IEnumParameter>(NameStrings.ScanSequence);
 
             // Changing the input is refused while a stepped scan runs over more than one active
             // range, and also while final measurement or remeasurement runs.
@@ -1010,7 +1010,7 @@ namespace BriroDor.Measurements.FrequencyScan
             IEnumParameter saemcstandard = m_data.SafeGet<IEnumParameter>("SA Range EMC Standard");
             IAmplitudeParameter saamp = m_data.SafeGet<IAmplitudeParameter>("SA Range Ref Level");
             EmcStandard emcState = (EmcStandard)m_data.SafeGet<IEnumParameter>(Names.EmcStandard).Value;
-            IAmplitudeParameter refLvl = (IAmplitudeParameter)m_data.SafeGet<IAmplitudeParameter>("ReferenceLevel");
+            IAmplitudeParameter refLvl = m_data.SafeGet<IAmplitudeParameter>("ReferenceLevel");
 
             // The SA-side parameters take a snapshot of this range's values. The EMC standard and
             // reference level come from the current global settings, not from the range.
