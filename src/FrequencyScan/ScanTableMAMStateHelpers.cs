@@ -298,7 +298,7 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             double[] cispr3dbTable;
             //table entry depend on what EMI detector is currently being used
-            Hashtable platformDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable platformDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             if (CheckNoOtherEmiOrPeakDetectorActive(data, DetectorMAM.PEAK, detIndex))
             {
                 cispr3dbTable = (double[])platformDatabase["RbwCisprPeak3dbTable"];
@@ -325,7 +325,7 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             double[] cispr3dbTable;
             //table entry depend on what EMI detector is currently being used
-            Hashtable platformDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable platformDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             if (CheckIsDetectorActive(data, DetectorMAM.CisprQuasiPeakQPA, detIndex))
             {
                 cispr3dbTable = (double[])platformDatabase["RbwCisprPeak3dbTable"];
@@ -351,7 +351,7 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             double[] cispr3dbTable;
             //table entry depend on what EMI detector is currently being used
-            Hashtable platformDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable platformDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             if (CheckNoOtherEmiOrPeakDetectorActive(data, DetectorMAM.PEAK, detIndex))
             {
                 cispr3dbTable = (double[])platformDatabase["RbwCisprPeak3dbTable"];
