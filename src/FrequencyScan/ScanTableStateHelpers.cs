@@ -314,7 +314,7 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             double[] cispr3dbTable;
             //table entry depend on what EMI detector is currently being used
-            Hashtable platformDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable platformDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             if (CheckNoOtherEmiOrPeakDetectorActive(data, Detector.Peak))
             {
                 cispr3dbTable = (double[])platformDatabase["RbwCisprPeak3dbTable"];
@@ -340,7 +340,7 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             double[] cispr3dbTable;
             //table entry depend on what EMI detector is currently being used
-            Hashtable platformDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable platformDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             if (CheckIsDetectorActive(data, Detector.QuasiPeak))
             {
                 cispr3dbTable = (double[])platformDatabase["RbwCisprPeak3dbTable"];
@@ -365,7 +365,7 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             double[] cispr3dbTable;
             //table entry depend on what EMI detector is currently being used
-            Hashtable platformDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable platformDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             if (CheckNoOtherEmiOrPeakDetectorActive(data, Detector.Peak))
             {
                 cispr3dbTable = (double[])platformDatabase["RbwCisprPeak3dbTable"];
