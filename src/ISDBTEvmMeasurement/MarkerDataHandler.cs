@@ -571,7 +571,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
             // Which MER trace is read depends on YScaleType: slot 3 for MER, slot 21 otherwise.
             // GetResultTraceIndex uses the same rule, so the peak search and the readout look at
             // the same trace.
-            SAListParameter<float> resultMER = ((IEnumParameter)this._dataDictionary.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(ScaleType.MER) ? resultNode[3] : resultNode[21]; // result value depeded on YScaleType. if MER ; tag_MER selection else tag_EVM_dB selection
+            SAListParameter<float> resultMER = this._dataDictionary.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.MER) ? resultNode[3] : resultNode[21]; // result value depeded on YScaleType. if MER ; tag_MER selection else tag_EVM_dB selection
             SAListParameter<float> resultAmp = resultNode[4];
             SAListParameter<float> resultPhase = resultNode[5];
             SAListParameter<float> resultGD = resultNode[6];
@@ -1081,7 +1081,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
             }
             else if (markerTrace == (int)MarkerTrace.MERVsCarr)
             {
-                resultIndex = ((IEnumParameter)this._dataDictionary.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(ScaleType.MER) ? 3 : 21;
+                resultIndex = this._dataDictionary.SafeGet<IEnumParameter>("YScaleType").Value.Equals(ScaleType.MER) ? 3 : 21;
             }
             else if (markerTrace == (int)MarkerTrace.AmpVsCarr)
             {
