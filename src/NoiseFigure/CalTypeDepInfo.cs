@@ -20,8 +20,8 @@ namespace BriroDor.Measurements.NoiseFigure
         public CalTypeDepInfo(IDataDictionary info)
             : base(info[NameStrings.CalibrationType], info, sups)
         {
-            m_SystemDownconv = (IBooleanParameter)_data.SafeGet<IBooleanParameter>("SysDownConv");
-            m_CalType = (IEnumParameter)_data.SafeGet<IEnumParameter>(NameStrings.CalibrationType);
+            m_SystemDownconv = _data.SafeGet<IBooleanParameter>("SysDownConv");
+            m_CalType = _data.SafeGet<IEnumParameter>(NameStrings.CalibrationType);
         }
 
         public override void Adjust()
