@@ -137,7 +137,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			//==========
 			// Check for insufficient data
 			//==========
-			var PlatformDatabase = (Hashtable)m_data.SafeGet<Hashtable>("PlatformDatabase");
+			var PlatformDatabase = m_data.SafeGet<Hashtable>("PlatformDatabase");
 			// Both bits are cleared up front, so a bit set by an earlier run does not linger. They
 			// are cleared again at the end only if no check in this run set them.
 			m_messageService.ClearStatusBit(StatusQuestionableIntegrity.InsufficientData);
