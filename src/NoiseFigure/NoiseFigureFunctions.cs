@@ -1185,7 +1185,7 @@ namespace BriroDor.Measurements.NoiseFigure
             // 64000 / 4e6 = 16 ms.
             double sweepTime = 64000 / rbw.Value;
 
-            Hashtable hashInstrumentDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable hashInstrumentDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             InstrumentNoiseFigureDatabase nfDatabase = (InstrumentNoiseFigureDatabase)hashInstrumentDatabase[InstrumentPlatformDatabaseKey.InstrumentNoiseFigureData];
 
             // An RF preselector or RF input power ranging returns the unquantized time, before any
@@ -1361,7 +1361,7 @@ namespace BriroDor.Measurements.NoiseFigure
         {
             bool isPreampFullRange = false;
 
-            Hashtable hashInstrumentDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable hashInstrumentDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
 
             double preampMaxFreq = 0;
             if (hashInstrumentDatabase[InstrumentPlatformDatabaseKey.PreampMaxFreq] != null)
@@ -1397,7 +1397,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
         static public bool IsPreampExist(IDataDictionary data)
         {
-           Hashtable hashInstrumentDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+           Hashtable hashInstrumentDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
            // Unlike IsPreampFullRange, this method has no null check. A missing PreampMaxFreq
            // entry makes the unboxing cast throw.
            double preampMaxFreq = (double)hashInstrumentDatabase[InstrumentPlatformDatabaseKey.PreampMaxFreq];
@@ -1407,7 +1407,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
         static public bool IsRFPreselExist(IDataDictionary data)
         {
-            Hashtable hashInstrumentDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable hashInstrumentDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
 
             // The Contains check comes first so that a missing key returns false instead of
             // failing the bool cast.
@@ -1672,7 +1672,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
         static public int GetAttenuationStepSize(IDataDictionary data)
         {
-            Hashtable hashInstrumentDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable hashInstrumentDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             // MechAttenStepSize is compared as a boxed double. Only a value that equals 2.0 as a
             // double yields the 4 dB step.
             object atteunateionStepData = hashInstrumentDatabase["MechAttenStepSize"];
@@ -1765,7 +1765,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
         static public bool IsNfa(IDataDictionary data)
         {
-            Hashtable hashInstrumentDatabase = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable hashInstrumentDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
             // ContainsKey is checked before the bool cast, so a platform without the key counts as
             // not an NFA.
             return (hashInstrumentDatabase.ContainsKey(NameStrings.IsNFA) && ((bool)hashInstrumentDatabase[NameStrings.IsNFA]));
