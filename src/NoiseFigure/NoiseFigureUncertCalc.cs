@@ -113,7 +113,7 @@ namespace BriroDor.Measurements.NoiseFigure
         public void Update(double freq)
         {
             // if marker is dirty, set to NaN
-            IBooleanParameter dirtyMarker = (IBooleanParameter)m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
+            IBooleanParameter dirtyMarker = m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
             // A dirty marker means the results no longer match the current state, so NF and Gain
             // are set to NaN and the rest of the lookup is skipped.
             if ((bool)dirtyMarker.Value)
