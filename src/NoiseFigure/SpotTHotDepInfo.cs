@@ -21,8 +21,8 @@ namespace BriroDor.Measurements.NoiseFigure
         public SpotTHotDepInfo(IDataDictionary info)
             : base(info[NameStrings.SpotTHot], info, sups)
         {
-            m_ENRMode = (IEnumParameter)_data.SafeGet<IEnumParameter>(NameStrings.ENRMode);
-            m_SpotState = (IEnumParameter)_data.SafeGet<IEnumParameter>(NameStrings.SpotENRMode);
+            m_ENRMode = _data.SafeGet<IEnumParameter>(NameStrings.ENRMode);
+            m_SpotState = _data.SafeGet<IEnumParameter>(NameStrings.SpotENRMode);
             m_SpotThot = _data.SafeGet<ITemperatureParameter>(NameStrings.SpotTHot);
         }
 
