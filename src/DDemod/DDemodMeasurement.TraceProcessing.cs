@@ -640,8 +640,7 @@ namespace BriroDor.Measurements.DDemod
 
 		public bool GetStatusForUpdate()
 		{
-			bool isStartedForUpdate = _statusForUpdate;
-			return isStartedForUpdate;
+			return _statusForUpdate;
 		}
 
 		public void StoreRawdataToCaptureBuffer()
