@@ -845,8 +845,7 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             // The minimum attenuation is 10 dB when the meter minimum-attenuation setting is on,
             // and 0 dB otherwise.
-            double minAtten = _meterMinAtten.Value ? 10d : 0;
-            return minAtten;
+            return _meterMinAtten.Value ? 10d : 0;
         }
 
         private void SaveAverageCounter()
