@@ -70,8 +70,7 @@ namespace BriroDor.Measurements.FrequencyScan
             }
 
             // The result is converted back to a per-point time after quantization.
-            double result = SweepTimeRule.CalcQuantizedSweepTime(ST_Raw_Num_Quant, m_pts.Value, m_span.Value) / (m_pts.Value - 1);
-            return result;
+            return SweepTimeRule.CalcQuantizedSweepTime(ST_Raw_Num_Quant, m_pts.Value, m_span.Value) / (m_pts.Value - 1);
         }
     }
 }
