@@ -263,8 +263,7 @@ namespace BriroDor.Measurements.NoiseFigure
             EnumParameter eParam = new EnumParameter(eData);
             ScpiNumericParameter YAxisParam = new ScpiNumericParameter(YAxisData);
 
-            ScpiCommand command = new ScpiCommand(new ScpiParameter[] { eParam, YAxisParam }, accept);
-            return command;
+            return new ScpiCommand(new ScpiParameter[] { eParam, YAxisParam }, accept);
         }
 
         /// <summary>
@@ -282,8 +281,7 @@ namespace BriroDor.Measurements.NoiseFigure
             EnumParameter eParam = new EnumParameter(eData);
             ScpiNumericParameter YAxisParam = new ScpiNumericParameter(YAxisData);
 
-            ScpiQuery command = new ScpiQuery(new ScpiParameter[] { eParam }, reply, new ScpiParameter[] { YAxisParam });
-            return command;
+            return new ScpiQuery(new ScpiParameter[] { eParam }, reply, new ScpiParameter[] { YAxisParam });
         }
 
         #endregion
