@@ -35,8 +35,7 @@ namespace BriroDor.Measurements.NoiseFigure
             // Returns the number of entries in the user frequency list, which is 0 when the list
             // is empty.
             IListParameter freqList = m_Data.SafeGet<IListParameter>(NameStrings.UserFrequencyList);
-            int count = freqList.Value.Length;
-            return count;
+            return freqList.Value.Length;
         }
 
     }
