@@ -193,8 +193,7 @@ namespace BriroDor.Measurements.NoiseFigure
         {
             int limitIndex = limitNum - 1;
             IListParameterArray x = m_Data.SafeGet<IListParameterArray>("LimitX");
-            int count = x[limitIndex].Value.Length;
-            return count;
+            return x[limitIndex].Value.Length;
         }
 
 
