@@ -51,8 +51,7 @@ namespace BriroDor.Measurements.NoiseFigure
                 return 1.0;
             }
             Dictionary<NoiseFigureEnums.UncertCalcSpecStyle, double> styleTable = _table[dist];
-            double factor = styleTable[specStyle];
-            return factor;
+            return styleTable[specStyle];
         }
     }
 }
