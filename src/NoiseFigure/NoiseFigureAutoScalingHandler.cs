@@ -501,8 +501,7 @@ namespace BriroDor.Measurements.NoiseFigure
             // For (12 + 2) / 2 = 7 and exponent part 1: floor(7.5) = 7.
             double Statistic = (maxTraceValue + minTraceValue) / 2.0;
             double quote = (Statistic) / (exponentPart) + 0.5;
-            double result = Math.Floor(quote) * exponentPart;
-            return result;
+            return Math.Floor(quote) * exponentPart;
         }
 
         /// <summary>
