@@ -316,8 +316,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetUncorrectedNFIGArray()
@@ -337,8 +336,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetCorrectedNFACArray()
@@ -359,8 +357,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetUncorrectedNFACArray()
@@ -381,8 +378,7 @@ namespace BriroDor.Measurements.NoiseFigure
 
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetCorrectedGAINArray()
@@ -402,8 +398,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetUncorrectedYFACArray()
@@ -423,8 +418,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetCorrectedTEFFArray()
@@ -444,8 +438,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetUncorrectedTEFFArray()
@@ -465,8 +458,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetCorrectedPHOTArray()
@@ -486,8 +478,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetUncorrectedPHOTArray()
@@ -507,8 +498,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetCorrectedPCOLArray()
@@ -528,8 +518,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue GetUncorrectedPCOLArray()
@@ -549,8 +538,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         /// <summary>
@@ -572,8 +560,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][1];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchUncorrectedNFIGScalar()
@@ -591,8 +578,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][8];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchCorrectedNFACScalar()
@@ -610,8 +596,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][2];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchUncorrectedNFACScalar()
@@ -629,8 +614,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][9];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchCorrectedGAINScalar()
@@ -648,8 +632,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][3];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchUncorrectedYFACScalar()
@@ -667,8 +650,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][11];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchCorrectedTEFFScalar()
@@ -686,8 +668,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][5];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchUncorrectedTEFFScalar()
@@ -705,8 +686,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][12];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchCorrectedPHOTScalar()
@@ -724,8 +704,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][6];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchUncorrectedPHOTScalar()
@@ -743,8 +722,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][13];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchCorrectedPCOLScalar()
@@ -762,8 +740,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][7];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         public ListValue FetchUncorrectedPCOLScalar()
@@ -781,8 +758,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     arrayToPassBack[0] = m_TotalResultsArray[m_TotalResultsArray.Length - 1][14];
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         /// <summary>
@@ -790,8 +766,7 @@ namespace BriroDor.Measurements.NoiseFigure
         /// </summary>
         public ListValue GetMeterNfigArray()
         {
-            ListValue listToPassBack = new ListValue(m_StripChartResults);
-            return listToPassBack;
+            return new ListValue(m_StripChartResults);
         }
 
         /// <summary>
@@ -858,8 +833,7 @@ namespace BriroDor.Measurements.NoiseFigure
                     }
                 }
             }
-            ListValue listToPassBack = new ListValue(arrayToPassBack);
-            return listToPassBack;
+            return new ListValue(arrayToPassBack);
         }
 
         /// <summary>
