@@ -244,8 +244,7 @@ namespace BriroDor.Measurements.NoiseFigure
 			r5 = dBtolinear(z);
 			s1 = square(r1 - 1) + square(r2 - 1) + square(r3 - 1) + square(r4 - 1) + square(r5 - 1);
 			rsum = Math.Sqrt(s1);
-			double d = 10 * Math.Log10(rsum + 1);
-			return d;
+			return 10 * Math.Log10(rsum + 1);
 		}
 
 		private double square(double value)
