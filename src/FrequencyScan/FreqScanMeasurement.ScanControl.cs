@@ -809,8 +809,8 @@ namespace BriroDor.Measurements.FrequencyScan
 			
 			// The holder point counts are reset to a fixed 16167 until the scan table is applied
 			// again.
-			_resultTraceHolder.ValidTotalNumberOfPoints = 16167;
-			_resultTraceHolder.TotalNumberOfPoints = 16167;
+			_resultTraceHolder.ValidTotalNumberOfPoints = DEFAULT_POINT;
+			_resultTraceHolder.TotalNumberOfPoints = DEFAULT_POINT;
 			_resultTraceHolder.TraceState = null;
 
 			ResultDrawn = false;

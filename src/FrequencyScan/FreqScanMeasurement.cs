@@ -426,7 +426,7 @@ namespace BriroDor.Measurements.FrequencyScan
 
 			// Only the first entry holds a point count at start; the other two stay zero. The
 			// value matches the result trace holder's point counts set below, so keep them equal.
-			_validNumberOfPoints = new int[] { 16167, 0, 0 };
+			_validNumberOfPoints = new int[] { DEFAULT_POINT, 0, 0 };
 
 			_diagParamGroup = new ParamGroupDiagAcq(ScpiName);
 			_diagParamGroup.ConnectScpi(ScpiExtender);
@@ -437,8 +437,8 @@ namespace BriroDor.Measurements.FrequencyScan
 
 			// Valid and total point counts start equal, so the whole trace buffer counts as valid
 			// before any scan data arrives.
-			_resultTraceHolder.ValidTotalNumberOfPoints = 16167;
-			_resultTraceHolder.TotalNumberOfPoints = 16167;
+			_resultTraceHolder.ValidTotalNumberOfPoints = DEFAULT_POINT;
+			_resultTraceHolder.TotalNumberOfPoints = DEFAULT_POINT;
 
 			// The state machine starts out neither sweeping nor measuring until a scan is actually
 			// started.
