@@ -245,13 +245,13 @@ namespace BriroDor.Measurements.DDemod
             //to choose an appropriate IFBW.  The FFT length cannot exceed 4M since that is the size of the Phy window and 
             //MAC does not chop up the acq into segments.  For arbitrary sample rates Acq collects 1sec independant
             //of the actual sample rate (since ARB does not have a specific samplerate)
-            if (numberSamples > 4000000)
+            if (numberSamples > MaxNumberOfAcqPoints)
             {
                 _messageService.PostErrorMsg((Keysight.Ccl.Api.ScpiStatusNumber)(-225), "Memory limit caused Data Acquisition to be truncated");
                 // Caps the acquisition at 4,000,000 samples, minus 2, multiplied by the sample
                 // interval from IFBwUtilities. Despite its name, maxNumSamples holds a time in
                 // seconds from this line on.
-                double maxNumSamples = (4000000 - 2) * sampleInterval; //4M is the max number of time samples supported by physics window. -2 is due to floor function in PhyAnalyzer.cs causing div by zero in FftLengthEstimator
+                double maxNumSamples = (MaxNumberOfAcqPoints - 2) * sampleInterval; //4M is the max number of time samples supported by physics window. -2 is due to floor function in PhyAnalyzer.cs causing div by zero in FftLengthEstimator
 
                 // Subtracts the hardware settling time so that settling plus the usable capture
                 // still fit inside the sample limit.
