@@ -27,8 +27,8 @@ namespace BriroDor.Measurements.FrequencyScan
 		protected override double GetPreselectorCenteringFrequency()
 		{
 			// Check if maximum display detector bar is active. If it's active, check if the selected marker is off the screen (not within Start/Stop freqs).
-			if ((bool)_state.SafeGet<IBooleanParameter>("MAMActive").Value || 
-				!(bool)_state.SafeGet<IBooleanParameter>(NameStrings.DetecteorBarOn).Value ||
+			if (_state.SafeGet<IBooleanParameter>("MAMActive").Value || 
+				!_state.SafeGet<IBooleanParameter>(NameStrings.DetecteorBarOn).Value ||
 				((ViewMode)_state.SafeGet<IEnumParameter>(NameStrings.ViewMode).Value == ViewMode.Span))  // for SPAN VM we always return MKR value.
 			{
 				// Marker numbers start at 1 while the arrays start at 0, hence the - 1 below.
