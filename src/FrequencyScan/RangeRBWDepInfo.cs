@@ -394,7 +394,7 @@ namespace BriroDor.Measurements.FrequencyScan
                     m_rangeStepMode.Enabled = false;
                 }
 
-                if ((bool)m_rangeStepMode.Value == true)
+                if (m_rangeStepMode.Value == true)
                 {
                     if ((RangeAutoStepMode)m_rangeAutoStepRules.Value == RangeAutoStepMode.Rbw)
                     {
