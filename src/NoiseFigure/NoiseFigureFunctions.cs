@@ -1347,7 +1347,7 @@ namespace BriroDor.Measurements.NoiseFigure
         {
             IEnumParameter dutType = data.SafeGet<IEnumParameter>(NameStrings.DUT);
             DUTTypes aType = (DUTTypes)dutType.Value;
-            bool systemDownConvertor = (bool)data.SafeGet<IBooleanParameter>(NameStrings.SysDownConv).Value;
+            bool systemDownConvertor = data.SafeGet<IBooleanParameter>(NameStrings.SysDownConv).Value;
             if ((aType == DUTTypes.Amplifier) && (systemDownConvertor == true))
             {
                 return true;
