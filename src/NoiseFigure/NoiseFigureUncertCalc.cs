@@ -116,7 +116,7 @@ namespace BriroDor.Measurements.NoiseFigure
             IBooleanParameter dirtyMarker = m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
             // A dirty marker means the results no longer match the current state, so NF and Gain
             // are set to NaN and the rest of the lookup is skipped.
-            if ((bool)dirtyMarker.Value)
+            if (dirtyMarker.Value)
             {
                 // Each write is bracketed by Enabled true and back to false, so the parameter is
                 // left read-only for the user while the code can still set it. The same pattern
