@@ -249,19 +249,19 @@ namespace BriroDor.Measurements.DDemod
             {
                 _messageService.PostErrorMsg((Keysight.Ccl.Api.ScpiStatusNumber)(-225), "Memory limit caused Data Acquisition to be truncated");
                 // Caps the acquisition at 4,000,000 samples, minus 2, multiplied by the sample
-                // interval from IFBwUtilities. Despite its name, maxNumSamples holds a time in
+                // interval from IFBwUtilities. maxAcqTime holds this time in
                 // seconds from this line on.
-                double maxNumSamples = (MaxNumberOfAcqPoints - 2) * sampleInterval; //4M is the max number of time samples supported by physics window. -2 is due to floor function in PhyAnalyzer.cs causing div by zero in FftLengthEstimator
+                double maxAcqTime = (MaxNumberOfAcqPoints - 2) * sampleInterval; //4M is the max number of time samples supported by physics window. -2 is due to floor function in PhyAnalyzer.cs causing div by zero in FftLengthEstimator
 
                 // Subtracts the hardware settling time so that settling plus the usable capture
                 // still fit inside the sample limit.
-                maxNumSamples -= _macMeas.HwSettlingTime;
+                maxAcqTime -= _macMeas.HwSettlingTime;
 
-                _macMeas.AcquisitionTime = maxNumSamples;
+                _macMeas.AcquisitionTime = maxAcqTime;
                 
                 // Shrinks the measurement interval or the burst search length so the next setup
                 // does not ask for more than the truncated acquisition time.
-                UpdateAcqRequestParameters(maxNumSamples);
+                UpdateAcqRequestParameters(maxAcqTime);
 
                 // Zeroes SampleTime and sets IFBW again from the info bandwidth, so the MAC works
                 // out its sampling from the bandwidth and the shortened acquisition time.
@@ -283,7 +283,7 @@ namespace BriroDor.Measurements.DDemod
                         // Record count equals truncated time times sample rate. For example, 0.5 s
                         // at 8 MHz gives 4,000,000 records, and Floor makes it a whole number for
                         // the accumulation period.
-                        double numAnalyzerRecords = maxNumSamples * sampleRate;
+                        double numAnalyzerRecords = maxAcqTime * sampleRate;
                         int analyzerRecordsPerAccum = (int)Math.Floor(numAnalyzerRecords);
                         _macMeas.AccumulationPeriod = analyzerRecordsPerAccum; ;
                     }
