@@ -648,10 +648,10 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                                     LB_InterLenthCurrResult.Value = "---";
                                 break;
                         }
-                        // Despite its name, lc_num_seg holds w50-w53, which is the layer B current
+                        // lb_num_seg holds w50-w53, which is the layer B current
                         // segment count. Auto-detect reads it below as layer B's length.
-                        String lc_num_seg = ChangeValueToString(TmccbitsM, 50, 53); //Layer B Number of Segment for current frame (w50-w53)
-                        switch (lc_num_seg)
+                        String lb_num_seg = ChangeValueToString(TmccbitsM, 50, 53); //Layer B Number of Segment for current frame (w50-w53)
+                        switch (lb_num_seg)
                         {
                             case "0000":
                                 LB_NumSegCurrResult.Value = "Reserved";
@@ -1794,7 +1794,7 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
                                     }
                                     break;
                             }
-                            switch (lc_num_seg)
+                            switch (lb_num_seg)
                             {
                                 case "0001":
                                     LayerBLen.Value = 1;
