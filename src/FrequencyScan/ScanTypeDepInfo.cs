@@ -165,8 +165,7 @@ namespace BriroDor.Measurements.FrequencyScan
         private void StepRulesEnableToogle()
         {
             string scanTypeError = m_resources.GetMessage("EMIReceiver.FunctionNotAvailableInTimeDomain");
-            // Despite its name, this is true for every scan type except time domain.
-            bool timeDomainScan = (ScanType)m_scanType.Value == ScanType.TimeDomain ? false : true;
+            bool nonTimeDomainScan = (ScanType)m_scanType.Value == ScanType.TimeDomain ? false : true;
             int PPIndex;
 
             #region Step rules
@@ -174,9 +173,9 @@ namespace BriroDor.Measurements.FrequencyScan
             {
                 // In a time-domain scan each range is pinned to the RBW-ratio step rule and
                 // points-per-RBW is disabled; the Time block further down sets its value.
-                if (!timeDomainScan)
+                if (!nonTimeDomainScan)
                 {
-                    m_rangePPRBW[PPIndex].Enabled = timeDomainScan;
+                    m_rangePPRBW[PPIndex].Enabled = nonTimeDomainScan;
                     m_rangeAutoStepRules[PPIndex].Value = RangeAutoStepMode.RBWRatio;
                     m_rangeAutoStepRules[PPIndex].GetEnumMemberInfo(RangeAutoStepMode.PointsPerDecade).DisabledErrorMessage = scanTypeError;
                     m_rangePPRBW[PPIndex].DisabledErrorMessage = scanTypeError;
