@@ -436,7 +436,6 @@ namespace BriroDor.Measurements.FrequencyScan
         public override void SetupSystemParamsStepRpgProviders()
         {
             base.SetupSystemParamsStepRpgProviders();
-            // fix for the Playtime bug
             SetupExtGainStepRpgProviders("YScalePerDiv");  // Using Y ScalePerDiv to make extGain change as 10dB/20dB/... per stepped
         }
 
