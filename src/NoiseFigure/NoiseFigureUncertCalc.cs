@@ -113,10 +113,10 @@ namespace BriroDor.Measurements.NoiseFigure
         public void Update(double freq)
         {
             // if marker is dirty, set to NaN
-            IBooleanParameter dirtyMarker = (IBooleanParameter)m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
+            IBooleanParameter dirtyMarker = m_Data.SafeGet<IBooleanParameter>("DirtyMarker");
             // A dirty marker means the results no longer match the current state, so NF and Gain
             // are set to NaN and the rest of the lookup is skipped.
-            if ((bool)dirtyMarker.Value)
+            if (dirtyMarker.Value)
             {
                 // Each write is bracketed by Enabled true and back to false, so the parameter is
                 // left read-only for the user while the code can still set it. The same pattern
@@ -458,7 +458,6 @@ namespace BriroDor.Measurements.NoiseFigure
             else
             {
                 // For instruments with ranging, atten is always zero at safety so we always show the Zero-Atten NF in this dialog
-                // See PD-42919
                 InstNF.Value = m_InstNoiseFigureData.GetInstNF(instFreq, true);
             }
 
