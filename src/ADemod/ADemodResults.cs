@@ -673,7 +673,7 @@ namespace BriroDor.Measurements.ADemod
 					// A zero or NaN on either side gives NaN instead of a log of zero or a
 					// division by zero. Both getters apply the same degree factor, so the ratio
 					// does not depend on units: RMS 2 over reference 1 gives about 6.02 dB.
-					if (m_RMSRef == 0 || m_RMS == 0 || Double.IsNaN(m_RMSRef) || Double.IsNaN(m_RMS))	//DEFECT 240 - 13 Oct 2013
+					if (m_RMSRef == 0 || m_RMS == 0 || Double.IsNaN(m_RMSRef) || Double.IsNaN(m_RMS))
 						m_RMSRatio = Double.NaN;
 					else							// Update for RBW ratio values.
 						m_RMSRatio = 20 * Math.Log10(RMS / RMSRef);
@@ -945,7 +945,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get 
 				{ 
-					if (m_MPXDevRMSRef == 0 || m_MPXDevRMS == 0 || Double.IsNaN(m_MPXDevRMSRef) || Double.IsNaN(m_MPXDevRMS))	//DEFECT 240 - 13 Oct 2013
+					if (m_MPXDevRMSRef == 0 || m_MPXDevRMS == 0 || Double.IsNaN(m_MPXDevRMSRef) || Double.IsNaN(m_MPXDevRMS))
 						m_MPXDevRMSRatio = Double.NaN;
 					else
 						m_MPXDevRMSRatio = 20 * Math.Log10(m_MPXDevRMS / m_MPXDevRMSRef);
@@ -980,7 +980,7 @@ namespace BriroDor.Measurements.ADemod
 					// The value -999, as well as zero and NaN, gives NaN here. The negative peak
 					// is divided by the negated reference so the log argument is positive: -5 kHz
 					// against 50 kHz gives -20 dB.
-					if ((MPXDevNegPk == -999) || (MPXDevNegPk == 0) || (Double.IsNaN(MPXDevNegPk)))		//DEFECT 240 - 13 Oct 2013
+					if ((MPXDevNegPk == -999) || (MPXDevNegPk == 0) || (Double.IsNaN(MPXDevNegPk)))
 					{
 						return Double.NaN;
 					}
@@ -1035,7 +1035,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((MPXDevNegPkMaxhold == -999) || (MPXDevNegPkMaxhold == 0) || (Double.IsNaN(MPXDevNegPkMaxhold)))		//DEFECT 240 - 13 Oct 2013
+					if ((MPXDevNegPkMaxhold == -999) || (MPXDevNegPkMaxhold == 0) || (Double.IsNaN(MPXDevNegPkMaxhold)))
 					{
 						return Double.NaN;
 					}
@@ -1139,7 +1139,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get 
 				{ 
-					if (m_monoDevRMSRef == 0 || m_monoDevRMS == 0 || Double.IsNaN(m_monoDevRMSRef) || Double.IsNaN(m_monoDevRMS))	//DEFECT 240 - 13 Oct 2013
+					if (m_monoDevRMSRef == 0 || m_monoDevRMS == 0 || Double.IsNaN(m_monoDevRMSRef) || Double.IsNaN(m_monoDevRMS))
 						m_monoDevRMSRatio = Double.NaN;
 					else			// Update for RBW ratio values.
 						m_monoDevRMSRatio = 20 * Math.Log10(m_monoDevRMS / m_monoDevRMSRef);
@@ -1171,7 +1171,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((MonoDevNegPk == -999) || (MonoDevNegPk == 0) || (Double.IsNaN(MonoDevNegPk)))		//DEFECT 240 - 13 Oct 2013
+					if ((MonoDevNegPk == -999) || (MonoDevNegPk == 0) || (Double.IsNaN(MonoDevNegPk)))
 					{
 						return Double.NaN;
 					}
@@ -1226,7 +1226,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((MonoDevNegPkMaxhold == -999) || (MonoDevNegPkMaxhold == 0) || (Double.IsNaN(MonoDevNegPkMaxhold)))		//DEFECT 240 - 13 Oct 2013
+					if ((MonoDevNegPkMaxhold == -999) || (MonoDevNegPkMaxhold == 0) || (Double.IsNaN(MonoDevNegPkMaxhold)))
 					{
 						return Double.NaN;
 					}
@@ -1322,7 +1322,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get 
 				{ 
-					if (m_stereoDevRMSRef == 0 || m_stereoDevRMS == 0 || Double.IsNaN(m_stereoDevRMSRef) || Double.IsNaN(m_stereoDevRMS))	//DEFECT 240 - 13 Oct 2013
+					if (m_stereoDevRMSRef == 0 || m_stereoDevRMS == 0 || Double.IsNaN(m_stereoDevRMSRef) || Double.IsNaN(m_stereoDevRMS))
 						m_stereoDevRMSRatio = Double.NaN;
 					else			// Update for RBW ratio values.
 						m_stereoDevRMSRatio = 20 * Math.Log10(m_stereoDevRMS / m_stereoDevRMSRef);
@@ -1354,7 +1354,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((StereoDevNegPk == -999) || (StereoDevNegPk == 0) || (Double.IsNaN(StereoDevNegPk)))		//DEFECT 240 - 13 Oct 2013
+					if ((StereoDevNegPk == -999) || (StereoDevNegPk == 0) || (Double.IsNaN(StereoDevNegPk)))
 					{
 						return Double.NaN;
 					}
@@ -1409,7 +1409,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((StereoDevNegPkMaxhold == -999) || (StereoDevNegPkMaxhold == 0) || (Double.IsNaN(StereoDevNegPkMaxhold)))		//DEFECT 240 - 13 Oct 2013
+					if ((StereoDevNegPkMaxhold == -999) || (StereoDevNegPkMaxhold == 0) || (Double.IsNaN(StereoDevNegPkMaxhold)))
 					{
 						return Double.NaN;
 					}
@@ -1483,7 +1483,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get 
 				{ 
-					if (m_leftDevRMSRef == 0 || m_leftDevRMS == 0 || Double.IsNaN(m_leftDevRMSRef) || Double.IsNaN(m_leftDevRMS))	//DEFECT 240 - 13 Oct 2013
+					if (m_leftDevRMSRef == 0 || m_leftDevRMS == 0 || Double.IsNaN(m_leftDevRMSRef) || Double.IsNaN(m_leftDevRMS))
 						m_leftDevRMSRatio = Double.NaN;
 					else			// Update for RBW ratio values.
 						m_leftDevRMSRatio = 20 * Math.Log10(m_leftDevRMS / m_leftDevRMSRef);
@@ -1515,7 +1515,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((LeftDevNegPk == -999) || (LeftDevNegPk == 0) || (Double.IsNaN(LeftDevNegPk)))		//DEFECT 240 - 13 Oct 2013
+					if ((LeftDevNegPk == -999) || (LeftDevNegPk == 0) || (Double.IsNaN(LeftDevNegPk)))
 					{
 						return Double.NaN;
 					}
@@ -1570,7 +1570,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((LeftDevNegPkMaxhold == -999) || (LeftDevNegPkMaxhold == 0) || (Double.IsNaN(LeftDevNegPkMaxhold)))		//DEFECT 240 - 13 Oct 2013
+					if ((LeftDevNegPkMaxhold == -999) || (LeftDevNegPkMaxhold == 0) || (Double.IsNaN(LeftDevNegPkMaxhold)))
 					{
 						return Double.NaN;
 					}
@@ -1666,7 +1666,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get 
 				{ 
-					if (m_rightDevRMSRef == 0 || m_rightDevRMS == 0 || Double.IsNaN(m_rightDevRMSRef) || Double.IsNaN(m_rightDevRMS))	//DEFECT 240 - 13 Oct 2013
+					if (m_rightDevRMSRef == 0 || m_rightDevRMS == 0 || Double.IsNaN(m_rightDevRMSRef) || Double.IsNaN(m_rightDevRMS))
 						m_rightDevRMSRatio = Double.NaN;
 					else			// Update for RBW ratio values.
 						m_rightDevRMSRatio = 20 * Math.Log10(m_rightDevRMS / m_rightDevRMSRef);
@@ -1698,7 +1698,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((RightDevNegPk == -999) || (RightDevNegPk == 0) || (Double.IsNaN(RightDevNegPk)))		//DEFECT 240 - 13 Oct 2013
+					if ((RightDevNegPk == -999) || (RightDevNegPk == 0) || (Double.IsNaN(RightDevNegPk)))
 					{
 						return Double.NaN;
 					}
@@ -1753,7 +1753,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((RightDevNegPkMaxhold == -999) || (RightDevNegPkMaxhold == 0) || (Double.IsNaN(RightDevNegPkMaxhold)))		//DEFECT 240 - 13 Oct 2013
+					if ((RightDevNegPkMaxhold == -999) || (RightDevNegPkMaxhold == 0) || (Double.IsNaN(RightDevNegPkMaxhold)))
 					{
 						return Double.NaN;
 					}
@@ -1853,7 +1853,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if (m_pilotDevRMSRef == 0 || m_pilotDevRMS == 0 || Double.IsNaN(m_pilotDevRMSRef) || Double.IsNaN(m_pilotDevRMS))	//DEFECT 240 - 13 Oct 2013
+					if (m_pilotDevRMSRef == 0 || m_pilotDevRMS == 0 || Double.IsNaN(m_pilotDevRMSRef) || Double.IsNaN(m_pilotDevRMS))
 						m_pilotDevRMSRatio = Double.NaN;
 					else			// Update for RBW ratio values.
 						m_pilotDevRMSRatio = 20 * Math.Log10(m_pilotDevRMS / m_pilotDevRMSRef);
@@ -1885,7 +1885,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((PilotDevNegPk == -999) || (PilotDevNegPk == 0) || (Double.IsNaN(PilotDevNegPk)))		//DEFECT 240 - 13 Oct 2013
+					if ((PilotDevNegPk == -999) || (PilotDevNegPk == 0) || (Double.IsNaN(PilotDevNegPk)))
 					{
 						return Double.NaN;
 					}
@@ -1940,7 +1940,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get
 				{
-					if ((PilotDevNegPkMaxhold == -999) || (PilotDevNegPkMaxhold == 0) || (Double.IsNaN(PilotDevNegPkMaxhold)))		//DEFECT 240 - 13 Oct 2013
+					if ((PilotDevNegPkMaxhold == -999) || (PilotDevNegPkMaxhold == 0) || (Double.IsNaN(PilotDevNegPkMaxhold)))
 					{
 						return Double.NaN;
 					}
@@ -2010,7 +2010,7 @@ namespace BriroDor.Measurements.ADemod
 			{
 				get 
 				{
-					if (m_RDSDevRMSRef == 0 || m_RDSDevRMS == 0 || Double.IsNaN(m_RDSDevRMSRef) || Double.IsNaN(m_RDSDevRMS))	//DEFECT 240 - 13 Oct 2013
+					if (m_RDSDevRMSRef == 0 || m_RDSDevRMS == 0 || Double.IsNaN(m_RDSDevRMSRef) || Double.IsNaN(m_RDSDevRMS))
 						m_RDSDevRMSRatio = Double.NaN;
 					else			// Update for RBW ratio values.
 						m_RDSDevRMSRatio = 20 * Math.Log10(m_RDSDevRMS / m_RDSDevRMSRef);
@@ -3994,7 +3994,7 @@ namespace BriroDor.Measurements.ADemod
 			}
 			else if (trace == MarkerTrace.RfSpectrum)
 			{
-				if ((RFSpectrumY == null) || (position < 0) || (position > (RFSpectrumY.Length - 1)))		//DEFECT 7507
+				if ((RFSpectrumY == null) || (position < 0) || (position > (RFSpectrumY.Length - 1)))
 				{
 					return double.NaN;
 				}
@@ -4002,7 +4002,7 @@ namespace BriroDor.Measurements.ADemod
 			
 			else if (trace == MarkerTrace.AfSpectrum)
 			{
-				if ((AFSpectrumY == null) || (position < 0) || (position > (AFSpectrumY.Length - 1)))		//DEFECT 7507
+				if ((AFSpectrumY == null) || (position < 0) || (position > (AFSpectrumY.Length - 1)))
 				{
 					return double.NaN;
 				}
@@ -4016,7 +4016,7 @@ namespace BriroDor.Measurements.ADemod
 			}
 			else
 			{
-				if ((DemodTraceY == null) || (position < 0) || (position > (DemodTraceY.Length - 1)))		//DEFECT 7507
+				if ((DemodTraceY == null) || (position < 0) || (position > (DemodTraceY.Length - 1)))
 				{
 					return double.NaN;
 				}
