@@ -8,7 +8,7 @@ using BriroDor.Application;
 namespace BriroDor.Measurements.EdgeEvm
 {
     /// <summary>
-    /// [JIRA-6126]Minimize restarts due to irrelevant changes parameter
+    /// Minimize restarts due to irrelevant changes parameter
     /// </summary>
     internal class DepInfoLoMode : DataObjDepInfo
     {
@@ -22,12 +22,12 @@ namespace BriroDor.Measurements.EdgeEvm
     }
     
     /// <summary>
-    /// [JIRA-6126]Minimize restarts due to irrelevant changes parameter
+    /// Minimize restarts due to irrelevant changes parameter
     /// Please DONT delete "m_isPresettingFlag = false;" code, some one delete it already.
     /// </summary>
     public class RestartDepInfo : DependencyInfo
     {
-        // [SA-50739],[SW00091837]Input twice frequency value will restart.
+        // Input twice frequency value will restart.
         private bool m_isPresettingFlag = false;
         private readonly MeasurementBase m_theMeas;
         /// <summary>
@@ -38,7 +38,7 @@ namespace BriroDor.Measurements.EdgeEvm
         {
             m_theMeas = measurement;
 
-            // [SA-50739],[SW00091837]Input twice frequency value will restart.
+            // Input twice frequency value will restart.
             m_theMeas.ParentApplication.Presetting += new EventHandler(app_Presetting);
             m_theMeas.ParentApplication.Presetted += new EventHandler(app_Presetted);
         }
@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.EdgeEvm
         /// </summary>
         public override void Adjust()
         {
-            // [SA-50739],[SW00091837]Input twice frequency value will restart.
+            // Input twice frequency value will restart.
             if (m_isPresettingFlag)
                 return;
             else if (_dependencyResolver.Instigator == null)
@@ -83,7 +83,7 @@ namespace BriroDor.Measurements.EdgeEvm
             typeof(CarrierDepInfo),
             typeof(TimeSlotDepInfo),
             typeof(TimeSlotStateDepInfo),
-            // [JIRA-6126]Minimize restarts due to irrelevant changes parameter
+            // Minimize restarts due to irrelevant changes parameter
             typeof(PureSuperiorCenterFrequencyDepInfo),
             typeof(AvgModeDepInfo),
             typeof(AvgNumberDepInfo),
@@ -94,15 +94,15 @@ namespace BriroDor.Measurements.EdgeEvm
             typeof(FreqErrorTolRangeDepInfo),
             typeof(PolarModAlignDepInfo),
 
-            //GSM/EGSM Swapped Restart Settings  [SA-29631]
+            //GSM/EGSM Swapped Restart Settings
             typeof(TriggerRestartDepInfo),
 
             typeof(InputCouplingDepInfo),
             
-            //[SA-51552],[JIRA-3711]Enable Gated sweep trigger for sweep measurement
+            //Enable Gated sweep trigger for sweep measurement
             typeof(SignalInputDepInfo),
 
-            //[SA-61225],[SW00097133], External reference Range/Power restart [SW00091837]
+            //External reference Range/Power restart
             typeof(ExtFreqRefDepInfo),
 
 
@@ -111,7 +111,7 @@ namespace BriroDor.Measurements.EdgeEvm
             typeof(InternalPreampOnOffDepInfo),
             typeof(InternalPreampBandDepInfo),
             
-            // [JIRA-6126]Minimize restarts due to irrelevant changes parameter
+            // Minimize restarts due to irrelevant changes parameter
             typeof(DepInfoLoMode),
             typeof(MicrowavePathControlDepInfo)
         };
