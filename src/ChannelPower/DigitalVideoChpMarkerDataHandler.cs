@@ -524,7 +524,7 @@ namespace BriroDor.Measurements.ChannelPower
         /// </summary>
         public void PeakSearchMax(int selectedMkr)
         {
-            // If the selected marker is not enabled, we must enable it first (Bug 14945)
+            // If the selected marker is not enabled, we must enable it first
             if (GetMarkerState(selectedMkr - 1) == false)
             {
                 ((IParameter<bool>)MarkerStateDataArray[selectedMkr - 1]).Value = true;
@@ -542,7 +542,7 @@ namespace BriroDor.Measurements.ChannelPower
         /// </summary>
         public void PeakSearchNext(int markNum) 
         {
-            // If the selected marker is not enabled, we must enable it first (Bug 14945)
+            // If the selected marker is not enabled, we must enable it first
             if (GetMarkerState(markNum - 1)  == false)
             {
                 ((IParameter<bool>)MarkerStateDataArray[markNum - 1]).Value = true;
@@ -563,7 +563,7 @@ namespace BriroDor.Measurements.ChannelPower
 
         public void PeakSearchNextRight(int markNum)
         {
-            // If the selected marker is not enabled, we must enable it first (Bug 14945)
+            // If the selected marker is not enabled, we must enable it first
             if (GetMarkerState(markNum - 1) == false)
             {
                 ((IParameter<bool>)MarkerStateDataArray[markNum - 1]).Value = true;
@@ -582,7 +582,7 @@ namespace BriroDor.Measurements.ChannelPower
 
         public void PeakSearchNextLeft(int markNum)
         {
-            // If the selected marker is not enabled, we must enable it first (Bug 14945)
+            // If the selected marker is not enabled, we must enable it first
             if (GetMarkerState(markNum - 1) == false)
             {
                 ((IParameter<bool>)MarkerStateDataArray[markNum - 1]).Value = true;
@@ -609,7 +609,7 @@ namespace BriroDor.Measurements.ChannelPower
         /// </summary>     
         public void PeakSearchMin(int markNum)
         {
-            // If the selected marker is not enabled, we must enable it first (Bug 14945)
+            // If the selected marker is not enabled, we must enable it first
             if (GetMarkerState(markNum - 1) == false)
             {
                 ((IParameter<bool>)MarkerStateDataArray[markNum - 1]).Value = true;
