@@ -54,9 +54,7 @@ namespace BriroDor.Measurements.ChannelPower
             // LteAdvRFBWCenterFrequency object, this masteer-copy must
             // also be synchronized -to- LteAdvRFBWCenterFrequency anytime
             // it is changed elsewhere (such as in the depinfo that syncs
-            // its value with 'Center Frequency'). RTC#78128 was the result
-            // of not handling this sync correctly in 1.4.0 of LTE_TDD 
-            // measurement.
+            // its value with 'Center Frequency').
             DataDictionary.Add("LteAdvRFBWCenterFrequency", DataDictionary[CommonNameStrings.CenterFrequency]);
 
             // We must also prevent multiple updates to this object as it
