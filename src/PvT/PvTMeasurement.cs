@@ -1613,7 +1613,7 @@ namespace BriroDor.Measurements.PvT
 					{
 						if (timeSlot.Value != timeSlot.MaxValue)
 						{
-							// Warns CaptureNumFrames change [ SweptSA1346,  SweptSA1423 ]
+							// Warns CaptureNumFrames change
 							m_messageService.PostErrorMsg(ScpiStatusNumber.IllegalParameterValue,
 								ApplicationResourceHelper.GetResourceManager(ResourceCatalog.CommonResources.PVT_BURST_SEARCH_FIND_ADV_MSG),
 								ResourceCatalog.CommonResources.PVT_BURST_SEARCH_FIND_ADV_MSG,
@@ -2227,7 +2227,7 @@ namespace BriroDor.Measurements.PvT
 			if (saveRecallTypeArgs == null || (saveRecallTypeArgs.Type | SaveRecallType.StatesFile) == 0)
 			{
 				// We are only interested in the startup preset. Not the File|Preset.
-				// Do you want to preset the measurement? (SA 1935065 : Radio.Std/D-AMPS causes lockup)
+				// Do you want to preset the measurement? (Radio.Std/D-AMPS causes lockup)
 				return;
 			}
 			SetRadioStdDependentPresetValues();
