@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
                 _dependencyResolver, DataDictionary, this);
             _dependencyResolver.Add(new TdscdmaGateSourceDepInfo(DataDictionary, false));
             _dependencyResolver.Add(new TdscdmaPeriodicTimerSyncSourceDepInfo(DataDictionary));
-            //Attention: SA-2487: PeriodicTimerSyncSource and PeriodicTimerPeriod are interlocked
+            //Attention: PeriodicTimerSyncSource and PeriodicTimerPeriod are interlocked
             _dependencyResolver.Add(new TdscdmaPeriodicTimerSyncHoldoffDepInfo(DataDictionary));
             _dependencyResolver.Add(new TdscdmaFrameTrigPeriodDepInfo(DataDictionary));
             _dependencyResolver.Add(new TdscdmaPeriodicTimerSyncHoldoffStateDepInfo(DataDictionary));
