@@ -184,7 +184,7 @@ namespace BriroDor.GPSA
 
             //Keep marker be consistent with the marker value
             //but we need to mark sure the marker reasonable
-            //ie inside current frequency range. See Bug 185484:
+            //ie inside current frequency range:
             // we handle the center and span to fix the problem'
             IIntParameter selectedMarker = _dataDictionary.SafeGet<IIntParameter>("SelectedMarker");
             int modeIndex = selectedMarker.Value - 1;
@@ -193,14 +193,12 @@ namespace BriroDor.GPSA
             //ensure MarkerMode set to Normal as peak, this switch is to ensure consistency when mam is used test mode and user will not see
             // the change until key press.
             MarkerMode modeValue = (MarkerMode)markerUI.MarkerModes[modeIndex].Value;
-            //modified for Bug 187695
             if (modeValue != MarkerMode.Normal)
             {
                 markerUI.MarkerModes[modeIndex].Value = MarkerMode.Normal;
                 meas.PeakSearchUI.PeakSearchKeypress();
             }
             //dont change the center frequency when in zero span mode
-            //fix for BUG 326340
             if (_inZeroSpan) return;
             ITimeFreqParameterArray markerX = _dataDictionary.SafeGet<ITimeFreqParameterArray>("MarkerX");
             double x = markerX[selectedMarker.Value - 1].Value;
@@ -411,7 +409,7 @@ namespace BriroDor.GPSA
                     _rbw.Value = oldRbw;
                     // In zero span, RbwMode is left off and the saved value is not restored.
                     if (!_inZeroSpan)
-                        _rbwMode.Value = oldRbwMode;//broke bug #309165 & is never used in zero span, causing bug				
+                        _rbwMode.Value = oldRbwMode;
                     else
                         _rbwMode.Value = false;
                     _sweepTime.Value = oldSweepTime;
@@ -553,7 +551,6 @@ namespace BriroDor.GPSA
             {
 
                 //for zero span need to use the freq as in linear scale
-                //fix for BUG 325593
 
                 //for zero span it will be as if single span mode
                 if (_sweepPoints.Value != 1)

@@ -344,7 +344,7 @@ namespace BriroDor.GPSA
                 // set of mnemonics must keep the pair in step.
                 ndbScpi = "CALCulate:BANDwidth";
 
-                // Re-Mnemonic NDB parameter GP-IB commands per SCR 8761
+                // Re-Mnemonic NDB parameter GP-IB commands
                 se.SetScpiAlias(m_ndbValue,          ndbScpi + ":NDB", true, true);
                 se.SetScpiAlias(m_ndbState,         ndbScpi + "[:STATe]", true, true);
                 // The result and the left and right edge values are only ever registered as

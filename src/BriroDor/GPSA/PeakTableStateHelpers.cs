@@ -144,7 +144,7 @@ namespace BriroDor.GPSA
             string formatString;
             if (span > 0)
             {
-                // SA-34523: Maintain constant resolution
+                // Maintain constant resolution
                 var tenPow = Math.Pow(10, Math.Floor(Math.Log10(span / 1000.0)));
                 // Decimal places keep a resolution of about span/1000 in the shown unit. For
                 // example, a 3e9 Hz span with the GHz scaler gives a tenPow of 1e6, and

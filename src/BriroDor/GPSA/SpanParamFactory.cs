@@ -106,7 +106,7 @@ namespace BriroDor.GPSA
             // Create the Span requested. The purpose of this is to inform the apps 
             // code what span was requested when the instrument may have limited the 
             // actual span.
-            // Detected Bug 114786: this should be saved and recalled, something that we can't 
+            // this should be saved and recalled, something that we can't 
             // do with a param.  the value recalled will have an upper limit restriction that
             // may not apply to the new state.
             _spanRequested = new DoubleParameter();

@@ -627,7 +627,7 @@ namespace BriroDor.GPSA.Deps
 					}
 					else
 					{
-						_traceType[indexThatChanged].Value = TraceType.Undefined; //SA:3767-Bypass Power Meas
+						_traceType[indexThatChanged].Value = TraceType.Undefined; //Bypass Power Meas
 					}
 
 					_traceUpdate[indexThatChanged].Value = true;
