@@ -249,7 +249,7 @@ namespace BriroDor.GPSA.Deps
             int endTrace = gpsaDataInjector.GetEndTraceIndex(dict);
             int startTrace = gpsaDataInjector.GetStartTraceIndex(dict);
 
-            // [RTSA-354]when Narrow mode this function will be called by enableLimit(), in the then the 
+            // when Narrow mode this function will be called by enableLimit(), in the then the 
             //trace Update factoryobject will disable when result like spgram, so set parameter will fail.
             //need to enable it before and then back
             for (int i = startTrace; i <= endTrace; i++)    
@@ -276,7 +276,7 @@ namespace BriroDor.GPSA.Deps
 		{
 			base.Adjust();
 
-			// [RTSA-465]Do not need the adjust when sweptSA not active
+			// Do not need the adjust when sweptSA not active
 			if (!_sweptSaActive.Value)
 				return;
 
@@ -473,7 +473,6 @@ namespace BriroDor.GPSA.Deps
                 {
                     _contPeakStates[i].Enabled = true;
                 }
-                // RTSA-123
                 _autoZoomState.Value = false;
             }
         }

@@ -150,7 +150,7 @@ namespace BriroDor.GPSA.Deps
             // them.
             SelectRbwEntryQuantizer();
 
-			// bug 44008: When we change between WBW and Normal, we need to update the RBWx to match.  Fake that 
+			// When we change between WBW and Normal, we need to update the RBWx to match.  Fake that 
 			// we've changed the RBWx, then proceed normally.
             if (WideBandwidthDepInfo.HasWideBandwidthChanged(Instigator, _data))
             {
@@ -598,7 +598,7 @@ namespace BriroDor.GPSA.Deps
         }
 
 
-		// bug 43491: Adjust the displayed MeasUncal status if tracking generator stepped
+		// Adjust the displayed MeasUncal status if tracking generator stepped
 		// mode changes.
 		private void CheckMeasUncalforSteppedTg()
         {

@@ -46,7 +46,7 @@ namespace BriroDor.GPSA.Deps
         {
             DependencyInfo ins = _dependencyResolver.Instigator;
 
-            // rbwFilterBw goes back to 0 on Preset #6636
+            // rbwFilterBw goes back to 0 on Preset
             if (ins != null)
             {
                 // Preset resets the bandwidth to Auto0. The EMC rule below still runs after it.

@@ -52,7 +52,7 @@ namespace BriroDor.GPSA.Deps
             DependencyInfo ins = _dependencyResolver.Instigator;
 
             // If widebandwidth is changed to ON, we should store the current value, so we can restore it when
-            // widebandwidth is toggled back to OFF, then set rbw shape to FFT (GT#15402)
+            // widebandwidth is toggled back to OFF, then set rbw shape to FFT
             // If it changes to OFF, we should restore the last setting.
             bool wbwChanged = WideBandwidthDepInfo.HasWideBandwidthChanged(ins, this._data);
             // A null instigator also enters this block, but only the wideband-on branch acts then.

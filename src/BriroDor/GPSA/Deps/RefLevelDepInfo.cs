@@ -236,7 +236,7 @@ namespace BriroDor.GPSA.Deps
             double maxRefLevel = _maxMxrLvl.MaxValue + totalAttenValue + tmpOffset - ExtGainPreampDbAmeasValue + _rfIOLoss.Value - rfjPreampGainDb - IFGenGainDb - usbPreampGain;
             double maxMxrRefLevel = _maxMxrLvl.Value + totalAttenValue + tmpOffset - ExtGainPreampDbAmeasValue + _rfIOLoss.Value - rfjPreampGainDb - IFGenGainDb - microwavePathControlGainDb;
 
-            // Check for RF2/2.9mm Options as per #13150
+            // Check for RF2/2.9mm Options
             if (IoUtils.RFInput2mmWaveAvailableAndRF2Selected)
             {
                 // RF2 on mmWave replaces the heat limit with the platform value plus the

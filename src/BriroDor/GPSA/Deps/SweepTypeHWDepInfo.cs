@@ -163,7 +163,7 @@ namespace BriroDor.GPSA.Deps
         private IEnumParameter _rfpreselBandLock;
 
         /// <summary>
-        /// My SigID Parameter (need for acq method determination BUG_FIX#598661).
+        /// My SigID Parameter (need for acq method determination).
         /// </summary>
         private IBooleanParameter _sigId;
 
@@ -282,7 +282,7 @@ namespace BriroDor.GPSA.Deps
                         thisAcquisitionTech = AcquisitionTech.Swept;
                     }
                 }
-                else if (_sigId.Value)  // BUG_FIX#598661 - need to force sweep so va_SigIdCore knows to do its sweep detector needs
+                else if (_sigId.Value)  // need to force sweep so va_SigIdCore knows to do its sweep detector needs
                 {
                     thisAcquisitionTech = AcquisitionTech.Swept;
                 }
@@ -435,7 +435,7 @@ namespace BriroDor.GPSA.Deps
                          */
                         if (0.0 == _span.Value ||
                             _escTrackingEnabled.Value ||
-                            _sigId.Value)  // BUG_FIX#598661
+                            _sigId.Value)
                         {
                             if (_swpTypeHW.Value != AcquisitionTech.Swept)
                             {
@@ -658,7 +658,7 @@ namespace BriroDor.GPSA.Deps
 
                     // Zero span cannot use FFT, so an FFT choice at zero span runs swept hardware
                     // while the UI still shows FFT.
-                    if (_span.Value == 0.0)  // BUG_FIX#598464
+                    if (_span.Value == 0.0)
                         // this if fixes the FFT swept not allowed when span=0. Basically
                         // this code acts as the swpTypeMode = auto code for the case
                         // span = 0.  The real fix for this is to allow swpTypeMode to be ON
@@ -733,7 +733,7 @@ namespace BriroDor.GPSA.Deps
                 return;
             }
 
-            if (_sigId.Value)  // BUG_FIX#598661
+            if (_sigId.Value)
             {
                 DisableFft(ApplicationResourceHelper.GetMessage(CommonResources.SweepTypeDisabledSigid));
                 return;

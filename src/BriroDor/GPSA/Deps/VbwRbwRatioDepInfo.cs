@@ -76,7 +76,7 @@ namespace BriroDor.GPSA.Deps
 
         public override void Adjust()
         {
-            // PSA Sa Ticket 443 (VBW Resets when WBW on or off) fix in real-time
+            // VBW Resets when WBW on or off, fix in real-time
             if (WideBandwidthDepInfo.HasWideBandwidthChanged(this.Instigator, _data))
             {
                 // Swaps the current ratio with the one saved for the other wide-bandwidth state,

@@ -82,7 +82,7 @@ namespace BriroDor.GPSA.Deps
             // True when an EMC standard was set before, the EMC standard rule fired, and wideband
             // is on now.
             bool wasEMCStdChanged = !state.SafeGet<IEnumParameter<EmcStandard>>(BriroDor.Names.EmcStandard).PreviousValue.Equals(EmcStandard.None) //It was previously on
-                && (depinfo is EmcStandardDepInfo) // WB was on and the Emc Standard was changed so it needs to be turned off (GT#6331)
+                && (depinfo is EmcStandardDepInfo) // WB was on and the Emc Standard was changed so it needs to be turned off
                 && state.SafeGetIfExists<IBooleanParameter>("WideBandwidth").Value; //We want to turnoff WB only if bWideband reso => bEmcOn
 
 

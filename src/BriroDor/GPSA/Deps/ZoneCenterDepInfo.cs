@@ -93,7 +93,7 @@ namespace BriroDor.GPSA.Deps
 
         void SetStepRpg() // cloned from SetCenterFreqRpg
         {
-            // spinknob step size is currently linked to Span * 0.005, changed to 0.1 per case#188
+            // spinknob step size is currently linked to Span * 0.005, changed to 0.1
             _zoneCenter.RpgProvider = new ParamStepProvider(_data, "Span", 0.005);
             _zoneCenter.StepProvider = new ParamStepProvider(_data, "Span", 0.1);
         }
