@@ -91,7 +91,7 @@ namespace BriroDor.Measurements.Trfl
                 "MmrRfInputAutoRange",
                 "Mechanical Atten",
                 "PowerSensorActiveCf",
-                "ExternalAttenuation"  //Bug 79030 -Need to add EXTERNAL_ATTEN key to avoid restart measurement
+                "ExternalAttenuation"  //Need to add EXTERNAL_ATTEN key to avoid restart measurement
             };
         }
 
