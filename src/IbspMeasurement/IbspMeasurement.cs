@@ -320,7 +320,7 @@ namespace BriroDor.Measurements.IbspMeasurement
             m_DetectorTypeAutoMan = DataDictionary["Detector Auto"] as IBooleanParameter;
             m_TraceType = DataDictionary["Trace Type"] as IEnumParameter;
 
-            AssertUtil.DebugAssert("", m_TraceType != null);  // Bug # 676696
+            AssertUtil.DebugAssert("", m_TraceType != null);
             //908 IFGain for Channel filter sweep
             factoryManager.Add(new BtCFStateFactory(_dataDictionary, (ApplicationBase)ParentApplication, base.MeasConfig.SupportBBIQ), true);
             factoryManager.Add(new ResultStateFactory(_dataDictionary), true);
