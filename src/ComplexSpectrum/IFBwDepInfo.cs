@@ -185,7 +185,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
                 double sampleRateFromIfbw = IFBwUtilities.GetSampleRateFromIFBW(_ActiveIFDB, ifBw);
                 if (!HwAvgUtilities.CheckHwAvgSampleRateCondition(_data, sampleRateFromIfbw))
                 {
-                    //Bug fix XSERIESSA-938. Set IFBW to meet MinSampleTime.
+                    //Set IFBW to meet MinSampleTime.
                     double sampleRate = _ActiveIFDB.GetMaxHwAvgSampleRate();
                     double newIfbw = IFBwUtilities.GetIFBwFromSampleRate(_ActiveIFDB, sampleRate);
                     ifBw = newIfbw;
