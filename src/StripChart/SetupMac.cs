@@ -35,9 +35,9 @@ namespace BriroDor.Measurements.StripChart
         /// </summary>
         private double m_peakPowerHolder = -999;
 
-        private IEnumParameter m_lisnType;          //CR11538045 LISN Type
+        private IEnumParameter m_lisnType;          //LISN Type
         private IEnumParameter m_userPortLine;
-        private IEnumParameter m_lisnPEarth;        //11411969 LISN PEARTH bug fix.
+        private IEnumParameter m_lisnPEarth;        //LISN PEARTH
         private IBooleanParameter prescan_HighPassFilterMode;
 
         public SetupMac(StripChartMeasurement meas, MAC.StripChart macMeas, IDataDictionary data, bool useExtGainBtsMs)
