@@ -135,8 +135,7 @@ namespace BriroDor.Measurements.PvT
 		/// </summary>
 		static IBooleanParameter PickExternalObject(IDataDictionary data, string key)
 		{
-			IBooleanParameter magnitude = data[key] as IBooleanParameter;
-			return magnitude;
+			return data[key] as IBooleanParameter;
 		}
 
 		public override void FirstChange()
@@ -332,8 +331,7 @@ namespace BriroDor.Measurements.PvT
 	
 		static IDoubleParameter PickExternalObject(IDataDictionary data)
 		{
-			IDoubleParameter magnitude = data["PVT_YRefLevel_RfEnv"] as IDoubleParameter;
-			return magnitude;
+			return data["PVT_YRefLevel_RfEnv"] as IDoubleParameter;
 		}
 	
 		public override void FirstChange()
@@ -355,8 +353,7 @@ namespace BriroDor.Measurements.PvT
 		static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
 		{
 			// Same unprefixed key that YAutoScaleRfEnvDepInfo resets.
-			IRelativeAmplitudeParameter magnitude = data["YScalePerDiv"] as IRelativeAmplitudeParameter;
-			return magnitude;
+			return data["YScalePerDiv"] as IRelativeAmplitudeParameter;
 		}
 	
 		public override void FirstChange()
@@ -378,8 +375,7 @@ namespace BriroDor.Measurements.PvT
 	
 		static IAmplitudeParameter PickExternalObject(IDataDictionary data)
 		{
-			IAmplitudeParameter magnitude = data["PVT_YRefLevel_Rise"] as IAmplitudeParameter;
-			return magnitude;
+			return data["PVT_YRefLevel_Rise"] as IAmplitudeParameter;
 		}
 	
 		public override void FirstChange()
@@ -400,8 +396,7 @@ namespace BriroDor.Measurements.PvT
 	
 		static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
 		{
-			IRelativeAmplitudeParameter magnitude = data["PVT_YScalePerDiv_Rise"] as IRelativeAmplitudeParameter;
-			return magnitude;
+			return data["PVT_YScalePerDiv_Rise"] as IRelativeAmplitudeParameter;
 		}
 	
 		public override void FirstChange()
@@ -423,8 +418,7 @@ namespace BriroDor.Measurements.PvT
 	
 		static IAmplitudeParameter PickExternalObject(IDataDictionary data)
 		{
-			IAmplitudeParameter magnitude = data["PVT_YRefLevel_Fall"] as IAmplitudeParameter;
-			return magnitude;
+			return data["PVT_YRefLevel_Fall"] as IAmplitudeParameter;
 		}
 	
 		public override void FirstChange()
@@ -445,8 +439,7 @@ namespace BriroDor.Measurements.PvT
 	
 		static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
 		{
-			IRelativeAmplitudeParameter magnitude = data["PVT_YScalePerDiv_Fall"] as IRelativeAmplitudeParameter;
-			return magnitude;
+			return data["PVT_YScalePerDiv_Fall"] as IRelativeAmplitudeParameter;
 		}
 	
 		public override void FirstChange()
@@ -468,8 +461,7 @@ namespace BriroDor.Measurements.PvT
 	
 		static IAmplitudeParameter PickExternalObject(IDataDictionary data)
 		{
-			IAmplitudeParameter magnitude = data["PVT_YRefLevel_Multi"] as IAmplitudeParameter;
-			return magnitude;
+			return data["PVT_YRefLevel_Multi"] as IAmplitudeParameter;
 		}
 	
 		public override void FirstChange()
@@ -490,8 +482,7 @@ namespace BriroDor.Measurements.PvT
 	
 		static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
 		{
-			IRelativeAmplitudeParameter magnitude = data["PVT_YScalePerDiv_Multi"] as IRelativeAmplitudeParameter;
-			return magnitude;
+			return data["PVT_YScalePerDiv_Multi"] as IRelativeAmplitudeParameter;
 		}
 	
 		public override void FirstChange()
