@@ -445,27 +445,23 @@ namespace BriroDor.Measurements.ComplexSpectrum
         {
             // Log10 of zero gives negative infinity, and of a negative value gives NaN, both
             // passed on unchanged.
-            double output = 10.0 * Math.Log10(input) + _ImpedanceFactor;
-            return output;
+            return 10.0 * Math.Log10(input) + _ImpedanceFactor;
         }
 
         private double ConvertDbmToWatt(double input)
         {
-            double output = Math.Pow(10.0, (input - _ImpedanceFactor) / 10.0);
-            return output;
+            return Math.Pow(10.0, (input - _ImpedanceFactor) / 10.0);
         }
 
         private double ConvertVoltsToDbm(double input)
         {
             // Voltage uses 20·log10, because power goes as voltage squared.
-            double output = 20.0 * Math.Log10(input) + _ImpedanceFactor;
-            return output;
+            return 20.0 * Math.Log10(input) + _ImpedanceFactor;
         }
 
         private double ConvertDbmToVolts(double input)
         {
-            double output = Math.Pow(10.0, (input - _ImpedanceFactor) / 20.0);
-            return output;
+            return Math.Pow(10.0, (input - _ImpedanceFactor) / 20.0);
         }
     }
 }
