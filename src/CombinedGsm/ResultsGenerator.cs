@@ -2916,8 +2916,7 @@ Algorithm:
 
       private double ConvertDbToLinear(double input)
       {
-         double ret = Math.Pow(10, input/10);
-         return ret;
+         return Math.Pow(10, input/10);
       }
 
       private double ConvertLinearToDb(double input)
