@@ -161,8 +161,7 @@ namespace BriroDor.Measurements.EdgeEvm
         {
             double min = MathUtil.GetMinimumOnListValue(trace);
             double max = MathUtil.GetMaximumOnListValue(trace);
-            double Value = CalcScaleRefValueMinMax(refPos, refPosDefault, yDiv, numOfDivs, min, max);
-            return Value;
+            return CalcScaleRefValueMinMax(refPos, refPosDefault, yDiv, numOfDivs, min, max);
         }
         // [JIRA-44]After changed any parameter related to EVM measurement, there are sometimes calculation error on Y div value.
         public static double CalcScaleRefValue(YScalingCouplingRuleType couplingRule, YRefPositionIQ refPos, YRefPositionIQ refPosDefault, double yDiv, double numOfDivs, Keysight.Ccl.Api.UI.ListValue trace1, Keysight.Ccl.Api.UI.ListValue trace2)
@@ -186,8 +185,7 @@ namespace BriroDor.Measurements.EdgeEvm
             double maxTrace2 = MathUtil.GetMaximumOnListValue(trace2);
             double min = Math.Min(minTrace1, minTrace2);
             double max = Math.Max(maxTrace1, maxTrace2);
-            double Value = CalcScaleRefValueMinMax(refPos, refPosDefault, yDiv, numOfDivs, min, max);
-            return Value;
+            return CalcScaleRefValueMinMax(refPos, refPosDefault, yDiv, numOfDivs, min, max);
         }
 
         /// <summary>
