@@ -1022,8 +1022,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
 		protected override double GetStartFrequency(double cf)
 		{
 			IFrequencyParameter span = _dataDictionary["SPEC_Pre-FFT BW"] as IFrequencyParameter;
-			double val = cf - (span.Value / 2);
-			return val;
+			return cf - (span.Value / 2);
 		}
 
 		private void UpdateRelRfBurstTrig()
@@ -1221,8 +1220,7 @@ namespace BriroDor.Measurements.ComplexSpectrum
 								messageService.PostErrorMsg((ScpiStatusNumber)(-221), message);
 							}
 
-							ListValue retVal = new ListValue(result);
-							return retVal;
+							return new ListValue(result);
 					};
 
 					QueryUIAction qUIAction = new QueryUIAction(query, listParam.DataElement, markerNode.NumericSuffix);
