@@ -73,8 +73,7 @@ namespace BriroDor.Measurements.AcpMeasurement
             double span = m_span.Value / (m_sweepPoints.Value - 1);
             if (curVal <= 0)
             {
-                double val = span * 3 * rawTicks;
-                return val;
+                return span * 3 * rawTicks;
             }
             else
                 return Math.Max(0, curVal + span * 2 * rawTicks);
