@@ -91,8 +91,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
         {
             // The quantum is (pts - 1) / 15e6 seconds, floored at 1 / 15e6 for one point or fewer.
             // For 1001 points that gives 1000 / 15e6, about 66.7 µs.
-            double temQ = Math.Max(1, (pts - 1)) / 15e6;
-            return temQ;
+            return Math.Max(1, (pts - 1)) / 15e6;
         }
     }
 	[System.ComponentModel.DesignerCategory("")]
@@ -455,8 +454,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
 	    {
 	        // For example, 10 MHz of carriers gives a 12 MHz span, leaving 10 percent margin on
 	        // each side.
-	        var span = carriersSpan*1.2;
-	        return span;
+	        return carriersSpan*1.2;
 	    }
 
 	    /// <summary>
@@ -466,8 +464,7 @@ namespace BriroDor.Measurements.MonitorSpectrum
 	    {
 	        // For example, a center at 2.01 GHz with a reference at 2.00 GHz gives an offset of
 	        // +10 MHz.
-	        var cenfreqOffset = chpCenterFreq - carrierRefFreq ;
-	        return cenfreqOffset;
+	        return chpCenterFreq - carrierRefFreq ;
 	    }
 	}
 }
