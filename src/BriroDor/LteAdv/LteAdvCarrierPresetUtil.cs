@@ -471,8 +471,7 @@ namespace BriroDor.LteAdv
         {
             // Math.Round here uses banker's rounding, so an exact half step goes to the even
             // raster multiple.
-            var retRasterFreq = Math.Round(inFreq / Raster) * Raster;
-            return retRasterFreq;
+            return Math.Round(inFreq / Raster) * Raster;
         }
 
         /// <summary>
@@ -482,8 +481,7 @@ namespace BriroDor.LteAdv
         /// <returns></returns>
         private double NextLeftRasterFreq(double inFreq)
         {
-            var retFreq = Math.Floor(inFreq/Raster) * Raster;
-            return retFreq;
+            return Math.Floor(inFreq/Raster) * Raster;
         }
 
         /// <summary>
@@ -493,8 +491,7 @@ namespace BriroDor.LteAdv
         /// <returns></returns>
         private double NextRightRasterFreq(double inFreq)
         {
-            var retFreq = Math.Ceiling(inFreq/Raster) * Raster;
-            return retFreq;
+            return Math.Ceiling(inFreq/Raster) * Raster;
         }
 
         #region Inner Class
