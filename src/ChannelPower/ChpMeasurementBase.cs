@@ -38,17 +38,14 @@ namespace BriroDor.Measurements.ChannelPower
         public const double NoiseBW_Factor_Default = 1.06;
         /// <summary>
         /// Noise-bandwidth ratio for an FFT sweep with any RBW shape other than flattop.
-        /// GetNoiseBwRatio uses the same value as a literal.
         /// </summary>
         public const double FFT_NormFactor_Guassian = 1.0559;
         /// <summary>
-        /// Noise-bandwidth ratio for an FFT sweep with a flattop RBW shape. GetNoiseBwRatio uses
-        /// the same value as a literal.
+        /// Noise-bandwidth ratio for an FFT sweep with a flattop RBW shape.
         /// </summary>
         public const double FFT_NormFactor_Flattop = 1.013;
         /// <summary>
-        /// Marker count. The marker factory, the marker handler and the peak-search SCPI header use
-        /// the literal 12 directly, so all of them must change together with this constant.
+        /// Marker count of the marker factory, the marker handler and the peak-search SCPI header.
         /// </summary>
         public const int TOTAL_MARKER_NUM = 12;
         protected Hashtable m_platformDB;
@@ -698,7 +695,7 @@ namespace BriroDor.Measurements.ChannelPower
                 // m_markerHandler.
                 this.CreateMarkerDataHandler();
                 base.InterfaceDictionary.Add(typeof(ICommonMarkerDataHandler), this.MarkerHandler);
-                stateFactoryMgr.Add(new CommonMarkerStateFactory(this.ScpiName, 12, typeof(ExtendedAmplitudeParameterArray), typeof(ExtendedFrequencyParameterArray), MarkerTrace.Default, this.m_markerHandler, base.DataDictionary), true);
+                stateFactoryMgr.Add(new CommonMarkerStateFactory(this.ScpiName, TOTAL_MARKER_NUM, typeof(ExtendedAmplitudeParameterArray), typeof(ExtendedFrequencyParameterArray), MarkerTrace.Default, this.m_markerHandler, base.DataDictionary), true);
                 IFrequencyParameterArray markerXValue = base.DataDictionary.SafeGet<IFrequencyParameterArray>("MarkerXValue");
                 foreach (IFrequencyParameter param in markerXValue)
                 {
@@ -712,7 +709,7 @@ namespace BriroDor.Measurements.ChannelPower
                 this.m_MarkerPeakSearch.CallbackDelegate = new PeakSearchDelegate(this.m_markerHandler.PeakSearch);
                 // "MARKer<12>" makes the header an array command over 12 markers, which matches
                 // IsArray = true and the int marker argument of PeakSearchDelegate.
-                string markerPeakSearchCommand = ":CALCulate:" + this.ScpiName + ":MARKer<" + 12.ToString() + ">:MAXimum";
+                string markerPeakSearchCommand = ":CALCulate:" + this.ScpiName + ":MARKer<" + TOTAL_MARKER_NUM.ToString() + ">:MAXimum";
                 base.ScpiExtender.SetImmediateActionCommand(this.m_MarkerPeakSearch, markerPeakSearchCommand);
                 // DataDictionary.Add with a key that already exists may fail, so this method must
                 // run only once per measurement.
@@ -780,7 +777,7 @@ namespace BriroDor.Measurements.ChannelPower
         /// </summary>
         protected virtual void CreateMarkerDataHandler()
         {
-            this.m_markerHandler = new ChpMarkerDataHandler(12, base.DataDictionary);
+            this.m_markerHandler = new ChpMarkerDataHandler(TOTAL_MARKER_NUM, base.DataDictionary);
         }
 
         /// <summary>
@@ -1079,11 +1076,11 @@ namespace BriroDor.Measurements.ChannelPower
             {
                 if (rbwShape == FilterType.Flattop)
                 {
-                    retData = 1.013;
+                    retData = FFT_NormFactor_Flattop;
                 }
                 else
                 {
-                    retData = 1.0559;
+                    retData = FFT_NormFactor_Guassian;
                 }
             }
             else if (rbwShape == FilterType.Flattop)
@@ -1107,7 +1104,7 @@ namespace BriroDor.Measurements.ChannelPower
             {
                 return (double) noiseBwTable[rbw];
             }
-            return 1.06;
+            return NoiseBW_Factor_Default;
         }
 
         /// <summary>
