@@ -34,10 +34,10 @@ namespace BriroDor.Measurements.T2EVMMeasurement
         /// </summary>
         public override void Adjust()
         {
-            if (((IEnumParameter)m_profile).Value.Equals(enumProfile.Lite))
+            if (m_profile.Value.Equals(enumProfile.Lite))
             {
-                ((IEnumParameter)m_FECType).Value = enumFECType.Short;
-                ((IEnumParameter)m_FECType).Enabled = false;
+                m_FECType.Value = enumFECType.Short;
+                m_FECType.Enabled = false;
             }
         }
     }
@@ -360,13 +360,13 @@ namespace BriroDor.Measurements.T2EVMMeasurement
         /// </summary>
         public override void Adjust()
         {
-            if (((IEnumParameter)m_T2TransMode).Value.Equals(StateFactoryDigitalVideoModeSetup.enumT2TransMode.SISO))
+            if (m_T2TransMode.Value.Equals(StateFactoryDigitalVideoModeSetup.enumT2TransMode.SISO))
             {
-                ((IEnumParameter)m_MISOMode).Enabled = false;
+                m_MISOMode.Enabled = false;
             }
             else
             {
-                ((IEnumParameter)m_MISOMode).Enabled = true;
+                m_MISOMode.Enabled = true;
             }
         }
     }
@@ -515,18 +515,18 @@ namespace BriroDor.Measurements.T2EVMMeasurement
         public override void Adjust()
         {
             base.Adjust();
-            if (((IEnumParameter)m_profile).Value.Equals(enumProfile.Base))
+            if (m_profile.Value.Equals(enumProfile.Base))
             { 
-                if (((IEnumParameter)m_PLPCod).Value.Equals(enumPLPCR.CR_1of3) || ((IEnumParameter)m_PLPCod).Value.Equals(enumPLPCR.CR_2of5))
+                if (m_PLPCod.Value.Equals(enumPLPCR.CR_1of3) || m_PLPCod.Value.Equals(enumPLPCR.CR_2of5))
                 {
-                    ((IEnumParameter)m_PLPCod).Value = enumPLPCR.CR_1of2;
+                    m_PLPCod.Value = enumPLPCR.CR_1of2;
                 }
             }
             else
             { 
-                if (((IEnumParameter)m_PLPCod).Value.Equals(enumPLPCR.CR_4of5) || ((IEnumParameter)m_PLPCod).Value.Equals(enumPLPCR.CR_5of6))
+                if (m_PLPCod.Value.Equals(enumPLPCR.CR_4of5) || m_PLPCod.Value.Equals(enumPLPCR.CR_5of6))
                 {
-                    ((IEnumParameter)m_PLPCod).Value = enumPLPCR.CR_1of2;
+                    m_PLPCod.Value = enumPLPCR.CR_1of2;
                 }
             }
         }
