@@ -1778,12 +1778,12 @@ namespace BriroDor.Measurements.CombinedGsm
 
       private void UpdateTriggerLevel()
       {
-         double newValue = ((IDoubleParameter)m_MaxRfEnvPower).Value;
+         double newValue = m_MaxRfEnvPower.Value;
          // A changed peak is applied only when it differs by more than 0.5 dB, to avoid small
          // trigger changes.
-         if (Math.Abs(newValue - ((IDoubleParameter)m_detectedPeakPower).Value) > 0.5)
+         if (Math.Abs(newValue - m_detectedPeakPower.Value) > 0.5)
          {
-            ((IDoubleParameter)m_detectedPeakPower).Value = newValue;
+            m_detectedPeakPower.Value = newValue;
             if (TriggerUtils.IsRfBurstRel(m_data))
             {
                TriggerUtils.AdjustRfBurstRel( m_MacMeas, m_data, newValue);
@@ -1797,12 +1797,12 @@ namespace BriroDor.Measurements.CombinedGsm
          {
             m_ActualSampleInterval.Value = -999;
             m_ActualIFBW.Value = -999;
-            ((IIntParameter)m_ActualNumOfSamples).Value = -999;
+            m_ActualNumOfSamples.Value = -999;
 
             ClearTraceResults(true, null);
 
             // reset the trace width control
-            ((IIntParameter)m_RfEnvTraceLength).Value = 1;
+            m_RfEnvTraceLength.Value = 1;
 
             return;
          }
@@ -1825,7 +1825,7 @@ namespace BriroDor.Measurements.CombinedGsm
          }
 
          int singleAcqLength = m_MacMeas.SingleAcqSamples;
-         ((IIntParameter)m_ActualNumOfSamples).Value = singleAcqLength;
+         m_ActualNumOfSamples.Value = singleAcqLength;
 
 
          ClearArray(ref m_ResultUpdate);
@@ -1854,7 +1854,7 @@ namespace BriroDor.Measurements.CombinedGsm
          ClearTraceResults(false, m_ResultUpdate);
 
          // update the trace width control
-         ((IIntParameter)m_RfEnvTraceLength).Value = singleAcqLength;
+         m_RfEnvTraceLength.Value = singleAcqLength;
       }
 
       private void GetBebopResults(int numOfSweep, int[] resultIndexArray, bool averageState, int averageCounter)
