@@ -38,12 +38,12 @@ namespace BriroDor.GPSA
             m_inputTrackingCf.SaveRecallType = 0;
             // Limits are offset from the platform database maximum and minimum before the default
             // is snapped, so the snapped default is checked against the final range.
-            FreqAdjUtilities.OffsetMaxValueFromDbMax((IFrequencyParameter) m_inputTrackingCf, pdbFreq, 0, dataDictionary);
-            FreqAdjUtilities.OffsetMinValueFromDbMin((IFrequencyParameter) m_inputTrackingCf, pdbFreq, 0, dataDictionary);
+            FreqAdjUtilities.OffsetMaxValueFromDbMax(m_inputTrackingCf, pdbFreq, 0, dataDictionary);
+            FreqAdjUtilities.OffsetMinValueFromDbMin(m_inputTrackingCf, pdbFreq, 0, dataDictionary);
             // The default is snapped to a valid RF center frequency from the platform database
             // before it is applied.
             var defaultValue = FreqAdjUtilities.SnapToValidRFCenterFreq(m_inputTrackingCf.DefaultValue, pdbFreq);
-            FreqAdjUtilities.InitializeDefaultAndValue((IFrequencyParameter) m_inputTrackingCf, defaultValue, SignalInput.SingleEnded);
+            FreqAdjUtilities.InitializeDefaultAndValue(m_inputTrackingCf, defaultValue, SignalInput.SingleEnded);
             
             m_mechAttenList = new ListParameter();
             m_mechAttenList.Key = "MechAttenList";

@@ -76,7 +76,7 @@ namespace BriroDor.GPSA
             m_zoneSpan.RpgProvider = new SpanGroup.SpanRpgProvider(state);
             m_zoneSpan.RpgTicksPerRevolution = 160;
             // Quantizes typed-in spans through SpanEvenQuantizer.
-            m_zoneSpan.EntryQuantizer = new SpanEvenQuantizer((IFrequencyParameter) m_zoneSpan);
+            m_zoneSpan.EntryQuantizer = new SpanEvenQuantizer(m_zoneSpan);
             // Value is 10% of what it would be for full span since it's zoomed in.
             if(SpanDefault != 0.0)
                 m_zoneSpan.Value = m_zoneSpan.DefaultValue = SpanDefault / 10.0;

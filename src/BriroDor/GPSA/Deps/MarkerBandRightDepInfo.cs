@@ -23,7 +23,7 @@ public class MarkerBandRightDepInfo : SelectMarkerBaseDepInfo
     /// The superior types listed in s_sups are the dependencies whose changes make this object run
     /// Adjust.
     /// </summary>
-    public MarkerBandRightDepInfo(IDataDictionary info) : base((ITimeFreqParameterArray)((IDataDictionary)info)["BandRight"], info, s_sups)
+    public MarkerBandRightDepInfo(IDataDictionary info) : base((ITimeFreqParameterArray)info["BandRight"], info, s_sups)
     {
         _bandRight = (ITimeFreqParameterArray)(object)_externalObj;
         _markerX = _data.SafeGet<IDoubleParameterArray>("MarkerXBase");

@@ -11,7 +11,7 @@ public class MarkerBandSpanAutoDepInfo : SelectMarkerBaseDepInfo
 {
     private static Type[] _sups = new Type[0];
 
-    public MarkerBandSpanAutoDepInfo(IDataDictionary info) : base((IBooleanParameterArray)((IDataDictionary)info)["BandSpanAuto"], info, _sups)
+    public MarkerBandSpanAutoDepInfo(IDataDictionary info) : base((IBooleanParameterArray)info["BandSpanAuto"], info, _sups)
     {
     }
 }

@@ -35,7 +35,7 @@ public class MarkerCountDepInfo : ParameterArrayDepInfo
     private static Type[] m_sups = {typeof(TraceUpdateDepInfo), typeof(SelectedMarkerDepInfo), typeof(MarkerRefDepInfo), typeof(GateStateDepInfo), typeof(MarkerTraceDepInfo)};
 
     public MarkerCountDepInfo(IDataDictionary info)
-        : base((IParameterArray)(IBooleanParameterArray)((IDataDictionary)info)["MarkerCountState"], info, m_sups)
+        : base((IParameterArray)(IBooleanParameterArray)info["MarkerCountState"], info, m_sups)
     {
         m_markerCountState = (IBooleanParameterArray)(object)_externalObj;
         m_markerCountResults = _data.SafeGet<IFrequencyParameterArray>("MarkerCountResults");

@@ -22,7 +22,7 @@ public class MarkerCountMaxFreqDepInfo : DataObjDepInfo
     };
 
     public MarkerCountMaxFreqDepInfo(IDataDictionary data)
-        : base((object)((IDataDictionary)data)["MarkerCountMaxFreq"], data, m_superiors, (string)null)
+        : base((object)data["MarkerCountMaxFreq"], data, m_superiors, (string)null)
     {
         m_markerCountMaxFreq = (IFrequencyParameter)(((object)_externalObj) as IFrequencyParameter);
         m_signalInput = ((IDataDictionary)_data)["Input Port"] as IEnumParameter;

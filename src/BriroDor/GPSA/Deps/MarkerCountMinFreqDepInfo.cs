@@ -23,7 +23,7 @@ public class MarkerCountMinFreqDepInfo : DataObjDepInfo
     };
 
     public MarkerCountMinFreqDepInfo(IDataDictionary data)
-        : base((object)((IDataDictionary)data)["MarkerCountMinFreq"], data, m_superiors, (string)null)
+        : base((object)data["MarkerCountMinFreq"], data, m_superiors, (string)null)
     {
         m_markerCountMinFreq = (IFrequencyParameter)(((object)_externalObj) as IFrequencyParameter);
         m_signalInput = ((IDataDictionary)_data)["Input Port"] as IEnumParameter;

@@ -22,7 +22,7 @@ public class MarkerXDepInfo : ParameterArrayDepInfo
     private static Type[] m_sups = new Type[1] { typeof(MarkerStateDepInfo) };
 
     public MarkerXDepInfo(IDataDictionary info)
-        : base((IParameterArray)(IDoubleParameterArray)((IDataDictionary)info)["MarkerXBase"], info, m_sups)
+        : base((IParameterArray)(IDoubleParameterArray)info["MarkerXBase"], info, m_sups)
     {
         m_markerState = _data.SafeGet<IBooleanParameterArray>("MarkerState");
         m_baseX = (IDoubleParameterArray)(object)base.ExternalObject;

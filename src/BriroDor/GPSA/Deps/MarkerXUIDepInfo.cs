@@ -27,7 +27,7 @@ public class MarkerXUIDepInfo : SelectMarkerBaseDepInfo
     };
 
     public MarkerXUIDepInfo(IDataDictionary info)
-        : base((IDoubleParameterArray)(object)((IDataDictionary)info)["MarkerX"], info, m_sups)
+        : base((IDoubleParameterArray)(object)info["MarkerX"], info, m_sups)
     {
         m_markerX = (IDoubleParameterArray)(object)_externalObj;
         m_markerMode = _data.SafeGet<IEnumParameterArray>("MarkerMode");

@@ -157,12 +157,12 @@ namespace BriroDor.GPSA.Deps
                 // On a wide-bandwidth toggle, the RBW saved by the previous mode is restored, and
                 // the current RBW is stored in its place. Toggling back and forth therefore swaps
                 // the two values rather than losing one.
-                LocalRbwValue = ((IFrequencyParameter)_rbwSavedWbw).Value;
+                LocalRbwValue = _rbwSavedWbw.Value;
                 _rbwSavedWbw.Value = originalValue;
                 // This compares the enum's string form with "Off", while other places compare
                 // against EmcStandard.Off. Renaming the enum member would change the result of
                 // this test.
-                if (((IEnumParameter)_emcStd).Value.ToString() != "Off")
+                if (_emcStd.Value.ToString() != "Off")
                 {
                     // Under an EMC standard, RBWx is re-derived from the restored RBW so the pair
                     // matches the new table set.
