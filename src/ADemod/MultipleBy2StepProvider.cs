@@ -12,7 +12,7 @@ namespace BriroDor.Measurements.ADemod
 
         public MultipleBy2StepProvider(INumericStepProvider stepProvider)
         {
-            m_stepProvider = (INumericStepProvider)stepProvider;
+            m_stepProvider = stepProvider;
         }
 
         #region INumericStepProvider Members

@@ -76,7 +76,7 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
                     StateHelpersBase.SetRbwToRbwxForEmi(_data);
                 }
             }
-            else if (((IBooleanParameter)m_emcStdMonitor).Value)
+            else if (m_emcStdMonitor.Value)
             {
                 // When the EMC standard monitor is on, RBWx follows RBW. When it is off, RBW
                 // follows RBWx.

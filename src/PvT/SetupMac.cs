@@ -948,7 +948,7 @@ namespace BriroDor.Measurements.PvT
 			IExpRepeatParameter expRepeat 
 				= m_data.SafeBind("Average Mode",
 				typeof(IExpRepeatParameter)) as IExpRepeatParameter;
-			var whichPressed = ((IExpRepeatParameter)expRepeat).Value;
+			var whichPressed = expRepeat.Value;
 			if(whichPressed == Keysight.SA.Data.ExpRepeatParameter.ExpRepeat.Repeat)
 			{
 				m_MacMeas.AverageModeRepeat = true;

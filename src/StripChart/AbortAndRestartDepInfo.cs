@@ -26,7 +26,7 @@ namespace BriroDor.Measurements.StripChart
         private IBooleanParameter _resetMaxHoldOnFreqChange;
 
         public AbortAndRestartDepInfo(IMeasurement meas, string[] superiors, IDataDictionary info)
-            : base((IMeasurement)meas, superiors)
+            : base(meas, superiors)
         {
             m_schMeas = meas as StripChartMeasurement;
             _resetMaxHoldOnFreqChange = info.SafeGet<IBooleanParameter>(Names.ResetMaxHoldOnFreqChange);

@@ -41,7 +41,7 @@ namespace BriroDor.Measurements.StripChart
         private IBooleanParameter m_emcStdMonitor;
 
         public RbwDepInfo(IDataDictionary info)
-            : base((IDataDictionary)info, m_superiors)
+            : base(info, m_superiors)
         {
             m_emcStdMonitor     = _data.SafeGet<IBooleanParameter>(Names.EmcStandardMonitor);
         }
