@@ -126,7 +126,6 @@ namespace BriroDor.Measurements.Sem
         public object SyncRoot { get; private set; }
 
         /// <summary>
-        /// Fix for Bug 360321: SEM: When Atten auto is ON Freq value reports prosses meter.
         /// Need to update the nonClipping parameters to get comprehensive list. 
         /// Parameters in this list will not be clipped.  
         /// </summary>
@@ -303,7 +302,6 @@ namespace BriroDor.Measurements.Sem
             m_rfSignalInput = DataDictionary["RF Signal Input"] as IEnumParameter;
             m_inputCoupling = DataDictionary["Input Coupling"] as IEnumParameter;
 
-            //bug#41615, test#24800
             this.GetReferenceOfExtGains();
 
             // Auto attenuation stays on only when all four required parameters were found; if any
@@ -326,7 +324,7 @@ namespace BriroDor.Measurements.Sem
             var defaultOffsetRbwAutoSenseToGaussian = DataDictionary.SafeGetValue<bool>("OffsetResolutionBWFilterTypeAutoSenseToGaussian");
             for (int i = 0; i < NUM_OF_OFFSETS; i++)
             {
-                //---- Bug#1235 : change the default value of the filter type for each offset automatically.
+                // Change the default value of the filter type for each offset automatically.
 
                 // Block1C/Block1D/Block2A/B/A/D=Gaussian, Block4=Flat
                 FilterType offsetRbwDefault = FilterType.Gaussian;
