@@ -40,7 +40,6 @@ namespace BriroDor.Measurements.Sem
             m_ViewSelection.Members.Add(EnumUtils.CreateEnumMemberInfo(ViewSelectionEnum.RelPwrFreq, true));
             m_ViewSelection.Members.Add(EnumUtils.CreateEnumMemberInfo(ViewSelectionEnum.IntegPwr, true));
 
-            // CAUSE OF the #Bug 238609 - [SEM/MSR] Invalid value - [obj1][Enum3] List#SEM:VIEW1
             if ((MeasMode)mode.Value == MeasMode.MSR ||
                 ((MeasMode)mode.Value == MeasMode.TDDLTEADV) ||
                 ((MeasMode)mode.Value == MeasMode.FDDLTEADV))
@@ -68,7 +67,6 @@ namespace BriroDor.Measurements.Sem
          
             m_ViewNumSelection.MinValue = 1;
 
-            // CAUSE OF the #Bug 238609 - [SEM/MSR] Invalid value - [obj1][Enum3] List#SEM:VIEW1
             if ((MeasMode)mode.Value == MeasMode.MSR  ||
                 ((MeasMode)mode.Value == MeasMode.TDDLTEADV) ||
                 ((MeasMode)mode.Value == MeasMode.FDDLTEADV))
