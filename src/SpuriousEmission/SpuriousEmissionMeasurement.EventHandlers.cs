@@ -40,7 +40,6 @@ namespace BriroDor.Measurements.SpuriousEmission
         private void OnZeroSpanCompleted(object source, EventArgs args)
         {
             // this must be set first!!! or else scheduling of happy arrows fails.
-            // scheduling of happy arrows relies with trace scheduler issue #65691
             m_zeroSpanTraceHolder.DataAmount = m_spuriousEmissionEngine.GateViewSweepPoints;
             m_zeroSpanTraceHolder.NumberOfValidPoints = m_spuriousEmissionEngine.GateViewSweepPoints;
 
@@ -741,7 +740,7 @@ namespace BriroDor.Measurements.SpuriousEmission
         }
 
         // Note: InstrumentState is not updated here!!! this is done after finishing sweep.
-        //       Also we don't set the Electrical Atten State here.  See DISCUS 8140 under issue #17805
+        //       Also we don't set the Electrical Atten State here.
         private double DoAutoAttenuation(AttenCombinationType attCombType)
         {
             // The settings are read under DataObject.SyncRoot, but Operate runs outside the lock
