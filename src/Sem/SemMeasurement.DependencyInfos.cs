@@ -460,13 +460,13 @@ namespace BriroDor.Measurements.Sem
             }
 
             // Resolve ParamArray with param instigators  
-            Hashtable paramArladate = new Hashtable();
-            GetParamArrayInstigatorDepInfoArguments(paramArladate);
+            Hashtable paramArrayInstigatorArguments = new Hashtable();
+            GetParamArrayInstigatorDepInfoArguments(paramArrayInstigatorArguments);
             if (SupportNonContiguous)
             {
-                GetParamArrayInstigatorDepInfoArguments(paramArladate, true);
+                GetParamArrayInstigatorDepInfoArguments(paramArrayInstigatorArguments, true);
             }
-            foreach (DictionaryEntry de in paramArladate)
+            foreach (DictionaryEntry de in paramArrayInstigatorArguments)
             {
                 _dependencyResolver.Add(new ParamArrayInstigatorDepInfo(DataDictionary, (string)de.Key, (string)de.Value));
             }
