@@ -64,11 +64,11 @@ namespace BriroDor.Measurements.Sem
             double MaxActiveStopFreqInLowerSide = MaxStopBW;
 
             CarrierAllocationType carrierAllocation = (CarrierAllocationType)((IEnumParameter)_data.SafeGet<IEnumParameter>(Msr.Constants.Name.CarrierAllocation)).Value;
-            InterferenceRegionType intereqionRegionType = (InterferenceRegionType)((IEnumParameter)_data.SafeGet<IEnumParameter>(Msr.Constants.Name.NonContiguousMeasRegion)).Value;
+            InterferenceRegionType interferenceRegionType = (InterferenceRegionType)((IEnumParameter)_data.SafeGet<IEnumParameter>(Msr.Constants.Name.NonContiguousMeasRegion)).Value;
 
             // Offsets only widen the limits for a one-slot allocation or an across-carriers
             // region. Otherwise the span stays at the RF bandwidth.
-            if (carrierAllocation == CarrierAllocationType.OneSlot || intereqionRegionType == InterferenceRegionType.AcrossCarriers)
+            if (carrierAllocation == CarrierAllocationType.OneSlot || interferenceRegionType == InterferenceRegionType.AcrossCarriers)
             {
                 int lowerCarrierIndex = MsrEntireCarrierInfo.LowerCarrierIndex;
                 int upperCarrierIndex = MsrEntireCarrierInfo.UpperCarrierIndex;
