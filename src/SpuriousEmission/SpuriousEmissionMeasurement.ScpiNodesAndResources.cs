@@ -282,8 +282,8 @@ namespace BriroDor.Measurements.SpuriousEmission
             // takes the current amplitude unit as a suffix.
             if (this.DataDictionary.Contains("UnitConversionForYAxisUnit"))
             {
-                var unitConversionfoYAxisr = this.DataDictionary.SafeGet<IAmplitudeParameter>("UnitConversionForYAxisUnit");
-                unitConversionfoYAxisr.FormatString = "{0:A4}" + unitConversionfoYAxisr.AmplitudeUnit.ToString();
+                var unitConversionForYAxisUnit = this.DataDictionary.SafeGet<IAmplitudeParameter>("UnitConversionForYAxisUnit");
+                unitConversionForYAxisUnit.FormatString = "{0:A4}" + unitConversionForYAxisUnit.AmplitudeUnit.ToString();
             }
 
             _triggerParamEvents.PrepareResources();
