@@ -61,7 +61,7 @@ namespace BriroDor.Measurements.Sem
 				}
 				else
 				{
-					var refType = (IEnumParameter) _data.SafeGet<IEnumParameter>("PowerReferenceType");
+					var refType = _data.SafeGet<IEnumParameter>("PowerReferenceType");
 					var refTypeEnum = (PowerRefTypeStateFactory.PowerRefType) refType.Value;
 					switch (refTypeEnum)
 					{
