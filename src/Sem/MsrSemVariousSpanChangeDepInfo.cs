@@ -63,8 +63,8 @@ namespace BriroDor.Measurements.Sem
             double MaxStopBW = rfBW / 2;
             double MaxActiveStopFreqInLowerSide = MaxStopBW;
 
-            CarrierAllocationType carrierAllocation = (CarrierAllocationType)((IEnumParameter)_data.SafeGet<IEnumParameter>(Msr.Constants.Name.CarrierAllocation)).Value;
-            InterferenceRegionType interferenceRegionType = (InterferenceRegionType)((IEnumParameter)_data.SafeGet<IEnumParameter>(Msr.Constants.Name.NonContiguousMeasRegion)).Value;
+            CarrierAllocationType carrierAllocation = (CarrierAllocationType)_data.SafeGet<IEnumParameter>(Msr.Constants.Name.CarrierAllocation).Value;
+            InterferenceRegionType interferenceRegionType = (InterferenceRegionType)_data.SafeGet<IEnumParameter>(Msr.Constants.Name.NonContiguousMeasRegion).Value;
 
             // Offsets only widen the limits for a one-slot allocation or an across-carriers
             // region. Otherwise the span stays at the RF bandwidth.
