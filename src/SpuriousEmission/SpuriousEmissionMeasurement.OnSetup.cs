@@ -514,13 +514,13 @@ namespace BriroDor.Measurements.SpuriousEmission
                         rc.SweepTime = rangeSweepTimeArray[i].Value;
 
                         var rangeSweepTimeModeArray =
-                            DataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeSweepTimeModeArray) as IBooleanParameterArray;
+                            DataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeSweepTimeModeArray);
 
                         rc.SweepTimeAuto = rangeSweepTimeModeArray[i].Value;
 
                         rc.Points = m_rangePointsArray[i].Value;
                         var rangeIfGainAutoArray =
-                            DataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeIfGainAutoArray) as IBooleanParameterArray;
+                            DataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeIfGainAutoArray);
                         rc.IfGainAuto = rangeIfGainAutoArray[i].Value;
                         var rangeIfGainStateArray =
                             DataDictionary.SafeGet<IBooleanParameterArray>(SpuriousEmissionNameStrings.RangeIfGainStateArray);
