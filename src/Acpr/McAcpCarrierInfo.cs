@@ -83,8 +83,7 @@ namespace BriroDor.Measurements.Acpr
         {
             get
             {
-                double temp = _carrierFreqOffset.Value;
-                return temp;
+                return _carrierFreqOffset.Value;
             }
         }
 
@@ -97,8 +96,7 @@ namespace BriroDor.Measurements.Acpr
             {
                 // Offsets are relative, so the absolute frequency follows the shared reference,
                 // e.g. 2.0 GHz reference plus 10 MHz offset gives 2.01 GHz.
-                double temp = _entireCarrierInfoRef.CarrierRefFrequency + _carrierFreqOffset.Value;
-                return temp;
+                return _entireCarrierInfoRef.CarrierRefFrequency + _carrierFreqOffset.Value;
             }
         }
 
