@@ -111,8 +111,7 @@ namespace BriroDor.Measurements.Sem
         private double CalculateGateHoldOff(IDataDictionary dic)
         {
             var list = CreateParametersForGateList(dic);
-            var ret = GetMaxOfGateHoldOff(list, m_request);
-            return ret;
+            return GetMaxOfGateHoldOff(list, m_request);
         }
 
         protected virtual List<ParametersForGate> CreateParametersForGateList(IDataDictionary dic)
