@@ -642,8 +642,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                     resultsArray[i + 1] = (double)results[i];
                 }
 
-                ListValue ret = new ListValue(resultsArray);
-                return ret;
+                return new ListValue(resultsArray);
             }
             else if ((index >= 2) && (index <= 21))  // Range 1 thru 20 Amptd
             {
