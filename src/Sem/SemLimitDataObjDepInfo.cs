@@ -312,8 +312,7 @@ namespace BriroDor.Measurements.Sem {
                     MsSet = true;
                 }
             }
-            var result = new Tuple<bool, bool>(BtsSet, MsSet);
-            return result;
+            return new Tuple<bool, bool>(BtsSet, MsSet);
         }
 
         private void SetOffsetListMs()
