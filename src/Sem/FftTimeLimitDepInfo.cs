@@ -74,8 +74,7 @@ namespace BriroDor.Measurements.Sem {
 			// The minimum time scales linearly with the chunk count, with the per-chunk time set
 			// only by RBW and VBW.
 			double minFftTime = SweepTimeRule.EstimatedMinimumFftTimePerChunk(rbw, vbw);
-			double result = chunks * minFftTime;
-			return result;
+			return chunks * minFftTime;
 		}
 		public static double EstimateFftTime(double span, double stopFreq, double rbw, FilterType rbwType, double vbw, int sweepPoints, Detector detector, int chunks, bool gateState, double gateLength, LOTechnology lo) {
             return SweepTimeRule.EstimateFftSweepTime(
