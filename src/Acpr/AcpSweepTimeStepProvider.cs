@@ -93,8 +93,7 @@ namespace BriroDor.Measurements.Acpr
         /// </summary>
         public static double GetSTQM(int pts)
         {
-            double stqm = Math.Max(1, pts - 1) / 15E6;
-            return stqm;
+            return Math.Max(1, pts - 1) / 15E6;
         }
     }
 }
