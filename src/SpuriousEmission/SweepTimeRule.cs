@@ -61,8 +61,7 @@ namespace BriroDor.Measurements.SpuriousEmission
         {
             // One step is (points - 1) / 15e6 s, with at least one interval. For 1001 points this
             // is 1000 / 15e6, about 66.7 µs.
-            double dur = Math.Max(1, pts - 1) / 15e6;
-            return dur;
+            return Math.Max(1, pts - 1) / 15e6;
         }
 
         #endregion
