@@ -1152,8 +1152,7 @@ namespace BriroDor.Measurements.Sem
 				(WLANRadioStandard)m_radioStandard.Value != WLANRadioStandard.IEEE80211AX80MHzPLUS80MHZ)
 			{
 				// return -999.0 if not the 80+80 case
-				double[] tempval = { -999.0 };
-				return tempval;
+				return new double[] { -999.0 };
 			}
 			else
 			{
