@@ -687,8 +687,7 @@ namespace BriroDor.Measurements.Acpr
 		/// </summary>
 		private ListValue CarrierMeasurementNoiseBandwidthQuery(int numericSuffix, ListValue minMaxDefaults)
 		{
-			int minddle = numericSuffix - 1;
-			int iCarrierNumber = NumberOfCarriers[minddle].Value;
+			int iCarrierNumber = NumberOfCarriers[numericSuffix - 1].Value;
 			if (minMaxDefaults.Length > iCarrierNumber)
 			{
 				if (MessageService != null)
