@@ -91,15 +91,15 @@ namespace BriroDor.Measurements.SpuriousEmission
 		            // only under the same mode check.
 		            _rangeStartFrequencyUIArray = new FrequencyParameterArray()
 		            {
-			            CustomerVisible = true, DefaultValue = 0, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangeStartFrequencyUIArray, SaveRecallType = SaveRecallType.NoSave, Size = 20
+			            CustomerVisible = true, DefaultValue = 0, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangeStartFrequencyUIArray, SaveRecallType = SaveRecallType.NoSave, Size = c_NumberOfRanges
 		            };
 		            _rangeStopFrequencyUIArray = new FrequencyParameterArray()
 		            {
-			            CustomerVisible = true, DefaultValue = 0, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangeStopFrequencyUIArray, SaveRecallType = SaveRecallType.NoSave, Size = 20
+			            CustomerVisible = true, DefaultValue = 0, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangeStopFrequencyUIArray, SaveRecallType = SaveRecallType.NoSave, Size = c_NumberOfRanges
 		            };
 		            _rangeCenterFrequencyUIArray = new FrequencyParameterArray()
 		            {
-			            CustomerVisible = true, DefaultValue = 0, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangeCenterFrequencyUIArray, SaveRecallType = SaveRecallType.NoSave, Size = 20
+			            CustomerVisible = true, DefaultValue = 0, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangeCenterFrequencyUIArray, SaveRecallType = SaveRecallType.NoSave, Size = c_NumberOfRanges
 		            };
 
 	            }
@@ -161,7 +161,7 @@ namespace BriroDor.Measurements.SpuriousEmission
 			_rangeFilterTypeArray = EnumParameterArray<FilterType>.EasyCreateEnumParameterArray(FilterType.Gaussian, true);
 			_rangeFilterTypeArray.Key = SpuriousEmissionNameStrings.RangeFilterTypeArray;
 			_rangeFilterTypeArray.SaveRecallType = SaveRecallType.Saveable;
-			_rangeFilterTypeArray.Size = 20;
+			_rangeFilterTypeArray.Size = c_NumberOfRanges;
 
 			_rangeStartLimitArray.Key = SpuriousEmissionNameStrings.RangeStartLimitArray;
 			_rangeStartLimitArray.SaveRecallType = SaveRecallType.Saveable;
@@ -211,7 +211,7 @@ namespace BriroDor.Measurements.SpuriousEmission
 			_rangeDetector1Array = EnumParameterArray<Detector1Selection>.EasyCreateEnumParameterArray(Detector1Selection.Peak, true);
 			_rangeDetector1Array.Key = SpuriousEmissionNameStrings.RangeDetector1Array;
 			_rangeDetector1Array.SaveRecallType = SaveRecallType.Saveable;
-			_rangeDetector1Array.Size = 20;
+			_rangeDetector1Array.Size = c_NumberOfRanges;
 
 			_rangeDetector2List.Key = SpuriousEmissionNameStrings.RangeDetector2List;
 			_rangeDetector2List.SaveRecallType = SaveRecallType.NoSave;
@@ -220,9 +220,9 @@ namespace BriroDor.Measurements.SpuriousEmission
 			_rangeDetector2Array = EnumParameterArray<Detector2Selection>.EasyCreateEnumParameterArray(Detector2Selection.Off, true);
 			_rangeDetector2Array.Key = SpuriousEmissionNameStrings.RangeDetector2Array;
 			_rangeDetector2Array.SaveRecallType = SaveRecallType.Saveable;
-			_rangeDetector2Array.Size = 20;
+			_rangeDetector2Array.Size = c_NumberOfRanges;
 
-			_rangeSweepTimeArray = new TimeParameterArray() {CustomerVisible = true, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangeSweepTimeArray, SaveRecallType = SaveRecallType.Saveable, Size = 20};
+			_rangeSweepTimeArray = new TimeParameterArray() {CustomerVisible = true, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangeSweepTimeArray, SaveRecallType = SaveRecallType.Saveable, Size = c_NumberOfRanges};
 
 			_rangeSweepTimeModeList.Key = SpuriousEmissionNameStrings.RangeSweepTimeModeList;
 			_rangeSweepTimeModeList.SaveRecallType = SaveRecallType.NoSave;
@@ -238,7 +238,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             // The points array is created here with a minimum, maximum and default taken from
             // constants. The loop below then sets its elements to 101 through 20001 with a default
             // of 601.
-            _rangePointsArray = new IntParameterArray() { CustomerVisible = true, DefaultValue = c_RangePointsDef, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangePointsArray, MaximumValue = c_RangePointsMax, MinimumValue = c_RangePointsMin, SaveRecallType = SaveRecallType.Saveable, Size = 20 };
+            _rangePointsArray = new IntParameterArray() { CustomerVisible = true, DefaultValue = c_RangePointsDef, DisabledErrorMessage = "", Key = SpuriousEmissionNameStrings.RangePointsArray, MaximumValue = c_RangePointsMax, MinimumValue = c_RangePointsMin, SaveRecallType = SaveRecallType.Saveable, Size = c_NumberOfRanges };
 
 			_rangePointsModeList.Key = SpuriousEmissionNameStrings.RangePointsModeList;
 			_rangePointsModeList.SaveRecallType = SaveRecallType.NoSave;

@@ -67,7 +67,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _selectedRangeNumber.FormatString = "{0:D}";
             _selectedRangeNumber.FormattedValue = "1";
             _selectedRangeNumber.Key = "_selectedRangeNumber";
-            _selectedRangeNumber.MaxValue = 20;
+            _selectedRangeNumber.MaxValue = c_NumberOfRanges;
             _selectedRangeNumber.MinValue = 1;
             _selectedRangeNumber.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_selectedRangeNumber, null);
@@ -82,7 +82,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeStateList.FormatProvider = null;
             _rangeStateList.FormattedValue = "ListValue";
             _rangeStateList.Key = "_rangeStateList";
-            _rangeStateList.MaxLength = 20;
+            _rangeStateList.MaxLength = c_NumberOfRanges;
             _rangeStateList.MaxLengthErrorMessage = "";
             _rangeStateList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeStateList, null);
@@ -97,7 +97,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeStateArray.DisabledErrorMessage = "";
             _rangeStateArray.Key = "_rangeStateArray";
             _rangeStateArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeStateArray.Size = 20;
+            _rangeStateArray.Size = c_NumberOfRanges;
             // 
             // _rangeStartFrequencyArray
             // 
@@ -108,7 +108,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeStartFrequencyArray.DisabledErrorMessage = "";
             _rangeStartFrequencyArray.Key = "_rangeStartFrequencyArray";
             _rangeStartFrequencyArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeStartFrequencyArray.Size = 20;
+            _rangeStartFrequencyArray.Size = c_NumberOfRanges;
             // 
             // _rangeStopFrequencyArray
             // 
@@ -119,7 +119,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeStopFrequencyArray.DisabledErrorMessage = "";
             _rangeStopFrequencyArray.Key = "_rangeStopFrequencyArray";
             _rangeStopFrequencyArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeStopFrequencyArray.Size = 20;
+            _rangeStopFrequencyArray.Size = c_NumberOfRanges;
             // 
             // _rangeCenterFrequencyArray
             // 
@@ -128,7 +128,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeCenterFrequencyArray.CustomerVisible = true;
             _rangeCenterFrequencyArray.DefaultValue = 0;
             _rangeCenterFrequencyArray.DisabledErrorMessage = "";
-            _rangeCenterFrequencyArray.Size = 20;
+            _rangeCenterFrequencyArray.Size = c_NumberOfRanges;
             // 
             // _rangeSpanArray
             // 
@@ -137,7 +137,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeSpanArray.CustomerVisible = true;
             _rangeSpanArray.DefaultValue = 0;
             _rangeSpanArray.DisabledErrorMessage = "";
-            _rangeSpanArray.Size = 20;
+            _rangeSpanArray.Size = c_NumberOfRanges;
             // 
             // _rangeRbwArray
             // 
@@ -148,7 +148,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeRbwArray.DisabledErrorMessage = "";
             _rangeRbwArray.Key = "_rangeRbwArray";
             _rangeRbwArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeRbwArray.Size = 20;
+            _rangeRbwArray.Size = c_NumberOfRanges;
             // 
             // _rangeRbwModeList
             // 
@@ -158,7 +158,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeRbwModeList.FormatProvider = null;
             _rangeRbwModeList.FormattedValue = "ListValue";
             _rangeRbwModeList.Key = "_rangeRbwModeList";
-            _rangeRbwModeList.MaxLength = 20;
+            _rangeRbwModeList.MaxLength = c_NumberOfRanges;
             _rangeRbwModeList.MaxLengthErrorMessage = "";
             _rangeRbwModeList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeRbwModeList, null);
@@ -173,7 +173,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeRbwModeArray.DisabledErrorMessage = "";
             _rangeRbwModeArray.Key = "_rangeRbwModeArray";
             _rangeRbwModeArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeRbwModeArray.Size = 20;
+            _rangeRbwModeArray.Size = c_NumberOfRanges;
             // 
             // _rangeVbwArray
             // 
@@ -184,7 +184,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeVbwArray.DisabledErrorMessage = "";
             _rangeVbwArray.Key = "_rangeVbwArray";
             _rangeVbwArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeVbwArray.Size = 20;
+            _rangeVbwArray.Size = c_NumberOfRanges;
             // 
             // _rangeVbwModeList
             // 
@@ -194,7 +194,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeVbwModeList.FormatProvider = null;
             _rangeVbwModeList.FormattedValue = "ListValue";
             _rangeVbwModeList.Key = "_rangeVbwModeList";
-            _rangeVbwModeList.MaxLength = 20;
+            _rangeVbwModeList.MaxLength = c_NumberOfRanges;
             _rangeVbwModeList.MaxLengthErrorMessage = "";
             _rangeVbwModeList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeVbwModeList, null);
@@ -209,7 +209,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeVbwModeArray.DisabledErrorMessage = "";
             _rangeVbwModeArray.Key = "_rangeVbwModeArray";
             _rangeVbwModeArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeVbwModeArray.Size = 20;
+            _rangeVbwModeArray.Size = c_NumberOfRanges;
             // 
             // _rangeVbwRbwRatioArray
             // 
@@ -220,7 +220,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeVbwRbwRatioArray.DisabledErrorMessage = "";
             _rangeVbwRbwRatioArray.Key = "_rangeVbwRbwRatioArray";
             _rangeVbwRbwRatioArray.SaveRecallType = SettingSaveRecallTypes.None;
-            _rangeVbwRbwRatioArray.Size = 20;
+            _rangeVbwRbwRatioArray.Size = c_NumberOfRanges;
             // 
             // _rangeVbwAvgTypeMode
             // 
@@ -241,7 +241,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeFilterTypeList.FormatProvider = null;
             _rangeFilterTypeList.FormattedValue = "ListValue";
             _rangeFilterTypeList.Key = "_rangeFilterTypeList";
-            _rangeFilterTypeList.MaxLength = 20;
+            _rangeFilterTypeList.MaxLength = c_NumberOfRanges;
             _rangeFilterTypeList.MaxLengthErrorMessage = "";
             _rangeFilterTypeList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeFilterTypeList, null);
@@ -258,7 +258,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeStartLimitArray.MaximumValue = 50;
             _rangeStartLimitArray.MinimumValue = -200;
             _rangeStartLimitArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeStartLimitArray.Size = 20;
+            _rangeStartLimitArray.Size = c_NumberOfRanges;
             // 
             // _rangeStopLimitArray
             // 
@@ -271,7 +271,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeStopLimitArray.MaximumValue = 50;
             _rangeStopLimitArray.MinimumValue = -200;
             _rangeStopLimitArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeStopLimitArray.Size = 20;
+            _rangeStopLimitArray.Size = c_NumberOfRanges;
             // 
             // _rangeLimitModeList
             // 
@@ -281,7 +281,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeLimitModeList.FormatProvider = null;
             _rangeLimitModeList.FormattedValue = "ListValue";
             _rangeLimitModeList.Key = "_rangeLimitModeList";
-            _rangeLimitModeList.MaxLength = 20;
+            _rangeLimitModeList.MaxLength = c_NumberOfRanges;
             _rangeLimitModeList.MaxLengthErrorMessage = "";
             _rangeLimitModeList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeLimitModeList, null);
@@ -296,7 +296,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeLimitModeArray.DisabledErrorMessage = "";
             _rangeLimitModeArray.Key = "_rangeLimitModeArray";
             _rangeLimitModeArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeLimitModeArray.Size = 20;
+            _rangeLimitModeArray.Size = c_NumberOfRanges;
             // 
             // _rangePeakExcursionArray
             // 
@@ -309,7 +309,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangePeakExcursionArray.MaximumValue = 100;
             _rangePeakExcursionArray.MinimumValue = 0;
             _rangePeakExcursionArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangePeakExcursionArray.Size = 20;
+            _rangePeakExcursionArray.Size = c_NumberOfRanges;
             // 
             // _rangePeakThresholdArray
             // 
@@ -322,7 +322,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangePeakThresholdArray.MaximumValue = 0;
             _rangePeakThresholdArray.MinimumValue = -200;
             _rangePeakThresholdArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangePeakThresholdArray.Size = 20;
+            _rangePeakThresholdArray.Size = c_NumberOfRanges;
             // 
             // _rangeAttenuationArray
             // 
@@ -335,7 +335,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeAttenuationArray.MaximumValue = 70;
             _rangeAttenuationArray.MinimumValue = 0;
             _rangeAttenuationArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeAttenuationArray.Size = 20;
+            _rangeAttenuationArray.Size = c_NumberOfRanges;
             // 
             // _rangeAttenuationModeList
             // 
@@ -345,7 +345,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeAttenuationModeList.FormatProvider = null;
             _rangeAttenuationModeList.FormattedValue = "ListValue";
             _rangeAttenuationModeList.Key = "_rangeAttenuationModeList";
-            _rangeAttenuationModeList.MaxLength = 20;
+            _rangeAttenuationModeList.MaxLength = c_NumberOfRanges;
             _rangeAttenuationModeList.MaxLengthErrorMessage = "";
             _rangeAttenuationModeList.SaveRecallType = SettingSaveRecallTypes.None;
             _scpiExtender.SetScpiCommand(_rangeAttenuationModeList, null);
@@ -360,7 +360,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeAttenuationModeArray.DisabledErrorMessage = "";
             _rangeAttenuationModeArray.Key = "_rangeAttenuationModeArray";
             _rangeAttenuationModeArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeAttenuationModeArray.Size = 20;
+            _rangeAttenuationModeArray.Size = c_NumberOfRanges;
             // 
             // _rangeRfPowerRangeArray
             // 
@@ -373,7 +373,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeRfPowerRangeArray.MaximumValue = 100;
             _rangeRfPowerRangeArray.MinimumValue = -100;
             _rangeRfPowerRangeArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeRfPowerRangeArray.Size = 20;
+            _rangeRfPowerRangeArray.Size = c_NumberOfRanges;
             // 
             // _rangeRfPowerRangeModeList
             // 
@@ -383,7 +383,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeRfPowerRangeModeList.FormatProvider = null;
             _rangeRfPowerRangeModeList.FormattedValue = "ListValue";
             _rangeRfPowerRangeModeList.Key = "_rangeRfPowerRangeModeList";
-            _rangeRfPowerRangeModeList.MaxLength = 20;
+            _rangeRfPowerRangeModeList.MaxLength = c_NumberOfRanges;
             _rangeRfPowerRangeModeList.MaxLengthErrorMessage = "";
             _rangeRfPowerRangeModeList.SaveRecallType = SettingSaveRecallTypes.None;
             _scpiExtender.SetScpiCommand(_rangeRfPowerRangeModeList, null);
@@ -398,7 +398,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeRfPowerRangeModeArray.DisabledErrorMessage = "";
             _rangeRfPowerRangeModeArray.Key = "_rangeRfPowerRangeModeArray";
             _rangeRfPowerRangeModeArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeRfPowerRangeModeArray.Size = 20;
+            _rangeRfPowerRangeModeArray.Size = c_NumberOfRanges;
             // 
             // _rangeDetector1List
             // 
@@ -408,7 +408,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeDetector1List.FormatProvider = null;
             _rangeDetector1List.FormattedValue = "ListValue";
             _rangeDetector1List.Key = "_rangeDetector1List";
-            _rangeDetector1List.MaxLength = 20;
+            _rangeDetector1List.MaxLength = c_NumberOfRanges;
             _rangeDetector1List.MaxLengthErrorMessage = "";
             _rangeDetector1List.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeDetector1List, null);
@@ -422,7 +422,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeDetector2List.FormatProvider = null;
             _rangeDetector2List.FormattedValue = "ListValue";
             _rangeDetector2List.Key = "_rangeDetector2List";
-            _rangeDetector2List.MaxLength = 20;
+            _rangeDetector2List.MaxLength = c_NumberOfRanges;
             _rangeDetector2List.MaxLengthErrorMessage = "";
             _rangeDetector2List.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeDetector2List, null);
@@ -436,7 +436,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeSweepTimeModeList.FormatProvider = null;
             _rangeSweepTimeModeList.FormattedValue = "ListValue";
             _rangeSweepTimeModeList.Key = "_rangeSweepTimeModeList";
-            _rangeSweepTimeModeList.MaxLength = 20;
+            _rangeSweepTimeModeList.MaxLength = c_NumberOfRanges;
             _rangeSweepTimeModeList.MaxLengthErrorMessage = "";
             _rangeSweepTimeModeList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeSweepTimeModeList, null);
@@ -451,7 +451,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeSweepTimeModeArray.DisabledErrorMessage = "";
             _rangeSweepTimeModeArray.Key = "_rangeSweepTimeModeArray";
             _rangeSweepTimeModeArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeSweepTimeModeArray.Size = 20;
+            _rangeSweepTimeModeArray.Size = c_NumberOfRanges;
             // 
             // _rangePointsList
             // 
@@ -461,7 +461,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangePointsList.FormatProvider = null;
             _rangePointsList.FormattedValue = "ListValue";
             _rangePointsList.Key = "_rangePointsList";
-            _rangePointsList.MaxLength = 20;
+            _rangePointsList.MaxLength = c_NumberOfRanges;
             _rangePointsList.MaxLengthErrorMessage = "";
             _rangePointsList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangePointsList, null);
@@ -475,7 +475,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangePointsModeList.FormatProvider = null;
             _rangePointsModeList.FormattedValue = "ListValue";
             _rangePointsModeList.Key = "_rangePointsModeList";
-            _rangePointsModeList.MaxLength = 20;
+            _rangePointsModeList.MaxLength = c_NumberOfRanges;
             _rangePointsModeList.MaxLengthErrorMessage = "";
             _rangePointsModeList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangePointsModeList, null);
@@ -490,7 +490,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangePointsModeArray.DisabledErrorMessage = "";
             _rangePointsModeArray.Key = "_rangePointsModeArray";
             _rangePointsModeArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangePointsModeArray.Size = 20;
+            _rangePointsModeArray.Size = c_NumberOfRanges;
             // 
             // _rangeIfGainAutoList
             // 
@@ -500,7 +500,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeIfGainAutoList.FormatProvider = null;
             _rangeIfGainAutoList.FormattedValue = "ListValue";
             _rangeIfGainAutoList.Key = "_rangeIfGainAutoList";
-            _rangeIfGainAutoList.MaxLength = 20;
+            _rangeIfGainAutoList.MaxLength = c_NumberOfRanges;
             _rangeIfGainAutoList.MaxLengthErrorMessage = "";
             _rangeIfGainAutoList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeIfGainAutoList, null);
@@ -515,7 +515,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeIfGainAutoArray.DisabledErrorMessage = "";
             _rangeIfGainAutoArray.Key = "_rangeIfGainAutoArray";
             _rangeIfGainAutoArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeIfGainAutoArray.Size = 20;
+            _rangeIfGainAutoArray.Size = c_NumberOfRanges;
             // 
             // _rangeIfGainStateList
             // 
@@ -525,7 +525,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeIfGainStateList.FormatProvider = null;
             _rangeIfGainStateList.FormattedValue = "ListValue";
             _rangeIfGainStateList.Key = "_rangeIfGainStateList";
-            _rangeIfGainStateList.MaxLength = 20;
+            _rangeIfGainStateList.MaxLength = c_NumberOfRanges;
             _rangeIfGainStateList.MaxLengthErrorMessage = "";
             _rangeIfGainStateList.SaveRecallType = SettingSaveRecallTypes.Rev20;
             _scpiExtender.SetScpiCommand(_rangeIfGainStateList, null);
@@ -540,7 +540,7 @@ namespace BriroDor.Measurements.SpuriousEmission
             _rangeIfGainStateArray.DisabledErrorMessage = "";
             _rangeIfGainStateArray.Key = "_rangeIfGainStateArray";
             _rangeIfGainStateArray.SaveRecallType = SettingSaveRecallTypes.Rev20;
-            _rangeIfGainStateArray.Size = 20;
+            _rangeIfGainStateArray.Size = c_NumberOfRanges;
         }
     }
 }
