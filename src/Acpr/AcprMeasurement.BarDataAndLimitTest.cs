@@ -347,10 +347,10 @@ namespace BriroDor.Measurements.Acpr
                 int numberOfChannels = m_numberOfCarriers[(int)dLock].Value;
                 // -999 is the "no result" value used throughout the reset. It goes into scalars,
                 // arrays, traces, bars and holders alike.
-                this.m_totalCarrierPower = -999d;
-                this.m_referencePower = -999d;
-                this.m_totalCarrierPsd = -999d;
-                this.m_referenceCarrierPsd = -999d;
+                this.m_totalCarrierPower = _negative999;
+                this.m_referencePower = _negative999;
+                this.m_totalCarrierPsd = _negative999;
+                this.m_referenceCarrierPsd = _negative999;
 
                 IBooleanParameterArray arr = this.DataDictionary.SafeGet<IBooleanParameterArray>("AcpPowerReferenceModeArray");
                 // The reference parameters are cleared only when the per-device reference mode
@@ -385,11 +385,11 @@ namespace BriroDor.Measurements.Acpr
 
                 for (int i = 0; i < numberOfResults; i++)
                 {
-                    m_absPowerResults[i] = -999d;
-                    m_relPowerResults[i] = -999d;
+                    m_absPowerResults[i] = _negative999;
+                    m_relPowerResults[i] = _negative999;
 
-                    m_absPsdResults[i] = -999d;
-                    m_relPsdResults[i] = -999d;
+                    m_absPsdResults[i] = _negative999;
+                    m_relPsdResults[i] = _negative999;
                 }
 
                 // Only do the following for non contiguous
@@ -406,8 +406,8 @@ namespace BriroDor.Measurements.Acpr
                     m_referencePsdsInDbmPerHzForInner = new double[12];
                     m_referencePsdsInDbmPerMHzForInner = new double[12];
 
-                    this.InitializeArrays(-999d, m_absPowerResultsForInner, m_relPowerResultsForInner, m_absPsdResultsForInner, m_relPsdResultsForInner);
-                    this.InitializeArrays(-999d, m_referencePowersInDbmForInner, m_referencePsdsInDbmPerHzForInner,
+                    this.InitializeArrays(_negative999, m_absPowerResultsForInner, m_relPowerResultsForInner, m_absPsdResultsForInner, m_relPsdResultsForInner);
+                    this.InitializeArrays(_negative999, m_referencePowersInDbmForInner, m_referencePsdsInDbmPerHzForInner,
                                           m_referencePsdsInDbmPerMHzForInner);
 
                     // The matrix helper is given the current result count. Whatever it returns
@@ -457,18 +457,18 @@ namespace BriroDor.Measurements.Acpr
                     foreach (var item in BarDataResult.BarDataCollection.Values)
                     {
                         var barDataItem = (ResultBarDataHolder)item;
-                        barDataItem.ReadoutValue = -999d;
+                        barDataItem.ReadoutValue = _negative999;
                     }
                 }
 
                 // Indicate measurement not completed
-                ListValueUtil.Fill(m_acpResultsHolder.AllPowerResults, -999d);
+                ListValueUtil.Fill(m_acpResultsHolder.AllPowerResults, _negative999);
 
                 if (m_acpResultsHolder.CarrierResults != null)
                 {
                     foreach (var item in m_acpResultsHolder.CarrierResults)
                     {
-                        item.ResultPower = -999d;
+                        item.ResultPower = _negative999;
                     }
                 }
 
@@ -477,14 +477,14 @@ namespace BriroDor.Measurements.Acpr
                 {
                     foreach (var item in m_acpResultsHolder.OffsetResults)
                     {
-                        item.LowerRelPsdInDB = -999d;
-                        item.LowerDBc = -999d;
-                        item.LowerDBm = -999d;
-                        item.LowerAbsPsd = -999d;
-                        item.UpperRelPsdInDB = -999d;
-                        item.UpperDBc = -999d;
-                        item.UpperDBm = -999d;
-                        item.UpperAbsPsd = -999d;
+                        item.LowerRelPsdInDB = _negative999;
+                        item.LowerDBc = _negative999;
+                        item.LowerDBm = _negative999;
+                        item.LowerAbsPsd = _negative999;
+                        item.UpperRelPsdInDB = _negative999;
+                        item.UpperDBc = _negative999;
+                        item.UpperDBm = _negative999;
+                        item.UpperAbsPsd = _negative999;
                     }
                 }
                     
