@@ -40,7 +40,6 @@ namespace BriroDor.Measurements.SpuriousEmission
         private void OnZeroSpanCompleted(object source, EventArgs args)
         {
             // this must be set first!!! or else scheduling of happy arrows fails.
-            // scheduling of happy arrows relies with trace scheduler issue #65691
             m_zeroSpanTraceHolder.DataAmount = m_spuriousEmissionEngine.GateViewSweepPoints;
             m_zeroSpanTraceHolder.NumberOfValidPoints = m_spuriousEmissionEngine.GateViewSweepPoints;
 
@@ -643,8 +642,7 @@ namespace BriroDor.Measurements.SpuriousEmission
                     resultsArray[i + 1] = (double)results[i];
                 }
 
-                ListValue ret = new ListValue(resultsArray);
-                return ret;
+                return new ListValue(resultsArray);
             }
             else if ((index >= 2) && (index <= 21))  // Range 1 thru 20 Amptd
             {
@@ -741,7 +739,7 @@ namespace BriroDor.Measurements.SpuriousEmission
         }
 
         // Note: InstrumentState is not updated here!!! this is done after finishing sweep.
-        //       Also we don't set the Electrical Atten State here.  See DISCUS 8140 under issue #17805
+        //       Also we don't set the Electrical Atten State here.
         private double DoAutoAttenuation(AttenCombinationType attCombType)
         {
             // The settings are read under DataObject.SyncRoot, but Operate runs outside the lock
