@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.Waveform
             : base(data.SafeGet<Keysight.SA.Data.IDoubleParameter>("FilterAlpha"), data, m_superiors)
         {
             m_IFFilterShape = data.SafeGet<Keysight.SA.Data.IEnumParameter>("WAV_IFFilterShape");
-            // Subscribe to the Presetting event (SCR-47422)
+            // Subscribe to the Presetting event
             ((ISaveRecallable)data).Presetting += new EventHandler(OnData_Presetting);
             ((ISaveRecallable)data).Presetted += new EventHandler(OnData_Presetted);
         }
@@ -48,7 +48,7 @@ namespace BriroDor.Measurements.Waveform
         }
         private void OnData_Presetted(object sender, System.EventArgs e)
         {
-            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // SCR-74681 added IFFilterShape, InfoBw for dependency checking.
+            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // IFFilterShape and InfoBw are passed for dependency checking.
         }
         #endregion
 
@@ -81,7 +81,7 @@ namespace BriroDor.Measurements.Waveform
         public override void Adjust()
         {
             base.Adjust();
-            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // SCR-74681 added IFFilterShape, InfoBw for dependency checking.
+            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // IFFilterShape and InfoBw are passed for dependency checking.
         }
 
         #endregion
@@ -94,7 +94,7 @@ namespace BriroDor.Measurements.Waveform
         private static Type[] m_superiors = new Type[]{
             typeof(IFPathSelectionDepInfo), 
             typeof(InfoBWTypeDepInfo), 
-            typeof(SignalInputPortDepInfo)  //SCR-66494
+            typeof(SignalInputPortDepInfo)
         };
         #endregion
     }

@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.Waveform
             m_ChannelFilterBwAuto = data.SafeGet<Keysight.SA.Data.IBooleanParameter>("WAV_ChannelFilterBwAuto");
             m_ChannelFilterBw = data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("WAV_ChannelFilterBw");
 
-            // Subscribe to the Presetting event (SCR-47422)
+            // Subscribe to the Presetting event
             ((ISaveRecallable)data).Presetting += new EventHandler(OnData_Presetting);
             ((ISaveRecallable)data).Presetted += new EventHandler(OnData_Presetted);
         }
@@ -52,7 +52,7 @@ namespace BriroDor.Measurements.Waveform
         }
         private void OnData_Presetted(object sender, System.EventArgs e)
         {
-            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // SCR-74681 added IFFilterShape, InfoBw for dependency checking.
+            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // IFFilterShape and InfoBw are passed for dependency checking.
         }
 
         #endregion
@@ -87,7 +87,7 @@ namespace BriroDor.Measurements.Waveform
             }
 
             // Runs for every instigator that is not null, including the ones not handled above.
-            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // SCR-74681 added IFFilterShape, InfoBw for dependency checking.
+            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // IFFilterShape and InfoBw are passed for dependency checking.
         }
         #endregion
 
@@ -99,7 +99,7 @@ namespace BriroDor.Measurements.Waveform
         private static Type[] m_superiors = new Type[]{
             typeof(ChannelFilterBwDepInfo), 
             typeof(ChannelFilterBwRatioDepInfo), 
-            typeof(InfoBWTypeDepInfo) };  //SCR-74512
+            typeof(InfoBWTypeDepInfo) };
         #endregion
     }
 }

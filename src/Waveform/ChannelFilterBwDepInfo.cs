@@ -39,7 +39,7 @@ namespace BriroDor.Measurements.Waveform
             m_ActiveIFDB = data.SafeGet<ActiveIFDatabase>("ActiveIFDB");
             ConnectDataTouchedEvent();
 
-            // Subscribe to the Presetting event (SCR-47422)
+            // Subscribe to the Presetting event
             ((ISaveRecallable)data).Presetting += new EventHandler(OnData_Presetting);
             ((ISaveRecallable)data).Presetted += new EventHandler(OnData_Presetted);
 
@@ -65,7 +65,7 @@ namespace BriroDor.Measurements.Waveform
 
         private void OnData_Presetted(object sender, System.EventArgs e)
         {
-            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // SCR-74681 added IFFilterShape, InfoBw for dependency checking.
+            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // IFFilterShape and InfoBw are passed for dependency checking.
         }
         #endregion
 
@@ -157,7 +157,7 @@ namespace BriroDor.Measurements.Waveform
             }
             else
             {
-                //SCR-67075 - Chanel filter relative is limited to 80% of DIF transition bandwidth
+                //Chanel filter relative is limited to 80% of DIF transition bandwidth
                 if(m_ActiveIFDB.IsDualDIF())
                 {
                     // On a dual DIF path the limit is the smaller of InfoBw and the DIF transition
@@ -169,7 +169,7 @@ namespace BriroDor.Measurements.Waveform
                 else
                 {
                     // On a single DIF path the manual value is always capped at InfoBw.
-                    m_ChannelBw.Value = Math.Min(m_ChannelBw.Value, m_IFBw.Value);                // SCR-66708: Apply restriction always
+                    m_ChannelBw.Value = Math.Min(m_ChannelBw.Value, m_IFBw.Value);                // Apply restriction always
                 }
                 
 
@@ -178,7 +178,7 @@ namespace BriroDor.Measurements.Waveform
             m_ChannelBw.Enabled = enabled;
             // Refreshes the enabled state after the restore above, since the filter shape or
             // InfoBw may have changed.
-            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // SCR-74681 added IFFilterShape, InfoBw for dependency checking.
+            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // IFFilterShape and InfoBw are passed for dependency checking.
         }
 
         #endregion
@@ -188,11 +188,11 @@ namespace BriroDor.Measurements.Waveform
         /// An array of the superiors that are components of <em>this</em> object.
         /// </summary>
         private static Type[] m_superiors = new Type[]{
-            typeof(InfoBWDepInfo),                      //SCR-66708
-            typeof(InfoBWTypeDepInfo),                  //SCR-74512, SCR-74513
+            typeof(InfoBWDepInfo),
+            typeof(InfoBWTypeDepInfo),
             typeof(ChannelFilterBwAutoDepInfo), 
             typeof(ChannelFilterBwRatioDepInfo), 
-            typeof(SignalInputPortDepInfo),             //SCR-66494   
+            typeof(SignalInputPortDepInfo),
         };
         #endregion
     }

@@ -34,7 +34,7 @@ namespace BriroDor.Measurements.Waveform
             m_ChannelBw = data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("WAV_ChannelFilterBw");
             m_DIFBw = data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("WAV_InfoBw");
             m_ActiveIFDB = data.SafeGet<ActiveIFDatabase>("ActiveIFDB");
-            // Subscribe to the Presetting event (SCR-47422)
+            // Subscribe to the Presetting event
             ((ISaveRecallable)data).Presetting += new EventHandler(OnData_Presetting);
             ((ISaveRecallable)data).Presetted += new EventHandler(OnData_Presetted);
         }
@@ -47,7 +47,7 @@ namespace BriroDor.Measurements.Waveform
         }
         private void OnData_Presetted(object sender, System.EventArgs e)
         {
-            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // SCR-74681 added IFFilterShape, InfoBw for dependency checking.
+            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // IFFilterShape and InfoBw are passed for dependency checking.
         }
         #endregion
 
@@ -68,7 +68,7 @@ namespace BriroDor.Measurements.Waveform
             m_ChannelBwRatio.Enabled = true;
 
             // Compute the ratio.
-                double os = m_ActiveIFDB.GetOverSampleRatio(m_DIFBw.Value, false, false);  //SCR-71577: By rule, the ChFilter BW Relative will only change via a mode change or Swept SA operation (Sweep -> SpecAn).  The other Adjust() checks assume that the relative will not change, so we need to use the maintained Relative, not a newly calculated relative, to not have their relationship affected.
+                double os = m_ActiveIFDB.GetOverSampleRatio(m_DIFBw.Value, false, false);  //By rule, the ChFilter BW Relative will only change via a mode change or Swept SA operation (Sweep -> SpecAn).  The other Adjust() checks assume that the relative will not change, so we need to use the maintained Relative, not a newly calculated relative, to not have their relationship affected.
 
                 // For example, 8 MHz / (10 MHz × 2) = 0.4. An InfoBw or os of zero would give
                 // infinity or NaN.
@@ -78,7 +78,7 @@ namespace BriroDor.Measurements.Waveform
             m_ChannelBwRatio.Enabled = false;
             // After this method the ratio stays disabled until the enabled check re-enables it
             // when the channel filter applies.
-            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // SCR-74681 added IFFilterShape, InfoBw for dependency checking.
+            IFPathStateHelpers.ChannelFilterCheckEnabled(_externalObj as IScpiFactoryObject, _data, "WAV_IFFilterShape", "WAV_InfoBw");    // IFFilterShape and InfoBw are passed for dependency checking.
         }
         #endregion
 
@@ -87,7 +87,7 @@ namespace BriroDor.Measurements.Waveform
         /// An array of the superiors that are components of <em>this</em> object.
         /// </summary>
         private static Type[] m_superiors = new Type[]{
-            typeof(ChannelFilterBwDepInfo)                  //SCR-66708, SCR-70521
+            typeof(ChannelFilterBwDepInfo)
         };
         #endregion
     }

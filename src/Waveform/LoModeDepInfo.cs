@@ -69,7 +69,7 @@ namespace BriroDor.Measurements.Waveform
 
         #region Private Members
         private static Type[] _superiors = new Type[]{
-            typeof(SystemInputPortDepInfo)      //SCR-72804
+            typeof(SystemInputPortDepInfo)
         };
         #endregion
     }

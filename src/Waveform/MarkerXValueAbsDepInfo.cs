@@ -139,7 +139,7 @@ namespace BriroDor.Measurements.Waveform
             // listeners and markers that use this one as reference.
             if (instigatorName == typeof(MarkerXValueDepInfo).Name)
             {
-                // fix for low value rounded to 0, jira 11238
+                // fix for low value rounded to 0
                 if ((Math.Abs(m_MarkerXValue[indexThatChanged].Value) < 1e-9) && (m_MarkerXValue[indexThatChanged].Value != 0))
                     m_MarkerXValue[indexThatChanged].Value = 0;
 

@@ -138,7 +138,7 @@ namespace BriroDor.Measurements.Waveform
                         TriggerUtils.SetAllTrigSrcValues(DataDictionary.SafeGet<IEnumParameter<TriggerSource>>("TriggerSource"),
                             TriggerSource.IF, TriggerSource.Gated);  //Apply gated trigger for Zbb/td-scdma
 
-                        //BW-730: always update RFBurst trigger level for I2Q2S/R14/R14.05
+                        //always update RFBurst trigger level for I2Q2S/R14/R14.05
                         rfBurstTrigLevelType.Value = RfBurstTriggerLevelType.Peak;
                         rfBurstTrigLevelAbs.Value = -60;
                     }

@@ -37,7 +37,7 @@ namespace BriroDor.Measurements.Waveform
             m_HwAvg = data.SafeGet<Keysight.SA.Data.IIntParameter>("HwAveraging");
             m_HwAvgAuto = data.SafeGet<Keysight.SA.Data.IBooleanParameter>("HwAveragingAuto");
 
-            // Subscribe to the Presetting event (SCR-47422)
+            // Subscribe to the Presetting event
             ((ISaveRecallable)data).Presetting += new EventHandler(OnData_Presetting);
         }
         #endregion
@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.Waveform
             // from the value captured at construction.
             if (m_TrigSource.DefaultValue != _defaultTrigSrc)
             {
-                // Enable / Disable the trigger sources based on the default value.  Policy->Enabled is handled by the trigger object.  SCR-65877 Remove dependency issues of Trigger Source on Preset
+                // Enable / Disable the trigger sources based on the default value.  Policy->Enabled is handled by the trigger object.
                 TriggerUtils.EnableTrigSource(m_TrigSource, _defaultTrigSrc);
                 m_TrigSource.DefaultValue = _defaultTrigSrc;
             }

@@ -118,10 +118,10 @@ namespace BriroDor.Measurements.Waveform
                     }
                     double captureTime = point / acqrate;
                     double si = 1 / acqrate;
-                    //SCR-70670, adjust meas time by 10% of the sample interval of maximum time to meet requirement
+                    //adjust meas time by 10% of the sample interval of maximum time to meet requirement
                     _MeasTime.Value = captureTime + si/10;
                     
-                    // SCR-70839 Post an advisory message to indicate the adjustment happened.
+                    // Post an advisory message to indicate the adjustment happened.
                     IMessageService msg = InstrumentServiceProvider.GetService<IMessageService>();                    
                     msg.PostAdvisoryMsg("Meas Time adjusted to meet Time Avg criteria");
 
@@ -206,8 +206,8 @@ namespace BriroDor.Measurements.Waveform
         /// An array of the superiors that are components of <em>this</em> object.
         /// </summary>
         private static Type[] m_superiors = new Type[] {
-                typeof(WavPeriodicTriggerPeriodDepInfo),    // SCR-62287
-                typeof(WavTriggerSourceDepInfo),            // SCR-62287
+                typeof(WavPeriodicTriggerPeriodDepInfo),
+                typeof(WavTriggerSourceDepInfo),
                 typeof(HwAveragingDepInfo),
                 typeof(IFPathModeDepInfo)
         };

@@ -1375,7 +1375,7 @@ namespace BriroDor.Measurements.Waveform
             // Leaves the state alone when no electrical attenuator exists.
             if (elecAttenAvailable.Value)
             {
-                // Setting this parameter to '0' immediately causes SR54281 issue
+                // Setting this parameter to '0' immediately causes an issue
                 (_dataDictionary.SafeGet<IBooleanParameter>("Electrical Atten State")).DefaultValue = true;
                 (_dataDictionary.SafeGet<IBooleanParameter>("Electrical Atten State")).Value = true;
             }
