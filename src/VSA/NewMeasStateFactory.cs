@@ -318,7 +318,7 @@ namespace BriroDor.Measurements.VSA
             _TriggerVidHoldoff.Accuracy = Keysight.Ccl.Api.UI.AccuracyFactory.Relative(SigDigits.kdigits10);
 
             // ________________________________________________________________
-            //WM124000980140, firmware didn't support HO for external3 and ext4, therefore no scpi mapping previously, no issue now
+            //firmware didn't support HO for external3 and ext4, therefore no scpi mapping previously, no issue now
             _TriggerExtHoldoff = new TimeParameterArray();
             _TriggerExtHoldoff.Key = NameStringNewMeas.TriggerExtHoldoff;
             _TriggerExtHoldoff.SaveRecallType = RecallDataKind.State;

@@ -108,7 +108,6 @@ namespace BriroDor.Measurements.VSA
 		public override void Adjust()
 		{
 			//Warning!!! Do not simplify the target logic without scrutinization.
-			//VSA95218-2158.
 			//External Gain Option behavior differs depending on whether IQ input is selected input:
 			//* for RF (non-IQ input) our option treats ExtIGain as a scalar amplitude.
 			//Used by other VSAs to compensate attenuation differences between IQ OUTPUT1 and IQ OUTPUT2 on Baseband Generator (B8711A)
@@ -309,7 +308,7 @@ namespace BriroDor.Measurements.VSA
 					IApplication app = appContainer.CurrentApplication as IApplication;
 					if (app != null)
 					{
-						// VSA95218-4452: we want to call the "GetMeasurement(string)" and 
+						// we want to call the "GetMeasurement(string)" and 
 						// try to get the measurement. If this method is called during startup
 						// sequence, we should not fail.
 						return app.GetMeasurement(_data.Name) as IVsaMeasurementBase;

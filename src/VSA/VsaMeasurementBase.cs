@@ -316,7 +316,7 @@ namespace BriroDor.Measurements.VSA
                 AbortAndRestart();
             }
 
-            // Set the ObwVisible or AcpVisible param true. See issue 6914
+            // Set the ObwVisible or AcpVisible param true.
             int numTraces = (int)DataDictionary[NameStringTrace.NumTraces];
             for (int ii = 0; ii < numTraces; ii++)
             {
@@ -835,7 +835,7 @@ namespace BriroDor.Measurements.VSA
         /// <summary>
         /// Don't listen to the RF confg points in stop mode.
         /// Because IsCurrentMeas still = true after Stop is called we need this
-        /// function to disconnect the events: see CR:7166896
+        /// function to disconnect the events
         /// </summary>
         private void DisconnectRefSource()
         {
@@ -1152,7 +1152,7 @@ namespace BriroDor.Measurements.VSA
             string dispTitle = DisplayName.Replace("/|", "/").Replace('|', ' ');
             _viewAdapter.InitializeDisplayTitle(dispTitle, MeasurementViewAdapter.DisplayTitleScpi.None);
 
-            // Issue 6557: Active IF path information may be needed before the Meas gets a chance to Prepare; make it available in data dictionary
+            // Active IF path information may be needed before the Meas gets a chance to Prepare; make it available in data dictionary
             _dataDictionary["ActiveIFDB"] = new ActiveIFDatabase(_dataDictionary, IFPathSelection.Auto, false);
 
             CreateStateFactory();
@@ -1275,7 +1275,7 @@ namespace BriroDor.Measurements.VSA
             StringCollection afterKeys = DataPersist.StrColKeys(DataDictionary);
             StringCollection keys = IntersectKeys(beforeKeys, afterKeys);
             InitializeEvents(keys);
-            //When MainExe get updated diag data file(s), issue 1911
+            //When MainExe get updated diag data file(s)
             measStateFactory.DiagParamGroup.UpdateDiagAcqData += new EventHandler(UpdateDiagAcqData);
         }
         /// <summary>
@@ -1505,7 +1505,7 @@ namespace BriroDor.Measurements.VSA
         /// </summary>
         public void DisconnectDisplay()
         {
-            // See issue 5923; attempt to exit before disconnecting.
+            // Attempt to exit before disconnecting.
             if (Traces == null)
                 return;
 
@@ -1858,7 +1858,7 @@ namespace BriroDor.Measurements.VSA
                     ConnectInputSource();
                     SyncFreqRefLockBw();
                     Measurement.Recording.MeasStart();
-                    Measurement.IsForceRestart = true;      // See Issue 6854
+                    Measurement.IsForceRestart = true;
                     // The first start always behaves as if the measurement had been running, so it
                     // runs after power-up.
                     if (_isFirstStart)
@@ -2433,7 +2433,7 @@ namespace BriroDor.Measurements.VSA
             int maxLength;
             int fcBlockMax;
             Hardware.FastCaptureMaxLength(out minLength, out maxLength, out fcBlockMax);
-            //issue #224, fastcapt block value check can not pass IRBdataDict.SetValue
+            //fastcapt block value check can not pass IRBdataDict.SetValue
             if (minLength > paramLength.MaxValue)
             {
                 paramLength.MaxValue = maxLength;
@@ -2710,7 +2710,7 @@ namespace BriroDor.Measurements.VSA
                         // measurements only update their own state.
                         if (_meas.IsCurrentMeas)
                             _meas.ConfigHw();
-                        _meas.Measurement.UpdateMeas(true);                 // See Issue 7373
+                        _meas.Measurement.UpdateMeas(true);
                         _meas.Markers.RestoreIfValueChange();
                         _meas.Traces.IsRestoring = isRestoring;
                         _meas.Traces.RestoreAfterUpdate();
