@@ -586,10 +586,10 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 	// Must match ListSequencerMac::GetAnalysisStepSetup
 	private delegate void AnalysisStepSetupQueryDelegate(int acquisitionIndex, int analysisStepIndex, out double offset, out double interval, out int measBitmap, out double expectedPower);
 
-	// SA-1917, Must match ListSequencerMac::SetNumberAnalysisSteps
+	// Must match ListSequencerMac::SetNumberAnalysisSteps
 	private delegate void NumberAnalysisStepsCmdDelegate(int index, int numberAnalysisSteps);
 
-	// SA-1917, Must match ListSequencerMac::GetNumberAnalysisSteps
+	// Must match ListSequencerMac::GetNumberAnalysisSteps
 	private delegate void NumberAnalysisStepsQueryDelegate(int index, out int numberAnalysisSteps);
 
 	// Must match ListSequencerMac::FetchAcquisitionResultsFloat
@@ -602,11 +602,9 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
 	// Must match ListSequencerMac::GetResultsSpecifier
 	private delegate void ResultsSpecifyQueryDelegate(out int acqNumber, out int stepNumber);
 
-    //SA-7473
     // Must match ListSequencerMac::GetSlowIQAcqPoints
     private delegate void SlowIQAcqPointsQueryDelegate(int acqNumber, out int acqIQPoints);
 
-    //SA-7473
     // Must match ListSequencerMac::SetSlowIQAcquisitionDFactor
     private delegate void SlowIQAcquisitionDFactorCommandDelegate(int acqNumber, int acqDFactor);
     // Must match ListSequencerMac::SetAllSlowIQAcquisitionDFactor
@@ -614,7 +612,6 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
     // Must match ListSequencerMac::GetSlowIQAcquisitionDFactor
     private delegate void SlowIQAcquisitionDFactorQueryDelegate(int acqNumber, out int acqDFactor);
 
-    //SA-7473
     // Must match ListSequencerMac::SetSlowIQAcquisitionSampleInterval
     private delegate void SlowIQAcquisitionSampleIntervalCommandDelegate(int acqNumber, double acqSampleInterval);
     // Must match ListSequencerMac::SetAllSlowIQAcquisitionSampleInterval
@@ -622,7 +619,6 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
     // Must match ListSequencerMac::GetSlowIQAcquisitionSampleInterval
     private delegate void SlowIQAcquisitionSampleIntervalQueryDelegate(int acqNumber, out double acqSampleInterval);
 
-    //SA-7473
     // Must match ListSequencerMac::SetSlowIQAcquisitionIFBW
     private delegate void SlowIQAcquisitionIFBWCommandDelegate(int acqNumber, double acqIFBW);
     // Must match ListSequencerMac::SetAllSlowIQAcquisitionIFBW
@@ -630,17 +626,15 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
     // Must match ListSequencerMac::GetSlowIQAcquisitionIFBW
     private delegate void SlowIQAcquisitionIFBWQueryDelegate(int acqNumber, out double acqIFBW);
 
-    //SA-7473
     // Must match ListSequencerMac::GetSlowIQActualSampleRate
     private delegate void SlowIQActualSampleRateQueryDelegate(int acqNumber, out double acqSampleRate);
 
     //StartFreqChange
     private delegate void DiagnosticAcqFrequencyQueryDelegate(int acqNumber, out double frequency);
 
-    //SA-1816
     private delegate void DiagnosticTimeStampCommandDelegate(bool state);
 
-    //SA-1816, Must match ListSequencerMac::GetSingleDiagnosticTimeStamp
+    // Must match ListSequencerMac::GetSingleDiagnosticTimeStamp
     private delegate void DiagnosticTimeStampQueryDelegate(out bool state);
 
 	#endregion
