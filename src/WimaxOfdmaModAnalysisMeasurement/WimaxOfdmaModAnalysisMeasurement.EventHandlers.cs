@@ -264,7 +264,6 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 			// with it already enabled.
 			m_EnforceAutoAtten.Value = true;
 
-			// GPM-7949
 			AbortAndRestart();
 		}
 
