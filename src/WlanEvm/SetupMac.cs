@@ -419,7 +419,7 @@ namespace BriroDor.Measurements.WlanEvm
             CalcFFTSemParms();
             m_fftSemMac.IFGain = m_macMeas.IFGain;
             m_fftSemMac.IFTypeAuto = m_macMeas.IFTypeAuto;
-            //counld be different because of EZC-867
+            //counld be different
             m_fftSemMac.TriggerDelay = this.m_FftSemTrigDelay;
             m_fftSemMac.TriggerDelayState = true;
             m_fftSemMac.RadioStandard = m_macMeas.RadioStd;
@@ -909,7 +909,7 @@ namespace BriroDor.Measurements.WlanEvm
             double maxSearchLength = m_data.SafeGet<ITimeParameter>(NameStrings.SearchLength).MaxValue;
             // The search capture lasts 40 ms, or less if the search length allows less.
             this.m_autoAttenMop.IqAcqTime = Math.Min(maxSearchLength, 40e-3);
-            this.m_autoAttenMop.RangeType = AttenRangeType.ADCClip; // CAUTION! Do not use ADCLevelRange for BEBOP. It always clips broadband signal (see EZC-159)
+            this.m_autoAttenMop.RangeType = AttenRangeType.ADCClip; // CAUTION! Do not use ADCLevelRange for BEBOP. It always clips broadband signal
             this.m_autoAttenMop.AttenCombination = attCombType;
             this.m_autoAttenMop.IsDitherOn = false;
             this.m_autoAttenMop.IsPartialCalc = false;

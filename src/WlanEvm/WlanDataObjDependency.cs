@@ -53,7 +53,7 @@ namespace BriroDor.Measurements.WlanEvm
         {
           // The value must be written while the control is enabled. A write to a disabled control
           // would skip the range change; the final line of Adjust re-disables it.
-          m_PhaseNoiseOpt.Enabled = true;   // use interrupted control. otherwise range change would not be executed. (bug 541)
+          m_PhaseNoiseOpt.Enabled = true;   // use interrupted control. otherwise range change would not be executed.
           m_PhaseNoiseOpt.Value = (int)IPhaseNoiseOptimization.PurePnWidebw;
 
           // The user is told only when they had picked the setting by hand. In auto mode the
@@ -74,7 +74,7 @@ namespace BriroDor.Measurements.WlanEvm
         {
           // Same interrupted-control rule as above: enable first so the auto value's range change
           // is applied.
-          m_PhaseNoiseOpt.Enabled = true; // use interrupted control. otherwise range change would not be executed. (bug 541)
+          m_PhaseNoiseOpt.Enabled = true; // use interrupted control. otherwise range change would not be executed.
 
           ILoMapping loMapping = _pdb["LOMapping"] as ILoMapping;
           // The auto value comes from the platform LO mapping for the WBIF path.
