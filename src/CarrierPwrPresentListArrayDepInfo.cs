@@ -151,7 +151,7 @@ namespace BriroDor.Measurements
         /// </summary>
         private static void ApplyToCarrierPowerPresentArray(IIntParameter numberOfCarriers, IBooleanParameterArray carrierCouplingArray, IListParameter carrierPowerPresentList, IEnumParameterArray carrierPowerPresentArray)
         {
-            // (APPSW-394) Carrier power present list is a HACK!  The appropriate parameter would be a array of YesNo, but this
+            // Carrier power present list is a HACK!  The appropriate parameter would be a array of YesNo, but this
             // is our way of working around some UI limitations, and we can't HACK YesNoType since it'll clash with all of our other YesNoType things. 
             ListValue fromDeviceFactory = carrierPowerPresentList.Value;
 

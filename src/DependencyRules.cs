@@ -465,7 +465,6 @@ public override void Adjust() {
     // the span step reads an already-limited maximum. On other inputs, this object neither limits
     // the BW nor runs base.Adjust.
     if (IoUtils.InputPortValue == SignalInput.BbIq) {
-        // defect 5422:
         // must ensure properly limited value in the BW limit reducing code below
         InfoBwUtils.AdjustMaxValue(m_triggerBW, m_platformDatabase);
         // base.Adjust runs here, after the maximum is limited and before the span is adjusted.

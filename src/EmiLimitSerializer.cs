@@ -275,7 +275,7 @@ namespace BriroDor.Measurements
 									throw new Exception( string.Format( MessageResource.MsgImportRelUnitMismatch, _perMHzState.Value ? EnumDisplayNames.CommonOff : EnumDisplayNames.CommonOn ) );
 								}
 
-								// fix for bug 148623-1 - emi limit exported files (.lim) are not loadable due to unit mismatch
+								// emi limit exported files (.lim) are not loadable due to unit mismatch
 								_limFunc.DeleteLimit(limit + 1);
 							}
 							else if (mightBeFreqInterp.IsMatch(key))
@@ -356,7 +356,7 @@ namespace BriroDor.Measurements
 			// The old format always clears and enables the limit up front, whether or not it
 			// states a unit.
 			_limFunc.DeleteLimit(limit + 1);
-			_limitStateArray[limit].Value = true;		// maintaining prior behavior (bug 145990 - EMI - Just imported limit lines are displayed as OFF)
+			_limitStateArray[limit].Value = true;		// maintaining prior behavior
 
 			double priorHzInput = 1.0E6;	// MHz in old format
 			double freqOffset = 0.0;

@@ -151,7 +151,7 @@ namespace BriroDor.Measurements
             // never narrowed. At most one edge moves.
             if(minValue==maxValue)
             {
-                //as in Defect 97178, we use the current span to the absolute limit, if it is larger than that.
+                //we use the current span to the absolute limit, if it is larger than that.
                 if(start.Value > minValue )
                     start.Value = minValue;
                 else if (stop.Value < maxValue )
@@ -172,7 +172,7 @@ namespace BriroDor.Measurements
                     start.Value = start.MinValue;
                     return;
                 }
-                start.Value = Math.Pow(10.0, min); //Defect 93411                
+                start.Value = Math.Pow(10.0, min);
                 stop.Value = Math.Pow(10.0, max);
             }
             else if (scaleType == ScaleTypeEnum.Lin )
@@ -260,7 +260,7 @@ namespace BriroDor.Measurements
             }
 
 
-            //Default limit name is blank, as in Defect 79759.
+            //Default limit name is blank.
             DescriptionCommand(limitNum, "");
             CommentCommand(limitNum, "");
         }
@@ -366,7 +366,7 @@ namespace BriroDor.Measurements
             ITimeFreqParameter xOffset = data.SafeGet<ITimeFreqParameterArray>("LimitXOffset")[limitNum - 1];
             // Folds a nonzero offset into the points and then sets it to zero, so it is applied
             // only once. Skipping zero leaves a set offset in place until it is applied.
-            if (xOffset.Value != 0.0)	// Defect 49877, XQUERY needs the exact nonzero value.
+            if (xOffset.Value != 0.0)	// XQUERY needs the exact nonzero value.
             {
                 ApplyOffset(data.SafeGet<IListParameterArray>("LimitX")[limitNum - 1], xOffset.Value);
                 xOffset.Value = 0.0;
@@ -374,7 +374,7 @@ namespace BriroDor.Measurements
 
             //Y Offset
             IRelativeAmplitudeParameter yOffset = data.SafeGet<IRelativeAmplitudeParameterArray>("LimitYOffset")[limitNum - 1];
-            if (yOffset.Value != 0.0)	// Defect 49877, YQUERY needs the exact nonzero value.
+            if (yOffset.Value != 0.0)	// YQUERY needs the exact nonzero value.
             {
                 // The Y offset shifts the stored upper values, whatever their unit: dBm or
                 // relative to the reference level.
@@ -690,7 +690,7 @@ namespace BriroDor.Measurements
             array.Add(new XYPair(x[count - 1], newy[count - 1]));
         }
 
-        //Defect 93411 for value clipping at graph edge.
+        //For value clipping at graph edge.
         public void ConvertBuildFromXY(int limitNum1, XYList xy, AntennaAmplitudeUnit yUnit)
         {
             double[] xData, yData;
@@ -715,7 +715,7 @@ namespace BriroDor.Measurements
         }
 
 
-        //Defect 93411 for value clipping at graph edge,  going to limitControlArray so that the value gets propogated to the other limits..
+        //For value clipping at graph edge,  going to limitControlArray so that the value gets propogated to the other limits..
         private void BuildFromXY(int limitNum, double[] x, double[] y)
         {
             // Replaces the X and upper lists together, so both stay the same length.

@@ -542,7 +542,7 @@ namespace BriroDor.Measurements
                     double vbwRestricted = _bandGroup.Vbw.Value;
 
                     // Above an 8 MHz RBW, the user's VBW is replaced with 50 MHz.
-                    if (parm.ResolutionBW > 8e6)  // IS70 Restrict the VBW when using wide BW, see JIRA IS70-448
+                    if (parm.ResolutionBW > 8e6)  // Restrict the VBW when using wide BW
                     {
                         vbwRestricted = 50e6;
                     }
@@ -814,7 +814,6 @@ namespace BriroDor.Measurements
             // Cleared outside the lock, on every path that gets past the early returns.
             _forceSetup = false;
 
-            // Fix for SALM-1803.
             if (_initialStatusDone == false)
             {
                 // The physics status update is forced once, on the first setup that gets this far.

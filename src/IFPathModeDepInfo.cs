@@ -138,7 +138,7 @@ namespace BriroDor.Measurements
 
                 // The value is read and written back unchanged, so the flag ends up as it was
                 // before.
-                m_AdjustInstigator = oldValue; // Work around AdjustInstigator bug RM00239778
+                m_AdjustInstigator = oldValue; // Work around AdjustInstigator bug
 
                 // Call the base. Yes, this is important. Get to know the superior first...
                 base.FirstChange();

@@ -1160,7 +1160,6 @@ namespace BriroDor.Measurements
             bool retVal = false;
 
             // Temporary fix, HDBS is currently only supported for digital n rf;
-            // Refer Bug#16575 for more details.
             SignalInput evalInputPort = IoUtils.InputPortValue;
 
             if (evalInputPort != SignalInput.Sen1)

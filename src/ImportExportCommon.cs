@@ -71,7 +71,7 @@ namespace BriroDor.Measurements
     public static class InputOverloadMessageUtil
     {
         /// <summary>
-        /// To fix issue SA00044861, when ADC overloaded and USB proampoverload occur at the same time
+        /// When ADC overloaded and USB proampoverload occur at the same time
         /// The status 0x34472E message will be floating between message 0x34475C and 0x34472E
         /// message 2013-8-22 15:43:38.109 0x34475C will send to SA500 instrument to clearAndSetStatus, this will lead to clear the USB overload even is exits
         /// 2013-8-22 15:43:40.459 0x34472E will send to SA500 instrument to set USB overload again.

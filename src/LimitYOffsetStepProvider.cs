@@ -29,7 +29,7 @@ namespace BriroDor.Measurements
         /// <returns>The stepped value.</returns>
         public double GetNextValue(double curVal, int count)
         {
-            //Defect 103447, no step if current value is Not a Number.
+            //No step if current value is Not a Number.
             if (double.IsNaN(curVal))
             {
                 return curVal;

@@ -339,7 +339,7 @@ namespace BriroDor.Measurements
         }
 
         /// <summary>
-        /// Due to FIR-598, time limit upper and peak search limit upper need to be stored in separate preset fields
+        /// Time limit upper and peak search limit upper need to be stored in separate preset fields
         /// to retain the different values when the user switches the unit.  This means that on measurement change, 
         /// limit upper and limit upper fields need to be recalculated.  This method does this by swapping the stored and
         /// active fields.
@@ -398,7 +398,7 @@ namespace BriroDor.Measurements
         }
 
         /// <summary>
-        /// Due to FIR-635, we needed to separate the upper limit active and stored values.  This method
+        /// The upper limit active and stored values are kept apart.  This method
         /// swaps the active and stored APD limit fields when the per-MHz state has changed.
         /// </summary>
         public static void SwapApdLimitsIfNeeded(IDataDictionary data)

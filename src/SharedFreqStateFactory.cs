@@ -255,7 +255,7 @@ namespace BriroDor.Measurements
                 // The external mixer item stops receiving broadcast center frequency settings, so the
                 // external mixer center keeps its own value.
                 inputParam.GetFreqItemInfo(SignalInput.Extmix).ReceiveBroadcastSettings = false;
-                //De-pending on receive of EMIX Center frequency setting (as for in HSA688-691)
+                //De-pending on receive of EMIX Center frequency setting
             }
         }
          

@@ -111,7 +111,7 @@ namespace BriroDor.Measurements
             ILoMapping loMap = (ILoMapping)platformDB[BriroDor.PlatformDatabase.CommonDataNames.LOMapping];
 
             request.LOMode = loMap.Mapping(
-                    ModeID, AcquisitionTech.FFT, span, double.NaN, PNOMappingTable.None);       // SpuriousEmissions-BUG 39318
+                    ModeID, AcquisitionTech.FFT, span, double.NaN, PNOMappingTable.None);
         }
 
         public static void SetRangeDetector(SweptBucketsRequest request, IDataDictionary dic, int index)

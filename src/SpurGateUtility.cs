@@ -103,7 +103,7 @@ namespace BriroDor.Measurements
             ILoMapping loMap = (ILoMapping)platformDB[BriroDor.PlatformDatabase.CommonDataNames.LOMapping];
 
             Request.LOMode = loMap.Mapping(
-                ModeID, AcquisitionTech.FFT, span, double.NaN, PNOMappingTable.None);       // SpuriousEmissions-BUG 39318
+                ModeID, AcquisitionTech.FFT, span, double.NaN, PNOMappingTable.None);
         }
 
         /// <summary>

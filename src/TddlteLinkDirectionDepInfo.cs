@@ -82,7 +82,6 @@ namespace BriroDor.Measurements
                 //when user change “GateSource” from LTE TDD to other wideband sources 
                 //(such as RF Burst, video), we make “TimerSyncGateSource” also set to other wideband sources 
                 //since those sources are supported in that HW.   
-                //(See Jira   XSACQIQ / XSEQIQ-3857)
 
                 //R mode also set Gate source to LTE Frame, But trigger sync source not be set to LTE_TDD
 
@@ -108,7 +107,7 @@ namespace BriroDor.Measurements
             if (protocolFrameAlignedAvail && bEnablePeriodicTimerSync)
             {
                 // Default and value are both set so a preset restores LTE frame too.
-                _gateSource.DefaultValue = TriggerSource.LteFrame;//Jira ; XSACQIQ-5076 , default to LteFrame;; keep setting in python studio base on Studio's option
+                _gateSource.DefaultValue = TriggerSource.LteFrame;//default to LteFrame;; keep setting in python studio base on Studio's option
                 _gateSource.Value = TriggerSource.LteFrame;
 
             }

@@ -90,7 +90,6 @@ namespace BriroDor.Measurements
                 //when user change “GateSource” from LTE TDD to other wideband sources 
                 //(such as RF Burst, video), we make “TimerSyncGateSource” also set to other wideband sources 
                 //since those sources are supported in that HW.   
-                //(See Jira   XSACQIQ / XSEQIQ-3857)
        
                 //R mode also set Gate source to LTE Frame, But trigger sync source not be set to LTE_TDD
 
@@ -118,7 +117,7 @@ namespace BriroDor.Measurements
                 //old behavior, default to "Video", keep as video for now, if find out has issue, we can default to extern 
                 //old behavior, default to "Video", keep as video for now, if find out has issue, we can default to external trigger 
                 TriggerUtils.SetAllTrigSrcValues(_triggerSource, TriggerSource.LteFrame, TriggerSource.LteFrame);
-                //Jira ; XSACQIQ-5076 , default to LteFrame;; keep setting in python studio base on Studio's option, default to LteFram
+                //default to LteFrame;; keep setting in python studio base on Studio's option, default to LteFram
                 TriggerUtils.SetAllTrigSrcDefaultValues(_triggerSource, TriggerSource.LteFrame, TriggerSource.LteFrame);
                 // With the frame-aligned event available, downlink stops here, leaving holdoff,
                 // sync source and period as they were.

@@ -149,7 +149,6 @@ namespace BriroDor.Measurements
             var xUnits = new EnumMemberInfoHashtable();
             // wavelength unit is not yet supported
             xUnits.AddMember(LimitXUnit.Hertz);
-            //Issue: VMA-306
             xUnits.AddMember(LimitXUnit.Second);
             xUnits.AddMember(LimitXUnit.Symbol);
             _xUnits = new EnumParameterArray<LimitXUnit>(xUnits)

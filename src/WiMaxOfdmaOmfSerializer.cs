@@ -225,7 +225,7 @@ namespace BriroDor.Measurements
             catch (Exception)
             {
                 // 
-                // BUG_FIX:IA7_2_DEMOD-674 This is invalid ECP application note error.
+                // This is invalid ECP application note error.
                 // Pass to caller of method.
                 // 
                 throw;
@@ -520,7 +520,7 @@ namespace BriroDor.Measurements
                         dlZoneSum += dlZoneCount[frameIndex - 1];
                         i_throught_count++;
                     }
-                    if (i_throught_count >= frameCount)		// BUG_FIX:OFDM-302, we should break this loop simply if it roop and parsed out for EMPTY SF
+                    if (i_throught_count >= frameCount)		// we should break this loop simply if it roop and parsed out for EMPTY SF
                     {
                         break;
                     }
@@ -541,7 +541,7 @@ namespace BriroDor.Measurements
                         ulZoneSum += ulZoneCount[frameIndex - 1];
                         i_throught_count++;
                     }
-                    if (i_throught_count >= frameCount)		// BUG_FIX:OFDM-302, we should break this loop simply if it roop and parsed out for EMPTY SF
+                    if (i_throught_count >= frameCount)		// we should break this loop simply if it roop and parsed out for EMPTY SF
                     {
                         break;
                     }
@@ -589,7 +589,7 @@ namespace BriroDor.Measurements
                         }
                         // Stops once dlZoneSum burst-count keys have been accepted. When dlZoneSum
                         // is 0, the first matching key ends the loop, because 1 >= 0.
-                        if (i_throught_count >= dlZoneSum)		// BUG_FIX:OFDM-302, we should break this loop simply if it roop and parsed out for EMPTY SF
+                        if (i_throught_count >= dlZoneSum)		// we should break this loop simply if it roop and parsed out for EMPTY SF
                         {
                             break;
                         }
@@ -615,7 +615,7 @@ namespace BriroDor.Measurements
                             ulBurstSum += ulBurstCountPerFrame[zoneIndex - 1];
                             i_throught_count++;
                         }
-                        if (i_throught_count >= ulZoneSum)		// BUG_FIX:OFDM-302, we should break this loop simply if it roop and parsed out for EMPTY SF
+                        if (i_throught_count >= ulZoneSum)		// we should break this loop simply if it roop and parsed out for EMPTY SF
                         {
                             break;
                         }
@@ -1120,7 +1120,7 @@ namespace BriroDor.Measurements
                             // For example, 3 bursts stop the scan after 33 stored entries. Entries
                             // that come after the stop are not read, so any key that falls outside
                             // a burst is never seen.
-                            if (dlBurstIndex >= dlBurstSum * 11)      // BUG_FIX:OFDM-302, stop spining this loop if we found expected item count already
+                            if (dlBurstIndex >= dlBurstSum * 11)      // stop spining this loop if we found expected item count already
                             {
                                 break;
                             }
