@@ -47,7 +47,7 @@ namespace BriroDor.Measurements
                 // If the IFPathMode is EXT, we can't let IFPathModeAuto is set to automatic.
                 if (((IFPathMode)_ifPathMode.Value) == IFPathMode.Ext)
                 {
-                    ((IBooleanParameter)_ifPathModeAuto).Value = false;
+                    _ifPathModeAuto.Value = false;
                     // Auto is cleared before it is disabled. If it stayed on, IFPathModeDepInfo
                     // would move the path away from Ext.
                     _ifPathModeAuto.Enabled = false;
