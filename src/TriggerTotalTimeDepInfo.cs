@@ -48,7 +48,7 @@ namespace BriroDor.Measurements
             m_meas = _data["RtsaVirtualMeas"] as IEnumParameter;
             base.Adjust();
             
-            var acqTime = ((ITimeParameter)m_acqTimeParm).Value;
+            var acqTime = m_acqTimeParm.Value;
             // In the PVT virtual measurement the PVT sweep time is used instead of the sweep time.
             if (m_meas != null && m_pvtAcqTime != null && m_meas.Value.Equals(RtsaVirtualMeas.PVT))
             {
