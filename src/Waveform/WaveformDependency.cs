@@ -138,7 +138,7 @@ namespace BriroDor.Measurements.Waveform
             {
                 // With no instigator, such as after a recall, an external front-end path still
                 // forces the external-path capture time.
-                IFPathSelection pathSel = (IFPathSelection)((IEnumParameter)_ifPathSelection).Value;
+                IFPathSelection pathSel = (IFPathSelection)_ifPathSelection.Value;
                 if(pathSel == IFPathSelection.EXTERNAL_FRONT_END_ADC || pathSel == IFPathSelection.EXTERNAL_FRONT_END_RF )
                 {
                     UpdateForExtPath();
@@ -168,8 +168,8 @@ namespace BriroDor.Measurements.Waveform
         /// </summary>
         private void UpdateForExtPath()
         {
-            IFPathSelection newPath = (IFPathSelection)((IEnumParameter)_ifPathSelection).Value;
-            IFPathSelection oldPath = (IFPathSelection)((IEnumParameter)_ifPathSelection).PreviousValue;
+            IFPathSelection newPath = (IFPathSelection)_ifPathSelection.Value;
+            IFPathSelection oldPath = (IFPathSelection)_ifPathSelection.PreviousValue;
             if(newPath == IFPathSelection.EXTERNAL_FRONT_END_ADC || newPath == IFPathSelection.EXTERNAL_FRONT_END_RF)
             {
                 _MeasTime.Value = _MeasTime.MinValue;
