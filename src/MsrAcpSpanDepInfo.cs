@@ -29,7 +29,7 @@ namespace BriroDor.Measurements
             purSuperCenterFreq.Value = BriroDor.Measurements.Msr.MsrEntireCarrierInfo.RFBWCenterFrequency;
 
             FreqAdjUtilities.AdjustSpan(Span, purSuperCenterFreq
-								, (System.Collections.Hashtable)PlatformDatabase);
+								, PlatformDatabase);
 			// For LTESpan20MHz the span is forced to the required value and left not user defined.
 			// Every other method marks it user defined and only widens it.
 			if (MeasMethodValue == BriroDor.MAC.AclrEnum.MeasurementMethod.LTESpan20MHz)
@@ -46,7 +46,7 @@ namespace BriroDor.Measurements
 						carrierRefFreq,
 						purSuperCenterFreq.Value,
 						Span,
-						(System.Collections.Hashtable)PlatformDatabase);
+						PlatformDatabase);
 				}
 
 				// Turn off "user defined"
@@ -72,7 +72,7 @@ namespace BriroDor.Measurements
 						carrierRefFreq,
 						purSuperCenterFreq.Value,
 						Span,
-						(System.Collections.Hashtable)PlatformDatabase);
+						PlatformDatabase);
 				}
 			}
         }
