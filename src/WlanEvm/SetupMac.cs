@@ -494,7 +494,7 @@ namespace BriroDor.Measurements.WlanEvm
         /// </summary>
         private double GetObwSpan()
         {
-            switch ((WLANRadioStandard)DDUtil.ExtractEnumVal(m_data, (string)"WLANRadioStd"))
+            switch ((WLANRadioStandard)DDUtil.ExtractEnumVal(m_data, "WLANRadioStd"))
             {
                 case WLANRadioStandard.a:
                 case WLANRadioStandard.ERP:
@@ -1306,7 +1306,7 @@ namespace BriroDor.Measurements.WlanEvm
                     resBw = this._InfoBwMax <= 160e+6? this._InfoBwMax : 160e+6;
                 }
 
-                this.m_AutoPowerRangingMop.GeneralSetup(MeasMode.WLAN, DDUtil.ExtractDoubleVal(m_data, (string)"Center Frequency"), 
+                this.m_AutoPowerRangingMop.GeneralSetup(MeasMode.WLAN, DDUtil.ExtractDoubleVal(m_data, "Center Frequency"), 
                     false, resBw);
                 this.m_AutoPowerRangingMop.AcquisitionTime = 5e-3;
                 this.m_AutoPowerRangingMop.IfTypeAuto = IFAutomationType.MIN_NOISE;
