@@ -190,7 +190,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             // handler return false.
             if (result == -1.0)
             {
-                ((IBooleanParameter)info.PassFailResultData).Value = false;
+                info.PassFailResultData.Value = false;
                 measComplete = true;
             }
             else if (result == 1.0)
@@ -237,7 +237,7 @@ namespace BriroDor.Measurements.WLANFlexibleCaptureMeasurement
             // returns false.
             if (result == -1.0)
             {
-                ((IBooleanParameter)info.PassFailResultData).Value = false;
+                info.PassFailResultData.Value = false;
                 measComplete = true;
             }
             else if (result == 1.0)
