@@ -166,8 +166,7 @@ namespace BriroDor.Measurements.VSA
             CommandUIAction action = new CommandUIAction(new InxCommandDelegate(DispTraceYAutoScaleCommand), null,
                 numericSuffix);
 
-            ScpiCommand returnValue = new ScpiCommand(null, action);
-            return returnValue;
+            return new ScpiCommand(null, action);
         }
 
 
@@ -179,8 +178,7 @@ namespace BriroDor.Measurements.VSA
             StringParameter parameter = new StringParameter(dataElement);
             CommandUIAction action = new CommandUIAction(new InxNameCommandDelegate(DispTraceNameCommand), null,
                 numericSuffix, dataElement);
-            ScpiCommand returnValue = new ScpiCommand(new[] {parameter}, action);
-            return returnValue;
+            return new ScpiCommand(new[] {parameter}, action);
         }
 
         public ScpiQuery CreateDispTraceNameQuery(NumericSuffixDataElement numericSuffix)
@@ -230,8 +228,7 @@ namespace BriroDor.Measurements.VSA
             EnumParameter parameter = new EnumParameter(dataElement);
             CommandUIAction action = new CommandUIAction(new InxRegCommandDelegate(DispTraceCopyCommand), null,
                 numericSuffix, dataElement);
-            ScpiCommand returnValue = new ScpiCommand(new ScpiParameter[] { parameter }, action);
-            return returnValue;
+            return new ScpiCommand(new ScpiParameter[] { parameter }, action);
         }
         public ScpiQuery CreateDispTraceCarrFreqQuery(NumericSuffixDataElement numericSuffix)
         {
@@ -241,8 +238,7 @@ namespace BriroDor.Measurements.VSA
             QueryUIAction action = new QueryUIAction(new DoubleInxQueryDelegate(CalcTraceCarrFreqQuery),
                 queryDataElement, numericSuffix);
 
-            ScpiQuery returnValue = new ScpiQuery(null, action, resParm);
-            return returnValue;
+            return new ScpiQuery(null, action, resParm);
         }
         public ScpiCommand CreateDispTraceSelectedCommand(NumericSuffixDataElement numericSuffix)
         {
@@ -250,8 +246,7 @@ namespace BriroDor.Measurements.VSA
             EnumParameter parameter = new EnumParameter(dataElement);
             CommandUIAction action = new CommandUIAction(new InxCcCommandDelegate(DispTraceSelectedCommand), null,
                 numericSuffix, dataElement);
-            ScpiCommand returnValue = new ScpiCommand(new ScpiParameter[] { parameter }, action);
-            return returnValue;
+            return new ScpiCommand(new ScpiParameter[] { parameter }, action);
         }
         public ScpiQuery CreateDispTraceSelectedQuery(NumericSuffixDataElement numericSuffix)
         {
@@ -261,8 +256,7 @@ namespace BriroDor.Measurements.VSA
             QueryUIAction action = new QueryUIAction(new CcInxQueryDelegate(DispTraceSelectedQuery),
                 queryDataElement, numericSuffix);
 
-            ScpiQuery returnValue = new ScpiQuery(null, action, new[] { resParm });
-            return returnValue;
+            return new ScpiQuery(null, action, new[] { resParm });
         }
 
         private void DispTraceYAutoScaleCommand(int index)
