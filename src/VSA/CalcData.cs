@@ -167,8 +167,7 @@ namespace BriroDor.Measurements.VSA
             //Construct the Query UI action to do all the UI action
             var b = p1.DataElement;
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new BoolQueryDelegate(CorrFeqRelQuery), b);
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -183,8 +182,7 @@ namespace BriroDor.Measurements.VSA
 
             // Construct the Query UI action to do all the UI action
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new BoolQueryDelegate(CalcClimFailQuery), b);
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -210,8 +208,7 @@ namespace BriroDor.Measurements.VSA
         public Keysight.Ccl.Api.UI.Scpi.ScpiCommand CreateCalcDataRemoveCommand(Keysight.Ccl.Api.UI.Scpi.NumericSuffixDataElement numericSuffix)
         {
             var ca = new Keysight.Ccl.Api.UI.UIAdapters.CommandUIAction(new VoidInxCommandDelegate(CalcDataRemoveCommand), null, numericSuffix);
-            var command = new Keysight.Ccl.Api.UI.Scpi.ScpiCommand(null, ca);
-            return command;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiCommand(null, ca);
         }
 
         /// <summary>
@@ -221,8 +218,7 @@ namespace BriroDor.Measurements.VSA
         public Keysight.Ccl.Api.UI.Scpi.ScpiCommand CreateCalcDataRemoveAllCommand()
         {
             var ca = new Keysight.Ccl.Api.UI.UIAdapters.CommandUIAction(new VoidCommandDelegate(CalcDataRemoveAllCommand), null);
-            var command = new Keysight.Ccl.Api.UI.Scpi.ScpiCommand(null, ca);
-            return command;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiCommand(null, ca);
         }
 
         /// <summary>
@@ -304,8 +300,7 @@ namespace BriroDor.Measurements.VSA
                 d,
                 numericSuffix);
 
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -322,8 +317,7 @@ namespace BriroDor.Measurements.VSA
                 new StringInxQueryDelegate(DataNamesQuery),
                 d,
                 numericSuffix);
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -353,8 +347,7 @@ namespace BriroDor.Measurements.VSA
             
             // Construct the Query UI action to do all the UI action
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new BoolInxQueryDelegate(RawDataComplexQuery), d, numericSuffix);
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -371,8 +364,7 @@ namespace BriroDor.Measurements.VSA
                 new StringInxQueryDelegate(DataHeadNamesQuery),
                 d,
                 numericSuffix);
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
         }
 
 
@@ -460,8 +452,7 @@ namespace BriroDor.Measurements.VSA
             var s = p2.DataElement;
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new CalcDataHeadTypeQueryDelegate(DataHeadTypeQuery), d, numericSuffix, s);
 
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -480,8 +471,7 @@ namespace BriroDor.Measurements.VSA
             // Construct the Query UI action to do all the UI action
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new ListInxNameQueryDelegate(DataHeadNumbQuery), d, numericSuffix, s);
 
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -500,8 +490,7 @@ namespace BriroDor.Measurements.VSA
             // Construct the Query UI action to do all the UI action
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new StringInxNameQueryDelegate(DataHeadStrQuery), d, numericSuffix, s);
 
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -515,8 +504,7 @@ namespace BriroDor.Measurements.VSA
 
             // Construct the Query UI action to do all the UI action
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new StringInxQueryDelegate(DataTablNamesQuery), d, numericSuffix);
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(null, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -539,8 +527,7 @@ namespace BriroDor.Measurements.VSA
             // string reaches the measurement.
             p2.IsOptional = true;
 
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -560,8 +547,7 @@ namespace BriroDor.Measurements.VSA
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new ListInxNameQueryDelegate(DataTablNumbQuery), d, numericSuffix, s);
 
             p2.IsOptional = true;
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
         }
 
         /// <summary>
@@ -581,8 +567,7 @@ namespace BriroDor.Measurements.VSA
             var qa = new Keysight.Ccl.Api.UI.UIAdapters.QueryUIAction(new StringInxNameQueryDelegate(DataTablStrQuery), d, numericSuffix, s);
 
             p2.IsOptional = true;
-            var query = new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
-            return query;
+            return new Keysight.Ccl.Api.UI.Scpi.ScpiQuery(new[] { p2 }, qa, new[] { p1 });
         }
 
         #endregion scpi
