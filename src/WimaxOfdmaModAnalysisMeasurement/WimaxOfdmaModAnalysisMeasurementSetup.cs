@@ -47,62 +47,62 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 		/// </summary>
 		private void SetZoneDepedencies()
 		{
-			IEnumParameter<RadioDevice> enumParameter = (IEnumParameter<RadioDevice>)base.DataDictionary["Radio Device"];
+			IEnumParameter<RadioDevice> radioDevice = (IEnumParameter<RadioDevice>)base.DataDictionary["Radio Device"];
 			// BTS selects the downlink side: DL zones, the Bs parameter set and the downlink
 			// single-burst zone. Any other device selects the uplink side.
-			bool flag = enumParameter.Value.Equals(RadioDevice.BTS);
-			IEnumParameter parameter = base.DataDictionary.SafeGet<IEnumParameter>("SetupBurstMapSelect");
-			IIntParameter parameter2 = base.DataDictionary.SafeGet<IIntParameter>("SetupScpiNumberOfBursts");
-			IIntParameter parameter3 = base.DataDictionary.SafeGet<IIntParameter>("SetupZoneNumber");
-			IIntParameter parameter4 = base.DataDictionary.SafeGet<IIntParameter>("SetupZoneOffset");
-			IIntParameter parameter5 = base.DataDictionary.SafeGet<IIntParameter>("SetupZoneInterval");
-			IBooleanParameter parameter6 = base.DataDictionary.SafeGet<IBooleanParameter>("SetupZoneOffsetAuto");
-			IBooleanParameter parameter7 = base.DataDictionary.SafeGet<IBooleanParameter>("SetupZoneIntervalAuto");
-			IIntParameter parameter8 = base.DataDictionary.SafeGet<IIntParameter>("WimaxOfdmaFFTSize");
-			IEnumParameter parameter9 = base.DataDictionary.SafeGet<IEnumParameter>("SetupBurstAnalysisMethod");
-			if (((IDataObject)parameter9).Value.Equals((object)BurstAnalysisMethod.BurstMap))
+			bool isBts = radioDevice.Value.Equals(RadioDevice.BTS);
+			IEnumParameter burstMapSelect = base.DataDictionary.SafeGet<IEnumParameter>("SetupBurstMapSelect");
+			IIntParameter numberOfBursts = base.DataDictionary.SafeGet<IIntParameter>("SetupScpiNumberOfBursts");
+			IIntParameter zoneNumber = base.DataDictionary.SafeGet<IIntParameter>("SetupZoneNumber");
+			IIntParameter zoneOffset = base.DataDictionary.SafeGet<IIntParameter>("SetupZoneOffset");
+			IIntParameter zoneInterval = base.DataDictionary.SafeGet<IIntParameter>("SetupZoneInterval");
+			IBooleanParameter zoneOffsetAuto = base.DataDictionary.SafeGet<IBooleanParameter>("SetupZoneOffsetAuto");
+			IBooleanParameter zoneIntervalAuto = base.DataDictionary.SafeGet<IBooleanParameter>("SetupZoneIntervalAuto");
+			IIntParameter fftSize = base.DataDictionary.SafeGet<IIntParameter>("WimaxOfdmaFFTSize");
+			IEnumParameter burstAnalysisMethod = base.DataDictionary.SafeGet<IEnumParameter>("SetupBurstAnalysisMethod");
+			if (((IDataObject)burstAnalysisMethod).Value.Equals((object)BurstAnalysisMethod.BurstMap))
 			{
 				WiMaxOfdmaZone wiMaxOfdmaZone = null;
-				if (flag)
+				if (isBts)
 				{
 					// SetupZoneNumber is 1-based, so zone N is read from element N-1. If the map
 					// has fewer zones than N, nothing is copied.
-					if (m_OfdmaMap[0] != null && m_OfdmaMap[0].DLZ != null && m_OfdmaMap[0].DLZ.Count >= ((IParameter<int>)parameter3).Value)
+					if (m_OfdmaMap[0] != null && m_OfdmaMap[0].DLZ != null && m_OfdmaMap[0].DLZ.Count >= ((IParameter<int>)zoneNumber).Value)
 					{
-						wiMaxOfdmaZone = m_OfdmaMap[0].DLZ[((IParameter<int>)parameter3).Value - 1];
+						wiMaxOfdmaZone = m_OfdmaMap[0].DLZ[((IParameter<int>)zoneNumber).Value - 1];
 					}
 				}
-				else if (m_OfdmaMap[0] != null && m_OfdmaMap[0].ULZ != null && m_OfdmaMap[0].ULZ.Count >= ((IParameter<int>)parameter3).Value)
+				else if (m_OfdmaMap[0] != null && m_OfdmaMap[0].ULZ != null && m_OfdmaMap[0].ULZ.Count >= ((IParameter<int>)zoneNumber).Value)
 				{
-					wiMaxOfdmaZone = m_OfdmaMap[0].ULZ[((IParameter<int>)parameter3).Value - 1];
+					wiMaxOfdmaZone = m_OfdmaMap[0].ULZ[((IParameter<int>)zoneNumber).Value - 1];
 				}
 				if (wiMaxOfdmaZone != null)
 				{
 					// The burst-count parameter takes the number of bursts in the selected map
 					// zone.
 					int value = wiMaxOfdmaZone.Count;
-					((IParameter<int>)parameter2).Value = value;
+					((IParameter<int>)numberOfBursts).Value = value;
 					lock (base.DependencyResolver.StateLock)
 					{
 						// Defer only if no caller has already deferred, and resolve only in that
 						// case. This keeps an outer deferral from being ended early, and both zone
 						// values are resolved together once.
-						bool flag2 = !DependencyResolver.IsDeferResolve;
-						if (flag2)
+						bool deferHere = !DependencyResolver.IsDeferResolve;
+						if (deferHere)
 						{
 							DependencyResolver.DeferResolve();
 						}
 						// Offset and interval are overwritten only while their Auto flags are set.
 						// Manual values are left untouched.
-						if (((IParameter<bool>)parameter6).Value)
+						if (((IParameter<bool>)zoneOffsetAuto).Value)
 						{
-							((IParameter<int>)parameter4).Value = wiMaxOfdmaZone.SymbolOffset;
+							((IParameter<int>)zoneOffset).Value = wiMaxOfdmaZone.SymbolOffset;
 						}
-						if (((IParameter<bool>)parameter7).Value)
+						if (((IParameter<bool>)zoneIntervalAuto).Value)
 						{
-							((IParameter<int>)parameter5).Value = wiMaxOfdmaZone.SymbolLength;
+							((IParameter<int>)zoneInterval).Value = wiMaxOfdmaZone.SymbolLength;
 						}
-						if (flag2)
+						if (deferHere)
 						{
 							DependencyResolver.Resolve();
 						}
@@ -113,52 +113,52 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 				return;
 			}
 			// Any other analysis method leaves the setup unchanged.
-			if (!((IDataObject)parameter9).Value.Equals((object)BurstAnalysisMethod.SingleBurst) && !((IDataObject)parameter9).Value.Equals((object)BurstAnalysisMethod.UniformZone))
+			if (!((IDataObject)burstAnalysisMethod).Value.Equals((object)BurstAnalysisMethod.SingleBurst) && !((IDataObject)burstAnalysisMethod).Value.Equals((object)BurstAnalysisMethod.UniformZone))
 			{
 				return;
 			}
 			// The prefix picks the Auto or Manual copy of the map lists. For example, "Auto" +
 			// "DemodOfdmaMap_DL_IDCell" names the auto-detected list.
-			string text = ((IDataObject)parameter).Value.Equals((object)BurstMapSelection.AutoDetectedMap) ? "Auto" : "Manual";
-			IIntParameter parameter10;
-			IIntParameter parameter11;
-			IIntParameter parameter12;
-			IIntParameter parameter13;
-			IEnumParameter parameter14;
-			IEnumParameter parameter15;
+			string mapPrefix = ((IDataObject)burstMapSelect).Value.Equals((object)BurstMapSelection.AutoDetectedMap) ? "Auto" : "Manual";
+			IIntParameter subchOffset;
+			IIntParameter subchInterval;
+			IIntParameter symOffset;
+			IIntParameter symInterval;
+			IEnumParameter burstShape;
+			IEnumParameter burstModType;
 			// The Bs and Ms parameter sets are kept separately, so switching device restores that
 			// device's own single-burst settings.
-			if (flag)
+			if (isBts)
 			{
-				parameter10 = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSubChanOffsetBs");
-				parameter11 = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSubChanIntervalBs");
-				parameter12 = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSymbolOffsetBs");
-				parameter13 = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSymbolIntervalBs");
-				parameter14 = base.DataDictionary.SafeGet<IEnumParameter>("SetupSingleBurstShapeBs");
-				parameter15 = base.DataDictionary.SafeGet<IEnumParameter>("SetupSingleBurstModTypeBs");
+				subchOffset = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSubChanOffsetBs");
+				subchInterval = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSubChanIntervalBs");
+				symOffset = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSymbolOffsetBs");
+				symInterval = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSymbolIntervalBs");
+				burstShape = base.DataDictionary.SafeGet<IEnumParameter>("SetupSingleBurstShapeBs");
+				burstModType = base.DataDictionary.SafeGet<IEnumParameter>("SetupSingleBurstModTypeBs");
 			}
 			else
 			{
-				parameter10 = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSubChanOffsetMs");
-				parameter11 = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSubChanIntervalMs");
-				parameter12 = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSymbolOffsetMs");
-				parameter13 = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSymbolIntervalMs");
-				parameter14 = base.DataDictionary.SafeGet<IEnumParameter>("SetupSingleBurstShapeMs");
-				parameter15 = base.DataDictionary.SafeGet<IEnumParameter>("SetupSingleBurstModTypeMs");
+				subchOffset = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSubChanOffsetMs");
+				subchInterval = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSubChanIntervalMs");
+				symOffset = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSymbolOffsetMs");
+				symInterval = base.DataDictionary.SafeGet<IIntParameter>("SetupSingleBurstSymbolIntervalMs");
+				burstShape = base.DataDictionary.SafeGet<IEnumParameter>("SetupSingleBurstShapeMs");
+				burstModType = base.DataDictionary.SafeGet<IEnumParameter>("SetupSingleBurstModTypeMs");
 			}
-			IListParameter item = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_DL_IDCell");
-			IListParameter item2 = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_DL_IDCellCouple");
-			IListParameter item3 = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_DL_UseAllSC");
-			IListParameter item4 = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_UL_IDCell");
-			double num = 1.0 / m_OfdmaAcquitionMacMeas.SampleTime;
-			double value2 = ((IParameter<double>)base.DataDictionary.SafeGet<ITimeParameter>("WimaxOfdmaFrameDuration")).Value;
-			int value3 = ((IParameter<int>)base.DataDictionary.SafeGet<IIntParameter>("SetupCaptureInterval")).Value;
-			int value4 = ((IParameter<int>)base.DataDictionary.SafeGet<IIntParameter>("SetupMeasOffset")).Value;
+			IListParameter dlIdCellList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_DL_IDCell");
+			IListParameter dlIdCellCoupleList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_DL_IDCellCouple");
+			IListParameter dlUseAllScList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_DL_UseAllSC");
+			IListParameter ulIdCellList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_UL_IDCell");
+			double sampleRate = 1.0 / m_OfdmaAcquitionMacMeas.SampleTime;
+			double frameDuration = ((IParameter<double>)base.DataDictionary.SafeGet<ITimeParameter>("WimaxOfdmaFrameDuration")).Value;
+			int captureInterval = ((IParameter<int>)base.DataDictionary.SafeGet<IIntParameter>("SetupCaptureInterval")).Value;
+			int measOffset = ((IParameter<int>)base.DataDictionary.SafeGet<IIntParameter>("SetupMeasOffset")).Value;
 			double symTime = Utilities.GetSymTime(base.DataDictionary);
 			WiMaxOfdmaBurst wiMaxOfdmaBurst;
-			if (flag)
+			if (isBts)
 			{
-				IIntParameter parameter16 = base.DataDictionary.SafeGet<IIntParameter>("SetupPreambleIndex");
+				IIntParameter preambleIndex = base.DataDictionary.SafeGet<IIntParameter>("SetupPreambleIndex");
 				// Later code reads burst element 0, so the zone must hold at least one burst.
 				if (m_SingleBurstDLZone.Count <= 0)
 				{
@@ -166,63 +166,63 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 				}
 				m_SingleBurstDLZone.Active = true;
 				m_SingleBurstDLZone.AmcType = WiMaxVsaOFDMAAmcType.WiMAXVsaOFDMAAmcTypeNormal;
-				m_SingleBurstDLZone.PermBase = GetIdCell(((IParameter<int>)parameter16).Value);
-				m_SingleBurstDLZone.FftSize = PutFftSize(((IParameter<int>)parameter8).Value);
+				m_SingleBurstDLZone.PermBase = GetIdCell(((IParameter<int>)preambleIndex).Value);
+				m_SingleBurstDLZone.FftSize = PutFftSize(((IParameter<int>)fftSize).Value);
 				// Zone 1 always uses IdCellCouple true. Other zones take the value from the map
 				// list at the zone's 0-based index.
-				if (((IParameter<int>)parameter3).Value == 1)
+				if (((IParameter<int>)zoneNumber).Value == 1)
 				{
 					m_SingleBurstDLZone.IdCellCouple = true;
 				}
 				else
 				{
-					m_SingleBurstDLZone.IdCellCouple = (bool)((IParameter<ListValue>)item2).Value[((IParameter<int>)parameter3).Value - 1];
+					m_SingleBurstDLZone.IdCellCouple = (bool)((IParameter<ListValue>)dlIdCellCoupleList).Value[((IParameter<int>)zoneNumber).Value - 1];
 				}
 				// Zone indices are 0-based here, while SetupZoneNumber is 1-based.
-				m_SingleBurstDLZone.Index = ((IParameter<int>)parameter3).Value - 1;
+				m_SingleBurstDLZone.Index = ((IParameter<int>)zoneNumber).Value - 1;
 				m_SingleBurstDLZone.LastSymInFrame = Utilities.GetLastSymInFrame(base.DataDictionary);
 				m_SingleBurstDLZone.Name = "SingleBurstDLZone";
-				m_SingleBurstDLZone.SymbolLength = ((IParameter<int>)parameter5).Value;
+				m_SingleBurstDLZone.SymbolLength = ((IParameter<int>)zoneInterval).Value;
 				m_SingleBurstDLZone.PrbsId = 0;
-				m_SingleBurstDLZone.SymbolOffset = ((IParameter<int>)parameter4).Value;
+				m_SingleBurstDLZone.SymbolOffset = ((IParameter<int>)zoneOffset).Value;
 				m_SingleBurstDLZone.SubchGroupBitMask = GetSubchGroupBitMaskInt();
-				m_SingleBurstDLZone.UseAllSubchannels = Convert.ToBoolean(((IParameter<ListValue>)item3).Value[((IParameter<int>)parameter3).Value - 1]);
+				m_SingleBurstDLZone.UseAllSubchannels = Convert.ToBoolean(((IParameter<ListValue>)dlUseAllScList).Value[((IParameter<int>)zoneNumber).Value - 1]);
 				m_SingleBurstDLZone.WrapType = WiMaxVsaOFDMAWrapType.WiMAXWrapTypeNoWrap;
-				IListParameter parameter17 = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_DL_ZoneType");
-				IListParameter parameter18 = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_DL_StcType");
-				IListParameter parameter19 = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_DL_StcMatrix");
-				m_SingleBurstDLZone.ZoneType = PutDownlinkZoneType((VsaOFDMADownlinkZoneType)Convert.ChangeType(((IParameter<ListValue>)parameter17).Value[((IParameter<int>)parameter3).Value - 1], typeof(VsaOFDMADownlinkZoneType)));
-				m_SingleBurstDLZone.StcType = PutDownlinkStcType((VsaOFDMADownlinkZoneStcType)Convert.ChangeType(((IParameter<ListValue>)parameter18).Value[((IParameter<int>)parameter3).Value - 1], typeof(VsaOFDMADownlinkZoneStcType)));
-				m_SingleBurstDLZone.StcMatrix = PutDownlinkStcMatrix((VsaOFDMADownlinkZoneStcMatrix)Convert.ChangeType(((IParameter<ListValue>)parameter19).Value[((IParameter<int>)parameter3).Value - 1], typeof(VsaOFDMADownlinkZoneStcMatrix)));
+				IListParameter dlZoneTypeList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_DL_ZoneType");
+				IListParameter dlStcTypeList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_DL_StcType");
+				IListParameter dlStcMatrixList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_DL_StcMatrix");
+				m_SingleBurstDLZone.ZoneType = PutDownlinkZoneType((VsaOFDMADownlinkZoneType)Convert.ChangeType(((IParameter<ListValue>)dlZoneTypeList).Value[((IParameter<int>)zoneNumber).Value - 1], typeof(VsaOFDMADownlinkZoneType)));
+				m_SingleBurstDLZone.StcType = PutDownlinkStcType((VsaOFDMADownlinkZoneStcType)Convert.ChangeType(((IParameter<ListValue>)dlStcTypeList).Value[((IParameter<int>)zoneNumber).Value - 1], typeof(VsaOFDMADownlinkZoneStcType)));
+				m_SingleBurstDLZone.StcMatrix = PutDownlinkStcMatrix((VsaOFDMADownlinkZoneStcMatrix)Convert.ChangeType(((IParameter<ListValue>)dlStcMatrixList).Value[((IParameter<int>)zoneNumber).Value - 1], typeof(VsaOFDMADownlinkZoneStcMatrix)));
 				// The downlink zone's first burst is the one configured below.
 				wiMaxOfdmaBurst = (m_SingleBurstDLZone[0] as WiMaxOfdmaDownlinkBurst);
 			}
 			else
 			{
-				IIntParameter parameter20 = base.DataDictionary.SafeGet<IIntParameter>("SetupPermBase");
+				IIntParameter permBase = base.DataDictionary.SafeGet<IIntParameter>("SetupPermBase");
 				if (m_SingleBurstULZone.Count <= 0)
 				{
 					m_SingleBurstULZone.Add(new WiMaxOfdmaUplinkBurst());
 				}
 				m_SingleBurstULZone.Active = true;
 				m_SingleBurstULZone.AmcType = WiMaxVsaOFDMAAmcType.WiMAXVsaOFDMAAmcTypeNormal;
-				m_SingleBurstULZone.PermBase = ((IParameter<int>)parameter20).Value;
-				m_SingleBurstULZone.FftSize = PutFftSize(((IParameter<int>)parameter8).Value);
+				m_SingleBurstULZone.PermBase = ((IParameter<int>)permBase).Value;
+				m_SingleBurstULZone.FftSize = PutFftSize(((IParameter<int>)fftSize).Value);
 				m_SingleBurstULZone.Gap = 0;
-				m_SingleBurstULZone.Index = ((IParameter<int>)parameter3).Value - 1;
+				m_SingleBurstULZone.Index = ((IParameter<int>)zoneNumber).Value - 1;
 				m_SingleBurstULZone.LastSymInFrame = Utilities.GetLastSymInFrame(base.DataDictionary);
 				m_SingleBurstULZone.Name = "SingleBurstULZone";
-				m_SingleBurstULZone.SymbolLength = ((IParameter<int>)parameter5).Value;
-				m_SingleBurstULZone.SymbolOffset = ((IParameter<int>)parameter4).Value;
+				m_SingleBurstULZone.SymbolLength = ((IParameter<int>)zoneInterval).Value;
+				m_SingleBurstULZone.SymbolOffset = ((IParameter<int>)zoneOffset).Value;
 				// The uplink zone is always set to wrap and PUSC, whatever the map says.
 				m_SingleBurstULZone.WrapType = WiMaxVsaOFDMAWrapType.WiMAXWrapTypeWrap;
 				m_SingleBurstULZone.ZoneType = WiMaxVsaOFDMAUplinkZoneType.WiMAXVsaOFDMAUlZoneTypePusc;
 				wiMaxOfdmaBurst = (m_SingleBurstULZone[0] as WiMaxOfdmaBurst);
 				AssertUtil.DebugAssert("Single Burst", wiMaxOfdmaBurst != null);
 			}
-			IListParameter parameter21 = base.DataDictionary.SafeGet<IListParameter>("SetupDataBurstSelect");
+			IListParameter dataBurstSelect = base.DataDictionary.SafeGet<IListParameter>("SetupDataBurstSelect");
 			// Only element 0 of the data-burst selection is used, because there is a single burst.
-			wiMaxOfdmaBurst.Active = (bool)((IParameter<ListValue>)parameter21).Value[0];
+			wiMaxOfdmaBurst.Active = (bool)((IParameter<ListValue>)dataBurstSelect).Value[0];
 			wiMaxOfdmaBurst.BoostLevel = 0.0;
 			wiMaxOfdmaBurst.ColorIndex = 1;
 			// Both burst types are set because the same object is handled for either direction.
@@ -233,9 +233,9 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 			wiMaxOfdmaBurst.Name = "Single Burst";
 			// In UniformZone mode the burst covers the whole zone. For example, a zone of 30
 			// subchannels by 12 symbols gives offsets 0, 30 subchannels and 12 symbols.
-			if (((IDataObject)parameter9).Value.Equals((object)BurstAnalysisMethod.UniformZone))
+			if (((IDataObject)burstAnalysisMethod).Value.Equals((object)BurstAnalysisMethod.UniformZone))
 			{
-				if (flag)
+				if (isBts)
 				{
 					wiMaxOfdmaBurst.SubchOffset = 0;
 					// NumSubchannels is read before Update is called below.
@@ -255,26 +255,26 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 			{
 				// SingleBurst mode takes the burst rectangle from the device-specific user
 				// settings.
-				wiMaxOfdmaBurst.SubchInterval = ((IParameter<int>)parameter11).Value;
-				wiMaxOfdmaBurst.SubchOffset = ((IParameter<int>)parameter10).Value;
-				wiMaxOfdmaBurst.SymInterval = ((IParameter<int>)parameter13).Value;
-				wiMaxOfdmaBurst.SymOffset = ((IParameter<int>)parameter12).Value;
+				wiMaxOfdmaBurst.SubchInterval = ((IParameter<int>)subchInterval).Value;
+				wiMaxOfdmaBurst.SubchOffset = ((IParameter<int>)subchOffset).Value;
+				wiMaxOfdmaBurst.SymInterval = ((IParameter<int>)symInterval).Value;
+				wiMaxOfdmaBurst.SymOffset = ((IParameter<int>)symOffset).Value;
 			}
-			wiMaxOfdmaBurst.DataModFormat = PutDataModFmt((SingleBurstModType)((IDataObject)parameter15).Value);
-			wiMaxOfdmaBurst.DataModFormatWithCR = PutDataModFmtWithCR((SingleBurstModType)((IDataObject)parameter15).Value);
-			wiMaxOfdmaBurst.AllocType = PutBurstAllocType((SingleBurstShape)((IDataObject)parameter14).Value);
-			IListParameter listParameter = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_UL_StcMode");
-			IListParameter listParameter2 = base.DataDictionary.SafeGet<IListParameter>(text + "DemodOfdmaMap_UL_PilotPattern");
+			wiMaxOfdmaBurst.DataModFormat = PutDataModFmt((SingleBurstModType)((IDataObject)burstModType).Value);
+			wiMaxOfdmaBurst.DataModFormatWithCR = PutDataModFmtWithCR((SingleBurstModType)((IDataObject)burstModType).Value);
+			wiMaxOfdmaBurst.AllocType = PutBurstAllocType((SingleBurstShape)((IDataObject)burstShape).Value);
+			IListParameter ulStcModeList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_UL_StcMode");
+			IListParameter ulPilotPatternList = base.DataDictionary.SafeGet<IListParameter>(mapPrefix + "DemodOfdmaMap_UL_PilotPattern");
 			// STC mode and pilot pattern exist only on uplink bursts. They are read from element 0
 			// of the map lists.
 			if (wiMaxOfdmaBurst is WiMaxOfdmaUplinkBurst)
 			{
-				((WiMaxOfdmaUplinkBurst)wiMaxOfdmaBurst).StcMode = PutUplinkStcMode((VsaOFDMAUplinkBurstStcMode)Convert.ChangeType(((IParameter<ListValue>)listParameter).Value[0], typeof(VsaOFDMAUplinkBurstStcMode)));
-				((WiMaxOfdmaUplinkBurst)wiMaxOfdmaBurst).PilotPattern = PutUplinkPilotPattern((VsaOFDMAUplinkBurstPilotPattern)Convert.ChangeType(((IParameter<ListValue>)listParameter2).Value[0], typeof(VsaOFDMAUplinkBurstPilotPattern)));
+				((WiMaxOfdmaUplinkBurst)wiMaxOfdmaBurst).StcMode = PutUplinkStcMode((VsaOFDMAUplinkBurstStcMode)Convert.ChangeType(((IParameter<ListValue>)ulStcModeList).Value[0], typeof(VsaOFDMAUplinkBurstStcMode)));
+				((WiMaxOfdmaUplinkBurst)wiMaxOfdmaBurst).PilotPattern = PutUplinkPilotPattern((VsaOFDMAUplinkBurstPilotPattern)Convert.ChangeType(((IParameter<ListValue>)ulPilotPatternList).Value[0], typeof(VsaOFDMAUplinkBurstPilotPattern)));
 			}
 			// Update runs after every zone and burst field is set, so the zone is refreshed with
 			// the complete configuration.
-			if (flag)
+			if (isBts)
 			{
 				m_SingleBurstDLZone.Update();
 			}
@@ -282,7 +282,7 @@ namespace BriroDor.Measurements.WimaxOfdmaModAnalysisMeasurement
 			{
 				m_SingleBurstULZone.Update();
 			}
-			((IParameter<int>)parameter2).Value = 1;
+			((IParameter<int>)numberOfBursts).Value = 1;
 		}
 
 		/// <summary>
