@@ -314,7 +314,7 @@ namespace BriroDor.Measurements.Orfs
             // Starting at double.MinValue makes the result the larger of the carrier-adjusted
             // table limit and the intermod class-2 limit, applying the intermod value only within
             // 600 kHz.
-            double num = -1.7976931348623157E+308;
+            double num = double.MinValue;
             double relLimitForContModSpectrumInWideband = this.GetRelLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation);
             double a = relLimitForContModSpectrumInWideband + adjustment;
             if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(offsetFreq, 600000.0, this.m_interModOffsetFreqList))
@@ -332,7 +332,7 @@ namespace BriroDor.Measurements.Orfs
         {
             // Same max rule as the relative limit: the intermod wideband value can only loosen the
             // adjusted table limit, never tighten it.
-            double num = -1.7976931348623157E+308;
+            double num = double.MinValue;
             double absLimitForContModSpectrumInWideband = this.GetAbsLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation);
             double a = absLimitForContModSpectrumInWideband + adjustment;
             if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(offsetFreq, 600000.0, this.m_interModOffsetFreqList))
