@@ -67,10 +67,8 @@ namespace BriroDor.Measurements.Orfs
                                         // Relative custom adjustments are added onto the limits
                                         // already written at num2, so the table limit and the
                                         // custom dB offset add up.
-                                        IRelativeAmplitudeParameter local1 = this.m_multiOffsetModRelLimits[num2];
-                                        local1.Value += (double) this.m_customModRelLimList.Value[i];
-                                        IRelativeAmplitudeParameter local2 = this.m_multiOffsetModLowerRelLimits[num2];
-                                        local2.Value += (double) this.m_customModRelLimList.Value[i];
+                                        this.m_multiOffsetModRelLimits[num2].Value += (double) this.m_customModRelLimList.Value[i];
+                                        this.m_multiOffsetModLowerRelLimits[num2].Value += (double) this.m_customModRelLimList.Value[i];
                                     }
                                 }
                                 if (((ApplyLevelOffset) this.m_customModApplyLimList.Value[i]) != ApplyLevelOffset.Rel)
@@ -79,10 +77,8 @@ namespace BriroDor.Measurements.Orfs
                                     {
                                         // The absolute adjustment is indexed by num2, the same
                                         // compacted slot as the relative adjustment.
-                                        IAmplitudeParameter local3 = this.m_multiOffsetModAbsLimits[num2];
-                                        local3.Value += (double) this.m_customModAbsLimList.Value[i];
-                                        IAmplitudeParameter local4 = this.m_multiOffsetModLowerAbsLimits[num2];
-                                        local4.Value += (double) this.m_customModAbsLimList.Value[i];
+                                        this.m_multiOffsetModAbsLimits[num2].Value += (double) this.m_customModAbsLimList.Value[i];
+                                        this.m_multiOffsetModLowerAbsLimits[num2].Value += (double) this.m_customModAbsLimList.Value[i];
                                     }
                                 }
                                 // Advance only after both adjustments, so the next accepted custom
@@ -99,16 +95,14 @@ namespace BriroDor.Measurements.Orfs
                             {
                                 if (i < this.m_customTransRelLimList.Value.Length)
                                 {
-                                    IRelativeAmplitudeParameter local5 = this.m_multiOffsetTransRelLimits[num3];
-                                    local5.Value += (double) this.m_customTransRelLimList.Value[i];
+                                    this.m_multiOffsetTransRelLimits[num3].Value += (double) this.m_customTransRelLimList.Value[i];
                                 }
                             }
                             if (((ApplyLevelOffset) this.m_customTransApplyLimList.Value[i]) != ApplyLevelOffset.Rel)
                             {
                                 if (i < this.m_customTransAbsLimList.Value.Length)
                                 {
-                                    IAmplitudeParameter local6 = this.m_multiOffsetTransAbsLimits[num3];
-                                    local6.Value += (double) this.m_customTransAbsLimList.Value[i];
+                                    this.m_multiOffsetTransAbsLimits[num3].Value += (double) this.m_customTransAbsLimList.Value[i];
                                 }
                             }
                             num3++;
@@ -315,8 +309,7 @@ namespace BriroDor.Measurements.Orfs
             // table limit and the intermod class-2 limit, applying the intermod value only within
             // 600 kHz.
             double num = double.MinValue;
-            double relLimitForContModSpectrumInWideband = this.GetRelLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation);
-            double a = relLimitForContModSpectrumInWideband + adjustment;
+            double a = this.GetRelLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation) + adjustment;
             if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(offsetFreq, 600000.0, this.m_interModOffsetFreqList))
             {
                 num = this.GetRelLimitForBtsClass2(offsetFreq, freqList);
@@ -333,8 +326,7 @@ namespace BriroDor.Measurements.Orfs
             // Same max rule as the relative limit: the intermod wideband value can only loosen the
             // adjusted table limit, never tighten it.
             double num = double.MinValue;
-            double absLimitForContModSpectrumInWideband = this.GetAbsLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation);
-            double a = absLimitForContModSpectrumInWideband + adjustment;
+            double a = this.GetAbsLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation) + adjustment;
             if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(offsetFreq, 600000.0, this.m_interModOffsetFreqList))
             {
                 num = this.GetAbsLimitAroundImForWideband(LimitTableMeasType.Modulation, offsetFreq);
