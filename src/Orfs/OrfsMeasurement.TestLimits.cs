@@ -16,17 +16,17 @@ namespace BriroDor.Measurements.Orfs
         /// </summary>
         private void ConfigureTestLimits()
         {
-            double num = 0.0;
-            bool flag = GsmDefs.IsMultiCarrier((GsmBtsClass) this.m_btsClass.Value, this.m_numOfCarriers.Value);
-            if (flag && (this.m_numOfActiveCarriers > 1))
+            double adjustment = 0.0;
+            bool isMultiCarrier = GsmDefs.IsMultiCarrier((GsmBtsClass) this.m_btsClass.Value, this.m_numOfCarriers.Value);
+            if (isMultiCarrier && (this.m_numOfActiveCarriers > 1))
             {
                 // Adjustment spreads the limit over the active carriers in dB; with 4 active
                 // carriers it is 10*log10(4) ≈ 6.02 dB, and it stays 0 for one carrier or a
                 // non-multi-carrier setup.
-                num = 10.0 * Math.Log10((double) this.m_numOfActiveCarriers);
+                adjustment = 10.0 * Math.Log10((double) this.m_numOfActiveCarriers);
             }
-            int num2 = 0;
-            int num3 = 0;
+            int modSlot = 0;
+            int transSlot = 0;
             for (int i = 0; i < this.m_actualMaxOffset; i++)
             {
                 // Custom offsets are checked on every offset rather than once, so the
@@ -40,79 +40,79 @@ namespace BriroDor.Measurements.Orfs
                         // With a non-contiguous allocation in the lower region, the lower limit
                         // arrays take the positive offset and the upper arrays the negated one,
                         // the reverse of the default pairing in the else branch.
-                        if (flag && ((((GsmCarrFreqAllocation) this.m_carrFreqAllocation.Value) == GsmCarrFreqAllocation.NonContiguous) && (((NonContiguousRegion) this.m_nonContiguousRegion.Value) == NonContiguousRegion.Lower)))
+                        if (isMultiCarrier && ((((GsmCarrFreqAllocation) this.m_carrFreqAllocation.Value) == GsmCarrFreqAllocation.NonContiguous) && (((NonContiguousRegion) this.m_nonContiguousRegion.Value) == NonContiguousRegion.Lower)))
                         {
-                            this.SetMultiOffsetModLimit(i, this.m_modOffsetFrequency[i].Value, num, this.m_multiOffsetModLowerRelLimits, this.m_multiOffsetModLowerAbsLimits, this.m_isModOffsetException[i].Value, this.m_modOffsetExceptionMode[i].Value);
-                            this.SetMultiOffsetModLimit(i, -1.0 * this.m_modOffsetFrequency[i].Value, num, this.m_multiOffsetModRelLimits, this.m_multiOffsetModAbsLimits, this.m_isModOffsetUpperException[i].Value, this.m_modOffsetUpperExceptionMode[i].Value);
+                            this.SetMultiOffsetModLimit(i, this.m_modOffsetFrequency[i].Value, adjustment, this.m_multiOffsetModLowerRelLimits, this.m_multiOffsetModLowerAbsLimits, this.m_isModOffsetException[i].Value, this.m_modOffsetExceptionMode[i].Value);
+                            this.SetMultiOffsetModLimit(i, -1.0 * this.m_modOffsetFrequency[i].Value, adjustment, this.m_multiOffsetModRelLimits, this.m_multiOffsetModAbsLimits, this.m_isModOffsetUpperException[i].Value, this.m_modOffsetUpperExceptionMode[i].Value);
                         }
                         else
                         {
-                            this.SetMultiOffsetModLimit(i, -1.0 * this.m_modOffsetFrequency[i].Value, num, this.m_multiOffsetModLowerRelLimits, this.m_multiOffsetModLowerAbsLimits, this.m_isModOffsetException[i].Value, this.m_modOffsetExceptionMode[i].Value);
-                            this.SetMultiOffsetModLimit(i, this.m_modOffsetFrequency[i].Value, num, this.m_multiOffsetModRelLimits, this.m_multiOffsetModAbsLimits, this.m_isModOffsetUpperException[i].Value, this.m_modOffsetUpperExceptionMode[i].Value);
+                            this.SetMultiOffsetModLimit(i, -1.0 * this.m_modOffsetFrequency[i].Value, adjustment, this.m_multiOffsetModLowerRelLimits, this.m_multiOffsetModLowerAbsLimits, this.m_isModOffsetException[i].Value, this.m_modOffsetExceptionMode[i].Value);
+                            this.SetMultiOffsetModLimit(i, this.m_modOffsetFrequency[i].Value, adjustment, this.m_multiOffsetModRelLimits, this.m_multiOffsetModAbsLimits, this.m_isModOffsetUpperException[i].Value, this.m_modOffsetUpperExceptionMode[i].Value);
                         }
                         args = GetTestLimit(LimitTableMeasType.Transient, this.m_transOffsetFrequency[i].Value);
                         this.m_multiOffsetTransRelLimits[i].Value = args[0];
                         this.m_multiOffsetTransAbsLimits[i].Value = args[1];
                         if (i < this.m_customModStateList.Value.Length)
                         {
-                            // num2 counts only the offsets that were accepted, so it can trail i.
+                            // modSlot counts only the offsets that were accepted, so it can trail i.
                             // Offset 0 is always accepted; a later one needs its state flag on and
-                            // the frequency at num2 to be nonzero.
-                            if ((i == 0) || ((this.m_modOffsetFrequency[num2].Value != 0.0) && ((bool) this.m_customModStateList.Value[i])))
+                            // the frequency at modSlot to be nonzero.
+                            if ((i == 0) || ((this.m_modOffsetFrequency[modSlot].Value != 0.0) && ((bool) this.m_customModStateList.Value[i])))
                             {
                                 if (((ApplyLevelOffset) this.m_customModApplyLimList.Value[i]) != ApplyLevelOffset.Abs)
                                 {
                                     if (i < this.m_customModRelLimList.Value.Length)
                                     {
                                         // Relative custom adjustments are added onto the limits
-                                        // already written at num2, so the table limit and the
+                                        // already written at modSlot, so the table limit and the
                                         // custom dB offset add up.
-                                        this.m_multiOffsetModRelLimits[num2].Value += (double) this.m_customModRelLimList.Value[i];
-                                        this.m_multiOffsetModLowerRelLimits[num2].Value += (double) this.m_customModRelLimList.Value[i];
+                                        this.m_multiOffsetModRelLimits[modSlot].Value += (double) this.m_customModRelLimList.Value[i];
+                                        this.m_multiOffsetModLowerRelLimits[modSlot].Value += (double) this.m_customModRelLimList.Value[i];
                                     }
                                 }
                                 if (((ApplyLevelOffset) this.m_customModApplyLimList.Value[i]) != ApplyLevelOffset.Rel)
                                 {
                                     if (i < this.m_customModAbsLimList.Value.Length)
                                     {
-                                        // The absolute adjustment is indexed by num2, the same
+                                        // The absolute adjustment is indexed by modSlot, the same
                                         // compacted slot as the relative adjustment.
-                                        this.m_multiOffsetModAbsLimits[num2].Value += (double) this.m_customModAbsLimList.Value[i];
-                                        this.m_multiOffsetModLowerAbsLimits[num2].Value += (double) this.m_customModAbsLimList.Value[i];
+                                        this.m_multiOffsetModAbsLimits[modSlot].Value += (double) this.m_customModAbsLimList.Value[i];
+                                        this.m_multiOffsetModLowerAbsLimits[modSlot].Value += (double) this.m_customModAbsLimList.Value[i];
                                     }
                                 }
                                 // Advance only after both adjustments, so the next accepted custom
                                 // entry targets the next compacted slot.
-                                num2++;
+                                modSlot++;
                             }
                         }
-                        // The transient list has its own compaction counter num3, separate from
-                        // the modulation counter num2, because the two state lists can enable
+                        // The transient list has its own compaction counter transSlot, separate from
+                        // the modulation counter modSlot, because the two state lists can enable
                         // different offsets.
-                        if ((i < this.m_customTransStateList.Value.Length) && ((i == 0) || ((this.m_transOffsetFrequency[num3].Value != 0.0) && ((bool) this.m_customTransStateList.Value[i]))))
+                        if ((i < this.m_customTransStateList.Value.Length) && ((i == 0) || ((this.m_transOffsetFrequency[transSlot].Value != 0.0) && ((bool) this.m_customTransStateList.Value[i]))))
                         {
                             if (((ApplyLevelOffset) this.m_customTransApplyLimList.Value[i]) != ApplyLevelOffset.Abs)
                             {
                                 if (i < this.m_customTransRelLimList.Value.Length)
                                 {
-                                    this.m_multiOffsetTransRelLimits[num3].Value += (double) this.m_customTransRelLimList.Value[i];
+                                    this.m_multiOffsetTransRelLimits[transSlot].Value += (double) this.m_customTransRelLimList.Value[i];
                                 }
                             }
                             if (((ApplyLevelOffset) this.m_customTransApplyLimList.Value[i]) != ApplyLevelOffset.Rel)
                             {
                                 if (i < this.m_customTransAbsLimList.Value.Length)
                                 {
-                                    this.m_multiOffsetTransAbsLimits[num3].Value += (double) this.m_customTransAbsLimList.Value[i];
+                                    this.m_multiOffsetTransAbsLimits[transSlot].Value += (double) this.m_customTransAbsLimList.Value[i];
                                 }
                             }
-                            num3++;
+                            transSlot++;
                         }
                         continue;
                     }
                     // For single-carrier custom lists the lookup uses the compacted offset
-                    // (num2/num3), while the custom adjustment values are read at i.
-                    args = GetTestLimit(LimitTableMeasType.Modulation, this.m_modOffsetFrequency[num2].Value);
-                    double[] numArray2 = GetTestLimit(LimitTableMeasType.Transient, this.m_transOffsetFrequency[num3].Value);
+                    // (modSlot/transSlot), while the custom adjustment values are read at i.
+                    args = GetTestLimit(LimitTableMeasType.Modulation, this.m_modOffsetFrequency[modSlot].Value);
+                    double[] numArray2 = GetTestLimit(LimitTableMeasType.Transient, this.m_transOffsetFrequency[transSlot].Value);
                     // Any mode other than Abs adjusts the relative limit and any mode other than
                     // Rel adjusts the absolute one, so a mode applying both hits each.
                     if (((ApplyLevelOffset) this.m_customModApplyLimList.Value[i]) != ApplyLevelOffset.Abs)
@@ -149,20 +149,20 @@ namespace BriroDor.Measurements.Orfs
                     // carrier has symmetric offsets.
                     if (i < this.m_customModStateList.Value.Length)
                     {
-                        if ((i == 0) || ((this.m_modOffsetFrequency[num2].Value != 0.0) && ((bool) this.m_customModStateList.Value[i])))
+                        if ((i == 0) || ((this.m_modOffsetFrequency[modSlot].Value != 0.0) && ((bool) this.m_customModStateList.Value[i])))
                         {
-                            this.m_multiOffsetModRelLimits[num2].Value = args[0];
-                            this.m_multiOffsetModLowerRelLimits[num2].Value = args[0];
-                            this.m_multiOffsetModAbsLimits[num2].Value = args[1];
-                            this.m_multiOffsetModLowerAbsLimits[num2].Value = args[1];
-                            num2++;
+                            this.m_multiOffsetModRelLimits[modSlot].Value = args[0];
+                            this.m_multiOffsetModLowerRelLimits[modSlot].Value = args[0];
+                            this.m_multiOffsetModAbsLimits[modSlot].Value = args[1];
+                            this.m_multiOffsetModLowerAbsLimits[modSlot].Value = args[1];
+                            modSlot++;
                         }
                     }
-                    if ((i < this.m_customTransStateList.Value.Length) && ((i == 0) || ((this.m_transOffsetFrequency[num3].Value != 0.0) && ((bool) this.m_customTransStateList.Value[i]))))
+                    if ((i < this.m_customTransStateList.Value.Length) && ((i == 0) || ((this.m_transOffsetFrequency[transSlot].Value != 0.0) && ((bool) this.m_customTransStateList.Value[i]))))
                     {
-                        this.m_multiOffsetTransRelLimits[num3].Value = numArray2[0];
-                        this.m_multiOffsetTransAbsLimits[num3].Value = numArray2[1];
-                        num3++;
+                        this.m_multiOffsetTransRelLimits[transSlot].Value = numArray2[0];
+                        this.m_multiOffsetTransAbsLimits[transSlot].Value = numArray2[1];
+                        transSlot++;
                     }
                     continue;
                 }
@@ -170,15 +170,15 @@ namespace BriroDor.Measurements.Orfs
                 // slots, so no compaction counters are needed.
                 if (((GsmBtsClass) this.m_btsClass.Value) == GsmBtsClass.MultiCarrier)
                 {
-                    if (flag && ((((GsmCarrFreqAllocation) this.m_carrFreqAllocation.Value) == GsmCarrFreqAllocation.NonContiguous) && (((NonContiguousRegion) this.m_nonContiguousRegion.Value) == NonContiguousRegion.Lower)))
+                    if (isMultiCarrier && ((((GsmCarrFreqAllocation) this.m_carrFreqAllocation.Value) == GsmCarrFreqAllocation.NonContiguous) && (((NonContiguousRegion) this.m_nonContiguousRegion.Value) == NonContiguousRegion.Lower)))
                     {
-                        this.SetMultiOffsetModLimit(i, this.m_modOffsetFrequency[i].Value, num, this.m_multiOffsetModLowerRelLimits, this.m_multiOffsetModLowerAbsLimits, this.m_isModOffsetException[i].Value, this.m_modOffsetExceptionMode[i].Value);
-                        this.SetMultiOffsetModLimit(i, -1.0 * this.m_modOffsetFrequency[i].Value, num, this.m_multiOffsetModRelLimits, this.m_multiOffsetModAbsLimits, this.m_isModOffsetUpperException[i].Value, this.m_modOffsetUpperExceptionMode[i].Value);
+                        this.SetMultiOffsetModLimit(i, this.m_modOffsetFrequency[i].Value, adjustment, this.m_multiOffsetModLowerRelLimits, this.m_multiOffsetModLowerAbsLimits, this.m_isModOffsetException[i].Value, this.m_modOffsetExceptionMode[i].Value);
+                        this.SetMultiOffsetModLimit(i, -1.0 * this.m_modOffsetFrequency[i].Value, adjustment, this.m_multiOffsetModRelLimits, this.m_multiOffsetModAbsLimits, this.m_isModOffsetUpperException[i].Value, this.m_modOffsetUpperExceptionMode[i].Value);
                     }
                     else
                     {
-                        this.SetMultiOffsetModLimit(i, -1.0 * this.m_modOffsetFrequency[i].Value, num, this.m_multiOffsetModLowerRelLimits, this.m_multiOffsetModLowerAbsLimits, this.m_isModOffsetException[i].Value, this.m_modOffsetExceptionMode[i].Value);
-                        this.SetMultiOffsetModLimit(i, this.m_modOffsetFrequency[i].Value, num, this.m_multiOffsetModRelLimits, this.m_multiOffsetModAbsLimits, this.m_isModOffsetUpperException[i].Value, this.m_modOffsetUpperExceptionMode[i].Value);
+                        this.SetMultiOffsetModLimit(i, -1.0 * this.m_modOffsetFrequency[i].Value, adjustment, this.m_multiOffsetModLowerRelLimits, this.m_multiOffsetModLowerAbsLimits, this.m_isModOffsetException[i].Value, this.m_modOffsetExceptionMode[i].Value);
+                        this.SetMultiOffsetModLimit(i, this.m_modOffsetFrequency[i].Value, adjustment, this.m_multiOffsetModRelLimits, this.m_multiOffsetModAbsLimits, this.m_isModOffsetUpperException[i].Value, this.m_modOffsetUpperExceptionMode[i].Value);
                     }
                     double[] numArray3 = GetTestLimit(LimitTableMeasType.Transient, this.m_transOffsetFrequency[i].Value);
                     this.m_multiOffsetTransRelLimits[i].Value = numArray3[0];
@@ -236,8 +236,8 @@ namespace BriroDor.Measurements.Orfs
         private void SetMultiOffsetModLimit(int i, double modOffsetFrequency, double adjustment, IRelativeAmplitudeParameterArray multiOffsetModRelLimits, IAmplitudeParameterArray multiOffsetModAbsLimits)
         {
             double pointFrequency = GetPointFrequency(modOffsetFrequency);
-            double num2 = Math.Abs(modOffsetFrequency);
-            if (num2 > 6000000.0)
+            double absOffset = Math.Abs(modOffsetFrequency);
+            if (absOffset > 6000000.0)
             {
                 // Inside 600 kHz of an intermod product only the central part is tested, 300 kHz
                 // beyond 6 MHz and 500 kHz between 1.8 and 6 MHz. The rest of that band gets 999,
@@ -266,7 +266,7 @@ namespace BriroDor.Measurements.Orfs
                     multiOffsetModAbsLimits[i].Value = this.GetAbsLimitForMcWide(modOffsetFrequency, adjustment);
                 }
             }
-            else if (num2 >= 1800000.0)
+            else if (absOffset >= 1800000.0)
             {
                 if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 600000.0, this.m_interModFreqList))
                 {
@@ -308,34 +308,34 @@ namespace BriroDor.Measurements.Orfs
             // Starting at double.MinValue makes the result the larger of the carrier-adjusted
             // table limit and the intermod class-2 limit, applying the intermod value only within
             // 600 kHz.
-            double num = double.MinValue;
-            double a = this.GetRelLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation) + adjustment;
+            double limit = double.MinValue;
+            double adjustedLimit = this.GetRelLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation) + adjustment;
             if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(offsetFreq, 600000.0, this.m_interModOffsetFreqList))
             {
-                num = this.GetRelLimitForBtsClass2(offsetFreq, freqList);
+                limit = this.GetRelLimitForBtsClass2(offsetFreq, freqList);
             }
-            if (a > num)
+            if (adjustedLimit > limit)
             {
-                num = a;
+                limit = adjustedLimit;
             }
-            return num;
+            return limit;
         }
 
         private double GetAbsLimitForMcWide(double offsetFreq, double adjustment)
         {
             // Same max rule as the relative limit: the intermod wideband value can only loosen the
             // adjusted table limit, never tighten it.
-            double num = double.MinValue;
-            double a = this.GetAbsLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation) + adjustment;
+            double limit = double.MinValue;
+            double adjustedLimit = this.GetAbsLimitForContModSpectrumInWideband(offsetFreq, LimitTableMeasType.Modulation) + adjustment;
             if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(offsetFreq, 600000.0, this.m_interModOffsetFreqList))
             {
-                num = this.GetAbsLimitAroundImForWideband(LimitTableMeasType.Modulation, offsetFreq);
+                limit = this.GetAbsLimitAroundImForWideband(LimitTableMeasType.Modulation, offsetFreq);
             }
-            if (a > num)
+            if (adjustedLimit > limit)
             {
-                num = a;
+                limit = adjustedLimit;
             }
-            return num;
+            return limit;
         }
 
         private double GetRelLimitForContModSpectrumInWideband(double offsetFreq, LimitTableMeasType measType)
@@ -368,24 +368,24 @@ namespace BriroDor.Measurements.Orfs
 
         private bool IsThirdOrderInterModFreq(double offsetFreq, double[] freqList)
         {
-            bool flag = false;
+            bool found = false;
             // Positive offsets are measured from the highest carrier and negative ones from the
             // lowest, shifted relative to the reference carrier around the center frequency.
             // m_refCarrier and m_numOfCarriers are 1-based.
-            double num = (offsetFreq >= 0.0) ? (((this.m_refCarrierFreqArray[this.m_numOfCarriers.Value - 1].Value - this.m_refCarrierFreqArray[this.m_refCarrier.Value - 1].Value) + this.m_centerFreq.Value) + offsetFreq) : (((this.m_refCarrierFreqArray[0].Value - this.m_refCarrierFreqArray[this.m_refCarrier.Value - 1].Value) + this.m_centerFreq.Value) + offsetFreq);
+            double absFreq = (offsetFreq >= 0.0) ? (((this.m_refCarrierFreqArray[this.m_numOfCarriers.Value - 1].Value - this.m_refCarrierFreqArray[this.m_refCarrier.Value - 1].Value) + this.m_centerFreq.Value) + offsetFreq) : (((this.m_refCarrierFreqArray[0].Value - this.m_refCarrierFreqArray[this.m_refCarrier.Value - 1].Value) + this.m_centerFreq.Value) + offsetFreq);
             if (freqList != null)
             {
                 for (int i = 0; i < freqList.Length; i++)
                 {
                     // Exact double equality, so a match needs the frequency to be computed exactly
                     // as the listed value.
-                    if (num == freqList[i])
+                    if (absFreq == freqList[i])
                     {
-                        flag = true;
+                        found = true;
                     }
                 }
             }
-            return flag;
+            return found;
         }
 
         /// <summary>
@@ -398,10 +398,10 @@ namespace BriroDor.Measurements.Orfs
             for (int i = 0; i < this.m_customExceptionBandList.Value.Length; i++)
             {
                 double freq = (double) this.m_customExceptionBandList.Value[i];
-                bool flag = this.SetFreqBandModeForUpTo2MHzFromBandEdge(freq, this.m_exceptionLowerFreqArray, this.m_exceptionLowerFreqBandModeArray, ref count);
+                bool matched = this.SetFreqBandModeForUpTo2MHzFromBandEdge(freq, this.m_exceptionLowerFreqArray, this.m_exceptionLowerFreqBandModeArray, ref count);
                 // The upper edge is searched only if the frequency matched nothing on the lower
                 // edge.
-                if (!flag)
+                if (!matched)
                 {
                     this.SetFreqBandModeForUpTo2MHzFromBandEdge(freq, this.m_exceptionUpperFreqArray, this.m_exceptionUpperFreqBandModeArray, ref count);
                 }
@@ -410,7 +410,7 @@ namespace BriroDor.Measurements.Orfs
 
         private bool SetFreqBandModeForUpTo2MHzFromBandEdge(double freq, IFrequencyParameterArray exceptionFreqArray, IIntParameterArray exceptionFreqBandModeArray, ref int count)
         {
-            bool flag = false;
+            bool matched = false;
             for (int i = 0; i < exceptionFreqArray.Value.Count; i++)
             {
                 if (freq == exceptionFreqArray[i].Value)
@@ -430,11 +430,11 @@ namespace BriroDor.Measurements.Orfs
                     }
                     // Only the first matching entry is processed; duplicate frequencies later in
                     // the array are left alone.
-                    flag = true;
+                    matched = true;
                     break;
                 }
             }
-            return flag;
+            return matched;
         }
     }
 }
