@@ -178,7 +178,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
     }
 
     //Enum for Type of MeaSlot SCPI
-    //Bug 87901 changed the scpi command values from IrREgular to ACTive and RegULar to IDLE
+    //The scpi command values changed from IrREgular to ACTive and RegULar to IDLE
     public enum Enum_RhoCdma1xev_Meas_MeasSlotType
     {
         [ScpiName("ACTive")]
@@ -276,7 +276,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
         Constln = 2
     }
 
-    //Bug 55305 : Defines Scpi names corrsponding to the enums specified in GUI.
+    //Defines Scpi names corrsponding to the enums specified in GUI.
     public enum XRefPosition
     {
         [ScpiName("LEFT")]
@@ -289,7 +289,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
         Right = 10
     }
 
-    //Bug 83799 : Added for making Center,Right,Left and Top, Bottom  consistent across different measurements
+    //Added for making Center,Right,Left and Top, Bottom  consistent across different measurements
     public enum YRefPosition
     {
         [ScpiName("TOP")]
