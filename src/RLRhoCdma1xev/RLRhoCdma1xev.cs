@@ -76,7 +76,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev {
         [ScpiName("CDPower")]
         CDPower = 7
     }
-    //Bug 83799 : Added for making Center,Right,Left and Top, Bottom  consistent across different measurements
+    //Added for making Center,Right,Left and Top, Bottom  consistent across different measurements
     public enum YRefPosition
     {
         [ScpiName("TOP")]
@@ -89,7 +89,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev {
         Bottom = 10,
     }
 
-    //Bug 83799 : Added for making Center,Right,Left and Top, Bottom  consistent across different measurements
+    //Added for making Center,Right,Left and Top, Bottom  consistent across different measurements
     public enum XRefPosition
     {
         [ScpiName("LEFT")]
