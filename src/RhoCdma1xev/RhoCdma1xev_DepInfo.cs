@@ -187,7 +187,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
                 {
                     double sampleInterval = (double)m_application.IQDataTable["SampleInterval"];
 
-                    // 2226 Bug fix: CaptureInterval max value was calculated base on old sample rate value.
+                    // The sample rate is set first, so that the CaptureInterval max value is calculated from the new rate, not the old one.
                     m_sampleRate.Value = 1 / sampleInterval;
                     double captureInterval = WcdmaCommonUtil.GetAdjustedCaptureInterval(m_application.CaptureBuffer.Length / 2, m_sampleRate.Value, m_syncStartSlotEnable.Value);
 
