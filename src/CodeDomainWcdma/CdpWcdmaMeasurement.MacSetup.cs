@@ -388,7 +388,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 				                                  m_scrambleCodeOffset.Value;
 				m_macMeas.DownlinkPrimaryScramblingCodeNumber = primaryScramblingCodeNumber;
 
-                m_macMeas.ScramblerAutoDetectionFlag = ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>(NameStrings.PrimaryScrambleCodeAuto)).Value;
+                m_macMeas.ScramblerAutoDetectionFlag = m_data.SafeGet<IBooleanParameter>(NameStrings.PrimaryScrambleCodeAuto).Value;
 			}
 			else
 			{

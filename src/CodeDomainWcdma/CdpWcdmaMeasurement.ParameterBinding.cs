@@ -31,18 +31,18 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             // attenuation values are read with SafeGet instead.
             m_ElecAtten = (IRelativeAmplitudeParameter)DataDictionary["Electrical Atten"];
             // Get the reference for default structure
-            m_autoCalcElecAtten = (IDoubleParameter)DataDictionary.SafeGet<IDoubleParameter>("AutoCalcElecAttenValue");
+            m_autoCalcElecAtten = DataDictionary.SafeGet<IDoubleParameter>("AutoCalcElecAttenValue");
 
             m_ElecAttenEnable = (IBooleanParameter)DataDictionary["Electrical Atten State"];
             m_MechAtten = (IRelativeAmplitudeParameter)DataDictionary["Mechanical Atten"];
             // Get the reference for default structure
-            m_autoCalcMechAtten = (IDoubleParameter)DataDictionary.SafeGet<IDoubleParameter>("AutoCalcMechAttenValue");
+            m_autoCalcMechAtten = DataDictionary.SafeGet<IDoubleParameter>("AutoCalcMechAttenValue");
 
             m_FeGain = (IRelativeAmplitudeParameter)DataDictionary["FrontEnd Gain"];
             m_FeGainMode = (IEnumParameter)DataDictionary["FrontEnd Gain Mode"];
             m_MPAdapterPreamp = (IBooleanParameter)DataDictionary["Multiport Adapter Preamp"];
 
-            m_preAdjustAtten = (IEnumParameter)DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Pre-Adjust Atten");
+            m_preAdjustAtten = DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Pre-Adjust Atten");
 
             m_ElecAttenAvailable = (IBooleanParameter)DataDictionary["ElecAttenuationAvailable"];
             // _EnforceAutoAtten is bound like the other attenuation entries.
