@@ -602,7 +602,7 @@ namespace BriroDor.Measurements.RhoCdma1xev
             timeRef.DefaultValue = 1 / 37.5;
             timeRef.Value = 1 / 37.5;
 
-            IEnumParameter syncSrcRef = (IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Periodic Timer Sync Source");
+            IEnumParameter syncSrcRef = _dataDictionary.SafeGet<IEnumParameter>("Periodic Timer Sync Source");
             syncSrcRef.DefaultValue = BriroDor.Types.PeriodTrigSyncSource.SyncToTriggerPosition;
             syncSrcRef.Value = BriroDor.Types.PeriodTrigSyncSource.SyncToTriggerPosition;
 
