@@ -500,9 +500,9 @@ namespace BriroDor.Measurements.TdEvm
             }
 
             // Data value-coupled with Abs X Pos
-            double GetMarkerXPos = GetMarkerAbsXPosition(index);
+            double markerXPos = GetMarkerAbsXPosition(index);
             double count = GetMarkerTrace(index) == (int)MarkerTrace.Chip && m_interpolation.Value ? PointsPerChip : 1.0;
-            double markerScpiX = GetMarkerXPos / count;
+            double markerScpiX = markerXPos / count;
 
             if (GetMarkerType(index) == MarkerType.Normal)
             {
@@ -520,10 +520,10 @@ namespace BriroDor.Measurements.TdEvm
             {
                 return double.NaN;
             }
-            double GetMarkerXRef = GetMarkerAbsXPosition(refIndex);
+            double markerXRef = GetMarkerAbsXPosition(refIndex);
             // The reference uses its own divisor, chosen from the reference's own trace and the
             // interpolation flag.
-            double markerRefScpiX = GetMarkerXRef / ChipScale(refIndex);
+            double markerRefScpiX = markerXRef / ChipScale(refIndex);
             return markerScpiX - markerRefScpiX;
         }
 
@@ -540,8 +540,8 @@ namespace BriroDor.Measurements.TdEvm
             }
 
             // Data value-coupled with Abs X Pos
-            double GetMarkerXPos = GetMarkerAbsXPosition(index);
-            double markerScpiX = GetMarkerXPos;
+            double markerXPos = GetMarkerAbsXPosition(index);
+            double markerScpiX = markerXPos;
 
             if (GetMarkerType(index) == MarkerType.Normal)
             {
@@ -549,8 +549,8 @@ namespace BriroDor.Measurements.TdEvm
             }
 
             int refIndex = GetMarkerReference(index) - 1;
-            double GetMarkerXRef = GetMarkerAbsXPosition(refIndex);
-            double markerRefScpiX = GetMarkerXRef;
+            double markerXRef = GetMarkerAbsXPosition(refIndex);
+            double markerRefScpiX = markerXRef;
             return markerScpiX - markerRefScpiX;
         }
 
@@ -567,8 +567,8 @@ namespace BriroDor.Measurements.TdEvm
             }
 
             // Data value-coupled with Abs X Pos
-            double GetMarkerXPos = GetMarkerAbsXPosition(index);
-            double markerScpiX = GetMarkerXPos * m_sampleInterval.Value;
+            double markerXPos = GetMarkerAbsXPosition(index);
+            double markerScpiX = markerXPos * m_sampleInterval.Value;
 
             if (GetMarkerType(index) == MarkerType.Normal)
             {
@@ -576,11 +576,11 @@ namespace BriroDor.Measurements.TdEvm
             }
 
             int refIndex = GetMarkerReference(index) - 1;
-            double GetMarkerXRef = GetMarkerAbsXPosition(refIndex);
-            double markerRefScpiX = GetMarkerXRef;
+            double markerXRef = GetMarkerAbsXPosition(refIndex);
+            double markerRefScpiX = markerXRef;
             // The reference's raw index is subtracted before scaling by the sample interval.
             // Example: positions 120 and 100 with a 0.5 interval give 10.
-            return (GetMarkerXPos - markerRefScpiX) * m_sampleInterval.Value;
+            return (markerXPos - markerRefScpiX) * m_sampleInterval.Value;
         }
 
         #endregion
@@ -665,12 +665,12 @@ namespace BriroDor.Measurements.TdEvm
 
         public double GetMarkerComplexReal(int index)
         {
-            double GetMarkerXPos = GetMarkerAbsXPosition(index) / ChipScale(index);
+            double markerXPos = GetMarkerAbsXPosition(index) / ChipScale(index);
 
             // The X position, converted to chips, is compared against the chip window from ChipOffset to ChipOffset
             // + IqChips - 1, so this window is in chips, not in interpolated points. Example:
             // offset 10 and 864 chips accept positions 10 through 873.
-            if (m_chipOffset.Value > GetMarkerXPos || m_chipOffset.Value + m_iqChips.Value -1 < GetMarkerXPos)
+            if (m_chipOffset.Value > markerXPos || m_chipOffset.Value + m_iqChips.Value -1 < markerXPos)
             {
                 return double.NaN;
             }
@@ -682,7 +682,7 @@ namespace BriroDor.Measurements.TdEvm
             // The chip position is scaled to a sample index only after the window check. With
             // interpolation on, chip 3.5 reads sample 28; with it off, the index is the rounded
             // chip number.
-            int index2 = (int)System.Math.Round(GetMarkerXPos * count);
+            int index2 = (int)System.Math.Round(markerXPos * count);
             if (index2 < 0 || index2 >= array.Length)
             {
                 return double.NaN;
@@ -693,9 +693,9 @@ namespace BriroDor.Measurements.TdEvm
 
         public double GetMarkerComplexImag(int index)
         {
-            double GetMarkerXPos = GetMarkerAbsXPosition(index) / ChipScale(index);
+            double markerXPos = GetMarkerAbsXPosition(index) / ChipScale(index);
 
-            if (m_chipOffset.Value > GetMarkerXPos || m_chipOffset.Value + m_iqChips.Value - 1 < GetMarkerXPos)
+            if (m_chipOffset.Value > markerXPos || m_chipOffset.Value + m_iqChips.Value - 1 < markerXPos)
             {
                 return double.NaN;
             }
@@ -704,7 +704,7 @@ namespace BriroDor.Measurements.TdEvm
             // GetMarkerComplexReal, so the two stay paired for one sample.
             ListValue array = m_resultTraceArray[(int)MarkerTrace.Q].Value;
             double count = m_interpolation.Value ? PointsPerChip : 1.0;
-            int index2 = (int)System.Math.Round(GetMarkerXPos * count);
+            int index2 = (int)System.Math.Round(markerXPos * count);
             if (index2 < 0 || index2 >= array.Length)
             {
                 return double.NaN;
