@@ -540,8 +540,7 @@ namespace BriroDor.Measurements.TdEvm
             }
 
             // Data value-coupled with Abs X Pos
-            double markerXPos = GetMarkerAbsXPosition(index);
-            double markerScpiX = markerXPos;
+            double markerScpiX = GetMarkerAbsXPosition(index);
 
             if (GetMarkerType(index) == MarkerType.Normal)
             {
@@ -549,8 +548,7 @@ namespace BriroDor.Measurements.TdEvm
             }
 
             int refIndex = GetMarkerReference(index) - 1;
-            double markerXRef = GetMarkerAbsXPosition(refIndex);
-            double markerRefScpiX = markerXRef;
+            double markerRefScpiX = GetMarkerAbsXPosition(refIndex);
             return markerScpiX - markerRefScpiX;
         }
 
@@ -576,8 +574,7 @@ namespace BriroDor.Measurements.TdEvm
             }
 
             int refIndex = GetMarkerReference(index) - 1;
-            double markerXRef = GetMarkerAbsXPosition(refIndex);
-            double markerRefScpiX = markerXRef;
+            double markerRefScpiX = GetMarkerAbsXPosition(refIndex);
             // The reference's raw index is subtracted before scaling by the sample interval.
             // Example: positions 120 and 100 with a 0.5 interval give 10.
             return (markerXPos - markerRefScpiX) * m_sampleInterval.Value;
