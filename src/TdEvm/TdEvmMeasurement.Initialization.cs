@@ -162,8 +162,7 @@ namespace BriroDor.Measurements.TdEvm
       #region msaInfoBwdepInfos, attendepInfos
       // This span has no save/recall and exists only to link the center frequency and info BW
       // rules; it is not a user setting.
-      FrequencyParameter frequencyParameter = new FrequencyParameter { Key = "dummySpan", SaveRecallType = SaveRecallType.NO_SAVE_RECALL };
-      IFrequencyParameter dummySpan = frequencyParameter;
+      IFrequencyParameter dummySpan = new FrequencyParameter { Key = "dummySpan", SaveRecallType = SaveRecallType.NO_SAVE_RECALL };
       DependencyResolver.Add(new CenterFreqIqMeasDepInfo(m_centerFreq, m_centerFreqStep, dummySpan));
       DependencyResolver.Add(new InfoBwDepInfo(dummySpan, m_centerFreq));
 
