@@ -600,8 +600,8 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             {
                 isHsdpaLic = (bool)m_platformDB["HSDPALicense"];
             }
-            bool m_hsdpa = m_hsdpaEnable.Value;
-            return isHsdpaLic && m_hsdpa;
+            bool hsdpaOn = m_hsdpaEnable.Value;
+            return isHsdpaLic && hsdpaOn;
         }
 
         private bool IsHspaPlusEnable()
