@@ -573,8 +573,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         {
             RadioDevice value = m_radioDevice.Value;
 
-            bool b = value == RadioDevice.BTS;
-            return b;
+            return value == RadioDevice.BTS;
         }
 
         //Judge Whether the capture interval is in long mode
@@ -606,10 +605,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
 
         private bool IsHspaPlusEnable()
         {
-            IBooleanParameter hspaPlusEnable = m_data.SafeGet<IBooleanParameter>("Hspa Plus Enable");
-            bool enableHspaPlus = hspaPlusEnable.Value;
-
-            return enableHspaPlus;
+            return m_data.SafeGet<IBooleanParameter>("Hspa Plus Enable").Value;
         }
 
 
