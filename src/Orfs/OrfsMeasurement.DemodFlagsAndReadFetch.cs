@@ -915,8 +915,7 @@ namespace BriroDor.Measurements.Orfs
             // When the result is not valid, a single zero is returned rather than null.
             if ( !IsScpiIndex15ResultValid() )
             {
-                var dummy = new double[1];
-                return dummy;
+                return new double[1];
             }
 
             int mcCount = 0;
@@ -934,8 +933,7 @@ namespace BriroDor.Measurements.Orfs
             // one.
             if (0 == exceptionPointsCount)
             {
-                var dummy = new double[1];
-                return dummy;
+                return new double[1];
             }
 
             // Each point takes 8 slots. With 3 points the array has 24 entries, and point i starts
