@@ -88,10 +88,10 @@ namespace BriroDor.Measurements.Orfs
 
 			// Counts only carriers marked as present, so configured carriers with power absent do
 			// not widen the signal.
-			int num = GsmCommonUtilities.GetNumOfActiveCarriers(carrierPwrPresentArray, numOfCarriers);
+			int numOfActiveCarrier = GsmCommonUtilities.GetNumOfActiveCarriers(carrierPwrPresentArray, numOfCarriers);
 			// Wide local area class, or no active carrier, leaves the array untouched. btsClass is
 			// read here without a null check.
-			if ((GsmBtsClass)btsClass.Value == GsmBtsClass.WIDELOCALAREA || num < 1) return;
+			if ((GsmBtsClass)btsClass.Value == GsmBtsClass.WIDELOCALAREA || numOfActiveCarrier < 1) return;
 			
 			double regionLimitFreq = GsmDefs.GetHighestFreqInTxBand((GsmRadioBand)radioBandValue.Value);
 			double txSignalBw;
