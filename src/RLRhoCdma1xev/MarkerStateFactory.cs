@@ -218,7 +218,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
                 this.m_ContinuousPeakSearch[i].Value = false;
 
                 // This is the 1-based marker number, used for the chip display name.
-                int num = i + 1;
+                int markerNumber = i + 1;
 
                 this.m_MarkerXArray[i].FormattedValueSuffix = "";
                 this.m_MarkerXArray[i].MaxValue = Double.MaxValue;
@@ -244,7 +244,7 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
                 this.m_MarkerAbsXArray[i].StepProvider = new ConstantStepProvider(0.5);
                 this.m_MarkerAbsXArray[i].RpgProvider = new ConstantStepProvider(0.5);
 
-                this.m_MarkerChip[i].DisplayName = "Marker " + num;
+                this.m_MarkerChip[i].DisplayName = "Marker " + markerNumber;
                 this.m_MarkerChip[i].FormatString = "{0:F2}";
                 this.m_MarkerChip[i].FormattedValueSuffix = "chips";
                 this.m_MarkerChip[i].MaxValue = Double.MaxValue;
