@@ -79,12 +79,12 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
         }
         private void CopyFloatArray(ref float[] dstV, float[] macV)
         {
-            int num = macV.Length;
+            int length = macV.Length;
             // The destination is reallocated only when it is missing or the length differs,
             // otherwise it is reused.
-            if (dstV == null || dstV.Length != num)
+            if (dstV == null || dstV.Length != length)
             {
-                dstV = new float[num];
+                dstV = new float[length];
             }
             MathUtilities.CopyArrayToArray(macV, dstV, typeof(float));
         }
