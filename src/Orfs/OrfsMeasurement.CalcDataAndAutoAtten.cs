@@ -78,8 +78,8 @@ namespace BriroDor.Measurements.Orfs
 
 		private void AutoAtten()
 		{
-			bool flag = AttenParamFactory.AutoAttenRequired(m_platformDatabase, m_elecAttenAvailable.Value, m_elecAttenOn.Value, m_enforceAutoAtten.Value, (PreAdjustAttenMethod)(object)m_preAdjustAtten.Value, m_internalPreamp.Value, m_isAutoRangingEnabled.Value);
-			if (flag)
+			bool autoAttenRequired = AttenParamFactory.AutoAttenRequired(m_platformDatabase, m_elecAttenAvailable.Value, m_elecAttenOn.Value, m_enforceAutoAtten.Value, (PreAdjustAttenMethod)(object)m_preAdjustAtten.Value, m_internalPreamp.Value, m_isAutoRangingEnabled.Value);
+			if (autoAttenRequired)
 			{
 				AttenCombinationType type = AttenParamFactory.GetAttenCombinationType(m_elecAttenAvailable.Value, m_elecAttenOn.Value, m_enforceAutoAtten.Value, (PreAdjustAttenMethod)(object)m_preAdjustAtten.Value);
 				DoAutoAttenation(type);
@@ -135,8 +135,8 @@ namespace BriroDor.Measurements.Orfs
 
 		private void AutoPowerRanging()
 		{
-			bool flag = AttenParamFactory.AutoPowerRangingRequired(m_data["PlatformDatabase"] as Hashtable, m_enforceAutoAtten.Value, (PreAdjustAttenMethod)(object)m_preAdjustAtten.Value, m_isAutoRangingEnabled.Value);
-			if (flag)
+			bool powerRangingRequired = AttenParamFactory.AutoPowerRangingRequired(m_data["PlatformDatabase"] as Hashtable, m_enforceAutoAtten.Value, (PreAdjustAttenMethod)(object)m_preAdjustAtten.Value, m_isAutoRangingEnabled.Value);
+			if (powerRangingRequired)
 			{
 				DoPowerRanging();
 				// Power ranging also consumes the enforce flag, so a forced run happens only once.
