@@ -152,8 +152,7 @@ namespace BriroDor.Measurements.Orfs
 				m_AutoPowerRangingMop.PeakPower = m_data.SafeGetValue<double>("RangeInDbm");
 			}
 			BriroDor.Measurements.MeasurementOperation.AutoPowerRanging.AutoRangeResults autoRangeResults = m_AutoPowerRangingMop.Operate();
-			IDoubleParameter doubleParameter = m_data.SafeGet<IDoubleParameter>("AutoCalcRFInputPowerRange");
-			doubleParameter.Value = autoRangeResults.PeakPower;
+			m_data.SafeGet<IDoubleParameter>("AutoCalcRFInputPowerRange").Value = autoRangeResults.PeakPower;
 			m_peakPowerHolder.Value = autoRangeResults.PeakPower;
 		}
 
