@@ -213,10 +213,10 @@ namespace BriroDor.Measurements.CodeDomainWcdma
                 CopyMeasResultsFromMac();
                 UpdateMacParametersByResult();
 
-                var flag = m_data["Calculate Climits Fail"] as IBooleanParameter;
-                if (!(flag is null))
+                var calcClimitsFail = m_data["Calculate Climits Fail"] as IBooleanParameter;
+                if (!(calcClimitsFail is null))
                 {
-                    flag.Value = false;
+                    calcClimitsFail.Value = false;
                 }
 
                 if (TraceUpdataDepInfoOnChangedEvent != null)
