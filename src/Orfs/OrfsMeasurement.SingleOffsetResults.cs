@@ -156,7 +156,7 @@ namespace BriroDor.Measurements.Orfs
                 // Beyond 6 MHz, points within the 300 kHz band around an intermod product keep the
                 // limits and the rest of the 600 kHz band is exempt. Points from 600 to 700 kHz
                 // away are also exempt, and points farther out are judged normally.
-                if (Math.Abs(this.m_singleOffsetFreq.Value) > 6000000.0)
+                if (Math.Abs(this.m_singleOffsetFreq.Value) > CLOSE_FAR2_BOUNDARY)
                 {
                   if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 600000.0, this.m_interModFreqList))
                   {
@@ -167,14 +167,14 @@ namespace BriroDor.Measurements.Orfs
                     }
                     else
                     {
-                      relAtten = 999.0;
-                      absAtten = 999.0;
+                      relAtten = NO_LIMIT;
+                      absAtten = NO_LIMIT;
                     }
                   }
                   else if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 700000.0, this.m_interModFreqList))
                   {
-                    relAtten = 999.0;
-                    absAtten = 999.0;
+                    relAtten = NO_LIMIT;
+                    absAtten = NO_LIMIT;
                   }
                   else
                   {
@@ -182,7 +182,7 @@ namespace BriroDor.Measurements.Orfs
                     absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
                   }
                 }
-                else if (Math.Abs(this.m_singleOffsetFreq.Value) >= 1800000.0)
+                else if (Math.Abs(this.m_singleOffsetFreq.Value) >= CLOSE_FAR_BOUNDARY)
                 {
                   if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 600000.0, this.m_interModFreqList))
                   {
@@ -193,14 +193,14 @@ namespace BriroDor.Measurements.Orfs
                     }
                     else
                     {
-                      relAtten = 999.0;
-                      absAtten = 999.0;
+                      relAtten = NO_LIMIT;
+                      absAtten = NO_LIMIT;
                     }
                   }
                   else if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 700000.0, this.m_interModFreqList))
                   {
-                    relAtten = 999.0;
-                    absAtten = 999.0;
+                    relAtten = NO_LIMIT;
+                    absAtten = NO_LIMIT;
                   }
                   else
                   {

@@ -237,7 +237,7 @@ namespace BriroDor.Measurements.Orfs
         {
             double pointFrequency = GetPointFrequency(modOffsetFrequency);
             double absOffset = Math.Abs(modOffsetFrequency);
-            if (absOffset > 6000000.0)
+            if (absOffset > CLOSE_FAR2_BOUNDARY)
             {
                 // Inside 600 kHz of an intermod product only the central part is tested, 300 kHz
                 // beyond 6 MHz and 500 kHz between 1.8 and 6 MHz. The rest of that band gets 999,
@@ -251,14 +251,14 @@ namespace BriroDor.Measurements.Orfs
                     }
                     else
                     {
-                        multiOffsetModRelLimits[i].Value = 999.0;
-                        multiOffsetModAbsLimits[i].Value = 999.0;
+                        multiOffsetModRelLimits[i].Value = NO_LIMIT;
+                        multiOffsetModAbsLimits[i].Value = NO_LIMIT;
                     }
                 }
                 else if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 700000.0, this.m_interModFreqList))
                 {
-                    multiOffsetModRelLimits[i].Value = 999.0;
-                    multiOffsetModAbsLimits[i].Value = 999.0;
+                    multiOffsetModRelLimits[i].Value = NO_LIMIT;
+                    multiOffsetModAbsLimits[i].Value = NO_LIMIT;
                 }
                 else
                 {
@@ -266,7 +266,7 @@ namespace BriroDor.Measurements.Orfs
                     multiOffsetModAbsLimits[i].Value = this.GetAbsLimitForMcWide(modOffsetFrequency, adjustment);
                 }
             }
-            else if (absOffset >= 1800000.0)
+            else if (absOffset >= CLOSE_FAR_BOUNDARY)
             {
                 if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 600000.0, this.m_interModFreqList))
                 {
@@ -277,14 +277,14 @@ namespace BriroDor.Measurements.Orfs
                     }
                     else
                     {
-                        multiOffsetModRelLimits[i].Value = 999.0;
-                        multiOffsetModAbsLimits[i].Value = 999.0;
+                        multiOffsetModRelLimits[i].Value = NO_LIMIT;
+                        multiOffsetModAbsLimits[i].Value = NO_LIMIT;
                     }
                 }
                 else if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 700000.0, this.m_interModFreqList))
                 {
-                    multiOffsetModRelLimits[i].Value = 999.0;
-                    multiOffsetModAbsLimits[i].Value = 999.0;
+                    multiOffsetModRelLimits[i].Value = NO_LIMIT;
+                    multiOffsetModAbsLimits[i].Value = NO_LIMIT;
                 }
                 else
                 {
