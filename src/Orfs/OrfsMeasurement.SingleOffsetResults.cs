@@ -130,7 +130,7 @@ namespace BriroDor.Measurements.Orfs
               double pointFrequency = this.GetPointFrequency(this.m_singleOffsetFreq.Value);
               // Total power grows by 10*log10(N) dB over one carrier. For example, 4 active
               // carriers give 6.02 dB, which goes to the multi-carrier limit lookups.
-              double powerType = 10.0 * Math.Log10((double) this.m_numOfActiveCarriers);
+              double adjustment = 10.0 * Math.Log10((double) this.m_numOfActiveCarriers);
               double relAtten = 999.0;
               double absAtten = 999.0;
               if (this.m_multiCarrierLimitException.Value && this.m_singleOffsetIsException.Value)
@@ -162,8 +162,8 @@ namespace BriroDor.Measurements.Orfs
                   {
                     if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 300000.0, this.m_interModFreqList))
                     {
-                      relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, powerType, this.m_interMod3rdOrderFreqList);
-                      absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
+                      relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment, this.m_interMod3rdOrderFreqList);
+                      absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment);
                     }
                     else
                     {
@@ -178,8 +178,8 @@ namespace BriroDor.Measurements.Orfs
                   }
                   else
                   {
-                    relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, powerType, this.m_interMod3rdOrderFreqList);
-                    absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
+                    relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment, this.m_interMod3rdOrderFreqList);
+                    absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment);
                   }
                 }
                 else if (Math.Abs(this.m_singleOffsetFreq.Value) >= CLOSE_FAR_BOUNDARY)
@@ -188,8 +188,8 @@ namespace BriroDor.Measurements.Orfs
                   {
                     if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 500000.0, this.m_interModFreqList))
                     {
-                      relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, powerType, this.m_interMod3rdOrderFreqList);
-                      absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
+                      relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment, this.m_interMod3rdOrderFreqList);
+                      absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment);
                     }
                     else
                     {
@@ -204,8 +204,8 @@ namespace BriroDor.Measurements.Orfs
                   }
                   else
                   {
-                    relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, powerType, this.m_interMod3rdOrderFreqList);
-                    absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
+                    relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment, this.m_interMod3rdOrderFreqList);
+                    absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment);
                   }
                 }
                 else
