@@ -573,8 +573,7 @@ namespace BriroDor.Measurements.CodeDomainWcdma
         {
             RadioDevice value = m_radioDevice.Value;
 
-            bool b = value == RadioDevice.BTS;
-            return b;
+            return value == RadioDevice.BTS;
         }
 
         //Judge Whether the capture interval is in long mode
@@ -600,16 +599,13 @@ namespace BriroDor.Measurements.CodeDomainWcdma
             {
                 isHsdpaLic = (bool)m_platformDB["HSDPALicense"];
             }
-            bool m_hsdpa = m_hsdpaEnable.Value;
-            return isHsdpaLic && m_hsdpa;
+            bool hsdpaOn = m_hsdpaEnable.Value;
+            return isHsdpaLic && hsdpaOn;
         }
 
         private bool IsHspaPlusEnable()
         {
-            IBooleanParameter hspaPlusEnable = m_data.SafeGet<IBooleanParameter>("Hspa Plus Enable");
-            bool enableHspaPlus = hspaPlusEnable.Value;
-
-            return enableHspaPlus;
+            return m_data.SafeGet<IBooleanParameter>("Hspa Plus Enable").Value;
         }
 
 

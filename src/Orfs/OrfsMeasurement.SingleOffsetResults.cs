@@ -130,7 +130,7 @@ namespace BriroDor.Measurements.Orfs
               double pointFrequency = this.GetPointFrequency(this.m_singleOffsetFreq.Value);
               // Total power grows by 10*log10(N) dB over one carrier. For example, 4 active
               // carriers give 6.02 dB, which goes to the multi-carrier limit lookups.
-              double powerType = 10.0 * Math.Log10((double) this.m_numOfActiveCarriers);
+              double adjustment = 10.0 * Math.Log10((double) this.m_numOfActiveCarriers);
               double relAtten = 999.0;
               double absAtten = 999.0;
               if (this.m_multiCarrierLimitException.Value && this.m_singleOffsetIsException.Value)
@@ -156,56 +156,56 @@ namespace BriroDor.Measurements.Orfs
                 // Beyond 6 MHz, points within the 300 kHz band around an intermod product keep the
                 // limits and the rest of the 600 kHz band is exempt. Points from 600 to 700 kHz
                 // away are also exempt, and points farther out are judged normally.
-                if (Math.Abs(this.m_singleOffsetFreq.Value) > 6000000.0)
+                if (Math.Abs(this.m_singleOffsetFreq.Value) > CLOSE_FAR2_BOUNDARY)
                 {
                   if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 600000.0, this.m_interModFreqList))
                   {
                     if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 300000.0, this.m_interModFreqList))
                     {
-                      relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, powerType, this.m_interMod3rdOrderFreqList);
-                      absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
+                      relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment, this.m_interMod3rdOrderFreqList);
+                      absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment);
                     }
                     else
                     {
-                      relAtten = 999.0;
-                      absAtten = 999.0;
+                      relAtten = NO_LIMIT;
+                      absAtten = NO_LIMIT;
                     }
                   }
                   else if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 700000.0, this.m_interModFreqList))
                   {
-                    relAtten = 999.0;
-                    absAtten = 999.0;
+                    relAtten = NO_LIMIT;
+                    absAtten = NO_LIMIT;
                   }
                   else
                   {
-                    relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, powerType, this.m_interMod3rdOrderFreqList);
-                    absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
+                    relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment, this.m_interMod3rdOrderFreqList);
+                    absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment);
                   }
                 }
-                else if (Math.Abs(this.m_singleOffsetFreq.Value) >= 1800000.0)
+                else if (Math.Abs(this.m_singleOffsetFreq.Value) >= CLOSE_FAR_BOUNDARY)
                 {
                   if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 600000.0, this.m_interModFreqList))
                   {
                     if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 500000.0, this.m_interModFreqList))
                     {
-                      relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, powerType, this.m_interMod3rdOrderFreqList);
-                      absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
+                      relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment, this.m_interMod3rdOrderFreqList);
+                      absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment);
                     }
                     else
                     {
-                      relAtten = 999.0;
-                      absAtten = 999.0;
+                      relAtten = NO_LIMIT;
+                      absAtten = NO_LIMIT;
                     }
                   }
                   else if (OrfsUtil.IsWithinGivenBandCenteredAtCentreFreqOfIntermod(pointFrequency, 700000.0, this.m_interModFreqList))
                   {
-                    relAtten = 999.0;
-                    absAtten = 999.0;
+                    relAtten = NO_LIMIT;
+                    absAtten = NO_LIMIT;
                   }
                   else
                   {
-                    relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, powerType, this.m_interMod3rdOrderFreqList);
-                    absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, powerType);
+                    relAtten = this.GetRelLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment, this.m_interMod3rdOrderFreqList);
+                    absAtten = this.GetAbsLimitForMcWide(this.m_singleOffsetFreq.Value, adjustment);
                   }
                 }
                 else
