@@ -108,7 +108,6 @@ namespace BriroDor.Measurements.LteAdvEvm
             MIMO_IMPULSE_RESPONSE = Measurements.Lte.DisplayNames.GetRightName("MIMO Eq Impulse Response1", cc);
             MIMO_TRACKING = Measurements.Lte.DisplayNames.GetRightName("MIMO Common Tracking Error1", cc);
 
-            // Bug 32516,32497
             // If this is call from a control change, disable update trace first
             if (traceControl && this.IsCurrentMeas)
             {
@@ -163,7 +162,6 @@ namespace BriroDor.Measurements.LteAdvEvm
                     break;
             }
 
-            // Bug 32516,32497
             // Restore update trace flag and post a request to update trace based on trace name
             if (traceControl && this.IsCurrentMeas)
             {
@@ -298,7 +296,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                         nameForTrace.Value = newTrace;
                     }
 
-                    // Bug 32516,32497, sync up choices if a token is cross CC token
+                    // Sync up choices if a token is cross CC token
                     TraceSelectNameDepInfo.SyncUpTraceSelection(this.DataDictionary, ii + 1);
                 }
             }
@@ -338,7 +336,6 @@ namespace BriroDor.Measurements.LteAdvEvm
             YCoordinateType[] yCoordinates = new YCoordinateType[N];
             var YCoordinates = this.DataDictionary.SafeGet<IEnumParameterArray>(NameStringTrace.YCoordinate);
 
-            // Bug 32516,32497
             // If this is call from a control change, disable update trace first
             if (traceControl && this.IsCurrentMeas)
             {
@@ -360,7 +357,6 @@ namespace BriroDor.Measurements.LteAdvEvm
             SetResults(newDataName, false);
             SetFormats(yCoordinates);
 
-            // Bug 32516,32497
             // Restore update trace flag and post a request to update trace based on trace name
             if (traceControl && this.IsCurrentMeas)
             {
