@@ -22,7 +22,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         /// </summary>
         /// <param name="data">The DataDictionary.</param>
         public BasicPhaseFreqErrorStateDepInfo(IDataDictionary data)
-            : base((Keysight.SA.Data.IParameter)(IEnumParameter)data.SafeGet<IEnumParameter>("Basic Phase Freq Error Active State"), data, sups)
+            : base((Keysight.SA.Data.IParameter)data.SafeGet<IEnumParameter>("Basic Phase Freq Error Active State"), data, sups)
         {
         }
     }
