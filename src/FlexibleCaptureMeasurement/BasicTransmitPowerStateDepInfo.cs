@@ -22,7 +22,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         /// </summary>
         /// <param name="data">The DataDictionary.</param>
         public BasicTransmitPowerStateDepInfo(IDataDictionary data)
-            : base((Keysight.SA.Data.IParameter)(IEnumParameter)data.SafeGet<IEnumParameter>("Basic Transmit Power Active State"), data, sups)
+            : base((Keysight.SA.Data.IParameter)data.SafeGet<IEnumParameter>("Basic Transmit Power Active State"), data, sups)
         {
         }
     }
