@@ -626,9 +626,9 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 // The three arrays are parallel: entry i of each one describes the same custom
                 // channel.
-                symbolRate = ((IIntParameterArray)m_Dict.SafeGet<IIntParameterArray>("Custom Active Ch List SymbolRate BTS"))[i].Value;
-                codeNumber = ((IIntParameterArray)m_Dict.SafeGet<IIntParameterArray>("Custom Active Ch List CodeNumber BTS"))[i].Value;
-                modScheme = (TestModelEntryModSchemeType)((IEnumParameterArray)m_Dict.SafeGet<IEnumParameterArray>("Custom Active Ch List ModScheme BTS"))[i].Value;
+                symbolRate = m_Dict.SafeGet<IIntParameterArray>("Custom Active Ch List SymbolRate BTS")[i].Value;
+                codeNumber = m_Dict.SafeGet<IIntParameterArray>("Custom Active Ch List CodeNumber BTS")[i].Value;
+                modScheme = (TestModelEntryModSchemeType)m_Dict.SafeGet<IEnumParameterArray>("Custom Active Ch List ModScheme BTS")[i].Value;
 
                 // Always hsdpaEnabled as FC only has downlink HSDPA flexcap
                 // if hsdpaEnabled = false; 
