@@ -569,19 +569,19 @@ namespace BriroDor.Measurements.Lte
                 // Add default parameter when set incomplete states
                 if (!convertedUnionStates[cci].Contains("DemodLTEUsePerAntennaEPRE"))
                 {
-                    ((IBooleanParameter)dataDictionaries[acc].SafeGet<IBooleanParameter>("DemodLTEUsePerAntennaEPRE")).Value = false;
+                    dataDictionaries[acc].SafeGet<IBooleanParameter>("DemodLTEUsePerAntennaEPRE").Value = false;
                 }
 
                 // Settings missing from older files are forced to false instead of keeping
                 // whatever was set before.
                 if (!convertedUnionStates[cci].Contains("DemodLTEAutoDetectPowerLevelsInPowerMode"))
                 {
-                    ((IBooleanParameter)dataDictionaries[acc].SafeGet<IBooleanParameter>("DemodLTEAutoDetectPowerLevelsInPowerMode")).Value = false;
+                    dataDictionaries[acc].SafeGet<IBooleanParameter>("DemodLTEAutoDetectPowerLevelsInPowerMode").Value = false;
                 }
 
                 if (!convertedUnionStates[cci].Contains("DemodLTEAutoDetectCtlChPowerLevels"))
                 {
-                    ((IBooleanParameter)dataDictionaries[acc].SafeGet<IBooleanParameter>("DemodLTEAutoDetectCtlChPowerLevels")).Value = false;
+                    dataDictionaries[acc].SafeGet<IBooleanParameter>("DemodLTEAutoDetectCtlChPowerLevels").Value = false;
                 }
             }
 
