@@ -359,8 +359,8 @@ namespace BriroDor.Measurements.LteAdvEvm
       public void OnCopyToCc()
       {
          CopyCCToHelper.CopyCarrierConfig(this,
-            (LteAdvComponentCarrier)((IEnumParameter)DataDictionary.SafeGet<IEnumParameter>("LteAdvEvmSelectedComponentCarrier")).Value,
-             (LteAdvExtendedCarrier)((IEnumParameter)DataDictionary.SafeGet<IEnumParameter>("EvmCopyToComponentCarrier")).Value);
+            (LteAdvComponentCarrier)DataDictionary.SafeGet<IEnumParameter>("LteAdvEvmSelectedComponentCarrier").Value,
+             (LteAdvExtendedCarrier)DataDictionary.SafeGet<IEnumParameter>("EvmCopyToComponentCarrier").Value);
       }
 
       public String SelectedCCKey => "LteAdvEvmSelectedComponentCarrier";
