@@ -77,7 +77,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             // Uplink uses the layer versions of the IQ, error-vector and RB traces, and downlink
             // uses the demod versions. The derotated and MIMO traces use the same names for both
             // links.
-            if ((LteLinkType)((IEnumParameter)DataDictionary.SafeGet<IEnumParameter>("DemodLTELinkType")).Value == LteLinkType.Uplink)
+            if ((LteLinkType)DataDictionary.SafeGet<IEnumParameter>("DemodLTELinkType").Value == LteLinkType.Uplink)
             {
                 IQ_SPECTRUM = Measurements.Lte.DisplayNames.GetRightName("Layer IQ Meas1", cc);
                 IQ_TIME = Measurements.Lte.DisplayNames.GetRightName("Layer IQ Meas Time1", cc);
@@ -344,7 +344,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 
             for (int ii = 0; ii < N; ++ii)
             {
-                ((IEnumParameter)this.DataDictionary.SafeGet<IEnumParameter>(NameStringDisp.SelectCCForTrace[ii])).Value = targetCC;
+                this.DataDictionary.SafeGet<IEnumParameter>(NameStringDisp.SelectCCForTrace[ii]).Value = targetCC;
 
                 originalDataName[ii] = this.DataDictionary.SafeGetValue<string>(TraceStateFactory.KeyTrc(NameStringTrace.DataName, ii + 1, ""));
                 newDataName[ii] = ChangeCCForOneTrace(originalDataName[ii], targetCC);
