@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         public unsafe void UpdateCrossCCInbandEmissions(ITraceView trace, IDataDictionary dataDictionary, IDictionary[] bebopParams, List<Hashtable> bebopOutputs)
         {
             int numCCs = dataDictionary.SafeGetValue<int>("NumComponentCarriersAtSetup");
-            LteAdvComponentCarrier selectedFrame = (LteAdvComponentCarrier)((IEnumParameter)dataDictionary.SafeGet<IEnumParameter>("TddConfigRelativeToComponentCarrier")).Value;
+            LteAdvComponentCarrier selectedFrame = (LteAdvComponentCarrier)dataDictionary.SafeGet<IEnumParameter>("TddConfigRelativeToComponentCarrier").Value;
             int iFrame = (int)selectedFrame;
             bool isDownlink = IsDownlink(bebopParams[iFrame]);
 
@@ -891,7 +891,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             IDataDictionary ccDataDicidX = dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[ccIndex]);
             IIntParameter isDemodLTE_DL_Count = ccDataDicidX.SafeGet<IIntParameter>("DemodLTE_DL_Count");
             double refFreq = ((IParameter<double>)dataDictionary.SafeGet<IFrequencyParameter>("CarrierRefFreq")).Value;
-            double freqOffset = ((IParameter<double>)((IFrequencyParameterArray)dataDictionary.SafeGet<IFrequencyParameterArray>("ComponentCarrierFreqOffsetArray"))[ccIndex]).Value;
+            double freqOffset = ((IParameter<double>)dataDictionary.SafeGet<IFrequencyParameterArray>("ComponentCarrierFreqOffsetArray")[ccIndex]).Value;
             double centerFreq = refFreq + freqOffset;
             double dLTETimeScaleFactor = ((IParameter<double>)ccDataDicidX.SafeGet<IDoubleParameter>("DemodLTETimeScaleFactor")).Value;
             double prachSubCarrierSpacing = 0.0;
