@@ -25,7 +25,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         {
             // Each component carrier has its own parameter set, selected by ccIndex, so every
             // setting read below applies to this carrier only.
-            IDataDictionary pDataDict = (DataDictionary)dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[ccIndex]);
+            IDataDictionary pDataDict = dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[ccIndex]);
             bool isEvmDb = pDataDict.SafeGet<IBooleanParameter>("DemodLTEReportEvmInDb").Value;
             bool isRelPower = pDataDict.SafeGet<IBooleanParameter>("DemodLTEUseRelPowerLvls").Value;
             bool isDownlink = IsDownlink(bebopParam);
