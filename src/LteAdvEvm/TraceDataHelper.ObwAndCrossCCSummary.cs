@@ -98,7 +98,7 @@ namespace BriroDor.Measurements.LteAdvEvm {
             ) {
 
             int numComponentCarriers = dataDictionary.SafeGetValue<int>(NameStringMeas.NumCCsAtSetup);
-            LteAdvComponentCarrier refCcEnumVal = (LteAdvComponentCarrier)((IEnumParameter)dataDictionary.SafeGet<IEnumParameter>(LteAdvEvmNameStrings.TddConfigRelativeToComponentCarrier)).Value;
+            LteAdvComponentCarrier refCcEnumVal = (LteAdvComponentCarrier)dataDictionary.SafeGet<IEnumParameter>(LteAdvEvmNameStrings.TddConfigRelativeToComponentCarrier).Value;
             int refCC = (int)refCcEnumVal;
 
             bool bTraceValid = true;
@@ -335,7 +335,7 @@ out int nNonAllocatedCarrierIdx) {
                     List<Hashtable> bebopOutputs
                     ) {
             int numComponentCarriers = dataDictionary.SafeGetValue<int>(NameStringMeas.NumCCsAtSetup);
-            LteAdvComponentCarrier refCcEnumVal = (LteAdvComponentCarrier)((IEnumParameter)dataDictionary.SafeGet<IEnumParameter>(LteAdvEvmNameStrings.TddConfigRelativeToComponentCarrier)).Value;
+            LteAdvComponentCarrier refCcEnumVal = (LteAdvComponentCarrier)dataDictionary.SafeGet<IEnumParameter>(LteAdvEvmNameStrings.TddConfigRelativeToComponentCarrier).Value;
 
             IDataDictionary refParams = dataDictionary[LteAdvEvmNameStrings.LteAdvParamSet[(int)refCcEnumVal]] as IDataDictionary;
             int refCC = (int)refCcEnumVal;
@@ -615,7 +615,7 @@ out int nNonAllocatedCarrierIdx) {
             IDictionary[] bebopParams
             ) {
             int numComponentCarriers = dataDictionary.SafeGetValue<int>(NameStringMeas.NumCCsAtSetup);
-            LteAdvComponentCarrier refCcEnumVal = (LteAdvComponentCarrier)((IEnumParameter)dataDictionary.SafeGet<IEnumParameter>(LteAdvEvmNameStrings.TddConfigRelativeToComponentCarrier)).Value;
+            LteAdvComponentCarrier refCcEnumVal = (LteAdvComponentCarrier)dataDictionary.SafeGet<IEnumParameter>(LteAdvEvmNameStrings.TddConfigRelativeToComponentCarrier).Value;
             int refCC = (int)refCcEnumVal;
 
             IDataVector dVector = trace.DataVector;
