@@ -142,7 +142,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             ComponentCarrierConfgInfo ccConfigInfo = this._ccConfigInfos[ccIndex];
 
             // Declare & fetch bebop parameter
-            double timeScaleFactor = ((Keysight.SA.Data.IDoubleParameter)dataDictionaryLocal.SafeGet<Keysight.SA.Data.IDoubleParameter>(Signal2Strings.DemodLTETimeScaleFactor)).Value;
+            double timeScaleFactor = dataDictionaryLocal.SafeGet<Keysight.SA.Data.IDoubleParameter>(Signal2Strings.DemodLTETimeScaleFactor).Value;
             bool isPrachAnalysis = IsPrachAnalysis(bebopParam, ccIndex);
 
             // Handle special case for difference time scale
