@@ -49,7 +49,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             }
             else if (_dependencyResolver.Instigator is BasicPSDOffsetLimitRelStartDepInfo)
             {
-               if (offsetLimitRelStopAutoArray[_selection] == (bool)true)
+               if (offsetLimitRelStopAutoArray[_selection] == true)
                 {
                     offsetLimitRelStopArray[_selection] = m_offsetLimitRelStart.Value;
                     m_offsetLimitRelStopList.Value = new ListValue(offsetLimitRelStopArray);
@@ -66,7 +66,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 // The loop assumes six offsets, so all three lists must hold at least six entries.
                 for (int i = 0; i < 6; i++ )
                 {
-                    if (offsetLimitRelStopAutoArray[i] == (bool)true)
+                    if (offsetLimitRelStopAutoArray[i] == true)
                     {
                         offsetLimitRelStopArray[i] = offsetLimitRelStartArray[i];
                     }
