@@ -221,7 +221,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
 
                 TestModelWcdmaBsType bsType = (TestModelWcdmaBsType) m_symbolBoundaryBs.Value;
-                autoActiveSetThreshold = (bool) m_activeSetThresholdAuto.Value;
+                autoActiveSetThreshold = m_activeSetThresholdAuto.Value;
 
                 // In Recommended_Normal mode the engine finds the active channels itself, either
                 // automatically or against a user power threshold. Custom mode and the test models
@@ -267,7 +267,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 // The mobile path has no per-test-model branch. Every type other than
                 // Recommended_Normal uses the custom channel list.
                 TestModelWcdmaMsType msType = (TestModelWcdmaMsType) m_symbolBoundaryMs.Value;
-                autoActiveSetThreshold = (bool) m_activeSetThresholdAuto.Value;
+                autoActiveSetThreshold = m_activeSetThresholdAuto.Value;
 
                 if (msType == TestModelWcdmaMsType.Recommended_Normal)
                 {
@@ -344,7 +344,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
 
             //skip symbol and pcg numbers
-            bool startSlotEnable = (bool)m_syncStartSlotEnable.Value;
+            bool startSlotEnable = m_syncStartSlotEnable.Value;
             // When a start slot is enabled, the analysis is aligned to that slot. Otherwise it
             // runs by power control group, and the slot index is not sent.
             analysisMode = (startSlotEnable) ? AnalysisModeEnum.DESIRE_SLOT : AnalysisModeEnum.PCG; 
