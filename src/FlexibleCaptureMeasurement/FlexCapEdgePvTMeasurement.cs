@@ -122,8 +122,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             macInterface.LimitMaskType = (LimitMaskType)m_limitMaskType.Value;
             macInterface.ModScheme = (GsmModSchemeType)modScheme.Value;
             macInterface.ModSchemeHsr = (GsmHsrModSchemeType)modSchemeHsr.Value;
-            macInterface.ModSchemeAuto = (bool)m_modSchemeAuto.Value;
-            macInterface.ModSchemeHsrAuto = (bool)(m_modSchemeHsrAuto).Value;
+            macInterface.ModSchemeAuto = m_modSchemeAuto.Value;
+            macInterface.ModSchemeHsrAuto = m_modSchemeHsrAuto.Value;
             macInterface.UsefulPartRelLimitMaskForNbQam16 = usefulPartRelLimitMaskForNbQam16.Value;
             macInterface.UsefulPartRelLimitMaskForNbQam32 = usefulPartRelLimitMaskForNbQam32.Value;
             macInterface.UsefulPartRelLimitMaskForHbQam16 = usefulPartRelLimitMaskForHbQam16.Value;
@@ -518,7 +518,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 {
                     // An auto normal scheme selects every normal-burst slot, including
                     // Osc_DeepLoop. A manual scheme selects only its own slot.
-                    if ((bool)m_modSchemeAuto.Value)
+                    if (m_modSchemeAuto.Value)
                     {
                         macInterface.SSyncTsc_selectNbGmskSlotFlag = true;
                         macInterface.SSyncTsc_selectNb8PskSlotFlag = true;
@@ -550,7 +550,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 }
                 if ((GsmBurstType)m_burstType.Value == GsmBurstType.GsmHsr || (GsmBurstType)m_burstType.Value == GsmBurstType.Edge)
                 {
-                    if ((bool)m_modSchemeHsrAuto.Value)
+                    if (m_modSchemeHsrAuto.Value)
                     {
                         macInterface.SSyncTsc_selectHbQpskSlotFlag = true;
                         macInterface.SSyncTsc_selectHb16QamSlotFlag = true;
@@ -574,7 +574,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 }
                 if ((GsmBurstType)m_burstType.Value == GsmBurstType.GsmAccess)
                 {
-                    if ((bool)m_modSchemeAuto.Value)
+                    if (m_modSchemeAuto.Value)
                     {
                         macInterface.SSyncTsc_selectAccessGmskSlotFlag = true;
                     }
@@ -592,7 +592,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 }
                 if ((GsmBurstType)m_burstType.Value == GsmBurstType.GsmSync)
                 {
-                    if ((bool)m_modSchemeAuto.Value)
+                    if (m_modSchemeAuto.Value)
                     {
                         macInterface.SSyncTsc_selectSyncGmskSlotFlag = true;
                     }
