@@ -412,7 +412,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             }
             macInterface.EvdoTRhoSyncModeSelection = tempEvdoTRhoSyncModeSelection;
 
-            if ((bool)m_EVDO_Rho_EVMResultIQOffset.Value)
+            if (m_EVDO_Rho_EVMResultIQOffset.Value)
             {
                 macInterface.EvdoTRhoEvmIncludingIQOffset = true;
             }
