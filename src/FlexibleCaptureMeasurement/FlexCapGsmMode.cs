@@ -110,7 +110,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 // that many entries so the loop stays in range.
                 for (int i = 0; i < GsmBits.Length; i++)
                 {
-                    GsmBits[i] = (bool)refBitsArray[i];  // strip off padding
+                    GsmBits[i] = refBitsArray[i];  // strip off padding
                 }
 
                 //Set pattern 1
@@ -128,7 +128,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 ((ListValue)refBits[1].Value).CopyTo(refBitsArray, 0);
                 for (int i = 0; i < GsmBits.Length; i++)
                 {
-                    GsmBits[i] = (bool)refBitsArray[i];  // strip off padding
+                    GsmBits[i] = refBitsArray[i];  // strip off padding
                 }
 
                 //Set pattern 2
@@ -144,7 +144,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 ((ListValue)refBits[2].Value).CopyTo(refBitsArray, 0);
                 for (int i = 0; i < GsmBits.Length; i++)
                 {
-                    GsmBits[i] = (bool)refBitsArray[i];  // strip off padding
+                    GsmBits[i] = refBitsArray[i];  // strip off padding
                 }
 
                 //Set pattern 3
@@ -160,7 +160,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 ((ListValue)refBits[3].Value).CopyTo(refBitsArray, 0);
                 for (int i = 0; i < GsmBits.Length; i++)
                 {
-                    GsmBits[i] = (bool)refBitsArray[i];  // strip off padding
+                    GsmBits[i] = refBitsArray[i];  // strip off padding
                 }
 
                 //Set pattern 4
@@ -196,7 +196,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 ((ListValue)EdgeRefBits[0].Value).CopyTo(refBitsArray, 0);
                 for (int i = 0; i < GsmBits.Length; i++)
                 {
-                    GsmBits[i] = (bool)refBitsArray[i];  // strip off padding
+                    GsmBits[i] = refBitsArray[i];  // strip off padding
                 }
 
                 //Set pattern 1
@@ -213,7 +213,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 ((ListValue)EdgeRefBits[1].Value).CopyTo(refBitsArray, 0);
                 for (int i = 0; i < GsmBits.Length; i++)
                 {
-                    GsmBits[i] = (bool)refBitsArray[i];  // strip off padding
+                    GsmBits[i] = refBitsArray[i];  // strip off padding
                 }
 
                 //Set pattern 2
@@ -229,7 +229,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 ((ListValue)EdgeRefBits[2].Value).CopyTo(refBitsArray, 0);
                 for (int i = 0; i < GsmBits.Length; i++)
                 {
-                    GsmBits[i] = (bool)refBitsArray[i];  // strip off padding
+                    GsmBits[i] = refBitsArray[i];  // strip off padding
                 }
 
                 //Set pattern 3
@@ -245,7 +245,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 ((ListValue)EdgeRefBits[3].Value).CopyTo(refBitsArray, 0);
                 for (int i = 0; i < GsmBits.Length; i++)
                 {
-                    GsmBits[i] = (bool)refBitsArray[i];  // strip off padding
+                    GsmBits[i] = refBitsArray[i];  // strip off padding
                 }
 
                 //Set pattern 4
