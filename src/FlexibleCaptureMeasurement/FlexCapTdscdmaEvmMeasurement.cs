@@ -292,7 +292,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             }
             tdscdmaEvmMacInterface.AnalysisSubFrame = (int)DDUtil.ExtractIntVal(m_Dict, "Analysis Subframe");
             tdscdmaEvmMacInterface.TdTimeSlot = ConvertTimeSlot((StateFactoryTdscdmaModeSetup.EnumAnalysisTimeSlot)DDUtil.ExtractEnumVal(m_Dict, "Analysis TimeSlot"));
-            tdscdmaEvmMacInterface.Normalize = (bool)(DDUtil.ExtractBoolVal(m_Dict, "Normalize"));
+            tdscdmaEvmMacInterface.Normalize = DDUtil.ExtractBoolVal(m_Dict, "Normalize");
             tdscdmaEvmMacInterface.SpreadCodeLen = DDUtil.ExtractIntVal(m_Dict, "Spread Code Length");
             tdscdmaEvmMacInterface.CodeChannel = DDUtil.ExtractIntVal(m_Dict, "Code Channel");
         }
