@@ -44,9 +44,9 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         {
             TdscdmaInterface tdscdmaSequencer = m_MacInterface as TdscdmaInterface;
             TdscdmaEvmInterface tdscdmaEvm = tdscdmaSequencer.TdscdmaEvm;
-            tdscdmaEvm.TdscdmaEvmFastAlgorithm = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Evm Fast Algorithm")).Value;
-            tdscdmaEvm.TdscdmaEvmPreFrequencyEstimationFlag = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Evm PreFrequency Estimation Flag")).Value;
-            bool continuousBurstMode = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Evm Continuous Burst Mode")).Value;
+            tdscdmaEvm.TdscdmaEvmFastAlgorithm = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Evm Fast Algorithm")).Value;
+            tdscdmaEvm.TdscdmaEvmPreFrequencyEstimationFlag = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Evm PreFrequency Estimation Flag")).Value;
+            bool continuousBurstMode = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Evm Continuous Burst Mode")).Value;
             tdscdmaEvm.TdscdmaEvmContinuousBurstMode = continuousBurstMode;
             
             // Filter-delay truncation is always the inverse of continuous burst mode. It stays
@@ -61,28 +61,28 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             }
 
             TdscdmaPvtInterface tdscdmaPvt = tdscdmaSequencer.TdscdmaPvt;
-            tdscdmaPvt.BebopDemod = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("TDSCDMA PVT Bebop Demod")).Value;
-            tdscdmaPvt.Decimation = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("TDSCDMA PVT Decimation")).Value;
-            tdscdmaPvt.MomentumCriterion = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("TDSCDMA PVT 8960 Criterion")).Value;
+            tdscdmaPvt.BebopDemod = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("TDSCDMA PVT Bebop Demod")).Value;
+            tdscdmaPvt.Decimation = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("TDSCDMA PVT Decimation")).Value;
+            tdscdmaPvt.MomentumCriterion = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("TDSCDMA PVT 8960 Criterion")).Value;
 
             TdscdmaCdpInterface tdscdmaCdp = tdscdmaSequencer.TdscdmaCdp;
-            tdscdmaCdp.TdscdmaCdpFastAlgorithm = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Cdp Fast Algorithm")).Value;
-            tdscdmaCdp.TdscdmaCdpPreFrequencyEstimationFlag = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Cdp PreFrequency Estimation Flag")).Value;
+            tdscdmaCdp.TdscdmaCdpFastAlgorithm = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Cdp Fast Algorithm")).Value;
+            tdscdmaCdp.TdscdmaCdpPreFrequencyEstimationFlag = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Cdp PreFrequency Estimation Flag")).Value;
 
             // The cast to the TD-SCDMA type gives null if "LBER" is registered as another class.
             FlexCapTdscdmaLBerMeasurement lberMeas = GetMeas("LBER") as FlexCapTdscdmaLBerMeasurement;
-            lberMeas.TdscdmaBerFastAlgorithm = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma BER Fast Algorithm")).Value;
-            lberMeas.singleCodeRMC = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Single Code RMC")).Value;
+            lberMeas.TdscdmaBerFastAlgorithm = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma BER Fast Algorithm")).Value;
+            lberMeas.singleCodeRMC = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma Single Code RMC")).Value;
             lberMeas.berAnalysisCodeLevel = (int)((IParameter<int>)DataDictionary.SafeGet<IIntParameter>("Tdscdma Ber Analysis Code Level")).Value;
             lberMeas.berAnalysisCodeIndex0 = (int)((IParameter<int>)DataDictionary.SafeGet<IIntParameter>("Tdscdma Ber Analysis code Index0")).Value;
             lberMeas.berAnalysisCodeIndex1 = (int)((IParameter<int>)DataDictionary.SafeGet<IIntParameter>("Tdscdma Ber Analysis code Index1")).Value;
-            lberMeas.tdscdmaAutoDetectionTFCI = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma auto Detection TFCI")).Value;
+            lberMeas.tdscdmaAutoDetectionTFCI = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma auto Detection TFCI")).Value;
             lberMeas.TFCIWord = (int)((IParameter<int>)DataDictionary.SafeGet<IIntParameter>("Tdscdma TFCI Word")).Value;
-            lberMeas.ShowTFCIAndCRCFlag = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma LBer Show TFCI and CRC Flag")).Value;
+            lberMeas.ShowTFCIAndCRCFlag = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma LBer Show TFCI and CRC Flag")).Value;
 
             //set DAT from the reference signal.
             //If the flag is no update, the default value should be used;
-            if ((bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma LBer Update Pattern Bits Flag")).Value == false)
+            if (((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma LBer Update Pattern Bits Flag")).Value == false)
             {
                 // The default pattern is applied only when the "Update Pattern Bits" flag is off.
                 // A separate "Update Pattern" flag below decides whether user bits replace it.
@@ -90,7 +90,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             }
 
             //If the flag is update, use the new value;
-            if ((bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma LBer Update Pattern Flag")).Value == true)
+            if (((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma LBer Update Pattern Flag")).Value == true)
             {
                 //update pattern bits
                 IBooleanParameterArray allBits1 = DataDictionary.SafeGet<IBooleanParameterArray>("Tdscdma LBER Pattern Bits");
@@ -108,7 +108,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             // Fetched by "EVMQ" and cast to FlexCapEvmQMeasurement. It relies on the measurement
             // registered as EvmQ being of that type.
             FlexCapEvmQMeasurement evmQMeas = GetMeas("EVMQ") as FlexCapEvmQMeasurement;
-            evmQMeas.PreFrequencyEstimationFlag = (bool)((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma EVMQ PreFrequency Estimation Flag")).Value;
+            evmQMeas.PreFrequencyEstimationFlag = ((IParameter<bool>)DataDictionary.SafeGet<IBooleanParameter>("Tdscdma EVMQ PreFrequency Estimation Flag")).Value;
         }
     }
 }
