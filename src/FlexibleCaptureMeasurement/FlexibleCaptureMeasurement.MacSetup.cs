@@ -56,13 +56,13 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 m_macMeas.ListSequencerLOMode = LOMode.LowPhaseNoise;
             }
 
-            ((MacLseqMeasBase)m_macMeas).AutoRfRangeMode = (bool)DataDictionary.SafeGet<IBooleanParameter>("Auto RF Range Mode").Value;
-            m_macMeas.AutoSetRfLevels = (bool)DataDictionary.SafeGet<IBooleanParameter>("Auto Set RF Levels").Value;
+            ((MacLseqMeasBase)m_macMeas).AutoRfRangeMode = DataDictionary.SafeGet<IBooleanParameter>("Auto RF Range Mode").Value;
+            m_macMeas.AutoSetRfLevels = DataDictionary.SafeGet<IBooleanParameter>("Auto Set RF Levels").Value;
             m_macMeas.AutoSetRfLevelRules = (ListSequencerAutoRfLevelRules)(int)DataDictionary.SafeGet<IEnumParameter>("Auto Set Rf Level Rules").Value;
             m_macMeas.MinSnrMargin = (double)DataDictionary.SafeGet<IRelativeAmplitudeParameter>("Min SNR Margin").Value;
 
             // OR-8215 [With Peak Power Mode ON] When Keysight 808 is ON, margin should be +5dB high by default. When user change state/value, using SA setting only. 
-            bool peakPowerMarginOffsetState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Peak Power Margin Offset State").Value;
+            bool peakPowerMarginOffsetState = DataDictionary.SafeGet<IBooleanParameter>("Peak Power Margin Offset State").Value;
             if (peakPowerMarginOffsetState)
             {
                 // With the offset state on, 5 dB is added to the stored margin. For example, 3 dB
@@ -76,10 +76,10 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
             m_macMeas.MaxMixerLevel = (double)DataDictionary.SafeGet<IAmplitudeParameter>("Max Mixer Level").Value;
             m_macMeas.TriggerTimeout = (double)DataDictionary.SafeGet<ITimeParameter>("Trigger Timeout").Value;
-            m_macMeas.TriggerTimeoutState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Trigger Timeout State").Value;
+            m_macMeas.TriggerTimeoutState = DataDictionary.SafeGet<IBooleanParameter>("Trigger Timeout State").Value;
             m_macMeas.IncludeSource = (YesNo)(int)DataDictionary.SafeGet<IEnumParameter>("Include Source").Value;
-            m_macMeas.AbortOnLimitFail = (bool)DataDictionary.SafeGet<IBooleanParameter>("Abort On Limit Fail").Value;
-            m_macMeas.AbortOnError = (bool)DataDictionary.SafeGet<IBooleanParameter>("Abort On Error").Value;
+            m_macMeas.AbortOnLimitFail = DataDictionary.SafeGet<IBooleanParameter>("Abort On Limit Fail").Value;
+            m_macMeas.AbortOnError = DataDictionary.SafeGet<IBooleanParameter>("Abort On Error").Value;
 
             m_macMeas.ListSeqIFGain = (ListSequencerIFGain)(int)DataDictionary.SafeGet<IEnumParameter>("List Seq IF Gain").Value;
 
@@ -89,14 +89,14 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             m_macMeas.Ext2TrigSlope = (Slope)(int)DataDictionary.SafeGet<IEnumParameter>("List Seq Ext2 Trig Slope").Value;
             m_macMeas.Ext1TrigLevel = (double)DataDictionary.SafeGet<IAmplitudeParameter>("List Seq Ext1 Trig Level").Value;
             m_macMeas.Ext2TrigLevel = (double)DataDictionary.SafeGet<IAmplitudeParameter>("List Seq Ext2 Trig Level").Value;
-            m_macMeas.TrigHoldoffState = (bool)DataDictionary.SafeGet<IBooleanParameter>("List Seq Trig Holdoff State").Value;
+            m_macMeas.TrigHoldoffState = DataDictionary.SafeGet<IBooleanParameter>("List Seq Trig Holdoff State").Value;
             // Unlike the other enums, this one is cast without going through int first, so it
             // relies on Value converting straight to the holdoff type.
             m_macMeas.TrigHoldoffType = (ListSequencerTrigHoldoffType)DataDictionary.SafeGet<IEnumParameter>("List Seq Trig Holdoff Type").Value;
             m_macMeas.TrigHoldoffTime = (double)DataDictionary.SafeGet<ITimeParameter>("List Seq Trig Holdoff Time").Value;
             m_macMeas.ResultType = (ListSequencerResultType)(int)DataDictionary.SafeGet<IEnumParameter>("List Seq Result Type").Value;
 
-            m_macMeas.InitPreparingState = (bool)DataDictionary.SafeGet<IBooleanParameter>("List Seq Init Preparing State").Value;
+            m_macMeas.InitPreparingState = DataDictionary.SafeGet<IBooleanParameter>("List Seq Init Preparing State").Value;
 
             m_macMeas.MPAdapterInputMode = (ListSequencerParmMode)(int)DataDictionary.SafeGet<IEnumParameter>("Multiport Adapter Input Mode").Value;
             m_macMeas.SequencerInputMode = (ListSequencerParmMode)(int)DataDictionary.SafeGet<IEnumParameter>("Sequencer Input Mode").Value;
@@ -106,7 +106,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
             m_macMeas.BasicPhaseFreqErrorDigitalIFBW = (double)DataDictionary.SafeGet<IFrequencyParameter>("Basic Phase Frequency Error Digital IF BW").Value;
             m_macMeas.BasicFreqErrorLimit = (double)DataDictionary.SafeGet<IDoubleParameter>("Basic Freq Error Limit").Value;
-            m_macMeas.BasicFreqErrorLimitState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Basic Freq Error Limit State").Value;
+            m_macMeas.BasicFreqErrorLimitState = DataDictionary.SafeGet<IBooleanParameter>("Basic Freq Error Limit State").Value;
             m_macMeas.BasicDiscretePAvTFilterType = (ListSequencerDiscretePAvTFilterType)(int)DataDictionary.SafeGet<IEnumParameter>("Basic Discrete PAvT Filter Type").Value;
             m_macMeas.BasicDiscretePAvTMeasType = (ListSequencerBasicDiscretePAvTMeasType)(int)DataDictionary.SafeGet<IEnumParameter>("Basic Discrete PAvT Measurement Type").Value;
             m_macMeas.BasicIQDataMeasType = (ListSequencerBasicIQDataMeasType)(int)DataDictionary.SafeGet<IEnumParameter>("Basic IQ Data Measurement Type").Value;
@@ -117,8 +117,8 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
             m_macMeas.BasicTxPowerUpperLimit = (double)DataDictionary.SafeGet<IRelativeAmplitudeParameter>("Basic TxPower Upper Limit").Value;
             m_macMeas.BasicTxPowerLowerLimit = (double)DataDictionary.SafeGet<IRelativeAmplitudeParameter>("Basic TxPower Lower Limit").Value;
-            m_macMeas.BasicTxPowerUpperLimitState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Basic TxPower Upper Limit State").Value;
-            m_macMeas.BasicTxPowerLowerLimitState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Basic TxPower Lower Limit State").Value;
+            m_macMeas.BasicTxPowerUpperLimitState = DataDictionary.SafeGet<IBooleanParameter>("Basic TxPower Upper Limit State").Value;
+            m_macMeas.BasicTxPowerLowerLimitState = DataDictionary.SafeGet<IBooleanParameter>("Basic TxPower Lower Limit State").Value;
 
             m_macMeas.BasicTxPowerNoneDigitalIFBW = (double)DataDictionary.SafeGet<IFrequencyParameter>("Basic TxPower None Digital IF BW").Value;
             m_macMeas.BasicTxPowerGsmEdgeDigitalIFBW = (double)DataDictionary.SafeGet<IFrequencyParameter>("Basic TxPower GsmEdge Digital IF BW").Value;
@@ -128,10 +128,10 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             m_macMeas.BasicTxPowerTdscdmaDigitalIFBW = (double)DataDictionary.SafeGet<IFrequencyParameter>("Basic TxPower Tdscdma Digital IF BW").Value;
             m_macMeas.BasicTxPowerNoneFilterType = (ListSequencerBandwidthFilterType)(int)DataDictionary.SafeGet<IEnumParameter>("Basic TxPower None Filter Type").Value;
             m_macMeas.BasicTxPowerGsmEdgeFilterType = (ListSequencerBandwidthFilterType)(int)DataDictionary.SafeGet<IEnumParameter>("Basic TxPower GsmEdge Filter Type").Value;
-            m_macMeas.BasicTxPowerWcdmaHspaRRCFilterState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Basic TxPower WcdmaHspa RRC Filter State").Value;
+            m_macMeas.BasicTxPowerWcdmaHspaRRCFilterState = DataDictionary.SafeGet<IBooleanParameter>("Basic TxPower WcdmaHspa RRC Filter State").Value;
             m_macMeas.BasicTxPowerCdma2000FilterType = (ListSequencerBandwidthFilterType)(int)DataDictionary.SafeGet<IEnumParameter>("Basic TxPower Cdma2000 Filter Type").Value;
             m_macMeas.BasicTxPowerOnexEvdoFilterType = (ListSequencerBandwidthFilterType)(int)DataDictionary.SafeGet<IEnumParameter>("Basic TxPower OnexEvdo Filter Type").Value;
-            m_macMeas.BasicTxPowerTdscdmaRRCFilterState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Basic TxPower Tdscdma RRC Filter State").Value;
+            m_macMeas.BasicTxPowerTdscdmaRRCFilterState = DataDictionary.SafeGet<IBooleanParameter>("Basic TxPower Tdscdma RRC Filter State").Value;
             m_macMeas.BasicTxPowerNoneFilterBW = (double)DataDictionary.SafeGet<IFrequencyParameter>("Basic TxPower None Filter BW").Value;
             m_macMeas.BasicTxPowerGsmEdgeFilterBW = (double)DataDictionary.SafeGet<IFrequencyParameter>("Basic TxPower GsmEdge Filter BW").Value;
             m_macMeas.BasicTxPowerWcdmaHspaFilterBW = (double)DataDictionary.SafeGet<IFrequencyParameter>("Basic TxPower WcdmaHspa Filter BW").Value;
@@ -192,7 +192,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             m_macMeas.BasicEvmAlpha = (double)DataDictionary.SafeGet<IDoubleParameter>("Basic Evm Filter Alpha").Value;
 
             // OR-8568 Both true/false setting is valid now.
-            if (!(bool)DataDictionary.SafeGet<IBooleanParameter>("Basic Evm Burst Search Mode").Value)
+            if (!DataDictionary.SafeGet<IBooleanParameter>("Basic Evm Burst Search Mode").Value)
             {
                 m_macMeas.BasicEvmSyncMode = 0; // continus
             }
@@ -315,7 +315,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
                 // Every offset uses a fixed trace length of 3001 points.
                 nOffsetParametersTable[lpLoop].CalcTraceLength = 3001;      // Step9 - Fixed value
             }
-            m_macMeas.GsmIgnorErrorInAverage = (bool)DataDictionary.SafeGet<IBooleanParameter>("Gsm Ingore Error in Average").Value;
+            m_macMeas.GsmIgnorErrorInAverage = DataDictionary.SafeGet<IBooleanParameter>("Gsm Ingore Error in Average").Value;
 
             // ARGo
             m_macMeas.SeqAnalyzerOpMode = (ListSequencerOperationMode)m_SeqAnalyzerOpMode.Value;
@@ -325,20 +325,20 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             m_macMeas.SimulationFilePath = DataDictionary.SafeGet<IStringParameter>("Simulation File Path").Value;
 
             // LSEQ Exp Settings
-            m_macMeas.ReAdjustIFBWState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Re-Adjust IFBW State").Value;
+            m_macMeas.ReAdjustIFBWState = DataDictionary.SafeGet<IBooleanParameter>("Re-Adjust IFBW State").Value;
             // The parameter keys are spelled as they are registered. A corrected spelling would
             // not find them.
             m_macMeas.SepctrumMeasFftMethodAcp = (ListSequencerSpectrumFftMethod)(int)DataDictionary.SafeGet<IEnumParameter>("Sepctrum Meas Fft method for ACP").Value;
             m_macMeas.SepctrumMeasFftMethodSem = (ListSequencerSpectrumFftMethod)(int)DataDictionary.SafeGet<IEnumParameter>("Sepctrum Meas Fft method for SEM").Value;
             m_macMeas.SepctrumMeasFftMethodObw = (ListSequencerSpectrumFftMethod)(int)DataDictionary.SafeGet<IEnumParameter>("Sepctrum Meas Fft method for OBW").Value;
-            m_macMeas.SpectrumTimeStampState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Spectrum Time Stamp State").Value; 
+            m_macMeas.SpectrumTimeStampState = DataDictionary.SafeGet<IBooleanParameter>("Spectrum Time Stamp State").Value; 
             m_macMeas.AccelerateLevel = (int)DataDictionary.SafeGet<IIntParameter>("Accelerate Level").Value;
             // OR-8350 Start the validation process in MacLayer, not in Application level.
-            m_macMeas.OverlapAcqState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Overlap Acquistion State").Value;
+            m_macMeas.OverlapAcqState = DataDictionary.SafeGet<IBooleanParameter>("Overlap Acquistion State").Value;
 
             // OR-4205 Re-capture pnoise data each step for IQ Analyzer (WLAN;Continuous Mode) 
-            m_macMeas.OverlappedSpectrumState = (bool)DataDictionary.SafeGet<IBooleanParameter>("Overlapped Spectrum State").Value;
-            m_macMeas.DiagLogBebopParameters = (bool)DataDictionary.SafeGet<IBooleanParameter>("DiagLogBebopParameters").Value;
+            m_macMeas.OverlappedSpectrumState = DataDictionary.SafeGet<IBooleanParameter>("Overlapped Spectrum State").Value;
+            m_macMeas.DiagLogBebopParameters = DataDictionary.SafeGet<IBooleanParameter>("DiagLogBebopParameters").Value;
             
             // set parameters for measurement-mode
             SyncUpSharingTable(new FlexCapLeasedModeBase[] { m_Cdma2KMode, m_EvdoMode, m_WcdmaMode, m_GsmMode, m_LteFddMode, m_LteTddMode, m_TdscdmaMode, m_wlanMode, m_BluetoothMode },
