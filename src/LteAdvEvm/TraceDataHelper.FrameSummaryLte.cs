@@ -31,7 +31,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             bool isDownlink = IsDownlink(bebopParam);
             double timeScaleFactor;
             timeScaleFactor = pDataDict.SafeGet<IDoubleParameter>("DemodLTETimeScaleFactor").Value;
-            const bool bZeroNo = (bool)true;
+            const bool bZeroNo = true;
             const short subSize = 100;
             short[] subIdxArray = new short[subSize];
             int subIdx = 0;
