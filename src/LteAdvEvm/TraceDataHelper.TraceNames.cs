@@ -409,7 +409,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             AgtVsaDataLib.IState state = trace.DataState;
             if (dataVector != null)
             {
-                dataVector.DataSet((short)0, (int)0, (bool)false);
+                dataVector.DataSet((short)0, (int)0, false);
             }
             if (state != null)
             {
