@@ -269,7 +269,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             if (internalName.StartsWith("Cross-CC"))
             {
                 temp = "Ch1 " + internalName.Replace("Cross-CC", "Cross-carrier");
-                temp = temp.TrimEnd(new char[] { (char)'1' });
+                temp = temp.TrimEnd(new char[] { '1' });
                 return temp;
             }
             if (internalName.StartsWith("Acp Summary Trc")) {
@@ -343,14 +343,14 @@ namespace BriroDor.Measurements.LteAdvEvm
                 temp = temp.Replace("IQ", "OFDM");
                 // TrimEnd strips every trailing '1', not just one, so names ending in "11" lose
                 // both digits.
-                temp = temp.TrimEnd(new char[] { (char)'1' });
+                temp = temp.TrimEnd(new char[] { '1' });
                 temp += string.Format(" ({0})", substring);
                 return temp;
             }
             else if (displayName.StartsWith("MIMO")) // starts with "MIMO"
             {
                 temp = displayName.Replace("MIMO", "Ch1 OFDM MIMO");
-                temp = temp.TrimEnd(new char[] { (char)'1' });
+                temp = temp.TrimEnd(new char[] { '1' });
                 temp += string.Format(" ({0})", substring);
                 return temp;
             }
@@ -367,14 +367,14 @@ namespace BriroDor.Measurements.LteAdvEvm
 
                 temp = displayName.Replace("Layer", "Layer0");
                 temp = temp.Replace("IQ", "OFDM");
-                temp = temp.TrimEnd(new char[] { (char)'1' });
+                temp = temp.TrimEnd(new char[] { '1' });
                 temp += string.Format(" ({0})", substring);
                 return temp;
             }
             else
             {
                 temp = "Ch1 " + displayName;
-                temp = temp.TrimEnd(new char[] { (char)'1' });
+                temp = temp.TrimEnd(new char[] { '1' });
                 temp += string.Format(" ({0})", substring);
                 return temp;
             }
