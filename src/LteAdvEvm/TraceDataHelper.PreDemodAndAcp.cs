@@ -504,7 +504,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             try
             {
                 IntPtr pSrc = new IntPtr(dataVector.AccessPointer);
-                DataRead(beboputTrace.Length, (float*)pSrc.ToPointer(), (ArraySegmentEx<float>)beboputTrace);
+                DataRead(beboputTrace.Length, (float*)pSrc.ToPointer(), beboputTrace);
             }
             catch (System.Runtime.InteropServices.COMException e)
             {
@@ -609,7 +609,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 try
                 {
                     IntPtr pSrc = new IntPtr(dataVector.AccessPointer);
-                    DataRead(traceSize * 2, (float*)pSrc.ToPointer(), (ArraySegmentEx<float>)beboputTrace, offsetNormalized * 2);
+                    DataRead(traceSize * 2, (float*)pSrc.ToPointer(), beboputTrace, offsetNormalized * 2);
                 }
                 catch (System.Runtime.InteropServices.COMException e)
                 {
@@ -680,7 +680,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             try
             {
                 IntPtr pSrc = new IntPtr(dataVector.AccessPointer);
-                DataRead(beboputTrace.Length, (float*)pSrc.ToPointer(), (ArraySegmentEx<float>)beboputTrace);
+                DataRead(beboputTrace.Length, (float*)pSrc.ToPointer(), beboputTrace);
             }
             catch (System.Runtime.InteropServices.COMException e)
             {
