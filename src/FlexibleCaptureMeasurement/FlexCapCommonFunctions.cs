@@ -1378,8 +1378,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 
         private static int GetSpreadingFactor(int codeLevel)
         {
-            int spreadingCode = (1 << codeLevel);
-            return spreadingCode;
+            return 1 << codeLevel;
         }
 
         /// <summary>
