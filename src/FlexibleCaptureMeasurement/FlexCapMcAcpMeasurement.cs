@@ -156,14 +156,12 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
         /// </summary>
         protected override double CalcUpperSideBaseFrequency(double upperSideBoundaryFreq)
         {
-            double upperSideBaseFrequency = upperSideBoundaryFreq - _carrierInfoCollection.CurrentCarrierInfo.UpperCarrierChanSpacing / 2.0;
-            return upperSideBaseFrequency;
+            return upperSideBoundaryFreq - _carrierInfoCollection.CurrentCarrierInfo.UpperCarrierChanSpacing / 2.0;
         }
 
         protected override double CalcLowerSideBaseFrequency(double lowerSideBoundaryFreq)
         {
-            double lowerSideBaseFrequency = lowerSideBoundaryFreq + _carrierInfoCollection.CurrentCarrierInfo.LowerCarrierChanSpacing / 2.0;
-            return lowerSideBaseFrequency;
+            return lowerSideBoundaryFreq + _carrierInfoCollection.CurrentCarrierInfo.LowerCarrierChanSpacing / 2.0;
         }
 
     }  // FlexCapMcAcpMeasurement
