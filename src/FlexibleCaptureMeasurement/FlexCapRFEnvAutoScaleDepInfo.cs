@@ -22,8 +22,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
 		/// </summary>
 		private static IBooleanParameter GetExternalObject(IDataDictionary data)
 		{
-			IBooleanParameter parameter = data["RF Env YAutoScaling"] as IBooleanParameter;
-			return parameter;
+			return data["RF Env YAutoScaling"] as IBooleanParameter;
 		}
 
 		/// <summary>
