@@ -206,8 +206,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 tempFloatArray[i] = (float)(array[i] as ITimeParameter).Value;
             }
-            ListValue newlist = new SAListValue(tempFloatArray);
-            return newlist;
+            return new SAListValue(tempFloatArray);
         }
 
         private void PhaseCalibrationIntervalWidthSetupCommand(ListValue intervalWidthList)
@@ -247,8 +246,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 tempFloatArray[i] = (float)(array[i] as ITimeParameter).Value;
             }
-            ListValue newlist = new SAListValue(tempFloatArray);
-            return newlist;
+            return new SAListValue(tempFloatArray);
         }
         #endregion
 
@@ -275,8 +273,7 @@ namespace BriroDor.Measurements.FlexibleCaptureMeasurement
             {
                 tempFloatArray[i] = (float)(array[i] as ITimeParameter).Value;
             }
-            ListValue newlist = new SAListValue(tempFloatArray);
-            return newlist;
+            return new SAListValue(tempFloatArray);
         }
 
         #endregion
