@@ -109,8 +109,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL6
         {
             get
             {
-                IParam[] dlSchInternal = this.DlSch;
-                return dlSchInternal;
+                return this.DlSch;
             }
         } 
     }
