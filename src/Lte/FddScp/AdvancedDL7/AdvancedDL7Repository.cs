@@ -130,8 +130,7 @@ namespace BriroDor.Measurements.Lte.FddScp.AdvancedDL7
         {
             get
             {
-                IParam[] dlSchInternal = this.DlSch;
-                return dlSchInternal;
+                return this.DlSch;
             }
         } 
     }
