@@ -41,8 +41,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
         {
             get
             {
-                IDownlinkPhyChParam[] phyChInternal = this.PhyCh;
-                return phyChInternal;
+                return this.PhyCh;
             }
         }
 
@@ -51,8 +50,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
         {
             get
             {
-                IRbParam[] rbgsInternal = this.Rbgs;
-                return rbgsInternal;
+                return this.Rbgs;
 
             }
         }
@@ -62,8 +60,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicDLA
         {
             get
             {
-                ITrChParam[] trChInternal = this.TrCh;
-                return trChInternal;
+                return this.TrCh;
             }
         }
 
