@@ -64,8 +64,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicULA
         {
             get
             {
-                IUplinkPhyChParam[] phyChInternal = this.PhyCh;
-                return phyChInternal;
+                return this.PhyCh;
             }
         }
 
@@ -74,8 +73,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicULA
         {
             get
             {
-                IRbParam[] rbgsInternal = this.Rbgs;
-                return rbgsInternal;
+                return this.Rbgs;
 
             }
         }
@@ -85,8 +83,7 @@ namespace BriroDor.Measurements.Lte.FddScp.BasicULA
         {
             get
             {
-                ITrChParam[] trChInternal = this.TrCh;
-                return trChInternal;
+                return this.TrCh;
             }
         }
 
