@@ -72,8 +72,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Basic
         {
             get
             {
-                var ret = PhyCh;
-                return ret;
+                return PhyCh;
             }
         }
 
@@ -86,8 +85,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Basic
         {
             get
             {
-                var ret = Rbgs;
-                return ret;
+                return Rbgs;
             }
         }
 
@@ -99,8 +97,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Basic
         {
             get
             {
-                var ret = TrCh;
-                return ret;
+                return TrCh;
             }
         }
     }
@@ -134,8 +131,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Basic
         {
             get
             {
-                var ret = PhyCh;
-                return ret;
+                return PhyCh;
             }
         }
 
@@ -144,8 +140,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Basic
         {
             get
             {
-                var ret = Rbgs;
-                return ret;
+                return Rbgs;
             }
         }
 
@@ -154,8 +149,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Basic
         {
             get
             {
-                var ret = TrCh;
-                return ret;
+                return TrCh;
             }
         }
     }
@@ -209,8 +203,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Basic
         {
             get
             {
-                var ret = DownlinkDb;
-                return ret;
+                return DownlinkDb;
             }
         }
         /// <summary>
@@ -221,8 +214,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTdd3Basic
         {
             get
             {
-                var ret = UplinkDb;
-                return ret;
+                return UplinkDb;
             }
         }
     }
