@@ -90,8 +90,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddBasic
             // result throws ArrayTypeMismatchException.
             get
             {
-                var ret = PhyCh;
-                return ret;
+                return PhyCh;
             }
         }
 
@@ -101,8 +100,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddBasic
             // Same array instance as Rbgs, so edits through this view change the saved data.
             get
             {
-                var ret = Rbgs;
-                return ret;
+                return Rbgs;
             }
         }
 
@@ -113,8 +111,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddBasic
             // elements.
             get
             {
-                var ret = TrCh;
-                return ret;
+                return TrCh;
             }
         }
     }
@@ -153,8 +150,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddBasic
         {
             get
             {
-                var ret = PhyCh;
-                return ret;
+                return PhyCh;
             }
         }
 
@@ -163,8 +159,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddBasic
         {
             get
             {
-                var ret = Rbgs;
-                return ret;
+                return Rbgs;
             }
         }
 
@@ -173,8 +168,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddBasic
         {
             get
             {
-                var ret = TrCh;
-                return ret;
+                return TrCh;
             }
         }
     }
@@ -330,8 +324,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddBasic
 	    {
 	        get
 	        {
-	            var ret = DownlinkDb;
-	            return ret;
+	            return DownlinkDb;
 	        }
 	    }
 	    [XmlIgnore]
@@ -339,8 +332,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteTddBasic
 	    {
 	        get
 	        {
-	            var ret = UplinkDb;
-	            return ret;
+	            return UplinkDb;
 	        }
 	    }
 	}
