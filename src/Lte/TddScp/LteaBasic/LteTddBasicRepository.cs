@@ -92,8 +92,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteaBasic{
         public IPhyChParam[] DownlinkPhyChInternal {
             get
             {
-                var ret = PhyCh;
-                return ret;
+                return PhyCh;
             }
         }
 
@@ -106,8 +105,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteaBasic{
         {
             get
             {
-                var ret = Rbgs;
-                return ret;
+                return Rbgs;
             }
         }
 
@@ -119,8 +117,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteaBasic{
         {
             get
             {
-                var ret = TrCh;
-                return ret;
+                return TrCh;
             }
         }
     }
@@ -158,8 +155,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteaBasic{
         {
             get
             {
-                var ret = PhyCh;
-                return ret;
+                return PhyCh;
             }
         }
 
@@ -168,8 +164,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteaBasic{
         {
             get
             {
-                var ret = Rbgs;
-                return ret;
+                return Rbgs;
             }
         }
 
@@ -178,8 +173,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteaBasic{
         {
             get
             {
-                var ret = TrCh;
-                return ret;
+                return TrCh;
             }
         }
     }
@@ -239,8 +233,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteaBasic{
         {
             get
             {
-                var ret = DownlinkDb;
-                return ret;
+                return DownlinkDb;
             }
         }
         /// <summary>
@@ -251,8 +244,7 @@ namespace BriroDor.Measurements.Lte.TddScp.LteaBasic{
         {
             get
             {
-                var ret = UplinkDb;
-                return ret;
+                return UplinkDb;
             }
         }
     }
