@@ -165,8 +165,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                // Indexes 10 to 13 map onto the per-carrier scalar lists, e.g. index 10 reads
                // "ScalarResults1" and index 13 reads "ScalarResults4".
                int physGlobalOffset = 9;
-               var ret = DataDictionary.SafeGet<IListParameter>("ScalarResults" + (index - physGlobalOffset)).Value;
-               return ret;
+               return DataDictionary.SafeGet<IListParameter>("ScalarResults" + (index - physGlobalOffset)).Value;
             default:
                return new ListValue(0d);
          }
