@@ -72,7 +72,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 
                 // Five per-carrier parameter sets are wired the same way; the loops below use the
                 // same count.
-                for (int param = 0; param < 5; param++)
+                for (int param = 0; param < MAX_COMPONENT_CARRIER; param++)
                 {
                     IDataDictionary dd = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[param]);
                     foreach (var key in _recompOnlyUpdateParsPerCC)
@@ -82,7 +82,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     }
                 }
 
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
                 {
                     IDataDictionary dd = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[i]);
                     foreach (var key in _recompNeedBebopPars)
@@ -149,7 +149,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 }
 
 
-                for (int param = 0; param < 5; param++)
+                for (int param = 0; param < MAX_COMPONENT_CARRIER; param++)
                 {
                     IDataDictionary dd = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[param]);
                     foreach (var key in _recomputationDisableArrayParsCC)
@@ -181,7 +181,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 }
 
                 // special one, forceSetupTrace mode
-                for (int par = 0; par < 5; par++)
+                for (int par = 0; par < MAX_COMPONENT_CARRIER; par++)
                 {
                     var dictionary = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[par]);
                     foreach (string key in _nbiotForceSetupTraceParams)
@@ -192,7 +192,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 }
 
                 // special one, forceSetupTrace mode
-                for (int par = 0; par < 5; par++)
+                for (int par = 0; par < MAX_COMPONENT_CARRIER; par++)
                 {
                     var dictionary = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[par]);
                     foreach (string key in _nbiotForceSetupTraceParamArrays)
@@ -324,7 +324,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     }
                 }
 
-                for (int param = 0; param < 5; param++)
+                for (int param = 0; param < MAX_COMPONENT_CARRIER; param++)
                 {
                     IDataDictionary dd = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[param]);
                     foreach (var key in _recompOnlyUpdateParsPerCC)
@@ -334,7 +334,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     }
                 }
 
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
                 {
                     IDataDictionary dd = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[i]);
                     foreach (var key in _recompNeedBebopPars)
@@ -396,7 +396,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     }
                 }
 
-                for (int param = 0; param < 5; param++)
+                for (int param = 0; param < MAX_COMPONENT_CARRIER; param++)
                 {
                     IDataDictionary dd = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[param]);
                     foreach (var key in _recomputationDisableArrayParsCC)
@@ -427,7 +427,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     }
                 }
 
-                for (int par = 0; par < 5; par++)
+                for (int par = 0; par < MAX_COMPONENT_CARRIER; par++)
                 {
                     var dictionary = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[par]);
                     foreach (string key in _nbiotForceSetupTraceParams)
@@ -438,7 +438,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 }
 
                 // special one, forceSetupTrace mode
-                for (int par = 0; par < 5; par++)
+                for (int par = 0; par < MAX_COMPONENT_CARRIER; par++)
                 {
                     var dictionary = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[par]);
                     foreach (string key in _nbiotForceSetupTraceParamArrays)
@@ -487,7 +487,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     var pArray = DataDictionary.SafeGet<IParameterArray>(key);
                     // Array entry i belongs to carrier i, so only that carrier's trace is set up
                     // again.
-                    for (int i = 0; i < 5; i++)
+                    for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
                     {
                         if (par == pArray[i])
                         {
@@ -500,7 +500,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 
                 // NB-IoT parameters live in each carrier's own set, so the owning set's index
                 // picks the flag.
-                for (int param = 0; param < 5; param++)
+                for (int param = 0; param < MAX_COMPONENT_CARRIER; param++)
                 {
                     // nbiot special case
                     var superTable = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[param]);
@@ -516,7 +516,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                     }
                 }
 
-                for (int param = 0; param < 5; param++)
+                for (int param = 0; param < MAX_COMPONENT_CARRIER; param++)
                 {
                     // nbiot special case
                     var superTable = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[param]);
@@ -592,7 +592,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             // A result of 0 means the parameter belongs to no per-carrier set; callers treat 0 as
             // "all carriers", as with SUM. Otherwise the result is 1 << index, e.g. set 3 gives 8.
             int ccIndex = 0; // if ccIndex is still 0, need to loop all CCs like SUM
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
             {
                 var dd = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[i]);
                 // Matches by object identity, so a parameter with the same key in another
@@ -715,7 +715,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             foreach (var key in _recompNeedBebopParsArrayMode)
             {
                 var pArray = DataDictionary[key] as IParameterArray;
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
                 {
                     if (pArray[i] == p)
                     {
