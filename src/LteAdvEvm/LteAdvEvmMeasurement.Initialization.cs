@@ -212,7 +212,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         /// </summary>
         protected virtual void CreatePerCarrierDataDicionary()
         {
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
             {
                 var cc = new DataDictionary(LteAdvEvmNameStrings.LteAdvParamSet[i]) { Parent = DataDictionary };
                 DataDictionary.Add(cc.Name, cc);
@@ -226,7 +226,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             // The value 4 is the highest carrier index, which gives the SCPI node suffix <0,4> for
             // carriers 0 to 4.
             var appendix = 4.ToString();
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
             {
                 //Append a CCARrier after EVM
                 firstSetupStateFactory = new LteAdvEvmSetupStateFactory("EVM[:CCARrier<0," + appendix + ">]", null);
@@ -240,7 +240,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             // Format params only happen at the end
             InitializeFormatParamSets(firstSetupStateFactory.ScpiExtender);
             
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
             { 
                 var cc = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[i]);
                 cc.SafeGet<IIntParameter>("DemodLTEEvmWindowLengthSamp").FormattedValueSuffix = LteResources.Samples;
@@ -254,7 +254,7 @@ namespace BriroDor.Measurements.LteAdvEvm
             // Pull out Decode Based mode from detect mode list in WPF application.
             if (IsWpfPresentation())
             {
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
                 {
                     var cc = DataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[i]);
                     // In the WPF presentation, the uplink detect-mode list is a copy of the
@@ -277,7 +277,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         private void InitializeImmediateActionKeys()
         {
             IDataDictionary cc = null;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
             {
                 cc = _dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[i]);
 
