@@ -108,7 +108,7 @@ namespace BriroDor.Measurements.LteAdvEvm
       {
          lock(DataObject.SyncRoot)
          {
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
             {
                _ccAverageIndex[i] = 0;
             }
