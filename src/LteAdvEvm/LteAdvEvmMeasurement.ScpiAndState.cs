@@ -205,7 +205,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 // Bits 0 to 4 of CalculatedCCs map to CC0 to CC4. Each match is added at the
                 // front, so higher carriers come first. Example: a mask of 0b00101 gives
                 // "CC2,CC0".
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
                 {
                     int j = (int)Math.Pow(2, i);
                     if ((lortValue & j) != 0)
@@ -584,7 +584,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         public override void SavingState(Hashtable data)
         {
             //Shrink Table        
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
             {
                 string lteAdvParamSetStr = LteAdvCevmNameStrings.LteAdvParamSet[i];
                 IDataDictionary ccDataDic = DataDictionary.SafeGet<IDataDictionary>(lteAdvParamSetStr);
