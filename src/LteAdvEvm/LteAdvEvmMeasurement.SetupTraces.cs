@@ -32,7 +32,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         {
             // Caches the NB-IoT flag for the five component carriers that setup and trace binding
             // check later.
-            for (var i = 0; i < 5; i++)
+            for (var i = 0; i < MAX_COMPONENT_CARRIER; i++)
             {
                 _isNBIoTCarriers[i] = this.IsNBIoTCarrier(i);
             }
