@@ -551,10 +551,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             var trimch = new char[1];
             trimch[0] = ',';
             // Remove the trailing commas
-            string sZZZ = frame_summary_row_info.Names.Trim(trimch);
-            string soo = frame_summary_row_info.Units.Trim(trimch);
-            changingSummaryValueNames += sZZZ;
-            changingSummaryValueUnits += soo;
+            string trimmedNames = frame_summary_row_info.Names.Trim(trimch);
+            string trimmedUnits = frame_summary_row_info.Units.Trim(trimch);
+            changingSummaryValueNames += trimmedNames;
+            changingSummaryValueUnits += trimmedUnits;
 
             // Create an array which indexes all the trace entries; then set the summary's subset attribute to this.
 			int indexCount = isUseRecDci ? 5 * userCount : 4 * userCount;
