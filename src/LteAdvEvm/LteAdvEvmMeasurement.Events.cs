@@ -92,8 +92,8 @@ namespace BriroDor.Measurements.LteAdvEvm
                     }
 
                     // now take HOH into consider
-                    IParameter hoh = dd.SafeGet<IParameter>("DemodLTEHOMEnabled");
-                    hoh.ValueChanged += Recomputation_NeedBebop_ValueChanged;
+                    IParameter homEnabled = dd.SafeGet<IParameter>("DemodLTEHOMEnabled");
+                    homEnabled.ValueChanged += Recomputation_NeedBebop_ValueChanged;
 
                     // TDD-only parameters are wired only for the TDD measurement type;
                     // DisconnectEvents checks the same type so the two stay paired.
@@ -344,8 +344,8 @@ namespace BriroDor.Measurements.LteAdvEvm
                     }
 
                     // now take HOH into consider
-                    var hoh = dd.SafeGet<IParameter>("DemodLTEHOMEnabled");
-                    hoh.ValueChanged -= Recomputation_NeedBebop_ValueChanged;
+                    var homEnabled = dd.SafeGet<IParameter>("DemodLTEHOMEnabled");
+                    homEnabled.ValueChanged -= Recomputation_NeedBebop_ValueChanged;
 
                     if (this is LteAdvEvmMeasurementTdd)
                     {
