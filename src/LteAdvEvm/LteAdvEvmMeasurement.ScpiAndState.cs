@@ -200,7 +200,7 @@ namespace BriroDor.Measurements.LteAdvEvm
         {
             lock (DataObject.SyncRoot)
             {
-                int lortValue = _macMeas.CalculatedCCs;
+                int calculatedCCs = _macMeas.CalculatedCCs;
                 string sRet = "";
                 // Bits 0 to 4 of CalculatedCCs map to CC0 to CC4. Each match is added at the
                 // front, so higher carriers come first. Example: a mask of 0b00101 gives
@@ -208,7 +208,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                 for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
                 {
                     int j = (int)Math.Pow(2, i);
-                    if ((lortValue & j) != 0)
+                    if ((calculatedCCs & j) != 0)
                     {
                         if (string.IsNullOrWhiteSpace(sRet))
                         {
