@@ -108,7 +108,7 @@ namespace BriroDor.Measurements.LteAdvEvm
       {
          lock(DataObject.SyncRoot)
          {
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MAX_COMPONENT_CARRIER; i++)
             {
                _ccAverageIndex[i] = 0;
             }
@@ -165,8 +165,7 @@ namespace BriroDor.Measurements.LteAdvEvm
                // Indexes 10 to 13 map onto the per-carrier scalar lists, e.g. index 10 reads
                // "ScalarResults1" and index 13 reads "ScalarResults4".
                int physGlobalOffset = 9;
-               var ret = DataDictionary.SafeGet<IListParameter>("ScalarResults" + (index - physGlobalOffset)).Value;
-               return ret;
+               return DataDictionary.SafeGet<IListParameter>("ScalarResults" + (index - physGlobalOffset)).Value;
             default:
                return new ListValue(0d);
          }
@@ -359,8 +358,8 @@ namespace BriroDor.Measurements.LteAdvEvm
       public void OnCopyToCc()
       {
          CopyCCToHelper.CopyCarrierConfig(this,
-            (LteAdvComponentCarrier)((IEnumParameter)DataDictionary.SafeGet<IEnumParameter>("LteAdvEvmSelectedComponentCarrier")).Value,
-             (LteAdvExtendedCarrier)((IEnumParameter)DataDictionary.SafeGet<IEnumParameter>("EvmCopyToComponentCarrier")).Value);
+            (LteAdvComponentCarrier)DataDictionary.SafeGet<IEnumParameter>("LteAdvEvmSelectedComponentCarrier").Value,
+             (LteAdvExtendedCarrier)DataDictionary.SafeGet<IEnumParameter>("EvmCopyToComponentCarrier").Value);
       }
 
       public String SelectedCCKey => "LteAdvEvmSelectedComponentCarrier";

@@ -25,13 +25,13 @@ namespace BriroDor.Measurements.LteAdvEvm
         {
             // Each component carrier has its own parameter set, selected by ccIndex, so every
             // setting read below applies to this carrier only.
-            IDataDictionary pDataDict = (DataDictionary)dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[ccIndex]);
+            IDataDictionary pDataDict = dataDictionary.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[ccIndex]);
             bool isEvmDb = pDataDict.SafeGet<IBooleanParameter>("DemodLTEReportEvmInDb").Value;
             bool isRelPower = pDataDict.SafeGet<IBooleanParameter>("DemodLTEUseRelPowerLvls").Value;
             bool isDownlink = IsDownlink(bebopParam);
             double timeScaleFactor;
             timeScaleFactor = pDataDict.SafeGet<IDoubleParameter>("DemodLTETimeScaleFactor").Value;
-            const bool bZeroNo = (bool)true;
+            const bool bZeroNo = true;
             const short subSize = 100;
             short[] subIdxArray = new short[subSize];
             int subIdx = 0;
@@ -551,10 +551,10 @@ namespace BriroDor.Measurements.LteAdvEvm
             var trimch = new char[1];
             trimch[0] = ',';
             // Remove the trailing commas
-            string sZZZ = frame_summary_row_info.Names.Trim(trimch);
-            string soo = frame_summary_row_info.Units.Trim(trimch);
-            changingSummaryValueNames += sZZZ;
-            changingSummaryValueUnits += soo;
+            string trimmedNames = frame_summary_row_info.Names.Trim(trimch);
+            string trimmedUnits = frame_summary_row_info.Units.Trim(trimch);
+            changingSummaryValueNames += trimmedNames;
+            changingSummaryValueUnits += trimmedUnits;
 
             // Create an array which indexes all the trace entries; then set the summary's subset attribute to this.
 			int indexCount = isUseRecDci ? 5 * userCount : 4 * userCount;
