@@ -299,7 +299,7 @@ namespace BriroDor.Measurements.CombinedWcdma
                     this.m_MacMeas.PreambleSignature = GetPrachPreambleSignature();
                 }
 
-                // SYTX-7635/SYTX-10735 - Physics hard-codes rho tx measurements to 'use the sttd channel for timing estimation' in certain modes
+                // Physics hard-codes rho tx measurements to 'use the sttd channel for timing estimation' in certain modes
                 //  so we have to force SttdMode off so the sync outputs always match the displays on the physics results. This also matches
                 //  the behavior manual triggering sync engine results.
                 this.m_MacMeas.SttdMode = false;
@@ -453,7 +453,7 @@ namespace BriroDor.Measurements.CombinedWcdma
                 }
             }
 
-            // SYTX-8131/SYTX-10587 - Physics uses the BS script path to projection symbols origin to the annotated measurement points.
+            // Physics uses the BS script path to projection symbols origin to the annotated measurement points.
             // The origin of the projection constellation is badly affected if slot by slot frequency compensation is turned on.  
             // For the same reasons as the fix in the previous story, we will no longer use Slot by Slot Freq Compen for BS path. If 
             // HSDPA scripts are ever used for BS path, we will have to modify this to also include a check for the scripts.
@@ -463,9 +463,8 @@ namespace BriroDor.Measurements.CombinedWcdma
             }
             else
             {
-                // UE measurements need to use this frequency-compensation mode in case UE frequency error is very large. This fix was made
-                // for SYTX-7612/10827/15246.
-                m_MacMeas.DisableSlotBySlotFreqCompen = bHSDPA; // RR 1287, we have to turn on Slot by Slot Freq Compen for HSDPA measurement according to Physics.
+                // UE measurements need to use this frequency-compensation mode in case UE frequency error is very large.
+                m_MacMeas.DisableSlotBySlotFreqCompen = bHSDPA; // We have to turn on Slot by Slot Freq Compen for HSDPA measurement according to Physics.
             }
             
             m_MacMeas.RunSCHProjection = isBase;

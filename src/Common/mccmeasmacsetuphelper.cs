@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.Common
             // cache macIq
             _mac = mac;
 
-            // SA-8387: setup source location
+            // setup source location
             _setupAssistant = new SetupAssistant(meas, mac);
 
             // Setup assistant is initialised with amplitude correction before the correction state

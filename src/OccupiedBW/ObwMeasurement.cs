@@ -1903,7 +1903,7 @@ namespace BriroDor.Measurements.OccupiedBW
             // A swept acquisition is forced when gating is on without FFT manual sweep time, or
             // when the input is single-QAM cal with signal ID active. Otherwise the fastest
             // suitable sweep type is chosen.
-            if (((!SweepTimeRule.FftManualSweepTimeEnabled()) && gateState.Value)              //See defect FWA00000646
+            if (((!SweepTimeRule.FftManualSweepTimeEnabled()) && gateState.Value)
                 || (inputPort.Value.Equals(SignalInput.SingleQamCal) && sysIdActive.Value))
             {
                 m_SweepTypeUI.Value = AcquisitionTech.Swept;

@@ -47,7 +47,7 @@ namespace BriroDor.Measurements.OccupiedBW
 		{
 			base.AddDependencyInfos();
 			// The last argument is always passed as false, whatever the product type.
-			TddLteAdvUtils.AddGateDependencyInfo(_dependencyResolver, _dataDictionary, false); //for bug 42504 please use false here instead of IsSAProduct value
+			TddLteAdvUtils.AddGateDependencyInfo(_dependencyResolver, _dataDictionary, false);
 			LteAdvUtils.AddTddModeSetupParamRestartDepInfos(DataDictionary, DependencyResolver);
 		}
 
