@@ -1422,7 +1422,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         protected void updateAbsXPosFromFreqResp(int index)
         {
             int i = _markerXFreqRespArray[index].Value;
-            double num = 0.0;
+            double absXPos = 0.0;
 
             if (GetMarkerState(index))
             {
@@ -1434,15 +1434,15 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
                     // A delta marker's value is relative, so the reference marker's value is added
                     // to get the absolute subcarrier before the position is set.
-                    num = (double)ConvMarkerXSymbol(i + j);
+                    absXPos = (double)ConvMarkerXSymbol(i + j);
 
-                    SetMarkerAbsXPosition(index, num);
+                    SetMarkerAbsXPosition(index, absXPos);
                 }
                 else
                 {
-                    num = (double)ConvMarkerXSymbol(i);
+                    absXPos = (double)ConvMarkerXSymbol(i);
 
-                    SetMarkerAbsXPosition(index, num);
+                    SetMarkerAbsXPosition(index, absXPos);
                 }
             }
         }
@@ -1588,7 +1588,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         protected void updateAbsXPosFromFlatness(int index)
         {
             int i = _markerXFlatnessArray[index].Value;
-            double num = 0.0;
+            double absXPos = 0.0;
 
             if (GetMarkerState(index))
             {
@@ -1600,15 +1600,15 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
                     // Flatness positions are subcarrier indices and follow the same rule as the
                     // frequency response: a delta marker adds the reference marker's value.
-                    num = (double)ConvMarkerXSymbol(i + j);
+                    absXPos = (double)ConvMarkerXSymbol(i + j);
 
-                    SetMarkerAbsXPosition(index, num);
+                    SetMarkerAbsXPosition(index, absXPos);
                 }
                 else
                 {
-                    num = (double)ConvMarkerXSymbol(i);
+                    absXPos = (double)ConvMarkerXSymbol(i);
 
-                    SetMarkerAbsXPosition(index, num);
+                    SetMarkerAbsXPosition(index, absXPos);
                 }
             }
         }
