@@ -646,11 +646,11 @@ namespace BriroDor.Measurements.PowerStep
 
         private void DecimateTrace(ArraySegmentEx<float> trace, ArraySegmentEx<float> decimatedTrace, bool isPower)
         {
-            int num = trace.Length;
+            int traceLength = trace.Length;
             // Integer division: a 10000-point trace gives step 5, so each of the 2000 output
             // points covers 5 input samples. A trace shorter than 2000 points is kept whole at step 1.
-            int length = Math.Min(num, DECIMATED_LENGTH);
-            int step = Math.Max(1, num / DECIMATED_LENGTH);
+            int length = Math.Min(traceLength, DECIMATED_LENGTH);
+            int step = Math.Max(1, traceLength / DECIMATED_LENGTH);
             // The output holds DECIMATED_LENGTH points, or the input length when the input is
             // shorter.
             decimatedTrace.Resize(length);
