@@ -828,55 +828,55 @@ namespace BriroDor.Measurements.DemodMeasUtil
 
         public static string GenChannelInfoText(int codeLevel, int codeIndex)
         {
-            string text;
+            string channelInfo;
 
             if (codeLevel > 0 && codeIndex >= 0)
             {
-                text = "C" + codeLevel.ToString() + "(" + codeIndex.ToString() + ")";
+                channelInfo = "C" + codeLevel.ToString() + "(" + codeIndex.ToString() + ")";
             }
             else
             {
                 // Placeholder shown when the level is not positive or the index is negative.
-                text = "C-(-)";
+                channelInfo = "C-(-)";
             }
 
-            return text;
+            return channelInfo;
         }
 
         public static string GenChannelInfoTextIq(int codeLevel, int codeIndex, bool isI)
         {
-            string text;
+            string channelInfo;
             string iqStr = isI ? "I" : "Q";
 
             if (codeLevel > 0 && codeIndex >= 0)
             {
-                text = "C" + codeLevel.ToString() + "(" + codeIndex.ToString() + "):" + iqStr;
+                channelInfo = "C" + codeLevel.ToString() + "(" + codeIndex.ToString() + "):" + iqStr;
             }
             else
             {
-                text = "C-(-):-";
+                channelInfo = "C-(-):-";
             }
 
-            return text;
+            return channelInfo;
         }
 
         public static string GetChannelConfigString(int symbolRate, int codeNumber, DemodIqBranchType iqPhase, bool isBase)
         {
-            string text;
+            string channelConfig;
             int codeLevel = GetCodeLevel(symbolRate);
             string symbolRateStr = GetSymbolRateString(symbolRate);
 
 	        if (isBase)
 	        {
-		        text = "C" + codeLevel.ToString() + "(" + codeNumber.ToString() + ") " + symbolRateStr;
+		        channelConfig = "C" + codeLevel.ToString() + "(" + codeNumber.ToString() + ") " + symbolRateStr;
 	        }
 	        else
 	        {
 		        string iqStr = GetIqPhaseString(iqPhase);
-		        text = "C" + codeLevel.ToString() + "(" + codeNumber.ToString() + "):" + iqStr + " " + symbolRateStr;
+		        channelConfig = "C" + codeLevel.ToString() + "(" + codeNumber.ToString() + "):" + iqStr + " " + symbolRateStr;
 	        }
 
-	        return text;
+	        return channelConfig;
         }
 
         public static string GetIqPhaseString(DemodIqBranchType iqPhase)
