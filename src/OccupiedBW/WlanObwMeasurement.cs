@@ -38,14 +38,14 @@ namespace BriroDor.Measurements.OccupiedBW
             base.SetRadioStdDependentPresetValues(radioStdHash);
 
 			// get modal information/parameters from the radioStdHash
-			object obj;
-			obj = radioStdHash["OBW.Span"];
+			object presetValue;
+			presetValue = radioStdHash["OBW.Span"];
 			// A missing key keeps the base default. A value that is not a double throws
 			// InvalidCastException.
-			if (obj != null) Span.DefaultValue = (double)obj;
+			if (presetValue != null) Span.DefaultValue = (double)presetValue;
 
-			obj = radioStdHash["OBW.Limit"];
-			if (obj != null) m_OBWLimit.DefaultValue = (double)obj;
+			presetValue = radioStdHash["OBW.Limit"];
+			if (presetValue != null) m_OBWLimit.DefaultValue = (double)presetValue;
 		}
 
 		protected override void SetModeDependentDefaultValue()
