@@ -1414,9 +1414,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         /// </summary>
         protected override double ConvMarkerXSubCarrier(double markerPos)
         {
-            double num = markerPos;
-
-            return num;
+            return markerPos;
         }
 
         protected void updateAbsXPosFromFreqResp(int index)
@@ -1461,9 +1459,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
         private int ConvMarkerXFreqResp(Int32 markerPos)
         {
-            int trueMarkerPos = markerPos;
-
-            return trueMarkerPos;
+            return markerPos;
         }
 
         protected void updateAbsXPosFromEqImpl(int index)
@@ -1550,9 +1546,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
         private int ConvMarkerXEqImpl(int markerPos)
         {
-            int trueMarkerPos = markerPos;
-
-            return trueMarkerPos;
+            return markerPos;
         }
 
         public double GetMarkerSemSpectrum(int index)
@@ -1580,9 +1574,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
         private int ConvMarkerXSemSpectrum(int markerPos)
         {
-            int trueMarkerPos = markerPos;
-
-            return trueMarkerPos;
+            return markerPos;
         }
 
         protected void updateAbsXPosFromFlatness(int index)
@@ -1627,9 +1619,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
         private int ConvMarkerXFlatness(Int32 markerPos)
         {
-            int trueMarkerPos = markerPos;
-
-            return trueMarkerPos;
+            return markerPos;
         }
 
         protected override void DoRadioStdChanged()
@@ -1675,11 +1665,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
         /// </summary>
         protected double ConvMarkerXFreq(double freq)
         {
-            double markerPos = freq;
-
-            double num = Math.Round(markerPos);
-
-            return num;
+            return Math.Round(freq);
         }
 
         /// <summary>
