@@ -1196,9 +1196,7 @@ namespace BriroDor.Measurements.Misc
             // A direct cast is used here, so a missing platform database or key throws instead of
             // returning false.
             Hashtable PlatformDatabase = (Hashtable)data.SafeGet("PlatformDatabase");
-            bool retVal = (bool)PlatformDatabase["Protocol FrameAligned Event Available"];
-
-            return retVal;
+            return (bool)PlatformDatabase["Protocol FrameAligned Event Available"];
         }
 
         /// <summary>
@@ -1207,9 +1205,7 @@ namespace BriroDor.Measurements.Misc
         public static bool ProtocolChanDetEventAvail(IDataDictionary data)
         {
             Hashtable PlatformDatabase = (Hashtable)data.SafeGet("PlatformDatabase");
-            bool retVal = (bool)PlatformDatabase["Protocol ChanDetection Event Available"];
-
-            return retVal;
+            return (bool)PlatformDatabase["Protocol ChanDetection Event Available"];
         }
 
         /// <summary>
@@ -1218,9 +1214,7 @@ namespace BriroDor.Measurements.Misc
         public static bool ProtocolEventAvail(IDataDictionary data)
         {
             Hashtable PlatformDatabase = (Hashtable)data.SafeGet("PlatformDatabase");
-            bool retVal = (bool)PlatformDatabase["Protocol Event Available"];
-
-            return retVal;
+            return (bool)PlatformDatabase["Protocol Event Available"];
         }
 
 
@@ -1230,9 +1224,7 @@ namespace BriroDor.Measurements.Misc
         public static bool ExtTriggerPulseSetAvailable(IDataDictionary data)
         {
             Hashtable PlatformDatabase = (Hashtable)data.SafeGet("PlatformDatabase");
-            bool retVal = (bool)PlatformDatabase["External1 Trigger Pulse Set"];
-
-            return retVal;
+            return (bool)PlatformDatabase["External1 Trigger Pulse Set"];
         }
 
         /// <summary>
@@ -1245,8 +1237,7 @@ namespace BriroDor.Measurements.Misc
             if (InputOutputUtility.IsSteppedBucketsModeSupported(data)) { return false; }
 
             Hashtable PlatformDatabase = (Hashtable)data.SafeGet("PlatformDatabase");
-            bool retVal = (bool)PlatformDatabase["Trig Auto-Holdoff Available"];
-            return retVal;
+            return (bool)PlatformDatabase["Trig Auto-Holdoff Available"];
         }
 
 
@@ -1254,8 +1245,7 @@ namespace BriroDor.Measurements.Misc
         public static bool PeriodicTimerAvailable(IDataDictionary data)
         {
             Hashtable PlatformDatabase = (Hashtable)data.SafeGet("PlatformDatabase");
-            bool retVal = (bool)PlatformDatabase["Periodic Timer Available"];
-            return retVal;
+            return (bool)PlatformDatabase["Periodic Timer Available"];
         }
 
 
@@ -1295,8 +1285,7 @@ namespace BriroDor.Measurements.Misc
         public static bool ZeroSpanDelayCompAvailable(IDataDictionary data)
         {
             Hashtable PlatformDatabase = (Hashtable) data.SafeGet("PlatformDatabase");
-            bool retVal = (bool)PlatformDatabase["ZeroSpanAvailable"];
-            return retVal;
+            return (bool)PlatformDatabase["ZeroSpanAvailable"];
         }
 
         /// <summary>
@@ -1347,8 +1336,7 @@ namespace BriroDor.Measurements.Misc
             // name in {0} and the input name in {1}.
             string msg = ApplicationResourceHelper.GetMessage(CommonResources.TriggerNotAvailableOnRF)
                 ?? "{0} trigger is not available with {1} input";
-            string txt = string.Format(msg, triggerName, inputName);
-            return txt;
+            return string.Format(msg, triggerName, inputName);
         }
 
         /// <summary>
@@ -1361,8 +1349,7 @@ namespace BriroDor.Measurements.Misc
             string triggerName = BriroDor.Utils.EnumUtils.GetGuiName(ts) ?? ts.ToString();            
             string msg = ApplicationResourceHelper.GetMessage(CommonResources.TriggerNotAvailableWithWideband)
                 ?? "{0} trigger is not available with {1} input";
-            string txt = string.Format(msg, triggerName);
-            return txt;
+            return string.Format(msg, triggerName);
         }
 
         /// <summary>
