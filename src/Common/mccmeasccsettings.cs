@@ -23,8 +23,7 @@ namespace BriroDor.Measurements.Common
             {
                 // Reads the offset at _index on each access, so an index outside the array fails
                 // here and not at construction.
-                double var = _dic.SafeGet<Keysight.SA.Data.IFrequencyParameterArray>("ComponentCarrierFreqOffsetArray")[_index].Value;
-                return var;
+                return _dic.SafeGet<Keysight.SA.Data.IFrequencyParameterArray>("ComponentCarrierFreqOffsetArray")[_index].Value;
             }
         }
 
@@ -41,8 +40,7 @@ namespace BriroDor.Measurements.Common
         {
             get
             {
-                bool res = _dic.SafeGet<Keysight.SA.Data.IBooleanParameterArray>("MeasureCarrier")[_index].Value;
-                return res;
+                return _dic.SafeGet<Keysight.SA.Data.IBooleanParameterArray>("MeasureCarrier")[_index].Value;
             }
         }
     }
