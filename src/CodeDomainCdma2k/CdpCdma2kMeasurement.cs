@@ -1512,8 +1512,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
 		private bool IsBase()
 		{
 			RadioDevice radioDeviceValue = _radioDevice.Value;
-			bool returnBoolean = (radioDeviceValue == RadioDevice.BTS);
-			return returnBoolean;
+			return (radioDeviceValue == RadioDevice.BTS);
 		}
 
 
@@ -1639,14 +1638,12 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
 
 		private int MinSpreadingCodeLevel(bool isBase)
 		{
-			int result = isBase ? MIN_SPREADING_CODE_LEVEL_BS : MIN_SPREADING_CODE_LEVEL_MS;
-			return result;
+			return isBase ? MIN_SPREADING_CODE_LEVEL_BS : MIN_SPREADING_CODE_LEVEL_MS;
 		}
 
 		private int MaxSpreadingCodeLevel(bool isBase)
 		{
-			int result = isBase ? MAX_SPREADING_CODE_LEVEL_BS : MAX_SPREADING_CODE_LEVEL_MS;
-			return result;
+			return isBase ? MAX_SPREADING_CODE_LEVEL_BS : MAX_SPREADING_CODE_LEVEL_MS;
 		}
 
 		private NextBopSyncModeDownlinkType SyncTypeIdForMacDownlink(DemodSyncTypeBs syncType)
