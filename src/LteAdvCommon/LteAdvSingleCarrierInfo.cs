@@ -47,8 +47,7 @@ namespace BriroDor.Measurements.LteAdvCommon
         {
             get
             {
-                var freq = _carrierFreqOffset.Value;
-                return freq;
+                return _carrierFreqOffset.Value;
             }
         }
 
@@ -156,8 +155,7 @@ namespace BriroDor.Measurements.LteAdvCommon
                 // Reads the power-measurement parameter set for this carrier's Index; when that
                 // set is absent, 5 MHz is used instead.
                 var data = _dataDictionary.SafeGet<IDataDictionary>(LteAdvNameStrings.LteAdvPowerMeasParamSet[Index]);
-                var val = data != null ? data.SafeGet<IFrequencyParameter>(@"CHP Integration BW").Value : 5e6;
-                return val;
+                return data != null ? data.SafeGet<IFrequencyParameter>(@"CHP Integration BW").Value : 5e6;
             }
         }
 
@@ -177,8 +175,7 @@ namespace BriroDor.Measurements.LteAdvCommon
                 var data = _dataDictionary.SafeGet<IDataDictionary>(LteAdvNameStrings.LteAdvPowerMeasParamSet[Index]);
                 // The array is indexed by radio device (see GetDeviceArrayIndex); 4.515 MHz is the
                 // fallback when this carrier has no parameter set.
-                var val = data != null ? data.SafeGet<IFrequencyParameterArray>(@"SEM Integration BW")[GetDeviceArrayIndex(_dataDictionary)].Value : 4.515e6;
-                return val;
+                return data != null ? data.SafeGet<IFrequencyParameterArray>(@"SEM Integration BW")[GetDeviceArrayIndex(_dataDictionary)].Value : 4.515e6;
             }
         }
 
@@ -189,8 +186,7 @@ namespace BriroDor.Measurements.LteAdvCommon
         private static int GetDeviceArrayIndex(IDataDictionary data)
         {
             var radioDevice = data.SafeGet<IEnumParameter>(@"Radio Device");
-            var val = (RadioDevice)radioDevice.Value == RadioDevice.E2011A ? 0 : 1;
-            return val;
+            return (RadioDevice)radioDevice.Value == RadioDevice.E2011A ? 0 : 1;
         }
 
         public double ACPMeasNoiseBW
@@ -198,8 +194,7 @@ namespace BriroDor.Measurements.LteAdvCommon
             get
             {
                 var data = _dataDictionary.SafeGet<IDataDictionary>(LteAdvNameStrings.LteAdvPowerMeasParamSet[Index]);
-                var val = data != null ? data.SafeGet<IFrequencyParameterArray>(@"ACP Measurement Noise BW")[GetDeviceArrayIndex(_dataDictionary)].Value : 4.515e6;
-                return val;
+                return data != null ? data.SafeGet<IFrequencyParameterArray>(@"ACP Measurement Noise BW")[GetDeviceArrayIndex(_dataDictionary)].Value : 4.515e6;
             }
         }
 
@@ -420,8 +415,7 @@ namespace BriroDor.Measurements.LteAdvCommon
         {
             get
             {
-                var val = CarrierFrequency - Foffset_RAT;
-                return val;
+                return CarrierFrequency - Foffset_RAT;
             }
         }
 
@@ -429,8 +423,7 @@ namespace BriroDor.Measurements.LteAdvCommon
         {
             get
             {
-                var val = CarrierFrequency + Foffset_RAT;
-                return val;
+                return CarrierFrequency + Foffset_RAT;
             }
         }
 
@@ -438,8 +431,7 @@ namespace BriroDor.Measurements.LteAdvCommon
         {
             get
             {
-                var val = CarrierFrequency - ChannelSpacing / 2;
-                return val;
+                return CarrierFrequency - ChannelSpacing / 2;
             }
         }
 
@@ -447,8 +439,7 @@ namespace BriroDor.Measurements.LteAdvCommon
         {
             get
             {
-                var val = CarrierFrequency + ChannelSpacing / 2;
-                return val;
+                return CarrierFrequency + ChannelSpacing / 2;
             }
         }
 
@@ -456,32 +447,28 @@ namespace BriroDor.Measurements.LteAdvCommon
         {
             get
             {
-                var val = CarrierFrequency - ChpIntegBw / 2;
-                return val;
+                return CarrierFrequency - ChpIntegBw / 2;
             }
         }
         public double ChpIntegBandStopFrequency
         {
             get
             {
-                var val = CarrierFrequency + ChpIntegBw / 2;
-                return val;
+                return CarrierFrequency + ChpIntegBw / 2;
             }
         }
         public double SEMIntegBandStartFrequency
         {
             get
             {
-                var val = CarrierFrequency - SEM_IntegBW/ 2;
-                return val;
+                return CarrierFrequency - SEM_IntegBW/ 2;
             }
         }
         public double SEMIntegBandStopFrequency
         {
             get
             {
-                var val = CarrierFrequency + SEM_IntegBW / 2;
-                return val;
+                return CarrierFrequency + SEM_IntegBW / 2;
             }
         }
 
