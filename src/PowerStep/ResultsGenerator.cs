@@ -235,20 +235,20 @@ namespace BriroDor.Measurements.PowerStep
         {
             //Initialize the relative parameters
             m_traceArray = m_data.SafeGet<SAListParameterArray<double>>(NameStringTrace.TraceArray);
-            m_slotIndex = (IListParameter)m_data.SafeGet<IListParameter>("Slot Index");
-            m_slotAbsResults = (IListParameter)m_data.SafeGet<IListParameter>("Slot Abs Results");
-            m_slotDeltaResults = (IListParameter)m_data.SafeGet<IListParameter>("Slot Delta Results");
-            m_slotRelResults = (IListParameter)m_data.SafeGet<IListParameter>("Slot Rel Results");
-            m_prachPowerResults = (IListParameter)m_data.SafeGet<IListParameter>("PRACH Power Results");
-            m_slotPhaseDisconResults = (IListParameter)m_data.SafeGet<IListParameter>("Slot Phase Disconinuous Results");
-            m_slotPhaseErrResults = (IListParameter)m_data.SafeGet<IListParameter>("Slot Phase Error Results");
-            m_rmsEvmResults = (IListParameter)m_data.SafeGet<IListParameter>("RMS EVM Results");
-            m_rmsMagErrResults = (IListParameter)m_data.SafeGet<IListParameter>("RMS Magnitude Error Results");
-            m_rmsPhaseErrResults = (IListParameter)m_data.SafeGet<IListParameter>("RMS Phase Error Results");
-            m_iqOffsetResults = (IListParameter)m_data.SafeGet<IListParameter>("IQ Offset Results");
-            m_freqErrResults = (IListParameter)m_data.SafeGet<IListParameter>("Frequency Error Results");
-            m_activeChannelListResults = (IListParameter)m_data.SafeGet<IListParameter>("ActiveChannelListResults");
-            m_numOfActiveChannelsInEachSlot = (IListParameter)m_data.SafeGet<IListParameter>("NumOfActiveChannelsInEachSlot");
+            m_slotIndex = m_data.SafeGet<IListParameter>("Slot Index");
+            m_slotAbsResults = m_data.SafeGet<IListParameter>("Slot Abs Results");
+            m_slotDeltaResults = m_data.SafeGet<IListParameter>("Slot Delta Results");
+            m_slotRelResults = m_data.SafeGet<IListParameter>("Slot Rel Results");
+            m_prachPowerResults = m_data.SafeGet<IListParameter>("PRACH Power Results");
+            m_slotPhaseDisconResults = m_data.SafeGet<IListParameter>("Slot Phase Disconinuous Results");
+            m_slotPhaseErrResults = m_data.SafeGet<IListParameter>("Slot Phase Error Results");
+            m_rmsEvmResults = m_data.SafeGet<IListParameter>("RMS EVM Results");
+            m_rmsMagErrResults = m_data.SafeGet<IListParameter>("RMS Magnitude Error Results");
+            m_rmsPhaseErrResults = m_data.SafeGet<IListParameter>("RMS Phase Error Results");
+            m_iqOffsetResults = m_data.SafeGet<IListParameter>("IQ Offset Results");
+            m_freqErrResults = m_data.SafeGet<IListParameter>("Frequency Error Results");
+            m_activeChannelListResults = m_data.SafeGet<IListParameter>("ActiveChannelListResults");
+            m_numOfActiveChannelsInEachSlot = m_data.SafeGet<IListParameter>("NumOfActiveChannelsInEachSlot");
 
             m_device = (IEnumParameter<RadioDevice>)m_data["Radio Device"];
             m_measType = m_data.SafeGet<IEnumParameter>("Meas Type");
