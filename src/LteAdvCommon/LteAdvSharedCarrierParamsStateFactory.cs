@@ -67,10 +67,10 @@ public class LteAdvSharedCarrierParamsStateFactory : StateFactoryBase
         {
 			// The IF database is only loaded when BBIQ or external mixing is supported. Otherwise
 			// the baseband default stays 0 and aIfdb stays null.
-			aIfdb = (ActiveIFDatabase)data.SafeGet<ActiveIFDatabase>("ActiveIFDB");
+			aIfdb = data.SafeGet<ActiveIFDatabase>("ActiveIFDB");
 		}
 
-		m_platform = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+		m_platform = data.SafeGet<Hashtable>("PlatformDatabase");
 
 		double freqMin = (double)m_platform["FreqMin"];
 		double freqMax = (double)m_platform["FreqMax"];
