@@ -44,7 +44,7 @@ namespace BriroDor.Measurements.Common
             acqConfig.AcquisitionPoints = 0;
             acqConfig.AcquisitionTime = _demodSettings.SearchLength;
 
-            Hashtable pdb = (Hashtable)_data.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable pdb = _data.SafeGet<Hashtable>("PlatformDatabase");
             ILoMapping loMapping = pdb["LOMapping"] as ILoMapping;
             BriroDor.Utils.AssertUtil.DebugAssert("LO Map", loMapping != null);
             IIntParameter phaseNoiseOpt = _data.SafeGet<IIntParameter>("Phase Noise Opt");
