@@ -81,7 +81,7 @@ namespace BriroDor.Measurements.CombinedWcdma
             // Each selected result before this one occupies one slot in the block, so the offset
             // is the count of earlier selections.
             for (int i = 0; i < m_resultIndex; i++) {
-                if ((bool)selectionArray[i].Value) {
+                if (selectionArray[i].Value) {
                     index += 1;
                 }
             }
