@@ -1432,13 +1432,13 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
                     // A delta marker's value is relative, so the reference marker's value is added
                     // to get the absolute subcarrier before the position is set.
-                    absXPos = (double)ConvMarkerXSymbol(i + j);
+                    absXPos = ConvMarkerXSymbol(i + j);
 
                     SetMarkerAbsXPosition(index, absXPos);
                 }
                 else
                 {
-                    absXPos = (double)ConvMarkerXSymbol(i);
+                    absXPos = ConvMarkerXSymbol(i);
 
                     SetMarkerAbsXPosition(index, absXPos);
                 }
@@ -1592,13 +1592,13 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
                     // Flatness positions are subcarrier indices and follow the same rule as the
                     // frequency response: a delta marker adds the reference marker's value.
-                    absXPos = (double)ConvMarkerXSymbol(i + j);
+                    absXPos = ConvMarkerXSymbol(i + j);
 
                     SetMarkerAbsXPosition(index, absXPos);
                 }
                 else
                 {
-                    absXPos = (double)ConvMarkerXSymbol(i);
+                    absXPos = ConvMarkerXSymbol(i);
 
                     SetMarkerAbsXPosition(index, absXPos);
                 }
