@@ -2599,7 +2599,7 @@ namespace BriroDor.Measurements.WlanEvmMimo
             {
                 // The rearranged table has 20 values per user, filled from the measured six-value
                 // layout.
-                int localParaUserInfo = 20;
+                int localParaUserInfo = USERINFO_PARAMETERS;
 
                 if (m_ofdm11acUserInfoV.Value.Length >= 6)
                 {
@@ -2637,17 +2637,17 @@ namespace BriroDor.Measurements.WlanEvmMimo
 
                             // Fields that 11ac does not provide are marked invalid instead of
                             // being left at zero.
-                            newUserinfoArray[i * 20] = InvalidData; // User position
-                            newUserinfoArray[i * 20 + 2] = InvalidData; // RU Index
-                            newUserinfoArray[i * 20 + 5] = InvalidData; // Signaling DCM
-                            newUserinfoArray[i * 20 + 6] = InvalidData; // RU Size
-                            newUserinfoArray[i * 20 + 7] = InvalidData; // Mid preample RU
-                            newUserinfoArray[i * 20 + 14] = InvalidData; // Amplitude info.
-                            newUserinfoArray[i * 20 + 8] = InvalidData; // Channel estimation phase difference.max
-                            newUserinfoArray[i * 20 + 9] = InvalidData; // Channel estimation phase difference.min
-                            newUserinfoArray[i * 20 + 15] = InvalidData; // Channel estimation amplitude difference.max
-                            newUserinfoArray[i * 20 + 16] = InvalidData; // Channel estimation amplitude difference.min
-                            newUserinfoArray[i * 20 + 17] = InvalidData; // SNR dB equalized symbols
+                            newUserinfoArray[i * USERINFO_PARAMETERS] = InvalidData; // User position
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 2] = InvalidData; // RU Index
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 5] = InvalidData; // Signaling DCM
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 6] = InvalidData; // RU Size
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 7] = InvalidData; // Mid preample RU
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 14] = InvalidData; // Amplitude info.
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 8] = InvalidData; // Channel estimation phase difference.max
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 9] = InvalidData; // Channel estimation phase difference.min
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 15] = InvalidData; // Channel estimation amplitude difference.max
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 16] = InvalidData; // Channel estimation amplitude difference.min
+                            newUserinfoArray[i * USERINFO_PARAMETERS + 17] = InvalidData; // SNR dB equalized symbols
 
                         }
                     }
