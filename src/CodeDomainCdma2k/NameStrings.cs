@@ -490,9 +490,9 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
                     int maxCaptureInterval = (int)(CalculateUtil.GetAdjustedCaptureInterval(_application.CaptureBuffer.Length / 2, _sampleRate.Value) * 1000 / 1.25); //1.25MS as max capture interval
                     // The cap of 32 matches _maxCaptureIntervalNonLocalSource, so a local source
                     // can never allow more than a non-local one.
-                    if (maxCaptureInterval > 32)
+                    if (maxCaptureInterval > _maxCaptureIntervalNonLocalSource)
                     {
-                        maxCaptureInterval = 32;
+                        maxCaptureInterval = _maxCaptureIntervalNonLocalSource;
                     }
                     // The value is lowered before MaxValue shrinks, so it never sits above the new
                     // maximum.
