@@ -13,8 +13,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
         /// </summary>
         public static int GetBaseCodeLength(RadioDevice deviceSelection)
         {
-            int baseCodeLength = deviceSelection == RadioDevice.Uplink ? BASE_CODE_LENGTH_UPLINK : BASE_CODE_LENGTH_DOWNLINK;
-            return baseCodeLength;
+            return deviceSelection == RadioDevice.Uplink ? BASE_CODE_LENGTH_UPLINK : BASE_CODE_LENGTH_DOWNLINK;
         }
 
         /// <summary>
