@@ -22,12 +22,12 @@ namespace BriroDor.Measurements.Misc
       m_mac.ElectricalAttenuationBypass = Extract<bool>("Electrical Atten Bypass", true);
 
       // SafeGet result is read directly, so the "Internal Preamp" entry is expected to exist.
-      var phf = m_state.SafeGet<IBooleanParameter>("Internal Preamp");
-      if (phf.Value)
+      var internalPreamp = m_state.SafeGet<IBooleanParameter>("Internal Preamp");
+      if (internalPreamp.Value)
       {
-        var pbv = m_state.SafeGet<IEnumParameter>("Internal Preamp Band");
+        var preampBand = m_state.SafeGet<IEnumParameter>("Internal Preamp Band");
         // Any band other than Low maps to High.
-        m_mac.PreAmpMode = pbv.Value.Equals(Types.PreampBand.Low) ? PhysicsEnums.PreAmpMode.Low : PhysicsEnums.PreAmpMode.High;
+        m_mac.PreAmpMode = preampBand.Value.Equals(Types.PreampBand.Low) ? PhysicsEnums.PreAmpMode.Low : PhysicsEnums.PreAmpMode.High;
       }
       else
       {
