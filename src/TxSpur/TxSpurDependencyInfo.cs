@@ -511,7 +511,7 @@ namespace BriroDor.Measurements.TxSpur
 		}
 		private bool CfIsInsideBand(double minFreq, double maxFreq)
 		{
-			bool brc = true;
+			bool isInsideBand = true;
 
             if ((_spurParameters.CenterFrequency.Value > maxFreq) || (_spurParameters.CenterFrequency.Value < minFreq))
 			{
@@ -522,9 +522,9 @@ namespace BriroDor.Measurements.TxSpur
 						CommonResources.CenterFreqOutsideTxBand);
 				}
 				InitializeParams();
-				brc = false;
+				isInsideBand = false;
 			}
-			return brc;
+			return isInsideBand;
 		}
 		private bool IsCorrectChannel()
 		{
