@@ -145,8 +145,8 @@ namespace BriroDor.Measurements.OccupiedBW
 		protected override void CreateTriggerParams(StateFactoryManager factoryManager)
 		{
 			// A missing or non-boolean LOCanSweep entry throws at this cast.
-			bool synChClo = (bool)m_platformDB["LOCanSweep"];
-			if(synChClo == false)
+			bool loCanSweep = (bool)m_platformDB["LOCanSweep"];
+			if(loCanSweep == false)
 			{
 				// This is a case of Tunable CLO
 				factoryManager.Add(new TriggerParamFactory(
@@ -176,7 +176,7 @@ namespace BriroDor.Measurements.OccupiedBW
 			// parameters those factories create.
 			if ((productFamily == ProductFamilyEnum.NX90xxx) || (productFamily == ProductFamilyEnum.P90xxx))
 			{
-				if(synChClo == false)
+				if(loCanSweep == false)
 				{
 					// Trigger hold off type is 2u for tunable CLO
 					IEnumParameter trigHoldOffTypeParam = _dataDictionary.SafeGet<IEnumParameter>("Trigger Holdoff Type");
@@ -202,11 +202,11 @@ namespace BriroDor.Measurements.OccupiedBW
 
 			ISystemApplication systemApplication = InstrumentServiceProvider.GetService<ISystemApplication>();
 			ProductFamilyEnum productFamily = systemApplication.ProductFamily;
-			bool synChClo = (bool)m_platformDB["LOCanSweep"];
+			bool loCanSweep = (bool)m_platformDB["LOCanSweep"];
 
 			if ((productFamily == ProductFamilyEnum.NX90xxx) || (productFamily == ProductFamilyEnum.P90xxx))
 			{
-				if(synChClo == false)
+				if(loCanSweep == false)
 				{
 					// Setting default so that Status registry can touch these parameters properly
 					ITimeParameter gateDelayParam = DataDictionary.SafeGet<ITimeParameter>("GateDelay");
