@@ -27,14 +27,14 @@ namespace BriroDor.Measurements.LteAdvCommon
             // leave no gaps; for example with carriers 0 and 2 measured, they get 1 and 2 and the
             // error status gets 3.
             int icc = 1;
-            string sarg = string.Empty;
+            string keySuffix = string.Empty;
             // Carrier 0 reads the unsuffixed key; carrier n reads the key with n appended, so
             // carrier 2 reads SCALAR_RESULTS followed by "2".
             for (int ia = 0; ia < nCarriers; ia++)
             {
                 if (ia != 0)
                 {
-                    sarg = ia.ToString();
+                    keySuffix = ia.ToString();
                 }
 
                 // measureCarrier must hold at least nCarriers entries or this index goes out of
@@ -43,7 +43,7 @@ namespace BriroDor.Measurements.LteAdvCommon
                 {
                     base.AddMeasResult(
                         icc++, _dataDictionary.SafeGet<Keysight.SA.Data.IListParameter>(
-                            ProfileKeys.lteFddEvmKeys.SCALAR_RESULTS + sarg).Value);
+                            ProfileKeys.lteFddEvmKeys.SCALAR_RESULTS + keySuffix).Value);
                 }
             }
             // Error status always comes after the carrier results, even when no carrier is
