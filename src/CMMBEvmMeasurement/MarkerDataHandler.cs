@@ -80,8 +80,8 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
         {
             var Tracemarker = MarkerTraceDataArray[(int)markerIndex] as IEnumParameter;
             var Markertrace = (MarkerTrace)Tracemarker.Value;
-            var CF = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
-            int mode = (int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Mode")).Value;
+            var CF = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
+            int mode = (int)_dataDictionary.SafeGet<IEnumParameter>("Mode").Value;
             int carFreqIndex = 0;
             double spacing = 0;
             if (mode == 4096)
@@ -108,13 +108,13 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                     break;
                 case MarkerTrace.MERVsCarr:
                     x = xIndex - carFreqIndex;
-                    if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+                    if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
                     {
                         x = CF + (x * spacing);
                     }
                     break;
                 case MarkerTrace.AmpVsTime:
-                    if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+                    if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
                     {
                         // The integer division mode/2 sets bin zero at the center. For example,
                         // with mode 4096, bin 2048 maps to 0 and bin 2049 maps to 100e-9.
@@ -134,8 +134,8 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
         public void updateMERXArrayFromXcaleType(int index)
         {
             ((IDataObject)MarkerXDataArray[index]).DataTouched -= new EventHandler(MarkerXDataTouchedOrChanged);
-            var CF = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
-            int mode = (int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Mode")).Value;
+            var CF = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
+            int mode = (int)_dataDictionary.SafeGet<IEnumParameter>("Mode").Value;
             double spacing;
             if (mode == 4096)
                 spacing = 2442.1326397919374;
@@ -146,7 +146,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             // Carrier scale: turns a frequency back into a whole offset from the center carrier.
             // For example, CF + 3*spacing becomes 3. Otherwise the offset is turned into CF +
             // offset*spacing. The value must still be in the previous unit when this runs.
-            if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Carrier))
+            if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Carrier))
             {
                 ((IParameter<double>)MarkerXDataArray[index]).Value = (int)Math.Round((((IParameter<double>)MarkerXDataArray[index]).Value - CF) / spacing);
             }
@@ -164,7 +164,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             // Converts the stored value between the time axis and the distance axis by a factor of
             // 3e8, in place. The result depends on the value still being in the other unit, so
             // call this once per scale switch.
-            if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+            if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
             {
                 ((IParameter<double>)MarkerXDataArray[index]).Value = ((IParameter<double>)MarkerXDataArray[index]).Value / 3e8;
 
@@ -185,8 +185,8 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
         {
             var Tracemarker = MarkerTraceDataArray[(int)index] as IEnumParameter;
             var Markertrace = (MarkerTrace)Tracemarker.Value;
-            var CF = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
-            int mode = (int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Mode")).Value;
+            var CF = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
+            int mode = (int)_dataDictionary.SafeGet<IEnumParameter>("Mode").Value;
             int carFreqIndex = 0;
             double spacing = 0;
             if (mode == 4096)
@@ -210,7 +210,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                     if ((MarkerTrace)((IDataObject)MarkerTraceDataArray[index]).PreviousValue == MarkerTrace.AmpVsTime)
                     {
                         int xIndex = 0;
-                        if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+                        if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
                         {
                             xIndex = (int)Math.Round(((IParameter<double>)MarkerXDataArray[index]).Value / xDeltaStep);
                             ((IParameter<double>)MarkerXDataArray[index]).Value = xIndex;
@@ -233,7 +233,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                         // Coming from MER in frequency scale, the value is converted back to a
                         // carrier offset. Carrier-scale MER values are already offsets and are
                         // left as they are.
-                        if ( ((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+                        if ( ((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
                         {
                             ((IParameter<double>)MarkerXDataArray[index]).Value = (int)Math.Round((((IParameter<double>)MarkerXDataArray[index]).Value - CF) / spacing);
                         }
@@ -248,7 +248,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                     if ((MarkerTrace)((IDataObject)MarkerTraceDataArray[index]).PreviousValue == MarkerTrace.AmpVsTime)
                     {
                         int xIndex = 0;
-                        if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+                        if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
                         {
                             xIndex = (int)Math.Round(((IParameter<double>)MarkerXDataArray[index]).Value / xDeltaStep);
                             
@@ -264,7 +264,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                         }
                         // The value is stored as an offset first, so the subcarrier index above is
                         // computed from the offset before the frequency conversion.
-                        if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+                        if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
                         {
                             ((IParameter<double>)MarkerXDataArray[index]).Value = CF + (((IParameter<double>)MarkerXDataArray[index]).Value * spacing);
                         }
@@ -272,7 +272,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                     }
                     else if ((MarkerTrace)((IDataObject)MarkerTraceDataArray[index]).PreviousValue != MarkerTrace.MERVsCarr)
                     {
-                        if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+                        if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
                         {
                             ((IParameter<double>)MarkerXDataArray[index]).Value = CF + (((IParameter<double>)MarkerXDataArray[index]).Value * spacing);
                         }
@@ -285,7 +285,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                         int xIndex;
                         // Only a MER marker in frequency scale holds a frequency. All other
                         // sources hold an offset, which is truncated to a whole bin.
-                        if ((MarkerTrace)((IDataObject)MarkerTraceDataArray[index]).PreviousValue == MarkerTrace.MERVsCarr && ((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+                        if ((MarkerTrace)((IDataObject)MarkerTraceDataArray[index]).PreviousValue == MarkerTrace.MERVsCarr && ((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
                         {
                             xIndex = (int)Math.Round((((IParameter<double>)MarkerXDataArray[index]).Value - CF) / spacing);
                         }
@@ -293,7 +293,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                         {
                             xIndex = (int)((IParameter<double>)MarkerXDataArray[index]).Value;
                         }
-                        ((IParameter<double>)MarkerXDataArray[index]).Value = (int)xIndex * xDeltaStep * (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time) ? 1 : 3e8);
+                        ((IParameter<double>)MarkerXDataArray[index]).Value = (int)xIndex * xDeltaStep * (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time) ? 1 : 3e8);
                         if (subcarrUpdateFlag)
                         {
                             ((IParameter<int>)m_markerXSubCarrierArray[index]).Value = (int)xIndex + (mode / 2);
@@ -315,8 +315,8 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
 
             var Tracemarker = MarkerTraceDataArray[(int)index] as IEnumParameter;
             var Markertrace = (MarkerTrace)Tracemarker.Value;
-            var CF = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
-            int mode = (int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Mode")).Value;
+            var CF = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
+            int mode = (int)_dataDictionary.SafeGet<IEnumParameter>("Mode").Value;
             int carFreqIndex = 0;
             if (mode == 4096)
             {
@@ -327,7 +327,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                 carFreqIndex = 341;
             }
           
-            if ((MarkerTrace)((IDataObject)MarkerTraceDataArray[index]).Value == MarkerTrace.MERVsCarr && ((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+            if ((MarkerTrace)((IDataObject)MarkerTraceDataArray[index]).Value == MarkerTrace.MERVsCarr && ((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
             {
                 ((IParameter<double>)MarkerXDataArray[index]).Value = CF;
                 
@@ -354,8 +354,8 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
         /// </summary>
         private double TraceIndexFromAbsX(MarkerTrace trace, double absX)
         {
-            int mode = (int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Mode")).Value;
-            var CF = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
+            int mode = (int)_dataDictionary.SafeGet<IEnumParameter>("Mode").Value;
+            var CF = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
             int carFreqIndex = 0;
             double spacing = 0;
             if (mode == 4096)
@@ -381,7 +381,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                     x = absX + carFreqIndex;
                     break;
                 case MarkerTrace.MERVsCarr:
-                    if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+                    if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
                     {
                         // The frequency is snapped to the nearest carrier before adding
                         // carFreqIndex. For example, CF + 2.6*spacing gives bin carFreqIndex + 3.
@@ -390,7 +390,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                     x = absX + carFreqIndex;
                     break;
                 case MarkerTrace.AmpVsTime:
-                    if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+                    if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
                     {
                         x = (mode / 2 + Math.Round(absX / xDeltaStep));
                     }
@@ -416,7 +416,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             switch (Markertrace)
             {
                 case MarkerTrace.MERVsCarr:
-                    if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Carrier))
+                    if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Carrier))
                     {
                         step = 500;
                     }
@@ -444,7 +444,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             int marIndex = SelectedMarker.Value - 1;//base 0
             var Tracemarker = MarkerTraceDataArray[(int)marIndex] as IEnumParameter;
             var Markertrace = (MarkerTrace)Tracemarker.Value;
-            int mode = (int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Mode")).Value;
+            int mode = (int)_dataDictionary.SafeGet<IEnumParameter>("Mode").Value;
             double spacing;
             if (mode == 4096)
                 spacing = 2442.1326397919374;
@@ -454,7 +454,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             switch (Markertrace)
             {
                 case MarkerTrace.MERVsCarr:
-                    if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Carrier))
+                    if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Carrier))
                     {
                         rpgstep = 1;
                     }
@@ -464,7 +464,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                     }
                     break;
                 case MarkerTrace.AmpVsTime:
-                    if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+                    if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
                     {
                         rpgstep = xDeltaStep;
                     }
@@ -494,7 +494,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             var measReadFectOutput = _dataDictionary.SafeGet<SAListParameterArray<float>>("MeasReadFetch");
             var pre_eq_Const_I_Q_in_db = measReadFectOutput[(int)FetchType.ConstIQdB];  // Preqse IQ
             SAListParameter<float> rawMerData;
-            if (((ScaleType)(((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("YScaleType")).Value)).Equals(ScaleType.MER))
+            if (((ScaleType)(_dataDictionary.SafeGet<IEnumParameter>("YScaleType").Value)).Equals(ScaleType.MER))
             {
                 rawMerData = measReadFectOutput[(int)FetchType.MERVsCarr]; 
             }
@@ -855,8 +855,8 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
             double peakYIndex2 = GetPeakIndex(markPos, searchMode, result);
             if (!((IEnumParameter)MarkerTypeDataArray[markrNum - 1]).Value.Equals((object)MarkerType.Delta))
                 ((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = MarkerAbsXFromXIndex(markrNum - 1, peakYIndex2);
-            int mode = (int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Mode")).Value;
-            var CF = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
+            int mode = (int)_dataDictionary.SafeGet<IEnumParameter>("Mode").Value;
+            var CF = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
             int carFreqIndex = 0;
             double spacing = 0;
             if (mode == 4096)
@@ -880,7 +880,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                         if (((IEnumParameter)MarkerTypeDataArray[markrNum - 1]).Value.Equals((object)MarkerType.Delta))
                         {
                             int refMarkNum = this.GetMarkerReference(markrNum - 1);
-                            if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Carrier))
+                            if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Carrier))
                             {
                                 ((IParameter<double>)MarkerXDataArray[markrNum - 1]).Value = peakYIndex2 - carFreqIndex - ((IParameter<double>)MarkerAbsXArray[refMarkNum - 1]).Value;
 
@@ -912,7 +912,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                         if (((IEnumParameter)MarkerTypeDataArray[markrNum - 1]).Value.Equals((object)MarkerType.Delta))
                         {
                             int refMarkNum = this.GetMarkerReference(markrNum - 1);
-                            if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+                            if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
                             {
                                 // The time axis is centered at mode/2 with xDeltaStep per bin. For
                                 // example, with mode 4096 and peak 2058, x = 10 * 100e-9 = 1e-6.
@@ -947,7 +947,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
                     fetch = (int)FetchType.ConstIQdB;
                     break;
                 case (int)MarkerTrace.MERVsCarr:
-                    if (((ScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("YScaleType")).Value).Equals(ScaleType.MER))
+                    if (((ScaleType)_dataDictionary.SafeGet<IEnumParameter>("YScaleType").Value).Equals(ScaleType.MER))
                     {
                         fetch = (int)FetchType.MERVsCarr;
                     }
@@ -1134,8 +1134,8 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
 
             int traceInt = this.GetMarkerTrace(index);
             var tracetype = (MarkerTrace)traceInt;
-            int mode = (int)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("Mode")).Value;
-            var CF = ((IFrequencyParameter)_dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency")).Value;
+            int mode = (int)_dataDictionary.SafeGet<IEnumParameter>("Mode").Value;
+            var CF = _dataDictionary.SafeGet<IFrequencyParameter>("Center Frequency").Value;
             int carFreqIndex = 0;
             double spacing = 0;
             if (mode == 4096)
@@ -1161,7 +1161,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
 
                     break;
                 case MarkerTrace.MERVsCarr:
-                    if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+                    if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
                     {
                         // Rounded to the nearest carrier. For example, (xval − CF)/spacing = −1.4
                         // gives −1.
@@ -1171,7 +1171,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
 
                     break;
                 case MarkerTrace.AmpVsTime:
-                    if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+                    if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
                     {
                         ((IParameter<int>)m_markerXSubCarrierArray[index]).Value = (mode / 2) + (int)System.Math.Round((xval / xDeltaStep), 0);
                     }
@@ -1203,7 +1203,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
 
                                 break;
                             case MarkerTrace.MERVsCarr:
-                                if (((XScaleType)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleType")).Value).Equals(XScaleType.Freq))
+                                if (((XScaleType)_dataDictionary.SafeGet<IEnumParameter>("XScaleType").Value).Equals(XScaleType.Freq))
                                 {
                                     xval = (int)System.Math.Round((xval - CF) / spacing, 0);
 
@@ -1212,7 +1212,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
 
                                 break;
                             case MarkerTrace.AmpVsTime:
-                                if (((XScaleTypeForCIR)((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView")).Value).Equals(XScaleTypeForCIR.Time))
+                                if (((XScaleTypeForCIR)_dataDictionary.SafeGet<IEnumParameter>("XScaleTypeForCirView").Value).Equals(XScaleTypeForCIR.Time))
                                 {
                                     ((IParameter<int>)m_markerXSubCarrierArray[i]).Value = (mode / 2) + (int)System.Math.Round((xval / xDeltaStep), 0);
                                 }
