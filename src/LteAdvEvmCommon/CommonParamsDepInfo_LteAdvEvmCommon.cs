@@ -425,7 +425,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
     public class NCarrierFreqOffsetAutoCalcDepInfo : DataObjDepInfo
     {
         public NCarrierFreqOffsetAutoCalcDepInfo(IDataDictionary dict, string suffixStr)
-            : base((IBooleanParameter)dict.SafeGet<IBooleanParameter>("DemodNBIoT_CarrierFreqOffset_AutoCalc"), dict, null, "NCarrierFreqOffsetAutoCalcDepInfo"+suffixStr)
+            : base(dict.SafeGet<IBooleanParameter>("DemodNBIoT_CarrierFreqOffset_AutoCalc"), dict, null, "NCarrierFreqOffsetAutoCalcDepInfo"+suffixStr)
         { 
         
         }
@@ -500,7 +500,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
     public class NPrachNumSubcarriersDepInfo : DataObjDepInfo
     {
         public NPrachNumSubcarriersDepInfo(IDataDictionary dict, string suffixStr)
-            : base((IEnumParameter)dict.SafeGet<IEnumParameter>("DemodNBIoT_PRACH_Number_Subcarriers"), dict, null, "NPRACHNumSubcarriersDepInfo" + suffixStr)
+            : base(dict.SafeGet<IEnumParameter>("DemodNBIoT_PRACH_Number_Subcarriers"), dict, null, "NPRACHNumSubcarriersDepInfo" + suffixStr)
         {
 
         }
@@ -523,7 +523,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
     public class NPrachSubcarrierOffsetDepInfo : DataObjDepInfo
     {
         public NPrachSubcarrierOffsetDepInfo(IDataDictionary dict, string suffixStr)
-            : base((IEnumParameter)dict.SafeGet<IEnumParameter>("DemodNBIoT_PRACH_Subcarrier_Offset"), dict, null, "NPRACHSubcarrierOffsetDepInfo" + suffixStr)
+            : base(dict.SafeGet<IEnumParameter>("DemodNBIoT_PRACH_Subcarrier_Offset"), dict, null, "NPRACHSubcarrierOffsetDepInfo" + suffixStr)
         {
 
         }
@@ -546,7 +546,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
     public class NAutoPuschActiveDepInfoDepInfo : DataObjDepInfo
     {
         public NAutoPuschActiveDepInfoDepInfo(IDataDictionary dict, string suffixStr)
-            : base((IBooleanParameter)dict.SafeGet<IBooleanParameter>("DemodNBIoT_UL_U1_PUSCH_Active"), dict, null, "NAutoPuschActiveDepInfo"+suffixStr)
+            : base(dict.SafeGet<IBooleanParameter>("DemodNBIoT_UL_U1_PUSCH_Active"), dict, null, "NAutoPuschActiveDepInfo"+suffixStr)
         { 
         }
     }
