@@ -144,7 +144,7 @@ namespace BriroDor.Measurements.MsrCevm
 
             //LO mode
             var pNODatarow = ((ILoMapping)platformDatabase["LOMapping"]).Mapping(
-                ((IIntParameter)wcdmaFplDic.SafeGet<IIntParameter>("Phase Noise Opt")).Value,
+                wcdmaFplDic.SafeGet<IIntParameter>("Phase Noise Opt").Value,
                 AcquisitionTech.WCDMA, 0.0, double.NaN);
             LOMode lOMode = MacEnumConverter.ToMacEnum(pNODatarow);
 
