@@ -123,7 +123,7 @@ namespace BriroDor.Measurements.Rtsa
         private delegate ListValue DensityQueryCallbackDelegate();
         private ListValue DensityQueryCallback()
         {
-            RtsaResults results = (RtsaResults)m_meas.DataDictionary.SafeGet<RtsaResults>("RtsaResults");
+            RtsaResults results = m_meas.DataDictionary.SafeGet<RtsaResults>("RtsaResults");
             // The copy is made under the results lock so the query sees one consistent map and not
             // a histogram being rewritten mid-copy.
             lock (results.Syncroot)
