@@ -31,7 +31,7 @@ namespace BriroDor.Measurements.Rtsa
 
             // The entry may be absent, in which case wideband duplex stays off and disabled.
             if (_pdb.Contains("WBDIFDuplex"))
-                wbDifEnabled = (bool)_pdb.SafeGet<bool>("WBDIFDuplex");
+                wbDifEnabled = _pdb.SafeGet<bool>("WBDIFDuplex");
 
             _useWbDifDuplex = new BooleanParameter();
             _useWbDifDuplex.Key = "UseWBDIFDuplex";  // We take it out of the data dictionary label.
