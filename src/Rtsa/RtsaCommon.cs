@@ -487,7 +487,7 @@ namespace BriroDor.Measurements.Rtsa
         {
             if (selectedTrace == null)
             {
-                selectedTrace = (IIntParameter)data.SafeGet<IIntParameter>("SelectedTrace");
+                selectedTrace = data.SafeGet<IIntParameter>("SelectedTrace");
             }
             var markerTraceNumParams = data.SafeGet<IIntParameterArray>("MarkerTraceNum");
             var markerStateParams = data.SafeGet<IBooleanParameterArray>("MarkerState");
