@@ -37,9 +37,9 @@ namespace BriroDor.Measurements.Rtsa
             : base(dict.SafeGet<IParameter>(triggerDelayName), dict, s_superiors, triggerDelayName)
         {
             m_delay = (ITimeParameter)_externalObj;
-            m_acqTime = (ITimeParameter)dict.SafeGet<ITimeParameter>(acqTimeName);
-            m_trigger = (IEnumParameter)dict.SafeGet<IEnumParameter>("TriggerSource");
-            m_genericDelay = (ITimeParameter)dict.SafeGet<ITimeParameter>("Trigger Delay");
+            m_acqTime = dict.SafeGet<ITimeParameter>(acqTimeName);
+            m_trigger = dict.SafeGet<IEnumParameter>("TriggerSource");
+            m_genericDelay = dict.SafeGet<ITimeParameter>("Trigger Delay");
             m_trigDelayUpdate = _data.SafeGet<IEnumParameter>(trigDelayUpdateName);
             m_triggerSource = triggerSource;
         }
