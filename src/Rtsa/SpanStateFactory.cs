@@ -25,7 +25,7 @@ namespace BriroDor.Measurements.Rtsa
         public SpanStateFactory(BriroDor.InstInterfaces.IDataDictionary data)
             : base("SpanStateFactory")
         {
-            _pdb = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            _pdb = data.SafeGet<Hashtable>("PlatformDatabase");
             
             // Span limits and default are read with direct casts; a missing SpanMax, SpanMin or
             // SpanDefault key throws here.
@@ -35,7 +35,7 @@ namespace BriroDor.Measurements.Rtsa
             bool wbDifEnabled = false;
 
             if (_pdb.Contains("WBDIFDuplex"))
-                wbDifEnabled = (bool)_pdb.SafeGet<bool>("WBDIFDuplex");
+                wbDifEnabled = _pdb.SafeGet<bool>("WBDIFDuplex");
             
             // Define the item's and labels
             _span = new FrequencyParameter();
