@@ -1533,7 +1533,7 @@ namespace BriroDor.Measurements.Cdma2kRho {
             // number.
             for (int i = 0; i < MARKER_NUM; i++) {
                 double step;
-                //#77421, 5887-71954, fix CDP(Mobile) marker x offset should be .5, BTS should be 1
+                //fix CDP(Mobile) marker x offset should be .5, BTS should be 1
                 if ((MarkerTrace)this.m_markerTrace[i].Value == MarkerTrace.Cdp && m_radioDevice.Value == RadioDevice.MS) {
                     step = 0.5;
                 }
