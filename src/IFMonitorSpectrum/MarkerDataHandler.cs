@@ -338,7 +338,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
         }
 
         /// <summary>
-        /// SA-14302 Marker to CF is required in Monitor Spectrum
+        /// Marker to CF is required in Monitor Spectrum
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="args"></param>
@@ -352,7 +352,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
         }
 
         /// <summary>
-        /// SA-13513 Need to change the logic when marker is added and changed in EMI_applications
+        /// Need to change the logic when marker is added and changed in EMI_applications
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="args"></param>
