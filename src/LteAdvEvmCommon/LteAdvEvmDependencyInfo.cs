@@ -18,7 +18,7 @@ using BriroDor.Application;
 
 namespace BriroDor.Measurements.LteAdvEvmCommon
 {
-    public class BerDecoderEnableDepInfo : DataObjDepInfo // mScppIs374, MTLTEANLZ-1159
+    public class BerDecoderEnableDepInfo : DataObjDepInfo
     {
         public BerDecoderEnableDepInfo(IDataDictionary data, string key)
             : base(data.SafeGet<IParameter>(key), data)
@@ -109,7 +109,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
             {
                 // Forced on only on the step up from one carrier; later changes between
                 // multi-carrier counts (for example 2 to 3) leave the user's choice alone.
-                if (NumCC.PreviousValue == 1)  // mScpp:1034 - enable the MC Filter when change from 1 to more number
+                if (NumCC.PreviousValue == 1)  // enable the MC Filter when change from 1 to more number
                 {
                     IBooleanParameter mcFilter = (IBooleanParameter)_data.SafeGet<DataDictionary>(LteAdvEvmNameStrings.LteAdvParamSet[m_ccIndex])
                                                         .SafeGet<IBooleanParameter>(NameStringApp.DemodLTEUseMulticarrierFilter);
@@ -133,7 +133,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
             // carriers to one, so a user who later re-enables it at one carrier is not overridden
             // again.
             if (NumCC.PreviousValue > 1 && m_ccIndex == 0 && !isInband
-                && mcFilterCC0.Value) // mScpp:1034 - switch to 1CC from more and the selected carrier type is inter-band
+                && mcFilterCC0.Value) // switch to 1CC from more and the selected carrier type is inter-band
             {
                 mcFilterCC0.Value = false;// disable MC Filter for CC0.
                 PostMCFilterMessage(); // post Advisory info
