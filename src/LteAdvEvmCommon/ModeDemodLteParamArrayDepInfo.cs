@@ -698,7 +698,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
             }
 
             //We must deviate from the CF range reported by the downconverter because the downconverter min freq is not enough to allow the entire measurement span to be computed
-            //BUG 10646: and some host LO feed through frequencies are just below the min CF.   Make the CF range a little smaller to address this problem
+            //and some host LO feed through frequencies are just below the min CF.   Make the CF range a little smaller to address this problem
             clipMax -= 5;
             clipMin += 5;
 
