@@ -172,7 +172,7 @@ namespace BriroDor.Measurements.MsrCevm
 
             //In order to update 'AverageNumber', the Force Update(kUpdateAverageCount = 0x00000001)
             //needs to be set when Setting Setup is called
-            //Note: Now condition is IFHWAveraging and TotalNumberOfSamplesToAverage > 0 #34045
+            //Note: Now condition is IFHWAveraging and TotalNumberOfSamplesToAverage > 0
             aIQAcqConfig.RunNumber = averageNumber;
 
             aIQAcqConfig.VideoDecimation = decimationFactor;
@@ -284,7 +284,7 @@ namespace BriroDor.Measurements.MsrCevm
                 DemodSyncTypeBs syncTypeBs = (DemodSyncTypeBs)DDUtil.ExtractEnumVal(wcdmaFplDic,
                                                                                     "Sync Type for BTS");
                 //Handle "Active Set Threshold Auto" is OFF when sync is
-                //in STTD mode (in DispCelStatus =TRUE) (#34506)
+                //in STTD mode (in DispCelStatus =TRUE)
                 if (syncTypeBs == DemodSyncTypeBs.STTD)
                 {
                     
@@ -693,7 +693,7 @@ namespace BriroDor.Measurements.MsrCevm
 
             //
             // Parameters fineTimingFlag, initialCodePhase, and syncAmpThresholdInDB
-            // are not supported in Uplink demod (REQUIREMENT: 7604 and Implementation: 327630).
+            // are not supported in Uplink demod.
             table["fineTimingFlag"] = false;
 
             // Channel Configuration
@@ -709,10 +709,10 @@ namespace BriroDor.Measurements.MsrCevm
                 else
                 {
                     table["activeIDMode"] = (int)ActiveModFormatIDModeEnum.THRESHOLD;//USE_POWER_THRESHOLD;
-                    //(#19956, 27187) New v store method with 64bit double
+                    //New v store method with 64bit double
                     table["activeIDPowerThresholdInDB"] = (float)DDUtil.ExtractDoubleVal(data, "Active Set Threshold");
                 }
-                //(#19956, 27187) MS always OFF
+                //MS always OFF
                 table["modFormatIDMode"] = (int)ActiveModFormatIDModeEnum.OFF;      //MEASUREDPERSLOT;
             }
             else
