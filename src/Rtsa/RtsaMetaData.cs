@@ -382,7 +382,7 @@ namespace BriroDor.Measurements.Rtsa
                     return exporter.ExportTo(file.FullName, powergramResult);
                 }
 
-                //fake marker values if MME if off#12616
+                //fake marker values if MME if off
                 if (resultType == GpsaMeasResultType.Marker)
                 {
                     // Fills the marker Y values in the data dictionary before the table is
