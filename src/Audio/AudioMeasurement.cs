@@ -550,15 +550,13 @@ namespace BriroDor.Measurements.Audio
         public double GetDbResult(double input)
         {
             // e.g. 0.01 gives -40 dB; an input of 0 gives negative infinity.
-            double result = 20 * Math.Log10(input);
-            return result;
+            return 20 * Math.Log10(input);
         }
 
         public double GetRatioResult(double input)
         {
             //log = 20*log10(lin)
-            double result = Math.Pow(10, input / 20);
-            return result;
+            return Math.Pow(10, input / 20);
         }
 
         public bool GetAdcOverRange()
