@@ -1068,9 +1068,7 @@ namespace BriroDor.Measurements.Cdma2kRho
         {
 
             RadioDevice radioDev = m_radioDevice.Value;
-            bool isBase = radioDev == RadioDevice.BaseStation;
-
-            return isBase;
+            return radioDev == RadioDevice.BaseStation;
         }
 
         /// <summary>
