@@ -1685,8 +1685,7 @@ namespace BriroDor.Measurements.Cdma2kRho {
 
         private bool IsBase() {
             RadioDevice radioDevice = this.m_radioDevice.Value;
-            bool isBase = (radioDevice == RadioDevice.BTS) ? true : false;
-            return isBase;
+            return (radioDevice == RadioDevice.BTS) ? true : false;
         }
 
         private int MaxSpreadingCodeLevel(bool isBase) {
@@ -1704,13 +1703,11 @@ namespace BriroDor.Measurements.Cdma2kRho {
         /// Always returns 1 slot, whatever the average settings.
         /// </summary>
         private int GetTotalNumSlots() {
-            int averageNumber = 1;
-            return averageNumber;
+            return 1;
         }
 
         private string GetSlotFormatInText() {
-            string slotFormatInText = "0";
-            return slotFormatInText;
+            return "0";
         }
 
         private void GetReferenceOfExtGains() {
