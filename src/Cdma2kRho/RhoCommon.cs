@@ -31,8 +31,7 @@ namespace BriroDor.Measurements.Cdma2kRho
         public static bool IsBase(IDataDictionary data)
         {
             RadioDevice radioDevice = (RadioDevice)DDUtil.ExtractEnumVal(data, "Radio Device");
-            bool reverse = radioDevice == RadioDevice.Base;
-            return reverse;
+            return radioDevice == RadioDevice.Base;
         }
 
         /// <summary>
