@@ -240,8 +240,7 @@ namespace BriroDor.Measurements.Cdma2kRho
 
             // Interpolates between those bounds by the current position, e.g. current value 10
             // (counted 0) gives -10, value 0 gives +10.
-            double YScaleRef = (_YScaleRef_Min * (10 - _YScaleRefPos_Value) + _YScaleRef_Max * _YScaleRefPos_Value) / 10;
-            return YScaleRef;
+            return (_YScaleRef_Min * (10 - _YScaleRefPos_Value) + _YScaleRef_Max * _YScaleRefPos_Value) / 10;
         }
         
         /// <summary>
@@ -298,8 +297,7 @@ namespace BriroDor.Measurements.Cdma2kRho
             //or range already outside of possible yscaleDiv
             bool isScaleOutOfRange = range > (yScaleDiv.Value * 10) || range < yScaleDiv.Value;
 
-            var result = isPresentationDataChanged || isScaleOutOfRange;
-            return result;
+            return isPresentationDataChanged || isScaleOutOfRange;
         }
 
         /// <summary>
