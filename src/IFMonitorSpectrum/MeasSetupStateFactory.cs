@@ -199,8 +199,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 		/// </summary>
 		public bool QueryTraceFail(int traceNum)
 		{
-			bool fail = false;
-			return fail;
+			return false;
 		}
 		
 	}
