@@ -2563,8 +2563,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 			EnumDataElement destElement = new EnumDataElement(MarkerTraceEnum.Trace2);
 			Keysight.Ccl.Api.UI.Scpi.EnumParameter destParam = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(destElement);
 			CommandUIAction action = new CommandUIAction(del, (IScpiSetting)null, new IScpiSetting[] { sourceElement, destElement });
-			ScpiCommand cmd = new ScpiCommand(new ScpiParameter[] { sourceParam, destParam }, action);
-			return cmd;
+			return new ScpiCommand(new ScpiParameter[] { sourceParam, destParam }, action);
 		}
 
 		/// <summary>
