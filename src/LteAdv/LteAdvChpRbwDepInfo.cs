@@ -78,8 +78,7 @@ namespace BriroDor.Measurements.LteAdv
             // Takes the smallest RBW among the first NumberOfCarriers carriers that are measured.
             // If none is enabled, it falls back to the first carrier's RBW; that fallback still
             // needs the list to hold at least one entry.
-            var minrbw = (from c in LteAdvEntireCarrierInfo.LteAdvCarrierInfoList.Take(LteAdvEntireCarrierInfo.NumberOfCarriers) where c.MeasureOn select c.CHP_rbw).DefaultIfEmpty(LteAdvEntireCarrierInfo.LteAdvCarrierInfoList[0].CHP_rbw).Min();
-            return minrbw;
+            return (from c in LteAdvEntireCarrierInfo.LteAdvCarrierInfoList.Take(LteAdvEntireCarrierInfo.NumberOfCarriers) where c.MeasureOn select c.CHP_rbw).DefaultIfEmpty(LteAdvEntireCarrierInfo.LteAdvCarrierInfoList[0].CHP_rbw).Min();
         }
     }
 }
