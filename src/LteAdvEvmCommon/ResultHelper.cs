@@ -1332,8 +1332,7 @@ namespace BriroDor.Measurements.LteAdvEvmCommon
         {
             get
             {
-                    int count = this._DataDic.SafeGet<IIntParameter>(LteAdvEvmNameStrings.NumComponentCarriersAtSetup).Value;
-                return count;
+                return this._DataDic.SafeGet<IIntParameter>(LteAdvEvmNameStrings.NumComponentCarriersAtSetup).Value;
             }
         }
         #endregion
