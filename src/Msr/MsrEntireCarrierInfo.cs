@@ -62,8 +62,7 @@ namespace BriroDor.Measurements.Msr
             var minFreq = subblockInfoList.Min(c => c.CarrierFrequency);
             // Picks the first carrier whose frequency lies within 1e-10 Hz of the minimum. On ties
             // the carrier with the lowest list index wins.
-            var ret = subblockInfoList.First(c => Math.Abs(c.CarrierFrequency - minFreq) < 0.0000000001);
-            return ret;
+            return subblockInfoList.First(c => Math.Abs(c.CarrierFrequency - minFreq) < 0.0000000001);
         }
 
         public static MsrSingleCarrierInfo GetSubblockHighestCarrierInfo(int subblockIndex)
@@ -72,8 +71,7 @@ namespace BriroDor.Measurements.Msr
             if (subblockInfoList.Count == 0) return null;
 
             var maxFreq = subblockInfoList.Max(c => c.CarrierFrequency);
-            var ret = subblockInfoList.First(c => Math.Abs(c.CarrierFrequency - maxFreq) < 0.0000000001);
-            return ret;
+            return subblockInfoList.First(c => Math.Abs(c.CarrierFrequency - maxFreq) < 0.0000000001);
         }
 
         public static MsrSingleCarrierInfo GetSubblockLowestActiveCarrierInfo(int subblockIndex)
@@ -83,8 +81,7 @@ namespace BriroDor.Measurements.Msr
             if (subblockInfoList.Count() == 0) return null;
 
             var minFreq = subblockInfoList.Min(c => c.CarrierFrequency);
-            var ret = subblockInfoList.First(c => Math.Abs(c.CarrierFrequency - minFreq) < 0.0000000001);
-            return ret;
+            return subblockInfoList.First(c => Math.Abs(c.CarrierFrequency - minFreq) < 0.0000000001);
         }
 
         public static MsrSingleCarrierInfo GetSubblockHighestActiveCarrierInfo(int subblockIndex)
@@ -93,8 +90,7 @@ namespace BriroDor.Measurements.Msr
             if (subblockInfoList.Count() == 0) return null;
 
             var maxFreq = subblockInfoList.Max(c => c.CarrierFrequency);
-            var ret = subblockInfoList.First(c => Math.Abs(c.CarrierFrequency - maxFreq) < 0.0000000001);
-            return ret;
+            return subblockInfoList.First(c => Math.Abs(c.CarrierFrequency - maxFreq) < 0.0000000001);
         }
         #endregion
 
@@ -278,8 +274,7 @@ namespace BriroDor.Measurements.Msr
             get
             {
                 var interferencePwrPresent = _dataDictionary.SafeGet<IBooleanParameter>("InterferencePwrPresent");
-                var ret = interferencePwrPresent.Value;
-                return ret;
+                return interferencePwrPresent.Value;
             }
         }
 
@@ -294,9 +289,7 @@ namespace BriroDor.Measurements.Msr
                 var interferenceFrequency = CalcInterferenceFrequency();
                 // The interference band is centred on the computed frequency. For example, a span
                 // of 5 MHz centred at 2.1 GHz starts at 2.0975 GHz.
-                var interferenceStartFrequency = interferenceFrequency - (interferenceSpan / 2.0);
-
-                return interferenceStartFrequency;
+                return interferenceFrequency - (interferenceSpan / 2.0);
             }
         }
 
@@ -309,9 +302,7 @@ namespace BriroDor.Measurements.Msr
             {
                 var interferenceSpan = _dataDictionary.SafeGet<IFrequencyParameter>("InterferenceSpan").Value;
                 var interferenceFrequency = CalcInterferenceFrequency();
-                var interferenceStopFrequency = interferenceFrequency + (interferenceSpan / 2.0);
-
-                return interferenceStopFrequency;
+                return interferenceFrequency + (interferenceSpan / 2.0);
             }
         }
 
@@ -366,9 +357,7 @@ namespace BriroDor.Measurements.Msr
             get
             {
                 var fOffset = _dataDictionary.SafeGet<IFrequencyParameter>("CenterFreqOffset").Value;
-                var centerFreq = CarrierRefFrequency + fOffset;
-
-                return centerFreq;
+                return CarrierRefFrequency + fOffset;
             }
         }
 
@@ -381,8 +370,7 @@ namespace BriroDor.Measurements.Msr
                 // give 20 MHz.
                 var minCarrierFreqLowerEdge = MsrCarrierInfoList[LowerCarrierIndex].StartFrequencyDefinedByFoffsetRAT;
                 var maxCarrierFreqUpperEdge = MsrCarrierInfoList[UpperCarrierIndex].StopFrequencyDefinedByFoffsetRAT;
-                var ret = maxCarrierFreqUpperEdge - minCarrierFreqLowerEdge;
-                return ret;
+                return maxCarrierFreqUpperEdge - minCarrierFreqLowerEdge;
             }
         }
 
@@ -391,9 +379,7 @@ namespace BriroDor.Measurements.Msr
             get
             {
                 var minCarrierFreqLowerEdge = MsrCarrierInfoList[LowerCarrierIndex].StartFrequencyDefinedByFoffsetRAT;
-                var ret = minCarrierFreqLowerEdge + RFBW / 2.0;
-
-                return ret;
+                return minCarrierFreqLowerEdge + RFBW / 2.0;
             }
         }
 
@@ -438,9 +424,7 @@ namespace BriroDor.Measurements.Msr
                 var chpIntegBandStartFrequencyMin = carrierInfos.Select(c => c.ChpIntegBandStartFrequency).Min();
                 var chpIntegBandStopFrequencyMax = carrierInfos.Select(c => c.ChpIntegBandStopFrequency).Max();
 
-                var chpSpan = chpIntegBandStopFrequencyMax - chpIntegBandStartFrequencyMin;
-
-                return chpSpan;
+                return chpIntegBandStopFrequencyMax - chpIntegBandStartFrequencyMin;
             } 
         }
 
@@ -453,9 +437,7 @@ namespace BriroDor.Measurements.Msr
                 var chSpacingStartFrequencyMin = carrierInfos.Select(c => c.ChSpacingStartFrequency).Min();
                 var chSpacingFrequencyMax = carrierInfos.Select(c => c.ChSpacingStopFrequency).Max();
 
-                var acpCarriersSpan = chSpacingFrequencyMax - chSpacingStartFrequencyMin;
-
-                return acpCarriersSpan;
+                return chSpacingFrequencyMax - chSpacingStartFrequencyMin;
             }
         }
 
@@ -468,9 +450,7 @@ namespace BriroDor.Measurements.Msr
                 var acpIntegBwStartFrequencyMin = carrierInfos.Select(c => c.AcpIntegBwStartFrequency).Min();
                 var acpIntegBwStopFrequencyMax = carrierInfos.Select(c => c.AcpIntegBwStopFrequency).Max();
 
-                var acpCarriersIntegBw = acpIntegBwStopFrequencyMax - acpIntegBwStartFrequencyMin;
-
-                return acpCarriersIntegBw;
+                return acpIntegBwStopFrequencyMax - acpIntegBwStartFrequencyMin;
             }
         }
 
@@ -482,8 +462,7 @@ namespace BriroDor.Measurements.Msr
                 // span midpoint only when the lowest-frequency carrier also has the lowest band
                 // start.
                 var minCarrierChpIntegBandStartFrequency = MsrCarrierInfoList[LowerCarrierIndex].ChpIntegBandStartFrequency;
-                var ret = minCarrierChpIntegBandStartFrequency + ChpSpan / 2.0;
-                return ret;
+                return minCarrierChpIntegBandStartFrequency + ChpSpan / 2.0;
             }
         }
 
@@ -525,8 +504,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                var narrow = MsrCarrierInfoList[UpperCarrierIndex].NarrowBwCarrier;
-                return narrow;
+                return MsrCarrierInfoList[UpperCarrierIndex].NarrowBwCarrier;
             }
         }
 
@@ -534,8 +512,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                var narrow = MsrCarrierInfoList[LowerCarrierIndex].NarrowBwCarrier;
-                return narrow;
+                return MsrCarrierInfoList[LowerCarrierIndex].NarrowBwCarrier;
             }
         }
 
@@ -590,14 +567,12 @@ namespace BriroDor.Measurements.Msr
 
         public static double SubBlockBw(int subBlockIndex)
         {
-            var ret = SubBlockUpperEdge(subBlockIndex) - SubBlockLowerEdge(subBlockIndex);
-            return ret;
+            return SubBlockUpperEdge(subBlockIndex) - SubBlockLowerEdge(subBlockIndex);
         }
 
         public static double SubBlockCenterFreq(int subBlockIndex)
         {
-            var ret = SubBlockLowerEdge(subBlockIndex) + SubBlockBw(subBlockIndex) / 2.0;
-            return ret;
+            return SubBlockLowerEdge(subBlockIndex) + SubBlockBw(subBlockIndex) / 2.0;
         }
 
         /// <summary>
