@@ -57,8 +57,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                bool measOn = _measureCarrierOn.Value;
-                return measOn;
+                return _measureCarrierOn.Value;
             }
         }
 
@@ -66,8 +65,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                double freqOffset = _carrierFreqOffset.Value;
-                return freqOffset;
+                return _carrierFreqOffset.Value;
             }
         }
 
@@ -77,8 +75,7 @@ namespace BriroDor.Measurements.Msr
             {
                 // The absolute frequency is the shared reference frequency plus this carrier's own
                 // offset. For example, a 1.9 GHz reference with a +5 MHz offset gives 1.905 GHz.
-                double ocFreq = MsrEntireCarrierInfo.CarrierRefFrequency + _carrierFreqOffset.Value;
-                return ocFreq;
+                return MsrEntireCarrierInfo.CarrierRefFrequency + _carrierFreqOffset.Value;
             }
         }
 
@@ -346,8 +343,7 @@ namespace BriroDor.Measurements.Msr
             var radioDeviceParam = data.SafeGet<IEnumParameter<RadioDevice>>(@"Radio Device");
             var radioDevValue = radioDeviceParam.Value;
             // Any device other than Base maps to slot 1.
-            int result = radioDevValue == RadioDevice.Base ? 0 : 1;
-            return result;
+            return radioDevValue == RadioDevice.Base ? 0 : 1;
         }
 
         public double ACPMeasNoiseBW
@@ -457,8 +453,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                var csFParam = _dataDictionary.SafeGet<IFrequencyParameter>(@"FrequencyValueFormatter");
-                return csFParam;
+                return _dataDictionary.SafeGet<IFrequencyParameter>(@"FrequencyValueFormatter");
             }
         }
 
@@ -722,8 +717,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                double sFreq = CarrierFrequency - Foffset_RAT;
-                return sFreq;
+                return CarrierFrequency - Foffset_RAT;
             }
         }
 
@@ -731,8 +725,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                double eFreq = CarrierFrequency + Foffset_RAT;
-                return eFreq;
+                return CarrierFrequency + Foffset_RAT;
             }
         }
 
@@ -740,8 +733,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                double sFreq = CarrierFrequency - (ChannelSpacing / 2.0);
-                return sFreq;
+                return CarrierFrequency - (ChannelSpacing / 2.0);
             }
         }
 
@@ -749,8 +741,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                double sFreq = CarrierFrequency + (ChannelSpacing / 2.0);
-                return sFreq;
+                return CarrierFrequency + (ChannelSpacing / 2.0);
             }
         }
 
@@ -794,8 +785,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                double sFreq = CarrierFrequency - (ChpIntegBw / 2.0);
-                return sFreq;
+                return CarrierFrequency - (ChpIntegBw / 2.0);
             }
         }
 
@@ -803,8 +793,7 @@ namespace BriroDor.Measurements.Msr
         {
             get
             {
-                double sFreq = CarrierFrequency + (ChpIntegBw / 2.0);
-                return sFreq;
+                return CarrierFrequency + (ChpIntegBw / 2.0);
             }
         }
 
