@@ -281,8 +281,7 @@ namespace BriroDor.Measurements.Rtsa
         /// <returns>The 0 based trace index at which PVT traces begin</returns>
         public static int GetPvtStartIndex()
         {
-            int pvtStartIndex = 6;
-            return pvtStartIndex;
+            return 6;
         }
 
         /// <summary>
@@ -293,29 +292,25 @@ namespace BriroDor.Measurements.Rtsa
         {
             // PVT traces occupy six consecutive 0-based indices starting at the start index, so
             // with a start of 6 the range is 6..11.
-            int pvtEndIndex = GetPvtStartIndex() + 6 - 1;
-            return pvtEndIndex;
+            return GetPvtStartIndex() + 6 - 1;
         }
 
         public static int ConvertCurPvtTraceToSelectTrace(IDataDictionary data)
         {
             IIntParameter pvtInctiveTraceParam = data.SafeGet<IIntParameter>("SelectedTracePVT");
-            int selectTrace = pvtInctiveTraceParam.Value + GetPvtStartIndex();
-            return selectTrace;
+            return pvtInctiveTraceParam.Value + GetPvtStartIndex();
         }
 
         public static int ConvertSelectedTraceToPvtTrace(IDataDictionary data)
         {
             IIntParameter selectedTraceParam = data.SafeGet<IIntParameter>("SelectedTrace");
             IIntParameter selectedTracePvtParam = data.SafeGet<IIntParameter>("SelectedTracePVT");
-            int pvtTrace = selectedTraceParam.Value - GetPvtStartIndex();
-            return pvtTrace;
+            return selectedTraceParam.Value - GetPvtStartIndex();
         }
 
         public static int ConvertSelectedTraceToPvtTrace(int selectedTrace)
         {
-            int pvtTrace = selectedTrace - GetPvtStartIndex();
-            return pvtTrace;
+            return selectedTrace - GetPvtStartIndex();
         }
         
         public static void CheckPvtView(IDataDictionary data)
@@ -834,9 +829,7 @@ namespace BriroDor.Measurements.Rtsa
             request.ResultsUpdateRate[1] = request.ResultsUpdateRate[2] = desiredAcqTime;
             request.TriggerSource = triggerMode;
 
-            CompleteEventArgs response = request.PreviewSettings();
-
-            return response;
+            return request.PreviewSettings();
         }
 
 
