@@ -237,8 +237,7 @@ namespace BriroDor.Measurements.Rtsa
         public override double GetMinSpan(IDataDictionary data)
         {
             Hashtable pd = data.SafeGet<Hashtable>("PlatformDatabase");
-            double minSpan = (double)pd["RtsaSpanMin"];
-            return minSpan;
+            return (double)pd["RtsaSpanMin"];
         }
 
         /// <summary>
