@@ -346,7 +346,7 @@ namespace BriroDor.Measurements.MsrCevm
         {
             // If the index is beyond the current list, the previous value is read instead, which
             // covers a list that was just shortened. An index beyond both lists reads as false.
-            ListValue list = ((IListParameter)listParameter).Value;
+            ListValue list = listParameter.Value;
             if (index < list.Length)
                 return ((bool)list[index]);
             else
