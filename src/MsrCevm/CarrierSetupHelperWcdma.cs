@@ -397,7 +397,7 @@ namespace BriroDor.Measurements.MsrCevm
             var spectrumVal = (SpectrumOrderType)(_data.SafeGet<IEnumParameter>("Spectrum").Value);
             // Spectral inversion is taken from the shared measurement data, not from the
             // per-format dictionary.
-            table["spectralInversion"] = (bool)(spectrumVal == SpectrumOrderType.Invert);
+            table["spectralInversion"] = spectrumVal == SpectrumOrderType.Invert;
             // note, irrelevant to MDV demod
 
             table["useMultiChannelEstimator"] = DDUtil.ExtractBoolVal(data, "Multi Channel Estimator");
