@@ -546,8 +546,8 @@ namespace BriroDor.Measurements.Rtsa
 
                 // With no indexes every trace in NUM_TRACES gets a column.
                 var actualIndexes = indexes == null ? System.Linq.Enumerable.Range(0, this._numOfTraces) : indexes;
-                int num = actualIndexes.Count();
-                for (int i = 0; i < num; i++)
+                int columnCount = actualIndexes.Count();
+                for (int i = 0; i < columnCount; i++)
                 {
                     sw.Write(string.Format(",{0}", actualIndexes.ElementAt(i) < this._numOfSpectrumTraces ? string.Empty : emptyValue));
                 }
