@@ -1533,7 +1533,7 @@ namespace BriroDor.Measurements.Cdma2kRho {
             // number.
             for (int i = 0; i < MARKER_NUM; i++) {
                 double step;
-                //#77421, 5887-71954, fix CDP(Mobile) marker x offset should be .5, BTS should be 1
+                //fix CDP(Mobile) marker x offset should be .5, BTS should be 1
                 if ((MarkerTrace)this.m_markerTrace[i].Value == MarkerTrace.Cdp && m_radioDevice.Value == RadioDevice.MS) {
                     step = 0.5;
                 }
@@ -1685,8 +1685,7 @@ namespace BriroDor.Measurements.Cdma2kRho {
 
         private bool IsBase() {
             RadioDevice radioDevice = this.m_radioDevice.Value;
-            bool isBase = (radioDevice == RadioDevice.BTS) ? true : false;
-            return isBase;
+            return (radioDevice == RadioDevice.BTS) ? true : false;
         }
 
         private int MaxSpreadingCodeLevel(bool isBase) {
@@ -1704,13 +1703,11 @@ namespace BriroDor.Measurements.Cdma2kRho {
         /// Always returns 1 slot, whatever the average settings.
         /// </summary>
         private int GetTotalNumSlots() {
-            int averageNumber = 1;
-            return averageNumber;
+            return 1;
         }
 
         private string GetSlotFormatInText() {
-            string slotFormatInText = "0";
-            return slotFormatInText;
+            return "0";
         }
 
         private void GetReferenceOfExtGains() {
