@@ -16,7 +16,7 @@ namespace BriroDor.Measurements
 	{
 		#region Constructors+Destructors
         public OffsetFilterBwListArrayDepInfo(IDataDictionary dict)
-            : base((IListParameterArray)dict.SafeGet<IListParameterArray>("AcpOffsetFilterBandwidthListArray"),dict, m_superiors)
+            : base(dict.SafeGet<IListParameterArray>("AcpOffsetFilterBandwidthListArray"),dict, m_superiors)
 		{
 		}
 		#endregion
@@ -270,7 +270,7 @@ namespace BriroDor.Measurements
 	{
 		#region Constructors+Destructors
 		public OffsetFilterTypeListArrayDepInfo(IDataDictionary dict)
-      : base((IListParameterArray)dict.SafeGet<IListParameterArray>("AcpOffsetFilterTypeListArray"), dict, m_superiors)
+      : base(dict.SafeGet<IListParameterArray>("AcpOffsetFilterTypeListArray"), dict, m_superiors)
 		{
 		}
 		#endregion
