@@ -58,7 +58,7 @@ namespace BriroDor.Measurements
             }
             else
             {
-                IBooleanParameter autoUpdateNode = (IBooleanParameter)_dic.SafeGet<IBooleanParameter>("BtsClassAuto");
+                IBooleanParameter autoUpdateNode = _dic.SafeGet<IBooleanParameter>("BtsClassAuto");
                 // Any other explicit choice turns auto off so it is kept.
                 autoUpdateNode.Value = false; //change state to off
             }
@@ -71,8 +71,8 @@ namespace BriroDor.Measurements
             if (_dependencyResolver.Instigator == null)
                 return;
 
-            IBooleanParameter data = (IBooleanParameter)_dic.SafeGet<IBooleanParameter>("BtsClassAuto");
-            IIntParameter numOfCarriersData = (IIntParameter)_dic.SafeGet<IIntParameter>("NumOfCarriers");
+            IBooleanParameter data = _dic.SafeGet<IBooleanParameter>("BtsClassAuto");
+            IIntParameter numOfCarriersData = _dic.SafeGet<IIntParameter>("NumOfCarriers");
             if (numOfCarriersData != null && data != null && ExternalObject != null)
             {
                 int numOfCarriers = numOfCarriersData.Value;
