@@ -707,7 +707,7 @@ namespace BriroDor.Measurements
             // UIFHA max path
             // Millimeter-wave radar path
             bool bIsMaxBwPath = false;
-            IFPathSelection current_IFPath = (IFPathSelection)((IEnumParameter)data.SafeGet<IEnumParameter>("IFPathSelection")).Value;
+            IFPathSelection current_IFPath = (IFPathSelection)data.SafeGet<IEnumParameter>("IFPathSelection").Value;
             switch (current_IFPath)
             {
                 case IFPathSelection.MaxBw:
