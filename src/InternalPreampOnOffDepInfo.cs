@@ -35,7 +35,7 @@ namespace BriroDor.Measurements
 		public override void Adjust()
 		{
 			IBooleanParameter eleAtt = _data["Electrical Atten State"] as IBooleanParameter;
-			IBooleanParameter bp = (IBooleanParameter)_data.SafeGet<IBooleanParameter>("Internal Preamp");
+			IBooleanParameter bp = _data.SafeGet<IBooleanParameter>("Internal Preamp");
 
 			// The preamp control is disabled while the electrical attenuator is on, or when there
 			// is no preamp hardware.
