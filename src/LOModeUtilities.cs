@@ -35,7 +35,7 @@ namespace BriroDor.Measurements
         static public MAC.PhysicsEnums.LOMode LOModeForDemodMeas(IDataDictionary data, PhaseNoiseOpt phaseNoiseOpt = PhaseNoiseOpt.PhaseNoiseOptimizationAuto)
         {
             // give the LOMapping to it since we need eg lowover for LTE etc, because phase noise does not go low over for tech that we need to hi
-            var pdb = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            var pdb = data.SafeGet<Hashtable>("PlatformDatabase");
             var loMap = (ILoMapping)pdb["LOMapping"];
 
             // The phase noise option is passed to the mapping as its integer value, together with
