@@ -111,7 +111,7 @@ namespace BriroDor.Measurements
         /// </summary>
         public void SetRangeDetector(IDataDictionary dataDictionary, int index)
         {
-            IEnumParameterArray rangeDetector1 = (IEnumParameterArray)dataDictionary.SafeGet<IEnumParameterArray>(SpuriousEmissionNameStrings.RangeDetector1Array);
+            IEnumParameterArray rangeDetector1 = dataDictionary.SafeGet<IEnumParameterArray>(SpuriousEmissionNameStrings.RangeDetector1Array);
             Request.NumDetectors = 1;
             Request.DetectorMode1 = ConvertDetectorType(rangeDetector1[index]);
         }
