@@ -197,7 +197,7 @@ namespace BriroDor.Measurements
             return IsWBDIF(platformDatabase, 2100000000.0);
         }
 
-        // task: 22996 Use max BW of WBD that is available
+        // Use max BW of WBD that is available
         private static bool IsWBDIF(Hashtable platformDatabase, double bandwidth)
         {
             bool isWBDIF = false;
@@ -300,7 +300,7 @@ namespace BriroDor.Measurements
             // asks for it.
             if (data.Contains("IFPathMode"))
             {
-                // task: 19094 for WBDIF modes without EMB, IF_BW_AUTO determines IF_PATH
+                // For WBDIF modes without EMB, IF_BW_AUTO determines IF_PATH
                 dr.Add(new IFPathBwccDepInfo(data));
 
                 dr.Add(new IFPathModeAutoDepInfo(data));
@@ -412,7 +412,7 @@ namespace BriroDor.Measurements
                 }
             }
 
-            // task: 22995 Use max BW of WBD that is available
+            // Use max BW of WBD that is available
             if ((bool)adb.PDB["AuxWBDIFAvailable"])
             {
                 maxPath = IFPathMode.WidebandIF1;
@@ -648,7 +648,7 @@ namespace BriroDor.Measurements
                     enumHash[IFPathMode.WidebandIF].Enabled = false;
                     enumHash[IFPathMode.WidebandUpperPathExt].Enabled = false;
                     enumHash[IFPathMode.WidebandIF2_5GHz].Enabled = false;
-                    enumHash[IFPathMode.WidebandIF5_1GHz].Enabled = false; //task: 19073
+                    enumHash[IFPathMode.WidebandIF5_1GHz].Enabled = false;
                     enumHash[IFPathMode.WidebandIF2_1GHz].Enabled = false;
                 }
                 if (!(bool)pDB["WBDIF_ExtendedAvailable"])
@@ -656,7 +656,7 @@ namespace BriroDor.Measurements
                     enumHash[IFPathMode.WidebandUpperPathExt].Enabled = false;
                 }
 
-                //Task: 25765 Differences in availabilty of different IFPaths between N9040B and X-Platform options in CALC:Make Array Table command
+                // Differences in availabilty of different IFPaths between N9040B and X-Platform options in CALC:Make Array Table command
                 if (!(bool)pDB["AuxWBDIFAvailable"])
                 {
                     enumHash[IFPathMode.WidebandIF1].Enabled = false;
@@ -769,13 +769,12 @@ namespace BriroDor.Measurements
         {
             bool chanFilt = IsChannelFilterActive(data);
 
-            // Task 22479 & 25685: WBDIF-510MHz: The display of channel filter shape settings are not restricted by analysis BW (IFBW)
+            // WBDIF-510MHz: The display of channel filter shape settings are not restricted by analysis BW (IFBW)
             // Old rule: channel filter shape settings are not available above 255MHz WBDIF setting
 
-            // Task 25685: update the rule for Channel filter shape settings for input bandwidth > 255MHz
+            // Update the rule for Channel filter shape settings for input bandwidth > 255MHz
             // Enable the settings only when Sample Rate is greater than 191.25MHz and within range
 
-            // Fix for 26137 
             // If IFBW is below 254 MHz, return the value from the first check above, IsChannelFilterActive(data)
             if (IFPathStateHelpers.IsWBDIF510MHz(data))
             {
@@ -1099,13 +1098,13 @@ namespace BriroDor.Measurements
 
         public static void PostErrorMsg_IllegalParam_FeatureNotAvailInNarrowBand()
         {
-            // N9041B Switch point task 17540: Feature Not Available in Narrowband
+            // N9041B switch point: Feature Not Available in Narrowband
             IMessageService msgService = InstrumentServiceProvider.GetService<IMessageService>();
             msgService.PostErrorMsg(ScpiStatusNumber.IllegalParameterValue, "Feature Not Available in Narrowband");
         }
 
         /// <summary>
-        /// Task 26004: Add error message for MMW, LBW and DC path incrementally
+        /// Add error message for MMW, LBW and DC path incrementally
         /// </summary>
         public static void PostErrorMsg_HwMissingOptionNotInstalled()
         {
