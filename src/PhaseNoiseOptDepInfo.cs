@@ -132,7 +132,7 @@ namespace BriroDor.Measurements
 				double spanVal = span.Value;
 				double rbwVal = rbw.Value*rbwFactor;
 				
-				// DFP is not supported when fast tracking (Esc) for E36xx3 -- cython #291
+				// DFP is not supported when fast tracking (Esc) for E36xx3
 				IBooleanParameter eacOnParam = _data["SourceTrackingEnabled"] as IBooleanParameter;
 				// With source tracking on, the rule is bypassed and the fixed value 3 is used.
 				if (eacOnParam != null && eacOnParam.Value == true)
