@@ -23,8 +23,7 @@ namespace BriroDor.Measurements
                         mc.Add(tmpType);
                 }
 
-            Type[] result = (Type[])mc.ToArray(typeof(Type));
-            return result;
+            return (Type[])mc.ToArray(typeof(Type));
         }
 
         /// <summary>
@@ -41,8 +40,7 @@ namespace BriroDor.Measurements
                         mc.Add(tmpString);
                 }
 
-            string[] result = (string[])mc.ToArray(typeof(string));
-            return result;
+            return (string[])mc.ToArray(typeof(string));
         }
 
         public static string[] ConvertTypeToStringArray(Type[] inputArray)
@@ -53,8 +51,7 @@ namespace BriroDor.Measurements
                 mc.Add(tmpType.Name);
             }
 
-            string[] result = (string[])mc.ToArray(typeof(string));
-            return result;
+            return (string[])mc.ToArray(typeof(string));
         }
 
         /// <summary>
@@ -79,8 +76,7 @@ namespace BriroDor.Measurements
             list.AddRange(b);
 
             // convert collection into array of correct Type, and return array
-            Array result = list.ToArray(elementType);
-            return result;
+            return list.ToArray(elementType);
         }
 
         /// <summary>
