@@ -463,16 +463,14 @@ namespace BriroDor.Measurements
             string source1 = c.ToString();
             // Maps each decimal digit to its superscript form by offsetting from the character '0'
             // (code 48). For example, 23 becomes "²³".
-            string result = new string(source1.Select<char, char>((Func<char, char>)(x => "⁰¹²³⁴⁵⁶⁷⁸⁹"[(int)x - 48])).ToArray<char>());
-            return result;
+            return new string(source1.Select<char, char>((Func<char, char>)(x => "⁰¹²³⁴⁵⁶⁷⁸⁹"[(int)x - 48])).ToArray<char>());
         }
 
         public static string ToSubscript(int c)
         {
             string source1 = c.ToString();
             // Same digit offset as ToSuper, using subscript digits. For example, 10 becomes "₁₀".
-            string result = new string(source1.Select<char, char>((Func<char, char>)(x => "₀₁₂₃₄₅₆₇₈₉"[(int)x - 48])).ToArray<char>());
-            return result;
+            return new string(source1.Select<char, char>((Func<char, char>)(x => "₀₁₂₃₄₅₆₇₈₉"[(int)x - 48])).ToArray<char>());
         }
 
         /// <summary>
