@@ -16,8 +16,7 @@ namespace BriroDor.Measurements
         /// </summary>
         public static int FindPeakIndex(double[] input, MarkerPeakSearchType type, int currentIndex)
         {
-            int retIndex = FindPeakIndex(input, type, currentIndex, true);
-            return retIndex;
+            return FindPeakIndex(input, type, currentIndex, true);
         }
 
         public static int FindPeakIndex(double[] input, MarkerPeakSearchType type, int currentIndex, bool isRel)
