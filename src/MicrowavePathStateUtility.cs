@@ -56,26 +56,22 @@ namespace BriroDor.Measurements
         public static bool IsPreselAvailable(IDataDictionary data)
         {
             Hashtable hashTableMCPProv = data.SafeGet<Hashtable>("PlatformDatabase");
-            bool PreselHwExists = (bool)hashTableMCPProv["PreselHwExists"];
-            return PreselHwExists;
+            return (bool)hashTableMCPProv["PreselHwExists"];
         }
         public static bool GetLnpPathEnabled(IDataDictionary data)
         {
             Hashtable hashTableMCPProv = data.SafeGet<Hashtable>("PlatformDatabase");
-            bool enabled = (bool)hashTableMCPProv["LowBand Switch Bypass"];
-            return enabled;
+            return (bool)hashTableMCPProv["LowBand Switch Bypass"];
         }
         public static bool GetMpbPathEnabled(IDataDictionary data)
         {
             Hashtable hashTableMCPProv = data.SafeGet<Hashtable>("PlatformDatabase");
-            bool enabled = (bool)hashTableMCPProv["Preselector Bypass"];
-            return enabled;
+            return (bool)hashTableMCPProv["Preselector Bypass"];
         }
         public static bool GetFullPathEnabled(IDataDictionary data)
         {
             Hashtable hashTableMCPProv = data.SafeGet<Hashtable>("PlatformDatabase");
-            bool enabled = false;
-            return enabled;
+            return false;
         }
         public static bool GetPreselOnBWCPathEnabled(IDataDictionary data)
         {
