@@ -38,8 +38,7 @@ namespace BriroDor.Measurements
                 // imported unit's scale.
                 oriValue = ConvertToOrFromPerMHzValue(rbw, oriValue, perMHzState.Value);
             }
-            var result = YAxisConversion.ConvertToDbm(oriValue, importedAmptdUnit, impedance);
-            return result;
+            return YAxisConversion.ConvertToDbm(oriValue, importedAmptdUnit, impedance);
         }
 
         /// <summary>
