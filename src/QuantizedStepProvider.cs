@@ -280,8 +280,7 @@ namespace BriroDor.Measurements
             {
                 // Default action if CF Step size is not found
                 INumericStepProvider sequence = StepFactory.PPD(SequenceTypeEnum.ThreePPD);
-                double val = sequence.GetNextValue(curVal, stepCount);
-                return val;
+                return sequence.GetNextValue(curVal, stepCount);
             }
         }
     }
@@ -381,8 +380,7 @@ namespace BriroDor.Measurements
             StepDirection direction = (stepCount < 0) ? StepDirection.StepDown : StepDirection.StepUp;
             // The step follows the three-points-per-decade sequence around curVal. The resolution
             // is fixed at 1.
-            double returnVal = CommonPPDSequence.NextVal(curVal, resolution, CommonPPDSequence.threePPD, direction);
-            return returnVal;
+            return CommonPPDSequence.NextVal(curVal, resolution, CommonPPDSequence.threePPD, direction);
         }
         #endregion
 
