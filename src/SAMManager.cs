@@ -431,8 +431,7 @@ namespace BriroDor.Measurements {
 			}
 		}
 		public int GetIndexInCommandTable(Keysight.SA.Data.IParameter p) {
-			int val = m_scpiCommandTable.IndexOfValue(p);
-			return val;
+			return m_scpiCommandTable.IndexOfValue(p);
 		}
 		/// <summary>
 		/// Helper settings start at their minimum and are left out of save and recall.
