@@ -242,8 +242,7 @@ namespace BriroDor.Measurements {
             // the same element type, range and format as a command argument.
             ScpiQuery myScpiQuery = new ScpiQuery(new ScpiParameter[] { queryListParameter }, queryUIAction, new ScpiParameter[] { commandListParameter });
 
-            ScpiNode newNode = new ScpiNode(nodeName, myScpiCommand, myScpiQuery); 
-            return newNode;
+            return new ScpiNode(nodeName, myScpiCommand, myScpiQuery);
         }
 
         private static ScpiNode CreateScpiNode(string nodeName, CommandUIAction commandUIAction, QueryUIAction queryUIAction, IntDataElement inputOutputDataElement, ListDataElement dummyDataElement, ListDataElement minMaxDefDataElement) {
@@ -277,8 +276,7 @@ namespace BriroDor.Measurements {
             ScpiCommand myScpiCommand = new ScpiCommand(new ScpiParameter[] { commandListParameter }, commandUIAction);
             ScpiQuery myScpiQuery = new ScpiQuery(new ScpiParameter[] { queryListParameter }, queryUIAction, new ScpiParameter[] { commandListParameter });
 
-            ScpiNode newNode = new ScpiNode(nodeName, myScpiCommand, myScpiQuery);
-            return newNode;
+            return new ScpiNode(nodeName, myScpiCommand, myScpiQuery);
         }
 
         private static ScpiNode CreateScpiNode(string nodeName, CommandUIAction commandUIAction, QueryUIAction queryUIAction, BooleanDataElement inputOutputDataElement, ListDataElement dummyDataElement) {
@@ -303,8 +301,7 @@ namespace BriroDor.Measurements {
             // by the command's bool list parameter.
             ScpiQuery myScpiQuery = new ScpiQuery(null, queryUIAction, new ScpiParameter[] { commandListParameter });
 
-            ScpiNode newNode = new ScpiNode(nodeName, myScpiCommand, myScpiQuery);
-            return newNode;
+            return new ScpiNode(nodeName, myScpiCommand, myScpiQuery);
         }
     }
 }
