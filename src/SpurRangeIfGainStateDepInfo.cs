@@ -148,8 +148,7 @@ namespace BriroDor.Measurements {
         {
             get
             {
-                IRelativeAmplitudeParameter Atten = _data.SafeGet<IRelativeAmplitudeParameter>("Mechanical Atten");
-                return Atten;
+                return _data.SafeGet<IRelativeAmplitudeParameter>("Mechanical Atten");
             }
         }
 
@@ -158,8 +157,7 @@ namespace BriroDor.Measurements {
         {
             get
             {
-                IRelativeAmplitudeParameter Atten = _data.SafeGet<IRelativeAmplitudeParameter>("Electrical Atten"); 
-                return Atten;
+                return _data.SafeGet<IRelativeAmplitudeParameter>("Electrical Atten");
             }
         }
 
