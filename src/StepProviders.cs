@@ -49,8 +49,7 @@ namespace BriroDor.Measurements
             // destination key must exist in the dictionary.
             ITimeParameter gvst = m_data.SafeGet<ITimeParameter>("GateViewSweepTime");
             ITimeParameter dest = m_data.SafeGet<ITimeParameter>(m_dest);
-            double newValue = GetNextValue(currentValue, stepCount, m_divisor, gvst, dest);
-            return newValue;
+            return GetNextValue(currentValue, stepCount, m_divisor, gvst, dest);
 
         }
         /// <summary>
