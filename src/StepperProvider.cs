@@ -526,8 +526,7 @@ namespace BriroDor.Measurements
         #region INumericQuantizationProvider Members
         public double AdjustValue(double candidate)
         {
-            double retVal = Math.Ceiling(candidate);
-            return retVal; 
+            return Math.Ceiling(candidate);
         }
         #endregion
     }
