@@ -78,8 +78,7 @@ namespace BriroDor.Measurements
                     sixteenRow = 0;
                     break;
             }
-            int iIndex = sixteenRow * 16 + codeChannel;
-            return iIndex;
+            return sixteenRow * 16 + codeChannel;
         }
 
         private void AdjustValueByMaxUser()
