@@ -87,8 +87,7 @@ namespace BriroDor.Measurements
                     row = 0;
                     break;
             }
-            int index = row * 16 + codeChannel;
-            return index;
+            return row * 16 + codeChannel;
         }
 
         private IIntParameter m_spreadCodeLength;
