@@ -507,8 +507,7 @@ namespace BriroDor.Measurements
                 return eType == null ? null : eType.MakeArrayType();
             }
 
-            Type type = System.Type.GetType("System." + typeIdentifier);
-            return type;
+            return System.Type.GetType("System." + typeIdentifier);
         }
 
         private static String[] ReadStringArray(XmlReader reader)
