@@ -35,32 +35,32 @@ namespace BriroDor.Measurements
 
         public double GetNextValue(double currentValue, int stepCount)
         {
-            double num1 = double.PositiveInfinity;
-            int num2 = 0;
+            double minDistance = double.PositiveInfinity;
+            int nearestIndex = 0;
             for (int index = 0; index < this.m_CaptureInterval.Length; ++index)
             {
                 // The nearest table entry is found by smallest absolute distance. A strict '<'
                 // means a tie keeps the lower index, and an input such as 0.5 counts as sitting on
                 // 0.2.
-                double num3 = this.m_CaptureInterval[index] - currentValue;
-                if (System.Math.Abs(num3) < num1)
+                double distance = this.m_CaptureInterval[index] - currentValue;
+                if (System.Math.Abs(distance) < minDistance)
                 {
-                    num1 = System.Math.Abs(num3);
-                    num2 = index;
+                    minDistance = System.Math.Abs(distance);
+                    nearestIndex = index;
                 }
             }
             // The step is counted in table entries and clamped to both ends. From 0.2, step +5
             // gives 1.0 and step -5 gives 0.067.
-            int num4 = num2 + stepCount;
-            if (num4 < 0)
+            int newIndex = nearestIndex + stepCount;
+            if (newIndex < 0)
             {
-                num4 = 0;
+                newIndex = 0;
             }
-            else if (num4 >= this.m_CaptureInterval.Length)
+            else if (newIndex >= this.m_CaptureInterval.Length)
             {
-                num4 = this.m_CaptureInterval.Length - 1;
+                newIndex = this.m_CaptureInterval.Length - 1;
             }
-            return this.m_CaptureInterval[num4];
+            return this.m_CaptureInterval[newIndex];
         }
     }
 
@@ -78,23 +78,23 @@ namespace BriroDor.Measurements
 
         public double AdjustValue(double currentValue)
         {
-            double num = currentValue;
+            double adjustedValue = currentValue;
             // Each branch repeats the 0.067 lower bound, so values under 0.067 or above 1.0 fall
             // through unchanged. In range, [0.067, 0.1335) snaps to 0.067, [0.1335, 0.6) to 0.2
             // and [0.6, 1.0] to 1.0. For example, 0.5 becomes 0.2.
-            if (num >= 0.067 && num < 0.1335)
+            if (adjustedValue >= 0.067 && adjustedValue < 0.1335)
             {
-                num = 0.067;
+                adjustedValue = 0.067;
             }
-            else if (num >= 0.067 && num < 0.6)
+            else if (adjustedValue >= 0.067 && adjustedValue < 0.6)
             {
-                num = 0.2;
+                adjustedValue = 0.2;
             }
-            else if (num >= 0.067 && num <= 1.0)
+            else if (adjustedValue >= 0.067 && adjustedValue <= 1.0)
             {
-                num = 1.0;
+                adjustedValue = 1.0;
             }
-            return num;
+            return adjustedValue;
         }
     }
 
