@@ -1754,13 +1754,13 @@ namespace BriroDor.Measurements
             var commasRegex = new Regex("\\s*,\\s*");
             var spacesRegex = new Regex("\\s+");
 
-            var text1 = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            var lines = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
 
             // The file type letter and firmware version are read at fixed character positions on
             // the third line. For example, "A.08.20..." gives "A" and Substring(2, 5) = "08.20",
             // which converts to 8.2. A line shorter than seven characters throws.
-            string firstWord = text1[2].Substring(0, 1); //First word in the 3rd line of the CSV file.
-            double instFirmwareVer = Convert.ToDouble(text1[2].Substring(2, 5), System.Globalization.CultureInfo.InvariantCulture);
+            string firstWord = lines[2].Substring(0, 1); //First word in the 3rd line of the CSV file.
+            double instFirmwareVer = Convert.ToDouble(lines[2].Substring(2, 5), System.Globalization.CultureInfo.InvariantCulture);
 
             string[] SignalListYAxisUnit_ExportString;
 
@@ -1773,7 +1773,7 @@ namespace BriroDor.Measurements
             // 6. Every other file is parsed from the "SIG" header row.
             if (firstWord == "A" && instFirmwareVer < 8.5)
             {
-                string[] Detector_ExportString = commasRegex.Split(text1[4].Trim());
+                string[] Detector_ExportString = commasRegex.Split(lines[4].Trim());
        
                 // Limit line numbers sit in columns 1 to 3 of line 4 in the older layout. A
                 // non-numeric cell throws FormatException.
@@ -1781,7 +1781,7 @@ namespace BriroDor.Measurements
                 _detLLineList[1].Value = Convert.ToInt16(Detector_ExportString[2]);
                 _detLLineList[2].Value = Convert.ToInt16(Detector_ExportString[3]);
 
-                string[] detEnableUsed = commasRegex.Split(text1[5].Trim());
+                string[] detEnableUsed = commasRegex.Split(lines[5].Trim());
 
                 // Older files give detector names as enum text, parsed without regard to case. A
                 // name that is not a DetectorMAM member throws ArgumentException.
@@ -1794,23 +1794,23 @@ namespace BriroDor.Measurements
                 _measDetType[2].Value = (DetectorMAM)Enum.Parse(typeof(DetectorMAM), detEnableUsed[3], true);
 
                 // The unit text is lowercased before conversion in both layouts.
-                string[] YAxisUnit_ExportString = commasRegex.Split(text1[6].Trim().ToLower());
+                string[] YAxisUnit_ExportString = commasRegex.Split(lines[6].Trim().ToLower());
                 SignalListYAxisUnit = YAxisUnitsStateFactory.ConvertStringToYAxisUnit(YAxisUnit_ExportString[1]);
             }
             else
             {
                 // Peel up to the "SIG" header row to determine line numbers for dets, ll's, LISN
-                SignalListYAxisUnit_ExportString = commasRegex.Split(text1[4].Trim().ToLower());
+                SignalListYAxisUnit_ExportString = commasRegex.Split(lines[4].Trim().ToLower());
                 SignalListYAxisUnit = YAxisUnitsStateFactory.ConvertStringToYAxisUnit(SignalListYAxisUnit_ExportString[1]);
 
                 // skip down to the SIG header row
-                while (!text1[startLine].Contains("SIG"))
+                while (!lines[startLine].Contains("SIG"))
                 {
                     startLine++;
                 }
 
                 // From the "SIG" header row, determine the detector types and limit lines used
-                string[] sigHeader = commasRegex.Split(text1[startLine].Trim()); 
+                string[] sigHeader = commasRegex.Split(lines[startLine].Trim()); 
                 // OFF, PEAK, QPD, EAVG, NEG , SAMP, RAVG, AVG
                 if (sigHeader[4] == "OFF")
                 {
@@ -1870,7 +1870,7 @@ namespace BriroDor.Measurements
             var compositeAmpcorOffset = 0;
 
             // Deal with optional composite amplitude column in imported data. 
-            if (text1[startLine].Contains("AMPCOR"))
+            if (lines[startLine].Contains("AMPCOR"))
             {
                 compositeAmpcorOffset = 1;
                 compositeAmpcorEnabled = true;
@@ -1894,14 +1894,14 @@ namespace BriroDor.Measurements
             // line, because a file ending in "\r\n" leaves an empty final element. It also stops
             // once the list holds MaxLength (2000) signals, so extra rows are dropped without a
             // warning.
-            for (int i = firstSignalLine; i < text1.Length - 1 && _numberOfSignals.Value < _unsortedFreqList.MaxLength; i++)
+            for (int i = firstSignalLine; i < lines.Length - 1 && _numberOfSignals.Value < _unsortedFreqList.MaxLength; i++)
             {
                 // The sorted and unsorted counts both rise by one per row, even though only the
                 // unsorted columns are written here.
                 _numberOfSignals.Value++;
                 _numberOfUnsortedSignals.Value++;
 
-                string[] sLine = commasRegex.Split(text1[i].Trim());
+                string[] sLine = commasRegex.Split(lines[i].Trim());
 
                 var sigNumAndStatus = sLine[1].Split(' ');
                 // Each cell may carry a status word after a space. Only the first word is parsed.
