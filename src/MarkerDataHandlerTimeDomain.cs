@@ -52,7 +52,7 @@ namespace BriroDor.Measurements
             ListValue traceData = ((IParameter<ListValue>)m_resultTraceArray[GetMarkerTrace(index) - 1]).Value;
             if (!GetMarkerState(index) || traceData.Length == 0)
               return double.NaN;
-            double num1;
+            double markerValue;
             double xOffset = 0;
             double position = GetMarkerAbsXPosition(index);
             // When the marker sits exactly at the start time the offset stays 0, which skips the
@@ -67,13 +67,13 @@ namespace BriroDor.Measurements
             if (HelperFunctions.IsInTheTimeRange(GetMarkerAbsXPosition(index), m_startTime.Value, m_stopTime.Value))
             {
               // Rounds to the nearest trace point; it does not interpolate between points.
-              num1 = Convert.ToDouble(traceData[(int)Math.Round(xOffset)], System.Globalization.CultureInfo.InvariantCulture);
+              markerValue = Convert.ToDouble(traceData[(int)Math.Round(xOffset)], System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             {
-              num1 = double.NaN;
+              markerValue = double.NaN;
             }
-            return num1;
+            return markerValue;
           }
         }
 
