@@ -61,39 +61,39 @@ namespace BriroDor.Measurements
             int oldCnt = Math.Min(cfFreqParameter.Value.Length, cfDataParameter.Value.Length);
             int newCnt = (int)(Math.Floor((double)list.Length / 2) * 2) / 2;
             int totalCnt = oldCnt + newCnt;
-            double[] array1 = new double[totalCnt];
-            double[] array2 = new double[totalCnt];
+            double[] cfFreqValues = new double[totalCnt];
+            double[] cfDataValues = new double[totalCnt];
             for (int i = 0; i < totalCnt; i++)
             {
                 if (i < oldCnt)
                 {
-                    array1[i] = (double)(cfFreqParameter.Value[i]);
-                    array2[i] = (double)(cfDataParameter.Value[i]);
+                    cfFreqValues[i] = (double)(cfFreqParameter.Value[i]);
+                    cfDataValues[i] = (double)(cfDataParameter.Value[i]);
                 }
                 else
                 {
                     int idx = i - oldCnt;
-                    array1[i] = (double)(list[idx * 2]);
-                    array2[i] = (double)(list[idx * 2 + 1]);
+                    cfFreqValues[i] = (double)(list[idx * 2]);
+                    cfDataValues[i] = (double)(list[idx * 2 + 1]);
                 }
             }
-            cfFreqParameter.Value = new ListValue(array1);
-            cfDataParameter.Value = new ListValue(array2);
+            cfFreqParameter.Value = new ListValue(cfFreqValues);
+            cfDataParameter.Value = new ListValue(cfDataValues);
         }
         public static void ReplaceCalFactor(IDataDictionary data, ListValue list)
         {
             ListParameter cfFreqParameter = data.SafeGet<ListParameter>("PowerSensorCfFreq");
             ListParameter cfDataParameter = data.SafeGet<ListParameter>("PowerSensorCfData");
             int newCnt = (int)(Math.Floor((double)list.Length / 2) * 2) / 2;
-            double[] array1 = new double[newCnt];
-            double[] array2 = new double[newCnt];
+            double[] cfFreqValues = new double[newCnt];
+            double[] cfDataValues = new double[newCnt];
             for (int i = 0; i < newCnt; i++)
             {
-                array1[i] = (double)(list[i * 2]);
-                array2[i] = (double)(list[i * 2 + 1]);
+                cfFreqValues[i] = (double)(list[i * 2]);
+                cfDataValues[i] = (double)(list[i * 2 + 1]);
             }
-            cfFreqParameter.Value = new ListValue(array1);
-            cfDataParameter.Value = new ListValue(array2);
+            cfFreqParameter.Value = new ListValue(cfFreqValues);
+            cfDataParameter.Value = new ListValue(cfDataValues);
         }
     }
 
