@@ -221,7 +221,7 @@ namespace BriroDor.Measurements {
             checkedAssemb.Clear();
             StreamWriter writer;
             int countDupes;
-            int num;
+            int dupeCount;
 
             var assemblies = AppDomain.CurrentDomain.GetAssemblies();
             foreach (var assmeb in assemblies) {
@@ -232,13 +232,13 @@ namespace BriroDor.Measurements {
             StreamWriter singleWriter = new StreamWriter("single_" + filename); ;
             foreach (var key in names.Keys) {
                 if (names[key].Count > 1) {
-                    num = 0;
+                    dupeCount = 0;
                     foreach (var name in names[key]) {
-                        string line = string.Format("{2}. \"{0}\" => {1}", key, name, num.ToString());
+                        string line = string.Format("{2}. \"{0}\" => {1}", key, name, dupeCount.ToString());
                         writer.WriteLine(line);
-                        ++num;
+                        ++dupeCount;
                     }
-                    countDupes += num;
+                    countDupes += dupeCount;
                 }
                 else {
                     string line = string.Format("\"{0}\" => {1}", key, names[key][0]);
@@ -290,11 +290,11 @@ namespace BriroDor.Measurements {
                         if (type.BaseType == null) {
                             continue;
                         }
-                        string str1 = (string)tp.GetValue(obj);
+                        string constValue = (string)tp.GetValue(obj);
                         string line = string.Format("{0}.{1} - isNestedClass:{2}, keyname:{3}", type.Namespace, type.Name, type.IsNested, tp.Name);
-                        if (!names.ContainsKey(str1))
-                            names[str1] = new List<string>();
-                        names[str1].Add(line);
+                        if (!names.ContainsKey(constValue))
+                            names[constValue] = new List<string>();
+                        names[constValue].Add(line);
                     }
                 }
             }
