@@ -174,14 +174,14 @@ namespace BriroDor.Measurements
             if(double.IsInfinity(d))
                 return "Infinity";
 
-            int num = (int)(Math.Floor(Math.Log10(d) / 3)) * 3;
-            if (num < 0)
-                num = 0;
+            int exponent = (int)(Math.Floor(Math.Log10(d) / 3)) * 3;
+            if (exponent < 0)
+                exponent = 0;
 
             if (returnHzAccuracy)
-                return string.Format("{0:F" + num + "}", d / Math.Pow(10, num));
+                return string.Format("{0:F" + exponent + "}", d / Math.Pow(10, exponent));
             else
-                return string.Format("{0:F" + accuracy + "}", d / Math.Pow(10, num));
+                return string.Format("{0:F" + accuracy + "}", d / Math.Pow(10, exponent));
         }
         /// <summary>
         /// Convert a double value of s into ks Ms,s, ms, or us  string
@@ -216,7 +216,7 @@ namespace BriroDor.Measurements
             if (double.IsNaN(d))
                 return "---";
 
-            int num = 0;
+            int exponent = 0;
             //Three digits accuracy for timeStamp
             double unit = 1;
             while (true)
@@ -231,13 +231,13 @@ namespace BriroDor.Measurements
                     {
                         //make three digits accuracy
                         if (d == unit)
-                            num += 3;
+                            exponent += 3;
                         return String.Format("{0:F"+accuracy+"}", (d / (d >= unit ? unit : unit * 1000)));
                     }
                 }
                 else
                 {
-                    num += 3;
+                    exponent += 3;
                     unit = unit / 1000.0;
                 }
             }
