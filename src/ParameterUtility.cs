@@ -121,9 +121,9 @@ namespace BriroDor.Measurements
         {
             // The result holds one entry per array element, in index order, and an empty array
             // gives an empty list.
-            int num = array.Size;
-            T[] list = new T[num];
-            for (int i = 0; i < num; i++)
+            int count = array.Size;
+            T[] list = new T[count];
+            for (int i = 0; i < count; i++)
             {
                 list[i] = array[i].Value;
             }
