@@ -1651,24 +1651,24 @@ namespace BriroDor.Measurements
         /// </summary>
         private void PrependDefaultPath(ref string fileName)
         {
-            bool flag = true;
+            bool isRelativePath = true;
 
             //Concrete Path ?
             string temp = fileName.Substring(0, 2);
             if (temp.Equals(@"\\"))
             {
-                flag = false;
+                isRelativePath = false;
             }
 
             // This keeps only the second character, so "C:" counts as absolute.
             temp = temp.Substring(1, 1);
             if (temp == ":")
             {
-                flag = false;
+                isRelativePath = false;
             }
 
             //to absolute path.
-            if (flag == true)
+            if (isRelativePath == true)
             {
                 string mainPath = AutoFileDirectory;
                 fileName = mainPath + "\\" + fileName;
