@@ -1092,10 +1092,10 @@ namespace BriroDor.Measurements
             // DEFAULT_MAM_DETECTOR.
             _detTypeList = EnumParameterArray<DetectorMAM>.EasyCreateEnumParameterArray(DetectorMAM.Peak, true);
             _detTypeList.Key = "Signal List Det Type";
-            _detTypeList.Size = 3;
+            _detTypeList.Size = NumDetectors;
             _detTypeList.SaveRecallType = SaveRecallTypes.AutoRecall;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < NumDetectors; i++)
             {
                 // Array elements get an empty key, so only the array key is used for saving.
                 _detTypeList[i].Key = "";
@@ -1107,10 +1107,10 @@ namespace BriroDor.Measurements
 
             _detLLineList = new IntParameterArray();
             _detLLineList.Key = "Signal List Det LLine";
-            _detLLineList.Size = 3;
+            _detLLineList.Size = NumDetectors;
             _detLLineList.SaveRecallType = SaveRecallTypes.AutoRecall;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < NumDetectors; i++)
             {
                 _detLLineList[i].Key = "";
                 // Detectors start on limit lines 1, 2 and 3 respectively.
@@ -1714,7 +1714,7 @@ namespace BriroDor.Measurements
             // The flags cover limit lines 1 to 6. Only lines used by a detector that is not Off
             // get a "Limit LLn" header row.
             var detLlineUsed = new bool[6];
-            for (var j = 0; j < 3; j++)
+            for (var j = 0; j < NumDetectors; j++)
             {
                 for (var k = 1; k < 7; k++)
                 {
