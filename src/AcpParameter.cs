@@ -48,14 +48,14 @@ namespace BriroDor.Measurements
         {
             // Only an array dependency carries a ChangedIndex. For any other instigator nothing is
             // copied.
-            var csinigitor = _dependencyResolver.Instigator as ParameterArrayDepInfo;
-            if (csinigitor != null)
+            var instigator = _dependencyResolver.Instigator as ParameterArrayDepInfo;
+            if (instigator != null)
             {
                 // Only trace numbers 1, 2 and 3 have an entry in the table. For any other value
                 // the Hashtable lookup returns null, and unboxing null to the enum throws. Only
                 // the element at the instigator's ChangedIndex is copied, so other markers keep
                 // their trace.
-                m_commonTraceArray[csinigitor.ChangedIndex].Value = (AcprMarkerParamStateFactory.MarkerTraceEnum)m_conversionTable[m_acpTraceArray[csinigitor.ChangedIndex].Value];
+                m_commonTraceArray[instigator.ChangedIndex].Value = (AcprMarkerParamStateFactory.MarkerTraceEnum)m_conversionTable[m_acpTraceArray[instigator.ChangedIndex].Value];
             }
         }
     }
@@ -77,13 +77,13 @@ namespace BriroDor.Measurements
         }
         public override void Adjust()
         {
-            var csinigitor = _dependencyResolver.Instigator as ParameterArrayDepInfo;
-            if (csinigitor != null)
+            var instigator = _dependencyResolver.Instigator as ParameterArrayDepInfo;
+            if (instigator != null)
             {
                 // The reverse direction casts the enum straight to int and does not use the table.
                 // This only round-trips if the enum's numeric values equal the trace numbers held
                 // in the table.
-                m_acpTraceArray[csinigitor.ChangedIndex].Value = (int)m_commonTraceArray[csinigitor.ChangedIndex].Value;
+                m_acpTraceArray[instigator.ChangedIndex].Value = (int)m_commonTraceArray[instigator.ChangedIndex].Value;
             }
         }
     }
