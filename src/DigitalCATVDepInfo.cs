@@ -36,7 +36,7 @@ namespace BriroDor.Measurements
 
         public override void FirstChange()
         {
-            DR.DependencyInfo instegator = _dependencyResolver.Instigator;
+            DR.DependencyInfo instigator = _dependencyResolver.Instigator;
 
             switch ((DigitalCATVModeParamStateFactory.enumRadioStd)m_radioStd.Value)
             {
@@ -83,7 +83,7 @@ namespace BriroDor.Measurements
         public override void Adjust()
         {
             base.Adjust();
-            DR.DependencyInfo instegator = _dependencyResolver.Instigator;
+            DR.DependencyInfo instigator = _dependencyResolver.Instigator;
         }
     }
 
@@ -145,7 +145,7 @@ namespace BriroDor.Measurements
 
         public override void FirstChange()
         {
-            DR.DependencyInfo instegator = _dependencyResolver.Instigator;
+            DR.DependencyInfo instigator = _dependencyResolver.Instigator;
             if (m_symbolRateState.Value.Equals(true))
             {
                 switch ((DigitalCATVModeParamStateFactory.enumRadioStd)m_radioStd.Value)
@@ -182,7 +182,7 @@ namespace BriroDor.Measurements
         public override void Adjust()
         {
             base.Adjust();
-            DR.DependencyInfo instegator = _dependencyResolver.Instigator;
+            DR.DependencyInfo instigator = _dependencyResolver.Instigator;
         }
     }
 
@@ -209,7 +209,7 @@ namespace BriroDor.Measurements
         
         public override void FirstChange()
         {
-            DR.DependencyInfo instegator = _dependencyResolver.Instigator;
+            DR.DependencyInfo instigator = _dependencyResolver.Instigator;
             // J83A uses 6.9e6 for every demod type, J83C uses 5.274e6, and J83B uses 5.056941e6
             // for QAM64 and 5.360537e6 for QAM256 and QAM1024. A pair not listed here leaves the
             // rate unchanged.
@@ -343,7 +343,7 @@ namespace BriroDor.Measurements
 
         public override void Adjust()
         {
-            DR.DependencyInfo instegator = _dependencyResolver.Instigator;
+            DR.DependencyInfo instigator = _dependencyResolver.Instigator;
 
             // Without the AFP license, QAM1024 is allowed only under J83B; on other standards it
             // falls back to QAM16.
