@@ -493,13 +493,13 @@ namespace BriroDor.Measurements
 
     public override void Adjust()
     {
-      IRelativeAmplitudeParameterArray thisa = ExternalObject as IRelativeAmplitudeParameterArray;
+      IRelativeAmplitudeParameterArray limitArray = ExternalObject as IRelativeAmplitudeParameterArray;
 			IRelativeAmplitudeParameterArray offsetRelLim = _data.SafeGet("AcpOffsetCarrierRelativeLimitArrayBS") as IRelativeAmplitudeParameterArray;
       // If either array is missing or not a relative amplitude array, nothing is copied. Otherwise
       // exactly six offsets are copied, so both arrays must hold at least six elements.
-      if (thisa != null && offsetRelLim != null)
+      if (limitArray != null && offsetRelLim != null)
 			for (int i = 0; i < 6; i++) 
-        thisa[i].Value = offsetRelLim[i].Value;
+        limitArray[i].Value = offsetRelLim[i].Value;
     }
 	}
     
@@ -522,11 +522,11 @@ namespace BriroDor.Measurements
 
     public override void Adjust()
     {
-      IRelativeAmplitudeParameterArray thisa = ExternalObject as IRelativeAmplitudeParameterArray;
+      IRelativeAmplitudeParameterArray limitArray = ExternalObject as IRelativeAmplitudeParameterArray;
 			IRelativeAmplitudeParameterArray offsetRelLim = _data.SafeGet("AcpOffsetCarrierRelativeLimitArrayMS") as IRelativeAmplitudeParameterArray;
-      if (thisa != null && offsetRelLim != null)
+      if (limitArray != null && offsetRelLim != null)
 			for (int i = 0; i < 6; i++) 
-        thisa[i].Value = offsetRelLim[i].Value;
+        limitArray[i].Value = offsetRelLim[i].Value;
     }
 	}
     
@@ -550,11 +550,11 @@ namespace BriroDor.Measurements
  
     public override void Adjust()
     {
-      IRelativeAmplitudeParameterArray thisa = ExternalObject as IRelativeAmplitudeParameterArray;
+      IRelativeAmplitudeParameterArray limitArray = ExternalObject as IRelativeAmplitudeParameterArray;
 			IRelativeAmplitudeParameterArray offsetRelLim = _data.SafeGet("AcpOffsetCarrierRelativeLimitArrayBS") as IRelativeAmplitudeParameterArray;
-      if (thisa != null && offsetRelLim != null)
+      if (limitArray != null && offsetRelLim != null)
 			for (int i = 0; i < 6; i++) 
-        thisa[i].Value = offsetRelLim[i].Value;
+        limitArray[i].Value = offsetRelLim[i].Value;
     }
 	}
     
@@ -577,11 +577,11 @@ namespace BriroDor.Measurements
  
     public override void Adjust()
     {
-      IRelativeAmplitudeParameterArray thisa = ExternalObject as IRelativeAmplitudeParameterArray;
+      IRelativeAmplitudeParameterArray limitArray = ExternalObject as IRelativeAmplitudeParameterArray;
 			IRelativeAmplitudeParameterArray offsetRelLim = _data.SafeGet("AcpOffsetCarrierRelativeLimitArrayMS") as IRelativeAmplitudeParameterArray;
-      if (thisa != null && offsetRelLim != null)
+      if (limitArray != null && offsetRelLim != null)
 			for (int i = 0; i < 6; i++) 
-        thisa[i].Value = offsetRelLim[i].Value;
+        limitArray[i].Value = offsetRelLim[i].Value;
     }
 	}
     
