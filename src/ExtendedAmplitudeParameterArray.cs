@@ -54,14 +54,14 @@ namespace BriroDor.Measurements
     [System.ComponentModel.DesignerCategory("")]
     public class ExtendedListParameter : Keysight.SA.Data.ListParameter
     {
-        readonly ListParameterArrayQuery _queryDelegatre;
+        readonly ListParameterArrayQuery _queryDelegate;
         /// <summary>
         /// A flag to ignore the ValueChanged or Touched events when the get of the Listvalue is in progress
         /// </summary>
         volatile bool _getterInProgress = false;
         public ExtendedListParameter(ListParameterArrayQuery del)
         {
-            _queryDelegatre = del;
+            _queryDelegate = del;
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace BriroDor.Measurements
                         // The parameter's zero-based position in its array is what the query callback
                         // expects as its index.
                         int iIndex = ((Keysight.SA.Data.IParameter)this).ParameterArray.FindIndex(this);
-                        Keysight.Ccl.Api.UI.ListValue retValue = _queryDelegatre(iIndex);
+                        Keysight.Ccl.Api.UI.ListValue retValue = _queryDelegate(iIndex);
                         return retValue;
                     }
                     finally
@@ -129,22 +129,22 @@ namespace BriroDor.Measurements
     [System.ComponentModel.DesignerCategory("")]
     public class ExtendedListParameterArray : Keysight.SA.Data.ListParameterArray
     {
-        readonly ListParameterArrayQuery _queryDelegatre;
+        readonly ListParameterArrayQuery _queryDelegate;
 
         public ExtendedListParameterArray(ListParameterArrayQuery del)
         {
-            _queryDelegatre = del;
+            _queryDelegate = del;
         }
 
         protected override Keysight.SA.Data.IParameterArray CreateSimilar()
         {
             var tInstance = typeof(ExtendedListParameterArray);
-            return new ExtendedListParameterArray(_queryDelegatre);
+            return new ExtendedListParameterArray(_queryDelegate);
         }
 
         protected override Keysight.SA.Data.IParameter CreateParameter()
         {
-            return new ExtendedListParameter(_queryDelegatre)
+            return new ExtendedListParameter(_queryDelegate)
             {
                 Key = this.Key,
                 Enabled = this.Enabled,
@@ -155,7 +155,7 @@ namespace BriroDor.Measurements
 
         protected override Keysight.Ccl.Api.UI.Scpi.ScpiQuery OnCreateScpiQuery(Keysight.Ccl.Api.UI.Scpi.ScpiParameterArray parameterArray, Keysight.SA.Data.CdfExtensions.SANumericSuffixDataElement numericSuffixDataElement)
         {
-            var factory = new ExtendedListParameterArrayScpiQueryFactory(this, _queryDelegatre);
+            var factory = new ExtendedListParameterArrayScpiQueryFactory(this, _queryDelegate);
             return factory.Create(parameterArray, numericSuffixDataElement);
         }
     }
