@@ -54,7 +54,7 @@ namespace BriroDor.Measurements.DemodDig
 
         protected override void OnApplicationStateRecalling(object sender, System.EventArgs e)
         {
-            // Bug fix c035191. Don't restore 'PresetToStandard' setting. On preset-to-standard preset-group, we have 'PresetToStandard=off'. When we switch from
+            // Don't restore 'PresetToStandard' setting. On preset-to-standard preset-group, we have 'PresetToStandard=off'. When we switch from
             // preset-to-default to preset-to-standard, this effectively on identification presets-to-standard.
             // But on SCPI preset (*RST) we use recall-to-preset-standard. This recall restore 'PresetToStandard=?'. If setting was 'off' we would presetted on
             // subsequent standard switching. Also you don't recall, but preset a different measurement, now the recall restores 'PresetToStandard' and
