@@ -24,7 +24,7 @@ namespace BriroDor.Measurements.Harmonics
 
 			// Changes limits
 			//Changes max limits
-			// Dependency with FreqMax, needed in PreInit case, Fixed Defect-4378
+			// Dependency with FreqMax, needed in PreInit case
 			Hashtable PlatFormDB = state.SafeGet<Hashtable>("PlatformDatabase");
 			
 			// This assumes PlatformDatabase holds FreqMax as a boxed double. A missing key or a
@@ -78,7 +78,7 @@ namespace BriroDor.Measurements.Harmonics
 
 			// Changes limits
 			//Changes max limits
-			// Dependency with FreqMax, needed in PreInit case, Fixed Defect-4378
+			// Dependency with FreqMax, needed in PreInit case
 			Hashtable PlatFormDB = state.SafeGet<Hashtable>("PlatformDatabase");
 
 			double freqMax = (double)PlatFormDB["FreqMax"];
@@ -192,7 +192,7 @@ namespace BriroDor.Measurements.Harmonics
 			m_cf.Value = m_cf.DefaultValue;
 			m_cf.SaveRecallType = SaveRecallType.Deny;
 
-			// Dependency with FreqMax and FreqMIn, needed in PreInit case, Fixed Defect-4378
+			// Dependency with FreqMax and FreqMIn, needed in PreInit case
 			Hashtable PlatFormDB = state.SafeGet<Hashtable>("PlatformDatabase");
 
 			m_inputTrackingCf = new FrequencyParameter ();
@@ -522,7 +522,7 @@ namespace BriroDor.Measurements.Harmonics
 				}
 
 				// Back-propagate the edit of Tone Frequency to ToneFrequencyHW (but not during Preset when the new Value may exceed the
-				// Min/Max values for the new Offset and may be preemptively corrected in due course (Bug 13481)).
+				// Min/Max values for the new Offset and may be preemptively corrected in due course).
 				if(this._dependencyResolver.Instigator != null)
 				{
 					for (int ch = 0; ch < tonesCount; ch++)
