@@ -570,7 +570,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
 
 				m_markerRefArray[indexThatChanged].Value = oldValue;
 			}
-			//added the SA-18727 the calculation of relative marker goes wrong when marker1 off.
+			//the calculation of relative marker goes wrong when marker1 off.
 			else	if (m_markerStateArray!= null && m_markerStateArray[m_markerRefArray[indexThatChanged].Value - 1].Value == false)
 			{
 				int	markerIndex = m_markerRefArray[indexThatChanged].Value - 1;
