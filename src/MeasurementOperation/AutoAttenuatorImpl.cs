@@ -977,7 +977,7 @@ namespace BriroDor.Measurements.MeasurementOperation
                         combinationType = AttenCombinationType.ElectricalAttenOnly;
                     }
                     else
-                    // defect: 158694, will use both atten
+                    // will use both atten
                     {
                         combinationType = AttenCombinationType.MechAndElecAttenCombined;
                     }
