@@ -322,7 +322,7 @@ namespace BriroDor.Measurements.TxPower {
       case MeasMode.GMSK:     
       case MeasMode.EDGE:
         // In GMSK and EDGE the sweep-time command sets a slot count, not seconds.
-        SetScpiCommand(m_SweepTimeInSlot, cmdRoot + ":SWEep:TIME", true, true); // SA-2276
+        SetScpiCommand(m_SweepTimeInSlot, cmdRoot + ":SWEep:TIME", true, true);
         break;
       case MeasMode.TDSCDMA:
         // TD-SCDMA uses its own ":VALue" subnode, and its first flag is false where the other
