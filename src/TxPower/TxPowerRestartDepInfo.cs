@@ -128,7 +128,6 @@ namespace BriroDor.Measurements.TxPower
             typeof(SignalInputDepInfo),// Changing the input port should restart also
             typeof(ExtFreqRefDepInfo),// A change to the External Freq. Ref. should cause a new acquisition.
             typeof(RefOscDepInfo),
-            // [CCDHMIC-38101]
             typeof(MicrowavePathControlDepInfo),
         };
         #endregion
