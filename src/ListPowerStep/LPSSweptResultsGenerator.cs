@@ -252,7 +252,7 @@ namespace BriroDor.Measurements.ListPowerStep
 
             // If the gain is on and the ADC overloads, turn it off right away. If the gain is off,
             // turn it on only after more than 10 weak sweeps.
-            if ((bool)m_IFGainHw.Value)
+            if (m_IFGainHw.Value)
             {
                 if (m_statusBitsManager.AdcOverloadState)
                 {
@@ -274,7 +274,7 @@ namespace BriroDor.Measurements.ListPowerStep
         /// </summary>
         private void DoYAutoScale()
         {
-            if ((bool)m_averageState.Value == false)
+            if (m_averageState.Value == false)
             {
                 m_DoYAutoScale_RfEnv.Value = true;
                 return;
