@@ -18,7 +18,7 @@ namespace BriroDor.Measurements.NR5GCommon
         public override void Adjust()
         {
             // Uplink maps to device value 0 and every other link type to 1.
-            var linkType = (NR5GLinkType)((IEnumParameter)_data.SafeGet<IEnumParameter>("DemodLinkType")).Value;
+            var linkType = (NR5GLinkType)_data.SafeGet<IEnumParameter>("DemodLinkType").Value;
             ((IDataObject)_externalObj).Value = (RadioDevice)(linkType == NR5GLinkType.UpLink ? 0 : 1);
         }
     }
