@@ -16,9 +16,9 @@ namespace BriroDor.Measurements.TxPower
 			: base(data.SafeGet<IRelativeAmplitudeParameter>("TXP_RelAmpThreshold"), data, m_superiors)
 		{
             this.m_RelAmpThreshold = (IRelativeAmplitudeParameter)this._externalObj;
-            this.m_ThresholdLevel = (IAmplitudeParameter)data.SafeGet<IAmplitudeParameter>("TXP_ThresholdLevel");
-            this.m_ThresholdType = (IEnumParameter)data.SafeGet<IEnumParameter>("TXP_ThresholdType");
-            this.m_CurrentMaxPoint = (IAmplitudeParameter)data.SafeGet<IAmplitudeParameter>("TXP_CurrentMaxPoint");
+            this.m_ThresholdLevel = data.SafeGet<IAmplitudeParameter>("TXP_ThresholdLevel");
+            this.m_ThresholdType = data.SafeGet<IEnumParameter>("TXP_ThresholdType");
+            this.m_CurrentMaxPoint = data.SafeGet<IAmplitudeParameter>("TXP_CurrentMaxPoint");
             
 		}
 		
@@ -139,7 +139,7 @@ namespace BriroDor.Measurements.TxPower
         public MinHoldTraceDepInfo(IDataDictionary data)
             : base(data.SafeGet<SAListParameter<float>>("TXP_MinHoldTrace"), data, m_superiors)
 		{
-			m_MinHoldTrace = (SAListParameter<float>)data.SafeGet<SAListParameter<float>>("TXP_MinHoldTrace");
+			m_MinHoldTrace = data.SafeGet<SAListParameter<float>>("TXP_MinHoldTrace");
             m_MinHoldState = data.SafeGet<IBooleanParameter>("TXP_MinHoldState");
         }
 
@@ -329,12 +329,12 @@ namespace BriroDor.Measurements.TxPower
             : base(data.SafeGet<IDoubleParameter>("YRefValue"), data, m_superiors)
 		{
 
-            m_YScaleRefLevel = (IDoubleParameter)data.SafeGet<IDoubleParameter>("YRefValue");
+            m_YScaleRefLevel = data.SafeGet<IDoubleParameter>("YRefValue");
             m_YScaleDiv = data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
-            m_YScaleRefPos = (IEnumParameter)data.SafeGet<IEnumParameter>("YRefPosition");
-            m_YAutoScaling = (IBooleanParameter)data.SafeGet<IBooleanParameter>("TXP_YAutoScale_RfEnv");
-            m_DoYAutoScale = (IBooleanParameter)data.SafeGet<IBooleanParameter>("TXP_DoYAutoScale_RfEnv");
-            m_CurrentMaxPwr = (IAmplitudeParameter)data.SafeGet<IAmplitudeParameter>("TXP_CurrentMaxPoint");
+            m_YScaleRefPos = data.SafeGet<IEnumParameter>("YRefPosition");
+            m_YAutoScaling = data.SafeGet<IBooleanParameter>("TXP_YAutoScale_RfEnv");
+            m_DoYAutoScale = data.SafeGet<IBooleanParameter>("TXP_DoYAutoScale_RfEnv");
+            m_CurrentMaxPwr = data.SafeGet<IAmplitudeParameter>("TXP_CurrentMaxPoint");
         }
 
 		public override void Adjust()
@@ -403,8 +403,8 @@ namespace BriroDor.Measurements.TxPower
             : base(data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv"), data,m_superiors)
         {
             m_YScaleDiv = data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
-            m_YAutoScaling = (IBooleanParameter)data.SafeGet<IBooleanParameter>("TXP_YAutoScale_RfEnv");
-            m_DoYAutoScale = (IBooleanParameter)data.SafeGet<IBooleanParameter>("TXP_DoYAutoScale_RfEnv");
+            m_YAutoScaling = data.SafeGet<IBooleanParameter>("TXP_YAutoScale_RfEnv");
+            m_DoYAutoScale = data.SafeGet<IBooleanParameter>("TXP_DoYAutoScale_RfEnv");
         }
 
         public override void Adjust()
