@@ -1903,7 +1903,7 @@ namespace BriroDor.Measurements.WcdmaRho
 		protected override void SwappedIn()
 		{
 			base.SwappedIn();
-            Hashtable validSettings = (Hashtable)DataDictionary.SafeGet<Hashtable>("Microwave Path Implemented");
+            Hashtable validSettings = DataDictionary.SafeGet<Hashtable>("Microwave Path Implemented");
             MicrowavePathStateUtility.UpdateValidSettings(this.DataDictionary, validSettings);
 		}
 
