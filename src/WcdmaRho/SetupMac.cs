@@ -403,8 +403,8 @@ namespace BriroDor.Measurements.WcdmaRho
             this.m_MacMeas.UsePreSelector = MicrowavePathStateUtility.SetupUsePreselector(m_data);
             this.m_MacMeas.LowBandSwitchBypass = MicrowavePathStateUtility.SetupLowBandSwitchBypass(m_data);
 
-            IEnumParameter bbiqIGainRange = (IEnumParameter)m_data.SafeGet<IEnumParameter>("BBIQ I Range");
-            IEnumParameter bbiqQGainRange = (IEnumParameter)m_data.SafeGet<IEnumParameter>("BBIQ Q Range");
+            IEnumParameter bbiqIGainRange = m_data.SafeGet<IEnumParameter>("BBIQ I Range");
+            IEnumParameter bbiqQGainRange = m_data.SafeGet<IEnumParameter>("BBIQ Q Range");
 
             this.m_MacMeas.BbiqIRange = (BbiqGainRange)bbiqIGainRange.Value;
             this.m_MacMeas.BbiqQRange = (BbiqGainRange)bbiqQGainRange.Value;
@@ -627,7 +627,7 @@ namespace BriroDor.Measurements.WcdmaRho
 
                 m_MacMeas.DownlinkPrimaryScramblingCodeNumber = sCode;
 
-                m_MacMeas.ScramblerAutoDetectionFlag = ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("Primary Scramble Code Auto")).Value;
+                m_MacMeas.ScramblerAutoDetectionFlag = m_data.SafeGet<IBooleanParameter>("Primary Scramble Code Auto").Value;
             }
             else   // Uplink
             {
@@ -794,8 +794,8 @@ namespace BriroDor.Measurements.WcdmaRho
             m_MacMeas.EstimateIQImpairments = true;
 
             // Specific parameters of IQ impairment for WCDMA demodulator
-            m_MacMeas.CompensateIQImpairments = ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("EVM Min by IQ Imbalance")).Value;
-            m_MacMeas.ReceiverMode = ((IBooleanParameter)m_data.SafeGet<IBooleanParameter>("IQ Imbalance Freq Comp")).Value;
+            m_MacMeas.CompensateIQImpairments = m_data.SafeGet<IBooleanParameter>("EVM Min by IQ Imbalance").Value;
+            m_MacMeas.ReceiverMode = m_data.SafeGet<IBooleanParameter>("IQ Imbalance Freq Comp").Value;
         }
 
         private CaptureBufferEnums.DataSourceType GetDataSourceTypeValue(DataSourceSoapp dataSourceUi)
