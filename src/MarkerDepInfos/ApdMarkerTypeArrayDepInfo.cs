@@ -73,7 +73,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
         protected virtual void MarkerTypeChanged(int indexThatChanged)
         {
             // Coupling is turned off while X values are rewritten and restored afterwards.
-            bool flag = (_isMarkerCoupling as IParameter<bool>).Value;
+            bool couplingWasOn = (_isMarkerCoupling as IParameter<bool>).Value;
             (_isMarkerCoupling as IParameter<bool>).Value = false;
             InitMarkerXValue(indexThatChanged);
 
@@ -120,7 +120,7 @@ namespace BriroDor.Measurements.MarkerDepInfos
             {
                 throw new System.Exception("MarkerTypeArrayDepInfo: Unsupported Marker Type is specified");
             }
-            (_isMarkerCoupling as IParameter<bool>).Value = flag;
+            (_isMarkerCoupling as IParameter<bool>).Value = couplingWasOn;
         }
 
         protected virtual void InitMarkerXValue(int index)
