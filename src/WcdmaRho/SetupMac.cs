@@ -1053,7 +1053,7 @@ namespace BriroDor.Measurements.WcdmaRho
         {
             // Defaults to "0", which is returned for DPCCH with auto slot format and for sync
             // types other than DPCCH and PRACH message. PRACH message always uses slot format "1".
-            string text = "0";
+            string slotFormat = "0";
             BriroDor.Measurements.WcdmaEnums.DemodSyncTypeMs syncTypeMs = (BriroDor.Measurements.WcdmaEnums.DemodSyncTypeMs)DDUtil.ExtractEnumVal(this.m_data, "Sync Type for MS");
             BriroDor.Measurements.WcdmaEnums.SlotFormatType slotType = (BriroDor.Measurements.WcdmaEnums.SlotFormatType)DDUtil.ExtractEnumVal(this.m_data, "Slot Format");
 
@@ -1066,22 +1066,22 @@ namespace BriroDor.Measurements.WcdmaRho
                             break;
 
                         case BriroDor.Measurements.WcdmaEnums.SlotFormatType.SLOT_FORMAT0:
-                            text = "0";
+                            slotFormat = "0";
                             break;
                         case BriroDor.Measurements.WcdmaEnums.SlotFormatType.SLOT_FORMAT1:
-                            text = "1";
+                            slotFormat = "1";
                             break;
                         case BriroDor.Measurements.WcdmaEnums.SlotFormatType.SLOT_FORMAT2:
-                            text = "2";
+                            slotFormat = "2";
                             break;
                         case BriroDor.Measurements.WcdmaEnums.SlotFormatType.SLOT_FORMAT3:
-                            text = "3";
+                            slotFormat = "3";
                             break;
                         case BriroDor.Measurements.WcdmaEnums.SlotFormatType.SLOT_FORMAT4:
-                            text = "4";
+                            slotFormat = "4";
                             break;
                         case BriroDor.Measurements.WcdmaEnums.SlotFormatType.SLOT_FORMAT5:
-                            text = "5";
+                            slotFormat = "5";
                             break;
                         default:
                             // Reached only for a DPCCH slot format outside auto and 0-5.
@@ -1089,10 +1089,10 @@ namespace BriroDor.Measurements.WcdmaRho
                     }
                     break;
                 case BriroDor.Measurements.WcdmaEnums.DemodSyncTypeMs.PRACH_MESSAGE:
-                    text = "1";
+                    slotFormat = "1";
                     break;
             }
-            return text;
+            return slotFormat;
         }
 
         private WcdmaTestModelEntry.TestModelIdOf3gpp GetSymbolBoundary(bool isBase)
