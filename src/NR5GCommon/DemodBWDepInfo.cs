@@ -20,8 +20,8 @@ namespace BriroDor.Measurements.NR5GCommon
             if (_dependencyResolver.Instigator.Name != "ModePresetToStandardState")
                 return;
             var linkType = _data.SafeGet<IEnumParameter>("ModePresetToStandardState");
-            var num = _data.SafeGet<IIntParameter>("NumComponentCarriers");
-            for (var i = 0; i < num.Value; i++)
+            var numComponentCarriers = _data.SafeGet<IIntParameter>("NumComponentCarriers");
+            for (var i = 0; i < numComponentCarriers.Value; i++)
             {
                 // Takes the preset enum value as the bandwidth type for each active carrier;
                 // entries beyond the carrier count keep their values.

@@ -39,8 +39,8 @@ namespace BriroDor.Measurements.NR5GCommon
         /// </summary>
         private void LimitCheck()
         {
-            var num = _data.SafeGet<IIntParameter>("NumComponentCarriers");
-            SetCarrierState((IEnumParameter)ExternalObject, num.Value, false);
+            var numComponentCarriers = _data.SafeGet<IIntParameter>("NumComponentCarriers");
+            SetCarrierState((IEnumParameter)ExternalObject, numComponentCarriers.Value, false);
         }
     }
 }

@@ -60,10 +60,10 @@ namespace BriroDor.Measurements.NR5GCommon
 
             base.Adjust();
             var enumParameter = _data.SafeGet<IEnumParameter>(SuperiorList[0]);
-            var num = _data.SafeGet<IIntParameter>("NumComponentCarriers");
+            var numComponentCarriers = _data.SafeGet<IIntParameter>("NumComponentCarriers");
             // Only the first NumComponentCarriers entries are written; the rest keep their values,
             // and the array must hold at least that many.
-            for (var i = 0; i < num.Value; i++)
+            for (var i = 0; i < numComponentCarriers.Value; i++)
             {
                 _externalObj[i].Value = (LteDwGPUpConfigType)enumParameter.Value;
             }
@@ -92,8 +92,8 @@ namespace BriroDor.Measurements.NR5GCommon
 
             base.Adjust();
             var enumParameter = _data.SafeGet<IEnumParameter>(SuperiorList[0]);
-            var num = _data.SafeGet<IIntParameter>("NumComponentCarriers");
-            for (var i = 0; i < num.Value; i++)
+            var numComponentCarriers = _data.SafeGet<IIntParameter>("NumComponentCarriers");
+            for (var i = 0; i < numComponentCarriers.Value; i++)
             {
                 _externalObj[i].Value = (LteUlDlAllocationType)enumParameter.Value;
             }
