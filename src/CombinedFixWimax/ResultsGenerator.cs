@@ -524,26 +524,22 @@ namespace BriroDor.Measurements.CombinedFixWimax
 
         private double ConvertDbmToLinear(double input)
         {
-            double Linear = Math.Pow(10, (input / 10));
-            return Linear;
+            return Math.Pow(10, (input / 10));
         }
 
         private double ConvertLinearToDbm(double input)
         {
-            double dbm = (10 * Math.Log10(input));
-            return dbm;
+            return (10 * Math.Log10(input));
         }
 
         private double ConvertWattToDBm(double input)
         {
-            double dbm = 10 * Math.Log10(input) + 10;
-            return dbm;
+            return 10 * Math.Log10(input) + 10;
         }
 
         private double ConvertDbmToWatt(double input)
         {
-            double watt = Math.Pow(10, ((input - 10) / 10));
-            return watt;
+            return Math.Pow(10, ((input - 10) / 10));
         }
         #endregion
 
