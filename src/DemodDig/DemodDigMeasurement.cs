@@ -265,8 +265,7 @@ namespace BriroDor.Measurements.DemodDig
         {
             if (IsFskMod)
             {
-                string extName = ConvertDataName(intName, intFskDataNames, extFskDataNames);
-                return extName;
+                return ConvertDataName(intName, intFskDataNames, extFskDataNames);
             }
             return intName;
         }
