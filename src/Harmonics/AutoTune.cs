@@ -157,8 +157,7 @@ namespace BriroDor.Measurements.Harmonics
             // The timeout given here also becomes the limit for each individual sweep in
             // TakeSweep.
             m_timeout = msTimeout;
-            bool b = m_idle.WaitOne(msTimeout);
-            return b;
+            return m_idle.WaitOne(msTimeout);
         }
 
         public void Abort(bool blockUntilComplete)
