@@ -856,8 +856,7 @@ namespace BriroDor.Measurements.Harmonics
                     ampAmpDbcArray[k] = m_results.Tone[k].RelativeAmplitude;
                 }
 
-                ListValue allHarmonicSweepListValue = new ListValue(ampAmpDbcArray);
-                return allHarmonicSweepListValue;
+                return new ListValue(ampAmpDbcArray);
             }
 
             if (index == 14)
@@ -987,8 +986,7 @@ namespace BriroDor.Measurements.Harmonics
 
         private ListValue GetTrace()
         {
-            ListValue emptyList = new ListValue(m_results.m_trace);
-            return emptyList;
+            return new ListValue(m_results.m_trace);
         }
 
         #endregion Private Methods
