@@ -362,8 +362,7 @@ namespace BriroDor.Measurements.ListPowerStep
                 double dB_per1Div = curVal / 10;
                 double dB_Incre = numTicks * dB_per1Div;
 
-                double nextVal = curVal + dB_Incre;
-                return nextVal;
+                return curVal + dB_Incre;
          
             }
         }
