@@ -947,8 +947,7 @@ namespace BriroDor.Measurements.MeasurementOperation
     // Process for when there is an Overload situation.
     private AttenAndMaxPowerValueResult CalcAutoAttenValueOverload(PeakAvgAndAttenResult peakAvgAndAtten)
     {
-      AttenAndMaxPowerValueResult AttenAndMaxPowerValue = CalcAutoAttenOverload(peakAvgAndAtten);
-      return AttenAndMaxPowerValue;
+      return CalcAutoAttenOverload(peakAvgAndAtten);
     }
 
     // Process for setting state when acquisition fails
