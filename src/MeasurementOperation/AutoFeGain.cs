@@ -910,8 +910,7 @@ namespace BriroDor.Measurements.MeasurementOperation
                 linPower = x;
             }
 
-            double calcPower = 20 * Math.Log10(linPower) + IoUtils.GetVoltsSqToDbmForInput();
-            return calcPower;
+            return 20 * Math.Log10(linPower) + IoUtils.GetVoltsSqToDbmForInput();
         }
     }
 }
