@@ -43,8 +43,7 @@ namespace BriroDor.Measurements.MeasurementOperation
         {
             // Auto is the only mode that counts as required; Manual and Off both give false.
             ManualAutoOff frontEndAutoGainMode = this.m_data.SafeGetValue<ManualAutoOff>("FrontEnd Gain Mode");
-            bool flag = (frontEndAutoGainMode == ManualAutoOff.Auto);
-            return flag;
+            return frontEndAutoGainMode == ManualAutoOff.Auto;
         }
 
         #region Internal classes
