@@ -781,8 +781,7 @@ namespace BriroDor.Measurements.MeasurementOperation
         {
             // Same calculation as for overload: the measured or -999 values are passed through,
             // and success is marked false.
-            AutoRangeResults autoRangeResult = CalcAutoRangeResutlsOverload( peakAvg );
-            return autoRangeResult;
+            return CalcAutoRangeResutlsOverload( peakAvg );
         }//CalcAutoRangeResutlsFailed
         #endregion
 
@@ -903,8 +902,7 @@ namespace BriroDor.Measurements.MeasurementOperation
         private double SetInfoBw()
         {
             double maxIFBW = (double) m_platformDatabase["MaxIFBW"];
-            double infoBw = Math.Min( 5.0 * m_infoBw, maxIFBW );
-            return infoBw;
+            return Math.Min( 5.0 * m_infoBw, maxIFBW );
         }//setInfoBw
 
 
