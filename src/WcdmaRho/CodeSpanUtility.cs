@@ -17,8 +17,7 @@ namespace BriroDor.Measurements.WcdmaRho
 
         public static int GetBaseCodeLength(RadioDevice deviceSelection)
         {
-            int baseCodeLength = (deviceSelection == RadioDevice.Ms) ? BASE_CODE_LENGTH_UPLINK : BASE_CODE_LENGTH_DOWNLINK;
-            return baseCodeLength;
+            return (deviceSelection == RadioDevice.Ms) ? BASE_CODE_LENGTH_UPLINK : BASE_CODE_LENGTH_DOWNLINK;
         }
 
         /// <summary>
