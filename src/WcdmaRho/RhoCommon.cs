@@ -157,8 +157,7 @@ namespace BriroDor.Measurements.WcdmaRho
         public static bool IsBase(IDataDictionary data)
         {
             RadioDevice radioDevice = (RadioDevice)DDUtil.ExtractEnumVal(data, "Radio Device");
-            bool base_ = (radioDevice == RadioDevice.BTS);
-            return base_;
+            return (radioDevice == RadioDevice.BTS);
         }
 
         public static bool IsPrachPreambleEVM(IDataDictionary data)
