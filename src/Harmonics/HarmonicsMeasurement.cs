@@ -727,7 +727,7 @@ namespace BriroDor.Measurements.Harmonics
             double rbw = _dataDictionary.SafeGet<IFrequencyParameter>("Resolution Band Width").Value;
             double maxRbw = _dataDictionary.SafeGet<IFrequencyParameter>("Resolution Band Width").MaxValue;
             double dt = _dataDictionary.SafeGet<ITimeParameter>("DwellTime").Value;
-            bool dta = _dataDictionary.SafeGet<IBooleanParameter>("DwellTimeAuto").Value;
+            bool dwellTimeAuto = _dataDictionary.SafeGet<IBooleanParameter>("DwellTimeAuto").Value;
 
             IBooleanParameterArray rangeActive = _dataDictionary.SafeGet<IBooleanParameterArray>("RangeActive");
             int toneCount = _dataDictionary.SafeGet<IIntParameter>("Harmonics").Value;
@@ -780,7 +780,7 @@ namespace BriroDor.Measurements.Harmonics
                 // Now is the time to evaluate the manual/auto state of the sweep time.   Want a validated value for the mac.   We want the mac display to
                 // reflect the correct value when someone with a manual sweep time enables a harmonic.   Though we do a UI update as the user enters
                 // bandwidths, it doesn't track the rbw clamps quite so we don't rely on that. 
-                if (dta)
+                if (dwellTimeAuto)
                 {
                     double newDt = BriroDor.Measurements.Harmonics.Dependencies.DwellTimeDepInfo.AutoDwellTime(newRbw);
                     m_mac.HarmonicSweepTime[idx] = newDt;
