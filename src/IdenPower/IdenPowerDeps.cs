@@ -351,10 +351,10 @@ namespace BriroDor.Measurements.IdenPower
 		public override void Adjust()
 		{	
 			// only affect playback	
-			IBooleanParameter parPb = _data[NameStringRecord.PlaybackOn] as IBooleanParameter;
+			IBooleanParameter playbackOn = _data[NameStringRecord.PlaybackOn] as IBooleanParameter;
 			// Runs only while playback is off; during playback the recording trigger dependency
 			// below takes over.
-			if (!parPb.Value)
+			if (!playbackOn.Value)
 			{
 				// what ought it to be?
 				TriggerStyle newVal = IdenPowerHelper.GetUnRecordingTriggerType(_data);
@@ -386,14 +386,14 @@ namespace BriroDor.Measurements.IdenPower
 		public override void Adjust()
 		{
 			// playback boolean parm
-			IBooleanParameter parPb = _data[NameStringRecord.PlaybackOn] as IBooleanParameter;
+			IBooleanParameter playbackOn = _data[NameStringRecord.PlaybackOn] as IBooleanParameter;
 			// slot format
 			IEnumParameter parSlotFormat = _data[NameStringSharedIden.SlotFormat] as IEnumParameter;
 			IdenSlotFormat format =
 				(IdenSlotFormat)((IDataObject)parSlotFormat).Value;
 
 			// Adjust recording triggertype setting
-			if (parPb.Value)
+			if (playbackOn.Value)
 			{
 				// what ought it to be?
 				TriggerStyle newVal = IdenPowerHelper.GetRecordingTriggerType(_data);
