@@ -133,10 +133,10 @@ namespace BriroDor.Measurements.MeasurementOperation
         {
             // Magnitudes are clamped at 2.5e-15 so that Log10 never receives zero. For example, 0
             // becomes 20*log10(2.5e-15), about -292 dB, before the input offset is added.
-            double gooddVal = (x < 2.5e-15) ? 2.5e-15 : x; // Magically low value to avoid -Infinity values.
+            double clampedX = (x < 2.5e-15) ? 2.5e-15 : x; // Magically low value to avoid -Infinity values.
 
             // to dBm, given that the value is the magnitude of measured "volts"
-            double dbmVal = 20 * Math.Log10(gooddVal) + IoUtils.GetVoltsSqToDbmForInput();
+            double dbmVal = 20 * Math.Log10(clampedX) + IoUtils.GetVoltsSqToDbmForInput();
 
             return dbmVal;
         }
