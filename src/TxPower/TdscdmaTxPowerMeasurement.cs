@@ -137,10 +137,10 @@ namespace BriroDor.Measurements.TxPower
 
             //Set the TxP-specific default values here, everything else should be
             //initialized based on the values in the measurement configuration file
-            IEnumParameter curParam1 = _dataDictionary.SafeGet<IEnumParameter>("TXP_MeasMethod");
+            IEnumParameter measMethodParam = _dataDictionary.SafeGet<IEnumParameter>("TXP_MeasMethod");
             // Single time slot is the default method, set here rather than in the configuration
             // file.
-            curParam1.Value = MeasMethod.SingleTimeSlot;
+            measMethodParam.Value = MeasMethod.SingleTimeSlot;
 
             //Here we set the default value of IF Gain to off.
             IBooleanParameter ifGainParam = _dataDictionary.SafeGet<IBooleanParameter>("IFGain");
@@ -157,20 +157,20 @@ namespace BriroDor.Measurements.TxPower
             times.DefaultValue = 725E-6;
             times.Value = times.DefaultValue;
 
-            IFrequencyParameter curParam4 = _dataDictionary["TXP_InfoBw"] as IFrequencyParameter;
+            IFrequencyParameter infoBwParam = _dataDictionary["TXP_InfoBw"] as IFrequencyParameter;
             // SWITCH_OF_RRC is false, so the default is always 1.3 MHz here.
             if (IFPathStateHelpers.IsArbitrarySampleRateAvailable && TdscdmaSetupMac.SWITCH_OF_RRC)
             {
                 //Use RRC
-               curParam4.DefaultValue = 1.28E6;
+               infoBwParam.DefaultValue = 1.28E6;
             }
             else
             {
                //Don't use RRC
-               curParam4.DefaultValue = 1300E3;
+               infoBwParam.DefaultValue = 1300E3;
             }
 
-            curParam4.Value = curParam4.DefaultValue;
+            infoBwParam.Value = infoBwParam.DefaultValue;
         
             
         }//end of InitializeOtherDataObjects
