@@ -969,7 +969,7 @@ namespace BriroDor.Measurements.TxPower
 
             Keysight.SA.Data.IFrequencyParameter infoBw = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("TXP_InfoBw");
             Keysight.SA.Data.IFrequencyParameter cf = DataDictionary.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Center Frequency");
-            Keysight.SA.Data.IBooleanParameter intPre = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Internal Preamp");
+            Keysight.SA.Data.IBooleanParameter internalPreamp = DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Internal Preamp");
             Keysight.SA.Data.IRelativeAmplitudeParameter totalAttn = DataDictionary.SafeGet<Keysight.SA.Data.IRelativeAmplitudeParameter>("TotalAtten");
             Keysight.SA.Data.IBooleanParameter ifGainAuto = _dataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("IFGainAuto");
             Keysight.SA.Data.IBooleanParameter ifGain = _dataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("IFGain");
@@ -1040,7 +1040,7 @@ namespace BriroDor.Measurements.TxPower
             _dependencyResolver.Add(new InternalPreampOnOffDepInfo(DataDictionary));
             _dependencyResolver.Add(new InternalPreampBandDepInfo(DataDictionary));
             _dependencyResolver.Add(new IfGainAutoManDepInfo(ifGainAuto));
-            _dependencyResolver.Add(new IfGainStateDepInfo(ifGain, ifGainAuto, totalAttn, intPre, cf, infoBw));
+            _dependencyResolver.Add(new IfGainStateDepInfo(ifGain, ifGainAuto, totalAttn, internalPreamp, cf, infoBw));
 
             AttenParamFactory.AddAttenDepInfos(DataDictionary, _dependencyResolver, cf, infoBw, DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Internal Preamp"), prPrRbwLo, prBbRbwLo);
             AttenParamFactory.AddPreAdjustAutoAttenDepInfos(DataDictionary, _dependencyResolver, infoBw);
