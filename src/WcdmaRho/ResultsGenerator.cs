@@ -2787,9 +2787,9 @@ namespace BriroDor.Measurements.WcdmaRho
                     {
                         // The tap index is centred on numSingleSideImp, so j = 0 and pam = 0 read
                         // the centre of the response.
-                        double impOrt = m_ImpulseResponse[pam - j * WcdmaDemodCommon.ChipOverSampling + numSingleSideImp];
-                        iResult += (double)iqTrace[2 * (p + j)] * impOrt;
-                        qResult += (double)iqTrace[2 * (p + j) + 1] * impOrt;
+                        double impulseTap = m_ImpulseResponse[pam - j * WcdmaDemodCommon.ChipOverSampling + numSingleSideImp];
+                        iResult += (double)iqTrace[2 * (p + j)] * impulseTap;
+                        qResult += (double)iqTrace[2 * (p + j) + 1] * impulseTap;
                     }
                     iqTraceInterpolated[2 * i] = (float)iResult;
                     iqTraceInterpolated[2 * i + 1] = (float)qResult;
