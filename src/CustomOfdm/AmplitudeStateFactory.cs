@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.CustomOfdm
             // The remote command is registered only when the instrument has an internal preamp.
             // Without one, the setting has no remote command.
             if (BriroDor.Utils.IoUtils.InternalPreampAvailable)
-                this.SetScpiCommand((IParameter)this._internalPreampState, (string)ScpiStrings.SensPowRfGainStat);
+                this.SetScpiCommand((IParameter)this._internalPreampState, ScpiStrings.SensPowRfGainStat);
             // Preamp band setting, defaulting to Full.
             this._internalPreampBand = (IEnumParameter)(new EnumParameter<PreampBand>(true, (EnumDisplayNameDelegate)null));
             this._internalPreampBand.CustomerVisible = true;
@@ -46,7 +46,7 @@ namespace BriroDor.Measurements.CustomOfdm
             // never registered in that case.
             if (!BriroDor.Utils.IoUtils.InternalPreampAvailable)
                 return;
-            this.SetScpiCommand((IParameter)this._internalPreampBand, (string)ScpiStrings.SensPowRfGainBand);
+            this.SetScpiCommand((IParameter)this._internalPreampBand, ScpiStrings.SensPowRfGainBand);
         }
     }
 }
