@@ -564,15 +564,15 @@ namespace BriroDor.Measurements.ListPowerStep
             {
                 m_IqMacMeas.IFTypeAuto = IFPathStateHelpers.SetIfAutomationType(this.m_data, true);
                 m_IqMacMeas.IFBW = ((IFrequencyParameter)m_data.SafeGet("LPS_InfoBw")).Value;
-                m_IqMacMeas.FilterShape = (RBWType)((IEnumParameter)((IDataDictionary)this.m_data).SafeGet("LPS_IFFilterType")).Value;
-                m_IqMacMeas.TimeCorrections = (OnOff)((IEnumParameter)((IDataDictionary)this.m_data).SafeGet("LPS_IFFlatnessOnOff")).Value;
-                m_IqMacMeas.PreFilterBW = ((IFrequencyParameter)((IDataDictionary)this.m_data).SafeGet("LPS_PreAdcFilterBw")).Value;
+                m_IqMacMeas.FilterShape = (RBWType)((IEnumParameter)this.m_data.SafeGet("LPS_IFFilterType")).Value;
+                m_IqMacMeas.TimeCorrections = (OnOff)((IEnumParameter)this.m_data.SafeGet("LPS_IFFlatnessOnOff")).Value;
+                m_IqMacMeas.PreFilterBW = ((IFrequencyParameter)this.m_data.SafeGet("LPS_PreAdcFilterBw")).Value;
             }
             else
             {
-                m_SweepMacMeas.ResolutionBW = ((IFrequencyParameter)((IDataDictionary)this.m_data).SafeGet("LPS_InfoBw")).Value;
-                m_SweepMacMeas.ResolutionBWType = (RBWType)((IEnumParameter)((IDataDictionary)this.m_data).SafeGet("LPS_IFFilterType")).Value;
-                m_SweepMacMeas.VideoBW = ((IFrequencyParameter)((IDataDictionary)this.m_data).SafeGet<IFrequencyParameter>("Video Bandwidth")).Value;
+                m_SweepMacMeas.ResolutionBW = ((IFrequencyParameter)this.m_data.SafeGet("LPS_InfoBw")).Value;
+                m_SweepMacMeas.ResolutionBWType = (RBWType)((IEnumParameter)this.m_data.SafeGet("LPS_IFFilterType")).Value;
+                m_SweepMacMeas.VideoBW = this.m_data.SafeGet<IFrequencyParameter>("Video Bandwidth").Value;
             }
         }
 
