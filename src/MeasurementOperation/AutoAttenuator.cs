@@ -915,9 +915,7 @@ namespace BriroDor.Measurements.MeasurementOperation
       // Status precedence: a capture failure outranks overload, and overload outranks success.
       int resultStatus = GetErrorNumber(result);
 
-      PeakAvgAndAttenResult tempPeakAvgAndAttenResult = new PeakAvgAndAttenResult(peakValue, avgValue, m_mAttenCurrValue, m_eAttenCurrValue, resultStatus);
-      
-      return tempPeakAvgAndAttenResult;
+      return new PeakAvgAndAttenResult(peakValue, avgValue, m_mAttenCurrValue, m_eAttenCurrValue, resultStatus);
     }
 
     // Distribute the process into different states according to the different 
