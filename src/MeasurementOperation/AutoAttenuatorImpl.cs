@@ -370,16 +370,12 @@ namespace BriroDor.Measurements.MeasurementOperation
 
         private AttenAndMaxPowerValueResult CalcAutoAttenValueOverload(PeakAvgAndAttenResult peakAvgAndAtten)
         {
-            AttenAndMaxPowerValueResult attenAndMaxPower = CalcAutoAttenOverload(peakAvgAndAtten);
-
-            return attenAndMaxPower;
+            return CalcAutoAttenOverload(peakAvgAndAtten);
         }
 
         private AttenAndMaxPowerValueResult CalcAutoAttenValueCaptureFailed(PeakAvgAndAttenResult peakAvgAndAtten)
         {
-            AttenAndMaxPowerValueResult attenAndMaxPower = CalcAutoAttenOverload(peakAvgAndAtten);
-
-            return attenAndMaxPower;
+            return CalcAutoAttenOverload(peakAvgAndAtten);
         }
         
         private ResultStatusType CaptureData()
