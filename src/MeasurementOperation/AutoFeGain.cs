@@ -668,9 +668,7 @@ namespace BriroDor.Measurements.MeasurementOperation
 			// acquisition.
 			int errorNumber = GetErrorNumber(captureResultStatus);
 
-            PeakAvgResult peakAvg = new PeakAvgResult(peakPower, avgPower, errorNumber);
-
-            return peakAvg;
+            return new PeakAvgResult(peakPower, avgPower, errorNumber);
         }
 
         /// <summary>
