@@ -215,9 +215,7 @@ namespace BriroDor.Measurements.MeasurementOperation
         private PowerRangingResult CalcAutoRangeResutlsFailed(PeakAvgResult peakAvg)
         {
             // See Programming Note #7.
-            PowerRangingResult results = CalcAutoRangeResutlsOverload(peakAvg);
-
-            return results;
+            return CalcAutoRangeResutlsOverload(peakAvg);
         }
 
         private PowerRangingResult CalcAutoRangeResutlsOverload(PeakAvgResult peakAvg)
