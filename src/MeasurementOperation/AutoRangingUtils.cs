@@ -136,9 +136,7 @@ namespace BriroDor.Measurements.MeasurementOperation
             double clampedX = (x < 2.5e-15) ? 2.5e-15 : x; // Magically low value to avoid -Infinity values.
 
             // to dBm, given that the value is the magnitude of measured "volts"
-            double dbmVal = 20 * Math.Log10(clampedX) + IoUtils.GetVoltsSqToDbmForInput();
-
-            return dbmVal;
+            return 20 * Math.Log10(clampedX) + IoUtils.GetVoltsSqToDbmForInput();
         }
 
         /// <summary>
