@@ -915,9 +915,7 @@ namespace BriroDor.Measurements.MeasurementOperation
       // Status precedence: a capture failure outranks overload, and overload outranks success.
       int resultStatus = GetErrorNumber(result);
 
-      PeakAvgAndAttenResult tempPeakAvgAndAttenResult = new PeakAvgAndAttenResult(peakValue, avgValue, m_mAttenCurrValue, m_eAttenCurrValue, resultStatus);
-      
-      return tempPeakAvgAndAttenResult;
+      return new PeakAvgAndAttenResult(peakValue, avgValue, m_mAttenCurrValue, m_eAttenCurrValue, resultStatus);
     }
 
     // Distribute the process into different states according to the different 
@@ -947,8 +945,7 @@ namespace BriroDor.Measurements.MeasurementOperation
     // Process for when there is an Overload situation.
     private AttenAndMaxPowerValueResult CalcAutoAttenValueOverload(PeakAvgAndAttenResult peakAvgAndAtten)
     {
-      AttenAndMaxPowerValueResult AttenAndMaxPowerValue = CalcAutoAttenOverload(peakAvgAndAtten);
-      return AttenAndMaxPowerValue;
+      return CalcAutoAttenOverload(peakAvgAndAtten);
     }
 
     // Process for setting state when acquisition fails

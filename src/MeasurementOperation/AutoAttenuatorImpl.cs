@@ -370,16 +370,12 @@ namespace BriroDor.Measurements.MeasurementOperation
 
         private AttenAndMaxPowerValueResult CalcAutoAttenValueOverload(PeakAvgAndAttenResult peakAvgAndAtten)
         {
-            AttenAndMaxPowerValueResult attenAndMaxPower = CalcAutoAttenOverload(peakAvgAndAtten);
-
-            return attenAndMaxPower;
+            return CalcAutoAttenOverload(peakAvgAndAtten);
         }
 
         private AttenAndMaxPowerValueResult CalcAutoAttenValueCaptureFailed(PeakAvgAndAttenResult peakAvgAndAtten)
         {
-            AttenAndMaxPowerValueResult attenAndMaxPower = CalcAutoAttenOverload(peakAvgAndAtten);
-
-            return attenAndMaxPower;
+            return CalcAutoAttenOverload(peakAvgAndAtten);
         }
         
         private ResultStatusType CaptureData()
@@ -977,7 +973,7 @@ namespace BriroDor.Measurements.MeasurementOperation
                         combinationType = AttenCombinationType.ElectricalAttenOnly;
                     }
                     else
-                    // defect: 158694, will use both atten
+                    // will use both atten
                     {
                         combinationType = AttenCombinationType.MechAndElecAttenCombined;
                     }

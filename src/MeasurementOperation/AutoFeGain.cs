@@ -668,9 +668,7 @@ namespace BriroDor.Measurements.MeasurementOperation
 			// acquisition.
 			int errorNumber = GetErrorNumber(captureResultStatus);
 
-            PeakAvgResult peakAvg = new PeakAvgResult(peakPower, avgPower, errorNumber);
-
-            return peakAvg;
+            return new PeakAvgResult(peakPower, avgPower, errorNumber);
         }
 
         /// <summary>
@@ -910,8 +908,7 @@ namespace BriroDor.Measurements.MeasurementOperation
                 linPower = x;
             }
 
-            double calcPower = 20 * Math.Log10(linPower) + IoUtils.GetVoltsSqToDbmForInput();
-            return calcPower;
+            return 20 * Math.Log10(linPower) + IoUtils.GetVoltsSqToDbmForInput();
         }
     }
 }
