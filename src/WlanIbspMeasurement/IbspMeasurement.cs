@@ -1162,11 +1162,11 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             }
             //setup mac
             m_sweepMacMeas.DataSourceLocation = prf.HostName;
-            m_sweepMacMeas.PlatformDatabase = (Hashtable)_dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+            m_sweepMacMeas.PlatformDatabase = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
             m_sweepMacMeas.Initialize(null);
 
             m_fftMacMeas.DataSourceLocation = prf.HostName;
-            m_fftMacMeas.PlatformDatabase = (Hashtable)_dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+            m_fftMacMeas.PlatformDatabase = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
             m_fftMacMeas.Initialize(null);
 
             m_setupAssistantSweepMac = new SetupAssistant(this, m_sweepMacMeas);
