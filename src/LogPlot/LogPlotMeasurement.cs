@@ -2814,8 +2814,8 @@ namespace BriroDor.Measurements.LogPlot
         {
             lock (m_lock)
             {
-                var source = ((IIntParameter)DataDictionary.SafeGet<IIntParameter>(NameStrings.FromTrace)).Value;
-                var dest = ((IIntParameter)DataDictionary.SafeGet<IIntParameter>(NameStrings.ToTrace)).Value;
+                var source = DataDictionary.SafeGet<IIntParameter>(NameStrings.FromTrace).Value;
+                var dest = DataDictionary.SafeGet<IIntParameter>(NameStrings.ToTrace).Value;
                 ExchangeTrace(source, dest);
             }
         }
