@@ -58,7 +58,7 @@ namespace Acme.SA.Measurements.FrequencyScan
 			m_signalListDetType = info.SafeGet<IEnumParameterArray<DetectorMAM>>("Signal List Det Type");
 			m_mamDetType = info.SafeGet<IEnumParameterArray<DetectorMAM>>("MAMDetector");
 
-			_coupleMeasToMeterDet = (IBooleanParameter)info.SafeGet<IBooleanParameter>(
+			_coupleMeasToMeterDet = info.SafeGet<IBooleanParameter>(
 				"CoupleMeasureToMetersDetectors");
 
 			_bargraphDetArray = _data.SafeGet<IEnumParameterArray<Detector>>(BriroDor.Names.BargraphDetector);
