@@ -19,8 +19,7 @@ namespace BriroDor.Measurements.LtePvT
 
         private static IBooleanParameter PickExternalObject(IDataDictionary data, string key)
         {
-            IBooleanParameter obj = data.SafeGet<IBooleanParameter>(key);
-            return obj;
+            return data.SafeGet<IBooleanParameter>(key);
         }
 
         /// <summary>
@@ -94,8 +93,7 @@ namespace BriroDor.Measurements.LtePvT
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter obj = data.SafeGet<IDoubleParameter>("PVT_XRefLevel_RfEnv");
-            return obj;
+            return data.SafeGet<IDoubleParameter>("PVT_XRefLevel_RfEnv");
         }
 
         /// <summary>
@@ -124,8 +122,7 @@ namespace BriroDor.Measurements.LtePvT
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter obj = data.SafeGet<IDoubleParameter>("PVT_XScalePerDiv_RfEnv");
-            return obj;
+            return data.SafeGet<IDoubleParameter>("PVT_XScalePerDiv_RfEnv");
         }
 
         /// <summary>
@@ -154,8 +151,7 @@ namespace BriroDor.Measurements.LtePvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter obj = data.SafeGet<ITimeParameter>("PVT_XRefLevel_Rise");
-            return obj;
+            return data.SafeGet<ITimeParameter>("PVT_XRefLevel_Rise");
         }
 
         /// <summary>
@@ -183,8 +179,7 @@ namespace BriroDor.Measurements.LtePvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter obj = data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Rise");
-            return obj;
+            return data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Rise");
         }
 
         /// <summary>
@@ -212,8 +207,7 @@ namespace BriroDor.Measurements.LtePvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter obj = data.SafeGet<ITimeParameter>("PVT_XRefLevel_Fall");
-            return obj;
+            return data.SafeGet<ITimeParameter>("PVT_XRefLevel_Fall");
         }
 
         /// <summary>
@@ -241,8 +235,7 @@ namespace BriroDor.Measurements.LtePvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter obj = data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Fall");
-            return obj;
+            return data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Fall");
         }
 
         /// <summary>

@@ -20,9 +20,7 @@ namespace BriroDor.Measurements.LtePvT
 
         static IBooleanParameter PickExternalObject(IDataDictionary data, string key)
         {
-            IBooleanParameter parameter = data.SafeGet<IBooleanParameter>(key);
-
-            return parameter;
+            return data.SafeGet<IBooleanParameter>(key);
         }
 
         public override void FirstChange()

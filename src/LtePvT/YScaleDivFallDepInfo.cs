@@ -15,9 +15,7 @@ namespace BriroDor.Measurements.LtePvT
 
         static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IRelativeAmplitudeParameter parameter = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
-
-            return parameter;
+            return data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
         }
 
         public override void FirstChange()

@@ -16,9 +16,7 @@ namespace BriroDor.Measurements.LtePvT
 
         static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IRelativeAmplitudeParameter parameter = data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
-
-            return parameter;
+            return data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
         }
 
         public override void FirstChange()

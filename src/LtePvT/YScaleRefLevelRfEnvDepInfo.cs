@@ -16,9 +16,7 @@ namespace BriroDor.Measurements.LtePvT
 
         static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter parameter = data.SafeGet<IDoubleParameter>("PVT_YRefLevel_RfEnv");
-
-            return parameter;
+            return data.SafeGet<IDoubleParameter>("PVT_YRefLevel_RfEnv");
         }
 
         public override void FirstChange()

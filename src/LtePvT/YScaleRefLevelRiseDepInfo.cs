@@ -15,9 +15,7 @@ namespace BriroDor.Measurements.LtePvT
 
         static IAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IAmplitudeParameter parameter = data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Rise");
-
-            return parameter;
+            return data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Rise");
         }
 
         public override void FirstChange()
