@@ -280,8 +280,7 @@ namespace BriroDor.Measurements.TdCdp
                 if (GetMarkerTrace(index) == (int)MarkerTrace.ComplexIQ)
                 {
                     double ratio = _interpolation.Value ? PointsPerChip : 1;
-                    var tempXPos = xPosition / ratio;
-                    return tempXPos;
+                    return xPosition / ratio;
                 }
                 else
                 {
@@ -375,8 +374,7 @@ namespace BriroDor.Measurements.TdCdp
                 }
                 else
                 {
-                    double xPosition = GetMarkerAbsXPosition(index);
-                    return xPosition;
+                    return GetMarkerAbsXPosition(index);
                 }
             }
             if (GetMarkerType(index).Equals(MarkerDepInfos.MarkerType.Delta))
@@ -390,8 +388,7 @@ namespace BriroDor.Measurements.TdCdp
                     }
                     else
                     {
-                        double yPosition = GetMarkerAbsXPosition(index) - GetMarkerAbsXPosition(refIndex);
-                        return yPosition;
+                        return GetMarkerAbsXPosition(index) - GetMarkerAbsXPosition(refIndex);
                     }
                 }
                 return Double.NaN;
