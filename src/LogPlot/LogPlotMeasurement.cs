@@ -1061,8 +1061,7 @@ namespace BriroDor.Measurements.LogPlot
             var fileNameParam = new StringDataElement(string.Empty);
             var scpiFileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(fileNameParam);
             var commandAction = new CommandUIAction(new TraceImportExportDelegate(((LogPlotTraceSerializer)DataSerializers[DataContainerType.Trace]).ExportTrace), null, traceParam, fileNameParam);
-            var command = new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
-            return command;
+            return new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
         }
 
         private ScpiCommand CreateMmemLoadTraceCommand()
@@ -1072,8 +1071,7 @@ namespace BriroDor.Measurements.LogPlot
             var fileNameParam = new StringDataElement(string.Empty);
             var scpiFileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(fileNameParam);
             var commandAction = new CommandUIAction(new TraceImportExportDelegate(((LogPlotTraceSerializer)DataSerializers[DataContainerType.Trace]).ImportTrace), null, traceParam, fileNameParam);
-            var command = new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
-            return command;
+            return new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
         }
 
         private ScpiCommand CreateCopyExchangeTraceCommand(Delegate del)
@@ -1084,8 +1082,7 @@ namespace BriroDor.Measurements.LogPlot
             var scpiDestinationTrace = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(destinationTrace);
 
             var commandAction = new CommandUIAction(del, null, sourceTrace, destinationTrace);
-            var command = new ScpiCommand(new ScpiParameter[] { scpiSourceTrace, scpiDestinationTrace }, commandAction);
-            return command;
+            return new ScpiCommand(new ScpiParameter[] { scpiSourceTrace, scpiDestinationTrace }, commandAction);
         }
 
         private void CreateTraceCompCommand(ScpiTree theTree)
