@@ -67,8 +67,7 @@ namespace BriroDor.Measurements.LtePvT
                 return maxValue - minValue;
             }
             // Uplink always asks for the uplink width, whatever the isDL argument is.
-            double currentCCBw = LteAdvMultiCarrerActualCFDepInfo.GetSingleCarrierInfoBW(LteAdvEntireCarrierInfo.LteAdvCarrierInfoList[curCC].LteBw, false);
-            return currentCCBw;
+            return LteAdvMultiCarrerActualCFDepInfo.GetSingleCarrierInfoBW(LteAdvEntireCarrierInfo.LteAdvCarrierInfoList[curCC].LteBw, false);
         }
         #endregion
         #region Private Variables
