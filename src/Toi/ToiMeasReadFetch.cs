@@ -102,9 +102,7 @@ namespace BriroDor.Measurements.Toi
 
             QueryUIAction quA = new QueryUIAction(listQuery, (IScpiSetting)ListQueryParameter.DataElement, new IScpiSetting[0]);
             ScpiQuery query = new ScpiQuery(null, quA, new ScpiParameter[] { ListQueryParameter });
-            ScpiNode child = new ScpiNode(mnemonic, null, query);
-
-            return child;
+            return new ScpiNode(mnemonic, null, query);
         }
     }
 }
