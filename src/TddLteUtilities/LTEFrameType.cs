@@ -225,8 +225,7 @@ namespace BriroDor.Measurements.TddLteUtilities
             };
             if (subFrameIndex >= 0 && subFrameIndex < SubFramesPerFrame)
             {
-                SubframeType ret = subFrameType[m_ulDlConfig, subFrameIndex];
-                return ret;
+                return subFrameType[m_ulDlConfig, subFrameIndex];
             }
             return SubframeType.D;
         }
@@ -272,8 +271,7 @@ namespace BriroDor.Measurements.TddLteUtilities
             }
             else
             {
-                SpecialSubframeConfig ssfConfig = new SpecialSubframeConfig(extendCfg[m_dwGpUpConfig, 0], extendCfg[m_dwGpUpConfig, 1], extendCfg[m_dwGpUpConfig, 2]);
-                return ssfConfig;
+                return new SpecialSubframeConfig(extendCfg[m_dwGpUpConfig, 0], extendCfg[m_dwGpUpConfig, 1], extendCfg[m_dwGpUpConfig, 2]);
             }
         }
 
