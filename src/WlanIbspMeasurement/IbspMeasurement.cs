@@ -2518,11 +2518,10 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             {
                 powerInTheNeg2Channel = Double.NaN;
             }
-            double[] returnArray = new double[]{
+            return new double[]{
 			  chanNumValue, totalPower, powerInThePos1Channel, 
 			  powerInTheNeg1Channel, powerInThePos2Channel, 
 			  powerInTheNeg2Channel, maxNumOfExceptions };
-            return returnArray;
         }
         internal double[] ScpiIndex3Results()
         {
