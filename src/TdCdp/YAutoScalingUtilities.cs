@@ -76,7 +76,7 @@ namespace BriroDor.Measurements.TdCdp
         /// </summary>
         public static double CalculateCdpRefValue(double scaleDiv, IEnumParameter yScaleRefPos, SAListParameter<double> traceVec)
         {
-            //CDP Y Max changes to negative to visualize 0dB higher than the curve LSFR-61050.
+            //CDP Y Max changes to negative to visualize 0dB higher than the curve.
             YRefPosition refPos = (YRefPosition)yScaleRefPos.Value;
             double min = GetMinimumOnListValue(traceVec.Value);
             double max = GetMaximumOnListValue(traceVec.Value);
@@ -201,7 +201,7 @@ namespace BriroDor.Measurements.TdCdp
         /// </summary>
         public static bool CheckCdpIfRefAdjustNeeded(IDependencyResolver dr, double min, double max, double yScaleDiv, double yScaleRef, YRefPosition yScaleRefPos)
         {
-            //CDP Y Max changes to negative to visualize 0dB higher than the curve LSFR-61050.
+            //CDP Y Max changes to negative to visualize 0dB higher than the curve.
             return (dr.Instigator is YAutoScalingDepInfo || ((yScaleRefPos == YRefPosition.Top) && ((min < (yScaleRef - (5 * yScaleDiv))) || (max > (yScaleRef - (1 * 0.5 * yScaleDiv))))) || ((yScaleRefPos == YRefPosition.Center) && ((min < (yScaleRef)) || (max > (yScaleRef + (4.5 * yScaleDiv))))) || ((yScaleRefPos != YRefPosition.Top) && (yScaleRefPos != YRefPosition.Center) && ((min < (yScaleRef + (5 * yScaleDiv))) || (max > (yScaleRef + (9.5 * yScaleDiv))))));
         }
 
