@@ -587,7 +587,7 @@ namespace BriroDor.Measurements.SpotFrequency
 
             m_macMeas.HwCapabilityTable.Add("HwMaxFrequency", platformDatabase[NameStrings.FreqMax]);
             m_macMeas.HwCapabilityTable.Add("HwMaxMechAtten", platformDatabase["MaxMechAttenuation"]);
-            // EBM-2009-023 - Switch over to using sorted list instead of Hashtable for lookup of RBW Gauss NBW Factor
+            // Switch over to using sorted list instead of Hashtable for lookup of RBW Gauss NBW Factor
             m_macMeas.HwCapabilityTable.Add("HwGaussianRbwNoiseTable", new SortedList((Hashtable)platformDatabase[NameStrings.RbwGaussianNoiseBwFactor]));
 
             m_macMeas.HwCapabilityTable.Add("RFInputPowerRangingExists", IoUtils.RFInputPowerRangingAvailable);
