@@ -116,25 +116,25 @@ namespace BriroDor.Measurements.LtePvT
                 }
 
                 //if AutoScaling is Selected before running the measurement, then Max and Min Power values will be NaN, So X scale should be proper
-                double tmp = RampUpStart.Value;
+                double rampUpStartTime = RampUpStart.Value;
                 // NaN would spread into the reference level, so the axis is anchored at time zero
                 // until a ramp time is measured.
-                if (double.IsNaN(tmp))
-                    tmp = (double)0.0;
-                double newX = tmp;
+                if (double.IsNaN(rampUpStartTime))
+                    rampUpStartTime = (double)0.0;
+                double newX = rampUpStartTime;
 
                 switch ((XRefPosition)xRefPosition.Value)
                 {
                     case XRefPosition.Left:
                         // Left puts the reference 20 us before the ramp start, which is half of
                         // the 40 us screen set by 4 us per division.
-                        newX = tmp - 2.0e-5;  // A sample before the transition to left
+                        newX = rampUpStartTime - 2.0e-5;  // A sample before the transition to left
                         break;
                     case XRefPosition.Center:
-                        newX = tmp;
+                        newX = rampUpStartTime;
                         break;
                     case XRefPosition.Right:
-                        newX = tmp + 2.0e-5;  // two samples after the peak to right
+                        newX = rampUpStartTime + 2.0e-5;  // two samples after the peak to right
                         break;
                     default:
                         break;
@@ -207,22 +207,22 @@ namespace BriroDor.Measurements.LtePvT
                 }
 
                 //if AutoScaling is Selected before running the measurement, then Max and Min Power values will be NaN, So X scale should be proper
-                double temp = RampDownStart.Value;
+                double rampDownStartTime = RampDownStart.Value;
                 // A NaN ramp-down start is replaced by zero so the reference stays finite before
                 // any measurement.
-                if (double.IsNaN(temp))
-                    temp = (double)0.0;
-                double newX = temp;
+                if (double.IsNaN(rampDownStartTime))
+                    rampDownStartTime = (double)0.0;
+                double newX = rampDownStartTime;
                 switch ((XRefPosition)xRefPosition.Value)
                 {
                     case XRefPosition.Left:
-                        newX = temp - 2.0e-5;	// A sample before the transition to left
+                        newX = rampDownStartTime - 2.0e-5;	// A sample before the transition to left
                         break;
                     case XRefPosition.Center:
-                        newX = temp;
+                        newX = rampDownStartTime;
                         break;
                     case XRefPosition.Right:
-                        newX = temp + 2.0e-5;	// two samples after the peak to right
+                        newX = rampDownStartTime + 2.0e-5;	// two samples after the peak to right
                         break;
                     default:
                         break;
