@@ -142,8 +142,8 @@ namespace BriroDor.Measurements.LtePvT
             // shown or restarted from.
             if (!m_MaxHoldState.Value)
             {
-                float[] m_tmp = new float[0];
-                m_MaxHoldTrace.Value = new SAListValue<float>(m_tmp);
+                float[] emptyTrace = new float[0];
+                m_MaxHoldTrace.Value = new SAListValue<float>(emptyTrace);
             }
         }
         // this is the superior class
@@ -170,8 +170,8 @@ namespace BriroDor.Measurements.LtePvT
             // The min hold trace is emptied when its state is off, in the same way as max hold.
             if (!m_MinHoldState.Value)
             {
-                float[] m_tmp = new float[0];
-                m_MinHoldTrace.Value = new SAListValue<float>(m_tmp);
+                float[] emptyTrace = new float[0];
+                m_MinHoldTrace.Value = new SAListValue<float>(emptyTrace);
             }
         }
 
