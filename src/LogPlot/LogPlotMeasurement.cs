@@ -763,10 +763,10 @@ namespace BriroDor.Measurements.LogPlot
 
 
             // create an instance of LO altering mode
-            int tmp = 0;
-            if (Xsa.InstConfiguration.RegHelper.TryGetKeyValue<int>(Xsa.InstConfiguration.RegistryKeys.PnLogPlotMac, "DetectLOSwitchingValue", out tmp))
+            int detectLoSwitchingValue = 0;
+            if (Xsa.InstConfiguration.RegHelper.TryGetKeyValue<int>(Xsa.InstConfiguration.RegistryKeys.PnLogPlotMac, "DetectLOSwitchingValue", out detectLoSwitchingValue))
             {
-                if (tmp == 1)
+                if (detectLoSwitchingValue == 1)
                 {
                     m_macMeas.AutoDetectLOSwitchingFreq = true;
                 }
