@@ -476,18 +476,18 @@ namespace BriroDor.Measurements.LogPlot
                 {
                     double deltaX = val - MarkerAbsXArray[index].Value;
 
-                    for (int num = 0; num < _numOfMarkers; num++)
+                    for (int markerIndex = 0; markerIndex < _numOfMarkers; markerIndex++)
                     {
-                        if (num != index)
+                        if (markerIndex != index)
                         {
                             // Coupled markers shift by the same hertz when the scale is Absolute.
                             // Otherwise each marker moves proportionally to its own position,
                             // keeping frequency ratios on the log axis. Note that the scale of the
                             // marker being moved decides this for every other marker.
                             if (m_deltaMarkerScale[index].Value.Equals(DeltaMarkerScale.Absolute))
-                                MarkerAbsXArray[num].Value = MarkerAbsXArray[num].Value + deltaX;
+                                MarkerAbsXArray[markerIndex].Value = MarkerAbsXArray[markerIndex].Value + deltaX;
                             else
-                                MarkerAbsXArray[num].Value = MarkerAbsXArray[num].Value + MarkerAbsXArray[num].Value / MarkerAbsXArray[index].Value * deltaX;
+                                MarkerAbsXArray[markerIndex].Value = MarkerAbsXArray[markerIndex].Value + MarkerAbsXArray[markerIndex].Value / MarkerAbsXArray[index].Value * deltaX;
                         }
                     }
                 }
