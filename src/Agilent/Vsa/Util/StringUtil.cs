@@ -785,11 +785,11 @@ public class StringUtil
 
 		// If there is an exponent extract and strip trailing zeros out to decimal
 		// point for mantissa
-		string str2 = "";
+		string exponent = "";
 		int iExp = s.IndexOf("E");
 		if (iExp >= 0)
 		{
-			str2 = s.Substring(iExp);
+			exponent = s.Substring(iExp);
 			s = s.Substring(0, iExp);
 		}
 		int iDec = s.IndexOf(".");
@@ -803,7 +803,7 @@ public class StringUtil
 		if (s.EndsWith("."))
 			s = s.Substring(0, s.Length-1);
 
-		return s + str2;
+		return s + exponent;
 	}
 
 	/// <summary>
