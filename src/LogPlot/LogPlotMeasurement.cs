@@ -309,7 +309,7 @@ namespace BriroDor.Measurements.LogPlot
             factories.Add(limitFactory, true);
 
             var selectedLimitParam = DataDictionary.SafeGet<IIntParameter>("SelectedLimit");
-            selectedLimitParam.MaxValue = 3;
+            selectedLimitParam.MaxValue = NUM_LIMIT;
 
             DataDictionary.Remove("LimitTest");
             LogPlotLimitSerializer limitSerializer = new LogPlotLimitSerializer((Keysight.SA.Data.DataDictionary)DataDictionary, ParentApplication.ApplicationInfo.ScpiName, LogPlotScpiShortFormName);
