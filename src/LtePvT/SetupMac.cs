@@ -87,9 +87,9 @@ namespace BriroDor.Measurements.LtePvT
 
         int m_analysisSlot;
         IIntParameter m_SlotNum;
-        double[] m_tddSlotStartArray = new double[20];
-        double[] m_tddSlotWidthArray = new double[20];
-        bool[] m_tddSlotForDlArray = new bool[20];
+        double[] m_tddSlotStartArray = new double[m_slotsPerFrame];
+        double[] m_tddSlotWidthArray = new double[m_slotsPerFrame];
+        bool[] m_tddSlotForDlArray = new bool[m_slotsPerFrame];
         LTEFrameTypeExpert m_lteFrameExpert;
         double m_burstWidthForPRACH;
         const int m_slotsPerFrame = 20;
