@@ -1488,8 +1488,7 @@ namespace BriroDor.Measurements.LtePvT
                 m_messageService.PostErrorMsg(ScpiStatusNumber.OutOfMemory, "Memory limit caused Data Acquisition to be truncated");
 
                 // set acq time to truncate memory
-                double acqTime1 = ACQ_POINTS_MEM_LIMIT * sampleInterval;
-                m_macMeas.AcquisitionTime = acqTime1;
+                m_macMeas.AcquisitionTime = ACQ_POINTS_MEM_LIMIT * sampleInterval;
             }
         }
 
