@@ -80,8 +80,7 @@ namespace BriroDor.Measurements.LtePvT
             Double newVal = 0;
             // Throws a null reference if the capture time parameter cannot be bound.
             Double captureTime = (DicUtil.SafeBind(m_data, "PVT_CaptureTime", typeof(ITimeParameter)) as ITimeParameter).Value;
-            Double StepSizeSnap = captureTime / 10;
-            Double localStepSize = StepSizeSnap;
+            Double localStepSize = captureTime / 10;
 
             if (stepCount > 0)
             {
