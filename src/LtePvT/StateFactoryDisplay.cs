@@ -32,9 +32,9 @@ namespace BriroDor.Measurements.LtePvT
             /// </summary>
             public double GetNextValue(double curVal, int numTicks)
             {
-                double temp1 = curVal / 10.0;
-                double temp2 = numTicks * temp1;
-                return (curVal + temp2);
+                double tickStep = curVal / 10.0;
+                double offset = numTicks * tickStep;
+                return (curVal + offset);
             }
         }
 
@@ -94,9 +94,9 @@ namespace BriroDor.Measurements.LtePvT
             public double GetNextValue(double curVal, int numTicks)
             {
                 double scaleDiv = m_ScaleDiv.Value;
-                double temp1 = scaleDiv / 10.0;
-                double temp2 = numTicks * temp1;
-                return (curVal + temp2);
+                double tickStep = scaleDiv / 10.0;
+                double offset = numTicks * tickStep;
+                return (curVal + offset);
             }
         }
 
