@@ -1461,8 +1461,8 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
 
                 // The dirty marker is cleared only after a full result set, which re-enables
                 // post-process limit tests in OnLimit_ValueChanged.
-                IBooleanParameter _dirtyMarker_ = _dataDictionary["DirtyMarker"] as IBooleanParameter;
-                _dirtyMarker_.Value = false;
+                IBooleanParameter dirtyMarker = _dataDictionary["DirtyMarker"] as IBooleanParameter;
+                dirtyMarker.Value = false;
             }
             // all parameters updated
             this.ResultsUpdated = true;
