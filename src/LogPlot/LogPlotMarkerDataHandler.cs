@@ -665,7 +665,7 @@ namespace BriroDor.Measurements.LogPlot
             int stopIndex = (int)Math.Round(LogPlotMeasurement.ConvertFreqToIndex(trace.StartOffset, trace.StopOffset, bandRight));
 
             double sumArea = 0;
-            double a1 = 0;
+            double segmentArea = 0;
 
             double pn1 = 0;
             double pn2 = 0;
@@ -683,11 +683,11 @@ namespace BriroDor.Measurements.LogPlot
 
 
 
-                    a1 = (pn1 + pn2) / 2;
-                    a1 *= LogPlotMeasurement.ConvertIndexToFreq(trace.StartOffset, trace.StopOffset, i + 1) - 
+                    segmentArea = (pn1 + pn2) / 2;
+                    segmentArea *= LogPlotMeasurement.ConvertIndexToFreq(trace.StartOffset, trace.StopOffset, i + 1) - 
                          LogPlotMeasurement.ConvertIndexToFreq(trace.StartOffset, trace.StopOffset, i);
 
-                    sumArea += a1;
+                    sumArea += segmentArea;
                 }
 
                 // The square root of twice the integrated single-sideband power gives RMS phase in
@@ -718,7 +718,7 @@ namespace BriroDor.Measurements.LogPlot
             int stopIndex = (int)Math.Round(LogPlotMeasurement.ConvertFreqToIndex(trace.StartOffset, trace.StopOffset, bandRight));
 
             double sumArea = 0;
-            double a1 = 0;
+            double segmentArea = 0;
 
             double pn1 = 0;
             double pn2 = 0;
@@ -736,10 +736,10 @@ namespace BriroDor.Measurements.LogPlot
                     // Residual FM weights each point's linear power by the squared offset
                     // frequency before the trapezoid step, so far offsets dominate; for example,
                     // 1e-10 at 1 kHz contributes 1e-4 per hertz of width.
-                    a1 = (pn1 * (f1 * f1) + pn2 * (f2 * f2)) / 2;
-                    a1 *= f2 - f1;
+                    segmentArea = (pn1 * (f1 * f1) + pn2 * (f2 * f2)) / 2;
+                    segmentArea *= f2 - f1;
 
-                    sumArea += a1;
+                    sumArea += segmentArea;
                 }
 
                 if (sumArea > 0)
