@@ -309,7 +309,7 @@ namespace BriroDor.Measurements.LogPlot
             factories.Add(limitFactory, true);
 
             var selectedLimitParam = DataDictionary.SafeGet<IIntParameter>("SelectedLimit");
-            selectedLimitParam.MaxValue = 3;
+            selectedLimitParam.MaxValue = NUM_LIMIT;
 
             DataDictionary.Remove("LimitTest");
             LogPlotLimitSerializer limitSerializer = new LogPlotLimitSerializer((Keysight.SA.Data.DataDictionary)DataDictionary, ParentApplication.ApplicationInfo.ScpiName, LogPlotScpiShortFormName);
@@ -763,10 +763,10 @@ namespace BriroDor.Measurements.LogPlot
 
 
             // create an instance of LO altering mode
-            int tmp = 0;
-            if (Xsa.InstConfiguration.RegHelper.TryGetKeyValue<int>(Xsa.InstConfiguration.RegistryKeys.PnLogPlotMac, "DetectLOSwitchingValue", out tmp))
+            int detectLoSwitchingValue = 0;
+            if (Xsa.InstConfiguration.RegHelper.TryGetKeyValue<int>(Xsa.InstConfiguration.RegistryKeys.PnLogPlotMac, "DetectLOSwitchingValue", out detectLoSwitchingValue))
             {
-                if (tmp == 1)
+                if (detectLoSwitchingValue == 1)
                 {
                     m_macMeas.AutoDetectLOSwitchingFreq = true;
                 }
@@ -1061,8 +1061,7 @@ namespace BriroDor.Measurements.LogPlot
             var fileNameParam = new StringDataElement(string.Empty);
             var scpiFileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(fileNameParam);
             var commandAction = new CommandUIAction(new TraceImportExportDelegate(((LogPlotTraceSerializer)DataSerializers[DataContainerType.Trace]).ExportTrace), null, traceParam, fileNameParam);
-            var command = new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
-            return command;
+            return new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
         }
 
         private ScpiCommand CreateMmemLoadTraceCommand()
@@ -1072,8 +1071,7 @@ namespace BriroDor.Measurements.LogPlot
             var fileNameParam = new StringDataElement(string.Empty);
             var scpiFileNameParam = new Keysight.Ccl.Api.UI.Scpi.StringParameter(fileNameParam);
             var commandAction = new CommandUIAction(new TraceImportExportDelegate(((LogPlotTraceSerializer)DataSerializers[DataContainerType.Trace]).ImportTrace), null, traceParam, fileNameParam);
-            var command = new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
-            return command;
+            return new ScpiCommand(new ScpiParameter[] { scpiTraceParam, scpiFileNameParam }, commandAction);
         }
 
         private ScpiCommand CreateCopyExchangeTraceCommand(Delegate del)
@@ -1084,8 +1082,7 @@ namespace BriroDor.Measurements.LogPlot
             var scpiDestinationTrace = new Keysight.Ccl.Api.UI.Scpi.EnumParameter(destinationTrace);
 
             var commandAction = new CommandUIAction(del, null, sourceTrace, destinationTrace);
-            var command = new ScpiCommand(new ScpiParameter[] { scpiSourceTrace, scpiDestinationTrace }, commandAction);
-            return command;
+            return new ScpiCommand(new ScpiParameter[] { scpiSourceTrace, scpiDestinationTrace }, commandAction);
         }
 
         private void CreateTraceCompCommand(ScpiTree theTree)
@@ -2814,8 +2811,8 @@ namespace BriroDor.Measurements.LogPlot
         {
             lock (m_lock)
             {
-                var source = ((IIntParameter)DataDictionary.SafeGet<IIntParameter>(NameStrings.FromTrace)).Value;
-                var dest = ((IIntParameter)DataDictionary.SafeGet<IIntParameter>(NameStrings.ToTrace)).Value;
+                var source = DataDictionary.SafeGet<IIntParameter>(NameStrings.FromTrace).Value;
+                var dest = DataDictionary.SafeGet<IIntParameter>(NameStrings.ToTrace).Value;
                 ExchangeTrace(source, dest);
             }
         }

@@ -1162,11 +1162,11 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             }
             //setup mac
             m_sweepMacMeas.DataSourceLocation = prf.HostName;
-            m_sweepMacMeas.PlatformDatabase = (Hashtable)_dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+            m_sweepMacMeas.PlatformDatabase = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
             m_sweepMacMeas.Initialize(null);
 
             m_fftMacMeas.DataSourceLocation = prf.HostName;
-            m_fftMacMeas.PlatformDatabase = (Hashtable)_dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+            m_fftMacMeas.PlatformDatabase = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
             m_fftMacMeas.Initialize(null);
 
             m_setupAssistantSweepMac = new SetupAssistant(this, m_sweepMacMeas);
@@ -1461,8 +1461,8 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
 
                 // The dirty marker is cleared only after a full result set, which re-enables
                 // post-process limit tests in OnLimit_ValueChanged.
-                IBooleanParameter _dirtyMarker_ = _dataDictionary["DirtyMarker"] as IBooleanParameter;
-                _dirtyMarker_.Value = false;
+                IBooleanParameter dirtyMarker = _dataDictionary["DirtyMarker"] as IBooleanParameter;
+                dirtyMarker.Value = false;
             }
             // all parameters updated
             this.ResultsUpdated = true;
@@ -2518,11 +2518,10 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
             {
                 powerInTheNeg2Channel = Double.NaN;
             }
-            double[] returnArray = new double[]{
+            return new double[]{
 			  chanNumValue, totalPower, powerInThePos1Channel, 
 			  powerInTheNeg1Channel, powerInThePos2Channel, 
 			  powerInTheNeg2Channel, maxNumOfExceptions };
-            return returnArray;
         }
         internal double[] ScpiIndex3Results()
         {
