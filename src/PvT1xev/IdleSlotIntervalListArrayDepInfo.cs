@@ -26,12 +26,12 @@ namespace BriroDor.Measurements.PvT1xev
 
         public IdleSlotIntervalListArrayDepInfo(IDataDictionary data)
             : base(
-                  ((ListParameterArray)data.SafeGet<ListParameterArray>("PVT_IdleSlotIntervalListArray"))[0],
+                  data.SafeGet<ListParameterArray>("PVT_IdleSlotIntervalListArray")[0],
                   data.SafeGet<IParameterArray>("PVT_IdleSlotIntervalArray"),
                   typeof(System.Double),
                   new System.Type[] { typeof(IdleSlotIntervalArrayDepInfo) })
         {
-            m_ListStartTimeArray = ((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_StartTimeListArray"))[0];
+            m_ListStartTimeArray = data.SafeGet<ListParameterArray>("PvT_StartTimeListArray")[0];
         }
 
         public override void FirstChange()
