@@ -38,7 +38,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// AbsRelAndOrType values.
         /// </summary>
         public RegionLowerFailConditionListDepInfo_BS(IDataDictionary data)
-            : base(((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_LowerFailConditionListArray"))[0],
+            : base(data.SafeGet<IListParameterArray>("PvT_LowerFailConditionListArray")[0],
                   data.SafeGet<IParameterArray>("PvT_LowerFailConditionArray_BS"),
                   typeof(AbsRelAndOrType),
                   new Type[] { typeof(RegionLowerFailConditionArrayDepInfo_BS) })
@@ -52,7 +52,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Index 1 is the mobile station, tied only to the _MS fail condition array.
         /// </summary>
         public RegionLowerFailConditionListDepInfo_MS(IDataDictionary data)
-            : base(((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_LowerFailConditionListArray"))[1],
+            : base(data.SafeGet<IListParameterArray>("PvT_LowerFailConditionListArray")[1],
                   data.SafeGet<IParameterArray>("PvT_LowerFailConditionArray_MS"),
                   typeof(AbsRelAndOrType),
                   new Type[] { typeof(RegionLowerFailConditionArrayDepInfo_MS) })
@@ -84,7 +84,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// independent.
         /// </summary>
         public RegionLowerAbsStartListDepInfo_BS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_LowerAbsStartListArray"))[0], data.SafeGet<IParameterArray>("PvT_LowerAbsStartArray_BS"),
+            : base(data.SafeGet<ListParameterArray>("PvT_LowerAbsStartListArray")[0], data.SafeGet<IParameterArray>("PvT_LowerAbsStartArray_BS"),
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionLowerAbsStartArrayDepInfo_BS) }) { }
     }
@@ -96,7 +96,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Lower absolute start for the mobile station, list index 1.
         /// </summary>
         public RegionLowerAbsStartListDepInfo_MS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_LowerAbsStartListArray"))[1], data.SafeGet<IParameterArray>("PvT_LowerAbsStartArray_MS"),
+            : base(data.SafeGet<ListParameterArray>("PvT_LowerAbsStartListArray")[1], data.SafeGet<IParameterArray>("PvT_LowerAbsStartArray_MS"),
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionLowerAbsStartArrayDepInfo_MS) }) { }
     }
@@ -122,7 +122,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Lower stop-auto flags are Boolean and take index 0 for the base station.
         /// </summary>
         public RegionLowerAbsStopAutoListDepInfo_BS(IDataDictionary data)
-            : base(((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_LowerAbsStopAutoListArray"))[0], data.SafeGet<IParameterArray>("PvT_LowerAbsStopAutoArray_BS"),
+            : base(data.SafeGet<IListParameterArray>("PvT_LowerAbsStopAutoListArray")[0], data.SafeGet<IParameterArray>("PvT_LowerAbsStopAutoArray_BS"),
                                             typeof(System.Boolean),
                                             new Type[] { typeof(RegionLowerAbsStopAutoArrayDepInfo_BS) })
         { }
@@ -135,7 +135,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Mobile station lower stop-auto flags are at index 1.
         /// </summary>
         public RegionLowerAbsStopAutoListDepInfo_MS(IDataDictionary data)
-            : base(((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_LowerAbsStopAutoListArray"))[1], data.SafeGet<IParameterArray>("PvT_LowerAbsStopAutoArray_MS"),
+            : base(data.SafeGet<IListParameterArray>("PvT_LowerAbsStopAutoListArray")[1], data.SafeGet<IParameterArray>("PvT_LowerAbsStopAutoArray_MS"),
                                             typeof(System.Boolean),
                                             new Type[] { typeof(RegionLowerAbsStopAutoArrayDepInfo_MS) })
         { }
@@ -162,7 +162,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Lower absolute stop for the base station, typed Double.
         /// </summary>
         public RegionLowerAbsStopListDepInfo_BS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_LowerAbsStopListArray"))[0], data.SafeGet<IParameterArray>("PvT_LowerAbsStopArray_BS"),
+            : base(data.SafeGet<ListParameterArray>("PvT_LowerAbsStopListArray")[0], data.SafeGet<IParameterArray>("PvT_LowerAbsStopArray_BS"),
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionLowerAbsStopArrayDepInfo_BS) }) { }
     }
@@ -174,7 +174,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Lower absolute stop for the mobile station; the list index must match the _MS array.
         /// </summary>
         public RegionLowerAbsStopListDepInfo_MS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_LowerAbsStopListArray"))[1], data.SafeGet<IParameterArray>("PvT_LowerAbsStopArray_MS"),
+            : base(data.SafeGet<ListParameterArray>("PvT_LowerAbsStopListArray")[1], data.SafeGet<IParameterArray>("PvT_LowerAbsStopArray_MS"),
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionLowerAbsStopArrayDepInfo_MS) }) { }
     }
