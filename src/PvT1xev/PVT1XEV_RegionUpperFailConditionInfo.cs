@@ -39,7 +39,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// </summary>
         public RegionUpperFailConditionListDepInfo_BS(IDataDictionary data)
             : base(
-                  ((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_UpperFailConditionListArray"))[0],
+                  data.SafeGet<IListParameterArray>("PvT_UpperFailConditionListArray")[0],
                   data.SafeGet<IParameterArray>("PvT_UpperFailConditionArray_BS"),
                   typeof(AbsRelAndOrType),
                   new Type[] { typeof(RegionUpperFailConditionArrayDepInfo_BS) })
@@ -53,7 +53,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// </summary>
         public RegionUpperFailConditionListDepInfo_MS(IDataDictionary data)
             : base(
-                  ((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_UpperFailConditionListArray"))[1],
+                  data.SafeGet<IListParameterArray>("PvT_UpperFailConditionListArray")[1],
                   data.SafeGet<IParameterArray>("PvT_UpperFailConditionArray_MS"),
                   typeof(AbsRelAndOrType),
                   new Type[] { typeof(RegionUpperFailConditionArrayDepInfo_MS) })
