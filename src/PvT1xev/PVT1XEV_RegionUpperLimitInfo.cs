@@ -40,7 +40,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// follows that array alone.
         /// </summary>
         public RegionUpperAbsStartListDepInfo_BS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_UpperAbsStartListArray"))[0],data.SafeGet<IParameterArray>("PvT_UpperAbsStartArray_BS"), 
+            : base(data.SafeGet<ListParameterArray>("PvT_UpperAbsStartListArray")[0],data.SafeGet<IParameterArray>("PvT_UpperAbsStartArray_BS"), 
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionUpperAbsStartArrayDepInfo_BS) }) { }
     }
@@ -53,7 +53,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// station never touches the other.
         /// </summary>
         public RegionUpperAbsStartListDepInfo_MS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_UpperAbsStartListArray"))[1],data.SafeGet<IParameterArray>("PvT_UpperAbsStartArray_MS"), 
+            : base(data.SafeGet<ListParameterArray>("PvT_UpperAbsStartListArray")[1],data.SafeGet<IParameterArray>("PvT_UpperAbsStartArray_MS"), 
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionUpperAbsStartArrayDepInfo_MS) }) { }
     }
@@ -81,7 +81,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// passed here has to match the list contents.
         /// </summary>
         public RegionUpperAbsStopAutoListDepInfo_BS(IDataDictionary data)
-            : base(((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_UpperAbsStopAutoListArray"))[0],  data.SafeGet<IParameterArray>("PvT_UpperAbsStopAutoArray_BS"), 
+            : base(data.SafeGet<IListParameterArray>("PvT_UpperAbsStopAutoListArray")[0],  data.SafeGet<IParameterArray>("PvT_UpperAbsStopAutoArray_BS"), 
                                             typeof(System.Boolean),
                                             new Type[] { typeof(RegionUpperAbsStopAutoArrayDepInfo_BS) })
         { }
@@ -94,7 +94,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Mobile station stop-auto flags, read from index 1 of the same list array.
         /// </summary>
         public RegionUpperAbsStopAutoListDepInfo_MS(IDataDictionary data)
-            : base(((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_UpperAbsStopAutoListArray"))[1], data.SafeGet<IParameterArray>("PvT_UpperAbsStopAutoArray_MS"), 
+            : base(data.SafeGet<IListParameterArray>("PvT_UpperAbsStopAutoListArray")[1], data.SafeGet<IParameterArray>("PvT_UpperAbsStopAutoArray_MS"), 
                                             typeof(System.Boolean),
                                             new Type[] { typeof(RegionUpperAbsStopAutoArrayDepInfo_MS) })
         { }
@@ -123,7 +123,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Index 0 of the stop list is bound to the base station stop array.
         /// </summary>
         public RegionUpperAbsStopListDepInfo_BS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_UpperAbsStopListArray"))[0],  data.SafeGet<IParameterArray>("PvT_UpperAbsStopArray_BS"), 
+            : base(data.SafeGet<ListParameterArray>("PvT_UpperAbsStopListArray")[0],  data.SafeGet<IParameterArray>("PvT_UpperAbsStopArray_BS"), 
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionUpperAbsStopArrayDepInfo_BS) })
         { }
@@ -136,7 +136,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Index 1 of the stop list is bound to the mobile station stop array.
         /// </summary>
         public RegionUpperAbsStopListDepInfo_MS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_UpperAbsStopListArray"))[1], data.SafeGet<IParameterArray>("PvT_UpperAbsStopArray_MS"), 
+            : base(data.SafeGet<ListParameterArray>("PvT_UpperAbsStopListArray")[1], data.SafeGet<IParameterArray>("PvT_UpperAbsStopArray_MS"), 
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionUpperAbsStopArrayDepInfo_MS) })
         { }
@@ -163,7 +163,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Relative limits follow the same base station index 0 rule as the absolute ones.
         /// </summary>
         public RegionUpperRelStartListDepInfo_BS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_UpperRelStartListArray"))[0], data.SafeGet<IParameterArray>("PvT_UpperRelStartArray_BS"), 
+            : base(data.SafeGet<ListParameterArray>("PvT_UpperRelStartListArray")[0], data.SafeGet<IParameterArray>("PvT_UpperRelStartArray_BS"), 
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionUpperRelStartArrayDepInfo_BS) }) { }
     }
@@ -175,7 +175,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Relative start for the mobile station, index 1.
         /// </summary>
         public RegionUpperRelStartListDepInfo_MS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_UpperRelStartListArray"))[1], data.SafeGet<IParameterArray>("PvT_UpperRelStartArray_MS"), 
+            : base(data.SafeGet<ListParameterArray>("PvT_UpperRelStartListArray")[1], data.SafeGet<IParameterArray>("PvT_UpperRelStartArray_MS"), 
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionUpperRelStartArrayDepInfo_MS) }) { }
     }
@@ -201,7 +201,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Relative stop-auto flags for the base station, typed Boolean.
         /// </summary>
         public RegionUpperRelStopAutoListDepInfo_BS(IDataDictionary data)
-            : base(((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_UpperRelStopAutoListArray"))[0],  data.SafeGet<IParameterArray>("PvT_UpperRelStopAutoArray_BS"), 
+            : base(data.SafeGet<IListParameterArray>("PvT_UpperRelStopAutoListArray")[0],  data.SafeGet<IParameterArray>("PvT_UpperRelStopAutoArray_BS"), 
                                             typeof(System.Boolean),
                                             new Type[] { typeof(RegionUpperRelStopAutoArrayDepInfo_BS) }) { }
     }
@@ -213,7 +213,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Relative stop-auto flags for the mobile station, typed Boolean, at index 1.
         /// </summary>
         public RegionUpperRelStopAutoListDepInfo_MS(IDataDictionary data)
-            : base(((IListParameterArray)data.SafeGet<IListParameterArray>("PvT_UpperRelStopAutoListArray"))[1],  data.SafeGet<IParameterArray>("PvT_UpperRelStopAutoArray_MS"), 
+            : base(data.SafeGet<IListParameterArray>("PvT_UpperRelStopAutoListArray")[1],  data.SafeGet<IParameterArray>("PvT_UpperRelStopAutoArray_MS"), 
                                             typeof(System.Boolean),
                                             new Type[] { typeof(RegionUpperRelStopAutoArrayDepInfo_MS) }) { }
     }
@@ -239,7 +239,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// Relative stop for the base station, typed Double.
         /// </summary>
         public RegionUpperRelStopListDepInfo_BS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_UpperRelStopListArray"))[0], data.SafeGet<IParameterArray>("PvT_UpperRelStopArray_BS"), 
+            : base(data.SafeGet<ListParameterArray>("PvT_UpperRelStopListArray")[0], data.SafeGet<IParameterArray>("PvT_UpperRelStopArray_BS"), 
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionUpperRelStopArrayDepInfo_BS) }) { }
     }
@@ -252,7 +252,7 @@ namespace BriroDor.Measurements.PvT1xev
         /// step, the two stations' values get crossed.
         /// </summary>
         public RegionUpperRelStopListDepInfo_MS(IDataDictionary data)
-            : base(((ListParameterArray)data.SafeGet<ListParameterArray>("PvT_UpperRelStopListArray"))[1], data.SafeGet<IParameterArray>("PvT_UpperRelStopArray_MS"), 
+            : base(data.SafeGet<ListParameterArray>("PvT_UpperRelStopListArray")[1], data.SafeGet<IParameterArray>("PvT_UpperRelStopArray_MS"), 
                                             typeof(System.Double),
                                             new Type[] { typeof(RegionUpperRelStopArrayDepInfo_MS) }) { }
     }
