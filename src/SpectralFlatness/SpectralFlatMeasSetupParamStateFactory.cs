@@ -94,7 +94,7 @@ namespace BriroDor.Measurements.SpectralFlatness
         }
         private void InitializeComponent(IDataDictionary data)
         {
-            var PDB = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            var PDB = data.SafeGet<Hashtable>("PlatformDatabase");
             this.m_avgSearchLength = new TimeFreqParameter();
             this.m_SymbolTimingAdjust = new DoubleParameter();
             this.m_SyncTrainingSequence = new EnumParameter<SyncTraininType>(true, null);
