@@ -192,7 +192,7 @@ namespace BriroDor.Measurements.SpectralFlatness
             factoryManager.Add(new SpectralFlatResultParamStateFactory(), true);
 
             // Add state factories required for triggering
-            Hashtable platformDB = (Hashtable)_dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable platformDB = _dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
             bool rfBurstTriggerAvailable = (bool)platformDB["RFBurst Trigger Available"];
             bool videoTriggerAvailable = (bool)platformDB["Video Trigger Available"];
             bool periodicTimerAvailable = (bool) platformDB["Periodic Timer Available"];
