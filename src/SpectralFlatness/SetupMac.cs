@@ -438,7 +438,7 @@ namespace BriroDor.Measurements.SpectralFlatness
 
             double measlen = this.m_data.SafeGet<ITimeFreqParameter>(NameStrings.TimeSearchLength).Value;
 
-            // This rounding is working around a bug with JIRA Name SA-22391. 
+            // This rounding is working around a bug.
             // It creates an error if LO feedthrough FFT length is not power of 2.
             measlen = Math.Round(measlen * 10000000.0) / 10000000.0;
 
