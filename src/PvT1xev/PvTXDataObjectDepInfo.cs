@@ -36,8 +36,7 @@ namespace BriroDor.Measurements.PvT1xev {
         };
 
         static private IBooleanParameter PickExternalObject(IDataDictionary data, string key) {
-            IBooleanParameter externalObj = data.SafeGet<IBooleanParameter>(key);
-            return externalObj;
+            return data.SafeGet<IBooleanParameter>(key);
         }
 
         public YAutoScaleDepInfo(IDataDictionary data, string key)
@@ -184,8 +183,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IDoubleParameter PickExternalObject(IDataDictionary data) {
-            IDoubleParameter externalObj = data.SafeGet<IDoubleParameter>("YRefValue");
-            return externalObj;
+            return data.SafeGet<IDoubleParameter>("YRefValue");
         }
 
         public override void FirstChange() {
@@ -202,8 +200,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data) {
-            IRelativeAmplitudeParameter externalObj = data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
-            return externalObj;
+            return data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
         }
 
         public override void FirstChange() {
@@ -219,8 +216,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IDoubleParameter PickExternalObject(IDataDictionary data) {
-            IDoubleParameter externalObj = data.SafeGet<IDoubleParameter>("PVT_YRefLevel_RfEnvRegion");
-            return externalObj;
+            return data.SafeGet<IDoubleParameter>("PVT_YRefLevel_RfEnvRegion");
         }
 
         public override void FirstChange() {
@@ -236,8 +232,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data) {
-            IRelativeAmplitudeParameter externalObj = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_RfEnvRegion");
-            return externalObj;
+            return data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_RfEnvRegion");
         }
 
         public override void FirstChange() {
@@ -253,8 +248,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IAmplitudeParameter PickExternalObject(IDataDictionary data) {
-            IAmplitudeParameter externalObj = data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Rise");
-            return externalObj;
+            return data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Rise");
         }
 
         public override void FirstChange() {
@@ -270,8 +264,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data) {
-            IRelativeAmplitudeParameter externalObj = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Rise");
-            return externalObj;
+            return data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Rise");
         }
 
         public override void FirstChange() {
@@ -287,8 +280,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IAmplitudeParameter PickExternalObject(IDataDictionary data) {
-            IAmplitudeParameter externalObj = data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Fall");
-            return externalObj;
+            return data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Fall");
         }
 
         public override void FirstChange() {
@@ -304,8 +296,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data) {
-            IRelativeAmplitudeParameter externalObj = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
-            return externalObj;
+            return data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
         }
 
         public override void FirstChange() {
@@ -321,8 +312,7 @@ namespace BriroDor.Measurements.PvT1xev {
         }
 
         static private IAmplitudeParameter PickExternalObject(IDataDictionary data) {
-            IAmplitudeParameter externalObj = data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Multi");
-            return externalObj;
+            return data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Multi");
         }
 
         public override void FirstChange() {
