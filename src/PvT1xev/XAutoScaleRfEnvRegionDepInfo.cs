@@ -19,8 +19,7 @@ namespace BriroDor.Measurements.PvT1xev
 
         private static IBooleanParameter PickExternalObject(IDataDictionary data, string key)
         {
-            var par = data.SafeGet<IBooleanParameter>(key);
-            return par;
+            return data.SafeGet<IBooleanParameter>(key);
         }
 
         public override void FirstChange()
