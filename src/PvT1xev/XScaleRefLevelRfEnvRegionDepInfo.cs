@@ -16,8 +16,7 @@ namespace BriroDor.Measurements.PvT1xev
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            var par = data.SafeGet<IDoubleParameter>("PVT_XRefLevel_RfEnvRegion");
-            return par;
+            return data.SafeGet<IDoubleParameter>("PVT_XRefLevel_RfEnvRegion");
         }
 
         public override void FirstChange()
