@@ -16,8 +16,7 @@ namespace BriroDor.Measurements.PvT1xev
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            var par = data.SafeGet<ITimeParameter>("PVT_XRefLevel_Rise");
-            return par;
+            return data.SafeGet<ITimeParameter>("PVT_XRefLevel_Rise");
         }
 
         public override void FirstChange()
