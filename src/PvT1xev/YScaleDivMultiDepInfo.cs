@@ -20,8 +20,7 @@ namespace BriroDor.Measurements.PvT1xev {
         // value that will control what YScaleDiv is doing.
 
         private static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data) {
-            IRelativeAmplitudeParameter ext = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Multi");
-            return ext;
+            return data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Multi");
         }
         /// <summary>
         /// A manual change to scale per division switches multi-slot Y auto scaling off, so that
