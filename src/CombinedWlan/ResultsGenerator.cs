@@ -751,27 +751,23 @@ namespace BriroDor.Measurements.CombinedWlan
 
     private double ConvertDbmToLinear(double input)
     {
-      double output = Math.Pow(10, input / 10);
-      return output;
+      return Math.Pow(10, input / 10);
     }
 
     private double ConvertLinearToDbm(double input)
     {
-      double output = 10 * Math.Log10(input);
-      return output;
+      return 10 * Math.Log10(input);
     }
 
     private double ConvertWattToDBm(double input)
     {
-      double output = 10 * Math.Log10(input) + 10;
-      return output;
+      return 10 * Math.Log10(input) + 10;
     }
 
     private double ConvertDbmToWatt(double input)
     {
       // Inverse of ConvertWattToDBm: 10 gives 1, 0 gives 0.1.
-      double output = Math.Pow(10, (input - 10) / 10);
-      return output;
+      return Math.Pow(10, (input - 10) / 10);
     }
 
     private bool PassedTheAbsResult(double result, double limitValue)
