@@ -30,8 +30,7 @@ namespace BriroDor.Measurements.SpectralFlatness
             public double GetNextValue(double curVal, int stepCount)
             {
                 var stepDirection = (stepCount >= 0) ? StepDirection.StepUp : StepDirection.StepDown;
-                double nextValue = CommonPPDSequence.NextVal(curVal, resolution, CommonPPDSequence.sixPPD, stepDirection, false);
-                return nextValue;
+                return CommonPPDSequence.NextVal(curVal, resolution, CommonPPDSequence.sixPPD, stepDirection, false);
             }
         }
         private class SearchLengthRpgProvider : Keysight.Ccl.Api.UI.INumericStepProvider, Keysight.Ccl.Api.UI.INumericStepProvider<double>
