@@ -273,7 +273,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TXpowerEnable);
             this.m_manager.AddMeasInfo(info);
             
-            for (int factor = 0; factor < 36; factor++)
+            for (int factor = 0; factor < Constants.MAX_NUM_OF_BURSTS; factor++)
             {
                 info = new MeasurementInfo("Burst" + (factor + 1), "Total Power");
                 info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
@@ -307,7 +307,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
             // The four summary results follow the 72 per-burst slots. Average total is slot 72,
             // average PSD 73, peak total 74 and peak PSD 75.
-            info.Appendix = 2 * 36;
+            info.Appendix = 2 * Constants.MAX_NUM_OF_BURSTS;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
                 int num = (int)item.Appendix;
@@ -319,7 +319,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info = new MeasurementInfo("Average", "Peak PSD");
             info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
-            info.Appendix = (2 * 36) + 1;
+            info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 1;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
                 int num = (int)item.Appendix;
@@ -330,7 +330,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info = new MeasurementInfo("Peak", "Total Power");
             info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
-            info.Appendix = (2 * 36) + 2;
+            info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 2;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
                 int num = (int)item.Appendix;
@@ -342,7 +342,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info = new MeasurementInfo("Peak", "Peak PSD");
             info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
-            info.Appendix = (2 * 36) + 3;
+            info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 3;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
                 int num = (int)item.Appendix;
@@ -357,7 +357,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxOutputSpecOn);
             this.m_manager.AddMeasInfo(info);
 
-            for (int num = 0; num < 36; num++)
+            for (int num = 0; num < Constants.MAX_NUM_OF_BURSTS; num++)
             {
                 // The start index is read when the row is built. UpdateSamManager later recomputes
                 // it and rewrites the Appendix on these rows.
@@ -790,7 +790,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.ModAccuracyOn);
             m_manager.AddMeasInfo(info);
 
-            for (int burstNum = 0; burstNum < 36; burstNum++)
+            for (int burstNum = 0; burstNum < Constants.MAX_NUM_OF_BURSTS; burstNum++)
             {
                 AddModMeasInfo(m_manager, burstNum, 0, "Frequency Error", " Hz");
                 AddModMeasInfo2(m_manager, burstNum, 1, "Symbol Clock Error", " ppm");
@@ -934,7 +934,7 @@ namespace BriroDor.Measurements.CombinedWlan
             }
             // The start indices are rewritten before the loop below reads them back, so the rows
             // pick up the current FartherOffsetEnable setting.
-            for (int num = 0; num < 36; num++)
+            for (int num = 0; num < Constants.MAX_NUM_OF_BURSTS; num++)
             {
                 // Integer division runs first, so bursts that share a plot share one 36-slot block
                 // of OutputSemPwr. For example, with 3 segments per plot, bursts 0–2 map to 0 and
@@ -942,7 +942,7 @@ namespace BriroDor.Measurements.CombinedWlan
                 // 36.
                 outputSegStartIndexArray[num].Value = num / segsNumPerPlot * 36;
             }
-            for (int num = 0; num < 36; num++)
+            for (int num = 0; num < Constants.MAX_NUM_OF_BURSTS; num++)
             {
                 int index = DataDictionary.SafeGet<IIntParameterArray>(DD.TxOutputSegStartIndexArray)[num].Value;
                 // Update Reference
