@@ -273,14 +273,14 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TXpowerEnable);
             this.m_manager.AddMeasInfo(info);
             
-            for (int factor = 0; factor < Constants.MAX_NUM_OF_BURSTS; factor++)
+            for (int burst = 0; burst < Constants.MAX_NUM_OF_BURSTS; burst++)
             {
-                info = new MeasurementInfo("Burst" + (factor + 1), "Total Power");
-                info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
-                info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
+                info = new MeasurementInfo("Burst" + (burst + 1), "Total Power");
+                info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[burst];
+                info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[burst];
                 // Tx power results take two slots per burst: even slots hold total power and odd
                 // slots hold peak PSD. For example, burst index 5 uses slots 10 and 11.
-                info.Appendix = 2 * factor;
+                info.Appendix = 2 * burst;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
                     int num = (int)item.Appendix;
@@ -289,10 +289,10 @@ namespace BriroDor.Measurements.CombinedWlan
                 };
                 this.m_manager.AddMeasInfo(info);
 
-                info = new MeasurementInfo("Burst" + (factor + 1), "Peak PSD");
-                info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
-                info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
-                info.Appendix = (2 * factor) + 1;
+                info = new MeasurementInfo("Burst" + (burst + 1), "Peak PSD");
+                info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[burst];
+                info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[burst];
+                info.Appendix = (2 * burst) + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
                     int num = (int)item.Appendix;
