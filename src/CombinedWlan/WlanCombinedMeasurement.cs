@@ -239,8 +239,8 @@ namespace BriroDor.Measurements.CombinedWlan
         private string UDTH_PassFail(MeasurementInfo info)
         {
             string PassFail;
-            int num = (int)info.Appendix;
-            double judgement = DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num].Value;
+            int idx = (int)info.Appendix;
+            double judgement = DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value;
             if (judgement == 1)
             {
                 PassFail = "Fail";
@@ -283,8 +283,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = 2 * burst;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/"
                          + DataDictionary.SafeGet<IFrequencyParameter>(DD.RefChannelBandwodth).FormattedValue;
                 };
                 this.m_manager.AddMeasInfo(info);
@@ -295,8 +295,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = (2 * burst) + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/MHz";
                 };
                 this.m_manager.AddMeasInfo(info);
             }
@@ -310,8 +310,8 @@ namespace BriroDor.Measurements.CombinedWlan
             info.Appendix = 2 * Constants.MAX_NUM_OF_BURSTS;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num = (int)item.Appendix;
-                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/"
+                int idx = (int)item.Appendix;
+                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/"
                         + DataDictionary.SafeGet<IFrequencyParameter>(DD.RefChannelBandwodth).FormattedValue;
             };
             this.m_manager.AddMeasInfo(info);
@@ -322,8 +322,8 @@ namespace BriroDor.Measurements.CombinedWlan
             info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 1;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num = (int)item.Appendix;
-                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/MHz";
+                int idx = (int)item.Appendix;
+                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/MHz";
             };
             this.m_manager.AddMeasInfo(info);
 
@@ -333,8 +333,8 @@ namespace BriroDor.Measurements.CombinedWlan
             info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 2;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num = (int)item.Appendix;
-                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/"
+                int idx = (int)item.Appendix;
+                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/"
                         + DataDictionary.SafeGet<IFrequencyParameter>(DD.RefChannelBandwodth).FormattedValue;
             };
             this.m_manager.AddMeasInfo(info);
@@ -345,8 +345,8 @@ namespace BriroDor.Measurements.CombinedWlan
             info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 3;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num = (int)item.Appendix;
-                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/MHz";
+                int idx = (int)item.Appendix;
+                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/MHz";
             };
             this.m_manager.AddMeasInfo(info);
 #endregion
