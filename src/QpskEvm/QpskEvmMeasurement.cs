@@ -1425,22 +1425,22 @@ namespace BriroDor.Measurements.QpskEvm
             {
                 // Averaging uses the running counter. Maxima use the Maximum type, and frequency
                 // error uses AbsMax, so the largest magnitude is kept whatever its sign.
-                int num = _averageCounter.Value;
+                int count = _averageCounter.Value;
                 // Displays are valid over the Averaging time (averages range)
-                m_MagErrorAvg.Value = Averaging.DoAverage(m_MacMeas.RmsMagError, m_MagErrorAvg.Value, num, Averaging.AverageType.Scalar);
-                m_PhaseErrorAvg.Value = Averaging.DoAverage(m_MacMeas.RmsPhaseError, m_PhaseErrorAvg.Value, num, Averaging.AverageType.Scalar);
-                m_RmsEvmAvg.Value = Averaging.DoAverage(m_MacMeas.RmsEvm, m_RmsEvmAvg.Value, num, Averaging.AverageType.Scalar);
-                m_PeakEvmAvg.Value = Averaging.DoAverage(m_MacMeas.PeakEvm, m_PeakEvmAvg.Value, num, Averaging.AverageType.Scalar);
-                m_FreqErrorAvg.Value = Averaging.DoAverage(m_MacMeas.RmsFreqError, m_FreqErrorAvg.Value, num, Averaging.AverageType.Scalar);
+                m_MagErrorAvg.Value = Averaging.DoAverage(m_MacMeas.RmsMagError, m_MagErrorAvg.Value, count, Averaging.AverageType.Scalar);
+                m_PhaseErrorAvg.Value = Averaging.DoAverage(m_MacMeas.RmsPhaseError, m_PhaseErrorAvg.Value, count, Averaging.AverageType.Scalar);
+                m_RmsEvmAvg.Value = Averaging.DoAverage(m_MacMeas.RmsEvm, m_RmsEvmAvg.Value, count, Averaging.AverageType.Scalar);
+                m_PeakEvmAvg.Value = Averaging.DoAverage(m_MacMeas.PeakEvm, m_PeakEvmAvg.Value, count, Averaging.AverageType.Scalar);
+                m_FreqErrorAvg.Value = Averaging.DoAverage(m_MacMeas.RmsFreqError, m_FreqErrorAvg.Value, count, Averaging.AverageType.Scalar);
 
-                m_MagErrorMax.Value = Averaging.DoAverage(m_MacMeas.RmsMagError, m_MagErrorMax.Value, num, Averaging.AverageType.Maximum);
-                m_PhaseErrorMax.Value = Averaging.DoAverage(m_MacMeas.RmsPhaseError, m_PhaseErrorMax.Value, num, Averaging.AverageType.Maximum);
-                m_RmsEvmMax.Value = Averaging.DoAverage(m_MacMeas.RmsEvm, m_RmsEvmMax.Value, num, Averaging.AverageType.Maximum);
-                m_PeakEvmMax.Value = Averaging.DoAverage(m_MacMeas.PeakEvm, m_PeakEvmMax.Value, num, Averaging.AverageType.Maximum);
+                m_MagErrorMax.Value = Averaging.DoAverage(m_MacMeas.RmsMagError, m_MagErrorMax.Value, count, Averaging.AverageType.Maximum);
+                m_PhaseErrorMax.Value = Averaging.DoAverage(m_MacMeas.RmsPhaseError, m_PhaseErrorMax.Value, count, Averaging.AverageType.Maximum);
+                m_RmsEvmMax.Value = Averaging.DoAverage(m_MacMeas.RmsEvm, m_RmsEvmMax.Value, count, Averaging.AverageType.Maximum);
+                m_PeakEvmMax.Value = Averaging.DoAverage(m_MacMeas.PeakEvm, m_PeakEvmMax.Value, count, Averaging.AverageType.Maximum);
                 var oldFreqErrorMax = m_FreqErrorMax.Value;
-                m_FreqErrorMax.Value = Averaging.DoAbsAverage(m_MacMeas.RmsFreqError, m_FreqErrorMax.Value, num, Averaging.AverageType.AbsMax);
+                m_FreqErrorMax.Value = Averaging.DoAbsAverage(m_MacMeas.RmsFreqError, m_FreqErrorMax.Value, count, Averaging.AverageType.AbsMax);
 
-                m_IQOffset.Value = Averaging.DoAverage(m_MacMeas.IQOffset, m_IQOffset.Value, num, Averaging.AverageType.Scalar);
+                m_IQOffset.Value = Averaging.DoAverage(m_MacMeas.IQOffset, m_IQOffset.Value, count, Averaging.AverageType.Scalar);
             }
             else
             {
