@@ -251,9 +251,9 @@ namespace BriroDor.Measurements.QpskEvm
             // With interpolation, each chip spans IqPointsPerChip samples. Without it, one sample
             // per chip.
             double perChip = this.m_DispInterpolation.Value ? (double) this.m_IqPointsPerChip.Value : 1.0;
-            int num = (int) Math.Round(xPos * perChip) * 2;
-            if (num >= 0 && num < listValue.Length)
-                return (double) listValue[num];
+            int listIndex = (int) Math.Round(xPos * perChip) * 2;
+            if (listIndex >= 0 && listIndex < listValue.Length)
+                return (double) listValue[listIndex];
             return double.NaN;
         }
 
@@ -264,9 +264,9 @@ namespace BriroDor.Measurements.QpskEvm
                 return double.NaN;
             ListValue listValue = this.m_resultTraceArray[5].Value;
             double perChip = this.m_DispInterpolation.Value ? (double) this.m_IqPointsPerChip.Value : 1.0;
-            int num = (int) Math.Round(xPos * perChip) * 2 + 1;
-            if (num >= 0 && num < listValue.Length)
-                return (double) listValue[num];
+            int listIndex = (int) Math.Round(xPos * perChip) * 2 + 1;
+            if (listIndex >= 0 && listIndex < listValue.Length)
+                return (double) listValue[listIndex];
             return double.NaN;
         }
         #endregion
