@@ -26,7 +26,7 @@ namespace BriroDor.Measurements.OfdmaMapScp.EmergingComms.OFDMA_PHY
         {
             m_db = new OFDMARepository();
             if ( db != null && db.GetType() == typeof( OFDMARepository ) ) {
-                m_db.Copy( (OFDMARepository)db );
+                m_db.Copy( db );
             }
         }
 
