@@ -186,7 +186,7 @@ namespace BriroDor.Measurements.CombinedWlan
             m_TxStartBurst = new IntParameter();
             m_TxStartBurst.Key = "TxPowerStartBurst";
             m_TxStartBurst.DisplayName = "Tx Power Start Burst";
-            m_TxStartBurst.MaxValue = 36;
+            m_TxStartBurst.MaxValue = Constants.MAX_NUM_OF_BURSTS;
             m_TxStartBurst.MinValue = 1;
             m_TxStartBurst.DefaultValue = 1;
             m_TxStartBurst.Value = m_TxStartBurst.DefaultValue;
@@ -197,7 +197,7 @@ namespace BriroDor.Measurements.CombinedWlan
             m_TxStopBurst = new IntParameter();
             m_TxStopBurst.Key = "TxPowerStopBurst";
             m_TxStopBurst.DisplayName = "Tx Power Stop Burst";
-            m_TxStopBurst.MaxValue = 36;
+            m_TxStopBurst.MaxValue = Constants.MAX_NUM_OF_BURSTS;
             m_TxStopBurst.MinValue = 1;
             m_TxStopBurst.DefaultValue = 1;
             m_TxStopBurst.Value = m_TxStopBurst.DefaultValue;
@@ -208,11 +208,11 @@ namespace BriroDor.Measurements.CombinedWlan
             // Define Tx Power Burst Limit             
             m_TxPowerBurstStateArray = new BooleanParameterArray();
             m_TxPowerBurstStateArray.Key = "TxPowerBurstStateArray";
-            m_TxPowerBurstStateArray.Size = 36;
+            m_TxPowerBurstStateArray.Size = Constants.MAX_NUM_OF_BURSTS;
             m_TxPowerBurstStateArray.SaveRecallType = (int)RegistrySaveRecallType.Instrument;
             // The loop runs 36 times to match Size and the burst range 1 to 36. Change all three
             // together.
-            for (int Index = 0; Index < 36; Index++)
+            for (int Index = 0; Index < Constants.MAX_NUM_OF_BURSTS; Index++)
             {
                 m_TxPowerBurstStateArray[Index].DefaultValue = false;
                 m_TxPowerBurstStateArray[Index].Value = m_TxPowerBurstStateArray[Index].DefaultValue;
@@ -226,7 +226,7 @@ namespace BriroDor.Measurements.CombinedWlan
             m_TxOutputStartBurst = new IntParameter();
             m_TxOutputStartBurst.Key = "TxOutputStartBurst";
             m_TxOutputStartBurst.DisplayName = "Tx Output Spectrum Start Burst";
-            m_TxOutputStartBurst.MaxValue = 36;
+            m_TxOutputStartBurst.MaxValue = Constants.MAX_NUM_OF_BURSTS;
             m_TxOutputStartBurst.MinValue = 1;
             m_TxOutputStartBurst.DefaultValue = 1;
             m_TxOutputStartBurst.Value = m_TxOutputStartBurst.DefaultValue;
@@ -239,7 +239,7 @@ namespace BriroDor.Measurements.CombinedWlan
             // this key, so it stays as it is.
             m_TxOutputStopBurst.Key = "TxOutputToBurst";
             m_TxOutputStopBurst.DisplayName = "Tx Output Spectrum Stop Burst";
-            m_TxOutputStopBurst.MaxValue = 36;
+            m_TxOutputStopBurst.MaxValue = Constants.MAX_NUM_OF_BURSTS;
             m_TxOutputStopBurst.MinValue = 1;
             m_TxOutputStopBurst.DefaultValue = 1;
             m_TxOutputStopBurst.Value = m_TxOutputStopBurst.DefaultValue;
@@ -249,10 +249,10 @@ namespace BriroDor.Measurements.CombinedWlan
             // Define Tx Output Spectrum Limit           
             m_TXOutputStateArray = new BooleanParameterArray();
             m_TXOutputStateArray.Key = "TxOutputBurstStateArray";
-            m_TXOutputStateArray.Size = 36;
+            m_TXOutputStateArray.Size = Constants.MAX_NUM_OF_BURSTS;
             m_TXOutputStateArray.DefaultValue = false;
             m_TXOutputStateArray.SaveRecallType = (int)RegistrySaveRecallType.Instrument;
-            for (int Index = 0; Index < 36; Index++)
+            for (int Index = 0; Index < Constants.MAX_NUM_OF_BURSTS; Index++)
             {
                 m_TXOutputStateArray[Index].DefaultValue = false;
             }
@@ -262,10 +262,10 @@ namespace BriroDor.Measurements.CombinedWlan
             // Tx Output Spectrum Offset C Limit           
             m_TxOutputOffsetCStateArray = new BooleanParameterArray();
             m_TxOutputOffsetCStateArray.Key = "TxOutputOffsetCStateArray";
-            m_TxOutputOffsetCStateArray.Size = 36;
+            m_TxOutputOffsetCStateArray.Size = Constants.MAX_NUM_OF_BURSTS;
             m_TxOutputOffsetCStateArray.DefaultValue = false;
             m_TxOutputOffsetCStateArray.SaveRecallType = (int)RegistrySaveRecallType.Instrument;
-            for (int Index = 0; Index < 36; Index++)
+            for (int Index = 0; Index < Constants.MAX_NUM_OF_BURSTS; Index++)
             {
                 m_TxOutputOffsetCStateArray[Index].Value = false;
             }
@@ -278,10 +278,10 @@ namespace BriroDor.Measurements.CombinedWlan
             // Tx Output Spectrum Offset D Limit           
             m_TxOutputOffsetDStateArray = new BooleanParameterArray();
             m_TxOutputOffsetDStateArray.Key = "TxOutputOffsetDStateArray";
-            m_TxOutputOffsetDStateArray.Size = 36;
+            m_TxOutputOffsetDStateArray.Size = Constants.MAX_NUM_OF_BURSTS;
             m_TxOutputOffsetDStateArray.DefaultValue = false;
             m_TxOutputOffsetDStateArray.SaveRecallType = (int)RegistrySaveRecallType.Instrument;
-            for (int Index = 0; Index < 36; Index++)
+            for (int Index = 0; Index < Constants.MAX_NUM_OF_BURSTS; Index++)
             {
                 m_TxOutputOffsetDStateArray[Index].Value = false;
             }
@@ -289,10 +289,10 @@ namespace BriroDor.Measurements.CombinedWlan
             // Spectrum Segment Start Index
             m_TxOutputSegStartIndexArray = new IntParameterArray();
             m_TxOutputSegStartIndexArray.Key = "TxOutputSegStartIndexArray";
-            m_TxOutputSegStartIndexArray.Size = 36;
+            m_TxOutputSegStartIndexArray.Size = Constants.MAX_NUM_OF_BURSTS;
             m_TxOutputSegStartIndexArray.DefaultValue = 0;
             m_TxOutputSegStartIndexArray.SaveRecallType = (int)RegistrySaveRecallType.Instrument;
-            for (int Index = 0; Index < 36; Index++)
+            for (int Index = 0; Index < Constants.MAX_NUM_OF_BURSTS; Index++)
             {
                 // Integer division groups the 36 entries in threes, each group starting 36 further
                 // on: entries 0-2 get 0, 3-5 get 36, 6-8 get 72, and 33-35 get 396.
@@ -328,7 +328,7 @@ namespace BriroDor.Measurements.CombinedWlan
             m_EvmStartBurst.DisplayName = "Mod Accuracy Start Burst";
             m_EvmStartBurst.MinValue = 1;
             m_EvmStartBurst.DefaultValue = 1;
-            m_EvmStartBurst.MaxValue = 36;
+            m_EvmStartBurst.MaxValue = Constants.MAX_NUM_OF_BURSTS;
             m_EvmStartBurst.Value = m_EvmStartBurst.DefaultValue;
             m_EvmStartBurst.SaveRecallType = (int)RegistrySaveRecallType.Instrument;
             this.SetScpiCommand(m_EvmStartBurst, node + ":EVM:BURSt:STARt");
@@ -338,7 +338,7 @@ namespace BriroDor.Measurements.CombinedWlan
             m_EvmStopBurst.Key = "EvmStopBurst";
             m_EvmStopBurst.DisplayName = "Mod Accuracy Stop Burst";
             m_EvmStopBurst.MinValue = 1;
-            m_EvmStopBurst.MaxValue = 36;
+            m_EvmStopBurst.MaxValue = Constants.MAX_NUM_OF_BURSTS;
             m_EvmStopBurst.DefaultValue = 1;
             m_EvmStopBurst.Value = m_EvmStopBurst.DefaultValue;
             m_EvmStopBurst.SaveRecallType = (int)RegistrySaveRecallType.Instrument;
@@ -595,9 +595,9 @@ namespace BriroDor.Measurements.CombinedWlan
             // Define Evm Burst Limit       
             m_EvmBurstStateArray = new BooleanParameterArray();
             m_EvmBurstStateArray.Key = "EvmBurstStateArray";
-            m_EvmBurstStateArray.Size = 36;
+            m_EvmBurstStateArray.Size = Constants.MAX_NUM_OF_BURSTS;
             m_EvmBurstStateArray.SaveRecallType = (int)RegistrySaveRecallType.Instrument;
-            for (int Index = 0; Index < 36; Index++)
+            for (int Index = 0; Index < Constants.MAX_NUM_OF_BURSTS; Index++)
             {
                 m_EvmBurstStateArray[Index].DefaultValue = false;
                 m_EvmBurstStateArray[Index].Value = m_EvmBurstStateArray[Index].DefaultValue;
