@@ -296,7 +296,7 @@ namespace BriroDor.Measurements.CombinedWlan
             {
                 // Integer division groups the 36 entries in threes, each group starting 36 further
                 // on: entries 0-2 get 0, 3-5 get 36, 6-8 get 72, and 33-35 get 396.
-                m_TxOutputSegStartIndexArray[Index].Value = Index / 3 * 36;  
+                m_TxOutputSegStartIndexArray[Index].Value = Index / 3 * Constants.TOSP_BLOCK_LENGTH;  
             }
 
             // m_fartherOffsetEnable          [:SENSe]:CWLan:TOSPectrum:FOFFset         

@@ -940,7 +940,7 @@ namespace BriroDor.Measurements.CombinedWlan
                 // of OutputSemPwr. For example, with 3 segments per plot, bursts 0–2 map to 0 and
                 // bursts 3–5 map to 36. With 5 per plot, bursts 0–4 map to 0 and burst 5 maps to
                 // 36.
-                outputSegStartIndexArray[num].Value = num / segsNumPerPlot * 36;
+                outputSegStartIndexArray[num].Value = num / segsNumPerPlot * Constants.TOSP_BLOCK_LENGTH;
             }
             for (int num = 0; num < Constants.MAX_NUM_OF_BURSTS; num++)
             {
