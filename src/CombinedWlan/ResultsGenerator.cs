@@ -141,12 +141,12 @@ namespace BriroDor.Measurements.CombinedWlan
 
       for (int i = 0; i < m_OutputPwr.Size; i++)
       {
-        m_OutputPwr[i].Value = -999;
+        m_OutputPwr[i].Value = Constants.INVALID_RESULT_VALUE;
       }
 
       for (int p = 0; p < m_OutputSemPwr.Size; p++)
       {
-        m_OutputSemPwr[p].Value = -999;
+        m_OutputSemPwr[p].Value = Constants.INVALID_RESULT_VALUE;
       }
       m_RfEnvelopeTrace.Value = m_invalidTraceFloat;
 
@@ -157,7 +157,7 @@ namespace BriroDor.Measurements.CombinedWlan
 
       for (int i = 0; i < m_ModScalerReslutsArray.Size; i++)
       {
-        m_ModScalerReslutsArray[i].Value = -999;
+        m_ModScalerReslutsArray[i].Value = Constants.INVALID_RESULT_VALUE;
       }
 
       ClearArray(ref m_MultiOffsetResults);
