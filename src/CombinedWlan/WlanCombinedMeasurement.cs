@@ -820,9 +820,9 @@ namespace BriroDor.Measurements.CombinedWlan
             info.Appendix = 11 * burstNum + index;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num2 = (int)item.Appendix;
+                int idx = (int)item.Appendix;
                 IDoubleParameterArray pdataArr = DataDictionary.SafeGet<IDoubleParameterArray>(DD.ModScalerReslutsArray);
-                return pdataArr[num2].Value.ToString("F4") + unit;
+                return pdataArr[idx].Value.ToString("F4") + unit;
             };
             manager.AddMeasInfo(info);
         }
@@ -838,13 +838,13 @@ namespace BriroDor.Measurements.CombinedWlan
             // OutputSemPwr encoding in UDTH_PassFail. Any other value shows "---".
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num2 = (int)item.Appendix;
+                int idx = (int)item.Appendix;
                 IDoubleParameterArray pdataArr = DataDictionary.SafeGet<IDoubleParameterArray>(DD.ModScalerReslutsArray);
-                if (pdataArr[num2].Value == 1)
+                if (pdataArr[idx].Value == 1)
                 {
                     PassFail = "PASS";
                 }
-                else if (pdataArr[num2].Value == 0)
+                else if (pdataArr[idx].Value == 0)
                 {
                     PassFail = "FAIL";
                 }
@@ -866,15 +866,15 @@ namespace BriroDor.Measurements.CombinedWlan
             info.Appendix = 11 * burstNum + index;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num2 = (int)item.Appendix;
+                int idx = (int)item.Appendix;
                 IDoubleParameterArray pdataArr = DataDictionary.SafeGet<IDoubleParameterArray>(DD.ModScalerReslutsArray);
                 // The value -999 in the result array marks a result that was not produced, and it
                 // is shown as "---" instead of a number.
-                if (pdataArr[num2].Value == -999)
+                if (pdataArr[idx].Value == -999)
                 {
                     return "---";
                 }
-                return pdataArr[num2].Value.ToString("F4") + unit;
+                return pdataArr[idx].Value.ToString("F4") + unit;
             };
             manager.AddMeasInfo(info);
         }
@@ -888,9 +888,9 @@ namespace BriroDor.Measurements.CombinedWlan
             IEnumParameter radioStd = DataDictionary.SafeGet<IEnumParameter>(DD.RadioStd);
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num2 = (int)item.Appendix;
+                int idx = (int)item.Appendix;
                 IDoubleParameterArray pdataArr = DataDictionary.SafeGet<IDoubleParameterArray>(DD.ModScalerReslutsArray);
-                if (pdataArr[num2].Value == -999)
+                if (pdataArr[idx].Value == -999)
                 {
                     return "---";
                 }
@@ -899,9 +899,9 @@ namespace BriroDor.Measurements.CombinedWlan
                 // rebuilding the manager.
                 if (((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.STD_A) || ((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.G_OFDM) || ((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.STD_N))
                 {
-                    return pdataArr[num2].Value.ToString("F4") + unit1;
+                    return pdataArr[idx].Value.ToString("F4") + unit1;
                 }
-                return pdataArr[num2].Value.ToString("F4") + unit2;
+                return pdataArr[idx].Value.ToString("F4") + unit2;
             };
             manager.AddMeasInfo(info);
         }
@@ -959,8 +959,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.RefChannelBandwodth).FormattedValue;
                 };
 
@@ -970,8 +970,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -986,8 +986,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 4;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -997,8 +997,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 4 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1008,8 +1008,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 4 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
                 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 7];
@@ -1029,8 +1029,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 8;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1040,8 +1040,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 8 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1051,8 +1051,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 8 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 12];
@@ -1072,8 +1072,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 12;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1083,8 +1083,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 12 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1094,8 +1094,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 12 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
                 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 17];
@@ -1115,8 +1115,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 16;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1126,8 +1126,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 16 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1137,8 +1137,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 16 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 22];
@@ -1158,8 +1158,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 20;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1169,8 +1169,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 20 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
                 
@@ -1180,8 +1180,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 20 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 27];
@@ -1201,8 +1201,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 24;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1212,8 +1212,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 24 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1223,8 +1223,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 24 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 32];
@@ -1244,8 +1244,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 28;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1255,8 +1255,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 28 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1266,8 +1266,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 28 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
                 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 37];
@@ -1287,8 +1287,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 32;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
                 
@@ -1298,8 +1298,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 32 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
                 
@@ -1309,8 +1309,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 32 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
                 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 42];
