@@ -1238,18 +1238,18 @@ namespace BriroDor.Measurements.PvT1xev
                         }
                         else if (m_MacMeas.EventErrorId == EvdoPvtBebopReturnErrors.NO_ERROR_1ST_SLOT_ALIGNED)
                         {
-                            string messege1 = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.NO_Slots_Found);
-                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.SlotError] = messege1;
+                            string message = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.NO_Slots_Found);
+                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.SlotError] = message;
                         }
                         else if (m_MacMeas.EventErrorId == EvdoPvtBebopReturnErrors.BURST_SYNC_USE_NORMAL)
                         {
-                            string messege1 = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.NO_SYNC_USE_NORMAL);
-                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.SlotError] = messege1;
+                            string message = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.NO_SYNC_USE_NORMAL);
+                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.SlotError] = message;
                         }
                         else if (m_MacMeas.EventErrorId == EvdoPvtBebopReturnErrors.NO_BURST_FOUND)
                         {
-                            string messege1 = "";
-                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.BurstNotFound] = messege1;
+                            string message = "";
+                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.BurstNotFound] = message;
                         }                                                      
                         
                         StatusBitsManager.SetStatusBitsWithCustomMessage(m_MacMeas.StatusBits);
@@ -1294,18 +1294,18 @@ namespace BriroDor.Measurements.PvT1xev
                         }
                         else if (m_MacMeas.EventErrorId == EvdoPvtBebopReturnErrors.NO_ERROR_1ST_SLOT_ALIGNED)
                         {
-                            string messege1 = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.NO_Slots_Found);
-                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.SlotError] = messege1;
+                            string message = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.NO_Slots_Found);
+                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.SlotError] = message;
                         }
                         else if (m_MacMeas.EventErrorId == EvdoPvtBebopReturnErrors.BURST_SYNC_USE_NORMAL)
                         {
-                            string messege1 = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.NO_SYNC_USE_NORMAL);
-                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.SlotError] = messege1;
+                            string message = ApplicationResourceHelper.GetMessage(ResourceCatalog.files.Common.CommonResources.NO_SYNC_USE_NORMAL);
+                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.SlotError] = message;
                         }
                         else if (m_MacMeas.EventErrorId == EvdoPvtBebopReturnErrors.NO_BURST_FOUND)
                         {
-                            string messege1 = "";
-                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.BurstNotFound] = messege1;
+                            string message = "";
+                            m_MacMeas.StatusBits[StatusQuestionableIntegritySignal.BurstNotFound] = message;
                         }
                            
                         StatusBitsManager.SetStatusBitsWithCustomMessage(m_MacMeas.StatusBits);
