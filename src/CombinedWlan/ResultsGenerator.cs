@@ -576,7 +576,7 @@ namespace BriroDor.Measurements.CombinedWlan
           m++;
         }
 
-        totalpoints = totalpoints / (int)decimateRate;
+        totalpoints = totalpoints / decimateRate;
 
         m_ActualNumOfSamples.Value = totalpoints;
         m_ActualIFBW.Value = m_MacMeas.Actual_IFBW;
