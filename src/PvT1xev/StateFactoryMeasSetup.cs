@@ -1495,7 +1495,7 @@ namespace BriroDor.Measurements.PvT1xev
             {
                 // Fallback for bool and enum lists. The element array is wrapped as-is, and no
                 // typed list value is built for it.
-                scpiListArray[indexOfScpiArray].Value = new ListValue((Array)CopyArray);
+                scpiListArray[indexOfScpiArray].Value = new ListValue(CopyArray);
             }
         }
     }
