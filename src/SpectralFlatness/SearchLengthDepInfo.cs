@@ -39,7 +39,7 @@ namespace BriroDor.Measurements.SpectralFlatness
 
             // Max search length is 4000001 divided by the limit, floored to six decimals. Example:
             // 45e6 gives 4000001/45e6 = 0.0888889 s, about 88.888 ms.
-            m_SearchLength.MaxValue = Math.Floor(4000001 / newMaxLimit * 1000000) / 1000000;
+            m_SearchLength.MaxValue = Math.Floor(Constants.MAX_ACQUISITION_POINTS / newMaxLimit * 1000000) / 1000000;
         }
 
         static Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo) };
