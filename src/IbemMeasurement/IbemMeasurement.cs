@@ -201,7 +201,7 @@ namespace BriroDor.Measurements.IbemMeasurement
             _statusBitsManager = new MeasurementStatusBitsManager(_name, m_messageService, NoResultsBitsManager);
 
 
-            m_markerDataHandler = new IbemMarkerDataHandler(12, _dataDictionary);
+            m_markerDataHandler = new IbemMarkerDataHandler(Constants.NUM_MARKERS, _dataDictionary);
 
             CreateDataObjects();
 
