@@ -619,9 +619,9 @@ namespace BriroDor.Measurements.IbemMeasurement
             m_MarkerTraceArray.Key = "MarkerTraceNum";
             // There are 12 marker entries, keyed "0" to "11". Each selects trace 1, 2 or 3 and
             // starts at 1.
-            m_MarkerTraceArray.Size = 12;
+            m_MarkerTraceArray.Size = Constants.NUM_MARKERS;
 
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < Constants.NUM_MARKERS; i++)
             {
                 m_MarkerTraceArray[i].Key = i.ToString();
                 m_MarkerTraceArray[i].MinValue = 1;
