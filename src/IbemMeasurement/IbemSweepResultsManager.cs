@@ -94,7 +94,7 @@ namespace BriroDor.Measurements.IbemMeasurement
         /// 4194304 points is the largest acquisition the float segments are sized for. Longer
         /// envelopes or spectra exceed the allocation.
         /// </summary>
-        int m_MaxAcqPoints = 4194304;
+        int m_MaxAcqPoints = Constants.MaxAcqPoints;
         global::Common.MemoryManager.ArrayManager<float> m_ArrayManagerFloat;
         global::Common.MemoryManager.ArraySegmentEx<float> m_Spec_Data_dBm = new global::Common.MemoryManager.ArraySegmentEx<float>();
         global::Common.MemoryManager.ArrayManager<double> m_ArrayManagerDouble;
