@@ -141,12 +141,12 @@ namespace BriroDor.Measurements.CombinedWlan
 
       for (int i = 0; i < m_OutputPwr.Size; i++)
       {
-        m_OutputPwr[i].Value = -999;
+        m_OutputPwr[i].Value = Constants.INVALID_RESULT_VALUE;
       }
 
       for (int p = 0; p < m_OutputSemPwr.Size; p++)
       {
-        m_OutputSemPwr[p].Value = -999;
+        m_OutputSemPwr[p].Value = Constants.INVALID_RESULT_VALUE;
       }
       m_RfEnvelopeTrace.Value = m_invalidTraceFloat;
 
@@ -157,7 +157,7 @@ namespace BriroDor.Measurements.CombinedWlan
 
       for (int i = 0; i < m_ModScalerReslutsArray.Size; i++)
       {
-        m_ModScalerReslutsArray[i].Value = -999;
+        m_ModScalerReslutsArray[i].Value = Constants.INVALID_RESULT_VALUE;
       }
 
       ClearArray(ref m_MultiOffsetResults);
@@ -576,7 +576,7 @@ namespace BriroDor.Measurements.CombinedWlan
           m++;
         }
 
-        totalpoints = totalpoints / (int)decimateRate;
+        totalpoints = totalpoints / decimateRate;
 
         m_ActualNumOfSamples.Value = totalpoints;
         m_ActualIFBW.Value = m_MacMeas.Actual_IFBW;
@@ -751,27 +751,23 @@ namespace BriroDor.Measurements.CombinedWlan
 
     private double ConvertDbmToLinear(double input)
     {
-      double output = Math.Pow(10, input / 10);
-      return output;
+      return Math.Pow(10, input / 10);
     }
 
     private double ConvertLinearToDbm(double input)
     {
-      double output = 10 * Math.Log10(input);
-      return output;
+      return 10 * Math.Log10(input);
     }
 
     private double ConvertWattToDBm(double input)
     {
-      double output = 10 * Math.Log10(input) + 10;
-      return output;
+      return 10 * Math.Log10(input) + 10;
     }
 
     private double ConvertDbmToWatt(double input)
     {
       // Inverse of ConvertWattToDBm: 10 gives 1, 0 gives 0.1.
-      double output = Math.Pow(10, (input - 10) / 10);
-      return output;
+      return Math.Pow(10, (input - 10) / 10);
     }
 
     private bool PassedTheAbsResult(double result, double limitValue)

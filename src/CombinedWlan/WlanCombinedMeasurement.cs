@@ -239,8 +239,8 @@ namespace BriroDor.Measurements.CombinedWlan
         private string UDTH_PassFail(MeasurementInfo info)
         {
             string PassFail;
-            int num = (int)info.Appendix;
-            double judgement = DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num].Value;
+            int idx = (int)info.Appendix;
+            double judgement = DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value;
             if (judgement == 1)
             {
                 PassFail = "Fail";
@@ -273,30 +273,30 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TXpowerEnable);
             this.m_manager.AddMeasInfo(info);
             
-            for (int factor = 0; factor < 36; factor++)
+            for (int burst = 0; burst < Constants.MAX_NUM_OF_BURSTS; burst++)
             {
-                info = new MeasurementInfo("Burst" + (factor + 1), "Total Power");
-                info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
-                info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
+                info = new MeasurementInfo("Burst" + (burst + 1), "Total Power");
+                info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[burst];
+                info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[burst];
                 // Tx power results take two slots per burst: even slots hold total power and odd
                 // slots hold peak PSD. For example, burst index 5 uses slots 10 and 11.
-                info.Appendix = 2 * factor;
+                info.Appendix = 2 * burst;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/"
                          + DataDictionary.SafeGet<IFrequencyParameter>(DD.RefChannelBandwodth).FormattedValue;
                 };
                 this.m_manager.AddMeasInfo(info);
 
-                info = new MeasurementInfo("Burst" + (factor + 1), "Peak PSD");
-                info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
-                info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[factor];
-                info.Appendix = (2 * factor) + 1;
+                info = new MeasurementInfo("Burst" + (burst + 1), "Peak PSD");
+                info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[burst];
+                info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameterArray>(DD.TxPowerBurstStateArray)[burst];
+                info.Appendix = (2 * burst) + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/MHz";
                 };
                 this.m_manager.AddMeasInfo(info);
             }
@@ -307,11 +307,11 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
             // The four summary results follow the 72 per-burst slots. Average total is slot 72,
             // average PSD 73, peak total 74 and peak PSD 75.
-            info.Appendix = 2 * 36;
+            info.Appendix = 2 * Constants.MAX_NUM_OF_BURSTS;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num = (int)item.Appendix;
-                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/"
+                int idx = (int)item.Appendix;
+                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/"
                         + DataDictionary.SafeGet<IFrequencyParameter>(DD.RefChannelBandwodth).FormattedValue;
             };
             this.m_manager.AddMeasInfo(info);
@@ -319,22 +319,22 @@ namespace BriroDor.Measurements.CombinedWlan
             info = new MeasurementInfo("Average", "Peak PSD");
             info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
-            info.Appendix = (2 * 36) + 1;
+            info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 1;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num = (int)item.Appendix;
-                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/MHz";
+                int idx = (int)item.Appendix;
+                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/MHz";
             };
             this.m_manager.AddMeasInfo(info);
 
             info = new MeasurementInfo("Peak", "Total Power");
             info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
-            info.Appendix = (2 * 36) + 2;
+            info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 2;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num = (int)item.Appendix;
-                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/"
+                int idx = (int)item.Appendix;
+                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/"
                         + DataDictionary.SafeGet<IFrequencyParameter>(DD.RefChannelBandwodth).FormattedValue;
             };
             this.m_manager.AddMeasInfo(info);
@@ -342,11 +342,11 @@ namespace BriroDor.Measurements.CombinedWlan
             info = new MeasurementInfo("Peak", "Peak PSD");
             info.CategoryEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxPowerAverageState);
-            info.Appendix = (2 * 36) + 3;
+            info.Appendix = (2 * Constants.MAX_NUM_OF_BURSTS) + 3;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num = (int)item.Appendix;
-                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[num].Value.ToString("F3") + " dBm/MHz";
+                int idx = (int)item.Appendix;
+                return DataDictionary.SafeGet<IDoubleParameterArray>("OutputPwr")[idx].Value.ToString("F3") + " dBm/MHz";
             };
             this.m_manager.AddMeasInfo(info);
 #endregion
@@ -357,7 +357,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.TxOutputSpecOn);
             this.m_manager.AddMeasInfo(info);
 
-            for (int num = 0; num < 36; num++)
+            for (int num = 0; num < Constants.MAX_NUM_OF_BURSTS; num++)
             {
                 // The start index is read when the row is built. UpdateSamManager later recomputes
                 // it and rewrites the Appendix on these rows.
@@ -790,7 +790,7 @@ namespace BriroDor.Measurements.CombinedWlan
             info.MeasEnableData = DataDictionary.SafeGet<IBooleanParameter>(DD.ModAccuracyOn);
             m_manager.AddMeasInfo(info);
 
-            for (int burstNum = 0; burstNum < 36; burstNum++)
+            for (int burstNum = 0; burstNum < Constants.MAX_NUM_OF_BURSTS; burstNum++)
             {
                 AddModMeasInfo(m_manager, burstNum, 0, "Frequency Error", " Hz");
                 AddModMeasInfo2(m_manager, burstNum, 1, "Symbol Clock Error", " ppm");
@@ -820,9 +820,9 @@ namespace BriroDor.Measurements.CombinedWlan
             info.Appendix = 11 * burstNum + index;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num2 = (int)item.Appendix;
+                int idx = (int)item.Appendix;
                 IDoubleParameterArray pdataArr = DataDictionary.SafeGet<IDoubleParameterArray>(DD.ModScalerReslutsArray);
-                return pdataArr[num2].Value.ToString("F4") + unit;
+                return pdataArr[idx].Value.ToString("F4") + unit;
             };
             manager.AddMeasInfo(info);
         }
@@ -838,13 +838,13 @@ namespace BriroDor.Measurements.CombinedWlan
             // OutputSemPwr encoding in UDTH_PassFail. Any other value shows "---".
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num2 = (int)item.Appendix;
+                int idx = (int)item.Appendix;
                 IDoubleParameterArray pdataArr = DataDictionary.SafeGet<IDoubleParameterArray>(DD.ModScalerReslutsArray);
-                if (pdataArr[num2].Value == 1)
+                if (pdataArr[idx].Value == 1)
                 {
                     PassFail = "PASS";
                 }
-                else if (pdataArr[num2].Value == 0)
+                else if (pdataArr[idx].Value == 0)
                 {
                     PassFail = "FAIL";
                 }
@@ -866,15 +866,15 @@ namespace BriroDor.Measurements.CombinedWlan
             info.Appendix = 11 * burstNum + index;
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num2 = (int)item.Appendix;
+                int idx = (int)item.Appendix;
                 IDoubleParameterArray pdataArr = DataDictionary.SafeGet<IDoubleParameterArray>(DD.ModScalerReslutsArray);
                 // The value -999 in the result array marks a result that was not produced, and it
                 // is shown as "---" instead of a number.
-                if (pdataArr[num2].Value == -999)
+                if (pdataArr[idx].Value == -999)
                 {
                     return "---";
                 }
-                return pdataArr[num2].Value.ToString("F4") + unit;
+                return pdataArr[idx].Value.ToString("F4") + unit;
             };
             manager.AddMeasInfo(info);
         }
@@ -888,9 +888,9 @@ namespace BriroDor.Measurements.CombinedWlan
             IEnumParameter radioStd = DataDictionary.SafeGet<IEnumParameter>(DD.RadioStd);
             info.UpdateResultHandler = delegate(MeasurementInfo item)
             {
-                int num2 = (int)item.Appendix;
+                int idx = (int)item.Appendix;
                 IDoubleParameterArray pdataArr = DataDictionary.SafeGet<IDoubleParameterArray>(DD.ModScalerReslutsArray);
-                if (pdataArr[num2].Value == -999)
+                if (pdataArr[idx].Value == -999)
                 {
                     return "---";
                 }
@@ -899,9 +899,9 @@ namespace BriroDor.Measurements.CombinedWlan
                 // rebuilding the manager.
                 if (((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.STD_A) || ((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.G_OFDM) || ((WlanModeParamFactory.RadioStd)radioStd.Value) == (WlanModeParamFactory.RadioStd.STD_N))
                 {
-                    return pdataArr[num2].Value.ToString("F4") + unit1;
+                    return pdataArr[idx].Value.ToString("F4") + unit1;
                 }
-                return pdataArr[num2].Value.ToString("F4") + unit2;
+                return pdataArr[idx].Value.ToString("F4") + unit2;
             };
             manager.AddMeasInfo(info);
         }
@@ -934,15 +934,15 @@ namespace BriroDor.Measurements.CombinedWlan
             }
             // The start indices are rewritten before the loop below reads them back, so the rows
             // pick up the current FartherOffsetEnable setting.
-            for (int num = 0; num < 36; num++)
+            for (int num = 0; num < Constants.MAX_NUM_OF_BURSTS; num++)
             {
                 // Integer division runs first, so bursts that share a plot share one 36-slot block
                 // of OutputSemPwr. For example, with 3 segments per plot, bursts 0–2 map to 0 and
                 // bursts 3–5 map to 36. With 5 per plot, bursts 0–4 map to 0 and burst 5 maps to
                 // 36.
-                outputSegStartIndexArray[num].Value = num / segsNumPerPlot * 36;
+                outputSegStartIndexArray[num].Value = num / segsNumPerPlot * Constants.TOSP_BLOCK_LENGTH;
             }
-            for (int num = 0; num < 36; num++)
+            for (int num = 0; num < Constants.MAX_NUM_OF_BURSTS; num++)
             {
                 int index = DataDictionary.SafeGet<IIntParameterArray>(DD.TxOutputSegStartIndexArray)[num].Value;
                 // Update Reference
@@ -959,8 +959,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.RefChannelBandwodth).FormattedValue;
                 };
 
@@ -970,8 +970,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -986,8 +986,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 4;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -997,8 +997,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 4 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1008,8 +1008,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 4 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
                 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 7];
@@ -1029,8 +1029,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 8;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1040,8 +1040,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 8 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1051,8 +1051,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 8 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 12];
@@ -1072,8 +1072,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 12;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1083,8 +1083,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 12 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1094,8 +1094,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 12 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
                 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 17];
@@ -1115,8 +1115,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 16;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1126,8 +1126,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 16 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1137,8 +1137,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 16 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 22];
@@ -1158,8 +1158,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 20;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1169,8 +1169,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 20 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
                 
@@ -1180,8 +1180,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 20 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 27];
@@ -1201,8 +1201,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 24;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1212,8 +1212,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 24 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1223,8 +1223,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 24 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 32];
@@ -1244,8 +1244,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 28;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1255,8 +1255,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 28 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
 
@@ -1266,8 +1266,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 28 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
                 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 37];
@@ -1287,8 +1287,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 32;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dBm/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dBm/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
                 
@@ -1298,8 +1298,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 32 + 1;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " dB/"
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " dB/"
                     + DataDictionary.SafeGet<IFrequencyParameter>(DD.ResolutionBandwodth).FormattedValue;
                 };
                 
@@ -1309,8 +1309,8 @@ namespace BriroDor.Measurements.CombinedWlan
                 info.Appendix = index + 32 + 2;
                 info.UpdateResultHandler = delegate(MeasurementInfo item)
                 {
-                    int num2 = (int)item.Appendix;
-                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[num2].Value.ToString("F3") + " MHz";
+                    int idx = (int)item.Appendix;
+                    return DataDictionary.SafeGet<IDoubleParameterArray>("OutputSemPwr")[idx].Value.ToString("F3") + " MHz";
                 };
                 
                 info = (MeasurementInfo)m_manager.MeasurementInfoList[startidx + num * interval + 42];

@@ -30,8 +30,7 @@ namespace BriroDor.Measurements.SpectralFlatness
             public double GetNextValue(double curVal, int stepCount)
             {
                 var stepDirection = (stepCount >= 0) ? StepDirection.StepUp : StepDirection.StepDown;
-                double nextValue = CommonPPDSequence.NextVal(curVal, resolution, CommonPPDSequence.sixPPD, stepDirection, false);
-                return nextValue;
+                return CommonPPDSequence.NextVal(curVal, resolution, CommonPPDSequence.sixPPD, stepDirection, false);
             }
         }
         private class SearchLengthRpgProvider : Keysight.Ccl.Api.UI.INumericStepProvider, Keysight.Ccl.Api.UI.INumericStepProvider<double>
@@ -94,7 +93,7 @@ namespace BriroDor.Measurements.SpectralFlatness
         }
         private void InitializeComponent(IDataDictionary data)
         {
-            var PDB = (Hashtable)data.SafeGet<Hashtable>("PlatformDatabase");
+            var PDB = data.SafeGet<Hashtable>("PlatformDatabase");
             this.m_avgSearchLength = new TimeFreqParameter();
             this.m_SymbolTimingAdjust = new DoubleParameter();
             this.m_SyncTrainingSequence = new EnumParameter<SyncTraininType>(true, null);
