@@ -1454,7 +1454,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			// IF gain on means the platform's maximum IF gain; off means 0 dB.
 			if ((bool)this._ifGainState.Value)
 			{
-				Hashtable platformAccess = (Hashtable)base.DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+				Hashtable platformAccess = base.DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
 					this._macMeas.IFGain = platformAccess.SafeGet<double>("MaxIfGainInDb"); 
 			}
 			else
@@ -1756,7 +1756,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 
 		private void AutoPowerRanging()
 		{
-			Hashtable platformAccess = (Hashtable)this._dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+			Hashtable platformAccess = this._dataDictionary.SafeGet<Hashtable>("PlatformDatabase");
 
 			IBooleanParameter enforceAutoAtten = _dataDictionary.SafeGet<IBooleanParameter>("_EnforceAutoAtten");
 			IEnumParameter preAdjustAtten = base.DataDictionary.SafeGet<IEnumParameter>("Pre-Adjust Atten");
