@@ -490,7 +490,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 			SAListParameter<float> iqPolarMeasTrace = fetchResults[INDEX_IQPolarMeasTrace];
 			SAListParameter<float> evmTrace;
 			// When the Y scale is MER, the EVM marker reads the MER trace.
-			if (((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(YScaleType.MER)) {
+			if (_dataDictionary.SafeGet<IEnumParameter>("YScaleType").Value.Equals(YScaleType.MER)) {
 				evmTrace = fetchResults[INDEX_MERTrace];
 			} else {
 				evmTrace = fetchResults[INDEX_EVMTrace];
@@ -817,7 +817,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 					measResIdx = INDEX_IQPolarMeasTrace;
 					break;
 				case MarkerTrace.EVM:
-					if (((IEnumParameter)_dataDictionary.SafeGet<IEnumParameter>("YScaleType")).Value.Equals(YScaleType.MER)) {
+					if (_dataDictionary.SafeGet<IEnumParameter>("YScaleType").Value.Equals(YScaleType.MER)) {
 						measResIdx = INDEX_MERTrace;
 					} else {
 						measResIdx = INDEX_EVMTrace;
