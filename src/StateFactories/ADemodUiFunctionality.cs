@@ -90,7 +90,7 @@ namespace BriroDor.Measurements.StateFactories
 				if(!markerFlag)
 				{
 					IFrequencyParameter cf = _data.SafeGet<IFrequencyParameter>("Center Frequency");
-					IDoubleParameterArray markerArray = (IDoubleParameterArray)_data.SafeGet<IDoubleParameterArray>("MarkerXBase");
+					IDoubleParameterArray markerArray = _data.SafeGet<IDoubleParameterArray>("MarkerXBase");
 					IIntParameter	selectedMarker = _data["SelectedMarker"] as IIntParameter;
 					// SelectedMarker is one-based while the marker arrays are zero-based, so
 					// marker 1 maps to index 0.
