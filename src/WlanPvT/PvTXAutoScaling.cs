@@ -30,7 +30,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IBooleanParameter PickExternalObject(IDataDictionary data, string key)
         {
-            IBooleanParameter param = (IBooleanParameter)data.SafeGet<IBooleanParameter>(key);
+            IBooleanParameter param = data.SafeGet<IBooleanParameter>(key);
 
             return param;
         }
@@ -103,7 +103,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter param = (IDoubleParameter)data.SafeGet<IDoubleParameter>("PVT_XRefLevel_RfEnv");
+            IDoubleParameter param = data.SafeGet<IDoubleParameter>("PVT_XRefLevel_RfEnv");
 
             return param;
         }
@@ -131,7 +131,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter param = (IDoubleParameter)data.SafeGet<IDoubleParameter>("PVT_XScalePerDiv_RfEnv");
+            IDoubleParameter param = data.SafeGet<IDoubleParameter>("PVT_XScalePerDiv_RfEnv");
 
             return param;
         }
@@ -159,7 +159,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter param = (ITimeParameter)data.SafeGet<ITimeParameter>("PVT_XRefLevel_Rise");
+            ITimeParameter param = data.SafeGet<ITimeParameter>("PVT_XRefLevel_Rise");
 
             return param;
         }
@@ -187,7 +187,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter param = (ITimeParameter)data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Rise");
+            ITimeParameter param = data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Rise");
 
             return param;
         }
@@ -215,7 +215,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter param = (ITimeParameter)data.SafeGet<ITimeParameter>("PVT_XRefLevel_Fall");
+            ITimeParameter param = data.SafeGet<ITimeParameter>("PVT_XRefLevel_Fall");
 
             return param;
         }
@@ -243,7 +243,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter param = (ITimeParameter)data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Fall");
+            ITimeParameter param = data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Fall");
 
             return param;
         }
