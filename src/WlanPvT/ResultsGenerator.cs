@@ -604,9 +604,9 @@ namespace BriroDor.Measurements.WlanPvT
 
       // A ramp fails when its measured time strictly exceeds the stored maximum. A time equal to
       // the limit passes.
-      if (m_RampUpTime.Value > ((IDoubleParameter)m_data.SafeGet<IDoubleParameter>("PvT_MaxRampUpTime")).Value)
+      if (m_RampUpTime.Value > m_data.SafeGet<IDoubleParameter>("PvT_MaxRampUpTime").Value)
         m_RampUpFail = true;
-      if (m_RampDownTime.Value > ((IDoubleParameter)m_data.SafeGet<IDoubleParameter>("PvT_MaxRampDownTime")).Value)
+      if (m_RampDownTime.Value > m_data.SafeGet<IDoubleParameter>("PvT_MaxRampDownTime").Value)
         m_RampDownFail = true;
 
       // The overall fail needs both ramps to fail in BOTH mode and in any unrecognized mode, and
