@@ -34,7 +34,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IBooleanParameter PickExternalObject(IDataDictionary data, string key)
         {
-            IBooleanParameter param = (IBooleanParameter)data.SafeGet<IBooleanParameter>(key);
+            IBooleanParameter param = data.SafeGet<IBooleanParameter>(key);
 
             return param;
         }
@@ -194,7 +194,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter param = (IDoubleParameter)data.SafeGet<IDoubleParameter>("PVT_YRefLevel_RfEnv");
+            IDoubleParameter param = data.SafeGet<IDoubleParameter>("PVT_YRefLevel_RfEnv");
 
             return param;
         }
@@ -222,7 +222,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IRelativeAmplitudeParameter param = (IRelativeAmplitudeParameter)data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
+            IRelativeAmplitudeParameter param = data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
 
             return param;
         }
@@ -250,7 +250,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IAmplitudeParameter param = (IAmplitudeParameter)data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Rise");
+            IAmplitudeParameter param = data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Rise");
 
             return param;
         }
@@ -278,7 +278,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IRelativeAmplitudeParameter param = (IRelativeAmplitudeParameter)data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Rise");
+            IRelativeAmplitudeParameter param = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Rise");
 
             return param;
         }
@@ -306,7 +306,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IAmplitudeParameter param = (IAmplitudeParameter)data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Fall");
+            IAmplitudeParameter param = data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Fall");
 
             return param;
         }
@@ -334,7 +334,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IRelativeAmplitudeParameter param = (IRelativeAmplitudeParameter)data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
+            IRelativeAmplitudeParameter param = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
 
             return param;
         }
