@@ -103,9 +103,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
         {
             min = GetMinimumOnListValue(traceVec);
             max = GetMaximumOnListValue(traceVec);
-            double range = max - min;
-
-            return range;
+            return max - min;
         }
 
         /// <summary>
@@ -195,8 +193,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
             // requested, which stops the scale from flickering as the data drifts.
             bool higherEdge = (range > yScaleDiv * 9);
             bool lowerEdge = (range < yScaleDiv * 5);
-            bool result = (higherEdge || lowerEdge);
-            return result;
+            return higherEdge || lowerEdge;
         }
 
         /// <summary>
