@@ -245,9 +245,7 @@ namespace BriroDor.Measurements.WlanPvT
             if (sampleInterval == null)
                 return Double.NaN;
 
-            double retValue = sampleInterval.Value * xIndex;
-
-            return retValue;
+            return sampleInterval.Value * xIndex;
         }
 
         /// <summary>
