@@ -30,9 +30,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IBooleanParameter PickExternalObject(IDataDictionary data, string key)
         {
-            IBooleanParameter param = data.SafeGet<IBooleanParameter>(key);
-
-            return param;
+            return data.SafeGet<IBooleanParameter>(key);
         }
 
         /// <summary>
@@ -103,9 +101,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter param = data.SafeGet<IDoubleParameter>("PVT_XRefLevel_RfEnv");
-
-            return param;
+            return data.SafeGet<IDoubleParameter>("PVT_XRefLevel_RfEnv");
         }
 
         public override void FirstChange()
@@ -131,9 +127,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter param = data.SafeGet<IDoubleParameter>("PVT_XScalePerDiv_RfEnv");
-
-            return param;
+            return data.SafeGet<IDoubleParameter>("PVT_XScalePerDiv_RfEnv");
         }
 
         public override void FirstChange()
@@ -159,9 +153,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter param = data.SafeGet<ITimeParameter>("PVT_XRefLevel_Rise");
-
-            return param;
+            return data.SafeGet<ITimeParameter>("PVT_XRefLevel_Rise");
         }
 
         public override void FirstChange()
@@ -187,9 +179,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter param = data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Rise");
-
-            return param;
+            return data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Rise");
         }
 
         public override void FirstChange()
@@ -215,9 +205,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter param = data.SafeGet<ITimeParameter>("PVT_XRefLevel_Fall");
-
-            return param;
+            return data.SafeGet<ITimeParameter>("PVT_XRefLevel_Fall");
         }
 
         public override void FirstChange()
@@ -243,9 +231,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static ITimeParameter PickExternalObject(IDataDictionary data)
         {
-            ITimeParameter param = data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Fall");
-
-            return param;
+            return data.SafeGet<ITimeParameter>("PVT_XScalePerDiv_Fall");
         }
 
         public override void FirstChange()
