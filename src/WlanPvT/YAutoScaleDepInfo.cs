@@ -34,9 +34,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IBooleanParameter PickExternalObject(IDataDictionary data, string key)
         {
-            IBooleanParameter param = data.SafeGet<IBooleanParameter>(key);
-
-            return param;
+            return data.SafeGet<IBooleanParameter>(key);
         }
 
         /// <summary>
@@ -194,9 +192,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IDoubleParameter PickExternalObject(IDataDictionary data)
         {
-            IDoubleParameter param = data.SafeGet<IDoubleParameter>("PVT_YRefLevel_RfEnv");
-
-            return param;
+            return data.SafeGet<IDoubleParameter>("PVT_YRefLevel_RfEnv");
         }
 
         public override void FirstChange()
@@ -222,9 +218,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IRelativeAmplitudeParameter param = data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
-
-            return param;
+            return data.SafeGet<IRelativeAmplitudeParameter>("YScalePerDiv");
         }
 
         public override void FirstChange()
@@ -250,9 +244,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IAmplitudeParameter param = data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Rise");
-
-            return param;
+            return data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Rise");
         }
 
         public override void FirstChange()
@@ -278,9 +270,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IRelativeAmplitudeParameter param = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Rise");
-
-            return param;
+            return data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Rise");
         }
 
         public override void FirstChange()
@@ -306,9 +296,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IAmplitudeParameter param = data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Fall");
-
-            return param;
+            return data.SafeGet<IAmplitudeParameter>("PVT_YRefLevel_Fall");
         }
 
         public override void FirstChange()
@@ -334,9 +322,7 @@ namespace BriroDor.Measurements.WlanPvT
 
         private static IRelativeAmplitudeParameter PickExternalObject(IDataDictionary data)
         {
-            IRelativeAmplitudeParameter param = data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
-
-            return param;
+            return data.SafeGet<IRelativeAmplitudeParameter>("PVT_YScalePerDiv_Fall");
         }
 
         public override void FirstChange()
