@@ -1452,7 +1452,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			this._macMeas.ExternalAtten = -this.GetExtGainValue();
 			
 			// IF gain on means the platform's maximum IF gain; off means 0 dB.
-			if ((bool)this._ifGainState.Value)
+			if (this._ifGainState.Value)
 			{
 				Hashtable platformAccess = base.DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
 					this._macMeas.IFGain = platformAccess.SafeGet<double>("MaxIfGainInDb"); 
@@ -1462,7 +1462,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 				this._macMeas.IFGain = 0;
 			}
 
-			if ((bool)_internalPreamp.Value)
+			if (_internalPreamp.Value)
 			{
 				if (_internalPreampBand.Value.Equals(PreampBand.Low))
 				{
@@ -1510,7 +1510,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			this._macMeas.Alpha = (float)this._filterAlpha.Value;
 
 			// Set here for all channel types. Data and Preamble override it below.
-			if (!(bool)this._activeSetFlag.Value)
+			if (!this._activeSetFlag.Value)
 			{
 				this._macMeas.ActiveIDMode = 2;
 			}
@@ -1522,7 +1522,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			// active-set flag is on.
 			this._macMeas.ActiveIDPowerThresholdInDB = (float)this._activeSetThreshold.Value;
 
-			if (!(bool)this._syncStartFlag.Value)
+			if (!this._syncStartFlag.Value)
 			{
 				this._macMeas.AnalysisMode = 0;
 			}
@@ -1554,7 +1554,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 					// the user-entry mode with a fixed active flag of 1.
 					if ((int)this._activeDataChannel.Value == 0)
 					{
-						if (!(bool)this._activeSetFlag.Value)
+						if (!this._activeSetFlag.Value)
 						{
 							this._macMeas.ActiveIDMode = 2;
 						}
@@ -1614,7 +1614,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 					// Preamble always uses active mode 2. The threshold comes from the user only
 					// when the active-set flag is off; otherwise it is fixed at -10 dB.
 					this._macMeas.ActiveIDMode = 2;
-					if (!(bool)this._activeSetFlag.Value)
+					if (!this._activeSetFlag.Value)
 					{
 						this._macMeas.ActiveIDPowerThresholdInDB = (float)this._activeSetThreshold.Value;
 					}
@@ -1667,7 +1667,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			IEnumParameter bbiqRangeQVal = _dataDictionary.SafeGet<IEnumParameter>("BBIQ Q Range");
 			_macMeas.BbiqIRange = (BbiqGainRange)bbiqRangeIVal.Value;
 			_macMeas.BbiqQRange = (BbiqGainRange)bbiqRangeQVal.Value;
-			if ((bool)_dataDictionary.SafeGet<IBooleanParameter>("EVDO Cdp AdcDitherState").Value)
+			if (_dataDictionary.SafeGet<IBooleanParameter>("EVDO Cdp AdcDitherState").Value)
 			{
 				_macMeas.ADCDither = MAC.PhysicsEnums.AdcDither.Manual;
 			}
@@ -1685,14 +1685,14 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			bool autoAttenRequired;
 
 			autoAttenRequired = AttenParamFactory.AutoAttenRequired
-				(_platform, (bool)this._elecAttenAvailable.Value,
-				(bool)this._enableElectricalAtten.Value, (bool)this._enforceAutoAtten.Value,
-				(PreAdjustAttenMethod)this._preAdjustAtten.Value, (bool)_internalPreamp.Value,_isAutoRangingEnabled.Value);
+				(_platform, this._elecAttenAvailable.Value,
+				this._enableElectricalAtten.Value, this._enforceAutoAtten.Value,
+				(PreAdjustAttenMethod)this._preAdjustAtten.Value, _internalPreamp.Value,_isAutoRangingEnabled.Value);
 
 			if (autoAttenRequired == true)
 			{
-				AttenCombinationType attCombType = AttenParamFactory.GetAttenCombinationType((bool)this._elecAttenAvailable.Value,
-					(bool)this._enableElectricalAtten.Value, (bool)this._enforceAutoAtten.Value,
+				AttenCombinationType attCombType = AttenParamFactory.GetAttenCombinationType(this._elecAttenAvailable.Value,
+					this._enableElectricalAtten.Value, this._enforceAutoAtten.Value,
 					(PreAdjustAttenMethod)this._preAdjustAtten.Value);
 				DoAutoAttenation(attCombType);
 				// The forced auto attenuation is done once. The flag is cleared so the next setup
@@ -1733,7 +1733,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			// for power ranging.
 			this._autoAttenMop.IqAcqTime = 0.006668;
 			this._autoAttenMop.MAttenInitValue = (double)this._mechanicalAtten.Value;
-			this._autoAttenMop.IfGainHigh = (bool)this._ifGainState.Value;
+			this._autoAttenMop.IfGainHigh = this._ifGainState.Value;
 			this._autoAttenMop.InfoBw = (double)this._infoBw.Value;
 			this._autoAttenMop.AttenCombination = attCombType;
 			this._autoAttenMop.IsDitherOn = false;
@@ -2107,7 +2107,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 					// Only the auto-scale flag of the first code domain power window decides
 					// whether all five windows are converted. With auto scale on, the values are
 					// left for the auto-scaling dependencies to set.
-					if (!(bool)_yScaleAutoCodeDomainPower1.Value)
+					if (!_yScaleAutoCodeDomainPower1.Value)
 					{
 						// Log-to-linear conversion for manual scales. The division gets a negative
 						// exponent and the reference a positive one. For example, a 10 dB division
@@ -2156,7 +2156,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 				if ((MeasResultsType)_postProcessParamGroup.MeasType.Value == MeasResultsType.AbsoluteLinear
 						|| (MeasResultsType)_postProcessParamGroup.MeasType.Value == MeasResultsType.RelativeLinear)
 				{
-					if (!(bool)_yScaleAutoCodeDomainPower1.Value)
+					if (!_yScaleAutoCodeDomainPower1.Value)
 					{
 						// Linear-to-log conversion. The reciprocal of the division mirrors the
 						// negative exponent used when going log to linear.
@@ -2195,7 +2195,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 				if ((MeasResultsType)_postProcessParamGroup.MeasType.Value == MeasResultsType.AbsoluteLinear
 						|| (MeasResultsType)_postProcessParamGroup.MeasType.Value == MeasResultsType.RelativeLinear)
 				{
-					if (!(bool)_yScaleAutoCodeDomainPower1.Value)
+					if (!_yScaleAutoCodeDomainPower1.Value)
 					{
 						this._yScaleDivCodeDomainPower1.Value = MAC.Utilities.TranslateVoltSqrToDb(1.0 / (double)this._yScaleDivCodeDomainPower1.Value);
 						this._yScaleRefCodeDomainPower1.Value = MAC.Utilities.TranslateVoltSqrToDb((double)this._yScaleRefCodeDomainPower1.Value);
@@ -2231,7 +2231,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 				if ((MeasResultsType)_postProcessParamGroup.MeasType.Value == MeasResultsType.AbsoluteLog
 						|| (MeasResultsType)_postProcessParamGroup.MeasType.Value == MeasResultsType.RelativeLog)
 				{
-					if (!(bool)_yScaleAutoCodeDomainPower1.Value)
+					if (!_yScaleAutoCodeDomainPower1.Value)
 					{
 						this._yScaleDivCodeDomainPower1.Value = (double)(Math.Pow((double)10.0, -(double)this._yScaleDivCodeDomainPower1.Value / 10.0));
 						this._yScaleRefCodeDomainPower1.Value = (double)(Math.Pow((double)10.0, (double)this._yScaleRefCodeDomainPower1.Value / 10.0));
