@@ -996,7 +996,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
                 return false; 
 			if ((CodeOrder)m_CodeOrder.Value  != (CodeOrder)m_postProcessParamGroup.CodeOrder.Value)
 				return false;
-			if ((bool)m_IQCombined.Value  != (bool)m_postProcessParamGroup.IQCombined.Value)
+			if (m_IQCombined.Value  != m_postProcessParamGroup.IQCombined.Value)
 				return false;
 			if ((int)m_SubType.Value  != (int)m_postProcessParamGroup.SubType.Value)
 				return false;
@@ -2596,7 +2596,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 		}
 		private bool IsIqCombined()
 		{
-			if ((bool)m_IQCombined.Value)
+			if (m_IQCombined.Value)
 			{
 				return true;
 			}
