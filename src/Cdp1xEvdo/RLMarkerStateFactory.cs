@@ -634,7 +634,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			m_markerNextHigherAlias.MethodParameters = null;             
 			m_markerNextHigherAlias.ScpiParameters = null;
 
-			// I have to deal with left and right starts here to deal with bug 773.
+			// I have to deal with left and right starts here.
 			m_markerNextLeft.CallbackDelegate = null;
 			m_markerNextLeft.CustomerVisible = true;
 			m_markerNextLeft.DisabledErrorMessage = "";
@@ -662,7 +662,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			m_markerNextRightAlias.IsArray = true;
 			m_markerNextRightAlias.MethodParameters = null;             
 			m_markerNextRightAlias.ScpiParameters = null;
-			// I have to deal with left and right ends here to deal with bug 773.
+			// I have to deal with left and right ends here.
            
 			m_markerMin.CallbackDelegate = null;
 			m_markerMin.CustomerVisible = true;
