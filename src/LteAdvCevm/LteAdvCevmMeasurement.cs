@@ -2226,7 +2226,7 @@ namespace BriroDor.Measurements.LteAdvCevm
 
 			_triggerParamEvents.PrepareResources();
 
-			// VSA-8620:restore the current value of AmplitudeRangeAutoOn in the shadow
+			// restore the current value of AmplitudeRangeAutoOn in the shadow
 			BBIQRangeParamFactory.SaveRangeAutoShadow(DataDictionary);
 
 			//Hardbop FPGA image load
@@ -2246,7 +2246,7 @@ namespace BriroDor.Measurements.LteAdvCevm
 			_macMeasBer.PartialUpdate -= _partialUpdateEventHandler;
 			_macMeasBer.Enabled = false;
 
-			// VSA-8620:restore the current value of AmplitudeRangeAutoOn from the shadow
+			// restore the current value of AmplitudeRangeAutoOn from the shadow
 			BBIQRangeParamFactory.RestoreRangeAutoFromShadow(DataDictionary);
 
 			_macSetupHelper.ReleaseResources();
@@ -2256,7 +2256,7 @@ namespace BriroDor.Measurements.LteAdvCevm
 			if (PlatformUtils.IsHwAccelerationAvailable(DataDictionary.SafeGet<Hashtable>("PlatformDatabase")))
 			{
 				// Reset HardbopFPGAImage when measurement no longer actives
-				// ENH #168832. Do not default insteon of hold if diagholdhardboponly is enabled.
+				// Do not default insteon of hold if diagholdhardboponly is enabled.
 				var holdHardbopParam = DataDictionary.SafeGet<IBooleanParameter>("DiagHardbopHold");
 				// When the diag hold flag is set, the loaded FPGA image is kept rather than reset
 				// to image 0.
