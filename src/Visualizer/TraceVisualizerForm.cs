@@ -152,7 +152,7 @@ namespace Visualizer
                     {
                         // An ArgumentException from autoscaling is ignored, so the constellation
                         // is still plotted with whatever scale it already had.
-                        constellationGraph.AutoScaleXY((Trace)constellationGraph.Traces[0]); // bug361991
+                        constellationGraph.AutoScaleXY((Trace)constellationGraph.Traces[0]);
                     }
                     catch(System.ArgumentException)
                     {}
