@@ -301,8 +301,8 @@ namespace BriroDor.Measurements.WlanPvT
 
 		private void AutoAtten()
 		{
-			bool flag = AttenParamFactory.AutoAttenRequired(m_data.SafeGet<System.Collections.Hashtable>("PlatformDatabase"), m_ElecAttenAvailable.Value, m_ElecAttenOnOff.Value, m_EnforceAutoAtten.Value, (PreAdjustAttenMethod)m_PreAdjustAtten.Value, m_InternalPreampOnOff.Value, m_IsAutoAttenEquipped);
-			if (flag)
+			bool autoAttenRequired = AttenParamFactory.AutoAttenRequired(m_data.SafeGet<System.Collections.Hashtable>("PlatformDatabase"), m_ElecAttenAvailable.Value, m_ElecAttenOnOff.Value, m_EnforceAutoAtten.Value, (PreAdjustAttenMethod)m_PreAdjustAtten.Value, m_InternalPreampOnOff.Value, m_IsAutoAttenEquipped);
+			if (autoAttenRequired)
 			{
 				AttenCombinationType attCombType = AttenParamFactory.GetAttenCombinationType(m_ElecAttenAvailable.Value, m_ElecAttenOnOff.Value, m_EnforceAutoAtten.Value, (PreAdjustAttenMethod)m_PreAdjustAtten.Value);
 				// The enforce flag is cleared before the auto attenuation runs, so a forced pass
@@ -397,17 +397,17 @@ namespace BriroDor.Measurements.WlanPvT
 
 		private void AutoPowerRanging()
 		{
-			IBooleanParameter booleanParameter = m_data.SafeGet<IBooleanParameter>("_EnforceAutoAtten");
-			IEnumParameter enumParameter = m_data.SafeGet<IEnumParameter>("Pre-Adjust Atten");
+			IBooleanParameter enforceAutoAtten = m_data.SafeGet<IBooleanParameter>("_EnforceAutoAtten");
+			IEnumParameter preAdjustAtten = m_data.SafeGet<IEnumParameter>("Pre-Adjust Atten");
 			// When ranging is not needed, the peak power holder is refreshed from the last power
 			// ranging result, once one exists.
-			bool flag = AttenParamFactory.AutoPowerRangingRequired(m_data.SafeGet<System.Collections.Hashtable>("PlatformDatabase"), booleanParameter.Value, (PreAdjustAttenMethod)enumParameter.Value, isAutoRangingEnabled: true);
-			if (flag)
+			bool powerRangingRequired = AttenParamFactory.AutoPowerRangingRequired(m_data.SafeGet<System.Collections.Hashtable>("PlatformDatabase"), enforceAutoAtten.Value, (PreAdjustAttenMethod)preAdjustAtten.Value, isAutoRangingEnabled: true);
+			if (powerRangingRequired)
 			{
 				DoPowerRanging();
 				// The enforce flag is cleared only after ranging has run, so a forced request
 				// still counts if ranging fails.
-				booleanParameter.Value = false;
+				enforceAutoAtten.Value = false;
 			}
 			else if (m_AutoPowerRangingResults.RFInputPowerRange != null)
 			{
@@ -435,9 +435,9 @@ namespace BriroDor.Measurements.WlanPvT
 			AutoPowerRanging.AutoRangeResults autoRangeResults = m_AutoPowerRangingMop.Operate();
 			m_AutoPowerRangingResults = autoRangeResults;
 			m_peakPowerHolder.Value = autoRangeResults.PeakPower;
-			IDoubleParameter doubleParameter = m_data.SafeGet<IDoubleParameter>("AutoCalcRFInputPowerRange");
+			IDoubleParameter autoCalcRFInputPowerRange = m_data.SafeGet<IDoubleParameter>("AutoCalcRFInputPowerRange");
 			// The measured peak power becomes the auto-calculated input power range.
-			doubleParameter.Value = autoRangeResults.PeakPower;
+			autoCalcRFInputPowerRange.Value = autoRangeResults.PeakPower;
 		}
 
 		private void SetupWlanParameters()
