@@ -442,8 +442,8 @@ namespace BriroDor.Measurements.WlanPvT
 
         private void InitializeDR()
         {
-            IDataContainer this2 = this;
-            IDataDictionary dataDictionary = this2.DataDictionary;
+            IDataContainer dataContainer = this;
+            IDataDictionary dataDictionary = dataContainer.DataDictionary;
 
             Type[] preamp = new Type[] { typeof(CenterFrequencyDepInfo), typeof(InfoBWDepInfo), typeof(InternalPreampOnOffDepInfo) };
             Type[] electricAtten = new Type[] { typeof(CenterFrequencyDepInfo), typeof(InfoBWDepInfo), typeof(ElecAttenOnDepInfo) };
