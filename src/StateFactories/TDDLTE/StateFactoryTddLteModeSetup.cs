@@ -21,8 +21,7 @@ namespace BriroDor.Measurements.StateFactories.TDDLTE
             {
                 // The manager is created lazily on first use and cached; two threads racing here
                 // may each build one, and the last assignment wins.
-                bool flag = resourceMan == null;
-                if (flag)
+                if (resourceMan == null)
                 {
                     global::System.Resources.ResourceManager tmp = new global::System.Resources.ResourceManager("BriroDor.Measurements.StateFactories.TDDLTE.StateFactoryTddLteModeSetup", typeof(StateFactoryTddLteModeSetup).Assembly);
                     resourceMan = tmp;
