@@ -2568,7 +2568,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 		{
 			// Index 0 is the raw IQ data. It is copied from the MAC on each query rather than read
 			// from the trace array.
-			if (index == 0)
+			if (index == CDM_VRES_IQ_TRACE_DATA)
 			{
 				ListValue tracelist = this.CopyIqRawData();
 				return tracelist;
