@@ -2687,8 +2687,7 @@ namespace BriroDor.Measurements.Cdp1xEvdo
 			{
                 this._iqRawDataTrace_Copy.Resize(0);
 
-                SAListValue<double> saListValue = new SAListValue<double>(new double[1]);
-				return saListValue;
+                return new SAListValue<double>(new double[1]);
 			}
 			return BriroDor.Instrument.Shared.Utils.ListValueUtil.CopyAndGetSAListValue(this._macMeas.IqRawDataVr, this._iqRawDataTrace_Copy);
 		}
