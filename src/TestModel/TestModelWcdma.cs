@@ -1169,8 +1169,7 @@ namespace BriroDor.Measurements.TestModel
                                                                   int symbolRate, int codeNumber)
         {
             int codeSlotId = GetLevelOffset(symbolRate, minCodeLevel) + codeNumber;
-            NextBopModFormatType modFormatType = (NextBopModFormatType)((int)m_modFormatUserEntryV[codeSlotId]);
-            return modFormatType;
+            return (NextBopModFormatType)((int)m_modFormatUserEntryV[codeSlotId]);
         }
         /// <summary>
         /// Same capping as the standard version, but driven by the base-station custom list.
@@ -1351,8 +1350,7 @@ namespace BriroDor.Measurements.TestModel
         /// </summary>
         private int GetSpreadingFactor(int codeLevel)
         {
-            int spreadingFactor = 1 << codeLevel;
-            return spreadingFactor;
+            return 1 << codeLevel;
         }
 
         /// <summary>
