@@ -794,8 +794,8 @@ namespace BriroDor.Measurements.Apd
             // 1500.
             sw.WriteLine("Frequency Unit, MHz");
 
-            IAmplitudeUnitParameter ay = m_data.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit");
-            sw.WriteLine("Amplitude Unit, " + YAxisUnitsStateFactory.ConvertYAxisUnitToString(ay));
+            IAmplitudeUnitParameter yAxisUnit = m_data.SafeGet<IAmplitudeUnitParameter>("Y Axis Unit");
+            sw.WriteLine("Amplitude Unit, " + YAxisUnitsStateFactory.ConvertYAxisUnitToString(yAxisUnit));
 
             bool clampYLims = false;
 
@@ -809,7 +809,7 @@ namespace BriroDor.Measurements.Apd
                 sw.WriteLine("Prblty, " + m_distLevAtProbValue[limit].Value);
             }
             else
-                sw.WriteLine("Dist Level, " + YAxisConversion.ConvertFromDbm(m_prbltyAtDistLev[limit].Value, ay, m_impedance));
+                sw.WriteLine("Dist Level, " + YAxisConversion.ConvertFromDbm(m_prbltyAtDistLev[limit].Value, yAxisUnit, m_impedance));
 
             double frequencyScalar = 1E-6;
 
@@ -822,7 +822,7 @@ namespace BriroDor.Measurements.Apd
             double[] yPointsClip = (double[])yPoints.Clone();
 
             if (clampYLims)
-                YAxisConversion.ConvertFromDbm(yPoints, ay, m_data.SafeGet<IImpedanceParameter>("Impedance"));
+                YAxisConversion.ConvertFromDbm(yPoints, yAxisUnit, m_data.SafeGet<IImpedanceParameter>("Impedance"));
 
             bool prevPointClipped = false;
             for (int j = 0; j < xPoints.Length && j < yPoints.Length; j++)
