@@ -152,14 +152,14 @@ namespace BriroDor.Measurements.LteAdvCevm
                     return;
                 }
 
-                var cCs = _dataDic.SafeGet<IBooleanParameterArray>("MeasureCarrier");
+                var measureCarrier = _dataDic.SafeGet<IBooleanParameterArray>("MeasureCarrier");
                 var baseDir = _dataDic.SafeGet<IStringParameter>("DiagAcq_BaseDirectory").Value;
                 // count tracks the AcqConfigs slot, which only measured carriers occupy; e.g.
                 // carriers 0 and 2 measured use slots 0 and 1.
                 int count = 0;
                 for (var i = 0; i < ccCount; i++)
                 {
-                    if (cCs[i].Value)
+                    if (measureCarrier[i].Value)
                     {
                         var fileName = Path.Combine(baseDir, fileNames[i].ToString());
                         if (File.Exists(fileName))
