@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class AmpcorGroupUtil
     {
-        public static bool CloseBreakMessage(object p0, bool p1, bool p2) { return default; }
-        public static bool PromptBreakMessage(BriroDor.InstInterfaces.IDataDictionary p0, object p1, object p2) { return default; }
+        public static bool CloseBreakMessage(object dataDictionary, bool p1, bool p2) { return default; }
+        public static bool PromptBreakMessage(BriroDor.InstInterfaces.IDataDictionary dataDictionary, object p1, object p2) { return default; }
     }
 }

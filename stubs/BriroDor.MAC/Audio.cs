@@ -51,7 +51,7 @@ namespace BriroDor.MAC
         public void Initialize(object p0) { }
         public void PrepareResources() { }
         public void ReleaseResources() { }
-        public void SetArrayManagerMac(object p0) { }
+        public void SetArrayManagerMac(object arrayManagerMac) { }
         public void Setup() { }
         public bool ADCOverload { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> AudioAcqData { get; set; } = new Agilent.Common.MemoryManager.ArraySegmentEx<float>();

@@ -6,6 +6,6 @@ namespace BriroDor.MAC
         public bool IsLteEqFreqPerSlotActive { get; set; }
         public bool IsRawMainTimeActive { get; set; }
         public BebopCalcEngineNBIoT() { }
-        public BebopCalcEngineNBIoT(BriroDor.MAC.ArrayManagerObserver p0) { }
+        public BebopCalcEngineNBIoT(BriroDor.MAC.ArrayManagerObserver arrayManagerObserver) { }
     }
 }

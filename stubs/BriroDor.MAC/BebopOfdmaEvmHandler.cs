@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class BebopOfdmaEvmHandler
     {
-        public static int GetSegment(object p0) { return default; }
+        public static int GetSegment(object preambleIndex) { return default; }
     }
 }

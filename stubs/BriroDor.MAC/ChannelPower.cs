@@ -6,9 +6,9 @@ namespace BriroDor.MAC
         public class InfoPerCarrier
         {
             // Whether the carrier is measured, its frequency, its integration bandwidth and (of a measurement with several formats) its format.
-            public InfoPerCarrier(bool p0, double p1, double p2, double p3, bool p4, double p5, double p6, int p7, int p8) { MeasureOn = p0; Frequency = p1; IntegrationBW = p2; Format = p7; }
+            public InfoPerCarrier(bool measureOn, double frequency, double integrationBW, double noiseBwRatio, bool rrcFilterOn, double rrcFilterBW, double rrcFilterAlpha, int format, int carrierIndex) { MeasureOn = measureOn; Frequency = frequency; IntegrationBW = integrationBW; Format = format; }
             public InfoPerCarrier() { }
-            public InfoPerCarrier(bool p0, double p1, double p2, int p3) { MeasureOn = p0; Frequency = p1; IntegrationBW = p2; }
+            public InfoPerCarrier(bool measureOn, double frequency, double integrationBW, int p3) { MeasureOn = measureOn; Frequency = frequency; IntegrationBW = integrationBW; }
             public bool MeasureOn;
             public double Frequency, IntegrationBW;
             public int Format;

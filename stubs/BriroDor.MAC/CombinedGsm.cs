@@ -140,8 +140,8 @@ namespace BriroDor.MAC
         }
 
         public void Dispose() { }
-        public void StoreBebopOutputs(string p0) { }
-        public void StoreBebopParams(string p0) { }
+        public void StoreBebopOutputs(string filePath) { }
+        public void StoreBebopParams(string filePath) { }
         public int ActualAcquisitionPoints { get; set; }
         public double ActualIFBw { get; set; }
         public double AmplitudeAdjustment { get; set; }

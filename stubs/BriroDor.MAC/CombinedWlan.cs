@@ -21,8 +21,8 @@ namespace BriroDor.MAC
         {
         }
         public void Dispose() { }
-        public void StoreBebopOutputs(string p0) { }
-        public void StoreBebopParams(string p0) { }
+        public void StoreBebopOutputs(string filePath) { }
+        public void StoreBebopParams(string filePath) { }
         public double ATU { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }

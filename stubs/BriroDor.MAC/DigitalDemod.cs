@@ -8,7 +8,7 @@ namespace BriroDor.MAC
     public class DigitalDemod : MacIQMeasBase
     {
         public object Dispose() { return default; }
-        public void SaveCaptureResults(object p0) { }
+        public void SaveCaptureResults(object iqDataTable) { }
         public string ASKEncoding { get; set; }
         public int AccumulationCount { get; set; }
         public BriroDor.MAC.AccumulationMode AccumulationMode { get; set; }

@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class EVDOMacUitilities
     {
-        public static double SpreadingCodeLevelToSymbolRate(int p0) { return default; }
+        public static double SpreadingCodeLevelToSymbolRate(int codeLevel) { return default; }
     }
 }

@@ -96,7 +96,7 @@ namespace BriroDor.MAC
         }
 
         public void Dispose() { }
-        public void SaveCaptureResults(object p0) { }
+        public void SaveCaptureResults(object iqDataTable) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AnalysisSymIndex { get; set; }
         public bool AutoTuneFlag { get; set; }

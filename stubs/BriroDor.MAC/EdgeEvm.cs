@@ -42,8 +42,8 @@ namespace BriroDor.MAC
         }
 
         public void Dispose() { }
-        public void StoreBebopOutputs(string p0) { }
-        public void StoreBebopParams(string p0) { }
+        public void StoreBebopOutputs(string filePath) { }
+        public void StoreBebopParams(string filePath) { }
         public double AMPMOffsetSr { get; set; }
         public bool AutoModFmt_NonTscSync { get; set; }
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }

@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class EscDepFactory
     {
-        public static void AddDeps(object p0, object p1) { }
+        public static void AddDeps(object dependencyResolver, object dataDictionary) { }
     }
 }

@@ -5,9 +5,9 @@ namespace BriroDor.MAC
     {
         // The handler itself: the host's engines raise their events on the measurement's own thread here.
         // A method handed as an object comes as a delegate of its own natural type: it is made an event handler.
-        public static System.EventHandler Create(object p0, bool p1)
+        public static System.EventHandler Create(object handlerMethod, bool p1)
         {
-            if (p0 is System.EventHandler handler || !(p0 is System.Delegate method)) return p0 as System.EventHandler;
+            if (handlerMethod is System.EventHandler handler || !(handlerMethod is System.Delegate method)) return handlerMethod as System.EventHandler;
             return (System.EventHandler)System.Delegate.CreateDelegate(typeof(System.EventHandler), method.Target, method.Method);
         }
     }

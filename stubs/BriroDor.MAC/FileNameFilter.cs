@@ -3,6 +3,6 @@ namespace BriroDor.MAC
 {
     public class FileNameFilter
     {
-        public static string[] Split(char[] p0) { return default; }
+        public static string[] Split(char[] separator) { return default; }
     }
 }

@@ -76,8 +76,8 @@ namespace BriroDor.MAC
             BurstSyncTimeNotProvidedError,
             DetectedSyncTimeOutsideSlotError,
         }
-        public void StoreBebopOutputs(string p0) { }
-        public void StoreBebopParams(string p0) { }
+        public void StoreBebopOutputs(string filePath) { }
+        public void StoreBebopParams(string filePath) { }
         public BriroDor.Types.GsmIncludeExclude AqpskAutoDet { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }
         public Keysight.SA.Data.GsmBurstAlign BurstAlign { get; set; }

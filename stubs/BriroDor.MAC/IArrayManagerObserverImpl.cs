@@ -4,6 +4,6 @@ namespace BriroDor.MAC
     public interface IArrayManagerObserverImpl
     {
         event System.EventHandler AllocateArraySegments;
-        Agilent.Common.MemoryManager.ArraySegmentEx<float> AllocSegment(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, int p1);
+        Agilent.Common.MemoryManager.ArraySegmentEx<float> AllocSegment(Agilent.Common.MemoryManager.ArraySegmentEx<float> segment, int maxLength);
     }
 }

@@ -51,7 +51,7 @@ namespace BriroDor.MAC
             catch (System.Exception) { return fallback; }
         }
         public Agilent.Common.MemoryManager.IArraySegmentEx<float> DataFloatEx2 { get; set; }
-        public IQAcqHandler(object p0) { }
+        public IQAcqHandler(object hostName) { }
         public IQAcqHandler() { }
     }
 }

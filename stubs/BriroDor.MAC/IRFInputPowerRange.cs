@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class IRFInputPowerRange
     {
-        public void Setup(object p0) { }
+        public void Setup(object dataDictionary) { }
         public double[] CenterFrequency { get; set; }
         public object[] ExternalAtten { get; set; }
         public double[] MixerLevelOffset { get; set; }

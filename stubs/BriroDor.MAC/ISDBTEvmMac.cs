@@ -48,7 +48,7 @@ namespace BriroDor.MAC
             OnCompleted();
         }
         public void Dispose() { }
-        public void SaveCaptureResults(object p0) { }
+        public void SaveCaptureResults(object iqDataTable) { }
         public double ACMER { get; set; }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);

@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class IntegratedParamArrayInstigatorDepInfo : global::Common.DR.DependencyInfo
     {
-        public IntegratedParamArrayInstigatorDepInfo(string[] p0, string p1) { }
+        public IntegratedParamArrayInstigatorDepInfo(string[] paramKeys, string depInfoName) { }
         public IntegratedParamArrayInstigatorDepInfo() { }
     }
 }

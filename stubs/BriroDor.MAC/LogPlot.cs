@@ -30,10 +30,10 @@ namespace BriroDor.MAC
         {
         }
         public void Dispose() { }
-        public void DoDANLCancellation(double[] p0) { }
-        public int GetBucketFromOffsetFreq(object p0) { return default; }
-        public double GetOffsetFreqFromBucket(object p0, int p1) { return default; }
-        public int GetRoundedBucketFromOffsetFreq(double p0) { return default; }
+        public void DoDANLCancellation(double[] trace) { }
+        public int GetBucketFromOffsetFreq(object offsetFreq) { return default; }
+        public double GetOffsetFreqFromBucket(object bucket, int p1) { return default; }
+        public int GetRoundedBucketFromOffsetFreq(double offsetFreq) { return default; }
         public bool AMRejection { get; set; }
         public double AmRejectionOffset { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }

@@ -24,14 +24,14 @@ namespace BriroDor.MAC
         }
         public event System.Action<int> DoTraceUpdateOnChanged;
         public event System.EventHandler ProgressChanged;
-        public void Clear(int p0) { }
-        public float[] ConvertManagedVectorToArray(object p0, float[] p1) { return default; }
+        public void Clear(int carrierIndex) { }
+        public float[] ConvertManagedVectorToArray(object managedVector, float[] array) { return default; }
         public void Dispose() { }
-        public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return default; }
-        public System.Collections.Hashtable GetThreadData(int p0) { return default; }
-        public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int p0) { return default; }
-        public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType p0) { }
-        public void StoreBebopAdhXml(string p0) { }
+        public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten acqConfig) { return default; }
+        public System.Collections.Hashtable GetThreadData(int threadIndex) { return default; }
+        public System.Collections.Generic.IList<System.Collections.Hashtable> GetThreadDataList(int threadIndex) { return default; }
+        public void StartRecomputation(BriroDor.MAC.LteAdvEvmMac.RecomputationType recomputationType) { }
+        public void StoreBebopAdhXml(string filename) { }
         public System.Collections.Generic.List<BriroDor.MAC.Msr.IQAcqConfigWithAtten> AcqConfigs { get; set; } = new System.Collections.Generic.List<BriroDor.MAC.Msr.IQAcqConfigWithAtten>();
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public BriroDor.MAC.ArrayManagerObserver ArrayManagerObserver { get; set; }

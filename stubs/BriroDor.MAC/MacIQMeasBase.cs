@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class MacIQMeasBase : MacEngineBase
     {
-        public bool GetFastCaptureData(System.Collections.Hashtable p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1) { return default; }
+        public bool GetFastCaptureData(System.Collections.Hashtable captureRequestTable, Agilent.Common.MemoryManager.ArraySegmentEx<float> captureBuffer) { return default; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }
         public double ActualAcqTime { get; set; }

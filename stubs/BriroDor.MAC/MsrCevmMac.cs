@@ -7,10 +7,10 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public string GetDiagTrace() { return default; }
         // The hardware's acquisition for the configuration: its IF bandwidth, sampled at 1.25 times it.
-        public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten p0) { return new Keysight.SA.Data.RealAcqSetting { ActualIFBW = p0.IFBW, ActualSamplingFrequency = 1.25 * p0.IFBW }; }
-        public double GetSamplingFrequency(object p0) { return default; }
-        public System.Collections.Hashtable GetThreadData(int p0) { System.Collections.Hashtable t; if (!_threadData.TryGetValue(p0, out t)) _threadData[p0] = t = new System.Collections.Hashtable(); return t; }
-        public void StoreBebopAdhXml(string p0) { }
+        public Keysight.SA.Data.RealAcqSetting GetRealSetting(BriroDor.MAC.Msr.IQAcqConfigWithAtten acqConfig) { return new Keysight.SA.Data.RealAcqSetting { ActualIFBW = acqConfig.IFBW, ActualSamplingFrequency = 1.25 * acqConfig.IFBW }; }
+        public double GetSamplingFrequency(object acqConfig) { return default; }
+        public System.Collections.Hashtable GetThreadData(int threadIndex) { System.Collections.Hashtable t; if (!_threadData.TryGetValue(threadIndex, out t)) _threadData[threadIndex] = t = new System.Collections.Hashtable(); return t; }
+        public void StoreBebopAdhXml(string filename) { }
         public System.Collections.Generic.List<Keysight.SA.Data.AcqConfigBase> AcqConfigs { get; set; } = new System.Collections.Generic.List<Keysight.SA.Data.AcqConfigBase>();
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; } = new BriroDor.GPSA.EngineAmpcorHandler(0);
         public BriroDor.Types.BbiqGainRange BbiqIRange { get; set; }

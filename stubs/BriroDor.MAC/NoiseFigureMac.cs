@@ -22,7 +22,7 @@ namespace BriroDor.MAC
         // The simulated instrument has no smart noise source: a temperature read completes with no reading (0).
         public void ReadTempFromSNS() { TemperatureReadComplete?.Invoke(this, new Agilent.SAPhysics.SweptBuckets.CompleteEventArgs()); }
         public void ReleaseResources() { }
-        public void UpdateNoiseSourceState(Agilent.SAPhysics.NoiseSource.NoiseSourceType p0, object p1) { }
+        public void UpdateNoiseSourceState(Agilent.SAPhysics.NoiseSource.NoiseSourceType noiseSourceType, object noiseSourceState) { }
         public double Attenuation { get; set; }
         public float CalENRValue { get; set; }
         public bool CalInProgress { get; set; }

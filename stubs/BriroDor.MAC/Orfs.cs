@@ -78,8 +78,8 @@ namespace BriroDor.MAC
         }
         public class MicrowavePathStateUtility
         {
-            public static object SetupLowBandSwitchBypass(Keysight.SA.Data.DataDictionary p0) { return default; }
-            public static object SetupUsePreselector(Keysight.SA.Data.DataDictionary p0) { return default; }
+            public static object SetupLowBandSwitchBypass(Keysight.SA.Data.DataDictionary dataDictionary) { return default; }
+            public static object SetupUsePreselector(Keysight.SA.Data.DataDictionary dataDictionary) { return default; }
         }
         public enum ModAverage
         {
@@ -221,8 +221,8 @@ namespace BriroDor.MAC
         public event System.EventHandler PartialUpdate;
         // The demodulation of an ideal burst: it finds its sync and reports done.
         public void ExecuteDemod() { SyncFailed = false; DemodCompleted?.Invoke(this, System.EventArgs.Empty); }
-        public void StoreBebopOutputs(string p0) { }
-        public void StoreBebopParams(string p0) { }
+        public void StoreBebopOutputs(string filePath) { }
+        public void StoreBebopParams(string filePath) { }
         public int ActualRefCarrier { get; set; }
         public double ActualSweepTime { get; set; }
         public double AmplitudeAdjustment { get; set; }

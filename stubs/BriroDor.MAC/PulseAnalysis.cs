@@ -76,9 +76,9 @@ namespace BriroDor.MAC
         }
 
         // An output vector of the analysis; one the analysis did not give is empty.
-        public T GetOutputVectorData<T>(string p0)
+        public T GetOutputVectorData<T>(string key)
         {
-            if (DemodOutputData.TryGetValue(p0, out object value) && value is T t) return t;
+            if (DemodOutputData.TryGetValue(key, out object value) && value is T t) return t;
             if (typeof(T) == typeof(float[])) return (T)(object)new float[0];
             if (typeof(T) == typeof(Agilent.Common.MemoryManager.ArraySegmentEx<float>)) return (T)(object)new Agilent.Common.MemoryManager.ArraySegmentEx<float>();
             return default;
@@ -87,12 +87,12 @@ namespace BriroDor.MAC
         public object Abort() { return default; }
         public object BebopSetupLock() { return _bebopSetupLock; }
         private readonly object _bebopSetupLock = new object();
-        public bool CheckVectorLength(string p0, object p1) { return default; }
+        public bool CheckVectorLength(string name, object count) { return default; }
         public object Dispose() { return default; }
-        public double GetDemodOutputVector(int p0) { return default; }
-        public void GetHistogramBinParameters(string p0, out float p1, out float p2) { p1 = default; p2 = default; }
-        public void GetHistogramTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, out int p2, out float p3, out float p4) { p2 = default; p3 = default; p4 = default; }
-        public void GetTrendTrace(string p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1) { }
+        public double GetDemodOutputVector(int index) { return default; }
+        public void GetHistogramBinParameters(string name, out float xAxisMin, out float xAxisMax) { xAxisMin = default; xAxisMax = default; }
+        public void GetHistogramTrace(string name, Agilent.Common.MemoryManager.ArraySegmentEx<float> trace, out int binCount, out float p3, out float p4) { binCount = default; p3 = default; p4 = default; }
+        public void GetTrendTrace(string name, Agilent.Common.MemoryManager.ArraySegmentEx<float> trace) { }
         public void ReadAllData(System.Action<float, float> readAction)
         {
             var data = IqRawData;
@@ -111,10 +111,10 @@ namespace BriroDor.MAC
                 if (k == 8) { k = 0; yield return System.BitConverter.ToDouble(bytes, 0); }
             }
         }
-        public void SetVectorParameter(string p0, float[] p1, bool p2) { }
-        public void StoreBebopAdhXml(string p0) { }
-        public void StoreBebopOutputs(string p0) { }
-        public void StoreBebopParams(string p0) { }
+        public void SetVectorParameter(string name, float[] values, bool p2) { }
+        public void StoreBebopAdhXml(string filename) { }
+        public void StoreBebopOutputs(string filePath) { }
+        public void StoreBebopParams(string filePath) { }
         public int ActualHWSettlingLengthInSample { get; set; }
         public bool ArbitrarySampleRate { get; set; }
         public global::BriroDor.InstInterfaces.IBebopServer BebopServer { get; set; }

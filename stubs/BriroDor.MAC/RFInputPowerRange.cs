@@ -7,8 +7,8 @@ namespace BriroDor.MAC
         protected virtual double GetPeakPower(BriroDor.InstInterfaces.IDataDictionary data) { return default; }
         protected virtual double GetPeakToAvgRatio(BriroDor.InstInterfaces.IDataDictionary data) { return default; }
         protected virtual BriroDor.MAC.PowerRangingMode GetRangeMode(BriroDor.InstInterfaces.IDataDictionary data) { return default; }
-        public void CopyFrom(BriroDor.MAC.RFInputPowerRange p0) { }
-        public void Setup(Keysight.SA.Data.DataDictionary p0) { }
+        public void CopyFrom(BriroDor.MAC.RFInputPowerRange source) { }
+        public void Setup(Keysight.SA.Data.DataDictionary dataDictionary) { }
         public double[] CenterFrequency { get; set; }
         public object[] ExternalAtten { get; set; }
         public double[] MixerLevelOffset { get; set; }

@@ -3,11 +3,11 @@ namespace BriroDor.MAC
 {
     public class RadioStandardPvT
     {
-        public void SetRadioStdPreset(object p0, object p1, object p2, bool p3) { }
-        public void SetRadioStdPresetForWiMAXOFDMA(BriroDor.Types.WimaxOfdmaRadioStandard p0, Keysight.SA.Data.WimaxOfdmaPredefBW05 p1, Keysight.SA.Data.WimaxOfdmaPredefWibro p2, bool p3) { }
-        public RadioStandardPvT(object p0) { }
-        public RadioStandardPvT(object p0, object p1) { }
+        public void SetRadioStdPreset(object radioStandard, object ieee802_16e2005Profile, object wibroProfile, bool p3) { }
+        public void SetRadioStdPresetForWiMAXOFDMA(BriroDor.Types.WimaxOfdmaRadioStandard radioStandard, Keysight.SA.Data.WimaxOfdmaPredefBW05 ieee802_16e2005Profile, Keysight.SA.Data.WimaxOfdmaPredefWibro wibroProfile, bool p3) { }
+        public RadioStandardPvT(object measurement) { }
+        public RadioStandardPvT(object measurement, object parentApplication) { }
         public RadioStandardPvT() { }
-        public RadioStandardPvT(object p0, BriroDor.Application.IApplication p1) { }
+        public RadioStandardPvT(object measurement, BriroDor.Application.IApplication parentApplication) { }
     }
 }

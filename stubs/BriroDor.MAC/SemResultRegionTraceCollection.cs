@@ -3,11 +3,11 @@ namespace BriroDor.MAC
 {
     public class SemResultRegionTraceCollection
     {
-        public double CalcMarkerYValue(double p0) { return default; }
-        public void CopyTrace(object p0) { }
-        public void Initialize(Agilent.Common.MemoryManager.ArraySegmentEx<float>[] p0, object p1, object p2, object p3) { }
+        public double CalcMarkerYValue(double markerX) { return default; }
+        public void CopyTrace(object source) { }
+        public void Initialize(Agilent.Common.MemoryManager.ArraySegmentEx<float>[] regionArrays, object p1, object p2, object p3) { }
         public void SetStartStopNaN() { }
-        public SemResultRegionTraceCollection(int p0) { }
+        public SemResultRegionTraceCollection(int regionCount) { }
         public SemResultRegionTraceCollection() { }
     }
 }

@@ -6,8 +6,8 @@ namespace BriroDor.MAC
         public void Dispose() { }
         public void ReCalcaulteLimits() { }
         public void ReProcessResults() { }
-        public void StoreBebopOutputs(string p0) { }
-        public void StoreBebopParams(string p0) { }
+        public void StoreBebopOutputs(string filePath) { }
+        public void StoreBebopParams(string filePath) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public double AcquisitionTime { get; set; }
         public BriroDor.GPSA.IAmpcorHandler AmpcorHandler { get; set; }

@@ -6,7 +6,7 @@ namespace BriroDor.MAC
         public void PrepareResources() { }
         public void ReleaseResources() { }
         public void ReprocessResults() { }
-        public void SaveCaptureResults(object p0) { }
+        public void SaveCaptureResults(object iqDataTable) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public Agilent.Common.MemoryManager.ArraySegmentEx<float> AcqData { get; set; }
         public double AcquisitionTime { get; set; }

@@ -9,11 +9,11 @@ namespace BriroDor.MAC
         readonly System.Collections.Generic.Dictionary<int, double> _results = new System.Collections.Generic.Dictionary<int, double>();
         readonly Agilent.Vsa.Measurement.Interop.WLANSemInterface _sem;
         readonly double _center;
-        public string GetFormattedMeasurementResult(int p0, object p1) { return GetMeasurementResult(p0, p1).ToString(System.Globalization.CultureInfo.InvariantCulture); }
-        public double GetMeasurementResult(int p0, object p1) { return _results.TryGetValue(p0, out double value) ? value : -999; }
-        public WLANCombinedSEMMeasurementDescriptor(BriroDor.MAC.ArrayManagerObserver p0, object p1, System.Collections.Hashtable p2, object p3) : this(p0, p1, p2, System.Convert.ToDouble(p3)) { }
+        public string GetFormattedMeasurementResult(int resultId, object optionalParameter) { return GetMeasurementResult(resultId, optionalParameter).ToString(System.Globalization.CultureInfo.InvariantCulture); }
+        public double GetMeasurementResult(int resultId, object optionalParameter) { return _results.TryGetValue(resultId, out double value) ? value : -999; }
+        public WLANCombinedSEMMeasurementDescriptor(BriroDor.MAC.ArrayManagerObserver arrayManagerObserver, object sem, System.Collections.Hashtable platformDB, object centerFrequency) : this(arrayManagerObserver, sem, platformDB, System.Convert.ToDouble(centerFrequency)) { }
         public WLANCombinedSEMMeasurementDescriptor() { }
-        public WLANCombinedSEMMeasurementDescriptor(BriroDor.MAC.ArrayManagerObserver p0, object p1, System.Collections.Hashtable p2, double p3) { _sem = p1 as Agilent.Vsa.Measurement.Interop.WLANSemInterface; _center = p3; }
+        public WLANCombinedSEMMeasurementDescriptor(BriroDor.MAC.ArrayManagerObserver arrayManagerObserver, object sem, System.Collections.Hashtable platformDB, double centerFrequency) { _sem = sem as Agilent.Vsa.Measurement.Interop.WLANSemInterface; _center = centerFrequency; }
 
         // The engine's measurement: the reference channel's total power, density and peak, then each offset's integrated and
         // peak power, absolute and relative to the reference, and its margin to the relative limit line.

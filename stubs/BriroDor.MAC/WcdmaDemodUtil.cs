@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class WcdmaDemodUtil
     {
-        public static int GetCodeLevel(object p0) { return default; }
+        public static int GetCodeLevel(object symbolRate) { return default; }
         public static object AnalysisPcgInterval { get; set; }
         public static int AnalysisPcgOffset { get; set; }
         public static object DownlinkString { get; set; }

@@ -3,7 +3,7 @@ namespace BriroDor.MAC
 {
     public class WiMaxOfdmaUplinkZone : WiMaxOfdmaZone
     {
-        public void Preset(object p0) { }
+        public void Preset(object profile) { }
         public void Update() { }
         public bool Active { get; set; }
         public BriroDor.MAC.WiMaxVsaOFDMAAmcType AmcType { get; set; }

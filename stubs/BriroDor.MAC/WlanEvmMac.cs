@@ -7,9 +7,9 @@ namespace BriroDor.MAC
         {
         }
         public void Dispose() { }
-        public static bool IsTwo80(BriroDor.Types.WLANRadioStandard p0) { return default; }
+        public static bool IsTwo80(BriroDor.Types.WLANRadioStandard radioStandard) { return default; }
         public void ReprocessResults() { }
-        public void SaveCaptureResults(object p0) { }
+        public void SaveCaptureResults(object iqDataTable) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AcquisitionPoints { get; set; }
         public double AcquisitionTime { get; set; }

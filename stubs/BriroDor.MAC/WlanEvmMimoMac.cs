@@ -3,8 +3,8 @@ namespace BriroDor.MAC
 {
     public class WlanEvmMimoMac : WlanEvmMac
     {
-        public void AttachRemoteTimeoutEventHandler(object p0, bool p1) { }
-        public void ConfigRemoteRfAndBbIQAcqHandlers(object p0) { }
+        public void AttachRemoteTimeoutEventHandler(object handler, bool attach) { }
+        public void ConfigRemoteRfAndBbIQAcqHandlers(object remoteEnabled) { }
         public int AccumulationCount { get; set; }
         public double ActAntThreshHold { get; set; }
         public double Actual_SampleInterval { get; set; }
