@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class AnalogOutDemodTypeDepInfo : global::Common.DR.DependencyInfo
     {
-        public AnalogOutDemodTypeDepInfo(object p0, string p1) { _dic = _data = p0 as global::BriroDor.InstInterfaces.IDataDictionary; }
+        public AnalogOutDemodTypeDepInfo(object dataDictionary, string parameterName) { _dic = _data = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary; }
     }
 }

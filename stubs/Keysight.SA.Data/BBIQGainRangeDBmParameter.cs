@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public class BBIQGainRangeDBmParameter
     {
-        public static global::BriroDor.Types.BbiqGainRange ToIQGainRange(double p0) { return default(global::BriroDor.Types.BbiqGainRange); }
+        public static global::BriroDor.Types.BbiqGainRange ToIQGainRange(double power) { return default(global::BriroDor.Types.BbiqGainRange); }
         public static global::Keysight.SA.Data.IImpedanceParameter BbiqReferenceZ { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public class BandPower
     {
-        public BandPower(global::BriroDor.Types.HwDataProvider p0) { }
+        public BandPower(global::BriroDor.Types.HwDataProvider hwDataProvider) { }
         public void Execute() { }
         public double Result { get; set; }
         public object TraceData { get; set; }

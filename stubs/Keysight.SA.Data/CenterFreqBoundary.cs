@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class CenterFreqBoundary
     {
-        public static void SafeSetFreqMinMaxValue(global::Keysight.SA.Data.IFrequencyParameter p0, double p1, double p2) { }
+        public static void SafeSetFreqMinMaxValue(global::Keysight.SA.Data.IFrequencyParameter frequencyParameter, double minValue, double maxValue) { }
     }
 }

@@ -7,7 +7,7 @@ namespace Keysight.SA.Data
         {
             public void Dispose() { }
         }
-        public static void ForceReleaseComObject(object p0) { }
-        public static void ForceReleaseComObject(global::Keysight.SA.Data.IMeasStep p0, string p1) { }
+        public static void ForceReleaseComObject(object comObject) { }
+        public static void ForceReleaseComObject(global::Keysight.SA.Data.IMeasStep step, string name) { }
     }
 }

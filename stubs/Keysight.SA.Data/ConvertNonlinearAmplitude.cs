@@ -3,29 +3,29 @@ namespace Keysight.SA.Data
 {
     public class ConvertNonlinearAmplitude
     {
-        public static double AmpereToDbm(double p0, double p1) { return default(double); }
-        public static double DbgToDbm(double p0, double p1) { return default(double); }
-        public static double DbmToAmpere(double p0, double p1) { return default(double); }
-        public static double DbmToDbg(double p0, double p1) { return default(double); }
-        public static double DbmToDbma(double p0, double p1) { return default(double); }
-        public static double DbmToDbmv(double p0, double p1) { return default(double); }
-        public static double DbmToDbpt(double p0, double p1) { return default(double); }
-        public static double DbmToDbpw(double p0) { return default(double); }
-        public static double DbmToDbua(double p0, double p1) { return default(double); }
-        public static double DbmToDbuam(double p0, double p1) { return default(double); }
-        public static double DbmToDbuv(double p0, double p1) { return default(double); }
-        public static double DbmToDbuvm(double p0, double p1) { return default(double); }
-        public static double DbmToVolt(double p0, double p1) { return default(double); }
-        public static double DbmToWatt(double p0) { return default(double); }
-        public static double DbmaToDbm(double p0, double p1) { return default(double); }
-        public static double DbmvToDbm(double p0, double p1) { return default(double); }
-        public static double DbptToDbm(double p0, double p1) { return default(double); }
-        public static double DbpwToDbm(double p0) { return default(double); }
-        public static double DbuaToDbm(double p0, double p1) { return default(double); }
-        public static double DbuamToDbm(double p0, double p1) { return default(double); }
-        public static double DbuvToDbm(double p0, double p1) { return default(double); }
-        public static double DbuvmToDbm(double p0, double p1) { return default(double); }
-        public static double VoltToDbm(double p0, double p1) { return default(double); }
-        public static double WattToDbm(double p0) { return default(double); }
+        public static double AmpereToDbm(double value, double impedance) { return default(double); }
+        public static double DbgToDbm(double value, double impedance) { return default(double); }
+        public static double DbmToAmpere(double value, double impedance) { return default(double); }
+        public static double DbmToDbg(double value, double impedance) { return default(double); }
+        public static double DbmToDbma(double value, double impedance) { return default(double); }
+        public static double DbmToDbmv(double value, double impedance) { return default(double); }
+        public static double DbmToDbpt(double value, double impedance) { return default(double); }
+        public static double DbmToDbpw(double value) { return default(double); }
+        public static double DbmToDbua(double value, double impedance) { return default(double); }
+        public static double DbmToDbuam(double value, double impedance) { return default(double); }
+        public static double DbmToDbuv(double value, double impedance) { return default(double); }
+        public static double DbmToDbuvm(double value, double impedance) { return default(double); }
+        public static double DbmToVolt(double value, double impedance) { return default(double); }
+        public static double DbmToWatt(double value) { return default(double); }
+        public static double DbmaToDbm(double value, double impedance) { return default(double); }
+        public static double DbmvToDbm(double value, double impedance) { return default(double); }
+        public static double DbptToDbm(double value, double impedance) { return default(double); }
+        public static double DbpwToDbm(double value) { return default(double); }
+        public static double DbuaToDbm(double value, double impedance) { return default(double); }
+        public static double DbuamToDbm(double value, double impedance) { return default(double); }
+        public static double DbuvToDbm(double value, double impedance) { return default(double); }
+        public static double DbuvmToDbm(double value, double impedance) { return default(double); }
+        public static double VoltToDbm(double value, double impedance) { return default(double); }
+        public static double WattToDbm(double value) { return default(double); }
     }
 }

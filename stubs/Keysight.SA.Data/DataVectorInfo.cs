@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class DataVectorInfo
     {
-        public static short DataTypeCodeOf(global::System.Type p0) { return default(short); }
+        public static short DataTypeCodeOf(global::System.Type elementType) { return default(short); }
     }
 }

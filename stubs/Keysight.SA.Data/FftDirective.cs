@@ -3,10 +3,10 @@ namespace Keysight.SA.Data
 {
     public class FftDirective
     {
-        public FftDirective(global::Agilent.Physics.PhysicsRequestFactory p0, global::System.Collections.Hashtable p1, global::BriroDor.MAC.IArrayManagerObserverImpl p2, object p3, object p4, bool p5) { }
-        public void Configure(global::BriroDor.GPSA.SweepParms p0, double p1, double p2) { }
+        public FftDirective(global::Agilent.Physics.PhysicsRequestFactory factory, global::System.Collections.Hashtable platformData, global::BriroDor.MAC.IArrayManagerObserverImpl arrayManagerObserver, object configType, object acquisitionTech, bool p5) { }
+        public void Configure(global::BriroDor.GPSA.SweepParms sweepParms, double p1, double p2) { }
         public void Dispose() { }
-        public static double MaxFftChunkSize(global::System.Collections.Hashtable p0) { return default(double); }
+        public static double MaxFftChunkSize(global::System.Collections.Hashtable platformData) { return default(double); }
         public global::BriroDor.PlatformDatabase.FftSweepSpec Spec { get; set; }
     }
 }

@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IActiveDatabase
     {
-        double this[string p0] { get; set; }
+        double this[string key] { get; set; }
     }
 }

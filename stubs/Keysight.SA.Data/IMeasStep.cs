@@ -3,14 +3,14 @@ namespace Keysight.SA.Data
 {
     public interface IMeasStep
     {
-        global::TallalorVsaDataLib.VsaDataVector this[short p0] { get; set; }
-        void LimitState(global::AgtVsaDataLib.IState p0);
-        void UpdateFromState(global::AgtVsaDataLib.IState p0);
-        void UpdatePass1(global::AgtVsaDataLib.IState p0);
-        global::AgtVsaDataLib.IState get_InputItem(int p0);
-        object get_OutputItem(double p0);
-        void set_InputItem(double p0, object p1);
-        void set_Parameter(string p0, int p1);
+        global::TallalorVsaDataLib.VsaDataVector this[short index] { get; set; }
+        void LimitState(global::AgtVsaDataLib.IState state);
+        void UpdateFromState(global::AgtVsaDataLib.IState state);
+        void UpdatePass1(global::AgtVsaDataLib.IState state);
+        global::AgtVsaDataLib.IState get_InputItem(int index);
+        object get_OutputItem(double index);
+        void set_InputItem(double index, object item);
+        void set_Parameter(string name, int value);
         string DisplayName { get; set; }
         global::TallalorTrace.ITraceThread IfcTraceThread { get; set; }
         int InputCount { get; set; }

@@ -5,7 +5,7 @@ namespace Keysight.SA.Data
     {
         void Publish();
         void PublishAdcOverloadStatus();
-        void SetStatusBits(global::System.Collections.Hashtable p0);
+        void SetStatusBits(global::System.Collections.Hashtable statusBits);
         bool AdcOverloadState { get; set; }
         bool RfPreselOverloadedStatusBit { get; set; }
         bool UsbPreampOverloadState { get; set; }

@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public interface IStatusBitsManager
     {
-        void SetStatusBits(global::System.Collections.Hashtable p0);
+        void SetStatusBits(global::System.Collections.Hashtable statusBits);
         void SetStatusBitsWithCustomMessage(global::System.Collections.Hashtable statusBits);
     }
 }

@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public interface IUsbPACalData
     {
-        double GetNfeImprovement(double p0);
+        double GetNfeImprovement(double frequency);
         double[] FreqTable { get; set; }
         double[] GainTable { get; set; }
         double[] MatchTable { get; set; }

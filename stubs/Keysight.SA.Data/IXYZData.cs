@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public interface IXYZData
     {
-        global::Keysight.NativeMemory.Arrays.DoubleArray FindYArrayFromZIndex(int p0);
+        global::Keysight.NativeMemory.Arrays.DoubleArray FindYArrayFromZIndex(int zIndex);
     }
 }

@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class InputPortDepInfo : global::Common.DR.DependencyInfo
     {
-        public InputPortDepInfo(object p0) { _dic = _data = p0 as global::BriroDor.InstInterfaces.IDataDictionary; }
+        public InputPortDepInfo(object dataDictionary) { _dic = _data = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary; }
     }
 }

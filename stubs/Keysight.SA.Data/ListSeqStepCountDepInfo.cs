@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class ListSeqStepCountDepInfo : global::Common.DR.DependencyInfo
     {
-        public ListSeqStepCountDepInfo(object p0) { _dic = _data = p0 as global::BriroDor.InstInterfaces.IDataDictionary; }
+        public ListSeqStepCountDepInfo(object dataDictionary) { _dic = _data = dataDictionary as global::BriroDor.InstInterfaces.IDataDictionary; }
     }
 }

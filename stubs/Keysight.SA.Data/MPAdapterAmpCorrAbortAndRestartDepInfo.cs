@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class MPAdapterAmpCorrAbortAndRestartDepInfo : global::Common.DR.DependencyInfo
     {
-        public MPAdapterAmpCorrAbortAndRestartDepInfo(global::BriroDor.Application.IMeasurement p0) { }
+        public MPAdapterAmpCorrAbortAndRestartDepInfo(global::BriroDor.Application.IMeasurement measurement) { }
     }
 }

@@ -3,9 +3,9 @@ namespace Keysight.SA.Data
 {
     public class MarkerUtil
     {
-        public static int disp_find_next_peak_down(global::BriroDor.InstInterfaces.IDataDictionary p0, global::Keysight.SA.Data.SAListValue<float> p1, int p2) { return default(int); }
-        public static int disp_find_next_peak_left(global::BriroDor.InstInterfaces.IDataDictionary p0, global::Keysight.SA.Data.SAListValue<float> p1, int p2) { return default(int); }
-        public static int disp_find_next_peak_right(global::BriroDor.InstInterfaces.IDataDictionary p0, global::Keysight.SA.Data.SAListValue<float> p1, int p2) { return default(int); }
-        public static int disp_find_next_peak_up(global::BriroDor.InstInterfaces.IDataDictionary p0, global::Keysight.SA.Data.SAListValue<float> p1, int p2) { return default(int); }
+        public static int disp_find_next_peak_down(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, global::Keysight.SA.Data.SAListValue<float> input, int fromIndex) { return default(int); }
+        public static int disp_find_next_peak_left(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, global::Keysight.SA.Data.SAListValue<float> input, int fromIndex) { return default(int); }
+        public static int disp_find_next_peak_right(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, global::Keysight.SA.Data.SAListValue<float> input, int fromIndex) { return default(int); }
+        public static int disp_find_next_peak_up(global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, global::Keysight.SA.Data.SAListValue<float> input, int fromIndex) { return default(int); }
     }
 }

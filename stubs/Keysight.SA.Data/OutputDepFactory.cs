@@ -5,15 +5,15 @@ namespace Keysight.SA.Data
     {
         // Adds the analog output's conflict rule and the rule that restarts the measurement when a system output
         // setting changes, and hands the latter back for the measurement to hook.
-        public static global::Keysight.SA.Data.SystemIOPropertiesAbortRestartDepInfo AddDeferredDeps(object p0, object p1, global::BriroDor.Types.AnalogOutDepInfo p2, global::Keysight.SA.Data.AnalogOutConflictDepInfo p3)
+        public static global::Keysight.SA.Data.SystemIOPropertiesAbortRestartDepInfo AddDeferredDeps(object measurement, object dependencyResolver, global::BriroDor.Types.AnalogOutDepInfo analogOutDepInfo, global::Keysight.SA.Data.AnalogOutConflictDepInfo analogOutConflictDepInfo)
         {
-            var abortRestart = new global::Keysight.SA.Data.SystemIOPropertiesAbortRestartDepInfo(p0 as global::BriroDor.Application.IMeasurement);
-            (p1 as global::Common.DR.DependencyResolver)?.Add(p3);
-            (p1 as global::Common.DR.DependencyResolver)?.Add(abortRestart);
+            var abortRestart = new global::Keysight.SA.Data.SystemIOPropertiesAbortRestartDepInfo(measurement as global::BriroDor.Application.IMeasurement);
+            (dependencyResolver as global::Common.DR.DependencyResolver)?.Add(analogOutConflictDepInfo);
+            (dependencyResolver as global::Common.DR.DependencyResolver)?.Add(abortRestart);
             return abortRestart;
         }
-        public static void AddDeferredDepsWithoutSystemIOProperties(object p0, object p1, global::BriroDor.Types.AnalogOutDepInfo p2, global::Keysight.SA.Data.AnalogOutConflictDepInfo p3) { }
+        public static void AddDeferredDepsWithoutSystemIOProperties(object measurement, object dependencyResolver, global::BriroDor.Types.AnalogOutDepInfo analogOutDepInfo, global::Keysight.SA.Data.AnalogOutConflictDepInfo analogOutConflictDepInfo) { }
         public static void AddDeps(object p0, object p1, object p2, object p3) { }
-        public static void AddInitialDeps(object p0, object p1, object p2) { }
+        public static void AddInitialDeps(object measurement, object dependencyResolver, object statusBitsManager) { }
     }
 }

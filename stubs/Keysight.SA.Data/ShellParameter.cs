@@ -17,7 +17,7 @@ namespace Keysight.SA.Data
         public ScpiQuery CreateQuery() { return _query?.Invoke(null); }
         public ScpiCommand CreateCommand() { return _command?.Invoke(null); }
 
-        public ScpiNode CreateScpiNode(string name, bool withCommand, bool withQuery, object p3, bool p4)
+        public ScpiNode CreateScpiNode(string name, bool withCommand, bool withQuery, object numericSuffix, bool p4)
         {
             return new ScpiNode(name, withCommand ? CreateCommand() : null, withQuery ? CreateQuery() : null);
         }

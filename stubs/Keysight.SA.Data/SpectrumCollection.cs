@@ -11,8 +11,8 @@ namespace Keysight.SA.Data
         public double StartFreq { get { return Spectrum.StartFreq; } set { Spectrum.StartFreq = value; } }
         public double StopFreq { get { return Spectrum.StopFreq; } set { Spectrum.StopFreq = value; } }
         public int NumValidPoints { get { return Spectrum.NumValidPoints; } set { Spectrum.NumValidPoints = value; } }
-        public object FindIndexOfZ(double p0) { return default(object); }
-        public int GetTimeSlotIndex(object p0) { return default(int); }
+        public object FindIndexOfZ(double time) { return default(object); }
+        public int GetTimeSlotIndex(object zIndex) { return default(int); }
         public bool StorageOn { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace Keysight.SA.Data
 {
     public class SupportedInputParameter
     {
-        public bool SupportsInput(global::BriroDor.Types.SignalInput p0) { return Inputs.Contains(p0); }
+        public bool SupportsInput(global::BriroDor.Types.SignalInput input) { return Inputs.Contains(input); }
         public bool SupportsBBIQ { get; set; }
         // The inputs the instrument has.
         public global::System.Collections.Generic.List<global::BriroDor.Types.SignalInput> Inputs { get; } = new global::System.Collections.Generic.List<global::BriroDor.Types.SignalInput>();

@@ -18,7 +18,7 @@ namespace Keysight.SA.Data
             return set;
         }
 
-        public void CreateScpi(object p0) { }
+        public void CreateScpi(object scpiExtender) { }
         public object[] GetKeys() { var keys = new object[_set.Count]; _set.Keys.CopyTo(keys, 0); return keys; }
         public object GetParameter(object key) { return GetTrigSrcParm(key); }
 

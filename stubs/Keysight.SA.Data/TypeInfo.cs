@@ -3,6 +3,6 @@ namespace Keysight.SA.Data
 {
     public class TypeInfo
     {
-        public TypeInfo(object p0, string p1) { }
+        public TypeInfo(object perChannelType, string name) { }
     }
 }

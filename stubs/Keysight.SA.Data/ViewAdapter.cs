@@ -4,6 +4,6 @@ namespace Keysight.SA.Data
     public class ViewAdapter
     {
         public static void Add(string p0, object p1) { }
-        public static void InitializeDisplayTitle(string p0, object p1) { }
+        public static void InitializeDisplayTitle(string title, object displayTitleScpi) { }
     }
 }

@@ -3,9 +3,9 @@ namespace Keysight.SA.Data
 {
     public class VisaInterop
     {
-        public static void viClose(int p0) { }
-        public static object viFindNext(int p0, global::System.Text.StringBuilder p1) { return default(object); }
-        public static int viFindRsrc(int p0, string p1, ref int p2, ref int p3, global::System.Text.StringBuilder p4) { return default(int); }
-        public static void viOpenDefaultRM(ref int p0) { }
+        public static void viClose(int findList) { }
+        public static object viFindNext(int findList, global::System.Text.StringBuilder description) { return default(object); }
+        public static int viFindRsrc(int resourceManager, string expression, ref int findList, ref int count, global::System.Text.StringBuilder description) { return default(int); }
+        public static void viOpenDefaultRM(ref int resourceManager) { }
     }
 }
