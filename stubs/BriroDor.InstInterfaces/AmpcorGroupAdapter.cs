@@ -3,8 +3,8 @@ namespace BriroDor.InstInterfaces
 {
     public class AmpcorGroupAdapter
     {
-        public AmpcorGroupAdapter(global::BriroDor.MAC.IAmpcorGroupHandler[] p0, global::BriroDor.InstInterfaces.IDataDictionary p1, string p2, global::BriroDor.Application.EventConnectionManager p3) { }
-        public AmpcorGroupAdapter(global::BriroDor.GPSA.GpsaEngine p0, global::BriroDor.InstInterfaces.IDataDictionary p1, object p2, object p3, global::BriroDor.Application.EventConnectionManager p4) { }
+        public AmpcorGroupAdapter(global::BriroDor.MAC.IAmpcorGroupHandler[] handlers, global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, string p2, global::BriroDor.Application.EventConnectionManager eventConnectionManager) { }
+        public AmpcorGroupAdapter(global::BriroDor.GPSA.GpsaEngine engine, global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, object p2, object p3, global::BriroDor.Application.EventConnectionManager eventConnectionManager) { }
         public void OnSetup() { }
     }
 }

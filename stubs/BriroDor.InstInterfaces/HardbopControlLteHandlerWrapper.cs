@@ -3,7 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class HardbopControlLteHandlerWrapper
     {
-        public HardbopControlLteHandlerWrapper(global::BriroDor.InstInterfaces.IBebopServer p0) { }
-        public void Setup(global::BriroDor.MAC.Msr.IQAcqConfigWithAtten p0, global::Keysight.SA.Data.BebopCalcEngineLteFdd p1, bool p2, bool p3) { }
+        public HardbopControlLteHandlerWrapper(global::BriroDor.InstInterfaces.IBebopServer bebopServer) { }
+        public void Setup(global::BriroDor.MAC.Msr.IQAcqConfigWithAtten acqConfig, global::Keysight.SA.Data.BebopCalcEngineLteFdd calcEngine, bool p2, bool p3) { }
     }
 }

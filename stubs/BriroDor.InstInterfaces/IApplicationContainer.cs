@@ -3,9 +3,9 @@ namespace BriroDor.InstInterfaces
 {
     public interface IApplicationContainer
     {
-        object GetApplication(string p0);
-        bool IsPreloaded(string p0);
-        void LoadApplication(string p0);
+        object GetApplication(string applicationName);
+        bool IsPreloaded(string applicationName);
+        void LoadApplication(string applicationName);
         global::BriroDor.Application.IApplication CurrentApplication { get; set; }
         global::Keysight.SA.Data.IApplicationInfo CurrentApplicationInfo { get; set; }
     }

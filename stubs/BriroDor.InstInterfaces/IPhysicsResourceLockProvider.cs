@@ -3,9 +3,9 @@ namespace BriroDor.InstInterfaces
 {
     public interface IPhysicsResourceLockProvider
     {
-        bool AddToSystemResourceList(object p0);
-        void ReleaseFromSystemResourceLocks(global::System.Collections.Generic.List<global::System.Enum> p0, bool p1);
-        bool RemoveFromSystemResourceList(object p0);
+        bool AddToSystemResourceList(object resource);
+        void ReleaseFromSystemResourceLocks(global::System.Collections.Generic.List<global::System.Enum> resources, bool p1);
+        bool RemoveFromSystemResourceList(object resource);
         object ToResourcesToAcquireEnumList(object p0);
     }
 }

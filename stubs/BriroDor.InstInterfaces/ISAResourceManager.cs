@@ -3,7 +3,7 @@ namespace BriroDor.InstInterfaces
 {
     public class ISAResourceManager
     {
-        public string GetMessage(string p0) { return default(string); }
-        public object GetMessage(string p0, object p1) { return default(object); }
+        public string GetMessage(string key) { return default(string); }
+        public object GetMessage(string key, object p1) { return default(object); }
     }
 }

@@ -5,9 +5,9 @@ namespace BriroDor.InstInterfaces
     public class ISAResourceManagerFactory
     {
         // One resource manager per named resource set, made when first asked for.
-        public global::BriroDor.InstInterfaces.ISAResourceManager GetResourceManager(string p0)
+        public global::BriroDor.InstInterfaces.ISAResourceManager GetResourceManager(string applicationName)
         {
-            lock (_managers) return _managers.TryGetValue(p0 ?? "", out var m) ? m : (_managers[p0 ?? ""] = new global::BriroDor.InstInterfaces.ISAResourceManager());
+            lock (_managers) return _managers.TryGetValue(applicationName ?? "", out var m) ? m : (_managers[applicationName ?? ""] = new global::BriroDor.InstInterfaces.ISAResourceManager());
         }
         readonly global::System.Collections.Generic.Dictionary<string, global::BriroDor.InstInterfaces.ISAResourceManager> _managers = new global::System.Collections.Generic.Dictionary<string, global::BriroDor.InstInterfaces.ISAResourceManager>();
     }

@@ -3,11 +3,11 @@ namespace BriroDor.InstInterfaces
 {
     public interface ISaveRecallService
     {
-        void DoExportDataToFile(ref string p0, global::BriroDor.Serialize.DataContainerType p1, int p2);
-        bool DoImportDataFromFile(string p0, global::BriroDor.Serialize.DataContainerType p1, int p2);
-        string GetDataDefaultDirectory(object p0);
-        string GetDataDefaultDirectory(global::BriroDor.Serialize.DataContainerType p0, global::Keysight.SA.Data.IApplicationInfo p1);
-        bool ImportDataFromFile(global::BriroDor.Serialize.DataContainerType p0, int p1);
+        void DoExportDataToFile(ref string fileName, global::BriroDor.Serialize.DataContainerType containerType, int p2);
+        bool DoImportDataFromFile(string fileName, global::BriroDor.Serialize.DataContainerType containerType, int p2);
+        string GetDataDefaultDirectory(object containerType);
+        string GetDataDefaultDirectory(global::BriroDor.Serialize.DataContainerType containerType, global::Keysight.SA.Data.IApplicationInfo applicationInfo);
+        bool ImportDataFromFile(global::BriroDor.Serialize.DataContainerType containerType, int p1);
         string StateDefaultDirectory { get; set; }
     }
 }

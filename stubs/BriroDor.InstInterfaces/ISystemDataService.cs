@@ -4,6 +4,6 @@ namespace BriroDor.InstInterfaces
 {
     public interface ISystemDataService : IDataContainer
     {
-        object this[string p0] { get; set; }
+        object this[string key] { get; set; }
     }
 }

@@ -3,9 +3,9 @@ namespace BriroDor.InstInterfaces
 {
     public class MPAdapterAmpcorAdapter
     {
-        public MPAdapterAmpcorAdapter(global::BriroDor.GPSA.IMPAdapterAmpcorHandler p0, global::BriroDor.InstInterfaces.IDataDictionary p1) { }
-        public MPAdapterAmpcorAdapter(global::BriroDor.GPSA.IMPAdapterAmpcorHandler p0, global::BriroDor.InstInterfaces.IDataDictionary p1, string p2) { }
-        public MPAdapterAmpcorAdapter(global::BriroDor.GPSA.GpsaEngine p0, global::BriroDor.InstInterfaces.IDataDictionary p1, object p2, object p3) { }
+        public MPAdapterAmpcorAdapter(global::BriroDor.GPSA.IMPAdapterAmpcorHandler handler, global::BriroDor.InstInterfaces.IDataDictionary dataDictionary) { }
+        public MPAdapterAmpcorAdapter(global::BriroDor.GPSA.IMPAdapterAmpcorHandler handler, global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, string p2) { }
+        public MPAdapterAmpcorAdapter(global::BriroDor.GPSA.GpsaEngine engine, global::BriroDor.InstInterfaces.IDataDictionary dataDictionary, object p2, object p3) { }
         public void OnSetup() { }
     }
 }
