@@ -8,9 +8,9 @@ namespace BriroDor.MAC.Sequencer
         internal System.Collections.Generic.List<AnalysisStepDescriptor> Steps => _steps;
         // The frequency the acquisition is tuned to (Hz).
         internal double Frequency { get; set; }
-        public void AddAnalysisStep(BriroDor.MAC.Sequencer.AnalysisStepDescriptor p0) { _steps.Add(p0); p0.AcquisitionNumber = AcquisitionNumber; NumberOfLogicalAnalysisSteps = NumberOfPhysicalAnalysisSteps = _steps.Count; }
-        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor LogicalAnalysisStep(int p0) { return p0 >= 0 && p0 < _steps.Count ? _steps[p0] : null; }
-        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor PhysicalAnalysisStep(int p0) { return LogicalAnalysisStep(p0); }
+        public void AddAnalysisStep(BriroDor.MAC.Sequencer.AnalysisStepDescriptor step) { _steps.Add(step); step.AcquisitionNumber = AcquisitionNumber; NumberOfLogicalAnalysisSteps = NumberOfPhysicalAnalysisSteps = _steps.Count; }
+        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor LogicalAnalysisStep(int index) { return index >= 0 && index < _steps.Count ? _steps[index] : null; }
+        public BriroDor.MAC.Sequencer.AnalysisStepDescriptor PhysicalAnalysisStep(int index) { return LogicalAnalysisStep(index); }
         public void WaitForResults() { }
         public double AcquisitionDuration { get; set; }
         public BriroDor.MAC.IntegrityResult AcquisitionIntegrity { get; set; } = BriroDor.MAC.IntegrityResult.NoValidMeasurement;

@@ -5,7 +5,7 @@ namespace BriroDor.MAC.Sequencer
     public class AnalysisStepDescriptor
     {
         internal readonly System.Collections.Generic.Dictionary<int, BriroDor.MAC.MeasurementDescriptorBase> Measurements = new System.Collections.Generic.Dictionary<int, BriroDor.MAC.MeasurementDescriptorBase>();
-        public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(BriroDor.Types.ListSequencerMeasBitMap p0) { return Measurements.TryGetValue((int)p0, out var m) ? m : null; }
+        public BriroDor.MAC.MeasurementDescriptorBase GetMeasurement(BriroDor.Types.ListSequencerMeasBitMap measBitMap) { return Measurements.TryGetValue((int)measBitMap, out var m) ? m : null; }
         public double ActualAverageCount { get; set; }
         public BriroDor.MAC.IntegrityResult AnalysisStepIntegrity { get; set; } = BriroDor.MAC.IntegrityResult.NoValidMeasurement;
         public int AnalysisStepNumber { get; set; }
@@ -13,15 +13,15 @@ namespace BriroDor.MAC.Sequencer
         public int MeasurementBitmap { get; set; }
         public double MeasurementInterval { get; set; }
         public double MeasurementOffset { get; set; }
-        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, object p1, int p2, object p3, object p4, object p5) { AcquisitionNumber = p0 != null ? p0.AcquisitionNumber : 0; }
+        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor acquisition, object p1, int p2, object p3, object p4, object p5) { AcquisitionNumber = acquisition != null ? acquisition.AcquisitionNumber : 0; }
         public int AcquisitionNumber { get; set; }
         // The power the step expects of the signal (dBm), that its limits are relative to.
         internal double ExpectedPower { get; set; }
         public AnalysisStepDescriptor() { }
-        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor p0, int p1, int p2, double p3, double p4, double p5)
+        public AnalysisStepDescriptor(BriroDor.MAC.Sequencer.AcquisitionDescriptor acquisition, int measurementBitmap, int analysisStepNumber, double measurementOffset, double measurementInterval, double expectedPower)
         {
-            AcquisitionNumber = p0 != null ? p0.AcquisitionNumber : 0;
-            MeasurementBitmap = p1; AnalysisStepNumber = p2; MeasurementOffset = p3; MeasurementInterval = p4; ExpectedPower = p5;
+            AcquisitionNumber = acquisition != null ? acquisition.AcquisitionNumber : 0;
+            MeasurementBitmap = measurementBitmap; AnalysisStepNumber = analysisStepNumber; MeasurementOffset = measurementOffset; MeasurementInterval = measurementInterval; ExpectedPower = expectedPower;
         }
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.MAC.Sequencer
 {
     public class BtACPMeasurementDescriptor : BriroDor.MAC.MeasurementDescriptorBase
     {
-        public float[] GetMeasurementResultArray(int p0) { return default; }
+        public float[] GetMeasurementResultArray(int resultId) { return default; }
     }
 }

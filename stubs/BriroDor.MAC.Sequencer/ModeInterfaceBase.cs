@@ -3,7 +3,7 @@ namespace BriroDor.MAC.Sequencer
 {
     public class ModeInterfaceBase : BriroDor.MAC.MacMeasVariablesBase
     {
-        public static string GetRadioStdInterfaceName(BriroDor.Types.ListSequencerRadioStandard p0) { return default; }
+        public static string GetRadioStdInterfaceName(BriroDor.Types.ListSequencerRadioStandard radioStandard) { return default; }
         public string Name { get; set; }
         public BriroDor.Types.RadioDevice RadioDevice { get; set; }
     }

@@ -3,6 +3,6 @@ namespace BriroDor.MAC.Sequencer
 {
     public class PVTMeasurementDescriptor : BriroDor.MAC.MeasurementDescriptorBase
     {
-        public float GetMeasurementResult(int p0, object p1) { return default; }
+        public float GetMeasurementResult(int resultId, object optionalParameter) { return default; }
     }
 }

@@ -4,7 +4,7 @@ namespace BriroDor.MAC.Sequencer
 {
     public class WLANAcquisitionDescriptor : AcquisitionDescriptor
     {
-        public void AddAnalysisStep(Keysight.Ccl.Api.UI.Scpi.WLANAnalysisStepDescriptor p0) { base.AddAnalysisStep(p0); }
+        public void AddAnalysisStep(Keysight.Ccl.Api.UI.Scpi.WLANAnalysisStepDescriptor step) { base.AddAnalysisStep(step); }
         public double ExpectedPower { get; set; }
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.MAC.Sequencer
 {
     public class WLANSequenceDescriptor : SequenceDescriptor
     {
-        public WLANSequenceDescriptor(object p0, BriroDor.MAC.IVariables p1) : base(p0, p1) { }
+        public WLANSequenceDescriptor(object arrayManagerObserver, BriroDor.MAC.IVariables variables) : base(arrayManagerObserver, variables) { }
         public WLANSequenceDescriptor() { }
-        public WLANSequenceDescriptor(BriroDor.MAC.ArrayManagerObserver p0, BriroDor.MAC.IVariables p1) : base(p0, p1) { }
+        public WLANSequenceDescriptor(BriroDor.MAC.ArrayManagerObserver arrayManagerObserver, BriroDor.MAC.IVariables variables) : base(arrayManagerObserver, variables) { }
     }
 }
