@@ -286,7 +286,7 @@ namespace BriroDor.Data
         public bool CheckSettings() { return FFTSize > 0 && NumDataSymbols > 0; }
         // The frame trigger comes once a frame.
         public double CalcPeriod() { return CalcFrameLen(); }
-        public void SaveCaptureResults(object p0) { }
+        public void SaveCaptureResults(object iqDataTable) { }
         public void SetL1ParameterByProfile(bool p0) { }
         public void SetBebopParameterFromP1P2(bool p0) { }
     }

@@ -3,6 +3,6 @@ namespace BriroDor.Data
 {
     public class StandardPreset
     {
-        public static global::System.Collections.Hashtable LoadStandardData(global::BriroDor.Application.MeasurementBase p0) { return default; }
+        public static global::System.Collections.Hashtable LoadStandardData(global::BriroDor.Application.MeasurementBase measurement) { return default; }
     }
 }

@@ -38,7 +38,7 @@ namespace BriroDor.Data
         public double NormFactor { get; set; }
         public float[] ErrVectV { get; set; }
         public void Dispose() { }
-        public void Initialize(global::BriroDor.MAC.IQAcqHandler p0) { }
+        public void Initialize(global::BriroDor.MAC.IQAcqHandler iqAcqHandler) { }
         // The centre the last acquisition was tuned to, which the analysis works on.
         static double s_tunedHz = 1e9;
         public double CenterFrequency { get => s_tunedHz; set => s_tunedHz = value; }
@@ -107,8 +107,8 @@ namespace BriroDor.Data
             Variables["WiMAX-OFDMA Averaged Spectrum Trace dB"].Value = global::BriroDor.MAC.IdealModulation.Filled(null, 1001, power - 10 * System.Math.Log10(1001));
             OnCompleted();
         }
-        public void StoreBebopParams(string p0) { }
-        public void StoreBebopOutputs(string p0) { }
-        public void StoreBebopInputsAscii(string p0) { }
+        public void StoreBebopParams(string filePath) { }
+        public void StoreBebopOutputs(string filePath) { }
+        public void StoreBebopInputsAscii(string filePath) { }
     }
 }

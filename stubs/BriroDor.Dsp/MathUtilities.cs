@@ -33,16 +33,16 @@ namespace BriroDor.Dsp
         // The running average of a trace into its average over the given points: the n-th trace (n the counter) moves
         // the mean by 1/n of its difference (scalar, complex and exponential), or holds the highest or lowest point; the
         // first trace is taken as it is.
-        public static void VectorAverage<T>(object p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4)
+        public static void VectorAverage<T>(object input, Agilent.Common.MemoryManager.ArraySegmentEx<float> average, object length, object count, object averageType)
         {
-            if (!(p0 is Agilent.Common.MemoryManager.IArraySegmentEx<float> trace) || p1 == null) return;
-            int points = System.Math.Min(System.Convert.ToInt32(p2), trace.Length), n = System.Convert.ToInt32(p3);
-            if (p1.Length < points) p1.Resize(points);
-            var type = p4 is VectorAverageType t ? t : VectorAverageType.Scalar;
+            if (!(input is Agilent.Common.MemoryManager.IArraySegmentEx<float> trace) || average == null) return;
+            int points = System.Math.Min(System.Convert.ToInt32(length), trace.Length), n = System.Convert.ToInt32(count);
+            if (average.Length < points) average.Resize(points);
+            var type = averageType is VectorAverageType t ? t : VectorAverageType.Scalar;
             for (int i = 0; i < points; i++)
             {
-                float x = trace[i], a = p1[i];
-                p1[i] = n <= 1 ? x : type == VectorAverageType.Max ? System.Math.Max(a, x) : type == VectorAverageType.Min ? System.Math.Min(a, x) : a + (x - a) / n;
+                float x = trace[i], a = average[i];
+                average[i] = n <= 1 ? x : type == VectorAverageType.Max ? System.Math.Max(a, x) : type == VectorAverageType.Min ? System.Math.Min(a, x) : a + (x - a) / n;
             }
         }
         public enum VectorAverageType

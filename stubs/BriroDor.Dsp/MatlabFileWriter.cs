@@ -3,14 +3,14 @@ namespace BriroDor.Dsp
 {
     public class MatlabFileWriter
     {
-        public void BeginComplexDoubleArray(string p0, double p1) { }
-        public void BeginMatlabCellArray(string p0, int p1) { }
+        public void BeginComplexDoubleArray(string name, double p1) { }
+        public void BeginMatlabCellArray(string name, int count) { }
         public void Close() { }
         public void EndMatlabCellArray() { }
-        public void Open(string p0) { }
-        public void WriteComplexDoubleArrayElement(float p0, float p1) { }
-        public void WriteDouble(string p0, double p1) { }
-        public void WriteStruct(string p0, Agilent.SAPhysics.IQPairs.SegmentedCaptureTagBuffer[] p1, bool p2, bool p3) { }
+        public void Open(string fileName) { }
+        public void WriteComplexDoubleArrayElement(float real, float imaginary) { }
+        public void WriteDouble(string name, double value) { }
+        public void WriteStruct(string name, Agilent.SAPhysics.IQPairs.SegmentedCaptureTagBuffer[] tags, bool p2, bool p3) { }
         public MatlabFileWriter() { }
     }
 }

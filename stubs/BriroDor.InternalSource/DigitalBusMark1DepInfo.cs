@@ -3,8 +3,8 @@ namespace BriroDor.InternalSource
 {
     public class DigitalBusMark1DepInfo : global::Common.DR.DependencyInfo
     {
-        public DigitalBusMark1DepInfo(object p0) { }
+        public DigitalBusMark1DepInfo(object dataDictionary) { }
         public DigitalBusMark1DepInfo() { }
-        public DigitalBusMark1DepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public DigitalBusMark1DepInfo(BriroDor.InstInterfaces.IDataDictionary dataDictionary) { }
     }
 }

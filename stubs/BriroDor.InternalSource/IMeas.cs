@@ -3,7 +3,7 @@ namespace BriroDor.InternalSource
 {
     public interface IMeas
     {
-        void AddMeasListFromFile(string p0);
+        void AddMeasListFromFile(string fileName);
         void ContinueMeas();
         void Initialize();
         void PauseMeas();

@@ -3,7 +3,7 @@ namespace BriroDor.InternalSource
 {
     public class IfVaildCenterFrequencyDepInfo : global::Common.DR.DependencyInfo
     {
-        public IfVaildCenterFrequencyDepInfo(BriroDor.InstInterfaces.IDataDictionary p0, System.Type[] p1) { }
+        public IfVaildCenterFrequencyDepInfo(BriroDor.InstInterfaces.IDataDictionary dataDictionary, System.Type[] p1) { }
         public IfVaildCenterFrequencyDepInfo() { }
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.InternalSource
 {
     public class ListSeqSettingScpiUpdatedDepInfo : global::Common.DR.DependencyInfo
     {
-        public ListSeqSettingScpiUpdatedDepInfo(object p0) { }
+        public ListSeqSettingScpiUpdatedDepInfo(object dataDictionary) { }
         public ListSeqSettingScpiUpdatedDepInfo() { }
-        public ListSeqSettingScpiUpdatedDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public ListSeqSettingScpiUpdatedDepInfo(BriroDor.InstInterfaces.IDataDictionary dataDictionary) { }
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.InternalSource
 {
     public class SourceListSeqStateDepInfo : global::Common.DR.DependencyInfo
     {
-        public SourceListSeqStateDepInfo(object p0) { }
+        public SourceListSeqStateDepInfo(object dataDictionary) { }
         public SourceListSeqStateDepInfo() { }
-        public SourceListSeqStateDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public SourceListSeqStateDepInfo(BriroDor.InstInterfaces.IDataDictionary dataDictionary) { }
     }
 }

@@ -3,8 +3,8 @@ namespace BriroDor.InternalSource
 {
     public class UIFrequencyDepInfo : global::Common.DR.DependencyInfo
     {
-        public UIFrequencyDepInfo(object p0, object p1) { }
+        public UIFrequencyDepInfo(object dataDictionary, object internalSourceCtrl) { }
         public UIFrequencyDepInfo() { }
-        public UIFrequencyDepInfo(BriroDor.InstInterfaces.IDataDictionary p0, Keysight.SA.Data.IInternalSourceCtrl p1) { }
+        public UIFrequencyDepInfo(BriroDor.InstInterfaces.IDataDictionary dataDictionary, Keysight.SA.Data.IInternalSourceCtrl internalSourceCtrl) { }
     }
 }

@@ -3,6 +3,6 @@ namespace BriroDor.Types
 {
     public class AmplitudeCorrections
     {
-        public double GetAmplitudeCorrection(double p0, global::BriroDor.Types.RfInputPort p1) { return default; }
+        public double GetAmplitudeCorrection(double frequency, global::BriroDor.Types.RfInputPort inputPort) { return default; }
     }
 }

@@ -3,7 +3,7 @@ namespace BriroDor.Types
 {
     public class HwDataProvider
     {
-        public HwDataProvider(global::Agilent.Physics.PhysicsRequestFactory p0) { }
+        public HwDataProvider(global::Agilent.Physics.PhysicsRequestFactory factory) { }
         public HwDataProvider() { }
 
         // Noise bandwidth over resolution bandwidth: a Gaussian filter's is sqrt(pi / (4 ln 2)); the

@@ -3,6 +3,6 @@ namespace BriroDor.Types
 {
     public class MPAdapterAmplitudeCorrections
     {
-        public double GetMPAdapterAmplitudeCorrection(double p0, global::BriroDor.Types.MultiportAdapterInputPort p1) { return default; }
+        public double GetMPAdapterAmplitudeCorrection(double frequency, global::BriroDor.Types.MultiportAdapterInputPort inputPort) { return default; }
     }
 }
