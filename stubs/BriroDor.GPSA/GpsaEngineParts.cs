@@ -82,8 +82,8 @@ namespace BriroDor.GPSA
         BriroDor.Types.MarkerMode BriroDor.Graph.DrawEngine.Marker.Mode { get { return Mode; } set { Mode = value; } }
         IXYData BriroDor.Graph.DrawEngine.Marker.Trace { get { return Trace; } set { } }
         double BriroDor.Graph.DrawEngine.Marker.XBucket { get { return XBucket; } set { XBucket = value; } }
-        void BriroDor.Graph.DrawEngine.Marker.MoveTo(TallalorTrace.TrcMkrMove p0) { }
-        void BriroDor.Graph.DrawEngine.Marker.MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType p0) { }
+        void BriroDor.Graph.DrawEngine.Marker.MoveTo(TallalorTrace.TrcMkrMove move) { }
+        void BriroDor.Graph.DrawEngine.Marker.MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType move) { }
 
         /// <summary>
         /// The marker reads its trace at its X: a delta marker its level less its reference's, a fixed one keeps its Y.

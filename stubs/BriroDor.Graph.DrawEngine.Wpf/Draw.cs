@@ -30,6 +30,6 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public BriroDor.Graph.DrawEngine.Wpf.TrcSymbolDrawType SymType { get; set; }
         public bool Visible { get; set; }
         public int LineWidthPix(int p0) { return default; }
-        public System.Windows.Media.Color SegColorAt(int p0) { return default; }
+        public System.Windows.Media.Color SegColorAt(int segment) { return default; }
     }
 }

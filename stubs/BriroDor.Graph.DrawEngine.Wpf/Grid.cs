@@ -16,6 +16,6 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public short XTicks { get; set; }
         public BriroDor.Graph.DrawEngine.Wpf.TrcGridType YLineType { get; set; }
         public short YTicks { get; set; }
-        public bool IsInGrid(System.Windows.Point p0) { return default; }
+        public bool IsInGrid(System.Windows.Point point) { return default; }
     }
 }

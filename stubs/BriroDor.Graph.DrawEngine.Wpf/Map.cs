@@ -26,7 +26,7 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public double Threshold { get; set; }
         public System.Windows.Media.Color[] UserColors { get; set; }
         public void Clear() { }
-        public System.Windows.Media.Color ColorAt(int p0) { return default; }
+        public System.Windows.Media.Color ColorAt(int index) { return default; }
         public void SumScaleMinMax(int p0, int p1) { }
     }
 }

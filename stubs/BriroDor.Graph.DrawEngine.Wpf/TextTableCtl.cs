@@ -43,10 +43,10 @@ namespace BriroDor.Graph.DrawEngine.Wpf
         public short Row { get; set; }
         public System.Windows.Media.Color TextColor { get; set; }
         public short TextRatio { get; set; }
-        public System.Windows.Point ColumnRowAtId(int p0) { return default; }
-        public System.Windows.Point ColumnRowAtPix(System.Windows.Point p0) { return default; }
-        public int IdAtPix(System.Windows.Point p0) { return default; }
-        public System.Windows.Point PixAtColumnRow(System.Drawing.Point p0) { return default; }
+        public System.Windows.Point ColumnRowAtId(int id) { return default; }
+        public System.Windows.Point ColumnRowAtPix(System.Windows.Point pixel) { return default; }
+        public int IdAtPix(System.Windows.Point pixel) { return default; }
+        public System.Windows.Point PixAtColumnRow(System.Drawing.Point columnRow) { return default; }
         public void Redraw() { }
     }
 }

@@ -32,6 +32,6 @@ namespace BriroDor.Graph.DrawEngine
         public TallalorTrace.TrcSymbolDrawType SymType { get; set; }
         public bool Visible { get; set; }
         public int LineWidthPix(int p0) { return default; }
-        public System.Drawing.Color SegColorAt(int p0) { return default; }
+        public System.Drawing.Color SegColorAt(int segment) { return default; }
     }
 }

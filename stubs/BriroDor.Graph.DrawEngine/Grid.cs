@@ -19,6 +19,6 @@ namespace BriroDor.Graph.DrawEngine
         public short XTicks { get; set; }
         public TallalorTrace.TrcGridType YLineType { get; set; }
         public short YTicks { get; set; }
-        public bool IsInGrid(System.Drawing.Point p0) { return default; }
+        public bool IsInGrid(System.Drawing.Point point) { return default; }
     }
 }

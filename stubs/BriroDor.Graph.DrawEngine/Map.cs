@@ -28,7 +28,7 @@ namespace BriroDor.Graph.DrawEngine
         public double Threshold { get; set; }
         public System.Drawing.Color[] UserColors { get; set; }
         public void Clear() { }
-        public System.Drawing.Color ColorAt(int p0) { return default; }
+        public System.Drawing.Color ColorAt(int index) { return default; }
         public void SumScaleMinMax(int p0, int p1) { }
     }
 }

@@ -30,7 +30,7 @@ namespace BriroDor.Graph.DrawEngine
         double YCustom { get; set; }
         double Z { get; set; }
         int ZIndex { get; set; }
-        void MoveTo(TallalorTrace.TrcMkrMove p0);
-        void MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType p0);
+        void MoveTo(TallalorTrace.TrcMkrMove move);
+        void MoveTo(BriroDor.Graph.DrawEngine.Wpf.MkrMoveType move);
     }
 }

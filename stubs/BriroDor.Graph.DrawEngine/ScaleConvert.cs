@@ -12,18 +12,18 @@ namespace BriroDor.Graph.DrawEngine
         private double PlotHeight { get { return Owner != null ? Owner.Height : 0; } }
         private Trace Tr(int trace) { return Owner != null && trace >= 0 && trace < Owner.CData.Count ? Owner.CData[trace] : null; }
         private static int Clamp(int v, int max) { return v < 0 ? 0 : v > max ? max : v; }
-        public double CoordAtX(double p0) { return default; }
-        public double CoordAtY(double p0) { return default; }
-        public double DensityAtXY(System.Drawing.Point p0) { return default; }
-        public double DensityAtXYPix(System.Drawing.Point p0) { return default; }
-        public int PixAtScan(int p0) { return default; }
+        public double CoordAtX(double x) { return default; }
+        public double CoordAtY(double y) { return default; }
+        public double DensityAtXY(System.Drawing.Point point) { return default; }
+        public double DensityAtXYPix(System.Drawing.Point pixel) { return default; }
+        public int PixAtScan(int scan) { return default; }
         public int PixAtX(double x, bool gridLimit) { var sc = Sc; double span = sc.XAxisMax - sc.XAxisMin; int pix = span != 0 ? (int)System.Math.Round((x - sc.XAxisMin) / span * PlotWidth) : 0; return gridLimit ? Clamp(pix, (int)PlotWidth) : pix; }
         public int PixAtY(double y, bool gridLimit) { var sc = Sc; double span = sc.YMax - sc.YMin; int pix = span != 0 ? (int)System.Math.Round((sc.YMax - y) / span * PlotHeight) : 0; return gridLimit ? Clamp(pix, (int)PlotHeight) : pix; }
         public int PntAtX(double x, int trace) { var t = Tr(trace); if (t == null || t.Count == 0) return 0; if (t.XValues != null) { int best = 0; for (int i = 1; i < t.XValues.Length; i++) if (System.Math.Abs(t.XValues[i] - x) < System.Math.Abs(t.XValues[best] - x)) best = i; return best; } return t.XDelta != 0 ? Clamp((int)System.Math.Round((x - t.XFirst) / t.XDelta), t.Count - 1) : 0; }
         public int PntAtXYPix(System.Drawing.Point pix, int trace) { return PntAtX(XAtPix((int)pix.X), trace); }
-        public int ScanAtPix(int p0) { return default; }
-        public double SegAtPnt(int p0) { return default; }
-        public double TimeAtScan(int p0) { return default; }
+        public int ScanAtPix(int pixel) { return default; }
+        public double SegAtPnt(int point) { return default; }
+        public double TimeAtScan(int scan) { return default; }
         public double XAtPix(int pix) { var sc = Sc; double w = PlotWidth; return w > 0 ? sc.XAxisMin + pix * (sc.XAxisMax - sc.XAxisMin) / w : sc.XAxisMin; }
         public double XAtPnt(int pnt, int trace) { var t = Tr(trace); if (t == null) return 0; if (t.XValues != null && pnt >= 0 && pnt < t.XValues.Length) return t.XValues[pnt]; return t.XFirst + pnt * t.XDelta; }
         public double XAtXYPix(System.Drawing.Point pix) { return XAtPix((int)pix.X); }

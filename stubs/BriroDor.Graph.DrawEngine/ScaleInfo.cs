@@ -26,7 +26,7 @@ namespace BriroDor.Graph.DrawEngine
         public string XAxisScalarUnit { get; set; }
         public string YPeakUnit { get; set; }
         public string YScalarUnit { get; set; }
-        public double AvgAt(int p0) { return default; }
+        public double AvgAt(int index) { return default; }
         // X and/or Y values of the trace, X first when both are asked for.
         // The parts may also come as an enum of the caller's that numbers X and Y the same way.
         public double[] Data(bool scaled, System.Enum part, int trace) { return Data(scaled, (DataPartType)System.Convert.ToInt32(part), trace); }

@@ -36,10 +36,10 @@ namespace BriroDor.Graph.DrawEngine
         public int Page { get; set; }
         public short Row { get; set; }
         public short TextRatio { get; set; }
-        public System.Drawing.Point ColumnRowAtId(int p0) { return default; }
-        public System.Drawing.Point ColumnRowAtPix(System.Drawing.Point p0) { return default; }
-        public int IdAtPix(System.Drawing.Point p0) { return default; }
-        public System.Drawing.Point PixAtColumnRow(System.Drawing.Point p0) { return default; }
+        public System.Drawing.Point ColumnRowAtId(int id) { return default; }
+        public System.Drawing.Point ColumnRowAtPix(System.Drawing.Point pixel) { return default; }
+        public int IdAtPix(System.Drawing.Point pixel) { return default; }
+        public System.Drawing.Point PixAtColumnRow(System.Drawing.Point columnRow) { return default; }
         public void Redraw() { }
     }
 }
