@@ -6,8 +6,8 @@ namespace AgtVsaAssetsLib
         string AppVersion { get; set; }
         Keysight.SA.Data.VsaFileCanDo CanDo { get; set; }
         bool Header { get; set; }
-        bool IsMyFile(string p0);
-        object Read(string p0);
-        void Write(string p0, TallalorVsaDataLib.IDataVector p1, TallalorVsaDataLib.VsaState p2);
+        bool IsMyFile(string fileName);
+        object Read(string fileName);
+        void Write(string fileName, TallalorVsaDataLib.IDataVector data, TallalorVsaDataLib.VsaState state);
     }
 }

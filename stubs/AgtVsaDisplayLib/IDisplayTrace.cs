@@ -6,6 +6,6 @@ namespace AgtVsaDisplayLib
         bool AcpVisible { get; set; }
         object DataState { get; set; }
         bool ObwVisible { get; set; }
-        int get_XYPixToPnt(int p0, int p1);
+        int get_XYPixToPnt(int xPix, int yPix);
     }
 }

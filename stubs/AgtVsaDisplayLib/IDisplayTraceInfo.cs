@@ -10,12 +10,12 @@ namespace AgtVsaDisplayLib
         void BndPwrResultAt(short p0, out double p1, out string p2);
         void TableSize(out int p0, out int p1);
         void ZStartStop(ref double p0, ref double p1);
-        double get_BndPwrSpanAt(short p0);
-        bool get_BndPwrVisibleAt(short p0);
-        bool get_MkrMagPhsAt(short p0);
-        void set_BndPwrSpanAt(short p0, double p1);
-        void set_BndPwrTypeAt(short p0, object p1);
-        void set_BndPwrVisibleAt(short p0, bool p1);
-        void set_MkrMagPhsAt(short p0, bool p1);
+        double get_BndPwrSpanAt(short index);
+        bool get_BndPwrVisibleAt(short index);
+        bool get_MkrMagPhsAt(short index);
+        void set_BndPwrSpanAt(short index, double span);
+        void set_BndPwrTypeAt(short index, object type);
+        void set_BndPwrVisibleAt(short index, bool visible);
+        void set_MkrMagPhsAt(short index, bool p1);
     }
 }

@@ -28,11 +28,11 @@ namespace AgtVsaDisplayLib
         string ZUnit { get; set; }
         void DispTrackClear();
         bool DispTrackCord(short p0);
-        TallalorVsaDisplayLib.DsTxt_Type HitTest(int p0, int p1);
+        TallalorVsaDisplayLib.DsTxt_Type HitTest(int xPix, int yPix);
         void YChanged(object p0);
-        bool get_InGrid(int p0, int p1);
+        bool get_InGrid(int xPix, int yPix);
         double get_SegExtValue(double p0);
         double get_SegIntValue(double p0);
-        int get_XYPixToPnt(int p0, int p1);
+        int get_XYPixToPnt(int xPix, int yPix);
     }
 }

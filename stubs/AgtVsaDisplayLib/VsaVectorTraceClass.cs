@@ -28,11 +28,11 @@ namespace AgtVsaDisplayLib
         public string ZUnit { get; set; }
         public void DispTrackClear() { }
         public bool DispTrackCord(short p0) { return default; }
-        public TallalorVsaDisplayLib.DsTxt_Type HitTest(int p0, int p1) { return default; }
+        public TallalorVsaDisplayLib.DsTxt_Type HitTest(int xPix, int yPix) { return default; }
         public void YChanged(object p0) { }
-        public bool get_InGrid(int p0, int p1) { return default; }
+        public bool get_InGrid(int xPix, int yPix) { return default; }
         public double get_SegExtValue(double p0) { return default; }
         public double get_SegIntValue(double p0) { return default; }
-        public int get_XYPixToPnt(int p0, int p1) { return default; }
+        public int get_XYPixToPnt(int xPix, int yPix) { return default; }
     }
 }

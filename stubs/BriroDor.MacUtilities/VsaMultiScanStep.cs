@@ -11,18 +11,18 @@ namespace BriroDor.MacUtilities
         private readonly Dictionary<double, object> _outputs = new Dictionary<double, object>();
         private readonly Dictionary<string, int> _parameters = new Dictionary<string, int>();
 
-        public TallalorVsaDataLib.VsaDataVector this[short p0]
+        public TallalorVsaDataLib.VsaDataVector this[short index]
         {
-            get { TallalorVsaDataLib.VsaDataVector v; return _vectors.TryGetValue(p0, out v) ? v : null; }
-            set { _vectors[p0] = value; }
+            get { TallalorVsaDataLib.VsaDataVector v; return _vectors.TryGetValue(index, out v) ? v : null; }
+            set { _vectors[index] = value; }
         }
-        public void LimitState(AgtVsaDataLib.IState p0) { }
-        public void UpdateFromState(AgtVsaDataLib.IState p0) { }
-        public void UpdatePass1(AgtVsaDataLib.IState p0) { }
-        public AgtVsaDataLib.IState get_InputItem(int p0) { object v; return _inputs.TryGetValue(p0, out v) ? v as AgtVsaDataLib.IState : null; }
-        public object get_OutputItem(double p0) { object v; return _outputs.TryGetValue(p0, out v) ? v : null; }
-        public void set_InputItem(double p0, object p1) { _inputs[p0] = p1; }
-        public void set_Parameter(string p0, int p1) { _parameters[p0] = p1; }
+        public void LimitState(AgtVsaDataLib.IState state) { }
+        public void UpdateFromState(AgtVsaDataLib.IState state) { }
+        public void UpdatePass1(AgtVsaDataLib.IState state) { }
+        public AgtVsaDataLib.IState get_InputItem(int index) { object v; return _inputs.TryGetValue(index, out v) ? v as AgtVsaDataLib.IState : null; }
+        public object get_OutputItem(double index) { object v; return _outputs.TryGetValue(index, out v) ? v : null; }
+        public void set_InputItem(double index, object item) { _inputs[index] = item; }
+        public void set_Parameter(string name, int value) { _parameters[name] = value; }
         public string DisplayName { get; set; }
         public TallalorTrace.ITraceThread IfcTraceThread { get; set; }
         public int InputCount { get; set; }

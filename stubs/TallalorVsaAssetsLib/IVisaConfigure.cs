@@ -7,7 +7,7 @@ namespace TallalorVsaAssetsLib
         TallalorVsaAssetsLib.IVisaConfigure[] MeasHardware { get; set; }
         void ConfigHw();
         void ReleaseHw();
-        object get_Parameter(string p0);
-        void set_Parameter(string p0, object p1);
+        object get_Parameter(string name);
+        void set_Parameter(string name, object value);
     }
 }

@@ -8,6 +8,6 @@ namespace TallalorVsaDataLib
         int Scan { get; set; }
         int Scans { get; set; }
         void PushScan();
-        float[] get_DataAtScan(int p0);
+        float[] get_DataAtScan(int scan);
     }
 }
