@@ -3,6 +3,6 @@ namespace Agilent.SAPhysics.CompatibleSources
 {
     public class EventShim
     {
-        public static Agilent.SAPhysics.CompatibleSources.CompleteEventHandler Create(object p0) { return default; }
+        public static Agilent.SAPhysics.CompatibleSources.CompleteEventHandler Create(object handler) { return default; }
     }
 }

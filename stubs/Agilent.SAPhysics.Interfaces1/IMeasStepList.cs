@@ -3,7 +3,7 @@ namespace Agilent.SAPhysics.Interfaces1
 {
     public interface IMeasStepList
     {
-        void AddStep(Keysight.SA.Data.IMeasStep p0);
+        void AddStep(Keysight.SA.Data.IMeasStep step);
         void ClearList();
         int Count { get; set; }
         object this[object key] { get; set; }

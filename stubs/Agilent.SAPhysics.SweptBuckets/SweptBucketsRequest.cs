@@ -10,13 +10,13 @@ namespace Agilent.SAPhysics.SweptBuckets
         public event BriroDor.InstInterfaces.WaitForTriggerEventHandler WaitForTrigger;
         public void ChangeParameters() { }
         public void Dispose() { }
-        public object GetRequestInterface(System.Type p0) { return default; }
+        public object GetRequestInterface(System.Type interfaceType) { return default; }
         public void ParsePropertyFromString(string p0, string p1) { }
         // The simulated hardware sweeps the request's settings as they are: its preview adds no gate delay reference,
         // minimum gate time or other constraint.
         public Agilent.SAPhysics.SweptBuckets.CompleteEventArgs PreviewSettings() { return new Agilent.SAPhysics.SweptBuckets.CompleteEventArgs(); }
-        public void Recall(string p0) { }
-        public void Save(string p0) { }
+        public void Recall(string fileName) { }
+        public void Save(string fileName) { }
         public Agilent.Physics.ADCAutoRangeMode ADCAutoRangeMode { get; set; }
         public Agilent.Physics.ADCDitherMode ADCDither { get; set; }
         public Agilent.Physics.IPhysicsAlgorithm Algorithm { get; set; }

@@ -3,6 +3,6 @@ namespace Agilent.SAPhysics
 {
     public class BBIQGainRangeVoltParameter
     {
-        public static BriroDor.Types.BbiqGainRange ToIQGainRange(double p0) { return default; }
+        public static BriroDor.Types.BbiqGainRange ToIQGainRange(double amplitude) { return default; }
     }
 }

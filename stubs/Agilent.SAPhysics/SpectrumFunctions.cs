@@ -3,6 +3,6 @@ namespace Agilent.SAPhysics
 {
     public class SpectrumFunctions
     {
-        public static void Smooth(BriroDor.GPSA.ISpectrum p0, object p1) { }
+        public static void Smooth(BriroDor.GPSA.ISpectrum spectrum, object p1) { }
     }
 }

@@ -4,8 +4,8 @@ namespace BriroDor.GpsaTypes
     public class LteCevmBebopSetupHelper
     {
         public void SetupBebopParams() { }
-        public LteCevmBebopSetupHelper(object p0, BriroDor.MAC.LteCevmMac p1) { }
+        public LteCevmBebopSetupHelper(object paramSet, BriroDor.MAC.LteCevmMac mac) { }
         public LteCevmBebopSetupHelper() { }
-        public LteCevmBebopSetupHelper(Keysight.SA.Data.DataDictionary p0, BriroDor.MAC.LteCevmMac p1) { }
+        public LteCevmBebopSetupHelper(Keysight.SA.Data.DataDictionary paramSet, BriroDor.MAC.LteCevmMac mac) { }
     }
 }

@@ -50,7 +50,7 @@ namespace BriroDor.MAC.Cdma2kDemodCommon
         }
         public void Dispose() { }
         public void Initialize() { }
-        public void SaveCaptureResults(object p0) { }
+        public void SaveCaptureResults(object iqDataTable) { }
         public BriroDor.MAC.PhysicsEnums.AdcDither ADCDither { get; set; }
         public int AcquisitionPoints { get; set; }
         public float[] ActiveChannelListV { get; set; }
