@@ -6,7 +6,7 @@ namespace BriroDor.InstInterfaces
     {
         public event global::System.EventHandler AlignmentRequestEnqueued { add { } remove { } }
         public bool CheckNoiseFloorAlignExpired() => false;
-        public void SetAlignNoiseFloorNeededStatusBit(bool p0) { }
+        public void SetAlignNoiseFloorNeededStatusBit(bool needed) { }
         public void WaitForAutoAlignments() { }
         public void WaitForAutoAlignments(bool p0) { }
     }

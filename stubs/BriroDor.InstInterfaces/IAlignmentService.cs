@@ -5,7 +5,7 @@ namespace BriroDor.InstInterfaces
     {
         event global::System.EventHandler AlignmentRequestEnqueued;
         bool CheckNoiseFloorAlignExpired();
-        void SetAlignNoiseFloorNeededStatusBit(bool p0);
+        void SetAlignNoiseFloorNeededStatusBit(bool needed);
         void WaitForAutoAlignments();
         void WaitForAutoAlignments(bool p0);
     }

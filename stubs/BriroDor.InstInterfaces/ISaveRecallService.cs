@@ -3,11 +3,11 @@ namespace BriroDor.InstInterfaces
 {
     public interface ISaveRecallService
     {
-        void DoExportDataToFile(ref string fileName, global::BriroDor.Serialize.DataContainerType containerType, int p2);
-        bool DoImportDataFromFile(string fileName, global::BriroDor.Serialize.DataContainerType containerType, int p2);
+        void DoExportDataToFile(ref string fileName, global::BriroDor.Serialize.DataContainerType containerType, int index);
+        bool DoImportDataFromFile(string fileName, global::BriroDor.Serialize.DataContainerType containerType, int index);
         string GetDataDefaultDirectory(object containerType);
         string GetDataDefaultDirectory(global::BriroDor.Serialize.DataContainerType containerType, global::Keysight.SA.Data.IApplicationInfo applicationInfo);
-        bool ImportDataFromFile(global::BriroDor.Serialize.DataContainerType containerType, int p1);
+        bool ImportDataFromFile(global::BriroDor.Serialize.DataContainerType containerType, int index);
         string StateDefaultDirectory { get; set; }
     }
 }
