@@ -11,22 +11,22 @@ namespace BriroDor.Dsp
             return max;
         }
         public static void CopyArrayToArray(object p0, object p1, System.Type p2) { }
-        public static double[] CopyArrayToDoubleArray(int[] p0) { return default; }
+        public static double[] CopyArrayToDoubleArray(int[] source) { return default; }
         public static bool Equals(double p0, double p1, double p2) { return default; }
-        public static double MagSqrMax(object p0, int p1) { return default; }
-        public static int MaxIndexAbs(double[] p0) { return default; }
+        public static double MagSqrMax(object trace, int traceLength) { return default; }
+        public static int MaxIndexAbs(double[] input) { return default; }
         public static void Memset(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, float p1) { }
-        public static void Memset(object p0, double p1, int p2, int p3) { }
-        public static int MinIndexAbs(double[] p0) { return default; }
+        public static void Memset(object array, double value, int length, int p3) { }
+        public static int MinIndexAbs(double[] input) { return default; }
         public static double MinOrMax(double[] p0) { return default; }
-        public static int NextHigherIndex(double[] p0, double p1) { return default; }
-        public static int NextHigherIndexAbs(double[] p0, double p1) { return default; }
-        public static int NextLeftIndex(double[] p0, int p1) { return default; }
-        public static int NextLeftIndexAbs(double[] p0, int p1) { return default; }
-        public static int NextLowerIndex(double[] p0, double p1) { return default; }
-        public static int NextLowerIndexAbs(double[] p0, double p1) { return default; }
-        public static int NextRightIndex(double[] p0, int p1) { return default; }
-        public static int NextRightIndexAbs(double[] p0, int p1) { return default; }
+        public static int NextHigherIndex(double[] input, double value) { return default; }
+        public static int NextHigherIndexAbs(double[] input, double value) { return default; }
+        public static int NextLeftIndex(double[] input, int currentIndex) { return default; }
+        public static int NextLeftIndexAbs(double[] input, int currentIndex) { return default; }
+        public static int NextLowerIndex(double[] input, double value) { return default; }
+        public static int NextLowerIndexAbs(double[] input, double value) { return default; }
+        public static int NextRightIndex(double[] input, int currentIndex) { return default; }
+        public static int NextRightIndexAbs(double[] input, int currentIndex) { return default; }
         public static void VectorAverage(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, int p2, object p3) { }
         public static void VectorAverage(Agilent.Common.MemoryManager.ArraySegmentEx<float> p0, Agilent.Common.MemoryManager.ArraySegmentEx<float> p1, object p2, object p3, object p4) { }
         public static void VectorAverage(object p0, object p1, int p2, int p3, int p4, object p5, object p6) { }

@@ -3,7 +3,7 @@ namespace BriroDor.Serialize
 {
     public class TdEvmMeasResultSerializer : DataSerializerBase
     {
-        public TdEvmMeasResultSerializer(object p0, object p1, global::Keysight.SA.Data.DataDictionary p2, object p3, string p4) { }
+        public TdEvmMeasResultSerializer(object syncRoot, object exclude, global::Keysight.SA.Data.DataDictionary dataDictionary, object scpiName, string p4) { }
         public TdEvmMeasResultSerializer() { }
     }
 }

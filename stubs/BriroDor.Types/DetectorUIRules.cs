@@ -3,7 +3,7 @@ namespace BriroDor.Types
 {
     public class DetectorUIRules
     {
-        public static bool IsDetectorCispr(object p0, global::BriroDor.Types.Detector[] p1) { return default; }
-        public static bool IsDetectorMil(object p0, global::BriroDor.Types.Detector[] p1) { return default; }
+        public static bool IsDetectorCispr(object trace, global::BriroDor.Types.Detector[] detectors) { return default; }
+        public static bool IsDetectorMil(object trace, global::BriroDor.Types.Detector[] detectors) { return default; }
     }
 }
