@@ -3,8 +3,8 @@ namespace Agilent.SAPhysics
 {
     public class DigitalBusMark1StateDepInfo : global::Common.DR.DependencyInfo
     {
-        public DigitalBusMark1StateDepInfo(object p0) { }
+        public DigitalBusMark1StateDepInfo(object dataDictionary) { }
         public DigitalBusMark1StateDepInfo() { }
-        public DigitalBusMark1StateDepInfo(BriroDor.InstInterfaces.IDataDictionary p0) { }
+        public DigitalBusMark1StateDepInfo(BriroDor.InstInterfaces.IDataDictionary dataDictionary) { }
     }
 }

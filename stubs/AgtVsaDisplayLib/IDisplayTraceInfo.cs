@@ -7,9 +7,9 @@ namespace AgtVsaDisplayLib
         short MkrCount { get; set; }
         int MkrTextColor { get; set; }
         AgtVsaDisplayLib.DsFixPos_Type XFixPosition { get; set; }
-        void BndPwrResultAt(short p0, out double p1, out string p2);
-        void TableSize(out int p0, out int p1);
-        void ZStartStop(ref double p0, ref double p1);
+        void BndPwrResultAt(short index, out double power, out string unit);
+        void TableSize(out int width, out int height);
+        void ZStartStop(ref double zStart, ref double zStop);
         double get_BndPwrSpanAt(short index);
         bool get_BndPwrVisibleAt(short index);
         bool get_MkrMagPhsAt(short index);

@@ -6,7 +6,7 @@ namespace BriroDor.VsaAssets
         public System.Collections.Generic.List<BriroDor.Vsa.ChannelId> ChannelIds { get; set; } = new System.Collections.Generic.List<BriroDor.Vsa.ChannelId>();
         public object Operation { get; set; }
         public LogicalChannelId() { }
-        public LogicalChannelId(object p0, BriroDor.Vsa.ChannelId p1) { }
-        public LogicalChannelId(object p0, BriroDor.Vsa.ChannelId p1, BriroDor.Vsa.ChannelId p2) { }
+        public LogicalChannelId(object operation, BriroDor.Vsa.ChannelId channelId) { }
+        public LogicalChannelId(object operation, BriroDor.Vsa.ChannelId channelId1, BriroDor.Vsa.ChannelId channelId2) { }
     }
 }

@@ -11,6 +11,6 @@ namespace TallalorVsaAssetsLib
         void GetNextBlockRandom(int p0, int p1, ref object p2, out bool p3);
         void StartPlayback();
         void StartTCap();
-        void TCapSize(out int p0, out int p1);
+        void TCapSize(out int minLength, out int maxLength);
     }
 }
