@@ -9,9 +9,9 @@ namespace BriroDor.Measurements.ADemod
     {
         public static int Window(MarkerTrace trace)
         {
-            // Stereo demodulation adds RF envelope and raw demod windows; all other traces fall
+            // FM demodulation adds RF envelope and raw demod windows; all other traces fall
             // back to window 2.
-            if (ADemodUtils.CurrentDemodType == DemodType.Stereo)
+            if (ADemodUtils.CurrentDemodType == DemodType.FM)
                 switch (trace)
                 {
                     case MarkerTrace.RfSpectrum:

@@ -27,4 +27,15 @@ public class ADemodRuleTests
         stop.Value = 1e3;
         Assert.Equal(990, start.Value);
     }
+
+    // FM demodulation's RF envelope and raw demod traces have windows of their own, 4 and 5, where its markers go.
+    [Fact]
+    public void FmEnvelopeAndRawDemodMarkersGoToTheirOwnWindows()
+    {
+        ADemodUtils.SetDemodType(BriroDor.Types.DemodType.FM);
+        var window = typeof(ADemodUtils).Assembly.GetType("BriroDor.Measurements.ADemod.MarkerUtil").GetMethod("Window", new[] { typeof(MarkerTrace) });
+        Assert.Equal(4, window.Invoke(null, new object[] { MarkerTrace.RfEnvelope }));
+        Assert.Equal(5, window.Invoke(null, new object[] { MarkerTrace.DemodRaw }));
+        Assert.Equal(2, window.Invoke(null, new object[] { MarkerTrace.Demod }));
+    }
 }
