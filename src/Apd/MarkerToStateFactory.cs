@@ -38,9 +38,10 @@ namespace BriroDor.Measurements.Apd
 
             m_markerToList = new ImmediateAction();
             m_data.Add(NameStrings.MarkerToList, m_markerToList);
+            m_markerToList.CallbackDelegate = new ImmediateActionDelegate(() => MarkerToList(m_apdMeas.MarkerDataHandler.GetSelectedMarker()));
             // The action registered in the data dictionary is a separate object from the array
             // action that gets the SCPI command; only the array action receives the marker number
-            // from the suffix.
+            // from the suffix, and the registered one acts on the selected marker.
             m_markerToList = HppCclUtil.ImmediateActionArray(new HppCclUtil.Delegate_int(MarkerToList));
             SetScpiCommand(
                 m_markerToList,

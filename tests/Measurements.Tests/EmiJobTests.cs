@@ -187,6 +187,20 @@ public class EmiJobTests
         Assert.StartsWith("-200,", session.Execute(":SYST:ERR?"));
     }
 
+    // The APD's marker to list as the front panel finds it, under its key in the data dictionary, acts on the
+    // selected marker: it turns the marker on (the list itself needs the signal list licence, which is refused).
+    [Fact]
+    public void AmplitudeProbabilityMarkerToListActsOnTheSelectedMarker()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:APD"));
+        Assert.Equal("0", session.Execute(":CALC:APD:MARK1:STAT?"));
+        var data = (Keysight.SA.Data.DataDictionary)session.Measurement.DataDictionary;
+        Record.Exception(() => ((Keysight.SA.Data.ImmediateAction)data["MarkerToList"]).Execute());
+        Assert.Equal("1", session.Execute(":CALC:APD:MARK1:STAT?"));
+    }
+
     // The first level of the (level, probability) pairs that half the samples or fewer exceed.
     static double MedianLevel(string answer)
     {
