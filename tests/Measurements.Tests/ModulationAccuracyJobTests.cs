@@ -237,4 +237,31 @@ public class ModulationAccuracyJobTests
         Assert.Equal("1000", session.Execute(":DISP:CWCD:VIEW1:WIND2:TRAC:IQCH?"));
         Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
     }
+
+    // Capture buffer (the I/Q capture that the code domain and modulation measurements share): recalling a file that
+    // is not a capture fails and keeps the capture the application holds.
+    [Fact]
+    public void CaptureBufferRecallOfABadFileKeepsTheCapture()
+    {
+        var app = new BriroDor.Application.IQCaptureApplication();
+        var capture = new Keysight.NativeMemory.Arrays.SingleArray(4);
+        app.IQDataTable["DataFloat"] = capture;
+        var path = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(path, "not a capture");
+        try
+        {
+            Assert.False(new CaptureRecall(app).Recall(path));
+        }
+        finally
+        {
+            System.IO.File.Delete(path);
+        }
+        Assert.Same(capture, app.IQDataTable["DataFloat"]);
+    }
+
+    class CaptureRecall : BriroDor.Application.CaptureBufferSerializerBase
+    {
+        public CaptureRecall(BriroDor.Application.IIQCaptureApplication application) : base("CDMA1XEV", application, "DataFloat") { }
+        public bool Recall(string path) => DoImport(path, 0);
+    }
 }

@@ -121,10 +121,6 @@ namespace BriroDor.Application
 		{
 			try
 			{
-                // The application's table is replaced before the file is read, so any failure
-                // below leaves an empty table in place of the earlier capture.
-                m_application.IQDataTable = new Hashtable();
-
 				Hashtable itemsToSave = SerializeService.Recall(path);
 
 				if (itemsToSave == null)
@@ -140,6 +136,9 @@ namespace BriroDor.Application
                 // If the key is missing or is not a float[][], IQData is null here; any exception
                 // is caught below and the import returns false.
                 NativeArray.CopyFrom(dataArray, IQData);
+                // The application's table is replaced only once the file is read, so a failure
+                // above leaves the earlier capture in place.
+                m_application.IQDataTable = new Hashtable();
                 m_application.IQDataTable["DataFloat"]   = dataArray;
                 m_application.IQDataTable["ActualAcquisitionPoints"]    = itemsToSave["ActualAcquisitionPoints"];
                 m_application.IQDataTable["ActualIFBW"] = itemsToSave["ActualIFBW"];
