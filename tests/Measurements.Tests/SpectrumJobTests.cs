@@ -273,4 +273,31 @@ public class SpectrumJobTests
         Assert.Equal(-149, values[5]);
         Assert.Equal(-149, values[6]);
     }
+
+    // Swept spectrum: Couple All sets every listed auto on, though a parameter's rule refuses its new value.
+    [Fact]
+    public void CoupleAllSkipsARefusedAuto()
+    {
+        var dd = new Keysight.SA.Data.DataDictionary();
+        var sweepTimeAuto = new RefusedBoolean();
+        var vbwAuto = new Keysight.SA.Data.BooleanParameter();
+        var detectorAuto = new Keysight.SA.Data.BooleanParameterArray { Size = 2 };
+        dd.Add("Sweep Time Auto", sweepTimeAuto);
+        dd.Add("VbwMode", vbwAuto);
+        dd.Add("Detector Auto", detectorAuto);
+        var action = (BriroDor.GPSA.IAutoCoupleAction)System.Activator.CreateInstance(
+            typeof(GPSAMeasurement).Assembly.GetType("BriroDor.GPSA.AutoCoupleAction"), dd);
+        dd["SuppressAllAutoMessage"] = true;
+
+        action.DoAutoCouple(BriroDor.Types.CoupleType.CoupleTypeAll);
+
+        Assert.True(vbwAuto.Value);
+        Assert.True(detectorAuto[1].Value);
+    }
+
+    class RefusedBoolean : Keysight.SA.Data.BooleanParameter
+    {
+        protected override bool Coerce(bool value) => throw new Keysight.Ccl.Api.UI.ConstraintException();
+    }
+
 }

@@ -58,15 +58,15 @@ namespace BriroDor.GPSA
                 {
                     try
                     {
-                        // This first write absorbs constraint rejections, but the plain write
-                        // below is not wrapped, so a constraint error there still escapes.
+                        // A constraint rejection of either write is absorbed, so a rejected
+                        // parameter does not stop the rest.
                         m_data.SafeGet<IBooleanParameter>(parameterName).Value = value;
+                        param.Value = value;
                     }
                     catch (Keysight.Ccl.Api.UI.ConstraintException)
                     {
                         //no biggie
                     }
-                    param.Value = value;
                 }
             }
 
