@@ -300,4 +300,28 @@ public class SpectrumJobTests
         protected override bool Coerce(bool value) => throw new Keysight.Ccl.Api.UI.ConstraintException();
     }
 
+    // Swept spectrum: with the ADC dither set by hand, FFT sweeps wider than 900 MHz take away its High choice.
+    [Fact]
+    public void ManualDitherLosesHighInAWideFftSweep()
+    {
+        var dd = new Keysight.SA.Data.DataDictionary();
+        var dither = new BriroDor.GPSA.AdcDitherEnumParam { Value = BriroDor.Types.OnOffHighAuto.High };
+        var sweepType = new Keysight.SA.Data.EnumParameter<BriroDor.Types.AcquisitionTech> { Value = BriroDor.Types.AcquisitionTech.swept };
+        var fftWidth = new Keysight.SA.Data.FrequencyParameter { Value = 1e6 };
+        dd.Add("Adc Dither", dither);
+        dd.Add("Adc Dither Auto", new Keysight.SA.Data.BooleanParameter());
+        dd.Add("Sweep Type", sweepType);
+        dd.Add("FftWidth", fftWidth);
+        dd.Add("PlatformDatabase", new System.Collections.Hashtable { ["ADCDitherHighAvail"] = true });
+        var rule = new BriroDor.GPSA.Deps.AdcDitherOnDepInfo(dd);
+        rule.FirstChange();
+        Assert.True(dither.HighEnabled);
+
+        sweepType.Value = BriroDor.Types.AcquisitionTech.fft;
+        fftWidth.Value = 1e9;
+        rule.Adjust();
+
+        Assert.False(dither.HighEnabled);
+    }
+
 }

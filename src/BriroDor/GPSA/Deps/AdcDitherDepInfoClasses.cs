@@ -113,10 +113,10 @@ namespace BriroDor.GPSA.Deps
                         AdcParamSetter.SetIfDifferent(_dither, OnOffHighAuto.Off);
                     }
                 }
-                
-                // Runs only in auto mode; in manual mode FirstChange makes this check.
-                CheckAdcDitherIsAvailable();
             }
+
+            // Runs in auto and manual mode, so High's availability follows the sweep type and FFT width.
+            CheckAdcDitherIsAvailable();
         }
 
         private void CheckAdcDitherIsAvailable() {
