@@ -324,4 +324,30 @@ public class SpectrumJobTests
         Assert.False(dither.HighEnabled);
     }
 
+    // Swept spectrum: where the platform has stepped buckets, the start and stop defaults of the RF input follow its
+    // 1 GHz centre and 160 MHz span defaults.
+    [Fact]
+    public void SteppedBucketsStartAndStopDefaultsFollowTheirCentreAndSpan()
+    {
+        var dd = new Keysight.SA.Data.DataDictionary();
+        var platform = BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create();
+        platform["CFDefault"] = 1.8e9;
+        platform["SteppedBucketsAvailable"] = true;
+        dd.Add("PlatformDatabase", platform);
+        var active = new Keysight.SA.Data.ActiveDatabase();
+        active["CurrentCfUiClipMin"] = 0;
+        active["CurrentCfUiClipMax"] = 3.6e9;
+        dd.Add("ActiveDB", active);
+        dd.Add("Input Port", new Keysight.SA.Data.EnumParameter<BriroDor.Types.SignalInput> { Value = BriroDor.Types.SignalInput.RF });
+        dd.Add("RF Input Port", new Keysight.SA.Data.EnumParameter<BriroDor.Types.RfInputPort> { Value = BriroDor.Types.RfInputPort.Input1 });
+        dd.Add("Center Frequency UI", new Keysight.SA.Data.InputFreqSetParameter { Value = 1e9 });
+        dd.Add("ZeroSpanBoolean", new Keysight.SA.Data.BooleanParameter());
+        foreach (var name in new[] { "Center Frequency", "Frequency Offset", "Frequency Offset RF", "Span", "Start Frequency", "Stop Frequency",
+            "Start Frequency UI", "Stop Frequency UI", "Center Frequency Step", "ZoneCenter", "LastSpan" })
+            dd.Add(name, new Keysight.SA.Data.FrequencyParameter());
+        new BriroDor.GPSA.Deps.CurrentCFMinMaxDepInfo(dd).LoadSpanStuff("SpanDefault", "SpanMax");
+
+        Assert.Equal(920e6, dd.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Start Frequency").DefaultValue);
+        Assert.Equal(1080e6, dd.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Stop Frequency").DefaultValue);
+    }
 }

@@ -93,7 +93,8 @@ namespace BriroDor.GPSA.Deps
 			double spanMax = (double)platformDB[_spanMaxName];
 			double halfNonZeroMin = _nonZeroSpanMin / 2.0;
 			// Start and stop defaults use the platform defaults read before the stepped-bucket
-			// override, so that override changes only the CF and span defaults.
+			// override; the port branches below keep them, and the other inputs take them from
+			// the overridden CF and span defaults.
 			double startDefault = cfHwDefault - spanDefault / 2;
 			double stopDefault = cfHwDefault + spanDefault / 2;
 
@@ -172,6 +173,11 @@ namespace BriroDor.GPSA.Deps
 				}
 				centerFrequency.DefaultValue = cfHwDefault;
 				centerFrequencyUI.DefaultValue = centerFrequency.DefaultValue + freqOffset.Value;
+			}
+			else
+			{
+				startDefault = cfHwDefault - spanDefault / 2;
+				stopDefault = cfHwDefault + spanDefault / 2;
 			}
 			// Port 1 configure for EXM
 			if (inputPortParam.Value.Equals(SignalInput.ExWaveguide))
