@@ -273,4 +273,81 @@ public class SpectrumJobTests
         Assert.Equal(-149, values[5]);
         Assert.Equal(-149, values[6]);
     }
+
+    // Swept spectrum: Couple All sets every listed auto on, though a parameter's rule refuses its new value.
+    [Fact]
+    public void CoupleAllSkipsARefusedAuto()
+    {
+        var dd = new Keysight.SA.Data.DataDictionary();
+        var sweepTimeAuto = new RefusedBoolean();
+        var vbwAuto = new Keysight.SA.Data.BooleanParameter();
+        var detectorAuto = new Keysight.SA.Data.BooleanParameterArray { Size = 2 };
+        dd.Add("Sweep Time Auto", sweepTimeAuto);
+        dd.Add("VbwMode", vbwAuto);
+        dd.Add("Detector Auto", detectorAuto);
+        var action = (BriroDor.GPSA.IAutoCoupleAction)System.Activator.CreateInstance(
+            typeof(GPSAMeasurement).Assembly.GetType("BriroDor.GPSA.AutoCoupleAction"), dd);
+        dd["SuppressAllAutoMessage"] = true;
+
+        action.DoAutoCouple(BriroDor.Types.CoupleType.CoupleTypeAll);
+
+        Assert.True(vbwAuto.Value);
+        Assert.True(detectorAuto[1].Value);
+    }
+
+    class RefusedBoolean : Keysight.SA.Data.BooleanParameter
+    {
+        protected override bool Coerce(bool value) => throw new Keysight.Ccl.Api.UI.ConstraintException();
+    }
+
+    // Swept spectrum: with the ADC dither set by hand, FFT sweeps wider than 900 MHz take away its High choice.
+    [Fact]
+    public void ManualDitherLosesHighInAWideFftSweep()
+    {
+        var dd = new Keysight.SA.Data.DataDictionary();
+        var dither = new BriroDor.GPSA.AdcDitherEnumParam { Value = BriroDor.Types.OnOffHighAuto.High };
+        var sweepType = new Keysight.SA.Data.EnumParameter<BriroDor.Types.AcquisitionTech> { Value = BriroDor.Types.AcquisitionTech.swept };
+        var fftWidth = new Keysight.SA.Data.FrequencyParameter { Value = 1e6 };
+        dd.Add("Adc Dither", dither);
+        dd.Add("Adc Dither Auto", new Keysight.SA.Data.BooleanParameter());
+        dd.Add("Sweep Type", sweepType);
+        dd.Add("FftWidth", fftWidth);
+        dd.Add("PlatformDatabase", new System.Collections.Hashtable { ["ADCDitherHighAvail"] = true });
+        var rule = new BriroDor.GPSA.Deps.AdcDitherOnDepInfo(dd);
+        rule.FirstChange();
+        Assert.True(dither.HighEnabled);
+
+        sweepType.Value = BriroDor.Types.AcquisitionTech.fft;
+        fftWidth.Value = 1e9;
+        rule.Adjust();
+
+        Assert.False(dither.HighEnabled);
+    }
+
+    // Swept spectrum: where the platform has stepped buckets, the start and stop defaults of the RF input follow its
+    // 1 GHz centre and 160 MHz span defaults.
+    [Fact]
+    public void SteppedBucketsStartAndStopDefaultsFollowTheirCentreAndSpan()
+    {
+        var dd = new Keysight.SA.Data.DataDictionary();
+        var platform = BriroDor.PlatformDatabase.SimulatedPlatformDatabase.Create();
+        platform["CFDefault"] = 1.8e9;
+        platform["SteppedBucketsAvailable"] = true;
+        dd.Add("PlatformDatabase", platform);
+        var active = new Keysight.SA.Data.ActiveDatabase();
+        active["CurrentCfUiClipMin"] = 0;
+        active["CurrentCfUiClipMax"] = 3.6e9;
+        dd.Add("ActiveDB", active);
+        dd.Add("Input Port", new Keysight.SA.Data.EnumParameter<BriroDor.Types.SignalInput> { Value = BriroDor.Types.SignalInput.RF });
+        dd.Add("RF Input Port", new Keysight.SA.Data.EnumParameter<BriroDor.Types.RfInputPort> { Value = BriroDor.Types.RfInputPort.Input1 });
+        dd.Add("Center Frequency UI", new Keysight.SA.Data.InputFreqSetParameter { Value = 1e9 });
+        dd.Add("ZeroSpanBoolean", new Keysight.SA.Data.BooleanParameter());
+        foreach (var name in new[] { "Center Frequency", "Frequency Offset", "Frequency Offset RF", "Span", "Start Frequency", "Stop Frequency",
+            "Start Frequency UI", "Stop Frequency UI", "Center Frequency Step", "ZoneCenter", "LastSpan" })
+            dd.Add(name, new Keysight.SA.Data.FrequencyParameter());
+        new BriroDor.GPSA.Deps.CurrentCFMinMaxDepInfo(dd).LoadSpanStuff("SpanDefault", "SpanMax");
+
+        Assert.Equal(920e6, dd.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Start Frequency").DefaultValue);
+        Assert.Equal(1080e6, dd.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Stop Frequency").DefaultValue);
+    }
 }
