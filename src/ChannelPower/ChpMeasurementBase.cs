@@ -1401,9 +1401,7 @@ namespace BriroDor.Measurements.ChannelPower
             }
             base.DependencyResolver.Add(new RefOscDepInfo(base.DataDictionary));
             base.DependencyResolver.Add(new ExtFreqRefDepInfo(base.DataDictionary));
-            // The centre frequency is passed as a value captured now, not as the parameter, so
-            // later CF changes are not seen through this argument.
-            base.DependencyResolver.Add(new ChpRbwDepInfo(this.m_ResBW, this.Span, this.m_SpanRbwRatio, this.m_ResBWAutoMan, InputOutputUtility.IsSteppedBucketsModeSupported(base.DataDictionary), this.CenterFrequency.Value));
+            base.DependencyResolver.Add(new ChpRbwDepInfo(this.m_ResBW, this.Span, this.m_SpanRbwRatio, this.m_ResBWAutoMan, InputOutputUtility.IsSteppedBucketsModeSupported(base.DataDictionary), this.CenterFrequency));
             base.DependencyResolver.Add(new VbwDepInfo(this.m_videoBw, this.m_VbwRbwRatio, this.m_ResBW, this.m_videoBwAutoMan));
             base.DependencyResolver.Add(new RbwAutoDepInfo(this.m_ResBWAutoMan));
             base.DependencyResolver.Add(new VbwAutoDepInfo(this.m_videoBwAutoMan));

@@ -25,17 +25,16 @@ namespace BriroDor.Measurements.ChannelPower
         private IIntParameter m_spanRbwRatio;
         private IBooleanParameter m_isRbwAuto;
         /// <summary>
-        /// Stepped-bucket limiting uses the center frequency fixed at construction, not a live
-        /// value.
+        /// Stepped-bucket limiting uses the current center frequency.
         /// </summary>
         private bool m_isSteppedBucketSupport = false;
-        private double m_centerFrequency = 0.0;
+        private IFrequencyParameter m_centerFrequency;
         #endregion
 
         #region Constructor
         public ChpRbwDepInfo(IFrequencyParameter rbw, IFrequencyParameter span,
             IIntParameter spanRbwRatio, IBooleanParameter isRbwAuto, bool isSteppedBucketSupport = false, 
-            double centerFrequency = 0.0)
+            IFrequencyParameter centerFrequency = null)
             : base(rbw, new Type[] { typeof(SpanDepInfo), typeof(RbwAutoDepInfo), typeof(ChpIfFilterTypeDepInfo), typeof(CenterFreqDepInfo) })
         {
             // The name is set to RbwDepInfo's name, not this class's.
@@ -86,7 +85,7 @@ namespace BriroDor.Measurements.ChannelPower
             if (m_isSteppedBucketSupport)
             {
                 // The limit is taken at the sweep start frequency (center minus half span).
-                double maxRbwForCurrentFreq = FreqAdjUtilities.GetMaxRbwFromFreq(m_centerFrequency - m_span.Value / 2);
+                double maxRbwForCurrentFreq = FreqAdjUtilities.GetMaxRbwFromFreq(m_centerFrequency.Value - m_span.Value / 2);
 
                 if (m_rbw.Value > maxRbwForCurrentFreq)
                 {

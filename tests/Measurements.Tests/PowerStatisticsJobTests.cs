@@ -107,4 +107,19 @@ public class PowerStatisticsJobTests
         var power = Run(session, ":FETC:CHP1?");
         Assert.Equal(power[0] - 10 * System.Math.Log10(7.61e6), power[1], 2);
     }
+
+    // Stepped buckets: the RBW limit is taken at the current start frequency; a centre moved to 100 MHz (start
+    // 50 MHz with a 100 MHz span) holds a manual RBW of 3 MHz to 2 MHz.
+    [Fact]
+    public void SteppedBucketRbwLimitFollowsTheCentreFrequency()
+    {
+        var app = new BriroDor.Application.ApplicationBase { Name = "SA" };
+        var chp = new ChannelPower.ChpMeasurement(app, new Xsa.Measurement.Core.MeasConfig { SupportSteppedBuckets = true }, MeasMode.SAMS);
+        var data = chp.DataDictionary;
+        data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Span").Value = 100e6;
+        data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Resolution Band Width").Value = 3e6;
+        data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Center Frequency").Value = 100e6;
+        Assert.Equal(2e6, data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Resolution Band Width").Value);
+    }
+
 }
