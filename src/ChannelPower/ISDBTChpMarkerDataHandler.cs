@@ -393,7 +393,7 @@ namespace BriroDor.Measurements.ChannelPower {
     /// <param name="index"></param>
     /// <returns></returns>
     public override ListValue GetMarkerScpiYList(int index) {
-      return (ListValue)(Object)GetMarkerYList(index);
+      return (ListValue)GetMarkerYList(index);
     }
     private bool CheckXDiffMarkerValid(ChpMarkerTrace3 traceType, ChpMarkerTrace3 refTraceType)
     {

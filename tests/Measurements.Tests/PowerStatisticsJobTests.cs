@@ -122,4 +122,15 @@ public class PowerStatisticsJobTests
         Assert.Equal(2e6, data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Resolution Band Width").Value);
     }
 
+    // ISDB-T channel power: a marker's Y list holds its Y value, NaN for a marker that is off.
+    [Fact]
+    public void IsdbtMarkerYListHoldsTheMarkersY()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL ISDBT");
+        session.Execute(":CONF:CHP");
+        session.Execute(":CALC:CHP:MARK2:MODE OFF");
+        var handler = ((ChannelPower.ISDBTChpMeasurement)session.Measurement).MarkerDataHandler;
+        Assert.True(double.IsNaN(handler.GetMarkerScpiYList(1)[0]));
+    }
 }
