@@ -740,8 +740,8 @@ namespace BriroDor.Measurements.Cdma2kRho {
             this.m_peakPowerHolder = m_Data.SafeGet<IDoubleParameter>("DetectedPeakPowerLevelRFBurstRel");
 
             // Auto ranging is turned off when the platform lacks a peak-to-mean ratio or an
-            // optimize range parameter. This needs m_isAutoRangingEnabled, which is set in
-            // ConstructRelationWithMac.
+            // optimize range parameter. This needs m_isAutoRangingEnabled, which is fetched here
+            // and again in ConstructRelationWithMac.
             this.m_isAutoRangingEnabled = this._dataDictionary.SafeGet<IBooleanParameter>("_IsAutoAttenEnabled");
             if (m_PeakToMeanRatio == null || m_OptAttenMinClip == null) {
                 this.m_isAutoRangingEnabled.Value = false;
