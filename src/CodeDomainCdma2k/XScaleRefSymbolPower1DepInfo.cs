@@ -15,7 +15,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
             IEnumParameter xScaleRefPos,  
             IBooleanParameter xScaleAuto, 
             ArraySegmentEx<float> trace)
-            : base(xScaleRef, typeof(XScaleAutoEvmDepInfo), typeof(TraceUpdatedDepInfo), typeof(XScaleRefPosSymbolPower1DepInfo))
+            : base(xScaleRef, typeof(XScaleAutoSymbolPower1DepInfo), typeof(TraceUpdatedDepInfo), typeof(XScaleRefPosSymbolPower1DepInfo))
         {
             _xScaleRef = xScaleRef;
             _xScaleRefPos = xScaleRefPos;

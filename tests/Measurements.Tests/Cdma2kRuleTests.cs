@@ -1,3 +1,4 @@
+using Agilent.Common.MemoryManager;
 using Common.DR;
 using BriroDor.Measurements.CodeDomainCdma2k;
 using Keysight.SA.Data;
@@ -20,5 +21,24 @@ public class Cdma2kRuleTests
             alpha.Value = set;
             Assert.Equal(kept, alpha.Value);
         }
+    }
+
+    // Turning the first symbol power trace's X auto scaling back on puts its X reference at its
+    // reference position on the trace again.
+    [Fact]
+    public void SymbolPower1XAutoOnPlacesItsReference()
+    {
+        var xRef = new DoubleParameter { Value = 0 };
+        var xRefPos = new EnumParameter<XRefPosition> { Value = XRefPosition.Center };
+        var xAuto = new BooleanParameter { Value = false };
+        var trace = new ArraySegmentEx<float> { Length = 144 };
+        var resolver = new DependencyResolver();
+        resolver.Add(new XScaleAutoSymbolPower1DepInfo(xAuto));
+        resolver.Add(new XScaleRefSymbolPower1DepInfo(xRef, xRefPos, xAuto, trace));
+        resolver.Add(new XScaleRefPosSymbolPower1DepInfo(xRefPos));
+
+        xRef.Value = 5;
+        xAuto.Value = true;
+        Assert.Equal(72, xRef.Value);
     }
 }
