@@ -7,8 +7,8 @@ namespace BriroDor.Measurements.CombinedWcdma
     using IDataDictionary = BriroDor.InstInterfaces.IDataDictionary;
 
     /// <summary>
-    /// Listed superiors are the enable, length and offset parameters read below, so this is
-    /// re-checked whenever any of them changes.
+    /// Listed superiors are the enable, length, offset and acquisition method parameters read
+    /// below, so this is re-checked whenever any of them changes.
     /// </summary>
     internal class StepCaptureIntervalDepInfo : DataObjDepInfo
     {
@@ -19,7 +19,8 @@ namespace BriroDor.Measurements.CombinedWcdma
             {
                 typeof(RhoEnableDepInfo), typeof(RhoCalcLengthDepInfo), typeof(RhoCalcOffsetDepInfo),
                 typeof(EvmqEnableDepInfo), typeof(EvmqCalcLengthDepInfo), typeof(EvmqCalcOffsetDepInfo),
-                typeof(AcpEnableDepInfo), typeof(AcpCalcLengthDepInfo), typeof(AcpCalcOffsetDepInfo)
+                typeof(AcpEnableDepInfo), typeof(AcpCalcLengthDepInfo), typeof(AcpCalcOffsetDepInfo),
+                typeof(AcquisitionMethodDepInfo)
             })
         { }
 

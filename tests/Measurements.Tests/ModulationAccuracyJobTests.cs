@@ -226,6 +226,21 @@ public class ModulationAccuracyJobTests
         Assert.InRange(values[11], -10.5, -9.5);
     }
 
+    // Combined W-CDMA: leaving Range acquisition with ACP on widens the capture interval to ACP's calc length.
+    [Fact]
+    public void CombinedWcdmaCaptureIntervalCoversAcpAfterLeavingRangeAcquisition()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL WCDMA");
+        session.Execute(":CONF:CWCD");
+        var method = session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter<BriroDor.MAC.CombinedWcdma.AcqMethod>>("AcquisitionMethod");
+        method.Value = BriroDor.MAC.CombinedWcdma.AcqMethod.Range;
+        session.Execute(":CWCD:ACP:SWE:LENG 8 ms");
+        Assert.Equal(0.005, Fetch(session, ":CWCD:CAPT?")[0]);
+        method.Value = BriroDor.MAC.CombinedWcdma.AcqMethod.OneFrame;
+        Assert.Equal(0.008, Fetch(session, ":CWCD:CAPT?")[0]);
+    }
+
     // Combined W-CDMA: its display settings take their remote commands, e.g. the I/Q chips of the constellation.
     [Fact]
     public void CombinedWcdmaDisplaySettingsTakeTheirCommands()
