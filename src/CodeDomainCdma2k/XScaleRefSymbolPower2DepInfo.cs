@@ -15,7 +15,7 @@ namespace BriroDor.Measurements.CodeDomainCdma2k
             IEnumParameter xScaleRefPos,  
             IBooleanParameter xScaleAuto, 
             ArraySegmentEx<float> trace)
-            : base(xScaleRef, typeof(XScaleAutoEvmDepInfo), typeof(TraceUpdatedDepInfo), typeof(XScaleRefPosSymbolPower2DepInfo))
+            : base(xScaleRef, typeof(XScaleAutoSymbolPower2DepInfo), typeof(TraceUpdatedDepInfo), typeof(XScaleRefPosSymbolPower2DepInfo))
         {
             _xScaleRef = xScaleRef;
             _xScaleRefPos = xScaleRefPos;
