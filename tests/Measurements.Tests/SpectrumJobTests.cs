@@ -45,6 +45,17 @@ public class SpectrumJobTests
         Assert.Equal(new[] { "1" }, answers);
     }
 
+    // Swept spectrum: with demod and analog out off, a detector chosen for one trace leaves the other traces'
+    // detectors as they were.
+    [Fact]
+    public void SweptSpectrumKeepsADetectorForEachTrace()
+    {
+        var answers = RunProgram(":CONF:SA\n:DET:TRAC1?\n:TRAC3:UPD ON\n:DET:TRAC3 NEGATIVE\n:DET:TRAC1?\n:DET:TRAC3?\n");
+        Assert.Equal(3, answers.Length);
+        Assert.Equal(answers[0], answers[1]);
+        Assert.Equal("NEGATIVE", answers[2]);
+    }
+
     // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power
     // through the 1 kHz filter); tuned far away, the signal is too low to count.
     [Fact]

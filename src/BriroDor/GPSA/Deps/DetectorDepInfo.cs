@@ -442,9 +442,9 @@ namespace BriroDor.GPSA.Deps
             dets.Initialize();
 
             int maxDetectors = _maxNumDetectors;
-            // Demod on, or analog out other than demod video, allows only one detector at a time.
+            // Demod on, or analog out on, allows only one detector at a time.
             if ((DemodType)_tuneListen.Value != DemodType.Off
-                || (AnalogOutMode)_analogOut.Value != AnalogOutMode.DemodVideo)
+                || (AnalogOutMode)_analogOut.Value != AnalogOutMode.Off)
             {
                 maxDetectors = 1;
             }
