@@ -122,6 +122,22 @@ public class SpectrumJobTests
         Assert.True(values[1] < -100);
     }
 
+    // List sweep: the engine triggers on the slope of the slope list, whatever the trigger source is.
+    [Fact]
+    public void ListSweepTriggersOnTheSlopeSet()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:LIST");
+        session.Execute(":LIST:FREQ 1 GHz,1.1 GHz");
+        session.Execute(":LIST:TRIG:SOUR EXT1");
+        session.Execute(":LIST:TRIG:SLOP NEG");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var engine = (BriroDor.GPSA.ListSweepEngine)typeof(ListSweepMeasurement)
+            .GetField("m_engine", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session.Measurement);
+        Assert.Equal("NEGATIVE", engine.Inputs.TriggerSlope.ToString().ToUpperInvariant());
+    }
+
     // Real-time spectrum: the density map (100 levels, 1 dB each below the 0 dBm reference, the lowest first, by 821
     // points of the 5 MHz span) has its highest hit at the carrier's level and frequency, and follows the centre.
     [Fact]

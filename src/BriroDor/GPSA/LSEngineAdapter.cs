@@ -325,15 +325,14 @@ namespace BriroDor.GPSA
 
         private void SetTrigSlope()
         {
-            if (this.m_param.TrigSourceList.Value.Length <= 0)
+            if (this.m_param.TrigSlopeList.Value.Length <= 0)
             {
                 m_engine.Inputs.TriggerSlope = m_zeroLengthVal.TrigSlope;
             }
             else
             {
-                // Element 0 of the trigger source list is cast to Slope, so the slope follows that
-                // entry's numeric value.
-                m_engine.Inputs.TriggerSlope = (Slope)this.m_param.TrigSourceList.Value[0];
+                // Element 0 of the trigger slope list is the slope; the list holds at most one.
+                m_engine.Inputs.TriggerSlope = (Slope)this.m_param.TrigSlopeList.Value[0];
             }
         }
 
