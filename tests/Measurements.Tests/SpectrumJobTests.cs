@@ -45,6 +45,17 @@ public class SpectrumJobTests
         Assert.Equal(new[] { "1" }, answers);
     }
 
+    // Swept spectrum: with demod and analog out off, a detector chosen for one trace leaves the other traces'
+    // detectors as they were.
+    [Fact]
+    public void SweptSpectrumKeepsADetectorForEachTrace()
+    {
+        var answers = RunProgram(":CONF:SA\n:DET:TRAC1?\n:TRAC3:UPD ON\n:DET:TRAC3 NEGATIVE\n:DET:TRAC1?\n:DET:TRAC3?\n");
+        Assert.Equal(3, answers.Length);
+        Assert.Equal(answers[0], answers[1]);
+        Assert.Equal("NEGATIVE", answers[2]);
+    }
+
     // Frequency counter: tuned 500 Hz off the carrier, it counts the carrier (error -500 Hz, half its power
     // through the 1 kHz filter); tuned far away, the signal is too low to count.
     [Fact]
@@ -109,6 +120,22 @@ public class SpectrumJobTests
         Assert.Equal(2, values.Length);
         Assert.InRange(values[0], -10.5, -9.5);
         Assert.True(values[1] < -100);
+    }
+
+    // List sweep: the engine triggers on the slope of the slope list, whatever the trigger source is.
+    [Fact]
+    public void ListSweepTriggersOnTheSlopeSet()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:LIST");
+        session.Execute(":LIST:FREQ 1 GHz,1.1 GHz");
+        session.Execute(":LIST:TRIG:SOUR EXT1");
+        session.Execute(":LIST:TRIG:SLOP NEG");
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var engine = (BriroDor.GPSA.ListSweepEngine)typeof(ListSweepMeasurement)
+            .GetField("m_engine", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session.Measurement);
+        Assert.Equal("NEGATIVE", engine.Inputs.TriggerSlope.ToString().ToUpperInvariant());
     }
 
     // Real-time spectrum: the density map (100 levels, 1 dB each below the 0 dBm reference, the lowest first, by 821
