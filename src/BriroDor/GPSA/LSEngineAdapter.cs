@@ -331,7 +331,6 @@ namespace BriroDor.GPSA
             }
             else
             {
-                // Element 0 of the trigger slope list is the slope; the list holds at most one.
                 m_engine.Inputs.TriggerSlope = (Slope)this.m_param.TrigSlopeList.Value[0];
             }
         }
