@@ -59,7 +59,10 @@ namespace BriroDor.Measurements
 						m_CFStep.Value = 7000000; break;
 					case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_8:
 						m_CFStep.Value = 8000000; break;
-					// BW_1_7, BW_10 and any other value leave the step unchanged.
+					case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_10:
+						m_CFStep.Value = 10000000; break;
+					case StateFactoryDigitalVideoModeSetup.enumRadioBW.BW_1_7:
+						m_CFStep.Value = 1700000; break;
 					default:
 						break;
 				}

@@ -131,4 +131,18 @@ public class BroadcastVideoJobTests
         session.Execute(":CONF:EVM");
         Assert.Equal("12285", session.Execute(":DISP:EVM:VIEW4:WIND1:TRAC:X:DIST:PDIV?"));
     }
+
+    // DVB-T/H: with the step state on, the centre frequency step follows every radio bandwidth, 10 MHz and 1.7 MHz too.
+    [Fact]
+    public void DigitalVideoCentreFrequencyStepFollowsTheRadioBandwidth()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL DigitalVideo");
+        session.Execute(":CONF:CHP");
+        session.Execute(":RAD:STAN:BAND B10M");
+        Assert.Equal("10000000", session.Execute(":FREQ:CENT:STEP?"));
+        session.Execute(":RAD:STAN:BAND B1M7");
+        Assert.Equal("1700000", session.Execute(":FREQ:CENT:STEP?"));
+    }
+
 }
