@@ -145,4 +145,13 @@ public class BroadcastVideoJobTests
         Assert.Equal("1700000", session.Execute(":FREQ:CENT:STEP?"));
     }
 
+    // Digital CATV: the six points per decade step provider steps through each decade fraction, six steps a decade.
+    [Fact]
+    public void DigitalCatvSixPointsPerDecadeStepsSixTimesADecade()
+    {
+        var provider = new DigitalCATVEvmMeasurement.SixPPDStepProvider();
+        var steps = new System.Collections.Generic.List<double> { 100 };
+        while (steps.Last() < 999) steps.Add(provider.NextStepValue(steps.Last()));
+        Assert.Equal(new[] { 100, 150, 220, 330, 460, 680, 1000.0 }, steps.Select(v => Math.Round(v, 6)));
+    }
 }
