@@ -32,10 +32,12 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
 
         public override void Adjust()
         {
-            // Limit follows the CISPR limit only while LimitState is true. When it is false, Limit
-            // keeps whatever value it was given.
+            // Limit follows the CISPR limit while LimitState is true. When it is false, Limit takes
+            // the user limit as the user limit or LimitState changes, and otherwise keeps its value.
             if (m_limitState.Value)
                 m_limit.Value = m_cispLimit.Value;
+            else if (_dependencyResolver.Instigator is UserLimitDepInfo || _dependencyResolver.Instigator is LimitStateDepInfo)
+                m_limit.Value = m_userLimit.Value;
         }
 
         public override void FirstChange()

@@ -208,4 +208,16 @@ public class EmiJobTests
         Assert.Equal(2048, v.Length);
         return Enumerable.Range(0, v.Length / 2).Where(i => v[2 * i + 1] <= 0.5).Select(i => v[2 * i]).First();
     }
+
+    // The disturbance analyzer with its automatic limit off takes the user limit as its limit.
+    [Fact]
+    public void DisturbanceAnalysisLimitTakesTheUserLimitWhenNotAutomatic()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:DAN"));
+        session.Execute(":CALC:DAN:LIM:AUTO OFF");
+        session.Execute(":CALC:DAN:LIM:USER -30");
+        Assert.Equal("-30", session.Execute(":CALC:DAN:LIM?"));
+    }
 }
