@@ -1534,7 +1534,7 @@ namespace BriroDor.Measurements.EVMDigitalVideoMeasurement
         protected override void MarkerXIndexDataTouchedOrChanged(Object sender, EventArgs args)
         {
             base.MarkerXIndexDataTouchedOrChanged(sender, args);
-            int index = MarkerXDataArray.FindIndex(sender);
+            int index = MarkerXIndexDataArray.FindIndex(sender);
             updateSubCarrierArrayFromXArray(index);
         }
         #endregion

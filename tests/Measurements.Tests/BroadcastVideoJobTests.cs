@@ -131,4 +131,20 @@ public class BroadcastVideoJobTests
         session.Execute(":CONF:EVM");
         Assert.Equal("12285", session.Execute(":DISP:EVM:VIEW4:WIND1:TRAC:X:DIST:PDIV?"));
     }
+
+    // DVB-T markers: moving a marker by its x position (the events connected, as after a preset) sets that marker's
+    // subcarrier from its new x.
+    [Fact]
+    public void DigitalVideoMarkerXPositionSetsItsSubcarrier()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL DigitalVideo");
+        session.Execute(":CONF:EVM");
+        var handler = typeof(EVMDigitalVideoMeasurement.EVMDigitalVideoMeasurement).GetField("m_markerDataHandler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session.Measurement);
+        ((Application.EventConnectionManager)typeof(MarkerDataHandlerBase).GetField("_eventConnectionManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handler)).ConnectEvents();
+        var d = session.Measurement.DataDictionary;
+        d.SafeGet<Keysight.SA.Data.IBooleanParameterArray>("MarkerState")[0].Value = true;
+        d.SafeGet<Keysight.SA.Data.IDoubleParameterArray>("MarkerXPosition")[0].Value = 100;
+        Assert.Equal(100, d.SafeGet<Keysight.SA.Data.IIntParameterArray>("MarkerXSubCarrier")[0].Value);
+    }
 }
