@@ -496,7 +496,7 @@ namespace BriroDor.Measurements.EdgeEvm
             {
                 if (limitPhaseErrRms < Math.Abs(m_sresPhaseErrRmsMax.Value))
                     limitFailPhaseErrRms = 1.0;
-                if (limitPhaseErrPeak < Math.Abs(m_sresPhaseErrRmsMax.Value))
+                if (limitPhaseErrPeak < Math.Abs(m_sresPhaseErrPeakMax.Value))
                     limitFailPhaseErrPeak = 1.0;
             }
             m_traceArray[6].Value = new SAListValue<double>(new double[] { limitFailEvmHeaderRms, limitFailEvmHeaderPeak, limitFailEvmHeader95th, limitFailIqOffset, limitFailFreqError });//EVM RMS,Peak,95%,IrOffset,FreqErr

@@ -279,4 +279,19 @@ public class ModulationAccuracyJobTests
         public CaptureRecall(BriroDor.Application.IIQCaptureApplication application) : base("CDMA1XEV", application, "DataFloat") { }
         public bool Recall(string path) => DoImport(path, 0);
     }
+
+    // EDGE EVM limits: a GMSK normal burst whose peak phase error (30 degrees) is over its 20 degree limit fails the
+    // limit test, though its RMS phase error (1 degree) passes.
+    [Fact]
+    public void EdgeEvmGmskPeakPhaseErrorOverItsLimitFails()
+    {
+        var session = Run("GSM", ":CONF:EEVM", ":FREQ:CENT 1 GHz", ":CALC:EEVM:LIM:TEST ON");
+        var d = session.Measurement.DataDictionary;
+        d.SafeGet<Keysight.SA.Data.IEnumParameter>("BurstType").Value = BriroDor.Types.GsmBurstType.N;
+        d.SafeGet<Keysight.SA.Data.IEnumParameter>("ModScheme").Value = BriroDor.Types.GsmModSchemeType.Gmsk;
+        d.SafeGet<Keysight.SA.Data.IDoubleParameter>("SresPhaseErrRmsMax").Value = 1;
+        d.SafeGet<Keysight.SA.Data.IDoubleParameter>("SresPhaseErrPeakMax").Value = 30;
+        var limitCheck = typeof(EdgeEvm.EdgeEvmMeasurement).GetMethod("LimitCheck", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        Assert.True((bool)limitCheck.Invoke(session.Measurement, null));
+    }
 }
