@@ -513,7 +513,7 @@ namespace BriroDor.Measurements.FrequencyScan
             m_rangeStepMode.Value = false;
             m_rangeScanPointsMode.Value = false;
             var span = m_rangeStopFreq.Value - m_rangeStartFreq.Value;
-            var scanPoints = (int)Math.Round(span / m_rangeStep.Value + 1, MidpointRounding.AwayFromZero);
+            var scanPoints = Math.Max(2, (int)Math.Round(span / m_rangeStep.Value + 1, MidpointRounding.AwayFromZero));
 
             if (m_rangeState[_index].Value)
             {
@@ -551,7 +551,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 var old = m_rangeStep.Value;
                 // In Swept mode the step is always rewritten to span/(points - 1), so it lands on
                 // a whole number of points. Example: span 1000 Hz with 101 points gives a step of
-                // 10 Hz. With a single point the divisor is zero.
+                // 10 Hz. A step over twice the span still gives the minimum of 2 points.
                 m_rangeStep.Value = span / (scanPoints - 1);
                 if ((IdnModel)_data.SafeGet<IEnumParameter>(BriroDor.Names.IdnModel).Value == IdnModel.N9038A && old != m_rangeStep.Value)
                 {

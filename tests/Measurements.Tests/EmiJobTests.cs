@@ -201,6 +201,19 @@ public class EmiJobTests
         Assert.Equal("1", session.Execute(":CALC:APD:MARK1:STAT?"));
     }
 
+    // A frequency scan range's step over twice its span (range 2, 150 kHz to 30 MHz, step 1 GHz) in swept scan: the
+    // step is rewritten for the minimum of 2 points, the span, not for a single point (a step of span / 0).
+    [Fact]
+    public void FrequencyScanStepOverTwiceTheSpanKeepsTwoPoints()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:FSC"));
+        double span = double.Parse(session.Execute(":FSC:SCAN2:STOP?"), CultureInfo.InvariantCulture) - double.Parse(session.Execute(":FSC:SCAN2:STAR?"), CultureInfo.InvariantCulture);
+        session.Execute(":FSC:SCAN2:STEP 1 GHz");
+        Assert.Equal(span, double.Parse(session.Execute(":FSC:SCAN2:STEP?"), CultureInfo.InvariantCulture));
+    }
+
     // The first level of the (level, probability) pairs that half the samples or fewer exceed.
     static double MedianLevel(string answer)
     {
