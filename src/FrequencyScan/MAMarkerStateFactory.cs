@@ -74,9 +74,8 @@ namespace BriroDor.Measurements.FrequencyScan
             m_measureAtMarker = new ImmediateAction();
             data.Add("MeasureAtMarker", m_measureAtMarker);
 
-            m_markerZoom = new ImmediateAction();
-            data.Add(NameStrings.MarkerZoom, m_markerZoom);
             m_markerZoom = HppCclUtil.ImmediateActionArray(new HppCclUtil.Delegate_int(MarkerZoom));
+            data.Add(NameStrings.MarkerZoom, m_markerZoom);
             SetScpiCommand(m_markerZoom, ":CALCulate:" + m_measNode + ":MARKer<" + 12 + ">:FUNCtion:ZOOM");
 
             m_selectedMarkerZoom = new ImmediateAction();

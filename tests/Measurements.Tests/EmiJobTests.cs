@@ -214,6 +214,23 @@ public class EmiJobTests
         Assert.Equal(span, double.Parse(session.Execute(":FSC:SCAN2:STEP?"), CultureInfo.InvariantCulture));
     }
 
+    // The frequency scan's marker zoom as the front panel finds it, under its key in the data dictionary, zooms as its
+    // SCPI command does: to a tenth of the span (30 MHz to 1 GHz) around marker 1 at 500 MHz.
+    [Fact]
+    public void FrequencyScanMarkerZoomFromTheDataDictionaryZooms()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:FSC"));
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        session.Execute(":CALC:FSC:MARK1:X 500 MHz");
+        var data = (Keysight.SA.Data.DataDictionary)session.Measurement.DataDictionary;
+        ((Keysight.SA.Data.ImmediateAction)data["Marker Zoom"]).Execute(1);
+        Assert.Equal("451500000", session.Execute(":FREQ:STAR?"));
+        Assert.Equal("548500000", session.Execute(":FREQ:STOP?"));
+    }
+
     // The first level of the (level, probability) pairs that half the samples or fewer exceed.
     static double MedianLevel(string answer)
     {
