@@ -410,9 +410,9 @@ namespace BriroDor.Measurements.FrequencyScan
                 {
                     // Just use the markers curr posn if we were just in the abos mode
                     newAbsPosn = 0;
-                    // For -2, marker 0 is written back with its own stored frequency, not this
-                    // marker. The value is returned unchanged.
-                    m_markerDataHandler.SetMarkerAbsXPosition(newAbsPosn, m_markerDataHandler.GetMarkerAbsXPosition(newAbsPosn), true);
+                    // For -2, this marker is written back with its own stored frequency. The value
+                    // is returned unchanged.
+                    m_markerDataHandler.SetMarkerAbsXPosition(m_index, m_markerDataHandler.GetMarkerAbsXPosition(m_index), true);
                     return curVal;
                 }
 
