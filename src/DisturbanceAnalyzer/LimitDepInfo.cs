@@ -33,10 +33,10 @@ namespace BriroDor.Measurements.DisturbanceAnalyzer
         public override void Adjust()
         {
             // Limit follows the CISPR limit while LimitState is true. When it is false, Limit takes
-            // the user limit as the user limit or LimitState changes, and otherwise keeps its value.
+            // the user limit as the user limit changes, and otherwise keeps its value.
             if (m_limitState.Value)
                 m_limit.Value = m_cispLimit.Value;
-            else if (_dependencyResolver.Instigator is UserLimitDepInfo || _dependencyResolver.Instigator is LimitStateDepInfo)
+            else if (_dependencyResolver.Instigator is UserLimitDepInfo)
                 m_limit.Value = m_userLimit.Value;
         }
 
