@@ -1111,7 +1111,7 @@ namespace BriroDor.Measurements.CMMBEvmMeasurement
         protected override void MarkerXIndexDataTouchedOrChanged(object sender, EventArgs args)
         {
             base.MarkerXIndexDataTouchedOrChanged(sender, args);
-            int index = MarkerXDataArray.FindIndex(sender);
+            int index = MarkerXIndexDataArray.FindIndex(sender);
             updateSubCarrierArrayFromXArray(index);
         }
 

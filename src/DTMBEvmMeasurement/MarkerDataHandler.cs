@@ -1109,7 +1109,7 @@ namespace BriroDor.Measurements.DTMBEvmMeasurement
         protected override void MarkerXIndexDataTouchedOrChanged(object sender, EventArgs args)
         {
             base.MarkerXIndexDataTouchedOrChanged(sender, args);
-            int index = ((IParameterArray)MarkerXDataArray).FindIndex(sender);
+            int index = ((IParameterArray)MarkerXIndexDataArray).FindIndex(sender);
             updateSubCarrierArrayFromXArray(index);
         }
 

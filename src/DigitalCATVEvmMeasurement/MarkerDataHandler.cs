@@ -274,7 +274,7 @@ namespace BriroDor.Measurements.DigitalCATVEvmMeasurement {
 		}
 		protected override void MarkerXIndexDataTouchedOrChanged( object sender, EventArgs args ) {
 			base.MarkerXIndexDataTouchedOrChanged( sender, args );
-			int sndIndex = MarkerXDataArray.FindIndex( sender );
+			int sndIndex = MarkerXIndexDataArray.FindIndex( sender );
 			updateXSymbolArrayFromXArray( sndIndex );
 		}
 		/// <summary>

@@ -1297,9 +1297,8 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
         {
             base.MarkerXIndexDataTouchedOrChanged(sender, args);
 
-            // The index is looked up in MarkerXDataArray, not in the X-index array, so sender must
-            // be one of the X data parameters or FindIndex will fail to match it.
-            int index = this.MarkerXDataArray.FindIndex(sender);
+            // The sender is one of the X-index parameters, so its marker is found in the X-index array.
+            int index = this.MarkerXIndexDataArray.FindIndex(sender);
             this.updateSubCarrierArrayFromXArray(index);
         }
 

@@ -1183,7 +1183,7 @@ namespace BriroDor.Measurements.T2EVMMeasurement
 		protected override void MarkerXIndexDataTouchedOrChanged(Object sender, EventArgs args)
 		{
 			base.MarkerXIndexDataTouchedOrChanged(sender, args);
-			int index = MarkerXDataArray.FindIndex(sender);
+			int index = MarkerXIndexDataArray.FindIndex(sender);
 			updateSubCarrierArrayFromXArray(index);
 
 		}

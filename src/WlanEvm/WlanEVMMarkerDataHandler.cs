@@ -980,12 +980,12 @@ namespace BriroDor.Measurements.WlanEvm
 
         /// <summary>
         /// The index parameter shares its position in the array with the X parameter, so the marker
-        /// is found by its index in MarkerXDataArray.
+        /// is found by its index in MarkerXIndexDataArray.
         /// </summary>
         protected override void MarkerXIndexDataTouchedOrChanged(object sender, EventArgs args)
         {
             base.MarkerXIndexDataTouchedOrChanged(sender, args);
-            int markerIndex = MarkerXDataArray.FindIndex(sender);
+            int markerIndex = MarkerXIndexDataArray.FindIndex(sender);
             int type = GetMarkerTrace(markerIndex);
             MarkerTrace traceEnum = (MarkerTrace)type;
             RefreshOnMarkerChanged(markerIndex, traceEnum);

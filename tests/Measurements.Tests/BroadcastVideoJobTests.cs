@@ -155,15 +155,20 @@ public class BroadcastVideoJobTests
         Assert.Equal(new[] { 100, 150, 220, 330, 460, 680, 1000.0 }, steps.Select(v => Math.Round(v, 6)));
     }
 
-    // DVB-T markers: moving a marker by its x position (the events connected, as after a preset) sets that marker's
-    // subcarrier from its new x.
-    [Fact]
-    public void DigitalVideoMarkerXPositionSetsItsSubcarrier()
+    // Broadcast EVM markers: moving a marker by its x position (the events connected, as after a preset) sets that
+    // marker's subcarrier from its new x.
+    [Theory]
+    [InlineData("DigitalVideo", "EVM", typeof(EVMDigitalVideoMeasurement.EVMDigitalVideoMeasurement))]
+    [InlineData("DigitalVideo", "EVMTtwo", typeof(T2EVMMeasurement.T2EVMMeasurement))]
+    [InlineData("CMMB", "EVM", typeof(CMMBEvmMeasurement.CMMBEvmMeasurement))]
+    [InlineData("DTMB", "EVM", typeof(DTMBEvmMeasurement.DTMBEvmMeasurement))]
+    [InlineData("ISDBT", "EVM", typeof(ISDBTEvmMeasurement.ISDBTEvmMeasurement))]
+    public void BroadcastEvmMarkerXPositionSetsItsSubcarrier(string mode, string meas, Type measurement)
     {
         var session = new Host.Session();
-        session.Execute(":INST:SEL DigitalVideo");
-        session.Execute(":CONF:EVM");
-        var handler = typeof(EVMDigitalVideoMeasurement.EVMDigitalVideoMeasurement).GetField("m_markerDataHandler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session.Measurement);
+        session.Execute(":INST:SEL " + mode);
+        session.Execute(":CONF:" + meas);
+        var handler = measurement.GetField("m_markerDataHandler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session.Measurement);
         ((Application.EventConnectionManager)typeof(MarkerDataHandlerBase).GetField("_eventConnectionManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(handler)).ConnectEvents();
         var d = session.Measurement.DataDictionary;
         d.SafeGet<Keysight.SA.Data.IBooleanParameterArray>("MarkerState")[0].Value = true;
