@@ -118,6 +118,8 @@ namespace BriroDor.Application
             // The format and byte order of the data that queries answer (:FORMat:DATA, :FORMat:BORDer).
             data.Add("FormatData", HostEnum("FormatData", global::BriroDor.Types.DataFormatType.Ascii));
             data.Add("ByteOrder", HostEnum("ByteOrder", global::BriroDor.Types.ByteOrderType.Normal));
+            // The instrument model that *IDN? answers as: the analyzer's own, not an emulated one.
+            data.Add(global::BriroDor.Names.IdnModel, HostEnum(global::BriroDor.Names.IdnModel, global::BriroDor.Types.IdnModel.Agilent));
             // The LO mode of the service settings: automatic.
             data.Add("ServiceLoMode", HostEnum("ServiceLoMode", global::BriroDor.Types.ServiceLoModeType.Auto));
             // The direct ADC path (a licensed hardware path that bypasses the IF): off.

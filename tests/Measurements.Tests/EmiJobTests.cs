@@ -202,7 +202,8 @@ public class EmiJobTests
     }
 
     // A frequency scan range's step over twice its span (range 2, 150 kHz to 30 MHz, step 1 GHz) in swept scan: the
-    // step is rewritten for the minimum of 2 points, the span, not for a single point (a step of span / 0).
+    // step is rewritten for the minimum of 2 points, the span, not for a single point (a step of span / 0), and the
+    // range takes those 2 points.
     [Fact]
     public void FrequencyScanStepOverTwiceTheSpanKeepsTwoPoints()
     {
@@ -212,6 +213,7 @@ public class EmiJobTests
         double span = double.Parse(session.Execute(":FSC:SCAN2:STOP?"), CultureInfo.InvariantCulture) - double.Parse(session.Execute(":FSC:SCAN2:STAR?"), CultureInfo.InvariantCulture);
         session.Execute(":FSC:SCAN2:STEP 1 GHz");
         Assert.Equal(span, double.Parse(session.Execute(":FSC:SCAN2:STEP?"), CultureInfo.InvariantCulture));
+        Assert.Equal("2", session.Execute(":FSC:SCAN2:POIN?"));
     }
 
     // The frequency scan's marker zoom as the front panel finds it, under its key in the data dictionary, zooms as its
