@@ -272,15 +272,6 @@ namespace BriroDor.Measurements.FrequencyScan {
         /// <param name="inp3">input3 for L2 line</param>
         /// <param name="inp4">input4 for L3 line</param>
         private void SetFMEPhase(UserPortLine inp1, UserPortLine inp2, UserPortLine inp3, UserPortLine inp4) {
-            // The four phase flags are cleared before the running-state check, so a rejected
-            // command still leaves no phase selected; deferring resolution makes the four clears
-            // settle as one change instead of four.
-            m_depResolver.DeferResolve();
-            m_fmePhaseN.Value = false;
-            m_fmePhaseL1.Value = false;
-            m_fmePhaseL2.Value = false;
-            m_fmePhaseL3.Value = false;
-            m_depResolver.Resolve();
             IBooleanParameter isRemeasStopped = m_data[NameStrings.IsRemeasStopped] as IBooleanParameter;
             IBooleanParameter isFMStopped = m_data[NameStrings.IsFMStopped] as IBooleanParameter;
             IBooleanParameter isScanStopped = m_data[NameStrings.IsScanStopped] as IBooleanParameter;
@@ -288,6 +279,14 @@ namespace BriroDor.Measurements.FrequencyScan {
             // stopped; otherwise nothing is set and a settings-conflict error naming the running
             // measurement is posted.
             if (isScanStopped.Value && isRemeasStopped.Value && isFMStopped.Value)  {
+                // The four phase flags are cleared only once the change is accepted; deferring
+                // resolution makes the four clears settle as one change instead of four.
+                m_depResolver.DeferResolve();
+                m_fmePhaseN.Value = false;
+                m_fmePhaseL1.Value = false;
+                m_fmePhaseL2.Value = false;
+                m_fmePhaseL3.Value = false;
+                m_depResolver.Resolve();
                 // Argument order does not matter: each phase is set if any of the four arguments
                 // names it, so "L1,N" and "N,L1" give the same result, and a repeated value just
                 // sets the same flag twice. The N phase is selected by the GROUND value, not by a
@@ -364,18 +363,17 @@ namespace BriroDor.Measurements.FrequencyScan {
         /// <param name="inpPE1">input1 for PE GRO mode</param>
         /// <param name="inpPE2">input2 for PE FLO mode</param>
         private void SetFMEPE(LISNPEarth inpPE1, LISNPEarth inpPE2) {
-            // Same clear-then-check order as the phase setter: both PE flags are false afterwards
-            // even if the command is rejected because a measurement is running.
-            m_depResolver.DeferResolve();
-            m_fmePEGRO.Value = false;
-            m_fmePEFLO.Value = false;
-            m_depResolver.Resolve() ;
-
             IBooleanParameter isRemeasStopped = m_data[NameStrings.IsRemeasStopped] as IBooleanParameter;
             IBooleanParameter isFMStopped = m_data[NameStrings.IsFMStopped] as IBooleanParameter;
             IBooleanParameter isScanStopped = m_data[NameStrings.IsScanStopped] as IBooleanParameter;
 
             if (isScanStopped.Value && isRemeasStopped.Value && isFMStopped.Value){
+                // As in the phase setter, both PE flags are cleared only once the change is
+                // accepted, so a command rejected while a measurement runs leaves them as they were.
+                m_depResolver.DeferResolve();
+                m_fmePEGRO.Value = false;
+                m_fmePEFLO.Value = false;
+                m_depResolver.Resolve() ;
                 // Either argument may name either mode, so GRO and FLO can be given in any order
                 // and both can be selected together.
                 if (inpPE1 == LISNPEarth.GRO || inpPE2 == LISNPEarth.GRO) {
