@@ -1879,12 +1879,12 @@ namespace BriroDor.Measurements.FrequencyScan
                                         if (headercrp.Height > headercrp.Width)
                                         {
                                             //resize according to height ratio
-                                            ratio = (headercrp.Width / (double)imageSize);
+                                            ratio = (headercrp.Height / (double)imageSize);
                                         }
                                         else
                                         {
                                             //resize according to width ratio
-                                            ratio = (headercrp.Height / (double)imageSize);
+                                            ratio = (headercrp.Width / (double)imageSize);
                                         }
                                     }
                                     else
