@@ -130,13 +130,12 @@ namespace BriroDor.Measurements.FrequencyScan
             // MEASure presets the measurement before starting it, while READ starts it without a
             // preset.
             Preset(SaveRecallType.Register);
-            HandleInitImmediateScpi((int)InitImmediateComponent.Current);
-            // _fscMrfIndex and _isFscMrf are set after the sweep is started, and the completion
-            // event is reset just before waiting, so the result is taken from the sweep started
-            // here.
+            // _fscMrfIndex and _isFscMrf are set and the completion event is reset before the
+            // sweep is started, so a sweep that ends at once still builds the result and signals.
             _fscMrfIndex = index;
             _isFscMrf = true;
             _waitMeasCompleted.Reset();
+            HandleInitImmediateScpi((int)InitImmediateComponent.Current);
             WaitMeasCompleted();
         }
 
@@ -144,10 +143,10 @@ namespace BriroDor.Measurements.FrequencyScan
         {
             System.Diagnostics.Trace.WriteLineIf(_debug.TraceInfo, "DoReadCommand()", _name);
             this.ParentApplication.CurrentMeasurement = this;
-            HandleInitImmediateScpi((int)InitImmediateComponent.Current);
             _isFscMrf = true;
             _fscMrfIndex = index;;
             _waitMeasCompleted.Reset();
+            HandleInitImmediateScpi((int)InitImmediateComponent.Current);
             WaitMeasCompleted();
         }
 
@@ -177,6 +176,7 @@ namespace BriroDor.Measurements.FrequencyScan
                 throw new InstrumentException(ScpiStatusNumber.INVALID_QUERY /* -230 */, Resources.NoValidResult, " Measurement data not available");  
             }
             _fscMrfIndex = index;
+            _waitMeasCompleted.Reset();
             _isFscMrf = true;
 
             if (_measSM != null)
@@ -193,7 +193,6 @@ namespace BriroDor.Measurements.FrequencyScan
                 else
                 {
 
-                    _waitMeasCompleted.Reset();
                     WaitMeasCompleted();
                 }
                 // The flag is cleared only when a state machine exists; when _measSM is null, no
