@@ -330,9 +330,9 @@ namespace BriroDor.Application
             // With several set points, the set point counter counts them from 1 at each acquisition.
             // Its processed results are those of its settings: its data is no longer stale (DirtyMarker).
             // A finished cycle leaves its done state and signals its exit (for those who wait on it) on its way to idle; a set point
-            // before the last enters the done state only (OnDone).
+            // before the last enters the done state only (OnDone). A cycle stopped by an abort signals its exit on its way to idle too.
             _measSM = new global::BriroDor.StateMachine.MeasurementStateMachine(OnSetup, () => { if (_measSM.NumSetPoints > 1) _setPointCounter.Value = _measSM.SetPointCounter + 1; OnReady(); OnSetPointArm(); _measControlSignalled.Reset(); int busy = BusyPoolThreads(); OnAcquisition(); WaitAcquisitionSignalled(busy); },
-                () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); _dirtyMarker.Value = false; }, () => { OnDone(); OnMeasureCompleted(this, global::System.EventArgs.Empty); LeaveDone(this, global::System.EventArgs.Empty); _waitMeasExit.Set(); EnterIdle(this, global::System.EventArgs.Empty); }, OnDone);
+                () => { if (_averageCounter != null && _measSM.AverageAutoIncrement) _averageCounter.Value = _measSM.AverageCounter; OnProcessResults(); _dirtyMarker.Value = false; }, () => { OnDone(); OnMeasureCompleted(this, global::System.EventArgs.Empty); LeaveDone(this, global::System.EventArgs.Empty); _waitMeasExit.Set(); EnterIdle(this, global::System.EventArgs.Empty); }, OnDone, () => _waitMeasExit.Set());
             _numSetPoints = new global::Keysight.SA.Data.IntParameter { Key = "Number of Set Points", DefaultValue = _measSM.NumSetPoints, Value = _measSM.NumSetPoints };
             _numSetPoints.ValueChanged += (s, e) => _measSM.NumSetPoints = _numSetPoints.Value;
             _setPointCounter = new global::Keysight.SA.Data.IntParameter { Key = "Set Point Counter" };

@@ -2,6 +2,7 @@
 // measurement holds. An initiate runs setup, then acquisition and result processing for every set point,
 // for as many averages as asked (or once), then returns to idle; abort and pause stop it between steps. It enters its
 // done state after each set point too (the measurement's done handler, before the next set point's acquisition).
+// A cycle that an abort stops returns to idle too, and tells the measurement so (its aborted handler).
 using System;
 using BriroDor.StateMachine.MeasStateMachine;
 
@@ -9,12 +10,12 @@ namespace BriroDor.StateMachine
 {
     public class MeasurementStateMachine
     {
-        readonly Action _setup, _acquisition, _processResults, _done, _setPointDone;
+        readonly Action _setup, _acquisition, _processResults, _done, _setPointDone, _aborted;
         bool _abortRequested;
 
-        public MeasurementStateMachine(Action setup, Action acquisition, Action processResults, Action done, Action setPointDone = null)
+        public MeasurementStateMachine(Action setup, Action acquisition, Action processResults, Action done, Action setPointDone = null, Action aborted = null)
         {
-            _setup = setup; _acquisition = acquisition; _processResults = processResults; _done = done; _setPointDone = setPointDone;
+            _setup = setup; _acquisition = acquisition; _processResults = processResults; _done = done; _setPointDone = setPointDone; _aborted = aborted;
         }
 
         public MeasState CurState { get; private set; } = MeasState.Idle;
@@ -64,6 +65,7 @@ namespace BriroDor.StateMachine
             {
                 SweepingAndMeasuring = false;
                 CurState = MeasState.Idle;
+                if (_abortRequested) _aborted?.Invoke();
             }
         }
 

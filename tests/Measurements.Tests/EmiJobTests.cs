@@ -252,4 +252,20 @@ public class EmiJobTests
         session.Execute(":CALC:DAN:LIM:USER -30");
         Assert.Equal("-30", session.Execute(":CALC:DAN:LIM?"));
     }
+
+    // A READ at once after an INIT of the frequency scan aborts the scan that the INIT started and waits for that abort
+    // to end: the READ then runs its own scan and answers its trace (the 1 GHz carrier at its last point), within seconds.
+    [Fact]
+    public void FrequencyScanReadAtOnceAfterInitAnswers()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL EMI");
+        Assert.Null(session.Execute(":CONF:FSC"));
+        session.Execute(":INIT");
+        var read = System.Threading.Tasks.Task.Run(() => session.Execute(":READ:FSC2?"));
+        Assert.True(read.Wait(20000));
+        var trace = Values(read.Result);
+        Assert.Equal(1e9, trace[trace.Length - 2]);
+        Assert.InRange(trace[trace.Length - 1], -10.5, -9.5);
+    }
 }
