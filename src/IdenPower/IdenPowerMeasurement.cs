@@ -564,8 +564,8 @@ namespace BriroDor.Measurements.IdenPower
         }
 
         /// <summary>
-        /// Trigger defaults are reapplied on every start, not only the first, before the base start
-        /// runs and outside the lock. _firstStart is cleared but nothing else depends on it.
+        /// Trigger defaults are applied on the first start only, before the base start runs;
+        /// later starts keep the user's trigger settings.
         /// </summary>
         public override void Start()
         {
@@ -574,8 +574,8 @@ namespace BriroDor.Measurements.IdenPower
                 if (_firstStart)
                 {
                     _firstStart = false;
+                    this.InitializeTrigger();
                 }
-                this.InitializeTrigger();
             }
             base.Start();
         }
