@@ -247,8 +247,8 @@ namespace BriroDor.Measurements.Iden
         }
 
         /// <summary>
-        /// The trigger defaults are reapplied on every start, so trigger edits made before a start
-        /// are overwritten. The first-start flag is cleared but not otherwise used here.
+        /// The trigger defaults are applied on the first start only, so trigger edits made before
+        /// a later start are kept.
         /// </summary>
         public override void Start()
         {
@@ -257,10 +257,10 @@ namespace BriroDor.Measurements.Iden
                 if(_firstStart)
                 {
                     _firstStart = false;
+                    // The trigger is set under the lock before the base start runs, so the
+                    // acquisition starts with these settings.
+                    InitializeTrigger();
                 }
-                // The trigger is set under the lock before the base start runs, so the acquisition
-                // starts with these settings.
-                InitializeTrigger();
             }
             base.Start();
 
