@@ -17,7 +17,7 @@ namespace BriroDor.Measurements.MotoTalk {
 
 	/// <summary>
 	/// MotoTalk demod measurement that forces its own average, span and trigger defaults on
-	/// initialization and on every start.
+	/// initialization and on its first start.
 	/// </summary>
 	public class DemodMotoTalkMeasurement : VsaDemodMeasurementBase {
         public static readonly string MeasName = "MotoTalk";
@@ -201,16 +201,14 @@ namespace BriroDor.Measurements.MotoTalk {
         {
             lock (_ctrlSync)
             {
-                // The flag is cleared but nothing else reads it; span and trigger get reset on
-                // every start whatever its value.
+                // Span and trigger defaults are applied on the first start only, so later starts
+                // keep the user's span and trigger settings.
                 if (_firstStart)
                 {
                     _firstStart = false;
+                    InitializeSpan();
+                    InitializeTrigger();
                 }
-                // Re-applies span and trigger defaults on every start, overwriting any span or
-                // trigger value the user set since then; averaging is kept.
-                InitializeSpan();
-                InitializeTrigger();
             }
             // Runs outside the lock so the base start is not holding the control lock.
             base.Start();
