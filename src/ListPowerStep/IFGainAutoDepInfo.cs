@@ -7,8 +7,8 @@ using DRWPF = Common.DR.WPF;
 namespace BriroDor.Measurements.ListPowerStep
 {
     /// <summary>
-    /// Clears IFGainAuto when the IF gain is changed through another dependency, so a manual gain
-    /// choice turns auto off.
+    /// Clears IFGainAuto when the IF gain itself is changed, so a manual gain choice turns auto
+    /// off.
     /// </summary>
     public class IFGainAutoDepInfo : DRCL.DataObjDepInfo
     {
@@ -23,9 +23,9 @@ namespace BriroDor.Measurements.ListPowerStep
 
         public override void Adjust()
         {
-            // When no instigator is set, there is no dependency-driven gain change, and auto is
-            // left unchanged.
-            if (_dependencyResolver.Instigator == null)
+            // Only a change of the IF gain itself (a manual gain choice) turns auto off; auto is
+            // left unchanged when the gain follows auto or nothing instigated the pass.
+            if (!(_dependencyResolver.Instigator is IFGainDepInfo))
                 return;
             m_IFGainAuto.Value = false;
         }

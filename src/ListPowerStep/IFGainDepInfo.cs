@@ -25,8 +25,8 @@ namespace BriroDor.Measurements.ListPowerStep
         {
             if (m_IFGainAuto.Value)
             {
-                // This also fires IFGainAutoDepInfo, which returns before changing auto only when
-                // it has no instigator.
+                // This also fires IFGainAutoDepInfo, which leaves auto on, as the gain did not
+                // instigate the pass.
                 m_IFGain.Value = eIFGain.Autorange;
             }
         }
