@@ -42,8 +42,6 @@ namespace BriroDor.Measurements
             // such as " (V/V)".
             switch (markerY.AmplitudeUnit.Value)
             {
-                case AntennaAmplitudeUnit.Volt:
-                case AntennaAmplitudeUnit.Watt:
                 case AntennaAmplitudeUnit.dBUV:
                 case AntennaAmplitudeUnit.dBUVPerM:
                 case AntennaAmplitudeUnit.dBCurrentInAmp:
@@ -61,10 +59,12 @@ namespace BriroDor.Measurements
                     suffixToRemove = "A";
                     suffixToBeAdded = " (V/V)";
                     break;
+                case AntennaAmplitudeUnit.Volt:
                 case AntennaAmplitudeUnit.Field:
                     suffixToRemove = "V";
                     suffixToBeAdded = " (V/V)";
                     break;
+                case AntennaAmplitudeUnit.Watt:
                 case AntennaAmplitudeUnit.Power:
                     suffixToRemove = "W";
                     suffixToBeAdded = " (W/W)";

@@ -377,4 +377,13 @@ public class SpectrumJobTests
         Assert.Equal(920e6, dd.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Start Frequency").DefaultValue);
         Assert.Equal(1080e6, dd.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Stop Frequency").DefaultValue);
     }
+
+    // A delta marker read in volts shows the ratio of the two levels.
+    [Fact]
+    public void DeltaMarkerInVoltsReadsAsARatio()
+    {
+        var markerY = new Keysight.SA.Data.AmplitudeParameter { AmplitudeUnit = new Keysight.SA.Data.AmplitudeUnitParameter(), FormattedValue = "2.000 V" };
+        markerY.AmplitudeUnit.Value = Keysight.SA.Data.AntennaAmplitudeUnit.Volt;
+        Assert.EndsWith("(V/V)", MarkerUtilities.ConstructMarkerYReadoutString(markerY, true));
+    }
 }
