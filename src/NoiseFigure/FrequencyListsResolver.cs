@@ -78,12 +78,12 @@ namespace BriroDor.Measurements.NoiseFigure
             IFrequencyParameter fixedFreq;
             switch ((FrequencyContext)m_FrequencyContext.Value)
             {
-                case FrequencyContext.IFSide:
+                case FrequencyContext.LOSide:
                     nFreqList = m_Data.SafeGet<IListParameter>(NameStrings.RFFrequencyList);
                     cFreqList = m_Data.SafeGet<IListParameter>(NameStrings.LOFrequencyList);
                     fixedFreq = NoiseFigureFunctions.GetCurrentIFFixedFreq(m_Data);
                     break;
-                case FrequencyContext.LOSide:
+                case FrequencyContext.IFSide:
                     nFreqList = m_Data.SafeGet<IListParameter>(NameStrings.RFFrequencyList);
                     cFreqList = m_Data.SafeGet<IListParameter>(NameStrings.IFFrequencyList);
                     fixedFreq = NoiseFigureFunctions.GetCurrentLOFixedFreq(m_Data);

@@ -111,4 +111,22 @@ public class NoiseFigureJobTests
         Assert.InRange(Values(session.Execute(":NFIG:FREQ:STAR?"))[0], 99.9e6, 100.1e6);
         Assert.InRange(Values(session.Execute(":NFIG:FREQ:SPAN?"))[0], 199.9e6, 200.1e6);
     }
+
+    // In list mode a down-converter's IF list, entered in the IF context, gives the RF list: with the LO at 30 GHz,
+    // the IF 30.1 and 30.3 GHz are the RF 100 and 300 MHz.
+    [Fact]
+    public void IfListOfADownConverterResolvesTheRfList()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:NFIG");
+        session.Execute(":NFIG:MODE:DUT DOWN");
+        session.Execute(":NFIG:FREQ:MODE LIST");
+        session.Execute(":NFIG:MODE:FREQ:CONT IF");
+        session.Execute(":NFIG:FREQ:LIST:DATA 30.1 GHz,30.3 GHz");
+        session.Execute(":NFIG:MODE:FREQ:CONT RF");
+        var rf = Values(session.Execute(":NFIG:FREQ:LIST:DATA?"));
+        Assert.Equal(2, rf.Length);
+        Assert.InRange(rf[0], 99.9e6, 100.1e6);
+        Assert.InRange(rf[1], 299.9e6, 300.1e6);
+    }
 }
