@@ -216,9 +216,9 @@ namespace BriroDor.Measurements
                     try
                     {
                         sw.Close();
-                        // The writer's own success flag overrides the result, so write errors it
-                        // records without throwing still make the export return false.
-                        isSucceeded = sw.IsSucceeded;
+                        // The writer's own success flag can only fail the result, so write errors it
+                        // records without throwing also make the export return false.
+                        isSucceeded = isSucceeded && sw.IsSucceeded;
                     }
                     catch (Exception e)
                     {
@@ -268,7 +268,7 @@ namespace BriroDor.Measurements
                     try
                     {
                         sw.Close();
-                        isSucceeded = sw.IsSucceeded;
+                        isSucceeded = isSucceeded && sw.IsSucceeded;
                     }
                     catch (Exception e)
                     {

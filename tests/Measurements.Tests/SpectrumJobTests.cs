@@ -386,4 +386,23 @@ public class SpectrumJobTests
         markerY.AmplitudeUnit.Value = Keysight.SA.Data.AntennaAmplitudeUnit.Volt;
         Assert.EndsWith("(V/V)", MarkerUtilities.ConstructMarkerYReadoutString(markerY, true));
     }
+
+    // A trace export whose data fails to be written reports the failure, though its file then closes.
+    [Fact]
+    public void TraceExportThatFailsReportsTheFailure()
+    {
+        var dd = new Keysight.SA.Data.DataDictionary();
+        dd.Add("Impedance", new Keysight.SA.Data.ImpedanceParameter());
+        dd.Add("Frequency Offset", new Keysight.SA.Data.FrequencyParameter());
+        dd.Add("DisplayTitle", new Keysight.SA.Data.StringParameter());
+        var file = System.IO.Path.GetTempFileName();
+        Assert.False(new FailingTraceExporter(new MetaDataCollection(dd)).ExportTo(file, new TraceResult[0]));
+        System.IO.File.Delete(file);
+    }
+
+    class FailingTraceExporter : TraceExporterBase
+    {
+        public FailingTraceExporter(MetaDataCollection metaData) : base(metaData) { }
+        protected override void ExportData(TraceResult[] traceResults, BriroDor.Serialize.StreamWriterEx sw) => throw new System.IO.IOException("trace lost");
+    }
 }
