@@ -180,6 +180,8 @@ namespace BriroDor.Measurements.NoiseFigure
             //SCPI node
             CustomNode = CustomNode.FindChild("PARameter").AddChild("MULTiplier");
             CustomNode.AddChild(new ScpiNode("NUMerator", command: C, query: Q));
+            //backus node
+            GetBWCCNode(tree).FindChild("PARameter").AddChild("MULTiplier").AddChild("NUMerator", command: C, query: Q);
             // Creates SOURce:EXTernal:FREQuency:[FACTor] as a second path for the numerator.
             CustomNode = tree.FindNode("SOUR:EXT").AddChild("FREQuency").AddChild("[FACTor]");
             CustomNode.AddChild("NUMerator", command: C, query: Q);
@@ -196,7 +198,7 @@ namespace BriroDor.Measurements.NoiseFigure
             CustomNode = tree.FindNode(":SENS:NFIG:MODE:LOSC").FindChild("PARameter").FindChild("MULTiplier");
             CustomNode.AddChild("DENominator", command: C, query: Q);
             //backus node
-            GetBWCCNode(tree).FindChild("PARameter").AddChild("MULTiplier", command: C, query: Q);
+            GetBWCCNode(tree).FindChild("PARameter").FindChild("MULTiplier").AddChild("DENominator", command: C, query: Q);
             CustomNode = tree.FindNode("SOUR:EXT").FindChild("FREQuency").FindChild("FACTor");
             CustomNode.AddChild("DENominator", command: C, query: Q);
         }

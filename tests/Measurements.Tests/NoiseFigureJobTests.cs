@@ -129,4 +129,17 @@ public class NoiseFigureJobTests
         Assert.InRange(rf[0], 99.9e6, 100.1e6);
         Assert.InRange(rf[1], 299.9e6, 300.1e6);
     }
+
+    // The system LO path takes the multiplier's numerator and denominator under their own keywords, as the sense path.
+    [Fact]
+    public void SystemLoPathSetsTheMultiplierNumeratorAndDenominator()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:NFIG");
+        session.Execute(":NFIG:MODE:DUT DOWN");
+        session.Execute(":SYST:CONF:LOSC:PAR:MULT:NUM 4");
+        session.Execute(":SYST:CONF:LOSC:PAR:MULT:DEN 5");
+        Assert.Equal(4, Values(session.Execute(":NFIG:MODE:LOSC:PAR:MULT:NUM?"))[0]);
+        Assert.Equal(5, Values(session.Execute(":NFIG:MODE:LOSC:PAR:MULT:DEN?"))[0]);
+    }
 }
