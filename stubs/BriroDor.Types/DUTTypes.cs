@@ -15,7 +15,6 @@ namespace BriroDor.Types
         ConvertingGain,
         FrequencyConvertingDevice,
         ConvertingFixed,
-        ABSOLUTEGO,
         SweptLO,
         Eightsixty,
         Systems,
@@ -46,5 +45,6 @@ namespace BriroDor.Types
         MCON = Converter,
         MultiStageDUT = Converter,
         Stage = Converter,
+        ABSOLUTEGO = Converter,
     }
 }
