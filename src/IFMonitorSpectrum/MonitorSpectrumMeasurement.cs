@@ -895,16 +895,16 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 
 			m_macMeas.Execute();
 
-			// This blocks the calling thread until OnMacCompleted stores valid detector values.
-			// The delta loop depends on those values being present.
+			// This blocks the calling thread until OnMacCompleted stores valid detector values, or
+			// an abort releases it with the values still at -999.
 			m_macfAutoReset.WaitOne();	// Waits till persistence is done
 
 			for (int detNum = 0; detNum < TRACE_NUM; detNum++)
 			{
 				// The limit line numbers are 1-based in the parameter, so 1 is subtracted. A delta
-				// is only computed when that limit is on and the detector is not Off.
+				// is only computed when that limit is on, the detector is not Off and it has a value.
 				if (m_limitHandler[m_macfDetLLine[detNum].Value - 1].On
-				&& ((DetectorMAM)m_macfDetType[detNum].Value != DetectorMAM.Off))
+				&& ((DetectorMAM)m_macfDetType[detNum].Value != DetectorMAM.Off) && m_macfDetValue[detNum].Value != -999)
 				{
 					delta = GetDetLimitDelta(m_macfFreq.Value, m_macfDetValue[detNum].Value, m_macfDetLLine[detNum].Value - 1);
 				}
@@ -2041,6 +2041,9 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 			}
 
 			m_macMeas.Abort();
+			// An aborted sweep never completes, so a measure-at-CF waiting for it is released.
+			if (m_isMacf)
+				m_macfAutoReset.Set();
 
             if (m_profiling.Value)
 			{
@@ -2113,7 +2116,7 @@ namespace BriroDor.Measurements.IFMonitorSpectrum
 						}
 					}
 					// Signalling here unblocks the WaitOne in DoMeasAtCf. If every execute returns
-					// invalid values, that wait never ends.
+					// invalid values, that wait ends only at an abort (OnAbort).
 					m_macfAutoReset.Set();		// Persistence should be required
 				}
 				else
