@@ -631,8 +631,7 @@ namespace BriroDor.Measurements.Harmonics
             public override void Adjust()
             {
                 // The start values let the first active tone set both min and max. If the range
-                // table is on with no active tone, min and max stay at these extremes and the
-                // center and span that come out are not meaningful frequencies.
+                // table is on with no active tone, the center and span are left as they are.
                 double min = double.MaxValue;
                 double max = double.MinValue;
 
@@ -648,6 +647,8 @@ namespace BriroDor.Measurements.Harmonics
                             max = Math.Max(max, tone);
                         }
                     }
+                    if (min > max)
+                        return;
                 }
                 else
                 {

@@ -101,6 +101,23 @@ public class EmissionJobTests
         Assert.True(Values(session.Execute(":FETC:HARM2?"))[0] < -60);
     }
 
+    // Harmonics: with the range table on and every tone switched off, the centre and span stay where they were.
+    [Fact]
+    public void HarmonicsRangeTableWithNoToneKeepsCentreAndSpan()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:HARM");
+        session.Execute(":HARM:RTAB:STAT ON");
+        for (int i = 2; i <= 10; i++)
+            session.Execute(":HARM:TONE" + i + ":STAT OFF");
+        var data = session.Measurement.DataDictionary;
+        var centre = data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Center Frequency").Value;
+        var span = data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Span").Value;
+        session.Execute(":HARM:TONE1:STAT OFF");
+        Assert.Equal(centre, data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Center Frequency").Value);
+        Assert.Equal(span, data.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Span").Value);
+    }
+
     // Harmonics with the fundamental searched: the search runs in the background and the results wait for it;
     // it moves the fundamental from where it was set to the carrier.
     [Fact]
