@@ -23,8 +23,8 @@ namespace BriroDor.Measurements.Harmonics
             _Fundamental = new FrequencyParameter();
             _Fundamental.Key = "Fundamental";
             _Fundamental.DisplayName = "Fundamental";
-            _Fundamental.MinValue = -80;
-            _Fundamental.MaxValue = 13.25;
+            _Fundamental.MinValue = 1;
+            _Fundamental.MaxValue = 13.25e9;
             _Fundamental.DefaultValue = 1e9; ;
             _Fundamental.Value = _Fundamental.DefaultValue;
             _Fundamental.FormatString = "{0:A13}Hz";

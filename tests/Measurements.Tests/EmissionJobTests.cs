@@ -101,6 +101,15 @@ public class EmissionJobTests
         Assert.True(Values(session.Execute(":FETC:HARM2?"))[0] < -60);
     }
 
+    // Harmonics: configured, the fundamental starts at its 1 GHz default.
+    [Fact]
+    public void HarmonicsFundamentalStartsAtItsDefault()
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:HARM");
+        Assert.Equal("1000000000", session.Execute(":HARM:FREQ:FUND?"));
+    }
+
     // Harmonics: with the range table on and every tone switched off, the centre and span stay where they were.
     [Fact]
     public void HarmonicsRangeTableWithNoToneKeepsCentreAndSpan()
