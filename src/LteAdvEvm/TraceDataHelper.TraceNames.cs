@@ -418,12 +418,9 @@ namespace BriroDor.Measurements.LteAdvEvm
                     state.ItemArrayDataSet("DemodOFDMSubcarType", (short)0, (int)0);
                 if (state.TryGetItem("DataLabelIdxs", out val))
                     state.ItemArrayDataSet("DataLabelIdxs", (short)0, (int)0);
+                state["TrcLedBits"] = (int)SamTraceLedBits.HArdFail;
+                state["TrcLedReason"] = "Measurement interval does not contain any valid signal, so no data to display";
             }
-
-            // The state is dereferenced here even when it was null above, so callers must pass a
-            // trace whose DataState is set.
-            state["TrcLedBits"] = (int)SamTraceLedBits.HArdFail;
-            state["TrcLedReason"] = "Measurement interval does not contain any valid signal, so no data to display";
         }
 
         #endregion SemiSA Related
