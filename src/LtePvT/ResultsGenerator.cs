@@ -646,7 +646,6 @@ namespace BriroDor.Measurements.LtePvT
 
         public void DoLimitChecking(bool useNewRegionLimits)
         {
-            CalcBurstResult();
             double[] slotStartTimeArray = m_slotStartTimeArray;
             IEnumParameter triggerSourceNum = m_data["TriggerSource"] as IEnumParameter;
             RadioDevice radioDevice = (m_data["Radio Device"] as IEnumParameter<RadioDevice>).Value;
@@ -657,6 +656,7 @@ namespace BriroDor.Measurements.LtePvT
             {
                 slotStartTimeArray[i] = slotStartTimeArray[i] - m_displayStart + this.m_displayMarginTime;
             }
+            CalcBurstResult();
 
             // calculate slot time and power (AVG, start and stop time) results
             CalcSlotResult();
