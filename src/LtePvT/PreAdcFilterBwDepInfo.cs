@@ -72,6 +72,7 @@ namespace BriroDor.Measurements.LtePvT
         /// </summary>
         private static Type[] m_superiors = new Type[]{
                                                 typeof(InfoBWDepInfo),
+                                                typeof(InfoBWTypeDepInfo),
                                                 typeof(PreAdcFilterOnOffDepInfo)
                                                   };
     }
