@@ -33,11 +33,7 @@ namespace BriroDor.Measurements.LteAdvEvm
 		public const string CopyToComponentCarrier = "EvmCopyToComponentCarrier";
 
 		public const string MirrorSpectrum = "MirrorSpectrum";
-        /// <summary>
-        /// This key has the same text as MirrorSpectrum, so both names reach the same stored
-        /// setting.
-        /// </summary>
-        public const string FixedEQMode = "MirrorSpectrum";
+        public const string FixedEQMode = "FixedEQMode";
 
 		public const string SammGeneralCategoryEnable = "LteAdvEvmSammGeneralCategoryEnable";
 
