@@ -10,7 +10,7 @@ using PhysicsEnums = BriroDor.MAC.PhysicsEnums;
 namespace BriroDor.Measurements.PowerStep
 {
     /// <summary>
-    /// Sets the pre-ADC filter width from Info BW and filter shape, after both superiors have run.
+    /// Sets the pre-ADC filter width from Info BW and filter shape, after its superiors have run.
     /// </summary>
     public class PreAdcFilterBwDepInfo : DataObjDepInfo
     {
@@ -47,6 +47,7 @@ namespace BriroDor.Measurements.PowerStep
         private static Type[] m_superiors = new Type[]
         { 
             typeof(InfoBwDepInfo),
+            typeof(InfoBwTypeDepInfo),
             typeof(PreAdcFilterOnOffDepInfo),
         };
         private IFrequencyParameter m_InfoBw;

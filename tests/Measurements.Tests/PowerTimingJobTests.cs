@@ -116,6 +116,17 @@ public class PowerTimingJobTests
         Assert.All(Values(session.Execute(":FETC:PCON5?")), d => Assert.InRange(d, -0.01, 0.01));
     }
 
+    // Power steps with the pre-ADC filter on: a Gaussian filter shape widens it from 1.25 to 2.5 times the info bandwidth.
+    [Fact]
+    public void PowerStepsPreAdcFilterFollowsTheFilterShape()
+    {
+        var session = Run("WCDMA", "PCON");
+        var d = session.Measurement.DataDictionary;
+        d.SafeGet<Keysight.SA.Data.IBooleanParameter>("Pre ADC FilterBwO nOff").Value = true;
+        session.Execute(":PCON:BAND:TYPE GAUS");
+        Assert.Equal(2.5 * d.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Info BW").Value, d.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Pre ADC Filter BW").Value);
+    }
+
     // Power vs time: the idle slot of a steady carrier holds its power all through the captured 182 us burst.
     [Fact]
     public void PowerVsTimeAnswersTheCarrierEnvelope()
