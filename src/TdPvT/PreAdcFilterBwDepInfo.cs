@@ -45,6 +45,6 @@ namespace BriroDor.Measurements.TdPvT
             }
         }
 
-        private static System.Type[] m_superiors = new System.Type[] { typeof(InfoBWDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
+        private static System.Type[] m_superiors = new System.Type[] { typeof(InfoBWDepInfo), typeof(InfoBwTypeDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
     }
 }
