@@ -13,12 +13,12 @@ namespace BriroDor.Measurements.PvT1xev
 {
     #region PreAdcFilterBwDepInfo
     /// <summary>
-    /// Derives the pre-ADC filter bandwidth; runs after the IF bandwidth and the filter on/off
-    /// dependencies, which are listed as superiors.
+    /// Derives the pre-ADC filter bandwidth; runs after the IF bandwidth, the IF filter type and the
+    /// filter on/off dependencies, which are listed as superiors.
     /// </summary>
     public class PreAdcFilterBwDepInfo : DataObjDepInfo
     {
-        private static readonly Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
+        private static readonly Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo), typeof(InfoBWTypeDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
         private readonly IFrequencyParameter m_IFBW;
         private readonly IEnumParameter m_IFBWType;
         private readonly IFrequencyParameter m_PreAdcFilterBw;
