@@ -17,7 +17,7 @@ namespace BriroDor.Measurements.Waveform
         private IBooleanParameter m_PreAdcFilterBwOnOff = null;
 
         //superior list
-        private static readonly System.Type[] m_superiors = { typeof(InfoBWDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
+        private static readonly System.Type[] m_superiors = { typeof(InfoBWDepInfo), typeof(InfoBWTypeDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
         public PreAdcFilterBwDepInfo(IDataDictionary data)
             :base(data.SafeGet<IFrequencyParameter>("WAV_PreAdcFilterBw"), data, m_superiors)
         {
