@@ -701,6 +701,7 @@ namespace BriroDor.Measurements.WlanPvT
         }
         private static readonly System.Type[] m_superiors = new System.Type[] { 
             typeof(InfoBWDepInfo), 
+            typeof(InfoBWTypeDepInfo), 
             typeof(PreAdcFilterOnOffDepInfo) };
     }
     /// <summary>
