@@ -413,12 +413,13 @@ namespace BriroDor.Measurements.AcpMeasurement
     public class PreAdcFilterBwDepInfo : global::Common.DR.DataObjDepInfo
     {
         /// <summary>
-        /// Reruns whenever the info bandwidth or the pre-ADC filter switch changes, since its value
-        /// is derived from both.
+        /// Reruns whenever the info bandwidth, the filter shape or the pre-ADC filter switch changes,
+        /// since its value is derived from them.
         /// </summary>
         private static Type[] m_superiors = new Type[]
     {
         typeof(InfoBWDepInfo),
+        typeof(InfoBWTypeDepInfo),
       typeof(PreAdcFilterOnOffDepInfo)
     };
 
