@@ -178,6 +178,7 @@ namespace BriroDor.Measurements.IbspMeasurement
         static private Type[] m_superiors = new Type[]
         {
             typeof(InfoBWDepInfo),
+            typeof(InfoBWTypeDepInfo),
             typeof(PreAdcFilterOnOffDepInfo),
         };
 
