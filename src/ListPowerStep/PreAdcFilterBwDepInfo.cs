@@ -57,7 +57,7 @@ namespace BriroDor.Measurements.ListPowerStep
             }
         }
 
-        private static Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
+        private static Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo), typeof(InfoBWTypeDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
     }
 
 }
