@@ -15,9 +15,9 @@ namespace BriroDor.Measurements.PvT
     public class PreAdcFilterBwDepInfo : DataObjDepInfo
     {
         /// <summary>
-        /// Recomputed after either the info bandwidth or the pre-ADC on/off switch changes.
+        /// Recomputed after the info bandwidth, the IF filter type or the pre-ADC on/off switch changes.
         /// </summary>
-        static Type[] m_superiors = new Type[]{ typeof(InfoBWDepInfo), typeof(PreAdcFilterOnOffDepInfo)};
+        static Type[] m_superiors = new Type[]{ typeof(InfoBWDepInfo), typeof(InfoBWTypeDepInfo), typeof(PreAdcFilterOnOffDepInfo)};
 
         public PreAdcFilterBwDepInfo(IDataDictionary data)
             : base(data.SafeGet<IFrequencyParameter>("PVT_PreAdcFilterBw"), data, m_superiors)
