@@ -19,7 +19,7 @@ namespace BriroDor.Measurements.WlanIbspMeasurement
         IFrequencyParameter m_PreAdcFilterBw;
         IBooleanParameter m_PreAdcFilterBwOnOff;
         Hashtable m_Platform;
-        private static Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
+        private static Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo), typeof(InfoBWTypeDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
         public PreAdcFilterBwDepInfo(IDataDictionary data)
             : base(data.SafeGet<IFrequencyParameter>("PreAdcFilterBw"), data, m_superiors)
         {
