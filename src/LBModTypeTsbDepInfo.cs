@@ -16,11 +16,11 @@ namespace BriroDor.Measurements
 
 
         /// <summary>
-        /// Superior is the non-Tsb Layer B count, but the Tsb count is what is read below.
+        /// Runs after the Tsb Layer B count so enablement follows the new segment count.
         /// </summary>
         private static System.Type[] m_superiors =
             new System.Type[] { 
-                typeof(LBSegCountDepInfo),
+                typeof(LBSegCountTsbDepInfo),
       };
 
         private IIntParameter m_LayerBSegCount;

@@ -175,4 +175,20 @@ public class BroadcastVideoJobTests
         d.SafeGet<Keysight.SA.Data.IDoubleParameterArray>("MarkerXPosition")[0].Value = 100;
         Assert.Equal(100, d.SafeGet<Keysight.SA.Data.IIntParameterArray>("MarkerXSubCarrier")[0].Value);
     }
+
+    // ISDB-Tsb: with one segment layer B holds none, so its modulation is disabled; with three it is enabled again.
+    [Fact]
+    public void IsdbTsbLayerBModulationFollowsItsSegmentCount()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL ISDBT");
+        session.Execute(":CONF:EVM");
+        session.Execute(":RAD:STAN:ISDB TSB");
+        var modulation = session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Layer B Mod Type Tsb");
+        session.Execute(":RAD:STAN:TSB:SEGN SEG1");
+        Assert.Equal("0", session.Execute(":RAD:STAN:TSB:BLAY:SEGC?"));
+        Assert.False(modulation.Enabled);
+        session.Execute(":RAD:STAN:TSB:SEGN SEG3");
+        Assert.True(modulation.Enabled);
+    }
 }
