@@ -20,10 +20,10 @@ namespace BriroDor.Measurements.ISDBTEvmMeasurement
 
         public AutoDetectProgress(bool createHidden)
         {
-            // Visibility is set before InitializeComponent so a hidden dialog does not show while
-            // its controls are built.
-            Visible = !createHidden;
             InitializeComponent();
+            // Visibility is set once the controls and the Load handler exist, so a shown dialog
+            // starts its flash timer.
+            Visible = !createHidden;
 
             // Force the handle creation before the progress is updated,
             // otherwise we'll get an unexpected exception.

@@ -191,4 +191,15 @@ public class BroadcastVideoJobTests
         session.Execute(":RAD:STAN:TSB:SEGN SEG3");
         Assert.True(modulation.Enabled);
     }
+
+    // ISDB-T auto-detect dialog created shown: its flash timer runs, so its bar moves on its own.
+    [Fact]
+    public void IsdbtAutoDetectDialogCreatedShownMovesOnItsTimer()
+    {
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY"))) return;
+        using var dialog = new ISDBTEvmMeasurement.AutoDetectProgress(false);
+        var bar = dialog.Controls.OfType<System.Windows.Forms.ProgressBar>().Single();
+        for (int i = 0; i < 40 && bar.Value == 0; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+        Assert.True(bar.Value > 0);
+    }
 }
