@@ -28,7 +28,7 @@ namespace BriroDor.Measurements.IbemMeasurement
    /// </summary>
    public class PreAdcFilterBwDepInfo : DataObjDepInfo
    {
-      static Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo), typeof(PreAdcFilterOnOffDepInfo) };
+      static Type[] m_superiors = new Type[] { typeof(InfoBWDepInfo), typeof(PreAdcFilterOnOffDepInfo), typeof(RbwFilterShapeDepInfo) };
 
       private IFrequencyParameter   m_IFBW;
       private IEnumParameter       m_IFBWType;

@@ -28,7 +28,6 @@ namespace BriroDor.MAC.PhysicsEnums
         NormalRbw,
         Gaussian_10,
         ResolutionBW,
-        Gausian,
         FIR5,
         Flattop2,
         GAUSS,
@@ -41,5 +40,7 @@ namespace BriroDor.MAC.PhysicsEnums
         KaiserBessel,
         // The adjacent channel measurement's Gaussian shape, which the gate utility reads as the RBW filter shape (Gaussian 0, flat top 1).
         RBWTypeGaussWin = Gaussian,
+        // The in-band emission and adjacent channel pre-ADC filter rules' Gaussian shape, which they read from the RBW filter shape setting (Gaussian 0).
+        Gausian = Gaussian,
     }
 }

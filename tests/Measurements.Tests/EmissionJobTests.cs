@@ -320,4 +320,21 @@ public class EmissionJobTests
             Assert.InRange(values[1], 5.5, 6.5);
         }
     }
+
+    // In-band emission with the pre-ADC filter on: its bandwidth follows the filter shape, 2.5 times the information
+    // bandwidth for Gaussian and 1.25 times for flat top.
+    [Fact]
+    public void BluetoothInBandEmissionPreAdcFilterFollowsTheShape()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:IBEM");
+        var d = session.Measurement.DataDictionary;
+        d.SafeGet<Keysight.SA.Data.IBooleanParameter>("PreAdcFilterBwOnOff").Value = true;
+        double infoBw = d.SafeGet<Keysight.SA.Data.IFrequencyParameter>("InfoBw").Value;
+        var preAdc = d.SafeGet<Keysight.SA.Data.IFrequencyParameter>("PreAdcFilterBw");
+        Assert.Equal(2.5 * infoBw, preAdc.Value);
+        session.Execute(":IBEM:BAND:SHAP FLAT");
+        Assert.Equal(1.25 * infoBw, preAdc.Value);
+    }
 }
