@@ -1409,11 +1409,11 @@ namespace BriroDor.Measurements.IbspMeasurement
                             m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Default;
                             break;
                         case Types.PeriodTrigSyncSource.Ext1:
-                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext2;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext1;
                             m_sweepMacMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("External1 Trigger Level").Value;
                             break;
                         case Types.PeriodTrigSyncSource.Ext2:
-                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext1;
+                            m_sweepMacMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext2;
                             m_sweepMacMeas.GateLevel = _dataDictionary.SafeGet<IDoubleParameter>("External2 Trigger Level").Value;
                             break;
                         case Types.PeriodTrigSyncSource.RFBurst:

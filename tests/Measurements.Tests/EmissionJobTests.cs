@@ -337,4 +337,23 @@ public class EmissionJobTests
         session.Execute(":IBEM:BAND:SHAP FLAT");
         Assert.Equal(1.25 * infoBw, preAdc.Value);
     }
+
+    // In-band spurious by its sweep, gated by the periodic timer synced to external 1 or 2: the engine syncs to the
+    // input whose level it is given.
+    [Theory]
+    [InlineData(BriroDor.Types.PeriodTrigSyncSource.Ext1)]
+    [InlineData(BriroDor.Types.PeriodTrigSyncSource.Ext2)]
+    public void BluetoothInBandSpuriousGateSyncsToTheChosenInput(BriroDor.Types.PeriodTrigSyncSource sync)
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:IBSP");
+        session.Execute(":IBSP:METH SWE");
+        session.Execute(":SWE:EGAT ON");
+        session.Execute(":SWE:EGAT:SOUR PERIODICTIMER");
+        session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Periodic Timer Sync Source").Value = sync;
+        Run(session, ":FETC:IBSP?");
+        var mac = (BriroDor.MAC.Ibsp.IbspSweep)typeof(IbspMeasurement.IbspMeasurement).GetField("m_sweepMacMeas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session.Measurement);
+        Assert.Equal(sync, mac.FrameTriggerSyncSource);
+    }
 }
