@@ -1947,11 +1947,11 @@ namespace BriroDor.Measurements.MonitorSpectrum
 						m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Internal;
                                 break;
                             case Types.PeriodTrigSyncSource.Ext1:
-						m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext2;
+						m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext1;
                         m_macMeas.GateLevel = DataDictionary.SafeGet<IDoubleParameter>("External1 Trigger Level").Value;
                                 break;
                             case Types.PeriodTrigSyncSource.Ext2:
-						m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext1;
+						m_macMeas.FrameTriggerSyncSource = Types.PeriodTrigSyncSource.Ext2;
                         m_macMeas.GateLevel = DataDictionary.SafeGet<IDoubleParameter>("External2 Trigger Level").Value;
                                 break;
                             case Types.PeriodTrigSyncSource.RFBurst:

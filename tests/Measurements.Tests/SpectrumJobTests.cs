@@ -377,4 +377,22 @@ public class SpectrumJobTests
         Assert.Equal(920e6, dd.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Start Frequency").DefaultValue);
         Assert.Equal(1080e6, dd.SafeGet<Keysight.SA.Data.IFrequencyParameter>("Stop Frequency").DefaultValue);
     }
+
+    // Monitor spectrum gated by the periodic timer (protocol gate) synced to external 1 or 2: the engine syncs to the
+    // input whose level it is given.
+    [Theory]
+    [InlineData(BriroDor.Types.PeriodTrigSyncSource.Ext1)]
+    [InlineData(BriroDor.Types.PeriodTrigSyncSource.Ext2)]
+    public void MonitorSpectrumGateSyncsToTheChosenInput(BriroDor.Types.PeriodTrigSyncSource sync)
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:MON");
+        session.Execute(":SWE:EGAT ON");
+        session.Execute(":SWE:EGAT:SOUR PROTOCOL");
+        session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Periodic Timer Sync Source").Value = sync;
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var mac = (BriroDor.MAC.MonitorSpectrum)typeof(MonitorSpectrum.MonitorSpecMeasurement).GetField("m_macMeas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session.Measurement);
+        Assert.Equal(sync, mac.FrameTriggerSyncSource);
+    }
 }
