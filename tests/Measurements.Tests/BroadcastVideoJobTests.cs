@@ -175,4 +175,31 @@ public class BroadcastVideoJobTests
         d.SafeGet<Keysight.SA.Data.IDoubleParameterArray>("MarkerXPosition")[0].Value = 100;
         Assert.Equal(100, d.SafeGet<Keysight.SA.Data.IIntParameterArray>("MarkerXSubCarrier")[0].Value);
     }
+
+    // ISDB-Tsb: with one segment layer B holds none, so its modulation is disabled; with three it is enabled again.
+    [Fact]
+    public void IsdbTsbLayerBModulationFollowsItsSegmentCount()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL ISDBT");
+        session.Execute(":CONF:EVM");
+        session.Execute(":RAD:STAN:ISDB TSB");
+        var modulation = session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Layer B Mod Type Tsb");
+        session.Execute(":RAD:STAN:TSB:SEGN SEG1");
+        Assert.Equal("0", session.Execute(":RAD:STAN:TSB:BLAY:SEGC?"));
+        Assert.False(modulation.Enabled);
+        session.Execute(":RAD:STAN:TSB:SEGN SEG3");
+        Assert.True(modulation.Enabled);
+    }
+
+    // ISDB-T auto-detect dialog created shown: its flash timer runs, so its bar moves on its own.
+    [Fact]
+    public void IsdbtAutoDetectDialogCreatedShownMovesOnItsTimer()
+    {
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY"))) return;
+        using var dialog = new ISDBTEvmMeasurement.AutoDetectProgress(false);
+        var bar = dialog.Controls.OfType<System.Windows.Forms.ProgressBar>().Single();
+        for (int i = 0; i < 40 && bar.Value == 0; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+        Assert.True(bar.Value > 0);
+    }
 }

@@ -346,4 +346,40 @@ public class EmissionJobTests
             Assert.InRange(values[1], 5.5, 6.5);
         }
     }
+
+    // In-band emission with the pre-ADC filter on: its bandwidth follows the filter shape, 2.5 times the information
+    // bandwidth for Gaussian and 1.25 times for flat top.
+    [Fact]
+    public void BluetoothInBandEmissionPreAdcFilterFollowsTheShape()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:IBEM");
+        var d = session.Measurement.DataDictionary;
+        d.SafeGet<Keysight.SA.Data.IBooleanParameter>("PreAdcFilterBwOnOff").Value = true;
+        double infoBw = d.SafeGet<Keysight.SA.Data.IFrequencyParameter>("InfoBw").Value;
+        var preAdc = d.SafeGet<Keysight.SA.Data.IFrequencyParameter>("PreAdcFilterBw");
+        Assert.Equal(2.5 * infoBw, preAdc.Value);
+        session.Execute(":IBEM:BAND:SHAP FLAT");
+        Assert.Equal(1.25 * infoBw, preAdc.Value);
+    }
+
+    // In-band spurious by its sweep, gated by the periodic timer synced to external 1 or 2: the engine syncs to the
+    // input whose level it is given.
+    [Theory]
+    [InlineData(BriroDor.Types.PeriodTrigSyncSource.Ext1)]
+    [InlineData(BriroDor.Types.PeriodTrigSyncSource.Ext2)]
+    public void BluetoothInBandSpuriousGateSyncsToTheChosenInput(BriroDor.Types.PeriodTrigSyncSource sync)
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL Bluetooth");
+        session.Execute(":CONF:IBSP");
+        session.Execute(":IBSP:METH SWE");
+        session.Execute(":SWE:EGAT ON");
+        session.Execute(":SWE:EGAT:SOUR PERIODICTIMER");
+        session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Periodic Timer Sync Source").Value = sync;
+        Run(session, ":FETC:IBSP?");
+        var mac = (BriroDor.MAC.Ibsp.IbspSweep)typeof(IbspMeasurement.IbspMeasurement).GetField("m_sweepMacMeas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session.Measurement);
+        Assert.Equal(sync, mac.FrameTriggerSyncSource);
+    }
 }

@@ -405,4 +405,22 @@ public class SpectrumJobTests
         public FailingTraceExporter(MetaDataCollection metaData) : base(metaData) { }
         protected override void ExportData(TraceResult[] traceResults, BriroDor.Serialize.StreamWriterEx sw) => throw new System.IO.IOException("trace lost");
     }
+
+    // Monitor spectrum gated by the periodic timer (protocol gate) synced to external 1 or 2: the engine syncs to the
+    // input whose level it is given.
+    [Theory]
+    [InlineData(BriroDor.Types.PeriodTrigSyncSource.Ext1)]
+    [InlineData(BriroDor.Types.PeriodTrigSyncSource.Ext2)]
+    public void MonitorSpectrumGateSyncsToTheChosenInput(BriroDor.Types.PeriodTrigSyncSource sync)
+    {
+        var session = new Host.Session();
+        session.Execute(":CONF:MON");
+        session.Execute(":SWE:EGAT ON");
+        session.Execute(":SWE:EGAT:SOUR PROTOCOL");
+        session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Periodic Timer Sync Source").Value = sync;
+        session.Execute(":INIT");
+        Assert.Equal("1", session.Execute("*OPC?"));
+        var mac = (BriroDor.MAC.MonitorSpectrum)typeof(MonitorSpectrum.MonitorSpecMeasurement).GetField("m_macMeas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session.Measurement);
+        Assert.Equal(sync, mac.FrameTriggerSyncSource);
+    }
 }
