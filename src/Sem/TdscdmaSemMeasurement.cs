@@ -226,10 +226,10 @@ namespace BriroDor.Measurements.Sem {
             switch ((TriggerSource)DataDictionary.SafeGet<IEnumParameter>("GateSource").Value)
             {
                 case TriggerSource.External1:
-                    // External1 gate maps to the engine's ExternalTrigger2, and reads level index
-                    // 1, the same as the External2 periodic sync below.
-                    m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalTrigger2;
-                    m_iqTdscdmaEngine.TriggerLevel = DataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[1].Value;
+                    // External1 gate maps to the engine's ExternalTrigger1, and reads level index
+                    // 0, the same as the External1 periodic sync below.
+                    m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.ExternalTrigger1;
+                    m_iqTdscdmaEngine.TriggerLevel = DataDictionary.SafeGet<IAmplitudeParameterArray>("External Array Trigger Level")[0].Value;
                     break;
                 case TriggerSource.RFBurst:
                     m_iqTdscdmaEngine.Variables["TriggerSource"].Value = Types.TriggerSource.RFBurst;

@@ -1,5 +1,6 @@
 // Stand-in for the host platform's services: TdscdmaIq (BriroDor.GPSA), the TD-SCDMA IQ engine:
-// its settings and variables are kept; its slot results are what the acquisition last gave.
+// its settings and variables are kept. The simulated carrier is on all the time, so each carrier's
+// slot is active, at the simulated input's power in the IF bandwidth about the tuned centre.
 namespace BriroDor.GPSA
 {
     public class TdscdmaIq : global::BriroDor.MAC.MacEngineBase
@@ -7,7 +8,19 @@ namespace BriroDor.GPSA
         public new void Abort() { }
         public new void AddParentArrayManagerObserver(global::BriroDor.MAC.ArrayManagerObserver observer) { }
         public new void Dispose() { }
-        public new void Execute() { IQCompleted?.Invoke(this, global::System.EventArgs.Empty); }
+        public new void Execute()
+        {
+            double center = Variables["CenterFrequency"].Value is double cf ? cf : CenterFrequencies != null && CenterFrequencies.Length > 0 ? CenterFrequencies[0] : 0;
+            int carriers = global::System.Math.Max(CarrierNum, 1);
+            SlotActiveState = new bool[carriers];
+            SlotPower = new double[carriers];
+            for (int i = 0; i < carriers; i++)
+            {
+                SlotActiveState[i] = true;
+                SlotPower[i] = global::BriroDor.MAC.SimulatedEnvelope.InBandDbm(center, IFBW, -ExternalAtten);
+            }
+            IQCompleted?.Invoke(this, global::System.EventArgs.Empty);
+        }
         public new void Initialize() { }
         public new void Initialize(object a0) { }
         public void PrepareResources() { }

@@ -105,4 +105,21 @@ public class SemRuleTests
         session.Execute(":SEM:LIM STD");
         Assert.Equal("STD", session.Execute(":SEM:LIM?"));
     }
+
+    // The TD-SCDMA mask gated on external trigger 1 over a pilot slot arms its IQ pre-capture on external trigger 1.
+    [Fact]
+    public void TdscdmaPilotSlotGateArmsIqCaptureOnItsExternalInput()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL TD-SCDMA");
+        session.Execute(":CONF:SEM");
+        session.Execute(":SWE:EGAT ON");
+        session.Execute(":SWE:EGAT:SOUR EXTERNAL1");
+        session.Execute(":RAD:SLOT DPTS");
+        session.Execute(":INIT");
+        var engine = (BriroDor.GPSA.TdscdmaIq)typeof(TdscdmaSemMeasurement).GetField("m_iqTdscdmaEngine",
+            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session.Measurement);
+        Assert.Equal(BriroDor.Types.TriggerSource.ExternalTrigger1, engine.Variables["TriggerSource"].Value);
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
