@@ -121,10 +121,10 @@ namespace BriroDor.Measurements.Sem
 
                         switch ((OffsetSide)offsetSideRaArray[index].Value)
                         {
-                            // A lower offset can raise both limits. An upper offset only raises
-                            // the lower-side limit, and "Both" only raises the upper limit. Values
-                            // are only ever raised, never lowered below half the RF bandwidth.
-                            case OffsetSide.Lower:
+                            // "Both" can raise both limits, a lower offset only the lower-side
+                            // limit and an upper offset only the upper limit. Values are only ever
+                            // raised, never lowered below half the RF bandwidth.
+                            case OffsetSide.Both:
                                 if (MaxActiveStopFreqInLowerSide < startFreq)
                                 {
                                     MaxActiveStopFreqInLowerSide = startFreq;
@@ -134,13 +134,13 @@ namespace BriroDor.Measurements.Sem
                                     MaxStopBW = stopFreq;
                                 }
                                 break;
-                            case OffsetSide.Upper:
+                            case OffsetSide.Lower:
                                 if (MaxActiveStopFreqInLowerSide < startFreq)
                                 {
                                     MaxActiveStopFreqInLowerSide = startFreq;
                                 }
                                 break;
-                            case OffsetSide.Both:
+                            case OffsetSide.Upper:
                                 if (MaxStopBW < stopFreq)
                                 {
                                     MaxStopBW = stopFreq;

@@ -106,6 +106,22 @@ public class SemRuleTests
         Assert.Equal("STD", session.Execute(":SEM:LIM?"));
     }
 
+    // The MSR mask's offsets widen the span on their own side: lower offsets only the lower side, upper offsets
+    // only the upper side (5 MHz is the carriers' RF bandwidth).
+    [Fact]
+    public void MsrOffsetSideWidensOnlyItsSide()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL MSR");
+        session.Execute(":CONF:MsrSem");
+        var lower = (IDoubleParameter)session.Measurement.DataDictionary["MaxActiveStopFreqInLowerSide"];
+        var upperSpan = (IDoubleParameter)session.Measurement.DataDictionary["MaxSpanUpperSide"];
+        session.Execute(":SEM:OFFS:LIST:SIDE LOWER,LOWER,LOWER,LOWER,LOWER");
+        Assert.Equal(5e6, upperSpan.Value);
+        session.Execute(":SEM:OFFS:LIST:SIDE UPPER,UPPER,UPPER,UPPER,UPPER");
+        Assert.Equal(2.5e6, lower.Value);
+    }
+
     // The TD-SCDMA mask gated on external trigger 1 over a pilot slot arms its IQ pre-capture on external trigger 1.
     [Fact]
     public void TdscdmaPilotSlotGateArmsIqCaptureOnItsExternalInput()
