@@ -38,9 +38,9 @@ namespace BriroDor.Measurements.Rtsa
         {
             base.Adjust();
             int traceIndex = _traceNumberDisplayTrace[2].Value;
-            // When resolving as a dependency the single value is the source and is pushed into the
-            // array; otherwise the array entry wins and is copied back.
-            if (ResolveType == DependencyResolveType.Dependency)
+            // When this parameter started the change the single value is the source and is pushed
+            // into the array; otherwise the array entry wins and is copied back.
+            if (ResolveType == DependencyResolveType.AdjustingOrigin)
             {
                 _traceMarkerTimeUIs[traceIndex].Value = _traceMarkerTimeUI.Value;
             }
