@@ -204,10 +204,6 @@ namespace BriroDor.Measurements.RLRhoCdma1xev
             string measNode = "[:SENSe]:" + node;
 
             SetScpiCommand(m_MeasInterval, measNode + ":SWEep:POINts");
-            // The center frequency is registered here for both kinds; below, the per-input set
-            // also adds its own commands through the extender, while the plain parameter is
-            // registered again with the two extra flags.
-            SetScpiCommand(m_CenterFreq, "[:SENSe]:FREQuency:CENTer");
             SetScpiCommand(m_CenterFreqStep, "[:SENSe]:FREQuency:CENTer:STEP[:INCRement]");
             SetScpiCommand(m_CenterFreqStepState, "[:SENSe]:FREQuency:CENTer:STEP:AUTO");
             // The preamp state and band get remote commands only when the instrument has an

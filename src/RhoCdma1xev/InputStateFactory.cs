@@ -204,8 +204,6 @@ namespace BriroDor.Measurements.RhoCdma1xev
             // For node "RHO" this gives "[:SENSe]:RHO:SWEep:POINts", so the chip count is set
             // through the sweep points command.
             SetScpiCommand(m_MeasInterval, meas + ":SWEep:POINts");
-            // The center frequency is bound here and again in one of the branches below.
-            SetScpiCommand(m_CenterFreq, "[:SENSe]:FREQuency:CENTer");
             SetScpiCommand(m_CenterFreqStep, "[:SENSe]:FREQuency:CENTer:STEP[:INCRement]");
             SetScpiCommand(m_CenterFreqStepState, "[:SENSe]:FREQuency:CENTer:STEP:AUTO");
                        
