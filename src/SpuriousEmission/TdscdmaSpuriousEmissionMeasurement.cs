@@ -402,12 +402,12 @@ namespace BriroDor.Measurements.SpuriousEmission
             // configure sweep parameters for range nine
             m_rangeStateArray[8].Value = true;
             m_rangeStartFrequencyArray[8].Value = m_range8StopFrequency.Value;
-            // The stop of range nine is the smaller of the instrument maximum and 12.5 GHz. This
-            // cap sits slightly below the 12.75 GHz cap used for category A and the mobile setup.
-            if (freqMax < 12.5e9) // see if this is over the HW limit
+            // The stop of range nine is the smaller of the instrument maximum and 12.75 GHz, the
+            // same cap as for category A and the mobile setup.
+            if (freqMax < 12.75e9) // see if this is over the HW limit
                 m_rangeStopFrequencyArray[8].Value = freqMax;
             else
-                m_rangeStopFrequencyArray[8].Value = 12.5e9;
+                m_rangeStopFrequencyArray[8].Value = 12750000000;
             m_rangeResBwArray[8].Value = 1e6;
             m_rangeVideoBwArray[8].Value = 10e6;
             m_rangeLimitModeArray[8].Value = true;
