@@ -178,12 +178,12 @@ namespace BriroDor.Measurements.TdCdp
         {
             // Rescale when autoscale itself triggered the update, or when the range fills more
             // than nine or fewer than five divisions.
-            return ((dr.Instigator is YAutoScalingDepInfo) || (range > (yScaleDiv * 9.0)) || (range < (yScaleDiv * 5.0)));
+            return ((dr.Instigator is AutoSwitchDepInfo) || (range > (yScaleDiv * 9.0)) || (range < (yScaleDiv * 5.0)));
         }
 
         public static bool CheckCdpIfAdjustNeeded(IDependencyResolver dr, double range, double yScaleDiv)
         {
-            return ((dr.Instigator is YAutoScalingDepInfo) || (range > (yScaleDiv * 9.0)) || (range < (yScaleDiv * 5.0)));
+            return ((dr.Instigator is AutoSwitchDepInfo) || (range > (yScaleDiv * 9.0)) || (range < (yScaleDiv * 5.0)));
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace BriroDor.Measurements.TdCdp
         /// </summary>
         public static bool CheckIfRefAdjustNeeded(IDependencyResolver dr, double min, double max, double yScaleDiv, double yScaleRef, YRefPosition yScaleRefPos)
         {
-            return (dr.Instigator is YAutoScalingDepInfo || ((yScaleRefPos == YRefPosition.Top) && ((min < (yScaleRef - (9.5 * yScaleDiv))) || (max > (yScaleRef - (1 * 0.5 * yScaleDiv))))) || ((yScaleRefPos == YRefPosition.Center) && ((min < (yScaleRef - (4.5 * yScaleDiv))) || (max > (yScaleRef + (4.5 * yScaleDiv))))) || ((yScaleRefPos != YRefPosition.Top) && (yScaleRefPos != YRefPosition.Center) && ((min < (yScaleRef + (1 * 0.5 * yScaleDiv))) || (max > (yScaleRef + (9.5 * yScaleDiv))))));
+            return (dr.Instigator is AutoSwitchDepInfo || ((yScaleRefPos == YRefPosition.Top) && ((min < (yScaleRef - (9.5 * yScaleDiv))) || (max > (yScaleRef - (1 * 0.5 * yScaleDiv))))) || ((yScaleRefPos == YRefPosition.Center) && ((min < (yScaleRef - (4.5 * yScaleDiv))) || (max > (yScaleRef + (4.5 * yScaleDiv))))) || ((yScaleRefPos != YRefPosition.Top) && (yScaleRefPos != YRefPosition.Center) && ((min < (yScaleRef + (1 * 0.5 * yScaleDiv))) || (max > (yScaleRef + (9.5 * yScaleDiv))))));
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace BriroDor.Measurements.TdCdp
         public static bool CheckCdpIfRefAdjustNeeded(IDependencyResolver dr, double min, double max, double yScaleDiv, double yScaleRef, YRefPosition yScaleRefPos)
         {
             //CDP Y Max changes to negative to visualize 0dB higher than the curve.
-            return (dr.Instigator is YAutoScalingDepInfo || ((yScaleRefPos == YRefPosition.Top) && ((min < (yScaleRef - (5 * yScaleDiv))) || (max > (yScaleRef - (1 * 0.5 * yScaleDiv))))) || ((yScaleRefPos == YRefPosition.Center) && ((min < (yScaleRef)) || (max > (yScaleRef + (4.5 * yScaleDiv))))) || ((yScaleRefPos != YRefPosition.Top) && (yScaleRefPos != YRefPosition.Center) && ((min < (yScaleRef + (5 * yScaleDiv))) || (max > (yScaleRef + (9.5 * yScaleDiv))))));
+            return (dr.Instigator is AutoSwitchDepInfo || ((yScaleRefPos == YRefPosition.Top) && ((min < (yScaleRef - (5 * yScaleDiv))) || (max > (yScaleRef - (1 * 0.5 * yScaleDiv))))) || ((yScaleRefPos == YRefPosition.Center) && ((min < (yScaleRef)) || (max > (yScaleRef + (4.5 * yScaleDiv))))) || ((yScaleRefPos != YRefPosition.Top) && (yScaleRefPos != YRefPosition.Center) && ((min < (yScaleRef + (5 * yScaleDiv))) || (max > (yScaleRef + (9.5 * yScaleDiv))))));
         }
 
         /// <summary>

@@ -547,7 +547,7 @@ namespace BriroDor.Measurements.TdEvm
         /// </summary>
         public static bool CheckIfAdjustNeeded(IDependencyResolver dr, double range, double yScaleDiv)
         {
-            bool cond1 = dr.Instigator is YAutoScalingDepInfo;
+            bool cond1 = dr.Instigator is AutoSwitchDepInfo;
             bool cond2 = range > (yScaleDiv * 9.0);
             bool cond3 = range < (yScaleDiv * 5.0);
 
@@ -557,7 +557,7 @@ namespace BriroDor.Measurements.TdEvm
 
         public static bool CheckCdpIfAdjustNeeded(IDependencyResolver dr, double range, double yScaleDiv)
         {
-            bool cond1 = dr.Instigator is YAutoScalingDepInfo;
+            bool cond1 = dr.Instigator is AutoSwitchDepInfo;
             bool cond2 = range > (yScaleDiv * 9.0);
             bool cond3 = range < (yScaleDiv * 5.0);
 
@@ -578,7 +578,7 @@ namespace BriroDor.Measurements.TdEvm
             double yScaleRef, 
             YRefPosition yScaleRefPos)
         {
-            bool cond1 = dr.Instigator is YAutoScalingDepInfo;
+            bool cond1 = dr.Instigator is AutoSwitchDepInfo;
 
             // cond 2
             bool cond2;
@@ -606,7 +606,7 @@ namespace BriroDor.Measurements.TdEvm
             double yScaleRef,
             YRefPosition yScaleRefPos)
         {
-            bool cond1 = dr.Instigator is YAutoScalingDepInfo;
+            bool cond1 = dr.Instigator is AutoSwitchDepInfo;
 
             // cond 2
             bool cond2;

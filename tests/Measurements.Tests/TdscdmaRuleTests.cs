@@ -55,4 +55,28 @@ public class TdscdmaRuleTests
 
         Assert.Equal(Format.Psk8, modFormat.Value);
     }
+
+    // Turning the code domain power Y autoscale back on refits the scale per division, though a
+    // trace of range 100 already spans five to nine divisions of the manual 15: 20 fits eight.
+    [Fact]
+    public void CdpYAutoScaleOnRefitsScalePerDivision()
+    {
+        var trace = new SAListParameter<double> { Value = new SAListValue<double>(new double[] { 0, -100 }) };
+        var refPos = new EnumParameter<BriroDor.Types.YRefPosition> { Value = BriroDor.Types.YRefPosition.YS_REFPOS_TOP };
+        var evmAuto = new BooleanParameter();
+        var evmDiv = new RelativeAmplitudeParameter { Value = 15 };
+        var evm = new DependencyResolver();
+        evm.Add(new TdEvm.YAutoScalingCdpDepInfo(evmAuto));
+        evm.Add(new TdEvm.YScaleDivCdpDepInfo(evmDiv, new DoubleParameter(), refPos, evmAuto, trace));
+        var cdpAuto = new BooleanParameter();
+        var cdpDiv = new RelativeAmplitudeParameter { Value = 15 };
+        var cdp = new DependencyResolver();
+        cdp.Add(new TdCdp.YAutoScalingCdpDepInfo(cdpAuto));
+        cdp.Add(new TdCdp.YScaleDivCdpDepInfo(cdpDiv, new DoubleParameter(), refPos, cdpAuto, new BooleanParameter(), trace));
+
+        evmAuto.Value = true;
+        cdpAuto.Value = true;
+
+        Assert.Equal(new[] { 20.0, 20.0 }, new[] { evmDiv.Value, cdpDiv.Value });
+    }
 }
