@@ -30,9 +30,19 @@ namespace BriroDor.Measurements.TdPvT
         }
 
         /// <summary>
-        /// With no superiors, this node is only adjusted when center frequency itself changes or
-        /// another node pulls it in.
+        /// The step node is a superior, so a step change re-runs this as a center frequency change
+        /// does.
         /// </summary>
-        private static System.Type[] m_superiors = new System.Type[] { };
+        private static System.Type[] m_superiors = new System.Type[] { typeof(CFStepDepInfo) };
+    }
+
+    /// <summary>
+    /// Dependency node for the center frequency step, a superior of the center frequency.
+    /// </summary>
+    public class CFStepDepInfo : global::Common.DR.DataObjDepInfo
+    {
+        public CFStepDepInfo(IDataDictionary data) :
+            base((IParameter)data.SafeGet<IFrequencyParameter>("Center Frequency Step"), data)
+        { }
     }
 }

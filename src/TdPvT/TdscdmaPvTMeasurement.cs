@@ -395,6 +395,7 @@ namespace BriroDor.Measurements.TdPvT
 			DependencyResolver.Add(new AvgModeDepInfo(dataDictionary));
 			DependencyResolver.Add(new AvgTypeDepInfo(dataDictionary));
 			DependencyResolver.Add(new CenterFrequencyDepInfo(dataDictionary));
+			DependencyResolver.Add(new CFStepDepInfo(dataDictionary));
 			DependencyResolver.Add(new IsBandZeroDepInfo(dataDictionary, infoBw, attenDR3));
 			DependencyResolver.Add(new InfoBWDepInfo(dataDictionary));
 			DependencyResolver.Add(new InfoBwTypeDepInfo(dataDictionary));

@@ -29,4 +29,25 @@ public class TdPvTRuleTests
         Assert.Equal(new object[] { MarkerTraceType.Rfenvelope, MarkerTraceType.Minhold }, new object[] { traces[0].Value, traces[1].Value });
         Assert.Equal(new object[] { false, true }, new object[] { states[0].Value, states[1].Value });
     }
+
+    // A new center frequency step is the center frequency's step at once, with no center
+    // frequency change: a step up from 1 GHz moves 5 MHz, not the 1 MHz step it had.
+    [Fact]
+    public void CenterFrequencyStepChangeSetsTheCenterFrequencyStep()
+    {
+        var dd = new DataDictionary();
+        var cf = new FrequencyParameter { Value = 1e9 };
+        var step = new FrequencyParameter { Value = 1e6 };
+        dd.Add("Center Frequency", cf);
+        dd.Add("Center Frequency Step", step);
+        var resolver = new DependencyResolver();
+        resolver.Add(new CenterFrequencyDepInfo(dd));
+        resolver.Add(new TdPvT.CFStepDepInfo(dd));
+        resolver.Init();
+
+        step.Value = 5e6;
+        cf.StepUp();
+
+        Assert.Equal(1.005e9, cf.Value);
+    }
 }
