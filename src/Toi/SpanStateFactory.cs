@@ -22,6 +22,7 @@ namespace BriroDor.Measurements.Toi
 			// Entered span values are quantized to even numbers.
 			_Span.EntryQuantizer = new EvenQuantizer();
 			_Span.DefaultValue = (double)platformDatabase["SpanDefault"];
+			_Span.Value = _Span.DefaultValue;
 		}
     }
 }
