@@ -953,6 +953,7 @@ namespace BriroDor.Measurements.Trfl
 
 			_calibrating.Value = true;
 			_isCalibrateTrfl = true;
+			_calTrflComplete.Reset();
 			base.SynchAbortAndRestart(true);
 			if (_pendingCf1Recal)
 			{
@@ -960,7 +961,6 @@ namespace BriroDor.Measurements.Trfl
 				_macMeas.ManualCalibrate = true;
 			}
 
-			_calTrflComplete.Reset();
 			_calTrflComplete.WaitOne();
 		}
 

@@ -28,4 +28,18 @@ public class TunedRfLevelJobTests
         session.Execute("*OPC?");
         Assert.True(Values(session.Execute(":FETC:TRFL?"))[0] < -60);
     }
+
+    // A manual calibration with a recalibration pending restarts the measurement and returns when that cycle's
+    // results are in, even when the cycle finishes before the restart returns.
+    [Fact]
+    public void ManualCalibrationReturnsWhenItsCycleIsDone()
+    {
+        var session = new Host.Session();
+        Assert.Null(session.Execute(":CONF:TunedRfLvlMeasurement"));
+        session.Execute(":TRFL:RSW MANUAL");
+        session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("MeasRecal").Value = true;
+        var calibration = System.Threading.Tasks.Task.Run(() => session.Execute(":TRFL:CAL"));
+        Assert.True(calibration.Wait(30000));
+        Assert.Equal("+0,\"No error\"", session.Execute(":SYST:ERR?"));
+    }
 }
