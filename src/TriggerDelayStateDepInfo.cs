@@ -89,6 +89,16 @@ namespace BriroDor.Measurements
             {
                 m_mux.Add(TriggerSource.ExternalBnc, external2);
             }
+            IDataObject external3 = dict["External3 Trigger Delay State"] as IDataObject;
+            if (external3 != null)
+            {
+                m_mux.Add(TriggerSource.External3, external3);
+            }
+            IDataObject external4 = dict["External4 Trigger Delay State"] as IDataObject;
+            if (external4 != null)
+            {
+                m_mux.Add(TriggerSource.External4, external4);
+            }
             IDataObject bbiqmag = dict["BBIQ Mag Trigger Delay State"] as IDataObject;
             if (bbiqmag != null)
             {
@@ -182,6 +192,16 @@ namespace BriroDor.Measurements
             if (external2Sub != null)
             {
                 m_mux.AddSub(TriggerSource.ExternalBnc, external2Sub);
+            }
+            IDataObject external3Sub = dict["External3 Trigger Delay"] as IDataObject;
+            if (external3Sub != null)
+            {
+                m_mux.AddSub(TriggerSource.External3, external3Sub);
+            }
+            IDataObject external4Sub = dict["External4 Trigger Delay"] as IDataObject;
+            if (external4Sub != null)
+            {
+                m_mux.AddSub(TriggerSource.External4, external4Sub);
             }
             IDataObject bbiqmagSub = dict["BBIQ Mag Trigger Delay"] as IDataObject;
             if (bbiqmagSub != null)

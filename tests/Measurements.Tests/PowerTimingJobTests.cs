@@ -106,6 +106,20 @@ public class PowerTimingJobTests
         Assert.InRange(Values(session.Execute(":FETC:TIM1?"))[8], -10.5, -9.5);
     }
 
+    // Timing on an instrument with a third external trigger input: with it chosen, the trigger delay state follows
+    // that input's delay state.
+    [Fact]
+    public void TimingTriggerDelayStateFollowsTheThirdExternalInput()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL SA");
+        session.Application.DataDictionary.SafeGet<System.Collections.Hashtable>("PlatformDatabase")["External3 Trigger Available"] = true;
+        Assert.Null(session.Execute(":CONF:TIM"));
+        session.Execute(":SENS:TIM:TRIG:SOUR EXTERNAL3");
+        session.Execute(":TRIG:EXT3:DEL:STAT ON");
+        Assert.True(session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Trigger Delay State").Value);
+    }
+
     // Power steps: 10 ms of a steady carrier is 15 WCDMA slots of -10 dBm with no step between them.
     [Fact]
     public void PowerStepsAnswerTheSlotPowers()
