@@ -38,6 +38,7 @@ namespace BriroDor.Measurements
             typeof(ProtocolFrameDelayDepInfo).Name,
             typeof(FmtTriggerDelayDepInfo).Name,
             typeof(PxiBackplaneTriggerDelayDepInfo).Name,
+            typeof(InternalTriggerDelayDepInfo).Name,
             "SpanDepInfo",
             "SweepTypeDepInfo",
             "WideBandwidthDepInfo"

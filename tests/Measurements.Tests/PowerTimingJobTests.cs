@@ -106,6 +106,20 @@ public class PowerTimingJobTests
         Assert.InRange(Values(session.Execute(":FETC:TIM1?"))[8], -10.5, -9.5);
     }
 
+    // Timing on an instrument with the internal trigger: with the internal source chosen, the trigger delay follows
+    // the internal trigger delay the user sets.
+    [Fact]
+    public void TimingTriggerDelayFollowsTheInternalDelay()
+    {
+        var session = new Host.Session();
+        session.Execute(":INST:SEL SA");
+        session.Application.DataDictionary.SafeGet<System.Collections.Hashtable>("PlatformDatabase")["Internal Trigger Available"] = true;
+        Assert.Null(session.Execute(":CONF:TIM"));
+        session.Execute(":SENS:TIM:TRIG:SOUR INTERNAL");
+        session.Execute(":TRIG:INT:DEL 1 ms");
+        Assert.Equal(1e-3, session.Measurement.DataDictionary.SafeGet<Keysight.SA.Data.IDoubleParameter>("Trigger Delay").Value, 9);
+    }
+
     // Timing on an instrument with a third external trigger input: with it chosen, the trigger delay state follows
     // that input's delay state.
     [Fact]
